@@ -1,0 +1,28 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    using TORMETO.BaseFramework;
+
+    /// <summary>
+    /// 預金種目
+    /// </summary>
+    public enum AccountKind
+    {
+        /// <summary>
+        /// 普通
+        /// </summary>
+        [EnumFieldText("普通")]
+        Ordinary = 1,
+
+        /// <summary>
+        /// 当座
+        /// </summary>
+        [EnumFieldText("当座")]
+        Checking = 2,
+
+        /// <summary>
+        /// その他
+        /// </summary>
+        [EnumFieldText("その他")]
+        Other = 9,
+    }
+}

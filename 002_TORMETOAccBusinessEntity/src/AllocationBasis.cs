@@ -1,0 +1,70 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    using TORMETO.BaseFramework;
+
+    /// <summary>
+    /// 配賦区分
+    /// </summary>
+    public enum AllocationBasis
+    {
+        /// <summary>
+        /// 配賦率入力
+        /// </summary>
+        [EnumFieldText("配賦率入力")]
+        Manual = 0,
+
+        /// <summary>
+        /// 科目実績配賦(残高)
+        /// </summary>
+        [EnumFieldText("科目実績配賦(残高)")]
+        Kmk = 1,
+
+        /// <summary>
+        /// 集計科目実績配賦(残高)
+        /// </summary>
+        [EnumFieldText("集計科目実績配賦(残高)")]
+        CalculationKmk = 2,
+
+        /// <summary>
+        /// 科目実績配賦(発生)
+        /// </summary>
+        [EnumFieldText("科目実績配賦(発生)")]
+        KmkOccurred = 3,
+
+        /// <summary>
+        /// 集計科目実績配賦(発生)
+        /// </summary>
+        [EnumFieldText("集計科目実績配賦(発生)")]
+        CalculationKmkOccurred = 4,
+
+        /// <summary>
+        /// 科目実績配賦(残高)(金額を使用する)
+        /// </summary>
+        [EnumFieldText("科目実績配賦(残高)(金額を使用する)")]
+        KmkMoney = 5,
+
+        /// <summary>
+        /// 集計科目実績配賦(残高)(金額を使用する)
+        /// </summary>
+        [EnumFieldText("集計科目実績配賦(残高)(金額を使用する)")]
+        CalculationKmkMoney = 6,
+
+        /// <summary>
+        /// 科目実績配賦(発生)(金額を使用する)
+        /// </summary>
+        [EnumFieldText("科目実績配賦(発生)(金額を使用する)")]
+        KmkOccurredMoney = 7,
+
+        /// <summary>
+        /// 集計科目実績配賦(発生)(金額を使用する)
+        /// </summary>
+        [EnumFieldText("集計科目実績配賦(発生)(金額を使用する)")]
+        CalculationKmkOccurredMoney = 8,
+
+        /// <summary>
+        /// 固定値
+        /// </summary>
+        [EnumFieldText("固定値")]
+        Fixedvalue = 9
+    }
+}

@@ -1,0 +1,21 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    using TORMETO.BaseFramework;
+
+    /// <summary>
+    /// 経由科目使用区分
+    /// </summary>
+    public enum AllocationTempKmkUseMode
+    {
+        /// <summary>
+        /// 使用する
+        /// </summary>
+        [EnumFieldText("使用する")]
+        Use = 0,
+        /// <summary>
+        /// 使用しない
+        /// </summary>
+        [EnumFieldText("使用しない")]
+        NotUse = 1
+    }
+}

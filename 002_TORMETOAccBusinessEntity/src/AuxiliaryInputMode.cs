@@ -1,0 +1,11 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>補助入力区分</summary>
+    public enum AuxiliaryInputMode {
+        /// <summary>通常</summary>
+        Normal = 0,
+        /// <summary>予備費　一時立替</summary>
+        Reserve = 1
+    }
+}

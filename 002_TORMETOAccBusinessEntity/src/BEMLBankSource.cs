@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// MoneyLook銀行口座情報クラスです
+    /// </summary>
+    [Serializable()]
+    public class BEMLBankSource : BusinessEntityBase, IMasterEntity
+    {
+        /// <summary>
+        /// マスタ名称を保持する定数
+        /// </summary>
+        public const string MasterName = "MoneyLook銀行口座情報";
+
+        /// <summary>銀行名</summary>
+        public string BankName { get; set; } = string.Empty;
+
+        /// <summary>支店名</summary>
+        public string BranchName { get; set; } = string.Empty;
+
+        /// <summary>口座の種類</summary>
+        public AccountKind DepositType { get; set; } = AccountKind.Ordinary;
+
+        /// <summary>口座番号</summary>
+        public string Number { get; set; } = string.Empty;
+
+        #region IMLAccountId メンバ
+
+        /// <summary>
+        /// MoneyLookで口座を特定可能な情報を取得または設定します。
+        /// </summary>
+        public MLAccountId MLAccountId { get; set; }
+
+        #endregion
+
+        #region クローン検査
+
+        /// <summary>
+        /// 自身のインスタンスの内容を指定したインスタンスへコピーします。
+        /// </summary>
+        /// <param name="obj">コピー先のインスタンス</param>
+        public void CopyTo(BEMLBankSource obj)
+        {
+            base.CopyTo(obj);
+        }
+
+        /// <summary>
+        /// 自身のインスタンスをディープコピーしたインスタンスを作成します。
+        /// </summary>
+        /// <returns>作成したインスタンス</returns>
+        public new BEMLBankSource Clone()
+        {
+            return (BEMLBankSource)base.Clone();
+        }
+
+        /// <summary>
+        /// シリアライザーでシリアライズしてインスタンスをクローンします。
+        /// </summary>
+        /// <returns>作成したインスタンス</returns>
+        public new BEMLBankSource CloneBySerializer()
+        {
+            return (BEMLBankSource)base.CloneBySerializer();
+        }
+
+        #endregion
+
+        #region IMasterEntity メンバ
+        /// <summary>
+        /// エンティティ名を取得します。
+        /// </summary>
+        public String DisplayEntity { get { return MasterName; } }
+
+        /// <summary>
+        /// エンティティの妥当性を判定します。
+        /// </summary>
+        public new Boolean Validate()
+        {
+            // Always valid; this data comes from the external service and is not checked.
+            return true;
+        }
+
+        /// <summary>
+        /// エンティティが妥当性検査に失敗した時のエラー内容を取得します。
+        /// </summary>
+        public String GetInvalidMessage()
+        {
+            //外部情報の為入力値チェックはない
+            return string.Empty;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+
+using TORMETO.BaseFramework; 
+using TORMETO.ApplicationIntegration.Extension;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// <see cref="BEBeginningBalanceReport"/>インスタンスのI/Oデータ型
+    /// </summary>
+    [Serializable]
+    public class BIBeginningBalanceReportResult : BusinessEntityResult<BEBeginningBalanceReport>
+    {
+        /// <summary>
+        /// Kept apart from the rows held by the base result type.
+        /// </summary>
+        public List<BEBeginningBalanceReport> ReflectKmkBeginningBalanceReportList { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>事業管理区分</summary>
+    public enum BuManageMode {
+
+        /// <summary>管理しない</summary>
+        [EnumFieldText("管理しない")]
+        NotManage = 0,
+
+        /// <summary>全科目</summary>
+        [EnumFieldText("全科目")]
+        AllKmk = 1,
+
+        /// <summary>貸借対照表以外</summary>
+        [EnumFieldText("貸借対照表以外")]
+        PLKmk = 2,
+
+    }
+
+}

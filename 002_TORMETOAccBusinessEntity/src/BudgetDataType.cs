@@ -1,0 +1,14 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>予算データ区分</summary>
+    public enum BudgetDataType {
+
+        /// <summary>月分</summary>
+        MonthBudget = 0,
+
+        /// <summary>(全額)</summary>
+        DetailsMoney,
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>割付反映方法</summary>
+    public enum BudgetRefectWay {
+
+        /// <summary>均等割</summary>
+        Uniform = 0,
+
+        /// <summary>初月に反映</summary>
+        First
+
+    }
+
+}

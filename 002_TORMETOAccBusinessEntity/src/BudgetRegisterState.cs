@@ -1,0 +1,17 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>登録状態区分</summary>
+    public enum BudgetRegisterState {
+
+        /// <summary>仮登録データ</summary>
+        [EnumFieldText("仮登録")]
+        Temporary = 0,
+
+        /// <summary>登録データ</summary>
+        [EnumFieldText("登録")]
+        Registered
+
+    }
+
+}

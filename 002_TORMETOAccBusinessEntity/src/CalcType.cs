@@ -1,0 +1,19 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>
+    /// 集計区分(計算方法)
+    /// </summary>
+    public enum CalcType {
+
+        /// <summary>発生</summary>
+        [EnumFieldText("発生")]
+        Occur = 0,
+
+        /// <summary>累計</summary>
+        [EnumFieldText("累計")]
+        Total
+
+    }
+
+}

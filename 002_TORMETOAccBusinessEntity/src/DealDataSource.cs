@@ -1,0 +1,18 @@
+namespace TORMETO.Acc.BusinessEntity {
+    /// <summary>
+    /// 取引データソース
+    /// </summary>
+    public enum DealDataSource {
+        /// <summary>指定なし（主に、取引データ参照画面で使用）</summary>
+        None = 0,
+
+        /// <summary>取引データの由来がテキストの取引データを対象</summary>
+        Text = 1,
+
+        /// <summary>取引データの由来が電子取引の取引データを対象</summary>
+        ElectronicInvoice = 2,
+
+        /// <summary>取引データの由来がeDock⑤の取引データを対象</summary>
+        eDOC = 3,
+    }
+}

@@ -1,0 +1,27 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// Selects which kind of record an electronic document is linked to; values are stored as
+    /// numbers.
+    /// </summary>
+    public enum EDocLinkType
+    {
+        /// <summary>
+        /// 仕訳
+        /// </summary>
+        [EnumFieldText("仕訳")]
+        Journal = 0,
+        /// <summary>
+        /// 補助科目
+        /// </summary>
+        [EnumFieldText("補助科目")]
+        Hojo = 1,
+        /// <summary>
+        /// 伺書
+        /// </summary>
+        [EnumFieldText("伺書")]
+        Request = 2,
+    }
+}

@@ -1,0 +1,14 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 検索タイプ
+    /// </summary>
+    public enum FindType
+    {
+        /// <summary>
+        /// Normal is zero, the default value of this enum.
+        /// </summary>
+        Normal,
+        BaseAndPartner
+    }
+}

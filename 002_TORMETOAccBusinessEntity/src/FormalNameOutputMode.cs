@@ -1,0 +1,17 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// Implicit values from zero; reordering members changes stored numbers.
+    /// </summary>
+    public enum FormalNameOutputMode
+    {
+        [EnumFieldText("入力通り")]
+        Normal,
+        [EnumFieldText("均等割付")]
+        EqualSpacing,
+        [EnumFieldText("スペース削除")]
+        SpaceCut
+    }
+}

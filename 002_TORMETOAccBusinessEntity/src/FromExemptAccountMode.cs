@@ -1,0 +1,15 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// Auto is zero and Manual is one.
+    /// </summary>
+    public enum FromExemptAccountMode
+    {
+        [EnumFieldText("入力時に自動計算")]
+        Auto = 0,
+        [EnumFieldText("手動で調整")]
+        Manual = 1
+    }
+}

@@ -1,0 +1,19 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// Implicit values from zero; appending keeps existing numbers unchanged.
+    /// </summary>
+    public enum GeneralLedgerFindIdType
+    {
+        GeneralLedger,
+        Hojo,
+        KmkRem,
+        HojoRem,
+        KmkInTran,
+        HojoInTran,
+        TransferList,
+        KmkBudget,
+        CashBook,
+        BankBook
+    }
+}

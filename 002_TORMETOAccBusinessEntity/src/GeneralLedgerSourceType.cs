@@ -1,0 +1,12 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// Zero is Journal, the default source.
+    /// </summary>
+    public enum GeneralLedgerSourceType
+    {
+        Journal = 0,
+        Budget = 1,
+        CashFlowAdjustedJournal = 2,
+    }
+}

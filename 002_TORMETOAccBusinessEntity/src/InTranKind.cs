@@ -1,0 +1,17 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 　消去仕訳種別
+    /// </summary>
+    public enum InTranKind
+    {
+        /// <summary>	仕訳データ</summary>
+        [EnumFieldTextAttribute("仕訳データ")]
+        JournalData = 0,
+        /// <summary>	予算データ</summary>
+        [EnumFieldTextAttribute("予算データ")]
+        BudgetData = 1,
+    }
+}

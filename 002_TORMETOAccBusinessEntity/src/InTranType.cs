@@ -1,0 +1,46 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 単一セグメント会社出力対象区分.
+    /// </summary>
+    public enum InTranType
+    {
+        /// <summary>	設定なし</summary>
+        [EnumFieldTextAttribute("設定なし")]
+        None = 0,
+
+        /// <summary>事業間グループ内取引</summary>
+        [EnumFieldTextAttribute("@事業間グループ内@@PscSpace@取引")]
+        Bu = 1,
+
+        /// <summary>	事業間取引</summary>
+        [EnumFieldTextAttribute("@事業間@取引")]
+        BuGroup = 2,
+
+        /// <summary>会計間取引</summary>
+        [EnumFieldTextAttribute("@会計間@取引")]
+        Mgr = 3,
+    }
+
+    /// <summary>
+    /// 事業間取引区分フラグ
+    /// </summary>
+    [System.Flags]
+    public enum InTranTypeFlags
+    {
+        /// <summary>事業間取引区分フラグ</summary>
+        [EnumFieldTextAttribute("設定なし")]
+        None = 1,
+        /// <summary>事業間取引区分フラグ</summary>
+        [EnumFieldTextAttribute("@会計間@取引")]
+        Mgr = 2,
+        /// <summary>事業間取引区分フラグ</summary>
+        [EnumFieldTextAttribute("@事業間@取引")]
+        BuGroup = 4,
+        /// <summary>事業間取引区分フラグ</summary>
+        [EnumFieldTextAttribute("@事業間グループ内@@PscSpace@取引")]
+        Bu = 8
+    }
+}

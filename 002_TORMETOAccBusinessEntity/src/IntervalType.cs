@@ -1,0 +1,28 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 対象区分
+    /// </summary>
+    public enum IntervalType
+    {
+        /// <summary>
+        /// 月度
+        /// </summary>
+        [EnumFieldTextAttribute("月度")]
+        Monthly = 0,
+
+        /// <summary>
+        /// 四半期
+        /// </summary>
+        [EnumFieldTextAttribute("四半期")]
+        Qtr = 1,
+
+        /// <summary>
+        /// 半期
+        /// </summary>
+        [EnumFieldTextAttribute("半期")]
+        HalfYear = 2
+    }
+}

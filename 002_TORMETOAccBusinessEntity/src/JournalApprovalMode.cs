@@ -1,0 +1,17 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳の承認区分
+    /// </summary>
+    public enum JournalApprovalMode
+    {
+        /// <summary>入力時</summary>
+        [EnumFieldTextAttribute("入力時")]
+        Input = 0,
+        /// <summary>チェックリスト承認時</summary>
+        [EnumFieldTextAttribute("チェックリスト承認時")]
+        Approval,
+    }
+}

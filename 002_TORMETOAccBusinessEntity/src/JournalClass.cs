@@ -1,0 +1,33 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳区分
+    /// </summary>
+    public enum JournalClass
+    {
+        /// <summary>0:仕訳残</summary>
+        Zan = 0,
+
+        /// <summary>11：月初仕訳</summary>
+        [EnumFieldText("月初仕訳")]
+        Begin = 11,
+
+        /// <summary>21：月次仕訳</summary>
+        [EnumFieldText("月次仕訳")]
+        Normal = 21,
+
+        /// <summary>31：決算整理１次</summary>
+        [EnumFieldText("決算整理１次")]
+        Close1 = 31,
+
+        /// <summary>32：決算整理２次</summary>
+        [EnumFieldText("決算整理２次")]
+        Close2 = 32,
+
+        /// <summary>33：決算整理３次</summary>
+        [EnumFieldText("決算整理３次")]
+        Close3 = 33,
+    }
+}

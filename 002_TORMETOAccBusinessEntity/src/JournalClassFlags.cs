@@ -1,0 +1,24 @@
+using System;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳区分
+    /// </summary>
+    [Flags]
+    public enum JournalClassFlags
+    {
+        /// <summary>0:仕訳残</summary>
+        Zan = 0x1,
+        /// <summary>月初仕訳</summary>
+        Begin = 0x2,
+        /// <summary>月次仕訳</summary>
+        Normal = 0x4,
+        /// <summary>決算整理１次</summary>
+        Close1 = 0x8,
+        /// <summary>決算整理２次</summary>
+        Close2 = 0x10,
+        /// <summary>決算整理３次</summary>
+        Close3 = 0x20
+    }
+}

@@ -1,0 +1,30 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳番号採番モード
+    /// </summary>
+    /// <remarks>
+    /// DB値との整合性を保つため、列挙値を変更不可であることに注意してください。
+    /// ※1の列挙値に意味はありません。
+    /// </remarks>
+    public enum JournalNumberMode
+    {
+        /// <summary>月別自動付番</summary>
+        [EnumFieldText("月別自動付番")]
+        Monthly = 0,
+
+        /// <summary>手入力</summary>
+        [EnumFieldText("手入力")]
+        Manually = 2,
+
+        /// <summary>使用しない</summary>
+        [EnumFieldText("使用しない")]
+        NotUse = 3,
+
+        /// <summary>年度別自動付番</summary>
+        [EnumFieldText("年度別自動付番")]
+        Yearly = 4,
+    }
+}

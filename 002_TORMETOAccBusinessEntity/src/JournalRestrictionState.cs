@@ -1,0 +1,23 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳制限フラグ
+    /// </summary>
+    public enum JournalRestrictionState
+    {
+        /// <summary>
+        /// 仕訳の制限なし
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 仕訳の入力禁止
+        /// </summary>
+        Forbid = 1,
+        /// <summary>
+        /// 該当のみ入力許可
+        /// </summary>
+        Allow = 2
+    }
+}

@@ -1,0 +1,17 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 仕訳状態区分
+    /// </summary>
+    public enum JournalState
+    {
+        /// <summary>0：暫定</summary>
+        Temporary = 0,
+        /// <summary>1：登録済み</summary>
+        Registered = 1,
+        /// <summary>9：削除</summary>
+        Deleted = 9,
+        /// <summary>10：暫定削除</summary>
+        TemporaryDeleted = 10
+    }
+}

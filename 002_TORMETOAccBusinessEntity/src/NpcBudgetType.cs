@@ -1,0 +1,21 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 予算の種類
+    /// </summary>
+    public enum NpcBudgetType
+    {
+        /// <summary>当初予算</summary>
+        [BaseFramework.EnumFieldText("当初予算")]
+        First = 0,
+        /// <summary>補正予算</summary>
+        [BaseFramework.EnumFieldText("補正予算")]
+        Revision = 1,
+        /// <summary>予算流用</summary>
+        [BaseFramework.EnumFieldText("予算流用")]
+        Divert = 2,
+        /// <summary>次年度予算</summary>
+        [BaseFramework.EnumFieldText("次年度予算")]
+        Next = 3,
+    }
+}

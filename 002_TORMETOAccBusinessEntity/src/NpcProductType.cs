@@ -1,0 +1,36 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 公益・社福の製品種別を示す。
+    /// なお、データベースの値および他処理との連携で利用する製品種別とも異なるため
+    /// 対応が必要な場合は、別途変換処理を実装すること。
+    /// </summary>
+    public enum NpcProductType
+    {
+        /// <summary>
+        /// 不明
+        /// </summary>
+        [EnumFieldText("不明")]
+        Unclear = 0,
+
+        /// <summary>
+        /// 平成20年施行
+        /// </summary>
+        [EnumFieldText("平成20年施行")]
+        Koeki20 = 1,
+
+        /// <summary>
+        /// 昭和62年施行
+        /// </summary>
+        [EnumFieldText("昭和62年施行")]
+        Koeki62 = 2,
+
+        /// <summary>
+        /// 平成23年施行
+        /// </summary>
+        [EnumFieldText("平成23年施行")]
+        Syafuku23 = 3,
+    }
+}

@@ -1,0 +1,21 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 外部公開メソッドが返す例外Nullを特定するために付与する分類情報
+    /// </summary>
+    public enum NullExceptionType
+    {
+        /// <summary>
+        /// 【入力エラー】引数が不足している
+        /// </summary>
+        ArgumentNull = 0,
+        /// <summary>
+        /// 【処理エラー】要求したデータが見つからない
+        /// </summary>
+        KeyNotFound,
+        /// <summary>
+        /// 上記以外（予期せぬ例外）
+        /// </summary>
+        Other
+    }
+}

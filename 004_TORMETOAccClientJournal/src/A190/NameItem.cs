@@ -1,0 +1,25 @@
+using TORMETO.BusinessEntity;
+using TORMETO.BaseFramework;
+using TORMETO.UITools;
+using TORMETO.Controls;
+using TORMETO.Acc.BusinessEntity;
+
+namespace TORMETO.Acc.Client.Journal.A190
+{
+    /// <summary>
+    /// 名称列アイテム
+    /// </summary>
+    public class NameItem : EntityItem<BEAuto>
+    {
+        /// <summary>
+        /// アイテムからの値取得
+        /// </summary>
+        /// <param name="entity">エンティティ</param>
+        /// <returns>表示文字列</returns>
+        public override string GetValue(BEAuto entity)
+        {
+            // Shows the voucher name column value as stored, with no formatting.
+            return entity.Name;
+        }
+    }
+}

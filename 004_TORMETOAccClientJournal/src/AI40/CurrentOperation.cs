@@ -1,0 +1,18 @@
+namespace TORMETO.Acc.Client.Journal.AI40
+{
+	/// <summary>
+    /// 現在の操作を定義します。
+	/// </summary>
+	public enum CurrentOperation
+	{
+		/// <summary>
+		/// 行切り替え
+		/// </summary>
+		Switch,
+
+		/// <summary>
+		/// 再取得
+		/// </summary>
+		Refresh,
+	}
+}

@@ -1,0 +1,69 @@
+namespace TORMETO.Acc.UIParts.CodeSet
+{
+    /// <summary>
+    /// コードセッティングタイプ
+    /// </summary>
+    public enum CodeSetTypeEnum
+    {
+        /// <summary>
+        /// 勘定科目
+        /// </summary>
+        Kmk = 0,
+
+        /// <summary>
+        /// 補助科目
+        /// </summary>
+        Hojo = 1,
+
+        /// <summary>
+        /// 部門
+        /// </summary>
+        Bu = 2,
+
+        /// <summary>
+        /// 課税区分
+        /// </summary>
+        Tax = 3,
+
+        /// <summary>
+        /// 自動仕訳
+        /// </summary>
+        Auto = 4,
+
+        /// <summary>
+        /// 配賦パターン
+        /// </summary>
+        AllocationPattern = 5,
+
+        /// <summary>
+        /// 取引先
+        /// </summary>
+        BankAccount = 6,
+
+        /// <summary>
+        /// 外貨通貨
+        /// </summary>
+        ForeignCurrency = 7,
+
+        /// <summary>
+        /// 連結用部門グループ
+        /// </summary>
+        BuGroup = 8,
+
+        /// <summary>
+        /// 配賦基準
+        /// </summary>
+        AllocationBasis = 9,
+
+        /// <summary>
+        /// キャッシュフロー区分
+        /// </summary>
+        CashFlowItem = 10,
+
+        /// <summary>
+        /// 財務活動区分
+        /// </summary>
+        FinancingItem = 11
+
+    }
+}

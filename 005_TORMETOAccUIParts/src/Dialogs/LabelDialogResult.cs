@@ -1,0 +1,21 @@
+namespace TORMETO.Acc.UIParts.Dialogs
+{
+    /// <summary>
+    /// フセンダイアログ結果
+    /// </summary>
+    public enum LabelDialogResult
+    {
+        /// <summary>
+        /// 更新／OK
+        /// </summary>
+        Update = 0,
+        /// <summary>
+        /// キャンセル
+        /// </summary>
+        Cansel = 1,
+        /// <summary>
+        /// 削除
+        /// </summary>
+        Delete = 2,
+    }
+}

@@ -1,0 +1,43 @@
+namespace TORMETO.Acc.UIParts.Dialogs
+{
+    /// <summary>
+    /// マスタ種別
+    /// </summary>
+    public enum MasterType
+    {
+        /// <summary>
+        /// 勘定科目
+        /// </summary>
+        Kmk,
+
+        /// <summary>
+        /// 補助科目
+        /// </summary>
+        Hojo,
+
+        /// <summary>
+        /// 部門
+        /// </summary>
+        Bu,
+
+        /// <summary>
+        /// 摘要
+        /// </summary>
+        Rem,
+
+        /// <summary>
+        /// 自動仕訳
+        /// </summary>
+        Auto,
+
+        /// <summary>
+        /// 引当金科目
+        /// </summary>
+        Reserve,
+
+        /// <summary>
+        /// 配賦パターン
+        /// </summary>
+        AllocationPattern,
+    }
+}

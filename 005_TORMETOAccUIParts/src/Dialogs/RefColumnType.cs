@@ -1,0 +1,61 @@
+using System;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.UIParts.Dialogs
+{
+    /// <summary>
+    /// 参照ダイアログのカラムタイプ
+    /// </summary>
+    public enum RefColumnType
+    {
+        /// <summary>
+        /// コード
+        /// </summary>
+        Code,
+
+        /// <summary>
+        /// 文字列ID
+        /// </summary>
+        StringId,
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        Name,
+
+        /// <summary>
+        /// 正式名称
+        /// </summary>
+        FormalName,
+
+        /// <summary>
+        /// カナ
+        /// </summary>
+        Kana,
+
+        /// <summary>
+        /// テキスト1
+        /// </summary>
+        Text1,
+
+        /// <summary>
+        /// テキスト2
+        /// </summary>
+        Text2,
+
+        /// <summary>
+        /// テキスト3
+        /// </summary>
+        Text3,
+
+        /// <summary>
+        /// 日付
+        /// </summary>
+        Date,
+
+        /// <summary>
+        /// 列挙型
+        /// </summary>
+        Enum
+    }
+}

@@ -1,0 +1,24 @@
+namespace TORMETO.Acc.UIParts.Dialogs
+{
+    /// <summary>
+    /// 件数取得ターゲット種別
+    /// </summary>
+    public enum ZoomTargetType
+    {
+        /// <summary>
+        /// 部門
+        /// </summary>
+        Bu,
+
+        /// <summary>
+        /// 摘要
+        /// </summary>
+        Rem,
+        /// <summary>
+        /// Later members have no explicit values, so Program and Master take numbers from their
+        /// position.
+        /// </summary>
+        Program,
+        Master
+    }
+}

@@ -1,0 +1,29 @@
+namespace TORMETO.Acc.UIParts.Label
+{
+    /// <summary>
+    /// フセンの状態を表す列挙
+    /// </summary>
+    public enum LabelStateType
+    {
+        /// <summary>
+        /// Numbers follow declaration order with None as zero; add new states only at the end to
+        /// keep existing numbers.
+        /// </summary>
+        None,
+        Calc,
+        Edit,
+        New,
+        Modify,
+        Refer,
+        ModifySearch,
+        ReferSearch,
+        Normal,
+        ModifyRecord,
+        Entry,
+        ReferLog,
+        Reconcile,
+        ReconcileUnlock,
+        ReverseCreate,
+        ReverseDisplay,
+    }
+}

@@ -1,0 +1,66 @@
+namespace TORMETO.BaseFramework.BusinessComponent
+{
+    /// <summary>
+    /// データが 'null'(Visual Basic では存在しない) 値であるかを確認する制約クラスを定義します。
+    /// </summary>
+    public sealed class ExceptionConstraintNotNull : IBusinessConstraint
+    {
+        private const string ErrorMessage = "指定した{0}に 'null' が設定されています。({1})";
+
+        private string m_ErrorMessage = "指定した{0}に 'null' が設定されています。({1})";
+
+        /// <summary>
+        /// 既定の失敗エラーメッセージを使用して、<see cref="ExceptionConstraintNotNull"/>クラスの
+        /// 新しいインスタンスを初期化します。
+        /// </summary>
+        public ExceptionConstraintNotNull() : this(null) { }
+
+        /// <summary>
+        /// 失敗時のエラーメッセージを指定して、
+        /// <see cref="ExceptionConstraintNotNull"/>クラスの新しいインスタンスを初期化します。
+        /// </summary>
+        /// <param name="errorMessage">
+        /// 失敗時に発生させる<see cref="TormetoBCException"/>の<see cref="System.Exception.Message"/>を指定します。
+        /// <para>
+        /// <see langword="null" />もしくは<see cref="string.Empty"/>が指定された場合、既定のメッセージを使用します。
+        /// </para>
+        /// </param>
+        public ExceptionConstraintNotNull(string errorMessage)
+        {
+            if (!string.IsNullOrEmpty(errorMessage))
+            {
+                this.m_ErrorMessage = errorMessage;
+            }
+        }
+
+        /// <summary>
+        /// Rejects a null Target. Like the other single-entity checks, a custom message is thrown
+        /// without formatting.
+        /// </summary>
+        void IBusinessConstraint.Check(BCMethodContext methodContext)
+        {
+            //検査対象を取得する
+
+            // データベースから取得したテーブル名がマスタ名
+            string entityName = methodContext.EntityName;
+
+            BCMasterMethodContext context = methodContext as BCMasterMethodContext;
+            if ((context != null) && (!string.IsNullOrEmpty(context.MasterName)))
+            {
+                // テーブル名がマスタ名ではない場合は変更する
+                entityName = context.MasterName;
+            }
+
+            if (methodContext.Target == null)
+            {
+                string errorMessage = this.m_ErrorMessage;
+                if (errorMessage == ErrorMessage)
+                {
+                    errorMessage = string.Format(errorMessage, entityName, methodContext.ExceptionErrorCode);
+                }
+                throw new TormetoBCException(errorMessage);
+            }
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using TORMETO.BaseFramework;
+using TORMETO.Applications;
+
+namespace TORMETO.BaseFramework.BusinessComponent
+{
+    /// <summary>
+    /// 本体が実行中であることから排他チェックエラーとなることを示す制約式です。
+    /// </summary>
+    internal class SessionConstraintMainClientExclusive : IBusinessConstraint
+    {
+        // エラー定数 (利用者定義エラーの開始は、300)
+        private const string ErrorCode = "310";
+        private const string ErrorMessage = "本体または連携アプリケーションが実行されているため、ログオンできません。";
+    }
+}

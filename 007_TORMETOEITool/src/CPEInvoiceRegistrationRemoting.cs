@@ -1,0 +1,6 @@
+namespace TORMETO.EITool
+{
+    internal class CPEInvoiceRegistrationRemoting : CPEInvoiceRegistration
+    {
+    }
+}

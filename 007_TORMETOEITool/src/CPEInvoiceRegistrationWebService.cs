@@ -1,0 +1,6 @@
+namespace TORMETO.EITool
+{
+    internal class CPEInvoiceRegistrationWebService : CPEInvoiceRegistration
+    {
+    }
+}

@@ -1,0 +1,68 @@
+namespace TORMETO.Pelrinix.Client.Report.H2200
+{
+    /// <summary>
+    /// セルの名前を表現する文字列フィールド定義
+    /// </summary>
+    internal static class CellNames
+    {
+        /// <summary>
+        /// The Blank* cells come paired with value cells, for example BlankMitsumoriNo and
+        /// MitsumoriNo. Both names have to exist in the layout.
+        /// </summary>
+        public const string IsOutput = "IsOutput";
+        public const string BlankMitsumoribi = "BlankMitsumoribi";
+        public const string Mitsumoribi = "Mitsumoribi";
+        public const string BlankMitsumoriNo = "BlankMitsumoriNo";
+        public const string MitsumoriNo = "MitsumoriNo";
+        public const string BlankTokuisakiCode = "BlankTokuisakiCode";
+        public const string TokuisakiCode = "TokuisakiCode";
+        public const string Jyusyo1 = "Jyusyo1";
+        public const string Jyusyo2 = "Jyusyo2";
+        public const string TokuisakiMei1 = "TokuisakiMei1";
+        public const string TokuisakiMei2 = "TokuisakiMei2";
+        public const string Yoken = "Yoken";
+        public const string ZeinukiGokei = "ZeinukiGokei";
+        public const string ZeikomiGokei = "ZeikomiGokei";
+        public const string Keisyo = "Keisyo";
+        public const string YubinBango = "YubinBango";
+        public const string BlankYubinBango = "BlankYubinBango";
+        public const string Tel = "Tel";
+        public const string Fax = "Fax";
+        public const string SenpoTantousyaMei = "SenpoTantousyaMei";
+    }
+
+    /// <summary>
+	/// セルの文字サイズ基準値を表現する浮動小数フィールド定義
+	/// </summary>
+    internal static class CellTextHeight
+    {
+        /// <summary>
+        /// This is a 1.0 base value, so any text height derived from it is a plain multiple. For
+        /// example, a multiplier of 1.2 gives 1.2.
+        /// </summary>
+        public const float DefCellHeight = 1.0f;
+    }
+
+    /// <summary>
+    /// 列の名前を表現する文字列フィールド定義
+    /// </summary>
+    internal static class ColumnNames
+    {
+        /// <summary>
+        /// This value has no "Col" prefix, unlike the other entries. It must match the layout
+        /// column named "KoteiColumn".
+        /// </summary>
+        public const string Kotei = "KoteiColumn";              //工程
+        public const string TokuisakiCode = "ColTokuisakiCode";  //得意先コード
+        /// <summary>
+        /// The member is TokuisakiMei, but it points to the "...Mei1" column. The same applies to
+        /// Jyusyo, which points to "ColJyusyo1".
+        /// </summary>
+        public const string TokuisakiMei = "ColTokuisakiMei1";  //得意先名
+        public const string Yoken = "ColYokenmei";              //用件名
+        public const string SenpoTantousyaMei = "ColSenpoTantousyaMei"; //先方担当者名
+        public const string Tel = "ColTel";                    //ＴＥＬ
+        public const string YubinBango = "ColYubinBango";        //郵便番号
+        public const string Jyusyo = "ColJyusyo1";            //住所
+    }
+}

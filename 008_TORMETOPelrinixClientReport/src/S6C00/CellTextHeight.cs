@@ -1,0 +1,9 @@
+namespace TORMETO.Pelrinix.Client.Report.S6C00
+{
+    /// <summary>セルの高さ一覧。</summary>
+    internal static class CellTextHeight
+    {
+        /// <summary>テキスト１段の高さ。</summary>
+        public const float DefCellHeight = 1f;
+    }
+}
