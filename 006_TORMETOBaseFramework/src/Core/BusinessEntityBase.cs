@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 業務エンティティの基本クラスです。複製、値のコピー、項目検証の補助を提供します。
+    /// </summary>
+    [Serializable]
+    public abstract class BusinessEntityBase : ICloneable
+    {
+        /// <summary>自身の簡易コピー（メンバーごとのコピー）を返します。</summary>
+        public virtual object Clone()
+        {
+            return this.MemberwiseClone();
+        }
+
+        /// <summary>シリアル化を通した完全なコピーを返します。</summary>
+        public virtual object CloneBySerializer()
+        {
+            using (var stream = new MemoryStream())
+            {
+                var formatter = new BinaryFormatter();
+                formatter.Serialize(stream, this);
+                stream.Position = 0;
+                return formatter.Deserialize(stream);
+            }
+        }
+
+        /// <summary>自身のフィールド値を指定したオブジェクトにコピーします。</summary>
+        /// <param name="obj">コピー先（自身と同じ型か派生型）。</param>
+        public void CopyTo(BusinessEntityBase obj)
+        {
+            if (obj == null)
+            {
+                throw new ArgumentNullException("obj");
+            }
+            for (Type type = this.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                if (!type.IsInstanceOfType(obj))
+                {
+                    continue;
+                }
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    field.SetValue(obj, field.GetValue(this));
+                }
+            }
+        }
+
+        /// <summary>
+        /// 項目の検証処理を実行します。検証処理が TormetoBEException をスローしたとき、
+        /// throwOnError が true なら例外をそのまま送出し、false なら false を返します。
+        /// </summary>
+        public static bool ValidateItemHelper(bool throwOnError, Action validate)
+        {
+            try
+            {
+                validate();
+                return true;
+            }
+            catch (TormetoBEException)
+            {
+                if (throwOnError)
+                {
+                    throw;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>ToStringParameter 属性を付けたプロパティの名前と値を列挙した文字列を返します。</summary>
+        public override string ToString()
+        {
+            var text = new StringBuilder(this.GetType().Name);
+            var properties = this.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(p => p.GetIndexParameters().Length == 0 && p.IsDefined(typeof(ToStringParameterAttribute), true));
+            foreach (PropertyInfo property in properties)
+            {
+                text.AppendFormat(" {0}={1}", property.Name, property.GetValue(this, null));
+            }
+            return text.ToString();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 業務処理の結果です。状態とエラー情報を保持します。
+    /// </summary>
+    [Serializable]
+    public class BusinessResult
+    {
+        /// <summary>結果状態を取得/設定します。既定は正常終了です。</summary>
+        public BusinessStatus Status { get; set; }
+
+        /// <summary>エラーコードを取得/設定します。</summary>
+        public string ErrorCode { get; set; }
+
+        /// <summary>エラーメッセージを取得/設定します。</summary>
+        public string ErrorMessage { get; set; }
+
+        /// <summary>エラーの原因となった内部処理の結果を取得/設定します。</summary>
+        public BusinessResult InnerResult { get; set; }
+
+        /// <summary>エラー情報を設定し、状態をエラーにします。</summary>
+        public void SetErrorInfo(string errorCode, string errorMessage)
+        {
+            this.Status = BusinessStatus.Error;
+            this.ErrorCode = errorCode;
+            this.ErrorMessage = errorMessage;
+        }
+
+        /// <summary>状態がエラーであるかを返します。</summary>
+        public bool IsError()
+        {
+            return this.Status == BusinessStatus.Error;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 業務処理の結果状態です。
+    /// 呼び出し側は同じ状態を複数の名前で参照するため、同じ状態の別名は同じ値を持ちます。
+    /// </summary>
+    public enum BusinessStatus
+    {
+        /// <summary>正常終了</summary>
+        Success = 0,
+        Succeeded = Success, Succeed = Success, Successed = Success, SUCCESS = Success,
+        OK = Success, Ok = Success, Normal = Success, NORMAL = Success, Norm = Success,
+        NoError = Success, Done = Success, Enough = Success,
+
+        /// <summary>エラー終了</summary>
+        Error = 1,
+        ERROR = Error, Failure = Error, Failed = Error, Fail = Error, Fault = Error, NG = Error,
+        Exception = Error, SystemError = Error, FatalError = Error, ApplicationError = Error,
+        UserError = Error, UnknownError = Error, UndefinedError = Error, UnexpectedError = Error,
+        SQLError = Error,
+
+        /// <summary>警告</summary>
+        Warning = 2,
+        Warn = Warning, Warnning = Warning, Information = Warning, NotEnough = Warning,
+
+        /// <summary>中断（取消）</summary>
+        Abort = 3,
+        Cancel = Abort,
+
+        /// <summary>排他ロック中</summary>
+        Lock = 4,
+
+        /// <summary>対象なし</summary>
+        NotFound = 5,
+
+        /// <summary>未実行</summary>
+        UnExecute = 6,
+        None = UnExecute,
+    }
+}
