@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TORMETO.BaseFramework.BusinessComponent
+{
+    internal interface IBCCommonProgramLevelInternal : IBCCommonProgramLevel
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using TORMETO.BaseFramework.BusinessEntity;
+using TORMETO.BaseFramework.DataAccess;
+using TORMETO.BaseFramework.SaasClient2;
+
+namespace TORMETO.BaseFramework.BusinessComponent
+{
+    internal interface IBCCommonSystemUserMailAccountInternal : IBCCommonSystemUserMailAccount
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System;
+
+namespace TORMETO.BaseFramework.BusinessComponent
+{
+    internal interface IBCCommonUpdateDistributionInternal : IBCCommonUpdateDistribution
+    {
+
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonAddinInfo : BusinessEntityBase
+    {
+        public string Configs { get; set; }
+        public string DataVersion { get; set; }
+        public bool HasData { get; set; }
+        public bool HasTableDefs { get; set; }
+        public string Id { get; set; }
+        public IntDate InstallDate { get; set; }
+        public string Name { get; set; }
+        public string Script { get; set; }
+        public AddinStatus Status { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string Version { get; set; }
+    }
+}

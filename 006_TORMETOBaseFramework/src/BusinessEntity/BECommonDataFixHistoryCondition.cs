@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonDataFixHistoryCondition : BusinessEntityBase
+    {
+        public string FixCode { get; set; }
+        public short Status { get; set; }
+    }
+}

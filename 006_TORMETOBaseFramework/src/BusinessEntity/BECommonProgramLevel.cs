@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonProgramLevel : BusinessEntityBase
+    {
+        public int Level { get; set; }
+        public string Name { get; set; }
+        public string Perms { get; set; }
+        public DateTime UpdateTime { get; set; }
+    }
+}

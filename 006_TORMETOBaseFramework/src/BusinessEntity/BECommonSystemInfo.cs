@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonSystemInfo : BusinessEntityBase
+    {
+        public string AppAlias { get; set; }
+        public ApplicationCertifyType AppCertify { get; set; }
+        public string AppDataVersion { get; set; }
+        public string AppId { get; set; }
+        public string AppLicense { get; set; }
+        public string AppName { get; set; }
+        public string AppProgramVersion { get; set; }
+        public ProgramVersionUpdateAuthority AppProgramVersionUpdateAuthority { get; set; }
+        public int AreaOpLogLimit { get; set; }
+        public AreaUserCreateLimit AreaUserCreateLimit { get; set; }
+        public int CertCookieExpiry { get; set; }
+        public string ClearLicenses { get; set; }
+        public ClientUpdateManageStatus ClientUpdateManageStatus { get; set; }
+        public string CommonDataVersion { get; set; }
+        public string DataFolderPath { get; set; }
+        public DatabaseCertifyType DbCertify { get; set; }
+        public short LockoutCount { get; set; }
+        public LogOnUserInputType LogOnStyle { get; set; }
+        public MailServiceUseStatus MailServiceUseStatus { get; set; }
+        public MultiFactorAuthService MultiFactorAuth { get; set; }
+        public OneTimePasswordRequired OneTimePasswordRequired { get; set; }
+        public OperationLogNoticeTarget OpLogNotice { get; set; }
+        public short PasswordAvailableDays { get; set; }
+        public PasswordComplexTypes PasswordComplexTypes { get; set; }
+        public short PasswordMinimumLength { get; set; }
+        public PasswordStrengthType PasswordStrength { get; set; }
+        public PasswordlessAuthEnabled PasswordlessAuthEnabled { get; set; }
+        public PasswordlessAuthRequired PasswordlessAuthRequired { get; set; }
+        public string SharedLicense { get; set; }
+        public StorageUsageScope StorageUsageScope { get; set; }
+        public SystemAdminAuthority SystemAdminAuthority { get; set; }
+        public int SystemOpLogLimit { get; set; }
+        public SystemOperationType SystemOperation { get; set; }
+        public string UnitId { get; set; }
+        public int WebLogOnExpiry { get; set; }
+    }
+}

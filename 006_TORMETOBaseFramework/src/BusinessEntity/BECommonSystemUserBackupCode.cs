@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonSystemUserBackupCode : BusinessEntityBase
+    {
+        public string Code { get; set; }
+        public string SystemUserId { get; set; }
+        public short Used { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonSystemUserMailNotice : BusinessEntityBase
+    {
+        public string AppId { get; set; }
+        public string MailAccount { get; set; }
+        public int MailId { get; set; }
+        public string Name { get; set; }
+        public string NoticeType { get; set; }
+        public string ProgramIds { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BECommonSystemUserPolicy : BusinessEntityBase
+    {
+        public string SetToSystemInfo { get; set; }
+    }
+}

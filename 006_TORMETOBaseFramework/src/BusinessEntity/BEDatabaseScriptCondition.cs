@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BEDatabaseScriptCondition : BusinessEntityBase
+    {
+        public string AutoAppId { get; set; }
+        public string AutoNewId { get; set; }
+        public DatabaseScriptBehavior Behavior { get; set; }
+        public string FileName { get; set; }
+        public string Options { get; set; }
+        public string RefTargetTables { get; set; }
+        public string TargetTable { get; set; }
+    }
+}

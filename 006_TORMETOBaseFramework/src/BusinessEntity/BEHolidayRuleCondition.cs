@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BEHolidayRuleCondition : BusinessEntityBase
+    {
+        public DateTime EndDate { get; set; }
+        public List<DateTime> EndDateCollection { get; set; }
+        public WhereQueryOperator EndDateOperator { get; set; }
+        public string HolidayCode { get; set; }
+        public List<string> HolidayCodeCollection { get; set; }
+        public WhereQueryOperator HolidayCodeOperator { get; set; }
+        public short HolidayType { get; set; }
+        public List<short> HolidayTypeCollection { get; set; }
+        public WhereQueryOperator HolidayTypeOperator { get; set; }
+        public int Id { get; set; }
+        public List<int> IdCollection { get; set; }
+        public WhereQueryOperator IdOperator { get; set; }
+        public bool IsLegal { get; set; }
+        public WhereQueryOperator IsLegalOperator { get; set; }
+        public DateTime StartDate { get; set; }
+        public List<DateTime> StartDateCollection { get; set; }
+        public WhereQueryOperator StartDateOperator { get; set; }
+    }
+}

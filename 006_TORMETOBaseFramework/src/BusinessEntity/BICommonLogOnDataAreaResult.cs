@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BICommonLogOnDataAreaResult : BusinessResult
+    {
+        public string MaxDataVersion { get; set; }
+        public string MinDataVersion { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BIProgramPermSchemaResult : BusinessResult
+    {
+        public string BusinessValue { get; set; }
+        public string ExclusiveRecord { get; set; }
+        public string PermSchemas { get; set; }
+        public string PermTypes { get; set; }
+        public string Target { get; set; }
+    }
+}

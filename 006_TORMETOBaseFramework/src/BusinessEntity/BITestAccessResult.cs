@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace TORMETO.BaseFramework
+{
+    [Serializable]
+    public class BITestAccessResult : BusinessResult
+    {
+        public DatabaseCollationType BusinessValue { get; set; }
+        public string ErrorCode { get; set; }
+        public string ErrorMessage { get; set; }
+        public string ExceptionMessages { get; set; }
+        public string InnerResult { get; set; }
+        public bool LoginNotFound { get; set; }
+        public string ServerLogins { get; set; }
+        public bool ServerNotFound { get; set; }
+        public string Target { get; set; }
+    }
+}

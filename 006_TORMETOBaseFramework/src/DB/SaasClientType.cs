@@ -1,0 +1,18 @@
+namespace TORMETO.BaseFramework.DB
+{
+    /// <summary>
+    /// SaaS クライアントの種類です。
+    /// </summary>
+    public enum SaasClientType
+    {
+        TORMETOWebClient = 0,
+        PrimaryKey = TORMETOWebClient,
+        SaasClient = TORMETOWebClient,
+        Legacy = TORMETOWebClient,
+        TORMETOWebClientCloud = 1,
+        Customer = TORMETOWebClientCloud,
+        SaasClient2 = TORMETOWebClientCloud,
+        Rest = TORMETOWebClientCloud,
+        SaaSClientSessionLess = 2,
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework;
+using TORMETO.Reminder.DataAccess;
+
+namespace TORMETO.Reminder.BusinessComponent
+{
+    public interface IBCReminderTaskMember
+    {
+        List<BEReminderTaskMember> BatchCreate();
+
+        int EraseByCondition();
+
+        List<BEReminderTaskMember> Find();
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderActivityCondition : BusinessEntityBase
+    {
+        public string ActivityType { get; set; }
+        public List<string> ActivityTypeCollection { get; set; }
+        public WhereQueryOperator ActivityTypeOperator { get; set; }
+        public string Caption { get; set; }
+        public List<string> CaptionCollection { get; set; }
+        public WhereQueryOperator CaptionOperator { get; set; }
+        public string CreateTimeRange { get; set; }
+        public int Id { get; set; }
+        public List<int> IdCollection { get; set; }
+        public WhereQueryOperator IdOperator { get; set; }
+        public int MaxCount { get; set; }
+        public int Number { get; set; }
+        public List<int> NumberCollection { get; set; }
+        public WhereQueryOperator NumberOperator { get; set; }
+        public string Sort { get; set; }
+        public string SystemUserId { get; set; }
+        public List<string> SystemUserIdCollection { get; set; }
+        public WhereQueryOperator SystemUserIdOperator { get; set; }
+        public string TaskId { get; set; }
+        public List<string> TaskIdCollection { get; set; }
+        public WhereQueryOperator TaskIdOperator { get; set; }
+        public string TaskMemberSystemUserId { get; set; }
+        public string TaskName { get; set; }
+        public List<string> TaskNameCollection { get; set; }
+        public WhereQueryOperator TaskNameOperator { get; set; }
+        public string Text { get; set; }
+        public List<string> TextCollection { get; set; }
+        public WhereQueryOperator TextOperator { get; set; }
+    }
+}

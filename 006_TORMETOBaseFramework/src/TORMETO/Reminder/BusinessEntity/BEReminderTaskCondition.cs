@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderTaskCondition : BusinessEntityBase
+    {
+        public IntDate DeleteDate { get; set; }
+        public int Id { get; set; }
+        public List<int> IdCollection { get; set; }
+        public WhereQueryOperator IdOperator { get; set; }
+        public bool IsExport { get; set; }
+        public int MaxCount { get; set; }
+        public string MemberCondition { get; set; }
+        public int ScheduleId { get; set; }
+        public List<int> ScheduleIdCollection { get; set; }
+        public WhereQueryOperator ScheduleIdOperator { get; set; }
+        public string Sort { get; set; }
+        public ReminderTaskStatus Status { get; set; }
+        public List<ReminderTaskStatus> StatusCollection { get; set; }
+        public WhereQueryOperator StatusOperator { get; set; }
+        public string SystemUserName { get; set; }
+        public string UpdateTimeRange { get; set; }
+        public string WithFileData { get; set; }
+        public string WithUpdateLock { get; set; }
+    }
+}

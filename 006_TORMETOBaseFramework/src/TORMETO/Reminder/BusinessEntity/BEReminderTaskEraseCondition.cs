@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderTaskEraseCondition : BusinessEntityBase
+    {
+        public IntDate DeleteDate { get; set; }
+    }
+}

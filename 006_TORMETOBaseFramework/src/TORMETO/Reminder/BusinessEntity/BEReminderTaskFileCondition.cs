@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderTaskFileCondition : BusinessEntityBase
+    {
+        public string FileName { get; set; }
+        public List<string> FileNameCollection { get; set; }
+        public WhereQueryOperator FileNameOperator { get; set; }
+        public string Sort { get; set; }
+        public string TaskId { get; set; }
+        public List<string> TaskIdCollection { get; set; }
+        public WhereQueryOperator TaskIdOperator { get; set; }
+        public string WithFileData { get; set; }
+    }
+}

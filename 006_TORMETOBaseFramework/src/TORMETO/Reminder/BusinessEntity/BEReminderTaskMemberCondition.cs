@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderTaskMemberCondition : BusinessEntityBase
+    {
+        public string IgnoreInvalidUser { get; set; }
+        public string NoticeTimeRange { get; set; }
+        public string Sort { get; set; }
+        public short Status { get; set; }
+        public List<short> StatusCollection { get; set; }
+        public WhereQueryOperator StatusOperator { get; set; }
+        public string SystemUserId { get; set; }
+        public List<string> SystemUserIdCollection { get; set; }
+        public WhereQueryOperator SystemUserIdOperator { get; set; }
+        public string TaskId { get; set; }
+        public List<string> TaskIdCollection { get; set; }
+        public WhereQueryOperator TaskIdOperator { get; set; }
+    }
+}

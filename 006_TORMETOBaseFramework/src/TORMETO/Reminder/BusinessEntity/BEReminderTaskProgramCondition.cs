@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Reminder
+{
+    [Serializable]
+    public class BEReminderTaskProgramCondition : BusinessEntityBase
+    {
+        public string Sort { get; set; }
+        public string TaskId { get; set; }
+        public List<string> TaskIdCollection { get; set; }
+        public WhereQueryOperator TaskIdOperator { get; set; }
+    }
+}
