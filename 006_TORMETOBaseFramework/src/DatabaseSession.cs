@@ -66,7 +66,7 @@ namespace TORMETO.BaseFramework
 
 		internal static class ApplicationDatabase
 		{
-			public const string PostgreSQL = "pcadb";
+			public static readonly string PostgreSQL = ApplicationConfigReader.ApplicationDatabaseName("pcadb");
 		}
 
 		#endregion プライベート列挙型ディクショナリ定義

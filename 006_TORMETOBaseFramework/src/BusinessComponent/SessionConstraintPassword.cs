@@ -23,7 +23,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             BCCommonSessionMethodContext beContext = methodContext as BCCommonSessionMethodContext;
 
             // OS認証は認証情報がOSであるためスキップ
-            if (beContext.Condition.AppCertify == Applications.ApplicationCertifyType.Application)
+            if (beContext.Condition.AppCertify == ApplicationCertifyType.Application)
             {
                 bool correct = false;
 

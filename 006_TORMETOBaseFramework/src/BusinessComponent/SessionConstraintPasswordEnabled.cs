@@ -30,7 +30,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 && (appUserRole & (~SystemUserRole.Connector1)) == 0);
 
             // OS認証(アプリケーション認証以外)、ビルトインユーザー、連携専用ユーザーの場合、期限切れでも適用外
-            if (beContext.Condition.AppCertify != Applications.ApplicationCertifyType.Application
+            if (beContext.Condition.AppCertify != ApplicationCertifyType.Application
                 || beContext.SystemUser.IsBuiltin || isConnector)
             {
                 return;

@@ -30,7 +30,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             Services.BPContext localContext = Services.CallContextAccessor.GetBPContext();
 
             // OS認証以外はチェックしない
-            if (beContext.Condition.AppCertify != Applications.ApplicationCertifyType.Windows)
+            if (beContext.Condition.AppCertify != ApplicationCertifyType.Windows)
             {
                 return;
             }

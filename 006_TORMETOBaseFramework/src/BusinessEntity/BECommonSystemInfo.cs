@@ -1,3 +1,5 @@
+using TORMETO.BaseFramework.DataAccess;
+using TORMETO.BaseFramework.DB;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

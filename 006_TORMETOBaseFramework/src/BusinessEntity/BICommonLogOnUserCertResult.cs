@@ -9,7 +9,6 @@ namespace TORMETO.BaseFramework
     {
         public bool BusinessValue { get; set; }
         public string NewPasswordRequired { get; set; }
-        public short Status { get; set; }
         public string SystemInfo { get; set; }
         public string SystemUser { get; set; }
         public string ValidPasswordSpan { get; set; }

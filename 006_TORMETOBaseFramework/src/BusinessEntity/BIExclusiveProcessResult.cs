@@ -11,7 +11,6 @@ namespace TORMETO.BaseFramework
         public string ConflictedPrograms { get; set; }
         public bool IsStarted { get; set; }
         public string StartedProcess { get; set; }
-        public short Status { get; set; }
         public string Target { get; set; }
     }
 }

@@ -21,8 +21,6 @@ namespace TORMETO.BaseFramework
         public string CommonDataVersion { get; set; }
         public string DatabaseInstance { get; set; }
         public string DefaultDataPath { get; set; }
-        public string ErrorCode { get; set; }
-        public string ErrorMessage { get; set; }
         public string FileAreaDataVersion { get; set; }
         public string FileCommonDataVersion { get; set; }
         public string FileProgramVersion { get; set; }

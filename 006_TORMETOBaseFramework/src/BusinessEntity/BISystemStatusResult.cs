@@ -11,6 +11,5 @@ namespace TORMETO.BaseFramework
         public string BusinessValue { get; set; }
         public string DatabaseInstance { get; set; }
         public string DatabaseType { get; set; }
-        public short Status { get; set; }
     }
 }

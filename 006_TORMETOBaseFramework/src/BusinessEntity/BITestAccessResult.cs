@@ -8,10 +8,7 @@ namespace TORMETO.BaseFramework
     public class BITestAccessResult : BusinessResult
     {
         public DatabaseCollationType BusinessValue { get; set; }
-        public string ErrorCode { get; set; }
-        public string ErrorMessage { get; set; }
         public string ExceptionMessages { get; set; }
-        public string InnerResult { get; set; }
         public bool LoginNotFound { get; set; }
         public string ServerLogins { get; set; }
         public bool ServerNotFound { get; set; }

@@ -8,9 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIWindowsUserQueryResult : BusinessResult
     {
         public string BusinessValue { get; set; }
-        public string ErrorCode { get; set; }
-        public string ErrorMessage { get; set; }
-        public short Status { get; set; }
         public string User { get; set; }
         public string WindowsDomains { get; set; }
         public string WindowsUsers { get; set; }

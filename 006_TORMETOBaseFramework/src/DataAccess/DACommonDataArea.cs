@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using TORMETO.BaseFramework.DB;
+using TORMETO.BaseFramework.DataAccess.Gateway;
 
 namespace TORMETO.BaseFramework.DataAccess
 {

@@ -8,6 +8,7 @@ using System.Data.SqlTypes;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
+using TORMETO.BaseFramework.DataAccess.Gateway;
 
 namespace TORMETO.BaseFramework.DataAccess
 {

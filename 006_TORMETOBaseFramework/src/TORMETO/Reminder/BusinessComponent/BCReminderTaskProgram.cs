@@ -66,7 +66,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="beReminderTaskPrograms">リマインダータスク対象処理の配列</param>
         /// <returns>リマインダータスク対象処理データ</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = ("BCRMP015" + "900"))]
-        BusinessEntityResult<System.Collections.Generic.List<BEReminderTaskProgram>> IBCReminderTaskProgramInternal.BatchCreate_Internal(System.Collections.Generic.List<TORMETO.Reminder.BusinessComponent.BEReminderTaskProgram> beReminderTaskPrograms)
+        BusinessEntityResult<System.Collections.Generic.List<BEReminderTaskProgram>> IBCReminderTaskProgramInternal.BatchCreate_Internal(System.Collections.Generic.List<BEReminderTaskProgram> beReminderTaskPrograms)
         {
             // 戻り値の宣言
             BusinessEntityResult<System.Collections.Generic.List<BEReminderTaskProgram>> result = new BusinessEntityResult<System.Collections.Generic.List<BEReminderTaskProgram>>();
@@ -156,7 +156,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="beCondition">リマインダータスク対象処理の削除条件</param>
         /// <returns>処理結果</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = ("BCRMP035" + "900"))]
-        BusinessResult IBCReminderTaskProgramInternal.BatchEraseByCondition_Internal(TORMETO.Reminder.BusinessComponent.BEReminderTaskProgramCondition beCondition)
+        BusinessResult IBCReminderTaskProgramInternal.BatchEraseByCondition_Internal(BEReminderTaskProgramCondition beCondition)
         {
             // 戻り値の宣言
             BusinessResult result = new BusinessResult();

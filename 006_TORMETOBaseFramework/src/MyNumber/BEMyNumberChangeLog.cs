@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace TORMETO.BaseFramework
+namespace TORMETO.BaseFramework.MyNumber
 {
     [Serializable]
     public class BEMyNumberChangeLog : BusinessEntityBase

@@ -1,0 +1,11 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 顧客契約の状態です。
+    /// </summary>
+    public enum CustomerContractStatus
+    {
+        Invalid = 0,
+        Valid = 1,
+    }
+}

@@ -1,0 +1,11 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// システムユーザーの適用範囲です。
+    /// </summary>
+    public enum SystemUserScope
+    {
+        Global = 0,
+        Application = 1,
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace TORMETO.BaseFramework.DB
+{
+    /// <summary>
+    /// 呼び出しコンテキスト（<see cref="BPContext"/>）の現在のセッションの接続とトランザクションで SQL を実行します。
+    /// </summary>
+    public class Database : IDatabase
+    {
+        private IDbCommand m_PreparedCommand;
+        private readonly List<object[]> m_BufferedValues = new List<object[]>();
+
+        /// <summary>コマンドを作る現在のセッション。接続していなければ例外になります。</summary>
+        protected virtual DatabaseSession Session
+        {
+            get
+            {
+                BPContext context = CallContextAccessor.GetBPContext();
+                DatabaseSession session = (context == null) ? null : context.Session;
+                if (session == null || !session.IsInConnection)
+                {
+                    throw new TormetoDBException("データベースに接続されていません。");
+                }
+                return session;
+            }
+        }
+
+        private IDbCommand CreateCommand(CommandType commandType, string query, IDbDataParameter[] parameters)
+        {
+            IDbCommand command = this.Session.CreateCommand();
+            command.CommandType = commandType;
+            command.CommandText = query;
+            if (parameters != null)
+            {
+                foreach (IDbDataParameter parameter in parameters)
+                {
+                    command.Parameters.Add(parameter);
+                }
+            }
+            return command;
+        }
+
+        public int ExecuteCommand(string query)
+        {
+            return ExecuteCommand(CommandType.Text, query, null);
+        }
+
+        public int ExecuteCommand(string query, IDbDataParameter[] parameters)
+        {
+            return ExecuteCommand(CommandType.Text, query, parameters);
+        }
+
+        public int ExecuteCommand(CommandType commandType, string query, IDbDataParameter[] parameters)
+        {
+            using (IDbCommand command = CreateCommand(commandType, query, parameters))
+            {
+                return command.ExecuteNonQuery();
+            }
+        }
+
+        public IDataReader ExecuteReader(string query, CommandBehavior behavior)
+        {
+            return ExecuteReader(query, null, behavior);
+        }
+
+        public IDataReader ExecuteReader(string query, IDbDataParameter[] parameters, CommandBehavior behavior)
+        {
+            using (IDbCommand command = CreateCommand(CommandType.Text, query, parameters))
+            {
+                return command.ExecuteReader(behavior);
+            }
+        }
+
+        public object ExecuteScalar(string query)
+        {
+            return ExecuteScalar(query, null);
+        }
+
+        public object ExecuteScalar(string query, IDbDataParameter[] parameters)
+        {
+            using (IDbCommand command = CreateCommand(CommandType.Text, query, parameters))
+            {
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>パラメーターの並びを決めたコマンドを用意します。値は <see cref="ExecutePreparedCommand"/> で渡します。</summary>
+        public void CreatePreparedCommand(string query, IDbDataParameter[] parameters)
+        {
+            ClearPreparedCommand();
+            m_PreparedCommand = CreateCommand(CommandType.Text, query, parameters);
+        }
+
+        /// <summary>用意したコマンドをパラメーター値を差し替えて実行します。</summary>
+        public int ExecutePreparedCommand(object[] values)
+        {
+            if (m_PreparedCommand == null)
+            {
+                throw new InvalidOperationException("CreatePreparedCommand が呼ばれていません。");
+            }
+            m_BufferedValues.Add(values);
+            return ExecuteBufferingPreparedCommand();
+        }
+
+        /// <summary>ためた値の組をすべて実行し、影響を受けた行数の合計を返します。</summary>
+        public int ExecuteBufferingPreparedCommand()
+        {
+            int count = 0;
+            if (m_PreparedCommand == null)
+            {
+                m_BufferedValues.Clear();
+                return count;
+            }
+            foreach (object[] values in m_BufferedValues)
+            {
+                for (int i = 0; i < m_PreparedCommand.Parameters.Count; i++)
+                {
+                    ((IDataParameter)m_PreparedCommand.Parameters[i]).Value =
+                        (values != null && i < values.Length) ? (DatabaseFactory.ToPrimitiveValue(values[i]) ?? DBNull.Value) : DBNull.Value;
+                }
+                count += m_PreparedCommand.ExecuteNonQuery();
+            }
+            m_BufferedValues.Clear();
+            return count;
+        }
+
+        public void ClearPreparedCommand()
+        {
+            m_BufferedValues.Clear();
+            if (m_PreparedCommand != null)
+            {
+                m_PreparedCommand.Dispose();
+                m_PreparedCommand = null;
+            }
+        }
+
+        /// <summary>
+        /// 接続先データベースサーバーの版を "majorversion"・"minorversion"・"version" の項目で返します。
+        /// </summary>
+        public static IDictionary<string, object> GetVersion()
+        {
+            var database = new Database();
+            string version;
+            switch (DatabaseFactory.ServerType)
+            {
+                case DatabaseServerType.SqlServer:
+                    version = Convert.ToString(database.ExecuteScalar("SELECT SERVERPROPERTY('ProductVersion')"));
+                    break;
+                case DatabaseServerType.SQLite:
+                    version = Convert.ToString(database.ExecuteScalar("SELECT sqlite_version()"));
+                    break;
+                default:
+                    version = Convert.ToString(database.ExecuteScalar("SHOW server_version"));
+                    break;
+            }
+            var dictionary = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            string[] parts = (version ?? string.Empty).Split('.', ' ');
+            int major, minor;
+            int.TryParse(parts.Length > 0 ? parts[0] : "0", out major);
+            int.TryParse(parts.Length > 1 ? parts[1] : "0", out minor);
+            dictionary["majorversion"] = major;
+            dictionary["minorversion"] = minor;
+            dictionary["version"] = version;
+            return dictionary;
+        }
+    }
+}
