@@ -43,3 +43,4 @@ namespace TORMETO.BaseFramework.SubstantiveFile { }
 namespace TORMETO.BaseFramework.Updater { }
 namespace TORMETO.BaseFramework.Util { }
 namespace TORMETO.BaseFramework.Utility { }
+namespace TORMETO.BaseFramework.AppErrorMessages { }

@@ -1,3 +1,4 @@
+using TORMETO.Services;
 using System;
 using System.Reflection;
 using System.Security.Permissions;

@@ -3,7 +3,7 @@ using System;
 
 namespace TORMETO.BaseFramework.BusinessComponent
 {
-    internal interface IBCCommonUpdateDistributionInternal : IBCCommonUpdateDistribution
+    public interface IBCCommonUpdateDistributionInternal : IBCCommonUpdateDistribution
     {
 
     }

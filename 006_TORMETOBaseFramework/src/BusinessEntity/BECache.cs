@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECache : BusinessEntityBase
     {
         public byte[] Data { get; set; }
-        public byte[] Key { get; set; }
+        public System.Guid Key { get; set; }
         public string Name { get; set; }
         public DateTime UpdateTime { get; set; }
     }

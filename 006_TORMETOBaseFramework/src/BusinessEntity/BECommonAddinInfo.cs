@@ -14,7 +14,7 @@ namespace TORMETO.BaseFramework
         public string Id { get; set; }
         public IntDate InstallDate { get; set; }
         public string Name { get; set; }
-        public string Script { get; set; }
+        public BECommonAddinScript Script { get; set; }
         public AddinStatus Status { get; set; }
         public DateTime UpdateTime { get; set; }
         public string Version { get; set; }

@@ -11,6 +11,6 @@ namespace TORMETO.BaseFramework
         public string MakePackage { get; set; }
         public string PackageHash { get; set; }
         public long PackageSize { get; set; }
-        public string ScriptPackage { get; set; }
+        public byte[] ScriptPackage { get; set; }
     }
 }

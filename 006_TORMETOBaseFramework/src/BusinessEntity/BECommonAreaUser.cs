@@ -7,14 +7,14 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonAreaUser : BusinessEntityBase
     {
-        public string AccountUseCache { get; set; }
+        public AccountUse AccountUseCache { get; set; }
         public ApplicationCertifyType AppCertifyCache { get; set; }
         public short AppUserLevel { get; set; }
         public SystemUserLevel AppUserLevelCache { get; set; }
         public int Id { get; set; }
         public bool IsAreaAdmin { get; set; }
         public string NameCache { get; set; }
-        public int ProgramLevel { get; set; }
+        public short ProgramLevel { get; set; }
         public string ShortNameCache { get; set; }
         public AreaUserStatus Status { get; set; }
         public DateTime UpdateTime { get; set; }

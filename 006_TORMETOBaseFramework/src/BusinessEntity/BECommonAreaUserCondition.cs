@@ -7,13 +7,13 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonAreaUserCondition : BusinessEntityBase
     {
-        public short AppCertify { get; set; }
+        public ApplicationCertifyType? AppCertify { get; set; }
         public string AppId { get; set; }
         public SystemUserLevel AppUserLevel { get; set; }
         public bool AppUserRequired { get; set; }
         public bool AreaAdminOnly { get; set; }
         public int Id { get; set; }
-        public string IdList { get; set; }
+        public IEnumerable<int> IdList { get; set; }
         public bool IgnoreBuiltinUsers { get; set; }
         public AreaUserStatus Status { get; set; }
         public string UserId { get; set; }

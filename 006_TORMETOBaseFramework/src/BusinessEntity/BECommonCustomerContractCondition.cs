@@ -17,6 +17,6 @@ namespace TORMETO.BaseFramework
         public string Module { get; set; }
         public List<string> ModuleCollection { get; set; }
         public WhereQueryOperator ModuleOperator { get; set; }
-        public short Status { get; set; }
+        public System.Data.DbType Status { get; set; }
     }
 }

@@ -18,7 +18,7 @@ namespace TORMETO.BaseFramework
         public int CompanyInt4 { get; set; }
         public int CompanyInt5 { get; set; }
         public string CompanyKana { get; set; }
-        public short CompanyKoyomi { get; set; }
+        public KoyomiMode? CompanyKoyomi { get; set; }
         public string CompanyName { get; set; }
         public string CompanyString1 { get; set; }
         public string CompanyString2 { get; set; }
@@ -31,9 +31,9 @@ namespace TORMETO.BaseFramework
         public short CompanyType { get; set; }
         public int Count { get; set; }
         public string DataVersion { get; set; }
-        public byte[] GroupCompanyGroupId { get; set; }
+        public Guid GroupCompanyGroupId { get; set; }
         public string GroupCompanyGroupName { get; set; }
-        public byte[] GroupCompanyId { get; set; }
+        public Guid GroupCompanyId { get; set; }
         public int GroupCompanyInt1 { get; set; }
         public int GroupCompanyInt2 { get; set; }
         public int GroupCompanyInt3 { get; set; }

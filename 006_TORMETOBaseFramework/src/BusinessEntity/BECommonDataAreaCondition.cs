@@ -15,7 +15,7 @@ namespace TORMETO.BaseFramework
         public string IdentityName { get; set; }
         public byte[] IntegrationId { get; set; }
         public string Name { get; set; }
-        public string NameList { get; set; }
-        public DataAreaStatus Status { get; set; }
+        public List<string> NameList { get; set; }
+        public System.Data.DbType Status { get; set; }
     }
 }

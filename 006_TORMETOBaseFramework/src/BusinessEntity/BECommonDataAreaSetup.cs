@@ -10,7 +10,7 @@ namespace TORMETO.BaseFramework
         public string DataArea { get; set; }
         public string EmptyArea { get; set; }
         public string InitialDataCatalogFile { get; set; }
-        public string KeepDataAreaStatus { get; set; }
+        public bool KeepDataAreaStatus { get; set; }
         public string TableCatalogFile { get; set; }
     }
 }

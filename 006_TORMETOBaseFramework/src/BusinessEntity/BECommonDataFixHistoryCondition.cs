@@ -8,6 +8,6 @@ namespace TORMETO.BaseFramework
     public class BECommonDataFixHistoryCondition : BusinessEntityBase
     {
         public string FixCode { get; set; }
-        public short Status { get; set; }
+        public System.Data.DbType Status { get; set; }
     }
 }

@@ -15,11 +15,11 @@ namespace TORMETO.BaseFramework
         public string DataArea { get; set; }
         public bool IsExpired { get; set; }
         public DateTime LastAccessTime { get; set; }
-        public byte[] LogOnId { get; set; }
-        public string SystemUser { get; set; }
+        public System.Guid LogOnId { get; set; }
+        public BECommonSystemUser SystemUser { get; set; }
         public string UnitId { get; set; }
         public DateTime UpdateTime { get; set; }
         public string UserId { get; set; }
-        public string UserIdBranch { get; set; }
+        public System.Guid UserIdBranch { get; set; }
     }
 }

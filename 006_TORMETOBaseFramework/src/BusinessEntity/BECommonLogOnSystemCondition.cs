@@ -7,11 +7,11 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonLogOnSystemCondition : BusinessEntityBase
     {
-        public short AppCertify { get; set; }
+        public ApplicationCertifyType AppCertify { get; set; }
         public string CertCookie { get; set; }
         public string ChallangeCode { get; set; }
         public string Password { get; set; }
-        public string Passwordless { get; set; }
+        public bool Passwordless { get; set; }
         public string SignatureCode { get; set; }
         public string UserId { get; set; }
         public string WebAppUri { get; set; }

@@ -9,9 +9,9 @@ namespace TORMETO.BaseFramework
     {
         public bool AppUserRequired { get; set; }
         public int Id { get; set; }
-        public string Level { get; set; }
-        public string PermTypeList { get; set; }
-        public string ProgramIdList { get; set; }
+        public int Level { get; set; }
+        public List<string> PermTypeList { get; set; }
+        public List<string> ProgramIdList { get; set; }
         public string UserId { get; set; }
     }
 }

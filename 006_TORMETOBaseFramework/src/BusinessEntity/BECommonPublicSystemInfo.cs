@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonPublicSystemInfo : BusinessEntityBase
     {
-        public short AppCertify { get; set; }
+        public ApplicationCertifyType AppCertify { get; set; }
         public string CommonDataVersion { get; set; }
         public short PasswordAvailableDays { get; set; }
     }

@@ -9,6 +9,6 @@ namespace TORMETO.BaseFramework
     {
         public string Code { get; set; }
         public string SystemUserId { get; set; }
-        public short Used { get; set; }
+        public bool Used { get; set; }
     }
 }

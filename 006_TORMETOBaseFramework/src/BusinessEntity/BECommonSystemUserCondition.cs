@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserCondition : BusinessEntityBase
     {
         public AccountUse AccountUse { get; set; }
-        public short AppCertify { get; set; }
+        public ApplicationCertifyType AppCertify { get; set; }
         public string AppId { get; set; }
         public SystemUserLevel AppUserLevel { get; set; }
         public bool AppUserRequired { get; set; }

@@ -8,9 +8,9 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserMailAccountCondition : BusinessEntityBase
     {
         public int Id { get; set; }
-        public string NoticeCondition { get; set; }
+        public BECommonSystemUserMailNoticeCondition NoticeCondition { get; set; }
         public short Status { get; set; }
-        public string SystemUserCondition { get; set; }
-        public string SystemUserId { get; set; }
+        public BECommonSystemUserCondition SystemUserCondition { get; set; }
+        public Common.BEConditionString SystemUserId { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserMailNotice : BusinessEntityBase
     {
         public string AppId { get; set; }
-        public string MailAccount { get; set; }
+        public BECommonSystemUserMailAccount MailAccount { get; set; }
         public int MailId { get; set; }
         public string Name { get; set; }
         public string NoticeType { get; set; }

@@ -7,11 +7,11 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonSystemUserMailNoticeCondition : BusinessEntityBase
     {
-        public string AppId { get; set; }
-        public string MailAccountCondition { get; set; }
-        public int MailId { get; set; }
-        public string NoticeType { get; set; }
-        public string WithMailAccount { get; set; }
-        public string WithUpdateLock { get; set; }
+        public Common.BEConditionString AppId { get; set; }
+        public BECommonSystemUserMailAccountCondition MailAccountCondition { get; set; }
+        public Common.BEConditionParameter<int> MailId { get; set; }
+        public Common.BEConditionString NoticeType { get; set; }
+        public bool WithMailAccount { get; set; }
+        public bool WithUpdateLock { get; set; }
     }
 }

@@ -10,9 +10,9 @@ namespace TORMETO.BaseFramework
         public string AppId { get; set; }
         public bool AppUserRequired { get; set; }
         public string CompatibleVersion { get; set; }
-        public string ComputerId { get; set; }
-        public string Sid { get; set; }
-        public string SystemUserId { get; set; }
+        public Common.BEConditionString ComputerId { get; set; }
+        public Common.BEConditionString Sid { get; set; }
+        public Common.BEConditionString SystemUserId { get; set; }
         public string UserId { get; set; }
     }
 }

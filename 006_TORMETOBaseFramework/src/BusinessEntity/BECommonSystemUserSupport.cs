@@ -7,10 +7,10 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonSystemUserSupport : BusinessEntityBase
     {
-        public string CancelAuthenticatorOTPUse { get; set; }
-        public string CancelOTPUse { get; set; }
-        public string ChangeValid { get; set; }
-        public string ClearPassword { get; set; }
+        public bool CancelAuthenticatorOTPUse { get; set; }
+        public bool CancelOTPUse { get; set; }
+        public bool ChangeValid { get; set; }
+        public bool ClearPassword { get; set; }
         public string ComputerName { get; set; }
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }

@@ -23,6 +23,6 @@ namespace TORMETO.BaseFramework
         public string Tel { get; set; }
         public string UpdateEntry { get; set; }
         public string UpdatePatch { get; set; }
-        public short UpdateProgramType { get; set; }
+        public UpdateProgramType UpdateProgramType { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace TORMETO.BaseFramework
         public string AppAlias { get; set; }
         public string AppId { get; set; }
         public string InstallMode { get; set; }
-        public string Module { get; set; }
+        public List<string> Module { get; set; }
         public short UpdateProgramType { get; set; }
     }
 }

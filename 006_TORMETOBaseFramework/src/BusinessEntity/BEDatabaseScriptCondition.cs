@@ -7,8 +7,8 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BEDatabaseScriptCondition : BusinessEntityBase
     {
-        public string AutoAppId { get; set; }
-        public string AutoNewId { get; set; }
+        public bool AutoAppId { get; set; }
+        public bool AutoNewId { get; set; }
         public DatabaseScriptBehavior Behavior { get; set; }
         public string FileName { get; set; }
         public string Options { get; set; }

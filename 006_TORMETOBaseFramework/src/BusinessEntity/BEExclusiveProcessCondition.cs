@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
         public byte[] CompanyChainId { get; set; }
         public string ComputerName { get; set; }
         public string DataArea { get; set; }
-        public int Id { get; set; }
+        public System.Data.DbType Id { get; set; }
         public bool IsEmpty { get; set; }
         public string Name { get; set; }
         public string ProgramId { get; set; }

@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
         public string ProgramDetails { get; set; }
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }
-        public string TargetId { get; set; }
+        public int TargetId { get; set; }
         public MultipleKey TargetMultipleKey { get; set; }
         public string UserId { get; set; }
         public string UserName { get; set; }

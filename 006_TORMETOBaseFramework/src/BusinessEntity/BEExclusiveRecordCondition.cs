@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
         public string Name { get; set; }
         public bool OtherVisibleForNormalUser { get; set; }
         public string SystemUsersCache { get; set; }
-        public string TargetMultipleKey { get; set; }
+        public MultipleKey TargetMultipleKey { get; set; }
         public string TargetMultipleKeyList { get; set; }
         public string UserId { get; set; }
         public bool WithSystemUser { get; set; }

@@ -10,10 +10,10 @@ namespace TORMETO.BaseFramework
         public string Code { get; set; }
         public string DisplayEntity { get; set; }
         public int Id { get; set; }
-        public string LegalHolidays { get; set; }
+        public List<BEHolidayRule> LegalHolidays { get; set; }
         public string Name { get; set; }
         public int RuleId { get; set; }
         public DateTime UpdateTime { get; set; }
-        public string UserHolidays { get; set; }
+        public List<BEHolidayRule> UserHolidays { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace TORMETO.BaseFramework
         public HolidayType HolidayType { get; set; }
         public int Id { get; set; }
         public bool IsLegal { get; set; }
-        public short IsMember { get; set; }
+        public bool IsMember { get; set; }
         public string Name { get; set; }
         public int StartDate { get; set; }
         public HolidaySubstituteType Substitute { get; set; }

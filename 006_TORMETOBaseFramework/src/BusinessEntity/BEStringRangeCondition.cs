@@ -1,16 +1,28 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>
+    /// 文字列の範囲条件です。From・To が空の側は範囲を限りません。既定では両端を含みます。
+    /// </summary>
     [Serializable]
     public class BEStringRangeCondition : BusinessEntityBase
     {
+        public BEStringRangeCondition()
+        {
+            EqualFrom = true;
+            EqualTo = true;
+        }
+
+        public string From { get; set; }
+        public string To { get; set; }
         public bool EqualFrom { get; set; }
         public bool EqualTo { get; set; }
-        public string From { get; set; }
-        public bool IsEmpty { get; set; }
-        public string To { get; set; }
+
+        /// <summary>From も To も空のとき true。</summary>
+        public bool IsEmpty()
+        {
+            return string.IsNullOrEmpty(From) && string.IsNullOrEmpty(To);
+        }
     }
 }

@@ -7,15 +7,15 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BICommonLogOnSystemResult : BusinessResult
     {
-        public string AvailableDataAreas { get; set; }
-        public string ConflictedLogOnInfo { get; set; }
-        public string DataAreaExist { get; set; }
-        public string LogOnCookie { get; set; }
-        public string LogOnInfo { get; set; }
-        public string LogOnInitCookie { get; set; }
-        public string NewPasswordRequired { get; set; }
+        public List<BECommonDataArea> AvailableDataAreas { get; set; }
+        public BECommonLogOnInfo ConflictedLogOnInfo { get; set; }
+        public bool DataAreaExist { get; set; }
+        public BECommonLogOnCookie LogOnCookie { get; set; }
+        public BECommonLogOnInfo LogOnInfo { get; set; }
+        public BECommonLogOnCookie LogOnInitCookie { get; set; }
+        public bool NewPasswordRequired { get; set; }
         public string SystemAddins { get; set; }
-        public string SystemInfo { get; set; }
-        public string ValidPasswordSpan { get; set; }
+        public BECommonSystemInfo SystemInfo { get; set; }
+        public System.TimeSpan ValidPasswordSpan { get; set; }
     }
 }

@@ -8,9 +8,9 @@ namespace TORMETO.BaseFramework
     public class BICommonLogOnUserCertResult : BusinessResult
     {
         public bool BusinessValue { get; set; }
-        public string NewPasswordRequired { get; set; }
-        public string SystemInfo { get; set; }
-        public string SystemUser { get; set; }
-        public string ValidPasswordSpan { get; set; }
+        public bool NewPasswordRequired { get; set; }
+        public BECommonSystemInfo SystemInfo { get; set; }
+        public BECommonSystemUser SystemUser { get; set; }
+        public System.TimeSpan ValidPasswordSpan { get; set; }
     }
 }

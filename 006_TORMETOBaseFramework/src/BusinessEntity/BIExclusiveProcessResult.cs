@@ -8,9 +8,9 @@ namespace TORMETO.BaseFramework
     public class BIExclusiveProcessResult : BusinessResult
     {
         public string BusinessValue { get; set; }
-        public string ConflictedPrograms { get; set; }
+        public List<BEExclusiveProcess> ConflictedPrograms { get; set; }
         public bool IsStarted { get; set; }
-        public string StartedProcess { get; set; }
+        public BEExclusiveProcess StartedProcess { get; set; }
         public string Target { get; set; }
     }
 }

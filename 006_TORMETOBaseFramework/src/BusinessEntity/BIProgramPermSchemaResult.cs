@@ -9,8 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public string BusinessValue { get; set; }
         public string ExclusiveRecord { get; set; }
-        public string PermSchemas { get; set; }
-        public string PermTypes { get; set; }
+        public List<BECommonProgramPermSchema> PermSchemas { get; set; }
+        public List<BECommonPermType> PermTypes { get; set; }
         public string Target { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-namespace TORMETO.BaseFramework.DB
+namespace TORMETO.BaseFramework
 {
     /// <summary>
     /// ローカルデータベースの同期の種類です。

@@ -73,6 +73,24 @@ namespace TORMETO.BaseFramework.DB
             }
         }
 
+        /// <summary>クエリの結果を <paramref name="dataSet"/> の表 <paramref name="tableName"/> に読み込みます。</summary>
+        public int ExecuteDataSet(string query, DataSet dataSet, string tableName)
+        {
+            return ExecuteDataSet(query, null, dataSet, tableName);
+        }
+
+        /// <summary>クエリの結果を <paramref name="dataSet"/> の表 <paramref name="tableName"/> に読み込みます。</summary>
+        public int ExecuteDataSet(string query, IDbDataParameter[] parameters, DataSet dataSet, string tableName)
+        {
+            using (IDataReader reader = ExecuteReader(query, parameters, CommandBehavior.Default))
+            {
+                DataTable table = dataSet.Tables[tableName] ?? dataSet.Tables.Add(tableName);
+                int before = table.Rows.Count;
+                table.Load(reader);
+                return table.Rows.Count - before;
+            }
+        }
+
         public object ExecuteScalar(string query)
         {
             return ExecuteScalar(query, null);

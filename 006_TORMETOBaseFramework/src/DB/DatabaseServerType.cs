@@ -1,4 +1,4 @@
-namespace TORMETO.BaseFramework.DB
+namespace TORMETO.BaseFramework
 {
     /// <summary>
     /// データベースサーバーの種類です。

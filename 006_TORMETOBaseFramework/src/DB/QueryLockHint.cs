@@ -17,5 +17,11 @@ namespace TORMETO.BaseFramework.DB
         /// Allows only the current read or write operations, others are not allowed.
         /// </summary>
         TableExclusive,
+
+        // Names the providers of this part use for the same two row locks.
+        RecordExclusive = ForUpdate,
+        RecordShared = ForUpdateRowExactly,
+        ReadUncommited = ForUpdate,
+        ReadCommited = ForUpdateRowExactly,
     }
 }

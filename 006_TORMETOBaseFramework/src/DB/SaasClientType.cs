@@ -1,4 +1,4 @@
-namespace TORMETO.BaseFramework.DB
+namespace TORMETO.BaseFramework
 {
     /// <summary>
     /// SaaS クライアントの種類です。

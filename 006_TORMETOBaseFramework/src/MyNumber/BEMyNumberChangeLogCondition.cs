@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework.MyNumber
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
         public string OrderBy { get; set; }
-        public string OrderByDirection { get; set; }
+        public bool OrderByDirection { get; set; }
         public short PersonType { get; set; }
         public List<short> PersonTypeCollection { get; set; }
         public WhereQueryOperator PersonTypeOperator { get; set; }

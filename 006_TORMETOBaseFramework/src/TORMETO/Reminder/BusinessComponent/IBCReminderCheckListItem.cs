@@ -10,10 +10,5 @@ namespace TORMETO.Reminder.BusinessComponent
 {
     public interface IBCReminderCheckListItem
     {
-        List<BEReminderCheckListItem> BatchCreate();
-
-        int EraseByCondition();
-
-        List<BEReminderCheckListItem> Find();
     }
 }

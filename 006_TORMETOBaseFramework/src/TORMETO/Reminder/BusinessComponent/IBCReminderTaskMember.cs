@@ -7,10 +7,5 @@ namespace TORMETO.Reminder.BusinessComponent
 {
     public interface IBCReminderTaskMember
     {
-        List<BEReminderTaskMember> BatchCreate();
-
-        int EraseByCondition();
-
-        List<BEReminderTaskMember> Find();
     }
 }

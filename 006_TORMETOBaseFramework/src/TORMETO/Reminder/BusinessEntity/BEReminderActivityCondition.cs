@@ -27,7 +27,7 @@ namespace TORMETO.Reminder
         public List<string> SystemUserIdCollection { get; set; }
         public WhereQueryOperator SystemUserIdOperator { get; set; }
         public string TaskId { get; set; }
-        public List<string> TaskIdCollection { get; set; }
+        public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
         public string TaskMemberSystemUserId { get; set; }
         public string TaskName { get; set; }

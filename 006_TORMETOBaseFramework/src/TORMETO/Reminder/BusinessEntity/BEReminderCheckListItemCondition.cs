@@ -9,8 +9,8 @@ namespace TORMETO.Reminder
     public class BEReminderCheckListItemCondition : BusinessEntityBase
     {
         public string Sort { get; set; }
-        public string TaskId { get; set; }
-        public List<string> TaskIdCollection { get; set; }
+        public int TaskId { get; set; }
+        public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
     }
 }

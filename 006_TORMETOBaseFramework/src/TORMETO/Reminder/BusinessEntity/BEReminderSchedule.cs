@@ -22,7 +22,7 @@ namespace TORMETO.Reminder
         public ReminderScheduleType ScheduleType { get; set; }
         public DateTime StartDate { get; set; }
         public short Status { get; set; }
-        public string Tasks { get; set; }
+        public List<BEReminderTask> Tasks { get; set; }
         public DateTime UpdateTime { get; set; }
     }
 }

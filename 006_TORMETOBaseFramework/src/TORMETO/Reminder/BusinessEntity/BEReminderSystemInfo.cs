@@ -8,7 +8,7 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderSystemInfo : BusinessEntityBase
     {
-        public string AllowFileExtensions { get; set; }
-        public string DenyFileExtensions { get; set; }
+        public List<string> AllowFileExtensions { get; set; }
+        public List<string> DenyFileExtensions { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace TORMETO.Reminder
         public WhereQueryOperator IdOperator { get; set; }
         public bool IsExport { get; set; }
         public int MaxCount { get; set; }
-        public string MemberCondition { get; set; }
+        public BEReminderTaskMemberCondition MemberCondition { get; set; }
         public int ScheduleId { get; set; }
         public List<int> ScheduleIdCollection { get; set; }
         public WhereQueryOperator ScheduleIdOperator { get; set; }
@@ -23,8 +23,8 @@ namespace TORMETO.Reminder
         public List<ReminderTaskStatus> StatusCollection { get; set; }
         public WhereQueryOperator StatusOperator { get; set; }
         public string SystemUserName { get; set; }
-        public string UpdateTimeRange { get; set; }
+        public BERangeCondition<System.DateTime> UpdateTimeRange { get; set; }
         public string WithFileData { get; set; }
-        public string WithUpdateLock { get; set; }
+        public bool WithUpdateLock { get; set; }
     }
 }

@@ -12,8 +12,8 @@ namespace TORMETO.Reminder
         public List<string> FileNameCollection { get; set; }
         public WhereQueryOperator FileNameOperator { get; set; }
         public string Sort { get; set; }
-        public string TaskId { get; set; }
-        public List<string> TaskIdCollection { get; set; }
+        public int TaskId { get; set; }
+        public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
         public string WithFileData { get; set; }
     }

@@ -8,7 +8,7 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderTaskMemberCondition : BusinessEntityBase
     {
-        public string IgnoreInvalidUser { get; set; }
+        public bool IgnoreInvalidUser { get; set; }
         public string NoticeTimeRange { get; set; }
         public string Sort { get; set; }
         public short Status { get; set; }
@@ -17,8 +17,8 @@ namespace TORMETO.Reminder
         public string SystemUserId { get; set; }
         public List<string> SystemUserIdCollection { get; set; }
         public WhereQueryOperator SystemUserIdOperator { get; set; }
-        public string TaskId { get; set; }
-        public List<string> TaskIdCollection { get; set; }
+        public int TaskId { get; set; }
+        public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
     }
 }

@@ -1,0 +1,201 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Security.Principal;
+using System.Text;
+
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// フレームワークの共通処理です。
+    /// </summary>
+    public static partial class Tool
+    {
+        /// <summary>アセンブリ名と型名からインスタンスを作ります。アセンブリ名が空ならこのプログラムの型から探します。</summary>
+        public static object CreateObject(string assemblyName, string typeName)
+        {
+            Type type = null;
+            if (!string.IsNullOrEmpty(assemblyName))
+            {
+                type = Type.GetType(typeName + ", " + assemblyName, false);
+            }
+            if (type == null)
+            {
+                type = typeof(Tool).Assembly.GetType(typeName, false);
+            }
+            if (type == null)
+            {
+                throw new TormetoException(string.Format("型 '{0}' ({1}) が見つかりません。", typeName, assemblyName));
+            }
+            return Activator.CreateInstance(type, true);
+        }
+
+        /// <summary>列挙値の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。属性がなければ列挙値の名前。</summary>
+        public static string GetEnumFieldText<T>(T value) where T : struct
+        {
+            return GetEnumFieldText((Enum)(object)value);
+        }
+
+        /// <summary>列挙値の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。属性がなければ列挙値の名前。</summary>
+        public static string GetEnumFieldText(Enum value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            string name = Enum.GetName(value.GetType(), value);
+            if (name == null)
+            {
+                return value.ToString();
+            }
+            FieldInfo field = value.GetType().GetField(name);
+            var attribute = (EnumFieldTextAttribute)Attribute.GetCustomAttribute(field, typeof(EnumFieldTextAttribute));
+            return attribute == null ? name : attribute.Text;
+        }
+
+        /// <summary>
+        /// ファイル操作を実行します。入出力の例外は <see cref="TormetoFileIOException"/> にまとめて投げます。
+        /// </summary>
+        public static void ActionWithAggregatedException(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException ex)
+            {
+                throw new TormetoFileIOException(ex.Message, ex);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                throw new TormetoFileIOException(ex.Message, ex);
+            }
+        }
+
+        private static readonly uint[] s_Crc32Table = CreateCrc32Table();
+
+        private static uint[] CreateCrc32Table()
+        {
+            var table = new uint[256];
+            for (uint i = 0; i < table.Length; i++)
+            {
+                uint c = i;
+                for (int k = 0; k < 8; k++)
+                {
+                    c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+                }
+                table[i] = c;
+            }
+            return table;
+        }
+
+        /// <summary>文字列（UTF-8）の CRC32 を整数で返します。</summary>
+        public static int ComputeCrc32Checksum(string text)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in Encoding.UTF8.GetBytes(text ?? string.Empty))
+            {
+                crc = s_Crc32Table[(crc ^ b) & 0xFF] ^ (crc >> 8);
+            }
+            return unchecked((int)(crc ^ 0xFFFFFFFF));
+        }
+
+        /// <summary>このコンピューターの名前。</summary>
+        public static string GetComputerName()
+        {
+            return Environment.MachineName;
+        }
+
+        /// <summary>このコンピューターを識別する文字列（コンピューター名の SHA-256 の 16 進表記）。</summary>
+        public static string GetComputerId()
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+            {
+                byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName.ToUpperInvariant()));
+                return BitConverter.ToString(hash).Replace("-", string.Empty);
+            }
+        }
+
+        /// <summary>実行中の利用者の SID。取れない環境では利用者名。</summary>
+        public static string GetSid()
+        {
+            try
+            {
+                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+                {
+                    if (identity.User != null)
+                    {
+                        return identity.User.Value;
+                    }
+                }
+            }
+            catch (Exception ex) when (ex is PlatformNotSupportedException || ex is NotSupportedException || ex is System.Security.SecurityException)
+            {
+            }
+            return Environment.UserName;
+        }
+
+        /// <summary>特殊フォルダーの下の TORMETO\<paramref name="name"/> のパス。</summary>
+        public static string GetUserAppDataPath(string name, Environment.SpecialFolder folder)
+        {
+            return Path.Combine(Environment.GetFolderPath(folder), "TORMETO", name ?? string.Empty);
+        }
+
+        /// <summary>一時フォルダーの下の作業ディレクトリのパスを返します。<paramref name="create"/> が true なら作ります。</summary>
+        public static string GetWorkDirectory(string name, bool create)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "TORMETO", name ?? string.Empty);
+            if (create)
+            {
+                CreateDirectory(path);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// スクリプト（データベース定義）のディレクトリ（プログラムのディレクトリの Scripts）を返します。
+        /// <paramref name="appId"/> を指定するとその下のディレクトリ。なければ null。
+        /// </summary>
+        public static string FindScriptDirectory(string appId)
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts");
+            if (!string.IsNullOrEmpty(appId))
+            {
+                path = Path.Combine(path, appId);
+            }
+            return Directory.Exists(path) ? path : null;
+        }
+
+        public static void CreateDirectory(string path)
+        {
+            ActionWithAggregatedException(() => Directory.CreateDirectory(path));
+        }
+
+        public static void DeleteDirectory(string path, bool recursive)
+        {
+            if (Directory.Exists(path))
+            {
+                ActionWithAggregatedException(() => Directory.Delete(path, recursive));
+            }
+        }
+
+        /// <summary>ディレクトリのファイルを消します。<paramref name="exceptFileName"/> は残します。</summary>
+        public static void DeleteDirectoryFiles(string path, string exceptFileName, bool recursive)
+        {
+            if (!Directory.Exists(path))
+            {
+                return;
+            }
+            ActionWithAggregatedException(() =>
+            {
+                foreach (string file in Directory.GetFiles(path, "*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+                {
+                    if (!string.Equals(Path.GetFileName(file), exceptFileName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Delete(file);
+                    }
+                }
+            });
+        }
+    }
+}
