@@ -29,7 +29,6 @@ namespace TORMETO.OperationLog { }
 namespace TORMETO.SLib { }
 namespace TORMETO.Saas.Client { }
 namespace TORMETO.Saas.Contract { }
-namespace TORMETO.SaasClient2 { }
 namespace TORMETO.Security { }
 namespace TORMETO.Services { }
 namespace TORMETO.Services.ServerRuntime { }

@@ -135,6 +135,14 @@ namespace TORMETO.BaseFramework
             }
         }
 
+        public void ClearAll()
+        {
+            lock (m_Caches)
+            {
+                m_Caches.Clear();
+            }
+        }
+
         #endregion
 
         #region メンバ変数

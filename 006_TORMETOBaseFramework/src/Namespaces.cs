@@ -33,7 +33,6 @@ namespace TORMETO.BaseFramework.Numeric { }
 namespace TORMETO.BaseFramework.PInvoke { }
 namespace TORMETO.BaseFramework.PreferenceFramework { }
 namespace TORMETO.BaseFramework.RuleFramework { }
-namespace TORMETO.BaseFramework.SaasClient2 { }
 namespace TORMETO.BaseFramework.Security { }
 namespace TORMETO.BaseFramework.Serialization { }
 namespace TORMETO.BaseFramework.Service.AccessControl { }

@@ -20,6 +20,10 @@ namespace TORMETO.BaseFramework
         /// <summary>
         /// データベース
         /// </summary>
-        Database
+        Database,
+
+        // The client window layer, and the short name of the business process layer.
+        Window,
+        BP = BusinessProcess,
     }
 }

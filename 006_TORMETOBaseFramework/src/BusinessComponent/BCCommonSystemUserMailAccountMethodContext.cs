@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework.BusinessEntity;
 using TORMETO.BaseFramework.DataAccess;
-using TORMETO.BaseFramework.SaasClient2;
+using TORMETO.SaasClient2;
 
 namespace TORMETO.BaseFramework.BusinessComponent
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using TORMETO.BaseFramework.BusinessEntity;
 using TORMETO.BaseFramework.Common;
 using TORMETO.BaseFramework.DataAccess;
-using TORMETO.BaseFramework.SaasClient2;
+using TORMETO.SaasClient2;
 
 namespace TORMETO.BaseFramework.BusinessComponent
 {

@@ -1,6 +1,6 @@
 using System;
 using TORMETO.BaseFramework.BusinessEntity;
-using TORMETO.BaseFramework.SaasClient2;
+using TORMETO.SaasClient2;
 
 namespace TORMETO.BaseFramework.BusinessComponent
 {

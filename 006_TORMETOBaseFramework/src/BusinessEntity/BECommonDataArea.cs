@@ -53,5 +53,14 @@ namespace TORMETO.BaseFramework
         public string UnitId { get; set; }
         public DateTime UpdateTime { get; set; }
         public string ValidateGroupCompanyValues { get; set; }
+
+        private static readonly System.Text.RegularExpressions.Regex s_SystemAreaName =
+            new System.Text.RegularExpressions.Regex(@"^\w*C\d{3}SYS$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>名前がシステム領域の名前（"{系列}C{顧客番号3桁}SYS"）のとき true。</summary>
+        public static bool IsSystemAreaName(string areaName)
+        {
+            return !string.IsNullOrEmpty(areaName) && s_SystemAreaName.IsMatch(areaName);
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>詳細に記録する項目名。</summary>
-        public string ItemName { get; private set; }
+        public string ItemName { get; set; }
 
         /// <summary>値を文字列にするときの書式（string.Format の書式）。</summary>
         public string Format { get; set; }

@@ -197,5 +197,95 @@ namespace TORMETO.BaseFramework
                 }
             });
         }
+
+        /// <summary>
+        /// 保存するデータの暗号鍵の素（設定 DataProtectionKey）から、長さ <paramref name="size"/> バイトの鍵を作ります。
+        /// </summary>
+        private static byte[] DeriveKey(string purpose, int size)
+        {
+            string secret;
+            using (ApplicationConfigReader reader = ApplicationConfigReader.FromServer())
+            {
+                secret = reader.GetString("DataProtectionKey");
+            }
+            if (string.IsNullOrEmpty(secret))
+            {
+                throw new TormetoException("設定ファイルに DataProtectionKey がないため、データを暗号化・復号できません。");
+            }
+            using (var kdf = new System.Security.Cryptography.Rfc2898DeriveBytes(secret, Encoding.UTF8.GetBytes("TORMETO." + purpose), 10000))
+            {
+                return kdf.GetBytes(size);
+            }
+        }
+
+        private static byte[] Transform(System.Security.Cryptography.SymmetricAlgorithm algorithm, string purpose, byte[] data, bool encrypt)
+        {
+            using (algorithm)
+            {
+                algorithm.Key = DeriveKey(purpose, algorithm.KeySize / 8);
+                algorithm.IV = DeriveKey(purpose + ".IV", algorithm.BlockSize / 8);
+                using (System.Security.Cryptography.ICryptoTransform transform = encrypt ? algorithm.CreateEncryptor() : algorithm.CreateDecryptor())
+                {
+                    return transform.TransformFinalBlock(data, 0, data.Length);
+                }
+            }
+        }
+
+        /// <summary>AES（Rijndael）で暗号化します。</summary>
+        public static byte[] EncryptByRijndael(byte[] data)
+        {
+            return Transform(System.Security.Cryptography.Aes.Create(), "Rijndael", data, true);
+        }
+
+        /// <summary><see cref="EncryptByRijndael"/> で暗号化したデータを復号します。</summary>
+        public static byte[] DecryptByRijndael(byte[] data)
+        {
+            return Transform(System.Security.Cryptography.Aes.Create(), "Rijndael", data, false);
+        }
+
+        /// <summary>文字列を Triple DES で暗号化し、Base64 で返します。null や空文字列はそのまま返します。</summary>
+        public static string EncodeByTripleDES(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            return Convert.ToBase64String(Transform(System.Security.Cryptography.TripleDES.Create(), "TripleDES", Encoding.UTF8.GetBytes(text), true));
+        }
+
+        /// <summary><see cref="EncodeByTripleDES"/> で暗号化した文字列を復号します。null や空文字列はそのまま返します。</summary>
+        public static string DecodeByTripleDES(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            return Encoding.UTF8.GetString(Transform(System.Security.Cryptography.TripleDES.Create(), "TripleDES", Convert.FromBase64String(text), false));
+        }
+
+        /// <summary>
+        /// <paramref name="enumType"/> の値 <paramref name="value"/> の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。
+        /// 属性がないか、列挙型の値でなければ null。
+        /// </summary>
+        public static string GetEnumFieldText(Type enumType, object value)
+        {
+            if (enumType == null || !enumType.IsEnum || value == null)
+            {
+                return null;
+            }
+            string name = Enum.GetName(enumType, value);
+            if (name == null)
+            {
+                return null;
+            }
+            var attribute = (EnumFieldTextAttribute)Attribute.GetCustomAttribute(enumType.GetField(name), typeof(EnumFieldTextAttribute));
+            return attribute == null ? null : attribute.Text;
+        }
+
+        /// <summary>Base64 の文字列をバイト列に戻します（<see cref="StringTool.StringToByteArray"/>）。</summary>
+        public static byte[] StringToByteArray(string text)
+        {
+            return StringTool.StringToByteArray(text);
+        }
     }
 }

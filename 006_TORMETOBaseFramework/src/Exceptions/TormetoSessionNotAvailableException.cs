@@ -21,6 +21,9 @@ namespace TORMETO.BaseFramework
         {
         }
 
+        /// <summary>接続先のアプリケーションが既に終わっていたとき true。</summary>
+        public bool IsApplicationExited { get; set; }
+
         protected TormetoSessionNotAvailableException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
