@@ -158,7 +158,7 @@ namespace TORMETO.BaseFramework
         /// </summary>
         public static string FindScriptDirectory(string appId)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts");
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Scripts");
             if (!string.IsNullOrEmpty(appId))
             {
                 path = Path.Combine(path, appId);

@@ -99,7 +99,7 @@ namespace TORMETO.BaseFramework.DataAccess
         {
             // Every data area lives as a schema inside the single database pcadb, so any name
             // other than the master database resolves to pcadb.
-            string dbName = "pcadb";
+            string dbName = DatabaseSession.ApplicationDatabase.PostgreSQL;
             if (databaseName == DatabaseSession.MasterDatabaseName)
             {
                 dbName = DatabaseSession.MasterDatabaseName;
@@ -214,7 +214,7 @@ namespace TORMETO.BaseFramework.DataAccess
             Database db = new Database();
 
             // データベースを作成
-            string tormetoDbName = "pcadb";
+            string tormetoDbName = DatabaseSession.ApplicationDatabase.PostgreSQL;
             // COUNT(*) is cast straight to int, so this relies on the provider returning an int
             // for this scalar; the database and tablespace are only created the first time, when
             // pcadb is missing.
@@ -1751,7 +1751,7 @@ namespace TORMETO.BaseFramework.DataAccess
                 m_changed = false;
 
                 // CurrentDatabaseがPostgreSQLのデータベースの場合はアプリケーションのデータベースに変更する
-                string tormetoDbName = "pcadb";
+                string tormetoDbName = DatabaseSession.ApplicationDatabase.PostgreSQL;
                 // The scope only switches when the connection is not already on pcadb; m_changed
                 // records this so Dispose restores exactly once and only when a switch was made.
                 if ((string)m_db.ExecuteScalar("SELECT current_database()") != tormetoDbName)
