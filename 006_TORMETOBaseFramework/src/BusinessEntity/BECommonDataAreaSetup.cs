@@ -1,16 +1,38 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>
+    /// データ領域を作るときの指定です。
+    /// </summary>
     [Serializable]
     public class BECommonDataAreaSetup : BusinessEntityBase
     {
-        public string DataArea { get; set; }
-        public string EmptyArea { get; set; }
-        public string InitialDataCatalogFile { get; set; }
-        public bool KeepDataAreaStatus { get; set; }
+        /// <summary>アプリケーション {0} のデータ領域のテーブルの目録ファイル（スクリプトのディレクトリからの相対パス）。</summary>
+        public const string TableCatalogFileNameFormat = "{0}/DataArea.catalog";
+
+        /// <summary>作るデータ領域。</summary>
+        public BECommonDataArea DataArea { get; set; }
+
+        /// <summary>テーブルだけを作り、初期データを入れないとき true。</summary>
+        public bool EmptyArea { get; set; }
+
+        /// <summary>テーブルの目録ファイル。</summary>
         public string TableCatalogFile { get; set; }
+
+        /// <summary>初期データの目録ファイル。</summary>
+        public string InitialDataCatalogFile { get; set; }
+
+        /// <summary>作成後もデータ領域の状態を変えないとき true。</summary>
+        public bool KeepDataAreaStatus { get; set; }
+
+        /// <summary>アドインのデータを変換するとき true。</summary>
+        public bool AddinDataConvert { get; set; }
+
+        /// <summary>アドインのデータだけの領域のとき true。</summary>
+        public bool AddinDataOnlyArea { get; set; }
+
+        /// <summary>作成を実行するコンピューター。</summary>
+        public string ComputerName { get; set; }
     }
 }

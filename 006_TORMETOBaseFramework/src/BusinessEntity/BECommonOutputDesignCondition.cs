@@ -1,9 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>出力デザインの目録の検索条件です。null の項目は絞り込みません。</summary>
     [Serializable]
     public class BECommonOutputDesignCondition : BusinessEntityBase
     {

@@ -1,18 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>システムユーザーのバックアップコードの検索条件です。null の項目は絞り込みません。</summary>
     [Serializable]
     public class BECommonSystemUserBackupCodeCondition : BusinessEntityBase
     {
-        public Condition Code { get; set; }
-        public string DataArea { get; set; }
-        public string ProfileKey { get; set; }
         public string SystemUserId { get; set; }
-        public string SystemUsersCache { get; set; }
-        public string UserId { get; set; }
-        public string WithSystemUser { get; set; }
+        public string Code { get; set; }
     }
 }

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>データベースサーバーのログインの並びです。</summary>
     [Serializable]
-    public class BEServerLoginCollection : BusinessEntityBase
+    public class BEServerLoginCollection : List<BEServerLogin>
     {
-        public string Add { get; set; }
     }
 }

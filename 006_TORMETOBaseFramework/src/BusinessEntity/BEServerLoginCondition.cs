@@ -7,6 +7,7 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BEServerLoginCondition : BusinessEntityBase
     {
-        public string WindowsCertification { get; set; }
+        /// <summary>Windows 認証のログインだけ（true）・SQL Server 認証だけ（false）。null なら絞り込みません。</summary>
+        public bool? WindowsCertification { get; set; }
     }
 }

@@ -156,7 +156,7 @@ namespace TORMETO.BaseFramework
         /// スクリプト（データベース定義）のディレクトリ（プログラムのディレクトリの Scripts）を返します。
         /// <paramref name="appId"/> を指定するとその下のディレクトリ。なければ null。
         /// </summary>
-        public static string FindScriptDirectory(string appId)
+        public static string FindScriptDirectory(string appId = null)
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Scripts");
             if (!string.IsNullOrEmpty(appId))

@@ -47,7 +47,7 @@ namespace TORMETO.BaseFramework.DB
             return ExecuteCommand(CommandType.Text, query, null);
         }
 
-        public int ExecuteCommand(string query, IDbDataParameter[] parameters)
+        public int ExecuteCommand(string query, params IDbDataParameter[] parameters)
         {
             return ExecuteCommand(CommandType.Text, query, parameters);
         }
@@ -58,6 +58,16 @@ namespace TORMETO.BaseFramework.DB
             {
                 return command.ExecuteNonQuery();
             }
+        }
+
+        public IDataReader ExecuteReader(string query)
+        {
+            return ExecuteReader(query, null, CommandBehavior.Default);
+        }
+
+        public IDataReader ExecuteReader(string query, IDbDataParameter[] parameters)
+        {
+            return ExecuteReader(query, parameters, CommandBehavior.Default);
         }
 
         public IDataReader ExecuteReader(string query, CommandBehavior behavior)
@@ -98,7 +108,12 @@ namespace TORMETO.BaseFramework.DB
 
         public object ExecuteScalar(string query, IDbDataParameter[] parameters)
         {
-            using (IDbCommand command = CreateCommand(CommandType.Text, query, parameters))
+            return ExecuteScalar(CommandType.Text, query, parameters);
+        }
+
+        public object ExecuteScalar(CommandType commandType, string query, IDbDataParameter[] parameters)
+        {
+            using (IDbCommand command = CreateCommand(commandType, query, parameters))
             {
                 return command.ExecuteScalar();
             }
@@ -112,7 +127,7 @@ namespace TORMETO.BaseFramework.DB
         }
 
         /// <summary>用意したコマンドをパラメーター値を差し替えて実行します。</summary>
-        public int ExecutePreparedCommand(object[] values)
+        public int ExecutePreparedCommand(params object[] values)
         {
             if (m_PreparedCommand == null)
             {

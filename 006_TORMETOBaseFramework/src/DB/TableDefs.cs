@@ -167,7 +167,7 @@ namespace TORMETO.BaseFramework.DB
                     XmlDocument catalog = new XmlDocument();
                     ScriptUtility.LoadCatalogDocument(catalog, catalogPath);
 
-                    var files = ScriptUtility.FindScriptFiles(catalog, dataVersion: DataVersion, tableName: tableName);
+                    var files = ScriptUtility.FindScriptFiles(catalog, null, DataVersion, tableName);
                     // Keeps only the script files that DbCommandFileCatalog accepts as command
                     // files. A table whose scripts are all filtered out fails below.
                     files = files.Where(x => DbCommandFileCatalog.IsDbCommandFile(x.FileName)).ToList();

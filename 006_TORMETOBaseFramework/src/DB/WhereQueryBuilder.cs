@@ -570,6 +570,18 @@ namespace TORMETO.BaseFramework.DB
 		/// <typeparam name="T">値のタイプを指定します。</typeparam>
 		/// <param name="columnName">元テーブル名を含む、カラム名を指定します。</param>
 		/// <param name="nullable">値のタイプを指定します。。値がnullならnull以外の値にします。</param>
+		public void Append<T>(string columnName, T value)
+			where T : struct
+		{
+			AppendCore(columnName, value, true, true);
+		}
+
+		public void Append<T>(string columnName, T value, bool equal)
+			where T : struct
+		{
+			AppendCore(columnName, value, equal, true);
+		}
+
 		public void Append<T>(string columnName, T? nullable)
 			where T : struct
 		{

@@ -79,7 +79,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    // Int16 matches the short ConfigType. A value outside the short range cannot reach
 		    // this call.
 		    paramList.Add(DatabaseFactory.CreateParameter("@ConfigType",DbType.Int16,ConfigType));
-			return ExecuteReader(TableGateway.SelectByKeysQuery,paramList);
+			return ExecuteReader(base.SelectByKeysQuery,paramList);
 		}
 	
 		#endregion
@@ -105,7 +105,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@ConfigValue",DbType.String,-1,ConfigValue));
 			// Supplies every column in s_Columns, because InsertCommand writes the full column
 			// list.
-			return ExecuteCommand(TableGateway.InsertCommand,paramList);
+			return ExecuteCommand(base.InsertCommand,paramList);
 		}
 	
 		#endregion
@@ -129,7 +129,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@ConfigValue",DbType.String,-1,ConfigValue));
 			// Key columns select the row and ConfigValue is the value written. The key itself
 			// cannot be changed through this method.
-			return ExecuteCommand(TableGateway.UpdateCommand,paramList);
+			return ExecuteCommand(base.UpdateCommand,paramList);
 		}
 	
 		#endregion
@@ -149,7 +149,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@ConfigType",DbType.Int16,ConfigType));
-			return ExecuteCommand(TableGateway.DeleteCommand,paramList);
+			return ExecuteCommand(base.DeleteCommand,paramList);
 		}
 	
 		#endregion
@@ -167,7 +167,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 			// Removes every ConfigType row for every add-in under this AppId, not a single
 			// add-in's rows.
-			return ExecuteCommand(TableGateway.DeleteByFirstKeyCommand,paramList);
+			return ExecuteCommand(base.DeleteByFirstKeyCommand,paramList);
 		}
 
 		#endregion
@@ -180,7 +180,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		public virtual int Delete()
 		{
 			// Takes no parameters and removes the whole table's rows.
-			return ExecuteCommand(TableGateway.DeleteAllCommand);
+			return ExecuteCommand(base.DeleteAllCommand);
 		}
 
 		#endregion

@@ -68,7 +68,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
-			return ExecuteReader(TableGateway.SelectByKeysQuery,paramList);
+			return ExecuteReader(base.SelectByKeysQuery,paramList);
 		}
 	
 		#endregion
@@ -115,7 +115,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@InstallDate",DbType.Int32,InstallDate));
 		    // Status is Int16 to match the short parameter.
 		    paramList.Add(DatabaseFactory.CreateParameter("@Status",DbType.Int16,Status));
-			return ExecuteCommand(TableGateway.InsertCommand,paramList);
+			return ExecuteCommand(base.InsertCommand,paramList);
 		}
 	
 		#endregion
@@ -155,7 +155,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@UpdateTime",DbType.DateTime,UpdateTime));
 		    paramList.Add(DatabaseFactory.CreateParameter("@InstallDate",DbType.Int32,InstallDate));
 		    paramList.Add(DatabaseFactory.CreateParameter("@Status",DbType.Int16,Status));
-			return ExecuteCommand(TableGateway.UpdateCommand,paramList);
+			return ExecuteCommand(base.UpdateCommand,paramList);
 		}
 	
 		#endregion
@@ -173,7 +173,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
-			return ExecuteCommand(TableGateway.DeleteCommand,paramList);
+			return ExecuteCommand(base.DeleteCommand,paramList);
 		}
 	
 		#endregion
@@ -190,7 +190,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 			// Removes the info rows of every add-in registered under this AppId.
-			return ExecuteCommand(TableGateway.DeleteByFirstKeyCommand,paramList);
+			return ExecuteCommand(base.DeleteByFirstKeyCommand,paramList);
 		}
 
 		#endregion
@@ -203,7 +203,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		public virtual int Delete()
 		{
 			// Clears every add-in info row in the table.
-			return ExecuteCommand(TableGateway.DeleteAllCommand);
+			return ExecuteCommand(base.DeleteAllCommand);
 		}
 
 		#endregion

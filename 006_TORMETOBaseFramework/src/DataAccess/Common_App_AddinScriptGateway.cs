@@ -64,7 +64,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
-			return ExecuteReader(TableGateway.SelectByKeysQuery,paramList);
+			return ExecuteReader(base.SelectByKeysQuery,paramList);
 		}
 	
 		#endregion
@@ -88,7 +88,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@PackageSize",DbType.Int64,PackageSize));
 		    // PackageHash is sized 40 characters.
 		    paramList.Add(DatabaseFactory.CreateParameter("@PackageHash",DbType.String,40,PackageHash));
-			return ExecuteCommand(TableGateway.InsertCommand,paramList);
+			return ExecuteCommand(base.InsertCommand,paramList);
 		}
 	
 		#endregion
@@ -112,7 +112,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@PackageHash",DbType.String,40,PackageHash));
 			// Overwrites size and hash for the key. When the blocks change, this row needs
 			// updating too, or the summary will no longer match the stored blocks.
-			return ExecuteCommand(TableGateway.UpdateCommand,paramList);
+			return ExecuteCommand(base.UpdateCommand,paramList);
 		}
 	
 		#endregion
@@ -132,7 +132,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
 			// Removes only this summary row. The add-in's block rows stay in
 			// Common_App_AddinScriptPackage unless deleted through that gateway.
-			return ExecuteCommand(TableGateway.DeleteCommand,paramList);
+			return ExecuteCommand(base.DeleteCommand,paramList);
 		}
 	
 		#endregion
@@ -149,7 +149,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 			// Removes the summary rows of every add-in under this AppId.
-			return ExecuteCommand(TableGateway.DeleteByFirstKeyCommand,paramList);
+			return ExecuteCommand(base.DeleteByFirstKeyCommand,paramList);
 		}
 
 		#endregion
@@ -161,7 +161,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		/// </summary>
 		public virtual int Delete()
 		{
-			return ExecuteCommand(TableGateway.DeleteAllCommand);
+			return ExecuteCommand(base.DeleteAllCommand);
 		}
 
 		#endregion

@@ -67,7 +67,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AddinId",DbType.String,32,AddinId));
 		    // Selects one block only. Reading a whole package takes one call per BlockIndex.
 		    paramList.Add(DatabaseFactory.CreateParameter("@BlockIndex",DbType.Int32,BlockIndex));
-			return ExecuteReader(TableGateway.SelectByKeysQuery,paramList);
+			return ExecuteReader(base.SelectByKeysQuery,paramList);
 		}
 	
 		#endregion
@@ -91,7 +91,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    // DbType.Binary with size -1 leaves the block length unbounded, so block size is set
 		    // by the caller that splits the package.
 		    paramList.Add(DatabaseFactory.CreateParameter("@PackageBlock",DbType.Binary,-1,PackageBlock));
-			return ExecuteCommand(TableGateway.InsertCommand,paramList);
+			return ExecuteCommand(base.InsertCommand,paramList);
 		}
 	
 		#endregion
@@ -115,7 +115,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@PackageBlock",DbType.Binary,-1,PackageBlock));
 			// Replaces the bytes of one block. The summary's PackageSize and PackageHash in
 			// Common_App_AddinScript are not touched here.
-			return ExecuteCommand(TableGateway.UpdateCommand,paramList);
+			return ExecuteCommand(base.UpdateCommand,paramList);
 		}
 	
 		#endregion
@@ -137,7 +137,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@BlockIndex",DbType.Int32,BlockIndex));
 			// Removes a single block. The remaining blocks keep their indexes, which leaves a gap
 			// in the sequence.
-			return ExecuteCommand(TableGateway.DeleteCommand,paramList);
+			return ExecuteCommand(base.DeleteCommand,paramList);
 		}
 	
 		#endregion
@@ -154,7 +154,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 			// Removes every block of every add-in under this AppId.
-			return ExecuteCommand(TableGateway.DeleteByFirstKeyCommand,paramList);
+			return ExecuteCommand(base.DeleteByFirstKeyCommand,paramList);
 		}
 
 		#endregion
@@ -167,7 +167,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		public virtual int Delete()
 		{
 			// Clears the blocks of all add-ins in the table.
-			return ExecuteCommand(TableGateway.DeleteAllCommand);
+			return ExecuteCommand(base.DeleteAllCommand);
 		}
 
 		#endregion

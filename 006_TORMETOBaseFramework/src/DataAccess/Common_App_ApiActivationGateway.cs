@@ -68,7 +68,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    // VendorId is sized 20 here and in every method of this class.
 		    paramList.Add(DatabaseFactory.CreateParameter("@VendorId",DbType.String,20,VendorId));
-			return ExecuteReader(TableGateway.SelectByKeysQuery,paramList);
+			return ExecuteReader(base.SelectByKeysQuery,paramList);
 		}
 	
 		#endregion
@@ -111,7 +111,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@UpdateTime",DbType.DateTime,UpdateTime));
 		    // Memo is capped at 4000 characters, the largest fixed size in these gateways.
 		    paramList.Add(DatabaseFactory.CreateParameter("@Memo",DbType.String,4000,Memo));
-			return ExecuteCommand(TableGateway.InsertCommand,paramList);
+			return ExecuteCommand(base.InsertCommand,paramList);
 		}
 	
 		#endregion
@@ -151,7 +151,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@Memo",DbType.String,4000,Memo));
 			// Overwrites both dates for the key. Extending or shortening an activation period
 			// therefore means rewriting the whole row.
-			return ExecuteCommand(TableGateway.UpdateCommand,paramList);
+			return ExecuteCommand(base.UpdateCommand,paramList);
 		}
 	
 		#endregion
@@ -170,7 +170,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 		    paramList.Add(DatabaseFactory.CreateParameter("@VendorId",DbType.String,20,VendorId));
 			// Removes one vendor's activation row for this AppId.
-			return ExecuteCommand(TableGateway.DeleteCommand,paramList);
+			return ExecuteCommand(base.DeleteCommand,paramList);
 		}
 	
 		#endregion
@@ -187,7 +187,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
 		    paramList.Add(DatabaseFactory.CreateParameter("@AppId",DbType.String,10,AppId));
 			// Removes the activation rows of every vendor under this AppId.
-			return ExecuteCommand(TableGateway.DeleteByFirstKeyCommand,paramList);
+			return ExecuteCommand(base.DeleteByFirstKeyCommand,paramList);
 		}
 
 		#endregion
@@ -200,7 +200,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		public virtual int Delete()
 		{
 			// Clears every activation row in the table.
-			return ExecuteCommand(TableGateway.DeleteAllCommand);
+			return ExecuteCommand(base.DeleteAllCommand);
 		}
 
 		#endregion

@@ -248,7 +248,7 @@ namespace TORMETO.BaseFramework.DataAccess {
 		{
 			List<BEExclusiveProcess> beExclusiveProcessList = new List<BEExclusiveProcess>();
 
-			using (IDataReader reader = gateway.ExecuteReader(query, (IDbDataParameter[])parameters.ToArray())) {
+			using (IDataReader reader = gateway.ExecuteReader(query, parameters)) {
 				while (reader.Read()) {
 					BEExclusiveProcess beExclusiveProcess = new BEExclusiveProcess();
 
