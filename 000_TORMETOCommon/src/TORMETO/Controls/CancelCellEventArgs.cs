@@ -1,0 +1,43 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// セルの検証のイベントデータ
+    /// </summary>
+    public class CancelCellEventArgs : CellEventArgs
+    {
+        public CancelCellEventArgs(Point point, string cellName, object curValue, object newValue, Keys keyData, ValidatingCause cause, bool leavingInputRow)
+            : base(point, cellName)
+        {
+            CurValue = curValue;
+            NewValue = newValue;
+            KeyData = keyData;
+            Cause = cause;
+            LeavingInputRow = leavingInputRow;
+            MoveForCancel = true;
+        }
+
+        /// <summary>いまの値</summary>
+        public object CurValue { get; private set; }
+
+        /// <summary>新しい値（ハンドラが書き換えられる）</summary>
+        public object NewValue { get; set; }
+
+        /// <summary>確定したキー</summary>
+        public Keys KeyData { get; private set; }
+
+        /// <summary>検証の契機</summary>
+        public ValidatingCause Cause { get; private set; }
+
+        /// <summary>入力行を離れるところか</summary>
+        public bool LeavingInputRow { get; private set; }
+
+        /// <summary>取り消す</summary>
+        public bool Cancel { get; set; }
+
+        /// <summary>取り消したときセルの移動もやめるか</summary>
+        public bool MoveForCancel { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace TORMETO.Controls
+{
+    /// <summary>セルの検証のイベント</summary>
+    public delegate void CancelCellEventHandler(object sender, CancelCellEventArgs e);
+}

@@ -1,0 +1,5 @@
+namespace TORMETO.Controls
+{
+    /// <summary>セルのイベント</summary>
+    public delegate void CellEventHandler(object sender, CellEventArgs e);
+}

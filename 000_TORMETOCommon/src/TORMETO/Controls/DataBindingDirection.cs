@@ -1,0 +1,11 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// データバインドの向き
+    /// </summary>
+    public enum DataBindingDirection
+    {
+        EntityToControl,
+        ControlToEntity,
+    }
+}

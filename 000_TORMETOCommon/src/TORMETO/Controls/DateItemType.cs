@@ -1,0 +1,12 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 日付の項目
+    /// </summary>
+    public enum DateItemType
+    {
+        Year,
+        Month,
+        Day,
+    }
+}

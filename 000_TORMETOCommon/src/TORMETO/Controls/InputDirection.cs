@@ -1,0 +1,15 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 入力の移動方向
+    /// </summary>
+    public enum InputDirection
+    {
+        Horizontal,
+        Vertical,
+        Up,
+        Down,
+        Left,
+        Right,
+    }
+}

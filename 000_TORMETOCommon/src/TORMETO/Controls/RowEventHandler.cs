@@ -1,0 +1,5 @@
+namespace TORMETO.Controls
+{
+    /// <summary>行のイベント</summary>
+    public delegate void RowEventHandler(object sender, RowEventArgs e);
+}

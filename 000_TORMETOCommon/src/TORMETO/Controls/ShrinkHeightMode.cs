@@ -1,0 +1,12 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// ガイドラベルの高さの縮め方
+    /// </summary>
+    public enum ShrinkHeightMode
+    {
+        None,
+        Limit,
+        Always,
+    }
+}

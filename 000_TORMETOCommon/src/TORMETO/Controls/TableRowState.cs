@@ -1,0 +1,15 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 入力行の状態
+    /// </summary>
+    public enum TableRowState
+    {
+        /// <summary>既存の行</summary>
+        Added,
+        /// <summary>挿入中の行（まだ追加されていない）</summary>
+        Unadded,
+        /// <summary>挿入する行</summary>
+        Insert,
+    }
+}

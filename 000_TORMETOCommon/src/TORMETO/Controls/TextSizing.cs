@@ -1,0 +1,87 @@
+using System;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 半角文字数による大きさの計算（MaxTextLength などの文字数指定を画素に直す）
+    /// </summary>
+    public static class TextSizing
+    {
+        private static readonly Encoding s_ShiftJis = CreateShiftJis();
+
+        private static Encoding CreateShiftJis()
+        {
+            try { return Encoding.GetEncoding(932); }
+            catch (Exception) { return null; }
+        }
+
+        /// <summary>半角 1 文字の幅</summary>
+        public static float CharWidth(Font font)
+        {
+            Size size = TextRenderer.MeasureText(new string('0', 20), font, Size.Empty, TextFormatFlags.NoPadding);
+            return size.Width / 20f;
+        }
+
+        /// <summary>半角 length 文字分の幅（枠の余白込み）</summary>
+        public static int WidthOf(Font font, float length, int padding)
+        {
+            return (int)Math.Ceiling(CharWidth(font) * length) + padding;
+        }
+
+        /// <summary>行の高さ</summary>
+        public static int LineHeight(Font font)
+        {
+            return TextRenderer.MeasureText("あ", font, Size.Empty, TextFormatFlags.NoPadding).Height;
+        }
+
+        /// <summary>半角を 1、全角を 2 と数えた長さ</summary>
+        public static int ByteLength(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return 0;
+            }
+            if (s_ShiftJis != null)
+            {
+                return s_ShiftJis.GetByteCount(text);
+            }
+            int length = 0;
+            foreach (char c in text)
+            {
+                length += IsHalfWidth(c) ? 1 : 2;
+            }
+            return length;
+        }
+
+        /// <summary>半角文字か</summary>
+        public static bool IsHalfWidth(char c)
+        {
+            return c < 0x80 || (c >= '\uFF61' && c <= '\uFF9F');
+        }
+
+        /// <summary>半角・全角の数え方で limit を超えない先頭部分</summary>
+        public static string CutByteLength(string text, int limit)
+        {
+            if (limit <= 0 || ByteLength(text) <= limit)
+            {
+                return text;
+            }
+            StringBuilder sb = new StringBuilder();
+            int length = 0;
+            foreach (char c in text)
+            {
+                int w = ByteLength(c.ToString());
+                if (length + w > limit)
+                {
+                    break;
+                }
+                sb.Append(c);
+                length += w;
+            }
+            return sb.ToString();
+        }
+    }
+}

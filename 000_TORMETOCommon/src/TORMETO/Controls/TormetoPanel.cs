@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// パネル
+    /// </summary>
+    public class TormetoPanel : Panel
+    {
+    }
+}

@@ -1,0 +1,228 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 日付の範囲の入力（開始 ～ 終了）。見出しは RangeGroupBoxText。
+    /// </summary>
+    public class TormetoRangeDate : UserControl
+    {
+        private readonly TormetoLabel m_Label = new TormetoLabel();
+        private readonly TormetoDate m_From = new TormetoDate();
+        private readonly Label m_Tilde = new Label();
+        private readonly TormetoDate m_To = new TormetoDate();
+        private int m_MaxLabelLength;
+
+        public TormetoRangeDate()
+        {
+            m_Label.AutoSize = false;
+            m_Label.AutoTextSize = false;
+            m_Label.TextAlign = ContentAlignment.MiddleLeft;
+            m_Tilde.Text = "～";
+            m_Tilde.AutoSize = false;
+            m_Tilde.TextAlign = ContentAlignment.MiddleCenter;
+            m_From.AutoTextSize = false;
+            m_To.AutoTextSize = false;
+            m_From.DateChanged += (s, e) => DateChangedFrom?.Invoke(this, e);
+            m_To.DateChanged += (s, e) => DateChangedTo?.Invoke(this, e);
+            m_From.FixInputDate += (s, e) => FixInputDateFrom?.Invoke(this, e);
+            m_To.FixInputDate += (s, e) => FixInputDateTo?.Invoke(this, e);
+            m_From.Enter += (s, e) => EnterFrom?.Invoke(this, e);
+            m_To.Enter += (s, e) => EnterTo?.Invoke(this, e);
+            m_From.Leave += (s, e) => LeaveFrom?.Invoke(this, e);
+            m_To.Leave += (s, e) => LeaveTo?.Invoke(this, e);
+            Controls.AddRange(new Control[] { m_Label, m_From, m_Tilde, m_To });
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object ClientProcess { get; set; }
+
+        /// <summary>開始の入力</summary>
+        [Browsable(false)]
+        public TormetoDate DateFrom
+        {
+            get { return m_From; }
+        }
+
+        /// <summary>終了の入力</summary>
+        [Browsable(false)]
+        public TormetoDate DateTo
+        {
+            get { return m_To; }
+        }
+
+        /// <summary>見出し</summary>
+        public string RangeGroupBoxText
+        {
+            get { return m_Label.Text; }
+            set { m_Label.Text = value; PerformLayout(); }
+        }
+
+        [DefaultValue(false)]
+        public bool RangeGroupBoxVisible { get; set; }
+
+        [DefaultValue(0)]
+        public int MaxLabelLength
+        {
+            get { return m_MaxLabelLength; }
+            set { m_MaxLabelLength = value; PerformLayout(); }
+        }
+
+        [DefaultValue(true)]
+        public bool AutoTextSize { get; set; } = true;
+
+        [DefaultValue(true)]
+        public bool AutoTopMargin { get; set; } = true;
+
+        [Browsable(false)]
+        public IntDate FromIntDate
+        {
+            get { return m_From.IntDate; }
+            set { m_From.IntDate = value; }
+        }
+
+        [Browsable(false)]
+        public IntDate ToIntDate
+        {
+            get { return m_To.IntDate; }
+            set { m_To.IntDate = value; }
+        }
+
+        [Browsable(false)]
+        public DateTime FromDate
+        {
+            get { return m_From.Date; }
+            set { m_From.Date = value; }
+        }
+
+        [Browsable(false)]
+        public DateTime ToDate
+        {
+            get { return m_To.Date; }
+            set { m_To.Date = value; }
+        }
+
+        [DefaultValue(false)]
+        public bool AllowEmpty
+        {
+            get { return m_From.AllowEmpty; }
+            set { m_From.AllowEmpty = value; m_To.AllowEmpty = value; }
+        }
+
+        [DefaultValue(false)]
+        public bool EmptyIfDisabled
+        {
+            get { return m_From.EmptyIfDisabled; }
+            set { m_From.EmptyIfDisabled = value; m_To.EmptyIfDisabled = value; }
+        }
+
+        [DefaultValue(CalendarStyle.Default)]
+        public CalendarStyle CalendarStyle
+        {
+            get { return m_From.CalendarStyle; }
+            set { m_From.CalendarStyle = value; m_To.CalendarStyle = value; }
+        }
+
+        [DefaultValue(DateDisplayStyle.YearMonthDay)]
+        public DateDisplayStyle DisplayStyle
+        {
+            get { return m_From.DisplayStyle; }
+            set { m_From.DisplayStyle = value; m_To.DisplayStyle = value; PerformLayout(); }
+        }
+
+        public IntDate MinDate
+        {
+            get { return m_From.MinDate; }
+            set { m_From.MinDate = value; m_To.MinDate = value; }
+        }
+
+        public IntDate MaxDate
+        {
+            get { return m_From.MaxDate; }
+            set { m_From.MaxDate = value; m_To.MaxDate = value; }
+        }
+
+        [DefaultValue(null)]
+        public object Holidays
+        {
+            get { return m_From.Holidays; }
+            set { m_From.Holidays = value; m_To.Holidays = value; }
+        }
+
+        public DateItemType FirstFocusItem
+        {
+            get { return m_From.FirstFocusItem; }
+            set { m_From.FirstFocusItem = value; m_To.FirstFocusItem = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool DirectInput
+        {
+            get { return m_From.DirectInput; }
+            set { m_From.DirectInput = value; m_To.DirectInput = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool ShowCalendar
+        {
+            get { return m_From.ShowCalendar; }
+            set { m_From.ShowCalendar = value; m_To.ShowCalendar = value; }
+        }
+
+        public new ImeMode ImeMode
+        {
+            get { return m_From.ImeMode; }
+            set { m_From.ImeMode = value; m_To.ImeMode = value; }
+        }
+
+        /// <summary>開始が終了より後ならば false</summary>
+        public bool Validate()
+        {
+            return m_From.IntDate.IsEmpty || m_To.IntDate.IsEmpty || m_From.IntDate <= m_To.IntDate;
+        }
+
+        public event EventHandler DateChangedFrom;
+        public event EventHandler DateChangedTo;
+        public event EventHandler<FixDateEventArgs> FixInputDateFrom;
+        public event EventHandler<FixDateEventArgs> FixInputDateTo;
+        public event EventHandler EnterFrom;
+        public event EventHandler EnterTo;
+        public event EventHandler LeaveFrom;
+        public event EventHandler LeaveTo;
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            int labelWidth = m_MaxLabelLength > 0 ? TextSizing.WidthOf(Font, m_MaxLabelLength, 4)
+                : (string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
+            int dateLength = DisplayStyle == DateDisplayStyle.YearMonth ? 9 : 12;
+            int dateWidth = TextSizing.WidthOf(Font, dateLength, 8);
+            int tildeWidth = TextSizing.WidthOf(Font, 2, 4);
+            int height = m_From.Height;
+            m_Label.Visible = labelWidth > 0;
+            m_Label.SetBounds(0, 0, labelWidth, height);
+            m_From.SetBounds(labelWidth, 0, dateWidth, height);
+            m_Tilde.SetBounds(labelWidth + dateWidth, 0, tildeWidth, height);
+            m_To.SetBounds(labelWidth + dateWidth + tildeWidth, 0, dateWidth, height);
+            if (AutoTextSize)
+            {
+                Size = new Size(m_To.Right, height);
+            }
+        }
+
+        protected override bool ProcessMnemonic(char charCode)
+        {
+            if (CanSelect && IsMnemonic(charCode, m_Label.Text))
+            {
+                m_From.Focus();
+                return true;
+            }
+            return base.ProcessMnemonic(charCode);
+        }
+    }
+}
