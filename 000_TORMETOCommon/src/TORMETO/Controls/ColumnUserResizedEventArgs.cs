@@ -20,6 +20,6 @@ namespace TORMETO.Controls
         public ResizedTarget ResizedTarget { get; private set; }
 
         /// <summary>増えた幅（文字数）</summary>
-        public float IncreasedWidth { get; private set; }
+        public float IncreasedWidth { get; set; }
     }
 }

@@ -27,13 +27,14 @@ namespace TORMETO.Controls
         }
 
         /// <summary>許されない文字を除いた文字列</summary>
-        public static string Filter(string text, AllowTextFlags flags, char[] denyChars)
+        public static string Filter(string text, AllowTextFlags flags, char[] denyChars, char[] allowChars = null)
         {
             if (string.IsNullOrEmpty(text))
             {
                 return text ?? string.Empty;
             }
-            return new string(text.Where(c => IsAllowed(c, flags) && (denyChars == null || !denyChars.Contains(c))).ToArray());
+            return new string(text.Where(c => (IsAllowed(c, flags) || (allowChars != null && allowChars.Contains(c)))
+                && (denyChars == null || !denyChars.Contains(c))).ToArray());
         }
     }
 }

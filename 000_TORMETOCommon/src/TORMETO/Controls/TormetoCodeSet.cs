@@ -36,8 +36,10 @@ namespace TORMETO.Controls
             m_NameLabel.BorderStyle = BorderStyle.FixedSingle;
             m_CodeTextBox.TextChanged += (s, e) => CodeTextChanged?.Invoke(this, e);
             m_CodeTextBox.Leave += (s, e) => CodeTextLeave?.Invoke(this, e);
+            m_CodeTextBox.Enter += (s, e) => CodeTextEnter?.Invoke(this, e);
+            m_CodeTextBox.Validated += (s, e) => CodeTextValidated?.Invoke(this, e);
             m_CodeTextBox.Validating += CodeTextBox_Validating;
-            m_CodeTextBox.F8Press += (s, e) => OnClickReferButton();
+            m_CodeTextBox.F8Press += (s, e) => { if (F8EventSupport && m_ReferButtonVisible) OnClickReferButton(); };
             m_ReferButton.Click += (s, e) => OnClickReferButton();
             Controls.AddRange(new Control[] { m_Label, m_CodeTextBox, m_ReferButton, m_NameLabel });
         }
@@ -224,6 +226,63 @@ namespace TORMETO.Controls
         /// <summary>メッセージの見出し</summary>
         public string MessageCaption { get; set; } = string.Empty;
 
+        /// <summary>コードに入力できない文字</summary>
+        public char[] DenyCodeChars
+        {
+            get { return m_CodeTextBox.DenyChars; }
+            set { m_CodeTextBox.DenyChars = value; }
+        }
+
+        /// <summary>F8 で参照する</summary>
+        [DefaultValue(true)]
+        public bool F8EventSupport { get; set; } = true;
+
+        [DefaultValue(false)]
+        public bool LabeledLineVisible { get; set; }
+
+        [DefaultValue(false)]
+        public bool ReadOnly
+        {
+            get { return m_CodeTextBox.ReadOnly; }
+            set { m_CodeTextBox.ReadOnly = value; m_ReferButton.Enabled = !value; }
+        }
+
+        /// <summary>参照ボタンを表示する</summary>
+        [DefaultValue(true)]
+        public bool ReferButtonVisible
+        {
+            get { return m_ReferButtonVisible; }
+            set { m_ReferButtonVisible = value; m_ReferButton.Visible = value; PerformLayout(); }
+        }
+
+        private bool m_ReferButtonVisible = true;
+
+        /// <summary>いまのコードを確定した値として覚える（AutoRestore で戻る先）</summary>
+        public void BackupCodeText()
+        {
+            m_FixedCode = m_CodeTextBox.Text;
+        }
+
+        /// <summary>入力中のコードを確定する（検証で取り消されたら false）</summary>
+        public bool CompleteCodeText()
+        {
+            if (m_CodeTextBox.Text == m_FixedCode)
+            {
+                return true;
+            }
+            return ValidateCode(ValidatingTrigger.None);
+        }
+
+        /// <summary>コードを全選択する</summary>
+        public void SelectAllCodeText()
+        {
+            m_CodeTextBox.SelectAll();
+        }
+
+        public event EventHandler CodeTextEnter;
+
+        public event EventHandler CodeTextValidated;
+
         public event EventHandler CodeTextChanged;
 
         public event EventHandler CodeTextLeave;
@@ -323,12 +382,13 @@ namespace TORMETO.Controls
             m_Label.Visible = labelWidth > 0;
             m_Label.SetBounds(0, 0, labelWidth, height);
             m_CodeTextBox.SetBounds(labelWidth, 0, codeWidth, height);
-            m_ReferButton.SetBounds(labelWidth + codeWidth, 0, height, m_ReferButton.Shrink1Pixel ? height - 1 : height);
+            int buttonWidth = m_ReferButtonVisible ? height : 0;
+            m_ReferButton.SetBounds(labelWidth + codeWidth, 0, buttonWidth, m_ReferButton.Shrink1Pixel ? height - 1 : height);
             m_NameLabel.Visible = nameWidth > 0;
-            m_NameLabel.SetBounds(m_ReferButton.Right + 2, 0, nameWidth, height);
+            m_NameLabel.SetBounds(labelWidth + codeWidth + buttonWidth + 2, 0, nameWidth, height);
             if (AutoTextSize)
             {
-                Size = new Size(nameWidth > 0 ? m_NameLabel.Right : m_ReferButton.Right, height);
+                Size = new Size(nameWidth > 0 ? m_NameLabel.Right : labelWidth + codeWidth + buttonWidth, height);
             }
         }
 

@@ -27,6 +27,30 @@ namespace TORMETO.Controls
             set { m_MaxTextLength = value; AdjustWidth(); }
         }
 
+        /// <summary>選んだら次のコントロールへ移る</summary>
+        [DefaultValue(false)]
+        public bool AutoMoveFocus { get; set; }
+
+        /// <summary>ドロップダウンの幅を一番長い項目に合わせる</summary>
+        public void AdjustDropDownWidth()
+        {
+            int width = Width;
+            foreach (object item in Items)
+            {
+                width = System.Math.Max(width, TextRenderer.MeasureText(GetItemText(item), Font).Width + SystemInformation.VerticalScrollBarWidth + 4);
+            }
+            DropDownWidth = width;
+        }
+
+        protected override void OnSelectionChangeCommitted(System.EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            if (AutoMoveFocus && Parent != null)
+            {
+                Parent.SelectNextControl(this, true, true, true, true);
+            }
+        }
+
         protected override void OnFontChanged(System.EventArgs e)
         {
             base.OnFontChanged(e);

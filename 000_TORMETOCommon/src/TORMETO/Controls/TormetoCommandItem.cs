@@ -75,6 +75,12 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>コマンドを実行する（PerformCommand と同じ）</summary>
+        public void Execute()
+        {
+            PerformCommand();
+        }
+
         protected internal virtual void OnCommand(CommandItemEventArgs e)
         {
             Command?.Invoke(this, e);

@@ -298,6 +298,14 @@ namespace TORMETO.Controls
                 m_Owner = owner;
             }
 
+            public void ForEach(Action<TormetoCommandItem> action)
+            {
+                foreach (TormetoCommandItem item in this)
+                {
+                    action(item);
+                }
+            }
+
             public void AddRange(TormetoCommandItem[] items)
             {
                 foreach (TormetoCommandItem item in items)

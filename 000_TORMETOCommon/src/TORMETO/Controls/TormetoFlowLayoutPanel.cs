@@ -11,6 +11,13 @@ namespace TORMETO.Controls
         /// <summary>自動サイズに足す余白</summary>
         public Size EdgeOverSize { get; set; }
 
+        /// <summary>コントロールの上に空白行を lines 行分あける</summary>
+        public void SetTopBlank(Control control, int lines)
+        {
+            Padding margin = control.Margin;
+            control.Margin = new Padding(margin.Left, TextSizing.LineHeight(control.Font) * lines / 2, margin.Right, margin.Bottom);
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             Size size = base.GetPreferredSize(proposedSize);

@@ -36,14 +36,16 @@ namespace TORMETO.Controls
         /// <summary>キーと修飾キーに当たるコマンド</summary>
         public TormetoFunctionCommand FindCommand(FunctionKey key, FunctionModifierKeys modifiers)
         {
+            TormetoFunctionCommand found = null;
             foreach (TormetoFunctionCommand command in Commands)
             {
-                if (command.FunctionKey == key && command.ModifierKeys == modifiers && command.Visible)
+                if (command.FunctionKey == key && command.ModifierKeys == modifiers && command.Visible
+                    && (found == null || command.ZOrder > found.ZOrder))
                 {
-                    return command;
+                    found = command;
                 }
             }
-            return null;
+            return found;
         }
 
         /// <summary>キー押下を処理する（処理したら true）</summary>
@@ -108,6 +110,27 @@ namespace TORMETO.Controls
                     }
                     return;
                 }
+            }
+        }
+
+        private readonly ToolTip m_ToolTip = new ToolTip();
+        private TormetoFunctionCommand m_TipCommand;
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            TormetoFunctionCommand command = null;
+            for (int i = 0; i < KeyCount; i++)
+            {
+                if (SlotBounds(i).Contains(e.Location))
+                {
+                    command = FindCommand((FunctionKey)(Keys.F1 + i), (FunctionModifierKeys)(Control.ModifierKeys & Keys.Modifiers));
+                }
+            }
+            if (command != m_TipCommand)
+            {
+                m_TipCommand = command;
+                m_ToolTip.SetToolTip(this, command == null ? null : command.ToolTipText);
             }
         }
 

@@ -23,6 +23,13 @@ namespace TORMETO.Controls
 
         public object Tag { get; set; }
 
+        /// <summary>チップに出す説明</summary>
+        public string ToolTipText { get; set; }
+
+        /// <summary>同じキーのコマンドの重なり順（大きい方を表示する）</summary>
+        [DefaultValue(0)]
+        public int ZOrder { get; set; }
+
         /// <summary>キー</summary>
         [DefaultValue(FunctionKey.None)]
         public FunctionKey FunctionKey { get; set; }

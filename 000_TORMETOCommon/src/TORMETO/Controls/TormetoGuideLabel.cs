@@ -63,6 +63,18 @@ namespace TORMETO.Controls
             set { m_ShrinkHeightMode = value; AdjustSize(); }
         }
 
+        /// <summary>MaxTextLength で幅を決める</summary>
+        [DefaultValue(true)]
+        public bool AutoTextSize { get; set; } = true;
+
+        /// <summary>自動サイズの伸び縮み</summary>
+        [DefaultValue(AutoSizeMode.GrowOnly)]
+        public AutoSizeMode AutoSizeMode
+        {
+            get { return GetAutoSizeMode(); }
+            set { SetAutoSizeMode(value); }
+        }
+
         private Icon CurrentIcon
         {
             get
@@ -97,7 +109,7 @@ namespace TORMETO.Controls
 
         private void AdjustSize()
         {
-            if (m_MaxTextLength > 0)
+            if (m_MaxTextLength > 0 && AutoTextSize)
             {
                 Width = TextSizing.WidthOf(Font, m_MaxTextLength, IconWidth + 4);
             }

@@ -70,6 +70,21 @@ namespace TORMETO.Controls
         [DefaultValue(true)]
         public bool BasedCharacter { get; set; } = true;
 
+        /// <summary>文字を上に揃える（null は TextAlign のまま）</summary>
+        [DefaultValue(null)]
+        public bool? TopAlign
+        {
+            get { return m_TopAlign; }
+            set
+            {
+                m_TopAlign = value;
+                if (value == true) TextAlign = ContentAlignment.TopLeft;
+                else if (value == false) TextAlign = ContentAlignment.MiddleLeft;
+            }
+        }
+
+        private bool? m_TopAlign;
+
         /// <summary>高さの補正（画素）</summary>
         [DefaultValue(0)]
         public int CorrectHeight { get; set; }

@@ -132,6 +132,19 @@ namespace TORMETO.Controls
             set { m_ComboBox.ImeMode = value; }
         }
 
+        [DefaultValue(true)]
+        public bool IntegralHeight
+        {
+            get { return m_ComboBox.IntegralHeight; }
+            set { m_ComboBox.IntegralHeight = value; }
+        }
+
+        /// <summary>ドロップダウンの幅を一番長い項目に合わせる</summary>
+        public void AdjustDropDownWidth()
+        {
+            m_ComboBox.AdjustDropDownWidth();
+        }
+
         public event EventHandler SelectedIndexChanged;
 
         public event EventHandler SelectedValueChanged;

@@ -67,16 +67,36 @@ namespace TORMETO.Controls
             set { m_Date.DisplayStyle = value; }
         }
 
-        public IntDate MinDate
+        public IntDate InputMinDate
         {
-            get { return m_Date.MinDate; }
-            set { m_Date.MinDate = value; }
+            get { return m_Date.InputMinDate; }
+            set { m_Date.InputMinDate = value; }
         }
 
-        public IntDate MaxDate
+        public IntDate InputMaxDate
         {
-            get { return m_Date.MaxDate; }
-            set { m_Date.MaxDate = value; }
+            get { return m_Date.InputMaxDate; }
+            set { m_Date.InputMaxDate = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool YearEnabled
+        {
+            get { return m_Date.YearEnabled; }
+            set { m_Date.YearEnabled = value; }
+        }
+
+        [DefaultValue("")]
+        public string MonthLabel
+        {
+            get { return m_Date.MonthLabel; }
+            set { m_Date.MonthLabel = value; }
+        }
+
+        /// <summary>入力中の文字を確定する</summary>
+        public void Complete()
+        {
+            m_Date.Complete();
         }
 
         [DefaultValue(null)]

@@ -16,6 +16,19 @@ namespace TORMETO.Controls
             TabStop = false;
         }
 
+        /// <summary>見出しの位置</summary>
+        [DefaultValue(ContentAlignment.MiddleLeft)]
+        public ContentAlignment TextAlign
+        {
+            get { return m_TextAlign; }
+            set { m_TextAlign = value; Invalidate(); }
+        }
+
+        private ContentAlignment m_TextAlign = ContentAlignment.MiddleLeft;
+
+        [DefaultValue(true)]
+        public bool AutoTopMargin { get; set; } = true;
+
         protected override Size DefaultSize
         {
             get { return new Size(200, 16); }
@@ -43,9 +56,23 @@ namespace TORMETO.Controls
             base.OnPaint(e);
             TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine;
             Size textSize = TextRenderer.MeasureText(e.Graphics, Text, Font, Size.Empty, flags);
-            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, 0, textSize.Width, Height), Enabled ? ForeColor : SystemColors.GrayText, flags);
+            int textX = 0;
+            if (m_TextAlign == ContentAlignment.MiddleCenter || m_TextAlign == ContentAlignment.TopCenter || m_TextAlign == ContentAlignment.BottomCenter)
+            {
+                textX = (Width - textSize.Width) / 2;
+            }
+            else if (m_TextAlign == ContentAlignment.MiddleRight || m_TextAlign == ContentAlignment.TopRight || m_TextAlign == ContentAlignment.BottomRight)
+            {
+                textX = Width - textSize.Width;
+            }
             int y = Height / 2;
-            int x = string.IsNullOrEmpty(Text) ? 0 : textSize.Width + 2;
+            if (!string.IsNullOrEmpty(Text) && textX > 2)
+            {
+                e.Graphics.DrawLine(SystemPens.ControlDark, 0, y, textX - 2, y);
+                e.Graphics.DrawLine(SystemPens.ControlLightLight, 0, y + 1, textX - 2, y + 1);
+            }
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(textX, 0, textSize.Width, Height), Enabled ? ForeColor : SystemColors.GrayText, flags);
+            int x = string.IsNullOrEmpty(Text) ? 0 : textX + textSize.Width + 2;
             if (x < Width)
             {
                 e.Graphics.DrawLine(SystemPens.ControlDark, x, y, Width - 1, y);

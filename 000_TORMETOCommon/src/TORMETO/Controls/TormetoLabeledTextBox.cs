@@ -111,6 +111,90 @@ namespace TORMETO.Controls
             set { m_TextBox.ImeMode = value; }
         }
 
+        /// <summary>AllowTextFlags のほかに入力できる文字</summary>
+        public char[] AllowChars
+        {
+            get { return m_TextBox.AllowChars; }
+            set { m_TextBox.AllowChars = value; }
+        }
+
+        /// <summary>入力できない文字</summary>
+        public char[] DenyChars
+        {
+            get { return m_TextBox.DenyChars; }
+            set { m_TextBox.DenyChars = value; }
+        }
+
+        [DefaultValue(false)]
+        public bool Multiline
+        {
+            get { return m_TextBox.Multiline; }
+            set { m_TextBox.Multiline = value; PerformLayout(); }
+        }
+
+        /// <summary>複数行のときの行数</summary>
+        [DefaultValue(0)]
+        public int MaxLine
+        {
+            get { return m_TextBox.MaxLine; }
+            set { m_TextBox.MaxLine = value; PerformLayout(); }
+        }
+
+        [DefaultValue(ScrollBars.None)]
+        public ScrollBars ScrollBars
+        {
+            get { return m_TextBox.ScrollBars; }
+            set { m_TextBox.ScrollBars = value; }
+        }
+
+        public char PasswordChar
+        {
+            get { return m_TextBox.PasswordChar; }
+            set { m_TextBox.PasswordChar = value; }
+        }
+
+        /// <summary>見出しの文字色</summary>
+        public System.Drawing.Color LabelForeColor
+        {
+            get { return Label.ForeColor; }
+            set { Label.ForeColor = value; }
+        }
+
+        /// <summary>見出しの位置</summary>
+        public System.Drawing.ContentAlignment LabelTextAlign
+        {
+            get { return Label.TextAlign; }
+            set { Label.TextAlign = value; }
+        }
+
+        /// <summary>見出しの &amp; をニーモニックにする</summary>
+        [DefaultValue(true)]
+        public bool UseMnemonic
+        {
+            get { return Label.UseMnemonic; }
+            set { Label.UseMnemonic = value; }
+        }
+
+        public void Clear()
+        {
+            m_TextBox.Clear();
+        }
+
+        /// <summary>入力を確定する（前後の空白を除く）</summary>
+        public void Complete()
+        {
+            string text = m_TextBox.Text;
+            if (TrimStartMode) text = text.TrimStart(' ', '\u3000');
+            if (TrimEndMode) text = text.TrimEnd(' ', '\u3000');
+            if (text != m_TextBox.Text)
+            {
+                m_TextBox.Text = text;
+            }
+        }
+
+        /// <summary>入る前に発生する</summary>
+        public event EventHandler PreEnter;
+
         /// <summary>読みを受け取るテキストボックス（IME の読みを渡す相手）</summary>
         [DefaultValue(null)]
         public TormetoLabeledTextBox KanaPartner { get; set; }
@@ -140,6 +224,7 @@ namespace TORMETO.Controls
 
         protected override void OnEnter(EventArgs e)
         {
+            PreEnter?.Invoke(this, e);
             base.OnEnter(e);
             m_TextBox.Focus();
         }

@@ -27,6 +27,14 @@ namespace TORMETO.Controls
             set { m_MaxTextLength = value; AdjustWidth(); }
         }
 
+        /// <summary>値（表のセルとして使うときの値）</summary>
+        [Browsable(false)]
+        public object CellValue
+        {
+            get { return Text; }
+            set { Text = value == null ? string.Empty : value.ToString(); }
+        }
+
         protected override void OnFontChanged(System.EventArgs e)
         {
             base.OnFontChanged(e);

@@ -307,6 +307,28 @@ namespace TORMETO.Controls
         /// <summary>項目にフォーカスが入った</summary>
         public event EventHandler<MultiCheckItemEventArgs> EnterItem;
 
+        /// <summary>項目の表示・非表示を設定する</summary>
+        public void SetVisible(int index, bool visible)
+        {
+            if (index >= 0 && index < CheckBoxes.Count)
+            {
+                CheckBoxes[index].Visible = visible;
+                PerformLayout();
+            }
+        }
+
+        /// <summary>項目の &amp; をニーモニックにする</summary>
+        [DefaultValue(true)]
+        public bool UseMnemonic { get; set; } = true;
+
+        /// <summary>ヘルプの ID</summary>
+        [DefaultValue("")]
+        public string HelpContentsId { get; set; } = string.Empty;
+
+        /// <summary>F1 でヘルプを出す</summary>
+        [DefaultValue(false)]
+        public bool HelpEnabled { get; set; }
+
         /// <summary>項目の有効・無効を設定する</summary>
         public void SetEnabled(int index, bool enabled)
         {

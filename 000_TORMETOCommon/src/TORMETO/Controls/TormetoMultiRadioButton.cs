@@ -237,6 +237,52 @@ namespace TORMETO.Controls
         /// <summary>項目にフォーカスが入った</summary>
         public event EventHandler<MultiRadioItemEventArgs> EnterItem;
 
+        /// <summary>項目の表示・非表示を設定する</summary>
+        public void SetVisible(int index, bool visible)
+        {
+            if (index >= 0 && index < RadioButtons.Count)
+            {
+                RadioButtons[index].Visible = visible;
+                PerformLayout();
+            }
+        }
+
+        /// <summary>項目の &amp; をニーモニックにする</summary>
+        [DefaultValue(true)]
+        public bool UseMnemonic { get; set; } = true;
+
+        /// <summary>ヘルプの ID</summary>
+        [DefaultValue("")]
+        public string HelpContentsId { get; set; } = string.Empty;
+
+        /// <summary>F1 でヘルプを出す</summary>
+        [DefaultValue(false)]
+        public bool HelpEnabled { get; set; }
+
+        /// <summary>項目の数</summary>
+        [Browsable(false)]
+        public int Count
+        {
+            get { return ItemList.Count; }
+        }
+
+        /// <summary>項目を自動で並べる</summary>
+        [DefaultValue(true)]
+        public bool AutoLayout { get; set; } = true;
+
+        /// <summary>列挙型の値を項目にする（表示は EnumFieldText、なければ名前）</summary>
+        public void InitializeEnumValues<T>() where T : struct
+        {
+            ItemList.Clear();
+            foreach (T value in Enum.GetValues(typeof(T)))
+            {
+                FieldInfo field = typeof(T).GetField(value.ToString());
+                TORMETO.BaseFramework.EnumFieldTextAttribute attribute = field == null ? null
+                    : (TORMETO.BaseFramework.EnumFieldTextAttribute)Attribute.GetCustomAttribute(field, typeof(TORMETO.BaseFramework.EnumFieldTextAttribute));
+                ItemList.Add(new Item(value, attribute == null ? value.ToString() : attribute.Text));
+            }
+        }
+
         /// <summary>項目の有効・無効を設定する</summary>
         public void SetEnabled(int index, bool enabled)
         {

@@ -135,16 +135,106 @@ namespace TORMETO.Controls
             set { m_From.DisplayStyle = value; m_To.DisplayStyle = value; PerformLayout(); }
         }
 
-        public IntDate MinDate
+        public IntDate InputFromMinDate
         {
-            get { return m_From.MinDate; }
-            set { m_From.MinDate = value; m_To.MinDate = value; }
+            get { return m_From.InputMinDate; }
+            set { m_From.InputMinDate = value; }
         }
 
-        public IntDate MaxDate
+        public IntDate InputFromMaxDate
         {
-            get { return m_From.MaxDate; }
-            set { m_From.MaxDate = value; m_To.MaxDate = value; }
+            get { return m_From.InputMaxDate; }
+            set { m_From.InputMaxDate = value; }
+        }
+
+        public IntDate InputToMinDate
+        {
+            get { return m_To.InputMinDate; }
+            set { m_To.InputMinDate = value; }
+        }
+
+        public IntDate InputToMaxDate
+        {
+            get { return m_To.InputMaxDate; }
+            set { m_To.InputMaxDate = value; }
+        }
+
+        /// <summary>入力できる側</summary>
+        [DefaultValue(RangeInputTarget.Both)]
+        public RangeInputTarget RangeEnabled
+        {
+            get { return m_RangeEnabled; }
+            set
+            {
+                m_RangeEnabled = value;
+                m_From.Enabled = value == RangeInputTarget.Both || value == RangeInputTarget.From;
+                m_To.Enabled = value == RangeInputTarget.Both || value == RangeInputTarget.To;
+            }
+        }
+
+        private RangeInputTarget m_RangeEnabled = RangeInputTarget.Both;
+
+        [DefaultValue(true)]
+        public bool YearEnabled
+        {
+            get { return m_From.YearEnabled; }
+            set { m_From.YearEnabled = value; m_To.YearEnabled = value; }
+        }
+
+        [DefaultValue("")]
+        public string MonthLabel
+        {
+            get { return m_From.MonthLabel; }
+            set { m_From.MonthLabel = value; m_To.MonthLabel = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool RangeDirectInput
+        {
+            get { return DirectInput; }
+            set { DirectInput = value; }
+        }
+
+        [DefaultValue(false)]
+        public bool LabeledLineVisible { get; set; }
+
+        /// <summary>案内の文（ステータスに出す）</summary>
+        public string Messages { get; set; } = "開始日と終了日を入力してください。";
+
+        /// <summary>入力中の文字を確定する</summary>
+        public void CompleteCurrent()
+        {
+            m_From.Complete();
+            m_To.Complete();
+        }
+
+        /// <summary>開始が終了より後ならば入れ替える</summary>
+        public void Exchange()
+        {
+            if (!m_From.IntDate.IsEmpty && !m_To.IntDate.IsEmpty && m_From.IntDate > m_To.IntDate)
+            {
+                IntDate from = m_From.IntDate;
+                m_From.IntDate = m_To.IntDate;
+                m_To.IntDate = from;
+            }
+        }
+
+        public void FocusFrom()
+        {
+            m_From.Focus();
+        }
+
+        public void FocusTo()
+        {
+            m_To.Focus();
+        }
+
+        private readonly ToolTip m_PopupTip = new ToolTip();
+
+        /// <summary>終了日の下に案内を出す</summary>
+        public void ShowPopupTo(string message)
+        {
+            m_PopupTip.Show(message, m_To, 0, m_To.Height, 3000);
         }
 
         [DefaultValue(null)]

@@ -46,6 +46,9 @@ namespace TORMETO.Controls
         [DefaultValue(AllowTextFlags.None)]
         public AllowTextFlags FilterTextFlags { get; set; }
 
+        /// <summary>AllowTextFlags のほかに入力できる文字</summary>
+        public char[] AllowChars { get; set; }
+
         /// <summary>入力できない文字</summary>
         public char[] DenyChars { get; set; }
 
@@ -105,7 +108,8 @@ namespace TORMETO.Controls
         {
             if (!char.IsControl(e.KeyChar))
             {
-                if (!TextFilter.IsAllowed(e.KeyChar, AllowTextFlags) || (DenyChars != null && Array.IndexOf(DenyChars, e.KeyChar) >= 0))
+                bool extra = AllowChars != null && Array.IndexOf(AllowChars, e.KeyChar) >= 0;
+                if ((!extra && !TextFilter.IsAllowed(e.KeyChar, AllowTextFlags)) || (DenyChars != null && Array.IndexOf(DenyChars, e.KeyChar) >= 0))
                 {
                     e.Handled = true;
                     return;
@@ -128,7 +132,7 @@ namespace TORMETO.Controls
             if (!m_Filtering && (FilterTextFlags != AllowTextFlags.None || LimitLength > 0 || AllowTextFlags != AllowTextFlags.None))
             {
                 AllowTextFlags flags = FilterTextFlags != AllowTextFlags.None ? FilterTextFlags : AllowTextFlags;
-                string text = TextFilter.Filter(Text, flags, DenyChars);
+                string text = TextFilter.Filter(Text, flags, DenyChars, AllowChars);
                 text = TextSizing.CutByteLength(text, LimitLength);
                 if (text != Text)
                 {
