@@ -11,5 +11,11 @@ namespace TORMETO.Controls
         End,
         Bottom,
         First,
+        /// <summary>一行</summary>
+        Line,
+        /// <summary>端まで</summary>
+        AllLine,
+        /// <summary>一画面</summary>
+        Page,
     }
 }

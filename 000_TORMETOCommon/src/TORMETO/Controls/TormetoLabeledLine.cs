@@ -43,7 +43,7 @@ namespace TORMETO.Controls
         /// <summary>ニーモニック（&amp;X）で次のコントロールへフォーカスを移す</summary>
         protected override bool ProcessMnemonic(char charCode)
         {
-            if (CanProcessMnemonic() && IsMnemonic(charCode, Text) && Parent != null)
+            if (Enabled && Visible && IsMnemonic(charCode, Text) && Parent != null)
             {
                 Parent.SelectNextControl(this, true, true, true, false);
                 return true;

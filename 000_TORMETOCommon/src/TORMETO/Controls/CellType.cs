@@ -1,0 +1,41 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// セルの種類。Text/Edit/UpdateText/Numeric/Number/Currency/Date は入力でき、ほかは表示だけ。
+    /// </summary>
+    public enum CellType
+    {
+        /// <summary>文字列（入力できる）</summary>
+        Text,
+        /// <summary>文字列（表示だけ）</summary>
+        String,
+        /// <summary>固定の文字列</summary>
+        FixText,
+        /// <summary>ラベル</summary>
+        Label,
+        /// <summary>見出し</summary>
+        Header,
+        /// <summary>数値（入力できる）</summary>
+        Numeric,
+        /// <summary>固定（表示だけ）</summary>
+        Fixed,
+        /// <summary>複数行のラベル</summary>
+        MultiLineLabel,
+        /// <summary>見出し（標準の見出しの色）</summary>
+        TormetoHead,
+        /// <summary>編集する文字列</summary>
+        Edit,
+        /// <summary>更新する文字列</summary>
+        UpdateText,
+        /// <summary>数値</summary>
+        Number,
+        /// <summary>金額</summary>
+        Currency,
+        /// <summary>チェックボックス</summary>
+        CheckBox,
+        /// <summary>画像</summary>
+        Image,
+        /// <summary>日付</summary>
+        Date,
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 列の中のセルの定義。位置 TextLocation・幅 TextWidth・高さ TextHeight は文字数・行数で表す（幅 0 は列の幅）。
+    /// </summary>
+    public class TormetoCell
+    {
+        public TormetoCell(string name)
+            : this(name, CellType.Text)
+        {
+        }
+
+        public TormetoCell(string name, CellType type)
+            : this(name, type, 0f, 0f)
+        {
+        }
+
+        public TormetoCell(string name, CellType type, float x, float y)
+            : this(name, type, new PointF(x, y))
+        {
+        }
+
+        public TormetoCell(string name, CellType type, PointF location)
+        {
+            Name = name ?? string.Empty;
+            Type = type;
+            TextLocation = location;
+            TextHeight = 1f;
+            Enabled = true;
+            TabStop = true;
+            EditMode = IsInputType(type);
+        }
+
+        public TormetoCell(string name, CellType type, Point location)
+            : this(name, type, new PointF(location.X, location.Y))
+        {
+        }
+
+        /// <summary>名前（見出し・合計の行では表示する文字）</summary>
+        public string Name { get; set; }
+
+        public CellType Type { get; set; }
+
+        /// <summary>列の中の位置（文字数, 行数）</summary>
+        public PointF TextLocation { get; set; }
+
+        /// <summary>幅（文字数、0 は列の幅）</summary>
+        public float TextWidth { get; set; }
+
+        /// <summary>高さ（行数）</summary>
+        public float TextHeight { get; set; }
+
+        /// <summary>対になるセルの名前（コードと名称など）</summary>
+        public string Partner { get; set; }
+
+        /// <summary>入力できる</summary>
+        public bool EditMode { get; set; }
+
+        public bool Enabled { get; set; }
+
+        /// <summary>ロック（LockText を表示して入力させない）</summary>
+        public bool Locked { get; set; }
+
+        public bool TabStop { get; set; }
+
+        /// <summary>利用者が幅を変えられる</summary>
+        public bool CanResize { get; set; }
+
+        public bool AllowUserResize { get; set; }
+
+        public bool ToolTipVisible { get; set; }
+
+        public ToolTipBehaviour ToolTipBehaviour { get; set; }
+
+        /// <summary>入力できる長さ（半角 1・全角 2）</summary>
+        public int LimitLength { get; set; }
+
+        /// <summary>負の数の入力できる長さ</summary>
+        public int MinusLimitLength { get; set; }
+
+        public bool AllowMinus { get; set; }
+
+        public decimal? MinLimit { get; set; }
+
+        public decimal? MaxLimit { get; set; }
+
+        /// <summary>数値を 3 桁区切りで表示する</summary>
+        public bool FormatComma { get; set; }
+
+        public char[] DenyChars { get; set; }
+
+        public AllowTextFlags AllowTextFlags { get; set; }
+
+        public ImeMode ImeMode { get; set; } = ImeMode.NoControl;
+
+        /// <summary>値がないときの値</summary>
+        public object DefaultValue { get; set; }
+
+        /// <summary>参照ボタンを付ける</summary>
+        public bool HasRefButton { get; set; }
+
+        /// <summary>値の型</summary>
+        public Type TableType { get; set; }
+
+        /// <summary>折り返して表示する</summary>
+        public bool TextWrap { get; set; }
+
+        public int TextWrapLength { get; set; }
+
+        /// <summary>色（null は列・行の既定）</summary>
+        public TormetoColumnStyle Style { get; set; }
+
+        /// <summary>交互の行の色</summary>
+        public TormetoColumnStyle AltStyle { get; set; }
+
+        /// <summary>罫線・文字の位置</summary>
+        public TormetoCellStyle CellStyle { get; set; } = new TormetoCellStyle();
+
+        public object Tag { get; set; }
+
+        /// <summary>属する列</summary>
+        public TormetoColumn Column { get; internal set; }
+
+        /// <summary>数値のセルか</summary>
+        public bool IsNumeric
+        {
+            get
+            {
+                return Type == CellType.Numeric || Type == CellType.Number || Type == CellType.Currency
+                    || TableType == typeof(decimal) || TableType == typeof(int) || TableType == typeof(long);
+            }
+        }
+
+        internal static bool IsInputType(CellType type)
+        {
+            switch (type)
+            {
+                case CellType.Text:
+                case CellType.Edit:
+                case CellType.UpdateText:
+                case CellType.Numeric:
+                case CellType.Number:
+                case CellType.Currency:
+                case CellType.Date:
+                case CellType.CheckBox:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.ObjectModel;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 列のセルの一覧
+    /// </summary>
+    public class TormetoCellCollection : Collection<TormetoCell>
+    {
+        private readonly TormetoColumn m_Owner;
+
+        internal TormetoCellCollection(TormetoColumn owner)
+        {
+            m_Owner = owner;
+        }
+
+        /// <summary>名前のセル（なければ null）</summary>
+        public TormetoCell this[string name]
+        {
+            get
+            {
+                foreach (TormetoCell cell in this)
+                {
+                    if (cell.Name == name)
+                    {
+                        return cell;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public void AddRange(TormetoCell[] cells)
+        {
+            foreach (TormetoCell cell in cells)
+            {
+                Add(cell);
+            }
+        }
+
+        protected override void InsertItem(int index, TormetoCell item)
+        {
+            item.Column = m_Owner;
+            base.InsertItem(index, item);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// ある行のセルの表示の上書き（罫線・色・有効）
+    /// </summary>
+    public class TormetoRowCell
+    {
+        public TormetoRowCell(string name)
+        {
+            Name = name ?? string.Empty;
+            Enabled = true;
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>罫線・文字の位置（null は列のセルのまま）</summary>
+        public TormetoCellStyle CellStyle { get; set; }
+
+        /// <summary>色（null は列のセルのまま）</summary>
+        public TormetoColumnStyle Style { get; set; }
+
+        public bool Enabled { get; set; }
+
+        /// <summary>入力できる（null は列のセルのまま）</summary>
+        public bool? EditMode { get; set; }
+    }
+}
