@@ -25,7 +25,7 @@ namespace TORMETO.Controls
         public string Name { get; private set; }
 
         /// <summary>この行のセルの表示（スタイル・有効）</summary>
-        public TormetoRowCell RowCell { get; private set; }
+        public TormetoRowCell RowCell { get; set; }
 
         /// <summary>表示する値</summary>
         public object NewValue { get; set; }

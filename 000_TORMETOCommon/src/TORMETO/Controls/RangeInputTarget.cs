@@ -9,5 +9,6 @@ namespace TORMETO.Controls
         From,
         To,
         Both,
+        FromTo = Both,
     }
 }

@@ -9,11 +9,20 @@ namespace TORMETO.Controls
     /// </summary>
     public class TormetoColumnCollection : Collection<TormetoColumn>
     {
+        public TormetoColumnCollection(TormetoView owner)
+            : this()
+        {
+            Owner = owner;
+        }
+
         public TormetoColumnCollection()
         {
             DefaultStyle = new TormetoColumnStyle(DefaultLabelStyle.TableRowForeColor, DefaultLabelStyle.TableRowBackColor);
             DefaultAltStyle = new TormetoColumnStyle(DefaultLabelStyle.TableRowAltForeColor, DefaultLabelStyle.TableRowAltBackColor);
         }
+
+        /// <summary>属する表</summary>
+        public TormetoView Owner { get; internal set; }
 
         /// <summary>列の既定の色</summary>
         public TormetoColumnStyle DefaultStyle { get; set; }

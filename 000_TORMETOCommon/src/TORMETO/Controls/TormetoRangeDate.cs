@@ -188,12 +188,20 @@ namespace TORMETO.Controls
             set { m_From.MonthLabel = value; m_To.MonthLabel = value; }
         }
 
-        [DefaultValue(true)]
-        public bool RangeDirectInput
+        /// <summary>直接入力できる側</summary>
+        [DefaultValue(RangeInputTarget.Both)]
+        public RangeInputTarget RangeDirectInput
         {
-            get { return DirectInput; }
-            set { DirectInput = value; }
+            get { return m_RangeDirectInput; }
+            set
+            {
+                m_RangeDirectInput = value;
+                m_From.DirectInput = value == RangeInputTarget.Both || value == RangeInputTarget.From;
+                m_To.DirectInput = value == RangeInputTarget.Both || value == RangeInputTarget.To;
+            }
         }
+
+        private RangeInputTarget m_RangeDirectInput = RangeInputTarget.Both;
 
         [DefaultValue(false)]
         public bool LabeledLineVisible { get; set; }

@@ -1,13 +1,1865 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
 namespace TORMETO.Controls
 {
     /// <summary>
-    /// 表示だけの表（入力させない TormetoTable）
+    /// 表（入力させない。入力させるのは TormetoTable）。見出し（HeadColumns）・本体（BodyColumns）・合計（FootColumns）の列に、文字数・行数で位置を決めたセルを並べる。
+    /// 本体は DataRowCount 行あり、値は SetCellValue で入れるか、表示のときに DemandCellData で求める（RefreshCellValues で求め直す）。
+    /// 入力できるセルにはテキストボックスを重ねて編集させ、確定で ValidatingCell・ValidatedCell、
+    /// セルの出入りで GotCellFocus・LostCellFocus、行の出入りで EnterInputRow・LeaveInputRow を発生させる。
     /// </summary>
-    public class TormetoView : TormetoTable
+    public class TormetoView : Control
     {
+        private readonly TormetoColumnCollection m_HeadColumns = new TormetoColumnCollection();
+        private readonly TormetoColumnCollection m_BodyColumns = new TormetoColumnCollection();
+        private readonly TormetoColumnCollection m_FootColumns = new TormetoColumnCollection();
+        private readonly Dictionary<string, object>[] m_EmptyRows = new Dictionary<string, object>[0];
+        private readonly List<Dictionary<string, object>> m_Values = new List<Dictionary<string, object>>();
+        private readonly List<TormetoRow> m_Rows = new List<TormetoRow>();
+        private readonly Dictionary<string, object> m_FootValues = new Dictionary<string, object>();
+        private readonly Dictionary<string, object> m_InsertValues = new Dictionary<string, object>();
+        private readonly VScrollBar m_VScroll = new VScrollBar();
+        private readonly HScrollBar m_HScroll = new HScrollBar();
+        private readonly TextBox m_Editor = new TextBox();
+        private readonly ToolTip m_ToolTip = new ToolTip();
+        private int m_DataRowCount;
+        private int m_ViewRowStart;
+        private Point m_InputFrame = new Point(-1, -1);
+        private Rectangle m_SelectedArea = new Rectangle(-1, -1, 0, 0);
+        private Point m_SelectStart = new Point(-1, -1);
+        private bool m_Editing;
+        private bool m_EditorChanging;
+        private object m_EditStartValue;
+        private bool m_InEvent;
+        private InputDirection m_InputDirection = InputDirection.Horizontal;
+        private int m_ResizeColumn = -1;
+        private int m_ResizeStartX;
+        private float m_ResizeStartWidth;
+        private string m_TipKey;
+
         public TormetoView()
         {
-            ReadOnlyTable = true;
+            m_ReadOnly = true;
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint
+                | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+            BackColor = SystemColors.Window;
+            m_HeadColumns.Owner = this;
+            m_BodyColumns.Owner = this;
+            m_FootColumns.Owner = this;
+            m_HeadColumns.DefaultStyle = new TormetoColumnStyle(DefaultLabelStyle.TableTitleForeColor, DefaultLabelStyle.TableTitleBackColor);
+            m_FootColumns.DefaultStyle = new TormetoColumnStyle(DefaultLabelStyle.TableRowForeColor, DefaultLabelStyle.TitleRowBackColor2);
+            m_VScroll.Dock = DockStyle.Right;
+            m_HScroll.Dock = DockStyle.Bottom;
+            m_VScroll.Scroll += (s, e) => { m_ViewRowStart = m_VScroll.Value; PlaceEditor(); Invalidate(); };
+            m_HScroll.Scroll += (s, e) => { PlaceEditor(); Invalidate(); };
+            m_Editor.BorderStyle = BorderStyle.None;
+            m_Editor.Visible = false;
+            m_Editor.TextChanged += Editor_TextChanged;
+            m_Editor.KeyPress += Editor_KeyPress;
+            m_Editor.KeyDown += (s, e) =>
+            {
+                if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown) && ProcessTableKey(e.KeyData))
+                {
+                    e.Handled = true;
+                }
+            };
+            Controls.Add(m_Editor);
+            Controls.Add(m_VScroll);
+            Controls.Add(m_HScroll);
+            SelectedMultiArea = new Rectangle[0];
+        }
+
+        #region 列・行
+
+        /// <summary>見出しの列</summary>
+        [Browsable(false)]
+        public TormetoColumnCollection HeadColumns
+        {
+            get { return m_HeadColumns; }
+        }
+
+        /// <summary>本体の列</summary>
+        [Browsable(false)]
+        public TormetoColumnCollection BodyColumns
+        {
+            get { return m_BodyColumns; }
+        }
+
+        /// <summary>合計の列</summary>
+        [Browsable(false)]
+        public TormetoColumnCollection FootColumns
+        {
+            get { return m_FootColumns; }
+        }
+
+        /// <summary>データの行数</summary>
+        [DefaultValue(0)]
+        public virtual int DataRowCount
+        {
+            get { return m_DataRowCount; }
+            set
+            {
+                value = Math.Max(0, value);
+                m_DataRowCount = value;
+                while (m_Values.Count > value) m_Values.RemoveAt(m_Values.Count - 1);
+                while (m_Rows.Count > value) m_Rows.RemoveAt(m_Rows.Count - 1);
+                if (m_InputFrame.Y >= TotalRowCount)
+                {
+                    HideEditor();
+                    m_InputFrame = new Point(-1, -1);
+                }
+                UpdateScrollBars();
+                Invalidate();
+            }
+        }
+
+        /// <summary>先読みする行数</summary>
+        [DefaultValue(0)]
+        public int BufferRowCount { get; set; }
+
+        /// <summary>表示する行数の目安</summary>
+        [DefaultValue(0)]
+        public int BodyRowCount { get; set; }
+
+        /// <summary>見出しの高さ（行数、0 はセルに合わせる）</summary>
+        [DefaultValue(0f)]
+        public float HeadTextHeight { get; set; }
+
+        /// <summary>一行の高さ（行数、0 はセルに合わせる）</summary>
+        [DefaultValue(0f)]
+        public float BodyTextHeight { get; set; }
+
+        /// <summary>合計の高さ（行数、0 はセルに合わせる）</summary>
+        [DefaultValue(0f)]
+        public float FootTextHeight { get; set; }
+
+        /// <summary>行ごとの表示の上書き</summary>
+        [Browsable(false)]
+        public RowCollection Rows
+        {
+            get { return new RowCollection(this); }
+        }
+
+        /// <summary>見出しの行の表示の上書き</summary>
+        [Browsable(false)]
+        public TormetoRow HeadRow { get; set; }
+
+        /// <summary>合計の行の表示の上書き</summary>
+        [Browsable(false)]
+        public TormetoRow FootRow { get; set; }
+
+        /// <summary>挿入中の行の表示の上書き</summary>
+        [Browsable(false)]
+        public TormetoRow InsertRow { get; set; }
+
+        /// <summary>左に固定する列の数</summary>
+        [DefaultValue(0)]
+        public int FixBeginColumnCount { get; set; }
+
+        #endregion
+
+        #region 入力・選択の状態
+
+        /// <summary>入力枠を表示する</summary>
+        [DefaultValue(false)]
+        public bool InputFrameMode { get; set; }
+
+        /// <summary>セルに入るとすぐ入力にする</summary>
+        [DefaultValue(false)]
+        public bool AutoInputMode { get; set; }
+
+        /// <summary>Enter で進む向き</summary>
+        public virtual InputDirection InputDirection
+        {
+            get { return m_InputDirection; }
+            set { m_InputDirection = value; }
+        }
+
+        /// <summary>行全体を選ぶ</summary>
+        [DefaultValue(false)]
+        public bool SelectColumnsMode { get; set; }
+
+        [DefaultValue(false)]
+        public bool SelectRowMode { get; set; }
+
+        /// <summary>複数の範囲を選べる</summary>
+        [DefaultValue(false)]
+        public bool MultiSelectMode { get; set; }
+
+        [DefaultValue(DisabledViewStyle.Normal)]
+        public DisabledViewStyle DisabledViewStyle { get; set; }
+
+        [DefaultValue(false)]
+        public bool VScrollAlwaysVisible { get; set; }
+
+        /// <summary>最後に挿入用の空行を置く</summary>
+        [DefaultValue(false)]
+        public bool LastRowInsertMode { get; set; }
+
+        [DefaultValue(false)]
+        public bool SmoothHScrollMode { get; set; }
+
+        [DefaultValue(true)]
+        public bool DropDownButtonVisible { get; set; } = true;
+
+        [DefaultValue(-1)]
+        public int SplitterResizeColumnIndex { get; set; } = -1;
+
+        [DefaultValue(-1)]
+        public int MoveFocusHalfEndColumnIndex { get; set; } = -1;
+
+        /// <summary>罫線の色</summary>
+        public Color CellBorderColor { get; set; } = SystemColors.ControlDark;
+
+        /// <summary>見出しの右クリックメニュー</summary>
+        [DefaultValue(null)]
+        public ContextMenu HeadContextMenu { get; set; }
+
+        [DefaultValue(null)]
+        public ContextMenuStrip HeadContextMenuStrip { get; set; }
+
+        /// <summary>選んだ範囲（X・幅は本体の列、Y・高さは行）</summary>
+        public Rectangle SelectedArea
+        {
+            get { return m_SelectedArea; }
+            set
+            {
+                if (m_SelectedArea != value)
+                {
+                    m_SelectedArea = value;
+                    Invalidate();
+                    OnSelectedAreaChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>選んだ複数の範囲</summary>
+        public Rectangle[] SelectedMultiArea { get; set; }
+
+        /// <summary>入力の位置（X は本体のセルの番号、Y は行）</summary>
+        public Point InputFrame
+        {
+            get { return m_InputFrame; }
+            set
+            {
+                List<TormetoCell> cells = InputCells();
+                if (value.X >= 0 && value.X < cells.Count && value.Y >= 0 && value.Y < TotalRowCount)
+                {
+                    SetCellFocus(value.Y, cells[value.X].Name);
+                }
+                else
+                {
+                    HideEditor();
+                    m_InputFrame = value;
+                    Invalidate();
+                }
+            }
+        }
+
+        /// <summary>入力中の行（-1 はない）</summary>
+        [Browsable(false)]
+        public int InputRow
+        {
+            get { return m_InputFrame.Y; }
+        }
+
+        /// <summary>入力中のセルの番号</summary>
+        [Browsable(false)]
+        public int InputColumnIndex
+        {
+            get { return m_InputFrame.X; }
+        }
+
+        /// <summary>入力中のセルの名前（ないときは空）</summary>
+        [Browsable(false)]
+        public string InputName
+        {
+            get
+            {
+                TormetoCell cell = CurrentCell;
+                return cell == null ? string.Empty : cell.Name;
+            }
+        }
+
+        /// <summary>入力できる状態か</summary>
+        [Browsable(false)]
+        public virtual bool IsInputEnabled
+        {
+            get { return Enabled && !m_ReadOnly; }
+        }
+
+        private bool m_ReadOnly;
+
+        /// <summary>読み取り専用（入力させない、TormetoView は true）</summary>
+        protected bool ReadOnlyTable
+        {
+            get { return m_ReadOnly; }
+            set { m_ReadOnly = value; }
+        }
+
+        /// <summary>挿入中か</summary>
+        [Browsable(false)]
+        public bool IsInsertingRow { get; private set; }
+
+        /// <summary>挿入する位置</summary>
+        [Browsable(false)]
+        public int InsertRowIndex { get; private set; } = -1;
+
+        /// <summary>表示の先頭の行</summary>
+        [Browsable(false)]
+        public int ViewRowStart
+        {
+            get { return m_ViewRowStart; }
+        }
+
+        /// <summary>スクロールの対象の行数（挿入用の行を含む）</summary>
+        [Browsable(false)]
+        public int VScrollableDataRowCount
+        {
+            get { return TotalRowCount; }
+        }
+
+        /// <summary>表示できる行数</summary>
+        [Browsable(false)]
+        public int ViewRowCount
+        {
+            get { return Math.Max(1, BodyRectangle.Height / Math.Max(1, RowHeight)); }
+        }
+
+        private int TotalRowCount
+        {
+            get { return m_DataRowCount + (LastRowInsertMode || IsInsertingRow ? 1 : 0); }
+        }
+
+        private TormetoCell CurrentCell
+        {
+            get
+            {
+                List<TormetoCell> cells = InputCells();
+                return m_InputFrame.X >= 0 && m_InputFrame.X < cells.Count ? cells[m_InputFrame.X] : null;
+            }
+        }
+
+        #endregion
+
+        #region イベント
+
+        public event DemandCellDataEventHandler DemandCellData;
+        public event CellEventHandler ClickCell;
+        public event CellEventHandler DoubleClickCell;
+        public event CellEventHandler ClickRefButton;
+        public event CellEventHandler GotCellFocus;
+        public event CellEventHandler LostCellFocus;
+        public event CancelCellEventHandler ValidatingCell;
+        public event CellEventHandler ValidatedCell;
+        public event EditingCellEventHandler CellValueChanged;
+        public event InputRowEventHandler EnterInputRow;
+        public event InputRowEventHandler LeaveInputRow;
+        public event EventHandler InputRowChanged;
+        public event EventHandler InputFrameChanged;
+        public event EventHandler SelectedAreaChanged;
+        public event EventHandler<TipHelpEventArgs> PopupTipHelp;
+        public event EventHandler<SpecialKeyEventArgs> SpecialKeyDown;
+        public event EventHandler<ColumnUserResizedEventArgs> ColumnUserResized;
+        public event EventHandler PreEnter;
+
+        protected virtual void OnSelectedAreaChanged(EventArgs e)
+        {
+            SelectedAreaChanged?.Invoke(this, e);
+        }
+
+        protected virtual void OnValidatingCell(CancelCellEventArgs e)
+        {
+            ValidatingCell?.Invoke(this, e);
+        }
+
+        protected virtual void OnLostCellFocus(CellEventArgs e)
+        {
+            LostCellFocus?.Invoke(this, e);
+        }
+
+        protected virtual void OnEnterInputRow(InputRowEventArgs e)
+        {
+            EnterInputRow?.Invoke(this, e);
+        }
+
+        protected virtual void OnLeaveInputRow(InputRowEventArgs e)
+        {
+            LeaveInputRow?.Invoke(this, e);
+        }
+
+        #endregion
+
+        #region 値
+
+        /// <summary>セルの値（求めていなければ DemandCellData で求める）</summary>
+        public virtual object GetCellValue(int rowIndex, string cellName)
+        {
+            if (rowIndex == InsertRowIndex && IsInsertingRow)
+            {
+                return GetInsertCellValue(cellName);
+            }
+            if (rowIndex < 0 || rowIndex >= m_DataRowCount)
+            {
+                return null;
+            }
+            Dictionary<string, object> values = RowValues(rowIndex, false);
+            object value;
+            if (values != null && values.TryGetValue(cellName, out value))
+            {
+                return value;
+            }
+            return DemandValue(rowIndex, cellName);
+        }
+
+        /// <summary>セルの値を入れる</summary>
+        public virtual void SetCellValue(int rowIndex, string cellName, object cellValue)
+        {
+            SetCellValueCore(rowIndex, cellName, cellValue);
+            if (rowIndex == m_InputFrame.Y && cellName == InputName && m_Editing)
+            {
+                ShowEditorValue();
+            }
+            Invalidate();
+        }
+
+        /// <summary>セルの値を入れる（再描画しない）</summary>
+        protected virtual void SetCellValueCore(int inputRow, string cellName, object cellValue)
+        {
+            if (IsInsertingRow && inputRow == InsertRowIndex)
+            {
+                m_InsertValues[cellName] = cellValue;
+                return;
+            }
+            if (inputRow < 0 || inputRow >= m_DataRowCount)
+            {
+                return;
+            }
+            RowValues(inputRow, true)[cellName] = cellValue;
+        }
+
+        /// <summary>挿入中の行のセルの値</summary>
+        public virtual object GetInsertCellValue(string cellName)
+        {
+            object value;
+            return m_InsertValues.TryGetValue(cellName, out value) ? value : null;
+        }
+
+        /// <summary>挿入中の行のセルの値を入れる</summary>
+        public virtual void SetInsertCellValue(string cellName, object cellValue)
+        {
+            m_InsertValues[cellName] = cellValue;
+            Invalidate();
+        }
+
+        /// <summary>合計の行のセルの値を入れる</summary>
+        public void SetFootCellValue(string cellName, object cellValue)
+        {
+            m_FootValues[cellName] = cellValue;
+            Invalidate();
+        }
+
+        /// <summary>合計の行のセルの値</summary>
+        public object GetFootCellValue(string cellName)
+        {
+            object value;
+            return m_FootValues.TryGetValue(cellName, out value) ? value : null;
+        }
+
+        /// <summary>セルの表示する文字列</summary>
+        public virtual string GetFormatCellString(int rowIndex, string cellName)
+        {
+            TormetoCell cell = m_BodyColumns.GetCell(cellName);
+            return FormatValue(cell, GetCellValue(rowIndex, cellName));
+        }
+
+        /// <summary>求めた値を捨て、表示のときに DemandCellData で求め直す</summary>
+        public void RefreshCellValues()
+        {
+            m_Values.Clear();
+            if (m_Editing)
+            {
+                ShowEditorValue();
+            }
+            Invalidate();
+        }
+
+        /// <summary>値をすべて消す（includeFoot のとき合計も）</summary>
+        public void ClearCellValues(bool includeFoot)
+        {
+            m_Values.Clear();
+            m_InsertValues.Clear();
+            if (includeFoot)
+            {
+                m_FootValues.Clear();
+            }
+            Invalidate();
+        }
+
+        /// <summary>行を再描画する（値を求め直す）</summary>
+        public void RedrawRow(int rowIndex)
+        {
+            if (rowIndex >= 0 && rowIndex < m_Values.Count)
+            {
+                m_Values[rowIndex] = null;
+            }
+            Invalidate();
+        }
+
+        private Dictionary<string, object> RowValues(int rowIndex, bool create)
+        {
+            while (create && m_Values.Count <= rowIndex)
+            {
+                m_Values.Add(null);
+            }
+            if (rowIndex >= m_Values.Count)
+            {
+                return null;
+            }
+            if (m_Values[rowIndex] == null && create)
+            {
+                m_Values[rowIndex] = new Dictionary<string, object>();
+            }
+            return m_Values[rowIndex];
+        }
+
+        private object DemandValue(int rowIndex, string cellName)
+        {
+            TormetoCell cell = m_BodyColumns.GetCell(cellName);
+            object value = cell == null ? null : cell.DefaultValue;
+            if (DemandCellData != null && cell != null)
+            {
+                TormetoRowCell rowCell = RowCellFor(rowIndex, cellName);
+                DemandCellEventArgs e = new DemandCellEventArgs(rowIndex, m_BodyColumns.IndexOf(cell.Column), cellName, rowCell);
+                DemandCellData(this, e);
+                value = e.NewValue;
+                Dictionary<string, object> values = RowValues(rowIndex, true);
+                values[cellName] = value;
+                values[RowCellKey + cellName] = e.RowCell;
+            }
+            return value;
+        }
+
+        private TormetoRowCell RowCellFor(int rowIndex, string cellName)
+        {
+            TormetoRowCell rowCell = new TormetoRowCell(cellName);
+            TormetoCell cell = m_BodyColumns.GetCell(cellName);
+            if (cell != null)
+            {
+                rowCell.CellStyle = cell.CellStyle.Clone();
+                rowCell.Enabled = cell.Enabled;
+            }
+            return rowCell;
+        }
+
+        /// <summary>DemandCellData で決まったその行のセルの表示</summary>
+        private TormetoRowCell DemandedRowCell(int rowIndex, string cellName)
+        {
+            Dictionary<string, object> values = RowValues(rowIndex, false);
+            object rowCell;
+            return values != null && values.TryGetValue(RowCellKey + cellName, out rowCell) ? rowCell as TormetoRowCell : null;
+        }
+
+        private const string RowCellKey = "\u0001RowCell:";
+
+        private static string FormatValue(TormetoCell cell, object value)
+        {
+            if (value == null || value is DBNull)
+            {
+                return string.Empty;
+            }
+            if (cell != null && cell.FormatComma)
+            {
+                if (value is decimal d) return d.ToString("#,0.##########", CultureInfo.InvariantCulture);
+                if (value is int i) return i.ToString("#,0", CultureInfo.InvariantCulture);
+                if (value is long l) return l.ToString("#,0", CultureInfo.InvariantCulture);
+                if (value is double f) return f.ToString("#,0.##########", CultureInfo.InvariantCulture);
+            }
+            return Convert.ToString(value, CultureInfo.CurrentCulture);
+        }
+
+        private static object ParseValue(TormetoCell cell, string text)
+        {
+            if (cell == null)
+            {
+                return text;
+            }
+            if (cell.IsNumeric)
+            {
+                string plain = text.Replace(",", string.Empty).Trim();
+                if (plain.Length == 0)
+                {
+                    return cell.TableType == typeof(decimal) || cell.TableType == null ? (object)null : null;
+                }
+                decimal number;
+                if (decimal.TryParse(plain, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
+                {
+                    if (cell.TableType == typeof(int)) return (int)number;
+                    if (cell.TableType == typeof(long)) return (long)number;
+                    return number;
+                }
+                return text;
+            }
+            return text;
+        }
+
+        #endregion
+
+        #region 行の挿入・削除
+
+        /// <summary>rowIndex の前に挿入する行の入力を始める</summary>
+        public void BeginInsertRow(int rowIndex)
+        {
+            m_InsertValues.Clear();
+            InsertRowIndex = Math.Max(0, Math.Min(rowIndex, m_DataRowCount));
+            IsInsertingRow = true;
+            UpdateScrollBars();
+            Invalidate();
+        }
+
+        /// <summary>挿入を確定し、行を一つ増やす</summary>
+        public virtual void CommitInsertRow()
+        {
+            if (!IsInsertingRow)
+            {
+                return;
+            }
+            int index = InsertRowIndex;
+            Dictionary<string, object> values = new Dictionary<string, object>(m_InsertValues);
+            IsInsertingRow = false;
+            InsertRowIndex = -1;
+            m_InsertValues.Clear();
+            RowValues(Math.Max(0, index - 1), true);
+            if (index <= m_Values.Count) m_Values.Insert(index, values);
+            if (index <= m_Rows.Count) m_Rows.Insert(index, null);
+            m_DataRowCount++;
+            UpdateScrollBars();
+            Invalidate();
+        }
+
+        /// <summary>挿入をやめる</summary>
+        public virtual void RollbackInsertRow()
+        {
+            RollbackInsertRowHelper();
+            UpdateScrollBars();
+            Invalidate();
+        }
+
+        /// <summary>挿入中の状態を捨てる</summary>
+        protected virtual void RollbackInsertRowHelper()
+        {
+            IsInsertingRow = false;
+            InsertRowIndex = -1;
+            m_InsertValues.Clear();
+        }
+
+        /// <summary>行を消す</summary>
+        public virtual void RemoveRow(int rowIndex)
+        {
+            if (rowIndex < 0 || rowIndex >= m_DataRowCount)
+            {
+                return;
+            }
+            HideEditor();
+            if (rowIndex < m_Values.Count) m_Values.RemoveAt(rowIndex);
+            if (rowIndex < m_Rows.Count) m_Rows.RemoveAt(rowIndex);
+            m_DataRowCount--;
+            if (m_InputFrame.Y >= TotalRowCount)
+            {
+                m_InputFrame = new Point(-1, -1);
+            }
+            UpdateScrollBars();
+            Invalidate();
+        }
+
+        #endregion
+
+        #region 配置
+
+        private int CharWidthPx
+        {
+            get { return Math.Max(1, (int)Math.Round(TextSizing.CharWidth(Font))); }
+        }
+
+        private int LineHeightPx
+        {
+            get { return TextSizing.LineHeight(Font) + 4; }
+        }
+
+        /// <summary>見出しの高さ（画素）</summary>
+        public int HeadHeight
+        {
+            get { return (int)Math.Ceiling((HeadTextHeight > 0 ? HeadTextHeight : m_HeadColumns.Height) * LineHeightPx); }
+        }
+
+        /// <summary>一行の高さ（画素）</summary>
+        public int RowHeight
+        {
+            get { return Math.Max(1, (int)Math.Ceiling((BodyTextHeight > 0 ? BodyTextHeight : Math.Max(1f, m_BodyColumns.Height)) * LineHeightPx)); }
+        }
+
+        /// <summary>合計の高さ（画素）</summary>
+        public int FootHeight
+        {
+            get { return m_FootColumns.Count == 0 ? 0 : (int)Math.Ceiling((FootTextHeight > 0 ? FootTextHeight : m_FootColumns.Height) * LineHeightPx); }
+        }
+
+        private Rectangle ClientArea
+        {
+            get
+            {
+                int w = ClientSize.Width - (m_VScroll.Visible ? m_VScroll.Width : 0);
+                int h = ClientSize.Height - (m_HScroll.Visible ? m_HScroll.Height : 0);
+                return new Rectangle(0, 0, Math.Max(0, w), Math.Max(0, h));
+            }
+        }
+
+        private Rectangle BodyRectangle
+        {
+            get
+            {
+                Rectangle client = ClientArea;
+                return new Rectangle(0, HeadHeight, client.Width, Math.Max(0, client.Height - HeadHeight - FootHeight));
+            }
+        }
+
+        private float TableWidthChars
+        {
+            get { return Math.Max(m_BodyColumns.Width, Math.Max(m_HeadColumns.Width, m_FootColumns.Width)); }
+        }
+
+        /// <summary>列の左端（画素、スクロールを含む）</summary>
+        private int ColumnLeft(TormetoColumnCollection columns, int index)
+        {
+            float chars = 0f;
+            for (int i = 0; i < index && i < columns.Count; i++)
+            {
+                if (columns[i].Visible) chars += columns[i].TextWidth;
+            }
+            int x = (int)Math.Round(chars * CharWidthPx);
+            return index < FixBeginColumnCount ? x : x - m_HScroll.Value;
+        }
+
+        private Rectangle CellBounds(TormetoColumnCollection columns, TormetoCell cell, int top)
+        {
+            TormetoColumn column = cell.Column;
+            int index = columns.IndexOf(column);
+            int left = ColumnLeft(columns, index);
+            float width = cell.TextWidth > 0 ? cell.TextWidth : column.TextWidth - cell.TextLocation.X;
+            return new Rectangle(left + (int)Math.Round(cell.TextLocation.X * CharWidthPx), top + (int)Math.Round(cell.TextLocation.Y * LineHeightPx),
+                Math.Max(1, (int)Math.Round(width * CharWidthPx)), Math.Max(1, (int)Math.Round(cell.TextHeight * LineHeightPx)));
+        }
+
+        /// <summary>本体のセルの画面上の位置</summary>
+        public Rectangle GetCellRectangle(int rowIndex, string cellName)
+        {
+            TormetoCell cell = m_BodyColumns.GetCell(cellName);
+            if (cell == null)
+            {
+                return Rectangle.Empty;
+            }
+            return CellBounds(m_BodyColumns, cell, BodyRectangle.Top + (rowIndex - m_ViewRowStart) * RowHeight);
+        }
+
+        /// <summary>入力の順のセル</summary>
+        private List<TormetoCell> InputCells()
+        {
+            List<TormetoCell> cells = new List<TormetoCell>();
+            foreach (TormetoColumn column in m_BodyColumns)
+            {
+                foreach (TormetoCell cell in column.Cells)
+                {
+                    cells.Add(cell);
+                }
+            }
+            return cells;
+        }
+
+        private void UpdateScrollBars()
+        {
+            int rows = TotalRowCount;
+            int view = ViewRowCount;
+            m_VScroll.Visible = VScrollAlwaysVisible || rows > view;
+            m_VScroll.Minimum = 0;
+            m_VScroll.Maximum = Math.Max(0, rows - 1);
+            m_VScroll.LargeChange = Math.Max(1, view);
+            m_VScroll.Enabled = rows > view;
+            m_ViewRowStart = Math.Max(0, Math.Min(m_ViewRowStart, Math.Max(0, rows - view)));
+            if (m_VScroll.Value != m_ViewRowStart && m_ViewRowStart <= m_VScroll.Maximum) m_VScroll.Value = m_ViewRowStart;
+            int tableWidth = (int)Math.Ceiling(TableWidthChars * CharWidthPx);
+            int clientWidth = ClientSize.Width - (m_VScroll.Visible ? m_VScroll.Width : 0);
+            m_HScroll.Visible = tableWidth > clientWidth;
+            m_HScroll.Maximum = Math.Max(0, tableWidth);
+            m_HScroll.LargeChange = Math.Max(1, clientWidth);
+            if (!m_HScroll.Visible) m_HScroll.Value = 0;
+        }
+
+        /// <summary>列・セルの変更を反映する</summary>
+        public virtual void UpdateTable()
+        {
+            UpdateControls(false);
+        }
+
+        /// <summary>配置を計算し直す</summary>
+        public void UpdateLayout()
+        {
+            UpdateControls(true);
+        }
+
+        /// <summary>表示を更新する</summary>
+        public void UpdateView()
+        {
+            UpdateControls(true);
+        }
+
+        /// <summary>配置を計算し直して再描画する（layoutOnly でなければ値も求め直す）</summary>
+        protected virtual bool UpdateControls(bool layoutOnly)
+        {
+            if (!layoutOnly)
+            {
+                m_Values.Clear();
+            }
+            UpdateScrollBars();
+            PlaceEditor();
+            Invalidate();
+            return true;
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            UpdateScrollBars();
+            PlaceEditor();
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            m_Editor.Font = Font;
+            UpdateControls(true);
+        }
+
+        /// <summary>縦にスクロールする（down が true で下へ）</summary>
+        public void ScrollVertical(bool down, ScrollChangeType type)
+        {
+            int start;
+            switch (type)
+            {
+                case ScrollChangeType.Top:
+                case ScrollChangeType.Home:
+                case ScrollChangeType.First:
+                    start = 0;
+                    break;
+                case ScrollChangeType.End:
+                case ScrollChangeType.Bottom:
+                    start = TotalRowCount;
+                    break;
+                case ScrollChangeType.AllLine:
+                    start = down ? TotalRowCount : 0;
+                    break;
+                case ScrollChangeType.Page:
+                    start = m_ViewRowStart + (down ? ViewRowCount : -ViewRowCount);
+                    break;
+                default:
+                    start = m_ViewRowStart + (down ? 1 : -1);
+                    break;
+            }
+            m_ViewRowStart = Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount)));
+            UpdateScrollBars();
+            PlaceEditor();
+            Invalidate();
+        }
+
+        /// <summary>横にスクロールする（right が true で右へ）</summary>
+        public void ScrollHorizontal(bool right)
+        {
+            if (!m_HScroll.Visible)
+            {
+                return;
+            }
+            int step = CharWidthPx * 8;
+            int max = Math.Max(0, m_HScroll.Maximum - m_HScroll.LargeChange + 1);
+            m_HScroll.Value = Math.Max(0, Math.Min(max, m_HScroll.Value + (right ? step : -step)));
+            PlaceEditor();
+            Invalidate();
+        }
+
+        /// <summary>セルが見えるようにスクロールする（X はセルの番号、Y は行）</summary>
+        public void EnsureColumnVisible(Point point)
+        {
+            if (point.Y >= 0)
+            {
+                if (point.Y < m_ViewRowStart)
+                {
+                    m_ViewRowStart = point.Y;
+                }
+                else if (point.Y >= m_ViewRowStart + ViewRowCount)
+                {
+                    m_ViewRowStart = point.Y - ViewRowCount + 1;
+                }
+            }
+            List<TormetoCell> cells = InputCells();
+            if (point.X >= 0 && point.X < cells.Count && m_HScroll.Visible)
+            {
+                int index = m_BodyColumns.IndexOf(cells[point.X].Column);
+                if (index >= FixBeginColumnCount)
+                {
+                    Rectangle r = CellBounds(m_BodyColumns, cells[point.X], 0);
+                    int fixWidth = ColumnLeft(m_BodyColumns, FixBeginColumnCount) + m_HScroll.Value;
+                    int max = Math.Max(0, m_HScroll.Maximum - m_HScroll.LargeChange + 1);
+                    if (r.Left < fixWidth) m_HScroll.Value = Math.Max(0, m_HScroll.Value - (fixWidth - r.Left));
+                    else if (r.Right > ClientArea.Width) m_HScroll.Value = Math.Min(max, m_HScroll.Value + (r.Right - ClientArea.Width));
+                }
+            }
+            UpdateScrollBars();
+            PlaceEditor();
+            Invalidate();
+        }
+
+        /// <summary>画面上の点にある本体のセル（なければ null）</summary>
+        private TormetoCell HitBodyCell(Point p, out int rowIndex)
+        {
+            rowIndex = -1;
+            Rectangle body = BodyRectangle;
+            if (!body.Contains(p))
+            {
+                return null;
+            }
+            rowIndex = m_ViewRowStart + (p.Y - body.Top) / RowHeight;
+            if (rowIndex >= TotalRowCount)
+            {
+                rowIndex = -1;
+                return null;
+            }
+            int top = body.Top + (rowIndex - m_ViewRowStart) * RowHeight;
+            foreach (TormetoCell cell in InputCells())
+            {
+                if (cell.Column.Visible && CellBounds(m_BodyColumns, cell, top).Contains(p))
+                {
+                    return cell;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>画面上の点の行（なければ -1）</summary>
+        public int GetBodyRowIndex(Point p)
+        {
+            Rectangle body = BodyRectangle;
+            if (!body.Contains(p))
+            {
+                return -1;
+            }
+            int row = m_ViewRowStart + (p.Y - body.Top) / RowHeight;
+            return row < TotalRowCount ? row : -1;
+        }
+
+        #endregion
+
+        #region 描画
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            Rectangle client = ClientArea;
+            g.SetClip(client);
+            // 見出し
+            PaintColumns(g, m_HeadColumns, 0, -1, HeadRow, true);
+            // 本体
+            Rectangle body = BodyRectangle;
+            g.SetClip(Rectangle.Intersect(client, body));
+            int rows = TotalRowCount;
+            for (int row = m_ViewRowStart; row < rows; row++)
+            {
+                int top = body.Top + (row - m_ViewRowStart) * RowHeight;
+                if (top > body.Bottom)
+                {
+                    break;
+                }
+                TormetoRow rowStyle = IsInsertingRow && row == InsertRowIndex ? InsertRow : (row < m_Rows.Count ? m_Rows[row] : null);
+                PaintColumns(g, m_BodyColumns, top, row, rowStyle, false);
+                if (row >= m_SelectedArea.Top && row < m_SelectedArea.Bottom && m_SelectedArea.Width > 0)
+                {
+                    int left = ColumnLeft(m_BodyColumns, Math.Max(0, m_SelectedArea.X));
+                    int right = ColumnLeft(m_BodyColumns, Math.Min(m_BodyColumns.Count, m_SelectedArea.Right));
+                    using (Brush b = new SolidBrush(Color.FromArgb(60, SystemColors.Highlight)))
+                    {
+                        g.FillRectangle(b, left, top, right - left, RowHeight);
+                    }
+                }
+            }
+            // 合計
+            if (FootHeight > 0)
+            {
+                g.SetClip(client);
+                PaintColumns(g, m_FootColumns, client.Bottom - FootHeight, -2, FootRow, true);
+            }
+            // 入力枠
+            g.SetClip(Rectangle.Intersect(client, body));
+            TormetoCell current = CurrentCell;
+            if (current != null && m_InputFrame.Y >= 0 && (InputFrameMode || Focused || ContainsFocus))
+            {
+                Rectangle r = GetCellRectangle(m_InputFrame.Y, current.Name);
+                using (Pen pen = new Pen(Focused || ContainsFocus ? SystemColors.Highlight : SystemColors.ControlDark, 2))
+                {
+                    g.DrawRectangle(pen, r.X + 1, r.Y + 1, r.Width - 2, r.Height - 2);
+                }
+            }
+            g.ResetClip();
+        }
+
+        private void PaintColumns(Graphics g, TormetoColumnCollection columns, int top, int rowIndex, TormetoRow rowStyle, bool fixedArea)
+        {
+            bool alt = rowIndex >= 0 && rowIndex % 2 == 1;
+            foreach (TormetoColumn column in columns)
+            {
+                if (!column.Visible)
+                {
+                    continue;
+                }
+                TormetoRowColumn rowColumn = rowStyle == null ? null : rowStyle.FindColumn(column.Name);
+                foreach (TormetoCell cell in column.Cells)
+                {
+                    Rectangle r = CellBounds(columns, cell, top);
+                    TormetoRowCell rowCell = null;
+                    if (rowColumn != null) rowCell = rowColumn.Cells.Find(c => c.Name == cell.Name);
+                    if (rowCell == null && rowIndex >= 0 && rowIndex < m_DataRowCount)
+                    {
+                        GetCellValue(rowIndex, cell.Name);
+                        rowCell = DemandedRowCell(rowIndex, cell.Name);
+                    }
+                    TormetoColumnStyle style = (rowCell != null ? rowCell.Style : null)
+                        ?? (alt ? cell.AltStyle : null) ?? cell.Style
+                        ?? (rowColumn != null ? rowColumn.Style : null)
+                        ?? (rowStyle != null ? (alt ? rowStyle.AltStyle ?? rowStyle.Style : rowStyle.Style) : null)
+                        ?? (alt ? column.AltStyle : null) ?? column.Style
+                        ?? (alt && rowIndex >= 0 ? columns.DefaultAltStyle : null) ?? columns.DefaultStyle;
+                    TormetoCellStyle cellStyle = (rowCell != null ? rowCell.CellStyle : null) ?? cell.CellStyle;
+                    bool enabled = Enabled && cell.Enabled && column.Enabled && (rowCell == null || rowCell.Enabled);
+                    Color back = style.BackColor.IsEmpty ? BackColor : style.BackColor;
+                    Color fore = style.ForeColor.IsEmpty ? ForeColor : style.ForeColor;
+                    if (!enabled && DisabledViewStyle != DisabledViewStyle.Normal)
+                    {
+                        fore = DefaultLabelStyle.TableRowForeColorDisabled;
+                    }
+                    using (Brush b = new SolidBrush(back))
+                    {
+                        g.FillRectangle(b, r);
+                    }
+                    string text;
+                    if (cell.Locked && cellStyle.LockText != null)
+                    {
+                        text = cellStyle.LockText;
+                    }
+                    else if (cellStyle.FixText != null)
+                    {
+                        text = cellStyle.FixText;
+                    }
+                    else if (rowIndex >= 0)
+                    {
+                        text = rowIndex < m_DataRowCount || (IsInsertingRow && rowIndex == InsertRowIndex) ? GetFormatCellString(rowIndex, cell.Name) : string.Empty;
+                    }
+                    else if (rowIndex == -2)
+                    {
+                        text = FormatValue(cell, GetFootCellValue(cell.Name));
+                    }
+                    else
+                    {
+                        text = cell.Name;
+                    }
+                    if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
+                    {
+                        DrawCellText(g, text, r, fore, cellStyle, cell, style.Font);
+                    }
+                    if (cell.HasRefButton && rowIndex >= 0)
+                    {
+                        Rectangle button = RefButtonBounds(r);
+                        ControlPaint.DrawButton(g, button, enabled ? ButtonState.Normal : ButtonState.Inactive);
+                        TextRenderer.DrawText(g, "...", Font, button, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                    }
+                    DrawBorder(g, r, cellStyle);
+                }
+            }
+        }
+
+        private static Rectangle RefButtonBounds(Rectangle cell)
+        {
+            int size = Math.Min(cell.Height, 18);
+            return new Rectangle(cell.Right - size - 1, cell.Top + (cell.Height - size) / 2, size, size);
+        }
+
+        private void DrawCellText(Graphics g, string text, Rectangle r, Color fore, TormetoCellStyle cellStyle, TormetoCell cell, Font font)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return;
+            }
+            TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
+            flags |= cellStyle.Alignment == StringAlignment.Center ? TextFormatFlags.HorizontalCenter
+                : cellStyle.Alignment == StringAlignment.Far || (cell.IsNumeric && cellStyle.Alignment == StringAlignment.Near && cell.Type != CellType.Text) ? TextFormatFlags.Right : TextFormatFlags.Left;
+            flags |= cellStyle.LineAlignment == StringAlignment.Near ? TextFormatFlags.Top
+                : cellStyle.LineAlignment == StringAlignment.Far ? TextFormatFlags.Bottom : TextFormatFlags.VerticalCenter;
+            flags |= cell.TextWrap || cell.Type == CellType.MultiLineLabel ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine;
+            Rectangle inner = Rectangle.Inflate(r, -2, -1);
+            if (cell.HasRefButton)
+            {
+                inner.Width -= Math.Min(r.Height, 18) + 2;
+            }
+            TextRenderer.DrawText(g, text, font ?? Font, inner, fore, flags);
+        }
+
+        private void DrawBorder(Graphics g, Rectangle r, TormetoCellStyle cellStyle)
+        {
+            if (cellStyle.Border == BorderStyle.None || cellStyle.BorderSide == CellBorderSide.None)
+            {
+                return;
+            }
+            Color color = cellStyle.BorderColor.IsEmpty ? CellBorderColor : cellStyle.BorderColor;
+            using (Pen pen = new Pen(color))
+            {
+                CellBorderSide side = cellStyle.BorderSide;
+                if ((side & CellBorderSide.Left) != 0) g.DrawLine(pen, r.Left, r.Top, r.Left, r.Bottom - 1);
+                if ((side & CellBorderSide.Top) != 0) g.DrawLine(pen, r.Left, r.Top, r.Right - 1, r.Top);
+                if ((side & CellBorderSide.Right) != 0) g.DrawLine(pen, r.Right - 1, r.Top, r.Right - 1, r.Bottom - 1);
+                if ((side & CellBorderSide.Bottom) != 0) g.DrawLine(pen, r.Left, r.Bottom - 1, r.Right - 1, r.Bottom - 1);
+            }
+            if (cellStyle.Border == BorderStyle.Fixed3D)
+            {
+                ControlPaint.DrawBorder3D(g, r, Border3DStyle.SunkenInner);
+            }
+        }
+
+        #endregion
+
+        #region 入力
+
+        /// <summary>セルが入力できるか</summary>
+        public bool CanInputCell(int rowIndex, TormetoCell cell)
+        {
+            if (cell == null || !IsInputEnabled || !cell.EditMode || !cell.Enabled || cell.Locked || !cell.Column.Enabled || !cell.Column.Visible)
+            {
+                return false;
+            }
+            if (rowIndex < 0 || rowIndex >= TotalRowCount)
+            {
+                return false;
+            }
+            TormetoRow row = rowIndex < m_Rows.Count ? m_Rows[rowIndex] : null;
+            if (row != null && row.Locked)
+            {
+                return false;
+            }
+            TormetoRowCell rowCell = row == null ? null : row.FindCell(cell.Name);
+            if (rowCell == null && rowIndex < m_DataRowCount)
+            {
+                GetCellValue(rowIndex, cell.Name);
+                rowCell = DemandedRowCell(rowIndex, cell.Name);
+            }
+            if (rowCell != null && (!rowCell.Enabled || rowCell.EditMode == false))
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>入力中のセルの状態（入力できるか）</summary>
+        public bool GetInputCellState(int rowIndex, string cellName)
+        {
+            return CanInputCell(rowIndex, m_BodyColumns.GetCell(cellName));
+        }
+
+        /// <summary>セルに入る。検証で止められたら false。</summary>
+        public virtual bool SetCellFocus(int rowIndex, string cellName)
+        {
+            List<TormetoCell> cells = InputCells();
+            int index = cells.FindIndex(c => c.Name == cellName);
+            if (index < 0 || rowIndex < 0 || rowIndex >= TotalRowCount)
+            {
+                return false;
+            }
+            return MoveTo(new Point(index, rowIndex), Keys.None, ValidatingCause.Move);
+        }
+
+        /// <summary>最初の入力できるセルに入る</summary>
+        public bool FocusFirst()
+        {
+            Focus();
+            return EnterFirstCellFocus();
+        }
+
+        /// <summary>最初の行の最初の入力できるセルに入る</summary>
+        public bool EnterFirstCellFocus()
+        {
+            List<TormetoCell> cells = InputCells();
+            for (int row = 0; row < TotalRowCount; row++)
+            {
+                for (int i = 0; i < cells.Count; i++)
+                {
+                    if (cells[i].TabStop && CanInputCell(row, cells[i]))
+                    {
+                        return MoveTo(new Point(i, row), Keys.None, ValidatingCause.Move);
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>次の入力できるセルへ進む（なければ false）</summary>
+        public bool NextInputCell()
+        {
+            return MoveNext(true, Keys.Enter);
+        }
+
+        /// <summary>前の入力できるセルへ戻る（なければ false）</summary>
+        public bool PreviousInputCell()
+        {
+            return MoveNext(false, Keys.Shift | Keys.Enter);
+        }
+
+        /// <summary>入力中のセルの値を確定する（検証で止められたら false）</summary>
+        public bool ValidateInputCellValue()
+        {
+            return CommitEdit(Keys.None, ValidatingCause.Update, false);
+        }
+
+        /// <summary>入力中の行を確定する（セルの値を確定し、LeaveInputRow で止められなければ true）</summary>
+        public bool ValidateInputRow()
+        {
+            if (!CommitEdit(Keys.None, ValidatingCause.Update, true))
+            {
+                return false;
+            }
+            if (m_InputFrame.Y < 0)
+            {
+                return true;
+            }
+            InputRowEventArgs e = new InputRowEventArgs(m_InputFrame.Y, RowState(m_InputFrame.Y), Keys.None);
+            OnLeaveInputRow(e);
+            return !e.Cancel;
+        }
+
+        /// <summary>入力中のセルの参照ボタンを押したことにする</summary>
+        public void PerformRefClick()
+        {
+            TormetoCell cell = CurrentCell;
+            if (cell != null && m_InputFrame.Y >= 0)
+            {
+                ClickRefButton?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
+            }
+        }
+
+        /// <summary>状態のメッセージ（入力中のセルの案内）</summary>
+        public string GetStandardMessage()
+        {
+            TormetoCell cell = CurrentCell;
+            if (cell == null)
+            {
+                return string.Empty;
+            }
+            return cell.HasRefButton ? "F8キーで参照できます。" : string.Empty;
+        }
+
+        private TableRowState RowState(int rowIndex)
+        {
+            if (IsInsertingRow && rowIndex == InsertRowIndex) return TableRowState.Insert;
+            return rowIndex >= m_DataRowCount ? TableRowState.Unadded : TableRowState.Added;
+        }
+
+        private bool MoveNext(bool forward, Keys keyData)
+        {
+            List<TormetoCell> cells = InputCells();
+            if (cells.Count == 0)
+            {
+                return false;
+            }
+            int row = Math.Max(0, m_InputFrame.Y);
+            int index = m_InputFrame.X;
+            int total = TotalRowCount;
+            bool vertical = m_InputDirection == InputDirection.Vertical || m_InputDirection == InputDirection.Down || m_InputDirection == InputDirection.Up;
+            for (int step = 0; step < cells.Count * Math.Max(1, total) + 1; step++)
+            {
+                if (vertical)
+                {
+                    row += forward ? 1 : -1;
+                    if (row >= total) { row = 0; index++; }
+                    if (row < 0) { row = total - 1; index--; }
+                }
+                else
+                {
+                    index += forward ? 1 : -1;
+                    if (index >= cells.Count) { index = 0; row++; }
+                    if (index < 0) { index = cells.Count - 1; row--; }
+                }
+                if (row < 0 || row >= total || index < 0 || index >= cells.Count)
+                {
+                    return false;
+                }
+                if (cells[index].TabStop && CanInputCell(row, cells[index]))
+                {
+                    return MoveTo(new Point(index, row), keyData, ValidatingCause.Key);
+                }
+            }
+            return false;
+        }
+
+        /// <summary>セルを移る。確定・行の出入りを済ませて移れたら true。</summary>
+        private bool MoveTo(Point target, Keys keyData, ValidatingCause cause)
+        {
+            if (m_InEvent)
+            {
+                return false;
+            }
+            Point old = m_InputFrame;
+            bool leavingRow = old.Y >= 0 && old.Y != target.Y;
+            if (!CommitEdit(keyData, cause, leavingRow))
+            {
+                return false;
+            }
+            List<TormetoCell> cells = InputCells();
+            m_InEvent = true;
+            try
+            {
+                if (old.X >= 0 && old.X < cells.Count && old.Y >= 0)
+                {
+                    OnLostCellFocus(new CellEventArgs(old, cells[old.X].Name));
+                }
+                if (leavingRow)
+                {
+                    InputRowEventArgs leave = new InputRowEventArgs(old.Y, RowState(old.Y), keyData);
+                    OnLeaveInputRow(leave);
+                    if (leave.Cancel)
+                    {
+                        ShowEditor();
+                        return false;
+                    }
+                }
+                m_InputFrame = target;
+                if (old.Y != target.Y)
+                {
+                    OnEnterInputRow(new InputRowEventArgs(target.Y, RowState(target.Y), keyData));
+                    InputRowChanged?.Invoke(this, EventArgs.Empty);
+                }
+                if (!MultiSelectMode || (ModifierKeys & Keys.Shift) == 0)
+                {
+                    bool wholeRow = SelectColumnsMode || SelectRowMode;
+                    int column = m_BodyColumns.IndexOf(cells[target.X].Column);
+                    SelectedArea = wholeRow ? new Rectangle(0, target.Y, m_BodyColumns.Count, 1) : new Rectangle(column, target.Y, 1, 1);
+                }
+                EnsureColumnVisible(target);
+                GotCellFocus?.Invoke(this, new CellEventArgs(target, cells[target.X].Name));
+                InputFrameChanged?.Invoke(this, EventArgs.Empty);
+            }
+            finally
+            {
+                m_InEvent = false;
+            }
+            ShowEditor();
+            Invalidate();
+            return true;
+        }
+
+        /// <summary>編集中の値を確定する（ValidatingCell で止められたら false）</summary>
+        private bool CommitEdit(Keys keyData, ValidatingCause cause, bool leavingRow)
+        {
+            if (!m_Editing)
+            {
+                return true;
+            }
+            TormetoCell cell = CurrentCell;
+            if (cell == null || m_InputFrame.Y < 0)
+            {
+                HideEditor();
+                return true;
+            }
+            object newValue = ParseValue(cell, m_Editor.Text);
+            string oldText = FormatValue(cell, m_EditStartValue);
+            if (m_Editor.Text == oldText)
+            {
+                HideEditor();
+                return true;
+            }
+            CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, newValue, keyData, cause, leavingRow);
+            m_InEvent = true;
+            try
+            {
+                OnValidatingCell(e);
+            }
+            finally
+            {
+                m_InEvent = false;
+            }
+            if (e.Cancel)
+            {
+                if (!e.MoveForCancel)
+                {
+                    m_Editor.Text = oldText;
+                    HideEditor();
+                    return true;
+                }
+                m_Editor.Focus();
+                m_Editor.SelectAll();
+                return false;
+            }
+            SetCellValueCore(m_InputFrame.Y, cell.Name, e.NewValue);
+            m_EditStartValue = e.NewValue;
+            HideEditor();
+            ValidatedCell?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
+            Invalidate();
+            return true;
+        }
+
+        private void ShowEditor()
+        {
+            TormetoCell cell = CurrentCell;
+            if (cell == null || !CanInputCell(m_InputFrame.Y, cell) || cell.Type == CellType.CheckBox)
+            {
+                HideEditor();
+                return;
+            }
+            m_EditStartValue = GetCellValue(m_InputFrame.Y, cell.Name);
+            ShowEditorValue();
+            m_Editor.ImeMode = cell.ImeMode;
+            m_Editor.TextAlign = cell.IsNumeric ? HorizontalAlignment.Right : HorizontalAlignment.Left;
+            m_Editing = true;
+            PlaceEditor();
+            m_Editor.Visible = true;
+            if (Focused || ContainsFocus)
+            {
+                m_Editor.Focus();
+                m_Editor.SelectAll();
+            }
+        }
+
+        private void ShowEditorValue()
+        {
+            TormetoCell cell = CurrentCell;
+            m_EditorChanging = true;
+            m_Editor.Text = cell == null ? string.Empty : FormatValue(cell, GetCellValue(m_InputFrame.Y, cell.Name));
+            m_EditorChanging = false;
+        }
+
+        private void HideEditor()
+        {
+            m_Editing = false;
+            if (m_Editor.Visible)
+            {
+                bool hadFocus = m_Editor.Focused;
+                m_Editor.Visible = false;
+                if (hadFocus)
+                {
+                    Focus();
+                }
+            }
+        }
+
+        private void PlaceEditor()
+        {
+            TormetoCell cell = CurrentCell;
+            if (!m_Editing || cell == null)
+            {
+                return;
+            }
+            Rectangle r = GetCellRectangle(m_InputFrame.Y, cell.Name);
+            if (cell.HasRefButton)
+            {
+                r.Width -= Math.Min(r.Height, 18) + 2;
+            }
+            Rectangle inner = Rectangle.Inflate(r, -3, -3);
+            int height = m_Editor.PreferredHeight;
+            m_Editor.SetBounds(inner.X, inner.Y + Math.Max(0, (inner.Height - height) / 2), Math.Max(4, inner.Width), Math.Min(inner.Height, height));
+            m_Editor.Visible = m_Editing && BodyRectangle.IntersectsWith(r);
+        }
+
+        private void Editor_TextChanged(object sender, EventArgs e)
+        {
+            if (m_EditorChanging || !m_Editing)
+            {
+                return;
+            }
+            TormetoCell cell = CurrentCell;
+            if (cell != null)
+            {
+                CellValueChanged?.Invoke(this, new EditingCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, m_Editor.Text));
+            }
+        }
+
+        private void Editor_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            TormetoCell cell = CurrentCell;
+            if (cell == null || char.IsControl(e.KeyChar))
+            {
+                return;
+            }
+            bool allowed = cell.IsNumeric
+                ? (char.IsDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == ',' || (e.KeyChar == '-' && (cell.AllowMinus || cell.MinLimit < 0)))
+                : TextFilter.IsAllowed(e.KeyChar, cell.AllowTextFlags);
+            if (!allowed || (cell.DenyChars != null && Array.IndexOf(cell.DenyChars, e.KeyChar) >= 0))
+            {
+                e.Handled = true;
+                return;
+            }
+            int limit = m_Editor.Text.StartsWith("-") && cell.MinusLimitLength > 0 ? cell.MinusLimitLength : cell.LimitLength;
+            if (limit > 0)
+            {
+                string rest = m_Editor.Text.Remove(m_Editor.SelectionStart, m_Editor.SelectionLength);
+                if (TextSizing.ByteLength(rest.Replace(",", string.Empty)) + TextSizing.ByteLength(e.KeyChar.ToString()) > limit)
+                {
+                    e.Handled = true;
+                }
+            }
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Up:
+                case Keys.Down:
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.PageUp:
+                case Keys.PageDown:
+                    return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (ProcessTableKey(keyData))
+            {
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (!e.Handled && ProcessTableKey(e.KeyData))
+            {
+                e.Handled = true;
+            }
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            // 入力枠にいて編集していないとき、打った文字から編集を始める
+            if (!e.Handled && !char.IsControl(e.KeyChar) && !m_Editing && CurrentCell != null && CanInputCell(m_InputFrame.Y, CurrentCell))
+            {
+                ShowEditor();
+                if (m_Editing)
+                {
+                    m_Editor.Text = e.KeyChar.ToString();
+                    m_Editor.SelectionStart = m_Editor.Text.Length;
+                    e.Handled = true;
+                }
+            }
+        }
+
+        private bool ProcessTableKey(Keys keyData)
+        {
+            TormetoCell cell = CurrentCell;
+            Keys key = keyData & Keys.KeyCode;
+            if (cell != null && m_InputFrame.Y >= 0 && (key == Keys.F8 || key == Keys.Escape || key == Keys.Delete || key >= Keys.F1 && key <= Keys.F12 || (keyData & Keys.Control) != 0))
+            {
+                SpecialKeyEventArgs special = new SpecialKeyEventArgs(m_InputFrame, cell.Name, keyData,
+                    m_Editing ? m_Editor.SelectionStart : 0, m_Editing ? m_Editor.SelectionLength : 0);
+                SpecialKeyDown?.Invoke(this, special);
+                if (special.Handled)
+                {
+                    return true;
+                }
+                if (key == Keys.F8 && cell.HasRefButton)
+                {
+                    PerformRefClick();
+                    return true;
+                }
+                if (key == Keys.Escape && m_Editing)
+                {
+                    ShowEditorValue();
+                    m_Editor.SelectAll();
+                    return true;
+                }
+            }
+            switch (keyData)
+            {
+                case Keys.Enter:
+                case Keys.Tab:
+                    return m_InputFrame.Y >= 0 && (NextInputCell() || keyData == Keys.Enter);
+                case Keys.Shift | Keys.Enter:
+                case Keys.Shift | Keys.Tab:
+                    return m_InputFrame.Y >= 0 && (PreviousInputCell() || keyData == (Keys.Shift | Keys.Enter));
+                case Keys.Up:
+                case Keys.Down:
+                    if (m_InputFrame.Y >= 0 && cell != null)
+                    {
+                        int row = m_InputFrame.Y + (keyData == Keys.Down ? 1 : -1);
+                        if (row >= 0 && row < TotalRowCount)
+                        {
+                            MoveTo(new Point(m_InputFrame.X, row), keyData, ValidatingCause.Key);
+                        }
+                        return true;
+                    }
+                    return false;
+                case Keys.PageDown:
+                    ScrollVertical(true, ScrollChangeType.Page);
+                    return true;
+                case Keys.PageUp:
+                    ScrollVertical(false, ScrollChangeType.Page);
+                    return true;
+            }
+            return false;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (!Focused && !ContainsFocus)
+            {
+                Focus();
+            }
+            if (e.Button == MouseButtons.Left && e.Y < HeadHeight)
+            {
+                int column = HeadColumnBorderAt(e.X);
+                if (column >= 0)
+                {
+                    m_ResizeColumn = column;
+                    m_ResizeStartX = e.X;
+                    m_ResizeStartWidth = m_HeadColumns[column].TextWidth;
+                    return;
+                }
+            }
+            int rowIndex;
+            TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
+            if (cell == null)
+            {
+                if (rowIndex >= 0 && (SelectColumnsMode || SelectRowMode))
+                {
+                    SelectedArea = new Rectangle(0, rowIndex, m_BodyColumns.Count, 1);
+                }
+                return;
+            }
+            List<TormetoCell> cells = InputCells();
+            Point point = new Point(cells.IndexOf(cell), rowIndex);
+            if (e.Button == MouseButtons.Left && MultiSelectMode && (ModifierKeys & Keys.Shift) != 0 && m_SelectedArea.Y >= 0)
+            {
+                int top = Math.Min(m_SelectedArea.Y, rowIndex);
+                int bottom = Math.Max(m_SelectedArea.Bottom - 1, rowIndex);
+                SelectedArea = new Rectangle(0, top, m_BodyColumns.Count, bottom - top + 1);
+                return;
+            }
+            Rectangle bounds = GetCellRectangle(rowIndex, cell.Name);
+            if (cell.HasRefButton && RefButtonBounds(bounds).Contains(e.Location))
+            {
+                if (CanInputCell(rowIndex, cell) && MoveTo(point, Keys.None, ValidatingCause.Move))
+                {
+                    PerformRefClick();
+                }
+                return;
+            }
+            if (CanInputCell(rowIndex, cell))
+            {
+                MoveTo(point, Keys.None, ValidatingCause.Move);
+            }
+            else
+            {
+                if (!CommitEdit(Keys.None, ValidatingCause.Move, rowIndex != m_InputFrame.Y))
+                {
+                    return;
+                }
+                int column = m_BodyColumns.IndexOf(cell.Column);
+                SelectedArea = SelectColumnsMode || SelectRowMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
+            }
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            int rowIndex;
+            TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
+            if (cell != null && e.Button == MouseButtons.Left)
+            {
+                ClickCell?.Invoke(this, new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name));
+            }
+            else if (e.Button == MouseButtons.Right && e.Y < HeadHeight && HeadContextMenuStrip != null)
+            {
+                HeadContextMenuStrip.Show(this, e.Location);
+            }
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            int rowIndex;
+            TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
+            if (cell != null && e.Button == MouseButtons.Left)
+            {
+                DoubleClickCell?.Invoke(this, new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name));
+            }
+        }
+
+        private int HeadColumnBorderAt(int x)
+        {
+            for (int i = 0; i < m_HeadColumns.Count; i++)
+            {
+                if (!m_HeadColumns[i].AllowUserResize && !m_HeadColumns[i].CanResize)
+                {
+                    continue;
+                }
+                int right = ColumnLeft(m_HeadColumns, i + 1);
+                if (Math.Abs(x - right) <= 3)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (m_ResizeColumn >= 0)
+            {
+                Cursor = Cursors.VSplit;
+                return;
+            }
+            Cursor = e.Y < HeadHeight && HeadColumnBorderAt(e.X) >= 0 ? Cursors.VSplit : Cursors.Default;
+            int rowIndex;
+            TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
+            string key = cell == null ? null : rowIndex + "/" + cell.Name;
+            if (key == m_TipKey)
+            {
+                return;
+            }
+            m_TipKey = key;
+            string tip = null;
+            if (cell != null && (cell.ToolTipVisible || PopupTipHelp != null))
+            {
+                TipHelpEventArgs args = new TipHelpEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, ViewElementType.Cell);
+                args.TipText = cell.ToolTipVisible ? GetFormatCellString(rowIndex, cell.Name) : null;
+                PopupTipHelp?.Invoke(this, args);
+                tip = args.Cancel ? null : args.TipText;
+            }
+            m_ToolTip.SetToolTip(this, tip);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (m_ResizeColumn < 0)
+            {
+                return;
+            }
+            TormetoColumn column = m_HeadColumns[m_ResizeColumn];
+            float increased = (float)Math.Round((e.X - m_ResizeStartX) / (float)CharWidthPx);
+            m_ResizeColumn = -1;
+            Cursor = Cursors.Default;
+            if (increased == 0f || m_ResizeStartWidth + increased < 1f)
+            {
+                return;
+            }
+            ColumnUserResizedEventArgs args = new ColumnUserResizedEventArgs(column.Name, ResizedTarget.Column, increased);
+            ColumnUserResized?.Invoke(this, args);
+            column.TextWidth = m_ResizeStartWidth + args.IncreasedWidth;
+            TormetoColumn body = m_BodyColumns[column.Name];
+            if (body != null)
+            {
+                body.TextWidth += args.IncreasedWidth;
+            }
+            UpdateControls(true);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            int start = m_ViewRowStart - Math.Sign(e.Delta) * 3;
+            m_ViewRowStart = Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount)));
+            UpdateScrollBars();
+            PlaceEditor();
+            Invalidate();
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            PreEnter?.Invoke(this, e);
+            base.OnEnter(e);
+            if (m_InputFrame.Y < 0 && AutoInputMode)
+            {
+                EnterFirstCellFocus();
+            }
+            else if (m_InputFrame.Y >= 0 && !m_Editing)
+            {
+                ShowEditor();
+            }
+            Invalidate();
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            Invalidate();
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            base.OnValidating(e);
+            if (!e.Cancel && !CommitEdit(Keys.None, ValidatingCause.Move, false))
+            {
+                e.Cancel = true;
+            }
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (!Enabled)
+            {
+                HideEditor();
+            }
+            Invalidate();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 行ごとの表示の上書きの一覧（行の番号で引く）
+        /// </summary>
+        public class RowCollection
+        {
+            private readonly TormetoView m_Owner;
+
+            internal RowCollection(TormetoView owner)
+            {
+                m_Owner = owner;
+            }
+
+            public TormetoRow this[int index]
+            {
+                get { return index >= 0 && index < m_Owner.m_Rows.Count ? m_Owner.m_Rows[index] : null; }
+                set
+                {
+                    if (index < 0)
+                    {
+                        return;
+                    }
+                    while (m_Owner.m_Rows.Count <= index) m_Owner.m_Rows.Add(null);
+                    m_Owner.m_Rows[index] = value;
+                    m_Owner.Invalidate();
+                }
+            }
+
+            public int Count
+            {
+                get { return m_Owner.m_DataRowCount; }
+            }
         }
     }
 }
