@@ -64,7 +64,7 @@ namespace TORMETO.Controls
 
         /// <summary>値（表のセルとして使うときの値）</summary>
         [Browsable(false)]
-        public object CellValue
+        public virtual object CellValue
         {
             get { return Text; }
             set { Text = value == null ? string.Empty : value.ToString(); }

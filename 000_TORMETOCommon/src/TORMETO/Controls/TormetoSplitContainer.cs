@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// 分割コンテナ
+    /// </summary>
+    public class TormetoSplitContainer : SplitContainer
+    {
+    }
+}

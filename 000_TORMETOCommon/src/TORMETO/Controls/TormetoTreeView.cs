@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace TORMETO.Controls
+{
+    /// <summary>
+    /// ツリービュー
+    /// </summary>
+    public class TormetoTreeView : TreeView
+    {
+    }
+}
