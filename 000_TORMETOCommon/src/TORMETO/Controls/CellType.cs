@@ -37,5 +37,9 @@ namespace TORMETO.Controls
         Image,
         /// <summary>日付</summary>
         Date,
+        /// <summary>ボタン</summary>
+        Button,
+        /// <summary>コンボボックス</summary>
+        ComboBox,
     }
 }

@@ -125,6 +125,62 @@ namespace TORMETO.Controls
         /// <summary>属する列</summary>
         public TormetoColumn Column { get; internal set; }
 
+        /// <summary>属する列（Column と同じ）</summary>
+        public TormetoColumn ParentColumn
+        {
+            get { return Column; }
+        }
+
+        /// <summary>数字のコードを左 0 で埋める（LimitLength 桁、FillZeroLength があればその桁）</summary>
+        public bool FillZeroFlag { get; set; }
+
+        public int FillZeroLength { get; set; }
+
+        /// <summary>確定時に先頭の空白を除く</summary>
+        public bool TrimStartMode { get; set; }
+
+        /// <summary>確定時に末尾の空白を除く</summary>
+        public bool TrimEndMode { get; set; }
+
+        /// <summary>貼り付けで残す文字の種類</summary>
+        public AllowTextFlags FilterTextFlags { get; set; }
+
+        /// <summary>選ぶ項目（コンボボックスのセル）</summary>
+        public object[] SelectItems { get; set; }
+
+        /// <summary>新しい行で選んでおく項目</summary>
+        public int DefaultItemIndex { get; set; } = -1;
+
+        /// <summary>参照ボタンをセルの中に置く</summary>
+        public bool InsideRefButton
+        {
+            get { return HasRefButton; }
+            set { HasRefButton = value; }
+        }
+
+        /// <summary>複数行の文字を入力できる</summary>
+        public bool MultilineText { get; set; }
+
+        /// <summary>フォーカスがないとき選択を隠す</summary>
+        public bool HideSelection { get; set; } = true;
+
+        /// <summary>日付のセルの暦</summary>
+        public CalendarStyle DateCalendarStyle { get; set; }
+
+        /// <summary>日付のセルの表示</summary>
+        public DateDisplayStyle DateDisplayStyle { get; set; }
+
+        /// <summary>小数部の桁数</summary>
+        public int DecimalDigit { get; set; }
+
+        /// <summary>文字の大きさの倍率（1 は表のフォント）</summary>
+        public float FontRate { get; set; } = 1f;
+
+        /// <summary>F8 で参照しない</summary>
+        public bool SuppressF8Key { get; set; }
+
+        public int TabIndex { get; set; }
+
         /// <summary>数値のセルか</summary>
         public bool IsNumeric
         {

@@ -32,6 +32,12 @@ namespace TORMETO.Controls
         /// <summary>幅を変えたときに追従する辺</summary>
         public CellAnchorStyles Anchor { get; set; } = CellAnchorStyles.TopLeft;
 
+        /// <summary>値の書式（string.Format の書式、例 "{0:n0}"。null は既定）</summary>
+        public string FormatStyle { get; set; }
+
+        /// <summary>均等割付けなど</summary>
+        public StringAlignmentEx AlignmentEx { get; set; }
+
         public TormetoCellStyle Clone()
         {
             return (TormetoCellStyle)MemberwiseClone();

@@ -50,6 +50,11 @@ namespace TORMETO.Controls
 
         public object Tag { get; set; }
 
+        /// <summary>見出しのグラデーション</summary>
+        public GradientEnabled Gradient { get; set; }
+
+        public LabelGradientMode GradientMode { get; set; }
+
         /// <summary>セルの下端の行数</summary>
         public float TextHeight
         {

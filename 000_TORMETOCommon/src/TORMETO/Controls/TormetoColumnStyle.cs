@@ -33,6 +33,25 @@ namespace TORMETO.Controls
         /// <summary>文字のフォント（null は表のフォント）</summary>
         public Font Font { get; set; }
 
+        /// <summary>新しい行（入力中の追加行）の色</summary>
+        public static TormetoColumnStyle NewRowStyle()
+        {
+            return new TormetoColumnStyle(SystemColors.WindowText, Color.FromArgb(255, 255, 224));
+        }
+
+        /// <summary>other の空でない色・フォントで上書きする</summary>
+        public void Merge(TormetoColumnStyle other)
+        {
+            if (other == null)
+            {
+                return;
+            }
+            if (!other.ForeColor.IsEmpty) ForeColor = other.ForeColor;
+            if (!other.BackColor.IsEmpty) BackColor = other.BackColor;
+            if (other.Font != null) Font = other.Font;
+            Border = other.Border;
+        }
+
         public TormetoColumnStyle Clone()
         {
             return (TormetoColumnStyle)MemberwiseClone();

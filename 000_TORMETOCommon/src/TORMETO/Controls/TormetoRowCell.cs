@@ -21,6 +21,12 @@ namespace TORMETO.Controls
 
         public bool Enabled { get; set; }
 
+        /// <summary>ロック（入力させない）</summary>
+        public bool Locked { get; set; }
+
+        /// <summary>読み取り専用</summary>
+        public bool ReadOnly { get; set; }
+
         /// <summary>入力できる（null は列のセルのまま）</summary>
         public bool? EditMode { get; set; }
     }

@@ -17,6 +17,12 @@ namespace TORMETO.Controls
 
         public List<TormetoRowCell> Cells { get; private set; }
 
+        /// <summary>名前のセル（なければ null）</summary>
+        public TormetoRowCell FindCell(string name)
+        {
+            return Cells.Find(c => c.Name == name);
+        }
+
         /// <summary>色（null は列のまま）</summary>
         public TormetoColumnStyle Style { get; set; }
     }

@@ -26,6 +26,9 @@ namespace TORMETO.Controls
         private readonly VScrollBar m_VScroll = new VScrollBar();
         private readonly HScrollBar m_HScroll = new HScrollBar();
         private readonly TextBox m_Editor = new TextBox();
+        private readonly ComboBox m_ComboEditor = new ComboBox();
+        private readonly Button m_RefButton = new Button();
+        private readonly Dictionary<string, object> m_HeadValues = new Dictionary<string, object>();
         private readonly ToolTip m_ToolTip = new ToolTip();
         private int m_DataRowCount;
         private int m_ViewRowStart;
@@ -68,7 +71,16 @@ namespace TORMETO.Controls
                     e.Handled = true;
                 }
             };
+            m_ComboEditor.DropDownStyle = ComboBoxStyle.DropDownList;
+            m_ComboEditor.Visible = false;
+            m_ComboEditor.SelectionChangeCommitted += (s, e) => Editor_TextChanged(s, e);
+            m_RefButton.Text = "...";
+            m_RefButton.TabStop = false;
+            m_RefButton.Visible = false;
+            m_RefButton.Click += (s, e) => PerformRefClick();
             Controls.Add(m_Editor);
+            Controls.Add(m_ComboEditor);
+            Controls.Add(m_RefButton);
             Controls.Add(m_VScroll);
             Controls.Add(m_HScroll);
             SelectedMultiArea = new Rectangle[0];
@@ -347,6 +359,55 @@ namespace TORMETO.Controls
 
         #endregion
 
+        /// <summary>入力中のセルの参照ボタン（参照ダイアログの位置に使う）</summary>
+        [Browsable(false)]
+        public Control RefButton
+        {
+            get { return m_RefButton; }
+        }
+
+        /// <summary>セルに描く画像</summary>
+        [DefaultValue(null)]
+        public ImageList CellIamgeList { get; set; }
+
+        /// <summary>一行の高さ（画素、RowHeight と同じ）</summary>
+        [Browsable(false)]
+        public int BodyHeight
+        {
+            get { return RowHeight; }
+        }
+
+        /// <summary>値が null のセルをロックの表示にする</summary>
+        [DefaultValue(false)]
+        public bool LockedForNull { get; set; }
+
+        /// <summary>ボタンのセルで Enter を押すとクリックにする</summary>
+        [DefaultValue(false)]
+        public bool ButtonCellClickOnReturn { get; set; }
+
+        /// <summary>中身に合わせて大きさを変える（width・height で幅・高さを）</summary>
+        public void AdjustSize(bool width, bool height)
+        {
+            int w = (int)Math.Ceiling(TableWidthChars * CharWidthPx) + (m_VScroll.Visible || VScrollAlwaysVisible ? m_VScroll.Width : 0) + 2;
+            int rows = BodyRowCount > 0 ? BodyRowCount : Math.Max(1, TotalRowCount);
+            int h = HeadHeight + rows * RowHeight + FootHeight + 2;
+            Size = new Size(width ? w : Width, height ? h : Height);
+        }
+
+        /// <summary>見出しのセルの値を入れる（null は名前を表示する）</summary>
+        public void SetHeadCellValue(string cellName, object cellValue)
+        {
+            if (cellValue == null)
+            {
+                m_HeadValues.Remove(cellName);
+            }
+            else
+            {
+                m_HeadValues[cellName] = cellValue;
+            }
+            Invalidate();
+        }
+
         #region イベント
 
         public event DemandCellDataEventHandler DemandCellData;
@@ -367,6 +428,15 @@ namespace TORMETO.Controls
         public event EventHandler<SpecialKeyEventArgs> SpecialKeyDown;
         public event EventHandler<ColumnUserResizedEventArgs> ColumnUserResized;
         public event EventHandler PreEnter;
+        public event CellEventHandler RightClickCell;
+        public event CellEventHandler ClickF8Key;
+        public event CellEventHandler ClickButtonCell;
+        public event EventHandler<DateCellFixInputDateEventArgs> FixInputDateCell;
+        public event EventHandler BeganInsertingRow;
+        public event EventHandler CommittedInsertingRow;
+        public event EventHandler RollbackedInsertingRow;
+        public event RowEventHandler RemovedRow;
+        public event EventHandler<ViewRectEventArgs> MouseDownHeadColumn;
 
         protected virtual void OnSelectedAreaChanged(EventArgs e)
         {
@@ -573,6 +643,10 @@ namespace TORMETO.Controls
             {
                 return string.Empty;
             }
+            if (cell != null && !string.IsNullOrEmpty(cell.CellStyle.FormatStyle))
+            {
+                return string.Format(CultureInfo.CurrentCulture, cell.CellStyle.FormatStyle, value);
+            }
             if (cell != null && cell.FormatComma)
             {
                 if (value is decimal d) return d.ToString("#,0.##########", CultureInfo.InvariantCulture);
@@ -620,6 +694,7 @@ namespace TORMETO.Controls
             IsInsertingRow = true;
             UpdateScrollBars();
             Invalidate();
+            BeganInsertingRow?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>挿入を確定し、行を一つ増やす</summary>
@@ -640,14 +715,20 @@ namespace TORMETO.Controls
             m_DataRowCount++;
             UpdateScrollBars();
             Invalidate();
+            CommittedInsertingRow?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>挿入をやめる</summary>
         public virtual void RollbackInsertRow()
         {
+            bool wasInserting = IsInsertingRow;
             RollbackInsertRowHelper();
             UpdateScrollBars();
             Invalidate();
+            if (wasInserting)
+            {
+                RollbackedInsertingRow?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>挿入中の状態を捨てる</summary>
@@ -675,6 +756,7 @@ namespace TORMETO.Controls
             }
             UpdateScrollBars();
             Invalidate();
+            RemovedRow?.Invoke(this, new RowEventArgs(rowIndex));
         }
 
         #endregion
@@ -1041,7 +1123,8 @@ namespace TORMETO.Controls
                         ?? (alt ? column.AltStyle : null) ?? column.Style
                         ?? (alt && rowIndex >= 0 ? columns.DefaultAltStyle : null) ?? columns.DefaultStyle;
                     TormetoCellStyle cellStyle = (rowCell != null ? rowCell.CellStyle : null) ?? cell.CellStyle;
-                    bool enabled = Enabled && cell.Enabled && column.Enabled && (rowCell == null || rowCell.Enabled);
+                    bool enabled = Enabled && cell.Enabled && column.Enabled && (rowCell == null || rowCell.Enabled) && (rowStyle == null || rowStyle.Enabled);
+                    bool locked = cell.Locked || (rowCell != null && rowCell.Locked) || (rowStyle != null && rowStyle.Locked && rowIndex >= 0);
                     Color back = style.BackColor.IsEmpty ? BackColor : style.BackColor;
                     Color fore = style.ForeColor.IsEmpty ? ForeColor : style.ForeColor;
                     if (!enabled && DisabledViewStyle != DisabledViewStyle.Normal)
@@ -1053,7 +1136,7 @@ namespace TORMETO.Controls
                         g.FillRectangle(b, r);
                     }
                     string text;
-                    if (cell.Locked && cellStyle.LockText != null)
+                    if (locked && cellStyle.LockText != null)
                     {
                         text = cellStyle.LockText;
                     }
@@ -1071,11 +1154,29 @@ namespace TORMETO.Controls
                     }
                     else
                     {
-                        text = cell.Name;
+                        object headValue;
+                        text = m_HeadValues.TryGetValue(cell.Name, out headValue) ? FormatValue(cell, headValue) : cell.Name;
                     }
                     if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
                     {
                         DrawCellText(g, text, r, fore, cellStyle, cell, style.Font);
+                        if (rowStyle != null && rowStyle.CancelLine && rowIndex >= 0 && text.Length > 0)
+                        {
+                            using (Pen pen = new Pen(fore))
+                            {
+                                g.DrawLine(pen, r.Left + 2, r.Top + r.Height / 2, r.Right - 3, r.Top + r.Height / 2);
+                            }
+                        }
+                    }
+                    if (cell.Type == CellType.Image && CellIamgeList != null && rowIndex >= 0)
+                    {
+                        object imageKey = GetCellValue(rowIndex, cell.Name);
+                        Image image = imageKey is int index && index >= 0 && index < CellIamgeList.Images.Count ? CellIamgeList.Images[index]
+                            : imageKey is string key && CellIamgeList.Images.ContainsKey(key) ? CellIamgeList.Images[key] : imageKey as Image;
+                        if (image != null)
+                        {
+                            g.DrawImage(image, r.Left + (r.Width - image.Width) / 2, r.Top + (r.Height - image.Height) / 2, image.Width, image.Height);
+                        }
                     }
                     if (cell.HasRefButton && rowIndex >= 0)
                     {
@@ -1151,7 +1252,7 @@ namespace TORMETO.Controls
                 return false;
             }
             TormetoRow row = rowIndex < m_Rows.Count ? m_Rows[rowIndex] : null;
-            if (row != null && row.Locked)
+            if (row != null && (row.Locked || !row.Enabled || row.ReadOnly))
             {
                 return false;
             }
@@ -1161,7 +1262,7 @@ namespace TORMETO.Controls
                 GetCellValue(rowIndex, cell.Name);
                 rowCell = DemandedRowCell(rowIndex, cell.Name);
             }
-            if (rowCell != null && (!rowCell.Enabled || rowCell.EditMode == false))
+            if (rowCell != null && (!rowCell.Enabled || rowCell.Locked || rowCell.ReadOnly || rowCell.EditMode == false))
             {
                 return false;
             }
@@ -1377,9 +1478,29 @@ namespace TORMETO.Controls
                 HideEditor();
                 return true;
             }
-            object newValue = ParseValue(cell, m_Editor.Text);
+            string editText = m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text;
+            if (cell.TrimStartMode) editText = editText.TrimStart(' ', '\u3000');
+            if (cell.TrimEndMode) editText = editText.TrimEnd(' ', '\u3000');
+            if (cell.FillZeroFlag && editText.Length > 0 && editText.Trim('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length == 0)
+            {
+                int length = cell.FillZeroLength > 0 ? cell.FillZeroLength : cell.LimitLength;
+                if (length > 0) editText = editText.PadLeft(length, '0');
+            }
+            object newValue = m_ComboEditor.Visible ? (m_ComboEditor.SelectedItem ?? (object)editText) : ParseValue(cell, editText);
+            if (cell.Type == CellType.Date && editText.Trim().Length > 0)
+            {
+                TormetoDate parser = new TormetoDate { DisplayStyle = cell.DateDisplayStyle, CalendarStyle = cell.DateCalendarStyle };
+                int year, month, day;
+                if (parser.TryParse(editText, out year, out month, out day))
+                {
+                    DateCellFixInputDateEventArgs fix = new DateCellFixInputDateEventArgs(m_InputFrame, cell.Name, year, month, day);
+                    FixInputDateCell?.Invoke(this, fix);
+                    newValue = fix.FixedDate;
+                }
+                parser.Dispose();
+            }
             string oldText = FormatValue(cell, m_EditStartValue);
-            if (m_Editor.Text == oldText)
+            if ((m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text) == oldText && editText == oldText)
             {
                 HideEditor();
                 return true;
@@ -1423,6 +1544,19 @@ namespace TORMETO.Controls
                 return;
             }
             m_EditStartValue = GetCellValue(m_InputFrame.Y, cell.Name);
+            if (cell.SelectItems != null)
+            {
+                m_EditorChanging = true;
+                m_ComboEditor.Items.Clear();
+                m_ComboEditor.Items.AddRange(cell.SelectItems);
+                int index = m_EditStartValue == null ? cell.DefaultItemIndex : Array.FindIndex(cell.SelectItems, item => Equals(item, m_EditStartValue) || Convert.ToString(item) == Convert.ToString(m_EditStartValue));
+                m_ComboEditor.SelectedIndex = index >= 0 && index < m_ComboEditor.Items.Count ? index : -1;
+                m_EditorChanging = false;
+                m_Editing = true;
+                PlaceEditor();
+                if (Focused || ContainsFocus) m_ComboEditor.Focus();
+                return;
+            }
             ShowEditorValue();
             m_Editor.ImeMode = cell.ImeMode;
             m_Editor.TextAlign = cell.IsNumeric ? HorizontalAlignment.Right : HorizontalAlignment.Left;
@@ -1447,6 +1581,13 @@ namespace TORMETO.Controls
         private void HideEditor()
         {
             m_Editing = false;
+            m_RefButton.Visible = false;
+            if (m_ComboEditor.Visible)
+            {
+                bool comboFocus = m_ComboEditor.Focused;
+                m_ComboEditor.Visible = false;
+                if (comboFocus) Focus();
+            }
             if (m_Editor.Visible)
             {
                 bool hadFocus = m_Editor.Focused;
@@ -1466,14 +1607,25 @@ namespace TORMETO.Controls
                 return;
             }
             Rectangle r = GetCellRectangle(m_InputFrame.Y, cell.Name);
+            bool visible = m_Editing && BodyRectangle.IntersectsWith(r);
             if (cell.HasRefButton)
             {
+                Rectangle button = RefButtonBounds(r);
+                m_RefButton.Bounds = button;
+                m_RefButton.Visible = visible;
                 r.Width -= Math.Min(r.Height, 18) + 2;
             }
+            if (cell.SelectItems != null)
+            {
+                m_ComboEditor.SetBounds(r.X + 1, r.Y + 1, Math.Max(4, r.Width - 2), r.Height - 2);
+                m_ComboEditor.Visible = visible;
+                return;
+            }
             Rectangle inner = Rectangle.Inflate(r, -3, -3);
-            int height = m_Editor.PreferredHeight;
+            m_Editor.Multiline = cell.MultilineText;
+            int height = cell.MultilineText ? inner.Height : m_Editor.PreferredHeight;
             m_Editor.SetBounds(inner.X, inner.Y + Math.Max(0, (inner.Height - height) / 2), Math.Max(4, inner.Width), Math.Min(inner.Height, height));
-            m_Editor.Visible = m_Editing && BodyRectangle.IntersectsWith(r);
+            m_Editor.Visible = visible;
         }
 
         private void Editor_TextChanged(object sender, EventArgs e)
@@ -1577,9 +1729,16 @@ namespace TORMETO.Controls
                 {
                     return true;
                 }
-                if (key == Keys.F8 && cell.HasRefButton)
+                if (key == Keys.F8 && !cell.SuppressF8Key && (cell.HasRefButton || ClickF8Key != null))
                 {
-                    PerformRefClick();
+                    if (ClickF8Key != null)
+                    {
+                        ClickF8Key(this, new CellEventArgs(m_InputFrame, cell.Name));
+                    }
+                    else
+                    {
+                        PerformRefClick();
+                    }
                     return true;
                 }
                 if (key == Keys.Escape && m_Editing)
@@ -1625,6 +1784,18 @@ namespace TORMETO.Controls
             if (!Focused && !ContainsFocus)
             {
                 Focus();
+            }
+            if (e.Y < HeadHeight && MouseDownHeadColumn != null)
+            {
+                for (int i = 0; i < m_HeadColumns.Count; i++)
+                {
+                    int left = ColumnLeft(m_HeadColumns, i), right = ColumnLeft(m_HeadColumns, i + 1);
+                    if (e.X >= left && e.X < right)
+                    {
+                        MouseDownHeadColumn(this, new ViewRectEventArgs(new Point(i, -1), new Rectangle(left, 0, right - left, HeadHeight)));
+                        break;
+                    }
+                }
             }
             if (e.Button == MouseButtons.Left && e.Y < HeadHeight)
             {
@@ -1687,7 +1858,16 @@ namespace TORMETO.Controls
             TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
             if (cell != null && e.Button == MouseButtons.Left)
             {
-                ClickCell?.Invoke(this, new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name));
+                CellEventArgs args = new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name);
+                ClickCell?.Invoke(this, args);
+                if (cell.Type == CellType.CheckBox || cell.Type == CellType.Button)
+                {
+                    ClickButtonCell?.Invoke(this, args);
+                }
+            }
+            else if (cell != null && e.Button == MouseButtons.Right)
+            {
+                RightClickCell?.Invoke(this, new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name));
             }
             else if (e.Button == MouseButtons.Right && e.Y < HeadHeight && HeadContextMenuStrip != null)
             {
@@ -1859,6 +2039,19 @@ namespace TORMETO.Controls
             public int Count
             {
                 get { return m_Owner.m_DataRowCount; }
+            }
+
+            /// <summary>行の上書きをすべて消す</summary>
+            public void Clear()
+            {
+                m_Owner.m_Rows.Clear();
+                m_Owner.Invalidate();
+            }
+
+            /// <summary>行を描き直す（値を求め直す）</summary>
+            public void DrawRow(int rowIndex)
+            {
+                m_Owner.RedrawRow(rowIndex);
             }
         }
     }
