@@ -7,12 +7,12 @@ namespace TORMETO.Controls
     /// </summary>
     public class ImeComposedEventArgs : EventArgs
     {
-        public ImeComposedEventArgs(string composedText)
+        public ImeComposedEventArgs(string resultText)
         {
-            ComposedText = composedText;
+            ResultText = resultText;
         }
 
         /// <summary>確定した文字</summary>
-        public string ComposedText { get; private set; }
+        public string ResultText { get; private set; }
     }
 }

@@ -7,6 +7,12 @@ namespace TORMETO.Controls
     /// </summary>
     public class TormetoHelpButton : Button
     {
+        /// <summary>起動したクライアント</summary>
+        public object ClientProcess { get; set; }
+
+        /// <summary>ヘルプの ID</summary>
+        public string ContentsId { get; set; } = string.Empty;
+
         public TormetoHelpButton()
         {
             Text = "ヘルプ(&H)";

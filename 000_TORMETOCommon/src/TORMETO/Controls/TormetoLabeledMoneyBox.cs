@@ -46,6 +46,18 @@ namespace TORMETO.Controls
             set { m_MoneyBox.Money = value; }
         }
 
+        public decimal MaxLimit
+        {
+            get { return m_MoneyBox.MaxLimit; }
+            set { m_MoneyBox.MaxLimit = value; }
+        }
+
+        public decimal MinLimit
+        {
+            get { return m_MoneyBox.MinLimit; }
+            set { m_MoneyBox.MinLimit = value; }
+        }
+
         [DefaultValue(false)]
         public bool AllowMinus
         {

@@ -51,6 +51,32 @@ namespace TORMETO.Controls
             set { m_NumberBox.IntegerDigit = value; }
         }
 
+        public decimal MaxLimit
+        {
+            get { return m_NumberBox.MaxLimit; }
+            set { m_NumberBox.MaxLimit = value; }
+        }
+
+        [DefaultValue(0)]
+        public int LimitLength
+        {
+            get { return m_NumberBox.LimitLength; }
+            set { m_NumberBox.LimitLength = value; }
+        }
+
+        public HorizontalAlignment TextAlign
+        {
+            get { return m_NumberBox.TextAlign; }
+            set { m_NumberBox.TextAlign = value; }
+        }
+
+        [DefaultValue(false)]
+        public bool ShowCalculator
+        {
+            get { return m_NumberBox.ShowCalculator; }
+            set { m_NumberBox.ShowCalculator = value; }
+        }
+
         [DefaultValue(32767)]
         public int MaxLength
         {

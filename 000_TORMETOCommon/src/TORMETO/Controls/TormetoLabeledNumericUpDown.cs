@@ -11,11 +11,61 @@ namespace TORMETO.Controls
     public class TormetoLabeledNumericUpDown : TormetoLabeledControlBase
     {
         private readonly NumericUpDown m_UpDown = new NumericUpDown();
+        private readonly CheckBox m_CheckBox = new CheckBox();
+        private bool m_InputEnabled = true;
 
         public TormetoLabeledNumericUpDown()
         {
             m_UpDown.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
+            m_CheckBox.AutoSize = true;
+            m_CheckBox.Visible = false;
+            m_CheckBox.Checked = true;
+            m_CheckBox.CheckedChanged += (s, e) =>
+            {
+                UpdateInputEnabled();
+                CheckedChanged?.Invoke(this, e);
+            };
             Controls.Add(m_UpDown);
+            Controls.Add(m_CheckBox);
+        }
+
+        /// <summary>チェックボックスの状態（外すと入力できない）</summary>
+        [DefaultValue(true)]
+        public bool Checked
+        {
+            get { return m_CheckBox.Checked; }
+            set { m_CheckBox.Checked = value; }
+        }
+
+        public event EventHandler CheckedChanged;
+
+        /// <summary>入力できる</summary>
+        [DefaultValue(true)]
+        public bool InputEnabled
+        {
+            get { return m_InputEnabled; }
+            set { m_InputEnabled = value; UpdateInputEnabled(); }
+        }
+
+        public decimal Increment
+        {
+            get { return m_UpDown.Increment; }
+            set { m_UpDown.Increment = value; }
+        }
+
+        private void UpdateInputEnabled()
+        {
+            m_UpDown.Enabled = m_InputEnabled && (!CheckVisible || m_CheckBox.Checked);
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (m_CheckBox.Visible)
+            {
+                m_CheckBox.Location = new System.Drawing.Point(m_UpDown.Right + 4, (m_UpDown.Height - m_CheckBox.Height) / 2);
+                Width = m_CheckBox.Right;
+            }
         }
 
         protected override Control InputControl
@@ -72,9 +122,15 @@ namespace TORMETO.Controls
             set { m_UpDown.TextAlign = value; }
         }
 
-        /// <summary>値を確認済みとして表示する</summary>
+        /// <summary>入力の可否を切り替えるチェックボックスを出す</summary>
         [DefaultValue(false)]
-        public bool CheckVisible { get; set; }
+        public bool CheckVisible
+        {
+            get { return m_CheckVisible; }
+            set { m_CheckVisible = value; m_CheckBox.Visible = value; UpdateInputEnabled(); PerformLayout(); }
+        }
+
+        private bool m_CheckVisible;
 
         public event EventHandler ValueChanged;
     }

@@ -175,6 +175,15 @@ namespace TORMETO.Controls
             set { Label.UseMnemonic = value; }
         }
 
+        /// <summary>標準の案内（見出しの入力を促す）</summary>
+        public string GetStandardMessage()
+        {
+            string label = LabelText.Replace("(&", "(").Replace("&", string.Empty);
+            int paren = label.IndexOf('(');
+            if (paren > 0) label = label.Substring(0, paren);
+            return label.Length == 0 ? string.Empty : label + "を入力してください。";
+        }
+
         public void Clear()
         {
             m_TextBox.Clear();

@@ -15,6 +15,9 @@ namespace TORMETO.Controls
             TabStop = false;
         }
 
+        /// <summary>幅を文字数で決める（線では使わない）</summary>
+        public bool AutoTextSize { get; set; }
+
         protected override Size DefaultSize
         {
             get { return new Size(100, 2); }

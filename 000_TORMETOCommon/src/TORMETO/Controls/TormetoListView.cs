@@ -15,6 +15,53 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool SortMarkEnabled { get; set; }
 
+        /// <summary>ウィンドウ幅に合わせて伸ばす列（-1 はなし）</summary>
+        [DefaultValue(-1)]
+        public int ResizeColumnIndex
+        {
+            get { return m_ResizeColumnIndex; }
+            set { m_ResizeColumnIndex = value; FitColumn(); }
+        }
+
+        private int m_ResizeColumnIndex = -1;
+
+        /// <summary>列の幅をフォントの大きさに合わせる</summary>
+        [DefaultValue(false)]
+        public bool ColumnFontScaling { get; set; }
+
+        /// <summary>チェックしたら選ぶ</summary>
+        [DefaultValue(false)]
+        public bool SelectOnCheck { get; set; }
+
+        protected override void OnItemChecked(ItemCheckedEventArgs e)
+        {
+            base.OnItemChecked(e);
+            if (SelectOnCheck && e.Item != null)
+            {
+                e.Item.Selected = e.Item.Checked;
+            }
+        }
+
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            FitColumn();
+        }
+
+        private void FitColumn()
+        {
+            if (m_ResizeColumnIndex < 0 || m_ResizeColumnIndex >= Columns.Count)
+            {
+                return;
+            }
+            int others = 0;
+            for (int i = 0; i < Columns.Count; i++)
+            {
+                if (i != m_ResizeColumnIndex) others += Columns[i].Width;
+            }
+            Columns[m_ResizeColumnIndex].Width = System.Math.Max(20, ClientSize.Width - others);
+        }
+
         /// <summary>フォーカスがないときの選択の背景色</summary>
         public Color DeactiveSelectionBackColor { get; set; }
 

@@ -50,6 +50,27 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool ClickSelectAll { get; set; }
 
+        private string m_BackupText = string.Empty;
+
+        /// <summary>いまの文字を覚える</summary>
+        public void BackupText()
+        {
+            m_BackupText = Text;
+        }
+
+        /// <summary>覚えた文字に戻す</summary>
+        public void RestoreText()
+        {
+            Text = m_BackupText;
+        }
+
+        /// <summary>覚えた文字から変わったか</summary>
+        [Browsable(false)]
+        public bool IsTextModified
+        {
+            get { return Text != m_BackupText; }
+        }
+
         /// <summary>金額（空は 0）</summary>
         [Browsable(false)]
         public decimal Money

@@ -25,6 +25,26 @@ namespace TORMETO.Controls
         [DefaultValue(null)]
         public Type TableType { get; set; }
 
+        public decimal MaxLimit { get; set; } = decimal.MaxValue;
+
+        public decimal MinLimit { get; set; } = decimal.MinValue;
+
+        /// <summary>電卓のボタンを出す</summary>
+        [DefaultValue(false)]
+        public bool ShowCalculator { get; set; }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            decimal value;
+            if (Text.Length > 0 && decimal.TryParse(Text, NumberStyles.Number, CultureInfo.InvariantCulture, out value) && (value > MaxLimit || value < MinLimit))
+            {
+                e.Cancel = true;
+                SelectAll();
+                return;
+            }
+            base.OnValidating(e);
+        }
+
         /// <summary>表示の文字列</summary>
         public string NumberText
         {

@@ -124,6 +124,12 @@ namespace TORMETO.Controls
             get { return PathInputMode == PathInputMode.Directory || PathInputMode == PathInputMode.FolderOnly; }
         }
 
+        /// <summary>参照ボタンを押したことにする</summary>
+        public void PerformClick()
+        {
+            m_ReferButton.PerformClick();
+        }
+
         /// <summary>参照ダイアログでパスを選ばせる（選んだら true）</summary>
         public bool Browse()
         {

@@ -47,8 +47,43 @@ namespace TORMETO.Controls
         [DefaultValue(true)]
         public bool AutoMoveFocus { get; set; } = true;
 
+        /// <summary>空のときに薄く出す文字</summary>
+        public string OverlayText
+        {
+            get { return m_OverlayText; }
+            set { m_OverlayText = value ?? string.Empty; Invalidate(); }
+        }
+
+        private string m_OverlayText = string.Empty;
+
         /// <summary>ボタンが押された</summary>
         public event EventHandler ButtonClick;
+
+        /// <summary>検索をやめた（× ボタン・Esc）</summary>
+        public event EventHandler StopSearch;
+
+        /// <summary>Enter が押された</summary>
+        public event EventHandler ReturnPress;
+
+        /// <summary>入力を確定する（前後の空白を除く）</summary>
+        public void Complete()
+        {
+            string text = Text.Trim(' ', '\u3000');
+            if (text != Text) Text = text;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            const int WM_PAINT = 0x000F;
+            if (m.Msg == WM_PAINT && Text.Length == 0 && m_OverlayText.Length > 0 && !Focused)
+            {
+                using (System.Drawing.Graphics g = CreateGraphics())
+                {
+                    TextRenderer.DrawText(g, m_OverlayText, Font, new System.Drawing.Rectangle(1, 1, ClientSize.Width - m_Button.Width - 2, ClientSize.Height - 2), SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+                }
+            }
+        }
 
         private void UpdateButton()
         {
@@ -58,10 +93,11 @@ namespace TORMETO.Controls
 
         private void Button_Click(object sender, EventArgs e)
         {
-            if (m_SearchBoxMode == SearchBoxMode.Clear)
+            if (m_SearchBoxMode != SearchBoxMode.Normal && m_SearchBoxMode != SearchBoxMode.Search && m_SearchBoxMode != SearchBoxMode.Enabled)
             {
                 Clear();
                 Focus();
+                StopSearch?.Invoke(this, EventArgs.Empty);
                 return;
             }
             ButtonClick?.Invoke(this, EventArgs.Empty);
@@ -69,9 +105,16 @@ namespace TORMETO.Controls
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Enter && !AutoMoveFocus)
+            if (keyData == Keys.Enter && (ReturnPress != null || !AutoMoveFocus))
             {
-                ButtonClick?.Invoke(this, EventArgs.Empty);
+                ReturnPress?.Invoke(this, EventArgs.Empty);
+                if (!AutoMoveFocus) ButtonClick?.Invoke(this, EventArgs.Empty);
+                return true;
+            }
+            if (keyData == Keys.Escape && StopSearch != null && Text.Length > 0)
+            {
+                Clear();
+                StopSearch(this, EventArgs.Empty);
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
