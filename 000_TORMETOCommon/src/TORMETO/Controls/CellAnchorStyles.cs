@@ -16,5 +16,10 @@ namespace TORMETO.Controls
         TopLeft = Top | Left,
         TopRight = Top | Right,
         All = Top | Bottom | Left | Right,
+
+        // 呼び出し側が使う別名
+        RightBottom = Right | Bottom,
+        TOP_BOTTOM = Top | Bottom,
+        Vertical = Top | Bottom,
     }
 }

@@ -13,5 +13,25 @@ namespace TORMETO.Controls
         HelpSearch,
         HelpKeyword,
         HelpIndex,
+
+        // 呼び出し側が使う別名
+        EditCopy = Copy,
+        EditCut = Cut,
+        EditPaste = Paste,
+        Find = HelpSearch,
+        Help = HelpContents,
+        HelpContent = HelpContents,
+        HelpGuide = HelpContents,
+        HelpKeyWord = HelpKeyword,
+        Jump = FormCommand,
+        KeyWord = HelpKeyword,
+        Modify = FormCommand,
+        Ref = FormCommand,
+        RefDialogLink = FormCommand,
+        Refer = FormCommand,
+        Reference = FormCommand,
+        ReferenceDispatcher = FormCommand,
+        Reserve = FormCommand,
+        Search = HelpSearch,
     }
 }

@@ -10,5 +10,20 @@ namespace TORMETO.Controls
         YearMonthDayEx,
         Month,
         Year,
+
+        // 呼び出し側が使う別名
+        Back = YearMonthDay,
+        DateDisplay = YearMonthDay,
+        JapaneseEra = YearMonthDay,
+        Middle = YearMonthDay,
+        Monthly = YearMonth,
+        Nendo = YearMonthDay,
+        NengoWithYear = Year,
+        None = YearMonthDay,
+        Seireki = YearMonthDay,
+        ShortDateDay = YearMonthDay,
+        Wareki = YearMonthDay,
+        XGYMD = YearMonthDay,
+        YearOnlyWareki = Year,
     }
 }

@@ -8,5 +8,8 @@ namespace TORMETO.Controls
         Year,
         Month,
         Day,
+
+        // 呼び出し側が使う別名
+        DateYear = Year,
     }
 }

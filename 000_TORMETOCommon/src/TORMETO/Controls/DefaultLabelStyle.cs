@@ -37,7 +37,7 @@ namespace TORMETO.Controls
         public static readonly Color TotalRowAltBackColor2 = Color.FromArgb(255, 240, 205);
 
         /// <summary>グラデーションのブラシ</summary>
-        public static Brush CreateGradientBrush(Rectangle rect, Color color, LabelGradientMode mode)
+        public static Brush CreateGradientBrush(LabelGradientMode mode, Rectangle rect, Color color)
         {
             if (mode == LabelGradientMode.None || rect.Width <= 0 || rect.Height <= 0)
             {

@@ -10,5 +10,13 @@ namespace TORMETO.Controls
         TableBase,
         Hide,
         InvalidRow,
+
+        // 呼び出し側が使う別名
+        Default = Normal,
+        Ghosting = Standard,
+        Invisible = Hide,
+        None = Normal,
+        Off = Normal,
+        Text = Standard,
     }
 }

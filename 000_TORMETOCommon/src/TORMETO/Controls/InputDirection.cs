@@ -11,5 +11,9 @@ namespace TORMETO.Controls
         Down,
         Left,
         Right,
+
+        // 呼び出し側が使う別名
+        Bottom = Down,
+        Horizon = Horizontal,
     }
 }

@@ -9,5 +9,11 @@ namespace TORMETO.Controls
         Horizontal,
         Vertical,
         TopToBottom,
+
+        // 呼び出し側が使う別名
+        BackwardDiagonal = Horizontal,
+        CurrentVertical = Vertical,
+        MediumBlue = Vertical,
+        Title = Vertical,
     }
 }

@@ -9,5 +9,8 @@ namespace TORMETO.Controls
         Directory,
         FolderOnly,
         FileRefRequired,
+
+        // 呼び出し側が使う別名
+        ForFolder = FolderOnly,
     }
 }

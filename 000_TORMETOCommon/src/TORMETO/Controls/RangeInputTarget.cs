@@ -10,5 +10,10 @@ namespace TORMETO.Controls
         To,
         Both,
         FromTo = Both,
+
+        // 呼び出し側が使う別名
+        Current = From,
+        FromOnly = From,
+        ToOnly = To,
     }
 }

@@ -8,5 +8,11 @@ namespace TORMETO.Controls
         None,
         Limit,
         Always,
+
+        // 呼び出し側が使う別名
+        Align0 = None,
+        CompressToText = Always,
+        ResetHeight = None,
+        RevertFontSize = None,
     }
 }

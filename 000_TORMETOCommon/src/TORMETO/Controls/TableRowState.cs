@@ -11,5 +11,15 @@ namespace TORMETO.Controls
         Unadded,
         /// <summary>挿入する行</summary>
         Insert,
+
+        // 呼び出し側が使う別名
+        Editing = Unadded,
+        Empty = Unadded,
+        Finishing = Added,
+        Inserting = Unadded,
+        New = Unadded,
+        NewRow = Unadded,
+        Unselected = Added,
+        Unused = Unadded,
     }
 }

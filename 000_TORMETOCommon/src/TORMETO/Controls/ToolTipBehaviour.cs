@@ -15,5 +15,14 @@ namespace TORMETO.Controls
         RefButton,
         /// <summary>セルの上だけ</summary>
         CellOnly,
+
+        // 呼び出し側が使う別名
+        AutoElseKeyTip = Always,
+        Default = Always,
+        OnlyExceptTextWidth = Ellipsis,
+        OnlyOverflowing = Ellipsis,
+        Right = Always,
+        ShortOnly = Ellipsis,
+        TruncatedString = Ellipsis,
     }
 }

@@ -12,6 +12,15 @@ namespace TORMETO.Controls
         private bool m_Expanded;
         private string m_Caption = string.Empty;
 
+        public TormetoAccordionButton()
+        {
+        }
+
+        public TormetoAccordionButton(IContainer container)
+        {
+            container?.Add(this);
+        }
+
         [DefaultValue(false)]
         public bool Expanded
         {

@@ -20,6 +20,13 @@ namespace TORMETO.Controls
             Error,
             IconExclamation = Warning,
             Icon_Info = Information,
+
+            // 呼び出し側が使う別名
+            Confirm = Information,
+            Delete = Error,
+            ERR = Error,
+            ExclamationMark = Warning,
+            WARN = Warning,
         }
 
         private Icons m_IconType;

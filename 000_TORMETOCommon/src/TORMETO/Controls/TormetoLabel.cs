@@ -118,7 +118,7 @@ namespace TORMETO.Controls
                 base.OnPaintBackground(e);
                 return;
             }
-            using (Brush b = DefaultLabelStyle.CreateGradientBrush(ClientRectangle, BackColor, m_GradientMode))
+            using (Brush b = DefaultLabelStyle.CreateGradientBrush(m_GradientMode, ClientRectangle, BackColor))
             {
                 e.Graphics.FillRectangle(b, ClientRectangle);
             }

@@ -848,6 +848,17 @@ namespace TORMETO.Controls
             return CellBounds(m_BodyColumns, cell, BodyRectangle.Top + (rowIndex - m_ViewRowStart) * RowHeight);
         }
 
+        /// <summary>本体のセルの位置（relativeTo の座標で）</summary>
+        public Rectangle GetCellRectangle(Control relativeTo, int rowIndex, string cellName)
+        {
+            Rectangle r = GetCellRectangle(rowIndex, cellName);
+            if (relativeTo == null || relativeTo == this || r.IsEmpty)
+            {
+                return r;
+            }
+            return relativeTo.RectangleToClient(RectangleToScreen(r));
+        }
+
         /// <summary>入力の順のセル</summary>
         private List<TormetoCell> InputCells()
         {
@@ -1792,7 +1803,7 @@ namespace TORMETO.Controls
                     int left = ColumnLeft(m_HeadColumns, i), right = ColumnLeft(m_HeadColumns, i + 1);
                     if (e.X >= left && e.X < right)
                     {
-                        MouseDownHeadColumn(this, new ViewRectEventArgs(new Point(i, -1), new Rectangle(left, 0, right - left, HeadHeight)));
+                        MouseDownHeadColumn(this, new ViewRectEventArgs(new Point(i, -1), m_HeadColumns[i].Name, new Rectangle(left, 0, right - left, HeadHeight)));
                         break;
                     }
                 }
@@ -1858,7 +1869,7 @@ namespace TORMETO.Controls
             TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
             if (cell != null && e.Button == MouseButtons.Left)
             {
-                CellEventArgs args = new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name);
+                CellEventArgs args = new ViewRectEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, GetCellRectangle(rowIndex, cell.Name));
                 ClickCell?.Invoke(this, args);
                 if (cell.Type == CellType.CheckBox || cell.Type == CellType.Button)
                 {
