@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using TORMETO.Acc.Client.Journal;
+using TORMETO.BaseFramework.Menu;
 
 namespace TORMETO.Acc.Client.Journal
 {   
@@ -22,6 +23,7 @@ namespace TORMETO.Acc.Client.Journal
             // Throws InvalidOperationException if any window already exists, so keep it ahead of
             // form creation.
             Application.SetCompatibleTextRenderingDefault(false);
+            LauncherHost.Run(new ApplicationManager());
         }
     }
 }

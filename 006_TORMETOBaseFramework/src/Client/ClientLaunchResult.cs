@@ -1,0 +1,17 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// クライアントの起動結果です。
+    /// </summary>
+    public enum ClientLaunchResult
+    {
+        /// <summary>起動した</summary>
+        Success,
+        /// <summary>起動前の確認で起動を中止した</summary>
+        AbortLaunch,
+        /// <summary>メニューにないか表示されない処理</summary>
+        NotFound,
+        /// <summary>メインフォームを作成できなかった</summary>
+        Failed,
+    }
+}

@@ -1,0 +1,29 @@
+// STAND-IN: the licence-manager (subscription) server of the product's maker, which cannot be reached
+// from this machine. It always refuses: every product is a licence-managed target, no licence is
+// ever assigned, and the application counts as a trial. Nothing here grants a licence.
+namespace TORMETO.Subscription
+{
+    /// <summary>
+    /// ライセンス管理サーバーの代役です。常に拒否します。
+    /// </summary>
+    public class LicenseManagerServer
+    {
+        /// <summary>ライセンス管理の対象製品か（代役: 常に対象）</summary>
+        public bool IsLicenseManagerTarget(string appId, string appAlias)
+        {
+            return true;
+        }
+
+        /// <summary>試用版か（代役: 常に試用版）</summary>
+        public bool IsTrial(string appId, string appAlias)
+        {
+            return true;
+        }
+
+        /// <summary>ライセンスを割り当てます（代役: 常に拒否して null）</summary>
+        public LMLicense AcquireLicense(string appId, string appAlias, string userId)
+        {
+            return null;
+        }
+    }
+}
