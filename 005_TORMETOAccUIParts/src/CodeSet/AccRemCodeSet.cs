@@ -97,11 +97,11 @@ namespace TORMETO.Acc.UIParts.CodeSet
             // other direction value does nothing.
             switch (direction)
             {
-                case DataBindingDirection.ToControl:    // エンティティ ⇒ コントロール
+                case DataBindingDirection.EntityToControl:    // エンティティ ⇒ コントロール
                     this.DataBindEntityToControl();
                     break;
 
-                case DataBindingDirection.ToEntity:     // コントロール ⇒ エンティティ
+                case DataBindingDirection.ControlToEntity:     // コントロール ⇒ エンティティ
                     this.DataBindControlToEntity();
                     break;
             }   // End of switch

@@ -64,11 +64,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
 		{
 			switch (direction)
 			{
-				case DataBindingDirection.DataBindControlToEntity:
+				case DataBindingDirection.ControlToEntity:
 					DataBindControlToEntity();
 					break;
 
-				case DataBindingDirection.DataBindEntityToControl:
+				case DataBindingDirection.EntityToControl:
 					DataBindEntityToControl();
 					break;
 

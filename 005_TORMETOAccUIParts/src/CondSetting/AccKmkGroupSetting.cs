@@ -75,12 +75,12 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // Direction values other than these two are ignored.
             switch (direction)
             {
-                case DataBindingDirection.ToEntity:
+                case DataBindingDirection.ControlToEntity:
                     {
                         this.DataBindControlToEntity();
                         break;
                     }
-                case DataBindingDirection.ToControl:
+                case DataBindingDirection.EntityToControl:
                     {
                         this.DataBindEntityToControl();
                         break;

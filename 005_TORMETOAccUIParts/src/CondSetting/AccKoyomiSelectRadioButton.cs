@@ -49,9 +49,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // The order of these items fixes the indexes reported by SelectedIndexChanged: 0 for
             // 西暦, 1 for 和暦.
             this.MultiRadioButtonKoyomi.ItemList.Add(
-                new TormetoMultiRadioButton.Item(KoyomiMode.SeirekiDisplay, "西暦"));
+                new TormetoMultiRadioButton.Item(KoyomiMode.Seireki, "西暦"));
             this.MultiRadioButtonKoyomi.ItemList.Add(
-                new TormetoMultiRadioButton.Item(KoyomiMode.WarekiDisplay, "和暦"));
+                new TormetoMultiRadioButton.Item(KoyomiMode.Wareki, "和暦"));
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
 
             // 和暦が選択時、「元年」チェックボックスを有効にする
-            this.CheckBoxUseGannen.Enabled = (KoyomiMode)this.MultiRadioButtonKoyomi.SelectedValue == KoyomiMode.WarekiDisplay;
+            this.CheckBoxUseGannen.Enabled = (KoyomiMode)this.MultiRadioButtonKoyomi.SelectedValue == KoyomiMode.Wareki;
         }
         #endregion
 

@@ -455,7 +455,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
             else
             {
-                this.CalendarStyle = CalendarStyle.Warekiseireki;
+                this.CalendarStyle = CalendarStyle.Wareki;
             }
 
             pi = null;

@@ -229,8 +229,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.KoyomiModeSetting:		//暦表示設定
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(KoyomiMode.Gregorian, "西暦"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(KoyomiMode.NipponKoyomi, "和暦"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(KoyomiMode.Seireki, "西暦"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(KoyomiMode.Wareki, "和暦"));
 				break;
 			case MultiRadioButtonConditionItemType.OutputCFCalcType:		//計算方法（間接法 or 直接法）
 				this.MultiRadioButton.ItemList.Clear();

@@ -513,7 +513,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             this.m_Comp = data.Comp;
             this.m_PreviousArea = data.PreviousXComp;
             // Wareki is used only when the company's KoyomiMode is NengetuHi.
-            this.CalendarStyle = this.m_Comp.KoyomiMode == KoyomiMode.NengetuHi ? CalendarStyle.Wareki : CalendarStyle.Seireki;
+            this.CalendarStyle = this.m_Comp.KoyomiMode == KoyomiMode.Wareki ? CalendarStyle.Wareki : CalendarStyle.Seireki;
 
             // 当期月度リストを取得します
             this.m_CurrentMonthRangeList.Clear();

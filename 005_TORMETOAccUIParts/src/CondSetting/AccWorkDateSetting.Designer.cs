@@ -47,7 +47,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             this.AccDate.AccTermTo = new System.DateTime(2087, 12, 31, 0, 0, 0, 0);
             this.AccDate.AllowEmpty = true;
             this.AccDate.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.AccDate.CalendarStyle = TORMETO.Controls.CalendarStyle.Japanese;
+            this.AccDate.CalendarStyle = TORMETO.Controls.CalendarStyle.Wareki;
             this.AccDate.Holidays = null;
             this.AccDate.Location = new System.Drawing.Point(6, 21);
             this.AccDate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);

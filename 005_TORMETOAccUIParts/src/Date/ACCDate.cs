@@ -307,11 +307,11 @@ namespace TORMETO.Acc.UIParts.Date
             {
                 switch (direction)
                 {
-                    case TORMETO.Controls.DataBindingDirection.DataBindControlToEntity:
+                    case TORMETO.Controls.DataBindingDirection.ControlToEntity:
                         this.DataBindControlToEntity();
                         break;
 
-                    case TORMETO.Controls.DataBindingDirection.DataBindEntityToControl:
+                    case TORMETO.Controls.DataBindingDirection.EntityToControl:
                         this.DataBindEntityToControl();
                         break;
                 }
@@ -375,13 +375,13 @@ namespace TORMETO.Acc.UIParts.Date
                     this.MonthRangeList.AddRange(data.MonthRangeList);
                     // The calendar layout follows the company's KoyomiMode: December gives
                     // SeirenStyle, any other mode DoushinStyle.
-                    if (data.Comp.KoyomiMode == TORMETO.BaseFramework.KoyomiMode.December)
+                    if (data.Comp.KoyomiMode == TORMETO.BaseFramework.KoyomiMode.Seireki)
                     {
-                        base.CalendarStyle = TORMETO.Controls.CalendarStyle.SeirenStyle;
+                        base.CalendarStyle = TORMETO.Controls.CalendarStyle.Seireki;
                     }
                     else
                     {
-                        base.CalendarStyle = TORMETO.Controls.CalendarStyle.DoushinStyle;
+                        base.CalendarStyle = TORMETO.Controls.CalendarStyle.Wareki;
                     }
                     // Read last, because ChangeDateView needs MonthRangeList and m_Comp already
                     // set.

@@ -39,11 +39,11 @@ namespace TORMETO.Acc.UIParts.Date
             // With no bound object, binding does nothing in either direction.
             if (this.BindingEntity == null) return;
             switch (direction) {
-                case DataBindingDirection.Control2Entity:
+                case DataBindingDirection.ControlToEntity:
                     this.DataBindControlToEntity();
                     break;
 
-                case DataBindingDirection.Entity2Control:
+                case DataBindingDirection.EntityToControl:
                     this.DataBindEntityToControl();
                     break;
             }
@@ -369,15 +369,15 @@ namespace TORMETO.Acc.UIParts.Date
             {
                 // The calendar style is changed only when auto adjust is on. With it off, the
                 // calendar style is left unchanged.
-                if (comp.KoyomiMode == KoyomiMode.KaikeiNendo)
+                if (comp.KoyomiMode == KoyomiMode.Seireki)
                 {
                     //会計年度
-                    this.CalendarStyle = CalendarStyle.Normal;
+                    this.CalendarStyle = CalendarStyle.Seireki;
                 }
                 else
                 {
                     //任意会計年度
-                    this.CalendarStyle = CalendarStyle.ArbitraryKaikeiNendo;
+                    this.CalendarStyle = CalendarStyle.Wareki;
                 }
             }
 

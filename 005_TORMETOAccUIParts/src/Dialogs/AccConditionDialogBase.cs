@@ -144,7 +144,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         if (property != null && mi != null)
                         {
                             property.SetValue(control, BindingEntity, null);
-                            object[] directionArg = { DataBindingDirection.Target };
+                            object[] directionArg = { DataBindingDirection.EntityToControl };
                             // Target direction fills the control from the shared entity, the
                             // reverse of the Source call made during validation.
                             mi.Invoke(control, directionArg);
@@ -219,7 +219,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 mi = control.GetType().GetMethod("BindData");
                 if (property != null && mi != null)
                 {
-                    object[] directionArg = { DataBindingDirection.Source };
+                    object[] directionArg = { DataBindingDirection.ControlToEntity };
                     mi.Invoke(control, directionArg);
                 }
                 

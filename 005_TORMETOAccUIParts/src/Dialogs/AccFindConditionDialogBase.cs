@@ -120,7 +120,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     if (property != null && mi != null)
                     {
                         property.SetValue(control, BindingEntity, null);
-                        object[] directionArg = { DataBindingDirection.Target };
+                        object[] directionArg = { DataBindingDirection.EntityToControl };
                         mi.Invoke(control, directionArg);
                     }
                 });
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 mi = control.GetType().GetMethod("BindData");
                 if (property != null && mi != null)
                 {
-                    object[] directionArg = { DataBindingDirection.Source };
+                    object[] directionArg = { DataBindingDirection.ControlToEntity };
                     mi.Invoke(control, directionArg);
                 }
                 return false;

@@ -284,7 +284,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         if (info != null && method != null)
                         {
                             info.SetValue(control, BindingEntity, null);
-                            var args = new object[] { TORMETO.Controls.DataBindingDirection.RightToLeft };
+                            var args = new object[] { TORMETO.Controls.DataBindingDirection.EntityToControl };
                             method.Invoke(control, args);
                         }
                     }
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 methodInfo = control.GetType().GetMethod("BindData");
                 if (info != null && methodInfo != null)
                 {
-                    object[] args = new object[] { TORMETO.Controls.DataBindingDirection.LeftToRight };
+                    object[] args = new object[] { TORMETO.Controls.DataBindingDirection.ControlToEntity };
                     methodInfo.Invoke(control, args);
                 }
 

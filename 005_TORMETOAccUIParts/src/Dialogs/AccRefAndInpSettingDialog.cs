@@ -1123,7 +1123,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             condition.BuCondition.IsGroup = false;
             condition.BuCondition.BuId = this.RefAndInputSetting.DefaultBuId;
             this.CodeSetDefBu.BindingEntity = condition;
-            this.CodeSetDefBu.BindData(DataBindingDirection.DataToControl);
+            this.CodeSetDefBu.BindData(DataBindingDirection.EntityToControl);
             // The suppression flag is loaded here so that Shift+F9 and OnClosing start from the
             // saved value.
             this.m_SuppressionOtherModulesMessage = this.RefAndInputSetting.SuppressionOtherModulesMessage;

@@ -62,7 +62,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     if ( entity.ScheduledDate == IntDate.Empty ) return "なし";
                     // Seireki mode formats the date with a Western year. Otherwise the era name
                     // and era year are used. Month and day are padded to width 2.
-                    return m_KoyomiMode == KoyomiMode.SeirekiMode 
+                    return m_KoyomiMode == KoyomiMode.Seireki 
                         ? entity.ScheduledDate.ToSeirekiString( "{0:yyyy}年{0,2:%M}月{0,2:%d}日" )
                         : entity.ScheduledDate.ToWarekiString( "{0:%g}{0,2:%y}年{0,2:%M}月{0,2:%d}日" );
 

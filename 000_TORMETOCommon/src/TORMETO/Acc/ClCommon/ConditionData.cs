@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 
@@ -47,6 +48,18 @@ namespace TORMETO.Acc.ClCommon
             this.BudgetClassList = new CachedList<BEBudgetClass>();
             this.ManageClassNameList = new CachedList<BEManageClassName>();
             this.PreviousManageClassNameList = new CachedList<BEManageClassName>();
+            this.PreviousAreaUserList = new CachedList<BEAreaUser>();
+            this.PreviousInTranNameList = new CachedList<BEInTranName>();
+            this.PreviousLabelList = new CachedList<BELabel>();
+            this.InputUserIdList = new List<int>();
+            this.PreviousInputUserIdList = new List<int>();
+            this.ApprovalUserIdList = new List<int>();
+            this.PreviousApprovalUserIdList = new List<int>();
+            this.ApprovalSealList = new List<BEApprovalSeal>();
+            this.BankList = new CachedList<BEBank>();
+            this.KmkGroupList = new CachedList<BEKmkGroup>();
+            this.BuPatternList = new CachedList<BEListCondition>();
+            this.RemPatternList = new CachedList<BEListCondition>();
         }
 
         /// <summary>会社情報</summary>
@@ -153,5 +166,44 @@ namespace TORMETO.Acc.ClCommon
 
         /// <summary>管理区分名称（前期）</summary>
         public CachedList<BEManageClassName> PreviousManageClassNameList { get; set; }
+
+        /// <summary>前期の会社情報（前期のデータを扱うとき）</summary>
+        public BEXComp PreviousXComp { get; set; }
+
+        /// <summary>地区登録ユーザ（前期）</summary>
+        public CachedList<BEAreaUser> PreviousAreaUserList { get; set; }
+
+        /// <summary>内部取引名称（前期）</summary>
+        public CachedList<BEInTranName> PreviousInTranNameList { get; set; }
+
+        /// <summary>フセン（前期）</summary>
+        public CachedList<BELabel> PreviousLabelList { get; set; }
+
+        /// <summary>入力担当者のユーザID</summary>
+        public List<int> InputUserIdList { get; set; }
+
+        /// <summary>入力担当者のユーザID（前期）</summary>
+        public List<int> PreviousInputUserIdList { get; set; }
+
+        /// <summary>承認担当者のユーザID</summary>
+        public List<int> ApprovalUserIdList { get; set; }
+
+        /// <summary>承認担当者のユーザID（前期）</summary>
+        public List<int> PreviousApprovalUserIdList { get; set; }
+
+        /// <summary>承認印</summary>
+        public List<BEApprovalSeal> ApprovalSealList { get; set; }
+
+        /// <summary>銀行</summary>
+        public CachedList<BEBank> BankList { get; set; }
+
+        /// <summary>科目グループ</summary>
+        public CachedList<BEKmkGroup> KmkGroupList { get; set; }
+
+        /// <summary>部門の一覧条件パターン</summary>
+        public CachedList<BEListCondition> BuPatternList { get; set; }
+
+        /// <summary>摘要の一覧条件パターン</summary>
+        public CachedList<BEListCondition> RemPatternList { get; set; }
     }
 }
