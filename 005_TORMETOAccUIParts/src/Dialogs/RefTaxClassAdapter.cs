@@ -1,6 +1,6 @@
 using System;
 using TORMETO.BaseFramework;
-using TORMETO.ClCommon;
+using TORMETO.Acc.ClCommon;
 using TORMETO.Controls;
 using TORMETO.Acc.BusinessEntity;
 using System.Windows.Forms;
