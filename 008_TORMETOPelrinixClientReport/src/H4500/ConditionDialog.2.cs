@@ -17,7 +17,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
     /// delivery-destination custom codes. Shared options such as layout, copies and start position
     /// are kept in every slot.
     /// </summary>
-    internal class ConditionDialog : PelrinixReportConditionDialogBase
+    internal partial class ConditionDialog : PelrinixReportConditionDialogBase
     {
         /// <summary>
         /// Copies saved conditions into the controls for all four modes, then shows and enables
