@@ -1,0 +1,39 @@
+using System;
+
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 照会画面の列（集計項目）と、その保存される列幅です。
+    /// </summary>
+    [Serializable]
+    public class KomokuItem
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="name">列名</param>
+        public KomokuItem(string name)
+        {
+            this.Name = name;
+        }
+
+        /// <summary>
+        /// 列名
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 列名（Name と同じもの）
+        /// </summary>
+        public string ColumnName
+        {
+            get { return this.Name; }
+            set { this.Name = value; }
+        }
+
+        /// <summary>
+        /// 列幅（0 は未保存）
+        /// </summary>
+        public float ColumnWidth { get; set; }
+    }
+}
