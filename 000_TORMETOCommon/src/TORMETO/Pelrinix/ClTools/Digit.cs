@@ -1,73 +1,14 @@
 namespace TORMETO.Pelrinix.ClTools
 {
     /// <summary>
-    /// 表示桁の種類
+    /// 表示する小数部の桁数です。
     /// </summary>
-    public enum Digit
+    public static class Digit
     {
-        None,
-        AMOUNT,
-        Baika,
-        BangoSeisu,
-        DEFAULTLENGTH,
-        Digit0,
-        Digit1,
-        DigitZero,
-        DisplayIndex,
-        Eight,
-        Empty,
-        F0,
-        F1,
-        Flow,
-        Four,
-        Header3,
-        Int,
-        IntZero,
-        IntegerPart,
-        Invalid,
-        K0,
-        KETA_129,
-        KETA_189,
-        KETA_249,
-        KETA_69,
-        KETA_9,
-        Keta3,
-        Kingaku,
-        Mantissa0,
-        Maru,
-        Max,
-        MaxValue7,
-        Nashi,
-        No,
-        NoDigit,
-        Nondisplaying,
-        NotExist,
-        Null,
-        Num,
-        ONE,
-        Omit,
-        One,
-        OneDecimal,
-        OneDigit,
-        OneKeta,
-        Percent,
-        Percent1,
-        Seisu,
-        Shiharai,
-        Sho,
-        ShyosuTen,
-        SyouSuu0,
-        Three,
-        Two,
-        UriageHiritsu,
-        Y,
-        Yen,
-        ZERO,
-        Zei,
-        Zero,
-        ZeroDigit,
-        _0,
-        _1,
-        _9_2,
+        /// <summary>数（件数・金額）：小数なし</summary>
+        public const int Num = 0;
+
+        /// <summary>百分率：小数２桁</summary>
+        public const int Percent = 2;
     }
 }
