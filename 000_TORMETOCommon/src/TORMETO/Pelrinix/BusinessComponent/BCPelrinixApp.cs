@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 帳票プログラムの保存条件（共通設定）を読み書きするビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCPelrinixApp : ContextBoundObject
+    {
+        /// <summary>
+        /// プログラムの保存条件を条件番号の順に読みます。保存されていなければ空のリストです。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public BusinessEntityResult<List<BEAMC>> Load(string callerId)
+        {
+            List<BEAMC> list = new List<BEAMC>();
+            using (IDataReader reader = new PelrinixAppGateway().SelectByCallerId(callerId))
+            {
+                while (reader.Read())
+                {
+                    list.Add(new BEAMC()
+                    {
+                        CallerId = TableGateway.FromDBString(reader, 0),
+                        ConditionNo = TableGateway.FromDBInt(reader, 1),
+                        Data = TableGateway.FromDBBytes(reader, 2),
+                    });
+                }
+            }
+            return new BusinessEntityResult<List<BEAMC>>() { Target = list };
+        }
+
+        /// <summary>
+        /// プログラムの保存条件を置き換えます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Required)]
+        public BusinessResult Save(string callerId, List<BEAMC> amcList)
+        {
+            PelrinixAppGateway gateway = new PelrinixAppGateway();
+            gateway.DeleteByCallerId(callerId);
+            foreach (BEAMC amc in amcList)
+            {
+                gateway.Insert(callerId, amc.ConditionNo, amc.Data);
+            }
+            return new BusinessResult();
+        }
+    }
+}
