@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Adler-32アルゴリズムのC#言語での実装サンプルです
@@ -63,7 +63,7 @@ namespace TORMETO.EITool.Output
             // m_S2 goes in the high 16 bits and m_S1 in the low 16 bits.
             byte[] result = BitConverter.GetBytes(((m_S2 << 16) | m_S1));
             //バイト順を反転して配列に代入
-            return result.Reverse().ToArray();
+            return Enumerable.Reverse(result).ToArray();
         }
 
         public override void Initialize()

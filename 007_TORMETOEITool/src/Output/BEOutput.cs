@@ -1,9 +1,9 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 出力結果を表すエンティティクラスです。
     /// </summary>
-    internal class BEOutput
+    public class BEOutput
     {
         /// <summary>
         /// 出力データが存在するか否かを取得、または設定します。

@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 出力項目ビルトイン項目定義クラスです。

@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     using System;
     using System.ComponentModel;
@@ -11,7 +11,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// カラー宣言の要素を表すクラス。
     /// </summary>
-    internal class ColorType
+    public class ColorType
     {
         private string m_TypeName;
         private Color m_ForeColor = Color.Black;

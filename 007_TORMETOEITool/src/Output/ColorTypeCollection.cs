@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     using System;
     using System.Collections.Generic;
@@ -7,7 +7,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// カラー宣言の集合を表すクラス。
     /// </summary>
-    internal class ColorTypeCollection : List<ColorType>
+    public class ColorTypeCollection : List<ColorType>
     {
         /// <summary>
         /// 新しいインスタンスを初期化します。

@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     using System;
     using System.ComponentModel;
@@ -9,7 +9,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// 列宣言の要素を表すクラス。
     /// </summary>
-    internal class ColumnType
+    public class ColumnType
     {
         private string m_TypeName;
         private int m_WidthDigits;

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// OutputDesignLayout用カラムタイプ集合
     /// </summary>
-    internal class ColumnTypeCollection : List<ColumnType>
+    public class ColumnTypeCollection : List<ColumnType>
     {
         /// <summary>
         /// コンストラクタ

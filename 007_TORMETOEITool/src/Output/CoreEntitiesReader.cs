@@ -1,6 +1,6 @@
 using System;
 
-namespace TORMETO.EITool.Output {
+namespace TORMETO.OutputTools {
 	/// <summary>
 	/// CoreEntitiesŚ^é­ēoÆ─éĄé─é©éńé╠ŹXÉVé╔Ä¤é─éaéĀé®é­ĢįŗXüEŹXÉVéĘé╚éในXüEDisposeéĄé─éaéĀé®é­ĢįŗXéĄé─éżéŪéó
 	/// Engine.EntitiesDataéŠé©Engine.Invalidate()éŠé©é┼ŹXÉVéĄé─éżéŪö]é­ēóÅ£é©.

@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessComponent;
-using TORMETO.BusinessEntity;
-using TORMETO.BusinessEntity.DefineReport;
 
-namespace TORMETO.EITool.Output {
+namespace TORMETO.OutputTools {
 	internal class CoreEntityReader {
 
 		private object m_Target;

@@ -1,12 +1,12 @@
 using System;
 using System.Drawing;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// デザイン用の矩形
     /// </summary>
-    internal class DesignRectangle
+    public class DesignRectangle
     {
         /// <summary>
         /// 水平方向のドッキング要求

@@ -1,5 +1,5 @@
+using TORMETO.OutputTools;
 using TORMETO.BaseFramework;
-using TORMETO.TaskProcRemote.Common;
 using System.Linq;
 
 namespace TORMETO.EITool.Output

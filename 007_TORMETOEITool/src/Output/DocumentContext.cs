@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 出力ドキュメントの情報などを公開するクラスを表現します。
     /// </summary>
-    internal class DocumentContext
+    public class DocumentContext
     {
         #region パブリックフィールド
 
@@ -779,7 +779,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// 帳票描画情報の項目
     /// </summary>
-    internal class DrawContext
+    public class DrawContext
     {
         private TormetoRenderer m_Renderer;
 
@@ -983,7 +983,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// 出力プロシージャの出力項目情報を公開するクラスを表現します。
     /// </summary>
-    internal class ItemContext
+    public class ItemContext
     {
         #region コンストラクタ
 

@@ -1,3 +1,4 @@
+using TORMETO.OutputTools;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 using System;

@@ -1,3 +1,4 @@
+using TORMETO.OutputTools;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,7 +14,7 @@ namespace TORMETO.EITool.Output
         /// （Item要素の印刷直前に発生する）
         /// </summary>
         /// <param name="context">印刷コンテキスト</param>
-        protected internal override void OnBeginItem(DocumentContext context)
+        protected override void OnBeginItem(DocumentContext context)
         {
             // 基本の挙動
             base.OnBeginItem(context);
@@ -42,7 +43,7 @@ namespace TORMETO.EITool.Output
         /// （RowGroup要素、Row要素の印刷直前に発生する）
         /// </summary>
         /// <param name="context">印刷コンテキスト</param>
-        protected internal override void OnBeginRecord(DocumentContext context)
+        protected override void OnBeginRecord(DocumentContext context)
         {
             // 基本の挙動
             base.OnBeginRecord(context);

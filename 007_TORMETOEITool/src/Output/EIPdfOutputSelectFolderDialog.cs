@@ -1,3 +1,4 @@
+using TORMETO.OutputTools;
 using System;
 using System.ComponentModel;
 using System.IO;

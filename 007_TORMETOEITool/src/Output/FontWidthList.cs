@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Looks up a print width for a digit count from per-font-size tables. Entry i of a table holds

@@ -1,3 +1,4 @@
+using TORMETO.OutputTools;
 using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework;

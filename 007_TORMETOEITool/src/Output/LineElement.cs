@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     internal class LineElement
     {

@@ -1,11 +1,11 @@
 using System;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// OutputDesignLayout用余白表現構造体
     /// </summary>
-    internal class MarginF
+    public class MarginF
     {
         /// <summary>
         /// No unit is fixed here. GetAllocatableSize divides the left-plus-right and

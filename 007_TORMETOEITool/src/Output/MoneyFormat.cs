@@ -1,11 +1,11 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     using System;
 
     /// <summary>
     /// 金額書式を保持するクラス
     /// </summary>
-    internal class MoneyFormat
+    public class MoneyFormat
     {
         /// <summary>
         /// The literal "&amp;nbsp" (no semicolon) stands for one half-width space in format

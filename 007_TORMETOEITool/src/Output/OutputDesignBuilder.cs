@@ -2,13 +2,13 @@ using System;
 using System.Drawing.Printing;
 using System.Drawing;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Holds a page design as typed collections. It is filled from a new layout or from setting
     /// text, and ToDesignLayout turns it back into an OutputDesignLayout.
     /// </summary>
-    internal class OutputDesignBuilder
+    public class OutputDesignBuilder
     {
         /// <summary>
         /// 文字列の長さからサイズを取得するための字幅数を持っているクラス

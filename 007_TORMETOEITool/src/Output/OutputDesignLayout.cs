@@ -5,11 +5,11 @@ using System.IO;
 using System.Xml;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output {
+namespace TORMETO.OutputTools {
     /// <summary>
     /// Internal 出力デザインレイアウトクラス
     /// </summary>
-    internal class OutputDesignLayout {
+    public class OutputDesignLayout {
 
         #region Private フィールド
 

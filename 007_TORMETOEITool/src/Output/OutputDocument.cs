@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 印刷する業務データを定義します。
     /// </summary>
-    internal class OutputDocument
+    public class OutputDocument
     {
         #region フィールド
         // 帳票出力の出力本体部分の業務データ。
@@ -278,7 +278,7 @@ namespace TORMETO.EITool.Output
         /// ドキュメントの項目数の取得が開始されたときに発生するイベントを表します。
         /// </summary>
         /// <param name="context"></param>
-        protected internal virtual void OnBeginDocument(DocumentContext context)
+        protected virtual void OnBeginDocument(DocumentContext context)
         {
         }
 
@@ -306,7 +306,7 @@ namespace TORMETO.EITool.Output
         /// ページの項目数の取得が開始されたときに発生するイベントを表します。
         /// </summary>
         /// <param name="context"></param>
-        protected internal virtual void OnBeginPage(DocumentContext context)
+        protected virtual void OnBeginPage(DocumentContext context)
         {
 
         }
@@ -323,7 +323,7 @@ namespace TORMETO.EITool.Output
         /// ページの項目数が終了されたときに発生するイベントを表します。
         /// </summary>
         /// <param name="context"></param>
-        protected internal virtual void OnEndPage(DocumentContext context)
+        protected virtual void OnEndPage(DocumentContext context)
         {
 
         }
@@ -336,11 +336,11 @@ namespace TORMETO.EITool.Output
         /// Raised by the engine after it has set the record on the context and reset the column
         /// name, row type and change flag.
         /// </summary>
-        protected internal virtual void OnBeginRecord(DocumentContext context)
+        protected virtual void OnBeginRecord(DocumentContext context)
         {
         }
 
-        protected internal virtual void OnEndRecord(DocumentContext context)
+        protected virtual void OnEndRecord(DocumentContext context)
         {
         }
 
@@ -352,7 +352,7 @@ namespace TORMETO.EITool.Output
         /// Raised after the engine has copied the item's settings into the context and decided
         /// whether the negative value color applies.
         /// </summary>
-        protected internal virtual void OnBeginItem(DocumentContext context)
+        protected virtual void OnBeginItem(DocumentContext context)
         {
         }
 
@@ -360,6 +360,16 @@ namespace TORMETO.EITool.Output
         {
         }
 
+        #endregion
+
+        #region エンジンからの呼び出し
+        // 派生クラスは各処理を protected でオーバーライドするため、エンジンはこれらを経由して呼び出す。
+        internal void RaiseBeginDocument(DocumentContext context) { this.OnBeginDocument(context); }
+        internal void RaiseBeginPage(DocumentContext context) { this.OnBeginPage(context); }
+        internal void RaiseEndPage(DocumentContext context) { this.OnEndPage(context); }
+        internal void RaiseBeginRecord(DocumentContext context) { this.OnBeginRecord(context); }
+        internal void RaiseEndRecord(DocumentContext context) { this.OnEndRecord(context); }
+        internal void RaiseBeginItem(DocumentContext context) { this.OnBeginItem(context); }
         #endregion
         // 出力パスワード
         private Dictionary<DocumentPasswordOption, string> m_PasswordDictionary = new Dictionary<DocumentPasswordOption, string>();

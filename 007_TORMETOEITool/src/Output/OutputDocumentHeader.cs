@@ -1,12 +1,12 @@
 using System;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Clone is a shallow copy, so the copy shares the CustomLines array with the original.
     /// </summary>
-    class OutputDocumentHeader : ICloneable
+    public class OutputDocumentHeader : ICloneable
     {
         private string m_FilePath;
         private KoyomiMode m_KoyomiMode;

@@ -1,6 +1,6 @@
 using System;
  
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     class OutputDocumentReader
     {
@@ -175,7 +175,7 @@ namespace TORMETO.EITool.Output
         /// </summary>
         private CoreEntitiesReader CoreEntitiesReader(int index)
         {
-            CoreEntities source = this.m_Document.InternalDocument[index];
+            object source = this.m_Document.InternalDocument[index];
             return new CoreEntitiesReader(source);
         }
     }

@@ -5,14 +5,13 @@ using System.CodeDom.Compiler;
 using System.Reflection;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 出力を行うエンジンクラスです。
     /// </summary>
-    internal class OutputEngine : IOutputEngine
+    public class OutputEngine : IOutputEngine
     {
         #region フィールド
 
@@ -549,7 +548,7 @@ namespace TORMETO.EITool.Output
 
             this.Context.Clear();
             this.Context.ProcessState = OutputProcessState.Document;
-            this.Document.OnBeginDocument(this.Context);
+            this.Document.RaiseBeginDocument(this.Context);
             // Page numbers restart for each document; BeginPage adds one before use, so the first
             // page is 1.
             this.CurrentPage = 0;
@@ -593,7 +592,7 @@ namespace TORMETO.EITool.Output
             this.Context.Record = record;
             this.Context.CurrentPage = this.CurrentPage;
 
-            this.Document.OnBeginPage(this.Context);
+            this.Document.RaiseBeginPage(this.Context);
         }
 
         /// <summary>
@@ -614,7 +613,7 @@ namespace TORMETO.EITool.Output
             this.Context.ProcessState = OutputProcessState.Page;
             this.Context.Record = record;
 
-            this.Document.OnEndPage(this.Context);
+            this.Document.RaiseEndPage(this.Context);
 
             // Raised after the document's OnEndPage, so subscribers see the page fully handled.
             if (this.PageChanged != null)
@@ -638,7 +637,7 @@ namespace TORMETO.EITool.Output
             // レコード変更フラグの初期化
             this.Context.RecordChangeFlg = false;
 
-            this.Document.OnBeginRecord(this.Context);
+            this.Document.RaiseBeginRecord(this.Context);
         }
 
         /// <summary>
@@ -647,7 +646,7 @@ namespace TORMETO.EITool.Output
         private void TormetoOutput_EndRecord()
         {
             this.Context.ProcessState = OutputProcessState.Record;
-            this.Document.OnEndRecord(this.Context);
+            this.Document.RaiseEndRecord(this.Context);
         }
 
         /// <summary>
@@ -700,7 +699,7 @@ namespace TORMETO.EITool.Output
                 }
             }
 
-            this.Document.OnBeginItem(this.Context);
+            this.Document.RaiseBeginItem(this.Context);
         }
 
         /// <summary>

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 using System.Windows.Forms;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 出力エンジン共通に使用するインターフェースです。
     /// </summary>
-    internal interface IOutputEngine
+    public interface IOutputEngine
     {
         /// <summary>
         /// ページが変更されたときに発生するイベントを表します。
@@ -103,7 +102,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// PDF出力バージョンの定義(後方互換用)
     /// </summary>
-    internal enum PdfDrawProcess
+    public enum PdfDrawProcess
     {
         /// <summary>
         /// V13Pdf is 0, so a value never set selects the older drawing.
@@ -114,7 +113,7 @@ namespace TORMETO.EITool.Output
 
     #region ドキュメント関連
 
-    internal enum DocumentPasswordOption
+    public enum DocumentPasswordOption
     {
         /// <summary>
         /// Used as the key in OutputDocument's password dictionary, so each option holds at most

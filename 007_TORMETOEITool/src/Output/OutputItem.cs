@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using System.Xml;
 using TORMETO.Controls;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
 	// 出力項目クラス
-	internal class OutputItem
+	public class OutputItem
 	{
 		// 項目名
 		public string Name { get; set; }

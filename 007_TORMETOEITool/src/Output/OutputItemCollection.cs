@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Xml;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Item list of one output class, filled from and written back to the XML design file.
     /// </summary>
-    class OutputItemCollection : List<OutputItem>
+    public class OutputItemCollection : List<OutputItem>
     {
         internal OutputItemCollection() { }
 

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     internal class OutputItemEnumerator : IEnumerator
     {

@@ -4,7 +4,7 @@ using System.Drawing;
 using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
 	/// <summary>
 	/// 帳票出力位置計算クラス

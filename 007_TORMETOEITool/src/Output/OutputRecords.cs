@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     // 追加したデータごとにリストへ格納することにより
     // 改ページの処理を取ることができる

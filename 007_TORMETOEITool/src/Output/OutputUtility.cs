@@ -5,7 +5,7 @@ using System.Text;
 using TORMETO.BaseFramework;
 
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     internal class OutputUtility
     {

@@ -5,11 +5,11 @@ using System.Drawing.Printing;
 using System.Xml;
 using System.Collections.Generic;
 
-namespace TORMETO.EITool.Output {
+namespace TORMETO.OutputTools {
   /// <summary>
   /// 設計に基づくレイアウトを扱うためのクラスです。
   /// </summary>
-    internal class Page {
+    public class Page {
 
     /// <summary>
     /// 既定の用紙サイズ（A4）とフォントで初期化します。
@@ -871,7 +871,7 @@ namespace TORMETO.EITool.Output {
       marginElement.Attributes.Append(bottomAttribute);
 
       // HeightStyle
-      if (this.HeightStyle != TORMETO.EITool.Output.HeightStyle.Normal) {
+      if (this.HeightStyle != TORMETO.OutputTools.HeightStyle.Normal) {
         XmlElement heightStyle = designLayoutDocument.CreateElement("HeightStyle");
         pageSettingsElement.AppendChild(heightStyle);
         heightStyle.InnerText = this.HeightStyle.ToString();
@@ -1047,7 +1047,7 @@ namespace TORMETO.EITool.Output {
       baseFontElement.Attributes.Append(sizeAttribute2);
 
       // None is the value that leaves the element out of the file.
-      if (this.ExcelBorderOutputMethod != TORMETO.EITool.Output.ExcelBorderOutputMethod.None) {
+      if (this.ExcelBorderOutputMethod != TORMETO.OutputTools.ExcelBorderOutputMethod.None) {
         XmlElement method = designLayoutDocument.CreateElement("ExcelBorderOutputMethod");
         pageSettingsElement.AppendChild(method);
         method.InnerText = this.ExcelBorderOutputMethod.ToString();

@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 帳票のページ項目名定義クラスです。

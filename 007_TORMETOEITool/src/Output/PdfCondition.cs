@@ -1,11 +1,11 @@
 using System.Drawing.Printing;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// Page settings for the PDF output. Margins are floats with no range check here.
     /// </summary>
-    internal class PdfCondition
+    public class PdfCondition
     {
         /// <summary>
         /// PDFの用紙サイズを取得・指定します。

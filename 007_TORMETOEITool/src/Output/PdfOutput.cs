@@ -2,17 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessComponent;
-using TORMETO.BusinessEntity;
-using TORMETO.BusinessEntity.DefineReport;
 using TORMETO.UITools;
 using TORMETO.OutputTools;
-using TORMETO.OutputTools.TextPreProcession;
 using System.IO;
-using TORMETO.EDocIntegration;
 
 
-namespace TORMETO.EITool.Output {
+namespace TORMETO.OutputTools {
 	/// <summary>
 	/// PdfOutput ŕ╚
 	/// </summary>

@@ -5,13 +5,13 @@ using System.Drawing.Drawing2D;
 using System.Xml;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// A named pen style for drawing lines in the layout, read from and saved to the PenType
     /// elements under TypeDeclarations/PenTypes.
     /// </summary>
-    internal class PenType
+    public class PenType
     {
         private string m_TypeName;
         private DashStyle m_DashStyle = DashStyle.Solid;
@@ -131,7 +131,7 @@ namespace TORMETO.EITool.Output
         }
     }
 
-    internal class PenTypeCollection : List<PenType>
+    public class PenTypeCollection : List<PenType>
     {
         internal PenTypeCollection()
         {

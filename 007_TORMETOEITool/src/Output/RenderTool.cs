@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     internal abstract class RenderTool
     {

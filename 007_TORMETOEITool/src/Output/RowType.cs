@@ -5,13 +5,13 @@ using System.Linq;
 using System.Xml;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// A named row style with a height and a kind. A row named "Caption" is always loaded as the
     /// caption kind.
     /// </summary>
-    internal class RowType
+    public class RowType
     {
         public const string Caption = "Caption";
 
@@ -173,7 +173,7 @@ namespace TORMETO.EITool.Output
         }
     }
 
-    internal class RowTypeCollection : List<RowType>
+    public class RowTypeCollection : List<RowType>
     {
         internal RowTypeCollection()
         {

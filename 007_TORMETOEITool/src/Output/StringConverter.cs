@@ -1,4 +1,4 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     using System;
     using System.Globalization;
@@ -9,7 +9,7 @@ namespace TORMETO.EITool.Output
     /// <summary>
     /// 文字列の変換をするクラス
     /// </summary>
-    internal class StringConverter
+    public class StringConverter
     {
         /// <summary>
         /// A surrogate pair takes two UTF-16 chars but counts as one character.
@@ -402,7 +402,7 @@ namespace TORMETO.EITool.Output
                 return string.Empty;
             }
 
-            if (date.IsEmpty())
+            if (date.IsEmpty)
             {
                 return string.Empty;
             }

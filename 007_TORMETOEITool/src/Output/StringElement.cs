@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     internal class StringElement
     {

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using TORMETO.AccessorClient.IntDaoProxy;
 using System.Text.RegularExpressions;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
-using TORMETO.TaxPrint;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// PCAプリンタで出力するクラス
@@ -274,7 +272,7 @@ namespace TORMETO.EITool.Output
                 top = this.OutputLayout.Page.FixedFooterTop;
             }
 
-            Document documentRecords = this.Engine.Document;
+            OutputDocument documentRecords = this.Engine.Document;
             var records = documentRecords.Footer;
             OutputDocumentReader footerReader = CreateDocumentReader(records);
 
@@ -1697,7 +1695,7 @@ namespace TORMETO.EITool.Output
                         }
                         else
                         {
-                            itemValue = StringConverter.ToDateString(format, this.Engine.DocumentHeader.KoyomiMode, (IntDate)date);
+                            itemValue = StringConverter.ToDateString(format, this.Engine.DocumentHeader.KoyomiMode, new IntDate(date));
                         }
                     }
                     break;
@@ -1815,7 +1813,7 @@ namespace TORMETO.EITool.Output
                     this.DrawCommandString(outputClass, item, this.GetBuildInItemValue(item.Name), rect);
                     break;
                 case OutputItemType.Rectangle:
-                    if (item.RoundFlags == RoundFlags.None)
+                    if (item.RoundFlags == RoundRectFlags.None)
                     {
                         this.DrawCommandRect(outputClass, item, rect);
                     }

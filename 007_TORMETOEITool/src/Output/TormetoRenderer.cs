@@ -2,12 +2,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 全てのレンダラの親クラス。
     /// </summary>
-    abstract class TormetoRenderer : System.IDisposable
+    public abstract class TormetoRenderer : System.IDisposable
     {
         public abstract void DrawArc(Pen pen, RectangleF rect, float startAngle, float sweepAngle);
         public abstract void DrawLine(Pen pen, float x1, float y1, float x2, float y2);

@@ -1,9 +1,9 @@
-namespace TORMETO.EITool.Output
+namespace TORMETO.OutputTools
 {
     /// <summary>
     /// 文字列の表示形式を指定するクラス。
     /// </summary>
-    class TormetoStringFormat
+    public class TormetoStringFormat
     {
         /// <summary>
         /// デフォルトコンストラクタ。
