@@ -46,7 +46,7 @@ namespace TORMETO.Controls
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>コードの入力</summary>
         [Browsable(false)]

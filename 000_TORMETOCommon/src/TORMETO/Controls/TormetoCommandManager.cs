@@ -248,6 +248,18 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>コマンドの状態が変わったら結び付いた項目へ反映する</summary>
+        private void Item_StateChanged(object sender, EventArgs e)
+        {
+            foreach (KeyValuePair<object, TormetoCommandItem> pair in new List<KeyValuePair<object, TormetoCommandItem>>(m_Targets))
+            {
+                if (pair.Value == sender)
+                {
+                    Apply(pair.Key, pair.Value);
+                }
+            }
+        }
+
         private void Target_Click(object sender, EventArgs e)
         {
             if (sender is ToolStripMenuItem menu && menu.HasDropDownItems)
@@ -317,6 +329,8 @@ namespace TORMETO.Controls
             protected override void InsertItem(int index, TormetoCommandItem item)
             {
                 item.Manager = m_Owner;
+                item.StateChanged -= m_Owner.Item_StateChanged;
+                item.StateChanged += m_Owner.Item_StateChanged;
                 base.InsertItem(index, item);
             }
         }

@@ -8,7 +8,7 @@ namespace TORMETO.Controls
     public class TormetoHelpButton : Button
     {
         /// <summary>起動したクライアント</summary>
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>ヘルプの ID</summary>
         public string ContentsId { get; set; } = string.Empty;

@@ -29,7 +29,7 @@ namespace TORMETO.Controls
         /// <summary>起動したクライアント（参照ダイアログ・設定の保存に使う）</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>見出しのラベル</summary>
         [Browsable(false)]

@@ -120,7 +120,7 @@ namespace TORMETO.Controls
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>項目</summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

@@ -33,7 +33,7 @@ namespace TORMETO.Controls
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>見出し</summary>
         [Browsable(true)]

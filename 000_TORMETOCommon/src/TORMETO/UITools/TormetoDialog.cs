@@ -158,7 +158,7 @@ namespace TORMETO.UITools
         /// <summary>起動したクライアント</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>ヘルプの ID</summary>
         [DefaultValue("")]

@@ -222,6 +222,20 @@ namespace TORMETO.UITools
                 isDefaultButtonOK ? MessageBoxDefaultButton.Button1 : MessageBoxDefaultButton.Button2) == DialogResult.Yes;
         }
 
+        /// <summary>クライアントを起動できなかったとき、その理由を出す（起動できたときは何も出さない）</summary>
+        public static void ShowLaunchResult(IWin32Window owner, TORMETO.BaseFramework.ClientLaunchResult result, string caption)
+        {
+            switch (result)
+            {
+                case TORMETO.BaseFramework.ClientLaunchResult.NotFound:
+                    ShowExclamation(owner, "指定された処理が見つからないため、起動できません。", caption);
+                    break;
+                case TORMETO.BaseFramework.ClientLaunchResult.Failed:
+                    ShowExclamation(owner, "処理を起動できませんでした。", caption);
+                    break;
+            }
+        }
+
         /// <summary>はい・いいえ・キャンセルを問う。キャンセルで false、ほかは result に「はい」かを入れて true。</summary>
         public static bool ShowConfirm(IWin32Window owner, string text, string caption, ref bool result)
         {
