@@ -40,7 +40,7 @@ namespace TORMETO.UITools
             m_HelpButton.CausesValidation = false;
             m_OkButton.Click += (s, e) => ClickOkButton();
             m_CancelButton.Click += (s, e) => ClickCancelButton();
-            m_HelpButton.Click += (s, e) => OnHelpRequested(new HelpEventArgs(Point.Empty));
+            m_HelpButton.Click += (s, e) => OnHelp(EventArgs.Empty);
             m_ButtonBar.FlowDirection = FlowDirection.RightToLeft;
             m_ButtonBar.Dock = DockStyle.Bottom;
             m_ButtonBar.Height = 36;
@@ -58,17 +58,28 @@ namespace TORMETO.UITools
 
         /// <summary>OK ボタン</summary>
         [Browsable(false)]
-        public Button OkButton
+        protected Button ButtonOK
         {
             get { return m_OkButton; }
         }
 
         /// <summary>キャンセルボタン</summary>
         [Browsable(false)]
-        public Button CancelButtonControl
+        protected Button ButtonCancel
         {
             get { return m_CancelButton; }
         }
+
+        /// <summary>ヘルプボタン</summary>
+        [Browsable(false)]
+        protected Button ButtonHelp
+        {
+            get { return m_HelpButton; }
+        }
+
+        /// <summary>ヘルプファイル（null ならヘルプを出さない）</summary>
+        [DefaultValue(null)]
+        public string HelpNamespace { get; set; }
 
         /// <summary>OK ボタンの文字</summary>
         [DefaultValue("OK")]
@@ -186,6 +197,27 @@ namespace TORMETO.UITools
         protected virtual void ClickCancelButton()
         {
             DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>ヘルプボタン・F1。既定は HelpContentsId の項目を出す。</summary>
+        protected virtual void OnHelp(EventArgs e)
+        {
+            ShowHelp(HelpNavigator.KeywordIndex, HelpContentsId);
+        }
+
+        /// <summary>ヘルプファイルの項目を出す</summary>
+        protected void ShowHelp(HelpNavigator navigator, string topic)
+        {
+            if (!string.IsNullOrEmpty(HelpNamespace))
+            {
+                Help.ShowHelp(this, HelpNamespace, navigator, topic);
+            }
+        }
+
+        protected override void OnHelpRequested(HelpEventArgs hevent)
+        {
+            hevent.Handled = true;
+            OnHelp(EventArgs.Empty);
         }
 
         /// <summary>配置を整える</summary>

@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using TORMETO.Controls;
+
+namespace TORMETO.UITools
+{
+    /// <summary>
+    /// 条件設定ダイアログの基底。RadioOutputType で条件を使う対象（OutputCategoryType）を選ばせ、
+    /// OK では ValidateSelectedOutputCategory が true のときだけ閉じる。
+    /// </summary>
+    public class TormetoConditionDialog : TormetoDialog
+    {
+        private readonly TormetoMultiRadioButton m_RadioOutputType = new TormetoMultiRadioButton();
+        private bool m_OutputTypeVisible;
+
+        public TormetoConditionDialog()
+        {
+            m_RadioOutputType.Dock = DockStyle.Top;
+            m_RadioOutputType.Visible = false;
+            m_RadioOutputType.SelectedValueChanged += (s, e) => OnOutputCategoryChanged();
+            Controls.Add(m_RadioOutputType);
+        }
+
+        /// <summary>対象の選択（項目は派生クラスが ItemList に入れる。値は OutputCategoryType）</summary>
+        protected TormetoMultiRadioButton RadioOutputType
+        {
+            get { return m_RadioOutputType; }
+        }
+
+        /// <summary>対象の選択を表示する</summary>
+        [DefaultValue(false)]
+        public bool OutputTypeVisible
+        {
+            get { return m_OutputTypeVisible; }
+            set { m_OutputTypeVisible = value; m_RadioOutputType.Visible = value; }
+        }
+
+        /// <summary>選んだ対象（選んでいなければ OutputEnable）</summary>
+        [Browsable(false)]
+        public OutputCategoryType OutputCategoryType
+        {
+            get
+            {
+                object value = m_RadioOutputType.SelectedValue;
+                return value is OutputCategoryType type ? type : OutputCategoryType.OutputEnable;
+            }
+            set
+            {
+                if (m_RadioOutputType.ItemList.Count > 0)
+                {
+                    m_RadioOutputType.SelectedValue = value;
+                }
+            }
+        }
+
+        /// <summary>選んだ対象で入力を検証する（false なら閉じない）</summary>
+        protected virtual bool ValidateSelectedOutputCategory()
+        {
+            return true;
+        }
+
+        /// <summary>対象の選択が変わった</summary>
+        protected virtual void OnOutputCategoryChanged()
+        {
+        }
+
+        protected override void ClickOkButton()
+        {
+            if (!ValidateChildren() || !ValidateSelectedOutputCategory())
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
+            base.ClickOkButton();
+        }
+    }
+}
