@@ -181,32 +181,45 @@ namespace TORMETO.Controls
 
         public int TabIndex { get; set; }
 
+        private static readonly System.Collections.Generic.HashSet<CellType> s_NumericTypes = new System.Collections.Generic.HashSet<CellType>
+        {
+            CellType.Numeric, CellType.Number, CellType.Currency, CellType.AutoNumber, CellType.Decimal2Box, CellType.Dot,
+            CellType.IntegerWithComma, CellType.NumberAscii, CellType.Quantity, CellType.Suuryou, CellType.TEXT_FLOAT,
+            CellType.Money, CellType.MoneyBox, CellType.TEXT_CURRENCY,
+        };
+
+        private static readonly System.Collections.Generic.HashSet<CellType> s_InputTypes = new System.Collections.Generic.HashSet<CellType>(s_NumericTypes)
+        {
+            CellType.Text, CellType.Edit, CellType.UpdateText, CellType.Date, CellType.CheckBox, CellType.ComboBox,
+            CellType.Cell, CellType.DataCell, CellType.Editz, CellType.RefText, CellType.STRING, CellType.TEXTBOX, CellType.TEXT_STRING,
+            CellType.TextBox, CellType.Textbox, CellType.CodeList, CellType.Enum, CellType.List, CellType.PulldownList, CellType.Selectable,
+            CellType.CHECK_BOXES, CellType.Check, CellType.Existence, CellType.Flag, CellType.Logical, CellType.TormetoCheckBox,
+            CellType.MultiRadioButton, CellType.Expansion, CellType.WrapText,
+        };
+
+        private static readonly System.Collections.Generic.HashSet<CellType> s_CheckTypes = new System.Collections.Generic.HashSet<CellType>
+        {
+            CellType.CheckBox, CellType.CHECK_BOXES, CellType.Check, CellType.Existence, CellType.Flag, CellType.Logical, CellType.TormetoCheckBox,
+        };
+
         /// <summary>数値のセルか</summary>
         public bool IsNumeric
         {
             get
             {
-                return Type == CellType.Numeric || Type == CellType.Number || Type == CellType.Currency
-                    || TableType == typeof(decimal) || TableType == typeof(int) || TableType == typeof(long);
+                return s_NumericTypes.Contains(Type) || TableType == typeof(decimal) || TableType == typeof(int) || TableType == typeof(long);
             }
+        }
+
+        /// <summary>チェックボックスのセルか</summary>
+        public bool IsCheck
+        {
+            get { return s_CheckTypes.Contains(Type); }
         }
 
         internal static bool IsInputType(CellType type)
         {
-            switch (type)
-            {
-                case CellType.Text:
-                case CellType.Edit:
-                case CellType.UpdateText:
-                case CellType.Numeric:
-                case CellType.Number:
-                case CellType.Currency:
-                case CellType.Date:
-                case CellType.CheckBox:
-                    return true;
-                default:
-                    return false;
-            }
+            return s_InputTypes.Contains(type);
         }
 
         public override string ToString()

@@ -1549,7 +1549,7 @@ namespace TORMETO.Controls
         private void ShowEditor()
         {
             TormetoCell cell = CurrentCell;
-            if (cell == null || !CanInputCell(m_InputFrame.Y, cell) || cell.Type == CellType.CheckBox)
+            if (cell == null || !CanInputCell(m_InputFrame.Y, cell) || cell.IsCheck)
             {
                 HideEditor();
                 return;
@@ -1871,7 +1871,7 @@ namespace TORMETO.Controls
             {
                 CellEventArgs args = new ViewRectEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, GetCellRectangle(rowIndex, cell.Name));
                 ClickCell?.Invoke(this, args);
-                if (cell.Type == CellType.CheckBox || cell.Type == CellType.Button)
+                if (cell.IsCheck || cell.Type == CellType.Button || cell.Type == CellType.BUTTON)
                 {
                     ClickButtonCell?.Invoke(this, args);
                 }
