@@ -1280,10 +1280,16 @@ namespace TORMETO.Controls
             return true;
         }
 
-        /// <summary>入力中のセルの状態（入力できるか）</summary>
-        public bool GetInputCellState(int rowIndex, string cellName)
+        /// <summary>入力中のセルの文字と選択範囲（編集していなければセルの表示の文字、末尾にカーソル）</summary>
+        public InputControlState GetInputCellState()
         {
-            return CanInputCell(rowIndex, m_BodyColumns.GetCell(cellName));
+            if (m_Editing && m_Editor.Visible)
+            {
+                return new InputControlState(m_Editor.Text, m_Editor.SelectionStart, m_Editor.SelectionLength);
+            }
+            TormetoCell cell = CurrentCell;
+            string text = cell == null || m_InputFrame.Y < 0 ? string.Empty : GetFormatCellString(m_InputFrame.Y, cell.Name);
+            return new InputControlState(text, text.Length, 0);
         }
 
         /// <summary>セルに入る。検証で止められたら false。</summary>
