@@ -98,7 +98,7 @@ namespace TORMETO.Controls
 
         private int IconWidth
         {
-            get { return m_IconType == Icons.None ? 0 : 20; }
+            get { return m_IconType == Icons.None ? 0 : (string.IsNullOrEmpty(Text) ? Width : 20); }
         }
 
         protected override void OnTextChanged(System.EventArgs e)
@@ -144,7 +144,9 @@ namespace TORMETO.Controls
             Icon icon = CurrentIcon;
             if (icon != null)
             {
-                e.Graphics.DrawIcon(icon, new Rectangle(0, 2, 16, 16));
+                // 文がなければ枠いっぱいに、あれば行の高さで描く
+                int size = string.IsNullOrEmpty(Text) ? System.Math.Max(16, System.Math.Min(Width, Height) - 2) : 16;
+                e.Graphics.DrawIcon(icon, new Rectangle(0, string.IsNullOrEmpty(Text) ? 0 : 2, size, size));
             }
             Rectangle r = new Rectangle(IconWidth, 2, Width - IconWidth, Height - 2);
             TextRenderer.DrawText(e.Graphics, Text, Font, r, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.WordBreak | TextFormatFlags.Left | TextFormatFlags.Top);

@@ -6,12 +6,11 @@ using System.Windows.Forms;
 namespace TORMETO.UITools
 {
     /// <summary>
-    /// ダイアログの基底。下に OK・キャンセル・ヘルプのボタンとステータスバーを持つ。
+    /// ダイアログの基底。右下に OK・キャンセル・ヘルプのボタン（フォームの直接の子、右下に固定）と、下端にステータスバーを持つ。
     /// OK で ClickOkButton、キャンセルで ClickCancelButton を呼ぶ（既定はそれぞれ DialogResult を OK・Cancel にして閉じる）。
     /// </summary>
     public class TormetoDialog : Form
     {
-        private readonly FlowLayoutPanel m_ButtonBar = new FlowLayoutPanel();
         private readonly Button m_OkButton = new Button();
         private readonly Button m_CancelButton = new Button();
         private readonly Button m_HelpButton = new Button();
@@ -31,27 +30,27 @@ namespace TORMETO.UITools
             m_OkButton.Text = "OK";
             m_CancelButton.Text = "キャンセル";
             m_HelpButton.Text = "ヘルプ(&H)";
+            m_OkButton.Name = "ButtonOK";
+            m_CancelButton.Name = "ButtonCancel";
+            m_HelpButton.Name = "ButtonHelp";
             foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
             {
-                button.Size = new Size(88, 24);
+                button.Size = new Size(75, 23);
                 button.UseVisualStyleBackColor = true;
+                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             }
             m_CancelButton.CausesValidation = false;
             m_HelpButton.CausesValidation = false;
             m_OkButton.Click += (s, e) => ClickOkButton();
             m_CancelButton.Click += (s, e) => ClickCancelButton();
             m_HelpButton.Click += (s, e) => OnHelp(EventArgs.Empty);
-            m_ButtonBar.FlowDirection = FlowDirection.RightToLeft;
-            m_ButtonBar.Dock = DockStyle.Bottom;
-            m_ButtonBar.Height = 36;
-            m_ButtonBar.Padding = new Padding(6, 4, 6, 4);
-            m_ButtonBar.Controls.AddRange(new Control[] { m_HelpButton, m_CancelButton, m_OkButton });
             m_StatusBar.Items.Add(m_StatusLabel);
             m_StatusBar.SizingGrip = false;
             m_StatusLabel.Spring = true;
             m_StatusLabel.TextAlign = ContentAlignment.MiddleLeft;
-            Controls.Add(m_ButtonBar);
             Controls.Add(m_StatusBar);
+            Controls.AddRange(new Control[] { m_OkButton, m_CancelButton, m_HelpButton });
+            PlaceButtons();
             AcceptButton = m_OkButton;
             CancelButton = m_CancelButton;
         }
@@ -101,7 +100,7 @@ namespace TORMETO.UITools
         public bool OkVisible
         {
             get { return m_OkVisible; }
-            set { m_OkVisible = value; m_OkButton.Visible = value; }
+            set { m_OkVisible = value; m_OkButton.Visible = value; PlaceButtons(); }
         }
 
         private bool m_OkVisible = true;
@@ -110,7 +109,7 @@ namespace TORMETO.UITools
         public bool CancelVisible
         {
             get { return m_CancelVisible; }
-            set { m_CancelVisible = value; m_CancelButton.Visible = value; }
+            set { m_CancelVisible = value; m_CancelButton.Visible = value; PlaceButtons(); }
         }
 
         private bool m_CancelVisible = true;
@@ -119,7 +118,7 @@ namespace TORMETO.UITools
         public bool HelpVisible
         {
             get { return m_HelpVisible; }
-            set { m_HelpVisible = value; m_HelpButton.Visible = value; }
+            set { m_HelpVisible = value; m_HelpButton.Visible = value; PlaceButtons(); }
         }
 
         private bool m_HelpVisible = true;
@@ -138,22 +137,12 @@ namespace TORMETO.UITools
             set { m_CancelButton.Enabled = value; }
         }
 
-        /// <summary>ボタンの並びを表示する</summary>
-        [DefaultValue(true)]
-        public bool ButtonBarVisible
-        {
-            get { return m_ButtonBarVisible; }
-            set { m_ButtonBarVisible = value; m_ButtonBar.Visible = value; }
-        }
-
-        private bool m_ButtonBarVisible = true;
-
         /// <summary>ステータスバーを表示する</summary>
         [DefaultValue(true)]
         public bool StatusBarVisible
         {
             get { return m_StatusBarVisible; }
-            set { m_StatusBarVisible = value; m_StatusBar.Visible = value; }
+            set { m_StatusBarVisible = value; m_StatusBar.Visible = value; PlaceButtons(); }
         }
 
         private bool m_StatusBarVisible = true;
@@ -226,13 +215,45 @@ namespace TORMETO.UITools
             PerformLayout();
         }
 
+        private readonly System.Collections.Generic.Dictionary<Button, Size> m_PlacedMargins = new System.Collections.Generic.Dictionary<Button, Size>();
+
+        /// <summary>ボタンの右端・下端からの距離</summary>
+        private Size MarginOf(Button button)
+        {
+            return new Size(ClientSize.Width - button.Right, ClientSize.Height - button.Bottom);
+        }
+
+        /// <summary>
+        /// 見えているボタンを右下に右から ヘルプ・キャンセル・OK の順に並べる（派生クラスのデザイナが動かしたボタンはそのまま）
+        /// </summary>
+        private void PlaceButtons()
+        {
+            int bottom = ClientSize.Height - (m_StatusBarVisible ? m_StatusBar.Height : 0) - 8;
+            int right = ClientSize.Width - 12;
+            foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
+            {
+                Size placed;
+                if (m_PlacedMargins.TryGetValue(button, out placed) && placed != MarginOf(button))
+                {
+                    continue;
+                }
+                bool visible = button == m_OkButton ? m_OkVisible : button == m_CancelButton ? m_CancelVisible : m_HelpVisible;
+                if (visible)
+                {
+                    right -= button.Width;
+                    button.Location = new Point(right, bottom - button.Height);
+                    right -= 6;
+                }
+                m_PlacedMargins[button] = MarginOf(button);
+            }
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
-            // ボタンとステータスバーを先に下へドッキングさせ、後から足したコントロールが残りを埋めるようにする
-            if (e.Control != m_ButtonBar && e.Control != m_StatusBar)
+            // ステータスバーを先に下へドッキングさせ、後から足したコントロールが残りを埋めるようにする
+            if (e.Control != m_StatusBar)
             {
-                m_ButtonBar.SendToBack();
                 m_StatusBar.SendToBack();
             }
         }
