@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessLogicBase;
 
 namespace TORMETO.Acc.BusinessEntity
 {

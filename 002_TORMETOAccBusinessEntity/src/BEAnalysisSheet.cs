@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Collections;
-using TORMETO.Acc.DataAccess;
 
 
 namespace TORMETO.Acc.BusinessEntity

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.LayerComm;
 
 namespace TORMETO.Acc.BusinessEntity
 {

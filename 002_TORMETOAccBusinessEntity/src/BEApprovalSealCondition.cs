@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using TORMETO.Acc.AccCommon;
 using TORMETO.BaseFramework;
-using TORMETO.NSDictionary;
 
 namespace TORMETO.Acc.BusinessEntity
 {

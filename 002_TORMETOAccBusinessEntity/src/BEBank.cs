@@ -70,7 +70,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 
         public static Boolean ValidateId
-            (Int32 id, Boolean throwOnError, object tag)
+            (Int32 id, Boolean throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, delegate()
             {
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         public static Boolean ValidateCode
-            (String code, Boolean throwOnError, object tag)
+            (String code, Boolean throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, delegate()
             {
@@ -94,7 +94,7 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         public static Boolean ValidateName
-            (String name, Boolean throwOnError, object tag)
+            (String name, Boolean throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, delegate()
             {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -1,7 +1,6 @@
 namespace TORMETO.Acc.BusinessEntity
 {
     using TORMETO.BaseFramework;
-    using TORMETO.BusinessEntity;
     using System;
     using System.Collections.Generic;
     using System.Linq;

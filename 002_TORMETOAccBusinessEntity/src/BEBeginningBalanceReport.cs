@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TORMETO.BaseFramework; 
-using TORMETO.ApplicationIntegration.Extension;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -437,7 +437,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 領域区分を取得/設定します。
         /// </summary>
-        public TORMETO.Acc.BusinessEntity.Interfaces.AreaType AreaType { get; set; }
+        public AreaType AreaType { get; set; }
 
         /// <summary>
         /// データ領域名を取得/設定します。

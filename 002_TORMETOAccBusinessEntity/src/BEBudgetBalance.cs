@@ -2,7 +2,6 @@ namespace TORMETO.Acc.BusinessEntity
 {
     using System;
     using TORMETO.BaseFramework;
-    using TORMETO.BusinessEntity;
 
     /// <summary>
     /// 予算/残高集計結果部品を表します。

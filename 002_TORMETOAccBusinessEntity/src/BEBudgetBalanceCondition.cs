@@ -1,5 +1,4 @@
 using TORMETO.BaseFramework;
-using TORMETO.Large.BusinessEntity;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
-using TORMETO.Collections;
-using TORMETO.Acc.DataAccess;
 
 namespace TORMETO.Acc.BusinessEntity
 {

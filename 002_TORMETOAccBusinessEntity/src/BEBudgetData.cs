@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using TORMETO.Acc.AccCommon;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.BusinessEntity

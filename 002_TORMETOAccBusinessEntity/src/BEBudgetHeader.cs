@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.EITool.ObjectTool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

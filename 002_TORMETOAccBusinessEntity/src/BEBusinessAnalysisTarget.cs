@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.EITool.ObjectTool;
 using System.Collections.Generic;
 
 namespace TORMETO.Acc.BusinessEntity

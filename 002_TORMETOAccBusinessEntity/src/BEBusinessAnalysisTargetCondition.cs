@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.EITool.ObjectTool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -3,7 +3,6 @@ namespace TORMETO.Acc.BusinessEntity
     using System;
     using System.Collections.Generic;
     using TORMETO.BaseFramework;
-    using TORMETO.BusinessEntity;
 
     /// <summary>
     /// <para>集計共通条件部品を表します。</para>

@@ -240,7 +240,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="state">仕訳の現在の状態</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateState(JournalState state, bool throwOnError, object tag)
+        public static bool ValidateState(JournalState state, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="kmkId">0～１を許容しない。(１から始まる数値)</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateKmkId(int kmkId, bool throwOnError, object tag)
+        public static bool ValidateKmkId(int kmkId, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {
@@ -293,7 +293,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="hojoId">0～１を許容しない。(１から始まる数値)</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateHojoId(int hojoId, bool throwOnError, object tag)
+        public static bool ValidateHojoId(int hojoId, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {
@@ -312,7 +312,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="shoId">0～１を許容しない。(１から始まる数値)</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateShoId(int shoId, bool throwOnError, object tag)
+        public static bool ValidateShoId(int shoId, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {
@@ -327,7 +327,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="buId">0～１を許容しない。(１から始まる数値)</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateBuId(int buId, bool throwOnError, object tag)
+        public static bool ValidateBuId(int buId, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {
@@ -346,7 +346,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="money">-99999999999 * 整数 <= X <= 999999999999 * 整数 < 1000000000000。</param>
         /// <param name="throwOnError">エラーの場合に例外を発生させるか(true：例外を発生、false：例外を発生しない)</param>
         /// <param name="tag">チェック対象項目あるいは、該当エンティティをセット</param>
-        public static bool ValidateMoney(decimal money, bool throwOnError, object tag)
+        public static bool ValidateMoney(decimal money, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, () =>
             {

@@ -248,7 +248,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateId(Int32 id, bool throwOnError, object tag)
+        public static bool ValidateId(Int32 id, bool throwOnError = true, object tag = null)
         {
             // Every validator wraps its checks in ValidateItemHelper with the same throwOnError
             // flag. Whether a failure throws or only returns false is decided there. Validate and
@@ -267,7 +267,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateMgrId(Int32 mgrId, bool throwOnError, object tag)
+        public static bool ValidateMgrId(Int32 mgrId, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -284,7 +284,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateDate(IntDate date, bool throwOnError, object tag)
+        public static bool ValidateDate(IntDate date, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -301,7 +301,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateNumber(Int32 number, bool throwOnError, object tag)
+        public static bool ValidateNumber(Int32 number, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateState(JournalState state, bool throwOnError, object tag)
+        public static bool ValidateState(JournalState state, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateInputDateTime(DateTime inputDateTime, bool throwOnError, object tag)
+        public static bool ValidateInputDateTime(DateTime inputDateTime, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -389,7 +389,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateInputAreaUserId(Int32 inputAreaUserId, bool throwOnError, object tag)
+        public static bool ValidateInputAreaUserId(Int32 inputAreaUserId, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -454,7 +454,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateApprovalAreaUserId1(Int32 approvalAreaUserId1, bool throwOnError, object tag)
+        public static bool ValidateApprovalAreaUserId1(Int32 approvalAreaUserId1, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -469,7 +469,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateApprovalAreaUserId2(Int32 approvalAreaUserId2, bool throwOnError, object tag)
+        public static bool ValidateApprovalAreaUserId2(Int32 approvalAreaUserId2, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -484,7 +484,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateApprovalAreaUserId3(Int32 approvalAreaUserId3, bool throwOnError, object tag)
+        public static bool ValidateApprovalAreaUserId3(Int32 approvalAreaUserId3, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateApprovalAreaUserId4(Int32 approvalAreaUserId4, bool throwOnError, object tag)
+        public static bool ValidateApprovalAreaUserId4(Int32 approvalAreaUserId4, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラーが起こったら例外処理を行うかどうか</param>
         /// <param name="tag">入れ子になった呼び出し/コールチェーンで一意性を示すトークン</param>
         /// <returns>整合性について</returns>
-        public static bool ValidateApprovalAreaUserId5(Int32 approvalAreaUserId5, bool throwOnError, object tag)
+        public static bool ValidateApprovalAreaUserId5(Int32 approvalAreaUserId5, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {

@@ -55,7 +55,7 @@ namespace TORMETO.Acc.BusinessEntity
                 EntityValidator.CheckGreater<int>(lineNumber, 1, LineNumberCaption, tag);
             });
         }
-        public static bool ValidateNumber1(string number1, bool throwOnError, object tag)
+        public static bool ValidateNumber1(string number1, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate
             {
@@ -71,7 +71,7 @@ namespace TORMETO.Acc.BusinessEntity
                 AccEntityValidator.CheckSpace(number1, Number1Caption, tag);
             });
         }
-        public static bool ValidateNumber2(string number2, bool throwOnError, object tag)
+        public static bool ValidateNumber2(string number2, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate
             {
@@ -81,14 +81,14 @@ namespace TORMETO.Acc.BusinessEntity
                 AccEntityValidator.CheckSpace(number2, Number2Caption, tag);
             });
         }
-        public static bool ValidateLabelId(int labelId, bool throwOnError, object tag)
+        public static bool ValidateLabelId(int labelId, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate
             {
                 EntityValidator.CheckGreater<int>(labelId, 0, LabelIdCaption, tag);
             });
         }
-        public static bool ValidateLabelString(string labelString, bool throwOnError, object tag)
+        public static bool ValidateLabelString(string labelString, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate
             {
@@ -98,7 +98,7 @@ namespace TORMETO.Acc.BusinessEntity
                 EntityValidator.CheckLength(labelString, LabelStringLength, LabelStringCaption, tag);
             });
         }
-        public static bool ValidateSummary(string summary, bool throwOnError, object tag)
+        public static bool ValidateSummary(string summary, bool throwOnError = true, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate
             {

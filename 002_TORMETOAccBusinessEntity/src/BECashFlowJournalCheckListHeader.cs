@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Data;
-using TORMETO.Acc.BusinessEntity.DataAccess;
-using TORMETO.Acc.CommonModule.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

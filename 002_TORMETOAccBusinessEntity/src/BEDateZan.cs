@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using TORMETO;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

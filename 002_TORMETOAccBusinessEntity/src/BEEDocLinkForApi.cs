@@ -1,4 +1,3 @@
-using TORMETO.Acc.ApiClientCommon;
 using TORMETO.Acc.BusinessEntity.Interfaces;
 using System;
 using System.Xml.Serialization;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
-using TORMETO.BusinessEntity.BusinessEntityCommon;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.EITool.ObjectTool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

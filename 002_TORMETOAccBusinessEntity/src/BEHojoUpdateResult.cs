@@ -1,6 +1,5 @@
 using TORMETO.Acc.BusinessEntity.Interfaces;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

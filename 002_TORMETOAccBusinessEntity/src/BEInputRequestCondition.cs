@@ -4,8 +4,6 @@ using System.Text;
 
 using TORMETO;      // Environment
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
-using TORMETO.BaseFramework.Log;
 
 namespace TORMETO.Acc.BusinessEntity
 {

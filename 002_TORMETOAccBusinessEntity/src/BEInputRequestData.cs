@@ -3,7 +3,6 @@
 using System;
 using System.Text;
 using TORMETO.BaseFramework;
-using CM = TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -1718,7 +1718,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 仕訳配賦IDを確認
 		/// </summary>
-		public static bool ValidateId(int id, bool throwOnError, object tag) 
+		public static bool ValidateId(int id, bool throwOnError, object tag = null) 
 		{
 			// ValidateItemHelper receives the checks as a delegate. With throwOnError false it is
 			// given the chance to turn a failed check into a false result, and Validate always
@@ -1733,7 +1733,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 入力プログラム区分を確認
 		/// </summary>
-		public static bool ValidateInputProgramClass(InputProgramClass inputProgramClass, bool throwOnError, object tag) 
+		public static bool ValidateInputProgramClass(InputProgramClass inputProgramClass, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1753,7 +1753,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 伝票日付を確認
 		/// </summary>
-		public static bool ValidateDate(IntDate date, bool throwOnError, object tag) 
+		public static bool ValidateDate(IntDate date, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1845,7 +1845,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元会計区分IDを確認
 		/// </summary>
-		public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag) 
+		public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1858,7 +1858,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元事業IDを確認
 		/// </summary>
-		public static bool ValidateBuId(int buId, bool throwOnError, object tag) 
+		public static bool ValidateBuId(int buId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1869,7 +1869,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元主科目IDを確認
 		/// </summary>
-		public static bool ValidateKmkId(int kmkId, bool throwOnError, object tag) 
+		public static bool ValidateKmkId(int kmkId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1882,7 +1882,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元補助・中科目IDを確認
 		/// </summary>
-		public static bool ValidateHojoId(int hojoId, bool throwOnError, object tag) 
+		public static bool ValidateHojoId(int hojoId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1893,7 +1893,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元小科目IDを確認
 		/// </summary>
-		public static bool ValidateShoId(int shoId, bool throwOnError, object tag) 
+		public static bool ValidateShoId(int shoId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1904,7 +1904,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦元税区分IDを確認
 		/// </summary>
-		public static bool ValidateTaxClassId(int taxClassId, bool throwOnError, object tag) 
+		public static bool ValidateTaxClassId(int taxClassId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -1915,7 +1915,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦基準IDを確認
 		/// </summary>
-		public static bool ValidateAllocationBasisId(int allocationBasisId, bool throwOnError, object tag) 
+		public static bool ValidateAllocationBasisId(int allocationBasisId, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{
@@ -2229,7 +2229,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <summary>
 		/// 配賦摘要を確認
 		/// </summary>
-		public static bool ValidateSummary(string summary, bool throwOnError, object tag) 
+		public static bool ValidateSummary(string summary, bool throwOnError, object tag = null) 
 		{
 			return ValidateItemHelper(throwOnError, () =>
 			{

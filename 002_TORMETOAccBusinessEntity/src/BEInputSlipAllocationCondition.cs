@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using TORMETO.BaseFramework;
 using System.Collections.Generic;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

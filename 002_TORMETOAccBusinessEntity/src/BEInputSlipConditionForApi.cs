@@ -1,5 +1,4 @@
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;

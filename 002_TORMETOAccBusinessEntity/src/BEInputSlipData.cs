@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

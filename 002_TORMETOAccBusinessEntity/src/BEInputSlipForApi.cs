@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 
 using TORMETO.Acc.BusinessEntity.Interfaces;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -392,7 +392,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー例外のスロー可否</param>
         /// <param name="tag">追加情報</param>
         /// <returns>true/false：チェック結果</returns>
-        public static bool ValidateInputModuleName(String inputModuleName, Boolean throwOnError, Object tag)
+        public static bool ValidateInputModuleName(String inputModuleName, Boolean throwOnError, Object tag = null)
         {
             return ValidateItemHelper(
                 throwOnError,

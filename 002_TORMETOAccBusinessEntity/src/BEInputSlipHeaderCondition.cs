@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
-using TORMETO.Acc.BusinessEntity.BaseType;
 
 namespace TORMETO.Acc.BusinessEntity
 {

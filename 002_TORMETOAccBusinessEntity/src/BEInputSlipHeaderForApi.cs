@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
-using TORMETO.Acc.BusinessEntity.BaseType;
 using TORMETO.Acc.BusinessEntity.Interfaces;
 
 namespace TORMETO.Acc.BusinessEntity

@@ -525,7 +525,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時に例外を送出するか</param>
         /// <param name="tag">ユーザー定義データ</param>
         /// <returns></returns>
-        public static bool ValidateState(JournalState state, bool throwOnError, object tag)
+        public static bool ValidateState(JournalState state, bool throwOnError, object tag = null)
         {
             // Only Registered and Deleted are accepted, even if JournalState defines more members.
             // The field defaults to Registered, so a new instance passes this check.

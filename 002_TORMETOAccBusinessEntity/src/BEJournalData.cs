@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity
 {
@@ -733,7 +732,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="state">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateState(JournalState state, bool throwOnError, object tag)
+        public static bool ValidateState(JournalState state, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate
@@ -779,7 +778,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="buId">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateBuId(int buId, bool throwOnError, object tag)
+        public static bool ValidateBuId(int buId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate
@@ -794,7 +793,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="kmkId">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateKmkId(int kmkId, bool throwOnError, object tag)
+        public static bool ValidateKmkId(int kmkId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate
@@ -809,7 +808,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="hojoId">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateHojoId(int hojoId, bool throwOnError, object tag)
+        public static bool ValidateHojoId(int hojoId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate
@@ -824,7 +823,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="shoId">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateShoId(int shoId, bool throwOnError, object tag)
+        public static bool ValidateShoId(int shoId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate
@@ -869,7 +868,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="money">確認対象</param>
         /// <param name="throwOnError">不正な値があれば例外を発生させる場合はTrue、無視する場合はfalse</param>
         /// <param name="tag">エラー対象の項目の呼び出し元から渡される情報＝エラー情報（エラーの大元の行の参照などを渡せるらしい）</param>
-        public static bool ValidateMoney(decimal money, bool throwOnError, object tag)
+        public static bool ValidateMoney(decimal money, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError,
                 delegate

@@ -439,7 +439,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateId(int id, bool throwOnError, object tag)
+        public static bool ValidateId(int id, bool throwOnError, object tag = null)
         {
             // The check runs through ValidateItemHelper, so whether a failure throws or only
             // returns false is decided by throwOnError.
@@ -454,7 +454,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag)
+        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag = null)
         {
             // The lower bound for MgrId is 1, while Id and the other ID checks use 0. Whether
             // CheckGreater treats the bound as inclusive depends on EntityValidator, so changing
@@ -470,7 +470,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateDate(IntDate date, bool throwOnError, object tag)
+        public static bool ValidateDate(IntDate date, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckDateEmpty(date, false, DateCaption, tag));
         }
@@ -483,7 +483,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateNumber(int number, bool throwOnError, object tag)
+        public static bool ValidateNumber(int number, bool throwOnError, object tag = null)
         {
             // The number is checked against both a lower bound of 0 and an upper bound of 99999.
             // Both checks run inside one lambda, so a failure in the first stops the second from
@@ -500,7 +500,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateJournalClass(JournalClass journalClass, bool throwOnError, object tag)
+        public static bool ValidateJournalClass(JournalClass journalClass, bool throwOnError, object tag = null)
         {
             // The enum value is checked against the JournalClass type. A value cast from an
             // integer outside the defined members can therefore be caught here, even though the
@@ -574,7 +574,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateInputAreaUserId(int inputAreaUserId, bool throwOnError, object tag)
+        public static bool ValidateInputAreaUserId(int inputAreaUserId, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckGreater(inputAreaUserId, 1, InputAreaUserIdCaption, tag));
         }
@@ -628,7 +628,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateInputProgramClass(InputProgramClass inputProgramClass, bool throwOnError, object tag)
+        public static bool ValidateInputProgramClass(InputProgramClass inputProgramClass, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckEnum(inputProgramClass, typeof(InputProgramClass), InputProgramClassCaption, tag));
         }
@@ -641,7 +641,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateJournalAllocationId(int journalAllocationId, bool throwOnError, object tag)
+        public static bool ValidateJournalAllocationId(int journalAllocationId, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckGreater(journalAllocationId, 0, JournalAllocationIdCaption, tag));
         }
@@ -667,7 +667,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">エラー時Exceptionをスローするか</param>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public static bool ValidateAuxiliaryInputMode(AuxiliaryInputMode auxiliaryInputMode, bool throwOnError, object tag)
+        public static bool ValidateAuxiliaryInputMode(AuxiliaryInputMode auxiliaryInputMode, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckEnum(auxiliaryInputMode, typeof(AuxiliaryInputMode), AuxiliaryInputModeCaption, tag));
         }

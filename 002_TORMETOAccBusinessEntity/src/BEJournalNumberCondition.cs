@@ -3,8 +3,6 @@ namespace TORMETO.Acc.BusinessEntity
   using System;
   using System.Collections.Generic;
   using System.Text;
-  using TORMETO.BusinessEntity;
-  using TORMETO.TypeConvertor;
   using TORMETO.BaseFramework;
 
     /// <summary>

@@ -3,8 +3,6 @@ namespace TORMETO.Acc.BusinessEntity
   using System;
   using System.Collections.Generic;
   using System.Text;
-  using TORMETO.BusinessEntity;
-  using TORMETO.TypeConvertor;
   using TORMETO.BaseFramework;
 
   /// <summary>
@@ -194,7 +192,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="throwOnError">無効だった際に例外を発生させる場合にはTrue</param>
     /// <param name="tag">関連付けて追加情報をもたせる場合に保持する情報。発生した例外の付属情報として格納します。</param>
     /// <returns>数字１が有効であればTrue</returns>
-    public static bool ValidateNumber1(string number1, bool throwOnError, object tag)
+    public static bool ValidateNumber1(string number1, bool throwOnError, object tag = null)
     {
         return BusinessEntityBase.ValidateItemHelper(
                     throwOnError
@@ -223,7 +221,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="throwOnError">無効だった際に例外を発生させる場合にはTrue</param>
     /// <param name="tag">関連付けて追加情報をもたせる場合に保持する情報。発生した例外の付属情報として格納します。</param>
     /// <returns>数字２が有効であればTrue</returns>
-    public static bool ValidateNumber2(string number2, bool throwOnError, object tag)
+    public static bool ValidateNumber2(string number2, bool throwOnError, object tag = null)
     {
         return BusinessEntityBase.ValidateItemHelper(
                     throwOnError
@@ -245,7 +243,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="throwOnError">無効だった際に例外を発生させる場合にはTrue</param>
     /// <param name="tag">関連付けて追加情報をもたせる場合に保持する情報。発生した例外の付属情報として格納します。</param>
     /// <returns>フセンが有効であればTrue</returns>
-    public static bool ValidateLabelId(int labelId, bool throwOnError, object tag)
+    public static bool ValidateLabelId(int labelId, bool throwOnError, object tag = null)
     {
         return BusinessEntityBase.ValidateItemHelper(
                     throwOnError
@@ -265,7 +263,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="throwOnError">無効だった際に例外を発生させる場合にはTrue</param>
     /// <param name="tag">関連付けて追加情報をもたせる場合に保持する情報。発生した例外の付属情報として格納します。</param>
     /// <returns>フセン文字列が有効であればTrue</returns>
-    public static bool ValidateLabelString(string labelString, bool throwOnError, object tag)
+    public static bool ValidateLabelString(string labelString, bool throwOnError, object tag = null)
     {
         return BusinessEntityBase.ValidateItemHelper(
                     throwOnError
@@ -286,7 +284,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="throwOnError">無効だった際に例外を発生させる場合にはTrue</param>
     /// <param name="tag">関連付けて追加情報をもたせる場合に保持する情報。発生した例外の付属情報として格納します。</param>
     /// <returns>内部取引区分が有効であればTrue</returns>
-    public static bool ValidateInTranType(InTranType inTranType, bool throwOnError, object tag)
+    public static bool ValidateInTranType(InTranType inTranType, bool throwOnError, object tag = null)
     {
         return BusinessEntityBase.ValidateItemHelper(
                     throwOnError

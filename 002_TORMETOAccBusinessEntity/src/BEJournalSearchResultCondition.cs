@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity.BusinessEntityCommon;
 
 namespace TORMETO.Acc.BusinessEntity
 {

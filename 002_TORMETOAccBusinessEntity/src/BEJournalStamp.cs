@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
-using TORMETO.Acc.BusinessEntity.BaseType;
 
 namespace TORMETO.Acc.BusinessEntity
 {

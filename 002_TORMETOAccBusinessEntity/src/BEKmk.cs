@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
 using TORMETO.Acc.BusinessEntity.Interfaces;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {
@@ -1365,7 +1364,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 主科目のID
         /// </exception>
         /// <remarks></remarks>
-        public static bool ValidateId(System.Int32 id, bool throwOnError, object tag)
+        public static bool ValidateId(System.Int32 id, bool throwOnError = true, object tag = null)
         {
             // When throwOnError is true, this helper lets the TormetoBEException escape. Validate
             // depends on that behaviour and catches the exception to collect the message.
@@ -1383,7 +1382,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 科目属性連結番号100000以上,999999以下
         /// </exception>
         /// <remarks></remarks>
-        public static bool ValidateKmkAttributeLinkNumber(int kmkAttributeLinkNumber, bool throwOnError, object tag)
+        public static bool ValidateKmkAttributeLinkNumber(int kmkAttributeLinkNumber, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1401,7 +1400,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 主科目コード10文字,NULL文字不可,EMPTY文字不可
         /// </exception>
         /// <remarks>12,13</remarks>
-        public static bool ValidateCode(System.String code, bool throwOnError, object tag)
+        public static bool ValidateCode(System.String code, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1430,7 +1429,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 拡張科目コードEMPTY文字不可
         /// </exception>
         /// <remarks>17</remarks>
-        public static bool ValidateExtendedCode(System.String extendedCode, bool throwOnError, object tag)
+        public static bool ValidateExtendedCode(System.String extendedCode, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1453,7 +1452,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 主科目名14文字,NULL文字不可,空白のみ不可
         /// </exception>
         /// <remarks>14,18</remarks>
-        public static bool ValidateName(System.String name, bool throwOnError, object tag)
+        public static bool ValidateName(System.String name, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1472,7 +1471,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 主科目正式名の文字数超過,NULL文字不可,空白のみ不可
         /// </exception>
         /// <remarks>14</remarks>
-        public static bool ValidateFormalName(string formalName, bool throwOnError, object tag)
+        public static bool ValidateFormalName(string formalName, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1494,7 +1493,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// ﾌﾘｶﾞﾅ(全角ｶﾅ)索引5文字,NULL文字不可
         /// </exception>
         /// <remarks>14</remarks>
-        public static bool ValidateKana(String kana, bool throwOnError, object tag)
+        public static bool ValidateKana(String kana, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1662,7 +1661,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 見出し階層区分
         /// </exception>
         /// <remarks>9</remarks>
-        public static bool ValidateKmkGroupLevel(KmkGroupLevel kmkGroupLevel, bool throwOnError, object tag)
+        public static bool ValidateKmkGroupLevel(KmkGroupLevel kmkGroupLevel, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -1678,7 +1677,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 見出し科目ID
         /// </exception>
         /// <remarks>9</remarks>
-        public static bool ValidateKmkGroupId(System.Int32 kmkGroupId, bool throwOnError, object tag)
+        public static bool ValidateKmkGroupId(System.Int32 kmkGroupId, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -2093,7 +2092,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// 列挙型KmkCombineModeの定数値以外
         /// </exception>
-        public static bool ValidateCombineType(KmkCombineMode combineType, bool throwOnError, object tag)
+        public static bool ValidateCombineType(KmkCombineMode combineType, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -2123,7 +2122,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// 列挙型KmkSpecialModeの定数値以外
         /// </exception>
-        public static bool ValidateSpecialMode(KmkSpecialMode specialMode, bool throwOnError, object tag)
+        public static bool ValidateSpecialMode(KmkSpecialMode specialMode, bool throwOnError = true, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Linq;
 
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.BusinessEntity

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 using System.Collections.Generic;
 

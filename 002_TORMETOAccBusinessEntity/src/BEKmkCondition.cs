@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using TORMETO.Acc.BusinessEntity.Interfaces;
 using TORMETO.BaseFramework;
-using TORMETO.EITool.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.BusinessEntity

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.BusinessLogic;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.BusinessLogic;
 
 namespace TORMETO.Acc.BusinessEntity
 {

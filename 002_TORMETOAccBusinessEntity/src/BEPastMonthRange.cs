@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

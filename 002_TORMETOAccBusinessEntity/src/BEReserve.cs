@@ -351,7 +351,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">いなかった場合に例外を発生させるかどうか。falseの場合は戻り値のみで結果を返す</param>
         /// <param name="tag">例外を発生させる時のTag</param>
         /// <returns>チェック結果</returns>
-        public static bool ValidateId(int id, bool throwOnError, object tag)
+        public static bool ValidateId(int id, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -367,7 +367,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">いなかった場合に例外を発生させるかどうか。falseの場合は戻り値のみで結果を返す</param>
         /// <param name="tag">例外を発生させる時のTag</param>
         /// <returns>チェック結果</returns>
-        public static bool ValidateCode(string code, bool throwOnError, object tag)
+        public static bool ValidateCode(string code, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -388,7 +388,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">いなかった場合に例外を発生させるかどうか。falseの場合は戻り値のみで結果を返す</param>
         /// <param name="tag">例外を発生させる時のTag</param>
         /// <returns>チェック結果</returns>
-        public static bool ValidateName(string name, bool throwOnError, object tag)
+        public static bool ValidateName(string name, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -407,7 +407,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">いなかった場合に例外を発生させるかどうか。falseの場合は戻り値のみで結果を返す</param>
         /// <param name="tag">例外を発生させる時のTag</param>
         /// <returns>チェック結果</returns>
-        public static bool ValidateKana(string kana, bool throwOnError, object tag)
+        public static bool ValidateKana(string kana, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {
@@ -428,7 +428,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="throwOnError">いなかった場合に例外を発生させるかどうか。falseの場合は戻り値のみで結果を返す</param>
         /// <param name="tag">例外を発生させる時のTag</param>
         /// <returns>チェック結果</returns>
-        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag)
+        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag = null)
         {
             return ValidateItemHelper(throwOnError, () =>
             {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
-using TORMETO.TypeLibrary;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -61,7 +61,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// 試算表ヘッダーIDが入力されない場合。
         /// </exception>
-        public static bool ValidateId(int id, bool throwOnError, object tag)
+        public static bool ValidateId(int id, bool throwOnError = true, object tag = null)
         {
             //２水準チェック
             return ValidateItemHelper(throwOnError, () =>
@@ -104,7 +104,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// 製品種別が入力されていない場合、もしくは規定値以外が入力された場合。
         /// </exception>
-        public static bool ValidateProductType(NpcProductType productType, bool throwOnError, object tag)
+        public static bool ValidateProductType(NpcProductType productType, bool throwOnError = true, object tag = null)
         {
             //２水準チェック
             return ValidateItemHelper(throwOnError, () =>
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// 財務諸表レイアウトパターンが入力されていない場合、もしくは規定値以外が入力された場合。
         /// </exception>
-        public static bool ValidateLayoutPattern(AccLayoutPatternType layoutPattern, bool throwOnError, object tag)
+        public static bool ValidateLayoutPattern(AccLayoutPatternType layoutPattern, bool throwOnError = true, object tag = null)
         {
             //２水準チェック
             return ValidateItemHelper(throwOnError, () =>
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// データパターンが入力されていない場合。
         /// </exception>
-        public static bool ValidatePattern(int pattern, bool throwOnError, object tag)
+        public static bool ValidatePattern(int pattern, bool throwOnError = true, object tag = null)
         {
             //２水準チェック
             return ValidateItemHelper(throwOnError, () =>
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <exception cref="TormetoBEException">
         /// データバージョンが入力されていない場合。
         /// </exception>
-        public static bool ValidateVersion(int version, bool throwOnError, object tag)
+        public static bool ValidateVersion(int version, bool throwOnError = true, object tag = null)
         {
             //２水準チェック
             return ValidateItemHelper(throwOnError, () =>

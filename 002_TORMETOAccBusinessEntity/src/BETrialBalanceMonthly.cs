@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.EITool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

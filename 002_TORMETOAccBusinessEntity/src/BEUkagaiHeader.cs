@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 namespace TORMETO.Acc.BusinessEntity
 {
     /// <summary>

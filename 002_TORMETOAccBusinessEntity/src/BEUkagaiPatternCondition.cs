@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Acc.BusinessEntity.Interfaces;
-using TORMETO.BusinessEntity;
-using TORMETO.BusinessEntity.Master;
-using TORMETO.BusinessEntity.Sales;
 
 namespace TORMETO.Acc.BusinessEntity
 {

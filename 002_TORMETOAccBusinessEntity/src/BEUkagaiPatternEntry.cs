@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
-using TORMETO.EITool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -2,7 +2,6 @@ using System;
 using TORMETO.BaseFramework;
 using System.Text;
 using System.Xml.Serialization;
-using TORMETO.Tools;
 
 namespace TORMETO.Acc.BusinessEntity
 {

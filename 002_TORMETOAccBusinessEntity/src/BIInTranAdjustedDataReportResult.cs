@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

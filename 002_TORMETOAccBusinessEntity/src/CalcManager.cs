@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TORMETO.BaseFramework;
-using TORMETO.KeiriCommon.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

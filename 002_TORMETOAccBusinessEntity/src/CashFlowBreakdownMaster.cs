@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Data;
 using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity

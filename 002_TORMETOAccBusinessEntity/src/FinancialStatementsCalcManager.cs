@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -1,5 +1,4 @@
 using TORMETO.BaseFramework;
-using TORMETO.Btl.DataAccessClient;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TORMETO.BaseFramework;
-using TORMETO.TrialBalance.BusinessEntity;
-using TORMETO.BaseFramework.Collection.Generic;
 
 namespace TORMETO.Acc.BusinessEntity
 {

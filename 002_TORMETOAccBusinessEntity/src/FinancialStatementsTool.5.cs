@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.BusinessEntity

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using TORMETO.Acc.BusinessEntity.BaseType;
 
 namespace TORMETO.Acc.BusinessEntity
 {

@@ -1,5 +1,4 @@
 using TORMETO.BaseFramework;
-using TORMETO.EITool;
 
 namespace TORMETO.Acc.BusinessEntity
 {

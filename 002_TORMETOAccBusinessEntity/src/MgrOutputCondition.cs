@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.BusinessEntity {

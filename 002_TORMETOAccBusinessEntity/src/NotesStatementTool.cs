@@ -1,10 +1,8 @@
 using System;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 namespace TORMETO.Acc.BusinessEntity
 {
-    using TORMETO.BusinessEntity;
     /// <summary>
     /// 注記・附属明細書用ツールクラス.
     /// </summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
-using TORMETO.UITools;
 
 namespace TORMETO.Acc.BusinessEntity {
     /// <summary>

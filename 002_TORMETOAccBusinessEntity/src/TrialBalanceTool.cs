@@ -5,10 +5,8 @@ namespace TORMETO.Acc.BusinessEntity
 	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
 	using System.Linq;
-	using TORMETO.TypeLibrary;
 	using TORMETO.BaseFramework;
 	using TORMETO.Acc.BusinessEntity.Interfaces;
-	using TORMETO.Acc.BusinessEntity.Extensions;
 
 	/// <summary>
 	/// 収支予算書、財務諸表に必要なメソッドを取り扱うツールです。

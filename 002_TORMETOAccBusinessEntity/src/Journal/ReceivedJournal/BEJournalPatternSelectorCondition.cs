@@ -1,7 +1,6 @@
 namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 {
     using TORMETO.BaseFramework;
-    using TORMETO.BusinessEntity;
     using System;
 
     [Serializable]

@@ -1,5 +1,3 @@
-using TORMETO.Acc.BusinessEntity.Irregular;
-using TORMETO.Acc.BusinessLogic;
 using TORMETO.BaseFramework;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
     using System.Linq;
     using System.Text;
     using TORMETO.BaseFramework;
-    using TORMETO.Acc.ApiCommon;
 
     /// <summary>
     /// 預り金仕訳取込条件

@@ -1,6 +1,5 @@
 namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 {
-    using TORMETO.Acc.ApiCommon;
     using TORMETO.BaseFramework;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 {
     using System;
-    using TORMETO.Acc.ApiCommon;
 
     /// <summary>
     /// 管理している入出力情報から取得した、検索条件に使用される口座情報

@@ -1,8 +1,5 @@
 namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 {
-    using TORMETO.Acc.BusinessEntity.Input;
-    using TORMETO.Acc.BusinessEntity.Master.Kamoku;
-    using TORMETO.Acc.BusinessEntity.Master.Saimoku;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -1,7 +1,6 @@
 namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 {
     using System;
-    using TORMETO.Acc.ApiCommon;
     using TORMETO.BaseFramework;
 
     /// <summary>

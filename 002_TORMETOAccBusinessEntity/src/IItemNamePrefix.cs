@@ -1,0 +1,20 @@
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 項目名の前に付ける接頭語を持つ集計行
+    /// </summary>
+    public interface IItemNamePrefix
+    {
+        /// <summary>レイアウトID</summary>
+        int LayoutId { get; }
+
+        /// <summary>接頭語の種類</summary>
+        LayoutItemNamePrefixType ItemNamePrefixType { get; }
+
+        /// <summary>接頭語</summary>
+        string ItemNamePrefix { get; set; }
+
+        /// <summary>インデント</summary>
+        IndentCount Indent { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TORMETO.Acc.BusinessEntity.Interfaces
+{
+    /// <summary>
+    /// カナを持つマスター
+    /// </summary>
+    public interface IMasterKana
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
+{
+    /// <summary>
+    /// 明細データキーの元の種別
+    /// </summary>
+    public enum SourceDetailType
+    {
+        /// <summary>標準</summary>
+        [EnumFieldText("標準")]
+        Standard = 0,
+
+        /// <summary>銀行</summary>
+        [EnumFieldText("銀行")]
+        Bank = 1,
+
+        /// <summary>カード</summary>
+        [EnumFieldText("カード")]
+        Card = 2,
+    }
+}

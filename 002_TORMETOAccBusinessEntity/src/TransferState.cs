@@ -1,0 +1,22 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 受取データの転送状態
+    /// </summary>
+    public enum TransferState
+    {
+        /// <summary>未転送</summary>
+        [EnumFieldText("未転送")]
+        NotTransfer = 0,
+
+        /// <summary>転送済み</summary>
+        [EnumFieldText("転送済み")]
+        Transferred = 1,
+
+        /// <summary>転送中</summary>
+        [EnumFieldText("転送中")]
+        Transferring = 2,
+    }
+}

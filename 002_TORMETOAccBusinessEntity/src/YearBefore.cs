@@ -1,0 +1,34 @@
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 前年区分
+    /// </summary>
+    public enum YearBefore
+    {
+        /// <summary>指定なし</summary>
+        [EnumFieldText("指定なし")]
+        None = 0,
+
+        /// <summary>当期</summary>
+        [EnumFieldText("当期")]
+        Now = -1,
+
+        /// <summary>1年前</summary>
+        [EnumFieldText("1年前")]
+        Before1Year = 1,
+
+        /// <summary>2年前</summary>
+        [EnumFieldText("2年前")]
+        Before2Year = 2,
+
+        /// <summary>3年前</summary>
+        [EnumFieldText("3年前")]
+        Before3Year = 3,
+
+        /// <summary>4年前</summary>
+        [EnumFieldText("4年前")]
+        Before4Year = 4,
+    }
+}

@@ -1,0 +1,28 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// アプリケーションの認証方式です。
+    /// </summary>
+    public enum ApplicationCertifyType
+    {
+        Application = 0,
+        Password = Application,
+        UserId = Application,
+        Standard = Application,
+        Original = Application,
+        Normal = Application,
+        Login = Application,
+        InAccount = Application,
+        Windows = 1,
+        WindowsNT = Windows,
+        OS = Windows,
+        OperatingSystem = Windows,
+        Integrated = Windows,
+        WindowsOrSystemIntegration = Windows,
+        Builtin = 2,
+        Owner = Builtin,
+        Agent = 3,
+        Passwordless = 4,
+        Required = 5,
+    }
+}

@@ -1,0 +1,16 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 条件設定画面の用途
+    /// </summary>
+    public enum OutputCategoryType
+    {
+        /// <summary>出力</summary>
+        [EnumFieldText("出力")]
+        OutputEnable = 0,
+
+        /// <summary>入力</summary>
+        [EnumFieldText("入力")]
+        InputEnable = 1,
+    }
+}

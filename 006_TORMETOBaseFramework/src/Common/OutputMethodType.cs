@@ -1,0 +1,44 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 出力方法
+    /// </summary>
+    public enum OutputMethodType
+    {
+        /// <summary>画面</summary>
+        [EnumFieldText("画面")]
+        Screen = 0,
+
+        /// <summary>プリンター</summary>
+        [EnumFieldText("プリンター")]
+        Printer = 1,
+
+        /// <summary>PDFファイル</summary>
+        [EnumFieldText("PDFファイル")]
+        PdfFile = 2,
+
+        /// <summary>テキストファイル</summary>
+        [EnumFieldText("テキストファイル")]
+        TextFile = 3,
+
+        /// <summary>Excelファイル</summary>
+        [EnumFieldText("Excelファイル")]
+        ExcelFile = 4,
+
+        /// <summary>Wordファイル</summary>
+        [EnumFieldText("Wordファイル")]
+        WordFile = 5,
+
+        /// <summary>HTML</summary>
+        [EnumFieldText("HTML")]
+        HTML = 6,
+
+        /// <summary>伝票</summary>
+        [EnumFieldText("伝票")]
+        JournalSlip = 7,
+
+        /// <summary>プレビュー</summary>
+        [EnumFieldText("プレビュー")]
+        PreviewDialog = 8,
+    }
+}

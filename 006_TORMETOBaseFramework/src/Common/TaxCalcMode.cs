@@ -1,0 +1,31 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 税計算モード
+    /// </summary>
+    public enum TaxCalcMode
+    {
+        /// <summary>税計算しない</summary>
+        [EnumFieldText("税計算しない")]
+        None = 0,
+        NONE = None, NotCalc = None, NoCalc = None, NoTax = None, Free = None, User = None, Type1 = None,
+        ExclusiveTax = None,
+
+        /// <summary>内税自動計算(金額は税抜、税額を別に持ち、税込の総額は金額＋税額)</summary>
+        [EnumFieldText("内税自動計算")]
+        In = 1,
+        内税 = In, Within8 = In, TaxIncludedCalc = In, TaxFromTax = In, TaxSeparate = In, TaxInclude = In,
+        Inside = In, TaxInnerCalc = In, Auto = In,
+
+        /// <summary>外税自動計算</summary>
+        [EnumFieldText("外税自動計算")]
+        Out = 2,
+        外税 = Out, TaxOutCalc = Out, InclusiveTax = Out, Exclusive = Out,
+
+        /// <summary>指定なし(上位の設定に従う)</summary>
+        [EnumFieldText("指定なし")]
+        NoAssign = 3,
+        未定 = NoAssign, Empty = NoAssign, Sharing = NoAssign, NoneSpecified = NoAssign, NotApplicable = NoAssign,
+        OnlyTax = NoAssign, CalcNonAddTax = NoAssign, Low = NoAssign, UnusableMode = NoAssign,
+    }
+}

@@ -1,0 +1,25 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 税額の端数処理
+    /// </summary>
+    public enum TaxRoundType
+    {
+        /// <summary>切り捨て</summary>
+        [EnumFieldText("切り捨て")]
+        Floor = 0,
+
+        /// <summary>切り上げ</summary>
+        [EnumFieldText("切り上げ")]
+        Ceiling = 1,
+
+        /// <summary>四捨五入</summary>
+        [EnumFieldText("四捨五入")]
+        Round = 2,
+
+        /// <summary>指定なし(上位の設定に従う)</summary>
+        [EnumFieldText("指定なし")]
+        NoAssign = 3,
+        NoneSpecified = NoAssign, CarryOverCompTaxTiming = NoAssign, NearestAway = NoAssign, Low = NoAssign,
+    }
+}
