@@ -59,10 +59,16 @@ namespace TORMETO.BaseFramework
         public DateTime UpdateTime { get; set; }
 
         /// <summary>アカウントの使用可否(システム利用者の写し)</summary>
-        public AccountUse AccountUseCache { get; set; }
+        public string AccountUseCache { get; set; }
 
         /// <summary>役割(システム利用者の写し)</summary>
-        public SystemUserRole UserRoleCache { get; set; }
+        public string UserRoleCache { get; set; }
+
+        /// <summary>権限レベル</summary>
+        public short AppUserLevel { get; set; }
+
+        /// <summary>データ領域の管理者かどうか</summary>
+        public bool IsAreaAdmin { get; set; }
 
         /// <summary>IDを検証します。</summary>
         public static bool ValidateId(int id, bool throwOnError, object tag)

@@ -1,19 +1,21 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
-    /// <summary>
-    /// 排他制御レコード(ロックの記録)
-    /// </summary>
     [Serializable]
     public class BEExclusiveRecord : BusinessEntityBase
     {
-        /// <summary>ID</summary>
-        [ToStringParameter]
+        public string ComputerName { get; set; }
         public int Id { get; set; }
-
-        /// <summary>ロック対象のID</summary>
-        [ToStringParameter]
+        public string Name { get; set; }
+        public string ProgramDetails { get; set; }
+        public string ProgramId { get; set; }
+        public string ProgramName { get; set; }
         public int TargetId { get; set; }
+        public MultipleKey TargetMultipleKey { get; set; }
+        public string UserId { get; set; }
+        public string UserName { get; set; }
     }
 }
