@@ -50,7 +50,7 @@ namespace TORMETO.BaseFramework
         public string ShortNameCache { get; set; } = string.Empty;
 
         /// <summary>プログラム権限レベル</summary>
-        public int ProgramLevel { get; set; }
+        public short ProgramLevel { get; set; }
 
         /// <summary>状態</summary>
         public AreaUserStatus Status { get; set; }
@@ -59,7 +59,7 @@ namespace TORMETO.BaseFramework
         public DateTime UpdateTime { get; set; }
 
         /// <summary>アカウントの使用可否(システム利用者の写し)</summary>
-        public string AccountUseCache { get; set; }
+        public AccountUse AccountUseCache { get; set; }
 
         /// <summary>役割(システム利用者の写し)</summary>
         public string UserRoleCache { get; set; }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace TORMETO.BaseFramework
+namespace TORMETO.BaseFramework.MyNumber
 {
     [Serializable]
     public class BEMyNumberChangeLogCondition : BusinessEntityBase
@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
         public string OrderBy { get; set; }
-        public string OrderByDirection { get; set; }
+        public bool OrderByDirection { get; set; }
         public short PersonType { get; set; }
         public List<short> PersonTypeCollection { get; set; }
         public WhereQueryOperator PersonTypeOperator { get; set; }
