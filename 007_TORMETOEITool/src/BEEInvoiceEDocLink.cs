@@ -110,7 +110,7 @@ namespace TORMETO.EITool
         /// <param name="obj">コピー先のクラス</param>
         public void CopyTo(BEEInvoiceEDocLink obj)
         {
-            this.CopyTo(obj as object);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -556,7 +556,7 @@ namespace TORMETO.EITool
         private static bool ValidateInvoiceCurrencySpecified(Currency target)
         {
             // NotSpecifiedが指定されている場合にエラーとする
-            return target != Currency.NotSpecified;
+            return target != Currency.None;
         }
 
         /// <summary>
@@ -1483,7 +1483,7 @@ namespace TORMETO.EITool
             BusinessResult result = new BusinessResult();
 
             // 接頭チェック
-            if (taxAccountingCurrency != Currency.NotSpecified)
+            if (taxAccountingCurrency != Currency.None)
             {
                 // 値が指定されていない場合は必須エラー
                 if (target == null
@@ -1513,7 +1513,7 @@ namespace TORMETO.EITool
         private static BusinessResult ValidateCurrencyOperationalSign(Currency taxAccountingCurrency, decimal taxTotal, decimal taxTotalInAccountingCurrency)
         {
             // 接頭チェック
-            if (taxAccountingCurrency == Currency.NotSpecified)
+            if (taxAccountingCurrency == Currency.None)
             {
                 return new BusinessResult();
             }
@@ -1740,7 +1740,7 @@ namespace TORMETO.EITool
         {
             // 未設定の場合
             if (target == Currency.NotSupported
-                || target == Currency.NotSpecified)
+                || target == Currency.None)
             {
                 // エンティティ上は未設定を保持しない方針として取り扱う
                 return;
@@ -1763,7 +1763,7 @@ namespace TORMETO.EITool
             // An unrecognised code, or one that maps to NotSpecified, leaves the current currency
             // unchanged.
             if (result.Status != BusinessStatus.Normal
-                || result.BusinessValue == Currency.NotSpecified)
+                || result.BusinessValue == Currency.None)
             {
                 return;
             }
@@ -1883,13 +1883,13 @@ namespace TORMETO.EITool
                 .ToList();
 
             // 有効な値が存在しない場合は戻り期限なし扱いとする
-            if (!dates.Any(target => !target.IsEmpty()))
+            if (!dates.Any(target => !target.IsEmpty))
             {
                 return IntDate.Empty;
             }
 
             // 有効なのが存在する場合は最小値のみ返却
-            return dates.Where(target => !target.IsEmpty()).Min();
+            return dates.Where(target => !target.IsEmpty).Min();
         }
 
         /// <summary>
@@ -1907,7 +1907,7 @@ namespace TORMETO.EITool
                 .ToList();
 
             // 有効な値が存在しない場合は戻り期限なし扱いとする
-            if (!dates.Any(target => !target.IsEmpty()))
+            if (!dates.Any(target => !target.IsEmpty))
             {
                 // No date anywhere yields Empty. CreateLogText prints an empty string in that
                 // case.
@@ -1915,7 +1915,7 @@ namespace TORMETO.EITool
             }
 
             // 有効なのが存在する場合は最大値のみ返却
-            return dates.Where(target => !target.IsEmpty()).Max();
+            return dates.Where(target => !target.IsEmpty).Max();
         }
 
         /// <summary>
@@ -2018,7 +2018,7 @@ namespace TORMETO.EITool
             // tax-inclusive total. N0 rounds to no decimals and adds culture-specific grouping.
             // For example, 12345.6 prints as 12,346 under a comma-grouping culture. Empty parts
             // still leave their spaces.
-            return $"{GetSenderBusinessRegistrationNumber()} {(claimDate.IsEmpty() ? string.Empty : claimDate.ToSeirekiString(@"yyyy/MM/dd"))} {DocumentTotal.InvoiceTotalAmountWithTAX.ToString("N0")}";
+            return $"{GetSenderBusinessRegistrationNumber()} {(claimDate.IsEmpty ? string.Empty : claimDate.ToSeirekiString(@"yyyy/MM/dd"))} {DocumentTotal.InvoiceTotalAmountWithTAX.ToString("N0")}";
         }
         #endregion
 

@@ -211,7 +211,7 @@ namespace TORMETO.EITool
         /// <summary>
         /// Undefined and NotSupported both mean "no currency filter" throughout this class.
         /// </summary>
-        private Currency m_InvoiceCurrency = Currency.Undefined;
+        private Currency m_InvoiceCurrency = Currency.None;
         /// <summary>
         /// 取引通貨
         /// </summary>
@@ -229,7 +229,7 @@ namespace TORMETO.EITool
 
                 // 比較演算子が未設定であれば規定値をセットする。
                 if (this.InvoiceCurrencyOperator == WhereQueryOperator.Undefine && 
-                    this.InvoiceCurrency != Currency.Undefined && this.InvoiceCurrency != Currency.NotSupported)
+                    this.InvoiceCurrency != Currency.None && this.InvoiceCurrency != Currency.NotSupported)
                     this.InvoiceCurrencyOperator = WhereQueryOperator.EqualTo;
             }
         }
@@ -243,7 +243,7 @@ namespace TORMETO.EITool
             {
                 // Undefined and NotSupported have no currency code, so they map to an empty string
                 // instead of being passed to GetCurrencyCode.
-                if (this.InvoiceCurrency != Currency.Undefined && this.InvoiceCurrency != Currency.NotSupported)
+                if (this.InvoiceCurrency != Currency.None && this.InvoiceCurrency != Currency.NotSupported)
                     return EInvoiceEnumTool.GetCurrencyCode(this.InvoiceCurrency).BusinessValue;
                 else
                     return string.Empty;
@@ -272,7 +272,7 @@ namespace TORMETO.EITool
 
                 // 比較演算子が未設定であれば規定値をセットする。
                 if (this.InvoiceCurrencyOperator == WhereQueryOperator.Undefine &&
-                    this.InvoiceCurrencyCollection.Any(item => item != Currency.Undefined && item != Currency.NotSupported))
+                    this.InvoiceCurrencyCollection.Any(item => item != Currency.None && item != Currency.NotSupported))
                     this.InvoiceCurrencyOperator = WhereQueryOperator.EqualInList;
             }
         }
@@ -287,8 +287,8 @@ namespace TORMETO.EITool
                 // Undefined items are dropped, but NotSupported items stay and become empty
                 // strings. For example, [JPY-like value, NotSupported, Undefined] gives two
                 // entries: the code and "".
-                return InvoiceCurrencyCollection.Where(item => item != Currency.Undefined).
-                    Select(item => item != Currency.Undefined && item != Currency.NotSupported ? EInvoiceEnumTool.GetCurrencyCode(item).BusinessValue : string.Empty).ToList();
+                return InvoiceCurrencyCollection.Where(item => item != Currency.None).
+                    Select(item => item != Currency.None && item != Currency.NotSupported ? EInvoiceEnumTool.GetCurrencyCode(item).BusinessValue : string.Empty).ToList();
             }
         }
 

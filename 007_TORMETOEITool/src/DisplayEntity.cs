@@ -20,7 +20,7 @@ namespace TORMETO.EITool
         /// currency field entirely.
         /// </summary>
         public bool DisplayInvoiceCurrency => Target.InvoiceCurrency != Currency.JPY
-            && Target.InvoiceCurrency != Currency.Undefined;
+            && Target.InvoiceCurrency != Currency.None;
 
         public string InvoiceCurrency => Target.InvoiceCurrencyCode;
 

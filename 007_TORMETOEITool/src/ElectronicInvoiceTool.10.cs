@@ -31,7 +31,7 @@ namespace TORMETO.EITool
         {
             // A None reason type produces an empty ReasonCode element. Any other value is written
             // through ReasonTypeCode, so every non-None member must map to a code there.
-            if (target.ReasonType == EInvoiceAllowanceChargeReasonType.None)
+            if (target.ReasonType == AllowanceOrChargeType.None)
             {
                 // 値がnullの場合は空要素で返す。
                 return CreateXmlCbcEmptyElement(xmlDocument,

@@ -320,7 +320,7 @@ namespace TORMETO.EITool
         {
             // A null line, a null period or an empty start date all give an empty element. The end
             // date follows the same rule independently, so a period may carry only one of the two.
-            if (target == null || target.Period == null || target.Period.StartDate.IsEmpty())
+            if (target == null || target.Period == null || target.Period.StartDate.IsEmpty)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicePeriodNames.StartDate);
             }
@@ -335,7 +335,7 @@ namespace TORMETO.EITool
         /// <returns></returns>
         private static InvoiceXmlElement CreateInvoiceLineEndDate(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            if (target == null || target.Period == null || target.Period.EndDate.IsEmpty())
+            if (target == null || target.Period == null || target.Period.EndDate.IsEmpty)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicePeriodNames.EndDate);
             }
@@ -515,11 +515,11 @@ namespace TORMETO.EITool
 
             // The enum value itself, cast to int, is written as the document type code.
             // Renumbering InvoiceDocumentType would therefore change the codes in the output.
-            InvoiceDocumentType documentType = electronicInvoiceLine.DocumentReference.DocumentType;
+            DocumentType documentType = electronicInvoiceLine.DocumentReference.DocumentType;
             // For contract references, both the object id and the type code must be present, or
             // the whole reference is dropped. In this branch the id comes from ObjectId, not from
             // DocumentReference.Id.
-            if (documentType == InvoiceDocumentType.ContractDocumentReference)
+            if (documentType == DocumentType.ContractDocumentReference)
             {
                 InvoiceXmlElement documentReferenceObjectId = CreateDocumentReferenceObjectId(electronicInvoiceLine, xmlDocument);
                 InvoiceXmlElement documentReferenceDocumentTypeCode = CreateDocumentReferenceDocumentTypeCode((int)documentType, xmlDocument);

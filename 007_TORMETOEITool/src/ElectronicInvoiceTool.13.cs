@@ -56,7 +56,7 @@ namespace TORMETO.EITool
         {
             // An unset or unsupported invoice currency produces an empty currencyID attribute
             // instead of a code.
-            if (target.InvoiceCurrency == Currency.NotInput || target.InvoiceCurrency == Currency.NotSupported)
+            if (target.InvoiceCurrency == Currency.None || target.InvoiceCurrency == Currency.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.PriceAmountAttributeCurrencyID);
             }
@@ -133,7 +133,7 @@ namespace TORMETO.EITool
 
         private static InvoiceXmlAttribute CreatePriceAllowanceChargeAmountAttributeCurrencyId(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
         {
-            if (target.InvoiceCurrency == Currency.NotInput || target.InvoiceCurrency == Currency.NotSupported)
+            if (target.InvoiceCurrency == Currency.None || target.InvoiceCurrency == Currency.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.AmountAttributeCurrencyID);
             }
@@ -148,7 +148,7 @@ namespace TORMETO.EITool
 
         private static InvoiceXmlAttribute CreatePriceAllowanceChargeBaseAmountAttributeCurrencyId(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
         {
-            if (target.InvoiceCurrency == Currency.NotInput || target.InvoiceCurrency == Currency.NotSupported)
+            if (target.InvoiceCurrency == Currency.None || target.InvoiceCurrency == Currency.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.BaseAmountAttributeCurrencyID);
             }

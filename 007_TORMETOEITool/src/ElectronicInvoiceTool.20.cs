@@ -610,7 +610,7 @@ namespace TORMETO.EITool
             /// optional and raises EInvoiceException when required. Returns whether the child was
             /// added.
             /// </summary>
-            public bool AppendCacChild(InvoiceXmlElement newChild, bool isRequired)
+            public bool AppendCacChild(InvoiceXmlElement newChild, bool isRequired = false)
             {
                 // A null child is always an error, even when the element is optional; empty is
                 // signalled only through the flag.
@@ -640,7 +640,7 @@ namespace TORMETO.EITool
             /// Adds every non-empty child of a list in list order. A null or zero-length list
             /// always throws, whatever isRequired says.
             /// </summary>
-            public bool AppendCacChildren(List<InvoiceXmlElement> newChildren, bool isRequired)
+            public bool AppendCacChildren(List<InvoiceXmlElement> newChildren, bool isRequired = false)
             {
                 if (newChildren == null || newChildren.Count == 0)
                 {
@@ -677,7 +677,7 @@ namespace TORMETO.EITool
             /// Basic-component counterpart of AppendCacChild with the same rules: null throws, an
             /// empty optional child is skipped, an empty required child throws.
             /// </summary>
-            public bool AppendCbcChild(InvoiceXmlElement newChild, bool isRequired)
+            public bool AppendCbcChild(InvoiceXmlElement newChild, bool isRequired = false)
             {
                 if (newChild == null)
                 {

@@ -150,7 +150,7 @@ namespace TORMETO.EITool
             // Unlike the other buyer address fields, this reads Buyer and PostalAddress without
             // null-conditional access, so a null buyer or address throws here rather than
             // producing an empty element.
-            if (target.Buyer.PostalAddress.Country == CountryType.Default || target.Buyer.PostalAddress.Country == CountryType.NotSupported)
+            if (target.Buyer.PostalAddress.Country == CountryType.None || target.Buyer.PostalAddress.Country == CountryType.NotSupported)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.AccountingCustomerPartyNames.PartyNames.PostalAddressNames.CountryNames.IdentificationCode);
             }
@@ -249,7 +249,7 @@ namespace TORMETO.EITool
         {
             // The schemeID attribute is left empty when there is no registration ID, even if a
             // scheme is set, so a scheme is never written on an empty CompanyID.
-            if (string.IsNullOrWhiteSpace(target.Buyer?.LegalRegistrationId?.Id) || target.Buyer.LegalRegistrationId.Scheme == ICDType.Default || target.Buyer.LegalRegistrationId.Scheme == ICDType.NotSupported)
+            if (string.IsNullOrWhiteSpace(target.Buyer?.LegalRegistrationId?.Id) || target.Buyer.LegalRegistrationId.Scheme == ICDType.None || target.Buyer.LegalRegistrationId.Scheme == ICDType.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.AccountingCustomerPartyNames.PartyNames.PartyLegalEntityNames.CompanyIDAttributeSchemeID);
             }
@@ -377,7 +377,7 @@ namespace TORMETO.EITool
             // Payee and Payee.Id are read without null checks; with a null Id this throws before
             // the attribute is built, even though CreatePayeePartyIdentificationId handles a null
             // Id as empty.
-            if (target.Payee.Id.Scheme == ICDType.Default || target.Payee.Id.Scheme == ICDType.NotSupported)
+            if (target.Payee.Id.Scheme == ICDType.None || target.Payee.Id.Scheme == ICDType.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.PayeePartyNames.PartyIdentificationNames.IDAttributeSchemeID);
             }
@@ -441,7 +441,7 @@ namespace TORMETO.EITool
         {
             // PayeeLegalRegistrationId is read without a null check, so a payee with a name but no
             // registration object throws here.
-            if (target.Payee.PayeeLegalRegistrationId.Scheme == ICDType.Default || target.Payee.PayeeLegalRegistrationId.Scheme == ICDType.NotSupported)
+            if (target.Payee.PayeeLegalRegistrationId.Scheme == ICDType.None || target.Payee.PayeeLegalRegistrationId.Scheme == ICDType.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.PayeePartyNames.PartyLegalEntityNames.CompanyIDAttributeSchemeID);
             }
@@ -456,7 +456,7 @@ namespace TORMETO.EITool
         {
             // The tax representative is written only when name, a supported country and a tax ID
             // are all present; if any is missing, the whole section becomes one empty element.
-            if (string.IsNullOrWhiteSpace(target?.SellerTaxRepresentativeParty?.Name) || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.Default || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.NotSupported || string.IsNullOrWhiteSpace(target.SellerTaxRepresentativeParty?.TAXId))
+            if (string.IsNullOrWhiteSpace(target?.SellerTaxRepresentativeParty?.Name) || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.None || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.NotSupported || string.IsNullOrWhiteSpace(target.SellerTaxRepresentativeParty?.TAXId))
             {
                 return CreateXmlCacEmptyElement(xmlDocument,
                     InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty);

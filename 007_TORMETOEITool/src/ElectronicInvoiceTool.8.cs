@@ -91,7 +91,7 @@ namespace TORMETO.EITool
             // PostalAddress must both be set before this is called. Both InitialValue and
             // NotSupported produce an empty IdentificationCode, so an unset or unmapped country
             // never writes a code.
-            if (target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.InitialValue || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.NotSupported)
+            if (target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.None || target.SellerTaxRepresentativeParty.PostalAddress.Country == CountryType.NotSupported)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.CountryNames.IdentificationCode);
             }
@@ -251,7 +251,7 @@ namespace TORMETO.EITool
             // because ICDType is compared by value rather than by null. InitialValue and
             // NotSupported both count as no scheme, so SchemeCode is written only for a mapped ICD
             // type.
-            if (target.DeliveryInformation == null || target.DeliveryInformation.Id == null || target.DeliveryInformation.Id.Scheme == ICDType.InitialValue || target.DeliveryInformation.Id.Scheme == ICDType.NotSupported)
+            if (target.DeliveryInformation == null || target.DeliveryInformation.Id == null || target.DeliveryInformation.Id.Scheme == ICDType.None || target.DeliveryInformation.Id.Scheme == ICDType.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.IDAttributeSchemeID);
             }

@@ -348,7 +348,7 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreateFinancialCountryIdentificationCode(BEPaymentInstruction target, XmlDocument xmlDocument)
         {
             //条件付き
-            if (target.FinancialInstitutionAddress.Country == CountryType.Undefined
+            if (target.FinancialInstitutionAddress.Country == CountryType.None
                 || target.FinancialInstitutionAddress.Country == CountryType.NotSupported)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.PostalAddressNames.CountryNames.IdentificationCode);
@@ -608,7 +608,7 @@ namespace TORMETO.EITool
         private static InvoiceXmlAttribute CreatePaymentTermAmountAttributeCurrencyId(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
             //条件付き
-            if (target.InvoiceCurrency == Currency.Undefined
+            if (target.InvoiceCurrency == Currency.None
                 || target.InvoiceCurrency == Currency.NotSupported)
             {
                 // Undefined and NotSupported currencies produce an empty attribute, so the amount
@@ -633,7 +633,7 @@ namespace TORMETO.EITool
         {
             //条件付き
             if (target == null
-                || target.TermsInstallmentDueDate.IsEmpty())
+                || target.TermsInstallmentDueDate.IsEmpty)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PaymentTermsNames.InstallmentDueDate);
             }
@@ -755,7 +755,7 @@ namespace TORMETO.EITool
         private static InvoiceXmlAttribute CreatePrepaidPaymentPaidAmountAttributeCurrencyId(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
             //条件付き
-            if (target.InvoiceCurrency == Currency.Undefined
+            if (target.InvoiceCurrency == Currency.None
                 || target.InvoiceCurrency == Currency.NotSupported)
             {
                 return CreateXmlCbcEmptyAttribute(xmlDocument, InvoiceElementNames.PrepaidPaymentNames.PaidAmountAttributeCurrencyID);
@@ -778,7 +778,7 @@ namespace TORMETO.EITool
         {
             //任意
             if (target == null
-                || target.DebitedToTheInvoiceDate.IsEmpty())
+                || target.DebitedToTheInvoiceDate.IsEmpty)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PrepaidPaymentNames.ReceivedDate);
             }

@@ -43,7 +43,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 請求書通貨を出力する場合はtrue、出力しない場合はfalseを返します。
 		/// </summary>
-		public bool NeedOutputCurrency => (Target.InvoiceCurrency != Currency.JPY && Target.InvoiceCurrency != Currency.Empty);
+		public bool NeedOutputCurrency => (Target.InvoiceCurrency != Currency.JPY && Target.InvoiceCurrency != Currency.None);
 		
 		/// <summary>
 		/// 請求書通貨を表す文字列を返します。

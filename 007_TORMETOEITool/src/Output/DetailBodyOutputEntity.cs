@@ -35,7 +35,7 @@ namespace TORMETO.EITool.Output
                 // When the billing unit differs from the price base unit, the quantity is divided
                 // by the price base quantity. For example, 120 in one unit with a base quantity of
                 // 12 shows as 10. A base quantity of 0 on this path throws DivideByZeroException.
-                if (Source.PriceDetails.BaseQuantityUnit != UnitCode.Nothing
+                if (Source.PriceDetails.BaseQuantityUnit != Unit.NotInput
                     && Source.QuantityUnit != Source.PriceDetails.BaseQuantityUnit)
                 {
                     return OutputTextTool.GetFormattedDecimalText(Source.Quantity / Source.PriceDetails.PriceBaseQuantity);

@@ -1,0 +1,15 @@
+namespace TORMETO.EITool
+{
+    /// <summary>
+    /// 請求書の種類（UNCL1001）です。
+    /// </summary>
+    public enum InvoiceType
+    {
+        /// <summary>請求書</summary>
+        [EnumTextElement("380")]
+        CommercialInvoice = 0,
+        /// <summary>仕入明細書</summary>
+        [EnumTextElement("389")]
+        SelfBilling,
+    }
+}

@@ -1,0 +1,11 @@
+namespace TORMETO.EITool
+{
+    /// <summary>
+    /// 課税基準日のコードです。
+    /// </summary>
+    [None]
+    public enum TAXDate
+    {
+        None = 0,
+    }
+}
