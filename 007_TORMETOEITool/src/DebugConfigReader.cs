@@ -103,7 +103,36 @@ namespace TORMETO.EITool {
             /// <summary>
             /// 試験
             /// </summary>
-            Prerelease = 1
+            Prerelease = 1,
+            /// <summary>
+            /// このマシン（localAccessPointUrl の代替サービス）
+            /// </summary>
+            Local = 2
+        }
+
+        /// <summary>
+        /// このマシンで動く代替サービスのURL（例 http://localhost:18181/）。未設定は空文字列です。
+        /// </summary>
+        public string GetLocalAccessPointUrl() {
+            return GetText("/configuration/localAccessPointUrl");
+        }
+
+        /// <summary>
+        /// 適格請求書発行事業者公表システムAPIのURLの設定。未設定は空文字列です。
+        /// </summary>
+        public string GetInvoiceIssuerApiUrl() {
+            return GetText("/configuration/invoiceIssuerApiUrl");
+        }
+
+        private string GetText(string expression) {
+            if (TargetConfig == null) {
+                return string.Empty;
+            }
+            try {
+                return TargetConfig.XPathSelectElement(expression)?.Value ?? string.Empty;
+            } catch {
+                return string.Empty;
+            }
         }
     }
 }

@@ -89,6 +89,10 @@ namespace TORMETO.EITool
                 case DebugConfigReader.AccessPointKind.Production:
                     this.BaseUrl = @"https://gateway.accesspoint.example/tormeto/api/v1.0/document/inbound/";
                     break;
+
+                case DebugConfigReader.AccessPointKind.Local:
+                    this.BaseUrl = this.DebugConfigReader.GetLocalAccessPointUrl() + @"tormeto/api/v1.0/document/inbound/";
+                    break;
             }
         }
 
@@ -130,6 +134,10 @@ namespace TORMETO.EITool
 
                 case DebugConfigReader.AccessPointKind.Production:
                     this.BaseUrl = @"https://gateway.accesspoint.example/tormeto/api/v1.0/document/inbound/unread";
+                    break;
+
+                case DebugConfigReader.AccessPointKind.Local:
+                    this.BaseUrl = this.DebugConfigReader.GetLocalAccessPointUrl() + @"tormeto/api/v1.0/document/inbound/unread";
                     break;
             }
         }

@@ -93,7 +93,7 @@ namespace TORMETO.EITool
 
 		private class InvoiceIssuerUriBuilder
 		{
-			private const string BaseUrl = "https://web-api.invoice-kohyo.nta.go.jp/1/";
+			private static readonly string BaseUrl = string.IsNullOrEmpty (new DebugConfigReader ().GetInvoiceIssuerApiUrl ()) ? "https://web-api.invoice-kohyo.nta.go.jp/1/" : new DebugConfigReader ().GetInvoiceIssuerApiUrl ();
 			/// <summary>
 			/// An empty ParseQueryString collection is used because its ToString URL-encodes the
 			/// values into a query string.

@@ -27,6 +27,10 @@ namespace TORMETO.EITool
                 case DebugConfigReader.AccessPointKind.Production:
                     this.BaseUrl = @"https://gateway.accesspoint.example/tormeto/api/v1.0/document/outbound/lookup/";
                     break;
+
+                case DebugConfigReader.AccessPointKind.Local:
+                    this.BaseUrl = this.DebugConfigReader.GetLocalAccessPointUrl() + @"tormeto/api/v1.0/document/outbound/lookup/";
+                    break;
             }
         }
 
@@ -58,6 +62,10 @@ namespace TORMETO.EITool
 
                 case DebugConfigReader.AccessPointKind.Production:
                     this.BaseUrl = @"https://gateway.accesspoint.example/tormeto/api/v1.0/document/outbound/lookup/participants/";
+                    break;
+
+                case DebugConfigReader.AccessPointKind.Local:
+                    this.BaseUrl = this.DebugConfigReader.GetLocalAccessPointUrl() + @"tormeto/api/v1.0/document/outbound/lookup/participants/";
                     break;
             }
         }
