@@ -1,4 +1,5 @@
 using System;
+using TORMETO.BaseFramework;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;

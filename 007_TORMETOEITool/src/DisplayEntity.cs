@@ -13,7 +13,7 @@ namespace TORMETO.EITool
 
         public string InvoiceNumber => Target.InvoiceNumber;
 
-        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate);
+        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate, false);
 
         /// <summary>
         /// Currency is shown only when it is neither yen nor undefined; a yen invoice hides the

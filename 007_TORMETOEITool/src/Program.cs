@@ -263,6 +263,22 @@ namespace TORMETO.EITool
 
             // This point is reached only if every required element converted successfully.
             // Failures return earlier with a null BusinessValue.
+            // エンティティの検査
+            try
+            {
+                var entityValidation = ValidateEntity(invoice);
+                if (entityValidation.Status != BusinessStatus.Succeed)
+                {
+                    return CreateErrorResult<BEElectronicInvoice>(entityValidation);
+                }
+            }
+            catch (EInvoiceException ex)
+            {
+                // 検査は違反をEInvoiceExceptionで知らせる
+                result.ErrorMessage = ex.Message;
+                return result;
+            }
+
             result.BusinessValue = invoice;
 
             return result;

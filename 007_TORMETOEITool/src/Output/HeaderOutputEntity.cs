@@ -35,7 +35,7 @@ namespace TORMETO.EITool.Output
         /// <summary>
         /// 作成日
         /// </summary>
-        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate);
+        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate, false);
 
         /// <summary>
         /// 通貨コード（通貨が「円」以外の場合のみ使用される）
