@@ -63,6 +63,11 @@ namespace TORMETO.BaseFramework
             // named properties and stay null unless set.
             m_VerbType = verbType;
         }
+
+        /// <summary>処理種類を指定せずに初期化します（実行として扱います）。</summary>
+        public MethodExceptionAttribute() : this(ExceptionVerbType.Execute)
+        {
+        }
         #endregion
 
         #region 公開プロパティ
@@ -72,6 +77,7 @@ namespace TORMETO.BaseFramework
         public ExceptionVerbType VerbType
         {
             get { return m_VerbType; }
+            set { m_VerbType = value; }
         }
 
         /// <summary>
@@ -98,7 +104,7 @@ namespace TORMETO.BaseFramework
         /// <summary>
         /// AllowMultiple is false, so a method carries at most one of these attributes.
         /// </summary>
-        private readonly ExceptionVerbType m_VerbType;
+        private ExceptionVerbType m_VerbType;
         private string m_Subject;
         private string m_ErrCode;
         #endregion

@@ -61,6 +61,11 @@ namespace TORMETO.BaseFramework
             m_Mode = mode;
         }
 
+        /// <summary>モードを指定せずに初期化します（Required として扱います）。</summary>
+        public TransactionSupportAttribute() : this(TransactionMode.Required)
+        {
+        }
+
         #endregion
 
         #region プロパティ

@@ -94,7 +94,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <returns>受入仕訳ログデータリスト</returns>
         [
             TransactionSupport(TransactionMode.Requisite),
-            MethodException(verb: ExceptionVerbType.Retrieve)
+            MethodException(verbType: ExceptionVerbType.Retrieve)
         ]
         public virtual List<BEReceivedJournalLog> Select(BEReceivedJournalLogCondition condition, Boolean withUpdlock)
         {
@@ -310,7 +310,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <returns>受入仕訳ログデータリスト</returns>
         [
             TransactionSupport(TransactionMode.Requisite),
-            MethodException(verb: ExceptionVerbType.Retrieve)
+            MethodException(verbType: ExceptionVerbType.Retrieve)
         ]
         public virtual List<BEReceivedJournalLog> SelectLatestEachKey(
             IEnumerable<Int32> keyIds,
@@ -407,7 +407,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <returns>MLAccountInfoのリスト</returns>
         [
             TransactionSupport(TransactionMode.Requisite),
-            MethodException(verb: ExceptionVerbType.Retrieve)
+            MethodException(verbType: ExceptionVerbType.Retrieve)
         ]
         public virtual List<MLAccountInfo> SelectLatestDetailId(BEReceivedJournalLogCondition condition)
         {
@@ -538,7 +538,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="targets">受入仕訳ログデータリスト</param>
 		[
 			TransactionSupport(TransactionMode.Requisite),
-            MethodException(verb: ExceptionVerbType.Insert)
+            MethodException(verbType: ExceptionVerbType.Insert)
 		]
         public virtual List<BEReceivedJournalLog> Insert(IEnumerable<BEReceivedJournalLog> targets)
         {
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <param name="targets">受入仕訳ログデータリスト</param>
         [
             TransactionSupport(TransactionMode.Requisite),
-            MethodException(verb: ExceptionVerbType.Update)
+            MethodException(verbType: ExceptionVerbType.Update)
         ]
         public virtual List<BEReceivedJournalLog> Update(IEnumerable<BEReceivedJournalLog> targets)
         {
