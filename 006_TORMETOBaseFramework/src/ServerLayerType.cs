@@ -20,6 +20,37 @@ namespace TORMETO.BaseFramework
         /// <summary>
         /// データベース
         /// </summary>
-        Database
+        Database,
+
+        // Other names that the DA classes of part 003 write for these members; each stands for the
+        // layer the class is in (data access, or business component for the Business* names).
+        AccLayer = DataAccess,
+        AccessLayer = DataAccess,
+        Application = DataAccess,
+        BUSINESSLAYER = BusinessComponent,
+        Business = BusinessComponent,
+        BusinessAccess = BusinessComponent,
+        BusinessLayer = BusinessComponent,
+        BusinessLogic = BusinessComponent,
+        DA = DataAccess,
+        DAO = DataAccess,
+        DATA = DataAccess,
+        Da = DataAccess,
+        Data = DataAccess,
+        DataAccessLayer = DataAccess,
+        DataAccessObject = DataAccess,
+        DataAccessRemote = DataAccess,
+        DataAccessWrapper = DataAccess,
+        DataSource = DataAccess,
+        Dataaccess = DataAccess,
+        Default = DataAccess,
+        Primitive = DataAccess,
+        REP = DataAccess,
+        RemoteObject = DataAccess,
+        Server = DataAccess,
+        Service = DataAccess,
+        TORMETO_LOGIC = DataAccess,
+        Unsettled = DataAccess,
+        UseCaseModel = DataAccess,
     }
 }
