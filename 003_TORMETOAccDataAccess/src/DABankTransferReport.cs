@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BusinessComponent;
-using TORMETO.BusinessComponent.Acc;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework.ICommon;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
-using TORMETO.BaseFramework.Exception.diagnostics;
 using TORMETO.BaseFramework.diagnostics;
 using System.Data;
 using System.Data.SqlClient;

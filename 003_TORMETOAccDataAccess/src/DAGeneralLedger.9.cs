@@ -7,7 +7,6 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BusinessComponent.Global;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.BusinessComponent.AccountingReport;
 using TORMETO.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess

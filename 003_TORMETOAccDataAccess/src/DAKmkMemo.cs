@@ -7,7 +7,6 @@ using TORMETO.BaseFramework.DataAccess;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BaseFramework;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.BusinessEntity.Common;
 
 namespace TORMETO.Acc.DataAccess
 {

@@ -5,7 +5,6 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DataAccess;
 using TORMETO.BaseFramework.DB;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.BusinessEntity.Common;
 
 namespace TORMETO.Acc.DataAccess
 {

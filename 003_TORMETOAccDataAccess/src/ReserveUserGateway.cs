@@ -5,7 +5,6 @@ using System.Data;
 using System.Text;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework.DB;
-using TORMETO.BaseFramework.Attribute;
 using BusinessEntity = TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.BusinessEntity.Key;
