@@ -72,6 +72,12 @@ namespace TORMETO.BaseFramework
             m_TargetErrCode = errCode;
             m_TargetLayerType = layerType;
         }
+
+        /// <summary>層を指定せずに初期化します（データアクセス層として扱います）。</summary>
+        public ExceptionContextAttribute(string subject, string errCode)
+            : this(subject, errCode, ServerLayerType.DataAccess)
+        {
+        }
         #endregion
 
         #region 公開プロパティ

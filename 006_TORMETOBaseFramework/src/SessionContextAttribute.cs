@@ -39,6 +39,11 @@ namespace TORMETO.BaseFramework
             m_SessionMode = sessionMode;
         }
 
+        /// <summary>モードを指定せずに初期化します（完全自動制御として扱います）。</summary>
+        public SessionContextAttribute() : this(SessionMode.FullAuto)
+        {
+        }
+
         #endregion
 
         #region 公開プロパティ
