@@ -224,7 +224,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         [Browsable(true)]
         [MergableProperty(false)]
         [Category("ACC")]
-        public ComboBox.ObjectCollection ComboBoxItems
+        public System.Windows.Forms.ComboBox.ObjectCollection ComboBoxItems
         {
             get
             {
@@ -498,7 +498,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// コンボボックスの項目を取得します。
         /// </summary>
         [Browsable(false)]
-        internal ComboBox.ObjectCollection Items
+        internal System.Windows.Forms.ComboBox.ObjectCollection Items
         {
             get
             {

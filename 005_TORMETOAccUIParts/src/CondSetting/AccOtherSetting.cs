@@ -1313,7 +1313,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// 税込区分コンボボックスのアイテムコレクションを取得、設定します。
         /// </summary>
         [Browsable(false)]
-        public ComboBox.ObjectCollection InTaxTypeComboBoxItems
+        public System.Windows.Forms.ComboBox.ObjectCollection InTaxTypeComboBoxItems
         {
             // This is the combo's own item list, so adding or removing items changes which
             // InTaxType value each position stands for during binding.
