@@ -7,5 +7,9 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public class UserControlBase : UserControl
     {
+        public UserControlBase()
+        {
+            AutoScaleMode = AutoScaleMode.Font;
+        }
     }
 }
