@@ -5,9 +5,9 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public enum KoyomiMode
     {
-        /// <summary>和暦</summary>
-        Wareki = 0,
         /// <summary>西暦</summary>
-        Seireki = 1,
+        Seireki = 0,
+        /// <summary>和暦</summary>
+        Wareki = 1,
     }
 }
