@@ -7,8 +7,6 @@ namespace TORMETO.Acc.Entity.Out { }
 namespace TORMETO.Acc.Shared.UIParts { }
 namespace TORMETO.Acc.UIParts.Accessor { }
 namespace TORMETO.Acc.UIParts.Data { }
-namespace TORMETO.Acc.UITools.Win { }
-namespace TORMETO.BaseFramework.BusinessEntity { }
 namespace TORMETO.BaseFramework.Data { }
 namespace TORMETO.BaseFramework.FastPrint { }
 namespace TORMETO.OutputTools.Entity { }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.UITools.Win;
 using TORMETO.ApplicationIntegration;
 using TORMETO.Controls;
 using TORMETO.BaseFramework;
