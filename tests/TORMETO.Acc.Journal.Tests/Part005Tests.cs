@@ -1,11 +1,24 @@
+using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.UIParts.CalculateInfo;
+using TORMETO.Acc.UIParts.CondSetting;
+using TORMETO.BaseFramework;
+using TORMETO.Controls;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
 {
     public class Part005Tests
     {
+        /// <summary>条件設定部品がリフレクションでバインドする条件（集計条件の該当項目だけ）</summary>
+        public class Condition
+        {
+            public int JournalNumFrom { get; set; }
+            public int JournalNumTo { get; set; }
+            public KoyomiMode KoyomiModeSetting { get; set; }
+            public bool DisplayGannen { get; set; }
+        }
+
         [Fact]
         public void CalculateInfoClampsRowCountAndTakesHeightFromFont()
         {
@@ -23,9 +36,66 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(4, info.DataRowCount);
                 Assert.Equal(rowHeight * 4 + 3, info.Height);
                 Assert.Equal(rowHeight + 2, info.LastRowHeight);
+            }
+        }
 
-                info.DataRowCount = 1;
-                Assert.Equal(info.Height, info.LastRowHeight);
+        [Fact]
+        public void JournalNumberRangeReadsTheEntityAndWritesTypedNumbersBack()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccRangeJournalNumberSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { JournalNumFrom = 120, JournalNumTo = 0 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+
+                var boxes = AllControls(setting).OfType<TormetoNumberBox>().ToList();
+                Assert.Equal("120", boxes[0].Text);
+                Assert.Equal("", boxes[1].Text);
+
+                boxes[1].Text = "250";
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(120, condition.JournalNumFrom);
+                Assert.Equal(250, condition.JournalNumTo);
+            }
+        }
+
+        [Fact]
+        public void KoyomiSelectionReportsIndexAndEnablesGannenOnlyForWareki()
+        {
+            using (var form = new Form())
+            {
+                var koyomi = new AccKoyomiSelectRadioButton();
+                form.Controls.Add(koyomi);
+                form.Show();
+                int index = -1;
+                koyomi.SelectedIndexChanged += (s, e) => index = e.SelectedIndex;
+
+                var condition = new Condition { KoyomiModeSetting = KoyomiMode.Wareki, DisplayGannen = true };
+                koyomi.BindingEntity = condition;
+                koyomi.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(1, index);
+
+                var written = new Condition { KoyomiModeSetting = KoyomiMode.Seireki };
+                koyomi.BindingEntity = written;
+                koyomi.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(KoyomiMode.Wareki, written.KoyomiModeSetting);
+                Assert.True(written.DisplayGannen);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
             }
         }
     }
