@@ -213,7 +213,7 @@ namespace TORMETO.Acc.UIParts.Date
             {
                 // Only JapaneseEra is kept. Every other style is stored as YearMonthDay, so the
                 // getter can return a different value than the one that was set.
-                if (value != DateDisplayStyle.JapaneseEra)
+                if (value != DateDisplayStyle.YearMonthDayEx)
                 {
                     AccRangeDate.DisplayStyle = DateDisplayStyle.YearMonthDay;
 

@@ -171,7 +171,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // Entries whose KmkLockType is BURDEN are left out, so their ids drop out of every
                 // reserve list in the step below.
                 List<BEHojoSimple> filteredList =
-                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.BURDEN);
+                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.Input);
 
                 narrowIdSet = new HashSet<int>(filteredList.ConvertAll(hojo => hojo.Id));
             }
@@ -782,7 +782,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             Tag = hojoSimple2,
                             Checked =
                                 (selectAll
-                                    && hojoSimple2.KmkLockType == MasterLockType.UNKNOWN
+                                    && hojoSimple2.KmkLockType == MasterLockType.None
                                     && !hojoSimple2.ProhibitedInputType),
                             Text = hojoSimple2.Code,
                             SubItems =
@@ -887,7 +887,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         Tag = hojo2,
                         Checked =
                             (selectAll
-                                && hojo2.KmkLockType == MasterLockType.UNKNOWN
+                                && hojo2.KmkLockType == MasterLockType.None
                                 && !hojo2.ProhibitedInputType),
                         Text = hojo2.Code,
                         SubItems =
