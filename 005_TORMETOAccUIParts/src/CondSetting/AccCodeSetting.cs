@@ -726,7 +726,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             get {
                 // The radio buttons count only when KmkKindChange is set. Without it the mode is
                 // always account.
-                if ( ( this.CodeSetFlag & CodeSetFlags.KmkKindChange ) != CodeSetFlags.KmkKindChange )
+                if ( ( this.CodeSetFlag & CodeSetFlags.ReserveKmkName ) != CodeSetFlags.ReserveKmkName )
                 {
                     return false;
                 }
@@ -743,7 +743,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             this.FlowLayoutPanel.Controls.Clear();
             StringBuilder sb = new StringBuilder();
 
-            if ( ( this.CodeSetFlag & CodeSetFlags.KmkKindChange ) == CodeSetFlags.KmkKindChange )
+            if ( ( this.CodeSetFlag & CodeSetFlags.ReserveKmkName ) == CodeSetFlags.ReserveKmkName )
             {
                 FlowLayoutPanel.Controls.Add( this.MultiRadioButtonKmkType );
                 MultiRadioButtonKmkType.Enabled = !IsPrintView;
@@ -1368,7 +1368,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
             // Must run after the Kmk and Hojo binds. It may switch the radio button, which
             // reshapes the layout.
-            if ( ( this.CodeSetFlag & CodeSetFlags.KmkKindChange ) == CodeSetFlags.KmkKindChange )
+            if ( ( this.CodeSetFlag & CodeSetFlags.ReserveKmkName ) == CodeSetFlags.ReserveKmkName )
             {
                 this.BindDataEntityToReserveKmkName();
             }
@@ -1436,7 +1436,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 this.CodeSetBankAccount.BindData( DataBindingDirection.ControlToEntity );
             }
-            if ( ( this.CodeSetFlag & CodeSetFlags.KmkKindChange ) == CodeSetFlags.KmkKindChange )
+            if ( ( this.CodeSetFlag & CodeSetFlags.ReserveKmkName ) == CodeSetFlags.ReserveKmkName )
             {
                 this.BindDataReserveKmkNameComboBoxToEntity();
             }

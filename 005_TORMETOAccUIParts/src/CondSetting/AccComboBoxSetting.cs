@@ -755,12 +755,12 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
                         if (this.IsDefaultUnit)
                         {
-                            list.Add(new ComboItem() { Tag = MonetaryUnitType.DefaultUnit, Text = "そのまま出力" });
+                            list.Add(new ComboItem() { Tag = MonetaryUnitType.Default, Text = "そのまま出力" });
                         }
 
-                        list.Add(new ComboItem() { Tag = MonetaryUnitType.Unit1000Fracon, Text = "千円単位で切り捨て" });
-                        list.Add(new ComboItem() { Tag = MonetaryUnitType.Unit1000Up, Text = "千円単位で切り上げ" });
-                        list.Add(new ComboItem() { Tag = MonetaryUnitType.Unit1000Round, Text = "千円単位で四捨五入" });
+                        list.Add(new ComboItem() { Tag = MonetaryUnitType.RoundDown1K, Text = "千円単位で切り捨て" });
+                        list.Add(new ComboItem() { Tag = MonetaryUnitType.RoundUp1K, Text = "千円単位で切り上げ" });
+                        list.Add(new ComboItem() { Tag = MonetaryUnitType.RoundOff1K, Text = "千円単位で四捨五入" });
 
                         this.ComboBox.Items.AddRange(list.ToArray());
                         // When the stored unit is not in the shortened list, for example
@@ -793,46 +793,46 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     if (this.m_Alias == "SystemA")
                     {
                         this.m_ComboItemList.Add(new ComboItem() { Text = "※指定なし", Tag = InputProgramClass.None });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.KokuyoType });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Renso });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.CashBook });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.DepositBook });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.Kokuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Rensou });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.Genkin });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.Yokin });
                         this.m_ComboItemList.Add(new ComboItem() { Text = "帳簿入力", Tag = InputProgramClass.Account });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.DenpyoTotal });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.SalaryAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "入出金データ受入", Tag = InputProgramClass.DepositDateAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "銀行振込依頼書", Tag = InputProgramClass.BankRequest });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "ほのぼのNEXTデータ受入", Tag = InputProgramClass.OfUnionAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Etc });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.Torihiki });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.Kyuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "入出金データ受入", Tag = InputProgramClass.EBReceive });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "銀行振込依頼書", Tag = InputProgramClass.Ginfuri });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "ほのぼのNEXTデータ受入", Tag = InputProgramClass.HnReceive });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Other });
                     }
                     else if (this.m_Alias == "Jiman")
                     {
                         this.m_ComboItemList.Add(new ComboItem() { Text = "※指定なし", Tag = InputProgramClass.None });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.KokuyoType });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Renso });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.CashBook });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.DepositBook });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.Kokuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Rensou });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.Genkin });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.Yokin });
                         this.m_ComboItemList.Add(new ComboItem() { Text = "帳簿入力", Tag = InputProgramClass.Account });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.DenpyoTotal });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.SalaryAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Etc });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.Torihiki });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.Kyuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Other });
                     }
                     else
                     {
                         this.m_ComboItemList.Add(new ComboItem() { Text = "※指定なし", Tag = InputProgramClass.None });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.KokuyoType });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Renso });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.CashBook });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.DepositBook });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "コクヨ式", Tag = InputProgramClass.Kokuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "連想摘要", Tag = InputProgramClass.Rensou });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "現金出納帳入力", Tag = InputProgramClass.Genkin });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "預金通帳入力", Tag = InputProgramClass.Yokin });
                         this.m_ComboItemList.Add(new ComboItem() { Text = "帳簿入力", Tag = InputProgramClass.Account });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "高速入力", Tag = InputProgramClass.HighSliInput });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.DenpyoTotal });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "高速入力", Tag = InputProgramClass.Kousoku });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "取引合計入力", Tag = InputProgramClass.Torihiki });
                         this.m_ComboItemList.Add(new ComboItem() { Text = "配賦入力", Tag = InputProgramClass.Fuhu });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.SalaryAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "入出金データ受入", Tag = InputProgramClass.DepositDateAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "銀行振込依頼書", Tag = InputProgramClass.BankRequest });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "ほのぼのNEXTデータ受入", Tag = InputProgramClass.OfUnionAccepting });
-                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Etc });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "給与データ受入", Tag = InputProgramClass.Kyuyo });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "入出金データ受入", Tag = InputProgramClass.EBReceive });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "銀行振込依頼書", Tag = InputProgramClass.Ginfuri });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "ほのぼのNEXTデータ受入", Tag = InputProgramClass.HnReceive });
+                        this.m_ComboItemList.Add(new ComboItem() { Text = "その他", Tag = InputProgramClass.Other });
                     }
 
                     this.ComboBox.Items.AddRange(this.m_ComboItemList.ToArray());
@@ -998,10 +998,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     this.ComboBox.DataSource = new List<KeyValuePair<ApprovalClass, string>>() 
                     {
                         new KeyValuePair<ApprovalClass, string>(ApprovalClass.None, "※指定なし")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.One, "承認階層１で承認済み")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Two, "承認階層２で承認済み")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Three, "承認階層３で承認済み")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Four, "承認階層４で承認済み")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank1, "承認階層１で承認済み")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank2, "承認階層２で承認済み")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank3, "承認階層３で承認済み")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank4, "承認階層４で承認済み")
                     };
                     // memberVal is unboxed straight to ApprovalClass, so the entity property must
                     // hold that enum type.
@@ -1020,11 +1020,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     this.ComboBox.DataSource = new List<KeyValuePair<ApprovalClass, string>>() 
                     {
                         new KeyValuePair<ApprovalClass, string>(ApprovalClass.None, "※指定なし")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.One, "承認階層１で未承認")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Two, "承認階層２で未承認")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Three, "承認階層３で未承認")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Four, "承認階層４で未承認")
-                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.NoApprove, "未承認仕訳")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank1, "承認階層１で未承認")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank2, "承認階層２で未承認")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank3, "承認階層３で未承認")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.Rank4, "承認階層４で未承認")
+                        ,new KeyValuePair<ApprovalClass, string>(ApprovalClass.AllRank, "未承認仕訳")
                     };
                     this.ComboBox.SelectedValue = (ApprovalClass)memberVal;
                     break;

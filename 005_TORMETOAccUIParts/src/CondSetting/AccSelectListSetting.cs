@@ -86,7 +86,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 if (showMessageBox)
                 {
-                    string message = (this.ListConditionType == ListConditionType.TrialBalanceBuList) ? "部門パターンを指定してください。" : "摘要パターンを指定してください。";
+                    string message = (this.ListConditionType == ListConditionType.TrialBalanceMgrBuList) ? "部門パターンを指定してください。" : "摘要パターンを指定してください。";
                     TormetoMessageBox.ShowExclamation(this, message, this.MessageCaption);
                 }
             }
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             PropertyInfo property = null;
             switch (this.ListConditionType)
             {
-                case ListConditionType.TrialBalanceBuList:
+                case ListConditionType.TrialBalanceMgrBuList:
                     property = this.BindingEntity.GetType().GetProperty("BuPattern");
                     if (property == null)
                     {
@@ -275,7 +275,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             this.m_RemList.Clear();
             switch (this.ListConditionType)
             {
-                case ListConditionType.TrialBalanceBuList:
+                case ListConditionType.TrialBalanceMgrBuList:
                     this.m_ListConditionList.AddRange(data.BuPatternList);
                     this.m_BuCodeLength = data.Comp.BuCodeLength;
                     this.m_BuGroupCodeLength = data.Comp.BuGroupCodeLength;
@@ -353,7 +353,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         {
             switch (this.ListConditionType)
             {
-                case ListConditionType.TrialBalanceBuList:
+                case ListConditionType.TrialBalanceMgrBuList:
                     this.ShowEditDialog_BuPattern();
                     return;
 
@@ -369,7 +369,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // Index 0 (the placeholder) opens the dialog in create mode. Any other index opens it
             // for editing the selected pattern.
             bool flag = this.ComboBox.SelectedIndex == 0;
-            AccListEditDialog dialog = new AccListEditDialog(ListConditionType.TrialBalanceBuList, flag, this.ClientProcess);
+            AccListEditDialog dialog = new AccListEditDialog(ListConditionType.TrialBalanceMgrBuList, flag, this.ClientProcess);
             // Create, edit and delete requests from the dialog come back through this handler.
             // That keeps the local list and the combo box in step with the host.
             dialog.RequestDBUpdate += new EventHandler<RequestDBUpdateArgs<BEListCondition>>(this.AccListSettingDialog_RequestDBUpdate);

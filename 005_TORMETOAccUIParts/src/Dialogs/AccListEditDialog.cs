@@ -76,7 +76,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             m_IsNew = isNew;
 
             // 部門パターン専用コントロールの制御
-            bool isBuPattern = m_ListConditionType == ListConditionType.Bu;
+            bool isBuPattern = m_ListConditionType == ListConditionType.TrialBalanceMgrBuList;
             ButtonBatchInsert.Visible = isBuPattern;
             ButtonBatchClear.Visible = isBuPattern; ;
             AccordionButtonSearch.Visible = isBuPattern;
@@ -97,7 +97,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // An unknown type adds three blank items.
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     LabeledTextBoxPatternName.LabelText = "部門パターン名(&P)";
                     MultiRadioButton.Text = "部門数の選択(&N)";
                     item1 = new TormetoMultiRadioButton.Item("0", "４部門", 11);
@@ -107,7 +107,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     this.Text = "部門設定";
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     LabeledTextBoxPatternName.LabelText = "摘要パターン名(&P)";
                     MultiRadioButton.Text = "摘要数の選択(&N)";
                     item1 = new TormetoMultiRadioButton.Item("0", "４摘要", 11);
@@ -211,7 +211,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // The combined department and group list is built only for department patterns. The
             // summary path uses RemList directly.
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 m_BuExList = new List<BEBuEx>();
                 // Department and group codes go into separate id tables, because a department and
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // 部門、摘要それぞれのダイアログを生成し、データを格納する
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // The lookup dialog is created once per load and reused for each
                     // reference-button click. Manual start position lets Location be set next to
                     // the button before each show.
@@ -250,7 +250,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     m_RefDialogBu.AutoStartPosition = false;
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     m_RefDialogRem = new AccRefDialog<BERem>(m_ClientProcess);
                     m_RefDialogRem.Items.AddRange(RemList);
                     m_RefDialogRem.StartPosition = FormStartPosition.Manual;
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         protected override bool ProcessDialogKey(Keys keyData)
         {
             // 部門設定画面のみ以下のキーを有効化する
-            if (m_ListConditionType == ListConditionType.Bu && this.ActiveControl == Table)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList && this.ActiveControl == Table)
             {
                 if (keyData == KeysInsert)
                 {
@@ -382,7 +382,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "動作に影響がないため")]
         private void InitTable(int columnCount)
         {
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 // Department headers use two text lines, the column label above the code and name
                 // captions. Summary headers use a single line.
@@ -430,7 +430,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // 部門１番目
                     column = new TormetoColumn("H1", defaultWidth);
                     cell = new TormetoCell(TableDef.HeadBu1, CellType.Label, 0, 0.1f);
@@ -447,7 +447,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     // 摘要１番目
                     column = new TormetoColumn("H1", TableDef.HeaderRemColumnWidth);
                     cell = new TormetoCell(TableDef.HeadRem1, CellType.Label);
@@ -463,7 +463,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // 部門２番目
                     column = new TormetoColumn("H2", defaultWidth);
                     cell = new TormetoCell(TableDef.HeadBu2, CellType.Label, 0, 0.1f);
@@ -480,7 +480,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     // 摘要２番目
                     column = new TormetoColumn("H2", TableDef.HeaderRemColumnWidth);
                     cell = new TormetoCell(TableDef.HeadRem2, CellType.Label);
@@ -496,7 +496,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // 部門３番目
                     column = new TormetoColumn("H3", defaultWidth);
                     cell = new TormetoCell(TableDef.HeadBu3, CellType.Label, 0, 0.1f);
@@ -513,7 +513,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     // 摘要３番目
                     column = new TormetoColumn("H3", TableDef.HeaderRemColumnWidth);
                     cell = new TormetoCell(TableDef.HeadRem3, CellType.Label);
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // 部門４番目
                     column = new TormetoColumn("H4", defaultWidth);
                     cell = new TormetoCell(TableDef.HeadBu4, CellType.Label, 0, 0.1f);
@@ -546,7 +546,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     // 摘要４番目
                     column = new TormetoColumn("H4", TableDef.HeaderRemColumnWidth);
                     cell = new TormetoCell(TableDef.HeadRem4, CellType.Label);
@@ -564,7 +564,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 switch (m_ListConditionType)
                 {
-                    case ListConditionType.Bu:
+                    case ListConditionType.TrialBalanceMgrBuList:
                         // 部門５番目
                         column = new TormetoColumn("H5", defaultWidth);
                         cell = new TormetoCell(TableDef.HeadBu5, CellType.Label, 0, 0.1f);
@@ -581,7 +581,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         column.Cells.Add(cell);
                         break;
 
-                    case ListConditionType.Rem:
+                    case ListConditionType.TrialBalanceRemList:
                         // 摘要５番目
                         column = new TormetoColumn("H5", TableDef.HeaderRemColumnWidth);
                         cell = new TormetoCell(TableDef.HeadRem5, CellType.Label);
@@ -597,7 +597,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                 switch (m_ListConditionType)
                 {
-                    case ListConditionType.Bu:
+                    case ListConditionType.TrialBalanceMgrBuList:
                         // 部門６番目
                         column = new TormetoColumn("H6", defaultWidth);
                         cell = new TormetoCell(TableDef.HeadBu6, CellType.Label, 0, 0.1f);
@@ -614,7 +614,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         column.Cells.Add(cell);
                         break;
 
-                    case ListConditionType.Rem:
+                    case ListConditionType.TrialBalanceRemList:
                         // 摘要６番目
                         column = new TormetoColumn("H6", TableDef.HeaderRemColumnWidth);
                         cell = new TormetoCell(TableDef.HeadRem6, CellType.Label);
@@ -632,7 +632,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 {
                     switch (m_ListConditionType)
                     {
-                        case ListConditionType.Bu:
+                        case ListConditionType.TrialBalanceMgrBuList:
                             // 部門７番目
                             column = new TormetoColumn("H7", defaultWidth);
                             cell = new TormetoCell(TableDef.HeadBu7, CellType.Label, 0, 0.1f);
@@ -649,7 +649,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             column.Cells.Add(cell);
                             break;
 
-                        case ListConditionType.Rem:
+                        case ListConditionType.TrialBalanceRemList:
                             // 摘要７番目
                             column = new TormetoColumn("H7", TableDef.HeaderRemColumnWidth);
                             cell = new TormetoCell(TableDef.HeadRem7, CellType.Label);
@@ -665,7 +665,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                     switch (m_ListConditionType)
                     {
-                        case ListConditionType.Bu:
+                        case ListConditionType.TrialBalanceMgrBuList:
                             // 部門８番目
                             column = new TormetoColumn("H8", defaultWidth);
                             cell = new TormetoCell(TableDef.HeadBu8, CellType.Label, 0, 0.1f);
@@ -682,7 +682,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             column.Cells.Add(cell);
                             break;
 
-                        case ListConditionType.Rem:
+                        case ListConditionType.TrialBalanceRemList:
                             // 摘要８番目
                             column = new TormetoColumn("H8", TableDef.HeaderRemColumnWidth);
                             cell = new TormetoCell(TableDef.HeadRem8, CellType.Label);
@@ -733,11 +733,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     column = new TormetoColumn("B1", defaultWidth);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     column = new TormetoColumn("B1", TableDef.HeaderRemColumnWidth);
                     break;
 
@@ -750,7 +750,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             column.Cells.Add(cell);
 
             // 部門名称１
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 cell = CreateBodyCell_Name(TableDef.BodyName1);
                 column.Cells.Add(cell);
@@ -759,11 +759,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     column = new TormetoColumn("B2", defaultWidth);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     column = new TormetoColumn("B2", TableDef.HeaderRemColumnWidth);
                     break;
 
@@ -776,7 +776,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             column.Cells.Add(cell);
 
             // 部門名称２
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 cell = CreateBodyCell_Name(TableDef.BodyName2);
                 column.Cells.Add(cell);
@@ -785,11 +785,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     column = new TormetoColumn("B3", defaultWidth);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     column = new TormetoColumn("B3", TableDef.HeaderRemColumnWidth);
                     break;
 
@@ -802,7 +802,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             column.Cells.Add(cell);
 
             // 部門名称３
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 cell = CreateBodyCell_Name(TableDef.BodyName3);
                 column.Cells.Add(cell);
@@ -811,11 +811,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     column = new TormetoColumn("B4", defaultWidth);
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     column = new TormetoColumn("B4", TableDef.HeaderRemColumnWidth);
                     break;
 
@@ -828,7 +828,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             column.Cells.Add(cell);
 
             // 部門名称４
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 cell = CreateBodyCell_Name(TableDef.BodyName4);
                 column.Cells.Add(cell);
@@ -839,11 +839,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 switch (m_ListConditionType)
                 {
-                    case ListConditionType.Bu:
+                    case ListConditionType.TrialBalanceMgrBuList:
                         column = new TormetoColumn("B5", defaultWidth);
                         break;
 
-                    case ListConditionType.Rem:
+                    case ListConditionType.TrialBalanceRemList:
                         column = new TormetoColumn("B5", TableDef.HeaderRemColumnWidth);
                         break;
 
@@ -856,7 +856,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 column.Cells.Add(cell);
 
                 // 部門名称５
-                if (m_ListConditionType == ListConditionType.Bu)
+                if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
                 {
                     cell = CreateBodyCell_Name(TableDef.BodyName5);
                     column.Cells.Add(cell);
@@ -865,11 +865,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                 switch (m_ListConditionType)
                 {
-                    case ListConditionType.Bu:
+                    case ListConditionType.TrialBalanceMgrBuList:
                         column = new TormetoColumn("B5", defaultWidth);
                         break;
 
-                    case ListConditionType.Rem:
+                    case ListConditionType.TrialBalanceRemList:
                         column = new TormetoColumn("B5", TableDef.HeaderRemColumnWidth);
                         break;
 
@@ -882,7 +882,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 column.Cells.Add(cell);
 
                 // 部門名称６
-                if (m_ListConditionType == ListConditionType.Bu)
+                if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
                 {
                     cell = CreateBodyCell_Name(TableDef.BodyName6);
                     column.Cells.Add(cell);
@@ -893,11 +893,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 {
                     switch (m_ListConditionType)
                     {
-                        case ListConditionType.Bu:
+                        case ListConditionType.TrialBalanceMgrBuList:
                             column = new TormetoColumn("B7", defaultWidth);
                             break;
 
-                        case ListConditionType.Rem:
+                        case ListConditionType.TrialBalanceRemList:
                             column = new TormetoColumn("B7", TableDef.HeaderRemColumnWidth);
                             break;
 
@@ -910,7 +910,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
 
                     // 部門名称７
-                    if (m_ListConditionType == ListConditionType.Bu)
+                    if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
                     {
                         cell = CreateBodyCell_Name(TableDef.BodyName7);
                         column.Cells.Add(cell);
@@ -919,11 +919,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                     switch (m_ListConditionType)
                     {
-                        case ListConditionType.Bu:
+                        case ListConditionType.TrialBalanceMgrBuList:
                             column = new TormetoColumn("B7", defaultWidth);
                             break;
 
-                        case ListConditionType.Rem:
+                        case ListConditionType.TrialBalanceRemList:
                             column = new TormetoColumn("B7", TableDef.HeaderRemColumnWidth);
                             break;
 
@@ -936,7 +936,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     column.Cells.Add(cell);
 
                     // 部門名称８
-                    if (m_ListConditionType == ListConditionType.Bu)
+                    if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
                     {
                         cell = CreateBodyCell_Name(TableDef.BodyName8);
                         column.Cells.Add(cell);
@@ -995,7 +995,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             cell.CellStyle.Alignment = StringAlignment.Near;
             switch (this.m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     // The code box takes the longer code plus 2 for the lookup button area. Zero
                     // fill uses the department length only, so group codes, which may be one
                     // longer, are not padded to the department width.
@@ -1012,7 +1012,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     cell.TrimEndMode = true;
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     cell.TextWidth = 36f;
                     // 34 is the same bound that the summary lookup cuts to.
                     cell.LimitLength = (short)34;
@@ -1173,7 +1173,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             m_ListCondition.Name = LabeledTextBoxPatternName.Text;
             // Any type other than Bu is saved as Rem.
-            m_ListCondition.Type = m_ListConditionType == ListConditionType.Bu ? ListConditionType.Bu : ListConditionType.Rem;
+            m_ListCondition.Type = m_ListConditionType == ListConditionType.TrialBalanceMgrBuList ? ListConditionType.TrialBalanceMgrBuList : ListConditionType.TrialBalanceRemList;
             if (MultiRadioButton.SelectedIndex == 0)
             {
                 m_ListCondition.Count = (short)4;
@@ -1216,7 +1216,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "動作に影響がないため")]
         private bool ValidateData()
         {
-            string typeName = m_ListConditionType == ListConditionType.Bu ? "部門" : "摘要";
+            string typeName = m_ListConditionType == ListConditionType.TrialBalanceMgrBuList ? "部門" : "摘要";
 
             if (string.IsNullOrEmpty(LabeledTextBoxPatternName.Text) == true)
             {
@@ -1303,7 +1303,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // コードに入力があるかチェックする
             bool isSuccess = true;
             string messageText = string.Empty;
-            if (m_ListConditionType == ListConditionType.Bu)
+            if (m_ListConditionType == ListConditionType.TrialBalanceMgrBuList)
             {
                 // 対象のデータを検索
                 BEBuEx buExEntity = FindBuEx(args.NewValue.ToString());
@@ -1375,7 +1375,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (m_ListConditionType)
             {
-                case ListConditionType.Bu:
+                case ListConditionType.TrialBalanceMgrBuList:
                     if (m_RefDialogBu.Items.Count == 0)
                     {
                         TormetoMessageBox.ShowInformation(this, "表示できるデータがありません。", this.Text);
@@ -1449,7 +1449,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     }
                     break;
 
-                case ListConditionType.Rem:
+                case ListConditionType.TrialBalanceRemList:
                     if (m_RefDialogRem.Items.Count == 0)
                     {
                         TormetoMessageBox.ShowInformation(this, "表示できるデータがありません。", this.Text);

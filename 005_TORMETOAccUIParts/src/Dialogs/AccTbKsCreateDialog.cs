@@ -159,7 +159,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 					PatternName = newPatternName,
 					HeaderId = selectedItem.HeaderId,
 					PatternId = selectedItem.PatternId,
-					DuplicationType = (selectedItem.HeaderId == -1) ? DuplicationType.Collision : DuplicationType.Duplicate,
+					DuplicationType = (selectedItem.HeaderId == -1) ? DuplicationType.Init : DuplicationType.Copy,
 					RequestDBUpdateType = RequestDBUpdateTypeEnum.RequestInsert
 				};
 				// The handler must set BusinessEntityResult before returning, because its Status
@@ -196,7 +196,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 					PatternName = newPatternName,
 					HeaderId = selectedItem.HeaderId,
 					PatternId = selectedItem.PatternId,
-					DuplicationType = (selectedItem.HeaderId == -1) ? DuplicationType.Collision : DuplicationType.Duplicate,
+					DuplicationType = (selectedItem.HeaderId == -1) ? DuplicationType.Init : DuplicationType.Copy,
 					RequestDBUpdateType = RequestDBUpdateTypeEnum.RequestInsert
 				};
 				RequestDBUpdateKSPattern(this, e);

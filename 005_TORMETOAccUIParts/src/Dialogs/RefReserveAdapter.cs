@@ -77,13 +77,13 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // so a new ReserveJournalType needs a case here.
                     switch ( entity.Type )
                     {
-                        case ReserveJournalType.FixedMonthly:
+                        case ReserveJournalType.Monthly:
                             return "毎月予約";
 
-                        case ReserveJournalType.FixedWeekly:
+                        case ReserveJournalType.Weekly:
                             return "毎週予約";
 
-                        case ReserveJournalType.FixedDaily:
+                        case ReserveJournalType.Daily:
                             return "毎日予約";
 
                         case ReserveJournalType.Single:
