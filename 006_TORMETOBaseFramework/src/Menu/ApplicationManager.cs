@@ -12,7 +12,7 @@ namespace TORMETO.BaseFramework.Menu
     /// ランチャーに組み込む製品（アプリケーション）の基底クラスです。ランチャー（Host）は
     /// 起動、データ領域の選択、メニューの評価、クライアントの起動と終了、終了の各時点でこのクラスを呼びます。
     /// </summary>
-    public class ApplicationManager
+    public partial class ApplicationManager
     {
         /// <summary>ランチャー</summary>
         public LauncherHost Host { get; internal set; }
@@ -112,12 +112,6 @@ namespace TORMETO.BaseFramework.Menu
             yield break;
         }
 
-        /// <summary>メニュー項目を表示するかどうかを返します。</summary>
-        protected virtual bool EvaluateMenuItem(MenuItemNode menuItem, bool cancelled)
-        {
-            return !cancelled;
-        }
-
         /// <summary>メニューとウィンドウに表示する処理名を返します。</summary>
         protected virtual string GetAdhocProgramName(IMenuNode menuNode)
         {
@@ -176,14 +170,6 @@ namespace TORMETO.BaseFramework.Menu
 
         internal string GetProgramName(IMenuNode menuNode) { return this.GetAdhocProgramName(menuNode); }
 
-        /// <summary>メニュー設定の項目を評価し、表示する項目を返します。</summary>
-        internal List<IMenuNode> EvaluateMenu()
-        {
-            return this.Host.ClientManager.MenuConfig.MenuItems
-                .Where(node => this.EvaluateMenuItem(node, false))
-                .Cast<IMenuNode>()
-                .ToList();
-        }
         #endregion
     }
 }
