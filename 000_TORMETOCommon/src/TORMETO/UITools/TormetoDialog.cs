@@ -70,6 +70,49 @@ namespace TORMETO.UITools
             get { return m_CancelButton; }
         }
 
+        /// <summary>OK ボタン（派生ダイアログのデザイナーが配置を設定する）</summary>
+        protected Button ButtonOK
+        {
+            get { return m_OkButton; }
+        }
+
+        /// <summary>キャンセルボタン</summary>
+        protected Button ButtonCancel
+        {
+            get { return m_CancelButton; }
+        }
+
+        /// <summary>ヘルプボタン</summary>
+        protected Button ButtonHelp
+        {
+            get { return m_HelpButton; }
+        }
+
+        /// <summary>ボタンの並びの中のボタンも、デザイナーが並び順を設定できるようにする</summary>
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new DialogControlCollection(this);
+        }
+
+        private class DialogControlCollection : Form.ControlCollection
+        {
+            public DialogControlCollection(Form owner)
+                : base(owner)
+            {
+            }
+
+            public override void SetChildIndex(Control child, int newIndex)
+            {
+                // ボタンはボタンの並びの子なので、その中で並べ替える
+                if (!this.Contains(child) && child.Parent != null)
+                {
+                    child.Parent.Controls.SetChildIndex(child, newIndex);
+                    return;
+                }
+                base.SetChildIndex(child, newIndex);
+            }
+        }
+
         /// <summary>OK ボタンの文字</summary>
         [DefaultValue("OK")]
         public string OkText

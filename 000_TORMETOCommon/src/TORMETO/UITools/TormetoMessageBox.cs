@@ -5,8 +5,28 @@ namespace TORMETO.UITools
     /// <summary>
     /// メッセージボックス
     /// </summary>
-    public static class TormetoMessageBox
+    public class TormetoMessageBox
     {
+        private readonly IWin32Window m_Owner;
+
+        /// <summary>所有者を指定して、表示内容を設定してから表示するメッセージボックスを作成します。</summary>
+        public TormetoMessageBox(IWin32Window owner)
+        {
+            m_Owner = owner;
+        }
+
+        /// <summary>本文</summary>
+        public string Text { get; set; }
+
+        /// <summary>タイトル</summary>
+        public string Caption { get; set; }
+
+        /// <summary>設定した本文とタイトルで警告を出す</summary>
+        public void ShowExclamation()
+        {
+            ShowExclamation(m_Owner, this.Text, this.Caption);
+        }
+
         public static DialogResult Show(string text)
         {
             return MessageBox.Show(text);
