@@ -1,0 +1,21 @@
+using TORMETO.Acc.DataAccess;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+
+namespace TORMETO.Acc.BusinessComponent
+{
+    /// <summary>
+    /// [領域ユーザー] のビジネス コンポーネントです。
+    /// </summary>
+    public class BCAreaUser : BusinessComponentBase
+    {
+        /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>
+        public BusinessIntResult SyncCache()
+        {
+            var result = new BusinessIntResult();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.BusinessValue = new DAAccAreaUser().SyncCache();
+            return result;
+        }
+    }
+}

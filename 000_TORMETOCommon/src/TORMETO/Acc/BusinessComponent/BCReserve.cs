@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.DataAccess;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.DataAccess;
+
+namespace TORMETO.Acc.BusinessComponent
+{
+    /// <summary>
+    /// [予約伝票] のビジネス コンポーネントです。
+    /// </summary>
+    public class BCReserve : BusinessComponentBase
+    {
+        /// <summary>
+        /// ログオン ユーザーに通知する予約伝票（本日から領域ユーザーの事前通知日数後まで、かつ期末日までに予定日が来るもの）を返します。
+        /// </summary>
+        public BusinessEntityResult<List<BEReserve>> GetReserveAnnounceList()
+        {
+            var result = new BusinessEntityResult<List<BEReserve>> { Target = new List<BEReserve>() };
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            BPContext context = CallContextAccessor.GetBPContext();
+
+            BECommonAreaUser beAreaUser = new DACommonAreaUser().Select(new BECommonAreaUserCondition { UserId = context.LogOnUserId }, false).FirstOrDefault();
+            if (beAreaUser == null)
+            {
+                return result;
+            }
+            BEAccAreaUser beAccAreaUser = new DAAccAreaUser().Select(new BEAccAreaUserCondition { Id = beAreaUser.Id }).FirstOrDefault();
+            BEComp beComp = new DAComp().Select(false, false).FirstOrDefault();
+            if (beAccAreaUser == null || beComp == null)
+            {
+                return result;
+            }
+
+            var daReserve = new DAReserve();
+            List<int> ids = daReserve.SelectReserveAnnounceList(IntDate.Today.AddDays(beAccAreaUser.ReserveAnnounce), beComp.EndDate, beAreaUser.Id);
+            if (ids.Count > 0)
+            {
+                var condition = new BEReserveCondition { IdOperator = WhereQueryOperator.In };
+                condition.IdCollection.AddRange(ids);
+                result.Target = daReserve.SelectWrapper(condition);
+            }
+            return result;
+        }
+    }
+}

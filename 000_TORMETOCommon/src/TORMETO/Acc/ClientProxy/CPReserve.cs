@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.ClientProxy
+{
+    /// <summary>
+    /// [予約伝票] のビジネス コンポーネントをプロセス内で呼び出します。
+    /// </summary>
+    public class CPReserve
+    {
+        public virtual BusinessEntityResult<List<BEReserve>> GetReserveAnnounceList(string callerId)
+        {
+            return CPInProcess.Call(callerId, () => new BCReserve().GetReserveAnnounceList());
+        }
+    }
+}
