@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework.Menu
 {
     /// <summary>
     /// 起動しているアプリケーションの情報です。設定ファイル config/TORMETO.App.config
-    /// （&lt;TormetoApp appId="..." appAlias="..." edition="..." /&gt;）から読み込みます。
+    /// （&lt;TormetoApp appId="..." appAlias="..." edition="..." saas="false" /&gt;）から読み込みます。
     /// </summary>
     public static class ApplicationInfo
     {
@@ -43,6 +43,7 @@ namespace TORMETO.BaseFramework.Menu
             AppId = root.GetAttribute("appId");
             AppAlias = root.GetAttribute("appAlias");
             Edition = root.GetAttribute("edition");
+            TORMETO.Services.ServiceHelper.IsSaaS = root.GetAttribute("saas") == "true";
         }
     }
 }

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.ClCommon
     /// <summary>
     /// 会計クライアント共通の補助機能です。
     /// </summary>
-    public static class ClTool
+    public static partial class ClTool
     {
         /// <summary>
         /// コントロールの左下（画面座標）を、ポップアップ（参照ダイアログ等）を表示する位置として返します。
