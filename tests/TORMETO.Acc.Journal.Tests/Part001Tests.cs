@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>A main form the launcher can create by its type name.</summary>
+    public class Part001TestMainForm : Form, IClientProcess
+    {
+        public Guid ClientGuid { get; set; }
+        public string ProgramId { get; set; }
+        public IClientCallReceiver CallReceiver { get; set; }
+        public string CallerId { get; set; }
+    }
+
+    public class Part001Tests
+    {
+        private class AbortingManager : ApplicationManager
+        {
+            public string Blocked;
+
+            protected override void OnClientStartChecking(ClientStartingEventArgs e)
+            {
+                if (e.TargetNode.ProgramId == this.Blocked)
+                {
+                    e.LaunchResult = ClientLaunchResult.AbortLaunch;
+                }
+            }
+        }
+
+        private static MenuItemNode TestNode(string programId)
+        {
+            return new MenuItemNode(programId)
+            {
+                ProgramId = programId,
+                Caption = "テスト",
+                AssemblyName = typeof(Part001TestMainForm).Assembly.GetName().Name,
+                MainFormType = typeof(Part001TestMainForm).FullName,
+            };
+        }
+
+        [Fact]
+        public void StartupReadsTheShippedMenuAndLaunchesMainFormsByTypeName()
+        {
+            var manager = new AbortingManager { Blocked = "X002" };
+            using (var host = new LauncherHost(manager))
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                IMenuNode a250 = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == "A250");
+                Assert.Equal("TORMETO.Acc.Journal", a250.AssemblyName);
+                Assert.Equal("TORMETO.Acc.Client.Journal.A250.MainForm", a250.MainFormType);
+
+                ClientExecutionEventArgs ended = null;
+                host.ClientEnded += (sender, e) => ended = e;
+
+                Assert.Equal(ClientLaunchResult.AbortLaunch, host.LaunchClient(new ClientLaunchInfo { MenuNode = TestNode("X002") }));
+                Assert.False(host.ClientManager.ExistsActiveClients());
+
+                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = TestNode("X001"), CallerId = "LogOnId=1" }));
+                var form = Application.OpenForms.OfType<Part001TestMainForm>().Single();
+                Assert.Equal("X001", form.ProgramId);
+                Assert.Equal("LogOnId=1", form.CallerId);
+                Assert.Same(host, form.CallReceiver);
+                Assert.True(host.ClientManager.ExistsActiveClient("X001"));
+
+                form.Close();
+                Assert.False(host.ClientManager.ExistsActiveClients());
+                Assert.Equal("X001", ended.ClientInfo.ProgramId);
+            }
+        }
+    }
+}
