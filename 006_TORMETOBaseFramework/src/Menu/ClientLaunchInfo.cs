@@ -3,7 +3,7 @@ namespace TORMETO.BaseFramework.Menu
     /// <summary>
     /// クライアントの起動要求です。
     /// </summary>
-    public class ClientLaunchInfo
+    public partial class ClientLaunchInfo
     {
         /// <summary>起動する項目</summary>
         public IMenuNode MenuNode { get; set; }

@@ -85,5 +85,15 @@ namespace TORMETO.BaseFramework.Menu
             this.Manager.RaiseDataAreaReady(EventArgs.Empty);
         }
 
+
+        partial void LaunchSelectedMenuItem()
+        {
+            if (m_MenuList.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            var node = (IMenuNode)m_MenuList.SelectedItems[0].Tag;
+            this.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = this.Manager.CreateClientCallerId(node.ProgramId) });
+        }
     }
 }

@@ -64,15 +64,8 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>会社の状態の表示</summary>
         public CompanyStateItem CompanyState { get; private set; }
 
-        private void LaunchSelectedMenuItem()
-        {
-            if (m_MenuList.SelectedItems.Count == 0)
-            {
-                return;
-            }
-            var node = (IMenuNode)m_MenuList.SelectedItems[0].Tag;
-            this.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = this.Manager.CallerId });
-        }
+        /// <summary>メニューで選んだ処理を起動します（LauncherHost.LogOn.cs）。</summary>
+        partial void LaunchSelectedMenuItem();
 
         /// <summary>
         /// クライアントを起動します。起動前に製品の確認を通し、メニュー項目のメインフォームを作成して表示します。
