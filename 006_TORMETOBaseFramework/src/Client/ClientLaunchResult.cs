@@ -9,9 +9,7 @@ namespace TORMETO.BaseFramework
         Success,
         /// <summary>起動前の確認で起動を中止した</summary>
         AbortLaunch,
-        /// <summary>メニューにないか表示されない処理</summary>
-        NotFound,
-        /// <summary>メインフォームを作成できなかった</summary>
+        /// <summary>メインフォームがないか作成できなかった</summary>
         Failed,
     }
 }

@@ -88,7 +88,16 @@ namespace TORMETO.BaseFramework.Menu
             }
 
             var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId, CallReceiver = this };
-            var mainForm = (Form)Activator.CreateInstance(mainFormType);
+            Form mainForm;
+            try
+            {
+                mainForm = (Form)Activator.CreateInstance(mainFormType);
+            }
+            catch (TargetInvocationException ex)
+            {
+                this.ShowExclamationMessage(string.Format("「{0}」を起動できませんでした。{1}{2}", this.Manager.GetProgramName(node), Environment.NewLine, ex.InnerException.Message), this.Manager.AppName);
+                return ClientLaunchResult.Failed;
+            }
             var clientProcess = mainForm as IClientProcess;
             if (clientProcess != null)
             {
