@@ -14,8 +14,28 @@ namespace TORMETO.Services
 
         public static string AppName { get; set; }
 
-        /// <summary>SaaS 版として動いているとき true。この環境では常に false。</summary>
-        public static bool IsSaaS { get { return false; } }
+        private static bool s_Terminated;
+
+        /// <summary>SaaS 環境で実行しているとき true（ランチャーが設定ファイルから設定します。既定は false）</summary>
+        public static bool IsSaaS { get; set; }
+
+        /// <summary>サービスが終了したときに発生します。</summary>
+        public static event EventHandler ServiceTerminated;
+
+        /// <summary>
+        /// 強制終了までの残り時間を返します。サービスが終了した後は TimeSpan.Zero、強制終了の予定がなければ TimeSpan.MaxValue です。
+        /// </summary>
+        public static TimeSpan GetForceExitRemaining()
+        {
+            return s_Terminated ? TimeSpan.Zero : TimeSpan.MaxValue;
+        }
+
+        /// <summary>サービスの終了を通知します。</summary>
+        public static void InvokeServiceTerminated()
+        {
+            s_Terminated = true;
+            ServiceTerminated?.Invoke(null, EventArgs.Empty);
+        }
 
         /// <summary>サービスの認証を受けているとき true。この環境では認証を受けられないので常に false。</summary>
         public static bool IsCertified { get; private set; }
