@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// メイン画面から帳票のコントローラーを呼ぶための窓口です（印刷条件の型によりません）。
+    /// </summary>
+    public interface IPelrinixReportController
+    {
+        /// <summary>システム管理情報と保存された印刷条件を読み込みます。</summary>
+        bool Load();
+
+        /// <summary>終了の前に印刷条件を保存します。</summary>
+        bool Closing();
+
+        /// <summary>印刷条件画面を開き、OK なら計算して表示します。</summary>
+        void ShowConditionDialog(Form parent);
+
+        /// <summary>出力します。</summary>
+        void ShowOutputConditionDialog(Form parent, OutputMethodType type);
+
+        /// <summary>選んでいる印刷条件で計算して表示します。</summary>
+        void DisplayView();
+
+        /// <summary>画面に表示しているドキュメント</summary>
+        IViewDocument ViewDocument { get; }
+
+        /// <summary>画面の列（集計項目）</summary>
+        System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuItem> KomokuColumnList { get; }
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.UIParts.OutputCondition;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 帳票の印刷条件画面の基本クラスです。OK で条件欄の値を確かめて印刷条件に入れ、閉じます。
+    /// </summary>
+    public class PelrinixReportConditionDialogBase : Form
+    {
+        #region 画面部品
+
+        /// <summary>出力範囲</summary>
+        protected PelrinixMultiOutputRange BaseMultiOutputRange;
+
+        /// <summary>出力先</summary>
+        protected TormetoMultiRadioButton RadioOutputType;
+
+        /// <summary>OK ボタン</summary>
+        protected TormetoButton ButtonOK;
+
+        /// <summary>キャンセルボタン</summary>
+        protected TormetoButton ButtonCancel;
+
+        /// <summary>ヘルプボタン</summary>
+        protected TormetoButton ButtonHelp;
+
+        private readonly StatusStrip m_StatusBar = new StatusStrip();
+        private readonly ToolStripStatusLabel m_StatusLabel = new ToolStripStatusLabel() { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
+
+        #endregion
+
+        /// <summary>デザイナー用のコンストラクタ</summary>
+        protected PelrinixReportConditionDialogBase()
+        {
+            this.BaseMultiOutputRange = new PelrinixMultiOutputRange() { Visible = false };
+            this.RadioOutputType = new TormetoMultiRadioButton() { Visible = false };
+            this.ButtonOK = new TormetoButton() { Text = "OK" };
+            this.ButtonCancel = new TormetoButton() { Text = "キャンセル", DialogResult = DialogResult.Cancel };
+            this.ButtonHelp = new TormetoButton() { Text = "ヘルプ(&H)", Visible = false };
+            this.ButtonOK.Click += (sender, e) => this.ClickOkButton();
+            this.m_StatusBar.Items.Add(this.m_StatusLabel);
+            this.Controls.Add(this.BaseMultiOutputRange);
+            this.Controls.Add(this.RadioOutputType);
+            this.Controls.Add(this.ButtonOK);
+            this.Controls.Add(this.ButtonCancel);
+            this.Controls.Add(this.ButtonHelp);
+            this.Controls.Add(this.m_StatusBar);
+            this.CancelButton = this.ButtonCancel;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="controller">帳票のコントローラー</param>
+        public PelrinixReportConditionDialogBase(IPelrinixReportController controller)
+            : this()
+        {
+            this.ReportController = controller;
+        }
+
+        /// <summary>帳票のコントローラー</summary>
+        protected IPelrinixReportController ReportController { get; private set; }
+
+        /// <summary>状態バーのメッセージ</summary>
+        public string StatusMessage
+        {
+            get { return this.m_StatusLabel.Text; }
+            set { this.m_StatusLabel.Text = value; }
+        }
+
+        /// <summary>開くたびに印刷条件を条件欄に入れます。</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!this.DesignMode)
+            {
+                this.InitializeFormItemValues();
+            }
+        }
+
+        /// <summary>印刷条件を条件欄に入れます。</summary>
+        protected virtual void InitializeFormItemValues()
+        {
+        }
+
+        /// <summary>条件欄の値を印刷条件に入れます。</summary>
+        protected virtual void RetrieveFormItemValues()
+        {
+        }
+
+        /// <summary>条件欄の値を確かめます。</summary>
+        /// <returns>正しければ true</returns>
+        protected virtual bool CheckErr()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// OK が押されたら、条件欄の値を確かめて印刷条件に入れ、OK で閉じます。
+        /// </summary>
+        protected virtual void ClickOkButton()
+        {
+            if (!this.CheckErr())
+            {
+                return;
+            }
+            this.RetrieveFormItemValues();
+            this.DialogResult = DialogResult.OK;
+        }
+    }
+}

@@ -1,0 +1,388 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.UIParts.Table;
+using TORMETO.UITools;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 帳票の照会画面（メイン画面）の基本クラスです。上に条件、中に照会の表、下にファンクションバーと状態バーを置きます。
+    /// ランチャーから起動され、表示すると印刷条件画面を開いて、計算した結果を表に表示します。
+    /// </summary>
+    public class PelrinixReportViewFormBase : Form, IClientProcess
+    {
+        #region 画面部品
+
+        /// <summary>条件欄と照会の表を載せるパネル</summary>
+        protected TormetoPanel tormetoPanel1;
+
+        /// <summary>条件欄</summary>
+        protected TormetoPanel panel2;
+
+        /// <summary>照会の表のパネル</summary>
+        protected Panel panelInquiryTable;
+
+        /// <summary>照会の表</summary>
+        protected PelrinixInquiryTable PelrinixInquiryTable;
+
+        /// <summary>再計算ボタン</summary>
+        protected TormetoButton ButtonCalc;
+
+        /// <summary>ファンクションバー</summary>
+        protected TormetoFunctionBar FunctionBar;
+
+        /// <summary>状態バー</summary>
+        protected StatusStrip StatusBar;
+
+        /// <summary>状態バーのメッセージ</summary>
+        protected ToolStripStatusLabel StatusMessage;
+
+        /// <summary>状態バーの件数</summary>
+        protected ToolStripStatusLabel RecordCount;
+
+        private ToolStripProgressBar m_ProgressBar;
+
+        /// <summary>空白（コピーの見出しから空白を除くため）</summary>
+        protected readonly Regex SpaceRegex = new Regex(@"[\s\u3000]+");
+
+        #endregion
+
+        #region コンストラクタ
+
+        /// <summary>コンストラクタ</summary>
+        public PelrinixReportViewFormBase()
+        {
+            this.tormetoPanel1 = new TormetoPanel();
+            this.panel2 = new TormetoPanel();
+            this.panelInquiryTable = new Panel();
+            this.PelrinixInquiryTable = new PelrinixInquiryTable();
+            this.ButtonCalc = new TormetoButton();
+            this.FunctionBar = new TormetoFunctionBar();
+            this.StatusBar = new StatusStrip();
+            this.StatusMessage = new ToolStripStatusLabel();
+            this.RecordCount = new ToolStripStatusLabel();
+            this.m_ProgressBar = new ToolStripProgressBar() { Style = ProgressBarStyle.Marquee, Visible = false };
+
+            this.SuspendLayout();
+            this.ButtonCalc.Text = "再計算(&R)";
+            this.ButtonCalc.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.ButtonCalc.Click += this.ButtonCalc_Click;
+            this.panel2.Dock = DockStyle.Top;
+            this.panel2.Height = 64;
+            this.panel2.Controls.Add(this.ButtonCalc);
+            this.PelrinixInquiryTable.Dock = DockStyle.Fill;
+            this.PelrinixInquiryTable.ViewMain.DemandCellData += this.ViewMain_DemandCellData;
+            this.panelInquiryTable.Dock = DockStyle.Fill;
+            this.panelInquiryTable.Controls.Add(this.PelrinixInquiryTable);
+            this.tormetoPanel1.Dock = DockStyle.Fill;
+            this.tormetoPanel1.Controls.Add(this.panelInquiryTable);
+            this.tormetoPanel1.Controls.Add(this.panel2);
+            this.FunctionBar.Dock = DockStyle.Bottom;
+            this.StatusMessage.Spring = true;
+            this.StatusMessage.TextAlign = ContentAlignment.MiddleLeft;
+            this.StatusBar.Items.AddRange(new ToolStripItem[] { this.StatusMessage, this.m_ProgressBar, this.RecordCount });
+            this.Controls.Add(this.tormetoPanel1);
+            this.Controls.Add(this.FunctionBar);
+            this.Controls.Add(this.StatusBar);
+            this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.ShowCondition());
+            this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.Recalculate());
+            this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer));
+            this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
+            this.AddFunctionCommand(FunctionKey.F12, "閉じる", (sender, e) => this.Close());
+            this.KeyPreview = true;
+            this.ResumeLayout(false);
+        }
+
+        private void AddFunctionCommand(FunctionKey key, string text, EventHandler click)
+        {
+            TormetoFunctionCommand command = new TormetoFunctionCommand() { FunctionKey = key, Text = text };
+            command.Click += click;
+            this.FunctionBar.Commands.Add(command);
+        }
+
+        #endregion
+
+        #region IClientProcess
+
+        /// <summary>起動のGUID</summary>
+        public Guid ClientGuid { get; set; }
+
+        /// <summary>プログラムID</summary>
+        public string ProgramId { get; set; }
+
+        /// <summary>呼び出しの受け手（ランチャー）</summary>
+        public IClientCallReceiver CallReceiver { get; set; }
+
+        /// <summary>呼出元ID</summary>
+        public string CallerId { get; set; }
+
+        #endregion
+
+        #region プロパティ
+
+        /// <summary>帳票のコントローラー</summary>
+        public IPelrinixReportController ReportController { get; set; }
+
+        /// <summary>画面に表示しているドキュメント</summary>
+        public IViewDocument ViewDocument
+        {
+            get { return this.ReportController != null ? this.ReportController.ViewDocument : null; }
+        }
+
+        /// <summary>計算中の表示をするなら true</summary>
+        public bool ProgressBarVisible
+        {
+            get { return this.m_ProgressBar.Visible; }
+            set { this.m_ProgressBar.Visible = value; }
+        }
+
+        #endregion
+
+        #region 起動と終了
+
+        /// <summary>
+        /// 印刷条件を読み込み、表と条件欄を用意します。読み込めなければ画面を閉じます。
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (this.DesignMode || this.ReportController == null)
+            {
+                return;
+            }
+            if (!this.ReportController.Load())
+            {
+                this.BeginInvoke(new MethodInvoker(this.Close));
+                return;
+            }
+            this.InitializeView();
+            this.PutColWidths();
+            this.SetColWidths();
+            this.InitializeFormItemValues();
+        }
+
+        /// <summary>表示したら印刷条件画面を開きます。</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
+            {
+                this.ShowCondition();
+            }
+        }
+
+        /// <summary>閉じる前に列幅を戻し、印刷条件を保存します。</summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (this.ReportController != null && this.ReportController.KomokuColumnList != null)
+            {
+                this.PutColWidths();
+                if (!this.ReportController.Closing())
+                {
+                    e.Cancel = true;
+                }
+            }
+            base.OnFormClosing(e);
+        }
+
+        /// <summary>ファンクションキーをファンクションバーに渡します。</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (this.FunctionBar.ProcessFunctionKey(keyData))
+            {
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        #endregion
+
+        #region 条件と計算
+
+        private void ShowCondition()
+        {
+            this.ReportController.ShowConditionDialog(this);
+            this.InitializeFormItemValues();
+        }
+
+        private void Recalculate()
+        {
+            if (!this.ValidateFormItemValues())
+            {
+                return;
+            }
+            this.RetrieveFormItemValues();
+            this.ProgressBarVisible = true;
+            this.ReportController.DisplayView();
+        }
+
+        private void ButtonCalc_Click(object sender, EventArgs e)
+        {
+            this.Recalculate();
+        }
+
+        /// <summary>条件欄の値が変わったら計算し直します。</summary>
+        protected void ReCalcValue_Changed(object sender, EventArgs e)
+        {
+            if (this.ReportController != null && this.ReportController.ViewDocument != null)
+            {
+                this.Recalculate();
+            }
+        }
+
+        /// <summary>照会の表の列を作ります。</summary>
+        protected virtual void InitializeView()
+        {
+            this.PelrinixInquiryTable.ViewMain.HeadColumns.Clear();
+            this.PelrinixInquiryTable.ViewMain.BodyColumns.Clear();
+        }
+
+        /// <summary>印刷条件を条件欄に入れます。</summary>
+        protected virtual void InitializeFormItemValues()
+        {
+        }
+
+        /// <summary>条件欄の値を印刷条件に入れます。</summary>
+        protected virtual void RetrieveFormItemValues()
+        {
+        }
+
+        /// <summary>条件欄の値を確かめます。</summary>
+        public virtual bool ValidateFormItemValues()
+        {
+            return true;
+        }
+
+        /// <summary>保存された列幅を表に入れます。</summary>
+        protected virtual void SetColWidths()
+        {
+        }
+
+        /// <summary>表の列幅を保存用に取り出します。</summary>
+        protected virtual void PutColWidths()
+        {
+        }
+
+        internal void NotifyViewCompleted(bool cancel, IViewDocument viewDocument)
+        {
+            this.ProgressBarVisible = false;
+            this.ViewCompleted(cancel, viewDocument);
+        }
+
+        internal void NotifyConstraintError(object obj)
+        {
+            this.DisplayConstraintError(obj);
+        }
+
+        /// <summary>計算が終わったら呼ばれます。</summary>
+        protected virtual void ViewCompleted(bool cancel, IViewDocument viewDocument)
+        {
+            if (!cancel)
+            {
+                this.UpdateViewData();
+            }
+        }
+
+        /// <summary>計算がエラーになったら呼ばれます。</summary>
+        protected virtual void DisplayConstraintError(object obj)
+        {
+            this.ProgressBarVisible = false;
+        }
+
+        /// <summary>業務エラーを表示します。</summary>
+        protected void ShowBusinessError(BusinessResult result)
+        {
+            TormetoBusinessErrorBox.Show(this, result);
+        }
+
+        /// <summary>表を描き直します。</summary>
+        protected void UpdateViewData()
+        {
+            this.PelrinixInquiryTable.ViewMain.UpdateView();
+        }
+
+        /// <summary>表のセルの値を求められたら呼ばれます。</summary>
+        protected virtual void ViewMain_DemandCellData(object sender, DemandCellEventArgs args)
+        {
+        }
+
+        #endregion
+
+        #region 表の列
+
+        /// <summary>固定の文字を表示するセルを作ります。</summary>
+        protected TormetoCell CreateCellFixText(string name, string text)
+        {
+            TormetoCell cell = new TormetoCell(name, CellType.FixText);
+            cell.CellStyle.FixText = text;
+            cell.CellStyle.Alignment = StringAlignment.Center;
+            return cell;
+        }
+
+        /// <summary>文字を表示するセルを作ります。</summary>
+        protected TormetoCell CreateCellText(string name, StringAlignment alignment)
+        {
+            TormetoCell cell = new TormetoCell(name, CellType.Text);
+            cell.CellStyle.Alignment = alignment;
+            return cell;
+        }
+
+        /// <summary>数値を表示するセルを作ります。</summary>
+        protected TormetoCell CreateCellNumber(string name, StringAlignment alignment)
+        {
+            TormetoCell cell = new TormetoCell(name, CellType.Number);
+            cell.CellStyle.Alignment = alignment;
+            return cell;
+        }
+
+        /// <summary>列の幅を利用者が変えられるようにします。</summary>
+        protected void SetUserResize(TormetoColumnCollection columns)
+        {
+            foreach (TormetoColumn column in columns)
+            {
+                column.AllowUserResize = true;
+                column.CanResize = true;
+            }
+        }
+
+        /// <summary>行のコピーの見出し</summary>
+        protected virtual List<string> GetRowCopyHeaderList()
+        {
+            return new List<string>();
+        }
+
+        /// <summary>
+        /// 行のコピーの値。既定では表に表示している文字です。
+        /// </summary>
+        protected virtual List<string> GetRowCopyData(int rowIndex, List<string> targetCellNames)
+        {
+            List<string> values = new List<string>();
+            foreach (string name in targetCellNames)
+            {
+                int columnIndex = 0;
+                TormetoColumnCollection columns = this.PelrinixInquiryTable.ViewMain.BodyColumns;
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    if (columns[i].Cells[name] != null)
+                    {
+                        columnIndex = i;
+                        break;
+                    }
+                }
+                DemandCellEventArgs args = new DemandCellEventArgs(rowIndex, columnIndex, name, null);
+                this.ViewMain_DemandCellData(this.PelrinixInquiryTable.ViewMain, args);
+                values.Add(args.NewValue == null ? string.Empty : args.NewValue.ToString());
+            }
+            return values;
+        }
+
+        #endregion
+    }
+}
