@@ -23,5 +23,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>キー３項目</summary>
         public KomokuID Key3 { get; set; }
+
+        /// <summary>起動したら条件画面を出さずにこの条件で計算する</summary>
+        public bool LoadOnInit { get; set; }
     }
 }

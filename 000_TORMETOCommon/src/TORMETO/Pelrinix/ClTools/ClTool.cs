@@ -27,5 +27,16 @@ namespace TORMETO.Pelrinix.ClTools
                     return Math.Round(value, digit, MidpointRounding.AwayFromZero).ToString("#,##0" + decimals, CultureInfo.InvariantCulture);
             }
         }
+
+        /// <summary>
+        /// 数値をコピー用の文字列（桁区切りなし）に編集します。
+        /// </summary>
+        /// <param name="value">値</param>
+        /// <param name="digit">小数部の桁数</param>
+        public static string GetCopyValueString(decimal value, int digit)
+        {
+            string decimals = digit > 0 ? "." + new string('0', digit) : string.Empty;
+            return Math.Round(value, digit, MidpointRounding.AwayFromZero).ToString("0" + decimals, CultureInfo.InvariantCulture);
+        }
     }
 }

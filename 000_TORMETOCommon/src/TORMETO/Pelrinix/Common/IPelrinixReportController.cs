@@ -17,6 +17,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>印刷条件画面を開き、OK なら計算して表示します。</summary>
         void ShowConditionDialog(Form parent);
 
+        /// <summary>起動したときの表示（すぐに計算するか、印刷条件画面を開くか）をします。</summary>
+        void ShowInitialView(Form parent);
+
         /// <summary>出力します。</summary>
         void ShowOutputConditionDialog(Form parent, OutputMethodType type);
 

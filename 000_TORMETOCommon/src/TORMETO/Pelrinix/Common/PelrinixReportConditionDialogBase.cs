@@ -28,6 +28,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>ヘルプボタン</summary>
         protected TormetoButton ButtonHelp;
 
+        private readonly TormetoCheckBox m_CheckBoxLoadOnInit = new TormetoCheckBox() { Text = "次回からこの条件ですぐに計算する", AutoSize = true, Visible = false };
         private readonly StatusStrip m_StatusBar = new StatusStrip();
         private readonly ToolStripStatusLabel m_StatusLabel = new ToolStripStatusLabel() { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
 
@@ -48,6 +49,7 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.ButtonOK);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonHelp);
+            this.Controls.Add(this.m_CheckBoxLoadOnInit);
             this.Controls.Add(this.m_StatusBar);
             this.CancelButton = this.ButtonCancel;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -74,6 +76,27 @@ namespace TORMETO.Pelrinix.Common
         {
             get { return this.m_StatusLabel.Text; }
             set { this.m_StatusLabel.Text = value; }
+        }
+
+        /// <summary>「次回からこの条件ですぐに計算する」を表示するなら true</summary>
+        public bool LoadOnInitVisible
+        {
+            get { return this.m_CheckBoxLoadOnInit.Visible; }
+            set { this.m_CheckBoxLoadOnInit.Visible = value; }
+        }
+
+        /// <summary>「次回からこの条件ですぐに計算する」の値</summary>
+        public bool LoadOnInit
+        {
+            get { return this.m_CheckBoxLoadOnInit.Checked; }
+            set { this.m_CheckBoxLoadOnInit.Checked = value; }
+        }
+
+        /// <summary>出力範囲を表示するなら true</summary>
+        public bool OutputRangeVisible
+        {
+            get { return this.BaseMultiOutputRange.Visible; }
+            set { this.BaseMultiOutputRange.Visible = value; }
         }
 
         /// <summary>開くたびに印刷条件を条件欄に入れます。</summary>

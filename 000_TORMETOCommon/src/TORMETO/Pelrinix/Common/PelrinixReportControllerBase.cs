@@ -379,9 +379,26 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowConditionDialog(Form parent)
         {
+            this.m_ConditionDialog.LoadOnInit = this.CurrentCondition.LoadOnInit;
             if (this.m_ConditionDialog.ShowDialog(parent) == DialogResult.OK)
             {
+                this.CurrentCondition.LoadOnInit = this.m_ConditionDialog.LoadOnInit;
                 this.DisplayView();
+            }
+        }
+
+        /// <summary>
+        /// 起動したときの表示です。印刷条件が「すぐに計算する」なら計算し、でなければ印刷条件画面を開きます。
+        /// </summary>
+        public virtual void ShowInitialView(Form parent)
+        {
+            if (this.CurrentCondition.LoadOnInit)
+            {
+                this.DisplayView();
+            }
+            else
+            {
+                this.ShowConditionDialog(parent);
             }
         }
 

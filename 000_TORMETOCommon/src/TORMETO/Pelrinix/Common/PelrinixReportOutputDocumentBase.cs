@@ -12,9 +12,12 @@ namespace TORMETO.Pelrinix.Common
     public abstract class PelrinixReportOutputDocumentBase<T> : OutputDocument
         where T : BEPelrinixConditionBase
     {
+        private DocumentContext m_Context;
+
         /// <summary>レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。</summary>
         protected override void OnBeginRecord(DocumentContext context)
         {
+            this.m_Context = context;
             base.OnBeginRecord(context);
             this.SetRowType(context);
             IPelrinixOutputEntity entity = context.Record as IPelrinixOutputEntity;
@@ -83,6 +86,14 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>レコードを出力した後の処理</summary>
         protected virtual void OnAfterRecordOutput(DocumentContext context)
         {
+        }
+
+        /// <summary>
+        /// 出力中のレコードの後に行を差し込みます（次のレコードとして出力されます）。
+        /// </summary>
+        protected void InsertRow(IPelrinixOutputEntity entity)
+        {
+            this.m_Context.InsertRecord(entity);
         }
 
         /// <summary>キー項目のコードの見出し（Excel）</summary>

@@ -174,7 +174,8 @@ namespace TORMETO.Pelrinix.Common
             base.OnShown(e);
             if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
             {
-                this.ShowCondition();
+                this.ReportController.ShowInitialView(this);
+                this.InitializeFormItemValues();
             }
         }
 
