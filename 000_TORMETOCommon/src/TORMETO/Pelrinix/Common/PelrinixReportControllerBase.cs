@@ -10,6 +10,7 @@ using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Common
@@ -61,6 +62,9 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>印刷条件画面</summary>
         protected PelrinixReportConditionDialogBase m_ConditionDialog;
+
+        /// <summary>出力項目の選択画面</summary>
+        protected PelrinixItemSelectDialog m_ItemSelectDialog;
 
         private short m_TitleNo;
 
@@ -400,6 +404,14 @@ namespace TORMETO.Pelrinix.Common
             {
                 this.ShowConditionDialog(parent);
             }
+        }
+
+        /// <summary>
+        /// 出力項目の選択画面を開きます。
+        /// </summary>
+        public virtual DialogResult ShowItemSelectDialog(Form parent)
+        {
+            return this.m_ItemSelectDialog.ShowDialog(parent);
         }
 
         /// <summary>
