@@ -9,7 +9,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.UIParts.Controls;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Pelrinix.Client.Report.HP400
