@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
     /// </summary>
     public class PelrinixLabeledListBox : UserControl
     {
-        private readonly Label m_Label = new Label() { Dock = DockStyle.Top, Height = 20 };
+        private readonly System.Windows.Forms.Label m_Label = new System.Windows.Forms.Label() { Dock = DockStyle.Top, Height = 20 };
         private readonly System.Windows.Forms.ListBox m_ListBox = new System.Windows.Forms.ListBox() { Dock = DockStyle.Fill, IntegralHeight = false };
 
         /// <summary>コンストラクタ</summary>

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.UIParts.Table
     public class PelrinixInquiryTable : UserControl
     {
         private readonly SplitContainer m_Split = new SplitContainer();
-        private readonly Label m_TreeViewTitle = new Label();
+        private readonly System.Windows.Forms.Label m_TreeViewTitle = new System.Windows.Forms.Label();
 
         /// <summary>コンストラクタ</summary>
         public PelrinixInquiryTable()
