@@ -23,6 +23,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>出力します。</summary>
         void ShowOutputConditionDialog(Form parent, OutputMethodType type);
 
+        /// <summary>出力項目の選択画面を開きます。</summary>
+        DialogResult ShowItemSelectDialog(Form parent);
+
         /// <summary>選んでいる印刷条件で計算して表示します。</summary>
         void DisplayView();
 

@@ -28,6 +28,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>ヘルプボタン</summary>
         protected TormetoButton ButtonHelp;
 
+        private readonly TormetoButton m_ButtonOutputDigit = new TormetoButton() { Text = "印字桁数(&D)..." };
         private readonly TormetoCheckBox m_CheckBoxLoadOnInit = new TormetoCheckBox() { Text = "次回からこの条件ですぐに計算する", AutoSize = true, Visible = false };
         private readonly StatusStrip m_StatusBar = new StatusStrip();
         private readonly ToolStripStatusLabel m_StatusLabel = new ToolStripStatusLabel() { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
@@ -43,6 +44,10 @@ namespace TORMETO.Pelrinix.Common
             this.ButtonCancel = new TormetoButton() { Text = "キャンセル", DialogResult = DialogResult.Cancel };
             this.ButtonHelp = new TormetoButton() { Text = "ヘルプ(&H)", Visible = false };
             this.ButtonOK.Click += (sender, e) => this.ClickOkButton();
+            this.m_ButtonOutputDigit.Click += (sender, e) => this.OnClickButtonOutputDigit();
+            // 印字桁数のボタンは、帳票が OnClickButtonOutputDigit を持つときだけ表示します。
+            this.m_ButtonOutputDigit.Visible = this.GetType().GetMethod("OnClickButtonOutputDigit",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).DeclaringType != typeof(PelrinixReportConditionDialogBase);
             this.m_StatusBar.Items.Add(this.m_StatusLabel);
             this.Controls.Add(this.BaseMultiOutputRange);
             this.Controls.Add(this.RadioOutputType);
@@ -50,6 +55,7 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonHelp);
             this.Controls.Add(this.m_CheckBoxLoadOnInit);
+            this.Controls.Add(this.m_ButtonOutputDigit);
             this.Controls.Add(this.m_StatusBar);
             this.CancelButton = this.ButtonCancel;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -124,6 +130,30 @@ namespace TORMETO.Pelrinix.Common
         protected virtual bool CheckErr()
         {
             return true;
+        }
+
+        /// <summary>
+        /// 「出力項目」が押されたら、条件欄の値を確かめて印刷条件に入れ、出力項目の選択画面を開きます。
+        /// </summary>
+        protected virtual void ClickOutputItemButton()
+        {
+            if (!this.CheckErr())
+            {
+                return;
+            }
+            this.RetrieveFormItemValues();
+            this.ReportController.ShowItemSelectDialog(this);
+        }
+
+        /// <summary>「印字桁数」が押されたら呼ばれます（印字桁数の画面は帳票ごとに開きます）。</summary>
+        protected virtual void OnClickButtonOutputDigit()
+        {
+        }
+
+        /// <summary>入力欄に入ったとき状態バーのメッセージを消します（帳票ごとにメッセージを出します）。</summary>
+        protected virtual void SetStatusMessage(object sender, EventArgs e)
+        {
+            this.StatusMessage = string.Empty;
         }
 
         /// <summary>
