@@ -24,10 +24,10 @@ CREATE TABLE PelrinixKomokuName (
 
 -- 帳票プログラムの保存条件
 CREATE TABLE PelrinixApp (
-    CallerId     varchar(20) NOT NULL,
+    ProgramId    varchar(20) NOT NULL,
     ConditionNo  integer     NOT NULL,
     Data         bytea,
-    PRIMARY KEY (CallerId, ConditionNo)
+    PRIMARY KEY (ProgramId, ConditionNo)
 );
 
 -- ＡＢＣランクの条件（Rank は ABCRank の値、Jyoken は売上累計構成比の上限 %）

@@ -15,19 +15,28 @@ namespace TORMETO.Pelrinix.BusinessComponent
     public class BCPelrinixApp : ContextBoundObject
     {
         /// <summary>
+        /// 呼出元IDの持つプログラムID（なければ呼出元ID そのもの）。保存条件はプログラムごとです。
+        /// </summary>
+        private static string GetProgramId(string callerId)
+        {
+            string programId;
+            return CallerIdSettings.Parse(callerId).TryGetValue("ProgramId", out programId) ? programId : callerId;
+        }
+
+        /// <summary>
         /// プログラムの保存条件を条件番号の順に読みます。保存されていなければ空のリストです。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public BusinessEntityResult<List<BEAMC>> Load(string callerId)
         {
             List<BEAMC> list = new List<BEAMC>();
-            using (IDataReader reader = new PelrinixAppGateway().SelectByCallerId(callerId))
+            using (IDataReader reader = new PelrinixAppGateway().SelectByProgramId(GetProgramId(callerId)))
             {
                 while (reader.Read())
                 {
                     list.Add(new BEAMC()
                     {
-                        CallerId = TableGateway.FromDBString(reader, 0),
+                        ProgramId = TableGateway.FromDBString(reader, 0),
                         ConditionNo = TableGateway.FromDBInt(reader, 1),
                         Data = TableGateway.FromDBBytes(reader, 2),
                     });
@@ -42,11 +51,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Required)]
         public BusinessResult Save(string callerId, List<BEAMC> amcList)
         {
+            string programId = GetProgramId(callerId);
             PelrinixAppGateway gateway = new PelrinixAppGateway();
-            gateway.DeleteByCallerId(callerId);
+            gateway.DeleteByProgramId(programId);
             foreach (BEAMC amc in amcList)
             {
-                gateway.Insert(callerId, amc.ConditionNo, amc.Data);
+                gateway.Insert(programId, amc.ConditionNo, amc.Data);
             }
             return new BusinessResult();
         }

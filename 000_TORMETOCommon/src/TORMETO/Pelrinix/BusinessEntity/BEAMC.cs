@@ -5,15 +5,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
     /// 帳票プログラムごとに保存される共通設定（印刷条件の保存値）です。
-    /// プログラムキーと条件の番号ごとに、条件エンティティをシリアル化した値を持ちます。
+    /// プログラムIDと条件の番号ごとに、条件エンティティをシリアル化した値を持ちます。
     /// </summary>
     [Serializable]
     public class BEAMC : BusinessEntityBase
     {
         /// <summary>
-        /// 呼出元プログラムID
+        /// プログラムID
         /// </summary>
-        public string CallerId { get; set; }
+        public string ProgramId { get; set; }
 
         /// <summary>
         /// 条件の番号（条件コレクションの添字）

@@ -12,7 +12,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>システム管理情報（条件を作ったときのもの）</summary>
         public BESysInfo SysInfo { get; set; }
 
-        /// <summary>プログラムキー（呼出元プログラムID）</summary>
+        /// <summary>プログラムキー（メニューのプログラムID）</summary>
         public string ProgramKey { get; set; }
 
         /// <summary>キー１項目</summary>

@@ -269,7 +269,7 @@ namespace TORMETO.Pelrinix.Common
                 using (MemoryStream stream = new MemoryStream())
                 {
                     new BinaryFormatter().Serialize(stream, this.ConditionCollection[i]);
-                    amcList.Add(new BEAMC() { CallerId = this.CallerId, ConditionNo = i, Data = stream.ToArray() });
+                    amcList.Add(new BEAMC() { ProgramId = this.ProgramId, ConditionNo = i, Data = stream.ToArray() });
                 }
             }
             this.SaveAMC(amcList);
@@ -277,7 +277,7 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>
         /// 保存された印刷条件から印刷条件を作ります。保存がないか読めないものは新しい条件にします。
-        /// どの条件にも今のシステム管理情報と呼出元IDを入れます。
+        /// どの条件にも今のシステム管理情報とプログラムIDを入れます。
         /// </summary>
         protected virtual List<T> CreateConditionList(List<BEAMC> amcCollection)
         {
@@ -308,7 +308,7 @@ namespace TORMETO.Pelrinix.Common
             foreach (T condition in conditions)
             {
                 condition.SysInfo = this.SysInfo;
-                condition.ProgramKey = this.CallerId;
+                condition.ProgramKey = this.ProgramId;
             }
             return conditions;
         }

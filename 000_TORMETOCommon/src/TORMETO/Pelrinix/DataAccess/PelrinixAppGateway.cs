@@ -6,13 +6,13 @@ using TORMETO.BaseFramework.DB;
 namespace TORMETO.Pelrinix.DataAccess
 {
     /// <summary>
-    /// 帳票プログラムごとの保存条件（PelrinixApp：呼出元ID、条件番号、条件データ）のゲートウェイです。
+    /// 帳票プログラムごとの保存条件（PelrinixApp：プログラムID、条件番号、条件データ）のゲートウェイです。
     /// </summary>
     public class PelrinixAppGateway : TableGateway
     {
-        private static readonly string[] s_Columns = new string[] { "CallerId", "ConditionNo", "Data" };
+        private static readonly string[] s_Columns = new string[] { "ProgramId", "ConditionNo", "Data" };
 
-        private static readonly string[] s_Keys = new string[] { "CallerId", "ConditionNo" };
+        private static readonly string[] s_Keys = new string[] { "ProgramId", "ConditionNo" };
 
         protected override string Table { get { return "PelrinixApp"; } }
 
@@ -23,22 +23,22 @@ namespace TORMETO.Pelrinix.DataAccess
         /// <summary>
         /// プログラムの保存条件を条件番号の順に読みます。
         /// </summary>
-        public virtual IDataReader SelectByCallerId(string callerId)
+        public virtual IDataReader SelectByProgramId(string programId)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
-            prms.Add(DatabaseFactory.CreateParameter("@CallerId", DbType.String, 20, callerId));
+            prms.Add(DatabaseFactory.CreateParameter("@ProgramId", DbType.String, 20, programId));
             StringBuilder query = base.SelectAllQuery;
-            query.Append(" WHERE CallerId = @CallerId ORDER BY ConditionNo");
+            query.Append(" WHERE ProgramId = @ProgramId ORDER BY ConditionNo");
             return base.ExecuteReader(query, prms);
         }
 
         /// <summary>
         /// 保存条件を１件書きます。
         /// </summary>
-        public virtual int Insert(string callerId, int conditionNo, byte[] data)
+        public virtual int Insert(string programId, int conditionNo, byte[] data)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
-            prms.Add(DatabaseFactory.CreateParameter("@CallerId", DbType.String, 20, callerId));
+            prms.Add(DatabaseFactory.CreateParameter("@ProgramId", DbType.String, 20, programId));
             prms.Add(DatabaseFactory.CreateParameter("@ConditionNo", DbType.Int32, conditionNo));
             prms.Add(DatabaseFactory.CreateParameter("@Data", DbType.Binary, TableGateway.ToDBBytes(data)));
             return base.ExecuteCommand(base.InsertCommand, prms);
@@ -47,11 +47,11 @@ namespace TORMETO.Pelrinix.DataAccess
         /// <summary>
         /// プログラムの保存条件をすべて消します。
         /// </summary>
-        public virtual int DeleteByCallerId(string callerId)
+        public virtual int DeleteByProgramId(string programId)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
-            prms.Add(DatabaseFactory.CreateParameter("@CallerId", DbType.String, 20, callerId));
-            StringBuilder command = new StringBuilder("DELETE FROM " + base.TableForArea + " WHERE CallerId = @CallerId");
+            prms.Add(DatabaseFactory.CreateParameter("@ProgramId", DbType.String, 20, programId));
+            StringBuilder command = new StringBuilder("DELETE FROM " + base.TableForArea + " WHERE ProgramId = @ProgramId");
             return base.ExecuteCommand(command, prms);
         }
     }
