@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
+using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using Xunit;
@@ -84,6 +85,41 @@ namespace TORMETO.Acc.Journal.Tests
                 koyomi.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(KoyomiMode.Wareki, written.KoyomiModeSetting);
                 Assert.True(written.DisplayGannen);
+            }
+        }
+
+        [Fact]
+        public void PageSpecifyDialogReturnsTheChosenPageOnOk()
+        {
+            using (var dialog = new AccPageSpecifyDialog())
+            {
+                dialog.Show();
+                dialog.MinimumPage = 1;
+                dialog.MaximumPage = 12;
+                dialog.Page = 7;
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(7, dialog.Page);
+                Assert.Equal(12, dialog.MaximumPage);
+            }
+        }
+
+        [Fact]
+        public void SuppressMessageDialogReturnsTheCheckBoxState()
+        {
+            using (var dialog = new AccSuppressOtherModulesMessageDialog())
+            {
+                dialog.Show();
+                dialog.SuppressionOtherModulesMessage = true;
+                Assert.True(AllControls(dialog).OfType<CheckBox>().Single().Checked);
+
+                AllControls(dialog).OfType<CheckBox>().Single().Checked = false;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.False(dialog.SuppressionOtherModulesMessage);
             }
         }
 
