@@ -13,14 +13,14 @@ namespace TORMETO.EITool
 
         public string InvoiceNumber => Target.InvoiceNumber;
 
-        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate);
+        public string InvoiceIssueDate => OutputTextTool.GetDateText(Target.InvoiceIssueDate, false);
 
         /// <summary>
         /// Currency is shown only when it is neither yen nor undefined; a yen invoice hides the
         /// currency field entirely.
         /// </summary>
         public bool DisplayInvoiceCurrency => Target.InvoiceCurrency != Currency.JPY
-            && Target.InvoiceCurrency != Currency.Undefined;
+            && Target.InvoiceCurrency != Currency.None;
 
         public string InvoiceCurrency => Target.InvoiceCurrencyCode;
 

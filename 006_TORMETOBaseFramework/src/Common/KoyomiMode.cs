@@ -1,13 +1,11 @@
 namespace TORMETO.BaseFramework
 {
     /// <summary>
-    /// 会社で使用する暦（DB には short で保存される）
+    /// 暦の表示方式です。
     /// </summary>
     public enum KoyomiMode
     {
-        /// <summary>西暦</summary>
         Seireki = 0,
-        /// <summary>和暦</summary>
         Wareki = 1,
     }
 }
