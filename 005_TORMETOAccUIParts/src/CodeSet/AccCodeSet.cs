@@ -509,7 +509,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.Tax: selected = this.ShowRefDialog<BETaxClass>(); break;
                 case CodeSetTypeEnum.Auto: selected = this.ShowRefDialog<BEAuto>(); break;
                 case CodeSetTypeEnum.AllocationPattern: selected = this.ShowRefDialog<BEAllocationPattern>(); break;
-                case CodeSetTypeEnum.BankAccount: selected = this.ShowRefDialog<TORMETO.BaseFramework.Bank.BEBankAccount>(); break;
+                case CodeSetTypeEnum.BankAccount: selected = this.ShowRefDialog<BEBankAccount>(); break;
                 case CodeSetTypeEnum.ForeignCurrency: selected = this.ShowRefDialog<BEForeignCurrency>(); break;
                 case CodeSetTypeEnum.BuGroup: selected = this.ShowRefDialog<BEBuGroup>(); break;
                 case CodeSetTypeEnum.AllocationBasis: selected = this.ShowRefDialog<BEAllocationBasis>(); break;

@@ -658,9 +658,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
         }
 
         [ Browsable( false ) ]
-        public TORMETO.BaseFramework.Bank.BEBankAccount SelectedBankAccount
+        public BEBankAccount SelectedBankAccount
         {
-            get { return this.CodeSetBankAccount.SelectedData as TORMETO.BaseFramework.Bank.BEBankAccount; }
+            get { return this.CodeSetBankAccount.SelectedData as BEBankAccount; }
         }
 
         [ Browsable( false ) ]
@@ -1959,7 +1959,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 var param = new SelectedBankAccountChangedEventArgs()
                 {
-                    SelectedBankAccount = CodeSetBankAccount.SelectedData as TORMETO.BaseFramework.Bank.BEBankAccount
+                    SelectedBankAccount = CodeSetBankAccount.SelectedData as BEBankAccount
                 };
                 SelectedBankAccountChanged( this, param );
             }

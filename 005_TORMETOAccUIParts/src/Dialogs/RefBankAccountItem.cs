@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Bank;
+using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.UIParts.Dialogs
 {

@@ -57,7 +57,7 @@ namespace TORMETO.Acc.ClCommon
             this.PreviousApprovalUserIdList = new List<int>();
             this.ApprovalSealList = new List<BEApprovalSeal>();
             this.BankList = new CachedList<BEBank>();
-            this.BankAccountList = new CachedList<TORMETO.BaseFramework.Bank.BEBankAccount>();
+            this.BankAccountList = new CachedList<BEBankAccount>();
             this.KmkGroupList = new CachedList<BEKmkGroup>();
             this.BuPatternList = new CachedList<BEListCondition>();
             this.RemPatternList = new CachedList<BEListCondition>();
@@ -199,7 +199,7 @@ namespace TORMETO.Acc.ClCommon
         public CachedList<BEBank> BankList { get; set; }
 
         /// <summary>会社口座</summary>
-        public CachedList<TORMETO.BaseFramework.Bank.BEBankAccount> BankAccountList { get; set; }
+        public CachedList<BEBankAccount> BankAccountList { get; set; }
 
         /// <summary>科目グループ</summary>
         public CachedList<BEKmkGroup> KmkGroupList { get; set; }
