@@ -3,26 +3,32 @@ using System;
 namespace TORMETO.BaseFramework
 {
     /// <summary>
-    /// 操作ログの詳細に記録する業務エンティティのプロパティであることを示します。
+    /// 操作ログの詳細に記録するプロパティと、その項目名を示します。
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
-    public sealed class OperationLogDetailItemAttribute : Attribute
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
+    public class OperationLogDetailItemAttribute : Attribute
     {
-        public OperationLogDetailItemAttribute(string itemName)
-        {
-            this.ItemName = itemName;
-        }
-
-        /// <summary>詳細に記録する項目名。</summary>
+        /// <summary>項目名(空のときはプロパティ名＋Captionのフィールドから取ります)</summary>
         public string ItemName { get; set; }
 
-        /// <summary>値を文字列にするときの書式（string.Format の書式）。</summary>
-        public string Format { get; set; }
-
-        /// <summary>この項目が変わった操作ログを重要として記録するとき true。</summary>
+        /// <summary>重要項目</summary>
         public bool Important { get; set; }
 
-        /// <summary>値を OpLogEntry.ConvertToDetailValue で変換して記録するとき true。</summary>
+        /// <summary>値を明示的に文字列へ変換して記録する</summary>
         public bool ConversionExplicitly { get; set; }
+
+        /// <summary>値の書式</summary>
+        public string Format { get; set; }
+
+        /// <summary>項目名を指定して新しいインスタンスを生成します。</summary>
+        public OperationLogDetailItemAttribute(string itemName)
+        {
+            ItemName = itemName;
+        }
+
+        /// <summary>項目名なしで新しいインスタンスを生成します。</summary>
+        public OperationLogDetailItemAttribute() : this(null)
+        {
+        }
     }
 }

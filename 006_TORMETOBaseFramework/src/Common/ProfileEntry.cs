@@ -1,41 +1,51 @@
+using System.Xml.Linq;
+
 namespace TORMETO.BaseFramework
 {
-    /// <summary>プロファイルの 1 つの項目です。値がなければ null。</summary>
-    public sealed class ProfileEntry
+    public class ProfileEntry
     {
-        private string m_Value;
+        private readonly XElement m_Element;
 
+        internal ProfileEntry(XElement element)
+        {
+            m_Element = element;
+        }
+
+        /// <summary>値。項目に値がなければ null。</summary>
         public string GetString()
         {
-            return m_Value;
+            return (m_Element.Parent == null || m_Element.IsEmpty) ? null : m_Element.Value;
         }
 
         public void SetString(string value)
         {
-            m_Value = value;
-        }
-
-        public int GetInt(int defaultValue)
-        {
-            int value;
-            return int.TryParse(m_Value, out value) ? value : defaultValue;
+            m_Element.Value = value ?? string.Empty;
         }
 
         public bool GetBool(bool defaultValue)
         {
             bool value;
-            return bool.TryParse(m_Value, out value) ? value : defaultValue;
+            return bool.TryParse(m_Element.Value, out value) ? value : defaultValue;
         }
 
         public void SetBool(bool value)
         {
-            m_Value = value.ToString();
+            m_Element.Value = value.ToString();
         }
 
-        /// <summary>値を消します（保存すると項目がなくなります）。</summary>
+        public int GetInt(int defaultValue)
+        {
+            int value;
+            return int.TryParse(m_Element.Value, out value) ? value : defaultValue;
+        }
+
+        /// <summary>項目を消します。</summary>
         public void Remove()
         {
-            m_Value = null;
+            if (m_Element.Parent != null)
+            {
+                m_Element.Remove();
+            }
         }
     }
 }

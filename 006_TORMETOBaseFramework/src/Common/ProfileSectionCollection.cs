@@ -1,30 +1,36 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework
 {
-    /// <summary>プロファイルの節の集まりです。ない名前を引くと空の節を作ります。</summary>
-    public sealed class ProfileSectionCollection
+    public class ProfileSectionCollection
     {
-        private readonly Dictionary<string, ProfileSection> m_Sections = new Dictionary<string, ProfileSection>(StringComparer.OrdinalIgnoreCase);
+        private readonly XElement m_Root;
+
+        internal ProfileSectionCollection(XElement root)
+        {
+            m_Root = root;
+        }
 
         public ProfileSection this[string name]
         {
             get
             {
-                ProfileSection section;
-                if (!m_Sections.TryGetValue(name, out section))
+                XElement element = m_Root.Elements("Section").FirstOrDefault(section => (string)section.Attribute("name") == name);
+                if (element == null)
                 {
-                    section = new ProfileSection();
-                    m_Sections.Add(name, section);
+                    element = new XElement("Section", new XAttribute("name", name));
+                    m_Root.Add(element);
                 }
-                return section;
+                return new ProfileSection(element);
             }
         }
 
+        /// <summary>節の名前。</summary>
         public IEnumerable<string> Names
         {
-            get { return new List<string>(m_Sections.Keys); }
+            get { return m_Root.Elements("Section").Select(section => (string)section.Attribute("name")).ToList(); }
         }
     }
 }

@@ -1,123 +1,255 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
-using System.Security.Cryptography;
 using System.Text;
 
 namespace TORMETO.BaseFramework
 {
     /// <summary>
-    /// 文字列の比較・変換の共通処理です。
+    /// 文字列の比較、バイト長(全角2・半角1)での切り出し、全角・半角の変換を提供します。
     /// </summary>
     public static partial class StringTool
     {
-        private static readonly CompareInfo s_Japanese = CultureInfo.GetCultureInfo("ja-JP").CompareInfo;
+        private static readonly CompareInfo s_JapaneseCompareInfo = new CultureInfo("ja-JP").CompareInfo;
 
-        /// <summary>
-        /// データベースの照合順序に合わせて 2 つの文字列を比べます。辞書順（JapaneseDictionary）は
-        /// 大文字小文字・全角半角・ひらがなカタカナを区別せず、Binary と未定義は序数で比べます。
-        /// </summary>
+        private const CompareOptions JapaneseDictionaryOptions =
+            CompareOptions.IgnoreCase | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth;
+
+        #region 比較
+
+        /// <summary>照合順序に従って2つの文字列を比較します。</summary>
         public static int Compare(string x, string y, DatabaseCollationType collation)
         {
-            if (collation == DatabaseCollationType.JapaneseDictionary)
+            if (collation == DatabaseCollationType.Binary)
             {
-                return s_Japanese.Compare(x ?? string.Empty, y ?? string.Empty,
-                    CompareOptions.IgnoreCase | CompareOptions.IgnoreWidth | CompareOptions.IgnoreKanaType);
+                return string.CompareOrdinal(x, y);
             }
-            return string.CompareOrdinal(x ?? string.Empty, y ?? string.Empty);
+            return s_JapaneseCompareInfo.Compare(x, y, JapaneseDictionaryOptions);
         }
 
-        /// <summary>照合順序に合わせて 2 つの文字列が等しいかを返します。</summary>
+        /// <summary>照合順序に従って2つの文字列が等しいかどうかを返します。</summary>
         public static bool Equals(string x, string y, DatabaseCollationType collation)
         {
             return Compare(x, y, collation) == 0;
         }
 
-        /// <summary>正規化（NFC）した文字列を、テキスト要素（結合文字を含む 1 文字）ごとに比べます。</summary>
-        public static bool EqualsByTextElement(string x, string y)
+        /// <summary>照合順序に従って文字列を比較する等値比較子を作ります。</summary>
+        public static IEqualityComparer<string> CreateEqualityComparer(DatabaseCollationType collation)
         {
-            return string.Equals((x ?? string.Empty).Normalize(NormalizationForm.FormC),
-                (y ?? string.Empty).Normalize(NormalizationForm.FormC), StringComparison.Ordinal);
+            return new CollationEqualityComparer(collation);
         }
 
-        /// <summary>Base64 の文字列をバイト列に戻します。</summary>
-        public static byte[] StringToByteArray(string text)
+        private sealed class CollationEqualityComparer : IEqualityComparer<string>
         {
-            return string.IsNullOrEmpty(text) ? new byte[0] : Convert.FromBase64String(text);
-        }
+            private readonly DatabaseCollationType m_Collation;
 
-        /// <summary>バイト列を Base64 の文字列にします。</summary>
-        public static string ByteArrayToString(byte[] bytes)
-        {
-            return bytes == null ? string.Empty : Convert.ToBase64String(bytes);
-        }
-
-        /// <summary>文字列（UTF-8）の SHA-512 ハッシュを 16 進の文字列で返します。</summary>
-        public static string ConvertToSHA512Hash(string text)
-        {
-            return ConvertToSHA512Hash(Encoding.UTF8.GetBytes(text ?? string.Empty));
-        }
-
-        /// <summary>バイト列の SHA-512 ハッシュを 16 進の文字列で返します。</summary>
-        public static string ConvertToSHA512Hash(byte[] bytes)
-        {
-            using (SHA512 sha = SHA512.Create())
+            public CollationEqualityComparer(DatabaseCollationType collation)
             {
-                return BitConverter.ToString(sha.ComputeHash(bytes ?? new byte[0])).Replace("-", string.Empty);
+                m_Collation = collation;
+            }
+
+            public bool Equals(string x, string y)
+            {
+                return StringTool.Equals(x, y, m_Collation);
+            }
+
+            public int GetHashCode(string obj)
+            {
+                if (obj == null)
+                {
+                    return 0;
+                }
+                if (m_Collation == DatabaseCollationType.Binary)
+                {
+                    return obj.GetHashCode();
+                }
+                return s_JapaneseCompareInfo.GetSortKey(obj, JapaneseDictionaryOptions).GetHashCode();
             }
         }
 
-        /// <summary>パスワードにソルトを付けた SHA-512 ハッシュを返します。</summary>
-        public static string ConvertToPasswordHash(string password, string salt)
+        #endregion
+
+        #region バイト長
+
+        private static int CharLength(char c)
         {
-            return ConvertToSHA512Hash((salt ?? string.Empty) + (password ?? string.Empty));
+            return (c <= '\u007e' || (c >= '\uff61' && c <= '\uff9f')) ? 1 : 2;
         }
 
-        /// <summary>PostgreSQL の LIKE で文字どおりに探す値にします（\, %, _ をエスケープ）。</summary>
-        public static string ToSafePostgresLikeValue(string value)
+        /// <summary>全角を2、半角を1と数えた文字列の長さを返します。null は 0 です。</summary>
+        public static int GetStringLength(string text)
         {
-            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_").Replace("'", "''");
+            if (text == null)
+            {
+                return 0;
+            }
+            int length = 0;
+            foreach (char c in text)
+            {
+                length += CharLength(c);
+            }
+            return length;
         }
 
-        /// <summary>SQL Server の LIKE で文字どおりに探す値にします（[, %, _ を角かっこで囲む）。</summary>
-        public static string ToSafeSqlServerLikeValue(string value)
-        {
-            return (value ?? string.Empty).Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]").Replace("'", "''");
-        }
-
-        /// <summary>テキスト要素（サロゲートペアや結合文字を分けない 1 文字）単位で部分文字列を返します。</summary>
+        /// <summary>
+        /// 全角を2、半角を1と数えた位置 start から長さ length の部分文字列を返します。
+        /// 全角文字の途中で切れるときは、その文字を含めません。
+        /// </summary>
         public static string GetSubString(string text, int start, int length)
+        {
+            if (string.IsNullOrEmpty(text) || length <= 0)
+            {
+                return string.Empty;
+            }
+            var builder = new StringBuilder();
+            int position = 0;
+            foreach (char c in text)
+            {
+                int charLength = CharLength(c);
+                if (position >= start && position + charLength <= start + length)
+                {
+                    builder.Append(c);
+                }
+                position += charLength;
+                if (position >= start + length)
+                {
+                    break;
+                }
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>先頭から全角を2、半角を1と数えた長さ length の部分文字列を返します。</summary>
+        public static string GetStartSubString(string text, int length)
+        {
+            return GetSubString(text, 0, length);
+        }
+
+        /// <summary>全角を2、半角を1と数えた長さ length ごとに文字列を分けます。null・空は空の配列です。</summary>
+        public static string[] SplitByLength(string text, int length)
+        {
+            var list = new List<string>();
+            if (string.IsNullOrEmpty(text) || length <= 0)
+            {
+                return list.ToArray();
+            }
+            var builder = new StringBuilder();
+            int current = 0;
+            foreach (char c in text)
+            {
+                int charLength = CharLength(c);
+                if (current + charLength > length && builder.Length > 0)
+                {
+                    list.Add(builder.ToString());
+                    builder.Clear();
+                    current = 0;
+                }
+                builder.Append(c);
+                current += charLength;
+            }
+            if (builder.Length > 0)
+            {
+                list.Add(builder.ToString());
+            }
+            return list.ToArray();
+        }
+
+        #endregion
+
+        #region 全角・半角
+
+        private const string HankakuKana = "｡｢｣､･ｦｧｨｩｪｫｬｭｮｯｰｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜﾝﾞﾟ";
+        private const string ZenkakuKana = "。「」、・ヲァィゥェォャュョッーアイウエオカキクケコサシスセソタチツテトナニヌネノハヒフヘホマミムメモヤユヨラリルレロワン゛゜";
+        private const string DakuonBase = "カキクケコサシスセソタチツテトハヒフヘホウ";
+        private const string DakuonZenkaku = "ガギグゲゴザジズゼゾダヂヅデドバビブベボヴ";
+        private const string HandakuonBase = "ハヒフヘホ";
+        private const string HandakuonZenkaku = "パピプペポ";
+
+        /// <summary>半角の英数字・記号・カナを全角にします。</summary>
+        public static string ToZenkakuKana(this string text)
         {
             if (string.IsNullOrEmpty(text))
             {
                 return text;
             }
-            var info = new StringInfo(text);
-            if (start >= info.LengthInTextElements)
+            var builder = new StringBuilder();
+            foreach (char c in text)
             {
-                return string.Empty;
-            }
-            return info.SubstringByTextElements(start, Math.Min(length, info.LengthInTextElements - start));
-        }
-
-        /// <summary>
-        /// 基本多言語面の外の文字（サロゲートペア）があれば true を返し、最初のその文字を <paramref name="found"/> に返します。
-        /// </summary>
-        public static bool ExistsSupplementaryPlane(string text, out string found)
-        {
-            found = null;
-            if (text == null)
-            {
-                return false;
-            }
-            for (int i = 0; i < text.Length - 1; i++)
-            {
-                if (char.IsSurrogatePair(text[i], text[i + 1]))
+                int kana = HankakuKana.IndexOf(c);
+                if (c == ' ')
                 {
-                    found = text.Substring(i, 2);
-                    return true;
+                    builder.Append('\u3000');
+                }
+                else if (c >= '!' && c <= '~')
+                {
+                    builder.Append((char)(c - '!' + '！'));
+                }
+                else if (kana >= 0)
+                {
+                    char zenkaku = ZenkakuKana[kana];
+                    int last = builder.Length - 1;
+                    if (c == 'ﾞ' && last >= 0 && DakuonBase.IndexOf(builder[last]) >= 0)
+                    {
+                        builder[last] = DakuonZenkaku[DakuonBase.IndexOf(builder[last])];
+                    }
+                    else if (c == 'ﾟ' && last >= 0 && HandakuonBase.IndexOf(builder[last]) >= 0)
+                    {
+                        builder[last] = HandakuonZenkaku[HandakuonBase.IndexOf(builder[last])];
+                    }
+                    else
+                    {
+                        builder.Append(zenkaku);
+                    }
+                }
+                else
+                {
+                    builder.Append(c);
                 }
             }
-            return false;
+            return builder.ToString();
         }
+
+        /// <summary>全角の英数字・記号・カタカナを半角にします。</summary>
+        public static string ToHankakuKana(this string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            var builder = new StringBuilder();
+            foreach (char c in text)
+            {
+                int kana = ZenkakuKana.IndexOf(c);
+                int dakuon = DakuonZenkaku.IndexOf(c);
+                int handakuon = HandakuonZenkaku.IndexOf(c);
+                if (c == '\u3000')
+                {
+                    builder.Append(' ');
+                }
+                else if (c >= '！' && c <= '～')
+                {
+                    builder.Append((char)(c - '！' + '!'));
+                }
+                else if (dakuon >= 0)
+                {
+                    builder.Append(HankakuKana[ZenkakuKana.IndexOf(DakuonBase[dakuon])]).Append('ﾞ');
+                }
+                else if (handakuon >= 0)
+                {
+                    builder.Append(HankakuKana[ZenkakuKana.IndexOf(HandakuonBase[handakuon])]).Append('ﾟ');
+                }
+                else if (kana >= 0)
+                {
+                    builder.Append(HankakuKana[kana]);
+                }
+                else
+                {
+                    builder.Append(c);
+                }
+            }
+            return builder.ToString();
+        }
+
+        #endregion
     }
 }

@@ -1,291 +1,182 @@
 using System;
-using System.IO;
+using System.Globalization;
+using System.Linq;
 using System.Reflection;
-using System.Security.Principal;
-using System.Text;
 
 namespace TORMETO.BaseFramework
 {
     /// <summary>
-    /// フレームワークの共通処理です。
+    /// 端数処理、列挙型の表示文字列、和暦の変換など、共通の処理を提供します。
     /// </summary>
     public static partial class Tool
     {
-        /// <summary>アセンブリ名と型名からインスタンスを作ります。アセンブリ名が空ならこのプログラムの型から探します。</summary>
-        public static object CreateObject(string assemblyName, string typeName)
-        {
-            Type type = null;
-            if (!string.IsNullOrEmpty(assemblyName))
-            {
-                type = Type.GetType(typeName + ", " + assemblyName, false);
-            }
-            if (type == null)
-            {
-                type = typeof(Tool).Assembly.GetType(typeName, false);
-            }
-            if (type == null)
-            {
-                throw new TormetoException(string.Format("型 '{0}' ({1}) が見つかりません。", typeName, assemblyName));
-            }
-            return Activator.CreateInstance(type, true);
-        }
-
-        /// <summary>列挙値の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。属性がなければ列挙値の名前。</summary>
-        public static string GetEnumFieldText<T>(T value) where T : struct
-        {
-            return GetEnumFieldText((Enum)(object)value);
-        }
-
-        /// <summary>列挙値の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。属性がなければ列挙値の名前。</summary>
-        public static string GetEnumFieldText(Enum value)
-        {
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            string name = Enum.GetName(value.GetType(), value);
-            if (name == null)
-            {
-                return value.ToString();
-            }
-            FieldInfo field = value.GetType().GetField(name);
-            var attribute = (EnumFieldTextAttribute)Attribute.GetCustomAttribute(field, typeof(EnumFieldTextAttribute));
-            return attribute == null ? name : attribute.Text;
-        }
+        #region 列挙型
 
         /// <summary>
-        /// ファイル操作を実行します。入出力の例外は <see cref="TormetoFileIOException"/> にまとめて投げます。
+        /// 列挙型の値に付いた <see cref="EnumFieldTextAttribute"/> の文字列を返します。属性がないときは値の名前を返します。
         /// </summary>
-        public static void ActionWithAggregatedException(Action action)
+        public static string GetEnumFieldText(Type enumType, object enumValue)
         {
-            try
-            {
-                action();
-            }
-            catch (IOException ex)
-            {
-                throw new TormetoFileIOException(ex.Message, ex);
-            }
-            catch (UnauthorizedAccessException ex)
-            {
-                throw new TormetoFileIOException(ex.Message, ex);
-            }
-        }
-
-        private static readonly uint[] s_Crc32Table = CreateCrc32Table();
-
-        private static uint[] CreateCrc32Table()
-        {
-            var table = new uint[256];
-            for (uint i = 0; i < table.Length; i++)
-            {
-                uint c = i;
-                for (int k = 0; k < 8; k++)
-                {
-                    c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-                }
-                table[i] = c;
-            }
-            return table;
-        }
-
-        /// <summary>文字列（UTF-8）の CRC32 を整数で返します。</summary>
-        public static int ComputeCrc32Checksum(string text)
-        {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in Encoding.UTF8.GetBytes(text ?? string.Empty))
-            {
-                crc = s_Crc32Table[(crc ^ b) & 0xFF] ^ (crc >> 8);
-            }
-            return unchecked((int)(crc ^ 0xFFFFFFFF));
-        }
-
-        /// <summary>このコンピューターの名前。</summary>
-        public static string GetComputerName()
-        {
-            return Environment.MachineName;
-        }
-
-        /// <summary>このコンピューターを識別する文字列（コンピューター名の SHA-256 の 16 進表記）。</summary>
-        public static string GetComputerId()
-        {
-            using (var sha = System.Security.Cryptography.SHA256.Create())
-            {
-                byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName.ToUpperInvariant()));
-                return BitConverter.ToString(hash).Replace("-", string.Empty);
-            }
-        }
-
-        /// <summary>実行中の利用者の SID。取れない環境では利用者名。</summary>
-        public static string GetSid()
-        {
-            try
-            {
-                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
-                {
-                    if (identity.User != null)
-                    {
-                        return identity.User.Value;
-                    }
-                }
-            }
-            catch (Exception ex) when (ex is PlatformNotSupportedException || ex is NotSupportedException || ex is System.Security.SecurityException)
-            {
-            }
-            return Environment.UserName;
-        }
-
-        /// <summary>特殊フォルダーの下の TORMETO\<paramref name="name"/> のパス。</summary>
-        public static string GetUserAppDataPath(string name, Environment.SpecialFolder folder)
-        {
-            return Path.Combine(Environment.GetFolderPath(folder), "TORMETO", name ?? string.Empty);
-        }
-
-        /// <summary>一時フォルダーの下の作業ディレクトリのパスを返します。<paramref name="create"/> が true なら作ります。</summary>
-        public static string GetWorkDirectory(string name, bool create)
-        {
-            string path = Path.Combine(Path.GetTempPath(), "TORMETO", name ?? string.Empty);
-            if (create)
-            {
-                CreateDirectory(path);
-            }
-            return path;
-        }
-
-        /// <summary>
-        /// スクリプト（データベース定義）のディレクトリ（プログラムのディレクトリの Scripts）を返します。
-        /// <paramref name="appId"/> を指定するとその下のディレクトリ。なければ null。
-        /// </summary>
-        public static string FindScriptDirectory(string appId = null)
-        {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Scripts");
-            if (!string.IsNullOrEmpty(appId))
-            {
-                path = Path.Combine(path, appId);
-            }
-            return Directory.Exists(path) ? path : null;
-        }
-
-        public static void CreateDirectory(string path)
-        {
-            ActionWithAggregatedException(() => Directory.CreateDirectory(path));
-        }
-
-        public static void DeleteDirectory(string path, bool recursive)
-        {
-            if (Directory.Exists(path))
-            {
-                ActionWithAggregatedException(() => Directory.Delete(path, recursive));
-            }
-        }
-
-        /// <summary>ディレクトリのファイルを消します。<paramref name="exceptFileName"/> は残します。</summary>
-        public static void DeleteDirectoryFiles(string path, string exceptFileName, bool recursive)
-        {
-            if (!Directory.Exists(path))
-            {
-                return;
-            }
-            ActionWithAggregatedException(() =>
-            {
-                foreach (string file in Directory.GetFiles(path, "*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
-                {
-                    if (!string.Equals(Path.GetFileName(file), exceptFileName, StringComparison.OrdinalIgnoreCase))
-                    {
-                        File.Delete(file);
-                    }
-                }
-            });
-        }
-
-        /// <summary>
-        /// 保存するデータの暗号鍵の素（設定 DataProtectionKey）から、長さ <paramref name="size"/> バイトの鍵を作ります。
-        /// </summary>
-        private static byte[] DeriveKey(string purpose, int size)
-        {
-            string secret;
-            using (ApplicationConfigReader reader = ApplicationConfigReader.FromServer())
-            {
-                secret = reader.GetString("DataProtectionKey");
-            }
-            if (string.IsNullOrEmpty(secret))
-            {
-                throw new TormetoException("設定ファイルに DataProtectionKey がないため、データを暗号化・復号できません。");
-            }
-            using (var kdf = new System.Security.Cryptography.Rfc2898DeriveBytes(secret, Encoding.UTF8.GetBytes("TORMETO." + purpose), 10000))
-            {
-                return kdf.GetBytes(size);
-            }
-        }
-
-        private static byte[] Transform(System.Security.Cryptography.SymmetricAlgorithm algorithm, string purpose, byte[] data, bool encrypt)
-        {
-            using (algorithm)
-            {
-                algorithm.Key = DeriveKey(purpose, algorithm.KeySize / 8);
-                algorithm.IV = DeriveKey(purpose + ".IV", algorithm.BlockSize / 8);
-                using (System.Security.Cryptography.ICryptoTransform transform = encrypt ? algorithm.CreateEncryptor() : algorithm.CreateDecryptor())
-                {
-                    return transform.TransformFinalBlock(data, 0, data.Length);
-                }
-            }
-        }
-
-        /// <summary>AES（Rijndael）で暗号化します。</summary>
-        public static byte[] EncryptByRijndael(byte[] data)
-        {
-            return Transform(System.Security.Cryptography.Aes.Create(), "Rijndael", data, true);
-        }
-
-        /// <summary><see cref="EncryptByRijndael"/> で暗号化したデータを復号します。</summary>
-        public static byte[] DecryptByRijndael(byte[] data)
-        {
-            return Transform(System.Security.Cryptography.Aes.Create(), "Rijndael", data, false);
-        }
-
-        /// <summary>文字列を Triple DES で暗号化し、Base64 で返します。null や空文字列はそのまま返します。</summary>
-        public static string EncodeByTripleDES(string text)
-        {
-            if (string.IsNullOrEmpty(text))
-            {
-                return text;
-            }
-            return Convert.ToBase64String(Transform(System.Security.Cryptography.TripleDES.Create(), "TripleDES", Encoding.UTF8.GetBytes(text), true));
-        }
-
-        /// <summary><see cref="EncodeByTripleDES"/> で暗号化した文字列を復号します。null や空文字列はそのまま返します。</summary>
-        public static string DecodeByTripleDES(string text)
-        {
-            if (string.IsNullOrEmpty(text))
-            {
-                return text;
-            }
-            return Encoding.UTF8.GetString(Transform(System.Security.Cryptography.TripleDES.Create(), "TripleDES", Convert.FromBase64String(text), false));
-        }
-
-        /// <summary>
-        /// <paramref name="enumType"/> の値 <paramref name="value"/> の <see cref="EnumFieldTextAttribute"/> の表示文字列を返します。
-        /// 属性がないか、列挙型の値でなければ null。
-        /// </summary>
-        public static string GetEnumFieldText(Type enumType, object value)
-        {
-            if (enumType == null || !enumType.IsEnum || value == null)
+            if (enumType == null || enumValue == null || !enumType.IsEnum)
             {
                 return null;
             }
-            string name = Enum.GetName(enumType, value);
-            if (name == null)
+            object value = Enum.ToObject(enumType, enumValue);
+            FieldInfo[] fields = enumType.GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(field => Equals(field.GetValue(null), value)).ToArray();
+            foreach (FieldInfo field in fields)
             {
-                return null;
+                var attribute = (EnumFieldTextAttribute)Attribute.GetCustomAttribute(field, typeof(EnumFieldTextAttribute));
+                if (attribute != null)
+                {
+                    return attribute.Text;
+                }
             }
-            var attribute = (EnumFieldTextAttribute)Attribute.GetCustomAttribute(enumType.GetField(name), typeof(EnumFieldTextAttribute));
-            return attribute == null ? null : attribute.Text;
+            return fields.Length > 0 ? fields[0].Name : value.ToString();
         }
 
-        /// <summary>Base64 の文字列をバイト列に戻します（<see cref="StringTool.StringToByteArray"/>）。</summary>
-        public static byte[] StringToByteArray(string text)
+        /// <summary>
+        /// 列挙型の値に付いた <see cref="EnumFieldTextAttribute"/> の文字列を返します。
+        /// </summary>
+        public static string GetEnumFieldText(Enum enumValue)
         {
-            return StringTool.StringToByteArray(text);
+            return enumValue == null ? null : GetEnumFieldText(enumValue.GetType(), enumValue);
         }
+
+        #endregion
+
+        #region 端数処理
+
+        private static decimal Scale(int digits)
+        {
+            decimal scale = 1m;
+            for (int i = 0; i < Math.Abs(digits); i++)
+            {
+                scale *= 10m;
+            }
+            return scale;
+        }
+
+        private static decimal RoundCore(decimal value, int digits, Func<decimal, decimal> round)
+        {
+            decimal scale = Scale(digits);
+            return digits >= 0 ? round(value * scale) / scale : round(value / scale) * scale;
+        }
+
+        /// <summary>小数点以下 digits 桁に切り捨てます(0 に近づけます)。digits が負なら整数部の桁で切り捨てます。</summary>
+        public static decimal RoundDown(decimal value, int digits)
+        {
+            return RoundCore(value, digits, decimal.Truncate);
+        }
+
+        /// <summary>小数点以下 digits 桁に切り上げます(0 から遠ざけます)。</summary>
+        public static decimal RoundUp(decimal value, int digits)
+        {
+            return RoundCore(value, digits, v => decimal.Truncate(v) == v ? v : decimal.Truncate(v) + Math.Sign(v));
+        }
+
+        /// <summary>小数点以下 digits 桁に四捨五入します(0.5 は 0 から遠ざけます)。</summary>
+        public static decimal RoundOff(decimal value, int digits)
+        {
+            return RoundCore(value, digits, v => decimal.Round(v, 0, MidpointRounding.AwayFromZero));
+        }
+
+        /// <summary>指定した端数処理で小数点以下 digits 桁に丸めます。</summary>
+        public static decimal Round(decimal value, int digits, FractionRoundType roundType)
+        {
+            switch (roundType)
+            {
+                case FractionRoundType.RoundDown:
+                    return RoundDown(value, digits);
+                case FractionRoundType.RoundUp:
+                    return RoundUp(value, digits);
+                case FractionRoundType.Roundoff:
+                    return RoundOff(value, digits);
+                default:
+                    return value;
+            }
+        }
+
+        #endregion
+
+        #region 和暦
+
+        /// <summary>元号(元号コードは 1:明治 2:大正 3:昭和 4:平成 5:令和)</summary>
+        private static readonly string[] s_EraNames = { "明治", "大正", "昭和", "平成", "令和" };
+
+        /// <summary>元号の開始日(yyyyMMdd)</summary>
+        private static readonly int[] s_EraStarts = { 18680125, 19120730, 19261225, 19890108, 20190501 };
+
+        /// <summary>元号の名前(「平成」など、頭文字「H」も可)から元号コードを返します。見つからないときは -1。</summary>
+        public static int FromGengoString(string gengo)
+        {
+            if (string.IsNullOrEmpty(gengo))
+            {
+                return -1;
+            }
+            string text = gengo.Trim();
+            for (int i = 0; i < s_EraNames.Length; i++)
+            {
+                if (text == s_EraNames[i] || text.StartsWith(s_EraNames[i], StringComparison.Ordinal)
+                    || string.Equals(text, "MTSHR".Substring(i, 1), StringComparison.OrdinalIgnoreCase))
+                {
+                    return i + 1;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>西暦の日付を和暦(年yyMMdd: 元号の年×10000＋月日)に変換します。</summary>
+        /// <param name="date">西暦の日付</param>
+        /// <param name="era">元号コード</param>
+        public static int ConvertToWareki(IntDate date, out int era)
+        {
+            int value = (int)date;
+            era = 0;
+            for (int i = s_EraStarts.Length - 1; i >= 0; i--)
+            {
+                if (value >= s_EraStarts[i])
+                {
+                    era = i + 1;
+                    int eraYear = date.Year - s_EraStarts[i] / 10000 + 1;
+                    return eraYear * 10000 + value % 10000;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>和暦(元号の年×10000＋月日)を西暦の yyyyMMdd に変換します。</summary>
+        public static int ConvertToSeireki(int wareki, int era)
+        {
+            if (era < 1 || era > s_EraStarts.Length)
+            {
+                return 0;
+            }
+            int year = s_EraStarts[era - 1] / 10000 + wareki / 10000 - 1;
+            return year * 10000 + wareki % 10000;
+        }
+
+        /// <summary>和暦の日付がその元号の期間内の正しい日付かどうかを返します。</summary>
+        public static bool CheckDateWareki(int wareki, int era)
+        {
+            if (era < 1 || era > s_EraStarts.Length || wareki / 10000 < 1)
+            {
+                return false;
+            }
+            int seireki = ConvertToSeireki(wareki, era);
+            if (!CheckDateSeireki(seireki) || seireki < s_EraStarts[era - 1])
+            {
+                return false;
+            }
+            return era == s_EraStarts.Length || seireki < s_EraStarts[era];
+        }
+
+        /// <summary>西暦の yyyyMMdd が扱える範囲の正しい日付かどうかを返します。</summary>
+        public static bool CheckDateSeireki(int seireki)
+        {
+            return IntDate.Validate(seireki);
+        }
+
+        #endregion
     }
 }

@@ -1,0 +1,14 @@
+namespace TORMETO.Pelrinix.ClTools
+{
+    /// <summary>
+    /// 表示する小数部の桁数です。
+    /// </summary>
+    public static class Digit
+    {
+        /// <summary>数（件数・金額）：小数なし</summary>
+        public const int Num = 0;
+
+        /// <summary>百分率：小数２桁</summary>
+        public const int Percent = 2;
+    }
+}

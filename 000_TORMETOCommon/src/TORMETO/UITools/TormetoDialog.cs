@@ -1,0 +1,270 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TORMETO.UITools
+{
+    /// <summary>
+    /// ダイアログの基底。右下に OK・キャンセル・ヘルプのボタン（フォームの直接の子、右下に固定）と、下端にステータスバーを持つ。
+    /// OK で ClickOkButton、キャンセルで ClickCancelButton を呼ぶ（既定はそれぞれ DialogResult を OK・Cancel にして閉じる）。
+    /// </summary>
+    public class TormetoDialog : Form
+    {
+        private readonly Button m_OkButton = new Button();
+        private readonly Button m_CancelButton = new Button();
+        private readonly Button m_HelpButton = new Button();
+        private readonly StatusStrip m_StatusBar = new StatusStrip();
+        private readonly ToolStripStatusLabel m_StatusLabel = new ToolStripStatusLabel();
+
+        public TormetoDialog()
+        {
+            Font = new Font(SystemFonts.MessageBoxFont.FontFamily, 9F);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            KeyPreview = true;
+
+            m_OkButton.Text = "OK";
+            m_CancelButton.Text = "キャンセル";
+            m_HelpButton.Text = "ヘルプ(&H)";
+            m_OkButton.Name = "ButtonOK";
+            m_CancelButton.Name = "ButtonCancel";
+            m_HelpButton.Name = "ButtonHelp";
+            foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
+            {
+                button.Size = new Size(75, 23);
+                button.UseVisualStyleBackColor = true;
+                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            }
+            m_CancelButton.CausesValidation = false;
+            m_HelpButton.CausesValidation = false;
+            m_OkButton.Click += (s, e) => ClickOkButton();
+            m_CancelButton.Click += (s, e) => ClickCancelButton();
+            m_HelpButton.Click += (s, e) => OnHelp(EventArgs.Empty);
+            m_StatusBar.Items.Add(m_StatusLabel);
+            m_StatusBar.SizingGrip = false;
+            m_StatusLabel.Spring = true;
+            m_StatusLabel.TextAlign = ContentAlignment.MiddleLeft;
+            Controls.Add(m_StatusBar);
+            Controls.AddRange(new Control[] { m_OkButton, m_CancelButton, m_HelpButton });
+            PlaceButtons();
+            AcceptButton = m_OkButton;
+            CancelButton = m_CancelButton;
+        }
+
+        /// <summary>OK ボタン</summary>
+        [Browsable(false)]
+        protected Button ButtonOK
+        {
+            get { return m_OkButton; }
+        }
+
+        /// <summary>キャンセルボタン</summary>
+        [Browsable(false)]
+        protected Button ButtonCancel
+        {
+            get { return m_CancelButton; }
+        }
+
+        /// <summary>ヘルプボタン</summary>
+        [Browsable(false)]
+        protected Button ButtonHelp
+        {
+            get { return m_HelpButton; }
+        }
+
+        /// <summary>ヘルプファイル（null ならヘルプを出さない）</summary>
+        [DefaultValue(null)]
+        public string HelpNamespace { get; set; }
+
+        /// <summary>OK ボタンの文字</summary>
+        [DefaultValue("OK")]
+        public string OkText
+        {
+            get { return m_OkButton.Text; }
+            set { m_OkButton.Text = value; }
+        }
+
+        /// <summary>キャンセルボタンの文字</summary>
+        [DefaultValue("キャンセル")]
+        public string CancelText
+        {
+            get { return m_CancelButton.Text; }
+            set { m_CancelButton.Text = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool OkVisible
+        {
+            get { return m_OkVisible; }
+            set { m_OkVisible = value; m_OkButton.Visible = value; PlaceButtons(); }
+        }
+
+        private bool m_OkVisible = true;
+
+        [DefaultValue(true)]
+        public bool CancelVisible
+        {
+            get { return m_CancelVisible; }
+            set { m_CancelVisible = value; m_CancelButton.Visible = value; PlaceButtons(); }
+        }
+
+        private bool m_CancelVisible = true;
+
+        [DefaultValue(true)]
+        public bool HelpVisible
+        {
+            get { return m_HelpVisible; }
+            set { m_HelpVisible = value; m_HelpButton.Visible = value; PlaceButtons(); }
+        }
+
+        private bool m_HelpVisible = true;
+
+        [DefaultValue(true)]
+        public bool OkEnabled
+        {
+            get { return m_OkButton.Enabled; }
+            set { m_OkButton.Enabled = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool CancelEnabled
+        {
+            get { return m_CancelButton.Enabled; }
+            set { m_CancelButton.Enabled = value; }
+        }
+
+        /// <summary>ステータスバーを表示する</summary>
+        [DefaultValue(true)]
+        public bool StatusBarVisible
+        {
+            get { return m_StatusBarVisible; }
+            set { m_StatusBarVisible = value; m_StatusBar.Visible = value; PlaceButtons(); }
+        }
+
+        private bool m_StatusBarVisible = true;
+
+        /// <summary>ステータスバーの文字</summary>
+        [DefaultValue("")]
+        public string StatusMessage
+        {
+            get { return m_StatusLabel.Text; }
+            set { m_StatusLabel.Text = value; }
+        }
+
+        /// <summary>起動したクライアント</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
+
+        /// <summary>ヘルプの ID</summary>
+        [DefaultValue("")]
+        public string HelpContentsId { get; set; } = string.Empty;
+
+        /// <summary>メッセージの見出し（空ならダイアログの見出し）</summary>
+        public string MessageCaption
+        {
+            get { return string.IsNullOrEmpty(m_MessageCaption) ? Text : m_MessageCaption; }
+            set { m_MessageCaption = value; }
+        }
+
+        private string m_MessageCaption;
+
+        /// <summary>OK が押された。既定は入力を検証して DialogResult を OK にする。</summary>
+        protected virtual void ClickOkButton()
+        {
+            if (ValidateChildren())
+            {
+                DialogResult = DialogResult.OK;
+            }
+        }
+
+        /// <summary>キャンセルが押された。既定は DialogResult を Cancel にする。</summary>
+        protected virtual void ClickCancelButton()
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>ヘルプボタン・F1。既定は HelpContentsId の項目を出す。</summary>
+        protected virtual void OnHelp(EventArgs e)
+        {
+            ShowHelp(HelpNavigator.KeywordIndex, HelpContentsId);
+        }
+
+        /// <summary>ヘルプファイルの項目を出す</summary>
+        protected void ShowHelp(HelpNavigator navigator, string topic)
+        {
+            if (!string.IsNullOrEmpty(HelpNamespace))
+            {
+                Help.ShowHelp(this, HelpNamespace, navigator, topic);
+            }
+        }
+
+        protected override void OnHelpRequested(HelpEventArgs hevent)
+        {
+            hevent.Handled = true;
+            OnHelp(EventArgs.Empty);
+        }
+
+        /// <summary>配置を整える</summary>
+        protected virtual void UpdateLayout()
+        {
+            PerformLayout();
+        }
+
+        private readonly System.Collections.Generic.Dictionary<Button, Size> m_PlacedMargins = new System.Collections.Generic.Dictionary<Button, Size>();
+
+        /// <summary>ボタンの右端・下端からの距離</summary>
+        private Size MarginOf(Button button)
+        {
+            return new Size(ClientSize.Width - button.Right, ClientSize.Height - button.Bottom);
+        }
+
+        /// <summary>
+        /// 見えているボタンを右下に右から ヘルプ・キャンセル・OK の順に並べる（派生クラスのデザイナが動かしたボタンはそのまま）
+        /// </summary>
+        private void PlaceButtons()
+        {
+            int bottom = ClientSize.Height - (m_StatusBarVisible ? m_StatusBar.Height : 0) - 8;
+            int right = ClientSize.Width - 12;
+            foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
+            {
+                Size placed;
+                if (m_PlacedMargins.TryGetValue(button, out placed) && placed != MarginOf(button))
+                {
+                    continue;
+                }
+                bool visible = button == m_OkButton ? m_OkVisible : button == m_CancelButton ? m_CancelVisible : m_HelpVisible;
+                if (visible)
+                {
+                    right -= button.Width;
+                    button.Location = new Point(right, bottom - button.Height);
+                    right -= 6;
+                }
+                m_PlacedMargins[button] = MarginOf(button);
+            }
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            // ステータスバーを先に下へドッキングさせ、後から足したコントロールが残りを埋めるようにする
+            if (e.Control != m_StatusBar)
+            {
+                m_StatusBar.SendToBack();
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!DesignMode)
+            {
+                ClientSize = new Size(ClientSize.Width, ClientSize.Height);
+            }
+        }
+    }
+}
