@@ -9,13 +9,16 @@ namespace TORMETO.BaseFramework
     {
         public ApplicationCertifyType? AppCertify { get; set; }
         public string AppId { get; set; }
-        public SystemUserLevel AppUserLevel { get; set; }
+        public SystemUserLevel? AppUserLevel { get; set; }
         public bool AppUserRequired { get; set; }
         public bool AreaAdminOnly { get; set; }
-        public int Id { get; set; }
+        public int? Id { get; set; }
         public IEnumerable<int> IdList { get; set; }
         public bool IgnoreBuiltinUsers { get; set; }
-        public AreaUserStatus Status { get; set; }
+        public AreaUserStatus? Status { get; set; }
         public string UserId { get; set; }
+
+        /// <summary>データ領域ごとの利用者キャッシュから探すとき true。</summary>
+        public bool ByCache { get; set; }
     }
 }

@@ -1,12 +1,14 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>
+    /// 領域ユーザーと、そのユーザーがいる（または、いるべき）データ領域です。
+    /// </summary>
     [Serializable]
-    public class BECommonAreaUserWithDataArea : BusinessEntityBase
+    public class BECommonAreaUserWithDataArea : BECommonAreaUser
     {
-
+        /// <summary>データ領域の名前。</summary>
+        public string DataArea { get; set; }
     }
 }

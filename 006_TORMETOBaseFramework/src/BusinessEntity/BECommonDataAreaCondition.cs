@@ -7,15 +7,15 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonDataAreaCondition : BusinessEntityBase
     {
-        public byte[] CompanyChainId { get; set; }
-        public byte[] GroupCompanyGroupId { get; set; }
+        public Guid? CompanyChainId { get; set; }
+        public Guid? GroupCompanyGroupId { get; set; }
         public string GroupCompanyGroupName { get; set; }
-        public byte[] GroupCompanyId { get; set; }
+        public Guid? GroupCompanyId { get; set; }
         public string GroupCompanyTypeList { get; set; }
         public string IdentityName { get; set; }
-        public byte[] IntegrationId { get; set; }
+        public Guid? IntegrationId { get; set; }
         public string Name { get; set; }
         public List<string> NameList { get; set; }
-        public System.Data.DbType Status { get; set; }
+        public DataAreaStatus? Status { get; set; }
     }
 }

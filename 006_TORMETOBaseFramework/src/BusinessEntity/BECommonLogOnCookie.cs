@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECommonLogOnCookie : BusinessEntityBase
     {
         public string AppId { get; set; }
-        public Guid CertCookie { get; set; }
+        public string CertCookie { get; set; }
         public DateTime CreateTime { get; set; }
         public DateTime ExpiryTime { get; set; }
         public Guid LogOnId { get; set; }

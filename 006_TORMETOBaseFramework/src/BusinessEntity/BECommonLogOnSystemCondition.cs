@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonLogOnSystemCondition : BusinessEntityBase
     {
-        public ApplicationCertifyType AppCertify { get; set; }
+        public ApplicationCertifyType? AppCertify { get; set; }
         public string CertCookie { get; set; }
         public string ChallangeCode { get; set; }
         public string Password { get; set; }

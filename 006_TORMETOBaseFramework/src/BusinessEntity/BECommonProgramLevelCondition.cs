@@ -8,8 +8,8 @@ namespace TORMETO.BaseFramework
     public class BECommonProgramLevelCondition : BusinessEntityBase
     {
         public bool AppUserRequired { get; set; }
-        public int Id { get; set; }
-        public int Level { get; set; }
+        public int? Id { get; set; }
+        public int? Level { get; set; }
         public List<string> PermTypeList { get; set; }
         public List<string> ProgramIdList { get; set; }
         public string UserId { get; set; }

@@ -7,15 +7,27 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonSystemUserCondition : BusinessEntityBase
     {
-        public AccountUse AccountUse { get; set; }
-        public ApplicationCertifyType AppCertify { get; set; }
+        public AccountUse? AccountUse { get; set; }
+        public ApplicationCertifyType? AppCertify { get; set; }
         public string AppId { get; set; }
-        public SystemUserLevel AppUserLevel { get; set; }
+        public SystemUserLevel? AppUserLevel { get; set; }
         public bool AppUserRequired { get; set; }
         public string CompatibleVersion { get; set; }
         public bool IgnoreBuiltinUsers { get; set; }
         public bool IgnoreIntegrationUsers { get; set; }
-        public string Match { get; set; }
         public string UserId { get; set; }
+
+        /// <summary>
+        /// 利用者が条件（指定のある項目：利用者 ID は照合順序で比較、認証方式・権限・使用区分）に合うとき true。
+        /// </summary>
+        public bool Match(BECommonSystemUser user, DatabaseCollationType collation)
+        {
+            if (user == null) return false;
+            if (!string.IsNullOrEmpty(this.UserId) && !user.EqualsUserId(this.UserId, collation)) return false;
+            if (this.AppCertify.HasValue && user.AppCertify != this.AppCertify.Value) return false;
+            if (this.AppUserLevel.HasValue && user.AppUserLevel != this.AppUserLevel.Value) return false;
+            if (this.AccountUse.HasValue && user.AccountUse != this.AccountUse.Value) return false;
+            return true;
+        }
     }
 }

@@ -1,16 +1,20 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
+using TORMETO.BaseFramework.Common;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>システムユーザーのメールアカウントの検索条件です。演算子を指定しない項目は絞り込みません。</summary>
     [Serializable]
     public class BECommonSystemUserMailAccountCondition : BusinessEntityBase
     {
-        public int Id { get; set; }
+        public BEConditionParameter<int> Id { get; set; } = new BEConditionParameter<int>();
+        public BEConditionString SystemUserId { get; set; } = new BEConditionString(90);
+        public BEConditionParameter<SystemUserMailAccountStatus> Status { get; set; } = new BEConditionParameter<SystemUserMailAccountStatus>();
+
+        /// <summary>この通知設定を持つメールアカウントに絞ります。null なら絞り込みません。</summary>
         public BECommonSystemUserMailNoticeCondition NoticeCondition { get; set; }
-        public short Status { get; set; }
+
+        /// <summary>この条件に合うシステムユーザーのメールアカウントに絞ります。null なら絞り込みません。</summary>
         public BECommonSystemUserCondition SystemUserCondition { get; set; }
-        public Common.BEConditionString SystemUserId { get; set; }
     }
 }

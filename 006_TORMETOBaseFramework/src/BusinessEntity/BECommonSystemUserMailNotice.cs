@@ -12,6 +12,6 @@ namespace TORMETO.BaseFramework
         public int MailId { get; set; }
         public string Name { get; set; }
         public string NoticeType { get; set; }
-        public string ProgramIds { get; set; }
+        public List<string> ProgramIds { get; set; } = new List<string>();
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserPublicKey : BusinessEntityBase
     {
         public string ComputerId { get; set; }
-        public short Excluded { get; set; }
+        public bool Excluded { get; set; }
         public string KeyName { get; set; }
         public string PublicKey { get; set; }
         public string Sid { get; set; }

@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
+using TORMETO.BaseFramework.Common;
 
 namespace TORMETO.BaseFramework
 {
+    /// <summary>パスワードレス認証の公開鍵の検索条件です。演算子を指定しない項目は絞り込みません。</summary>
     [Serializable]
     public class BECommonSystemUserPublicKeyCondition : BusinessEntityBase
     {
-        public string AppId { get; set; }
-        public bool AppUserRequired { get; set; }
-        public string CompatibleVersion { get; set; }
-        public Common.BEConditionString ComputerId { get; set; }
-        public Common.BEConditionString Sid { get; set; }
-        public Common.BEConditionString SystemUserId { get; set; }
-        public string UserId { get; set; }
+        public BEConditionString SystemUserId { get; set; } = new BEConditionString(90);
+        public BEConditionString Sid { get; set; } = new BEConditionString(256);
+        public BEConditionString ComputerId { get; set; } = new BEConditionString(64);
     }
 }

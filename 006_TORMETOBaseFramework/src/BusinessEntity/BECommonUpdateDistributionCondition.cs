@@ -11,6 +11,6 @@ namespace TORMETO.BaseFramework
         public string AppId { get; set; }
         public string InstallMode { get; set; }
         public List<string> Module { get; set; }
-        public short UpdateProgramType { get; set; }
+        public short? UpdateProgramType { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.BaseFramework
     public class BECommonUserDataSizeCondition : BusinessEntityBase
     {
         public bool IsTargetDataType { get; set; }
-        public int LimitDatabaseCount { get; set; }
+        public int? LimitDatabaseCount { get; set; }
         public string OtherAppcationsSummary { get; set; }
         public string SimplifiedCalculation { get; set; }
         public string SourceDataArea { get; set; }

@@ -9,7 +9,7 @@ namespace TORMETO.BaseFramework
     {
         public bool AutoAppId { get; set; }
         public bool AutoNewId { get; set; }
-        public DatabaseScriptBehavior Behavior { get; set; }
+        public DatabaseScriptBehavior? Behavior { get; set; }
         public string FileName { get; set; }
         public string Options { get; set; }
         public string RefTargetTables { get; set; }

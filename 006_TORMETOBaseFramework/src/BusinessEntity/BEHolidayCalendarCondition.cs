@@ -13,7 +13,16 @@ namespace TORMETO.BaseFramework
         public int Id { get; set; }
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
-        public string OrderBy { get; set; }
-        public string OrderByDirection { get; set; }
+        /// <summary>並び順の項目。</summary>
+        public enum OrderBys
+        {
+            CODE = 0,
+            NAME = 1,
+        }
+
+        /// <summary>並び順の項目（既定はコード順）。</summary>
+        public OrderBys OrderBy { get; set; }
+        /// <summary>昇順なら true（既定）、降順なら false。</summary>
+        public bool OrderByDirection { get; set; } = true;
     }
 }

@@ -9,7 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public string ComputerName { get; set; }
         public string DataArea { get; set; }
-        public string Details { get; set; }
+        /// <summary>変更した項目の詳細。</summary>
+        public List<BEOperationLogDetail> Details { get; set; } = new List<BEOperationLogDetail>();
         public int Id { get; set; }
         public OperationLogLevel Level { get; set; }
         public string ProgramId { get; set; }

@@ -21,5 +21,13 @@ namespace TORMETO.BaseFramework.Common
         public List<T> Collection { get; set; }
         public bool EqualFrom { get; set; }
         public bool EqualTo { get; set; }
+
+        /// <summary>値と等しいものを探す条件にします。</summary>
+        public void SetEqual(T value)
+        {
+            this.Operator = WhereQueryOperator.Equal;
+            this.Value = value;
+            this.Collection = null;
+        }
     }
 }

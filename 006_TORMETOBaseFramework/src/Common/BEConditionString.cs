@@ -20,5 +20,13 @@ namespace TORMETO.BaseFramework.Common
 
         /// <summary>比較する列の文字数。</summary>
         public int Length { get; private set; }
+
+        /// <summary>値と等しいものを探す条件にします。</summary>
+        public void SetEqual(string value)
+        {
+            this.Operator = WhereQueryOperator.Equal;
+            this.Value = value;
+            this.Collection = null;
+        }
     }
 }

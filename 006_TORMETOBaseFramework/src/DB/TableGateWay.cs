@@ -890,6 +890,14 @@ namespace TORMETO.BaseFramework.DB
     /// </summary>
     /// <param name="value">変換のもとになる値。</param>
     /// <returns>変換後の型</returns>
+    static public bool FromDBBool(IDataRecord record, int index)
+    {
+      // Flags are stored as a number (0 or 1); NULL reads as false.
+      if (record == null)
+        throw new TormetoArgumentException();
+      return !record.IsDBNull(index) && Convert.ToInt32(record.GetValue(index)) != 0;
+    }
+
     static public object ToDBDateTime(DateTime value)
     {
       // An empty DateTime is written as the DbEmpty sentinel rather than NULL. FromDBDateTime maps

@@ -28,7 +28,7 @@ namespace TORMETO.BaseFramework.DB
         /// <summary>
         /// values supplies the values for the prepared command's parameters.
         /// </summary>
-        int ExecutePreparedCommand(object[] values);
+        int ExecutePreparedCommand(params object[] values);
         /// <summary>
         /// Runs the buffered prepared command.
         /// </summary>

@@ -136,7 +136,7 @@ namespace TORMETO.BaseFramework.DataAccess
         /// <returns>検索結果</returns>
         [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
-        public virtual BECommonDataArea SelectOne(string unitId, string dataArea, bool withUpdlock)
+        public virtual BECommonDataArea SelectOne(string unitId, string dataArea, bool withUpdlock = false)
         {
             BECommonDataArea target = null;
 

@@ -32,6 +32,11 @@ namespace TORMETO.BaseFramework.DataAccess
         /// </summary>
         internal const string GlobalTableName = "Common_Global_SystemUser";
         internal const string AppTableName = "Common_App_SystemUser";
+        internal static class TableName
+        {
+            internal const string Global = GlobalTableName;
+            internal const string App = AppTableName;
+        }
         /// <summary>
         /// ロック用テーブル名
         /// </summary>

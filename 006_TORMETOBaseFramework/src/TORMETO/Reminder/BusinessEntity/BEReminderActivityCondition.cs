@@ -8,13 +8,13 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderActivityCondition : BusinessEntityBase
     {
-        public string ActivityType { get; set; }
-        public List<string> ActivityTypeCollection { get; set; }
+        public ReminderActivityType ActivityType { get; set; }
+        public List<ReminderActivityType> ActivityTypeCollection { get; set; }
         public WhereQueryOperator ActivityTypeOperator { get; set; }
         public string Caption { get; set; }
         public List<string> CaptionCollection { get; set; }
         public WhereQueryOperator CaptionOperator { get; set; }
-        public string CreateTimeRange { get; set; }
+        public BERangeCondition<DateTime> CreateTimeRange { get; set; }
         public int Id { get; set; }
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
@@ -26,7 +26,7 @@ namespace TORMETO.Reminder
         public string SystemUserId { get; set; }
         public List<string> SystemUserIdCollection { get; set; }
         public WhereQueryOperator SystemUserIdOperator { get; set; }
-        public string TaskId { get; set; }
+        public int TaskId { get; set; }
         public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
         public string TaskMemberSystemUserId { get; set; }

@@ -8,7 +8,7 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderScheduleCondition : BusinessEntityBase
     {
-        public bool HasAvailableTask { get; set; }
+        public bool? HasAvailableTask { get; set; }
         public int Id { get; set; }
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }

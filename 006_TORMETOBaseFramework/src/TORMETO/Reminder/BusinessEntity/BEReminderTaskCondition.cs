@@ -8,7 +8,7 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderTaskCondition : BusinessEntityBase
     {
-        public IntDate DeleteDate { get; set; }
+        public DateTime DeleteDate { get; set; }
         public int Id { get; set; }
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
@@ -24,7 +24,7 @@ namespace TORMETO.Reminder
         public WhereQueryOperator StatusOperator { get; set; }
         public string SystemUserName { get; set; }
         public BERangeCondition<System.DateTime> UpdateTimeRange { get; set; }
-        public string WithFileData { get; set; }
+        public bool WithFileData { get; set; }
         public bool WithUpdateLock { get; set; }
     }
 }

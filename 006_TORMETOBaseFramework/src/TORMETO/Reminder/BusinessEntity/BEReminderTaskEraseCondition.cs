@@ -8,6 +8,6 @@ namespace TORMETO.Reminder
     [Serializable]
     public class BEReminderTaskEraseCondition : BusinessEntityBase
     {
-        public IntDate DeleteDate { get; set; }
+        public DateTime DeleteDate { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace TORMETO.Reminder
         public int TaskId { get; set; }
         public List<int> TaskIdCollection { get; set; }
         public WhereQueryOperator TaskIdOperator { get; set; }
-        public string WithFileData { get; set; }
+        public bool WithFileData { get; set; }
     }
 }

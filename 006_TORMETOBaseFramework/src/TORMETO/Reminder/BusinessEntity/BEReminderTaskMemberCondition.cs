@@ -9,10 +9,10 @@ namespace TORMETO.Reminder
     public class BEReminderTaskMemberCondition : BusinessEntityBase
     {
         public bool IgnoreInvalidUser { get; set; }
-        public string NoticeTimeRange { get; set; }
+        public BERangeCondition<DateTime> NoticeTimeRange { get; set; }
         public string Sort { get; set; }
-        public short Status { get; set; }
-        public List<short> StatusCollection { get; set; }
+        public ReminderTaskMemberStatus Status { get; set; }
+        public List<ReminderTaskMemberStatus> StatusCollection { get; set; }
         public WhereQueryOperator StatusOperator { get; set; }
         public string SystemUserId { get; set; }
         public List<string> SystemUserIdCollection { get; set; }

@@ -329,7 +329,7 @@ namespace TORMETO.Reminder.DataAccess
         /// </summary>
         public bool SetAllNewId { set; get; }
 
-        public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList, Func<T, string> createSyncLogString, int newId) : base(physicalTableName, batchCont, entityDataList, createSyncLogString)
+        public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList, Func<T, string> createSyncLogString, int newId = 0) : base(physicalTableName, batchCont, entityDataList, createSyncLogString)
         {
             this.NewId = newId;
         }
