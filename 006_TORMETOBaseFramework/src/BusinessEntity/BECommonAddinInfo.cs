@@ -7,7 +7,8 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonAddinInfo : BusinessEntityBase
     {
-        public string Configs { get; set; }
+        /// <summary>アドインの設定。</summary>
+        public List<BECommonAddinConfig> Configs { get; set; } = new List<BECommonAddinConfig>();
         public string DataVersion { get; set; }
         public bool HasData { get; set; }
         public bool HasTableDefs { get; set; }

@@ -8,9 +8,35 @@ namespace TORMETO.BaseFramework
     public class BECommonAddinScript : BusinessEntityBase
     {
         public string AddinId { get; set; }
-        public string MakePackage { get; set; }
         public string PackageHash { get; set; }
         public long PackageSize { get; set; }
         public byte[] ScriptPackage { get; set; }
+
+        /// <summary>
+        /// ディレクトリ <paramref name="scriptDirectory"/> のスクリプトファイルを ZIP にまとめて ScriptPackage に入れ、
+        /// その大きさと SHA-512 ハッシュを PackageSize・PackageHash に入れます。
+        /// </summary>
+        public void MakePackage(string scriptDirectory)
+        {
+            using (var stream = new System.IO.MemoryStream())
+            {
+                using (var archive = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Create, true))
+                {
+                    foreach (string file in System.IO.Directory.GetFiles(scriptDirectory, "*", System.IO.SearchOption.AllDirectories))
+                    {
+                        string name = file.Substring(scriptDirectory.Length).TrimStart(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+                        System.IO.Compression.ZipArchiveEntry entry = archive.CreateEntry(name.Replace('\\', '/'));
+                        using (System.IO.Stream target = entry.Open())
+                        using (System.IO.Stream source = System.IO.File.OpenRead(file))
+                        {
+                            source.CopyTo(target);
+                        }
+                    }
+                }
+                this.ScriptPackage = stream.ToArray();
+            }
+            this.PackageSize = this.ScriptPackage.LongLength;
+            this.PackageHash = StringTool.ConvertToSHA512Hash(this.ScriptPackage);
+        }
     }
 }

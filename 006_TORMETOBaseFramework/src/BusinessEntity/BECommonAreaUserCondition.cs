@@ -20,5 +20,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>データ領域ごとの利用者キャッシュから探すとき true。</summary>
         public bool ByCache { get; set; }
+        public string AccountUseRequired { get; set; }
+        public string IgnoreIntegrationUsers { get; set; }
     }
 }

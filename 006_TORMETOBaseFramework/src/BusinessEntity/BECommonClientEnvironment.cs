@@ -9,7 +9,7 @@ namespace TORMETO.BaseFramework
     {
         public string AppAlias { get; set; }
         public string ComputerName { get; set; }
-        public string InstallDate { get; set; }
+        public IntDate InstallDate { get; set; }
         public string InstallMode { get; set; }
         public string Module { get; set; }
         public string ProductName { get; set; }

@@ -10,5 +10,6 @@ namespace TORMETO.BaseFramework
         public string ItemName { get; set; }
         public string SourceValue { get; set; }
         public string TargetValue { get; set; }
+        public string Tag { get; set; }
     }
 }

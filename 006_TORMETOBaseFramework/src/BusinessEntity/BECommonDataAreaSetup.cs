@@ -34,5 +34,6 @@ namespace TORMETO.BaseFramework
 
         /// <summary>作成を実行するコンピューター。</summary>
         public string ComputerName { get; set; }
+        public string ConvertTriggerDataArea { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace TORMETO.BaseFramework
     {
         public string FixCode { get; set; }
         public System.Data.DbType Status { get; set; }
+        public string DataAreaList { get; set; }
+        public string LatestDataAreaVersionOnly { get; set; }
     }
 }

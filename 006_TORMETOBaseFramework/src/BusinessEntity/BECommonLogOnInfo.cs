@@ -21,5 +21,7 @@ namespace TORMETO.BaseFramework
         public DateTime UpdateTime { get; set; }
         public string UserId { get; set; }
         public System.Guid UserIdBranch { get; set; }
+        public bool IsInteractive { get; set; }
+        public bool IsSystemLoggedOn { get; set; }
     }
 }

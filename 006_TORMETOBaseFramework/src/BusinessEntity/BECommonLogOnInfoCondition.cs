@@ -8,5 +8,8 @@ namespace TORMETO.BaseFramework
     public class BECommonLogOnInfoCondition : BusinessEntityBase
     {
         public string Passwordless { get; set; }
+        public bool OtherVisibleForNormalUser { get; set; }
+        public string SystemUsersCache { get; set; }
+        public bool WithSystemUser { get; set; }
     }
 }

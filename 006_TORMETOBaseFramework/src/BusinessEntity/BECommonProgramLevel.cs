@@ -9,7 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public int Level { get; set; }
         public string Name { get; set; }
-        public string Perms { get; set; }
+        /// <summary>プログラムごとの権限。</summary>
+        public List<BECommonProgramLevelPerm> Perms { get; set; } = new List<BECommonProgramLevelPerm>();
         public DateTime UpdateTime { get; set; }
     }
 }

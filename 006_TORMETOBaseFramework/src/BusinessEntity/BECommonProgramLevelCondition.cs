@@ -13,5 +13,6 @@ namespace TORMETO.BaseFramework
         public List<string> PermTypeList { get; set; }
         public List<string> ProgramIdList { get; set; }
         public string UserId { get; set; }
+        public string WithoutPerms { get; set; }
     }
 }

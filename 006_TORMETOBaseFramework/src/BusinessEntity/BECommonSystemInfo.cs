@@ -43,6 +43,6 @@ namespace TORMETO.BaseFramework
         public int SystemOpLogLimit { get; set; }
         public SystemOperationType SystemOperation { get; set; }
         public string UnitId { get; set; }
-        public short WebLogOnExpiry { get; set; }
+        public int WebLogOnExpiry { get; set; }
     }
 }

@@ -244,5 +244,7 @@ namespace TORMETO.BaseFramework
                 return user;
             }
         }
+        public OnetimePasswordUse AuthenticatorOTPUse { get; set; }
+        public bool IsBuiltin { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace TORMETO.BaseFramework
         public string Code { get; set; }
         public string SystemUserId { get; set; }
         public bool Used { get; set; }
+        public string MultipleKey { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserId : BusinessEntityBase
     {
 
+        public string NewPasswordRequired { get; set; }
+        public string Salt { get; set; }
+        public int UserId { get; set; }
+        public string ValidPasswordSpan { get; set; }
     }
 }

@@ -13,5 +13,6 @@ namespace TORMETO.BaseFramework
         public string PublicKey { get; set; }
         public string Sid { get; set; }
         public string SystemUserId { get; set; }
+        public string MultipleKey { get; set; }
     }
 }

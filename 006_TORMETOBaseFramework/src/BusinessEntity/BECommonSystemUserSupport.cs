@@ -15,5 +15,6 @@ namespace TORMETO.BaseFramework
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }
         public string UserId { get; set; }
+        public string UserName { get; set; }
     }
 }

@@ -24,5 +24,6 @@ namespace TORMETO.BaseFramework
         public string UpdateEntry { get; set; }
         public string UpdatePatch { get; set; }
         public UpdateProgramType UpdateProgramType { get; set; }
+        public bool IsPackageRegisted { get; set; }
     }
 }

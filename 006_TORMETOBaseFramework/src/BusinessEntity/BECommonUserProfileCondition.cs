@@ -10,5 +10,6 @@ namespace TORMETO.BaseFramework
         public string DataArea { get; set; }
         public string ProfileKey { get; set; }
         public string UserId { get; set; }
+        public int SharedProgramId { get; set; }
     }
 }

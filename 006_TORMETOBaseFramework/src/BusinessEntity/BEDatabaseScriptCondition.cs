@@ -14,5 +14,7 @@ namespace TORMETO.BaseFramework
         public string Options { get; set; }
         public string RefTargetTables { get; set; }
         public string TargetTable { get; set; }
+        public int AddinId { get; set; }
+        public string AddinScriptDirectory { get; set; }
     }
 }

@@ -19,5 +19,8 @@ namespace TORMETO.BaseFramework
             return !this.Id.HasValue && string.IsNullOrEmpty(this.AppId) && string.IsNullOrEmpty(this.ProgramId)
                 && string.IsNullOrEmpty(this.UserId) && string.IsNullOrEmpty(this.ComputerName) && string.IsNullOrEmpty(this.DataArea);
         }
+        public bool OtherVisibleForNormalUser { get; set; }
+        public string SystemUsersCache { get; set; }
+        public bool WithUserName { get; set; }
     }
 }

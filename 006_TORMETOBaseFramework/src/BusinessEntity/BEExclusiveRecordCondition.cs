@@ -31,5 +31,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>利用者名を付けるときに使う、取得済みのシステムユーザー。</summary>
         public List<BECommonSystemUser> SystemUsersCache { get; set; }
+        public int AppId { get; set; }
+        public int Id { get; set; }
     }
 }

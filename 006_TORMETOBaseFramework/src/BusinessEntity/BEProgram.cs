@@ -13,5 +13,7 @@ namespace TORMETO.BaseFramework
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }
         public ProgramTargetType TargetType { get; set; }
+        public bool IsSameModule { get; set; }
+        public string Null { get; set; }
     }
 }

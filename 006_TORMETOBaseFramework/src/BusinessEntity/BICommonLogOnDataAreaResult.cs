@@ -9,5 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public string MaxDataVersion { get; set; }
         public string MinDataVersion { get; set; }
+        public string Addins { get; set; }
+        public string AreaUser { get; set; }
+        public string AreaUserLaunchPerms { get; set; }
     }
 }

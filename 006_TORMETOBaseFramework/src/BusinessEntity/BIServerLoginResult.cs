@@ -8,5 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIServerLoginResult : BusinessResult
     {
 
+        public string ServerLogins { get; set; }
     }
 }

@@ -77,7 +77,12 @@ namespace TORMETO.BaseFramework.DB
 
         public IDataReader ExecuteReader(string query, IDbDataParameter[] parameters, CommandBehavior behavior)
         {
-            using (IDbCommand command = CreateCommand(CommandType.Text, query, parameters))
+            return ExecuteReader(CommandType.Text, query, parameters, behavior);
+        }
+
+        public IDataReader ExecuteReader(CommandType commandType, string query, IDbDataParameter[] parameters, CommandBehavior behavior)
+        {
+            using (IDbCommand command = CreateCommand(commandType, query, parameters))
             {
                 return command.ExecuteReader(behavior);
             }

@@ -186,7 +186,7 @@ namespace TORMETO.BaseFramework.DataAccess
             // An empty install date becomes IntDate.Empty; anything else is parsed with invariant
             // culture, so the stored text must be in a culture-independent date format.
             string installDateString = TableGateway.FromDBString( reader, index++ );
-            be.InstallDate = String.IsNullOrEmpty( installDateString ) ? IntDate.Empty : (IntDate)DateTime.Parse( installDateString, DateTimeFormatInfo.InvariantInfo );
+            be.InstallDate = String.IsNullOrEmpty( installDateString ) ? IntDate.Empty : new IntDate(DateTime.Parse( installDateString, DateTimeFormatInfo.InvariantInfo ));
 			be.InstallMode = TableGateway.FromDBString(reader, index++);
 
 			// 予備値を読込（内部的に使用する際に正しくデコードできるようにしておく）

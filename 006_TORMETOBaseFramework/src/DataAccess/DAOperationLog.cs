@@ -136,7 +136,7 @@ namespace TORMETO.BaseFramework.DataAccess
                     BEOperationLogDailyAmount be = new BEOperationLogDailyAmount();
                     // DATE_TRUNC and CAST AS DATE both yield a value at midnight, so the time part
                     // is zero before the conversion to IntDate.
-                    be.UpdateDate = (IntDate)reader.GetDateTime(i++);
+                    be.UpdateDate = new IntDate(reader.GetDateTime(i++));
                     be.Count = reader.GetInt32(i++);
                     beList.Add(be);
                 }

@@ -24,5 +24,6 @@ namespace TORMETO.Reminder
         public short Status { get; set; }
         public List<BEReminderTask> Tasks { get; set; }
         public DateTime UpdateTime { get; set; }
+        public string CurrentMember { get; set; }
     }
 }

@@ -28,5 +28,6 @@ namespace TORMETO.Reminder
         public ReminderTaskStatus Status { get; set; }
         public string TaskId { get; set; }
         public DateTime UpdateTime { get; set; }
+        public bool IsDeleteTarget { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace TORMETO.Reminder
     public class BEReminderTaskEraseCondition : BusinessEntityBase
     {
         public DateTime DeleteDate { get; set; }
+        public string SystemUserName { get; set; }
     }
 }

@@ -20,5 +20,7 @@ namespace TORMETO.Reminder
         public int TaskId { get; set; }
         public string Text { get; set; }
         public DateTime UpdateTime { get; set; }
+        public bool IsChanged { get; set; }
+        public bool IsCreated { get; set; }
     }
 }

@@ -1,0 +1,14 @@
+namespace TORMETO.BaseFramework.DB
+{
+    /// <summary>
+    /// 値をデータベースに書く形にする拡張メソッドです。
+    /// </summary>
+    public static class DbValueExtensions
+    {
+        /// <summary>文字列をデータベースに書く値にします（<see cref="TableGateway.ToDBString"/>）。</summary>
+        public static object ToDBString(this string value)
+        {
+            return TableGateway.ToDBString(value);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Data;
+using TORMETO.BaseFramework.DB;
+
+namespace TORMETO.BaseFramework.DataAccess
+{
+	/// <summary>
+	/// 出力デザインの目録のテーブルゲートウェイクラスです（読み書きは DACommonOutputDesign）。
+	/// </summary>
+	internal class Common_App_OutputDesignCatalogGateway : TableGateway
+	{
+		private static string[] s_Columns = { "AppId", "Name", "ProgramId", "DesignType", "UpdateTime" };
+		private static string[] s_Keys = { "AppId", "Name", "ProgramId" };
+
+		protected override string Table { get { return "Common_App_OutputDesignCatalog"; } }
+		protected override string[] Columns { get { return s_Columns; } }
+		protected override string[] Keys { get { return s_Keys; } }
+
+		/// <summary>アプリケーションの出力デザインの目録をすべて削除し、削除した件数を返します。</summary>
+		public virtual int Delete(string AppId)
+		{
+			List<IDbDataParameter> parameters = new List<IDbDataParameter>();
+			parameters.Add(DatabaseFactory.CreateParameter("@AppId", DbType.String, 10, AppId));
+			return ExecuteCommand(DeleteByFirstKeyCommand, parameters);
+		}
+	}
+}
