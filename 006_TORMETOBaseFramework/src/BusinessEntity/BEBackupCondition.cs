@@ -5,9 +5,21 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEBackupCondition : BusinessEntityBase
+    public class BEBackupCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public bool IsNecessaryEncryption { get; set; }
         public bool UseAutoEncryption { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonAddinScript : BusinessEntityBase
+    public class BECommonAddinScript : BusinessEntityBase, IBusinessEntityBase
     {
         public string AddinId { get; set; }
         public string PackageHash { get; set; }
@@ -37,6 +37,20 @@ namespace TORMETO.BaseFramework
             }
             this.PackageSize = this.ScriptPackage.LongLength;
             this.PackageHash = StringTool.ConvertToSHA512Hash(this.ScriptPackage);
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AddinId != null && 32 < this.AddinId.Length) return "AddinId は 32 文字以内で指定してください。";
+            if (this.PackageHash != null && 40 < this.PackageHash.Length) return "PackageHash は 40 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

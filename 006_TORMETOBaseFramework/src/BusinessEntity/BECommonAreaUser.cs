@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// データ領域の利用者(各アプリケーションの領域ユーザーの共通部分)
     /// </summary>
     [Serializable]
-    public class BECommonAreaUser : BusinessEntityBase
+    public class BECommonAreaUser : BusinessEntityBase, IBusinessEntityBase
     {
         /// <summary>ID の項目名</summary>
         public const string IdCaption = "ID";
@@ -122,6 +122,21 @@ namespace TORMETO.BaseFramework
         public static bool ValidateStatus(AreaUserStatus status, bool throwOnError, object tag)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckEnum(status, typeof(AreaUserStatus), StatusCaption, tag));
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            if (this.NameCache != null && 50 < this.NameCache.Length) return "NameCache は 50 文字以内で指定してください。";
+            if (this.ShortNameCache != null && 6 < this.ShortNameCache.Length) return "ShortNameCache は 6 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonAreaUserCondition : BusinessEntityBase
+    public class BECommonAreaUserCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public ApplicationCertifyType? AppCertify { get; set; }
         public string AppId { get; set; }
@@ -22,5 +22,19 @@ namespace TORMETO.BaseFramework
         public bool ByCache { get; set; }
         public string AccountUseRequired { get; set; }
         public string IgnoreIntegrationUsers { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

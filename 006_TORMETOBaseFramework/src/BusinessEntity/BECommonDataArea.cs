@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonDataArea : BusinessEntityBase
+    public class BECommonDataArea : BusinessEntityBase, IBusinessEntityBase
     {
         public string AddinId { get; set; }
         public DatabaseCollationType Collation { get; set; }
@@ -61,6 +61,63 @@ namespace TORMETO.BaseFramework
         public static bool IsSystemAreaName(string areaName)
         {
             return !string.IsNullOrEmpty(areaName) && s_SystemAreaName.IsMatch(areaName);
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AddinId != null && 32 < this.AddinId.Length) return "AddinId は 32 文字以内で指定してください。";
+            if (this.CompanyCode != null && 10 < this.CompanyCode.Length) return "CompanyCode は 10 文字以内で指定してください。";
+            if (this.CompanyDescription != null && 128 < this.CompanyDescription.Length) return "CompanyDescription は 128 文字以内で指定してください。";
+            if (this.CompanyKana != null && 50 < this.CompanyKana.Length) return "CompanyKana は 50 文字以内で指定してください。";
+            if (this.CompanyName != null && 50 < this.CompanyName.Length) return "CompanyName は 50 文字以内で指定してください。";
+            if (this.CompanyString1 != null && 64 < this.CompanyString1.Length) return "CompanyString1 は 64 文字以内で指定してください。";
+            if (this.CompanyString2 != null && 64 < this.CompanyString2.Length) return "CompanyString2 は 64 文字以内で指定してください。";
+            if (this.CompanyString3 != null && 64 < this.CompanyString3.Length) return "CompanyString3 は 64 文字以内で指定してください。";
+            if (this.CompanyString4 != null && 64 < this.CompanyString4.Length) return "CompanyString4 は 64 文字以内で指定してください。";
+            if (this.CompanyString5 != null && 64 < this.CompanyString5.Length) return "CompanyString5 は 64 文字以内で指定してください。";
+            if (this.DataVersion != null && 20 < this.DataVersion.Length) return "DataVersion は 20 文字以内で指定してください。";
+            if (this.GroupCompanyGroupName != null && 60 < this.GroupCompanyGroupName.Length) return "GroupCompanyGroupName は 60 文字以内で指定してください。";
+            if (this.GroupCompanyString1 != null && 64 < this.GroupCompanyString1.Length) return "GroupCompanyString1 は 64 文字以内で指定してください。";
+            if (this.GroupCompanyString2 != null && 64 < this.GroupCompanyString2.Length) return "GroupCompanyString2 は 64 文字以内で指定してください。";
+            if (this.GroupCompanyString3 != null && 64 < this.GroupCompanyString3.Length) return "GroupCompanyString3 は 64 文字以内で指定してください。";
+            if (this.IdentityName != null && 16 < this.IdentityName.Length) return "IdentityName は 16 文字以内で指定してください。";
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            if (this.StatusDescription != null && 20 < this.StatusDescription.Length) return "StatusDescription は 20 文字以内で指定してください。";
+            if (this.UnitId != null && 10 < this.UnitId.Length) return "UnitId は 10 文字以内で指定してください。";
+            return string.Empty;
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex s_AreaName =
+            new System.Text.RegularExpressions.Regex(@"^[A-Za-z][A-Za-z0-9_]{0,19}$");
+
+        /// <summary>データ領域名（英字で始まる英数字と _ 、20 文字以内）として正しいとき true。</summary>
+        public static bool ValidateName(string areaName)
+        {
+            return ValidateName(areaName, false, null);
+        }
+
+        /// <summary>データ領域名として正しいとき true。正しくなく <paramref name="throwOnError"/> なら例外を投げます。</summary>
+        public static bool ValidateName(string areaName, bool throwOnError)
+        {
+            return ValidateName(areaName, throwOnError, null);
+        }
+
+        /// <summary>データ領域名として正しいとき true。正しくなく <paramref name="throwOnError"/> なら例外を投げます。</summary>
+        public static bool ValidateName(string areaName, bool throwOnError, object tag)
+        {
+            bool valid = !string.IsNullOrEmpty(areaName) && s_AreaName.IsMatch(areaName);
+            if (!valid && throwOnError)
+            {
+                throw new TormetoBEException(string.Format("データ領域名 '{0}' が正しくありません。", areaName));
+            }
+            return valid;
         }
     }
 }

@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// データ領域を作るときの指定です。
     /// </summary>
     [Serializable]
-    public class BECommonDataAreaSetup : BusinessEntityBase
+    public class BECommonDataAreaSetup : BusinessEntityBase, IBusinessEntityBase
     {
         /// <summary>アプリケーション {0} のデータ領域のテーブルの目録ファイル（スクリプトのディレクトリからの相対パス）。</summary>
         public const string TableCatalogFileNameFormat = "{0}/DataArea.catalog";
@@ -35,5 +35,18 @@ namespace TORMETO.BaseFramework
         /// <summary>作成を実行するコンピューター。</summary>
         public string ComputerName { get; set; }
         public string ConvertTriggerDataArea { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.ComputerName != null && 63 < this.ComputerName.Length) return "ComputerName は 63 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

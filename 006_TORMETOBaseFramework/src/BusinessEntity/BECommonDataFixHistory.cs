@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonDataFixHistory : BusinessEntityBase
+    public class BECommonDataFixHistory : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppId { get; set; }
         public string ComputerName { get; set; }
@@ -16,5 +16,23 @@ namespace TORMETO.BaseFramework
         public short Status { get; set; }
         public DateTime UpdateTime { get; set; }
         public string UserId { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.ComputerName != null && 63 < this.ComputerName.Length) return "ComputerName は 63 文字以内で指定してください。";
+            if (this.DataArea != null && 20 < this.DataArea.Length) return "DataArea は 20 文字以内で指定してください。";
+            if (this.ErrorCode != null && 20 < this.ErrorCode.Length) return "ErrorCode は 20 文字以内で指定してください。";
+            if (this.FixCode != null && 20 < this.FixCode.Length) return "FixCode は 20 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
     /// （ライセンスの確認は有効なまま）。
     /// </summary>
     [Serializable]
-    public class BECommonEditionInfo : BusinessEntityBase
+    public class BECommonEditionInfo : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppId { get; set; }
         public string AppAlias { get; set; }
@@ -154,5 +154,22 @@ namespace TORMETO.BaseFramework
         }
 
         #endregion
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
+            if (this.AppName != null && 128 < this.AppName.Length) return "AppName は 128 文字以内で指定してください。";
+            if (this.Options != null && 128 < this.Options.Length) return "Options は 128 文字以内で指定してください。";
+            if (this.License != null && 32 < this.License.Length) return "License は 32 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

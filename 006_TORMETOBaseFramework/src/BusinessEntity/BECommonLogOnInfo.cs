@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonLogOnInfo : BusinessEntityBase
+    public class BECommonLogOnInfo : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppAlias { get; set; }
         public string AppId { get; set; }
@@ -23,5 +23,23 @@ namespace TORMETO.BaseFramework
         public System.Guid UserIdBranch { get; set; }
         public bool IsInteractive { get; set; }
         public bool IsSystemLoggedOn { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.ComputerName != null && 63 < this.ComputerName.Length) return "ComputerName は 63 文字以内で指定してください。";
+            if (this.DataArea != null && 20 < this.DataArea.Length) return "DataArea は 20 文字以内で指定してください。";
+            if (this.UnitId != null && 10 < this.UnitId.Length) return "UnitId は 10 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

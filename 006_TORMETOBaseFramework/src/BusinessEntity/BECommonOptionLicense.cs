@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// 登録した追加ライセンス（ライセンス枠 Index のライセンスキー）です。
     /// </summary>
     [Serializable]
-    public class BECommonOptionLicense : BusinessEntityBase
+    public class BECommonOptionLicense : BusinessEntityBase, IBusinessEntityBase
     {
         public int Index { get; set; }
         public string License { get; set; }
@@ -19,6 +19,19 @@ namespace TORMETO.BaseFramework
         public int CalculateCalCount(BECommonOptionLicenseTemplate template)
         {
             return 0;
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.License != null && 32 < this.License.Length) return "License は 32 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// 出力デザインのレイアウト（デザインファイルの内容）です。
     /// </summary>
     [Serializable]
-    public class BECommonOutputDesign : BusinessEntityBase
+    public class BECommonOutputDesign : BusinessEntityBase, IBusinessEntityBase
     {
         [ToStringParameter]
         public string Name { get; set; }
@@ -21,6 +21,19 @@ namespace TORMETO.BaseFramework
         public void ReadDesignLayoutFile(string path)
         {
             this.Layout = File.ReadAllBytes(path);
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

@@ -5,10 +5,23 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonPermType : BusinessEntityBase
+    public class BECommonPermType : BusinessEntityBase, IBusinessEntityBase
     {
         public string Name { get; set; }
         public short Order { get; set; }
         public string Type { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

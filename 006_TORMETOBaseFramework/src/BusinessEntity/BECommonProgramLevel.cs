@@ -5,12 +5,25 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonProgramLevel : BusinessEntityBase
+    public class BECommonProgramLevel : BusinessEntityBase, IBusinessEntityBase
     {
         public int Level { get; set; }
         public string Name { get; set; }
         /// <summary>プログラムごとの権限。</summary>
         public List<BECommonProgramLevelPerm> Perms { get; set; } = new List<BECommonProgramLevelPerm>();
         public DateTime UpdateTime { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

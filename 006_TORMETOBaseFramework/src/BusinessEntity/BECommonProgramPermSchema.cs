@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonProgramPermSchema : BusinessEntityBase
+    public class BECommonProgramPermSchema : BusinessEntityBase, IBusinessEntityBase
     {
         public List<BECommonProgramPermSchema> Children { get; set; } = new List<BECommonProgramPermSchema>();
         public short Order { get; set; }
@@ -21,6 +21,20 @@ namespace TORMETO.BaseFramework
         public bool HasChild()
         {
             return this.Children != null && this.Children.Count != 0;
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.ParentProgramId != null && 10 < this.ParentProgramId.Length) return "ParentProgramId は 10 文字以内で指定してください。";
+            if (this.ProgramId != null && 10 < this.ProgramId.Length) return "ProgramId は 10 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonPublicSystemInfo : BusinessEntityBase
+    public class BECommonPublicSystemInfo : BusinessEntityBase, IBusinessEntityBase
     {
         public ApplicationCertifyType AppCertify { get; set; }
         public string CommonDataVersion { get; set; }
@@ -31,5 +31,20 @@ namespace TORMETO.BaseFramework
         public PasswordlessAuthEnabled PasswordlessAuthEnabled { get; set; }
         public PasswordlessAuthRequired PasswordlessAuthRequired { get; set; }
         public StorageUsageScope StorageUsageScope { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.AppName != null && 128 < this.AppName.Length) return "AppName は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

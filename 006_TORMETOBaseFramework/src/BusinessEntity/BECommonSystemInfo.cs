@@ -7,7 +7,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemInfo : BusinessEntityBase
+    public class BECommonSystemInfo : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppAlias { get; set; }
         public ApplicationCertifyType AppCertify { get; set; }
@@ -44,5 +44,23 @@ namespace TORMETO.BaseFramework
         public SystemOperationType SystemOperation { get; set; }
         public string UnitId { get; set; }
         public int WebLogOnExpiry { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.AppName != null && 128 < this.AppName.Length) return "AppName は 128 文字以内で指定してください。";
+            if (this.DataFolderPath != null && 254 < this.DataFolderPath.Length) return "DataFolderPath は 254 文字以内で指定してください。";
+            if (this.SharedLicense != null && 32 < this.SharedLicense.Length) return "SharedLicense は 32 文字以内で指定してください。";
+            if (this.UnitId != null && 10 < this.UnitId.Length) return "UnitId は 10 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,11 +5,23 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemInit : BusinessEntityBase
+    public class BECommonSystemInit : BusinessEntityBase, IBusinessEntityBase
     {
         public string CallerId { get; set; }
         public string MenuConfigFile { get; set; }
         public string ProgramLockConfigFile { get; set; }
         public string SystemInfo { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
     /// AppId のアプリケーションの利用者情報が <see cref="CurrentAppUser"/> で、AppUserLevel・AccountUse・AppUserRole はその値です。
     /// </summary>
     [Serializable]
-    public class BECommonSystemUser : BusinessEntityBase, IMasterStringId
+    public class BECommonSystemUser : BusinessEntityBase, IMasterStringId, IBusinessEntityBase
     {
         public BECommonSystemUser()
         {
@@ -246,5 +246,24 @@ namespace TORMETO.BaseFramework
         }
         public OnetimePasswordUse AuthenticatorOTPUse { get; set; }
         public bool IsBuiltin { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            if (this.NameCache != null && 50 < this.NameCache.Length) return "NameCache は 50 文字以内で指定してください。";
+            if (this.ShortName != null && 6 < this.ShortName.Length) return "ShortName は 6 文字以内で指定してください。";
+            if (this.Password != null && 128 < this.Password.Length) return "Password は 128 文字以内で指定してください。";
+            if (this.RSATokenUserId != null && 18 < this.RSATokenUserId.Length) return "RSATokenUserId は 18 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -4,9 +4,23 @@ namespace TORMETO.BaseFramework
 {
     /// <summary>システムユーザーのバックアップコードの検索条件です。null の項目は絞り込みません。</summary>
     [Serializable]
-    public class BECommonSystemUserBackupCodeCondition : BusinessEntityBase
+    public class BECommonSystemUserBackupCodeCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public string SystemUserId { get; set; }
         public string Code { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.SystemUserId != null && 90 < this.SystemUserId.Length) return "SystemUserId は 90 文字以内で指定してください。";
+            if (this.Code != null && 8 < this.Code.Length) return "Code は 8 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemUserCondition : BusinessEntityBase
+    public class BECommonSystemUserCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public AccountUse? AccountUse { get; set; }
         public ApplicationCertifyType? AppCertify { get; set; }
@@ -28,6 +28,20 @@ namespace TORMETO.BaseFramework
             if (this.AppUserLevel.HasValue && user.AppUserLevel != this.AppUserLevel.Value) return false;
             if (this.AccountUse.HasValue && user.AccountUse != this.AccountUse.Value) return false;
             return true;
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
         }
     }
 }

@@ -5,12 +5,24 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemUserId : BusinessEntityBase
+    public class BECommonSystemUserId : BusinessEntityBase, IBusinessEntityBase
     {
 
         public string NewPasswordRequired { get; set; }
         public string Salt { get; set; }
         public int UserId { get; set; }
         public string ValidPasswordSpan { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemUserPublicKey : BusinessEntityBase
+    public class BECommonSystemUserPublicKey : BusinessEntityBase, IBusinessEntityBase
     {
         public string ComputerId { get; set; }
         public bool Excluded { get; set; }
@@ -14,5 +14,20 @@ namespace TORMETO.BaseFramework
         public string Sid { get; set; }
         public string SystemUserId { get; set; }
         public string MultipleKey { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.ComputerId != null && 64 < this.ComputerId.Length) return "ComputerId は 64 文字以内で指定してください。";
+            if (this.KeyName != null && 256 < this.KeyName.Length) return "KeyName は 256 文字以内で指定してください。";
+            if (this.SystemUserId != null && 90 < this.SystemUserId.Length) return "SystemUserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,8 +5,20 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemVersion : BusinessEntityBase
+    public class BECommonSystemVersion : BusinessEntityBase, IBusinessEntityBase
     {
 
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonUpdateDistribution : BusinessEntityBase
+    public class BECommonUpdateDistribution : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppAlias { get; set; }
         public string AppId { get; set; }
@@ -25,5 +25,30 @@ namespace TORMETO.BaseFramework
         public string UpdatePatch { get; set; }
         public UpdateProgramType UpdateProgramType { get; set; }
         public bool IsPackageRegisted { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.AppName != null && 128 < this.AppName.Length) return "AppName は 128 文字以内で指定してください。";
+            if (this.InstallMode != null && 10 < this.InstallMode.Length) return "InstallMode は 10 文字以内で指定してください。";
+            if (this.Module != null && 16 < this.Module.Length) return "Module は 16 文字以内で指定してください。";
+            if (this.PackageHash != null && 40 < this.PackageHash.Length) return "PackageHash は 40 文字以内で指定してください。";
+            if (this.ProductNo != null && 20 < this.ProductNo.Length) return "ProductNo は 20 文字以内で指定してください。";
+            if (this.ProgramVersion != null && 20 < this.ProgramVersion.Length) return "ProgramVersion は 20 文字以内で指定してください。";
+            if (this.PublicRevision != null && 10 < this.PublicRevision.Length) return "PublicRevision は 10 文字以内で指定してください。";
+            if (this.PublicVersion != null && 10 < this.PublicVersion.Length) return "PublicVersion は 10 文字以内で指定してください。";
+            if (this.SerialNo != null && 20 < this.SerialNo.Length) return "SerialNo は 20 文字以内で指定してください。";
+            if (this.Tel != null && 20 < this.Tel.Length) return "Tel は 20 文字以内で指定してください。";
+            if (this.UpdatePatch != null && 10 < this.UpdatePatch.Length) return "UpdatePatch は 10 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonUserDataSizeCondition : BusinessEntityBase
+    public class BECommonUserDataSizeCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public bool IsTargetDataType { get; set; }
         public int? LimitDatabaseCount { get; set; }
@@ -13,5 +13,17 @@ namespace TORMETO.BaseFramework
         public string SimplifiedCalculation { get; set; }
         public string SourceDataArea { get; set; }
         public string TargetDataArea { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonUserProfile : BusinessEntityBase
+    public class BECommonUserProfile : BusinessEntityBase, IBusinessEntityBase
     {
         public string Add { get; set; }
         public string DataArea { get; set; }
@@ -15,5 +15,20 @@ namespace TORMETO.BaseFramework
         public string UserId { get; set; }
         public string UserProfile { get; set; }
         public string WriteProfile { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.DataArea != null && 20 < this.DataArea.Length) return "DataArea は 20 文字以内で指定してください。";
+            if (this.ProfileKey != null && 20 < this.ProfileKey.Length) return "ProfileKey は 20 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

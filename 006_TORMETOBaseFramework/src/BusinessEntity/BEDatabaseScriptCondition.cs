@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEDatabaseScriptCondition : BusinessEntityBase
+    public class BEDatabaseScriptCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public bool AutoAppId { get; set; }
         public bool AutoNewId { get; set; }
@@ -16,5 +16,19 @@ namespace TORMETO.BaseFramework
         public string TargetTable { get; set; }
         public int AddinId { get; set; }
         public string AddinScriptDirectory { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.FileName != null && 128 < this.FileName.Length) return "FileName は 128 文字以内で指定してください。";
+            if (this.Options != null && 128 < this.Options.Length) return "Options は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEDatabaseScriptFindCondition : BusinessEntityBase
+    public class BEDatabaseScriptFindCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public string AddinId { get; set; }
         public string AutoAppId { get; set; }
@@ -16,5 +16,19 @@ namespace TORMETO.BaseFramework
         public string Options { get; set; }
         public string RefTargetTables { get; set; }
         public string TargetTable { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AddinId != null && 32 < this.AddinId.Length) return "AddinId は 32 文字以内で指定してください。";
+            if (this.Options != null && 128 < this.Options.Length) return "Options は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// TargetMultipleKey がその中の対象のキーで、空のキーは種類全体を表します。
     /// </summary>
     [Serializable]
-    public class BEExclusiveRecord : BusinessEntityBase
+    public class BEExclusiveRecord : BusinessEntityBase, IBusinessEntityBase
     {
         public BEExclusiveRecord()
         {
@@ -44,5 +44,35 @@ namespace TORMETO.BaseFramework
 
         public string ComputerName { get; set; }
         public DateTime UpdateTime { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            if (this.ProgramId != null && 10 < this.ProgramId.Length) return "ProgramId は 10 文字以内で指定してください。";
+            if (this.ProgramName != null && 128 < this.ProgramName.Length) return "ProgramName は 128 文字以内で指定してください。";
+            if (this.ProgramDetails != null && 256 < this.ProgramDetails.Length) return "ProgramDetails は 256 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            if (this.ComputerName != null && 63 < this.ComputerName.Length) return "ComputerName は 63 文字以内で指定してください。";
+            return string.Empty;
+        }
+
+        /// <summary>他の利用者に見せないロックの情報（利用者・コンピューター・プログラム・詳細）を消します。ロック対象（Name・キー）は残します。</summary>
+        public void ClearSecureValues()
+        {
+            this.UserId = null;
+            this.UserName = null;
+            this.ComputerName = null;
+            this.ProgramId = null;
+            this.ProgramName = null;
+            this.ProgramDetails = null;
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// 排他制御レコードの検索条件です。指定しない項目は絞り込みません。
     /// </summary>
     [Serializable]
-    public class BEExclusiveRecordCondition : BusinessEntityBase
+    public class BEExclusiveRecordCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public BEExclusiveRecordCondition()
         {
@@ -33,5 +33,19 @@ namespace TORMETO.BaseFramework
         public List<BECommonSystemUser> SystemUsersCache { get; set; }
         public int AppId { get; set; }
         public int Id { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            if (this.UserId != null && 90 < this.UserId.Length) return "UserId は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

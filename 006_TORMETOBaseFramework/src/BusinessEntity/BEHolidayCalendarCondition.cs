@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEHolidayCalendarCondition : BusinessEntityBase
+    public class BEHolidayCalendarCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public string Code { get; set; }
         public List<string> CodeCollection { get; set; }
@@ -24,5 +24,18 @@ namespace TORMETO.BaseFramework
         public OrderBys OrderBy { get; set; }
         /// <summary>昇順なら true（既定）、降順なら false。</summary>
         public bool OrderByDirection { get; set; } = true;
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Code != null && 8 < this.Code.Length) return "Code は 8 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEHolidayRule : BusinessEntityBase
+    public class BEHolidayRule : BusinessEntityBase, IBusinessEntityBase
     {
         public int Date { get; set; }
         public HolidayRuleDateType DateType { get; set; }
@@ -22,5 +22,19 @@ namespace TORMETO.BaseFramework
         public HolidaySubstituteType Substitute { get; set; }
         public DateTime UpdateTime { get; set; }
         public WeekIndex WeekIndex { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.HolidayCode != null && 4 < this.HolidayCode.Length) return "HolidayCode は 4 文字以内で指定してください。";
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEHolidayRuleCondition : BusinessEntityBase
+    public class BEHolidayRuleCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public DateTime EndDate { get; set; }
         public List<DateTime> EndDateCollection { get; set; }
@@ -24,5 +24,18 @@ namespace TORMETO.BaseFramework
         public DateTime StartDate { get; set; }
         public List<DateTime> StartDateCollection { get; set; }
         public WhereQueryOperator StartDateOperator { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.HolidayCode != null && 4 < this.HolidayCode.Length) return "HolidayCode は 4 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

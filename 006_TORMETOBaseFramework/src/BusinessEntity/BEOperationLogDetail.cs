@@ -5,12 +5,25 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEOperationLogDetail : BusinessEntityBase
+    public class BEOperationLogDetail : BusinessEntityBase, IBusinessEntityBase
     {
         public string ItemName { get; set; }
         public string NewValue { get; set; }
         public string OldValue { get; set; }
         public int OpLogId { get; set; }
         public int RowNo { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.ItemName != null && 128 < this.ItemName.Length) return "ItemName は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEProgram : BusinessEntityBase
+    public class BEProgram : BusinessEntityBase, IBusinessEntityBase
     {
         public string AppId { get; set; }
         public string Module { get; set; }
@@ -15,5 +15,21 @@ namespace TORMETO.BaseFramework
         public ProgramTargetType TargetType { get; set; }
         public bool IsSameModule { get; set; }
         public string Null { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";
+            if (this.Module != null && 16 < this.Module.Length) return "Module は 16 文字以内で指定してください。";
+            if (this.ProgramId != null && 10 < this.ProgramId.Length) return "ProgramId は 10 文字以内で指定してください。";
+            if (this.ProgramName != null && 128 < this.ProgramName.Length) return "ProgramName は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

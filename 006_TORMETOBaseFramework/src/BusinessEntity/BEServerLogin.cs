@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEServerLogin : BusinessEntityBase
+    public class BEServerLogin : BusinessEntityBase, IBusinessEntityBase
     {
         public string DefaultDatabase { get; set; }
         public bool IsPolicyChecked { get; set; }
@@ -13,5 +13,19 @@ namespace TORMETO.BaseFramework
         public string Name { get; set; }
         public string Password { get; set; }
         public bool WindowsCertification { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Name != null && 128 < this.Name.Length) return "Name は 128 文字以内で指定してください。";
+            if (this.Password != null && 128 < this.Password.Length) return "Password は 128 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

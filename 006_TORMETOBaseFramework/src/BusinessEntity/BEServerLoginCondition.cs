@@ -5,9 +5,21 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEServerLoginCondition : BusinessEntityBase
+    public class BEServerLoginCondition : BusinessEntityBase, IBusinessEntityBase
     {
         /// <summary>Windows 認証のログインだけ（true）・SQL Server 認証だけ（false）。null なら絞り込みません。</summary>
         public bool? WindowsCertification { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

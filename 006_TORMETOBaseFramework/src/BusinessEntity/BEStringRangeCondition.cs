@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// 文字列の範囲条件です。From・To が空の側は範囲を限りません。既定では両端を含みます。
     /// </summary>
     [Serializable]
-    public class BEStringRangeCondition : BusinessEntityBase
+    public class BEStringRangeCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public BEStringRangeCondition()
         {
@@ -23,6 +23,18 @@ namespace TORMETO.BaseFramework
         public bool IsEmpty()
         {
             return string.IsNullOrEmpty(From) && string.IsNullOrEmpty(To);
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
         }
     }
 }

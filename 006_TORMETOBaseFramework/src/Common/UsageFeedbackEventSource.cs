@@ -56,5 +56,22 @@ namespace TORMETO.BaseFramework
             WriteEvent(2, time, appId, appAlias, programVersion, systemAreaIdentity, layer, processName, processId,
                 errorId, stackTrace, detail, programId, serialNo, purchaseType);
         }
+
+        [NonEvent]
+        public void Launch(DateTime time, string appId, string appAlias, string programVersion, string systemAreaIdentity,
+            string programId, string command, string groupId, string serialNo, string purchaseType)
+        {
+            if (IsEnabled())
+            {
+                LaunchEvent(time.ToString("o"), appId, appAlias, programVersion, systemAreaIdentity, programId, command, groupId, serialNo, purchaseType);
+            }
+        }
+
+        [Event(3, Level = EventLevel.Informational)]
+        private void LaunchEvent(string time, string appId, string appAlias, string programVersion, string systemAreaIdentity,
+            string programId, string command, string groupId, string serialNo, string purchaseType)
+        {
+            WriteEvent(3, time, appId, appAlias, programVersion, systemAreaIdentity, programId, command, groupId, serialNo, purchaseType);
+        }
     }
 }

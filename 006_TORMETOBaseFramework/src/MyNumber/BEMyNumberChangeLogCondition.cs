@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework.MyNumber
 {
     [Serializable]
-    public class BEMyNumberChangeLogCondition : BusinessEntityBase
+    public class BEMyNumberChangeLogCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public int Id { get; set; }
         public List<int> IdCollection { get; set; }
@@ -29,6 +29,18 @@ namespace TORMETO.BaseFramework.MyNumber
             clone.PersonTypeCollection = PersonTypeCollection == null ? null : new List<short>(PersonTypeCollection);
             clone.StaffIdCollection = StaffIdCollection == null ? null : new List<int>(StaffIdCollection);
             return clone;
+        }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
         }
     }
 }

@@ -6,7 +6,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Reminder
 {
     [Serializable]
-    public class BEReminderActivityCondition : BusinessEntityBase
+    public class BEReminderActivityCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public ReminderActivityType ActivityType { get; set; }
         public List<ReminderActivityType> ActivityTypeCollection { get; set; }
@@ -36,5 +36,22 @@ namespace TORMETO.Reminder
         public string Text { get; set; }
         public List<string> TextCollection { get; set; }
         public WhereQueryOperator TextOperator { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            if (this.Caption != null && 90 < this.Caption.Length) return "Caption は 90 文字以内で指定してください。";
+            if (this.SystemUserId != null && 90 < this.SystemUserId.Length) return "SystemUserId は 90 文字以内で指定してください。";
+            if (this.TaskMemberSystemUserId != null && 90 < this.TaskMemberSystemUserId.Length) return "TaskMemberSystemUserId は 90 文字以内で指定してください。";
+            if (this.TaskName != null && 90 < this.TaskName.Length) return "TaskName は 90 文字以内で指定してください。";
+            if (this.Text != null && 90 < this.Text.Length) return "Text は 90 文字以内で指定してください。";
+            return string.Empty;
+        }
     }
 }

@@ -6,9 +6,21 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Reminder
 {
     [Serializable]
-    public class BEReminderSystemInfo : BusinessEntityBase
+    public class BEReminderSystemInfo : BusinessEntityBase, IBusinessEntityBase
     {
         public List<string> AllowFileExtensions { get; set; }
         public List<string> DenyFileExtensions { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }

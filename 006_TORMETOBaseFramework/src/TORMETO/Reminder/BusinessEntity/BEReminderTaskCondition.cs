@@ -6,7 +6,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Reminder
 {
     [Serializable]
-    public class BEReminderTaskCondition : BusinessEntityBase
+    public class BEReminderTaskCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public DateTime DeleteDate { get; set; }
         public int Id { get; set; }
@@ -26,5 +26,17 @@ namespace TORMETO.Reminder
         public BERangeCondition<System.DateTime> UpdateTimeRange { get; set; }
         public bool WithFileData { get; set; }
         public bool WithUpdateLock { get; set; }
+
+        /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        public bool Validate()
+        {
+            return string.IsNullOrEmpty(GetInvalidMessage());
+        }
+
+        /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
+        public string GetInvalidMessage()
+        {
+            return string.Empty;
+        }
     }
 }
