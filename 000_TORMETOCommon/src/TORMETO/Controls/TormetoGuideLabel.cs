@@ -118,7 +118,7 @@ namespace TORMETO.Controls
         {
             if (m_MaxTextLength > 0 && AutoTextSize)
             {
-                Width = TextSizing.WidthOf(Font, m_MaxTextLength, IconWidth + 4);
+                Width = TextSizing.WidthOf(Font, m_MaxTextLength, (m_IconType == Icons.None ? 0 : 20) + 4);
             }
             if (m_ShrinkHeightMode == ShrinkHeightMode.None)
             {

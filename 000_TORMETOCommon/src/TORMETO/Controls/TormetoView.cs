@@ -1161,7 +1161,8 @@ namespace TORMETO.Controls
                     }
                     else if (rowIndex == -2)
                     {
-                        text = FormatValue(cell, GetFootCellValue(cell.Name));
+                        object footValue = GetFootCellValue(cell.Name);
+                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.Name;
                     }
                     else
                     {
