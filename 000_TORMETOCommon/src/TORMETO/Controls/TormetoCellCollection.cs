@@ -30,6 +30,12 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>名前のセル（なければ null）</summary>
+        public TormetoCell GetCell(string name)
+        {
+            return this[name];
+        }
+
         public void AddRange(TormetoCell[] cells)
         {
             foreach (TormetoCell cell in cells)

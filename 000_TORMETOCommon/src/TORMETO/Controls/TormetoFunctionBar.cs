@@ -213,6 +213,15 @@ namespace TORMETO.Controls
                 m_Owner = owner;
             }
 
+            public TormetoFunctionCommand Find(Predicate<TormetoFunctionCommand> match)
+            {
+                foreach (TormetoFunctionCommand command in this)
+                {
+                    if (match(command)) return command;
+                }
+                return null;
+            }
+
             public void AddRange(TormetoFunctionCommand[] commands)
             {
                 foreach (TormetoFunctionCommand command in commands)

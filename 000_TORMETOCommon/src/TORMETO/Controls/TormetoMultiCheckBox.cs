@@ -182,11 +182,29 @@ namespace TORMETO.Controls
 
         /// <summary>選んだ項目の値</summary>
         [Browsable(false)]
-        public IEnumerable<object> SelectedValues
+        public object[] SelectedValues
         {
             get
             {
-                foreach (Item item in SelectedItems) yield return item.Value;
+                List<object> values = new List<object>();
+                foreach (Item item in SelectedItems) values.Add(item.Value);
+                return values.ToArray();
+            }
+            set
+            {
+                for (int i = 0; i < m_Selected.Count; i++)
+                {
+                    bool selected = false;
+                    if (value != null)
+                    {
+                        foreach (object v in value)
+                        {
+                            if (Equals(v, ItemList[i].Value)) { selected = true; break; }
+                        }
+                    }
+                    SetSelectedCore(i, selected);
+                }
+                OnSelectionChanged(-1);
             }
         }
 

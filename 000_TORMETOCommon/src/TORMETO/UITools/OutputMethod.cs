@@ -78,6 +78,13 @@ namespace TORMETO.UITools
             set { m_Visible = value; OnChanged(); }
         }
 
+        /// <summary>ファイルのパスを入力させるか（ファイル出力のとき）</summary>
+        [Browsable(false)]
+        public bool FilePathEnabled
+        {
+            get { return IsFile; }
+        }
+
         /// <summary>ファイルに出す方法か</summary>
         [Browsable(false)]
         public bool IsFile

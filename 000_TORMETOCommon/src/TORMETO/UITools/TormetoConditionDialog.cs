@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using TORMETO.BaseFramework;
 using TORMETO.Controls;
 
 namespace TORMETO.UITools
@@ -18,11 +19,13 @@ namespace TORMETO.UITools
         {
             m_RadioOutputType.Dock = DockStyle.Top;
             m_RadioOutputType.Visible = false;
+            m_RadioOutputType.InitializeEnumValues<OutputCategoryType>();
+            m_RadioOutputType.SelectedIndex = 0;
             m_RadioOutputType.SelectedValueChanged += (s, e) => OnOutputCategoryChanged();
             Controls.Add(m_RadioOutputType);
         }
 
-        /// <summary>対象の選択（項目は派生クラスが ItemList に入れる。値は OutputCategoryType）</summary>
+        /// <summary>対象の選択（項目の値は OutputCategoryType）</summary>
         protected TormetoMultiRadioButton RadioOutputType
         {
             get { return m_RadioOutputType; }

@@ -49,7 +49,7 @@ namespace TORMETO.UITools
             m_ButtonPrintSettings.UseVisualStyleBackColor = true;
             m_ButtonPrintSettings.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             m_ButtonPrintSettings.Location = new Point(12, ButtonOK.Top);
-            m_ButtonPrintSettings.Click += (s, e) => ShowPrintSettings();
+            m_ButtonPrintSettings.Click += (s, e) => ClickPrintSettingsButton();
             DocumentHeader = new OutputDocumentHeader();
             Controls.AddRange(new Control[] { m_OutputHeader, m_CheckOutputDetails, m_ButtonPrintSettings });
         }
@@ -186,8 +186,8 @@ namespace TORMETO.UITools
             m_ButtonPrintSettings.Enabled = type == OutputMethodType.Printer || type == OutputMethodType.PreviewDialog || type == OutputMethodType.JournalSlip;
         }
 
-        /// <summary>プリンタを選ばせる</summary>
-        protected virtual void ShowPrintSettings()
+        /// <summary>印刷設定のボタン：プリンタを選ばせる</summary>
+        protected virtual void ClickPrintSettingsButton()
         {
             using (PrintDialog dialog = new PrintDialog())
             {
@@ -200,21 +200,31 @@ namespace TORMETO.UITools
             }
         }
 
-        protected override void ClickOkButton()
+        /// <summary>選んだ出力方法を検証する（ファイル出力でパスが空なら警告して false）</summary>
+        protected virtual bool ValidateSelectedOutputMethod()
         {
             OutputMethod method = m_OutputHeader.SelectedOutputMethod;
             if (method == null)
+            {
+                return false;
+            }
+            if (method.FilePathEnabled && method.GetFilePath().Length == 0)
+            {
+                TormetoMessageBox.ShowExclamation(this, "ファイル名を入力してください。", MessageCaption);
+                return false;
+            }
+            return true;
+        }
+
+        protected override void ClickOkButton()
+        {
+            OutputMethod method = m_OutputHeader.SelectedOutputMethod;
+            if (!ValidateSelectedOutputMethod())
             {
                 DialogResult = DialogResult.None;
                 return;
             }
             string path = method.GetFilePath();
-            if (method.IsFile && path.Length == 0)
-            {
-                TormetoMessageBox.ShowExclamation(this, "ファイル名を入力してください。", MessageCaption);
-                DialogResult = DialogResult.None;
-                return;
-            }
             DocumentHeader.FilePath = method.IsFile ? path : string.Empty;
             DocumentHeader.CompanyNameVisible = GetOutputDetailSelected("CompanyNameVisible");
             DocumentHeader.PageVisible = GetOutputDetailSelected("PageVisible");
