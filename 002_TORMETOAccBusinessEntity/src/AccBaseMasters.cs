@@ -403,6 +403,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// <summary>予約科目補助</summary>
     public enum ReserveKmkHojoType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>
         /// Default value (0). Picks the account-level entry, labelled by account name as in the
         /// general ledger.
@@ -672,6 +674,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// <summary>検印のスタンプ種別</summary>
     public enum SealType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>検印欄枠の表示</summary>
         [EnumFieldText("検印欄")] FrameOnly,
         /// <summary>予算承認印の表示</summary>

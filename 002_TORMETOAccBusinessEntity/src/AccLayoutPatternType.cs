@@ -7,6 +7,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum AccLayoutPatternType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
 
         /// <summary>
         /// 基本

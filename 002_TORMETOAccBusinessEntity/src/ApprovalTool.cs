@@ -15,23 +15,23 @@ namespace TORMETO.Acc.BusinessEntity
             // Levels are tested from 1 upward, and the first level whose type is not None decides
             // the result. None is returned when all five are None.
             var r = ApprovalRank.None;
-            if (beApprovalLevel.ApprovalLevel1 != ApprovalType.None)
+            if (beApprovalLevel.ApprovalLevel1 != ApprovalLevel.None)
             {
                 r = ApprovalRank.Rank1;
             }
-            else if (beApprovalLevel.ApprovalLevel2 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel2 != ApprovalLevel.None)
             {
                 r = ApprovalRank.Rank2;
             }
-            else if (beApprovalLevel.ApprovalLevel3 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel3 != ApprovalLevel.None)
             {
                 r = ApprovalRank.Rank3;
             }
-            else if (beApprovalLevel.ApprovalLevel4 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel4 != ApprovalLevel.None)
             {
                 r = ApprovalRank.Rank4;
             }
-            else if (beApprovalLevel.ApprovalLevel5 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel5 != ApprovalLevel.None)
             {
                 r = ApprovalRank.Rank5;
             }
@@ -48,23 +48,23 @@ namespace TORMETO.Acc.BusinessEntity
             // The same order as GetHighestApprovalRank applies, giving 1 to 5, or 0 when every
             // level is None.
             var r = 0;
-            if (beApprovalLevel.ApprovalLevel1 != ApprovalType.None)
+            if (beApprovalLevel.ApprovalLevel1 != ApprovalLevel.None)
             {
                 r = 1;
             }
-            else if (beApprovalLevel.ApprovalLevel2 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel2 != ApprovalLevel.None)
             {
                 r = 2;
             }
-            else if (beApprovalLevel.ApprovalLevel3 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel3 != ApprovalLevel.None)
             {
                 r = 3;
             }
-            else if (beApprovalLevel.ApprovalLevel4 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel4 != ApprovalLevel.None)
             {
                 r = 4;
             }
-            else if (beApprovalLevel.ApprovalLevel5 != ApprovalType.None)
+            else if (beApprovalLevel.ApprovalLevel5 != ApprovalLevel.None)
             {
                 r = 5;
             }

@@ -69,5 +69,57 @@ namespace TORMETO.Acc.BusinessEntity {
         /// 損益計算書の「相殺表示はしない」の集計を無視する
         /// </summary>
         IgnorePLEndPart = 0x4000,
+        /// <summary>
+        /// 基本財産と特定資産の合計を1行にする
+        /// </summary>
+        Unify基本財産と特定資産 = 0x8000,
+        /// <summary>
+        /// 裁量経費と一般指定寄付金等の事業費の合計を1行にする
+        /// </summary>
+        Unify裁量経費と一般指定寄付金等の事業費 = 0x10000,
+        /// <summary>
+        /// 基本財産と積立資産の合計を1行にする
+        /// </summary>
+        Unify基本財産と積立資産 = 0x20000,
+        /// <summary>
+        /// 特定資産と積立資産の合計を1行にする
+        /// </summary>
+        Unify特定資産と積立資産 = 0x40000,
+        /// <summary>
+        /// 基本財産と積立金の合計を1行にする
+        /// </summary>
+        Unify基本財産と積立金 = 0x80000,
+        /// <summary>
+        /// 特定資産と積立金の合計を1行にする
+        /// </summary>
+        Unify特定資産と積立金 = 0x100000,
+        /// <summary>
+        /// 二重線の後の空白行から改ページの前までを取り除く
+        /// </summary>
+        RemoveSpaceWithoutKmk = 0x200000,
+        /// <summary>
+        /// 削除可能な行(金額が0の行)を出力しない
+        /// </summary>
+        NoPrintZeroAmount = 0x400000,
+        /// <summary>
+        /// 科目行と計算式行だけを出力する
+        /// </summary>
+        OnlyKmk = 0x800000,
+        /// <summary>
+        /// 正味財産増減計算書の行を削除しない
+        /// </summary>
+        NvsAppendNoDelete = 0x1000000,
+        /// <summary>
+        /// 予備費の行を出力する
+        /// </summary>
+        Reserve = 0x2000000,
+        /// <summary>
+        /// 折りたたんだ区分の科目行も出力する
+        /// </summary>
+        LineKmk = 0x4000000,
+        /// <summary>
+        /// 合併処理の損益計算書の行を除く
+        /// </summary>
+        Merger = 0x8000000,
     }
 }

@@ -696,7 +696,7 @@ namespace TORMETO.Acc.BusinessEntity
             // NoAggregate, and in every other application it starts as Expansion.
             // Validate_BuZanReport only checks that the value is a defined BuCalcType, so either
             // default passes.
-            this.BuCalcType = (ApplicationConfig.AppId == "Ssc20" ) ? BuCalcType.NoAggregate : BuCalcType.Expansion;
+            this.BuCalcType = (ApplicationConfig.AppId == "Ssc20" ) ? BuCalcType.Bu : BuCalcType.BuGroup;
             this.FractionRoundType = FractionRoundType.RoundDown;
             this.CalcPeriodMonthlyType = CalcPeriodMonthlyType.Current;
             // The default sort is JournalDate | Asc, which is one of the six combinations accepted
@@ -3033,7 +3033,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             // The budget output amount is checked for Profit and InTran only, while the
             // elimination target above is checked for InTran only.
-            if (type == AnalysisSheetType.Profit || type == AnalysisSheetType.InTran)
+            if (type == AnalysisSheetType.Job || type == AnalysisSheetType.InTran)
             {
                 // 損益帳票または内部取引帳票
                 try
@@ -3112,7 +3112,7 @@ namespace TORMETO.Acc.BusinessEntity
                     buf.AppendLine(ex.Message);
                 }
             }
-            if (type == AnalysisSheetType.Profit || type == AnalysisSheetType.InTran)
+            if (type == AnalysisSheetType.Job || type == AnalysisSheetType.InTran)
             {
                 // 損益帳票または内部取引帳票
                 try
@@ -4081,7 +4081,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             // Both dates are required only for TwoMonthRange. The order check below runs in every
             // mode, so dates that are set must still be in order.
-            if (this.CalcPeriodCompareType == CalcPeriodCompareType.TwoMonthRange)
+            if (this.CalcPeriodCompareType == CalcPeriodCompareType.Monthly)
             {
                 #region 月度範囲指定の場合
                 #region 両方必要
@@ -4880,7 +4880,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             else
             {
-                return InTranType.None;
+                return Acc.BusinessEntity.InTranType.None;
             }
         }
 
@@ -4899,18 +4899,18 @@ namespace TORMETO.Acc.BusinessEntity
                     if (this.MgrBu.Id != 0)
                     {
                         // 会計区分指定なら、BuGroup
-                        return InTranType.BuGroup;
+                        return Acc.BusinessEntity.InTranType.BuGroup;
                     }
                     else
                     {
                         // 会計区分＋事業指定なら、通常
-                        return InTranType.Mgr;
+                        return Acc.BusinessEntity.InTranType.Mgr;
                     }
                 case MgrBuConditionType.BuGroup:
                     // 事業指定なら、Bu
-                    return InTranType.Bu;
+                    return Acc.BusinessEntity.InTranType.Bu;
 				case MgrBuConditionType.Bu:
-					return InTranType.None;
+					return Acc.BusinessEntity.InTranType.None;
 				case MgrBuConditionType.MgrGroup:
 					// 全社指定なら、内部取引区分選択
 					return InTranTypeSelect;

@@ -1584,9 +1584,9 @@ namespace TORMETO.Acc.BusinessEntity
                 return false;
             }
 
-            // Only BuManageMode.Disable triggers the per-program check in IsBuNotManagePattern;
+            // Only BuManageMode.NotManage triggers the per-program check in IsBuNotManagePattern;
             // any other mode returns true as long as the pattern is not reference-locked.
-            if ((BuManageMode.Disable == buManageMode) && !IsBuNotManagePattern())
+            if ((BuManageMode.NotManage == buManageMode) && !IsBuNotManagePattern())
             {
                 return false;
             }

@@ -114,7 +114,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             // Only the plain name type yields text; every other name type yields an empty string
             // rather than null.
-            if (type != FinancialStatementsItemNameType.Name)
+            if (type != FinancialStatementsItemNameType.Kmk)
             {
                 return string.Empty;
             }

@@ -323,7 +323,7 @@ namespace TORMETO.Acc.BusinessEntity
             kmkList.FindAll(target => target.Kmk.KmkGroupId == report.KmkId).ForEach(report2 =>
                 {
                     // グループのサブじゃない場合は、そのまま 親(大区分または中区分)の科目グループラインに主科目行上の金額を合算する
-                    if (report2.Kmk.KmkGroupLevel == NpcKmkGroupLevel.LargeGroup)
+                    if (report2.Kmk.KmkGroupLevel == KmkGroupLevel.Level1)
                     {
                         report.MergeLineData(report2);
                     }

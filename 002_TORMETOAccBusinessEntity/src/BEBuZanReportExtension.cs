@@ -78,7 +78,7 @@ namespace TORMETO.Acc.BusinessEntity
                 if (monthlyItem != null) {
                     switch (beCondition.CalcType) {
                         // Occurrence adds every column in the span.
-                        case CalcType.Occurrence:
+                        case CalcType.Occur:
                             break;
                         case CalcType.Total:
                             // For Total, only the last column of the span, or the clamped
@@ -264,7 +264,7 @@ namespace TORMETO.Acc.BusinessEntity
             // entry is lastMoneySetColumnNumber.
             if (isAssemble) {
                 // 月度別集計をする場合
-                if (intervalType == IntervalType.Month) {
+                if (intervalType == IntervalType.Monthly) {
                     bool isCurrentDateFrom = false;
                     bool isCurrentDateTo = false;
                     intervalList.ForEach(targetPeriodDate => {

@@ -45,7 +45,7 @@ namespace TORMETO.Acc.BusinessEntity
                     {
                         // Non-detail rows, such as subtotals and headings, get no subject, and any
                         // earlier value is cleared.
-                        if (row.DisplayItemType != DisplayItemType.BudgetCheckListDetailRow)
+                        if (row.DisplayItemType != DisplayItemType.Kmk)
                         {
                             row.Kmk = null;
                             row.Hojo = null;
@@ -89,7 +89,7 @@ namespace TORMETO.Acc.BusinessEntity
                 {
                     // Rows of type BudgetCheckListHeader get their user links cleared; only the
                     // other rows are resolved.
-                    if (row.BudgetCheckListHeaderDataType == BudgetCheckListHeaderDataType.BudgetCheckListHeader)
+                    if (row.BudgetCheckListHeaderDataType == BudgetCheckListHeaderDataType.Sum)
                     {
                         row.InputAreaUser = null;
                         row.BudgetApproval = null;

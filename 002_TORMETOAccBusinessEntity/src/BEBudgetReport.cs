@@ -150,7 +150,7 @@ namespace TORMETO.Acc.BusinessEntity
         public static List<BEBudgetGetNumberDate> GetBudgetGetNumberDate(NpcBudgetType budgetType)
         {
             List<BEBudgetGetNumberDate> reportList = new List<BEBudgetGetNumberDate>();
-            if (budgetType == NpcBudgetType.None || budgetType == NpcBudgetType.Next)
+            if (budgetType == NpcBudgetType.First || budgetType == NpcBudgetType.Next)
             {
                 return reportList;
             }
@@ -346,7 +346,7 @@ namespace TORMETO.Acc.BusinessEntity
             List<BEBudgetKmk> dataList = collection.FindAll((target) => target.DisplayItemType == DisplayItemType.Kmk);
 
             // 科目単位内訳入力して未入力の主科目行
-            if (report.CyuId == 0 && report.Kmk.KmkGroupLevel != KmkGroupLevel.SelfKmk)
+            if (report.CyuId == 0 && report.Kmk.KmkGroupLevel != KmkGroupLevel.None)
             {
                 // 科目グループで絞込
                 dataList.FindAll((target) => target.Kmk.KmkGroupId == report.KmkId).ForEach(budgetKmk =>
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.BusinessEntity
                         MergeLineData(report, budgetKmk);
                     }
                     //未入力行なら、一階層下のグループから、科目単位内訳入力行を絞り込む
-                    else if (budgetKmk.Kmk.KmkGroupLevel != KmkGroupLevel.SelfKmk)
+                    else if (budgetKmk.Kmk.KmkGroupLevel != KmkGroupLevel.None)
                     {
                         dataList.FindAll((target) => target.Kmk.KmkGroupId == budgetKmk.KmkId && target.InputItem).ForEach(budgetKmk2 =>
                         {
@@ -369,7 +369,7 @@ namespace TORMETO.Acc.BusinessEntity
                 });
             }
             // 科目単位内訳入力して未入力の中科目行
-            else if (report.CyuId == 0 && report.Kmk.KmkGroupLevel == KmkGroupLevel.SelfKmk)
+            else if (report.CyuId == 0 && report.Kmk.KmkGroupLevel == KmkGroupLevel.None)
             {
                 // 科目IDで絞込
                 dataList.FindAll((target) => target.KmkId == report.KmkId && target.InputItem)

@@ -29,7 +29,7 @@ namespace TORMETO.Acc.BusinessEntity
                 {
                     // Rows of any other display type are cleared rather than left alone, so links
                     // from an earlier Join are removed.
-                    if (row.DisplayItemType != DisplayItemType.ConversionTarget)
+                    if (row.DisplayItemType != DisplayItemType.Kmk)
                     {
                         row.Kmk = null;// 収支科目をセットするのは「変換対象」の時なので、それ以外ならnullに戻しておく。
                         row.Hojo = null;

@@ -220,7 +220,7 @@ namespace TORMETO.Acc.BusinessEntity
 
                 // Only General passes. A value that is a defined member of GroupCategory but not
                 // General is still rejected with this message.
-                if (groupCategory != GroupCategory.General)
+                if (groupCategory != GroupCategory.GroupType)
                 {
                     throw new TormetoBEException("予期しない集計グループの種類が指定されました。");
                 }
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.BusinessEntity
                 EntityValidator.CheckNull(indent, IndentCaption, tag);
                 EntityValidator.CheckEnum(indent, typeof(IndentCount), IndentCaption, tag);
                 // Only Indent0 to Indent8 pass, even when IndentCount defines more members.
-                if ((indent != IndentCount.Indent0) &&
+                if ((indent != IndentCount.None) &&
                     (indent != IndentCount.Indent1) &&
                     (indent != IndentCount.Indent2) &&
                     (indent != IndentCount.Indent3) &&
@@ -505,7 +505,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 出力開始位置の内部値
         /// テーブル上「00」はスペース0
         /// </summary>
-        private IndentCount m_Indent = IndentCount.Indent0;
+        private IndentCount m_Indent = IndentCount.None;
 
         #endregion
         #region 科目の貸借区分に従うの物理名
@@ -1004,7 +1004,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
 
             // 2:出力区分が「文字列」「見出し」「合計項目」以外の場合、項目名は空欄以外設定できません。 
-            if (this.DisplayItemType != FundsDisplayItemType.Nothing)
+            if (this.DisplayItemType != FundsDisplayItemType.Text)
             {
                 if (this.DisplayItemType != FundsDisplayItemType.Caption)
                 {

@@ -170,7 +170,7 @@ namespace TORMETO.Acc.BusinessEntity {
 				// CheckEnum only proves the value is a defined member; this narrows it further to
 				// the two layout patterns a cash-flow header accepts, and any other defined member
 				// still fails.
-				if (layoutPattern != AccLayoutPatternType.通常
+				if (layoutPattern != AccLayoutPatternType.基本
 					&& layoutPattern != AccLayoutPatternType.税効果会計適用 ) { 
 					throw new TormetoBEException("予期しない財務諸表レイアウトパターンが指定されました。");
 				}

@@ -348,9 +348,9 @@ namespace TORMETO.Acc.BusinessEntity {
 			return BusinessEntityBase.ValidateItemHelper(throwOnError, () => {
 				EntityValidator.CheckNull(groupCategory, GroupCategoryCaption, tag);
 				EntityValidator.CheckEnum(groupCategory, typeof(GroupCategory), GroupCategoryCaption, tag);
-				// Only GroupCategory.Acc is accepted; other defined categories pass CheckEnum and
+				// Only GroupCategory.GroupType is accepted; other defined categories pass CheckEnum and
 				// then fail here.
-				if (groupCategory != GroupCategory.Acc ) { 
+				if (groupCategory != GroupCategory.GroupType ) { 
 					throw new TormetoBEException("予期しない集計グループの種類が指定されました。");
 				}
 			});
@@ -429,7 +429,7 @@ namespace TORMETO.Acc.BusinessEntity {
 				EntityValidator.CheckEnum(indent, typeof(IndentCount), IndentCaption, tag);
 				// Explicit whitelist of Indent0 through Indent8; a member added to IndentCount
 				// later passes CheckEnum but is still rejected until listed here.
-				if (indent != IndentCount.Indent0
+				if (indent != IndentCount.None
 					&& indent != IndentCount.Indent1
 					&& indent != IndentCount.Indent2
 					&& indent != IndentCount.Indent3
@@ -457,7 +457,7 @@ namespace TORMETO.Acc.BusinessEntity {
 				EntityValidator.CheckEnum(layoutPattern, typeof(AccLayoutPatternType), LayoutPatternCaption, tag);
 				// Same two-value restriction as the header, so a line and its header agree on
 				// which layout patterns are valid.
-				if (layoutPattern != AccLayoutPatternType.通常
+				if (layoutPattern != AccLayoutPatternType.基本
 					&& layoutPattern != AccLayoutPatternType.税効果会計適用 ) { 
 					throw new TormetoBEException("予期しない財務諸表レイアウトパターンが指定されました。");
 				}
@@ -592,7 +592,7 @@ namespace TORMETO.Acc.BusinessEntity {
 			// @出力区分が「科目」「合計項目」以外の場合、集計項目貸借区分は「指定なし」以外は設定不可
 			if ((this.DisplayItemType != FundsDisplayItemType.Kmk)
 				&& (this.DisplayItemType != FundsDisplayItemType.Total)
-				&& (this.DrCrMode != DrCrMode.none)) {
+				&& (this.DrCrMode != DrCrMode.None)) {
 				// Cross-field rule: any DrCrMode other than none is allowed only on Kmk or Total
 				// lines. For example, a line whose DisplayItemType is neither Kmk nor Total with a
 				// non-none DrCrMode fails even though each field passes alone.

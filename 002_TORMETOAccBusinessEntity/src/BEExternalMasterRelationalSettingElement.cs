@@ -96,7 +96,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
         }
 
-        public BEExternalMasterRelationalSettingElement(int externalMasterRelationalSettingId, ExternalMasterRelationalInformationType informationType, short detailType, int numberValue, string stringValue)
+        public BEExternalMasterRelationalSettingElement(int externalMasterRelationalSettingId, ExternalMasterRelationalInformationType informationType, short detailType, int numberValue, string stringValue = null)
         {
             this.ExternalMasterRelationalSettingId = externalMasterRelationalSettingId;
             this.InformationType = informationType;

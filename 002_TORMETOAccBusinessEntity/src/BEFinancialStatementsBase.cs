@@ -208,15 +208,15 @@ namespace TORMETO.Acc.BusinessEntity
                     }
                     switch (KmkDataType)
                     {
-                        case DataType.Debit:
-                        case DataType.Credit:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
                             // Debit and Credit rows read their code from the main account record.
                             // Join sets Kmk to BEKmk.Empty when there is no match, so the null
                             // check matters only before Join has run.
                             return Kmk != null ? Kmk.Code : string.Empty;
-                        case DataType.Hojo:
-                        case DataType.Chu:
-                        case DataType.Sho:
+                        case DataType.HojoLine:
+                        case DataType.CyuLine:
+                        case DataType.ShoLine:
                             return Hojo != null ? Hojo.Code : string.Empty;
                         default:
                             // Any other data type on an item row, including the default KmkLine,

@@ -99,7 +99,7 @@ namespace TORMETO.Acc.BusinessEntity
 
                 // Cash-flow slips are attached only for ordinary slips; for other source types
                 // CashFlow is not set here and keeps whatever value it already had.
-                if (detail.SourceType == GeneralLedgerSourceType.Ordinary)
+                if (detail.SourceType == GeneralLedgerSourceType.Journal)
                 {
                     // 通常振替伝票の時のみ
                     //資金繰り伝票情報をセット（データがなければnull）

@@ -68,7 +68,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 内部取引繰越年度
         /// </summary>
-        private InZanYear m_InZanYear = null;
+        private InZanYear m_InZanYear = default(InZanYear);
         /// <summary>
         /// A null year still switches the operator to Eq, so the single-value check then runs on
         /// null.
@@ -88,7 +88,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 仕訳分類
         /// </summary>
-        private JournalClass m_JournalClass = null;
+        private JournalClass m_JournalClass = default(JournalClass);
         public JournalClass JournalClass { get { return m_JournalClass; } set { m_JournalClass = value; if (m_JournalClassOperator == WhereQueryOperator.None) m_JournalClassOperator = WhereQueryOperator.Eq; } }
         /// <summary>
         /// 仕訳分類コレクション

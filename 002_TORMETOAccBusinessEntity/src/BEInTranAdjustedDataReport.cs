@@ -271,7 +271,7 @@ namespace TORMETO.Acc.BusinessEntity
                 .ForEach(report2 =>
                 {
                     // 子集計科目属性レベルが０（科目）か
-                    if (report2.Kmk.KmkGroupLevel == KmkGroupLevel.Kmk)
+                    if (report2.Kmk.KmkGroupLevel == KmkGroupLevel.None)
                     {
                         // 科目データを加算
                         report.MergeLineData(report2);

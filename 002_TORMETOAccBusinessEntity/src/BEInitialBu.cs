@@ -215,7 +215,7 @@ namespace TORMETO.Acc.BusinessEntity
                 StringBuilder sb = new StringBuilder();
 
                 // Only the master name is shown; the settings are left out on purpose.
-                sb.Append(MasterNames.入力初期事業);
+                sb.Append(MasterName);
                 // ※設定欄は敢えて表示しない
 
                 return sb.ToString();

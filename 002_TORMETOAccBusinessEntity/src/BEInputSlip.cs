@@ -442,9 +442,9 @@ namespace TORMETO.Acc.BusinessEntity
                 // 消費税分類を書く
                 WriteAdjustmentTaxClass(accessor, accessor.GetDefaultTaxClassId(hojo), date, matchInvoiceIssuerType, masterContainer, skipAdjustTaxClass);
 
-                // For a Hojo of HojoType.Tax, the tax class on the opposite side of the same line
+                // For a Hojo of HojoType.Hojo, the tax class on the opposite side of the same line
                 // may be switched using this Hojo's invoice issuer type.
-                if (hojo.HojoType == HojoType.Tax && TaxClassSwitcherForInvoice.NeedsSwitchMatchTaxClass(matchAccessor, masterContainer))
+                if (hojo.HojoType == HojoType.Hojo && TaxClassSwitcherForInvoice.NeedsSwitchMatchTaxClass(matchAccessor, masterContainer))
                 {
                     var invoiceIssuerType = (InvoiceIssuerType?)hojo.InvoiceIssuerType;
                     // Other is passed as null, so the opposite side is switched without an issuer

@@ -226,7 +226,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			// InitialValue marks an unentered source class, playing the role zero plays for the
 			// IDs.
-			if (this.InputProgramClass != InputProgramClass.InitialValue)
+			if (this.InputProgramClass != InputProgramClass.None)
 			{
 				// InputProgramClassのバリデート
 				try

@@ -839,7 +839,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 事業がそもそも未使用ならば、事業IDを書く意味がない
-			if (masterContainer.Comp.BuManageMode == BuManageMode.None)
+			if (masterContainer.Comp.BuManageMode == BuManageMode.NotManage)
 			{
 				return false;
 			}

@@ -474,7 +474,7 @@ namespace TORMETO.Acc.BusinessEntity
                 ValidateInsertPositionKmkId(insertPositionKmkId, true, tag);
                 ValidateInsertPositionHojoId(insertPositionHojoId, true, tag);
 
-                if (type == InventoryEditType.Item)
+                if (type == InventoryEditType.Kmk)
                 {
                     // An Item line needs exactly one insertion point. Either the main account ID
                     // or the sub account ID is above 0, never both and never neither. For example,

@@ -158,9 +158,9 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 // && binds tighter than ||, so each of the three alternatives stands alone. MgrBu
                 // is read without a null check.
-                return MgrBu.Id != 0 && MgrBu.Type != MgrBuType.None
+                return MgrBu.Id != 0 && MgrBu.Type != MgrBuConditionType.MgrGroup
                     || UsedDetails && (MoneyCalcTarget == MoneyCalcTarget.Each
-                        || ((DrKmkIdList.Any() && DrKmkAggregationType == AggregationType.None) || (CrKmkIdList.Any() && CrKmkAggregationType == AggregationType.None)))
+                        || ((DrKmkIdList.Any() && DrKmkAggregationType == AggregationType.Only) || (CrKmkIdList.Any() && CrKmkAggregationType == AggregationType.Only)))
                     || HasRemTable;
             }
         }
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 // Both lists must be non-empty. Debit must be None and credit must be Include; any
                 // other pairing returns false.
-                return DrKmkIdList.Any() && DrKmkAggregationType == AggregationType.None
+                return DrKmkIdList.Any() && DrKmkAggregationType == AggregationType.Only
                     && (CrKmkIdList.Any() && CrKmkAggregationType == AggregationType.Include);
             }
         }

@@ -235,7 +235,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             decimal taxMoney;
             // 既存制度への対応可能であれば
-            if (journalMasterContainer.Comp.FromExemptAccountMode == FromExemptAccountMode.On)
+            if (journalMasterContainer.Comp.FromExemptAccountMode == FromExemptAccountMode.Auto)
             {
                 taxMoney = TaxTool.Calculate(money, taxClass.Rate, taxCalcMode, taxRoundMode, taxClass.InvoiceTransitionalApplicableDeductionRate);
             }

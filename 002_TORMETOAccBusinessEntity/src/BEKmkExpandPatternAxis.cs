@@ -127,24 +127,24 @@ namespace TORMETO.Acc.BusinessEntity
                 }
 
                 // 「科目行」であれば「参照している主科目・中科目から」名称を取得して返す
-                if(this.DisplayItemType == DisplayItemType.Kamoku)
+                if(this.DisplayItemType == DisplayItemType.Kmk)
                 {
                     // For account rows the name always comes from the linked Kmk or Hojo, never
                     // from the stored text, so Join must run first or the name reads back as
                     // empty.
                     switch(KmkDataType)
                     {
-                        case DataType.Kiin:
-                        case DataType.Kasi:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
                             if(this.Kmk == null)
                             {
                                 return string.Empty;
                             }
                             return this.Kmk.Name;
 
-                        case DataType.KanzeiKiin:
-                        case DataType.KanzeiKasi:
-                        case DataType.KeikaSozei:
+                        case DataType.HojoLine:
+                        case DataType.CyuLine:
+                        case DataType.ShoLine:
                             if(this.Hojo == null)
                             {
                                 return string.Empty;

@@ -68,6 +68,9 @@ namespace TORMETO.Acc.BusinessEntity
         [ToStringParameter]
         public int CyuId { get => m_CyuId; set => m_CyuId = value; }
 
+        /// <summary>展開するかどうか(パターンに登録された集計項目は既定で展開します)</summary>
+        public NpcExpandFlag ExpandFlag { get; set; } = NpcExpandFlag.ON;
+
         /// <summary>
         /// 「帳票区分」のバリデーションを行います。
         /// </summary>

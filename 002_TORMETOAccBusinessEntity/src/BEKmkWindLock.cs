@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using TORMETO.BaseFramework;
 namespace TORMETO.Acc.BusinessEntity
 {
 	///

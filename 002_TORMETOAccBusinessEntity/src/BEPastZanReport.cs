@@ -148,7 +148,7 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 // MergeLineData ignores any source that is not a KmkLine, so a child that is
                 // itself a group line adds nothing here.
-                if (report2.Kmk.KmkGroupLevel == KmkGroupLevel.KmkGroup)
+                if (report2.Kmk.KmkGroupLevel == KmkGroupLevel.Level2)
                 {
                     report.MergeLineData(report2);
                     return;

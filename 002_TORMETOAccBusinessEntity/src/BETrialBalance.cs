@@ -193,7 +193,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public override bool HasMoney(int moneyColumnIndex)
         {
-            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Normal &&
+            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Kmk &&
                 base.DisplayItemType != BusinessEntity.DisplayItemType.Calculation)
                 return false;
 
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <remarks>科目の消化率を出力していいか（3回線ではない、かつ、予算比較表では出力しない）</remarks>
         public override bool HasRatio(int moneyColumnIndex)
         {
-            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Normal &&
+            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Kmk &&
                 base.DisplayItemType != BusinessEntity.DisplayItemType.Calculation)
                 return false;
 

@@ -79,17 +79,17 @@ namespace TORMETO.Acc.BusinessEntity
                 }
                 switch (this.KmkDataType)
                 {
-                    case DataType.交互一体:
-                    case DataType.仮勘定一体:
+                    case DataType.KmkGroupLine:
+                    case DataType.KmkLine:
                         if (this.Kmk == null)
                         {
                             return string.Empty;
                         }
                         return this.Kmk.Code;
 
-                    case DataType.補助残高:
-                    case DataType.補助交互:
-                    case DataType.補助仮勘定:
+                    case DataType.HojoLine:
+                    case DataType.CyuLine:
+                    case DataType.ShoLine:
                         if (this.Hojo == null)
                         {
                             return string.Empty;
@@ -120,17 +120,17 @@ namespace TORMETO.Acc.BusinessEntity
                 }
                 switch (this.KmkDataType)
                 {
-                    case DataType.交互一体:
-                    case DataType.仮勘定一体:
+                    case DataType.KmkGroupLine:
+                    case DataType.KmkLine:
                         if (this.Kmk == null)
                         {
                             return string.Empty;
                         }
                         return this.Kmk.Name;
 
-                    case DataType.補助残高:
-                    case DataType.補助交互:
-                    case DataType.補助仮勘定:
+                    case DataType.HojoLine:
+                    case DataType.CyuLine:
+                    case DataType.ShoLine:
                         if (this.Hojo == null)
                         {
                             return string.Empty;

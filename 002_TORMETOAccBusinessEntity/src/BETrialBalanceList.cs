@@ -113,7 +113,7 @@ namespace TORMETO.Acc.BusinessEntity
 
         public override bool HasMoney(int moneyColumnIndex)
         {
-            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Normal &&
+            if (base.DisplayItemType != BusinessEntity.DisplayItemType.Kmk &&
                 base.DisplayItemType != BusinessEntity.DisplayItemType.Calculation)
                 return false;
 

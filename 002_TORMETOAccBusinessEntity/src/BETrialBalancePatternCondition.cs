@@ -386,7 +386,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 商品区分既存値
         /// </summary>
-        private NpcProductType m_ProductType = NpcProductType.None;
+        private NpcProductType m_ProductType = NpcProductType.Unclear;
 
         /// <summary>
         /// 商品区分複数リスト
@@ -587,7 +587,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <returns>評価の結果</returns>
         string ValidateProductType()
         {
-            if (NpcProductType.None != ProductType)
+            if (NpcProductType.Unclear != ProductType)
             {
                 try
                 {

@@ -68,7 +68,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateId(int id, bool throwOnError, object tag)
+        public static bool ValidateId(int id, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -85,7 +85,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateCode(string code, bool throwOnError, object tag)
+        public static bool ValidateCode(string code, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateName(string name, bool throwOnError, object tag)
+        public static bool ValidateName(string name, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateKana(string kana, bool throwOnError, object tag)
+        public static bool ValidateKana(string kana, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateDesignHeaderId(int designHeaderId, bool throwOnError, object tag)
+        public static bool ValidateDesignHeaderId(int designHeaderId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -318,7 +318,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag)
+        public static bool ValidateMgrId(int mgrId, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {
@@ -590,7 +590,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="tag">エクセプション送出時に持たせておくタグ。</param>
         /// <returns>true:チェックOK,false:Validate結果NG</returns>
         /// <exception cref="InvalidBizException">入力エラーが存在した場合にスローされます。</exception>
-        public static bool ValidateGroupName(string groupName, bool throwOnError, object tag)
+        public static bool ValidateGroupName(string groupName, bool throwOnError, object tag = null)
         {
             return BusinessEntityBase.ValidateItemHelper(throwOnError, delegate()
             {

@@ -70,9 +70,9 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<int> validator = delegate(int id)
             {
-                // isCondition: true asks the entity validator for its search-criteria rules rather
+                // throwOnError: true asks the entity validator for its search-criteria rules rather
                 // than its rules for saving a record.
-                BEUkagaiPattern.ValidateId(id, isCondition: true);
+                BEUkagaiPattern.ValidateId(id, throwOnError: true);
             };
 
             // Zero is treated as no value and is not validated, although the operator may already
@@ -93,7 +93,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
 
             // This runs only when the single value is unset or passes. Collection errors come from
-            // the same per-value rule, applied with isCondition: true.
+            // the same per-value rule, applied with throwOnError: true.
             return ConditionValidator.ValidateCollection<int>(this.IdCollection, validator);
         }
 
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<string> validator = delegate(string code)
             {
-                BEUkagaiPattern.ValidateCode(code, isCondition: true);
+                BEUkagaiPattern.ValidateCode(code, throwOnError: true);
             };
 
             // Code returns an empty string for null, so this one test covers both unset and blank.
@@ -133,7 +133,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<string> validator = delegate(string name)
             {
-                BEUkagaiPattern.ValidateName(name, isCondition: true);
+                BEUkagaiPattern.ValidateName(name, throwOnError: true);
             };
 
             // Name, Kana and GroupName follow the same pattern as Code: an empty or null value is
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<string> validator = delegate(string kana)
             {
-                BEUkagaiPattern.ValidateKana(kana, isCondition: true);
+                BEUkagaiPattern.ValidateKana(kana, throwOnError: true);
             };
 
             if (!string.IsNullOrEmpty(this.Kana))
@@ -187,7 +187,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<int> validator = delegate(int designHeaderId)
             {
-                BEUkagaiPattern.ValidateDesignHeaderId(designHeaderId, isCondition: true);
+                BEUkagaiPattern.ValidateDesignHeaderId(designHeaderId, throwOnError: true);
             };
 
             // DesignHeaderId and MgrId treat 0 as unset, in the same way as Id.
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<int> validator = delegate(int mgrId)
             {
-                BEUkagaiPattern.ValidateMgrId(mgrId, isCondition: true);
+                BEUkagaiPattern.ValidateMgrId(mgrId, throwOnError: true);
             };
 
             if (0 != this.MgrId)
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             Action<string> validator = delegate(string groupName)
             {
-                BEUkagaiPattern.ValidateGroupName(groupName, isCondition: true);
+                BEUkagaiPattern.ValidateGroupName(groupName, throwOnError: true);
             };
 
             if (!string.IsNullOrEmpty(this.GroupName))

@@ -95,7 +95,7 @@ namespace TORMETO.Acc.BusinessEntity
                 {
                     // The line becomes a removal candidate when the counterpart sub-account has no
                     // matching transfer source, or is marked NotTransfer.
-                    if (transferList.FirstOrDefault(item => item.HojoUnionId == detail.DrMatchHojo.HojoUnionId) is null || detail.DrMatchHojo.BankTransferMode == BankTransferMode.NotTransfer)
+                    if (transferList.FirstOrDefault(item => item.HojoUnionId == detail.DrMatchHojo.HojoUnionId) is null || detail.DrMatchHojo.BankTransferMode == BankTransferMode.Unrelated)
                     {
                         // Whether the line is dropped depends on the counterpart account and the
                         // product type (see IsRemoveKmk).
@@ -182,7 +182,7 @@ namespace TORMETO.Acc.BusinessEntity
                 // 振替相手は振替元の場合、個別設定の科目の名称列名で表示する状態にする。
                 if (StringTool.Equals(detail.DrHojo.Code, transfer.HojoCode, collationType) && detail.DrHojo.BankTransferMode == BankTransferMode.BankTransfer)
                 {
-                    if (transferList.FirstOrDefault(item => StringTool.Equals(detail.DrMatchHojo.Code, item.HojoCode, collationType)) is null || detail.DrMatchHojo.BankTransferMode == BankTransferMode.NotTransfer)
+                    if (transferList.FirstOrDefault(item => StringTool.Equals(detail.DrMatchHojo.Code, item.HojoCode, collationType)) is null || detail.DrMatchHojo.BankTransferMode == BankTransferMode.Unrelated)
                     {
                         // Same rule as the current-period path. A removable counterpart account
                         // drops the detail.

@@ -73,7 +73,7 @@ namespace TORMETO.Acc.BusinessEntity
                 }
                 switch (this.Condition.CalcType)
                 {
-                    case CalcType.Sum:
+                    case CalcType.Occur:
                         {
                             result.Money += currentItem.Money;
                         }

@@ -44,7 +44,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             // Adjustments exist only under the indirect method. Under the direct method,
             // AdjustmentDictionary stays empty and is never read.
-            if (master.Condition.CFCalcType == CFCalcType.Indirect)     //間接法
+            if (master.Condition.CFCalcType == CFCalcType.InDirect)     //間接法
             {
                 //調整計算を作成
                 calculationMoney.AdjustmentDictionary = CreateAdjustmentDictionary(master);
@@ -318,7 +318,7 @@ namespace TORMETO.Acc.BusinessEntity
             switch (master.Condition.CFCalcType)
             {
                 //間接法
-                case CFCalcType.Indirect:
+                case CFCalcType.InDirect:
                     return new AxisSetting_Indirect().AdjustAxis(master, calculationMoney);
 
                 //直接法

@@ -8,6 +8,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum EDocLinkType
     {
+        /// <summary>すべて(検索条件の既定値)</summary>
+        All = -1,
         /// <summary>
         /// 仕訳
         /// </summary>

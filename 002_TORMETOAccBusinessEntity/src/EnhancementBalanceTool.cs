@@ -281,15 +281,15 @@ namespace TORMETO.Acc.BusinessEntity
                 switch (row.KmkDataType)
                 {
                     // 科目行 || 大科目行
-                    case DataType.Kmk:
-                    case DataType.OKmk:
+                    case DataType.KmkLine:
+                    case DataType.KmkGroupLine:
                         parentIdHashSet.UnionWith(GetParentIdList(row.KmkId, kmkDictionary));
                         break;
 
                     // 補助行 || 中補助行 
-                    case DataType.Hojo:
-                    case DataType.CHojo:
-                    case DataType.DHojo:
+                    case DataType.HojoLine:
+                    case DataType.CyuLine:
+                    case DataType.ShoLine:
                         parentIdHashSet.UnionWith(GetParentIdList(row.HojoId, kmkDictionary, hojoDictionary));
                         break;
 

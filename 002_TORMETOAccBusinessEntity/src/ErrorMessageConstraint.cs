@@ -1001,7 +1001,7 @@ namespace TORMETO.Acc.BusinessEntity
             // Only BuManage uses the business master name. Every other mode falls back to BEMgr's
             // master name.
             string buOrGroupName;
-            if (buManageMode == BuManageMode.BuManage)
+            if (buManageMode == BuManageMode.AllKmk)
                 buOrGroupName = BEBu.MasterName;
             else
                 buOrGroupName = BEMgr.MasterName;

@@ -199,6 +199,11 @@ namespace TORMETO.Acc.BusinessEntity
         public NpcPaperType NpcPaperType { set; get; }
 
         /// <summary>
+        /// 太字で出力する行かどうかを取得／設定します(折りたたんだ区分でも残します)。
+        /// </summary>
+        public bool IsBold { set; get; }
+
+        /// <summary>
         /// 表示項目区分を取得／設定します。
         /// </summary>
         [ToStringParameter]

@@ -134,7 +134,7 @@ namespace TORMETO.Acc.BusinessEntity
                 financialStatementsList.RemoveAll((T financialStatements) =>
                 {
                     return financialStatements.PaperType == NpcPaperType.BS
-                        && financialStatements.DisplayItemType == FsDisplayItemType.Commom
+                        && financialStatements.DisplayItemType == FsDisplayItemType.Kmk
                         && ignoreKmkId.Contains(financialStatements.KmkId);
                 });
             }
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.BusinessEntity
             // Only common, deposit and top account rows are grouped by data type; headlines and
             // calculations are handled by later passes.
             ILookup<DataType, T> dataTypeLookup = financialStatementsList
-                .FindAll(target => target.DisplayItemType == FsDisplayItemType.Commom
+                .FindAll(target => target.DisplayItemType == FsDisplayItemType.Kmk
                     || target.DisplayItemType == FsDisplayItemType.DepositKmk
                     || target.DisplayItemType == FsDisplayItemType.TopKmk)
                 .ToLookup(target => target.KmkDataType);
@@ -619,7 +619,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             // Rows at this layer or shallower are grouped by (paper, layout). A group in which no
             // row carries an amount is dropped whole.
-            foreach (var group in financialStatementsEnumerable.Where(target => target.LayerType <= layerType).GroupBy(target => PTuple.Create(target.PaperType, target.LayoutId)))
+            foreach (var group in financialStatementsEnumerable.Where(target => LayerTool.GetTypeList(target).All(type => type <= layerType)).GroupBy(target => PTuple.Create(target.PaperType, target.LayoutId)))
             {
                 if (!group.Any(target => HasMoney(target)))
                 {
@@ -639,7 +639,7 @@ namespace TORMETO.Acc.BusinessEntity
             // still counts when it has targets. Headlines and other rows never count.
             switch (financialStatements.DisplayItemType)
             {
-                case FsDisplayItemType.Commom:
+                case FsDisplayItemType.Kmk:
                 case FsDisplayItemType.TopKmk:
                     return !financialStatements.Is0Yen;
                 case FsDisplayItemType.CashCalculation:

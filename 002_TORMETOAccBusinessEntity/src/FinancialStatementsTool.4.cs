@@ -536,7 +536,7 @@ namespace TORMETO.Acc.BusinessEntity
                     axisList = MergeInventoryEdit(axisList, this.Condition.InventoryEditList, layoutList, this.ProductType);
                 }
                 // Analysis sheets never output remarks, whatever the condition requests.
-                var remarkOutput = this.m_IsAnalysisSheet ? RemarkOutput.Nothing : this.Condition.RemarkOutput;
+                var remarkOutput = this.m_IsAnalysisSheet ? RemarkOutput.None : this.Condition.RemarkOutput;
                 axisList = MergeFootNotes(axisList, this.Condition.FootNotesList, remarkOutput);
                 if (this.m_IsAnalysisSheet)
                 {
@@ -836,7 +836,7 @@ namespace TORMETO.Acc.BusinessEntity
                 if (axis != null)
                 {
                     // An axis whose display type is None never collects calculation items.
-                    if (axis.DisplayItemType == FsDisplayItemType.None)
+                    if (axis.DisplayItemType == FsDisplayItemType.Space)
                     {
                         return;
                     }

@@ -31,19 +31,19 @@ namespace TORMETO.Acc.BusinessEntity
                         // 流動資産に 流動資産 ※公益20版
                         sourceLinkNumber.Add(133800); //  現金預金 ※公益20版
                         sourceLinkNumber.Add(133900); //  預け金 ※公益20版
-                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Big && kmk.KmkAttributeLinkNumber == 115100); // 流動資産合計
+                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Level1 && kmk.KmkAttributeLinkNumber == 115100); // 流動資産合計
                         break;
                     case NpcProductType.Koeki62:
                         // 流動資産に 流動資産 ※公益62版
                         sourceLinkNumber.Add(133800); //  現金預金 ※公益62版
                         sourceLinkNumber.Add(133900); //  預け金 ※公益62版
-                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Big && kmk.KmkAttributeLinkNumber == 115100); // 流動資産合計
+                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Level1 && kmk.KmkAttributeLinkNumber == 115100); // 流動資産合計
                         break;
                     case NpcProductType.Syafuku23:
                         // 基礎情報 表7、9番に現金預金
                         sourceLinkNumber.Add(132800); // 現金預金
                         sourceLinkNumber.Add(132900); // 預け金
-                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Big && kmk.KmkAttributeLinkNumber == 118250); // 基礎情報 表7番
+                        targetKmk = kmkList.Find(kmk => kmk.KmkGroupLevel == KmkGroupLevel.Level1 && kmk.KmkAttributeLinkNumber == 118250); // 基礎情報 表7番
 
                         break;
                     default:
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.BusinessEntity
                     {
                         // Only top-level groups are attached. Their lower accounts are not added
                         // one by one.
-                        if (KmkGroupLevel.Big != kmk.KmkGroupLevel)
+                        if (KmkGroupLevel.Level1 != kmk.KmkGroupLevel)
                         {
                             return;
                         }
@@ -196,7 +196,7 @@ namespace TORMETO.Acc.BusinessEntity
                     // 補助の補助区分ごとの処理
                     switch (hojo.HojoType)
                     {
-                        case HojoType.Dai:
+                        case HojoType.Hojo:
                         case HojoType.Cyu:
                             // 大補助、中補助の場合は親科目IDを設定
                             newKmkHojpId = PTuple.Create(hojo.KmkId, 0);

@@ -378,7 +378,7 @@ namespace TORMETO.Acc.BusinessEntity
                 {
                     // With the sub-layout option on, the duplicate rows are wanted, so nothing is
                     // removed.
-                    if (option.HasFlag(AxisOptionFlags.SubLayout))
+                    if (option.HasFlag(AxisOptionFlags.WithSubLayout))
                     {
                         return;
                     }

@@ -19,7 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         /// <param name="displayItemType">表示アイテム種別</param>
         /// <returns>科目行かどうか</returns>
-        public static bool IsKmkItem(FsDisplayItemType displayItemType)
+        public static bool IsKmkItem(this FsDisplayItemType displayItemType)
         {
             switch (displayItemType)
             {
@@ -38,13 +38,13 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         /// <param name="displayItemType">表示アイテム種別</param>
         /// <returns>合計行かどうか</returns>
-        public static bool IsCalculationItem(FsDisplayItemType displayItemType)
+        public static bool IsCalculationItem(this FsDisplayItemType displayItemType)
         {
             switch (displayItemType)
             {
                 case FsDisplayItemType.Calculation:
-                case FsDisplayItemType.SubCalculation:
-                case FsDisplayItemType.DepositSubCalculation:
+                case FsDisplayItemType.SubTotal:
+                case FsDisplayItemType.CashDepositCalculation:
                     return true;
                 default:
                     return false;
@@ -60,9 +60,9 @@ namespace TORMETO.Acc.BusinessEntity
         {
             switch (displayItemType)
             {
-                case FsDisplayItemType.Line:
-                case FsDisplayItemType.MasLine:
-                case FsDisplayItemType.DotLine:
+                case FsDisplayItemType.SingleLine:
+                case FsDisplayItemType.DoubleLine:
+                case FsDisplayItemType.DashLine:
                     return true;
                 default:
                     return false;
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         /// <param name="kmk">科目情報</param>
         /// <returns>減価償却累計額または減損損失累計額かどうか</returns>
-        public static bool IsSyafukuRuikeigaku(BEKmk kmk)
+        public static bool IsSyafukuRuikeigaku(this BEKmk kmk)
         {
             // Matches both depreciation and impairment accumulated amounts, under basic assets and
             // under other fixed assets 1. Any other group returns false.
@@ -807,7 +807,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="productType">製品種別</param>
         /// <param name="isAnalysisSheet">分析表かどうか</param>
         /// <returns>金額列タイプ</returns>
-        internal static FinancialStatementsMoneyColumnType GetMoneyColumnType(NpcPaperType paperType, NpcProductType productType, bool isAnalysisSheet)
+        internal static FinancialStatementsMoneyColumnType GetMoneyColumnType(this NpcPaperType paperType, NpcProductType productType, bool isAnalysisSheet)
         {
             // Analysis sheets mostly collapse to a single Zan column. BNV on Koeki20 is the
             // exception and becomes Budget, while IB, IBI and FIB are Budget in both cases.

@@ -14,6 +14,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>接頭語</summary>
         string ItemNamePrefix { get; set; }
 
+        /// <summary>表示項目の種類</summary>
+        DisplayItemType DisplayItemType { get; }
+
         /// <summary>インデント</summary>
         IndentCount Indent { get; }
     }

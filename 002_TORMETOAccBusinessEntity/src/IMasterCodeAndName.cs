@@ -5,7 +5,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <summary>
     /// コードと名称を持つマスター
     /// </summary>
-    public interface IMasterCodeAndName : IMasterCode
+    public interface IMasterCodeAndName : IMasterCode, IEntityId
     {
         /// <summary>名称</summary>
         string Name { get; }

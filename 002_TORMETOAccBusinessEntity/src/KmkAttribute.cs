@@ -2471,6 +2471,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum KmkHojoConditionType
     {
+        /// <summary>すべて(検索条件の既定値)</summary>
+        All = -1,
         /// <summary>
         /// 主科目。
         /// </summary>
@@ -3478,6 +3480,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum MasterLogKind
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>勘定科目マスタ</summary>
         Kmk,
         /// <summary>補助科目マスタ</summary>
@@ -3503,6 +3507,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum MasterLogType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>
         /// 初期
         /// </summary>

@@ -37,6 +37,11 @@ namespace TORMETO.Acc.BusinessEntity
         public bool IsOutputHojo { get; set; }
 
         /// <summary>
+        /// 展開を1つの集計項目に限るときの集計項目コード(空のときは限りません)
+        /// </summary>
+        public string DetailItemCode { get; set; }
+
+        /// <summary>
         /// 勘定科目展開パターンを取得・設定します。
         /// </summary>
         internal BEKmkExpandPattern beKmkExpandPattern { get; set; }

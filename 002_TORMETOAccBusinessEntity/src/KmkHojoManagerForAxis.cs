@@ -135,11 +135,11 @@ namespace TORMETO.Acc.BusinessEntity
         private void InitializeKmkHojoDict()
         {
             List<BEHojo> hojoList;
-            // For Koeki62, HojoType.None rows are dropped from the main dictionaries.
+            // For Koeki62, HojoType.Hojo rows are dropped from the main dictionaries.
             if (m_Condition.Comp.ProductType == NpcProductType.Koeki62)
             {
                 // 公益会計の場合は考慮科目は除外する
-                hojoList = m_Condition.HojoList.FindAll(hojo => hojo.HojoType != HojoType.None);
+                hojoList = m_Condition.HojoList.FindAll(hojo => hojo.HojoType != HojoType.Hojo);
             }
             else
             {
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.BusinessEntity
                 // product type.
                 if (ApplicationConfig.AppId == "Psc20")
                 {
-                    HojoDictForINV = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.None && KmkDictForINV.ContainsKey(hojo.KmkId)).ToDictionary(hojo => hojo.Id);
+                    HojoDictForINV = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.Hojo && KmkDictForINV.ContainsKey(hojo.KmkId)).ToDictionary(hojo => hojo.Id);
                 }
                 else
                 {
@@ -236,7 +236,7 @@ namespace TORMETO.Acc.BusinessEntity
                         }
                     }
 
-                    HojoDictForINV = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.None && shisanKmkIdHashSet.Contains(hojo.KmkId)).ToDictionary(hojo => hojo.Id);
+                    HojoDictForINV = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.Hojo && shisanKmkIdHashSet.Contains(hojo.KmkId)).ToDictionary(hojo => hojo.Id);
                 }
             }
             else
@@ -258,7 +258,7 @@ namespace TORMETO.Acc.BusinessEntity
 
                 KmkDictForINV = CreateKmkDict(kmkList, expandedKmkIdHashSet, m_Condition.KmkExpandConditionINV.beKmkExpandPattern.OutputKmkGroup);
 
-                var hojoEnumerable = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.None && KmkDictForINV.ContainsKey(hojo.KmkId));
+                var hojoEnumerable = m_Condition.HojoList.Where(hojo => hojo.HojoType == HojoType.Hojo && KmkDictForINV.ContainsKey(hojo.KmkId));
                 HojoDictForINV = CreateHojoDict(hojoEnumerable, expandedKmkIdHashSet, expandedHojoIdHashSet);
             }
         }
@@ -311,7 +311,7 @@ namespace TORMETO.Acc.BusinessEntity
             KmkDictForNVF = CreateKmkDict(kmkList, expandedKmkIdHashSet, m_Condition.KmkExpandCondition.beKmkExpandPattern.OutputKmkGroup);
 
             // Keeps only non-None entries whose account survived the NVF account filter.
-            var hojoList = m_Condition.HojoList.FindAll(hojo => hojo.HojoType != HojoType.None && KmkDictForNVF.ContainsKey(hojo.KmkId));
+            var hojoList = m_Condition.HojoList.FindAll(hojo => hojo.HojoType != HojoType.Hojo && KmkDictForNVF.ContainsKey(hojo.KmkId));
             HojoDictForNVF = CreateHojoDict(hojoList, expandedKmkIdHashSet, expnadedCyuIdHashSet);
         }
 

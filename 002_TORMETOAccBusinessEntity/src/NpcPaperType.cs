@@ -5,6 +5,8 @@ namespace TORMETO.Acc.BusinessEntity
     /// </summary>
     public enum NpcPaperType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>
         /// 10	DI080	貸借対照表
         /// </summary>

@@ -9,6 +9,8 @@ namespace TORMETO.Acc.BusinessEntity
     [Flags]
     public enum OutputSheetTypeFlags
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = 0,
         /// <summary>
         /// 貸借対照表
         /// </summary>

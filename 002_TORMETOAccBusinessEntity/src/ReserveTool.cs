@@ -44,7 +44,7 @@ namespace TORMETO.Acc.BusinessEntity
                 case ReserveJournalType.Monthly:
 
                     // 月が指定されていなければ空を返す。
-                    if (beReserve.Month == MonthFlags.NONE)
+                    if (beReserve.Month == MonthFlags.None)
                         return default(IntDate);
 
                     // 指定対象月のリスト取得
@@ -93,7 +93,7 @@ namespace TORMETO.Acc.BusinessEntity
                     }
                     // 構成日（第一週、第二週、第三週、第四週、最終週）・曜日（日、月、火、水、木、金、土）指定
                     // 構成日・曜日がどちらか欠けていれば空を返す。
-                    else if (beReserve.WeekIndex != WeekIndexFlags.NONE && beReserve.DayOfWeek != DayOfWeekFlags.NONE)
+                    else if (beReserve.WeekIndex != WeekIndexFlags.None && beReserve.DayOfWeek != DayOfWeekFlags.None)
                     {
                         // The search starts at d, the day after the last run or the start date, so
                         // a date already used is never returned again.
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.BusinessEntity
                 case ReserveJournalType.Weekly:
 
                     // 曜日指定なしならば空を返す。
-                    if (beReserve.DayOfWeek == DayOfWeekFlags.NONE)
+                    if (beReserve.DayOfWeek == DayOfWeekFlags.None)
                         return default(IntDate);
 
                     // 指定した曜日のリストを取得
@@ -199,19 +199,19 @@ namespace TORMETO.Acc.BusinessEntity
             List<int> lRet = new List<int>();
             // An empty list goes back to callers, which must not loop over months while it is
             // empty.
-            if (monthFlags == MonthFlags.NONE) return lRet;
-            if (monthFlags.HasFlag(MonthFlags.M01)) lRet.Add(1);
-            if (monthFlags.HasFlag(MonthFlags.M02)) lRet.Add(2);
-            if (monthFlags.HasFlag(MonthFlags.M03)) lRet.Add(3);
-            if (monthFlags.HasFlag(MonthFlags.M04)) lRet.Add(4);
-            if (monthFlags.HasFlag(MonthFlags.M05)) lRet.Add(5);
-            if (monthFlags.HasFlag(MonthFlags.M06)) lRet.Add(6);
-            if (monthFlags.HasFlag(MonthFlags.M07)) lRet.Add(7);
-            if (monthFlags.HasFlag(MonthFlags.M08)) lRet.Add(8);
-            if (monthFlags.HasFlag(MonthFlags.M09)) lRet.Add(9);
-            if (monthFlags.HasFlag(MonthFlags.M10)) lRet.Add(10);
-            if (monthFlags.HasFlag(MonthFlags.M11)) lRet.Add(11);
-            if (monthFlags.HasFlag(MonthFlags.M12)) lRet.Add(12);
+            if (monthFlags == MonthFlags.None) return lRet;
+            if (monthFlags.HasFlag(MonthFlags.January)) lRet.Add(1);
+            if (monthFlags.HasFlag(MonthFlags.February)) lRet.Add(2);
+            if (monthFlags.HasFlag(MonthFlags.March)) lRet.Add(3);
+            if (monthFlags.HasFlag(MonthFlags.April)) lRet.Add(4);
+            if (monthFlags.HasFlag(MonthFlags.May)) lRet.Add(5);
+            if (monthFlags.HasFlag(MonthFlags.June)) lRet.Add(6);
+            if (monthFlags.HasFlag(MonthFlags.July)) lRet.Add(7);
+            if (monthFlags.HasFlag(MonthFlags.August)) lRet.Add(8);
+            if (monthFlags.HasFlag(MonthFlags.September)) lRet.Add(9);
+            if (monthFlags.HasFlag(MonthFlags.October)) lRet.Add(10);
+            if (monthFlags.HasFlag(MonthFlags.November)) lRet.Add(11);
+            if (monthFlags.HasFlag(MonthFlags.December)) lRet.Add(12);
 
             return lRet;
         }
@@ -224,14 +224,14 @@ namespace TORMETO.Acc.BusinessEntity
         public static List<DayOfWeek> GetDayOfWeekList(DayOfWeekFlags dayOfWeekFlags)
         {
             List<DayOfWeek> lRet = new List<DayOfWeek>();
-            if (dayOfWeekFlags == DayOfWeekFlags.NONE) return lRet;
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Sun)) lRet.Add(DayOfWeek.Sunday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Mon)) lRet.Add(DayOfWeek.Monday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Tue)) lRet.Add(DayOfWeek.Tuesday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Wed)) lRet.Add(DayOfWeek.Wednesday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Thu)) lRet.Add(DayOfWeek.Thursday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Fri)) lRet.Add(DayOfWeek.Friday);
-            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Sat)) lRet.Add(DayOfWeek.Saturday);
+            if (dayOfWeekFlags == DayOfWeekFlags.None) return lRet;
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Sunday)) lRet.Add(DayOfWeek.Sunday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Monday)) lRet.Add(DayOfWeek.Monday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Tuesday)) lRet.Add(DayOfWeek.Tuesday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Wednesday)) lRet.Add(DayOfWeek.Wednesday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Thursday)) lRet.Add(DayOfWeek.Thursday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Friday)) lRet.Add(DayOfWeek.Friday);
+            if (dayOfWeekFlags.HasFlag(DayOfWeekFlags.Saturday)) lRet.Add(DayOfWeek.Saturday);
 
             return lRet;
         }
@@ -251,7 +251,7 @@ namespace TORMETO.Acc.BusinessEntity
             DayOfWeekFlags dayOfWeekFlags)
         {
             List<IntDate> lRet = new List<IntDate>();
-            if (weekIndexFlags == WeekIndexFlags.NONE || dayOfWeekFlags == DayOfWeekFlags.NONE) return lRet;
+            if (weekIndexFlags == WeekIndexFlags.None || dayOfWeekFlags == DayOfWeekFlags.None) return lRet;
 
             IntDate iDate = IntDate.Empty;
             // checked makes an int overflow throw instead of wrapping into a wrong yyyymmdd value.
@@ -273,19 +273,19 @@ namespace TORMETO.Acc.BusinessEntity
                     // The flag test is written as flags == (flags | W1), which means W1 is set.
                     // Because the branches are else-if, at most one date is added per day, and the
                     // weekIndex checks are mutually exclusive anyway.
-                    if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.W1) && weekIndex == 1)
+                    if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.First) && weekIndex == 1)
                     {
                         lRet.Add(iDate);
                     }
-                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.W2) && weekIndex == 2)
+                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.Second) && weekIndex == 2)
                     {
                         lRet.Add(iDate);
                     }
-                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.W3) && weekIndex == 3)
+                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.Third) && weekIndex == 3)
                     {
                         lRet.Add(iDate);
                     }
-                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.W4) && weekIndex == 4)
+                    else if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.Fourth) && weekIndex == 4)
                     {
                         lRet.Add(iDate);
                     }
@@ -302,7 +302,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
 
             // もし 第五週を指定していたら
-            if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.W5))
+            if (weekIndexFlags == (weekIndexFlags | WeekIndexFlags.Last))
             {
                 // W5 means "last": the final occurrence of each selected weekday, found in the
                 // last 7 days of the month. That is often the 4th occurrence, and the Contains

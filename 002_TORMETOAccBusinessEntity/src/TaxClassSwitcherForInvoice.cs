@@ -95,7 +95,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
 
             //補助科目の種類が通常以外、またはインボイス発行事業者区分がその他の場合は対象外
-            if (hojo.HojoType != HojoType.None || hojo.InvoiceIssuerType == InvoiceIssuerType.Other)
+            if (hojo.HojoType != HojoType.Hojo || hojo.InvoiceIssuerType == InvoiceIssuerType.Other)
             {
                 return null;
             }
@@ -147,7 +147,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
 
             //補助科目の種類が通常以外、またはインボイス発行事業者区分がその他の場合はスイッチ対象
-            return hojo.HojoType != HojoType.None || hojo.InvoiceIssuerType == InvoiceIssuerType.Other;
+            return hojo.HojoType != HojoType.Hojo || hojo.InvoiceIssuerType == InvoiceIssuerType.Other;
         }
     }
 }

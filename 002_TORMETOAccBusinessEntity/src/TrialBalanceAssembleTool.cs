@@ -18,7 +18,7 @@ namespace TORMETO.Acc.BusinessEntity
             // Only rows that have a dictionary and are of Value or Calculation type are rebuilt.
             // Other rows keep their original columns.
             monthlyList.Where(item => item.ItemDictionary != null).ToList()
-                .FindAll(item => item.DisplayItemType == DisplayItemType.Value || item.DisplayItemType == DisplayItemType.Calculation)
+                .FindAll(item => item.DisplayItemType == DisplayItemType.Kmk || item.DisplayItemType == DisplayItemType.Calculation)
                 .ForEach(monthly =>
                 {
                     monthly.ItemDictionary = this.AssembleHelper(monthly);
@@ -91,7 +91,7 @@ namespace TORMETO.Acc.BusinessEntity
                 // with last column 5 takes column 5. Any other CalcType leaves the item empty.
                 switch (this.Condition.CalcType)
                 {
-                    case CalcType.Sum:
+                    case CalcType.Occur:
                         result.Budget += currentItem.Budget;
                         result.Money += currentItem.Money;
                         break;

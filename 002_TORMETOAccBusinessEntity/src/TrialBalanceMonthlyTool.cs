@@ -82,7 +82,7 @@ namespace TORMETO.Acc.BusinessEntity
                     {
                         // Only item and calculation rows get ratios; headings and similar rows,
                         // and rows with no dictionary, are skipped.
-                        if (monthly.DisplayItemType != DisplayItemType.Item
+                        if (monthly.DisplayItemType != DisplayItemType.Kmk
                          && monthly.DisplayItemType != DisplayItemType.Calculation
                          || monthly.ItemDictionary == null)
                         {

@@ -1894,8 +1894,8 @@ namespace TORMETO.Acc.BusinessEntity
 			// missing. Sub-account types other than Normal, SisetsuShusei and Sho throw.
 			switch (hojo.HojoType) {
 				// 補助を返す
-				case HojoType.Normal:
-				case HojoType.SisetsuShusei:
+				case HojoType.Hojo:
+				case HojoType.Cyu:
 					return hojo;
 
 				// 整理を返す
@@ -1931,8 +1931,8 @@ namespace TORMETO.Acc.BusinessEntity
 					return hojo;
 
 				// 補助のときは関係なし
-				case HojoType.Normal:
-				case HojoType.SisetsuShusei:
+				case HojoType.Hojo:
+				case HojoType.Cyu:
 					return null;
 			}
 			// 返せなかった場合は値の設定がおかしい

@@ -44,6 +44,8 @@ namespace TORMETO.Acc.BusinessEntity
     [XmlType(IncludeInSchema = false)]
     public enum WamMgrType
     {
+        /// <summary>指定なし(検索条件の既定値)</summary>
+        None = -1,
         /// <summary>
         /// 事業
         /// </summary>

@@ -1047,7 +1047,7 @@ namespace TORMETO.Acc.BusinessEntity.EnhancementBalance
                         // over 500 units of floor and a build cost of 250,000, this is 250,000 /
                         // 200,000 = 1.25.
                         rebuildingUnitPice = EnhancementBalanceConfig.GetBuildCosts(m_Comp) / (acquisitionPrice / TotalFloorSpace);
-                        rebuildingUnitPice = Tool.Round(rebuildingUnitPice, 3, FractionRoundType.四捨五入);
+                        rebuildingUnitPice = Tool.Round(rebuildingUnitPice, 3, FractionRoundType.Roundoff);
                     }
                     else
                     {
@@ -1064,7 +1064,7 @@ namespace TORMETO.Acc.BusinessEntity.EnhancementBalance
                         // Own-resources share of the acquisition price, rounded half up to three
                         // decimals, e.g. 30,000,000 / 100,000,000 = 0.300.
                         ownResourcesRatio = OwnResources / acquisitionPrice;
-                        ownResourcesRatio = Tool.Round(ownResourcesRatio, 3, FractionRoundType.四捨五入);
+                        ownResourcesRatio = Tool.Round(ownResourcesRatio, 3, FractionRoundType.Roundoff);
                     }
                     else
                     {

@@ -5,5 +5,13 @@ namespace TORMETO.Acc.BusinessEntity.Interfaces
     /// </summary>
     public interface ITrialBalanceResultRow
     {
+        /// <summary>表示項目の種類</summary>
+        DisplayItemType DisplayItemType { get; }
+
+        /// <summary>主科目ID</summary>
+        int KmkId { get; }
+
+        /// <summary>補助科目ID</summary>
+        int HojoId { get; }
     }
 }

@@ -1,11 +1,10 @@
 namespace TORMETO.BaseFramework
 {
     /// <summary>
-    /// 整数のIDを持つ業務エンティティ
+    /// 整数の ID を持つ業務エンティティです（マスター以外）。
     /// </summary>
     public interface IEntityId
     {
-        /// <summary>ID</summary>
-        int Id { get; }
+        int Id { get; set; }
     }
 }

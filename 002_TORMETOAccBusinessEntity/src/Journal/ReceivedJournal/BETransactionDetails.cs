@@ -110,7 +110,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal {
 				// Selected elements are applied only when account, manager and department are all
 				// unlocked. Otherwise the journal starts empty and gets only the bank or card
 				// setting defaults.
-				if(elements != null && elements.KmkLockType == KmkLockType.UnLocked && elements.MgrLockType == MgrLockType.UnLocked && elements.BuLockType == BuLockType.UnLocked) {
+				if(elements != null && elements.KmkLockType == MasterLockType.None && elements.MgrLockType == MasterLockType.None && elements.BuLockType == MasterLockType.None) {
 					return CreateReceivedJournal(detail, elements, masterIds, masterContainer);
 				} else {
 					return CreateReceivedJournal(detail, masterIds, masterContainer);
@@ -122,7 +122,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal {
 			// Bank accounts use bank settings and everything else uses card settings. If no
 			// setting matches, FirstOrDefault yields null and the SettingMasterIds constructor
 			// throws.
-			if(detail.Id.AccountId.IndustryType == IndustryType.Bank) {
+			if(detail.Id.AccountId.IndustryType == MLIndustryType.Bank) {
 				return new SettingMasterIds(bankSettings.FirstOrDefault((BEMLBankSetting bank) => bank.MLAccountId == detail.Id.AccountId));
 			} else {
 				return new SettingMasterIds(cardSettings.FirstOrDefault((BEMLCardSetting card) => card.MLAccountId == detail.Id.AccountId));
@@ -326,7 +326,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal {
 
 						var pattern = journalSelector.FindJournalPattern(detail.Key);
 						
-						if(pattern == null || pattern.KeyId != targetPattern.KeyId || pattern.KmkLockType != KmkLockType.UnLocked || pattern.MgrLockType != MgrLockType.UnLocked || pattern.BuLockType != BuLockType.UnLocked) {
+						if(pattern == null || pattern.KeyId != targetPattern.KeyId || pattern.KmkLockType != MasterLockType.None || pattern.MgrLockType != MasterLockType.None || pattern.BuLockType != MasterLockType.None) {
 							return false;
 						}
 

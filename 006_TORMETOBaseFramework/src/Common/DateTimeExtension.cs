@@ -1,0 +1,31 @@
+using System;
+
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 日時の「値なし」を扱います。プログラムでは <see cref="Empty"/>（DateTime.MinValue）、
+    /// データベースでは <see cref="DbEmpty"/>（1900/01/01、どのデータベースでも格納できる最小の日）で表します。
+    /// </summary>
+    public static class DateTimeExtension
+    {
+        public static readonly DateTime Empty = DateTime.MinValue;
+
+        public static readonly DateTime DbEmpty = new DateTime(1900, 1, 1);
+
+        public static bool IsEmpty(this DateTime value)
+        {
+            return value == Empty;
+        }
+
+        public static bool IsDbEmpty(this DateTime value)
+        {
+            return value == DbEmpty;
+        }
+
+        /// <summary>西暦の書式で文字列にします(カルチャに依存しません)。</summary>
+        public static string ToSeirekiString(this DateTime value, string format)
+        {
+            return value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}
