@@ -848,6 +848,17 @@ namespace TORMETO.Controls
             return CellBounds(m_BodyColumns, cell, BodyRectangle.Top + (rowIndex - m_ViewRowStart) * RowHeight);
         }
 
+        /// <summary>本体のセルの位置（relativeTo の座標で）</summary>
+        public Rectangle GetCellRectangle(Control relativeTo, int rowIndex, string cellName)
+        {
+            Rectangle r = GetCellRectangle(rowIndex, cellName);
+            if (relativeTo == null || relativeTo == this || r.IsEmpty)
+            {
+                return r;
+            }
+            return relativeTo.RectangleToClient(RectangleToScreen(r));
+        }
+
         /// <summary>入力の順のセル</summary>
         private List<TormetoCell> InputCells()
         {
@@ -1269,10 +1280,16 @@ namespace TORMETO.Controls
             return true;
         }
 
-        /// <summary>入力中のセルの状態（入力できるか）</summary>
-        public bool GetInputCellState(int rowIndex, string cellName)
+        /// <summary>入力中のセルの文字と選択範囲（編集していなければセルの表示の文字、末尾にカーソル）</summary>
+        public InputControlState GetInputCellState()
         {
-            return CanInputCell(rowIndex, m_BodyColumns.GetCell(cellName));
+            if (m_Editing && m_Editor.Visible)
+            {
+                return new InputControlState(m_Editor.Text, m_Editor.SelectionStart, m_Editor.SelectionLength);
+            }
+            TormetoCell cell = CurrentCell;
+            string text = cell == null || m_InputFrame.Y < 0 ? string.Empty : GetFormatCellString(m_InputFrame.Y, cell.Name);
+            return new InputControlState(text, text.Length, 0);
         }
 
         /// <summary>セルに入る。検証で止められたら false。</summary>
@@ -1538,7 +1555,7 @@ namespace TORMETO.Controls
         private void ShowEditor()
         {
             TormetoCell cell = CurrentCell;
-            if (cell == null || !CanInputCell(m_InputFrame.Y, cell) || cell.Type == CellType.CheckBox)
+            if (cell == null || !CanInputCell(m_InputFrame.Y, cell) || cell.IsCheck)
             {
                 HideEditor();
                 return;
@@ -1792,7 +1809,7 @@ namespace TORMETO.Controls
                     int left = ColumnLeft(m_HeadColumns, i), right = ColumnLeft(m_HeadColumns, i + 1);
                     if (e.X >= left && e.X < right)
                     {
-                        MouseDownHeadColumn(this, new ViewRectEventArgs(new Point(i, -1), new Rectangle(left, 0, right - left, HeadHeight)));
+                        MouseDownHeadColumn(this, new ViewRectEventArgs(new Point(i, -1), m_HeadColumns[i].Name, new Rectangle(left, 0, right - left, HeadHeight)));
                         break;
                     }
                 }
@@ -1858,9 +1875,9 @@ namespace TORMETO.Controls
             TormetoCell cell = HitBodyCell(e.Location, out rowIndex);
             if (cell != null && e.Button == MouseButtons.Left)
             {
-                CellEventArgs args = new CellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name);
+                CellEventArgs args = new ViewRectEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, GetCellRectangle(rowIndex, cell.Name));
                 ClickCell?.Invoke(this, args);
-                if (cell.Type == CellType.CheckBox || cell.Type == CellType.Button)
+                if (cell.IsCheck || cell.Type == CellType.Button || cell.Type == CellType.BUTTON)
                 {
                     ClickButtonCell?.Invoke(this, args);
                 }

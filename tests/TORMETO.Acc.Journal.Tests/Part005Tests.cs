@@ -1,0 +1,138 @@
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.Acc.UIParts.CalculateInfo;
+using TORMETO.Acc.UIParts.CondSetting;
+using TORMETO.Acc.UIParts.Dialogs;
+using TORMETO.BaseFramework;
+using TORMETO.Controls;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    public class Part005Tests
+    {
+        /// <summary>条件設定部品がリフレクションでバインドする条件（集計条件の該当項目だけ）</summary>
+        public class Condition
+        {
+            public int JournalNumFrom { get; set; }
+            public int JournalNumTo { get; set; }
+            public KoyomiMode KoyomiModeSetting { get; set; }
+            public bool DisplayGannen { get; set; }
+        }
+
+        [Fact]
+        public void CalculateInfoClampsRowCountAndTakesHeightFromFont()
+        {
+            using (var form = new Form())
+            {
+                var info = new AccCalculateInfo();
+                form.Controls.Add(info);
+                form.Show();
+
+                info.DataRowCount = 9;
+                info.SetText(3, "合計 1,000");
+                info.SetText(4, "範囲外の行は無視される");
+
+                int rowHeight = info.Font.Height + 1;
+                Assert.Equal(4, info.DataRowCount);
+                Assert.Equal(rowHeight * 4 + 3, info.Height);
+                Assert.Equal(rowHeight + 2, info.LastRowHeight);
+            }
+        }
+
+        [Fact]
+        public void JournalNumberRangeReadsTheEntityAndWritesTypedNumbersBack()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccRangeJournalNumberSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { JournalNumFrom = 120, JournalNumTo = 0 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+
+                var boxes = AllControls(setting).OfType<TormetoNumberBox>().ToList();
+                Assert.Equal("120", boxes[0].Text);
+                Assert.Equal("", boxes[1].Text);
+
+                boxes[1].Text = "250";
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(120, condition.JournalNumFrom);
+                Assert.Equal(250, condition.JournalNumTo);
+            }
+        }
+
+        [Fact]
+        public void KoyomiSelectionReportsIndexAndEnablesGannenOnlyForWareki()
+        {
+            using (var form = new Form())
+            {
+                var koyomi = new AccKoyomiSelectRadioButton();
+                form.Controls.Add(koyomi);
+                form.Show();
+                int index = -1;
+                koyomi.SelectedIndexChanged += (s, e) => index = e.SelectedIndex;
+
+                var condition = new Condition { KoyomiModeSetting = KoyomiMode.Wareki, DisplayGannen = true };
+                koyomi.BindingEntity = condition;
+                koyomi.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(1, index);
+
+                var written = new Condition { KoyomiModeSetting = KoyomiMode.Seireki };
+                koyomi.BindingEntity = written;
+                koyomi.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(KoyomiMode.Wareki, written.KoyomiModeSetting);
+                Assert.True(written.DisplayGannen);
+            }
+        }
+
+        [Fact]
+        public void PageSpecifyDialogReturnsTheChosenPageOnOk()
+        {
+            using (var dialog = new AccPageSpecifyDialog())
+            {
+                dialog.Show();
+                dialog.MinimumPage = 1;
+                dialog.MaximumPage = 12;
+                dialog.Page = 7;
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(7, dialog.Page);
+                Assert.Equal(12, dialog.MaximumPage);
+            }
+        }
+
+        [Fact]
+        public void SuppressMessageDialogReturnsTheCheckBoxState()
+        {
+            using (var dialog = new AccSuppressOtherModulesMessageDialog())
+            {
+                dialog.Show();
+                dialog.SuppressionOtherModulesMessage = true;
+                Assert.True(AllControls(dialog).OfType<CheckBox>().Single().Checked);
+
+                AllControls(dialog).OfType<CheckBox>().Single().Checked = false;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.False(dialog.SuppressionOtherModulesMessage);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+    }
+}
