@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    public class Part002Tests
+    {
+        [Fact]
+        public void MoneyTool_RoundsToTheMonetaryUnit()
+        {
+            // RoundOffUnit gives the count of units, RoundOffUnitEx multiplies it back.
+            Assert.Equal(12m, MoneyTool.RoundOffUnit(12345m, MonetaryUnitType.RoundOff1K));
+            Assert.Equal(12400m, MoneyTool.RoundOffUnitEx(12345m, MonetaryUnitType.RoundUp100));
+            Assert.Equal(12000m, MoneyTool.RoundOffUnitEx(12999m, MonetaryUnitType.RoundDown1K));
+        }
+
+        [Fact]
+        public void TrialBalancePastComparison_ColumnsFromOldestYear()
+        {
+            Assert.Equal(new List<YearColumnType> { YearColumnType.Before1Year, YearColumnType.Current },
+                TrialBalancePastComparisonTool.GetYearColumnTypeList(ComparePeriod.Two, false));
+            Assert.Equal(new List<YearColumnType> { YearColumnType.Before1Year, YearColumnType.Current, YearColumnType.Difference0Minus1 },
+                TrialBalancePastComparisonTool.GetYearColumnTypeList(ComparePeriod.Two, true));
+        }
+
+        [Fact]
+        public void AccEntityValidator_PeriodEndDateAtMostOneYear()
+        {
+            Assert.True(AccEntityValidator.IsSafePeriodEndDate(new IntDate(20230401), new IntDate(20240331)));
+            Assert.False(AccEntityValidator.IsSafePeriodEndDate(new IntDate(20230401), new IntDate(20240401)));
+            Assert.Throws<TormetoBEEndDateException>(() => AccEntityValidator.CheckPeriodEndDate(new IntDate(20230401), new IntDate(20230301)));
+        }
+
+        [Fact]
+        public void BudgetMonth_AcceptsOneToTwelve()
+        {
+            Assert.True(BEBudgetMonthlyItem.ValidateMonth(12, false, null));
+            Assert.False(BEBudgetMonthlyItem.ValidateMonth(13, false, null));
+            Assert.Throws<TormetoBERangeException>(() => BEBudgetMonthlyItem.ValidateMonth(0, true, null));
+        }
+
+        [Fact]
+        public void YearBefore_NamesThePastTerm()
+        {
+            Assert.Equal("第８期", YearBefore.Before2Year.ToStringEx(10));
+            Assert.Equal(string.Empty, YearBefore.Before4Year.ToStringEx(4));
+            Assert.Equal("指定なし", YearBefore.None.ToStringEx(1));
+        }
+
+        [Fact]
+        public void TaxTool_InsideAndOutsideTax()
+        {
+            // 10% tax: 1,100 tax-included holds 100; 1,005 tax-excluded gives 100.5.
+            Assert.Equal(100m, TaxTool.Calculate(1100m, 0.1m, TaxCalcMode.In, TaxRoundType.Floor));
+            Assert.Equal(100m, TaxTool.Calculate(1005m, 0.1m, TaxCalcMode.Out, TaxRoundType.Floor));
+            Assert.Equal(101m, TaxTool.Calculate(1005m, 0.1m, TaxCalcMode.Out, TaxRoundType.Ceiling));
+            Assert.Equal(80m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.Out, TaxRoundType.Floor, 0.8m));
+            Assert.Equal(0m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.None, TaxRoundType.Floor));
+        }
+    }
+}
