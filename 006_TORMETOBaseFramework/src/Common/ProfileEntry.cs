@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework
@@ -19,6 +20,19 @@ namespace TORMETO.BaseFramework
         {
             bool value;
             return bool.TryParse(m_Element.Value, out value) ? value : defaultValue;
+        }
+
+        /// <summary>値を10進数として返します。読めないときは既定値を返します。</summary>
+        public decimal GetDecimal(decimal defaultValue)
+        {
+            decimal value;
+            return decimal.TryParse(m_Element.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+        }
+
+        /// <summary>値を文字列として返します。値がないときは既定値を返します。</summary>
+        public string GetString(string defaultValue)
+        {
+            return string.IsNullOrEmpty(m_Element.Value) ? defaultValue : m_Element.Value;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -27,6 +28,12 @@ namespace TORMETO.BaseFramework
                 }
                 return new ProfileEntry(element);
             }
+        }
+
+        /// <summary>項目名の一覧</summary>
+        public List<string> Keys
+        {
+            get { return m_Section.Elements("Entry").Select(entry => (string)entry.Attribute("name")).ToList(); }
         }
     }
 }
