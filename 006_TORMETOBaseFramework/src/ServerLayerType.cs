@@ -52,5 +52,9 @@ namespace TORMETO.BaseFramework
         TORMETO_LOGIC = DataAccess,
         Unsettled = DataAccess,
         UseCaseModel = DataAccess,
+
+        // The client window layer, and the short name of the business process layer (part 006).
+        Window = 4,
+        BP = BusinessProcess,
     }
 }

@@ -30,7 +30,7 @@ namespace TORMETO.BaseFramework
             }
         }
 
-        /// <summary>項目名の一覧</summary>
+        /// <summary>値のある項目の名前。</summary>
         public List<string> Keys
         {
             get { return m_Section.Elements("Entry").Select(entry => (string)entry.Attribute("name")).ToList(); }
