@@ -58,3 +58,5 @@ namespace TORMETO.EoTaxReform.BusinessEntity.KEISYO { }
 namespace TORMETO.Mail.Aws { }
 namespace TORMETO.TSC.Pelrinix.BusinessEntity { }
 namespace TORMETO.TSC.Pelrinix.CooperationTools { }
+namespace TORMETO.EITool.Common.Const.Phase1 { }
+namespace TORMETO.EITool.Common.Const.Phase2 { }

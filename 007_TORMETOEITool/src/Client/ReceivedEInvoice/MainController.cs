@@ -56,7 +56,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
         /// <summary>
         /// 並び順を表す値
         /// </summary>
-        public BEReceivedEInvoiceCondition.SortOrderType SortOrderType => ProcessState == ProcessState.Unavailable ? DeletedConditon.SortType : ReceivedConditon.SortType;
+        public BEReceivedEInvoiceCondition.SortOrderType SortOrderType => ProcessState == ProcessState.Deleted ? DeletedConditon.SortType : ReceivedConditon.SortType;
 
         #endregion
 

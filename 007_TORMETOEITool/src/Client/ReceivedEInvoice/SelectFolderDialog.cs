@@ -6,7 +6,7 @@ using TORMETO.Controls;
 using TORMETO.UITools;
 using System.ComponentModel;
 
-using FileHandler = TORMETO.Utilities.ApplicationFileHandler;
+using FileHandler = TORMETO.EITool.Client.ReceivedEInvoice.FileHandler;
 using System.Drawing;
 
 namespace TORMETO.EITool.Client.ReceivedEInvoice
