@@ -1,3 +1,5 @@
+using TORMETO.BaseFramework;
+
 namespace TORMETO.EITool
 {
     /// <summary>
@@ -6,9 +8,11 @@ namespace TORMETO.EITool
     public enum InvoiceType
     {
         /// <summary>請求書</summary>
+        [EnumFieldText("請求書")]
         [EnumTextElement("380")]
         CommercialInvoice = 0,
         /// <summary>仕入明細書</summary>
+        [EnumFieldText("仕入明細書")]
         [EnumTextElement("389")]
         SelfBilling,
     }

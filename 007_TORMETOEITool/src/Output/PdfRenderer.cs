@@ -13,7 +13,7 @@ namespace TORMETO.OutputTools
 {
     /// <summary>
     /// PDFファイルを作成するレンダラです。
-    /// 文字は埋め込みなしの日本語CIDフォント（平成角ゴシック／平成明朝、UniJIS-UCS2-HW-H）で描きます。
+    /// 文字は埋め込みなしの日本語CIDフォント（平成角ゴシック／平成明朝、UniJIS-UCS2-H、英数字は半角幅）で描きます。
     /// 座標は帳票設計単位で受け取り、ポイントに変換します。
     /// </summary>
     internal class PdfRenderer : TormetoRenderer
@@ -556,7 +556,8 @@ namespace TORMETO.OutputTools
 
         private string GetFontResource(Font font)
         {
-            string name = font.Name ?? string.Empty;
+            // 要求されたフォント名で判定する（このマシンにないフォントは別名に置き換わるため）
+            string name = font.OriginalFontName ?? font.Name ?? string.Empty;
             bool mincho = name.Contains("明朝") || name.IndexOf("Mincho", StringComparison.OrdinalIgnoreCase) >= 0;
             int index = this.m_Fonts.IndexOf(mincho);
             if (index < 0)
@@ -700,8 +701,8 @@ namespace TORMETO.OutputTools
                 bool mincho = this.m_Fonts[i];
                 string baseFont = mincho ? "HeiseiMin-W3" : "HeiseiKakuGo-W5";
                 beginObject(fontObjects[i]);
-                write("<< /Type /Font /Subtype /Type0 /BaseFont /" + baseFont + " /Encoding /UniJIS-UCS2-HW-H /DescendantFonts [<< /Type /Font /Subtype /CIDFontType0 /BaseFont /" + baseFont
-                    + " /CIDSystemInfo << /Registry (Adobe) /Ordering (Japan1) /Supplement 2 >> /DW 1000 /W [231 632 500] /FontDescriptor << /Type /FontDescriptor /FontName /" + baseFont
+                write("<< /Type /Font /Subtype /Type0 /BaseFont /" + baseFont + " /Encoding /UniJIS-UCS2-H /DescendantFonts [<< /Type /Font /Subtype /CIDFontType0 /BaseFont /" + baseFont
+                    + " /CIDSystemInfo << /Registry (Adobe) /Ordering (Japan1) /Supplement 2 >> /DW 1000 /W [1 95 500 231 632 500] /FontDescriptor << /Type /FontDescriptor /FontName /" + baseFont
                     + (mincho ? " /Flags 6 /FontBBox [-123 -257 1001 910] /StemV 69" : " /Flags 4 /FontBBox [-92 -250 1010 922] /StemV 114")
                     + " /ItalicAngle 0 /Ascent 880 /Descent -120 /CapHeight 737 >> >>] >>\nendobj\n");
             }
