@@ -64,15 +64,8 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>会社の状態の表示</summary>
         public CompanyStateItem CompanyState { get; private set; }
 
-        private void LaunchSelectedMenuItem()
-        {
-            if (m_MenuList.SelectedItems.Count == 0)
-            {
-                return;
-            }
-            var node = (IMenuNode)m_MenuList.SelectedItems[0].Tag;
-            this.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = this.Manager.CallerId });
-        }
+        /// <summary>メニューで選んだ処理を起動します（LauncherHost.LogOn.cs）。</summary>
+        partial void LaunchSelectedMenuItem();
 
         /// <summary>
         /// クライアントを起動します。起動前に製品の確認を通し、メニュー項目のメインフォームを作成して表示します。
@@ -95,7 +88,16 @@ namespace TORMETO.BaseFramework.Menu
             }
 
             var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId, CallReceiver = this };
-            var mainForm = (Form)Activator.CreateInstance(mainFormType);
+            Form mainForm;
+            try
+            {
+                mainForm = (Form)Activator.CreateInstance(mainFormType);
+            }
+            catch (TargetInvocationException ex)
+            {
+                this.ShowExclamationMessage(string.Format("「{0}」を起動できませんでした。{1}{2}", this.Manager.GetProgramName(node), Environment.NewLine, ex.InnerException.Message), this.Manager.AppName);
+                return ClientLaunchResult.Failed;
+            }
             var clientProcess = mainForm as IClientProcess;
             if (clientProcess != null)
             {

@@ -33,7 +33,7 @@ namespace TORMETO.Controls
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object ClientProcess { get; set; }
+        public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
         /// <summary>見出し</summary>
         [Browsable(true)]
@@ -122,6 +122,12 @@ namespace TORMETO.Controls
         private bool IsFolderMode
         {
             get { return PathInputMode == PathInputMode.Directory || PathInputMode == PathInputMode.FolderOnly; }
+        }
+
+        /// <summary>参照ボタンを押したことにする</summary>
+        public void PerformClick()
+        {
+            m_ReferButton.PerformClick();
         }
 
         /// <summary>参照ダイアログでパスを選ばせる（選んだら true）</summary>
