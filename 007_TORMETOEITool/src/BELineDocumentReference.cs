@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
-using static TORMETO.BaseFramework.TormetoBEUIType;
 
 namespace TORMETO.EITool
 {

@@ -439,7 +439,7 @@ namespace TORMETO.OutputTools
                 }
                 else if (eachElement[4] == "JPN")
                 {
-                    calendar = KoyomiMode.Nengo;
+                    calendar = KoyomiMode.Wareki;
                     koyomiFormat = eachElement[1];
                 }
             }
