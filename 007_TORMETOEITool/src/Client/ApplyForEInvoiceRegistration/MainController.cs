@@ -106,7 +106,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
 
         private Task<BusinessEntityWithLockResult<BEEInvoiceRegistration>> GetTarget()
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().GetAsync(this.ClientInfo.CallerId);
+            return CPEInvoiceRegistrationFactory.Create().GetAsync(this.ClientInfo.CallerId);
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyUsageInformation(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_UsageInformation(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_UsageInformation(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
@@ -425,7 +425,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyRequest(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_Request(this.ClientInfo.CallerId, target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_Request(this.ClientInfo.CallerId, target);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyCompanyInfo(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_CompanyInfo(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_CompanyInfo(this.ClientInfo.CallerId, target: target);
         }
 
 
@@ -556,7 +556,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyTryCount(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_Count(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_Count(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyActivation(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_Activation(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_Activation(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
@@ -657,7 +657,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyDeletionRequest(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_DeletionRequest(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_DeletionRequest(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
@@ -743,7 +743,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyImport(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_Import(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_Import(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
@@ -793,7 +793,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         /// </summary>
         private BusinessEntityResult<BEEInvoiceRegistration> ModifyKey(BEEInvoiceRegistration target)
         {
-            return Api.CPEInvoiceRegistrationFactory.Create().Modify_Key(this.ClientInfo.CallerId, target: target);
+            return CPEInvoiceRegistrationFactory.Create().Modify_Key(this.ClientInfo.CallerId, target: target);
         }
 
         /// <summary>
