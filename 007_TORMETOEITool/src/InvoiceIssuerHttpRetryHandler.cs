@@ -171,7 +171,7 @@ namespace TORMETO.EITool
 						}
 					}
 
-					throw new EInvoiceApiException (httpStatusCode: null, errorCode: string.Empty, errorMessage: ex.Message, innerException: ex);
+					throw new EInvoiceApiException (statusCode: null, errorCode: string.Empty, message: ex.Message, innerException: ex);
 				}
 				catch (TaskCanceledException ex) when (ex.CancellationToken != cancellationToken)
 				{
@@ -182,7 +182,7 @@ namespace TORMETO.EITool
 						continue;
 					}
 
-					throw new EInvoiceApiException (httpStatusCode: null, errorCode: string.Empty, errorMessage: "要求のタイムアウト時間中に応答が受信されませんでした。", innerException: ex);
+					throw new EInvoiceApiException (statusCode: null, errorCode: string.Empty, message: "要求のタイムアウト時間中に応答が受信されませんでした。", innerException: ex);
 				}
 				catch (Exception)
 				{

@@ -11,37 +11,37 @@ namespace TORMETO.EITool
     /// </summary>
     internal static class TableElementFactory
     {
-        public static TormetoColumn CreateFixTextColumn(string columnName, string cellName, string fixText, float textWidth)
+        public static TormetoColumn CreateFixTextColumn(string columnName, string cellName, string headerText, float width)
         {
-            TormetoColumn column = new TormetoColumn(columnName, textWidth);
-            column.Cells.Add(CreateFixTextCell(cellName, fixText));
+            TormetoColumn column = new TormetoColumn(columnName, width);
+            column.Cells.Add(CreateFixTextCell(cellName, headerText));
             return column;
         }
 
-        public static TormetoColumn CreateTextColumn(string columnName, float textWidth, string cellName, StringAlignment stringAlignment)
+        public static TormetoColumn CreateTextColumn(string columnName, float width, string cellName, StringAlignment alignment)
         {
-            TormetoColumn column = new TormetoColumn(columnName, textWidth);
-            column.Cells.Add(CreateTextCell(cellName, stringAlignment));
+            TormetoColumn column = new TormetoColumn(columnName, width);
+            column.Cells.Add(CreateTextCell(cellName, alignment));
             return column;
         }
 
-        public static TormetoColumn CreateMoneyColumn(string columnName, float textWidth, string cellName)
+        public static TormetoColumn CreateMoneyColumn(string columnName, float width, string cellName)
         {
-            TormetoColumn column = new TormetoColumn(columnName, textWidth);
+            TormetoColumn column = new TormetoColumn(columnName, width);
             column.Cells.Add(CreateMoneyCell(cellName));
             return column;
         }
 
-        public static TormetoColumn CreateNumberColumn(string columnName, float textWidth, string cellName)
+        public static TormetoColumn CreateNumberColumn(string columnName, float width, string cellName)
         {
-            TormetoColumn column = new TormetoColumn(columnName, textWidth);
+            TormetoColumn column = new TormetoColumn(columnName, width);
             column.Cells.Add(CreateNumberCell(cellName));
             return column;
         }
 
-        public static TormetoColumn CreateBooleanColumn(string columnName, float textWidth, string cellName, bool editMode)
+        public static TormetoColumn CreateBooleanColumn(string columnName, float width, string cellName, bool editMode)
         {
-            TormetoColumn column = new TormetoColumn(columnName, textWidth);
+            TormetoColumn column = new TormetoColumn(columnName, width);
             column.Cells.Add(CreateBooleanCell(cellName, editMode));
             return column;
         }

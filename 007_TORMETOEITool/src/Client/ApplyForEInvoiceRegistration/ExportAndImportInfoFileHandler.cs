@@ -84,7 +84,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         {
             // Example: a date of 2024-01-05 and input "abc" hash the text "20240105abc". An empty
             // input still yields a date-only hash.
-            return HashConverter.Execute(date.ToString("yyyyMMdd") + inputPassword, 1);
+            return HashConverter.Execute(date.ToSeirekiString("yyyyMMdd") + inputPassword, 1);
         }
 
         /// <summary>

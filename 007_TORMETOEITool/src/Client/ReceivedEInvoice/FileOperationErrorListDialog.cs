@@ -1,5 +1,6 @@
 #region 名前空間の参照
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -84,13 +85,13 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
             this.MainView.HeadColumns.Clear();
             this.MainView.BodyColumns.Clear();
 
-            TormetoColumn[] HeaderColumns = this.m_Controller.CreateHeaderColumns();
+            TormetoColumn[] HeaderColumns = this.m_Controller.CreateHeaderColumns().ToArray();
             foreach (TormetoColumn column in HeaderColumns)
             {
                 this.MainView.HeadColumns.Add(column);
             }
 
-            TormetoColumn[] BodyColumns = this.m_Controller.CreateBodyColumns();
+            TormetoColumn[] BodyColumns = this.m_Controller.CreateBodyColumns().ToArray();
             foreach (TormetoColumn column in BodyColumns)
             {
                 this.MainView.BodyColumns.Add(column);

@@ -28,7 +28,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
         /// <summary>電子文書の連携を読み直します。</summary>
         void RefreshEDockLink(int linkId);
 
-        /// <summary>追加された電子文書を反映します。</summary>
-        void ReflectionEDocDocument();
+        /// <summary>追加された電子文書を書き出し、行に反映します。</summary>
+        void ReflectionEDocDocument(BEReceivedEInvoiceView target);
     }
 }

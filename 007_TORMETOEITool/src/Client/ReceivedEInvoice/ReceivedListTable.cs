@@ -550,7 +550,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 										// separator, for example 12345.6 gives "12346", while the
 										// table cell shows commas. The tax choice here is read
 										// from m_Controller.
-										rowData.Append(m_Controller.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
+										rowData.Append(m_Controller.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
 										rowData.Append("\t");
 										rowData.Append(GetRowCopyDateTimeText(target.ReceivedTime));
 										break;
@@ -569,7 +569,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 										rowData.Append("\t");
 										rowData.Append(target.ClaimDate.ToSeirekiString("yyyy/MM/dd"));
 										rowData.Append("\t");
-										rowData.Append(m_Controller.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
+										rowData.Append(m_Controller.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
 										break;
 								case BEReceivedEInvoiceCondition.SortOrderType.ClaimDate:
 										rowData.Append(m_CellDataAdaptersForNameSearch["BodyCellUsage"].RetrieveDisplayValue(target, m_Controller.MasterManager));
@@ -584,7 +584,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 										rowData.Append("\t");
 										rowData.Append(target.SenderBusinessRegistrationName);
 										rowData.Append("\t");
-										rowData.Append(m_Controller.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
+										rowData.Append(m_Controller.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
 										rowData.Append("\t");
 										rowData.Append(GetRowCopyDateTimeText(target.ReceivedTime));
 										break;
@@ -601,14 +601,14 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 										rowData.Append("\t");
 										rowData.Append(target.ClaimDate.ToSeirekiString("yyyy/MM/dd"));
 										rowData.Append("\t");
-										rowData.Append(m_Controller.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
+										rowData.Append(m_Controller.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
 										rowData.Append("\t");
 										rowData.Append(GetRowCopyDateTimeText(target.ReceivedTime));
 										break;
 								case BEReceivedEInvoiceCondition.SortOrderType.Amount:
 										rowData.Append(m_CellDataAdaptersForNameSearch["BodyCellUsage"].RetrieveDisplayValue(target, m_Controller.MasterManager));
 										rowData.Append("\t");
-										rowData.Append(m_Controller.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
+										rowData.Append(m_Controller.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax.ToString("0") : target.AmountWithoutTax.ToString("0"));
 										rowData.Append("\t");
 										rowData.Append(m_CellDataAdaptersForNameSearch["BodyCellType"].RetrieveDisplayValue(target, m_Controller.MasterManager));
 										rowData.Append("\t");
@@ -1763,7 +1763,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 						public object RetrieveDisplayValue(BEReceivedEInvoiceView target, TableRelationMasterManager masterManager) {
 								// Returns the decimal itself, and the number cell formats it. The
 								// tax choice here comes from masterManager.
-								return masterManager.AmountTaxType == TableRelationMasterManager.AmountTaxTypes.WithTax ? target.AmountWithTax : target.AmountWithoutTax;
+								return masterManager.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.AmountWithTax : target.AmountWithoutTax;
 						}
 				}
 
