@@ -189,6 +189,10 @@ namespace TORMETO.BaseFramework
             return m_Value.ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>DateTime に変換します（空の日付は DateTime.MinValue）。</summary>
+        public static implicit operator DateTime(IntDate value) { return value.IsEmpty ? DateTime.MinValue : value.ToDateTime(); }
+        /// <summary>DateTime の日付部分から変換します。</summary>
+        public static implicit operator IntDate(DateTime value) { return new IntDate(value); }
         public static explicit operator int(IntDate value) { return value.m_Value; }
         public static explicit operator IntDate(int value) { return new IntDate(value); }
         public static bool operator ==(IntDate x, IntDate y) { return x.m_Value == y.m_Value; }
