@@ -673,10 +673,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
                         {
                             // The past-term label counts back from the current term number, e.g.
                             // with m_ClosingAccCnt 10 a YearBefore2 term reads 第8期.
-                            case YearBefore.YearBefore1: str = string.Format("第{0}期", this.m_ClosingAccCnt - 1); break;
-                            case YearBefore.YearBefore2: str = string.Format("第{0}期", this.m_ClosingAccCnt - 2); break;
-                            case YearBefore.YearBefore3: str = string.Format("第{0}期", this.m_ClosingAccCnt - 3); break;
-                            case YearBefore.YearBefore4: str = string.Format("第{0}期", this.m_ClosingAccCnt - 4); break;
+                            case YearBefore.Before1Year: str = string.Format("第{0}期", this.m_ClosingAccCnt - 1); break;
+                            case YearBefore.Before2Year: str = string.Format("第{0}期", this.m_ClosingAccCnt - 2); break;
+                            case YearBefore.Before3Year: str = string.Format("第{0}期", this.m_ClosingAccCnt - 3); break;
+                            case YearBefore.Before4Year: str = string.Format("第{0}期", this.m_ClosingAccCnt - 4); break;
                         }
 
                         this.ComboBox.Items.Add(str);
@@ -800,25 +800,25 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             break;
 
                         case CalcPeriodMonthlyType.Pre1:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore1);
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before1Year);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
                         case CalcPeriodMonthlyType.Pre2:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore2);
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before2Year);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
                         case CalcPeriodMonthlyType.Pre3:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore3);
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before3Year);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
                         case CalcPeriodMonthlyType.Pre4:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore4);
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before4Year);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
@@ -907,22 +907,22 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
                         case CalcPeriodMonthlyType.Pre1:
                             this.RangeDate.YearEnabled = false;
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore1);
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before1Year);
                             break;
 
                         case CalcPeriodMonthlyType.Pre2:
                             this.RangeDate.YearEnabled = false;
-                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore2);
+                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before2Year);
                             break;
 
                         case CalcPeriodMonthlyType.Pre3:
                             this.RangeDate.YearEnabled = false;
-                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore3);
+                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before3Year);
                             break;
 
                         case CalcPeriodMonthlyType.Pre4:
                             this.RangeDate.YearEnabled = false;
-                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore4);
+                            pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before4Year);
                             break;
                     }
 

@@ -278,8 +278,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.SortOrderType:			//表示順序
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.DenpyouDateAsc, "古い伝票日付から表示"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.DenpyouDateDesc, "新しい伝票日付から表示"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.Asc, "古い伝票日付から表示"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.Desc, "新しい伝票日付から表示"));
 				break;
 			case MultiRadioButtonConditionItemType.OutputSheet:				//印刷形式
 				this.MultiRadioButton.ItemList.Clear();
@@ -466,9 +466,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			} else if (this.MultiRadioButtonConditionItemType == MultiRadioButtonConditionItemType.SortOrderType) {
 				//表示順序
 
-				if (((SortOrderTypeFlags)val & SortOrderTypeFlags.DenpyouDateAsc) == SortOrderTypeFlags.DenpyouDateAsc) {
+				if (((SortOrderTypeFlags)val & SortOrderTypeFlags.Asc) == SortOrderTypeFlags.Asc) {
 					this.MultiRadioButton.SelectedIndex = 0;
-				} else if (((SortOrderTypeFlags)val & SortOrderTypeFlags.DenpyouDateDesc) == SortOrderTypeFlags.DenpyouDateDesc) {
+				} else if (((SortOrderTypeFlags)val & SortOrderTypeFlags.Desc) == SortOrderTypeFlags.Desc) {
 					this.MultiRadioButton.SelectedIndex = 1;
 				}
 

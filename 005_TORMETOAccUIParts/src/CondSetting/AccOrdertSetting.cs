@@ -136,8 +136,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // relied on by the binding methods: index 0 is voucher date and index 1 is
                     // entry date.
                     MultiRadioButtonOrder1.ItemList.Clear();
-                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.Voudate, "伝票日付"));
-                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.InputDate, "入力日付"));
+                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.JournalDate, "伝票日付"));
+                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(SortOrderTypeFlags.InpDate, "入力日付"));
                     // The second list holds the oldest-first and newest-first choice and is only
                     // used for Sort.
                     this.MultiRadioButtonOrder2.Visible = true;
@@ -185,11 +185,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // Voucher date is tested first, so a value carrying both date flags selects
                     // voucher date. A value with neither flag leaves the current selection as it
                     // is.
-                    if ((sortOrder & SortOrderTypeFlags.Voudate) == SortOrderTypeFlags.Voudate)
+                    if ((sortOrder & SortOrderTypeFlags.JournalDate) == SortOrderTypeFlags.JournalDate)
                     {
                         MultiRadioButtonOrder1.SelectedIndex = 0;
                     }
-                    else if ((sortOrder & SortOrderTypeFlags.InputDate) == SortOrderTypeFlags.InputDate)
+                    else if ((sortOrder & SortOrderTypeFlags.InpDate) == SortOrderTypeFlags.InpDate)
                     {
                         MultiRadioButtonOrder1.SelectedIndex = 1;
                     }
@@ -238,14 +238,14 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // None is always replaced. Any index other than 0, including no selection,
                     // maps to entry date or to Desc. The result always holds one date flag and one
                     // direction flag, for example index 1 and index 0 give InputDate | Asc.
-                    SortOrderTypeFlags sortOrder = SortOrderTypeFlags.None;
+                    SortOrderTypeFlags sortOrder = default(SortOrderTypeFlags);
                     if (MultiRadioButtonOrder1.SelectedIndex == 0)
                     {
-                        sortOrder = SortOrderTypeFlags.Voudate;
+                        sortOrder = SortOrderTypeFlags.JournalDate;
                     }
                     else
                     {
-                        sortOrder = SortOrderTypeFlags.InputDate;
+                        sortOrder = SortOrderTypeFlags.InpDate;
                     }
                     if (MultiRadioButtonOrder2.SelectedIndex == 0)
                     {
