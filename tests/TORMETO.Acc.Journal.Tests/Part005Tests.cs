@@ -18,6 +18,10 @@ namespace TORMETO.Acc.Journal.Tests
             public int JournalNumTo { get; set; }
             public KoyomiMode KoyomiModeSetting { get; set; }
             public bool DisplayGannen { get; set; }
+            public TORMETO.Acc.BusinessEntity.ItemizedStateType ItemizedStateType { get; set; }
+            public int ItemizedStateValue { get; set; }
+            public int CloseDay { get; set; }
+            public int PaymentDay { get; set; }
         }
 
         [Fact]
@@ -120,6 +124,50 @@ namespace TORMETO.Acc.Journal.Tests
 
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.False(dialog.SuppressionOtherModulesMessage);
+            }
+        }
+
+        [Fact]
+        public void ItemizedStateShowsTheManualCountAndStoresZeroForAll()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccItemizedStateSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { ItemizedStateType = TORMETO.Acc.BusinessEntity.ItemizedStateType.Manual, ItemizedStateValue = 30 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var count = AllControls(setting).OfType<TormetoNumberBox>().Single();
+                Assert.Equal("30", count.Text);
+                Assert.True(count.Enabled);
+
+                AllControls(setting).OfType<RadioButton>().First().Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.ItemizedStateType.All, condition.ItemizedStateType);
+                Assert.Equal(0, condition.ItemizedStateValue);
+                Assert.False(count.Enabled);
+            }
+        }
+
+        [Fact]
+        public void CloseAndPaymentDayKeepNoDayAsMinusOne()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccCloseAndPaymentDaySetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindingEntity = new Condition { CloseDay = 20, PaymentDay = -1 };
+                setting.BindData(DataBindingDirection.EntityToControl);
+
+                var written = new Condition { CloseDay = 5, PaymentDay = 10 };
+                setting.BindingEntity = written;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(20, written.CloseDay);
+                Assert.Equal(-1, written.PaymentDay);
             }
         }
 
