@@ -103,15 +103,6 @@ namespace TORMETO.Acc.UIParts.CodeSet
         [DefaultValue(SituationType.MainForm), Category("ACC")]
         public SituationType SituationType { get; set; }
 
-        /// <summary>クライアントプロセス</summary>
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public new IClientProcess ClientProcess
-        {
-            get { return base.ClientProcess as IClientProcess; }
-            set { base.ClientProcess = value; }
-        }
-
         /// <summary>マスタを指定しないことを許可するか</summary>
         [DefaultValue(true), Category("ACC")]
         public bool AllowNoSpecify { get; set; }
