@@ -48,8 +48,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// instead of holding it.
         /// </summary>
         private List<BEMonthRange> m_MonthRangeList;
-        private IntDate m_MaxLimitDate = 0;
-        private IntDate m_MinLimitDate = 0;
+        private IntDate m_MaxLimitDate = IntDate.Empty;
+        private IntDate m_MinLimitDate = IntDate.Empty;
         private BEComp m_Comp;
         private List<BEPastCompTerm> m_PastCompTermList;
         /// <summary>
