@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
+using TORMETO.Acc.UIParts.ToolStrip;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using Xunit;
@@ -168,6 +169,29 @@ namespace TORMETO.Acc.Journal.Tests
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(20, written.CloseDay);
                 Assert.Equal(-1, written.PaymentDay);
+            }
+        }
+
+        [Fact]
+        public void StampButtonReportsThePickedStamp()
+        {
+            using (var form = new Form())
+            {
+                var strip = new System.Windows.Forms.ToolStrip();
+                var button = new AccStampToolStripButton();
+                strip.Items.Add(button);
+                form.Controls.Add(strip);
+                form.Show();
+                var picked = TORMETO.Acc.BusinessEntity.StampMode.None;
+                button.ClickStampItem += (s, e) => picked = e.StampMode;
+
+                // One drop-down item a stamp; the first bitmap is the default image, not an item.
+                Assert.Equal(System.Enum.GetValues(typeof(TORMETO.Acc.BusinessEntity.StampMode)).Length - 1, button.DropDownItems.Count);
+                // What the tool strip does when an item is clicked with the mouse.
+                typeof(ToolStripDropDown).GetMethod("OnItemClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(button.DropDown, new object[] { new ToolStripItemClickedEventArgs(button.DropDownItems[2]) });
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp3, picked);
             }
         }
 
