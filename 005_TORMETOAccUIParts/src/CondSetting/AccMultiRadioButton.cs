@@ -283,19 +283,19 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.OutputSheet:				//印刷形式
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.JournalCheckList, "仕訳チェックリスト"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.OutputAsIchiran, "一覧形式"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.DenpyouHakkou, "伝票発行"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.CheckList, "仕訳チェックリスト"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.ListStyle, "一覧形式"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputSheetTypeFlags.Slip, "伝票発行"));
 				break;
 			case MultiRadioButtonConditionItemType.JournalClassType:		//仕訳区分
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseJournalClassType.Same, "作成元と同じ仕訳区分で作成する"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseJournalClassType.Assigned, "仕訳区分を指定する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseJournalClassType.ReverseSourceData, "作成元と同じ仕訳区分で作成する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseJournalClassType.Manual, "仕訳区分を指定する"));
 				break;
 			case MultiRadioButtonConditionItemType.DateType:				//伝票日付
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseDateType.Same, "作成元と同じ伝票日付で作成する"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseDateType.Assigned, "伝票日付を指定する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseDateType.ReverseSourceData, "作成元と同じ伝票日付で作成する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseDateType.Manual, "伝票日付を指定する"));
 				break;
 			case MultiRadioButtonConditionItemType.CheckJournal:			//対象仕訳
 				this.MultiRadioButton.ItemList.Clear();
@@ -304,8 +304,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.NumberType:				//伝票番号
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseNumberType.Automatic, "自動付番される伝票番号で作成する"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseNumberType.Assigned, "先頭の伝票番号を指定する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseNumberType.Auto, "自動付番される伝票番号で作成する"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(ReverseNumberType.Manual, "先頭の伝票番号を指定する"));
 				break;
 			case MultiRadioButtonConditionItemType.BuCalcType:				//部門計算区分
 				this.MultiRadioButton.ItemList.Clear();
@@ -475,11 +475,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			} else if (this.MultiRadioButtonConditionItemType == MultiRadioButtonConditionItemType.OutputSheet) {
 				//印刷形式
 
-				if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.JournalCheckList) {
+				if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.CheckList) {
 					this.MultiRadioButton.SelectedIndex = 0;
-				} else if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.OutputAsIchiran) {
+				} else if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.ListStyle) {
 					this.MultiRadioButton.SelectedIndex = 1;
-				} else if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.DenpyouHakkou) {
+				} else if (((OutputSheetTypeFlags)val) == OutputSheetTypeFlags.Slip) {
 					this.MultiRadioButton.SelectedIndex = 2;
 				}
 			} else {
