@@ -10,10 +10,11 @@ namespace TORMETO.Acc.Journal.Tests
     /// <summary>A main form the launcher can create by its type name.</summary>
     public class Part001TestMainForm : Form, IClientProcess
     {
-        public Guid ClientGuid { get; set; }
-        public string ProgramId { get; set; }
-        public IClientCallReceiver CallReceiver { get; set; }
-        public string CallerId { get; set; }
+        public readonly ClientProcessInfo Info = new ClientProcessInfo();
+        public Guid ClientGuid { get { return Info.ClientGuid; } set { Info.ClientGuid = value; } }
+        public string ProgramId { get { return Info.ProgramId; } set { Info.ProgramId = value; } }
+        public IClientCallReceiver CallReceiver { get { return Info.CallReceiver; } set { Info.CallReceiver = value; } }
+        public string CallerId { get { return Info.CallerId; } set { Info.CallerId = value; } }
     }
 
     public class Part001Tests
@@ -70,6 +71,36 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
                 Assert.False(host.ClientManager.ExistsActiveClients());
                 Assert.Equal("X001", ended.ClientInfo.ProgramId);
+            }
+        }
+
+        [Fact]
+        public void ClientsLaunchedFromAClientGetTheirStateAndReportBackToTheirSource()
+        {
+            var manager = new ApplicationManager();
+            using (var host = new LauncherHost(manager))
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                host.ClientManager.MenuConfig.MenuItems.Add(TestNode("X003"));
+                host.LaunchClient(new ClientLaunchInfo { MenuNode = TestNode("X001"), CallerId = "LogOnId=1;ProgramId=X001" });
+                var parent = Application.OpenForms.OfType<Part001TestMainForm>().Single();
+                ClientNotifyEventArgs received = null;
+                parent.Info.NotifyUpdate += (sender, e) => received = e;
+
+                Assert.Equal(ClientLaunchResult.NotFound, parent.Info.LaunchClient("ZZZZ", null, false));
+                Assert.Equal(ClientLaunchResult.Success, parent.Info.LaunchClient("X003", "kick", true));
+                var child = Application.OpenForms.OfType<Part001TestMainForm>().Single(form => form.ProgramId == "X003");
+                Assert.Equal("kick", child.Info.InvocationState);
+                Assert.Equal("X001", child.Info.SourceProgramId);
+                Assert.Equal("X003", CallerIdSettings.Parse(child.CallerId)["ProgramId"]);
+
+                child.Info.CallbackClient("done");
+                Assert.Equal("X003", received.SourceProgramId);
+                Assert.Equal("done", received.State);
+
+                child.Close();
+                parent.Close();
             }
         }
     }

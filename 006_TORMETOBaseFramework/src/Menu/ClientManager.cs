@@ -12,6 +12,7 @@ namespace TORMETO.BaseFramework.Menu
     public class ClientManager
     {
         private readonly List<RunningClient> m_Clients = new List<RunningClient>();
+        private readonly Dictionary<Guid, List<ClientProcessInfo>> m_Attached = new Dictionary<Guid, List<ClientProcessInfo>>();
 
         public ClientManager(MenuConfig menuConfig)
         {
@@ -47,19 +48,78 @@ namespace TORMETO.BaseFramework.Menu
             get { return m_Clients.Select(client => client.Info).ToList(); }
         }
 
-        internal void Add(ClientProcessInfo info, IMenuNode menuNode, Form mainForm)
+        internal void Add(ClientProcessInfo info, IMenuNode menuNode, Form mainForm, ClientLaunchInfo launchInfo)
         {
-            m_Clients.Add(new RunningClient { Info = info, MenuNode = menuNode, MainForm = mainForm });
+            m_Clients.Add(new RunningClient
+            {
+                Info = info,
+                MenuNode = menuNode,
+                MainForm = mainForm,
+                InvocationState = launchInfo.InvocationState,
+                SourceProgramId = launchInfo.Source?.ProgramId,
+                Chain = launchInfo.Chained ? launchInfo.Source : null,
+            });
         }
 
         internal void Remove(Guid clientGuid)
         {
             m_Clients.RemoveAll(client => client.Info.ClientGuid == clientGuid);
+            m_Attached.Remove(clientGuid);
         }
 
         internal IMenuNode FindNode(Guid clientGuid)
         {
-            return m_Clients.FirstOrDefault(client => client.Info.ClientGuid == clientGuid)?.MenuNode;
+            return this.Find(clientGuid)?.MenuNode;
+        }
+
+        internal object GetInvocationState(Guid clientGuid)
+        {
+            return this.Find(clientGuid)?.InvocationState;
+        }
+
+        internal ClientProcessInfo GetInvocationChain(Guid clientGuid)
+        {
+            return this.Find(clientGuid)?.Chain;
+        }
+
+        internal string GetSourceProgramId(Guid clientGuid)
+        {
+            return this.Find(clientGuid)?.SourceProgramId;
+        }
+
+        /// <summary>クライアントの情報を通知の宛先として登録します。</summary>
+        internal void Attach(ClientProcessInfo clientInfo)
+        {
+            List<ClientProcessInfo> infos;
+            if (!m_Attached.TryGetValue(clientInfo.ClientGuid, out infos))
+            {
+                m_Attached[clientInfo.ClientGuid] = infos = new List<ClientProcessInfo>();
+            }
+            if (!infos.Contains(clientInfo))
+            {
+                infos.Add(clientInfo);
+            }
+        }
+
+        /// <summary>クライアントに登録された情報すべてに通知します。</summary>
+        internal void Notify(Guid clientGuid, ClientNotifyEventArgs e)
+        {
+            List<ClientProcessInfo> infos;
+            if (m_Attached.TryGetValue(clientGuid, out infos))
+            {
+                infos.ToList().ForEach(info => info.RaiseNotifyUpdate(e));
+            }
+        }
+
+        /// <summary>プログラム ID が programIds のいずれかの実行中のクライアント</summary>
+        internal List<Guid> FindByProgramIds(string[] programIds)
+        {
+            return m_Clients.Where(client => programIds.Contains(client.Info.ProgramId)).Select(client => client.Info.ClientGuid).ToList();
+        }
+
+        private RunningClient Find(Guid clientGuid)
+        {
+            return m_Clients.FirstOrDefault(client => client.Info.ClientGuid == clientGuid);
         }
 
         internal List<Form> MainForms
@@ -72,6 +132,9 @@ namespace TORMETO.BaseFramework.Menu
             public ClientProcessInfo Info;
             public IMenuNode MenuNode;
             public Form MainForm;
+            public object InvocationState;
+            public string SourceProgramId;
+            public ClientProcessInfo Chain;
         }
     }
 }

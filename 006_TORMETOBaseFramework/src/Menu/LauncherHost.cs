@@ -87,7 +87,7 @@ namespace TORMETO.BaseFramework.Menu
                 return ClientLaunchResult.Failed;
             }
 
-            var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId, CallReceiver = this };
+            var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId };
             Form mainForm;
             try
             {
@@ -111,7 +111,8 @@ namespace TORMETO.BaseFramework.Menu
                 mainForm.Text = this.Manager.GetProgramName(node);
             }
 
-            this.ClientManager.Add(info, node, mainForm);
+            this.ClientManager.Add(info, node, mainForm, launchInfo);
+            info.CallReceiver = this;
             mainForm.FormClosed += (sender, e) =>
             {
                 this.ClientManager.Remove(info.ClientGuid);
@@ -220,6 +221,71 @@ namespace TORMETO.BaseFramework.Menu
         {
             this.Activate();
             m_MenuList.Focus();
+        }
+
+        public string AppId
+        {
+            get { return ApplicationInfo.AppId; }
+        }
+
+        public string AppAlias
+        {
+            get { return ApplicationInfo.AppAlias; }
+        }
+
+        public void AttachClient(ClientProcessInfo clientInfo)
+        {
+            this.ClientManager.Attach(clientInfo);
+        }
+
+        public object GetInvocationState(Guid clientGuid)
+        {
+            return this.ClientManager.GetInvocationState(clientGuid);
+        }
+
+        public ClientProcessInfo GetInvocationChain(Guid clientGuid)
+        {
+            return this.ClientManager.GetInvocationChain(clientGuid);
+        }
+
+        public string GetSourceProgramId(Guid clientGuid)
+        {
+            return this.ClientManager.GetSourceProgramId(clientGuid);
+        }
+
+        /// <summary>メニュー設定にある処理を、起動元のクライアントの呼び出し元 ID のプログラム ID を替えて起動します。</summary>
+        public ClientLaunchResult LaunchClient(ClientProcessInfo source, string programId, object invocationState, bool chained)
+        {
+            IMenuNode node = this.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+            if (node == null)
+            {
+                return ClientLaunchResult.NotFound;
+            }
+            var callerId = CallerIdSettings.Parse(source.CallerId);
+            callerId["ProgramId"] = programId;
+            return this.LaunchClient(new ClientLaunchInfo
+            {
+                MenuNode = node,
+                CallerId = callerId.ToString(),
+                InvocationState = invocationState,
+                Source = source,
+                Chained = chained,
+            });
+        }
+
+        public void NotifyUpdate(ClientProcessInfo source, string[] programIds, object state)
+        {
+            var args = new ClientNotifyEventArgs(source.ProgramId, state);
+            this.ClientManager.FindByProgramIds(programIds).ForEach(clientGuid => this.ClientManager.Notify(clientGuid, args));
+        }
+
+        public void Callback(ClientProcessInfo source, object result)
+        {
+            ClientProcessInfo chain = this.ClientManager.GetInvocationChain(source.ClientGuid);
+            if (chain != null)
+            {
+                this.ClientManager.Notify(chain.ClientGuid, new ClientNotifyEventArgs(source.ProgramId, result));
+            }
         }
         #endregion
     }
