@@ -57,6 +57,21 @@ namespace TORMETO.BaseFramework.Menu
             return true;
         }
 
+        public string LogOnUserId
+        {
+            get { return this.Manager.LogOnUser?.UserId; }
+        }
+
+        string IClientCallReceiver.LogOnDataArea
+        {
+            get { return this.Manager.LogOnDataArea?.Name; }
+        }
+
+        public DatabaseCollationType Collation
+        {
+            get { return this.Manager.LogOnDataArea.Collation; }
+        }
+
         /// <summary>データ領域を選択して、そのメニューを表示します。</summary>
         public bool SelectDataArea(string dataArea)
         {
