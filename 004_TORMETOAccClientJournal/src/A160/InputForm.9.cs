@@ -26,22 +26,6 @@ namespace TORMETO.Acc.Client.Journal.A160
     /// </summary>
     public partial class InputForm : EntityInputForm
     {
-        #region 列挙
-        /// <summary>
-        /// ツリーで「税込区分より自動計算」を「使用する」か「使用しない」か
-        /// </summary>
-        private enum UseAllocationBasis
-        { 
-            /// <summary>
-            /// 使用する
-            /// </summary>
-            Use,
-            /// <summary>
-            /// 使用しない
-            /// </summary>
-            NotUse
-        }
-        #endregion 列挙
 
         /// <summary>
         /// 税区分比較クラス

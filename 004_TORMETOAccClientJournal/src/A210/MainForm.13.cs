@@ -25,27 +25,6 @@ namespace TORMETO.Acc.Client.Journal.A210
     public partial class MainForm : TormetoClientBase, IOutputMainForm
     {
 
-        #region private objects
-
-        private TORMETO.Acc.BusinessEntity.BEInputSlip m_BEInputSlip = null;
-
-        private TormetoCommandManager CommandManager;
-        private ToolStripButton ToolStripButtonSerach;
-        private ToolStripMenuItem ContextMenuItemSearch;
-        private TormetoFunctionCommand FunctionCommandSearch;
-        private ToolStripStatusLabel StatusLabelSelectRow;
-        private ToolStripMenuItem EditMenuItemSerach;
-
-        private A210Table Table;
-
-        private TaxCalcModeSettingInfoList m_TaxCalcModeSettingInfoList;
-
-        /// <summary>
-        /// 費目の設定情報（行毎に軽減税率 or 標準）
-        /// </summary>
-        readonly InTranSettings m_InTranSettings;
-
-        #endregion private objects
 
         #region リボン
 

@@ -17,42 +17,6 @@ namespace TORMETO.Acc.Client.Journal.AI40
     /// </summary>
     public sealed partial class MainForm : ReportOutputMainFormBase, ICursorOwner
     {
-        /// <summary>
-        /// 必要なデザイナ変数です。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        private AI40Table TableDenp;
-        private TORMETO.Acc.UIParts.CodeSet.AccCodeSet CodeSetMgr;
-
-        AccRefDialog<BERefEntityEx> m_RefDialogEx;
-
-        ReportController Controller { get; set; }
-
-        private ViewDocument ViewDocument
-        {
-            get { return this.Controller.DataSource; }
-        }
-
-        /// <summary>会社情報</summary>
-        private BEComp Comp
-        {
-            get
-            {
-                return Controller.LoginInfo.Comp;
-            }
-        }
-
-        RefAndInputSetting m_RefAndInputSetting;
-
-        /// <summary>選択中明細を取得</summary>
-        private BEDealData SelectedHeader
-        {
-            get
-            {
-                return Controller.GetSelectedHeader(TableDenp);
-            }
-        }
 
         #region 入力欄の反映
         private void ReflectSummary(string summary, int inputRow)
@@ -178,7 +142,6 @@ namespace TORMETO.Acc.Client.Journal.AI40
         #endregion
 
         #region イベント処理
-        readonly InTranSettings m_InTranSettings;
 
         /// <summary>消費税転嫁対象性の反映</summary>
         private void ReflectInTran(int row)

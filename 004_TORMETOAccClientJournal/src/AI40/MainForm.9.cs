@@ -39,46 +39,6 @@ namespace TORMETO.Acc.Client.Journal.AI40
 	/// </summary>
 	public sealed partial class MainForm : ReportOutputMainFormBase, ICursorOwner
 	{
-		#region フィールド
-
-		/// <summary>参照/入力情報設定用クラスのフィールドです。</summary>
-		private RefAndInputSetting m_RefAndInputSetting;
-
-		#region 参照用のダイアログを利用するためのフィールド
-
-		/// <summary>消費税区分参照ダイアログのフィールドです。</summary>
-		private AccRefDialog<BETaxClass> m_RefDialogTax;
-		/// <summary>部門参照ダイアログのフィールドです。</summary>
-		private AccRefDialog<BEBuEx> m_RefDialogBu;
-		/// <summary>工事情報参照ダイアログのフィールドです。</summary>
-		private AccRefDialog<BERefEntityEx> m_RefDialogEx;
-		/// <summary>備考参照ダイアログのフィールドです。</summary>
-		private AccRefDialog<BERem> m_RefDialogRem;
-		/// <summary>自動仕訳参照ダイアログのフィールドです。</summary>
-		private AccRefDialog<BEAuto> m_RefDialogAuto;
-		#endregion
-
-		/// <summary>最終フォーカス情報を保持する変数です。</summary>
-		private FocusInfo m_FocusInfo;
-		#endregion
-
-		#region デザイナーで定義しているプロパティ用フィールドです
-
-		/// <summary>一覧のフィールドです。</summary>
-		private TormetoView ViewList;
-		/// <summary>入力伝票 明細表のフィールドです。</summary>
-		private AI40Table TableDenp;
-		/// <summary>TormetoFlowLayoutPanel1のフィールドです。</summary>
-		private TormetoFlowLayoutPanel TormetoFlowLayoutPanel;
-
-		#endregion
-
-		#region プロパティ登録に必要なフィールドです
-
-		private ReportController Controller { get; set; }
-
-		private ViewDocument ViewDocument { get; }
-		#endregion
 
 		#region 新規追加メソッド
 

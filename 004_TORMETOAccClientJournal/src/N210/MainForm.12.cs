@@ -19,25 +19,6 @@ namespace TORMETO.Acc.Client.Journal.N210
     public partial class MainForm : JournalCommonClientBase
     {
 
-        #region ■ フィールド
-
-
-        /// <summary>
-        /// 上キーでフォーカスが移った場合の判定フラグ。
-        /// 日付コントロールに通知する。
-        /// </summary>
-        private bool m_IsUpKeyByFocusChanged;
-
-
-        /// <summary>
-        /// 下キーでフォーカスが移った場合の判定フラグ。
-        /// 日付コントロールに通知する。
-        /// </summary>
-        private bool m_IsDownKeyByFocusChanged;
-
-
-
-        #endregion
 
 
         #region ■イベント(コントロールのイベント)

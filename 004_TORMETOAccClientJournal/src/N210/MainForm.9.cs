@@ -47,32 +47,6 @@ namespace TORMETO.Acc.Client.Journal.N210 {
     using BaseFramework;
 
     public partial class MainForm : JournalCommonClientBase {
-        private TormetoCommandManager CommandManager;
-        private TormetoCommandItem CommandItemJournalClassBegin;
-        private TormetoCommandItem CommandItemJournalClassClosing1;
-        private TormetoCommandItem CommandItemJournalClassClosing2;
-        private TormetoCommandItem CommandItemJournalClassClosing3;
-        private ToolStripDropDownButton ToolStripDropDownButtonJournalClass;
-        private TORMETO.Acc.UIParts.Label.AccHeaderLabel HeaderLabel;
-        private TormetoCommandItem CommandItemJournalClassNormal;
-        private TORMETO.Acc.UIParts.Label.AccLabeledLabel LabeledLabelMgr;
-        private TORMETO.Acc.UIParts.Label.AccLabeledLabel LabeledLabelAnother;
-        private TormetoTable TableAllocationDestination;
-        private TORMETO.Acc.UIParts.Label.AccLabeledLabel LabeledLabelAllocationBasis;
-        private TORMETO.Acc.UIParts.Label.AccLabeledLabel LabeledLabelResultSetting;
-        private TORMETO.Acc.UIParts.Date.AccLabeledDate LabeledDate;
-
-        public Controller Controller {
-            get {
-                return base.CoreController as Controller;
-            }
-        }
-
-        private List<BEInputSlipAllocationData> m_DataList;
-
-        private bool IsBuManage {
-            get { return Controller.IsBuManaged; }
-        }
 
         private void PasteInsertRowData() {
             // Refills the display cells of a row after a paste-insert from m_DataList. Returns

@@ -18,10 +18,6 @@ namespace TORMETO.Acc.Client.Journal.N310
 {
     public partial class MainForm : JournalCommonClientBase, IOutputMainForm
     {
-        public Controller Controller
-        {
-            get { return (Controller)base.Controller; }
-        }
 
         /// <summary>
         /// 消費税計算区分の表示項目を制御します。

@@ -52,7 +52,6 @@ namespace TORMETO.Acc.Client.Journal.N910
         /// </summary>
         private const string PaperIndexNodeText_出力レイアウト対象外 = "※出力レイアウト対象外";
 
-        private System.ComponentModel.IContainer components;
         private TORMETO.Controls.TormetoPanel PanelMain;
         private TORMETO.Controls.TormetoTabControl TabControl;
         private System.Windows.Forms.TabPage TabPageNV;
