@@ -10,7 +10,7 @@ using TORMETO.ClientTemplates;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Acc.UIParts.Date;
 using TORMETO.Controls;
-using TORMETO.Acc.ClCommon.AccColors;
+using static TORMETO.Acc.ClCommon.AccColors;
 
 namespace TORMETO.Acc.Client.Journal.A210
 {

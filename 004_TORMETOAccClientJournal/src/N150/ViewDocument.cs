@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.ClCommon.AccColors;
+using static TORMETO.Acc.ClCommon.AccColors;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;

@@ -1,5 +1,5 @@
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.ClCommon.AccColors;
+using static TORMETO.Acc.ClCommon.AccColors;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
