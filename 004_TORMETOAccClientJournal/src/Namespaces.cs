@@ -174,7 +174,6 @@ namespace TORMETO.BaseFramework.Logger { }
 namespace TORMETO.BaseFramework.Output { }
 namespace TORMETO.BaseFramework.Primitive { }
 namespace TORMETO.BaseFramework.Search { }
-namespace TORMETO.BaseFramework.Services { }
 namespace TORMETO.BaseFramework.UITools { }
 namespace TORMETO.BaseUtil { }
 namespace TORMETO.Business.Common { }

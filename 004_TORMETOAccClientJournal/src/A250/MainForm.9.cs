@@ -11,7 +11,6 @@ using BaseFramework = TORMETO.BaseFramework;
 using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Search.Journal;
-using TORMETO.BaseFramework.Services;
 using TORMETO.Acc.ClCommon;
 using TORMETO.Controls;
 using TORMETO.Acc.Client.Journal;

@@ -14,7 +14,6 @@ using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Help;
 using TORMETO.Acc.UIParts.Journal;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Services;
 using TORMETO.Controls;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.OutputTools;
