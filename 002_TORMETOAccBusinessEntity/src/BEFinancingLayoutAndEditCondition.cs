@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.BusinessEntity
+{
+    /// <summary>
+    /// 資金繰り表のレイアウトと編集の検索条件
+    /// </summary>
+    [Serializable]
+    public class BEFinancingLayoutAndEditCondition : BusinessEntityBase
+    {
+        /// <summary>並び順</summary>
+        public enum OrderByType
+        {
+            /// <summary>Id順</summary>
+            Id,
+        }
+
+        /// <summary>並び順</summary>
+        public OrderByType OrderBy { get; set; }
+
+        /// <summary>昇順なら true</summary>
+        public bool OrderByDirection { get; set; } = true;
+
+        private int m_Id;
+        /// <summary>Id(設定すると演算子が未指定なら等しいになります)</summary>
+        public int Id
+        {
+            get { return m_Id; }
+            set
+            {
+                m_Id = value;
+                if (m_IdOperator == WhereQueryOperator.None) m_IdOperator = WhereQueryOperator.EqualTo;
+            }
+        }
+
+        private List<int> m_IdCollection = new List<int>();
+        /// <summary>Id(複数。設定すると演算子が未指定ならいずれかに等しいになります)</summary>
+        public List<int> IdCollection
+        {
+            get { return m_IdCollection; }
+            set
+            {
+                m_IdCollection = value;
+                if (m_IdOperator == WhereQueryOperator.None) m_IdOperator = WhereQueryOperator.In;
+            }
+        }
+
+        private WhereQueryOperator m_IdOperator;
+        /// <summary>Idの比較演算子</summary>
+        public WhereQueryOperator IdOperator
+        {
+            get { return m_IdOperator; }
+            set { m_IdOperator = value; }
+        }
+
+        private int m_FinancingHeaderId;
+        /// <summary>FinancingHeaderId(設定すると演算子が未指定なら等しいになります)</summary>
+        public int FinancingHeaderId
+        {
+            get { return m_FinancingHeaderId; }
+            set
+            {
+                m_FinancingHeaderId = value;
+                if (m_FinancingHeaderIdOperator == WhereQueryOperator.None) m_FinancingHeaderIdOperator = WhereQueryOperator.EqualTo;
+            }
+        }
+
+        private List<int> m_FinancingHeaderIdCollection = new List<int>();
+        /// <summary>FinancingHeaderId(複数。設定すると演算子が未指定ならいずれかに等しいになります)</summary>
+        public List<int> FinancingHeaderIdCollection
+        {
+            get { return m_FinancingHeaderIdCollection; }
+            set
+            {
+                m_FinancingHeaderIdCollection = value;
+                if (m_FinancingHeaderIdOperator == WhereQueryOperator.None) m_FinancingHeaderIdOperator = WhereQueryOperator.In;
+            }
+        }
+
+        private WhereQueryOperator m_FinancingHeaderIdOperator;
+        /// <summary>FinancingHeaderIdの比較演算子</summary>
+        public WhereQueryOperator FinancingHeaderIdOperator
+        {
+            get { return m_FinancingHeaderIdOperator; }
+            set { m_FinancingHeaderIdOperator = value; }
+        }
+
+        /// <summary>複製</summary>
+        public new BEFinancingLayoutAndEditCondition Clone()
+        {
+            return (BEFinancingLayoutAndEditCondition)base.CloneBySerializer();
+        }
+    }
+}
