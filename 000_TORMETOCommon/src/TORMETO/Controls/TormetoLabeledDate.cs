@@ -80,6 +80,13 @@ namespace TORMETO.Controls
         }
 
         [DefaultValue(true)]
+        public bool GengoEnabled
+        {
+            get { return m_Date.GengoEnabled; }
+            set { m_Date.GengoEnabled = value; }
+        }
+
+        [DefaultValue(true)]
         public bool YearEnabled
         {
             get { return m_Date.YearEnabled; }

@@ -175,6 +175,13 @@ namespace TORMETO.Controls
         private RangeInputTarget m_RangeEnabled = RangeInputTarget.Both;
 
         [DefaultValue(true)]
+        public bool GengoEnabled
+        {
+            get { return m_From.GengoEnabled; }
+            set { m_From.GengoEnabled = value; m_To.GengoEnabled = value; }
+        }
+
+        [DefaultValue(true)]
         public bool YearEnabled
         {
             get { return m_From.YearEnabled; }

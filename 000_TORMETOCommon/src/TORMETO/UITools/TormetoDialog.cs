@@ -76,6 +76,10 @@ namespace TORMETO.UITools
             get { return m_HelpButton; }
         }
 
+        /// <summary>表示位置を自動で決める（親の中央）。false なら StartPosition・Location のまま。</summary>
+        [DefaultValue(true)]
+        public bool AutoStartPosition { get; set; } = true;
+
         /// <summary>ヘルプファイル（null ならヘルプを出さない）</summary>
         [DefaultValue(null)]
         public string HelpNamespace { get; set; }
@@ -260,11 +264,11 @@ namespace TORMETO.UITools
 
         protected override void OnLoad(EventArgs e)
         {
-            base.OnLoad(e);
-            if (!DesignMode)
+            if (AutoStartPosition && StartPosition == FormStartPosition.Manual && Owner != null)
             {
-                ClientSize = new Size(ClientSize.Width, ClientSize.Height);
+                Location = new Point(Owner.Left + (Owner.Width - Width) / 2, Owner.Top + (Owner.Height - Height) / 2);
             }
+            base.OnLoad(e);
         }
     }
 }
