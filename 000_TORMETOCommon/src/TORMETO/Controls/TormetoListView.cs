@@ -7,7 +7,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// リストビュー。SetMarking で列の見出しに並べ替えの印（▲▼）を付ける。
     /// </summary>
-    public class TormetoListView : ListView
+    public class TormetoListView : System.Windows.Forms.ListView
     {
         private int m_MarkedColumn = -1;
 
