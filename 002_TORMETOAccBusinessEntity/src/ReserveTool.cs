@@ -156,7 +156,7 @@ namespace TORMETO.Acc.BusinessEntity
                     // The loop checks two things, on or after d and a matching weekday. Since ret
                     // starts at d, only the weekday test can fail, so at most 6 steps are taken.
                     while (!(IntDate.Compare(ret, d) >= 0 &&
-                        lDayOfWeeks.Contains(ret.DayOfWeek)))
+                        lDayOfWeeks.Contains(ret.ToDateTime().DayOfWeek)))
                     {
                         ret = ret.AddDays(1);
                     }
@@ -268,7 +268,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             while (iDate.Month == month)
             {
-                if (lDayOfWeeks.Contains(iDate.DayOfWeek))
+                if (lDayOfWeeks.Contains(iDate.ToDateTime().DayOfWeek))
                 {
                     // The flag test is written as flags == (flags | W1), which means W1 is set.
                     // Because the branches are else-if, at most one date is added per day, and the
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.BusinessEntity
                 for (; count < 7; count++)
                 {
                     // 対象の曜日であれば
-                    if (lDayOfWeeks.Exists(dayOfWeek => dayOfWeek == iDate.DayOfWeek))
+                    if (lDayOfWeeks.Exists(dayOfWeek => dayOfWeek == iDate.ToDateTime().DayOfWeek))
                     {
                         // 既にリストに存在していなければ
                         if (!lRet.Contains(iDate))
