@@ -223,7 +223,7 @@ namespace TORMETO.Acc.BusinessEntity
 		{
 			// BEDealData must be set before this is read, and the same holds for every write that
 			// passes BEDealData.Date.
-			get { return new IntDate(this.BEDealData.ImportDateTime); }
+			get { return this.BEDealData.ImportDateTime; }
 		}
 
 		/// <summary>

@@ -180,21 +180,21 @@ namespace TORMETO.Acc.BusinessEntity
             // 入力日時（Toはその日の終わりまで）
             if (this.InputDateFrom.HasValue && this.InputDateTo.HasValue)
             {
-                result.InputDateTimeCollection.Add(((IntDate)this.InputDateFrom.Value).ToDateTime());
+                result.InputDateTimeCollection.Add((DateTime)(IntDate)this.InputDateFrom.Value);
                 // For a range, the upper input date is widened to the last millisecond of that
                 // day, so slips entered at any time on the To date still match; e.g. a To date of
                 // the 10th becomes 23:59:59.999 on the 10th.
-                result.InputDateTimeCollection.Add((((IntDate)this.InputDateTo.Value).ToDateTime()).AddDays(1).AddMilliseconds(-1));
+                result.InputDateTimeCollection.Add(((DateTime)(IntDate)this.InputDateTo.Value).AddDays(1).AddMilliseconds(-1));
             }
             else if (this.InputDateFrom.HasValue)
             {
-                result.InputDateTime = ((IntDate)this.InputDateFrom.Value).ToDateTime();
+                result.InputDateTime = (DateTime)(IntDate)this.InputDateFrom.Value;
             }
             else if (this.InputDateTo.HasValue)
             {
                 // With only a To date, the same end-of-day widening applies so the LessThanEqual
                 // bound includes the whole day.
-                result.InputDateTime = (((IntDate)this.InputDateTo.Value).ToDateTime()).AddDays(1).AddMilliseconds(-1);
+                result.InputDateTime = ((DateTime)(IntDate)this.InputDateTo.Value).AddDays(1).AddMilliseconds(-1);
             }
             result.InputDateTimeOperator = this.SelectOperator(this.InputDateFrom.HasValue, this.InputDateTo.HasValue);
 

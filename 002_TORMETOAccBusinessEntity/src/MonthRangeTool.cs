@@ -460,7 +460,7 @@ namespace TORMETO.Acc.BusinessEntity
                     //
                     // 初月（8月）の父月末日を求める
                     //
-                    targetMonthRange[i2].FromDate = new IntDate(new DateTime(currentEndDate.Year, currentEndDate.Month, 1));
+                    targetMonthRange[i2].FromDate = new DateTime(currentEndDate.Year, currentEndDate.Month, 1);
 
                     // The next (earlier) month ends the day before this month's 1st.
                     currentEndDate = targetMonthRange[i2].FromDate.AddDays(-1);
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.BusinessEntity
                     Int32 days = IntDate.DaysInMonth(currentEndDate.Year, currentEndDate.Month);
                     // Example: endDate 2024-03-20 gives 3/20 as this slot's end, 2/20 as the
                     // previous month's end, and 2/21 as this slot's start.
-                    currentEndDate = new IntDate(new DateTime(currentEndDate.Year, currentEndDate.Month, Math.Min(days, currentEndDateOfDay)));
+                    currentEndDate = new DateTime(currentEndDate.Year, currentEndDate.Month, Math.Min(days, currentEndDateOfDay));
 
                     //
                     // 上のcurrentEndDateは前月の末日
