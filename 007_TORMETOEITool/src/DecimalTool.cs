@@ -39,8 +39,8 @@ namespace TORMETO.EITool
             // The target is accepted if its absolute value lies between the floor and ceiling of
             // the computed absolute value. For 12.3, any value from 12 to 13 passes. The delegate
             // is called twice, so it must return the same value each time.
-            var absoluteValueCalculateTargetDown = Tool.Round(Math.Abs(calculateRoundTarget()), 0, FractionRoundType.Cut);
-            var absoluteValueCalculateTargetUp = Tool.Round(Math.Abs(calculateRoundTarget()), 0, FractionRoundType.Up);
+            var absoluteValueCalculateTargetDown = Tool.Round(Math.Abs(calculateRoundTarget()), 0, FractionRoundType.RoundDown);
+            var absoluteValueCalculateTargetUp = Tool.Round(Math.Abs(calculateRoundTarget()), 0, FractionRoundType.RoundUp);
 
             // 丸め処理の判定
             return absoluteValueTarget >= absoluteValueCalculateTargetDown && absoluteValueTarget <= absoluteValueCalculateTargetUp;
@@ -68,7 +68,7 @@ namespace TORMETO.EITool
             // unchanged, scale included.
             if (!ValidateDecimalLength(target, 0))
             {
-                return Tool.Round(target, 0, FractionRoundType.Cut);
+                return Tool.Round(target, 0, FractionRoundType.RoundDown);
             }
             return target;
         }

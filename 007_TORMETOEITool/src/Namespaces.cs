@@ -43,7 +43,6 @@ namespace TORMETO.EITool.Client.Api { }
 namespace TORMETO.EITool.Client.Common { }
 namespace TORMETO.EITool.Client.ImportTargetEInvoice.PsrImport { }
 namespace TORMETO.EITool.Client.ReceivedEInvoice.KeisyoAutoInput { }
-namespace TORMETO.EITool.Client.ReceivedEInvoice.Properties { }
 namespace TORMETO.EITool.Client.Templates.Common { }
 namespace TORMETO.EITool.Client.Templates.ReceivedEInvoice { }
 namespace TORMETO.EITool.Common { }

@@ -1,4 +1,3 @@
-using TORMETO.EITool.Client.ReceivedEInvoice.Properties;
 using System.Collections.Generic;
 using TORMETO.BusinessComponent;
 using TORMETO.Controls;
