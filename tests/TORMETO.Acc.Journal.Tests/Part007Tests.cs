@@ -1,0 +1,124 @@
+// Tests of part 007's jobs: reading an e-invoice XML into its entities (ConvertToEntity with its
+// validation) and the PDF output. They compile once ElectronicInvoiceTool and the output engine are in
+// the build, which waits for 006/core members (see 007's build.props); then define PART007_CHAIN
+// (or remove the #if). They pass with those members in place.
+#if PART007_CHAIN
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using TORMETO.BaseFramework;
+using TORMETO.EITool;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    public class Part007Tests
+    {
+        // A JP PINT invoice (billing 1.0) with one line at the standard rate.
+        private const string Invoice = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<Invoice xmlns=""urn:oasis:names:specification:ubl:schema:xsd:Invoice-2""
+ xmlns:cac=""urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2""
+ xmlns:cbc=""urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2"">
+ <cbc:CustomizationID>urn:peppol:pint:billing-1@jp-1</cbc:CustomizationID>
+ <cbc:ProfileID>urn:peppol:bis:billing</cbc:ProfileID>
+ <cbc:ID>INV-0001</cbc:ID>
+ <cbc:IssueDate>2024-04-01</cbc:IssueDate>
+ <cbc:DueDate>2024-04-30</cbc:DueDate>
+ <cbc:InvoiceTypeCode>380</cbc:InvoiceTypeCode>
+ <cbc:DocumentCurrencyCode>JPY</cbc:DocumentCurrencyCode>
+ <cac:InvoicePeriod><cbc:StartDate>2024-03-01</cbc:StartDate><cbc:EndDate>2024-03-31</cbc:EndDate></cac:InvoicePeriod>
+ <cac:AccountingSupplierParty><cac:Party>
+  <cbc:EndpointID schemeID=""0188"">2876543210987</cbc:EndpointID>
+  <cac:PostalAddress><cbc:StreetName>千代田1-1</cbc:StreetName><cbc:CityName>千代田区</cbc:CityName><cbc:PostalZone>1000001</cbc:PostalZone><cac:Country><cbc:IdentificationCode>JP</cbc:IdentificationCode></cac:Country></cac:PostalAddress>
+  <cac:PartyTaxScheme><cbc:CompanyID>T2876543210987</cbc:CompanyID><cac:TaxScheme><cbc:ID>VAT</cbc:ID></cac:TaxScheme></cac:PartyTaxScheme>
+  <cac:PartyLegalEntity><cbc:RegistrationName>株式会社売り手</cbc:RegistrationName></cac:PartyLegalEntity>
+ </cac:Party></cac:AccountingSupplierParty>
+ <cac:AccountingCustomerParty><cac:Party>
+  <cbc:EndpointID schemeID=""0188"">9234567890123</cbc:EndpointID>
+  <cac:PostalAddress><cbc:StreetName>大手町2-2</cbc:StreetName><cbc:CityName>千代田区</cbc:CityName><cac:Country><cbc:IdentificationCode>JP</cbc:IdentificationCode></cac:Country></cac:PostalAddress>
+  <cac:PartyLegalEntity><cbc:RegistrationName>株式会社買い手</cbc:RegistrationName></cac:PartyLegalEntity>
+ </cac:Party></cac:AccountingCustomerParty>
+ <cac:TaxTotal>
+  <cbc:TaxAmount currencyID=""JPY"">1000</cbc:TaxAmount>
+  <cac:TaxSubtotal>
+   <cbc:TaxableAmount currencyID=""JPY"">10000</cbc:TaxableAmount>
+   <cbc:TaxAmount currencyID=""JPY"">1000</cbc:TaxAmount>
+   <cac:TaxCategory><cbc:ID>S</cbc:ID><cbc:Percent>10</cbc:Percent><cac:TaxScheme><cbc:ID>VAT</cbc:ID></cac:TaxScheme></cac:TaxCategory>
+  </cac:TaxSubtotal>
+ </cac:TaxTotal>
+ <cac:LegalMonetaryTotal>
+  <cbc:LineExtensionAmount currencyID=""JPY"">10000</cbc:LineExtensionAmount>
+  <cbc:TaxExclusiveAmount currencyID=""JPY"">10000</cbc:TaxExclusiveAmount>
+  <cbc:TaxInclusiveAmount currencyID=""JPY"">11000</cbc:TaxInclusiveAmount>
+  <cbc:PayableAmount currencyID=""JPY"">11000</cbc:PayableAmount>
+ </cac:LegalMonetaryTotal>
+ <cac:InvoiceLine>
+  <cbc:ID>1</cbc:ID>
+  <cbc:InvoicedQuantity unitCode=""H87"">10</cbc:InvoicedQuantity>
+  <cbc:LineExtensionAmount currencyID=""JPY"">10000</cbc:LineExtensionAmount>
+  <cac:Item><cbc:Name>商品A</cbc:Name><cac:ClassifiedTaxCategory><cbc:ID>S</cbc:ID><cbc:Percent>10</cbc:Percent><cac:TaxScheme><cbc:ID>VAT</cbc:ID></cac:TaxScheme></cac:ClassifiedTaxCategory></cac:Item>
+  <cac:Price><cbc:PriceAmount currencyID=""JPY"">1000</cbc:PriceAmount><cbc:BaseQuantity unitCode=""H87"">1</cbc:BaseQuantity></cac:Price>
+ </cac:InvoiceLine>
+</Invoice>";
+
+        [Fact]
+        public void ConvertToEntityReadsAnInvoice()
+        {
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice);
+
+            Assert.True(result.Status == BusinessStatus.Success, result.ErrorMessage);
+            var invoice = result.BusinessValue;
+            Assert.Equal("INV-0001", invoice.InvoiceNumber);
+            Assert.Equal(new IntDate(20240401), invoice.InvoiceIssueDate);
+            Assert.Equal(Currency.JPY, invoice.InvoiceCurrency);
+            Assert.Equal(BusinessProcessType.Invoice, invoice.BusinessProcessType);
+            Assert.Equal("株式会社売り手", invoice.Seller.Name);
+            Assert.Equal("商品A", invoice.InvoiceLines.Single().ItemInfo.Name);
+        }
+
+        [Fact]
+        public void ConvertToEntityRejectsTextThatIsNotXml()
+        {
+            var result = ElectronicInvoiceTool.ConvertToEntity("not xml");
+
+            Assert.NotEqual(BusinessStatus.Success, result.Status);
+            Assert.Equal("xml形式ではありません。", result.ErrorMessage);
+        }
+
+        [Fact]
+        public void ConvertToEntityValidatesTheSellerRegistrationNumber()
+        {
+            // The check digit of the corporate number is wrong (2 -> 3).
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace("T2876543210987", "T3876543210987"));
+
+            Assert.NotEqual(BusinessStatus.Success, result.Status);
+            Assert.StartsWith("売り手税ID", result.ErrorMessage);
+        }
+
+        [Fact]
+        public void ConvertToEntityRejectsAnUnknownProfile()
+        {
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace("urn:peppol:bis:billing", "urn:example:other"));
+
+            Assert.NotEqual(BusinessStatus.Success, result.Status);
+        }
+    
+        [Fact]
+        public void PdfOutputWritesTheInvoice()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "einvoice-" + Guid.NewGuid().ToString("N") + ".pdf");
+            var controller = new TORMETO.EITool.Output.EIPdfOutputController();
+            Assert.Equal(BusinessStatus.Success, controller.SetValue(Invoice).Status);
+
+            var result = controller.ExecuteOutput(path);
+
+            Assert.True(result.Status == BusinessStatus.Success, result.ErrorMessage);
+            var text = Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(path));
+            Assert.StartsWith("%PDF-", text);
+            Assert.Contains("/Type /Page ", text);
+            File.Delete(path);
+        }
+}
+}
+#endif
