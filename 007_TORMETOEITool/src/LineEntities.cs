@@ -102,7 +102,7 @@ namespace TORMETO.EITool
                 // When the line's unit differs from a defined price base unit, quantity is
                 // expressed in price base units, e.g. quantity 12 with price base quantity 6 shows
                 // 2. A zero price base quantity on that path would throw on division.
-                return Source.PriceDetails.BaseQuantityUnit != QuantityUnit.Undefined
+                return Source.PriceDetails.BaseQuantityUnit != Unit.NotInput
                     && Source.QuantityUnit != Source.PriceDetails.BaseQuantityUnit
                     ? Source.Quantity / Source.PriceDetails.PriceBaseQuantity
                     : Source.Quantity;
