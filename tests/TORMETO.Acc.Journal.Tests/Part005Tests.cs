@@ -23,6 +23,7 @@ namespace TORMETO.Acc.Journal.Tests
             public int ItemizedStateValue { get; set; }
             public int CloseDay { get; set; }
             public int PaymentDay { get; set; }
+            public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
         }
 
         [Fact]
@@ -192,6 +193,27 @@ namespace TORMETO.Acc.Journal.Tests
                     .Invoke(button.DropDown, new object[] { new ToolStripItemClickedEventArgs(button.DropDownItems[2]) });
 
                 Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp3, picked);
+            }
+        }
+
+        [Fact]
+        public void MultiRadioButtonSelectsAndStoresTheReconcileType()
+        {
+            using (var form = new Form())
+            {
+                var radio = new AccMultiRadioButton();
+                form.Controls.Add(radio);
+                form.Show();
+                radio.MultiRadioButtonConditionItemType = MultiRadioButtonConditionItemType.ReconcileType;
+
+                var condition = new Condition { ReconcileType = TORMETO.Acc.BusinessEntity.ReconcileType.Department };
+                radio.BindingEntity = condition;
+                radio.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(2, radio.SelectedIndex);
+
+                radio.SelectedIndex = 3;
+                radio.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.ReconcileType.DepSubAccount, condition.ReconcileType);
             }
         }
 

@@ -36,6 +36,8 @@ namespace TORMETO.Controls
             public Item(object value, string text, int textLength, string description)
             {
                 Value = value;
+                // 呼び出し側は項目の値を Tag で読む（後から Tag を設定し直すこともある）
+                Tag = value;
                 Text = text ?? string.Empty;
                 TextLength = textLength;
                 Description = description ?? string.Empty;
