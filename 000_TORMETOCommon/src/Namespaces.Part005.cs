@@ -12,3 +12,5 @@ namespace TORMETO.BaseFramework.FastPrint { }
 namespace TORMETO.OutputTools.Entity { }
 namespace TORMETO.TaxProcessor { }
 namespace TORMETO.UITools.HeadFootBlock { }
+namespace TORMETO.Acc.BusinessEntity.Constract { }
+namespace TORMETO.Acc.BusinessEntity.SpecialResource { }
