@@ -27,6 +27,22 @@ namespace TORMETO.BaseFramework
             return s_JapaneseCompareInfo.Compare(x, y, JapaneseDictionaryOptions);
         }
 
+        /// <summary>既定の照合順序（日本語辞書順）で2つの文字列を比較します。</summary>
+        public static int Compare(string x, string y)
+        {
+            return Compare(x, y, DatabaseCollationType.JapaneseDictionary);
+        }
+
+        /// <summary>照合順序に従って、文字列が指定の文字列を含むかどうかを返します。</summary>
+        public static bool Contains(string text, string value, DatabaseCollationType collation)
+        {
+            if (collation == DatabaseCollationType.Binary)
+            {
+                return text.IndexOf(value, StringComparison.Ordinal) >= 0;
+            }
+            return s_JapaneseCompareInfo.IndexOf(text, value, JapaneseDictionaryOptions) >= 0;
+        }
+
         /// <summary>照合順序に従って2つの文字列が等しいかどうかを返します。</summary>
         public static bool Equals(string x, string y, DatabaseCollationType collation)
         {
