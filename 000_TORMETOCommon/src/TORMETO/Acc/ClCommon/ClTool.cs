@@ -69,6 +69,19 @@ namespace TORMETO.Acc.ClCommon
             return new IntDate(monthRange.Year, month, 1);
         }
 
+        /// <summary>
+        /// 月度一覧から指定した年・月度を探し、その年月の 1 日を返します。月度がないときは IntDate.Empty を返します。
+        /// </summary>
+        public static IntDate AdjustMonth(List<BEMonthRange> monthRangeList, int year, int month)
+        {
+            BEMonthRange monthRange = MonthRangeTool.GetMonthRangeObject(monthRangeList, year, month);
+            if (monthRange == null)
+            {
+                return IntDate.Empty;
+            }
+            return new IntDate(monthRange.Year, month, 1);
+        }
+
         /// <summary>xlsx 形式を扱える Excel がインストールされているか</summary>
         public static bool IsXlsxSupportExcelInstalled()
         {
