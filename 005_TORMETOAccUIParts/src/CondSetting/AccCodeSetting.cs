@@ -1476,7 +1476,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             var narrowIdSet = default( HashSet<int> );
             // In Hojo mode only sub-accounts whose account lock type is not Cash count. Otherwise
             // only accounts passing PredicateKmk count, or all accounts when there is none.
-            if ( this.ReserveKmkHojoType == ReserveKmkHojoType.Hojo )
+            if ( this.ReserveKmkHojoType == ReserveKmkHojoType.SubsidiaryLedger )
             {
                 var availableList = condition.HojoSimpleList.FindAll( hojo => hojo.KmkLockType != MasterLockType.Input );
                 narrowIdSet = new HashSet<int>( availableList.ConvertAll( hojo => hojo.Id ) );
@@ -1621,7 +1621,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // In Hojo mode the first account by code among the reserved sub-accounts' accounts is
             // chosen, then the first of its reserved sub-accounts by code. Both Hojo and Kmk are
             // written.
-            if ( this.ReserveKmkHojoType == ReserveKmkHojoType.Hojo )
+            if ( this.ReserveKmkHojoType == ReserveKmkHojoType.SubsidiaryLedger )
             {
                 PropertyInfo hojoProp = this.BindingEntity.GetType().GetProperty( "Hojo" );
                 if ( hojoProp == null )
