@@ -1712,7 +1712,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
             else if (this.SortColumnType == RefColumnType.Kana)
             {
-                collation = DatabaseCollationType.ja_JP;
+                collation = DatabaseCollationType.JapaneseDictionary;
             }
 
             var filterTextBox = FindToolStripTextBox.TextBox;
