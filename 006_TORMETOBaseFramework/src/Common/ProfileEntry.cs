@@ -54,6 +54,30 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>項目を消します。</summary>
+        public void SetInt(int value)
+        {
+            m_Element.Value = value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>"幅,高さ" の形で保存した大きさを返します。読めないときは defaultValue。</summary>
+        public System.Drawing.Size GetSize(System.Drawing.Size defaultValue)
+        {
+            string[] parts = m_Element.Value.Split(',');
+            int width, height;
+            if (parts.Length == 2
+                && int.TryParse(parts[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out width)
+                && int.TryParse(parts[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out height))
+            {
+                return new System.Drawing.Size(width, height);
+            }
+            return defaultValue;
+        }
+
+        public void SetSize(System.Drawing.Size value)
+        {
+            m_Element.Value = value.Width.ToString(CultureInfo.InvariantCulture) + "," + value.Height.ToString(CultureInfo.InvariantCulture);
+        }
+
         public void Remove()
         {
             if (m_Element.Parent != null)

@@ -28,6 +28,15 @@ namespace TORMETO.BaseFramework
             return new ProfileSettings(Path.Combine(directory, "UserProfile.config"));
         }
 
+        /// <summary>
+        /// クライアントを使う利用者の移動プロファイル（OS の利用者ごとのアプリケーション データ）を開きます。
+        /// </summary>
+        public static ProfileSettings CreateRoamingUserProfile(IClientProcess clientProcess)
+        {
+            string directory = Tool.GetUserAppDataPath("Profile", Environment.SpecialFolder.ApplicationData);
+            return new ProfileSettings(Path.Combine(directory, "UserProfile.config"));
+        }
+
         public ProfileSectionCollection Sections { get; }
 
         /// <summary>値のある項目をファイルに書きます。</summary>
