@@ -24,6 +24,8 @@ namespace TORMETO.Acc.Journal.Tests
             public int CloseDay { get; set; }
             public int PaymentDay { get; set; }
             public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
+            public decimal MoneyFrom { get; set; }
+            public decimal MoneyTo { get; set; }
         }
 
         [Fact]
@@ -214,6 +216,29 @@ namespace TORMETO.Acc.Journal.Tests
                 radio.SelectedIndex = 3;
                 radio.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(TORMETO.Acc.BusinessEntity.ReconcileType.DepSubAccount, condition.ReconcileType);
+            }
+        }
+
+        [Fact]
+        public void MoneyRangeLeavesAnOpenEndEmptyAndStoresItsLimit()
+        {
+            using (var form = new Form())
+            {
+                var range = new AccRangeMoney();
+                form.Controls.Add(range);
+                form.Show();
+
+                var condition = new Condition { MoneyFrom = 1000m, MoneyTo = 1000000000000m };
+                range.BindingEntity = condition;
+                range.BindData(DataBindingDirection.EntityToControl);
+                var boxes = AllControls(range).OfType<TormetoMoneyBox>().ToList();
+                Assert.Equal("", boxes[1].Text);
+
+                var written = new Condition();
+                range.BindingEntity = written;
+                range.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1000m, written.MoneyFrom);
+                Assert.Equal(1000000000000m, written.MoneyTo);
             }
         }
 
