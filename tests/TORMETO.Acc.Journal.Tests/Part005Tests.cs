@@ -4,9 +4,13 @@ using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.ToolStrip;
+using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using Xunit;
+
+// The WinForms tests of all parts share one application (its open forms), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TORMETO.Acc.Journal.Tests
 {
@@ -239,6 +243,22 @@ namespace TORMETO.Acc.Journal.Tests
                 range.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(1000m, written.MoneyFrom);
                 Assert.Equal(1000000000000m, written.MoneyTo);
+            }
+        }
+
+        [Fact]
+        public void HeaderLabelHidesItsStateAndRefusesANegativeErrorWidth()
+        {
+            using (var form = new Form())
+            {
+                var header = new AccHeaderLabel();
+                form.Controls.Add(header);
+                form.Show();
+
+                header.StateVisible = false;
+                Assert.False(AllControls(header).OfType<AccStateLabel>().Single().Visible);
+
+                Assert.Throws<TORMETO.BaseFramework.TormetoArgumentException>(() => header.ErrorDisplayTextLength = -1);
             }
         }
 
