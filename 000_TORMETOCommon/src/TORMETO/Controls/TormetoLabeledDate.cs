@@ -67,13 +67,13 @@ namespace TORMETO.Controls
             set { m_Date.DisplayStyle = value; }
         }
 
-        public IntDate InputMinDate
+        public DateTime InputMinDate
         {
             get { return m_Date.InputMinDate; }
             set { m_Date.InputMinDate = value; }
         }
 
-        public IntDate InputMaxDate
+        public DateTime InputMaxDate
         {
             get { return m_Date.InputMaxDate; }
             set { m_Date.InputMaxDate = value; }
