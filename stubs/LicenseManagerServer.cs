@@ -1,6 +1,7 @@
 // STAND-IN: the licence-manager (subscription) server of the product's maker, which cannot be reached
 // from this machine. It always refuses: every product is a licence-managed target, no licence is
-// ever assigned, and the application counts as a trial. Nothing here grants a licence.
+// ever assigned, no customer licence key is accepted, and the application counts as a trial.
+// Nothing here grants a licence.
 namespace TORMETO.Subscription
 {
     /// <summary>
@@ -18,6 +19,12 @@ namespace TORMETO.Subscription
         public bool IsTrial(string appId, string appAlias)
         {
             return true;
+        }
+
+        /// <summary>お客様契約のライセンス キーを検証します（代役: 常に拒否）</summary>
+        public bool VerifyLicenseKey(string appId, string appAlias, string licenseKey)
+        {
+            return false;
         }
 
         /// <summary>ライセンスを割り当てます（代役: 常に拒否して null）</summary>

@@ -21,5 +21,14 @@ namespace TORMETO.BaseFramework
         public CustomerContractStatus Status { get; set; }
         public string Tel { get; set; }
         public DateTime UpdateTime { get; set; }
+
+        /// <summary>
+        /// 契約が有効で、ライセンス キーをライセンス管理サーバーが認めたとき true を返します。
+        /// </summary>
+        public bool IsValidLicense()
+        {
+            return this.Status == CustomerContractStatus.Valid
+                && new TORMETO.Subscription.LicenseManagerServer().VerifyLicenseKey(this.AppId, this.Alias, this.LicenseKey);
+        }
     }
 }
