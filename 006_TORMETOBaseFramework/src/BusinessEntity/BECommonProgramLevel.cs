@@ -9,7 +9,7 @@ namespace TORMETO.BaseFramework
     {
         public int Level { get; set; }
         public string Name { get; set; }
-        public string Perms { get; set; }
+        public List<BECommonProgramLevelPerm> Perms { get; set; } = new List<BECommonProgramLevelPerm>();
         public DateTime UpdateTime { get; set; }
     }
 }

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TORMETO.BaseFramework.ClientProxy;
 
 namespace TORMETO.BaseFramework.Menu
 {
     /// <summary>
-    /// ログオンとデータ領域の選択。フレームワークのセッションのビジネス コンポーネントを呼びます。
+    /// ログオンの状態と、それで決まるメニュー、会社の状態、呼び出し元 ID。
     /// </summary>
     public partial class ApplicationManager
     {
@@ -30,66 +29,6 @@ namespace TORMETO.BaseFramework.Menu
         public IList<BECommonDataArea> AvailableDataAreas
         {
             get { return m_AvailableDataAreas; }
-        }
-
-        /// <summary>
-        /// システム領域にログオンし、ライセンス管理のライセンスとお客様契約を取得します。
-        /// </summary>
-        internal BusinessResult LogOnSystem(string userId, string password)
-        {
-            var condition = new BECommonLogOnSystemCondition
-            {
-                UserId = userId,
-                Password = password,
-                AppAlias = ApplicationInfo.AppAlias,
-                ComputerName = Environment.MachineName,
-                ClientType = LogOnClientType.Main,
-                AppCertify = ApplicationCertifyType.Builtin,
-                IsInteractive = true,
-            };
-            BICommonLogOnSystemResult result = CPCommonSessionFactory.Create().LogOnSystem(null, condition);
-            if (result.Status != BusinessStatus.Success)
-            {
-                return result;
-            }
-
-            m_LogOnId = result.LogOnInfo.LogOnId;
-            this.LogOnUser = result.LogOnInfo.SystemUser;
-            this.CallerId = this.MakeCallerId(null);
-            m_AvailableDataAreas = result.AvailableDataAreas;
-            this.Host.ClientManager.SubscriptionLicense = this.SubscriptionFacade.AcquireLicense(userId);
-
-            var contracts = CPCommonCustomerContractFactory.Create().Find(this.CallerId,
-                new BECommonCustomerContractCondition { AppId = ApplicationInfo.AppId, Alias = ApplicationInfo.AppAlias });
-            this.CustomerContracts = contracts.Status == BusinessStatus.Success ? contracts.Target : new List<BECommonCustomerContract>();
-            return result;
-        }
-
-        /// <summary>
-        /// データ領域を選択し、データ領域の変更を通知して、取り消されなければメニューを表示します。
-        /// </summary>
-        internal bool SelectDataArea(string dataArea, bool dialogRefresh)
-        {
-            BICommonLogOnDataAreaResult result = CPCommonSessionFactory.Create().LogOnDataArea(this.CallerId, dataArea);
-            if (result.Status != BusinessStatus.Success)
-            {
-                this.Host.ShowBusinessError(result);
-                return false;
-            }
-
-            this.LogOnDataArea = m_AvailableDataAreas.Find(area => area.Name == dataArea);
-            this.LogOnAreaUser = result.AreaUser;
-            m_LaunchPerms = result.AreaUserLaunchPerms;
-
-            var args = new SelectAreaRequestEventArgs(dataArea, dialogRefresh);
-            this.OnDataAreaChanged(args);
-            if (args.Cancel)
-            {
-                return false;
-            }
-
-            this.Host.ShowDataAreaMenu(this.LogOnDataArea);
-            return true;
         }
 
         /// <summary>起動するクライアントに渡す呼び出し元 ID を作成します。</summary>

@@ -5,58 +5,10 @@ using System.Windows.Forms;
 namespace TORMETO.BaseFramework.Menu
 {
     /// <summary>
-    /// ランチャーのログオン欄（ユーザー、パスワード、データ領域）。
+    /// ランチャーのデータ領域のメニューと、クライアントに伝えるログオンの状態。
     /// </summary>
     public partial class LauncherHost
     {
-        private readonly TextBox m_UserIdBox = new TextBox { Width = 100 };
-        private readonly TextBox m_PasswordBox = new TextBox { Width = 100, UseSystemPasswordChar = true };
-        private readonly Button m_LogOnButton = new Button { Text = "ログオン", AutoSize = true };
-        private readonly ComboBox m_DataAreaBox = new ComboBox { Width = 160, DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
-        private readonly Button m_SelectButton = new Button { Text = "選択", AutoSize = true, Enabled = false };
-
-        partial void InitializeLogOnPanel()
-        {
-            var panel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = true };
-            panel.Controls.Add(new Label { Text = "ユーザー", AutoSize = true, Anchor = AnchorStyles.Left });
-            panel.Controls.Add(m_UserIdBox);
-            panel.Controls.Add(new Label { Text = "パスワード", AutoSize = true, Anchor = AnchorStyles.Left });
-            panel.Controls.Add(m_PasswordBox);
-            panel.Controls.Add(m_LogOnButton);
-            panel.Controls.Add(new Label { Text = "データ領域", AutoSize = true, Anchor = AnchorStyles.Left });
-            panel.Controls.Add(m_DataAreaBox);
-            panel.Controls.Add(m_SelectButton);
-            this.Controls.Add(panel);
-            this.AcceptButton = m_LogOnButton;
-
-            m_LogOnButton.Click += (sender, e) => this.LogOn(m_UserIdBox.Text, m_PasswordBox.Text);
-            m_SelectButton.Click += (sender, e) => this.SelectDataArea(m_DataAreaBox.Text);
-        }
-
-        /// <summary>ユーザーをシステム領域にログオンさせ、選択できるデータ領域を表示します。</summary>
-        public bool LogOn(string userId, string password)
-        {
-            BusinessResult result = this.Manager.LogOnSystem(userId, password);
-            if (result.Status != BusinessStatus.Success)
-            {
-                this.ShowBusinessError(result);
-                return false;
-            }
-            m_DataAreaBox.Items.Clear();
-            foreach (BECommonDataArea area in this.Manager.AvailableDataAreas)
-            {
-                m_DataAreaBox.Items.Add(area.Name);
-            }
-            m_DataAreaBox.Enabled = m_SelectButton.Enabled = m_DataAreaBox.Items.Count > 0;
-            if (m_DataAreaBox.Items.Count > 0)
-            {
-                m_DataAreaBox.SelectedIndex = 0;
-                this.AcceptButton = m_SelectButton;
-            }
-            m_UserIdBox.Enabled = m_PasswordBox.Enabled = m_LogOnButton.Enabled = false;
-            return true;
-        }
-
         public string LogOnUserId
         {
             get { return this.Manager.LogOnUser?.UserId; }
@@ -70,12 +22,6 @@ namespace TORMETO.BaseFramework.Menu
         public DatabaseCollationType Collation
         {
             get { return this.Manager.LogOnDataArea.Collation; }
-        }
-
-        /// <summary>データ領域を選択して、そのメニューを表示します。</summary>
-        public bool SelectDataArea(string dataArea)
-        {
-            return this.Manager.SelectDataArea(dataArea, this.Manager.LogOnDataArea != null);
         }
 
         /// <summary>
