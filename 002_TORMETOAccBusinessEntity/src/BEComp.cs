@@ -2769,6 +2769,11 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         /// <summary>
+        /// セグメント設定（セグメント１～３の名称）を取得、設定します。
+        /// </summary>
+        public BESegmentSettings SegmentSettings { get; set; }
+
+        /// <summary>
         /// 期数項目を取得、設定します。
         /// </summary>
         /// <valule>記載無し</valule>

@@ -8,5 +8,7 @@ namespace TORMETO.BaseFramework
         None = 0,
         Parent = 1,
         Child = 2,
+        /// <summary>子会社</summary>
+        Subsidiary = Child,
     }
 }

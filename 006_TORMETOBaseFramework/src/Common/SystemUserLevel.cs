@@ -13,5 +13,7 @@ namespace TORMETO.BaseFramework
         Supervisor = Admin,
         SystemAdmin = 2,
         SystemUser = SystemAdmin,
+        /// <summary>SaaS 管理者</summary>
+        SaaSUser = 3,
     }
 }
