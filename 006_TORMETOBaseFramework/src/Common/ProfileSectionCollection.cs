@@ -1,11 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework
 {
-    /// <summary>
-    /// プロファイルのセクションの集まりです。ないセクションは空のセクションとして返します。
-    /// </summary>
     public class ProfileSectionCollection
     {
         private readonly XElement m_Root;
@@ -27,6 +25,12 @@ namespace TORMETO.BaseFramework
                 }
                 return new ProfileSection(element);
             }
+        }
+
+        /// <summary>節の名前。</summary>
+        public IEnumerable<string> Names
+        {
+            get { return m_Root.Elements("Section").Select(section => (string)section.Attribute("name")).ToList(); }
         }
     }
 }
