@@ -224,19 +224,19 @@ namespace TORMETO.Acc.Client.Journal.A1D1
 
                     switch (beReserve.Type)
                     {
-                        case ReserveJournalType.MonthlyJournal:
+                        case ReserveJournalType.Monthly:
                             array[3] = "毎月予約";
                             break;
 
-                        case ReserveJournalType.WeeklyJournal:
+                        case ReserveJournalType.Weekly:
                             array[3] = "毎週予約";
                             break;
 
-                        case ReserveJournalType.DailyJournal:
+                        case ReserveJournalType.Daily:
                             array[3] = "毎日予約";
                             break;
 
-                        case ReserveJournalType.OnceJournal:
+                        case ReserveJournalType.Once:
                             array[3] = "一回予約";
                             break;
 
