@@ -77,7 +77,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>全角を2、半角を1と数えた文字列の長さを返します。null は 0 です。</summary>
-        public static int GetStringLength(string text)
+        public static int GetStringLength(this string text)
         {
             if (text == null)
             {
@@ -120,7 +120,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>先頭から全角を2、半角を1と数えた長さ length の部分文字列を返します。</summary>
-        public static string GetStartSubString(string text, int length)
+        public static string GetStartSubString(this string text, int length)
         {
             return GetSubString(text, 0, length);
         }
