@@ -21,5 +21,11 @@ namespace TORMETO.BaseFramework
         {
             return value == DbEmpty;
         }
+
+        /// <summary>西暦の書式で文字列にします(カルチャに依存しません)。</summary>
+        public static string ToSeirekiString(this DateTime value, string format)
+        {
+            return value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }
