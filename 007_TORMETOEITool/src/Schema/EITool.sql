@@ -1,9 +1,9 @@
 -- e-invoice tool (007): tables its gateways read and write, in a data area (a PostgreSQL schema).
 -- Column names, types and sizes follow ReceivedEInvoice, EInvoiceRegistration, EInvoiceEDocLinkGateway
--- and ReceivedEInvoiceTargetGateway.
+-- and ReceivedEInvoiceTargetGateway; the key names are the ones the business components compare.
 
 CREATE TABLE ReceivedEInvoice (
-    Id                          integer        NOT NULL PRIMARY KEY,
+    Id                          integer        NOT NULL,
     AccessPointId               bytea          NULL,
     DocumentXML                 text           NOT NULL,
     Type                        smallint       NOT NULL,
@@ -20,7 +20,8 @@ CREATE TABLE ReceivedEInvoice (
     AmountWithoutTax            numeric(19,4)  NOT NULL,
     InvoiceCurrency             varchar(3)     NULL,
     IsDeleted                   smallint       NOT NULL,
-    Comment                     varchar(512)   NULL
+    Comment                     varchar(512)   NULL,
+    CONSTRAINT PK_ReceivedEInvoice PRIMARY KEY (Id)
 );
 
 -- One row: the e-invoice registration of the company (the gateway updates it without a key).
@@ -47,16 +48,17 @@ CREATE TABLE EInvoiceRegistration (
 INSERT INTO EInvoiceRegistration (RegistrationState, UpdateTime) VALUES (1, CURRENT_TIMESTAMP);
 
 CREATE TABLE EInvoiceEDocLink (
-    Id          integer        NOT NULL PRIMARY KEY,
+    Id          integer        NOT NULL,
     LinkType    smallint       NOT NULL,
     LinkId      integer        NOT NULL,
     URL         varchar(4000)  NULL,
-    UpdateTime  timestamp      NOT NULL
+    UpdateTime  timestamp      NOT NULL,
+    CONSTRAINT PK_EInvoiceEDocLink PRIMARY KEY (Id)
 );
 
 CREATE TABLE ReceivedEInvoiceTarget (
     BusinessRegistrationNumber  varchar(14)  NOT NULL,
     BusinessRegistrationName    varchar(40)  NULL,
     CheckAreaUserId             integer      NOT NULL,
-    PRIMARY KEY (BusinessRegistrationNumber, CheckAreaUserId)
+    CONSTRAINT PK_ReceivedEInvoiceTarget PRIMARY KEY (BusinessRegistrationNumber, CheckAreaUserId)
 );
