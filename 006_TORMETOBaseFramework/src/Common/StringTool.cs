@@ -33,6 +33,12 @@ namespace TORMETO.BaseFramework
             return Compare(x, y, DatabaseCollationType.JapaneseDictionary);
         }
 
+        /// <summary>クライアントがログオンしているデータ領域の照合順序で2つの文字列を比較します。</summary>
+        public static int Compare(string x, string y, IClientProcess clientProcess)
+        {
+            return Compare(x, y, clientProcess.CallReceiver.Collation);
+        }
+
         /// <summary>照合順序に従って、文字列が指定の文字列を含むかどうかを返します。</summary>
         public static bool Contains(string text, string value, DatabaseCollationType collation)
         {
