@@ -122,7 +122,7 @@ namespace TORMETO.BaseFramework.Menu
             return ClientLaunchResult.Success;
         }
 
-        /// <summary>ログオン欄を作成します（LauncherHost.LogOn.cs）。</summary>
+        /// <summary>ログオン欄を作成します（LauncherHost.Session.cs）。</summary>
         partial void InitializeLogOnPanel();
 
         /// <summary>ランチャーを終了します。</summary>
