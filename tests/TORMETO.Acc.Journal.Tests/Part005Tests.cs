@@ -4,9 +4,13 @@ using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.ToolStrip;
+using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using Xunit;
+
+// The WinForms tests of all parts share one application (its open forms), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TORMETO.Acc.Journal.Tests
 {
@@ -23,6 +27,9 @@ namespace TORMETO.Acc.Journal.Tests
             public int ItemizedStateValue { get; set; }
             public int CloseDay { get; set; }
             public int PaymentDay { get; set; }
+            public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
+            public decimal MoneyFrom { get; set; }
+            public decimal MoneyTo { get; set; }
         }
 
         [Fact]
@@ -192,6 +199,66 @@ namespace TORMETO.Acc.Journal.Tests
                     .Invoke(button.DropDown, new object[] { new ToolStripItemClickedEventArgs(button.DropDownItems[2]) });
 
                 Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp3, picked);
+            }
+        }
+
+        [Fact]
+        public void MultiRadioButtonSelectsAndStoresTheReconcileType()
+        {
+            using (var form = new Form())
+            {
+                var radio = new AccMultiRadioButton();
+                form.Controls.Add(radio);
+                form.Show();
+                radio.MultiRadioButtonConditionItemType = MultiRadioButtonConditionItemType.ReconcileType;
+
+                var condition = new Condition { ReconcileType = TORMETO.Acc.BusinessEntity.ReconcileType.Department };
+                radio.BindingEntity = condition;
+                radio.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(2, radio.SelectedIndex);
+
+                radio.SelectedIndex = 3;
+                radio.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.ReconcileType.DepSubAccount, condition.ReconcileType);
+            }
+        }
+
+        [Fact]
+        public void MoneyRangeLeavesAnOpenEndEmptyAndStoresItsLimit()
+        {
+            using (var form = new Form())
+            {
+                var range = new AccRangeMoney();
+                form.Controls.Add(range);
+                form.Show();
+
+                var condition = new Condition { MoneyFrom = 1000m, MoneyTo = 1000000000000m };
+                range.BindingEntity = condition;
+                range.BindData(DataBindingDirection.EntityToControl);
+                var boxes = AllControls(range).OfType<TormetoMoneyBox>().ToList();
+                Assert.Equal("", boxes[1].Text);
+
+                var written = new Condition();
+                range.BindingEntity = written;
+                range.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1000m, written.MoneyFrom);
+                Assert.Equal(1000000000000m, written.MoneyTo);
+            }
+        }
+
+        [Fact]
+        public void HeaderLabelHidesItsStateAndRefusesANegativeErrorWidth()
+        {
+            using (var form = new Form())
+            {
+                var header = new AccHeaderLabel();
+                form.Controls.Add(header);
+                form.Show();
+
+                header.StateVisible = false;
+                Assert.False(AllControls(header).OfType<AccStateLabel>().Single().Visible);
+
+                Assert.Throws<TORMETO.BaseFramework.TormetoArgumentException>(() => header.ErrorDisplayTextLength = -1);
             }
         }
 
