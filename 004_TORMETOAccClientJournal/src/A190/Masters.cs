@@ -79,7 +79,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                     m_HojoSimpleDictionary_Id.Add(hojoSimple.Id, hojoSimple);
 
                     //取引身小科目
-                    if (hojoSimple.HojoType == BusinessEntity.HojoType.Shohojo)
+                    if (hojoSimple.HojoType == BusinessEntity.HojoType.Sho)
                     {
                         // Shohojo entries are filed only by CyuId, never by KmkId.
                         // GetHojoSimpleListByKmkId and GetHojoSimple(code, kmkId) therefore never

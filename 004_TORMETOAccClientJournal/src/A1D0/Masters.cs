@@ -69,7 +69,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                     // Sub-category rows are indexed by middle-category ID, all other rows by
                     // account ID, so each entry lands in exactly one of the two families.
-                    if (hojoSimple.HojoType == HojoType.SHO)
+                    if (hojoSimple.HojoType == HojoType.Sho)
                     {
                         if (!m_HojoSimpleShoListDictionary_CyuId.ContainsKey(hojoSimple.CyuId))
                         {
