@@ -3,9 +3,14 @@ using System.Windows.Forms;
 using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
+using TORMETO.Acc.UIParts.ToolStrip;
+using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using Xunit;
+
+// The WinForms tests of all parts share one application (its open forms), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TORMETO.Acc.Journal.Tests
 {
@@ -18,6 +23,13 @@ namespace TORMETO.Acc.Journal.Tests
             public int JournalNumTo { get; set; }
             public KoyomiMode KoyomiModeSetting { get; set; }
             public bool DisplayGannen { get; set; }
+            public TORMETO.Acc.BusinessEntity.ItemizedStateType ItemizedStateType { get; set; }
+            public int ItemizedStateValue { get; set; }
+            public int CloseDay { get; set; }
+            public int PaymentDay { get; set; }
+            public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
+            public decimal MoneyFrom { get; set; }
+            public decimal MoneyTo { get; set; }
         }
 
         [Fact]
@@ -120,6 +132,133 @@ namespace TORMETO.Acc.Journal.Tests
 
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.False(dialog.SuppressionOtherModulesMessage);
+            }
+        }
+
+        [Fact]
+        public void ItemizedStateShowsTheManualCountAndStoresZeroForAll()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccItemizedStateSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { ItemizedStateType = TORMETO.Acc.BusinessEntity.ItemizedStateType.Manual, ItemizedStateValue = 30 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var count = AllControls(setting).OfType<TormetoNumberBox>().Single();
+                Assert.Equal("30", count.Text);
+                Assert.True(count.Enabled);
+
+                AllControls(setting).OfType<RadioButton>().First().Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.ItemizedStateType.All, condition.ItemizedStateType);
+                Assert.Equal(0, condition.ItemizedStateValue);
+                Assert.False(count.Enabled);
+            }
+        }
+
+        [Fact]
+        public void CloseAndPaymentDayKeepNoDayAsMinusOne()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccCloseAndPaymentDaySetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindingEntity = new Condition { CloseDay = 20, PaymentDay = -1 };
+                setting.BindData(DataBindingDirection.EntityToControl);
+
+                var written = new Condition { CloseDay = 5, PaymentDay = 10 };
+                setting.BindingEntity = written;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(20, written.CloseDay);
+                Assert.Equal(-1, written.PaymentDay);
+            }
+        }
+
+        [Fact]
+        public void StampButtonReportsThePickedStamp()
+        {
+            using (var form = new Form())
+            {
+                var strip = new System.Windows.Forms.ToolStrip();
+                var button = new AccStampToolStripButton();
+                strip.Items.Add(button);
+                form.Controls.Add(strip);
+                form.Show();
+                var picked = TORMETO.Acc.BusinessEntity.StampMode.None;
+                button.ClickStampItem += (s, e) => picked = e.StampMode;
+
+                // One drop-down item a stamp; the first bitmap is the default image, not an item.
+                Assert.Equal(System.Enum.GetValues(typeof(TORMETO.Acc.BusinessEntity.StampMode)).Length - 1, button.DropDownItems.Count);
+                // What the tool strip does when an item is clicked with the mouse.
+                typeof(ToolStripDropDown).GetMethod("OnItemClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(button.DropDown, new object[] { new ToolStripItemClickedEventArgs(button.DropDownItems[2]) });
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp3, picked);
+            }
+        }
+
+        [Fact]
+        public void MultiRadioButtonSelectsAndStoresTheReconcileType()
+        {
+            using (var form = new Form())
+            {
+                var radio = new AccMultiRadioButton();
+                form.Controls.Add(radio);
+                form.Show();
+                radio.MultiRadioButtonConditionItemType = MultiRadioButtonConditionItemType.ReconcileType;
+
+                var condition = new Condition { ReconcileType = TORMETO.Acc.BusinessEntity.ReconcileType.Department };
+                radio.BindingEntity = condition;
+                radio.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(2, radio.SelectedIndex);
+
+                radio.SelectedIndex = 3;
+                radio.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.ReconcileType.DepSubAccount, condition.ReconcileType);
+            }
+        }
+
+        [Fact]
+        public void MoneyRangeLeavesAnOpenEndEmptyAndStoresItsLimit()
+        {
+            using (var form = new Form())
+            {
+                var range = new AccRangeMoney();
+                form.Controls.Add(range);
+                form.Show();
+
+                var condition = new Condition { MoneyFrom = 1000m, MoneyTo = 1000000000000m };
+                range.BindingEntity = condition;
+                range.BindData(DataBindingDirection.EntityToControl);
+                var boxes = AllControls(range).OfType<TormetoMoneyBox>().ToList();
+                Assert.Equal("", boxes[1].Text);
+
+                var written = new Condition();
+                range.BindingEntity = written;
+                range.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1000m, written.MoneyFrom);
+                Assert.Equal(1000000000000m, written.MoneyTo);
+            }
+        }
+
+        [Fact]
+        public void HeaderLabelHidesItsStateAndRefusesANegativeErrorWidth()
+        {
+            using (var form = new Form())
+            {
+                var header = new AccHeaderLabel();
+                form.Controls.Add(header);
+                form.Show();
+
+                header.StateVisible = false;
+                Assert.False(AllControls(header).OfType<AccStateLabel>().Single().Visible);
+
+                Assert.Throws<TORMETO.BaseFramework.TormetoArgumentException>(() => header.ErrorDisplayTextLength = -1);
             }
         }
 

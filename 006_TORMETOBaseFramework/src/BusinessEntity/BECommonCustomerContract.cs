@@ -41,5 +41,14 @@ namespace TORMETO.BaseFramework
             if (this.Tel != null && 20 < this.Tel.Length) return "Tel は 20 文字以内で指定してください。";
             return string.Empty;
         }
+
+        /// <summary>
+        /// 契約が有効で、ライセンス キーをライセンス管理サーバーが認めたとき true を返します。
+        /// </summary>
+        public bool IsValidLicense()
+        {
+            return this.Status == CustomerContractStatus.Valid
+                && new TORMETO.Subscription.LicenseManagerServer().VerifyLicenseKey(this.AppId, this.Alias, this.LicenseKey);
+        }
     }
 }

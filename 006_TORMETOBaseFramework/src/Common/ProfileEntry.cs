@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework
@@ -28,6 +29,19 @@ namespace TORMETO.BaseFramework
             return bool.TryParse(m_Element.Value, out value) ? value : defaultValue;
         }
 
+        /// <summary>値を10進数として返します。読めないときは既定値を返します。</summary>
+        public decimal GetDecimal(decimal defaultValue)
+        {
+            decimal value;
+            return decimal.TryParse(m_Element.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+        }
+
+        /// <summary>値を文字列として返します。値がないときは既定値を返します。</summary>
+        public string GetString(string defaultValue)
+        {
+            return string.IsNullOrEmpty(m_Element.Value) ? defaultValue : m_Element.Value;
+        }
+
         public void SetBool(bool value)
         {
             m_Element.Value = value.ToString();
@@ -40,6 +54,30 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>項目を消します。</summary>
+        public void SetInt(int value)
+        {
+            m_Element.Value = value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>"幅,高さ" の形で保存した大きさを返します。読めないときは defaultValue。</summary>
+        public System.Drawing.Size GetSize(System.Drawing.Size defaultValue)
+        {
+            string[] parts = m_Element.Value.Split(',');
+            int width, height;
+            if (parts.Length == 2
+                && int.TryParse(parts[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out width)
+                && int.TryParse(parts[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out height))
+            {
+                return new System.Drawing.Size(width, height);
+            }
+            return defaultValue;
+        }
+
+        public void SetSize(System.Drawing.Size value)
+        {
+            m_Element.Value = value.Width.ToString(CultureInfo.InvariantCulture) + "," + value.Height.ToString(CultureInfo.InvariantCulture);
+        }
+
         public void Remove()
         {
             if (m_Element.Parent != null)

@@ -31,7 +31,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>値のある項目の名前。</summary>
-        public IEnumerable<string> Keys
+        public List<string> Keys
         {
             get { return m_Section.Elements("Entry").Select(entry => (string)entry.Attribute("name")).ToList(); }
         }
