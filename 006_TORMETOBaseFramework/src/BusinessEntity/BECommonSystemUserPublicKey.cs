@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemUserPublicKey : BusinessEntityBase, IBusinessEntityBase
+    public class BECommonSystemUserPublicKey : BusinessEntityBase, IBusinessEntityBase, IEntityMultipleKey
     {
         public string ComputerId { get; set; }
         public bool Excluded { get; set; }
@@ -13,7 +13,11 @@ namespace TORMETO.BaseFramework
         public string PublicKey { get; set; }
         public string Sid { get; set; }
         public string SystemUserId { get; set; }
-        public string MultipleKey { get; set; }
+        /// <summary>排他レコードのロック対象キー（利用者 ID・SID・コンピューター ID）。</summary>
+        public MultipleKey MultipleKey
+        {
+            get { return new MultipleKey(null, null, null, null, null, null, this.SystemUserId, this.Sid, this.ComputerId); }
+        }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

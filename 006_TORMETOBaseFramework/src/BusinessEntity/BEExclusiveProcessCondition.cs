@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace TORMETO.BaseFramework
 {
@@ -20,7 +21,7 @@ namespace TORMETO.BaseFramework
                 && string.IsNullOrEmpty(this.UserId) && string.IsNullOrEmpty(this.ComputerName) && string.IsNullOrEmpty(this.DataArea);
         }
         public bool OtherVisibleForNormalUser { get; set; }
-        public string SystemUsersCache { get; set; }
+        public List<BECommonSystemUser> SystemUsersCache { get; set; }
         public bool WithUserName { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>

@@ -31,8 +31,6 @@ namespace TORMETO.BaseFramework
 
         /// <summary>利用者名を付けるときに使う、取得済みのシステムユーザー。</summary>
         public List<BECommonSystemUser> SystemUsersCache { get; set; }
-        public int AppId { get; set; }
-        public int Id { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

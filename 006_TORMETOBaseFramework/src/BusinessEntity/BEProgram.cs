@@ -14,7 +14,8 @@ namespace TORMETO.BaseFramework
         public string ProgramName { get; set; }
         public ProgramTargetType TargetType { get; set; }
         public bool IsSameModule { get; set; }
-        public string Null { get; set; }
+        /// <summary>プログラムがないことを表す空のプログラム。</summary>
+        public static readonly BEProgram Null = new BEProgram();
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -8,6 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIServerLoginResult : BusinessResult
     {
 
-        public string ServerLogins { get; set; }
+        public BEServerLoginCollection ServerLogins { get; set; }
     }
 }
