@@ -119,8 +119,21 @@ namespace TORMETO.BaseFramework.DB
         public object ExecuteScalar(CommandType commandType, string query, IDbDataParameter[] parameters)
         {
             using (IDbCommand command = CreateCommand(commandType, query, parameters))
+            using (IDataReader reader = command.ExecuteReader())
             {
-                return command.ExecuteScalar();
+                if (!reader.Read())
+                {
+                    return null;
+                }
+                object value = reader.GetValue(0);
+                // PostgreSQL gives COUNT(*) as bigint in a column named "count", while the framework
+                // reads counts as int (the SQL Server type); such a count is returned as int.
+                if (value is long && string.Equals(reader.GetName(0), "count", StringComparison.OrdinalIgnoreCase)
+                    && int.MinValue <= (long)value && (long)value <= int.MaxValue)
+                {
+                    return (int)(long)value;
+                }
+                return value;
             }
         }
 
