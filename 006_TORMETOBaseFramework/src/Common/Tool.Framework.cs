@@ -137,12 +137,12 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>
-        /// スクリプト（データベース定義）のディレクトリ（プログラムのディレクトリの Scripts）を返します。
+        /// スクリプトと設定（データベース定義・メニュー）のディレクトリ（プログラムのディレクトリの config）を返します。
         /// <paramref name="appId"/> を指定するとその下のディレクトリ。なければ null。
         /// </summary>
         public static string FindScriptDirectory(string appId = null)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Scripts");
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config");
             if (!string.IsNullOrEmpty(appId))
             {
                 path = Path.Combine(path, appId);
