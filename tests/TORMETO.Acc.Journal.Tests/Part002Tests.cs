@@ -50,6 +50,14 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void TaxCalcMode_DisplayText()
+        {
+            Assert.Equal("内税自動計算", TaxCalcMode.In.ToStringEx());
+            Assert.Equal(">", TaxCalcMode.Out.ToStringExSymbol());
+            Assert.Equal(string.Empty, TaxCalcMode.NoAssign.ToStringExSymbol());
+        }
+
+        [Fact]
         public void TaxTool_InsideAndOutsideTax()
         {
             // 10% tax: 1,100 tax-included holds 100; 1,005 tax-excluded gives 100.5.
