@@ -90,7 +90,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     // CalcKmkWay is a flag set, so more than one of Kmk, Hojo and Sho can be true
                     // at once.
-                    return (this.Condition.CalcKmkWay & KmkCalcKind.Kmk) == KmkCalcKind.Kmk;
+                    return (this.Condition.CalcKmkWay & CalcKmkWayFlags.Kmk) == CalcKmkWayFlags.Kmk;
                 }
             }
 
@@ -102,7 +102,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 get
                 {
-                    return (this.Condition.CalcKmkWay & KmkCalcKind.Hojo) == KmkCalcKind.Hojo;
+                    return (this.Condition.CalcKmkWay & CalcKmkWayFlags.Hojo) == CalcKmkWayFlags.Hojo;
                 }
             }
 
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 get
                 {
-                    return (this.Condition.CalcKmkWay & KmkCalcKind.Sho) == KmkCalcKind.Sho;
+                    return (this.Condition.CalcKmkWay & CalcKmkWayFlags.Sho) == CalcKmkWayFlags.Sho;
                 }
             }
 
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     // CalcTypes is also a flag set, so start amounts and occurrences can both be
                     // requested.
-                    return (Condition.CalcTypes & VoucherCalcType.StartAmount) == VoucherCalcType.StartAmount;
+                    return (Condition.CalcTypes & CalcTypeForZanCalcFlags.ZenZan) == CalcTypeForZanCalcFlags.ZenZan;
                 }
             }
 
@@ -140,7 +140,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 get
                 {
-                    return (Condition.CalcTypes & VoucherCalcType.Occured) == VoucherCalcType.Occured;
+                    return (Condition.CalcTypes & CalcTypeForZanCalcFlags.Occur) == CalcTypeForZanCalcFlags.Occur;
                 }
             }
 
