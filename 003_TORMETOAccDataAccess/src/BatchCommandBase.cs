@@ -22,12 +22,17 @@ namespace TORMETO.Acc.DataAccess
         public DbType DbType { get; private set; }
         public int? Length { get; private set; }
 
-        public BatchCommandData(string colName, DbType dbType, int? length, Func<T, object> getData)
+        public BatchCommandData(string colName, DbType dbType, int? length, Func<T, object> getValueFunc)
         {
             ColName = colName;
             DbType = dbType;
             Length = length;
-            GetData = getData;
+            GetData = getValueFunc;
+        }
+
+        public BatchCommandData(string colName, DbType dbType, Func<T, object> getValueFunc)
+            : this(colName, dbType, null, getValueFunc)
+        {
         }
 
         public IDbDataParameter GetIDbDataParameter(string index)
