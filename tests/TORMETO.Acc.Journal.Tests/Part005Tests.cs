@@ -119,6 +119,43 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void LabelDialogReturnsTheComboLabelOnOkAndKeepsTheCallersOnDelete()
+        {
+            var red = new TORMETO.Acc.BusinessEntity.BELabel { Id = 1, Name = "赤" };
+            var blue = new TORMETO.Acc.BusinessEntity.BELabel { Id = 2, Name = "青" };
+
+            using (var dialog = new AccLabelDialog())
+            {
+                dialog.LabelList.AddRange(new[] { red, blue });
+                dialog.LabelText = "確認済";
+                dialog.SelectedLabel = blue;
+                dialog.Show();
+
+                var combo = AllControls(dialog).OfType<TORMETO.Acc.UIParts.ComboBox.AccLabelComboBox>().Single();
+                Assert.Same(blue, combo.SelectedLabel);
+                combo.SelectedLabel = red;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(LabelDialogResult.Update, dialog.LabelDialogResult);
+                Assert.Same(red, dialog.SelectedLabel);
+                Assert.Equal("確認済", dialog.LabelText);
+            }
+
+            using (var dialog = new AccLabelDialog())
+            {
+                dialog.LabelList.AddRange(new[] { red, blue });
+                dialog.SelectedLabel = blue;
+                dialog.Show();
+                Assert.Equal(LabelDialogResult.Cansel, dialog.LabelDialogResult);
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonDelete")).PerformClick();
+
+                Assert.Equal(LabelDialogResult.Delete, dialog.LabelDialogResult);
+                Assert.Same(blue, dialog.SelectedLabel);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())

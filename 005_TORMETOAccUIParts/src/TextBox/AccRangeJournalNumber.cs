@@ -84,6 +84,10 @@ namespace TORMETO.Acc.UIParts.TextBox
         {
             base.OnLayout(e);
             ControlSizeUnit unit = new ControlSizeUnit(this);
+            if (unit.BaseHeight == 0)
+            {
+                return;
+            }
             int height = unit.ControlHeight;
             int labelWidth = this.m_LabelTextLength > 0 ? unit.GetControlWidth(this.m_LabelTextLength) : 0;
             int numberWidth = unit.GetControlWidth(NumberLength);

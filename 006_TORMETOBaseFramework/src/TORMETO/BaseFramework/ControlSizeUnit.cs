@@ -14,9 +14,13 @@ namespace TORMETO.BaseFramework
         /// <summary>入力コントロールの枠と余白の幅</summary>
         private const int ControlMarginWidth = 6;
 
+        /// <remarks>
+        /// Before the control's handle exists its font is not settled yet (the parent cannot be
+        /// reached), so both base sizes are zero then and the callers skip their layout.
+        /// </remarks>
         public ControlSizeUnit(Control control)
         {
-            Size size = CalculateSize(control);
+            Size size = control.IsHandleCreated ? CalculateSize(control) : Size.Empty;
             this.BaseWidth = size.Width;
             this.BaseHeight = size.Height;
         }
