@@ -24,7 +24,7 @@ namespace TORMETO.BaseFramework.ClientProxy
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
                 return new BCCommonCustomerContract().Find(beCondition);
             }
             catch (System.Reflection.TargetInvocationException ex)

@@ -23,7 +23,7 @@ namespace TORMETO.BaseFramework.ClientProxy
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
                 return new BCCommonSession().LogOnSystem(beCondition);
             }
             catch (System.Reflection.TargetInvocationException ex)
@@ -41,7 +41,7 @@ namespace TORMETO.BaseFramework.ClientProxy
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
                 return new BCCommonSession().LogOnDataArea(dataArea);
             }
             catch (System.Reflection.TargetInvocationException ex)
@@ -59,7 +59,7 @@ namespace TORMETO.BaseFramework.ClientProxy
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
                 return new BCCommonSession().LogOffSystem();
             }
             catch (System.Reflection.TargetInvocationException ex)

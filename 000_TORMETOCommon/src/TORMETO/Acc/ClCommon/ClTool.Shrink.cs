@@ -12,7 +12,7 @@ namespace TORMETO.Acc.ClCommon
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), null);
+                CallContextAccessor.SetBPContext(new BPContext(), null, false);
                 var bcDatabaseManager = new BCDatabaseManager();
                 bcDatabaseManager.ShrinkTable(dataArea, "JournalData");
                 bcDatabaseManager.ShrinkTable(dataArea, "Zan");

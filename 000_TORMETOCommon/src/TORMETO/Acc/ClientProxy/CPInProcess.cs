@@ -15,7 +15,7 @@ namespace TORMETO.Acc.ClientProxy
         {
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
                 return call();
             }
             catch (TargetInvocationException ex)
