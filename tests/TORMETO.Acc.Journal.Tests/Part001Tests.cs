@@ -19,6 +19,17 @@ namespace TORMETO.Acc.Journal.Tests
 
     public class Part001Tests
     {
+        private class RecordingManager : ApplicationManager
+        {
+            public readonly System.Collections.Generic.List<ClientRequestEventArgs> Requests = new System.Collections.Generic.List<ClientRequestEventArgs>();
+
+            protected override void OnClientRequestPosted(ClientRequestEventArgs e)
+            {
+                this.Requests.Add(e);
+                base.OnClientRequestPosted(e);
+            }
+        }
+
         private class AbortingManager : ApplicationManager
         {
             public string Blocked;
@@ -101,6 +112,35 @@ namespace TORMETO.Acc.Journal.Tests
 
                 child.Close();
                 parent.Close();
+            }
+        }
+
+        [Fact]
+        public void ClientRepliesBecomeActivateOrExitRequestsAndTheLauncherStaysWhileAClientRefusesToClose()
+        {
+            var manager = new RecordingManager();
+            using (var host = new LauncherHost(manager))
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                host.PostRequest(Guid.Empty, ClientRequestType.CloseProcess, DialogResult.Yes);
+                host.PostRequest(Guid.Empty, ClientRequestType.NOTIFY_SUBMIT, DialogResult.No);
+                Assert.Equal(new[] { ClientRequestType.CloseProcess, ClientRequestType.ApplicationActivate, ClientRequestType.NOTIFY_SUBMIT, ClientRequestType.ApplicationExit },
+                    manager.Requests.Select(request => request.RequestType).ToArray());
+                Assert.Equal(DialogResult.Yes, manager.Requests[1].RequestState);
+
+                host.Show();
+                host.LaunchClient(new ClientLaunchInfo { MenuNode = TestNode("X001") });
+                var client = Application.OpenForms.OfType<Part001TestMainForm>().Single();
+                FormClosingEventHandler refuse = (sender, e) => e.Cancel = true;
+                client.FormClosing += refuse;
+                host.Exit();
+                Assert.True(host.Visible);
+                Assert.True(host.ClientManager.ExistsActiveClients());
+
+                client.FormClosing -= refuse;
+                host.Exit();
+                Assert.False(host.ClientManager.ExistsActiveClients());
             }
         }
     }
