@@ -1,0 +1,528 @@
+using System;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
+using TORMETO.UITools;
+
+namespace TORMETO.Acc.ClTools
+{
+    /// <summary>
+    /// 仕訳の画面のコントローラの基底クラスです。
+    /// 画面（JournalCommonClientBase）の状態（新規・参照・修正・検索）と、入力中の伝票（ModifiedEntity）と
+    /// 読み込んだ伝票（SelectedEntity）を持ち、登録・修正・削除・元に戻すの流れを派生クラスのフック
+    /// （Create / Modify / Erase / LockCore / UnLockCore / CreateInitialEntity）で行います。
+    /// </summary>
+    /// <typeparam name="T">仕訳の画面が編集する伝票のエンティティ</typeparam>
+    public abstract partial class JournalControllerBase<T> where T : class
+    {
+        private readonly JournalCommonClientBase m_MainForm;
+        private bool m_IsChanging;
+
+        protected JournalControllerBase(JournalCommonClientBase mainForm)
+        {
+            m_MainForm = mainForm;
+            this.State = JournalClientState.None;
+            this.IsUpdateByConfirming = true;
+            this.DefaultDate = IntDate.Empty;
+        }
+
+        #region 画面・起動情報
+
+        /// <summary>クライアント処理情報（画面が持ちます）</summary>
+        public ClientProcessInfo ClientInfo
+        {
+            get { return m_MainForm.ClientInfo; }
+        }
+
+        /// <summary>画面の状態</summary>
+        public JournalClientState State { get; set; }
+
+        /// <summary>伝票の状態</summary>
+        public SlipState SlipState { get; set; }
+
+        /// <summary>初期化中（入力の変更を記録しない）</summary>
+        public bool IsInitializing { get; set; }
+
+        /// <summary>入力を変更中</summary>
+        public bool IsEditing { get; set; }
+
+        /// <summary>検索モード</summary>
+        public bool IsSearchModeOn { get; set; }
+
+        /// <summary>登録前に確認する</summary>
+        public bool IsUpdateByConfirming { get; set; }
+
+        /// <summary>登録できる状態</summary>
+        public bool SaveState { get; set; }
+
+        /// <summary>元に戻せる状態</summary>
+        public bool UndoState { get; set; }
+
+        /// <summary>伝票番号（0 は未採番）</summary>
+        public int JournalNumber { get; set; }
+
+        /// <summary>伝票番号を自動で採番する</summary>
+        public bool AutoNumberMode { get; set; }
+
+        /// <summary>新規の伝票の日付の初期値</summary>
+        public IntDate DefaultDate { get; set; }
+
+        /// <summary>編集中の伝票の排他ロック</summary>
+        public BEExclusiveRecord ExclusiveRecord { get; set; }
+
+        /// <summary>読み込んだ（登録済みの）伝票</summary>
+        public T SelectedEntity { get; protected set; }
+
+        /// <summary>入力中の伝票</summary>
+        public T ModifiedEntity { get; protected set; }
+
+        /// <summary>伝票を修正できるか（ロックできたか、新規か）</summary>
+        public bool ModifiableEntity { get; protected set; }
+
+        /// <summary>マスタの名前（メッセージに使います）</summary>
+        public virtual string MasterName
+        {
+            get { return "伝票"; }
+        }
+
+        /// <summary>別の処理から起動されたか</summary>
+        public bool IsLaunchedByClient
+        {
+            get { return this.ClientInfo != null && this.ClientInfo.IsLaunchedByClient; }
+        }
+
+        /// <summary>帳票から起動されたか（起動時の引数が仕訳の指定）</summary>
+        public bool IsLaunchedByReport { get; protected set; }
+
+        /// <summary>起動元の帳票のプログラムID</summary>
+        public string LaunchedByReportProgramId { get; protected set; }
+
+        #endregion
+
+        #region 派生クラスのフック
+
+        /// <summary>新規の伝票を作ります。</summary>
+        public abstract T CreateInitialEntity();
+
+        /// <summary>伝票の複製を作ります。</summary>
+        public virtual T CreateCloneEntity(T entity)
+        {
+            var cloneable = entity as ICloneable;
+            return cloneable == null ? entity : (T)cloneable.Clone();
+        }
+
+        /// <summary>新規の伝票を登録します。</summary>
+        protected virtual bool Create(bool isShowMessage)
+        {
+            return false;
+        }
+
+        /// <summary>読み込んだ伝票を修正登録します。</summary>
+        protected virtual bool Modify(bool isShowMessage)
+        {
+            return false;
+        }
+
+        /// <summary>読み込んだ伝票を削除します。</summary>
+        protected virtual bool Erase(bool isShowMessage)
+        {
+            return this.Erase();
+        }
+
+        /// <summary>読み込んだ伝票を削除します。</summary>
+        protected virtual bool Erase()
+        {
+            return false;
+        }
+
+        /// <summary>伝票をロックします。</summary>
+        protected virtual bool LockCore(T entity)
+        {
+            return true;
+        }
+
+        /// <summary>伝票のロックを解除します。</summary>
+        protected virtual bool UnLockCore()
+        {
+            this.ExclusiveRecord = null;
+            return true;
+        }
+
+        /// <summary>入力の変更があるかを返します。</summary>
+        public virtual bool CheckInputChanged()
+        {
+            return this.SaveState;
+        }
+
+        /// <summary>起動時の日付の初期値を決めます。</summary>
+        protected virtual void InitDefaultDate()
+        {
+            if (this.DefaultDate == IntDate.Empty)
+            {
+                this.DefaultDate = IntDate.Today;
+            }
+        }
+
+        /// <summary>検索条件を初期化します。</summary>
+        public virtual void InitSearchCondition()
+        {
+        }
+
+        /// <summary>別の処理から起動されたときの初期化です。</summary>
+        protected virtual void InitializeLaunchedByClient()
+        {
+        }
+
+        /// <summary>起動してよいかを確かめます。</summary>
+        protected virtual bool ConfirmStartup()
+        {
+            return true;
+        }
+
+        #endregion
+
+        #region マスタ・プロファイル
+
+        /// <summary>マスタ読み込みの結果</summary>
+        public BusinessResult LoadMasterResult { get; protected set; }
+
+        /// <summary>マスタのキャッシュ同期の結果</summary>
+        public BusinessResult SyncMasterResult { get; protected set; }
+
+        /// <summary>
+        /// データ領域からマスタを読み込みます（JournalControllerBase.Masters.cs）。
+        /// </summary>
+        /// <param name="loadFixMaster">固定マスタを読み込むかどうか。</param>
+        /// <param name="loadComp">会社マスタを読み込むかどうか。</param>
+        public virtual void LoadMaster(bool loadFixMaster, bool loadComp)
+        {
+            BusinessResult result = new BusinessResult { Status = BusinessStatus.OK };
+            this.LoadMasters(loadFixMaster, loadComp, ref result);
+            this.LoadMasterResult = result;
+        }
+
+        /// <summary>
+        /// マスタのキャッシュをデータ領域と同期してから読み込み直します。
+        /// </summary>
+        public virtual void SyncCacheMaster(bool loadFixMaster, bool loadComp)
+        {
+            BusinessResult result = new BusinessResult { Status = BusinessStatus.OK };
+            this.SyncMasters(loadFixMaster, loadComp, ref result);
+            this.SyncMasterResult = result;
+            if (result.Status != BusinessStatus.Error)
+            {
+                this.LoadMaster(loadFixMaster, loadComp);
+            }
+        }
+
+        partial void LoadMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
+
+        partial void SyncMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
+
+        /// <summary>画面の設定（プロファイル）を読み込みます。</summary>
+        public virtual void LoadProfile()
+        {
+        }
+
+        /// <summary>画面の設定（プロファイル）を保存します。</summary>
+        public virtual void SaveProfile()
+        {
+        }
+
+        #endregion
+
+        #region 初期化・状態
+
+        /// <summary>
+        /// 起動時の初期化: マスタを読み込み、新規の伝票で画面を初期化します。
+        /// </summary>
+        public virtual bool Initialize()
+        {
+            if (!this.ConfirmStartup())
+            {
+                return false;
+            }
+            this.IsInitializing = true;
+            try
+            {
+                this.LoadProfile();
+                this.LoadMaster(true, true);
+                if (this.LoadMasterResult != null && this.LoadMasterResult.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(m_MainForm, this.LoadMasterResult, m_MainForm.ProgramName);
+                    return false;
+                }
+                this.InitDefaultDate();
+                this.InitSearchCondition();
+                m_MainForm.RefrectMaster();
+
+                T entity = this.CreateInitialEntity();
+                this.UpdateActiveEntity(entity, SlipState.Modifiable);
+                m_MainForm.ChangeNewState();
+                if (this.IsLaunchedByClient)
+                {
+                    this.InitializeLaunchedByClient();
+                }
+            }
+            finally
+            {
+                this.IsInitializing = false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 表示する伝票を替えます。変更可能（SlipState.Modifiable）な伝票だけを修正できます。
+        /// </summary>
+        public virtual void UpdateActiveEntity(T activeEntity, SlipState slipState)
+        {
+            this.SelectedEntity = activeEntity;
+            this.ModifiedEntity = this.CreateCloneEntity(activeEntity);
+            this.SlipState = slipState;
+            this.ModifiableEntity = slipState == SlipState.Modifiable;
+            this.SaveState = false;
+            this.UndoState = false;
+            this.IsEditing = false;
+            this.InitializeMainForm(this.ModifiedEntity);
+            this.SetHeaderLabelText(slipState);
+        }
+
+        /// <summary>伝票の内容で画面を初期化します。</summary>
+        protected void InitializeMainForm<TEntity>(TEntity entity) where TEntity : T
+        {
+            bool backup = this.IsInitializing;
+            this.IsInitializing = true;
+            try
+            {
+                m_MainForm.ClearFormItemValues();
+                m_MainForm.InitializeFormItemValues(entity);
+            }
+            finally
+            {
+                this.IsInitializing = backup;
+            }
+        }
+
+        /// <summary>伝票を修正できない理由を画面右上のラベルに出します。</summary>
+        protected void SetHeaderLabelText(SlipState slipState)
+        {
+            string message;
+            switch (slipState)
+            {
+                case SlipState.Locked:
+                case SlipState.LockedMasterInput:
+                case SlipState.AnotherInputProgram:
+                    message = string.Format("この{0}は他のプログラムで編集中です。", this.MasterName);
+                    break;
+                case SlipState.Deleted:
+                case SlipState.Vanished:
+                    message = string.Format("この{0}は修正または削除されています", this.MasterName);
+                    break;
+                case SlipState.NoAlterRight:
+                    message = "権限がないため編集・削除できません。";
+                    break;
+                case SlipState.Approved:
+                    message = string.Format("承認済みの{0}のため編集・削除できません。", this.MasterName);
+                    break;
+                case SlipState.BeforeJournalLockDate:
+                    message = "会計ロック日以前のため編集・削除できません。";
+                    break;
+                default:
+                    message = string.Empty;
+                    break;
+            }
+            m_MainForm.SetHeaderLabelInfoMessage(message);
+        }
+
+        #endregion
+
+        #region 入力の開始・終了
+
+        /// <summary>
+        /// 入力の変更を始めます。参照中の伝票はロックして修正の状態にします。ロックできなければ false です。
+        /// </summary>
+        public virtual bool BeginChanged()
+        {
+            if (this.IsInitializing || m_IsChanging)
+            {
+                return true;
+            }
+            if (!this.EnterInput())
+            {
+                return false;
+            }
+            m_IsChanging = true;
+            return true;
+        }
+
+        /// <summary>入力の変更を終えます。登録・元に戻すができる状態にします。</summary>
+        public virtual void EndChanged()
+        {
+            if (this.IsInitializing)
+            {
+                return;
+            }
+            m_IsChanging = false;
+            this.IsEditing = true;
+            this.SaveState = true;
+            this.UndoState = true;
+        }
+
+        /// <summary>
+        /// 入力を始めます。参照中の伝票はロックし、修正の状態にします。
+        /// </summary>
+        public virtual bool EnterInput()
+        {
+            if (!this.ModifiableEntity && this.State != JournalClientState.New)
+            {
+                return false;
+            }
+            if (this.State == JournalClientState.Refer || this.State == JournalClientState.Search)
+            {
+                if (!this.Lock())
+                {
+                    return false;
+                }
+                m_MainForm.ChangeModifyState();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 入力を終えます。変更があれば（確認して）登録します。
+        /// </summary>
+        /// <returns>入力を終えてよい場合は true</returns>
+        public virtual bool LeaveInput(bool withUnlock, LeaveInputCause leaveInputCause)
+        {
+            if (this.CheckInputChanged())
+            {
+                if (this.IsUpdateByConfirming)
+                {
+                    DialogResult answer = TormetoMessageBox.Show(m_MainForm,
+                        string.Format("{0}が変更されています。登録しますか？", this.MasterName),
+                        m_MainForm.ProgramName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    if (answer == DialogResult.Cancel)
+                    {
+                        return false;
+                    }
+                    if (answer == DialogResult.Yes && !m_MainForm.PerformSave())
+                    {
+                        return false;
+                    }
+                }
+                else if (!m_MainForm.PerformSave())
+                {
+                    return false;
+                }
+            }
+            if (withUnlock)
+            {
+                this.Unlock();
+            }
+            return true;
+        }
+
+        /// <summary>読み込んだ伝票をロックします。</summary>
+        public bool Lock()
+        {
+            if (this.SelectedEntity == null)
+            {
+                return false;
+            }
+            this.ModifiableEntity = this.LockCore(this.SelectedEntity);
+            return this.ModifiableEntity;
+        }
+
+        /// <summary>伝票のロックを解除します。</summary>
+        public bool Unlock()
+        {
+            if (this.State == JournalClientState.New)
+            {
+                return true;
+            }
+            return this.UnLockCore();
+        }
+
+        #endregion
+
+        #region 登録・削除・元に戻す
+
+        /// <summary>
+        /// 入力中の伝票を登録します（新規は Create、既存は Modify）。
+        /// </summary>
+        public virtual bool Save(bool isShowMessage)
+        {
+            bool saved = this.State == JournalClientState.New ? this.Create(isShowMessage) : this.Modify(isShowMessage);
+            if (saved)
+            {
+                this.IsEditing = false;
+                this.SaveState = false;
+                this.UndoState = false;
+            }
+            return saved;
+        }
+
+        /// <summary>読み込んだ伝票を（確認して）削除します。</summary>
+        public bool Delete()
+        {
+            return this.Delete(true);
+        }
+
+        /// <summary>読み込んだ伝票を削除します。</summary>
+        public bool Delete(bool isShowMessage)
+        {
+            if (this.State == JournalClientState.New || this.SelectedEntity == null)
+            {
+                return false;
+            }
+            if (isShowMessage && !m_MainForm.ShowQuestionMessage(string.Format("この{0}を削除しますか？", this.MasterName), false))
+            {
+                return false;
+            }
+            return this.Erase(isShowMessage);
+        }
+
+        /// <summary>
+        /// 入力を元に戻します（読み込んだ伝票の内容に戻します）。
+        /// </summary>
+        public virtual bool Undo(bool showMessage)
+        {
+            if (!this.UndoState)
+            {
+                return false;
+            }
+            if (showMessage && !m_MainForm.ShowQuestionMessage("入力内容を元に戻しますか？", false))
+            {
+                return false;
+            }
+            this.ModifiedEntity = this.CreateCloneEntity(this.SelectedEntity);
+            this.InitializeMainForm(this.ModifiedEntity);
+            this.IsEditing = false;
+            this.SaveState = false;
+            this.UndoState = false;
+            return true;
+        }
+
+        #endregion
+
+        #region 画面を閉じる
+
+        /// <summary>画面を閉じる前: 入力中の伝票を（確認して）登録し、ロックを解除します。</summary>
+        public virtual bool MainFormClosing()
+        {
+            if (!this.LeaveInput(true, LeaveInputCause.ExitApplication))
+            {
+                return false;
+            }
+            this.SaveProfile();
+            return true;
+        }
+
+        /// <summary>画面を閉じた後。</summary>
+        public virtual void MainFormClosed()
+        {
+        }
+
+        #endregion
+    }
+}
