@@ -73,6 +73,30 @@ namespace TORMETO.BaseFramework
             }
         }
 
+        /// <summary>
+        /// データベースに保存できない文字（基本多言語面の外の文字）を含む文字列プロパティがあるか調べ、
+        /// あれば true を返して最初に見つかった値を <paramref name="targetData"/> に返します。
+        /// </summary>
+        public bool ExistsUnusableStringOnDream21(out string targetData)
+        {
+            foreach (PropertyInfo property in this.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (property.PropertyType != typeof(string) || property.GetIndexParameters().Length != 0 || !property.CanRead)
+                {
+                    continue;
+                }
+                var value = (string)property.GetValue(this, null);
+                string found;
+                if (StringTool.ExistsSupplementaryPlane(value, out found))
+                {
+                    targetData = value;
+                    return true;
+                }
+            }
+            targetData = null;
+            return false;
+        }
+
         /// <summary>ToStringParameter 属性を付けたプロパティの名前と値を列挙した文字列を返します。</summary>
         public override string ToString()
         {

@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// 業務処理の結果です。状態とエラー情報を保持します。
     /// </summary>
     [Serializable]
-    public class BusinessResult
+    public class BusinessResult : IBusinessConstraintResult
     {
         /// <summary>結果状態を取得/設定します。既定は正常終了です。</summary>
         public BusinessStatus Status { get; set; }
