@@ -195,7 +195,6 @@ namespace TORMETO.BaseFramework
         public static implicit operator IntDate(DateTime value) { return new IntDate(value); }
         public static explicit operator int(IntDate value) { return value.m_Value; }
         public static explicit operator IntDate(int value) { return new IntDate(value); }
-        public static explicit operator IntDate(DateTime value) { return new IntDate(value); }
         public static bool operator ==(IntDate x, IntDate y) { return x.m_Value == y.m_Value; }
         public static bool operator !=(IntDate x, IntDate y) { return x.m_Value != y.m_Value; }
         public static bool operator <(IntDate x, IntDate y) { return x.m_Value < y.m_Value; }
