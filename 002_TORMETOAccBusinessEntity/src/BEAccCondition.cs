@@ -1073,7 +1073,7 @@ namespace TORMETO.Acc.BusinessEntity
 			{
 				// All collected messages go out in one exception with Warning severity. The
 				// separate lines come from the AppendLine calls above.
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -1791,7 +1791,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -1841,7 +1841,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -1918,7 +1918,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -2015,7 +2015,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2088,7 +2088,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2250,7 +2250,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2366,7 +2366,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2481,7 +2481,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2565,7 +2565,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2637,7 +2637,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2793,7 +2793,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2857,7 +2857,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -2947,7 +2947,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3048,7 +3048,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3127,7 +3127,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3217,7 +3217,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -3437,7 +3437,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3537,7 +3537,7 @@ namespace TORMETO.Acc.BusinessEntity
 			#endregion
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -3654,7 +3654,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3718,7 +3718,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -3826,7 +3826,7 @@ namespace TORMETO.Acc.BusinessEntity
 			#endregion
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -3898,7 +3898,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
 			// エラーメッセージを保存して結果を返す
@@ -4012,7 +4012,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4054,7 +4054,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4186,7 +4186,7 @@ namespace TORMETO.Acc.BusinessEntity
             }                  
                 if (throwOnError && buf.Length > 0)
 				{
-					throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+					throw new TormetoBEException(buf.ToString());
 				}
 
                 // エラーメッセージを保存して結果を返す
@@ -4223,7 +4223,7 @@ namespace TORMETO.Acc.BusinessEntity
 			#endregion
 			if (throwOnError && buf.Length > 0)
 			{
-				throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+				throw new TormetoBEException(buf.ToString());
 			}
 
             // エラーメッセージを保存して結果を返す
@@ -4374,7 +4374,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4476,7 +4476,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4564,7 +4564,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4617,7 +4617,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4665,7 +4665,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
 			// エラーメッセージを保存して結果を返す
@@ -4728,7 +4728,7 @@ namespace TORMETO.Acc.BusinessEntity
             #endregion
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す
@@ -4849,7 +4849,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             if (throwOnError && buf.Length > 0)
             {
-                throw new TormetoBEException(buf.ToString(), System.Diagnostics.EventLogEntryType.Warning);
+                throw new TormetoBEException(buf.ToString());
             }
 
             // エラーメッセージを保存して結果を返す

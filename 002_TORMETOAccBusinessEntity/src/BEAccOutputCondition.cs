@@ -284,7 +284,7 @@ namespace TORMETO.Acc.BusinessEntity
             if (throwOnError && 
                 errorMessage.Length > 0)
             {
-                throw new TormetoBEException(errorMessage.ToString(), EventLogEntryType.Warning);
+                throw new TormetoBEException(errorMessage.ToString());
             }
 
             // The message is stored only on failure, so GetInvalidMessage keeps its earlier value

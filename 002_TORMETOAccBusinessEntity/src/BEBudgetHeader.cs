@@ -646,7 +646,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             // The copy is delegated to the base class. This overload only narrows the target type
             // to BEBudgetHeader.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -721,7 +721,7 @@ namespace TORMETO.Acc.BusinessEntity
         public void CopyTo(BEBudgetHeaderCondition obj)
         {
             // The copy itself is done by the base class, which receives the target as object.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

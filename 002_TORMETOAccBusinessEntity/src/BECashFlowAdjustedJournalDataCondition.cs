@@ -519,7 +519,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public new void CopyTo(BECashFlowAdjustedJournalDataCondition obj)
 		{
-			base.CopyTo((object)obj);
+			base.CopyTo((BusinessEntityBase)obj);
 		}
 
         /// <summary>

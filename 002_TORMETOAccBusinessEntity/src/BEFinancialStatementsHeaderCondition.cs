@@ -90,7 +90,7 @@ namespace TORMETO.Acc.BusinessEntity
 				{
 					// The enum fields use IN_ENUM for lists, while the integer fields below use
 					// IN.
-					m_ProductTypeOperator = WhereQueryOperator.IN_ENUM;
+					m_ProductTypeOperator = WhereQueryOperator.In;
 				}
 			}
 			get { return m_ProductTypeCollection; }
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.BusinessEntity
 				
 				if (m_LayoutPatternOperator == WhereQueryOperator.NONE)
 				{
-					m_LayoutPatternOperator = WhereQueryOperator.IN_ENUM;
+					m_LayoutPatternOperator = WhereQueryOperator.In;
 				}
 			}
 			get { return m_LayoutPatternCollection; }

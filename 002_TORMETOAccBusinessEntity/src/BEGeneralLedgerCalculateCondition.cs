@@ -236,7 +236,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(BEGeneralLedgerCalculateCondition obj) {
             // The cast to object reaches the base overload; without it this method would recurse
             // into itself.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

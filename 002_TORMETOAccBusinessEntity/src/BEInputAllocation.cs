@@ -1007,7 +1007,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             // The cast to object picks the base overload. Without it, the call would bind back to
             // this method and recurse.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

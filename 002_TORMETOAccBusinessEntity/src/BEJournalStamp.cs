@@ -246,7 +246,7 @@ namespace TORMETO.Acc.BusinessEntity
 		{
 			// The cast to object sends the call to the base class overload instead of back to this
 			// method.
-			CopyTo((object)obj);
+			CopyTo((BusinessEntityBase)obj);
 		}
 
 		/// <summary>仕訳スタンプBEの複製を作成します:浅いコピー機能のCloneメソッドをオーバーライドしています。

@@ -347,7 +347,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="obj">コピー先オブジェクト</param>
         public void CopyTo(BEKmkOutputLayout obj)
         {
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

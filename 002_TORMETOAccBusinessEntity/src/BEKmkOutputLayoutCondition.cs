@@ -114,7 +114,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="obj">コピー先オブジェクト</param>
         public void CopyTo(BEKmkOutputLayoutCondition obj)
         {
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

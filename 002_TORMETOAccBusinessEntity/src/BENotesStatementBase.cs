@@ -225,7 +225,7 @@ namespace TORMETO.Acc.BusinessEntity
         public void CopyTo(BENotesStatementBase obj)
         {
             // The copy is done entirely by the base class; no field is copied here by name.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
 

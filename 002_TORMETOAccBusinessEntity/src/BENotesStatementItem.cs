@@ -534,7 +534,7 @@ namespace TORMETO.Acc.BusinessEntity
         public void CopyTo(BENotesStatementItem obj)
         {
             // The copy is done entirely by the base class, as in the base entity.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>エンティティのクローンを作成します。</summary>

@@ -119,7 +119,7 @@ namespace TORMETO.Acc.BusinessEntity
                 // The operator is set to EQUAL only while it is still NO_CONDITION. An operator
                 // chosen earlier, or set by the list setter, is kept. So if IdCollection is
                 // assigned first, a later Id assignment leaves the operator at IN.
-                if (this.m_IdOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_IdOperator == WhereQueryOperator.None)
                 {
                     this.m_IdOperator = WhereQueryOperator.EQUAL;
                 }
@@ -138,7 +138,7 @@ namespace TORMETO.Acc.BusinessEntity
                 this.m_IdCollection = value;
                 // This mirrors the single-value setter, but the default is IN. Whichever setter
                 // runs first decides the operator, unless IdOperator is set explicitly.
-                if (this.m_IdOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_IdOperator == WhereQueryOperator.None)
                 {
                     this.m_IdOperator = WhereQueryOperator.IN;
                 }
@@ -171,7 +171,7 @@ namespace TORMETO.Acc.BusinessEntity
                 // Assigning null or an empty string still switches the operator to EQUAL, even
                 // though the value itself is not validated later.
                 this.m_Code = value;
-                if (this.m_CodeOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_CodeOperator == WhereQueryOperator.None)
                 {
                     this.m_CodeOperator = WhereQueryOperator.EQUAL;
                 }
@@ -185,7 +185,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_CodeCollection = value;
-                if (this.m_CodeOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_CodeOperator == WhereQueryOperator.None)
                 {
                     this.m_CodeOperator = WhereQueryOperator.IN;
                 }
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_Name = value;
-                if (this.m_NameOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_NameOperator == WhereQueryOperator.None)
                 {
                     this.m_NameOperator = WhereQueryOperator.EQUAL;
                 }
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_NameCollection = value;
-                if (this.m_NameOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_NameOperator == WhereQueryOperator.None)
                 {
                     this.m_NameOperator = WhereQueryOperator.IN;
                 }
@@ -255,7 +255,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_Kana = value;
-                if (this.m_KanaOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_KanaOperator == WhereQueryOperator.None)
                 {
                     this.m_KanaOperator = WhereQueryOperator.EQUAL;
                 }
@@ -269,7 +269,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_KanaCollection = value;
-                if (this.m_KanaOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_KanaOperator == WhereQueryOperator.None)
                 {
                     this.m_KanaOperator = WhereQueryOperator.IN;
                 }
@@ -290,7 +290,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_MgrId = value;
-                if (this.m_MgrIdOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_MgrIdOperator == WhereQueryOperator.None)
                 {
                     this.m_MgrIdOperator = WhereQueryOperator.EQUAL;
                 }
@@ -304,7 +304,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_MgrIdCollection = value;
-                if (this.m_MgrIdOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_MgrIdOperator == WhereQueryOperator.None)
                 {
                     this.m_MgrIdOperator = WhereQueryOperator.IN;
                 }
@@ -325,7 +325,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_JournalClass = value;
-                if (this.m_JournalClassOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_JournalClassOperator == WhereQueryOperator.None)
                 {
                     this.m_JournalClassOperator = WhereQueryOperator.EQUAL;
                 }
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.BusinessEntity
             set
             {
                 this.m_JournalClassCollection = value;
-                if (this.m_JournalClassOperator == WhereQueryOperator.NO_CONDITION)
+                if (this.m_JournalClassOperator == WhereQueryOperator.None)
                 {
                     this.m_JournalClassOperator = WhereQueryOperator.IN;
                 }

@@ -345,7 +345,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="obj">コピー先オブジェクト</param>
     public void CopyTo(BEReserveKmkHojoPatternCondition obj)
     {
-      this.CopyTo((object)obj);
+      this.CopyTo((BusinessEntityBase)obj);
     }
 
     /// <summary>

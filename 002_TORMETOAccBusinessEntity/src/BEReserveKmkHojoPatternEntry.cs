@@ -190,7 +190,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="obj">コピー先オブジェクト</param>
     public void CopyTo(BEReserveKmkHojoPatternEntry obj)
     {
-      this.CopyTo((object)obj);
+      this.CopyTo((BusinessEntityBase)obj);
     }
 
     /// <summary>

@@ -591,7 +591,7 @@ namespace TORMETO.Acc.BusinessEntity
         public void CopyTo(BETrialBalanceEdit obj)
         {
             // Copying is left to the base class; this overload only narrows the target type.
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>インスタンスの複製を行う</summary>

@@ -663,7 +663,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// <param name="obj">コピー先のBEUkagaiDataConditionクラスのオブジェクト。</param>
 		public void CopyTo(BEUkagaiDataCondition obj)
 		{
-			base.CopyTo((object)obj);
+			base.CopyTo((BusinessEntityBase)obj);
 		}
 
 		/// <summary>

@@ -223,7 +223,7 @@ namespace TORMETO.Acc.BusinessEntity
 		/// </summary>
 		public void CopyTo(BEUkagaiDesignItem obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		/// <summary>

@@ -44,7 +44,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 		public void CopyTo(BEUkagaiDesignItemFixedText obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		public new BEUkagaiDesignItemFixedText Clone()

@@ -61,7 +61,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 		public void CopyTo(BEUkagaiDesignItemLine obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		public new BEUkagaiDesignItemLine Clone()

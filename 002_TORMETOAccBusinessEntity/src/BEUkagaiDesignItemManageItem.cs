@@ -192,7 +192,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 		public void CopyTo(BEUkagaiDesignItemManageItem obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		public new BEUkagaiDesignItemManageItem Clone()

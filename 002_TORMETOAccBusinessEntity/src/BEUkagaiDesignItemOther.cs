@@ -39,7 +39,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 		public void CopyTo(BEUkagaiDesignItemOther obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		public new BEUkagaiDesignItemOther Clone()

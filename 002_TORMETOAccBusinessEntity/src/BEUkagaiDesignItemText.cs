@@ -158,7 +158,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 		public void CopyTo(BEUkagaiDesignItemText obj)
 		{
-			this.CopyTo((object)obj);
+			this.CopyTo((BusinessEntityBase)obj);
 		}
 
 		public new BEUkagaiDesignItemText Clone()

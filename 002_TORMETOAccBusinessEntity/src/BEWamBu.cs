@@ -411,7 +411,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <param name="obj">コピー先オブジェクト</param>
     public void CopyTo(BEWamBu obj)
     {
-      this.CopyTo((object)obj);
+      this.CopyTo((BusinessEntityBase)obj);
     }
 
     /// <summary>

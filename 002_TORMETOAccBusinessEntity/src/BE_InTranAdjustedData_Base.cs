@@ -531,7 +531,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public void CopyTo(BEInTranAdjustedData obj)
         {
-            base.CopyTo((object)obj);
+            base.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

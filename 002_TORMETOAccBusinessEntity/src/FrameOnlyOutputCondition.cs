@@ -18,7 +18,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(FrameOnlyOutputCondition obj) {
             // The cast to object selects the base overload; without it this call would recurse
             // into itself.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(InputUserOutputCondition obj) {
             // The cast to object picks the base overload; removing it would make this method call
             // itself forever.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(MgrBuOutputCondition obj) {
             // The cast to object sends the call to the base CopyTo(object); without it the method
             // would call itself forever.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(MgrOutputCondition obj) {
             // Casting to object routes the call to the base CopyTo(object) overload; without the
             // cast this method would call itself and recurse without end.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// </summary>
         /// <param name="obj">コピー先オブジェクト</param>
         public void CopyTo(PaperSelectOutputCondition obj) {
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <param name="obj">コピー先オブジェクト</param>
         public void CopyTo(TaxClassOutputCondition obj) {
             // Without the cast to object this call would bind to itself and recurse without end.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>

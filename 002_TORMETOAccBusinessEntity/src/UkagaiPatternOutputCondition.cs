@@ -23,7 +23,7 @@ namespace TORMETO.Acc.BusinessEntity {
         public void CopyTo(UkagaiPatternOutputCondition obj) {
             // The cast to object is needed to reach the base CopyTo(object); without it the call
             // would recurse.
-            this.CopyTo((object)obj);
+            this.CopyTo((BusinessEntityBase)obj);
         }
 
         /// <summary>
