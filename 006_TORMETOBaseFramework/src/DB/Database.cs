@@ -11,6 +11,7 @@ namespace TORMETO.BaseFramework.DB
     {
         private IDbCommand m_PreparedCommand;
         private readonly List<object[]> m_BufferedValues = new List<object[]>();
+        private readonly List<object> m_PendingValues = new List<object>();
 
         /// <summary>コマンドを作る現在のセッション。接続していなければ例外になります。</summary>
         protected virtual DatabaseSession Session
@@ -138,6 +139,24 @@ namespace TORMETO.BaseFramework.DB
         }
 
         /// <summary>ためた値の組をすべて実行し、影響を受けた行数の合計を返します。</summary>
+        /// <summary>
+        /// 用意したコマンドの次のパラメーター値を1つためます。パラメーターの数だけたまると1行分になり、
+        /// <see cref="ExecuteBufferingPreparedCommand"/> でまとめて実行されます。
+        /// </summary>
+        public void AddPreparedCommand(object value)
+        {
+            if (m_PreparedCommand == null)
+            {
+                throw new InvalidOperationException("CreatePreparedCommand が呼ばれていません。");
+            }
+            m_PendingValues.Add(value);
+            if (m_PendingValues.Count == m_PreparedCommand.Parameters.Count)
+            {
+                m_BufferedValues.Add(m_PendingValues.ToArray());
+                m_PendingValues.Clear();
+            }
+        }
+
         public int ExecuteBufferingPreparedCommand()
         {
             int count = 0;
@@ -162,6 +181,7 @@ namespace TORMETO.BaseFramework.DB
         public void ClearPreparedCommand()
         {
             m_BufferedValues.Clear();
+            m_PendingValues.Clear();
             if (m_PreparedCommand != null)
             {
                 m_PreparedCommand.Dispose();
