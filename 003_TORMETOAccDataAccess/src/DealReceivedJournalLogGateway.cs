@@ -37,6 +37,13 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		protected override string[] Columns { get { return s_Columns; } }
 
+		/// <summary>列名（取得・削除の条件と並び順に使う列）</summary>
+		internal static class ColumnName
+		{
+			public const string DealDataId = "DealDataId";
+			public const string LineNumber = "LineNumber";
+		}
+
 
 		#region 新メソッド
 
