@@ -597,12 +597,12 @@ namespace TORMETO.Acc.DataAccess
             // batch contains just the line, remark and cash-flow statements.
             if (tyobo)
             {
-                this.ReadCore(beJournalList, tyobo, journalDataGatewayTyobo, whereQueryData, sqllog);
+                ReadCore(beJournalList, tyobo, journalDataGatewayTyobo, whereQueryData, sqllog);
             }
             else
             {
                 sqllog.AppendLine(selectPhraseKeiri.ToString());
-                this.ReadCore(beJournalList, tyobo, journalDataGateway, whereQueryData, sqllog);
+                ReadCore(beJournalList, tyobo, journalDataGateway, whereQueryData, sqllog);
             }
 
         }

@@ -802,7 +802,7 @@ namespace TORMETO.Acc.DataAccess
             // When IsOverBu is true, the department filter is left out of the SQL. BuId is
             // selected and grouped on, and the rows are filtered against the BuIdCollection
             // afterwards in C#.
-            bool overBu = DAJournal.IsOverBu(beCondition);
+            bool overBu = IsOverBu(beCondition);
 
             // クエリビルダ
             Database db = new Database();
