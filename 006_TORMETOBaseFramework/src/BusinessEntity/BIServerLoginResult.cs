@@ -8,5 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIServerLoginResult : BusinessResult
     {
 
+        public BEServerLoginCollection ServerLogins { get; set; }
     }
 }

@@ -36,6 +36,8 @@ namespace TORMETO.Controls
             public Item(object value, string text, int textLength, string description)
             {
                 Value = value;
+                // 呼び出し側は項目の値を Tag で読む（後から Tag を設定し直すこともある）
+                Tag = value;
                 Text = text ?? string.Empty;
                 TextLength = textLength;
                 Description = description ?? string.Empty;
@@ -182,11 +184,29 @@ namespace TORMETO.Controls
 
         /// <summary>選んだ項目の値</summary>
         [Browsable(false)]
-        public IEnumerable<object> SelectedValues
+        public object[] SelectedValues
         {
             get
             {
-                foreach (Item item in SelectedItems) yield return item.Value;
+                List<object> values = new List<object>();
+                foreach (Item item in SelectedItems) values.Add(item.Value);
+                return values.ToArray();
+            }
+            set
+            {
+                for (int i = 0; i < m_Selected.Count; i++)
+                {
+                    bool selected = false;
+                    if (value != null)
+                    {
+                        foreach (object v in value)
+                        {
+                            if (Equals(v, ItemList[i].Value)) { selected = true; break; }
+                        }
+                    }
+                    SetSelectedCore(i, selected);
+                }
+                OnSelectionChanged(-1);
             }
         }
 
