@@ -13,7 +13,7 @@ namespace TORMETO.Acc.ClTools
     /// （Create / Modify / Erase / LockCore / UnLockCore / CreateInitialEntity）で行います。
     /// </summary>
     /// <typeparam name="T">仕訳の画面が編集する伝票のエンティティ</typeparam>
-    public abstract partial class JournalControllerBase<T> where T : class
+    public abstract partial class JournalControllerBase<T> where T : class, new()
     {
         private readonly JournalCommonClientBase m_MainForm;
         private bool m_IsChanging;
@@ -102,7 +102,10 @@ namespace TORMETO.Acc.ClTools
         #region 派生クラスのフック
 
         /// <summary>新規の伝票を作ります。</summary>
-        public abstract T CreateInitialEntity();
+        public virtual T CreateInitialEntity()
+        {
+            return new T();
+        }
 
         /// <summary>伝票の複製を作ります。</summary>
         public virtual T CreateCloneEntity(T entity)
@@ -111,28 +114,40 @@ namespace TORMETO.Acc.ClTools
             return cloneable == null ? entity : (T)cloneable.Clone();
         }
 
-        /// <summary>新規の伝票を登録します。</summary>
+        /// <summary>
+        /// 新規の伝票を登録する前の確認です（派生クラスが登録します）。登録を続けてよければ true です。
+        /// </summary>
         protected virtual bool Create(bool isShowMessage)
         {
-            return false;
+            return this.ConfirmSave(isShowMessage, "登録");
         }
 
-        /// <summary>読み込んだ伝票を修正登録します。</summary>
+        /// <summary>
+        /// 読み込んだ伝票を修正登録する前の確認です（派生クラスが登録します）。修正を続けてよければ true です。
+        /// </summary>
         protected virtual bool Modify(bool isShowMessage)
         {
-            return false;
+            return this.ConfirmSave(isShowMessage, "修正");
         }
 
-        /// <summary>読み込んだ伝票を削除します。</summary>
+        /// <summary>
+        /// 読み込んだ伝票を削除する前の確認です（派生クラスが削除します）。削除を続けてよければ true です。
+        /// </summary>
         protected virtual bool Erase(bool isShowMessage)
         {
-            return this.Erase();
+            return !isShowMessage || m_MainForm.ShowQuestionMessage(string.Format("この{0}を削除しますか？", this.MasterName), false);
         }
 
-        /// <summary>読み込んだ伝票を削除します。</summary>
+        /// <summary>読み込んだ伝票を（確認して）削除します。</summary>
         protected virtual bool Erase()
         {
-            return false;
+            return this.Erase(true);
+        }
+
+        private bool ConfirmSave(bool isShowMessage, string operation)
+        {
+            return !isShowMessage || !this.IsUpdateByConfirming
+                || m_MainForm.ShowQuestionMessage(string.Format("{0}を{1}しますか？", this.MasterName, operation), true);
         }
 
         /// <summary>伝票をロックします。</summary>
@@ -151,7 +166,12 @@ namespace TORMETO.Acc.ClTools
         /// <summary>入力の変更があるかを返します。</summary>
         public virtual bool CheckInputChanged()
         {
-            return this.SaveState;
+            if (!this.IsEditing)
+            {
+                return false;
+            }
+            m_MainForm.RetrieveFormItemValues(this.ModifiedEntity);
+            return !object.Equals(this.SelectedEntity, this.ModifiedEntity);
         }
 
         /// <summary>起動時の日付の初期値を決めます。</summary>
@@ -475,11 +495,73 @@ namespace TORMETO.Acc.ClTools
             {
                 return false;
             }
-            if (isShowMessage && !m_MainForm.ShowQuestionMessage(string.Format("この{0}を削除しますか？", this.MasterName), false))
+            return isShowMessage ? this.Erase() : this.Erase(false);
+        }
+
+        /// <summary>
+        /// マスタをデータ領域と同期して読み込み直し、画面に反映します。
+        /// </summary>
+        public virtual bool Refresh()
+        {
+            this.SyncCacheMaster(true, true);
+            BusinessResult error = this.SyncMasterResult != null && this.SyncMasterResult.Status == BusinessStatus.Error
+                ? this.SyncMasterResult
+                : this.LoadMasterResult != null && this.LoadMasterResult.Status == BusinessStatus.Error ? this.LoadMasterResult : null;
+            if (error != null)
+            {
+                TormetoBusinessErrorBox.Show(m_MainForm, error, m_MainForm.ProgramName);
+                return false;
+            }
+            m_MainForm.RefrectMaster();
+            return true;
+        }
+
+        /// <summary>
+        /// 検索を始めます（入力中の伝票を確かめてから検索の状態にします）。検索を続けてよければ true です。
+        /// </summary>
+        public virtual bool Search()
+        {
+            if (!this.LeaveInput(true, LeaveInputCause.Search))
             {
                 return false;
             }
-            return this.Erase(isShowMessage);
+            this.IsSearchModeOn = true;
+            this.State = JournalClientState.Search;
+            return true;
+        }
+
+        /// <summary>検索を終えます。</summary>
+        public virtual void EndSearch()
+        {
+            this.Unlock();
+            this.IsSearchModeOn = false;
+            this.InitSearchCondition();
+        }
+
+        /// <summary>次の伝票へ移ります（派生クラスが読みます）。</summary>
+        public virtual void NextJournal()
+        {
+        }
+
+        /// <summary>前の伝票へ移ります（派生クラスが読みます）。</summary>
+        public virtual void PreviousJournal()
+        {
+        }
+
+        /// <summary>表示中の伝票を複写して新規入力にします（派生クラスが複写します）。</summary>
+        public virtual void JournalCopy()
+        {
+        }
+
+        /// <summary>
+        /// 他の処理からの更新の知らせです。マスタが変わったので読み込み直します。
+        /// </summary>
+        public virtual void NotifyUpdate(string callByProgramId, object callbackData)
+        {
+            if (!this.IsEditing)
+            {
+                this.Refresh();
+            }
         }
 
         /// <summary>
