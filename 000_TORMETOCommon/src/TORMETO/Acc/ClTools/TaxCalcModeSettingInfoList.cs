@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+
+namespace TORMETO.Acc.ClTools
+{
+    /// <summary>
+    /// 仕訳明細の行ごとの税計算区分の設定状態です。明細の行の挿入・削除に合わせて行を挿入・削除します。
+    /// </summary>
+    public class TaxCalcModeSettingInfoList
+    {
+        private readonly List<TaxCalcModeSettingInfo> m_Items = new List<TaxCalcModeSettingInfo>();
+
+        /// <summary>行の設定状態</summary>
+        public TaxCalcModeSettingInfo this[int row]
+        {
+            get { return m_Items[row]; }
+        }
+
+        /// <summary>行数だけ、未設定の状態を用意します。</summary>
+        public void InitializeListItems(int rowCount)
+        {
+            m_Items.Clear();
+            for (int row = 0; row < rowCount; row++)
+            {
+                m_Items.Add(new TaxCalcModeSettingInfo());
+            }
+        }
+
+        /// <summary>行を未設定に戻します。</summary>
+        public void InitializeListItem(int row)
+        {
+            m_Items[row] = new TaxCalcModeSettingInfo();
+        }
+
+        /// <summary>行を挿入し、末尾の行を落とします（行数は変わりません）。</summary>
+        public void InsertItem(int row)
+        {
+            m_Items.RemoveAt(m_Items.Count - 1);
+            m_Items.Insert(row, new TaxCalcModeSettingInfo());
+        }
+
+        /// <summary>行を削除し、末尾に未設定の行を足します（行数は変わりません）。</summary>
+        public void RemoveItem(int row)
+        {
+            m_Items.RemoveAt(row);
+            m_Items.Add(new TaxCalcModeSettingInfo());
+        }
+    }
+}
