@@ -139,17 +139,6 @@ namespace TORMETO.Acc.ClTools
             return TormetoMessageBox.ShowQuestion(this, message, this.ProgramName, isDefaultButtonOK);
         }
 
-        /// <summary>最小化されていれば元に戻し、前面に出します。</summary>
-        public void WakeupAndForeground()
-        {
-            if (this.WindowState == FormWindowState.Minimized)
-            {
-                this.WindowState = FormWindowState.Normal;
-            }
-            this.Activate();
-            this.BringToFront();
-        }
-
         #endregion
 
         #region フォーカス

@@ -235,6 +235,12 @@ namespace TORMETO.Acc.ClTools
             }
         }
 
+        /// <summary>マスタのキャッシュを同期して読み込み直します（会社・ユーザーは読み直しません）。</summary>
+        public void SyncCacheMaster(bool loadFixMaster)
+        {
+            this.SyncCacheMaster(loadFixMaster, false);
+        }
+
         partial void LoadMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
 
         partial void SyncMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
