@@ -37,6 +37,7 @@ namespace TORMETO.Acc.DataAccess
 		/// Default table name, used when the constructor gets no name or an empty one.
 		/// </summary>
 		private string m_Table = "AllocationBasis";
+		public new const string TableName = "AllocationBasis";
 		#endregion
 
 		#region コンストラクタ

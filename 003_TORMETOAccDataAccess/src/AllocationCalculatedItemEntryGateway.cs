@@ -39,6 +39,7 @@ namespace TORMETO.Acc.DataAccess
 			get{ return s_Columns;}
 		}
 		private string  m_Table = "AllocationCalculatedItemEntry";
+		public new const string TableName = "AllocationCalculatedItemEntry";
 
 		//default constructor
 		public AllocationCalculatedItemEntryGateway()

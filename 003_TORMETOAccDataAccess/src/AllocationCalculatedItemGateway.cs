@@ -22,6 +22,7 @@ namespace TORMETO.Acc.DataAccess
 			get{ return s_Columns;}
 		}
 		private string  m_Table = "AllocationCalculatedItem";
+		public new const string TableName = "AllocationCalculatedItem";
 
 		//default constructor
 		public AllocationCalculatedItemGateway()

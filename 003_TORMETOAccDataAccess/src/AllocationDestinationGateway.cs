@@ -17,6 +17,7 @@ namespace TORMETO.Acc.DataAccess
         /// テーブル
         /// </summary>
         private string m_Table = "AllocationDestination";
+        public new const string TableName = "AllocationDestination";
 
         /// <summary>
         /// カラム一覧

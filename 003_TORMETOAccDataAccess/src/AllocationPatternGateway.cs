@@ -16,6 +16,7 @@ namespace TORMETO.Acc.DataAccess
         /// テーブル名
         /// </summary>
         string m_Table = "AllocationPattern";
+        public new const string TableName = "AllocationPattern";
 
         /// <summary>
         /// テーブル名

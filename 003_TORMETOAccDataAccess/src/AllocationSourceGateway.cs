@@ -17,6 +17,7 @@ namespace TORMETO.Acc.DataAccess
         /// テーブル名
         /// </summary>
         string m_Table = "AllocationSource";
+        public new const string TableName = "AllocationSource";
 
         /// <summary>
         /// テーブル名

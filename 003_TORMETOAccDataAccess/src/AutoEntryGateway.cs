@@ -56,6 +56,7 @@ namespace TORMETO.Acc.DataAccess
 
 		/// <summary>テーブル名</summary>
 		private string m_Table = "AutoEntry";
+		public new const string TableName = "AutoEntry";
 		
 
 		/// <summary>

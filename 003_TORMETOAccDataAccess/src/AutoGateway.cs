@@ -19,6 +19,7 @@ namespace TORMETO.Acc.DataAccess
 	{
 		/// <summary>テーブル名</summary>
 		private string m_Table = "Auto";
+		public new const string TableName = "Auto";
 		
 
 		/// <summary>

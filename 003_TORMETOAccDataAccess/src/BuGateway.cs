@@ -31,6 +31,7 @@ namespace TORMETO.Acc.DataAccess
 
         // テーブル名
         private String m_Table = "Bu";
+        public new const string TableName = "Bu";
 
         #region 初期化
         /// <summary>

@@ -27,6 +27,7 @@ namespace TORMETO.Acc.DataAccess
 		#endregion
 
 		private string m_Table = "BusinessAnalysisElementEntry";
+		public new const string TableName = "BusinessAnalysisElementEntry";
 
 
 		public BusinessAnalysisElementEntryGateway() : base() { }

@@ -21,6 +21,7 @@ namespace TORMETO.Acc.DataAccess
 		/// Default table name, replaced only by a non-empty name passed to the constructor.
 		/// </summary>
 		private string m_Table = "CashFlowAdjustedJournalData" ;
+		public new const string TableName = "CashFlowAdjustedJournalData";
 
 		protected override string[] Columns { get { return s_Columns; } }
 		/// <summary>

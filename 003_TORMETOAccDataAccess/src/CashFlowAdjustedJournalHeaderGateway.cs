@@ -21,6 +21,7 @@ namespace TORMETO.Acc.DataAccess
 		/// Default table name, used unless the constructor gets a non-empty name.
 		/// </summary>
 		private string m_Table = "CashFlowAdjustedJournalHeader" ;
+		public new const string TableName = "CashFlowAdjustedJournalHeader";
 
 		protected override string[] Columns { get { return s_Columns; } }
 		/// <summary>

@@ -35,6 +35,7 @@ namespace TORMETO.Acc.DataAccess
 	    /// テーブル名を取得する。
 	    /// </summary>
         private string m_Table = "CashFlowItem";
+        public new const string TableName = "CashFlowItem";
 	    /// <summary>
 	    /// Returns the table name given to the constructor, or "CashFlowItem" when none was given.
 	    /// </summary>

@@ -1278,7 +1278,7 @@ namespace TORMETO.Acc.DataAccess
                 AllocationSourceGateway.Columns.BuId,
                 AllocationSourceGateway.Columns.KmkId,
                 AllocationSourceGateway.Columns.AllocationBasisId,
-                gateway.TableName);
+                AllocationSourceGateway.TableName);
 
             if (withUpdlock)
             {
@@ -1328,7 +1328,7 @@ namespace TORMETO.Acc.DataAccess
                 AllocationDestinationGateway.Columns.MgrId,
                 AllocationDestinationGateway.Columns.BuId,
                 AllocationDestinationGateway.Columns.KmkId,
-                gateway.TableName);
+                AllocationDestinationGateway.TableName);
 
             if (withUpdlock)
             {
@@ -1557,7 +1557,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder queryString = new StringBuilder();
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(queryString);
 
-            queryString.Append("DELETE FROM ").Append(gateWay.TableName);
+            queryString.Append("DELETE FROM ").Append(AllocationSourceGateway.TableName);
             // All the pattern IDs go into a single IN list, and this method does not split them
             // into chunks.
             whereQuery.AppendCollection(AllocationSourceGateway.Columns.AllocationPatternId, patternIds);
@@ -1816,7 +1816,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder queryString = new StringBuilder();
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(queryString);
 
-            queryString.Append("DELETE FROM ").Append(gateWay.TableName);
+            queryString.Append("DELETE FROM ").Append(AllocationDestinationGateway.TableName);
             // Like the source version, this puts all the pattern IDs into one IN list.
             whereQuery.AppendCollection(AllocationDestinationGateway.Columns.AllocationPatternId, patternIds);
 

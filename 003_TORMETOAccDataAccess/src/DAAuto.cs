@@ -755,7 +755,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Both tables are synced together, with the header table first and the line table
             // passed as its child.
-            return ldb.Synchronize(DataSyncType.All, dalAuto.TableName, new string[] { dalAutoEntry.TableName });
+            return ldb.Synchronize(DataSyncType.All, AutoGateway.TableName, new string[] { AutoEntryGateway.TableName });
         }
         #endregion
     }

@@ -400,7 +400,7 @@ namespace TORMETO.Acc.DataAccess
         [MethodException(ExceptionVerbType.SynchronizeCache), TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
-            return new LocalDatabase().Synchronize(DataSyncType.Batch, new BuGateway().TableName, subTableNames);
+            return new LocalDatabase().Synchronize(DataSyncType.Batch, BuGateway.TableName, subTableNames);
         }
     }
 }

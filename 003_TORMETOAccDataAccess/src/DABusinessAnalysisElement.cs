@@ -339,7 +339,7 @@ namespace TORMETO.Acc.DataAccess
             BusinessAnalysisElementEntryGateway gateway = new BusinessAnalysisElementEntryGateway();
             StringBuilder queryString = new StringBuilder();
             queryString.Append("DELETE FROM ");
-            queryString.Append(gateway.TableName);
+            queryString.Append(BusinessAnalysisElementEntryGateway.TableName);
 
             string deleteTargetColumn = string.Empty;
             // Any unrecognised type deletes nothing and returns 0 without reaching the database.

@@ -234,7 +234,7 @@ namespace TORMETO.Acc.DataAccess
 			CashFlowAdjustedJournalHeaderGateway cashFlowAdjustedJournalHeaderGateway = new CashFlowAdjustedJournalHeaderGateway();
 
 			// ＩＤ
-			beInsert.Id = new DAIdGenerator().New(cashFlowAdjustedJournalHeaderGateway.TableName);
+			beInsert.Id = new DAIdGenerator().New(CashFlowAdjustedJournalHeaderGateway.TableName);
 			// 更新日時
 			beInsert.UpdateTime = DateTime.Now;
 			// 元ＩＤに値が入っていなければ、このデータ種類のＩＤを代入する（ＩＤと同値）
@@ -266,7 +266,7 @@ namespace TORMETO.Acc.DataAccess
 				// The column order here must match the argument order of ExecutePreparedCommand
 				// below. Parameters are bound by position.
 				CashFlowAdjustedJournalHeaderGateway cashFlowAdjustedJournalHeaderGateway = new CashFlowAdjustedJournalHeaderGateway();
-				InsertCommandBuilder insertQuery = new InsertCommandBuilder(cashFlowAdjustedJournalHeaderGateway.TableName);
+				InsertCommandBuilder insertQuery = new InsertCommandBuilder(CashFlowAdjustedJournalHeaderGateway.TableName);
 				insertQuery.Append("Id", DbType.Int32);
 				insertQuery.Append("MgrId", DbType.Int32);
 				insertQuery.Append("Date", DbType.Int32);
@@ -336,8 +336,8 @@ namespace TORMETO.Acc.DataAccess
 			// The session counter is reset, then advanced by maxId. This keeps later New calls in
 			// the same session clear of the Ids just written explicitly. With an empty list maxId
 			// stays 0.
-			dAIdGenerator.ResetInCurrentSession(new CashFlowAdjustedJournalHeaderGateway().TableName);
-			dAIdGenerator.NewInCurrentSession(new CashFlowAdjustedJournalHeaderGateway().TableName, maxId);
+			dAIdGenerator.ResetInCurrentSession(CashFlowAdjustedJournalHeaderGateway.TableName);
+			dAIdGenerator.NewInCurrentSession(CashFlowAdjustedJournalHeaderGateway.TableName, maxId);
 
 			return beInsertList;
 		}
@@ -358,7 +358,7 @@ namespace TORMETO.Acc.DataAccess
 			CashFlowAdjustedJournalDataGateway cashFlowAdjustedJournalDataGateway = new CashFlowAdjustedJournalDataGateway();
 
 			// ID払い出し
-			int id = new DAIdGenerator().New(cashFlowAdjustedJournalDataGateway.TableName, beInsertList.Count);
+			int id = new DAIdGenerator().New(CashFlowAdjustedJournalDataGateway.TableName, beInsertList.Count);
 			// One range of Ids is reserved for the whole list. For example, if New returns 500 for
 			// 3 rows, the rows get 500, 501 and 502.
 			DateTime dateTime = DateTime.Now;
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The column order must match the positional values passed to
 				// ExecutePreparedCommand in the loop.
-				InsertCommandBuilder insertQuery = new InsertCommandBuilder(cashFlowAdjustedJournalDataGateway.TableName);
+				InsertCommandBuilder insertQuery = new InsertCommandBuilder(CashFlowAdjustedJournalDataGateway.TableName);
 				insertQuery.Append("Id", DbType.Int32);
 				insertQuery.Append("HeaderId", DbType.Int32);
 				insertQuery.Append("MgrId", DbType.Int32);

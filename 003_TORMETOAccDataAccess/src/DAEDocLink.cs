@@ -104,10 +104,10 @@ namespace TORMETO.Acc.DataAccess
 					joinTableName = "Hojo";
 					break;
 				case EDocLinkType.伝票:
-					joinTableName = JournalHeaderGateway.TableName;
+					joinTableName = new JournalHeaderGateway().TableName;
 					break;
 				case EDocLinkType.売掛買掛:
-					joinTableName = UkagaiHeaderGateway.TableName;
+					joinTableName = new UkagaiHeaderGateway().TableName;
 					break;
 			}
 			// This deletes only the links of this type whose LinkId no longer matches an Id in the

@@ -620,7 +620,7 @@ namespace TORMETO.Acc.DataAccess
             var query = new StringBuilder();
             var whereQuery = new WhereQueryBuilder(query);
             query.Append(CreateSelectQuery(false));
-            whereQuery.Append(gateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
+            whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
 
             using (var reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
@@ -646,9 +646,9 @@ namespace TORMETO.Acc.DataAccess
             // Normal is returned.
             if (hojoUnionId != 0)
             {
-                whereQuery.Append(gateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
+                whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
             }
-            whereQuery.Append(gateway.TableName + "." + HojoGateway.ColumnNames.BankTransferMode, BankTransferMode.Normal);
+            whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.BankTransferMode, BankTransferMode.Normal);
 
             using (var reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
@@ -673,7 +673,7 @@ namespace TORMETO.Acc.DataAccess
             var query = new StringBuilder();
             var whereQuery = new WhereQueryBuilder(query);
             query.Append(SelectSimpleQuery);
-            whereQuery.Append(gateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
+            whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
 
             using (var reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
@@ -1405,7 +1405,7 @@ namespace TORMETO.Acc.DataAccess
             localDb.WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update, criValue);
             localDb.WriteSyncLog(HojoUnionGateway.TableName, SyncCommandType.Update, criValue);
             localDb.WriteSyncLog(KmkReferenceGateway.TableName, SyncCommandType.Update, criValue);
-            localDb.WriteSyncLog(KmkMemoGateway.TableName, SyncCommandType.Update, criValue);
+            localDb.WriteSyncLog(new KmkMemoGateway().TableName, SyncCommandType.Update, criValue);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TORMETO.Acc.DataAccess
 			var substringPhrase = string.Format("substring(@Zero || RTRIM(Code) from '{0}')", zeroPhrase.ToString());
 
 			//ゼロを付加
-			buffer.AppendFormat("UPDATE {0} SET ", new HojoUnionGateway().TableName);
+			buffer.AppendFormat("UPDATE {0} SET ", HojoUnionGateway.TableName);
 			buffer.Append("Code = ");
 			buffer.Append(substringPhrase);
 
@@ -83,12 +83,12 @@ namespace TORMETO.Acc.DataAccess
 			buffer = new StringBuilder();
 			whereQuery = new WhereQueryBuilder(buffer);
 
-			buffer.AppendFormat("UPDATE {0} SET UpdateTime = @UpdateTime", new HojoGateway().TableName);
+			buffer.AppendFormat("UPDATE {0} SET UpdateTime = @UpdateTime", HojoGateway.TableName);
 			buffer.Append(" WHERE ");
 			buffer.Append("HojoUnionId IN(");
 			// This subquery runs after the padding, so it selects by the padded codes; a padded
 			// code is still all digits, so it matches the same rows as the first update.
-			buffer.AppendFormat("SELECT Id FROM {0}", new HojoUnionGateway().TableName);
+			buffer.AppendFormat("SELECT Id FROM {0}", HojoUnionGateway.TableName);
 			buffer.Append(" WHERE ");
 			buffer.Append("(RTRIM(Code) ~ @NotNumberCodePattern) "); //数字のみのもの
 			whereQuery.Parameters.Add(DatabaseFactory.CreateParameter(
@@ -108,8 +108,8 @@ namespace TORMETO.Acc.DataAccess
 			{
 				var identifierMessage = string.Format(SyncLogHojoTypeFormat, (short)entryHojoType);
 				var localDb = new LocalDatabase();
-				localDb.WriteSyncLog(new HojoGateway().TableName, SyncCommandType.Update, identifierMessage);
-				localDb.WriteSyncLog(new HojoUnionGateway().TableName, SyncCommandType.Update, identifierMessage);
+				localDb.WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update, identifierMessage);
+				localDb.WriteSyncLog(HojoUnionGateway.TableName, SyncCommandType.Update, identifierMessage);
 			}
 
 			return updateCount;

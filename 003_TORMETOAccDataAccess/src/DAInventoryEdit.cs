@@ -349,7 +349,7 @@ namespace TORMETO.Acc.DataAccess
             // All records in one call share the same update time.
             var dateTime = DateTime.Now;
 
-            var queryBuilder = new InsertCommandBuilder(gateway.TableName);
+            var queryBuilder = new InsertCommandBuilder(InventoryEditGateway.TableName);
             queryBuilder.Append("Id", DbType.Int32);
             queryBuilder.Append("Type", DbType.Int16);
             queryBuilder.Append("AutomaticallyCalculates", DbType.Int16);

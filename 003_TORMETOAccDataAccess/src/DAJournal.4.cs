@@ -36,7 +36,7 @@ namespace TORMETO.Acc.DataAccess
 			DateTime dateTime = System.DateTime.Now;
 
 			// INSERT文作成
-			InsertCommandBuilder builder = new InsertCommandBuilder(gateway.TableName);
+			InsertCommandBuilder builder = new InsertCommandBuilder(JournalDataGateway.TableName);
 			builder.Append("Id", DbType.Int32);
 			builder.Append("HeaderId", DbType.Int32);
 			builder.Append("MgrId", DbType.Int32);
@@ -149,7 +149,7 @@ namespace TORMETO.Acc.DataAccess
 
 
 			// INSERT文作成
-			InsertCommandBuilder builder = new InsertCommandBuilder(gateway.TableName);
+			InsertCommandBuilder builder = new InsertCommandBuilder(JournalRemGateway.TableName);
 			builder.Append("Id", DbType.Int32);
 			builder.Append("HeaderId", DbType.Int32);
 			builder.Append("LineNumber", DbType.Int32);

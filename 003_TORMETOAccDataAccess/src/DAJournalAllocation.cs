@@ -457,7 +457,7 @@ namespace TORMETO.Acc.DataAccess
 				string paramState = "@State";
 
 				// SET句
-				setPhrase.AppendFormat("UPDATE {0}", gw.TableName);
+				setPhrase.AppendFormat("UPDATE {0}", JournalAllocationGateway.TableName);
 				// The new state is passed as an Int16 parameter, matching how State is read back
 				// in CreateFromReader.
 				setPhrase.AppendFormat(" SET State = {0}", paramState);
@@ -534,7 +534,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// The order of columns added here is the order of parameters passed to
 			// ExecutePreparedCommand below. The two lists must stay aligned one for one.
-			InsertCommandBuilder query = new InsertCommandBuilder(gw.TableName);
+			InsertCommandBuilder query = new InsertCommandBuilder(JournalAllocationGateway.TableName);
 			query.Append("Id",						DbType.Int32);
 			query.Append("InputProgramClass",		DbType.Int16);
 			query.Append("Date",					DbType.Int32);
@@ -667,7 +667,7 @@ namespace TORMETO.Acc.DataAccess
 			JournalAllocationGateway gw = new JournalAllocationGateway();
 
 			// Id = 新規Id
-			beInsert.Id = new DAIdGenerator().New(gw.TableName);
+			beInsert.Id = new DAIdGenerator().New(JournalAllocationGateway.TableName);
 
 			// UpdateTime = Now
 			beInsert.UpdateTime = System.DateTime.Now;

@@ -294,7 +294,7 @@ namespace TORMETO.Acc.DataAccess
 
             // テーブル
             queryString.Append(" FROM ");
-            queryString.Append(gateway.TableName);
+            queryString.Append(KmkGateway.TableName);
             queryString.Append(" AS K");
             // SQL Server-style table hint placed directly after "AS K". The PostgreSQL form is
             // appended at the end of the query by the caller.

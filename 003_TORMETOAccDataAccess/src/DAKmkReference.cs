@@ -874,7 +874,7 @@ namespace TORMETO.Acc.DataAccess
                 var syncLog = new LocalDatabase();
                 // The criteria "Id > 0" records the change as covering the whole table, matching
                 // the unfiltered UPDATE above. It is written only when at least one row changed.
-                syncLog.WriteSyncLog(gateway.TableName, SyncCommandType.Update, "Id > 0");
+                syncLog.WriteSyncLog(KmkReferenceGateway.TableName, SyncCommandType.Update, "Id > 0");
             }
             return effectedLines;
         }

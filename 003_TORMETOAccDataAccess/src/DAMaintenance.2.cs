@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
             BEComp beComp)
         {
             var sbSelectId = new StringBuilder();
-            sbSelectId.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sbSelectId.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             // Headers qualify in two ways. They belong to an allocation whose headers all match
             // the condition, or they have no allocation and match it themselves. The OR on line 30
             // joins the two sets.
@@ -116,7 +116,7 @@ namespace TORMETO.Acc.DataAccess
         {
             var sb = new StringBuilder();
             var whereQuery = new WhereQueryBuilder(sb);
-            sb.AppendFormat("UPDATE {0} SET State = (CASE WHEN State = @State_Temporary THEN @State_TemporaryDeleted WHEN State = @State_Registered THEN @State_Deleted ELSE State END), DeleteDateTime = @NewUpdateTime, DeleteAreaUserId = @DeleteAreaUserId, UpdateTime = @NewUpdateTime ", JournalHeaderGateway.TableName);
+            sb.AppendFormat("UPDATE {0} SET State = (CASE WHEN State = @State_Temporary THEN @State_TemporaryDeleted WHEN State = @State_Registered THEN @State_Deleted ELSE State END), DeleteDateTime = @NewUpdateTime, DeleteAreaUserId = @DeleteAreaUserId, UpdateTime = @NewUpdateTime ", new JournalHeaderGateway().TableName);
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@State_Temporary", (int)JournalState.Temporary));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@State_TemporaryDeleted", (int)JournalState.TemporaryDeleted));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@State_Registered", (int)JournalState.Registered));
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.DataAccess
             // This is the same header set that LogicalDeleteJournalData_Normal used. It must be
             // evaluated before the headers' own State changes, and it is, because the whole
             // statement is a single UPDATE.
-            var whereSubQuerySelectId = string.Format("SELECT Id FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", JournalHeaderGateway.TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
+            var whereSubQuerySelectId = string.Format("SELECT Id FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", new JournalHeaderGateway().TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
             sb.AppendFormat("WHERE Id IN ({0}) ", whereSubQuerySelectId);
             // The two subqueries share parameter names from the same condition, so one set is
             // enough.
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
         {
             var sb = new StringBuilder();
             var whereQuerySelectHeaderId = new WhereQueryBuilder(sb);
-            sb.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sb.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             this.AppendWhereQuery_LogicalDeleteJournal(whereQuerySelectHeaderId, beCondition, journalLockDate);
             // Headers that belong to an allocation are chosen through
             // CreateSubQuery_SelectLogicalDeletableJournalAllocationId. This set covers only
@@ -235,22 +235,22 @@ namespace TORMETO.Acc.DataAccess
             var whereQuerySelectId = new WhereQueryBuilder(sb);
             // ・論理削除可能な仕訳起票IDを取得
             var sbCountAllocationJournalId = new StringBuilder();
-            sbCountAllocationJournalId.AppendFormat("SELECT JournalAllocationId FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountAllocationJournalId.AppendFormat("SELECT JournalAllocationId FROM {0} ", new JournalHeaderGateway().TableName);
             var whereQueryCountAllocationJournalId = new WhereQueryBuilder(sbCountAllocationJournalId);
             this.AppendWhereQuery_LogicalDeleteJournal(whereQueryCountAllocationJournalId, beCondition, journalLockDate);
             // ・対象の仕訳起票IDのデータ数を取得
             var sbCountJournalId = new StringBuilder();
-            sbCountJournalId.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountJournalId.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             // ・[対象の仕訳起票IDのデータ数] - [  論理削除可能な仕訳起票IDを対象のデータ数] が 0のものが対象の伝票
             var sbTarget = new StringBuilder();
-            sbTarget.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sbTarget.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             var whereQueryTarget = new WhereQueryBuilder(sbTarget);
             this.AppendWhereQuery_LogicalDeleteJournal(whereQueryTarget, beCondition, journalLockDate);
             // The headers that fail the condition are found as all header ids EXCEPT the matching
             // ones.
             sbCountJournalId.AppendFormat("EXCEPT {0} ", sbTarget);
             // ・論理削除可能な伝票件数が 0のもの
-            sbCountAllocationJournalId.AppendFormat("EXCEPT SELECT JournalAllocationId FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountAllocationJournalId.AppendFormat("EXCEPT SELECT JournalAllocationId FROM {0} ", new JournalHeaderGateway().TableName);
             sbCountAllocationJournalId.AppendFormat("WHERE Id IN ({0}) ", sbCountJournalId);
             // The inner target query uses the same parameter names as this one, so only one set is
             // added. Adding both would register the names twice.
@@ -286,7 +286,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // JournalType.None selects the ordinary header table. Any other value selects the
             // cash-flow adjusted header table.
-            var tableName = beCondition.JournalType == JournalType.None ? JournalHeaderGateway.TableName : CashFlowAdjustedJournalHeaderGateway.TableName;
+            var tableName = beCondition.JournalType == JournalType.None ? new JournalHeaderGateway().TableName : CashFlowAdjustedJournalHeaderGateway.TableName;
             whereQuerySelectId.AppendQueryFormat("SELECT Id FROM {0} ", tableName);
             AppendWhereQueryPhysicalDeleteJournal(whereQuerySelectId, beCondition, journalLockDate, notDeleteHistoryDate);
         }
@@ -329,19 +329,19 @@ namespace TORMETO.Acc.DataAccess
             var whereQuerySelectId = new WhereQueryBuilder(sb);
             // ・論理削除可能な仕訳起票IDを取得
             var sbCountAllocationJournalId = new StringBuilder();
-            sbCountAllocationJournalId.AppendFormat("SELECT JournalAllocationId FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountAllocationJournalId.AppendFormat("SELECT JournalAllocationId FROM {0} ", new JournalHeaderGateway().TableName);
             var whereQueryCountAllocationJournalId = new WhereQueryBuilder(sbCountAllocationJournalId);
             AppendWhereQueryPhysicalDeleteJournal(whereQueryCountAllocationJournalId, beCondition, journalLockDate, notDeleteHistoryDate);
             // ・対象の仕訳起票IDのデータ数を取得
             var sbCountJournalId = new StringBuilder();
-            sbCountJournalId.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountJournalId.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             // ・[対象の仕訳起票IDのデータ数] - [  論理削除可能な仕訳起票IDを対象のデータ数] が 0のものが対象の伝票
             var sbTarget = new StringBuilder();
-            sbTarget.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sbTarget.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             AppendWhereQueryPhysicalDeleteJournal(new WhereQueryBuilder(sbTarget), beCondition, journalLockDate, notDeleteHistoryDate);
             sbCountJournalId.AppendFormat("EXCEPT {0} ", sbTarget);
             // ・論理削除可能な伝票件数が 0のもの
-            sbCountAllocationJournalId.AppendFormat("EXCEPT SELECT JournalAllocationId FROM {0} ", JournalHeaderGateway.TableName);
+            sbCountAllocationJournalId.AppendFormat("EXCEPT SELECT JournalAllocationId FROM {0} ", new JournalHeaderGateway().TableName);
             sbCountAllocationJournalId.AppendFormat("WHERE Id IN ({0}) ", sbCountJournalId);
             // The inner target query binds the same names, so only this set is added.
             whereQuerySelectId.Parameters.AddRange(whereQueryCountAllocationJournalId.Parameters);
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.DataAccess
         {
             var sb = new StringBuilder();
             var whereQuery = new WhereQueryBuilder(sb);
-            sb.AppendFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            sb.AppendFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             AppendWhereQueryPhysicalDeleteJournal(whereQuery, beCondition, journalLockDate, notDeleteHistoryDate);
             // This returns stand-alone headers only. Allocated headers are reached through the
             // allocation subquery.
@@ -375,7 +375,7 @@ namespace TORMETO.Acc.DataAccess
             var whereSubQuerySelectAllocationJournalId = this.CreateSubQuery_SelectPhysicalDeletableJournalAllocation(beCondition, journalLockDate, notDeleteHistoryDate);
             var whereSubQuerySelectHeaderId = this.CreateSubQuery_SelectPhysicalDeletableJournalHeader(beCondition, journalLockDate, notDeleteHistoryDate);
             var sbSelectId = new StringBuilder();
-            sbSelectId.AppendFormat("SELECT JournalAllocationId FROM {0} ", JournalHeaderGateway.TableName);
+            sbSelectId.AppendFormat("SELECT JournalAllocationId FROM {0} ", new JournalHeaderGateway().TableName);
             // It selects the allocation ids of every header that will be deleted. Stand-alone
             // headers add their own empty JournalAllocationId here, and line 350 filters those
             // out.
@@ -405,7 +405,7 @@ namespace TORMETO.Acc.DataAccess
             var whereSubQuerySelectHeaderId = this.CreateSubQuery_SelectPhysicalDeletableJournalHeader(beCondition, journalLockDate, notDeleteHistoryDate);
             // The count is of header rows, using the same selection as the physical delete, so it
             // predicts how many headers that delete removes.
-            var sb = string.Format("SELECT COUNT(*) FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", JournalHeaderGateway.TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
+            var sb = string.Format("SELECT COUNT(*) FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", new JournalHeaderGateway().TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
             // One parameter set serves both subqueries because they share names built from the
             // same inputs.
             return (int)new Database().ExecuteScalar(sb, whereSubQuerySelectAllocationId.GetParameterArray());
@@ -466,7 +466,7 @@ namespace TORMETO.Acc.DataAccess
         {
             var whereSubQuerySelectAllocationId = this.CreateSubQuery_SelectPhysicalDeletableJournalAllocation(beCondition, journalLockDate, notDeleteHistoryDate);
             var whereSubQuerySelectHeaderId = this.CreateSubQuery_SelectPhysicalDeletableJournalHeader(beCondition, journalLockDate, notDeleteHistoryDate);
-            var sbSelectId = string.Format("SELECT Id FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", JournalHeaderGateway.TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
+            var sbSelectId = string.Format("SELECT Id FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) ", new JournalHeaderGateway().TableName, whereSubQuerySelectAllocationId, whereSubQuerySelectHeaderId);
             var sbDelete = string.Format("DELETE FROM {0} WHERE HeaderId IN ({1}) ", targetTable, sbSelectId);
             // The header subquery's parameters share names with the allocation subquery's, so one
             // array serves both.

@@ -32,7 +32,7 @@ namespace TORMETO.Acc.DataAccess
             //マスタは削除できないようにOldIdを更新しておく（ここから）
             string subQuery_SelectJournalHeaderId = string.Format(
                 "SELECT Id FROM {0} WHERE JournalAllocationId IN ({1}) OR Id IN ({2}) "
-                , JournalHeaderGateway.TableName
+                , new JournalHeaderGateway().TableName
                 , subQuery_SelectJournalAllocation
                 , subQuery_SelectJournalHeader);
             // Surviving header rows whose OldId points at a header about to be removed get OldId
@@ -40,7 +40,7 @@ namespace TORMETO.Acc.DataAccess
             // subquery can no longer find the removed Ids.
             StringBuilder sb = new StringBuilder();
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sb);
-            sb.AppendFormat("UPDATE {0} SET OldId = Id ", JournalHeaderGateway.TableName);
+            sb.AppendFormat("UPDATE {0} SET OldId = Id ", new JournalHeaderGateway().TableName);
             sb.AppendFormat("WHERE OldId IN ({0})", subQuery_SelectJournalHeaderId);
             whereQuery.Parameters.AddRange(subQuery_SelectJournalAllocation.Parameters);
             new Database().ExecuteCommand(sb.ToString(), whereQuery.Parameters.ToArray());
@@ -50,7 +50,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder sb_Delete = new StringBuilder();
             // Detail tables must already be cleared by the caller before this runs, since their
             // HeaderId values refer to the rows deleted here.
-            sb_Delete.AppendFormat("DELETE FROM {0} ", JournalHeaderGateway.TableName);
+            sb_Delete.AppendFormat("DELETE FROM {0} ", new JournalHeaderGateway().TableName);
             sb_Delete.AppendFormat("WHERE Id IN ({0}) ", subQuery_SelectJournalHeaderId);
             return new Database().ExecuteCommand(sb_Delete.ToString(), subQuery_SelectJournalHeader.GetParameterArray());
         }
@@ -121,8 +121,8 @@ namespace TORMETO.Acc.DataAccess
             //仕訳情報を物理削除する
             PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, JournalDataGateway.TableName);
             PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, JournalRemGateway.TableName);
-            PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, JournalShikinGateway.TableName);
-            PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, JournalKeiriGateway.TableName);
+            PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, new JournalShikinGateway().TableName);
+            PhysicalDeleteJournalFromTargetTable_Normal(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, new JournalKeiriGateway().TableName);
 
             //物理削除対象のJournalAllocationをIdを取得する
             List<int> journalAllocationIdList = SelectPhsicalDeleteTargetJournalAllocationId(beCondition, beComp.JournalLockDate, notDeleteHistoryDate);
@@ -156,7 +156,7 @@ namespace TORMETO.Acc.DataAccess
             // the header are touched.
             IntDate notDeleteHistoryDate = GetNotDeleteHistoryDate(beComp);
             //仕訳情報を物理削除する
-            PhysicalDeleteJournalFromTargetTable_CashFlow(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, CashFlowAdjustedJournalRemGateway.TableName);
+            PhysicalDeleteJournalFromTargetTable_CashFlow(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, new CashFlowAdjustedJournalRemGateway().TableName);
             PhysicalDeleteJournalFromTargetTable_CashFlow(beCondition, beComp.JournalLockDate, notDeleteHistoryDate, CashFlowAdjustedJournalDataGateway.TableName);
 
             //仕訳ヘッダ情報を物理削除する
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.DataAccess
             // same builder feeds the UPDATE, the DELETE and the allocation lookup, so all of them
             // match the same header rows.
             WhereQueryBuilder whereQuery = new WhereQueryBuilder();
-            whereQuery.AppendQueryFormat("SELECT Id FROM {0} ", JournalHeaderGateway.TableName);
+            whereQuery.AppendQueryFormat("SELECT Id FROM {0} ", new JournalHeaderGateway().TableName);
             AppendWhereQuery_DeleteLogicalDeletedJournal(whereQuery, fromDate, toDate, journalLockDate, notDeleteHistoryDate);
             return whereQuery;
         }
@@ -329,7 +329,7 @@ namespace TORMETO.Acc.DataAccess
             // the header DELETE that follows.
             StringBuilder sb = new StringBuilder();
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sb);
-            sb.AppendFormat("UPDATE {0} SET OldId = Id", JournalHeaderGateway.TableName);
+            sb.AppendFormat("UPDATE {0} SET OldId = Id", new JournalHeaderGateway().TableName);
             sb.AppendFormat(" WHERE OldId IN ({0})", query_SelectHeaderId);
             whereQuery.Parameters.AddRange(query_SelectHeaderId.Parameters);
 
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder sb_Delete = new StringBuilder();
             WhereQueryBuilder whereQuery_Delete = new WhereQueryBuilder(sb_Delete);
-            sb_Delete.AppendFormat("DELETE FROM {0} ", JournalHeaderGateway.TableName);
+            sb_Delete.AppendFormat("DELETE FROM {0} ", new JournalHeaderGateway().TableName);
             sb_Delete.AppendFormat("WHERE Id IN ({0}) ", query_SelectHeaderId);
             // Fresh parameter objects are created from name and value instead of reusing the ones
             // already attached to the UPDATE command. With providers such as SqlClient, one
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.DataAccess
             var subQuery_SelectHeaderId = CreateSubQuery_SelectLogicalDeletedJournalHeaderId(fromDate, toDate, journalLockDate, notDeleteHistoryDate);
 
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("SELECT {0} FROM {1} ", JournalHeaderGateway.JournalAllocationId, JournalHeaderGateway.TableName);
+            sb.AppendFormat("SELECT {0} FROM {1} ", JournalHeaderGateway.JournalAllocationId, new JournalHeaderGateway().TableName);
             sb.AppendFormat("WHERE {0} IN ({1}) ", JournalHeaderGateway.Id, subQuery_SelectHeaderId);
 
             List<int> idList = new List<int>();
@@ -442,9 +442,9 @@ namespace TORMETO.Acc.DataAccess
             IntDate notDeleteHistoryDate = GetNotDeleteHistoryDate(beComp);
             //仕訳情報を削除する
             DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, JournalRemGateway.TableName);
-            DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, JournalShikinGateway.TableName);
+            DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, new JournalShikinGateway().TableName);
             DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, JournalDataGateway.TableName);
-            DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, JournalKeiriGateway.TableName);
+            DeleteLogicalDeletedJournalFromTargetTable_Normal(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, new JournalKeiriGateway().TableName);
 
             //削除対象となる「JournalAllocationId」を
             //物理削除対象より取得する
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.DataAccess
             // is no allocation step.
             IntDate notDeleteHistoryDate = GetNotDeleteHistoryDate(beComp);
             //仕訳情報を削除する
-            DeleteLogicalDeletedJournalFromTargetTable_CashFlow(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, CashFlowAdjustedJournalRemGateway.TableName);            
+            DeleteLogicalDeletedJournalFromTargetTable_CashFlow(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, new CashFlowAdjustedJournalRemGateway().TableName);            
             DeleteLogicalDeletedJournalFromTargetTable_CashFlow(fromDate, toDate, beComp.JournalLockDate, notDeleteHistoryDate, CashFlowAdjustedJournalDataGateway.TableName);
 
             //仕訳ヘッダを物理削除する
@@ -510,9 +510,9 @@ namespace TORMETO.Acc.DataAccess
                 new { TableName = KmkGateway.TableName, WriteLog = true },
                 new { TableName = HojoGateway.TableName, WriteLog = true },
                 new { TableName = BuGateway.TableName, WriteLog = true },
-                new { TableName = BuGroupGateway.TableName, WriteLog = true },
-                new { TableName = MgrGateway.TableName, WriteLog = true },
-                new { TableName = MgrGroupGateway.TableName, WriteLog = true },
+                new { TableName = new BuGroupGateway().TableName, WriteLog = true },
+                new { TableName = new MgrGateway().TableName, WriteLog = true },
+                new { TableName = new MgrGroupGateway().TableName, WriteLog = true },
                 new { TableName = AllocationBasisGateway.TableName, WriteLog = false }, //按分基準マスタは同期対象ではないので、ログを書かない
             };
 
@@ -656,7 +656,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder sb = new StringBuilder();
             // Child rows are selected through the parent ids whose account column matches the
             // list. This must run while those parents still exist.
-            sb.AppendFormat("DELETE FROM {0} ", InventoryEditDataGateway.TableName);
+            sb.AppendFormat("DELETE FROM {0} ", new InventoryEditDataGateway().TableName);
             StringBuilder whereSb = new StringBuilder();
             whereSb.AppendFormat("SELECT Id FROM {0} ", InventoryEditGateway.TableName);
             WhereQueryBuilder queryBuilder = new WhereQueryBuilder(whereSb);

@@ -792,7 +792,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Counts entry rows, not distinct headers; one header with two matching lines counts
             // as 2.
-            query.AppendFormat("SELECT COUNT(RemId) FROM {0}", gateway.TableName);
+            query.AppendFormat("SELECT COUNT(RemId) FROM {0}", RemEntryGateway.TableName);
 
             switch (entryItemType)
             {
@@ -1132,7 +1132,7 @@ namespace TORMETO.Acc.DataAccess
             var subGateway = new RemEntryGateway();
 
             // Refreshes the cache for the header table together with its entry table.
-            int count = localDatabase.Synchronize(DataSyncType.Cache, gateway.TableName, subGateway.TableName);
+            int count = localDatabase.Synchronize(DataSyncType.Cache, gateway.TableName, RemEntryGateway.TableName);
 
             return count;
         }

@@ -3275,7 +3275,7 @@ namespace TORMETO.Acc.DataAccess
 			LocalDatabase db = new LocalDatabase();
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
 			UkagaiPatternEntryGateway childGw = new UkagaiPatternEntryGateway();
-			return db.Synchronize(DataSyncType.AllRecord, gw.TableName, childGw.TableName);
+			return db.Synchronize(DataSyncType.AllRecord, UkagaiPatternGateway.TableName, UkagaiPatternEntryGateway.TableName);
 		}
 		/// <summary>
 		/// 保守用：自動更新時に消費税区分を税率8%の区分に変更する

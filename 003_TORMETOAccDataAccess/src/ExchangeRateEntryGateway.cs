@@ -33,6 +33,7 @@ namespace TORMETO.Acc.DataAccess
         /// This is the default table name; a non-empty name passed to the constructor overrides it.
         /// </summary>
         private string m_Table = "ExchangeRateEntry";
+        public new const string TableName = "ExchangeRateEntry";
 
         protected override string Table
         {

@@ -29,6 +29,7 @@ namespace TORMETO.Acc.DataAccess
         /// This is the default table; a non-empty name passed to the constructor replaces it.
         /// </summary>
         private string m_Table = "ExchangeRate";
+        public new const string TableName = "ExchangeRate";
 
         protected override string Table
         {

@@ -33,6 +33,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 		
         private string m_Table = "Hojo";
+        public new const string TableName = "Hojo";
 		/// <summary>
 		/// 無引数のコンストラクタ
 		/// </summary>

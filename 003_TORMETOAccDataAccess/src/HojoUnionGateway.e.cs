@@ -143,6 +143,7 @@ namespace TORMETO.Acc.DataAccess
 
 		#region フィールド
         private string m_Table = "HojoUnion";
+        public new const string TableName = "HojoUnion";
 		#endregion
 
 		#region コンストラクタ

@@ -29,6 +29,7 @@ namespace TORMETO.Acc.DataAccess
             }
         }
         private string m_Table = "InventoryEdit";
+        public new const string TableName = "InventoryEdit";
 
         /// <summary>
         /// カラム名配列を返します。

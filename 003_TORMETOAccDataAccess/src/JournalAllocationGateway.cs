@@ -100,6 +100,7 @@ namespace TORMETO.Acc.DataAccess
 		/// This default also covers the parameterless constructor.
 		/// </summary>
 		private string m_Table = "JournalAllocation";
+		public new const string TableName = "JournalAllocation";
 		#endregion
 
 		#region "TableGatewayプロパティ"

@@ -21,6 +21,7 @@ namespace TORMETO.Acc.DataAccess
         /// changed after construction.
         /// </summary>
         private string m_Table = "JournalData";
+        public new const string TableName = "JournalData";
         #region コンストラクタ
 
         #region コンストラクタ(1)(public基底クラスコンストラクタ)

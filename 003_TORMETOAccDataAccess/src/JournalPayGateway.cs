@@ -44,6 +44,7 @@ namespace TORMETO.Acc.DataAccess
 
             /// <summary>Property to return the table name.</summary>
             private string m_Table = "JournalPay";
+            public new const string TableName = "JournalPay";
 
             /// <summary>Names of all the columns of the table.</summary>
             private static string[] s_Columns = new string[] { "LineNumber", "DrKmkId", "DrHojoId", "DrShoId", "DrTaxClassId", "CrKmkId", "CrHojoId", "CrShoId", "CrTaxClassId", "UpdateTime" };

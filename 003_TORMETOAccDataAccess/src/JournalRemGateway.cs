@@ -30,6 +30,7 @@ namespace TORMETO.Acc.DataAccess
 			"UpdateTime",
 		};
         private string m_Table = "JournalRem";
+        public new const string TableName = "JournalRem";
         protected override string Table
         {
             get { return this.m_Table; }

@@ -53,6 +53,7 @@ namespace TORMETO.Acc.DataAccess
         /// Default table name, used when no non-empty override is supplied.
         /// </summary>
         private string m_Table = "KmkExpandPatternEntry";
+        public new const string TableName = "KmkExpandPatternEntry";
 
 		public KmkExpandPatternEntryGateway()
 		{

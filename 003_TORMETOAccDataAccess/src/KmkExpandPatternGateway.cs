@@ -35,6 +35,7 @@ namespace TORMETO.Acc.DataAccess
         /// Default table name, used when no non-empty override is supplied.
         /// </summary>
         private string m_Table = "KmkExpandPattern";
+        public new const string TableName = "KmkExpandPattern";
 
 		public KmkExpandPatternGateway()
 		{

@@ -35,6 +35,7 @@ namespace TORMETO.Acc.DataAccess
 
             /// <summary>Property to return the table name.</summary>
             private string m_Table = "Kmk";
+            public new const string TableName = "Kmk";
 
             /// <summary>Names of all the columns of the table.</summary>
             private static string[] s_Columns = new string[] { "Id", "KmkAttributeLinkNumber", "Code", "ExtendedCode", "Deletable", "Name", "FormalName", "Kana", "DrCrMode", "DrTaxClassId", "CrTaxClassId", "UseMode", "TaxCalcMode", "TaxRoundMode", "TaxCategory", "OrgId", "KmkGroupLevel", "KmkGroupId", "ShikinFundMode", "CfShikinFundMode", "InitInTranType", "Reserve1", "Reserve2", "Reserve3", "UpdateTime" };

@@ -38,6 +38,7 @@ namespace TORMETO.Acc.DataAccess
         #region テーブルとカラム、キー
         // テーブル名
         private string m_Table = "KmkReference";
+        public new const string TableName = "KmkReference";
         /// <summary>
         /// The base class builds its SQL from this name, so a name given at construction changes
         /// every query this instance runs.

@@ -12,6 +12,7 @@ namespace TORMETO.Acc.DataAccess
 	{
 		/// <summary>テーブル名</summary>
 		private string m_Table = "RemEntry";
+		public new const string TableName = "RemEntry";
 
 		/// <summary>フィールド配列</summary>
 		private static string[] s_Columns = 

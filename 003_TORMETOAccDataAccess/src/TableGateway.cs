@@ -12,6 +12,7 @@ namespace TORMETO.Acc.DataAccess
 	{
 		// 使用するテーブル名
 		private string m_Table = "ForeignKmkSetting";
+		public new const string TableName = "ForeignKmkSetting";
 		// 使用するカラム名
 		private static string[] s_Columns = {
 			"Id",

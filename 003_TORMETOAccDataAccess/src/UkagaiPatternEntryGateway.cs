@@ -33,6 +33,7 @@ namespace TORMETO.Acc.DataAccess
 		/// and the generated commands follow whichever name is held here.
 		/// </summary>
 		private string m_Table = "UkagaiPatternEntry";
+		public new const string TableName = "UkagaiPatternEntry";
     
 		protected override string Table
 		{

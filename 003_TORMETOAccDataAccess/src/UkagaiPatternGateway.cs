@@ -18,6 +18,7 @@ namespace TORMETO.Acc.DataAccess
 
         /// <summary>使用テーブル名</summary>
         private string m_Table = "UkagaiPattern";
+        public new const string TableName = "UkagaiPattern";
 
         /// <summary>
         /// コンストラクタ
