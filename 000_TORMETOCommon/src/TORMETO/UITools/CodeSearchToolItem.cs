@@ -19,11 +19,11 @@ namespace TORMETO.UITools
             : base(new Panel())
         {
             Panel panel = (Panel)this.Control;
-            panel.Size = new Size(190, 22);
-            panel.BackColor = Color.Transparent;
-            Label label = new Label { Text = "コード", AutoSize = false, TextAlign = ContentAlignment.MiddleLeft, Bounds = new Rectangle(0, 0, 44, 22) };
-            m_SearchBox = new TormetoSearchBox { Bounds = new Rectangle(44, 1, 96, 20) };
-            m_AdvancedButton = new Button { Text = "移動", Bounds = new Rectangle(142, 0, 46, 22), UseVisualStyleBackColor = true, TabStop = false };
+            panel.Size = new Size(214, 22);
+            panel.BackColor = SystemColors.Control;
+            Label label = new Label { Text = "コード", AutoSize = false, TextAlign = ContentAlignment.MiddleLeft, Bounds = new Rectangle(0, 0, 52, 22) };
+            m_SearchBox = new TormetoSearchBox { Bounds = new Rectangle(52, 1, 112, 20) };
+            m_AdvancedButton = new Button { Text = "移動", Bounds = new Rectangle(166, 0, 46, 22), UseVisualStyleBackColor = true, TabStop = false };
             panel.Controls.AddRange(new Control[] { label, m_SearchBox, m_AdvancedButton });
             m_SearchBox.KeyDown += (s, e) =>
             {
@@ -51,7 +51,7 @@ namespace TORMETO.UITools
             set
             {
                 m_AdvancedButton.Visible = value;
-                this.Control.Width = value ? 190 : 142;
+                this.Control.Width = value ? 214 : 166;
             }
         }
 
