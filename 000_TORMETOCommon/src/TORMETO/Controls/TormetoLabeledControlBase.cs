@@ -9,7 +9,7 @@ namespace TORMETO.Controls
     /// 左に見出しのラベル、右に入力部を並べるコントロールの基底。
     /// 見出しの幅は MaxLabelLength、入力部の幅は MaxTextLength（ともに半角文字数）。
     /// </summary>
-    public class TormetoLabeledControlBase : UserControl
+    public class TormetoLabeledControlBase : UserControl, ILabeledLine, IAutoTopMargin
     {
         private readonly TormetoLabel m_Label = new TormetoLabel();
         private int m_MaxLabelLength;

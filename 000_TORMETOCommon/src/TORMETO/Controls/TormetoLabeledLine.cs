@@ -7,7 +7,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// 見出し付きの横線（「集計条件 ─────」）
     /// </summary>
-    public class TormetoLabeledLine : Control
+    public class TormetoLabeledLine : Control, IAutoTopMargin
     {
         public TormetoLabeledLine()
         {

@@ -449,7 +449,16 @@ namespace TORMETO.UITools
 
         public override bool CanClose()
         {
-            return this.InputController == null || !this.InputController.Form.Visible || this.InputController.ConfirmDiscard();
+            if (this.InputController == null || !this.InputController.Form.Visible)
+            {
+                return true;
+            }
+            if (!this.InputController.ConfirmDiscard())
+            {
+                return false;
+            }
+            this.InputController.Form.Hide();
+            return true;
         }
 
         #endregion
