@@ -60,6 +60,9 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
+        /// <summary>コントローラ（JournalControllerCore を作ると設定されます）</summary>
+        public JournalControllerCore Controller { get; protected internal set; }
+
         #region 画面の部品
 
         /// <summary>ステータスバー（派生クラスのデザイナが設定します）</summary>

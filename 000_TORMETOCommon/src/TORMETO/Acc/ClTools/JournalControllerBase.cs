@@ -7,68 +7,21 @@ using TORMETO.UITools;
 namespace TORMETO.Acc.ClTools
 {
     /// <summary>
-    /// 仕訳の画面のコントローラの基底クラスです。
+    /// 仕訳の画面のコントローラの基底クラス（伝票の型ごと）です。
     /// 画面（JournalCommonClientBase）の状態（新規・参照・修正・検索）と、入力中の伝票（ModifiedEntity）と
     /// 読み込んだ伝票（SelectedEntity）を持ち、登録・修正・削除・元に戻すの流れを派生クラスのフック
     /// （Create / Modify / Erase / LockCore / UnLockCore / CreateInitialEntity）で行います。
     /// </summary>
     /// <typeparam name="T">仕訳の画面が編集する伝票のエンティティ</typeparam>
-    public abstract partial class JournalControllerBase<T> where T : class, new()
+    public abstract class JournalControllerBase<T> : JournalControllerCore where T : class, new()
     {
         private readonly JournalCommonClientBase m_MainForm;
-        private bool m_IsChanging;
 
         protected JournalControllerBase(JournalCommonClientBase mainForm)
+            : base(mainForm)
         {
             m_MainForm = mainForm;
-            this.State = JournalClientState.None;
-            this.IsUpdateByConfirming = true;
-            this.DefaultDate = IntDate.Empty;
         }
-
-        #region 画面・起動情報
-
-        /// <summary>クライアント処理情報（画面が持ちます）</summary>
-        public ClientProcessInfo ClientInfo
-        {
-            get { return m_MainForm.ClientInfo; }
-        }
-
-        /// <summary>画面の状態</summary>
-        public JournalClientState State { get; set; }
-
-        /// <summary>伝票の状態</summary>
-        public SlipState SlipState { get; set; }
-
-        /// <summary>初期化中（入力の変更を記録しない）</summary>
-        public bool IsInitializing { get; set; }
-
-        /// <summary>入力を変更中</summary>
-        public bool IsEditing { get; set; }
-
-        /// <summary>検索モード</summary>
-        public bool IsSearchModeOn { get; set; }
-
-        /// <summary>登録前に確認する</summary>
-        public bool IsUpdateByConfirming { get; set; }
-
-        /// <summary>登録できる状態</summary>
-        public bool SaveState { get; set; }
-
-        /// <summary>元に戻せる状態</summary>
-        public bool UndoState { get; set; }
-
-        /// <summary>伝票番号（0 は未採番）</summary>
-        public int JournalNumber { get; set; }
-
-        /// <summary>伝票番号を自動で採番する</summary>
-        public bool AutoNumberMode { get; set; }
-
-        /// <summary>新規の伝票の日付の初期値</summary>
-        public IntDate DefaultDate { get; set; }
-
-        /// <summary>編集中の伝票の排他ロック</summary>
-        public BEExclusiveRecord ExclusiveRecord { get; set; }
 
         /// <summary>読み込んだ（登録済みの）伝票</summary>
         public T SelectedEntity { get; protected set; }
@@ -76,28 +29,6 @@ namespace TORMETO.Acc.ClTools
         /// <summary>入力中の伝票</summary>
         public T ModifiedEntity { get; protected set; }
 
-        /// <summary>伝票を修正できるか（ロックできたか、新規か）</summary>
-        public bool ModifiableEntity { get; protected set; }
-
-        /// <summary>マスタの名前（メッセージに使います）</summary>
-        public virtual string MasterName
-        {
-            get { return "伝票"; }
-        }
-
-        /// <summary>別の処理から起動されたか</summary>
-        public bool IsLaunchedByClient
-        {
-            get { return this.ClientInfo != null && this.ClientInfo.IsLaunchedByClient; }
-        }
-
-        /// <summary>帳票から起動されたか（起動時の引数が仕訳の指定）</summary>
-        public bool IsLaunchedByReport { get; protected set; }
-
-        /// <summary>起動元の帳票のプログラムID</summary>
-        public string LaunchedByReportProgramId { get; protected set; }
-
-        #endregion
 
         #region 派生クラスのフック
 
@@ -156,13 +87,6 @@ namespace TORMETO.Acc.ClTools
             return true;
         }
 
-        /// <summary>伝票のロックを解除します。</summary>
-        protected virtual bool UnLockCore()
-        {
-            this.ExclusiveRecord = null;
-            return true;
-        }
-
         /// <summary>入力の変更があるかを返します。</summary>
         public virtual bool CheckInputChanged()
         {
@@ -172,87 +96,6 @@ namespace TORMETO.Acc.ClTools
             }
             m_MainForm.RetrieveFormItemValues(this.ModifiedEntity);
             return !object.Equals(this.SelectedEntity, this.ModifiedEntity);
-        }
-
-        /// <summary>起動時の日付の初期値を決めます。</summary>
-        protected virtual void InitDefaultDate()
-        {
-            if (this.DefaultDate == IntDate.Empty)
-            {
-                this.DefaultDate = IntDate.Today;
-            }
-        }
-
-        /// <summary>検索条件を初期化します。</summary>
-        public virtual void InitSearchCondition()
-        {
-        }
-
-        /// <summary>別の処理から起動されたときの初期化です。</summary>
-        protected virtual void InitializeLaunchedByClient()
-        {
-        }
-
-        /// <summary>起動してよいかを確かめます。</summary>
-        protected virtual bool ConfirmStartup()
-        {
-            return true;
-        }
-
-        #endregion
-
-        #region マスタ・プロファイル
-
-        /// <summary>マスタ読み込みの結果</summary>
-        public BusinessResult LoadMasterResult { get; protected set; }
-
-        /// <summary>マスタのキャッシュ同期の結果</summary>
-        public BusinessResult SyncMasterResult { get; protected set; }
-
-        /// <summary>
-        /// データ領域からマスタを読み込みます（JournalControllerBase.Masters.cs）。
-        /// </summary>
-        /// <param name="loadFixMaster">固定マスタを読み込むかどうか。</param>
-        /// <param name="loadComp">会社マスタを読み込むかどうか。</param>
-        public virtual void LoadMaster(bool loadFixMaster, bool loadComp)
-        {
-            BusinessResult result = new BusinessResult { Status = BusinessStatus.OK };
-            this.LoadMasters(loadFixMaster, loadComp, ref result);
-            this.LoadMasterResult = result;
-        }
-
-        /// <summary>
-        /// マスタのキャッシュをデータ領域と同期してから読み込み直します。
-        /// </summary>
-        public virtual void SyncCacheMaster(bool loadFixMaster, bool loadComp)
-        {
-            BusinessResult result = new BusinessResult { Status = BusinessStatus.OK };
-            this.SyncMasters(loadFixMaster, loadComp, ref result);
-            this.SyncMasterResult = result;
-            if (result.Status != BusinessStatus.Error)
-            {
-                this.LoadMaster(loadFixMaster, loadComp);
-            }
-        }
-
-        /// <summary>マスタのキャッシュを同期して読み込み直します（会社・ユーザーは読み直しません）。</summary>
-        public void SyncCacheMaster(bool loadFixMaster)
-        {
-            this.SyncCacheMaster(loadFixMaster, false);
-        }
-
-        partial void LoadMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
-
-        partial void SyncMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result);
-
-        /// <summary>画面の設定（プロファイル）を読み込みます。</summary>
-        public virtual void LoadProfile()
-        {
-        }
-
-        /// <summary>画面の設定（プロファイル）を保存します。</summary>
-        public virtual void SaveProfile()
-        {
         }
 
         #endregion
@@ -329,75 +172,14 @@ namespace TORMETO.Acc.ClTools
             }
         }
 
-        /// <summary>伝票を修正できない理由を画面右上のラベルに出します。</summary>
-        protected void SetHeaderLabelText(SlipState slipState)
-        {
-            string message;
-            switch (slipState)
-            {
-                case SlipState.Locked:
-                case SlipState.LockedMasterInput:
-                case SlipState.AnotherInputProgram:
-                    message = string.Format("この{0}は他のプログラムで編集中です。", this.MasterName);
-                    break;
-                case SlipState.Deleted:
-                case SlipState.Vanished:
-                    message = string.Format("この{0}は修正または削除されています", this.MasterName);
-                    break;
-                case SlipState.NoAlterRight:
-                    message = "権限がないため編集・削除できません。";
-                    break;
-                case SlipState.Approved:
-                    message = string.Format("承認済みの{0}のため編集・削除できません。", this.MasterName);
-                    break;
-                case SlipState.BeforeJournalLockDate:
-                    message = "会計ロック日以前のため編集・削除できません。";
-                    break;
-                default:
-                    message = string.Empty;
-                    break;
-            }
-            m_MainForm.SetHeaderLabelInfoMessage(message);
-        }
-
         #endregion
 
         #region 入力の開始・終了
 
         /// <summary>
-        /// 入力の変更を始めます。参照中の伝票はロックして修正の状態にします。ロックできなければ false です。
-        /// </summary>
-        public virtual bool BeginChanged()
-        {
-            if (this.IsInitializing || m_IsChanging)
-            {
-                return true;
-            }
-            if (!this.EnterInput())
-            {
-                return false;
-            }
-            m_IsChanging = true;
-            return true;
-        }
-
-        /// <summary>入力の変更を終えます。登録・元に戻すができる状態にします。</summary>
-        public virtual void EndChanged()
-        {
-            if (this.IsInitializing)
-            {
-                return;
-            }
-            m_IsChanging = false;
-            this.IsEditing = true;
-            this.SaveState = true;
-            this.UndoState = true;
-        }
-
-        /// <summary>
         /// 入力を始めます。参照中の伝票はロックし、修正の状態にします。
         /// </summary>
-        public virtual bool EnterInput()
+        public override bool EnterInput()
         {
             if (!this.ModifiableEntity && this.State != JournalClientState.New)
             {
@@ -459,16 +241,6 @@ namespace TORMETO.Acc.ClTools
             return this.ModifiableEntity;
         }
 
-        /// <summary>伝票のロックを解除します。</summary>
-        public bool Unlock()
-        {
-            if (this.State == JournalClientState.New)
-            {
-                return true;
-            }
-            return this.UnLockCore();
-        }
-
         #endregion
 
         #region 登録・削除・元に戻す
@@ -505,24 +277,6 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
-        /// マスタをデータ領域と同期して読み込み直し、画面に反映します。
-        /// </summary>
-        public virtual bool Refresh()
-        {
-            this.SyncCacheMaster(true, true);
-            BusinessResult error = this.SyncMasterResult != null && this.SyncMasterResult.Status == BusinessStatus.Error
-                ? this.SyncMasterResult
-                : this.LoadMasterResult != null && this.LoadMasterResult.Status == BusinessStatus.Error ? this.LoadMasterResult : null;
-            if (error != null)
-            {
-                TormetoBusinessErrorBox.Show(m_MainForm, error, m_MainForm.ProgramName);
-                return false;
-            }
-            m_MainForm.RefrectMaster();
-            return true;
-        }
-
-        /// <summary>
         /// 検索を始めます（入力中の伝票を確かめてから検索の状態にします）。検索を続けてよければ true です。
         /// </summary>
         public virtual bool Search()
@@ -542,32 +296,6 @@ namespace TORMETO.Acc.ClTools
             this.Unlock();
             this.IsSearchModeOn = false;
             this.InitSearchCondition();
-        }
-
-        /// <summary>次の伝票へ移ります（派生クラスが読みます）。</summary>
-        public virtual void NextJournal()
-        {
-        }
-
-        /// <summary>前の伝票へ移ります（派生クラスが読みます）。</summary>
-        public virtual void PreviousJournal()
-        {
-        }
-
-        /// <summary>表示中の伝票を複写して新規入力にします（派生クラスが複写します）。</summary>
-        public virtual void JournalCopy()
-        {
-        }
-
-        /// <summary>
-        /// 他の処理からの更新の知らせです。マスタが変わったので読み込み直します。
-        /// </summary>
-        public virtual void NotifyUpdate(string callByProgramId, object callbackData)
-        {
-            if (!this.IsEditing)
-            {
-                this.Refresh();
-            }
         }
 
         /// <summary>

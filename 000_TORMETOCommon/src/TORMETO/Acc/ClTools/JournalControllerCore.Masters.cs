@@ -12,7 +12,7 @@ namespace TORMETO.Acc.ClTools
     /// 仕訳の画面のコントローラが起動時にデータ領域から読むマスタです。
     /// どのマスタを読むかは派生クラスが Use～ で決めます。読んだマスタは JournalMasters（InitMasters）でも引けます。
     /// </summary>
-    public abstract partial class JournalControllerBase<T>
+    public abstract partial class JournalControllerCore
     {
         #region 読むマスタ（派生クラスが決めます）
 
@@ -57,8 +57,6 @@ namespace TORMETO.Acc.ClTools
         #region マスタ
 
         public JournalMasters JournalMasters { get; protected set; }
-        public BEXComp XComp { get; protected set; }
-        public BEComp Comp { get { return this.XComp == null ? null : this.XComp.Comp; } }
         public BEAreaUser LogOnUser { get; protected set; }
         public List<BEKmk> KmkList { get; protected set; }
         /// <summary>検索条件に出す科目（IsSetKmkList）</summary>
