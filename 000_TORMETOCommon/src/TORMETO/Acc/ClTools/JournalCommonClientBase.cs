@@ -183,6 +183,43 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
+        #region 起動・終了
+
+        /// <summary>
+        /// 読み込み時: マスタを同期で読んだときは、ここで参照ダイアログを用意します
+        /// （非同期のときは読み終えてからコントローラが呼びます）。
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (this.Controller != null && !this.Controller.IsAsyncLoading)
+            {
+                this.InitRefDialog();
+                this.InitRefDialogItem();
+            }
+        }
+
+        /// <summary>閉じる前: 入力中の伝票を（確認して）登録し、ロックを解除します。取り消されたら閉じません。</summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && this.Controller != null && !this.Controller.IsAsyncLoading && !this.Controller.MainFormClosing())
+            {
+                e.Cancel = true;
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (this.Controller != null)
+            {
+                this.Controller.MainFormClosed();
+            }
+            base.OnFormClosed(e);
+        }
+
+        #endregion
+
         #region 状態の切り替え（コントローラが呼びます）
 
         /// <summary>新規入力の状態にします。</summary>
@@ -310,6 +347,14 @@ namespace TORMETO.Acc.ClTools
         /// <summary>伝票の表示形式が変わったときの反映です。</summary>
         protected virtual void OnDisplaySlipStyleChanged()
         {
+        }
+
+        /// <summary>マスタの非同期読み込みが終わった後に、コントローラが呼びます。</summary>
+        internal void InitializeFormAsyncLoadCallback()
+        {
+            this.InitRefDialog();
+            this.InitRefDialogItem();
+            this.InitializeForm_AsyncLoadCallbackCore();
         }
 
         /// <summary>マスタの非同期読み込みが終わった後の画面の初期化です。</summary>

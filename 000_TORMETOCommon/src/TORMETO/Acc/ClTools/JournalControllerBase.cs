@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
@@ -88,7 +89,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>入力の変更があるかを返します。</summary>
-        public virtual bool CheckInputChanged()
+        public override bool CheckInputChanged()
         {
             if (!this.IsEditing)
             {
@@ -104,6 +105,8 @@ namespace TORMETO.Acc.ClTools
 
         /// <summary>
         /// 起動時の初期化: マスタを読み込み、新規の伝票で画面を初期化します。
+        /// 非同期読み込み（CanAsyncLoad かつ IsAsyncLoad）のときはマスタを別スレッドで読み、読み終えてから
+        /// 画面を初期化して InitializeForm_AsyncLoadCallbackCore を呼びます。
         /// </summary>
         public virtual bool Initialize()
         {
@@ -111,16 +114,63 @@ namespace TORMETO.Acc.ClTools
             {
                 return false;
             }
+            this.LoadProfile();
+            if (this.CanAsyncLoad && this.IsAsyncLoad)
+            {
+                this.IsAsyncLoading = true;
+                var worker = new BackgroundWorker();
+                worker.DoWork += (sender, e) => this.LoadMaster(true, true);
+                worker.RunWorkerCompleted += (sender, e) =>
+                {
+                    worker.Dispose();
+                    this.IsAsyncLoading = false;
+                    if (m_MainForm.IsDisposed)
+                    {
+                        return;
+                    }
+                    if (e.Error != null)
+                    {
+                        this.LoadMasterResult = new BusinessResult { Status = BusinessStatus.Error, ErrorMessage = e.Error.Message };
+                    }
+                    this.PreAsyncLoad();
+                    if (!this.InitializeEntity())
+                    {
+                        m_MainForm.Close();
+                        return;
+                    }
+                    m_MainForm.InitializeFormAsyncLoadCallback();
+                };
+                worker.RunWorkerAsync();
+                return true;
+            }
+            this.LoadMaster(true, true);
+            return this.InitializeEntity();
+        }
+
+        /// <summary>非同期読み込みを使えるか</summary>
+        public virtual bool CanAsyncLoad
+        {
+            get { return false; }
+        }
+
+        /// <summary>マスタを読み終えて画面を初期化する直前の処理です（非同期読み込みのとき）。</summary>
+        protected virtual void PreAsyncLoad()
+        {
+        }
+
+        /// <summary>
+        /// 読み込んだマスタを確かめ、新規の伝票で画面を初期化します。
+        /// </summary>
+        private bool InitializeEntity()
+        {
+            if (this.LoadMasterResult != null && this.LoadMasterResult.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(m_MainForm, this.LoadMasterResult, m_MainForm.ProgramName);
+                return false;
+            }
             this.IsInitializing = true;
             try
             {
-                this.LoadProfile();
-                this.LoadMaster(true, true);
-                if (this.LoadMasterResult != null && this.LoadMasterResult.Status == BusinessStatus.Error)
-                {
-                    TormetoBusinessErrorBox.Show(m_MainForm, this.LoadMasterResult, m_MainForm.ProgramName);
-                    return false;
-                }
                 this.InitDefaultDate();
                 this.InitSearchCondition();
                 m_MainForm.RefrectMaster();
@@ -192,40 +242,6 @@ namespace TORMETO.Acc.ClTools
                     return false;
                 }
                 m_MainForm.ChangeModifyState();
-            }
-            return true;
-        }
-
-        /// <summary>
-        /// 入力を終えます。変更があれば（確認して）登録します。
-        /// </summary>
-        /// <returns>入力を終えてよい場合は true</returns>
-        public virtual bool LeaveInput(bool withUnlock, LeaveInputCause leaveInputCause)
-        {
-            if (this.CheckInputChanged())
-            {
-                if (this.IsUpdateByConfirming)
-                {
-                    DialogResult answer = TormetoMessageBox.Show(m_MainForm,
-                        string.Format("{0}が変更されています。登録しますか？", this.MasterName),
-                        m_MainForm.ProgramName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                    if (answer == DialogResult.Cancel)
-                    {
-                        return false;
-                    }
-                    if (answer == DialogResult.Yes && !m_MainForm.PerformSave())
-                    {
-                        return false;
-                    }
-                }
-                else if (!m_MainForm.PerformSave())
-                {
-                    return false;
-                }
-            }
-            if (withUnlock)
-            {
-                this.Unlock();
             }
             return true;
         }
@@ -321,24 +337,5 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
-        #region 画面を閉じる
-
-        /// <summary>画面を閉じる前: 入力中の伝票を（確認して）登録し、ロックを解除します。</summary>
-        public virtual bool MainFormClosing()
-        {
-            if (!this.LeaveInput(true, LeaveInputCause.ExitApplication))
-            {
-                return false;
-            }
-            this.SaveProfile();
-            return true;
-        }
-
-        /// <summary>画面を閉じた後。</summary>
-        public virtual void MainFormClosed()
-        {
-        }
-
-        #endregion
     }
 }

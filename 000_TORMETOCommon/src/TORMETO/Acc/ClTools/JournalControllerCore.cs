@@ -47,6 +47,12 @@ namespace TORMETO.Acc.ClTools
         /// <summary>検索モード</summary>
         public bool IsSearchModeOn { get; set; }
 
+        /// <summary>マスタを非同期で読み込む設定</summary>
+        public bool IsAsyncLoad { get; set; }
+
+        /// <summary>マスタを非同期で読み込み中</summary>
+        public bool IsAsyncLoading { get; protected set; }
+
         /// <summary>登録前に確認する</summary>
         public bool IsUpdateByConfirming { get; set; }
 
@@ -225,6 +231,43 @@ namespace TORMETO.Acc.ClTools
         /// </summary>
         public abstract bool EnterInput();
 
+        /// <summary>入力の変更があるかを返します。</summary>
+        public abstract bool CheckInputChanged();
+
+        /// <summary>
+        /// 入力を終えます。変更があれば（確認して）登録します。
+        /// </summary>
+        /// <returns>入力を終えてよい場合は true</returns>
+        public virtual bool LeaveInput(bool withUnlock, LeaveInputCause leaveInputCause)
+        {
+            if (this.CheckInputChanged())
+            {
+                if (this.IsUpdateByConfirming)
+                {
+                    DialogResult answer = TormetoMessageBox.Show(m_MainForm,
+                        string.Format("{0}が変更されています。登録しますか？", this.MasterName),
+                        m_MainForm.ProgramName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    if (answer == DialogResult.Cancel)
+                    {
+                        return false;
+                    }
+                    if (answer == DialogResult.Yes && !m_MainForm.PerformSave())
+                    {
+                        return false;
+                    }
+                }
+                else if (!m_MainForm.PerformSave())
+                {
+                    return false;
+                }
+            }
+            if (withUnlock)
+            {
+                this.Unlock();
+            }
+            return true;
+        }
+
         /// <summary>伝票のロックを解除します。</summary>
         protected virtual bool UnLockCore()
         {
@@ -240,6 +283,26 @@ namespace TORMETO.Acc.ClTools
                 return true;
             }
             return this.UnLockCore();
+        }
+
+        #endregion
+
+        #region 画面を閉じる
+
+        /// <summary>画面を閉じる前: 入力中の伝票を（確認して）登録し、ロックを解除します。</summary>
+        public virtual bool MainFormClosing()
+        {
+            if (!this.LeaveInput(true, LeaveInputCause.ExitApplication))
+            {
+                return false;
+            }
+            this.SaveProfile();
+            return true;
+        }
+
+        /// <summary>画面を閉じた後。</summary>
+        public virtual void MainFormClosed()
+        {
         }
 
         #endregion
