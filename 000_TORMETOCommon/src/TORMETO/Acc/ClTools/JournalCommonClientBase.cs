@@ -313,15 +313,24 @@ namespace TORMETO.Acc.ClTools
         {
         }
 
-        /// <summary>参照ダイアログを初期化します。</summary>
+        /// <summary>
+        /// 使う参照ダイアログ（RefDlg～Support）を作ります（JournalCommonClientBase.RefDialogs.cs）。
+        /// 閉じたときは RefDialog～Closed を、「すべて表示」を切り替えたときは On～RefDlgShowAll～CheckedChanged を呼びます。
+        /// </summary>
         public virtual void InitRefDialog()
         {
+            this.CreateRefDialogs();
         }
 
-        /// <summary>参照ダイアログの項目を初期化します。</summary>
+        /// <summary>参照ダイアログの項目をコントローラの読んだマスタで埋めます。</summary>
         public virtual void InitRefDialogItem()
         {
+            this.FillRefDialogs();
         }
+
+        partial void CreateRefDialogs();
+
+        partial void FillRefDialogs();
 
         /// <summary>明細の付箋（ラベル）を画面の明細に反映します。</summary>
         public virtual void UpdateLocalLabel(BEJournalLabel beJournalLabel, int row)
