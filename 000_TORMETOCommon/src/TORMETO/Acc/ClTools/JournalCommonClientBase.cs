@@ -225,6 +225,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>新規入力の状態にします。</summary>
         public virtual void ChangeNewState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.New;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.New;
@@ -235,6 +239,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>参照の状態にします。</summary>
         public virtual void ChangeReferState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.Refer;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.Refer;
@@ -244,6 +252,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>修正の状態にします。</summary>
         public virtual void ChangeModifyState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.Modify;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.Modify;
