@@ -60,6 +60,9 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
+        /// <summary>コントローラ（JournalControllerCore を作ると設定されます）</summary>
+        public JournalControllerCore Controller { get; protected internal set; }
+
         #region 画面の部品
 
         /// <summary>ステータスバー（派生クラスのデザイナが設定します）</summary>
@@ -180,11 +183,52 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
+        #region 起動・終了
+
+        /// <summary>
+        /// 読み込み時: マスタを同期で読んだときは、ここで参照ダイアログを用意します
+        /// （非同期のときは読み終えてからコントローラが呼びます）。
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (this.Controller != null && !this.Controller.IsAsyncLoading)
+            {
+                this.InitRefDialog();
+                this.InitRefDialogItem();
+            }
+        }
+
+        /// <summary>閉じる前: 入力中の伝票を（確認して）登録し、ロックを解除します。取り消されたら閉じません。</summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && this.Controller != null && !this.Controller.IsAsyncLoading && !this.Controller.MainFormClosing())
+            {
+                e.Cancel = true;
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (this.Controller != null)
+            {
+                this.Controller.MainFormClosed();
+            }
+            base.OnFormClosed(e);
+        }
+
+        #endregion
+
         #region 状態の切り替え（コントローラが呼びます）
 
         /// <summary>新規入力の状態にします。</summary>
         public virtual void ChangeNewState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.New;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.New;
@@ -195,6 +239,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>参照の状態にします。</summary>
         public virtual void ChangeReferState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.Refer;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.Refer;
@@ -204,6 +252,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>修正の状態にします。</summary>
         public virtual void ChangeModifyState()
         {
+            if (this.Controller != null)
+            {
+                this.Controller.State = JournalClientState.Modify;
+            }
             if (this.StateLabel != null)
             {
                 this.StateLabel.State = LabelStateType.Modify;
@@ -273,15 +325,24 @@ namespace TORMETO.Acc.ClTools
         {
         }
 
-        /// <summary>参照ダイアログを初期化します。</summary>
+        /// <summary>
+        /// 使う参照ダイアログ（RefDlg～Support）を作ります（JournalCommonClientBase.RefDialogs.cs）。
+        /// 閉じたときは RefDialog～Closed を、「すべて表示」を切り替えたときは On～RefDlgShowAll～CheckedChanged を呼びます。
+        /// </summary>
         public virtual void InitRefDialog()
         {
+            this.CreateRefDialogs();
         }
 
-        /// <summary>参照ダイアログの項目を初期化します。</summary>
+        /// <summary>参照ダイアログの項目をコントローラの読んだマスタで埋めます。</summary>
         public virtual void InitRefDialogItem()
         {
+            this.FillRefDialogs();
         }
+
+        partial void CreateRefDialogs();
+
+        partial void FillRefDialogs();
 
         /// <summary>明細の付箋（ラベル）を画面の明細に反映します。</summary>
         public virtual void UpdateLocalLabel(BEJournalLabel beJournalLabel, int row)
@@ -307,6 +368,14 @@ namespace TORMETO.Acc.ClTools
         /// <summary>伝票の表示形式が変わったときの反映です。</summary>
         protected virtual void OnDisplaySlipStyleChanged()
         {
+        }
+
+        /// <summary>マスタの非同期読み込みが終わった後に、コントローラが呼びます。</summary>
+        internal void InitializeFormAsyncLoadCallback()
+        {
+            this.InitRefDialog();
+            this.InitRefDialogItem();
+            this.InitializeForm_AsyncLoadCallbackCore();
         }
 
         /// <summary>マスタの非同期読み込みが終わった後の画面の初期化です。</summary>
