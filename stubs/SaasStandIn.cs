@@ -348,7 +348,7 @@ namespace TORMETO.Services
     }
 
     /// <summary>SaaS のサービス利用者のセッション。</summary>
-    public sealed class ServiceUserSession
+    public sealed partial class ServiceUserSession
     {
         public string AppServiceUrl { get; set; }
         public int Sequence { get; set; }
