@@ -1,7 +1,7 @@
 namespace TORMETO.Acc.DataAccess
 {
     /// <summary>
-    /// テーブル名と列名の定数です（AccSchema.sql の名前と同じ）。保守処理がテーブルごとの参照列を選ぶのに使います。
+    /// テーブル名と列名の定数です（config/Acc20/DataArea.catalog のテーブルと同じ）。保守処理がテーブルごとの参照列を選ぶのに使います。
     /// </summary>
     internal static class TableDef
     {
