@@ -22,7 +22,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="coll">検索値2</param>
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
         /// <param name="dbNullValue">データベースのNULL表現に対応する値</param>
-        public static void AppendSafe<T>(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, T value,
+        public static void AppendSafe<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, T value,
             List<T> coll, int maxPossibleCount, T dbNullValue) where T : struct
         {
             // Nothing adds no condition at all, and the IN forms skip the null-value check below,
@@ -73,7 +73,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="parameter">条件パラメータ</param>
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
-        public static void AppendSafe<T>(WhereQueryBuilder whereQuery, string columnName,
+        public static void AppendSafe<T>(this WhereQueryBuilder whereQuery, string columnName,
             TORMETO.BaseFramework.Common.BEConditionParameter<T> parameter, int maxPossibleCount) where T : struct
         {
             // The parameter is dereferenced below for its operator, value and collection, so null
@@ -119,7 +119,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
-        public static void AppendSafe<T>(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T value, List<T> Collection, int maxPossibleCount)
+        public static void AppendSafe<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T value, List<T> Collection, int maxPossibleCount)
             where T : struct
         {
             // One range object serves all comparison cases; each case sets only the bound it needs
@@ -205,7 +205,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="Collection">検索値2</param>
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
-        public static void AppendSafe<T>(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T? value, List<T?> Collection, int maxPossibleCount)
+        public static void AppendSafe<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T? value, List<T?> Collection, int maxPossibleCount)
             where T : struct
         {
             // Same mapping as the value-type overload, but Equal and NotEqual pass the nullable
@@ -304,7 +304,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="asDbNull">NULLを表す文字列同等に扱う</param>
         /// <param name="size">文字列型管理文字数</param>
         /// <param name="variable">可変長文字列か</param>
-        public static void AppendStringSafe(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll,
+        public static void AppendStringSafe(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll,
             int maxPossibleCount, bool asDbNull, int size, bool variable = true)
         {
             // Same early exits as the value-type version: Nothing adds nothing and IN forms skip
@@ -345,7 +345,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="parameter">条件パラメータ</param>
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
-        public static void AppendStringSafe(WhereQueryBuilder whereQuery, string columnName,
+        public static void AppendStringSafe(this WhereQueryBuilder whereQuery, string columnName,
             TORMETO.BaseFramework.Common.BEConditionString parameter, int maxPossibleCount)
         {
             // Uses the parameter's Length as the size and the default variable-length setting; the
@@ -366,7 +366,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="maxPossibleCount">IN条件で指定可能な検索値の数 (-1は無制限)</param>
         /// <param name="size">文字列型管理文字数</param>
         /// <param name="variable">可変長文字列か</param>
-        public static void AppendStringSafe(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection,
+        public static void AppendStringSafe(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection,
             int maxPossibleCount, int size, bool variable = true)
         {
             // size and variable are passed to every builder call so the parameter is typed with
@@ -450,7 +450,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
         /// <param name="dbNullValue">データベースのNULL表現に対応する値</param>
-        public static void Append<T>(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, T value,
+        public static void Append<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, T value,
             List<T> coll, T dbNullValue) where T : struct
         {
             // -1 removes the limit on the number of IN values; otherwise this is the checked
@@ -467,7 +467,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="whereQuery">条件文インスタンス</param>
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="parameter">条件パラメータ</param>
-        public static void Append<T>(WhereQueryBuilder whereQuery, string columnName, TORMETO.BaseFramework.Common.BEConditionParameter<T> parameter) where T : struct
+        public static void Append<T>(this WhereQueryBuilder whereQuery, string columnName, TORMETO.BaseFramework.Common.BEConditionParameter<T> parameter) where T : struct
         {
             AppendSafe(whereQuery, columnName, parameter, -1);
         }
@@ -482,7 +482,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
-        public static void Append<T>(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T value, List<T> Collection) where T : struct
+        public static void Append<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T value, List<T> Collection) where T : struct
         {
             AppendSafe(whereQuery, Operator, columnName, value, Collection, -1);
         }
@@ -496,7 +496,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="value">検索値1</param>
         /// <param name="Collection">検索値2</param>
-        public static void Append<T>(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T? value, List<T?> Collection)
+        public static void Append<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, T? value, List<T?> Collection)
             where T : struct
         {
             AppendSafe(whereQuery, Operator, columnName, value, Collection, -1);
@@ -514,7 +514,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="collection">検索値2</param>
         /// <param name="asDbNull">NULLを表すバイトデータ同等に扱う</param>
         /// <param name="size">文字列型管理文字数</param>
-        public static void AppendBytes(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, byte[] value, List<byte[]> collection, byte[] asDbNull, int size)
+        public static void AppendBytes(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, byte[] value, List<byte[]> collection, byte[] asDbNull, int size)
         {
             // Only Equal, NotEqual and the IN forms are supported for byte data; other operators
             // end in an exception in the overload below.
@@ -557,7 +557,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="collection">検索値2</param>
         /// <param name="size">文字列型管理文字数</param>
-        public static void AppendBytes(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, byte[] value, List<byte[]> collection, int size)
+        public static void AppendBytes(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, byte[] value, List<byte[]> collection, int size)
         {
             // Nothing is checked again because this overload can be called directly.
             switch (Operator)
@@ -604,7 +604,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="coll">検索値2</param>
         /// <param name="asDbNull">NULLを表す文字列同等に扱う</param>
         [System.Obsolete("【SaaS対応】文字列型のパラメータは長さの指定が必須です。長さ(size)の指定が可能なオーバーロードメソッドを利用してください。")]
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull)
         {
             // Obsolete path without a size; still maps empty strings to NULL when asDbNull is set,
             // like the sized version.
@@ -647,7 +647,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
         [System.Obsolete("【SaaS対応】文字列型のパラメータは長さの指定が必須です。長さ(size)の指定が可能なオーバーロードメソッドを利用してください。")]
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection)
         {
             // Builder calls here carry no size or variable flag, which is why the whole overload
             // is obsolete.
@@ -719,7 +719,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="coll">検索値2</param>
         /// <param name="asDbNull">NULLを表す文字列同等に扱う</param>
         /// <param name="size">文字列型管理文字数</param>
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull, int size)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull, int size)
         {
             // Defaults to a variable-length string.
             AppendString(whereQuery, op, columnName, value, coll, asDbNull, size, true);
@@ -736,7 +736,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="asDbNull">NULLを表す文字列同等に扱う</param>
         /// <param name="size">文字列型管理文字数</param>
         /// <param name="variable">可変長文字列か</param>
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull, int size, bool variable)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll, bool asDbNull, int size, bool variable)
         {
             // -1 removes the limit on the number of IN values.
             AppendStringSafe(whereQuery, op, columnName, value, coll, -1, asDbNull, size, variable);
@@ -751,7 +751,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
         /// <param name="size">文字列型管理文字数</param>
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection, int size)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection, int size)
         {
             // Defaults to a variable-length string.
             AppendString(whereQuery, Operator, columnName, value, Collection, size, true);
@@ -764,7 +764,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="whereQuery">条件文インスタンス</param>
         /// <param name="columnName">テーブルカラム物理名</param>
         /// <param name="parameter">条件パラメータ</param>
-        public static void AppendString(WhereQueryBuilder whereQuery, string columnName, TORMETO.BaseFramework.Common.BEConditionString parameter)
+        public static void AppendString(this WhereQueryBuilder whereQuery, string columnName, TORMETO.BaseFramework.Common.BEConditionString parameter)
         {
             // -1 removes the limit on the number of IN values.
             AppendStringSafe(whereQuery, columnName, parameter, -1);
@@ -781,7 +781,7 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="coll">検索値2</param>
         /// <param name="size">文字列型管理文字数</param>
         /// <param name="variable">可変長文字列か</param>
-        public static void AppendString(WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection, int size, bool variable)
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection, int size, bool variable)
         {
             // -1 removes the limit on the number of IN values.
             AppendStringSafe(whereQuery, Operator, columnName, value, Collection, -1, size, variable);
