@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// 値型の範囲条件です。From・To の指定がない側は範囲を限りません。既定では両端を含みます。
     /// </summary>
     [Serializable]
-    public class BERangeCondition<T> : BusinessEntityBase where T : struct
+    public partial class BERangeCondition<T> : BusinessEntityBase where T : struct
     {
         public BERangeCondition()
         {

@@ -14,7 +14,7 @@ namespace TORMETO.BaseFramework.DB
   [DebuggerStepThrough]
   [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.Infrastructure)]
   [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.InheritanceDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.Infrastructure)]
-  public abstract class TableGateway
+  public abstract partial class TableGateway
   {
     /// <summary>
     /// テーブル名を取得します。
