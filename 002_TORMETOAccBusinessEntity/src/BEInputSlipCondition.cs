@@ -901,7 +901,9 @@ namespace TORMETO.Acc.BusinessEntity
         {
             None,
             Id,
-            Date
+            Date,
+            ById = Id,
+            ByDateAndNumber = Date,
         }
 
         /// <summary>

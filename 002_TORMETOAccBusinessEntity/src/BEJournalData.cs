@@ -181,6 +181,14 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         /// <summary>
+        /// 日付（日付・仕訳区分の日付部分）
+        /// </summary>
+        public IntDate Date
+        {
+            get { return (IntDate)(m_DateClass / 100); }
+        }
+
+        /// <summary>
         /// 状態区分
         /// </summary>
         private JournalState m_State;

@@ -778,7 +778,8 @@ namespace TORMETO.Acc.BusinessEntity {
             /// <summary>なし</summary>
             None,
             /// <summary>ID順</summary>
-            Journal
+            Journal,
+            Id = Journal,
         }
         #endregion
 

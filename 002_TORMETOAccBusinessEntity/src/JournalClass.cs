@@ -29,5 +29,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>33：決算整理３次</summary>
         [EnumFieldText("決算整理３次")]
         Close3 = 33,
+        StartBalance = Zan,
+        Extra = Close3,
     }
 }

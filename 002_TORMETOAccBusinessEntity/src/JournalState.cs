@@ -12,6 +12,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>9：削除</summary>
         Deleted = 9,
         /// <summary>10：暫定削除</summary>
-        TemporaryDeleted = 10
+        TemporaryDeleted = 10,
+        Normal = Registered,
+        RecordedDeleted = TemporaryDeleted,
     }
 }

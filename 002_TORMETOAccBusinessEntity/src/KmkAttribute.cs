@@ -3566,6 +3566,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("@事業グループ@")]
         BuGroup,
+        MgrOnly = Mgr,
+        MgrSpcBu = Bu,
+        MgrBuGroup = BuGroup,
     }
 
     #endregion

@@ -269,7 +269,7 @@ namespace TORMETO.Acc.DataAccess
 						beInsert.HeaderId,
 						(short)beInsert.DrCrMode,
 						beInsert.LineNumber,
-						(short)beInsert.ShikinReplaceClass,
+						Convert.ToInt16(beInsert.ShikinReplaceClass),
 						beInsert.ShikinKmkId,
 						beInsert.ShikinCyuId,
 						beInsert.ShikinShoId,
@@ -279,7 +279,7 @@ namespace TORMETO.Acc.DataAccess
 						beInsert.TaxShikinKmkId,
 						beInsert.TaxShikinCyuId,
 						beInsert.TaxShikinShoId,
-						(short)beInsert.CfReplaceClass,
+						Convert.ToInt16(beInsert.CfReplaceClass),
 						beInsert.CfDirectKmkId,
 						beInsert.CfDirectCyuId,
 						beInsert.CfDirectShoId,
@@ -304,8 +304,8 @@ namespace TORMETO.Acc.DataAccess
 						beInsert.ShomiId,
 						beInsert.KikinId,
 						beInsert.SubKikinId,
-						(short)beInsert.CfPLTradeMode,
-						(short)beInsert.CfAutoCalcTaxMode,
+						Convert.ToInt16(beInsert.CfPLTradeMode),
+						Convert.ToInt16(beInsert.CfAutoCalcTaxMode),
 						beInsert.UpdateTime);
 				}
 				);

@@ -207,17 +207,17 @@ namespace TORMETO.Acc.DataAccess
             // 税計算区分
             beJournalData.TaxCalcMode = (TaxCalcMode)reader.GetInt16(i++);
             // メイン部門ID
-            beJournalData.BuId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.BuId = TableGateway.FromDBInt(reader, i++);
             // 科目ID
-            beJournalData.KmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.KmkId = TableGateway.FromDBInt(reader, i++);
             // 補助科目ID
-            beJournalData.HojoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.HojoId = TableGateway.FromDBInt(reader, i++);
             // 管理者ID	
-            beJournalData.ShoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.ShoId = TableGateway.FromDBInt(reader, i++);
             // 税区分ID
-            beJournalData.TaxClassId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.TaxClassId = TableGateway.FromDBInt(reader, i++);
             // 税科目ID
-            beJournalData.TaxKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.TaxKmkId = TableGateway.FromDBInt(reader, i++);
             // 金額
             beJournalData.Money = reader.GetDecimal(i++);
             // 消費税金額
@@ -229,17 +229,17 @@ namespace TORMETO.Acc.DataAccess
             // 対行No
             beJournalData.MatchLineNumber = reader.GetInt32(i++);
             // 対メイン部門ID
-            beJournalData.MatchBuId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchBuId = TableGateway.FromDBInt(reader, i++);
             // 対科目ID
-            beJournalData.MatchKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchKmkId = TableGateway.FromDBInt(reader, i++);
             // 対補助科目ID
-            beJournalData.MatchHojoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchHojoId = TableGateway.FromDBInt(reader, i++);
             // 対管理者ID
-            beJournalData.MatchShoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchShoId = TableGateway.FromDBInt(reader, i++);
             // 対税区分ID
-            beJournalData.MatchTaxClassId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchTaxClassId = TableGateway.FromDBInt(reader, i++);
             // 対税科目ID
-            beJournalData.MatchTaxKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchTaxKmkId = TableGateway.FromDBInt(reader, i++);
             // 対消費税金額
             beJournalData.MatchTaxMoney = reader.GetDecimal(i++);
             // 対転写元税額
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.DataAccess
             // 予備３
             beJournalData.Reserve3 = reader.GetInt32(i++);
             // 更新日時
-            beJournalData.UpdateTime = (DateTime?)TableGateway.FromDBDateTime(reader, i++);
+            beJournalData.UpdateTime = TableGateway.FromDBDateTime(reader, i++);
             // 相反分訳辻褄番号
             beJournalData.DrCrMatchNumber = reader.GetInt32(i++);
 
@@ -291,17 +291,17 @@ namespace TORMETO.Acc.DataAccess
             // 税計算区分
             beJournalData.TaxCalcMode = (TaxCalcMode)reader.GetInt16(i++);
             // メイン部門ID
-            beJournalData.BuId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.BuId = TableGateway.FromDBInt(reader, i++);
             // 科目ID
-            beJournalData.KmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.KmkId = TableGateway.FromDBInt(reader, i++);
             // 補助科目ID
-            beJournalData.HojoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.HojoId = TableGateway.FromDBInt(reader, i++);
             // 管理者ID	
-            beJournalData.ShoId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.ShoId = TableGateway.FromDBInt(reader, i++);
             // 税区分ID
-            beJournalData.TaxClassId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.TaxClassId = TableGateway.FromDBInt(reader, i++);
             // 税科目ID
-            beJournalData.TaxKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.TaxKmkId = TableGateway.FromDBInt(reader, i++);
             // 金額
             beJournalData.Money = reader.GetDecimal(i++);
             // 消費税金額
@@ -313,9 +313,9 @@ namespace TORMETO.Acc.DataAccess
             // 対行No
             beJournalData.MatchLineNumber = reader.GetInt32(i++);
             // 対科目ID
-            beJournalData.MatchKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchKmkId = TableGateway.FromDBInt(reader, i++);
             // 対メイン部門ID
-            beJournalData.MatchBuId = (int?)TableGateway.FromDBInt(reader, i++);
+            beJournalData.MatchBuId = TableGateway.FromDBInt(reader, i++);
             // 印刷モード
             beJournalData.Stamp = (StampMode)reader.GetInt16(i++);
             // 送金状態
@@ -363,7 +363,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder sortQuery = new StringBuilder();
             // Only the Id ordering mode, or a null condition, produces an ORDER BY. Any other mode
             // leaves the row order to the database and adds no direction.
-            if (beCondition == null || beCondition.OrderBy == BEJournalDataCondition.OrderByMode.Id)
+            if (beCondition == null || beCondition.OrderBy == BEJournalDataCondition.OrderByType.Id)
             {
                 // デフォルトは伝票番号_行番号でソート
                 sortQuery.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");
@@ -557,14 +557,14 @@ namespace TORMETO.Acc.DataAccess
                     beJournalData.LineNumber = reader.GetInt32(i++);
                     beJournalData.Money = reader.GetDecimal(i++);
                     beJournalData.TaxMoney = reader.GetDecimal(i++);
-                    beJournalData.KmkId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.HojoId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.ShoId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.TaxKmkId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.MatchKmkId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.MatchHojoId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.MatchShoId = (int?)TableGateway.FromDBInt(reader, i++);
-                    beJournalData.MatchTaxKmkId = (int?)TableGateway.FromDBInt(reader, i++);
+                    beJournalData.KmkId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.HojoId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.ShoId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.TaxKmkId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.MatchKmkId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.MatchHojoId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.MatchShoId = TableGateway.FromDBInt(reader, i++);
+                    beJournalData.MatchTaxKmkId = TableGateway.FromDBInt(reader, i++);
 
                     beJournalDataList.Add(beJournalData);
                 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework.DB
     /// </summary>
     [System.Serializable]
     [System.Diagnostics.DebuggerStepThrough]
-    public static class WhereQueryBuilderHelper
+    public static partial class WhereQueryBuilderHelper
     {
         /// <summary>
         /// WHERE条件の追加メソッドです。
