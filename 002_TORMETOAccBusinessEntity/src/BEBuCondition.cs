@@ -830,6 +830,7 @@ namespace TORMETO.Acc.BusinessEntity
             Code = 1,
             /// <summary>カナ項目で並び替える。</summary>
             Kana = 2,
+            Name = Kana,
         }
     }
 }

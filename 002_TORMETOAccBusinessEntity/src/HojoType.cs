@@ -10,6 +10,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         Hojo,
         Cyu,
-        Sho
+        Sho,
+        None = Hojo,
+        Free = Cyu,
+        Limit = Sho,
     }
 }

@@ -2460,6 +2460,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// KmkGroup1に属する見出し科目。配下にKmkを持ちます。
         /// </summary>
         Level2,
+        /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
+        SubKmk = 3,
     }
 
     #endregion
@@ -2560,6 +2562,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("小科目")]
         Sho,
+        KmkSub = Hojo,
+        KmkSubSub = Cyu,
     }
 
     #endregion
@@ -3569,6 +3573,10 @@ namespace TORMETO.Acc.BusinessEntity
         MgrOnly = Mgr,
         MgrSpcBu = Bu,
         MgrBuGroup = BuGroup,
+        MGR = Mgr,
+        BU = Bu,
+        MGRGroup = MgrGroup,
+        BUGroup = BuGroup,
     }
 
     #endregion

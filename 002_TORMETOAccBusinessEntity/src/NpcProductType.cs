@@ -32,5 +32,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("平成23年施行")]
         Syafuku23 = 3,
+        Accounting = Unclear,
     }
 }

@@ -346,9 +346,9 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected static readonly ReadOnlyCollection<PTuple<string, string>> HojoCountItems = new List<PTuple<string, string>>()
         {
-            PTuple.Create<string, string>("HojoCount", string.Format("HojoType = {0}", (short)BEHojo.Type.Hojo)),
-            PTuple.Create<string, string>("CyuCount", string.Format("HojoType = {0}", (short)BEHojo.Type.Cyu)),
-            PTuple.Create<string, string>("ShoCount", string.Format("HojoType = {0}", (short)BEHojo.Type.Sho)),
+            PTuple.Create<string, string>("HojoCount", string.Format("HojoType = {0}", (short)HojoType.Hojo)),
+            PTuple.Create<string, string>("CyuCount", string.Format("HojoType = {0}", (short)HojoType.Cyu)),
+            PTuple.Create<string, string>("ShoCount", string.Format("HojoType = {0}", (short)HojoType.Sho)),
         }.AsReadOnly();
 
         #endregion SELECT文
@@ -567,7 +567,7 @@ namespace TORMETO.Acc.DataAccess
                 );
 
             // 内訳科目の場合は参照先科目をInsertする。
-            if (beInsert.KmkGroupLevel == (byte)KmkGroupLevel.SubKmk)
+            if (beInsert.KmkGroupLevel == KmkGroupLevel.SubKmk)
                 new DAKmkReference().InsertForKmk(beInsert);
 
             return beInsert;
@@ -669,7 +669,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual int Delete(BEKmk beDelete)
         {
             // 内訳科目の場合は参照先科目をDeleteする。
-            if (beDelete.KmkGroupLevel == (byte)KmkGroupLevel.SubKmk)
+            if (beDelete.KmkGroupLevel == KmkGroupLevel.SubKmk)
                 new DAKmkReference().DeleteForKmk(beDelete.Id);
 
             KmkGateway gateway = new KmkGateway();
@@ -729,7 +729,7 @@ namespace TORMETO.Acc.DataAccess
             );
 
             // For sub accounts the reference row is kept in step with the main row.
-            if (beUpdate.KmkGroupLevel == (byte)KmkGroupLevel.SubKmk)
+            if (beUpdate.KmkGroupLevel == KmkGroupLevel.SubKmk)
                 new DAKmkReference().UpdateForKmk(beUpdate);
 
             return beUpdate;
@@ -774,7 +774,7 @@ namespace TORMETO.Acc.DataAccess
             }
 
             // 内訳科目の参照先科目を更新する。
-            new DAKmkReference().BatchUpdateForKmk(beUpdateList.Where(beUpdate => beUpdate.KmkGroupLevel == (byte)KmkGroupLevel.SubKmk), beUpdateList.First().UpdateTime);
+            new DAKmkReference().BatchUpdateForKmk(beUpdateList.Where(beUpdate => beUpdate.KmkGroupLevel == KmkGroupLevel.SubKmk), beUpdateList.First().UpdateTime);
 
             return beUpdateList;
         }
@@ -837,7 +837,7 @@ namespace TORMETO.Acc.DataAccess
             }
 
             // 内訳科目の参照先科目を更新する。
-            new DAKmkReference().BatchUpdateForKmk(beUpdateList.Where(beUpdate => beUpdate.KmkGroupLevel == (byte)KmkGroupLevel.SubKmk), now);
+            new DAKmkReference().BatchUpdateForKmk(beUpdateList.Where(beUpdate => beUpdate.KmkGroupLevel == KmkGroupLevel.SubKmk), now);
 
             return beUpdateList;
         }
