@@ -38,6 +38,20 @@ namespace TORMETO.Acc.DataAccess
 
 		/// <summary>テーブル名</summary>
 		private string m_Table = "AllocationTempKmk";
+		public static class Column
+		{
+		    public const string BuId = "BuId";
+		    public const string FromHojoId = "FromHojoId";
+		    public const string FromKmkId = "FromKmkId";
+		    public const string FromShoId = "FromShoId";
+		    public const string FundTradeMode = "FundTradeMode";
+		    public const string Id = "Id";
+		    public const string MgrId = "MgrId";
+		    public const string ToHojoId = "ToHojoId";
+		    public const string ToKmkId = "ToKmkId";
+		    public const string ToShoId = "ToShoId";
+		    public const string UpdateTime = "UpdateTime";
+		}
 		
 
 		/// <summary>

@@ -57,6 +57,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>テーブル名</summary>
 		private string m_Table = "AutoEntry";
 		public new const string TableName = "AutoEntry";
+		public const string KeyName = "AutoId";
 		
 
 		/// <summary>

@@ -20,6 +20,15 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>テーブル名</summary>
 		private string m_Table = "Auto";
 		public new const string TableName = "Auto";
+		public const int CodeLength = 4;
+		public const string CodeName = "Code";
+		public const int KanaLength = 5;
+		public const string KanaName = "Kana";
+		public const string KeyName = "Id";
+		public const string MgrIdName = "MgrId";
+		public const int NameLength = 34;
+		public const string NameName = "Name";
+		public const string UpdateTimeName = "UpdateTime";
 		
 
 		/// <summary>

@@ -32,6 +32,10 @@ namespace TORMETO.Acc.DataAccess
         // テーブル名
         private String m_Table = "Bu";
         public new const string TableName = "Bu";
+        public static class TableMap
+        {
+            public const string Name = "Bu";
+        }
 
         #region 初期化
         /// <summary>

@@ -16,6 +16,10 @@ namespace TORMETO.Acc.DataAccess
         /// テーブル名
         /// </summary>
         string m_Table = "BuGroup";
+        public const int CodeLength = 7;
+        public const int ExtendedCodeLength = 20;
+        public const int KanaLength = 5;
+        public const int NameLength = 40;
 
         /// <summary>
         /// テーブル名

@@ -28,6 +28,11 @@ namespace TORMETO.Acc.DataAccess
 
 		private string m_Table = "BusinessAnalysisElementEntry";
 		public new const string TableName = "BusinessAnalysisElementEntry";
+		public const string ColBuGroupId = "BuGroupId";
+		public const string ColBuId = "BuId";
+		public const string ColBusinessAnalysisElementId = "BusinessAnalysisElementId";
+		public const string ColElement = "Element";
+		public const string ColMgrId = "MgrId";
 
 
 		public BusinessAnalysisElementEntryGateway() : base() { }

@@ -22,6 +22,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		private string m_Table = "CashFlowAdjustedJournalData" ;
 		public new const string TableName = "CashFlowAdjustedJournalData";
+		public const string CashFlowAdjustedJournalData = "CashFlowAdjustedJournalData";
 
 		protected override string[] Columns { get { return s_Columns; } }
 		/// <summary>

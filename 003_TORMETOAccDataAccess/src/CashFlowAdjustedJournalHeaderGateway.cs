@@ -22,6 +22,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		private string m_Table = "CashFlowAdjustedJournalHeader" ;
 		public new const string TableName = "CashFlowAdjustedJournalHeader";
+		public const string CashFlowAdjustedJournalHeader = "CashFlowAdjustedJournalHeader";
 
 		protected override string[] Columns { get { return s_Columns; } }
 		/// <summary>

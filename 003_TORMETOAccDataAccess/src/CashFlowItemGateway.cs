@@ -36,6 +36,11 @@ namespace TORMETO.Acc.DataAccess
 	    /// </summary>
         private string m_Table = "CashFlowItem";
         public new const string TableName = "CashFlowItem";
+        public const string ColumnAttributeType = "AttributeType";
+        public const string ColumnCode = "Code";
+        public const string ColumnDrCfDirectId = "DrCfDirectId";
+        public const int MaxLengthOfCode = 4;
+        public const string PrimaryKey = "Id";
 	    /// <summary>
 	    /// Returns the table name given to the constructor, or "CashFlowItem" when none was given.
 	    /// </summary>

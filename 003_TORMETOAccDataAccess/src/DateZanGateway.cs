@@ -27,6 +27,13 @@ namespace TORMETO.Acc.DataAccess
 		/// Default table name, used unless the string constructor is given a non-empty name.
 		/// </summary>
 		private string m_Table = "DateZan";
+		public static class Define
+		{
+		    public const string COLUMN_NAME_CombinationMode = "CombinationMode";
+		    public const string COLUMN_NAME_Date = "Date";
+		    public const string COLUMN_NAME_JournalClass = "JournalClass";
+		    public const string TABLE_NAME = "DateZan";
+		}
 
 		/// <summary>
 		/// このクラスが参照するテーブル名を取得します。

@@ -19,6 +19,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>テーブル名</summary>
 		private string m_Table = "EDocLink";
 		public new const string TableName = "EDocLink";
+		public const int URLMaxLength = 4000;
 
 		/// <summary>テーブル名</summary>
 		protected override string Table { get { return m_Table; } }

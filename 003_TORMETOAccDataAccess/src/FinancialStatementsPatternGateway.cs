@@ -24,6 +24,9 @@ namespace TORMETO.Acc.DataAccess
 
 		// テーブル名
 		private string m_Table = string.Empty;
+		public const string TableNameEdit = Edit;
+		public const string TableNameHeader = Header;
+		public const string TableNameLayout = Layout;
 		/// <summary>
 		/// TableNameプロパティ
 		/// </summary>

@@ -34,6 +34,26 @@ namespace TORMETO.Acc.DataAccess
 		
         private string m_Table = "Hojo";
         public new const string TableName = "Hojo";
+        public static class ColumnNames
+        {
+            public const string BankTransferMode = "BankTransferMode";
+            public const string CrTaxClassId = "CrTaxClassId";
+            public const string CyuId = "CyuId";
+            public const string DrCrMode = "DrCrMode";
+            public const string DrTaxClassId = "DrTaxClassId";
+            public const string HojoType = "HojoType";
+            public const string HojoUnionId = "HojoUnionId";
+            public const string Id = "Id";
+            public const string KmkId = "KmkId";
+            public const string OrgId = "OrgId";
+            public const string Reserve1 = "Reserve1";
+            public const string Reserve2 = "Reserve2";
+            public const string Reserve3 = "Reserve3";
+            public const string TaxCalcMode = "TaxCalcMode";
+            public const string TaxRoundMode = "TaxRoundMode";
+            public const string UpdateTime = "UpdateTime";
+        }
+        public const string TableNameWhereQuery = TableName;
 		/// <summary>
 		/// 無引数のコンストラクタ
 		/// </summary>

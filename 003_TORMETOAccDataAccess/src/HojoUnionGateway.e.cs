@@ -144,6 +144,29 @@ namespace TORMETO.Acc.DataAccess
 		#region フィールド
         private string m_Table = "HojoUnion";
         public new const string TableName = "HojoUnion";
+        public static class ColumnNames
+        {
+            public const string Address1 = "Address1";
+            public const string Address2 = "Address2";
+            public const string CloseDay = "CloseDay";
+            public const string Code = "Code";
+            public const string CorporateMyNumber = "CorporateMyNumber";
+            public const string EInvoiceReceiveMode = "EInvoiceReceiveMode";
+            public const string ExtendedCode = "ExtendedCode";
+            public const string Fax = "Fax";
+            public const string FormalKana = "FormalKana";
+            public const string FormalName = "FormalName";
+            public const string HojoType = "HojoType";
+            public const string Id = "Id";
+            public const string InvoiceIssuerType = "InvoiceIssuerType";
+            public const string Kana = "Kana";
+            public const string Name = "Name";
+            public const string PayDay = "PayDay";
+            public const string RegistrationNumber = "RegistrationNumber";
+            public const string Tel = "Tel";
+            public const string ZipCode = "ZipCode";
+        }
+        public const string TableNameWhereQuery = TableName;
 		#endregion
 
 		#region コンストラクタ

@@ -264,6 +264,7 @@ namespace TORMETO.Acc.DataAccess
             }
         }
         private string m_Table = "InventoryEditData";
+        public const string InventoryEditId = "InventoryEditId";
 
         /// <summary>
         /// カラム名配列を返します。

@@ -101,6 +101,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		private string m_Table = "JournalAllocation";
 		public new const string TableName = "JournalAllocation";
+		public const string Id = "Id";
+		public const string State = "State";
 		#endregion
 
 		#region "TableGatewayプロパティ"

@@ -68,6 +68,10 @@ namespace TORMETO.Acc.DataAccess
         /// Table or TableForArea then targets that name.
         /// </summary>
         private string m_Table = "JournalHeader";
+        public const string Date = "Date";
+        public const string Id = "Id";
+        public const string JournalAllocationId = "JournalAllocationId";
+        public const string State = "State";
         protected override string Table
         {
             get { return this.m_Table; }

@@ -45,6 +45,14 @@ namespace TORMETO.Acc.DataAccess
             /// <summary>Property to return the table name.</summary>
             private string m_Table = "JournalPay";
             public new const string TableName = "JournalPay";
+            public const string CrHojoId = "CrHojoId";
+            public const string CrKmkId = "CrKmkId";
+            public const string CrShoId = "CrShoId";
+            public const string CrTaxClassId = "CrTaxClassId";
+            public const string DrHojoId = "DrHojoId";
+            public const string DrKmkId = "DrKmkId";
+            public const string DrShoId = "DrShoId";
+            public const string DrTaxClassId = "DrTaxClassId";
 
             /// <summary>Names of all the columns of the table.</summary>
             private static string[] s_Columns = new string[] { "LineNumber", "DrKmkId", "DrHojoId", "DrShoId", "DrTaxClassId", "CrKmkId", "CrHojoId", "CrShoId", "CrTaxClassId", "UpdateTime" };

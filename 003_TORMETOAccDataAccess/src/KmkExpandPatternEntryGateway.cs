@@ -54,6 +54,12 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         private string m_Table = "KmkExpandPatternEntry";
         public new const string TableName = "KmkExpandPatternEntry";
+        public const string CyuId = "CyuId";
+        public const string ItemCode = "ItemCode";
+        public const int ItemCodeLength = 4;
+        public const string KmkId = "KmkId";
+        public const string PaperType = "PaperType";
+        public const string PatternId = "PatternId";
 
 		public KmkExpandPatternEntryGateway()
 		{

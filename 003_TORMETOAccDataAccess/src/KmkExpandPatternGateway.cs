@@ -36,6 +36,11 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         private string m_Table = "KmkExpandPattern";
         public new const string TableName = "KmkExpandPattern";
+        public const string Id = "Id";
+        public const string Name = "Name";
+        public const int NameLength = 40;
+        public const string OutputKmkGroup = "OutputKmkGroup";
+        public const string UpdateTime = "UpdateTime";
 
 		public KmkExpandPatternGateway()
 		{

@@ -39,6 +39,52 @@ namespace TORMETO.Acc.DataAccess
         // テーブル名
         private string m_Table = "KmkReference";
         public new const string TableName = "KmkReference";
+        public const string CfAdjustmentKmkId = "CfAdjustmentKmkId";
+        public const string ConnectionKmkId = "ConnectionKmkId";
+        public const string CrCfDirectKmkId = "CrCfDirectKmkId";
+        public const string CrCfIndirectKmkId = "CrCfIndirectKmkId";
+        public const string CrShikinKmkId = "CrShikinKmkId";
+        public static class DatabaseColumn
+        {
+            public const string AliasId = "AliasId";
+            public const string CfAdjustmentCyuId = "CfAdjustmentCyuId";
+            public const string CfAdjustmentKmkId = "CfAdjustmentKmkId";
+            public const string CfAdjustmentShoId = "CfAdjustmentShoId";
+            public const string ConnectionHojoId = "ConnectionHojoId";
+            public const string ConnectionKmkId = "ConnectionKmkId";
+            public const string CrCfDirectCyuId = "CrCfDirectCyuId";
+            public const string CrCfDirectKmkId = "CrCfDirectKmkId";
+            public const string CrCfDirectShoId = "CrCfDirectShoId";
+            public const string CrCfIndirectCyuId = "CrCfIndirectCyuId";
+            public const string CrCfIndirectKmkId = "CrCfIndirectKmkId";
+            public const string CrCfIndirectShoId = "CrCfIndirectShoId";
+            public const string CrShikinCyuId = "CrShikinCyuId";
+            public const string CrShikinKmkId = "CrShikinKmkId";
+            public const string CrShikinShoId = "CrShikinShoId";
+            public const string DrCfDirectCyuId = "DrCfDirectCyuId";
+            public const string DrCfDirectKmkId = "DrCfDirectKmkId";
+            public const string DrCfDirectShoId = "DrCfDirectShoId";
+            public const string DrCfIndirectCyuId = "DrCfIndirectCyuId";
+            public const string DrCfIndirectKmkId = "DrCfIndirectKmkId";
+            public const string DrCfIndirectShoId = "DrCfIndirectShoId";
+            public const string DrShikinCyuId = "DrShikinCyuId";
+            public const string DrShikinKmkId = "DrShikinKmkId";
+            public const string DrShikinShoId = "DrShikinShoId";
+            public const string HojoId = "HojoId";
+            public const string Id = "Id";
+            public const string KikinId = "KikinId";
+            public const string KmkId = "KmkId";
+            public const string ShomiId = "ShomiId";
+            public const string SubKikinId = "SubKikinId";
+            public const string UpdateTime = "UpdateTime";
+        }
+        public const string DrCfDirectKmkId = "DrCfDirectKmkId";
+        public const string DrCfIndirectKmkId = "DrCfIndirectKmkId";
+        public const string DrShikinKmkId = "DrShikinKmkId";
+        public const string KikinId = "KikinId";
+        public const string ShomiId = "ShomiId";
+        public const string SubKikinId = "SubKikinId";
+        public const string TableNameWhereQuery = TableName;
         /// <summary>
         /// The base class builds its SQL from this name, so a name given at construction changes
         /// every query this instance runs.

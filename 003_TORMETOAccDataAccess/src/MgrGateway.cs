@@ -20,6 +20,9 @@ namespace TORMETO.Acc.DataAccess {
 		/// Default name, overridden only by a non-empty constructor argument.
 		/// </summary>
 		private string m_Table = "Mgr";
+		public const string Id = "Id";
+		public const string OrgId = "OrgId";
+		public const string UpdateTime = "UpdateTime";
 		
 		public MgrGateway() : base() {
 		}

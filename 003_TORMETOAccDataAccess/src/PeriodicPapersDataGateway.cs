@@ -29,6 +29,14 @@ namespace TORMETO.Acc.DataAccess
 		}
 
         private string m_Table = "PeriodicPapersData";
+        public const string COL_BUGROUPID = "BuGroupId";
+        public const string COL_BUID = "BuId";
+        public const string COL_ID = "Id";
+        public const string COL_LINENUMBER = "LineNumber";
+        public const string COL_MGRID = "MgrId";
+        public const string COL_PERIODICPAPERSCLASS = "PeriodicPapersClass";
+        public const string COL_TEXT = "Text";
+        public const string TABLE_NAME = "PeriodicPapersData";
 
 		public PeriodicPapersDataGateway()
 		{

@@ -31,6 +31,8 @@ namespace TORMETO.Acc.DataAccess
         /// This class has no constructor that takes a table name, so the name never changes.
         /// </summary>
         private string m_Table = "PeriodicPapers";
+        public const string PARA_UPDATE_TIME = "@UpdateTime";
+        public const string TABLE_NAME = "PeriodicPapers";
         
         public PeriodicPapersGateway()
 		{

@@ -13,6 +13,15 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>テーブル名</summary>
 		private string m_Table = "RemEntry";
 		public new const string TableName = "RemEntry";
+		public const string EntryCrHojoIdColumn = "EntryCrHojoId";
+		public const string EntryCrKmkId = "EntryCrKmkId";
+		public const string EntryCrKmkIdColumn = "EntryCrKmkId";
+		public const string EntryCrShoIdColumn = "EntryCrShoId";
+		public const string EntryDrHojoIdColumn = "EntryDrHojoId";
+		public const string EntryDrKmkId = "EntryDrKmkId";
+		public const string EntryDrKmkIdColumn = "EntryDrKmkId";
+		public const string EntryDrShoIdColumn = "EntryDrShoId";
+		public const string RemIdColumn = "RemId";
 
 		/// <summary>フィールド配列</summary>
 		private static string[] s_Columns = 

@@ -12,6 +12,10 @@ namespace TORMETO.Acc.DataAccess
 	{
 		/// <summary>テーブル名</summary>
 		private string m_Table = "Rem";
+		public const string CodeColumn = "Code";
+		public const string IdColumn = "Id";
+		public const string KanaColumn = "Kana";
+		public const string UpdateTimeColumn = "UpdateTime";
 
 		/// <summary>フィールド配列</summary>
 		private static string[] s_Columns = 

@@ -53,6 +53,38 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		private string m_Table = "ReserveEntry";
+		public static class ColumnMap
+		{
+		    public const string CrBuId = "CrBuId";
+		    public const string CrHojoId = "CrHojoId";
+		    public const string CrKmkId = "CrKmkId";
+		    public const string CrMoney = "CrMoney";
+		    public const string CrShoId = "CrShoId";
+		    public const string CrTaxCalcMode = "CrTaxCalcMode";
+		    public const string CrTaxClassId = "CrTaxClassId";
+		    public const string DrBuId = "DrBuId";
+		    public const string DrHojoId = "DrHojoId";
+		    public const string DrKmkId = "DrKmkId";
+		    public const string DrMoney = "DrMoney";
+		    public const string DrShoId = "DrShoId";
+		    public const string DrTaxCalcMode = "DrTaxCalcMode";
+		    public const string DrTaxClassId = "DrTaxClassId";
+		    public const string InTranType = "InTranType";
+		    public const string LabelId = "LabelId";
+		    public const string LabelString = "LabelString";
+		    public const string LineNumber = "LineNumber";
+		    public const string Number1 = "Number1";
+		    public const string Number2 = "Number2";
+		    public const string Reserve1 = "Reserve1";
+		    public const string Reserve2 = "Reserve2";
+		    public const string Reserve3 = "Reserve3";
+		    public const string ReserveId = "ReserveId";
+		    public const string Summary = "Summary";
+		}
+		public static class TableMap
+		{
+		    public const string Name = "ReserveEntry";
+		}
 
 		/// <summary>
 		/// デフォルトコンストラクタ

@@ -61,6 +61,34 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		private string m_Table = "Reserve";
+		public static class ColumnMap
+		{
+		    public const string Code = "Code";
+		    public const string Day = "Day";
+		    public const string DayOfWeek = "DayOfWeek";
+		    public const string HolidaySetting = "HolidaySetting";
+		    public const string Id = "Id";
+		    public const string JournalClass = "JournalClass";
+		    public const string Kana = "Kana";
+		    public const string LastRegistDate = "LastRegistDate";
+		    public const string MgrId = "MgrId";
+		    public const string Month = "Month";
+		    public const string Name = "Name";
+		    public const string RemainCount = "RemainCount";
+		    public const string Reserve1 = "Reserve1";
+		    public const string Reserve2 = "Reserve2";
+		    public const string Reserve3 = "Reserve3";
+		    public const string ReserveDate = "ReserveDate";
+		    public const string ScheduledDate = "ScheduledDate";
+		    public const string TotalCount = "TotalCount";
+		    public const string Type = "Type";
+		    public const string UpdateTime = "UpdateTime";
+		    public const string WeekIndex = "WeekIndex";
+		}
+		public static class TableMap
+		{
+		    public const string Name = "Reserve";
+		}
 
 		/// <summary>
 		/// デフォルトコンストラクタ

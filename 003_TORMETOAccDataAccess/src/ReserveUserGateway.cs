@@ -64,6 +64,15 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		private string m_Table = "ReserveUser";
+		public static class ColumnMap
+		{
+		    public const string AreaUserId = "AreaUserId";
+		    public const string ReserveId = "ReserveId";
+		}
+		public static class TableMap
+		{
+		    public const string Name = "ReserveUser";
+		}
 
 		/// <summary>
 		/// デフォルトコンストラクタ

@@ -13,6 +13,13 @@ namespace TORMETO.Acc.DataAccess
 		// 使用するテーブル名
 		private string m_Table = "ForeignKmkSetting";
 		public new const string TableName = "ForeignKmkSetting";
+		public const string FOREIGNKMKCODE = "ForeignKmkCode";
+		public const string FOREIGNKMKNAME = "ForeignKmkName";
+		public const string HOJOID = "HojoId";
+		public const string ID = "Id";
+		public const string KMKID = "KmkId";
+		public const string REMARKS = "Remarks";
+		public const string UPDATETIME = "UpdateTime";
 		// 使用するカラム名
 		private static string[] s_Columns = {
 			"Id",

@@ -15,6 +15,16 @@ namespace TORMETO.Acc.DataAccess
         /// テーブル名
         /// </summary>
         private string m_Table = "WamMgrBu";
+        public const string BuGroupIdKey = "BuGroupId";
+        public const string BuIdKey = "BuId";
+        public const string CodeKey = "Code";
+        public const string DataKey = "Data";
+        public const string IdKey = "Id";
+        public const string IsTargetKey = "IsTarget";
+        public const string MgrIdKey = "MgrId";
+        public const string TableKey = "WamMgrBu";
+        public const string TypeKey = "Type";
+        public const string UpdateTimeKey = "UpdateTime";
 
         /// <summary>
         /// テーブル名
