@@ -43,15 +43,15 @@ namespace TORMETO.EITool
                 // Success is signalled by Status staying UnExecute. A category whose ID cannot be
                 // mapped is skipped silently rather than failing the whole line, so one line can
                 // yield fewer entries than it has ClassifiedTaxCategory elements.
-                if (tmpTAXCategory.Status == BusinessStatus.Success)
+                if (tmpTAXCategory.Status == BusinessStatus.UnExecute)
                 {
                     taxInfo.TAXCategory = tmpTAXCategory.BusinessValue;
                     BusinessResult<decimal> tmpTAXRate = CreateDecimalValue(taxCategory, InvoiceElementNames.InvoiceLineNames.ItemNames.ClassifiedTaxCategoryNames.Percent);
                     // Percent and PerUnitAmount are optional: a missing or unparsable value is
                     // stored as 0 instead of failing the line.
-                    taxInfo.TAXRate = tmpTAXRate.Status == BusinessStatus.Success ? tmpTAXRate.BusinessValue : 0m;
+                    taxInfo.TAXRate = tmpTAXRate.Status == BusinessStatus.UnExecute ? tmpTAXRate.BusinessValue : 0m;
                     BusinessResult<decimal> tmpUnitTAX = CreateDecimalValue(taxCategory, InvoiceElementNames.InvoiceLineNames.ItemNames.ClassifiedTaxCategoryNames.PerUnitAmount);
-                    taxInfo.UnitTAX = tmpUnitTAX.Status == BusinessStatus.Success ? tmpUnitTAX.BusinessValue : 0m;
+                    taxInfo.UnitTAX = tmpUnitTAX.Status == BusinessStatus.UnExecute ? tmpUnitTAX.BusinessValue : 0m;
                     XElement taxSchemeXml = GetCacElement(taxCategory, InvoiceElementNames.InvoiceLineNames.ItemNames.ClassifiedTaxCategoryNames.TaxSchemeNames.TaxScheme);
                     // When TaxScheme is absent taxSchemeXml is null, and the null-propagating
                     // helpers make TaxScheme null rather than throwing.
@@ -89,7 +89,7 @@ namespace TORMETO.EITool
             // priceXml is null, the lookup yields null and the required check turns that into an
             // error result.
             BusinessResult<decimal> tmpPriceAmount = CreateDecimalValue(priceXml, InvoiceElementNames.InvoiceLineNames.PriceNames.PriceAmount, true);
-            if (tmpPriceAmount.Status != BusinessStatus.Success)
+            if (tmpPriceAmount.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEPriceDetail>(tmpPriceAmount);
             }
@@ -98,11 +98,11 @@ namespace TORMETO.EITool
             // the null-propagating helpers, so the discount and the gross price both become 0.
             XElement allowanceChargeXml = GetCacElement(priceXml, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.AllowanceCharge);
             BusinessResult<decimal> tmpAllowanceChargeAmount = CreateDecimalValue(allowanceChargeXml, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.Amount);
-            returnInfo.PriceDiscount = tmpAllowanceChargeAmount.Status == BusinessStatus.Success ? tmpAllowanceChargeAmount.BusinessValue : 0m;
+            returnInfo.PriceDiscount = tmpAllowanceChargeAmount.Status == BusinessStatus.UnExecute ? tmpAllowanceChargeAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpAllowanceChargeBaseAmount = CreateDecimalValue(allowanceChargeXml, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.BaseAmount);
-            returnInfo.GrossPrice = tmpAllowanceChargeBaseAmount.Status == BusinessStatus.Success ? tmpAllowanceChargeBaseAmount.BusinessValue : 0m;
+            returnInfo.GrossPrice = tmpAllowanceChargeBaseAmount.Status == BusinessStatus.UnExecute ? tmpAllowanceChargeBaseAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpBaseQuantity = CreateDecimalValue(priceXml, InvoiceElementNames.InvoiceLineNames.PriceNames.BaseQuantity);
-            returnInfo.PriceBaseQuantity = tmpBaseQuantity.Status == BusinessStatus.Success ? tmpBaseQuantity.BusinessValue : 0m;
+            returnInfo.PriceBaseQuantity = tmpBaseQuantity.Status == BusinessStatus.UnExecute ? tmpBaseQuantity.BusinessValue : 0m;
             // The unit code is read as an attribute of the BaseQuantity element, not as a separate
             // child, so it is null whenever BaseQuantity is missing.
             XElement baseQuantityXml = GetCbcElement(priceXml, InvoiceElementNames.InvoiceLineNames.PriceNames.BaseQuantity);
@@ -185,39 +185,39 @@ namespace TORMETO.EITool
             // PayableAmount are required and abort on the first failure. Allowance, charge,
             // prepaid and rounding amounts default to 0 when absent or unparsable.
             BusinessResult<decimal> tmpLineExtensionAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.LineExtensionAmount, true);
-            if (tmpLineExtensionAmount.Status != BusinessStatus.Success)
+            if (tmpLineExtensionAmount.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEDocumentTotal>(tmpLineExtensionAmount);
             }
             returnInfo.InvoiceLineNetAmountTotal = tmpLineExtensionAmount.BusinessValue;
             BusinessResult<decimal> tmpAllowanceTotalAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.AllowanceTotalAmount);
-            returnInfo.AllowancesOnDocumentLevelTotal = tmpAllowanceTotalAmount.Status == BusinessStatus.Success ? tmpAllowanceTotalAmount.BusinessValue : 0m;
+            returnInfo.AllowancesOnDocumentLevelTotal = tmpAllowanceTotalAmount.Status == BusinessStatus.UnExecute ? tmpAllowanceTotalAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpChargeTotalAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.ChargeTotalAmount);
-            returnInfo.ChargesOnDocumentLevelTotal = tmpChargeTotalAmount.Status == BusinessStatus.Success ? tmpChargeTotalAmount.BusinessValue : 0m;
+            returnInfo.ChargesOnDocumentLevelTotal = tmpChargeTotalAmount.Status == BusinessStatus.UnExecute ? tmpChargeTotalAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpTaxExclusiveAmoun = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.TaxExclusiveAmount, true);
-            if (tmpTaxExclusiveAmoun.Status != BusinessStatus.Success)
+            if (tmpTaxExclusiveAmoun.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEDocumentTotal>(tmpTaxExclusiveAmoun);
             }
             returnInfo.InvoiceTotalAmountWithoutTAX = tmpTaxExclusiveAmoun.BusinessValue;
             BusinessResult<decimal> tmpTaxAmount = CreateDecimalValue(taxTotalXml, InvoiceElementNames.TaxTotalNames.TaxAmount, true);
-            if (tmpTaxAmount.Status != BusinessStatus.Success)
+            if (tmpTaxAmount.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEDocumentTotal>(tmpTaxAmount);
             }
             returnInfo.InvoiceTotalTAXAmount = tmpTaxAmount.BusinessValue;
             BusinessResult<decimal> tmpTaxInclusiveAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.TaxInclusiveAmount, true);
-            if (tmpTaxInclusiveAmount.Status != BusinessStatus.Success)
+            if (tmpTaxInclusiveAmount.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEDocumentTotal>(tmpTaxInclusiveAmount);
             }
             returnInfo.InvoiceTotalAmountWithTAX = tmpTaxInclusiveAmount.BusinessValue;
             BusinessResult<decimal> tmpPaidAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.PrepaidAmount);
-            returnInfo.PaidAmount = tmpPaidAmount.Status == BusinessStatus.Success ? tmpPaidAmount.BusinessValue : 0m;
+            returnInfo.PaidAmount = tmpPaidAmount.Status == BusinessStatus.UnExecute ? tmpPaidAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpRoundingAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.PayableRoundingAmount);
-            returnInfo.RoundingAmount = tmpRoundingAmount.Status == BusinessStatus.Success ? tmpRoundingAmount.BusinessValue : 0m;
+            returnInfo.RoundingAmount = tmpRoundingAmount.Status == BusinessStatus.UnExecute ? tmpRoundingAmount.BusinessValue : 0m;
             BusinessResult<decimal> tmpPayableAmount = CreateDecimalValue(legalMonetaryTotalXml, InvoiceElementNames.LegalMonetaryTotalNames.PayableAmount, true);
-            if (tmpPayableAmount.Status != BusinessStatus.Success)
+            if (tmpPayableAmount.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<BEDocumentTotal>(tmpPayableAmount);
             }
@@ -511,7 +511,7 @@ namespace TORMETO.EITool
                 // Validate failing and Validate throwing are both collapsed into the same generic
                 // error message; the detail from the validation result is not passed on.
                 var validateResult = target.Validate();
-                if (validateResult.Status != BusinessStatus.Success)
+                if (validateResult.Status != BusinessStatus.UnExecute)
                 {
                     return new BusinessResult<XmlDocument>()
                     {
@@ -545,7 +545,7 @@ namespace TORMETO.EITool
 
             // Xml要素群の作成
             BusinessResult<InvoiceXmlElement> customizationId = CreateCustomizationId(targetSpecificationVersion, xmlDocument);
-            if (customizationId.Status != BusinessStatus.Success)
+            if (customizationId.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(customizationId);
             }
@@ -554,7 +554,7 @@ namespace TORMETO.EITool
             xmlElementInvoice.AppendCbcChild(customizationId.BusinessValue);
 
             BusinessResult<InvoiceXmlElement> profileId = CreateProfileId(targetSpecificationVersion, xmlDocument);
-            if (profileId.Status != BusinessStatus.Success)
+            if (profileId.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(profileId);
             }
@@ -600,21 +600,21 @@ namespace TORMETO.EITool
             // charge (true) from an allowance (false). All allowances are written before any
             // charge.
             BusinessResult<List<InvoiceXmlElement>> allowances = CreateAllowanceCharges(target, target.DocumentLevelAllowances, false, xmlDocument);
-            if (allowances.Status != BusinessStatus.Success)
+            if (allowances.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(allowances);
             }
             xmlElementInvoice.AppendCacChildren(allowances.BusinessValue, false);
 
             BusinessResult<List<InvoiceXmlElement>> charges = CreateAllowanceCharges(target, target.DocumentLevelCharges, true, xmlDocument);
-            if (charges.Status != BusinessStatus.Success)
+            if (charges.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(charges);
             }
             xmlElementInvoice.AppendCacChildren(charges.BusinessValue, false);
 
             BusinessResult<InvoiceXmlElement> taxTotal = CreateTaxTotal(target, xmlDocument);
-            if (taxTotal.Status != BusinessStatus.Success)
+            if (taxTotal.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(taxTotal);
             }
@@ -623,7 +623,7 @@ namespace TORMETO.EITool
             xmlElementInvoice.AppendCacChild(taxTotal.BusinessValue);
             xmlElementInvoice.AppendCacChild(CreateLegalMonetaryTotal(target, xmlDocument));
             BusinessResult<List<InvoiceXmlElement>> invoiceLines = CreateInvoiceLines(target, xmlDocument);
-            if (invoiceLines.Status != BusinessStatus.Success)
+            if (invoiceLines.Status != BusinessStatus.UnExecute)
             {
                 return CreateErrorResult<XmlDocument>(invoiceLines);
             }

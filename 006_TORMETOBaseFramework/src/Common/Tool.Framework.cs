@@ -221,6 +221,27 @@ namespace TORMETO.BaseFramework
             return Transform(System.Security.Cryptography.Aes.Create(), "Rijndael", data, true);
         }
 
+        /// <summary>指定したキーと初期化ベクターで Rijndael（AES）暗号化します。</summary>
+        public static byte[] EncryptByRijndael(byte[] data, byte[] key, byte[] iv)
+        {
+            return TransformWithKey(data, key, iv, true);
+        }
+
+        /// <summary>指定したキーと初期化ベクターで Rijndael（AES）暗号を復号します。</summary>
+        public static byte[] DecryptByRijndael(byte[] data, byte[] key, byte[] iv)
+        {
+            return TransformWithKey(data, key, iv, false);
+        }
+
+        private static byte[] TransformWithKey(byte[] data, byte[] key, byte[] iv, bool encrypt)
+        {
+            using (var algorithm = new System.Security.Cryptography.RijndaelManaged { Key = key, IV = iv })
+            using (System.Security.Cryptography.ICryptoTransform transform = encrypt ? algorithm.CreateEncryptor() : algorithm.CreateDecryptor())
+            {
+                return transform.TransformFinalBlock(data, 0, data.Length);
+            }
+        }
+
         /// <summary><see cref="EncryptByRijndael"/> で暗号化したデータを復号します。</summary>
         public static byte[] DecryptByRijndael(byte[] data)
         {

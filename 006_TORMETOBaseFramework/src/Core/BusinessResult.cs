@@ -8,8 +8,24 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BusinessResult : IBusinessConstraintResult
     {
-        /// <summary>結果状態を取得/設定します。既定は正常終了です。</summary>
-        public BusinessStatus Status { get; set; }
+        private BusinessStatus m_Status;
+
+        /// <summary>
+        /// 結果状態を取得/設定します。既定は正常終了（None）で、状態を設定せずに
+        /// エラーメッセージだけを設定した結果はエラーです。
+        /// </summary>
+        public BusinessStatus Status
+        {
+            get { return m_Status == BusinessStatus.Success && !string.IsNullOrEmpty(this.ErrorMessage) ? BusinessStatus.Error : m_Status; }
+            set { m_Status = value; }
+        }
+
+        /// <summary>エラーの程度（結果状態）を取得/設定します。結果を別の結果へ写すときに使います。</summary>
+        public BusinessStatus ErrorLevel
+        {
+            get { return this.Status; }
+            set { this.Status = value; }
+        }
 
         /// <summary>エラーコードを取得/設定します。</summary>
         public string ErrorCode { get; set; }

@@ -6,8 +6,9 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public enum BusinessStatus
     {
-        /// <summary>正常終了</summary>
+        /// <summary>正常終了（エラーなし）。結果の既定値で、未実行・None も同じ値です。</summary>
         Success = 0,
+        None = Success, UnExecute = Success,
         Succeeded = Success, Succeed = Success, Successed = Success, SUCCESS = Success,
         OK = Success, Ok = Success, Normal = Success, NORMAL = Success, Norm = Success,
         NoError = Success, Done = Success, Enough = Success,
@@ -32,9 +33,5 @@ namespace TORMETO.BaseFramework
 
         /// <summary>対象なし</summary>
         NotFound = 5,
-
-        /// <summary>未実行</summary>
-        UnExecute = 6,
-        None = UnExecute,
     }
 }
