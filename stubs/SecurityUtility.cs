@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
         /// <summary>サポート用の日付が今日の前後 1 日以内のとき true。</summary>
         public static bool ValidateDateRange(IntDate date)
         {
-            if (date.IsEmpty)
+            if (date.IsEmpty())
             {
                 return false;
             }

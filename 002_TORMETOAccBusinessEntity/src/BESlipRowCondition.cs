@@ -202,7 +202,7 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 // The range check runs only when both dates are set. An empty one has already been
                 // reported above and would make the comparison meaningless.
-                if (!DateFrom.IsEmpty && !DateTo.IsEmpty)
+                if (!DateFrom.IsEmpty() && !DateTo.IsEmpty())
                 {
                     ValidateDateFromTo(DateFrom, DateTo, true, DateTo);
                 }

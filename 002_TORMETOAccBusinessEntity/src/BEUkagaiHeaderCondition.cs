@@ -416,7 +416,7 @@ namespace TORMETO.Acc.BusinessEntity
 						};
  
 			// 空でない場合に詳細検証
-			if (!ApprovalDate.IsEmpty)
+			if (!ApprovalDate.IsEmpty())
 			{
 				try
 				{
@@ -449,7 +449,7 @@ namespace TORMETO.Acc.BusinessEntity
 						};
  
 			// 空でない場合に詳細検証
-			if (!EnforceDate.IsEmpty)
+			if (!EnforceDate.IsEmpty())
 			{
 				try
 				{

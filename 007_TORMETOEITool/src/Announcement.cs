@@ -428,19 +428,19 @@ namespace TORMETO.EITool
             // "2023/10/01～2024/03/31有効", because the end date is one day before expiry.
             get {
                 // 失効年月日・取消年月日なし
-                if (DisposalDateByIntDate.IsEmpty && ExpireDateByIntDate.IsEmpty) {
+                if (DisposalDateByIntDate.IsEmpty() && ExpireDateByIntDate.IsEmpty()) {
                     // 失効年月日や取消年月日がない場合は、登録年月日のまま。
                     return RegistrationDateByIntDate.ToSeirekiString("yyyy/MM/dd") + "以降有効";
                 }
                 // 失効年月日のみあり
-                if (DisposalDateByIntDate.IsEmpty) {
+                if (DisposalDateByIntDate.IsEmpty()) {
                     // 失効年月日の前日を有効期限とする。
                     IntDate EndDate = ExpireDateByIntDate.AddDays(-1);
                     // The end date is the day before the expire date.
                     return RegistrationDateByIntDate.ToSeirekiString("yyyy/MM/dd") + "～" + EndDate.ToSeirekiString("yyyy/MM/dd") + "有効";
                 }
                 // 取消年月日のみあり
-                if (ExpireDateByIntDate.IsEmpty) {
+                if (ExpireDateByIntDate.IsEmpty()) {
                     // 取消年月日の前日を有効期限とする。
                     IntDate EndDate = DisposalDateByIntDate.AddDays(-1);
                     // The end date is the day before the disposal date.
@@ -462,17 +462,17 @@ namespace TORMETO.EITool
         /// <param name="baseDate">判定する日付</param>
         public bool IsValid(IntDate baseDate) {
             // 失効年月日・取消年月日なし
-            if (DisposalDateByIntDate.IsEmpty && ExpireDateByIntDate.IsEmpty) {
+            if (DisposalDateByIntDate.IsEmpty() && ExpireDateByIntDate.IsEmpty()) {
                 // 失効年月日や取消年月日がない場合は、登録年月日を基準に判定する。
                 return RegistrationDateByIntDate <= baseDate;
             }
             // 失効年月日のみあり
-            if (DisposalDateByIntDate.IsEmpty) {
+            if (DisposalDateByIntDate.IsEmpty()) {
                 // 失効年月日の前日までを有効とする。
                 return RegistrationDateByIntDate <= baseDate && baseDate < ExpireDateByIntDate;
             }
             // 取消年月日のみあり
-            if (ExpireDateByIntDate.IsEmpty) {
+            if (ExpireDateByIntDate.IsEmpty()) {
                 // 取消年月日の前日までを有効とする。
                 return RegistrationDateByIntDate <= baseDate && baseDate < DisposalDateByIntDate;
             }

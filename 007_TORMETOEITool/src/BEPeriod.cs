@@ -57,7 +57,7 @@ namespace TORMETO.EITool
         {
             // At least one of the two dates must be set. A period with both dates empty always
             // throws.
-            if (startDate.IsEmpty && endDate.IsEmpty)
+            if (startDate.IsEmpty() && endDate.IsEmpty())
             {
                 throw new EInvoiceException(isInvoiceLinePeriod
                     ? "[ibr-co-20]-If Invoice line period (ibg-26) is used, the Invoice line period start date (ibt-134) or the Invoice line period end date (ibt-135) MUST be filled, or both."
@@ -72,7 +72,7 @@ namespace TORMETO.EITool
 
             // Order is checked only when both dates are set, and equal dates pass. For example,
             // start 20240110 with end 20240105 throws.
-            if (!startDate.IsEmpty && !endDate.IsEmpty && endDate < startDate)
+            if (!startDate.IsEmpty() && !endDate.IsEmpty() && endDate < startDate)
             {
                 throw new EInvoiceException(isInvoiceLinePeriod
                     ? "[ibr-030]-If both Invoice line period start date (ibt-134) and Invoice line period end date (ibt-135) are given then the Invoice line period end date (ibt-135) MUST be later or equal to the Invoice line period start date (ibt-134)."
@@ -90,7 +90,7 @@ namespace TORMETO.EITool
         {
             get
             {
-                if (StartDate.IsEmpty && EndDate.IsEmpty)
+                if (StartDate.IsEmpty() && EndDate.IsEmpty())
                 {
                     return IntDate.Empty;
                 }
@@ -101,7 +101,7 @@ namespace TORMETO.EITool
         {
             get
             {
-                if (StartDate.IsEmpty && EndDate.IsEmpty)
+                if (StartDate.IsEmpty() && EndDate.IsEmpty())
                 {
                     return IntDate.Empty;
                 }

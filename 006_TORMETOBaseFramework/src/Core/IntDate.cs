@@ -58,7 +58,7 @@ namespace TORMETO.BaseFramework
         /// <summary>日を取得します。</summary>
         public int Day { get { return m_Value % 100; } }
         /// <summary>空の日付かどうかを取得します。</summary>
-        public bool IsEmpty { get { return m_Value == 0; } }
+        public bool IsEmpty() { return m_Value == 0; }
 
         /// <summary>DateTime に変換します。</summary>
         public DateTime ToDateTime()
@@ -103,7 +103,7 @@ namespace TORMETO.BaseFramework
 
         private string Format(string format, IFormatProvider provider)
         {
-            if (IsEmpty)
+            if (IsEmpty())
             {
                 return string.Empty;
             }
@@ -190,7 +190,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>DateTime に変換します（空の日付は DateTime.MinValue）。</summary>
-        public static implicit operator DateTime(IntDate value) { return value.IsEmpty ? DateTime.MinValue : value.ToDateTime(); }
+        public static implicit operator DateTime(IntDate value) { return value.IsEmpty() ? DateTime.MinValue : value.ToDateTime(); }
         /// <summary>DateTime の日付部分から変換します。</summary>
         public static implicit operator IntDate(DateTime value) { return new IntDate(value); }
         public static explicit operator int(IntDate value) { return value.m_Value; }

@@ -226,7 +226,7 @@ namespace TORMETO.Controls
         /// <summary>開始が終了より後ならば入れ替える</summary>
         public void Exchange()
         {
-            if (!m_From.IntDate.IsEmpty && !m_To.IntDate.IsEmpty && m_From.IntDate > m_To.IntDate)
+            if (!m_From.IntDate.IsEmpty() && !m_To.IntDate.IsEmpty() && m_From.IntDate > m_To.IntDate)
             {
                 IntDate from = m_From.IntDate;
                 m_From.IntDate = m_To.IntDate;
@@ -288,7 +288,7 @@ namespace TORMETO.Controls
         /// <summary>開始が終了より後ならば false</summary>
         public bool Validate()
         {
-            return m_From.IntDate.IsEmpty || m_To.IntDate.IsEmpty || m_From.IntDate <= m_To.IntDate;
+            return m_From.IntDate.IsEmpty() || m_To.IntDate.IsEmpty() || m_From.IntDate <= m_To.IntDate;
         }
 
         public event EventHandler DateChangedFrom;
