@@ -9,7 +9,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// ゲートウェイ
     /// </summary>
-    internal class AllocationDestinationGateway : TableGateway
+    internal class AllocationDestinationGateway : AllocationDestinationGatewayBase
     {
         #region Field
 
@@ -18,11 +18,22 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         private string m_Table = "AllocationDestination";
         public new const string TableName = "AllocationDestination";
+        public new static class Columns
+        {
+            public const string AllocationPatternId = "AllocationPatternId";
+            public const string AllocationSourceId = "AllocationSourceId";
+            public const string BuId = "BuId";
+            public const string HojoId = "HojoId";
+            public const string KmkId = "KmkId";
+            public const string MgrId = "MgrId";
+            public const string Ratio = "Ratio";
+            public const string ShoId = "ShoId";
+        }
 
         /// <summary>
         /// カラム一覧
         /// </summary>
-        private static string[] s_Columns = new string[] { 
+        internal static string[] s_Columns = new string[] { 
           "AllocationPatternId",         //配賦パターンID              
           "AllocationSourceId",          //ソースID              
           "MgrId",                       //管理者ID              
@@ -78,16 +89,6 @@ namespace TORMETO.Acc.DataAccess
             }
         }
 
-        /// <summary>
-        /// カラム一覧
-        /// </summary>
-        protected override string[] Columns
-        {
-            get
-            {
-                return s_Columns;
-            }
-        }
 
         /// <summary>
         /// キー一覧

@@ -10,13 +10,22 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// AllocationPatternGatewayクラスの概要の説明です
     /// </summary>
-    class AllocationPatternGateway : TableGateway
+    class AllocationPatternGateway : AllocationPatternGatewayBase
     {
         /// <summary>
         /// テーブル名
         /// </summary>
         string m_Table = "AllocationPattern";
         public new const string TableName = "AllocationPattern";
+        public new static class Columns
+        {
+            public const string Code = "Code";
+            public const string Id = "Id";
+            public const string Kana = "Kana";
+            public const string Name = "Name";
+            public const string UpdateTime = "UpdateTime";
+            public const string UseAllocationBasisMode = "UseAllocationBasisMode";
+        }
 
         /// <summary>
         /// テーブル名
@@ -26,20 +35,11 @@ namespace TORMETO.Acc.DataAccess
             get { return m_Table; }
         }
 
-        /// <summary>
-        /// テーブルのカラム
-        /// </summary>
-        protected override string[] Columns
-        {
-            // Returns one shared static array, so every instance sees the same column list. Its
-            // order matches the parameter order in Insert and Update.
-            get { return AllocationPatternGateway.s_Columns; }
-        }
 
         /// <summary>
         /// テーブルのカラム
         /// </summary>
-        static string[] s_Columns = new string[10] { 
+        internal static string[] s_Columns = new string[10] { 
 					"Id", 
 					"Code", 
 					"Name", 

@@ -11,13 +11,35 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// AllocationSourceGatewayクラスの概要の説明です
     /// </summary>
-    class AllocationSourceGateway : TableGateway
+    class AllocationSourceGateway : AllocationSourceGatewayBase
     {
         /// <summary>
         /// テーブル名
         /// </summary>
         string m_Table = "AllocationSource";
         public new const string TableName = "AllocationSource";
+        public new static class Columns
+        {
+            public const string AllocationBasis = "AllocationBasis";
+            public const string AllocationBasisId = "AllocationBasisId";
+            public const string AllocationPatternId = "AllocationPatternId";
+            public const string BaseHojoId = "BaseHojoId";
+            public const string BaseKmkId = "BaseKmkId";
+            public const string BaseShoId = "BaseShoId";
+            public const string BuId = "BuId";
+            public const string CalcHojoId = "CalcHojoId";
+            public const string CalcKmkId = "CalcKmkId";
+            public const string CalcPaperType = "CalcPaperType";
+            public const string CalcShoId = "CalcShoId";
+            public const string CalculationCode = "CalculationCode";
+            public const string HojoId = "HojoId";
+            public const string Id = "Id";
+            public const string KmkId = "KmkId";
+            public const string MgrId = "MgrId";
+            public const string ShoId = "ShoId";
+            public const string Summary = "Summary";
+            public const string TaxClassId = "TaxClassId";
+        }
 
         /// <summary>
         /// テーブル名
@@ -27,18 +49,11 @@ namespace TORMETO.Acc.DataAccess
             get { return m_Table; }
         }
 
-        /// <summary>
-        /// テーブルのカラム
-        /// </summary>
-        protected override string[] Columns
-        {
-            get { return AllocationSourceGateway.s_Columns; }
-        }
 
         /// <summary>
         /// テーブルのカラム
         /// </summary>
-        static string[] s_Columns = new string[19] { 
+        internal static string[] s_Columns = new string[19] { 
 					"Id", 
 					"AllocationPatternId", 
 					"MgrId", 

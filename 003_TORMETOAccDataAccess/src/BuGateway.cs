@@ -9,10 +9,10 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 部門Gateway テーブルアクセスクラス
     /// </summary>
-    internal class BuGateway : TableGateway
+    internal class BuGateway : BuGatewayBase
     {
         // 処理及びSQL用パラメータ定義
-        private static String[] s_Columns = new String[] {
+        internal static String[] s_Columns = new String[] {
             "Id",
             "MgrId",
             "Code",
@@ -32,6 +32,12 @@ namespace TORMETO.Acc.DataAccess
         // テーブル名
         private String m_Table = "Bu";
         public new const string TableName = "Bu";
+        public new static class Columns
+        {
+            public const string Deletable = "Deletable";
+            public const string Id = "Id";
+            public const string MgrId = "MgrId";
+        }
         public static class TableMap
         {
             public const string Name = "Bu";
@@ -67,15 +73,6 @@ namespace TORMETO.Acc.DataAccess
             get  { return this.m_Table; }
         }
 
-        /// <summary>
-        /// 処理用カラムリスト
-        /// </summary>
-        protected override String[] Columns
-        {
-            // Column order drives the generated SQL; each entry needs an "@" parameter of the same
-            // name in Insert and Update.
-            get  { return s_Columns; }
-        }
 
         /// <summary>
         /// 処理用キー
