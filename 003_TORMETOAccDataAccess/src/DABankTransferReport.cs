@@ -714,7 +714,7 @@ namespace TORMETO.Acc.DataAccess
             // The columns are read by position in SelectHeaderListQuery order. Adding or moving a
             // column there shifts every index here.
             header.JournalHeaderId = reader.GetInt32(i++);
-            header.Date = reader.GetInt32(i++);
+            header.Date = (IntDate)reader.GetInt32(i++);
             header.Number = reader.GetInt32(i++);
             // JournalClass and InputProgramClass are read as Int16. This assumes smallint columns;
             // any other column type would fail in GetInt16.

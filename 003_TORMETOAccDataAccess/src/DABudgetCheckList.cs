@@ -71,7 +71,7 @@ namespace TORMETO.Acc.DataAccess
             // condition when a group was chosen.
             be.BuGroupId = BusinessEntityClass.NoId;
             be.BuId = reader.GetInt32(index++);
-            be.BudgetDate = reader.GetInt32(index++);
+            be.BudgetDate = (IntDate)reader.GetInt32(index++);
             // Only the date part of the input time is kept.
             be.InputDateTime = TableGateway.FromDBDateTime(reader, index++).Date;
             be.InputAreaUserId = reader.GetInt32(index++);

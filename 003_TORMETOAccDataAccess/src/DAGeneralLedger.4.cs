@@ -238,7 +238,7 @@ namespace TORMETO.Acc.DataAccess
             data.JournalDataId = reader.GetInt32(ordinal++);
             // This is filled from the Date column: the journal header date, or the budget date for
             // budget rows.
-            data.BudgetDate = reader.GetInt32(ordinal++);
+            data.BudgetDate = (IntDate)reader.GetInt32(ordinal++);
             data.MgrId = reader.GetInt32(ordinal++);
             data.DrCrMode = (DrCrMode)reader.GetInt16(ordinal++);
             data.LineNumber = reader.GetInt32(ordinal++);
@@ -289,7 +289,7 @@ namespace TORMETO.Acc.DataAccess
             // SELECTs list HId through HUpdateTime in this same order.
             data.Header = new BEGeneralLedgerHeader();
             data.Header.JournalHeaderId = reader.GetInt32(ordinal++);
-            data.Header.Date = reader.GetInt32(ordinal++);
+            data.Header.Date = (IntDate)reader.GetInt32(ordinal++);
             data.Header.Number = reader.GetInt32(ordinal++);
             data.Header.JournalClass = (JournalClass)reader.GetInt16(ordinal++);
             data.Header.State = (JournalState)reader.GetInt16(ordinal++);

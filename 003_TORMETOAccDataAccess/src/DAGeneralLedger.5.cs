@@ -29,7 +29,7 @@ namespace TORMETO.Acc.DataAccess
             }
             detail.beGeneralLedgerData.JournalHeaderId = reader.GetInt32(ordinal++);
             detail.beGeneralLedgerData.JournalDataId = reader.GetInt32(ordinal++);
-            detail.beGeneralLedgerData.BudgetDate = reader.GetInt32(ordinal++);
+            detail.beGeneralLedgerData.BudgetDate = (IntDate)reader.GetInt32(ordinal++);
             detail.beGeneralLedgerData.MgrId = reader.GetInt32(ordinal++);
             detail.beGeneralLedgerData.DrCrMode = (DrCrMode) reader.GetInt16(ordinal++);
             detail.beGeneralLedgerData.LineNumber = reader.GetInt32(ordinal++);
@@ -65,7 +65,7 @@ namespace TORMETO.Acc.DataAccess
             detail.beGeneralLedgerData.Previous = false;
             detail.beGeneralLedgerData.Header = new BEGeneralLedgerHeader();
             detail.beGeneralLedgerData.Header.JournalHeaderId = reader.GetInt32(ordinal++);
-            detail.beGeneralLedgerData.Header.Date = reader.GetInt32(ordinal++);
+            detail.beGeneralLedgerData.Header.Date = (IntDate)reader.GetInt32(ordinal++);
             detail.beGeneralLedgerData.Header.Number = reader.GetInt32(ordinal++);
             detail.beGeneralLedgerData.Header.JournalClass = (JournalClass) reader.GetInt16(ordinal++);
             detail.beGeneralLedgerData.Header.State = (JournalState) reader.GetInt16(ordinal++);

@@ -81,7 +81,7 @@ namespace TORMETO.Acc.DataAccess
             be.Kind = (InTranKind)reader.GetInt16(index++);
             be.Type = (InTranType)reader.GetInt16(index++);
             be.InZanYear = (InZanYear)reader.GetInt16(index++);
-            be.Month = reader.GetInt32(index++);
+            be.Month = (IntDate)reader.GetInt32(index++);
             be.JournalClass = (JournalClass)reader.GetInt16(index++);
             be.MonthClass = reader.GetInt32(index++);
             be.MgrId = reader.GetInt32(index++);
@@ -1198,7 +1198,7 @@ namespace TORMETO.Acc.DataAccess
             beAdjustedData.Kind = (InTranKind)reader.GetInt16(index++);
             beAdjustedData.Type = (InTranType)reader.GetInt16(index++);
             beAdjustedData.InZanYear = (InZanYear)reader.GetInt16(index++);
-            beAdjustedData.Month = reader.GetInt32(index++);
+            beAdjustedData.Month = (IntDate)reader.GetInt32(index++);
             beAdjustedData.JournalClass = (JournalClass)reader.GetInt16(index++);
             beAdjustedData.MonthClass = reader.GetInt32(index++);
             beAdjustedData.MgrId = reader.GetInt32(index++);

@@ -327,13 +327,13 @@ namespace TORMETO.Acc.DataAccess
 			// change here.
 			allocation.Id					= reader.GetInt32(i++);
 			allocation.InputProgramClass	= (InputProgramClass)reader.GetInt16(i++);
-			allocation.Date					= reader.GetInt32(i++);
+			allocation.Date					= (IntDate)reader.GetInt32(i++);
 			allocation.JournalClass			= (JournalClass)reader.GetInt16(i++);
 			allocation.State				= (JournalState)reader.GetInt16(i++);
 			// Nullable columns go through FromDBInt, FromDBString or FromDBDateTime. Non-nullable
 			// ones are read directly, so a NULL in one of those columns would fail the read.
-			allocation.CalcPeriodFrom		= TableGateway.FromDBInt(reader, i++);
-			allocation.CalcPeriodTo			= TableGateway.FromDBInt(reader, i++);
+			allocation.CalcPeriodFrom		= (IntDate)TableGateway.FromDBInt(reader, i++);
+			allocation.CalcPeriodTo			= (IntDate)TableGateway.FromDBInt(reader, i++);
 			allocation.JournalClassCalcFrom	= (JournalClass)reader.GetInt16(i++);
 			allocation.JournalClassCalcTo	= (JournalClass)reader.GetInt16(i++);
 			allocation.AllocationSplitMode	= (AllocationSplitMode)reader.GetInt16(i++);

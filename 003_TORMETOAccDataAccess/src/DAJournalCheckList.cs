@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
             // read only by SetJournalCheckListWithBuIdListFromReader.
             journalCheckListHeader.Id = reader.GetInt32(i++);
             journalCheckListHeader.MgrId = reader.GetInt32(i++);
-            journalCheckListHeader.Date = reader.GetInt32(i++);
+            journalCheckListHeader.Date = (IntDate)reader.GetInt32(i++);
             journalCheckListHeader.Number = reader.GetInt32(i++);
             if (isJournal)
             {
@@ -190,8 +190,8 @@ namespace TORMETO.Acc.DataAccess
                 // joined leaves nothing else misaligned.
                 if (journalCheckListHeader.JournalAllocationId != 0)
                 {
-                    journalCheckListHeader.AllocationCalcPeriodFrom = TableGateway.FromDBInt(reader, i++);
-                    journalCheckListHeader.AllocationCalcPeriodTo = TableGateway.FromDBInt(reader, i++);
+                    journalCheckListHeader.AllocationCalcPeriodFrom = (IntDate)TableGateway.FromDBInt(reader, i++);
+                    journalCheckListHeader.AllocationCalcPeriodTo = (IntDate)TableGateway.FromDBInt(reader, i++);
                     journalCheckListHeader.AllocationJournalClassCalcFrom = (JournalClass)(int)TableGateway.FromDBShort(reader, i++);
                     journalCheckListHeader.AllocationJournalClassCalcTo = (JournalClass)(int)TableGateway.FromDBShort(reader, i++);
                     journalCheckListHeader.AllocationFundTradeMode = (TableGateway.FromDBShort(reader, i++) != (short)0); //資金決算
@@ -230,7 +230,7 @@ namespace TORMETO.Acc.DataAccess
 
                 journalCheckListHeader.Id = id;
                 journalCheckListHeader.MgrId = reader.GetInt32(i++);
-                journalCheckListHeader.Date = reader.GetInt32(i++);
+                journalCheckListHeader.Date = (IntDate)reader.GetInt32(i++);
                 journalCheckListHeader.Number = reader.GetInt32(i++);
                 if (isJournal)
                 {
@@ -291,8 +291,8 @@ namespace TORMETO.Acc.DataAccess
                     journalCheckListHeader.JournalAllocationId = TableGateway.FromDBInt(reader, i++);
                     if (journalCheckListHeader.JournalAllocationId != 0)
                     {
-                        journalCheckListHeader.AllocationCalcPeriodFrom = TableGateway.FromDBInt(reader, i++);
-                        journalCheckListHeader.AllocationCalcPeriodTo = TableGateway.FromDBInt(reader, i++);
+                        journalCheckListHeader.AllocationCalcPeriodFrom = (IntDate)TableGateway.FromDBInt(reader, i++);
+                        journalCheckListHeader.AllocationCalcPeriodTo = (IntDate)TableGateway.FromDBInt(reader, i++);
                         journalCheckListHeader.AllocationJournalClassCalcFrom = (JournalClass)(int)TableGateway.FromDBShort(reader, i++);
                         journalCheckListHeader.AllocationJournalClassCalcTo = (JournalClass)(int)TableGateway.FromDBShort(reader, i++);
                         journalCheckListHeader.AllocationFundTradeMode = (TableGateway.FromDBShort(reader, i++) != (short)0); //資金決算

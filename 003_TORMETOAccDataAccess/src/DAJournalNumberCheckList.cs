@@ -101,7 +101,7 @@ namespace TORMETO.Acc.DataAccess
             // The column order must match the SELECT in Select: Date first, then Number, both read
             // as Int32.
             int i = 0;
-            journalNumberCheckList.Date = reader.GetInt32(i++);
+            journalNumberCheckList.Date = (IntDate)reader.GetInt32(i++);
             journalNumberCheckList.Number = reader.GetInt32(i++);
 
             return journalNumberCheckList;

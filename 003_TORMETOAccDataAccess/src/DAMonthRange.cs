@@ -111,8 +111,8 @@ namespace TORMETO.Acc.DataAccess
 
             record.Id = reader.GetInt32(idx++);
             record.Month = reader.GetInt32(idx++);
-            record.FromDate = reader.GetInt32(idx++);
-            record.ToDate = reader.GetInt32(idx++);
+            record.FromDate = (IntDate)reader.GetInt32(idx++);
+            record.ToDate = (IntDate)reader.GetInt32(idx++);
             record.QuarterMode = (QuarterMode)reader.GetInt16(idx++);
             record.HalfMode = (HalfMode)reader.GetInt16(idx++);
             // Any non-zero State is read as true, matching the 1/0 written on insert.

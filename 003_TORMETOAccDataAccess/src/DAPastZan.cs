@@ -91,7 +91,7 @@ namespace TORMETO.Acc.DataAccess
             // YearBefore, JournalClass and TaxCalcMode are stored as 16-bit integers and cast to
             // their enums.
             r.YearBefore = (YearBefore)reader.GetInt16(ordinal++);
-            r.Month = reader.GetInt32(ordinal++);
+            r.Month = (IntDate)reader.GetInt32(ordinal++);
             r.JournalClass = (JournalClass)reader.GetInt16(ordinal++);
             r.MonthClass = reader.GetInt32(ordinal++);
             r.TaxCalcMode = (TaxCalcMode)reader.GetInt16(ordinal++);
@@ -1284,7 +1284,7 @@ namespace TORMETO.Acc.DataAccess
             int ordinal = 0;
 
             r.YearBefore = (YearBefore)reader.GetInt16(ordinal++);
-            r.Month = reader.GetInt32(ordinal++);
+            r.Month = (IntDate)reader.GetInt32(ordinal++);
             r.JournalClass = (JournalClass)reader.GetInt16(ordinal++);
             r.MonthClass = reader.GetInt32(ordinal++);
             r.MgrId = reader.GetInt32(ordinal++);

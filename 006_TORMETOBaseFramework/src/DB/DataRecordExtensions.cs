@@ -12,5 +12,23 @@ namespace TORMETO.BaseFramework.DB
         {
             return TableGateway.FromDBString(record, index);
         }
+
+        /// <summary>列 <paramref name="index"/> の整数（<see cref="TableGateway.FromDBInt"/>）。</summary>
+        public static int FromDBInt(this IDataRecord record, int index)
+        {
+            return TableGateway.FromDBInt(record, index);
+        }
+
+        /// <summary>列 <paramref name="index"/> の日時（<see cref="TableGateway.FromDBDateTime"/>）。</summary>
+        public static System.DateTime FromDBDateTime(this IDataRecord record, int index)
+        {
+            return TableGateway.FromDBDateTime(record, index);
+        }
+
+        /// <summary>列 <paramref name="index"/> のバイト列（<see cref="TableGateway.FromDBBytes"/>）。</summary>
+        public static byte[] FromDBBytes(this IDataRecord record, int index)
+        {
+            return TableGateway.FromDBBytes(record, index);
+        }
     }
 }
