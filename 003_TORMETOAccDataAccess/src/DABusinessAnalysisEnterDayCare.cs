@@ -248,8 +248,8 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(commandText);
             // The MgrId and BuId values are sent as two separate IN lists, one value per entity
             // for each column, built from the same list in the same order.
-            whereQuery.AppendCollection<int>("MgrId", beBusinessAnalysisEnterDayCares.Select(entity => entity.MgrId).ToList(), autoAddParameterName: true);
-            whereQuery.AppendCollection<int>("BuId", beBusinessAnalysisEnterDayCares.Select(entity => entity.BuId).ToList(), autoAddParameterName: true);
+            whereQuery.AppendCollection<int>("MgrId", beBusinessAnalysisEnterDayCares.Select(entity => entity.MgrId).ToList());
+            whereQuery.AppendCollection<int>("BuId", beBusinessAnalysisEnterDayCares.Select(entity => entity.BuId).ToList());
 
             return gateway.ExecuteCommand(commandText, whereQuery.Parameters);
         }

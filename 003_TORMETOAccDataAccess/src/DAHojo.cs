@@ -119,7 +119,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beChangeCode.UpdateTime)));
             // Filtering by HojoUnionId rather than Id reaches every Hojo row sharing this union,
             // including common sub-accounts.
-            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beChangeCode.HojoUnionId, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beChangeCode.HojoUnionId);
             new Database().ExecuteCommand(query.ToString(), whereQuery.GetParameterArray());
             // updatedCount comes from the HojoUnion update only. If the union id matched nothing,
             // the Hojo rows may still have been touched, but nothing is logged for the cache.
@@ -155,7 +155,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery = new WhereQueryBuilder(query);
             query.Append("UPDATE Hojo SET UpdateTime = @UpdateTime");
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beChangeCode.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beChangeCode.HojoUnionId, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beChangeCode.HojoUnionId);
             new Database().ExecuteCommand(query.ToString(), whereQuery.GetParameterArray());
             if (updatedCount > 0)
             {
@@ -1008,7 +1008,7 @@ namespace TORMETO.Acc.DataAccess
             var whereQuery = new WhereQueryBuilder(query);
             query.Append("UPDATE Hojo SET UpdateTime = @UpdateTime");
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beUpdate.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beUpdate.HojoUnionId, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beUpdate.HojoUnionId);
             // This also re-stamps the row just updated, with the same time.
             if (gatewayHojo.ExecuteCommand(query, whereQuery.Parameters) > 0)
             {
@@ -1117,7 +1117,7 @@ namespace TORMETO.Acc.DataAccess
             var whereQuery = new WhereQueryBuilder(query);
             query.Append("UPDATE Hojo SET UpdateTime = @UpdateTime");
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beUpdate.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beUpdate.HojoUnionId, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, beUpdate.HojoUnionId);
             if (gatewayHojo.ExecuteCommand(query, whereQuery.Parameters) > 0)
             {
                 new LocalDatabase().WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update, string.Format("HojoUnionId = {0}", beUpdate.HojoUnionId));
@@ -1141,7 +1141,7 @@ namespace TORMETO.Acc.DataAccess
             var whereQuery = new WhereQueryBuilder(query.Buffer, query.Parameters);
             query.Append(HojoGateway.ColumnNames.UpdateTime, TableGateway.ToDBDateTime(dtmNow));
 
-            whereQuery.AppendCollection(HojoGateway.ColumnNames.Id, beUpdateList.Select(target => target.Id).ToList(), isPrependAndOperator: true);
+            whereQuery.AppendCollection(HojoGateway.ColumnNames.Id, beUpdateList.Select(target => target.Id).ToList());
             if (new HojoGateway().ExecuteCommand(query.Buffer, query.Parameters) > 0)
             {
                 new LocalDatabase().WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update,
@@ -1298,7 +1298,7 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat("UPDATE {0} SET HojoUnionId = @HojoUnionId, UpdateTime = @UpdateTime", HojoGateway.TableNameWhereQuery);
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@HojoUnionId", DbType.Int32, beHojo.HojoUnionId));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beHojo.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.Id, beHojo.Id, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.Id, beHojo.Id);
             if (new Database().ExecuteCommand(query.ToString(), whereQuery.GetParameterArray()) > 0)
             {
                 new LocalDatabase().WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update, string.Format(SyncLogFormat, beHojo.Id));
@@ -1320,7 +1320,7 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat("UPDATE {0} SET HojoUnionId = @HojoUnionId, UpdateTime = @UpdateTime", HojoGateway.TableNameWhereQuery);
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@HojoUnionId", DbType.Int32, beHojo.HojoUnionId));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beHojo.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.Id, beHojo.Id, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.Id, beHojo.Id);
             if (new Database().ExecuteCommand(query.ToString(), whereQuery.GetParameterArray()) > 0)
             {
                 new LocalDatabase().WriteSyncLog(HojoGateway.TableName, SyncCommandType.Update, string.Format(SyncLogFormat, beHojo.Id));
@@ -1348,7 +1348,7 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat("UPDATE {0} SET HojoUnionId = @NewHojoUnionId, UpdateTime = @UpdateTime", HojoGateway.TableNameWhereQuery);
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@NewHojoUnionId", DbType.Int32, beHojo.HojoUnionId));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beHojo.UpdateTime)));
-            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, deleteHojoUnionId, isPrependAndOperator: true);
+            whereQuery.Append(HojoGateway.ColumnNames.HojoUnionId, deleteHojoUnionId);
             if (new Database().ExecuteCommand(query.ToString(), whereQuery.GetParameterArray()) > 0)
             {
                 // Keyed by the old union id, matching the rows that were moved.

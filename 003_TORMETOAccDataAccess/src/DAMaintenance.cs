@@ -129,9 +129,9 @@ namespace TORMETO.Acc.DataAccess
         {
             // Company-wide numbering uses the row whose MgrId, BuGroupId and AreaUserId are all
             // empty.
-            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, isEmpty: true);
-            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, isEmpty: true);
-            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, isEmpty: true);
+            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, true);
+            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, true);
+            whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, true);
         }
 
         /// <summary>
@@ -145,9 +145,9 @@ namespace TORMETO.Acc.DataAccess
             // empty. Otherwise only that segment's row is matched.
             if (beJournalNumber.MgrId == BEAccountSegment.EmptyId)
             {
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, isEmpty: false);
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, isEmpty: true);
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, isEmpty: true);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, false);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, true);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, true);
             }
             else
             {
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.DataAccess
                 // When both IDs are empty, every base row is matched, keyed by either MgrId or
                 // BuGroupId. Raw column names are used here.
                 whereQuery.AppendQuery(" AND (MgrId IS NOT NULL OR BuGroupId IS NOT NULL) ");
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, isEmpty: true);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, true);
             }
             else //拠点または集計対象情報が入っていたら
             {
@@ -200,10 +200,10 @@ namespace TORMETO.Acc.DataAccess
             {
                 // ・該当拠点IDが「空」
                 // ・該当集計対象IDが「空」
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, isEmpty: true);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_MgrId, true);
                 // Without a specific input person, only person-level rows are matched, meaning
                 // rows with no segment or base key.
-                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, isEmpty: true);
+                whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_BuGroupId, true);
 
                 // 呼出し場所で対象の地区担当者を取得済みの場合。
                 if (beAreaUserList != null && 0 < beAreaUserList.Count)
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
                 }
                 else
                 {
-                    whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, isEmpty: false);
+                    whereQuery.AppendNull(JournalNumberTableGateway.ColumnName_AreaUserId, false);
                 }
             }
             else // 入力担当者を指定する場合

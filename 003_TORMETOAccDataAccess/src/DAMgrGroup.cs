@@ -538,7 +538,7 @@ namespace TORMETO.Acc.DataAccess
             mgEntryDA.Delete();
 
             // 管理グループ本体情報を削除
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             int ret = db.ExecuteCommand(String.Format("DELETE FROM {0}",
                                                       "MgrGroup"));
 
@@ -625,7 +625,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Append("Id", beChangeCode.Id);
 
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             updatedCount = db.ExecuteCommand(updatePhrase.ToString(), whereQuery.GetParameterArray());
             //コードが更新されていれば、ローカル側も更新する
             if (updatedCount > 0)
@@ -664,7 +664,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Append("Id", beChangeCode.Id);
 
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             updatedCount = db.ExecuteCommand(updatePhrase.ToString(), whereQuery.GetParameterArray());
             //コードが更新されていれば、ローカル側も更新する
             if (updatedCount > 0)
@@ -740,7 +740,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Append("Id", beMgrGroup.Id);
 
             int updatedCount = 0;
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             updatedCount = db.ExecuteCommand(updatePhrase.ToString(), whereQuery.GetParameterArray());
 
             // Only rows that were really updated get a sync log entry.
@@ -1251,7 +1251,7 @@ namespace TORMETO.Acc.DataAccess
             updatePhrase.Append(")");
             paramList.Add(DatabaseFactory.CreateParameter(paraName, DbType.Int32, id));
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
 
@@ -1291,7 +1291,7 @@ namespace TORMETO.Acc.DataAccess
 
             updatePhrase.Append(")");
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
         #endregion
@@ -1336,7 +1336,7 @@ namespace TORMETO.Acc.DataAccess
             updatePhrase.AppendFormat("{0} = {1}", itemName, paraName);
             paramList.Add(DatabaseFactory.CreateParameter(paraName, DbType.Int32, id));
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
 
@@ -1374,7 +1374,7 @@ namespace TORMETO.Acc.DataAccess
 
             updatePhrase.Append(")");
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
 
@@ -1437,7 +1437,7 @@ namespace TORMETO.Acc.DataAccess
             updatePhrase.Append(")");
             paramList.Add(DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId));
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
 
@@ -1477,7 +1477,7 @@ namespace TORMETO.Acc.DataAccess
 
             paramList.Add(DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId));
 
-            DatabaseFactory db = new Database();
+            Database db = new Database();
             db.ExecuteCommand(updatePhrase.ToString(), paramList.ToArray());
         }
 

@@ -397,13 +397,13 @@ namespace TORMETO.BaseFramework.DB
             return s_DataProviderFactory.CreateBulkCopy(connection);
         }
 
-        public static string GetLockHintForSqlServer(QueryLockHint lockHint)
+        public static string GetLockHintForSqlServer(QueryLockHint lockHint = QueryLockHint.ForUpdate)
         {
             InitializeDataProvider();
             return s_DataProviderFactory.GetLockHintForSqlServer(lockHint);
         }
 
-        public static string GetLockHintForPostgeSql(QueryLockHint lockHint)
+        public static string GetLockHintForPostgeSql(QueryLockHint lockHint = QueryLockHint.ForUpdate)
         {
             InitializeDataProvider();
             return s_DataProviderFactory.GetLockHintForPostgeSql(lockHint);
