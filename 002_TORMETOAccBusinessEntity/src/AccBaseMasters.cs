@@ -710,7 +710,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// Value 5. Placed last, after the single-target kinds.
         /// </summary>
-        ALL
+        ALL,
+        Kamoku = Kmk,
     }
 
     /// <summary>コンボボックスの絞込・転送元指定方法に指定する値</summary>

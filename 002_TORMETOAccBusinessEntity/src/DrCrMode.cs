@@ -21,6 +21,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 貸方
         /// </summary>
         [EnumFieldText("貸方")]
-        Cr = 2
+        Cr = 2,
+        Debit = Dr,
+        Credit = Cr,
     }
 }

@@ -17,5 +17,17 @@ namespace TORMETO.Acc.BusinessEntity
         AllocationBasis = 9,
         UkagaiPattern = 10,
         UkagaiDesign = 11,
+        Kamoku = Kmk,
+        Account = Kmk,
+        KanjoKamoku = Kmk,
+        Bumon = Bu,
+        Section = Bu,
+        DEPARTMENT = Bu,
+        DEPARTMENT_GROUP = BuGroup,
+        MgrId = Mgr,
+        MgrGroupId = MgrGroup,
+        BuId = Bu,
+        BuGroupId = BuGroup,
+        SubAccount = Hojo,
     }
 }
