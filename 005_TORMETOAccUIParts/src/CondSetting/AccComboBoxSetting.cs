@@ -1820,7 +1820,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 // On a duplicate error the header with e.HeaderId is dropped from the cache and
                 // the selection returns to index 0.
-                if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotFound, "BCTBP"))
+                if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotUpdate, "BCTBP"))
                 {
                     this.m_TrialBalanceHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                     this.InitTbKsComboItem(true, true, 0);
@@ -1848,7 +1848,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
             else
             {
-                if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotFound, "BCFSP"))
+                if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotUpdate, "BCFSP"))
                 {
                     this.m_FinancialStatementsHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                     this.InitTbKsComboItem(false, true, 0);
@@ -1881,7 +1881,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             // the new sort order has moved it.
                             this.InitTbKsComboItem(true, true, (int)m_ComboItemList[this.ComboBox.SelectedIndex].Tag);
                         }
-                        else if (e.BusinessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.NotFound, "BCTBP"))
+                        else if (e.BusinessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.NotUpdate, "BCTBP"))
                         {
                             this.m_TrialBalanceHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(true, true, 0);
@@ -1904,7 +1904,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_TrialBalanceHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(true, true, 0);
                         }
-                        else if (e.BusinessResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Erase, ErrorType.NotFound, "BCTBP"))
+                        else if (e.BusinessResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Erase, ErrorType.NotUpdate, "BCTBP"))
                         {
                             this.m_TrialBalanceHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(true, true, 0);
@@ -1937,7 +1937,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             // selected after its header is replaced.
                             this.InitTbKsComboItem(false, true, (int)m_ComboItemList[this.ComboBox.SelectedIndex].Tag);
                         }
-                        else if (e.BusinessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.NotFound, "BCFSP"))
+                        else if (e.BusinessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.NotUpdate, "BCFSP"))
                         {
                             this.m_FinancialStatementsHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(false, true, 0);
@@ -1957,7 +1957,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_FinancialStatementsHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(false, true, 0);
                         }
-                        else if (e.BusinessResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Erase, ErrorType.NotFound, "BCFSP"))
+                        else if (e.BusinessResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Erase, ErrorType.NotUpdate, "BCFSP"))
                         {
                             this.m_FinancialStatementsHeaderList.RemoveAll(header => header.Id == e.HeaderId);
                             this.InitTbKsComboItem(false, true, 0);

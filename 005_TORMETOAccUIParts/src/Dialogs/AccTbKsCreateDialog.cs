@@ -167,7 +167,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				RequestDBUpdateTBPattern(this, e);
 				if (e.BusinessEntityResult.Status == BusinessStatus.Error)
 				{
-					if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotFound, "BCTBP"))
+					if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotUpdate, "BCTBP"))
 					{//他のユーザーに削除された
 						string message = string.Format("{0}パターン '{1}' が存在しませんでした。\r\n他のユーザーによって削除された可能性があるので、{0}パターンを再読み込みします。", m_Title, selectedItem.Text);
 						TormetoMessageBox.ShowInformation(this, message, Text);
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				RequestDBUpdateKSPattern(this, e);
 				if (e.BusinessEntityResult.Status == BusinessStatus.Error)
 				{
-					if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotFound, "BCFSP"))
+					if (e.BusinessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotUpdate, "BCFSP"))
 					{//他のユーザーに削除された
 						string message = string.Format("{0}パターン '{1}' が存在しませんでした。\r\n他のユーザーによって削除された可能性があるので、{0}パターンを再読み込みします。", m_Title, selectedItem.Text);
 						TormetoMessageBox.ShowInformation(this, message, Text);

@@ -86,7 +86,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         case ReserveJournalType.Daily:
                             return "毎日予約";
 
-                        case ReserveJournalType.Single:
+                        case ReserveJournalType.Once:
                             return "一回予約";
                     }
                     throw new TormetoException();
