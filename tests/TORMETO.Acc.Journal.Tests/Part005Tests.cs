@@ -155,6 +155,44 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>既定値だけを返す呼び出し受け手（ズーム先ダイアログは照合順序とメニューを読むだけ）</summary>
+        private class DefaultCallReceiver : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public DefaultCallReceiver() : base(typeof(IClientCallReceiver)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                var type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object value = type.IsValueType && type != typeof(void) ? System.Activator.CreateInstance(type) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void ZoomTargetDialogPreselectsTheCallersRemAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            using (var dialog = new AccZoomTargetSelectDialog(client))
+            {
+                dialog.SelectType = ZoomTargetType.Rem;
+                dialog.RemItemList.AddRange(new[] { "売上計上", "仕入計上", "振替" });
+                dialog.SelectedItem = "仕入計上";
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal(new[] { 1 }, list.SelectedIndices.Cast<int>());
+
+                list.Items[2].Selected = true;
+                list.Items[1].Selected = false;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("振替", dialog.SelectedItem);
+            }
+        }
+
         [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
