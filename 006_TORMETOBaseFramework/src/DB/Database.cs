@@ -11,6 +11,7 @@ namespace TORMETO.BaseFramework.DB
     {
         private IDbCommand m_PreparedCommand;
         private readonly List<object[]> m_BufferedValues = new List<object[]>();
+        private readonly List<object> m_PendingValues = new List<object>();
 
         /// <summary>コマンドを作る現在のセッション。接続していなければ例外になります。</summary>
         protected virtual DatabaseSession Session
@@ -119,8 +120,21 @@ namespace TORMETO.BaseFramework.DB
         public object ExecuteScalar(CommandType commandType, string query, IDbDataParameter[] parameters)
         {
             using (IDbCommand command = CreateCommand(commandType, query, parameters))
+            using (IDataReader reader = command.ExecuteReader())
             {
-                return command.ExecuteScalar();
+                if (!reader.Read())
+                {
+                    return null;
+                }
+                object value = reader.GetValue(0);
+                // PostgreSQL gives COUNT(*) as bigint in a column named "count", while the framework
+                // reads counts as int (the SQL Server type); such a count is returned as int.
+                if (value is long && string.Equals(reader.GetName(0), "count", StringComparison.OrdinalIgnoreCase)
+                    && int.MinValue <= (long)value && (long)value <= int.MaxValue)
+                {
+                    return (int)(long)value;
+                }
+                return value;
             }
         }
 
@@ -143,6 +157,24 @@ namespace TORMETO.BaseFramework.DB
         }
 
         /// <summary>ためた値の組をすべて実行し、影響を受けた行数の合計を返します。</summary>
+        /// <summary>
+        /// 用意したコマンドの次のパラメーター値を1つためます。パラメーターの数だけたまると1行分になり、
+        /// <see cref="ExecuteBufferingPreparedCommand"/> でまとめて実行されます。
+        /// </summary>
+        public void AddPreparedCommand(object value)
+        {
+            if (m_PreparedCommand == null)
+            {
+                throw new InvalidOperationException("CreatePreparedCommand が呼ばれていません。");
+            }
+            m_PendingValues.Add(value);
+            if (m_PendingValues.Count == m_PreparedCommand.Parameters.Count)
+            {
+                m_BufferedValues.Add(m_PendingValues.ToArray());
+                m_PendingValues.Clear();
+            }
+        }
+
         public int ExecuteBufferingPreparedCommand()
         {
             int count = 0;
@@ -167,6 +199,7 @@ namespace TORMETO.BaseFramework.DB
         public void ClearPreparedCommand()
         {
             m_BufferedValues.Clear();
+            m_PendingValues.Clear();
             if (m_PreparedCommand != null)
             {
                 m_PreparedCommand.Dispose();
