@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
@@ -190,6 +191,34 @@ namespace TORMETO.Acc.Journal.Tests
 
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal("振替", dialog.SelectedItem);
+            }
+        }
+
+        [Fact]
+        public void TrialBalancePatternDialogAsksToCopyTheChosenPatternUnderTheNewName()
+        {
+            using (var dialog = new AccTbKsCreateDialog(true))
+            {
+                dialog.TrialBalanceHeaderList.Add(new TORMETO.Acc.BusinessEntity.BETrialBalanceHeader { Id = 7, Name = "b月次", Pattern = 2 });
+                dialog.TrialBalanceHeaderList.Add(new TORMETO.Acc.BusinessEntity.BETrialBalanceHeader { Id = 5, Name = "a年次", Pattern = 1 });
+                dialog.DataPatternList.Add(new TORMETO.Acc.BusinessEntity.DataPattern { Pattern = 9, ImplementationDate = "2026/04" });
+                RequestTbKsPatternDBUpdateEventArgs<TORMETO.Acc.BusinessEntity.BETrialBalanceHeader> request = null;
+                dialog.RequestDBUpdateTBPattern += (sender, e) => request = e;
+                dialog.Show();
+
+                var combo = AllControls(dialog).OfType<TormetoLabeledComboBox>().Single();
+                Assert.Equal(new[] { "a年次", "b月次", "<初期データ:2026/04>" }, combo.Items.Cast<object>().Select(item => item.ToString()));
+
+                combo.SelectedIndex = 1;
+                AllControls(dialog).OfType<TormetoLabeledTextBox>().Single().Text = "部門別";
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("部門別", request.PatternName);
+                Assert.Equal(7, request.HeaderId);
+                Assert.Equal(2, request.PatternId);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.DuplicationType.Copy, request.DuplicationType);
+                Assert.Equal(RequestDBUpdateTypeEnum.RequestInsert, request.RequestDBUpdateType);
             }
         }
 
