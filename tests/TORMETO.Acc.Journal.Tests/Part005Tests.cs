@@ -223,6 +223,26 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ListEditDeleteDialogOffersLeftShiftFirstAndReturnsTheChosenMove()
+        {
+            using (var dialog = new AccListEditMoveSelectDialog(ListEditActionType.Delete))
+            {
+                dialog.Show();
+
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal("削除", dialog.Text);
+                Assert.Equal(new[] { "左方向にシフト", "行全体" }, radio.ItemList.Select(item => item.Text));
+                Assert.Equal(0, radio.SelectedIndex);
+
+                radio.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(ListEditMoveType.Row, dialog.MoveType);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
