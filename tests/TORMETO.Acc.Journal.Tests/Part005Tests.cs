@@ -243,6 +243,32 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void JournalClassDialogShowsThePeriodAndPullsFromBackWhenToIsEarlier()
+        {
+            using (var dialog = new AccJournalClassSettingDialog_Single())
+            {
+                dialog.IntDateFrom = new IntDate(2026, 4, 1);
+                dialog.IntDateTo = new IntDate(2027, 3, 31);
+                dialog.JournalClassTypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Close1;
+                dialog.JournalClassTypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Close3;
+                dialog.Show();
+
+                Assert.Equal("2026年 4月 1日", AllControls(dialog).First(c => c.Name == "LabeledTextBoxDateFrom").Text);
+                var from = (TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxFrom");
+                var to = (TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxTo");
+                Assert.Equal(2, from.SelectedIndex);
+
+                to.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeTo);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeFrom);
+                Assert.Equal(1, from.SelectedIndex);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
