@@ -31,6 +31,9 @@ namespace TORMETO.Acc.Journal.Tests
             public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
             public decimal MoneyFrom { get; set; }
             public decimal MoneyTo { get; set; }
+            public bool BalanceAmountEffective { get; set; }
+            public decimal BalanceAmountValue { get; set; }
+            public TORMETO.Acc.BusinessEntity.RangeType BalanceAmountRangeType { get; set; }
         }
 
         [Fact]
@@ -306,6 +309,40 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(TORMETO.Acc.BusinessEntity.ItemizedStateType.All, condition.ItemizedStateType);
                 Assert.Equal(0, condition.ItemizedStateValue);
                 Assert.False(count.Enabled);
+            }
+        }
+
+        [Fact]
+        public void BalanceAmountShowsTheEntityAndWritesTheRangeBackOnlyWhenEffective()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccBalanceAmountSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition
+                {
+                    BalanceAmountEffective = true,
+                    BalanceAmountValue = 5000m,
+                    BalanceAmountRangeType = TORMETO.Acc.BusinessEntity.RangeType.Under,
+                };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(5000m, AllControls(setting).OfType<TormetoLabeledMoneyBox>().Single().Money);
+                Assert.Equal(1, AllControls(setting).OfType<TormetoComboBox>().Single().SelectedIndex);
+
+                // The condition is written only while the program has the control enabled.
+                setting.SetControlEnabled(true);
+                AllControls(setting).OfType<TormetoComboBox>().Single().SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.RangeType.Over, condition.BalanceAmountRangeType);
+                Assert.Equal(5000m, condition.BalanceAmountValue);
+
+                AllControls(setting).OfType<TormetoCheckBox>().Single().Checked = false;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.False(condition.BalanceAmountEffective);
+                Assert.Equal(setting.MinLimitMoneyBox, condition.BalanceAmountValue);
             }
         }
 
