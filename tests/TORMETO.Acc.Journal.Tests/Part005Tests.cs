@@ -32,6 +32,9 @@ namespace TORMETO.Acc.Journal.Tests
             public decimal MoneyFrom { get; set; }
             public decimal MoneyTo { get; set; }
             public bool BalanceAmountEffective { get; set; }
+            public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
+            public string Number1 { get; set; }
+            public string Number2 { get; set; }
             public decimal BalanceAmountValue { get; set; }
             public TORMETO.Acc.BusinessEntity.RangeType BalanceAmountRangeType { get; set; }
         }
@@ -343,6 +346,49 @@ namespace TORMETO.Acc.Journal.Tests
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.False(condition.BalanceAmountEffective);
                 Assert.Equal(setting.MinLimitMoneyBox, condition.BalanceAmountValue);
+            }
+        }
+
+        [Fact]
+        public void DisplayOrderSelectsTheEntitysOrderAndStoresThePickedOne()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccDisplayOrderSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { DisplayOrderType = TORMETO.Acc.BusinessEntity.DisplayOrderType.Code };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var radio = AllControls(setting).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(1, radio.SelectedIndex);
+
+                radio.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.DisplayOrderType.Zan, condition.DisplayOrderType);
+            }
+        }
+
+        [Fact]
+        public void NumberSettingShowsBothNumbersAndWritesTheTypedTextBack()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccNumberSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { Number1 = "120", Number2 = "4500" };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var boxes = AllControls(setting).OfType<TormetoLabeledTextBox>().OrderBy(box => box.Name).ToList();
+                Assert.Equal(new[] { "120", "4500" }, boxes.Select(box => box.Text));
+
+                boxes[1].Text = "99";
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal("120", condition.Number1);
+                Assert.Equal("99", condition.Number2);
             }
         }
 

@@ -35,8 +35,6 @@ namespace TORMETO.Controls
 
             public Item(object value, string text, int textLength, string description)
             {
-                Value = value;
-                // 呼び出し側は項目の値を Tag で読む（後から Tag を設定し直すこともある）
                 Tag = value;
                 Text = text ?? string.Empty;
                 TextLength = textLength;
@@ -44,7 +42,15 @@ namespace TORMETO.Controls
             }
 
             /// <summary>値</summary>
-            public object Value { get; set; }
+            /// <remarks>
+            /// The value is the item's Tag: the parts replace the Tag after the designer has built
+            /// the items, and the selected value must follow it.
+            /// </remarks>
+            public object Value
+            {
+                get { return Tag; }
+                set { Tag = value; }
+            }
 
             /// <summary>表示文字列</summary>
             public string Text { get; set; }
