@@ -34,6 +34,7 @@ namespace TORMETO.Acc.Journal.Tests
             public bool BalanceAmountEffective { get; set; }
             public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
             public string Number1 { get; set; }
+            public TORMETO.Acc.BusinessEntity.StampMode Stamp { get; set; }
             public string Number2 { get; set; }
             public decimal BalanceAmountValue { get; set; }
             public TORMETO.Acc.BusinessEntity.RangeType BalanceAmountRangeType { get; set; }
@@ -389,6 +390,32 @@ namespace TORMETO.Acc.Journal.Tests
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal("120", condition.Number1);
                 Assert.Equal("99", condition.Number2);
+            }
+        }
+
+        [Fact]
+        public void StampSettingPutsNoStampLastAndStoresThePickedStamp()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccStampSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { Stamp = TORMETO.Acc.BusinessEntity.StampMode.Stamp2 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var combo = AllControls(setting).OfType<TORMETO.Acc.UIParts.ComboBox.AccStampComboBox>().Single();
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp2, combo.SelectStamp);
+
+                var list = AllControls(combo).OfType<TormetoLabeledComboBox>().Single();
+                list.SelectedIndex = list.Items.Count - 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.None, condition.Stamp);
+
+                list.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp1, condition.Stamp);
             }
         }
 
