@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
@@ -368,6 +369,32 @@ namespace TORMETO.Acc.ClTools
         /// <summary>伝票の表示形式が変わったときの反映です。</summary>
         protected virtual void OnDisplaySlipStyleChanged()
         {
+        }
+
+        /// <summary>
+        /// 表示メニューで表示形式を選んだとき: 編集中の伝票を（確認して）登録してから表示形式を切り替えます。
+        /// </summary>
+        protected virtual void OnDisplayMenuItemSlipStyleClick(DisplaySlipStyle displaySlipStyle)
+        {
+            if (this.Controller == null || this.Controller.DisplaySlipStyle == displaySlipStyle)
+            {
+                return;
+            }
+            if (this.Controller.IsEditing && this.Controller.CheckInputChanged())
+            {
+                DialogResult answer = TormetoMessageBox.Show(this, "編集中の内容は未登録です。登録してもよろしいですか？",
+                    this.ProgramName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (answer == DialogResult.Cancel || (answer == DialogResult.Yes && !this.PerformSave()))
+                {
+                    return;
+                }
+            }
+            this.Controller.IsEditing = false;
+            this.Controller.DisplaySlipStyle = displaySlipStyle;
+            this.BackupLastFocus();
+            this.FocusOut();
+            this.OnDisplaySlipStyleChanged();
+            this.RestoreLastFocus();
         }
 
         /// <summary>マスタの非同期読み込みが終わった後に、コントローラが呼びます。</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClCommon;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 
@@ -46,6 +47,9 @@ namespace TORMETO.Acc.ClTools
 
         /// <summary>検索モード</summary>
         public bool IsSearchModeOn { get; set; }
+
+        /// <summary>入力表の表示形式</summary>
+        public DisplaySlipStyle DisplaySlipStyle { get; set; }
 
         /// <summary>マスタを非同期で読み込む設定</summary>
         public bool IsAsyncLoad { get; set; }
