@@ -20,6 +20,7 @@ namespace TORMETO.Acc.ClTools
         {
             m_MainForm = mainForm;
             mainForm.Controller = this;
+            mainForm.ClientInfo.NotifyUpdate += (sender, e) => this.NotifyUpdate(e.SourceProgramId, e.State);
             this.State = JournalClientState.None;
             this.IsUpdateByConfirming = true;
             this.DefaultDate = IntDate.Empty;
@@ -376,9 +377,36 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
+        /// 明細の付箋（ラベル）を変えます。この基底では画面の明細にだけ反映します（登録済みの伝票は派生クラスが登録します）。
+        /// </summary>
+        public virtual bool ModifyLabel(BEJournalLabel beJournalLabel, int row)
+        {
+            m_MainForm.UpdateLocalLabel(beJournalLabel, row);
+            return true;
+        }
+
+        /// <summary>
+        /// 明細の内部取引を変えます。この基底では画面の明細にだけ反映します（登録済みの伝票は派生クラスが登録します）。
+        /// </summary>
+        public virtual bool ModifyInTranName(BEJournalInTran journalInTran, int row)
+        {
+            m_MainForm.UpdateLocalInTran(journalInTran, row);
+            return true;
+        }
+
+        /// <summary>
+        /// 内部取引を伝票の全明細に設定します。この基底では画面の明細にだけ反映します。
+        /// </summary>
+        public virtual bool BatchModifyInTranName(BEJournalInTran journalInTran, int row)
+        {
+            m_MainForm.UpdateLocalInTranAll(journalInTran, row);
+            return true;
+        }
+
+        /// <summary>
         /// 他の処理からの更新の知らせです。マスタが変わったので読み込み直します。
         /// </summary>
-        public virtual void NotifyUpdate(string callByProgramId, object callbackData)
+        protected virtual void NotifyUpdate(string callByProgramId, object callbackData)
         {
             if (!this.IsEditing)
             {
