@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClientProxy;
+using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.ClTools
@@ -196,6 +197,46 @@ namespace TORMETO.Acc.ClTools
             BEBu bu;
             m_BuDict.TryGetValue(id, out bu);
             return bu != null && !isGetLockedItem && bu.BuLockType != MasterLockType.None ? null : bu;
+        }
+
+        /// <summary>部門を参照ダイアログの項目として返します。</summary>
+        public BEBuEx GetBuEx(int id, bool isGetLockedItem)
+        {
+            BEBu bu = this.GetBu(id, isGetLockedItem);
+            return bu == null ? null : new BEBuEx { BuEntity = bu, EntityType = EntityType.Bu };
+        }
+
+        /// <summary>会計区分のロックされていない部門と部門グループ（部門の参照ダイアログの項目）です。</summary>
+        public List<BEBuEx> GetFilteredBuExList(int mgrId)
+        {
+            return this.GetFilteredBuExList(mgrId, 0);
+        }
+
+        /// <summary>
+        /// 会計区分のロックされていない部門と部門グループです。部門グループを指定したときは、そのグループの部門だけを返します。
+        /// </summary>
+        public List<BEBuEx> GetFilteredBuExList(int mgrId, int buGroupId)
+        {
+            HashSet<int> groupBuIds = null;
+            BEBuGroup buGroup = buGroupId == 0 || this.BuGroupList == null ? null : this.BuGroupList.Find(group => group.Id == buGroupId);
+            if (buGroup != null)
+            {
+                groupBuIds = new HashSet<int>(buGroup.ExpandIdList != null
+                    ? buGroup.ExpandIdList
+                    : buGroup.BuGroupEntryList.Select(entry => entry.EntryBuId));
+            }
+            List<BEBuEx> list = m_BuDict.Values
+                .Where(bu => bu.MgrId == mgrId && bu.BuLockType == MasterLockType.None
+                    && (groupBuIds == null || groupBuIds.Contains(bu.Id)))
+                .Select(bu => new BEBuEx { BuEntity = bu, EntityType = EntityType.Bu })
+                .ToList();
+            if (this.BuGroupList != null)
+            {
+                list.AddRange(this.BuGroupList
+                    .Where(group => group.MgrId == mgrId && group.BuLockType != MasterLockType.Disable && group.MgrLockType != MasterLockType.Disable)
+                    .Select(group => new BEBuEx { BuGroupEntity = group, EntityType = EntityType.BuGroup }));
+            }
+            return list;
         }
 
         /// <summary>会計区分の部門をコードで引きます。</summary>
