@@ -306,6 +306,29 @@ namespace TORMETO.Acc.ClTools
             return m_TaxClassDict.ContainsKey(id);
         }
 
+        /// <summary>
+        /// 明細の科目に連想付けた摘要です（借方か貸方の科目・補助・小科目が摘要文内容の連想科目に合うもの。
+        /// 連想の補助・小科目が 0 のときは科目だけで合わせます）。明細に科目がなければすべての摘要です。
+        /// </summary>
+        public List<BERem> GetFilteredRemList(IDrCrKmkAndHojo data)
+        {
+            if (data == null || (data.DrKmkId == 0 && data.CrKmkId == 0))
+            {
+                return new List<BERem>(m_RemList);
+            }
+            return m_RemList.Where(rem => rem.RemEntryList != null && rem.RemEntryList.Any(entry =>
+                    (entry.EntryDrKmkId != 0 && IsAssociated(entry.EntryDrKmkId, entry.EntryDrHojoId, entry.EntryDrShoId, data.DrKmkId, data.DrHojoId, data.DrShoId))
+                    || (entry.EntryCrKmkId != 0 && IsAssociated(entry.EntryCrKmkId, entry.EntryCrHojoId, entry.EntryCrShoId, data.CrKmkId, data.CrHojoId, data.CrShoId))))
+                .ToList();
+        }
+
+        private static bool IsAssociated(int entryKmkId, int entryHojoId, int entryShoId, int kmkId, int hojoId, int shoId)
+        {
+            return entryKmkId == kmkId
+                && (entryHojoId == 0 || entryHojoId == hojoId)
+                && (entryShoId == 0 || entryShoId == shoId);
+        }
+
         public BERem GetRem(string code)
         {
             return this.FindByCode(m_RemList, rem => rem.Code, code);
