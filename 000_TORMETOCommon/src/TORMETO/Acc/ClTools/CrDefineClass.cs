@@ -24,5 +24,11 @@ namespace TORMETO.Acc.ClTools
         public string BodyTaxCalcModeName { get { return "CrTaxCalcMode"; } }
         public string KmkText { get { return "貸方科目"; } }
         public string KmkAndBuText { get { return "貸方科目／部門"; } }
+        public string ColumnNameMoney { get { return "CrMoneyColumn"; } }
+        public string ColumnNameTotalMoney { get { return "CrTotalMoney"; } }
+        public string FooterTotalName { get { return "CrTotal"; } }
+        public string BodyPercentName { get { return "CrPercent"; } }
+        public string PercentSymbolName { get { return "CrPercentSymbol"; } }
+        public string MoneyText { get { return "貸方金額"; } }
     }
 }

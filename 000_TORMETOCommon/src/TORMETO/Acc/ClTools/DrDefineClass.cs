@@ -24,5 +24,11 @@ namespace TORMETO.Acc.ClTools
         public string BodyTaxCalcModeName { get { return "DrTaxCalcMode"; } }
         public string KmkText { get { return "借方科目"; } }
         public string KmkAndBuText { get { return "借方科目／部門"; } }
+        public string ColumnNameMoney { get { return "DrMoneyColumn"; } }
+        public string ColumnNameTotalMoney { get { return "DrTotalMoney"; } }
+        public string FooterTotalName { get { return "DrTotal"; } }
+        public string BodyPercentName { get { return "DrPercent"; } }
+        public string PercentSymbolName { get { return "DrPercentSymbol"; } }
+        public string MoneyText { get { return "借方金額"; } }
     }
 }

@@ -43,5 +43,17 @@ namespace TORMETO.Acc.ClTools
         string KmkText { get; }
         /// <summary>科目／部門列の見出し</summary>
         string KmkAndBuText { get; }
+        /// <summary>金額列の列名</summary>
+        string ColumnNameMoney { get; }
+        /// <summary>合計欄の金額列の列名</summary>
+        string ColumnNameTotalMoney { get; }
+        /// <summary>合計欄の合計金額セル名</summary>
+        string FooterTotalName { get; }
+        /// <summary>明細の比率セル名</summary>
+        string BodyPercentName { get; }
+        /// <summary>明細の % 記号セル名</summary>
+        string PercentSymbolName { get; }
+        /// <summary>金額列の見出し</summary>
+        string MoneyText { get; }
     }
 }
