@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonAppActivation : BusinessEntityBase, IBusinessEntityBase
     {
-        public string Editions { get; set; }
+        public List<BECommonEditionInfo> Editions { get; set; } = new List<BECommonEditionInfo>();
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -8,8 +8,8 @@ namespace TORMETO.BaseFramework
     public class BECommonDbConnection : BusinessEntityBase, IBusinessEntityBase
     {
         public SetupCertificationMode CertificationMode { get; set; }
-        public short DbCertify { get; set; }
-        public string IgnorePasswordPolicy { get; set; }
+        public DatabaseCertifyType DbCertify { get; set; }
+        public bool IgnorePasswordPolicy { get; set; }
         public string LoginName { get; set; }
         public string Password { get; set; }
         public string ServerName { get; set; }

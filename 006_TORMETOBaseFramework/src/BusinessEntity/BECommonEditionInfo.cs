@@ -35,10 +35,37 @@ namespace TORMETO.BaseFramework
             return (this.Options ?? string.Empty).Split(',').Any(x => string.Equals(x.Trim(), option, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>ライセンスキーが有効なとき true。この版は検証できないので常に false（無効）。</summary>
-        public bool ValidateLicense()
+        /// <summary>ライセンスキーのないことを表す値。</summary>
+        public static readonly string NullLicense = string.Empty;
+
+        /// <summary>ライセンスキーを検証して状態に入れ、その状態を返します。この版は検証できないので常に無効。</summary>
+        public EditionStatus ValidateLicense()
         {
-            return false;
+            this.Status = EditionStatus.Invalid;
+            return this.Status;
+        }
+
+        /// <summary>サブスクリプションの製品情報からライセンスを設定します。製品情報はライセンスを持たないので、キーを消して無効にします。</summary>
+        public void SetSubscriptionLicenses(TORMETO.Subscription.ActivationProduct product)
+        {
+            this.License = NullLicense;
+            this.Status = EditionStatus.Invalid;
+            foreach (BECommonModuleInfo module in this.Modules)
+            {
+                module.License = NullLicense;
+                module.ValidateLicense();
+            }
+        }
+
+        /// <summary>
+        /// 現在の製品別名の表示名を設定します。サブスクリプションの製品情報は表示名を持たないので、メニュー設定の表示名のままです。
+        /// </summary>
+        public void SetCurrentAppName(TORMETO.Subscription.ActivationProduct product)
+        {
+            if (string.IsNullOrEmpty(this.AppName) && product != null)
+            {
+                this.AppName = product.AppAlias;
+            }
         }
 
         /// <summary>追加ライセンス枠 <paramref name="index"/> のキーが有効なとき true。この版は検証できないので常に false。</summary>

@@ -21,9 +21,10 @@ namespace TORMETO.BaseFramework
         public List<BECommonOptionLicense> OptionLicenses { get; set; } = new List<BECommonOptionLicense>();
 
         /// <summary>ライセンスキーが有効なとき true。この版は検証できないので常に false。</summary>
-        public bool ValidateLicense()
+        public EditionStatus ValidateLicense()
         {
-            return false;
+            this.Status = EditionStatus.Invalid;
+            return this.Status;
         }
 
         /// <summary>追加ライセンス枠 <paramref name="index"/> のキーが有効なとき true。この版は常に false。</summary>

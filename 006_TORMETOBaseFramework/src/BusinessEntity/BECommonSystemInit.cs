@@ -10,7 +10,14 @@ namespace TORMETO.BaseFramework
         public string CallerId { get; set; }
         public string MenuConfigFile { get; set; }
         public string ProgramLockConfigFile { get; set; }
-        public string SystemInfo { get; set; }
+        public BECommonSystemInfo SystemInfo { get; set; }
+        /// <summary>最初のシステム管理者が指定されているとき true。</summary>
+        public bool AdminDeclared { get; set; }
+        /// <summary>最初のシステム管理者。</summary>
+        public BECommonSystemUser FirstAdminUser { get; set; }
+        public string ProgramPermConfigFile { get; set; }
+        public string OutputDesignCatalogFile { get; set; }
+        public string BCPluginConfigFile { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -5,8 +5,16 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemSetup : BusinessEntityBase, IBusinessEntityBase
+    public class BECommonSystemSetup : BECommonDbConnection
     {
+        /// <summary>システム領域のデータベース。</summary>
+        public BEDatabase Database { get; set; } = new BEDatabase();
+        public string TableCatalogFile { get; set; }
+        public string InitialDataCatalogFile { get; set; }
+        public string UnitId { get; set; }
+        public string ProgramId { get; set; }
+        public string ProgramName { get; set; }
+        public string ComputerName { get; set; }
 
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>

@@ -7,8 +7,9 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonSystemStatus : BusinessEntityBase, IBusinessEntityBase
     {
-        public string DefaultDataPathRequired { get; set; }
-        public string SystemAdminOnlyTarget { get; set; }
+        public bool DefaultDataPathRequired { get; set; }
+        public bool SystemAdminOnlyTarget { get; set; }
+        public string AppAlias { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -8,5 +8,7 @@ namespace TORMETO.BaseFramework
     public class BIAppConfigurationResult : BusinessResult
     {
 
+        public string AppId { get; set; }
+        public string DatabaseInstance { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace TORMETO.BaseFramework
     public class BIDatabaseCertificationsResult : BusinessResult
     {
 
+        public AvailableDatabaseCertifications AvailableCertifications { get; set; }
+        public bool ServerNotFound { get; set; }
+        public bool IsIntegratedSecurityOnly { get; set; }
     }
 }

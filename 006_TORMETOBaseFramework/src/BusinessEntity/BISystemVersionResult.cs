@@ -8,5 +8,8 @@ namespace TORMETO.BaseFramework
     public class BISystemVersionResult : BusinessResult
     {
 
+        public string CommonDataVersion { get; set; }
+        public string ProgramVersion { get; set; }
+        public string SystemDataVersion { get; set; }
     }
 }

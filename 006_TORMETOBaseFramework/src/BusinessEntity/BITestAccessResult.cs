@@ -5,9 +5,8 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BITestAccessResult : BusinessResult
+    public class BITestAccessResult : BusinessBoolResult
     {
-        public DatabaseCollationType BusinessValue { get; set; }
         public string ExceptionMessages { get; set; }
         public bool LoginNotFound { get; set; }
         public string ServerLogins { get; set; }

@@ -5,12 +5,14 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public enum SetupCertificationMode
     {
-        UserIdAndPassword = 0,
+        Original = 0,
+        /// <summary>その他オプション: 設定のログイン（セッションの認証情報のまま）。</summary>
+        SqlServerOpCertification = Original,
+        UserIdAndPassword = 1,
+        /// <summary>推奨構成: 組み込みログイン。</summary>
         SqlServerCertification = UserIdAndPassword,
-        Original = UserIdAndPassword,
-        WindowsNtAuthority = 1,
+        WindowsNtAuthority = 2,
         WindowsCertification = WindowsNtAuthority,
-        SqlServerOpCertification = 2,
         Custom = 3,
     }
 }
