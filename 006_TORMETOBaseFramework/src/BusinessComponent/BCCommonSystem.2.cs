@@ -741,7 +741,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                     }
 
                     // ユーザー単位の制限に引っ掛からないかを判定する
-                    if (systemUser.PasswordlessUse == Communicator.PasswordlessUse.Disabled)
+                    if (systemUser.PasswordlessUse == PasswordlessUse.Disabled)
                     {
                         return result;
                     }
@@ -1153,7 +1153,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 // 明細を処理履歴に詰める
                 foreach (BECommonCopyOpLogDetail detail in details)
                 {
-                    bpContext.CurrentOpLog.AddDetailValue(detail.ItemName, detail.SourceValue, detail.TargetValue, true);
+                    bpContext.CurrentOpLog.AddDetailValue(detail.ItemName, (object)detail.SourceValue, detail.TargetValue, true);
                 }
             }
 
@@ -1805,7 +1805,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 dbServerName = bpContext.Session.ServerName;
             }
 
-            result.BusinessValue = TORMETO.BaseFramework.Tool.StringTool.ConvertToSHA512Hash((dbServerName + bpContext.SystemAreaName).ToUpper());
+            result.BusinessValue = TORMETO.BaseFramework.StringTool.ConvertToSHA512Hash((dbServerName + bpContext.SystemAreaName).ToUpper());
 
             return result;
         }
@@ -1864,7 +1864,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 throw new TormetoBCException($"BPContext.SystemAreaName が null または 空です。システム領域識別値は作成できません。");
             }
 
-            result.BusinessValue = TORMETO.BaseFramework.Tool.StringTool.ConvertToSHA512Hash((dbServerName + bpContext.SystemAreaName).ToUpper());
+            result.BusinessValue = TORMETO.BaseFramework.StringTool.ConvertToSHA512Hash((dbServerName + bpContext.SystemAreaName).ToUpper());
 
             return result;
         }
@@ -1897,7 +1897,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 throw new TormetoBCException($"BPContext.SystemAreaName が null または 空です。システムのフィンガープリントは作成できません。");
             }
 
-            result.BusinessValue = TORMETO.BaseFramework.Tool.StringTool.ConvertToSHA512Hash(methodContext.GetUuid().ToByteArray());
+            result.BusinessValue = TORMETO.BaseFramework.StringTool.ConvertToSHA512Hash(methodContext.GetUuid().ToByteArray());
 
             return result;
         }

@@ -13,6 +13,7 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Common;
 using TORMETO.BaseFramework.ProgramLock;
 using TORMETO.BaseFramework.BusinessComponent.Common;
+using TORMETO.BusinessComponent.Common;
 using TORMETO.BaseFramework.DataAccess;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BaseFramework.EntityPermission;

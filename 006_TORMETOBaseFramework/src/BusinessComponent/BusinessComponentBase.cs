@@ -374,7 +374,8 @@ namespace TORMETO.BaseFramework.BusinessComponent
             /// <summary>
             /// トランザクションを開きます。
             /// </summary>
-            Begin
+            Begin,
+            Required = Begin,
         }
 
         #endregion

@@ -9,6 +9,11 @@ namespace TORMETO.BaseFramework
     {
 
 
+        /// <summary>パターンの種類。</summary>
+        public string PatternType { get; set; }
+        /// <summary>パターンの種類の表示名。</summary>
+        public string PatternTypeName { get; set; }
+
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
         {

@@ -39,6 +39,41 @@ namespace TORMETO.BaseFramework
             this.PackageHash = StringTool.ConvertToSHA512Hash(this.ScriptPackage);
         }
 
+        /// <summary>パッケージを展開するルートのディレクトリ。</summary>
+        public string ScriptPackagePath { get; set; }
+
+        /// <summary>パッケージを展開したディレクトリ（ScriptPackagePath\AddinId）。</summary>
+        public string DeployDirectory
+        {
+            get { return System.IO.Path.Combine(this.ScriptPackagePath ?? string.Empty, this.AddinId ?? string.Empty); }
+        }
+
+        /// <summary>ScriptPackage を DeployDirectory に展開し、ハッシュが一致すれば true。</summary>
+        public bool DeployPackage()
+        {
+            if (this.ScriptPackage == null || StringTool.ConvertToSHA512Hash(this.ScriptPackage) != this.PackageHash)
+            {
+                return false;
+            }
+            Tool.DeleteDirectory(this.DeployDirectory, true);
+            Tool.CreateDirectory(this.DeployDirectory);
+            using (var stream = new System.IO.MemoryStream(this.ScriptPackage))
+            using (var archive = new System.IO.Compression.ZipArchive(stream, System.IO.Compression.ZipArchiveMode.Read))
+            {
+                foreach (System.IO.Compression.ZipArchiveEntry entry in archive.Entries)
+                {
+                    string target = System.IO.Path.Combine(this.DeployDirectory, entry.FullName);
+                    Tool.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                    using (System.IO.Stream source = entry.Open())
+                    using (System.IO.Stream file = System.IO.File.Create(target))
+                    {
+                        source.CopyTo(file);
+                    }
+                }
+            }
+            return true;
+        }
+
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
         {

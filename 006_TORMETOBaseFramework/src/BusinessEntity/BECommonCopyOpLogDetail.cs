@@ -12,6 +12,17 @@ namespace TORMETO.BaseFramework
         public string TargetValue { get; set; }
         public string Tag { get; set; }
 
+        public BECommonCopyOpLogDetail()
+        {
+        }
+
+        public BECommonCopyOpLogDetail(string itemName, string sourceValue, string targetValue)
+        {
+            this.ItemName = itemName;
+            this.SourceValue = sourceValue;
+            this.TargetValue = targetValue;
+        }
+
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
         {

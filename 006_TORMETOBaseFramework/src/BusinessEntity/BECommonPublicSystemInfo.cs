@@ -33,6 +33,13 @@ namespace TORMETO.BaseFramework
         public StorageUsageScope StorageUsageScope { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        /// <summary>エディション情報の製品別名と表示名で上書きします。</summary>
+        public void SetFromEditionInfo(BECommonEditionInfo beEdition)
+        {
+            if (!string.IsNullOrEmpty(beEdition.AppAlias)) this.AppAlias = beEdition.AppAlias;
+            if (!string.IsNullOrEmpty(beEdition.AppName)) this.AppName = beEdition.AppName;
+        }
+
         public bool Validate()
         {
             return string.IsNullOrEmpty(GetInvalidMessage());

@@ -7,38 +7,15 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BECommonSystemInfo : BusinessEntityBase, IBusinessEntityBase
+    public class BECommonSystemInfo : BECommonPublicSystemInfo
     {
-        public string AppAlias { get; set; }
-        public ApplicationCertifyType AppCertify { get; set; }
-        public string AppDataVersion { get; set; }
-        public string AppId { get; set; }
         public string AppLicense { get; set; }
-        public string AppName { get; set; }
-        public string AppProgramVersion { get; set; }
-        public ProgramVersionUpdateAuthority AppProgramVersionUpdateAuthority { get; set; }
         public int AreaOpLogLimit { get; set; }
-        public AreaUserCreateLimit AreaUserCreateLimit { get; set; }
         public int CertCookieExpiry { get; set; }
-        public string ClearLicenses { get; set; }
-        public ClientUpdateManageStatus ClientUpdateManageStatus { get; set; }
-        public string CommonDataVersion { get; set; }
         public string DataFolderPath { get; set; }
         public DatabaseCertifyType DbCertify { get; set; }
-        public short LockoutCount { get; set; }
-        public LogOnUserInputType LogOnStyle { get; set; }
-        public MailServiceUseStatus MailServiceUseStatus { get; set; }
-        public MultiFactorAuthService MultiFactorAuth { get; set; }
-        public OneTimePasswordRequired OneTimePasswordRequired { get; set; }
         public OperationLogNoticeTarget OpLogNotice { get; set; }
-        public short PasswordAvailableDays { get; set; }
-        public PasswordComplexTypes PasswordComplexTypes { get; set; }
-        public short PasswordMinimumLength { get; set; }
-        public PasswordStrengthType PasswordStrength { get; set; }
-        public PasswordlessAuthEnabled PasswordlessAuthEnabled { get; set; }
-        public PasswordlessAuthRequired PasswordlessAuthRequired { get; set; }
         public string SharedLicense { get; set; }
-        public StorageUsageScope StorageUsageScope { get; set; }
         public SystemAdminAuthority SystemAdminAuthority { get; set; }
         public int SystemOpLogLimit { get; set; }
         public SystemOperationType SystemOperation { get; set; }
@@ -46,13 +23,20 @@ namespace TORMETO.BaseFramework
         public int WebLogOnExpiry { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
-        public bool Validate()
+        /// <summary>ライセンスキー（アプリケーションと共有）を消します。管理者以外に見せないためです。</summary>
+        public void ClearLicenses()
+        {
+            this.AppLicense = string.Empty;
+            this.SharedLicense = string.Empty;
+        }
+
+        public new bool Validate()
         {
             return string.IsNullOrEmpty(GetInvalidMessage());
         }
 
         /// <summary>長さを超えた最初の項目の説明。正しければ空文字列。</summary>
-        public string GetInvalidMessage()
+        public new string GetInvalidMessage()
         {
             if (this.AppAlias != null && 16 < this.AppAlias.Length) return "AppAlias は 16 文字以内で指定してください。";
             if (this.AppId != null && 10 < this.AppId.Length) return "AppId は 10 文字以内で指定してください。";

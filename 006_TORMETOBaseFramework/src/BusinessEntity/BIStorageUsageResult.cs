@@ -38,7 +38,7 @@ namespace TORMETO.BaseFramework
         public string SystemDataVersion { get; set; }
         public bool SystemUserExist { get; set; }
         public string Target { get; set; }
-        public string UserDataSizes { get; set; }
+        public List<BECommonUserDataSize> UserDataSizes { get; set; }
         public string UserId { get; set; }
         public bool ValidPassword { get; set; }
     }

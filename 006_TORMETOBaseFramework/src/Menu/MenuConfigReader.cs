@@ -24,6 +24,37 @@ namespace TORMETO.BaseFramework.Menu
             m_Document.Load(reader);
         }
 
+        /// <summary>
+        /// アプリケーション <paramref name="appId"/> のメニュー設定（config/&lt;appId&gt;/TORMETO.Menu.config）から、
+        /// 製品別名 <paramref name="appAlias"/>（省くと最初の別名）の表示名を返します。
+        /// マルチ構成でエディション名があれば、表示名に続けます。ファイルや別名がなければ空文字列。
+        /// </summary>
+        public static string GetApplicationName(string appId, string appAlias, bool isMulti, string edition)
+        {
+            string directory = Tool.FindScriptDirectory(appId);
+            string path = directory == null ? null : Path.Combine(directory, "TORMETO.Menu.config");
+            if (path == null || !File.Exists(path))
+            {
+                return string.Empty;
+            }
+            MenuConfig config = new MenuConfigReader(path).LoadApplicationInfo();
+            string name;
+            if (string.IsNullOrEmpty(appAlias) || !config.AppAliases.TryGetValue(appAlias, out name))
+            {
+                name = string.Empty;
+                foreach (string caption in config.AppAliases.Values)
+                {
+                    name = caption;
+                    break;
+                }
+            }
+            if (isMulti && !string.IsNullOrEmpty(edition) && !string.IsNullOrEmpty(name))
+            {
+                name = name + " " + edition;
+            }
+            return name;
+        }
+
         /// <summary>アプリケーション、モジュール、メニュー項目を読み込みます。</summary>
         public MenuConfig LoadApplicationInfo()
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework.ProgramLock
 {
@@ -56,6 +58,56 @@ namespace TORMETO.BaseFramework.ProgramLock
                     }
                 }
             }
+            return config;
+        }
+
+        /// <summary>読み込んだファイルのパス（<see cref="SaveToXml"/> の書き込み先）。</summary>
+        private string m_Path;
+
+        /// <summary>
+        /// XML ファイル（/ProgramLockConfig/Program[@id][@name][@lockCheck][@lockWrite][@lockAllProgram][@lockAllArea][@targetMode]/Target[@id]）から設定を読みます。
+        /// </summary>
+        public static ProgramLockConfig LoadFromXml(string path)
+        {
+            var config = new ProgramLockConfig();
+            config.m_Path = path;
+            foreach (XElement element in XDocument.Load(path).Root.Elements("Program"))
+            {
+                var program = new LockProgram((string)element.Attribute("id"), (string)element.Attribute("name"));
+                program.LockCheck = (bool?)element.Attribute("lockCheck") ?? false;
+                program.LockWrite = (bool?)element.Attribute("lockWrite") ?? false;
+                program.LockAllProgram = (bool?)element.Attribute("lockAllProgram") ?? false;
+                program.LockAllArea = (bool?)element.Attribute("lockAllArea") ?? false;
+                program.LockTargets.TargetMode = (LockTargetMode)((int?)element.Attribute("targetMode") ?? 0);
+                foreach (XElement target in element.Elements("Target"))
+                {
+                    program.LockTargets.Add(new LockProgramTarget((string)target.Attribute("id")));
+                }
+                config.Programs.Add(program);
+            }
+            return config;
+        }
+
+        /// <summary>読み込んだファイルに設定を書き戻します。</summary>
+        public void SaveToXml()
+        {
+            new XDocument(new XElement("ProgramLockConfig",
+                this.Programs.Select(p => new XElement("Program",
+                    new XAttribute("id", p.Id),
+                    new XAttribute("name", p.Name ?? string.Empty),
+                    new XAttribute("lockCheck", p.LockCheck),
+                    new XAttribute("lockWrite", p.LockWrite),
+                    new XAttribute("lockAllProgram", p.LockAllProgram),
+                    new XAttribute("lockAllArea", p.LockAllArea),
+                    new XAttribute("targetMode", (int)p.LockTargets.TargetMode),
+                    p.LockTargets.Select(t => new XElement("Target", new XAttribute("id", t.TargetId))))))).Save(m_Path);
+        }
+
+        /// <summary><paramref name="lastConfig"/> にないプログラムだけの設定を返します。</summary>
+        public ProgramLockConfig ExportExclusive(ProgramLockConfig lastConfig)
+        {
+            var config = new ProgramLockConfig();
+            config.Programs.AddRange(this.Programs.Where(p => lastConfig.Find(p.Id) == null));
             return config;
         }
 
