@@ -90,6 +90,7 @@ namespace TORMETO.BaseFramework.Aspect
                         BusinessResult businessResult = Activator.CreateInstance(mi.ReturnType) as BusinessResult;
                         businessResult.ErrorCode = attr.ErrorCode;
                         businessResult.ErrorMessage = attr.ErrorMessage;
+                        businessResult.ErrorCodeInfo.IsTransactionTimeouted = true;
                         returnMsg = new ReturnMessage(
                                     businessResult,
                                     returnMsg.OutArgs,

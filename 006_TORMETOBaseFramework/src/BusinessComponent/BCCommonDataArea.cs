@@ -1640,7 +1640,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// </summary>
         /// <returns>該当データ領域情報。なければnull</returns>
         [MethodException(ExceptionVerbType.Get, Subject = "すべてのデータ領域情報", ErrCode = MethodCode_GetAll_Internal + ExpErrCode)]
-        public List<BECommonDataArea> GetAll_Internal(DataAreaStatus? status) {
+        public List<BECommonDataArea> GetAll_Internal(DataAreaStatus? status = null) {
 
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext();
             OpenSystemSession(SessionBehavior.OpenIfNot);

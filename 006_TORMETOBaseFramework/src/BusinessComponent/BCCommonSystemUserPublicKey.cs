@@ -320,7 +320,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             // Public lookups share FindCore with the internal lookup and differ only in the method
             // code and the key clearing below.
             BusinessEntityResult<System.Collections.Generic.List<BECommonSystemUserPublicKey>> result = FindCore(beCondition, BCCommonSystemUserPublicKey.MethodCode_Find);
-            List<TORMETO.BaseFramework.BusinessEntity.BECommonSystemUserPublicKey> beKeyList = result.Target;
+            List<BECommonSystemUserPublicKey> beKeyList = result.Target;
             // Target is null when a constraint failed, so there is nothing to clear.
             if (beKeyList == null)
             {

@@ -42,7 +42,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 			// administrator; otherwise the area-administrator check below applies.
 			if (beUserProfile.UserId == "*" || (beUserProfile.UserId != context.LogOnUserId && beUserProfile.DataArea != context.LogOnDataArea)) {
 
-				BCCommonSystemUser businessComponentSystemUser = BCCommonFactory.Instance.CreateBCCommonSystemUser();
+				BCCommonSystemUser businessComponentSystemUser = (BCCommonSystemUser)BCCommonFactory.Instance.CreateBCCommonSystemUser();
 				//	ログオンユーザーの情報を取得する
 				BECommonSystemUser logOnUser = businessComponentSystemUser.GetLogOnUser_Internal();
 				// If the logged-on user cannot be found, result stays false and the save is

@@ -1034,7 +1034,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 			// 実行条件による制約
 			if (!string.IsNullOrEmpty(targetOperation)) {
 				if (string.Compare(targetOperation, "AreaConvert.InitialData", StringComparison.OrdinalIgnoreCase) == 0) {
-					if ((beCondition.Options & DatabaseScriptOption.OnceReleaseUpgrade) == 0) {
+					if ((beCondition.Options & DatabaseScriptOptions.OnceReleaseUpgrade) == 0) {
 						return false;
 					}
 				} else {

@@ -592,7 +592,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             bool observationOnly = false;
 
             // 利用者情報の取得
-            BCCommonSystemUser bcUser = BCCommonFactory.Instance.CreateBCCommonSystemUser();
+            BCCommonSystemUser bcUser = (BCCommonSystemUser)BCCommonFactory.Instance.CreateBCCommonSystemUser();
             BECommonSystemUser beLogOnUser = bcUser.GetLogOnUser_Internal();
             // AppAdmin users see every process only when system administrator authority is set to
             // Use; otherwise they go through the same checks as other users.

@@ -562,7 +562,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 			var memberId = (from m in members where m.IsMember select m.RuleId).ToList();
 
 			foreach (var item in LegalHolidays) {
-				BEHolidayRule legalHolidayRule = item.Clone();
+				BEHolidayRule legalHolidayRule = (BEHolidayRule)item.Clone();
 				var rule = legalHolidayRule;
 				// A legal holiday with no member row counts as observed; only an explicit row with
 				// IsMember false opts it out. Each rule is cloned so the shared LegalHolidays

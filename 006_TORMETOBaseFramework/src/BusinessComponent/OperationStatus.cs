@@ -52,8 +52,8 @@ namespace TORMETO.BaseFramework.BusinessComponent
 			var context = methodContext as BCCommonOperationStatusMethodContext;
 			if (!context.HasEraseLogOnInfoPermission())
 				methodContext.SetConstraintError(
-					errorCode: ErrorCode,
-					message: ErrorMessage);
+					ErrorCode,
+					ErrorMessage);
 		}
 	}
 

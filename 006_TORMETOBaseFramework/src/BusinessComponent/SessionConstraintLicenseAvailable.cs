@@ -16,7 +16,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         {
             var beContext = methodContext as BCCommonSessionMethodContext;
 
-            if (beContext.Condition.ClientType == Applications.LogOnClientType.Admin)
+            if (beContext.Condition.ClientType == LogOnClientType.Admin)
             {
                 return;
             }

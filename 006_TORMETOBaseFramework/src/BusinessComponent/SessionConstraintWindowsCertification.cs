@@ -27,7 +27,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         void IBusinessConstraint.Check(BCMethodContext methodContext)
         {
             BCCommonSessionMethodContext beContext = methodContext as BCCommonSessionMethodContext;
-            Services.BPContext localContext = Services.CallContextAccessor.GetBPContext();
+            BPContext localContext = CallContextAccessor.GetBPContext();
 
             // OS認証以外はチェックしない
             if (beContext.Condition.AppCertify != ApplicationCertifyType.Windows)

@@ -62,7 +62,7 @@ namespace TORMETO.BaseFramework
         public AccountUse AccountUseCache { get; set; }
 
         /// <summary>役割(システム利用者の写し)</summary>
-        public string UserRoleCache { get; set; }
+        public SystemUserRole UserRoleCache { get; set; }
 
         /// <summary>権限レベル</summary>
         public short AppUserLevel { get; set; }
@@ -71,6 +71,30 @@ namespace TORMETO.BaseFramework
         public bool IsAreaAdmin { get; set; }
 
         /// <summary>IDを検証します。</summary>
+        /// <summary>システムユーザーから領域ユーザーを作ります（名前などのキャッシュを写し、有効にします）。</summary>
+        public static BECommonAreaUser FromSystemUser(BECommonSystemUser beSystemUser)
+        {
+            return new BECommonAreaUser
+            {
+                UserId = beSystemUser.UserId,
+                NameCache = beSystemUser.Name ?? string.Empty,
+                ShortNameCache = beSystemUser.ShortName ?? string.Empty,
+                AppCertifyCache = beSystemUser.AppCertify,
+                AppUserLevelCache = beSystemUser.AppUserLevel,
+                AccountUseCache = beSystemUser.AccountUse,
+                UserRoleCache = beSystemUser.AppUserRole,
+                Status = AreaUserStatus.Enabled,
+            };
+        }
+
+        /// <summary>組み込みユーザーの領域ユーザーを作ります。組み込みユーザーは領域管理者です。</summary>
+        public static BECommonAreaUser FromBuiltinUser(BECommonSystemUser beSystemUser)
+        {
+            BECommonAreaUser beAreaUser = FromSystemUser(beSystemUser);
+            beAreaUser.IsAreaAdmin = true;
+            return beAreaUser;
+        }
+
         public static bool ValidateId(int id, bool throwOnError, object tag)
         {
             return ValidateItemHelper(throwOnError, () => EntityValidator.CheckGreater(id, 0, IdCaption, tag));

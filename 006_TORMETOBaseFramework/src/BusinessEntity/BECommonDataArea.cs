@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace TORMETO.BaseFramework
 {
@@ -47,12 +48,48 @@ namespace TORMETO.BaseFramework
         public string Key { get; set; }
         public Guid LocalDbId { get; set; }
         public string Name { get; set; }
-        public string SetGroupCompanyValues { get; set; }
         public DataAreaStatus Status { get; set; }
         public string StatusDescription { get; set; }
         public string UnitId { get; set; }
         public DateTime UpdateTime { get; set; }
-        public string ValidateGroupCompanyValues { get; set; }
+
+        /// <summary>グループ会社機能の項目を <paramref name="source"/> の値にします。</summary>
+        public void SetGroupCompanyValues(BECommonDataArea source)
+        {
+            this.GroupCompanyType = source.GroupCompanyType;
+            this.GroupCompanyGroupId = source.GroupCompanyGroupId;
+            this.GroupCompanyGroupName = source.GroupCompanyGroupName;
+            this.GroupCompanyId = source.GroupCompanyId;
+            this.GroupCompanyInt1 = source.GroupCompanyInt1;
+            this.GroupCompanyInt2 = source.GroupCompanyInt2;
+            this.GroupCompanyInt3 = source.GroupCompanyInt3;
+            this.GroupCompanyString1 = source.GroupCompanyString1;
+            this.GroupCompanyString2 = source.GroupCompanyString2;
+            this.GroupCompanyString3 = source.GroupCompanyString3;
+        }
+
+        /// <summary>グループ名が 60 文字以内なら true。超えるときは例外（throwOnError）または false。</summary>
+        public static bool ValidateGroupCompanyGroupName(string groupName, bool throwOnError, object tag)
+        {
+            bool valid = groupName == null || groupName.Length <= 60;
+            if (!valid && throwOnError)
+            {
+                throw new TormetoArgumentException("グループ名は 60 文字以内で指定してください。");
+            }
+            return valid;
+        }
+
+        /// <summary>グループ会社機能の文字列項目が 64 文字以内なら true。超えるときは例外（throwOnError）または false。</summary>
+        public bool ValidateGroupCompanyValues(bool throwOnError, object tag)
+        {
+            bool valid = new[] { this.GroupCompanyString1, this.GroupCompanyString2, this.GroupCompanyString3 }.All(x => x == null || x.Length <= 64)
+                && ValidateGroupCompanyGroupName(this.GroupCompanyGroupName, false, tag);
+            if (!valid && throwOnError)
+            {
+                throw new TormetoArgumentException("グループ会社機能の項目が長すぎます。");
+            }
+            return valid;
+        }
 
         private static readonly System.Text.RegularExpressions.Regex s_SystemAreaName =
             new System.Text.RegularExpressions.Regex(@"^\w*C\d{3}SYS$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

@@ -9,8 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public string FixCode { get; set; }
         public System.Data.DbType Status { get; set; }
-        public string DataAreaList { get; set; }
-        public string LatestDataAreaVersionOnly { get; set; }
+        public List<string> DataAreaList { get; set; }
+        public bool LatestDataAreaVersionOnly { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

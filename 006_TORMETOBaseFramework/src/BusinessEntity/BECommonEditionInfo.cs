@@ -45,6 +45,24 @@ namespace TORMETO.BaseFramework
             return this.Status;
         }
 
+        /// <summary>
+        /// Client-API のライセンスキーが認めるエディション番号。この版はキーを検証できない（ライセンスの定義が出荷されない）ので、
+        /// どのキーも認めず 0 を返します。
+        /// </summary>
+        public static int ValidateApiLicense(string licenseKey)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// ハッシュ付き（"SHA1\..."、"MD5\..."）の Client-API ライセンスキーから、エディション <paramref name="edition"/> の有効なキーを返します。
+        /// この版はキーを検証できないので、常に null（有効なキーなし）。
+        /// </summary>
+        public static string ValidateHashedApiLicense(string hashedLicenseKey, int edition)
+        {
+            return null;
+        }
+
         /// <summary>サブスクリプションの製品情報からライセンスを設定します。製品情報はライセンスを持たないので、キーを消して無効にします。</summary>
         public void SetSubscriptionLicenses(TORMETO.Subscription.ActivationProduct product)
         {

@@ -9,11 +9,25 @@ namespace TORMETO.BaseFramework
     {
         public string AppAlias { get; set; }
         public string AppId { get; set; }
-        public string ClearSecureValues { get; set; }
         public LogOnClientType ClientType { get; set; }
         public string ComputerName { get; set; }
         public string DataArea { get; set; }
-        public bool IsExpired { get; set; }
+
+        /// <summary>ほかの利用者に見せない値（システムユーザーの秘密の値）を消します。</summary>
+        public void ClearSecureValues()
+        {
+            if (this.SystemUser != null)
+            {
+                this.SystemUser.Password = null;
+                this.SystemUser.Salt = null;
+            }
+        }
+
+        /// <summary>最終アクセスから <paramref name="expiryMinutes"/> 分を過ぎていれば true。0 以下なら期限なし。</summary>
+        public bool IsExpired(short expiryMinutes)
+        {
+            return 0 < expiryMinutes && this.LastAccessTime.AddMinutes(expiryMinutes) < DateTime.Now;
+        }
         public DateTime LastAccessTime { get; set; }
         public System.Guid LogOnId { get; set; }
         public BECommonSystemUser SystemUser { get; set; }

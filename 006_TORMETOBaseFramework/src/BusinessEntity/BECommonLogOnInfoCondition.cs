@@ -9,7 +9,7 @@ namespace TORMETO.BaseFramework
     {
         public string Passwordless { get; set; }
         public bool OtherVisibleForNormalUser { get; set; }
-        public string SystemUsersCache { get; set; }
+        public List<BECommonSystemUser> SystemUsersCache { get; set; }
         public bool WithSystemUser { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>

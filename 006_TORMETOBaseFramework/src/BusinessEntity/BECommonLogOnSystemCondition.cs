@@ -16,15 +16,15 @@ namespace TORMETO.BaseFramework
         public string UserId { get; set; }
         public string WebAppUri { get; set; }
         public string AppAlias { get; set; }
-        public int AppId { get; set; }
-        public string BypassOTP { get; set; }
+        public string AppId { get; set; }
+        public bool BypassOTP { get; set; }
         public LogOnClientType ClientType { get; set; }
         public string ComputerName { get; set; }
         public bool IsInteractive { get; set; }
         public string OnetimePassword { get; set; }
-        public int ProgramId { get; set; }
+        public string ProgramId { get; set; }
         public string ProgramName { get; set; }
-        public string Sessionless { get; set; }
+        public bool Sessionless { get; set; }
         public int TrialCount { get; set; }
         public string WebAppClient { get; set; }
         public string WebAppName { get; set; }

@@ -17,6 +17,8 @@ namespace TORMETO.BaseFramework
         public string Options { get; set; }
         public string License { get; set; }
         public EditionStatus Status { get; set; }
+        /// <summary>有効なライセンスキーが認める利用者数（CAL）。</summary>
+        public int CalCount { get; set; }
         public DateTime UpdateTime { get; set; }
         public List<BECommonOptionLicense> OptionLicenses { get; set; } = new List<BECommonOptionLicense>();
 
@@ -24,6 +26,7 @@ namespace TORMETO.BaseFramework
         public EditionStatus ValidateLicense()
         {
             this.Status = EditionStatus.Invalid;
+            this.CalCount = 0;
             return this.Status;
         }
 

@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
         public List<string> PermTypeList { get; set; }
         public List<string> ProgramIdList { get; set; }
         public string UserId { get; set; }
-        public string WithoutPerms { get; set; }
+        public bool WithoutPerms { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

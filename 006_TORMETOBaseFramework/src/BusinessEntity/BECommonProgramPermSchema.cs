@@ -23,6 +23,24 @@ namespace TORMETO.BaseFramework
             return this.Children != null && this.Children.Count != 0;
         }
 
+        /// <summary>この処理と、子孫のすべての処理の処理IDを返します。</summary>
+        public List<string> FindAllProgramIds()
+        {
+            var programIds = new List<string>();
+            if (!string.IsNullOrEmpty(this.ProgramId))
+            {
+                programIds.Add(this.ProgramId);
+            }
+            if (this.Children != null)
+            {
+                foreach (BECommonProgramPermSchema child in this.Children)
+                {
+                    programIds.AddRange(child.FindAllProgramIds());
+                }
+            }
+            return programIds;
+        }
+
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
         {

@@ -2,6 +2,7 @@ using TORMETO.BaseFramework.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace TORMETO.BaseFramework
 {
@@ -24,7 +25,8 @@ namespace TORMETO.BaseFramework
         public MailServiceUseStatus MailServiceUseStatus { get; set; }
         public MultiFactorAuthService MultiFactorAuth { get; set; }
         public OneTimePasswordRequired OneTimePasswordRequired { get; set; }
-        public string PasswordChangingSpan { get; set; }
+        /// <summary>パスワードの有効期限がこの期間内になったら、新しいパスワードを求めます。</summary>
+        public static readonly TimeSpan PasswordChangingSpan = TimeSpan.FromDays(14);
         public PasswordComplexTypes PasswordComplexTypes { get; set; }
         public short PasswordMinimumLength { get; set; }
         public PasswordStrengthType PasswordStrength { get; set; }
@@ -33,11 +35,25 @@ namespace TORMETO.BaseFramework
         public StorageUsageScope StorageUsageScope { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        /// <summary>エディションのオプション（カンマ区切り）。</summary>
+        public string AppOptions { get; set; }
+
+        /// <summary>エディションのモジュール。</summary>
+        public List<BECommonModuleInfo> AppModules { get; set; } = new List<BECommonModuleInfo>();
+
+        /// <summary>エディションのオプションを持つとき true。</summary>
+        public bool ContainsAppOption(string option)
+        {
+            return (this.AppOptions ?? string.Empty).Split(',').Any(x => string.Equals(x.Trim(), option, StringComparison.OrdinalIgnoreCase));
+        }
+
         /// <summary>エディション情報の製品別名と表示名で上書きします。</summary>
         public void SetFromEditionInfo(BECommonEditionInfo beEdition)
         {
             if (!string.IsNullOrEmpty(beEdition.AppAlias)) this.AppAlias = beEdition.AppAlias;
             if (!string.IsNullOrEmpty(beEdition.AppName)) this.AppName = beEdition.AppName;
+            this.AppOptions = beEdition.Options;
+            this.AppModules = beEdition.Modules;
         }
 
         public bool Validate()

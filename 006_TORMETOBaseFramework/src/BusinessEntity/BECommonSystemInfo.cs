@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
     {
         public string AppLicense { get; set; }
         public int AreaOpLogLimit { get; set; }
-        public int CertCookieExpiry { get; set; }
+        public short CertCookieExpiry { get; set; }
         public string DataFolderPath { get; set; }
         public DatabaseCertifyType DbCertify { get; set; }
         public OperationLogNoticeTarget OpLogNotice { get; set; }
@@ -20,7 +20,7 @@ namespace TORMETO.BaseFramework
         public int SystemOpLogLimit { get; set; }
         public SystemOperationType SystemOperation { get; set; }
         public string UnitId { get; set; }
-        public int WebLogOnExpiry { get; set; }
+        public short WebLogOnExpiry { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         /// <summary>ライセンスキー（アプリケーションと共有）を消します。管理者以外に見せないためです。</summary>

@@ -18,6 +18,13 @@ namespace TORMETO.BaseFramework
             this.AppUsers = new List<BECommonAppSystemUser>();
         }
 
+        /// <summary>アプリケーション <paramref name="appId"/> の利用者として作ります。</summary>
+        public BECommonSystemUser(string appId)
+            : this()
+        {
+            this.AppId = appId;
+        }
+
         string IMasterStringId.Id { get { return this.UserId; } }
 
         public string AppId { get; set; }
@@ -153,6 +160,18 @@ namespace TORMETO.BaseFramework
                 || this.AccountUse != source.AccountUse
                 || this.AppUserRole != source.AppUserRole
                 || this.UserScope != source.UserScope;
+        }
+
+        /// <summary>領域ユーザーが写し持つ項目（氏名・略称・認証方式・権限・使用区分・役割）が <paramref name="source"/> と違うとき true。</summary>
+        public bool IsModifiedAreaUserCacheFields(BECommonSystemUser source)
+        {
+            return source == null
+                || this.Name != source.Name
+                || this.ShortName != source.ShortName
+                || this.AppCertify != source.AppCertify
+                || this.AppUserLevel != source.AppUserLevel
+                || this.AccountUse != source.AccountUse
+                || this.AppUserRole != source.AppUserRole;
         }
 
         /// <summary>"ローカルコンピューター名\利用者" の利用者 ID のコンピューター名を <paramref name="serverComputer"/> に置き換えます。</summary>

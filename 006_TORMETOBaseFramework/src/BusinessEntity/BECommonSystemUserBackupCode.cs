@@ -10,7 +10,18 @@ namespace TORMETO.BaseFramework
         public string Code { get; set; }
         public string SystemUserId { get; set; }
         public bool Used { get; set; }
-        public string MultipleKey { get; set; }
+        public MultipleKey MultipleKey { get; set; }
+
+        /// <summary>システムユーザーIDを検査します。null や空、20 文字を超えるときは例外（throwOnError）または false。</summary>
+        public static bool ValidateUserId(string userId, bool throwOnError, object tag)
+        {
+            bool valid = !string.IsNullOrEmpty(userId) && userId.Length <= 20;
+            if (!valid && throwOnError)
+            {
+                throw new TormetoArgumentException("システムユーザーIDが正しくありません。");
+            }
+            return valid;
+        }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -8,10 +8,10 @@ namespace TORMETO.BaseFramework
     public class BECommonSystemUserId : BusinessEntityBase, IBusinessEntityBase
     {
 
-        public string NewPasswordRequired { get; set; }
-        public string Salt { get; set; }
-        public int UserId { get; set; }
-        public string ValidPasswordSpan { get; set; }
+        public bool NewPasswordRequired { get; set; }
+        public byte[] Salt { get; set; }
+        public string UserId { get; set; }
+        public TimeSpan ValidPasswordSpan { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -10,11 +10,26 @@ namespace TORMETO.BaseFramework
         public string Add { get; set; }
         public string DataArea { get; set; }
         public string ProfileKey { get; set; }
-        public string ReadProfile { get; set; }
         public DateTime UpdateTime { get; set; }
         public string UserId { get; set; }
         public string UserProfile { get; set; }
-        public string WriteProfile { get; set; }
+
+        /// <summary>プロファイルファイルの内容を UserProfile に読み込みます。</summary>
+        public void ReadProfile(string path)
+        {
+            this.UserProfile = System.IO.File.ReadAllText(path, System.Text.Encoding.UTF8);
+        }
+
+        /// <summary>UserProfile の内容をファイルに書き出し、書き出したら true（内容がなければ false）。</summary>
+        public bool WriteProfile(string path)
+        {
+            if (string.IsNullOrEmpty(this.UserProfile))
+            {
+                return false;
+            }
+            System.IO.File.WriteAllText(path, this.UserProfile, System.Text.Encoding.UTF8);
+            return true;
+        }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

@@ -10,7 +10,7 @@ namespace TORMETO.BaseFramework
         public string DataArea { get; set; }
         public string ProfileKey { get; set; }
         public string UserId { get; set; }
-        public int SharedProgramId { get; set; }
+        public string SharedProgramId { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

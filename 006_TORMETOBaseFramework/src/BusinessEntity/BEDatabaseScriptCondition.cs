@@ -9,12 +9,12 @@ namespace TORMETO.BaseFramework
     {
         public bool AutoAppId { get; set; }
         public bool AutoNewId { get; set; }
-        public DatabaseScriptBehavior? Behavior { get; set; }
+        public DatabaseScriptBehavior Behavior { get; set; }
         public string FileName { get; set; }
-        public string Options { get; set; }
-        public string RefTargetTables { get; set; }
+        public DatabaseScriptOptions Options { get; set; }
+        public Dictionary<string, int> RefTargetTables { get; set; } = new Dictionary<string, int>();
         public string TargetTable { get; set; }
-        public int AddinId { get; set; }
+        public string AddinId { get; set; }
         public string AddinScriptDirectory { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
@@ -27,7 +27,6 @@ namespace TORMETO.BaseFramework
         public string GetInvalidMessage()
         {
             if (this.FileName != null && 128 < this.FileName.Length) return "FileName は 128 文字以内で指定してください。";
-            if (this.Options != null && 128 < this.Options.Length) return "Options は 128 文字以内で指定してください。";
             return string.Empty;
         }
     }

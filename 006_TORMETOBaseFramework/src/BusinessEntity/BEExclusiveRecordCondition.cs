@@ -14,6 +14,8 @@ namespace TORMETO.BaseFramework
             this.TargetMultipleKeyList = new List<MultipleKey>();
         }
 
+        public int? Id { get; set; }
+        public string AppId { get; set; }
         public string Name { get; set; }
         public string UserId { get; set; }
 

@@ -13,7 +13,18 @@ namespace TORMETO.BaseFramework
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }
         public ProgramTargetType TargetType { get; set; }
-        public bool IsSameModule { get; set; }
+
+        /// <summary>同じモジュールのプログラムなら true。</summary>
+        public bool IsSameModule(BEProgram other)
+        {
+            return other != null && !string.IsNullOrEmpty(this.Module) && string.Equals(this.Module, other.Module, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>同じ追加ライセンスのプログラムなら true。</summary>
+        public bool IsSameOption(BEProgram other)
+        {
+            return other != null && !string.IsNullOrEmpty(this.OptionLicenseId) && string.Equals(this.OptionLicenseId, other.OptionLicenseId, StringComparison.OrdinalIgnoreCase);
+        }
         /// <summary>プログラムがないことを表す空のプログラム。</summary>
         public static readonly BEProgram Null = new BEProgram();
 

@@ -9,8 +9,8 @@ namespace TORMETO.BaseFramework
     {
         public string MaxDataVersion { get; set; }
         public string MinDataVersion { get; set; }
-        public string Addins { get; set; }
-        public string AreaUser { get; set; }
-        public string AreaUserLaunchPerms { get; set; }
+        public List<BECommonDataAreaAddin> Addins { get; set; }
+        public BECommonAreaUser AreaUser { get; set; }
+        public BECommonProgramLevel AreaUserLaunchPerms { get; set; }
     }
 }

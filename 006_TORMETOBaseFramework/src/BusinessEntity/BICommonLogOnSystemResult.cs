@@ -14,7 +14,7 @@ namespace TORMETO.BaseFramework
         public BECommonLogOnInfo LogOnInfo { get; set; }
         public BECommonLogOnCookie LogOnInitCookie { get; set; }
         public bool NewPasswordRequired { get; set; }
-        public string SystemAddins { get; set; }
+        public List<BECommonAddinInfo> SystemAddins { get; set; }
         public BECommonSystemInfo SystemInfo { get; set; }
         public System.TimeSpan ValidPasswordSpan { get; set; }
     }

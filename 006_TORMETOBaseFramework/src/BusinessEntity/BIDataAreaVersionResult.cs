@@ -5,9 +5,8 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BIDataAreaVersionResult : BusinessResult
+    public class BIDataAreaVersionResult : BusinessBoolResult
     {
-        public string BusinessValue { get; set; }
         public string MaxDataVersion { get; set; }
         public string MinDataVersion { get; set; }
         public string Target { get; set; }

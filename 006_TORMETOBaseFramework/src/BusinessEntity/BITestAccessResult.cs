@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BITestAccessResult : BusinessBoolResult
     {
-        public string ExceptionMessages { get; set; }
+        public string[] ExceptionMessages { get; set; }
         public bool LoginNotFound { get; set; }
         public string ServerLogins { get; set; }
         public bool ServerNotFound { get; set; }

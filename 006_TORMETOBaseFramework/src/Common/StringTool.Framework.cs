@@ -47,6 +47,12 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>パスワードにソルトを付けた SHA-512 ハッシュを返します。</summary>
+        /// <summary>バイト列のソルトでパスワードのハッシュを作ります（ソルトは Base64 にして使います）。</summary>
+        public static string ConvertToPasswordHash(string password, byte[] salt)
+        {
+            return ConvertToPasswordHash(password, salt == null ? string.Empty : Convert.ToBase64String(salt));
+        }
+
         public static string ConvertToPasswordHash(string password, string salt)
         {
             return ConvertToSHA512Hash((salt ?? string.Empty) + (password ?? string.Empty));

@@ -150,6 +150,18 @@ namespace TORMETO.BaseFramework
             return Directory.Exists(path) ? path : null;
         }
 
+        /// <summary>
+        /// 出力デザインのディレクトリを返します。<paramref name="basePath"/> を指定するとそのディレクトリ、
+        /// 省くとプログラムのディレクトリの config/designs。なければ null。
+        /// </summary>
+        public static string FindOutputDesignDirectory(string basePath)
+        {
+            string path = string.IsNullOrEmpty(basePath)
+                ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "designs")
+                : basePath;
+            return Directory.Exists(path) ? path : null;
+        }
+
         public static void CreateDirectory(string path)
         {
             ActionWithAggregatedException(() => Directory.CreateDirectory(path));

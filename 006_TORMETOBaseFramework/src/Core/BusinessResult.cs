@@ -20,6 +20,14 @@ namespace TORMETO.BaseFramework
         /// <summary>エラーの原因となった内部処理の結果を取得/設定します。</summary>
         public BusinessResult InnerResult { get; set; }
 
+        private BusinessErrorCodeInfo m_ErrorCodeInfo;
+
+        /// <summary>エラーコードの内訳を取得します。</summary>
+        public BusinessErrorCodeInfo ErrorCodeInfo
+        {
+            get { return m_ErrorCodeInfo ?? (m_ErrorCodeInfo = new BusinessErrorCodeInfo(this)); }
+        }
+
         /// <summary>エラー情報を設定し、状態をエラーにします。</summary>
         public void SetErrorInfo(string errorCode, string errorMessage)
         {

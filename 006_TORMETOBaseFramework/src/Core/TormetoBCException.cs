@@ -20,6 +20,11 @@ namespace TORMETO.BaseFramework
         {
         }
 
+        public TormetoBCException(string message, EventLogEntryType type)
+            : base(message, type)
+        {
+        }
+
         public TormetoBCException(string message, Exception exp)
             : base(message, exp, EventLogEntryType.Warning)
         {

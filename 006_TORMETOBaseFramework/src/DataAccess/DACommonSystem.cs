@@ -230,8 +230,8 @@ namespace TORMETO.BaseFramework.DataAccess
                 }
                 if (0 <= VersionSettings.Compare(dbDataVersion, "2.06"))
                 {
-                    beSystemInfo.CertCookieExpiry = (int)reader.GetInt16(columnIndex++);
-                    beSystemInfo.WebLogOnExpiry = (int)reader.GetInt16(columnIndex++);
+                    beSystemInfo.CertCookieExpiry = reader.GetInt16(columnIndex++);
+                    beSystemInfo.WebLogOnExpiry = reader.GetInt16(columnIndex++);
                 }
                 if (0 <= VersionSettings.Compare(dbDataVersion, "2.32"))
                 {

@@ -278,6 +278,29 @@ namespace TORMETO.BaseFramework.DataAccess
             return Count("SELECT COUNT(*) FROM sys.databases WHERE name = @Name", DatabaseFactory.CreateParameter("@Name", DbType.String, 128, databaseName));
         }
 
+        /// <summary>
+        /// データベースの状態値（<see cref="GetDatabaseState"/>）の説明を返します。<paramref name="description"/> があればそれを返します。
+        /// </summary>
+        public static string TranslateStateDescription(int state, string description)
+        {
+            if (!string.IsNullOrEmpty(description))
+            {
+                return description;
+            }
+            switch (state)
+            {
+                case -1: return "データベースが存在しません";
+                case 0: return "オンライン";
+                case 1: return "復元中";
+                case 2: return "復旧中";
+                case 3: return "復旧待ち";
+                case 4: return "問題あり";
+                case 5: return "緊急モード";
+                case 6: return "オフライン";
+                default: return string.Empty;
+            }
+        }
+
         /// <summary>データベースの状態（sys.databases の state）と、その説明を返します。ないときは -1。</summary>
         public virtual int GetDatabaseState(string databaseName, out string description)
         {
