@@ -21,5 +21,8 @@ namespace TORMETO.Acc.BusinessEntity
         Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Kmn = Cyu, Chousei = Cyu, UseHojo = Cyu,
         SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho, Breakdown = Sho, Detail = Sho, Meisai = Sho,
         Mei = Sho, Name_Sho = Sho, SyoName = Sho,
+        None = Hojo,
+        Free = Cyu,
+        Limit = Sho,
     }
 }

@@ -53,6 +53,13 @@ namespace TORMETO.Acc.DataAccess
         /// Default table name, used when no non-empty override is supplied.
         /// </summary>
         private string m_Table = "KmkExpandPatternEntry";
+        public new const string TableName = "KmkExpandPatternEntry";
+        public const string CyuId = "CyuId";
+        public const string ItemCode = "ItemCode";
+        public const int ItemCodeLength = 4;
+        public const string KmkId = "KmkId";
+        public const string PaperType = "PaperType";
+        public const string PatternId = "PatternId";
 
 		public KmkExpandPatternEntryGateway()
 		{
