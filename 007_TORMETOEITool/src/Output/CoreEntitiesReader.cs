@@ -46,6 +46,14 @@ namespace TORMETO.OutputTools {
 			return Reader.Target;
 		}
 
+		/// <summary>
+		/// Inserts a record into the target list right after the current one; Count is read on
+		/// every call, so the next Read returns it.
+		/// </summary>
+		public void InsertNextRecord(object record) {
+			((System.Collections.IList)this.m_Target).Insert(this.CurrentIndex + 1, record);
+		}
+
 		public virtual object GetValue(string itemName) {
 			return Reader.GetItemValue(itemName);
 		} 

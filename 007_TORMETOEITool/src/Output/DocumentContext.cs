@@ -7,7 +7,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// 出力ドキュメントの情報などを公開するクラスを表現します。
     /// </summary>
-    public class DocumentContext
+    public partial class DocumentContext
     {
         #region パブリックフィールド
 

@@ -123,6 +123,14 @@ namespace TORMETO.OutputTools
             this.m_CoreRecordReader = new CoreEntityReader(record);
         }
  
+        /// <summary>
+        /// Puts a record right after the current one, so the next Read returns it.
+        /// </summary>
+        public void InsertNextRecord(object record)
+        {
+            this.m_CoreReader.InsertNextRecord(record);
+        }
+ 
         public object GetValue(string itemName)
         {
             if (this.m_CoreRecordReader != null)

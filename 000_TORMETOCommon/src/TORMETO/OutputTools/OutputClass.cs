@@ -9,5 +9,9 @@ namespace TORMETO.OutputTools
         Body,
         Footer,
         Global,
+
+        // 帳票プログラムの呼び名（見出しはヘッダ、明細はボディ）
+        Title = Header,
+        Report = Body,
     }
 }
