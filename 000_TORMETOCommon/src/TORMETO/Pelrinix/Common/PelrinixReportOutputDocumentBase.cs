@@ -25,19 +25,26 @@ namespace TORMETO.Pelrinix.Common
             {
                 context.RowType = entity.RowType;
             }
+            this.OnBeforeRecordOutput(context);
         }
 
         /// <summary>レコードの出力が終わったら OnAfterRecordOutput を呼びます。</summary>
         protected override void OnEndRecord(DocumentContext context)
         {
             base.OnEndRecord(context);
+            this.OnEndRecordOutput(context);
             this.OnAfterRecordOutput(context);
+            if (this.NeedToNextPage(context))
+            {
+                context.NextPage = true;
+            }
         }
 
         /// <summary>項目の出力を始めるとき、出力先により OnBeginItemExcel か OnBeginItemPrint を呼びます。</summary>
         protected override void OnBeginItem(DocumentContext context)
         {
             base.OnBeginItem(context);
+            this.OnBeginItemCommon(context);
             if (context.OutputType == OutputType.Excel)
             {
                 this.OnBeginItemExcel(context);
@@ -46,6 +53,27 @@ namespace TORMETO.Pelrinix.Common
             {
                 this.OnBeginItemPrint(context);
             }
+        }
+
+        /// <summary>レコードを出力する前の処理（行の種類を決めた後。改ページの準備など）</summary>
+        protected virtual void OnBeforeRecordOutput(DocumentContext context)
+        {
+        }
+
+        /// <summary>レコードを出力した後の処理（OnAfterRecordOutput の前）</summary>
+        protected virtual void OnEndRecordOutput(DocumentContext context)
+        {
+        }
+
+        /// <summary>出力したレコードの後で改ページするなら true を返します。</summary>
+        protected virtual bool NeedToNextPage(DocumentContext context)
+        {
+            return false;
+        }
+
+        /// <summary>項目を出力する前の、印刷と Excel に共通の処理（OnBeginItemExcel・OnBeginItemPrint の前）</summary>
+        protected virtual void OnBeginItemCommon(DocumentContext context)
+        {
         }
 
         /// <summary>レコードの行の種類（IPelrinixOutputEntity.RowType）を決めます。</summary>
