@@ -79,6 +79,8 @@ namespace TORMETO.Pelrinix.Common
             this.panel2.Controls.Add(this.ButtonCalc);
             this.PelrinixInquiryTable.Dock = DockStyle.Fill;
             this.PelrinixInquiryTable.ViewMain.DemandCellData += this.ViewMain_DemandCellData;
+            this.PelrinixInquiryTable.ViewMain.DoubleClickCell += this.ViewMain_DoubleClickCell;
+            this.PelrinixInquiryTable.TreeView.AfterSelect += (sender, e) => this.MainForm_TreeViewAfterSelect(sender, e);
             this.panelInquiryTable.Dock = DockStyle.Fill;
             this.panelInquiryTable.Controls.Add(this.PelrinixInquiryTable);
             this.tormetoPanel1.Dock = DockStyle.Fill;
@@ -91,7 +93,7 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.tormetoPanel1);
             this.Controls.Add(this.FunctionBar);
             this.Controls.Add(this.StatusBar);
-            this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.ShowCondition());
+            this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.EditCondition());
             this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.Recalculate());
             this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer));
             this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
@@ -162,6 +164,7 @@ namespace TORMETO.Pelrinix.Common
                 this.BeginInvoke(new MethodInvoker(this.Close));
                 return;
             }
+            this.InitializeControls();
             this.InitializeView();
             this.PutColWidths();
             this.SetColWidths();
@@ -175,7 +178,7 @@ namespace TORMETO.Pelrinix.Common
             if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
             {
                 this.ReportController.ShowInitialView(this);
-                this.InitializeFormItemValues();
+                this.ShowCondition();
             }
         }
 
@@ -207,10 +210,52 @@ namespace TORMETO.Pelrinix.Common
 
         #region 条件と計算
 
-        private void ShowCondition()
+        private void EditCondition()
         {
             this.ReportController.ShowConditionDialog(this);
+            this.ShowCondition();
+        }
+
+        /// <summary>印刷条件を画面（条件欄と見出し）に表示します。印刷条件画面を閉じた後に呼ばれます。</summary>
+        public virtual void ShowCondition()
+        {
             this.InitializeFormItemValues();
+        }
+
+        /// <summary>条件欄の部品を用意します（印刷条件を読み込んだ後、表を作る前に呼ばれます）。</summary>
+        protected virtual void InitializeControls()
+        {
+        }
+
+        /// <summary>表の件数の表示を更新します（計算を表示した後に呼ばれます）。</summary>
+        protected virtual void UpdateRowCount()
+        {
+        }
+
+        /// <summary>左のツリーで選ぶ項目が変わったら呼ばれます。</summary>
+        protected virtual void MainForm_TreeViewAfterSelect(object sender, EventArgs args)
+        {
+        }
+
+        /// <summary>選んだ行の元の伝票などを開けるなら true（既定は表の行を選んでいれば true）</summary>
+        protected virtual bool GetZoomEnabled()
+        {
+            int row = this.PelrinixInquiryTable.ViewMain.SelectedArea.Y;
+            return this.ViewDocument != null && 0 <= row && row < this.PelrinixInquiryTable.ViewMain.DataRowCount;
+        }
+
+        /// <summary>行の元の伝票などを開きます。</summary>
+        /// <param name="row">表の行</param>
+        protected virtual void ExecuteZoom(int row)
+        {
+        }
+
+        private void ViewMain_DoubleClickCell(object sender, CellEventArgs e)
+        {
+            if (this.GetZoomEnabled())
+            {
+                this.ExecuteZoom(this.PelrinixInquiryTable.ViewMain.SelectedArea.Y);
+            }
         }
 
         private void Recalculate()
@@ -288,6 +333,7 @@ namespace TORMETO.Pelrinix.Common
             if (!cancel)
             {
                 this.UpdateViewData();
+                this.UpdateRowCount();
             }
         }
 
