@@ -80,6 +80,7 @@ namespace TORMETO.Pelrinix.Common
             this.PelrinixInquiryTable.Dock = DockStyle.Fill;
             this.PelrinixInquiryTable.ViewMain.DemandCellData += this.ViewMain_DemandCellData;
             this.PelrinixInquiryTable.ViewMain.DoubleClickCell += this.ViewMain_DoubleClickCell;
+            this.PelrinixInquiryTable.ViewMain.ColumnUserResized += (sender, e) => this.ViewMain_ColumnUserResized(sender, e);
             this.PelrinixInquiryTable.TreeView.AfterSelect += (sender, e) => this.MainForm_TreeViewAfterSelect(sender, e);
             this.panelInquiryTable.Dock = DockStyle.Fill;
             this.panelInquiryTable.Controls.Add(this.PelrinixInquiryTable);
@@ -95,6 +96,7 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.StatusBar);
             this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.EditCondition());
             this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.Recalculate());
+            this.AddFunctionCommand(FunctionKey.F6, "出力設定", (sender, e) => this.OnOutputSettings());
             this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer));
             this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
             this.AddFunctionCommand(FunctionKey.F12, "閉じる", (sender, e) => this.Close());
@@ -229,6 +231,16 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>表の件数の表示を更新します（計算を表示した後に呼ばれます）。</summary>
         protected virtual void UpdateRowCount()
+        {
+        }
+
+        /// <summary>出力する項目や桁数を設定します（ファンクションキーの「出力設定」）。</summary>
+        protected virtual void OnOutputSettings()
+        {
+        }
+
+        /// <summary>利用者が表の列幅を変えたら呼ばれます（表はこの後に e.IncreasedWidth だけ幅を変えます）。</summary>
+        protected virtual void ViewMain_ColumnUserResized(object sender, ColumnUserResizedEventArgs e)
         {
         }
 
