@@ -95,7 +95,7 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.FunctionBar);
             this.Controls.Add(this.StatusBar);
             this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.EditCondition());
-            this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.Recalculate());
+            this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.OnEditRecalc());
             this.AddFunctionCommand(FunctionKey.F6, "出力設定", (sender, e) => this.OnOutputSettings());
             this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer));
             this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
@@ -283,20 +283,38 @@ namespace TORMETO.Pelrinix.Common
 
         private void ButtonCalc_Click(object sender, EventArgs e)
         {
+            this.OnEditRecalc();
+        }
+
+        /// <summary>再計算（ファンクションキーと再計算ボタン）。条件欄の値で計算し直します。</summary>
+        protected virtual void OnEditRecalc()
+        {
             this.Recalculate();
         }
 
-        /// <summary>条件欄の値が変わったら計算し直します。</summary>
+        /// <summary>条件欄の値が変わったら OnReCalcValueChanged を呼びます。</summary>
         protected void ReCalcValue_Changed(object sender, EventArgs e)
         {
             if (this.ReportController != null && this.ReportController.ViewDocument != null)
             {
-                this.Recalculate();
+                this.OnReCalcValueChanged();
             }
         }
 
-        /// <summary>照会の表の列を作ります。</summary>
+        /// <summary>計算に関わる条件欄の値が変わったときの処理。計算し直します。</summary>
+        protected virtual void OnReCalcValueChanged()
+        {
+            this.Recalculate();
+        }
+
+        /// <summary>照会の表の列を作ります（InitializeMainView で列を消してから）。</summary>
         protected virtual void InitializeView()
+        {
+            this.InitializeMainView();
+        }
+
+        /// <summary>照会の表の列を消します。</summary>
+        protected virtual void InitializeMainView()
         {
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Clear();
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Clear();
