@@ -1883,13 +1883,13 @@ namespace TORMETO.EITool
                 .ToList();
 
             // 有効な値が存在しない場合は戻り期限なし扱いとする
-            if (!dates.Any(target => !target.IsEmpty))
+            if (!dates.Any(target => !target.IsEmpty()))
             {
                 return IntDate.Empty;
             }
 
             // 有効なのが存在する場合は最小値のみ返却
-            return dates.Where(target => !target.IsEmpty).Min();
+            return dates.Where(target => !target.IsEmpty()).Min();
         }
 
         /// <summary>
@@ -1907,7 +1907,7 @@ namespace TORMETO.EITool
                 .ToList();
 
             // 有効な値が存在しない場合は戻り期限なし扱いとする
-            if (!dates.Any(target => !target.IsEmpty))
+            if (!dates.Any(target => !target.IsEmpty()))
             {
                 // No date anywhere yields Empty. CreateLogText prints an empty string in that
                 // case.
@@ -1915,7 +1915,7 @@ namespace TORMETO.EITool
             }
 
             // 有効なのが存在する場合は最大値のみ返却
-            return dates.Where(target => !target.IsEmpty).Max();
+            return dates.Where(target => !target.IsEmpty()).Max();
         }
 
         /// <summary>
@@ -2018,7 +2018,7 @@ namespace TORMETO.EITool
             // tax-inclusive total. N0 rounds to no decimals and adds culture-specific grouping.
             // For example, 12345.6 prints as 12,346 under a comma-grouping culture. Empty parts
             // still leave their spaces.
-            return $"{GetSenderBusinessRegistrationNumber()} {(claimDate.IsEmpty ? string.Empty : claimDate.ToSeirekiString(@"yyyy/MM/dd"))} {DocumentTotal.InvoiceTotalAmountWithTAX.ToString("N0")}";
+            return $"{GetSenderBusinessRegistrationNumber()} {(claimDate.IsEmpty() ? string.Empty : claimDate.ToSeirekiString(@"yyyy/MM/dd"))} {DocumentTotal.InvoiceTotalAmountWithTAX.ToString("N0")}";
         }
         #endregion
 

@@ -406,7 +406,7 @@ namespace TORMETO.EITool
         {
             get
             {
-                string text = this.ClaimDate.IsEmpty ? string.Empty : this.ClaimDate.ToSeirekiString("yyyy/MM/dd");
+                string text = this.ClaimDate.IsEmpty() ? string.Empty : this.ClaimDate.ToSeirekiString("yyyy/MM/dd");
                 return $"{this.SenderBusinessRegistrationNumber} {text} {this.AmountWithTax.ToString("N0")}";
             }
         }

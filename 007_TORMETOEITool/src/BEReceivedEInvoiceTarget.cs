@@ -102,7 +102,7 @@ namespace TORMETO.EITool
                 this.BusinessRegistrationNumber = value.StringKey1;
                 // The int part of the key maps to the user ID and the string part to the
                 // registration number; MultipleKey's get builds it in that same pairing.
-                this.CheckAreaUserId = value.IntKey1;
+                this.CheckAreaUserId = value.IntKey1.GetValueOrDefault();
             }
         }
 

@@ -320,7 +320,7 @@ namespace TORMETO.EITool
         {
             // A null line, a null period or an empty start date all give an empty element. The end
             // date follows the same rule independently, so a period may carry only one of the two.
-            if (target == null || target.Period == null || target.Period.StartDate.IsEmpty)
+            if (target == null || target.Period == null || target.Period.StartDate.IsEmpty())
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicePeriodNames.StartDate);
             }
@@ -335,7 +335,7 @@ namespace TORMETO.EITool
         /// <returns></returns>
         private static InvoiceXmlElement CreateInvoiceLineEndDate(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            if (target == null || target.Period == null || target.Period.EndDate.IsEmpty)
+            if (target == null || target.Period == null || target.Period.EndDate.IsEmpty())
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicePeriodNames.EndDate);
             }

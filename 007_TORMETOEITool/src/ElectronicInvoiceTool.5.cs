@@ -36,7 +36,7 @@ namespace TORMETO.EITool
         /// <returns>创建发票支付到期日StringElement</returns>
         private static InvoiceXmlElement CreateDueDate(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            return target.PaymentDueDate.IsEmpty
+            return target.PaymentDueDate.IsEmpty()
                         ? CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.DueDate)
                         : CreateXmlCbcElement(xmlDocument, InvoiceElementNames.DueDate, GetDateTypeText(target.PaymentDueDate));
         }
@@ -77,7 +77,7 @@ namespace TORMETO.EITool
         /// <returns>创建应纳税发生日期StringElement</returns>
         private static InvoiceXmlElement CreateTaxPointDate(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            return target.TAXPointDate.IsEmpty
+            return target.TAXPointDate.IsEmpty()
                         ? CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.TaxPointDate)
                         : CreateXmlCbcElement(xmlDocument, InvoiceElementNames.TaxPointDate, GetDateTypeText(target.TAXPointDate));
         }
@@ -172,7 +172,7 @@ namespace TORMETO.EITool
             // The delivery information, the invoicing period and the start date are each checked
             // in turn, so a missing delivery block or period yields an empty start date instead of
             // a null reference.
-            return target.DeliveryInformation == null || target.DeliveryInformation.InvoicingPeriod == null || target.DeliveryInformation.InvoicingPeriod.StartDate.IsEmpty
+            return target.DeliveryInformation == null || target.DeliveryInformation.InvoicingPeriod == null || target.DeliveryInformation.InvoicingPeriod.StartDate.IsEmpty()
                     ? CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoicePeriodNames.StartDate)
                     : CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoicePeriodNames.StartDate, GetDateTypeText(target.DeliveryInformation.InvoicingPeriod.StartDate));
         }
@@ -185,7 +185,7 @@ namespace TORMETO.EITool
         /// <returns>创建发票开具期间截止日期StringElement</returns>
         private static InvoiceXmlElement CreateEndDate(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            return target.DeliveryInformation == null || target.DeliveryInformation.InvoicingPeriod == null || target.DeliveryInformation.InvoicingPeriod.EndDate.IsEmpty
+            return target.DeliveryInformation == null || target.DeliveryInformation.InvoicingPeriod == null || target.DeliveryInformation.InvoicingPeriod.EndDate.IsEmpty()
                     ? CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoicePeriodNames.EndDate)
                     : CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoicePeriodNames.EndDate, GetDateTypeText(target.DeliveryInformation.InvoicingPeriod.EndDate));
         }
@@ -334,7 +334,7 @@ namespace TORMETO.EITool
         /// <returns>创建开具相关发票开票日期StringElement</returns>
         private static InvoiceXmlElement CreateInvoiceDocumentReferenceIssueDate(BEPrecedingInvoiceReference target, XmlDocument xmlDocument)
         {
-            return target.PrecedingInvoiceIssueDate.IsEmpty
+            return target.PrecedingInvoiceIssueDate.IsEmpty()
                     ? CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.BillingReferenceNames.InvoiceDocumentReferenceNames.IssueDate)
                     : CreateXmlCbcElement(xmlDocument, InvoiceElementNames.BillingReferenceNames.InvoiceDocumentReferenceNames.IssueDate, GetDateTypeText(target.PrecedingInvoiceIssueDate));
         }

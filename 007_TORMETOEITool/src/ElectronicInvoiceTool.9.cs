@@ -633,7 +633,7 @@ namespace TORMETO.EITool
         {
             //条件付き
             if (target == null
-                || target.TermsInstallmentDueDate.IsEmpty)
+                || target.TermsInstallmentDueDate.IsEmpty())
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PaymentTermsNames.InstallmentDueDate);
             }
@@ -778,7 +778,7 @@ namespace TORMETO.EITool
         {
             //任意
             if (target == null
-                || target.DebitedToTheInvoiceDate.IsEmpty)
+                || target.DebitedToTheInvoiceDate.IsEmpty())
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PrepaidPaymentNames.ReceivedDate);
             }

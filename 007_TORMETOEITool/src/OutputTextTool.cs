@@ -19,7 +19,7 @@ namespace TORMETO.EITool
             // StringConverter with the chosen era mode.
             string format = bySlash ? "yy/2M/2d|yyyy/2M/2d" : "yy年2M月2d日|yyyy年2M月2d日";
             // An empty date gives an empty string rather than a formatted placeholder.
-            return target.IsEmpty == false ? StringConverter.ToDateString(format, mode, target) : string.Empty;
+            return target.IsEmpty() == false ? StringConverter.ToDateString(format, mode, target) : string.Empty;
         }
 
         public static string GetDateTimeText(System.DateTime target, bool bySlash, KoyomiMode mode)

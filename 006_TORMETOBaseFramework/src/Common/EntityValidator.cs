@@ -130,7 +130,7 @@ namespace TORMETO.BaseFramework
         {
             if (String.IsNullOrEmpty(target))
             {
-                throw new TormetoBEException(itemName, String.Format("{0}を入力してください。", Name(itemName)), tag);
+                throw new TormetoBEStringEmptyException(itemName, String.Format("{0}を入力してください。", Name(itemName)), tag);
             }
         }
 
@@ -241,7 +241,7 @@ namespace TORMETO.BaseFramework
         {
             if (target != null && GetByteLength(target) > maxLength)
             {
-                throw new TormetoBEException(itemName, String.Format("{0}は半角{1}文字(全角{2}文字)以内で入力してください。", Name(itemName), maxLength, maxLength / 2), tag);
+                throw new TormetoBEStringLengthException(itemName, String.Format("{0}は半角{1}文字(全角{2}文字)以内で入力してください。", Name(itemName), maxLength, maxLength / 2), tag);
             }
         }
 
@@ -250,7 +250,7 @@ namespace TORMETO.BaseFramework
         {
             if (target != null && target.Length > maxLength)
             {
-                throw new TormetoBEException(itemName, String.Format("{0}は{1}文字以内で入力してください。", Name(itemName), maxLength), tag);
+                throw new TormetoBEStringLengthException(itemName, String.Format("{0}は{1}文字以内で入力してください。", Name(itemName), maxLength), tag);
             }
         }
 
@@ -325,7 +325,7 @@ namespace TORMETO.BaseFramework
         {
             if (!String.IsNullOrEmpty(target) && !target.All(c => c >= '0' && c <= '9'))
             {
-                throw new TormetoBEException(itemName, String.Format("{0}には半角数字を入力してください。", Name(itemName)), tag);
+                throw new TormetoBEStringNumberException(itemName, String.Format("{0}には半角数字を入力してください。", Name(itemName)), tag);
             }
         }
 

@@ -21,6 +21,8 @@ namespace TORMETO.BaseFramework
 
         public MultipleKey(int intKey1, int intKey2) : this(intKey1, intKey2, null, null, null, null, null, null, null) { }
 
+        public MultipleKey(int intKey1, string stringKey1) : this(intKey1, null, null, null, null, null, stringKey1, null, null) { }
+
         public MultipleKey(string stringKey1) : this(null, null, null, null, null, null, stringKey1, null, null) { }
 
         public MultipleKey(string stringKey1, string stringKey2) : this(null, null, null, null, null, null, stringKey1, stringKey2, null) { }

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Xml.Linq;
 
@@ -40,6 +41,13 @@ namespace TORMETO.BaseFramework
         public string GetString(string defaultValue)
         {
             return string.IsNullOrEmpty(m_Element.Value) ? defaultValue : m_Element.Value;
+        }
+
+        /// <summary>値を列挙型の名前または数値として返します。読めないときは既定値を返します。</summary>
+        public T GetEnum<T>(T defaultValue) where T : struct
+        {
+            T value;
+            return Enum.TryParse(m_Element.Value, true, out value) && Enum.IsDefined(typeof(T), value) ? value : defaultValue;
         }
 
         public void SetBool(bool value)

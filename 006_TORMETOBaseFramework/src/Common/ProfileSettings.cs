@@ -28,6 +28,13 @@ namespace TORMETO.BaseFramework
             return new ProfileSettings(Path.Combine(directory, "UserProfile.config"));
         }
 
+        /// <summary>アプリケーション <paramref name="appId"/> のカスタマイズ用データ（<see cref="Tool.GetCustomAppDataPath"/>）にある共通プロファイルを開きます。</summary>
+        public static ProfileSettings CreateCustomCommonProfile(string appId)
+        {
+            string directory = Tool.GetCustomAppDataPath(appId, Environment.SpecialFolder.CommonApplicationData);
+            return new ProfileSettings(Path.Combine(directory, "UserProfile.config"));
+        }
+
         /// <summary>
         /// クライアントを使う利用者の移動プロファイル（OS の利用者ごとのアプリケーション データ）を開きます。
         /// </summary>

@@ -21,6 +21,18 @@ namespace TORMETO.BaseFramework
         public string SystemDataVersion { get; private set; }
         public string AreaDataVersion { get; private set; }
 
+        /// <summary>公開版・リビジョン・ビルド・更新パッチ（ファイルにないときは空）。</summary>
+        public string PublicVersion { get; private set; }
+        public string PublicRevision { get; private set; }
+        public string PublicBuild { get; private set; }
+        public string UpdatePatch { get; private set; }
+
+        /// <summary>表示用の更新パッチ番号（パッチがないときは 0）。</summary>
+        public string FormattedUpdatePatch
+        {
+            get { return string.IsNullOrEmpty(UpdatePatch) ? "0" : UpdatePatch; }
+        }
+
         /// <summary>バージョンファイルがあるとき true。</summary>
         public static bool Exists()
         {
@@ -43,6 +55,10 @@ namespace TORMETO.BaseFramework
                 CommonDataVersion = read("CommonDataVersion"),
                 SystemDataVersion = read("SystemDataVersion"),
                 AreaDataVersion = read("AreaDataVersion"),
+                PublicVersion = read("PublicVersion"),
+                PublicRevision = read("PublicRevision"),
+                PublicBuild = read("PublicBuild"),
+                UpdatePatch = read("UpdatePatch"),
             };
         }
 

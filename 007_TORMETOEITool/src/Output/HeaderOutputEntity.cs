@@ -151,7 +151,7 @@ namespace TORMETO.EITool.Output
             get
             {
                 // An empty due date is printed as the fixed text 未指定 instead of a blank date.
-                if (!Target.PaymentDueDate.IsEmpty)
+                if (!Target.PaymentDueDate.IsEmpty())
                     return OutputTextTool.GetDateText(Target.PaymentDueDate, true);
                 else
                     return "未指定";
@@ -310,7 +310,7 @@ namespace TORMETO.EITool.Output
 
             private string GetTermsInstallmentDueDateText(IntDate source)
             {
-                if (!source.IsEmpty)
+                if (!source.IsEmpty())
                     return "支払期日：" + OutputTextTool.GetDateText(source, true);
                 else
                     return string.Empty;
@@ -334,7 +334,7 @@ namespace TORMETO.EITool.Output
             {
                 get
                 {
-                    if (!Source.PrecedingInvoiceIssueDate.IsEmpty)
+                    if (!Source.PrecedingInvoiceIssueDate.IsEmpty())
                         return "先行請求書発行日：" + OutputTextTool.GetDateText(Source.PrecedingInvoiceIssueDate, true);
                     else
                         return string.Empty;

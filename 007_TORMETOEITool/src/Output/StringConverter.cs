@@ -402,7 +402,7 @@ namespace TORMETO.OutputTools
                 return string.Empty;
             }
 
-            if (date.IsEmpty)
+            if (date.IsEmpty())
             {
                 return string.Empty;
             }

@@ -141,6 +141,12 @@ namespace TORMETO.UITools
             set { m_CancelButton.Enabled = value; }
         }
 
+        /// <summary>ダイアログ下部のステータスバー</summary>
+        protected StatusStrip StatusBar
+        {
+            get { return m_StatusBar; }
+        }
+
         /// <summary>ステータスバーを表示する</summary>
         [DefaultValue(true)]
         public bool StatusBarVisible

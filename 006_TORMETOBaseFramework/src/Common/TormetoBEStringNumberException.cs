@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 業務エンティティの検証エラー(文字列が数字でない)
+    /// </summary>
+    [Serializable]
+    public class TormetoBEStringNumberException : TormetoBEException
+    {
+        /// <param name="target">誤りのある項目</param>
+        /// <param name="message">エラーを説明するメッセージ</param>
+        /// <param name="tag">付加情報</param>
+        public TormetoBEStringNumberException(string target, string message, object tag)
+            : base(target, message, tag)
+        {
+        }
+
+        protected TormetoBEStringNumberException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}
