@@ -25,7 +25,9 @@ namespace TORMETO.Acc.BusinessEntity
             /// <summary>
             /// 貸借逆向き仕訳
             /// </summary>
-            Match
+            Match,
+            Debit = Main,
+            Credit = Match,
         }
 
         #region コンストラクタ

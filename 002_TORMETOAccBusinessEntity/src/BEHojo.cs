@@ -155,6 +155,10 @@ namespace TORMETO.Acc.BusinessEntity
 		#region 住所下段
 		public const string Address2Caption = "住所下段";
 		public const int Address2Length = 40;
+		/// <summary>住所（1・2 共通）の長さ</summary>
+		public const int AddressLength = Address1Length;
+		/// <summary>適格請求書発行事業者の登録番号の長さ</summary>
+		public const int InvoiceRegistrationNumberLength = 14;
 		private string m_Address2 = string.Empty;
 		#endregion
 

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>振込先に使用する</summary>
         [EnumFieldText("振込先に使用する")]
         BankTransfer,
-
+        Normal = Unrelated,
     }
 
 }

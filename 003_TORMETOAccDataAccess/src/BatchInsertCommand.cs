@@ -36,6 +36,12 @@ namespace TORMETO.Acc.DataAccess
             // consecutive within this instance.
             this.NewId = newId;
         }
+
+        /// <summary>同期ログを書かない一括追加です（ID を持たない行の表、または ID 付きで渡す行に使います）。</summary>
+        public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList)
+            : this(physicalTableName, batchCont, entityDataList, null, 0)
+        {
+        }
         #endregion
 
         #region パラメータ区分
