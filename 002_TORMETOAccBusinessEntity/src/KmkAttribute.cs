@@ -2359,6 +2359,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("基金科目")]
         Kikin = 4,
+        SectionConnection = ConnectionKmk,
+        ShikinFund = ShikinKmk,
+        CashFlow = CfDirectKmk,
+        Ikkatsu = Kikin,
     }
 
     #endregion

@@ -127,7 +127,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> asOrderby = new List<string>();
             // ORDER BY DealDataId, LineNumber is added when there is no condition or its OrderBy
             // is Unknown. Any other OrderBy value adds no ORDER BY at all.
-            if (((beCondition != null) ? beCondition.OrderBy : Acc.BEDealOrderBy.Unknown) == Acc.BEDealOrderBy.Unknown)
+            if (((beCondition != null) ? beCondition.OrderBy : Acc.BEDealReceivedJournalLogCondition.OrderByType.DealReceivedJournalLog) == Acc.BEDealReceivedJournalLogCondition.OrderByType.DealReceivedJournalLog)
                 asOrderby.AddRange(new string[] { DealReceivedJournalLogGateway.ColumnName.DealDataId, DealReceivedJournalLogGateway.ColumnName.LineNumber });
             if (asOrderby.Count > 0)
             {

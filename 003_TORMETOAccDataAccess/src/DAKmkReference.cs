@@ -254,7 +254,7 @@ namespace TORMETO.Acc.DataAccess
 
             // GetEnumFieldText turns the enum value into the column name from EnumFieldText: KmkId
             // or HojoId.
-            string parentColumnName = parentIdType.GetEnumFieldText();
+            string parentColumnName = TORMETO.BaseFramework.Tool.GetEnumFieldText(parentIdType);
             queryOption.AppendQueryFormat("DELETE FROM {0} ", "KmkReference");
             queryOption.Append(parentColumnName, parentId);
             var effectedLines = new KmkReferenceGateway().ExecuteCommand(queryString, queryOption.Parameters);
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.DataAccess
             var updateBuilder = new UpdateCommandBuilder("KmkReference");
             var queryOption = new WhereQueryBuilder(updateBuilder.Buffer);
 
-            string parentColumnName = parentIdType.GetEnumFieldText();
+            string parentColumnName = TORMETO.BaseFramework.Tool.GetEnumFieldText(parentIdType);
 
             // The SET order comes from s_ReferenceIdColumns. The parameters below are matched by
             // name, so their list order does not have to follow it.
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.DataAccess
             // This builder shares the Buffer and Parameters of updateBuilder, so the WHERE clause
             // and its parameter are added to the same command text and parameter set.
             var queryOption = new WhereQueryBuilder(updateBuilder.Buffer, updateBuilder.Parameters);
-            string parentColumnName = parentIdType.GetEnumFieldText();
+            string parentColumnName = TORMETO.BaseFramework.Tool.GetEnumFieldText(parentIdType);
 
             foreach (var columnName in s_ReferenceIdColumns.Select(target => target.Item2))
             {

@@ -7,6 +7,7 @@ namespace TORMETO.BaseFramework
     {
         TORMETOWebClient = 0,
         PrimaryKey = TORMETOWebClient,
+        Standard = TORMETOWebClient,
         SaasClient = TORMETOWebClient,
         Legacy = TORMETOWebClient,
         TORMETOWebClientCloud = 1,
