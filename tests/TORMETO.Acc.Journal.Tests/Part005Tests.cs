@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
@@ -30,6 +31,13 @@ namespace TORMETO.Acc.Journal.Tests
             public TORMETO.Acc.BusinessEntity.ReconcileType ReconcileType { get; set; }
             public decimal MoneyFrom { get; set; }
             public decimal MoneyTo { get; set; }
+            public bool BalanceAmountEffective { get; set; }
+            public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
+            public string Number1 { get; set; }
+            public TORMETO.Acc.BusinessEntity.StampMode Stamp { get; set; }
+            public string Number2 { get; set; }
+            public decimal BalanceAmountValue { get; set; }
+            public TORMETO.Acc.BusinessEntity.RangeType BalanceAmountRangeType { get; set; }
         }
 
         [Fact]
@@ -155,6 +163,118 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>既定値だけを返す呼び出し受け手（ズーム先ダイアログは照合順序とメニューを読むだけ）</summary>
+        private class DefaultCallReceiver : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public DefaultCallReceiver() : base(typeof(IClientCallReceiver)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                var type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object value = type.IsValueType && type != typeof(void) ? System.Activator.CreateInstance(type) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void ZoomTargetDialogPreselectsTheCallersRemAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            using (var dialog = new AccZoomTargetSelectDialog(client))
+            {
+                dialog.SelectType = ZoomTargetType.Rem;
+                dialog.RemItemList.AddRange(new[] { "売上計上", "仕入計上", "振替" });
+                dialog.SelectedItem = "仕入計上";
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal(new[] { 1 }, list.SelectedIndices.Cast<int>());
+
+                list.Items[2].Selected = true;
+                list.Items[1].Selected = false;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("振替", dialog.SelectedItem);
+            }
+        }
+
+        [Fact]
+        public void TrialBalancePatternDialogAsksToCopyTheChosenPatternUnderTheNewName()
+        {
+            using (var dialog = new AccTbKsCreateDialog(true))
+            {
+                dialog.TrialBalanceHeaderList.Add(new TORMETO.Acc.BusinessEntity.BETrialBalanceHeader { Id = 7, Name = "b月次", Pattern = 2 });
+                dialog.TrialBalanceHeaderList.Add(new TORMETO.Acc.BusinessEntity.BETrialBalanceHeader { Id = 5, Name = "a年次", Pattern = 1 });
+                dialog.DataPatternList.Add(new TORMETO.Acc.BusinessEntity.DataPattern { Pattern = 9, ImplementationDate = "2026/04" });
+                RequestTbKsPatternDBUpdateEventArgs<TORMETO.Acc.BusinessEntity.BETrialBalanceHeader> request = null;
+                dialog.RequestDBUpdateTBPattern += (sender, e) => request = e;
+                dialog.Show();
+
+                var combo = AllControls(dialog).OfType<TormetoLabeledComboBox>().Single();
+                Assert.Equal(new[] { "a年次", "b月次", "<初期データ:2026/04>" }, combo.Items.Cast<object>().Select(item => item.ToString()));
+
+                combo.SelectedIndex = 1;
+                AllControls(dialog).OfType<TormetoLabeledTextBox>().Single().Text = "部門別";
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("部門別", request.PatternName);
+                Assert.Equal(7, request.HeaderId);
+                Assert.Equal(2, request.PatternId);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.DuplicationType.Copy, request.DuplicationType);
+                Assert.Equal(RequestDBUpdateTypeEnum.RequestInsert, request.RequestDBUpdateType);
+            }
+        }
+
+        [Fact]
+        public void ListEditDeleteDialogOffersLeftShiftFirstAndReturnsTheChosenMove()
+        {
+            using (var dialog = new AccListEditMoveSelectDialog(ListEditActionType.Delete))
+            {
+                dialog.Show();
+
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal("削除", dialog.Text);
+                Assert.Equal(new[] { "左方向にシフト", "行全体" }, radio.ItemList.Select(item => item.Text));
+                Assert.Equal(0, radio.SelectedIndex);
+
+                radio.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(ListEditMoveType.Row, dialog.MoveType);
+            }
+        }
+
+        [Fact]
+        public void JournalClassDialogShowsThePeriodAndPullsFromBackWhenToIsEarlier()
+        {
+            using (var dialog = new AccJournalClassSettingDialog_Single())
+            {
+                dialog.IntDateFrom = new IntDate(2026, 4, 1);
+                dialog.IntDateTo = new IntDate(2027, 3, 31);
+                dialog.JournalClassTypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Close1;
+                dialog.JournalClassTypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Close3;
+                dialog.Show();
+
+                Assert.Equal("2026年 4月 1日", AllControls(dialog).First(c => c.Name == "LabeledTextBoxDateFrom").Text);
+                var from = (TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxFrom");
+                var to = (TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxTo");
+                Assert.Equal(2, from.SelectedIndex);
+
+                to.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeTo);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeFrom);
+                Assert.Equal(1, from.SelectedIndex);
+            }
+        }
+
         [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
@@ -193,6 +313,109 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(TORMETO.Acc.BusinessEntity.ItemizedStateType.All, condition.ItemizedStateType);
                 Assert.Equal(0, condition.ItemizedStateValue);
                 Assert.False(count.Enabled);
+            }
+        }
+
+        [Fact]
+        public void BalanceAmountShowsTheEntityAndWritesTheRangeBackOnlyWhenEffective()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccBalanceAmountSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition
+                {
+                    BalanceAmountEffective = true,
+                    BalanceAmountValue = 5000m,
+                    BalanceAmountRangeType = TORMETO.Acc.BusinessEntity.RangeType.Under,
+                };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(5000m, AllControls(setting).OfType<TormetoLabeledMoneyBox>().Single().Money);
+                Assert.Equal(1, AllControls(setting).OfType<TormetoComboBox>().Single().SelectedIndex);
+
+                // The condition is written only while the program has the control enabled.
+                setting.SetControlEnabled(true);
+                AllControls(setting).OfType<TormetoComboBox>().Single().SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.RangeType.Over, condition.BalanceAmountRangeType);
+                Assert.Equal(5000m, condition.BalanceAmountValue);
+
+                AllControls(setting).OfType<TormetoCheckBox>().Single().Checked = false;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.False(condition.BalanceAmountEffective);
+                Assert.Equal(setting.MinLimitMoneyBox, condition.BalanceAmountValue);
+            }
+        }
+
+        [Fact]
+        public void DisplayOrderSelectsTheEntitysOrderAndStoresThePickedOne()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccDisplayOrderSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { DisplayOrderType = TORMETO.Acc.BusinessEntity.DisplayOrderType.Code };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var radio = AllControls(setting).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(1, radio.SelectedIndex);
+
+                radio.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.DisplayOrderType.Zan, condition.DisplayOrderType);
+            }
+        }
+
+        [Fact]
+        public void NumberSettingShowsBothNumbersAndWritesTheTypedTextBack()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccNumberSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { Number1 = "120", Number2 = "4500" };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var boxes = AllControls(setting).OfType<TormetoLabeledTextBox>().OrderBy(box => box.Name).ToList();
+                Assert.Equal(new[] { "120", "4500" }, boxes.Select(box => box.Text));
+
+                boxes[1].Text = "99";
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal("120", condition.Number1);
+                Assert.Equal("99", condition.Number2);
+            }
+        }
+
+        [Fact]
+        public void StampSettingPutsNoStampLastAndStoresThePickedStamp()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccStampSetting();
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { Stamp = TORMETO.Acc.BusinessEntity.StampMode.Stamp2 };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var combo = AllControls(setting).OfType<TORMETO.Acc.UIParts.ComboBox.AccStampComboBox>().Single();
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp2, combo.SelectStamp);
+
+                var list = AllControls(combo).OfType<TormetoLabeledComboBox>().Single();
+                list.SelectedIndex = list.Items.Count - 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.None, condition.Stamp);
+
+                list.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp1, condition.Stamp);
             }
         }
 
