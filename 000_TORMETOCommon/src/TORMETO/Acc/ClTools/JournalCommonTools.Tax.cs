@@ -51,5 +51,23 @@ namespace TORMETO.Acc.ClTools
             }
             return TaxTool.Calculate(money, taxClass.Rate, taxCalcMode, taxRoundType);
         }
+
+        /// <summary>税率 5% の税区分か（税率の改定前の税区分。null は false）</summary>
+        public static bool IsFivePercentTaxClass(BETaxClass taxClass)
+        {
+            return taxClass != null && taxClass.Rate == 0.05m;
+        }
+
+        /// <summary>軽減税率でない 8% の税区分か（10% への改定前の税区分。null は false）</summary>
+        public static bool IsEightPercentTaxClass(BETaxClass taxClass)
+        {
+            return taxClass != null && taxClass.Rate == 0.08m && !taxClass.ReducedTaxRateMode;
+        }
+
+        /// <summary>税率 0% の税区分か（null は false）</summary>
+        public static bool IsZeroPercentTaxClass(BETaxClass taxClass)
+        {
+            return taxClass != null && taxClass.Rate == decimal.Zero;
+        }
     }
 }
