@@ -15,9 +15,12 @@ namespace TORMETO.Acc.ClTools
         private const float MoneyCellWidth = 17f;
         private const float WideMoneyCellWidth = 19f;
         private const float TaxCalcModeCellWidth = 2f;
-        /// <summary>金額の桁数（99,999,999,999 まで）とマイナスの桁数</summary>
-        private const int MoneyLength = 11;
-        private const int MinusMoneyLength = 10;
+        /// <summary>金額の桁数（仕訳の金額の範囲 -99,999,999,999 ～ 999,999,999,999）</summary>
+        private const int MoneyLength = 12;
+        private const int MinusMoneyLength = 11;
+        /// <summary>消費税額の桁数（-9,999,999,999 ～ 99,999,999,999）</summary>
+        private const int TaxMoneyLength = 11;
+        private const int MinusTaxMoneyLength = 10;
 
         private static TormetoCell CreateCell(string name, CellType type, float x, float y, float width, bool editable)
         {
@@ -50,10 +53,16 @@ namespace TORMETO.Acc.ClTools
 
         private static TormetoCell CreateMoneyCell(string name, CellType type, float x, float y, float width, bool editable, bool calcMode)
         {
+            return CreateMoneyCell(name, type, x, y, width, editable, calcMode, MoneyLength, MinusMoneyLength);
+        }
+
+        private static TormetoCell CreateMoneyCell(string name, CellType type, float x, float y, float width, bool editable, bool calcMode,
+            int limitLength, int minusLimitLength)
+        {
             TormetoCell cell = CreateCell(name, type, x, y, width, editable);
-            cell.LimitLength = MoneyLength;
+            cell.LimitLength = limitLength;
             cell.AllowMinus = true;
-            cell.MinusLimitLength = MinusMoneyLength;
+            cell.MinusLimitLength = minusLimitLength;
             cell.FormatComma = true;
             cell.ImeMode = ImeMode.Disable;
             // 計算モードでは四則演算の記号も入力できます。
@@ -172,7 +181,7 @@ namespace TORMETO.Acc.ClTools
         public static TormetoCell CreateBodyCell_TaxMoney(string name, float x, float y, bool isWide)
         {
             float width = (isWide ? WideMoneyCellWidth : MoneyCellWidth) - TaxCalcModeCellWidth;
-            return CreateMoneyCell(name, CellType.Currency, x, y, width, true, false);
+            return CreateMoneyCell(name, CellType.Currency, x, y, width, true, false, TaxMoneyLength, MinusTaxMoneyLength);
         }
 
         /// <summary>合計金額（表示だけ）</summary>
@@ -267,7 +276,7 @@ namespace TORMETO.Acc.ClTools
         public static TormetoCell CreateFooterCell_TaxMoney(string name, float x, float y, bool isWide)
         {
             float width = (isWide ? WideMoneyCellWidth : MoneyCellWidth) - TaxCalcModeCellWidth;
-            return CreateMoneyCell(name, CellType.Currency, x, y, width, false, false);
+            return CreateMoneyCell(name, CellType.Currency, x, y, width, false, false, TaxMoneyLength, MinusTaxMoneyLength);
         }
 
         public static TormetoCell CreateFooterCell_TaxCalcMode(string name, float x, float y)
