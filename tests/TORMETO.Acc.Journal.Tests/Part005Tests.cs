@@ -34,6 +34,7 @@ namespace TORMETO.Acc.Journal.Tests
             public bool BalanceAmountEffective { get; set; }
             public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
             public string Number1 { get; set; }
+            public TORMETO.Acc.BusinessEntity.SortOrderTypeFlags SortOrderType { get; set; }
             public TORMETO.Acc.BusinessEntity.StampMode Stamp { get; set; }
             public string Number2 { get; set; }
             public decimal BalanceAmountValue { get; set; }
@@ -416,6 +417,30 @@ namespace TORMETO.Acc.Journal.Tests
                 list.SelectedIndex = 0;
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp1, condition.Stamp);
+            }
+        }
+
+        [Fact]
+        public void SortOrderSettingReadsTheFlagsAndWritesOneDateAndOneDirection()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOrdertSetting { OrderConditionItemType = OrderConditionItemType.Sort };
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { SortOrderType = TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.InpDate | TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.Desc };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var date = (TormetoMultiRadioButton)AllControls(setting).First(c => c.Name == "MultiRadioButtonOrder1");
+                var direction = (TormetoMultiRadioButton)AllControls(setting).First(c => c.Name == "MultiRadioButtonOrder2");
+                Assert.Equal(1, date.SelectedIndex);
+                Assert.Equal(1, direction.SelectedIndex);
+
+                date.SelectedIndex = 0;
+                direction.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.JournalDate | TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.Asc, condition.SortOrderType);
             }
         }
 
