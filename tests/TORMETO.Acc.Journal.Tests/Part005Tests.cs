@@ -277,6 +277,24 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ListEditOrderDialogStartsOnCodeAndReturnsThePickedOrder()
+        {
+            using (var dialog = new AccListEditOrderSelectDialog(false))
+            {
+                dialog.Show();
+
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(ListEditOrder.Code, radio.SelectedValue);
+
+                radio.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(ListEditOrder.Kana, dialog.SelectedOrder);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
