@@ -34,6 +34,7 @@ namespace TORMETO.Acc.Journal.Tests
             public bool BalanceAmountEffective { get; set; }
             public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
             public string Number1 { get; set; }
+            public TORMETO.Acc.BusinessEntity.IntervalType IntervalType { get; set; }
             public TORMETO.Acc.BusinessEntity.SortOrderTypeFlags SortOrderType { get; set; }
             public TORMETO.Acc.BusinessEntity.StampMode Stamp { get; set; }
             public string Number2 { get; set; }
@@ -459,6 +460,27 @@ namespace TORMETO.Acc.Journal.Tests
                 direction.SelectedIndex = 0;
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.JournalDate | TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.Asc, condition.SortOrderType);
+            }
+        }
+
+        [Fact]
+        public void TransitionIntervalShowsAHalfYearAsMonthlyWhenHalfYearIsOff()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccTransitionIntervalSetting { HalfYearEnabled = false };
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { IntervalType = TORMETO.Acc.BusinessEntity.IntervalType.HalfYear };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var radio = AllControls(setting).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(0, radio.SelectedIndex);
+
+                radio.SelectedIndex = 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.IntervalType.Qtr, condition.IntervalType);
             }
         }
 
