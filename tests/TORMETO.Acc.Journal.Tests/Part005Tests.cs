@@ -296,6 +296,39 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void CodeSearchDropDownListsTheResultsAndReportsTheClickedEntity()
+        {
+            using (var form = new Form())
+            {
+                var box = new TormetoSearchBox { Text = "10" };
+                form.Controls.Add(box);
+                form.Show();
+                var cash = new TORMETO.Acc.BusinessEntity.BELabel { Id = 1, Name = "現金" };
+                var dropDown = new TORMETO.Acc.UIParts.ToolStrip.AccCodeSearchBoxDropDown(box);
+                object clicked = null;
+                dropDown.ClickItem += (sender, e) => clicked = e.TragetEntity;
+
+                dropDown.ShowSearchResults(new System.Collections.Generic.List<TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem>
+                {
+                    new TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem { Text = "101 現金", Tag = cash },
+                    new TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem { Text = "(該当なし)", Tag = "none" },
+                });
+                var menu = (ToolStripDropDownMenu)typeof(TORMETO.Acc.UIParts.ToolStrip.AccCodeSearchBoxDropDown)
+                    .GetField("m_DropDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dropDown);
+                Assert.Equal(new[] { "101 現金", "(該当なし)" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+                Assert.False(box.Enabled);
+
+                menu.Items[1].PerformClick();
+                Assert.Null(clicked);
+                menu.Items[0].PerformClick();
+                Assert.Same(cash, clicked);
+
+                menu.Close();
+                Assert.True(box.Enabled);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
