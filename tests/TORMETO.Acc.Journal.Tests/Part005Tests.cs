@@ -329,6 +329,29 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void StateLabelShowsTheStateCaptionAndIgnoresDirectText()
+        {
+            using (var form = new Form())
+            {
+                var label = new AccStateLabel();
+                form.Controls.Add(label);
+                form.Show();
+                int shortWidth = label.Width;
+
+                label.State = TORMETO.Acc.UIParts.Label.LabelStateType.Modify;
+                Assert.Equal("修正", label.Text);
+                Assert.Equal(System.Drawing.Color.Blue, label.ForeColor);
+
+                label.Text = "手入力";
+                Assert.Equal("修正", label.Text);
+
+                label.State = TORMETO.Acc.UIParts.Label.LabelStateType.ReverseDisplay;
+                Assert.Equal("逆仕訳表示", label.Text);
+                Assert.True(label.Width > shortWidth);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
