@@ -352,6 +352,28 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void JournalClassPeriodDialogShowsTheDaysBetweenTheEnds()
+        {
+            using (var dialog = new AccJournalClassSettingDialog_Period())
+            {
+                dialog.IntDateFrom = new IntDate(2026, 4, 1);
+                dialog.IntDateTo = new IntDate(2026, 4, 30);
+                dialog.JournalClassTypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
+                dialog.Show();
+
+                Assert.Equal("2026年 4月 2日", AllControls(dialog).First(c => c.Name == "TextBoxRangeDateFrom").Text);
+                Assert.Equal("2026年 4月29日", AllControls(dialog).First(c => c.Name == "TextBoxRangeDateTo").Text);
+                Assert.Equal(1, ((TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxFrom")).SelectedIndex);
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeFrom);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Close3, dialog.JournalClassTypeTo);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
