@@ -563,6 +563,25 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void LabeledLabelShowsCaptionAndNameAndWidensWithTheNameLength()
+        {
+            using (var form = new Form())
+            {
+                var label = new AccLabeledLabel { LabelText = "予約", NameText = "毎月予約 25日" };
+                form.Controls.Add(label);
+                form.Show();
+                int width = label.Width;
+
+                label.NameTextLength = 40;
+
+                Assert.Equal("予約", label.LabelText);
+                Assert.Equal("毎月予約 25日", label.NameText);
+                Assert.True(label.Width > width);
+                Assert.False(label.TabStop);
+            }
+        }
+
+        [Fact]
         public void CloseAndPaymentDayKeepNoDayAsMinusOne()
         {
             using (var form = new Form())
