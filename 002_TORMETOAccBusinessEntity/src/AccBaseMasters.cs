@@ -90,6 +90,7 @@ namespace TORMETO.Acc.BusinessEntity
         And = 0,
         /// <summary>Or</summary>
         Or = 1,
+        AND = And,
     }
 
     /// <summary>摘要出力型</summary>

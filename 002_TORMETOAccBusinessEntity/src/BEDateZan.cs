@@ -673,6 +673,7 @@ namespace TORMETO.Acc.BusinessEntity
 			None,
 			/// <summary>並べ替え　主科目ID、補助・中科目ID、小科目ID、会計区分ID、事業ID</summary>
 			KmkHojoShoMgrBu,
+			Default = KmkHojoShoMgrBu,
 		};
 
 		/// <summary>ID</summary>

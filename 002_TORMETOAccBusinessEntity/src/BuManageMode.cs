@@ -15,7 +15,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>貸借対照表以外</summary>
         [EnumFieldText("貸借対照表以外")]
         PLKmk = 2,
-
+        EachOfTheDepartments = PLKmk,
+        DontManage = NotManage,
     }
 
 }

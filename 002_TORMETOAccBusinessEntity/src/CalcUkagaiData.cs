@@ -8,6 +8,7 @@ namespace TORMETO.Acc.BusinessEntity {
         //仕訳と預り金データ使用
         JournalUkagai,
         //部門預り金データのみ使用
-        Ukagai
+        Ukagai,
+        All = JournalUkagai,
     }
 }

@@ -53,8 +53,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <remarks>
         /// 仮受消費税等の印指定した免税事業者の事業集計
         /// </remarks>
-        KmkTaxShikin = 13
-
+        KmkTaxShikin = 13,
+        MgrAndBu = Kmk,
     }
 
 }

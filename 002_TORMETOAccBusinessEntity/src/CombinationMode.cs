@@ -13,7 +13,8 @@ namespace TORMETO.Acc.BusinessEntity {
 		/// 集約
 		/// </summary>
 		Combination = 1,
-
+		Active = Normal,
+		Deteled = Normal,
 	}
 
 }

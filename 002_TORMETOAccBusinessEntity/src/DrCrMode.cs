@@ -24,5 +24,7 @@ namespace TORMETO.Acc.BusinessEntity
         Cr = 2,
         Debit = Dr,
         Credit = Cr,
+        PositiveMode = Dr,
+        NegativeMode = Cr,
     }
 }

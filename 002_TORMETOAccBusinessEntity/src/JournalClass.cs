@@ -31,5 +31,6 @@ namespace TORMETO.Acc.BusinessEntity
         Close3 = 33,
         StartBalance = Zan,
         Extra = Close3,
+        Closing = Close3,
     }
 }

@@ -15,5 +15,7 @@ namespace TORMETO.Acc.BusinessEntity
         TemporaryDeleted = 10,
         Normal = Registered,
         RecordedDeleted = TemporaryDeleted,
+        Imporoper = Registered,
+        Approving = Registered,
     }
 }

@@ -3581,6 +3581,9 @@ namespace TORMETO.Acc.BusinessEntity
         BU = Bu,
         MGRGroup = MgrGroup,
         BUGroup = BuGroup,
+        None = -1,
+        RepMgr = 4,
+        RepMgrOnly = 5,
     }
 
     #endregion

@@ -133,6 +133,17 @@ namespace TORMETO.Acc.DataAccess
             }
 
             /// <summary>
+            /// 繰越繰戻・起票のいずれかを取得する場合は true を返します。
+            /// </summary>
+            protected bool CalculatesZenZanOccur
+            {
+                get
+                {
+                    return this.CalculatesZenZan || this.CalculatesOccur;
+                }
+            }
+
+            /// <summary>
             /// 繰越繰戻・起票のいずれかが指定され、更に起票を取得する場合はtrue,
             /// それ以外は false を返します。
             /// </summary>

@@ -712,17 +712,17 @@ namespace TORMETO.Acc.DataAccess
             // AppendFormat. For the same reason, the SQL must contain no other brace characters.
             switch (entryItemType)
             {
-                case EntryItemType.KanjoKamoku:
+                case EntryItemType.Kmk:
                     where.Append(" WHERE EntryDrKmkId IN ({0}) OR EntryCrKmkId IN ({0})");
                     paramFormat = "@KmkId{0}";
                     break;
-                // Kamoku and HojoHyojikamoku both match on the sub-account columns.
-                case EntryItemType.Kamoku:
-                case EntryItemType.HojoHyojikamoku:
+                // Hojo and Cyu both match on the sub-account columns.
+                case EntryItemType.Hojo:
+                case EntryItemType.Cyu:
                     where.Append(" WHERE EntryDrHojoId IN ({0}) OR EntryCrHojoId IN ({0})");
                     paramFormat = "@HojoId{0}";
                     break;
-                case EntryItemType.Bumon:
+                case EntryItemType.Sho:
                     where.Append(" WHERE EntryDrShoId IN ({0}) OR EntryCrShoId IN ({0})");
                     paramFormat = "@ShoId{0}";
                     break;
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.KanjoKamoku: // 勘定科目
+                case EntryItemType.Kmk: // 勘定科目
                     // The same id is bound under two names so that each side of the OR has its own
                     // parameter.
                     query.Append(" WHERE (EntryDrKmkId = @EntryDrKmkId) OR (EntryCrKmkId = @EntryCrKmkId)");
@@ -804,14 +804,14 @@ namespace TORMETO.Acc.DataAccess
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@EntryCrKmkId", DbType.Int32, id));
                     break;
 
-                case EntryItemType.Kamoku: // 補助科目
-                case EntryItemType.HojoHyojikamoku: // 補助科目
+                case EntryItemType.Hojo: // 補助科目
+                case EntryItemType.Cyu: // 補助科目
                     query.Append(" WHERE (EntryDrHojoId = @EntryDrHojoId) OR (EntryCrHojoId = @EntryCrHojoId)");
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@EntryDrHojoId", DbType.Int32, id));
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@EntryCrHojoId", DbType.Int32, id));
                     break;
 
-                case EntryItemType.Bumon: // 部門
+                case EntryItemType.Sho: // 部門
                     query.Append(" WHERE (EntryDrShoId = @EntryDrShoId) OR (EntryCrShoId = @EntryCrShoId)");
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@EntryDrShoId", DbType.Int32, id));
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@EntryCrShoId", DbType.Int32, id));
@@ -844,17 +844,17 @@ namespace TORMETO.Acc.DataAccess
             {
                 // For an account, both the account and its dependent sub-account and department
                 // ids on that side are cleared. The match is on the account column, {0}.
-                case EntryItemType.KanjoKamoku:
+                case EntryItemType.Kmk:
                     queryBase.Append("{0} = NULL, {1} = NULL, {2} = NULL WHERE {0} IN({3});");
                     break;
                 // For a sub-account with display account, the sub-account and department ids on
                 // that side are cleared. The match is on the sub-account column.
-                case EntryItemType.HojoHyojikamoku:
+                case EntryItemType.Cyu:
                     queryBase.Append("{0} = NULL,{1} = NULL WHERE {0} IN({2});");
                     break;
                 // For Kamoku and Bumon, only the matched column is cleared.
-                case EntryItemType.Kamoku:
-                case EntryItemType.Bumon:
+                case EntryItemType.Hojo:
+                case EntryItemType.Sho:
                     queryBase.Append("{0} = NULL WHERE {0} IN({1});");
                     break;
                 default:
@@ -912,7 +912,7 @@ namespace TORMETO.Acc.DataAccess
             switch (entryItemType)
             {
                 // 勘定科目
-                case EntryItemType.KanjoKamoku:
+                case EntryItemType.Kmk:
                     query.AppendFormat(queryBase.ToString(),
                                        "EntryDrKmkId",
                                        "EntryDrHojoId",
@@ -928,7 +928,7 @@ namespace TORMETO.Acc.DataAccess
                     break;
 
                 // 補助科目
-                case EntryItemType.Kamoku:
+                case EntryItemType.Hojo:
                     query.AppendFormat(queryBase.ToString(),
                         "EntryDrHojoId",
                         inParam.ToString());
@@ -940,7 +940,7 @@ namespace TORMETO.Acc.DataAccess
                     break;
 
                 // 補助科目・表示科目
-                case EntryItemType.HojoHyojikamoku:
+                case EntryItemType.Cyu:
                     query.AppendFormat(queryBase.ToString(),
                                        "EntryDrHojoId",
                                        "EntryDrShoId",
@@ -954,7 +954,7 @@ namespace TORMETO.Acc.DataAccess
                     break;
 
                 // 部門
-                case EntryItemType.Bumon:
+                case EntryItemType.Sho:
                     query.AppendFormat(queryBase.ToString(),
                                        "EntryDrShoId",
                                        inParam.ToString());
@@ -993,14 +993,14 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat("SELECT DISTINCT RemId FROM RemEntry");
             switch (entryItemType)
             {
-                case EntryItemType.KanjoKamoku:
+                case EntryItemType.Kmk:
                     query.Append(" WHERE EntryDrKmkId IN ({0}) OR EntryCrKmkId IN ({0})");
                     break;
-                case EntryItemType.Kamoku:
-                case EntryItemType.HojoHyojikamoku:
+                case EntryItemType.Hojo:
+                case EntryItemType.Cyu:
                     query.Append(" WHERE EntryDrHojoId IN ({0}) OR EntryCrHojoId IN ({0})");
                     break;
-                case EntryItemType.Bumon:
+                case EntryItemType.Sho:
                     query.Append(" WHERE EntryDrShoId IN ({0}) OR EntryCrShoId IN ({0})");
                     break;
                 default:
