@@ -2142,9 +2142,9 @@ namespace TORMETO.Acc.BusinessEntity
             }
             // 入力期間のValidateは、入力期間が空白でない場合のみ行う。
             // →入力期間の入力がなくても処理が可能なことを考慮しての変更です。
-            if (!this.InputDateFrom.IsEmpty)
+            if (!this.InputDateFrom.IsEmpty())
             {
-                if(!this.InputDateTo.IsEmpty)
+                if(!this.InputDateTo.IsEmpty())
                 {
                     try
                     {
