@@ -17,13 +17,17 @@ namespace TORMETO.BaseFramework
         public string Options { get; set; }
         public string License { get; set; }
         public EditionStatus Status { get; set; }
+        /// <summary>有効なライセンスキーが認める利用者数（CAL）。</summary>
+        public int CalCount { get; set; }
         public DateTime UpdateTime { get; set; }
         public List<BECommonOptionLicense> OptionLicenses { get; set; } = new List<BECommonOptionLicense>();
 
         /// <summary>ライセンスキーが有効なとき true。この版は検証できないので常に false。</summary>
-        public bool ValidateLicense()
+        public EditionStatus ValidateLicense()
         {
-            return false;
+            this.Status = EditionStatus.Invalid;
+            this.CalCount = 0;
+            return this.Status;
         }
 
         /// <summary>追加ライセンス枠 <paramref name="index"/> のキーが有効なとき true。この版は常に false。</summary>

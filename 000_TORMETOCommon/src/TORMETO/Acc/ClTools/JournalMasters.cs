@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClientProxy;
+using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.ClTools
@@ -198,6 +199,46 @@ namespace TORMETO.Acc.ClTools
             return bu != null && !isGetLockedItem && bu.BuLockType != MasterLockType.None ? null : bu;
         }
 
+        /// <summary>部門を参照ダイアログの項目として返します。</summary>
+        public BEBuEx GetBuEx(int id, bool isGetLockedItem)
+        {
+            BEBu bu = this.GetBu(id, isGetLockedItem);
+            return bu == null ? null : new BEBuEx { BuEntity = bu, EntityType = EntityType.Bu };
+        }
+
+        /// <summary>会計区分のロックされていない部門と部門グループ（部門の参照ダイアログの項目）です。</summary>
+        public List<BEBuEx> GetFilteredBuExList(int mgrId)
+        {
+            return this.GetFilteredBuExList(mgrId, 0);
+        }
+
+        /// <summary>
+        /// 会計区分のロックされていない部門と部門グループです。部門グループを指定したときは、そのグループの部門だけを返します。
+        /// </summary>
+        public List<BEBuEx> GetFilteredBuExList(int mgrId, int buGroupId)
+        {
+            HashSet<int> groupBuIds = null;
+            BEBuGroup buGroup = buGroupId == 0 || this.BuGroupList == null ? null : this.BuGroupList.Find(group => group.Id == buGroupId);
+            if (buGroup != null)
+            {
+                groupBuIds = new HashSet<int>(buGroup.ExpandIdList != null
+                    ? buGroup.ExpandIdList
+                    : buGroup.BuGroupEntryList.Select(entry => entry.EntryBuId));
+            }
+            List<BEBuEx> list = m_BuDict.Values
+                .Where(bu => bu.MgrId == mgrId && bu.BuLockType == MasterLockType.None
+                    && (groupBuIds == null || groupBuIds.Contains(bu.Id)))
+                .Select(bu => new BEBuEx { BuEntity = bu, EntityType = EntityType.Bu })
+                .ToList();
+            if (this.BuGroupList != null)
+            {
+                list.AddRange(this.BuGroupList
+                    .Where(group => group.MgrId == mgrId && group.BuLockType != MasterLockType.Disable && group.MgrLockType != MasterLockType.Disable)
+                    .Select(group => new BEBuEx { BuGroupEntity = group, EntityType = EntityType.BuGroup }));
+            }
+            return list;
+        }
+
         /// <summary>会計区分の部門をコードで引きます。</summary>
         public BEBu GetBu(string code, bool isGetLockedItem, int mgrId)
         {
@@ -263,6 +304,29 @@ namespace TORMETO.Acc.ClTools
         public bool ContaintsTaxClass(int id)
         {
             return m_TaxClassDict.ContainsKey(id);
+        }
+
+        /// <summary>
+        /// 明細の科目に連想付けた摘要です（借方か貸方の科目・補助・小科目が摘要文内容の連想科目に合うもの。
+        /// 連想の補助・小科目が 0 のときは科目だけで合わせます）。明細に科目がなければすべての摘要です。
+        /// </summary>
+        public List<BERem> GetFilteredRemList(IDrCrKmkAndHojo data)
+        {
+            if (data == null || (data.DrKmkId == 0 && data.CrKmkId == 0))
+            {
+                return new List<BERem>(m_RemList);
+            }
+            return m_RemList.Where(rem => rem.RemEntryList != null && rem.RemEntryList.Any(entry =>
+                    (entry.EntryDrKmkId != 0 && IsAssociated(entry.EntryDrKmkId, entry.EntryDrHojoId, entry.EntryDrShoId, data.DrKmkId, data.DrHojoId, data.DrShoId))
+                    || (entry.EntryCrKmkId != 0 && IsAssociated(entry.EntryCrKmkId, entry.EntryCrHojoId, entry.EntryCrShoId, data.CrKmkId, data.CrHojoId, data.CrShoId))))
+                .ToList();
+        }
+
+        private static bool IsAssociated(int entryKmkId, int entryHojoId, int entryShoId, int kmkId, int hojoId, int shoId)
+        {
+            return entryKmkId == kmkId
+                && (entryHojoId == 0 || entryHojoId == hojoId)
+                && (entryShoId == 0 || entryShoId == shoId);
         }
 
         public BERem GetRem(string code)
