@@ -58,7 +58,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 }
 				// Reached for another user's profile in the logged-on data area, which an area
 				// administrator may edit.
-				BCCommonAreaUser businessComponentAreaUser = BCCommonFactory.Instance.CreateBCCommonAreaUser();
+				BCCommonAreaUser businessComponentAreaUser = (BCCommonAreaUser)BCCommonFactory.Instance.CreateBCCommonAreaUser();
 				//	ログオンユーザーの情報を取得する
 				BECommonAreaUser logOnUser = businessComponentAreaUser.GetLogOnUser_Internal();
 				if (logOnUser != null) {

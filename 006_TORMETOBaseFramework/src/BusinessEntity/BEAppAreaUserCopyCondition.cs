@@ -8,16 +8,17 @@ namespace TORMETO.BaseFramework
     public class BEAppAreaUserCopyCondition : BusinessEntityBase, IBusinessEntityBase
     {
 
-        public string AreaUserCopyMissing { get; set; }
-        public string CreateCopyUsers { get; set; }
-        public string LogOnUsers { get; set; }
-        public string ModifyCopyUsers { get; set; }
-        public string ProgramLevelCopy { get; set; }
-        public string SourceCopyUsers { get; set; }
+        public AreaUserCopyMissingBehavior AreaUserCopyMissing { get; set; }
+        public List<BECommonAreaUser> CreateCopyUsers { get; set; } = new List<BECommonAreaUser>();
+        public List<BECommonLogOnInfo> LogOnUsers { get; set; } = new List<BECommonLogOnInfo>();
+        public List<BECommonAreaUser> ModifyCopyUsers { get; set; } = new List<BECommonAreaUser>();
+        public ProgramLevelAreaCopyBehavior ProgramLevelCopy { get; set; }
+        public List<BECommonAreaUser> SourceCopyUsers { get; set; } = new List<BECommonAreaUser>();
         public string SourceDataArea { get; set; }
         public string TargetDataArea { get; set; }
-        public string TargetUserIds { get; set; }
-        public string WithinCompany { get; set; }
+        public List<string> TargetUserIds { get; set; } = new List<string>();
+        /// <summary>複写元と複写先が同じ会社構成のデータ領域のとき true。</summary>
+        public bool WithinCompany { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

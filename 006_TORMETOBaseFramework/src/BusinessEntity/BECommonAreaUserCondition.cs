@@ -20,8 +20,8 @@ namespace TORMETO.BaseFramework
 
         /// <summary>データ領域ごとの利用者キャッシュから探すとき true。</summary>
         public bool ByCache { get; set; }
-        public string AccountUseRequired { get; set; }
-        public string IgnoreIntegrationUsers { get; set; }
+        public bool AccountUseRequired { get; set; }
+        public bool IgnoreIntegrationUsers { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()

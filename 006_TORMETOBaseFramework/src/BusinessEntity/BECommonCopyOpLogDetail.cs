@@ -10,7 +10,7 @@ namespace TORMETO.BaseFramework
         public string ItemName { get; set; }
         public string SourceValue { get; set; }
         public string TargetValue { get; set; }
-        public string Tag { get; set; }
+        public object Tag { get; set; }
 
         public BECommonCopyOpLogDetail()
         {

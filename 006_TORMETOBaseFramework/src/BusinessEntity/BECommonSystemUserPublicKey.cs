@@ -20,6 +20,12 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        /// <summary>公開鍵を消します（利用者に返さないためです）。</summary>
+        public void ClearPublicKey()
+        {
+            this.PublicKey = null;
+        }
+
         public bool Validate()
         {
             return string.IsNullOrEmpty(GetInvalidMessage());

@@ -27,6 +27,48 @@ namespace TORMETO.BaseFramework
         public bool IsPackageRegisted { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
+        /// <summary>モジュール名を整えます（null は空文字列、前後の空白を除く）。</summary>
+        public void CorrectModuleName()
+        {
+            this.Module = (this.Module ?? string.Empty).Trim();
+        }
+
+        /// <summary>パッケージファイル（PackageFilePath）の大きさとハッシュを設定します。ファイルがなければ 0 と null。</summary>
+        public void SetPackageInfo()
+        {
+            if (string.IsNullOrEmpty(this.PackageFilePath) || !System.IO.File.Exists(this.PackageFilePath))
+            {
+                this.PackageSize = 0;
+                this.PackageHash = null;
+                return;
+            }
+            this.PackageSize = new System.IO.FileInfo(this.PackageFilePath).Length;
+            this.PackageHash = ComputeFileHash(this.PackageFilePath);
+        }
+
+        /// <summary>展開したパッケージのファイル名（アプリID_別名_モジュール_インストール形態.zip）。</summary>
+        public string ToZipFileName()
+        {
+            return string.Format("{0}_{1}_{2}_{3}.zip", this.AppId, this.AppAlias, this.Module, this.InstallMode);
+        }
+
+        /// <summary>展開したファイルがあり、その大きさとハッシュが登録した値と同じなら true。</summary>
+        public bool ValidatePackageFile(string path)
+        {
+            return System.IO.File.Exists(path)
+                && new System.IO.FileInfo(path).Length == this.PackageSize
+                && string.Equals(ComputeFileHash(path), this.PackageHash, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static string ComputeFileHash(string path)
+        {
+            using (var sha = System.Security.Cryptography.SHA1.Create())
+            using (var stream = System.IO.File.OpenRead(path))
+            {
+                return BitConverter.ToString(sha.ComputeHash(stream)).Replace("-", string.Empty);
+            }
+        }
+
         public bool Validate()
         {
             return string.IsNullOrEmpty(GetInvalidMessage());

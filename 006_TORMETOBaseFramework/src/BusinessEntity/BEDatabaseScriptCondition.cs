@@ -17,6 +17,12 @@ namespace TORMETO.BaseFramework
         public string AddinId { get; set; }
         public string AddinScriptDirectory { get; set; }
 
+        /// <summary>アドインのスクリプトなら true。</summary>
+        public bool IsAddin
+        {
+            get { return !string.IsNullOrEmpty(this.AddinId); }
+        }
+
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
         {

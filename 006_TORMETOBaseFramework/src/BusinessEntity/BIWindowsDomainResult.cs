@@ -8,6 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIWindowsDomainResult : BusinessResult
     {
 
-        public string WindowsDomains { get; set; }
+        public BEWindowsDomainCollection WindowsDomains { get; set; }
     }
 }

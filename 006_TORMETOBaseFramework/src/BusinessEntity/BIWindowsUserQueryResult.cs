@@ -8,8 +8,8 @@ namespace TORMETO.BaseFramework
     public class BIWindowsUserQueryResult : BusinessResult
     {
         public string BusinessValue { get; set; }
-        public string User { get; set; }
-        public string WindowsDomains { get; set; }
-        public string WindowsUsers { get; set; }
+        public BEWindowsUser User { get; set; }
+        public BEWindowsDomainCollection WindowsDomains { get; set; }
+        public BEWindowsUserCollection WindowsUsers { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace TORMETO.BaseFramework
     public class BIWindowsUserResult : BusinessResult
     {
 
-        public string WindowsUsers { get; set; }
+        public BEWindowsUserCollection WindowsUsers { get; set; }
     }
 }

@@ -11,8 +11,24 @@ namespace TORMETO.BaseFramework
         /// <summary>結果状態を取得/設定します。既定は正常終了です。</summary>
         public BusinessStatus Status { get; set; }
 
-        /// <summary>エラーコードを取得/設定します。</summary>
-        public string ErrorCode { get; set; }
+        private string m_ErrorCode;
+
+        /// <summary>
+        /// エラーコードを取得/設定します。正常終了の結果にエラーコードを設定すると、状態はエラーになります
+        /// （メソッドコンテキストはエラーコードとメッセージだけを設定して失敗を伝えます）。
+        /// </summary>
+        public string ErrorCode
+        {
+            get { return m_ErrorCode; }
+            set
+            {
+                m_ErrorCode = value;
+                if (!string.IsNullOrEmpty(value) && this.Status == BusinessStatus.Success)
+                {
+                    this.Status = BusinessStatus.Error;
+                }
+            }
+        }
 
         /// <summary>エラーメッセージを取得/設定します。</summary>
         public string ErrorMessage { get; set; }

@@ -210,6 +210,19 @@ namespace TORMETO.BaseFramework.DB
         /// <summary>
         /// 接続先データベースサーバーの版を "majorversion"・"minorversion"・"version" の項目で返します。
         /// </summary>
+        /// <summary>処理を実行し、制約違反のデータベース例外をフレームワークの制約例外にして投げ直します。</summary>
+        public static int ExecuteHelperCore(Func<int> execute)
+        {
+            try
+            {
+                return execute();
+            }
+            catch (System.Data.Common.DbException ex) when (DatabaseFactory.IsConstraintException(ex))
+            {
+                throw DatabaseFactory.CreateConstraintException(ex);
+            }
+        }
+
         public static IDictionary<string, object> GetVersion()
         {
             var database = new Database();

@@ -249,7 +249,7 @@ namespace TORMETO.BaseFramework.DB
                     c => new DbTableColumn { Name = c.Name, DataType = c.DataType, Length = c.Length, Nullable = c.Nullable }
                 );
                 // Blocks on the async call because this method is synchronous.
-                using (var reader = bulkCopy.BulkSelectAsync(TableName, bulkSelectColumns, CancellationToken.None).GetAwaiter().GetResult())
+                using (var reader = bulkCopy.BulkSelectAsync(TableName, bulkSelectColumns.Select(c => c.Name).ToArray(), CancellationToken.None).GetAwaiter().GetResult())
                 {
                     while (reader.Read())
                     {

@@ -146,7 +146,7 @@ namespace TORMETO.BaseFramework.DB
                 }
 
                 // Blocks on the async bulk insert because this method is synchronous.
-                results = Database.ExecuteHelperCore(() => bulkCopy.BulkInsertAsync(file, CancellationToken.None).GetAwaiter().GetResult());
+                results = Database.ExecuteHelperCore(() => bulkCopy.BulkInsertAsync(this.EscapedTableName, file.CreateDataReader(), CancellationToken.None).GetAwaiter().GetResult());
                 return results;
             }
         }

@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework.DB
     /// SaaSのバックアップ実装
     /// </summary>
     [SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
-    public class Saas2Backup : DbBackup
+    public class Saas2Backup : NpgBackup
     {
         protected override string EscapedTableName
         {

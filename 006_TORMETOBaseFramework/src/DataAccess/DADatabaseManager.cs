@@ -533,6 +533,19 @@ namespace TORMETO.BaseFramework.DataAccess
             get { return "is_ms_shipped = 0"; }
         }
 
+        /// <summary>
+        /// テーブルのすべての行を消します（リカバリの前に使います）。外部キーを一時的に無効にして消し、元に戻します。
+        /// </summary>
+        public virtual int DeleteAllRows(IEnumerable<string> tableNames)
+        {
+            var db = new Database();
+            var tables = tableNames.Select(x => "[" + x.Replace("]", "]]") + "]").ToList();
+            tables.ForEach(x => db.ExecuteCommand("ALTER TABLE " + x + " NOCHECK CONSTRAINT ALL"));
+            int deleted = tables.Sum(x => db.ExecuteCommand("DELETE FROM " + x));
+            tables.ForEach(x => db.ExecuteCommand("ALTER TABLE " + x + " WITH CHECK CHECK CONSTRAINT ALL"));
+            return deleted;
+        }
+
         public virtual List<string> SelectAllTables()
         {
             var names = new List<string>();

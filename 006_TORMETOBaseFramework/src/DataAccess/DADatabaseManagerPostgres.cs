@@ -1149,6 +1149,19 @@ namespace TORMETO.BaseFramework.DataAccess
             }
         }
 
+        /// <summary>テーブルのすべての行を、外部キーの順に関わらず 1 つの TRUNCATE で消します。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public override int DeleteAllRows(IEnumerable<string> tableNames)
+        {
+            List<string> tables = tableNames.Select(x => "\"" + x.Replace("\"", "\"\"") + "\"").ToList();
+            if (tables.Count == 0)
+            {
+                return 0;
+            }
+            new Database().ExecuteCommand("TRUNCATE TABLE " + string.Join(", ", tables));
+            return tables.Count;
+        }
+
         /// <summary>
         /// 全テーブルの名前を取得する
         /// </summary>

@@ -6,7 +6,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Reminder
 {
     [Serializable]
-    public class BEReminderActivity : BusinessEntityBase, IBusinessEntityBase
+    public class BEReminderActivity : BusinessEntityBase, IBusinessEntityBase, IMasterIntId
     {
         public ReminderActivityType ActivityType { get; set; }
         public string Caption { get; set; }

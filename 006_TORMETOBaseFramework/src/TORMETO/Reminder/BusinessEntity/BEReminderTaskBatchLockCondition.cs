@@ -14,7 +14,7 @@ namespace TORMETO.Reminder
         public WhereQueryOperator ScheduleIdOperator { get; set; }
         public ReminderTaskStatus Status { get; set; }
         public WhereQueryOperator StatusOperator { get; set; }
-        public string Targets { get; set; }
+        public List<BEReminderTask> Targets { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
