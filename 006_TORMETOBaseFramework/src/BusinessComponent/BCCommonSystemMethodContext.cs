@@ -1174,6 +1174,9 @@ namespace TORMETO.BaseFramework.BusinessComponent
             var bcOpLog = new BCOperationLog();
 
             bcOpLog.EntryForSystem(beCurrentOpLog);
+            // The system unit was set only to write this entry; as after CreateSystemInfo, the
+            // next caller takes the unit of its application from the mapping.
+            m_Context.Session.UnsafeClearUnitId();
 
             return true;
         }

@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
         public bool AppUserRequired { get; set; }
         public bool AreaAdminOnly { get; set; }
         public int? Id { get; set; }
-        public IEnumerable<int> IdList { get; set; }
+        public IEnumerable<int> IdList { get; set; } = new List<int>();
         public bool IgnoreBuiltinUsers { get; set; }
         public AreaUserStatus? Status { get; set; }
         public string UserId { get; set; }

@@ -11,11 +11,11 @@ namespace TORMETO.BaseFramework
         public Guid? GroupCompanyGroupId { get; set; }
         public string GroupCompanyGroupName { get; set; }
         public Guid? GroupCompanyId { get; set; }
-        public string GroupCompanyTypeList { get; set; }
+        public List<GroupCompanyType> GroupCompanyTypeList { get; set; } = new List<GroupCompanyType>();
         public string IdentityName { get; set; }
         public Guid? IntegrationId { get; set; }
         public string Name { get; set; }
-        public List<string> NameList { get; set; }
+        public List<string> NameList { get; set; } = new List<string>();
         public DataAreaStatus? Status { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>

@@ -42,7 +42,7 @@ namespace TORMETO.BaseFramework
         public DateTime CreateTime { get; set; }
         public DateTime UpdateTime { get; set; }
         public string RSATokenUserId { get; set; }
-        public string OTPSecretKey { get; set; }
+        public string OTPSecretKey { get; set; } = string.Empty;
         public OnetimePasswordUse OTPUse { get; set; }
         public PasswordlessUse PasswordlessUse { get; set; }
 

@@ -128,7 +128,8 @@ namespace TORMETO.BaseFramework
         /// <summary>一時フォルダーの下の作業ディレクトリのパスを返します。<paramref name="create"/> が true なら作ります。</summary>
         public static string GetWorkDirectory(string name, bool create)
         {
-            string path = Path.Combine(Path.GetTempPath(), "TORMETO", name ?? string.Empty);
+            // 呼び出し側は Windows の区切り（\）で名前を書くので、この環境の区切りに直します。
+            string path = Path.Combine(Path.GetTempPath(), "TORMETO", (name ?? string.Empty).Replace('\\', Path.DirectorySeparatorChar));
             if (create)
             {
                 CreateDirectory(path);

@@ -28,11 +28,27 @@ namespace TORMETO.BaseFramework.DB
             }
         }
 
+        /// <summary>
+        /// PostgreSQL の予約語と同じ名前の列（フレームワークのテーブルでは Collation）を、テーブル作成時と同じく
+        /// 引用符付きの小文字にします。パラメーター名（@Collation）はそのままです。
+        /// </summary>
+        private static readonly System.Text.RegularExpressions.Regex s_PostgresReservedColumns =
+            new System.Text.RegularExpressions.Regex(@"(?<![\w""@:.])(Collation)(?![\w""])");
+
+        internal static string AdaptQuery(string query)
+        {
+            if (query == null || DatabaseFactory.ServerType != DatabaseServerType.PostgreSQL)
+            {
+                return query;
+            }
+            return s_PostgresReservedColumns.Replace(query, m => "\"" + m.Groups[1].Value.ToLowerInvariant() + "\"");
+        }
+
         private IDbCommand CreateCommand(CommandType commandType, string query, IDbDataParameter[] parameters)
         {
             IDbCommand command = this.Session.CreateCommand();
             command.CommandType = commandType;
-            command.CommandText = query;
+            command.CommandText = AdaptQuery(query);
             if (parameters != null)
             {
                 foreach (IDbDataParameter parameter in parameters)
@@ -187,13 +203,32 @@ namespace TORMETO.BaseFramework.DB
             {
                 for (int i = 0; i < m_PreparedCommand.Parameters.Count; i++)
                 {
-                    ((IDataParameter)m_PreparedCommand.Parameters[i]).Value =
-                        (values != null && i < values.Length) ? (DatabaseFactory.ToPrimitiveValue(values[i]) ?? DBNull.Value) : DBNull.Value;
+                    var parameter = (IDataParameter)m_PreparedCommand.Parameters[i];
+                    parameter.Value = (values != null && i < values.Length)
+                        ? (ToParameterValue(parameter.DbType, DatabaseFactory.ToPrimitiveValue(values[i])) ?? DBNull.Value) : DBNull.Value;
                 }
                 count += m_PreparedCommand.ExecuteNonQuery();
             }
             m_BufferedValues.Clear();
             return count;
+        }
+
+        /// <summary>
+        /// 真偽値を数値の列に渡すときは 0 / 1 にします（SQL Server は暗黙に変換しますが、PostgreSQL は変換しません）。
+        /// </summary>
+        private static object ToParameterValue(DbType dbType, object value)
+        {
+            if (value is bool flag)
+            {
+                switch (dbType)
+                {
+                    case DbType.Int16: return (short)(flag ? 1 : 0);
+                    case DbType.Int32: return flag ? 1 : 0;
+                    case DbType.Int64: return flag ? 1L : 0L;
+                    case DbType.Byte: return (byte)(flag ? 1 : 0);
+                }
+            }
+            return value;
         }
 
         public void ClearPreparedCommand()

@@ -10,7 +10,9 @@ namespace TORMETO.BaseFramework
         Native = DatabaseAccount,
         Integrated = 1,
         WindowsCertify = Integrated,
-        Automatic = 2,
-        Other = 3,
+        /// <summary>自動構成（Windows 認証）。</summary>
+        Automatic = Integrated,
+        /// <summary>その他オプション（設定のログインとパスワードによるデータベース認証）。</summary>
+        Other = DatabaseAccount,
     }
 }

@@ -105,7 +105,7 @@ namespace TORMETO.BaseFramework.DataAccess
                 dbName = DatabaseSession.MasterDatabaseName;
             }
 
-            string commandText = string.Format("SELECT datname, spcname, spclocation FROM pg_database INNER JOIN pg_tablespace AS ts ON (dattablespace = ts.oid) WHERE datname = '{0}'", dbName);
+            string commandText = string.Format("SELECT datname, spcname, pg_tablespace_location(ts.oid) AS spclocation FROM pg_database INNER JOIN pg_tablespace AS ts ON (dattablespace = ts.oid) WHERE datname = '{0}'", dbName);
 
             Database db = new Database();
 

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 006 (base framework) on the PostgreSQL that scripts/start-postgres.sh starts: the system area is
+    /// created once (the framework's own creation path), each test works in its own data area and erases it.
+    /// </summary>
+    public class Part006Tests
+    {
+        internal const string AdminId = "p006admin";
+        internal const string AdminPassword = "p006-Pass!";
+
+        /// <summary>Runs a business component call the way a client proxy does: in its own call context.</summary>
+        internal static T Call<T>(string callerId, Func<T> call)
+        {
+            try
+            {
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
+                return call();
+            }
+            finally
+            {
+                CallContextAccessor.FreeBPContext();
+            }
+        }
+
+        /// <summary>Creates the system area and the application's system information once.</summary>
+        internal static void EnsureSystem()
+        {
+            string callerId = "ComputerName=" + Environment.MachineName;
+            BISystemStatusResult status = Call(callerId, () => new BCCommonSystem().CheckSystemInitialStatus(new BECommonSystemStatus()));
+            Assert.True(status.Status != BusinessStatus.Error, status.ErrorCode + " " + status.ErrorMessage);
+            if (!status.SystemAreaFound)
+            {
+                BusinessResult created = Call(callerId, () => new BCCommonSystem().CreateSystem(new BECommonSystemSetup
+                {
+                    CertificationMode = SetupCertificationMode.Original,
+                    TableCatalogFile = "SystemArea.catalog",
+                    InitialDataCatalogFile = "SystemAreaInitialData.catalog",
+                    UnitId = "SystemUnit",
+                    ComputerName = Environment.MachineName,
+                }));
+                Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+            }
+            if (!status.AppSystemInfoFound)
+            {
+                var admin = new BECommonSystemUser("Acc20") { UserId = AdminId, Name = "管理者", ShortName = "管理" };
+                admin.AddAppUser().AppUserLevel = SystemUserLevel.AppAdmin;
+                admin.ConvertToPasswordHash(AdminPassword, false);
+                BusinessResult init = Call(callerId, () => new BCCommonSystem().InitializeAppSystem(new BECommonSystemInit
+                {
+                    SystemInfo = new BECommonSystemInfo { AppId = "Acc20", AppAlias = "Acc20", UnitId = "AccUnit", AppCertify = ApplicationCertifyType.Original },
+                    MenuConfigFile = "TORMETO.Menu.config",
+                    ProgramLockConfigFile = "TORMETO.ProgramLock.config",
+                    AdminDeclared = true,
+                    FirstAdminUser = admin,
+                }));
+                Assert.True(init.Status != BusinessStatus.Error, init.ErrorCode + " " + init.ErrorMessage + " " + init.InnerResult?.ErrorMessage);
+            }
+        }
+
+        [Fact]
+        public void SystemAreaIsCreatedByTheFramework()
+        {
+            EnsureSystem();
+        }
+    }
+}
