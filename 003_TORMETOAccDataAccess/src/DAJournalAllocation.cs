@@ -327,13 +327,13 @@ namespace TORMETO.Acc.DataAccess
 			// change here.
 			allocation.Id					= reader.GetInt32(i++);
 			allocation.InputProgramClass	= (InputProgramClass)reader.GetInt16(i++);
-			allocation.Date					= reader.GetInt32(i++);
+			allocation.Date					= (IntDate)reader.GetInt32(i++);
 			allocation.JournalClass			= (JournalClass)reader.GetInt16(i++);
 			allocation.State				= (JournalState)reader.GetInt16(i++);
 			// Nullable columns go through FromDBInt, FromDBString or FromDBDateTime. Non-nullable
 			// ones are read directly, so a NULL in one of those columns would fail the read.
-			allocation.CalcPeriodFrom		= TableGateway.FromDBInt(reader, i++);
-			allocation.CalcPeriodTo			= TableGateway.FromDBInt(reader, i++);
+			allocation.CalcPeriodFrom		= (IntDate)TableGateway.FromDBInt(reader, i++);
+			allocation.CalcPeriodTo			= (IntDate)TableGateway.FromDBInt(reader, i++);
 			allocation.JournalClassCalcFrom	= (JournalClass)reader.GetInt16(i++);
 			allocation.JournalClassCalcTo	= (JournalClass)reader.GetInt16(i++);
 			allocation.AllocationSplitMode	= (AllocationSplitMode)reader.GetInt16(i++);
@@ -457,7 +457,7 @@ namespace TORMETO.Acc.DataAccess
 				string paramState = "@State";
 
 				// SET句
-				setPhrase.AppendFormat("UPDATE {0}", gw.TableName);
+				setPhrase.AppendFormat("UPDATE {0}", JournalAllocationGateway.TableName);
 				// The new state is passed as an Int16 parameter, matching how State is read back
 				// in CreateFromReader.
 				setPhrase.AppendFormat(" SET State = {0}", paramState);
@@ -534,7 +534,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// The order of columns added here is the order of parameters passed to
 			// ExecutePreparedCommand below. The two lists must stay aligned one for one.
-			InsertCommandBuilder query = new InsertCommandBuilder(gw.TableName);
+			InsertCommandBuilder query = new InsertCommandBuilder(JournalAllocationGateway.TableName);
 			query.Append("Id",						DbType.Int32);
 			query.Append("InputProgramClass",		DbType.Int16);
 			query.Append("Date",					DbType.Int32);
@@ -667,7 +667,7 @@ namespace TORMETO.Acc.DataAccess
 			JournalAllocationGateway gw = new JournalAllocationGateway();
 
 			// Id = 新規Id
-			beInsert.Id = new DAIdGenerator().New(gw.TableName);
+			beInsert.Id = new DAIdGenerator().New(JournalAllocationGateway.TableName);
 
 			// UpdateTime = Now
 			beInsert.UpdateTime = System.DateTime.Now;
