@@ -181,10 +181,10 @@ namespace TORMETO.Pelrinix.UIParts.Label
             using (Form dialog = new Form() { Text = this.ProgramName, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink })
             {
                 TableLayoutPanel table = new TableLayoutPanel() { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(8) };
-                List<ComboBox> combos = new List<ComboBox>();
+                List<System.Windows.Forms.ComboBox> combos = new List<System.Windows.Forms.ComboBox>();
                 for (int level = 0; level < Math.Min(this.KomokuItem, 4); level++)
                 {
-                    ComboBox combo = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
+                    System.Windows.Forms.ComboBox combo = new System.Windows.Forms.ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
                     foreach (KomokuID id in this.m_Items[level])
                     {
                         combo.Items.Add(this.GetItemName(id));
