@@ -100,6 +100,9 @@ namespace TORMETO.Acc.DataAccess
 		/// This default also covers the parameterless constructor.
 		/// </summary>
 		private string m_Table = "JournalAllocation";
+		public new const string TableName = "JournalAllocation";
+		public const string Id = "Id";
+		public const string State = "State";
 		#endregion
 
 		#region "TableGatewayプロパティ"
