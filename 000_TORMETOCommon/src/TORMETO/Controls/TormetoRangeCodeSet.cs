@@ -8,7 +8,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// コードの範囲の入力（見出し・開始コード・参照ボタン ～ 終了コード・参照ボタン）
     /// </summary>
-    public class TormetoRangeCodeSet : UserControl
+    public partial class TormetoRangeCodeSet : UserControl
     {
         private readonly TormetoLabel m_Label = new TormetoLabel();
         private readonly TormetoTextBox m_FromTextBox = new TormetoTextBox();
