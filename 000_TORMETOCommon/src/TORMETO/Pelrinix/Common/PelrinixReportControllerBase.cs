@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票のコントローラーの基本クラスです。印刷条件の読み込みと保存、画面表示の計算、出力エンジンでの出力を行います。
     /// </summary>
     /// <typeparam name="T">印刷条件の型</typeparam>
-    public abstract class PelrinixReportControllerBase<T> : Component, IPelrinixReportController
+    public abstract class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
         where T : BEPelrinixConditionBase, new()
     {
         #region 出力の状態情報
@@ -137,9 +137,6 @@ namespace TORMETO.Pelrinix.Common
             get { return this.MainForm != null ? this.MainForm.Text : string.Empty; }
         }
 
-        /// <summary>システム管理情報</summary>
-        public BESysInfo SysInfo { get; private set; }
-
         /// <summary>印刷条件（タイトルごと）</summary>
         public List<T> ConditionCollection { get; protected set; }
 
@@ -198,10 +195,6 @@ namespace TORMETO.Pelrinix.Common
             get { return this.DisplayViewState != null ? this.DisplayViewState.ViewDocument : null; }
         }
 
-        /// <summary>
-        /// 着色アイテム名（カンマ区切り。位置が OutputCondition.ColorSetting の添字です）
-        /// </summary>
-        public abstract string ColorItemName { get; }
 
         #endregion
 
@@ -501,7 +494,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>
         /// 出力エンジンを用意して帳票を出力します。プレビューは一時ファイルの PDF を開き、PDF はファイルを選んで保存します。
         /// </summary>
-        protected virtual void ExecuteOutput(Form parent, OutputMethodType methodType)
+        protected override void ExecuteOutput(Form parent, OutputMethodType methodType)
         {
             string path;
             if (methodType == OutputMethodType.PdfFile)
