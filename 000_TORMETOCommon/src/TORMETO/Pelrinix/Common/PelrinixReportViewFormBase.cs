@@ -94,10 +94,10 @@ namespace TORMETO.Pelrinix.Common
             this.Controls.Add(this.tormetoPanel1);
             this.Controls.Add(this.FunctionBar);
             this.Controls.Add(this.StatusBar);
-            this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.EditCondition());
+            this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.OnEditCondition());
             this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.OnEditRecalc());
             this.AddFunctionCommand(FunctionKey.F6, "出力設定", (sender, e) => this.OnOutputSettings());
-            this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer));
+            this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.OnFilePrint());
             this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
             this.AddFunctionCommand(FunctionKey.F12, "閉じる", (sender, e) => this.Close());
             this.KeyPreview = true;
@@ -212,10 +212,17 @@ namespace TORMETO.Pelrinix.Common
 
         #region 条件と計算
 
-        private void EditCondition()
+        /// <summary>印刷条件画面を開き、閉じたら印刷条件を画面に表示します（ファンクションキーの「条件」）。</summary>
+        protected virtual void OnEditCondition()
         {
             this.ReportController.ShowConditionDialog(this);
             this.ShowCondition();
+        }
+
+        /// <summary>帳票を印刷します（ファンクションキーの「印刷」）。</summary>
+        protected virtual void OnFilePrint()
+        {
+            this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer);
         }
 
         /// <summary>印刷条件を画面（条件欄と見出し）に表示します。印刷条件画面を閉じた後に呼ばれます。</summary>
