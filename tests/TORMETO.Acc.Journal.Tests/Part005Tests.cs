@@ -34,6 +34,8 @@ namespace TORMETO.Acc.Journal.Tests
             public bool BalanceAmountEffective { get; set; }
             public TORMETO.Acc.BusinessEntity.DisplayOrderType DisplayOrderType { get; set; }
             public string Number1 { get; set; }
+            public TORMETO.Acc.BusinessEntity.IntervalType IntervalType { get; set; }
+            public TORMETO.Acc.BusinessEntity.SortOrderTypeFlags SortOrderType { get; set; }
             public TORMETO.Acc.BusinessEntity.StampMode Stamp { get; set; }
             public string Number2 { get; set; }
             public decimal BalanceAmountValue { get; set; }
@@ -276,6 +278,102 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ListEditOrderDialogStartsOnCodeAndReturnsThePickedOrder()
+        {
+            using (var dialog = new AccListEditOrderSelectDialog(false))
+            {
+                dialog.Show();
+
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(ListEditOrder.Code, radio.SelectedValue);
+
+                radio.SelectedIndex = 1;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(ListEditOrder.Kana, dialog.SelectedOrder);
+            }
+        }
+
+        [Fact]
+        public void CodeSearchDropDownListsTheResultsAndReportsTheClickedEntity()
+        {
+            using (var form = new Form())
+            {
+                var box = new TormetoSearchBox { Text = "10" };
+                form.Controls.Add(box);
+                form.Show();
+                var cash = new TORMETO.Acc.BusinessEntity.BELabel { Id = 1, Name = "現金" };
+                var dropDown = new TORMETO.Acc.UIParts.ToolStrip.AccCodeSearchBoxDropDown(box);
+                object clicked = null;
+                dropDown.ClickItem += (sender, e) => clicked = e.TragetEntity;
+
+                dropDown.ShowSearchResults(new System.Collections.Generic.List<TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem>
+                {
+                    new TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem { Text = "101 現金", Tag = cash },
+                    new TORMETO.Acc.UIParts.ToolStrip.CodeSearchBoxDropDownItem { Text = "(該当なし)", Tag = "none" },
+                });
+                var menu = (ToolStripDropDownMenu)typeof(TORMETO.Acc.UIParts.ToolStrip.AccCodeSearchBoxDropDown)
+                    .GetField("m_DropDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dropDown);
+                Assert.Equal(new[] { "101 現金", "(該当なし)" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+                Assert.False(box.Enabled);
+
+                menu.Items[1].PerformClick();
+                Assert.Null(clicked);
+                menu.Items[0].PerformClick();
+                Assert.Same(cash, clicked);
+
+                menu.Close();
+                Assert.True(box.Enabled);
+            }
+        }
+
+        [Fact]
+        public void StateLabelShowsTheStateCaptionAndIgnoresDirectText()
+        {
+            using (var form = new Form())
+            {
+                var label = new AccStateLabel();
+                form.Controls.Add(label);
+                form.Show();
+                int shortWidth = label.Width;
+
+                label.State = TORMETO.Acc.UIParts.Label.LabelStateType.Modify;
+                Assert.Equal("修正", label.Text);
+                Assert.Equal(System.Drawing.Color.Blue, label.ForeColor);
+
+                label.Text = "手入力";
+                Assert.Equal("修正", label.Text);
+
+                label.State = TORMETO.Acc.UIParts.Label.LabelStateType.ReverseDisplay;
+                Assert.Equal("逆仕訳表示", label.Text);
+                Assert.True(label.Width > shortWidth);
+            }
+        }
+
+        [Fact]
+        public void JournalClassPeriodDialogShowsTheDaysBetweenTheEnds()
+        {
+            using (var dialog = new AccJournalClassSettingDialog_Period())
+            {
+                dialog.IntDateFrom = new IntDate(2026, 4, 1);
+                dialog.IntDateTo = new IntDate(2026, 4, 30);
+                dialog.JournalClassTypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
+                dialog.Show();
+
+                Assert.Equal("2026年 4月 2日", AllControls(dialog).First(c => c.Name == "TextBoxRangeDateFrom").Text);
+                Assert.Equal("2026年 4月29日", AllControls(dialog).First(c => c.Name == "TextBoxRangeDateTo").Text);
+                Assert.Equal(1, ((TormetoLabeledComboBox)AllControls(dialog).First(c => c.Name == "LabeledComboBoxFrom")).SelectedIndex);
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Normal, dialog.JournalClassTypeFrom);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.JournalClass.Close3, dialog.JournalClassTypeTo);
+            }
+        }
+
+        [Fact]
         public void SuppressMessageDialogReturnsTheCheckBoxState()
         {
             using (var dialog = new AccSuppressOtherModulesMessageDialog())
@@ -416,6 +514,70 @@ namespace TORMETO.Acc.Journal.Tests
                 list.SelectedIndex = 0;
                 setting.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(TORMETO.Acc.BusinessEntity.StampMode.Stamp1, condition.Stamp);
+            }
+        }
+
+        [Fact]
+        public void SortOrderSettingReadsTheFlagsAndWritesOneDateAndOneDirection()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOrdertSetting { OrderConditionItemType = OrderConditionItemType.Sort };
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { SortOrderType = TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.InpDate | TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.Desc };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var date = (TormetoMultiRadioButton)AllControls(setting).First(c => c.Name == "MultiRadioButtonOrder1");
+                var direction = (TormetoMultiRadioButton)AllControls(setting).First(c => c.Name == "MultiRadioButtonOrder2");
+                Assert.Equal(1, date.SelectedIndex);
+                Assert.Equal(1, direction.SelectedIndex);
+
+                date.SelectedIndex = 0;
+                direction.SelectedIndex = 0;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.JournalDate | TORMETO.Acc.BusinessEntity.SortOrderTypeFlags.Asc, condition.SortOrderType);
+            }
+        }
+
+        [Fact]
+        public void TransitionIntervalShowsAHalfYearAsMonthlyWhenHalfYearIsOff()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccTransitionIntervalSetting { HalfYearEnabled = false };
+                form.Controls.Add(setting);
+                form.Show();
+
+                var condition = new Condition { IntervalType = TORMETO.Acc.BusinessEntity.IntervalType.HalfYear };
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var radio = AllControls(setting).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(0, radio.SelectedIndex);
+
+                radio.SelectedIndex = 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.IntervalType.Qtr, condition.IntervalType);
+            }
+        }
+
+        [Fact]
+        public void LabeledLabelShowsCaptionAndNameAndWidensWithTheNameLength()
+        {
+            using (var form = new Form())
+            {
+                var label = new AccLabeledLabel { LabelText = "予約", NameText = "毎月予約 25日" };
+                form.Controls.Add(label);
+                form.Show();
+                int width = label.Width;
+
+                label.NameTextLength = 40;
+
+                Assert.Equal("予約", label.LabelText);
+                Assert.Equal("毎月予約 25日", label.NameText);
+                Assert.True(label.Width > width);
+                Assert.False(label.TabStop);
             }
         }
 
