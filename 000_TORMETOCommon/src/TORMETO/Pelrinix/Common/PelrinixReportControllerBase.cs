@@ -137,6 +137,12 @@ namespace TORMETO.Pelrinix.Common
             get { return this.MainForm != null ? this.MainForm.Text : string.Empty; }
         }
 
+        /// <summary>画面の見出し（Caption と同じ。メッセージボックスの見出しに使います）</summary>
+        public string Title
+        {
+            get { return this.Caption; }
+        }
+
         /// <summary>印刷条件（タイトルごと）</summary>
         public List<T> ConditionCollection { get; protected set; }
 
