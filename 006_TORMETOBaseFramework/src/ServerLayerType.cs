@@ -54,6 +54,8 @@ namespace TORMETO.BaseFramework
         UseCaseModel = DataAccess,
 
         // The client window layer, and the short name of the business process layer (part 006).
+        Backend = BusinessComponent,
+        BusinessLogicLayer = BusinessComponent,
         Window = 4,
         BP = BusinessProcess,
     }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 
 namespace TORMETO.EITool

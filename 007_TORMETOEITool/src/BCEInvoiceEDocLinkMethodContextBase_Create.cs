@@ -2,6 +2,7 @@ using System;
 
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 
 namespace TORMETO.EITool

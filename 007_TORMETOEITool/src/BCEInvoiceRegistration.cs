@@ -9,7 +9,7 @@ namespace TORMETO.EITool
     /// Business component for the single e-invoice registration record. Each public method builds
     /// one method context, runs its constraints, and executes only when they all pass.
     /// </summary>
-    [ExceptionContext(Entity:Info,ErrCode:ErrCode,System: ServerLayerType.Backend)]
+    [ExceptionContext(Info, ErrCode, ServerLayerType.Backend)]
     [LoggingContext]
     [SessionContext(SessionMode.Requires)]
     [OperationLogContext]

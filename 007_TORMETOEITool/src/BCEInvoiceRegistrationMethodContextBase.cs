@@ -48,6 +48,14 @@ namespace TORMETO.EITool
             set { base.Source = value; }
         }
 
+        /// <summary>
+        /// 処理結果(Execute の戻り値の型)
+        /// </summary>
+        public new T BusinessResult
+        {
+            get { return (T)(object)base.BusinessResult; }
+        }
+
         public BECommonAreaUser LogOnUser { get; set; }
 
         /// <returns>DatabaseCollationType 列挙を返します。</returns>
@@ -168,7 +176,7 @@ namespace TORMETO.EITool
         /// <summary>
         /// Same lookup as Retrieve: only the first row is used.
         /// </summary>
-        protected override bool RetrieveHelper(bool forUpdate)
+        protected internal override bool RetrieveHelper(bool forUpdate)
         {
             List<BEEInvoiceRegistration> targets = DAFactory.Instance.CreateDAEInvoiceRegistration().Select(forUpdate);
             if (targets.Count <= 0)

@@ -55,7 +55,7 @@ namespace TORMETO.EITool
             List<BEReceivedEInvoiceTarget> businessList = DAFactory.Instance.CreateDAReceivedEInvoiceTarget().Select(new BEReceivedEInvoiceTargetCondition()
             {
                 BusinessRegistrationNumber = multipleKey.StringKey1,
-                AreaUserId = multipleKey.IntKey1
+                AreaUserId = multipleKey.IntKey1.GetValueOrDefault()
             }, forUpdate);
             // No match returns false and leaves Source unset; with several matches only the first
             // is used.

@@ -10,7 +10,7 @@ namespace TORMETO.EITool
     /// 受信デジタルインボイス検索用条件オブジェクト
     /// </summary>
     [Serializable]
-    public class BEReceivedEInvoiceCondition : BusinessEntityBase
+    public class BEReceivedEInvoiceCondition : BusinessEntityBase, IBusinessEntityBase
     {
         #region プロパティ
 

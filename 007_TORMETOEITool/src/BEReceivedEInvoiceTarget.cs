@@ -9,7 +9,7 @@ namespace TORMETO.EITool
     /// 受信対象デジタルインボイスクラスオブジェクト
     /// </summary>
     [Serializable]
-    public class BEReceivedEInvoiceTarget : BusinessEntityBase, ICloneable, IEntityMultipleKey
+    public class BEReceivedEInvoiceTarget : BusinessEntityBase, IBusinessEntityBase, ICloneable, IEntityMultipleKey
     {
         #region プロパティ
 

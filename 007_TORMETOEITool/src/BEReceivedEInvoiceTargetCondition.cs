@@ -9,7 +9,7 @@ namespace TORMETO.EITool
     /// 受信対象デジタルインボイス検索用条件オブジェクト
     /// </summary>
     [Serializable]
-    public class BEReceivedEInvoiceTargetCondition : BusinessEntityBase, ICloneable
+    public class BEReceivedEInvoiceTargetCondition : BusinessEntityBase, IBusinessEntityBase, ICloneable
     {
         #region プロパティ
 

@@ -39,7 +39,7 @@ namespace TORMETO.EITool
                 // The business context is bound to this caller id before the component is built,
                 // so the component runs under the caller it was given; the finally block always
                 // releases it, even when the call throws.
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The component gets a clone of the entity, not the caller's object, so changes it
                 // makes to the argument do not reach the caller.
@@ -90,7 +90,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 result = new BCEInvoiceEDocLink().Erase(this.SafeClone(beEDocLink));
             }
@@ -131,7 +131,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // Like Create and Erase, the condition is cloned before it is passed on, so the
                 // caller's condition object is never handed to the component.
@@ -175,7 +175,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The id and flag are plain values, so nothing is cloned here; forUpdate false
                 // means shared mode.

@@ -124,7 +124,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // Unlike the attachment proxy, this passes the caller's entity on without a clone,
                 // so the component works on the same object the caller holds.
@@ -167,7 +167,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 result = new BCReceivedEInvoice().Modify(target);
             }
@@ -208,7 +208,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // Delete_Logical forwards to Erase_Logical, a logical delete, not the Erase used
                 // by the attachment proxy.
@@ -251,7 +251,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 result = new BCReceivedEInvoice().Find(condition);
             }
@@ -292,7 +292,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The whole list goes to the component in one call, under one context, and results
                 // come back as one list.
@@ -335,7 +335,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The batch logical delete also runs under a single context for the whole list and
                 // forwards to BatchErase_Logical.
@@ -378,7 +378,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // isDeleted is passed through as is to pick which users are listed.
                 result = new BCReceivedEInvoice().GetReceivedUserList(isDeleted);

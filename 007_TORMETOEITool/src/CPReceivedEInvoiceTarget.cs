@@ -122,7 +122,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The target is passed without SafeClone, so the component may change the caller's
                 // object.
@@ -167,7 +167,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // Delete here forwards to Erase, a physical delete, not the logical delete used
                 // for received invoices.
@@ -213,7 +213,7 @@ namespace TORMETO.EITool
 
             try
             {
-                CallContextAccessor.SetBPContext(new BPContext(), callerId);
+                CallContextAccessor.SetBPContext(new BPContext(), callerId, false);
 
                 // The condition is passed as is; a null condition reaches the component unchanged.
                 result = new BCReceivedEInvoiceTarget().Find(condition);

@@ -161,7 +161,7 @@ namespace TORMETO.EITool
             List<string> orderPhraseList = new List<string>();
             // Default ordering applies when there is no condition or OrderByNo is chosen. Any
             // other OrderBy value gives no ORDER BY.
-            if (condition == null || condition.OrderBy == BEEInvoiceEDocLinkCondition.OrderByType.OrderByNo)
+            if (condition == null || condition.OrderBy == BEEInvoiceEDocLinkCondition.OrderByType.LinkType)
             {
                 orderPhraseList.AddRange(new string[] { "LinkType", "LinkId", "URL" });
             }

@@ -304,7 +304,7 @@ namespace TORMETO.EITool
 
             // The same tax choice selects the sort column in CreateOrderPartQuery, so filter and
             // sort use one amount column.
-            var amountColumnName = (condition.AmountTaxType == BEReceivedEInvoiceCondition.AmountType.WithTax)
+            var amountColumnName = (condition.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax)
                                    ? "ReceivedEInvoice.AmountWithTax"
                                    : "ReceivedEInvoice.AmountWithoutTax";
 
@@ -408,7 +408,7 @@ namespace TORMETO.EITool
         {
             var sql = new StringBuilder();
             var order = new List<string>();
-            var amountColumnName = (condition.AmountTaxType == BEReceivedEInvoiceCondition.AmountType.WithTax)
+            var amountColumnName = (condition.AmountTaxType == BEReceivedEInvoiceCondition.TaxType.WithTax)
                                    ? "ReceivedEInvoice.AmountWithTax"
                                    : "ReceivedEInvoice.AmountWithoutTax";
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessEntity;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.UITools;
 using TORMETO.Controls;
 

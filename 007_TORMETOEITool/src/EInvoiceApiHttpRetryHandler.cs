@@ -8,6 +8,7 @@ using System.Net.Http.Headers;
 
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 
 namespace TORMETO.EITool

@@ -1,6 +1,7 @@
 using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

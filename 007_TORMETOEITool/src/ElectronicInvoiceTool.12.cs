@@ -1,6 +1,7 @@
 using TORMETO;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessComponent.ConvertToJournal;
 using TORMETO.BusinessEntity;
 using TORMETO.BusinessEntity.XmlProperty;

@@ -3,6 +3,7 @@ using TORMETO.BaseFramework.Common;
 using TORMETO.BaseFramework.Utilities;
 using TORMETO.BaseFramework.UOM;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 using TORMETO.Common;
 using System;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 using TORMETO.UITools;
 using TORMETO.Controls;

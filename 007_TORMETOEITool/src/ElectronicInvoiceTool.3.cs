@@ -5,6 +5,7 @@ using System.Web;
 using System.Xml.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity;
 using TORMETO.Mail;
 using System.Net.Http;

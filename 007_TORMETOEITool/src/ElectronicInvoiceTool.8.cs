@@ -1,5 +1,6 @@
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BusinessEntity.Exception;
 using TORMETO.BusinessEntity.Order;
 using TORMETO.BusinessEntity.Sale;

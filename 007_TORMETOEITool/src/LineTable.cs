@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 
 namespace TORMETO.EITool
 {

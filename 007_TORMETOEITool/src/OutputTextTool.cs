@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.OutputTools;
 
 namespace TORMETO.EITool

@@ -8,6 +8,7 @@ using TORMETO.ACT;
 using TORMETO.BusinessEntity;
 using TORMETO.BusinessComponent.Aggregation;
 using TORMETO.BusinessComponent;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.TSC.Pelrinix.BusinessEntity;
 using System.Xml.Linq;
 using System.Xml.Schema;

@@ -61,5 +61,10 @@ namespace TORMETO.BaseFramework
         IFDownloadJournal = 41,
         IFDownloadCustomer = 42,
         IFDownloadVendor = 43,
+        // e-invoice registration (part 007): application executed / withdrawn, and its other operations
+        Other0 = Other,
+        Other1 = 44,
+        ExecuteApplication = 45,
+        DeleteApplication = 46,
     }
 }
