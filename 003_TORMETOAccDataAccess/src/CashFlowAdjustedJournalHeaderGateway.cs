@@ -21,6 +21,8 @@ namespace TORMETO.Acc.DataAccess
 		/// Default table name, used unless the constructor gets a non-empty name.
 		/// </summary>
 		private string m_Table = "CashFlowAdjustedJournalHeader" ;
+		public new const string TableName = "CashFlowAdjustedJournalHeader";
+		public const string CashFlowAdjustedJournalHeader = "CashFlowAdjustedJournalHeader";
 
 		protected override string[] Columns { get { return s_Columns; } }
 		/// <summary>

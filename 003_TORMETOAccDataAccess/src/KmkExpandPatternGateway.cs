@@ -35,6 +35,12 @@ namespace TORMETO.Acc.DataAccess
         /// Default table name, used when no non-empty override is supplied.
         /// </summary>
         private string m_Table = "KmkExpandPattern";
+        public new const string TableName = "KmkExpandPattern";
+        public const string Id = "Id";
+        public const string Name = "Name";
+        public const int NameLength = 40;
+        public const string OutputKmkGroup = "OutputKmkGroup";
+        public const string UpdateTime = "UpdateTime";
 
 		public KmkExpandPatternGateway()
 		{

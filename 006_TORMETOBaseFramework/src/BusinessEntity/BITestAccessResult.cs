@@ -5,10 +5,9 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BITestAccessResult : BusinessResult
+    public class BITestAccessResult : BusinessBoolResult
     {
-        public DatabaseCollationType BusinessValue { get; set; }
-        public string ExceptionMessages { get; set; }
+        public string[] ExceptionMessages { get; set; }
         public bool LoginNotFound { get; set; }
         public string ServerLogins { get; set; }
         public bool ServerNotFound { get; set; }
