@@ -62,7 +62,7 @@ namespace TORMETO.EITool
         /// <summary>
         /// An empty payment due date is shown as an explicit placeholder text rather than a blank.
         /// </summary>
-        public string PaymentDueDate => Target.PaymentDueDate.IsEmpty
+        public string PaymentDueDate => Target.PaymentDueDate.IsEmpty()
             ? "未指定" : OutputTextTool.GetDateText(Target.PaymentDueDate, true);
 
         public string InvoiceNote => Target.InvoiceNote ?? string.Empty;

@@ -60,7 +60,7 @@ namespace TORMETO.EITool
 
         private string GetTermsInstallmentDueDateText(TORMETO.BaseFramework.IntDate source)
         {
-            if (source.IsEmpty)
+            if (source.IsEmpty())
             {
                 return string.Empty;
             }

@@ -16,7 +16,7 @@ namespace TORMETO.EITool
             {
                 // Without an issue date the detail column stays blank while the reference is still
                 // shown.
-                if (!Source.PrecedingInvoiceIssueDate.IsEmpty)
+                if (!Source.PrecedingInvoiceIssueDate.IsEmpty())
                 {
                     return "先行請求書発行日：" + OutputTextTool.GetDateText(Source.PrecedingInvoiceIssueDate, true);
                 }
