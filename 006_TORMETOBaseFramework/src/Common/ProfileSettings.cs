@@ -44,6 +44,20 @@ namespace TORMETO.BaseFramework
             return new ProfileSettings(Path.Combine(directory, "UserProfile.config"));
         }
 
+        /// <summary>
+        /// クライアントを使う利用者の移動プロファイルを、<paramref name="unit"/> の単位に分けて開きます。
+        /// </summary>
+        public static ProfileSettings CreateRoamingUserProfile(IClientProcess clientProcess, ProfileStorageUnit unit)
+        {
+            if (unit == ProfileStorageUnit.User)
+            {
+                return CreateRoamingUserProfile(clientProcess);
+            }
+            string directory = Tool.GetUserAppDataPath("Profile", Environment.SpecialFolder.ApplicationData);
+            string name = unit == ProfileStorageUnit.Program && clientProcess != null ? unit + "." + clientProcess.ProgramId : unit.ToString();
+            return new ProfileSettings(Path.Combine(directory, "UserProfile." + name + ".config"));
+        }
+
         public ProfileSectionCollection Sections { get; }
 
         /// <summary>値のある項目をファイルに書きます。</summary>
