@@ -1,8 +1,5 @@
 // Tests of part 007's jobs: reading an e-invoice XML into its entities (ConvertToEntity with its
-// validation) and the PDF output. They compile once ElectronicInvoiceTool and the output engine are in
-// the build, which waits for 006/core members (see 007's build.props); then define PART007_CHAIN
-// (or remove the #if). They pass with those members in place.
-#if PART007_CHAIN
+// validation) and the PDF output.
 using System;
 using System.IO;
 using System.Linq;
@@ -121,4 +118,3 @@ namespace TORMETO.Acc.Journal.Tests
         }
 }
 }
-#endif
