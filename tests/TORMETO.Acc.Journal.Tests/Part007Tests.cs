@@ -116,5 +116,38 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Contains("/Type /Page ", text);
             File.Delete(path);
         }
+
+        [Fact]
+        public void ViewerShowsTheInvoice()
+        {
+            var invoice = ElectronicInvoiceTool.ConvertToEntity(Invoice).BusinessValue;
+            using (var viewer = new ElectronicInvoiceViewer(invoice, new ClientProcessInfo { ProgramId = "EI10" }))
+            {
+                Exception error = null;
+                System.Threading.ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+                System.Windows.Forms.Application.ThreadException += handler;
+                viewer.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Application.ThreadException -= handler;
+
+                Assert.Null(error);
+                var texts = Descendants(viewer).Select(c => c.Text).ToList();
+                Assert.Contains(texts, t => t.Contains("INV-0001"));
+                Assert.Contains(texts, t => t.Contains("株式会社売り手"));
+                viewer.Close();
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
 }
 }

@@ -66,5 +66,8 @@ namespace TORMETO.BaseFramework
         Other1 = 44,
         ExecuteApplication = 45,
         DeleteApplication = 46,
+        Execution = ExecuteApplication,
+        // output of a document (print, PDF, file)
+        OUTPUT = Report,
     }
 }

@@ -14,7 +14,7 @@ namespace TORMETO.EITool.UI
     /// exclude each other.
     /// </summary>
     [ToolboxBitmap(typeof(TextBox))]
-    public class EInvoiceRangeMoneyBox : UserControl, ILabeledLine, IAutoTopMargin, TORMETO.BaseFramework.ISupportStatusMessage
+    public class EInvoiceRangeMoneyBox : UserControl, ILabeledLine, IAutoTopMargin, TORMETO.Controls.ISupportStatusMessage
     {
         /// <summary>
         /// FROMコントロール～TOコントロールまでの幅(半角ベース)をあらかじめ取得しておく

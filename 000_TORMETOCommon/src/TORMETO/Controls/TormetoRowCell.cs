@@ -8,6 +8,8 @@ namespace TORMETO.Controls
         public TormetoRowCell(string name)
         {
             Name = name ?? string.Empty;
+            // 呼び出し側は作ったセルの CellStyle にそのまま書き込む
+            CellStyle = new TormetoCellStyle();
             Enabled = true;
         }
 
