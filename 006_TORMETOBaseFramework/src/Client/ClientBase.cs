@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TORMETO.BaseFramework
@@ -8,5 +9,23 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public class ClientBase : Form
     {
+        /// <summary>
+        /// コントロールに入っている間、フォームのステータスバーに入力の案内を表示します。
+        /// </summary>
+        protected void InitializeStatusMessage(Control control, string message)
+        {
+            control.Enter += (s, e) => SetStatusMessage(message);
+            control.Leave += (s, e) => SetStatusMessage(string.Empty);
+        }
+
+        private void SetStatusMessage(string message)
+        {
+            StatusStrip bar = Controls.OfType<StatusStrip>().FirstOrDefault();
+            ToolStripStatusLabel label = bar == null ? null : bar.Items.OfType<ToolStripStatusLabel>().FirstOrDefault();
+            if (label != null)
+            {
+                label.Text = message;
+            }
+        }
     }
 }

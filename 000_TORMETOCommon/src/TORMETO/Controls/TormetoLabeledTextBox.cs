@@ -189,6 +189,21 @@ namespace TORMETO.Controls
             m_TextBox.Clear();
         }
 
+        private string m_BackupText = string.Empty;
+
+        /// <summary>いまの文字を覚える</summary>
+        public void BackupText()
+        {
+            m_BackupText = m_TextBox.Text;
+        }
+
+        /// <summary>覚えた文字から変わったか</summary>
+        [System.ComponentModel.Browsable(false)]
+        public bool IsTextModified
+        {
+            get { return m_TextBox.Text != m_BackupText; }
+        }
+
         /// <summary>入力を確定する（前後の空白を除く）</summary>
         public void Complete()
         {

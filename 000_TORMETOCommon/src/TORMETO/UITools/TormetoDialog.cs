@@ -141,6 +141,13 @@ namespace TORMETO.UITools
             set { m_CancelButton.Enabled = value; }
         }
 
+        /// <summary>コントロールに入っている間、ステータスバーに入力の案内を表示する</summary>
+        protected void InitializeStatusMessage(Control control, string message)
+        {
+            control.Enter += (s, e) => StatusMessage = message;
+            control.Leave += (s, e) => StatusMessage = string.Empty;
+        }
+
         /// <summary>ダイアログ下部のステータスバー</summary>
         protected StatusStrip StatusBar
         {

@@ -175,7 +175,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
             this.DescriptionPanel = new TORMETO.Controls.TormetoFlowLayoutPanel();
             this.DescriptionGuideLabel = new TORMETO.Controls.TormetoGuideLabel();
             this.DescriptionLinkLabel = new TORMETO.Controls.TormetoLinkLabel();
-            this.StateLabel = new TORMETO.EITool.Client.ApplyForEInvoiceRegistration.EILabeledLabel();
+            this.StateLabel = new TORMETO.EITool.EILabeledLabel();
             this.ApplyInfoGroupBox = new TORMETO.Controls.TormetoGroupBox();
             this.ApplyInfoPanel = new TORMETO.Controls.TormetoFlowLayoutPanel();
             this.CompanyNameTextBox = new TORMETO.Controls.TormetoLabeledTextBox();
@@ -186,8 +186,8 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
             this.MailAddressTextBox = new TORMETO.Controls.TormetoLabeledTextBox();
             this.ReEnterMailAddressTextBox = new TORMETO.EITool.Client.ApplyForEInvoiceRegistration.EInvoiceLabeledTextBoxWithoutPaste();
             this.TelTextBox = new TORMETO.Controls.TormetoLabeledTextBox();
-            this.LegalNumberLabel = new TORMETO.EITool.Client.ApplyForEInvoiceRegistration.EILabeledLabel();
-            this.RegistrationNumberLabel = new TORMETO.EITool.Client.ApplyForEInvoiceRegistration.EILabeledLabel();
+            this.LegalNumberLabel = new TORMETO.EITool.EILabeledLabel();
+            this.RegistrationNumberLabel = new TORMETO.EITool.EILabeledLabel();
             this.RuleCheckBox = new TORMETO.Controls.TormetoCheckBox();
             this.Line = new TORMETO.Controls.TormetoLine();
             this.ActiovationGroupBox = new TORMETO.Controls.TormetoGroupBox();
