@@ -138,6 +138,25 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void IssuerLookupFindsARegisteredIssuer()
+        {
+            // The issuer lookup service's stand-in (stubs/einvoice_services.py, started by .ci/run) knows
+            // the issuers registered with it.
+            using (var client = new System.Net.WebClient())
+            {
+                client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                client.UploadString("http://localhost:18181/nta/1/register",
+                    "{\"registratedNumber\": \"T2876543210987\", \"name\": \"株式会社売り手\", \"registrationDate\": \"2023-10-01\"}");
+            }
+
+            Assert.True(InvoiceIssuerTool.ValidateRegistrationNumber("T2876543210987"));
+            Assert.False(InvoiceIssuerTool.ValidateRegistrationNumber("T3876543210987"));
+            var found = InvoiceIssuerCoreTool.Search(new BEInvoiceIssuerCondition { RegistrationNumber = "T2876543210987" });
+
+            Assert.Equal("株式会社売り手", found.Single().Name);
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)
