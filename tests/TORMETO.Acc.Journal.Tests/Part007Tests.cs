@@ -1,8 +1,5 @@
 // Tests of part 007's jobs: reading an e-invoice XML into its entities (ConvertToEntity with its
-// validation) and the PDF output. They compile once ElectronicInvoiceTool and the output engine are in
-// the build, which waits for 006/core members (see 007's build.props); then define PART007_CHAIN
-// (or remove the #if). They pass with those members in place.
-#if PART007_CHAIN
+// validation) and the PDF output.
 using System;
 using System.IO;
 using System.Linq;
@@ -119,6 +116,57 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Contains("/Type /Page ", text);
             File.Delete(path);
         }
+
+        [Fact]
+        public void ViewerShowsTheInvoice()
+        {
+            var invoice = ElectronicInvoiceTool.ConvertToEntity(Invoice).BusinessValue;
+            using (var viewer = new ElectronicInvoiceViewer(invoice, new ClientProcessInfo { ProgramId = "EI10" }))
+            {
+                Exception error = null;
+                System.Threading.ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+                System.Windows.Forms.Application.ThreadException += handler;
+                viewer.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Application.ThreadException -= handler;
+
+                Assert.Null(error);
+                var texts = Descendants(viewer).Select(c => c.Text).ToList();
+                Assert.Contains(texts, t => t.Contains("INV-0001"));
+                Assert.Contains(texts, t => t.Contains("株式会社売り手"));
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void IssuerLookupFindsARegisteredIssuer()
+        {
+            // The issuer lookup service's stand-in (stubs/einvoice_services.py, started by .ci/run) knows
+            // the issuers registered with it.
+            using (var client = new System.Net.WebClient())
+            {
+                client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                client.UploadString("http://localhost:18181/nta/1/register",
+                    "{\"registratedNumber\": \"T2876543210987\", \"name\": \"株式会社売り手\", \"registrationDate\": \"2023-10-01\"}");
+            }
+
+            Assert.True(InvoiceIssuerTool.ValidateRegistrationNumber("T2876543210987"));
+            Assert.False(InvoiceIssuerTool.ValidateRegistrationNumber("T3876543210987"));
+            var found = InvoiceIssuerCoreTool.Search(new BEInvoiceIssuerCondition { RegistrationNumber = "T2876543210987" });
+
+            Assert.Equal("株式会社売り手", found.Single().Name);
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
 }
 }
-#endif
