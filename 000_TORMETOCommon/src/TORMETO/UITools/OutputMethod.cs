@@ -67,6 +67,10 @@ namespace TORMETO.UITools
         [DefaultValue(true)]
         public bool FillExtension { get; set; } = true;
 
+        /// <summary>パスが指すもの（Folder なら拡張子を補わない）</summary>
+        [DefaultValue(OutputPathType.File)]
+        public OutputPathType PathType { get; set; } = OutputPathType.File;
+
         /// <summary>電子文書の連携をする</summary>
         [DefaultValue(false)]
         public bool EDocIntegrationChecked { get; set; }
@@ -119,7 +123,7 @@ namespace TORMETO.UITools
         public string GetFilePath()
         {
             string path = (FilePath ?? string.Empty).Trim();
-            if (path.Length > 0 && FillExtension && IsFile && !System.IO.Path.HasExtension(path))
+            if (path.Length > 0 && FillExtension && IsFile && PathType == OutputPathType.File && !System.IO.Path.HasExtension(path))
             {
                 path += DefaultExtension;
             }

@@ -14,6 +14,8 @@ namespace TORMETO.UITools
     {
         private readonly TormetoMultiRadioButton m_RadioOutputType = new TormetoMultiRadioButton();
         private bool m_OutputTypeVisible;
+        private readonly TormetoCheckBox m_CheckBoxLoadOnInit = new TormetoCheckBox() { Text = "次回からこの条件ですぐに計算する", AutoSize = true, Visible = false };
+        private bool m_LoadOnInitVisible;
 
         public TormetoConditionDialog()
         {
@@ -23,6 +25,36 @@ namespace TORMETO.UITools
             m_RadioOutputType.SelectedIndex = 0;
             m_RadioOutputType.SelectedValueChanged += (s, e) => OnOutputCategoryChanged();
             Controls.Add(m_RadioOutputType);
+            // 左下、OK ボタンと同じ高さに置く
+            m_CheckBoxLoadOnInit.Name = "CheckBoxLoadOnInit";
+            m_CheckBoxLoadOnInit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            m_CheckBoxLoadOnInit.Location = new System.Drawing.Point(12, ButtonOK.Top + 4);
+            Controls.Add(m_CheckBoxLoadOnInit);
+        }
+
+        /// <summary>「次回からこの条件ですぐに計算する」を表示する</summary>
+        [DefaultValue(false)]
+        public bool LoadOnInitVisible
+        {
+            get { return m_LoadOnInitVisible; }
+            set { m_LoadOnInitVisible = value; m_CheckBoxLoadOnInit.Visible = value; }
+        }
+
+        /// <summary>次回の起動時にこの条件ですぐに計算する</summary>
+        [DefaultValue(false)]
+        public bool LoadOnInit
+        {
+            get { return m_CheckBoxLoadOnInit.Checked; }
+            set { m_CheckBoxLoadOnInit.Checked = value; }
+        }
+
+        /// <summary>条件が変更された（OK で確定した条件が開いたときと違う）</summary>
+        public event EventHandler NotifyModified;
+
+        /// <summary>NotifyModified を起こす</summary>
+        protected virtual void OnNotifyModified(EventArgs e)
+        {
+            NotifyModified?.Invoke(this, e);
         }
 
         /// <summary>対象の選択（項目の値は OutputCategoryType）</summary>

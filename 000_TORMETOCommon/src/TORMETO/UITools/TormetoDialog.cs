@@ -183,6 +183,35 @@ namespace TORMETO.UITools
 
         private string m_MessageCaption;
 
+        /// <summary>OK・キャンセル・ヘルプのボタンを右下に自動で並べる。false ならデザイナの位置のまま。</summary>
+        [DefaultValue(true)]
+        public bool ButtonAutoLayout
+        {
+            get { return m_ButtonAutoLayout; }
+            set { m_ButtonAutoLayout = value; PlaceButtons(); }
+        }
+
+        private bool m_ButtonAutoLayout = true;
+
+        /// <summary>表示時にフォントの大きさを MaxFontSize ポイントまでに抑える</summary>
+        [DefaultValue(true)]
+        public bool FontSizeLimited { get; set; } = true;
+
+        /// <summary>FontSizeLimited のときのフォントの大きさの上限（ポイント）</summary>
+        private const float MaxFontSize = 9F;
+
+        /// <summary>Load が終わった（OnLoad の後）</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsLoaded { get; private set; }
+
+        /// <summary>このダイアログのフォントから求めたレイアウトの単位</summary>
+        [Browsable(false)]
+        protected TORMETO.BaseFramework.ControlSizeUnit SizeUnit
+        {
+            get { return new TORMETO.BaseFramework.ControlSizeUnit(this); }
+        }
+
         /// <summary>OK が押された。既定は入力を検証して DialogResult を OK にする。</summary>
         protected virtual void ClickOkButton()
         {
@@ -222,6 +251,7 @@ namespace TORMETO.UITools
         /// <summary>配置を整える</summary>
         protected virtual void UpdateLayout()
         {
+            PlaceButtons();
             PerformLayout();
         }
 
@@ -238,6 +268,10 @@ namespace TORMETO.UITools
         /// </summary>
         private void PlaceButtons()
         {
+            if (!m_ButtonAutoLayout)
+            {
+                return;
+            }
             int bottom = ClientSize.Height - (m_StatusBarVisible ? m_StatusBar.Height : 0) - 8;
             int right = ClientSize.Width - 12;
             foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
@@ -274,7 +308,22 @@ namespace TORMETO.UITools
             {
                 Location = new Point(Owner.Left + (Owner.Width - Width) / 2, Owner.Top + (Owner.Height - Height) / 2);
             }
+            if (FontSizeLimited && Font.SizeInPoints > MaxFontSize)
+            {
+                Font = new Font(Font.FontFamily, MaxFontSize, Font.Style);
+            }
             base.OnLoad(e);
+            IsLoaded = true;
+            UpdateLayout();
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (IsLoaded)
+            {
+                UpdateLayout();
+            }
         }
     }
 }

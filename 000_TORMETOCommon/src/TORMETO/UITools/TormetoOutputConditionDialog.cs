@@ -20,6 +20,7 @@ namespace TORMETO.UITools
         private readonly Button m_ButtonPrintSettings = new Button();
         private readonly OutputMethod m_Screen = new OutputMethod { Type = OutputMethodType.Screen, Visible = false };
         private readonly OutputMethod m_NormalPrint = new OutputMethod { Type = OutputMethodType.Printer };
+        private readonly OutputMethod m_FormalPrint = new OutputMethod { Type = OutputMethodType.Printer, Text = "正式印刷", Visible = false };
         private readonly OutputMethod m_PreviewDialog = new OutputMethod { Type = OutputMethodType.PreviewDialog };
         private readonly OutputMethod m_PdfFile = new OutputMethod { Type = OutputMethodType.PdfFile };
         private readonly OutputMethod m_TextFile = new OutputMethod { Type = OutputMethodType.TextFile };
@@ -31,7 +32,7 @@ namespace TORMETO.UITools
             m_OutputHeader.Name = "OutputHeader";
             m_OutputHeader.Location = new Point(12, 12);
             m_OutputHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            m_OutputHeader.OutputMethods.AddRange(new[] { m_Screen, m_NormalPrint, m_PreviewDialog, m_PdfFile, m_TextFile, m_ExcelFile });
+            m_OutputHeader.OutputMethods.AddRange(new[] { m_Screen, m_NormalPrint, m_FormalPrint, m_PreviewDialog, m_PdfFile, m_TextFile, m_ExcelFile });
             m_OutputHeader.OutputMethodChanged += (s, e) => OnOutputMethodChanged(e);
             m_OutputHeader.OptionSelectedIndexChanged += (s, e) => OnOptionSelectedIndexChanged(e);
             m_CheckOutputDetails.Name = "CheckOutputDetails";
@@ -80,6 +81,12 @@ namespace TORMETO.UITools
         protected OutputMethod OutputMethodNormalPrint
         {
             get { return m_NormalPrint; }
+        }
+
+        /// <summary>正式な様式での印刷（既定は隠す）</summary>
+        protected OutputMethod OutputMethodFormalPrint
+        {
+            get { return m_FormalPrint; }
         }
 
         protected OutputMethod OutputMethodPreviewDialog
@@ -224,13 +231,20 @@ namespace TORMETO.UITools
                 DialogResult = DialogResult.None;
                 return;
             }
+            RetrieveSelectedOutputMethod();
+            base.ClickOkButton();
+        }
+
+        /// <summary>選んだ出力方法と出力する項目を DocumentHeader に入れる（OK のとき、検証の後）</summary>
+        protected virtual void RetrieveSelectedOutputMethod()
+        {
+            OutputMethod method = m_OutputHeader.SelectedOutputMethod;
             string path = method.GetFilePath();
             DocumentHeader.FilePath = method.IsFile ? path : string.Empty;
             DocumentHeader.CompanyNameVisible = GetOutputDetailSelected("CompanyNameVisible");
             DocumentHeader.PageVisible = GetOutputDetailSelected("PageVisible");
             DocumentHeader.PrintDateVisible = GetOutputDetailSelected("PrintDateVisible");
             DocumentHeader.PrintUserInfoVisible = GetOutputDetailSelected("PrintUserInfoVisible");
-            base.ClickOkButton();
         }
     }
 }
