@@ -91,5 +91,36 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.False(button.Enabled);
             }
         }
+    
+
+        [Fact]
+        public void DataAreaDialogListsTheSelectedCompanysAreasAndReturnsTheChosenOne()
+        {
+            var areas = new List<TORMETO.BaseFramework.BECommonDataArea>
+            {
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "01", Name = "a2023" },
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "02", Name = "b2023" },
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "01", Name = "a2024" },
+            };
+            using (var dialog = new TORMETO.UITools.DataAreaSelectDialog())
+            {
+                dialog.ListItems.Add(new TORMETO.UITools.DataAreaSelectListItem(new TORMETO.BaseFramework.Menu.BEDataAreaSelectListItem("コード", 100, a => a.CompanyCode, true)));
+                dialog.ListItems.Add(new TORMETO.UITools.DataAreaSelectListItem(new TORMETO.BaseFramework.Menu.BEDataAreaSelectListItem("データベース", 100, a => a.Name)));
+                dialog.DataAreas = areas;
+                Assert.False(dialog.IsLoaded);
+                dialog.Show();
+                Assert.True(dialog.IsLoaded);
+
+                ListView list = (ListView)dialog.Controls.Find("ListViewDataArea", true).Single();
+                Assert.Equal(new[] { "a2023", "a2024" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[1].Selected = true;
+                Assert.Equal("a2024", dialog.SelectedDataArea.Name);
+
+                dialog.CompanyListVisible = false;
+                dialog.DataAreas = areas;
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal(new[] { "01", "a2023" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text));
+            }
+        }
     }
 }

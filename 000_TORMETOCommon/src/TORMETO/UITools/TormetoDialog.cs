@@ -198,7 +198,7 @@ namespace TORMETO.UITools
         public bool FontSizeLimited { get; set; } = true;
 
         /// <summary>FontSizeLimited のときのフォントの大きさの上限（ポイント）</summary>
-        private const float MaxFontSize = 9F;
+        private const float MaxFontSize = 10F;
 
         /// <summary>Load が終わった（OnLoad の後）</summary>
         [Browsable(false)]
