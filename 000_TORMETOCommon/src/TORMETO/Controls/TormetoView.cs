@@ -13,7 +13,7 @@ namespace TORMETO.Controls
     /// 入力できるセルにはテキストボックスを重ねて編集させ、確定で ValidatingCell・ValidatedCell、
     /// セルの出入りで GotCellFocus・LostCellFocus、行の出入りで EnterInputRow・LeaveInputRow を発生させる。
     /// </summary>
-    public class TormetoView : Control
+    public class TormetoView : ContainerControl
     {
         private readonly TormetoColumnCollection m_HeadColumns = new TormetoColumnCollection();
         private readonly TormetoColumnCollection m_BodyColumns = new TormetoColumnCollection();
@@ -1050,6 +1050,39 @@ namespace TORMETO.Controls
             }
             int row = m_ViewRowStart + (p.Y - body.Top) / RowHeight;
             return row < TotalRowCount ? row : -1;
+        }
+
+        /// <summary>本体（見出しと合計の間）の表示領域</summary>
+        [Browsable(false)]
+        public Rectangle ViewBodyRectangle
+        {
+            get { return BodyRectangle; }
+        }
+
+        /// <summary>
+        /// 画面上の点 (x, y) にある本体の列と行を Point(列の番号, 行の番号) で返す（列・行がなければ -1）。
+        /// dataRowOnly なら、データの行より下の点の行も -1 にする。
+        /// </summary>
+        public Point PointToColumn(int x, int y, bool dataRowOnly)
+        {
+            Rectangle body = BodyRectangle;
+            int row = y < body.Top || y >= body.Bottom ? -1 : m_ViewRowStart + (y - body.Top) / RowHeight;
+            if (dataRowOnly && row >= TotalRowCount)
+            {
+                row = -1;
+            }
+            int column = -1;
+            for (int i = 0; i < m_BodyColumns.Count; i++)
+            {
+                if (!m_BodyColumns[i].Visible) continue;
+                int left = ColumnLeft(m_BodyColumns, i);
+                if (x >= left && x < left + (int)Math.Round(m_BodyColumns[i].TextWidth * CharWidthPx))
+                {
+                    column = i;
+                    break;
+                }
+            }
+            return new Point(column, row);
         }
 
         #endregion
