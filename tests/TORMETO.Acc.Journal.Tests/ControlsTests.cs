@@ -33,6 +33,9 @@ namespace TORMETO.Acc.Journal.Tests
                 table.UpdateTable();
 
                 Assert.Equal("002", table.GetCellValue(1, "Code"));
+                System.Drawing.Rectangle nameCell = table.GetCellRectangle(1, "Name");
+                Assert.Equal(new System.Drawing.Point(0, 1), table.PointToColumn(nameCell.X + 1, nameCell.Y + 1, true));
+                Assert.Equal(-1, table.PointToColumn(nameCell.X + 1, table.ViewBodyRectangle.Bottom, false).Y);
                 Assert.True(table.SetCellFocus(0, "Code"));
                 TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
                 Assert.Equal("001", editor.Text);
