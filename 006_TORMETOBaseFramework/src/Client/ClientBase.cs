@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace TORMETO.BaseFramework
@@ -8,5 +10,15 @@ namespace TORMETO.BaseFramework
     /// </summary>
     public class ClientBase : Form
     {
+        /// <summary>Load が終わった（OnLoad の後）</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsLoaded { get; private set; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            IsLoaded = true;
+        }
     }
 }
