@@ -48,6 +48,14 @@ namespace TORMETO.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TORMETO.BaseFramework.IClientProcess ClientProcess { get; set; }
 
+        /// <summary>ヘルプの ID</summary>
+        [DefaultValue("")]
+        public string HelpContentsId { get; set; } = string.Empty;
+
+        /// <summary>F1 でヘルプを出す</summary>
+        [DefaultValue(false)]
+        public bool HelpEnabled { get; set; }
+
         /// <summary>コードの入力</summary>
         [Browsable(false)]
         public TormetoTextBox CodeTextBox
