@@ -33,6 +33,9 @@ namespace TORMETO.Acc.Journal.Tests
                 table.UpdateTable();
 
                 Assert.Equal("002", table.GetCellValue(1, "Code"));
+                System.Drawing.Rectangle nameCell = table.GetCellRectangle(1, "Name");
+                Assert.Equal(new System.Drawing.Point(0, 1), table.PointToColumn(nameCell.X + 1, nameCell.Y + 1, true));
+                Assert.Equal(-1, table.PointToColumn(nameCell.X + 1, table.ViewBodyRectangle.Bottom, false).Y);
                 Assert.True(table.SetCellFocus(0, "Code"));
                 TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
                 Assert.Equal("001", editor.Text);
@@ -89,6 +92,37 @@ namespace TORMETO.Acc.Journal.Tests
                 button.PerformClick();
                 Assert.Equal(1, count);
                 Assert.False(button.Enabled);
+            }
+        }
+    
+
+        [Fact]
+        public void DataAreaDialogListsTheSelectedCompanysAreasAndReturnsTheChosenOne()
+        {
+            var areas = new List<TORMETO.BaseFramework.BECommonDataArea>
+            {
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "01", Name = "a2023" },
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "02", Name = "b2023" },
+                new TORMETO.BaseFramework.BECommonDataArea { CompanyCode = "01", Name = "a2024" },
+            };
+            using (var dialog = new TORMETO.UITools.DataAreaSelectDialog())
+            {
+                dialog.ListItems.Add(new TORMETO.UITools.DataAreaSelectListItem(new TORMETO.BaseFramework.Menu.BEDataAreaSelectListItem("コード", 100, a => a.CompanyCode, true)));
+                dialog.ListItems.Add(new TORMETO.UITools.DataAreaSelectListItem(new TORMETO.BaseFramework.Menu.BEDataAreaSelectListItem("データベース", 100, a => a.Name)));
+                dialog.DataAreas = areas;
+                Assert.False(dialog.IsLoaded);
+                dialog.Show();
+                Assert.True(dialog.IsLoaded);
+
+                ListView list = (ListView)dialog.Controls.Find("ListViewDataArea", true).Single();
+                Assert.Equal(new[] { "a2023", "a2024" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[1].Selected = true;
+                Assert.Equal("a2024", dialog.SelectedDataArea.Name);
+
+                dialog.CompanyListVisible = false;
+                dialog.DataAreas = areas;
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal(new[] { "01", "a2023" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text));
             }
         }
     }
