@@ -15,6 +15,7 @@ namespace TORMETO.Acc.BusinessEntity {
 		Combination = 1,
 		Active = Normal,
 		Deteled = Normal,
+		New = Combination,
 	}
 
 }
