@@ -188,6 +188,27 @@ namespace TORMETO.Controls
             set { m_From.YearEnabled = value; m_To.YearEnabled = value; }
         }
 
+        [DefaultValue(true)]
+        public bool MonthEnabled
+        {
+            get { return m_From.MonthEnabled; }
+            set { m_From.MonthEnabled = value; m_To.MonthEnabled = value; }
+        }
+
+        [DefaultValue(true)]
+        public bool DayEnabled
+        {
+            get { return m_From.DayEnabled; }
+            set { m_From.DayEnabled = value; m_To.DayEnabled = value; }
+        }
+
+        /// <summary>日付の入力欄の背景色</summary>
+        public Color TextBackColor
+        {
+            get { return m_From.BackColor; }
+            set { m_From.BackColor = value; m_To.BackColor = value; }
+        }
+
         [DefaultValue("")]
         public string MonthLabel
         {
