@@ -13,15 +13,15 @@ namespace TORMETO.BaseFramework
         public bool AppUserRequired { get; set; }
         public bool AreaAdminOnly { get; set; }
         public int? Id { get; set; }
-        public IEnumerable<int> IdList { get; set; }
+        public IEnumerable<int> IdList { get; set; } = new List<int>();
         public bool IgnoreBuiltinUsers { get; set; }
         public AreaUserStatus? Status { get; set; }
         public string UserId { get; set; }
 
         /// <summary>データ領域ごとの利用者キャッシュから探すとき true。</summary>
         public bool ByCache { get; set; }
-        public string AccountUseRequired { get; set; }
-        public string IgnoreIntegrationUsers { get; set; }
+        public bool AccountUseRequired { get; set; }
+        public bool IgnoreIntegrationUsers { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
