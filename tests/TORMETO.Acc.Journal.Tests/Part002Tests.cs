@@ -58,6 +58,24 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void Reserve_OrdinalWeekdaysAndMonths()
+        {
+            // Second and last Monday of December 2024: the 9th and the 30th.
+            Assert.Equal(new List<IntDate> { new IntDate(20241209), new IntDate(20241230) },
+                ReserveTool.GetDateListByOrdinalDayOfWeek(2024, 12, WeekIndexFlags.Second | WeekIndexFlags.Last, DayOfWeekFlags.Monday));
+            Assert.Equal(new List<int> { 3, 12 }, ReserveTool.GetMonthList(MonthFlags.March | MonthFlags.December));
+        }
+
+        [Fact]
+        public void Hojo_FirstOfEachUnionIdKept()
+        {
+            var a = new BEHojo { HojoUnionId = 1 };
+            var b = new BEHojo { HojoUnionId = 1 };
+            var c = new BEHojo { HojoUnionId = 2 };
+            Assert.Equal(new List<BEHojo> { a, c }, HojoTool.PickOutOverlappingHojo(new List<BEHojo> { a, b, c }));
+        }
+
+        [Fact]
         public void TaxTool_InsideAndOutsideTax()
         {
             // 10% tax: 1,100 tax-included holds 100; 1,005 tax-excluded gives 100.5.
