@@ -713,6 +713,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         ALL,
         Kamoku = Kmk,
+        Kojin = Hojo,
+        BumonCyu = Cyu,
+        BumonSho = Sho,
+        Shomi = Cyu,
     }
 
     /// <summary>コンボボックスの絞込・転送元指定方法に指定する値</summary>
