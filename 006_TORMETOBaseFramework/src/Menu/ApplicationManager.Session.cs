@@ -36,11 +36,12 @@ namespace TORMETO.BaseFramework.Menu
             m_AvailableDataAreas = result.AvailableDataAreas;
             this.Host.ClientManager.SubscriptionLicense = this.SubscriptionFacade.AcquireLicense(userId);
 
-            var contracts = CPCommonCustomerContractFactory.Create().Find(this.CallerId,
-                new BECommonCustomerContractCondition { AppId = ApplicationInfo.AppId, Alias = ApplicationInfo.AppAlias });
-            this.CustomerContracts = contracts.Status == BusinessStatus.Success ? contracts.Target : new List<BECommonCustomerContract>();
+            this.LoadCustomerContracts();
             return result;
         }
+
+        /// <summary>お客様契約を読み込みます（ApplicationManager.CustomerContracts.cs）。</summary>
+        partial void LoadCustomerContracts();
 
         /// <summary>
         /// データ領域を選択し、データ領域の変更を通知して、取り消されなければメニューを表示します。
