@@ -33,8 +33,23 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>Creates the system area and the application's system information once.</summary>
         internal static void EnsureSystem()
         {
+            lock (s_SystemLock)
+            {
+                if (!s_SystemReady)
+                {
+                    EnsureSystemCore();
+                    s_SystemReady = true;
+                }
+            }
+        }
+
+        private static readonly object s_SystemLock = new object();
+        private static bool s_SystemReady;
+
+        private static void EnsureSystemCore()
+        {
             string callerId = "ComputerName=" + Environment.MachineName;
-            BISystemStatusResult status = Call(callerId, () => new BCCommonSystem().CheckSystemInitialStatus(new BECommonSystemStatus()));
+            BISystemStatusResult status = Call(callerId, () => new BCCommonSystem().CheckSystemInitialStatus(new BECommonSystemStatus { AppAlias = "Acc20" }));
             Assert.True(status.Status != BusinessStatus.Error, status.ErrorCode + " " + status.ErrorMessage);
             if (!status.SystemAreaFound)
             {
@@ -50,8 +65,10 @@ namespace TORMETO.Acc.Journal.Tests
             }
             if (!status.AppSystemInfoFound)
             {
-                var admin = new BECommonSystemUser("Acc20") { UserId = AdminId, Name = "管理者", ShortName = "管理" };
-                admin.AddAppUser().AppUserLevel = SystemUserLevel.AppAdmin;
+                var admin = new BECommonSystemUser("Acc20") { UserId = AdminId, Name = "管理者", ShortName = "管理", PasswordEnabled = true, PasswordUpdateTime = DateTime.Now };
+                BECommonAppSystemUser appUser = admin.AddAppUser();
+                appUser.AppUserLevel = SystemUserLevel.AppAdmin;
+                appUser.AccountUse = AccountUse.Daily;
                 admin.ConvertToPasswordHash(AdminPassword, false);
                 BusinessResult init = Call(callerId, () => new BCCommonSystem().InitializeAppSystem(new BECommonSystemInit
                 {
@@ -69,6 +86,11 @@ namespace TORMETO.Acc.Journal.Tests
         public void SystemAreaIsCreatedByTheFramework()
         {
             EnsureSystem();
+            BISystemStatusResult status = Call("ComputerName=" + Environment.MachineName,
+                () => new BCCommonSystem().CheckSystemInitialStatus(new BECommonSystemStatus { AppAlias = "Acc20" }));
+            Assert.True(status.SystemAreaFound);
+            Assert.True(status.AppSystemInfoFound);
+            Assert.True(status.AppAdminOriginalFound);
         }
     }
 }

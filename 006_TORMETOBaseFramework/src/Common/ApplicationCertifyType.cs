@@ -19,8 +19,9 @@ namespace TORMETO.BaseFramework
         OperatingSystem = Windows,
         Integrated = Windows,
         WindowsOrSystemIntegration = Windows,
-        Builtin = 2,
-        Owner = Builtin,
+        /// <summary>製品独自（組み込み）の認証。利用者IDとパスワードで認証します。</summary>
+        Builtin = Application,
+        Owner = Application,
         Agent = 3,
         Passwordless = 4,
         Required = 5,
