@@ -8,7 +8,7 @@ namespace TORMETO.UITools
     /// </summary>
     public static class PrinterTool
     {
-        /// <summary>用紙の大きさ（GraphicsUnit.Document = 1/300 インチ、縦置き）。扱わない用紙は Size.Empty。</summary>
+        /// <summary>用紙の大きさ（ミリ、縦置き。出力エンジンはミリとして帳票設計単位に換算します）。扱わない用紙は Size.Empty。</summary>
         public static Size PaperSizeFromPeperKind(PaperKind kind)
         {
             switch (kind)
@@ -31,12 +31,12 @@ namespace TORMETO.UITools
 
         private static Size FromMillimeter(double width, double height)
         {
-            return new Size((int)System.Math.Round(width * 300 / 25.4), (int)System.Math.Round(height * 300 / 25.4));
+            return new Size((int)System.Math.Round(width), (int)System.Math.Round(height));
         }
 
         private static Size FromInch(double width, double height)
         {
-            return new Size((int)System.Math.Round(width * 300), (int)System.Math.Round(height * 300));
+            return new Size((int)System.Math.Round(width * 25.4), (int)System.Math.Round(height * 25.4));
         }
     }
 }

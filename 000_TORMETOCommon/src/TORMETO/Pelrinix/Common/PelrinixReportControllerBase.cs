@@ -556,6 +556,10 @@ namespace TORMETO.Pelrinix.Common
             };
             engine.DesignLayout = this.GetOutputDesignLayout();
             engine.DesignLayout.Monochrome = !state.OutputCondition.ColorMode;
+            engine.PrintSettings = new PdfCondition()
+            {
+                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
+            };
             engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList());
             engine.Document = this.GetOutputDocument(state.OutputCondition);
             engine.Document.Header = new List<T>() { state.Condition };

@@ -14,11 +14,22 @@ namespace TORMETO.Pelrinix.Common
     {
         private DocumentContext m_Context;
 
-        /// <summary>レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。</summary>
+        /// <summary>InsertRow で差し込んだ行（まだ出力していないもの）</summary>
+        private readonly List<object> m_InsertedRows = new List<object>();
+
+        /// <summary>
+        /// レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。
+        /// InsertRow で差し込んだ行は、その行の RowType で出力し、レコードの処理（SetRowType・OnBeforeRecordOutput など）は呼びません。
+        /// </summary>
         protected override void OnBeginRecord(DocumentContext context)
         {
             this.m_Context = context;
             base.OnBeginRecord(context);
+            if (this.IsInsertedRow(context.Record))
+            {
+                context.RowType = ((IPelrinixOutputEntity)context.Record).RowType;
+                return;
+            }
             this.SetRowType(context);
             IPelrinixOutputEntity entity = context.Record as IPelrinixOutputEntity;
             if (entity != null && !string.IsNullOrEmpty(entity.RowType))
@@ -32,6 +43,11 @@ namespace TORMETO.Pelrinix.Common
         protected override void OnEndRecord(DocumentContext context)
         {
             base.OnEndRecord(context);
+            if (this.IsInsertedRow(context.Record))
+            {
+                this.m_InsertedRows.RemoveAll(row => ReferenceEquals(row, context.Record));
+                return;
+            }
             this.OnEndRecordOutput(context);
             this.OnAfterRecordOutput(context);
             if (this.NeedToNextPage(context))
@@ -117,11 +133,17 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 出力中のレコードの後に行を差し込みます（次のレコードとして出力されます）。
+        /// 出力中のレコードの後に行を差し込みます（次の行として、項目の処理だけを通して出力されます）。
         /// </summary>
         protected void InsertRow(IPelrinixOutputEntity entity)
         {
+            this.m_InsertedRows.Add(entity);
             this.m_Context.InsertRecord(entity);
+        }
+
+        private bool IsInsertedRow(object record)
+        {
+            return this.m_InsertedRows.Exists(row => ReferenceEquals(row, record));
         }
 
         /// <summary>キー項目のコードの見出し（Excel）</summary>
