@@ -105,7 +105,7 @@ namespace TORMETO.BaseFramework.DataAccess
                 dbName = DatabaseSession.MasterDatabaseName;
             }
 
-            string commandText = string.Format("SELECT datname, spcname, spclocation FROM pg_database INNER JOIN pg_tablespace AS ts ON (dattablespace = ts.oid) WHERE datname = '{0}'", dbName);
+            string commandText = string.Format("SELECT datname, spcname, pg_tablespace_location(ts.oid) AS spclocation FROM pg_database INNER JOIN pg_tablespace AS ts ON (dattablespace = ts.oid) WHERE datname = '{0}'", dbName);
 
             Database db = new Database();
 
@@ -1147,6 +1147,19 @@ namespace TORMETO.BaseFramework.DataAccess
             {
                 dbSchema.RemoveTable(tableName);
             }
+        }
+
+        /// <summary>テーブルのすべての行を、外部キーの順に関わらず 1 つの TRUNCATE で消します。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public override int DeleteAllRows(IEnumerable<string> tableNames)
+        {
+            List<string> tables = tableNames.Select(x => "\"" + x.Replace("\"", "\"\"") + "\"").ToList();
+            if (tables.Count == 0)
+            {
+                return 0;
+            }
+            new Database().ExecuteCommand("TRUNCATE TABLE " + string.Join(", ", tables));
+            return tables.Count;
         }
 
         /// <summary>
