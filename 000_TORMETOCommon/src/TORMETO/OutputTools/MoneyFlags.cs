@@ -16,17 +16,17 @@ namespace TORMETO.OutputTools
         /// <summary>負数を▲で表す</summary>
         NegativeSignTriangle = 0x0008,
         /// <summary>桁区切り</summary>
-        Comma = 0x0010,
+        Comma = 0x0100,
         /// <summary>小数部あり</summary>
-        Decimal = 0x0020,
+        Decimal = 0x0200,
         /// <summary>小数点を出さない</summary>
         DecimalNoSeparator = 0x0040,
         /// <summary>小数部が0のとき出さない</summary>
         DecimalZeroInvisible = 0x0080,
-        /// <summary>空白で桁埋め</summary>
-        FillSpace = 0x0100,
-        /// <summary>0で桁埋め</summary>
-        FillZero = 0x0200,
+        /// <summary>空白で桁埋め（StringConverter.ToMoneyString は 0x10 で読みます）</summary>
+        FillSpace = 0x0010,
+        /// <summary>0で桁埋め（StringConverter.ToMoneyString は 0x20 で読みます）</summary>
+        FillZero = 0x0020,
         /// <summary>0のとき出さない</summary>
         ZeroInvisible = 0x0400,
     }
