@@ -31,8 +31,6 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 
             TableLayoutPanel table = new TableLayoutPanel() { ColumnCount = 3, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(8) };
             table.Controls.Add(new System.Windows.Forms.Label() { AutoSize = true });
@@ -80,6 +78,9 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             this.Controls.Add(table);
             this.AcceptButton = buttonOK;
             this.CancelButton = buttonCancel;
+            this.ClientSize = new Size(
+                Math.Max(Math.Max(table.PreferredSize.Width, messages.PreferredSize.Width), buttons.PreferredSize.Width) + 16,
+                table.PreferredSize.Height + messages.PreferredSize.Height + buttons.PreferredSize.Height + 8);
         }
 
         private void AddRow(TableLayoutPanel table, PelrinixOutputDigitsItemBase item, string caption)

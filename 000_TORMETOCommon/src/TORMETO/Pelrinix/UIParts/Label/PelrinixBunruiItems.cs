@@ -178,7 +178,7 @@ namespace TORMETO.Pelrinix.UIParts.Label
         /// </summary>
         private void ShowSelectDialog()
         {
-            using (Form dialog = new Form() { Text = this.ProgramName, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink })
+            using (Form dialog = new Form() { Text = this.ProgramName, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterParent })
             {
                 TableLayoutPanel table = new TableLayoutPanel() { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(8) };
                 List<System.Windows.Forms.ComboBox> combos = new List<System.Windows.Forms.ComboBox>();
@@ -203,6 +203,7 @@ namespace TORMETO.Pelrinix.UIParts.Label
                 dialog.Controls.Add(table);
                 dialog.AcceptButton = ok;
                 dialog.CancelButton = cancel;
+                dialog.ClientSize = new Size(Math.Max(table.PreferredSize.Width, buttons.PreferredSize.Width) + 16, table.PreferredSize.Height + buttons.PreferredSize.Height + 8);
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
