@@ -18,6 +18,15 @@ namespace TORMETO.Subscription
 
         public string AppAlias { get; private set; }
 
+        /// <summary>製品のライセンス（代役: ライセンスはない）。</summary>
+        public List<ActivationLicense> Licenses { get; } = new List<ActivationLicense>();
+
+        /// <summary>セットアップモード（代役: 設定はないので null）。</summary>
+        public string SetupMode
+        {
+            get { return null; }
+        }
+
         /// <summary>ライセンス管理の対象か（代役: 常に対象）。</summary>
         public bool IsLicenseManagerTarget
         {

@@ -7,5 +7,7 @@ namespace TORMETO.BaseFramework
     {
         Invalid = 0,
         Valid = 1,
+        /// <summary>技術サポートの契約</summary>
+        Technical = 2,
     }
 }
