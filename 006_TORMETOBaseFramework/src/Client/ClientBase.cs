@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -26,6 +28,17 @@ namespace TORMETO.BaseFramework
             {
                 label.Text = message;
             }
+        }
+
+        /// <summary>Load が終わった（OnLoad の後）</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsLoaded { get; private set; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            IsLoaded = true;
         }
     }
 }
