@@ -12,7 +12,9 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>直接法</summary>
         [EnumFieldText("直接法")]
-        Direct
-
+        Direct,
+        Indirect = InDirect,
+        ByKmkContact = Direct,
+        Half = InDirect,
     }
 }

@@ -8,5 +8,14 @@ namespace TORMETO.Acc.BusinessEntity
         Journal = 0,
         Budget = 1,
         CashFlowAdjustedJournal = 2,
+        JournalData = Journal,
+        JournalShikin = Journal,
+        General = Journal,
+        GeneralLedger = Journal,
+        Debit = Journal,
+        Cash = Budget,
+        CashFlow = CashFlowAdjustedJournal,
+        CFAdjustedJournalData = CashFlowAdjustedJournal,
+        CashFlowOfSettlement = CashFlowAdjustedJournal,
     }
 }

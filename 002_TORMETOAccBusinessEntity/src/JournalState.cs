@@ -17,5 +17,8 @@ namespace TORMETO.Acc.BusinessEntity
         RecordedDeleted = TemporaryDeleted,
         Imporoper = Registered,
         Approving = Registered,
+        Safe = Registered,
+        Canceled = Deleted,
+        DeleteLine = Deleted,
     }
 }
