@@ -31,6 +31,68 @@ namespace TORMETO.BaseFramework
             }
         }
 
+        [NonSerialized]
+        private string m_BaseInvalidMessage = string.Empty;
+
+        /// <summary>表示用のエンティティ名を取得します（エラーメッセージに使います）。既定は型の名前です。</summary>
+        public virtual string DisplayEntity
+        {
+            get { return this.GetType().Name; }
+        }
+
+        /// <summary>
+        /// 各プロパティを、エンティティが持つ同じ名前の検証メソッド
+        /// （static bool Validate〈プロパティ名〉(値, bool throwOnError, object tag)）で検証します。
+        /// 見つかった誤りは GetInvalidMessage で取得できます。
+        /// </summary>
+        public virtual bool Validate()
+        {
+            var messages = new StringBuilder();
+            Type type = this.GetType();
+            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (property.GetIndexParameters().Length != 0 || !property.CanRead)
+                {
+                    continue;
+                }
+                MethodInfo validator = type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy)
+                    .FirstOrDefault(m => m.Name == "Validate" + property.Name && m.ReturnType == typeof(bool) && IsItemValidator(m, property.PropertyType));
+                if (validator == null)
+                {
+                    continue;
+                }
+                try
+                {
+                    validator.Invoke(null, new object[] { property.GetValue(this, null), true, this });
+                }
+                catch (TargetInvocationException ex) when (ex.InnerException is TormetoBEException)
+                {
+                    messages.AppendLine(ex.InnerException.Message);
+                }
+            }
+            m_BaseInvalidMessage = messages.ToString();
+            return messages.Length == 0;
+        }
+
+        private static bool IsItemValidator(MethodInfo method, Type valueType)
+        {
+            ParameterInfo[] parameters = method.GetParameters();
+            return parameters.Length == 3 && parameters[0].ParameterType.IsAssignableFrom(valueType)
+                && parameters[1].ParameterType == typeof(bool) && parameters[2].ParameterType == typeof(object);
+        }
+
+        /// <summary>直前の Validate で見つかった誤りの説明を返します。</summary>
+        public virtual string GetInvalidMessage()
+        {
+            return m_BaseInvalidMessage ?? string.Empty;
+        }
+
+        /// <summary>自身のフィールド値を指定したオブジェクトにコピーします。</summary>
+        public void CopyTo(object obj)
+        {
+            this.CopyTo((BusinessEntityBase)obj);
+        }
+
         /// <summary>自身のフィールド値を指定したオブジェクトにコピーします。</summary>
         /// <param name="obj">コピー先（自身と同じ型か派生型）。</param>
         public void CopyTo(BusinessEntityBase obj)
