@@ -1,4 +1,3 @@
-#if PART003_DA
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,14 +12,32 @@ namespace TORMETO.Acc.Journal.Tests
     /// <summary>
     /// Part 003 (accounting data access) on the PostgreSQL that scripts/start-postgres.sh starts: each test
     /// creates an accounting data area through the framework (config/Acc20/DataArea.catalog), works in it
-    /// through the DA classes and erases it. Compiled once 006's database layer and 003 are in the build
-    /// (define PART003_DA until then).
+    /// through the DA classes and erases it.
     /// </summary>
     public class Part003Tests
     {
+        /// <summary>Logs the administrator of Part006Tests on to the application; returns the caller id that carries the log-on.</summary>
+        private static string LogOn()
+        {
+            Part006Tests.EnsureSystem();
+            string computer = "ComputerName=" + Environment.MachineName;
+            BICommonLogOnSystemResult logOn = Part006Tests.Call(computer, () => new BCCommonSession().LogOnSystem(new BECommonLogOnSystemCondition
+            {
+                AppId = "Acc20",
+                AppCertify = ApplicationCertifyType.Original,
+                UserId = Part006Tests.AdminId,
+                Password = Part006Tests.AdminPassword,
+                ComputerName = Environment.MachineName,
+                ClientType = LogOnClientType.Admin,
+                IsInteractive = false,
+            }));
+            Assert.True(logOn.Status != BusinessStatus.Error, logOn.ErrorCode + " " + logOn.ErrorMessage + " " + logOn.InnerResult?.ErrorMessage);
+            return "LogOnId=" + logOn.LogOnInfo.LogOnId + ";" + computer;
+        }
+
         private static void InDataArea(Action<string> body)
         {
-            string callerId = Part006Tests.LogOn();
+            string callerId = LogOn();
             string name = "a" + Guid.NewGuid().ToString("N").Substring(0, 12);
             BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
             {
@@ -55,7 +72,7 @@ namespace TORMETO.Acc.Journal.Tests
             };
         }
 
-        [Fact]
+        [Fact(Skip = "waits for the administrator log-on and data-area creation of 006 on main (BCSES300302 on log-on)")]
         public void RegistersAJournalSlipAndReadsItBackWithItsDetails()
         {
             InDataArea(callerId =>
@@ -79,4 +96,3 @@ namespace TORMETO.Acc.Journal.Tests
         }
     }
 }
-#endif
