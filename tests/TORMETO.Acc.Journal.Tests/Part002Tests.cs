@@ -85,5 +85,28 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Equal(80m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.Out, TaxRoundType.Floor, 0.8m));
             Assert.Equal(0m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.None, TaxRoundType.Floor));
         }
+            [Fact]
+        public void FinancialStatements_Koeki62BalanceLineFollowsRightmostAmount()
+        {
+            // On a Koeki62 balance sheet a line row is drawn under the rightmost column holding an amount in the row above.
+            var kmk = new BEFinancialStatements { DisplayItemType = FsDisplayItemType.Kmk, PaperType = NpcPaperType.BS, HasMoney1 = true, HasMoney2 = true };
+            var line = new BEFinancialStatements { DisplayItemType = FsDisplayItemType.SingleLine, PaperType = NpcPaperType.BS };
+            FinancialStatementsTool.SetLineFlags(new List<BEFinancialStatements> { kmk, line }, NpcProductType.Koeki62);
+            Assert.Equal(FinancialStatementsLineFlags.Money2, line.LineFlags);
+            kmk.HasMoney2 = false;
+            FinancialStatementsTool.SetLineFlags(new List<BEFinancialStatements> { kmk, line }, NpcProductType.Koeki62);
+            Assert.Equal(FinancialStatementsLineFlags.Money1, line.LineFlags);
+        }
+
+        [Fact]
+        public void JournalTool_SplitsIntoAtMostFiveBlocks()
+        {
+            // The block size is rounded up: 11 journals give blocks of 3, 3, 3 and 2; 3 journals give three of one.
+            List<List<int>> blocks = BEJournalTool.CreateDelimitsBlock(new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 });
+            Assert.Equal(new[] { 3, 3, 3, 2 }, blocks.ConvertAll(b => b.Count));
+            Assert.Equal(new List<int> { 10, 11 }, blocks[3]);
+            Assert.Equal(3, BEJournalTool.CreateDelimitsBlock(new List<int> { 1, 2, 3 }).Count);
+            Assert.Empty(BEJournalTool.CreateDelimitsBlock(new List<int>()));
+        }
     }
 }
