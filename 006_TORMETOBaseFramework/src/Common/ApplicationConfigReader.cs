@@ -8,7 +8,8 @@ namespace TORMETO.BaseFramework
 {
     /// <summary>
     /// プログラムと一緒に配布する設定ファイル（config/TORMETO.Settings.xml）を読みます。
-    /// 共有の設定は &lt;server&gt; に、アプリケーションごとの上書きは &lt;user appId="..."&gt; に書きます。
+    /// 共有の設定は &lt;server&gt; に、アプリケーションごとの上書きは &lt;user appId="..."&gt; に、
+    /// クライアント側だけの上書きは &lt;client&gt; に書きます。
     /// </summary>
     public sealed class ApplicationConfigReader : IDisposable
     {
@@ -88,10 +89,14 @@ namespace TORMETO.BaseFramework
             return new ApplicationConfigReader(appId, webServiceEnvironment);
         }
 
-        /// <summary>クライアント側の設定を読みます。</summary>
+        /// <summary>クライアント側の設定（共通の設定に &lt;client&gt; の設定を重ねたもの）を読みます。</summary>
         public static ApplicationConfigReader FromClient()
         {
-            return new ApplicationConfigReader(null, false);
+            var reader = new ApplicationConfigReader(null, false);
+            var document = new XmlDocument();
+            document.Load(SettingsPath);
+            reader.Load(document.SelectSingleNode("/settings/client"));
+            return reader;
         }
 
         /// <summary>PostgreSQL でデータ領域（スキーマ）を置くデータベースの名前。設定がなければ <paramref name="defaultName"/>。</summary>
