@@ -10,5 +10,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>(全額)</summary>
         DetailsMoney,
 
+        /// <summary>月分（予算額の行。BudgetDataType = 0）</summary>
+        Budget = MonthBudget,
+
     }
 }

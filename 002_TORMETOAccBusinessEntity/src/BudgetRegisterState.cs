@@ -10,7 +10,10 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>登録データ</summary>
         [EnumFieldText("登録")]
-        Registered
+        Registered,
+
+        /// <summary>登録データ（総勘定元帳の予算抽出の名前）</summary>
+        Approval = Registered
 
     }
 

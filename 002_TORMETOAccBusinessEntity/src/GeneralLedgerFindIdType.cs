@@ -14,6 +14,8 @@ namespace TORMETO.Acc.BusinessEntity
         TransferList,
         KmkBudget,
         CashBook,
-        BankBook
+        BankBook,
+        // Journal lines of bank-transfer sub-accounts only (Hojo.BankTransferMode = BankTransfer).
+        WithdrawalOfBankTransfer
     }
 }

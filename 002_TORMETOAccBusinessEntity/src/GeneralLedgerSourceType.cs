@@ -17,5 +17,7 @@ namespace TORMETO.Acc.BusinessEntity
         CashFlow = CashFlowAdjustedJournal,
         CFAdjustedJournalData = CashFlowAdjustedJournal,
         CashFlowOfSettlement = CashFlowAdjustedJournal,
+        // Balance rows of the cash-flow detail (the UNION branch marked -1), neither journal nor budget.
+        FCZanData = 3,
     }
 }

@@ -24,5 +24,6 @@ namespace TORMETO.Acc.BusinessEntity
         None = Hojo,
         Free = Cyu,
         Limit = Sho,
+        Kamoku = Hojo,
     }
 }

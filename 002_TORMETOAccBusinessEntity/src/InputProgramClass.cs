@@ -81,7 +81,14 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>クイック仕訳転送</summary>
         [EnumFieldTextAttribute("クイック仕訳転送")]
-        DealData = 0x0014
+        DealData = 0x0014,
+
+        /// <summary>科目繰越伝票</summary>
+        [EnumFieldTextAttribute("科目繰越伝票")]
+        CarryOver = 0x0015,
+
+        /// <summary>科目繰越伝票（雑取引の内訳から除く区分の別名）</summary>
+        JirituType = CarryOver
     }
 
     /// <summary>

@@ -14,5 +14,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>月次</summary>
         [EnumFieldText("月次")]
         Month = 1,
+
+        /// <summary>年間（計上月=残高集計型の予算。ヘッダの予算日付で集計）</summary>
+        CurrentYearMonth = Year,
     }
 }
