@@ -34,7 +34,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			// name.
 			ListItems.Add(new DataAreaSelectListItem(
 				new TORMETO.BaseFramework.Menu.BEDataAreaSelectListItem("会計期間", 180, dataArea => 
-					string.Format("{0}～{1}", dataArea.CompanyTermStart.ToAccSeirekiString(), dataArea.CompanyTermEnd.ToAccSeirekiString()))
+					string.Format("{0}～{1}", ((TORMETO.BaseFramework.IntDate)dataArea.CompanyTermStart).ToAccSeirekiString(), ((TORMETO.BaseFramework.IntDate)dataArea.CompanyTermEnd).ToAccSeirekiString()))
 			));
 			// Shows the term number inside 第…期, so term 5 reads 第5期.
 			ListItems.Add(new DataAreaSelectListItem(

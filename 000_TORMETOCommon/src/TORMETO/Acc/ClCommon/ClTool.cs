@@ -39,7 +39,7 @@ namespace TORMETO.Acc.ClCommon
         /// </summary>
         public static IntDate AdjustDate(IntDate from, IntDate to, IntDate date)
         {
-            if (date.IsEmpty || from.IsEmpty || to.IsEmpty || (from <= date && date <= to))
+            if (date.IsEmpty() || from.IsEmpty() || to.IsEmpty() || (from <= date && date <= to))
             {
                 return date;
             }
