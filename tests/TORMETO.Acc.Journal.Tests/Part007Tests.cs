@@ -100,7 +100,7 @@ namespace TORMETO.Acc.Journal.Tests
 
             Assert.NotEqual(BusinessStatus.Success, result.Status);
         }
-    
+
         [Fact]
         public void PdfOutputWritesTheInvoice()
         {
@@ -145,6 +145,7 @@ namespace TORMETO.Acc.Journal.Tests
             // the issuers registered with it.
             using (var client = new System.Net.WebClient())
             {
+                client.Encoding = Encoding.UTF8;
                 client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
                 client.UploadString("http://localhost:18181/nta/1/register",
                     "{\"registratedNumber\": \"T2876543210987\", \"name\": \"株式会社売り手\", \"registrationDate\": \"2023-10-01\"}");
@@ -168,5 +169,5 @@ namespace TORMETO.Acc.Journal.Tests
                 }
             }
         }
-}
+    }
 }
