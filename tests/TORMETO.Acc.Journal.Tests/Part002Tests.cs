@@ -108,5 +108,16 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Equal(3, BEJournalTool.CreateDelimitsBlock(new List<int> { 1, 2, 3 }).Count);
             Assert.Empty(BEJournalTool.CreateDelimitsBlock(new List<int>()));
         }
+
+        [Fact]
+        public void NextYearDate_FollowsTheCurrentTermEnd()
+        {
+            var comp = new BEComp { EndDate = new IntDate(20240331) };
+            Assert.Equal(new IntDate(20240401), NextYearDateTool.CalcNextStartDate(comp));
+            Assert.Equal(new IntDate(20250331), NextYearDateTool.CalcNextEndDate(comp));
+
+            comp.EndDate = new IntDate(20240228);
+            Assert.Equal(new IntDate(20250228), NextYearDateTool.CalcNextEndDate(comp));
+        }
     }
 }
