@@ -684,6 +684,44 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>日付範囲部品がバインドする集計条件（会計データと集計期間）</summary>
+        public class RangeDateCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public IntDate CalcDateFrom { get; set; }
+            public IntDate CalcDateTo { get; set; }
+        }
+
+        [Fact]
+        public void RangeDateInPeriodDisplayReturnsTheShownMonthsPeriodBounds()
+        {
+            using (var form = new Form())
+            {
+                // 20日締めの月度：4月度は3/21～4/20
+                var data = new ConditionData();
+                var start = new System.DateTime(2026, 3, 21);
+                for (int i = 0; i < 12; i++)
+                {
+                    var from = start.AddMonths(i);
+                    data.MonthRangeList.Add(new TORMETO.Acc.BusinessEntity.BEMonthRange
+                    {
+                        Month = from.AddMonths(1).Month, State = true, FromDate = new IntDate(from), ToDate = new IntDate(from.AddMonths(1).AddDays(-1))
+                    });
+                }
+                var condition = new RangeDateCondition { ConditionData = data, CalcDateFrom = new IntDate(2026, 4, 10), CalcDateTo = new IntDate(2026, 6, 5) };
+                var range = new TORMETO.Acc.UIParts.Date.AccRangeDate { BindingEntity = condition, AutoAdjastByCompTerm = false };
+                form.Controls.Add(range);
+                form.Show();
+
+                range.DisplayStyle = DateDisplayStyle.YearMonthDayEx;
+                range.BindData(DataBindingDirection.EntityToControl);
+                range.BindData(DataBindingDirection.ControlToEntity);
+
+                Assert.Equal(20260321, (int)condition.CalcDateFrom);
+                Assert.Equal(20260620, (int)condition.CalcDateTo);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
