@@ -13,11 +13,11 @@ namespace TORMETO.BaseFramework
         public string AppId { get; set; }
         public List<string> AppIdCollection { get; set; }
         public WhereQueryOperator AppIdOperator { get; set; }
-        public string EmergencySetup { get; set; }
+        public bool EmergencySetup { get; set; }
         public string Module { get; set; }
         public List<string> ModuleCollection { get; set; }
         public WhereQueryOperator ModuleOperator { get; set; }
-        public System.Data.DbType Status { get; set; }
+        public CustomerContractStatus? Status { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
         public bool Validate()
