@@ -94,5 +94,31 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.All(journal.DataList, d => Assert.Equal(saved.Header.Id, d.HeaderId));
             });
         }
+
+        /// <summary>The general ledger's journal and budget halves go into one UNION: both select the fund columns for the same kinds.</summary>
+        [Fact]
+        public void GeneralLedgerJournalAndBudgetHalvesAgreeOnTheFundColumns()
+        {
+            var condition = new BEGeneralLedgerCalculateCondition { BudgetCalc = YearMonthType.Year };
+            Part006Tests.Call("ComputerName=" + Environment.MachineName, () =>
+            {
+                var da = new GeneralLedgerQueries();
+                foreach (FindKmkType kind in Enum.GetValues(typeof(FindKmkType)))
+                {
+                    Assert.Equal(da.Journal(kind).Contains("JSHeaderId"), da.Budget(condition, kind).Contains("JSHeaderId"));
+                }
+                Assert.DoesNotContain("JSHeaderId", da.Journal(FindKmkType.GeneralLedger));
+                Assert.Contains("JSHeaderId", da.Journal(FindKmkType.Shikin));
+                return true;
+            });
+        }
+
+        private class GeneralLedgerQueries : DAGeneralLedgerPostgres
+        {
+            [MethodException(ExceptionVerbType.Default)]
+            public string Journal(FindKmkType kind) => CreateSelectPartQueryData(kind);
+            [MethodException(ExceptionVerbType.Default)]
+            public string Budget(BEGeneralLedgerCalculateCondition condition, FindKmkType kind) => CreateSelectPartQueryBudgetData(condition, kind);
+        }
     }
 }
