@@ -21,7 +21,7 @@ namespace TORMETO.BaseFramework.Menu
                 AppAlias = ApplicationInfo.AppAlias,
                 ComputerName = Environment.MachineName,
                 ClientType = LogOnClientType.Main,
-                AppCertify = ApplicationCertifyType.Builtin,
+                AppCertify = ApplicationCertifyType.Application,
                 IsInteractive = true,
             };
             BICommonLogOnSystemResult result = CPCommonSessionFactory.Create().LogOnSystem(null, condition);
