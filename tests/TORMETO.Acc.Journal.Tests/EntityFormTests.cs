@@ -57,6 +57,8 @@ namespace TORMETO.Acc.Journal.Tests
             protected override bool UnlockCore(Item targetEntity) { Input.Calls.Add("unlock"); return true; }
             protected override bool ChangeCodeCore(Item targetEntity, string newCode) { return true; }
             public override bool EqualEntityKeys(Item entity1, Item entity2) { return entity1.Id == entity2.Id; }
+            // No area is logged on in these tests: the save workflow is what they check, not the program levels.
+            public override bool VerifyPermission(string permType, string programId) { return true; }
         }
 
         [Fact]

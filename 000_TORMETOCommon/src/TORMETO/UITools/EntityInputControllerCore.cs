@@ -143,12 +143,11 @@ namespace TORMETO.UITools
         }
 
         /// <summary>
-        /// ログオンエリアユーザーが処理の権限（"save" など）を持つか確かめます。権限がなければ false を返します。
-        /// 処理レベルの権限（BCCommonProgramLevel）はまだビルドに入っていないため、いまは接続中のクライアントなら許可します。
+        /// ログオンエリアユーザーが処理の権限（"save" など）を持つか、処理レベルの権限で確かめます。権限がなければ false を返します。
         /// </summary>
         public virtual bool VerifyPermission(string permType, string programId)
         {
-            return this.ClientInfo != null;
+            return this.ClientInfo != null && this.ClientInfo.HasPermission(permType, programId);
         }
 
         /// <summary>設定を読み込みます（保存の確認の設定を入力フォームに反映します）。</summary>
