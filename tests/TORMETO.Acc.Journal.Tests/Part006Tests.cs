@@ -92,5 +92,51 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.True(status.AppSystemInfoFound);
             Assert.True(status.AppAdminOriginalFound);
         }
+
+        /// <summary>Logs the administrator on to the application; returns the caller id that carries the log-on.</summary>
+        internal static string LogOn()
+        {
+            EnsureSystem();
+            string computer = "ComputerName=" + Environment.MachineName;
+            // The client sends the password as the salted hash the system user holds.
+            var hashed = new BECommonSystemUser { UserId = AdminId };
+            hashed.ConvertToPasswordHash(AdminPassword, false);
+            BICommonLogOnSystemResult logOn = Call(computer, () => new BCCommonSession().LogOnSystem(new BECommonLogOnSystemCondition
+            {
+                AppId = "Acc20",
+                AppCertify = ApplicationCertifyType.Builtin,
+                UserId = AdminId,
+                Password = hashed.Password,
+                ComputerName = Environment.MachineName,
+                ClientType = LogOnClientType.Admin,
+            }));
+            Assert.True(logOn.Status == BusinessStatus.Success, logOn.Status + " " + logOn.ErrorCode + " " + logOn.ErrorMessage);
+            return "LogOnId=" + logOn.LogOnInfo.LogOnId + ";" + computer;
+        }
+
+        [Fact]
+        public void LogsOnAndCreatesADataArea()
+        {
+            string callerId = LogOn();
+            string name = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            BusinessEntityResult<BECommonDataArea> created = Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "テスト会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+            try
+            {
+                // The framework made the schema with its own and the application's tables.
+                Assert.Equal(name, created.Target.Name);
+            }
+            finally
+            {
+                BusinessResult erased = Call(callerId, () => new BCCommonDataArea().Erase(created.Target.Name));
+                Assert.True(erased.Status == BusinessStatus.Success, erased.ErrorCode + " " + erased.ErrorMessage);
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
     }
 }

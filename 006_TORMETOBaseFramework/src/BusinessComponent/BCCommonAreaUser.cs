@@ -341,7 +341,11 @@ namespace TORMETO.BaseFramework.BusinessComponent
         public BECommonAreaUser GetLogOnUser_Internal()
         {
             var m = new BCCommonAreaUserMethodContext(new BusinessResult());
-            this.OpenDataSession(SessionBehavior.OpenIfNot);
+            // ログオン処理の中ではその時点の接続（ログオン先のデータ領域）で探します。
+            if (!CallContextAccessor.GetBPContext().IsInConnection)
+            {
+                this.OpenDataSession(SessionBehavior.OpenIfNot);
+            }
             m.MethodCode = MethodCode_GetLogOnUser_Internal;
             return m.RetrieveLogOnAreaUser() ? m.LogOnAreaUser : null;
         }

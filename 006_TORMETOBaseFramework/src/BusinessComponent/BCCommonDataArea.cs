@@ -89,7 +89,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果。作成成功時は作成後のデータ領域。失敗時は作成前のデータ領域</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Write, "データ領域[@DataArea]の作成を開始", SystemArea = true)]
-        public BusinessEntityResult<BECommonDataArea> Create(BECommonDataAreaSetup beSetup) {
+        public virtual BusinessEntityResult<BECommonDataArea> Create(BECommonDataAreaSetup beSetup) {
 
             BusinessEntityResult<BECommonDataArea> businessResult = new BusinessEntityResult<BECommonDataArea>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -188,7 +188,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果。完了成功時は作成完了後のデータ領域。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_CompleteCreation + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Write, "データ領域[@DataArea]の作成を完了", SystemArea = true)]
-        public BusinessEntityResult<BECommonDataArea> CompleteCreation(string dataArea) {
+        public virtual BusinessEntityResult<BECommonDataArea> CompleteCreation(string dataArea) {
 
             BusinessEntityResult<BECommonDataArea> businessResult = new BusinessEntityResult<BECommonDataArea>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -234,7 +234,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果。成功時は復旧後のデータ領域。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_CreateByDatabase + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@Database]の情報を再構築", SystemArea = true)]
-        public BusinessEntityResult<BECommonDataArea> CreateByDatabase(string database, DataAreaCreationOptions options) {
+        public virtual BusinessEntityResult<BECommonDataArea> CreateByDatabase(string database, DataAreaCreationOptions options) {
 
             BusinessEntityResult<BECommonDataArea> businessResult = new BusinessEntityResult<BECommonDataArea>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -290,7 +290,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="beDataArea">データ領域</param>
         /// <returns>業務実行結果。成功時は修正後のデータ領域。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        public BusinessEntityResult<BECommonDataArea> Modify(BECommonDataArea beDataArea) {
+        public virtual BusinessEntityResult<BECommonDataArea> Modify(BECommonDataArea beDataArea) {
 
             BusinessEntityResult<BECommonDataArea> businessResult = new BusinessEntityResult<BECommonDataArea>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -328,7 +328,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Erase + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Erase, "データ領域[@DataArea]の削除を開始", SystemArea = true)]
-        public BusinessResult Erase(string dataArea) {
+        public virtual BusinessResult Erase(string dataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -387,7 +387,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_CompleteErasure + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Erase, "データ領域[@DataArea]の削除を完了", SystemArea = true)]
-        public BusinessResult CompleteErasure(string dataArea) {
+        public virtual BusinessResult CompleteErasure(string dataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -429,7 +429,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_EraseByDatabase + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Erase, "領域[@Database]を削除", SystemArea = true)]
-        public BusinessResult EraseByDatabase(string database) {
+        public virtual BusinessResult EraseByDatabase(string database) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -509,7 +509,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_EraseByDatabaseForOtherApp + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Erase, "領域[@Database]を削除", SystemArea = true)]
-        public BusinessResult EraseByDatabaseForOtherApp(string database) {
+        public virtual BusinessResult EraseByDatabaseForOtherApp(string database) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -551,7 +551,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="beCondition">検索条件</param>
         /// <returns>業務実行結果。成功時は該当行。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> Find(BECommonDataAreaCondition beCondition) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> Find(BECommonDataAreaCondition beCondition) {
             return FindCore(MethodCode_Find, beCondition, false);
         }
 
@@ -594,7 +594,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>アドインで使用するデータ領域情報の領域別情報部分</returns>
         [MethodException(ExceptionVerbType.Find, 
             Subject = "領域別アドイン情報", ErrCode = MethodCode_FindAddins + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataAreaAddin>> FindAddins(string dataArea) {
+        public virtual BusinessEntityResult<List<BECommonDataAreaAddin>> FindAddins(string dataArea) {
 
             BusinessEntityResult<List<BECommonDataAreaAddin>> businessResult = new BusinessEntityResult<List<BECommonDataAreaAddin>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -625,7 +625,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>アドインで使用するデータ領域情報の領域別情報部分</returns>
         [MethodException(ExceptionVerbType.Find, 
             Subject = "領域別アドイン情報（旧製品）", ErrCode = MethodCode_FindLegacyAddins + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataAreaAddin>> FindLegacyAddins(string appId, string dataArea) {
+        public virtual BusinessEntityResult<List<BECommonDataAreaAddin>> FindLegacyAddins(string appId, string dataArea) {
 
             BusinessEntityResult<List<BECommonDataAreaAddin>> businessResult = new BusinessEntityResult<List<BECommonDataAreaAddin>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -653,7 +653,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="beCondition">検索条件</param>
         /// <returns>業務実行結果。成功時は該当行。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find_Internal + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> Find_Internal(BECommonDataAreaCondition beCondition) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> Find_Internal(BECommonDataAreaCondition beCondition) {
             return FindCore(MethodCode_Find_Internal, beCondition, true);
         }
 
@@ -664,7 +664,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="status">データ領域情報ステータス。nullの場合は絞り込まない</param>
         /// <returns>該当するデータ領域</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_FindByCompany_Internal + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> FindByCompany_Internal(Guid companyChainId, DataAreaStatus? status) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> FindByCompany_Internal(Guid companyChainId, DataAreaStatus? status) {
 
             BusinessEntityResult<List<BECommonDataArea>> businessResult = new BusinessEntityResult<List<BECommonDataArea>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -694,7 +694,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="status">データ領域情報ステータス。nullの場合は絞り込まない</param>
         /// <returns>該当するデータ領域</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_FindLegacies_Internal + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> FindLegacies_Internal(string unitId, DataAreaStatus? status) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> FindLegacies_Internal(string unitId, DataAreaStatus? status) {
 
             BusinessEntityResult<List<BECommonDataArea>> businessResult = new BusinessEntityResult<List<BECommonDataArea>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -722,7 +722,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// </summary>
         /// <returns>業務実行結果。成功時は該当行。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_FindByDatabase + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> FindByDatabase() {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> FindByDatabase() {
 
             BusinessEntityResult<List<BECommonDataArea>> businessResult = new BusinessEntityResult<List<BECommonDataArea>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -751,7 +751,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="appId">アプリケーションID</param>
         /// <returns>業務実行結果。成功時は該当行。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_FindDatabasesByAppId + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> FindDatabasesByAppId(string appId) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> FindDatabasesByAppId(string appId) {
             
             BusinessEntityResult<List<BECommonDataArea>> businessResult = new BusinessEntityResult<List<BECommonDataArea>>();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -776,7 +776,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="dataArea">データ領域</param>
         /// <returns>データ領域が存在しているときtrue</returns>
         [MethodException(ExceptionVerbType.Check, Subject = "データ領域の存在", ErrCode = MethodCode_Exists + ExpErrCode)]
-        public BusinessBoolResult Exists(string dataArea) {
+        public virtual BusinessBoolResult Exists(string dataArea) {
 
             BusinessBoolResult businessResult = new BusinessBoolResult();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -806,7 +806,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="companyChainId">会社識別ID</param>
         /// <returns>会社が存在しているときtrue</returns>
         [MethodException(ExceptionVerbType.Check, Subject = "会社の存在", ErrCode = MethodCode_ExistsCompany + ExpErrCode)]
-        public BusinessBoolResult ExistsCompany(Guid companyChainId) {
+        public virtual BusinessBoolResult ExistsCompany(Guid companyChainId) {
 
             BusinessBoolResult businessResult = new BusinessBoolResult();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
@@ -836,7 +836,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Lock, ErrCode = MethodCode_Lock + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@DataArea]のロックを開始", SystemArea = true)]
-        public BusinessResult Lock(string dataArea) {
+        public virtual BusinessResult Lock(string dataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -900,7 +900,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Unlock, ErrCode = MethodCode_Unlock + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@DataArea]のロックを解除", SystemArea = true)]
-        public BusinessResult Unlock(string dataArea) {
+        public virtual BusinessResult Unlock(string dataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -940,7 +940,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="dataArea">データ領域</param>
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Execute, Subject = "領域ユーザーの補正", ErrCode = MethodCode_CorrectAreaUsers_Internal + ExpErrCode)]
-        public BusinessResult CorrectAreaUsers_Internal(string dataArea, bool asAreaAdmin) {
+        public virtual BusinessResult CorrectAreaUsers_Internal(string dataArea, bool asAreaAdmin) {
 
             // The result object is an entity result, but Target is never set. Callers only see
             // status and error information.
@@ -1017,7 +1017,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Change, Subject = "会社構成", ErrCode = MethodCode_ModifyCompanyChainId + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@DataArea]の@Organization構成を変更", SystemArea = true)]
-        public BusinessResult ModifyCompanyChainId(string dataArea, Guid companyChainId) {
+        public virtual BusinessResult ModifyCompanyChainId(string dataArea, Guid companyChainId) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1056,7 +1056,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.BatchModify, Subject = "会社構成", ErrCode = MethodCode_BatchModifyCompanyChainIds + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "[@CompanyCount件]の@Organization構成を一括変更", SystemArea = true)]
-        public BusinessResult BatchModifyCompanyChainIds(List<Guid> targetCompanyChainIds, Guid modifiedCompanyChainId) {
+        public virtual BusinessResult BatchModifyCompanyChainIds(List<Guid> targetCompanyChainIds, Guid modifiedCompanyChainId) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1091,7 +1091,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.BatchModify, Subject = "会社構成", ErrCode = MethodCode_ReconfigureCompaniesByName + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "@Organization名により@Organizationを再構成", SystemArea = true)]
-        public BusinessResult ReconfigureCompaniesByName() {
+        public virtual BusinessResult ReconfigureCompaniesByName() {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1122,7 +1122,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="beGroupCompanyDataAreas">グループ企業のデータ領域</param>
         /// <returns>業務実行結果。成功時は変更後のデータ領域。失敗時はnull</returns>
         [MethodException(ExceptionVerbType.BatchModify, Subject = "グループ企業管理情報", ErrCode = MethodCode_BatchModifyGroupCompanies_Internal + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonDataArea>> BatchModifyGroupCompanies_Internal(List<BECommonDataArea> beGroupCompanyDataAreas) {
+        public virtual BusinessEntityResult<List<BECommonDataArea>> BatchModifyGroupCompanies_Internal(List<BECommonDataArea> beGroupCompanyDataAreas) {
 
             BusinessEntityResult<List<BECommonDataArea>> businessResult = new BusinessEntityResult<List<BECommonDataArea>>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1154,7 +1154,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="dataArea">データ領域</param>
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Change, Subject = "ローカルデータベースID", ErrCode = MethodCode_RenewLocalDbId + ExpErrCode)]
-        public BusinessResult RenewLocalDbId(string dataArea) {
+        public virtual BusinessResult RenewLocalDbId(string dataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1206,7 +1206,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="triggerDataArea">起点となるデータ領域</param>
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Lock, Subject = "会社領域", ErrCode = MethodCode_LockForConvert + ExpErrCode)]
-        public BusinessResult LockForConvert(Guid companyChainId, string triggerDataArea) {
+        public virtual BusinessResult LockForConvert(Guid companyChainId, string triggerDataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1257,7 +1257,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="triggerDataArea">起点となるデータ領域</param>
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Unlock, Subject = "会社領域", ErrCode = MethodCode_UnlockForConvert + ExpErrCode)]
-        public BusinessResult UnlockForConvert(Guid companyChainId, string triggerDataArea) {
+        public virtual BusinessResult UnlockForConvert(Guid companyChainId, string triggerDataArea) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1304,7 +1304,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
             ErrCode = MethodCode_Convert + ExpErrCode), 
             OperationLogEntry(OperationLogType.RestoreOrRecover, 
                 "データ領域[@DataArea]を[@DataVersion]にコンバート", SystemArea = true)]
-        public BusinessEntityResult<BECommonDataArea> Convert(BECommonDataAreaSetup beSetup) {
+        public virtual BusinessEntityResult<BECommonDataArea> Convert(BECommonDataAreaSetup beSetup) {
 
             BusinessEntityResult<BECommonDataArea> businessResult = new BusinessEntityResult<BECommonDataArea>();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1402,7 +1402,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="backupCompanyChainId">バックアップの会社識別ID</param>
         /// <returns>業務実行結果</returns>
         [MethodException(ExceptionVerbType.Check, Subject = "リカバリ先領域", ErrCode = MethodCode_ValidateRecoveryTarget + ExpErrCode)]
-        public BusinessResult ValidateRecoveryTarget(string backupDataVersion, Guid backupCompanyChainId) {
+        public virtual BusinessResult ValidateRecoveryTarget(string backupDataVersion, Guid backupCompanyChainId) {
 
             BusinessResult businessResult = new BusinessResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1535,7 +1535,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// </summary>
         [MethodException(ExceptionVerbType.BatchModify, Subject = "eDOCサーバー名", ErrCode = MethodCode_ChangeEDocServerName + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Modify, "eDOCサーバー名を変更", SystemArea = true)]
-        public BusinessIntResult ChangeEDocServerName(string dataArea, string oldName, string newName) {
+        public virtual BusinessIntResult ChangeEDocServerName(string dataArea, string oldName, string newName) {
 
             BusinessIntResult businessResult = new BusinessIntResult();
             BPContext context = CallContextAccessor.GetBPContext();
@@ -1616,7 +1616,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// <param name="dataArea">データ領域</param>
         /// <returns>該当データ領域情報。なければnull</returns>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_GetByName_Internal + ExpErrCode)]
-        public BECommonDataArea GetByName_Internal(string dataArea, DataAreaStatus? status, bool ignoreUnitId = false) {
+        public virtual BECommonDataArea GetByName_Internal(string dataArea, DataAreaStatus? status, bool ignoreUnitId = false) {
 
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext();
             OpenSystemSession(SessionBehavior.OpenIfNot);
@@ -1640,7 +1640,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// </summary>
         /// <returns>該当データ領域情報。なければnull</returns>
         [MethodException(ExceptionVerbType.Get, Subject = "すべてのデータ領域情報", ErrCode = MethodCode_GetAll_Internal + ExpErrCode)]
-        public List<BECommonDataArea> GetAll_Internal(DataAreaStatus? status = null) {
+        public virtual List<BECommonDataArea> GetAll_Internal(DataAreaStatus? status = null) {
 
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext();
             OpenSystemSession(SessionBehavior.OpenIfNot);

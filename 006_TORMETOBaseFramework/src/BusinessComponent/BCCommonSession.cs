@@ -130,7 +130,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [MethodException(ExceptionVerbType.LogOn, Subject = "システム領域", ErrCode = "BCSES300900")]
         [OperationLogEntry(OperationLogType.Logon, "[@AppName]にログオン", SystemArea = true)]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOnSystem", "BCSES300405", "一定時間内にアプリケーションへログオンできませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BICommonLogOnSystemResult LogOnSystem(BECommonLogOnSystemCondition beCondition)
+        public virtual BICommonLogOnSystemResult LogOnSystem(BECommonLogOnSystemCondition beCondition)
         {
             BICommonLogOnSystemResult result = new BICommonLogOnSystemResult();
 
@@ -271,7 +271,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [MethodException(ExceptionVerbType.LogOn, Subject = "システム領域", ErrCode = "BCSES305900")]
         [OperationLogEntry(OperationLogType.Logon, "[@AppName]へのログオン更新", SystemArea = true)]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOnRefresh", "BCSES305409", "一定時間内にアプリケーションへのログオンを更新できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BICommonLogOnSystemResult LogOnRefresh(BECommonLogOnSystemCondition beCondition)
+        public virtual BICommonLogOnSystemResult LogOnRefresh(BECommonLogOnSystemCondition beCondition)
         {
             BICommonLogOnSystemResult result = new BICommonLogOnSystemResult();
 
@@ -385,7 +385,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [MethodException(ExceptionVerbType.LogOff, Subject = "システム領域", ErrCode = "BCSES310900")]
         [OperationLogEntry(OperationLogType.Logoff, "[@AppName]からログオフ", SystemArea = true)]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOffSystem", "BCSES310406", "一定時間内にアプリケーションからログオフできませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BusinessResult LogOffSystem()
+        public virtual BusinessResult LogOffSystem()
         {
             BusinessResult result = new BusinessResult();
 
@@ -452,7 +452,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [OperationLogEntry(OperationLogType.Logoff, "[@AppName]から自動ログオフ", SystemArea = true)]
         [MethodException(ExceptionVerbType.LogOff, Subject = "システム領域", ErrCode = "BCSES315900")]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOffExpired", "BCSES315406", "一定時間内にアプリケーションからログオフできませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BusinessBoolResult LogOffExpired()
+        public virtual BusinessBoolResult LogOffExpired()
         {
             BusinessBoolResult result = new BusinessBoolResult();
 
@@ -533,7 +533,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [MethodException(ExceptionVerbType.Execute, Subject = "データ領域の選択", ErrCode = "BCSES320900")]
         [OperationLogEntry(OperationLogType.SelectDataArea, "データ領域[@DataArea]を選択", SystemArea = true)]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOnDataArea", "BCSES320407", "一定時間内にデータ領域を選択できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BICommonLogOnDataAreaResult LogOnDataArea(string dataArea)
+        public virtual BICommonLogOnDataAreaResult LogOnDataArea(string dataArea)
         {
             BICommonLogOnDataAreaResult result = new BICommonLogOnDataAreaResult();
 
@@ -655,7 +655,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [MethodException(ExceptionVerbType.Execute, Subject = "データ領域の選択解除", ErrCode = "BCSES330900")]
         [OperationLogEntry(OperationLogType.SelectDataArea, "データ領域[@DataArea]の選択を解除", SystemArea = true)]
         [TransactionTimeoutSupported(20, "BCCommonSession.LogOffDataArea", "BCSES330408", "一定時間内にデータ領域の選択を解除できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BusinessResult LogOffDataArea()
+        public virtual BusinessResult LogOffDataArea()
         {
             BusinessResult result = new BusinessResult();
 
@@ -709,7 +709,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [WithoutCallerId]
         [MethodException(ExceptionVerbType.Check, Subject = "ログオンユーザー", ErrCode = "BCSES350900")]
         [TransactionTimeoutSupported(20, "BCCommonSession.CertifyLogOnUser", "BCSES350410", "一定時間内にログオンユーザーを認証できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BICommonLogOnUserCertResult CertifyLogOnUser(BECommonLogOnSystemCondition beCondition)
+        public virtual BICommonLogOnUserCertResult CertifyLogOnUser(BECommonLogOnSystemCondition beCondition)
         {
             BICommonLogOnUserCertResult result = new BICommonLogOnUserCertResult();
 
@@ -787,7 +787,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         [WithoutCallerId]
         [MethodException(ExceptionVerbType.Execute, Subject = "セッション情報の消去", ErrCode = "BCSES400900")]
         [TransactionTimeoutSupported(20, "BCCommonSession.Cleanup", "BCSES400411", "一定時間内にセッション情報を消去できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BusinessResult Cleanup(Guid logOnId)
+        public virtual BusinessResult Cleanup(Guid logOnId)
         {
             BusinessResult result = new BusinessResult();
             BPContext bpContext = CallContextAccessor.GetBPContext();
@@ -897,7 +897,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// </remarks>
         [MethodException(ExceptionVerbType.Modify, Subject = "最終アクセス日時", ErrCode = "BCSES430900")]
         [TransactionTimeoutSupported(20, "BCCommonSession.Touch", "BCSES430412", "一定時間内に最終アクセス日時を更新できませんでした。", TransactionTimeoutConvertMode.BusinessError)]
-        public BusinessResult Touch()
+        public virtual BusinessResult Touch()
         {
             BusinessResult result = new BusinessResult();
             BPContext bpContext = CallContextAccessor.GetBPContext();
@@ -1013,7 +1013,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// </remarks>
         /// <authority>なし</authority>
         [MethodException(ExceptionVerbType.Check, Subject = "ステートレスログオンセッション", ErrCode = "BCSES730900")]
-        public BusinessResult CheckSessionlessConstraints()
+        public virtual BusinessResult CheckSessionlessConstraints()
         {
             BPContext bpContext = CallContextAccessor.GetBPContext();
 

@@ -25,7 +25,8 @@ namespace TORMETO.BaseFramework
             }
             if (type == null)
             {
-                throw new TormetoException(string.Format("型 '{0}' ({1}) が見つかりません。", typeName, assemblyName));
+                // 別製品のプラグイン（自動バックアップなど）が入っていないときは null を返します。呼び出し側は null を飛ばします。
+                return null;
             }
             return Activator.CreateInstance(type, true);
         }
