@@ -90,6 +90,7 @@ namespace TORMETO.Acc.BusinessEntity
         And = 0,
         /// <summary>Or</summary>
         Or = 1,
+        AND = And,
     }
 
     /// <summary>摘要出力型</summary>
@@ -712,6 +713,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         ALL,
         Kamoku = Kmk,
+        Kojin = Hojo,
+        BumonCyu = Cyu,
+        BumonSho = Sho,
+        Shomi = Cyu,
     }
 
     /// <summary>コンボボックスの絞込・転送元指定方法に指定する値</summary>

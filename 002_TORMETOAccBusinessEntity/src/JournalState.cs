@@ -15,5 +15,10 @@ namespace TORMETO.Acc.BusinessEntity
         TemporaryDeleted = 10,
         Normal = Registered,
         RecordedDeleted = TemporaryDeleted,
+        Imporoper = Registered,
+        Approving = Registered,
+        Safe = Registered,
+        Canceled = Deleted,
+        DeleteLine = Deleted,
     }
 }

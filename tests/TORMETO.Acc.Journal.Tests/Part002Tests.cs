@@ -58,6 +58,24 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void Reserve_OrdinalWeekdaysAndMonths()
+        {
+            // Second and last Monday of December 2024: the 9th and the 30th.
+            Assert.Equal(new List<IntDate> { new IntDate(20241209), new IntDate(20241230) },
+                ReserveTool.GetDateListByOrdinalDayOfWeek(2024, 12, WeekIndexFlags.Second | WeekIndexFlags.Last, DayOfWeekFlags.Monday));
+            Assert.Equal(new List<int> { 3, 12 }, ReserveTool.GetMonthList(MonthFlags.March | MonthFlags.December));
+        }
+
+        [Fact]
+        public void Hojo_FirstOfEachUnionIdKept()
+        {
+            var a = new BEHojo { HojoUnionId = 1 };
+            var b = new BEHojo { HojoUnionId = 1 };
+            var c = new BEHojo { HojoUnionId = 2 };
+            Assert.Equal(new List<BEHojo> { a, c }, HojoTool.PickOutOverlappingHojo(new List<BEHojo> { a, b, c }));
+        }
+
+        [Fact]
         public void TaxTool_InsideAndOutsideTax()
         {
             // 10% tax: 1,100 tax-included holds 100; 1,005 tax-excluded gives 100.5.
@@ -66,6 +84,40 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Equal(101m, TaxTool.Calculate(1005m, 0.1m, TaxCalcMode.Out, TaxRoundType.Ceiling));
             Assert.Equal(80m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.Out, TaxRoundType.Floor, 0.8m));
             Assert.Equal(0m, TaxTool.Calculate(1000m, 0.1m, TaxCalcMode.None, TaxRoundType.Floor));
+        }
+            [Fact]
+        public void FinancialStatements_Koeki62BalanceLineFollowsRightmostAmount()
+        {
+            // On a Koeki62 balance sheet a line row is drawn under the rightmost column holding an amount in the row above.
+            var kmk = new BEFinancialStatements { DisplayItemType = FsDisplayItemType.Kmk, PaperType = NpcPaperType.BS, HasMoney1 = true, HasMoney2 = true };
+            var line = new BEFinancialStatements { DisplayItemType = FsDisplayItemType.SingleLine, PaperType = NpcPaperType.BS };
+            FinancialStatementsTool.SetLineFlags(new List<BEFinancialStatements> { kmk, line }, NpcProductType.Koeki62);
+            Assert.Equal(FinancialStatementsLineFlags.Money2, line.LineFlags);
+            kmk.HasMoney2 = false;
+            FinancialStatementsTool.SetLineFlags(new List<BEFinancialStatements> { kmk, line }, NpcProductType.Koeki62);
+            Assert.Equal(FinancialStatementsLineFlags.Money1, line.LineFlags);
+        }
+
+        [Fact]
+        public void JournalTool_SplitsIntoAtMostFiveBlocks()
+        {
+            // The block size is rounded up: 11 journals give blocks of 3, 3, 3 and 2; 3 journals give three of one.
+            List<List<int>> blocks = BEJournalTool.CreateDelimitsBlock(new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 });
+            Assert.Equal(new[] { 3, 3, 3, 2 }, blocks.ConvertAll(b => b.Count));
+            Assert.Equal(new List<int> { 10, 11 }, blocks[3]);
+            Assert.Equal(3, BEJournalTool.CreateDelimitsBlock(new List<int> { 1, 2, 3 }).Count);
+            Assert.Empty(BEJournalTool.CreateDelimitsBlock(new List<int>()));
+        }
+
+        [Fact]
+        public void NextYearDate_FollowsTheCurrentTermEnd()
+        {
+            var comp = new BEComp { EndDate = new IntDate(20240331) };
+            Assert.Equal(new IntDate(20240401), NextYearDateTool.CalcNextStartDate(comp));
+            Assert.Equal(new IntDate(20250331), NextYearDateTool.CalcNextEndDate(comp));
+
+            comp.EndDate = new IntDate(20240228);
+            Assert.Equal(new IntDate(20250228), NextYearDateTool.CalcNextEndDate(comp));
         }
     }
 }
