@@ -130,6 +130,15 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // The framework made the schema with its own and the application's tables.
                 Assert.Equal(name, created.Target.Name);
+                // The area opens for use once its creation is completed.
+                BusinessEntityResult<BECommonDataArea> completed = Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(completed.Status == BusinessStatus.Success, completed.ErrorCode + " " + completed.ErrorMessage);
+                Assert.Equal(DataAreaStatus.Valid, completed.Target.Status);
+                // Logging on to it reads the administrator's area user from the new schema.
+                BICommonLogOnDataAreaResult logOn = Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                Assert.True(logOn.Status == BusinessStatus.Success, logOn.ErrorCode + " " + logOn.ErrorMessage + " " + logOn.InnerResult?.ErrorMessage);
+                Assert.Equal(AdminId, logOn.AreaUser.UserId);
+                Call(callerId, () => new BCCommonSession().LogOffDataArea());
             }
             finally
             {

@@ -67,8 +67,12 @@ namespace TORMETO.BaseFramework
         /// <summary>権限レベル</summary>
         public short AppUserLevel { get; set; }
 
-        /// <summary>データ領域の管理者かどうか</summary>
-        public bool IsAreaAdmin { get; set; }
+        /// <summary>データ領域の管理者かどうか（領域責任者は処理レベル 0）</summary>
+        public bool IsAreaAdmin
+        {
+            get { return ProgramLevel == 0; }
+            set { if (value) { ProgramLevel = 0; } }
+        }
 
         /// <summary>IDを検証します。</summary>
         /// <summary>システムユーザーから領域ユーザーを作ります（名前などのキャッシュを写し、有効にします）。</summary>

@@ -11,9 +11,10 @@ namespace TORMETO.BaseFramework
         Healthy = Valid,
         Regular = Valid,
         OK = Valid,
+        // 正常運用状態（作成完了・ロック解除・コンバート後）
+        Running = Valid,
         Creating = 1,
-        Running = 2,
-        Converting = Running,
+        Converting = 2,
         Lock = 3,
         Locked = Lock,
         Erasing = 4,
