@@ -16,28 +16,9 @@ namespace TORMETO.Acc.Journal.Tests
     /// </summary>
     public class Part003Tests
     {
-        /// <summary>Logs the administrator of Part006Tests on to the application; returns the caller id that carries the log-on.</summary>
-        private static string LogOn()
-        {
-            Part006Tests.EnsureSystem();
-            string computer = "ComputerName=" + Environment.MachineName;
-            BICommonLogOnSystemResult logOn = Part006Tests.Call(computer, () => new BCCommonSession().LogOnSystem(new BECommonLogOnSystemCondition
-            {
-                AppId = "Acc20",
-                AppCertify = ApplicationCertifyType.Original,
-                UserId = Part006Tests.AdminId,
-                Password = Part006Tests.AdminPassword,
-                ComputerName = Environment.MachineName,
-                ClientType = LogOnClientType.Admin,
-                IsInteractive = false,
-            }));
-            Assert.True(logOn.Status != BusinessStatus.Error, logOn.ErrorCode + " " + logOn.ErrorMessage + " " + logOn.InnerResult?.ErrorMessage);
-            return "LogOnId=" + logOn.LogOnInfo.LogOnId + ";" + computer;
-        }
-
         private static void InDataArea(Action<string> body)
         {
-            string callerId = LogOn();
+            string callerId = Part006Tests.LogOn();
             string name = "a" + Guid.NewGuid().ToString("N").Substring(0, 12);
             BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
             {
@@ -48,6 +29,7 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
             try
             {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(created.Target.Name));
                 BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(created.Target.Name));
                 Assert.True(logOn.Status != BusinessStatus.Error, logOn.ErrorCode + " " + logOn.ErrorMessage);
                 body(callerId);
@@ -72,7 +54,7 @@ namespace TORMETO.Acc.Journal.Tests
             };
         }
 
-        [Fact(Skip = "waits for the administrator log-on and data-area creation of 006 on main (BCSES300302 on log-on)")]
+        [Fact]
         public void RegistersAJournalSlipAndReadsItBackWithItsDetails()
         {
             InDataArea(callerId =>
