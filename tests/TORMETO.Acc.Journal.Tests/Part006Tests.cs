@@ -147,5 +147,72 @@ namespace TORMETO.Acc.Journal.Tests
                 Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
         }
+    
+
+        [Fact]
+        public void ExclusiveRecordIsRefusedToASecondTakerWhileHeld()
+        {
+            string callerId = LogOn();
+            try
+            {
+                string first = callerId + ";ProgramId=P006A";
+                string second = callerId + ";ProgramId=P006B";
+                var record = new BEExclusiveRecord { Name = "P006Slip", TargetMultipleKey = new MultipleKey(1) };
+                BIExclusiveRecordResult taken = Call(first, () => new BCExclusiveRecord().Lock(record));
+                Assert.True(taken.Status == BusinessStatus.Success && taken.LockedRecord != null, taken.ErrorCode + " " + taken.ErrorMessage);
+
+                BIExclusiveRecordResult refused = Call(second, () => new BCExclusiveRecord().Lock(new BEExclusiveRecord { Name = "P006Slip", TargetMultipleKey = new MultipleKey(1) }));
+                Assert.Null(refused.LockedRecord);
+                Assert.Single(refused.ExclusiveRecords);
+
+                BusinessResult released = Call(first, () => new BCExclusiveRecord().Unlock(taken.LockedRecord));
+                Assert.True(released.Status == BusinessStatus.Success, released.ErrorCode + " " + released.ErrorMessage);
+                BIExclusiveRecordResult retaken = Call(second, () => new BCExclusiveRecord().Lock(new BEExclusiveRecord { Name = "P006Slip", TargetMultipleKey = new MultipleKey(1) }));
+                Assert.NotNull(retaken.LockedRecord);
+                Call(second, () => new BCExclusiveRecord().Unlock(retaken.LockedRecord));
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+    
+
+        [Fact]
+        public void OperationLogIsWrittenAndFound()
+        {
+            string callerId = LogOn();
+            string name = "o" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            BusinessEntityResult<BECommonDataArea> created = Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "テスト会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+            try
+            {
+                Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                string caller = callerId + ";ProgramId=P006LOG";
+                BusinessEntityResult<BEOperationLog> entered = Call(caller, () => new BCOperationLog().Entry(new BEOperationLog
+                {
+                    Type = OperationLogType.Create, Summary = "仕訳を登録しました", TargetEntityName = "P006Slip", TargetEntityId = 7,
+                }));
+                Assert.True(entered.Status == BusinessStatus.Success, entered.ErrorCode + " " + entered.ErrorMessage);
+                // The entry takes its user and program from the caller, not from the entity.
+                BusinessEntityResult<List<BEOperationLog>> found = Call(caller, () => new BCOperationLog().Find(new BEOperationLogCondition { TargetEntityName = "P006Slip" }));
+                Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
+                BEOperationLog log = Assert.Single(found.Target);
+                Assert.Equal("仕訳を登録しました", log.Summary);
+                Assert.Equal(AdminId, log.UserId);
+                Assert.Equal("P006LOG", log.ProgramId);
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
     }
 }

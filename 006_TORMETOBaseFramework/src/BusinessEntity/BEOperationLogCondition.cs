@@ -10,17 +10,17 @@ namespace TORMETO.BaseFramework
         public string ComputerName { get; set; }
         public bool ComputerNameMatchExactly { get; set; }
         public string DataArea { get; set; }
-        public IEnumerable<int> IdList { get; set; }
-        public OperationLogLevelFlags? LevelFlags { get; set; }
+        public IEnumerable<int> IdList { get; set; } = new List<int>();
+        public OperationLogLevelFlags? LevelFlags { get; set; } = OperationLogLevelFlags.All;
         public string ProgramId { get; set; }
         public string ProgramName { get; set; }
         public bool ProgramNameMatchExactly { get; set; }
         public string Summary { get; set; }
-        public IEnumerable<int> TargetEntityIdList { get; set; }
+        public IEnumerable<int> TargetEntityIdList { get; set; } = new List<int>();
         public string TargetEntityName { get; set; }
         public int? TargetEntityOrgId { get; set; }
-        public OperationLogTypeFlags? TypeFlags { get; set; }
-        public BERangeCondition<System.DateTime> UpdateTimeRange { get; set; }
+        public OperationLogTypeFlags? TypeFlags { get; set; } = OperationLogTypeFlags.All;
+        public BERangeCondition<System.DateTime> UpdateTimeRange { get; set; } = new BERangeCondition<System.DateTime>();
         public string UserId { get; set; }
         public bool UserIdMatchExactly { get; set; }
 
@@ -28,8 +28,8 @@ namespace TORMETO.BaseFramework
         public bool IsEmpty()
         {
             return string.IsNullOrEmpty(ComputerName) && string.IsNullOrEmpty(DataArea) && (IdList == null || !IdList.GetEnumerator().MoveNext())
-                && !LevelFlags.HasValue && string.IsNullOrEmpty(ProgramId) && string.IsNullOrEmpty(ProgramName) && string.IsNullOrEmpty(Summary)
-                && TargetEntityIdList == null && string.IsNullOrEmpty(TargetEntityName) && !TargetEntityOrgId.HasValue && !TypeFlags.HasValue
+                && (!LevelFlags.HasValue || LevelFlags == OperationLogLevelFlags.All) && string.IsNullOrEmpty(ProgramId) && string.IsNullOrEmpty(ProgramName) && string.IsNullOrEmpty(Summary)
+                && (TargetEntityIdList == null || !TargetEntityIdList.GetEnumerator().MoveNext()) && string.IsNullOrEmpty(TargetEntityName) && !TargetEntityOrgId.HasValue && (!TypeFlags.HasValue || TypeFlags == OperationLogTypeFlags.All)
                 && (UpdateTimeRange == null || UpdateTimeRange.IsEmpty()) && string.IsNullOrEmpty(UserId);
         }
 
