@@ -214,5 +214,37 @@ namespace TORMETO.Acc.Journal.Tests
                 Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
         }
+    
+
+        [Fact]
+        public void HolidayRuleIsCreatedFoundAndErased()
+        {
+            string callerId = LogOn() + ";ProgramId=P006HOL";
+            string code = Guid.NewGuid().ToString("N").Substring(0, 4);
+            try
+            {
+                BusinessEntityResult<BEHolidayRule> created = Call(callerId, () => new BCHolidayRule().Create(new BEHolidayRule
+                {
+                    HolidayCode = code, Name = "創立記念日", DateType = HolidayRuleDateType.FixedDate, Date = 1015,
+                    StartDate = 20000101, EndDate = 20991231,
+                }));
+                Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+                Assert.True(created.Target.Id > 0);
+
+                BusinessEntityResult<List<BEHolidayRule>> found = Call(callerId, () => new BCHolidayRule().Find(new BEHolidayRuleCondition { HolidayCode = code, HolidayCodeOperator = WhereQueryOperator.Equal }));
+                Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
+                BEHolidayRule read = Assert.Single(found.Target);
+                Assert.Equal("創立記念日", read.Name);
+
+                // Erasing takes the record lock and checks the rule was not changed since it was read.
+                BusinessResult erased = Call(callerId, () => new BCHolidayRule().Erase(read));
+                Assert.True(erased.Status == BusinessStatus.Success, erased.ErrorCode + " " + erased.ErrorMessage);
+                Assert.Empty(Call(callerId, () => new BCHolidayRule().Find(new BEHolidayRuleCondition { HolidayCode = code, HolidayCodeOperator = WhereQueryOperator.Equal })).Target);
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
     }
 }

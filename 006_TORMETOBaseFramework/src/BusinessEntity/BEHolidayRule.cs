@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TORMETO.BaseFramework
 {
     [Serializable]
-    public class BEHolidayRule : BusinessEntityBase, IBusinessEntityBase
+    public class BEHolidayRule : BusinessEntityBase, IBusinessEntityBase, IMasterIntId, IEntityUpdateTime
     {
         public int Date { get; set; }
         public HolidayRuleDateType DateType { get; set; }

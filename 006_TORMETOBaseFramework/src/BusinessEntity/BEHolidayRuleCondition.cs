@@ -16,7 +16,13 @@ namespace TORMETO.BaseFramework
         public short HolidayType { get; set; }
         public List<short> HolidayTypeCollection { get; set; }
         public WhereQueryOperator HolidayTypeOperator { get; set; }
-        public int Id { get; set; }
+        /// <summary>ID。演算子が未指定のまま設定されたときは「等しい」で検索します（Retrieve が ID だけを設定します）。</summary>
+        public int Id
+        {
+            get { return m_Id; }
+            set { m_Id = value; if (IdOperator == WhereQueryOperator.None) IdOperator = WhereQueryOperator.Equal; }
+        }
+        private int m_Id;
         public List<int> IdCollection { get; set; }
         public WhereQueryOperator IdOperator { get; set; }
         public bool IsLegal { get; set; }

@@ -30,8 +30,11 @@ namespace TORMETO.BaseFramework
         /// <summary>同じ利用者のロックを取り直したとき true。</summary>
         public bool IsRepeatedLock { get; set; }
 
-        /// <summary>他者がロックしているとき true。</summary>
-        public bool IsLocked { get; set; }
+        /// <summary>この呼び出しでロックを獲得（または再獲得）したとき true。</summary>
+        public bool IsLocked
+        {
+            get { return LockedRecord != null || (LockedRecords != null && LockedRecords.Count > 0); }
+        }
 
         /// <summary>ロックの許可がなかったとき true。</summary>
         public bool IsPermitDenied { get; set; }
