@@ -246,5 +246,39 @@ namespace TORMETO.Acc.Journal.Tests
                 Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
         }
+    
+
+        [Fact]
+        public void AppAdminIsRefusedANewSystemUserButChangesHisOwn()
+        {
+            string callerId = LogOn() + ";ProgramId=P006USR";
+            try
+            {
+                // Adding a system user needs the system administrator level; the application administrator is refused.
+                var user = new BECommonSystemUser("Acc20") { UserId = "u" + Guid.NewGuid().ToString("N").Substring(0, 8), Name = "経理担当", ShortName = "経理", PasswordEnabled = true, PasswordUpdateTime = DateTime.Now };
+                BECommonAppSystemUser appUser = user.AddAppUser();
+                appUser.AppUserLevel = SystemUserLevel.User;
+                appUser.AccountUse = AccountUse.Daily;
+                user.ConvertToPasswordHash("p006-User!", true);
+                BusinessEntityResult<BECommonSystemUser> created = Call(callerId, () => new BCCommonSystemUser().Create(user));
+                Assert.Equal(BusinessStatus.Error, created.Status);
+                Assert.Null(Call(callerId, () => new BCCommonSystemUser().Get(user.UserId, false)).Target);
+
+                // His own record he may change.
+                BECommonSystemUser own = Call(callerId, () => new BCCommonSystemUser().Get(AdminId, false)).Target;
+                string shortName = own.ShortName;
+                own.ShortName = "管理者P6";
+                BusinessEntityResult<BECommonSystemUser> modified = Call(callerId, () => new BCCommonSystemUser().Modify(own));
+                Assert.True(modified.Status == BusinessStatus.Success, modified.ErrorCode + " " + modified.ErrorMessage + " " + modified.InnerResult?.ErrorMessage);
+                BECommonSystemUser changed = Call(callerId, () => new BCCommonSystemUser().Get(AdminId, false)).Target;
+                Assert.Equal("管理者P6", changed.ShortName);
+                changed.ShortName = shortName;
+                Call(callerId, () => new BCCommonSystemUser().Modify(changed));
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
     }
 }

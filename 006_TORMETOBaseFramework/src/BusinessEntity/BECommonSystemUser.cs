@@ -11,7 +11,7 @@ namespace TORMETO.BaseFramework
     /// AppId のアプリケーションの利用者情報が <see cref="CurrentAppUser"/> で、AppUserLevel・AccountUse・AppUserRole はその値です。
     /// </summary>
     [Serializable]
-    public class BECommonSystemUser : BusinessEntityBase, IMasterStringId, IBusinessEntityBase
+    public class BECommonSystemUser : BusinessEntityBase, IMasterStringId, IBusinessEntityBase, IEntityUpdateTime
     {
         public BECommonSystemUser()
         {
