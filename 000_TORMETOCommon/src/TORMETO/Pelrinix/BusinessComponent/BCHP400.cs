@@ -22,7 +22,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 累計の構成比がどのランクの上限も超えるものは最後のランクに入ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
-        public BusinessEntityResult<List<BEHP400>> CalculateOutput(BEHP400Condition condition)
+        public virtual BusinessEntityResult<List<BEHP400>> CalculateOutput(BEHP400Condition condition)
         {
             BusinessEntityResult<List<BEHP400>> result = new BusinessEntityResult<List<BEHP400>>();
 

@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// プログラムの保存条件を条件番号の順に読みます。保存されていなければ空のリストです。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
-        public BusinessEntityResult<List<BEAMC>> Load(string callerId)
+        public virtual BusinessEntityResult<List<BEAMC>> Load(string callerId)
         {
             List<BEAMC> list = new List<BEAMC>();
             using (IDataReader reader = new PelrinixAppGateway().SelectByProgramId(GetProgramId(callerId)))
@@ -49,7 +49,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// プログラムの保存条件を置き換えます。
         /// </summary>
         [TransactionSupport(TransactionMode.Required)]
-        public BusinessResult Save(string callerId, List<BEAMC> amcList)
+        public virtual BusinessResult Save(string callerId, List<BEAMC> amcList)
         {
             string programId = GetProgramId(callerId);
             PelrinixAppGateway gateway = new PelrinixAppGateway();

@@ -17,7 +17,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// システム管理情報と項目の名称を読みます。データ領域に管理情報がなければエラーを返します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
-        public BusinessEntityResult<BESysInfo> Get()
+        public virtual BusinessEntityResult<BESysInfo> Get()
         {
             BusinessEntityResult<BESysInfo> result = new BusinessEntityResult<BESysInfo>();
             BESysInfo sysInfo = null;
