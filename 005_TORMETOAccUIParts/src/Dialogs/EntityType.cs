@@ -12,6 +12,26 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// 連結用部門グループ
         /// </summary>
-        BuGroup
+        BuGroup,
+        /// <summary>
+        /// 勘定科目
+        /// </summary>
+        Kmk,
+        /// <summary>
+        /// 補助科目
+        /// </summary>
+        Hojo,
+        /// <summary>
+        /// 中区分
+        /// </summary>
+        Cyu,
+        /// <summary>
+        /// 小区分
+        /// </summary>
+        Sho,
+        /// <summary>
+        /// 会計区分
+        /// </summary>
+        Mgr
     }
 }

@@ -24,10 +24,6 @@ namespace TORMETO.Acc.ClTools
         protected virtual bool UseTaxClassMaster { get { return true; } }
         protected virtual bool UseReserveMaster { get { return false; } }
         protected virtual bool UseBuGroupMaster { get { return true; } }
-        protected virtual bool UseAllocationPattern { get { return false; } }
-        protected virtual bool UseAllocationBasis { get { return false; } }
-        protected virtual bool UseTrialBalancePattern { get { return false; } }
-        protected virtual bool UsePaperTitle { get { return false; } }
         /// <summary>部門が必須か（部門が 1 件もなければ起動できません）</summary>
         protected virtual bool NecessaryBu { get { return false; } }
 
@@ -78,15 +74,6 @@ namespace TORMETO.Acc.ClTools
         public List<BEInitialBu> InitialBuList { get; protected set; }
         public List<BEBuGroup> BuGroupList { get; protected set; }
         public List<BEReserve> ReserveList { get; protected set; }
-
-        public List<BEAllocationPattern> AllocationPatternList { get; protected set; }
-        public List<BEAllocationBasis> AllocationBasisList { get; protected set; }
-        /// <summary>配賦に使う科目（IsSetKmkList）</summary>
-        public List<BEKmk> AllocationKmkList { get { return this.ReferenceKmkList; } }
-        /// <summary>配賦元残高の試算表パターン</summary>
-        public BETrialBalancePattern TrialBalancePattern { get; protected set; }
-        /// <summary>この処理の帳票タイトル</summary>
-        public List<BEPaperTitle> PaperTitleList { get; protected set; }
 
         /// <summary>ログオンユーザーの部門グループ</summary>
         public BEBuGroup BuGroup { get; set; }
@@ -189,14 +176,14 @@ namespace TORMETO.Acc.ClTools
             this.LabelList = new List<BELabel>();
             if (this.UseLabelMaster)
             {
-                var labelResult = CPLabelFactory.Create().Find(callerId, new BELabelCondition { ByCache = true });
+                var labelResult = CPLabelFactory.Create().Find(callerId, new BELabelCondition());
                 if (labelResult.Status == BusinessStatus.Error) { result = labelResult; return; }
                 this.LabelList = labelResult.Target;
             }
             this.InTranNameList = new List<BEInTranName>();
             if (this.UseInTranMaster)
             {
-                var inTranResult = CPInTranNameFactory.Create().Find(callerId, new BEInTranNameCondition { ByCache = true });
+                var inTranResult = CPInTranNameFactory.Create().Find(callerId, new BEInTranNameCondition());
                 if (inTranResult.Status == BusinessStatus.Error) { result = inTranResult; return; }
                 this.InTranNameList = inTranResult.Target;
             }
@@ -221,51 +208,6 @@ namespace TORMETO.Acc.ClTools
                 var reserveResult = CPReserveFactory.Create().Find(callerId, new BEReserveCondition { ByCache = true });
                 if (reserveResult.Status == BusinessStatus.Error) { result = reserveResult; return; }
                 this.ReserveList = reserveResult.Target;
-            }
-
-            this.AllocationPatternList = new List<BEAllocationPattern>();
-            if (this.UseAllocationPattern)
-            {
-                var patternResult = CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition());
-                if (patternResult.Status == BusinessStatus.Error) { result = patternResult; return; }
-                this.AllocationPatternList = patternResult.Target;
-            }
-            this.AllocationBasisList = new List<BEAllocationBasis>();
-            if (this.UseAllocationBasis)
-            {
-                var basisResult = CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition());
-                if (basisResult.Status == BusinessStatus.Error) { result = basisResult; return; }
-                this.AllocationBasisList = basisResult.Target;
-            }
-            if (this.UseTrialBalancePattern)
-            {
-                // 会社のレイアウトと製品の試算表パターンを、その帳票種別の集計軸とともに読みます。
-                var trialBalancePatternProxy = CPTrialBalancePatternFactory.Create();
-                var headerResult = trialBalancePatternProxy.Find(callerId, new BETrialBalancePatternCondition
-                {
-                    LayoutPattern = this.Comp.AccLayoutPattern,
-                    LayoutPatternOperator = WhereQueryOperator.Defferent,
-                    ProductType = this.Comp.ProductType,
-                    ProductTypeOperator = WhereQueryOperator.Defferent,
-                });
-                if (headerResult.Status == BusinessStatus.Error) { result = headerResult; return; }
-                if (headerResult.Target.Count > 0)
-                {
-                    int headerId = headerResult.Target[0].Id;
-                    var paperTypeResult = trialBalancePatternProxy.GetPaperTypeList(callerId, headerId, true);
-                    if (paperTypeResult.Status == BusinessStatus.Error) { result = paperTypeResult; return; }
-                    var patternGetResult = trialBalancePatternProxy.Get(callerId, headerId, false,
-                        JournalCommonTools.SettingOutputSheetType(paperTypeResult.Target), AllocationDefine.AxisOptionFlags);
-                    if (patternGetResult.Status == BusinessStatus.Error) { result = patternGetResult; return; }
-                    this.TrialBalancePattern = patternGetResult.Target;
-                }
-            }
-            this.PaperTitleList = new List<BEPaperTitle>();
-            if (this.UsePaperTitle)
-            {
-                var paperTitleResult = CPPaperTitleFactory.Create().Get(callerId, this.ClientInfo.ProgramId, false);
-                if (paperTitleResult.Status == BusinessStatus.Error) { result = paperTitleResult; return; }
-                this.PaperTitleList = paperTitleResult.Target;
             }
 
             this.InitMasters().Initialize(this.KmkList, null, this.HojoList, this.BuList, this.TaxClassList, this.RemList,

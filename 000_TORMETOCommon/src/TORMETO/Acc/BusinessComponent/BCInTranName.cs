@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.DataAccess;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+
+namespace TORMETO.Acc.BusinessComponent
+{
+    /// <summary>
+    /// [内部取引名称] のビジネス コンポーネントです。
+    /// </summary>
+    public class BCInTranName : BusinessComponentBase
+    {
+        /// <summary>条件に合う内部取引名称を返します。</summary>
+        public virtual BusinessEntityResult<List<BEInTranName>> Find(BEInTranNameCondition condition)
+        {
+            var result = new BusinessEntityResult<List<BEInTranName>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DAInTranName().Select(condition);
+            return result;
+        }
+    }
+}

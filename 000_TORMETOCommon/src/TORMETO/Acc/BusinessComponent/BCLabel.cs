@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.DataAccess;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+
+namespace TORMETO.Acc.BusinessComponent
+{
+    /// <summary>
+    /// [ラベル] のビジネス コンポーネントです。
+    /// </summary>
+    public class BCLabel : BusinessComponentBase
+    {
+        /// <summary>条件に合うラベルを返します。</summary>
+        public virtual BusinessEntityResult<List<BELabel>> Find(BELabelCondition condition)
+        {
+            var result = new BusinessEntityResult<List<BELabel>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DALabel().Select(condition, false);
+            return result;
+        }
+    }
+}

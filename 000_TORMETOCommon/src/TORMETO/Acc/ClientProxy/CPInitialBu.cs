@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Acc.ClientProxy
+{
+    /// <summary>
+    /// [入力初期部門] のビジネス コンポーネントをプロセス内で呼び出します。
+    /// </summary>
+    public class CPInitialBu
+    {
+        /// <summary>条件に合う入力初期部門を返します。</summary>
+        public virtual BusinessEntityResult<List<BEInitialBu>> Find(string callerId, BEInitialBuCondition condition)
+        {
+            return CPInProcess.Call(callerId, () => new BCInitialBu().Find(condition));
+        }
+    }
+}
