@@ -1,3 +1,5 @@
+using TORMETO.Acc.BusinessEntity;
+using System.Collections.Generic;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
@@ -17,5 +19,15 @@ namespace TORMETO.Acc.BusinessComponent
             result.BusinessValue = new DAKmkAttributeGroup().SyncCache();
             return result;
         }
-    }
+    
+        /// <summary>条件に合う科目属性グループを返します。</summary>
+        public virtual BusinessEntityResult<List<BEKmkAttributeGroup>> Find(BEKmkAttributeGroupCondition condition)
+        {
+            var result = new BusinessEntityResult<List<BEKmkAttributeGroup>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DAKmkAttributeGroup().Select(condition);
+            return result;
+        }
+
+}
 }

@@ -44,5 +44,15 @@ namespace TORMETO.Acc.BusinessComponent
             }
             return result;
         }
-    }
+    
+        /// <summary>条件に合う予約仕訳を返します。</summary>
+        public virtual BusinessEntityResult<List<BEReserve>> Find(BEReserveCondition condition)
+        {
+            var result = new BusinessEntityResult<List<BEReserve>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DAReserve().SelectWrapper(condition);
+            return result;
+        }
+
+}
 }

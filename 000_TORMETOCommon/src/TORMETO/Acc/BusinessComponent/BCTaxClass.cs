@@ -1,3 +1,5 @@
+using TORMETO.Acc.BusinessEntity;
+using System.Collections.Generic;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
@@ -17,5 +19,15 @@ namespace TORMETO.Acc.BusinessComponent
             result.BusinessValue = new DATaxClass().SyncCache();
             return result;
         }
-    }
+    
+        /// <summary>条件に合う税区分を返します。</summary>
+        public virtual BusinessEntityResult<List<BETaxClass>> Find(BETaxClassCondition condition)
+        {
+            var result = new BusinessEntityResult<List<BETaxClass>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DATaxClass().Select(condition);
+            return result;
+        }
+
+}
 }

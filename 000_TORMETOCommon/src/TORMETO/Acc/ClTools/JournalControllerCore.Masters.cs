@@ -24,6 +24,10 @@ namespace TORMETO.Acc.ClTools
         protected virtual bool UseTaxClassMaster { get { return true; } }
         protected virtual bool UseReserveMaster { get { return false; } }
         protected virtual bool UseBuGroupMaster { get { return true; } }
+        protected virtual bool UseAllocationPattern { get { return false; } }
+        protected virtual bool UseAllocationBasis { get { return false; } }
+        protected virtual bool UseTrialBalancePattern { get { return false; } }
+        protected virtual bool UsePaperTitle { get { return false; } }
         /// <summary>部門が必須か（部門が 1 件もなければ起動できません）</summary>
         protected virtual bool NecessaryBu { get { return false; } }
 
@@ -75,6 +79,15 @@ namespace TORMETO.Acc.ClTools
         public List<BEBuGroup> BuGroupList { get; protected set; }
         public List<BEReserve> ReserveList { get; protected set; }
 
+        public List<BEAllocationPattern> AllocationPatternList { get; protected set; }
+        public List<BEAllocationBasis> AllocationBasisList { get; protected set; }
+        /// <summary>配賦に使う科目（IsSetKmkList）</summary>
+        public List<BEKmk> AllocationKmkList { get { return this.ReferenceKmkList; } }
+        /// <summary>配賦元残高の試算表パターン</summary>
+        public BETrialBalancePattern TrialBalancePattern { get; protected set; }
+        /// <summary>この処理の帳票タイトル</summary>
+        public List<BEPaperTitle> PaperTitleList { get; protected set; }
+
         /// <summary>ログオンユーザーの部門グループ</summary>
         public BEBuGroup BuGroup { get; set; }
 
@@ -107,6 +120,9 @@ namespace TORMETO.Acc.ClTools
 
         #region 読み込み
 
+        /// <summary>配賦元残高の試算表パターンを読みます（JournalControllerCore.TrialBalance.cs）。</summary>
+        partial void LoadTrialBalancePattern(string callerId, ref BusinessResult result);
+
         partial void LoadMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result)
         {
             string callerId = this.ClientInfo.CallerId;
@@ -119,7 +135,7 @@ namespace TORMETO.Acc.ClTools
                 var userResult = CPAreaUserFactory.Create().Find(callerId, new BEAreaUserCondition { ByCache = true });
                 if (userResult.Status == BusinessStatus.Error) { result = userResult; return; }
                 this.AreaUserList = userResult.Target;
-                this.LogOnUser = this.AreaUserList.Find(user => user.Id == this.ClientInfo.CallReceiver.LogOnUserId);
+                this.LogOnUser = this.AreaUserList.Find(user => user.UserId == this.ClientInfo.CallReceiver.LogOnUserId);
             }
             if (!loadFixMaster)
             {
@@ -208,6 +224,33 @@ namespace TORMETO.Acc.ClTools
                 var reserveResult = CPReserveFactory.Create().Find(callerId, new BEReserveCondition { ByCache = true });
                 if (reserveResult.Status == BusinessStatus.Error) { result = reserveResult; return; }
                 this.ReserveList = reserveResult.Target;
+            }
+
+            this.AllocationPatternList = new List<BEAllocationPattern>();
+            if (this.UseAllocationPattern)
+            {
+                var patternResult = CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition());
+                if (patternResult.Status == BusinessStatus.Error) { result = patternResult; return; }
+                this.AllocationPatternList = patternResult.Target;
+            }
+            this.AllocationBasisList = new List<BEAllocationBasis>();
+            if (this.UseAllocationBasis)
+            {
+                var basisResult = CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition());
+                if (basisResult.Status == BusinessStatus.Error) { result = basisResult; return; }
+                this.AllocationBasisList = basisResult.Target;
+            }
+            if (this.UseTrialBalancePattern)
+            {
+                this.LoadTrialBalancePattern(callerId, ref result);
+                if (result != null && result.Status == BusinessStatus.Error) { return; }
+            }
+            this.PaperTitleList = new List<BEPaperTitle>();
+            if (this.UsePaperTitle)
+            {
+                var paperTitleResult = CPPaperTitleFactory.Create().Get(callerId, this.ClientInfo.ProgramId, false);
+                if (paperTitleResult.Status == BusinessStatus.Error) { result = paperTitleResult; return; }
+                this.PaperTitleList = paperTitleResult.Target;
             }
 
             this.InitMasters().Initialize(this.KmkList, null, this.HojoList, this.BuList, this.TaxClassList, this.RemList,

@@ -233,7 +233,7 @@ namespace TORMETO.Acc.ClTools
             if (this.BuGroupList != null)
             {
                 list.AddRange(this.BuGroupList
-                    .Where(group => group.MgrId == mgrId && group.BuLockType != MasterLockType.Disable && group.MgrLockType != MasterLockType.Disable)
+                    .Where(group => group.MgrId == mgrId && group.BuLockType != MasterLockType.Reference && group.MgrLockType != MasterLockType.Reference)
                     .Select(group => new BEBuEx { BuGroupEntity = group, EntityType = EntityType.BuGroup }));
             }
             return list;

@@ -1,3 +1,5 @@
+using TORMETO.Acc.BusinessEntity;
+using System.Collections.Generic;
 using System;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.BaseFramework;
@@ -26,5 +28,12 @@ namespace TORMETO.Acc.ClientProxy
         {
             return CPInProcess.EndCall<BusinessIntResult>(asyncResult);
         }
-    }
+    
+        /// <summary>条件に合うデータ領域のユーザーを取得します。</summary>
+        public virtual BusinessEntityResult<List<BEAreaUser>> Find(string callerId, BEAreaUserCondition condition)
+        {
+            return CPInProcess.Call(callerId, () => new BCAreaUser().Find(condition));
+        }
+
+}
 }

@@ -14,5 +14,12 @@ namespace TORMETO.Acc.ClientProxy
         {
             return CPInProcess.Call(callerId, () => new BCReserve().GetReserveAnnounceList());
         }
-    }
+    
+        /// <summary>条件に合う予約仕訳を取得します。</summary>
+        public virtual BusinessEntityResult<List<BEReserve>> Find(string callerId, BEReserveCondition condition)
+        {
+            return CPInProcess.Call(callerId, () => new BCReserve().Find(condition));
+        }
+
+}
 }
