@@ -3874,6 +3874,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (丸括弧)
         /// </summary>
         Parenthesis,
+        /// <summary>
+        /// 〈 〉 (菱括弧)
+        /// </summary>
+        DiamondSquare,
+        /// <summary>
+        /// ( ) (小括弧、丸括弧と同じ)
+        /// </summary>
+        SmallBracket = Parenthesis,
     }
 
     #endregion
