@@ -516,5 +516,9 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>例外エラー</summary>
         Exception = 128,
+        /// <summary>他のユーザーによって削除されている（存在しない）</summary>
+        HasBeenDeleted = Exist,
+        /// <summary>他のユーザーによって変更されている（更新できない）</summary>
+        HasBeenEdit = NotUpdate,
     }
 }

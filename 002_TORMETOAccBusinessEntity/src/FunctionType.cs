@@ -237,5 +237,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// Last member currently defined, value 206.
         /// </summary>
         GetUsedReceivedEInvoiceIdList = 206,
+        /// <summary>更新の処理（伝票の取得・更新の結果を比べる名前）</summary>
+        UpdateType = Modify,
     }
 }
