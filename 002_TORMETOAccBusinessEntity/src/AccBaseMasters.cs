@@ -415,7 +415,15 @@ namespace TORMETO.Acc.BusinessEntity
         /// Value 1. Picks the subsidiary entry, labelled by subsidiary name as in the subsidiary
         /// ledger.
         /// </summary>
-        SubsidiaryLedger//補助元帳(補助名称)
+        SubsidiaryLedger,//補助元帳(補助名称)
+        /// <summary>予約科目：勘定科目の原資科目（総勘定元帳と同じ値 0）</summary>
+        BaseForAccount = GeneralLedger,
+        /// <summary>予約補助：補助科目の原資補助（補助元帳と同じ値 1）</summary>
+        BaseForSupplement = SubsidiaryLedger,
+        /// <summary>予約科目：戻しの原資科目（科目 ID で持ちます）</summary>
+        BaseForReturn = 2,
+        /// <summary>予約科目：全体（科目 ID で持ちます）</summary>
+        All = 3,
     }
 
     /// <summary>予約等の受入設定 項目インデックス</summary>

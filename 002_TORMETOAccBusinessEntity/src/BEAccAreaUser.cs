@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 領域ユーザー 実体クラスです。
     /// </summary>
 	[Serializable()]
-    public class BEAccAreaUser : BusinessEntityBase, ICloneable, IMasterEntity, IMasterIntId
+    public partial class BEAccAreaUser : BusinessEntityBase, ICloneable, IMasterEntity, IMasterIntId
     {
         public const string MasterLockCaption = "マスターロック";
 

@@ -40,6 +40,8 @@ namespace TORMETO.Acc.BusinessEntity
 			Code = 1,
 			/// <summary>消費税計算集計順</summary>
 			OrderNumber = 2,
+			/// <summary>表示順（消費税計算集計順の別名）</summary>
+			DisplayOrder = OrderNumber,
 		};
 		#endregion
 

@@ -29,5 +29,15 @@ namespace TORMETO.Acc.BusinessEntity
         BuId = Bu,
         BuGroupId = BuGroup,
         SubAccount = Hojo,
+        AccountSubject = Kmk,
+        Shohin = Sho,
+        /// <summary>予約仕訳のヘッダ（管理者 ID で参照されます）</summary>
+        ReserveHeader = Mgr,
+        /// <summary>摘要入力での補助（補助と同じ列を参照します）</summary>
+        HojoInSummaryInput = 12,
+        /// <summary>銀行（補助の列に入ります）</summary>
+        Ginko = 13,
+        /// <summary>取引先（補助の列に入ります）</summary>
+        Torihikisaki = 14,
     }
 }

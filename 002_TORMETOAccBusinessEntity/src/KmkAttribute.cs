@@ -3452,6 +3452,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kmk = 0x02,
         /// <summary>事業マスタ</summary>
         Bu = 0x04,
+        /// <summary>部門マスタ（事業マスタの別名）</summary>
+        Bmn = Bu,
         /// <summary>全マスタ</summary>
         All = Mgr | Kmk | Bu,
     }

@@ -37,6 +37,12 @@ namespace TORMETO.Acc.DataAccess
             this.NewId = newId;
         }
 
+        /// <summary>新しい ID を振らない一括追加です（行は渡された ID のまま書かれます）。</summary>
+        public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList, Func<T, string> createSyncLogString)
+            : this(physicalTableName, batchCont, entityDataList, createSyncLogString, 0)
+        {
+        }
+
         /// <summary>同期ログを書かない一括追加です（ID を持たない行の表、または ID 付きで渡す行に使います）。</summary>
         public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList)
             : this(physicalTableName, batchCont, entityDataList, null, 0)

@@ -123,9 +123,9 @@ namespace TORMETO.Acc.DataAccess
             // With no condition, rows are sorted by OrderNumber ascending. An OrderBy value with
             // no case here leaves the list empty, so no ORDER BY is written and row order is
             // whatever the database returns.
-            switch (beCondition != null ? beCondition.OrderBy : BEKmkAttributeCondition.OrderbyExpression.OrderNumberOnly)
+            switch (beCondition != null ? beCondition.OrderBy : BEKmkAttributeCondition.OrderByType.OrderNumber)
             {
-                case BEKmkAttributeCondition.OrderbyExpression.OrderNumberOnly:
+                case BEKmkAttributeCondition.OrderByType.OrderNumber:
                     orderColumns.AddRange(new string[] { "OrderNumber" });
                     break;
             }
@@ -261,9 +261,9 @@ namespace TORMETO.Acc.DataAccess
         {
             LocalDatabase database = new LocalDatabase();
 
-            database.WriteSyncLog(TableName: "KmkAttribute",
-                                  CommandType: SyncCommandType.Update,
-                                  WhereClause: "Id > 0");
+            database.WriteSyncLog(tableName: "KmkAttribute",
+                                  commandType: SyncCommandType.Update,
+                                  criteria: "Id > 0");
         }
 
         /// <summary>

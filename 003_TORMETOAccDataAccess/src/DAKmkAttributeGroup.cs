@@ -212,7 +212,7 @@ namespace TORMETO.Acc.DataAccess
             // A null condition counts as the default order; any other OrderBy value leaves
             // orderColumns empty, so no ORDER BY is emitted and the row order is whatever the
             // database returns.
-            if ((beCondition == null ? OrderBySetting.DefaultOrder : beCondition.OrderBy) == OrderBySetting.DefaultOrder)
+            if ((beCondition == null ? BEKmkAttributeGroupCondition.OrderByType.OutputOrder : beCondition.OrderBy) == BEKmkAttributeGroupCondition.OrderByType.OutputOrder)
             {
                 // GroupType comes after OutputOrder to break ties between groups that share an
                 // OutputOrder, which keeps the order stable.
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // One direction covers both columns; it defaults to ascending when there is no
                 // condition.
-                bool asc = (beCondition == null ? true : (beCondition.OrderByDirection == OrderByDirection.Asc ? true : false));
+                bool asc = (beCondition == null ? true : (beCondition.OrderByDirection == true ? true : false));
                 StringBuilder sql = new StringBuilder();
                 sql.Append(" ORDER BY ");
                 bool byCache = (beCondition == null ? false : beCondition.ByCache);

@@ -608,7 +608,7 @@ namespace TORMETO.Acc.DataAccess
             var orderByColumns = new List<string>();
             // With no condition the result is sorted by Name ascending; any other OrderBy value
             // leaves the rows unsorted.
-            if (beCondition == null || beCondition.OrderBy == ReserveKmkHojoPatternOrderBy.Name)
+            if (beCondition == null || beCondition.OrderBy == BEReserveKmkHojoPatternCondition.OrderByType.Name)
             {
                 orderByColumns.AddRange(new string[] { "Name" });
             }

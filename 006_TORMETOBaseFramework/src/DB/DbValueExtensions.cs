@@ -10,5 +10,11 @@ namespace TORMETO.BaseFramework.DB
         {
             return TableGateway.ToDBString(value);
         }
+
+        /// <summary>日時をデータベースに書く値にします（<see cref="TableGateway.ToDBDateTime"/>）。</summary>
+        public static object ToDBDateTime(this System.DateTime value)
+        {
+            return TableGateway.ToDBDateTime(value);
+        }
     }
 }
