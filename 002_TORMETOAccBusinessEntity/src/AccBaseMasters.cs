@@ -894,6 +894,10 @@ namespace TORMETO.Acc.BusinessEntity
         DealDate = 0x20,
         /// <summary>取込日付</summary>
         ImportDate = 0x40,
+        /// <summary>取引日付（別名）</summary>
+        Date = DealDate,
+        /// <summary>取込日時（取込日付の別名）</summary>
+        DateTime = ImportDate,
     }
 
     /// <summary>会計日進捗モード</summary>
@@ -902,6 +906,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>なし</summary>
         [EnumFieldText("なし")]
         None = 0,
+        /// <summary>なし（別名）</summary>
+        NoStamp = None,
         /// <summary>１印</summary>
         [EnumFieldText("(１)印")]
         Stamp1 = 1,

@@ -19,7 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 領域ユーザー
     /// </summary>
     [Serializable]
-    public class BEAreaUser : BECommonAreaUser, IBusinessEntityBase
+    public partial class BEAreaUser : BECommonAreaUser, IBusinessEntityBase
     {
         /// <summary>
         /// テーブル名(極力使わないで下さい。)

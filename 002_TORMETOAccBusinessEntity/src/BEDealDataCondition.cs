@@ -199,6 +199,10 @@ namespace TORMETO.Acc.BusinessEntity
             /// 取引発生日
             /// </summary>
             Date,
+            /// <summary>
+            /// 取引発生日・取込日時（取引発生日の別名）
+            /// </summary>
+            DateAndImportDateTime = Date,
         }
 
         /// <summary>
@@ -223,6 +227,10 @@ namespace TORMETO.Acc.BusinessEntity
             /// 配信済み
             /// </summary>
             Finish = 4,
+            /// <summary>転送済み（配信済みの別名）</summary>
+            Transferred = Finish,
+            /// <summary>転送中（未発生の別名）</summary>
+            Transferring = Transfer,
         }
         /// <summary>
         /// 取込連携元区分
@@ -246,6 +254,12 @@ namespace TORMETO.Acc.BusinessEntity
             /// 農商工連携GBSマーケット
             /// </summary>
             eDOC = 4,
+            /// <summary>銀行データ・電子インボイスの確認（取込元 BankDataAiCheckUp / EInvoiceBalanceAccount）</summary>
+            Checkup = 8,
+            /// <summary>入力支援（取込元 InputAssist）</summary>
+            InputAssist = 16,
+            /// <summary>銀行取込（取込元 BankDataAiCheckUp / BankDataBalanceAccount）</summary>
+            BankImport = 32,
         }
 
         /// <summary>

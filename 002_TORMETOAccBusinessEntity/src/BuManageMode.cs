@@ -16,6 +16,8 @@ namespace TORMETO.Acc.BusinessEntity {
         [EnumFieldText("貸借対照表以外")]
         PLKmk = 2,
         EachOfTheDepartments = PLKmk,
+        /// <summary>貸借対照表以外（部門ロックは貸借対照表科目以外で効きます）</summary>
+        OnlySubjectToBs = PLKmk,
         DontManage = NotManage,
     }
 

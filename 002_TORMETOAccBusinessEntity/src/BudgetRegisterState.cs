@@ -13,7 +13,9 @@ namespace TORMETO.Acc.BusinessEntity {
         Registered,
 
         /// <summary>登録データ（総勘定元帳の予算抽出の名前）</summary>
-        Approval = Registered
+        Approval = Registered,
+        /// <summary>予算登録済（登録データの別名）</summary>
+        予算登録済 = Registered,
 
     }
 

@@ -14,5 +14,13 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>取引データの由来がeDock⑤の取引データを対象</summary>
         eDOC = 3,
+        /// <summary>銀行データのAIチェック</summary>
+        BankDataAiCheckUp = 4,
+        /// <summary>銀行データの残高照合</summary>
+        BankDataBalanceAccount = 5,
+        /// <summary>電子インボイスの残高照合</summary>
+        EInvoiceBalanceAccount = 6,
+        /// <summary>入力支援</summary>
+        InputAssist = 7,
     }
 }

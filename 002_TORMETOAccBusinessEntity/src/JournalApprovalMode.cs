@@ -13,5 +13,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>チェックリスト承認時</summary>
         [EnumFieldTextAttribute("チェックリスト承認時")]
         Approval,
+        /// <summary>階層進行方式（チェックリスト承認時の別名）</summary>
+        阿万ｼｺﾐモード = Approval,
     }
 }

@@ -32,5 +32,9 @@ namespace TORMETO.Acc.BusinessEntity
         StartBalance = Zan,
         Extra = Close3,
         Closing = Close3,
+        /// <summary>月初仕訳（期間の始まりの区分、別名）</summary>
+        MonthlyCarryOver = Begin,
+        /// <summary>決算整理３次（期間の終わりの区分、別名）</summary>
+        YearlyCarryOverAdjustment = Close3,
     }
 }

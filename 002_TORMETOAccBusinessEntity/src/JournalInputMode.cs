@@ -21,5 +21,11 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>伺書転送</summary>
         [EnumFieldTextAttribute("伺書転送")]
         Ukagai = 4,
+        /// <summary>会計（通常の別名）</summary>
+        Accounting = Manual,
+        /// <summary>汎用受入（別名）</summary>
+        Ukeire = TextFile,
+        /// <summary>伺書転送（別名）</summary>
+        ASIWafu = Ukagai,
     }
 }

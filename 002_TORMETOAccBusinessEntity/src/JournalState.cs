@@ -20,5 +20,11 @@ namespace TORMETO.Acc.BusinessEntity
         Safe = Registered,
         Canceled = Deleted,
         DeleteLine = Deleted,
+        /// <summary>削除（表示用、暫定削除の別名）</summary>
+        DeletedView = TemporaryDeleted,
+        /// <summary>承認待ち（暫定の別名）</summary>
+        境界ライン内_未承認 = Temporary,
+        /// <summary>承認済（登録済みの別名）</summary>
+        境界ライン内_承認済 = Registered,
     }
 }

@@ -13,5 +13,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>　　１：キャッシュ・フロー調整仕訳</summary>
         [EnumFieldTextAttribute("キャッシュ・フロー調整仕訳")]
         CashFlow = 1,
+        /// <summary>通常仕訳（別名）</summary>
+        None = Normal,
+        /// <summary>通常仕訳（別名）</summary>
+        NormalJournal = Normal,
     }
 }

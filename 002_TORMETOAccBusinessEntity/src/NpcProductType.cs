@@ -33,5 +33,11 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("平成23年施行")]
         Syafuku23 = 3,
         Accounting = Unclear,
+        /// <summary>平成20年施行（法人税の納付科目を使う、別名）</summary>
+        CorpTax = Koeki20,
+        /// <summary>昭和62年施行（法人税の納付科目を使う、別名）</summary>
+        IncomeTax = Koeki62,
+        /// <summary>平成23年施行（消費税の納付科目を使う、別名）</summary>
+        ConsumptionTax = Syafuku23,
     }
 }

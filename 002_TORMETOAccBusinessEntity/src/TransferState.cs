@@ -18,5 +18,11 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>転送中</summary>
         [EnumFieldText("転送中")]
         Transferring = 2,
+        /// <summary>受取済み（未転送の別名）</summary>
+        Receipted = NotTransfer,
+        /// <summary>確認中（転送済みの別名）</summary>
+        Checking = Transferred,
+        /// <summary>仕訳（転送中の別名）</summary>
+        Journal = Transferring,
     }
 }

@@ -26,5 +26,13 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>振替済</summary>
         [EnumFieldText("振替済")]
         Trans = 4,
+        /// <summary>未承認（別名）</summary>
+        Undecided = NotApproval,
+        /// <summary>未施行（別名）</summary>
+        Remained = NotExecution,
+        /// <summary>未振替（別名）</summary>
+        Evidenced = NotTrans,
+        /// <summary>振替済（別名）</summary>
+        Cancelled = Trans,
     }
 }

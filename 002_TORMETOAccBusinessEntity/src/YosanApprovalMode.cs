@@ -14,5 +14,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>使用する</summary>
         [EnumFieldText("使用する")]
         Use = 1,
+        /// <summary>階層進行方式（使用するの別名）</summary>
+        阿万ｼｺﾐモード = Use,
     }
 }

@@ -7,6 +7,7 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BaseFramework.DataAccess;
 using TORMETO.Acc.BusinessEntity;
+using TransferStateTypeFlags = TORMETO.Acc.BusinessEntity.BEDealDataCondition.StateTypeFlags;
 
 namespace TORMETO.Acc.DataAccess
 {

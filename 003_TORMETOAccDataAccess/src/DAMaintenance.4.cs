@@ -159,7 +159,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="tableName">削除対象のテーブル名</param>
         /// <param name="columnNames_IsNull">IS NULL条件に使用するカラム名配列</param>
         /// <returns></returns>
-        private int BatchDelete_NullValue( string tableName, string[] columnNames_IsNull )
+        private int BatchDelete_NullValue( string tableName, params string[] columnNames_IsNull )
         {
             // There is no chunking here. One DELETE carries one IS NULL condition per listed
             // column.
@@ -386,7 +386,7 @@ namespace TORMETO.Acc.DataAccess
             subQuery2.AppendFormat("SELECT DISTINCT HojoUnionId FROM {0} ", TableDef.Hojo.TableName);
             // The Normal display mode is written into the SQL as its short value, not as a
             // parameter. This is why ExecuteCommand is called without parameters.
-            subQuery2.AppendFormat("WHERE {0} = {1} ", TableDef.Hojo.BankTransferMode, ((short)BankTransferDisplayMode.Normal));
+            subQuery2.AppendFormat("WHERE {0} = {1} ", TableDef.Hojo.BankTransferMode, ((short)BankTransferMode.Normal));
 
             subQuery1.AppendFormat("WHERE Id NOT IN ({0}) ", subQuery2);
             deleteQuery.AppendFormat("WHERE HojoUnionId IN ({0}) ", subQuery1);

@@ -800,7 +800,7 @@ namespace TORMETO.Acc.DataAccess
             // メンテナンス条件を設定していた場合。
             if(beCondition != null)
             {
-                this.AppendWhereQueryJournalCondition(whereQuery, beCondition);
+                AppendWhereQueryJournalCondition(whereQuery, beCondition);
             }
 
             // ロック日付が設定されている場合。

@@ -14,6 +14,14 @@ namespace TORMETO.BaseFramework
             EqualTo = true;
         }
 
+        /// <summary>From・To を指定して、両端を含む範囲を作ります。</summary>
+        public BEStringRangeCondition(string from, string to)
+            : this()
+        {
+            From = from;
+            To = to;
+        }
+
         public string From { get; set; }
         public string To { get; set; }
         public bool EqualFrom { get; set; }
