@@ -591,6 +591,16 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         /// <summary>
+        /// 表示区分（参照ダイアログで表示する科目か）
+        /// </summary>
+        public bool DisplayMode
+        {
+            get { return m_DisplayMode; }
+            set { m_DisplayMode = value; }
+        }
+        private bool m_DisplayMode = true;
+
+        /// <summary>
         /// ﾌﾘｶﾞﾅ(全角ｶﾅ)索引の文字数を示す整数定数です。
         /// </summary>
         public const int KanaLength = 5;

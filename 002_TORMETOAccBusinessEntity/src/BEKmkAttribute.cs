@@ -617,6 +617,36 @@ namespace TORMETO.Acc.BusinessEntity
             set { m_UpdateTime = value; }
         }
 
+        /// <summary>
+        /// 正式名称
+        /// </summary>
+        public string FormalName
+        {
+            get { return m_FormalName; }
+            set { m_FormalName = (value ?? string.Empty).TrimEnd(); }
+        }
+        private string m_FormalName = String.Empty;
+
+        /// <summary>
+        /// ｶﾅ索引
+        /// </summary>
+        public string FormalKana
+        {
+            get { return m_FormalKana; }
+            set { m_FormalKana = (value ?? string.Empty).TrimEnd(); }
+        }
+        private string m_FormalKana = String.Empty;
+
+        /// <summary>
+        /// 現行法で使用される科目属性か（参照ダイアログは使用されない属性を灰色で表示し、選択時に確認します）
+        /// </summary>
+        public bool ActiveLawsMode
+        {
+            get { return m_ActiveLawsMode; }
+            set { m_ActiveLawsMode = value; }
+        }
+        private bool m_ActiveLawsMode = true;
+
         #endregion
 
         /// <summary>
