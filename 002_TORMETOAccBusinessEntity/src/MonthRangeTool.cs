@@ -120,7 +120,7 @@ namespace TORMETO.Acc.BusinessEntity
                 //
                 // かぶった月をリストに加える
                 //
-                if (monthRange != null && !containMonthRangeList.Contains(monthRange))
+                if (monthRange != null && !containMonthRangeList.Exists(m => m.Month == monthRange.Month))
                 {
                     containMonthRangeList.Add(monthRange);
                 }
@@ -616,7 +616,7 @@ namespace TORMETO.Acc.BusinessEntity
                 //
                 // かぶった月をリストに加える
                 //
-                if (monthRange != null && !containMonthRangeList.Contains(monthRange))
+                if (monthRange != null && !containMonthRangeList.Exists(m => m.Month == monthRange.Month))
                 {
                     containMonthRangeList.Add(monthRange);
                 }
