@@ -13,5 +13,9 @@ namespace TORMETO.OutputTools
         // 帳票プログラムの呼び名（見出しはヘッダ、明細はボディ）
         Title = Header,
         Report = Body,
+
+        // 項目の種類で呼ぶ帳票の呼び名（文字の見出しはヘッダ、数値の明細はボディ）
+        Character = Header,
+        Integer = Body,
     }
 }

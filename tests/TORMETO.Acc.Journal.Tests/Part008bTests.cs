@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Npgsql;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.OutputTools;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008 (S/Z report programs) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
+    /// launched from the menu into a data area created through the framework (config/Acc20/DataArea.catalog
+    /// holds the report tables) and printed to PDF through its own controller.
+    /// </summary>
+    public class Part008bTests
+    {
+        private static void Execute(string schema, string sql)
+        {
+            using (var connection = new NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("SET search_path TO \"" + schema + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>Creates a data area named for part 008b, logs on to it, fills it, runs the test, erases it.</summary>
+        private static void InDataArea(string sql, Action<string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "r008b" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
+                Execute(name, "INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', 20240401, 20200101, 0, 13, 6, 13, 4, 4, 4, 13);" + sql);
+                test(callerId);
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Launches a report from the launcher's menu and returns its main form.</summary>
+        private static TForm Launch<TForm>(LauncherHost host, string callerId, string programId) where TForm : Form
+        {
+            string error;
+            Assert.True(host.Manager.Startup(out error), error);
+            IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+            Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+            return Application.OpenForms.OfType<TForm>().Single();
+        }
+
+        [Fact]
+        public void S7500PrintsThePayablesOfTheTopSuppliersToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, '東京都千代田区1-1', NULL), ('000002', '二番物産', '営業部', '大阪府大阪市2-2', NULL), ('000003', '三番工業', NULL, NULL, NULL);" +
+                // 買掛金 (0): 000001 = 5000, 000002 = 8000 - 1000 = 7000, 000003 = 300; after the cut-off and 未払金 (1) are left out.
+                "INSERT INTO PelrinixSaimu VALUES (1, 1, 20240410, '000001', 0, 5000), (2, 1, 20240411, '000002', 0, 8000), (3, 1, 20240420, '000002', 0, -1000)," +
+                " (4, 1, 20240412, '000003', 0, 300), (5, 1, 20240505, '000003', 0, 9999), (6, 1, 20240413, '000001', 1, 777);",
+                callerId =>
+                {
+                    string pdf = Path.Combine(Path.GetTempPath(), "s7500_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        using (var host = new LauncherHost(new ApplicationManager()))
+                        {
+                            var form = Launch<TORMETO.Pelrinix.Client.Report.S7500.MainForm>(host, callerId, "S750001");
+                            var controller = (PelrinixReportControllerBase<BES7500Condition>)form.ReportController;
+                            controller.CurrentCondition.CalcDate = new IntDate(20240430);
+                            controller.CurrentCondition.ZandakaJuni = 2;
+                            controller.CurrentCondition.IsJyusyo = true;
+
+                            BusinessEntityResult<List<BES7500>> rows = CPS7500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                            Assert.Equal(new[] { "000002", "000001", null, null }, rows.Target.Select(r => r.TorihikisakiCode));
+                            Assert.Equal(new[] { 7000m, 5000m, 300m, 12300m }, rows.Target.Select(r => r.Kingaku));
+                            Assert.Equal(BES7500.DataKubunType.TorihikisakiNashi, rows.Target[2].DataKubun);
+
+                            BusinessEntityResult<BEOutput> result = controller.OutputToFile(pdf);
+
+                            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                            Assert.True(result.Target.ExistData);
+                            Assert.True(new FileInfo(pdf).Length > 0);
+                            form.Close();
+                        }
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                });
+        }
+    }
+}
