@@ -38,7 +38,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         TantosyaKeta = TableGateway.FromDBShort(reader, 8),
                         SokoKeta = TableGateway.FromDBShort(reader, 9),
                         ChokusosakiKeta = TableGateway.FromDBShort(reader, 10),
-                        Nengo = (TORMETO.Controls.CalendarStyle)TableGateway.FromDBShort(reader, 11),
+                        Nengo = (KoyomiMode)TableGateway.FromDBShort(reader, 11),
                     };
                 }
             }

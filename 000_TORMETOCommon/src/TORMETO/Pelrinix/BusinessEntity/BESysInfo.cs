@@ -46,8 +46,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>直送先コードの桁数</summary>
         public int ChokusosakiKeta { get; set; }
 
-        /// <summary>日付の暦（和暦・西暦。未設定は既定）</summary>
-        public TORMETO.Controls.CalendarStyle Nengo { get; set; }
+        /// <summary>年号（会社の暦：0 西暦、1 和暦）</summary>
+        public NengoMode Nengo { get; set; }
 
         /// <summary>
         /// 項目の名称（会社ごとに設定された呼び名）
