@@ -275,10 +275,20 @@ namespace TORMETO.Acc.BusinessComponent
             return journal == null ? null : ToInputSlip(journal);
         }
 
+        /// <summary>この処理（ユーザーと処理 ID）が取っている伝票のロックを解きます。</summary>
         private void Unlock(int headerId)
         {
-            var exclusiveRecord = new BEExclusiveRecord { Name = ExclusiveName, TargetId = headerId };
-            new BCExclusiveRecord().Unlock(exclusiveRecord);
+            BPContext context = CallContextAccessor.GetBPContext();
+            CallerIdSettings callerId = CallerIdSettings.Parse(context.Session.CallerId);
+            string programId = callerId.ContainsKey("ProgramId") ? callerId["ProgramId"] : null;
+            var condition = new BEExclusiveRecordCondition { Name = ExclusiveName };
+            condition.TargetMultipleKeyList.Add(new MultipleKey(headerId));
+            BEExclusiveRecordCollection locks = DACommonFactory.Instance.CreateDAExclusiveRecord().Select(context.UnitId, condition);
+            var bcExclusiveRecord = new BCExclusiveRecord();
+            foreach (BEExclusiveRecord record in locks.Where(record => record.UserId == context.LogOnUserId && record.ProgramId == programId).ToList())
+            {
+                bcExclusiveRecord.Unlock(record);
+            }
         }
 
         /// <summary>ログオン ユーザーのデータ領域のユーザー ID です。</summary>
