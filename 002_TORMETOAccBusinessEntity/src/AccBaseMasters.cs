@@ -956,7 +956,8 @@ namespace TORMETO.Acc.BusinessEntity
         Wait = 20,
         /// <summary>未印</summary>
         [EnumFieldText("(未)印")]
-        Unproven = 21
+        Unproven = 21,
+        NotSet = None,
     }
 
     /// <summary>識別子情報</summary>

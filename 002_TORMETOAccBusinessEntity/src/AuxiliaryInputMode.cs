@@ -6,6 +6,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>通常</summary>
         Normal = 0,
         /// <summary>予備費　一時立替</summary>
-        Reserve = 1
+        Reserve = 1,
+        Hurikae = Normal,
     }
 }

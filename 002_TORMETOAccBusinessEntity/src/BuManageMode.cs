@@ -17,6 +17,8 @@ namespace TORMETO.Acc.BusinessEntity {
         PLKmk = 2,
         EachOfTheDepartments = PLKmk,
         DontManage = NotManage,
+        All = AllKmk,
+        OnlyBS = PLKmk,
     }
 
 }

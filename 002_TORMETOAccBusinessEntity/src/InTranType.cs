@@ -22,6 +22,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>会計間取引</summary>
         [EnumFieldTextAttribute("@会計間@取引")]
         Mgr = 3,
+        Plain = None,
     }
 
     /// <summary>

@@ -88,7 +88,8 @@ namespace TORMETO.Acc.BusinessEntity
         CarryOver = 0x0015,
 
         /// <summary>科目繰越伝票（雑取引の内訳から除く区分の別名）</summary>
-        JirituType = CarryOver
+        JirituType = CarryOver,
+        Hurikae = Kokuyo,
     }
 
     /// <summary>

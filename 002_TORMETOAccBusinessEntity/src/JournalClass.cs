@@ -32,5 +32,6 @@ namespace TORMETO.Acc.BusinessEntity
         StartBalance = Zan,
         Extra = Close3,
         Closing = Close3,
+        Hurikae = Normal,
     }
 }

@@ -21,5 +21,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>伺書転送</summary>
         [EnumFieldTextAttribute("伺書転送")]
         Ukagai = 4,
+        Hurikae = Manual,
     }
 }

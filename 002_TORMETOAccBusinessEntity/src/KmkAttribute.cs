@@ -2439,6 +2439,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 名称に専用様式を設定しません。
         /// </summary>
         名称様式無効 = 0x0800,
+        ImpTarget = 仕訳使用可,
     }
 
     #endregion
@@ -3477,6 +3478,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 参照ロックです。
         /// </summary>
         Reference,
+        Disabled = None,
     }
 
     #endregion

@@ -9,7 +9,7 @@ namespace TORMETO.BaseFramework
     /// ランチャーから起動されるクライアント（処理）のメインフォームの基底クラスです。
     /// 派生クラスが IClientProcess を実装し、その各メンバーを ClientProcessInfo に委ねます。
     /// </summary>
-    public class ClientBase : Form
+    public partial class ClientBase : Form
     {
         /// <summary>
         /// コントロールに入っている間、フォームのステータスバーに入力の案内を表示します。

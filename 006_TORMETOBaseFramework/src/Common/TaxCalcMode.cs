@@ -27,5 +27,6 @@ namespace TORMETO.BaseFramework
         NoAssign = 3,
         未定 = NoAssign, Empty = NoAssign, Sharing = NoAssign, NoneSpecified = NoAssign, NotApplicable = NoAssign,
         OnlyTax = NoAssign, CalcNonAddTax = NoAssign, Low = NoAssign, UnusableMode = NoAssign,
+        External = Out,
     }
 }
