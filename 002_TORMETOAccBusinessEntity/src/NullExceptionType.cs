@@ -16,6 +16,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 上記以外（予期せぬ例外）
         /// </summary>
-        Other
+        Other,
+        /// <summary>不正な（null の）引数（ArgumentNull と同じ）</summary>
+        InvalidArgument = ArgumentNull,
     }
 }

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         /// エラー処理引継ぎ伝票起動処理
         /// </summary>
         /// <param name="kickInfoJournalError"></param>
-        private void InitializeLaunchedByClient_LaunchedByErrorJournal(ClCommon.KickInfoJournalError kickInfoJournalError)
+        private void InitializeLaunchedByClient_LaunchedByErrorJournal(ClTools.KickInfoJournalError kickInfoJournalError)
         {
             // 初期化フォーム状態
             MainForm.ChangeNewState();
@@ -285,7 +285,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         /// 伝票一覧起動処理
         /// </summary>
         /// <param name="kickInfoJournalList"></param>
-        private void InitializeLaunchedByClient_LaunchedWithJournalList(ClCommon.KickInfoJournalList kickInfoJournalList)
+        private void InitializeLaunchedByClient_LaunchedWithJournalList(ClTools.KickInfoJournalList kickInfoJournalList)
         {
             // 起動時に登録可能な件数(999件)を超えている伝票を分割する
             List<BusinessEntity.BEInputSlip> jounalList 

@@ -7,7 +7,6 @@ using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.Client.Journal.Common;
 using TORMETO.BaseFramework;
-using TORMETO.ClientTemplates.Acc.Journal;
 using TORMETO.EBTool;
 using TORMETO.EDocIntegration;
 using TORMETO.EDocIntegration.Models;

@@ -14,7 +14,6 @@ using TORMETO.Acc.ClCommon.RefDialogs;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.Client.Journal.Common;
-using TORMETO.Acc.UIParts.Button;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Commands;
@@ -29,9 +28,6 @@ using TORMETO.Acc.UIParts.RefButton;
 using TORMETO.Acc.UIParts.Label;
 using TORMETO.EDocIntegration;
 using TORMETO.EDocIntegration.Models;
-using TORMETO.Acc.UIParts.Table;
-using TORMETO.Acc.ClCommon.Common;
-using TORMETO.Business.Common;
 
 #endregion
 

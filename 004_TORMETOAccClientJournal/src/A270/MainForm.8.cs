@@ -9,7 +9,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using ClTools = TORMETO.Acc.ClTools;
 using TORMETO.UITools;
-using MasterReferenceType = TORMETO.Acc.ClCommon.ClCommonMethod.MasterReferenceType;
 using TORMETO.EDocIntegration;
 
 namespace TORMETO.Acc.Client.Journal.A270
