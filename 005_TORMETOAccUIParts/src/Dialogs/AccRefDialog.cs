@@ -18,7 +18,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 	///		Explanation
 	///			マスタメンテや参照ウィンドウで使うダイアログ機能を定義します。
 	[AccRefDialogAdapter]
-	public class AccRefDialog<T> : TormetoDialog where T : BusinessEntityBase, new()
+	public partial class AccRefDialog<T> : TormetoDialog where T : BusinessEntityBase, new()
     {
         public AccRefDialog(IClientProcess clientProcess)
         {
@@ -200,7 +200,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // 全税区分のReferenceSetFlowLayoutPanel
             CheckBoxShowAllEntity.Enabled = ShowAllEntityCheckBoxEnabled;
-            CheckBoxShowAllEntity.Visible = ShowAllEntityCheckBoxEnabled;
+            CheckBoxShowAllEntity.Visible = ShowAllEntityCheckBoxEnabled && ShowAllEntityCheckBoxVisible;
             if (!(EntityAdapter is RefTaxClassAdapter))
             {
                 // Show-all is cleared for other adapters, so a tax-class-only state does not carry
@@ -874,6 +874,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			get
 			{
 				return this.CheckBoxShowAllEntity.Checked;
+			}
+			set
+			{
+				this.CheckBoxShowAllEntity.Checked = value;
 			}
 		}
 

@@ -116,6 +116,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				return new RefAllocationBasisAdapter(collationType) as IRefEntityAdapter<T>;
 			}
+			if (type == typeof(BERefEntityEx))
+			{
+				return new RefEntityExAdapter(collationType) as IRefEntityAdapter<T>;
+			}
 			if (type == typeof(BEAllocationCalculatedItem))
 			{
 				return new RefAllocationCalculatedItemAdapter(collationType) as IRefEntityAdapter<T>;

@@ -144,7 +144,6 @@ namespace TORMETO.Acc.ClTools
             }
             if (this.RefDialogAuto != null)
             {
-                this.RefDialogAuto.MgrList = controller.MgrList;
                 this.RefDialogAuto.Items.Clear();
                 this.RefDialogAuto.Items.AddRange(controller.AutoList);
             }
