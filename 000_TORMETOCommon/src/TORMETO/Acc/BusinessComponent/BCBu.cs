@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
@@ -28,5 +29,20 @@ namespace TORMETO.Acc.BusinessComponent
             result.BusinessValue = new DABu().SyncCache();
             return result;
         }
-    }
+    
+
+        /// <summary>会計区分の共通部門（削除できない部門）を返します。</summary>
+        public virtual BusinessEntityResult<BEBu> GetCommonBu(int mgrId)
+        {
+            var result = new BusinessEntityResult<BEBu>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DABu().SelectNotDeletableBu(mgrId).FirstOrDefault();
+            if (result.Target == null)
+            {
+                result.Status = BusinessStatus.NotFound;
+                result.ErrorMessage = "共通の" + TermTool.事業 + "が登録されていません。";
+            }
+            return result;
+        }
+}
 }

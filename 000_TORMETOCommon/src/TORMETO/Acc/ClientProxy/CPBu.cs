@@ -21,5 +21,12 @@ namespace TORMETO.Acc.ClientProxy
         {
             return CPInProcess.Call(callerId, () => new BCBu().SyncCache());
         }
-    }
+    
+
+        /// <summary>会計区分の共通部門を取得します。</summary>
+        public virtual BusinessEntityResult<BEBu> GetCommonBu(string callerId, int mgrId)
+        {
+            return CPInProcess.Call(callerId, () => new BCBu().GetCommonBu(mgrId));
+        }
+}
 }

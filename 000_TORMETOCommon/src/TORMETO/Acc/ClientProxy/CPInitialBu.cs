@@ -15,5 +15,18 @@ namespace TORMETO.Acc.ClientProxy
         {
             return CPInProcess.Call(callerId, () => new BCInitialBu().Find(condition));
         }
-    }
+    
+
+        /// <summary>ユーザーの入力初期部門を取得します。forUpdate ならロックします。</summary>
+        public virtual BusinessEntityWithLockResult<List<BEInitialBu>> Get(string callerId, int areaUserId, bool forUpdate)
+        {
+            return CPInProcess.Call(callerId, () => new BCInitialBu().Get(areaUserId, forUpdate));
+        }
+
+        /// <summary>入力初期部門を登録します。</summary>
+        public virtual BusinessEntityResult<BEInitialBu> Modify(string callerId, BEInitialBu initialBu)
+        {
+            return CPInProcess.Call(callerId, () => new BCInitialBu().Modify(initialBu));
+        }
+}
 }
