@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using TORMETO.EDocIntegration.Models;
+
+namespace TORMETO.EDocIntegration
+{
+    /// <summary>
+    /// 電子証憑の一覧です。変わると CollectionChanged を起こします。
+    /// </summary>
+    public class DocumentItemCollection : ObservableCollection<DocumentItem>
+    {
+        /// <summary>まとめて追加します。</summary>
+        public void AddRange(IEnumerable<DocumentItem> items)
+        {
+            foreach (DocumentItem item in items)
+            {
+                this.Add(item);
+            }
+        }
+    }
+}
