@@ -196,6 +196,8 @@ namespace TORMETO.Acc.ClTools
         public virtual void UpdateActiveEntity(T activeEntity, SlipState slipState)
         {
             this.SelectedEntity = activeEntity;
+            BEInputSlip inputSlip = activeEntity as BEInputSlip;
+            this.JournalNumberOriginal = inputSlip == null ? 0 : inputSlip.Header.Number;
             this.ModifiedEntity = this.CreateCloneEntity(activeEntity);
             this.SlipState = slipState;
             this.ModifiableEntity = slipState == SlipState.Modifiable;
@@ -253,7 +255,13 @@ namespace TORMETO.Acc.ClTools
             {
                 return false;
             }
-            this.ModifiableEntity = this.LockCore(this.SelectedEntity);
+            return this.Lock(this.SelectedEntity);
+        }
+
+        /// <summary>指定した伝票をロックします。</summary>
+        public bool Lock(T entity)
+        {
+            this.ModifiableEntity = this.LockCore(entity);
             return this.ModifiableEntity;
         }
 

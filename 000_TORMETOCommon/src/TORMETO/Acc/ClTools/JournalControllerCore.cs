@@ -323,11 +323,6 @@ namespace TORMETO.Acc.ClTools
             }
         }
 
-        /// <summary>検索条件を初期化します。</summary>
-        public virtual void InitSearchCondition()
-        {
-        }
-
         /// <summary>別の処理から起動されたときの初期化です。</summary>
         protected virtual void InitializeLaunchedByClient()
         {
