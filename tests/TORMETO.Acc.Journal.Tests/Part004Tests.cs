@@ -1,6 +1,10 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BaseFramework.Menu;
 using Xunit;
 
@@ -38,5 +42,61 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.False(host.ClientManager.ExistsActiveClients());
             }
         }
-    }
+    
+        /// <summary>Runs body in a new accounting data area (name carries 004a) and erases the area afterwards.</summary>
+        private static void InDataArea004a(Action<string> body)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "p004a" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "仕訳入力テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(created.Target.Name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(created.Target.Name));
+                body(callerId);
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(created.Target.Name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>
+        /// A slip entered on one screen is registered as journal lines, read back line by line and locked for that screen;
+        /// another screen gets it as Locked; once erased it is reported deleted with the code the slip screens compare.
+        /// </summary>
+        [Fact]
+        public void SlipIsRegisteredFoundAgainAndLockedForItsEditor()
+        {
+            InDataArea004a(callerId =>
+            {
+                string a210 = callerId + ";ProgramId=A210";
+                string n310 = callerId + ";ProgramId=N310";
+                var slip = new BEInputSlip();
+                slip.Header.MgrId = 1;
+                slip.Header.Date = (IntDate)20240401;
+                slip.Header.Number = 7;
+                slip.Header.State = JournalState.Registered;
+                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 10, DrMoney = 1000m, CrKmkId = 20, CrMoney = 1000m, Summary = "事務用品" });
+                int id = Part006Tests.Call(a210, () => new BCJournal().Create(slip)).Target.Header.Id;
+
+                BusinessEntityWithLockResult<BEInputSlip> editing = Part006Tests.Call(a210, () => new BCJournal().Get(id, true, false));
+                BEInputSlipData line = Assert.Single(editing.Target.DataList);
+                Assert.Equal(new object[] { 10, 20, 1000m, "事務用品", 7 }, new object[] { line.DrKmkId, line.CrKmkId, line.CrMoney, line.Summary, editing.Target.Header.Number });
+                Assert.Equal(SlipState.Modifiable, editing.Target.SlipState);
+                Assert.Equal(SlipState.Locked, Part006Tests.Call(n310, () => new BCJournal().Get(id, true, false)).Target.SlipState);
+
+                Part006Tests.Call(a210, () => new BCJournal().Erase(editing.Target));
+                BusinessEntityWithLockResult<BEInputSlip> erased = Part006Tests.Call(n310, () => new BCJournal().Get(id, false, false));
+                Assert.Equal(ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenDeleted, "BCJNL"), erased.ErrorCode);
+            });
+        }
+}
 }
