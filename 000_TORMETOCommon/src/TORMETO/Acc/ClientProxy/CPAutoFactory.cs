@@ -1,7 +1,7 @@
 namespace TORMETO.Acc.ClientProxy
 {
     /// <summary>
-    /// [定型仕訳] のクライアント プロキシを作成します。
+    /// [自動仕訳] のクライアント プロキシを作成します。
     /// </summary>
     public class CPAutoFactory
     {
