@@ -557,6 +557,7 @@ namespace TORMETO.Acc.BusinessEntity
 			/// プログラムID、パターン名称
 			/// </summary>
 			ProgramIdName = 1,
+			ProgramId = ProgramIdName,
 		}
 
 		#endregion 並び順の種類

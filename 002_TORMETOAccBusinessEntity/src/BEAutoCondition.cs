@@ -29,6 +29,7 @@ namespace TORMETO.Acc.BusinessEntity
             /// [自動仕訳]コード順
             /// </summary>
             Code,
+            CODE = Code,
         }
 
         #region "フィールド"

@@ -601,6 +601,7 @@ namespace TORMETO.Acc.BusinessEntity
             None,
             ///並べ替え(口座コード)
             Code,
+            NoSort = None,
         }
 
 

@@ -50,6 +50,7 @@ namespace TORMETO.Acc.BusinessEntity
             None = 0,
             /// <summary>口座ID</summary> 
             BankAccountId = 1,
+            Id = BankAccountId,
         }
 	#endregion
 

@@ -503,6 +503,7 @@ namespace TORMETO.Acc.BusinessEntity
             None,
             ///並べ替え(店番号)
             Code,
+            DefaultOrder = Code,
         }
         #endregion
     }

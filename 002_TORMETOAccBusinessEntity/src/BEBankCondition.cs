@@ -21,7 +21,8 @@ namespace TORMETO.Acc.BusinessEntity
             /// <summary>指定なし</summary>
             None = 0,
             /// <summary>コード</summary>
-            Code = 1
+            Code = 1,
+            Equal = Code,
         }
 
         #endregion

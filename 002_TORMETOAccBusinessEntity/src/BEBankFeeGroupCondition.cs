@@ -105,7 +105,8 @@ namespace TORMETO.Acc.BusinessEntity
             None,
 
             /// <summary>手数料グループコード</summary>
-			Code
+			Code,
+			DefaultOrder = Code,
 		}
 
 		/// <summary>

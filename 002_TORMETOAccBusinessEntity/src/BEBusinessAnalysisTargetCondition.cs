@@ -37,6 +37,7 @@ namespace TORMETO.Acc.BusinessEntity
             None,
             /// <summary>内訳パターンID→施設→経営分析計算式ID</summary>
             AnalysisPatternIdInstitutionBusinessAnalysisExpressionId,
+            OrderByClustered = AnalysisPatternIdInstitutionBusinessAnalysisExpressionId,
         }
         #endregion
 

@@ -353,7 +353,9 @@ namespace TORMETO.Acc.BusinessEntity
         public enum OrderByType
         {
             None, 
-            Id
+            Id,
+            Default = Id,
+            NoOrder = None,
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             /// <summary>Id順</summary>
             Id,
+            Name,
         }
 
         /// <summary>並び順</summary>

@@ -24,7 +24,8 @@ namespace TORMETO.Acc.BusinessEntity
             None = 0,
 
             /// <summary>集計科目展開パターン名</summary>
-            Name = 1
+            Name = 1,
+            Empty = Name,
         }
 
         /// <summary>

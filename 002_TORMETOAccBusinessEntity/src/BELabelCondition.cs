@@ -25,6 +25,7 @@ namespace TORMETO.Acc.BusinessEntity
             None,
             /// <summary>ID</summary>
             Id,
+            OToID = Id,
         }
 
         #endregion

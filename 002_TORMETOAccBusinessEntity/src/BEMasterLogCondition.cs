@@ -563,8 +563,9 @@ namespace TORMETO.Acc.BusinessEntity
         {
             #region enum要素
             /// <summary>項目定義の記述順</summary>
-            UpdateTimeCode = 0
+            UpdateTimeCode = 0,
             #endregion
+            NONE = UpdateTimeCode,
         }
 
         #endregion

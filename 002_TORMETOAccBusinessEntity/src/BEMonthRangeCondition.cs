@@ -27,6 +27,7 @@ namespace TORMETO.Acc.BusinessEntity
             /// 並び順
             /// </summary>
             OrderNumber,
+            Cache = OrderNumber,
         }
 
         #endregion

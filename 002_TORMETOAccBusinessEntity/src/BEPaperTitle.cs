@@ -6,7 +6,7 @@ namespace TORMETO.Acc.BusinessEntity
 {
     /// <remarks>帳票タイトル</remarks>
     [Serializable]
-    public class BEPaperTitle : BusinessEntityBase, IEntityId, IMasterName
+    public partial class BEPaperTitle : BusinessEntityBase, IEntityId, IMasterName
     {
         /// <summary>物理テーブル名</summary>
         public const string PhysicalTableName = "PaperTitle";

@@ -476,8 +476,9 @@ namespace TORMETO.Acc.BusinessEntity
             /// <summary>未指定</summary>
             None = 0,
             /// <summary>年区分</summary>
-            YearBefore = 1
+            YearBefore = 1,
             #endregion
+            YEARBEFORE = YearBefore,
         }
 
         #endregion

@@ -116,6 +116,8 @@ namespace TORMETO.Acc.BusinessEntity
             /// 名前順
             /// </summary>
             Name,
+            IdAscending = Id,
+            NameAscending = Name,
         }
         /// <summary>
         /// Defaults to ID order, not None.

@@ -12,6 +12,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>月分（予算額の行。BudgetDataType = 0）</summary>
         Budget = MonthBudget,
-
+        BudgetByItem = DetailsMoney,
+        Distribution = MonthBudget,
+        InputData = DetailsMoney,
     }
 }

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Approval = Registered,
         /// <summary>予算登録済（登録データの別名）</summary>
         予算登録済 = Registered,
-
+        TemporaryRegister = Temporary,
     }
 
 }

@@ -407,6 +407,7 @@ namespace TORMETO.Acc.BusinessEntity
 			None = 0,
 			/// <summary>施設、計算項目コード</summary>
 			InstitutionCode = 1,
+			Default = InstitutionCode,
 		}
 		#endregion
 

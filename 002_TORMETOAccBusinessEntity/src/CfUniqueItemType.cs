@@ -36,6 +36,7 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>現金及び現金同等物期末残高</summary>
         [EnumFieldText("現金及び現金同等物期末残高")]
-        CashClosingBalance
+        CashClosingBalance,
+        FundTrade = LendingAandBorrowingBetweenSections,
     }
 }

@@ -39,5 +39,15 @@ namespace TORMETO.Acc.BusinessEntity
         Ginko = 13,
         /// <summary>取引先（補助の列に入ります）</summary>
         Torihikisaki = 14,
+        EXTERNAL = Mgr,
+        BuGrp = BuGroup,
+        InsertPositionKmkId = 15,
+        InsertPositionHojoId = 16,
+        HojoHojo = 17,
+        HojoHojoHojo = 18,
+        KamokuHojo = 19,
+        Accounts = Kmk,
+        Sub = Hojo,
+        Joint = 20,
     }
 }

@@ -24,5 +24,8 @@ namespace TORMETO.Acc.BusinessEntity
         FindKeyMatchHojo = Normal, GeneralLedger = Normal, CashPart = Normal, SinniNoSyokenDataKmkOnly = Normal,
         Ktr = Shikin, BankTransferalAccount = Shikin,
         Kou = All, CashFlow = All, SinniNoSyokenDataZenKmk = All,
+        Kari = Normal,
+        KmkId = Normal,
+        ShikinKmkId = Shikin,
     }
 }

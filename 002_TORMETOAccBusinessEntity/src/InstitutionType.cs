@@ -37,5 +37,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>	小規模多機能型居宅介護</summary>
         [EnumFieldTextAttribute("小規模多機能型居宅介護")]
         SmallHomeNursing = 9,
+        Unspecified = None,
     }
 }

@@ -26,5 +26,7 @@ namespace TORMETO.Acc.BusinessEntity
         境界ライン内_未承認 = Temporary,
         /// <summary>承認済（登録済みの別名）</summary>
         境界ライン内_承認済 = Registered,
+        APPROVE = Registered,
+        Accepted = Registered,
     }
 }

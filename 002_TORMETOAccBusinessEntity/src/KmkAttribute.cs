@@ -3414,6 +3414,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// カード会社
         /// </summary>
         Card = 1,
+        bank = Bank,
+        card = Card,
     }
 
     #endregion
@@ -3681,6 +3683,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 会計区分グループのみ。
         /// </summary>
         MgrGroup = 0x02,
+        None = All,
+        MgrId = Mgr,
+        MgrGroupId = MgrGroup,
     }
 
     #endregion

@@ -17,5 +17,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>次年度予算</summary>
         [BaseFramework.EnumFieldText("次年度予算")]
         Next = 3,
+        Request = 4,
     }
 }

@@ -1700,6 +1700,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 中止
         /// </summary>
         Cancel = 1,
+        Stopped = Cancel,
+        Completed = 2,
     }
 
     /// <summary>
@@ -1727,6 +1729,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// H20年度版変換
         /// </summary>
         ConvertH20Area = 4,
+        Maintenance = 5,
     }
 
     /// <summary>

@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Selects headers whose register state is the provisional value; their data rows are
             // deleted by the caller.
-            query.AppendFormat("SELECt BH.Id FROM {0} AS BH WHERE BH.BudgetRegisterState = {1}", "BudgetHeader", (int)RegisterStatus.TemporaryRegister);
+            query.AppendFormat("SELECt BH.Id FROM {0} AS BH WHERE BH.BudgetRegisterState = {1}", "BudgetHeader", (int)BudgetRegisterState.TemporaryRegister);
 
             // クエリ実行
             Database db = new Database();

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
         /// <typeparam name="TEntity">型</typeparam>
         /// <param name="sourceExpandIdIEnumerable">コレクション</param>
         /// <returns>分割したコレクションを含むコレクション</returns>
-        public static IEnumerable<IEnumerable<TEntity>> SplitCollection<TEntity>(IEnumerable<TEntity> sourceExpandIdIEnumerable)
+        public static IEnumerable<IEnumerable<TEntity>> SplitCollection<TEntity>(this IEnumerable<TEntity> sourceExpandIdIEnumerable)
         {
             // Each chunk holds at most 2000 items; an empty source yields no chunks at all.
             return SplitCollection(sourceExpandIdIEnumerable, 2000);
@@ -26,7 +26,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="sourceExpandIdIEnumerable">コレクション</param>
         /// <param name="maxCount">指定した数ずつchunk分けして返す</param>
         /// <returns>分割したコレクションを含むコレクション</returns>
-        public static IEnumerable<IEnumerable<TEntity>> SplitCollection<TEntity>(IEnumerable<TEntity> sourceExpandIdIEnumerable, int maxCount)
+        public static IEnumerable<IEnumerable<TEntity>> SplitCollection<TEntity>(this IEnumerable<TEntity> sourceExpandIdIEnumerable, int maxCount)
         {
             var count = 0;
             // The source is counted once and then re-enumerated by Skip/Take for every chunk, so a

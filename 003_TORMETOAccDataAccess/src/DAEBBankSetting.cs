@@ -121,9 +121,9 @@ namespace TORMETO.Acc.DataAccess
 			// With no condition the sort falls back to EBBankInformation ascending. Any other
 			// OrderBy value adds no sort keys, so no ORDER BY is written and the row order is left
 			// to the database.
-			var orderByType = beCondition != null ? beCondition.OrderBy : BEEBBankSettingConditionOrderBy.EBBankInformation;
+			var orderByType = beCondition != null ? beCondition.OrderBy : BEEBBankSettingCondition.OrderByType.EBBankInformation;
 
-			if (orderByType == BEEBBankSettingConditionOrderBy.EBBankInformation)
+			if (orderByType == BEEBBankSettingCondition.OrderByType.EBBankInformation)
 			{
 				sortKeys.AddRange(new[]
 				{"EBBankInformation",

@@ -427,7 +427,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> lstSortKey = new List<string>();
             // Any OrderBy other than None sorts by the same four keys in a fixed order. The chosen
             // OrderBy value does not change which keys are used.
-            if ((beCondition == null ? BusinessEntityBase.SortType.None : beCondition.OrderBy) != BusinessEntityBase.SortType.None)
+            if ((beCondition == null ? BEEBJournalSettingCondition.OrderByType.None : beCondition.OrderBy) != BEEBJournalSettingCondition.OrderByType.None)
             {
                 // 振込依頼人番号 & 振込依頼人名 & EDI情報 & 摘要
                 lstSortKey.AddRange(new string[] { "PayerMyNumber", "SenderName", "EDIInformation", "Summary" });

@@ -164,7 +164,7 @@ namespace TORMETO.Acc.DataAccess
             ExchangePatternGateway gateway = new ExchangePatternGateway();
 
             // 各フィールドに初期値セットをする
-            beInsert.Id = new DAIdGenerator().New(BEExchangePattern.TABLE_NAME);
+            beInsert.Id = new DAIdGenerator().New(BEExchangePattern.PhysicalTableName);
             beInsert.UpdateTime = DateTime.Now;
 
             // 登録する

@@ -508,8 +508,8 @@ namespace TORMETO.Acc.DataAccess
             // A null condition is treated as Default ordering, so only an explicit NoOrder drops
             // the ORDER BY.
             if ((beCondition != null ? beCondition.OrderBy :
-                    BEExternalMasterRelationalSettingCondition.OrderByCondition.Default)
-                == BEExternalMasterRelationalSettingCondition.OrderByCondition.NoOrder)
+                    BEExternalMasterRelationalSettingCondition.OrderByType.Default)
+                == BEExternalMasterRelationalSettingCondition.OrderByType.NoOrder)
             {
                 return string.Empty;
             }

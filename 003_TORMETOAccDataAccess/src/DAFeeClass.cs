@@ -93,7 +93,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderbyList = new List<string>();
             // A null condition defaults to sorting by name ascending; any other OrderBy value
             // gives no ORDER BY, so row order is left to the database.
-            if ((beCondition == null ? OrderBy.Name : beCondition.OrderBy) == OrderBy.Name)
+            if ((beCondition == null ? BEFeeClassCondition.OrderByType.Name : beCondition.OrderBy) == BEFeeClassCondition.OrderByType.Name)
             {
                 orderbyList.AddRange(new string[] { "Name" });
             }

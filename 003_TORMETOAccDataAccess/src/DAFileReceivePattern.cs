@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
 			List<string> sortOrders = new List<string>();
         	// Only the Name ordering is handled here. Any other OrderBy value leaves the result
         	// unsorted. A null condition sorts by Name ascending.
-        	if (beCondition == null || beCondition.OrderBy == ReceivePatternOrderBy.Name)
+        	if (beCondition == null || beCondition.OrderBy == BEFileReceivePatternCondition.OrderByType.Name)
         	{
 				sortOrders.AddRange(new[] { "Name" });
         	}

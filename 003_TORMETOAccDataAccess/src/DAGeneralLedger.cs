@@ -192,9 +192,9 @@ namespace TORMETO.Acc.DataAccess
             if(beCondition.KmkIdList.Count > 0)
             {
                 // (int)kmkType indexes the column name arrays, so the FindKmkType values must
-                // follow the array order. The tax array has only two entries, so only Kmk and
-                // Shomi take this branch.
-                if (!beCondition.IsInTax && (kmkType == FindKmkType.Kmk || kmkType == FindKmkType.Shomi))
+                // follow the array order. The tax array has only two entries (JD.TaxKmkId,
+                // JS.TaxShikinKmkId), so only Kmk and Shikin take this branch.
+                if (!beCondition.IsInTax && (kmkType == FindKmkType.Kmk || kmkType == FindKmkType.Shikin))
                 {
                     // 科目配列内のIDをループして、科目ID/税抜科目IDのどちらかにマッチしているかどうかを調べる
                     // 科目と税抜科目IDを連結して科目IDリストを作る
@@ -225,13 +225,13 @@ namespace TORMETO.Acc.DataAccess
                 else
                 {
                     // The plain IN filter is used on the column chosen by kmkType when amounts are
-                    // viewed tax-inclusive or when the target is neither Kmk nor Shomi.
+                    // viewed tax-inclusive or when the target is neither Kmk nor Shikin.
                     whereQuery.AppendCollection(m_KmkColumnNameArray[(int)kmkType], beCondition.KmkIdList);
                 }
 
-                // For Shomi, the condition on JS.ShikinReplaceClass is also added, but only when
+                // For Shikin, the condition on JS.ShikinReplaceClass is also added, but only when
                 // accounts were given.
-                if (kmkType == FindKmkType.Shomi)
+                if (kmkType == FindKmkType.Shikin)
                 {
                     // 消身取引条件を追加
                     whereQuery.Append<bool>("JS.ShikinReplaceClass", true);
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (beCondition.HojoId > 0)
             {
-                if(!beCondition.IsInTax && kmkType == FindKmkType.Shomi)
+                if(!beCondition.IsInTax && kmkType == FindKmkType.Shikin)
                 {
                     // 相手を見るのが消身　かつ　税込で見る場合は消身と税消身どちらかにマッチしたものを見る
                     whereQuery.AppendSubQuery(string.Format(" (JS.ShikinCyuId = ({0})) OR (JS.TaxShikinCyuId = ({0}))", beCondition.HojoId));
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (beCondition.ShoId > 0)
             {
-                if (!beCondition.IsInTax && kmkType == FindKmkType.Shomi)
+                if (!beCondition.IsInTax && kmkType == FindKmkType.Shikin)
                 {
                     // 相手を見るのが消身　かつ　税込で見る場合は消身と税消身どちらかにマッチしたものを見る
                     whereQuery.AppendSubQuery(string.Format(" (JS.ShikinShoId  = ({0})) OR (JS.TaxShikinShoId = ({0}))", beCondition.ShoId));

@@ -60,7 +60,7 @@ namespace TORMETO.Acc.DataAccess
 			List<string> sortColumnPriorityList = new List<string>();
 
 			// Only InTranType is a sortable column, and a null condition also sorts by it.
-			if (beCondition == null || beCondition.OrderBy == BEInTranNameCondition.SortExpression.InTranType)
+			if (beCondition == null || beCondition.OrderBy == BEInTranNameCondition.OrderByType.InTranType)
 			{
 				sortColumnPriorityList.AddRange(new string[] { "InTranType" });
 			}

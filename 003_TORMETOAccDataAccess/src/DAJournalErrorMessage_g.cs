@@ -99,7 +99,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderByList = new List<string>();
             // With no condition, results are sorted by Code in ascending order. Any other sort
             // type leaves the results unordered.
-            if ((beCondition != null ? beCondition.OrderBy : SortType.Code) == SortType.Code)
+            if ((beCondition != null ? beCondition.OrderBy : BEJournalErrorMessageCondition.OrderByType.Code) == BEJournalErrorMessageCondition.OrderByType.Code)
             {
                 orderByList.AddRange(new string[] { "Code" });
             }

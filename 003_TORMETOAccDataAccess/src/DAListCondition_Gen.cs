@@ -87,7 +87,7 @@ namespace TORMETO.Acc.DataAccess {
 			List<string> columnNameList = new List<string>();
 			// Name is the only sort key; it is used when there is no condition or when OrderBy is
 			// Name, and otherwise no ORDER BY is added.
-			if (beCondition == null || beCondition.OrderBy == BEListConditionCondition.OrderByConst.Name ) {
+			if (beCondition == null || beCondition.OrderBy == BEListConditionCondition.OrderByType.Name ) {
 				columnNameList.AddRange(new string[]{ "Name" });
 			}
 			if (columnNameList.Count > 0) {

@@ -48,7 +48,7 @@ namespace TORMETO.Acc.DataAccess
 			tsqlBuilder.Append(gw.SelectPhrase);
 			// The WHERE builder writes into the same StringBuilder, so the select phrase must be
 			// appended first and the ORDER BY after it, or the SQL comes out in the wrong order.
-			whereBuilder.Append<short>("Deletable", (short)DefaultDeletableType.NotDeletable);
+			whereBuilder.Append<short>("Deletable", (short)Deletable.No);
 			tsqlBuilder.Append(" ORDER BY Code ASC");
 			using (IDataReader reader1 = gw.ExecuteReader(tsqlBuilder, whereBuilder.Parameters))
 			{

@@ -3410,7 +3410,7 @@ namespace TORMETO.Acc.DataAccess
 			List<string> orderColumns = new List<string>();
 			// Only Code ordering exists. A null condition also sorts by Code, and any other
 			// OrderBy value returns rows unsorted.
-			if (beCondition == null || beCondition.OrderBy == OrderByType.Code)
+			if (beCondition == null || beCondition.OrderBy == BEUkagaiPatternCondition.OrderByType.Code)
 			{
 				orderColumns.AddRange(new string[] { "Code" });
 			}

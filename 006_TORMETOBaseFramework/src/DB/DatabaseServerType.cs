@@ -23,5 +23,6 @@ namespace TORMETO.BaseFramework
         OLEDB_PostgreSql = 8,
         ODBC_PostgreSql = 9,
         Cybozu = 10,
+        OtherDsn = ODBC_PostgreSql,
     }
 }

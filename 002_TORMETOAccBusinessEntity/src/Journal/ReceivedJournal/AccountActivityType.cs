@@ -18,5 +18,6 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
         /// <summary>出金</summary>
         [EnumFieldText("出金")]
         Withdrawals = 2,
+        Deposits = Deposit,
     }
 }

@@ -30,7 +30,8 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
             /// <summary>
             /// 手数料の項目
             /// </summary>
-            Fee
+            Fee,
+            FeeAccount = Fee,
         }
 
         /// <summary>
