@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 残高クラスのクラスの基底クラスです。
     /// </summary>
-    internal class DACalcBase
+    internal class DACalcBase : ContextBoundObject
     {
         public DACalcBase()
         {
@@ -129,17 +129,6 @@ namespace TORMETO.Acc.DataAccess
                     // CalcTypes is also a flag set, so start amounts and occurrences can both be
                     // requested.
                     return (Condition.CalcTypes & CalcTypeForZanCalcFlags.ZenZan) == CalcTypeForZanCalcFlags.ZenZan;
-                }
-            }
-
-            /// <summary>
-            /// 繰越繰戻・起票のいずれかを取得する場合は true を返します。
-            /// </summary>
-            protected bool CalculatesZenZanOccur
-            {
-                get
-                {
-                    return this.CalculatesZenZan || this.CalculatesOccur;
                 }
             }
 

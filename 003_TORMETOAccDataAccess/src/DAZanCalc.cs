@@ -2301,7 +2301,7 @@ namespace TORMETO.Acc.DataAccess
                 if (this.IsExistMoney(reader, month))
                 {
                     DAZanCalc.ZanCalcDateZan.TargetZanCalc target = this.CreateTargetZanCalc(reader, zanCalcDict);
-                    if (base.CalculatesZenZanOccur)
+                    if (this.CalculatesZenZanOccur)
                     {
                         if (base.CalculatesZenZan)
                         {

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.DB;
+using TORMETO.BaseFramework.DataAccess;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -95,12 +98,159 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Masters: an account (under its attribute), a sub-account of it and a department are registered and read back.</summary>
+        [Fact]
+        public void Masters003KmkHojoBuAreRegisteredAndReadBack()
+        {
+            InDataArea(callerId =>
+            {
+                // The account attributes ship with the product; one row of them, as the join of DAKmk reads it.
+                Part006Tests.Call(callerId, () => new KmkAttributeRows().Add(1, 100100, "現金"));
+
+                BEKmk kmk = Part006Tests.Call(callerId, () => new DAKmkPostgres().Insert(new BEKmk { KmkAttributeLinkNumber = 100100, Code = "111", ExtendedCode = "111", Name = "現金003", FormalName = "現金003" }));
+                List<BEKmk> kmks = Part006Tests.Call(callerId, () => new DAKmkPostgres().SelectJoinKmk(new BEKmkCondition { Code = "111", CodeOperator = WhereQueryOperator.Equal }));
+                Assert.Equal(kmk.Id, Assert.Single(kmks).Id);
+                Assert.Equal("現金003", kmks[0].Name);
+
+                BEHojo hojo = Part006Tests.Call(callerId, () => new DAHojoPostgres().Insert(new BEHojo { KmkId = kmk.Id, Code = "1", ExtendedCode = "1", Name = "小口003", FormalName = "小口003" }, false));
+                List<BEHojo> hojos = Part006Tests.Call(callerId, () => new DAHojoPostgres().Select(new BEHojoCondition { KmkId = kmk.Id }));
+                Assert.Equal(hojo.Id, Assert.Single(hojos).Id);
+                Assert.Equal("小口003", hojos[0].Name);
+
+                BEBu bu = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "10", ExtendedCode = "10", Name = "営業003" }));
+                List<BEBu> bus = Part006Tests.Call(callerId, () => new DABuPostgres().Select(new BEBuCondition { Id = bu.Id }));
+                Assert.Equal("営業003", Assert.Single(bus).Name);
+            });
+        }
+
+        /// <summary>ID generation (DAIdGenerator, called by the DA classes inside their session): ids run on per table.</summary>
+        [Fact]
+        public void IdGenerator003NumbersEachTableOnItsOwn()
+        {
+            InDataArea(callerId =>
+            {
+                BEDealData first = Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(new BEDealData { Number = "1", Date = (IntDate)20240510 }));
+                BEBu bu = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "1", Name = "部門" }));
+                BEDealData second = Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(new BEDealData { Number = "2", Date = (IntDate)20240510 }));
+                Assert.Equal(first.Id + 1, second.Id);
+                Assert.Equal(first.Id, bu.Id);
+            });
+        }
+
+        private static BEDealDataCondition DealCondition(BEDealDataCondition.StateTypeFlags state)
+        {
+            return new BEDealDataCondition
+            {
+                DateFrom = (IntDate)20240101, DateTo = (IntDate)20241231,
+                ImportDateTimeFrom = (IntDate)20000101, ImportDateTimeTo = (IntDate)20991231,
+                MoneyFrom = decimal.MinValue, MoneyTo = decimal.MaxValue,
+                StateType = state,
+                SortOrderType = SortOrderTypeFlags.Date | SortOrderTypeFlags.Asc,
+            };
+        }
+
+        /// <summary>Deal data: a deal with its tax breakdown is registered, found by its transfer state, and moves state.</summary>
+        [Fact]
+        public void DealData003IsFoundByItsTransferState()
+        {
+            InDataArea(callerId =>
+            {
+                var deal = new BEDealData { Number = "D1", Date = (IntDate)20240510, Customer = "取引先003", Money = 5500m, State = TransferState.NotTransfer };
+                deal.TaxBreakdownList.Add(new BEDealTaxBreakdown { TaxRate = 10, Money = 5000m, TaxMoney = 500m });
+                BEDealData saved = Part006Tests.Call(callerId, () => new DADealDataPostgres().InsertWrapper(deal));
+
+                List<BEDealData> open = Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataListWrapper(DealCondition(BEDealDataCondition.StateTypeFlags.NotTransfer)));
+                BEDealData found = Assert.Single(open);
+                Assert.Equal(saved.Id, found.Id);
+                Assert.Equal(500m, Assert.Single(found.TaxBreakdownList).TaxMoney);
+
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DADealDataPostgres().UpdateState(saved, TransferState.Transferred)));
+                Assert.Empty(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.NotTransfer))));
+                Assert.Single(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.Transferred))));
+            });
+        }
+
+        /// <summary>The received-journal log of a deal is written and read back by the deal's id.</summary>
+        [Fact]
+        public void DealReceivedJournalLog003IsWrittenAndReadByDeal()
+        {
+            InDataArea(callerId =>
+            {
+                Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(new BEDealReceivedJournalLog { DealDataId = 7, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = 20, DrMoney = 1200m, CrMoney = 1200m, Summary = "受入003", JournalDate = (IntDate)20240510, JournalNumber = 3 }));
+                Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(new BEDealReceivedJournalLog { DealDataId = 8, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = 20, DrMoney = 1m, CrMoney = 1m, JournalDate = (IntDate)20240510 }));
+                List<BEDealReceivedJournalLog> logs = Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Select(new BEDealReceivedJournalLogCondition { DealDataId = 7 }));
+                BEDealReceivedJournalLog log = Assert.Single(logs);
+                Assert.Equal("受入003", log.Summary);
+                Assert.Equal(1200m, log.DrMoney);
+            });
+        }
+
+        /// <summary>Balance calculation: a provisional slip (a state other than registered) is totalled from the journal lines, per account and side.</summary>
+        [Fact]
+        public void ZanCalc003TotalsProvisionalSlipsFromTheJournalLines()
+        {
+            InDataArea(callerId =>
+            {
+                IntDate date = (IntDate)20240401;
+                var slip = new BEJournal();
+                slip.Header = new BEJournalHeader { MgrId = 1, Date = date, Number = 1, JournalClass = JournalClass.Normal, State = JournalState.Temporary };
+                slip.DataList.Add(Line(DrCrMode.Dr, 10, 1000m, date));
+                slip.DataList.Add(Line(DrCrMode.Cr, 20, 1000m, date));
+                slip.DataList.ForEach(d => d.State = JournalState.Temporary);
+                Part006Tests.Call(callerId, () => new DAJournalPostgres().InsertWrapper(slip, JournalInsertType.Normal));
+
+                var condition = new BEZanCalcCondition
+                {
+                    CalcWay = CalcWayForZanCalc.Kmk, CalcTypes = CalcTypeForZanCalcFlags.Occur, CalcKmkWay = CalcKmkWayFlags.Kmk,
+                    CalcDateFrom = (IntDate)20240401, CalcDateTo = (IntDate)20240430, State = JournalState.Temporary, IsInTax = true,
+                };
+                var kmks = new List<BEKmk> { new BEKmk { Id = 10, DrCrMode = DrCrMode.Dr }, new BEKmk { Id = 20, DrCrMode = DrCrMode.Cr } };
+                List<BEZanCalc> zan = Part006Tests.Call(callerId, () => new DAZanCalc().ZanCalc(condition, new BEComp { StartDate = (IntDate)20240401 }, kmks, new List<BEHojoSimple>()));
+                Assert.Equal(1000m, zan.Single(z => z.KmkId == 10).DrMoney);
+                Assert.Equal(1000m, zan.Single(z => z.KmkId == 20).CrMoney);
+            });
+        }
+
+        /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
+        [Fact]
+        public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
+        {
+            var condition = new BEGeneralLedgerIdListCondition { CalcDateFrom = (IntDate)20240401, CalcDateTo = (IntDate)20240430, IsInTax = false };
+            condition.KmkIdList.Add(10);
+            string where = Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Shikin));
+            Assert.Contains("JS.TaxShikinKmkId IN", where);
+            Assert.Contains("JS.ShikinReplaceClass", where);
+            Assert.DoesNotContain("JS.ShikinReplaceClass", Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Kmk)));
+        }
+
         private class GeneralLedgerQueries : DAGeneralLedgerPostgres
         {
+            [MethodException(ExceptionVerbType.Default)]
+            public virtual string Where(BEGeneralLedgerIdListCondition condition, FindKmkType kind)
+            {
+                var text = new System.Text.StringBuilder();
+                AppendWherePhraseSelectIdList(new WhereQueryBuilder(text), condition, true, kind, false);
+                return text.ToString();
+            }
             [MethodException(ExceptionVerbType.Default)]
             public string Journal(FindKmkType kind) => CreateSelectPartQueryData(kind);
             [MethodException(ExceptionVerbType.Default)]
             public string Budget(BEGeneralLedgerCalculateCondition condition, FindKmkType kind) => CreateSelectPartQueryBudgetData(condition, kind);
+        }
+
+        /// <summary>The account attributes ship with the product (no DA writes them); a test writes one row in the DA's session.</summary>
+        private class KmkAttributeRows : DAKmkAttribute
+        {
+            [MethodException(ExceptionVerbType.Insert)]
+            [TransactionSupport(TransactionMode.Required)]
+            public virtual int Add(int id, int linkNumber, string name)
+            {
+                return new Database().ExecuteCommand(
+                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, CombineType, PaperType, SpecialMode, ExpansionParameter, GroupType) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 0, 0, 0, 0, 0)",
+                    new[] { DatabaseFactory.CreateParameter("@Id", DbType.Int32, id), DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, (short)0),
+                            DatabaseFactory.CreateParameter("@LinkNumber", DbType.Int32, linkNumber), DatabaseFactory.CreateParameter("@Pattern", DbType.Int32, 0),
+                            DatabaseFactory.CreateParameter("@Name", DbType.String, name) });
+            }
         }
     }
 }
