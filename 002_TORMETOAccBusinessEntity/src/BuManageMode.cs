@@ -19,6 +19,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>貸借対照表以外（部門ロックは貸借対照表科目以外で効きます）</summary>
         OnlySubjectToBs = PLKmk,
         DontManage = NotManage,
+        All = AllKmk,
+        OnlyBS = PLKmk,
     }
 
 }

@@ -2439,6 +2439,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 名称に専用様式を設定しません。
         /// </summary>
         名称様式無効 = 0x0800,
+        ImpTarget = 仕訳使用可,
     }
 
     #endregion
@@ -3481,6 +3482,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 参照ロックです。
         /// </summary>
         Reference,
+        Disabled = None,
     }
 
     #endregion
@@ -3881,6 +3883,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (丸括弧)
         /// </summary>
         Parenthesis,
+        /// <summary>
+        /// 〈 〉 (菱括弧)
+        /// </summary>
+        DiamondSquare,
+        /// <summary>
+        /// ( ) (小括弧、丸括弧と同じ)
+        /// </summary>
+        SmallBracket = Parenthesis,
     }
 
     #endregion

@@ -46,6 +46,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>直送先コードの桁数</summary>
         public int ChokusosakiKeta { get; set; }
 
+        /// <summary>年号（会社の暦：0 西暦、1 和暦）</summary>
+        public NengoMode Nengo { get; set; }
+
         /// <summary>
         /// 項目の名称（会社ごとに設定された呼び名）
         /// </summary>
