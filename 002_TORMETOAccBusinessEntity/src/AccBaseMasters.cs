@@ -725,6 +725,7 @@ namespace TORMETO.Acc.BusinessEntity
         BumonCyu = Cyu,
         BumonSho = Sho,
         Shomi = Cyu,
+        Shikin = 6,
     }
 
     /// <summary>コンボボックスの絞込・転送元指定方法に指定する値</summary>

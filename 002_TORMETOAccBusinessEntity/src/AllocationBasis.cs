@@ -65,6 +65,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 固定値
         /// </summary>
         [EnumFieldText("固定値")]
-        Fixedvalue = 9
+        Fixedvalue = 9,
+        none = Manual,
     }
 }

@@ -24,6 +24,7 @@ namespace TORMETO.Acc.BusinessEntity
             /// 表番号から
             /// </summary>
             OrderNumber,
+            ExecOrderNo = OrderNumber,
         }
 
         #region フィールド

@@ -28,6 +28,7 @@ namespace TORMETO.Acc.BusinessEntity
             /// 種別
             /// </summary>
             LinkType,
+            LinkTypeLinkIdUrl = LinkType,
         }
 
         #endregion

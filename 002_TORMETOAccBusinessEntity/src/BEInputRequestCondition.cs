@@ -463,7 +463,9 @@ namespace TORMETO.Acc.BusinessEntity
 			/// <summary>
 			/// 出力順：起票先
 			/// </summary>
-			TransDestination = 7
+			TransDestination = 7,
+			HeaderId = ID,
+			SumMoney = 8,
 		};
 
 		/// <summary>

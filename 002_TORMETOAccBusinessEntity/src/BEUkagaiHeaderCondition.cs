@@ -36,7 +36,8 @@ namespace TORMETO.Acc.BusinessEntity
 			/// <summary>伺い番号</summary>
 			UkagaiNumber,
 			/// <summary>転送先フォルダ</summary>
-			TransDestination
+			TransDestination,
+			SumMoney = 8,
 		};
 		#endregion
 

@@ -19,7 +19,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>支払済み</summary>
         [EnumFieldText("支払済み")]
         Paid,
-
+        Yet = NotCalc,
     }
 
 }

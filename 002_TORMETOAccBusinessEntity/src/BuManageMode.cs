@@ -21,6 +21,9 @@ namespace TORMETO.Acc.BusinessEntity {
         DontManage = NotManage,
         All = AllKmk,
         OnlyBS = PLKmk,
+        Split = PLKmk,
+        YosanOnly = PLKmk,
+        Manage = AllKmk,
     }
 
 }

@@ -16,5 +16,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Indirect = InDirect,
         ByKmkContact = Direct,
         Half = InDirect,
+        DirectCalc = Direct,
+        IndirectCalc = InDirect,
     }
 }

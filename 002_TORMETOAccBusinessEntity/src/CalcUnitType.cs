@@ -10,8 +10,9 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>月別</summary>
         [EnumFieldText("月別")]
-        Monthly
-
+        Monthly,
+        Month = Monthly,
+        Term = 2,
     }
 
 }

@@ -12,8 +12,11 @@ namespace TORMETO.Acc.BusinessEntity {
         Cyu,
 
         /// <summary>小書きマスター</summary>
-        Sho
-
+        Sho,
+        KmkCode = Kmk,
+        HojoCode = Hojo,
+        CyuCode = Cyu,
+        ShoCode = Sho,
     }
 
 }

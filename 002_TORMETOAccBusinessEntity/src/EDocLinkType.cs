@@ -25,5 +25,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("伺書")]
         Request = 2,
+        配賦 = Hojo,
+        伝票 = Journal,
+        売掛買掛 = Request,
     }
 }

@@ -17,5 +17,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>その他</summary>
         [TORMETO.BaseFramework.EnumFieldTextAttribute("その他")]
         Other = 3,
+        InvoiceMatch = Eligible,
     }
 }

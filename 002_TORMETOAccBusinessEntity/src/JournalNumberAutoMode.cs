@@ -30,5 +30,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldTextAttribute("入力担当者")]
         InputPerson = 3,
+        PerMgr = AccountSegment,
+        PerArea = InputPerson,
+        PerUser = BelongingBase,
     }
 }

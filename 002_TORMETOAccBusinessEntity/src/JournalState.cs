@@ -28,5 +28,11 @@ namespace TORMETO.Acc.BusinessEntity
         境界ライン内_承認済 = Registered,
         APPROVE = Registered,
         Accepted = Registered,
+        Enabled = Registered,
+        Kakutei = Registered,
+        Fixed = Registered,
+        Approval = Registered,
+        Approved = Registered,
+        Seiri = 11,
     }
 }

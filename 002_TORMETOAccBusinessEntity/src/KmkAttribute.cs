@@ -3590,6 +3590,14 @@ namespace TORMETO.Acc.BusinessEntity
         None = -1,
         RepMgr = 4,
         RepMgrOnly = 5,
+        SingleBu = Bu,
+        Group = MgrGroup,
+        Normal = Mgr,
+        GroupMgrId = MgrGroup,
+        GroupBuId = BuGroup,
+        MgrBu = Mgr,
+        MgrBuAndNormalBu = Bu,
+        MgrBuAndNormalBuAndOutBu = BuGroup,
     }
 
     #endregion

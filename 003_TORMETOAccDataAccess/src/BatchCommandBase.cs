@@ -68,6 +68,9 @@ namespace TORMETO.Acc.DataAccess
         protected Database Database { get; set; }
 
         protected string PhysicalTableName { get; set; }
+
+        /// <summary>対象テーブル名（同期ログに書く名前）</summary>
+        public string TargetTable { get { return this.PhysicalTableName; } }
         protected int BatchCount { get; set; }
 
         protected List<BatchCommandData<T>> EntityDataList { get; set; }

@@ -43,6 +43,15 @@ namespace TORMETO.Acc.DataAccess
         {
         }
 
+        /// <summary>
+        /// ブロックごとの実行方法を指定する一括追加です（新しい ID は振りません）。
+        /// <see cref="BehaviorEachBlock.OneByOne"/> は 1 行ずつ、<see cref="BehaviorEachBlock.Transaction"/> は指定件数のブロックで実行します。
+        /// </summary>
+        public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList, Func<T, string> createSyncLogString, BehaviorEachBlock behavior)
+            : this(physicalTableName, behavior == BehaviorEachBlock.OneByOne ? 1 : batchCont, entityDataList, createSyncLogString, 0)
+        {
+        }
+
         /// <summary>同期ログを書かない一括追加です（ID を持たない行の表、または ID 付きで渡す行に使います）。</summary>
         public BatchInsertCommand(string physicalTableName, int batchCont, List<BatchCommandData<T>> entityDataList)
             : this(physicalTableName, batchCont, entityDataList, null, 0)

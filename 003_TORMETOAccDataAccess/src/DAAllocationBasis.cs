@@ -1214,7 +1214,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Only EntrySortOrder.Code adds an ORDER BY. A null condition defaults to Code in
             // ascending order, and any other sort value leaves the row order unspecified.
-            if ((beCondition == null ? EntrySortOrder.Code : beCondition.OrderBy) == EntrySortOrder.Code)
+            if ((beCondition == null ? BEAllocationBasisCondition.OrderByType.Code : beCondition.OrderBy) == BEAllocationBasisCondition.OrderByType.Code)
             {
                 orderbyColumns.AddRange(new string[] { "Code" });
             }

@@ -622,7 +622,7 @@ namespace TORMETO.Acc.DataAccess
         private static void AppendWherePhraseSelectJournalBookIdList(WhereQueryBuilder whereQuery, BEBankTransferRequestFormCondition beCondition, IEnumerable<BEMgr> beMgrCollection, IEnumerable<BEBu> beBuCollection)
         {	
             // Both range ends are inclusive.
-            whereQuery.AppendRange("JH.Date", new BERangeCondition<int>(beCondition.CalcDateFrom, true, beCondition.CalcDateTo, true));
+            whereQuery.AppendRange("JH.Date", new BERangeCondition<int>((int)beCondition.CalcDateFrom, true, (int)beCondition.CalcDateTo, true));
             whereQuery.Append("JH.State", JournalState.Fixed);
 
             //@BankTransferStateは常に検索条件とする
@@ -932,7 +932,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beBuCollection">事業エンティティ</param>
         private static void AppendWherePhrase(WhereQueryBuilder whereQuery, BEBankTransferRequestFormCondition beCondition, IEnumerable<BEMgr> beMgrCollection, IEnumerable<BEBu> beBuCollection)
         {
-            whereQuery.AppendRange("JH.Date", new BERangeCondition<int>(beCondition.CalcDateFrom, true, beCondition.CalcDateTo, true));
+            whereQuery.AppendRange("JH.Date", new BERangeCondition<int>((int)beCondition.CalcDateFrom, true, (int)beCondition.CalcDateTo, true));
             whereQuery.Append("JH.State", JournalState.Fixed);
 
             //今回エリアの場合

@@ -173,7 +173,7 @@ namespace TORMETO.Acc.DataAccess
             // When there is no condition, or the LinkTypeLinkIdUrl ordering is requested, the sort
             // is by LinkType, LinkId and URL. Any other OrderBy value produces no ORDER BY clause
             // at all.
-            if (beCondition == null || beCondition.OrderBy == BEEDocLinkCondition.SortOperatorType.LinkTypeLinkIdUrl)
+            if (beCondition == null || beCondition.OrderBy == BEEDocLinkCondition.OrderByType.LinkTypeLinkIdUrl)
             {
                 sortKeyList.AddRange(new string[] { DB.EDocLink.LinkType, DB.EDocLink.LinkId, DB.EDocLink.URL });
             }

@@ -414,10 +414,10 @@ namespace TORMETO.Acc.DataAccess
                 {
                     // Every entry is given its parent's newly assigned Id, overwriting any value
                     // it already held.
-                    entity.TsConnectionItemEntry.ForEach(
+                    entity.TsConnectionItemEntryList.ForEach(
                         entry => entry.TsConnectionItemId = entity.Id);
 
-                    insertEntryList.AddRange(entity.TsConnectionItemEntry);
+                    insertEntryList.AddRange(entity.TsConnectionItemEntryList);
                 }
             );
 
@@ -480,7 +480,7 @@ namespace TORMETO.Acc.DataAccess
                     deleteEntryIdList.Add(entity.Id);
                     // These entries keep the TsConnectionItemId they already hold. Unlike on
                     // insert, it is not reset to the parent Id here, so callers must set it.
-                    insertEntryList.AddRange(entity.TsConnectionItemEntry);
+                    insertEntryList.AddRange(entity.TsConnectionItemEntryList);
                 }
             );
 
@@ -580,7 +580,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         // Entries are appended, not assigned, so any entries already on the item
                         // are kept alongside the ones read here.
-                        target.TsConnectionItemEntry.AddRange(beLookup[target.Id]);
+                        target.TsConnectionItemEntryList.AddRange(beLookup[target.Id]);
                     }
                 });
             });

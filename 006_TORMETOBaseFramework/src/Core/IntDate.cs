@@ -60,6 +60,9 @@ namespace TORMETO.BaseFramework
         /// <summary>空の日付かどうかを取得します。</summary>
         public bool IsEmpty() { return m_Value == 0; }
 
+        /// <summary>yyyyMMdd の整数値を返します（空の日付は 0）。</summary>
+        public int ToInt() { return m_Value; }
+
         /// <summary>DateTime に変換します。</summary>
         public DateTime ToDateTime()
         {

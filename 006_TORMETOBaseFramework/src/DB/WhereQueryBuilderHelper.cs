@@ -647,6 +647,13 @@ namespace TORMETO.BaseFramework.DB
         /// <param name="value">検索値1</param>
         /// <param name="coll">検索値2</param>
         [System.Obsolete("【SaaS対応】文字列型のパラメータは長さの指定が必須です。長さ(size)の指定が可能なオーバーロードメソッドを利用してください。")]
+        public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value)
+        {
+            // 検索値の一覧なし（In 系の演算子は使えません）
+            AppendString(whereQuery, Operator, columnName, value, (List<string>)null);
+        }
+
+        [System.Obsolete("【SaaS対応】文字列型のパラメータは長さの指定が必須です。長さ(size)の指定が可能なオーバーロードメソッドを利用してください。")]
         public static void AppendString(this WhereQueryBuilder whereQuery, WhereQueryOperator Operator, string columnName, string value, List<string> Collection)
         {
             // Builder calls here carry no size or variable flag, which is why the whole overload
