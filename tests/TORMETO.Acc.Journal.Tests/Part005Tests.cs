@@ -722,6 +722,60 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void TreeTableOpensAChildRowAndTakesItsTypedAmount()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(480, 240) })
+            {
+                var table = new TORMETO.Acc.UIParts.TreeTable.AccTreeTable { Dock = DockStyle.Fill };
+                form.Controls.Add(table);
+                var nameColumn = new TormetoColumn("ColumnName", 20f);
+                nameColumn.Cells.Add(new TormetoCell("CellName", CellType.Label));
+                var moneyColumn = new TormetoColumn("ColumnMoney", 14f);
+                moneyColumn.Cells.Add(new TormetoCell("CellMoney", CellType.Money) { TableType = typeof(decimal), EditMode = true, FormatComma = true });
+                table.HeadColumns.Add(new TormetoColumn("ColumnName", 20f));
+                table.HeadColumns.Add(new TormetoColumn("ColumnMoney", 14f));
+                table.BodyColumns.Add(nameColumn);
+                table.BodyColumns.Add(moneyColumn);
+                table.UpdateTable();
+
+                var parent = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                parent.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上高"));
+                parent.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellMoney", 1000m));
+                var child = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                child.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "商品売上"));
+                child.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellMoney", 400m));
+                parent.TreeItems.Add(child);
+                table.TreeItems.Add(parent);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal(1, table.DataRowCount);
+                table.InputFrameMode = true;
+                table.InputFrame = new System.Drawing.Point(0, 0);
+                table.OpenSelectedTreeItem();
+                Assert.Equal(2, table.DataRowCount);
+                Assert.Same(child, table.GetOpenTreeData(1));
+                Assert.Equal("1,000", table.GetFormatCellString(0, "CellMoney"));
+
+                // 子の行の金額に入り、打った値を確定すると子のデータに入る
+                table.Focus();
+                table.SetCellFocus(1, "CellMoney");
+                Assert.True(table.IsInputEnabled);
+                var editor = AllControls(table).OfType<TextBox>().First(t => t.Visible);
+                editor.Text = "450";
+                Assert.True(table.ValidateInputCellValue());
+                Assert.Equal(450m, child.CellDatas["CellMoney"].Value);
+                using (var bitmap = new System.Drawing.Bitmap(table.Width, table.Height))
+                {
+                    table.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, table.Width, table.Height));
+                }
+
+                table.AllClose();
+                Assert.Equal(1, table.DataRowCount);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

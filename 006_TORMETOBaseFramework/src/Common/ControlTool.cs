@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// <summary>
     /// コントロールの表示倍率（DPI）とフォーカス移動の補助です。寸法は 96 DPI で設計した値として受け取ります。
     /// </summary>
-    public static class ControlTool
+    public static partial class ControlTool
     {
         private static float s_DpiScale;
 

@@ -222,6 +222,94 @@ namespace TORMETO.Controls
             return s_InputTypes.Contains(type);
         }
 
+        /// <summary>属するセルの一覧（列の Cells）。入れると列もその一覧の列にする</summary>
+        public TormetoCellCollection Parent
+        {
+            get { return m_Parent ?? (Column != null ? Column.Cells : null); }
+            set
+            {
+                m_Parent = value;
+                if (value != null && value.Owner != null)
+                {
+                    Column = value.Owner;
+                }
+            }
+        }
+
+        private TormetoCellCollection m_Parent;
+
+        /// <summary>項目の選び方（複数ラジオボタン・コンボのセル）</summary>
+        public ItemSelectMode ItemSelectMode { get; set; }
+
+        /// <summary>セルとして入力できる（EditMode で、使用でき、ロックされていない）</summary>
+        public bool CanInput
+        {
+            get { return EditMode && Enabled && !Locked; }
+        }
+
+        /// <summary>列の幅いっぱいのセルか（左端から幅の指定がない、または列の幅以上）</summary>
+        public bool IsFitColumn
+        {
+            get { return TextLocation.X <= 0f && (TextWidth <= 0f || (Column != null && TextWidth >= Column.TextWidth)); }
+        }
+
+        /// <summary>色（Style、なければ列の色）</summary>
+        public TormetoColumnStyle InternalStyle
+        {
+            get { return Style ?? (Column != null ? Column.InternalStyle : new TormetoColumnStyle()); }
+        }
+
+        /// <summary>交互の行の色（AltStyle、なければ列の交互の行の色）</summary>
+        public TormetoColumnStyle InternalAltStyle
+        {
+            get { return AltStyle ?? (Column != null ? Column.InternalAltStyle : InternalStyle); }
+        }
+
+        /// <summary>ResizeWidth で決めた文字 1 つの幅（画素、0 は表のフォントの幅）</summary>
+        private float m_ResizeRatio;
+
+        private float RatioPx
+        {
+            get
+            {
+                if (m_ResizeRatio > 0f) return m_ResizeRatio;
+                return Column != null ? Column.CharWidthPx : Math.Max(1, (int)Math.Round(TextSizing.CharWidth(Control.DefaultFont)));
+            }
+        }
+
+        private int LineHeightPx
+        {
+            get { return Column != null ? Column.LineHeightPx : TextSizing.LineHeight(Control.DefaultFont) + 4; }
+        }
+
+        /// <summary>表示の幅（画素、0 は列の幅）</summary>
+        public int ResizingWidth
+        {
+            get { return TextWidth > 0f ? (int)Math.Round(TextWidth * RatioPx) : 0; }
+        }
+
+        /// <summary>列の中の表示の位置（画素）</summary>
+        public Point ResizingLocation
+        {
+            get { return new Point((int)Math.Round(TextLocation.X * RatioPx), (int)Math.Round(TextLocation.Y * LineHeightPx)); }
+        }
+
+        /// <summary>表示の高さ（画素、0 は行の高さ）</summary>
+        public int Height
+        {
+            get { return TextHeight > 0f ? (int)Math.Round(TextHeight * LineHeightPx) : 0; }
+        }
+
+        /// <summary>列の表示の幅に合わせる（ratio は列の表示の幅（画素）÷ 列の幅（文字数））</summary>
+        public void ResizeWidth(TormetoColumn parentColumn, float ratio)
+        {
+            if (parentColumn != null && Column == null)
+            {
+                Column = parentColumn;
+            }
+            m_ResizeRatio = float.IsNaN(ratio) || float.IsInfinity(ratio) ? 0f : Math.Max(0f, ratio);
+        }
+
         public override string ToString()
         {
             return Name;

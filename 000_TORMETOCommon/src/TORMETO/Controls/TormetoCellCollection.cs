@@ -44,9 +44,16 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>属する列（列に属さない一覧は null）</summary>
+        public TormetoColumn Owner
+        {
+            get { return m_Owner; }
+        }
+
         protected override void InsertItem(int index, TormetoCell item)
         {
-            item.Column = m_Owner;
+            // 列に属さない一覧（ひな形の一覧など）はセルの列を変えない
+            if (m_Owner != null) item.Column = m_Owner;
             base.InsertItem(index, item);
         }
     }

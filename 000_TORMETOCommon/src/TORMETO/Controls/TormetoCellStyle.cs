@@ -38,6 +38,9 @@ namespace TORMETO.Controls
         /// <summary>均等割付けなど</summary>
         public StringAlignmentEx AlignmentEx { get; set; }
 
+        /// <summary>罫線の種類にかかわらず足して描く一本線の辺</summary>
+        public CellBorderSide CorrectBorderSide { get; set; } = CellBorderSide.None;
+
         public TormetoCellStyle Clone()
         {
             return (TormetoCellStyle)MemberwiseClone();

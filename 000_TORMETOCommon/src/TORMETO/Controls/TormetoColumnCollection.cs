@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace TORMETO.Controls
 {
@@ -77,8 +78,73 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>一行の高さ（画素。見出し・本体・合計の行の高さ、表がなければ行数から既定のフォントで）</summary>
+        public int Height
+        {
+            get
+            {
+                if (Owner == null)
+                {
+                    return (int)Math.Ceiling(HeightInLines * (TextSizing.LineHeight(Control.DefaultFont) + 4));
+                }
+                if (this == Owner.HeadColumns) return Owner.HeadHeight;
+                if (this == Owner.FootColumns) return Owner.FootHeight;
+                return Owner.RowHeight;
+            }
+        }
+
+        /// <summary>全体の幅（画素、見えている列の幅の和）</summary>
+        public int ResizingWidth
+        {
+            get
+            {
+                int width = 0;
+                foreach (TormetoColumn column in this)
+                {
+                    width += column.ResizingWidth;
+                }
+                return width;
+            }
+        }
+
+        /// <summary>先頭から幅 fixWidth（画素）に収まる列の数</summary>
+        public int CalcFixBeginColumnCount(int fixWidth)
+        {
+            int count = 0, width = 0;
+            for (int i = 0; i < Count && width + this[i].ResizingWidth <= fixWidth; i++)
+            {
+                width += this[i].ResizingWidth;
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>末尾から幅 fixWidth（画素）に収まる列の数</summary>
+        public int CalcFixEndColumnCount(int fixWidth)
+        {
+            int count = 0, width = 0;
+            for (int i = Count - 1; i >= 0 && width + this[i].ResizingWidth <= fixWidth; i--)
+            {
+                width += this[i].ResizingWidth;
+                count++;
+            }
+            return count;
+        }
+
+        protected override void InsertItem(int index, TormetoColumn item)
+        {
+            item.Collection = this;
+            base.InsertItem(index, item);
+        }
+
+        protected override void SetItem(int index, TormetoColumn item)
+        {
+            item.Collection = this;
+            base.SetItem(index, item);
+        }
+
         /// <summary>一行の高さ（行数）</summary>
-        public float Height
+        internal float HeightInLines
         {
             get
             {

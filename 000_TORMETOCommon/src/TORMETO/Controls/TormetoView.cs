@@ -13,7 +13,7 @@ namespace TORMETO.Controls
     /// 入力できるセルにはテキストボックスを重ねて編集させ、確定で ValidatingCell・ValidatedCell、
     /// セルの出入りで GotCellFocus・LostCellFocus、行の出入りで EnterInputRow・LeaveInputRow を発生させる。
     /// </summary>
-    public class TormetoView : ContainerControl
+    public partial class TormetoView : ContainerControl
     {
         private readonly TormetoColumnCollection m_HeadColumns = new TormetoColumnCollection();
         private readonly TormetoColumnCollection m_BodyColumns = new TormetoColumnCollection();
@@ -280,11 +280,11 @@ namespace TORMETO.Controls
             get { return m_InputFrame.Y; }
         }
 
-        /// <summary>入力中のセルの番号</summary>
+        /// <summary>入力中のセルのある本体の列の番号（ないときは -1）</summary>
         [Browsable(false)]
         public int InputColumnIndex
         {
-            get { return m_InputFrame.X; }
+            get { return CurrentCell == null ? -1 : m_BodyColumns.IndexOf(CurrentCell.Column); }
         }
 
         /// <summary>入力中のセルの名前（ないときは空）</summary>
@@ -298,11 +298,11 @@ namespace TORMETO.Controls
             }
         }
 
-        /// <summary>入力できる状態か</summary>
+        /// <summary>入力中か（入力できるセルに入っている）</summary>
         [Browsable(false)]
         public virtual bool IsInputEnabled
         {
-            get { return Enabled && !m_ReadOnly; }
+            get { return CurrentCell != null && m_InputFrame.Y >= 0 && CanInputCell(m_InputFrame.Y, CurrentCell); }
         }
 
         private bool m_ReadOnly;
@@ -388,7 +388,7 @@ namespace TORMETO.Controls
         /// <summary>中身に合わせて大きさを変える（width・height で幅・高さを）</summary>
         public void AdjustSize(bool width, bool height)
         {
-            int w = (int)Math.Ceiling(TableWidthChars * CharWidthPx) + (m_VScroll.Visible || VScrollAlwaysVisible ? m_VScroll.Width : 0) + 2;
+            int w = TableWidthPx + (m_VScroll.Visible || VScrollAlwaysVisible ? m_VScroll.Width : 0) + 2;
             int rows = BodyRowCount > 0 ? BodyRowCount : Math.Max(1, TotalRowCount);
             int h = HeadHeight + rows * RowHeight + FootHeight + 2;
             Size = new Size(width ? w : Width, height ? h : Height);
@@ -639,13 +639,19 @@ namespace TORMETO.Controls
 
         private static string FormatValue(TormetoCell cell, object value)
         {
+            return FormatValue(cell, cell == null ? null : cell.CellStyle, value);
+        }
+
+        /// <summary>セルの値の表示の文字（cellStyle の書式で）</summary>
+        internal static string FormatValue(TormetoCell cell, TormetoCellStyle cellStyle, object value)
+        {
             if (value == null || value is DBNull)
             {
                 return string.Empty;
             }
-            if (cell != null && !string.IsNullOrEmpty(cell.CellStyle.FormatStyle))
+            if (cellStyle != null && !string.IsNullOrEmpty(cellStyle.FormatStyle))
             {
-                return string.Format(CultureInfo.CurrentCulture, cell.CellStyle.FormatStyle, value);
+                return string.Format(CultureInfo.CurrentCulture, cellStyle.FormatStyle, value);
             }
             if (cell != null && cell.FormatComma)
             {
@@ -763,12 +769,12 @@ namespace TORMETO.Controls
 
         #region 配置
 
-        private int CharWidthPx
+        internal int CharWidthPx
         {
             get { return Math.Max(1, (int)Math.Round(TextSizing.CharWidth(Font))); }
         }
 
-        private int LineHeightPx
+        internal int LineHeightPx
         {
             get { return TextSizing.LineHeight(Font) + 4; }
         }
@@ -776,19 +782,19 @@ namespace TORMETO.Controls
         /// <summary>見出しの高さ（画素）</summary>
         public int HeadHeight
         {
-            get { return (int)Math.Ceiling((HeadTextHeight > 0 ? HeadTextHeight : m_HeadColumns.Height) * LineHeightPx); }
+            get { return (int)Math.Ceiling((HeadTextHeight > 0 ? HeadTextHeight : m_HeadColumns.HeightInLines) * LineHeightPx); }
         }
 
         /// <summary>一行の高さ（画素）</summary>
         public int RowHeight
         {
-            get { return Math.Max(1, (int)Math.Ceiling((BodyTextHeight > 0 ? BodyTextHeight : Math.Max(1f, m_BodyColumns.Height)) * LineHeightPx)); }
+            get { return Math.Max(1, (int)Math.Ceiling((BodyTextHeight > 0 ? BodyTextHeight : Math.Max(1f, m_BodyColumns.HeightInLines)) * LineHeightPx)); }
         }
 
         /// <summary>合計の高さ（画素）</summary>
         public int FootHeight
         {
-            get { return m_FootColumns.Count == 0 ? 0 : (int)Math.Ceiling((FootTextHeight > 0 ? FootTextHeight : m_FootColumns.Height) * LineHeightPx); }
+            get { return m_FootColumns.Count == 0 ? 0 : (int)Math.Ceiling((FootTextHeight > 0 ? FootTextHeight : m_FootColumns.HeightInLines) * LineHeightPx); }
         }
 
         private Rectangle ClientArea
@@ -810,20 +816,27 @@ namespace TORMETO.Controls
             }
         }
 
-        private float TableWidthChars
+        private int TableWidthPx
         {
-            get { return Math.Max(m_BodyColumns.Width, Math.Max(m_HeadColumns.Width, m_FootColumns.Width)); }
+            get { return Math.Max(m_BodyColumns.ResizingWidth, Math.Max(m_HeadColumns.ResizingWidth, m_FootColumns.ResizingWidth)); }
         }
 
         /// <summary>列の左端（画素、スクロールを含む）</summary>
         private int ColumnLeft(TormetoColumnCollection columns, int index)
         {
-            float chars = 0f;
+            int x = 0;
             for (int i = 0; i < index && i < columns.Count; i++)
             {
-                if (columns[i].Visible) chars += columns[i].TextWidth;
+                x += columns[i].ResizingWidth;
             }
-            int x = (int)Math.Round(chars * CharWidthPx);
+            if (columns == m_BodyColumns && FixEndColumnCount > 0 && index >= columns.Count - FixEndColumnCount)
+            {
+                // 終端に固定する列は、スクロールする列の表示の右に続ける
+                Rectangle end = ViewClientFixEndColumnRectangle;
+                int before = 0;
+                for (int i = 0; i < columns.Count - FixEndColumnCount; i++) before += columns[i].ResizingWidth;
+                return end.X + x - before;
+            }
             return index < FixBeginColumnCount ? x : x - m_HScroll.Value;
         }
 
@@ -884,7 +897,7 @@ namespace TORMETO.Controls
             m_VScroll.Enabled = rows > view;
             m_ViewRowStart = Math.Max(0, Math.Min(m_ViewRowStart, Math.Max(0, rows - view)));
             if (m_VScroll.Value != m_ViewRowStart && m_ViewRowStart <= m_VScroll.Maximum) m_VScroll.Value = m_ViewRowStart;
-            int tableWidth = (int)Math.Ceiling(TableWidthChars * CharWidthPx);
+            int tableWidth = TableWidthPx;
             int clientWidth = ClientSize.Width - (m_VScroll.Visible ? m_VScroll.Width : 0);
             m_HScroll.Visible = tableWidth > clientWidth;
             m_HScroll.Maximum = Math.Max(0, tableWidth);
@@ -1091,6 +1104,10 @@ namespace TORMETO.Controls
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (IsSuspnedPaint)
+            {
+                return;
+            }
             base.OnPaint(e);
             Graphics g = e.Graphics;
             Rectangle client = ClientArea;
@@ -1110,16 +1127,8 @@ namespace TORMETO.Controls
                 }
                 TormetoRow rowStyle = IsInsertingRow && row == InsertRowIndex ? InsertRow : (row < m_Rows.Count ? m_Rows[row] : null);
                 PaintColumns(g, m_BodyColumns, top, row, rowStyle, false);
-                if (row >= m_SelectedArea.Top && row < m_SelectedArea.Bottom && m_SelectedArea.Width > 0)
-                {
-                    int left = ColumnLeft(m_BodyColumns, Math.Max(0, m_SelectedArea.X));
-                    int right = ColumnLeft(m_BodyColumns, Math.Min(m_BodyColumns.Count, m_SelectedArea.Right));
-                    using (Brush b = new SolidBrush(Color.FromArgb(60, SystemColors.Highlight)))
-                    {
-                        g.FillRectangle(b, left, top, right - left, RowHeight);
-                    }
-                }
             }
+            PaintSelectedRegion(g, ColumnDrawStartX);
             // 合計
             if (FootHeight > 0)
             {
@@ -1127,16 +1136,7 @@ namespace TORMETO.Controls
                 PaintColumns(g, m_FootColumns, client.Bottom - FootHeight, -2, FootRow, true);
             }
             // 入力枠
-            g.SetClip(Rectangle.Intersect(client, body));
-            TormetoCell current = CurrentCell;
-            if (current != null && m_InputFrame.Y >= 0 && (InputFrameMode || Focused || ContainsFocus))
-            {
-                Rectangle r = GetCellRectangle(m_InputFrame.Y, current.Name);
-                using (Pen pen = new Pen(Focused || ContainsFocus ? SystemColors.Highlight : SystemColors.ControlDark, 2))
-                {
-                    g.DrawRectangle(pen, r.X + 1, r.Y + 1, r.Width - 2, r.Height - 2);
-                }
-            }
+            PaintInputColumns(g, ColumnDrawStartX);
             g.ResetClip();
         }
 
@@ -1288,7 +1288,7 @@ namespace TORMETO.Controls
         /// <summary>セルが入力できるか</summary>
         public bool CanInputCell(int rowIndex, TormetoCell cell)
         {
-            if (cell == null || !IsInputEnabled || !cell.EditMode || !cell.Enabled || cell.Locked || !cell.Column.Enabled || !cell.Column.Visible)
+            if (cell == null || !Enabled || m_ReadOnly || !cell.EditMode || !cell.Enabled || cell.Locked || !cell.Column.Enabled || !cell.Column.Visible)
             {
                 return false;
             }
@@ -1517,7 +1517,7 @@ namespace TORMETO.Controls
         }
 
         /// <summary>編集中の値を確定する（ValidatingCell で止められたら false）</summary>
-        private bool CommitEdit(Keys keyData, ValidatingCause cause, bool leavingRow)
+        private bool CommitEdit(Keys keyData, ValidatingCause cause, bool leavingRow, bool raiseValidating = true)
         {
             if (!m_Editing)
             {
@@ -1560,7 +1560,7 @@ namespace TORMETO.Controls
             m_InEvent = true;
             try
             {
-                OnValidatingCell(e);
+                if (raiseValidating) OnValidatingCell(e);
             }
             finally
             {
@@ -1650,7 +1650,28 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>入力のコントロールを置き直す（UpdateControls(true) を通すので、派生の表は置き方を変えられる）</summary>
         private void PlaceEditor()
+        {
+            if (m_PlacingEditor)
+            {
+                PlaceEditorCore();
+                return;
+            }
+            m_PlacingEditor = true;
+            try
+            {
+                UpdateControls(true);
+            }
+            finally
+            {
+                m_PlacingEditor = false;
+            }
+        }
+
+        private bool m_PlacingEditor;
+
+        private void PlaceEditorCore()
         {
             TormetoCell cell = CurrentCell;
             if (!m_Editing || cell == null)
@@ -1658,7 +1679,12 @@ namespace TORMETO.Controls
                 return;
             }
             Rectangle r = GetCellRectangle(m_InputFrame.Y, cell.Name);
-            bool visible = m_Editing && BodyRectangle.IntersectsWith(r);
+            PlaceEditorAt(cell, r, m_Editing && BodyRectangle.IntersectsWith(r));
+        }
+
+        /// <summary>入力のコントロール（と参照ボタン）をセルの位置 r に置く</summary>
+        private void PlaceEditorAt(TormetoCell cell, Rectangle r, bool visible)
+        {
             if (cell.HasRefButton)
             {
                 Rectangle button = RefButtonBounds(r);
@@ -1681,7 +1707,7 @@ namespace TORMETO.Controls
 
         private void Editor_TextChanged(object sender, EventArgs e)
         {
-            if (m_EditorChanging || !m_Editing)
+            if (m_EditorChanging || !m_Editing || !m_ValueChangedEventEnabled)
             {
                 return;
             }
@@ -2090,6 +2116,12 @@ namespace TORMETO.Controls
             public int Count
             {
                 get { return m_Owner.m_DataRowCount; }
+            }
+
+            /// <summary>その行に表示の上書きがあるか</summary>
+            public bool ExistStyle(int index)
+            {
+                return index >= 0 && index < m_Owner.m_Rows.Count && m_Owner.m_Rows[index] != null;
             }
 
             /// <summary>行の上書きをすべて消す</summary>
