@@ -3452,6 +3452,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kmk = 0x02,
         /// <summary>事業マスタ</summary>
         Bu = 0x04,
+        /// <summary>部門マスタ（事業マスタの別名）</summary>
+        Bmn = Bu,
         /// <summary>全マスタ</summary>
         All = Mgr | Kmk | Bu,
     }
@@ -3874,6 +3876,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (丸括弧)
         /// </summary>
         Parenthesis,
+        /// <summary>
+        /// 〈 〉 (菱括弧)
+        /// </summary>
+        DiamondSquare,
+        /// <summary>
+        /// ( ) (小括弧、丸括弧と同じ)
+        /// </summary>
+        SmallBracket = Parenthesis,
     }
 
     #endregion
