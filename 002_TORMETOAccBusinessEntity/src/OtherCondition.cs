@@ -8,7 +8,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 摘要検索条件エンティティ
     /// </summary>
     [Serializable]
-    public class OtherCondition : BusinessEntityBase
+    public partial class OtherCondition : BusinessEntityBase
     {
         /// <summary>
         /// 別インスタンスと同じ内容にする。

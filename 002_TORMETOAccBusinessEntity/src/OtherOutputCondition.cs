@@ -7,7 +7,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 出力項目エンティティ
     /// </summary>
     [Serializable]
-    public class OtherOutputCondition : BusinessEntityBase
+    public partial class OtherOutputCondition : BusinessEntityBase
     {
         /// <summary>
         /// 別インスタンスと同じ内容にする。
