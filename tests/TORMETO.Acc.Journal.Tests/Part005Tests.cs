@@ -776,6 +776,59 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void RefDialogListsTheShownAccountsInCodeOrderAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var cash = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金", Kana = "ｹﾞﾝｷﾝ" };
+            var hidden = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 2, Code = "112", Name = "小口現金", Kana = "ｺｸﾞﾁ", DisplayMode = false };
+            var deposit = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金", Kana = "ﾄｳｻﾞ" };
+            using (var dialog = new AccRefDialog<TORMETO.Acc.BusinessEntity.BEKmk>(client))
+            {
+                dialog.SortColumnType = RefColumnType.Code;
+                dialog.Items.AddRange(new[] { deposit, hidden, cash });
+                dialog.SelectedItem = cash;
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(new[] { "111", "121" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Same(deposit, dialog.SelectedItem);
+            }
+        }
+
+        [Fact]
+        public void TransitionIntervalDialogShowsEachGivenPeriodOnceAndReturnsThem()
+        {
+            using (var dialog = new AccTransitionIntervalSettingDialog())
+            {
+                var start = new System.DateTime(2026, 4, 1);
+                for (int i = 0; i < 12; i++)
+                {
+                    var from = start.AddMonths(i);
+                    dialog.MonthRangeList.Add(new TORMETO.Acc.BusinessEntity.BEMonthRange
+                    {
+                        Month = from.Month, State = true, FromDate = new IntDate(from), ToDate = new IntDate(from.AddMonths(1).AddDays(-1))
+                    });
+                }
+                // 4～6月、7～9月、10月～3月の三つの期間
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 4, 1), DateTo = new IntDate(2026, 6, 30) });
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 7, 1), DateTo = new IntDate(2026, 9, 30) });
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 10, 1), DateTo = new IntDate(2027, 3, 31) });
+                dialog.Show();
+
+                var shown = AllControls(dialog).OfType<FlowLayoutPanel>().Single(p => p.Name == "FlowLayoutPanelLabels").Controls.Cast<Control>().Where(c => c.Visible && c.Enabled).ToList();
+                Assert.Equal(new[] { "４月～６月", "７月～９月", "１０月～３月" }, shown.Select(c => c.Text));
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(new[] { 20260401, 20260701, 20261001 }, dialog.PeriodDateList.Select(p => (int)p.DateFrom));
+                Assert.Equal(new[] { 20260630, 20260930, 20270331 }, dialog.PeriodDateList.Select(p => (int)p.DateTo));
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
