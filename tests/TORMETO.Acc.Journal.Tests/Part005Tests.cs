@@ -829,6 +829,93 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>その他の設定・出力の詳細設定がバインドする条件</summary>
+        public class OutputCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public TORMETO.Acc.BusinessEntity.OtherCondition OtherCondition { get; set; }
+            public TORMETO.Acc.BusinessEntity.OtherOutputCondition OtherOutputCondition { get; set; }
+        }
+
+        [Fact]
+        public void OtherSettingReadsAndWritesOnlyItsShownChecks()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOtherSetting { IsContrastVisible = true, IsWarrantVisible = true };
+                form.Controls.Add(setting);
+                form.Show();
+                var condition = new OutputCondition { OtherCondition = new TORMETO.Acc.BusinessEntity.OtherCondition { IsContrast = true, Is5Periods = true } };
+                setting.BindingEntity = condition;
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var checks = AllControls(setting).OfType<CheckBox>().ToDictionary(c => c.Name);
+                Assert.True(checks["OtherCheckBoxContrast"].Checked);
+                Assert.False(checks["OtherCheckBoxWarrant"].Checked);
+
+                checks["OtherCheckBoxWarrant"].Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.True(condition.OtherCondition.IsWarrant);
+                Assert.True(condition.OtherCondition.IsContrast);
+                // 表示していない「５期で出力する」は外して書き戻す
+                Assert.False(condition.OtherCondition.Is5Periods);
+            }
+        }
+
+        [Fact]
+        public void OutputDetailSettingWritesTheTotalAndOneFileChecks()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOutputDetailSetting { IsTotalVisible = true, IsCollectedPageVisible = true, IsErrorVisible = false };
+                form.Controls.Add(setting);
+                form.Show();
+                var condition = new OutputCondition
+                {
+                    ConditionData = new ConditionData(),
+                    OtherOutputCondition = new TORMETO.Acc.BusinessEntity.OtherOutputCondition { IsTotal = true, IsError = true },
+                };
+                setting.BindingEntity = condition;
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var checks = AllControls(setting).OfType<CheckBox>().ToDictionary(c => c.Name);
+                Assert.True(checks["CheckBoxTotal"].Checked);
+                checks["CheckBoxCollectedPage"].Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+
+                Assert.True(condition.OtherOutputCondition.IsTotal);
+                Assert.True(condition.OtherOutputCondition.IsCollectedPage);
+                Assert.False(condition.OtherOutputCondition.IsError);
+            }
+        }
+
+        [Fact]
+        public void KmkGroupEditDialogMovesAnAccountIntoTheGroupAndTakesTheLockOnTheFirstEdit()
+        {
+            using (var dialog = new AccKmkGroupEditDialog())
+            {
+                dialog.KmkList.AddRange(new[]
+                {
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "811", Name = "給料手当" },
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 2, Code = "812", Name = "賞与" },
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "813", Name = "法定福利費" },
+                });
+                dialog.KmkGroup = new TORMETO.Acc.BusinessEntity.BEKmkGroup { Name = "人件費" };
+                dialog.KmkGroup.KmkIdList.Add(1);
+                dialog.State = TORMETO.Controls.LabelStateType.NonLock;
+                dialog.Show();
+
+                var lists = AllControls(dialog).OfType<ListView>().ToDictionary(l => l.Name);
+                Assert.Equal(new[] { "811" }, lists["ListViewTarget"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                lists["ListViewBase"].Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonAdd")).PerformClick();
+
+                Assert.Equal(new[] { "811", "813" }, lists["ListViewTarget"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "812" }, lists["ListViewBase"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(TORMETO.Controls.LabelStateType.Updateable, dialog.State);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
