@@ -916,6 +916,38 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>コードセットがバインドする条件（科目の ID）</summary>
+        public class KmkCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int Kmk { get; set; }
+        }
+
+        [Fact]
+        public void AccountCodeSetShowsTheBoundAccountAndTakesATypedCode()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金" });
+                var condition = new KmkCondition { ConditionData = data, Kmk = 1 };
+                var codeSet = new TORMETO.Acc.UIParts.CodeSet.AccCodeSet { CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk, BindingEntity = condition };
+                form.Controls.Add(codeSet);
+                form.Show();
+
+                codeSet.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal("111", codeSet.CodeText);
+                Assert.Equal("現金", codeSet.NameText);
+
+                AllControls(codeSet).OfType<TextBox>().First().Text = "121";
+                form.ValidateChildren();
+                codeSet.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal("当座預金", codeSet.NameText);
+                Assert.Equal(3, condition.Kmk);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
