@@ -948,6 +948,46 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>科目・補助のコード設定がバインドする条件</summary>
+        public class KmkHojoCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int Kmk { get; set; }
+            public int Hojo { get; set; }
+        }
+
+        [Fact]
+        public void CodeSettingOffersSubAccountsOnlyForAnAccountThatHasThem()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金", HojoCount = 2 });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 31, KmkId = 3, Code = "1", Name = "みずほ" });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 32, KmkId = 3, Code = "2", Name = "りそな" });
+                var condition = new KmkHojoCondition { ConditionData = data, Kmk = 3 };
+                var setting = new AccCodeSetting { CodeSetFlag = CodeSetFlags.Kmk | CodeSetFlags.Hojo, BindingEntity = condition };
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToDictionary(c => c.Name);
+                Assert.True(codeSets["CodeSetHojo"].Enabled);
+                AllControls(codeSets["CodeSetHojo"]).OfType<TextBox>().First().Text = "2";
+                form.ValidateChildren();
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(32, condition.Hojo);
+
+                // 補助のない科目に替えると補助は選べなくなる
+                AllControls(codeSets["CodeSetKmk"]).OfType<TextBox>().First().Text = "111";
+                form.ValidateChildren();
+                Assert.False(codeSets["CodeSetHojo"].Enabled);
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1, condition.Kmk);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

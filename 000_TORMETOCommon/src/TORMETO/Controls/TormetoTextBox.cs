@@ -38,11 +38,11 @@ namespace TORMETO.Controls
             set { m_MaxLine = value; AdjustSize(); }
         }
 
-        /// <summary>入力できる文字（None はすべて）</summary>
+        /// <summary>入力できる文字（None はすべて。数字・英字を挙げないときは半角英数字に加えて許す種類）</summary>
         [DefaultValue(AllowTextFlags.None)]
         public AllowTextFlags AllowTextFlags { get; set; }
 
-        /// <summary>貼り付け・設定時に除く文字以外の種類（None は除かない）</summary>
+        /// <summary>入力の幅をそろえる文字の種類（全角の数字・英字・空白などを半角に、HankakuKana は全角カタカナを半角に。None はそろえない）</summary>
         [DefaultValue(AllowTextFlags.None)]
         public AllowTextFlags FilterTextFlags { get; set; }
 
@@ -131,8 +131,8 @@ namespace TORMETO.Controls
         {
             if (!m_Filtering && (FilterTextFlags != AllowTextFlags.None || LimitLength > 0 || AllowTextFlags != AllowTextFlags.None))
             {
-                AllowTextFlags flags = FilterTextFlags != AllowTextFlags.None ? FilterTextFlags : AllowTextFlags;
-                string text = TextFilter.Filter(Text, flags, DenyChars, AllowChars);
+                // FilterTextFlags の種類は幅をそろえ、AllowTextFlags にない文字は除く
+                string text = TextFilter.Filter(TextFilter.Convert(Text, FilterTextFlags), AllowTextFlags, DenyChars, AllowChars);
                 text = TextSizing.CutByteLength(text, LimitLength);
                 if (text != Text)
                 {
