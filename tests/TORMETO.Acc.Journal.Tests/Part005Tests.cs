@@ -988,6 +988,35 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void RefAndInputSettingDialogWritesTheChosenWindowsAndDefaultDepartmentOnOk()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var setting = new RefAndInputSetting { IsKmkRefDialogShowAuto = true, DefaultBuId = 0 };
+            var buList = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEBu>
+            {
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 5, Code = "001", Name = "本社" },
+            };
+            var comp = new TORMETO.Acc.BusinessEntity.BEComp { BuCodeLength = 3 };
+            using (var dialog = new AccRefAndInpSettingDialog("A1D0", setting, buList, comp, client))
+            {
+                dialog.Show();
+                var radios = AllControls(dialog).OfType<TormetoMultiRadioButton>().ToDictionary(r => r.Name);
+                Assert.Equal(0, radios["MultiRadioButtonKmk"].SelectedIndex);
+                radios["MultiRadioButtonKmk"].SelectedIndex = 1;
+                var buCode = AllControls(dialog).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(c => c.Name == "CodeSetDefBu");
+                AllControls(buCode).OfType<TextBox>().First().Text = "001";
+                dialog.ValidateChildren();
+                Assert.Equal("本社", buCode.NameText);
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                dialog.Close();
+
+                Assert.False(setting.IsKmkRefDialogShowAuto);
+                Assert.Equal(5, setting.DefaultBuId);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
