@@ -1017,6 +1017,41 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>摘要の設定がバインドする条件</summary>
+        public class RemCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public TORMETO.Acc.BusinessEntity.RemType RemType { get; set; }
+            public string RemString1 { get; set; }
+            public string RemString2 { get; set; }
+        }
+
+        [Fact]
+        public void RemSettingShowsBothRemarksAndStoresTheOrSearch()
+        {
+            using (var form = new Form())
+            {
+                var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+                var data = new ConditionData();
+                data.RemList.Add(new TORMETO.Acc.BusinessEntity.BERem { Id = 1, Code = "10", Name = "家賃支払" });
+                var condition = new RemCondition { ConditionData = data, RemType = TORMETO.Acc.BusinessEntity.RemType.And, RemString1 = "家賃", RemString2 = string.Empty };
+                var setting = new AccRemSetting { ClientProcess = client, BindingEntity = condition };
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var remSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccRemCodeSet>().ToDictionary(r => r.Name);
+                Assert.Equal("家賃", remSets["EditCodeSetRem1"].EditText);
+                remSets["EditCodeSetRem2"].EditText = "4月分";
+                AllControls(setting).OfType<TormetoMultiRadioButton>().Single().SelectedIndex = 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.RemType.Or, condition.RemType);
+                Assert.Equal("家賃", condition.RemString1);
+                Assert.Equal("4月分", condition.RemString2);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
