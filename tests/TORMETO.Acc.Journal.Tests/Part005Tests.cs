@@ -1052,6 +1052,35 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>伝票番号の範囲だけを持つ条件ダイアログ（プログラムの条件ダイアログと同じく基底から派生する）</summary>
+        private class JournalNumberConditionDialog : AccConditionDialogBase
+        {
+            public JournalNumberConditionDialog()
+            {
+                Controls.Add(new AccRangeJournalNumberSetting { Name = "RangeJournalNumber" });
+            }
+        }
+
+        [Fact]
+        public void ConditionDialogBindsItsSettingsAndReportsTheChangedConditionOnOk()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var condition = new ConditionEx { ConditionData = new ConditionData(), JournalNumFrom = 1, JournalNumTo = 99999 };
+            using (var dialog = new JournalNumberConditionDialog { ClientProcess = client, BindingEntity = condition })
+            {
+                dialog.Show();
+                var boxes = AllControls(dialog).OfType<TormetoNumberBox>().ToList();
+                Assert.Equal("1", boxes[0].Text);
+
+                boxes[0].Text = "120";
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(120, condition.JournalNumFrom);
+                Assert.True(dialog.IsConditionChanged);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
