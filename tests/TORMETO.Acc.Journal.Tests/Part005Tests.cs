@@ -1081,6 +1081,47 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void TreeTableEnterMovesToTheNextAmountAndPlusOpensTheFramedRow()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(520, 240) })
+            {
+                var table = new TORMETO.Acc.UIParts.TreeTable.AccTreeTable { Dock = DockStyle.Fill, InputDirection = InputDirection.Right };
+                form.Controls.Add(table);
+                foreach (var name in new[] { "Name", "Budget", "Result" })
+                {
+                    var column = new TormetoColumn("Column" + name, 14f);
+                    column.Cells.Add(name == "Name" ? new TormetoCell("CellName", CellType.Label) : new TormetoCell("Cell" + name, CellType.Money) { TableType = typeof(decimal), EditMode = true });
+                    table.BodyColumns.Add(column);
+                }
+                table.UpdateTable();
+                var sales = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                sales.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上高"));
+                sales.TreeItems.Add(new TORMETO.Acc.UIParts.TreeTable.AccTreeData());
+                var costs = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                costs.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上原価"));
+                table.TreeItems.AddRange(new[] { sales, costs });
+                form.Show();
+                Application.DoEvents();
+                var processDialogKey = typeof(TORMETO.Acc.UIParts.TreeTable.AccTreeTable).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+                table.Focus();
+                table.SetCellFocus(0, "CellBudget");
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Enter }));
+                Assert.Equal(new System.Tuple<int, string>(0, "CellResult"), System.Tuple.Create(table.InputRow, table.InputName));
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Enter }));
+                Assert.Equal(new System.Tuple<int, string>(1, "CellBudget"), System.Tuple.Create(table.InputRow, table.InputName));
+
+                // 入力していない入力枠の行は「+」で開く
+                table.InputFrameMode = true;
+                table.InputFrame = new System.Drawing.Point(0, 0);
+                Assert.False(table.IsInputEnabled);
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Add }));
+                Assert.True(sales.IsOpen);
+                Assert.Equal(3, table.DataRowCount);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
