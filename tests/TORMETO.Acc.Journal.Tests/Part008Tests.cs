@@ -1,4 +1,3 @@
-#if PART008_DB
 using System;
 using System.IO;
 using System.Linq;
@@ -34,6 +33,53 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>
+        /// Launches a report from the menu as the launcher does, then lets the view form open its condition
+        /// dialog (OnShown, unless the saved condition says LoadOnInit) and presses its OK button, as the user
+        /// does; the report is then calculated and shown.
+        /// </summary>
+        internal static T Launch<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        {
+            IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+            bool pressed = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null)
+                    {
+                        pressed = true;
+                        AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    }
+                };
+                timer.Start();
+                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                T form = Application.OpenForms.OfType<T>().Single();
+                DateTime deadline = DateTime.Now.AddSeconds(30);
+                while (!pressed && DateTime.Now < deadline)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                timer.Stop();
+                Assert.True(pressed, programId + ": the condition dialog did not open");
+                return form;
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
         [Fact]
         public void HP400PrintsTheRankDistributionOfTheSalesToPdf()
         {
@@ -49,6 +95,7 @@ namespace TORMETO.Acc.Journal.Tests
             string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
             try
             {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(created.Target.Name));
                 Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(created.Target.Name)).Status != BusinessStatus.Error);
                 int from = (int)IntDate.Today.AddMonths(-1);
                 Execute(created.Target.Name,
@@ -60,10 +107,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     string error;
                     Assert.True(host.Manager.Startup(out error), error);
-                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "HP400");
-                    Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
-                    var form = Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.HP400.MainForm>().Single();
+                    var form = Launch<TORMETO.Pelrinix.Client.Report.HP400.MainForm>(host, "HP400", callerId);
                     var controller = (PelrinixReportControllerBase<BEHP400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.NotNull(controller.ViewDocument);
                     controller.CurrentCondition.ABCType = ABCType.ShohinBetsu;
                     controller.CurrentCondition.ABCKikanTaisyo = ABCKikan.Now;
 
@@ -84,4 +130,3 @@ namespace TORMETO.Acc.Journal.Tests
         }
     }
 }
-#endif
