@@ -34,5 +34,17 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>画面の列（集計項目）</summary>
         System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuItem> KomokuColumnList { get; }
+
+        /// <summary>システム管理情報</summary>
+        TORMETO.Pelrinix.BusinessEntity.BESysInfo SysInfo { get; }
+
+        /// <summary>起動情報</summary>
+        ClientProcessInfo ClientInfo { get; }
+
+        /// <summary>出力範囲項目の種類</summary>
+        System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuID> OutputRangeIDList { get; }
+
+        /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
+        TORMETO.Pelrinix.BusinessEntity.BEPelrinixConditionBase CurrentConditionEntity { get; }
     }
 }

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 帳票の印刷条件画面の基本クラスです。OK で条件欄の値を確かめて印刷条件に入れ、閉じます。
     /// </summary>
-    public class PelrinixReportConditionDialogBase : Form
+    public partial class PelrinixReportConditionDialogBase : Form
     {
         #region 画面部品
 
@@ -111,6 +111,7 @@ namespace TORMETO.Pelrinix.Common
             base.OnLoad(e);
             if (!this.DesignMode)
             {
+                this.InitializeOutputRange();
                 this.InitializeFormItemValues();
             }
         }
@@ -118,11 +119,13 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>印刷条件を条件欄に入れます。</summary>
         protected virtual void InitializeFormItemValues()
         {
+            this.InitializeOutputRangeValues();
         }
 
         /// <summary>条件欄の値を印刷条件に入れます。</summary>
         protected virtual void RetrieveFormItemValues()
         {
+            this.RetrieveOutputRangeValues();
         }
 
         /// <summary>条件欄の値を確かめます。</summary>

@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票のコントローラーの基本クラスです。印刷条件の読み込みと保存、画面表示の計算、出力エンジンでの出力を行います。
     /// </summary>
     /// <typeparam name="T">印刷条件の型</typeparam>
-    public abstract class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
+    public abstract partial class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
         where T : BEPelrinixConditionBase, new()
     {
         #region 出力の状態情報
@@ -172,6 +172,12 @@ namespace TORMETO.Pelrinix.Common
         public T CurrentCondition
         {
             get { return this.ConditionCollection[this.TitleNo]; }
+        }
+
+        /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
+        BEPelrinixConditionBase IPelrinixReportController.CurrentConditionEntity
+        {
+            get { return this.CurrentCondition; }
         }
 
         /// <summary>出力条件</summary>
