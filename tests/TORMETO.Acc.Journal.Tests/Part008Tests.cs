@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BaseFramework.Menu;
 using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.Common;
 using Xunit;
@@ -14,10 +16,9 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (report programs) on the PostgreSQL that scripts/start-postgres.sh starts: the report is
+    /// Part 008 (report programs) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
     /// launched from the menu into a data area created through the framework (config/Acc20/DataArea.catalog
-    /// holds the report tables) and printed to PDF through its own controller. Compiled once the data-area
-    /// helpers of Part006Tests (LogOn) are in, as for Part003Tests (define PART008_DB until then).
+    /// holds the report tables), shown and printed to PDF through its own controller.
     /// </summary>
     public class Part008Tests
     {
@@ -34,13 +35,57 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Launches a report from the menu as the launcher does, then lets the view form open its condition
+        /// Creates a data area named for part 008a, logs on to it, fills it (system information dated from
+        /// <paramref name="from"/>, then <paramref name="sql"/>), starts the launcher, runs the test with a PDF
+        /// path, erases it all.
+        /// </summary>
+        private static void InDataArea(int from, string sql, Action<string, LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "r008a" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
+                Execute(name, "INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', " + from + ", 0, 0, 13, 13, 13, 4, 4, 4, 13);" + sql);
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    test(callerId, host, pdf);
+                }
+            }
+            finally
+            {
+                File.Delete(pdf);
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Launches a report from the launcher's menu and returns its main form.</summary>
+        internal static T Launch<T>(LauncherHost host, string programId, string callerId) where T : Form
+        {
+            IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+            Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        /// <summary>
+        /// Launches a report with a view form as the launcher does, then lets the form open its condition
         /// dialog (OnShown, unless the saved condition says LoadOnInit) and presses its OK button, as the user
         /// does; the report is then calculated and shown.
         /// </summary>
-        internal static T Launch<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
         {
-            IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
             bool pressed = false;
             using (var timer = new Timer { Interval = 50 })
             {
@@ -54,8 +99,7 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 };
                 timer.Start();
-                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
-                T form = Application.OpenForms.OfType<T>().Single();
+                T form = Launch<T>(host, programId, callerId);
                 DateTime deadline = DateTime.Now.AddSeconds(30);
                 while (!pressed && DateTime.Now < deadline)
                 {
@@ -68,7 +112,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
             {
@@ -80,53 +124,58 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        private static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
+        {
+            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+            Assert.True(result.Target.ExistData);
+            Assert.True(new FileInfo(pdf).Length > 0);
+        }
+
         [Fact]
         public void HP400PrintsTheRankDistributionOfTheSalesToPdf()
         {
-            string callerId = Part006Tests.LogOn();
-            string name = "r" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
-            {
-                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
-                TableCatalogFile = "DataArea.catalog",
-                ComputerName = Environment.MachineName,
-            }));
-            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
-            string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
-            try
-            {
-                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(created.Target.Name));
-                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(created.Target.Name)).Status != BusinessStatus.Error);
-                int from = (int)IntDate.Today.AddMonths(-1);
-                Execute(created.Target.Name,
-                    "INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', " + from + ", 0, 0, 13, 13, 13, 4, 4, 4, 13);" +
-                    "INSERT INTO PelrinixABCRank VALUES (1, 70), (6, 90), (9, 100);" +
-                    "INSERT INTO PelrinixUriage VALUES (1, 1, " + from + ", 'T1', 'S1', 7000, 0), (2, 1, " + from + ", 'T1', 'S2', 2000, 0), (3, 1, " + from + ", 'T2', 'S3', 1000, 0);");
-
-                using (var host = new LauncherHost(new ApplicationManager()))
+            int from = (int)IntDate.Today.AddMonths(-1);
+            InDataArea(from,
+                "INSERT INTO PelrinixABCRank VALUES (1, 70), (6, 90), (9, 100);" +
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + from + ", 'T1', 'S1', 7000, 0), (2, 1, " + from + ", 'T1', 'S2', 2000, 0), (3, 1, " + from + ", 'T2', 'S3', 1000, 0);",
+                (callerId, host, pdf) =>
                 {
-                    string error;
-                    Assert.True(host.Manager.Startup(out error), error);
-                    var form = Launch<TORMETO.Pelrinix.Client.Report.HP400.MainForm>(host, "HP400", callerId);
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.HP400.MainForm>(host, "HP400", callerId);
                     var controller = (PelrinixReportControllerBase<BEHP400Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     Assert.NotNull(controller.ViewDocument);
                     controller.CurrentCondition.ABCType = ABCType.ShohinBetsu;
                     controller.CurrentCondition.ABCKikanTaisyo = ABCKikan.Now;
 
-                    BusinessEntityResult<BEOutput> result = controller.OutputToFile(pdf);
-
-                    Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
-                    Assert.True(result.Target.ExistData);
-                    Assert.True(new FileInfo(pdf).Length > 0);
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
-                }
-            }
-            finally
-            {
-                File.Delete(pdf);
-                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(created.Target.Name));
-                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
-            }
+                });
+        }
+
+        [Fact]
+        public void H7500PrintsTheReceivablesOfTheTopCustomersToPdf()
+        {
+            InDataArea(20240401,
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, '東京都千代田区1-1', NULL), ('000002', '二番百貨店', '本店', '大阪府大阪市2-2', NULL), ('000003', '三番商会', NULL, NULL, NULL);" +
+                // 000001 = 5000 + 500 - 2000 = 3500, 000002 = 8000 + 800 = 8800, 000003 = 300; after the cut-off is left out.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240410, '000001', 'S1', 5000, 500), (2, 1, 20240411, '000002', 'S1', 8000, 800)," +
+                " (3, 1, 20240412, '000003', 'S2', 300, 0), (4, 1, 20240505, '000003', 'S2', 9999, 0);" +
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240420, '000001', 2000), (2, 1, 20240502, '000002', 8800);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Launch<TORMETO.Pelrinix.Client.Report.H7500.MainForm>(host, "H7500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH7500Condition>)form.ReportController;
+                    controller.CurrentCondition.CalcDate = new IntDate(20240430);
+                    controller.CurrentCondition.ZandakaJuni = 2;
+                    controller.CurrentCondition.IsJyusyo = true;
+
+                    BusinessEntityResult<List<BEH7500>> rows = CPH7500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { "000002", "000001", null, null }, rows.Target.Select(r => r.TokuisakiCode));
+                    Assert.Equal(new[] { 8800m, 3500m, 300m, 12600m }, rows.Target.Select(r => r.Kingaku));
+                    Assert.Equal(BEH7500.DataKubunType.Sonota, rows.Target[2].DataKubun);
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
         }
     }
 }

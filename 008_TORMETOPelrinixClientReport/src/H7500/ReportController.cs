@@ -4,11 +4,9 @@ using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 using TORMETO.OutputTools;
-using TORMETO.BusinessEntity.PelrinixCommon;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 

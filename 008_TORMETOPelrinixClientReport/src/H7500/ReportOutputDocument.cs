@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
-using TORMETO.BusinessEntity.PelrinixCommon;
 
 namespace TORMETO.Pelrinix.Client.Report.H7500
 {

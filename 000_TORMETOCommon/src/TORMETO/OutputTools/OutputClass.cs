@@ -14,6 +14,9 @@ namespace TORMETO.OutputTools
         Title = Header,
         Report = Body,
 
+        // Excel 出力の書式の明細の呼び名
+        Excel = Body,
+
         // 項目の種類で呼ぶ帳票の呼び名（文字の見出しはヘッダ、数値の明細はボディ）
         Character = Header,
         Integer = Body,

@@ -49,6 +49,9 @@ namespace TORMETO.Pelrinix.Common
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
 
+            /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
+            public OutputEngine OutputEngine { get; set; }
+
             /// <summary>表示用ドキュメントを作ります。画面表示のない帳票では null です。</summary>
             protected virtual IViewDocument CreateViewDocument()
             {
@@ -571,6 +574,7 @@ namespace TORMETO.Pelrinix.Common
             engine.Document.Header = new List<T>() { state.Condition };
             this.SetColor(engine);
 
+            state.OutputEngine = engine;
             engine.PrepareDocument();
             this.ExecuteOutputHelper(new WaitContext(null), state, engine);
             return engine.FinalizeDocument();
