@@ -14,7 +14,6 @@ using TORMETO.Pelrinix.Client.Report;
 using TORMETO.Pelrinix.Client.Report.C2B00;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.C2B00

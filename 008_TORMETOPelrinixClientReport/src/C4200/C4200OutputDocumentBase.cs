@@ -12,10 +12,8 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Format;
 #endregion
 
 namespace TORMETO.Pelrinix.Client.Report.C4200

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.C4300
 {

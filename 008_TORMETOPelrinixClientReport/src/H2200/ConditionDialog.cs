@@ -13,7 +13,6 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
    using TORMETO.Pelrinix.Common;
    using TORMETO.Pelrinix.Common.ConditionSetter;
    using TORMETO.Pelrinix.Common.Utility;
-   using TORMETO.Pelrinix.Format;
    using TORMETO.Pelrinix.Tools;
 
    using TORMETO.Pelrinix.UIParts;

@@ -6,7 +6,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Tools;
 using System.Collections;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.OutputTools;
 

@@ -12,7 +12,6 @@ using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools.Utility;
 using TORMETO.UITools;

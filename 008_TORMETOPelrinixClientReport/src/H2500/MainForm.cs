@@ -11,7 +11,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.H2500 {

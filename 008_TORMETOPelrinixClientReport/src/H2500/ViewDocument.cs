@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.BaseFramework;
 

@@ -10,8 +10,6 @@ using TORMETO.Pelrinix.UIParts.Label;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.UITools;
 using TORMETO.Controls;
-using TORMETO.Pelrinix.Format;
-using TORMETO.Pelrinix.OutputTools;
 using System.Linq;
 
 namespace TORMETO.Pelrinix.Client.Report.H2600

@@ -1,8 +1,6 @@
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.Tools;
 using System;
@@ -13,7 +11,6 @@ using System.ComponentModel;
 using TORMETO.Pelrinix.ClTools;
 using System.Linq;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 

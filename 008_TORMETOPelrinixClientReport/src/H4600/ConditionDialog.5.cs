@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.ClientTemplates;

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.UIParts.ListBox;
 
 namespace TORMETO.Pelrinix.Client.Report.H4600

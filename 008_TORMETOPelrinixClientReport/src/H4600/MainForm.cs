@@ -10,7 +10,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.H4600

@@ -7,7 +7,6 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.Format.ReportParameters;
-    using TORMETO.Pelrinix.Format;
     using TORMETO.Pelrinix.UIParts;
     using TORMETO.Pelrinix.UIParts.CheckBox;
     using TORMETO.Pelrinix.UIParts.Dialogs;

@@ -5,7 +5,6 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.Pelrinix.Common;
-    using TORMETO.Pelrinix.OutputTools;
     using TORMETO.Pelrinix.Tools;
     using TORMETO.UITools;
     using System;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.ClientTemplates;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.ClTools;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 
 namespace TORMETO.Pelrinix.Client.Report.H4C00

@@ -1,5 +1,4 @@
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Client.Tools;
 
 namespace TORMETO.Pelrinix.Client.Report.H4G00
 {

@@ -1,6 +1,5 @@
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 

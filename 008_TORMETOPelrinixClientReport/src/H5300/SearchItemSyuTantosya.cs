@@ -8,7 +8,6 @@ using TORMETO.ClientTemplates;
 using TORMETO.OutputTools;
 using TORMETO.BusinessEntity;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using System.Windows.Forms;

@@ -12,7 +12,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.H5400
 {

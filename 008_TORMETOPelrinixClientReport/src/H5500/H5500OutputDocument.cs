@@ -5,7 +5,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using Common = TORMETO.Pelrinix.ClientProxy;
 
 namespace TORMETO.Pelrinix.Client.Report.H5500

@@ -4,7 +4,6 @@ using TORMETO.OutputTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.BusinessEntity;
 using TORMETO.BaseFramework;

@@ -5,7 +5,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
 

@@ -9,7 +9,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Controls;
-using TORMETO.Pelrinix.Format;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 using TORMETO.OutputTools;

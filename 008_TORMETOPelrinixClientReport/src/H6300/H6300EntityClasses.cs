@@ -8,13 +8,11 @@ using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates;
 using TORMETO.EBTool;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.ClTools;
 
 namespace TORMETO.Pelrinix.Client.Report.H6300

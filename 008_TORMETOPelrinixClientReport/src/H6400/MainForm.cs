@@ -6,8 +6,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Format;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Controls;
 using System.Drawing;
 using TORMETO.Pelrinix.Tools;

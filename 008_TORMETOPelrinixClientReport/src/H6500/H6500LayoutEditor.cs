@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Helper;
 using TORMETO.Pelrinix.Common;
 
 namespace TORMETO.Pelrinix.Client.Report.H6500

@@ -13,7 +13,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.H6500
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Helper;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;

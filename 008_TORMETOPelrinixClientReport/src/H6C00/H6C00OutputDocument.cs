@@ -12,8 +12,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.OutputTools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.BusinessEntity.BEH6C00;
 
 

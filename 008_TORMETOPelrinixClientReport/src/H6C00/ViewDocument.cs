@@ -7,7 +7,6 @@ using TORMETO.Pelrinix.BusinessEntity.BEH6C00;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.UITools;

@@ -9,7 +9,6 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.H6F00

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.H6F00
 {

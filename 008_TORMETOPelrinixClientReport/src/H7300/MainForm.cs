@@ -15,7 +15,6 @@ using TORMETO.Controls;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.Client.Report.Properties;
-using TORMETO.Pelrinix.UIParts.Forms;
 
 namespace TORMETO.Pelrinix.Client.Report.H7300
 {

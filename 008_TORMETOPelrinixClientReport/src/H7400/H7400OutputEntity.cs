@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Controls;
 
 namespace TORMETO.Pelrinix.Client.Report.H7400

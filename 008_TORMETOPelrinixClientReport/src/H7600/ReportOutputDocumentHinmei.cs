@@ -10,7 +10,6 @@ using TORMETO.Pelrinix.BusinessEntity.H7600;
 using TORMETO.Pelrinix.ClientProxy.PelrinixRep;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.H7600
 {

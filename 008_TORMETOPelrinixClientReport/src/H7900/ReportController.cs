@@ -7,7 +7,6 @@ using TORMETO.Pelrinix.Client.Report.H7900;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 
