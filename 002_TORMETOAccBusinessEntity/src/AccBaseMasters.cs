@@ -415,7 +415,15 @@ namespace TORMETO.Acc.BusinessEntity
         /// Value 1. Picks the subsidiary entry, labelled by subsidiary name as in the subsidiary
         /// ledger.
         /// </summary>
-        SubsidiaryLedger//補助元帳(補助名称)
+        SubsidiaryLedger,//補助元帳(補助名称)
+        /// <summary>予約科目：勘定科目の原資科目（総勘定元帳と同じ値 0）</summary>
+        BaseForAccount = GeneralLedger,
+        /// <summary>予約補助：補助科目の原資補助（補助元帳と同じ値 1）</summary>
+        BaseForSupplement = SubsidiaryLedger,
+        /// <summary>予約科目：戻しの原資科目（科目 ID で持ちます）</summary>
+        BaseForReturn = 2,
+        /// <summary>予約科目：全体（科目 ID で持ちます）</summary>
+        All = 3,
     }
 
     /// <summary>予約等の受入設定 項目インデックス</summary>
@@ -886,6 +894,10 @@ namespace TORMETO.Acc.BusinessEntity
         DealDate = 0x20,
         /// <summary>取込日付</summary>
         ImportDate = 0x40,
+        /// <summary>取引日付（別名）</summary>
+        Date = DealDate,
+        /// <summary>取込日時（取込日付の別名）</summary>
+        DateTime = ImportDate,
     }
 
     /// <summary>会計日進捗モード</summary>
@@ -894,6 +906,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>なし</summary>
         [EnumFieldText("なし")]
         None = 0,
+        /// <summary>なし（別名）</summary>
+        NoStamp = None,
         /// <summary>１印</summary>
         [EnumFieldText("(１)印")]
         Stamp1 = 1,
