@@ -24,5 +24,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("その他")]
         Other = 9,
+        Normal = Ordinary,
+        Current = Checking,
+        Others = Other,
     }
 }

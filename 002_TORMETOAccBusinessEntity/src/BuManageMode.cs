@@ -21,6 +21,10 @@ namespace TORMETO.Acc.BusinessEntity {
         DontManage = NotManage,
         All = AllKmk,
         OnlyBS = PLKmk,
+        MeishoBu = PLKmk,
+        ManageNone = NotManage,
+        None = NotManage,
+        UnUsed = NotManage,
     }
 
 }

@@ -21,6 +21,11 @@ namespace TORMETO.Acc.BusinessEntity
         /// 手数料区分を使用
         /// </summary>
         [EnumFieldText("手数料区分を使用する")]
-        FeeClass = 2
+        FeeClass = 2,
+        FixedAmount = FixedFee,
+        Fixed = FixedFee,
+        Divided = FeeClass,
+        Other = FeeClass,
+        BulkProcessing = FeeClass,
     }
 }

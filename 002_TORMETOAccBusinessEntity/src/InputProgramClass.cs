@@ -90,6 +90,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>科目繰越伝票（雑取引の内訳から除く区分の別名）</summary>
         JirituType = CarryOver,
         Hurikae = Kokuyo,
+        入出金データの受入 = EBReceive,
     }
 
     /// <summary>

@@ -28,5 +28,6 @@ namespace TORMETO.Acc.BusinessEntity
         Ukeire = TextFile,
         /// <summary>伺書転送（別名）</summary>
         ASIWafu = Ukagai,
+        Input = Manual,
     }
 }

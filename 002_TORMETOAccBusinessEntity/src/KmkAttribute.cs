@@ -2440,6 +2440,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         名称様式無効 = 0x0800,
         ImpTarget = 仕訳使用可,
+        Atukaikin = 資金使用可,
     }
 
     #endregion
@@ -3730,6 +3731,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("絶対値を使用する")]
         Absolute = 1,
+        Normal = NotChange,
+        Zenkaku = Absolute,
+        JournalSetting = Absolute,
     }
 
     #endregion

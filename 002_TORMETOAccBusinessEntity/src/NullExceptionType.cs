@@ -16,6 +16,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 上記以外（予期せぬ例外）
         /// </summary>
-        Other
+        Other,
+        ArgumentException = ArgumentNull,
+        Default = ArgumentNull,
     }
 }

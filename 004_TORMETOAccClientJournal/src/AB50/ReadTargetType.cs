@@ -13,6 +13,8 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// <summary>
         /// ファイルパス
         /// </summary>
-        FilePath
+        FilePath,
+        File = FilePath,
+        EBNext2DXFolder = EBNextFolder,
     }
 }

@@ -5,6 +5,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
     using TORMETO.BaseFramework.TextFileTools;
     using TORMETO.EBTool;
     using TORMETO.UITools;
+    using EBDataReadTargetType = ReadTargetType;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -13,6 +13,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// <summary>
         /// 改行コードなし
         /// </summary>
-        NotExistsNewLine = 1
+        NotExistsNewLine = 1,
+        Plain = ExistsNewLine,
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// <summary>
     /// クライアントのフォームの共通操作です。
     /// </summary>
-    public static class FormExtension
+    public static partial class FormExtension
     {
         /// <summary>処理の間だけ砂時計のカーソルにします。</summary>
         public static void WaitCursorScope(this Form form, Action action)

@@ -7,5 +7,6 @@ namespace TORMETO.BaseFramework
     {
         Seireki = 0,
         Wareki = 1,
+        Drop = Seireki,
     }
 }

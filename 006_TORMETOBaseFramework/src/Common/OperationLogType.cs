@@ -69,5 +69,6 @@ namespace TORMETO.BaseFramework
         Execution = ExecuteApplication,
         // output of a document (print, PDF, file)
         OUTPUT = Report,
+        EBファイル削除 = Erase,
     }
 }

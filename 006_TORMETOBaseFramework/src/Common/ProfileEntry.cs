@@ -4,7 +4,7 @@ using System.Xml.Linq;
 
 namespace TORMETO.BaseFramework
 {
-    public class ProfileEntry
+    public partial class ProfileEntry
     {
         private readonly XElement m_Element;
 

@@ -28,5 +28,6 @@ namespace TORMETO.BaseFramework
         未定 = NoAssign, Empty = NoAssign, Sharing = NoAssign, NoneSpecified = NoAssign, NotApplicable = NoAssign,
         OnlyTax = NoAssign, CalcNonAddTax = NoAssign, Low = NoAssign, UnusableMode = NoAssign,
         External = Out,
+        不明 = NoAssign,
     }
 }

@@ -18,6 +18,9 @@ namespace TORMETO.UITools
         /// <summary>表示する文字列</summary>
         public string Text { get; private set; }
 
+        /// <summary>項目に添える任意のデータ</summary>
+        public object Tag { get; set; }
+
         public override string ToString()
         {
             return this.Text;

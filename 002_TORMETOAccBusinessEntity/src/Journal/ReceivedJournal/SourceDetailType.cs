@@ -18,5 +18,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
         /// <summary>カード</summary>
         [EnumFieldText("カード")]
         Card = 2,
+        Enum_QERT00_CHECK_WIREDEPOSIT = Bank,
+        Enum_QERT00_CHECK_RECEIVED = Bank,
     }
 }

@@ -10,7 +10,7 @@ namespace TORMETO.Acc.ClCommon
     /// 会計の画面で使う色です。ReadAccColors が設定ファイル config/AccColors.config
     /// （&lt;AccColors&gt;&lt;Color name="..." value="#RRGGBB" /&gt;...）から読み込み、ないものは既定の色です。
     /// </summary>
-    public static class AccColors
+    public static partial class AccColors
     {
         private static readonly Dictionary<string, Color> s_Colors = new Dictionary<string, Color>();
 
