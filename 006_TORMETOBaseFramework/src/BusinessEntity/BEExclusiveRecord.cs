@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// TargetMultipleKey がその中の対象のキーで、空のキーは種類全体を表します。
     /// </summary>
     [Serializable]
-    public class BEExclusiveRecord : BusinessEntityBase, IBusinessEntityBase
+    public partial class BEExclusiveRecord : BusinessEntityBase, IBusinessEntityBase
     {
         public BEExclusiveRecord()
         {

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// マスタのキャッシュリストです。Retrieve イベントのハンドラが取得した項目で中身を置き換えます。
     /// </summary>
     [Serializable]
-    public class CachedList<T> : List<T>, ICachedList
+    public partial class CachedList<T> : List<T>, ICachedList
     {
         /// <summary>項目を取得し直すときに発生します。</summary>
         [field: NonSerialized]
