@@ -513,7 +513,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
                 //TextFileCreatorの設定
                 var creator = new TextFileCreator();
                 creator.Document = new OutputDocument();
-                creator.DocumentHeader = new TORMETO.UITools.OutputDocumentHeader();
+                creator.DocumentHeader = new TORMETO.OutputTools.OutputDocumentHeader();
                 creator.DocumentHeader.KoyomiMode = TORMETO.BaseFramework.KoyomiMode.Seireki;
                 creator.DocumentHeader.OutputType = TORMETO.BaseFramework.OutputType.Create;
                 creator.DocumentHeader.TextFileSeparator = TORMETO.BaseFramework.TextFileSeparator.Fixed;

@@ -44,5 +44,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>電子保存</summary>
         EDOC = 8,
+        Journal = 9,
+        Create = TextFile,
     }
 }

@@ -1,4 +1,4 @@
-namespace TORMETO.BaseFramework.TextFileTools
+namespace TORMETO.BaseFramework
 {
     /// <summary>
     /// テキスト ファイルの項目の区切りです。区切り文字がないとき（Non）は、項目スキーマの桁数で項目を切り出す固定長です。
@@ -13,5 +13,9 @@ namespace TORMETO.BaseFramework.TextFileTools
         Tab,
         /// <summary>固定長</summary>
         FixedLength = Non,
+        /// <summary>固定長（別名）</summary>
+        Fixed = Non,
+        /// <summary>カンマ区切り（別名）</summary>
+        Csv = Comma,
     }
 }

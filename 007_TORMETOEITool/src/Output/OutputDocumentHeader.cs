@@ -6,7 +6,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// Clone is a shallow copy, so the copy shares the CustomLines array with the original.
     /// </summary>
-    public class OutputDocumentHeader : ICloneable
+    public partial class OutputDocumentHeader : ICloneable
     {
         private string m_FilePath;
         private KoyomiMode m_KoyomiMode;
