@@ -34,6 +34,15 @@ namespace TORMETO.OutputTools
         }
 
         /// <summary>
+        /// テキスト ファイルに出力するとき、出力しているクラスを取得します（出力の準備から終わりまで）。
+        /// </summary>
+        public TextFileCreator TextFileCreator
+        {
+            get;
+            internal set;
+        }
+
+        /// <summary>
         /// ファイル名を取得または設定します。
         /// </summary>
         public string FileName
@@ -204,7 +213,8 @@ namespace TORMETO.OutputTools
         {
             // Records can only be added once PrepareDocument has created the context and output,
             // because the changing and changed hooks receive that context.
-            if (this.Engine == null || this.Engine.IsPrepared == false)
+            if ((this.Engine == null || this.Engine.IsPrepared == false)
+                && (this.TextFileCreator == null || this.TextFileCreator.IsPrepared == false))
             {
                 throw new Exception("処理の実行準備が整う前に、このメソッドを呼び出すことはできません。");
             }
@@ -216,6 +226,10 @@ namespace TORMETO.OutputTools
                 this.Engine.IsPrepared == true)
             {
                 context = this.Engine.Context;
+            }
+            else if (this.TextFileCreator != null)
+            {
+                context = this.TextFileCreator.Context;
             }
 
             int count = 0;
