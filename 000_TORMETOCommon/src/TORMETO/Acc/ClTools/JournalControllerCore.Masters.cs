@@ -120,6 +120,9 @@ namespace TORMETO.Acc.ClTools
 
         #region 読み込み
 
+        /// <summary>配賦元残高の試算表パターンを読みます（JournalControllerCore.TrialBalance.cs）。</summary>
+        partial void LoadTrialBalancePattern(string callerId, ref BusinessResult result);
+
         partial void LoadMasters(bool loadFixMaster, bool loadComp, ref BusinessResult result)
         {
             string callerId = this.ClientInfo.CallerId;
@@ -132,7 +135,7 @@ namespace TORMETO.Acc.ClTools
                 var userResult = CPAreaUserFactory.Create().Find(callerId, new BEAreaUserCondition { ByCache = true });
                 if (userResult.Status == BusinessStatus.Error) { result = userResult; return; }
                 this.AreaUserList = userResult.Target;
-                this.LogOnUser = this.AreaUserList.Find(user => user.Id == this.ClientInfo.CallReceiver.LogOnUserId);
+                this.LogOnUser = this.AreaUserList.Find(user => user.UserId == this.ClientInfo.CallReceiver.LogOnUserId);
             }
             if (!loadFixMaster)
             {
@@ -189,14 +192,14 @@ namespace TORMETO.Acc.ClTools
             this.LabelList = new List<BELabel>();
             if (this.UseLabelMaster)
             {
-                var labelResult = CPLabelFactory.Create().Find(callerId, new BELabelCondition { ByCache = true });
+                var labelResult = CPLabelFactory.Create().Find(callerId, new BELabelCondition());
                 if (labelResult.Status == BusinessStatus.Error) { result = labelResult; return; }
                 this.LabelList = labelResult.Target;
             }
             this.InTranNameList = new List<BEInTranName>();
             if (this.UseInTranMaster)
             {
-                var inTranResult = CPInTranNameFactory.Create().Find(callerId, new BEInTranNameCondition { ByCache = true });
+                var inTranResult = CPInTranNameFactory.Create().Find(callerId, new BEInTranNameCondition());
                 if (inTranResult.Status == BusinessStatus.Error) { result = inTranResult; return; }
                 this.InTranNameList = inTranResult.Target;
             }
@@ -239,26 +242,8 @@ namespace TORMETO.Acc.ClTools
             }
             if (this.UseTrialBalancePattern)
             {
-                // 会社のレイアウトと製品の試算表パターンを、その帳票種別の集計軸とともに読みます。
-                var trialBalancePatternProxy = CPTrialBalancePatternFactory.Create();
-                var headerResult = trialBalancePatternProxy.Find(callerId, new BETrialBalancePatternCondition
-                {
-                    LayoutPattern = this.Comp.AccLayoutPattern,
-                    LayoutPatternOperator = WhereQueryOperator.Defferent,
-                    ProductType = this.Comp.ProductType,
-                    ProductTypeOperator = WhereQueryOperator.Defferent,
-                });
-                if (headerResult.Status == BusinessStatus.Error) { result = headerResult; return; }
-                if (headerResult.Target.Count > 0)
-                {
-                    int headerId = headerResult.Target[0].Id;
-                    var paperTypeResult = trialBalancePatternProxy.GetPaperTypeList(callerId, headerId, true);
-                    if (paperTypeResult.Status == BusinessStatus.Error) { result = paperTypeResult; return; }
-                    var patternGetResult = trialBalancePatternProxy.Get(callerId, headerId, false,
-                        JournalCommonTools.SettingOutputSheetType(paperTypeResult.Target), AllocationDefine.AxisOptionFlags);
-                    if (patternGetResult.Status == BusinessStatus.Error) { result = patternGetResult; return; }
-                    this.TrialBalancePattern = patternGetResult.Target;
-                }
+                this.LoadTrialBalancePattern(callerId, ref result);
+                if (result != null && result.Status == BusinessStatus.Error) { return; }
             }
             this.PaperTitleList = new List<BEPaperTitle>();
             if (this.UsePaperTitle)
