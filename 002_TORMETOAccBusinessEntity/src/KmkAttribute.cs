@@ -2468,6 +2468,7 @@ namespace TORMETO.Acc.BusinessEntity
         Level2,
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
+        HojoKmk = SubKmk,
     }
 
     #endregion
@@ -3482,6 +3483,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         Reference,
         Disabled = None,
+        Closing = Reference,
     }
 
     #endregion

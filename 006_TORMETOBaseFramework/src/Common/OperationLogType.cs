@@ -70,5 +70,6 @@ namespace TORMETO.BaseFramework
         // output of a document (print, PDF, file)
         OUTPUT = Report,
         EBファイル削除 = Erase,
+        Print = Report,
     }
 }

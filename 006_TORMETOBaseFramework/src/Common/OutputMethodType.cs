@@ -40,5 +40,6 @@ namespace TORMETO.BaseFramework
         /// <summary>プレビュー</summary>
         [EnumFieldText("プレビュー")]
         PreviewDialog = 8,
+        File = TextFile,
     }
 }
