@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.ClCommon.Controls;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClTools;
 using TORMETO.BaseFramework;

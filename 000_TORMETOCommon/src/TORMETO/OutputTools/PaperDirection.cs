@@ -11,5 +11,6 @@ namespace TORMETO.OutputTools
         Longwise = Portrait,
         /// <summary>横</summary>
         Crosswise,
+        Landscape = Crosswise,
     }
 }
