@@ -25,6 +25,9 @@ namespace TORMETO.Acc.BusinessEntity {
         ManageNone = NotManage,
         None = NotManage,
         UnUsed = NotManage,
+        Split = PLKmk,
+        YosanOnly = PLKmk,
+        Manage = AllKmk,
     }
 
 }
