@@ -4,12 +4,10 @@ using System.ComponentModel;
 
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.UIParts.DateTime;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
-using TORMETO.ClientProcess;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.S7900

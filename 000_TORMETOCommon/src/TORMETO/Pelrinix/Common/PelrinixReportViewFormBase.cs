@@ -167,10 +167,16 @@ namespace TORMETO.Pelrinix.Common
                 return;
             }
             this.InitializeControls();
-            this.InitializeView();
+            this.InitializeTable();
             this.PutColWidths();
             this.SetColWidths();
             this.InitializeFormItemValues();
+        }
+
+        /// <summary>表を用意します（照会の画面は InitializeView、一覧表の画面は InitializeMainView から）。</summary>
+        protected virtual void InitializeTable()
+        {
+            this.InitializeView();
         }
 
         /// <summary>表示したら印刷条件画面を開きます。</summary>
