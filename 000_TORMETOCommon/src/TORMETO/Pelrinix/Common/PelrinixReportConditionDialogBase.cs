@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 帳票の印刷条件画面の基本クラスです。OK で条件欄の値を確かめて印刷条件に入れ、閉じます。
     /// </summary>
-    public class PelrinixReportConditionDialogBase : Form
+    public partial class PelrinixReportConditionDialogBase : Form
     {
         #region 画面部品
 
