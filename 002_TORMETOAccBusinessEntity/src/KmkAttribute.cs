@@ -2439,6 +2439,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 名称に専用様式を設定しません。
         /// </summary>
         名称様式無効 = 0x0800,
+        ImpTarget = 仕訳使用可,
     }
 
     #endregion
@@ -3452,6 +3453,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kmk = 0x02,
         /// <summary>事業マスタ</summary>
         Bu = 0x04,
+        /// <summary>部門マスタ（事業マスタの別名）</summary>
+        Bmn = Bu,
         /// <summary>全マスタ</summary>
         All = Mgr | Kmk | Bu,
     }
@@ -3477,6 +3480,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// 参照ロックです。
         /// </summary>
         Reference,
+        Disabled = None,
     }
 
     #endregion
@@ -3874,6 +3878,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (丸括弧)
         /// </summary>
         Parenthesis,
+        /// <summary>
+        /// 〈 〉 (菱括弧)
+        /// </summary>
+        DiamondSquare,
+        /// <summary>
+        /// ( ) (小括弧、丸括弧と同じ)
+        /// </summary>
+        SmallBracket = Parenthesis,
     }
 
     #endregion
