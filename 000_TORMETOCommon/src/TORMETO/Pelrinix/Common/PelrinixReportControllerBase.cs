@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票のコントローラーの基本クラスです。印刷条件の読み込みと保存、画面表示の計算、出力エンジンでの出力を行います。
     /// </summary>
     /// <typeparam name="T">印刷条件の型</typeparam>
-    public abstract class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
+    public abstract partial class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
         where T : BEPelrinixConditionBase, new()
     {
         #region 出力の状態情報
@@ -48,6 +48,9 @@ namespace TORMETO.Pelrinix.Common
 
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
+
+            /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
+            public BusinessResult ErrorInfo { get; set; }
 
             /// <summary>表示用ドキュメントを作ります。画面表示のない帳票では null です。</summary>
             protected virtual IViewDocument CreateViewDocument()

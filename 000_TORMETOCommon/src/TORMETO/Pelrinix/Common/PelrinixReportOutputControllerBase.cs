@@ -22,12 +22,6 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>日付入力の設定（利用者ごと）</summary>
-        public InputDateSetting InputDateSetting
-        {
-            get { return InputDateSettingProfile.GetInputDateSetting(this.ClientInfo); }
-        }
-
         /// <summary>照会画面がないので、起動しても計算はせず、条件指示画面で指示を待ちます。</summary>
         public override void ShowInitialView(Form parent)
         {

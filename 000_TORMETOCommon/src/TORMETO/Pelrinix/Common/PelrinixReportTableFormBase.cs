@@ -69,17 +69,6 @@ namespace TORMETO.Pelrinix.Common
             get { return (TormetoTable)this.PelrinixInquiryTable.ViewMain; }
         }
 
-        /// <summary>一覧の表の最小の列幅（文字数）</summary>
-        protected float MinColumnWidth
-        {
-            get { return 5f; }
-        }
-
-        /// <summary>左のツリーで選んでいる項目</summary>
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public TreeNode TreeViewSelectedNode { get; set; }
-
         /// <summary>表の行を編集（挿入・削除）できるなら true</summary>
         [DefaultValue(true)]
         public bool EditTableVisible { get; set; } = true;
@@ -180,23 +169,6 @@ namespace TORMETO.Pelrinix.Common
                 }
             }
             this.MainTable.UpdateView();
-        }
-
-        /// <summary>
-        /// 利用者が列幅を変えたとき、列の最後のセルの幅を同じだけ変えます（最小の列幅より狭くはしません）。
-        /// </summary>
-        protected void AdjustColumnResize(TormetoColumn column, ColumnUserResizedEventArgs e)
-        {
-            if (column == null || column.Cells.Count == 0)
-            {
-                return;
-            }
-            TormetoCell cell = column.Cells[column.Cells.Count - 1];
-            if (cell.TextWidth + e.IncreasedWidth < this.MinColumnWidth)
-            {
-                e.IncreasedWidth = this.MinColumnWidth - cell.TextWidth;
-            }
-            cell.TextWidth = cell.TextWidth + e.IncreasedWidth;
         }
 
         #endregion

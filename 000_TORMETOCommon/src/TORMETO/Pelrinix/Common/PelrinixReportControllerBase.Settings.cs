@@ -1,0 +1,22 @@
+using TORMETO.Pelrinix.ClTools;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 帳票のコントローラーが条件欄に渡す利用者ごとの入力の設定（日付入力、項目ごとの IME）です。
+    /// </summary>
+    public abstract partial class PelrinixReportControllerBase<T>
+    {
+        /// <summary>日付入力の設定（利用者ごと）</summary>
+        public InputDateSetting InputDateSetting
+        {
+            get { return InputDateSettingProfile.GetInputDateSetting(this.ClientInfo); }
+        }
+
+        /// <summary>項目ごとの入力の IME（利用者ごと）</summary>
+        public KomokuItemImeMode KomokuItemImeMode
+        {
+            get { return KomokuItemImeModeProfile.GetImeCollection(this.ClientInfo); }
+        }
+    }
+}
