@@ -17,5 +17,11 @@ namespace TORMETO.OutputTools
         // 項目の種類で呼ぶ帳票の呼び名（文字の見出しはヘッダ、数値の明細はボディ）
         Character = Header,
         Integer = Body,
+
+        // 明細の罫線の上の見出し（集計項目の名前）
+        SheetTitle = Body,
+
+        // 明細の出力項目
+        Normal = Body,
     }
 }

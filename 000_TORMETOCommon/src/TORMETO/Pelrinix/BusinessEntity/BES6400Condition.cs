@@ -9,5 +9,28 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BES6400Condition : BEPelrinixConditionBase
     {
+        /// <summary>支払予定日（開始）</summary>
+        public IntDate CalcDateFrom { get; set; }
+
+        /// <summary>支払予定日（終了）</summary>
+        public IntDate CalcDateTo { get; set; }
+
+        /// <summary>最新の精算実績のみ出力するなら true</summary>
+        public bool IsLatestResultOnly { get; set; }
+
+        /// <summary>出力対象</summary>
+        public ShiharaiTarget ShiharaiTarget { get; set; }
+
+        /// <summary>部門グループのID</summary>
+        public int BumonGroupId { get; set; }
+
+        /// <summary>部門グループのコード</summary>
+        public string BumonGroup { get; set; }
+
+        /// <summary>支払先の印字桁数</summary>
+        public int TorihikisakiDisplayDigits { get; set; }
+
+        /// <summary>支払先の列幅の桁数</summary>
+        public int TorihikisakiWidthDigits { get; set; }
     }
 }

@@ -29,6 +29,22 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
+        /// 数値を表示用の文字列に編集します。ゼロを表示しないなら、ゼロは空文字です。
+        /// </summary>
+        /// <param name="value">値</param>
+        /// <param name="digit">小数部の桁数</param>
+        /// <param name="editType">編集方法</param>
+        /// <param name="IsDisplayZero">ゼロを表示するなら true</param>
+        public static string GetDisplayString(decimal value, int digit, NumericEditType editType, bool IsDisplayZero)
+        {
+            if (!IsDisplayZero && value == 0m)
+            {
+                return string.Empty;
+            }
+            return GetDisplayString(value, digit, editType);
+        }
+
+        /// <summary>
         /// 数値をコピー用の文字列（桁区切りなし）に編集します。
         /// </summary>
         /// <param name="value">値</param>

@@ -8,6 +8,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>数（件数・金額）：小数なし</summary>
         public const int Num = 0;
 
+        /// <summary>小数なし（金額など）</summary>
+        public const int None = 0;
+
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
     }

@@ -21,6 +21,10 @@ namespace TORMETO.Pelrinix.Common
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TreeNode TreeViewSelectedNode { get; set; }
 
+        /// <summary>参照（マスターの参照画面）を使う画面なら true</summary>
+        [DefaultValue(false)]
+        public bool ReferVisible { get; set; }
+
         /// <summary>文字を表示するセル（左寄せ）を作ります。</summary>
         protected TormetoCell CreateCellText(string name)
         {
