@@ -18,8 +18,8 @@ namespace TORMETO.OutputTools
         Character = Header,
         Integer = Body,
 
-        // 明細の罫線の上の見出し（集計項目の名前）
-        SheetTitle = Body,
+        // 罫線の上の見出し（期間、集計項目の名前）
+        SheetTitle = Header,
 
         // 明細の出力項目
         Normal = Body,

@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.ClTools
         /// <param name="code">コード</param>
         /// <param name="mei1">名称１</param>
         /// <param name="mei2">名称２（なければ null）</param>
-        public static string EditCode(KomokuID id, BESysInfo sysInfo, string code, string mei1, string mei2 = null)
+        public static string EditCode(KomokuID id, BESysInfo sysInfo, string code, string mei1, string mei2)
         {
             string text = (code ?? string.Empty).PadRight(sysInfo.GetCodeLength(id)) + "  " + (mei1 ?? string.Empty);
             if (!string.IsNullOrEmpty(mei2))
