@@ -3415,6 +3415,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// カード会社
         /// </summary>
         Card = 1,
+        bank = Bank,
+        card = Card,
     }
 
     #endregion
@@ -3588,6 +3590,14 @@ namespace TORMETO.Acc.BusinessEntity
         None = -1,
         RepMgr = 4,
         RepMgrOnly = 5,
+        SingleBu = Bu,
+        Group = MgrGroup,
+        Normal = Mgr,
+        GroupMgrId = MgrGroup,
+        GroupBuId = BuGroup,
+        MgrBu = Mgr,
+        MgrBuAndNormalBu = Bu,
+        MgrBuAndNormalBuAndOutBu = BuGroup,
     }
 
     #endregion
@@ -3683,6 +3693,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 会計区分グループのみ。
         /// </summary>
         MgrGroup = 0x02,
+        None = All,
+        MgrId = Mgr,
+        MgrGroupId = MgrGroup,
     }
 
     #endregion
