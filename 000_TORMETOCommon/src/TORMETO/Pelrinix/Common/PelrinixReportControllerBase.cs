@@ -51,6 +51,8 @@ namespace TORMETO.Pelrinix.Common
 
             /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
             public OutputEngine OutputEngine { get; set; }
+            /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
+            public BusinessResult ErrorInfo { get; set; }
 
             /// <summary>表示用ドキュメントを作ります。画面表示のない帳票では null です。</summary>
             protected virtual IViewDocument CreateViewDocument()
