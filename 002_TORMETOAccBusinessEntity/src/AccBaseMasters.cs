@@ -899,6 +899,16 @@ namespace TORMETO.Acc.BusinessEntity
         Date = DealDate,
         /// <summary>取込日時（取込日付の別名）</summary>
         DateTime = ImportDate,
+        Ascending = Asc,
+        Descending = Desc,
+        InputDate = InpDate,
+        Number = JournalNumber,
+        DateAndNumberAndInputOrderAsc = JournalDate | Asc,
+        DateAndNumberAndInputOrderDesc = JournalDate | Desc,
+        InputOrderAndInputUserAsc = InpDate | Asc,
+        InputOrderAndInputUserDesc = InpDate | Desc,
+        NumberAndDateAndInputOrderAsc = JournalNumber | Asc,
+        NumberAndDateAndInputOrderDesc = JournalNumber | Desc,
     }
 
     /// <summary>会計日進捗モード</summary>

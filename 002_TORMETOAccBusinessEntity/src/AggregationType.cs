@@ -15,6 +15,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 含めない
         /// </summary>
-        Only
+        Only,
+        Master = Include,
+        Kmk = Only,
     }
 }

@@ -26,5 +26,16 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>全階層</summary>
         [EnumFieldText("全階層")]
         AllRank = 9,
+        Approval1 = Rank1,
+        Approval2 = Rank2,
+        Approval3 = Rank3,
+        Approval4 = Rank4,
+        Approval5 = Rank5,
+        All = AllRank,
+        InputDate = 10,
+        ExecutionDate = 11,
+        ApprovalDate = 12,
+        UserTime = 13,
+        ProcessFlag = 14,
     }
 }

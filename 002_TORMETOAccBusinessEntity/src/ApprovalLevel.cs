@@ -53,5 +53,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// </summary>
         [EnumFieldText("レベル１")]
         Level1 = 9,
+        YosanNone = None,
+        NoLevel = None,
     }
 }

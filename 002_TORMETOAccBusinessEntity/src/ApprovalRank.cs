@@ -43,5 +43,6 @@ namespace TORMETO.Acc.BusinessEntity {
         初級 = Rank4,
         /// <summary>承認印（承認階層5）</summary>
         承認印 = Rank5,
+        Process = None,
     }
 }

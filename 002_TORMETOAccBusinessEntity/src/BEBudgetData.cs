@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 予算データ情報を表現するEntityです。
     /// </summary>
     [Serializable()]
-    public class BEBudgetData : BusinessEntityBase, IKmkMasterLock, ICloneable, IBusinessEntityBase, IMasterEntity
+    public partial class BEBudgetData : BusinessEntityBase, IKmkMasterLock, ICloneable, IBusinessEntityBase, IMasterEntity
     {
         #region 文字定義
         /// <summary>

@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 予算ヘッダー項目
     /// </summary>
     [System.SerializableAttribute]
-    public class BEBudgetHeader : BusinessEntityBase, IBuMasterLock, IMgrMasterLock, ICloneable, IMasterEntity, IMasterIntId, IEntityId, IEntityUpdateTime
+    public partial class BEBudgetHeader : BusinessEntityBase, IBuMasterLock, IMgrMasterLock, ICloneable, IMasterEntity, IMasterIntId, IEntityId, IEntityUpdateTime
     {
 
         #region フィールド

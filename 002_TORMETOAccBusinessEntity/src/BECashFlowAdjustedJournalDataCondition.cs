@@ -35,7 +35,8 @@ namespace TORMETO.Acc.BusinessEntity
 		public enum OrderByType
 		{
 			None,
-			Journal
+			Journal,
+			Id = Journal,
 		}
 		/// <summary>
 		/// Results are sorted by journal unless a caller picks None.

@@ -1339,6 +1339,7 @@ namespace TORMETO.Acc.BusinessEntity {
             Id = 1,
             /// <summary>[Date]　日付で並べ替え</summary>
             Date = 2,
+            DateAndNumber = Date,
         }
 
     }

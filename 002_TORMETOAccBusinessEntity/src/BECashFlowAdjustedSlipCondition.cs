@@ -2132,6 +2132,7 @@ namespace TORMETO.Acc.BusinessEntity
 			None = 0,
 			Id = 1,
 			Journal = 2,
+			DateAndNumber = Journal,
 		}
 		#endregion
 		#endregion

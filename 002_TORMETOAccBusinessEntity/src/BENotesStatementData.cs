@@ -8,7 +8,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 注記・附属明細書データ テーブルの読み込みを行う業務エンティティを提供します。
     /// </summary>
     [Serializable]
-    public class BENotesStatementData : BENotesStatementBase
+    public partial class BENotesStatementData : BENotesStatementBase
     {
         /// <summary> 注記・附属明細書の見出し設定の仮ID設定フラグ　名称 </summary>
         public const string NotesStatementCaptionKariIdFlagCaption = "注記・附属明細書の見出し設定の仮ID設定フラグ";

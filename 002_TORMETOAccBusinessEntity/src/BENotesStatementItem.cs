@@ -9,7 +9,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 注記・附属明細の集計設定情報のエンティティ
     /// </summary>
     [Serializable]
-    public class BENotesStatementItem : BENotesStatementBase
+    public partial class BENotesStatementItem : BENotesStatementBase
     {
         /// <summary>注記・附属明細の区分設定の仮ID設定フラグ。</summary>
         public const string NotesStatementClassKariIdFlagCaption = @" 注記・附属明細書の区分設定の仮ID設定フラグ";

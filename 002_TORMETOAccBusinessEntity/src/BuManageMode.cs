@@ -24,6 +24,13 @@ namespace TORMETO.Acc.BusinessEntity {
         Split = PLKmk,
         YosanOnly = PLKmk,
         Manage = AllKmk,
+        NONE = NotManage,
+        Buimd = AllKmk,
+        KamoKaisya = NotManage,
+        KaiBu = AllKmk,
+        ExpandAccount = PLKmk,
+        BuId = AllKmk,
+        Mgr = NotManage,
     }
 
 }

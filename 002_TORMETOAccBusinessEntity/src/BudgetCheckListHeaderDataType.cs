@@ -10,8 +10,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Sum = 0,
 
         /// <summary>個別</summary>
-        Individual
-
+        Individual,
+        DBData = Individual,
     }
 
 }

@@ -32,6 +32,12 @@ namespace TORMETO.Acc.BusinessEntity {
         /// 次年度予算の収支差額を「FB」に出力
         /// </summary>
         NextBudgetCopyToFIB = 5,
+        TaishakuBudget = FirstBudgetCopyToBNV,
+        TaishakuActual = FirstBudgetCopyToIE,
+        KariireBudget = NextBudgetCopyToIB,
+        KariireActual = NextBudgetCopyToIBI,
+        SeizouBudget = FirstBudgetCopyToFIE,
+        SeizouActual = NextBudgetCopyToFIB,
     }
 
 }

@@ -15,5 +15,9 @@ namespace TORMETO.Acc.BusinessEntity {
         BudgetByItem = DetailsMoney,
         Distribution = MonthBudget,
         InputData = DetailsMoney,
+        Normal = MonthBudget,
+        Monthly = MonthBudget,
+        Itemize = DetailsMoney,
+        BudgetStatistic = 2,
     }
 }

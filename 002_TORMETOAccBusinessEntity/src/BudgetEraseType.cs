@@ -10,8 +10,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>すべて</summary>
         [EnumFieldText("すべて")]
-        All
-
+        All,
+        OnlyMonthly = BudgetOnly,
     }
 
 }

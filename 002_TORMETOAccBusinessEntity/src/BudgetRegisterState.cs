@@ -17,6 +17,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>予算登録済（登録データの別名）</summary>
         予算登録済 = Registered,
         TemporaryRegister = Temporary,
+        None = Temporary,
     }
 
 }

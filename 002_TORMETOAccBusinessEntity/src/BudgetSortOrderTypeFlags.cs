@@ -16,7 +16,13 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>昇順</summary>
         Asc = 0x00000008,
         /// <summary>降順</summary>
-        Desc = 0x00000010
+        Desc = 0x00000010,
+        CountAsc_DateAsc = BudgetKind | Asc,
+        CountDesc_DateDesc = BudgetKind | Desc,
+        DateAsc_CountAsc = BudgetDate | Asc,
+        DateDesc_CountDesc = BudgetDate | Desc,
+        InputDateAsc_CountAsc = InputDate | Asc,
+        InputDateDesc_CountDesc = InputDate | Desc,
     }
 
 }

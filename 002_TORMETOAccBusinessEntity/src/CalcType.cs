@@ -12,8 +12,9 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>累計</summary>
         [EnumFieldText("累計")]
-        Total
-
+        Total,
+        Real = Occur,
+        Fiscal = Total,
     }
 
 }

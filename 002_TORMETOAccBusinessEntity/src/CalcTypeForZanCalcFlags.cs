@@ -7,6 +7,7 @@ namespace TORMETO.Acc.BusinessEntity {
     [Flags]
     public enum CalcTypeForZanCalcFlags {
         ZenZan = 0x1,
-        Occur = 0x2
+        Occur = 0x2,
+        Zensho = ZenZan,
     }
 }

@@ -12,8 +12,9 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>重複番号</summary>
         [EnumFieldText("重複番号")]
-        Repetition
-
+        Repetition,
+        NumberCheck = Number,
+        RepetitionCheck = Repetition,
     }
 
 }

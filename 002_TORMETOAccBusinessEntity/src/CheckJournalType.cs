@@ -12,6 +12,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>消費税科目が入力された仕訳</summary>
         [EnumFieldText("消費税科目が入力された伝票")]
         InputTaxKmk = 1,
+        All = 2,
+        InputTax = InputTaxKmk,
     }
 
 }

@@ -23,6 +23,10 @@ namespace TORMETO.Acc.BusinessEntity {
 		/// C/F調整額チェックを表します。
 		/// </summary>
 		CashFlowAdjustedCheckList,
+		CheckJournal = JournalCheckList,
+		ChangeTax = TaxCheckList,
+		Approved = 4,
+		Unapproved = 5,
 	}
 
 }

@@ -22,5 +22,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("季節")]
         Season = 2,
+        Monthly = Average,
     }
 }

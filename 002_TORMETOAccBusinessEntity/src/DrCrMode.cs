@@ -26,5 +26,6 @@ namespace TORMETO.Acc.BusinessEntity
         Credit = Cr,
         PositiveMode = Dr,
         NegativeMode = Cr,
+        RD = Dr,
     }
 }

@@ -9,6 +9,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// Normal is zero, the default value of this enum.
         /// </summary>
         Normal,
-        BaseAndPartner
+        BaseAndPartner,
+        NoPartner = Normal,
+        Partner = BaseAndPartner,
     }
 }

@@ -14,5 +14,6 @@ namespace TORMETO.Acc.BusinessEntity
         Foot,
         [EnumFieldText("備考")]
         Notes,
+        TOP = Foot,
     }
 }

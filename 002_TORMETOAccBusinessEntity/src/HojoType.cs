@@ -25,5 +25,6 @@ namespace TORMETO.Acc.BusinessEntity
         Free = Cyu,
         Limit = Sho,
         Kamoku = Hojo,
+        Sho2 = Sho,
     }
 }

@@ -13,5 +13,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>	予算データ</summary>
         [EnumFieldTextAttribute("予算データ")]
         BudgetData = 1,
+        Journal = JournalData,
+        Budget = BudgetData,
     }
 }

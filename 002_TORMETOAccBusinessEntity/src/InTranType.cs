@@ -23,6 +23,13 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldTextAttribute("@会計間@取引")]
         Mgr = 3,
         Plain = None,
+        Unknown = None,
+        Including = 4,
+        Normal = 5,
+        Journal = 6,
+        Saleary = 7,
+        Bonus = 8,
+        Tax = 9,
     }
 
     /// <summary>

@@ -19,5 +19,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>	次年度</summary>
         [EnumFieldTextAttribute("次年度")]
         NextYear = 3,
+        Next = NextYear,
+        Previous = Before1Year,
+        Current = ThisYear,
+        NextFiscalYear = NextYear,
+        ThisFiscalYear = ThisYear,
     }
 }

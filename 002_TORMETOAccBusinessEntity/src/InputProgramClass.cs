@@ -90,6 +90,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>科目繰越伝票（雑取引の内訳から除く区分の別名）</summary>
         JirituType = CarryOver,
         Hurikae = Kokuyo,
+        Unknown = None,
+        Application = Other,
+        All = None,
     }
 
     /// <summary>

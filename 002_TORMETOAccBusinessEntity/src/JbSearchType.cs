@@ -28,6 +28,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 科目分類なし
         /// </summary>
-        None = 5
+        None = 5,
+        DrKmk = Kmk,
+        CrKmk = 6,
+        DrHojo = Hojo,
+        CrHojo = 7,
     }
 }

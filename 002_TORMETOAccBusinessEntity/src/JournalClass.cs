@@ -37,5 +37,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>決算整理３次（期間の終わりの区分、別名）</summary>
         YearlyCarryOverAdjustment = Close3,
         Hurikae = Normal,
+        CashBook = Normal,
     }
 }

@@ -28,5 +28,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>伺書転送（別名）</summary>
         ASIWafu = Ukagai,
         Hurikae = Manual,
+        Ippan = TextFile,
+        Ippan8 = Other,
+        Journal = Manual,
+        InputOfficeData = 5,
+        TransRuiji = 6,
     }
 }

@@ -33,5 +33,8 @@ namespace TORMETO.Acc.BusinessEntity
         PerMgr = AccountSegment,
         PerArea = InputPerson,
         PerUser = BelongingBase,
+        Manager = AccountSegment,
+        BuGroup = BelongingBase,
+        InputUser = InputPerson,
     }
 }

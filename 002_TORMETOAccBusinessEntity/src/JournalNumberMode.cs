@@ -26,5 +26,13 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>年度別自動付番</summary>
         [EnumFieldText("年度別自動付番")]
         Yearly = 4,
+        Input = Manually,
+        OwnerAccount = NotUse,
+        SeparatedMonth = Monthly,
+        SeparatedPeriod = Yearly,
+        MonthlyMgr = Monthly,
+        MonthlyPerson = 5,
+        SeparateInputerAndManager = 6,
+        ContinuousWithinYearMgr = Yearly,
     }
 }

@@ -34,5 +34,17 @@ namespace TORMETO.Acc.BusinessEntity
         Approval = Registered,
         Approved = Registered,
         Seiri = 11,
+        DeletedUnconfirmed = TemporaryDeleted,
+        Slip = Registered,
+        Inputed = Registered,
+        RegularEntered = Registered,
+        Loaned = Temporary,
+        Newly = Registered,
+        AnnulApprove = TemporaryDeleted,
+        MarkAsDeleted = Deleted,
+        Incomplete = Temporary,
+        Erased = Deleted,
+        Interim = Temporary,
+        Acctual = Registered,
     }
 }

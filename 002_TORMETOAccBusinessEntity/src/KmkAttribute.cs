@@ -3598,6 +3598,12 @@ namespace TORMETO.Acc.BusinessEntity
         MgrBu = Mgr,
         MgrBuAndNormalBu = Bu,
         MgrBuAndNormalBuAndOutBu = BuGroup,
+        AllBu = None,
+        Is = Mgr,
+        MgrCodeGroup = MgrGroup,
+        BuDivisionCode = Bu,
+        BuMode = Bu,
+        MgrMode = Mgr,
     }
 
     #endregion
@@ -3835,6 +3841,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 対象仕訳の合計で金額計算を行います。
         /// </summary>
         Total = 2,
+        WholeData = Total,
+        EachLine = Each,
     }
 
     #endregion
@@ -3866,6 +3874,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 税込税別
         /// </summary>
         Both = 3,
+        AfterTaxAndFlatRate = Both,
+        TaxInside = TaxIncluded,
+        FlatRate = Auto,
+        AfterTax = TaxExcluded,
     }
 
     #endregion
@@ -4067,6 +4079,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("事業")]
         KindBu = 1,
+        NormalLine = KindKmk,
+        TotalLine = 2,
     }
 
     #endregion

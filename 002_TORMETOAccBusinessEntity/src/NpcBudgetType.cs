@@ -18,5 +18,16 @@ namespace TORMETO.Acc.BusinessEntity
         [BaseFramework.EnumFieldText("次年度予算")]
         Next = 3,
         Request = 4,
+        NoUse = 10,
+        TormetoPosting = 11,
+        Posting = 12,
+        Previous = 13,
+        None = 14,
+        Custom1 = 15,
+        Custom2 = 16,
+        All = 17,
+        Budget = 18,
+        Actual = 19,
+        Prospective = 20,
     }
 }

@@ -75,5 +75,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 93	DI930	正味財産増減計算書（同族子会社記載用）
         /// </summary>
         INV = 16,
+        Seizogenkateikeisan = 17,
+        B44First = 18,
+        B44Second = 19,
+        B45First = 20,
+        BalanceSheet = BS,
     }
 }

@@ -39,5 +39,8 @@ namespace TORMETO.Acc.BusinessEntity
         IncomeTax = Koeki62,
         /// <summary>平成23年施行（消費税の納付科目を使う、別名）</summary>
         ConsumptionTax = Syafuku23,
+        CkAccounting = Koeki20,
+        CkCareAccounting = Koeki62,
+        CkSocialAccounting = Syafuku23,
     }
 }

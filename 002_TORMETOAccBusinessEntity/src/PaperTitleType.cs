@@ -1772,6 +1772,8 @@ namespace TORMETO.Acc.BusinessEntity
     {
         Over = 0,
         Under = 1,
+        Bigger = Over,
+        Smaller = Under,
     }
 
     /// <summary>

@@ -30,5 +30,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>4年前</summary>
         [EnumFieldText("4年前")]
         Before4Year = 4,
+        Before = Before1Year,
     }
 }

@@ -17,5 +17,6 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>年間（計上月=残高集計型の予算。ヘッダの予算日付で集計）</summary>
         CurrentYearMonth = Year,
+        Total = Year,
     }
 }

@@ -79,5 +79,6 @@ namespace TORMETO.BaseFramework
 
         /// <summary>値あり（NOT NULL）</summary>
         NotNull = 14,
+        OP_IN = InCollection,
     }
 }
