@@ -27,5 +27,6 @@ namespace TORMETO.Acc.BusinessEntity
         PositiveMode = Dr,
         NegativeMode = Cr,
         RD = Dr,
+        Nothing = None,
     }
 }

@@ -93,6 +93,7 @@ namespace TORMETO.Acc.BusinessEntity
         Unknown = None,
         Application = Other,
         All = None,
+        入出金データの受入 = EBReceive,
     }
 
     /// <summary>
