@@ -37,6 +37,7 @@ namespace TORMETO.Acc.BusinessEntity
         MonthlyCarryOver = Begin,
         /// <summary>決算整理３次（期間の終わりの区分、別名）</summary>
         YearlyCarryOverAdjustment = Close3,
+        CashBook = Normal,
         Journal = Normal,
     }
 }
