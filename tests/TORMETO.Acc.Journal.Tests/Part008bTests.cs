@@ -110,5 +110,30 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        [Fact]
+        public void S6400KeepsTheLatestSettlementAndDropsSuppliersWithoutPayment()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', NULL, NULL, NULL);" +
+                // 000001 settled twice (the later one is the latest); 000002 paid nothing.
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('000001', 20240331, 20240430, 1000, 5000, 4000), ('000001', 20240430, 20240531, 2000, 3000, 1000)," +
+                " ('000002', 20240430, 20240531, 700, 300, 0), ('000002', 20240630, 20240731, 1000, 0, 0);",
+                callerId =>
+                {
+                    var condition = new BES6400Condition { CalcDateFrom = new IntDate(20240401), CalcDateTo = new IntDate(20240630), IsLatestResultOnly = true, ShiharaiTarget = ShiharaiTarget.ShiharaiAri };
+                    BusinessEntityResult<List<BES6400>> rows = CPS6400Factory.Create().CalculateOutput(callerId, condition);
+
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    // Latest settlement of 000001 only (the July payment date of 000002 is outside the period, the May one paid nothing).
+                    Assert.Equal(new[] { BES6400.DataKubunType.Data, BES6400.DataKubunType.ShiharaiTotal, BES6400.DataKubunType.Total }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal("000001", rows.Target[0].ShiharaisakiCode);
+                    Assert.Equal(4000m, rows.Target[0].MibaraiZandaka);
+                    Assert.Equal(1000m, rows.Target[2].ShiharaiKingaku);
+
+                    condition.Key1 = KomokuID.Bumon;
+                    Assert.True(CPS6400Factory.Create().CalculateOutput(callerId, condition).Status == BusinessStatus.Error);
+                });
+        }
     }
 }
