@@ -2440,6 +2440,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         名称様式無効 = 0x0800,
         ImpTarget = 仕訳使用可,
+        Atukaikin = 資金使用可,
     }
 
     #endregion
@@ -2467,6 +2468,7 @@ namespace TORMETO.Acc.BusinessEntity
         Level2,
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
+        HojoKmk = SubKmk,
     }
 
     #endregion
@@ -3483,6 +3485,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         Reference,
         Disabled = None,
+        Closing = Reference,
     }
 
     #endregion
@@ -3743,6 +3746,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("絶対値を使用する")]
         Absolute = 1,
+        Normal = NotChange,
+        Zenkaku = Absolute,
+        JournalSetting = Absolute,
     }
 
     #endregion

@@ -19,5 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
         Other,
         /// <summary>不正な（null の）引数（ArgumentNull と同じ）</summary>
         InvalidArgument = ArgumentNull,
+        ArgumentException = ArgumentNull,
+        Default = ArgumentNull,
     }
 }

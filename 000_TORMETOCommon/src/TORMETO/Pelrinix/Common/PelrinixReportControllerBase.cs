@@ -49,6 +49,8 @@ namespace TORMETO.Pelrinix.Common
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
 
+            /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
+            public OutputEngine OutputEngine { get; set; }
             /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
             public BusinessResult ErrorInfo { get; set; }
 
@@ -175,6 +177,12 @@ namespace TORMETO.Pelrinix.Common
         public T CurrentCondition
         {
             get { return this.ConditionCollection[this.TitleNo]; }
+        }
+
+        /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
+        BEPelrinixConditionBase IPelrinixReportController.CurrentConditionEntity
+        {
+            get { return this.CurrentCondition; }
         }
 
         /// <summary>出力条件</summary>
@@ -568,6 +576,7 @@ namespace TORMETO.Pelrinix.Common
             engine.Document.Header = new List<T>() { state.Condition };
             this.SetColor(engine);
 
+            state.OutputEngine = engine;
             engine.PrepareDocument();
             this.ExecuteOutputHelper(new WaitContext(null), state, engine);
             return engine.FinalizeDocument();
