@@ -112,6 +112,42 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S6400ShowsThePaymentsAndPrintsThemToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', '営業部', NULL, NULL);" +
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('000001', 20240430, 20240531, 1000, 5000, 4000), ('000002', 20240430, 20240531, 700, 300, 1000);",
+                callerId =>
+                {
+                    string pdf = Path.Combine(Path.GetTempPath(), "s6400_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        using (var host = new LauncherHost(new ApplicationManager()))
+                        {
+                            string error;
+                            Assert.True(host.Manager.Startup(out error), error);
+                            var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6400.MainForm>(host, "S6400", callerId);
+                            var controller = (PelrinixReportControllerBase<BES6400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                            Assert.NotNull(controller.ViewDocument);
+                            controller.CurrentCondition.CalcDateFrom = new IntDate(20240501);
+                            controller.CurrentCondition.CalcDateTo = new IntDate(20240531);
+
+                            BusinessEntityResult<BEOutput> result = controller.OutputToFile(pdf);
+
+                            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                            Assert.True(result.Target.ExistData);
+                            Assert.True(new FileInfo(pdf).Length > 0);
+                            form.Close();
+                        }
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                });
+        }
+
+        [Fact]
         public void S6400KeepsTheLatestSettlementAndDropsSuppliersWithoutPayment()
         {
             InDataArea(
