@@ -79,7 +79,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <remarks>
         /// [受け入れシステム無関係]
         /// </remarks>
-        public static bool Is特定課税仕入(BETaxClass taxClass)
+        public static bool Is特定課税仕入(this BETaxClass taxClass)
         {
             if (taxClass == null)
             {
