@@ -11,7 +11,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 会計共通集計条件クラスです。
     /// </summary>
     [Serializable()]
-    public class BEAccCondition : BusinessEntityBase, IBusinessEntityBase
+    public partial class BEAccCondition : BusinessEntityBase, IBusinessEntityBase
     {
         #region 宣言
 

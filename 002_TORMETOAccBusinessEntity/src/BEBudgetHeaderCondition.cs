@@ -701,6 +701,7 @@ namespace TORMETO.Acc.BusinessEntity
             /// </summary>
             None,
             UniqueKey,
+            BudgetLineOrder = UniqueKey,
         }
         #endregion // プロパティ
 

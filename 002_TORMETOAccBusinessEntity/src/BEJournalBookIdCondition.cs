@@ -9,7 +9,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 伝票ID取得条件
     /// </summary>
     [Serializable]
-    internal class BEJournalBookIdCondition : BusinessEntityBase, IBusinessEntityBase
+    internal partial class BEJournalBookIdCondition : BusinessEntityBase, IBusinessEntityBase
     {
         /// <summary>
         /// この日以降の伝票を対象にする

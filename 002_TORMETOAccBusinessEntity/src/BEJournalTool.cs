@@ -16,7 +16,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <param name="date">日付。</param>
         /// <param name="type">伝票タイプ。</param>
         /// <returns>仕訳ワークの日付処理分類コード。</returns>
-        public static int GetDateClass(IntDate date, JournalClass type) { return (int)type + (int)date * 100; }
+        public static int GetDateClass(this IntDate date, JournalClass type) { return (int)type + (int)date * 100; }
 
         /// <summary>
         /// 仕訳ワークの月処理分類コードを取得します。

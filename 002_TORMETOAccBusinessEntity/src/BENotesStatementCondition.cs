@@ -154,7 +154,8 @@ namespace TORMETO.Acc.BusinessEntity
         public enum OrderByType
         {
             None,
-            PaperDivType
+            PaperDivType,
+            PaperDivLineColumn = PaperDivType,
         }
     }
 }

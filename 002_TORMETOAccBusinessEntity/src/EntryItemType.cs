@@ -47,7 +47,7 @@ namespace TORMETO.Acc.BusinessEntity
         HojoHojoHojo = 18,
         KamokuHojo = 19,
         Accounts = Kmk,
-        Sub = Hojo,
+        Sub = Cyu,
         Joint = 20,
         NumericSection = Cyu,
         Hojyo = Hojo,

@@ -3,7 +3,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <summary>
     /// A plain holder of account, sub-account, tax and CyuId values used as a lookup key set.
     /// </summary>
-    public class SearchKmkTax
+    public partial class SearchKmkTax
     {
         public int KmkId { get; set; }
         public int CyuId { get; set; }

@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
             // Select句で指定したカラムの順序に従って取得する。
             int index = 0;
             beItem.Id = reader.GetInt32(index++);
-            beItem.JournalHeaderId = reader.GetInt32(index++);
+            beItem.HeaderId = reader.GetInt32(index++);
             beItem.LineNumber = reader.GetInt32(index++);
             beItem.Number1 = TableGateway.FromDBString(reader, index++);
             beItem.Number2 = TableGateway.FromDBString(reader, index++);
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.DataAccess
             // Select句で指定したカラムの順序に従って取得する。
             int index = 0;
             beItem.Id = reader.GetInt32(index++);
-            beItem.JournalHeaderId = reader.GetInt32(index++);
+            beItem.HeaderId = reader.GetInt32(index++);
             beItem.DrCrMode = (DrCrMode)reader.GetInt16(index++);
             beItem.LineNumber = reader.GetInt32(index++);
             beItem.KmkId = TableGateway.FromDBInt(reader, index++);

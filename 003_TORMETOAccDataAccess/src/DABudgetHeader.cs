@@ -48,7 +48,7 @@ namespace TORMETO.Acc.DataAccess
                 , BuId = reader.GetInt32(reader.GetOrdinal(BEBudgetHeader.fld_BuId))
                 , NpcBudgetType = (NpcBudgetType)(reader.GetInt16(reader.GetOrdinal(BEBudgetHeader.fld_NpcBudgetType)))
                 , BudgetNumber = reader.GetInt16(reader.GetOrdinal(BEBudgetHeader.fld_BudgetNumber))
-                , BudgetDate = reader.GetInt32(reader.GetOrdinal(BEBudgetHeader.fld_BudgetDate))
+                , BudgetDate = (IntDate)reader.GetInt32(reader.GetOrdinal(BEBudgetHeader.fld_BudgetDate))
                 , InputAreaUserId = reader.GetInt32(reader.GetOrdinal(BEBudgetHeader.fld_InputAreaUserId))
                 , BudgetRegisterState = (BudgetRegisterState)(reader.GetInt16(reader.GetOrdinal(BEBudgetHeader.fld_BudgetRegisterState)))
                 , ApprovalRank = (ApprovalRank)(reader.GetInt16(reader.GetOrdinal(BEBudgetHeader.fld_ApprovalRank)))
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.DataAccess
             // Rows are sorted only when there is no condition or the condition asks for budget
             // line order; any other OrderBy value returns rows in whatever order the database
             // gives.
-            if (beCondition == null || beCondition.OrderBy == OrderBy.BudgetLineOrder)
+            if (beCondition == null || beCondition.OrderBy == BEBudgetHeaderCondition.OrderByType.BudgetLineOrder)
             {
                 columnList.AddRange(new string[] { "MgrId", "BuId", "NpcBudgetType", "BudgetNumber" });
             }

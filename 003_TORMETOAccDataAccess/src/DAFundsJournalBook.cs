@@ -668,7 +668,7 @@ namespace TORMETO.Acc.DataAccess
             protected virtual string GetSelectQueryForGetDetailList()
             {
                 // 損益取引区分の列の位置には定数0を取得する
-                var literalColumn = DatabaseFactory.GetLiteralColumn(0, DbType.Int16);
+                var literalColumn = DatabaseFactory.GetLiteralColumn(0, DbType.Int16, 0);
 
                 // Column order must match CreateDetailFromReader ordinal by ordinal. The second
                 // column is FinancingTradeMode and is read into FundTradeMode.

@@ -185,7 +185,7 @@ namespace TORMETO.Acc.DataAccess
             }
             else if (isNull)
             {
-                whereQuery.AppendNull("KmkId");
+                whereQuery.AppendNull("KmkId", true);
             }
 
             // With no sub-account id and IsOmitHojo set, only rows without a sub-account match. A
@@ -193,7 +193,7 @@ namespace TORMETO.Acc.DataAccess
             // NULL.
             if (hojoId == 0 && beCondition.IsOmitHojo)
             {
-                whereQuery.AppendNull("HojoId");
+                whereQuery.AppendNull("HojoId", true);
             }
             else if (hojoId != 0)
             {
@@ -205,16 +205,16 @@ namespace TORMETO.Acc.DataAccess
                 }
                 else
                 {
-                    whereQuery.AppendNull("ShoId");
+                    whereQuery.AppendNull("ShoId", true);
                 }
             }
             else if (isNull)
             {
-                whereQuery.AppendNull("HojoId");
+                whereQuery.AppendNull("HojoId", true);
 
                 if (shoId == 0)
                 {
-                    whereQuery.AppendNull("ShoId");
+                    whereQuery.AppendNull("ShoId", true);
                 }
             }
         }
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder orderbyPhrase = new StringBuilder();
             orderbyPhrase.Append(" ORDER BY ");
-            orderbyPhrase.Append(string.Join(", ", orderbyList.ConvertAll(s => DatabaseFactory.GetOrderbyColumn(s)).ToArray()));
+            orderbyPhrase.Append(string.Join(", ", orderbyList.ConvertAll(s => DatabaseFactory.GetOrderbyColumn(s, true)).ToArray()));
 
             queryString.Append(orderbyPhrase);
 
@@ -352,7 +352,7 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder orderbyPhrase = new StringBuilder();
             orderbyPhrase.Append(" ORDER BY ");
-            orderbyPhrase.Append(string.Join(", ", orderbyList.ConvertAll(s => DatabaseFactory.GetOrderbyColumn(s)).ToArray()));
+            orderbyPhrase.Append(string.Join(", ", orderbyList.ConvertAll(s => DatabaseFactory.GetOrderbyColumn(s, true)).ToArray()));
 
             queryString.Append(orderbyPhrase);
 
@@ -1126,7 +1126,7 @@ namespace TORMETO.Acc.DataAccess
             // IsOmitHojo restricts the report to account-level rows.
             if (beCondition.IsOmitHojo)
             {
-                whereQuery.AppendNull(string.Format("{0}.HojoId", ACCConstants.DBINFO_PASTZAN_TABLENAME));
+                whereQuery.AppendNull(string.Format("{0}.HojoId", ACCConstants.DBINFO_PASTZAN_TABLENAME), true);
             }
 
             // The builder's parameters are copied only after every condition has been appended.

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     [ExceptionContext("帳票", "DAREP")]
     [LoggingContext]
     [SessionContext(SessionMode.Receive)]
-    internal class DAReport : ContextBoundObject
+    internal partial class DAReport : ContextBoundObject
     {
         internal const string Info = "帳票";
         internal const string ErrCode = "DAREP";

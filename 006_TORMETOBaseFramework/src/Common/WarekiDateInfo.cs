@@ -3,7 +3,7 @@ namespace TORMETO.BaseFramework
     /// <summary>
     /// 和暦の元号の情報です（元号コードは <see cref="Tool.ConvertToSeireki"/> などと同じ 1 始まり）。
     /// </summary>
-    public sealed class WarekiDateInfo
+    public sealed partial class WarekiDateInfo
     {
         private static readonly WarekiDateInfo s_Instance = new WarekiDateInfo();
 

@@ -576,6 +576,14 @@ namespace TORMETO.BaseFramework.DB
 			AppendCore(columnName, value, true, true);
 		}
 
+		/// <summary>
+		/// データベースの値（TableGateway.ToDBInt などの結果）と等しい条件を追加します。DBNull は IS NULL になります。
+		/// </summary>
+		public void Append(string columnName, object value)
+		{
+			AppendCore(columnName, value == System.DBNull.Value ? null : value, true, false);
+		}
+
 		public void Append<T>(string columnName, T value, bool equal)
 			where T : struct
 		{
