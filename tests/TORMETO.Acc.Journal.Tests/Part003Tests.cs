@@ -211,6 +211,20 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Maintenance: the batch erase of departments deletes the listed ones only.</summary>
+        [Fact]
+        public void Maintenance003ErasesTheListedDepartmentsOnly()
+        {
+            InDataArea(callerId =>
+            {
+                BEBu gone = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "1", Name = "廃止003" }));
+                BEBu kept = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "2", Name = "存続003" }));
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DAMaintenancePostgres().BatchDeleteBu(new List<int> { gone.Id })));
+                List<BEBu> left = Part006Tests.Call(callerId, () => new DABuPostgres().Select(new BEBuCondition()));
+                Assert.Equal(kept.Id, Assert.Single(left).Id);
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
