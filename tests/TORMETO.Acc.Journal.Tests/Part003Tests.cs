@@ -225,6 +225,22 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Area users written in one batch keep the ids they were given (the batch insert assigns no new id), with their master locks.</summary>
+        [Fact]
+        public void AccAreaUsers003BatchInsertKeepsTheGivenIds()
+        {
+            InDataArea(callerId =>
+            {
+                var first = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                first.MasterLocks.Add(new BEMasterLock { LockKmkId = 10, LockType = MasterLockType.Input });
+                var second = new BEAccAreaUser { Id = 9, MgrId = 1 };
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { first, second }));
+                List<BEAccAreaUser> users = Part006Tests.Call(callerId, () => new DAAccAreaUser().Select(new BEAccAreaUserCondition(), false));
+                Assert.Equal(new[] { 5, 9 }, users.Select(u => u.Id).OrderBy(i => i).ToArray());
+                Assert.Equal(5, first.MasterLocks[0].AreaUserId);
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
