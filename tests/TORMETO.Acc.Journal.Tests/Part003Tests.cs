@@ -241,6 +241,24 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>A master in use by a reserved slip is counted by kind: the manager on the header, accounts and sub-accounts on either side of a line.</summary>
+        [Fact]
+        public void Reserve003CountsMastersInUseByKind()
+        {
+            InDataArea(callerId =>
+            {
+                var reserve = new BEReserve { MgrId = 3, Code = "1", Name = "家賃003" };
+                reserve.DataList.Add(new BEReserveEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20, DrHojoId = 7 });
+                Part006Tests.Call(callerId, () => new DAReserve().BatchInsertWrapper(new List<BEReserve> { reserve }));
+
+                Func<EntryItemType, int, int> count = (kind, id) => Part006Tests.Call(callerId, () => new DAReserve().SelectContainMasterCount(kind, id));
+                Assert.Equal(1, count(EntryItemType.ReserveHeader, 3));
+                Assert.Equal(1, count(EntryItemType.AccountSubject, 20));
+                Assert.Equal(0, count(EntryItemType.AccountSubject, 99));
+                Assert.Equal(1, count(EntryItemType.HojoInSummaryInput, 7));
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
