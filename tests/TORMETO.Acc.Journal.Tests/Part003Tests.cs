@@ -259,6 +259,20 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>The DA factory gives the PostgreSQL forms of the DA classes on this server (and the local progress for DAProgress).</summary>
+        [Fact]
+        public void DAFactory003GivesThePostgresForms()
+        {
+            Part006Tests.Call("ComputerName=" + Environment.MachineName, () =>
+            {
+                Assert.IsType<DAKmkPostgres>(DAFactory.Instance.CreateDAKmk());
+                Assert.IsType<DAJournalPostgres>(DAFactory.Instance.CreateDAJournal());
+                Assert.IsType<DALocalProgress>(DAFactory.Instance.CreateDAProgress());
+                Assert.IsType<DAComp>(DAFactory.Instance.CreateDAComp());
+                return true;
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
