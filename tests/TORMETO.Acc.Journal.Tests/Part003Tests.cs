@@ -273,6 +273,21 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>The company settings of a data area are written and read back, with the update time the DA stamps.</summary>
+        [Fact]
+        public void Comp003IsWrittenAndReadBack()
+        {
+            InDataArea(callerId =>
+            {
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                Part006Tests.Call(callerId, () => new DAComp().Insert(new BEComp { Id = 1, Code = "1", Name = "会社003", FormalName = "株式会社003", StartDate = (IntDate)20240401, EndDate = (IntDate)20250331 }));
+                BEComp comp = Assert.Single(Part006Tests.Call(callerId, () => new DAComp().Select(false, false)));
+                Assert.Equal("会社003", comp.Name);
+                Assert.Equal((IntDate)20250331, comp.EndDate);
+                Assert.True(comp.UpdateTime >= before);
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
