@@ -106,6 +106,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // The account attributes ship with the product; one row of them, as the join of DAKmk reads it.
                 Part006Tests.Call(callerId, () => new KmkAttributeRows().Add(1, 100100, "現金"));
+                Assert.Equal(100100, Assert.Single(Part006Tests.Call(callerId, () => new DAKmkAttribute().Select(null, false))).LinkNumber);
 
                 BEKmk kmk = Part006Tests.Call(callerId, () => new DAKmkPostgres().Insert(new BEKmk { KmkAttributeLinkNumber = 100100, Code = "111", ExtendedCode = "111", Name = "現金003", FormalName = "現金003" }));
                 List<BEKmk> kmks = Part006Tests.Call(callerId, () => new DAKmkPostgres().SelectJoinKmk(new BEKmkCondition { Code = "111", CodeOperator = WhereQueryOperator.Equal }));
@@ -323,7 +324,7 @@ namespace TORMETO.Acc.Journal.Tests
             public virtual int Add(int id, int linkNumber, string name)
             {
                 return new Database().ExecuteCommand(
-                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, CombineType, PaperType, SpecialMode, ExpansionParameter, GroupType) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 0, 0, 0, 0, 0)",
+                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, DrCrMode, DrTaxClassId, CrTaxClassId, CombineType, Deletable, PaperType, SpecialMode, InitFundMode, ExpansionParameter, OrderNumber, GroupType, Version) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 1)",
                     new[] { DatabaseFactory.CreateParameter("@Id", DbType.Int32, id), DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, (short)0),
                             DatabaseFactory.CreateParameter("@LinkNumber", DbType.Int32, linkNumber), DatabaseFactory.CreateParameter("@Pattern", DbType.Int32, 0),
                             DatabaseFactory.CreateParameter("@Name", DbType.String, name) });
