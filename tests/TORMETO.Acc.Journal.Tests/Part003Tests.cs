@@ -171,6 +171,32 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Candidates for a new deal are journalized deals with a matching text whose journal lines use no master locked for the user.</summary>
+        [Fact]
+        public void DealData003CandidatesSkipDealsThatUseLockedMasters()
+        {
+            InDataArea(callerId =>
+            {
+                Func<TransferState, BEDealData> deal = state => Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(
+                    new BEDealData { Number = "1", Date = (IntDate)20240510, Customer = "山田商店003", Money = 100m, State = state, RegistrationNumber = "" }));
+                Action<BEDealData, int> journalized = (d, crKmkId) => Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(
+                    new BEDealReceivedJournalLog { DealDataId = d.Id, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = crKmkId, DrMoney = 100m, CrMoney = 100m, JournalDate = (IntDate)20240510 }));
+                BEDealData free = deal(TransferState.Journal);
+                journalized(free, 20);
+                BEDealData locked = deal(TransferState.Journal);
+                journalized(locked, 30);
+                deal(TransferState.NotTransfer);
+
+                var user = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                user.MasterLocks.Add(new BEMasterLock { LockKmkId = 30, LockType = MasterLockType.Input });
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { user }));
+
+                List<BEDealData> candidates = Part006Tests.Call(callerId, () => new DADealDataPostgres().GetCandidate(
+                    new BEDealData { Customer = "山田", RegistrationNumber = "" }, new BEAreaUser { Id = 5, MgrId = 1 }, BuManageMode.NotManage, false));
+                Assert.Equal(free.Id, Assert.Single(candidates).Id);
+            });
+        }
+
         /// <summary>The received-journal log of a deal is written and read back by the deal's id.</summary>
         [Fact]
         public void DealReceivedJournalLog003IsWrittenAndReadByDeal()
