@@ -106,6 +106,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // The account attributes ship with the product; one row of them, as the join of DAKmk reads it.
                 Part006Tests.Call(callerId, () => new KmkAttributeRows().Add(1, 100100, "現金"));
+                Assert.Equal(100100, Assert.Single(Part006Tests.Call(callerId, () => new DAKmkAttribute().Select(null, false))).LinkNumber);
 
                 BEKmk kmk = Part006Tests.Call(callerId, () => new DAKmkPostgres().Insert(new BEKmk { KmkAttributeLinkNumber = 100100, Code = "111", ExtendedCode = "111", Name = "現金003", FormalName = "現金003" }));
                 List<BEKmk> kmks = Part006Tests.Call(callerId, () => new DAKmkPostgres().SelectJoinKmk(new BEKmkCondition { Code = "111", CodeOperator = WhereQueryOperator.Equal }));
@@ -170,6 +171,32 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Candidates for a new deal are journalized deals with a matching text whose journal lines use no master locked for the user.</summary>
+        [Fact]
+        public void DealData003CandidatesSkipDealsThatUseLockedMasters()
+        {
+            InDataArea(callerId =>
+            {
+                Func<TransferState, BEDealData> deal = state => Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(
+                    new BEDealData { Number = "1", Date = (IntDate)20240510, Customer = "山田商店003", Money = 100m, State = state, RegistrationNumber = "" }));
+                Action<BEDealData, int> journalized = (d, crKmkId) => Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(
+                    new BEDealReceivedJournalLog { DealDataId = d.Id, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = crKmkId, DrMoney = 100m, CrMoney = 100m, JournalDate = (IntDate)20240510 }));
+                BEDealData free = deal(TransferState.Journal);
+                journalized(free, 20);
+                BEDealData locked = deal(TransferState.Journal);
+                journalized(locked, 30);
+                deal(TransferState.NotTransfer);
+
+                var user = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                user.MasterLocks.Add(new BEMasterLock { LockKmkId = 30, LockType = MasterLockType.Input });
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { user }));
+
+                List<BEDealData> candidates = Part006Tests.Call(callerId, () => new DADealDataPostgres().GetCandidate(
+                    new BEDealData { Customer = "山田", RegistrationNumber = "" }, new BEAreaUser { Id = 5, MgrId = 1 }, BuManageMode.NotManage, false));
+                Assert.Equal(free.Id, Assert.Single(candidates).Id);
+            });
+        }
+
         /// <summary>The received-journal log of a deal is written and read back by the deal's id.</summary>
         [Fact]
         public void DealReceivedJournalLog003IsWrittenAndReadByDeal()
@@ -211,6 +238,83 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Maintenance: the batch erase of departments deletes the listed ones only.</summary>
+        [Fact]
+        public void Maintenance003ErasesTheListedDepartmentsOnly()
+        {
+            InDataArea(callerId =>
+            {
+                BEBu gone = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "1", Name = "廃止003" }));
+                BEBu kept = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "2", Name = "存続003" }));
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DAMaintenancePostgres().BatchDeleteBu(new List<int> { gone.Id })));
+                List<BEBu> left = Part006Tests.Call(callerId, () => new DABuPostgres().Select(new BEBuCondition()));
+                Assert.Equal(kept.Id, Assert.Single(left).Id);
+            });
+        }
+
+        /// <summary>Area users written in one batch keep the ids they were given (the batch insert assigns no new id), with their master locks.</summary>
+        [Fact]
+        public void AccAreaUsers003BatchInsertKeepsTheGivenIds()
+        {
+            InDataArea(callerId =>
+            {
+                var first = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                first.MasterLocks.Add(new BEMasterLock { LockKmkId = 10, LockType = MasterLockType.Input });
+                var second = new BEAccAreaUser { Id = 9, MgrId = 1 };
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { first, second }));
+                List<BEAccAreaUser> users = Part006Tests.Call(callerId, () => new DAAccAreaUser().Select(new BEAccAreaUserCondition(), false));
+                Assert.Equal(new[] { 5, 9 }, users.Select(u => u.Id).OrderBy(i => i).ToArray());
+                Assert.Equal(5, first.MasterLocks[0].AreaUserId);
+            });
+        }
+
+        /// <summary>A master in use by a reserved slip is counted by kind: the manager on the header, accounts and sub-accounts on either side of a line.</summary>
+        [Fact]
+        public void Reserve003CountsMastersInUseByKind()
+        {
+            InDataArea(callerId =>
+            {
+                var reserve = new BEReserve { MgrId = 3, Code = "1", Name = "家賃003" };
+                reserve.DataList.Add(new BEReserveEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20, DrHojoId = 7 });
+                Part006Tests.Call(callerId, () => new DAReserve().BatchInsertWrapper(new List<BEReserve> { reserve }));
+
+                Func<EntryItemType, int, int> count = (kind, id) => Part006Tests.Call(callerId, () => new DAReserve().SelectContainMasterCount(kind, id));
+                Assert.Equal(1, count(EntryItemType.ReserveHeader, 3));
+                Assert.Equal(1, count(EntryItemType.AccountSubject, 20));
+                Assert.Equal(0, count(EntryItemType.AccountSubject, 99));
+                Assert.Equal(1, count(EntryItemType.HojoInSummaryInput, 7));
+            });
+        }
+
+        /// <summary>The DA factory gives the PostgreSQL forms of the DA classes on this server (and the local progress for DAProgress).</summary>
+        [Fact]
+        public void DAFactory003GivesThePostgresForms()
+        {
+            Part006Tests.Call("ComputerName=" + Environment.MachineName, () =>
+            {
+                Assert.IsType<DAKmkPostgres>(DAFactory.Instance.CreateDAKmk());
+                Assert.IsType<DAJournalPostgres>(DAFactory.Instance.CreateDAJournal());
+                Assert.IsType<DALocalProgress>(DAFactory.Instance.CreateDAProgress());
+                Assert.IsType<DAComp>(DAFactory.Instance.CreateDAComp());
+                return true;
+            });
+        }
+
+        /// <summary>The company settings of a data area are written and read back, with the update time the DA stamps.</summary>
+        [Fact]
+        public void Comp003IsWrittenAndReadBack()
+        {
+            InDataArea(callerId =>
+            {
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                Part006Tests.Call(callerId, () => new DAComp().Insert(new BEComp { Id = 1, Code = "1", Name = "会社003", FormalName = "株式会社003", StartDate = (IntDate)20240401, EndDate = (IntDate)20250331 }));
+                BEComp comp = Assert.Single(Part006Tests.Call(callerId, () => new DAComp().Select(false, false)));
+                Assert.Equal("会社003", comp.Name);
+                Assert.Equal((IntDate)20250331, comp.EndDate);
+                Assert.True(comp.UpdateTime >= before);
+            });
+        }
+
         /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
         [Fact]
         public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
@@ -246,7 +350,7 @@ namespace TORMETO.Acc.Journal.Tests
             public virtual int Add(int id, int linkNumber, string name)
             {
                 return new Database().ExecuteCommand(
-                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, CombineType, PaperType, SpecialMode, ExpansionParameter, GroupType) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 0, 0, 0, 0, 0)",
+                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, DrCrMode, DrTaxClassId, CrTaxClassId, CombineType, Deletable, PaperType, SpecialMode, InitFundMode, ExpansionParameter, OrderNumber, GroupType, Version) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 1)",
                     new[] { DatabaseFactory.CreateParameter("@Id", DbType.Int32, id), DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, (short)0),
                             DatabaseFactory.CreateParameter("@LinkNumber", DbType.Int32, linkNumber), DatabaseFactory.CreateParameter("@Pattern", DbType.Int32, 0),
                             DatabaseFactory.CreateParameter("@Name", DbType.String, name) });
