@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.DataAccess;
 using TORMETO.BaseFramework.Menu;
 using Xunit;
 
@@ -70,7 +73,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A slip entered on one screen is registered as journal lines, read back line by line and locked for that screen;
-        /// another screen gets it as Locked; once erased it is reported deleted with the code the slip screens compare.
+        /// another screen gets it as Locked; the company's monthly number counter moves past its number; once erased it is
+        /// reported deleted with the code the slip screens compare.
         /// </summary>
         [Fact]
         public void SlipIsRegisteredFoundAgainAndLockedForItsEditor()
@@ -79,6 +83,12 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 string a210 = callerId + ";ProgramId=A210";
                 string n310 = callerId + ";ProgramId=N310";
+                var comp = new BEComp { Id = 1, Code = "1", Name = "会社004", FormalName = "株式会社004", StartDate = (IntDate)20240401, EndDate = (IntDate)20250331,
+                    JournalNumberMode = JournalNumberMode.Monthly, JournalNumberAutoMode = JournalNumberAutoMode.Corporation };
+                Part006Tests.Call(callerId, () => new DAComp().Insert(comp));
+                Part006Tests.Call(callerId, () => new DAMonthRange().Insert(new BEMonthRange { Month = 4, FromDate = (IntDate)20240401, ToDate = (IntDate)20240430, State = true }));
+                int adminId = Part006Tests.Call(callerId, () => new DACommonAreaUser().Select(new BECommonAreaUserCondition { UserId = Part006Tests.AdminId }, false).Single().Id);
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { new BEAccAreaUser { Id = adminId, MgrId = 1 } }));
                 var slip = new BEInputSlip();
                 slip.Header.MgrId = 1;
                 slip.Header.Date = (IntDate)20240401;
@@ -92,6 +102,8 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new object[] { 10, 20, 1000m, "事務用品", 7 }, new object[] { line.DrKmkId, line.CrKmkId, line.CrMoney, line.Summary, editing.Target.Header.Number });
                 Assert.Equal(SlipState.Modifiable, editing.Target.SlipState);
                 Assert.Equal(SlipState.Locked, Part006Tests.Call(n310, () => new BCJournal().Get(id, true, false)).Target.SlipState);
+                BEJournalNumber counter = Part006Tests.Call(a210, () => new BCJournalNumber().Find(new BEJournalNumberCondition { NumberType = MonthNumberType.Journal })).Target.Single();
+                Assert.Equal(8, counter.GetNextNubmer(4, JournalNumberMode.Monthly));
 
                 Part006Tests.Call(a210, () => new BCJournal().Erase(editing.Target));
                 BusinessEntityWithLockResult<BEInputSlip> erased = Part006Tests.Call(n310, () => new BCJournal().Get(id, false, false));

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// 入力伝票（BEInputSlip：1 行に借方と貸方）を仕訳（BEJournal：伝票ヘッダー、借方・貸方の仕訳明細、行の摘要）に
     /// 変換して書き、読んだ仕訳を入力伝票に戻します。
     /// </summary>
-    public class BCJournal : BusinessComponentBase
+    public partial class BCJournal : BusinessComponentBase
     {
         /// <summary>エラー コードの業務略称</summary>
         private const string Code = "BCJNL";
@@ -34,6 +34,7 @@ namespace TORMETO.Acc.BusinessComponent
             journal.Header.InputDateTime = DateTime.Now;
             journal.Header.InputAreaUserId = GetLogOnAreaUserId();
             CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
+            UpdateJournalNumber(journal);
             result.Target = this.Read(journal.Header.Id);
             return result;
         }
@@ -53,6 +54,7 @@ namespace TORMETO.Acc.BusinessComponent
             journal.Header.InputAreaUserId = current.Header.InputAreaUserId;
             int updatedCount;
             CreateDAJournal().UpdateJournal(journal, out updatedCount);
+            UpdateJournalNumber(journal);
             if (withUnlock)
             {
                 this.Unlock(slip.Header.Id);
