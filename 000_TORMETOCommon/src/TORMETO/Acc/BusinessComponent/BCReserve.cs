@@ -54,5 +54,27 @@ namespace TORMETO.Acc.BusinessComponent
             return result;
         }
 
+        /// <summary>予約伝票を取得します。forUpdate ならロックします（他でロック中ならエラー）。</summary>
+        public virtual BusinessEntityWithLockResult<BEReserve> Get(int id, bool forUpdate)
+        {
+            var result = new BusinessEntityWithLockResult<BEReserve>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DAReserve().SelectWrapper(new BEReserveCondition { Id = id }).FirstOrDefault();
+            if (result.Target == null)
+            {
+                return MasterRecordTools.HasBeenDeleted(result, FunctionType.Get, "BCRSV", BEReserve.MasterName);
+            }
+            if (forUpdate)
+            {
+                BIExclusiveRecordResult lockResult = MasterRecordTools.Lock(BEReserve.PhysicalTableName, id);
+                if (lockResult.LockedRecord == null)
+                {
+                    return MasterRecordTools.Locked(result, FunctionType.Get, "BCRSV", BEReserve.MasterName);
+                }
+                result.ExclusiveRecord = lockResult.LockedRecord;
+                result.IsRepeatedLock = lockResult.IsRepeatedLock;
+            }
+            return result;
+        }
 }
 }

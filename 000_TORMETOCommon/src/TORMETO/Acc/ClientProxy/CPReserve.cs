@@ -21,5 +21,10 @@ namespace TORMETO.Acc.ClientProxy
             return CPInProcess.Call(callerId, () => new BCReserve().Find(condition));
         }
 
+        /// <summary>予約伝票を取得します。forUpdate ならロックします。</summary>
+        public virtual BusinessEntityWithLockResult<BEReserve> Get(string callerId, int id, bool forUpdate)
+        {
+            return CPInProcess.Call(callerId, () => new BCReserve().Get(id, forUpdate));
+        }
 }
 }
