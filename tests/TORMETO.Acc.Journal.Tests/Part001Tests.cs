@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
@@ -17,8 +18,38 @@ namespace TORMETO.Acc.Journal.Tests
         public string CallerId { get { return Info.CallerId; } set { Info.CallerId = value; } }
     }
 
+    /// <summary>The launcher logs on as a main client, which the framework refuses while an administrator client
+    /// (the other parts' tests) is logged on: these tests run alone.</summary>
+    [CollectionDefinition("Part001 launcher log-on", DisableParallelization = true)]
+    public class Part001LogOnCollection
+    {
+    }
+
+    [Collection("Part001 launcher log-on")]
     public class Part001Tests
     {
+        /// <summary>Runs the action and answers (closes) every dialog the launcher shows meanwhile; returns their captions and texts.</summary>
+        internal static List<string> AnswerDialogs(Action action)
+        {
+            var captions = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                    {
+                        // Mono's message box keeps its text in a field of its own.
+                        object text = dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog);
+                        captions.Add(dialog.Text + ": " + text);
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions;
+        }
+
         private class RecordingManager : ApplicationManager
         {
             public readonly System.Collections.Generic.List<ClientRequestEventArgs> Requests = new System.Collections.Generic.List<ClientRequestEventArgs>();
@@ -52,6 +83,54 @@ namespace TORMETO.Acc.Journal.Tests
                 AssemblyName = typeof(Part001TestMainForm).Assembly.GetName().Name,
                 MainFormType = typeof(Part001TestMainForm).FullName,
             };
+        }
+
+        [Fact]
+        public void TheLauncherRefusesTheLogOnWhileTheEditionHasNoPurchasedLicence()
+        {
+            Part006Tests.EnsureSystem();
+            var manager = new ApplicationManager();
+            using (var host = new LauncherHost(manager))
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                bool loggedOn = true;
+                List<string> dialogs = AnswerDialogs(() => loggedOn = host.LogOn(Part006Tests.AdminId, Part006Tests.AdminPassword));
+                // The framework refuses a main client while the edition has no purchased licence (the stand-ins never grant one).
+                Assert.False(loggedOn);
+                Assert.Single(dialogs);
+                Assert.Null(manager.LogOnUser);
+            }
+        }
+
+        [Fact]
+        public void ACompanyCreatedFromTheLauncherIsCompletedAndOpensWithItsMenu()
+        {
+            var manager = new ApplicationManager();
+            using (var host = new LauncherHost(manager))
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                // The administrator's log-on (the launcher's own is refused without a licence).
+                manager.CallerId = Part006Tests.LogOn();
+                string name = null;
+                List<string> dialogs = AnswerDialogs(() => name = host.CreateDataArea("p001テスト会社"));
+                Assert.True(name != null, string.Join(" ", dialogs));
+                try
+                {
+                    Assert.Equal(DataAreaStatus.Valid, manager.AvailableDataAreas.Single(area => area.Name == name).Status);
+                    Assert.True(host.SelectDataArea(name));
+                    Assert.Equal(name, manager.LogOnDataArea.Name);
+                    Assert.Equal(Part006Tests.AdminId, manager.LogOnAreaUser.UserId);
+                    Assert.Contains(host.MenuNodes, node => node.ProgramId == "A250");
+                }
+                finally
+                {
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffDataArea());
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+                }
+            }
         }
 
         [Fact]

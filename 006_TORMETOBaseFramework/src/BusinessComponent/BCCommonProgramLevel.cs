@@ -206,7 +206,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// <returns>処理結果</returns>
         //指定した処理または機能IDの処理権限エンティティのリストを取得します。
         [MethodException(ExceptionVerbType.Get, Subject = "処理権限", ErrCode = MethodCode_GetProgramPermissons + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonProgramLevelPerm>> GetProgramPermissons(string programId)
+        public virtual BusinessEntityResult<List<BECommonProgramLevelPerm>> GetProgramPermissons(string programId)
         {
             var result = new BusinessEntityResult<List<BECommonProgramLevelPerm>>();
             var methodCxt = new BCCommonProgramLevelMethodContext(result);

@@ -8,8 +8,8 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public class BECommonDataAreaSetup : BusinessEntityBase, IBusinessEntityBase
     {
-        /// <summary>アプリケーション {0} のデータ領域のテーブルの目録ファイル（スクリプトのディレクトリからの相対パス）。</summary>
-        public const string TableCatalogFileNameFormat = "{0}/DataArea.catalog";
+        /// <summary>アプリケーション {0} のデータ領域のテーブルの目録ファイル（アプリケーションのスクリプトのディレクトリ config/{0} からの相対パス）。</summary>
+        public const string TableCatalogFileNameFormat = "DataArea.catalog";
 
         /// <summary>作るデータ領域。</summary>
         public BECommonDataArea DataArea { get; set; }

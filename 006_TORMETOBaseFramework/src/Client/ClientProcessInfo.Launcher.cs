@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.ClientProxy;
 
 namespace TORMETO.BaseFramework
 {
@@ -25,7 +26,7 @@ namespace TORMETO.BaseFramework
         /// </summary>
         public bool HasPermission(string permType, string programId)
         {
-            BusinessEntityResult<List<BECommonProgramLevelPerm>> result = Call(() => new BCCommonProgramLevel().GetProgramPermissons(programId));
+            BusinessEntityResult<List<BECommonProgramLevelPerm>> result = CPCommonProgramLevelFactory.Create().GetProgramPermissons(this.CallerId, programId);
             if (result.Status != BusinessStatus.Success || result.Target == null)
             {
                 return false;

@@ -17,7 +17,7 @@ namespace TORMETO.BaseFramework.ClientProxy
     /// <summary>
     /// [データ領域] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPCommonDataArea
+    public partial class CPCommonDataArea
     {
         /// <summary>データ領域を検索します。条件が null のときはすべてです。</summary>
         public virtual BusinessEntityResult<List<BECommonDataArea>> Find(string callerId, BECommonDataAreaCondition beCondition)

@@ -17,7 +17,7 @@ namespace TORMETO.BaseFramework.Menu
             var condition = new BECommonLogOnSystemCondition
             {
                 UserId = userId,
-                Password = password,
+                Password = HashPassword(userId, password),
                 AppAlias = ApplicationInfo.AppAlias,
                 ComputerName = Environment.MachineName,
                 ClientType = LogOnClientType.Main,
@@ -38,6 +38,39 @@ namespace TORMETO.BaseFramework.Menu
 
             this.LoadCustomerContracts();
             return result;
+        }
+
+        /// <summary>パスワードを、システム ユーザーが持つ形（利用者 ID のソルトのハッシュ）にします。</summary>
+        private static string HashPassword(string userId, string password)
+        {
+            var user = new BECommonSystemUser { UserId = userId };
+            user.ConvertToPasswordHash(password, false);
+            return user.Password;
+        }
+
+        /// <summary>
+        /// データ領域（会社）を作成して作成を完了し、選択できるデータ領域に加えます。
+        /// </summary>
+        internal BusinessEntityResult<BECommonDataArea> CreateDataArea(string companyName)
+        {
+            var cpDataArea = CPCommonDataAreaFactory.Create();
+            BusinessEntityResult<BECommonDataArea> created = cpDataArea.Create(this.CallerId, new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { CompanyName = companyName },
+                TableCatalogFile = string.Format(BECommonDataAreaSetup.TableCatalogFileNameFormat, ApplicationInfo.AppId),
+                ComputerName = Environment.MachineName,
+            });
+            if (created.Status != BusinessStatus.Success)
+            {
+                return created;
+            }
+
+            BusinessEntityResult<BECommonDataArea> completed = cpDataArea.CompleteCreation(this.CallerId, created.Target.Name);
+            if (completed.Status == BusinessStatus.Success)
+            {
+                m_AvailableDataAreas.Add(completed.Target);
+            }
+            return completed;
         }
 
         /// <summary>お客様契約を読み込みます（ApplicationManager.CustomerContracts.cs）。</summary>

@@ -13,6 +13,8 @@ namespace TORMETO.BaseFramework.Menu
         private readonly Button m_LogOnButton = new Button { Text = "ログオン", AutoSize = true };
         private readonly ComboBox m_DataAreaBox = new ComboBox { Width = 160, DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
         private readonly Button m_SelectButton = new Button { Text = "選択", AutoSize = true, Enabled = false };
+        private readonly TextBox m_CompanyNameBox = new TextBox { Width = 160, Enabled = false };
+        private readonly Button m_CreateButton = new Button { Text = "作成", AutoSize = true, Enabled = false };
 
         partial void InitializeLogOnPanel()
         {
@@ -25,11 +27,15 @@ namespace TORMETO.BaseFramework.Menu
             panel.Controls.Add(new Label { Text = "データ領域", AutoSize = true, Anchor = AnchorStyles.Left });
             panel.Controls.Add(m_DataAreaBox);
             panel.Controls.Add(m_SelectButton);
+            panel.Controls.Add(new Label { Text = "会社名", AutoSize = true, Anchor = AnchorStyles.Left });
+            panel.Controls.Add(m_CompanyNameBox);
+            panel.Controls.Add(m_CreateButton);
             this.Controls.Add(panel);
             this.AcceptButton = m_LogOnButton;
 
             m_LogOnButton.Click += (sender, e) => this.LogOn(m_UserIdBox.Text, m_PasswordBox.Text);
             m_SelectButton.Click += (sender, e) => this.SelectDataArea(m_DataAreaBox.Text);
+            m_CreateButton.Click += (sender, e) => this.CreateDataArea(m_CompanyNameBox.Text);
         }
 
         /// <summary>ユーザーをシステム領域にログオンさせ、選択できるデータ領域を表示します。</summary>
@@ -41,6 +47,15 @@ namespace TORMETO.BaseFramework.Menu
                 this.ShowBusinessError(result);
                 return false;
             }
+            this.FillDataAreaBox(0);
+            m_UserIdBox.Enabled = m_PasswordBox.Enabled = m_LogOnButton.Enabled = false;
+            m_CompanyNameBox.Enabled = m_CreateButton.Enabled = true;
+            return true;
+        }
+
+        /// <summary>選択できるデータ領域を表示し、index のものを選びます。</summary>
+        private void FillDataAreaBox(int index)
+        {
             m_DataAreaBox.Items.Clear();
             foreach (BECommonDataArea area in this.Manager.AvailableDataAreas)
             {
@@ -49,11 +64,23 @@ namespace TORMETO.BaseFramework.Menu
             m_DataAreaBox.Enabled = m_SelectButton.Enabled = m_DataAreaBox.Items.Count > 0;
             if (m_DataAreaBox.Items.Count > 0)
             {
-                m_DataAreaBox.SelectedIndex = 0;
+                m_DataAreaBox.SelectedIndex = index;
                 this.AcceptButton = m_SelectButton;
             }
-            m_UserIdBox.Enabled = m_PasswordBox.Enabled = m_LogOnButton.Enabled = false;
-            return true;
+        }
+
+        /// <summary>会社名のデータ領域を作成し、選択できるデータ領域に加えて選びます。作成したデータ領域名を返します（失敗したときは null）。</summary>
+        public string CreateDataArea(string companyName)
+        {
+            BusinessEntityResult<BECommonDataArea> result = this.Manager.CreateDataArea(companyName);
+            if (result.Status != BusinessStatus.Success)
+            {
+                this.ShowBusinessError(result);
+                return null;
+            }
+            this.FillDataAreaBox(this.Manager.AvailableDataAreas.Count - 1);
+            m_CompanyNameBox.Clear();
+            return result.Target.Name;
         }
 
         /// <summary>データ領域を選択して、そのメニューを表示します。</summary>
