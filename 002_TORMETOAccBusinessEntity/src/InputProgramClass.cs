@@ -88,7 +88,12 @@ namespace TORMETO.Acc.BusinessEntity
         CarryOver = 0x0015,
 
         /// <summary>科目繰越伝票（雑取引の内訳から除く区分の別名）</summary>
-        JirituType = CarryOver
+        JirituType = CarryOver,
+        Hurikae = Kokuyo,
+        Unknown = None,
+        Application = Other,
+        All = None,
+        入出金データの受入 = EBReceive,
     }
 
     /// <summary>

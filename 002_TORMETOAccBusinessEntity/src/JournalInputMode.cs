@@ -21,5 +21,18 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>伺書転送</summary>
         [EnumFieldTextAttribute("伺書転送")]
         Ukagai = 4,
+        Hurikae = Manual,
+        /// <summary>会計（通常の別名）</summary>
+        Accounting = Manual,
+        /// <summary>汎用受入（別名）</summary>
+        Ukeire = TextFile,
+        /// <summary>伺書転送（別名）</summary>
+        ASIWafu = Ukagai,
+        Ippan = TextFile,
+        Ippan8 = Other,
+        Journal = Manual,
+        InputOfficeData = 5,
+        TransRuiji = 6,
+        Input = Manual,
     }
 }

@@ -2439,6 +2439,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 名称に専用様式を設定しません。
         /// </summary>
         名称様式無効 = 0x0800,
+        ImpTarget = 仕訳使用可,
+        Atukaikin = 資金使用可,
     }
 
     #endregion
@@ -2466,6 +2468,7 @@ namespace TORMETO.Acc.BusinessEntity
         Level2,
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
+        HojoKmk = SubKmk,
     }
 
     #endregion
@@ -3414,6 +3417,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// カード会社
         /// </summary>
         Card = 1,
+        bank = Bank,
+        card = Card,
     }
 
     #endregion
@@ -3452,6 +3457,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kmk = 0x02,
         /// <summary>事業マスタ</summary>
         Bu = 0x04,
+        /// <summary>部門マスタ（事業マスタの別名）</summary>
+        Bmn = Bu,
         /// <summary>全マスタ</summary>
         All = Mgr | Kmk | Bu,
     }
@@ -3477,6 +3484,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 参照ロックです。
         /// </summary>
         Reference,
+        Disabled = None,
+        Closing = Reference,
     }
 
     #endregion
@@ -3584,6 +3593,20 @@ namespace TORMETO.Acc.BusinessEntity
         None = -1,
         RepMgr = 4,
         RepMgrOnly = 5,
+        SingleBu = Bu,
+        Group = MgrGroup,
+        Normal = Mgr,
+        GroupMgrId = MgrGroup,
+        GroupBuId = BuGroup,
+        MgrBu = Mgr,
+        MgrBuAndNormalBu = Bu,
+        MgrBuAndNormalBuAndOutBu = BuGroup,
+        AllBu = None,
+        Is = Mgr,
+        MgrCodeGroup = MgrGroup,
+        BuDivisionCode = Bu,
+        BuMode = Bu,
+        MgrMode = Mgr,
     }
 
     #endregion
@@ -3679,6 +3702,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 会計区分グループのみ。
         /// </summary>
         MgrGroup = 0x02,
+        None = All,
+        MgrId = Mgr,
+        MgrGroupId = MgrGroup,
     }
 
     #endregion
@@ -3726,6 +3752,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("絶対値を使用する")]
         Absolute = 1,
+        Normal = NotChange,
+        Zenkaku = Absolute,
+        JournalSetting = Absolute,
     }
 
     #endregion
@@ -3818,6 +3847,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 対象仕訳の合計で金額計算を行います。
         /// </summary>
         Total = 2,
+        WholeData = Total,
+        EachLine = Each,
     }
 
     #endregion
@@ -3849,6 +3880,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 税込税別
         /// </summary>
         Both = 3,
+        AfterTaxAndFlatRate = Both,
+        TaxInside = TaxIncluded,
+        FlatRate = Auto,
+        AfterTax = TaxExcluded,
     }
 
     #endregion
@@ -3874,6 +3909,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (丸括弧)
         /// </summary>
         Parenthesis,
+        /// <summary>
+        /// 〈 〉 (菱括弧)
+        /// </summary>
+        DiamondSquare,
+        /// <summary>
+        /// ( ) (小括弧、丸括弧と同じ)
+        /// </summary>
+        SmallBracket = Parenthesis,
     }
 
     #endregion
@@ -4042,6 +4085,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("事業")]
         KindBu = 1,
+        NormalLine = KindKmk,
+        TotalLine = 2,
     }
 
     #endregion

@@ -722,6 +722,406 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void TreeTableOpensAChildRowAndTakesItsTypedAmount()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(480, 240) })
+            {
+                var table = new TORMETO.Acc.UIParts.TreeTable.AccTreeTable { Dock = DockStyle.Fill };
+                form.Controls.Add(table);
+                var nameColumn = new TormetoColumn("ColumnName", 20f);
+                nameColumn.Cells.Add(new TormetoCell("CellName", CellType.Label));
+                var moneyColumn = new TormetoColumn("ColumnMoney", 14f);
+                moneyColumn.Cells.Add(new TormetoCell("CellMoney", CellType.Money) { TableType = typeof(decimal), EditMode = true, FormatComma = true });
+                table.HeadColumns.Add(new TormetoColumn("ColumnName", 20f));
+                table.HeadColumns.Add(new TormetoColumn("ColumnMoney", 14f));
+                table.BodyColumns.Add(nameColumn);
+                table.BodyColumns.Add(moneyColumn);
+                table.UpdateTable();
+
+                var parent = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                parent.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上高"));
+                parent.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellMoney", 1000m));
+                var child = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                child.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "商品売上"));
+                child.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellMoney", 400m));
+                parent.TreeItems.Add(child);
+                table.TreeItems.Add(parent);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal(1, table.DataRowCount);
+                table.InputFrameMode = true;
+                table.InputFrame = new System.Drawing.Point(0, 0);
+                table.OpenSelectedTreeItem();
+                Assert.Equal(2, table.DataRowCount);
+                Assert.Same(child, table.GetOpenTreeData(1));
+                Assert.Equal("1,000", table.GetFormatCellString(0, "CellMoney"));
+
+                // 子の行の金額に入り、打った値を確定すると子のデータに入る
+                table.Focus();
+                table.SetCellFocus(1, "CellMoney");
+                Assert.True(table.IsInputEnabled);
+                var editor = AllControls(table).OfType<TextBox>().First(t => t.Visible);
+                editor.Text = "450";
+                Assert.True(table.ValidateInputCellValue());
+                Assert.Equal(450m, child.CellDatas["CellMoney"].Value);
+                using (var bitmap = new System.Drawing.Bitmap(table.Width, table.Height))
+                {
+                    table.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, table.Width, table.Height));
+                }
+
+                table.AllClose();
+                Assert.Equal(1, table.DataRowCount);
+            }
+        }
+
+        [Fact]
+        public void RefDialogListsTheShownAccountsInCodeOrderAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var cash = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金", Kana = "ｹﾞﾝｷﾝ" };
+            var hidden = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 2, Code = "112", Name = "小口現金", Kana = "ｺｸﾞﾁ", DisplayMode = false };
+            var deposit = new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金", Kana = "ﾄｳｻﾞ" };
+            using (var dialog = new AccRefDialog<TORMETO.Acc.BusinessEntity.BEKmk>(client))
+            {
+                dialog.SortColumnType = RefColumnType.Code;
+                dialog.Items.AddRange(new[] { deposit, hidden, cash });
+                dialog.SelectedItem = cash;
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(new[] { "111", "121" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Same(deposit, dialog.SelectedItem);
+            }
+        }
+
+        [Fact]
+        public void TransitionIntervalDialogShowsEachGivenPeriodOnceAndReturnsThem()
+        {
+            using (var dialog = new AccTransitionIntervalSettingDialog())
+            {
+                var start = new System.DateTime(2026, 4, 1);
+                for (int i = 0; i < 12; i++)
+                {
+                    var from = start.AddMonths(i);
+                    dialog.MonthRangeList.Add(new TORMETO.Acc.BusinessEntity.BEMonthRange
+                    {
+                        Month = from.Month, State = true, FromDate = new IntDate(from), ToDate = new IntDate(from.AddMonths(1).AddDays(-1))
+                    });
+                }
+                // 4～6月、7～9月、10月～3月の三つの期間
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 4, 1), DateTo = new IntDate(2026, 6, 30) });
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 7, 1), DateTo = new IntDate(2026, 9, 30) });
+                dialog.PeriodDateList.Add(new TORMETO.Acc.BusinessEntity.PeriodDate { DateFrom = new IntDate(2026, 10, 1), DateTo = new IntDate(2027, 3, 31) });
+                dialog.Show();
+
+                var shown = AllControls(dialog).OfType<FlowLayoutPanel>().Single(p => p.Name == "FlowLayoutPanelLabels").Controls.Cast<Control>().Where(c => c.Visible && c.Enabled).ToList();
+                Assert.Equal(new[] { "４月～６月", "７月～９月", "１０月～３月" }, shown.Select(c => c.Text));
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(new[] { 20260401, 20260701, 20261001 }, dialog.PeriodDateList.Select(p => (int)p.DateFrom));
+                Assert.Equal(new[] { 20260630, 20260930, 20270331 }, dialog.PeriodDateList.Select(p => (int)p.DateTo));
+            }
+        }
+
+        /// <summary>その他の設定・出力の詳細設定がバインドする条件</summary>
+        public class OutputCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public TORMETO.Acc.BusinessEntity.OtherCondition OtherCondition { get; set; }
+            public TORMETO.Acc.BusinessEntity.OtherOutputCondition OtherOutputCondition { get; set; }
+        }
+
+        [Fact]
+        public void OtherSettingReadsAndWritesOnlyItsShownChecks()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOtherSetting { IsContrastVisible = true, IsWarrantVisible = true };
+                form.Controls.Add(setting);
+                form.Show();
+                var condition = new OutputCondition { OtherCondition = new TORMETO.Acc.BusinessEntity.OtherCondition { IsContrast = true, Is5Periods = true } };
+                setting.BindingEntity = condition;
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var checks = AllControls(setting).OfType<CheckBox>().ToDictionary(c => c.Name);
+                Assert.True(checks["OtherCheckBoxContrast"].Checked);
+                Assert.False(checks["OtherCheckBoxWarrant"].Checked);
+
+                checks["OtherCheckBoxWarrant"].Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.True(condition.OtherCondition.IsWarrant);
+                Assert.True(condition.OtherCondition.IsContrast);
+                // 表示していない「５期で出力する」は外して書き戻す
+                Assert.False(condition.OtherCondition.Is5Periods);
+            }
+        }
+
+        [Fact]
+        public void OutputDetailSettingWritesTheTotalAndOneFileChecks()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOutputDetailSetting { IsTotalVisible = true, IsCollectedPageVisible = true, IsErrorVisible = false };
+                form.Controls.Add(setting);
+                form.Show();
+                var condition = new OutputCondition
+                {
+                    ConditionData = new ConditionData(),
+                    OtherOutputCondition = new TORMETO.Acc.BusinessEntity.OtherOutputCondition { IsTotal = true, IsError = true },
+                };
+                setting.BindingEntity = condition;
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var checks = AllControls(setting).OfType<CheckBox>().ToDictionary(c => c.Name);
+                Assert.True(checks["CheckBoxTotal"].Checked);
+                checks["CheckBoxCollectedPage"].Checked = true;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+
+                Assert.True(condition.OtherOutputCondition.IsTotal);
+                Assert.True(condition.OtherOutputCondition.IsCollectedPage);
+                Assert.False(condition.OtherOutputCondition.IsError);
+            }
+        }
+
+        [Fact]
+        public void KmkGroupEditDialogMovesAnAccountIntoTheGroupAndTakesTheLockOnTheFirstEdit()
+        {
+            using (var dialog = new AccKmkGroupEditDialog())
+            {
+                dialog.KmkList.AddRange(new[]
+                {
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "811", Name = "給料手当" },
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 2, Code = "812", Name = "賞与" },
+                    new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "813", Name = "法定福利費" },
+                });
+                dialog.KmkGroup = new TORMETO.Acc.BusinessEntity.BEKmkGroup { Name = "人件費" };
+                dialog.KmkGroup.KmkIdList.Add(1);
+                dialog.State = TORMETO.Controls.LabelStateType.NonLock;
+                dialog.Show();
+
+                var lists = AllControls(dialog).OfType<ListView>().ToDictionary(l => l.Name);
+                Assert.Equal(new[] { "811" }, lists["ListViewTarget"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                lists["ListViewBase"].Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonAdd")).PerformClick();
+
+                Assert.Equal(new[] { "811", "813" }, lists["ListViewTarget"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "812" }, lists["ListViewBase"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(TORMETO.Controls.LabelStateType.Updateable, dialog.State);
+            }
+        }
+
+        /// <summary>コードセットがバインドする条件（科目の ID）</summary>
+        public class KmkCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int Kmk { get; set; }
+        }
+
+        [Fact]
+        public void AccountCodeSetShowsTheBoundAccountAndTakesATypedCode()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金" });
+                var condition = new KmkCondition { ConditionData = data, Kmk = 1 };
+                var codeSet = new TORMETO.Acc.UIParts.CodeSet.AccCodeSet { CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk, BindingEntity = condition };
+                form.Controls.Add(codeSet);
+                form.Show();
+
+                codeSet.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal("111", codeSet.CodeText);
+                Assert.Equal("現金", codeSet.NameText);
+
+                AllControls(codeSet).OfType<TextBox>().First().Text = "121";
+                form.ValidateChildren();
+                codeSet.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal("当座預金", codeSet.NameText);
+                Assert.Equal(3, condition.Kmk);
+            }
+        }
+
+        /// <summary>科目・補助のコード設定がバインドする条件</summary>
+        public class KmkHojoCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int Kmk { get; set; }
+            public int Hojo { get; set; }
+        }
+
+        [Fact]
+        public void CodeSettingOffersSubAccountsOnlyForAnAccountThatHasThem()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "121", Name = "当座預金", HojoCount = 2 });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 31, KmkId = 3, Code = "1", Name = "みずほ" });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 32, KmkId = 3, Code = "2", Name = "りそな" });
+                var condition = new KmkHojoCondition { ConditionData = data, Kmk = 3 };
+                var setting = new AccCodeSetting { CodeSetFlag = CodeSetFlags.Kmk | CodeSetFlags.Hojo, BindingEntity = condition };
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToDictionary(c => c.Name);
+                Assert.True(codeSets["CodeSetHojo"].Enabled);
+                AllControls(codeSets["CodeSetHojo"]).OfType<TextBox>().First().Text = "2";
+                form.ValidateChildren();
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(32, condition.Hojo);
+
+                // 補助のない科目に替えると補助は選べなくなる
+                AllControls(codeSets["CodeSetKmk"]).OfType<TextBox>().First().Text = "111";
+                form.ValidateChildren();
+                Assert.False(codeSets["CodeSetHojo"].Enabled);
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1, condition.Kmk);
+            }
+        }
+
+        [Fact]
+        public void RefAndInputSettingDialogWritesTheChosenWindowsAndDefaultDepartmentOnOk()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var setting = new RefAndInputSetting { IsKmkRefDialogShowAuto = true, DefaultBuId = 0 };
+            var buList = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEBu>
+            {
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 5, Code = "001", Name = "本社" },
+            };
+            var comp = new TORMETO.Acc.BusinessEntity.BEComp { BuCodeLength = 3 };
+            using (var dialog = new AccRefAndInpSettingDialog("A1D0", setting, buList, comp, client))
+            {
+                dialog.Show();
+                var radios = AllControls(dialog).OfType<TormetoMultiRadioButton>().ToDictionary(r => r.Name);
+                Assert.Equal(0, radios["MultiRadioButtonKmk"].SelectedIndex);
+                radios["MultiRadioButtonKmk"].SelectedIndex = 1;
+                var buCode = AllControls(dialog).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(c => c.Name == "CodeSetDefBu");
+                AllControls(buCode).OfType<TextBox>().First().Text = "001";
+                dialog.ValidateChildren();
+                Assert.Equal("本社", buCode.NameText);
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                dialog.Close();
+
+                Assert.False(setting.IsKmkRefDialogShowAuto);
+                Assert.Equal(5, setting.DefaultBuId);
+            }
+        }
+
+        /// <summary>摘要の設定がバインドする条件</summary>
+        public class RemCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public TORMETO.Acc.BusinessEntity.RemType RemType { get; set; }
+            public string RemString1 { get; set; }
+            public string RemString2 { get; set; }
+        }
+
+        [Fact]
+        public void RemSettingShowsBothRemarksAndStoresTheOrSearch()
+        {
+            using (var form = new Form())
+            {
+                var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+                var data = new ConditionData();
+                data.RemList.Add(new TORMETO.Acc.BusinessEntity.BERem { Id = 1, Code = "10", Name = "家賃支払" });
+                var condition = new RemCondition { ConditionData = data, RemType = TORMETO.Acc.BusinessEntity.RemType.And, RemString1 = "家賃", RemString2 = string.Empty };
+                var setting = new AccRemSetting { ClientProcess = client, BindingEntity = condition };
+                form.Controls.Add(setting);
+                form.Show();
+
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var remSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccRemCodeSet>().ToDictionary(r => r.Name);
+                Assert.Equal("家賃", remSets["EditCodeSetRem1"].EditText);
+                remSets["EditCodeSetRem2"].EditText = "4月分";
+                AllControls(setting).OfType<TormetoMultiRadioButton>().Single().SelectedIndex = 1;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.RemType.Or, condition.RemType);
+                Assert.Equal("家賃", condition.RemString1);
+                Assert.Equal("4月分", condition.RemString2);
+            }
+        }
+
+        /// <summary>伝票番号の範囲だけを持つ条件ダイアログ（プログラムの条件ダイアログと同じく基底から派生する）</summary>
+        private class JournalNumberConditionDialog : AccConditionDialogBase
+        {
+            public JournalNumberConditionDialog()
+            {
+                Controls.Add(new AccRangeJournalNumberSetting { Name = "RangeJournalNumber" });
+            }
+        }
+
+        [Fact]
+        public void ConditionDialogBindsItsSettingsAndReportsTheChangedConditionOnOk()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var condition = new ConditionEx { ConditionData = new ConditionData(), JournalNumFrom = 1, JournalNumTo = 99999 };
+            using (var dialog = new JournalNumberConditionDialog { ClientProcess = client, BindingEntity = condition })
+            {
+                dialog.Show();
+                var boxes = AllControls(dialog).OfType<TormetoNumberBox>().ToList();
+                Assert.Equal("1", boxes[0].Text);
+
+                boxes[0].Text = "120";
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(120, condition.JournalNumFrom);
+                Assert.True(dialog.IsConditionChanged);
+            }
+        }
+
+        [Fact]
+        public void TreeTableEnterMovesToTheNextAmountAndPlusOpensTheFramedRow()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(520, 240) })
+            {
+                var table = new TORMETO.Acc.UIParts.TreeTable.AccTreeTable { Dock = DockStyle.Fill, InputDirection = InputDirection.Right };
+                form.Controls.Add(table);
+                foreach (var name in new[] { "Name", "Budget", "Result" })
+                {
+                    var column = new TormetoColumn("Column" + name, 14f);
+                    column.Cells.Add(name == "Name" ? new TormetoCell("CellName", CellType.Label) : new TormetoCell("Cell" + name, CellType.Money) { TableType = typeof(decimal), EditMode = true });
+                    table.BodyColumns.Add(column);
+                }
+                table.UpdateTable();
+                var sales = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                sales.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上高"));
+                sales.TreeItems.Add(new TORMETO.Acc.UIParts.TreeTable.AccTreeData());
+                var costs = new TORMETO.Acc.UIParts.TreeTable.AccTreeData();
+                costs.CellDatas.Add(new TORMETO.Acc.UIParts.TreeTable.AccCellData("CellName", "売上原価"));
+                table.TreeItems.AddRange(new[] { sales, costs });
+                form.Show();
+                Application.DoEvents();
+                var processDialogKey = typeof(TORMETO.Acc.UIParts.TreeTable.AccTreeTable).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+                table.Focus();
+                table.SetCellFocus(0, "CellBudget");
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Enter }));
+                Assert.Equal(new System.Tuple<int, string>(0, "CellResult"), System.Tuple.Create(table.InputRow, table.InputName));
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Enter }));
+                Assert.Equal(new System.Tuple<int, string>(1, "CellBudget"), System.Tuple.Create(table.InputRow, table.InputName));
+
+                // 入力していない入力枠の行は「+」で開く
+                table.InputFrameMode = true;
+                table.InputFrame = new System.Drawing.Point(0, 0);
+                Assert.False(table.IsInputEnabled);
+                Assert.True((bool)processDialogKey.Invoke(table, new object[] { Keys.Add }));
+                Assert.True(sales.IsOpen);
+                Assert.Equal(3, table.DataRowCount);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 画面表示の編集を行うツールです。
     /// </summary>
-    public static class ClTool
+    public static partial class ClTool
     {
         /// <summary>
         /// 数値を表示用の文字列に編集します。
@@ -26,6 +26,22 @@ namespace TORMETO.Pelrinix.ClTools
                 default:
                     return Math.Round(value, digit, MidpointRounding.AwayFromZero).ToString("#,##0" + decimals, CultureInfo.InvariantCulture);
             }
+        }
+
+        /// <summary>
+        /// 数値を表示用の文字列に編集します。ゼロを表示しないなら、ゼロは空文字です。
+        /// </summary>
+        /// <param name="value">値</param>
+        /// <param name="digit">小数部の桁数</param>
+        /// <param name="editType">編集方法</param>
+        /// <param name="IsDisplayZero">ゼロを表示するなら true</param>
+        public static string GetDisplayString(decimal value, int digit, NumericEditType editType, bool IsDisplayZero)
+        {
+            if (!IsDisplayZero && value == 0m)
+            {
+                return string.Empty;
+            }
+            return GetDisplayString(value, digit, editType);
         }
 
         /// <summary>

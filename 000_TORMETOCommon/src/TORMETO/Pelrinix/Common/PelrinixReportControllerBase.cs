@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票のコントローラーの基本クラスです。印刷条件の読み込みと保存、画面表示の計算、出力エンジンでの出力を行います。
     /// </summary>
     /// <typeparam name="T">印刷条件の型</typeparam>
-    public abstract class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
+    public abstract partial class PelrinixReportControllerBase<T> : PelrinixOutputControllerBase, IPelrinixReportController
         where T : BEPelrinixConditionBase, new()
     {
         #region 出力の状態情報
@@ -48,6 +48,11 @@ namespace TORMETO.Pelrinix.Common
 
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
+
+            /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
+            public OutputEngine OutputEngine { get; set; }
+            /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
+            public BusinessResult ErrorInfo { get; set; }
 
             /// <summary>表示用ドキュメントを作ります。画面表示のない帳票では null です。</summary>
             protected virtual IViewDocument CreateViewDocument()
@@ -172,6 +177,12 @@ namespace TORMETO.Pelrinix.Common
         public T CurrentCondition
         {
             get { return this.ConditionCollection[this.TitleNo]; }
+        }
+
+        /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
+        BEPelrinixConditionBase IPelrinixReportController.CurrentConditionEntity
+        {
+            get { return this.CurrentCondition; }
         }
 
         /// <summary>出力条件</summary>
@@ -565,6 +576,7 @@ namespace TORMETO.Pelrinix.Common
             engine.Document.Header = new List<T>() { state.Condition };
             this.SetColor(engine);
 
+            state.OutputEngine = engine;
             engine.PrepareDocument();
             this.ExecuteOutputHelper(new WaitContext(null), state, engine);
             return engine.FinalizeDocument();
