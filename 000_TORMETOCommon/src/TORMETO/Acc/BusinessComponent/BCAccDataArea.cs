@@ -24,7 +24,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>キャッシュするテーブルがすべて最新に同期されているとき true を返します。</summary>
-        public BusinessBoolResult IsAllCachesSynchronized()
+        public virtual BusinessBoolResult IsAllCachesSynchronized()
         {
             var result = new BusinessBoolResult();
             OpenDataSession(SessionBehavior.OpenIfNot);
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>キャッシュするテーブルをすべて同期します。</summary>
-        public BusinessResult SynchronizeAllCaches()
+        public virtual BusinessResult SynchronizeAllCaches()
         {
             var result = new BusinessResult();
             OpenDataSession(SessionBehavior.OpenIfNot);

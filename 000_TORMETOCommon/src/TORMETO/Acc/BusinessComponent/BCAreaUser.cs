@@ -14,7 +14,7 @@ namespace TORMETO.Acc.BusinessComponent
     public class BCAreaUser : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>
-        public BusinessIntResult SyncCache()
+        public virtual BusinessIntResult SyncCache()
         {
             var result = new BusinessIntResult();
             OpenDataSession(SessionBehavior.OpenIfNot);

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.BusinessComponent
     public class BCComp : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>
-        public BusinessIntResult SyncCache()
+        public virtual BusinessIntResult SyncCache()
         {
             var result = new BusinessIntResult();
             OpenDataSession(SessionBehavior.OpenIfNot);
@@ -21,7 +21,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>ローカル キャッシュから会社情報を取得します。</summary>
-        public BusinessEntityResult<BEComp> GetCache()
+        public virtual BusinessEntityResult<BEComp> GetCache()
         {
             var result = new BusinessEntityResult<BEComp>();
             OpenDataSession(SessionBehavior.OpenIfNot);

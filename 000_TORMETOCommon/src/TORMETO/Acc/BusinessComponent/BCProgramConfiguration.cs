@@ -13,7 +13,7 @@ namespace TORMETO.Acc.BusinessComponent
     public class BCProgramConfiguration : BusinessComponentBase
     {
         /// <summary>ログオン中のデータ領域のプログラム構成を検索します。</summary>
-        public BusinessEntityResult<List<BEProgramConfiguration>> Find(BEProgramConfigurationCondition beCondition)
+        public virtual BusinessEntityResult<List<BEProgramConfiguration>> Find(BEProgramConfigurationCondition beCondition)
         {
             var result = new BusinessEntityResult<List<BEProgramConfiguration>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
@@ -22,7 +22,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>前年度領域（会社情報の前年度領域名）のプログラム構成を検索します。前年度領域がないときは空です。</summary>
-        public BusinessEntityResult<List<BEProgramConfiguration>> FindPrevious(BEProgramConfigurationCondition beCondition)
+        public virtual BusinessEntityResult<List<BEProgramConfiguration>> FindPrevious(BEProgramConfigurationCondition beCondition)
         {
             var result = new BusinessEntityResult<List<BEProgramConfiguration>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
@@ -39,7 +39,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>プログラム構成を更新します。更新日時が変わっていたときはエラーです。</summary>
-        public BusinessEntityResult<BEProgramConfiguration> Modify(BEProgramConfiguration beProgramConfiguration)
+        public virtual BusinessEntityResult<BEProgramConfiguration> Modify(BEProgramConfiguration beProgramConfiguration)
         {
             var result = new BusinessEntityResult<BEProgramConfiguration>();
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);

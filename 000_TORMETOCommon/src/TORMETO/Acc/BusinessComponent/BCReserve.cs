@@ -16,7 +16,7 @@ namespace TORMETO.Acc.BusinessComponent
         /// <summary>
         /// ログオン ユーザーに通知する予約伝票（本日から領域ユーザーの事前通知日数後まで、かつ期末日までに予定日が来るもの）を返します。
         /// </summary>
-        public BusinessEntityResult<List<BEReserve>> GetReserveAnnounceList()
+        public virtual BusinessEntityResult<List<BEReserve>> GetReserveAnnounceList()
         {
             var result = new BusinessEntityResult<List<BEReserve>> { Target = new List<BEReserve>() };
             OpenDataSession(SessionBehavior.OpenIfNot);
