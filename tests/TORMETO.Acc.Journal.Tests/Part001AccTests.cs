@@ -12,42 +12,6 @@ using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
 {
-    /// <summary>
-    /// A company created through the framework, logged on by the administrator, shared by the AccAppManager tests
-    /// (the launcher's own log-on is refused without a purchased licence).
-    /// </summary>
-    public sealed class Part001Company : IDisposable
-    {
-        public readonly string CallerId;
-        public readonly BECommonDataArea DataArea;
-
-        public Part001Company()
-        {
-            CallerId = Part006Tests.LogOn();
-            BusinessEntityResult<BECommonDataArea> created = CPCommonDataAreaFactory.Create().Create(CallerId, new BECommonDataAreaSetup
-            {
-                DataArea = new BECommonDataArea { CompanyName = "p001会社" },
-                TableCatalogFile = "DataArea.catalog",
-                ComputerName = Environment.MachineName,
-            });
-            Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage);
-            DataArea = CPCommonDataAreaFactory.Create().CompleteCreation(CallerId, created.Target.Name).Target;
-            // The company information an accounting area carries (no program here registers it).
-            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOnDataArea(DataArea.Name));
-            Part006Tests.Call(CallerId, () => new TORMETO.Acc.DataAccess.DAComp().Insert(new TORMETO.Acc.BusinessEntity.BEComp
-            {
-                Id = 1, Code = "0001", Name = "p001会社", FormalName = "p001会社", StartDate = IntDate.Today.AddDays(-1), EndDate = IntDate.Today.AddDays(364),
-            }));
-        }
-
-        public void Dispose()
-        {
-            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOffDataArea());
-            Part006Tests.Call(CallerId, () => new BCCommonDataArea().Erase(DataArea.Name));
-            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOffSystem());
-        }
-    }
-
     [Collection("Part001 launcher log-on")]
     public class Part001AccTests : IClassFixture<Part001Company>
     {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.ClientProxy;
 using TORMETO.BaseFramework.Menu;
 using Xunit;
 
@@ -18,6 +20,42 @@ namespace TORMETO.Acc.Journal.Tests
         public string CallerId { get { return Info.CallerId; } set { Info.CallerId = value; } }
     }
 
+    /// <summary>
+    /// A company created through the framework, logged on by the administrator, shared by the AccAppManager tests
+    /// (the launcher's own log-on is refused without a purchased licence).
+    /// </summary>
+    public sealed class Part001Company : IDisposable
+    {
+        public readonly string CallerId;
+        public readonly BECommonDataArea DataArea;
+
+        public Part001Company()
+        {
+            CallerId = Part006Tests.LogOn();
+            BusinessEntityResult<BECommonDataArea> created = CPCommonDataAreaFactory.Create().Create(CallerId, new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { CompanyName = "p001会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            });
+            Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage);
+            DataArea = CPCommonDataAreaFactory.Create().CompleteCreation(CallerId, created.Target.Name).Target;
+            // The company information an accounting area carries (no program here registers it).
+            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOnDataArea(DataArea.Name));
+            Part006Tests.Call(CallerId, () => new TORMETO.Acc.DataAccess.DAComp().Insert(new TORMETO.Acc.BusinessEntity.BEComp
+            {
+                Id = 1, Code = "0001", Name = "p001会社", FormalName = "p001会社", StartDate = IntDate.Today.AddDays(-1), EndDate = IntDate.Today.AddDays(364),
+            }));
+        }
+
+        public void Dispose()
+        {
+            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOffDataArea());
+            Part006Tests.Call(CallerId, () => new BCCommonDataArea().Erase(DataArea.Name));
+            Part006Tests.Call(CallerId, () => new BCCommonSession().LogOffSystem());
+        }
+    }
+
     /// <summary>The launcher logs on as a main client, which the framework refuses while an administrator client
     /// (the other parts' tests) is logged on: these tests run alone.</summary>
     [CollectionDefinition("Part001 launcher log-on", DisableParallelization = true)]
@@ -26,8 +64,25 @@ namespace TORMETO.Acc.Journal.Tests
     }
 
     [Collection("Part001 launcher log-on")]
-    public class Part001Tests
+    public class Part001Tests : IClassFixture<Part001Company>
     {
+        private readonly Part001Company m_Company;
+
+        public Part001Tests(Part001Company company)
+        {
+            m_Company = company;
+        }
+
+        [Fact]
+        public void ProgramPermissionsAreReadThroughTheClientProxyForTheLoggedOnAreaUser()
+        {
+            Part006Tests.Call(m_Company.CallerId, () => new BCCommonSession().LogOnDataArea(m_Company.DataArea.Name));
+            var info = new ClientProcessInfo { ProgramId = "A250", CallerId = m_Company.CallerId + ";ProgramId=A250" };
+            // The area's administrator is denied nothing in a program of the menu; a program the system does not know is refused.
+            Assert.True(info.HasPermission("save"));
+            Assert.Throws<TormetoBCException>(() => info.HasPermission("save", "ZZ99"));
+        }
+
         /// <summary>Runs the action and answers (closes) every dialog the launcher shows meanwhile; returns their captions and texts.</summary>
         internal static List<string> AnswerDialogs(Action action)
         {

@@ -6,13 +6,14 @@ namespace TORMETO.BaseFramework
     public enum ProgramTargetType
     {
         None = 0,
-        Normal = 1,
+        /// <summary>通常プログラム（メニュー設定から登録した処理。処理権限を持ち、排他の補正の対象）</summary>
+        Normal = None,
         Internal = 2,
         Task = 3,
         Func = 4,
         ProgramPermission = 5,
         ProgramLock = 6,
-        ProgramConfig = 7,
+        ProgramConfig = Normal,
         ExternalLock = 8,
         Ploe = 9,
     }
