@@ -160,6 +160,19 @@ namespace TORMETO.Acc.UIParts.CodeSet
         [Browsable(false)]
         public Predicate<BEKmk> PredicateKmk { get; set; }
 
+        /// <summary>選択肢とする会計区分の条件</summary>
+        [Browsable(false)]
+        public Predicate<BEMgr> PredicateMgr { get; set; }
+
+        /// <summary>小科目を絞り込む中科目（CodeSetType が Sho のとき）</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public BEHojoSimple FilterHojo { get; set; }
+
+        /// <summary>参照ボタンでは ClickReferButton だけを発生させ、参照ウィンドウは呼び出し側が出すか</summary>
+        [DefaultValue(false), Category("ACC")]
+        public bool SelfShowRefDialog { get; set; }
+
         /// <summary>選択肢とする部門の条件</summary>
         [Browsable(false)]
         public Predicate<BEBu> PredicateBu { get; set; }
@@ -262,6 +275,39 @@ namespace TORMETO.Acc.UIParts.CodeSet
             return false;
         }
 
+        /// <summary>選択肢の数（絞り込み後）</summary>
+        internal int ItemCount
+        {
+            get { return this.m_Items.Count; }
+        }
+
+        /// <summary>選択肢がひとつだけのとき、それを選択します。</summary>
+        internal bool SelectSingleItem()
+        {
+            if (this.m_Items.Count != 1)
+            {
+                return false;
+            }
+            this.SelectItem(this.m_Items[0]);
+            return true;
+        }
+
+        /// <summary>
+        /// 絞り込み（FilterKmk、FilterHojo、述語）を変えたあと選択肢を作り直します。選択中のものが選択肢から外れたときは未選択にします。
+        /// </summary>
+        internal void ReloadItems()
+        {
+            if (this.m_ConditionData == null)
+            {
+                return;
+            }
+            this.m_Items = this.CreateItems(this.m_ConditionData);
+            if (this.m_SelectedData != null)
+            {
+                this.SelectItem(this.FindById(GetId(this.m_SelectedData), IsGroup(this.m_SelectedData)));
+            }
+        }
+
         #endregion
 
         #region 選択肢と選択
@@ -289,6 +335,9 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     case CodeSetTypeEnum.AllocationBasis: return "配賦基準";
                     case CodeSetTypeEnum.CashFlowItem: return "キャッシュ・フロー計算項目";
                     case CodeSetTypeEnum.FinancingItem: return "資金繰り項目";
+                    case CodeSetTypeEnum.Mgr: return "会計区分";
+                    case CodeSetTypeEnum.Cyu: return "中科目";
+                    case CodeSetTypeEnum.Sho: return "小科目";
                 }
                 return string.Empty;
             }
@@ -314,6 +363,32 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     {
                         data.HojoList.ForEach(hojo => { if (!filter || hojo.KmkId == this.FilterKmk.Id) items.Add(hojo); });
                     }
+                    break;
+                case CodeSetTypeEnum.Cyu:
+                case CodeSetTypeEnum.Sho:
+                    // 中科目は科目の、小科目は中科目の下のものに絞る
+                    HojoType hojoType = this.CodeSetType == CodeSetTypeEnum.Cyu ? HojoType.Cyu : HojoType.Sho;
+                    List<BEHojoSimple> hojoList = this.IsHojoSimpleMode
+                        ? data.HojoSimpleList : data.HojoList.ConvertAll(hojo => (BEHojoSimple)hojo);
+                    hojoList.ForEach(hojo =>
+                    {
+                        if (hojo.HojoType != hojoType)
+                        {
+                            return;
+                        }
+                        if (hojoType == HojoType.Cyu && !this.NotUseFilterKmk && this.FilterKmk != null && hojo.KmkId != this.FilterKmk.Id)
+                        {
+                            return;
+                        }
+                        if (hojoType == HojoType.Sho && this.FilterHojo != null && hojo.CyuId != this.FilterHojo.Id)
+                        {
+                            return;
+                        }
+                        items.Add(hojo);
+                    });
+                    break;
+                case CodeSetTypeEnum.Mgr:
+                    data.MgrList.ForEach(mgr => { if (this.PredicateMgr == null || this.PredicateMgr(mgr)) items.Add(mgr); });
                     break;
                 case CodeSetTypeEnum.Bu:
                     data.BuList.ForEach(bu =>
@@ -484,6 +559,10 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 return;
             }
             base.OnClickReferButton();
+            if (this.SelfShowRefDialog)
+            {
+                return;
+            }
             if (this.m_Items.Count == 0)
             {
                 TormetoMessageBox.ShowInformation(this, "表示できるデータがありません。", this.MessageCaption);
@@ -506,6 +585,11 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.AllocationBasis: selected = this.ShowRefDialog<BEAllocationBasis>(); break;
                 case CodeSetTypeEnum.CashFlowItem: selected = this.ShowRefDialog<BECashFlowItem>(); break;
                 case CodeSetTypeEnum.FinancingItem: selected = this.ShowRefDialog<BEFinancingItem>(); break;
+                case CodeSetTypeEnum.Mgr: selected = this.ShowRefDialog<BEMgr>(); break;
+                case CodeSetTypeEnum.Cyu:
+                case CodeSetTypeEnum.Sho:
+                    selected = this.IsHojoSimpleMode ? (object)this.ShowRefDialog<BEHojoSimple>() : this.ShowRefDialog<BEHojo>();
+                    break;
             }
             if (selected != null)
             {
@@ -543,7 +627,10 @@ namespace TORMETO.Acc.UIParts.CodeSet
             {
                 case CodeSetTypeEnum.Kmk:
                 case CodeSetTypeEnum.Hojo:
-                    string name = this.CodeSetType.ToString();
+                case CodeSetTypeEnum.Cyu:
+                case CodeSetTypeEnum.Sho:
+                    // 中科目は補助科目と同じ欄に持つ
+                    string name = this.CodeSetType == CodeSetTypeEnum.Cyu ? "Hojo" : this.CodeSetType.ToString();
                     if (this.SituationType == SituationType.Reports)
                     {
                         return name + "1";
@@ -555,6 +642,8 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     return name;
                 case CodeSetTypeEnum.Bu:
                     return "BuCondition";
+                case CodeSetTypeEnum.Mgr:
+                    return "MgrCondition";
                 default:
                     return this.CodeSetType.ToString();
             }
@@ -587,10 +676,16 @@ namespace TORMETO.Acc.UIParts.CodeSet
             }
             object value = info.GetValue(this.BindingEntity, null);
             BuCondition buCondition = value as BuCondition;
+            MgrCondition mgrCondition = value as MgrCondition;
             if (buCondition != null)
             {
                 this.SelectItem(this.FindById(buCondition.BuId, buCondition.IsGroup));
             }
+            else if (mgrCondition != null)
+            {
+                this.SelectItem(this.FindById(mgrCondition.MgrId, false));
+            }
+
             else
             {
                 this.SelectItem(this.FindById(Convert.ToInt32(value), false));
@@ -616,6 +711,17 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 }
                 buCondition.BuId = id;
                 buCondition.IsGroup = IsGroup(this.m_SelectedData);
+            }
+            else if (info.PropertyType == typeof(MgrCondition))
+            {
+                MgrCondition mgrCondition = info.GetValue(this.BindingEntity, null) as MgrCondition;
+                if (mgrCondition == null)
+                {
+                    mgrCondition = new MgrCondition();
+                    info.SetValue(this.BindingEntity, mgrCondition, null);
+                }
+                mgrCondition.MgrId = id;
+                mgrCondition.IsGroup = false;
             }
             else
             {

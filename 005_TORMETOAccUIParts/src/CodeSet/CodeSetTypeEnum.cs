@@ -63,7 +63,16 @@ namespace TORMETO.Acc.UIParts.CodeSet
         /// <summary>
         /// 財務活動区分
         /// </summary>
-        FinancingItem = 11
+        FinancingItem = 11,
+
+        /// <summary>会計区分</summary>
+        Mgr = 12,
+
+        /// <summary>中科目</summary>
+        Cyu = 13,
+
+        /// <summary>小科目</summary>
+        Sho = 14
 
     }
 }
