@@ -1122,6 +1122,125 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void LabeledCodeSettingSwitchesToMiddleAccountsAndOffersTheirSmallAccounts()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "521", Name = "旅費交通費", CombineType = TORMETO.Acc.BusinessEntity.KmkCombineMode.Cyu, CyuCount = 1 });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 31, KmkId = 3, Code = "1", Name = "国内", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Cyu, ShoCount = 2 });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 41, KmkId = 3, CyuId = 31, Code = "1", Name = "電車", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
+                data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 42, KmkId = 3, CyuId = 31, Code = "2", Name = "タクシー", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
+                var condition = new ConditionEx { ConditionData = data, Kmk = 1 };
+                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.KmkHojo, EnableKmkFilter = true, AutoSelectChild = true, LabelText = "借方科目(&L)" };
+                int kmkChanged = 0;
+                setting.SelectedKmkChanged += (s, e) => kmkChanged++;
+                form.Controls.Add(setting);
+                form.Show();
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(1, setting.SelectedKmk.Id);
+                Assert.False(setting.GetCodeSetEnabled(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Hojo));
+
+                // 中科目を持つ科目を打つと、ひとつだけの中科目が選ばれ、その小科目が選べる
+                var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToList();
+                AllControls(codeSets[2]).OfType<TextBox>().First().Text = "521";
+                form.ValidateChildren();
+                Assert.Equal(3, setting.SelectedKmk.Id);
+                Assert.Equal(31, setting.SelectedHojo.Id);
+                Assert.True(setting.GetCodeSetEnabled(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Sho));
+                setting.SetSelectedData(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Sho, 42);
+                Assert.Equal("タクシー", setting.SelectedSho.Name);
+                Assert.True(kmkChanged >= 1);
+
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(3, condition.Kmk);
+                Assert.Equal(31, condition.Hojo);
+                Assert.Equal(42, condition.Sho);
+            }
+        }
+
+        [Fact]
+        public void LabeledCodeSettingOffersTheManagersDepartmentsAndRequiresOneWhenAsked()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.MgrList.Add(new TORMETO.Acc.BusinessEntity.BEMgr { Id = 1, Code = "1", Name = "一般会計" });
+                data.MgrList.Add(new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 11, MgrId = 1, Code = "01", Name = "本部" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 21, MgrId = 2, Code = "01", Name = "施設" });
+                var condition = new ConditionEx { ConditionData = data };
+                condition.MgrCondition.MgrId = 2;
+                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.MgrBu, AllowBuNoSpecify = false, AutoSelectBu = true, LabelText = "会計区分／事業(&M)" };
+                form.Controls.Add(setting);
+                form.Show();
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal("特別会計", setting.SelectedMgr.Name);
+                Assert.Null(setting.SelectedBu);
+                Assert.False(setting.CheckItem(false));
+
+                // 同じコード「01」でも、選んだ会計区分の事業が引き当たる
+                var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToList();
+                AllControls(codeSets[1]).OfType<TextBox>().First().Text = "01";
+                form.ValidateChildren();
+                Assert.Equal(21, setting.SelectedBu.Id);
+                Assert.True(setting.CheckItem(false));
+
+                // 会計区分を替えると、ひとつだけの事業が選ばれる
+                setting.SetSelectedData(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr, 1);
+                Assert.Equal(11, setting.SelectedBu.Id);
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(1, condition.MgrCondition.MgrId);
+                Assert.Equal(11, condition.BuCondition.BuId);
+            }
+        }
+
+        [Fact]
+        public void MultiLineTextBoxRaisesReferOnlyWhenReferableAndNotLocked()
+        {
+            using (var form = new Form())
+            {
+                var box = new TORMETO.Acc.UIParts.TextBox.AccMultiLineTextBox { MaxTextLine = 2, MaxTextLength = 36, UseRefer = true };
+                int refers = 0;
+                string changed = null;
+                box.ClickRefButton += (s, e) => refers++;
+                box.TextChanged += (s, e) => changed = box.Text;
+                form.Controls.Add(box);
+                form.Show();
+
+                AllControls(box).OfType<TextBox>().First().Text = "出張旅費";
+                Assert.Equal("出張旅費", changed);
+                box.PerformRefer();
+                Assert.Equal(1, refers);
+                box.Locked = true;
+                box.PerformRefer();
+                Assert.Equal(1, refers);
+                Assert.True(AllControls(box).OfType<TextBox>().First().ReadOnly);
+            }
+        }
+
+        [Fact]
+        public void CodeSettingWithManagerPatternOffDropsTheDepartmentCodeSet()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccCodeSetting { CodeSetFlag = CodeSetFlags.Kmk | CodeSetFlags.Hojo | CodeSetFlags.Bu };
+                form.Controls.Add(setting);
+                form.Show();
+                var shown = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Select(c => c.Name).ToList();
+                Assert.Contains("CodeSetBu", shown);
+
+                setting.MgrCodeSetPattern = MgrCodeSetPattern.Off;
+                setting.KmkCodeSetPattern = KmkCodeSetPattern.Kamoku;
+                shown = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Select(c => c.Name).ToList();
+                Assert.Equal(new[] { "CodeSetKmk" }, shown);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
