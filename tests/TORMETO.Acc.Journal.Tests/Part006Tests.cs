@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.Reminder;
+using TORMETO.Reminder.BusinessComponent;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -274,6 +276,170 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("管理者P6", changed.ShortName);
                 changed.ShortName = shortName;
                 Call(callerId, () => new BCCommonSystemUser().Modify(changed));
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+    
+        /// <summary>Creates a data area (name carries 006), logs the caller on to it, runs the body and erases the area.</summary>
+        internal static void InDataArea006(string callerId, Action<string> body)
+        {
+            string name = "p006" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "テスト会社006" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+            try
+            {
+                Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                Assert.True(logOn.Status == BusinessStatus.Success, logOn.ErrorCode + " " + logOn.ErrorMessage + " " + logOn.InnerResult?.ErrorMessage);
+                body(name);
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonDataArea().Erase(name));
+            }
+        }
+
+        private static BECommonSystemUser NewUser006(string userId)
+        {
+            var user = new BECommonSystemUser("Acc20") { UserId = userId, Name = "経理担当006", ShortName = "経理", PasswordEnabled = true, PasswordUpdateTime = DateTime.Now };
+            BECommonAppSystemUser appUser = user.AddAppUser();
+            appUser.AppUserLevel = SystemUserLevel.User;
+            appUser.AccountUse = AccountUse.Daily;
+            user.ConvertToPasswordHash("p006-User!", true);
+            return user;
+        }
+
+        [Fact]
+        public void AreaUser006IsAddedAndChanged()
+        {
+            string callerId = LogOn() + ";ProgramId=P006AU";
+            try
+            {
+                // The system user is made the way the system set-up makes its users (the application administrator may not add one).
+                BECommonSystemUser user = NewUser006("a006" + Guid.NewGuid().ToString("N").Substring(0, 8));
+                BusinessEntityResult<BECommonSystemUser> made = Call("ComputerName=" + Environment.MachineName + ";AppId=Acc20", () => new BCCommonSystemUser().CreateAdmin_Internal(user));
+                Assert.True(made.Status == BusinessStatus.Success, made.ErrorCode + " " + made.ErrorMessage);
+                InDataArea006(callerId, area =>
+                {
+                    BusinessEntityResult<BECommonAreaUser> added = Call(callerId, () => new BCCommonAreaUser().Create(new BECommonAreaUser { UserId = user.UserId, Status = AreaUserStatus.Enabled }));
+                    Assert.True(added.Status == BusinessStatus.Success, added.ErrorCode + " " + added.ErrorMessage + " " + added.InnerResult?.ErrorMessage);
+                    // The area user carries the system user's name.
+                    Assert.Equal("経理担当006", added.Target.NameCache);
+
+                    BECommonAreaUser read = Assert.Single(Call(callerId, () => new BCCommonAreaUser().Find(new BECommonAreaUserCondition { UserId = user.UserId })).Target);
+                    // Only the program level is changed; the rest is taken from the stored user.
+                    read.ProgramLevel = 2;
+                    read.NameCache = "別名";
+                    BusinessEntityResult<BECommonAreaUser> changed = Call(callerId, () => new BCCommonAreaUser().Modify(read));
+                    Assert.True(changed.Status == BusinessStatus.Success, changed.ErrorCode + " " + changed.ErrorMessage + " " + changed.InnerResult?.ErrorMessage);
+                    BECommonAreaUser after = Call(callerId, () => new BCCommonAreaUser().Get(read.Id, false)).Target;
+                    Assert.Equal(2, after.ProgramLevel);
+                    Assert.Equal("経理担当006", after.NameCache);
+                });
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void CustomerContract006IsRefusedWithoutTheLicenceServer()
+        {
+            string callerId = LogOn() + ";ProgramId=P006CUS";
+            try
+            {
+                InDataArea006(callerId, area =>
+                {
+                    var contract = new BECommonCustomerContract
+                    {
+                        AppId = "Acc20", Alias = "Acc20", Module = "P006", ProductNo = "P006", LicenseKey = "P006-KEY",
+                        Status = CustomerContractStatus.Valid, Mode = CustomerLicenseMode.Online, LastCheckTime = DateTime.Now,
+                    };
+                    // Registering a licence contract needs the system administrator and a key the licence server accepts; nothing is registered.
+                    BusinessEntityResult<BECommonCustomerContract> created = Call(callerId, () => new BCCommonCustomerContract().Create(contract));
+                    Assert.Equal(BusinessStatus.Error, created.Status);
+                    Assert.Null(created.Target);
+                    BusinessEntityResult<List<BECommonCustomerContract>> found = Call(callerId, () => new BCCommonCustomerContract().Find(new BECommonCustomerContractCondition { AppId = "Acc20", Module = "P006" }));
+                    Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
+                    Assert.Empty(found.Target);
+                });
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void ExclusiveProcess006IsTakenAndReleased()
+        {
+            string callerId = LogOn();
+            try
+            {
+                InDataArea006(callerId, area =>
+                {
+                    string caller = callerId + ";ProgramId=P006EXP";
+                    BIExclusiveProcessResult started = Call(caller, () => new BCExclusiveProcess().Start("AREAELOCK"));
+                    Assert.True(started.Status == BusinessStatus.Success && started.StartedProcess != null, started.ErrorCode + " " + started.ErrorMessage);
+                    var condition = new BEExclusiveProcessCondition { ProgramId = "AREAELOCK", DataArea = area };
+                    BEExclusiveProcess held = Assert.Single(Call(caller, () => new BCExclusiveProcess().Find(condition)).Target);
+                    Assert.Equal(AdminId, held.UserId);
+
+                    BusinessResult ended = Call(caller, () => new BCExclusiveProcess().End(started.StartedProcess.Id));
+                    Assert.True(ended.Status == BusinessStatus.Success, ended.ErrorCode + " " + ended.ErrorMessage);
+                    Assert.Empty(Call(caller, () => new BCExclusiveProcess().Find(condition)).Target);
+                });
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void Reminder006TaskScheduleAndActivity()
+        {
+            string callerId = LogOn() + ";ProgramId=P006REM";
+            try
+            {
+                string mark = "p006" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                BusinessEntityResult<BEReminderSchedule> schedule = Call(callerId, () => new BCReminderSchedule().Create(new BEReminderSchedule
+                {
+                    Name = "月次締め" + mark, Message = "月末の締め", ScheduleType = ReminderScheduleType.Monthly,
+                    StartDate = new DateTime(2026, 1, 1), EndDate = new DateTime(2026, 12, 31), DueDate = new DateTime(2026, 1, 31),
+                    Tasks = new List<BEReminderTask>(), Members = new List<BEReminderTaskMember>(), Programs = new List<BEReminderTaskProgram>(), CheckList = new List<BEReminderCheckListItem>(),
+                }));
+                Assert.True(schedule.Status == BusinessStatus.Success, schedule.ErrorCode + " " + schedule.ErrorMessage + " " + schedule.InnerResult?.ErrorMessage);
+
+                BusinessEntityResult<BEReminderTask> task = Call(callerId, () => new BCReminderTask().Create(new BEReminderTask
+                {
+                    Name = "1月締め" + mark, Message = "仕訳の締め", ScheduleId = schedule.Target.Id, Status = ReminderTaskStatus.Standby,
+                    StartDate = new DateTime(2026, 1, 25), DueDate = new DateTime(2026, 1, 31),
+                    Members = new List<BEReminderTaskMember>(), Programs = new List<BEReminderTaskProgram>(), CheckList = new List<BEReminderCheckListItem>(),
+                    Files = new List<BEReminderTaskFile>(), Activities = new List<BEReminderActivity>(),
+                }));
+                Assert.True(task.Status == BusinessStatus.Success, task.ErrorCode + " " + task.ErrorMessage + " " + task.InnerResult?.ErrorMessage);
+
+                BusinessEntityResult<BEReminderActivity> activity = Call(callerId, () => new BCReminderActivity().Create(new BEReminderActivity
+                {
+                    TaskId = task.Target.Id, ActivityType = ReminderActivityType.Comment, Caption = "コメント", Text = "締め作業を開始" + mark, SystemUserId = AdminId,
+                }));
+                Assert.True(activity.Status == BusinessStatus.Success, activity.ErrorCode + " " + activity.ErrorMessage + " " + activity.InnerResult?.ErrorMessage);
+
+                BEReminderTask foundTask = Assert.Single(Call(callerId, () => new BCReminderTask().Find(new BEReminderTaskCondition { Id = task.Target.Id, IdOperator = WhereQueryOperator.Equal })).Target);
+                Assert.Equal(schedule.Target.Id, foundTask.ScheduleId);
+                Assert.Single(Call(callerId, () => new BCReminderSchedule().Find(new BEReminderScheduleCondition { Id = schedule.Target.Id, IdOperator = WhereQueryOperator.Equal })).Target);
+                BEReminderActivity foundActivity = Assert.Single(Call(callerId, () => new BCReminderActivity().Find(new BEReminderActivityCondition { TaskId = task.Target.Id, TaskIdOperator = WhereQueryOperator.Equal })).Target, x => x.Caption == "コメント");
+                Assert.Equal("締め作業を開始" + mark, foundActivity.Text);
             }
             finally
             {

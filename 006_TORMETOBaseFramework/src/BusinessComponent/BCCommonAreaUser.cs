@@ -48,7 +48,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Create, "領域ユーザー[@UserId @Name]を作成")]
-        public BusinessEntityResult<BECommonAreaUser> Create(BECommonAreaUser beAreaUser)
+        public virtual BusinessEntityResult<BECommonAreaUser> Create(BECommonAreaUser beAreaUser)
         {
             var result = new BusinessEntityResult<BECommonAreaUser>();
             var context = CallContextAccessor.GetBPContext();
@@ -80,21 +80,21 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create_Internal + ExpErrCode)]
-        public void Create_Internal(string dataArea, BECommonAreaUser beAreaUser)
+        public virtual void Create_Internal(string dataArea, BECommonAreaUser beAreaUser)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_Create_Internal);
             m.CreateCore(beAreaUser, true);
         }
 
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_CreateAdmins_Internal + ExpErrCode)]
-        public void CreateAdmins_Internal(string dataArea, List<BECommonAreaUser> beAreaUsers)
+        public virtual void CreateAdmins_Internal(string dataArea, List<BECommonAreaUser> beAreaUsers)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_CreateAdmins_Internal);
             m.CreateAdmins(beAreaUsers);
         }
 
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Enable_Internal + ExpErrCode)]
-        public void Enable_Internal(string dataArea, BECommonAreaUser beAreaUser)
+        public virtual void Enable_Internal(string dataArea, BECommonAreaUser beAreaUser)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_Enable_Internal);
             m.EnableForSync(beAreaUser);
@@ -106,7 +106,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Modify, "領域ユーザー[@UserId @Name]を修正")]
-        public BusinessEntityResult<BECommonAreaUser> Modify(BECommonAreaUser beAreaUser)
+        public virtual BusinessEntityResult<BECommonAreaUser> Modify(BECommonAreaUser beAreaUser)
         {
             var result = new BusinessEntityResult<BECommonAreaUser>();
             var context = CallContextAccessor.GetBPContext();
@@ -143,14 +143,14 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify_Internal + ExpErrCode)]
-        public void Modify_Internal(string dataArea, BECommonAreaUser beAreaUser)
+        public virtual void Modify_Internal(string dataArea, BECommonAreaUser beAreaUser)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_Modify_Internal);
             m.ModifyForSync(beAreaUser);
         }
 
         [MethodException(ExceptionVerbType.Modify, Subject = "領域ユーザーの氏名", ErrCode = MethodCode_ModifyAllNameCaches + ExpErrCode)]
-        public BusinessResult ModifyAllNameCaches()
+        public virtual BusinessResult ModifyAllNameCaches()
         {
             var result = new BusinessResult();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -172,7 +172,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Disable + ExpErrCode)]
         [OperationLogEntry(OperationLogType.Erase, "領域ユーザー[@UserId @Name]を無効化")]
-        public BusinessResult Disable(BECommonAreaUser beAreaUser)
+        public virtual BusinessResult Disable(BECommonAreaUser beAreaUser)
         {
             var result = new BusinessResult();
             var context = CallContextAccessor.GetBPContext();
@@ -209,14 +209,14 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Disable_Internal + ExpErrCode)]
-        public void Disable_Internal(string dataArea, BECommonAreaUser beAreaUser)
+        public virtual void Disable_Internal(string dataArea, BECommonAreaUser beAreaUser)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_Disable_Internal);
             m.DisableForSync(beAreaUser);
         }
 
         [MethodException(ExceptionVerbType.Modify, Subject = "データ領域のすべての領域ユーザー", ErrCode = MethodCode_CorrectAllUsers_Internal + ExpErrCode)]
-        public bool CorrectAllUsers_Internal(string dataArea, string areaAdminUserId)
+        public virtual bool CorrectAllUsers_Internal(string dataArea, string areaAdminUserId)
         {
             DatabaseCollationType collation = DatabaseCollationType.Default;
             var collationResult = new BCDatabaseManager().GetDatabaseCollation(dataArea);
@@ -233,7 +233,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         #region 参照
 
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonAreaUser>> Find(BECommonAreaUserCondition beCondition)
+        public virtual BusinessEntityResult<List<BECommonAreaUser>> Find(BECommonAreaUserCondition beCondition)
         {
             var result = new BusinessEntityResult<List<BECommonAreaUser>>();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -254,7 +254,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         /// <summary>ログオン中のデータ領域の領域ユーザーを、権限の制約なしに検索します。</summary>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find_Internal + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonAreaUser>> Find_Internal(BECommonAreaUserCondition beCondition)
+        public virtual BusinessEntityResult<List<BECommonAreaUser>> Find_Internal(BECommonAreaUserCondition beCondition)
         {
             var result = new BusinessEntityResult<List<BECommonAreaUser>>();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -267,14 +267,14 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         /// <summary>データ領域で、利用者を無効にしても領域管理者が残るなら true。</summary>
         [MethodException(ExceptionVerbType.Check, Subject = "領域ユーザーの無効化", ErrCode = MethodCode_QueryDisable_Internal + ExpErrCode)]
-        public bool QueryDisable_Internal(string dataArea, string userId, ApplicationCertifyType appCert)
+        public virtual bool QueryDisable_Internal(string dataArea, string userId, ApplicationCertifyType appCert)
         {
             var m = this.CreateInternalContext(dataArea, MethodCode_QueryDisable_Internal);
             return m.QueryDisable(userId, appCert);
         }
 
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
-        public BusinessEntityWithLockResult<BECommonAreaUser> Get(int id, bool forUpdate)
+        public virtual BusinessEntityWithLockResult<BECommonAreaUser> Get(int id, bool forUpdate)
         {
             var result = new BusinessEntityWithLockResult<BECommonAreaUser>();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -300,7 +300,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Get, Subject = "領域ユーザーの件数", ErrCode = MethodCode_GetCount + ExpErrCode)]
-        public BusinessIntResult GetCount(BECommonAreaUserCondition beCondition)
+        public virtual BusinessIntResult GetCount(BECommonAreaUserCondition beCondition)
         {
             var result = new BusinessIntResult();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -320,7 +320,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Execute, Subject = "領域ユーザー情報キャッシュの同期", ErrCode = MethodCode_SyncCache + ExpErrCode)]
-        public BusinessResult SyncCache()
+        public virtual BusinessResult SyncCache()
         {
             var result = new BusinessResult();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -338,7 +338,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Get, Subject = "ログオン領域ユーザー", ErrCode = MethodCode_GetLogOnUser_Internal + ExpErrCode)]
-        public BECommonAreaUser GetLogOnUser_Internal()
+        public virtual BECommonAreaUser GetLogOnUser_Internal()
         {
             var m = new BCCommonAreaUserMethodContext(new BusinessResult());
             // ログオン処理の中ではその時点の接続（ログオン先のデータ領域）で探します。
@@ -358,7 +358,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Find, Subject = "追加できるシステムユーザー", ErrCode = MethodCode_FindCreatableUsers + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonSystemUser>> FindCreatableUsers(ApplicationCertifyType? cert)
+        public virtual BusinessEntityResult<List<BECommonSystemUser>> FindCreatableUsers(ApplicationCertifyType? cert)
         {
             var result = new BusinessEntityResult<List<BECommonSystemUser>>();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -376,7 +376,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Find, Subject = "データ領域の領域ユーザー", ErrCode = MethodCode_FindUsersInDataAreas_Internal + ExpErrCode)]
-        public List<BECommonAreaUserWithDataArea> FindUsersInDataAreas_Internal(IEnumerable<string> dataAreas, ApplicationCertifyType? cert, bool areaAdminOnly)
+        public virtual List<BECommonAreaUserWithDataArea> FindUsersInDataAreas_Internal(IEnumerable<string> dataAreas, ApplicationCertifyType? cert, bool areaAdminOnly)
         {
             var m = new BCCommonAreaUserMethodContext(new BusinessResult());
             this.OpenSystemSession(SessionBehavior.OpenIfNot);
@@ -389,7 +389,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         #region 欠落ユーザー・複写
 
         [MethodException(ExceptionVerbType.Find, Subject = "システムユーザーのない領域ユーザー", ErrCode = MethodCode_FindMissingUsers + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonMissingAreaUser>> FindMissingUsers(ApplicationCertifyType? cert)
+        public virtual BusinessEntityResult<List<BECommonMissingAreaUser>> FindMissingUsers(ApplicationCertifyType? cert)
         {
             var result = new BusinessEntityResult<List<BECommonMissingAreaUser>>();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -408,7 +408,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Erase, Subject = "システムユーザーのない領域ユーザー", ErrCode = MethodCode_EraseMissingUser + ExpErrCode)]
-        public BusinessResult EraseMissingUser(string dataArea, int id)
+        public virtual BusinessResult EraseMissingUser(string dataArea, int id)
         {
             var result = new BusinessResult();
             var m = new BCCommonAreaUserMethodContext(result);
@@ -429,7 +429,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         [MethodException(ExceptionVerbType.Create, Subject = "領域ユーザーの複写", ErrCode = MethodCode_CopyUsers + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@SourceDataArea]の領域ユーザーを複写", SystemArea = true)]
-        public BusinessStringResult CopyUsers(BEAppAreaUserCopyCondition beCondition)
+        public virtual BusinessStringResult CopyUsers(BEAppAreaUserCopyCondition beCondition)
         {
             var result = new BusinessStringResult();
             var context = CallContextAccessor.GetBPContext();
@@ -462,7 +462,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Get, Subject = "領域ユーザーの複写の拡張情報", ErrCode = MethodCode_GetCopyExtensions + ExpErrCode)]
-        public BusinessEntityResult<List<BEAppAreaUserCopyExtension>> GetCopyExtensions()
+        public virtual BusinessEntityResult<List<BEAppAreaUserCopyExtension>> GetCopyExtensions()
         {
             var result = new BusinessEntityResult<List<BEAppAreaUserCopyExtension>>();
             var m = new BCCommonAreaUserMethodContext(result);

@@ -48,7 +48,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 		// 本メソッドは、共通・製品サービスライセンス情報を新規登録します。
 		[MethodExceptionAttribute(ExceptionVerbType.Create, ErrCode = "BCCUS010900")]
-		public BusinessEntityResult<BECommonCustomerContract> Create(BECommonCustomerContract beContract)
+		public virtual BusinessEntityResult<BECommonCustomerContract> Create(BECommonCustomerContract beContract)
 		{
 			// The helper writes check errors into this result, so the caller gets status and
 			// messages even when Target stays null.
@@ -125,7 +125,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 		// 本メソッドは、共通・製品サービスライセンス情報を最新の情報に更新します。
 		[MethodExceptionAttribute(ExceptionVerbType.Modify, ErrCode = "BCCUS020900")]
-		public BusinessEntityResult<BECommonCustomerContract> UpdateLatest(
+		public virtual BusinessEntityResult<BECommonCustomerContract> UpdateLatest(
 			string appId,
 			string appAlias,
 			string module)
@@ -191,7 +191,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 		// 本メソッドは、共通・製品サービスライセンス情報を削除します。
 		[MethodExceptionAttribute(ExceptionVerbType.Erase, ErrCode = "BCCUS030900")]
-		public BusinessEntityResult<BECommonCustomerContract> Erase(BECommonCustomerContract beContract)
+		public virtual BusinessEntityResult<BECommonCustomerContract> Erase(BECommonCustomerContract beContract)
 		{
 			BusinessEntityResult<BECommonCustomerContract> browser = new BusinessEntityResult<BECommonCustomerContract>();
 
@@ -259,7 +259,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 		// 本メソッドは、共通・製品サービスライセンス情報を検索します。
 		[MethodExceptionAttribute(ExceptionVerbType.Find, ErrCode = "BCCUS050900")]
-		public BusinessEntityResult<List<BECommonCustomerContract>> Find(BECommonCustomerContractCondition beCondition)
+		public virtual BusinessEntityResult<List<BECommonCustomerContract>> Find(BECommonCustomerContractCondition beCondition)
 		{
 			// The search opens the session without beginning a transaction, unlike Create,
 			// UpdateLatest and Erase.
@@ -326,7 +326,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 		// 本メソッドは、シリアルNOとTELでライセンス情報を照会します。
         [MethodExceptionAttribute(ExceptionVerbType.Find, ErrCode = "BCCUS300900")]
-        public BusinessEntityResult<BECommonCustomerContract> Query(
+        public virtual BusinessEntityResult<BECommonCustomerContract> Query(
 			string serialNo, 
 			string tel)
 		{
@@ -346,7 +346,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         // 本メソッドは、ライセンスキーを解析してライセンス情報を返します。
         [MethodExceptionAttribute(ExceptionVerbType.Find, ErrCode = "BCCUS310900")]
-        public BusinessEntityResult<BECommonCustomerContract> Parse(string licenseKey)
+        public virtual BusinessEntityResult<BECommonCustomerContract> Parse(string licenseKey)
         {
             BusinessEntityResult<BECommonCustomerContract> result = new BusinessEntityResult<BECommonCustomerContract>();
 

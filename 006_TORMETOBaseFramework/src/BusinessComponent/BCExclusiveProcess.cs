@@ -124,7 +124,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "サイズを小さくするための制限事項")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "サイズを小さくするための制限事項")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1500:VariableNamesShouldNotMatchFieldNames", MessageId = "programId", Justification = "サイズを小さくするための制限事項")]
-		public BIExclusiveProcessResult Start(string programId)
+		public virtual BIExclusiveProcessResult Start(string programId)
 		{
 			//業務結果作成
 			BIExclusiveProcessResult result = new BIExclusiveProcessResult();
@@ -228,7 +228,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		[MethodException(ExceptionVerbType.Begin, ErrCode = MethodCode_VerifyStart_Internal + ExpErrCode)]
 		[TransactionSupport(TransactionMode.Supported)]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "サイズを小さくするための制限事項")]
-		public BIExclusiveProcessResult VerifyStart_Internal(string programId)
+		public virtual BIExclusiveProcessResult VerifyStart_Internal(string programId)
 		{
 			//業務結果作成
 			BIExclusiveProcessResult result = new BIExclusiveProcessResult();
@@ -297,7 +297,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		[TransactionTimeoutSupported(20, "BCExclusiveProcess.Lock_Internal",
 			"BCEXP095306", "一定時間内に処理をロックできませんでした。")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "サイズを小さくするための制限事項")]
-		public BIExclusiveProcessResult Lock_Internal(BEExclusiveProcess beLockTarget, bool opLog = false)
+		public virtual BIExclusiveProcessResult Lock_Internal(BEExclusiveProcess beLockTarget, bool opLog = false)
 		{
 			//業務結果作成
 			BIExclusiveProcessResult result = new BIExclusiveProcessResult();
@@ -378,7 +378,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		[TransactionSupport(TransactionMode.Required)]
 		[TransactionTimeoutSupported(20, "BCExclusiveProcess.End",
 			"BCEXP100305", "一定時間内に処理を終了できませんでした。")]
-		public BusinessResult End(int exclusiveProcessId)
+		public virtual BusinessResult End(int exclusiveProcessId)
 		{
 			//業務結果作成
 			BusinessResult result = new BusinessResult();
@@ -472,7 +472,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		[TransactionSupport(TransactionMode.RequiresNew)]
 		[TransactionTimeoutSupported(20, "BCExclusiveProcess.Unlock_Internal",
 			"", "一定時間内に処理ロックを解除できませんでした。", TransactionTimeoutConvertMode.Exception)]
-		public BusinessResult Unlock_Internal(int exclusiveProcessId, bool opLog = false)
+		public virtual BusinessResult Unlock_Internal(int exclusiveProcessId, bool opLog = false)
 		{
 			//業務結果作成
 			BusinessResult result = new BusinessResult();
@@ -541,7 +541,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		/// </version>
 		[MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find + ExpErrCode)]
 		[TransactionSupport(TransactionMode.Supported)]
-		public BusinessEntityResult<System.Collections.Generic.List<BEExclusiveProcess>> Find(BEExclusiveProcessCondition beCondition)
+		public virtual BusinessEntityResult<System.Collections.Generic.List<BEExclusiveProcess>> Find(BEExclusiveProcessCondition beCondition)
 		{
 			//業務結果作成
 			BusinessEntityResult<System.Collections.Generic.List<BEExclusiveProcess>> result = new BusinessEntityResult<System.Collections.Generic.List<BEExclusiveProcess>>();
@@ -593,7 +593,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		/// </version>
 		[MethodException(ExceptionVerbType.Get, Subject="処理情報", ErrCode = MethodCode_FindProgram + ExpErrCode)]
 		[TransactionSupport(TransactionMode.Supported)]
-		public BusinessEntityResult<BEProgram> GetProgram(string programId)
+		public virtual BusinessEntityResult<BEProgram> GetProgram(string programId)
 		{
 			//業務結果作成
 			BusinessEntityResult<BEProgram> result = new BusinessEntityResult<BEProgram>();

@@ -6,8 +6,11 @@ namespace TORMETO.BaseFramework
     /// データ領域の利用者(各アプリケーションの領域ユーザーの共通部分)
     /// </summary>
     [Serializable]
-    public class BECommonAreaUser : BusinessEntityBase, IBusinessEntityBase
+    public class BECommonAreaUser : BusinessEntityBase, IBusinessEntityBase, IMasterIntId, IEntityUpdateTime, IMasterCode
     {
+        /// <summary>領域ユーザーのコードはユーザーID です（修正で変えられません）。</summary>
+        string IMasterCode.Code { get { return this.UserId; } }
+
         /// <summary>ID の項目名</summary>
         public const string IdCaption = "ID";
         /// <summary>ユーザーID の項目名</summary>

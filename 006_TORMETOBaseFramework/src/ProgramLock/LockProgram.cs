@@ -13,6 +13,10 @@ namespace TORMETO.BaseFramework.ProgramLock
             this.Id = id;
             this.Name = name;
             this.LockTargets = new LockProgramTargetCollection();
+            // A program set up in code (the framework's data-area locks) checks and records its lock;
+            // the settings file and the table give every flag explicitly.
+            this.LockCheck = true;
+            this.LockWrite = true;
         }
 
         public string Id { get; private set; }

@@ -76,7 +76,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="beReminderActivity">作成するリマインダーアクティビティ の情報を格納したビジネスエンティティ。</param>
         /// <returns>登録したデータ及びコンストレイントエラーを含んだ結果オブジェクト。</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = BCReminderActivity.MethodCode_Create + BCReminderActivity.ExpErrCode)]
-        public BusinessEntityResult<BEReminderActivity> Create(BEReminderActivity beReminderActivity)
+        public virtual BusinessEntityResult<BEReminderActivity> Create(BEReminderActivity beReminderActivity)
         {
             var result = new BusinessEntityResult<BEReminderActivity>();
             var context = new BCReminderActivityMethodContext(result);
@@ -234,7 +234,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="beCondition">削除条件ビジネスエンティティ。</param>
         /// <returns>コンストレイントエラーを含んだ結果オブジェクト。</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = BCReminderActivity.MethodCode_BatchEraseByCondition + BCReminderActivity.ExpErrCode)]
-        public BusinessResult BatchEraseByCondition(BEReminderActivityCondition beCondition)
+        public virtual BusinessResult BatchEraseByCondition(BEReminderActivityCondition beCondition)
         {
             var result = new BusinessResult();
             var context = new BCReminderActivityMethodContext(result);
@@ -266,7 +266,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="condition">検索条件。</param>
         /// <returns>リマインダーアクティビティ を格納したビジネスエンティティコレクションとコンストレイントエラーを含んだ結果オブジェクト。</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = BCReminderActivity.MethodCode_Find + BCReminderActivity.ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderActivity>> Find(BEReminderActivityCondition condition)
+        public virtual BusinessEntityResult<List<BEReminderActivity>> Find(BEReminderActivityCondition condition)
         {
 
             var result = new BusinessEntityResult<List<BEReminderActivity>>();
@@ -313,7 +313,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="condition">検索条件。</param>
         /// <returns>リマインダーアクティビティID を格納したリストとコンストレイントエラーを含んだ結果オブジェクト。</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = BCReminderActivity.MethodCode_FindIdList + BCReminderActivity.ExpErrCode)]
-        public BusinessEntityResult<List<int>> FindIdList(BEReminderActivityCondition condition)
+        public virtual BusinessEntityResult<List<int>> FindIdList(BEReminderActivityCondition condition)
         {
             var result = new BusinessEntityResult<List<int>>();
             var context = new BCReminderActivityMethodContext(result);
@@ -341,7 +341,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="condition">検索条件。</param>
         /// <returns>対象件数とコンストレイントエラーを含んだ結果オブジェクト。</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = BCReminderActivity.MethodCode_GetCount + BCReminderActivity.ExpErrCode)]
-        public BusinessIntResult GetCount(BEReminderActivityCondition condition)
+        public virtual BusinessIntResult GetCount(BEReminderActivityCondition condition)
         {
             var result = new BusinessIntResult();
             var context = new BCReminderActivityMethodContext(result);

@@ -64,7 +64,7 @@ namespace TORMETO.Reminder.BusinessComponent
         private const string MethodCode_Import = "BCRMS300";
 
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create + ExpErrCode)]
-        public BusinessEntityResult<BEReminderSchedule> Create(BEReminderSchedule beReminderSchedule)
+        public virtual BusinessEntityResult<BEReminderSchedule> Create(BEReminderSchedule beReminderSchedule)
         {
             var result = new BusinessEntityResult<BEReminderSchedule>();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -160,7 +160,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        public BusinessEntityResult<BEReminderSchedule> Modify(BEReminderSchedule beReminderSchedule)
+        public virtual BusinessEntityResult<BEReminderSchedule> Modify(BEReminderSchedule beReminderSchedule)
         {
             var result = new BusinessEntityResult<BEReminderSchedule>();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -282,7 +282,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Erase + ExpErrCode)]
-        public BusinessResult Erase(BEReminderSchedule beReminderSchedule)
+        public virtual BusinessResult Erase(BEReminderSchedule beReminderSchedule)
         {
             var result = new BusinessResult();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -337,7 +337,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_BatchErase + ExpErrCode)]
-        public BusinessResult BatchErase(List<BEReminderSchedule> beReminderSchedules)
+        public virtual BusinessResult BatchErase(List<BEReminderSchedule> beReminderSchedules)
         {
             var result = new BusinessResult();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -407,7 +407,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderSchedule>> Find(BEReminderScheduleCondition condition)
+        public virtual BusinessEntityResult<List<BEReminderSchedule>> Find(BEReminderScheduleCondition condition)
         {
             var result = new BusinessEntityResult<List<BEReminderSchedule>>();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -510,7 +510,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_FindIdList + ExpErrCode)]
-        public BusinessEntityResult<List<int>> FindIdList(BEReminderScheduleCondition condition)
+        public virtual BusinessEntityResult<List<int>> FindIdList(BEReminderScheduleCondition condition)
         {
             var result = new BusinessEntityResult<List<int>>();
             var bpContext = CallContextAccessor.GetBPContext();
@@ -532,7 +532,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
-        public ReminderScheduleWithLockResult Get(int id, bool forUpdate)
+        public virtual ReminderScheduleWithLockResult Get(int id, bool forUpdate)
         {
             var context = CallContextAccessor.GetBPContext();
             return Get(id, forUpdate, context.LogOnUserId);
@@ -608,7 +608,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Unlock, ErrCode = MethodCode_Unlock + ExpErrCode)]
-        public BusinessResult Unlock(ReminderScheduleWithLockResult withLockesult)
+        public virtual BusinessResult Unlock(ReminderScheduleWithLockResult withLockesult)
         {
             var result = new BusinessResult();
 
@@ -629,7 +629,7 @@ namespace TORMETO.Reminder.BusinessComponent
         }
 
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Import + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderSchedule>> Import(List<BEReminderSchedule> beReminderSchedules)
+        public virtual BusinessEntityResult<List<BEReminderSchedule>> Import(List<BEReminderSchedule> beReminderSchedules)
         {
             var result = new BusinessEntityResult<List<BEReminderSchedule>>();
             var bpContext = CallContextAccessor.GetBPContext();

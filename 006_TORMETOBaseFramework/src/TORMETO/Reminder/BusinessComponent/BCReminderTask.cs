@@ -61,7 +61,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTask">作成する情報</param>
         [MethodException(ExceptionVerbType.Create, ErrCode = Code + MethodCode_Create + ExpErrCode)]
-        public BusinessEntityResult<BEReminderTask> Create(BEReminderTask beReminderTask)
+        public virtual BusinessEntityResult<BEReminderTask> Create(BEReminderTask beReminderTask)
         {
             var result = new BusinessEntityResult<BEReminderTask>();
 
@@ -212,7 +212,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTask">作成する情報</param>
         [MethodException(ExceptionVerbType.Create, ErrCode = Code + MethodCode_CreateNotice + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderTask>> CreateNotice(BEReminderTask beReminderTask)
+        public virtual BusinessEntityResult<List<BEReminderTask>> CreateNotice(BEReminderTask beReminderTask)
         {
             var result = new BusinessEntityResult<List<BEReminderTask>>();
 
@@ -591,7 +591,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTask">修正する情報</param>
         [MethodException(ExceptionVerbType.Modify, ErrCode = Code + MethodCode_Modify + ExpErrCode)]
-        public BusinessEntityResult<BEReminderTask> Modify(BEReminderTask beReminderTask)
+        public virtual BusinessEntityResult<BEReminderTask> Modify(BEReminderTask beReminderTask)
         {
             var result = new BusinessEntityResult<BEReminderTask>();
 
@@ -859,7 +859,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTasks">修正する情報</param>
         [MethodException(ExceptionVerbType.Modify, ErrCode = Code + MethodCode_BatchModify + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderTask>> BatchModify(List<BEReminderTask> beReminderTasks)
+        public virtual BusinessEntityResult<List<BEReminderTask>> BatchModify(List<BEReminderTask> beReminderTasks)
         {
             return this.BatchModifyCore(beReminderTasks, true);
         }
@@ -1159,7 +1159,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTask">削除する情報</param>
         [MethodException(ExceptionVerbType.Erase, ErrCode = Code + MethodCode_Erase + ExpErrCode)]
-        public BusinessResult Erase(BEReminderTask beReminderTask)
+        public virtual BusinessResult Erase(BEReminderTask beReminderTask)
         {
             var result = new BusinessResult();
 
@@ -1286,7 +1286,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTasks">削除する情報</param>
         [MethodException(ExceptionVerbType.Erase, ErrCode = Code + MethodCode_BatchErase + ExpErrCode)]
-        public BusinessResult BatchErase(List<BEReminderTask> beReminderTasks)
+        public virtual BusinessResult BatchErase(List<BEReminderTask> beReminderTasks)
         {
             var result = new BusinessResult();
 
@@ -1433,7 +1433,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="condition">削除条件</param>
         [MethodException(ExceptionVerbType.Erase, ErrCode = Code + MethodCode_ErasePhisical + ExpErrCode)]
-        public BusinessResult ErasePhysical(BEReminderTaskEraseCondition condition)
+        public virtual BusinessResult ErasePhysical(BEReminderTaskEraseCondition condition)
         {
             var result = new BusinessResult();
 
@@ -1500,7 +1500,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="condition">取得条件</param>
         [MethodException(ExceptionVerbType.Find, ErrCode = Code + MethodCode_Find + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderTask>> Find(BEReminderTaskCondition condition)
+        public virtual BusinessEntityResult<List<BEReminderTask>> Find(BEReminderTaskCondition condition)
         {
             var context = CallContextAccessor.GetBPContext();
 
@@ -1710,7 +1710,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="condition">取得条件</param>
         [MethodException(ExceptionVerbType.Find, ErrCode = Code + MethodCode_FindIdList + ExpErrCode)]
-        public BusinessEntityResult<List<int>> FindIdList(BEReminderTaskCondition condition)
+        public virtual BusinessEntityResult<List<int>> FindIdList(BEReminderTaskCondition condition)
         {
             var result = new BusinessEntityResult<List<int>>();
             var context = CallContextAccessor.GetBPContext();
@@ -1754,7 +1754,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="id">ID</param>
         /// <param name="forUpdate">更新使用の指定</param>
         [MethodException(ExceptionVerbType.Get, ErrCode = Code + MethodCode_Get + ExpErrCode)]
-        public BusinessEntityWithLockResult<BEReminderTask> Get(int id, bool forUpdate)
+        public virtual BusinessEntityWithLockResult<BEReminderTask> Get(int id, bool forUpdate)
         {
             var result = new BusinessEntityWithLockResult<BEReminderTask>();
 
@@ -1804,7 +1804,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beReminderTaskBatchLockCondition">リマインダータスクの排他レコードの一括ロック条件</param>
         [MethodException(ExceptionVerbType.Get, ErrCode = Code + MethodCode_BatchLock + ExpErrCode)]
-        public ReminderTaskBatchLockResult BatchLock(BEReminderTaskBatchLockCondition beReminderTaskBatchLockCondition)
+        public virtual ReminderTaskBatchLockResult BatchLock(BEReminderTaskBatchLockCondition beReminderTaskBatchLockCondition)
         {
             var result = new ReminderTaskBatchLockResult();
             var context = new BCReminderTaskMethodContext(result);
@@ -1849,7 +1849,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// <param name="condition">取得条件</param>
         /// <returns>リマインダータスクレコードの件数</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = Code + MethodCode_GetCount + ExpErrCode)]
-        public BusinessIntResult GetCount(BEReminderTaskCondition condition)
+        public virtual BusinessIntResult GetCount(BEReminderTaskCondition condition)
         {
             var context = CallContextAccessor.GetBPContext();
             var result = new BusinessIntResult();
@@ -1893,7 +1893,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="id">ID</param>
         [MethodException(ExceptionVerbType.Unlock, ErrCode = Code + MethodCode_Unlock + ExpErrCode)]
-        public BusinessResult Unlock(int id)
+        public virtual BusinessResult Unlock(int id)
         {
             // Returns a BIExclusiveRecordResult only when the constraint check fails; otherwise
             // the result of method.Unlock is returned.
@@ -1923,7 +1923,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// </summary>
         /// <param name="beExclusiveRecords">リマインダータスクの排他レコードのコレクション</param>
         [MethodException(ExceptionVerbType.Unlock, ErrCode = Code + MethodCode_BatchUnlock + ExpErrCode)]
-        public BusinessResult BatchUnlock(List<BEExclusiveRecord> beExclusiveRecords)
+        public virtual BusinessResult BatchUnlock(List<BEExclusiveRecord> beExclusiveRecords)
         {
             var result = new BusinessResult();
 
@@ -1954,7 +1954,7 @@ namespace TORMETO.Reminder.BusinessComponent
         /// インポート用。BusinessEntity情報を作成する。
         /// </summary>
         [MethodException(ExceptionVerbType.Create, ErrCode = Code + MethodCode_Import + ExpErrCode)]
-        public BusinessEntityResult<List<BEReminderTask>> Import(List<BEReminderTask> beReminderTasks)
+        public virtual BusinessEntityResult<List<BEReminderTask>> Import(List<BEReminderTask> beReminderTasks)
         {
             // Import reuses the batch create path and clears task and activity ids to 0 only after
             // the constraints pass, so validation sees the incoming ids while the store assigns

@@ -10,7 +10,7 @@ namespace TORMETO.Reminder
     {
         public bool? HasAvailableTask { get; set; }
         public int Id { get; set; }
-        public List<int> IdCollection { get; set; }
+        public List<int> IdCollection { get; set; } = new List<int>();
         public WhereQueryOperator IdOperator { get; set; }
         public bool IsExport { get; set; }
         public string Sort { get; set; }

@@ -9,16 +9,16 @@ namespace TORMETO.Reminder
     public class BEReminderTaskMemberCondition : BusinessEntityBase, IBusinessEntityBase
     {
         public bool IgnoreInvalidUser { get; set; }
-        public BERangeCondition<DateTime> NoticeTimeRange { get; set; }
+        public BERangeCondition<DateTime> NoticeTimeRange { get; set; } = new BERangeCondition<DateTime>();
         public string Sort { get; set; }
         public ReminderTaskMemberStatus Status { get; set; }
-        public List<ReminderTaskMemberStatus> StatusCollection { get; set; }
+        public List<ReminderTaskMemberStatus> StatusCollection { get; set; } = new List<ReminderTaskMemberStatus>();
         public WhereQueryOperator StatusOperator { get; set; }
         public string SystemUserId { get; set; }
-        public List<string> SystemUserIdCollection { get; set; }
+        public List<string> SystemUserIdCollection { get; set; } = new List<string>();
         public WhereQueryOperator SystemUserIdOperator { get; set; }
         public int TaskId { get; set; }
-        public List<int> TaskIdCollection { get; set; }
+        public List<int> TaskIdCollection { get; set; } = new List<int>();
         public WhereQueryOperator TaskIdOperator { get; set; }
 
         /// <summary>文字列の項目がテーブルの列の長さに収まるとき true。</summary>
