@@ -415,7 +415,15 @@ namespace TORMETO.Acc.BusinessEntity
         /// Value 1. Picks the subsidiary entry, labelled by subsidiary name as in the subsidiary
         /// ledger.
         /// </summary>
-        SubsidiaryLedger//補助元帳(補助名称)
+        SubsidiaryLedger,//補助元帳(補助名称)
+        /// <summary>予約科目：勘定科目の原資科目（総勘定元帳と同じ値 0）</summary>
+        BaseForAccount = GeneralLedger,
+        /// <summary>予約補助：補助科目の原資補助（補助元帳と同じ値 1）</summary>
+        BaseForSupplement = SubsidiaryLedger,
+        /// <summary>予約科目：戻しの原資科目（科目 ID で持ちます）</summary>
+        BaseForReturn = 2,
+        /// <summary>予約科目：全体（科目 ID で持ちます）</summary>
+        All = 3,
     }
 
     /// <summary>予約等の受入設定 項目インデックス</summary>
@@ -717,6 +725,7 @@ namespace TORMETO.Acc.BusinessEntity
         BumonCyu = Cyu,
         BumonSho = Sho,
         Shomi = Cyu,
+        Shikin = 6,
     }
 
     /// <summary>コンボボックスの絞込・転送元指定方法に指定する値</summary>
@@ -886,6 +895,20 @@ namespace TORMETO.Acc.BusinessEntity
         DealDate = 0x20,
         /// <summary>取込日付</summary>
         ImportDate = 0x40,
+        /// <summary>取引日付（別名）</summary>
+        Date = DealDate,
+        /// <summary>取込日時（取込日付の別名）</summary>
+        DateTime = ImportDate,
+        Ascending = Asc,
+        Descending = Desc,
+        InputDate = InpDate,
+        Number = JournalNumber,
+        DateAndNumberAndInputOrderAsc = JournalDate | Asc,
+        DateAndNumberAndInputOrderDesc = JournalDate | Desc,
+        InputOrderAndInputUserAsc = InpDate | Asc,
+        InputOrderAndInputUserDesc = InpDate | Desc,
+        NumberAndDateAndInputOrderAsc = JournalNumber | Asc,
+        NumberAndDateAndInputOrderDesc = JournalNumber | Desc,
     }
 
     /// <summary>会計日進捗モード</summary>
@@ -894,6 +917,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>なし</summary>
         [EnumFieldText("なし")]
         None = 0,
+        /// <summary>なし（別名）</summary>
+        NoStamp = None,
         /// <summary>１印</summary>
         [EnumFieldText("(１)印")]
         Stamp1 = 1,
@@ -956,7 +981,8 @@ namespace TORMETO.Acc.BusinessEntity
         Wait = 20,
         /// <summary>未印</summary>
         [EnumFieldText("(未)印")]
-        Unproven = 21
+        Unproven = 21,
+        NotSet = None,
     }
 
     /// <summary>識別子情報</summary>

@@ -22,6 +22,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>会計間取引</summary>
         [EnumFieldTextAttribute("@会計間@取引")]
         Mgr = 3,
+        Plain = None,
+        Unknown = None,
+        Including = 4,
+        Normal = 5,
+        Journal = 6,
+        Saleary = 7,
+        Bonus = 8,
+        Tax = 9,
     }
 
     /// <summary>

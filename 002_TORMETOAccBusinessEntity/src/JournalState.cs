@@ -20,5 +20,31 @@ namespace TORMETO.Acc.BusinessEntity
         Safe = Registered,
         Canceled = Deleted,
         DeleteLine = Deleted,
+        /// <summary>削除（表示用、暫定削除の別名）</summary>
+        DeletedView = TemporaryDeleted,
+        /// <summary>承認待ち（暫定の別名）</summary>
+        境界ライン内_未承認 = Temporary,
+        /// <summary>承認済（登録済みの別名）</summary>
+        境界ライン内_承認済 = Registered,
+        APPROVE = Registered,
+        Accepted = Registered,
+        Enabled = Registered,
+        Kakutei = Registered,
+        Fixed = Registered,
+        Approval = Registered,
+        Approved = Registered,
+        Seiri = 11,
+        DeletedUnconfirmed = TemporaryDeleted,
+        Slip = Registered,
+        Inputed = Registered,
+        RegularEntered = Registered,
+        Loaned = Temporary,
+        Newly = Registered,
+        AnnulApprove = TemporaryDeleted,
+        MarkAsDeleted = Deleted,
+        Incomplete = Temporary,
+        Erased = Deleted,
+        Interim = Temporary,
+        Acctual = Registered,
     }
 }

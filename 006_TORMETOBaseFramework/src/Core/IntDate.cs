@@ -60,6 +60,9 @@ namespace TORMETO.BaseFramework
         /// <summary>空の日付かどうかを取得します。</summary>
         public bool IsEmpty() { return m_Value == 0; }
 
+        /// <summary>yyyyMMdd の整数値を返します（空の日付は 0）。</summary>
+        public int ToInt() { return m_Value; }
+
         /// <summary>DateTime に変換します。</summary>
         public DateTime ToDateTime()
         {
@@ -187,6 +190,12 @@ namespace TORMETO.BaseFramework
         public override string ToString()
         {
             return m_Value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>書式で編集した文字列を返します（DateTime の書式。空の日付は空文字）。</summary>
+        public string ToString(string format)
+        {
+            return this.IsEmpty() ? string.Empty : this.ToDateTime().ToString(format, CultureInfo.InvariantCulture);
         }
 
         /// <summary>DateTime に変換します（空の日付は DateTime.MinValue）。</summary>
