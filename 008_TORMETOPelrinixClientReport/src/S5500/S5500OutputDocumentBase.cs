@@ -7,11 +7,9 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.ClientProxy;
 using S5500DataKubunType = TORMETO.Pelrinix.BusinessEntity.BES5500.DataKubunType;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S5500
 {

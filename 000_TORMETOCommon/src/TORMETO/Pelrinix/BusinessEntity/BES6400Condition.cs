@@ -27,10 +27,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>部門グループのコード</summary>
         public string BumonGroup { get; set; }
 
-        /// <summary>支払先の印字桁数</summary>
-        public int TorihikisakiDisplayDigits { get; set; }
+        /// <summary>支払先の名前の印字桁数（半角の桁数。印字桁数の画面で変えます）</summary>
+        public int TorihikisakiDisplayDigits { get; set; } = 30;
 
-        /// <summary>支払先の列幅の桁数</summary>
-        public int TorihikisakiWidthDigits { get; set; }
+        /// <summary>支払先の名前の枠の桁数（半角の桁数。印字桁数の画面で変えます）</summary>
+        public int TorihikisakiWidthDigits { get; set; } = 30;
     }
 }
