@@ -1,4 +1,3 @@
-extern alias TORMETOControls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,7 +71,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             // 初期化
             base.InitializeView();
 
-            TORMETOControls::TORMETO.Controls.TormetoColumn column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColKotei");
+            global::TORMETO.Controls.TormetoColumn column = new global::TORMETO.Controls.TormetoColumn("ColKotei");
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
             column = new TormetoColumn("ColTehaibi_Hachubi");
@@ -85,47 +84,47 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColSokoCode");
+            column = new global::TORMETO.Controls.TormetoColumn("ColSokoCode");
             cell = CreateCellFixText("SokoCodeCell", "倉庫");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
             cell = CreateCellFixText("HitsuyosuCell", "必要数/A");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColTani");
+            column = new global::TORMETO.Controls.TormetoColumn("ColTani");
             cell = CreateCellFixText("TaniCell", this.ReportController.SysInfo.TaniMei);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHikiatesu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHikiatesu");
             cell = CreateCellFixText("HikiatesuCell", "引当数/B");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachusu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachusu");
             cell = CreateCellFixText("HachusuCell", "発注数/C(A-B)");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuTanka");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuTanka");
             cell = CreateCellFixText("HachuTankaCell", "発注単価/D");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
             cell = CreateCellFixText("HachuKingakuCell", "発注金額/C×D");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColNyukasu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColNyukasu");
             cell = CreateCellFixText("NyukasuCell", "入荷数/E");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuZansu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuZansu");
             cell = CreateCellFixText("HachuZansuCell", "発注残数/C-E");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(column);
@@ -133,7 +132,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             base.SetUserResize(this.PelrinixInquiryTable.ViewMain.HeadColumns);
 
             // 明細(Body)領域コラムとセルの作成
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColKotei");
+            column = new global::TORMETO.Controls.TormetoColumn("ColKotei");
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
             column = new TormetoColumn("ColTehaibi_Hachubi");
@@ -146,47 +145,47 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColSokoCode");
+            column = new global::TORMETO.Controls.TormetoColumn("ColSokoCode");
             cell = CreateCellText("SokoCodeCell");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
             cell = CreateCellText("HitsuyosuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColTani");
+            column = new global::TORMETO.Controls.TormetoColumn("ColTani");
             cell = CreateCellText("TaniCell");
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHikiatesu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHikiatesu");
             cell = CreateCellText("HikiatesuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachusu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachusu");
             cell = CreateCellText("HachusuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuTanka");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuTanka");
             cell = CreateCellText("HachuTankaCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
             cell = CreateCellText("HachuKingakuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColNyukasu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColNyukasu");
             cell = CreateCellText("NyukasuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuZansu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuZansu");
             cell = CreateCellText("HachuZansuCell", StringAlignment.Far);
             column.Cells.Add(cell);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(column);
@@ -194,8 +193,8 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             base.SetUserResize(this.PelrinixInquiryTable.ViewMain.BodyColumns);
 
             // 集計行(Foot)領域コラムとセルの作成
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColKotei");
-            column.Style = new TORMETOControls::TORMETO.Controls.TormetoColumnStyle(
+            column = new global::TORMETO.Controls.TormetoColumn("ColKotei");
+            column.Style = new global::TORMETO.Controls.TormetoColumnStyle(
                 DefaultLabelStyle.ReportTitleForeColor, DefaultLabelStyle.ReportTitleBackColor);
             cell = CreateCellFixText("KoteiCell1", "");
             cell.TextHeight = 1.0f;
@@ -214,39 +213,39 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             AddTextFootCell(column, "ShizaiNokiCell1", "ShizaiNokiCell2", StringAlignment.Near);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColSokoCode");
+            column = new global::TORMETO.Controls.TormetoColumn("ColSokoCode");
             AddTextFootCell(column, "SokoCodeCell1", "SokoCodeCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHitsuyosu");
             AddTextFootCell(column, "HitsuyosuCell1", "HitsuyosuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColTani");
+            column = new global::TORMETO.Controls.TormetoColumn("ColTani");
             AddTextFootCell(column, "TaniCell1", "TaniCell2", StringAlignment.Near);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHikiatesu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHikiatesu");
             AddTextFootCell(column, "HikiatesuCell1", "HikiatesuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachusu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachusu");
             AddTextFootCell(column, "HachusuCell1", "HachusuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuTanka");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuTanka");
             AddTextFootCell(column, "HachuTankaCell1", "HachuTankaCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuKingaku");
             AddTextFootCell(column, "HachuKingakuCell1", "HachuKingakuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColNyukasu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColNyukasu");
             AddTextFootCell(column, "NyukasuCell1", "NyukasuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
-            column = new TORMETOControls::TORMETO.Controls.TormetoColumn("ColHachuZansu");
+            column = new global::TORMETO.Controls.TormetoColumn("ColHachuZansu");
             AddTextFootCell(column, "HachuZansuCell1", "HachuZansuCell2", StringAlignment.Far);
             this.PelrinixInquiryTable.ViewMain.FootColumns.Add(column);
 
@@ -393,9 +392,9 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
             this.PelrinixInquiryTable.ViewMain.UpdateLayout();
         }
 
-        private void AddTextFootCell(TORMETOControls::TORMETO.Controls.TormetoColumn column, string cell1Name, string cell2Name, StringAlignment alignment)
+        private void AddTextFootCell(global::TORMETO.Controls.TormetoColumn column, string cell1Name, string cell2Name, StringAlignment alignment)
         {
-            TORMETOControls::TORMETO.Controls.TormetoCell cell = CreateCellText(cell1Name, alignment);
+            global::TORMETO.Controls.TormetoCell cell = CreateCellText(cell1Name, alignment);
             cell.TextHeight = 1.0f;
             column.Cells.Add(cell);
             cell = CreateCellText(cell2Name, alignment);
@@ -1009,10 +1008,10 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
         {
             base.ViewMain_ColumnUserResized(sender, e);
 
-            TORMETOControls::TORMETO.Controls.TormetoView view = this.PelrinixInquiryTable.ViewMain;
+            global::TORMETO.Controls.TormetoView view = this.PelrinixInquiryTable.ViewMain;
             if (e.ResizedTarget == ResizedTarget.BodyCell && e.TargetName == "ColKotei")
             {
-                TORMETOControls::TORMETO.Controls.TormetoColumn column = view.HeadColumns[e.TargetName];
+                global::TORMETO.Controls.TormetoColumn column = view.HeadColumns[e.TargetName];
                 // The last sub-cell of ColKotei takes all of a body-area resize. If shrinking it
                 // would go below MinColumnWidth, the change is capped so the cell ends up 5 wide.
                 // For example, a 40-wide cell resized by −50 gets IncreasedWidth = −35.
@@ -1021,7 +1020,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
                     e.IncreasedWidth = -1 * (column.Cells[column.Cells.Count - 1].TextWidth - 5);
                 }
 
-                TORMETOControls::TORMETO.Controls.TormetoCell cell = column.Cells[column.Cells.Count - 1];
+                global::TORMETO.Controls.TormetoCell cell = column.Cells[column.Cells.Count - 1];
                 cell.TextWidth = cell.TextWidth + e.IncreasedWidth;
 
                 column = view.BodyColumns[e.TargetName];
@@ -1042,10 +1041,10 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
                 // three areas keep matching widths.
                 this.AdjustColumnResize(view.HeadColumns["ColKotei"], e);
 
-                TORMETOControls::TORMETO.Controls.TormetoColumn column = view.BodyColumns["ColKotei"];
+                global::TORMETO.Controls.TormetoColumn column = view.BodyColumns["ColKotei"];
                 if (this.ReportController.CurrentCondition.Key2 == KomokuID.SeihinC)
                 {
-                    TORMETOControls::TORMETO.Controls.TormetoCell cell = column.Cells["Key2MeiCell_KOTEI"];
+                    global::TORMETO.Controls.TormetoCell cell = column.Cells["Key2MeiCell_KOTEI"];
                     cell.TextWidth = cell.TextWidth + e.IncreasedWidth;
                 }
                 this.AdjustColumnResize(column, e);

@@ -9,7 +9,6 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
     using TORMETO.Pelrinix.ClientProxy;
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.Pelrinix.Common;
-    using TORMETO.Pelrinix.Format;
     using TORMETO.OutputTools;
     using TORMETO.UITools;
 

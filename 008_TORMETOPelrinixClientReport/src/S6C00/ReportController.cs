@@ -7,7 +7,6 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
     using TORMETO.Pelrinix.ClientProxy;
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.ClTools;
-    using TORMETO.Pelrinix.Format;
     using TORMETO.Pelrinix.Tools;
     using TORMETO.OutputTools;
     using TORMETO.UITools;

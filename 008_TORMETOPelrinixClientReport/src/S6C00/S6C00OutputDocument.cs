@@ -7,7 +7,7 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.BusinessEntity.BES6C00;
+using static TORMETO.Pelrinix.BusinessEntity.BES6C00;
 
 namespace TORMETO.Pelrinix.Client.Report.S6C00
 {

@@ -13,7 +13,6 @@ using TORMETO.ClientProxy;
 using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.SF200
 {

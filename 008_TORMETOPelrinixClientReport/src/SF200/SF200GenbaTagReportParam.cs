@@ -5,7 +5,6 @@ using TORMETO.OutputTools;
 using System.Drawing;
 using TORMETO.Controls;
 using TORMETO.OutputTools.ReportLayout.RowSchema;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.SF200
 {

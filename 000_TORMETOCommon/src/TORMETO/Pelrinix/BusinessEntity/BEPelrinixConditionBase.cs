@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 帳票の印刷条件の基本クラスです。
     /// </summary>
     [Serializable]
-    public abstract class BEPelrinixConditionBase : BusinessEntityBase
+    public abstract partial class BEPelrinixConditionBase : BusinessEntityBase
     {
         /// <summary>システム管理情報（条件を作ったときのもの）</summary>
         public BESysInfo SysInfo { get; set; }
