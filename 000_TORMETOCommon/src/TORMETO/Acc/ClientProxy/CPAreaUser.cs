@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [領域ユーザー] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPAreaUser
+    public partial class CPAreaUser
     {
         /// <summary>ローカル キャッシュを同期します。</summary>
         public virtual BusinessIntResult SyncCache(string callerId)

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [部門] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPBu
+    public partial class CPBu
     {
         /// <summary>条件に合う部門を返します。</summary>
         public virtual BusinessEntityResult<List<BEBu>> Find(string callerId, BEBuCondition condition)

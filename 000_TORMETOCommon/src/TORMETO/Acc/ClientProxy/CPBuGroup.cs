@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [部門グループ] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPBuGroup
+    public partial class CPBuGroup
     {
         /// <summary>条件に合う部門グループを返します。</summary>
         public virtual BusinessEntityResult<List<BEBuGroup>> Find(string callerId, BEBuGroupCondition condition)

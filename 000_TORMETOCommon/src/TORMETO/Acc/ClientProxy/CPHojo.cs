@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [補助科目] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPHojo
+    public partial class CPHojo
     {
         /// <summary>条件に合う補助科目を返します。</summary>
         public virtual BusinessEntityResult<List<BEHojo>> Find(string callerId, BEHojoCondition condition)

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [勘定科目] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPKmk
+    public partial class CPKmk
     {
         /// <summary>条件に合う勘定科目を返します。</summary>
         public virtual BusinessEntityResult<List<BEKmk>> Find(string callerId, BEKmkCondition condition)

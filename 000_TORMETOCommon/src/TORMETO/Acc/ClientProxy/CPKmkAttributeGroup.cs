@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [科目属性グループ] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPKmkAttributeGroup
+    public partial class CPKmkAttributeGroup
     {
         /// <summary>ローカル キャッシュを同期します。</summary>
         public virtual BusinessIntResult SyncCache(string callerId)

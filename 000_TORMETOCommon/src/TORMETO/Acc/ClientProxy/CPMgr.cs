@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [業務管理区分] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPMgr
+    public partial class CPMgr
     {
         /// <summary>条件に合う業務管理区分を取得します。</summary>
         public virtual BusinessEntityResult<List<BEMgr>> Find(string callerId, BEMgrCondition condition)

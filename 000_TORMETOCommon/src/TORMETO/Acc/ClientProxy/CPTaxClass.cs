@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [税区分] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPTaxClass
+    public partial class CPTaxClass
     {
         /// <summary>ローカル キャッシュを同期します。</summary>
         public virtual BusinessIntResult SyncCache(string callerId)

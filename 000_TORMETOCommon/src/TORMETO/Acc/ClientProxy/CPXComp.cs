@@ -7,7 +7,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [法人基本情報] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPXComp
+    public partial class CPXComp
     {
         /// <summary>ローカル キャッシュから法人基本情報を取得します。</summary>
         public virtual BusinessEntityResult<BEXComp> GetCache(string callerId)
