@@ -25,11 +25,11 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityWithLockResult<BEEBBankSetting> Get(int id, bool withLock)
         {
             var result = new BusinessEntityWithLockResult<BEEBBankSetting>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
             if (withLock && !AccRecordLock.TryLock(result, BEEBBankSetting.PhysicalTableName, id, BEEBBankSetting.MasterName))
             {
                 return result;
             }
-            OpenDataSession(SessionBehavior.OpenIfNot);
             result.Target = new DAEBBankSetting().Select(new BEEBBankSettingCondition { Id = id, IdOperator = WhereQueryOperator.Equal }).FirstOrDefault();
             if (result.Target == null)
             {

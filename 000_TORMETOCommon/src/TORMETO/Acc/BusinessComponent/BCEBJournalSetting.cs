@@ -25,11 +25,11 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityWithLockResult<BEEBJournalSetting> Get(int id, bool withLock)
         {
             var result = new BusinessEntityWithLockResult<BEEBJournalSetting>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
             if (withLock && !AccRecordLock.TryLock(result, BEEBJournalSetting.PhysicalTableName, id, BEEBJournalSetting.MasterName))
             {
                 return result;
             }
-            OpenDataSession(SessionBehavior.OpenIfNot);
             result.Target = new DAEBJournalSetting().Select(new BEEBJournalSettingCondition { Id = id, IdOperator = WhereQueryOperator.Equal }).FirstOrDefault();
             if (result.Target == null)
             {

@@ -25,11 +25,11 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityWithLockResult<BEFeeClass> Get(int id, bool withLock)
         {
             var result = new BusinessEntityWithLockResult<BEFeeClass>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
             if (withLock && !AccRecordLock.TryLock(result, BEFeeClass.PhysicalTableName, id, BEFeeClass.MasterName))
             {
                 return result;
             }
-            OpenDataSession(SessionBehavior.OpenIfNot);
             result.Target = new DAFeeClass().Select(new BEFeeClassCondition { Id = id, IdOperator = WhereQueryOperator.Equal }).FirstOrDefault();
             if (result.Target == null)
             {

@@ -20,6 +20,7 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityWithLockResult<List<BEJournalPay>> Get(bool withLock)
         {
             var result = new BusinessEntityWithLockResult<List<BEJournalPay>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
             if (withLock)
             {
                 BIExclusiveRecordResult lockResult = new BCExclusiveRecord().Lock(new BEExclusiveRecord(LockName, 0));
@@ -36,7 +37,6 @@ namespace TORMETO.Acc.BusinessComponent
                 result.ExclusiveRecord = lockResult.LockedRecord;
                 result.IsRepeatedLock = lockResult.IsRepeatedLock;
             }
-            OpenDataSession(SessionBehavior.OpenIfNot);
             result.Target = new DAJournalPay().Select(false);
             return result;
         }
