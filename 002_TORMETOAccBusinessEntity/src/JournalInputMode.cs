@@ -28,6 +28,11 @@ namespace TORMETO.Acc.BusinessEntity
         Ukeire = TextFile,
         /// <summary>伺書転送（別名）</summary>
         ASIWafu = Ukagai,
+        Ippan = TextFile,
+        Ippan8 = Other,
+        Journal = Manual,
+        InputOfficeData = 5,
+        TransRuiji = 6,
         Input = Manual,
     }
 }

@@ -17,6 +17,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 上記以外（予期せぬ例外）
         /// </summary>
         Other,
+        /// <summary>不正な（null の）引数（ArgumentNull と同じ）</summary>
+        InvalidArgument = ArgumentNull,
         ArgumentException = ArgumentNull,
         Default = ArgumentNull,
     }
