@@ -14,6 +14,12 @@ namespace TORMETO.Acc.ClientProxy
             return CPInProcess.Call(callerId, () => new BCExclusiveRecord().Lock(exclusiveRecord));
         }
 
+        /// <summary>ロックがまだ掛かっているか（BusinessValue）を返します。</summary>
+        public virtual BusinessBoolResult IsLocking(string callerId, BEExclusiveRecord exclusiveRecord)
+        {
+            return CPInProcess.Call(callerId, () => new BCExclusiveRecord().IsLocking(exclusiveRecord));
+        }
+
         /// <summary>ロックを外します。</summary>
         public virtual BusinessResult Unlock(string callerId, BEExclusiveRecord exclusiveRecord)
         {
