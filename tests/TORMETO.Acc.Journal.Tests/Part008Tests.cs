@@ -89,8 +89,14 @@ namespace TORMETO.Acc.Journal.Tests
             bool pressed = false;
             using (var timer = new Timer { Interval = 50 })
             {
+                var unexpected = new List<string>();
                 timer.Tick += (sender, e) =>
                 {
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
+                    {
+                        unexpected.Add(other.Text + ": " + string.Join(" ", AllControls(other).Select(c => c.Text)));
+                        other.Close();
+                    }
                     PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
                     if (dialog != null)
                     {
@@ -99,14 +105,18 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 };
                 timer.Start();
-                T form = Launch<T>(host, programId, callerId);
+                IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+                ClientLaunchResult launched = host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId });
+                Assert.True(launched == ClientLaunchResult.Success, programId + ": " + launched + " " + string.Join(" / ", unexpected));
+                T form = Application.OpenForms.OfType<T>().Single();
                 DateTime deadline = DateTime.Now.AddSeconds(30);
-                while (!pressed && DateTime.Now < deadline)
+                while ((!pressed || Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().Any(f => f.Visible)) && unexpected.Count == 0 && DateTime.Now < deadline)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(10);
                 }
                 timer.Stop();
+                Assert.Empty(unexpected);
                 Assert.True(pressed, programId + ": the condition dialog did not open");
                 return form;
             }
@@ -173,6 +183,42 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 8800m, 3500m, 300m, 12600m }, rows.Target.Select(r => r.Kingaku));
                     Assert.Equal(BEH7500.DataKubunType.Sonota, rows.Target[2].DataKubun);
 
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H6400ShowsTheCollectionScheduleWithDailyTotalsAndPrintsItToPdf()
+        {
+            InDataArea(20240401,
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL);" +
+                // bills: 000001 collects 3000 of 1000 + 4000 on 5/31; 000002 nothing of 2000 on 5/31; 000001 again on 6/30.
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240430, 1000, 4000, 20240531), ('000002', 20240430, 0, 2000, 20240531), ('000001', 20240531, 2000, 500, 20240630);" +
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240520, '000001', 3000), (2, 1, 20240610, '000001', 2500), (3, 1, 20240415, '000001', 999);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.H6400.MainForm>(host, "H6400", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH6400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240501);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240630);
+                    controller.CurrentCondition.IsContainUriage = true;
+
+                    BusinessEntityResult<List<BEH6400>> rows = CPH6400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("Detail/000001 Detail/000002 YoteibiTotal/ Detail/000001 YoteibiTotal/ Total/", string.Join(" ", rows.Target.Select(r => r.DataKubun + "/" + r.TokuisakiCode)));
+                    Assert.Equal(new[] { 3000m, 0m, 3000m, 2500m, 2500m, 5500m }, rows.Target.Select(r => r.KaisyuKingaku));
+                    Assert.Equal(new[] { 2000m, 2000m, 4000m, 0m, 0m, 4000m }, rows.Target.Select(r => r.MikaisyuZandaka));
+                    Assert.Equal(60.0m, rows.Target[0].Kaisyuritsu);
+
+                    controller.CurrentCondition.IsLatestResultOnly = true;
+                    controller.CurrentCondition.Hani1 = KomokuID.Torihikisaki;
+                    controller.CurrentCondition.Hani1From = "000001";
+                    controller.CurrentCondition.Hani1To = "000001";
+                    rows = CPH6400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { 20240531 }, rows.Target.Where(r => r.DataKubun == BEH6400.DataKubunType.Detail).Select(r => (int)r.SeikyuKikanTo));
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
                     AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });

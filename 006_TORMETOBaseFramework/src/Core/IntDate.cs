@@ -189,6 +189,12 @@ namespace TORMETO.BaseFramework
             return m_Value.ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>書式で編集した文字列を返します（DateTime の書式。空の日付は空文字）。</summary>
+        public string ToString(string format)
+        {
+            return this.IsEmpty() ? string.Empty : this.ToDateTime().ToString(format, CultureInfo.InvariantCulture);
+        }
+
         /// <summary>DateTime に変換します（空の日付は DateTime.MinValue）。</summary>
         public static implicit operator DateTime(IntDate value) { return value.IsEmpty() ? DateTime.MinValue : value.ToDateTime(); }
         /// <summary>DateTime の日付部分から変換します。</summary>

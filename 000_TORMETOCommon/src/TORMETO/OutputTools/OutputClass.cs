@@ -17,6 +17,10 @@ namespace TORMETO.OutputTools
         // Excel 出力の書式の明細の呼び名
         Excel = Body,
 
+        // 印刷・PDF の書式で呼ぶ帳票の呼び名（印刷だけの見出し、印刷にも Excel にも出る明細）
+        Print = Header,
+        Either = Body,
+
         // 項目の種類で呼ぶ帳票の呼び名（文字の見出しはヘッダ、数値の明細はボディ）
         Character = Header,
         Integer = Body,

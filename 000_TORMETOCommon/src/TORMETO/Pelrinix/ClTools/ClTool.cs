@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 画面表示の編集を行うツールです。
     /// </summary>
-    public static class ClTool
+    public static partial class ClTool
     {
         /// <summary>
         /// 数値を表示用の文字列に編集します。

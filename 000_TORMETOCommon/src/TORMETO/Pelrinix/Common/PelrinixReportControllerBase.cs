@@ -49,6 +49,9 @@ namespace TORMETO.Pelrinix.Common
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
 
+            /// <summary>計算の警告（警告で取りやめたときの結果）</summary>
+            public BusinessResult ErrorInfo { get; set; }
+
             /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
             public OutputEngine OutputEngine { get; set; }
 

@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票の照会画面（メイン画面）の基本クラスです。上に条件、中に照会の表、下にファンクションバーと状態バーを置きます。
     /// ランチャーから起動され、表示すると印刷条件画面を開いて、計算した結果を表に表示します。
     /// </summary>
-    public class PelrinixReportViewFormBase : Form, IClientProcess
+    public partial class PelrinixReportViewFormBase : Form, IClientProcess
     {
         #region 画面部品
 

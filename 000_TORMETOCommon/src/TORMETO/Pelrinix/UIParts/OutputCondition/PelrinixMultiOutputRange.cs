@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
     /// 段ごとに項目を選び、その項目のコードの範囲（開始 ～ 終了）を入れます。範囲の参照ボタンを押すと
     /// RangeCodeSetClickReferButton が起き、参照画面で選んだコードは SetCodeText で押した側の欄に入ります。
     /// </summary>
-    public class PelrinixMultiOutputRange : UserControl
+    public class PelrinixMultiOutputRange : UserControl, ISupportInitialize
     {
         /// <summary>段の数</summary>
         public const int RowCount = 5;
@@ -122,6 +122,16 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
             this.m_ReferRow = (PelrinixMultiOutputRangeRow)sender;
             this.m_ReferFrom = e.ReferButton == this.m_ReferRow.FromReferButton;
             this.RangeCodeSetClickReferButton?.Invoke(this, e);
+        }
+
+        /// <summary>デザイナーが設定を始めます（各段には項目の一覧を入れるとき ControlProp を写します）。</summary>
+        public void BeginInit()
+        {
+        }
+
+        /// <summary>デザイナーが設定を終えます。</summary>
+        public void EndInit()
+        {
         }
     }
 }

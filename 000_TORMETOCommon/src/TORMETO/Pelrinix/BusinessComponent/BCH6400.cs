@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 回収予定表を計算するビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH6400 : ContextBoundObject
+    {
+        /// <summary>
+        /// 回収予定日が期間内の請求ごとに、繰越残高・請求期間の売上・回収額・未回収残高・回収率を計算し、回収予定日ごとの計と
+        /// 合計を付けて返します。得意先の範囲（出力範囲の得意先）、最新の請求だけ、出す得意先（回収実績・未回収残高）で絞ります。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEH6400>> CalculateOutput(BEH6400Condition condition)
+        {
+            string from;
+            string to;
+            GetRange(condition, KomokuID.Torihikisaki, out from, out to);
+            List<BEH6400> details = new List<BEH6400>();
+            using (IDataReader reader = new PelrinixSeikyuGateway().SelectKaisyuYotei(
+                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo, from, to))
+            {
+                while (reader.Read())
+                {
+                    BEH6400 row = new BEH6400()
+                    {
+                        DataKubun = BEH6400.DataKubunType.Detail,
+                        TokuisakiCode = TableGateway.FromDBString(reader, 0),
+                        SeikyuKikanTo = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                        KurikoshiZandaka = reader.GetDecimal(2),
+                        SeikyuKikanUriage = reader.GetDecimal(3),
+                        KaisyuYoteibi = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                        TokuisakiMei1 = TableGateway.FromDBString(reader, 5),
+                        TokuisakiMei2 = TableGateway.FromDBString(reader, 6),
+                        KaisyuKingaku = reader.GetDecimal(7),
+                    };
+                    Compute(row, condition.IsContainUriage);
+                    details.Add(row);
+                }
+            }
+            if (condition.IsLatestResultOnly)
+            {
+                details = details.Where(d => !details.Any(o => o.TokuisakiCode == d.TokuisakiCode && (int)o.SeikyuKikanTo > (int)d.SeikyuKikanTo)).ToList();
+            }
+            if (condition.KaisyuTarget == KaisyuTarget.KaisyuAri)
+            {
+                details = details.Where(d => d.KaisyuKingaku != 0m).ToList();
+            }
+            else if (condition.KaisyuTarget == KaisyuTarget.MikaisyuAri)
+            {
+                details = details.Where(d => d.MikaisyuZandaka != 0m).ToList();
+            }
+
+            List<BEH6400> rows = new List<BEH6400>();
+            foreach (IGrouping<int, BEH6400> day in details.GroupBy(d => (int)d.KaisyuYoteibi))
+            {
+                bool first = true;
+                foreach (BEH6400 row in day)
+                {
+                    row.KaisyuYoteiVisible = first;
+                    first = false;
+                    rows.Add(row);
+                }
+                rows.Add(Sum(day, BEH6400.DataKubunType.DailySubTotal, new IntDate(day.Key), condition.IsContainUriage));
+            }
+            if (details.Count > 0)
+            {
+                rows.Add(Sum(details, BEH6400.DataKubunType.Total, IntDate.Empty, condition.IsContainUriage));
+            }
+            return new BusinessEntityResult<List<BEH6400>>() { Target = rows };
+        }
+
+        /// <summary>出力範囲の項目の開始・終了のコードを返します（その項目を指定していなければ空）。</summary>
+        private static void GetRange(BEPelrinixConditionBase condition, KomokuID id, out string from, out string to)
+        {
+            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            int index = Array.IndexOf(ids, id);
+            from = index < 0 ? null : froms[index];
+            to = index < 0 ? null : tos[index];
+        }
+
+        private static BEH6400 Sum(IEnumerable<BEH6400> details, BEH6400.DataKubunType kubun, IntDate yoteibi, bool containUriage)
+        {
+            BEH6400 total = new BEH6400()
+            {
+                DataKubun = kubun,
+                KaisyuYoteibi = yoteibi,
+                KurikoshiZandaka = details.Sum(d => d.KurikoshiZandaka),
+                SeikyuKikanUriage = details.Sum(d => d.SeikyuKikanUriage),
+                KaisyuKingaku = details.Sum(d => d.KaisyuKingaku),
+            };
+            Compute(total, containUriage);
+            return total;
+        }
+
+        /// <summary>
+        /// 未回収残高（繰越残高＋請求期間の売上－回収額）と回収率（回収額÷繰越残高、または回収額÷（繰越残高＋請求期間の売上）、
+        /// 小数１桁の百分率。分母が 0 なら 0）を計算します。
+        /// </summary>
+        private static void Compute(BEH6400 row, bool containUriage)
+        {
+            row.MikaisyuZandaka = row.KurikoshiZandaka + row.SeikyuKikanUriage - row.KaisyuKingaku;
+            decimal bunbo = containUriage ? row.KurikoshiZandaka + row.SeikyuKikanUriage : row.KurikoshiZandaka;
+            row.Kaisyuritsu = bunbo == 0m ? 0m : Math.Round(row.KaisyuKingaku * 100m / bunbo, 1, MidpointRounding.AwayFromZero);
+        }
+    }
+}
