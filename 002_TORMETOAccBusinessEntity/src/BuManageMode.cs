@@ -21,6 +21,20 @@ namespace TORMETO.Acc.BusinessEntity {
         DontManage = NotManage,
         All = AllKmk,
         OnlyBS = PLKmk,
+        MeishoBu = PLKmk,
+        ManageNone = NotManage,
+        None = NotManage,
+        UnUsed = NotManage,
+        Split = PLKmk,
+        YosanOnly = PLKmk,
+        Manage = AllKmk,
+        NONE = NotManage,
+        Buimd = AllKmk,
+        KamoKaisya = NotManage,
+        KaiBu = AllKmk,
+        ExpandAccount = PLKmk,
+        BuId = AllKmk,
+        Mgr = NotManage,
     }
 
 }

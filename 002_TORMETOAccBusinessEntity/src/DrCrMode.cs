@@ -26,5 +26,7 @@ namespace TORMETO.Acc.BusinessEntity
         Credit = Cr,
         PositiveMode = Dr,
         NegativeMode = Cr,
+        RD = Dr,
+        Nothing = None,
     }
 }

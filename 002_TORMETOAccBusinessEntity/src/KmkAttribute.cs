@@ -2440,6 +2440,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         名称様式無効 = 0x0800,
         ImpTarget = 仕訳使用可,
+        Atukaikin = 資金使用可,
     }
 
     #endregion
@@ -2467,6 +2468,7 @@ namespace TORMETO.Acc.BusinessEntity
         Level2,
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
+        HojoKmk = SubKmk,
     }
 
     #endregion
@@ -3415,6 +3417,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// カード会社
         /// </summary>
         Card = 1,
+        bank = Bank,
+        card = Card,
     }
 
     #endregion
@@ -3481,6 +3485,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         Reference,
         Disabled = None,
+        Closing = Reference,
     }
 
     #endregion
@@ -3588,6 +3593,20 @@ namespace TORMETO.Acc.BusinessEntity
         None = -1,
         RepMgr = 4,
         RepMgrOnly = 5,
+        SingleBu = Bu,
+        Group = MgrGroup,
+        Normal = Mgr,
+        GroupMgrId = MgrGroup,
+        GroupBuId = BuGroup,
+        MgrBu = Mgr,
+        MgrBuAndNormalBu = Bu,
+        MgrBuAndNormalBuAndOutBu = BuGroup,
+        AllBu = None,
+        Is = Mgr,
+        MgrCodeGroup = MgrGroup,
+        BuDivisionCode = Bu,
+        BuMode = Bu,
+        MgrMode = Mgr,
     }
 
     #endregion
@@ -3683,6 +3702,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 会計区分グループのみ。
         /// </summary>
         MgrGroup = 0x02,
+        None = All,
+        MgrId = Mgr,
+        MgrGroupId = MgrGroup,
     }
 
     #endregion
@@ -3730,6 +3752,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("絶対値を使用する")]
         Absolute = 1,
+        Normal = NotChange,
+        Zenkaku = Absolute,
+        JournalSetting = Absolute,
     }
 
     #endregion
@@ -3822,6 +3847,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 対象仕訳の合計で金額計算を行います。
         /// </summary>
         Total = 2,
+        WholeData = Total,
+        EachLine = Each,
     }
 
     #endregion
@@ -3853,6 +3880,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 税込税別
         /// </summary>
         Both = 3,
+        AfterTaxAndFlatRate = Both,
+        TaxInside = TaxIncluded,
+        FlatRate = Auto,
+        AfterTax = TaxExcluded,
     }
 
     #endregion
@@ -4054,6 +4085,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("事業")]
         KindBu = 1,
+        NormalLine = KindKmk,
+        TotalLine = 2,
     }
 
     #endregion

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.DB;
+using TORMETO.BaseFramework.DataAccess;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -95,12 +98,263 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Masters: an account (under its attribute), a sub-account of it and a department are registered and read back.</summary>
+        [Fact]
+        public void Masters003KmkHojoBuAreRegisteredAndReadBack()
+        {
+            InDataArea(callerId =>
+            {
+                // The account attributes ship with the product; one row of them, as the join of DAKmk reads it.
+                Part006Tests.Call(callerId, () => new KmkAttributeRows().Add(1, 100100, "現金"));
+                Assert.Equal(100100, Assert.Single(Part006Tests.Call(callerId, () => new DAKmkAttribute().Select(null, false))).LinkNumber);
+
+                BEKmk kmk = Part006Tests.Call(callerId, () => new DAKmkPostgres().Insert(new BEKmk { KmkAttributeLinkNumber = 100100, Code = "111", ExtendedCode = "111", Name = "現金003", FormalName = "現金003" }));
+                List<BEKmk> kmks = Part006Tests.Call(callerId, () => new DAKmkPostgres().SelectJoinKmk(new BEKmkCondition { Code = "111", CodeOperator = WhereQueryOperator.Equal }));
+                Assert.Equal(kmk.Id, Assert.Single(kmks).Id);
+                Assert.Equal("現金003", kmks[0].Name);
+
+                BEHojo hojo = Part006Tests.Call(callerId, () => new DAHojoPostgres().Insert(new BEHojo { KmkId = kmk.Id, Code = "1", ExtendedCode = "1", Name = "小口003", FormalName = "小口003" }, false));
+                List<BEHojo> hojos = Part006Tests.Call(callerId, () => new DAHojoPostgres().Select(new BEHojoCondition { KmkId = kmk.Id }));
+                Assert.Equal(hojo.Id, Assert.Single(hojos).Id);
+                Assert.Equal("小口003", hojos[0].Name);
+
+                BEBu bu = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "10", ExtendedCode = "10", Name = "営業003" }));
+                List<BEBu> bus = Part006Tests.Call(callerId, () => new DABuPostgres().Select(new BEBuCondition { Id = bu.Id }));
+                Assert.Equal("営業003", Assert.Single(bus).Name);
+            });
+        }
+
+        /// <summary>ID generation (DAIdGenerator, called by the DA classes inside their session): ids run on per table.</summary>
+        [Fact]
+        public void IdGenerator003NumbersEachTableOnItsOwn()
+        {
+            InDataArea(callerId =>
+            {
+                BEDealData first = Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(new BEDealData { Number = "1", Date = (IntDate)20240510 }));
+                BEBu bu = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "1", Name = "部門" }));
+                BEDealData second = Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(new BEDealData { Number = "2", Date = (IntDate)20240510 }));
+                Assert.Equal(first.Id + 1, second.Id);
+                Assert.Equal(first.Id, bu.Id);
+            });
+        }
+
+        private static BEDealDataCondition DealCondition(BEDealDataCondition.StateTypeFlags state)
+        {
+            return new BEDealDataCondition
+            {
+                DateFrom = (IntDate)20240101, DateTo = (IntDate)20241231,
+                ImportDateTimeFrom = (IntDate)20000101, ImportDateTimeTo = (IntDate)20991231,
+                MoneyFrom = decimal.MinValue, MoneyTo = decimal.MaxValue,
+                StateType = state,
+                SortOrderType = SortOrderTypeFlags.Date | SortOrderTypeFlags.Asc,
+            };
+        }
+
+        /// <summary>Deal data: a deal with its tax breakdown is registered, found by its transfer state, and moves state.</summary>
+        [Fact]
+        public void DealData003IsFoundByItsTransferState()
+        {
+            InDataArea(callerId =>
+            {
+                var deal = new BEDealData { Number = "D1", Date = (IntDate)20240510, Customer = "取引先003", Money = 5500m, State = TransferState.NotTransfer };
+                deal.TaxBreakdownList.Add(new BEDealTaxBreakdown { TaxRate = 10, Money = 5000m, TaxMoney = 500m });
+                BEDealData saved = Part006Tests.Call(callerId, () => new DADealDataPostgres().InsertWrapper(deal));
+
+                List<BEDealData> open = Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataListWrapper(DealCondition(BEDealDataCondition.StateTypeFlags.NotTransfer)));
+                BEDealData found = Assert.Single(open);
+                Assert.Equal(saved.Id, found.Id);
+                Assert.Equal(500m, Assert.Single(found.TaxBreakdownList).TaxMoney);
+
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DADealDataPostgres().UpdateState(saved, TransferState.Transferred)));
+                Assert.Empty(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.NotTransfer))));
+                Assert.Single(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.Transferred))));
+            });
+        }
+
+        /// <summary>Candidates for a new deal are journalized deals with a matching text whose journal lines use no master locked for the user.</summary>
+        [Fact]
+        public void DealData003CandidatesSkipDealsThatUseLockedMasters()
+        {
+            InDataArea(callerId =>
+            {
+                Func<TransferState, BEDealData> deal = state => Part006Tests.Call(callerId, () => new DADealDataPostgres().Insert(
+                    new BEDealData { Number = "1", Date = (IntDate)20240510, Customer = "山田商店003", Money = 100m, State = state, RegistrationNumber = "" }));
+                Action<BEDealData, int> journalized = (d, crKmkId) => Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(
+                    new BEDealReceivedJournalLog { DealDataId = d.Id, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = crKmkId, DrMoney = 100m, CrMoney = 100m, JournalDate = (IntDate)20240510 }));
+                BEDealData free = deal(TransferState.Journal);
+                journalized(free, 20);
+                BEDealData locked = deal(TransferState.Journal);
+                journalized(locked, 30);
+                deal(TransferState.NotTransfer);
+
+                var user = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                user.MasterLocks.Add(new BEMasterLock { LockKmkId = 30, LockType = MasterLockType.Input });
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { user }));
+
+                List<BEDealData> candidates = Part006Tests.Call(callerId, () => new DADealDataPostgres().GetCandidate(
+                    new BEDealData { Customer = "山田", RegistrationNumber = "" }, new BEAreaUser { Id = 5, MgrId = 1 }, BuManageMode.NotManage, false));
+                Assert.Equal(free.Id, Assert.Single(candidates).Id);
+            });
+        }
+
+        /// <summary>The received-journal log of a deal is written and read back by the deal's id.</summary>
+        [Fact]
+        public void DealReceivedJournalLog003IsWrittenAndReadByDeal()
+        {
+            InDataArea(callerId =>
+            {
+                Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(new BEDealReceivedJournalLog { DealDataId = 7, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = 20, DrMoney = 1200m, CrMoney = 1200m, Summary = "受入003", JournalDate = (IntDate)20240510, JournalNumber = 3 }));
+                Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(new BEDealReceivedJournalLog { DealDataId = 8, LineNumber = 1, MgrId = 1, DrKmkId = 10, CrKmkId = 20, DrMoney = 1m, CrMoney = 1m, JournalDate = (IntDate)20240510 }));
+                List<BEDealReceivedJournalLog> logs = Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Select(new BEDealReceivedJournalLogCondition { DealDataId = 7 }));
+                BEDealReceivedJournalLog log = Assert.Single(logs);
+                Assert.Equal("受入003", log.Summary);
+                Assert.Equal(1200m, log.DrMoney);
+            });
+        }
+
+        /// <summary>Balance calculation: a provisional slip (a state other than registered) is totalled from the journal lines, per account and side.</summary>
+        [Fact]
+        public void ZanCalc003TotalsProvisionalSlipsFromTheJournalLines()
+        {
+            InDataArea(callerId =>
+            {
+                IntDate date = (IntDate)20240401;
+                var slip = new BEJournal();
+                slip.Header = new BEJournalHeader { MgrId = 1, Date = date, Number = 1, JournalClass = JournalClass.Normal, State = JournalState.Temporary };
+                slip.DataList.Add(Line(DrCrMode.Dr, 10, 1000m, date));
+                slip.DataList.Add(Line(DrCrMode.Cr, 20, 1000m, date));
+                slip.DataList.ForEach(d => d.State = JournalState.Temporary);
+                Part006Tests.Call(callerId, () => new DAJournalPostgres().InsertWrapper(slip, JournalInsertType.Normal));
+
+                var condition = new BEZanCalcCondition
+                {
+                    CalcWay = CalcWayForZanCalc.Kmk, CalcTypes = CalcTypeForZanCalcFlags.Occur, CalcKmkWay = CalcKmkWayFlags.Kmk,
+                    CalcDateFrom = (IntDate)20240401, CalcDateTo = (IntDate)20240430, State = JournalState.Temporary, IsInTax = true,
+                };
+                var kmks = new List<BEKmk> { new BEKmk { Id = 10, DrCrMode = DrCrMode.Dr }, new BEKmk { Id = 20, DrCrMode = DrCrMode.Cr } };
+                List<BEZanCalc> zan = Part006Tests.Call(callerId, () => new DAZanCalc().ZanCalc(condition, new BEComp { StartDate = (IntDate)20240401 }, kmks, new List<BEHojoSimple>()));
+                Assert.Equal(1000m, zan.Single(z => z.KmkId == 10).DrMoney);
+                Assert.Equal(1000m, zan.Single(z => z.KmkId == 20).CrMoney);
+            });
+        }
+
+        /// <summary>Maintenance: the batch erase of departments deletes the listed ones only.</summary>
+        [Fact]
+        public void Maintenance003ErasesTheListedDepartmentsOnly()
+        {
+            InDataArea(callerId =>
+            {
+                BEBu gone = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "1", Name = "廃止003" }));
+                BEBu kept = Part006Tests.Call(callerId, () => new DABuPostgres().Insert(new BEBu { MgrId = 1, Code = "2", Name = "存続003" }));
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DAMaintenancePostgres().BatchDeleteBu(new List<int> { gone.Id })));
+                List<BEBu> left = Part006Tests.Call(callerId, () => new DABuPostgres().Select(new BEBuCondition()));
+                Assert.Equal(kept.Id, Assert.Single(left).Id);
+            });
+        }
+
+        /// <summary>Area users written in one batch keep the ids they were given (the batch insert assigns no new id), with their master locks.</summary>
+        [Fact]
+        public void AccAreaUsers003BatchInsertKeepsTheGivenIds()
+        {
+            InDataArea(callerId =>
+            {
+                var first = new BEAccAreaUser { Id = 5, MgrId = 1 };
+                first.MasterLocks.Add(new BEMasterLock { LockKmkId = 10, LockType = MasterLockType.Input });
+                var second = new BEAccAreaUser { Id = 9, MgrId = 1 };
+                Part006Tests.Call(callerId, () => new DAAccAreaUser().BatchInsert(new List<BEAccAreaUser> { first, second }));
+                List<BEAccAreaUser> users = Part006Tests.Call(callerId, () => new DAAccAreaUser().Select(new BEAccAreaUserCondition(), false));
+                Assert.Equal(new[] { 5, 9 }, users.Select(u => u.Id).OrderBy(i => i).ToArray());
+                Assert.Equal(5, first.MasterLocks[0].AreaUserId);
+            });
+        }
+
+        /// <summary>A master in use by a reserved slip is counted by kind: the manager on the header, accounts and sub-accounts on either side of a line.</summary>
+        [Fact]
+        public void Reserve003CountsMastersInUseByKind()
+        {
+            InDataArea(callerId =>
+            {
+                var reserve = new BEReserve { MgrId = 3, Code = "1", Name = "家賃003" };
+                reserve.DataList.Add(new BEReserveEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20, DrHojoId = 7 });
+                Part006Tests.Call(callerId, () => new DAReserve().BatchInsertWrapper(new List<BEReserve> { reserve }));
+
+                Func<EntryItemType, int, int> count = (kind, id) => Part006Tests.Call(callerId, () => new DAReserve().SelectContainMasterCount(kind, id));
+                Assert.Equal(1, count(EntryItemType.ReserveHeader, 3));
+                Assert.Equal(1, count(EntryItemType.AccountSubject, 20));
+                Assert.Equal(0, count(EntryItemType.AccountSubject, 99));
+                Assert.Equal(1, count(EntryItemType.HojoInSummaryInput, 7));
+            });
+        }
+
+        /// <summary>The DA factory gives the PostgreSQL forms of the DA classes on this server (and the local progress for DAProgress).</summary>
+        [Fact]
+        public void DAFactory003GivesThePostgresForms()
+        {
+            Part006Tests.Call("ComputerName=" + Environment.MachineName, () =>
+            {
+                Assert.IsType<DAKmkPostgres>(DAFactory.Instance.CreateDAKmk());
+                Assert.IsType<DAJournalPostgres>(DAFactory.Instance.CreateDAJournal());
+                Assert.IsType<DALocalProgress>(DAFactory.Instance.CreateDAProgress());
+                Assert.IsType<DAComp>(DAFactory.Instance.CreateDAComp());
+                return true;
+            });
+        }
+
+        /// <summary>The company settings of a data area are written and read back, with the update time the DA stamps.</summary>
+        [Fact]
+        public void Comp003IsWrittenAndReadBack()
+        {
+            InDataArea(callerId =>
+            {
+                DateTime before = DateTime.Now.AddSeconds(-1);
+                Part006Tests.Call(callerId, () => new DAComp().Insert(new BEComp { Id = 1, Code = "1", Name = "会社003", FormalName = "株式会社003", StartDate = (IntDate)20240401, EndDate = (IntDate)20250331 }));
+                BEComp comp = Assert.Single(Part006Tests.Call(callerId, () => new DAComp().Select(false, false)));
+                Assert.Equal("会社003", comp.Name);
+                Assert.Equal((IntDate)20250331, comp.EndDate);
+                Assert.True(comp.UpdateTime >= before);
+            });
+        }
+
+        /// <summary>The general ledger's Shikin kind matches an account in its cash column or its tax cash column (the two-entry tax column array).</summary>
+        [Fact]
+        public void GeneralLedger003ShikinKindMatchesTheTaxCashColumnToo()
+        {
+            var condition = new BEGeneralLedgerIdListCondition { CalcDateFrom = (IntDate)20240401, CalcDateTo = (IntDate)20240430, IsInTax = false };
+            condition.KmkIdList.Add(10);
+            string where = Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Shikin));
+            Assert.Contains("JS.TaxShikinKmkId IN", where);
+            Assert.Contains("JS.ShikinReplaceClass", where);
+            Assert.DoesNotContain("JS.ShikinReplaceClass", Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Kmk)));
+        }
+
         private class GeneralLedgerQueries : DAGeneralLedgerPostgres
         {
+            [MethodException(ExceptionVerbType.Default)]
+            public virtual string Where(BEGeneralLedgerIdListCondition condition, FindKmkType kind)
+            {
+                var text = new System.Text.StringBuilder();
+                AppendWherePhraseSelectIdList(new WhereQueryBuilder(text), condition, true, kind, false);
+                return text.ToString();
+            }
             [MethodException(ExceptionVerbType.Default)]
             public string Journal(FindKmkType kind) => CreateSelectPartQueryData(kind);
             [MethodException(ExceptionVerbType.Default)]
             public string Budget(BEGeneralLedgerCalculateCondition condition, FindKmkType kind) => CreateSelectPartQueryBudgetData(condition, kind);
+        }
+
+        /// <summary>The account attributes ship with the product (no DA writes them); a test writes one row in the DA's session.</summary>
+        private class KmkAttributeRows : DAKmkAttribute
+        {
+            [MethodException(ExceptionVerbType.Insert)]
+            [TransactionSupport(TransactionMode.Required)]
+            public virtual int Add(int id, int linkNumber, string name)
+            {
+                return new Database().ExecuteCommand(
+                    "INSERT INTO KmkAttribute (Id, ProductType, LinkNumber, Pattern, Name, DrCrMode, DrTaxClassId, CrTaxClassId, CombineType, Deletable, PaperType, SpecialMode, InitFundMode, ExpansionParameter, OrderNumber, GroupType, Version) VALUES (@Id, @ProductType, @LinkNumber, @Pattern, @Name, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 1)",
+                    new[] { DatabaseFactory.CreateParameter("@Id", DbType.Int32, id), DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, (short)0),
+                            DatabaseFactory.CreateParameter("@LinkNumber", DbType.Int32, linkNumber), DatabaseFactory.CreateParameter("@Pattern", DbType.Int32, 0),
+                            DatabaseFactory.CreateParameter("@Name", DbType.String, name) });
+            }
         }
     }
 }

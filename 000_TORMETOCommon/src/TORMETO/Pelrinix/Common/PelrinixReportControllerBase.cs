@@ -49,11 +49,11 @@ namespace TORMETO.Pelrinix.Common
             /// <summary>取り消すなら true</summary>
             public bool Cancel { get; set; }
 
-            /// <summary>計算の警告（警告で取りやめたときの結果）</summary>
-            public BusinessResult ErrorInfo { get; set; }
-
             /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
             public OutputEngine OutputEngine { get; set; }
+
+            /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
+            public BusinessResult ErrorInfo { get; set; }
 
             /// <summary>表示用ドキュメントを作ります。画面表示のない帳票では null です。</summary>
             protected virtual IViewDocument CreateViewDocument()

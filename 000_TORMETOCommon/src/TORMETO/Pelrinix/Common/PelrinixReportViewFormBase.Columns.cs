@@ -1,88 +1,92 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TORMETO.Controls;
 
 namespace TORMETO.Pelrinix.Common
 {
+    /// <summary>
+    /// 照会画面の表の列とセルの扱い（セルの作成、利用者が変えた列幅の調整、選んでいるツリーの項目）です。
+    /// </summary>
     public partial class PelrinixReportViewFormBase
     {
-        /// <summary>利用者が列の中のセルを狭められる最小の幅（文字数）</summary>
-        protected const float MinColumnWidth = 5f;
-
-        private TormetoFunctionCommand m_ReferCommand;
-
-        /// <summary>
-        /// 「参照」（選んだ行の元の伝票などを開く、ファンクションキー F3）を出すなら true です。
-        /// </summary>
-        public bool ReferVisible
+        /// <summary>表の最小の列幅（文字数）</summary>
+        protected float MinColumnWidth
         {
-            get
-            {
-                return this.m_ReferCommand != null && this.m_ReferCommand.Visible;
-            }
-            set
-            {
-                if (this.m_ReferCommand == null)
-                {
-                    this.m_ReferCommand = new TormetoFunctionCommand() { FunctionKey = FunctionKey.F3, Text = "参照" };
-                    this.m_ReferCommand.Click += (sender, e) =>
-                    {
-                        if (this.GetZoomEnabled())
-                        {
-                            this.ExecuteZoom(this.PelrinixInquiryTable.ViewMain.SelectedArea.Y);
-                        }
-                    };
-                    this.FunctionBar.Commands.Add(this.m_ReferCommand);
-                }
-                this.m_ReferCommand.Visible = value;
-            }
+            get { return 5f; }
         }
 
-        /// <summary>左のツリーで選んでいる節（入れると選び直して MainForm_TreeViewAfterSelect が呼ばれます）</summary>
-        public TreeNode TreeViewSelectedNode
-        {
-            get { return this.PelrinixInquiryTable.TreeView.SelectedNode; }
-            set { this.PelrinixInquiryTable.TreeView.SelectedNode = value; }
-        }
+        /// <summary>左のツリーで選んでいる項目</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TreeNode TreeViewSelectedNode { get; set; }
 
-        /// <summary>左寄せの文字を表示するセルを作ります。</summary>
+        /// <summary>参照（マスターの参照画面）を使う画面なら true</summary>
+        [DefaultValue(false)]
+        public bool ReferVisible { get; set; }
+
+        /// <summary>文字を表示するセル（左寄せ）を作ります。</summary>
         protected TormetoCell CreateCellText(string name)
         {
             return this.CreateCellText(name, StringAlignment.Near);
         }
 
-        /// <summary>右寄せの数値を表示するセルを作ります。</summary>
+        /// <summary>数値を表示するセル（右寄せ）を作ります。</summary>
         protected TormetoCell CreateCellNumber(string name)
         {
             return this.CreateCellNumber(name, StringAlignment.Far);
         }
 
-        /// <summary>
-        /// 利用者が列の幅を変えたとき、列の中の最後（右端）のセルを同じだけ広げ（狭め）ます。
-        /// セルが MinColumnWidth より狭くならないように、狭める幅を e.IncreasedWidth で抑えます。
-        /// </summary>
-        protected void AdjustColumnResize(TormetoColumn column, ColumnUserResizedEventArgs e)
+        /// <summary>固定の文字を表示するセル（見出し）を作ります。</summary>
+        protected TormetoCell CreateCellFixText(string name, string text, StringAlignment alignment)
         {
-            if (column == null || column.Cells.Count == 0)
-            {
-                return;
-            }
-            TormetoCell cell = column.Cells[column.Cells.Count - 1];
-            if (cell.TextWidth + e.IncreasedWidth < MinColumnWidth)
-            {
-                e.IncreasedWidth = MinColumnWidth - cell.TextWidth;
-            }
-            cell.TextWidth += e.IncreasedWidth;
+            TormetoCell cell = this.CreateCellFixText(name, text);
+            cell.CellStyle.Alignment = alignment;
+            return cell;
         }
 
-        /// <summary>合計の列の幅を、利用者が変えた列に合わせます（最後のセルを同じだけ広げます）。</summary>
-        protected void AdjustColumnResizeForFoot(TormetoColumn column, ColumnUserResizedEventArgs e)
+        /// <summary>
+        /// 利用者が列幅を変えたとき、列の中のセル（e.TargetName、なければ最後のセル）の幅を同じだけ変え、
+        /// 後ろのセルを詰め直します。最小の列幅より狭くはしません。
+        /// </summary>
+        protected virtual void AdjustColumnResize(TormetoColumn column, ColumnUserResizedEventArgs e)
         {
             if (column == null || column.Cells.Count == 0)
             {
                 return;
             }
-            column.Cells[column.Cells.Count - 1].TextWidth += e.IncreasedWidth;
+            TormetoCell cell = column.Cells[e.TargetName] ?? column.Cells[column.Cells.Count - 1];
+            int index = column.Cells.IndexOf(cell);
+            if (cell.TextWidth + e.IncreasedWidth < this.MinColumnWidth)
+            {
+                e.IncreasedWidth = -1 * (cell.TextWidth - this.MinColumnWidth);
+            }
+            column.TextWidth += e.IncreasedWidth;
+            cell.TextWidth += e.IncreasedWidth;
+            float x = cell.TextLocation.X + cell.TextWidth;
+            for (int i = index + 1; i < column.Cells.Count; i++)
+            {
+                if (column.Cells[i].TextLocation.Y != cell.TextLocation.Y)
+                {
+                    continue;
+                }
+                column.Cells[i].TextLocation = new PointF(x, column.Cells[i].TextLocation.Y);
+                x += column.Cells[i].TextWidth;
+            }
+        }
+
+        /// <summary>利用者が列幅を変えたとき、合計行の列の幅を同じだけ変えます（最小の列幅より狭くはしません）。</summary>
+        protected virtual void AdjustColumnResizeForFoot(TormetoColumn column, ColumnUserResizedEventArgs e)
+        {
+            if (column == null)
+            {
+                return;
+            }
+            if (column.TextWidth + e.IncreasedWidth < this.MinColumnWidth)
+            {
+                e.IncreasedWidth = -1 * (column.TextWidth - this.MinColumnWidth);
+            }
+            column.TextWidth += e.IncreasedWidth;
         }
     }
 }
