@@ -72,7 +72,27 @@ namespace TORMETO.Acc.UIParts.CodeSet
         Cyu = 13,
 
         /// <summary>小科目</summary>
-        Sho = 14
+        Sho = 14,
+
+        /// <summary>種類なし（フォーカスするコードセットがないときなど）</summary>
+        None = -1,
+
+        // 呼び出し側が使う別名
+        KmkMasterSelect = Kmk,
+        HojoMasterSelect = Hojo,
+        CyuMasterSelect = Cyu,
+        ShoMasterSelect = Sho,
+        MG = Mgr,
+        H = Mgr,
+        MgrCode = Mgr,
+        KaikeiKubun = Mgr,
+        FixedLabel = Mgr,
+        MgrWithFilterByAccSetting = Mgr,
+        BuCode = Bu,
+        Service = Bu,
+        AD = AllocationBasis,
+        Szzzb = AllocationBasis,
+        AW = AllocationPattern,
 
     }
 }
