@@ -1241,6 +1241,41 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void PaperIndexSelectsTheSectionOfARowAndReportsTheDecidedOne()
+        {
+            using (var form = new Form { Width = 600, Height = 400 })
+            {
+                var panel = new TORMETO.Acc.UIParts.TreePanel.AccPaperIndexPanel { Dock = DockStyle.Fill, SplitterDistance = 150 };
+                var paper = new TextBox { Dock = DockStyle.Fill };
+                panel.Controls.Add(paper);
+                panel.RelatedControl = paper;
+                form.Controls.Add(panel);
+                form.Show();
+                Assert.True(paper.Left >= 150);
+
+                panel.AddNode(0, -1, TORMETO.Acc.BusinessEntity.IndentCount.None, "収入");
+                panel.AddRangeNode(new System.Collections.Generic.List<TORMETO.Acc.UIParts.TreePanel.AccPaperIndexInformation>
+                {
+                    new TORMETO.Acc.UIParts.TreePanel.AccPaperIndexInformation { PaperIndex = 0, RowIndex = 0, TextWithoutIndent = "会費収入" },
+                    new TORMETO.Acc.UIParts.TreePanel.AccPaperIndexInformation { PaperIndex = 0, RowIndex = 4, TextWithoutIndent = "寄付金収入" },
+                });
+                TORMETO.Acc.UIParts.TreePanel.AccPaperIndexInformation decided = null;
+                panel.PaperIndexDecided += (s, e) => decided = e.PaperIndexInformation;
+
+                // 6 行目は 4 行目から始まる「寄付金収入」の中にある（選んでも決定にはならない）
+                panel.UpdatePaperSelected(0, 6);
+                var tree = AllControls(panel).OfType<TreeView>().Single();
+                Assert.Equal("寄付金収入", tree.SelectedNode.Text);
+                Assert.Null(decided);
+
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tree, new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Equal(4, decided.RowIndex);
+                Assert.True(paper.Focused);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
