@@ -1276,6 +1276,48 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void RefAndInputSettingDialogReadsTheDepartmentsOfTheDataArea()
+        {
+            string callerId = Part006Tests.LogOn() + ";ProgramId=A1G0";
+            string name = "p005" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            var created = Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "p005会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = System.Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().CompleteCreation(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOnDataArea(name));
+                var inserted = Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DABu().Insert(new TORMETO.Acc.BusinessEntity.BEBu { MgrId = 1, Code = "002", Name = "支店" }));
+                TORMETO.Acc.ClientProxy.CPBuFactory.Create().SyncCache(callerId);
+
+                var client = new ClientProcessInfo { CallerId = callerId, CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+                var setting = new RefAndInputSetting { DefaultBuId = 0 };
+                var comp = new TORMETO.Acc.BusinessEntity.BEComp { BuCodeLength = 3 };
+                using (var dialog = new AccRefAndInpSettingDialog("A1G0", setting, comp, client))
+                {
+                    dialog.Show();
+                    Assert.Contains(inserted.Id, dialog.BuList.Select(bu => bu.Id));
+                    var buCode = AllControls(dialog).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(c => c.Name == "CodeSetDefBu");
+                    AllControls(buCode).OfType<TextBox>().First().Text = "002";
+                    dialog.ValidateChildren();
+                    Assert.Equal("支店", buCode.NameText);
+                    ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                    dialog.Close();
+                    Assert.Equal(inserted.Id, setting.DefaultBuId);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

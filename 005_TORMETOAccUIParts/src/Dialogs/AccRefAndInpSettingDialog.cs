@@ -454,6 +454,29 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			this.Comp = comp;
 			this.CodeSetDefBu.ClientProcess = clientProcess;
 		}
+
+		/// <summary>
+		/// コンストラクタ（部門は部門のクライアント プロキシから読みます）
+		/// </summary>
+		/// <param name="programId">プログラムID</param>
+		/// <param name="refAndInputSetting">参照ウィンドウ及び入力設定</param>
+		/// <param name="comp">会社データ</param>
+		/// <param name="clientProcess">IClientProcess</param>
+		public AccRefAndInpSettingDialog(string programId, RefAndInputSetting refAndInputSetting, BEComp comp, IClientProcess clientProcess)
+			: this(programId, refAndInputSetting, FindBuList(clientProcess), comp, clientProcess)
+		{
+		}
+
+		/// <summary>部門の一覧を読みます。</summary>
+		private static List<BEBu> FindBuList(IClientProcess clientProcess)
+		{
+			BusinessEntityResult<List<BEBu>> result = TORMETO.Acc.ClientProxy.CPBuFactory.Create().Find(clientProcess.CallerId, new BEBuCondition { ByCache = true });
+			if (result.Status == BusinessStatus.Error)
+			{
+				throw new TormetoException(result.ErrorMessage);
+			}
+			return result.Target;
+		}
 		#endregion
 
 		#region コントロールのCreate
