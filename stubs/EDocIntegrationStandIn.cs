@@ -113,7 +113,7 @@ namespace TORMETO.EDocIntegration
         /// <summary>
         /// 電子証憑の一覧をポップアップで出します。項目ごとに、行番号の変更（行番号の情報があるとき）と関連付けの解除ができます。
         /// </summary>
-        public void ShowPopup(Control owner, Point location, ToolStripDropDownDirection direction, object userState, ShowPopupOptions options, ILineNumberProvider lineNumberProvider)
+        public void ShowPopup(Control owner, Point location, ToolStripDropDownDirection direction, object userState, ShowPopupOptions options, ILineNumberProvider lineNumberProvider = null)
         {
             var menu = new ContextMenuStrip();
             foreach (DocumentItem item in this.Items.ToList())

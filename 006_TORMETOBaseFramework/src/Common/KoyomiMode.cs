@@ -7,6 +7,8 @@ namespace TORMETO.BaseFramework
     {
         Seireki = 0,
         Wareki = 1,
+        /// <summary>他システムの暦（日付範囲を Biyodomari 形式で表示）</summary>
+        B1B2 = 2,
         Drop = Seireki,
     }
 }

@@ -67,6 +67,8 @@ namespace TORMETO.BaseFramework
         ExecuteApplication = 45,
         DeleteApplication = 46,
         Execution = ExecuteApplication,
+        // received e-invoices (part 007): receiving and changing the received e-invoices (payables)
+        MstEInvoicePayment = 47,
         // output of a document (print, PDF, file)
         OUTPUT = Report,
         EBファイル削除 = Erase,

@@ -37,6 +37,11 @@ namespace TORMETO.BaseFramework
             return decimal.TryParse(m_Element.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
 
+        public void SetDecimal(decimal value)
+        {
+            m_Element.Value = value.ToString(CultureInfo.InvariantCulture);
+        }
+
         /// <summary>値を文字列として返します。値がないときは既定値を返します。</summary>
         public string GetString(string defaultValue)
         {

@@ -91,6 +91,9 @@ namespace TORMETO.Controls
         /// <summary>数値を 3 桁区切りで表示する</summary>
         public bool FormatComma { get; set; }
 
+        /// <summary>3 桁区切りの数値に小数部を表示する（false なら整数で表示）</summary>
+        public bool FormatDecimal { get; set; } = true;
+
         public char[] DenyChars { get; set; }
 
         public AllowTextFlags AllowTextFlags { get; set; }

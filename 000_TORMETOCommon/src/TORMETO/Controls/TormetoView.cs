@@ -655,7 +655,7 @@ namespace TORMETO.Controls
             }
             if (cell != null && cell.FormatComma)
             {
-                if (value is decimal d) return d.ToString("#,0.##########", CultureInfo.InvariantCulture);
+                if (value is decimal d) return d.ToString(cell.FormatDecimal ? "#,0.##########" : "#,0", CultureInfo.InvariantCulture);
                 if (value is int i) return i.ToString("#,0", CultureInfo.InvariantCulture);
                 if (value is long l) return l.ToString("#,0", CultureInfo.InvariantCulture);
                 if (value is double f) return f.ToString("#,0.##########", CultureInfo.InvariantCulture);

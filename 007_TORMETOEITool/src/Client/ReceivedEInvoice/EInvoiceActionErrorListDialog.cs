@@ -558,7 +558,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
       {
       yield return target.Target.SenderBusinessRegistrationNumber;
       // 請求日
-      yield return target.Target.ClaimDate.IsEmpty ? string.Empty : ((int)target.Target.ClaimDate).ToString();
+      yield return target.Target.ClaimDate.IsEmpty() ? string.Empty : ((int)target.Target.ClaimDate).ToString();
       // 負担金額
       yield return (taxType == BEReceivedEInvoiceCondition.TaxType.WithTax ? target.Target.AmountWithTax : target.Target.AmountWithoutTax).ToString("0");
       // エラー詳細
