@@ -42,7 +42,7 @@ namespace TORMETO.EITool
         /// </summary>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create + ExpErrCode)]
         [TransactionSupport(TransactionMode.Auto)]
-        public BusinessEntityResult<BEEInvoiceEDocLink> Create(BEEInvoiceEDocLink target)
+        public virtual BusinessEntityResult<BEEInvoiceEDocLink> Create(BEEInvoiceEDocLink target)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Create(
                 new BusinessEntityResult<BEEInvoiceEDocLink>(), MethodCode_Create, target);
@@ -67,7 +67,7 @@ namespace TORMETO.EITool
         /// </summary>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Erase + ExpErrCode)]
         [TransactionSupport(TransactionMode.Auto)]
-        public BusinessResult Erase(BEEInvoiceEDocLink target)
+        public virtual BusinessResult Erase(BEEInvoiceEDocLink target)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Erase(
                 new BusinessEntityResult<BEEInvoiceEDocLink>(), MethodCode_Erase, target);
@@ -90,7 +90,7 @@ namespace TORMETO.EITool
         /// </summary>
         [MethodException(ExceptionVerbType.Find, ErrCode = MethodCode_Find + ExpErrCode)]
         [TransactionSupport(TransactionMode.Supported)]
-        public BusinessEntityResult<System.Collections.Generic.List<BEEInvoiceEDocLink>> Find(BEEInvoiceEDocLinkCondition condition)
+        public virtual BusinessEntityResult<System.Collections.Generic.List<BEEInvoiceEDocLink>> Find(BEEInvoiceEDocLinkCondition condition)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Find(
                 new BusinessEntityResult<System.Collections.Generic.List<BEEInvoiceEDocLink>>(), MethodCode_Find, condition);
@@ -113,7 +113,7 @@ namespace TORMETO.EITool
         /// </summary>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
         [TransactionSupport(TransactionMode.Auto)]
-        public BusinessEntityWithLockResult<BEEInvoiceEDocLink> Get(int id, bool forUpdate)
+        public virtual BusinessEntityWithLockResult<BEEInvoiceEDocLink> Get(int id, bool forUpdate)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Get(
                 new BusinessEntityWithLockResult<BEEInvoiceEDocLink>(), MethodCode_Get, id, forUpdate);

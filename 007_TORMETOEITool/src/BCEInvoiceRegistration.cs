@@ -37,7 +37,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Request(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Request(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Request(MethodCode_Modify, target);
             // Constraint failures return the check result with a non-OK status rather than
@@ -60,7 +60,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Retry(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Retry(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Retry(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -81,7 +81,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_CompanyInfo(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_CompanyInfo(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_CompanyInfo(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -102,7 +102,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_DeletionRequest(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_DeletionRequest(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_DeletionRequest(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -123,7 +123,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Activation(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Activation(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Activation(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -144,7 +144,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Key(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Key(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Key(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -165,7 +165,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_UsageInformation(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_UsageInformation(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_UsageInformation(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -186,7 +186,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Import(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Import(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Import(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -207,7 +207,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
         [TransactionSupport(TransactionMode.New)]
-        public BusinessEntityResult<BEEInvoiceRegistration> Modify_Count(BEEInvoiceRegistration target)
+        public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Count(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Count(MethodCode_Modify, target);
             var checkResult = (BusinessEntityResult<BEEInvoiceRegistration>)context.CheckConstraints();
@@ -227,7 +227,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessEntityWithLockResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
         [TransactionSupport(TransactionMode.In)]
-        public BusinessEntityWithLockResult<BEEInvoiceRegistration> Get()
+        public virtual BusinessEntityWithLockResult<BEEInvoiceRegistration> Get()
         {
             var context = new BCEInvoiceRegistrationMethodContext_Get(MethodCode_Get);
             var checkResult = (BusinessEntityWithLockResult<BEEInvoiceRegistration>)context.CheckConstraints();

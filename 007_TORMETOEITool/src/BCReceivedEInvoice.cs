@@ -70,7 +70,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.RequiredNew)]
 		[MethodException(ExceptionVerbType.Create, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Create + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessEntityResult<BEReceivedEInvoice> Create(BEReceivedEInvoice target)
+		public virtual BusinessEntityResult<BEReceivedEInvoice> Create(BEReceivedEInvoice target)
 		{
 
 			// 同期処理
@@ -98,7 +98,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.RequiredNew)]
 		[MethodException(ExceptionVerbType.Modify, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Modify + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessEntityResult<BEReceivedEInvoice> Modify(BEReceivedEInvoice target)
+		public virtual BusinessEntityResult<BEReceivedEInvoice> Modify(BEReceivedEInvoice target)
 		{
 
 			// 同期処理
@@ -128,7 +128,7 @@ namespace TORMETO.EITool
 		/// </remarks>
 		[TransactionSupport(TransactionMode.RequiredNew)]
 		[MethodException(ExceptionVerbType.Erase, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Erase + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessResult Erase_Physical()
+		public virtual BusinessResult Erase_Physical()
 		{
 
 			// 同期処理
@@ -155,7 +155,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.RequiredNew)]
 		[MethodException(ExceptionVerbType.Erase, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Erase + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessResult Erase_Logical(BEReceivedEInvoice target)
+		public virtual BusinessResult Erase_Logical(BEReceivedEInvoice target)
 		{
 
 			// 同期処理
@@ -181,7 +181,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Find, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Find + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessEntityResult<List<BEReceivedEInvoice>> Find(BEReceivedEInvoiceCondition condition)
+		public virtual BusinessEntityResult<List<BEReceivedEInvoice>> Find(BEReceivedEInvoiceCondition condition)
 		{
 
 			// Find and Get take no sync lock and join an existing transaction rather than starting
@@ -205,7 +205,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Get, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Get + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessEntityWithLockResult<BEReceivedEInvoice> Get(int id, bool forUpdate)
+		public virtual BusinessEntityWithLockResult<BEReceivedEInvoice> Get(int id, bool forUpdate)
 		{
 
 			// With forUpdate true the context adds a lock constraint, so the row lock is taken
@@ -239,7 +239,7 @@ namespace TORMETO.EITool
 		/// </remarks>
 		[TransactionSupport(TransactionMode.Supported)]
 		[MethodException(ExceptionVerbType.Custom, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_BatchModify + BCReceivedEInvoice.ExpErrCode)]
-		public EInvoiceBusinessEntityResultList<BEReceivedEInvoice> BatchModify(List<BEReceivedEInvoice> targets)
+		public virtual EInvoiceBusinessEntityResultList<BEReceivedEInvoice> BatchModify(List<BEReceivedEInvoice> targets)
 		{
 
 			// Runs under Supported rather than a new transaction; each row goes through Modify,
@@ -295,7 +295,7 @@ namespace TORMETO.EITool
 		/// <returns>結果オブジェクト</returns>
 		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Get, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_GetReceivedUserList + BCReceivedEInvoice.ExpErrCode)]
-		public BusinessResult<List<int>> GetReceivedUserList(bool isDeleted)
+		public virtual BusinessResult<List<int>> GetReceivedUserList(bool isDeleted)
 		{
 
 			// isDeleted is passed straight through; the XML doc says it decides whether deleted

@@ -37,7 +37,7 @@ namespace TORMETO.EITool
         [MethodException(ExceptionVerbType.Create, ErrCode = ErrCode + "010" + ExpErrCode)]    // DB例外を変換
         [TransactionSupport(TransactionMode.Need)]
         [OperationLogEntry(OperationLogType.Create, "受信先[@BusinessRegistrationNumber @BusinessRegistrationName]を作成")]
-        public BusinessEntityResult<BEReceivedEInvoiceTarget> Create(BEReceivedEInvoiceTarget target)
+        public virtual BusinessEntityResult<BEReceivedEInvoiceTarget> Create(BEReceivedEInvoiceTarget target)
         {
             // Constraints are checked before Execute; Execute itself assumes the target passed
             // NotNull and Spec.
@@ -61,7 +61,7 @@ namespace TORMETO.EITool
         [MethodException(ExceptionVerbType.Erase, ErrCode = ErrCode + "030" + ExpErrCode)]    // DB例外を変換
         [TransactionSupport(TransactionMode.Need)]
         [OperationLogEntry(OperationLogType.Erase, "受信先[@BusinessRegistrationNumber @BusinessRegistrationName]を削除")]
-        public BusinessResult Erase(BEReceivedEInvoiceTarget target)
+        public virtual BusinessResult Erase(BEReceivedEInvoiceTarget target)
         {
             // The Erase constraints also take the lock and load the stored row; Execute deletes
             // that loaded row and then releases the lock.
@@ -82,7 +82,7 @@ namespace TORMETO.EITool
         /// <returns>BusinessResult</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = ErrCode + "050" + ExpErrCode)]    // DB例外を変換
         [TransactionSupport(TransactionMode.Support)]
-        public BusinessEntityResult<List<BEReceivedEInvoiceTarget>> Find(BEReceivedEInvoiceTargetCondition condition)
+        public virtual BusinessEntityResult<List<BEReceivedEInvoiceTarget>> Find(BEReceivedEInvoiceTargetCondition condition)
         {
             var ctx = new BCReceivedEInvoiceTargetMethodContextFind(BCReceivedEInvoiceTarget.MethodCode_Find, condition);
             {

@@ -158,6 +158,90 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Equal("株式会社売り手", found.Single().Name);
         }
 
+        [Fact]
+        public void EInvoiceRegistration007RowComesWithTheDataArea()
+        {
+            string callerId = Part006Tests.LogOn() + ";ProgramId=P007REG";
+            try
+            {
+                Part006Tests.InDataArea006(callerId, area =>
+                {
+                    BusinessEntityWithLockResult<BEEInvoiceRegistration> got = CPEInvoiceRegistrationFactory.Create().Get(callerId);
+                    Assert.True(got.Status == BusinessStatus.Success, got.ErrorCode + " " + got.ErrorMessage);
+                    Assert.Equal(BEEInvoiceRegistration.State.Unapplied, got.Target.RegistrationState);
+                });
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void ReceivedEInvoice007IsListedGetsAMemoAndIsMarkedRead()
+        {
+            string callerId = Part006Tests.LogOn() + ";ProgramId=P007RCV";
+            try
+            {
+                Part006Tests.InDataArea006(callerId, area =>
+                {
+                    // A received invoice is stored as the receiving step stores it: its entity from the XML, not yet confirmed.
+                    BusinessEntityResult<BEReceivedEInvoice> created = CPReceivedEInvoiceFactory.Create().Create(callerId, new BEReceivedEInvoice(Invoice, false));
+                    Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+
+                    BEReceivedEInvoice listed = Assert.Single(CPReceivedEInvoiceFactory.Create().Find(callerId, new BEReceivedEInvoiceCondition()).Target);
+                    Assert.Equal("T2876543210987", listed.SenderBusinessRegistrationNumber);
+                    Assert.Equal(BEReceivedEInvoice.Usage.Unconfirmed, listed.UsageStatus);
+
+                    listed.Comment = "4月分の請求";
+                    BusinessEntityResult<BEReceivedEInvoice> memo = CPReceivedEInvoiceFactory.Create().Modify(callerId, listed);
+                    Assert.True(memo.Status == BusinessStatus.Success, memo.ErrorCode + " " + memo.ErrorMessage);
+
+                    BEReceivedEInvoice read = Assert.Single(CPReceivedEInvoiceFactory.Create().Find(callerId, new BEReceivedEInvoiceCondition()).Target);
+                    Assert.Equal("4月分の請求", read.Comment);
+                    read.UsageStatus = BEReceivedEInvoice.Usage.Confirmed;
+                    EInvoiceBusinessEntityResultList<BEReceivedEInvoice> marked = CPReceivedEInvoiceFactory.Create().BatchModify(callerId, new System.Collections.Generic.List<BEReceivedEInvoice> { read });
+                    Assert.True(marked.Status == BusinessStatus.Success, marked.ErrorCode + " " + marked.ErrorMessage);
+                    Assert.Equal(BEReceivedEInvoice.Usage.Confirmed, Assert.Single(CPReceivedEInvoiceFactory.Create().Find(callerId, new BEReceivedEInvoiceCondition()).Target).UsageStatus);
+                });
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void ReceivedEInvoice007TargetsAreManagedAndAnInvoiceIsLinked()
+        {
+            string callerId = Part006Tests.LogOn() + ";ProgramId=P007TGT";
+            try
+            {
+                Part006Tests.InDataArea006(callerId, area =>
+                {
+                    var target = new BEReceivedEInvoiceTarget { BusinessRegistrationNumber = "T2876543210987", BusinessRegistrationName = "株式会社売り手" };
+                    BusinessEntityResult<BEReceivedEInvoiceTarget> added = CPReceivedEInvoiceTargetFactory.Create().Create(callerId, target);
+                    Assert.True(added.Status == BusinessStatus.Success, added.ErrorCode + " " + added.ErrorMessage + " " + added.InnerResult?.ErrorMessage);
+                    BEReceivedEInvoiceTarget found = Assert.Single(CPReceivedEInvoiceTargetFactory.Create().Find(callerId, new BEReceivedEInvoiceTargetCondition()).Target);
+                    Assert.Equal("株式会社売り手", found.BusinessRegistrationName);
+                    BusinessResult removed = CPReceivedEInvoiceTargetFactory.Create().Delete(callerId, found);
+                    Assert.True(removed.Status == BusinessStatus.Success, removed.ErrorCode + " " + removed.ErrorMessage);
+                    Assert.Empty(CPReceivedEInvoiceTargetFactory.Create().Find(callerId, new BEReceivedEInvoiceTargetCondition()).Target);
+
+                    CPReceivedEInvoiceFactory.Create().Create(callerId, new BEReceivedEInvoice(Invoice, false));
+                    BEReceivedEInvoice invoice = Assert.Single(CPReceivedEInvoiceFactory.Create().Find(callerId, new BEReceivedEInvoiceCondition()).Target);
+                    BusinessEntityResult<BEEInvoiceEDocLink> linked = CPEInvoiceEDocLinkFactory.Create().Create(callerId, new BEEInvoiceEDocLink { LinkType = BEEInvoiceEDocLink.EDocLinkType.Invoice, LinkId = invoice.Id, URL = "https://edoc.example/doc/1" });
+                    Assert.True(linked.Status == BusinessStatus.Success, linked.ErrorCode + " " + linked.ErrorMessage + " " + linked.InnerResult?.ErrorMessage);
+                    BEEInvoiceEDocLink link = Assert.Single(CPEInvoiceEDocLinkFactory.Create().Find(callerId, new BEEInvoiceEDocLinkCondition { LinkType = BEEInvoiceEDocLink.EDocLinkType.Invoice }).Target);
+                    Assert.Equal(invoice.Id, link.LinkId);
+                });
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)
