@@ -159,6 +159,28 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void Receive007IsRefusedUntilTheDataAreaIsRegistered()
+        {
+            string callerId = Part006Tests.LogOn() + ";ProgramId=P007GET";
+            try
+            {
+                Part006Tests.InDataArea006(callerId, area =>
+                {
+                    // Receiving asks the e-invoice network for the unread invoices with the data area's access keys; a data area
+                    // whose registration is not yet available is refused before anything is sent.
+                    EInvoiceResultEntity<Data> unread = EInvoiceApiTool.GetUnread(callerId, "T9234567890123");
+                    Assert.Equal(BusinessStatus.Error, unread.Result);
+                    Assert.Equal("デジタルインボイスの利用情報が登録されていませんので受信できません。", unread.ErrorList.Single().Message);
+                    Assert.Null(unread.DataList);
+                });
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
         public void EInvoiceRegistration007RowComesWithTheDataArea()
         {
             string callerId = Part006Tests.LogOn() + ";ProgramId=P007REG";
