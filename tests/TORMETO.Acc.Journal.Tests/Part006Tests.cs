@@ -371,6 +371,11 @@ namespace TORMETO.Acc.Journal.Tests
                     BusinessEntityResult<List<BECommonCustomerContract>> found = Call(callerId, () => new BCCommonCustomerContract().Find(new BECommonCustomerContractCondition { AppId = "Acc20", Module = "P006" }));
                     Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
                     Assert.Empty(found.Target);
+                    // Looking a contract up by serial number and telephone, or reading a key, is the licence server's answer; it refuses.
+                    BusinessEntityResult<BECommonCustomerContract> queried = Call(callerId, () => new BCCommonCustomerContract().Query("P006-0001", "0300000000"));
+                    Assert.Equal(BusinessStatus.Error, queried.Status);
+                    Assert.Null(queried.Target);
+                    Assert.Equal(BusinessStatus.Error, Call(callerId, () => new BCCommonCustomerContract().Parse("P006-KEY")).Status);
                 });
             }
             finally
