@@ -125,7 +125,7 @@ namespace TORMETO.Acc.Client.Journal.A1D1
             {
                 var mgrCondition = new BEMgrCondition();
                 mgrCondition.IdCollection.AddRange(mgrIdList);
-                mgrCondition.IdOperator = BaseFramework.WhereQueryOperator.DynamicHeadMatch;
+                mgrCondition.IdOperator = BaseFramework.WhereQueryOperator.In;
                 mgrCondition.ByCache = true;
 
                 var mgrResult = CPMgrFactory.Create().Find(this.ClientInfo.CallerId, mgrCondition);
