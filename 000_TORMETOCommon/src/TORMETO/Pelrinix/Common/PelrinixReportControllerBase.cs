@@ -51,6 +51,7 @@ namespace TORMETO.Pelrinix.Common
 
             /// <summary>出力中の出力エンジン（出力のときだけ）</summary>
             public OutputEngine OutputEngine { get; set; }
+
             /// <summary>出力できなかったときの業務エラー（呼び出し元が表示します）</summary>
             public BusinessResult ErrorInfo { get; set; }
 
