@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
 using TORMETO.EBTool;
 using TORMETO.OutputTools;
 using Xunit;
@@ -134,6 +136,108 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
                 Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>
+        /// A row for a data-area table with every column given (0, empty text or now, as the DA readers read
+        /// every column), the listed columns set; the columns come from the table's script in config/Acc20/Scripts.
+        /// </summary>
+        private static string InsertRow(string table, IDictionary<string, object> values)
+        {
+            var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
+            var names = new List<string>();
+            var texts = new List<string>();
+            foreach (var column in script.Descendants("table").First().Elements("column"))
+            {
+                string name = (string)column.Attribute("name");
+                string type = (string)column.Attribute("datatype");
+                object value;
+                names.Add("\"" + name.ToLowerInvariant() + "\"");
+                if (values.TryGetValue(name, out value))
+                {
+                    texts.Add(value is string ? "'" + value + "'" : Convert.ToString(value));
+                }
+                else
+                {
+                    texts.Add(type.StartsWith("String") ? "''" : type == "DateTime" ? "now()" : type == "Binary" ? "decode(repeat('00', 16), 'hex')" : "0");
+                }
+            }
+            return "INSERT INTO \"" + table.ToLowerInvariant() + "\" (" + string.Join(",", names) + ") VALUES (" + string.Join(",", texts) + ");";
+        }
+
+        private static void ExecuteSql(string schema, string sql)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + schema + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A1D1 (reserved-slip notice) opens from the launcher with the reserved slips that fall due within the
+        /// user's notice days, and closes itself when none do.
+        /// </summary>
+        [Fact]
+        public void A1D1NoticeListsTheReservedSlipsDueSoon()
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "n004b" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "予約004b" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                int today = (int)IntDate.Today;
+                ExecuteSql(name,
+                    InsertRow("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Name", "予約004b" }, { "StartDate", today / 10000 * 10000 + 101 }, { "EndDate", today / 10000 * 10000 + 1231 }, { "Number", 2 } })
+                    + InsertRow("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "ReserveAnnounce", 3 } })
+                    + InsertRow("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004b" } })
+                    + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Monthly }, { "ScheduledDate", today } })
+                    + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 2 }, { "Code", "0002" }, { "Name", "賞与004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ScheduledDate", (int)IntDate.Today.AddDays(10) } })
+                    + "INSERT INTO reserveuser VALUES (1, " + logOn.AreaUser.Id + "), (2, " + logOn.AreaUser.Id + ");");
+
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    // The launcher logs on to the company as the user chooses it from its list.
+                    host.Manager.CallerId = callerId;
+                    host.Manager.AvailableDataAreas.Add(created.Target);
+                    Assert.True(host.SelectDataArea(name));
+                    var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                    ListView list = AllControls(notice).OfType<ListView>().Single();
+                    ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Contains(item.SubItems.Cast<ListViewItem.ListViewSubItem>(), sub => sub.Text.Contains("家賃004b"));
+                    notice.Close();
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
             }
         }
     }
