@@ -57,6 +57,49 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Throws<TormetoFinancialEdiException>(() => new Camt052Reader().Retrieve("<Document><Rpt>"));
         }
 
+        /// <summary>
+        /// AB50's receive chain: the notice check (AccAppManager, AB51) counts a ZEDI file in the EBNext2DX folder only once
+        /// its end-of-file marker is there, and AB50 reads the file into EB data (payer id, summary without the dummy part).
+        /// </summary>
+        [Fact]
+        public void AB50ReadsAZediFileThatTheNoticeFindsInTheEBNextFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p004b_eb_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string saved = Environment.GetEnvironmentVariable(EBNextRegistry.ReceivePathVariable);
+            Environment.SetEnvironmentVariable(EBNextRegistry.ReceivePathVariable, folder);
+            try
+            {
+                string file = Path.Combine(folder, "ZediBkst_20240401093000.xml");
+                File.WriteAllText(file, ZediStatement);
+                Assert.False(TORMETO.Acc.Client.Journal.AB50.ReceiveAnnounceTool.ValidateEBDataFile());
+                File.WriteAllText(Path.Combine(folder, "ZediBkst_20240401093000.eof"), string.Empty);
+                Assert.True(TORMETO.Acc.Client.Journal.AB50.ReceiveAnnounceTool.ValidateEBDataFile());
+
+                var receive = new TORMETO.Acc.Client.Journal.AB50.Receive(new ClientProcessInfo());
+                Assert.True(receive.ReadEBData(null, new TORMETO.Acc.Client.Journal.AB50.EBDataReadCondition
+                {
+                    ReadTargetType = TORMETO.Acc.Client.Journal.AB50.ReadTargetType.FilePath,
+                    FormatType = TORMETO.Acc.Client.Journal.AB50.EBDataFormatType.ZEDI,
+                    Path = file,
+                }, false));
+                TORMETO.Acc.Client.Journal.AB50.EBData data = receive.EBDataListDictionary.Values.Single().Single();
+                Assert.Equal("1234567", data.AccountNumber);
+                Assert.Equal("テスト銀行004b", data.BankName);
+                Assert.Equal(15000m, data.Money);
+                Assert.Equal(TORMETO.Acc.Client.Journal.AB50.InputOutputType.Input, data.InputOutputType);
+                Assert.Equal("フリコミ", data.Summary);
+                Assert.Equal("カ)トリヒキサキ", data.SenderName);
+                Assert.Equal("1234567890123", data.PayerMyNumber);
+                Assert.Null(data.EDIInformation);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(EBNextRegistry.ReceivePathVariable, saved);
+                Directory.Delete(folder, true);
+            }
+        }
+
         private static string WriteText(TextFileSeparator separator, IList<object> records)
         {
             string path = Path.Combine(Path.GetTempPath(), "p004b_" + Guid.NewGuid().ToString("N") + ".txt");
