@@ -222,17 +222,16 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A1D1 (reserved-slip notice) opens from the launcher with the reserved slips that fall due within the
-        /// user's notice days, and closes itself when none do.
+        /// Creates a company named for part 004b and logs on to it, fills it (the company row, the user's accounting
+        /// row, <paramref name="seed"/>), starts the launcher on that company and runs the test, then erases it all.
         /// </summary>
-        [Fact]
-        public void A1D1NoticeListsTheReservedSlipsDueSoon()
+        private static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "n004b" + Guid.NewGuid().ToString("N").Substring(0, 10);
             BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
             {
-                DataArea = new BECommonDataArea { Name = name, CompanyName = "予約004b" },
+                DataArea = new BECommonDataArea { Name = name, CompanyName = companyName },
                 TableCatalogFile = "DataArea.catalog",
                 ComputerName = Environment.MachineName,
             }));
@@ -243,12 +242,10 @@ namespace TORMETO.Acc.Journal.Tests
                 BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
                 int today = (int)IntDate.Today;
                 ExecuteSql(name,
-                    InsertRow("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Name", "予約004b" }, { "StartDate", today / 10000 * 10000 + 101 }, { "EndDate", today / 10000 * 10000 + 1231 }, { "Number", 2 } })
+                    InsertRow("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "004" }, { "Name", companyName }, { "StartDate", today / 10000 * 10000 + 101 }, { "EndDate", today / 10000 * 10000 + 1231 }, { "Number", 2 } })
                     + InsertRow("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "ReserveAnnounce", 3 } })
                     + InsertRow("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004b" } })
-                    + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Monthly }, { "ScheduledDate", today } })
-                    + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 2 }, { "Code", "0002" }, { "Name", "賞与004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ScheduledDate", (int)IntDate.Today.AddDays(10) } })
-                    + "INSERT INTO reserveuser VALUES (1, " + logOn.AreaUser.Id + "), (2, " + logOn.AreaUser.Id + ");");
+                    + seed(logOn.AreaUser.Id));
 
                 using (var host = new LauncherHost(new ApplicationManager()))
                 {
@@ -258,11 +255,7 @@ namespace TORMETO.Acc.Journal.Tests
                     host.Manager.CallerId = callerId;
                     host.Manager.AvailableDataAreas.Add(created.Target);
                     Assert.True(host.SelectDataArea(name));
-                    var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
-                    ListView list = AllControls(notice).OfType<ListView>().Single();
-                    ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
-                    Assert.Contains(item.SubItems.Cast<ListViewItem.ListViewSubItem>(), sub => sub.Text.Contains("家賃004b"));
-                    notice.Close();
+                    test(host, callerId);
                 }
             }
             finally
@@ -270,6 +263,28 @@ namespace TORMETO.Acc.Journal.Tests
                 Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
                 Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
+        }
+
+        /// <summary>
+        /// A1D1 (reserved-slip notice) opens from the launcher with the reserved slips that fall due within the
+        /// user's notice days.
+        /// </summary>
+        [Fact]
+        public void A1D1NoticeListsTheReservedSlipsDueSoon()
+        {
+            int today = (int)IntDate.Today;
+            InCompany("予約004b", areaUserId =>
+                InsertRow("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Monthly }, { "ScheduledDate", today } })
+                + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 2 }, { "Code", "0002" }, { "Name", "賞与004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ScheduledDate", (int)IntDate.Today.AddDays(10) } })
+                + "INSERT INTO reserveuser VALUES (1, " + areaUserId + "), (2, " + areaUserId + ");",
+                (host, callerId) =>
+                {
+                    var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                    ListView list = AllControls(notice).OfType<ListView>().Single();
+                    ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Contains(item.SubItems.Cast<ListViewItem.ListViewSubItem>(), sub => sub.Text.Contains("家賃004b"));
+                    notice.Close();
+                });
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
