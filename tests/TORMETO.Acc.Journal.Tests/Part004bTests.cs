@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
 using TORMETO.EBTool;
 using TORMETO.OutputTools;
 using Xunit;
@@ -53,6 +55,49 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Null(BEFinancialEdiInformation.Parse(new List<string> { "ABC" }));
 
             Assert.Throws<TormetoFinancialEdiException>(() => new Camt052Reader().Retrieve("<Document><Rpt>"));
+        }
+
+        /// <summary>
+        /// AB50's receive chain: the notice check (AccAppManager, AB51) counts a ZEDI file in the EBNext2DX folder only once
+        /// its end-of-file marker is there, and AB50 reads the file into EB data (payer id, summary without the dummy part).
+        /// </summary>
+        [Fact]
+        public void AB50ReadsAZediFileThatTheNoticeFindsInTheEBNextFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p004b_eb_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string saved = Environment.GetEnvironmentVariable(EBNextRegistry.ReceivePathVariable);
+            Environment.SetEnvironmentVariable(EBNextRegistry.ReceivePathVariable, folder);
+            try
+            {
+                string file = Path.Combine(folder, "ZediBkst_20240401093000.xml");
+                File.WriteAllText(file, ZediStatement);
+                Assert.False(TORMETO.Acc.Client.Journal.AB50.ReceiveAnnounceTool.ValidateEBDataFile());
+                File.WriteAllText(Path.Combine(folder, "ZediBkst_20240401093000.eof"), string.Empty);
+                Assert.True(TORMETO.Acc.Client.Journal.AB50.ReceiveAnnounceTool.ValidateEBDataFile());
+
+                var receive = new TORMETO.Acc.Client.Journal.AB50.Receive(new ClientProcessInfo());
+                Assert.True(receive.ReadEBData(null, new TORMETO.Acc.Client.Journal.AB50.EBDataReadCondition
+                {
+                    ReadTargetType = TORMETO.Acc.Client.Journal.AB50.ReadTargetType.FilePath,
+                    FormatType = TORMETO.Acc.Client.Journal.AB50.EBDataFormatType.ZEDI,
+                    Path = file,
+                }, false));
+                TORMETO.Acc.Client.Journal.AB50.EBData data = receive.EBDataListDictionary.Values.Single().Single();
+                Assert.Equal("1234567", data.AccountNumber);
+                Assert.Equal("テスト銀行004b", data.BankName);
+                Assert.Equal(15000m, data.Money);
+                Assert.Equal(TORMETO.Acc.Client.Journal.AB50.InputOutputType.Input, data.InputOutputType);
+                Assert.Equal("フリコミ", data.Summary);
+                Assert.Equal("カ)トリヒキサキ", data.SenderName);
+                Assert.Equal("1234567890123", data.PayerMyNumber);
+                Assert.Null(data.EDIInformation);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(EBNextRegistry.ReceivePathVariable, saved);
+                Directory.Delete(folder, true);
+            }
         }
 
         private static string WriteText(TextFileSeparator separator, IList<object> records)
@@ -134,6 +179,123 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
                 Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>
+        /// A row for a data-area table with every column given (0, empty text or now, as the DA readers read
+        /// every column), the listed columns set; the columns come from the table's script in config/Acc20/Scripts.
+        /// </summary>
+        private static string InsertRow(string table, IDictionary<string, object> values)
+        {
+            var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
+            var names = new List<string>();
+            var texts = new List<string>();
+            foreach (var column in script.Descendants("table").First().Elements("column"))
+            {
+                string name = (string)column.Attribute("name");
+                string type = (string)column.Attribute("datatype");
+                object value;
+                names.Add("\"" + name.ToLowerInvariant() + "\"");
+                if (values.TryGetValue(name, out value))
+                {
+                    texts.Add(value is string ? "'" + value + "'" : Convert.ToString(value));
+                }
+                else
+                {
+                    texts.Add(type.StartsWith("String") ? "''" : type == "DateTime" ? "now()" : type == "Binary" ? "decode(repeat('00', 16), 'hex')" : "0");
+                }
+            }
+            return "INSERT INTO \"" + table.ToLowerInvariant() + "\" (" + string.Join(",", names) + ") VALUES (" + string.Join(",", texts) + ");";
+        }
+
+        private static void ExecuteSql(string schema, string sql)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + schema + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates a company named for part 004b and logs on to it, fills it (the company row, the user's accounting
+        /// row, <paramref name="seed"/>), starts the launcher on that company and runs the test, then erases it all.
+        /// </summary>
+        private static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "n004b" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = companyName },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                int today = (int)IntDate.Today;
+                ExecuteSql(name,
+                    InsertRow("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "004" }, { "Name", companyName }, { "StartDate", today / 10000 * 10000 + 101 }, { "EndDate", today / 10000 * 10000 + 1231 }, { "Number", 2 } })
+                    + InsertRow("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "ReserveAnnounce", 3 } })
+                    + InsertRow("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004b" } })
+                    + seed(logOn.AreaUser.Id));
+
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    // The launcher logs on to the company as the user chooses it from its list.
+                    host.Manager.CallerId = callerId;
+                    host.Manager.AvailableDataAreas.Add(created.Target);
+                    Assert.True(host.SelectDataArea(name));
+                    test(host, callerId);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>
+        /// A1D1 (reserved-slip notice) opens from the launcher with the reserved slips that fall due within the
+        /// user's notice days.
+        /// </summary>
+        [Fact]
+        public void A1D1NoticeListsTheReservedSlipsDueSoon()
+        {
+            int today = (int)IntDate.Today;
+            InCompany("予約004b", areaUserId =>
+                InsertRow("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Monthly }, { "ScheduledDate", today } })
+                + InsertRow("Reserve", new Dictionary<string, object> { { "Id", 2 }, { "Code", "0002" }, { "Name", "賞与004b" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ScheduledDate", (int)IntDate.Today.AddDays(10) } })
+                + "INSERT INTO reserveuser VALUES (1, " + areaUserId + "), (2, " + areaUserId + ");",
+                (host, callerId) =>
+                {
+                    var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                    ListView list = AllControls(notice).OfType<ListView>().Single();
+                    ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Contains(item.SubItems.Cast<ListViewItem.ListViewSubItem>(), sub => sub.Text.Contains("家賃004b"));
+                    notice.Close();
+                });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
             }
         }
     }
