@@ -13,9 +13,7 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.OutputTools.Utility;
 using TORMETO.UITools;
-using TORMETO.OutputTools.XlApp;
 using TORMETO.Pelrinix.Tools;
 
 namespace TORMETO.Pelrinix.Client.Report.H2400

@@ -14,7 +14,6 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates.PelrinixInterface;
-using TORMETO.Pelrinix.Client.Report.H2400.InterFace;
 
 namespace TORMETO.Pelrinix.Client.Report.H2400
 {

@@ -15,7 +15,6 @@ using TORMETO.EBTool;
 using TORMETO.Pelrinix.Tools;
 
 using TORMETO.ClientTemplates.PelrinixInterface;
-using TORMETO.Pelrinix.Client.Report.H2400.InterFace;
 
 namespace TORMETO.Pelrinix.Client.Report.H2400
 {

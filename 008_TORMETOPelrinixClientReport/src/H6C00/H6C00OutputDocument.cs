@@ -12,7 +12,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.BusinessEntity.BEH6C00;
 
 
 namespace TORMETO.Pelrinix.Client.Report.H6C00

@@ -16,12 +16,9 @@ using TORMETO.Pelrinix.UIParts;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.Pelrinix.Format.Dao.DataAccessObjects;
-using TORMETO.Pelrinix.Format.Dao.DataAccessObjects.Files;
 using TORMETO.ClientProxy;
 using TORMETO.EBTool;
 using TORMETO.EDocIntegration;
-using TORMETO.Pelrinix.ClTools.InterchangeData;
 
 namespace TORMETO.Pelrinix.Client.Report.H6C00
 {

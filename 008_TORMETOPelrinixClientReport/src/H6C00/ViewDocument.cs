@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BEH6C00;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
