@@ -11,6 +11,7 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.OutputCondition;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -220,6 +221,66 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H6400ConditionDialogPicksTheCustomerRangeFromTheReferenceDialog()
+        {
+            InDataArea(20240401,
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240430, 1000, 4000, 20240531), ('000002', 20240430, 0, 2000, 20240531);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.H6400.MainForm>(host, "H6400", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH6400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240501);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240531);
+                    string listed = null;
+                    int step = 0;
+                    using (var refTimer = new Timer { Interval = 50 })
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        // the reference dialog opens modally from inside the condition dialog's button, so it has its own timer
+                        refTimer.Tick += (sender, e) =>
+                        {
+                            var refDialog = Application.OpenForms.OfType<PelrinixRefDialog>().FirstOrDefault(f => f.Visible);
+                            if (refDialog != null)
+                            {
+                                // the reference dialog lists the customers; the second one is picked
+                                var list = AllControls(refDialog).OfType<ListView>().Single();
+                                listed = string.Join(",", list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                                list.Items[1].Selected = true;
+                                AllControls(refDialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible);
+                            if (dialog != null && step == 0)
+                            {
+                                step = 1;
+                                timer.Stop();
+                                PelrinixMultiOutputRangeRow row = AllControls(dialog).OfType<PelrinixMultiOutputRange>().Single().GetRow(0);
+                                row.SelectID = KomokuID.Torihikisaki;
+                                ((Button)row.FromReferButton).PerformClick();
+                                row.ToCodeText = row.FromCodeText;
+                                AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        refTimer.Start();
+                        timer.Start();
+                        controller.ShowConditionDialog(form);
+                        timer.Stop();
+                        refTimer.Stop();
+                    }
+
+                    Assert.Equal("000001,000002", listed);
+                    Assert.Equal(KomokuID.Torihikisaki, controller.CurrentCondition.Hani1);
+                    Assert.Equal("000002", controller.CurrentCondition.Hani1From);
+                    BusinessEntityResult<List<BEH6400>> rows = CPH6400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { "000002" }, rows.Target.Where(r => r.DataKubun == BEH6400.DataKubunType.Detail).Select(r => r.TokuisakiCode));
                     form.Close();
                 });
         }
