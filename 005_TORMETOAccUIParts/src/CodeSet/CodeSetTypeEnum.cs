@@ -63,7 +63,36 @@ namespace TORMETO.Acc.UIParts.CodeSet
         /// <summary>
         /// 財務活動区分
         /// </summary>
-        FinancingItem = 11
+        FinancingItem = 11,
+
+        /// <summary>会計区分</summary>
+        Mgr = 12,
+
+        /// <summary>中科目</summary>
+        Cyu = 13,
+
+        /// <summary>小科目</summary>
+        Sho = 14,
+
+        /// <summary>種類なし（フォーカスするコードセットがないときなど）</summary>
+        None = -1,
+
+        // 呼び出し側が使う別名
+        KmkMasterSelect = Kmk,
+        HojoMasterSelect = Hojo,
+        CyuMasterSelect = Cyu,
+        ShoMasterSelect = Sho,
+        MG = Mgr,
+        H = Mgr,
+        MgrCode = Mgr,
+        KaikeiKubun = Mgr,
+        FixedLabel = Mgr,
+        MgrWithFilterByAccSetting = Mgr,
+        BuCode = Bu,
+        Service = Bu,
+        AD = AllocationBasis,
+        Szzzb = AllocationBasis,
+        AW = AllocationPattern,
 
     }
 }
