@@ -148,6 +148,51 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S3B00ShowsTheArrangementsByProductAndPrintsThemToPdf()
+        {
+            InDataArea(
+                // Two materials for product P1 (one ordered, one only allocated), one for product P2.
+                "INSERT INTO PelrinixTehai VALUES (1, 101, 1, 20240405, 'P1', '製品一', '個', NULL, 20240420, 10, 0, 'M1', '資材一', '個', NULL, 20240415, 0, 0, 20, 5, 501, 15, 100, 10)," +
+                " (2, 101, 2, 20240405, 'P1', '製品一', '個', NULL, 20240420, 10, 0, 'M2', '資材二', '個', NULL, 20240415, 0, 0, 4, 4, 0, 0, 0, 0)," +
+                " (3, 102, 1, 20240410, 'P2', '製品二', '個', NULL, 20240425, 3, 0, 'M1', '資材一', '個', NULL, 20240418, 0, 0, 6, 0, 502, 6, 120, 0);",
+                callerId =>
+                {
+                    string pdf = Path.Combine(Path.GetTempPath(), "s3b00_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        using (var host = new LauncherHost(new ApplicationManager()))
+                        {
+                            string error;
+                            Assert.True(host.Manager.Startup(out error), error);
+                            var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S3B00.MainForm>(host, "S3B00", callerId);
+                            var controller = (PelrinixReportControllerBase<BES3B00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                            controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                            controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                            BusinessEntityResult<List<BES3B00>> rows = CPS3B00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                            Assert.Equal(new[] { BES3B00.DataKubunType.Key2, BES3B00.DataKubunType.KeikakuData, BES3B00.DataKubunType.KeikakuData, BES3B00.DataKubunType.TotalKey2,
+                                BES3B00.DataKubunType.Key2, BES3B00.DataKubunType.KeikakuData, BES3B00.DataKubunType.TotalKey2, BES3B00.DataKubunType.TotalKikan },
+                                rows.Target.Select(r => r.DataKubun).ToArray());
+                            // Order amount = quantity x unit price; remaining = ordered - received.
+                            Assert.Equal(1500m + 720m, rows.Target.Last().HachuKingaku);
+                            Assert.Equal(5m + 6m, rows.Target.Last().HachuZansu);
+
+                            BusinessEntityResult<BEOutput> result = controller.OutputToFile(pdf);
+
+                            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                            Assert.True(result.Target.ExistData);
+                            Assert.True(new FileInfo(pdf).Length > 0);
+                            form.Close();
+                        }
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                });
+        }
+
+        [Fact]
         public void S6400KeepsTheLatestSettlementAndDropsSuppliersWithoutPayment()
         {
             InDataArea(

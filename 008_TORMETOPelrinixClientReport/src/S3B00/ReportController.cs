@@ -61,7 +61,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
         /// </summary>
         /// <param name="mainForm">関連付けるメイン画面</param>
         public ReportController(MainForm mainForm, IContainer container)
-            : base(((IOutputMainForm)(mainForm)), container)
+            : base(mainForm, container)
         {
             m_ConditionDialog = new ConditionDialog(this);
             m_ItemSelectDialog = new ItemSelectDialog(this);

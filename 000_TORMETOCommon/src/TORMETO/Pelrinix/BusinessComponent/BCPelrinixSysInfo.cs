@@ -39,6 +39,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         SokoKeta = TableGateway.FromDBShort(reader, 9),
                         ChokusosakiKeta = TableGateway.FromDBShort(reader, 10),
                         Nengo = (KoyomiMode)TableGateway.FromDBShort(reader, 11),
+                        DenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 12),
+                        ZaikoKanri = (RevOnOffType)TableGateway.FromDBShort(reader, 13),
+                        TaniMei = TableGateway.FromDBString(reader, 14),
                     };
                 }
             }

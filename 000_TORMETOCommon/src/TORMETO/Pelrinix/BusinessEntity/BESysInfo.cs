@@ -49,12 +49,27 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>年号（会社の暦：0 西暦、1 和暦）</summary>
         public NengoMode Nengo { get; set; }
 
+        /// <summary>伝票番号の桁数</summary>
+        public DenpyoNoKetaType DenpyoNoKeta { get; set; }
+
+        /// <summary>在庫管理を使うか</summary>
+        public RevOnOffType ZaikoKanri { get; set; }
+
+        /// <summary>単位の名称（会社ごとの呼び名）</summary>
+        public string TaniMei { get; set; }
+
         /// <summary>
         /// 項目の名称（会社ごとに設定された呼び名）
         /// </summary>
         public Dictionary<KomokuID, string> Names
         {
             get { return this.m_Names; }
+        }
+
+        /// <summary>項目の名称を返します（未設定なら空文字）。</summary>
+        public string GetName(KomokuID id)
+        {
+            return this.GetName(id, false);
         }
 
         /// <summary>

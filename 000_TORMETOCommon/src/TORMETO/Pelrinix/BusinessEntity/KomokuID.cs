@@ -253,7 +253,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HTOKU_KOMOKU,
         Hachu,
         HachuMaisu,
-        HachuSakiC,
         HachuTantoBumon,
         HachubiKansan,
         HachusakiCode,
@@ -270,7 +269,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HinbanShimei,
         HinbanTokiLot,
         Hinbetsu,
-        Hinmei,
         HinmeiScd,
         HinmeiSyukeiHani1,
         HinmeiSyukeiHani2,
@@ -414,7 +412,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KanriSyain,
         KanriTantosya,
         KazeiKubun,
-        KeiNashi,
         KeigenZeiritsuOnOff,
         KeijouTantoKomoku,
         Keiri1,
@@ -658,7 +655,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Nengetsu,
         NoChecked,
         NoNashi,
-        NoSelect,
         NoSet,
         Noki,
         Non,
@@ -806,7 +802,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Seihin,
         SeihinBetsu,
         SeihinBetuKey,
-        SeihinC,
         SeihinCode,
         SeihinEMSKubun,
         SeihinKeitaiKey,
@@ -899,7 +894,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShiresakiRangeCodeSetting,
         ShiwakeKamoku,
         ShizaBetsu,
-        Shizai,
         ShizaiCode,
         ShizaiEMSKubun,
         ShizaiKey,
@@ -1504,5 +1498,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         usr_kubun4,
         usr_kubun5,
         usr_tanto,
+
+        // 集計項目「なし」（帳票により NoSelect、KeiNashi と呼びます）
+        NoSelect = None,
+        KeiNashi = None,
+
+        // 手配明細表の集計項目２の呼び名（製品別・資材別）
+        SeihinC = SeihinKey,
+        Hinmei = SeihinKey,
+        HachuSakiC = ShizaiKey,
+        Shizai = ShizaiKey,
     }
 }

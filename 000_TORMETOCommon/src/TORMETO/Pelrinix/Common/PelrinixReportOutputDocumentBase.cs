@@ -97,6 +97,14 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
+        /// <summary>
+        /// 出力中の数値の項目の書式を、小数部の桁数に合わせます（桁区切りあり。例：2 桁なら ZZZ,ZZZ,ZZ9.99）。
+        /// </summary>
+        protected void SetDigitFormat(DocumentContext context, int digits)
+        {
+            context.Item.Format = "ZZZ,ZZZ,ZZZ,ZZ9" + (digits > 0 ? "." + new string('9', digits) : string.Empty);
+        }
+
         /// <summary>印刷・PDF の項目を出力する前の処理</summary>
         protected virtual void OnBeginItemPrint(DocumentContext context)
         {

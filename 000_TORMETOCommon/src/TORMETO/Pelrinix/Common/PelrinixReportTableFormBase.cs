@@ -15,12 +15,6 @@ namespace TORMETO.Pelrinix.Common
     {
         #region 画面部品
 
-        /// <summary>「実行」のコマンド（一覧表の画面では使わない帳票が隠します）</summary>
-        protected TormetoCommandItem CommandExecute;
-
-        /// <summary>「拡大」のファンクションキー</summary>
-        protected TormetoFunctionCommand FunctionZoom;
-
         /// <summary>見出しの右クリックメニュー（列幅を元に戻す）</summary>
         protected ContextMenuStrip ContextMenuStripHeader;
 
@@ -30,7 +24,6 @@ namespace TORMETO.Pelrinix.Common
         private readonly TormetoFunctionCommand m_FunctionPrintSetting = new TormetoFunctionCommand() { FunctionKey = FunctionKey.F8, Text = "印刷設定" };
         private readonly TormetoFunctionCommand m_FunctionMoveV = new TormetoFunctionCommand() { FunctionKey = FunctionKey.F11, Text = "下へ移動" };
         private readonly TormetoFunctionCommand m_FunctionMoveH = new TormetoFunctionCommand() { FunctionKey = FunctionKey.F11, ModifierKeys = FunctionModifierKeys.Shift, Text = "右へ移動" };
-        private bool m_InitializingMainView;
         private readonly System.Collections.Generic.Dictionary<string, float> m_InitialWidths = new System.Collections.Generic.Dictionary<string, float>();
 
         #endregion
@@ -40,16 +33,13 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>コンストラクタ</summary>
         public PelrinixReportTableFormBase()
         {
-            this.CommandExecute = new TormetoCommandItem() { CommandName = "Execute" };
-            this.FunctionZoom = new TormetoFunctionCommand() { FunctionKey = FunctionKey.F7, ModifierKeys = FunctionModifierKeys.Shift, Text = "拡大" };
-            this.FunctionZoom.Click += (sender, e) => this.ExecuteZoom(this.MainTable.SelectedArea.Y);
             this.m_FunctionAllCheck.Click += (sender, e) => this.OnAllCheck();
             this.m_FunctionAllUncheck.Click += (sender, e) => this.OnAllUncheck();
             this.m_FunctionPreview.Click += (sender, e) => this.OnFilePreview();
             this.m_FunctionPrintSetting.Click += (sender, e) => this.OnFilePrintSetting();
             this.m_FunctionMoveV.Click += (sender, e) => this.OnCursorMoveStateV();
             this.m_FunctionMoveH.Click += (sender, e) => this.OnCursorMoveStateH();
-            this.FunctionBar.Commands.AddRange(new[] { this.m_FunctionAllCheck, this.m_FunctionAllUncheck, this.m_FunctionPreview, this.m_FunctionPrintSetting, this.FunctionZoom, this.m_FunctionMoveV, this.m_FunctionMoveH });
+            this.FunctionBar.Commands.AddRange(new[] { this.m_FunctionAllCheck, this.m_FunctionAllUncheck, this.m_FunctionPreview, this.m_FunctionPrintSetting, this.m_FunctionMoveV, this.m_FunctionMoveH });
 
             this.ContextMenuStripHeader = new ContextMenuStrip();
             this.ContextMenuStripHeader.Items.Add("列幅を元に戻す(&R)", null, (sender, e) => this.OnRestoreWidth());
@@ -118,40 +108,15 @@ namespace TORMETO.Pelrinix.Common
 
         #region 表
 
-        /// <summary>一覧の表は InitializeMainView で用意します（表の設定と、その中で InitializeView で列を作ります）。</summary>
+        /// <summary>表を作ったら、その列幅を「列幅を元に戻す」ときの幅として覚えます。</summary>
         protected override void InitializeTable()
         {
-            this.m_InitializingMainView = true;
-            try
-            {
-                this.InitializeMainView();
-            }
-            finally
-            {
-                this.m_InitializingMainView = false;
-            }
+            base.InitializeTable();
             this.m_InitialWidths.Clear();
             foreach (TormetoColumn column in this.MainTable.HeadColumns)
             {
                 this.m_InitialWidths[column.Name] = column.TextWidth;
             }
-        }
-
-        /// <summary>一覧の表の列を消します（帳票がこの後に列を作ります）。</summary>
-        protected override void InitializeView()
-        {
-            this.MainTable.HeadColumns.Clear();
-            this.MainTable.BodyColumns.Clear();
-            if (!this.m_InitializingMainView)
-            {
-                this.MainTable.UpdateView();
-            }
-        }
-
-        /// <summary>一覧の表を用意します（帳票が表の設定をして InitializeView を呼びます）。</summary>
-        protected override void InitializeMainView()
-        {
-            this.InitializeView();
         }
 
         /// <summary>列幅を元に戻します（見出しの右クリックメニュー）。表を作ったときの列幅に戻します。</summary>

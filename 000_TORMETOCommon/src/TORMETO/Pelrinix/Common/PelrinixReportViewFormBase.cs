@@ -168,15 +168,16 @@ namespace TORMETO.Pelrinix.Common
             }
             this.InitializeControls();
             this.InitializeTable();
+            // 条件欄を入れてから列幅を扱います（印刷条件により表の列を作り直す画面があります）。
+            this.InitializeFormItemValues();
             this.PutColWidths();
             this.SetColWidths();
-            this.InitializeFormItemValues();
         }
 
-        /// <summary>表を用意します（照会の画面は InitializeView、一覧表の画面は InitializeMainView から）。</summary>
+        /// <summary>表を用意します（InitializeMainView から。帳票は InitializeMainView か InitializeView を替えます）。</summary>
         protected virtual void InitializeTable()
         {
-            this.InitializeView();
+            this.InitializeMainView();
         }
 
         /// <summary>表示したら印刷条件画面を開きます。</summary>
@@ -320,17 +321,19 @@ namespace TORMETO.Pelrinix.Common
             this.Recalculate();
         }
 
-        /// <summary>照会の表の列を作ります（InitializeMainView で列を消してから）。</summary>
+        /// <summary>照会の表を用意します（表の行を空にします。帳票がこの後に列を作ります）。</summary>
         protected virtual void InitializeView()
         {
-            this.InitializeMainView();
+            this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;
         }
 
-        /// <summary>照会の表の列を消します。</summary>
+        /// <summary>照会の表の列を消してから、InitializeView で作り直します。</summary>
         protected virtual void InitializeMainView()
         {
             this.PelrinixInquiryTable.ViewMain.HeadColumns.Clear();
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Clear();
+            this.PelrinixInquiryTable.ViewMain.FootColumns.Clear();
+            this.InitializeView();
         }
 
         /// <summary>印刷条件を条件欄に入れます。</summary>

@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.DataAccess
     {
         private static readonly string[] s_Columns = new string[] {
             "CompanyName", "YMDFrom", "DelYMD", "RankKingakuHyoji",
-            "TokuisakiKeta", "ShireKeta", "SyohinKeta", "BumonKeta", "TantosyaKeta", "SokoKeta", "ChokusosakiKeta", "Nengo" };
+            "TokuisakiKeta", "ShireKeta", "SyohinKeta", "BumonKeta", "TantosyaKeta", "SokoKeta", "ChokusosakiKeta", "Nengo", "DenpyoNoKeta", "ZaikoKanri", "TaniMei" };
 
         private static readonly string[] s_Keys = new string[0];
 

@@ -1,0 +1,22 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// システム管理情報の使う・使わないの設定です。呼び出し側が使う名前ごとに別名を持ちます。
+    /// </summary>
+    public enum RevOnOffType
+    {
+        /// <summary>使わない</summary>
+        Off = 0,
+        OFF = Off,
+        Zero = Off,
+
+        /// <summary>使う</summary>
+        On = 1,
+        ON = On,
+        Rev = On,
+        RevOn = On,
+
+        /// <summary>保留（使う設定のまま今は止めている）</summary>
+        Hold = 2,
+    }
+}
