@@ -19,6 +19,29 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
+        /// 伝票の行の消費税区分をインボイスに合わせるときに参照する補助科目の ID です: その行のその側の補助から区分が取れればそれ、
+        /// 取れなければその行から上の行へ、反対の側の補助を順に見ます。見つからなければ 0 です。
+        /// </summary>
+        public static int FindReferenceHojoId(BEInputSlip slip, int row, DrCrMode drCr, IInputSlipRefMasterContainer masterContainer)
+        {
+            BEInputSlipData data = slip.DataList[row];
+            int hojoId = drCr == DrCrMode.Dr ? data.DrHojoId : data.CrHojoId;
+            if (IsReferableHojoIdForInvoice(hojoId, masterContainer))
+            {
+                return hojoId;
+            }
+            for (int j = row; 0 <= j; j--)
+            {
+                hojoId = drCr == DrCrMode.Dr ? slip.DataList[j].CrHojoId : slip.DataList[j].DrHojoId;
+                if (IsReferableHojoIdForInvoice(hojoId, masterContainer))
+                {
+                    return hojoId;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// 補助科目のインボイス発行事業者区分に合わせた消費税区分を返します。補助科目から区分が取れなければ元の区分、元の区分がなければ null です。
         /// 切り替えた区分の経過措置の開始日より前の日付なら、適格請求書の区分にします。
         /// </summary>

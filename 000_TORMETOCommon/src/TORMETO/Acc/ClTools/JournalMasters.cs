@@ -12,7 +12,7 @@ namespace TORMETO.Acc.ClTools
     /// ID とコードで引けるように持ちます。コードはデータ領域の照合順序で比べます。
     /// ロックされたマスタは isGetLockedItem が true のときだけ返します。
     /// </summary>
-    public class JournalMasters
+    public class JournalMasters : IInputSlipRefMasterContainer
     {
         private readonly IClientProcess m_ClientProcess;
         private Dictionary<int, BEKmk> m_KmkDict = new Dictionary<int, BEKmk>();
@@ -139,6 +139,12 @@ namespace TORMETO.Acc.ClTools
         #endregion
 
         #region 補助・中科目・小科目
+
+        /// <summary>伝票の明細が参照する補助（小科目も）です（IInputSlipRefMasterContainer）。</summary>
+        BEHojoSimple IInputSlipRefMasterContainer.GetHojo(int id)
+        {
+            return this.GetHojo(id);
+        }
 
         public BEHojo GetHojo(int id)
         {
