@@ -148,12 +148,16 @@ namespace TORMETO.Acc.BusinessComponent
             BEJournalHeader header = journal.Header;
             CopySameNamed(slip.Header, header);
             header.DateClass = BEJournalTool.GetDateClass(header.Date, header.JournalClass);
-            header.LineTotalCount = slip.DataList.Count;
 
             int lineNumber = 0;
             foreach (BEInputSlipData row in slip.DataList)
             {
                 lineNumber = row.LineNumber > 0 ? row.LineNumber : lineNumber + 1;
+                if (row.DrKmkId == 0 && row.CrKmkId == 0 && string.IsNullOrEmpty(row.Summary))
+                {
+                    // 科目も摘要もない行（入力していない行）は仕訳にしません。
+                    continue;
+                }
                 if (row.DrKmkId != 0)
                 {
                     journal.DataList.Add(new BEJournalData
@@ -190,6 +194,7 @@ namespace TORMETO.Acc.BusinessComponent
                     InTranType = row.InTranType, Summary = row.Summary,
                 });
             }
+            header.LineTotalCount = journal.RemList.Count;
             return journal;
         }
 
