@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc;
@@ -198,12 +199,65 @@ namespace TORMETO.Acc.Journal.Tests
                     host.Show();
                     Part001Tests.AnswerDialogs(host.Exit);
                     Assert.Contains("A1D1", manager.Started);
+                    Assert.DoesNotContain("AB51", manager.Started);
                     Assert.True(host.Visible);
+                    CloseClients(host);
                 }
             }
             finally
             {
                 Part006Tests.Call(callerId, () => daReserve.Delete(reserve.Id));
+            }
+        }
+
+        [Fact]
+        public void ClosingWithBankDataWaitingAndTheUsersConfirmationOnStartsTheBankDataNotice()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p001_eb_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string saved = Environment.GetEnvironmentVariable(TORMETO.EBTool.EBNextRegistry.ReceivePathVariable);
+            Environment.SetEnvironmentVariable(TORMETO.EBTool.EBNextRegistry.ReceivePathVariable, folder);
+            string profilePath = null;
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "ZediBkst_20240401093000.xml"), "<Document />");
+                File.WriteAllText(Path.Combine(folder, "ZediBkst_20240401093000.eof"), string.Empty);
+                var manager = new RecordingAccAppManager();
+                using (var host = new LauncherHost(manager))
+                {
+                    Open(manager, host);
+                    Assert.DoesNotContain("AB51", manager.Started);
+                    // The user asked to be told of bank data waiting (AB50's confirmation setting in the area's profile).
+                    profilePath = Path.Combine(manager.MakeProfileFolderPath(Part006Tests.AdminId, true), m_Company.DataArea.Name, "UserProfile.config");
+                    Directory.CreateDirectory(Path.GetDirectoryName(profilePath));
+                    using (var profile = new ProfileSettings(profilePath))
+                    {
+                        profile.Sections["AB50"].Entries["ReceiveConfirm"].SetBool(true);
+                        profile.Save();
+                    }
+                    host.Show();
+                    Part001Tests.AnswerDialogs(host.Exit);
+                    Assert.Contains("AB51", manager.Started);
+                    Assert.True(host.Visible);
+                    CloseClients(host);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(TORMETO.EBTool.EBNextRegistry.ReceivePathVariable, saved);
+                Directory.Delete(folder, true);
+                if (profilePath != null)
+                {
+                    File.Delete(profilePath);
+                }
+            }
+        }
+
+        private static void CloseClients(LauncherHost host)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form != host).ToList())
+            {
+                form.Close();
             }
         }
 
