@@ -23,7 +23,7 @@ namespace TORMETO.Acc.Client.Journal
             // Throws InvalidOperationException if any window already exists, so keep it ahead of
             // form creation.
             Application.SetCompatibleTextRenderingDefault(false);
-            LauncherHost.Run(new ApplicationManager());
+            LauncherHost.Run(new AccAppManager());
         }
     }
 }
