@@ -630,7 +630,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.Cyu:
                 case CodeSetTypeEnum.Sho:
                     // 中科目は補助科目と同じ欄に持つ
-                    string name = this.CodeSetType == CodeSetTypeEnum.Cyu ? "Hojo" : this.CodeSetType.ToString();
+                    string name = this.CodeSetType == CodeSetTypeEnum.Kmk ? "Kmk" : this.CodeSetType == CodeSetTypeEnum.Sho ? "Sho" : "Hojo";
                     if (this.SituationType == SituationType.Reports)
                     {
                         return name + "1";
@@ -644,6 +644,11 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     return "BuCondition";
                 case CodeSetTypeEnum.Mgr:
                     return "MgrCondition";
+                case CodeSetTypeEnum.AllocationBasis:
+                    // 別名のある値は ToString が別名を返すことがあるため名前を書く
+                    return "AllocationBasis";
+                case CodeSetTypeEnum.AllocationPattern:
+                    return "AllocationPattern";
                 default:
                     return this.CodeSetType.ToString();
             }
