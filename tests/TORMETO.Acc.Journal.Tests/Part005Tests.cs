@@ -1318,6 +1318,28 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void ManagerRefDialogListsTheManagersByCodeAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var general = new BEMgrEx { Target = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 1, Code = "1", Name = "一般会計" } };
+            var special = new BEMgrEx { Target = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" } };
+            using (var dialog = new AccRefDialog<BEMgrEx>(client))
+            {
+                dialog.SortColumnType = RefColumnType.Code;
+                dialog.Items.AddRange(new[] { special, general });
+                dialog.SelectedItem = general;
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(new[] { "1", "2" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal("特別会計", ((TORMETO.Acc.BusinessEntity.BEMgr)dialog.SelectedItem.Target).Name);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -204,7 +204,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
             }
         }
 
-        /// <summary>選択中のマスタ（部門は BEBuEx）。未選択のときは null。</summary>
+        /// <summary>選択中のマスタ（部門は BEBuEx、会計区分は BEMgrEx）。未選択のときは null。</summary>
         [Browsable(false)]
         public object SelectedData
         {
@@ -237,6 +237,12 @@ namespace TORMETO.Acc.UIParts.CodeSet
             {
                 bool group = buEx.EntityType == EntityType.BuGroup;
                 this.SetSelectedData(group ? buEx.BuGroupEntity.Id : buEx.BuEntity.Id, group);
+                return;
+            }
+            BEMgrEx mgrEx = entity as BEMgrEx;
+            if (mgrEx != null)
+            {
+                this.SetSelectedData(GetId(mgrEx), mgrEx.Target is BEMgrGroup);
                 return;
             }
             this.SetSelectedData(entity == null ? 0 : GetId(entity), isGroup);
@@ -388,7 +394,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     });
                     break;
                 case CodeSetTypeEnum.Mgr:
-                    data.MgrList.ForEach(mgr => { if (this.PredicateMgr == null || this.PredicateMgr(mgr)) items.Add(mgr); });
+                    data.MgrList.ForEach(mgr => { if (this.PredicateMgr == null || this.PredicateMgr(mgr)) items.Add(new BEMgrEx() { Target = mgr }); });
                     break;
                 case CodeSetTypeEnum.Bu:
                     data.BuList.ForEach(bu =>
@@ -434,13 +440,18 @@ namespace TORMETO.Acc.UIParts.CodeSet
             return items;
         }
 
-        /// <summary>マスタの値を読みます（部門は BEBuEx の種類に応じた方）。</summary>
+        /// <summary>マスタの値を読みます（部門は BEBuEx の種類に応じた方、会計区分は BEMgrEx の Target）。</summary>
         private static object GetMember(object entity, string name)
         {
             BEBuEx buEx = entity as BEBuEx;
             if (buEx != null)
             {
                 entity = buEx.EntityType == EntityType.BuGroup ? (object)buEx.BuGroupEntity : buEx.BuEntity;
+            }
+            BEMgrEx mgrEx = entity as BEMgrEx;
+            if (mgrEx != null)
+            {
+                entity = mgrEx.Target;
             }
             PropertyInfo info = entity.GetType().GetProperty(name);
             return info == null ? null : info.GetValue(entity, null);
@@ -464,7 +475,8 @@ namespace TORMETO.Acc.UIParts.CodeSet
         private static bool IsGroup(object entity)
         {
             BEBuEx buEx = entity as BEBuEx;
-            return buEx != null && buEx.EntityType == EntityType.BuGroup;
+            BEMgrEx mgrEx = entity as BEMgrEx;
+            return (buEx != null && buEx.EntityType == EntityType.BuGroup) || (mgrEx != null && mgrEx.Target is BEMgrGroup);
         }
 
         private object FindById(int id, bool isGroup)
@@ -494,7 +506,10 @@ namespace TORMETO.Acc.UIParts.CodeSet
         /// <summary>選択を変え、コードと名称を表示し、変わったときは SelectedDataChanged を発生させます。</summary>
         private void SelectItem(object item)
         {
-            bool changed = !object.Equals(item, this.m_SelectedData);
+            // 選択肢は作り直すと別のインスタンス（BEBuEx、BEMgrEx）になるため、種類と ID で比べる
+            bool changed = item == null || this.m_SelectedData == null
+                ? !object.Equals(item, this.m_SelectedData)
+                : item.GetType() != this.m_SelectedData.GetType() || GetId(item) != GetId(this.m_SelectedData) || IsGroup(item) != IsGroup(this.m_SelectedData);
             this.m_SelectedData = item;
             if (item == null)
             {
@@ -585,7 +600,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.AllocationBasis: selected = this.ShowRefDialog<BEAllocationBasis>(); break;
                 case CodeSetTypeEnum.CashFlowItem: selected = this.ShowRefDialog<BECashFlowItem>(); break;
                 case CodeSetTypeEnum.FinancingItem: selected = this.ShowRefDialog<BEFinancingItem>(); break;
-                case CodeSetTypeEnum.Mgr: selected = this.ShowRefDialog<BEMgr>(); break;
+                case CodeSetTypeEnum.Mgr: selected = this.ShowRefDialog<BEMgrEx>(); break;
                 case CodeSetTypeEnum.Cyu:
                 case CodeSetTypeEnum.Sho:
                     selected = this.IsHojoSimpleMode ? (object)this.ShowRefDialog<BEHojoSimple>() : this.ShowRefDialog<BEHojo>();

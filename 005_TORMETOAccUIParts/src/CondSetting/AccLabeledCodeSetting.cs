@@ -554,7 +554,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         [Browsable(false)]
         public BEMgr SelectedMgr
         {
-            get { return m_Mgr.SelectedData as BEMgr; }
+            get { BEMgrEx mgrEx = m_Mgr.SelectedData as BEMgrEx; return mgrEx == null ? null : mgrEx.Target as BEMgr; }
         }
 
         [Browsable(false)]

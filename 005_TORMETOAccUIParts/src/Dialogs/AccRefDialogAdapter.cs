@@ -47,6 +47,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				return new RefBuExAdapter(collationType) as IRefEntityAdapter<T>;
 			}
+			if (type == typeof(BEMgrEx))
+			{
+				return new RefMgrExAdapter(collationType) as IRefEntityAdapter<T>;
+			}
 			if (type == typeof(BETaxClass))
 			{
 				// This is the only adapter here created without the collation type.
