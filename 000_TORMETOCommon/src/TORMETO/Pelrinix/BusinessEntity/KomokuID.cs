@@ -253,7 +253,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HTOKU_KOMOKU,
         Hachu,
         HachuMaisu,
-        HachuSakiC,
         HachuTantoBumon,
         HachubiKansan,
         HachusakiCode,
@@ -270,7 +269,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HinbanShimei,
         HinbanTokiLot,
         Hinbetsu,
-        Hinmei,
         HinmeiScd,
         HinmeiSyukeiHani1,
         HinmeiSyukeiHani2,
@@ -414,7 +412,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KanriSyain,
         KanriTantosya,
         KazeiKubun,
-        KeiNashi,
         KeigenZeiritsuOnOff,
         KeijouTantoKomoku,
         Keiri1,
@@ -800,7 +797,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Seihin,
         SeihinBetsu,
         SeihinBetuKey,
-        SeihinC,
         SeihinCode,
         SeihinEMSKubun,
         SeihinKeitaiKey,
@@ -893,7 +889,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShiresakiRangeCodeSetting,
         ShiwakeKamoku,
         ShizaBetsu,
-        Shizai,
         ShizaiCode,
         ShizaiEMSKubun,
         ShizaiKey,
@@ -1506,5 +1501,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NoSelect = None,
         Non = None,
         Nothing = None,
+        KeiNashi = None,
+
+        // 手配明細表の集計項目２の呼び名（製品別・資材別）
+        SeihinC = SeihinKey,
+        Hinmei = SeihinKey,
+        HachuSakiC = ShizaiKey,
+        Shizai = ShizaiKey,
     }
 }
