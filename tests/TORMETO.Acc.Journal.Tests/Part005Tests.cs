@@ -1340,6 +1340,35 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void InTranDialogOffersDepartmentKindsOnlyWhenManagedAndReturnsThePickedOne()
+        {
+            var names = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEInTranName>
+            {
+                new TORMETO.Acc.BusinessEntity.BEInTranName { InTranType = TORMETO.Acc.BusinessEntity.InTranType.Mgr, Name = "会計間振替" },
+            };
+            using (var dialog = new AccInTranSettingsDialog(names, TORMETO.Acc.BusinessEntity.InTranType.None, TORMETO.Acc.BusinessEntity.BuManageMode.NotManage))
+            {
+                dialog.Show();
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(2, radio.ItemList.Count);
+                Assert.Equal("会計間振替", radio.ItemList[1].Text);
+            }
+            using (var dialog = new AccInTranSettingsDialog(names, TORMETO.Acc.BusinessEntity.InTranType.Mgr, TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk) { VisibleCheckBox = true })
+            {
+                dialog.Show();
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(4, radio.ItemList.Count);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.InTranType.Mgr, radio.SelectedValue);
+                radio.SelectedValue = TORMETO.Acc.BusinessEntity.InTranType.Bu;
+                AllControls(dialog).OfType<CheckBox>().Single(c => c.Name == "CheckBoxReflectAll").Checked = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.InTranType.Bu, dialog.SelectedInTranType);
+                Assert.True(dialog.ReflectAll);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
