@@ -1369,6 +1369,41 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void InitialDepartmentDialogOffersOnlyTheManagersDepartmentsAndReturnsTheChange()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var buList = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEBu>
+            {
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 11, MgrId = 1, Code = "005", Name = "本部" },
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 21, MgrId = 2, Code = "001", Name = "施設" },
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 22, MgrId = 2, Code = "002", Name = "分室" },
+            };
+            var mgr = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" };
+            var initial = new TORMETO.Acc.BusinessEntity.BEInitialBu { AreaUserId = 9, MgrId = 2, BuId = 21 };
+            var comp = new TORMETO.Acc.BusinessEntity.BEComp { BuCodeLength = 3 };
+            using (var dialog = new AccInitInputBuSettingDialog(9, comp, mgr, initial, buList, client))
+            {
+                dialog.Show();
+                var codeSet = AllControls(dialog).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single();
+                Assert.Equal("施設", codeSet.NameText);
+                var code = AllControls(codeSet).OfType<TextBox>().First();
+                var ok = (Button)AllControls(dialog).First(c => c.Name == "ButtonOK");
+
+                // 他の会計区分の事業は選べない
+                code.Text = "005";
+                dialog.ValidateChildren();
+                Assert.False(codeSet.CheckItem(false));
+
+                code.Text = "002";
+                dialog.ValidateChildren();
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(22, dialog.ModifyInitialBu.BuId);
+                Assert.Equal(2, dialog.ModifyInitialBu.MgrId);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
