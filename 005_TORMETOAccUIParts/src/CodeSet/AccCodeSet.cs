@@ -363,11 +363,12 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     if (this.IsHojoSimpleMode)
                     {
                         List<BEHojoSimple> list = this.IsCommonHojoMode ? data.CommonHojoSimpleList : data.HojoSimpleList;
-                        list.ForEach(hojo => { if (!filter || hojo.KmkId == this.FilterKmk.Id) items.Add(hojo); });
+                        list.ForEach(hojo => { if ((!filter || hojo.KmkId == this.FilterKmk.Id) && hojo.HojoType != HojoType.Sho) items.Add(hojo); });
                     }
                     else
                     {
-                        data.HojoList.ForEach(hojo => { if (!filter || hojo.KmkId == this.FilterKmk.Id) items.Add(hojo); });
+                        // 小科目は補助・中科目の欄には出さない（CodeSetType が Sho の欄で選ぶ）
+                        data.HojoList.ForEach(hojo => { if ((!filter || hojo.KmkId == this.FilterKmk.Id) && hojo.HojoType != HojoType.Sho) items.Add(hojo); });
                     }
                     break;
                 case CodeSetTypeEnum.Cyu:

@@ -32,6 +32,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// 会計区分
         /// </summary>
-        Mgr
+        Mgr,
+        /// <summary>
+        /// 種別なし（選択されていない）
+        /// </summary>
+        None = -1
     }
 }
