@@ -1404,6 +1404,38 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void LabeledCodeSettingReadsAndWritesTheManagerDepartmentConditionAsNH30Does()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.MgrList.Add(new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 21, MgrId = 2, Code = "01", Name = "施設" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 22, MgrId = 2, Code = "02", Name = "分室" });
+                var condition = new ConditionEx { ConditionData = data };
+                condition.MgrBu = new TORMETO.Acc.BusinessEntity.MgrBuCondition { Type = TORMETO.Acc.BusinessEntity.MgrBuConditionType.Bu, Id = 21 };
+                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.Mgr_Bu, UseMgrBuCondition = true };
+                form.Controls.Add(setting);
+                form.Show();
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.TargetIsSource);
+                Assert.Equal(2, setting.SelectedMgr.Id);
+                Assert.Equal(21, setting.SelectedBu.Id);
+
+                setting.SetSelectedData(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Bu, 22);
+                setting.BindData(DataBindingDirection.SourceIsTarget);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.MgrBuConditionType.Bu, condition.MgrBu.Type);
+                Assert.Equal(22, condition.MgrBu.Id);
+
+                // 会計区分だけの組み合わせでは会計区分を書く
+                setting.CodeSetPattern = CodeSetPattern.Mgr;
+                setting.BindData(DataBindingDirection.SourceIsTarget);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.MgrBuConditionType.Mgr, condition.MgrBu.Type);
+                Assert.Equal(2, condition.MgrBu.Id);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

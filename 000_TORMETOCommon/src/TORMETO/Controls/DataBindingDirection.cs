@@ -40,7 +40,7 @@ namespace TORMETO.Controls
         RightToLeft = EntityToControl,
         Set = ControlToEntity,
         Source = EntityToControl,
-        SourceIsTarget = EntityToControl,
+        SourceIsTarget = ControlToEntity,
         Target = EntityToControl,
         TargetIsSource = EntityToControl,
         TargetToSource = EntityToControl,
