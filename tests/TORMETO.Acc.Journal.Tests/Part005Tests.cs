@@ -1134,7 +1134,7 @@ namespace TORMETO.Acc.Journal.Tests
                 data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 41, KmkId = 3, CyuId = 31, Code = "1", Name = "電車", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
                 data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 42, KmkId = 3, CyuId = 31, Code = "2", Name = "タクシー", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
                 var condition = new ConditionEx { ConditionData = data, Kmk = 1 };
-                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.KmkHojo, EnableKmkFilter = true, AutoSelectChild = true, LabelText = "借方科目(&L)" };
+                var setting = new AccLabeledCodeSetting { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, CodeSetPattern = CodeSetPattern.KmkHojo, EnableKmkFilter = true, AutoSelectChild = true, LabelText = "借方科目(&L)" };
                 int kmkChanged = 0;
                 setting.SelectedKmkChanged += (s, e) => kmkChanged++;
                 form.Controls.Add(setting);
@@ -1143,6 +1143,10 @@ namespace TORMETO.Acc.Journal.Tests
                 setting.BindData(DataBindingDirection.EntityToControl);
                 Assert.Equal(1, setting.SelectedKmk.Id);
                 Assert.False(setting.GetCodeSetEnabled(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Hojo));
+                // 見出しの右に科目・補助・小科目の 3 行が並ぶ
+                var rows = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Where(c => c.Visible).ToList();
+                Assert.Equal(3, rows.Select(c => c.Top).Distinct().Count());
+                Assert.True(setting.Height < rows[0].Height * 4, setting.Height.ToString());
 
                 // 中科目を持つ科目を打つと、ひとつだけの中科目が選ばれ、その小科目が選べる
                 var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToList();
