@@ -72,7 +72,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Lock, ErrCode = "BCEXR090" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BIExclusiveRecordResult Lock(BEExclusiveRecord beExclusiveRecord)
+    public virtual BIExclusiveRecordResult Lock(BEExclusiveRecord beExclusiveRecord)
     {
       BIExclusiveRecordResult result = new BIExclusiveRecordResult();
       BPContext context = CallContextAccessor.GetBPContext();
@@ -143,7 +143,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Lock, ErrCode = "BCEXR095" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BIExclusiveRecordResult BatchLock(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys)
+    public virtual BIExclusiveRecordResult BatchLock(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys)
     {
       return this.BatchLockCore(MethodCode_BatchLock, beExclusiveRecord, targetKeys, null, BatchLockBehavior.Default);
     }
@@ -153,7 +153,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Lock, ErrCode = "BCEXR097" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BIExclusiveRecordResult BatchLock2(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, List<string> programDetailsList)
+    public virtual BIExclusiveRecordResult BatchLock2(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, List<string> programDetailsList)
     {
       return this.BatchLockCore(MethodCode_BatchLock2, beExclusiveRecord, targetKeys, programDetailsList, BatchLockBehavior.Default);
     }
@@ -162,7 +162,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Lock, ErrCode = "BCEXR098" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BIExclusiveRecordResult BatchLock3(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, List<string> programDetailsList, BatchLockBehavior behavior)
+    public virtual BIExclusiveRecordResult BatchLock3(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, List<string> programDetailsList, BatchLockBehavior behavior)
     {
       return this.BatchLockCore(MethodCode_BatchLock3, beExclusiveRecord, targetKeys, programDetailsList, behavior);
     }
@@ -297,7 +297,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Lock, ErrCode = "BCEXR096" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BIExclusiveRecordResult BatchAllLocks_Internal(List<string> targetNames)
+    public virtual BIExclusiveRecordResult BatchAllLocks_Internal(List<string> targetNames)
     {
       BIExclusiveRecordResult result = new BIExclusiveRecordResult();
       BPContext context = CallContextAccessor.GetBPContext();
@@ -473,7 +473,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Unlock, ErrCode = "BCEXR100" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BusinessResult Unlock(BEExclusiveRecord beExclusiveReocrd)
+    public virtual BusinessResult Unlock(BEExclusiveRecord beExclusiveReocrd)
     {
       BusinessResult result = new BusinessResult();
 
@@ -502,7 +502,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Unlock, ErrCode = "BCEXR105" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Required)]
-    public BusinessResult BatchUnlock(List<BEExclusiveRecord> beExclusiveReocrds)
+    public virtual BusinessResult BatchUnlock(List<BEExclusiveRecord> beExclusiveReocrds)
     {
       BusinessResult result = new BusinessResult();
 
@@ -546,7 +546,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Check, ErrCode = "BCEXR110" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Supported)]
-    public BusinessBoolResult IsLocking(BEExclusiveRecord beExclusiveReocrd)
+    public virtual BusinessBoolResult IsLocking(BEExclusiveRecord beExclusiveReocrd)
     {
       BusinessBoolResult result = new BusinessBoolResult();
 
@@ -585,7 +585,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Check, ErrCode = "BCEXR120" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Supported)]
-    public BusinessBoolResult IsCallerLocking(BEExclusiveRecord beExclusiveReocrd, bool matchExact)
+    public virtual BusinessBoolResult IsCallerLocking(BEExclusiveRecord beExclusiveReocrd, bool matchExact)
     {
       BusinessBoolResult result = new BusinessBoolResult();
 
@@ -633,7 +633,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// </summary>
     [MethodException(ExceptionVerbType.Check, ErrCode = "BCEXR121" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Supported)]
-    public BusinessBoolResult IsCallerLockings(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, bool matchExact)
+    public virtual BusinessBoolResult IsCallerLockings(BEExclusiveRecord beExclusiveRecord, List<MultipleKey> targetKeys, bool matchExact)
     {
       if (beExclusiveRecord == null)
       {
@@ -724,7 +724,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// <returns>検索したレコード</returns>
     [MethodException(ExceptionVerbType.Find, ErrCode = "BCEXR060" + ExpErrCode)]
     [TransactionSupport(TransactionMode.Supported)]
-    public BusinessEntityResult<List<BEExclusiveRecord>> Find(BEExclusiveRecordCondition beCondition)
+    public virtual BusinessEntityResult<List<BEExclusiveRecord>> Find(BEExclusiveRecordCondition beCondition)
     {
       BusinessEntityResult<List<BEExclusiveRecord>> result = new BusinessEntityResult<List<BEExclusiveRecord>>();
       BCExclusiveRecordMethodContext context = new BCExclusiveRecordMethodContext(result);
