@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClCommon;
-using TORMETO.Acc.UIParts.Common;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;

@@ -9,7 +9,6 @@ using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClientProxy;
-using TORMETO.Acc.DataSource;
 using TORMETO.Acc.UIParts;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.CodeSet;

@@ -5,7 +5,6 @@ namespace TORMETO.Acc.Client.Journal.A1D0
     using TORMETO.BaseFramework;
     using TORMETO.Acc;
     using TORMETO.Acc.Integration;
-    using TORMETO.Acc.ClientIntegration.DataAccess;
     using TORMETO.Acc.ClientIntegration;
     using TORMETO.Acc.Journal.ClientIntegration;
     using TORMETO.Acc.Journal;
