@@ -287,6 +287,23 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// AF80 (salary data receiving) opens from the launcher and loads the company and the log-on user; the folder of
+        /// the last receiving comes back from the user's profile.
+        /// </summary>
+        [Fact]
+        public void AF80OpensWithTheCompanyAndTheUserLoaded()
+        {
+            InCompany("給与受入004b", areaUserId => string.Empty, (host, callerId) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AF80.MainForm>(host, "AF80", callerId + ";ProgramId=AF80");
+                Assert.False(form.IsDisposed);
+                Assert.Equal("給与受入004b", form.Controller.XComp.Comp.Name);
+                Assert.Equal(Part006Tests.AdminId, form.Controller.LogOnUser.UserId);
+                form.Close();
+            });
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
