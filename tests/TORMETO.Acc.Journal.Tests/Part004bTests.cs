@@ -300,6 +300,22 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.False(form.IsDisposed);
                 Assert.Equal("給与受入004b", form.Controller.XComp.Comp.Name);
                 Assert.Equal(Part006Tests.AdminId, form.Controller.LogOnUser.UserId);
+
+                // Receiving from a folder without salary data files registers nothing and says so.
+                string folder = Path.Combine(Path.GetTempPath(), "p004b_pay_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                try
+                {
+                    var pathSet = (TORMETO.Controls.TormetoPathSet)typeof(TORMETO.Acc.Client.Journal.AF80.MainForm)
+                        .GetField("PathSet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    pathSet.PathText = folder;
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() => form.Controller.OnExecute());
+                    Assert.Contains(dialogs, text => text.Contains("対象データがありません"));
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
                 form.Close();
             });
         }

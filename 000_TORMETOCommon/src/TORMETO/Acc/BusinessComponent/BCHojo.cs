@@ -34,7 +34,8 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var result = new BusinessIntResult();
             OpenDataSession(SessionBehavior.OpenIfNot);
-            result.BusinessValue = new DAHojo().SyncCache();
+            // 補助科目のテーブルは科目のテーブルと一緒に同期します（DAHojo.SyncCache は使いません）。
+            result.BusinessValue = new DAKmk().SyncCacheKmkTables();
             return result;
         }
     }
