@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
 using TORMETO.BaseFramework;
@@ -88,7 +89,7 @@ namespace TORMETO.Acc.Journal.Tests
         internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
-            using (var timer = new Timer { Interval = 50 })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 var unexpected = new List<string>();
                 timer.Tick += (sender, e) =>
@@ -105,6 +106,8 @@ namespace TORMETO.Acc.Journal.Tests
                         AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
                     }
                 };
+                ThreadExceptionEventHandler failed = (sender, e) => unexpected.Add(e.Exception.ToString());
+                Application.ThreadException += failed;
                 timer.Start();
                 IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
                 ClientLaunchResult launched = host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId });
@@ -114,10 +117,11 @@ namespace TORMETO.Acc.Journal.Tests
                 while ((!pressed || Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().Any(f => f.Visible)) && unexpected.Count == 0 && DateTime.Now < deadline)
                 {
                     Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
+                    Thread.Sleep(10);
                 }
                 timer.Stop();
-                Assert.Empty(unexpected);
+                Application.ThreadException -= failed;
+                Assert.True(unexpected.Count == 0, string.Join(" / ", unexpected));
                 Assert.True(pressed, programId + ": the condition dialog did not open");
                 return form;
             }
@@ -239,8 +243,8 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240531);
                     string listed = null;
                     int step = 0;
-                    using (var refTimer = new Timer { Interval = 50 })
-                    using (var timer = new Timer { Interval = 50 })
+                    using (var refTimer = new System.Windows.Forms.Timer { Interval = 50 })
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                     {
                         // the reference dialog opens modally from inside the condition dialog's button, so it has its own timer
                         refTimer.Tick += (sender, e) =>
@@ -281,6 +285,41 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("000002", controller.CurrentCondition.Hani1From);
                     BusinessEntityResult<List<BEH6400>> rows = CPH6400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
                     Assert.Equal(new[] { "000002" }, rows.Target.Where(r => r.DataKubun == BEH6400.DataKubunType.Detail).Select(r => r.TokuisakiCode));
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H6500ListsTheNotesByDueDateWithTheirTotalsAndPrintsThemToPdf()
+        {
+            InDataArea(20240401,
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', NULL, NULL, NULL);" +
+                // notes (1) and electronic claims (2) on receivables (0) and advances (2); the transfer slip (Furikae 1) is left out.
+                "INSERT INTO PelrinixTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0), (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0)," +
+                " (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0), (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.H6500.MainForm>(host, "H6500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH6500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.NotNull(controller.ViewDocument);
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key3 = KomokuID.H6500_Kijitsu;
+
+                    BusinessEntityResult<List<BEH6500>> rows = CPH6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    // D = detail, S = due-date total, T = period total
+                    Assert.Equal("D/000001/2000 D/000002/3000 S//5000 D/000001/1000 S//1000 T//6000", string.Join(" ", rows.Target.Select(r =>
+                        (r.DataKubun == BEH6500.DataKubunType.Detail ? "D" : r.DataKubun == BEH6500.DataKubunType.Key3SubTotal ? "S" : r.DataKubun == BEH6500.DataKubunType.Total ? "T" : "?")
+                        + "/" + r.TokuisakiCode + "/" + r.Nyukingaku.ToString("0"))));
+                    Assert.Equal(3, rows.Target.Last().Kensu);
+
+                    controller.CurrentCondition.Syubetsu = OutputSaikenSaimuType.Tegata;
+                    controller.CurrentCondition.IsOutputMaeuke = false;
+                    controller.CurrentCondition.Key3 = KomokuID.H6500_Tokuisaki_Code;
+                    rows = CPH6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { 3000m }, rows.Target.Where(r => r.DataKubun == BEH6500.DataKubunType.Detail).Select(r => r.Nyukingaku));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }

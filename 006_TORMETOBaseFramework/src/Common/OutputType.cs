@@ -26,6 +26,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>Excel</summary>
         Excel = 4,
+        ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
 

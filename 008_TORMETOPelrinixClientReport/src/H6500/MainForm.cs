@@ -228,7 +228,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 			// before, rather than clearing it.
 			if (target == null) return;
 
-			string nyukingaku = ClTool.GetDisplayString(target.Nyukingaku, Tools.Digit.Null, Tools.NumericEditType.Plus, false, false);
+			string nyukingaku = ClTool.GetDisplayString(target.Nyukingaku, ClTools.Digit.Null, ClTools.NumericEditType.Plus, false, false);
 
 			// Only rows 0 and 1 are written, and only the amount cell; the number and memo foot
 			// cells are never given a value here.
@@ -426,8 +426,8 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 					// The due date is shown on every row when Key3 is the customer, but only on
 					// the first row of each group when Key3 is the settlement type; a zero date
 					// stays blank.
-					if ((this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki ||
-						(this.ReportController.CurrentCondition.Key3 == KomokuID.KotatsuKubun && entity.IsKey3TopRow)) &&
+					if ((this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Tokuisaki_Code ||
+						(this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Kijitsu && entity.IsKey3TopRow)) &&
 						entity.Kijitsu != 0)
 					{
 						args.NewValue = KomokuEdit.EditDate(this.ReportController.SysInfo.Nengo, 1, (int)entity.Kijitsu);
@@ -480,8 +480,8 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 							// The customer shows on every detail row when Key3 is the settlement
 							// type, and only on each group's first row when Key3 is the customer,
 							// the reverse of the due date rule.
-							if (this.ReportController.CurrentCondition.Key3 == KomokuID.KotatsuKubun || 
-								(this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki && entity.IsKey3TopRow))
+							if (this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Kijitsu || 
+								(this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Tokuisaki_Code && entity.IsKey3TopRow))
 							{
 								args.NewValue = KomokuEdit.EditCode(KomokuID.Tokuisaki, this.ReportController.SysInfo, entity.TokuisakiCode, entity.TokuisakiMei1, entity.TokuisakiMei2);
 							}
@@ -490,7 +490,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 						// names the customer category, otherwise it reads as a due date total.
 						case TORMETO.Pelrinix.BusinessEntity.BEH6500.DataKubunType.Key3SubTotal:
 							args.RowCell.CellStyle.Alignment = System.Drawing.StringAlignment.Center;
-							if (this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki)
+							if (this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Tokuisaki_Code)
 							{
 								args.NewValue = "【" + KomokuEdit.EditBunruiId(this.ReportController.CurrentCondition.Key3, this.ReportController.SysInfo, true) + "計】";
 							}
@@ -532,7 +532,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 
 				if (args.Name == "NyukinGakuCell")
 				{
-					args.NewValue = ClTool.GetDisplayString(entity.Nyukingaku, Tools.Digit.Null, Tools.NumericEditType.Plus, false, false);
+					args.NewValue = ClTool.GetDisplayString(entity.Nyukingaku, ClTools.Digit.Null, ClTools.NumericEditType.Plus, false, false);
 				}
 				else if (args.Name == "NumberCell")
 				{
@@ -822,7 +822,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 			}
 			// With the customer as Key3 the order is type, customer, due date, receipt date, slip;
 			// otherwise the customer moves to the end. Each x is the sum of the widths before it.
-			if (this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki)
+			if (this.ReportController.CurrentCondition.Key3 == KomokuID.H6500_Tokuisaki_Code)
 			{
 				// The type cell's width is read even when the cell was not added, which is why its
 				// width must already be 0 outside Meisai.
@@ -960,7 +960,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
 							ret[i] = entity.Nyukinbi.ToString("yyyy/MM/dd");
 							break;
 						case "NyukinGakuCell":
-							ret[i] = ClTool.GetCopyValueString(entity.Nyukingaku, Tools.Digit.Null);
+							ret[i] = ClTool.GetCopyValueString(entity.Nyukingaku, ClTools.Digit.Null);
 							break;
 					}
 				}

@@ -38,7 +38,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                 var hMei = string.Empty;
                 // Sheet name follows the grouping: due-date grouping when Key3 is
                 // KijitsuTorihikisaki, customer grouping otherwise.
-                if(header[0].Key3 == KomokuID.KijitsuTorihikisaki)
+                if(header[0].Key3 == KomokuID.H6500_Kijitsu)
                 {
                     hMei = "(期日別)";
                 }
@@ -148,7 +148,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                 switch (context.Item.Name)
                 {
                     case "Key3TotalCaption":
-                        if (header[0].Key3 == KomokuID.Torihikisaki)
+                        if (header[0].Key3 == KomokuID.H6500_Tokuisaki_Code)
                         {
                             // Customer grouping names the key in the caption; due-date grouping
                             // uses a fixed caption.
@@ -245,7 +245,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                         // Due date shows only on every row under customer grouping, or on the
                         // group's first row under due-date grouping, and never when it is the
                         // empty date.
-                        if (!(((header[0].Key3 == KomokuID.Torihikisaki) || (header[0].Key3 == KomokuID.KijitsuTorihikisaki && recordK.IsKey3TopRow)) && (recordK.Kijitsu != IntDate.Enpty)))
+                        if (!(((header[0].Key3 == KomokuID.H6500_Tokuisaki_Code) || (header[0].Key3 == KomokuID.H6500_Kijitsu && recordK.IsKey3TopRow)) && (recordK.Kijitsu != IntDate.Enpty)))
                         {
                             context.Item.Value = null;
                         }
@@ -256,7 +256,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                         var recordT1 = context.Record as H6500OutputEntity;
                         // Customer shows on every row under due-date grouping, but only on the
                         // group's first row under customer grouping, so repeats are blanked.
-                        if ((header[0].Key3 == KomokuID.KijitsuTorihikisaki) || (header[0].Key3 == KomokuID.Torihikisaki && recordT1.IsKey3TopRow))
+                        if ((header[0].Key3 == KomokuID.H6500_Kijitsu) || (header[0].Key3 == KomokuID.H6500_Tokuisaki_Code && recordT1.IsKey3TopRow))
                         {
                              var widthTo = (header[0].TorihikisakiDisplayDigits + header[0].SysInfo.TokuisakiKeta + 2);
                             // Name is cut to the display digits before the code is prefixed, then
@@ -268,7 +268,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                         break;
                     case "Tokuisaki2":
                         var recordT2 = context.Record as H6500OutputEntity;
-                        if ((header[0].Key3 == KomokuID.KijitsuTorihikisaki) || (header[0].Key3 == KomokuID.Torihikisaki && recordT2.IsKey3TopRow))
+                        if ((header[0].Key3 == KomokuID.H6500_Kijitsu) || (header[0].Key3 == KomokuID.H6500_Tokuisaki_Code && recordT2.IsKey3TopRow))
                         {
                             var widthT = (header[0].TorihikisakiDisplayDigits + header[0].SysInfo.TokuisakiKeta + 2);
                             // Second name line is indented by code width + 2 + 4 spaces, so it is

@@ -30,5 +30,9 @@ namespace TORMETO.OutputTools
 
         // 明細の出力項目
         Normal = Body,
+
+        // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
+        Paragraph = Header,
+        Cell = Body,
     }
 }

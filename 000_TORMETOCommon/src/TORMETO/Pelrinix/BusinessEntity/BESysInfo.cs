@@ -49,6 +49,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>年号（会社の暦：0 西暦、1 和暦）</summary>
         public NengoMode Nengo { get; set; }
 
+        /// <summary>入金種別「手形」の名称</summary>
+        public string NyukinSyubetsuTegataMei { get; set; } = "受取手形";
+
+        /// <summary>入金種別「電子記録債権」の名称</summary>
+        public string NyukinSyubetsuDensaiMei { get; set; } = "電子記録債権";
+
         /// <summary>
         /// 項目の名称（会社ごとに設定された呼び名）
         /// </summary>

@@ -12,9 +12,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// コンストラクタ
         /// </summary>
         /// <param name="name">列名</param>
+        /// <summary>列の初期の幅（文字数）</summary>
+        public const float DefaultColumnWidth = 10f;
+
         public KomokuItem(string name)
         {
             this.Name = name;
+            this.ColumnWidth = DefaultColumnWidth;
         }
 
         /// <summary>

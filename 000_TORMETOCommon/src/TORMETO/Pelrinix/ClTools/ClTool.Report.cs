@@ -27,5 +27,13 @@ namespace TORMETO.Pelrinix.ClTools
             }
             return GetDisplayString(value, digit, editType);
         }
+
+        /// <summary>
+        /// 画面の部品の文字に使うため、「&amp;」を「&amp;&amp;」にします（ニーモニックにしません）。
+        /// </summary>
+        public static string EscapeUseMnemonic(string text)
+        {
+            return text == null ? string.Empty : text.Replace("&", "&&");
+        }
     }
 }

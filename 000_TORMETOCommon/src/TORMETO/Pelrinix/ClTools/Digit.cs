@@ -11,6 +11,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>小数なし（金額など）</summary>
         public const int None = 0;
 
+        /// <summary>小数なし（入金額などでの呼び名）</summary>
+        public const int Null = 0;
+
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
     }

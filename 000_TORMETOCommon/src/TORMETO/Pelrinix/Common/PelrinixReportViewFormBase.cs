@@ -168,9 +168,10 @@ namespace TORMETO.Pelrinix.Common
             }
             this.InitializeControls();
             this.InitializeTable();
+            // 条件欄の値で列を作り直す帳票があるので、条件を入れてから列幅を取り出し、入れ直します。
+            this.InitializeFormItemValues();
             this.PutColWidths();
             this.SetColWidths();
-            this.InitializeFormItemValues();
         }
 
         /// <summary>表を用意します（照会の画面は InitializeView、一覧表の画面は InitializeMainView から）。</summary>
