@@ -55,12 +55,27 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>入金種別「電子記録債権」の名称</summary>
         public string NyukinSyubetsuDensaiMei { get; set; } = "電子記録債権";
 
+        /// <summary>伝票番号の桁数</summary>
+        public DenpyoNoKetaType DenpyoNoKeta { get; set; }
+
+        /// <summary>在庫管理を使うか</summary>
+        public RevOnOffType ZaikoKanri { get; set; }
+
+        /// <summary>単位の名称（会社ごとの呼び名）</summary>
+        public string TaniMei { get; set; }
+
         /// <summary>
         /// 項目の名称（会社ごとに設定された呼び名）
         /// </summary>
         public Dictionary<KomokuID, string> Names
         {
             get { return this.m_Names; }
+        }
+
+        /// <summary>項目の名称を返します（未設定なら空文字）。</summary>
+        public string GetName(KomokuID id)
+        {
+            return this.GetName(id, false);
         }
 
         /// <summary>
