@@ -1134,7 +1134,7 @@ namespace TORMETO.Acc.Journal.Tests
                 data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 41, KmkId = 3, CyuId = 31, Code = "1", Name = "電車", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
                 data.HojoList.Add(new TORMETO.Acc.BusinessEntity.BEHojo { Id = 42, KmkId = 3, CyuId = 31, Code = "2", Name = "タクシー", HojoType = TORMETO.Acc.BusinessEntity.HojoType.Sho });
                 var condition = new ConditionEx { ConditionData = data, Kmk = 1 };
-                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.KmkHojo, EnableKmkFilter = true, AutoSelectChild = true, LabelText = "借方科目(&L)" };
+                var setting = new AccLabeledCodeSetting { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, CodeSetPattern = CodeSetPattern.KmkHojo, EnableKmkFilter = true, AutoSelectChild = true, LabelText = "借方科目(&L)" };
                 int kmkChanged = 0;
                 setting.SelectedKmkChanged += (s, e) => kmkChanged++;
                 form.Controls.Add(setting);
@@ -1143,6 +1143,10 @@ namespace TORMETO.Acc.Journal.Tests
                 setting.BindData(DataBindingDirection.EntityToControl);
                 Assert.Equal(1, setting.SelectedKmk.Id);
                 Assert.False(setting.GetCodeSetEnabled(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Hojo));
+                // 見出しの右に科目・補助・小科目の 3 行が並ぶ
+                var rows = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Where(c => c.Visible).ToList();
+                Assert.Equal(3, rows.Select(c => c.Top).Distinct().Count());
+                Assert.True(setting.Height < rows[0].Height * 4, setting.Height.ToString());
 
                 // 中科目を持つ科目を打つと、ひとつだけの中科目が選ばれ、その小科目が選べる
                 var codeSets = AllControls(setting).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().ToList();
@@ -1315,6 +1319,124 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
                 Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void ManagerRefDialogListsTheManagersByCodeAndReturnsThePickedOne()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var general = new BEMgrEx { Target = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 1, Code = "1", Name = "一般会計" } };
+            var special = new BEMgrEx { Target = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" } };
+            using (var dialog = new AccRefDialog<BEMgrEx>(client))
+            {
+                dialog.SortColumnType = RefColumnType.Code;
+                dialog.Items.AddRange(new[] { special, general });
+                dialog.SelectedItem = general;
+                dialog.Show();
+
+                var list = AllControls(dialog).OfType<ListView>().Single();
+                Assert.Equal(new[] { "1", "2" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal("特別会計", ((TORMETO.Acc.BusinessEntity.BEMgr)dialog.SelectedItem.Target).Name);
+            }
+        }
+
+        [Fact]
+        public void InTranDialogOffersDepartmentKindsOnlyWhenManagedAndReturnsThePickedOne()
+        {
+            var names = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEInTranName>
+            {
+                new TORMETO.Acc.BusinessEntity.BEInTranName { InTranType = TORMETO.Acc.BusinessEntity.InTranType.Mgr, Name = "会計間振替" },
+            };
+            using (var dialog = new AccInTranSettingsDialog(names, TORMETO.Acc.BusinessEntity.InTranType.None, TORMETO.Acc.BusinessEntity.BuManageMode.NotManage))
+            {
+                dialog.Show();
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(2, radio.ItemList.Count);
+                Assert.Equal("会計間振替", radio.ItemList[1].Text);
+            }
+            using (var dialog = new AccInTranSettingsDialog(names, TORMETO.Acc.BusinessEntity.InTranType.Mgr, TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk) { VisibleCheckBox = true })
+            {
+                dialog.Show();
+                var radio = AllControls(dialog).OfType<TormetoMultiRadioButton>().Single();
+                Assert.Equal(4, radio.ItemList.Count);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.InTranType.Mgr, radio.SelectedValue);
+                radio.SelectedValue = TORMETO.Acc.BusinessEntity.InTranType.Bu;
+                AllControls(dialog).OfType<CheckBox>().Single(c => c.Name == "CheckBoxReflectAll").Checked = true;
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.InTranType.Bu, dialog.SelectedInTranType);
+                Assert.True(dialog.ReflectAll);
+            }
+        }
+
+        [Fact]
+        public void InitialDepartmentDialogOffersOnlyTheManagersDepartmentsAndReturnsTheChange()
+        {
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            var buList = new System.Collections.Generic.List<TORMETO.Acc.BusinessEntity.BEBu>
+            {
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 11, MgrId = 1, Code = "005", Name = "本部" },
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 21, MgrId = 2, Code = "001", Name = "施設" },
+                new TORMETO.Acc.BusinessEntity.BEBu { Id = 22, MgrId = 2, Code = "002", Name = "分室" },
+            };
+            var mgr = new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" };
+            var initial = new TORMETO.Acc.BusinessEntity.BEInitialBu { AreaUserId = 9, MgrId = 2, BuId = 21 };
+            var comp = new TORMETO.Acc.BusinessEntity.BEComp { BuCodeLength = 3 };
+            using (var dialog = new AccInitInputBuSettingDialog(9, comp, mgr, initial, buList, client))
+            {
+                dialog.Show();
+                var codeSet = AllControls(dialog).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single();
+                Assert.Equal("施設", codeSet.NameText);
+                var code = AllControls(codeSet).OfType<TextBox>().First();
+                var ok = (Button)AllControls(dialog).First(c => c.Name == "ButtonOK");
+
+                // 他の会計区分の事業は選べない
+                code.Text = "005";
+                dialog.ValidateChildren();
+                Assert.False(codeSet.CheckItem(false));
+
+                code.Text = "002";
+                dialog.ValidateChildren();
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(22, dialog.ModifyInitialBu.BuId);
+                Assert.Equal(2, dialog.ModifyInitialBu.MgrId);
+            }
+        }
+
+        [Fact]
+        public void LabeledCodeSettingReadsAndWritesTheManagerDepartmentConditionAsNH30Does()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.MgrList.Add(new TORMETO.Acc.BusinessEntity.BEMgr { Id = 2, Code = "2", Name = "特別会計" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 21, MgrId = 2, Code = "01", Name = "施設" });
+                data.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 22, MgrId = 2, Code = "02", Name = "分室" });
+                var condition = new ConditionEx { ConditionData = data };
+                condition.MgrBu = new TORMETO.Acc.BusinessEntity.MgrBuCondition { Type = TORMETO.Acc.BusinessEntity.MgrBuConditionType.Bu, Id = 21 };
+                var setting = new AccLabeledCodeSetting { CodeSetPattern = CodeSetPattern.Mgr_Bu, UseMgrBuCondition = true };
+                form.Controls.Add(setting);
+                form.Show();
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.TargetIsSource);
+                Assert.Equal(2, setting.SelectedMgr.Id);
+                Assert.Equal(21, setting.SelectedBu.Id);
+
+                setting.SetSelectedData(TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Bu, 22);
+                setting.BindData(DataBindingDirection.SourceIsTarget);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.MgrBuConditionType.Bu, condition.MgrBu.Type);
+                Assert.Equal(22, condition.MgrBu.Id);
+
+                // 会計区分だけの組み合わせでは会計区分を書く
+                setting.CodeSetPattern = CodeSetPattern.Mgr;
+                setting.BindData(DataBindingDirection.SourceIsTarget);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.MgrBuConditionType.Mgr, condition.MgrBu.Type);
+                Assert.Equal(2, condition.MgrBu.Id);
             }
         }
 
