@@ -364,6 +364,12 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>参照ボタンを押したのと同じにします（参照の要求を起こします）。</summary>
+        public void PerformClick()
+        {
+            this.OnClickReferButton();
+        }
+
         protected virtual void OnClickReferButton()
         {
             if (!Enabled)
