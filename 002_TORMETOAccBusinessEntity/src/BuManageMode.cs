@@ -19,6 +19,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>貸借対照表以外（部門ロックは貸借対照表科目以外で効きます）</summary>
         OnlySubjectToBs = PLKmk,
         DontManage = NotManage,
+        /// <summary>部門を管理しない（見出しは会計区分だけ）</summary>
+        PerformTarget = NotManage,
         All = AllKmk,
         OnlyBS = PLKmk,
         MeishoBu = PLKmk,
