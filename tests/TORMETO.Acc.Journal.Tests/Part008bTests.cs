@@ -19,7 +19,15 @@ namespace TORMETO.Acc.Journal.Tests
     /// Part 008 (S/Z report programs) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
     /// launched from the menu into a data area created through the framework (config/Acc20/DataArea.catalog
     /// holds the report tables) and printed to PDF through its own controller.
+    /// The tests log the administrator on and off, so they run alone (not beside other classes' log-ons).
     /// </summary>
+    [CollectionDefinition("Part008b report log-on", DisableParallelization = true)]
+    public class Part008bLogOnCollection
+    {
+    }
+
+    /// <summary>Part 008 (S/Z report programs): each report from the launcher menu to PDF.</summary>
+    [Collection("Part008b report log-on")]
     public class Part008bTests
     {
         private static void Execute(string schema, string sql)
