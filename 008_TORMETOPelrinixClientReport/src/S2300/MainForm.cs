@@ -11,7 +11,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy.Output;
 using TORMETO.Pelrinix.Client.Common.CommonRob;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;

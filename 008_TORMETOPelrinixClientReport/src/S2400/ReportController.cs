@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Common.Validator;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.UITools;

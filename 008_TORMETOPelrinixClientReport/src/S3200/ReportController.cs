@@ -11,7 +11,6 @@ using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.S3200
 {

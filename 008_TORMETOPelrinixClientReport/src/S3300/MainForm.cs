@@ -11,7 +11,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using System.ComponentModel;
 
 namespace TORMETO.Pelrinix.Client.Report.S3300

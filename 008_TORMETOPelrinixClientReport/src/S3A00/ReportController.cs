@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.Format;
 using System.Windows.Forms;
 using TORMETO.OutputTools;
 using TORMETO.UITools;

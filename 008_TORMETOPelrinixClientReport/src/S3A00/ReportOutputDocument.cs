@@ -6,7 +6,6 @@ using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.S3A00 {
     /// <summary>

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.Controls;
 
 namespace TORMETO.Pelrinix.Client.Report.S4A00

@@ -9,7 +9,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.UITools;

@@ -4,7 +4,6 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.BusinessEntity.BES4B00;
     using TORMETO.Pelrinix.Common;
-    using TORMETO.Pelrinix.OutputTools;
     using TORMETO.OutputTools;
     using System.Collections.Generic;
 

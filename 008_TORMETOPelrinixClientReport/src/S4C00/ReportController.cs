@@ -11,7 +11,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S4C00
 {

@@ -1,4 +1,3 @@
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.Common;

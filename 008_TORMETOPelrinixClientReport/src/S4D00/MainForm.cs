@@ -12,12 +12,10 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.Tools;
-    using TORMETO.Pelrinix.UIParts.Forms;
     using TORMETO.ClientProxy;
     using TORMETO.EBTool;
     using TORMETO.OutputTools;
     using TORMETO.UITools;
-    using TORMETO.Pelrinix.OutputTools;
 
     /// <summary>仕入行列表のメインフォームです。</summary>
     public class MainForm : PelrinixReportViewFormBase

@@ -5,7 +5,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S5100
 {

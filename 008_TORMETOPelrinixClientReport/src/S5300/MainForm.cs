@@ -16,9 +16,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.Format;
-using TORMETO.Pelrinix.UIParts.Forms;
-using TORMETO.Pelrinix.OutputTools;
 using System.Drawing;
 
 namespace TORMETO.Pelrinix.Client.Report.S5300

@@ -3,7 +3,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.Format;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -11,7 +11,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.Tools;

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.UIParts;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.ClTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S6300

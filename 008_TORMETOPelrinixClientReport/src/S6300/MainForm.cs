@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;

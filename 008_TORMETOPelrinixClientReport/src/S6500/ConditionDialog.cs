@@ -2,7 +2,6 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.UITools;

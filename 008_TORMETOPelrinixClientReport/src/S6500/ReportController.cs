@@ -19,9 +19,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
     using System.Data;
     using System.Drawing;
     using System.Drawing.Design;
-    using TORMETO.Pelrinix.OutputTools;
     using TORMETO.EBTool;
-    using TORMETO.Pelrinix.Format;
     using TORMETO.ClientTemplates;
     using TORMETO.EDocIntegration;
     using TORMETO.BusinessEntity;

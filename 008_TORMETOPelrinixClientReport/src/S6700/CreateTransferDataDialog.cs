@@ -10,7 +10,6 @@ using TORMETO.Controls;
 
 using TORMETO.ClientProxy;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 
 using TORMETO.Pelrinix.Common;

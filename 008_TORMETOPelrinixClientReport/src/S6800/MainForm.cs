@@ -10,7 +10,6 @@ using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.UITools;

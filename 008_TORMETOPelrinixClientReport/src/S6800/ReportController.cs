@@ -9,14 +9,12 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.EBTool;
-using TORMETO.Pelrinix.Format;
 using TORMETO.EDocIntegration.ClientProxy;
 
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S6800

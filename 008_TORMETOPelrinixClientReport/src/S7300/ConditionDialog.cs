@@ -7,7 +7,6 @@ using TORMETO.Pelrinix.BusinessEntity.BES7300;
 using TORMETO.Pelrinix.BusinessEntity.Helper;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.UITools;

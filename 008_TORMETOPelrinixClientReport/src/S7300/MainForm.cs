@@ -10,7 +10,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Client.Report.Properties;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.UIParts.Dialogs;

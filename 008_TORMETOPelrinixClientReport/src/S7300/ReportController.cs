@@ -5,7 +5,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.OutputTools;

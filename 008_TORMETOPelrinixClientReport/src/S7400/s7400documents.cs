@@ -5,7 +5,6 @@ namespace TORMETO.Pelrinix.Client.Report.S7400 {
     using TORMETO.BaseFramework;
     using TORMETO.Controls;
     using TORMETO.OutputTools;
-    using TORMETO.Pelrinix.OutputTools;
     using TORMETO.ClientTemplates;
     using TORMETO.Pelrinix.BusinessEntity;
 

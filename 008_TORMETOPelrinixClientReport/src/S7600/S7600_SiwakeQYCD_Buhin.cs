@@ -3,14 +3,11 @@ using TORMETO.Controls;
 using TORMETO.TSC.Pelrinix.Tools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Common.Log;
-using TORMETO.Pelrinix.Report;
 using TORMETO.Pelrinix.Report.Common;
 using TORMETO.Pelrinix.Report.Ext;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.S7600
 {

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates.OutputClients;
 

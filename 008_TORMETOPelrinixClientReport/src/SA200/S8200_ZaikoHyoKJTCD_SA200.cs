@@ -2,11 +2,9 @@ using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Common.Log;
-using TORMETO.Pelrinix.Report;
 using TORMETO.Pelrinix.Report.Common;
 using TORMETO.Pelrinix.Report.Ext;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Report.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.SA200

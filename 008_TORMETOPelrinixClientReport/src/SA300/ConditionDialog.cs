@@ -9,10 +9,8 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity.BESA300;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Dialogs;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.ClTools;
 

@@ -16,7 +16,6 @@ using TORMETO.Pelrinix.UIParts.Label;
 using TORMETO.UITools;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.Client.Report.Properties;
-using TORMETO.Pelrinix.UIParts.Forms;
 
 
 namespace TORMETO.Pelrinix.Client.Report.SA300

@@ -9,7 +9,6 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
     using TORMETO.Controls;
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.Common;
-    using TORMETO.Pelrinix.UIParts.Forms;
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.UITools;
 

@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 

@@ -10,7 +10,6 @@ using TORMETO.Pelrinix.ClientProxy.Report;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Common.Db;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -18,7 +17,6 @@ using TORMETO.UITools;
 using TORMETO.Pelrinix.Common.Utilities;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.BusinessEntity.DataSetExtensions;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.SA500
 {

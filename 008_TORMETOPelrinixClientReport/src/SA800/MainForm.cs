@@ -10,7 +10,6 @@ using TORMETO.BaseFramework.Report;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
 using TORMETO.Controls;

@@ -2,7 +2,6 @@ using TORMETO.BaseFramework;
 using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Dialogs;

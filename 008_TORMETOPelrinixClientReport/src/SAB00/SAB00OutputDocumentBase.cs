@@ -7,7 +7,6 @@ using TORMETO.UITools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.Pelrinix.Tools;
 
 namespace TORMETO.Pelrinix.Client.Report.SAB00

@@ -5,7 +5,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.SAB00

@@ -3,7 +3,6 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.Pelrinix.BusinessEntity;
-    using TORMETO.Pelrinix.OutputTools;
     using TORMETO.Pelrinix.ClientProxy;
     using TORMETO.OutputTools;
     using System;

@@ -10,9 +10,7 @@ using TORMETO.Pelrinix.ClientIF;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Format;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.SF300

@@ -5,7 +5,6 @@ using TORMETO.OutputTools.ReportLayout;
 using TORMETO.OutputTools;
 using TORMETO.Controls;
 using TORMETO.OutputTools.ReportLayout.RowSchema;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.SF300
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.BaseFramework;
