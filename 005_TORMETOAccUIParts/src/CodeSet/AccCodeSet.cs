@@ -341,7 +341,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     case CodeSetTypeEnum.AllocationBasis: return "配賦基準";
                     case CodeSetTypeEnum.CashFlowItem: return "キャッシュ・フロー計算項目";
                     case CodeSetTypeEnum.FinancingItem: return "資金繰り項目";
-                    case CodeSetTypeEnum.Mgr: return "会計区分";
+                    case CodeSetTypeEnum.Mgr: return TermTool.会計区分;
                     case CodeSetTypeEnum.Cyu: return "中科目";
                     case CodeSetTypeEnum.Sho: return "小科目";
                 }

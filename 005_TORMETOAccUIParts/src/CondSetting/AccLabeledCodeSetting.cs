@@ -877,8 +877,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private void SetAutoLabelText()
         {
             List<string> names = new List<string>();
-            if (this.IsShown(m_Mgr)) names.Add("会計区分");
-            if (this.IsShown(m_Bu)) names.Add("事業");
+            if (this.IsShown(m_Mgr)) names.Add(TermTool.会計区分);
+            if (this.IsShown(m_Bu)) names.Add(TermTool.事業_区分抜き);
             if (this.IsShown(m_Kmk)) names.Add("勘定科目");
             Match accelerator = Regex.Match(this.LabelText ?? string.Empty, @"\(&.\)$");
             this.LabelText = string.Join("／", names.ToArray()) + (accelerator.Success ? accelerator.Value : string.Empty);
