@@ -88,6 +88,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                         this.ClickReferButton?.Invoke(this, new ClickRefButtonEventArgs(target.CodeSetType, ClTool.GetPopupLocation(target.ReferButton)));
                     }
                 };
+                target.TabIndex = Array.IndexOf(m_All, target);
                 this.Controls.Add(target);
             }
             this.ApplyCodeSetPattern();
