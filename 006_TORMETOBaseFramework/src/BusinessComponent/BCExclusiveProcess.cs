@@ -652,7 +652,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 		/// </version>
 		[MethodException(ExceptionVerbType.Execute, Subject="排他制御処理の消去", ErrCode=MethodCode_Cleanup_Internal + ExpErrCode)]
 		[TransactionSupport(TransactionMode.Required)]
-		internal BusinessResult Cleanup_Internal(string userId, string dataArea,bool ignoreErasureLock)
+		internal virtual BusinessResult Cleanup_Internal(string userId, string dataArea,bool ignoreErasureLock)
 		{
 			#region メソッド開始時処理
 
