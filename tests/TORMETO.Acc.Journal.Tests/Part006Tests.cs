@@ -317,6 +317,69 @@ namespace TORMETO.Acc.Journal.Tests
             return user;
         }
 
+        internal const string SysAdminId = "p006sysadm";
+        internal const string SysAdminPassword = "p006-Sys!";
+
+        /// <summary>
+        /// Logs on as a system administrator (made once, as the system set-up makes its administrators). Without a purchased
+        /// licence one user at a time may use the application, so log-ons that earlier tests left open (some erase their data
+        /// area without logging off) are cleared first, the way the server clears dead sessions.
+        /// </summary>
+        internal static string LogOnSysAdmin006()
+        {
+            string computer = "ComputerName=" + Environment.MachineName;
+            string admin = LogOn();
+            if (Call(admin, () => new BCCommonSystemUser().Get(SysAdminId, false)).Target == null)
+            {
+                var sys = new BECommonSystemUser("Acc20") { UserId = SysAdminId, Name = "システム管理者", ShortName = "シス管", PasswordEnabled = true, PasswordUpdateTime = DateTime.Now };
+                BECommonAppSystemUser appUser = sys.AddAppUser();
+                appUser.AppUserLevel = SystemUserLevel.SystemAdmin;
+                appUser.AccountUse = AccountUse.Daily;
+                sys.ConvertToPasswordHash(SysAdminPassword, false);
+                BusinessEntityResult<BECommonSystemUser> made = Call(computer + ";AppId=Acc20", () => new BCCommonSystemUser().CreateAdmin_Internal(sys));
+                Assert.True(made.Status == BusinessStatus.Success, made.ErrorCode + " " + made.ErrorMessage);
+            }
+            List<BECommonLogOnInfo> logOns = Call(admin, () => TORMETO.BaseFramework.DataAccess.DACommonFactory.Instance.CreateDACommonSession().Select("Acc20", null));
+            Call(admin, () => new BCCommonSession().LogOffSystem());
+            foreach (BECommonLogOnInfo left in logOns)
+            {
+                if (!admin.Contains(left.LogOnId.ToString()))
+                {
+                    BusinessResult cleared = Call(computer, () => new BCCommonSession().Cleanup(left.LogOnId));
+                    Assert.True(cleared.Status == BusinessStatus.Success, cleared.ErrorCode + " " + cleared.ErrorMessage);
+                }
+            }
+
+            var hashed = new BECommonSystemUser { UserId = SysAdminId };
+            hashed.ConvertToPasswordHash(SysAdminPassword, false);
+            BICommonLogOnSystemResult logOn = Call(computer, () => new BCCommonSession().LogOnSystem(new BECommonLogOnSystemCondition
+            {
+                AppId = "Acc20", AppCertify = ApplicationCertifyType.Builtin, UserId = SysAdminId, Password = hashed.Password,
+                ComputerName = Environment.MachineName, ClientType = LogOnClientType.Admin,
+            }));
+            Assert.True(logOn.Status == BusinessStatus.Success, logOn.Status + " " + logOn.ErrorCode + " " + logOn.ErrorMessage);
+            return "LogOnId=" + logOn.LogOnInfo.LogOnId + ";" + computer;
+        }
+
+        [Fact]
+        public void SysAdmin006AddsASystemUser()
+        {
+            string callerId = LogOnSysAdmin006() + ";ProgramId=P006USR";
+            try
+            {
+                BECommonSystemUser user = NewUser006("u006" + Guid.NewGuid().ToString("N").Substring(0, 8));
+                BusinessEntityResult<BECommonSystemUser> created = Call(callerId, () => new BCCommonSystemUser().Create(user));
+                Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+                BECommonSystemUser read = Call(callerId, () => new BCCommonSystemUser().Get(user.UserId, false)).Target;
+                Assert.Equal("経理担当006", read.Name);
+                Assert.Equal(SystemUserLevel.User, read.AppUserLevel);
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
         [Fact]
         public void AreaUser006IsAddedAndChanged()
         {
@@ -354,7 +417,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void CustomerContract006IsRefusedWithoutTheLicenceServer()
         {
-            string callerId = LogOn() + ";ProgramId=P006CUS";
+            string callerId = LogOnSysAdmin006() + ";ProgramId=P006CUS";
             try
             {
                 InDataArea006(callerId, area =>
@@ -364,10 +427,9 @@ namespace TORMETO.Acc.Journal.Tests
                         AppId = "Acc20", Alias = "Acc20", Module = "P006", ProductNo = "P006", LicenseKey = "P006-KEY",
                         Status = CustomerContractStatus.Valid, Mode = CustomerLicenseMode.Online, LastCheckTime = DateTime.Now,
                     };
-                    // Registering a licence contract needs the system administrator and a key the licence server accepts; nothing is registered.
-                    BusinessEntityResult<BECommonCustomerContract> created = Call(callerId, () => new BCCommonCustomerContract().Create(contract));
-                    Assert.Equal(BusinessStatus.Error, created.Status);
-                    Assert.Null(created.Target);
+                    // The system administrator registers a licence contract only with a key the licence server accepts; it accepts none.
+                    var refused = Assert.Throws<TormetoBCException>(() => Call(callerId, () => new BCCommonCustomerContract().Create(contract)));
+                    Assert.Contains("ライセンス キー", refused.Message);
                     BusinessEntityResult<List<BECommonCustomerContract>> found = Call(callerId, () => new BCCommonCustomerContract().Find(new BECommonCustomerContractCondition { AppId = "Acc20", Module = "P006" }));
                     Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
                     Assert.Empty(found.Target);
