@@ -322,8 +322,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Logs on as a system administrator (made once, as the system set-up makes its administrators). Without a purchased
-        /// licence one user at a time may use the application, so log-ons that earlier tests left open (some erase their data
-        /// area without logging off) are cleared first, the way the server clears dead sessions.
+        /// licence one user at a time may use the application, so log-ons that earlier tests left open (on a data area they
+        /// erased, or unused for a minute) are cleared first, the way the server clears dead sessions.
         /// </summary>
         internal static string LogOnSysAdmin006()
         {
@@ -340,10 +340,13 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.True(made.Status == BusinessStatus.Success, made.ErrorCode + " " + made.ErrorMessage);
             }
             List<BECommonLogOnInfo> logOns = Call(admin, () => TORMETO.BaseFramework.DataAccess.DACommonFactory.Instance.CreateDACommonSession().Select("Acc20", null));
+            List<BECommonDataArea> areas = Call(admin, () => new BCCommonDataArea().Find(new BECommonDataAreaCondition())).Target;
             Call(admin, () => new BCCommonSession().LogOffSystem());
             foreach (BECommonLogOnInfo left in logOns)
             {
-                if (!admin.Contains(left.LogOnId.ToString()))
+                // A log-on is left over when its data area was erased under it or it has not been used for a while.
+                bool areaErased = !BECommonDataArea.IsSystemAreaName(left.DataArea) && !areas.Exists(a => string.Equals(a.Name, left.DataArea, StringComparison.OrdinalIgnoreCase));
+                if (!admin.Contains(left.LogOnId.ToString()) && (areaErased || left.LastAccessTime < DateTime.Now.AddMinutes(-1)))
                 {
                     BusinessResult cleared = Call(computer, () => new BCCommonSession().Cleanup(left.LogOnId));
                     Assert.True(cleared.Status == BusinessStatus.Success, cleared.ErrorCode + " " + cleared.ErrorMessage);
