@@ -12,7 +12,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 
-using TORMETO.Pelrinix.BusinessEntity.parameter;
 using TORMETO.Pelrinix.Tools;
 
 namespace TORMETO.Pelrinix.Client.Report.HP300
