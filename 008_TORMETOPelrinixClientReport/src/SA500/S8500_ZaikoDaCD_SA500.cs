@@ -1,8 +1,5 @@
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Log;
-using TORMETO.Pelrinix.Report.Common;
-using TORMETO.Pelrinix.Report.Ext;
 using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.SA500

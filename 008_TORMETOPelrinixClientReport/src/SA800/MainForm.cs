@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Report;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Log;
-using TORMETO.Pelrinix.Report.Common;
-using TORMETO.Pelrinix.Report.Ext;
 using TORMETO.OutputTools;
 
 using TORMETO.Pelrinix.Report.Format;
