@@ -206,6 +206,10 @@ namespace TORMETO.BaseFramework
         public static explicit operator IntDate(int value) { return new IntDate(value); }
         public static bool operator ==(IntDate x, IntDate y) { return x.m_Value == y.m_Value; }
         public static bool operator !=(IntDate x, IntDate y) { return x.m_Value != y.m_Value; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator ==(IntDate x, int y) { return x.m_Value == y; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator !=(IntDate x, int y) { return x.m_Value != y; }
         public static bool operator <(IntDate x, IntDate y) { return x.m_Value < y.m_Value; }
         public static bool operator >(IntDate x, IntDate y) { return x.m_Value > y.m_Value; }
         public static bool operator <=(IntDate x, IntDate y) { return x.m_Value <= y.m_Value; }

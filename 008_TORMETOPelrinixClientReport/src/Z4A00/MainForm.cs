@@ -9,16 +9,9 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.RuntimeServices;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Forms;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.Pelrinix.Format;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Drawing;
-using TORMETO.Pelrinix.RuntimeServices.Service;
-using TORMETO.Pelrinix.BusinessTier.Service;
-using TORMETO.BaseFramework.DataControls;
 
 namespace TORMETO.Pelrinix.Client.Report.Z4A00
 {

@@ -14,6 +14,10 @@ namespace TORMETO.OutputTools
         Title = Header,
         Report = Body,
 
+        // 共通の見出し（ヘッダ）と一件ごとの明細（ボディ）の呼び名
+        Common = Header,
+        Record = Body,
+
         // Excel 出力の書式の明細の呼び名
         Excel = Body,
 

@@ -62,6 +62,44 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                 }
             }
+            using (IDataReader reader = new PelrinixSysInfoDojiGateway().Select())
+            {
+                if (reader.Read())
+                {
+                    sysInfo.SykNykDojiDenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 0);
+                    sysInfo.LotOption = (OnOffType)TableGateway.FromDBShort(reader, 1);
+                    sysInfo.LotNoKeta = TableGateway.FromDBShort(reader, 2);
+                    sysInfo.IsArariekiUser = TableGateway.FromDBShort(reader, 3) != 0;
+                    sysInfo.SyohinKomoku1SyosuKeta = TableGateway.FromDBShort(reader, 4);
+                    sysInfo.SyohinKomoku2SyosuKeta = TableGateway.FromDBShort(reader, 5);
+                    sysInfo.SyohinKomoku3SyosuKeta = TableGateway.FromDBShort(reader, 6);
+                    sysInfo.UriageKomoku1SyosuKeta = TableGateway.FromDBShort(reader, 7);
+                    sysInfo.UriageKomoku2SyosuKeta = TableGateway.FromDBShort(reader, 8);
+                    sysInfo.UriageKomoku3SyosuKeta = TableGateway.FromDBShort(reader, 9);
+                    sysInfo.ShireKomoku1SyosuKeta = TableGateway.FromDBShort(reader, 10);
+                    sysInfo.ShireKomoku2SyosuKeta = TableGateway.FromDBShort(reader, 11);
+                    sysInfo.ShireKomoku3SyosuKeta = TableGateway.FromDBShort(reader, 12);
+                    sysInfo.TaniKubun1Mei = TableGateway.FromDBString(reader, 13);
+                    sysInfo.IrisuMei = TableGateway.FromDBString(reader, 14);
+                    sysInfo.HakosuMei = TableGateway.FromDBString(reader, 15);
+                    sysInfo.KikakuMei = TableGateway.FromDBString(reader, 16);
+                    sysInfo.ColorMei = TableGateway.FromDBString(reader, 17);
+                    sysInfo.SizeMei = TableGateway.FromDBString(reader, 18);
+                    sysInfo.SyohinMei2Mei = TableGateway.FromDBString(reader, 19);
+                    sysInfo.ProjectMei = TableGateway.FromDBString(reader, 20);
+                    sysInfo.UriageNo2Mei = TableGateway.FromDBString(reader, 21);
+                    sysInfo.ShireNo2Mei = TableGateway.FromDBString(reader, 22);
+                    sysInfo.SyohinKomoku1Mei = TableGateway.FromDBString(reader, 23);
+                    sysInfo.SyohinKomoku2Mei = TableGateway.FromDBString(reader, 24);
+                    sysInfo.SyohinKomoku3Mei = TableGateway.FromDBString(reader, 25);
+                    sysInfo.UriageKomoku1Mei = TableGateway.FromDBString(reader, 26);
+                    sysInfo.UriageKomoku2Mei = TableGateway.FromDBString(reader, 27);
+                    sysInfo.UriageKomoku3Mei = TableGateway.FromDBString(reader, 28);
+                    sysInfo.ShireKomoku1Mei = TableGateway.FromDBString(reader, 29);
+                    sysInfo.ShireKomoku2Mei = TableGateway.FromDBString(reader, 30);
+                    sysInfo.ShireKomoku3Mei = TableGateway.FromDBString(reader, 31);
+                }
+            }
             result.Target = sysInfo;
             return result;
         }

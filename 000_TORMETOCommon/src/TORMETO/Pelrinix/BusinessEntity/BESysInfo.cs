@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// システム管理情報（会社の基本設定、コードの桁数、項目の名称）です。
     /// </summary>
     [Serializable]
-    public class BESysInfo : BusinessEntityBase
+    public partial class BESysInfo : BusinessEntityBase
     {
         private Dictionary<KomokuID, string> m_Names = new Dictionary<KomokuID, string>();
 

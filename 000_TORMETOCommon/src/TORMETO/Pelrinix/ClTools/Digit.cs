@@ -14,6 +14,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>小数なし（金額など）</summary>
         public const int Zero = 0;
 
+        /// <summary>小数１桁</summary>
+        public const int One = 1;
+
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
     }

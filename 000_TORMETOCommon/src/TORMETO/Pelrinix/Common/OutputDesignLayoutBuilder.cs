@@ -73,6 +73,14 @@ namespace TORMETO.Pelrinix.Common
             return fontWidthList.GetWidth(digits);
         }
 
+        /// <summary>桁数から幅を求めます（指定の文字の大きさによる）。</summary>
+        public float GetWidthFromDigits(int digits, float fontSize)
+        {
+            FontWidthList fontWidthList = new FontWidthList();
+            fontWidthList.TargetFontSize = fontSize;
+            return fontWidthList.GetWidth(digits);
+        }
+
         /// <summary>最小の項目の幅（桁数分）</summary>
         public float MinDesignWidth(int digits)
         {

@@ -119,6 +119,12 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             this.pelrinixCheckedListBox1.UpdateItem(key, isChecked, enabled);
         }
 
+        /// <summary>チェックしている項目</summary>
+        protected PelrinixListBoxItem[] CheckedItems
+        {
+            get { return this.pelrinixCheckedListBox1.CheckedItems; }
+        }
+
         /// <summary>キーの項目をチェックしているなら true</summary>
         protected bool GetItemChecked(string key)
         {

@@ -91,6 +91,12 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
             return item != null && item.Enabled;
         }
 
+        /// <summary>チェックしている項目</summary>
+        public PelrinixListBoxItem[] CheckedItems
+        {
+            get { return this.m_ListBox.Items.Cast<PelrinixListBoxItem>().Where(i => i.Checked).ToArray(); }
+        }
+
         private PelrinixListBoxItem Find(string key)
         {
             return this.m_ListBox.Items.Cast<PelrinixListBoxItem>().FirstOrDefault(i => i.Key == key);

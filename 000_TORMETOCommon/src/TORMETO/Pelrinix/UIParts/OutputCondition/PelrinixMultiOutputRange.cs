@@ -28,6 +28,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
             {
                 PelrinixMultiOutputRangeRow row = new PelrinixMultiOutputRangeRow(i + 1);
                 row.ClickReferButton += this.Row_ClickReferButton;
+                row.Enter += this.Row_Enter;
                 this.m_Rows.Add(row);
                 panel.Controls.Add(row);
             }
@@ -40,6 +41,9 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
 
         /// <summary>範囲の参照ボタンが押されたときに起きます（e.KomokuID はその段の項目）。</summary>
         public event EventHandler<RefDataEventArgs> RangeCodeSetClickReferButton;
+
+        /// <summary>段に入ったときに起きます（状態バーに出す説明を渡します）。</summary>
+        public event GuideEventHandler FocusEnter;
 
         /// <summary>状態バーに出す、項目の一覧の説明</summary>
         public string StatusMsgCmb { get; set; }
@@ -115,6 +119,11 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
             {
                 this.m_ReferRow.ToCodeText = code;
             }
+        }
+
+        private void Row_Enter(object sender, EventArgs e)
+        {
+            this.FocusEnter?.Invoke(this, new GuideEventArgs(this.StatusMsgCmb));
         }
 
         private void Row_ClickReferButton(object sender, RefDataEventArgs e)

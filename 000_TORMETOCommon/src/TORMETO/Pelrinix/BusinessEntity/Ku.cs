@@ -1,0 +1,17 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 伝票明細の取引の区分です。
+    /// </summary>
+    public enum Ku
+    {
+        /// <summary>通常の取引</summary>
+        Trai = 0,
+        /// <summary>値引</summary>
+        Nebiki = 1,
+        /// <summary>赤伝（取消の伝票）</summary>
+        Aka = 2,
+        /// <summary>繰り返し分の取消</summary>
+        KurikaesiCancel = 3,
+    }
+}

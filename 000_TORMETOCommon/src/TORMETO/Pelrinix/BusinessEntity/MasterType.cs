@@ -1,0 +1,40 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 伝票明細の商品のマスター区分（明細行の種類）です。呼び出し側が使う名前ごとに別名を持ちます。
+    /// </summary>
+    public enum MasterType
+    {
+        /// <summary>なし</summary>
+        None = 0,
+        /// <summary>商品（在庫を持つ通常の商品）</summary>
+        Shohin = 1,
+        Master = Shohin, Item = Shohin, Material = Shohin,
+        /// <summary>雑商品（マスターにない商品）</summary>
+        Zatsu = 2,
+        NonMaster = Zatsu, BatchInput = Zatsu,
+        /// <summary>諸口・サービス</summary>
+        Service = 3,
+        /// <summary>分類（見出し）</summary>
+        Bunrui = 4,
+        /// <summary>分類計</summary>
+        BunruiKei = 5,
+        /// <summary>個数計</summary>
+        Kosu = 6,
+        /// <summary>セット商品</summary>
+        Set = 7,
+        /// <summary>差額</summary>
+        Sagaku = 8,
+        /// <summary>俵（複数単位の商品）</summary>
+        Tawara = 9,
+        /// <summary>未確定</summary>
+        Mikakutei = 10,
+        /// <summary>項目見出し（補助項目の見出し行）</summary>
+        Komokuryokyu = 11,
+        List = Komokuryokyu,
+        /// <summary>情報行</summary>
+        Joho = 12,
+        /// <summary>取引名（記事行）</summary>
+        Torihikimei = 13,
+    }
+}
