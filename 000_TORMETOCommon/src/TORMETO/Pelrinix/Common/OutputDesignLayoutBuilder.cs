@@ -9,6 +9,8 @@ namespace TORMETO.Pelrinix.Common
     /// </summary>
     public class OutputDesignLayoutBuilder
     {
+        private readonly List<string> m_InvisibleCells = new List<string>();
+
         private readonly OutputDesignLayout m_Layout;
 
         /// <summary>コンストラクタ</summary>
@@ -90,7 +92,12 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>列の幅。桁数が指定されていれば桁数から求めます。</summary>
         public float GetColumnWidth(string columnName)
         {
-            ColumnType column = this.m_Layout.ColumnTypes[columnName];
+            ColumnType column = this.m_Layout.ColumnTypes.Find(columnName);
+            if (column == null)
+            {
+                // 見せない列として除いた列には幅がありません。
+                return 0f;
+            }
             return column.WidthDigits != 0 ? this.GetWidthFromDigits(column.WidthDigits) : column.Width;
         }
 
@@ -183,13 +190,8 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>名前の項目を除きます。</summary>
         public void SetInvisibleCell(IEnumerable<string> itemNames)
         {
-            foreach (string name in itemNames.ToList())
-            {
-                foreach (OutputItemCollection items in this.ItemCollections())
-                {
-                    items.RemoveAll(item => item.Name == name);
-                }
-            }
+            // 項目は見栄え情報を返すときに除きます（その前の直しは、見せない項目の位置も直せます）。
+            this.m_InvisibleCells.AddRange(itemNames);
         }
 
         /// <summary>
@@ -197,6 +199,14 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public OutputDesignLayout ToDesignLayout()
         {
+            foreach (string name in this.m_InvisibleCells)
+            {
+                foreach (OutputItemCollection items in this.ItemCollections())
+                {
+                    items.RemoveAll(item => item.Name == name);
+                }
+            }
+            this.m_InvisibleCells.Clear();
             foreach (ColumnType column in this.m_Layout.ColumnTypes.Where(column => column.WidthDigits != 0))
             {
                 column.Width = this.GetWidthFromDigits(column.WidthDigits);
