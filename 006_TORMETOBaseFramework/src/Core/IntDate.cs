@@ -210,6 +210,10 @@ namespace TORMETO.BaseFramework
         public static bool operator ==(IntDate x, int y) { return x.m_Value == y; }
         /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
         public static bool operator !=(IntDate x, int y) { return x.m_Value != y; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator ==(int x, IntDate y) { return x == y.m_Value; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator !=(int x, IntDate y) { return x != y.m_Value; }
         public static bool operator <(IntDate x, IntDate y) { return x.m_Value < y.m_Value; }
         public static bool operator >(IntDate x, IntDate y) { return x.m_Value > y.m_Value; }
         public static bool operator <=(IntDate x, IntDate y) { return x.m_Value <= y.m_Value; }

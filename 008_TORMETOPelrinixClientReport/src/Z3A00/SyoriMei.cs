@@ -2,10 +2,6 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Client.Report;
 using TORMETO.OutputTools;
-using TORMETO.OutputTools.ReportLayout;
-using TORMETO.OutputTools.ReportLayout.Format;
-using TORMETO.OutputTools.ReportLayout.RowSchema;
-using Columns = TORMETO.Pelrinix.Client.Report.ListDetailReportColumns;
 
 namespace TORMETO.Pelrinix.Client.Report.Z3A00
 {

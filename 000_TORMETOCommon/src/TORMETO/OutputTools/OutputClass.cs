@@ -17,6 +17,7 @@ namespace TORMETO.OutputTools
         // 共通の見出し（ヘッダ）と一件ごとの明細（ボディ）の呼び名
         Common = Header,
         Record = Body,
+        Detail = Body,
 
         // Excel 出力の書式の明細の呼び名
         Excel = Body,

@@ -98,6 +98,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ShireKomoku1Mei = TableGateway.FromDBString(reader, 29);
                     sysInfo.ShireKomoku2Mei = TableGateway.FromDBString(reader, 30);
                     sysInfo.ShireKomoku3Mei = TableGateway.FromDBString(reader, 31);
+                    sysInfo.JucHacDojiDenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 32);
+                    sysInfo.JuchuNo2Mei = TableGateway.FromDBString(reader, 33);
+                    sysInfo.ChumonNo2Mei = TableGateway.FromDBString(reader, 34);
                 }
             }
             result.Target = sysInfo;

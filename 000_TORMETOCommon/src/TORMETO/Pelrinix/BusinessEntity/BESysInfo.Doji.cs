@@ -11,6 +11,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>同時入力伝票の伝票番号の桁数</summary>
         public DenpyoNoKetaType SykNykDojiDenpyoNoKeta { get; set; }
 
+        /// <summary>受注・発注の同時入力伝票の伝票番号の桁数</summary>
+        public DenpyoNoKetaType JucHacDojiDenpyoNoKeta { get; set; }
+
+        /// <summary>受注No.２の呼び名</summary>
+        public string JuchuNo2Mei { get; set; }
+
+        /// <summary>注文No.２の呼び名</summary>
+        public string ChumonNo2Mei { get; set; }
+
         /// <summary>ロット管理を使うか</summary>
         public OnOffType LotOption { get; set; }
 

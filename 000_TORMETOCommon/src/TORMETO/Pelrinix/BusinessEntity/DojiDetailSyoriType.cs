@@ -10,8 +10,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>売上だけの行</summary>
         Uriage = 1,
         UriageOnly = Uriage,
+        /// <summary>受注だけの行</summary>
+        Juchu = Uriage, JuchuKubun = Uriage,
         /// <summary>仕入だけの行</summary>
         Shire = 2,
         ShireOnly = Shire,
+        /// <summary>発注だけの行</summary>
+        Hachu = Shire, HachuKubun = Shire,
     }
 }

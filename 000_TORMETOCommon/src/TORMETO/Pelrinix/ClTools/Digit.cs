@@ -17,6 +17,12 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>小数１桁</summary>
         public const int One = 1;
 
+        /// <summary>円（小数なし）</summary>
+        public const int Yen = 0;
+
+        /// <summary>小数１桁</summary>
+        public const int OneDecimal = 1;
+
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
     }

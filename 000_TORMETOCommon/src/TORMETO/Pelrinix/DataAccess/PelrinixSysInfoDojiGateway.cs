@@ -15,7 +15,8 @@ namespace TORMETO.Pelrinix.DataAccess
             "ShireKomoku3SyosuKeta", "TaniKubun1Mei", "IrisuMei", "HakosuMei", "KikakuMei", "ColorMei",
             "SizeMei", "SyohinMei2Mei", "ProjectMei", "UriageNo2Mei", "ShireNo2Mei", "SyohinKomoku1Mei",
             "SyohinKomoku2Mei", "SyohinKomoku3Mei", "UriageKomoku1Mei", "UriageKomoku2Mei", "UriageKomoku3Mei", "ShireKomoku1Mei",
-            "ShireKomoku2Mei", "ShireKomoku3Mei" };
+            "ShireKomoku2Mei", "ShireKomoku3Mei",
+            "JucHacDojiDenpyoNoKeta", "JuchuNo2Mei", "ChumonNo2Mei" };
 
         private static readonly string[] s_Keys = new string[0];
 
