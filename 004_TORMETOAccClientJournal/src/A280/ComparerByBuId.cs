@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClTools;
-using TORMETO.Acc.ClTools.Common;
 
 namespace TORMETO.Acc.Client.Journal.A280
 {

@@ -10,7 +10,6 @@ using TORMETO.Acc.UIParts;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Controls;
 using TORMETO.Acc.ClCommon;
-using TORMETO.Acc.ClCommon.Controls;
 using TORMETO.Acc.Client.Journal.Common;
 using TORMETO.UITools;
 using TORMETO.EBTool;

@@ -4,7 +4,6 @@ using TORMETO.BaseFramework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonTools = TORMETO.Acc.ClCommon.CommonTools;
 
 namespace TORMETO.Acc.Client.Journal.A280
 {

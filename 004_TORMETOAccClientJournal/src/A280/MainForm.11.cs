@@ -2,7 +2,6 @@ namespace TORMETO.Acc.Client.Journal.A280
 {
     using TORMETO.Acc.ClTools;
     using TORMETO.ClientTemplates;
-    using TORMETO.ClientTemplates.UIParts;
     using TORMETO.Controls;
     using TORMETO.EDocIntegration.Models;
     using System;

@@ -18,11 +18,7 @@ namespace TORMETO.Acc.Client.Journal.A280
     using TORMETO.Acc.UIParts;
     using TORMETO.Acc.UIParts.Dialogs;
     using TORMETO.Acc.ClientProxy;
-    using TORMETO.Acc.BusinessEntity.Logic;
-    using TORMETO.Acc.ClTools.ClientProxy;
     using TORMETO.Acc.ClTools.Master;
-    using TORMETO.Acc.JournalCommon.ClientProxy;
-    using TORMETO.EBTool.ClientProxy;
 
     public partial class MainForm : JournalCommonClientBase
     {

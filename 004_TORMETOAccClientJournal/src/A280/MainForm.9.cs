@@ -20,8 +20,6 @@ using TORMETO.EBTool.UI.Models;
 using TORMETO.ClientTemplates;
 using TORMETO.Acc.ClTools;
 using TORMETO.EDocIntegration.Models;
-using RepType = TORMETO.Acc.BusinessEntity.AccoundRepType;
-using TORMETO.EDocIntegration.Controls;
 using TORMETO.Acc.BusinessEntity.Journal;
 
 #endregion

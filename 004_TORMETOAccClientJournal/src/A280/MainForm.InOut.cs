@@ -5,17 +5,13 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using TORMETO.Controls;
-using TORMETO.Controls.Tools;
 using TORMETO.UITools;
 using TORMETO.BaseFramework.LogWrapper;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.UITools;
-using TORMETO.ClientTemplates.UITools;
 using TORMETO.BusinessEntity;
 using TORMETO.Acc.BusinessEntity;
 
 using TORMETO.OutputTools.Oda;
-using TORMETO.OutputTools.ClTools;
 using TORMETO.Acc.ClTools.Journal;
 using TORMETO.EBTool;
 using TORMETO.EBTool.Besc.COMMON.FIELDOPERATOR;

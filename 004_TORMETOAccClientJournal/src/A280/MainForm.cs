@@ -20,14 +20,11 @@ using TORMETO.Acc.ClientProxy.LoginService;
 using TORMETO.Acc.ClientProxy.AccountService;
 using TORMETO.EBTool;
 using TORMETO.OutputTools;
-using KarinoProxy = TORMETO.Acc.ClientProxy.ClHojoKanri;
 using AccountProxy = TORMETO.Acc.ClientProxy.AccountService;
 using LoginProxy = TORMETO.Acc.ClientProxy.LoginService;
 using JournalProxy = TORMETO.Acc.ClientProxy.JournalService;
-using SlipPrintProxy = TORMETO.Acc.ClientProxy.SlipPrintService;
 using TORMETO.Acc.ClientProxy.JournalService;
 using TORMETO.Services;
-using TORMETO.EDocIntegration.Acc.ClientProxy.ConstValue;
 
 namespace TORMETO.Acc.Client.Journal.A280
 {

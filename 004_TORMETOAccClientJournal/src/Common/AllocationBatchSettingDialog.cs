@@ -15,6 +15,7 @@ using TORMETO.UITools;
 using TORMETO.Acc.UIParts;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.CodeSet;
+using TORMETO.Acc.Client.Journal.A280;
 
 namespace TORMETO.Acc.Client.Journal.Common {
 	/// <summary>

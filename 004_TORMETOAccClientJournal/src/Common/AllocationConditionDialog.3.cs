@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.Acc.ClTools;
-using TORMETO.Acc.ClCommon.Define;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.UITools;
 using TORMETO.Controls;

@@ -17,7 +17,6 @@ using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClientProxy.InputEntity;
 using TORMETO.Acc.ClTools.N200Move;
 using TORMETO.EBTool;
-using TORMETO.Acc.ClTools.Window;
 
 namespace TORMETO.Acc.Client.Journal.N210
 {

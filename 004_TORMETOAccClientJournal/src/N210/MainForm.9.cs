@@ -10,17 +10,10 @@ using TORMETO.Acc;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.BusinessEntity.AccCommonValues;
 using TORMETO.Acc.ClCommon;
-using TORMETO.Acc.ClCommon.AccCommonTableDefine;
 using TORMETO.Acc.ClCommon.AccCommonValueDefine;
 
 using TORMETO.Acc.ClientProxy;
 
-using TORMETO.Acc.UIParts.Common;
-using TORMETO.Acc.UIParts.Common.InputFunctions;
-using TORMETO.Acc.UIParts.Common.UIUtilityObjects;
-using TORMETO.Acc.UIParts.Common.UIUtilityObjects.ControlArrangements;
-using TORMETO.Acc.UIParts.Controls;
-using TORMETO.Acc.UIParts.Controls.InputParts;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.Label;
 using TORMETO.Acc.UIParts.Date;
@@ -39,7 +32,6 @@ using TORMETO.Acc.Client.Journal.Core.ObjectManage;
 using TORMETO.Acc.Client.Journal.Core.EntityProcess;
 using TORMETO.Acc.Client.Journal.Common;
 using TORMETO.Acc.Client.Journal.Common.JournalCommon;
-using CommonCallerFunctions = TORMETO.Acc.Client.Journal.Common.JournalCommon.CommonCallerFunctions;
 using TORMETO.Services.EntityRegulation;
 using TORMETO.Controls;
 
