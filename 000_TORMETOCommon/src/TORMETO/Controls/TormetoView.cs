@@ -1425,13 +1425,19 @@ namespace TORMETO.Controls
 
         private bool MoveNext(bool forward, Keys keyData)
         {
+            return MoveNext(forward, keyData, m_InputFrame.X);
+        }
+
+        /// <summary>入力中の行の startIndex 番目の入力セルから次（前）の入力できるセルへ移る</summary>
+        private bool MoveNext(bool forward, Keys keyData, int startIndex)
+        {
             List<TormetoCell> cells = InputCells();
             if (cells.Count == 0)
             {
                 return false;
             }
             int row = Math.Max(0, m_InputFrame.Y);
-            int index = m_InputFrame.X;
+            int index = startIndex;
             int total = TotalRowCount;
             bool vertical = m_InputDirection == InputDirection.Vertical || m_InputDirection == InputDirection.Down || m_InputDirection == InputDirection.Up;
             for (int step = 0; step < cells.Count * Math.Max(1, total) + 1; step++)
