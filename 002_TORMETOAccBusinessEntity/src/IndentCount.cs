@@ -36,6 +36,10 @@ namespace TORMETO.Acc.BusinessEntity
         Indent8 = 8,
         /// <summary>9段</summary>
         [EnumFieldTextAttribute("                  ")]
-        Indent9 = 9
+        Indent9 = 9,
+
+        // 呼び出し側が使う別名
+        Zero = None, One = Indent1, Two = Indent2, Three = Indent3, Four = Indent4,
+        D0 = None, D1 = Indent1, D2 = Indent2, D3 = Indent3, D4 = Indent4,
     }
 }

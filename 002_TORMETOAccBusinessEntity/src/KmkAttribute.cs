@@ -2319,6 +2319,10 @@ namespace TORMETO.Acc.BusinessEntity
         Hojo = 1,
         /// <summary>Cyu</summary>
         Cyu,
+
+        // 呼び出し側が使う別名
+        HojoCode = Hojo,
+        CyuShoCode = Cyu,
     }
 
     #endregion
