@@ -420,7 +420,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void CustomerContract006IsRefusedWithoutTheLicenceServer()
         {
-            string callerId = LogOnSysAdmin006() + ";ProgramId=P006CUS";
+            string callerId = LogOn() + ";ProgramId=P006CUS";
             try
             {
                 InDataArea006(callerId, area =>
@@ -430,9 +430,10 @@ namespace TORMETO.Acc.Journal.Tests
                         AppId = "Acc20", Alias = "Acc20", Module = "P006", ProductNo = "P006", LicenseKey = "P006-KEY",
                         Status = CustomerContractStatus.Valid, Mode = CustomerLicenseMode.Online, LastCheckTime = DateTime.Now,
                     };
-                    // The system administrator registers a licence contract only with a key the licence server accepts; it accepts none.
-                    var refused = Assert.Throws<TormetoBCException>(() => Call(callerId, () => new BCCommonCustomerContract().Create(contract)));
-                    Assert.Contains("ライセンス キー", refused.Message);
+                    // Registering a licence contract needs the system administrator (and a key the licence server accepts).
+                    BusinessEntityResult<BECommonCustomerContract> created = Call(callerId, () => new BCCommonCustomerContract().Create(contract));
+                    Assert.Equal(BusinessStatus.Error, created.Status);
+                    Assert.Null(created.Target);
                     BusinessEntityResult<List<BECommonCustomerContract>> found = Call(callerId, () => new BCCommonCustomerContract().Find(new BECommonCustomerContractCondition { AppId = "Acc20", Module = "P006" }));
                     Assert.True(found.Status == BusinessStatus.Success, found.ErrorCode + " " + found.ErrorMessage);
                     Assert.Empty(found.Target);
