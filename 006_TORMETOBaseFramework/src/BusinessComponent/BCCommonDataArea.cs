@@ -1185,7 +1185,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
         /// eDOC用会社識別ID補正
         /// </summary>
         [MethodException(ExceptionVerbType.Change, Subject = "eDOC用会社識別ID", ErrCode = MethodCode_CorrectEDocCompanyChainIds_Internal + ExpErrCode)]
-        internal BusinessResult CorrectEDocCompanyChainIds_Internal() {
+        internal virtual BusinessResult CorrectEDocCompanyChainIds_Internal() {
 
             BusinessResult businessResult = new BusinessResult();
             BCCommonDataAreaMethodContext methodContext = new BCCommonDataAreaMethodContext(businessResult);
