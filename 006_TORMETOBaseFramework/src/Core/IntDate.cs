@@ -206,10 +206,14 @@ namespace TORMETO.BaseFramework
         public static explicit operator IntDate(int value) { return new IntDate(value); }
         public static bool operator ==(IntDate x, IntDate y) { return x.m_Value == y.m_Value; }
         public static bool operator !=(IntDate x, IntDate y) { return x.m_Value != y.m_Value; }
-        /// <summary>yyyyMMdd の数と比べます（0 は空の日付）。</summary>
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
         public static bool operator ==(IntDate x, int y) { return x.m_Value == y; }
-        /// <summary>yyyyMMdd の数と比べます（0 は空の日付）。</summary>
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
         public static bool operator !=(IntDate x, int y) { return x.m_Value != y; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator ==(int x, IntDate y) { return x == y.m_Value; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator !=(int x, IntDate y) { return x != y.m_Value; }
         public static bool operator <(IntDate x, IntDate y) { return x.m_Value < y.m_Value; }
         public static bool operator >(IntDate x, IntDate y) { return x.m_Value > y.m_Value; }
         public static bool operator <=(IntDate x, IntDate y) { return x.m_Value <= y.m_Value; }
