@@ -104,6 +104,20 @@ namespace TORMETO.BaseFramework
             return Format(format, culture);
         }
 
+        /// <summary>暦と形を指定して表示用に書式化します。空の日付は空文字列です。</summary>
+        public string ToDisplayString(KoyomiMode koyomiMode, IntDateDisplayStyle style)
+        {
+            bool wareki = koyomiMode == KoyomiMode.Wareki;
+            string format = style == IntDateDisplayStyle.Simple
+                ? (wareki ? "{0:%g}{0:yy}/{0:MM}/{0:dd}" : "{0:yyyy}/{0:MM}/{0:dd}")
+                : (wareki ? "{0:%g}{0,2:%y}年{0,2:%M}月{0,2:%d}日" : "{0:yyyy}年{0,2:%M}月{0,2:%d}日");
+            if (style == IntDateDisplayStyle.IncludeDayOfWeek)
+            {
+                format += "({0:ddd})";
+            }
+            return wareki ? ToWarekiString(format) : Format(format, new CultureInfo("ja-JP"));
+        }
+
         private string Format(string format, IFormatProvider provider)
         {
             if (IsEmpty())
