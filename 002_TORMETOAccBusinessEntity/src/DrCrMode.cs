@@ -28,5 +28,10 @@ namespace TORMETO.Acc.BusinessEntity
         NegativeMode = Cr,
         RD = Dr,
         Nothing = None,
+        // 他の版の名前（借方は伝票の左、貸方は右）
+        Borrow = Dr, Lend = Cr, DR = Dr, CR = Cr, DEBIT = Dr, CREDIT = Cr, TYPE_DR = Dr, TYPE_CR = Cr,
+        DrSide = Dr, CrSide = Cr, DrMode = Dr, CrMode = Cr, DebitSide = Dr, CreditSide = Cr, Debtor = Dr, Creditor = Cr,
+        LeftCell = Dr, RightCell = Cr,
+        NON = None, Non = None, NotSet = None, EMPTY = None, Undefined = None, Unknown = None, TYPE_NULL = None,
     }
 }
