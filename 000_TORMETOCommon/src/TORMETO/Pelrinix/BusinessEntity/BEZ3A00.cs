@@ -9,289 +9,289 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEZ3A00 : BusinessEntityBase
     {
-        /// <summary>Ararieki</summary>
+        /// <summary>粗利益</summary>
         public decimal Ararieki { get; set; }
 
-        /// <summary>BaiTanka</summary>
+        /// <summary>売単価</summary>
         public decimal BaiTanka { get; set; }
 
-        /// <summary>BaikaKingaku</summary>
+        /// <summary>受注（税込）金額</summary>
         public decimal BaikaKingaku { get; set; }
 
-        /// <summary>ChumonNo</summary>
+        /// <summary>注文No（発注伝票No）</summary>
         public int ChumonNo { get; set; }
 
-        /// <summary>ChumonNo2</summary>
+        /// <summary>注文No.２</summary>
         public string ChumonNo2 { get; set; }
 
-        /// <summary>Color</summary>
+        /// <summary>カラー</summary>
         public string Color { get; set; }
 
-        /// <summary>DenpyoNo</summary>
+        /// <summary>同時入力伝票No</summary>
         public int DenpyoNo { get; set; }
 
-        /// <summary>DojiId</summary>
+        /// <summary>同時入力伝票ID</summary>
         public int DojiId { get; set; }
 
-        /// <summary>Fusen</summary>
+        /// <summary>付箋</summary>
         public string Fusen { get; set; }
 
-        /// <summary>GenTanka</summary>
+        /// <summary>原単価</summary>
         public decimal GenTanka { get; set; }
 
-        /// <summary>Genka</summary>
+        /// <summary>原価</summary>
         public decimal Genka { get; set; }
 
-        /// <summary>HachuBiko</summary>
+        /// <summary>発注備考</summary>
         public string HachuBiko { get; set; }
 
-        /// <summary>HachuBumonCode</summary>
+        /// <summary>発注部門コード</summary>
         public string HachuBumonCode { get; set; }
 
-        /// <summary>HachuChokusosakiCode</summary>
+        /// <summary>発注の直送先コード</summary>
         public string HachuChokusosakiCode { get; set; }
 
-        /// <summary>HachuHakosu</summary>
+        /// <summary>発注ケース数</summary>
         public decimal HachuHakosu { get; set; }
 
-        /// <summary>HachuHakosuKeta</summary>
+        /// <summary>発注ケース数の小数桁</summary>
         public int HachuHakosuKeta { get; set; }
 
-        /// <summary>HachuIrisu</summary>
+        /// <summary>発注入数</summary>
         public decimal HachuIrisu { get; set; }
 
-        /// <summary>HachuIrisuKeta</summary>
+        /// <summary>発注入数の小数桁</summary>
         public int HachuIrisuKeta { get; set; }
 
-        /// <summary>HachuKingaku</summary>
+        /// <summary>発注金額</summary>
         public decimal HachuKingaku { get; set; }
 
-        /// <summary>HachuKingakuZeikomi</summary>
+        /// <summary>発注金額（税込）合計</summary>
         public decimal HachuKingakuZeikomi { get; set; }
 
-        /// <summary>HachuMaisu</summary>
+        /// <summary>発注枚数</summary>
         public int HachuMaisu { get; set; }
 
-        /// <summary>HachuMasterKubun</summary>
+        /// <summary>発注明細のマスター区分</summary>
         public MasterType HachuMasterKubun { get; set; }
 
-        /// <summary>HachuProCode</summary>
+        /// <summary>発注プロジェクトコード</summary>
         public string HachuProCode { get; set; }
 
-        /// <summary>HachuSuryo</summary>
+        /// <summary>発注数量</summary>
         public decimal HachuSuryo { get; set; }
 
-        /// <summary>HachuSuryoKeta</summary>
+        /// <summary>発注数量の小数桁</summary>
         public int HachuSuryoKeta { get; set; }
 
-        /// <summary>HachuTani</summary>
+        /// <summary>発注単位</summary>
         public string HachuTani { get; set; }
 
-        /// <summary>HachuTaniKubun</summary>
+        /// <summary>発注単位区分</summary>
         public int HachuTaniKubun { get; set; }
 
-        /// <summary>HachuTaniKubun1Suryo</summary>
+        /// <summary>発注単位１数量</summary>
         public decimal HachuTaniKubun1Suryo { get; set; }
 
-        /// <summary>HachuTaniKubun1SuryoKeta</summary>
+        /// <summary>発注単位１数量の小数桁</summary>
         public int HachuTaniKubun1SuryoKeta { get; set; }
 
-        /// <summary>HachuTaniKubun1Tani</summary>
+        /// <summary>発注単位１単位</summary>
         public string HachuTaniKubun1Tani { get; set; }
 
-        /// <summary>HachuTanka</summary>
+        /// <summary>発注単価</summary>
         public decimal HachuTanka { get; set; }
 
-        /// <summary>HachuTankaKeta</summary>
+        /// <summary>発注単価の小数桁</summary>
         public int HachuTankaKeta { get; set; }
 
-        /// <summary>HachuTantosyaCode</summary>
+        /// <summary>発注担当者コード</summary>
         public string HachuTantosyaCode { get; set; }
 
-        /// <summary>HachuTekiyoMei</summary>
+        /// <summary>発注摘要</summary>
         public string HachuTekiyoMei { get; set; }
 
-        /// <summary>Hachubi</summary>
+        /// <summary>発注日</summary>
         public IntDate Hachubi { get; set; }
 
-        /// <summary>HachusakiCode</summary>
+        /// <summary>発注先コード</summary>
         public string HachusakiCode { get; set; }
 
-        /// <summary>HachusakiMei</summary>
+        /// <summary>発注先名（名称１と名称２）</summary>
         public string HachusakiMei { get; set; }
 
-        /// <summary>HachusakiMei1</summary>
+        /// <summary>発注先名１</summary>
         public string HachusakiMei1 { get; set; }
 
-        /// <summary>HachusakiMei2</summary>
+        /// <summary>発注先名２</summary>
         public string HachusakiMei2 { get; set; }
 
-        /// <summary>IsFirstMeisai</summary>
+        /// <summary>伝票の先頭の明細か</summary>
         public bool IsFirstMeisai { get; set; }
 
-        /// <summary>JuchuBiko</summary>
+        /// <summary>受注備考</summary>
         public string JuchuBiko { get; set; }
 
-        /// <summary>JuchuBumonCode</summary>
+        /// <summary>受注部門コード</summary>
         public string JuchuBumonCode { get; set; }
 
-        /// <summary>JuchuChokusosakiCode</summary>
+        /// <summary>受注の直送先コード</summary>
         public string JuchuChokusosakiCode { get; set; }
 
-        /// <summary>JuchuHachuKubun</summary>
+        /// <summary>受注発注区分</summary>
         public DojiDetailSyoriType JuchuHachuKubun { get; set; }
 
-        /// <summary>JuchuHakosu</summary>
+        /// <summary>受注ケース数</summary>
         public decimal JuchuHakosu { get; set; }
 
-        /// <summary>JuchuHakosuKeta</summary>
+        /// <summary>受注ケース数の小数桁</summary>
         public int JuchuHakosuKeta { get; set; }
 
-        /// <summary>JuchuIrisu</summary>
+        /// <summary>受注入数</summary>
         public decimal JuchuIrisu { get; set; }
 
-        /// <summary>JuchuIrisuKeta</summary>
+        /// <summary>受注入数の小数桁</summary>
         public int JuchuIrisuKeta { get; set; }
 
-        /// <summary>JuchuKingaku</summary>
+        /// <summary>受注金額</summary>
         public decimal JuchuKingaku { get; set; }
 
-        /// <summary>JuchuKingakuZeikomi</summary>
+        /// <summary>受注金額（税込）合計</summary>
         public decimal JuchuKingakuZeikomi { get; set; }
 
-        /// <summary>JuchuKu</summary>
+        /// <summary>受注明細の取引区分（摘要の繰り返し取消を含む）</summary>
         public Ku JuchuKu { get; set; }
 
-        /// <summary>JuchuLotLimit</summary>
+        /// <summary>受注ロット有効期限</summary>
         public IntDate JuchuLotLimit { get; set; }
 
-        /// <summary>JuchuLotNo</summary>
+        /// <summary>受注ロットNo</summary>
         public string JuchuLotNo { get; set; }
 
-        /// <summary>JuchuMaisu</summary>
+        /// <summary>受注枚数</summary>
         public int JuchuMaisu { get; set; }
 
-        /// <summary>JuchuMasterKubun</summary>
+        /// <summary>受注明細のマスター区分</summary>
         public MasterType JuchuMasterKubun { get; set; }
 
-        /// <summary>JuchuNo</summary>
+        /// <summary>受注伝票No</summary>
         public int JuchuNo { get; set; }
 
-        /// <summary>JuchuNo2</summary>
+        /// <summary>受注No.２</summary>
         public string JuchuNo2 { get; set; }
 
-        /// <summary>JuchuProCode</summary>
+        /// <summary>受注プロジェクトコード</summary>
         public string JuchuProCode { get; set; }
 
-        /// <summary>JuchuSuryo</summary>
+        /// <summary>受注数量</summary>
         public decimal JuchuSuryo { get; set; }
 
-        /// <summary>JuchuSuryoKeta</summary>
+        /// <summary>受注数量の小数桁</summary>
         public int JuchuSuryoKeta { get; set; }
 
-        /// <summary>JuchuTani</summary>
+        /// <summary>受注単位</summary>
         public string JuchuTani { get; set; }
 
-        /// <summary>JuchuTaniKubun</summary>
+        /// <summary>受注単位区分</summary>
         public int JuchuTaniKubun { get; set; }
 
-        /// <summary>JuchuTaniKubun1Suryo</summary>
+        /// <summary>受注単位１数量</summary>
         public decimal JuchuTaniKubun1Suryo { get; set; }
 
-        /// <summary>JuchuTaniKubun1SuryoKeta</summary>
+        /// <summary>受注単位１数量の小数桁</summary>
         public int JuchuTaniKubun1SuryoKeta { get; set; }
 
-        /// <summary>JuchuTaniKubun1Tani</summary>
+        /// <summary>受注単位１単位</summary>
         public string JuchuTaniKubun1Tani { get; set; }
 
-        /// <summary>JuchuTanka</summary>
+        /// <summary>受注単価</summary>
         public decimal JuchuTanka { get; set; }
 
-        /// <summary>JuchuTankaKeta</summary>
+        /// <summary>受注単価の小数桁</summary>
         public int JuchuTankaKeta { get; set; }
 
-        /// <summary>JuchuTantosyaCode</summary>
+        /// <summary>受注担当者コード</summary>
         public string JuchuTantosyaCode { get; set; }
 
-        /// <summary>JuchuTekiyoMei</summary>
+        /// <summary>受注摘要</summary>
         public string JuchuTekiyoMei { get; set; }
 
-        /// <summary>Juchubi</summary>
+        /// <summary>受注日</summary>
         public IntDate Juchubi { get; set; }
 
-        /// <summary>JunJuchuKingaku</summary>
+        /// <summary>純受注金額</summary>
         public decimal JunJuchuKingaku { get; set; }
 
-        /// <summary>KikakuKataban</summary>
+        /// <summary>規格・型番</summary>
         public string KikakuKataban { get; set; }
 
-        /// <summary>Ku</summary>
+        /// <summary>受注明細の取引区分</summary>
         public Ku Ku { get; set; }
 
-        /// <summary>MasterKubun</summary>
+        /// <summary>明細のマスター区分</summary>
         public MasterType MasterKubun { get; set; }
 
-        /// <summary>RiekiRitsu</summary>
+        /// <summary>利益率（％）</summary>
         public decimal RiekiRitsu { get; set; }
 
-        /// <summary>ShireKomoku1</summary>
+        /// <summary>仕入項目１</summary>
         public decimal ShireKomoku1 { get; set; }
 
-        /// <summary>ShireKomoku2</summary>
+        /// <summary>仕入項目２</summary>
         public decimal ShireKomoku2 { get; set; }
 
-        /// <summary>ShireKomoku3</summary>
+        /// <summary>仕入項目３</summary>
         public decimal ShireKomoku3 { get; set; }
 
-        /// <summary>Size</summary>
+        /// <summary>サイズ</summary>
         public string Size { get; set; }
 
-        /// <summary>SokoCode</summary>
+        /// <summary>倉庫コード</summary>
         public string SokoCode { get; set; }
 
-        /// <summary>Suryo</summary>
+        /// <summary>数量</summary>
         public decimal Suryo { get; set; }
 
-        /// <summary>SyohinCode</summary>
+        /// <summary>商品コード</summary>
         public string SyohinCode { get; set; }
 
-        /// <summary>SyohinKomoku1</summary>
+        /// <summary>商品項目１</summary>
         public decimal SyohinKomoku1 { get; set; }
 
-        /// <summary>SyohinKomoku2</summary>
+        /// <summary>商品項目２</summary>
         public decimal SyohinKomoku2 { get; set; }
 
-        /// <summary>SyohinKomoku3</summary>
+        /// <summary>商品項目３</summary>
         public decimal SyohinKomoku3 { get; set; }
 
-        /// <summary>SyohinMei</summary>
+        /// <summary>商品名</summary>
         public string SyohinMei { get; set; }
 
-        /// <summary>SyohinMei2</summary>
+        /// <summary>商品名２</summary>
         public string SyohinMei2 { get; set; }
 
-        /// <summary>SyoriKubun</summary>
+        /// <summary>処理区分</summary>
         public DojiHeaderSyoriType SyoriKubun { get; set; }
 
-        /// <summary>TokuisakiCode</summary>
+        /// <summary>得意先コード</summary>
         public string TokuisakiCode { get; set; }
 
-        /// <summary>TokuisakiMei</summary>
+        /// <summary>得意先名（名称１と名称２）</summary>
         public string TokuisakiMei { get; set; }
 
-        /// <summary>TokuisakiMei1</summary>
+        /// <summary>得意先名１</summary>
         public string TokuisakiMei1 { get; set; }
 
-        /// <summary>TokuisakiMei2</summary>
+        /// <summary>得意先名２</summary>
         public string TokuisakiMei2 { get; set; }
 
-        /// <summary>UriageKomoku1</summary>
+        /// <summary>売上項目１</summary>
         public decimal UriageKomoku1 { get; set; }
 
-        /// <summary>UriageKomoku2</summary>
+        /// <summary>売上項目２</summary>
         public decimal UriageKomoku2 { get; set; }
 
-        /// <summary>UriageKomoku3</summary>
+        /// <summary>売上項目３</summary>
         public decimal UriageKomoku3 { get; set; }
 
         /// <summary>複製を作ります。</summary>

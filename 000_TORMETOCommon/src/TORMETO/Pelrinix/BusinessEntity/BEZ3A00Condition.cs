@@ -9,10 +9,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEZ3A00Condition : BEPelrinixConditionBase
     {
-        /// <summary>ChumonNoFrom</summary>
+        /// <summary>注文No（開始）</summary>
         public int ChumonNoFrom { get; set; }
 
-        /// <summary>ChumonNoTo</summary>
+        /// <summary>注文No（終了）</summary>
         public int ChumonNoTo { get; set; }
 
         /// <summary>DenpyoNoFrom</summary>
@@ -21,229 +21,229 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>DenpyoNoTo</summary>
         public int DenpyoNoTo { get; set; }
 
-        /// <summary>HachubiFrom</summary>
+        /// <summary>発注日（開始）</summary>
         public IntDate HachubiFrom { get; set; }
 
-        /// <summary>HachubiTo</summary>
+        /// <summary>発注日（終了）</summary>
         public IntDate HachubiTo { get; set; }
 
-        /// <summary>IsArarieki</summary>
+        /// <summary>出力項目：粗利益</summary>
         public bool IsArarieki { get; set; } = true;
 
-        /// <summary>IsBaiTanka</summary>
+        /// <summary>出力項目：売単価</summary>
         public bool IsBaiTanka { get; set; } = true;
 
-        /// <summary>IsBaikaKingaku</summary>
+        /// <summary>出力項目：受注（税込）金額</summary>
         public bool IsBaikaKingaku { get; set; } = true;
 
-        /// <summary>IsChumonNo</summary>
+        /// <summary>出力項目：注文No</summary>
         public bool IsChumonNo { get; set; } = true;
 
-        /// <summary>IsChumonNo2</summary>
+        /// <summary>出力項目：注文No.２</summary>
         public bool IsChumonNo2 { get; set; } = true;
 
-        /// <summary>IsColor</summary>
+        /// <summary>出力項目：カラー</summary>
         public bool IsColor { get; set; } = true;
 
-        /// <summary>IsDenpyoNo</summary>
+        /// <summary>出力項目：同時入力伝票No</summary>
         public bool IsDenpyoNo { get; set; } = true;
 
-        /// <summary>IsFusen</summary>
+        /// <summary>出力項目：付箋</summary>
         public bool IsFusen { get; set; } = true;
 
-        /// <summary>IsGenTanka</summary>
+        /// <summary>出力項目：原単価</summary>
         public bool IsGenTanka { get; set; } = true;
 
-        /// <summary>IsGenka</summary>
+        /// <summary>出力項目：原価</summary>
         public bool IsGenka { get; set; } = true;
 
-        /// <summary>IsHachuBiko</summary>
+        /// <summary>出力項目：発注備考</summary>
         public bool IsHachuBiko { get; set; } = true;
 
-        /// <summary>IsHachuBumonCode</summary>
+        /// <summary>出力項目：発注部門コード</summary>
         public bool IsHachuBumonCode { get; set; } = true;
 
-        /// <summary>IsHachuChokusosakiCode</summary>
+        /// <summary>出力項目：発注の直送先コード</summary>
         public bool IsHachuChokusosakiCode { get; set; } = true;
 
-        /// <summary>IsHachuHakosu</summary>
+        /// <summary>出力項目：発注ケース数</summary>
         public bool IsHachuHakosu { get; set; } = true;
 
-        /// <summary>IsHachuIrisu</summary>
+        /// <summary>出力項目：発注入数</summary>
         public bool IsHachuIrisu { get; set; } = true;
 
-        /// <summary>IsHachuKingaku</summary>
+        /// <summary>出力項目：発注金額</summary>
         public bool IsHachuKingaku { get; set; } = true;
 
-        /// <summary>IsHachuKingakuZeikomi</summary>
+        /// <summary>出力項目：発注金額（税込）合計</summary>
         public bool IsHachuKingakuZeikomi { get; set; } = true;
 
-        /// <summary>IsHachuMaisu</summary>
+        /// <summary>出力項目：発注枚数</summary>
         public bool IsHachuMaisu { get; set; } = true;
 
-        /// <summary>IsHachuProCode</summary>
+        /// <summary>出力項目：発注プロジェクトコード</summary>
         public bool IsHachuProCode { get; set; } = true;
 
-        /// <summary>IsHachuSuryo</summary>
+        /// <summary>出力項目：発注数量</summary>
         public bool IsHachuSuryo { get; set; } = true;
 
-        /// <summary>IsHachuTani</summary>
+        /// <summary>出力項目：発注単位</summary>
         public bool IsHachuTani { get; set; } = true;
 
-        /// <summary>IsHachuTaniKubun</summary>
+        /// <summary>出力項目：発注単位区分</summary>
         public bool IsHachuTaniKubun { get; set; } = true;
 
-        /// <summary>IsHachuTaniKubun1SuryoTani</summary>
+        /// <summary>出力項目：発注単位１数量・単位</summary>
         public bool IsHachuTaniKubun1SuryoTani { get; set; } = true;
 
-        /// <summary>IsHachuTanka</summary>
+        /// <summary>出力項目：発注単価</summary>
         public bool IsHachuTanka { get; set; } = true;
 
-        /// <summary>IsHachuTantosyaCode</summary>
+        /// <summary>出力項目：発注担当者コード</summary>
         public bool IsHachuTantosyaCode { get; set; } = true;
 
-        /// <summary>IsHachuTekiyoMei</summary>
+        /// <summary>出力項目：発注摘要</summary>
         public bool IsHachuTekiyoMei { get; set; } = true;
 
-        /// <summary>IsHachubi</summary>
+        /// <summary>出力項目：発注日</summary>
         public bool IsHachubi { get; set; } = true;
 
-        /// <summary>IsHachusakiCode</summary>
+        /// <summary>出力項目：発注先コード</summary>
         public bool IsHachusakiCode { get; set; } = true;
 
-        /// <summary>IsHachusakiMei</summary>
+        /// <summary>出力項目：発注先名</summary>
         public bool IsHachusakiMei { get; set; } = true;
 
-        /// <summary>IsJuchuBiko</summary>
+        /// <summary>出力項目：受注備考</summary>
         public bool IsJuchuBiko { get; set; } = true;
 
-        /// <summary>IsJuchuBumonCode</summary>
+        /// <summary>出力項目：受注部門コード</summary>
         public bool IsJuchuBumonCode { get; set; } = true;
 
-        /// <summary>IsJuchuChokusosakiCode</summary>
+        /// <summary>出力項目：受注の直送先コード</summary>
         public bool IsJuchuChokusosakiCode { get; set; } = true;
 
-        /// <summary>IsJuchuHachuKubun</summary>
+        /// <summary>出力項目：受注発注区分</summary>
         public bool IsJuchuHachuKubun { get; set; } = true;
 
-        /// <summary>IsJuchuHakosu</summary>
+        /// <summary>出力項目：受注ケース数</summary>
         public bool IsJuchuHakosu { get; set; } = true;
 
-        /// <summary>IsJuchuIrisu</summary>
+        /// <summary>出力項目：受注入数</summary>
         public bool IsJuchuIrisu { get; set; } = true;
 
-        /// <summary>IsJuchuKingaku</summary>
+        /// <summary>出力項目：受注金額</summary>
         public bool IsJuchuKingaku { get; set; } = true;
 
-        /// <summary>IsJuchuKingakuZeikomi</summary>
+        /// <summary>出力項目：受注金額（税込）合計</summary>
         public bool IsJuchuKingakuZeikomi { get; set; } = true;
 
-        /// <summary>IsJuchuLotNo</summary>
+        /// <summary>出力項目：受注ロットNo</summary>
         public bool IsJuchuLotNo { get; set; } = true;
 
-        /// <summary>IsJuchuLotYukoKigen</summary>
+        /// <summary>出力項目：受注ロット有効期限</summary>
         public bool IsJuchuLotYukoKigen { get; set; } = true;
 
-        /// <summary>IsJuchuMaisu</summary>
+        /// <summary>出力項目：受注枚数</summary>
         public bool IsJuchuMaisu { get; set; } = true;
 
-        /// <summary>IsJuchuNo</summary>
+        /// <summary>出力項目：受注伝票No</summary>
         public bool IsJuchuNo { get; set; } = true;
 
-        /// <summary>IsJuchuNo2</summary>
+        /// <summary>出力項目：受注No.２</summary>
         public bool IsJuchuNo2 { get; set; } = true;
 
-        /// <summary>IsJuchuProCode</summary>
+        /// <summary>出力項目：受注プロジェクトコード</summary>
         public bool IsJuchuProCode { get; set; } = true;
 
-        /// <summary>IsJuchuSuryo</summary>
+        /// <summary>出力項目：受注数量</summary>
         public bool IsJuchuSuryo { get; set; } = true;
 
-        /// <summary>IsJuchuTani</summary>
+        /// <summary>出力項目：受注単位</summary>
         public bool IsJuchuTani { get; set; } = true;
 
-        /// <summary>IsJuchuTaniKubun</summary>
+        /// <summary>出力項目：受注単位区分</summary>
         public bool IsJuchuTaniKubun { get; set; } = true;
 
-        /// <summary>IsJuchuTaniKubun1SuryoTani</summary>
+        /// <summary>出力項目：受注単位１数量・単位</summary>
         public bool IsJuchuTaniKubun1SuryoTani { get; set; } = true;
 
-        /// <summary>IsJuchuTanka</summary>
+        /// <summary>出力項目：受注単価</summary>
         public bool IsJuchuTanka { get; set; } = true;
 
-        /// <summary>IsJuchuTantosyaCode</summary>
+        /// <summary>出力項目：受注担当者コード</summary>
         public bool IsJuchuTantosyaCode { get; set; } = true;
 
-        /// <summary>IsJuchuTekiyoMei</summary>
+        /// <summary>出力項目：受注摘要</summary>
         public bool IsJuchuTekiyoMei { get; set; } = true;
 
-        /// <summary>IsJuchubi</summary>
+        /// <summary>出力項目：受注日</summary>
         public bool IsJuchubi { get; set; } = true;
 
-        /// <summary>IsKikakuKataban</summary>
+        /// <summary>出力項目：規格・型番</summary>
         public bool IsKikakuKataban { get; set; } = true;
 
-        /// <summary>IsOutputDetail</summary>
+        /// <summary>明細を出力するか（しなければ伝票ごとに先頭の明細だけ）</summary>
         public bool IsOutputDetail { get; set; } = true;
 
-        /// <summary>IsRiekiritsu</summary>
+        /// <summary>出力項目：利益率（％）</summary>
         public bool IsRiekiritsu { get; set; } = true;
 
-        /// <summary>IsShireKomoku1</summary>
+        /// <summary>出力項目：仕入項目１</summary>
         public bool IsShireKomoku1 { get; set; } = true;
 
-        /// <summary>IsShireKomoku2</summary>
+        /// <summary>出力項目：仕入項目２</summary>
         public bool IsShireKomoku2 { get; set; } = true;
 
-        /// <summary>IsShireKomoku3</summary>
+        /// <summary>出力項目：仕入項目３</summary>
         public bool IsShireKomoku3 { get; set; } = true;
 
-        /// <summary>IsSize</summary>
+        /// <summary>出力項目：サイズ</summary>
         public bool IsSize { get; set; } = true;
 
-        /// <summary>IsSokoCode</summary>
+        /// <summary>出力項目：倉庫コード</summary>
         public bool IsSokoCode { get; set; } = true;
 
-        /// <summary>IsSyohinCode</summary>
+        /// <summary>出力項目：商品コード</summary>
         public bool IsSyohinCode { get; set; } = true;
 
-        /// <summary>IsSyohinKomoku1</summary>
+        /// <summary>出力項目：商品項目１</summary>
         public bool IsSyohinKomoku1 { get; set; } = true;
 
-        /// <summary>IsSyohinKomoku2</summary>
+        /// <summary>出力項目：商品項目２</summary>
         public bool IsSyohinKomoku2 { get; set; } = true;
 
-        /// <summary>IsSyohinKomoku3</summary>
+        /// <summary>出力項目：商品項目３</summary>
         public bool IsSyohinKomoku3 { get; set; } = true;
 
-        /// <summary>IsSyohinMei</summary>
+        /// <summary>出力項目：商品名</summary>
         public bool IsSyohinMei { get; set; } = true;
 
-        /// <summary>IsSyohinMei2</summary>
+        /// <summary>出力項目：商品名２</summary>
         public bool IsSyohinMei2 { get; set; } = true;
 
-        /// <summary>IsSyoriMei</summary>
+        /// <summary>出力項目：処理名</summary>
         public bool IsSyoriMei { get; set; } = true;
 
-        /// <summary>IsTokuisakiCode</summary>
+        /// <summary>出力項目：得意先コード</summary>
         public bool IsTokuisakiCode { get; set; } = true;
 
-        /// <summary>IsTokuisakiMei</summary>
+        /// <summary>出力項目：得意先名</summary>
         public bool IsTokuisakiMei { get; set; } = true;
 
-        /// <summary>IsUriageKomoku1</summary>
+        /// <summary>出力項目：売上項目１</summary>
         public bool IsUriageKomoku1 { get; set; } = true;
 
-        /// <summary>IsUriageKomoku2</summary>
+        /// <summary>出力項目：売上項目２</summary>
         public bool IsUriageKomoku2 { get; set; } = true;
 
-        /// <summary>IsUriageKomoku3</summary>
+        /// <summary>出力項目：売上項目３</summary>
         public bool IsUriageKomoku3 { get; set; } = true;
 
-        /// <summary>IsZ3100</summary>
+        /// <summary>出力対象：発注・受注（Z3100 で入力した伝票）</summary>
         public bool IsZ3100 { get; set; } = true;
 
-        /// <summary>IsZ3200</summary>
+        /// <summary>出力対象：受注・発注（Z3200 で入力した伝票）</summary>
         public bool IsZ3200 { get; set; } = true;
 
         /// <summary>JuchuNoFrom</summary>
@@ -252,13 +252,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>JuchuNoTo</summary>
         public int JuchuNoTo { get; set; }
 
-        /// <summary>JuchubiFrom</summary>
+        /// <summary>受注日（開始）</summary>
         public IntDate JuchubiFrom { get; set; }
 
-        /// <summary>JuchubiTo</summary>
+        /// <summary>受注日（終了）</summary>
         public IntDate JuchubiTo { get; set; }
 
-        /// <summary>SyohinMei2DisplayDigits</summary>
+        /// <summary>商品名２の表示桁数</summary>
         public int SyohinMei2DisplayDigits { get; set; } = 20;
     }
 }
