@@ -3490,6 +3490,9 @@ namespace TORMETO.Acc.BusinessEntity
         Reference,
         Disabled = None,
         Closing = Reference,
+        // 他の版の名前（ロックしていない＝使える）
+        NoLock = None, NotLock = None, NOTLOCK = None, NotLocked = None, NoLocked = None, NonLock = None,
+        UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
     }
 
     #endregion
