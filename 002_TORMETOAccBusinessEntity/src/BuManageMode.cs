@@ -37,6 +37,8 @@ namespace TORMETO.Acc.BusinessEntity {
         ExpandAccount = PLKmk,
         BuId = AllKmk,
         Mgr = NotManage,
+        // 他の版の名前（管理しない）
+        NoManage = NotManage, NotManaged = NotManage, 無 = NotManage,
     }
 
 }

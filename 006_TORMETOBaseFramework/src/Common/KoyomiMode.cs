@@ -10,5 +10,7 @@ namespace TORMETO.BaseFramework
         /// <summary>他システムの暦（日付範囲を Biyodomari 形式で表示）</summary>
         B1B2 = 2,
         Drop = Seireki,
+        SEIREKI = Seireki,
+        WAREKI = Wareki,
     }
 }
