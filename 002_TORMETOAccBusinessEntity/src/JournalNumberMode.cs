@@ -34,5 +34,7 @@ namespace TORMETO.Acc.BusinessEntity
         MonthlyPerson = 5,
         SeparateInputerAndManager = 6,
         ContinuousWithinYearMgr = Yearly,
+        // 他の版の名前（伝票番号を使用しない）
+        None = NotUse,
     }
 }

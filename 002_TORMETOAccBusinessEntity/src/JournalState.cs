@@ -46,5 +46,7 @@ namespace TORMETO.Acc.BusinessEntity
         Erased = Deleted,
         Interim = Temporary,
         Acctual = Registered,
+        // 他の版の名前（未承認／確定）
+        Check = Temporary, Fix = Registered,
     }
 }
