@@ -15,7 +15,7 @@ namespace TORMETO.Acc.BusinessEntity
         Approval,
         /// <summary>階層進行方式（チェックリスト承認時の別名）</summary>
         阿万ｼｺﾐモード = Approval,
-        // 他の版の名前（承認する／しない）
+        // 他の版の名前（承認する）
         Yes = Approval,
     }
 }
