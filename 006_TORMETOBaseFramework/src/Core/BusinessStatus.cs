@@ -19,6 +19,8 @@ namespace TORMETO.BaseFramework
         Exception = Error, SystemError = Error, FatalError = Error, ApplicationError = Error,
         UserError = Error, UnknownError = Error, UndefinedError = Error, UnexpectedError = Error,
         SQLError = Error,
+        /// <summary>制約の検査に通らなかった（BCCommonSession はこの名前で失敗を判定します）</summary>
+        NotFound = Error,
 
         /// <summary>警告</summary>
         Warning = 2,
@@ -30,8 +32,5 @@ namespace TORMETO.BaseFramework
 
         /// <summary>排他ロック中</summary>
         Lock = 4,
-
-        /// <summary>対象なし</summary>
-        NotFound = 5,
     }
 }
