@@ -2445,6 +2445,7 @@ namespace TORMETO.Acc.BusinessEntity
         名称様式無効 = 0x0800,
         ImpTarget = 仕訳使用可,
         Atukaikin = 資金使用可,
+        MROC = 仕訳使用可,
     }
 
     #endregion

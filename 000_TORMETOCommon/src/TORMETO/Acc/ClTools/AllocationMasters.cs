@@ -40,7 +40,7 @@ namespace TORMETO.Acc.ClTools
         public void Initialize(List<BEKmk> kmkList, List<BEAllocationPattern> allocationPatternList,
             List<BEAllocationBasis> allocationBasisList, BETrialBalancePattern trialBalancePattern)
         {
-            base.Initialize(kmkList, null, null, null, null, null);
+            base.Initialize(kmkList, (List<BEKmk>)null, null, null, null, null);
             if (allocationPatternList != null)
             {
                 m_AllocationPatternList = allocationPatternList;

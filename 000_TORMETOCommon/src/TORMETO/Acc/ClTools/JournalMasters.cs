@@ -12,7 +12,7 @@ namespace TORMETO.Acc.ClTools
     /// ID とコードで引けるように持ちます。コードはデータ領域の照合順序で比べます。
     /// ロックされたマスタは isGetLockedItem が true のときだけ返します。
     /// </summary>
-    public class JournalMasters : IInputSlipRefMasterContainer
+    public partial class JournalMasters : IInputSlipRefMasterContainer
     {
         private readonly IClientProcess m_ClientProcess;
         private Dictionary<int, BEKmk> m_KmkDict = new Dictionary<int, BEKmk>();
