@@ -44,6 +44,7 @@ namespace TORMETO.Pelrinix.Common
             this.ButtonCancel = new TormetoButton() { Text = "キャンセル", DialogResult = DialogResult.Cancel };
             this.ButtonHelp = new TormetoButton() { Text = "ヘルプ(&H)", Visible = false };
             this.ButtonOK.Click += (sender, e) => { this.CheckValue = true; this.ClickOkButton(); };
+            this.RadioOutputType.SelectedValueChanged += (sender, e) => this.OnOutputCategoryChanged();
             this.m_ButtonOutputDigit.Click += (sender, e) => this.OnClickButtonOutputDigit();
             // 印字桁数のボタンは、帳票が OnClickButtonOutputDigit を持つときだけ表示します。
             this.m_ButtonOutputDigit.Visible = this.GetType().GetMethod("OnClickButtonOutputDigit",
