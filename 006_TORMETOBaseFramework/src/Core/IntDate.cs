@@ -104,6 +104,20 @@ namespace TORMETO.BaseFramework
             return Format(format, culture);
         }
 
+        /// <summary>暦と形を指定して表示用に書式化します。空の日付は空文字列です。</summary>
+        public string ToDisplayString(KoyomiMode koyomiMode, IntDateDisplayStyle style)
+        {
+            bool wareki = koyomiMode == KoyomiMode.Wareki;
+            string format = style == IntDateDisplayStyle.Simple
+                ? (wareki ? "{0:%g}{0:yy}/{0:MM}/{0:dd}" : "{0:yyyy}/{0:MM}/{0:dd}")
+                : (wareki ? "{0:%g}{0,2:%y}年{0,2:%M}月{0,2:%d}日" : "{0:yyyy}年{0,2:%M}月{0,2:%d}日");
+            if (style == IntDateDisplayStyle.IncludeDayOfWeek)
+            {
+                format += "({0:ddd})";
+            }
+            return wareki ? ToWarekiString(format) : Format(format, new CultureInfo("ja-JP"));
+        }
+
         private string Format(string format, IFormatProvider provider)
         {
             if (IsEmpty())
@@ -206,10 +220,14 @@ namespace TORMETO.BaseFramework
         public static explicit operator IntDate(int value) { return new IntDate(value); }
         public static bool operator ==(IntDate x, IntDate y) { return x.m_Value == y.m_Value; }
         public static bool operator !=(IntDate x, IntDate y) { return x.m_Value != y.m_Value; }
-        /// <summary>yyyyMMdd の数と比べます（0 は空の日付）。</summary>
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
         public static bool operator ==(IntDate x, int y) { return x.m_Value == y; }
-        /// <summary>yyyyMMdd の数と比べます（0 は空の日付）。</summary>
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
         public static bool operator !=(IntDate x, int y) { return x.m_Value != y; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator ==(int x, IntDate y) { return x == y.m_Value; }
+        /// <summary>数（yyyyMMdd、空は 0）と比べます。</summary>
+        public static bool operator !=(int x, IntDate y) { return x != y.m_Value; }
         public static bool operator <(IntDate x, IntDate y) { return x.m_Value < y.m_Value; }
         public static bool operator >(IntDate x, IntDate y) { return x.m_Value > y.m_Value; }
         public static bool operator <=(IntDate x, IntDate y) { return x.m_Value <= y.m_Value; }
