@@ -219,7 +219,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             var beKmk = this.AccCodeSettingSelectMaster.SelectedKmk;
             var beHojo = this.AccCodeSettingSelectMaster.SelectedHojoSimple;
             var beSho = this.AccCodeSettingSelectMaster.SelectedShoSimple;
-            var beBu = this.AccCodeSettingSelectMaster.SelectedBu;
+            var beBu = this.AccCodeSettingSelectMaster.SelectedBu ?? new TORMETO.Acc.UIParts.Dialogs.BEBuEx();
             var mgr = this.AccCodeSettingSelectMaster.SelectedMgr;
             beEBJournalSetting.PayerMyNumber = this.CodeSetPayerMyNumber.CodeText;
             beEBJournalSetting.SenderName = this.LabeledTextBoxSenderName.Text;

@@ -180,7 +180,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             get { return this.m_CodeSetFlag; }
             set
             {
-                this.m_CodeSetFlag = value;
+                this.m_CodeSetFlag = ExpandMgrFlags( value );
                 this.UpdateLayout();
             }
         }
@@ -591,6 +591,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 this.CodeSetForeignCurrency.ClientProcess = this.m_ClientProcess;
                 this.CodeSetCashFlowItem.ClientProcess = this.m_ClientProcess;
                 this.CodeSetFinancingItem.ClientProcess = this.m_ClientProcess;
+                this.CodeSetMgr.ClientProcess = this.m_ClientProcess;
+                this.CodeSetSho.ClientProcess = this.m_ClientProcess;
             }
         }
 
@@ -742,6 +744,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // of the blocks below, not from the designer order.
             this.FlowLayoutPanel.Controls.Clear();
             StringBuilder sb = new StringBuilder();
+            this.AddMgrCodeSet();
 
             if ( ( this.CodeSetFlag & CodeSetFlags.ReserveKmkName ) == CodeSetFlags.ReserveKmkName )
             {
@@ -989,6 +992,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 LabelDummy.Visible = true;
             }
 
+            this.AddShoCodeSet();
             this.FlowLayoutPanel.Update();
 
             ControlSizeUnit unit = new ControlSizeUnit(this.Line);

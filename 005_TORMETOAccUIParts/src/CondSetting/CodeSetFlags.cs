@@ -61,6 +61,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// <summary>
         /// 財務活動区分
         /// </summary>
-        FinancingItem = 1024
+        FinancingItem = 1024,
+
+        /// <summary>
+        /// 会計区分フラグ（会計区分・事業と、科目側の補助・小科目のコードセット）
+        /// </summary>
+        Mgr = 2048
     }
 }

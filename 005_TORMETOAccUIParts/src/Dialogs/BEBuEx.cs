@@ -5,7 +5,7 @@ namespace TORMETO.Acc.UIParts.Dialogs {
     /// <summary>
     /// 共通出力条件指定パーツに設定する部門と部門グループクラス
     /// </summary>
-    public class BEBuEx : BusinessEntityBase {
+    public partial class BEBuEx : BusinessEntityBase {
         /// <summary>
         /// Both entities are created up front so callers can read either one without a null check,
         /// whichever kind EntityType names.

@@ -6,7 +6,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
     /// <summary>
     /// 会計区分のコードセットの選択肢です。Target は会計区分（BEMgr）または会計区分グループ（BEMgrGroup）です。
     /// </summary>
-    public class BEMgrEx : BusinessEntityBase
+    public partial class BEMgrEx : BusinessEntityBase
     {
         /// <summary>会計区分（BEMgr）または会計区分グループ（BEMgrGroup）</summary>
         public object Target { get; set; }
