@@ -320,6 +320,26 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// AB50 (bank data receiving) opens from the launcher and loads the company's bank accounts (it refuses to start without one).
+        /// </summary>
+        [Fact]
+        public void AB50OpensWithTheBankAccountsLoaded()
+        {
+            InCompany("入出金受入004b", areaUserId => InsertRow("BankAccount", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "当座004b" }, { "AccountNumber", "1234567" } }), (host, callerId) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
+                Assert.False(form.IsDisposed);
+                object controller = typeof(TORMETO.Acc.Client.Journal.AB50.MainForm)
+                    .GetField("m_Controller", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                object masters = controller.GetType()
+                    .GetProperty("MasterManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
+                var accounts = (IList<BEXBankAccount>)masters.GetType().GetProperty("BankAccountList").GetValue(masters);
+                Assert.Equal("当座004b", accounts.Single().BankAccount.Name);
+                form.Close();
+            });
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
