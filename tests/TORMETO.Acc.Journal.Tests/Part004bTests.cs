@@ -328,6 +328,8 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany("入出金受入004b", areaUserId => InsertRow("BankAccount", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "当座004b" }, { "AccountNumber", "1234567" } }), (host, callerId) =>
             {
+                // The launcher syncs the local master cache when the data area is ready; the row was put in behind it.
+                TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
                 var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
                 Assert.False(form.IsDisposed);
                 object controller = typeof(TORMETO.Acc.Client.Journal.AB50.MainForm)
