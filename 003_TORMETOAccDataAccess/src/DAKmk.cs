@@ -463,7 +463,7 @@ namespace TORMETO.Acc.DataAccess
 
             whereQuery.Append(beCondition.KmkGroupIdOperator, "K.KmkGroupId", beCondition.KmkGroupId);
 
-            whereQuery.Append(beCondition.UseModeOperator, "K.UseMode", beCondition.UseMode);
+            whereQuery.Append(beCondition.UseModeOperator, "K.UseMode", (beCondition.UseMode) ? (short)UseMode.Normal : (short)UseMode.Adjustment);
 
             whereQuery.Append(beCondition.UpdateTimeOperator, "K.UpdateTime", beCondition.UpdateTime);
         }

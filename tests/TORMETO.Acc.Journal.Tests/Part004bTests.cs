@@ -320,6 +320,27 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>AF70 (salary journal) opens from the launcher with the salary journal rows registered in the data area.</summary>
+        [Fact]
+        public void AF70OpensWithTheRegisteredSalaryJournal()
+        {
+            InCompany("給与仕訳004b", areaUserId =>
+                InsertRow("JournalPay", new Dictionary<string, object> { { "LineNumber", 1 }, { "DrKmkId", 12 }, { "CrKmkId", 34 } }),
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AF70.MainForm form = null;
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AF70.MainForm>(host, "AF70", callerId + ";ProgramId=AF70"));
+                    Assert.Empty(dialogs);
+                    Assert.False(form.IsDisposed);
+                    var list = (List<BEJournalPay>)typeof(TORMETO.Acc.Client.Journal.AF70.MainForm)
+                        .GetField("m_BEJournalPayList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    Assert.Equal(100, list.Count);
+                    Assert.Equal(12, list[0].DrKmkId);
+                    Assert.Equal(34, list[0].CrKmkId);
+                    form.Close();
+                });
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -16,7 +16,7 @@ using TORMETO.ClientTemplates.OutputClients;
 
 namespace TORMETO.Acc.Client.Journal.AF70
 {
-    public class MainForm : ClientBase, IOutputMainForm
+    public class MainForm : ClientBase, IOutputMainForm, IClientProcess
     {
         #region フィールド
 
