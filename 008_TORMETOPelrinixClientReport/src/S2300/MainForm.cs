@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.ClientProxy.Output;
-using TORMETO.Pelrinix.Client.Common.CommonRob;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Tools;

@@ -13,7 +13,7 @@ namespace TORMETO.Controls
     /// BindingEntity と TargetProperty があれば、選んだ項目の Value をそのプロパティと受け渡す。
     /// </summary>
     [DefaultEvent("SelectedValueChanged")]
-    public class TormetoMultiRadioButton : UserControl
+    public partial class TormetoMultiRadioButton : UserControl
     {
         /// <summary>
         /// 項目

@@ -10,7 +10,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Keta6 = Six, Normal = Six, Zenkaku = Six, Roku = Six, SixDigits = Six, Ketasu6 = Six, SixKeta = Six,
         Ribit6 = Six, Def6 = Six, ktk6keta = Six, c6Keta = Six, Type6Keta = Six, TYPE6 = Six, SixDegit = Six,
         OnGye6Digit = Six, N6Ketsu = Six, Ketasu6Keta = Six, Ket6 = Six, DenpyoNoKeta6 = Six, PelrinixSettei = Six,
-        TY = Six, S = Six, X7 = Six, Rev4 = Six, Negative = Six, N2BiteSaiban = Six, ZeroOneSanShift = Six,
+        TY = Six, S = Six, X7 = Six, 桁数6 = Six, Rev4 = Six, Negative = Six, N2BiteSaiban = Six, ZeroOneSanShift = Six,
 
         /// <summary>８桁（99999999 まで）</summary>
         Eight = 1,

@@ -204,7 +204,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         EigyoshoKubun2,
         EigyouKakari,
         EigyouTantoushaCode,
-        Empty,
         Emsb,
         Emsb2Kbn,
         EmsbCode,
@@ -1502,6 +1501,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Non = None,
         Nothing = None,
         KeiNashi = None,
+        Empty = None,
 
         // 手配明細表の集計項目２の呼び名（製品別・資材別）
         SeihinC = SeihinKey,

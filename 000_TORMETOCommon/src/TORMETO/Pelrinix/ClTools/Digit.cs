@@ -8,6 +8,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>数（件数・金額）：小数なし</summary>
         public const int Num = 0;
 
+        /// <summary>小数なし（桁数の指定なし）</summary>
+        public const int Empty = 0;
+
         /// <summary>小数なし（金額など）</summary>
         public const int None = 0;
 

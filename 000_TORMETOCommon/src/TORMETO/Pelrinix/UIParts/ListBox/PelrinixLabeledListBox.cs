@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
     /// <summary>
     /// 見出し付きのリストボックス（帳票のタイトルや出力条件の選択）です。
     /// </summary>
-    public class PelrinixLabeledListBox : UserControl
+    public partial class PelrinixLabeledListBox : UserControl
     {
         private readonly System.Windows.Forms.Label m_Label = new System.Windows.Forms.Label() { Dock = DockStyle.Top, Height = 20 };
         private readonly System.Windows.Forms.ListBox m_ListBox = new System.Windows.Forms.ListBox() { Dock = DockStyle.Fill, IntegralHeight = false };
