@@ -110,5 +110,40 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S2500ListsTheMaterialsIssuedForEachProductWithTheirTotalsAndPrintsThemToPdf()
+        {
+            InDataArea(
+                // receipt 1 of product P1 (10 pieces) took materials M1 and M2; receipt 2 of P1 (5 pieces) took M1; receipt 3 of P2 is in May.
+                "INSERT INTO PelrinixHaraidashi VALUES" +
+                " (1, 1, 21, 20240405, 'P1', '製品一', NULL, 0, 'S1', 10, 0, 20240405, 'M1', '資材一', NULL, 0, 'S2', 20, 0, 0, '個', 30, 0)," +
+                " (1, 2, 21, 20240405, 'P1', '製品一', NULL, 0, 'S1', 10, 0, 20240405, 'M2', '資材二', NULL, 0, 'S2', 5, 0, 0, '個', 100, 0)," +
+                " (2, 1, 22, 20240410, 'P1', '製品一', NULL, 0, 'S1', 5, 0, 20240410, 'M1', '資材一', NULL, 0, 'S2', 10, 0, 0, '個', 30, 0)," +
+                " (3, 1, 23, 20240505, 'P2', '製品二', NULL, 0, 'S1', 1, 0, 20240505, 'M1', '資材一', NULL, 0, 'S2', 9, 0, 0, '個', 30, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S2500.MainForm>(host, "S2500", callerId);
+                    var controller = (PelrinixReportControllerBase<BES2500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.NotNull(controller.ViewDocument);
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                    BusinessEntityResult<List<BES2500>> rows = CPS2500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    Assert.Equal(new[] { BES2500.DataKubunType.見出し, BES2500.DataKubunType.明細, BES2500.DataKubunType.明細, BES2500.DataKubunType.明細,
+                        BES2500.DataKubunType.小計, BES2500.DataKubunType.合計 }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    // amount = issued quantity x unit cost; the received quantity counts each receipt once
+                    Assert.Equal(600m + 500m + 300m, rows.Target[4].Kingaku);
+                    Assert.Equal(15m, rows.Target[4].Nyukasu);
+
+                    controller.CurrentCondition.Key2 = KomokuID.ShizaiKomoku;
+                    rows = CPS2500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("M1 M2", string.Join(" ", rows.Target.Where(r => r.DataKubun == BES2500.DataKubunType.見出し).Select(r => r.Key2Code)));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

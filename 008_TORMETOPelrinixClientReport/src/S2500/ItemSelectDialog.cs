@@ -5,7 +5,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.BusinessEntity.TableTypes;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.S2500 {

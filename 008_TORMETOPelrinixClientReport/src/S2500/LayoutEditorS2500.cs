@@ -58,7 +58,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2500
 			editor.SetColumnDigits(KomokuID.ColKey3.ToString(), digits + 1, digits);
 
 			//項目桁数
-			short lotKeta = m_Condition.SysInfo.LotNoKeta;
+			short lotKeta = (short)m_Condition.SysInfo.LotNoKeta;
 			editor.SetColumnDigits(KomokuID.ColSeihinLotNo.ToString(), lotKeta + 1, lotKeta);
 			editor.SetColumnDigits(KomokuID.ColShizaiLotNo.ToString(), lotKeta + 1, lotKeta);
 		}

@@ -11,8 +11,8 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
 using TORMETO.Controls;
 using DataKubunType = TORMETO.Pelrinix.BusinessEntity.BES2500.DataKubunType;
-using NumericEditType = TORMETO.Pelrinix.Tools.NumericEditType;
-using Digit = TORMETO.Pelrinix.Tools.Digit;
+using NumericEditType = TORMETO.Pelrinix.ClTools.NumericEditType;
+using Digit = TORMETO.Pelrinix.ClTools.Digit;
 using System.Drawing;
 
 namespace TORMETO.Pelrinix.Client.Report.S2500

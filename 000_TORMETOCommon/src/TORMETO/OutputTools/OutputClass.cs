@@ -39,5 +39,8 @@ namespace TORMETO.OutputTools
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
         Cell = Body,
+
+        // 行（明細）の項目の呼び名
+        Gyou = Body,
     }
 }

@@ -533,7 +533,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KokyakuKubun3,
         KokyakuKubun4,
         KokyakuKubun5,
-        Komatsu,
         Komoku1,
         Komoku130,
         Komoku148,
@@ -800,9 +799,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SeihinEMSKubun,
         SeihinKeitaiKey,
         SeihinKey,
-        SeihinKomoku,
         SeihinKomokuZaikoKomokuTogo,
-        SeihinLot,
         SeihinLotKomoku,
         Seihinban,
         SeikyuKubun,
@@ -891,8 +888,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShizaiCode,
         ShizaiEMSKubun,
         ShizaiKey,
-        ShizaiKomoku,
-        ShizaiLot,
         ShizaiLotKomoku,
         Shncd,
         Shohin,
@@ -1508,5 +1503,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Hinmei = SeihinKey,
         HachuSakiC = ShizaiKey,
         Shizai = ShizaiKey,
+
+        // 一括払出明細表の集計項目２の呼び名（製品品目・資材品目・それぞれのロット品目）
+        SeihinKomoku = Seihin,
+        製品コード = Seihin,
+        ShizaiKomoku = ShizaiKey,
+        資材コード = ShizaiKey,
+        SeihinLot = SeihinLotKomoku,
+        Komatsu = SeihinLotKomoku,
+        製品別明細 = SeihinLotKomoku,
+        ShizaiLot = ShizaiLotKomoku,
+        資材別明細 = ShizaiLotKomoku,
     }
 }

@@ -120,7 +120,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>列幅を元に戻します（見出しの右クリックメニュー）。表を作ったときの列幅に戻します。</summary>
-        protected virtual void OnRestoreWidth()
+        protected override void OnRestoreWidth()
         {
             foreach (TormetoColumnCollection columns in new[] { this.MainTable.HeadColumns, this.MainTable.BodyColumns })
             {

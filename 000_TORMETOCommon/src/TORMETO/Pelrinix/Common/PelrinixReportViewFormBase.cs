@@ -168,6 +168,7 @@ namespace TORMETO.Pelrinix.Common
             }
             this.InitializeControls();
             this.InitializeTable();
+            this.RememberInitialWidths();
             // 条件欄を入れてから列幅を扱います（印刷条件により表の列を作り直す画面があります）。
             this.InitializeFormItemValues();
             this.PutColWidths();

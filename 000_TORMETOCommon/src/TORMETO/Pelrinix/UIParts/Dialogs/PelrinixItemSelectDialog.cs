@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
     /// <summary>
     /// 帳票の出力項目を選ぶ画面です。項目はチェックリストにキーで並べ、OK で閉じます。
     /// </summary>
-    public class PelrinixItemSelectDialog : Form
+    public partial class PelrinixItemSelectDialog : Form
     {
         /// <summary>出力項目の枠</summary>
         protected TormetoGroupBox tormetoGroupBox;
