@@ -316,10 +316,15 @@ namespace TORMETO.Pelrinix.Common
             {
                 conditions.Add(new T());
             }
-            foreach (T condition in conditions)
+            for (int index = 0; index < conditions.Count; index++)
             {
-                condition.SysInfo = this.SysInfo;
-                condition.ProgramKey = this.ProgramId;
+                conditions[index].SysInfo = this.SysInfo;
+                conditions[index].ProgramKey = this.ProgramId;
+                if (string.IsNullOrEmpty(conditions[index].Title))
+                {
+                    // 名前のない印刷条件は、タイトルの一覧と同じ「タイトル＋番号」と呼びます。
+                    conditions[index].Title = "タイトル" + (index + 1);
+                }
             }
             return conditions;
         }
@@ -444,6 +449,11 @@ namespace TORMETO.Pelrinix.Common
             PelrinixReportViewFormBase viewForm = this.MainForm as PelrinixReportViewFormBase;
             if (viewForm != null)
             {
+                if (!state.Cancel)
+                {
+                    // 計算した件数（とツリーの項目）を表示してから、計算の終わりを知らせます。
+                    viewForm.NotifyRowCount();
+                }
                 viewForm.NotifyViewCompleted(state.Cancel, state.ViewDocument);
             }
         }

@@ -244,7 +244,7 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>表の件数の表示を更新します（計算を表示した後に呼ばれます）。</summary>
+        /// <summary>表の件数の表示を更新します（計算の結果を表示用ドキュメントに入れた後、計算の終わりを知らせる前に呼ばれます）。</summary>
         protected virtual void UpdateRowCount()
         {
         }
@@ -369,6 +369,11 @@ namespace TORMETO.Pelrinix.Common
             this.ViewCompleted(cancel, viewDocument);
         }
 
+        internal void NotifyRowCount()
+        {
+            this.UpdateRowCount();
+        }
+
         internal void NotifyConstraintError(object obj)
         {
             this.DisplayConstraintError(obj);
@@ -380,7 +385,6 @@ namespace TORMETO.Pelrinix.Common
             if (!cancel)
             {
                 this.UpdateViewData();
-                this.UpdateRowCount();
             }
         }
 
