@@ -107,6 +107,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(38m, rows.Target.Last().Suryo);
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // by product: the product layout, without slip totals
+                    controller.CurrentCondition.Key2 = KomokuID.Syohin;
+                    Assert.DoesNotContain(CPS2300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target, r => r.DataKubun == BES2300.DataKubunType.Denpyo1);
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }
