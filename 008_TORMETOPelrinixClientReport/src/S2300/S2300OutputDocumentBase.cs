@@ -126,7 +126,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
             if (!string.IsNullOrEmpty(context.Item.Name))
             {
                 // ◆見出し
-                if (context.Item.OutputClass == OutputClass.Detail)
+                if (context.Item.OutputClass == OutputClass.Header)
                 {
                     // ◇条件項目
                     if (context.Item.Name == "TitleOther")
@@ -198,7 +198,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
             if (!PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
             {
                 // ◆見出し
-                if (context.Item.OutputClass == OutputClass.Detail)
+                if (context.Item.OutputClass == OutputClass.Header)
                 {
                     // ◇集計項目
                     if (context.Item.Name == "Key1Title")
@@ -361,7 +361,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
             if (!PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
             {
                 // ◆見出し
-                if (context.Item.OutputClass == OutputClass.Detail)
+                if (context.Item.OutputClass == OutputClass.Header)
                 {
                     // ◇キー３コードキャプション
                     if (context.Item.Name == "Key3CodeCaption")
