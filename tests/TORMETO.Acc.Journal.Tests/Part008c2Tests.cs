@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Npgsql;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
@@ -65,6 +66,18 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
         private static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
         {
             Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
@@ -111,6 +124,11 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.Key2 = KomokuID.Syohin;
                     Assert.DoesNotContain(CPS2300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target, r => r.DataKubun == BES2300.DataKubunType.Denpyo1);
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    // grouped by department, the screen lists the departments in its tree
+                    controller.CurrentCondition.Key1 = KomokuID.Bumon;
+                    controller.DisplayView();
+                    Assert.Equal(new[] { "B1" }, Descendants(form).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
                     form.Close();
                 });
         }
