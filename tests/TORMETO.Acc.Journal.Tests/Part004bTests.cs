@@ -330,7 +330,10 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // The launcher syncs the local master cache when the data area is ready; the row was put in behind it.
                 TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
-                var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
+                TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
+                // Without "read at start-up" the program asks for the read settings when it is shown; the user cancels it.
+                Assert.All(Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50")),
+                    caption => Assert.StartsWith("読込先の設定", caption));
                 Assert.False(form.IsDisposed);
                 object controller = typeof(TORMETO.Acc.Client.Journal.AB50.MainForm)
                     .GetField("m_Controller", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);

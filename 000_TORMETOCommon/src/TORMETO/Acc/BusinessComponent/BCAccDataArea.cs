@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [会計データ領域] のビジネス コンポーネントです。ランチャーが使うマスターのローカル キャッシュを扱います。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCAccDataArea : BusinessComponentBase
     {
         private static string[] CachedTables()

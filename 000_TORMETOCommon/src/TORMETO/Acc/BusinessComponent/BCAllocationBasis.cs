@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [配賦基準] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCAllocationBasis : BusinessComponentBase
     {
         /// <summary>条件に合う配賦基準を返します。</summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [配賦パターン] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCAllocationPattern : BusinessComponentBase
     {
         /// <summary>条件に合う配賦パターンを返します。</summary>

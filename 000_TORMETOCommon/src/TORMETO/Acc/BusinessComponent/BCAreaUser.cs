@@ -11,6 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [領域ユーザー] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCAreaUser : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>

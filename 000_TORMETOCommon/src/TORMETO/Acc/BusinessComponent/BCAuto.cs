@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [自動仕訳] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCAuto : BusinessComponentBase
     {
         /// <summary>条件に合う自動仕訳を返します。</summary>

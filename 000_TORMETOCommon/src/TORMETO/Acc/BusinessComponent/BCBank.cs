@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [銀行]・[銀行支店] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCBank : BusinessComponentBase
     {
         /// <summary>条件に合う銀行を返します。</summary>

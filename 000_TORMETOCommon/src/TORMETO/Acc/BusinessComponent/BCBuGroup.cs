@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [部門グループ] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCBuGroup : BusinessComponentBase
     {
         /// <summary>条件に合う部門グループを返します。</summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [入出金口座設定]のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCEBBankSetting : BusinessComponentBase
     {
         /// <summary>条件に合う入出金口座設定を返します。</summary>

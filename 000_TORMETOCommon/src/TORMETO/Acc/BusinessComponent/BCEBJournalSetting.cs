@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [入出金仕訳設定]のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCEBJournalSetting : BusinessComponentBase
     {
         /// <summary>条件に合う入出金仕訳設定を返します。</summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [電子証憑の関連付け]（伝票・明細と電子証憑の URL）のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCEDocLink : BusinessComponentBase
     {
         /// <summary>エラー コードの業務略称</summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [手数料区分]（振込手数料クラス）のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCFeeClass : BusinessComponentBase
     {
         /// <summary>条件に合う手数料区分を返します。</summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [補助科目] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCHojo : BusinessComponentBase
     {
         /// <summary>条件に合う補助科目を返します。</summary>

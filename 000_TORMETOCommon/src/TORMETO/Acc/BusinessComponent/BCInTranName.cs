@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [内部取引名称] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCInTranName : BusinessComponentBase
     {
         /// <summary>条件に合う内部取引名称を返します。</summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [入力初期部門] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCInitialBu : BusinessComponentBase
     {
         /// <summary>条件に合う入力初期部門を返します。</summary>

@@ -15,6 +15,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// 入力伝票（BEInputSlip：1 行に借方と貸方）を仕訳（BEJournal：伝票ヘッダー、借方・貸方の仕訳明細、行の摘要）に
     /// 変換して書き、読んだ仕訳を入力伝票に戻します。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public partial class BCJournal : BusinessComponentBase
     {
         /// <summary>エラー コードの業務略称</summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [伝票エラーメッセージ] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCJournalErrorMessage : BusinessComponentBase
     {
         /// <summary>条件に合う伝票エラーメッセージ（内容とともに）を返します。</summary>

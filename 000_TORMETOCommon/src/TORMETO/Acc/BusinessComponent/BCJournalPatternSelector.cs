@@ -11,6 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// 仕訳設定選択（受入仕訳パターンと、キーごとに最新の受入仕訳ログ）のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCJournalPatternSelector : BusinessComponentBase
     {
         /// <summary>取引の種類（条件の SourceDetailType）の受入仕訳パターンと受入仕訳ログから、仕訳設定選択を作ります。</summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [給与仕訳] のビジネス コンポーネントです。給与仕訳は１組（行番号順の行）で、変更は全行の置き換えです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCJournalPay : BusinessComponentBase
     {
         /// <summary>排他制御レコードの種類</summary>

@@ -8,6 +8,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// 伝票の一括起票（データ受入などで作った伝票をまとめて登録）のビジネス コンポーネントです。登録は [仕訳]（BCJournal）がします。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCJournalProcess : BusinessComponentBase
     {
         /// <summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [勘定科目] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCKmk : BusinessComponentBase
     {
         /// <summary>条件に合う勘定科目を返します。</summary>

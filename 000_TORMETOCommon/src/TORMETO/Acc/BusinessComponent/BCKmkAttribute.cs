@@ -7,6 +7,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [科目属性] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCKmkAttribute : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [科目属性グループ] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCKmkAttributeGroup : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>

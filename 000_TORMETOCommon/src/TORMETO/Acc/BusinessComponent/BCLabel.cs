@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [ラベル] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCLabel : BusinessComponentBase
     {
         /// <summary>条件に合うラベルを返します。</summary>

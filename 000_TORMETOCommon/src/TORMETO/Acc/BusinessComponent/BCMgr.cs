@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [業務管理区分] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCMgr : BusinessComponentBase
     {
         /// <summary>条件に合う業務管理区分を返します。</summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [帳票タイトル] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCPaperTitle : BusinessComponentBase
     {
         /// <summary>処理の帳票タイトルを返します。</summary>

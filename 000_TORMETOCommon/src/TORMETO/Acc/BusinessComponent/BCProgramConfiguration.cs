@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [プログラム構成] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCProgramConfiguration : BusinessComponentBase
     {
         /// <summary>ログオン中のデータ領域のプログラム構成を検索します。</summary>

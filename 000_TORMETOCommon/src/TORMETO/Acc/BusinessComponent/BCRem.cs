@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [摘要] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCRem : BusinessComponentBase
     {
         /// <summary>条件に合う摘要を返します。</summary>

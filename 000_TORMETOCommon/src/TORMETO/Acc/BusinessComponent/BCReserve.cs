@@ -11,6 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [予約伝票] のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCReserve : BusinessComponentBase
     {
         /// <summary>

@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// 法人口座とその関連科目（[法人口座]・[法人口座関連科目]）のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCXBankAccount : BusinessComponentBase
     {
         /// <summary>条件に合う法人口座を、関連科目（なければ null）と組にして返します。</summary>

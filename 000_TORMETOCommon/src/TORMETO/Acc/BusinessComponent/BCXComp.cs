@@ -9,6 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [法人基本情報]（会社情報・月度範囲・検印欄）のビジネス コンポーネントです。
     /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
     public class BCXComp : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュから法人基本情報を取得します。</summary>
