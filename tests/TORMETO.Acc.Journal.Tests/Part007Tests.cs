@@ -264,6 +264,102 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>
+        /// Starts the launcher with the administrator's log-on, creates and selects a company (named for 007) through it,
+        /// launches <paramref name="programId"/> from its menu as the menu does, answers the startup condition dialog with
+        /// its OK button and checks the main form; any other dialog fails the test.
+        /// </summary>
+        private static void LaunchFromMenu007(string programId, bool hasCondition, Action<string> fill, Action<System.Windows.Forms.Form> check)
+        {
+            var manager = new TORMETO.BaseFramework.Menu.ApplicationManager();
+            using (var host = new TORMETO.BaseFramework.Menu.LauncherHost(manager))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                string error;
+                Assert.True(manager.Startup(out error), error);
+                manager.CallerId = Part006Tests.LogOn();
+                string name = host.CreateDataArea("p007受信テスト");
+                try
+                {
+                    Assert.True(host.SelectDataArea(name));
+                    // The administrator's program level (the data area ships no level rows), then the framework's user cache of the
+                    // area, which the programs read the logged-on area through.
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                    using (var command = new Npgsql.NpgsqlCommand("INSERT INTO \"" + name.ToLowerInvariant() + "\".Common_App_ProgramLevel (AppId, ProgramLevel) VALUES ('Acc20', 0)", connection))
+                    {
+                        connection.Open();
+                        command.ExecuteNonQuery();
+                    }
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataAreaUserCache().SynchronizeDataArea(name, true));
+                    string callerId = manager.CallerId + ";ProgramId=" + programId;
+                    fill(callerId);
+                    var unexpected = new System.Collections.Generic.List<string>();
+                    bool pressed = !hasCondition;
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToList())
+                        {
+                            if (dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog && !pressed)
+                            {
+                                pressed = true;
+                                Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK").PerformClick();
+                            }
+                            else
+                            {
+                                unexpected.Add(dialog.Text + ": " + string.Join(" ", Descendants(dialog).Select(c => c.Text)));
+                                dialog.Close();
+                            }
+                        }
+                    };
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => unexpected.Add(e.Exception.ToString());
+                    System.Windows.Forms.Application.ThreadException += failed;
+                    timer.Start();
+                    var node = host.ClientManager.MenuConfig.FindMenuNode(n => n.ProgramId == programId);
+                    Assert.Equal(TORMETO.BaseFramework.ClientLaunchResult.Success, host.LaunchClient(new TORMETO.BaseFramework.Menu.ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                    var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.GetType().FullName == node.MainFormType);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(20); DateTime.Now < deadline && unexpected.Count == 0 && (!pressed || System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal)); )
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    timer.Stop();
+                    System.Windows.Forms.Application.ThreadException -= failed;
+                    Assert.True(unexpected.Count == 0, string.Join(" / ", unexpected));
+                    Assert.True(pressed, "the condition dialog did not open");
+                    check(form);
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f != host).ToList())
+                    {
+                        open.Close();
+                    }
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffDataArea());
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
+                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+                }
+            }
+        }
+
+        [Fact]
+        public void ReceivedEInvoice007OpensFromTheMenuAndListsTheStoredInvoice()
+        {
+            LaunchFromMenu007("EI10", true,
+                callerId => CPReceivedEInvoiceFactory.Create().Create(callerId, new BEReceivedEInvoice(Invoice, false)),
+                form =>
+                {
+                    var listed = Assert.Single(((TORMETO.EITool.Client.ReceivedEInvoice.MainForm)form).DisplayReceivedList);
+                    Assert.Equal("T2876543210987", listed.SenderBusinessRegistrationNumber);
+                });
+        }
+
+        [Fact]
+        public void ApplyForEInvoiceRegistration007OpensFromTheMenuAsUnapplied()
+        {
+            LaunchFromMenu007("EI20", false, callerId => { },
+                form => Assert.Equal("未申請", Descendants(form).Single(c => c.Name == "StateLabel").Text));
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

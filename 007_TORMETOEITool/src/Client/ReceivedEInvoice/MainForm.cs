@@ -138,6 +138,8 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
         public MainForm()
         {
             this.InitializeComponent();
+            this.Controller = new MainController(new ClientProcessInfo());
+            this.Controller.SetMainForm(this);
         }
 
         /// <summary>
@@ -146,6 +148,8 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
         public MainForm(ClientProcessInfo clientInfo)
         {
             this.InitializeComponent();
+            this.Controller = new MainController(clientInfo);
+            this.Controller.SetMainForm(this);
         }
 
         #endregion
