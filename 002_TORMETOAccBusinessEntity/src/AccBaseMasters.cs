@@ -909,6 +909,10 @@ namespace TORMETO.Acc.BusinessEntity
         InputOrderAndInputUserDesc = InpDate | Desc,
         NumberAndDateAndInputOrderAsc = JournalNumber | Asc,
         NumberAndDateAndInputOrderDesc = JournalNumber | Desc,
+        // 他の版の名前（指定なし、伝票日付順、入力順）
+        None = 0,
+        Period = JournalDate,
+        Input = InpDate,
     }
 
     /// <summary>会計日進捗モード</summary>

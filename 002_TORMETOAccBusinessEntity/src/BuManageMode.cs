@@ -39,6 +39,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Mgr = NotManage,
         // 他の版の名前（管理しない）
         NoManage = NotManage, NotManaged = NotManage, 無 = NotManage,
+        // 他の版の名前（部門管理「共通」: 部門を管理しない）
+        Common = NotManage,
     }
 
 }

@@ -14,6 +14,10 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>3ヶ月前</summary>
         Pre3,
         /// <summary>4ヶ月前</summary>
-        Pre4
+        Pre4,
+        /// <summary>（他の版の月次表示タイプ）期間全体で表示する</summary>
+        All,
+        /// <summary>（他の版の月次表示タイプ）月次で表示する</summary>
+        Monthly
     }
 }

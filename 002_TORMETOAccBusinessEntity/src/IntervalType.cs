@@ -23,6 +23,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 半期
         /// </summary>
         [EnumFieldTextAttribute("半期")]
-        HalfYear = 2
+        HalfYear = 2,
+
+        // 他の版の名前（四半期、半期）
+        Quarterly = Qtr,
+        HalfYearly = HalfYear,
     }
 }

@@ -36,5 +36,7 @@ namespace TORMETO.Acc.BusinessEntity
         ContinuousWithinYearMgr = Yearly,
         // 他の版の名前（伝票番号を使用しない）
         None = NotUse,
+        // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
+        Individual = 1,
     }
 }

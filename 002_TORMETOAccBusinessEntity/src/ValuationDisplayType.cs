@@ -18,5 +18,12 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>加算</summary>
         [EnumFieldText("加算")]
         Add = 2,
+
+        /// <summary>減価償却累計額に合算して記載（減損損失累計額の出力方法）</summary>
+        [EnumFieldText("減価償却累計額に合算して記載")]
+        TotalWithOther = 3,
+
+        // 他の版の名前（控除した残額のみ記載: 評価勘定を表示しない）
+        NetAmountOnly = None,
     }
 }
