@@ -1440,6 +1440,33 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void CheckedComboShowsTheCheckedItemsAndRefusesADisabledOne()
+        {
+            using (var form = new Form())
+            {
+                var combo = new TORMETO.Acc.UIParts.ComboBox.AccLabeledCheckedComboBox();
+                form.Controls.Add(combo);
+                form.Show();
+                combo.Items.Add(new TORMETO.Acc.UIParts.ComboBox.CheckedComboBoxItem("現金", 1));
+                combo.Items.Add(new TORMETO.Acc.UIParts.ComboBox.CheckedComboBoxItem("預金", 2));
+                combo.Items.Add(new TORMETO.Acc.UIParts.ComboBox.CheckedComboBoxItem("売掛金", 3));
+                combo.UpdateItemsLayout();
+                int changes = 0;
+                combo.CheckChanged += (s, e) => changes++;
+
+                combo.SetItemEnabled(1, false);
+                combo.SetItemChecked(0, true);
+                combo.SetItemChecked(1, true);
+                combo.SetItemChecked(2, true);
+
+                Assert.Equal(new object[] { 1, 3 }, combo.CheckedItems.Select(item => item.Value).ToArray());
+                Assert.Equal(2, changes);
+                Assert.True(combo.ValueChanged);
+                Assert.Equal("現金, 売掛金", AllControls(combo).OfType<TORMETO.Acc.UIParts.ComboBox.AccCheckedComboBox>().Single().Text);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
