@@ -9,6 +9,7 @@ namespace TORMETO.Acc.UIParts.ExcelGraph
         /// 該当なし
         /// </summary>
         None,
+        Empty = None,
 
         /// <summary>
         /// 日計表
