@@ -145,6 +145,10 @@ namespace TORMETO.Acc.UIParts.ComboBox
                 this.DroppedDown = false;
                 this.UpdateItemsLayout();
                 m_DropDown.Show(this, 0, this.Height);
+                if (m_List.Items.Count > 0 && m_List.SelectedIndex < 0)
+                {
+                    m_List.SelectedIndex = 0;
+                }
                 m_List.Focus();
             }));
         }
