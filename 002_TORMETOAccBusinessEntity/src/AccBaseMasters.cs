@@ -1518,6 +1518,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>税込管理</summary>
         [EnumFieldText("税込管理")]
         Include
+        ,
+        /// <summary>税込管理（他の版の名前）</summary>
+        TotalConnection = Include
     }
 
     /// <summary>取込区分</summary>

@@ -39,6 +39,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Mgr = NotManage,
         // 他の版の名前（管理しない）
         NoManage = NotManage, NotManaged = NotManage, 無 = NotManage,
+        Unused = NotManage, Off = NotManage,
     }
 
 }

@@ -111,6 +111,9 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>消費税-リバースチャージ</summary>
         ParagraphReverseCharge = 154,
 
+        // 他の版の名前（過年度実績・内部取引の行種別）
+        Kmk = KmkLine, Hojo = HojoLine, Sho = ShoLine, KmkGroup = KmkGroupLine, KmkGroupHojo = HojoLine,
+        PastZanCalc = Calculation, PastZanResult = Difference, Dummy = HeadLine,
     }
 
 }

@@ -22,5 +22,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("下半期")]
         Half2 = 2,
+        // 他の版の名前
+        FirstHalf = Half1, SecondHalf = Half2,
     }
 }

@@ -39,5 +39,8 @@ namespace TORMETO.Acc.BusinessEntity
         YearlyCarryOverAdjustment = Close3,
         CashBook = Normal,
         Journal = Normal,
+        // 他の版の名前（過年度実績の仕訳区分）
+        Begining = Begin, Monthly = Normal, Period1 = Close1, Period2 = Close2, Period3 = Close3,
+        Acc = Zan, Kaiji = Begin, Tenpyo = Normal, TriStart = Close1, TriTenpyo = Close2, TriClose = Close3,
     }
 }

@@ -20,5 +20,8 @@ namespace TORMETO.Acc.BusinessEntity
         Close2 = 0x10,
         /// <summary>決算整理３次</summary>
         Close3 = 0x20
+        ,
+        // 他の版の名前（JournalClass の別名に合わせる）
+        Acc = Zan, Kaiji = Begin, Tenpyo = Normal, TriStart = Close1, TriTenpyo = Close2, TriClose = Close3
     }
 }

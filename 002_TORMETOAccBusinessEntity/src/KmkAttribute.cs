@@ -3494,6 +3494,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前（ロックしていない＝使える）
         NoLock = None, NotLock = None, NOTLOCK = None, NotLocked = None, NoLocked = None, NonLock = None,
         UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
+        // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
+        BanUse = Reference, DataDisable = Reference, GReference = Reference,
     }
 
     #endregion

@@ -42,5 +42,8 @@ namespace TORMETO.Acc.BusinessEntity
         CkAccounting = Koeki20,
         CkCareAccounting = Koeki62,
         CkSocialAccounting = Syafuku23,
+        Unknown = Unclear,
+        // 他の製品の種別（この版の会社は持たない）
+        Npc31 = 31, Scm = 32,
     }
 }

@@ -1763,6 +1763,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("第４四半期")]
         Qtr4 = 4,
+        // 他の版の名前
+        FirstQuarter = Qtr1, SecondQuarter = Qtr2, ThirdQuarter = Qtr3, FourthQuarter = Qtr4,
     }
 
     /// <summary>

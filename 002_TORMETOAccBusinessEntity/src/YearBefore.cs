@@ -31,5 +31,8 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("4年前")]
         Before4Year = 4,
         Before = Before1Year,
+        // 他の版の名前
+        One = Before1Year, Two = Before2Year, Three = Before3Year, Four = Before4Year,
+        OneYearBefore = Before1Year, TwoYearsBefore = Before2Year, ThreeYearsBefore = Before3Year, FourYearsBefore = Before4Year,
     }
 }

@@ -315,7 +315,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         protected override void InitializeConditionData()
         {
             this.ConditionData.Comp = this.XComp.Comp;
-            this.ConditionData.MonthRangeList = this.XComp.MonthRanges;
+            this.ConditionData.MonthRangeList = new CachedList<BEMonthRange>(this.XComp.MonthRanges);
             this.ConditionData.MgrList = this.m_BEMgrList;
             this.ConditionData.BuList = this.m_BEBuList;
             this.ConditionData.KmkList = this.m_BEKmkList;
@@ -1496,7 +1496,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 {
                     if (!IsExistsInputLockKmk)
                     {
-                        IsExistsInputLockKmk = bes.Exists(target => target.KmkLockType != KmkLockType.None);
+                        IsExistsInputLockKmk = bes.Exists(target => target.KmkLockType != MasterLockType.None);
                     }
                 }
             }

@@ -14,6 +14,7 @@ using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.Label;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 using TORMETO.ClientTemplates.OutputClients;
 using System.Text.RegularExpressions;
 using System.Threading;

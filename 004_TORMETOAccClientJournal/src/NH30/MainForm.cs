@@ -20,6 +20,7 @@ using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.Acc.UIParts.Label;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 using TORMETO.Acc.Client.Journal.NH30;
 using TORMETO.ClientTemplates;
 using TORMETO.ClientTemplates.OutputClients;

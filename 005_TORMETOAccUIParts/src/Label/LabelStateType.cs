@@ -25,5 +25,7 @@ namespace TORMETO.Acc.UIParts.Label
         ReconcileUnlock,
         ReverseCreate,
         ReverseDisplay,
+        // 他の版の名前
+        ReadOnly = Refer, Enable = Edit, InputLock = Edit, Valid = Refer,
     }
 }

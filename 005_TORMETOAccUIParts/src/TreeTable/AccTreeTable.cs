@@ -15,7 +15,7 @@ namespace TORMETO.Acc.UIParts.TreeTable
     /// プラスマイナス絵付きTableControlです。
     /// </summary>
     [ToolboxBitmap(@"..\..\Image\ComponentBitmap\Main.bmp")]
-    public class AccTreeTable : TormetoTable
+    public partial class AccTreeTable : TormetoTable
     {
         /// <summary>
         /// デフォルトの幅です。
@@ -1137,7 +1137,7 @@ namespace TORMETO.Acc.UIParts.TreeTable
                                 // Top-level rows alternate by their index among siblings, so a
                                 // parent keeps its colour whether or not it is expanded. Child
                                 // rows alternate by their absolute row number.
-                                if (data.Level == 0)
+                                if (data.Level == 0 && !this.IsBackColorZebraRegardlessOfLevel)
                                 {
                                     int index = this.m_RootData.GetTopLevelItemIndex(data);
                                     bc = (index % 2 == 0) ? style.BackColor : altStyle.BackColor;
@@ -1558,7 +1558,7 @@ namespace TORMETO.Acc.UIParts.TreeTable
                                 }
                                 else
                                 {
-                                    if (treeData.Level == 0)
+                                    if (treeData.Level == 0 && !this.IsBackColorZebraRegardlessOfLevel)
                                     {
                                         int index = this.m_RootData.GetTopLevelItemIndex(treeData);
                                         bc = (index % 2 == 0) ? style.BackColor : altStyle.BackColor;
@@ -1769,7 +1769,7 @@ namespace TORMETO.Acc.UIParts.TreeTable
                     }
                     else
                     {
-                        if (treeData.Level == 0)
+                        if (treeData.Level == 0 && !this.IsBackColorZebraRegardlessOfLevel)
                         {
                             int index = this.m_RootData.GetTopLevelItemIndex(treeData);
                             c = (index % 2 == 0) ? style.ForeColor : altStyle.ForeColor;

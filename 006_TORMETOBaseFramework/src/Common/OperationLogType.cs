@@ -73,5 +73,7 @@ namespace TORMETO.BaseFramework
         OUTPUT = Report,
         EBファイル削除 = Erase,
         Print = Report,
+        // 過年度実績（N150）
+        ModifyPastZan = Modify, CompManage = Configure,
     }
 }

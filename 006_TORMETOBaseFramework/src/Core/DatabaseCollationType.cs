@@ -19,7 +19,7 @@ namespace TORMETO.BaseFramework
         AccentInsensitive = JapaneseDictionary, ACCNT = JapaneseDictionary,
         JapaneseNoCaseAccentuation = JapaneseDictionary, DictionaryOrder = JapaneseDictionary,
         CurrentCulture = JapaneseDictionary, ThenNoCase = JapaneseDictionary, StringComparing = JapaneseDictionary,
-        Standard = JapaneseDictionary, Normal = JapaneseDictionary, Default = JapaneseDictionary, Japanese_CI_AS = JapaneseDictionary,
+        Standard = JapaneseDictionary, Normal = JapaneseDictionary, Default = JapaneseDictionary, Japanese_CI_AS = JapaneseDictionary, CI_AS = JapaneseDictionary,
 
         /// <summary>バイナリ順（大文字小文字を区別する）</summary>
         Binary = 2,
@@ -27,6 +27,6 @@ namespace TORMETO.BaseFramework
         Sensitive = Binary, ExactCase = Binary, Decisive = Binary, Code = Binary, CODE = Binary,
         CodeSearchBinary = Binary, ordinal = Binary, CharacterSensitive = Binary, ThenCase = Binary,
         LowerUpper = Binary, Case = Binary, CASE = Binary, VariableSensitive = Binary, Different = Binary,
-        KeyAndSearch = Binary, Japanese_BIN = Binary,
+        KeyAndSearch = Binary, Japanese_BIN = Binary, CS_AS = Binary,
     }
 }

@@ -19,7 +19,7 @@ namespace TORMETO.BaseFramework
         /// </summary>
         public BusinessResult SyncFull()
         {
-            CachedListEventArgs<T> args = new CachedListEventArgs<T>();
+            CachedListEventArgs<T> args = new CachedListEventArgs<T> { IsAllItemsRequired = true };
             EventHandler<CachedListEventArgs<T>> handler = this.Retrieve;
             if (handler == null)
             {

@@ -21,5 +21,11 @@ namespace TORMETO.BaseFramework
 
         /// <summary>取得時にダイアログを表示するか</summary>
         public bool IsShowDialog { get; set; }
+
+        /// <summary>全件を取得するか（false なら LastCachedTime 以降に更新された項目だけ）</summary>
+        public bool IsAllItemsRequired { get; set; }
+
+        /// <summary>前回取得した日時</summary>
+        public DateTime LastCachedTime { get; set; }
     }
 }

@@ -18,7 +18,7 @@ namespace TORMETO.Acc.ClTools
     /// 起動時に法人情報と必須のマスタ（LoadMustMasters）を読み、キャッシュを同期してから画面のマスタ（GetMasterList）を読みます。
     /// UseStartingAsyncMaster なら画面のマスタは画面を出した後に別スレッドで読み、読み終えたら画面に知らせます。
     /// </summary>
-    public abstract class AccOutputControllerBase : OutputController
+    public abstract partial class AccOutputControllerBase : OutputController
     {
         /// <summary>起動時・集計時にキャッシュを同期するマスタ</summary>
         [Flags]

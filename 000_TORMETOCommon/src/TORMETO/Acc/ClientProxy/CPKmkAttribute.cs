@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.BaseFramework;
 
@@ -9,6 +11,12 @@ namespace TORMETO.Acc.ClientProxy
     /// </summary>
     public class CPKmkAttribute
     {
+        /// <summary>条件に合う科目属性を返します。</summary>
+        public virtual BusinessEntityResult<List<BEKmkAttribute>> Find(string callerId, BEKmkAttributeCondition condition)
+        {
+            return CPInProcess.Call(callerId, () => new BCKmkAttribute().Find(condition));
+        }
+
         /// <summary>ローカル キャッシュを同期します。</summary>
         public virtual BusinessIntResult SyncCache(string callerId)
         {
