@@ -132,6 +132,9 @@ namespace TORMETO.Acc.ClTools
             {
                 return false;
             }
+            // The condition data holds the cached lists themselves: the must masters are in them now, the screen
+            // masters fill them later (before or after the form shows).
+            this.InitializeConditionData();
 
             if (this.UseStartingAsyncMaster)
             {
@@ -144,7 +147,6 @@ namespace TORMETO.Acc.ClTools
                 {
                     return false;
                 }
-                this.InitializeConditionData();
                 this.CompleteMasters();
             }
             return base.Load();
@@ -156,7 +158,6 @@ namespace TORMETO.Acc.ClTools
             {
                 if (this.LoadMasters(true))
                 {
-                    this.InitializeConditionData();
                     this.CompleteMasters();
                     this.NotifyStartingAsyncMasterOnForm();
                 }

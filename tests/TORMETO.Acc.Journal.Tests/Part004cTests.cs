@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (004c's programs): N150 (past-year results) and the others of 004c, opened from the launcher's menu.
+    /// </summary>
+    public class Part004cTests
+    {
+        /// <summary>An INSERT for a data-area table: every column of its script given (0, empty text, now), the listed ones set.</summary>
+        private static string Row(string table, IDictionary<string, object> values)
+        {
+            var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
+            var names = new List<string>();
+            var texts = new List<string>();
+            foreach (var column in script.Descendants("table").First().Elements("column"))
+            {
+                string name = (string)column.Attribute("name");
+                string type = (string)column.Attribute("datatype");
+                object value;
+                names.Add("\"" + name.ToLowerInvariant() + "\"");
+                texts.Add(values.TryGetValue(name, out value) ? (value is string ? "'" + value + "'" : Convert.ToString(value))
+                    : type.StartsWith("String") ? "''" : type == "DateTime" ? "now()" : type == "Binary" ? "decode(repeat('00', 16), 'hex')" : "0");
+            }
+            return "INSERT INTO \"" + table.ToLowerInvariant() + "\" (" + string.Join(",", names) + ") VALUES (" + string.Join(",", texts) + ");";
+        }
+
+        /// <summary>
+        /// Creates a company (second term, April to March) named for part 004c with one account, starts the launcher
+        /// on it and runs the test; erases it all afterwards.
+        /// </summary>
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "c004c" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = companyName },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                string sql = Row("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "004" }, { "Name", companyName }, { "StartDate", 20240401 }, { "EndDate", 20250331 }, { "Number", 2 } })
+                    + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 } })
+                    + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004c" } })
+                    + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金004c" }, { "DrCrMode", 1 } });
+                for (int month = 0; month < 12; month++)
+                {
+                    var from = new DateTime(2024, 4, 1).AddMonths(month);
+                    sql += Row("MonthRange", new Dictionary<string, object> { { "Id", month + 1 }, { "Month", from.Month }, { "FromDate", from.Year * 10000 + from.Month * 100 + 1 },
+                        { "ToDate", (int)new IntDate(from.AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", month + 1 } });
+                }
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + name + "\"; " + sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    // The launcher is logged on behind the user (its log-on user as its log-on to the system area sets it)
+                    // and the user chooses the company from its list.
+                    host.Manager.CallerId = callerId;
+                    typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                    host.Manager.AvailableDataAreas.Add(created.Target);
+                    Assert.True(host.SelectDataArea(name));
+                    test(host, callerId);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Lets the form's posted work (OnShown, asynchronous masters) run until <paramref name="done"/> holds.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// N150 (past-year results) opens from the launcher in a second-term company and sets up last year's term from
+        /// the company's term; an amount saved for last year's April comes back on the account's line, and the
+        /// difference line carries it.
+        /// </summary>
+        [Fact]
+        public void N150SetsUpLastYearsTermAndKeepsItsMonthlyResults()
+        {
+            InCompany("過年度004c", (host, callerId) =>
+            {
+                string n150 = callerId + ";ProgramId=N150";
+                TORMETO.Acc.Client.Journal.N150.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N150.MainForm>(host, "N150", n150);
+                    PumpUntil(() => form.IsDisposed || CPPastCompTermFactory.Create().Find(n150, null).Target.Count > 0);
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                BEPastCompTerm term = Assert.Single(CPPastCompTermFactory.Create().Find(n150, null).Target);
+                Assert.Equal(new object[] { YearBefore.Before1Year, 20230401, 20240331, 12 }, new object[] { term.YearBefore, (int)term.StartDate, (int)term.EndDate, term.PastMonthRangeList.Count });
+
+                BIPastZanResult saved = CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 4, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 5000m }, false);
+                Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+                var condition = new BEPastZanReportCondition { MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = JournalClass.Normal };
+                List<BEPastZanReport> reports = CPPastZanFactory.Create().GetBalanceList(n150, condition, false).Target;
+                BEPastZanReport cash = reports.Single(report => report.DataType == DataType.KmkLine);
+                Assert.Equal("現金004c", cash.ItemName);
+                Assert.Equal(5000m, cash.MonthlyItem.Single(item => item.Month == 4).Money);
+                Assert.Equal(5000m, reports.Single(report => report.DataType == DataType.Difference).MonthlyItem.Single(item => item.Month == 4).Money);
+                form.Close();
+            });
+        }
+    }
+}
