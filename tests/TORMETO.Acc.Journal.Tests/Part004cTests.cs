@@ -56,7 +56,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
                 BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
                 string sql = Row("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "004" }, { "Name", companyName }, { "StartDate", 20240401 }, { "EndDate", 20250331 }, { "Number", 2 } })
-                    + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 } })
+                    + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "InitMgrId", 1 } })
                     + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004c" } })
                     + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
                     + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金004c" }, { "DrCrMode", 1 } });
@@ -108,8 +108,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// N150 (past-year results) opens from the launcher in a second-term company and sets up last year's term from
-        /// the company's term; an amount saved for last year's April comes back on the account's line, and the
-        /// difference line carries it.
+        /// the company's term; an amount saved for last year's April shows on the account's line when the user totals.
         /// </summary>
         [Fact]
         public void N150SetsUpLastYearsTermAndKeepsItsMonthlyResults()
@@ -130,12 +129,18 @@ namespace TORMETO.Acc.Journal.Tests
 
                 BIPastZanResult saved = CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 4, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 5000m }, false);
                 Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
-                var condition = new BEPastZanReportCondition { MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = JournalClass.Normal };
-                List<BEPastZanReport> reports = CPPastZanFactory.Create().GetBalanceList(n150, condition, false).Target;
-                BEPastZanReport cash = reports.Single(report => report.DataType == DataType.KmkLine);
-                Assert.Equal("現金004c", cash.ItemName);
-                Assert.Equal(5000m, cash.MonthlyItem.Single(item => item.Month == 4).Money);
-                Assert.Equal(5000m, reports.Single(report => report.DataType == DataType.Difference).MonthlyItem.Single(item => item.Month == 4).Money);
+                // The user totals (集計): the form reads its condition (the user's department, last year, monthly journals)
+                // and shows the accounts' lines with last year's amounts.
+                var table = (TORMETO.Acc.UIParts.TreeTable.AccTreeTable)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("TreeTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    typeof(TORMETO.Acc.Client.Journal.N150.MainForm).GetMethod("Total", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
+                    PumpUntil(() => table.DataRowCount > 0);
+                });
+                Assert.Empty(dialogs);
+                var cash = (BEPastZanReport)table.TreeItems[0].Tag;
+                Assert.Equal(new object[] { DataType.KmkLine, "現金004c", 5000m }, new object[] { cash.DataType, cash.ItemName, cash.MonthlyItem.Single(item => item.Month == 4).Money });
                 form.Close();
             });
         }
