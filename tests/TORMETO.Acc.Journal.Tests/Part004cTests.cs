@@ -141,6 +141,20 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(dialogs);
                 var cash = (BEPastZanReport)table.TreeItems[0].Tag;
                 Assert.Equal(new object[] { DataType.KmkLine, "現金004c", 5000m }, new object[] { cash.DataType, cash.ItemName, cash.MonthlyItem.Single(item => item.Month == 4).Money });
+
+                // Erasing all (一括削除) of the shown journal class also erases the opening balance, and no other class.
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 0, JournalClass = JournalClass.Acc, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 300m }, false);
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 4, JournalClass = JournalClass.Period1, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 700m }, false);
+                var controller = (TORMETO.Acc.Client.Journal.N150.Controller)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("m_Controller", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                bool erased = false;
+                dialogs = Part001Tests.AnswerDialogs(() => erased = controller.BatchErase());
+                Assert.True(erased, string.Join(" / ", dialogs));
+                Func<JournalClass, int, decimal> money = (journalClass, month) => CPPastZanFactory.Create().GetBalanceList(n150, new BEPastZanReportCondition
+                {
+                    MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = journalClass,
+                }, false).Target.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == month).Money;
+                Assert.Equal(new[] { 0m, 0m, 700m }, new[] { money(JournalClass.Monthly, 4), money(JournalClass.Monthly, 0), money(JournalClass.Period1, 4) });
                 form.Close();
             });
         }

@@ -51,6 +51,12 @@ namespace TORMETO.Acc.BusinessComponent
             var reports = new List<BEPastZanReport>();
             foreach (BEKmk kmk in kmks)
             {
+                if (kmk.KmkGroupLevel != KmkGroupLevel.None)
+                {
+                    // 科目グループの行は配下の科目の合計（CalcLine が計算します）
+                    reports.Add(CreateReport(condition, kmk, 0, DataType.KmkGroupLine, IndentCount.None, kmk.Name, ranges, new List<BEPastZanCore>()));
+                    continue;
+                }
                 reports.Add(CreateReport(condition, kmk, 0, DataType.KmkLine, IndentCount.None, kmk.Name, ranges, rows));
                 foreach (BEHojoSimple hojo in hojos.Where(h => h.KmkId == kmk.Id && h.HojoType == HojoType.Hojo))
                 {
@@ -59,7 +65,10 @@ namespace TORMETO.Acc.BusinessComponent
             }
             if (condition.IsOmit0Yen)
             {
-                reports.RemoveAll(report => report.MonthlyItem.All(item => item.Money == 0m));
+                // 金額のない補助行を除き、金額も補助行もない科目行を除きます（補助行は科目行の下に続くため）。
+                reports.RemoveAll(report => report.DataType == DataType.HojoLine && report.MonthlyItem.All(item => item.Money == 0m));
+                reports.RemoveAll(report => report.DataType == DataType.KmkLine && report.MonthlyItem.All(item => item.Money == 0m)
+                    && !reports.Exists(hojo => hojo.DataType == DataType.HojoLine && hojo.KmkId == report.KmkId));
             }
             var difference = new BEPastZanReport { DataType = DataType.Difference, ItemName = "差額", YearBefore = condition.YearBefore, JournalClass = condition.JournalClass };
             difference.MonthlyItem = CreateMonthlyItems(ranges);
