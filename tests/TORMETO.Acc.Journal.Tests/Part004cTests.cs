@@ -155,6 +155,10 @@ namespace TORMETO.Acc.Journal.Tests
                     MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = journalClass,
                 }, false).Target.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == month).Money;
                 Assert.Equal(new[] { 0m, 0m, 700m }, new[] { money(JournalClass.Monthly, 4), money(JournalClass.Monthly, 0), money(JournalClass.Period1, 4) });
+                // Recounting last year from a data area (here the company's own, which has no journals) replaces the results.
+                BusinessResult recount = CPPastZanFactory.Create().CalculateFromDataArea(n150, YearBefore.Before1Year, ((TORMETO.BaseFramework.IClientCallReceiver)host).LogOnDataArea, false);
+                Assert.True(recount.Status != BusinessStatus.Error, recount.ErrorCode + " " + recount.ErrorMessage);
+                Assert.Equal(0m, money(JournalClass.Period1, 4));
                 form.Close();
             });
         }
