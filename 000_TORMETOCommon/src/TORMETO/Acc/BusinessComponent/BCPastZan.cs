@@ -54,19 +54,26 @@ namespace TORMETO.Acc.BusinessComponent
                 if (kmk.KmkGroupLevel != KmkGroupLevel.None)
                 {
                     // 科目グループの行は配下の科目の合計（CalcLine が計算します）
-                    reports.Add(CreateReport(condition, kmk, 0, DataType.KmkGroupLine, IndentCount.None, kmk.Name, ranges, new List<BEPastZanCore>()));
+                    reports.Add(CreateReport(condition, kmk, 0, 0, DataType.KmkGroupLine, IndentCount.None, kmk.Name, ranges, new List<BEPastZanCore>()));
                     continue;
                 }
-                reports.Add(CreateReport(condition, kmk, 0, DataType.KmkLine, IndentCount.None, kmk.Name, ranges, rows));
-                foreach (BEHojoSimple hojo in hojos.Where(h => h.KmkId == kmk.Id && h.HojoType == HojoType.Hojo))
+                reports.Add(CreateReport(condition, kmk, 0, 0, DataType.KmkLine, IndentCount.None, kmk.Name, ranges, rows));
+                // 補助・中科目の行（中科目の下にはその小科目の行）
+                foreach (BEHojoSimple hojo in hojos.Where(h => h.KmkId == kmk.Id && h.HojoType != HojoType.Sho))
                 {
-                    reports.Add(CreateReport(condition, kmk, hojo.Id, DataType.HojoLine, IndentCount.Indent1, hojo.Name, ranges, rows));
+                    reports.Add(CreateReport(condition, kmk, hojo.Id, 0, DataType.HojoLine, IndentCount.Indent1, hojo.Name, ranges, rows));
+                    foreach (BEHojoSimple sho in hojos.Where(h => h.HojoType == HojoType.Sho && h.CyuId == hojo.Id && hojo.HojoType == HojoType.Cyu))
+                    {
+                        reports.Add(CreateReport(condition, kmk, hojo.Id, sho.Id, DataType.ShoLine, IndentCount.Indent2, sho.Name, ranges, rows));
+                    }
                 }
             }
             if (condition.IsOmit0Yen)
             {
                 // 金額のない補助行を除き、金額も補助行もない科目行を除きます（補助行は科目行の下に続くため）。
-                reports.RemoveAll(report => report.DataType == DataType.HojoLine && report.MonthlyItem.All(item => item.Money == 0m));
+                reports.RemoveAll(report => report.DataType == DataType.ShoLine && report.MonthlyItem.All(item => item.Money == 0m));
+                reports.RemoveAll(report => report.DataType == DataType.HojoLine && report.MonthlyItem.All(item => item.Money == 0m)
+                    && !reports.Exists(sho => sho.DataType == DataType.ShoLine && sho.HojoId == report.HojoId));
                 reports.RemoveAll(report => report.DataType == DataType.KmkLine && report.MonthlyItem.All(item => item.Money == 0m)
                     && !reports.Exists(hojo => hojo.DataType == DataType.HojoLine && hojo.KmkId == report.KmkId));
             }
@@ -323,19 +330,19 @@ namespace TORMETO.Acc.BusinessComponent
             return items;
         }
 
-        private static BEPastZanReport CreateReport(BEPastZanReportCondition condition, BEKmk kmk, int hojoId, DataType dataType, IndentCount indent,
+        private static BEPastZanReport CreateReport(BEPastZanReportCondition condition, BEKmk kmk, int hojoId, int shoId, DataType dataType, IndentCount indent,
             string name, List<BEPastMonthRange> ranges, List<BEPastZanCore> rows)
         {
             var report = new BEPastZanReport
             {
                 YearBefore = condition.YearBefore, JournalClass = condition.JournalClass, DataType = dataType, IndentCount = indent,
-                KmkId = kmk.Id, HojoId = hojoId, ItemName = name, DrCrMode = kmk.DrCrMode, KmkLockType = kmk.KmkLockType, IsReflectTotal = true,
+                KmkId = kmk.Id, HojoId = hojoId, ShoId = shoId, ItemName = name, DrCrMode = kmk.DrCrMode, KmkLockType = kmk.KmkLockType, IsReflectTotal = true,
                 MonthlyItem = CreateMonthlyItems(ranges),
             };
             foreach (BEPastZanMonthlyItem item in report.MonthlyItem)
             {
                 int dbMonth = ToDbMonth(ranges, item.Month);
-                foreach (BEPastZanCore row in rows.Where(r => r.KmkId == kmk.Id && r.HojoId == hojoId && r.ShoId == 0 && (int)r.Month == dbMonth))
+                foreach (BEPastZanCore row in rows.Where(r => r.KmkId == kmk.Id && r.HojoId == hojoId && r.ShoId == shoId && (int)r.Month == dbMonth))
                 {
                     item.Money += Signed(kmk.DrCrMode, row.DrMoney, row.CrMoney);
                     item.TaxMoney += Signed(kmk.DrCrMode, row.DrTaxMoney, row.CrTaxMoney);
