@@ -59,7 +59,9 @@ namespace TORMETO.Acc.Journal.Tests
                     + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "InitMgrId", 1 } })
                     + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004c" } })
                     + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
-                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金004c" }, { "DrCrMode", 1 } });
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金004c" }, { "DrCrMode", 1 } })
+                    + Row("Hojo", new Dictionary<string, object> { { "Id", 20 }, { "HojoUnionId", 20 }, { "KmkId", 10 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "小口004c" }, { "DrCrMode", 1 } })
+                    + Row("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "小口004c" } });
                 for (int month = 0; month < 12; month++)
                 {
                     var from = new DateTime(2024, 4, 1).AddMonths(month);
@@ -155,6 +157,14 @@ namespace TORMETO.Acc.Journal.Tests
                     MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = journalClass,
                 }, false).Target.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == month).Money;
                 Assert.Equal(new[] { 0m, 0m, 700m }, new[] { money(JournalClass.Monthly, 4), money(JournalClass.Monthly, 0), money(JournalClass.Period1, 4) });
+                // A sub-account's amount saved with auto-reflect becomes its account's amount too; reflecting (合計金額の反映)
+                // makes the account's months the sums of its sub-accounts'.
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 5, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, HojoId = 20, DrCrMode = DrCrMode.Dr, Money = 1234m }, true);
+                Assert.Equal(1234m, money(JournalClass.Monthly, 5));
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 6, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, HojoId = 20, DrCrMode = DrCrMode.Dr, Money = 99m }, false);
+                var refl = CPPastZanFactory.Create().ReflectKmkMoneyFromHojo(n150, new BEPastZanReportCondition { MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = JournalClass.Monthly }, 10, 0);
+                Assert.True(refl.Status != BusinessStatus.Error, refl.ErrorMessage);
+                Assert.Equal(99m, money(JournalClass.Monthly, 6));
                 // Recounting last year from a data area (here the company's own, which has no journals) replaces the results.
                 BusinessResult recount = CPPastZanFactory.Create().CalculateFromDataArea(n150, YearBefore.Before1Year, ((TORMETO.BaseFramework.IClientCallReceiver)host).LogOnDataArea, false);
                 Assert.True(recount.Status != BusinessStatus.Error, recount.ErrorCode + " " + recount.ErrorMessage);
