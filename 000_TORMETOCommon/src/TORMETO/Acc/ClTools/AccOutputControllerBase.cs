@@ -18,7 +18,7 @@ namespace TORMETO.Acc.ClTools
     /// 起動時に法人情報と必須のマスタ（LoadMustMasters）を読み、キャッシュを同期してから画面のマスタ（GetMasterList）を読みます。
     /// UseStartingAsyncMaster なら画面のマスタは画面を出した後に別スレッドで読み、読み終えたら画面に知らせます。
     /// </summary>
-    public abstract class AccOutputControllerBase : OutputController
+    public abstract partial class AccOutputControllerBase : OutputController
     {
         /// <summary>起動時・集計時にキャッシュを同期するマスタ</summary>
         [Flags]
@@ -132,6 +132,9 @@ namespace TORMETO.Acc.ClTools
             {
                 return false;
             }
+            // The condition data holds the cached lists themselves: the must masters are in them now, the screen
+            // masters fill them later (before or after the form shows).
+            this.InitializeConditionData();
 
             if (this.UseStartingAsyncMaster)
             {
@@ -144,7 +147,6 @@ namespace TORMETO.Acc.ClTools
                 {
                     return false;
                 }
-                this.InitializeConditionData();
                 this.CompleteMasters();
             }
             return base.Load();
@@ -156,7 +158,6 @@ namespace TORMETO.Acc.ClTools
             {
                 if (this.LoadMasters(true))
                 {
-                    this.InitializeConditionData();
                     this.CompleteMasters();
                     this.NotifyStartingAsyncMasterOnForm();
                 }
