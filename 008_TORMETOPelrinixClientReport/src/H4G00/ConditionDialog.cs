@@ -211,7 +211,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
             // than Tokuisaki and Syohin skip this check and go straight to base.CheckErr.
             switch (PelrinixBunruiItems.SelectIDBunrui3)
             {
-                case KomokuID.Tokuisaki:
+                case KomokuID.TokuisakiKey:
                     // Only the first three range items are checked. The first one not allowed is
                     // reported by its label and stops the check.
                     if (!ValidateTokuisaki(BaseMultiOutputRange.SelectID1))
@@ -239,7 +239,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                         return false;
                     }
                     break;
-                case KomokuID.Syohin:
+                case KomokuID.SyohinKey:
                     if (!ValidateSyohin(BaseMultiOutputRange.SelectID1))
                     {
                         TormetoMessageBox.ShowExclamation(this,
@@ -528,7 +528,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
         {
             List<KomokuID> OutputRangeKomokuList = new List<KomokuID>();
 
-            if (selectIDBunrui3 == KomokuID.Tokuisaki)
+            if (selectIDBunrui3 == KomokuID.TokuisakiKey)
             {
                 OutputRangeKomokuList.Add(KomokuID.None);
                 OutputRangeKomokuList.Add(KomokuID.TokuisakiBunrui);

@@ -39,7 +39,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
 			List<BEH4G00Condition> list = context.Header as List<BEH4G00Condition>;
 			H4G00OutputEntity h4G00OutputEntity = context.Record as H4G00OutputEntity;
 			BEH4G00Condition bEH4G00Condition = list[0];
-			if (bEH4G00Condition.Key3 == KomokuID.SyohinCode && ((bEH4G00Condition.IsSyohinMei2 || bEH4G00Condition.IsKikaku || bEH4G00Condition.IsColor || bEH4G00Condition.IsSize) && context.OutputType != OutputType.Excel))
+			if (bEH4G00Condition.Key3 == KomokuID.SyohinKey && ((bEH4G00Condition.IsSyohinMei2 || bEH4G00Condition.IsKikaku || bEH4G00Condition.IsColor || bEH4G00Condition.IsSize) && context.OutputType != OutputType.Excel))
 			{
 				h4G00OutputEntity.RowType = "RowDefault_1Line";
 				// An extra line is added only when its option is on and the record has text for
@@ -218,12 +218,12 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
 			{
 				// The code and name cell is padded to the name display width, plus the code digits
 				// and 2 when codes are shown. For example, a product code width of 8 adds 10.
-				if (list[0].Key3 == KomokuID.SyohinCode)
+				if (list[0].Key3 == KomokuID.SyohinKey)
 				{
 					int num3 = list[0].IsScd ? (list[0].SysInfo.SyohinKeta + 2) : 0;
 					context.Item.Value = KomokuEdit.GetDisplayDigitText(h4G00OutputEntity.Code_Mei1, list[0].SyohinMeiDisplayDigits + num3);
 				}
-				else if (list[0].Key3 == KomokuID.TorihikisakiCode)
+				else if (list[0].Key3 == KomokuID.TokuisakiKey)
 				{
 					// For trading partners the code width plus 2 is always added, whether or not
 					// codes are shown.
@@ -234,7 +234,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
 			}
 			case "Mei2":
 			{
-				if (list[0].Key3 == KomokuID.TorihikisakiCode)
+				if (list[0].Key3 == KomokuID.TokuisakiKey)
 				{
 					int num4 = list[0].SysInfo.TokuisakiKeta + 2;
 					context.Item.Value = KomokuEdit.GetDisplayDigitText(h4G00OutputEntity.Mei2, list[0].TorihikisakiDisplayDigits + num4);
@@ -300,7 +300,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
 		/// </summary>
 		protected bool Has3LineRow(BEH4G00Condition condition)
 		{
-			if (condition.IsSyohinMei2 && ((condition.IsKikaku || condition.IsColor || condition.IsSize) && condition.Key3 == KomokuID.SyohinCode))
+			if (condition.IsSyohinMei2 && ((condition.IsKikaku || condition.IsColor || condition.IsSize) && condition.Key3 == KomokuID.SyohinKey))
 			{
 				return true;
 			}

@@ -111,7 +111,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
         {
             // Only the customer key counts as customer; any other Key3 value enables the product
             // items instead.
-            bool isCustomer = targetCondition.Key3 == KomokuID.HTOKU_KOMOKU;
+            bool isCustomer = targetCondition.Key3 == KomokuID.TokuisakiKey;
 
             //得意先
             UpdateItem("Jyusyo1", targetCondition.IsJusyo, isCustomer);

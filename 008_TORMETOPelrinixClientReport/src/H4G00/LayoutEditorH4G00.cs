@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
             int colDigits;
 
             // 列-商品欄ワーク桁数
-            if (m_Condition.Key3 == KomokuID.SHIIRE_KOMOKU)
+            if (m_Condition.Key3 == KomokuID.SyohinKey)
             {
                 // コードID
                 int codeDigits = m_Condition.IsScd ? (m_Condition.SysInfo.SyohinKeta + 2) : 0;
@@ -56,7 +56,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
             // Key3 values matching neither case hide no columns.
             switch (m_Condition.Key3)
             {
-                case KomokuID.HTOKU_KOMOKU:
+                case KomokuID.TokuisakiKey:
                     // Postal code and address share the one address flag, so both are hidden
                     // together.
                     if (!m_Condition.IsJusyo)
@@ -73,7 +73,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                         targetList.Add("ColSeikyusaki");
                     }
                     break;
-                case KomokuID.SHIIRE_KOMOKU:
+                case KomokuID.SyohinKey:
                     if (!m_Condition.IsSyuShiresakiCode)
                     {
                         targetList.Add("ColSyuShiresaki");
@@ -106,7 +106,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
             //  品名+(規格or色or寸法)(ケチが１行になる為に２行になる) 
             //  又は
             //  商品コード＋ (規格or色or寸法)(商品名がなくて品名が強制で設定されるため)
-            if (m_Condition.Key3 == KomokuID.SHIIRE_KOMOKU)
+            if (m_Condition.Key3 == KomokuID.SyohinKey)
             {
                 // Row height is chosen only for the tabular output; otherwise the base defaults
                 // apply.

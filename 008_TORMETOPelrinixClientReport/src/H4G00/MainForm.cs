@@ -318,7 +318,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
         {
             switch (key3)
             {
-                case KomokuID.Tokuisaki:
+                case KomokuID.TokuisakiKey:
                     HideColumn("ColSyohinKey");
                     HideColumn("ColMasterKubun");
                     HideColumn("ColIrisu");
@@ -330,7 +330,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                     HideColumn("ColSyuShiresakiCode");
                     PelrinixInquiryTable.ViewMain.FixBeginColumnCount = 1;
                     break;
-                case KomokuID.Syohin:
+                case KomokuID.SyohinKey:
                     HideColumn("ColTokuisakiKey");
                     HideColumn("ColTokuisakiKubun1Code");
                     HideColumn("ColTokuisakiKubun2Code");
@@ -547,7 +547,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
 
             switch (ReportController.CurrentCondition.Key3)
             {
-                case KomokuID.Tokuisaki: // 得意先
+                case KomokuID.TokuisakiKey: // 得意先
                     switch (args.Name)
                     {
                         case "TokuisakiKey":
@@ -652,7 +652,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                     }
                     break;
 
-                case KomokuID.Syohin:　　//商品
+                case KomokuID.SyohinKey:　　//商品
                     switch (args.Name)
                     {
                         case "SyohinKey":
@@ -801,7 +801,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
             bool ret = false;
             switch (ReportController.CurrentCondition.Key3)
             {
-                case KomokuID.Tokuisaki:
+                case KomokuID.TokuisakiKey:
                     bool item5Changed = false;
                     bool item6Changed = false;
 
@@ -812,7 +812,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                     ret = item4Changed || item5Changed || item6Changed;
                     break;
 
-                case KomokuID.Syohin:
+                case KomokuID.SyohinKey:
                     bool item2Changed = false;
                     bool item3Changed = false;
                     bool item4Changed2 = false;

@@ -39,5 +39,9 @@ namespace TORMETO.OutputTools
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
         Cell = Body,
+
+        // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
+        Value = Header,
+        ExcelOutput = Body,
     }
 }

@@ -365,6 +365,11 @@ namespace TORMETO.Pelrinix.Common
         internal void NotifyViewCompleted(bool cancel, IViewDocument viewDocument)
         {
             this.ProgressBarVisible = false;
+            if (!cancel)
+            {
+                // 受け取った行を件数・ツリーに反映してから、完了を知らせます。
+                this.UpdateRowCount();
+            }
             this.ViewCompleted(cancel, viewDocument);
         }
 
@@ -379,7 +384,6 @@ namespace TORMETO.Pelrinix.Common
             if (!cancel)
             {
                 this.UpdateViewData();
-                this.UpdateRowCount();
             }
         }
 

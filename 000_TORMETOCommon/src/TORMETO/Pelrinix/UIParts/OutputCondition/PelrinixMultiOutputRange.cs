@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
     /// 段ごとに項目を選び、その項目のコードの範囲（開始 ～ 終了）を入れます。範囲の参照ボタンを押すと
     /// RangeCodeSetClickReferButton が起き、参照画面で選んだコードは SetCodeText で押した側の欄に入ります。
     /// </summary>
-    public class PelrinixMultiOutputRange : UserControl, ISupportInitialize
+    public partial class PelrinixMultiOutputRange : UserControl, ISupportInitialize
     {
         /// <summary>段の数</summary>
         public const int RowCount = 5;

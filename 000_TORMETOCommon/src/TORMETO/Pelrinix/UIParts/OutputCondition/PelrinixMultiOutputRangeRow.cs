@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
     /// 出力範囲の指定欄の一段です。見出し、項目の一覧、コードの範囲（開始 ～ 終了）を並べます。
     /// 項目を選ぶと範囲を空にし、コードの桁を項目の桁にします。「なし」のときは範囲を入れられません。
     /// </summary>
-    public class PelrinixMultiOutputRangeRow : FlowLayoutPanel
+    public partial class PelrinixMultiOutputRangeRow : FlowLayoutPanel
     {
         private readonly System.Windows.Forms.Label m_Label = new System.Windows.Forms.Label() { AutoSize = true, Anchor = AnchorStyles.Left };
         private readonly System.Windows.Forms.ComboBox m_ComboBox = new System.Windows.Forms.ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.OutputTools;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008b's H reports: each is launched from the launcher's menu into a data area created through the
+    /// framework, its condition dialog answered, its rows checked and printed to PDF through its own controller.
+    /// </summary>
+    [Collection("Part008b report log-on")]
+    public class Part008b2Tests
+    {
+        private static void Execute(string schema, string sql)
+        {
+            using (var connection = new NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("SET search_path TO \"" + schema + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>Creates a data area named for part 008b, fills it, starts the launcher, runs the test with a PDF path, erases it all.</summary>
+        private static void InDataArea(string sql, Action<string, LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "r008b2" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
+                Execute(name, "INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', 20240401, 20200101, 0, 13, 6, 13, 4, 4, 4, 13);" + sql);
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    test(callerId, host, pdf);
+                }
+            }
+            finally
+            {
+                File.Delete(pdf);
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        private static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
+        {
+            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+            Assert.True(result.Target.ExistData);
+            Assert.True(new FileInfo(pdf).Length > 0);
+        }
+
+        [Fact]
+        public void H4G00ListsTheCustomersWithoutSalesSinceTheDateAndPrintsThemToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', '大阪府大阪市2-2', NULL), ('000003', '三番商会', NULL, NULL, NULL);" +
+                // 000001 sold on 5/10 (after the date), 000002 only before it, 000003 never.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240510, '000001', 'S1', 5000, 0), (2, 1, 20240320, '000002', 'S1', 8000, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H4G00.MainForm>(host, "H4G00", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4G00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDate = new IntDate(20240401);
+
+                    BusinessEntityResult<List<BEH4G00>> rows = CPH4G00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { "000002", "000003" }, rows.Target.Select(r => r.TokuisakiCode));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+    }
+}
