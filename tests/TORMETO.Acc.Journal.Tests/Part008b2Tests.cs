@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using Npgsql;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
@@ -88,6 +90,92 @@ namespace TORMETO.Acc.Journal.Tests
 
                     BusinessEntityResult<List<BEH4G00>> rows = CPH4G00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
                     Assert.Equal(new[] { "000002", "000003" }, rows.Target.Select(r => r.TokuisakiCode));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        /// <summary>
+        /// Launches a report with a view form from the menu, answers its condition dialog with its OK button (whatever
+        /// the report calls it), fails on any other modal form or thread exception, and returns the form.
+        /// </summary>
+        private static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        {
+            bool pressed = false;
+            var unexpected = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
+                    {
+                        unexpected.Add(other.Text + ": " + string.Join(" ", AllControls(other).Select(c => c.Text)));
+                        other.Close();
+                    }
+                    PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null)
+                    {
+                        pressed = true;
+                        AllControls(dialog).OfType<Button>().First(b => b.Text == dialog.OkText).PerformClick();
+                    }
+                };
+                ThreadExceptionEventHandler failed = (sender, e) => unexpected.Add(e.Exception.ToString());
+                Application.ThreadException += failed;
+                timer.Start();
+                var node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+                ClientLaunchResult launched = host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId });
+                Assert.True(launched == ClientLaunchResult.Success, programId + ": " + launched + " " + string.Join(" / ", unexpected));
+                T form = Application.OpenForms.OfType<T>().Single();
+                DateTime deadline = DateTime.Now.AddSeconds(30);
+                while ((!pressed || Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().Any(f => f.Visible)) && unexpected.Count == 0 && DateTime.Now < deadline)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                timer.Stop();
+                Application.ThreadException -= failed;
+                Assert.True(unexpected.Count == 0, string.Join(" / ", unexpected));
+                Assert.True(pressed, programId + ": the condition dialog did not open");
+                return form;
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        [Fact]
+        public void HP200RanksTheCustomersAgainstTheComparisonPeriodsAndPrintsThemToPdf()
+        {
+            int today = (int)IntDate.Today;
+            int lastTerm = (int)IntDate.Today.AddYears(-1).AddDays(-1);
+            InDataArea(
+                "UPDATE PelrinixSysInfo SET YMDFrom = " + (int)IntDate.Today.AddMonths(-1) + ", DelYMD = 0;" +
+                "INSERT INTO PelrinixABCRank VALUES (1, 70), (6, 90), (9, 100);" +
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL);" +
+                // this term: 000002 7000, 000001 2000, 000009 (no master) 1000; last term: 000001 first, 000002 second.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + today + ", '000002', 'S1', 7000, 0), (2, 1, " + today + ", '000001', 'S1', 2000, 0), (3, 1, " + today + ", '000009', 'S1', 1000, 0)," +
+                " (4, 1, " + lastTerm + ", '000001', 'S1', 900, 0), (5, 1, " + lastTerm + ", '000002', 'S1', 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.HP200.MainForm>(host, "HP200", callerId);
+                    var controller = (PelrinixReportControllerBase<BEHP200Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.ABCType = ABCType.TokuiSakiBetsu;
+                    controller.CurrentCondition.ABCKikanTaisyo = ABCKikan.SelfTerm;
+                    controller.CurrentCondition.ABCKikanHikaku1 = ABCKikan.Std;
+
+                    BusinessEntityResult<List<BEHP200>> rows = CPHP200Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("000002/A1/二番百貨店/C1/2 000001/B1/一番商店/B1/1 000009/C1///0", string.Join(" ", rows.Target.Select(r => r.Key3Code + "/" + r.TaisyoRank + "/" + r.Key3Mei1 + "/" + r.Hikaku1Rank + "/" + r.Hikaku1Juni)));
+                    Assert.Equal(RevOnOffType.Off, rows.Target[2].JisekiKanri);
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();

@@ -600,7 +600,7 @@ namespace TORMETO.Pelrinix.Client.Report.HP200
 				return new HP200OutputDocumentExcel();
 			}
 
-			if (((BEPelrinixOutputCondition)OutputCondition).OtherOutputCondition.IsTabular)
+			if (OutputCondition.OtherOutputCondition.IsTabular)
 			{
 				return new HP200OutputDocumentTable();
 			}
@@ -629,7 +629,7 @@ namespace TORMETO.Pelrinix.Client.Report.HP200
 		{
 			var baseName = string.Empty;
 
-			if (((BEPelrinixOutputCondition)OutputCondition).OtherOutputCondition.IsTabular)
+			if (OutputCondition.OtherOutputCondition.IsTabular)
 			{
 				baseName = "TORMETO.Pelrinix.HP200.Table.OutputDesign";
 			}
@@ -640,7 +640,7 @@ namespace TORMETO.Pelrinix.Client.Report.HP200
 
 			// The layout editor gets the tabular flag as well as the design name, so both must
 			// agree with the document chosen in GetOutputDocument.
-			return new HP200LayoutEditor(CurrentCondition, ((BEPelrinixOutputCondition)OutputCondition).OtherOutputCondition.IsTabular).Edit(CallerId, baseName);
+			return new HP200LayoutEditor(CurrentCondition, OutputCondition.OtherOutputCondition.IsTabular).Edit(CallerId, baseName);
 		}
 
         /// <summary>

@@ -114,5 +114,15 @@ namespace TORMETO.Pelrinix.Client.Report.Properties
         {
             get { return (Bitmap)ResourceManager.GetObject("View_確認", resourceCulture); }
         }
+
+        internal static string MessageTableCreateCanceled
+        {
+            get { return ResourceManager.GetString("MessageTableCreateCanceled", resourceCulture); }
+        }
+
+        internal static string MessageTableCreateCompleted
+        {
+            get { return ResourceManager.GetString("MessageTableCreateCompleted", resourceCulture); }
+        }
     }
 }

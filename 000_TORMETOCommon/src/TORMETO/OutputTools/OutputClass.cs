@@ -43,5 +43,13 @@ namespace TORMETO.OutputTools
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,
         ExcelOutput = Body,
+
+        // ＡＢＣ分析の帳票の呼び名（罫線の上の見出し・制御行はヘッダ、明細・データ行はボディ）
+        CLASS1 = Header,
+        Line = Header,
+        ControlLine = Header,
+        Details = Body,
+        DETAIL1 = Body,
+        NormalData = Body,
     }
 }

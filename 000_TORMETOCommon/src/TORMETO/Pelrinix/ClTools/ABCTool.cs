@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// ＡＢＣ分析の期間を扱うツールです。
     /// </summary>
-    public static class ABCTool
+    public static partial class ABCTool
     {
         /// <summary>
         /// 期間の選択肢を作ります。期間は期首（SysInfo.YMDFrom）と今日から決まります。
@@ -35,6 +35,26 @@ namespace TORMETO.Pelrinix.ClTools
                     item.DateFrom = sysInfo.YMDFrom;
                     item.DateTo = sysInfo.YMDFrom.AddYears(1).AddDays(-1);
                     item.Text = "当期";
+                    break;
+                case ABCKikan.SelfMonth:
+                    item.DateFrom = today.AddDays(1 - (int)today % 100);
+                    item.DateTo = today;
+                    item.Text = "当月";
+                    break;
+                case ABCKikan.SelfTerm:
+                    item.DateFrom = sysInfo.YMDFrom;
+                    item.DateTo = today;
+                    item.Text = "当期";
+                    break;
+                case ABCKikan.SelfYear:
+                    item.DateFrom = today.AddYears(-1).AddDays(1);
+                    item.DateTo = today;
+                    item.Text = "直近１年";
+                    break;
+                case ABCKikan.Std:
+                    item.DateFrom = sysInfo.YMDFrom.AddYears(-1);
+                    item.DateTo = sysInfo.YMDFrom.AddDays(-1);
+                    item.Text = "前期";
                     break;
                 default:
                     item.DateFrom = sysInfo.YMDFrom;

@@ -566,6 +566,7 @@ namespace TORMETO.Pelrinix.Common
                 PrintDateVisible = state.OutputCondition.OtherOutputCondition.IsOutputDate,
                 PrintUserInfoVisible = state.OutputCondition.OtherOutputCondition.IsOutputUser,
             };
+            this.OutputConditionDialog.DocumentHeader = engine.DocumentHeader;
             engine.DesignLayout = this.GetOutputDesignLayout();
             engine.DesignLayout.Monochrome = !state.OutputCondition.ColorMode;
             engine.PrintSettings = new PdfCondition()

@@ -180,6 +180,9 @@ namespace TORMETO.Pelrinix.Common
             this.InitializeMainView();
         }
 
+        /// <summary>印刷条件を画面に表示している間は true（条件欄の変化で計算し直しません）</summary>
+        private bool m_ShowingCondition;
+
         /// <summary>表示したら印刷条件画面を開きます。</summary>
         protected override void OnShown(EventArgs e)
         {
@@ -187,7 +190,7 @@ namespace TORMETO.Pelrinix.Common
             if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
             {
                 this.ReportController.ShowInitialView(this);
-                this.ShowCondition();
+                this.ShowConditionQuietly();
             }
         }
 
@@ -223,7 +226,21 @@ namespace TORMETO.Pelrinix.Common
         protected virtual void OnEditCondition()
         {
             this.ReportController.ShowConditionDialog(this);
-            this.ShowCondition();
+            this.ShowConditionQuietly();
+        }
+
+        /// <summary>印刷条件を画面に表示します。表示の間の条件欄の変化では計算し直しません。</summary>
+        private void ShowConditionQuietly()
+        {
+            this.m_ShowingCondition = true;
+            try
+            {
+                this.ShowCondition();
+            }
+            finally
+            {
+                this.m_ShowingCondition = false;
+            }
         }
 
         /// <summary>帳票を印刷します（ファンクションキーの「印刷」）。</summary>
@@ -309,7 +326,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>条件欄の値が変わったら OnReCalcValueChanged を呼びます。</summary>
         protected void ReCalcValue_Changed(object sender, EventArgs e)
         {
-            if (this.ReportController != null && this.ReportController.ViewDocument != null)
+            if (this.ReportController != null && this.ReportController.ViewDocument != null && !this.m_ShowingCondition)
             {
                 this.OnReCalcValueChanged();
             }
