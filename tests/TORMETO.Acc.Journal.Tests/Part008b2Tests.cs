@@ -181,5 +181,36 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void HP300ListsTheCustomersWhoseRankMovedSinceTheComparisonPeriodAndPrintsThemToPdf()
+        {
+            int today = (int)IntDate.Today;
+            int lastTerm = (int)IntDate.Today.AddYears(-1).AddDays(-1);
+            InDataArea(
+                "UPDATE PelrinixSysInfo SET YMDFrom = " + (int)IntDate.Today.AddMonths(-1) + ", DelYMD = 0;" +
+                "INSERT INTO PelrinixABCRank VALUES (1, 70), (6, 90), (9, 100);" +
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL), ('000003', '三番商会', NULL, NULL, NULL);" +
+                // this term: 000001 A1, 000002 B1, 000003 C1; last term: 000002 A1, 000001 B1, 000003 C1.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + today + ", '000001', 'S1', 7000, 0), (2, 1, " + today + ", '000002', 'S1', 2000, 0), (3, 1, " + today + ", '000003', 'S1', 1000, 0)," +
+                " (4, 1, " + lastTerm + ", '000002', 'S1', 700, 0), (5, 1, " + lastTerm + ", '000001', 'S1', 200, 0), (6, 1, " + lastTerm + ", '000003', 'S1', 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.HP300.MainForm>(host, "HP300", callerId);
+                    var controller = (PelrinixReportControllerBase<BEHP300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.ABCType = ABCType.TokuiSakiBetsu;
+                    controller.CurrentCondition.ABCKikanTaisyo = ABCKikan.Total;
+                    controller.CurrentCondition.ABCKikanHikaku = ABCKikan.HikakuKikan;
+                    controller.CurrentCondition.ABCUpDown = UpDown.UpAndDown;
+                    controller.CurrentCondition.RankRange = 1;
+
+                    BusinessEntityResult<List<BEHP300CL>> rows = CPHP300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("000001/B1>A1/1 000002/A1>B1/-1", string.Join(" ", rows.Target.Select(r => r.Key3Code + "/" + r.HikakuRank + ">" + r.TaisyoRank + "/" + r.RankRange)));
+                    Assert.Equal(285.7m, rows.Target[1].UriageHiritsu);
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -12,5 +12,8 @@ namespace TORMETO.BaseFramework
         /// <summary>入力</summary>
         [EnumFieldText("入力")]
         InputEnable = 1,
+
+        /// <summary>未選択（出力先を選んでいない）</summary>
+        Undefined = -1,
     }
 }

@@ -29,6 +29,7 @@ namespace TORMETO.BaseFramework
         ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
+        ExcelBook = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

@@ -15,6 +15,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ON = On,
         Rev = On,
         RevOn = On,
+        On_1 = On,
 
         /// <summary>保留（使う設定のまま今は止めている）</summary>
         Hold = 2,

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 
@@ -20,6 +22,22 @@ namespace TORMETO.Pelrinix.ClTools
         public static string EditRowCopyKikanTitle(BESysInfo sysInfo, ABCKikan kikan)
         {
             return EditKikanTitle(sysInfo, kikan).Replace(" ", string.Empty);
+        }
+
+        /// <summary>
+        /// 保存された期間が選択肢にあって除く期間と違えばそれを、そうでなければ除く期間と違う最初の選択肢の期間を返します。
+        /// </summary>
+        /// <param name="items">期間の選択肢</param>
+        /// <param name="kikan">保存された期間</param>
+        /// <param name="exclude">選べない期間（対象期間など）</param>
+        public static ABCKikan GetSelectABCKikan(List<ABCKikanItem> items, ABCKikan kikan, ABCKikan exclude)
+        {
+            if (kikan != exclude && items.Any(i => i.ABCKikan == kikan))
+            {
+                return kikan;
+            }
+            ABCKikanItem other = items.FirstOrDefault(i => i.ABCKikan != exclude);
+            return other == null ? kikan : other.ABCKikan;
         }
 
         /// <summary>

@@ -51,6 +51,17 @@ namespace TORMETO.Pelrinix.ClTools
                     item.DateTo = today;
                     item.Text = "直近１年";
                     break;
+                case ABCKikan.Total:
+                    item.DateFrom = sysInfo.YMDFrom;
+                    item.DateTo = today;
+                    item.Text = "当期累計";
+                    break;
+                case ABCKikan.Said:
+                    item.DateFrom = sysInfo.YMDFrom.AddYears(-1);
+                    item.DateTo = today.AddYears(-1);
+                    item.Text = "前期同期";
+                    break;
+                case ABCKikan.HikakuKikan:
                 case ABCKikan.Std:
                     item.DateFrom = sysInfo.YMDFrom.AddYears(-1);
                     item.DateTo = sysInfo.YMDFrom.AddDays(-1);

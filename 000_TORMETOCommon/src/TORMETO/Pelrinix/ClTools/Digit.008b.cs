@@ -8,5 +8,7 @@ namespace TORMETO.Pelrinix.ClTools
         public const int OneDigit = 1;
         /// <summary>表示する金額の小数桁（小数なし）</summary>
         public const int DisplayIndex = 0;
+        /// <summary>売上の比率（％）の小数桁（小数１桁）</summary>
+        public const int UriageHiritsu = 1;
     }
 }
