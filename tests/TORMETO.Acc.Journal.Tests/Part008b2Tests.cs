@@ -212,5 +212,36 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void H5500ShowsTheBillingHistoryWithTheUnbilledBalanceAndPrintsItToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL);" +
+                // 000001: bills on 3/31 (1000 sold) and 4/30 (500 sold, 300 received in April); after that 400 sold and 200 received. 000002 has nothing.
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240331, 0, 1000, 20240430), ('000001', 20240430, 1000, 500, 20240531);" +
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240415, '000001', 300), (2, 1, 20240510, '000001', 200);" +
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240505, '000001', 'S1', 400, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.H5500.MainForm>(host, "H5500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH5500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+
+                    BusinessEntityResult<List<BEH5500>> rows = CPH5500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { BEH5500.DataKubunType.Denpyo, BEH5500.DataKubunType.Denpyo, BEH5500.DataKubunType.Denpyo, BEH5500.DataKubunType.Denpyo, BEH5500.DataKubunType.TotalKikan },
+                        rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { BESeikyuZandaka.SJFlgType.Seikyu, BESeikyuZandaka.SJFlgType.Seikyu, BESeikyuZandaka.SJFlgType.Shiharai, BESeikyuZandaka.SJFlgType.ShiharaiBalance },
+                        rows.Target.Take(4).Select(r => r.SJFlg).ToArray());
+                    Assert.Equal(new[] { 1000m, 1200m, 1400m, 1400m, 1400m }, rows.Target.Select(r => r.MisyuZandaka));
+                    Assert.Equal(new[] { 0m, 300m, 200m, 500m, 500m }, rows.Target.Select(r => r.Kaisyugaku));
+
+                    controller.CurrentCondition.Arrears = Arrears.ShimebiTwo;
+                    Assert.Empty(CPH5500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target);
+                    controller.CurrentCondition.Arrears = Arrears.Today;
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
         /// </summary>
         /// <param name="value">文字列</param>
         /// <param name="length">表示幅</param>
-        public static string PadRightSpace(string value, int length)
+        public static string PadRightSpace(this string value, int length)
         {
             value = value ?? string.Empty;
             int width = 0;

@@ -362,10 +362,10 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
             }
 
             // 列の表示用データ格納オブジェクトを作成
-            string kurikoshiKingaku = ClTools.ClTool.GetDisplayString(target.KurikoshiKingaku, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
-            string zeikomiUriagedaka = ClTools.ClTool.GetDisplayString(target.ZeikomiUriage, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
-            string kaisyuGaku = ClTools.ClTool.GetDisplayString(target.Kaisyugaku, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
-            string misyuZandaka = ClTools.ClTool.GetDisplayString(target.MisyuZandaka, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
+            string kurikoshiKingaku = ClTools.ClTool.GetDisplayString(target.KurikoshiKingaku, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
+            string zeikomiUriagedaka = ClTools.ClTool.GetDisplayString(target.ZeikomiUriage, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
+            string kaisyuGaku = ClTools.ClTool.GetDisplayString(target.Kaisyugaku, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
+            string misyuZandaka = ClTools.ClTool.GetDisplayString(target.MisyuZandaka, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
             switch (gyoType)
             {
                 case 0:
@@ -635,7 +635,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                 if ((beH5500.DataKubun == BE.BEH5500.DataKubunType.明細1 && (beH5500.SJFlg == BE.BESeikyuZandaka.SJFlgType.合計 || ((beH5500.SJFlg == BE.BESeikyuZandaka.SJFlgType.請求 || beH5500.SJFlg == BE.BESeikyuZandaka.SJFlgType.未請求) && beH5500.Edaban == 0))) || beH5500.DataKubun == BE.BEH5500.DataKubunType.小計)
                 {
                     // 繰越金額
-                    args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.KurikoshiKingaku, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
+                    args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.KurikoshiKingaku, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
                 }
             }
             else if (args.Name == "CellZeikomiUriagedaka")
@@ -645,7 +645,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                     return;
                 }
 
-                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.ZeikomiUriage, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
+                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.ZeikomiUriage, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
             }
             else if (args.Name == "CellKaisyuGaku")
             {
@@ -655,7 +655,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                 }
 
                 // 回収額
-                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.Kaisyugaku, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
+                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.Kaisyugaku, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
             }
             else if (args.Name == "CellMisyuZandaka")
             {
@@ -665,7 +665,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                 }
 
                 // 未収残高
-                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.MisyuZandaka, Tools.Digit.Zero, Tools.NumericEditType.Zenkaku14MixJustification, false, false);
+                args.NewValue = ClTools.ClTool.GetDisplayString(beH5500.MisyuZandaka, ClTools.Digit.Zero, ClTools.NumericEditType.Zenkaku14MixJustification, false, false);
             }
             else if (args.Name == "Key2MeiCell_KOTEI")
             {
@@ -911,19 +911,19 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                         break;
                     // 繰越金額
                     case "CellKurikoshiKingaku":
-                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.KurikoshiKingaku, Tools.Digit.Zero);
+                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.KurikoshiKingaku, ClTools.Digit.Zero);
                         break;
                     // 税込売上
                     case "CellZeikomiUriagedaka":
-                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.ZeikomiUriage, Tools.Digit.Zero);
+                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.ZeikomiUriage, ClTools.Digit.Zero);
                         break;
                     // 回収額
                     case "CellKaisyuGaku":
-                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.Kaisyugaku, Tools.Digit.Zero);
+                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.Kaisyugaku, ClTools.Digit.Zero);
                         break;
                     // 未収残高
                     case "CellMisyuZandaka":
-                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.MisyuZandaka, Tools.Digit.Zero);
+                        copyData[i] = ClTools.ClTool.GetCopyValueString(targetData.MisyuZandaka, ClTools.Digit.Zero);
                         break;
                 }
             }

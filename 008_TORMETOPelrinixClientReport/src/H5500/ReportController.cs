@@ -356,7 +356,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
 
                     // Header[0] is expected to hold the BEH5500Condition; the `as` cast gives null
                     // for any other type, and the Key1 and Key2 reads below would then throw.
-                    var condition = engine.Document.Header[0] as BEH5500Condition;
+                    var condition = ((System.Collections.IList)engine.Document.Header)[0] as BEH5500Condition;
 
                     var isExcel = engine.DocumentHeader.OutputType == OutputType.Excel;
 

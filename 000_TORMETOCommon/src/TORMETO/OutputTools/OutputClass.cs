@@ -51,5 +51,8 @@ namespace TORMETO.OutputTools
         Details = Body,
         DETAIL1 = Body,
         NormalData = Body,
+
+        // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
+        Undefined = Header,
     }
 }

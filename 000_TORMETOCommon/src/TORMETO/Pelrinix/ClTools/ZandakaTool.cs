@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 残高一覧表の編集です。
     /// </summary>
-    public static class ZandakaTool
+    public static partial class ZandakaTool
     {
         /// <summary>過去の締めの回数を「n回」に編集します。</summary>
         public static string EditRirekiKensu(OutPutRireki rireki)
