@@ -243,5 +243,22 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void H4G00GroupsTheProductsWithoutSalesByClassAndRefusesAKeyItCannotGroupBy()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SyohinKubun1) VALUES ('S1', '売れる品', 'K1'), ('S2', '眠る品', 'K2'), ('S3', '古い品', 'K1');" +
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240510, 'T1', 'S1', 100, 0), (2, 1, 20240301, 'T1', 'S3', 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var condition = new BEH4G00Condition { Key3 = KomokuID.SyohinKey, Key2 = KomokuID.Kubun1Code, CalcDate = new IntDate(20240401) };
+                    BusinessEntityResult<List<BEH4G00>> rows = CPH4G00Factory.Create().CalculateOutput(callerId, condition);
+                    Assert.Equal("Key2:K1 Default:S3 Key2:K2 Default:S2", string.Join(" ", rows.Target.Select(r => (r.DataKubun == BEH4G00.DataKubunType.Key2 ? "Key2:" + r.Key2Code : "Default:" + r.SyohinCode))));
+
+                    condition.Key2 = KomokuID.SeikyusakiCode;
+                    Assert.Equal(BusinessStatus.Error, CPH4G00Factory.Create().CalculateOutput(callerId, condition).Status);
+                });
+        }
     }
 }

@@ -32,14 +32,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 result.SetErrorInfo("BCHP3001", "ＡＢＣランクアップダウン表は集計キーで集計できません。集計キーを「なし」にしてください。");
                 return result;
             }
-            List<KeyValuePair<ABCRank, decimal>> ranks = new List<KeyValuePair<ABCRank, decimal>>();
-            using (IDataReader reader = new PelrinixABCRankGateway().Select())
-            {
-                while (reader.Read())
-                {
-                    ranks.Add(new KeyValuePair<ABCRank, decimal>((ABCRank)TableGateway.FromDBShort(reader, 0), reader.GetDecimal(1)));
-                }
-            }
+            List<KeyValuePair<ABCRank, decimal>> ranks = PelrinixABCRanking.ReadRanks();
             if (ranks.Count == 0)
             {
                 result.Status = BusinessStatus.Error;
@@ -48,14 +41,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
 
             bool bySyohin = condition.ABCType == ABCType.ShohinBetsu;
-            List<Ranked> taisyo = Rank(condition, condition.ABCKikanTaisyo, bySyohin, ranks);
-            Dictionary<string, Ranked> hikaku = Rank(condition, condition.ABCKikanHikaku, bySyohin, ranks).ToDictionary(r => r.Code);
-            Dictionary<string, string[]> masters = ReadMasters(bySyohin);
+            List<PelrinixABCRanking.Ranked> taisyo = PelrinixABCRanking.Rank(condition.SysInfo, condition.ABCKikanTaisyo, bySyohin, ranks);
+            Dictionary<string, PelrinixABCRanking.Ranked> hikaku = PelrinixABCRanking.Rank(condition.SysInfo, condition.ABCKikanHikaku, bySyohin, ranks).ToDictionary(r => r.Code);
+            Dictionary<string, string[]> masters = PelrinixABCRanking.ReadMasters(bySyohin);
 
             List<BEHP300CL> rows = new List<BEHP300CL>();
-            foreach (Ranked row in taisyo)
+            foreach (PelrinixABCRanking.Ranked row in taisyo)
             {
-                Ranked other;
+                PelrinixABCRanking.Ranked other;
                 bool compared = hikaku.TryGetValue(row.Code, out other);
                 int change = compared ? other.RankIndex - row.RankIndex : 0;
                 bool match;
@@ -97,65 +90,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             result.Target = rows;
             return result;
-        }
-
-        /// <summary>順位とランクを付けた得意先・商品</summary>
-        private class Ranked
-        {
-            public string Code;
-            public decimal Uriage;
-            public int Juni;
-            public ABCRank Rank;
-            public int RankIndex;
-        }
-
-        /// <summary>期間の売上で順位とランクを付け、順位の順に返します（期間の指定がなければ空）。</summary>
-        private static List<Ranked> Rank(BEHP300Condition condition, ABCKikan kikan, bool bySyohin, List<KeyValuePair<ABCRank, decimal>> ranks)
-        {
-            List<Ranked> rows = new List<Ranked>();
-            if (kikan == ABCKikan.Non)
-            {
-                return rows;
-            }
-            ABCKikanItem item = ABCTool.CreateABCItem(kikan, condition.SysInfo);
-            using (IDataReader reader = new PelrinixUriageGateway().SelectTotalByKey(
-                (int)item.DateFrom, (int)item.DateTo, bySyohin, condition.SysInfo.RankKingakuHyoji == TaxType.Anbun))
-            {
-                while (reader.Read())
-                {
-                    rows.Add(new Ranked() { Code = TableGateway.FromDBString(reader, 0), Uriage = reader.IsDBNull(1) ? 0m : reader.GetDecimal(1) });
-                }
-            }
-            rows = rows.OrderByDescending(r => r.Uriage).ThenBy(r => r.Code, StringComparer.Ordinal).ToList();
-            decimal all = rows.Sum(r => r.Uriage);
-            decimal ruikei = 0m;
-            for (int i = 0; i < rows.Count; i++)
-            {
-                ruikei += rows[i].Uriage;
-                decimal ritsu = all == 0m ? 0m : Math.Round(ruikei * 100m / all, 1, MidpointRounding.AwayFromZero);
-                int index = ranks.FindIndex(r => ritsu <= r.Value);
-                rows[i].Juni = i + 1;
-                rows[i].RankIndex = index < 0 ? ranks.Count - 1 : index;
-                rows[i].Rank = ranks[rows[i].RankIndex].Key;
-            }
-            return rows;
-        }
-
-        /// <summary>得意先（名称１・名称２）または商品（名称・名称２・規格・色・サイズ）のマスターをコードで引けるようにします。</summary>
-        private static Dictionary<string, string[]> ReadMasters(bool bySyohin)
-        {
-            Dictionary<string, string[]> masters = new Dictionary<string, string[]>();
-            TableGateway gateway = bySyohin ? (TableGateway)new PelrinixSyohinGateway() : new PelrinixTokuisakiGateway();
-            using (IDataReader reader = gateway.SelectAll())
-            {
-                while (reader.Read())
-                {
-                    masters[TableGateway.FromDBString(reader, 0)] = bySyohin
-                        ? new[] { TableGateway.FromDBString(reader, 1), TableGateway.FromDBString(reader, 2), TableGateway.FromDBString(reader, 3), TableGateway.FromDBString(reader, 4), TableGateway.FromDBString(reader, 5) }
-                        : new[] { TableGateway.FromDBString(reader, 1), TableGateway.FromDBString(reader, 2) };
-                }
-            }
-            return masters;
         }
     }
 }
