@@ -30,6 +30,7 @@ namespace TORMETO.BaseFramework
         EXCEL = Excel,
         XLS = Excel,
         Edit = Excel,
+        ExcelBook = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

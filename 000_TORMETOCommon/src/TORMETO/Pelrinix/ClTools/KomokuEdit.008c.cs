@@ -19,17 +19,9 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
-        /// 条件で出力する規格・型番、カラー、サイズの見出しを「／」でつなぎます。
+        /// 条件で出力する規格・型番、カラー、サイズの見出しを、値（EditKikakuColorSize）と同じく全角空白でつなぎます。
         /// </summary>
         public static string EditKikakuColorSizeCaption(string kikaku, string color, string size, IKikakuColorSizeCondition condition)
-        {
-            return Join(condition.IsKikaku ? kikaku : null, condition.IsColor ? color : null, condition.IsSize ? size : null);
-        }
-
-        /// <summary>
-        /// 条件で出力する規格・型番、カラー、サイズの値を「／」でつなぎます（空の値は飛ばします）。
-        /// </summary>
-        public static string EditKikakuColorSize(string kikaku, string color, string size, IKikakuColorSizeCondition condition)
         {
             return Join(condition.IsKikaku ? kikaku : null, condition.IsColor ? color : null, condition.IsSize ? size : null);
         }
@@ -44,7 +36,7 @@ namespace TORMETO.Pelrinix.ClTools
                     parts.Add(value);
                 }
             }
-            return string.Join("／", parts);
+            return string.Join("　", parts);
         }
     }
 }

@@ -181,6 +181,9 @@ namespace TORMETO.Pelrinix.Common
             this.InitializeMainView();
         }
 
+        /// <summary>印刷条件を画面に表示している間は true（条件欄の変化で計算し直しません）</summary>
+        private bool m_ShowingCondition;
+
         /// <summary>表示したら印刷条件画面を開きます。</summary>
         protected override void OnShown(EventArgs e)
         {
@@ -188,7 +191,7 @@ namespace TORMETO.Pelrinix.Common
             if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
             {
                 this.ReportController.ShowInitialView(this);
-                this.ShowCondition();
+                this.ShowConditionQuietly();
             }
         }
 
@@ -224,7 +227,21 @@ namespace TORMETO.Pelrinix.Common
         protected virtual void OnEditCondition()
         {
             this.ReportController.ShowConditionDialog(this);
-            this.ShowCondition();
+            this.ShowConditionQuietly();
+        }
+
+        /// <summary>印刷条件を画面に表示します。表示の間の条件欄の変化では計算し直しません。</summary>
+        private void ShowConditionQuietly()
+        {
+            this.m_ShowingCondition = true;
+            try
+            {
+                this.ShowCondition();
+            }
+            finally
+            {
+                this.m_ShowingCondition = false;
+            }
         }
 
         /// <summary>帳票を印刷します（ファンクションキーの「印刷」）。</summary>
@@ -310,7 +327,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>条件欄の値が変わったら OnReCalcValueChanged を呼びます。</summary>
         protected void ReCalcValue_Changed(object sender, EventArgs e)
         {
-            if (this.ReportController != null && this.ReportController.ViewDocument != null)
+            if (this.ReportController != null && this.ReportController.ViewDocument != null && !this.m_ShowingCondition)
             {
                 this.OnReCalcValueChanged();
             }
@@ -366,6 +383,11 @@ namespace TORMETO.Pelrinix.Common
         internal void NotifyViewCompleted(bool cancel, IViewDocument viewDocument)
         {
             this.ProgressBarVisible = false;
+            if (!cancel)
+            {
+                // 受け取った行を件数・ツリーに反映してから、完了を知らせます。
+                this.UpdateRowCount();
+            }
             this.ViewCompleted(cancel, viewDocument);
         }
 
