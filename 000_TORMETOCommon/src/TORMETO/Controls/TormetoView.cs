@@ -1145,7 +1145,8 @@ namespace TORMETO.Controls
             bool alt = rowIndex >= 0 && rowIndex % 2 == 1;
             foreach (TormetoColumn column in columns)
             {
-                if (!column.Visible)
+                // 幅のない列（画面が幅を 0 にして隠した列）は描かず、値も求めません。
+                if (!column.Visible || column.TextWidth <= 0)
                 {
                     continue;
                 }
