@@ -67,5 +67,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("固定値")]
         Fixedvalue = 9,
         none = Manual,
+        // 004b: 他の版の名前
+        None = Manual, T_YearlyEndRatio_BS = Kmk, T_YearlyEndRatio_PL = CalculationKmk, YearlyEndRatio_BS = KmkOccurred, YearlyEndRatio_PL = CalculationKmkOccurred, T_YearlyEndMoney_BS = KmkMoney, T_YearlyEndMoney_PL = CalculationKmkMoney, YearlyEndMoney_BS = KmkOccurredMoney, YearlyEndMoney_PL = CalculationKmkOccurredMoney,
     }
 }

@@ -27,6 +27,8 @@ namespace TORMETO.Acc.BusinessEntity
             /// [管理領域]ユーザーID順
             /// </summary>
             UserId,
+            // 004b: 他の版の名前
+            Id = UserId, OrderByCodeKana = UserId,
         }
 
         /// <summary>

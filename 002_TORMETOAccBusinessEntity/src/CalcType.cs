@@ -15,6 +15,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Total,
         Real = Occur,
         Fiscal = Total,
+        // 004b: 他の版の名前
+        BalanceOnly = Occur,
     }
 
 }

@@ -110,7 +110,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>消費税-リバースチャージ</summary>
         ParagraphReverseCharge = 154,
-
+        // 004b: 他の版の名前
+        KmkGrp = KmkGroupLine, KmkAddSum = KmkLine, HojoSum = HojoLine, Kmk = CyuLine, Hojo = ShoLine, Assets = KmkGroupLine, Loan = KmkLine, Income = HojoLine, NormalExpenses = CyuLine, Outlay = ShoLine,
     }
 
 }

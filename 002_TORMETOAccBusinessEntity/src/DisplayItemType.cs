@@ -33,7 +33,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>見出し</summary>
         HeadLine,
-
+        // 004b: 他の版の名前
+        BS = Kmk, PL = Calculation, EDIT = ChangeName, PresentItem = Kmk, Account = Kmk,
     }
 
 }

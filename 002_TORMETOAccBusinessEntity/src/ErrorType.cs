@@ -520,5 +520,7 @@ namespace TORMETO.Acc.BusinessEntity
         HasBeenDeleted = Exist,
         /// <summary>他のユーザーによって変更されている（更新できない）</summary>
         HasBeenEdit = NotUpdate,
+        // 004b: 他の版の名前
+        DataConsistency = HasBeenDeleted,
     }
 }

@@ -239,5 +239,7 @@ namespace TORMETO.Acc.BusinessEntity
         GetUsedReceivedEInvoiceIdList = 206,
         /// <summary>更新の処理（伝票の取得・更新の結果を比べる名前）</summary>
         UpdateType = Modify,
+        // 004b: 他の版の名前
+        JournalDefinition2Master = Get,
     }
 }

@@ -94,6 +94,8 @@ namespace TORMETO.Acc.BusinessEntity
         Application = Other,
         All = None,
         入出金データの受入 = EBReceive,
+        // 004b: 他の版の名前
+        Normal = Kokuyo,
     }
 
     /// <summary>

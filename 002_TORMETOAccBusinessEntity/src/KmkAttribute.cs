@@ -2323,6 +2323,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 呼び出し側が使う別名
         HojoCode = Hojo,
         CyuShoCode = Cyu,
+        // 004b: 他の版の名前
+        Column = Cyu,
     }
 
     #endregion
@@ -2446,6 +2448,8 @@ namespace TORMETO.Acc.BusinessEntity
         ImpTarget = 仕訳使用可,
         Atukaikin = 資金使用可,
         MROC = 仕訳使用可,
+        // 004b: 他の版の名前
+        IncludedKmkAttribute = 仕訳使用可,
     }
 
     #endregion
@@ -3494,6 +3498,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前（ロックしていない＝使える）
         NoLock = None, NotLock = None, NOTLOCK = None, NotLocked = None, NoLocked = None, NonLock = None,
         UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
+        // 004b: 他の版の名前
+        Allow = None, Active = None,
     }
 
     #endregion

@@ -186,7 +186,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// A row for a data-area table with every column given (0, empty text or now, as the DA readers read
         /// every column), the listed columns set; the columns come from the table's script in config/Acc20/Scripts.
         /// </summary>
-        private static string InsertRow(string table, IDictionary<string, object> values)
+        internal static string InsertRow(string table, IDictionary<string, object> values)
         {
             var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
             var names = new List<string>();
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// Creates a company named for part 004b and logs on to it, fills it (the company row, the user's accounting
         /// row, <paramref name="seed"/>), starts the launcher on that company and runs the test, then erases it all.
         /// </summary>
-        private static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
+        internal static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "n004b" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -363,7 +363,7 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
-        private static IEnumerable<Control> AllControls(Control parent)
+        internal static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
             {

@@ -13,6 +13,7 @@ using TORMETO.BaseFramework;
 using TORMETO.ClientProxy;
 using TORMETO.UITools;
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A160
 {
     /// <summary>

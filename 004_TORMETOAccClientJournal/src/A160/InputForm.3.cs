@@ -243,8 +243,8 @@ namespace TORMETO.Acc.Client.Journal.A160
             this.StatusBar.Items.Add(this.m_SelectedRowIndexLabel);
             // Spring lets the message label take the leftover status bar width next to the fixed
             // count label.
-            this.StatusMessage.Spring = true;
-            this.StatusMessage.TextAlign = ContentAlignment.MiddleLeft;
+            ((ToolStripStatusLabel)StatusBar.Items[0]).Spring = true;
+            ((ToolStripStatusLabel)StatusBar.Items[0]).TextAlign = ContentAlignment.MiddleLeft;
             #endregion
 
             int index = 0;

@@ -13,6 +13,7 @@ using TORMETO.Controls;
 using TORMETO.UITools;
 
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A160
 {
     public partial class InputForm : EntityInputForm

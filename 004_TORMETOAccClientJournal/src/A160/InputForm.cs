@@ -12,7 +12,6 @@ using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.UITools;
-using TORMETO.Acc.ClCommon.AccCommonTableDefine;
 using DefaultLabelStyle = TORMETO.Controls.DefaultLabelStyle;
 using TORMETO.Acc.UIParts.CondSetting;
 using KmkHojoShoUniqueKey = TORMETO.Acc.ClTools.KmkHojoShoUniqueKey;

@@ -10,6 +10,7 @@ using TORMETO.BaseFramework;
 using TORMETO.UITools;
 #endregion
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A160
 {
     /// <summary>

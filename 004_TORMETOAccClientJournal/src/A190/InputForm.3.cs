@@ -894,8 +894,8 @@ namespace TORMETO.Acc.Client.Journal.A190
 			m_SelectedRowIndexLabel.BorderStyle = Border3DStyle.SunkenOuter;
 			StatusBar.Items.Add(m_SelectedRowIndexLabel);
 
-			StatusMessage.Spring = true;
-			StatusMessage.TextAlign = ContentAlignment.MiddleLeft;
+			((ToolStripStatusLabel)StatusBar.Items[0]).Spring = true;
+			((ToolStripStatusLabel)StatusBar.Items[0]).TextAlign = ContentAlignment.MiddleLeft;
 
 			InitializeMenuItems();
 

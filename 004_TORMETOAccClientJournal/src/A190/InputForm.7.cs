@@ -449,7 +449,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			if (!focusChanged)
 			{
 				args.Cancel = true;
-				if (args.Cause == Controls.ValidatingCause.GridCommit && inputReadOnly)
+				if (args.Cause == TORMETO.Controls.ValidatingCause.GridCommit && inputReadOnly)
 				{
 					args.MoveForCancel = false;
 				}

@@ -649,17 +649,17 @@ namespace TORMETO.Acc.Client.Journal.A190
 			else if (e.CommandItem == m_CommandItemTaxDrNo) 
 				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Non);
 			else if (e.CommandItem == m_CommandItemTaxDrIn) 
-				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Soto);
-			else if (e.CommandItem == m_CommandItemTaxDrOut) 
 				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Uchi);
+			else if (e.CommandItem == m_CommandItemTaxDrOut) 
+				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Soto);
 			else if (e.CommandItem == m_CommandItemTaxCrNoneSpecified) 
 				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.None);
 			else if (e.CommandItem == m_CommandItemTaxCrNo) 
 				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Non);
 			else if (e.CommandItem == m_CommandItemTaxCrIn) 
-				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Soto);
-			else if (e.CommandItem == m_CommandItemTaxCrOut) 
 				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Uchi);
+			else if (e.CommandItem == m_CommandItemTaxCrOut) 
+				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Soto);
 			else if (e.CommandItem == m_CommandItemInputSetting) 
 				OnInputSetting();
 			else if (e.CommandItem == m_CommandItemInitBuSetting) 

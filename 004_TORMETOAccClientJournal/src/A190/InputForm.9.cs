@@ -20,7 +20,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             // The guide label is refreshed only while the slip is marked as modified.
             if (LabelState == TORMETO.Controls.LabelStateType.Modified)
             {
-                base.SetGuideLabel(CodeSetMasterList.CodeText);
+                SetGuideLabel(CodeSetMasterList.CodeText);
             }
         }
         private void RefDialog_VisibleChanged(object sender, EventArgs e)

@@ -1090,8 +1090,8 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             this.m_SelectedRowIndexLabel.BorderSides = ToolStripStatusLabelBorderSides.All;
             this.m_SelectedRowIndexLabel.BorderStyle = Border3DStyle.SunkenOuter;
             this.StatusBar.Items.Add(this.m_SelectedRowIndexLabel);
-            this.StatusMessage.Spring = true;
-            this.StatusMessage.TextAlign = ContentAlignment.MiddleLeft;
+            ((ToolStripStatusLabel)StatusBar.Items[0]).Spring = true;
+            ((ToolStripStatusLabel)StatusBar.Items[0]).TextAlign = ContentAlignment.MiddleLeft;
 
             this.InitializeMenuItems();
 

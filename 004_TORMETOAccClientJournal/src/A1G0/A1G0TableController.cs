@@ -5,7 +5,6 @@ using System.Drawing;
 using TORMETO.Controls;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClTools;
-using TORMETO.BaseFramework.Form;
 using TORMETO.Acc.ClCommon;
 using JournalCommonTools = TORMETO.Acc.ClTools.JournalCommonTools;
 

@@ -12,6 +12,7 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.UITools;
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A1G0
 {
     /// <summary>

@@ -16,6 +16,7 @@ using TORMETO.UITools;
 
 using TORMETO.Acc.Client.Journal.Common;
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A1G0
 {
     /// <summary>

@@ -94,8 +94,8 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 			m_SelectedRowIndexLabel.BorderSides = ToolStripStatusLabelBorderSides.All;
 			m_SelectedRowIndexLabel.BorderStyle = Border3DStyle.SunkenOuter;
 			StatusBar.Items.Add(m_SelectedRowIndexLabel);
-			StatusMessage.Spring = true;
-			StatusMessage.TextAlign = ContentAlignment.MiddleLeft;
+			((ToolStripStatusLabel)StatusBar.Items[0]).Spring = true;
+			((ToolStripStatusLabel)StatusBar.Items[0]).TextAlign = ContentAlignment.MiddleLeft;
 			// Only the first two radio buttons are set up. The code assumes the control has at
 			// least two items, and their Tags tie each one to an allocation basis.
 			MultiRadioButtonAllocationBasis.RadioButtons[0].AutoEllipsis = true;

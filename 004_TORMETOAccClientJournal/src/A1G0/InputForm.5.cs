@@ -15,7 +15,6 @@ using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Search;
 using TORMETO.Controls;
 using TORMETO.UITools;
-using TORMETO.UITools.Controls;
 
 namespace TORMETO.Acc.Client.Journal.A1G0
 {

@@ -7,7 +7,6 @@ using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.UITools;
-using TORMETO.Utilities.ObjectExtensions;
 using TORMETO.Acc.Client.Journal.Common;
 using System.ComponentModel;
 using TORMETO.Acc.Client.Journal.Common.DataHolder;

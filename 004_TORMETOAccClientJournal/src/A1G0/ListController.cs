@@ -11,6 +11,7 @@ using TORMETO.Acc.ClTools;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
 
+using TORMETO.Acc.Client.Journal.A280;
 namespace TORMETO.Acc.Client.Journal.A1G0
 {
     /// <summary>配賦基準情報一覧画面のコントローラです。</summary>

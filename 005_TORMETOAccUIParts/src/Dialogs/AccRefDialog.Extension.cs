@@ -41,7 +41,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             get
             {
                 this.AttachExtension();
-                return this.Items.Exists(item => this.EntityAdapter.GetDisplayMode(item));
+                return this.Items.Exists(item => this.EntityAdapter.GetDisplayMode(item) && this.IsMgrDisplayItem(item));
             }
         }
 

@@ -1489,7 +1489,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <param name="entity"></param>
         private void AddItem(T entity, bool selected, object tag)
         {
-            if (!EntityAdapter.GetDisplayMode(entity))
+            if (!EntityAdapter.GetDisplayMode(entity) || !this.IsMgrDisplayItem(entity))
             {
                 return;
             }
@@ -1547,7 +1547,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             entityList.ForEach(entity =>
             {
-                if (!EntityAdapter.GetDisplayMode(entity))
+                if (!EntityAdapter.GetDisplayMode(entity) || !this.IsMgrDisplayItem(entity))
                 {
                     return;
                 }

@@ -36,6 +36,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// 種別なし（選択されていない）
         /// </summary>
-        None = -1
+        None = -1,
+        // 004b: 他の版の名前
+        KMK = Kmk, HOJO_SIMPLE_HOJO = Hojo, HOJO_SIMPLE_CYU = Cyu, HOJO_SIMPLE_SHO = Sho, KmkCode = Kmk, HojoCode = Hojo, CyuCode = Cyu, ShoCode = Sho, ChouseiHojo = Sho, MgrRef = Mgr,
     }
 }

@@ -17,5 +17,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 削除
         /// </summary>
         Delete = 2,
+        // 004b: 他の版の名前
+        OK = Update,
     }
 }

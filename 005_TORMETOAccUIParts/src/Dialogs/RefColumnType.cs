@@ -56,6 +56,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// 列挙型
         /// </summary>
-        Enum
+        Enum,
+        // 004b: 他の版の名前
+        ORDERBY_CODE = Code,
     }
 }

@@ -9,5 +9,7 @@ namespace TORMETO.BaseFramework
         Enabled = 1,
         Available = Enabled,
         UseAvailable = Enabled,
+        // 004b: 他の版の名前
+        Activated = Enabled,
     }
 }

@@ -29,5 +29,7 @@ namespace TORMETO.BaseFramework
         OnlyTax = NoAssign, CalcNonAddTax = NoAssign, Low = NoAssign, UnusableMode = NoAssign,
         External = Out,
         不明 = NoAssign,
+        // 004b: 他の版の名前
+        Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
     }
 }

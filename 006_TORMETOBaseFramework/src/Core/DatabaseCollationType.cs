@@ -28,5 +28,7 @@ namespace TORMETO.BaseFramework
         CodeSearchBinary = Binary, ordinal = Binary, CharacterSensitive = Binary, ThenCase = Binary,
         LowerUpper = Binary, Case = Binary, CASE = Binary, VariableSensitive = Binary, Different = Binary,
         KeyAndSearch = Binary, Japanese_BIN = Binary,
+        // 004b: 他の版の名前
+        Japanese_Dictionary = JapaneseDictionary, CASE_INSENSITIVE = JapaneseDictionary,
     }
 }

@@ -1789,6 +1789,11 @@ Action<string, object> addChildParameter)
 		/// <returns>生成したIDbDataParameterを返します。</returns>
 		internal static IDbDataParameter CreateDbDataParameter(string paramName, object paramValue)
 		{
+			// 真偽値の条件はフラグの数値の列（0 / 1）と比べます（SQL Server は暗黙に変換しますが、PostgreSQL は変換しません）。
+			if (paramValue is bool flag)
+			{
+				paramValue = (short)(flag ? 1 : 0);
+			}
 			return DatabaseFactory.CreateParameter(paramName, paramValue);
 		}
 

@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [自動仕訳] のビジネス コンポーネントです。
     /// </summary>
-    public class BCAuto : BusinessComponentBase
+    public partial class BCAuto : BusinessComponentBase
     {
         /// <summary>条件に合う自動仕訳を返します。</summary>
         public virtual BusinessEntityResult<List<BEAuto>> Find(BEAutoCondition condition)

@@ -16,7 +16,16 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var result = new BusinessEntityResult<List<BEInTranName>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
-            result.Target = new DAInTranName().Select(condition);
+            result.Target = new DAInTranName().Select(condition, false);
+            return result;
+        }
+
+        /// <summary>条件に合う内部取引名称を返します（withUpdlock: 更新のためにロックして読むか）。</summary>
+        public virtual BusinessEntityResult<List<BEInTranName>> Find(BEInTranNameCondition condition, bool withUpdlock)
+        {
+            var result = new BusinessEntityResult<List<BEInTranName>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DAInTranName().Select(condition, withUpdlock);
             return result;
         }
     }

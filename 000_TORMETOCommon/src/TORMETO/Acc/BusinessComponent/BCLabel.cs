@@ -19,5 +19,14 @@ namespace TORMETO.Acc.BusinessComponent
             result.Target = new DALabel().Select(condition, false);
             return result;
         }
+
+        /// <summary>条件に合うラベルを返します（withUpdlock: 更新のためにロックして読むか）。</summary>
+        public virtual BusinessEntityResult<List<BELabel>> Find(BELabelCondition condition, bool withUpdlock)
+        {
+            var result = new BusinessEntityResult<List<BELabel>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            result.Target = new DALabel().Select(condition, withUpdlock);
+            return result;
+        }
     }
 }

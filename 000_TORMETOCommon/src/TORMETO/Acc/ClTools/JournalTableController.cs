@@ -124,6 +124,7 @@ namespace TORMETO.Acc.ClTools
             this.Table.CellIamgeList.ImageSize = new Size(20, 20);
             this.Table.CellIamgeList.ColorDepth = ColorDepth.Depth32Bit;
             this.Table.CellIamgeList.Images.AddRange(ResourceManager.GetLabelBitmapList(labelList).ToArray());
+            JournalCommonTools.InTranImageOffset = labelList.Count;
             this.Table.CellIamgeList.Images.AddRange(ResourceManager.GetInTranBitmapList().ToArray());
         }
 

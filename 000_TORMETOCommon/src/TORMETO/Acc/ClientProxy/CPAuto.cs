@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [自動仕訳] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPAuto
+    public partial class CPAuto
     {
         /// <summary>条件に合う自動仕訳を返します。</summary>
         public virtual BusinessEntityResult<List<BEAuto>> Find(string callerId, BEAutoCondition condition)

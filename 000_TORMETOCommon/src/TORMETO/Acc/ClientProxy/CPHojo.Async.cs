@@ -30,5 +30,15 @@ namespace TORMETO.Acc.ClientProxy
         {
             return CPInProcess.EndCall<BusinessIntResult>(asyncResult);
         }
+
+        public virtual IAsyncResult BeginFindSimple(string callerId, BEHojoCondition condition, AsyncCallback callback, object state)
+        {
+            return CPInProcess.BeginCall(() => this.FindSimple(callerId, condition), callback, state);
+        }
+
+        public virtual BusinessEntityResult<List<BEHojoSimple>> EndFindSimple(IAsyncResult asyncResult)
+        {
+            return CPInProcess.EndCall<BusinessEntityResult<List<BEHojoSimple>>>(asyncResult);
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [内部取引名称] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPInTranName
+    public partial class CPInTranName
     {
         /// <summary>条件に合う内部取引名称を返します。</summary>
         public virtual BusinessEntityResult<List<BEInTranName>> Find(string callerId, BEInTranNameCondition condition)

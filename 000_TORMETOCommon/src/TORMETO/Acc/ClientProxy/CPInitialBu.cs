@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [入力初期部門] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPInitialBu
+    public partial class CPInitialBu
     {
         /// <summary>条件に合う入力初期部門を返します。</summary>
         public virtual BusinessEntityResult<List<BEInitialBu>> Find(string callerId, BEInitialBuCondition condition)

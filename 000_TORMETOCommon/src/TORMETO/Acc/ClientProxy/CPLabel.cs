@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [ラベル] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPLabel
+    public partial class CPLabel
     {
         /// <summary>条件に合うラベルを返します。</summary>
         public virtual BusinessEntityResult<List<BELabel>> Find(string callerId, BELabelCondition condition)

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [摘要] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPRem
+    public partial class CPRem
     {
         /// <summary>条件に合う摘要を返します。</summary>
         public virtual BusinessEntityResult<List<BERem>> Find(string callerId, BERemCondition condition)
