@@ -398,7 +398,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>毎日予約伝票</summary>
         [EnumFieldText("毎日予約")] Daily,
         /// <summary>一回予約伝票</summary>
-        [EnumFieldText("一回予約")] Once
+        [EnumFieldText("一回予約")] Once,
+        // 004b: 他の版の名前
+        Pick = Once, Normal = None, Init = None, 未指定 = None, MonthlyReserve = Monthly, WeeklyReserve = Weekly, DailyReserve = Daily, OneTimeReserve = Once,
     }
 
     /// <summary>予約科目補助</summary>

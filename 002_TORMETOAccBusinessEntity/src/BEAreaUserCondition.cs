@@ -29,6 +29,8 @@ namespace TORMETO.Acc.BusinessEntity
             UserId,
             // 004b: 他の版の名前
             Id = UserId, OrderByCodeKana = UserId,
+            // 004b: 他の版の名前
+            USER_NAME = UserId,
         }
 
         /// <summary>

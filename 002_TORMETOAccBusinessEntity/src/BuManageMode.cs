@@ -41,6 +41,8 @@ namespace TORMETO.Acc.BusinessEntity {
         NoManage = NotManage, NotManaged = NotManage, 無 = NotManage,
         // 004b: 他の版の名前
         Comp = NotManage, なし = NotManage, Nothing = NotManage, 会計区分毎管理 = NotManage, OFF = NotManage, Account = NotManage, NoInput = NotManage, Disuse = NotManage, HeadOfficeControl = NotManage, Multi = NotManage, Use = PLKmk, IncludeMiddleMgrAndBu = PLKmk,
+        // 004b: 他の版の名前
+        BuKeiManage = NotManage, Disable = NotManage, Unused = NotManage,
     }
 
 }

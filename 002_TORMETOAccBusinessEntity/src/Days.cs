@@ -167,8 +167,9 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>
         /// 月末
         /// </summary>
-        Last = 32
-
+        Last = 32,
+        // 004b: 他の版の名前
+        LastDay = Last,
     }
 
 }

@@ -522,5 +522,7 @@ namespace TORMETO.Acc.BusinessEntity
         HasBeenEdit = NotUpdate,
         // 004b: 他の版の名前
         DataConsistency = HasBeenDeleted,
+        // 004b: 他の版の名前
+        BusinessAlert = HasBeenDeleted,
     }
 }

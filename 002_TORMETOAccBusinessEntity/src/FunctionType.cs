@@ -241,5 +241,7 @@ namespace TORMETO.Acc.BusinessEntity
         UpdateType = Modify,
         // 004b: 他の版の名前
         JournalDefinition2Master = Get,
+        // 004b: 他の版の名前
+        Accounting = Get,
     }
 }

@@ -96,6 +96,8 @@ namespace TORMETO.Acc.BusinessEntity
         入出金データの受入 = EBReceive,
         // 004b: 他の版の名前
         Normal = Kokuyo,
+        // 004b: 他の版の名前
+        IraProgram = Kokuyo,
     }
 
     /// <summary>

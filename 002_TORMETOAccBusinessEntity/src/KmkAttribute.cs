@@ -2450,6 +2450,8 @@ namespace TORMETO.Acc.BusinessEntity
         MROC = 仕訳使用可,
         // 004b: 他の版の名前
         IncludedKmkAttribute = 仕訳使用可,
+        // 004b: 他の版の名前
+        NONE = None,
     }
 
     #endregion
@@ -2478,6 +2480,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
         HojoKmk = SubKmk,
+        // 004b: 他の版の名前
+        VALUE = None,
     }
 
     #endregion
@@ -3500,6 +3504,8 @@ namespace TORMETO.Acc.BusinessEntity
         UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
         // 004b: 他の版の名前
         Allow = None, Active = None,
+        // 004b: 他の版の名前
+        参照不可 = None,
     }
 
     #endregion

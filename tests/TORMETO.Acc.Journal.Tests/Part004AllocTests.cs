@@ -39,6 +39,12 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>Runs the action and presses "Yes" (or OK) on each message box it opens (Mono's message box buttons carry no DialogResult); returns the texts seen.</summary>
         private static List<string> AnswerYes(Action action)
         {
+            return Answer("Yes", action);
+        }
+
+        /// <summary>Runs the action and presses the button (Yes or No; OK when there is only OK) on each message box it opens.</summary>
+        private static List<string> Answer(string answer, Action action)
+        {
             var texts = new List<string>();
             using (var timer = new Timer { Interval = 100 })
             {
@@ -49,8 +55,9 @@ namespace TORMETO.Acc.Journal.Tests
                         object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
                         texts.Add(dialog.Text + ": " + text);
                         Button yes = Part004bTests.AllControls(dialog).OfType<Button>()
-                            .FirstOrDefault(button => button.DialogResult == DialogResult.Yes || button.DialogResult == DialogResult.OK
-                                || button.Text == "Yes" || button.Text == "OK" || button.Text.StartsWith("はい"));
+                            .FirstOrDefault(button => button.Text.StartsWith(answer) || button.Text.StartsWith(answer == "Yes" ? "はい" : "いいえ")
+                                || button.DialogResult == (answer == "Yes" ? DialogResult.Yes : DialogResult.No))
+                            ?? Part004bTests.AllControls(dialog).OfType<Button>().FirstOrDefault(button => button.Text == "OK");
                         if (yes != null)
                         {
                             yes.PerformClick();
@@ -101,10 +108,13 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>Closes every form the program opened (the launcher stays).</summary>
         private static void CloseAll(LauncherHost host)
         {
-            foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != host).Reverse().ToList())
+            Answer("No", () =>
             {
-                open.Close();
-            }
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != host && !open.Modal).Reverse().ToList())
+                {
+                    open.Close();
+                }
+            });
         }
 
         /// <summary>
@@ -138,6 +148,57 @@ namespace TORMETO.Acc.Journal.Tests
                         CloseAll(host);
                     }
                 });
+        }
+
+        /// <summary>
+        /// A1D0 (reserved slips) opens from the launcher, registers a monthly reserved slip typed into its input form,
+        /// and the slip is then found in the data area with its schedule and its notice user.
+        /// </summary>
+        [Fact]
+        public void A1D0RegistersAReservedSlipThatIsFoundAfterwards()
+        {
+            Part004bTests.InCompany("予約登録004b", areaUserId => string.Empty, (host, callerId) =>
+            {
+                var form = Open<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId);
+                try
+                {
+                    var controller = (TORMETO.Acc.Client.Journal.A1D0.ListController)form.Controller;
+                    var input = controller.InputController;
+                    input.ActiveInputFormNew(null);
+                    var inputForm = input.InputForm;
+                    ((Control)Field(inputForm, "LabeledTextBoxCode")).Text = "0101";
+                    ((Control)Field(inputForm, "LabeledTextBoxTitle")).Text = "家賃予約004b";
+                    var reserve = (BEReserve)Field(inputForm, "m_BEReserve");
+                    reserve.Type = ReserveJournalType.Monthly;
+                    reserve.Month = (MonthFlags)0xFFF;
+                    reserve.Day = Days.Day25;
+                    reserve.ReserveDate = IntDate.Today;
+                    BEReserveEntry line = reserve.DataList.Count > 0 ? reserve.DataList[0] : new BEReserveEntry { LineNumber = 1 };
+                    line.DrKmkId = 1;
+                    line.CrKmkId = 2;
+                    line.DrMoney = 1000m;
+                    line.CrMoney = 1000m;
+                    if (reserve.DataList.Count == 0)
+                    {
+                        reserve.DataList.Add(line);
+                    }
+
+                    List<string> texts = AnswerYes(() => input.Save());
+                    Assert.True(texts.Count == 0, string.Join(" / ", texts));
+
+                    BEReserve found = Assert.Single(CPReserveFactory.Create().Find(callerId, new BEReserveCondition()).Target);
+                    Assert.Equal("0101", found.Code);
+                    Assert.Equal("家賃予約004b", found.Name);
+                    Assert.Equal(ReserveJournalType.Monthly, found.Type);
+                    Assert.Equal(Days.Day25, found.Day);
+                    Assert.Equal(1000m, Assert.Single(found.DataList).DrMoney);
+                    Assert.Contains(found.ReserveUserList, user => user.AreaUserId == controller.InputController.LogOnUser.Id);
+                }
+                finally
+                {
+                    CloseAll(host);
+                }
+            });
         }
     }
 }

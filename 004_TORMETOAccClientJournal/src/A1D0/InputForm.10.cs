@@ -5,6 +5,8 @@ using TORMETO.UITools;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.Label;
 using TORMETO.Acc.ClCommon;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.Client.Journal.A1D0
 {
@@ -294,7 +296,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 		private void LabeledTextBoxCode_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// ラベルの状態が読込の時に処理実行
-			if (this.LabelState == LabelStateType.Read)
+			if (this.LabelState == TORMETO.Controls.LabelStateType.Read)
 			{
 				// ラベルの状態を取得した予約名にする
 				this.SetGuideLabel(LabeledTextBoxCode.Text);
@@ -339,7 +341,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 		private void CodeSetMasterList_CodeTextValidated(object sender, EventArgs e)
 		{
 			// ラベルの状態が読込の時に処理実行
-			if (this.LabelState == Controls.LabelStateType.Read)
+			if (this.LabelState == TORMETO.Controls.LabelStateType.Read)
 			{
 				// ラベルの状態を取得した予約名にする
 				this.SetGuideLabel(this.CodeSetMasterList.CodeText);

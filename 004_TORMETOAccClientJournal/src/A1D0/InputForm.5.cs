@@ -538,7 +538,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       m_RefDialogEx.ExtensionSetting.Type = EntityType.Kmk;
       // The type and filter must be set before HasDisplayItems is read, because that check
       // reflects the current filter.
-      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => ((RefEntityExBase)entity).EntityType == EntityType.Kmk;
+      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.EntityType == EntityType.Kmk;
 
       // 表示するデータがなかったらダイアログを閉じます
       if (!m_RefDialogEx.HasDisplayItems)
@@ -582,7 +582,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       m_RefDialogEx.ExtensionSetting.Type = EntityType.Hojo;
       // Only sub-accounts whose parent is the row's account are listed. An empty account therefore
       // gives an empty list and the message.
-      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && ((RefEntityExBase)entity).EntityType == EntityType.Hojo;
+      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && entity.EntityType == EntityType.Hojo;
 
       // 表示するデータがなかったらダイアログを閉じます
       if (!m_RefDialogEx.HasDisplayItems)
@@ -625,7 +625,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       m_RefDialogEx.ExtensionSetting.Type = EntityType.Subsidiary;
       // Items are matched to the row's account through ParentId, the same way as the sub-account
       // list.
-      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && ((RefEntityExBase)entity).EntityType == EntityType.Subsidiary;
+      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && entity.EntityType == EntityType.Subsidiary;
 
       // 表示するデータがなかったらダイアログを閉じます
       if (!m_RefDialogEx.HasDisplayItems)
@@ -666,7 +666,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
       // 諸口のみ表示
       m_RefDialogEx.ExtensionSetting.Type = EntityType.Sho;
-      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == cyuId && ((RefEntityExBase)entity).EntityType == EntityType.Sho;
+      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == cyuId && entity.EntityType == EntityType.Sho;
 
       // 表示するデータがなかったらダイアログを閉じます
       if (!m_RefDialogEx.HasDisplayItems)

@@ -489,7 +489,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 					{
 						if (GetBuId(args.Point.Y, drCrMode) == 0)
 						{
-							this.SetMasterBu(args.Point.Y, drCrMode, bu, false);
+							this.SetMasterBu(args.Point.Y, drCrMode, bu, false, true);
 						}
 
 						// The debit side moves on past DrBuCode, while the credit side goes

@@ -505,7 +505,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         inTranResult = inTranNameProxy.BeginFind(this.ClientInfo.CallerId, new BEInTranNameCondition(), false, null, null);
 
         // エラーメッセージリスト
-        journalErrorMessageResult = journalErrorMessageProxy.BeginFind(this.ClientInfo.CallerId, new BEJournalErrorMessageCondition() { ByCache = true, UseMode = true, UseModeOperator = WhereQueryOperator.OR }, null, null);
+        journalErrorMessageResult = journalErrorMessageProxy.BeginFind(this.ClientInfo.CallerId, new BEJournalErrorMessageCondition() { ByCache = true, UseMode = true, UseModeOperator = WhereQueryOperator.Equal }, null, null);
 
         // 自動仕訳マスタ
         autoResult = autoProxy.BeginFind(this.ClientInfo.CallerId, new BEAutoCondition { ByCache = true }, null, null);

@@ -39,5 +39,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         None = -1,
         // 004b: 他の版の名前
         KMK = Kmk, HOJO_SIMPLE_HOJO = Hojo, HOJO_SIMPLE_CYU = Cyu, HOJO_SIMPLE_SHO = Sho, KmkCode = Kmk, HojoCode = Hojo, CyuCode = Cyu, ShoCode = Sho, ChouseiHojo = Sho, MgrRef = Mgr,
+        // 004b: 他の版の名前
+        Subsidiary = Cyu,
     }
 }

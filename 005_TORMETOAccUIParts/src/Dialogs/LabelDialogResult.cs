@@ -19,5 +19,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Delete = 2,
         // 004b: 他の版の名前
         OK = Update,
+        // 004b: 他の版の名前
+        Cancel = Cansel,
     }
 }

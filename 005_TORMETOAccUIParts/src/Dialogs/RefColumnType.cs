@@ -59,5 +59,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Enum,
         // 004b: 他の版の名前
         ORDERBY_CODE = Code,
+        // 004b: 他の版の名前
+        Reserve = Date,
     }
 }

@@ -11,5 +11,7 @@ namespace TORMETO.BaseFramework
         UseAvailable = Enabled,
         // 004b: 他の版の名前
         Activated = Enabled,
+        // 004b: 他の版の名前
+        ENABLED = Enabled,
     }
 }

@@ -12,5 +12,7 @@ namespace TORMETO.BaseFramework
         Drop = Seireki,
         SEIREKI = Seireki,
         WAREKI = Wareki,
+        // 004b: 他の版の名前
+        Kanji = Wareki,
     }
 }

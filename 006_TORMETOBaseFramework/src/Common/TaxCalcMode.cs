@@ -31,5 +31,7 @@ namespace TORMETO.BaseFramework
         不明 = NoAssign,
         // 004b: 他の版の名前
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
+        // 004b: 他の版の名前
+        PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
     }
 }

@@ -16,6 +16,9 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>ログオンしているユーザー</summary>
         public BECommonSystemUser LogOnUser { get; private set; }
 
+        /// <summary>ログオンしたときの認証の方式</summary>
+        public ApplicationCertifyType LogOnCertifyType { get; private set; }
+
         /// <summary>選択しているデータ領域の領域ユーザー</summary>
         public BECommonAreaUser LogOnAreaUser { get; private set; }
 

@@ -32,6 +32,7 @@ namespace TORMETO.BaseFramework.Menu
 
             m_LogOnId = result.LogOnInfo.LogOnId;
             this.LogOnUser = result.LogOnInfo.SystemUser;
+            this.LogOnCertifyType = condition.AppCertify ?? ApplicationCertifyType.Application;
             this.CallerId = this.MakeCallerId(null);
             m_AvailableDataAreas = result.AvailableDataAreas;
             this.Host.ClientManager.SubscriptionLicense = this.SubscriptionFacade.AcquireLicense(userId);

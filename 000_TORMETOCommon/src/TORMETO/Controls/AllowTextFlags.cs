@@ -119,7 +119,7 @@ namespace TORMETO.Controls
         N = None,
         NotSpaceCharOnly = Space,
         NumHalf = Number,
-        NumLatinPeriod = Alphabet,
+        NumLatinPeriod = AlphaNumeric,
         NumOnly = Number,
         NumberAndAlphabet = AlphaNumeric,
         NumberCode = AlphaNumeric,
@@ -143,5 +143,7 @@ namespace TORMETO.Controls
         ZenKanaOnly = HankakuKana,
         ZenkakuAlphanumeric = AlphaNumeric,
         ZeroDigit = Number,
+        // 004b: 他の版の名前
+        Allow半角英大文字小文字 = AlphaNumeric,
     }
 }

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [領域ユーザー] のビジネス コンポーネントです。
     /// </summary>
-    public class BCAreaUser : BusinessComponentBase
+    public partial class BCAreaUser : BusinessComponentBase
     {
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>
         public virtual BusinessIntResult SyncCache()

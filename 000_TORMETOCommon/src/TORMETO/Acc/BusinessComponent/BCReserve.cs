@@ -11,7 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [予約伝票] のビジネス コンポーネントです。
     /// </summary>
-    public class BCReserve : BusinessComponentBase
+    public partial class BCReserve : BusinessComponentBase
     {
         /// <summary>
         /// ログオン ユーザーに通知する予約伝票（本日から領域ユーザーの事前通知日数後まで、かつ期末日までに予定日が来るもの）を返します。

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [予約伝票] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPReserve
+    public partial class CPReserve
     {
         public virtual BusinessEntityResult<List<BEReserve>> GetReserveAnnounceList(string callerId)
         {

@@ -1,0 +1,8 @@
+namespace TORMETO.BaseFramework
+{
+    public partial interface IClientCallReceiver
+    {
+        /// <summary>ログオンしたときの認証の方式</summary>
+        ApplicationCertifyType CertifyType { get; }
+    }
+}
