@@ -111,7 +111,11 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>消費税-リバースチャージ</summary>
         ParagraphReverseCharge = 154,
         // 004b: 他の版の名前
-        KmkGrp = KmkGroupLine, KmkAddSum = KmkLine, HojoSum = HojoLine, Kmk = CyuLine, Hojo = ShoLine, Assets = KmkGroupLine, Loan = KmkLine, Income = HojoLine, NormalExpenses = CyuLine, Outlay = ShoLine,
+        KmkGrp = KmkGroupLine, KmkAddSum = KmkLine, HojoSum = HojoLine, Assets = KmkGroupLine, Loan = KmkLine, Income = HojoLine, NormalExpenses = CyuLine, Outlay = ShoLine,
+
+        // 他の版の名前（過年度実績・内部取引の行種別）
+        Kmk = KmkLine, Hojo = HojoLine, Sho = ShoLine, KmkGroup = KmkGroupLine, KmkGroupHojo = HojoLine,
+        PastZanCalc = Calculation, PastZanResult = Difference, Dummy = HeadLine,
     }
 
 }

@@ -3506,6 +3506,8 @@ namespace TORMETO.Acc.BusinessEntity
         Allow = None, Active = None,
         // 004b: 他の版の名前
         参照不可 = None,
+        // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
+        BanUse = Reference, DataDisable = Reference, GReference = Reference,
     }
 
     #endregion
