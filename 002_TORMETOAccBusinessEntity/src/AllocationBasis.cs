@@ -69,5 +69,7 @@ namespace TORMETO.Acc.BusinessEntity
         none = Manual,
         // 004b: 他の版の名前
         None = Manual, T_YearlyEndRatio_BS = Kmk, T_YearlyEndRatio_PL = CalculationKmk, YearlyEndRatio_BS = KmkOccurred, YearlyEndRatio_PL = CalculationKmkOccurred, T_YearlyEndMoney_BS = KmkMoney, T_YearlyEndMoney_PL = CalculationKmkMoney, YearlyEndMoney_BS = KmkOccurredMoney, YearlyEndMoney_PL = CalculationKmkOccurredMoney,
+        // 004b: 他の版の名前
+        ByAmount = Manual, ByRatio = Kmk, KmkSum = Manual, KbnValue = Kmk, MannualAllocation = Manual, ManualInputOnly = Manual, ResultRatio = Kmk, AccountKmkBalance = Kmk, Ratio = Manual, ResultSettlementMonth = Kmk,
     }
 }

@@ -46,6 +46,8 @@ namespace TORMETO.Acc.BusinessEntity {
         // 他の版の名前（部門管理「共通」: 部門を管理しない）
         Common = NotManage,
         Unused = NotManage, Off = NotManage,
+        // 004b: 他の版の名前
+        ExceptBalanceSheet = PLKmk,
     }
 
 }

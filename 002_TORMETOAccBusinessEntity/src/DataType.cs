@@ -116,6 +116,8 @@ namespace TORMETO.Acc.BusinessEntity {
         // 他の版の名前（過年度実績・内部取引の行種別）
         Kmk = KmkLine, Hojo = HojoLine, Sho = ShoLine, KmkGroup = KmkGroupLine, KmkGroupHojo = HojoLine,
         PastZanCalc = Calculation, PastZanResult = Difference, Dummy = HeadLine,
+        // 004b: 他の版の名前
+        NumberKamoku = KmkGroupLine, JigyouKamoku = KmkLine, NumberSunofKamoku = HojoLine, JigyouSunOfKamoku = CyuLine, JigyouCyuKei = ShoLine,
     }
 
 }

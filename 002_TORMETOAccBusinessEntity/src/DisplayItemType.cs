@@ -35,6 +35,8 @@ namespace TORMETO.Acc.BusinessEntity {
         HeadLine,
         // 004b: 他の版の名前
         BS = Kmk, PL = Calculation, EDIT = ChangeName, PresentItem = Kmk, Account = Kmk,
+        // 004b: 他の版の名前
+        Kamoku = Kmk, Keisan = Calculation,
     }
 
 }

@@ -524,5 +524,7 @@ namespace TORMETO.Acc.BusinessEntity
         DataConsistency = HasBeenDeleted,
         // 004b: 他の版の名前
         BusinessAlert = HasBeenDeleted,
+        // 004b: 他の版の名前
+        FailedToAcquire = HasBeenDeleted,
     }
 }

@@ -243,5 +243,7 @@ namespace TORMETO.Acc.BusinessEntity
         JournalDefinition2Master = Get,
         // 004b: 他の版の名前
         Accounting = Get,
+        // 004b: 他の版の名前
+        AllocationBasis = Get,
     }
 }

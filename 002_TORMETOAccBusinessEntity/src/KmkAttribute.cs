@@ -2325,6 +2325,8 @@ namespace TORMETO.Acc.BusinessEntity
         CyuShoCode = Cyu,
         // 004b: 他の版の名前
         Column = Cyu,
+        // 004b: 他の版の名前
+        Horn = Cyu,
     }
 
     #endregion
@@ -2452,6 +2454,8 @@ namespace TORMETO.Acc.BusinessEntity
         IncludedKmkAttribute = 仕訳使用可,
         // 004b: 他の版の名前
         NONE = None,
+        // 004b: 他の版の名前
+        UseTax = 税区分変更可, Item18 = 仕訳使用可,
     }
 
     #endregion

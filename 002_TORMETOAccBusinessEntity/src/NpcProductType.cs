@@ -45,5 +45,7 @@ namespace TORMETO.Acc.BusinessEntity
         Unknown = Unclear,
         // 他の製品の種別（この版の会社は持たない）
         Npc31 = 31, Scm = 32,
+        // 004b: 他の版の名前
+        GeneralFXAccount = Koeki20, BusinessAccountingModeConsulting = Koeki62, ConstructionAccount = Syafuku23,
     }
 }

@@ -35,6 +35,12 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// <summary>計算式コード</summary>
         public string CalculationCode { get; set; }
 
+        /// <summary>配賦元の会計区分ID</summary>
+        public int MgrId { get; set; }
+
+        /// <summary>配賦元の事業ID</summary>
+        public int BuId { get; set; }
+
         public bool BatchReflectDate { get; set; }
         public bool BatchReflectAllocationBasis { get; set; }
         public bool BatchReflectAllocationRem { get; set; }

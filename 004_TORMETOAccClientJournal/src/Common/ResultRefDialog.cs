@@ -329,12 +329,12 @@ namespace TORMETO.Acc.Client.Journal.Common
                                 kmkId = item.Kmk.KmkGroupId;
                                 hojoId = 0;
                                 break;
-                            case DataType.Kmk: //科目行
+                            case DataType.CyuLine: //科目行
                             case DataType.HojoSum: //補助集計行
                                 kmkId = item.Hojo.KmkId;
                                 hojoId = 0;
                                 break;
-                            case DataType.Hojo: //補助行
+                            case DataType.ShoLine: //補助行
                                 kmkId = item.Hojo.KmkId;
                                 hojoId = item.Hojo.CyuId;
                                 break;
@@ -740,7 +740,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     }
                 }
                 else if ((item.DisplayItemType == DisplayItemType.BS)
-                    && (item.KmkDataType == DataType.Kmk || item.KmkDataType == DataType.HojoSum || item.KmkDataType == DataType.Hojo))
+                    && (item.KmkDataType == DataType.CyuLine || item.KmkDataType == DataType.HojoSum || item.KmkDataType == DataType.ShoLine))
                 {
                     //補助行
                     int id = 0;
@@ -754,11 +754,11 @@ namespace TORMETO.Acc.Client.Journal.Common
                             id = item.HojoId;
                             codeLength = comp.HojoCodeLength;
                             break;
-                        case DataType.Kmk:
+                        case DataType.CyuLine:
                             id = item.HojoId;
                             codeLength = comp.CyuCodeLength;
                             break;
-                        case DataType.Hojo:
+                        case DataType.ShoLine:
                             id = item.HojoId;
                             codeLength = comp.ShoCodeLength;
                             break;
