@@ -193,6 +193,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(Days.Day25, found.Day);
                     Assert.Equal(1000m, Assert.Single(found.DataList).DrMoney);
                     Assert.Contains(found.ReserveUserList, user => user.AreaUserId == controller.InputController.LogOnUser.Id);
+                    // The program's list finds the registered slip as well.
+                    Assert.Contains((List<BEReserve>)Field(controller, "Entities"), entity => entity.Code == "0101");
                 }
                 finally
                 {
