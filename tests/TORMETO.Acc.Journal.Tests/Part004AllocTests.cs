@@ -202,5 +202,38 @@ namespace TORMETO.Acc.Journal.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// A1G0 (allocation bases) opens from the launcher with the company's trial-balance pattern and the allocation
+        /// bases of the data area in its list, and deletes the one shown in its input form.
+        /// </summary>
+        [Fact]
+        public void A1G0ListsAndDeletesAnAllocationBasis()
+        {
+            Part004bTests.InCompany("配賦基準004b", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                + Part004bTests.InsertRow("AllocationBasis", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "人員比004b" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller;
+                        BEAllocationBasis basis = Assert.Single((List<BEAllocationBasis>)Field(controller, "Entities"));
+                        Assert.Equal("人員比004b", basis.Name);
+
+                        var input = controller.InputController;
+                        input.SelectedEntity = basis;
+                        input.ActiveInputForm();
+                        List<string> texts = AnswerYes(() => input.Erase());
+                        Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+                        Assert.Empty(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

@@ -585,7 +585,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             TormetoTable table = this.CommitContainsFocusTable();
 
             // 参照画面に渡す情報を生成
-            AllocationBatchSettingDialogSearchConditionEx conditionEx = Controller.CreateConditionEX();
+            ConditionEx conditionEx = Controller.CreateConditionEX();
 
             using (AllocationBatchSettingDialog settingDialog = new AllocationBatchSettingDialog(
                 this.Controller.ClientInfo, this.Controller.Masters, this.m_RefAndInputSetting, Controller.ProgramName, conditionEx, null))
@@ -760,7 +760,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 }
             });
             // 参照画面に渡す情報を生成
-            AllocationBatchSettingDialogSearchConditionEx conditionEx = Controller.CreateConditionEX(mgrList, buList);
+            ConditionEx conditionEx = Controller.CreateConditionEX(mgrList, buList);
 
             // ダイアログ処理
             using (AllocationBatchSettingDialog settingDialog = new AllocationBatchSettingDialog(

@@ -619,7 +619,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			}
 			// The summed header width is kept for the minimum-width calculation in
 			// GetMinimumWidthByControl.
-			this.m_TableWidth = vTableWidth;
+			this.m_TableWidth = (int)vTableWidth;
 		}
 
 		/// <summary>

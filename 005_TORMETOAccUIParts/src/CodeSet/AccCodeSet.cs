@@ -123,6 +123,9 @@ namespace TORMETO.Acc.UIParts.CodeSet
         [DefaultValue(false), Category("ACC")]
         public bool AutoLabelText { get; set; }
 
+        /// <summary>エンティティの値で選べないとき、選択肢がひとつだけならそれを選ぶか</summary>
+        public bool AutoSelectData { get; set; }
+
         /// <summary>コードを入力してフォーカスが移るたびにチェックを行うか</summary>
         [DefaultValue(false), Category("ACC")]
         public bool IsValidateAlways { get; set; }
@@ -710,6 +713,10 @@ namespace TORMETO.Acc.UIParts.CodeSet
             else
             {
                 this.SelectItem(this.FindById(Convert.ToInt32(value), false));
+            }
+            if (this.AutoSelectData && this.m_SelectedData == null)
+            {
+                this.SelectSingleItem();
             }
         }
 

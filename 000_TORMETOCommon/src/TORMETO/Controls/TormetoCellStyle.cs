@@ -41,6 +41,9 @@ namespace TORMETO.Controls
         /// <summary>罫線の種類にかかわらず足して描く一本線の辺</summary>
         public CellBorderSide CorrectBorderSide { get; set; } = CellBorderSide.None;
 
+        /// <summary>罫線の線の種類（実線・点線）</summary>
+        public CellBorderStyle BorderEx { get; set; } = CellBorderStyle.Solid;
+
         public TormetoCellStyle Clone()
         {
             return (TormetoCellStyle)MemberwiseClone();

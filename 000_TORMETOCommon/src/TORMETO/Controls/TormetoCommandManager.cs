@@ -310,6 +310,19 @@ namespace TORMETO.Controls
                 m_Owner = owner;
             }
 
+            /// <summary>条件に合う最初のコマンド（ないときは null）</summary>
+            public TormetoCommandItem Find(Predicate<TormetoCommandItem> match)
+            {
+                foreach (TormetoCommandItem item in this)
+                {
+                    if (match(item))
+                    {
+                        return item;
+                    }
+                }
+                return null;
+            }
+
             public void ForEach(Action<TormetoCommandItem> action)
             {
                 foreach (TormetoCommandItem item in this)

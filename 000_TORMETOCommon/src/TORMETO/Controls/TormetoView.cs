@@ -1269,6 +1269,7 @@ namespace TORMETO.Controls
             Color color = cellStyle.BorderColor.IsEmpty ? CellBorderColor : cellStyle.BorderColor;
             using (Pen pen = new Pen(color))
             {
+                pen.DashStyle = cellStyle.BorderEx == CellBorderStyle.Dotted ? System.Drawing.Drawing2D.DashStyle.Dot : System.Drawing.Drawing2D.DashStyle.Solid;
                 CellBorderSide side = cellStyle.BorderSide;
                 if ((side & CellBorderSide.Left) != 0) g.DrawLine(pen, r.Left, r.Top, r.Left, r.Bottom - 1);
                 if ((side & CellBorderSide.Top) != 0) g.DrawLine(pen, r.Left, r.Top, r.Right - 1, r.Top);

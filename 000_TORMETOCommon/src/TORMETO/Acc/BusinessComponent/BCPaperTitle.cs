@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// [帳票タイトル] のビジネス コンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
-    public class BCPaperTitle : BusinessComponentBase
+    public partial class BCPaperTitle : BusinessComponentBase
     {
         /// <summary>処理の帳票タイトルを返します。</summary>
         public virtual BusinessEntityResult<List<BEPaperTitle>> Get(string programId, bool withUpdlock)

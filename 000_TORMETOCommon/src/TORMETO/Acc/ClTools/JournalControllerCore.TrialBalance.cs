@@ -1,6 +1,7 @@
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
+using TORMETO.Acc.Client.Journal.A280;
 
 namespace TORMETO.Acc.ClTools
 {

@@ -11,5 +11,12 @@ namespace TORMETO.Acc.ClTools
             BEBu bu = this.GetBu(code, isGetLockedItem, mgrId);
             return bu == null ? null : new BEBuEx { BuEntity = bu, EntityType = EntityType.Bu };
         }
+
+        /// <summary>会計区分をコードで引きます。</summary>
+        public BEMgr GetMgr(string code, bool isGetLockedItem)
+        {
+            BEMgr mgr = this.FindByCode(m_MgrDict.Values, target => target.Code, code);
+            return mgr != null && !isGetLockedItem && mgr.MgrLockType != MasterLockType.None ? null : mgr;
+        }
     }
 }

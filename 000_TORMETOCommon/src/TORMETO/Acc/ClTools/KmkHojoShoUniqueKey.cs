@@ -37,6 +37,12 @@ namespace TORMETO.Acc.ClTools
             get { return (int)Items[3]; }
         }
 
+        /// <summary>科目・補助・小科目のどれも指定していないか</summary>
+        public bool IsEmpty
+        {
+            get { return KmkId == 0 && HojoId == 0 && ShoId == 0; }
+        }
+
         public override string ToString()
         {
             return "KmkId=" + KmkId.ToString()

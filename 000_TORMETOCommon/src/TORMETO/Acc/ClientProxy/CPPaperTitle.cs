@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [帳票タイトル] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPPaperTitle
+    public partial class CPPaperTitle
     {
         /// <summary>処理の帳票タイトルを取得します。</summary>
         public virtual BusinessEntityResult<List<BEPaperTitle>> Get(string callerId, string programId, bool withUpdlock)
