@@ -47,5 +47,7 @@ namespace TORMETO.BaseFramework
         EDOC = 8,
         Journal = 9,
         Create = TextFile,
+        /// <summary>ファイル（PDF）</summary>
+        File = Pdf,
     }
 }

@@ -556,7 +556,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
             }
 
             // Eigyo_Opt [得意先毎表示]時の明細表における得意先情報カラムの配置が異常な件
-            bool isTokuisaki = ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki;
+            bool isTokuisaki = ReportController.CurrentCondition.Key3 == KomokuID.ItemCode1;
             TormetoColumn colHead = PelrinixInquiryTable.ViewMain.HeadColumns["ColKotei"];
             // The cell order must be re-applied after the widths change, because the X positions
             // come from the new widths.
@@ -789,7 +789,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
                         // When the third key is the quotation date, a date equal to the previous
                         // quotation row's date is blanked, so a run of quotations on one day shows
                         // the date only once.
-                        if ( this.ReportController.CurrentCondition.Key3 == KomokuID.Mitsumoribi
+                        if ( this.ReportController.CurrentCondition.Key3 == KomokuID.ItemCode
                             && bePre.DataKubun == BEH2400.DataKubunType.Mitsumori
                             && bePre.Mitsumoribi == be.Mitsumoribi )
                         {
@@ -832,7 +832,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
                         {
                             case BEH2400.DataKubunType.Mitsumori:
                                 {
-                                    if ( this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki
+                                    if ( this.ReportController.CurrentCondition.Key3 == KomokuID.ItemCode1
                                         && bePre.DataKubun == BEH2400.DataKubunType.Mitsumori
                                         && bePre.TokuisakiCode == be.TokuisakiCode )
                                     {
@@ -1015,7 +1015,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
             // show. Otherwise the no-data message is shown and focus goes back to the date range.
             if ( ViewDocument.DisplayEntity.Count > 0 )
             {
-                bool isTokuisaki = this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki;
+                bool isTokuisaki = this.ReportController.CurrentCondition.Key3 == KomokuID.ItemCode1;
                 TormetoColumn colHead = PelrinixInquiryTable.ViewMain.HeadColumns["ColKotei"];
                 this.SortCells( colHead, isTokuisaki );
                 TormetoColumn colBody = PelrinixInquiryTable.ViewMain.BodyColumns["ColKotei"];

@@ -39,5 +39,9 @@ namespace TORMETO.OutputTools
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
         Cell = Body,
+
+        // 帳票ファイル全体の見出し（ヘッダ）と印字仕様の明細（ボディ）の呼び名
+        File = Header,
+        PrintSpec = Body,
     }
 }

@@ -7,8 +7,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>なし</summary>
         None = 0,
-        ALL,
-        AiteSoko,
+        ALL = None, // 「全て」（キーなし）の呼び名。後の値を変えないよう次に値を付けます
+        AiteSoko = 2,
         All,
         Ank_Syohin,
         AnpanKubunCodeKaishi,
@@ -204,8 +204,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         EigyoshoKubun2,
         EigyouKakari,
         EigyouTantoushaCode,
-        Empty,
-        Emsb,
+        Empty = None, // キーなしの呼び名
+        Emsb = 199,
         Emsb2Kbn,
         EmsbCode,
         EmsbKbn,
@@ -1508,5 +1508,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Hinmei = SeihinKey,
         HachuSakiC = ShizaiKey,
         Shizai = ShizaiKey,
+
+        // 見積一覧表（H2400）のキー３・キーの呼び名（見積日別・得意先別、部門グループ）
+        品番 = ItemCode,
+        得意先 = ItemCode1,
+        部門グループ = BumonGroup,
     }
 }

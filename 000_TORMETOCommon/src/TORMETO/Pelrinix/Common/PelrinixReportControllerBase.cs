@@ -444,6 +444,11 @@ namespace TORMETO.Pelrinix.Common
             PelrinixReportViewFormBase viewForm = this.MainForm as PelrinixReportViewFormBase;
             if (viewForm != null)
             {
+                if (!state.Cancel)
+                {
+                    // 受け取った行の件数（ツリー・表示行）を画面に反映してから、完了を知らせます。
+                    viewForm.NotifyRowCount();
+                }
                 viewForm.NotifyViewCompleted(state.Cancel, state.ViewDocument);
             }
         }

@@ -243,7 +243,7 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>表の件数の表示を更新します（計算を表示した後に呼ばれます）。</summary>
+        /// <summary>表の件数の表示を更新します（計算結果を受け取った後、完了を知らせる前に呼ばれます）。</summary>
         protected virtual void UpdateRowCount()
         {
         }
@@ -368,6 +368,11 @@ namespace TORMETO.Pelrinix.Common
             this.ViewCompleted(cancel, viewDocument);
         }
 
+        internal void NotifyRowCount()
+        {
+            this.UpdateRowCount();
+        }
+
         internal void NotifyConstraintError(object obj)
         {
             this.DisplayConstraintError(obj);
@@ -379,7 +384,6 @@ namespace TORMETO.Pelrinix.Common
             if (!cancel)
             {
                 this.UpdateViewData();
-                this.UpdateRowCount();
             }
         }
 
