@@ -109,6 +109,11 @@ namespace TORMETO.BaseFramework
                 }
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    // readonly の参照（コンストラクタで作ったリストなど）はコピー先自身のものを残します（共有しません）。
+                    if (field.IsInitOnly && !field.FieldType.IsValueType && field.GetValue(obj) != null)
+                    {
+                        continue;
+                    }
                     field.SetValue(obj, field.GetValue(this));
                 }
             }

@@ -13,7 +13,6 @@ using TORMETO.Pelrinix.UIParts.Label;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.UITools;
 using TORMETO.Controls;
-using TORMETO.OutputTools.CodeSet;
 using TORMETO.Pelrinix.ClTools;
 
 namespace TORMETO.Pelrinix.Client.Report.C4300

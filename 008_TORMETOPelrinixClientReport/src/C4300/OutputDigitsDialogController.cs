@@ -8,8 +8,6 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Client.Report.Misc;
-using TORMETO.Pelrinix.UIParts.Report;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.Tools;
 

@@ -776,7 +776,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
         protected override TORMETO.OutputTools.OutputDesignLayout GetOutputDesignLayout()
         {
             string designName;
-            LayoutEditor editor;
+            PelrinixReportLayoutEditor editor;
             // Any Key 2 other than product uses the product layouts, since Key 3 is then product.
             // A product Key 2 uses the customer/supplier layouts.
             if (this.CurrentCondition.Key2 != KomokuID.SyohinKey)

@@ -103,6 +103,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ChumonNo2Mei = TableGateway.FromDBString(reader, 34);
                 }
             }
+            using (IDataReader reader = new PelrinixSysInfoSetupGateway().Select())
+            {
+                if (reader.Read())
+                {
+                    sysInfo.SetupState = (SetupState)TableGateway.FromDBShort(reader, 0);
+                }
+            }
             result.Target = sysInfo;
             return result;
         }

@@ -7,5 +7,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         {
             get { return this.ChokusosakiKeta; }
         }
+
+        /// <summary>導入している業務（販売・仕入）の組み合わせ</summary>
+        public SetupState SetupState { get; set; }
     }
 }

@@ -643,8 +643,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NENGAPPI,
         NO,
         NON,
-        NULL,
-        Nai,
+        NULL = None, // キーなしの呼び名。後の値を変えないよう次に値を付けます
+        Nai = 638,
         NaiyoBetuYouken,
         NashiA,
         NebanLot,
@@ -847,8 +847,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShiharaisakiKey,
         ShiharaisakiKubun,
         ShiireYMD,
-        Shiiresaki,
-        ShiiresakiBunrui1,
+        Shiiresaki = Shiresaki, // 仕入先の呼び名。後の値を変えないよう次に値を付けます
+        ShiiresakiBunrui1 = 842,
         ShiiresakiBunrui2,
         ShiiresakiBunrui3,
         ShiiresakiBunrui4,
@@ -1029,8 +1029,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SyohinKbn4,
         SyohinKbn5,
         SyohinKeiyakuKomoku,
-        SyohinKey,
-        SyohinKigen,
+        SyohinKey = Syohin, // 商品（キーの一覧での呼び名）
+        SyohinKigen = 1024,
         SyohinKomoku1,
         SyohinKomoku2,
         SyohinKomoku3,

@@ -36,5 +36,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Joho = 12,
         /// <summary>取引名（記事行）</summary>
         Torihikimei = 13,
+
+        // 取引価格表（C4300）での呼び名（商品、名称（雑）、セット）
+        Syohin = Shohin,
+        Name = Zatsu,
+        SET = Set,
+        SimpleSake = Set,
     }
 }

@@ -28,5 +28,11 @@ namespace TORMETO.Pelrinix.ClTools
 
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
+
+        /// <summary>小数なし（金額の丸め）</summary>
+        public const int Maru = 0;
+
+        /// <summary>小数なし</summary>
+        public const int SyouSuu0 = 0;
     }
 }

@@ -27,7 +27,16 @@ namespace TORMETO.Pelrinix.Common
             this.m_QueuedEntities.Clear();
             this.AddedRecordCount = 0;
             this.Canceled = false;
-            this.DisplayEntity = default(T);
+            System.Collections.IList list = this.DisplayEntity as System.Collections.IList;
+            if (list != null && !list.IsReadOnly)
+            {
+                // 画面が作った表示用のリストはそのまま空にします（画面はそのリストを持ち続けます）。
+                list.Clear();
+            }
+            else
+            {
+                this.DisplayEntity = default(T);
+            }
         }
 
         /// <summary>
