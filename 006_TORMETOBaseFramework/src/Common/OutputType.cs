@@ -49,5 +49,9 @@ namespace TORMETO.BaseFramework
         Create = TextFile,
         /// <summary>ファイル（PDF）</summary>
         File = Pdf,
+        /// <summary>Excel（選んだセルへの出力）</summary>
+        EXCELSelectCell = Excel,
+        /// <summary>CSV</summary>
+        OutputCSV = Csv,
     }
 }

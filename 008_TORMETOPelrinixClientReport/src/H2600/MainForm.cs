@@ -2,7 +2,7 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.UIParts.CommonPopup;
+using TORMETO.BaseFramework;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
     /// <summary>
     /// 得意先別・見積集計表
     /// </summary>
-    public partial class MainForm : Common.PelrinixReportViewFormBase
+    public partial class MainForm : PelrinixReportViewFormBase
     {
         #region プロパティ
         /// <summary>
@@ -612,21 +612,21 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
             // LabelKingaku text use the same flag, so they always agree.
             if (ReportController.CurrentCondition.InKomiFlg == InKomiFlg.ZeiKomi)
             {
-                mitsumoriZandaka = ClTool.GetDisplayString(entity.MitsumoriZandakaZeikomi, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
-                seiyakudaka = ClTool.GetDisplayString(entity.SeiyakudakaZeikomi, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
-                canceldaka = ClTool.GetDisplayString(entity.CanceldakaZeikomi, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
+                mitsumoriZandaka = ClTool.GetDisplayString(entity.MitsumoriZandakaZeikomi, Digit.Omit, NumericEditType.SMD, false, false);
+                seiyakudaka = ClTool.GetDisplayString(entity.SeiyakudakaZeikomi, Digit.Omit, NumericEditType.SMD, false, false);
+                canceldaka = ClTool.GetDisplayString(entity.CanceldakaZeikomi, Digit.Omit, NumericEditType.SMD, false, false);
             }
             else
             {
-                mitsumoriZandaka = ClTool.GetDisplayString(entity.MitsumoriZandakaZeinuki, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
-                seiyakudaka = ClTool.GetDisplayString(entity.SeiyakudakaZeinuki, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
-                canceldaka = ClTool.GetDisplayString(entity.CanceldakaZeinuki, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
+                mitsumoriZandaka = ClTool.GetDisplayString(entity.MitsumoriZandakaZeinuki, Digit.Omit, NumericEditType.SMD, false, false);
+                seiyakudaka = ClTool.GetDisplayString(entity.SeiyakudakaZeinuki, Digit.Omit, NumericEditType.SMD, false, false);
+                canceldaka = ClTool.GetDisplayString(entity.CanceldakaZeinuki, Digit.Omit, NumericEditType.SMD, false, false);
             }
             //数量
-            Tools.Digit keta = ReportController.CurrentCondition.InjiTypeSyohin ? entity.MaxSuryoKeta : Tools.Digit.Omit;
-            var seiyakusu = ClTool.GetDisplayString(entity.Seiyakusu, keta, Tools.NumericEditType.SM, false, false);
-            var cancelsu = ClTool.GetDisplayString(entity.Cancelsu, keta, Tools.NumericEditType.SM, false, false);
-            var mitsumoriZansu = ClTool.GetDisplayString(entity.MitsumoriZansu, keta, Tools.NumericEditType.SM, false, false);
+            int keta = ReportController.CurrentCondition.InjiTypeSyohin ? entity.MaxSuryoKeta : Digit.Omit;
+            var seiyakusu = ClTool.GetDisplayString(entity.Seiyakusu, keta, NumericEditType.SM, false, false);
+            var cancelsu = ClTool.GetDisplayString(entity.Cancelsu, keta, NumericEditType.SM, false, false);
+            var mitsumoriZansu = ClTool.GetDisplayString(entity.MitsumoriZansu, keta, NumericEditType.SM, false, false);
             //項目
             var syohinKomoku1 = ClTool.GetDisplayString(entity.SyohinKomoku1, ReportController.SysInfo.SyohinKomoku1SyosuKeta);
             var syohinKomoku2 = ClTool.GetDisplayString(entity.SyohinKomoku2, ReportController.SysInfo.SyohinKomoku2SyosuKeta);
@@ -982,7 +982,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
             if (view.DisplayEntity.Count > 0)
             {
                 PelrinixInquiryTable.ViewMain.TabStop = true;
-                PelrinixInquiryTable.ViewMain.ScrollVertical(false, Controls.ScrollChangeType.Bottom);
+                PelrinixInquiryTable.ViewMain.ScrollVertical(false, TORMETO.Controls.ScrollChangeType.Bottom);
                 PelrinixInquiryTable.ViewMain.UpdateView();
                 SetFooterRow(view.H2600Result);
                 UpdateKensu(view.DisplayEntity);
@@ -1239,13 +1239,13 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     if (displayData.DataKubun == BEH2600.DataKubunType.Mime ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuKatabanCo ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuCo ||
-                        displayData.SuryoKeta == Tools.Digit.Invalid)
+                        displayData.SuryoKeta == Digit.Invalid)
                     {
                         return;
                     }
                     // Formatting uses MaxSuryoKeta, not SuryoKeta. SuryoKeta only decides whether
                     // the cell is left blank.
-                    args.NewValue = ClTool.GetDisplayString(displayData.Seiyakusu, displayData.MaxSuryoKeta, Tools.NumericEditType.SM, false, false);
+                    args.NewValue = ClTool.GetDisplayString(displayData.Seiyakusu, displayData.MaxSuryoKeta, NumericEditType.SM, false, false);
                     break;
 
                 case "Seiyakudaka": //セル名：成約高
@@ -1269,7 +1269,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     {
                         seiyakudaka = displayData.SeiyakudakaZeinuki;
                     }
-                    args.NewValue = ClTool.GetDisplayString(seiyakudaka, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
+                    args.NewValue = ClTool.GetDisplayString(seiyakudaka, Digit.Omit, NumericEditType.SMD, false, false);
                     break;
 
                 case "Cancelsu": //セル名：ｷｬﾝｾﾙ数量
@@ -1277,11 +1277,11 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     if (displayData.DataKubun == BEH2600.DataKubunType.Mime ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuKatabanCo ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuCo ||
-                        displayData.SuryoKeta == Tools.Digit.Invalid)
+                        displayData.SuryoKeta == Digit.Invalid)
                     {
                         return;
                     }
-                    args.NewValue = ClTool.GetDisplayString(displayData.Cancelsu, displayData.MaxSuryoKeta, Tools.NumericEditType.SM, false, false);
+                    args.NewValue = ClTool.GetDisplayString(displayData.Cancelsu, displayData.MaxSuryoKeta, NumericEditType.SM, false, false);
                     break;
 
                 case "Canceldaka": //セル名：ｷｬﾝｾﾙ高
@@ -1300,7 +1300,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     {
                         canceldaka = displayData.CanceldakaZeinuki;
                     }
-                    args.NewValue = ClTool.GetDisplayString(canceldaka, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
+                    args.NewValue = ClTool.GetDisplayString(canceldaka, Digit.Omit, NumericEditType.SMD, false, false);
                     break;
 
                 case "MitsumoriZansu": //セル名：見積残数
@@ -1308,11 +1308,11 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     if (displayData.DataKubun == BEH2600.DataKubunType.Mime ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuKatabanCo ||
                         displayData.DataKubun == BEH2600.DataKubunType.KikakuCo ||
-                        displayData.SuryoKeta == Tools.Digit.Invalid)
+                        displayData.SuryoKeta == Digit.Invalid)
                     {
                         return;
                     }
-                    args.NewValue = ClTool.GetDisplayString(displayData.MitsumoriZansu, displayData.MaxSuryoKeta, Tools.NumericEditType.SM, false, false);
+                    args.NewValue = ClTool.GetDisplayString(displayData.MitsumoriZansu, displayData.MaxSuryoKeta, NumericEditType.SM, false, false);
                     break;
 
                 case "MitsumoriZandaka": //セル名：見積残高
@@ -1331,7 +1331,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     {
                         mitsumoriZandaka = displayData.MitsumoriZandakaZeinuki;
                     }
-                    args.NewValue = ClTool.GetDisplayString(mitsumoriZandaka, Tools.Digit.Omit, Tools.NumericEditType.SMD, false, false);
+                    args.NewValue = ClTool.GetDisplayString(mitsumoriZandaka, Digit.Omit, NumericEditType.SMD, false, false);
                     break;
 
                 case "SKomoku1": //セル名：商品項目１
@@ -1473,7 +1473,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                 beforePrintCondition.IsColor != afterPrintCondition.IsColor   ||     // カラー
                 beforePrintCondition.IsSize != afterPrintCondition.IsSize)       // サイズ
                 {
-                    PelrinixInquiryTable.ViewMain.ScrollVertical(false, Controls.ScrollChangeType.Bottom);
+                    PelrinixInquiryTable.ViewMain.ScrollVertical(false, TORMETO.Controls.ScrollChangeType.Bottom);
                     // The existing list object is cleared and refilled, not replaced, so anything
                     // holding a reference to it sees the new rows.
                     this.ViewDocument.DisplayEntity.Clear();

@@ -189,7 +189,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                     }
                     else
                     {
-                        if (condition.Key3 == KomokuID.Torihikisaki || condition.Key3 == KomokuID.Project)
+                        if (condition.Key3 == KomokuID.Tokuisaki || condition.Key3 == KomokuID.Project)
                         {
                             // 条件＝取引先／プロジェクト。
                             entity.RowType = H2600RowType.RowDefault_2Line;
@@ -282,7 +282,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
             );
 
             // 取引先／プロジェクト以外でデータ行の次がデータ行であれば空行を付加
-            if (conditionList[0].Key3 != KomokuID.Torihikisaki
+            if (conditionList[0].Key3 != KomokuID.Tokuisaki
                 && conditionList[0].Key3 != KomokuID.Project
                 && entity.AnyRowTypes.Count == 0
                 && entity.DataKubun == BEH2600.DataKubunType.Data)
@@ -443,7 +443,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                 switch (strValue)
                 {
                     case "Key3CodeAndMei1":
-                        if (conditionList[0].Key3 == KomokuID.Torihikisaki)
+                        if (conditionList[0].Key3 == KomokuID.Tokuisaki)
                         {
                             // 桁数指定（「コード ＋ キー名１」桁数)
                             int intKeta = conditionList[0].SysInfo.TokuisakiKeta + 2;
@@ -515,7 +515,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                         break;
 
                     case "Key3Mei2":
-                        if (conditionList[0].Key3 == KomokuID.Torihikisaki)
+                        if (conditionList[0].Key3 == KomokuID.Tokuisaki)
                         {
                             // 桁数指定（「コード ＋ キー名２」桁数)
                             int intKeta = conditionList[0].SysInfo.TokuisakiKeta + 2;
@@ -739,7 +739,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                 // 画面見出しは名称なし
                 return null;
             }
-            else if (key == KomokuID.Torihikisaki)
+            else if (key == KomokuID.Tokuisaki)
             {
                 // 取引先は特殊処理
                 strCaption += "名１";

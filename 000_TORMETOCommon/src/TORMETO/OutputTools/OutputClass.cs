@@ -43,6 +43,8 @@ namespace TORMETO.OutputTools
         // 帳票ファイル全体の見出し（ヘッダ）と印字仕様の明細（ボディ）の呼び名
         File = Header,
         Caption = Header,
+        TITLE = Header,
+        DETAIL = Body,
         PrintSpec = Body,
     }
 }

@@ -108,6 +108,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 if (reader.Read())
                 {
                     sysInfo.SetupState = (SetupState)TableGateway.FromDBShort(reader, 0);
+                    sysInfo.TokuisakiKubunKeta = TableGateway.FromDBShort(reader, 1);
+                    sysInfo.SyohinKubunKeta = TableGateway.FromDBShort(reader, 2);
+                    sysInfo.TekiyoKeta = TableGateway.FromDBShort(reader, 3);
+                    sysInfo.SyohinKomoku1Gokei = (OnOffType)TableGateway.FromDBShort(reader, 4);
+                    sysInfo.SyohinKomoku2Gokei = (OnOffType)TableGateway.FromDBShort(reader, 5);
+                    sysInfo.SyohinKomoku3Gokei = (OnOffType)TableGateway.FromDBShort(reader, 6);
+                    sysInfo.UriageKomoku1Gokei = (OnOffType)TableGateway.FromDBShort(reader, 7);
+                    sysInfo.UriageKomoku2Gokei = (OnOffType)TableGateway.FromDBShort(reader, 8);
+                    sysInfo.UriageKomoku3Gokei = (OnOffType)TableGateway.FromDBShort(reader, 9);
                 }
             }
             result.Target = sysInfo;

@@ -679,8 +679,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NyukinbiSyukei4,
         NyukinbiTsuki,
         NyukoDenpyo_SokoCode,
-        Omit,
-        OrderClientSummaryTable,
+        Omit = None, // キーなしの呼び名。後の値を変えないよう次に値を付けます
+        OrderClientSummaryTable = 674,
         Other,
         OtherAmountTotal,
         OutputKubun3,
@@ -896,8 +896,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShizaiLot,
         ShizaiLotKomoku,
         Shncd,
-        Shohin,
-        ShohinBunrui1,
+        Shohin = Syohin, // 商品の呼び名。後の値を変えないよう次に値を付けます
+        ShohinBunrui1 = 891,
         ShohinBunrui2,
         ShohinBunrui3,
         ShohinBunrui4,

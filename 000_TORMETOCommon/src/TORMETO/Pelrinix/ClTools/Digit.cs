@@ -34,5 +34,11 @@ namespace TORMETO.Pelrinix.ClTools
 
         /// <summary>小数なし</summary>
         public const int SyouSuu0 = 0;
+
+        /// <summary>小数なし（金額、商品ごとでない数量）</summary>
+        public const int Omit = 0;
+
+        /// <summary>桁数の設定がない（商品分類の行など。表示しません）</summary>
+        public const int Invalid = -1;
     }
 }

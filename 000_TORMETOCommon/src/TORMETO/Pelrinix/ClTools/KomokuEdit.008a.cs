@@ -36,6 +36,22 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
+        /// 名称そのものをコードとする項目（要件名・規格など）を、表示桁数で切って括弧で囲みます。
+        /// </summary>
+        public static string EditKakkoMei(string mei, int digits)
+        {
+            return "（" + GetDisplayDigitText(mei ?? string.Empty, digits).TrimEnd() + "）";
+        }
+
+        /// <summary>
+        /// 管理外（マスターにない商品・得意先）の行の名称を、コードの桁数＋２の位置に「管  理  外」と編集します。
+        /// </summary>
+        public static string EditKanrigai(int codeKeta)
+        {
+            return new string(' ', codeKeta + 2) + "管  理  外";
+        }
+
+        /// <summary>
         /// 規格・型番、色、サイズのうち条件で出すものを、空白１つで区切って並べます（画面用）。
         /// </summary>
         public static string GetDisplayStringKikakuColorSize(string kikaku, string color, string size, IKikakuColorSizeCondition condition)

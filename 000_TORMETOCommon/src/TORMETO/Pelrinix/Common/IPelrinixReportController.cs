@@ -11,6 +11,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>システム管理情報と保存された印刷条件を読み込みます。</summary>
         bool Load();
 
+        /// <summary>画面の見出し（メッセージボックスのタイトル）</summary>
+        string Caption { get; }
+
         /// <summary>終了の前に印刷条件を保存します。</summary>
         bool Closing();
 

@@ -72,5 +72,27 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(") ORDER BY s.Mitsumoribi, s.MitsumoriNo");
             return base.ExecuteReader(query, prms);
         }
+        /// <summary>
+        /// 決定日（未決定の見積は見積日）が範囲内の見積の明細を、見積番号・行の順に読みます
+        /// （列：見積番号、決定区分、得意先コード、得意先名１、得意先名２、マスター区分、商品コード、商品名、商品名２、規格・型番、色、サイズ、
+        /// 数量、数量の小数桁数、金額、消費税額、商品項目１～３、売上項目１～３）。
+        /// </summary>
+        /// <param name="dateFrom">開始（yyyyMMdd）</param>
+        /// <param name="dateTo">終了（yyyyMMdd）</param>
+        public virtual IDataReader SelectMeisai(int dateFrom, int dateTo)
+        {
+            List<IDbDataParameter> prms = new List<IDbDataParameter>();
+            prms.Add(DatabaseFactory.CreateParameter("@DateFrom", DbType.Int32, dateFrom));
+            prms.Add(DatabaseFactory.CreateParameter("@DateTo", DbType.Int32, dateTo));
+            StringBuilder query = new StringBuilder();
+            query.Append("SELECT s.MitsumoriNo, s.KeteiKubun, s.TokuisakiCode, m.TokuisakiMei1, m.TokuisakiMei2, d.MasterKubun, d.SyohinCode, d.SyohinMei,");
+            query.Append(" d.SyohinMei2, d.KikakuKataban, d.Color, d.Size, d.Suryo, d.SuryoKeta, d.Kingaku, d.Zeigaku,");
+            query.Append(" d.SyohinKomoku1, d.SyohinKomoku2, d.SyohinKomoku3, d.UriageKomoku1, d.UriageKomoku2, d.UriageKomoku3");
+            query.Append(" FROM " + base.TableForArea + " s INNER JOIN PelrinixMitsumoriMeisai d ON d.MitsumoriNo = s.MitsumoriNo");
+            query.Append(" LEFT JOIN PelrinixTokuisaki m ON m.TokuisakiCode = s.TokuisakiCode");
+            query.Append(" WHERE COALESCE(s.Keteibi, s.Mitsumoribi) BETWEEN @DateFrom AND @DateTo");
+            query.Append(" ORDER BY s.MitsumoriNo, d.Gyo");
+            return base.ExecuteReader(query, prms);
+        }
     }
 }

@@ -15,5 +15,11 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
         {
             this.IsDigitsEditable = isEditable;
         }
+
+        /// <summary>項目名（システム管理情報の名称）で、表示桁数を変えられる項目として作ります。</summary>
+        public KikakuKatabanDigitsItem(int index, string meiPCAdataLength, bool isLimitBytes)
+            : this(index, meiPCAdataLength, isLimitBytes, true)
+        {
+        }
     }
 }

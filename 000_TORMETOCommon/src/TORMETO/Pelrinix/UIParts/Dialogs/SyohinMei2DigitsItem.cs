@@ -14,5 +14,11 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             : base(index, caption, maxLength, isLimitBytes)
         {
         }
+
+        /// <summary>項目名（システム管理情報の名称）と、データの最大の長さで作ります（文字数で数えます）。</summary>
+        public SyohinMei2DigitsItem(int index, string meiPCAdataLength, int dbMaxLength)
+            : this(index, meiPCAdataLength, dbMaxLength, false)
+        {
+        }
     }
 }

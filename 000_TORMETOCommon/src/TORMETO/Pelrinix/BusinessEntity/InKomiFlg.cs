@@ -1,0 +1,15 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 金額を税込・税抜のどちらで出すか（出力設定のラジオボタンの並び順）です。
+    /// </summary>
+    public enum InKomiFlg
+    {
+        /// <summary>税抜</summary>
+        ZeiNuki = 0,
+
+        /// <summary>税込</summary>
+        ZeiKomi = 1,
+        Komi = ZeiKomi,
+    }
+}
