@@ -16,10 +16,14 @@ namespace TORMETO.Pelrinix.Common
             get { return 5f; }
         }
 
-        /// <summary>左のツリーで選んでいる項目</summary>
+        /// <summary>左のツリーで選んでいる項目（設定するとツリーで選び、AfterSelect が起きます）</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public TreeNode TreeViewSelectedNode { get; set; }
+        public TreeNode TreeViewSelectedNode
+        {
+            get { return this.PelrinixInquiryTable.TreeView.SelectedNode; }
+            set { this.PelrinixInquiryTable.TreeView.SelectedNode = value; }
+        }
 
         /// <summary>参照（マスターの参照画面）を使う画面なら true</summary>
         [DefaultValue(false)]
