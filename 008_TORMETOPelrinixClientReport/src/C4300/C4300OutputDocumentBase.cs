@@ -322,7 +322,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
                             int tokuisakiLength = condition.SysInfo.TokuisakiKeta + 2;
                             context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei1, condition.TorihikisakiDisplayDigits + tokuisakiLength);
                         }
-                        else if (condition.Key3 == KomokuID.Shiiresaki)
+                        else if (condition.Key3 == KomokuID.Shiresaki)
                         {
                             int shiireLength = condition.SysInfo.ShireKeta + 2;
                             context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei1, condition.TorihikisakiDisplayDigits + shiireLength);
@@ -346,7 +346,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
                             int tokuisakiLength = condition.SysInfo.TokuisakiKeta + 2;
                             context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3Mei2, condition.TorihikisakiDisplayDigits + tokuisakiLength);
                         }
-                        else if (condition.Key3 == KomokuID.Shiiresaki)
+                        else if (condition.Key3 == KomokuID.Shiresaki)
                         {
                             int shiireLength = condition.SysInfo.ShireKeta + 2;
                             context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3Mei2, condition.TorihikisakiDisplayDigits + shiireLength);
@@ -453,7 +453,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
                 // Customer and supplier headings have two names, so their first name caption is
                 // marked with 1.
                 case KomokuID.Tokuisaki:
-                case KomokuID.Shiiresaki:
+                case KomokuID.Shiresaki:
                     excelKeyMei1Caption = kikakuName + "名１";
                     break;
                 default:

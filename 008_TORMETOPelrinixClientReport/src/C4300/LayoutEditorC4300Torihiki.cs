@@ -40,7 +40,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
                 // code width of 6 and a name width of 30 give 6 + 2 + 30 = 38.
                 editor.ColumnTypes["ColKey3"].WidthDigits = m_CheckedIndices.SysInfo.TokuisakiKeta + 2 + m_CheckedIndices.TorihikisakiWidthDigits;
             }
-            else if(m_CheckedIndices.Key3 == KomokuID.Shiiresaki)
+            else if(m_CheckedIndices.Key3 == KomokuID.Shiresaki)
             {
                 // Same rule as for customers, but using the supplier code digits.
                 editor.ColumnTypes["ColKey3"].WidthDigits = m_CheckedIndices.SysInfo.ShireKeta + 2 + m_CheckedIndices.TorihikisakiWidthDigits;

@@ -847,8 +847,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShiharaisakiKey,
         ShiharaisakiKubun,
         ShiireYMD,
-        Shiiresaki = Shiresaki, // 仕入先の呼び名。後の値を変えないよう次に値を付けます
-        ShiiresakiBunrui1 = 842,
+        Shiiresaki,
+        ShiiresakiBunrui1,
         ShiiresakiBunrui2,
         ShiiresakiBunrui3,
         ShiiresakiBunrui4,
