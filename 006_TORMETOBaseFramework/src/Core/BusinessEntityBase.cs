@@ -109,9 +109,19 @@ namespace TORMETO.BaseFramework
                 }
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    // readonly の参照（コンストラクタで作ったリストなど）はコピー先自身のものを残します（共有しません）。
-                    if (field.IsInitOnly && !field.FieldType.IsValueType && field.GetValue(obj) != null)
+                    // readonly のリスト（コンストラクタで作ったもの）は共有せず、コピー先自身のリストに中身を写します。
+                    System.Collections.IList targetList = field.IsInitOnly ? field.GetValue(obj) as System.Collections.IList : null;
+                    System.Collections.IList sourceList = field.GetValue(this) as System.Collections.IList;
+                    if (targetList != null && sourceList != null && !targetList.IsReadOnly && !targetList.IsFixedSize)
                     {
+                        if (!object.ReferenceEquals(targetList, sourceList))
+                        {
+                            targetList.Clear();
+                            foreach (object item in sourceList)
+                            {
+                                targetList.Add(item);
+                            }
+                        }
                         continue;
                     }
                     field.SetValue(obj, field.GetValue(this));
