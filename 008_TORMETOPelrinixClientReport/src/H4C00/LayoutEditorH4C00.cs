@@ -168,7 +168,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
         protected override OutputDesignLayoutBuilder SetRowDigits(OutputDesignLayoutBuilder editor)
         {
             // 表形式で出力の場合
-            if (this.m_Condition.Key3 == KomokuID.Syohin && ((BEPelrinixOutputCondition)this.m_OutputCondition).OtherOutputCondition.IsTabular)
+            if (this.m_Condition.Key3 == KomokuID.Syohin && this.m_OutputCondition.OtherOutputCondition.IsTabular)
             {
                 // Three-line rows are used only when the second product name and at least one
                 // attribute are both printed; any other combination fits on one line.

@@ -11,5 +11,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>税込</summary>
         ZeiKomi = 1,
         Komi = ZeiKomi,
+        InKomi = ZeiKomi,
     }
 }

@@ -42,5 +42,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Name = Zatsu,
         SET = Set,
         SimpleSake = Set,
+
+        // 売上順位表（H4C00）での呼び名（未設定、通常の商品、経由の商品・経由の割引）
+        Undefined = None,
+        Normal = Shohin,
+        /// <summary>経由の商品（粗利益 0 は空けて出します）</summary>
+        KeiyuSyohin = 14,
+        Hinban = KeiyuSyohin,
+        /// <summary>経由の割引（粗利益 0 は空けて出します）</summary>
+        WaribikiKeiyu = 15,
+        Hinmei = WaribikiKeiyu,
     }
 }

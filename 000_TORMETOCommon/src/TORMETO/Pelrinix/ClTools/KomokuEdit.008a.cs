@@ -52,6 +52,31 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
+        /// ロット番号・シリアル番号のキーの見出しを「コード＋空白２つ＋名称」に編集します。
+        /// </summary>
+        public static string EditLotCaption(KomokuID id, BESysInfo sysInfo, string code, string mei)
+        {
+            return EditCode(id, sysInfo, code, mei);
+        }
+
+        /// <summary>
+        /// 税率のキーのコード（税率の数）を表示用の文字（例：10 → 10%）にします。空のコードは空文字です。
+        /// </summary>
+        /// <param name="code">税率のコード</param>
+        /// <param name="sysInfo">システム管理情報</param>
+        /// <param name="withPercent">true なら「%」を付けます</param>
+        public static string AdjustZeiritsuText(string code, BESysInfo sysInfo, bool withPercent)
+        {
+            if (string.IsNullOrEmpty(code))
+            {
+                return string.Empty;
+            }
+            decimal rate;
+            string text = decimal.TryParse(code, out rate) ? rate.ToString("0.##") : code;
+            return withPercent ? text + "%" : text;
+        }
+
+        /// <summary>
         /// 規格・型番、色、サイズのうち条件で出すものを、空白１つで区切って並べます（画面用）。
         /// </summary>
         public static string GetDisplayStringKikakuColorSize(string kikaku, string color, string size, IKikakuColorSizeCondition condition)

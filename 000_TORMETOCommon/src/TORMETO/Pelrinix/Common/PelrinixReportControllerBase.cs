@@ -566,6 +566,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 FilePath = path,
                 CompanyName = this.SysInfo.CompanyName,
+                KoyomiMode = this.DocumentHeader.KoyomiMode,
                 CompanyNameVisible = true,
                 PageVisible = state.OutputCondition.OtherOutputCondition.IsPageNum,
                 PrintDateVisible = state.OutputCondition.OtherOutputCondition.IsOutputDate,

@@ -92,6 +92,28 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
         }
 
         /// <summary>
+        /// 税率マスターの税率を、税率別（KomokuID.ZeiritsuBetsu）を選んだ段の範囲の候補にします。
+        /// その段の開始・終了は税率コードの桁数で、選んだときは最初と最後の税率（全部の税率）になります。
+        /// </summary>
+        /// <param name="taxs">税率（税率コードの順）</param>
+        /// <param name="sysInfo">システム管理情報</param>
+        public void InitializeTaxComboBox(IEnumerable<BETAX> taxs, BESysInfo sysInfo)
+        {
+            List<string> codes = new List<string>();
+            if (taxs != null)
+            {
+                foreach (BETAX tax in taxs)
+                {
+                    codes.Add(tax.ZeiRitsuCode);
+                }
+            }
+            foreach (PelrinixMultiOutputRangeRow row in this.m_Rows)
+            {
+                row.SetTaxCodes(codes);
+            }
+        }
+
+        /// <summary>
         /// 段の範囲（開始・終了のコード）を返します。
         /// </summary>
         /// <param name="index">段（0 から）</param>

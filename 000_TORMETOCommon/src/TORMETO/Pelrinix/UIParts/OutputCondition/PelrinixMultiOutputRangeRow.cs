@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Code;
@@ -19,6 +20,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
         private readonly List<KomokuID> m_Ids = new List<KomokuID>();
         private BESysInfo m_SysInfo;
         private int m_LimitLength;
+        private List<string> m_TaxCodes;
 
         /// <summary>コンストラクタ</summary>
         /// <param name="number">段の番号（1 から）</param>
@@ -100,12 +102,25 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
             this.SelectID = KomokuID.None;
         }
 
+        /// <summary>税率別の段で使う税率コード（税率マスターの順）</summary>
+        internal void SetTaxCodes(List<string> codes)
+        {
+            this.m_TaxCodes = codes;
+        }
+
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             KomokuID id = this.SelectID;
             this.m_Range.FromCodeText = string.Empty;
             this.m_Range.ToCodeText = string.Empty;
             this.m_Range.Enabled = id != KomokuID.None;
+            if (id == KomokuID.ZeiritsuBetsu && this.m_TaxCodes != null && this.m_TaxCodes.Count > 0)
+            {
+                this.m_Range.LimitLength = this.m_TaxCodes.Max(code => (code ?? string.Empty).Length);
+                this.m_Range.FromCodeText = this.m_TaxCodes[0];
+                this.m_Range.ToCodeText = this.m_TaxCodes[this.m_TaxCodes.Count - 1];
+                return;
+            }
             int length = this.m_LimitLength > 0 ? this.m_LimitLength : (this.m_SysInfo != null ? this.m_SysInfo.GetCodeLength(id) : 0);
             if (length > 0)
             {

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 売上順位表を計算するビジネスコンポーネントです。売上の明細は同時入力伝票（PelrinixDoji・PelrinixDojiMeisai）の売上の行です。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH4C00 : ContextBoundObject
+    {
+        private const int M = PelrinixDojiGateway.HeaderColumnCount;
+        private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
+
+        /// <summary>明細が持つ項目（キー・出力範囲に使えるもの）</summary>
+        private static readonly KomokuID[] s_Keys = {
+            KomokuID.UriagebiKey, KomokuID.TokuisakiKey, KomokuID.SyohinKey, KomokuID.BumonKey, KomokuID.TantousyaKey, KomokuID.ChokusousakiKey,
+            KomokuID.ProjectKey, KomokuID.KikakuKey, KomokuID.ColorKey, KomokuID.SizeKey, KomokuID.DenkuGoto, KomokuID.ZeiritsuBetsu };
+
+        /// <summary>
+        /// 売上日が期間内の売上の明細を、集計する伝区と出力範囲で絞り、（伝区毎なら伝区、）キー１・キー２の組ごとにキー３で集計して、
+        /// 順位の基準（キー４：売上・粗利益・数量）の上位（下位）から出す順位の数だけ順位を付けます。残りは順位外の行にまとめ、
+        /// 売上・粗利益の構成比（組の計に対する百分率、小数１桁）と累計を付け、キー２の見出しと計、キー１の計、期間の合計を付けて返します。
+        /// 売上は税込・税抜の指定に従い、粗利益は税抜の売上から原単価×数量を引いたものです。明細が持たない項目のキーは一つの組にまとめます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEH4C00>> CalculateOutput(BEH4C00Condition condition)
+        {
+            bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
+            List<Line> lines = new List<Line>();
+            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
+                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, 0, 0, true, true))
+            {
+                while (reader.Read())
+                {
+                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Shire)
+                    {
+                        continue;
+                    }
+                    int denkuValue;
+                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.Kakeuriage;
+                    if ((int)denku < 0 || (int)denku >= denkuTarget.Length || !denkuTarget[(int)denku])
+                    {
+                        continue;
+                    }
+                    bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
+                    decimal kingaku = reader.GetDecimal(M + 23);
+                    decimal suryo = reader.GetDecimal(M + 18);
+                    decimal zeigaku = reader.GetDecimal(M + 24);
+                    lines.Add(new Line()
+                    {
+                        Denku = denku,
+                        Uriagebi = TableGateway.FromDBInt(reader, 3),
+                        TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
+                        TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
+                        TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
+                        ChokusosakiCode = TableGateway.FromDBString(reader, 12),
+                        TantosyaCode = TableGateway.FromDBString(reader, 15),
+                        BumonCode = TableGateway.FromDBString(reader, 16),
+                        ProjectCode = TableGateway.FromDBString(reader, 18),
+                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
+                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                        Color = TableGateway.FromDBString(reader, M + 8),
+                        Size = TableGateway.FromDBString(reader, M + 9),
+                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                        Suryo = suryo,
+                        Uriage = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
+                        Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
+                        ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
+                    });
+                }
+            }
+            KomokuID[] hani = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] haniFrom = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] haniTo = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            for (int i = 0; i < hani.Length; i++)
+            {
+                if (!s_Keys.Contains(hani[i]))
+                {
+                    continue;
+                }
+                KomokuID id = hani[i];
+                string f = haniFrom[i];
+                string t = haniTo[i];
+                lines = lines.Where(l =>
+                {
+                    string code = KeyOf(id, l)[0] ?? string.Empty;
+                    return (string.IsNullOrEmpty(f) || string.CompareOrdinal(code, f) >= 0) && (string.IsNullOrEmpty(t) || string.CompareOrdinal(code, t) <= 0);
+                }).ToList();
+            }
+
+            List<BEH4C00> rows = new List<BEH4C00>();
+            foreach (IGrouping<Denku, Line> denku in lines.GroupBy(l => condition.IsDenkuGoto ? l.Denku : Denku.Kakeuriage).OrderBy(g => g.Key))
+            {
+                List<BEH4C00> denkuRows = new List<BEH4C00>();
+                foreach (IGrouping<string, Line> key1 in denku.OrderBy(l => KeyOf(condition.Key1, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key1, l)[0]))
+                {
+                    string[] k1 = KeyOf(condition.Key1, key1.First());
+                    foreach (IGrouping<string, Line> key2 in key1.OrderBy(l => KeyOf(condition.Key2, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key2, l)[0]))
+                    {
+                        string[] k2 = KeyOf(condition.Key2, key2.First());
+                        if (condition.Key2 != KomokuID.None)
+                        {
+                            denkuRows.Add(Keys(new BEH4C00() { DataKubun = BEH4C00.DataKubunType.Begin, MaxSuryoKeta = Digit.Invalid }, k1, k2, denku.Key));
+                        }
+                        denkuRows.AddRange(Rank(condition, key2.ToList(), k1, k2, denku.Key));
+                        if (condition.Key2 != KomokuID.None)
+                        {
+                            denkuRows.Add(Sum(key2, BEH4C00.DataKubunType.Key2Total, k1, k2, denku.Key));
+                        }
+                    }
+                    if (condition.Key1 != KomokuID.None)
+                    {
+                        denkuRows.Add(Sum(key1, BEH4C00.DataKubunType.Key1Total, k1, new string[3], denku.Key));
+                    }
+                }
+                denkuRows.Add(Sum(denku, BEH4C00.DataKubunType.EndRange, new string[3], new string[3], denku.Key));
+                rows.AddRange(denkuRows);
+            }
+            return new BusinessEntityResult<List<BEH4C00>>() { Target = rows };
+        }
+
+        /// <summary>
+        /// キー２の組の明細をキー３で集計し、基準の上位（下位）から順位を付けます。出す順位の数を超えたもの
+        /// （0 以下を除く指定なら基準が 0 以下のものも）は順位外の行にまとめます。
+        /// </summary>
+        private static List<BEH4C00> Rank(BEH4C00Condition condition, List<Line> lines, string[] k1, string[] k2, Denku denku)
+        {
+            decimal totalUriage = lines.Sum(l => l.Uriage);
+            decimal totalArari = lines.Sum(l => l.Ararieki);
+            Func<BEH4C00, decimal> basis = r => condition.Key4 == KomokuID.Key4Kijyun2 ? r.Ararieki : condition.Key4 == KomokuID.Key4Kijyun3 ? r.Suryo : r.Uriage;
+            List<BEH4C00> items = lines.GroupBy(l => KeyOf(condition.Key3, l)[0]).Select(g =>
+            {
+                BEH4C00 row = Sum(g, BEH4C00.DataKubunType.Postings, k1, k2, denku);
+                string[] k3 = KeyOf(condition.Key3, g.First());
+                row.Key3Code = k3[0];
+                row.Key3Mei1 = k3[1];
+                row.Key3Mei2 = k3[2];
+                if (condition.Key3 == KomokuID.SyohinKey)
+                {
+                    Line top = g.First();
+                    row.MasterKubun = top.MasterKubun;
+                    row.SyohinMei2 = top.SyohinMei2;
+                    row.KikakuKataban = top.KikakuKataban;
+                    row.Color = top.Color;
+                    row.Size = top.Size;
+                }
+                return row;
+            }).ToList();
+            IEnumerable<BEH4C00> ordered = condition.TargetRankType == BEH4C00Condition.RankType.Kai
+                ? items.OrderBy(basis).ThenBy(r => r.Key3Code, StringComparer.Ordinal)
+                : items.OrderByDescending(basis).ThenBy(r => r.Key3Code, StringComparer.Ordinal);
+            List<BEH4C00> ranked = new List<BEH4C00>();
+            List<BEH4C00> outside = new List<BEH4C00>();
+            foreach (BEH4C00 row in ordered)
+            {
+                if (ranked.Count < condition.MaxRank && !(condition.IsExceptZeroOrUnderTarget && basis(row) <= 0m))
+                {
+                    ranked.Add(row);
+                }
+                else
+                {
+                    outside.Add(row);
+                }
+            }
+            List<BEH4C00> result = new List<BEH4C00>();
+            decimal uriageRuikei = 0m;
+            decimal arariRuikei = 0m;
+            foreach (BEH4C00 row in ranked)
+            {
+                row.Juni = result.Count + 1;
+                uriageRuikei += row.Uriage;
+                arariRuikei += row.Ararieki;
+                row.UriageRuikei = uriageRuikei;
+                row.ArariRuikei = arariRuikei;
+                row.KoseiRitsuUriage = Ritsu(row.Uriage, totalUriage);
+                row.KoseiRitsuUriageRuikei = Ritsu(uriageRuikei, totalUriage);
+                row.KoseiRitsuArarieki = Ritsu(row.Ararieki, totalArari);
+                row.KoseiRitsuArariRuikei = Ritsu(arariRuikei, totalArari);
+                result.Add(row);
+            }
+            if (outside.Count > 0)
+            {
+                BEH4C00 row = Keys(new BEH4C00()
+                {
+                    DataKubun = BEH4C00.DataKubunType.FourthInquiryOutside,
+                    Suryo = outside.Sum(r => r.Suryo),
+                    SuryoKeta = outside.Max(r => r.SuryoKeta),
+                    MaxSuryoKeta = outside.Max(r => r.MaxSuryoKeta),
+                    Uriage = outside.Sum(r => r.Uriage),
+                    Ararieki = outside.Sum(r => r.Ararieki),
+                }, k1, k2, denku);
+                row.UriageRuikei = uriageRuikei + row.Uriage;
+                row.ArariRuikei = arariRuikei + row.Ararieki;
+                row.KoseiRitsuUriage = Ritsu(row.Uriage, totalUriage);
+                row.KoseiRitsuUriageRuikei = Ritsu(row.UriageRuikei, totalUriage);
+                row.KoseiRitsuArarieki = Ritsu(row.Ararieki, totalArari);
+                row.KoseiRitsuArariRuikei = Ritsu(row.ArariRuikei, totalArari);
+                result.Add(row);
+            }
+            return result;
+        }
+
+        /// <summary>百分率（小数１桁）。分母が 0 なら 0 です。</summary>
+        private static decimal Ritsu(decimal value, decimal total)
+        {
+            return total == 0m ? 0m : Math.Round(value * 100m / total, 1, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
+        private static string[] KeyOf(KomokuID id, Line l)
+        {
+            switch (id)
+            {
+                case KomokuID.UriagebiKey:
+                    return new[] { l.Uriagebi.ToString(), null, null };
+                case KomokuID.TokuisakiKey:
+                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
+                case KomokuID.SyohinKey:
+                    return new[] { l.SyohinCode, l.SyohinMei, null };
+                case KomokuID.BumonKey:
+                    return new[] { l.BumonCode, null, null };
+                case KomokuID.TantousyaKey:
+                    return new[] { l.TantosyaCode, null, null };
+                case KomokuID.ChokusousakiKey:
+                    return new[] { l.ChokusosakiCode, null, null };
+                case KomokuID.ProjectKey:
+                    return new[] { l.ProjectCode, null, null };
+                case KomokuID.KikakuKey:
+                    return new[] { l.KikakuKataban, null, null };
+                case KomokuID.ColorKey:
+                    return new[] { l.Color, null, null };
+                case KomokuID.SizeKey:
+                    return new[] { l.Size, null, null };
+                case KomokuID.DenkuGoto:
+                    return new[] { ((int)l.Denku).ToString(), null, null };
+                case KomokuID.ZeiritsuBetsu:
+                    return new[] { l.ZeiRitsu, null, null };
+                default:
+                    return new string[3];
+            }
+        }
+
+        private static BEH4C00 Keys(BEH4C00 row, string[] k1, string[] k2, Denku denku)
+        {
+            row.Key0Denku = denku;
+            row.Key1Code = k1[0];
+            row.Key1Mei1 = k1[1];
+            row.Key1Mei2 = k1[2];
+            row.Key2Code = k2[0];
+            row.Key2Mei1 = k2[1];
+            row.Key2Mei2 = k2[2];
+            return row;
+        }
+
+        private static BEH4C00 Sum(IEnumerable<Line> lines, BEH4C00.DataKubunType kubun, string[] k1, string[] k2, Denku denku)
+        {
+            List<Line> list = lines.ToList();
+            int keta = list.Count == 0 ? 0 : list.Max(l => l.SuryoKeta);
+            return Keys(new BEH4C00()
+            {
+                DataKubun = kubun,
+                Suryo = list.Sum(l => l.Suryo),
+                SuryoKeta = keta,
+                MaxSuryoKeta = keta,
+                Uriage = list.Sum(l => l.Uriage),
+                Ararieki = list.Sum(l => l.Ararieki),
+            }, k1, k2, denku);
+        }
+
+        /// <summary>読んだ売上の明細の１行です。</summary>
+        private class Line
+        {
+            public Denku Denku;
+            public int Uriagebi;
+            public string TokuisakiCode;
+            public string TokuisakiMei1;
+            public string TokuisakiMei2;
+            public string ChokusosakiCode;
+            public string TantosyaCode;
+            public string BumonCode;
+            public string ProjectCode;
+            public MasterType MasterKubun;
+            public string SyohinCode;
+            public string SyohinMei;
+            public string SyohinMei2;
+            public string KikakuKataban;
+            public string Color;
+            public string Size;
+            public int SuryoKeta;
+            public decimal Suryo;
+            public decimal Uriage;
+            public decimal Ararieki;
+            public string ZeiRitsu;
+        }
+    }
+}

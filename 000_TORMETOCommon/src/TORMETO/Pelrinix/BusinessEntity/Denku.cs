@@ -1,0 +1,34 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 売上伝票の伝区（条件画面・一覧の伝区のラジオボタンの並び順）です。呼び出し側が使う名前ごとに別名を持ちます。
+    /// </summary>
+    public enum Denku
+    {
+        /// <summary>掛売上</summary>
+        Kakeuriage = 0,
+        Kake = Kakeuriage,
+        Kesiuri = Kakeuriage,
+
+        /// <summary>現収（現金集金）</summary>
+        Genshu = 1,
+        Gensyu = Genshu,
+        GenkinShukin = Genshu,
+
+        /// <summary>カード</summary>
+        Card = 2,
+
+        /// <summary>その他</summary>
+        Other = 3,
+
+        /// <summary>クレジット</summary>
+        Credit = 4,
+
+        /// <summary>仮納品（仮請求書）</summary>
+        KariSeikyusho = 5,
+        KariNouhin = KariSeikyusho,
+
+        /// <summary>契約</summary>
+        Keiyaku = 6,
+    }
+}
