@@ -49,5 +49,11 @@ namespace TORMETO.BaseFramework
         EDOC = 8,
         Journal = 9,
         Create = TextFile,
+        /// <summary>ファイル（PDF）</summary>
+        File = Pdf,
+        /// <summary>Excel（選んだセルへの出力）</summary>
+        EXCELSelectCell = Excel,
+        /// <summary>CSV</summary>
+        OutputCSV = Csv,
     }
 }
