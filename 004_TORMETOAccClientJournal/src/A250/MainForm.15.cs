@@ -11,7 +11,6 @@ using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.Acc.UIParts.Label;
-using TORMETO.Acc.UIParts.MessageBox;
 using TORMETO.Controls;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.BusinessEntity;

@@ -4,7 +4,6 @@ using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClTools.Ctrl;
 using TORMETO.Acc.UIParts;
-using TORMETO.Acc.UIParts.Common;
 using TORMETO.Acc.UIParts.Date;
 using TORMETO.Acc.UIParts.Pub;
 using TORMETO.BaseFramework;

@@ -16,7 +16,6 @@ using TORMETO.Controls;
 using TORMETO.Acc.Client.Journal;
 using JournalTable = TORMETO.Controls.TormetoTable;
 using TORMETO.Acc.UIParts;
-using Collections = TORMETO.Acc.BusinessEntity.Collections;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Controls.YukoBit;
 

@@ -345,5 +345,10 @@ namespace TORMETO.Acc.ClTools
 
         #endregion
 
+        /// <summary>予算残の集計条件の表示伝票を、選択中の伝票にします。</summary>
+        protected void UpdateBudgetBlanceSelectedEntity()
+        {
+            this.BudgetBalanceCondition.SelectedSlip = this.SelectedEntity as BEInputSlip;
+        }
     }
 }
