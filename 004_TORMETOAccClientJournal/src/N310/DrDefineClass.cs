@@ -1,8 +1,6 @@
-using TORMETO.UIParts;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.UIParts;
 using TORMETO.Acc.BusinessEntity.Entities;
-using TORMETO.UITools.Common;
 using System.Windows.Forms;
 
 namespace TORMETO.Acc.Client.Journal.N310

@@ -4,16 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using TORMETO.Controls;
 using TORMETO.UITools;
-using TORMETO.UIParts.Date;
-using TORMETO.UIParts.Kamoku;
-using TORMETO.UIParts.CodeSet;
-using TORMETO.UIParts.CondSetting;
-using TORMETO.UIParts.Table;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Output;
 using TORMETO.AccReport;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.ClTools.DetailController;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClCommon;
@@ -22,7 +16,6 @@ using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.SetComp.Slip;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Date;
-using TORMETO.Acc.UIParts.Table;
 
 namespace TORMETO.Acc.Client.Journal.N310
 {

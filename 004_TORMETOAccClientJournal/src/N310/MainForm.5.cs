@@ -11,7 +11,6 @@ using TORMETO.Acc.ClCommon.OutData;
 using TORMETO.Acc.ClTools.Cmn;
 using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.CondSetting;
-using TORMETO.Acc.UIParts.Help;
 using TORMETO.Acc.UIParts.Journal;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;

@@ -1,5 +1,4 @@
 using TORMETO.Acc.ClTools;
-using TORMETO.Acc.Market.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using System;
