@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [仕訳] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPJournal
+    public partial class CPJournal
     {
         /// <summary>伝票を登録します。</summary>
         public virtual BusinessEntityResult<BEInputSlip> Create(string callerId, BEInputSlip slip)
