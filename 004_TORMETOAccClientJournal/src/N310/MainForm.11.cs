@@ -658,7 +658,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// </summary>
 		/// <param name="money">検証金額</param>
 		/// <returns>可:true, 否:false</returns>
-		private static bool ValidatePasteMoney(decimal money)
+		private bool ValidatePasteMoney(decimal money)
 		{
 			// The money range is asymmetric: from -9,999,999,999 (ten nines) up to 99,999,999,999
 			// (eleven nines). So a pasted 99,999,999,999 passes, while -99,999,999,999 is refused.
@@ -670,7 +670,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// </summary>
 		/// <param name="money">検証消費税金額</param>
 		/// <returns>可:true, 否:false</returns>
-		private static bool ValidatePasteTaxMoney(decimal money)
+		private bool ValidatePasteTaxMoney(decimal money)
 		{
 			// The tax range has one digit fewer on each side than the money range: from
 			// -999,999,999 up to 9,999,999,999.

@@ -423,7 +423,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 if (this.Controller.Comp.BuManageMode != BuManageMode.None)
                 {
                     CodeSetService.SetSelectedData(
-                        autoEntry.DrBuId == autoEntry.CrBuId ? autoEntry.DrBuId : 0);
+                        autoEntry.DrBuId == autoEntry.CrBuId ? autoEntry.DrBuId : 0, false);
                 }
                 //0行目の伝票
                 SetVoucher(autoEntry.Number1);

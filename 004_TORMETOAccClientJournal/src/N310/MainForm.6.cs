@@ -63,7 +63,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             m_RefDialogEx.Items.AddRange(itemList);
 
             // 科目をアップデート
-            m_RefDialogEx.UpdateKmk(kmkDict.Values);
+            m_RefDialogEx.UpdateKmk(kmkDict.Values.ToList());
             // 科目属性をアップデート
             m_RefDialogEx.UpdateKmkFilter(Controller.KmkAttributeGroupList);
             m_RefDialogEx.UpdateKmkWindLock(Controller.MgrId);

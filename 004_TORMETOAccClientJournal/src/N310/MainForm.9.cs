@@ -211,7 +211,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// <summary>
 		/// マスタの税区分を設定します。
 		/// </summary>
-		void SetMasterTaxClass(int row, DrCrMode drCrMode, BETaxClass taxClass, bool isSetCell)
+		void SetMasterTaxClass(int row, DrCrMode drCrMode, BETaxClass taxClass, bool isSetCell = true)
 		{
 			IDrCrDefine define = GetDrCrDefine(drCrMode);
 			// A null tax class stores id 0 and blanks the code cell. Tax is recalculated in both

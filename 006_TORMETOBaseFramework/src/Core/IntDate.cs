@@ -232,5 +232,13 @@ namespace TORMETO.BaseFramework
         public static bool operator >(IntDate x, IntDate y) { return x.m_Value > y.m_Value; }
         public static bool operator <=(IntDate x, IntDate y) { return x.m_Value <= y.m_Value; }
         public static bool operator >=(IntDate x, IntDate y) { return x.m_Value >= y.m_Value; }
+        public static bool operator <(IntDate x, int y) { return x.m_Value < y; }
+        public static bool operator >(IntDate x, int y) { return x.m_Value > y; }
+        public static bool operator <=(IntDate x, int y) { return x.m_Value <= y; }
+        public static bool operator >=(IntDate x, int y) { return x.m_Value >= y; }
+        public static bool operator <(int x, IntDate y) { return x < y.m_Value; }
+        public static bool operator >(int x, IntDate y) { return x > y.m_Value; }
+        public static bool operator <=(int x, IntDate y) { return x <= y.m_Value; }
+        public static bool operator >=(int x, IntDate y) { return x >= y.m_Value; }
     }
 }

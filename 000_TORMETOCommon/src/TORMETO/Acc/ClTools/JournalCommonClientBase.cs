@@ -70,7 +70,7 @@ namespace TORMETO.Acc.ClTools
         protected StatusStrip StatusBar { get; set; }
 
         /// <summary>画面右上の状態ラベル（派生クラスのデザイナが設定します）</summary>
-        protected AccHeaderLabel StateLabel { get; set; }
+        protected internal AccHeaderLabel StateLabel { get; set; }
 
         /// <summary>登録中などを出すステータスバーのラベル</summary>
         protected ToolStripStatusLabel BusyStatusLabel { get; set; }
@@ -276,8 +276,16 @@ namespace TORMETO.Acc.ClTools
         /// <summary>画面の入力項目を消します。</summary>
         public abstract void ClearFormItemValues();
 
-        /// <summary>伝票の値を画面に出します。</summary>
-        public abstract void InitializeFormItemValues<T>(T entity);
+        /// <summary>伝票の値を画面に出します。既定では、見出しの状態表示をコントローラの状態（新規・修正・参照）に合わせます。</summary>
+        public virtual void InitializeFormItemValues<T>(T entity)
+        {
+            switch (this.Controller == null ? JournalClientState.None : this.Controller.State)
+            {
+                case JournalClientState.New: this.ChangeNewState(); break;
+                case JournalClientState.Modify: this.ChangeModifyState(); break;
+                case JournalClientState.Refer: this.ChangeReferState(); break;
+            }
+        }
 
         /// <summary>画面の値を伝票に取り込みます。</summary>
         public abstract void RetrieveFormItemValues<T>(T entity);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 
@@ -24,7 +25,13 @@ namespace TORMETO.Acc.ClTools
         /// </summary>
         public static int FindReferenceHojoId(BEInputSlip slip, int row, DrCrMode drCr, IInputSlipRefMasterContainer masterContainer)
         {
-            BEInputSlipData data = slip.DataList[row];
+            return FindReferenceHojoId(slip.DataList, row, drCr, masterContainer);
+        }
+
+        /// <summary>明細の一覧（行）で、参照する補助科目の ID を探します（FindReferenceHojoId と同じ規則）。</summary>
+        public static int FindReferenceHojoId<T>(List<T> dataList, int row, DrCrMode drCr, IInputSlipRefMasterContainer masterContainer) where T : IDrCrKmkAndHojo
+        {
+            T data = dataList[row];
             int hojoId = drCr == DrCrMode.Dr ? data.DrHojoId : data.CrHojoId;
             if (IsReferableHojoIdForInvoice(hojoId, masterContainer))
             {
@@ -32,7 +39,7 @@ namespace TORMETO.Acc.ClTools
             }
             for (int j = row; 0 <= j; j--)
             {
-                hojoId = drCr == DrCrMode.Dr ? slip.DataList[j].CrHojoId : slip.DataList[j].DrHojoId;
+                hojoId = drCr == DrCrMode.Dr ? dataList[j].CrHojoId : dataList[j].DrHojoId;
                 if (IsReferableHojoIdForInvoice(hojoId, masterContainer))
                 {
                     return hojoId;
