@@ -728,7 +728,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				{
 					return (nowmgr.Id == Controller.LogOnUser.MgrId);
 				});
-			CalculateInfo.SetText(CalculateLabelType.ChangeBu, JournalCommonTools.GetAttachedBuGroupText(mgr, Controller.BuGroup));
+			CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(mgr, Controller.BuGroup));
 		}
 
 		public override void ChangeNewState()

@@ -17,5 +17,19 @@ namespace TORMETO.EDocIntegration
                 this.Add(item);
             }
         }
+
+        /// <summary>条件に合う電子証憑を並びのままの一覧で返します。</summary>
+        public List<DocumentItem> FindAll(System.Predicate<DocumentItem> match)
+        {
+            var found = new List<DocumentItem>();
+            foreach (DocumentItem item in this)
+            {
+                if (match(item))
+                {
+                    found.Add(item);
+                }
+            }
+            return found;
+        }
     }
 }

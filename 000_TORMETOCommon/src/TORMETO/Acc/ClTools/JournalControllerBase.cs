@@ -314,6 +314,19 @@ namespace TORMETO.Acc.ClTools
             return true;
         }
 
+        /// <summary>
+        /// 入力を離れた後で検索を始めます（検索条件を受けて伝票を探します）。探せたら検索の状態にして true です。
+        /// </summary>
+        public virtual bool BeginSearch()
+        {
+            if (!this.Search())
+            {
+                return false;
+            }
+            this.IsSearchModeOn = true;
+            return true;
+        }
+
         /// <summary>検索を終えます。</summary>
         public virtual void EndSearch()
         {
