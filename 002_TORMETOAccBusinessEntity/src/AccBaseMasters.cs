@@ -398,7 +398,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>毎日予約伝票</summary>
         [EnumFieldText("毎日予約")] Daily,
         /// <summary>一回予約伝票</summary>
-        [EnumFieldText("一回予約")] Once
+        [EnumFieldText("一回予約")] Once,
+        // 004b: 他の版の名前
+        Pick = Once, Normal = None, Init = None, 未指定 = None, MonthlyReserve = Monthly, WeeklyReserve = Weekly, DailyReserve = Daily, OneTimeReserve = Once,
     }
 
     /// <summary>予約科目補助</summary>
@@ -909,6 +911,10 @@ namespace TORMETO.Acc.BusinessEntity
         InputOrderAndInputUserDesc = InpDate | Desc,
         NumberAndDateAndInputOrderAsc = JournalNumber | Asc,
         NumberAndDateAndInputOrderDesc = JournalNumber | Desc,
+        // 他の版の名前（指定なし、伝票日付順、入力順）
+        None = 0,
+        Period = JournalDate,
+        Input = InpDate,
     }
 
     /// <summary>会計日進捗モード</summary>
@@ -1518,6 +1524,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>税込管理</summary>
         [EnumFieldText("税込管理")]
         Include
+        ,
+        /// <summary>税込管理（他の版の名前）</summary>
+        TotalConnection = Include
     }
 
     /// <summary>取込区分</summary>

@@ -2323,6 +2323,10 @@ namespace TORMETO.Acc.BusinessEntity
         // 呼び出し側が使う別名
         HojoCode = Hojo,
         CyuShoCode = Cyu,
+        // 004b: 他の版の名前
+        Column = Cyu,
+        // 004b: 他の版の名前
+        Horn = Cyu,
     }
 
     #endregion
@@ -2446,6 +2450,12 @@ namespace TORMETO.Acc.BusinessEntity
         ImpTarget = 仕訳使用可,
         Atukaikin = 資金使用可,
         MROC = 仕訳使用可,
+        // 004b: 他の版の名前
+        IncludedKmkAttribute = 仕訳使用可,
+        // 004b: 他の版の名前
+        NONE = None,
+        // 004b: 他の版の名前
+        UseTax = 税区分変更可, Item18 = 仕訳使用可,
     }
 
     #endregion
@@ -2474,6 +2484,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
         HojoKmk = SubKmk,
+        // 004b: 他の版の名前
+        VALUE = None,
     }
 
     #endregion
@@ -3494,6 +3506,12 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前（ロックしていない＝使える）
         NoLock = None, NotLock = None, NOTLOCK = None, NotLocked = None, NoLocked = None, NonLock = None,
         UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
+        // 004b: 他の版の名前
+        Allow = None, Active = None,
+        // 004b: 他の版の名前
+        参照不可 = None,
+        // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
+        BanUse = Reference, DataDisable = Reference, GReference = Reference,
     }
 
     #endregion

@@ -42,5 +42,10 @@ namespace TORMETO.Acc.BusinessEntity
         CkAccounting = Koeki20,
         CkCareAccounting = Koeki62,
         CkSocialAccounting = Syafuku23,
+        Unknown = Unclear,
+        // 他の製品の種別（この版の会社は持たない）
+        Npc31 = 31, Scm = 32,
+        // 004b: 他の版の名前
+        GeneralFXAccount = Koeki20, BusinessAccountingModeConsulting = Koeki62, ConstructionAccount = Syafuku23,
     }
 }

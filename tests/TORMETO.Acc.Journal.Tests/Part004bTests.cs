@@ -186,7 +186,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// A row for a data-area table with every column given (0, empty text or now, as the DA readers read
         /// every column), the listed columns set; the columns come from the table's script in config/Acc20/Scripts.
         /// </summary>
-        private static string InsertRow(string table, IDictionary<string, object> values)
+        internal static string InsertRow(string table, IDictionary<string, object> values)
         {
             var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
             var names = new List<string>();
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// Creates a company named for part 004b and logs on to it, fills it (the company row, the user's accounting
         /// row, <paramref name="seed"/>), starts the launcher on that company and runs the test, then erases it all.
         /// </summary>
-        private static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
+        internal static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "n004b" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -330,7 +330,10 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // The launcher syncs the local master cache when the data area is ready; the row was put in behind it.
                 TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
-                var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
+                TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
+                // Without "read at start-up" the program asks for the read settings when it is shown; the user cancels it.
+                Assert.All(Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50")),
+                    caption => Assert.StartsWith("読込先の設定", caption));
                 Assert.False(form.IsDisposed);
                 object controller = typeof(TORMETO.Acc.Client.Journal.AB50.MainForm)
                     .GetField("m_Controller", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
@@ -363,7 +366,7 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
-        private static IEnumerable<Control> AllControls(Control parent)
+        internal static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
             {

@@ -29,6 +29,8 @@ namespace TORMETO.BaseFramework
         ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
+        Edit = Excel,
+        ExcelBook = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

@@ -1145,7 +1145,8 @@ namespace TORMETO.Controls
             bool alt = rowIndex >= 0 && rowIndex % 2 == 1;
             foreach (TormetoColumn column in columns)
             {
-                if (!column.Visible)
+                // 幅のない列（画面が幅を 0 にして隠した列）は描かず、値も求めません。
+                if (!column.Visible || column.TextWidth <= 0)
                 {
                     continue;
                 }
@@ -1269,6 +1270,7 @@ namespace TORMETO.Controls
             Color color = cellStyle.BorderColor.IsEmpty ? CellBorderColor : cellStyle.BorderColor;
             using (Pen pen = new Pen(color))
             {
+                pen.DashStyle = cellStyle.BorderEx == CellBorderStyle.Dotted ? System.Drawing.Drawing2D.DashStyle.Dot : System.Drawing.Drawing2D.DashStyle.Solid;
                 CellBorderSide side = cellStyle.BorderSide;
                 if ((side & CellBorderSide.Left) != 0) g.DrawLine(pen, r.Left, r.Top, r.Left, r.Bottom - 1);
                 if ((side & CellBorderSide.Top) != 0) g.DrawLine(pen, r.Left, r.Top, r.Right - 1, r.Top);

@@ -9,7 +9,8 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// [帳票タイトル] のビジネス コンポーネントです。
     /// </summary>
-    public class BCPaperTitle : BusinessComponentBase
+    [SessionContext(SessionMode.SemiAuto)]
+    public partial class BCPaperTitle : BusinessComponentBase
     {
         /// <summary>処理の帳票タイトルを返します。</summary>
         public virtual BusinessEntityResult<List<BEPaperTitle>> Get(string programId, bool withUpdlock)
