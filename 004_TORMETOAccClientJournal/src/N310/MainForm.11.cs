@@ -4,16 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using TORMETO.Controls;
 using TORMETO.UITools;
-using TORMETO.UIParts.Date;
-using TORMETO.UIParts.Kamoku;
-using TORMETO.UIParts.CodeSet;
-using TORMETO.UIParts.CondSetting;
-using TORMETO.UIParts.Table;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Output;
 using TORMETO.AccReport;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.ClTools.DetailController;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClCommon;
@@ -22,7 +16,6 @@ using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.SetComp.Slip;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.Acc.UIParts.Date;
-using TORMETO.Acc.UIParts.Table;
 
 namespace TORMETO.Acc.Client.Journal.N310
 {
@@ -665,7 +658,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// </summary>
 		/// <param name="money">検証金額</param>
 		/// <returns>可:true, 否:false</returns>
-		private static bool ValidatePasteMoney(decimal money)
+		private bool ValidatePasteMoney(decimal money)
 		{
 			// The money range is asymmetric: from -9,999,999,999 (ten nines) up to 99,999,999,999
 			// (eleven nines). So a pasted 99,999,999,999 passes, while -99,999,999,999 is refused.
@@ -677,7 +670,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// </summary>
 		/// <param name="money">検証消費税金額</param>
 		/// <returns>可:true, 否:false</returns>
-		private static bool ValidatePasteTaxMoney(decimal money)
+		private bool ValidatePasteTaxMoney(decimal money)
 		{
 			// The tax range has one digit fewer on each side than the money range: from
 			// -999,999,999 up to 9,999,999,999.
