@@ -18,6 +18,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 範囲内の受注・発注の同時入力伝票の明細を、伝票No・伝票・行の順に返します。伝票の先頭の明細に印を付け、
         /// 伝票ごとの受注・発注の税込合計、明細の原価（原単価×受注数量）・粗利益・利益率・税込の受注金額を求めます。
+        /// 出力範囲（Hani1～Hani5）を指定していれば、その範囲に入る明細だけを返します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEZ3A00>> CalculateOutput(BEZ3A00Condition condition)
@@ -142,9 +143,42 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     row.BaikaKingaku = row.JuchuKingaku + zeigaku[row][0];
                 }
             }
+            rows = PelrinixHaniFilter.Apply(condition, rows, s_HaniItems);
+            rows.ForEach(row => row.IsFirstMeisai = false);
+            foreach (IGrouping<int, BEZ3A00> denpyo in rows.GroupBy(row => row.DojiId))
+            {
+                denpyo.First().IsFirstMeisai = true;
+            }
             result.Target = rows;
             return result;
         }
+
+        /// <summary>出力範囲の項目と、その値を持つ明細の項目（コントローラーの出力範囲の一覧の順）</summary>
+        private static readonly Dictionary<KomokuID, Func<BEZ3A00, object>> s_HaniItems = new Dictionary<KomokuID, Func<BEZ3A00, object>>()
+        {
+            { KomokuID.JuchuHachuKubun, row => (int)row.JuchuHachuKubun },
+            { KomokuID.JuchubiKansan, row => row.Juchubi },
+            { KomokuID.HachubiKansan, row => row.Hachubi },
+            { KomokuID.SyoriMei, row => (int)row.SyoriKubun },
+            { KomokuID.DenpyoNo, row => row.DenpyoNo },
+            { KomokuID.JuchuMaisu, row => row.JuchuMaisu },
+            { KomokuID.HachuMaisu, row => row.HachuMaisu },
+            { KomokuID.JuchuNo, row => row.JuchuNo },
+            { KomokuID.ChumonNo, row => row.ChumonNo },
+            { KomokuID.TokuisakiCode, row => row.TokuisakiCode },
+            { KomokuID.Tokuisakimei1, row => row.TokuisakiMei1 },
+            { KomokuID.HachusakiCode, row => row.HachusakiCode },
+            { KomokuID.Hachusakimei1, row => row.HachusakiMei1 },
+            { KomokuID.JuchuKingakuZeikomi, row => row.JuchuKingakuZeikomi },
+            { KomokuID.GenkaKingakuZeikomiKansan, row => row.HachuKingakuZeikomi },
+            { KomokuID.JuchuProchokusousakiCode, row => row.JuchuChokusosakiCode },
+            { KomokuID.JuchuNo2, row => row.JuchuNo2 },
+            { KomokuID.JuchuTantousyCode, row => row.JuchuTantosyaCode },
+            { KomokuID.JuchuBumonCode, row => row.JuchuBumonCode },
+            { KomokuID.JuchuTekiyo, row => row.JuchuTekiyoMei },
+            { KomokuID.JuchuProCode, row => row.JuchuProCode },
+            { KomokuID.ProUriHachuChokusousakiCode, row => row.HachuChokusosakiCode },
+        };
 
         /// <summary>名称１と名称２を空白でつなぎます（名称２がなければ名称１）。</summary>
         private static string Join(string mei1, string mei2)

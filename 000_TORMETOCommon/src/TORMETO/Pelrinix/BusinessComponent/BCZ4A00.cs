@@ -18,6 +18,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 範囲内の同時入力伝票の明細を、伝票No・伝票・行の順に返します。伝票の先頭の明細に印を付け、
         /// 伝票ごとの売上・仕入の税込合計、明細の原価（原単価×売上数量）・粗利益・利益率・税込の売上金額を求めます。
+        /// 出力範囲（Hani1～Hani5）を指定していれば、その範囲に入る明細だけを返します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEZ4A00>> CalculateOutput(BEZ4A00Condition condition)
@@ -149,9 +150,44 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     row.BaikaKingaku = row.UriageKingaku + zeigaku[row][0];
                 }
             }
+            rows = PelrinixHaniFilter.Apply(condition, rows, s_HaniItems);
+            rows.ForEach(row => row.IsFirstMeisai = false);
+            foreach (IGrouping<int, BEZ4A00> denpyo in rows.GroupBy(row => row.DojiId))
+            {
+                denpyo.First().IsFirstMeisai = true;
+            }
             result.Target = rows;
             return result;
         }
+
+        /// <summary>
+        /// 出力範囲の項目と、その値を持つ明細の項目。項目はコントローラーの出力範囲の一覧の番号のまま、
+        /// 値は同じ位置の出力項目（売上仕入区分、売上日、仕入日、処理名、伝票No、…）です。
+        /// </summary>
+        private static readonly Dictionary<KomokuID, Func<BEZ4A00, object>> s_HaniItems = new Dictionary<KomokuID, Func<BEZ4A00, object>>()
+        {
+            { (KomokuID)10, row => row.Uriagebi },
+            { (KomokuID)30, row => row.Shirebi },
+            { (KomokuID)81, row => (int)row.SyoriKubun },
+            { (KomokuID)20, row => row.DenpyoNo },
+            { (KomokuID)169, row => row.UriageMaisu },
+            { (KomokuID)170, row => row.ShireMaisu },
+            { (KomokuID)171, row => row.UriageNo },
+            { (KomokuID)172, row => row.ShireNo },
+            { (KomokuID)173, row => row.TokuisakiCode },
+            { (KomokuID)174, row => row.TokuisakiMei1 },
+            { (KomokuID)176, row => row.ShiresakiCode },
+            { (KomokuID)177, row => row.ShiresakiMei1 },
+            { (KomokuID)178, row => row.UriageKingakuZeikomi },
+            { (KomokuID)179, row => row.ShireKingakuZeikomi },
+            { (KomokuID)180, row => row.SeikyusakiCode },
+            { (KomokuID)181, row => row.SeikyusakiMei1 },
+            { (KomokuID)78, row => row.BunruiCode },
+            { (KomokuID)79, row => row.DenpyoKubun },
+            { (KomokuID)80, row => row.ChokusosakiCode },
+            { (KomokuID)175, row => row.UriageNo2 },
+            { (KomokuID)182, row => row.UriageTantosyaCode },
+        };
 
         /// <summary>名称１と名称２を空白でつなぎます（名称２がなければ名称１）。</summary>
         private static string Join(string mei1, string mei2)

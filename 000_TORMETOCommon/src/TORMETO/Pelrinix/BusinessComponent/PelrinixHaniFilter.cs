@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 印刷条件の出力範囲（Hani1～Hani5 の項目と開始・終了）で帳票の行を絞ります。
+    /// </summary>
+    internal static class PelrinixHaniFilter
+    {
+        /// <summary>
+        /// 指定した出力範囲のすべてに入る行だけを返します。項目が「なし」か対応表にない段、開始・終了が空の側は制限しません。
+        /// 文字の項目はコードの並び順（序数）で、数値・日付の項目は数値で比べます。
+        /// </summary>
+        public static List<T> Apply<T>(BEPelrinixConditionBase condition, List<T> rows, IDictionary<KomokuID, Func<T, object>> items)
+        {
+            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            for (int i = 0; i < ids.Length; i++)
+            {
+                Func<T, object> item;
+                if (ids[i] == KomokuID.None || !items.TryGetValue(ids[i], out item))
+                {
+                    continue;
+                }
+                string from = froms[i], to = tos[i];
+                rows = rows.Where(row => InRange(item(row), from, to)).ToList();
+            }
+            return rows;
+        }
+
+        private static bool InRange(object value, string from, string to)
+        {
+            return Compare(value, from) >= 0 && Compare(value, to) <= 0;
+        }
+
+        /// <summary>値と範囲の端を比べます（端が空なら 0）。</summary>
+        private static int Compare(object value, string bound)
+        {
+            if (string.IsNullOrWhiteSpace(bound))
+            {
+                return 0;
+            }
+            bound = bound.Trim();
+            if (value is string || value == null)
+            {
+                return string.CompareOrdinal((string)value ?? string.Empty, bound);
+            }
+            decimal number = value is IntDate ? (int)(IntDate)value : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            decimal limit;
+            return decimal.TryParse(bound, NumberStyles.Number, CultureInfo.InvariantCulture, out limit) ? number.CompareTo(limit) : 0;
+        }
+    }
+}

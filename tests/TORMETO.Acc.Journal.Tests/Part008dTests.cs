@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.OutputTools;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008 (reports S6300..SF300, 008d) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
+    /// launched from the menu into a data area created through the framework, shown and printed to PDF through its
+    /// own controller.
+    /// </summary>
+    public class Part008dTests
+    {
+        private static void Execute(string schema, string sql)
+        {
+            using (var connection = new NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("SET search_path TO \"" + schema + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>Creates a data area named for part 008d, logs on to it, fills it, starts the launcher, runs the test, erases it.</summary>
+        private static void InDataArea(string sql, Action<string, LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "r008d" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
+                Execute(name, "INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', 20240401, 20200101, 0, 13, 6, 13, 4, 4, 4, 13);" + sql);
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    test(callerId, host, pdf);
+                }
+            }
+            finally
+            {
+                File.Delete(pdf);
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        [Fact]
+        public void Z3A00AndZ4A00KeepOnlyTheSlipsInTheOutputRanges()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixJuchuHachu (DojiId, DenpyoNo, SyoriKubun, Juchubi, Hachubi, JuchuNo, ChumonNo, TokuisakiCode, HachusakiCode) VALUES" +
+                " (1, 21, 1, 20240410, 20240410, 301, 401, '000001', '000009'), (2, 22, 2, 20240415, 20240415, 302, 402, '000002', '000009');" +
+                "INSERT INTO PelrinixJuchuHachuMeisai VALUES" +
+                " (1, 1, 0, 1, 1, 0, 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 4, NULL, 0, NULL, 1000, 4000, 400, 500, 0, 0, 0, 0, 4, NULL, 0, NULL, 500, 2000, 200, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL)," +
+                " (2, 1, 0, 1, 1, 0, 'B1', '商品B1', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 1, NULL, 0, NULL, 900, 900, 90, 0, 0, 0, 0, 0, 1, NULL, 0, NULL, 700, 700, 70, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode, SeikyusakiCode, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, '000001', '000001', '000009'), (2, 12, 2, 20240415, 20240415, 102, 202, '000001', '000001', '000009');" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" +
+                " (1, 1, 0, 1, 1, 0, 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 10, NULL, 0, NULL, 500, 5000, 500, 300, 0, 0, NULL, 0, 0, 0, 10, NULL, 0, NULL, 300, 3000, 300, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL)," +
+                " (2, 1, 0, 1, 1, 0, 'B1', '商品B1', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 1, NULL, 0, NULL, 900, 900, 90, 0, 0, 0, NULL, 0, 0, 0, 1, NULL, 0, NULL, 700, 700, 70, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    // Customer code from 000002: slip 22 only; then received total with tax at most 4400 as well: nothing.
+                    var z3 = new BEZ3A00Condition { Hani1 = KomokuID.TokuisakiCode, Hani1From = "000002" };
+                    Assert.Equal(new[] { 22 }, CPZ3A00Factory.Create().CalculateOutput(callerId, z3).Target.Select(r => r.DenpyoNo));
+                    z3.Hani2 = KomokuID.JuchuKingakuZeikomi;
+                    z3.Hani2To = "990";
+                    Assert.Equal(new[] { 22 }, CPZ3A00Factory.Create().CalculateOutput(callerId, z3).Target.Select(r => r.DenpyoNo));
+                    z3.Hani2To = "989";
+                    Assert.Empty(CPZ3A00Factory.Create().CalculateOutput(callerId, z3).Target);
+
+                    // Sales date (range item 10) up to 2024-04-12: slip 11 only.
+                    var z4 = new BEZ4A00Condition { Hani3 = (KomokuID)10, Hani3To = "20240412" };
+                    List<BEZ4A00> rows = CPZ4A00Factory.Create().CalculateOutput(callerId, z4).Target;
+                    Assert.Equal(new[] { 11 }, rows.Select(r => r.DenpyoNo));
+                    Assert.True(rows[0].IsFirstMeisai);
+                });
+        }
+    }
+}
