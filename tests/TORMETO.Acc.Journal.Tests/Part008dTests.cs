@@ -66,6 +66,48 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        private static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
+        {
+            Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+            Assert.True(result.Target.ExistData);
+            Assert.True(new FileInfo(pdf).Length > 0);
+        }
+
+        [Fact]
+        public void S6500ListsThePaidNotesByDueDateAndPrintsThemToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', NULL, NULL, NULL);" +
+                // notes (1) and electronic debts (2) on payables (0) and prepayments (2); the transfer slip (Furikae 1) is left out.
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0), (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0)," +
+                " (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0), (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6500.MainForm>(host, "S650001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES6500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.NotNull(controller.ViewDocument);
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key3 = KomokuID.Kijitsu;
+
+                    BusinessEntityResult<List<BES6500>> rows = CPS6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    // D = detail, S = due-date total, T = period total
+                    Assert.Equal("D/000001/2000 D/000002/3000 S//5000 D/000001/1000 S//1000 T//6000", string.Join(" ", rows.Target.Select(r =>
+                        (r.DataKubun == BES6500.DataKubunType.Detail ? "D" : r.DataKubun == BES6500.DataKubunType.SubTotal ? "S" : r.DataKubun == BES6500.DataKubunType.Total ? "T" : "?")
+                        + "/" + r.ShiharaisakiCode + "/" + r.Shiharaigaku.ToString("0"))));
+
+                    // notes only, no prepayments, by payee from 000002
+                    controller.CurrentCondition.Syubetsu = OutputSaikenSaimuType.Tegata;
+                    controller.CurrentCondition.IsOutputMaebarai = false;
+                    controller.CurrentCondition.Key3 = KomokuID.Shiharaisaki;
+                    Assert.Equal(new[] { 3000m }, CPS6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Where(r => r.DataKubun == BES6500.DataKubunType.Detail).Select(r => r.Shiharaigaku));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
         [Fact]
         public void Z3A00AndZ4A00KeepOnlyTheSlipsInTheOutputRanges()
         {

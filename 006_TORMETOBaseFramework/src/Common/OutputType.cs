@@ -42,6 +42,8 @@ namespace TORMETO.BaseFramework
         CSV = Csv,
         csv = Csv,
         CsvFile = Csv,
+        /// <summary>表形式（計の行を出さない出力。CSV と同じ）</summary>
+        Tabular = Csv,
 
         /// <summary>電子保存</summary>
         EDOC = 8,

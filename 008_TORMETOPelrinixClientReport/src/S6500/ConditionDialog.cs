@@ -32,7 +32,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
         /// コンストラクタ
         /// </summary>
         /// <param name="controller"></param>
-        public ConditionDialog(ReportController controller) : base((PelrinixReportControllerCore)controller)
+        public ConditionDialog(ReportController controller) : base(controller)
         {
             this.InitializeComponent();
         }

@@ -393,7 +393,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500 {
           // The due date is shown on every row when the third key is the payee. When the third key
           // is the due date, it appears only on the first row of each Key3 group, and a zero date
           // stays blank.
-          if ((this.ReportController.CurrentCondition.Key3 == KomokuID.ShiharaisakiKubun) ||
+          if ((this.ReportController.CurrentCondition.Key3 == KomokuID.Shiharaisaki) ||
               (this.ReportController.CurrentCondition.Key3 == KomokuID.Kijitsu && detailData.IsKey3TopRow)) {
             if (detailData.Kijitsu != 0) {
               args.NewValue = KomokuEdit.EditDate(
@@ -433,7 +433,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500 {
               // The payee is shown on every detail row when the third key is the due date. When
               // the third key is the payee, it appears only on the first row of its group.
               if ((this.ReportController.CurrentCondition.Key3 == KomokuID.Kijitsu) ||
-                  (this.ReportController.CurrentCondition.Key3 == KomokuID.ShiharaisakiKubun && detailData.IsKey3TopRow)) {
+                  (this.ReportController.CurrentCondition.Key3 == KomokuID.Shiharaisaki && detailData.IsKey3TopRow)) {
                 args.NewValue = KomokuEdit.EditCode(KomokuID.ShiharaisakiKubun, this.ReportController.SysInfo,
                   detailData.ShiharaisakiCode, detailData.ShiharaisakiMei1, detailData.ShiharaisakiMei2);
               }
@@ -442,7 +442,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500 {
             // the due-date subtotal text.
             case BES6500.DataKubunType.SubTotal:
               args.RowCell.CellStyle.Alignment = StringAlignment.Center;
-              if (this.ReportController.CurrentCondition.Key3 == KomokuID.ShiharaisakiKubun) {
+              if (this.ReportController.CurrentCondition.Key3 == KomokuID.Shiharaisaki) {
                 args.NewValue = "【" + KomokuEdit.EditBunruiId(this.ReportController.CurrentCondition.Key3, this.ReportController.SysInfo, true) + "計】";
               } else {
                 args.NewValue = "【期   日   計】";
@@ -716,7 +716,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500 {
       // When the third key is the payee, the payee cell comes right after the type cell, followed
       // by due date, payment date and voucher number. Otherwise the payee cell is last. Each
       // cell's x offset is the running sum of the widths before it.
-      if (this.ReportController.CurrentCondition.Key3 == KomokuID.ShiharaisakiKubun) {
+      if (this.ReportController.CurrentCondition.Key3 == KomokuID.Shiharaisaki) {
         // The SyubetsuCell width is used as the starting offset even when that cell was not added.
         // This is correct because its width is 0 outside Shousaikoku.
         headerCells["ShiharaisakiKeyCell"].TextLocation = new PointF(headerCells["SyubetsuCell"].TextWidth, 0);
@@ -813,7 +813,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500 {
       ViewDocument viewData = viewDocument as ViewDocument;
 
       base.ProgressBarVisible = false;
-      this.StatusMessage.Text = viewData.Canceled ? Resources.ProcessCanceled : Resources.Completed;
+      this.StatusMessage.Text = viewData.Canceled ? Messages.OperationCanceled : Messages.InquiryCompleted;
 
       // After a cancel, only the status text changes and the grid keeps its previous content.
       if (viewData.Canceled) {

@@ -60,7 +60,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
         public ReportController(MainForm mainForm, IContainer container)
             : base(mainForm, container)
         {
-            this.m_ConditionDialog = new ConditionDialog((PelrinixReportControllerBase<BES6500Condition>)this);
+            this.m_ConditionDialog = new ConditionDialog(this);
         }
 
         public override bool Load()

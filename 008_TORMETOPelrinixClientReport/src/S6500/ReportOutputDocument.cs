@@ -163,7 +163,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                 if (context.Item.Name == "Key3TotalCaption")
                 {
                     //集計キー3のキャプションのプロパティを変える
-                    if (conditions[0].Key3 == KomokuID.Torihikisaki)
+                    if (conditions[0].Key3 == KomokuID.Shiharaisaki)
                     {
                         // When Key3 is the supplier, the caption comes from the item name, e.g.
                         // 【<name>計】. Otherwise the due-date caption is fixed, with spaces that pad
@@ -268,7 +268,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                     // The due date is cleared unless it is nonzero and either Key3 is the
                     // supplier, or Key3 is the due date and this is the group's first row. Under
                     // due-date grouping, the date therefore appears once per group.
-                    if (!((conditions[0].Key3 == KomokuID.Torihikisaki || (conditions[0].Key3 == KomokuID.Kijitsu && entity.IsKey3TopRow))
+                    if (!((conditions[0].Key3 == KomokuID.Shiharaisaki || (conditions[0].Key3 == KomokuID.Kijitsu && entity.IsKey3TopRow))
                         && entity.Kijitsu != (IntDate)0))
                     {
                         context.Item.Value = null;
@@ -281,7 +281,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                 else if (context.Item.Name == "Shiharaisaki1")
                 {
                     //支払先1(支払先コード)を出力する
-                    if (conditions[0].Key3 == KomokuID.Kijitsu || (conditions[0].Key3 == KomokuID.Torihikisaki && entity.IsKey3TopRow))
+                    if (conditions[0].Key3 == KomokuID.Kijitsu || (conditions[0].Key3 == KomokuID.Shiharaisaki && entity.IsKey3TopRow))
                     {
                         // The total width is the display digits plus the supplier code digits plus
                         // 2, matching the column width set by S6500LayoutEditor but using display
@@ -296,7 +296,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                 }
                 else if (context.Item.Name == "Shiharaisaki2")
                 {
-                    if (conditions[0].Key3 == KomokuID.Kijitsu || (conditions[0].Key3 == KomokuID.Torihikisaki && entity.IsKey3TopRow))
+                    if (conditions[0].Key3 == KomokuID.Kijitsu || (conditions[0].Key3 == KomokuID.Shiharaisaki && entity.IsKey3TopRow))
                     {
                         var totalDigits = conditions[0].TorihikisakiDisplayDigits + conditions[0].SysInfo.ShireKeta + 2;
                         // Name 2 is 4 characters shorter because it is indented 4 extra spaces

@@ -39,5 +39,7 @@ namespace TORMETO.OutputTools
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
         Cell = Body,
+        // 一覧（印刷）の見出しの呼び名
+        Ichiran = Header,
     }
 }

@@ -17,5 +17,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Meisai = Both,
         /// <summary>両方（条件の呼び名）</summary>
         Ryoho = Both,
+        /// <summary>両方（支払の明細表で種別を出す呼び名）</summary>
+        Shousaikoku = Both,
+        /// <summary>両方（支払の明細表のコントローラーでの呼び名）</summary>
+        All = Both,
+        /// <summary>両方（支払の明細表の Excel の書式での呼び名）</summary>
+        Saimu = Both,
     }
 }

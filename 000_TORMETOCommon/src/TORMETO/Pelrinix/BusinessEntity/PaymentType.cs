@@ -13,5 +13,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Dendai = Densai,
         /// <summary>電子記録債権（印刷での呼び名）</summary>
         Denshi = Densai,
+        /// <summary>電子記録債務（支払の条件画面での呼び名）</summary>
+        Denshisaimu = Densai,
+        /// <summary>手形（支払の明細表の画面での呼び名）</summary>
+        手形 = Tegata,
+        /// <summary>電子記録債権・債務（支払の明細表の画面での呼び名）</summary>
+        電子記録債権 = Densai,
     }
 }

@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 表示する小数部の桁数です。
     /// </summary>
-    public static class Digit
+    public static partial class Digit
     {
         /// <summary>数（件数・金額）：小数なし</summary>
         public const int Num = 0;

@@ -35,6 +35,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>画面の列（集計項目）</summary>
         System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuItem> KomokuColumnList { get; }
 
+        /// <summary>画面の見出し（メッセージボックスの見出しに使います）</summary>
+        string Caption { get; }
+
         /// <summary>システム管理情報</summary>
         TORMETO.Pelrinix.BusinessEntity.BESysInfo SysInfo { get; }
 

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 支払手形・電子記録債務の期日別（支払先別）明細表を計算するビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCS6500 : ContextBoundObject
+    {
+        /// <summary>出力範囲の項目と、その値を持つ明細の項目</summary>
+        private static readonly Dictionary<KomokuID, Func<BES6500, object>> s_HaniItems = new Dictionary<KomokuID, Func<BES6500, object>>()
+        {
+            { KomokuID.Shiharaisaki, row => row.ShiharaisakiCode },
+        };
+
+        /// <summary>
+        /// 支払日・期日の範囲、種別、支払の科目、振替伝票の扱い、出力範囲（支払先）で明細を読み、キー３（期日順か支払先順）の組ごとに
+        /// 計を、最後に期間の合計（件数付き）を付けて返します。組の最初の明細は IsKey3TopRow です。
+        /// 分類項目（キー１・キー２）での集計はしません（指定があれば誤りです）。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BES6500>> CalculateOutput(BES6500Condition condition)
+        {
+            BusinessEntityResult<List<BES6500>> result = new BusinessEntityResult<List<BES6500>>();
+            if (condition.Key1 != KomokuID.None || condition.Key2 != KomokuID.None)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCS65001", "支払手形・電子記録債務の期日別明細表は分類項目で集計できません。分類項目を「なし」にしてください。");
+                return result;
+            }
+            bool byShiharaisaki = condition.Key3 == KomokuID.Shiharaisaki;
+            List<short> syubetsu = new List<short>();
+            if (condition.Syubetsu != OutputSaikenSaimuType.Densai)
+            {
+                syubetsu.Add((short)PaymentType.Tegata);
+            }
+            if (condition.Syubetsu != OutputSaikenSaimuType.Tegata)
+            {
+                syubetsu.Add((short)PaymentType.Densai);
+            }
+            List<short> kamoku = new List<short>();
+            if (condition.IsOutputKaikake) kamoku.Add(0);
+            if (condition.IsOutputMibarai) kamoku.Add(1);
+            if (condition.IsOutputMaebarai) kamoku.Add(2);
+
+            List<BES6500> details = new List<BES6500>();
+            using (IDataReader reader = new PelrinixShiharaiTegataGateway().SelectMeisai(
+                (int)condition.CalcDateFrom, To(condition.CalcDateTo), (int)condition.KijitsuFrom, To(condition.KijitsuTo),
+                syubetsu, kamoku, condition.IsCalculateFurikaeDenpyo, byShiharaisaki))
+            {
+                while (reader.Read())
+                {
+                    details.Add(new BES6500()
+                    {
+                        DataKubun = BES6500.DataKubunType.Detail,
+                        DenpyoNo = TableGateway.FromDBInt(reader, 0),
+                        Shiharaibi = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                        ShiharaisakiCode = TableGateway.FromDBString(reader, 2),
+                        Syubetsu = (PaymentType)TableGateway.FromDBShort(reader, 3),
+                        Kijitsu = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                        Shiharaigaku = reader.GetDecimal(5),
+                        Number = TableGateway.FromDBString(reader, 6),
+                        Tekiyo = TableGateway.FromDBString(reader, 7),
+                        ShiharaisakiMei1 = TableGateway.FromDBString(reader, 8),
+                        ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),
+                        Kensu = 1,
+                    });
+                }
+            }
+            details = PelrinixHaniFilter.Apply(condition, details, s_HaniItems);
+
+            List<BES6500> rows = new List<BES6500>();
+            foreach (IGrouping<string, BES6500> group in details.GroupBy(d => byShiharaisaki ? d.ShiharaisakiCode : ((int)d.Kijitsu).ToString()))
+            {
+                bool first = true;
+                foreach (BES6500 detail in group)
+                {
+                    detail.IsKey3TopRow = first;
+                    first = false;
+                    rows.Add(detail);
+                }
+                BES6500 top = group.First();
+                rows.Add(new BES6500()
+                {
+                    DataKubun = BES6500.DataKubunType.SubTotal,
+                    ShiharaisakiCode = byShiharaisaki ? top.ShiharaisakiCode : null,
+                    Kijitsu = byShiharaisaki ? IntDate.Empty : top.Kijitsu,
+                    Shiharaigaku = group.Sum(d => d.Shiharaigaku),
+                    Kensu = group.Count(),
+                });
+            }
+            if (details.Count > 0)
+            {
+                rows.Add(new BES6500() { DataKubun = BES6500.DataKubunType.Total, Shiharaigaku = details.Sum(d => d.Shiharaigaku), Kensu = details.Count });
+            }
+            result.Target = rows;
+            return result;
+        }
+
+        private static int To(IntDate date)
+        {
+            return date.IsEmpty() ? 99991231 : (int)date;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    public partial class BESysInfo
+    {
+        /// <summary>支払種別「手形」の名称</summary>
+        public string ShiharaiSyubetsuTegataMei { get; set; } = "支払手形";
+
+        /// <summary>支払種別「電子記録債務」の名称</summary>
+        public string ShiharaiSyubetsuDensaiMei { get; set; } = "電子記録債務";
+    }
+}
