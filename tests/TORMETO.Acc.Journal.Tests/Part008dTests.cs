@@ -109,6 +109,41 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA700ListsTheStockByWarehouseAndPrintsItToPdf()
+        {
+            InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaiYMDFrom = 20240401, ZaiYMDTo = 20240430, ZaikoYMDDate = 20240430, ZaikoYMDTime = 1705;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                "INSERT INTO PelrinixZaiko VALUES ('01', 'A1', '', NULL, '商品A1', NULL, NULL, NULL, NULL, '個', 10, 0, 120.5, 1)," +
+                " ('01', 'B1', 'L2', 20250101, '商品B1', NULL, NULL, NULL, NULL, '箱', 3, 0, 1000, 0), ('02', 'A1', '', NULL, '商品A1', NULL, NULL, NULL, NULL, '個', 2, 0, 120.5, 1);",
+                (callerId, host, pdf) =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "SA700");
+                    Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.SA700.MainForm>().Single();
+                    var controller = (PelrinixReportControllerBase<BESA700Condition>)form.ReportController;
+                    Assert.Equal(new IntDate(20240430), controller.SysInfo.ZaiYMDTo);
+
+                    // warehouse 01: A1 (10 x 120.5 = 1205), B1 (3 x 1000), total; warehouse 02: A1, total.
+                    BusinessEntityResult<List<BESA700>> rows = CPSA700Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("01/A1/1205 01/B1/3000 01//4205 02/A1/241 02//241", string.Join(" ", rows.Target.Select(r => r.SokoCode + "/" + r.SyohinCode + "/" + r.Kingaku.ToString("0"))));
+                    Assert.Equal("本社倉庫", rows.Target[0].SokoMei);
+
+                    // by lot number within the warehouse 01 only
+                    controller.CurrentCondition.Key2 = KomokuID.Lot_No;
+                    controller.CurrentCondition.Hani1 = KomokuID.Soko;
+                    controller.CurrentCondition.Hani1To = "01";
+                    rows = CPSA700Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { BESA700.DataKubunType.Key2, BESA700.DataKubunType.Syohin, BESA700.DataKubunType.Key2Total,
+                        BESA700.DataKubunType.Key2, BESA700.DataKubunType.Syohin, BESA700.DataKubunType.Key2Total, BESA700.DataKubunType.TotalCaption },
+                        rows.Target.Select(r => r.DataKubun).ToArray());
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void Z3A00AndZ4A00KeepOnlyTheSlipsInTheOutputRanges()
         {
             InDataArea(

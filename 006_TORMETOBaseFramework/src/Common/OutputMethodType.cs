@@ -41,5 +41,7 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("プレビュー")]
         PreviewDialog = 8,
         File = TextFile,
+        /// <summary>Web（HTML）</summary>
+        Web = HTML,
     }
 }

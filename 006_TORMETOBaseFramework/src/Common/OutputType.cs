@@ -18,6 +18,8 @@ namespace TORMETO.BaseFramework
         /// <summary>PDF</summary>
         Pdf = 2,
         PDF = Pdf,
+        /// <summary>しおり付きの文書（PDF）。これ以下の値は Excel 以外の出力です</summary>
+        RichEdit = Pdf,
 
         /// <summary>テキストファイル</summary>
         Text = 3,

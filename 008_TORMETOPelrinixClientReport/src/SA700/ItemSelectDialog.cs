@@ -142,7 +142,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
 
 			// When sorting by lot number, the product items are disabled and only lot expiry can
 			// be chosen; otherwise the reverse.
-			bool isEnabled = (int)this.BunruiOrderKomoku != (int)KomokuID.LotNo;
+			bool isEnabled = (int)this.BunruiOrderKomoku != (int)KomokuID.Lot_No_Jun;
 			this.UpdateItem("SyohinCode", targetCondition.IsScd, isEnabled);
 			this.UpdateItem("SyohinMei2", targetCondition.IsSyohinMei2, isEnabled);
 			this.UpdateItem("Kikaku", targetCondition.IsKikaku, isEnabled);

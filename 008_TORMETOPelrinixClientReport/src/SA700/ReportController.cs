@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.EDocIntegration.EListAction;
+
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;

@@ -45,7 +45,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
 			if (this.m_IsTabular)
 			{
 				// Ordering by lot number leaves the row defaults unchanged.
-				if ((int)this.m_Condition.OrderKomoku != (int)KomokuID.LotNo)
+				if ((int)this.m_Condition.OrderKomoku != (int)KomokuID.Lot_No_Jun)
 				{
 					// すべてOFF
 					editor.RowTypes.ForEach((type) => type.Default = false);
@@ -80,7 +80,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
 
 		protected override void SetColumnDigits(OutputDesignLayoutBuilder editor)
 		{
-			if ((int)this.m_Condition.OrderKomoku == (int)KomokuID.LotNo)
+			if ((int)this.m_Condition.OrderKomoku == (int)KomokuID.Lot_No_Jun)
 			{
 				// Two extra digits are added to the lot column beyond the chosen width.
 				editor.ColumnTypes["ColLotNo"].WidthDigits = this.m_Condition.SonotaWidthDigits + 2;
@@ -101,7 +101,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
 				{
 					"ColSuryo", "ColTani", "ColHyokaTanka", "ColKingaku", "ColLocationNo",
 				};
-			if ((int)this.m_Condition.OrderKomoku == (int)KomokuID.LotNo)
+			if ((int)this.m_Condition.OrderKomoku == (int)KomokuID.Lot_No_Jun)
 			{
 				colList.Add("ColLotNo");
 			}

@@ -41,5 +41,8 @@ namespace TORMETO.OutputTools
         Cell = Body,
         // 一覧（印刷）の見出しの呼び名
         Ichiran = Header,
+        // 見出し文字列（ヘッダ）と明細データ（ボディ）の呼び名
+        String = Header,
+        Item = Body,
     }
 }

@@ -103,6 +103,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ChumonNo2Mei = TableGateway.FromDBString(reader, 34);
                 }
             }
+            using (IDataReader reader = new PelrinixSysInfoZaikoGateway().Select())
+            {
+                if (reader.Read())
+                {
+                    sysInfo.ZaiYMDFrom = new IntDate(TableGateway.FromDBInt(reader, 0));
+                    sysInfo.ZaiYMDTo = new IntDate(TableGateway.FromDBInt(reader, 1));
+                    sysInfo.ZaikoYMDDate = new IntDate(TableGateway.FromDBInt(reader, 2));
+                    sysInfo.ZaikoYMDTime = new HourMinute(TableGateway.FromDBInt(reader, 3));
+                }
+            }
             result.Target = sysInfo;
             return result;
         }

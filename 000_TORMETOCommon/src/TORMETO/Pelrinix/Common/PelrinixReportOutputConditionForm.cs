@@ -14,7 +14,7 @@ namespace TORMETO.Pelrinix.Common
     /// 照会画面を持たない帳票のメイン画面（条件指示画面）の基本クラスです。ランチャーから起動され、
     /// 印刷条件と出力先を指示させて、「実行」で帳票を出力します。閉じるときに印刷条件を保存します。
     /// </summary>
-    public class PelrinixReportOutputConditionForm : Form, IClientProcess
+    public partial class PelrinixReportOutputConditionForm : Form, IClientProcess
     {
         #region 画面部品
 
@@ -350,6 +350,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>出力条件を「出力する項目」に入れます。</summary>
         protected virtual void InitializeFormItemValues()
         {
+            this.InitializeOutputRange();
             OutputConditionEx condition = this.OutputCondition;
             if (condition == null)
             {
@@ -374,6 +375,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>「出力する項目」を出力条件に入れます。</summary>
         protected virtual void RetrieveFormItemValues()
         {
+            this.RetrieveOutputRangeValues();
             OutputConditionEx condition = this.OutputCondition;
             if (condition == null)
             {

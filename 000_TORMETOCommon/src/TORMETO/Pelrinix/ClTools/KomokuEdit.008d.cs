@@ -1,0 +1,20 @@
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+
+namespace TORMETO.Pelrinix.ClTools
+{
+    public static partial class KomokuEdit
+    {
+        /// <summary>期間を「開始 ～ 終了」に編集します（区分は EditDate と同じ。0 は西暦）。</summary>
+        public static string EditDateFromTo(NengoMode nengo, int kubun, IntDate from, IntDate to)
+        {
+            return (EditDate(nengo, kubun, from) + " ～ " + EditDate(nengo, kubun, to)).Trim();
+        }
+
+        /// <summary>日付（yyyyMMdd の数）を年号付きの表示に編集します（区分は EditDate と同じ。0 は西暦）。</summary>
+        public static string EditDateGengo(NengoMode nengo, int kubun, int date)
+        {
+            return EditDate(nengo, kubun, date);
+        }
+    }
+}
