@@ -109,6 +109,39 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA600ListsTheBookStockToCountAndPrintsItToPdf()
+        {
+            InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaiYMDFrom = 20240401, ZaiYMDTo = 20240430, ZaikoYMDDate = 20240430, ZaikoYMDTime = 1705;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                // A1 in two lots (L2 is barred from use), B1 with no stock.
+                "INSERT INTO PelrinixZaiko VALUES ('01', 'A1', 'L1', 20250101, '商品A1', NULL, NULL, NULL, NULL, '個', 10, 0, 100, 0, 'R-2', 12, 0, 0)," +
+                " ('01', 'A1', 'L2', 20240501, '商品A1', NULL, NULL, NULL, NULL, '個', 4, 0, 100, 0, 'R-2', 12, 0, 1), ('01', 'B1', '', NULL, '商品B1', NULL, NULL, NULL, NULL, '箱', 0, 0, 50, 0, 'R-1', 1, 0, 0);",
+                (callerId, host, pdf) =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "SA600");
+                    Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.SA600.MainForm>().Single();
+                    var controller = (PelrinixReportControllerBase<BESA600Condition>)form.ReportController;
+
+                    // one row a product with its lots together; B1 has no book stock
+                    BusinessEntityResult<List<BESA600>> rows = CPSA600Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("A1/14", string.Join(" ", rows.Target.Select(r => r.SyohinCode + "/" + r.Chobosu.ToString("0"))));
+                    controller.CurrentCondition.IsOutputAllSyohin = true;
+                    controller.CurrentCondition.OrderKomoku = KomokuID.LocationNo;
+                    Assert.Equal(new[] { "B1", "A1" }, CPSA600Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(r => r.SyohinCode));
+
+                    // by lot without the barred one
+                    var byLot = new BESA600Condition { IsLotTaniOutput = true, IsNotOutputProhibitionLot = true };
+                    Assert.Equal("Syohin/10 Detail/10", string.Join(" ", CPSA600Factory.Create().CalculateOutput(callerId, byLot).Target
+                        .Where(r => r.SyohinCode == "A1").Select(r => r.DataKubun + "/" + r.Chobosu.ToString("0"))));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void SA700ListsTheStockByWarehouseAndPrintsItToPdf()
         {
             InDataArea(

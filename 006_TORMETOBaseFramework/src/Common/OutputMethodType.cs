@@ -43,5 +43,7 @@ namespace TORMETO.BaseFramework
         File = TextFile,
         /// <summary>Web（HTML）</summary>
         Web = HTML,
+        /// <summary>表形式の出力（テキストファイル）</summary>
+        TabularOutput = TextFile,
     }
 }

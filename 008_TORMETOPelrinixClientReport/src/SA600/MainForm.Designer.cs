@@ -5,7 +5,7 @@ using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.SA600
 {
-    public class MainForm : Common.PelrinixReportOutputConditionForm
+    public class MainForm : Pelrinix.Common.PelrinixReportOutputConditionForm
     {
         /// <summary>
         /// 必要なデザイナー変数です。
@@ -206,7 +206,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA600
             this.LabeledComboBoxGyoKankaku.Enabled = !this.TabularChecked; // 行間隔表示の判定
         }
 
-        protected override void OnRangeCodeSetClickReferButton(Common.PelrinixRefController pelrinixRefDialog, TORMETO.Pelrinix.UIParts.OutputCondition.RefDataEventArgs e)
+        protected override void OnRangeCodeSetClickReferButton(Pelrinix.Common.PelrinixRefController pelrinixRefDialog, TORMETO.Pelrinix.UIParts.OutputCondition.RefDataEventArgs e)
         {
             if (e.KomokuID == BusinessEntity.KomokuID.SyohinNo)
             {

@@ -7,7 +7,7 @@ using TORMETO.ClientTemplates.Dialogs;
 using TORMETO.OutputTools;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Client.Tools;
+
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;

@@ -44,5 +44,7 @@ namespace TORMETO.OutputTools
         // 見出し文字列（ヘッダ）と明細データ（ボディ）の呼び名
         String = Header,
         Item = Body,
+        // 数値の明細（ボディ）の呼び名
+        Digit = Body,
     }
 }

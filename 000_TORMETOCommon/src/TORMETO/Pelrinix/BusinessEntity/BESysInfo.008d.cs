@@ -7,5 +7,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>支払種別「電子記録債務」の名称</summary>
         public string ShiharaiSyubetsuDensaiMei { get; set; } = "電子記録債務";
+
+        /// <summary>日付の入力欄の暦（年号の表示のとおり）</summary>
+        public TORMETO.Controls.CalendarStyle CalendarStyle
+        {
+            get { return this.Nengo; }
+        }
     }
 }
