@@ -177,6 +177,41 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SE200AndSD200ShowTheLedgersByManagementNumberAndPrintThemToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                // provisional shipments (0): K1 shipped 10 in March, 3 back and 5 more in April; K2 shipped 2. Deposits (1): D1.
+                "INSERT INTO PelrinixAzukari VALUES (1, 1, 0, 'K1', 20240320, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 10, 0, 0, NULL)," +
+                " (2, 1, 0, 'K1', 20240405, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 0, 3, 0, '返品')," +
+                " (3, 1, 0, 'K1', 20240410, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 5, 0, 0, NULL)," +
+                " (4, 1, 0, 'K2', 20240412, '01', 'T2', '二番商店', NULL, 'A1', '商品A1', NULL, NULL, 2, 0, 0, NULL)," +
+                " (5, 1, 1, 'D1', 20240415, '01', 'T1', '一番商店', NULL, 'B1', '商品B1', NULL, NULL, 4, 1, 0, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE200.MainForm>(host, "SE200", callerId);
+                    var controller = (PelrinixReportControllerBase<BESE200Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                    // header with the balance brought forward, the April movements with the running balance, the totals
+                    BusinessEntityResult<List<BESE200>> rows = CPSE200Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    var k = new { M = BESE200.DataKubunType.Meisai, H = BESE200.DataKubunType.HeaderLine, D = BESE200.DataKubunType.Detail, K = BESE200.DataKubunType.KanriNoKeiLine };
+                    Assert.Equal(new[] { k.M, k.H, k.D, k.D, k.K, k.H, k.D, k.K, BESE200.DataKubunType.Key2KeiLine, BESE200.DataKubunType.GokeiLine2 }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { 0m, 10m, 7m, 12m, 12m, 0m, 2m, 2m, 14m, 14m }, rows.Target.Select(r => r.Zansu).ToArray());
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+
+                    var deposits = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE200.MainForm>(host, "SD200", callerId);
+                    var depositController = (PelrinixReportControllerBase<BESE200Condition>)((PelrinixReportViewFormBase)deposits).ReportController;
+                    Assert.Equal(new[] { "D1" }, CPSD200Factory.Create().CalculateOutput(callerId, depositController.CurrentCondition).Target
+                        .Where(r => r.DataKubun == BESE200.DataKubunType.Detail).Select(r => r.KanriNo));
+                    AssertPdf(depositController.OutputToFile(pdf), pdf);
+                    deposits.Close();
+                });
+        }
+
+        [Fact]
         public void Z3A00AndZ4A00KeepOnlyTheSlipsInTheOutputRanges()
         {
             InDataArea(

@@ -31,6 +31,7 @@ namespace TORMETO.BaseFramework
         ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
+        ExcelConvert = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

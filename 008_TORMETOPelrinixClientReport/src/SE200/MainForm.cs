@@ -791,7 +791,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                 {
                     // For the two lot keys the item line is formatted as a lot caption. Otherwise
                     // it is formatted as an item code and name. Both get a leading marker.
-                    args.NewValue = (ReportController.CurrentCondition.Key2 == KomokuID.NebanLot || ReportController.CurrentCondition.Key2 == KomokuID.HinbanTokiLot) ?
+                    args.NewValue = (ReportController.CurrentCondition.Key2 == KomokuID.Key2ShohinLot || ReportController.CurrentCondition.Key2 == KomokuID.HinbanTokiLot) ?
                         "■" + KomokuEdit.EditLotCaption(ReportController.CurrentCondition.Key2, this.ReportController.SysInfo, entity.Key2Code, entity.Key2Mei1)
                         : "■" + KomokuEdit.EditCode(KomokuID.Hinban, this.ReportController.SysInfo, entity.Key2Code, entity.Key2Mei1);
                 }

@@ -105,8 +105,8 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
 
             //条件画面の作成
             this.m_ConditionDialog = (this.m_AzuDataType != AzuDataType.SE200)
-                                        ? (PelrinixConditionDialog)new SD200.ConditionDialog(this)
-                                        : (PelrinixConditionDialog)new ConditionDialog(this);
+                                        ? (PelrinixReportConditionDialogBase)new SD200.ConditionDialog(this)
+                                        : (PelrinixReportConditionDialogBase)new ConditionDialog(this);
 
             this.OutputCondition.TextFileVisible = false;
             this.OutputCondition.TabularEnabled = false;

@@ -51,7 +51,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             editor.SetItemDigits("LotNo", keta + 1, keta); //明細
 
             // ロット見出しの拡張分、移動
-            var width = ((OutputDesignBuilder)editor).GetWidthFromDigits(keta + 1, 10.8f);
+            var width = editor.GetWidthFromDigits(keta + 1, 10.8f);
             // LotLimit starts at the width of keta + 1 digits at 10.8, so it moves right as the
             // lot column grows.
             editor.GetHeaderItem("LotLimitCaption").Left = width.ToString();

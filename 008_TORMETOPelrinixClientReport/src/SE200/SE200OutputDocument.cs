@@ -261,7 +261,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200 {
 					// For the lot keys, Reserve6 and Reserve12, the group title uses the lot
 					// caption. For any other key 2 the group is formatted as a product code.
 					context.Item.Value = 
-						(header[0].Key2 == KomokuID.Reserve6 || header[0].Key2 == KomokuID.Reserve12) ? "■" + KomokuEdit.EditLotCaption(header[0].Key2, header[0].SysInfo, record.Key2Code, record.Key2Mei1) :
+						(header[0].Key2 == KomokuID.Key2ShohinLot || header[0].Key2 == KomokuID.Reserve12) ? "■" + KomokuEdit.EditLotCaption(header[0].Key2, header[0].SysInfo, record.Key2Code, record.Key2Mei1) :
 						"■" + KomokuEdit.EditCode(KomokuID.Syohin, header[0].SysInfo, record.Key2Code, record.Key2Mei1);
 				}
 				else if (context.Item.Name == "Code_Mei1_Mei2")
@@ -347,14 +347,14 @@ namespace TORMETO.Pelrinix.Client.Report.SE200 {
 				{
 					// With a lot key, the key-2 code and name columns hold the product, and the
 					// third column holds the lot number or lot expiry.
-					if (header[0].Key2 == KomokuID.Reserve6 || header[0].Key2 == KomokuID.Reserve12)
+					if (header[0].Key2 == KomokuID.Key2ShohinLot || header[0].Key2 == KomokuID.Reserve12)
 					{
 						context.Item.Value = record.SyohinCode;
 					}
 				}
 				else if (context.Item.Name == "Key2Mei1")
 				{
-					if (header[0].Key2 == KomokuID.Reserve6 || header[0].Key2 == KomokuID.Reserve12)
+					if (header[0].Key2 == KomokuID.Key2ShohinLot || header[0].Key2 == KomokuID.Reserve12)
 					{
 						context.Item.Value = record.SyohinMei;
 					}

@@ -16,5 +16,21 @@ namespace TORMETO.Pelrinix.ClTools
         {
             return EditDate(nengo, kubun, date);
         }
+
+        /// <summary>
+        /// ロットの分類の見出し（項目の呼び名：ロット（または有効期限）　商品名）を作ります。
+        /// </summary>
+        public static string EditLotCaption(KomokuID id, BESysInfo sysInfo, string code, string mei)
+        {
+            string name = sysInfo.GetName(id, false);
+            string caption = string.IsNullOrEmpty(name) ? code : name + "：" + code;
+            return string.IsNullOrEmpty(mei) ? caption : caption + "　" + mei;
+        }
+
+        /// <summary>項目の呼び名（「別」を付けない）を返します。</summary>
+        public static string EditBunruiId(KomokuID id, BESysInfo sysInfo)
+        {
+            return EditBunruiId(id, sysInfo, false);
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 照会画面の左のツリーの節の拡張メソッドです。
     /// </summary>
-    public static class PelrinixTreeNodeCollectionExtension
+    public static partial class PelrinixTreeNodeCollectionExtension
     {
         /// <summary>
         /// キーの順に並んだ節の中に、キーの節があるかを二分探索で調べます。
