@@ -204,6 +204,7 @@ namespace TORMETO.Acc.Journal.Tests
 
                     var deposits = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE200.MainForm>(host, "SD200", callerId);
                     var depositController = (PelrinixReportControllerBase<BESE200Condition>)((PelrinixReportViewFormBase)deposits).ReportController;
+                    Assert.Equal(AzuDataType.SD200, depositController.CurrentCondition.AzuDataType);
                     Assert.Equal(new[] { "D1" }, CPSD200Factory.Create().CalculateOutput(callerId, depositController.CurrentCondition).Target
                         .Where(r => r.DataKubun == BESE200.DataKubunType.Detail).Select(r => r.KanriNo));
                     AssertPdf(depositController.OutputToFile(pdf), pdf);

@@ -232,14 +232,6 @@ namespace TORMETO.Pelrinix.Common
             }
             this.SysInfo = sysInfo.Target;
 
-            BusinessEntityResult<List<BEAMC>> amc = this.GetAMC();
-            if (amc.Status != BusinessStatus.Ok)
-            {
-                TormetoBusinessErrorBox.Show(this.MainForm, amc);
-                return false;
-            }
-            this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
-            this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             if (!this.InitializeConditionData())
             {
                 return false;
@@ -325,11 +317,19 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 読み込んだ印刷条件を画面用に整えます。
+        /// 保存された印刷条件を読み込んで画面用に整えます（帳票はこれを呼ぶ前に、読み込みが使う自分の状態を決めておけます）。
         /// </summary>
         /// <returns>続けてよければ true</returns>
         protected virtual bool InitializeConditionData()
         {
+            BusinessEntityResult<List<BEAMC>> amc = this.GetAMC();
+            if (amc.Status != BusinessStatus.Ok)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, amc);
+                return false;
+            }
+            this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
+            this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             return this.ConditionCollection.Count > 0;
         }
 
