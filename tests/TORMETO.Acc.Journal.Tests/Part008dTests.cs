@@ -177,6 +177,37 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA800ListsTheStockNotShippedSinceTheDateAndPrintsItToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                // A1 last shipped in January at 01 but in April at 02; B1 shipped in April; C1 never shipped, bought on April 1.
+                "INSERT INTO PelrinixZaiko VALUES ('01', 'A1', '', NULL, '商品A1', NULL, NULL, NULL, NULL, '個', 10, 0, 100, 0, 'R-1', NULL, NULL, NULL, 20240110, 20240105)," +
+                " ('01', 'B1', '', NULL, '商品B1', NULL, NULL, NULL, NULL, '個', 5, 0, 200, 0, 'R-2', NULL, NULL, NULL, 20240420, NULL)," +
+                " ('02', 'A1', '', NULL, '商品A1', NULL, NULL, NULL, NULL, '個', 3, 0, 100, 0, NULL, NULL, NULL, NULL, 20240415, 20240410)," +
+                " ('02', 'C1', '', NULL, '商品C1', NULL, NULL, NULL, NULL, '箱', 2, 0, 50, 0, NULL, NULL, NULL, NULL, NULL, 20240401);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SA800.MainForm>(host, "SA80001", callerId);
+                    var controller = (PelrinixReportControllerBase<BESA800Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240331);
+
+                    Func<string> list = () => string.Join(" ", CPSA800Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Select(r => r.SokoCode + "/" + r.SyohinCode + "/" + r.Kingaku.ToString("0")));
+                    Assert.Equal("01/A1/1000 01//1000 02/C1/100 02//100", list());
+                    controller.CurrentCondition.WithoutHasSiire = true;
+                    Assert.Equal("01/A1/1000 01//1000", list());
+                    // judged over all warehouses, A1 was shipped in April
+                    controller.CurrentCondition.WithoutHasSiire = false;
+                    controller.CurrentCondition.JudgeType = (SokoJudgeType)1;
+                    Assert.Equal("02/C1/100 02//100", list());
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void SE200AndSD200ShowTheLedgersByManagementNumberAndPrintThemToPdf()
         {
             InDataArea(

@@ -20,6 +20,8 @@ namespace TORMETO.BaseFramework
         PDF = Pdf,
         /// <summary>しおり付きの文書（PDF）。これ以下の値は Excel 以外の出力です</summary>
         RichEdit = Pdf,
+        /// <summary>印刷・プレビュー（PDF を通ります）</summary>
+        PrintAndPreview = Pdf,
 
         /// <summary>テキストファイル</summary>
         Text = 3,

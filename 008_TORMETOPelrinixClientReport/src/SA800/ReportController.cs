@@ -502,7 +502,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA800
         {
             var result = new List<SA800OutputEntity>();
             // The first header entry is expected to be the BESA800Condition for this output.
-            var condition = (BESA800Condition)engine.Document.Header[0];
+            var condition = ((List<BESA800Condition>)engine.Document.Header)[0];
             bool isExcel = (engine.DocumentHeader.OutputType == OutputType.Excel);
 
             if (list != null)

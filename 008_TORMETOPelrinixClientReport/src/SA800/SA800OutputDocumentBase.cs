@@ -257,6 +257,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA800
 			public const string RowSokoKei = "RowSokoKei";										// 倉庫計
 			public const string RowSokoKei_3Line = "RowSokoKei_3Line";							// 倉庫計
 			public const string RowKeiLine = "RowKeiLine";										// 集計線
+			public const string RowBlank = "RowBlank";
 		}
 	}
 }

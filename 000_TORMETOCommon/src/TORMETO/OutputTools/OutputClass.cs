@@ -46,5 +46,8 @@ namespace TORMETO.OutputTools
         Item = Body,
         // 数値の明細（ボディ）の呼び名
         Digit = Body,
+        // 文字の見出し（ヘッダ）と固定の明細（ボディ）の呼び名
+        Char = Header,
+        Fix = Body,
     }
 }

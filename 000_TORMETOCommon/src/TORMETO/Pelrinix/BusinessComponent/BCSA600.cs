@@ -55,7 +55,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         LocationNo = TableGateway.FromDBString(reader, 14),
                         Irisu = reader.IsDBNull(15) ? 0m : reader.GetDecimal(15),
                         IrisuKeta = TableGateway.FromDBShort(reader, 16),
-                        SokoMei = TableGateway.FromDBString(reader, 18),
+                        SokoMei = TableGateway.FromDBString(reader, 20),
                     };
                     if (byLot && !string.IsNullOrEmpty(row.LotNo)
                         && ((!condition.LotYukoKigenFrom.IsEmpty() && !row.LotYukoKigen.IsEmpty() && row.LotYukoKigen < condition.LotYukoKigenFrom)

@@ -78,7 +78,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         SuryoKeta = TableGateway.FromDBShort(reader, 11),
                         HyokaTanka = reader.GetDecimal(12),
                         TankaKeta = TableGateway.FromDBShort(reader, 13),
-                        SokoMei = TableGateway.FromDBString(reader, 18),
+                        SokoMei = TableGateway.FromDBString(reader, 20),
                     };
                     row.Kingaku = Math.Round(row.Suryo * row.HyokaTanka, 0, MidpointRounding.AwayFromZero);
                     details.Add(row);

@@ -7,13 +7,13 @@ using TORMETO.Pelrinix.BusinessEntity;
 namespace TORMETO.Pelrinix.DataAccess
 {
     /// <summary>
-    /// 在庫（PelrinixZaiko：倉庫・商品・ロットごとの在庫数と評価単価。ロット管理しない商品のロットNoは空、使用禁止のロットは ShiyoKinshi 1）のゲートウェイです。
+    /// 在庫（PelrinixZaiko：倉庫・商品・ロットごとの在庫数と評価単価。ロット管理しない商品のロットNoは空、使用禁止のロットは ShiyoKinshi 1、最終出荷日・最終仕入日）のゲートウェイです。
     /// </summary>
     public class PelrinixZaikoGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "SokoCode", "SyohinCode", "LotNo", "LotYukoKigen", "SyohinMei", "SyohinMei2", "KikakuKataban", "Color", "Size",
-            "Tani", "Suryo", "SuryoKeta", "HyokaTanka", "TankaKeta", "LocationNo", "Irisu", "IrisuKeta", "ShiyoKinshi" };
+            "Tani", "Suryo", "SuryoKeta", "HyokaTanka", "TankaKeta", "LocationNo", "Irisu", "IrisuKeta", "ShiyoKinshi", "SaisyuSyukabi", "SaisyuShirebi" };
 
         private static readonly string[] s_Keys = new string[] { "SokoCode", "SyohinCode", "LotNo" };
 
