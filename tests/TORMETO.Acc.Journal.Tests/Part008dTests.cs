@@ -109,6 +109,39 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S7900SumsThePurchaseAndPaymentJournalsByAccountAndPrintsThemToPdf()
+        {
+            InDataArea(
+                // purchases (0): on account 1000 + 100 tax at 10 %, cash 540 with 40 tax included at 8 %, 300 tax-free on account.
+                "INSERT INTO PelrinixShireShiwake VALUES (1, 20240410, 0, 0, 0, 10, 1000, 100, 0, 0), (2, 20240411, 0, 1, 1, 8, 540, 40, 0, 0)," +
+                " (3, 20240412, 0, 0, 2, 0, 300, 0, 0, 0), (4, 20240501, 0, 0, 0, 10, 9999, 999, 0, 0);" +
+                // payments: 1100 by transfer on the payables, 500 in cash as a prepayment (2).
+                "INSERT INTO PelrinixShiharaiShiwake VALUES (1, 20240420, 0, 3, 1100), (2, 20240421, 2, 1, 500);",
+                (callerId, host, pdf) =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "S7900");
+                    Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S7900.MainForm>().Single();
+                    var controller = (PelrinixReportControllerBase<BES7900Condition>)form.ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                    List<BES7900CL> rows = CPS7900Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    Assert.Equal(new[] { BES7900CL.DataKubunType.ShireKashikataMei, BES7900CL.DataKubunType.ShireKarikataMei, BES7900CL.DataKubunType.ShireKarikataMei,
+                        BES7900CL.DataKubunType.ShireKarikataMeisai, BES7900CL.DataKubunType.ShiharaiMei, BES7900CL.DataKubunType.ShiharaiMei }, rows.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { 1400m, 540m, 1940m }, new[] { rows[0].Kaikakekin, rows[0].Genkin, rows[0].Gokei });
+                    Assert.Equal(TaxKind.Keigen, rows[2].ZeiSyubetsu);
+                    // without tax: 1000 + (540 - 40) + 300; tax: 100 + 40
+                    Assert.Equal(new[] { 1800m, 140m }, new[] { rows[3].ZeinukiGokei, rows[3].SyohizeiGokei });
+                    Assert.Equal(new[] { 1100m, 500m }, new[] { rows[4].ShiharaiFurikomi, rows[5].ShiharaiGenkin });
+                    Assert.Equal(NSKamokuType.Maebarai, rows[5].Kamoku);
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void SA600ListsTheBookStockToCountAndPrintsItToPdf()
         {
             InDataArea(

@@ -22,6 +22,8 @@ namespace TORMETO.BaseFramework
         RichEdit = Pdf,
         /// <summary>印刷・プレビュー（PDF を通ります）</summary>
         PrintAndPreview = Pdf,
+        /// <summary>しおりを付ける出力（PDF）</summary>
+        SecurityCheck = Pdf,
 
         /// <summary>テキストファイル</summary>
         Text = 3,

@@ -111,16 +111,16 @@ namespace TORMETO.Pelrinix.Client.Report.S7900
             // 前回出力したときの分類項目を反映
             switch (this.ReportController.CurrentCondition.Key1)
             {
-                case KomokuID.KOMOKU_BUMON_ALL:
+                case KomokuID.Null:
                     this.LabeledComboBoxBunrui.SelectedIndex = 0;
                     break;
-                case KomokuID.KOMOKU_BUMON_GROUP:
+                case KomokuID.Bumon_Group:
                     this.LabeledComboBoxBunrui.SelectedIndex = 1;
                     break;
-                case KomokuID.KOMOKU_BUMON:
+                case KomokuID.TantoBumon:
                     this.LabeledComboBoxBunrui.SelectedIndex = 2;
                     break;
-                case KomokuID.KOMOKU_SHU_BUMON:
+                case KomokuID.MainTantoBumon:
                     this.LabeledComboBoxBunrui.SelectedIndex = 3;
                     break;
             }
@@ -176,22 +176,22 @@ namespace TORMETO.Pelrinix.Client.Report.S7900
             switch (this.LabeledComboBoxBunrui.SelectedIndex)
             {
                 case 0:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.KOMOKU_BUMON_ALL;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.Null;
                     this.RangeCodeSetClear();
                     this.CodeSetBumonGroupClear();
                     break;
                 case 1:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.KOMOKU_BUMON_GROUP;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.Bumon_Group;
                     this.RangeCodeSetClear();
                     break;
                 case 2:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.KOMOKU_BUMON;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.TantoBumon;
                     this.ReportController.CurrentCondition.Hani1From = this.RangeCodeSet.FromCodeText;
                     this.ReportController.CurrentCondition.Hani1To = this.RangeCodeSet.ToCodeText;
                     this.CodeSetBumonGroupClear();
                     break;
                 case 3:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.KOMOKU_SHU_BUMON;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.MainTantoBumon;
                     this.ReportController.CurrentCondition.Hani1From = this.RangeCodeSet.FromCodeText;
                     this.ReportController.CurrentCondition.Hani1To = this.RangeCodeSet.ToCodeText;
                     this.CodeSetBumonGroupClear();

@@ -593,6 +593,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7900
             public const string RowShiharaiSonota = "RowShiharaiSonota";
             public const string RowShiharaiDensai = "RowShiharaiDensai";
             public const string RowMaebarai = "RowMaebarai";
+            public const string RowBlank = "RowBlank";
         }
         #endregion
     }

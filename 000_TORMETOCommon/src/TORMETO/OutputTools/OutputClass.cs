@@ -49,5 +49,8 @@ namespace TORMETO.OutputTools
         // 文字の見出し（ヘッダ）と固定の明細（ボディ）の呼び名
         Char = Header,
         Fix = Body,
+        // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
+        Text = Header,
+        Graph = Body,
     }
 }

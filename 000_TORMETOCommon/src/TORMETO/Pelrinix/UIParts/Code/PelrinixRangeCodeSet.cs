@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.UIParts.Code
     /// 帳票の条件のコードの範囲の入力です。開始・終了のコードの後ろに名称を表示し、見出しは RangeGroupBoxText です。
     /// 参照ボタンを押すと ClickFromReferButton2・ClickToReferButton2 が起き、確定したコードは FillZeroFlag なら桁まで前を 0 で埋めます。
     /// </summary>
-    public class PelrinixRangeCodeSet : TormetoRangeCodeSet, IAutoTopMargin, ILabeledLine
+    public partial class PelrinixRangeCodeSet : TormetoRangeCodeSet, IAutoTopMargin, ILabeledLine
     {
         private readonly System.Windows.Forms.Label m_FromName = new System.Windows.Forms.Label() { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
         private readonly System.Windows.Forms.Label m_ToName = new System.Windows.Forms.Label() { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
