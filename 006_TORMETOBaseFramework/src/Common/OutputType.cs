@@ -36,6 +36,7 @@ namespace TORMETO.BaseFramework
         EXCEL = Excel,
         XLS = Excel,
         ExcelConvert = Excel,
+        ExcelBook = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

@@ -52,5 +52,20 @@ namespace TORMETO.OutputTools
         // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
         Text = Header,
         Graph = Body,
+
+        // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
+        Value = Header,
+        ExcelOutput = Body,
+
+        // ＡＢＣ分析の帳票の呼び名（罫線の上の見出し・制御行はヘッダ、明細・データ行はボディ）
+        CLASS1 = Header,
+        Line = Header,
+        ControlLine = Header,
+        Details = Body,
+        DETAIL1 = Body,
+        NormalData = Body,
+
+        // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
+        Undefined = Header,
     }
 }

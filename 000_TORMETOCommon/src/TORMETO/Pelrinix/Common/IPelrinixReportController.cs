@@ -8,6 +8,9 @@ namespace TORMETO.Pelrinix.Common
     /// </summary>
     public interface IPelrinixReportController
     {
+        /// <summary>帳票の名前（メニューの名前）</summary>
+        string Caption { get; }
+
         /// <summary>システム管理情報と保存された印刷条件を読み込みます。</summary>
         bool Load();
 
@@ -34,9 +37,6 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>画面の列（集計項目）</summary>
         System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuItem> KomokuColumnList { get; }
-
-        /// <summary>画面の見出し（メッセージボックスの見出しに使います）</summary>
-        string Caption { get; }
 
         /// <summary>システム管理情報</summary>
         TORMETO.Pelrinix.BusinessEntity.BESysInfo SysInfo { get; }
