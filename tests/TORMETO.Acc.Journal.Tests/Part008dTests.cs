@@ -277,6 +277,41 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SE300AndSD300SumTheLedgersByShipToAndProductAndPrintThemToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixAzukari VALUES (1, 1, 0, '101', 20240320, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 10, 0, 0, NULL)," +
+                " (2, 1, 0, '101', 20240405, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 0, 3, 0, NULL)," +
+                " (3, 1, 0, '101', 20240410, '01', 'T1', '一番商店', NULL, 'A1', '商品A1', NULL, NULL, 5, 0, 0, NULL)," +
+                " (4, 1, 0, '102', 20240412, '01', 'T2', '二番商店', NULL, 'A1', '商品A1', NULL, NULL, 2, 0, 0, NULL)," +
+                " (5, 1, 1, '201', 20240415, '01', 'T1', '一番商店', NULL, 'B1', '商品B1', NULL, NULL, 4, 1, 0, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE300.MainForm>(host, "SE300", callerId);
+                    var controller = (PelrinixReportControllerBase<BESE300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                    // by ship-to: T1 (management No 101: 10 brought forward, 5 out, 3 back), T2 (102: 2 out), the warehouse total
+                    controller.CurrentCondition.Key2 = KomokuID.TorihikisakiSyu_SaikikaiYoteibi;
+                    List<BESE300> rows = CPSE300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    Assert.Equal("T1//0 T1/A1/101/12 T1//12 T2//0 T2/A1/102/2 T2//2 //14", string.Join(" ", rows.Select(r => r.Key2Code + "/" + (r.DataKubun == BESE300.DataKubunType.Hyojun ? r.Key3Code + "/" + r.KanriNo : "") + "/" + r.Zansu.ToString("0"))));
+                    controller.CurrentCondition.Key2 = KomokuID.SyohinCode;
+                    Assert.Equal(new[] { "T1", "T2" }, CPSE300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Where(r => r.DataKubun == BESE300.DataKubunType.Hyojun).Select(r => r.Key3Code));
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+
+                    var deposits = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE300.MainForm>(host, "SD300", callerId);
+                    var depositController = (PelrinixReportControllerBase<BESE300Condition>)((PelrinixReportViewFormBase)deposits).ReportController;
+                    Assert.Equal(new[] { 201 }, CPSD300Factory.Create().CalculateOutput(callerId, depositController.CurrentCondition).Target
+                        .Where(r => r.DataKubun == BESE300.DataKubunType.Hyojun).Select(r => r.KanriNo));
+                    deposits.Close();
+                });
+        }
+
+        [Fact]
         public void Z3A00AndZ4A00KeepOnlyTheSlipsInTheOutputRanges()
         {
             InDataArea(

@@ -14,6 +14,8 @@ namespace TORMETO.BaseFramework
         /// <summary>プリンター</summary>
         Print = 1,
         Printer = Print,
+        /// <summary>帳票（用紙）への印刷</summary>
+        OutputForm = Print,
 
         /// <summary>PDF</summary>
         Pdf = 2,

@@ -52,6 +52,9 @@ namespace TORMETO.OutputTools
         // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
         Text = Header,
         Graph = Body,
+        // 見出しの文字（ヘッダ）とデータの明細（ボディ）の呼び名
+        Label = Header,
+        Data = Body,
 
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,

@@ -38,6 +38,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>画面の列（集計項目）</summary>
         System.Collections.Generic.List<TORMETO.Pelrinix.BusinessEntity.KomokuItem> KomokuColumnList { get; }
 
+        /// <summary>日付の入力の設定</summary>
+        InputDateSetting InputDateSetting { get; }
+
         /// <summary>システム管理情報</summary>
         TORMETO.Pelrinix.BusinessEntity.BESysInfo SysInfo { get; }
 

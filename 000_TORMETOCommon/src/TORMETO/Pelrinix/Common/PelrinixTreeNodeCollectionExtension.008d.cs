@@ -9,6 +9,15 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public static TreeNode FindOnBinary(this TreeNodeCollection nodes, string key)
         {
+            return FindOnBinary(nodes, key, false);
+        }
+
+        /// <summary>
+        /// キーの順に並んだ節の中から、キーの節を二分探索で探します。なければ、nearest が true なら挿入する位置の節
+        /// （キーより後の最初の節。末尾なら null）を、false なら null を返します。
+        /// </summary>
+        public static TreeNode FindOnBinary(this TreeNodeCollection nodes, string key, bool nearest)
+        {
             int low = 0;
             int high = nodes.Count - 1;
             while (low <= high)
@@ -28,7 +37,7 @@ namespace TORMETO.Pelrinix.Common
                     high = middle - 1;
                 }
             }
-            return null;
+            return nearest && low < nodes.Count ? nodes[low] : null;
         }
     }
 }
