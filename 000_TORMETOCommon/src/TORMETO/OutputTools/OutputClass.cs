@@ -40,6 +40,8 @@ namespace TORMETO.OutputTools
         Paragraph = Header,
         Cell = Body,
 
+        // 行（明細）の項目の呼び名
+        Gyou = Body,
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,
         ExcelOutput = Body,
