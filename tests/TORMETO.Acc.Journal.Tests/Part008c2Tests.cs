@@ -164,6 +164,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("M1 M2", string.Join(" ", rows.Target.Where(r => r.DataKubun == BES2500.DataKubunType.見出し).Select(r => r.Key2Code)));
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    // grouped by warehouse, the screen lists the warehouses in its tree
+                    controller.CurrentCondition.Key1 = KomokuID.SokoKomoku;
+                    controller.DisplayView();
+                    Assert.Equal(new[] { "S2" }, Descendants(form).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
                     form.Close();
                 });
         }

@@ -19,7 +19,12 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>左のツリーで選んでいる項目</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public TreeNode TreeViewSelectedNode { get; set; }
+        public TreeNode TreeViewSelectedNode
+        {
+            // 左のツリーで選んでいる項目そのものです（選ぶと MainForm_TreeViewAfterSelect が呼ばれます）。
+            get { return this.PelrinixInquiryTable.TreeView.SelectedNode; }
+            set { this.PelrinixInquiryTable.TreeView.SelectedNode = value; }
+        }
 
         /// <summary>参照（マスターの参照画面）を使う画面なら true</summary>
         [DefaultValue(false)]
