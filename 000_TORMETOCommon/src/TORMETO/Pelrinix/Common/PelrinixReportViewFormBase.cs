@@ -266,9 +266,10 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>出力する項目や桁数を設定します（ファンクションキーの「出力設定」）。</summary>
+        /// <summary>出力する項目や桁数を設定します（ファンクションキーの「出力設定」）。出力項目の選択画面を開きます。</summary>
         protected virtual void OnOutputSettings()
         {
+            this.ReportController.ShowItemSelectDialog(this);
         }
 
         /// <summary>利用者が表の列幅を変えたら呼ばれます（表はこの後に e.IncreasedWidth だけ幅を変えます）。</summary>
