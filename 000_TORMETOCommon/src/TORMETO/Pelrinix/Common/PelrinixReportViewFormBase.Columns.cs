@@ -21,6 +21,7 @@ namespace TORMETO.Pelrinix.Common
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TreeNode TreeViewSelectedNode
         {
+            // 左のツリーで選んでいる項目そのものです（選ぶと MainForm_TreeViewAfterSelect が呼ばれます）。
             get { return this.PelrinixInquiryTable.TreeView.SelectedNode; }
             set { this.PelrinixInquiryTable.TreeView.SelectedNode = value; }
         }
