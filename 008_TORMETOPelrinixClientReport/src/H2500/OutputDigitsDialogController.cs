@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
-using TORMETO.Pelrinix.UIParts.Views;
 
 namespace TORMETO.Pelrinix.Client.Report.H2500
 {

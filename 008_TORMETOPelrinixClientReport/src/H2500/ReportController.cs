@@ -974,7 +974,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 		public string GetZeiRitsuDisplayText(BEH2500 source)
 		{
 			decimal zeiRitsu = source.ZeiRitsu;	// 税率
-			string zeiSyubetsu = source.UriageZeiSyubetsu; // 消税種別(2:軽税、それ以外は通常)
+			TaxKind zeiSyubetsu = source.UriageZeiSyubetsu; // 消税種別(2:軽税、それ以外は通常)
 
 			if ((source.DataKubun == BEH2500.DataKubunType.MitsumoriDataDetail) && zeiRitsu != 0)
 			{

@@ -52,5 +52,17 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>経由の割引（粗利益 0 は空けて出します）</summary>
         WaribikiKeiyu = 15,
         Hinmei = WaribikiKeiyu,
+        // 見積明細表（H2500）・売上明細表（H4A00）での呼び名
+        GeneralCommodity = Shohin,
+        Kibo = Zatsu,
+        Keisan = 16,
+        Total = 17,
+        Waribiki = 18,
+        Nebiki = Waribiki, Discount = Waribiki,
+        PettyCharge = 19,
+        CoarseCommerce = Sagaku,
+        Daibunrui = Bunrui,
+        Shobunrui = BunruiKei,
+        Article = Joho, Setsumei = Joho, Text = Joho,
     }
 }

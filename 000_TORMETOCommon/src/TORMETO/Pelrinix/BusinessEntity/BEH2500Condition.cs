@@ -1,0 +1,118 @@
+using System;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 見積明細表の印刷条件です。
+    /// </summary>
+    [Serializable]
+    public class BEH2500Condition : BEPelrinixConditionBase
+    {
+        public string BumonGroup { get; set; }
+
+        public BumonGroupCalcType BumonGroupCalc { get; set; }
+
+        public int BumonGroupId { get; set; }
+
+        public IntDate CalcDateFrom { get; set; }
+
+        public IntDate CalcDateTo { get; set; }
+
+        public int CalcNoFrom { get; set; }
+
+        public int CalcNoTo { get; set; }
+
+        public bool CanUseDenkei { get; set; }
+
+        public bool InjiTypeSyohin { get; set; }
+
+        public bool IsArari { get; set; }
+
+        public bool IsBaika { get; set; }
+
+        public bool IsBaitan { get; set; }
+
+        public bool IsBiko { get; set; }
+
+        public bool IsBmnTan { get; set; }
+
+        public bool IsCancel { get; set; }
+
+        public bool IsColor { get; set; }
+
+        public bool IsGenka { get; set; }
+
+        public bool IsGenkaZeiRitsu { get; set; }
+
+        public bool IsGokei { get; set; }
+
+        public bool IsHyo { get; set; }
+
+        public bool IsIriHako { get; set; }
+
+        public bool IsKeteibi { get; set; }
+
+        public bool IsKikaku { get; set; }
+
+        public bool IsMitNo2 { get; set; }
+
+        public bool IsPledge { get; set; }
+
+        public bool IsProject { get; set; }
+
+        public bool IsRitsu { get; set; }
+
+        public bool IsSKomoku1 { get; set; }
+
+        public bool IsSKomoku2 { get; set; }
+
+        public bool IsSKomoku3 { get; set; }
+
+        public bool IsScd { get; set; }
+
+        public bool IsSize { get; set; }
+
+        public bool IsSoko { get; set; }
+
+        public bool IsSyohinMei2 { get; set; }
+
+        public bool IsTani { get; set; }
+
+        public bool IsTaniKubun { get; set; }
+
+        public bool IsTaniKubun1SuryoTani { get; set; }
+
+        public bool IsUKomoku1 { get; set; }
+
+        public bool IsUKomoku2 { get; set; }
+
+        public bool IsUKomoku3 { get; set; }
+
+        public bool IsUnpledge { get; set; }
+
+        public bool IsYoken { get; set; }
+
+        public bool IsZei { get; set; }
+
+        public bool IsZeiRitsu { get; set; }
+
+        public bool IsZeiRitsuBetsuUchiwake { get; set; }
+
+        public bool IsZeikomiGenkaMark { get; set; }
+
+        public bool IsZeikomiKingakuMark { get; set; }
+
+        public int KikakuKatabanDisplayDigits { get; set; }
+
+        public int SyohinMei2DisplayDigits { get; set; }
+
+        public int SyohinMeiDisplayDigits { get; set; }
+
+        public int SyohinMeiWidthDigits { get; set; }
+
+        public int TorihikisakiDisplayDigits { get; set; }
+
+        public int TorihikisakiWidthDigits { get; set; }
+    }
+}
