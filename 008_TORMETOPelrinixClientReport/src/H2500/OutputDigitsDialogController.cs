@@ -41,9 +41,9 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
             {
                 Items =
                     {
-                        new SyohinMeiDigitsItem(SyohinMeiIndex, isEditable:true, maxLength:40) { Digits = this.Condition.SyohinMeiDisplayDigits, Length = this.Condition.SyohinMeiWidthDigits },
-                        new SyohinMei2DigitsItem(SyohinMei2Index, SysInfo.SyohinMei2Mei, isEditable:false) {Digits = this.Condition.SyohinMei2DisplayDigits},
-                        new KikakuKatabanDigitsItem(KikakuKatabanIndex, SysInfo.KikakuMei, isChecked:false, isEditable:true) { Digits = this.Condition.KikakuKatabanDisplayDigits }
+                        new SyohinMeiDigitsItem(SyohinMeiIndex, true, 40) { Digits = this.Condition.SyohinMeiDisplayDigits, Length = this.Condition.SyohinMeiWidthDigits },
+                        new SyohinMei2DigitsItem(SyohinMei2Index, SysInfo.SyohinMei2Mei, 256, false) {Digits = this.Condition.SyohinMei2DisplayDigits},
+                        new KikakuKatabanDigitsItem(KikakuKatabanIndex, SysInfo.KikakuMei, false, true) { Digits = this.Condition.KikakuKatabanDisplayDigits }
                     },
             };
         }

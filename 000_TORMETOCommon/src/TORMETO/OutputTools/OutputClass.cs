@@ -38,6 +38,9 @@ namespace TORMETO.OutputTools
 
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
+
+        // 帳票全体の見出し（条件で名前が変わる見出しの項目）
+        Document = Header,
         Cell = Body,
         // 一覧（印刷）の見出しの呼び名
         Ichiran = Header,

@@ -233,5 +233,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public decimal ZeiRitsu { get; set; }
 
         public TaxType ZeikomiKubun { get; set; }
+
+        /// <summary>複製を返します。</summary>
+        public new BEH2500 Clone()
+        {
+            return (BEH2500)base.Clone();
+        }
     }
 }

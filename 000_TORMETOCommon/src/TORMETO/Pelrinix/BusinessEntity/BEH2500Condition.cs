@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 見積明細表の印刷条件です。
     /// </summary>
     [Serializable]
-    public class BEH2500Condition : BEPelrinixConditionBase
+    public class BEH2500Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
         public string BumonGroup { get; set; }
 
@@ -114,5 +114,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public int TorihikisakiDisplayDigits { get; set; }
 
         public int TorihikisakiWidthDigits { get; set; }
+
+        /// <summary>複製を返します。</summary>
+        public new BEH2500Condition Clone()
+        {
+            return (BEH2500Condition)base.Clone();
+        }
     }
 }

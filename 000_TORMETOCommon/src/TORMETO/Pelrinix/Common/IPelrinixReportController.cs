@@ -52,5 +52,8 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
         TORMETO.Pelrinix.BusinessEntity.BEPelrinixConditionBase CurrentConditionEntity { get; }
+
+        /// <summary>項目ごとの入力の IME</summary>
+        TORMETO.Pelrinix.ClTools.KomokuItemImeMode KomokuItemImeMode { get; }
     }
 }

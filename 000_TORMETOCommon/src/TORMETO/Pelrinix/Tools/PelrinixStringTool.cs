@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.Tools
     /// <summary>
     /// 文字列のツールです。
     /// </summary>
-    public static class PelrinixStringTool
+    public static partial class PelrinixStringTool
     {
         /// <summary>
         /// null、空文字、または空白（全角空白を含む）だけの文字列なら true を返します。
