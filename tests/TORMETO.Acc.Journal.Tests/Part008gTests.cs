@@ -92,15 +92,12 @@ namespace TORMETO.Acc.Journal.Tests
                 " (3, 1, 1, 'A1', '商品A1', 1, 0, 9, 0), (4, 1, 1, 'B1', '商品B1', 3, 0, 300, 30);",
                 (callerId, host, pdf) =>
                 {
-                    // Launching H2500 from the menu does not return yet (see the report); the rows are checked through its proxy.
-                    var condition = new BEH2500Condition
-                    {
-                        CalcDateFrom = new IntDate(20240401),
-                        CalcDateTo = new IntDate(20240430),
-                        IsPledge = true,
-                        IsUnpledge = true,
-                        IsCancel = false,
-                    };
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H2500.MainForm>(host, "H2500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH2500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    var condition = controller.CurrentCondition;
+                    condition.CalcDateFrom = new IntDate(20240401);
+                    condition.CalcDateTo = new IntDate(20240430);
+                    condition.IsCancel = false;
 
                     BusinessEntityResult<List<BEH2500>> rows = CPH2500Factory.Create().CalculateOutput(callerId, condition);
                     var k = new { H = BEH2500.DataKubunType.Header, D = BEH2500.DataKubunType.MitsumoriDataDetail, G = BEH2500.DataKubunType.MitsumoriDenpyoGokei };
@@ -108,6 +105,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 0m, 600m, 400m, 1000m, 0m, 300m, 300m, 1300m }, rows.Target.Select(r => r.MitsumoriKingaku));
                     Assert.Equal(130m, rows.Target.Last().SotoZeigaku);
 
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    form.Close();
                 });
         }
     }

@@ -37,7 +37,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsBmnTan { get; set; }
 
-        public bool IsCancel { get; set; }
+        public bool IsCancel { get; set; } = true;
 
         public bool IsColor { get; set; }
 
@@ -57,7 +57,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsMitNo2 { get; set; }
 
-        public bool IsPledge { get; set; }
+        public bool IsPledge { get; set; } = true;
 
         public bool IsProject { get; set; }
 
@@ -89,7 +89,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsUKomoku3 { get; set; }
 
-        public bool IsUnpledge { get; set; }
+        public bool IsUnpledge { get; set; } = true;
 
         public bool IsYoken { get; set; }
 
