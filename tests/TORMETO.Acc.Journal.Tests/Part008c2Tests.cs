@@ -168,6 +168,8 @@ namespace TORMETO.Acc.Journal.Tests
                     // grouped by warehouse, the screen lists the warehouses in its tree
                     controller.CurrentCondition.Key1 = KomokuID.SokoKomoku;
                     controller.DisplayView();
+                    // calculated again (as after the condition dialog), the tree is rebuilt, not doubled
+                    controller.DisplayView();
                     Assert.Equal(new[] { "S2" }, Descendants(form).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
                     form.Close();
                 });

@@ -437,6 +437,12 @@ namespace TORMETO.Pelrinix.Common
         {
             OutputWorkerStateBase state = this.CreateDisplayViewState((T)this.CurrentCondition.CloneBySerializer(), this.OutputCondition.CloneEx());
             this.DisplayViewState = state;
+            PelrinixReportViewFormBase startingForm = this.MainForm as PelrinixReportViewFormBase;
+            if (startingForm != null)
+            {
+                // 前の計算のツリーの項目を消してから計算します（新しい結果で作り直し、最初の項目を選び直します）。
+                startingForm.NotifyViewStarting();
+            }
             if (state.ViewDocument != null)
             {
                 state.ViewDocument.InitializeView();

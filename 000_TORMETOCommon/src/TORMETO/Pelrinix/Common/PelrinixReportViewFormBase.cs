@@ -392,6 +392,11 @@ namespace TORMETO.Pelrinix.Common
             this.ViewCompleted(cancel, viewDocument);
         }
 
+        internal void NotifyViewStarting()
+        {
+            this.PelrinixInquiryTable.TreeView.Nodes.Clear();
+        }
+
         internal void NotifyRowCount()
         {
             this.UpdateRowCount();
