@@ -282,15 +282,6 @@ namespace TORMETO.Acc.Journal.Tests
                 try
                 {
                     Assert.True(host.SelectDataArea(name));
-                    // The administrator's program level (the data area ships no level rows), then the framework's user cache of the
-                    // area, which the programs read the logged-on area through.
-                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
-                    using (var command = new Npgsql.NpgsqlCommand("INSERT INTO \"" + name.ToLowerInvariant() + "\".Common_App_ProgramLevel (AppId, ProgramLevel) VALUES ('Acc20', 0)", connection))
-                    {
-                        connection.Open();
-                        command.ExecuteNonQuery();
-                    }
-                    Part006Tests.Call(manager.CallerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataAreaUserCache().SynchronizeDataArea(name, true));
                     string callerId = manager.CallerId + ";ProgramId=" + programId;
                     fill(callerId);
                     var unexpected = new System.Collections.Generic.List<string>();

@@ -11,6 +11,9 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリケーション {0} のデータ領域のテーブルの目録ファイル（アプリケーションのスクリプトのディレクトリ config/{0} からの相対パス）。</summary>
         public const string TableCatalogFileNameFormat = "DataArea.catalog";
 
+        /// <summary>アプリケーション {0} のデータ領域の初期データ（管理者の処理レベルなど）の目録ファイル（config/{0} からの相対パス）。</summary>
+        public const string InitialDataCatalogFileNameFormat = "DataAreaInitialData.catalog";
+
         /// <summary>作るデータ領域。</summary>
         public BECommonDataArea DataArea { get; set; }
 

@@ -58,6 +58,7 @@ namespace TORMETO.BaseFramework.Menu
             {
                 DataArea = new BECommonDataArea { CompanyName = companyName },
                 TableCatalogFile = string.Format(BECommonDataAreaSetup.TableCatalogFileNameFormat, ApplicationInfo.AppId),
+                InitialDataCatalogFile = string.Format(BECommonDataAreaSetup.InitialDataCatalogFileNameFormat, ApplicationInfo.AppId),
                 ComputerName = Environment.MachineName,
             });
             if (created.Status != BusinessStatus.Success)
