@@ -269,7 +269,8 @@ namespace TORMETO.Acc.Journal.Tests
         /// launches <paramref name="programId"/> from its menu as the menu does, answers the startup condition dialog with
         /// its OK button and checks the main form; any other dialog fails the test.
         /// </summary>
-        private static void LaunchFromMenu007(string programId, bool hasCondition, Action<string> fill, Action<System.Windows.Forms.Form> check)
+        private static void LaunchFromMenu007(string programId, bool hasCondition, Action<string> fill, Action<System.Windows.Forms.Form> check,
+            int state = 0, System.Collections.Generic.List<string> messages = null)
         {
             var manager = new TORMETO.BaseFramework.Menu.ApplicationManager();
             using (var host = new TORMETO.BaseFramework.Menu.LauncherHost(manager))
@@ -278,6 +279,16 @@ namespace TORMETO.Acc.Journal.Tests
                 string error;
                 Assert.True(manager.Startup(out error), error);
                 manager.CallerId = Part006Tests.LogOn();
+                // The e-invoice tool's programs and function ids come in through the framework's registration of added
+                // programs, from the program permission configuration shipped in config/Acc20.
+                BusinessResult registered = Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSystem().AddinAppPrograms(new BECommonSystemInit
+                {
+                    SystemInfo = new BECommonSystemInfo { AppId = "Acc20", AppAlias = "Acc20", UnitId = "AccUnit" },
+                    MenuConfigFile = "TORMETO.Menu.config",
+                    ProgramLockConfigFile = "TORMETO.ProgramLock.config",
+                    ProgramPermConfigFile = "TORMETO.ProgramPerm.config",
+                }));
+                Assert.True(registered.Status != BusinessStatus.Error, registered.ErrorCode + " " + registered.ErrorMessage + " " + registered.InnerResult?.ErrorMessage);
                 string name = host.CreateDataArea("p007受信テスト");
                 try
                 {
@@ -293,7 +304,14 @@ namespace TORMETO.Acc.Journal.Tests
                             if (dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog && !pressed)
                             {
                                 pressed = true;
+                                if (state != 0)
+                                    Descendants(dialog).OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Name == "StateRadioButton").SelectedIndex = state;
                                 Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK").PerformClick();
+                            }
+                            else if (messages != null)
+                            {
+                                messages.Add(dialog.Text + ": " + string.Join(" ", Descendants(dialog).Select(c => c.Text)));
+                                dialog.Close();
                             }
                             else
                             {
@@ -342,6 +360,17 @@ namespace TORMETO.Acc.Journal.Tests
                     var listed = Assert.Single(((TORMETO.EITool.Client.ReceivedEInvoice.MainForm)form).DisplayReceivedList);
                     Assert.Equal("T2876543210987", listed.SenderBusinessRegistrationNumber);
                 });
+        }
+
+        [Fact]
+        public void ReceivedEInvoice007NewReceptionAsksTheNetworkForTheUnreadInvoices()
+        {
+            // 新規受信 passes its permission check (function id EI10_1) and asks the e-invoice network (stand-in) for the
+            // unread invoices; a company not yet registered for e-invoices is told so.
+            var messages = new System.Collections.Generic.List<string>();
+            LaunchFromMenu007("EI10", true, callerId => { }, form => { }, (int)TORMETO.EITool.Client.ReceivedEInvoice.ProcessState.NewReception, messages);
+            Assert.Contains(messages, m => m.Contains("デジタルインボイスの利用情報が登録されていませんので受信できません。"));
+            Assert.DoesNotContain(messages, m => m.Contains("権限がない"));
         }
 
         [Fact]

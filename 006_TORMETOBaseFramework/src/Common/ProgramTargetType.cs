@@ -11,7 +11,8 @@ namespace TORMETO.BaseFramework
         Internal = 2,
         Task = 3,
         Func = 4,
-        ProgramPermission = 5,
+        /// <summary>処理権限構成から登録した機能（機能 ID。処理権限の対象として Func と読まれる）</summary>
+        ProgramPermission = Func,
         ProgramLock = 6,
         ProgramConfig = Normal,
         ExternalLock = 8,
