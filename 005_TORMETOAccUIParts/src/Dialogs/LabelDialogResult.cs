@@ -17,5 +17,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 削除
         /// </summary>
         Delete = 2,
+        // 004b: 他の版の名前
+        OK = Update,
+        // 004b: 他の版の名前
+        Cancel = Cansel,
     }
 }

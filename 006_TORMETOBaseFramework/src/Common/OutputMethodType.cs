@@ -41,5 +41,9 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("プレビュー")]
         PreviewDialog = 8,
         File = TextFile,
+        /// <summary>Web（HTML）</summary>
+        Web = HTML,
+        /// <summary>表形式の出力（テキストファイル）</summary>
+        TabularOutput = TextFile,
     }
 }

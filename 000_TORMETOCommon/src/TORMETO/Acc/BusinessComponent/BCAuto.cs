@@ -11,7 +11,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// [自動仕訳] のビジネス コンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
-    public class BCAuto : BusinessComponentBase
+    public partial class BCAuto : BusinessComponentBase
     {
         /// <summary>条件に合う自動仕訳を返します。</summary>
         public virtual BusinessEntityResult<List<BEAuto>> Find(BEAutoCondition condition)

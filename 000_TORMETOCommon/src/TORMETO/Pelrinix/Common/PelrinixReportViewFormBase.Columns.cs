@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.Common
             get { return 5f; }
         }
 
-        /// <summary>左のツリーで選んでいる項目</summary>
+        /// <summary>左のツリーで選んでいる項目（設定するとツリーで選び、AfterSelect が起きます）</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TreeNode TreeViewSelectedNode
