@@ -174,5 +174,39 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S3300ListsTheOrderBacklogBySupplierAndPrintsItToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', NULL, NULL, NULL);" +
+                // order 31 to 000001: 10 ordered, 4 received (two lines); order 32 to 000002 fully received; order 33 is after April.
+                "INSERT INTO PelrinixHachu VALUES" +
+                " (1, 1, 31, 20240405, 20240420, '000001', 'P1', '商品一', NULL, NULL, NULL, NULL, 1, 10, 4, 0, 100, 1000, 100)," +
+                " (1, 2, 31, 20240405, 20240420, '000001', 'P2', '商品二', NULL, NULL, NULL, NULL, 1, 5, 0, 0, 200, 1000, 100)," +
+                " (2, 1, 32, 20240410, 20240425, '000002', 'P1', '商品一', NULL, NULL, NULL, NULL, 1, 3, 3, 0, 100, 300, 30)," +
+                " (3, 1, 33, 20240505, 20240520, '000002', 'P1', '商品一', NULL, NULL, NULL, NULL, 1, 9, 0, 0, 100, 900, 90);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S3300.MainForm>(host, "S330001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES3300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.NotNull(controller.ViewDocument);
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+
+                    BusinessEntityResult<List<BES3300>> rows = CPS3300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    Assert.Equal("000001 000002 ", string.Join("", rows.Target.Where(r => r.DataKubun == BES3300.DataKubunType.Key3).Select(r => r.Key3Code + " ")));
+                    // backlog = ordered - received; its amount = backlog x unit price
+                    Assert.Equal(new[] { 11m, 0m, 11m }, rows.Target.Select(r => r.HachuZansu));
+                    Assert.Equal(1600m, rows.Target.Last().HachuZandakaZeinuki);
+
+                    controller.CurrentCondition.OutputOrderType = AcceptOrderType.ZanOnly;
+                    Assert.Equal(2, CPS3300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Count);
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
-using TORMETO.Pelrinix.UIParts.Misc;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.Common;
 using TORMETO.UITools;

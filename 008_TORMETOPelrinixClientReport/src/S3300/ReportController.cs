@@ -525,7 +525,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 		protected override OutputDesignLayout GetOutputDesignLayout()
 		{
 			string designName;
-			LayoutEditor editor;
+			PelrinixReportLayoutEditor editor;
 			if (this.OutputCondition.OtherOutputCondition.IsTabular)
 			{
 				if (this.CurrentCondition.InjiTypeSyohin)

@@ -276,7 +276,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 												sysInfo.Nengo, condition.CalcDateFrom, condition.CalcDateTo);
 					}
 				}
-				else if (context.Item.OutputClass == OutputClass.Numeric)
+				else if (context.Item.OutputClass == OutputClass.Body)
 				{
 					// Quantity columns show only for out-of-scope items or for input-only or
 					// no-master records, using the largest quantity digit count. For other records
@@ -314,7 +314,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 		{
 			base.OnBeginItemPrint(context);
 
-            if (!String.IsNullOrEmpty(context.Item.Name) && context.Item.OutputClass == OutputClass.Numeric)
+            if (!String.IsNullOrEmpty(context.Item.Name) && context.Item.OutputClass == OutputClass.Body)
 			{
 				S3300OutputEntity record = (S3300OutputEntity)context.Record;
 				BES3300Condition condition = (BES3300Condition)((List<BES3300Condition>)context.Header)[0];
@@ -349,7 +349,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
             base.OnBeginItemExcel(context);
 
             if (!String.IsNullOrEmpty(context.Item.Name) && context.Item.OutputClass != OutputClass.Text
-                && context.Item.OutputClass == OutputClass.Numeric)
+                && context.Item.OutputClass == OutputClass.Body)
 			{
 				BES3300Condition condition = (BES3300Condition)((List<BES3300Condition>)context.Header)[0];
 				//印刷レコードを取得

@@ -117,6 +117,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.UriageKomoku1Gokei = (OnOffType)TableGateway.FromDBShort(reader, 7);
                     sysInfo.UriageKomoku2Gokei = (OnOffType)TableGateway.FromDBShort(reader, 8);
                     sysInfo.UriageKomoku3Gokei = (OnOffType)TableGateway.FromDBShort(reader, 9);
+                    sysInfo.ShireKomoku1Gokei = (OnOffType)TableGateway.FromDBShort(reader, 10);
+                    sysInfo.ShireKomoku2Gokei = (OnOffType)TableGateway.FromDBShort(reader, 11);
+                    sysInfo.ShireKomoku3Gokei = (OnOffType)TableGateway.FromDBShort(reader, 12);
+                    sysInfo.ShireKubunKeta = TableGateway.FromDBShort(reader, 13);
                 }
             }
             using (IDataReader reader = new PelrinixSysInfoZaikoGateway().Select())

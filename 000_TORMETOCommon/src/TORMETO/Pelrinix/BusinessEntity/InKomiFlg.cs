@@ -12,5 +12,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ZeiKomi = 1,
         Komi = ZeiKomi,
         InKomi = ZeiKomi,
+        含む = ZeiKomi,
     }
 }

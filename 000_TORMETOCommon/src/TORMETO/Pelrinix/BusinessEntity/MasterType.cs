@@ -7,12 +7,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>なし</summary>
         None = 0,
+        NON = None,
         /// <summary>商品（在庫を持つ通常の商品）</summary>
         Shohin = 1,
         Master = Shohin, Item = Shohin, Material = Shohin,
         /// <summary>雑商品（マスターにない商品）</summary>
         Zatsu = 2,
-        NonMaster = Zatsu, BatchInput = Zatsu,
+        NonMaster = Zatsu, BatchInput = Zatsu, INPUT_ONLY = Zatsu,
         /// <summary>諸口・サービス</summary>
         Service = 3,
         /// <summary>分類（見出し）</summary>

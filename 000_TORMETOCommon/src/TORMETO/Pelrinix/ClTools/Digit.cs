@@ -11,6 +11,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>小数なし（桁数の指定なし）</summary>
         public const int Empty = 0;
 
+        /// <summary>金額：小数なし</summary>
+        public const int Kingaku = 0;
+
         /// <summary>小数なし（金額など）</summary>
         public const int None = 0;
 

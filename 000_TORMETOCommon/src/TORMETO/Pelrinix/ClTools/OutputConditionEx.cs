@@ -48,6 +48,15 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>ページ数の指定ができる</summary>
         public bool PageNumEnabled { get; set; } = true;
 
+        /// <summary>帳票に会社名を印字するなら true</summary>
+        public bool CompanyNameEnabled { get; set; } = true;
+
+        /// <summary>「出力日」を選べるなら true</summary>
+        public bool OutputDateEnabled { get; set; } = true;
+
+        /// <summary>「出力者」を選べるなら true</summary>
+        public bool OutputUserEnabled { get; set; } = true;
+
         /// <summary>
         /// 複製を返します（色の設定とその他の指定も複製します）。
         /// </summary>

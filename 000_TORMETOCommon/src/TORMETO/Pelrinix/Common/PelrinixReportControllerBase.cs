@@ -578,7 +578,7 @@ namespace TORMETO.Pelrinix.Common
                 FilePath = path,
                 CompanyName = this.SysInfo.CompanyName,
                 KoyomiMode = this.DocumentHeader.KoyomiMode,
-                CompanyNameVisible = true,
+                CompanyNameVisible = state.OutputCondition.CompanyNameEnabled,
                 PageVisible = state.OutputCondition.OtherOutputCondition.IsPageNum,
                 PrintDateVisible = state.OutputCondition.OtherOutputCondition.IsOutputDate,
                 PrintUserInfoVisible = state.OutputCondition.OtherOutputCondition.IsOutputUser,

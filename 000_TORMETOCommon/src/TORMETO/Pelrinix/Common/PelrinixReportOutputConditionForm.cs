@@ -364,6 +364,8 @@ namespace TORMETO.Pelrinix.Common
             this.CheckOutputDetails.SetSelected(this.IndexOfDetail(DetailKomokuName), other.IsKomokuName);
             this.CheckOutputDetails.SetSelected(this.IndexOfDetail(DetailOutputTotalRow), other.IsOutputTotalRow);
             this.TabularEnabled = condition.TabularEnabled;
+            this.CheckOutputDetails.SetEnabled(this.IndexOfDetail(DetailOutputDate), condition.OutputDateEnabled);
+            this.CheckOutputDetails.SetEnabled(this.IndexOfDetail(DetailOutputUser), condition.OutputUserEnabled);
             this.TextFileVisible = this.TextFileVisible && condition.TextFileVisible;
             this.ExcelVisible = this.ExcelVisible && condition.ExcelVisible;
             this.PreviewVisible = this.PreviewVisible && condition.PreviewVisible;

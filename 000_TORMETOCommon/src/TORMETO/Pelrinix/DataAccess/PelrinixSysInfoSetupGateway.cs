@@ -11,7 +11,8 @@ namespace TORMETO.Pelrinix.DataAccess
     {
         private static readonly string[] s_Columns = new string[] {
             "SetupState", "TokuisakiKubunKeta", "SyohinKubunKeta", "TekiyoKeta",
-            "SyohinKomoku1Gokei", "SyohinKomoku2Gokei", "SyohinKomoku3Gokei", "UriageKomoku1Gokei", "UriageKomoku2Gokei", "UriageKomoku3Gokei" };
+            "SyohinKomoku1Gokei", "SyohinKomoku2Gokei", "SyohinKomoku3Gokei", "UriageKomoku1Gokei", "UriageKomoku2Gokei", "UriageKomoku3Gokei",
+            "ShireKomoku1Gokei", "ShireKomoku2Gokei", "ShireKomoku3Gokei", "ShireKubunKeta" };
 
         private static readonly string[] s_Keys = new string[0];
 
