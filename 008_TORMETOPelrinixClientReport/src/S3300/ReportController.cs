@@ -152,7 +152,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 		{
 			return new List<KomokuID>
 			{
-				KomokuID.Invalid
+				KomokuID.None
 				, KomokuID.K1Torihikisaki
 				, KomokuID.K1Syohin
 				, KomokuID.K1Bumon2
@@ -185,7 +185,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 		{
 			return new List<KomokuID>
 			{
-				KomokuID.Invalid
+				KomokuID.None
 				, KomokuID.K1Torihikisaki
 				, KomokuID.K1Syohin
 				, KomokuID.K1Bumon2
@@ -250,7 +250,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 		{
 			return new List<KomokuID>
 			{
-				KomokuID.Invalid
+				KomokuID.None
 				, KomokuID.K1Torihikisaki
 				, KomokuID.K1Syohin
 				, KomokuID.K1Bumon
@@ -970,7 +970,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 			if (this.CurrentCondition.Key1 != KomokuID.K1Torihikisaki)
 			{
 				columnList.Add("ColKey1Mei2");
-				if (this.CurrentCondition.Key1 == KomokuID.Invalid)
+				if (this.CurrentCondition.Key1 == KomokuID.None)
 				{
 					columnList.Add("ColKey1Code");
 					columnList.Add("ColKey1Mei1");
@@ -990,7 +990,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 			if (this.CurrentCondition.Key2 != KomokuID.K1Torihikisaki)
 			{
 				columnList.Add("ColKey2Mei2");
-				if (this.CurrentCondition.Key2 == KomokuID.Invalid)
+				if (this.CurrentCondition.Key2 == KomokuID.None)
 				{
 					columnList.Add("ColKey2Code");
 					columnList.Add("ColKey2Mei1");

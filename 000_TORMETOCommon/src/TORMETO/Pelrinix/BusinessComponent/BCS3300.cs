@@ -25,13 +25,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             BusinessEntityResult<List<BES3300>> result = new BusinessEntityResult<List<BES3300>>();
             KomokuID[] keys = { condition.Key1, condition.Key2, condition.Key3 };
-            if (keys.Any(key => key != KomokuID.Invalid && key != KomokuID.K1Torihikisaki && key != KomokuID.K1Syohin) || condition.Key3 == KomokuID.Invalid)
+            if (keys.Any(key => key != KomokuID.None && key != KomokuID.K1Torihikisaki && key != KomokuID.K1Syohin) || condition.Key3 == KomokuID.None)
             {
                 result.Status = BusinessStatus.Error;
                 result.SetErrorInfo("BCS33001", "発注残一覧表は仕入先・商品でだけ集計できます。");
                 return result;
             }
-            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(hani => hani != KomokuID.Invalid && hani != KomokuID.None))
+            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(hani => hani != KomokuID.None))
             {
                 result.Status = BusinessStatus.Error;
                 result.SetErrorInfo("BCS33002", "発注残一覧表は範囲を指定できません。");
@@ -92,7 +92,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 foreach (IGrouping<string, BES3300> key2 in key1.GroupBy(line => line.Key2Code ?? string.Empty).OrderBy(group => group.Key, StringComparer.Ordinal))
                 {
                     BES3300 first = key2.First();
-                    if (condition.Key2 != KomokuID.Invalid)
+                    if (condition.Key2 != KomokuID.None)
                     {
                         rows.Add(new BES3300() { DataKubun = BES3300.DataKubunType.Key2, Key1Code = first.Key1Code, Key1Mei1 = first.Key1Mei1, Key2Code = first.Key2Code, Key2Mei1 = first.Key2Mei1, Key2Mei2 = first.Key2Mei2 });
                     }
@@ -110,12 +110,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         item.SuryoKeta = bySyohin ? item.MaxSuryoKeta : -1;
                         rows.Add(item);
                     }
-                    if (condition.Key2 != KomokuID.Invalid)
+                    if (condition.Key2 != KomokuID.None)
                     {
                         rows.Add(Sum(key2, BES3300.DataKubunType.Key2Total, first));
                     }
                 }
-                if (condition.Key1 != KomokuID.Invalid)
+                if (condition.Key1 != KomokuID.None)
                 {
                     BES3300 total = Sum(key1, BES3300.DataKubunType.Key1Total, key1.First());
                     total.Key2Code = null;

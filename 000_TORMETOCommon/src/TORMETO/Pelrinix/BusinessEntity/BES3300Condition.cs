@@ -12,8 +12,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>コンストラクタ。集計項目１・２は「なし」、集計項目３は仕入先から始めます。</summary>
         public BES3300Condition()
         {
-            this.Key1 = KomokuID.Invalid;
-            this.Key2 = KomokuID.Invalid;
+            this.Key1 = KomokuID.None;
+            this.Key2 = KomokuID.None;
             this.Key3 = KomokuID.K1Torihikisaki;
         }
 
