@@ -36,7 +36,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Creates a data area named for part 008b, fills it, starts the launcher, runs the test with a PDF path, erases it all.</summary>
-        private static void InDataArea(string sql, Action<string, LauncherHost, string> test)
+        internal static void InDataArea(string sql, Action<string, LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "r008b2" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -68,7 +68,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        private static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
+        internal static void AssertPdf(BusinessEntityResult<BEOutput> result, string pdf)
         {
             Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
             Assert.True(result.Target.ExistData);
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// Launches a report with a view form from the menu, answers its condition dialog with its OK button (whatever
         /// the report calls it), fails on any other modal form or thread exception, and returns the form.
         /// </summary>
-        private static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
             var unexpected = new List<string>();

@@ -139,10 +139,9 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
         public OutputDesignLayout Edit(string callerId, string fileName, PaymentsDisplayType displayType)
         {
             // displayType is not used; the display type is taken from the condition.
-            var design = CPCommonOutputDesignFactory.Create().GetDesign(callerId, fileName).Target;
-            using (var reader = new StringReader(design.DesignLayout))
+            // The design is read from the project's design folder, as Edit(callerId, designName) reads it.
+            OutputDesignLayoutBuilder builder = new OutputDesignLayoutBuilder(PelrinixOutputControllerBase.GetDesign(callerId, fileName), m_IsExcel);
             {
-                OutputDesignLayoutBuilder builder = new OutputDesignLayoutBuilder(reader);
                 return this.EditCore(builder);
             }
         }

@@ -1090,7 +1090,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
             // Print and preview layouts get no tax rate list. Only the Excel layout is built from
             // m_UsingZeiList.
             LayoutEditorH5400 layoutEditor = new LayoutEditorH5400(base.CurrentCondition, null);
-            return ((LayoutEditor)layoutEditor).Edit(this.CallerId, name);
+            return ((PelrinixReportLayoutEditor)layoutEditor).Edit(this.CallerId, name);
         }
 
         /// <summary>
@@ -1163,7 +1163,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
 
             // Without a tax rate breakdown the base Edit is called without KingakuDisplayType. It
             // is still passed m_UsingZeiList.
-            return ((LayoutEditor)new LayoutEditorH5400(this.CurrentCondition, m_UsingZeiList)).Edit(this.CallerId, name);
+            return ((PelrinixReportLayoutEditor)new LayoutEditorH5400(this.CurrentCondition, m_UsingZeiList)).Edit(this.CallerId, name);
 
         }
 

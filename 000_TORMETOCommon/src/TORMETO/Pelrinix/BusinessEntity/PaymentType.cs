@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 入金の種別（受取手形か電子記録債権か）です。
+    /// 入金の種別（受取手形・電子記録債権、回収予定表では現金・小切手・振込・相殺・手数料控除も）です。
     /// </summary>
     public enum PaymentType
     {
@@ -13,5 +13,23 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Dendai = Densai,
         /// <summary>電子記録債権（印刷での呼び名）</summary>
         Denshi = Densai,
+        /// <summary>電子記録債権（回収予定表の条件画面での呼び名）</summary>
+        BookClaim = Densai,
+        /// <summary>受取手形（回収予定表の条件画面での呼び名）</summary>
+        ChequePaymentNote = Tegata,
+        /// <summary>現金</summary>
+        Genkin = 3,
+        Cash = Genkin, GenkinNyukin = Genkin,
+        /// <summary>小切手</summary>
+        Kogite = 4,
+        Check = Kogite, KogiteNyukin = Kogite,
+        /// <summary>振込</summary>
+        Furikomi = 5,
+        Transfer = Furikomi, FurikomiNyukin = Furikomi,
+        /// <summary>相殺</summary>
+        Sosai = 6,
+        PostClaimOffsetting = Sosai,
+        /// <summary>手数料控除</summary>
+        FeeKoujo = 7,
     }
 }

@@ -506,6 +506,11 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowOutputConditionDialog(Form parent, OutputMethodType type)
         {
+            if (type == OutputMethodType.ExcelFile)
+            {
+                this.ExportExcel(parent);
+                return;
+            }
             this.ExecuteOutput(parent, type);
         }
 

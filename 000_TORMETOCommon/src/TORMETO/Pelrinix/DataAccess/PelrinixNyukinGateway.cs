@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 入金明細（得意先からの入金。PelrinixNyukin）のゲートウェイです。売掛金は売上（税込）から入金を引いたものです。
     /// </summary>
-    public class PelrinixNyukinGateway : TableGateway
+    public partial class PelrinixNyukinGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "DenpyoNo", "Gyo", "NyukinDate", "TokuisakiCode", "Kingaku" };

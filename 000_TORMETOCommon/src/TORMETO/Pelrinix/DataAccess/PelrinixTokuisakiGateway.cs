@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 得意先マスター（PelrinixTokuisaki）のゲートウェイです。
     /// </summary>
-    public class PelrinixTokuisakiGateway : TableGateway
+    public partial class PelrinixTokuisakiGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "TokuisakiCode", "TokuisakiMei1", "TokuisakiMei2", "Jyusyo1", "Jyusyo2", "YubinBango", "TelNo", "FAXNo",

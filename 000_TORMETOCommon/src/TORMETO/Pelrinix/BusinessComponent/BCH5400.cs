@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 回収予定表を作るビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH5400 : ContextBoundObject
+    {
+        /// <summary>
+        /// 回収予定日が期間内の請求を、集計１・集計２（なし か 得意先）、回収予定日、得意先の順に並べます。請求ごとに
+        /// 回収予定額（繰越残高＋請求期間の売上）、請求の後の入金を入金種別ごとに、未収残高（回収予定額－入金）を出し、
+        /// 回収予定日・集計２・集計１の計と期間合計を付けます。得意先の回収種別が印刷条件で選ばれていない請求は出しません。
+        /// 入金種別のない入金は得意先の回収種別の入金とします。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEH5400>> CalculateOutput(BEH5400Condition condition)
+        {
+            BusinessEntityResult<List<BEH5400>> result = new BusinessEntityResult<List<BEH5400>>();
+            KomokuID[] keys = { condition.Key1, condition.Key2 };
+            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            if (keys.Any(k => k != KomokuID.None && k != KomokuID.Torihikisaki) || hanis.Any(h => h != KomokuID.None))
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCH54001", "回収予定表は得意先のほかの分類項目・出力範囲で集計できません。「なし」か「得意先」にしてください。");
+                return result;
+            }
+
+            Dictionary<string, Tuple<string, string, PaymentType, PaymentMethod>> masters = new Dictionary<string, Tuple<string, string, PaymentType, PaymentMethod>>();
+            using (IDataReader reader = new PelrinixTokuisakiGateway().SelectKaisyu())
+            {
+                while (reader.Read())
+                {
+                    masters[TableGateway.FromDBString(reader, 0)] = Tuple.Create(TableGateway.FromDBString(reader, 1), TableGateway.FromDBString(reader, 2),
+                        reader.IsDBNull(3) ? PaymentType.Genkin : (PaymentType)TableGateway.FromDBShort(reader, 3),
+                        reader.IsDBNull(4) ? PaymentMethod.Syukin : (PaymentMethod)TableGateway.FromDBShort(reader, 4));
+                }
+            }
+            // 請求（得意先コード、締日、繰越残高、売上、回収予定日）
+            List<Tuple<string, int, decimal, decimal, int>> bills = new List<Tuple<string, int, decimal, decimal, int>>();
+            using (IDataReader reader = new PelrinixSeikyuGateway().SelectAll())
+            {
+                while (reader.Read())
+                {
+                    bills.Add(Tuple.Create(TableGateway.FromDBString(reader, 0), TableGateway.FromDBInt(reader, 1), reader.GetDecimal(2), reader.GetDecimal(3), TableGateway.FromDBInt(reader, 4)));
+                }
+            }
+            // 入金（得意先コード、入金日、金額、入金種別）
+            List<Tuple<string, int, decimal, PaymentType?>> receipts = new List<Tuple<string, int, decimal, PaymentType?>>();
+            using (IDataReader reader = new PelrinixNyukinGateway().SelectForKaisyu())
+            {
+                while (reader.Read())
+                {
+                    receipts.Add(Tuple.Create(TableGateway.FromDBString(reader, 0), TableGateway.FromDBInt(reader, 1), reader.GetDecimal(2),
+                        reader.IsDBNull(3) ? (PaymentType?)null : (PaymentType)TableGateway.FromDBShort(reader, 3)));
+                }
+            }
+
+            List<BEH5400> details = new List<BEH5400>();
+            foreach (var bill in bills.Where(b => b.Item5 >= (int)condition.CalcDateFrom && b.Item5 <= (int)condition.CalcDateTo))
+            {
+                Tuple<string, string, PaymentType, PaymentMethod> master;
+                if (!masters.TryGetValue(bill.Item1, out master))
+                {
+                    master = Tuple.Create<string, string, PaymentType, PaymentMethod>(null, null, PaymentType.Genkin, PaymentMethod.Syukin);
+                }
+                if (!IsSelected(condition, master.Item3))
+                {
+                    continue;
+                }
+                List<Tuple<string, int, decimal, decimal, int>> own = bills.Where(b => b.Item1 == bill.Item1).OrderBy(b => b.Item2).ToList();
+                int index = own.IndexOf(bill);
+                int next = index + 1 < own.Count ? own[index + 1].Item2 : int.MaxValue;
+                BEH5400 row = new BEH5400()
+                {
+                    DataKubun = BEH5400.DataKubunType.Meisai,
+                    TokuisakiCode = bill.Item1,
+                    TokuisakiMei1 = master.Item1,
+                    TokuisakiMei2 = master.Item2,
+                    KaisyuSyubetsu = master.Item3,
+                    KaisyuHoho = master.Item4,
+                    KaisyuYoteibi = new IntDate(bill.Item5),
+                    SeikyuKikanFrom = index > 0 ? new IntDate(own[index - 1].Item2).AddDays(1) : IntDate.Empty,
+                    SeikyuKikanTo = new IntDate(bill.Item2),
+                    SeikyuKikanFromNew = own.Count > 1 ? new IntDate(own[own.Count - 2].Item2).AddDays(1) : IntDate.Empty,
+                    SeikyuKikanToNew = new IntDate(own[own.Count - 1].Item2),
+                    KurikoshiZandaka = bill.Item3,
+                    KaisyuYoteigaku = bill.Item3 + bill.Item4,
+                };
+                // 請求の締日の後、次の締日までの入金を、その請求の回収とします。
+                foreach (var receipt in receipts.Where(r => r.Item1 == bill.Item1 && r.Item2 > bill.Item2 && r.Item2 <= next))
+                {
+                    Add(row, receipt.Item4 ?? master.Item3, receipt.Item3);
+                }
+                row.MisyuZandaka = row.KaisyuYoteigaku - Received(row);
+                if (condition.Key1 == KomokuID.Torihikisaki)
+                {
+                    row.Key1Code = row.TokuisakiCode;
+                    row.Key1Mei1 = row.TokuisakiMei1;
+                }
+                if (condition.Key2 == KomokuID.Torihikisaki)
+                {
+                    row.Key2Code = row.TokuisakiCode;
+                    row.Key2Mei1 = row.TokuisakiMei1;
+                }
+                details.Add(row);
+            }
+
+            List<BEH5400> rows = new List<BEH5400>();
+            foreach (var key1 in details.GroupBy(d => d.Key1Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                foreach (var key2 in key1.GroupBy(d => d.Key2Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
+                {
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        BEH5400 title = key2.First().Clone();
+                        title.DataKubun = BEH5400.DataKubunType.Goukei;
+                        rows.Add(title);
+                    }
+                    foreach (var day in key2.GroupBy(d => (int)d.KaisyuYoteibi).OrderBy(g => g.Key))
+                    {
+                        rows.AddRange(day.OrderBy(d => d.TokuisakiCode, StringComparer.Ordinal));
+                        BEH5400 dayTotal = Total(BEH5400.DataKubunType.GokeiKaisyuYoteibi, day, day.First());
+                        dayTotal.KaisyuYoteibi = new IntDate(day.Key);
+                        rows.Add(dayTotal);
+                    }
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        rows.Add(Total(BEH5400.DataKubunType.ToKaisyu, key2, key2.First()));
+                    }
+                }
+                if (condition.Key1 != KomokuID.None)
+                {
+                    rows.Add(Total(BEH5400.DataKubunType.Goto, key1, key1.First()));
+                }
+            }
+            if (details.Count > 0)
+            {
+                rows.Add(Total(BEH5400.DataKubunType.Kikan, details, null));
+            }
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>得意先の回収種別が印刷条件で選ばれていれば true です（手数料控除はいつも出します）。</summary>
+        private static bool IsSelected(BEH5400Condition condition, PaymentType type)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: return condition.IsGenkin;
+                case PaymentType.Kogite: return condition.IsKogite;
+                case PaymentType.Furikomi: return condition.IsFurikomi;
+                case PaymentType.Tegata: return condition.IsTegata;
+                case PaymentType.Sosai: return condition.IsSosai;
+                case PaymentType.Densai: return condition.IsDensai;
+                default: return true;
+            }
+        }
+
+        /// <summary>入金を入金種別の欄に加えます（手数料控除は相殺の欄です）。</summary>
+        private static void Add(BEH5400 row, PaymentType type, decimal amount)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: row.Genkin += amount; break;
+                case PaymentType.Kogite: row.Kogite += amount; break;
+                case PaymentType.Furikomi: row.Furikomi += amount; break;
+                case PaymentType.Tegata: row.Tegata += amount; break;
+                case PaymentType.Densai: row.Densai += amount; break;
+                default: row.Sosai += amount; break;
+            }
+        }
+
+        /// <summary>行の入金の合計です。</summary>
+        private static decimal Received(BEH5400 row)
+        {
+            return row.Genkin + row.Kogite + row.Furikomi + row.Tegata + row.Sosai + row.Densai;
+        }
+
+        /// <summary>明細の金額を合計した行を作ります（集計キーは見本の行から写します）。</summary>
+        private static BEH5400 Total(BEH5400.DataKubunType kubun, IEnumerable<BEH5400> details, BEH5400 sample)
+        {
+            List<BEH5400> list = details.ToList();
+            return new BEH5400()
+            {
+                DataKubun = kubun,
+                Key1Code = sample != null ? sample.Key1Code : null,
+                Key1Mei1 = sample != null ? sample.Key1Mei1 : null,
+                Key2Code = sample != null ? sample.Key2Code : null,
+                Key2Mei1 = sample != null ? sample.Key2Mei1 : null,
+                KurikoshiZandaka = list.Sum(d => d.KurikoshiZandaka),
+                KaisyuYoteigaku = list.Sum(d => d.KaisyuYoteigaku),
+                Genkin = list.Sum(d => d.Genkin),
+                Kogite = list.Sum(d => d.Kogite),
+                Furikomi = list.Sum(d => d.Furikomi),
+                Tegata = list.Sum(d => d.Tegata),
+                Sosai = list.Sum(d => d.Sosai),
+                Densai = list.Sum(d => d.Densai),
+                MisyuZandaka = list.Sum(d => d.MisyuZandaka),
+            };
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TORMETO.Pelrinix.ClTools
+{
+    public static partial class Digit
+    {
+        /// <summary>小数なし（回収予定表の金額）</summary>
+        public const int DigitZero = 0;
+    }
+}

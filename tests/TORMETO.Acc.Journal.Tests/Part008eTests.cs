@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008b's later H reports (session 3): each is launched from the menu into a data area of its own, its condition
+    /// dialog answered, its rows checked and printed to PDF through its own controller.
+    /// </summary>
+    [Collection("Part008b report log-on")]
+    public class Part008eTests
+    {
+        [Fact]
+        public void H5400ListsTheBillsDueInThePeriodWithTheirReceiptsByKindAndPrintsThemToPdf()
+        {
+            int today = (int)IntDate.Today;
+            int billed = (int)IntDate.Today.AddDays(-30);
+            Part008b2Tests.InDataArea(
+                // 000001 pays by transfer (5), 000002 in cash (3), 000003 by bill (1).
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, KaisyuSyubetsu, KaisyuHoho) VALUES ('000001', '一番商店', 5, 2), ('000002', '二番百貨店', 3, 0), ('000003', '三番商会', 1, 1);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', " + billed + ", 1000, 500, " + today + "), ('000002', " + billed + ", 0, 800, " + today + "), ('000003', " + billed + ", 0, 300, " + today + ");" +
+                // 000001's receipt has no kind (its own kind, transfer); 000002 paid by cheque (4).
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, " + (int)IntDate.Today.AddDays(-10) + ", '000001', 1200, NULL), (2, 1, " + (int)IntDate.Today.AddDays(-5) + ", '000002', 300, 4);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008b2Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H5400.MainForm>(host, "H5400", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH5400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.IsTegata = false;
+
+                    // details (1) of the day, the collection-day total (3), the period total (9); 000003 pays by bill, not chosen.
+                    BusinessEntityResult<List<BEH5400>> rows = CPH5400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("1/000001/1500/1200/0/300 1/000002/800/0/300/500 3//2300/1200/300/800 9//2300/1200/300/800",
+                        string.Join(" ", rows.Target.Select(r => (int)r.DataKubun + "/" + r.TokuisakiCode + "/" + r.KaisyuYoteigaku.ToString("0") + "/" + r.Furikomi.ToString("0") + "/" + r.Kogite.ToString("0") + "/" + r.MisyuZandaka.ToString("0"))));
+
+                    Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+    }
+}
