@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Client.Common.OutputClients;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;

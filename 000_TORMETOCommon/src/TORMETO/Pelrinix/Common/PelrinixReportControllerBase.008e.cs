@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
@@ -55,6 +56,86 @@ namespace TORMETO.Pelrinix.Common
             {
                 TormetoMessageBox.ShowExclamation(parent, ex.Message, this.Caption);
             }
+        }
+        /// <summary>
+        /// テキスト ファイル（CSV）を作ります。出力先を選ばせ、選んでいる印刷条件の行を書きます。
+        /// </summary>
+        /// <param name="owner">親の画面</param>
+        public virtual void CreateTextFile(Form owner)
+        {
+            string path;
+            using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "CSV ファイル (*.csv)|*.csv|テキスト ファイル (*.txt)|*.txt", FileName = this.Caption + ".csv" })
+            {
+                if (dialog.ShowDialog(owner) != DialogResult.OK)
+                {
+                    return;
+                }
+                path = dialog.FileName;
+            }
+            BusinessEntityResult<BEOutput> result = this.OutputToTextFile(path);
+            if (result.Status != BusinessStatus.Ok)
+            {
+                TormetoBusinessErrorBox.Show(owner, result);
+                return;
+            }
+            if (!result.Target.ExistData)
+            {
+                TormetoMessageBox.ShowInformation(owner, "対象データがありません。", this.Caption);
+            }
+        }
+
+        /// <summary>
+        /// 選んでいる印刷条件の行を、項目名の行を先頭にしたカンマ区切りのテキスト ファイルに書きます。
+        /// 項目は CreateTextFormat、行は ExecuteOutputHelperTextFile が決めます。
+        /// </summary>
+        /// <param name="path">出力先</param>
+        /// <returns>出力の結果</returns>
+        public BusinessEntityResult<BEOutput> OutputToTextFile(string path)
+        {
+            OutputWorkerStateBase state = this.CreateDisplayViewState((T)this.CurrentCondition.CloneBySerializer(), this.OutputCondition.CloneEx());
+            TextFileCreator creator = new TextFileCreator();
+            creator.DocumentHeader = new OutputDocumentHeader()
+            {
+                FilePath = path,
+                TextFileSeparator = TextFileSeparator.Comma,
+                TextFileItemNameHeader = true,
+            };
+            this.CreateTextFormat(creator.TextFormat);
+            creator.Document = this.GetOutputDocumentText();
+            creator.Document.Header = new List<T>() { state.Condition };
+            try
+            {
+                creator.PrepareDocument(this.MainForm, null);
+                this.ExecuteOutputHelperTextFile(new WaitContext(null), state, null, creator);
+                if (state.ErrorInfo != null)
+                {
+                    BusinessEntityResult<BEOutput> error = new BusinessEntityResult<BEOutput>() { Target = new BEOutput() };
+                    error.SetErrorInfo(state.ErrorInfo.ErrorCode, state.ErrorInfo.ErrorMessage);
+                    return error;
+                }
+                creator.Cancel = state.Cancel;
+                return creator.FinalizeDocument();
+            }
+            finally
+            {
+                creator.Close();
+            }
+        }
+
+        /// <summary>テキスト出力の出力ドキュメントを作ります（既定では印刷と同じものです）。</summary>
+        protected virtual OutputDocument GetOutputDocumentText()
+        {
+            return this.GetOutputDocument(this.OutputCondition);
+        }
+
+        /// <summary>テキスト出力の行をテキスト ファイルの作成者に渡します。テキスト出力のない帳票は何も渡しません。</summary>
+        protected virtual void ExecuteOutputHelperTextFile(WaitContext context, OutputWorkerStateBase workerState, OutputEngine outputEngine, TextFileCreator textFileCreator)
+        {
+        }
+
+        /// <summary>テキスト出力の項目（列）を決めます。</summary>
+        protected virtual void CreateTextFormat(OutputTextFormat textFormat)
+        {
         }
     }
 }

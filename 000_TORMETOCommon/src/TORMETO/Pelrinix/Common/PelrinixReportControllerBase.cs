@@ -511,6 +511,11 @@ namespace TORMETO.Pelrinix.Common
                 this.ExportExcel(parent);
                 return;
             }
+            if (type == OutputMethodType.TextFile)
+            {
+                this.CreateTextFile(parent);
+                return;
+            }
             this.ExecuteOutput(parent, type);
         }
 
