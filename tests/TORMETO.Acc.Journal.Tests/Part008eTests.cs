@@ -41,5 +41,49 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+        [Fact]
+        public void H7400ListsTheReceivableBalancesWritesThemToATextFileAndPrintsThemToPdf()
+        {
+            IntDate today = IntDate.Today;
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, KaisyuSyubetsu) VALUES ('000001', '一番商店', 5), ('000002', '二番百貨店', 3);" +
+                // 000001 sold 1100 before the period; in it 2000+200 at 10% and 500+40 at 8%. 000002 sold 300+30 in the period.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + (int)today.AddDays(-40) + ", '000001', 'S1', 1000, 100), (2, 1, " + (int)today.AddDays(-5) + ", '000001', 'S1', 2000, 200)," +
+                " (2, 2, " + (int)today.AddDays(-5) + ", '000001', 'S2', 500, 40), (3, 1, " + (int)today + ", '000002', 'S1', 300, 30);" +
+                // 000001 paid 500 without a kind (its own kind, transfer); 000002 paid 100 by cheque (4).
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, " + (int)today.AddDays(-3) + ", '000001', 500, NULL), (2, 1, " + (int)today + ", '000002', 100, 4);" +
+                // a bill of 000001 falls due after the period.
+                "INSERT INTO PelrinixTegata VALUES (1, 1, " + (int)today.AddDays(-2) + ", '000001', 1, " + (int)today.AddDays(30) + ", 700, 'T1', NULL, 0, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008b2Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H7400.MainForm>(host, "H7400", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH7400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = today.AddDays(-30);
+                    controller.CurrentCondition.CalcDateTo = today;
+
+                    // A previous balance, B receipts, C sales, D tax, E balance, sales receivables (E + bills); 7 is the period total.
+                    BusinessEntityResult<List<BEH7400>> rows = CPH7400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("1/000001/1100/500/2500/240/3340/4040 1/000002/0/100/300/30/230/230 7//1100/600/2800/270/3570/4270",
+                        string.Join(" ", rows.Target.Select(r => (int)r.DataKubun + "/" + r.TokuisakiCode + "/" + r.KurikoshiZandaka.ToString("0") + "/" + r.NyukinGokei.ToString("0") + "/" +
+                            r.Uriagedaka.ToString("0") + "/" + r.SyohizeiTo.ToString("0") + "/" + r.SashihikiZandaka.ToString("0") + "/" + r.UriageSaiken.ToString("0"))));
+
+                    string csv = System.IO.Path.ChangeExtension(pdf, ".csv");
+                    try
+                    {
+                        // CreateTextFile reads the rows and rates before it asks for the file; the test does the same, then writes the file.
+                        controller.GetType().GetMethod("SetUsingZeiritsuList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                        Assert.True(controller.OutputToTextFile(csv).Status == BusinessStatus.Ok);
+                        string[] lines = System.IO.File.ReadAllLines(csv, System.Text.Encoding.GetEncoding(932));
+                        Assert.Equal(4, lines.Length);
+                        Assert.Contains("\"000001\"", lines[1]);
+                    }
+                    finally
+                    {
+                        System.IO.File.Delete(csv);
+                    }
+                    Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -30,6 +30,7 @@ namespace TORMETO.BaseFramework
         EXCEL = Excel,
         XLS = Excel,
         ExcelBook = Excel,
+        Excel_Csv = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

@@ -131,10 +131,10 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
         /// <param name="fileName"></param>
         public OutputDesignLayout Edit(string callerId, string fileName)
         {
-            using (System.IO.StringReader sr = new System.IO.StringReader(CPCommonOutputDesignFactory.Create().GetDesign(callerId, fileName).Target.DesignLayout))
+            // The design is read from the project's design folder, as PelrinixReportLayoutEditor.Edit reads it.
             {
                 //ビルダーにセット
-                OutputDesignLayoutBuilder builder = new OutputDesignLayoutBuilder(sr);
+                OutputDesignLayoutBuilder builder = new OutputDesignLayoutBuilder(PelrinixOutputControllerBase.GetDesign(callerId, fileName), true);
 
                 //編集する
                 return EditCore(builder);

@@ -94,7 +94,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400 {
 
             // 金額表示区分
             switch (m_Condition.AmountDisplayType) {
-                case AmountDisplayType.Zeinuki:
+                case AmountDisplayType.None:
                     invisibles.Add("ColUriagedaka");
                     invisibles.Add("ColSyohizeiTo");
                     invisibles.Add("ColUchiSyohizeiTo");
@@ -103,7 +103,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400 {
                     invisibles.Add("ColZeikomiUriage");
                     invisibles.Add("ColUchiSyohizeiTo");
                     break;
-                case AmountDisplayType.None:
+                case AmountDisplayType.ZeiNuki:
                     invisibles.Add("ColUchiSyohizeiTo");
                     break;
                 // Tax-included plus tax-excluded keeps ColZeikomiUriage and ColUchiSyohizeiTo and

@@ -823,7 +823,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
 
             //消費税
             switch (this.ReportController.CurrentCondition.AmountDisplayType) {
-                case AmountDisplayType.Both:
+                case AmountDisplayType.None:
                     setWidth("ColZeinukiUriagedaka", 0);
                     setWidth("ColSyohizei", 0);
                     setWidth("ColUchizeiTo", 0);

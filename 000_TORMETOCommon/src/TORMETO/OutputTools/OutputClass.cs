@@ -54,5 +54,9 @@ namespace TORMETO.OutputTools
 
         // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
         Undefined = Header,
+
+        // 売掛金残高表の呼び名（固定の見出し項目・行ごとの明細項目）
+        FixedOutputItem = Header,
+        RowOutputItem = Body,
     }
 }

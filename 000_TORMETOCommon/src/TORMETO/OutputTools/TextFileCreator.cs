@@ -15,7 +15,7 @@ namespace TORMETO.OutputTools
     /// 項目は <see cref="TextFormat"/> の並びで、値はレコードの同じ名前のプロパティから取り、ドキュメントの項目の処理（OnBeginItem）で変えられます。
     /// 区切りは DocumentHeader.TextFileSeparator（固定長・カンマ・タブ）です。
     /// </summary>
-    public class TextFileCreator
+    public partial class TextFileCreator
     {
         private DocumentContext m_Context;
         private BusinessEntityResult<BEOutput> m_Result;
@@ -63,7 +63,7 @@ namespace TORMETO.OutputTools
         /// 出力の準備をします。この後、ドキュメントに AddRecords でレコードを入れられます。
         /// </summary>
         /// <param name="owner">親の画面</param>
-        /// <param name="options">使いません（印刷の出力エンジンと同じ呼び方のため）</param>
+        /// <param name="options">出力ドキュメントが処理の間に読む呼び出し元の状態（DocumentContext.ClientState）</param>
         public bool PrepareDocument(IWin32Window owner, object options)
         {
             if (this.DocumentHeader == null)
@@ -83,6 +83,7 @@ namespace TORMETO.OutputTools
             m_Result = new BusinessEntityResult<BEOutput> { Target = new BEOutput() };
             m_Context = new DocumentContext(new OutputDesignLayout());
             m_Context.DocumentHeader = this.DocumentHeader;
+            m_Context.ClientState = options;
             m_Context.OutputType = OutputType.TextFile;
             this.Document.TextFileCreator = this;
             m_Context.ProcessState = OutputProcessState.Document;
@@ -96,7 +97,7 @@ namespace TORMETO.OutputTools
         public BusinessEntityResult<BEOutput> ExecuteCurrentDocument()
         {
             this.ThrowIfNotPrepared();
-            m_Result.Target.ExistData = this.Document.RecordsCount != 0;
+            m_Result.Target.ExistData = m_Result.Target.ExistData || this.Document.RecordsCount != 0;
             if (m_Context.Cancel || m_Result.Status == BusinessStatus.Error)
             {
                 return m_Result;
@@ -135,7 +136,7 @@ namespace TORMETO.OutputTools
         public BusinessEntityResult<BEOutput> FinalizeDocument()
         {
             this.ThrowIfNotPrepared();
-            m_Result.Target.ExistData = this.Document.RecordsCount != 0;
+            m_Result.Target.ExistData = m_Result.Target.ExistData || this.Document.RecordsCount != 0;
             if (m_Context.Cancel)
             {
                 this.Document.OnCancelDocument(m_Context);
@@ -255,6 +256,10 @@ namespace TORMETO.OutputTools
             if (value == null)
             {
                 return string.Empty;
+            }
+            if (!string.IsNullOrEmpty(item.Format))
+            {
+                return string.Format(CultureInfo.InvariantCulture, item.Format, value);
             }
             if (isNumber && value is IFormattable && !(value is Enum))
             {

@@ -3,7 +3,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// テキスト ファイルに出力する項目（列）１つの書式です。値はレコードの同じ名前のプロパティから取ります。
     /// </summary>
-    public class TextItem
+    public partial class TextItem
     {
         public TextItem(string name, int length)
             : this(name, name, length, TextItemType.String)

@@ -22,7 +22,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Cash = Genkin, GenkinNyukin = Genkin,
         /// <summary>小切手</summary>
         Kogite = 4,
-        Check = Kogite, KogiteNyukin = Kogite,
+        Check = Kogite, KogiteNyukin = Kogite, Kogitte = Kogite,
         /// <summary>振込</summary>
         Furikomi = 5,
         Transfer = Furikomi, FurikomiNyukin = Furikomi,
@@ -31,5 +31,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         PostClaimOffsetting = Sosai,
         /// <summary>手数料控除</summary>
         FeeKoujo = 7,
+        /// <summary>値引</summary>
+        Nebiki = 8,
+        /// <summary>その他</summary>
+        Sonota = 9,
     }
 }

@@ -105,7 +105,7 @@ namespace TORMETO.Pelrinix.Common
             creator.Document.Header = new List<T>() { state.Condition };
             try
             {
-                creator.PrepareDocument(this.MainForm, null);
+                creator.PrepareDocument(this.MainForm, state.Condition);
                 this.ExecuteOutputHelperTextFile(new WaitContext(null), state, null, creator);
                 if (state.ErrorInfo != null)
                 {

@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
     /// <summary>
     /// リストボックスの１項目（キーと表示名、チェックと使用可否）です。
     /// </summary>
-    public class PelrinixListBoxItem
+    public partial class PelrinixListBoxItem
     {
         /// <summary>コンストラクタ</summary>
         /// <param name="key">キー</param>
