@@ -8,13 +8,8 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.UIParts.CodeSet;
-using TORMETO.Acc.Journal.Utility;
-using TORMETO.Acc.UIParts.Window;
-using TORMETO.Acc.Client.Journal.Z000.Utility;
-using TORMETO.Acc.ClTools.Util;
 using TORMETO.Acc.UIParts.Date;
 using TORMETO.Services;
-using TORMETO.Acc.Journal.Common;
 using TORMETO.ControlUtil;
 using TORMETO.Acc.UIParts.CondSetting;
 using TORMETO.ClientTemplates.OutputClients;
@@ -216,7 +211,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 		/// <summary>
 		/// マスタの税区分を設定します。
 		/// </summary>
-		void SetMasterTaxClass(int row, DrCrMode drCrMode, BETaxClass taxClass, bool isSetCell)
+		void SetMasterTaxClass(int row, DrCrMode drCrMode, BETaxClass taxClass, bool isSetCell = true)
 		{
 			IDrCrDefine define = GetDrCrDefine(drCrMode);
 			// A null tax class stores id 0 and blanks the code cell. Tax is recalculated in both
