@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
@@ -651,7 +652,7 @@ namespace TORMETO.OutputTools
 		/// </summary>
 		private void ConvertDesignRect()
 		{
-			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)))
+			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)).Cast<OutputClass>().Distinct())
 			{
 				foreach (OutputItem outputItem in GetItemCollectionSource(outputClass))
 				{
@@ -1508,7 +1509,7 @@ namespace TORMETO.OutputTools
 			bool isRowBase = this.m_DesignSource.Page.RowBase;
 			OutputItemCollection temp = new OutputItemCollection();
 
-			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)))
+			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)).Cast<OutputClass>().Distinct())
 			{
 				foreach (OutputItem outputItemSource in this.GetItemCollectionSource(outputClass))
 				{
@@ -1633,7 +1634,7 @@ namespace TORMETO.OutputTools
 							});
 			}
 
-			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)))
+			foreach (OutputClass outputClass in Enum.GetValues(typeof(OutputClass)).Cast<OutputClass>().Distinct())
 			{
 				this.GetItemCollection(outputClass).ForEach(
 							delegate(OutputItem outputItem)
