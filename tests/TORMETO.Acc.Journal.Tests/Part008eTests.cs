@@ -38,6 +38,9 @@ namespace TORMETO.Acc.Journal.Tests
                         string.Join(" ", rows.Target.Select(r => (int)r.DataKubun + "/" + r.TokuisakiCode + "/" + r.KaisyuYoteigaku.ToString("0") + "/" + r.Furikomi.ToString("0") + "/" + r.Kogite.ToString("0") + "/" + r.MisyuZandaka.ToString("0"))));
 
                     Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    controller.CurrentCondition.Key1 = KomokuID.Keiri1;
+                    Assert.True(CPH5400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Status == BusinessStatus.Error);
                     form.Close();
                 });
         }
