@@ -97,6 +97,7 @@ namespace TORMETO.Pelrinix.Common
             creator.DocumentHeader = new OutputDocumentHeader()
             {
                 FilePath = path,
+                OutputType = OutputType.TextFile,
                 TextFileSeparator = TextFileSeparator.Comma,
                 TextFileItemNameHeader = true,
             };
