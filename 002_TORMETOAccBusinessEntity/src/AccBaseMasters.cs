@@ -1524,7 +1524,9 @@ namespace TORMETO.Acc.BusinessEntity
         Include
         ,
         /// <summary>税込管理（他の版の名前）</summary>
-        TotalConnection = Include
+        TotalConnection = Include,
+        /// <summary>税込管理（他の版の名前）</summary>
+        TaxIn = Include
     }
 
     /// <summary>取込区分</summary>

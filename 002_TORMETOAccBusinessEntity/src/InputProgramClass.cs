@@ -27,6 +27,10 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldTextAttribute("預金通帳入力")]
         Yokin = 0x0004,
 
+        /// <summary>帳簿入力</summary>
+        [EnumFieldTextAttribute("帳簿入力")]
+        Account = 0x0005,
+
         /// <summary>高速入力</summary>
         [EnumFieldTextAttribute("高速入力")]
         Kousoku = 0x0006,
@@ -34,6 +38,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>取引合計入力</summary>
         [EnumFieldTextAttribute("取引合計入力")]
         Torihiki = 0x0007,
+
+        /// <summary>配賦入力</summary>
+        [EnumFieldTextAttribute("配賦入力")]
+        Fuhu = 0x0008,
 
         /// <summary>給与データ受入</summary>
         [EnumFieldTextAttribute("給与データ受入")]
