@@ -8,6 +8,7 @@ using System.Threading;
 
 using TORMETO.UITools;
 using TORMETO.OutputTools;
+using PaperDirection = TORMETO.OutputTools.PaperDirection;
 using TORMETO.Services;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
