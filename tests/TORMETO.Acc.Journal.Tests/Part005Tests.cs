@@ -1467,6 +1467,21 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccComboBoxSetting_InputProgramClass_BindsEntityAndControl()
+        {
+            var condition = new ConditionEx { ConditionData = new ConditionData(), InputProgramClass = TORMETO.Acc.BusinessEntity.InputProgramClass.Fuhu };
+            using (var setting = new AccComboBoxSetting { ComboBoxConditionItemType = ComboBoxConditionItemType.InputProgramClass, BindingEntity = condition })
+            {
+                setting.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal("配賦入力", setting.SelectedItem.ToString());
+
+                setting.SelectedIndex = 5;
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.InputProgramClass.Account, condition.InputProgramClass);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
