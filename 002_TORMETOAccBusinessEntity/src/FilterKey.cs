@@ -5,6 +5,7 @@ namespace TORMETO.Acc.BusinessEntity {
     /// <summary>
     /// フィルターの検索キー
     /// </summary>
+    [System.Serializable]
     public class FilterKey : PTupleBase {
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// equality, hashing and ordering in which text follows a chosen collation; everything that is
     /// not text uses the default comparers.
     /// </summary>
+    [System.Serializable]
     public abstract class PTupleBase : IComparable
     {
         public int Size

@@ -1482,6 +1482,26 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccOutputConditionDialogBase_OkStoresTheChosenPdfOutput()
+        {
+            var condition = new OutputConditionEx { ConditionData = new ConditionData() };
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p005_output.pdf");
+            condition.GetOutputMethodCondition(OutputMethodType.PdfFile).FilePath = path;
+            using (var dialog = new AccOutputConditionDialogBase { BindingEntity = condition, ProgramName = "p005" })
+            {
+                dialog.Show();
+                dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(OutputType.Pdf, dialog.DocumentHeader.OutputType);
+                Assert.Equal(path, dialog.DocumentHeader.FilePath);
+                Assert.Equal(OutputMethodType.PdfFile, condition.OutputMethodType);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
