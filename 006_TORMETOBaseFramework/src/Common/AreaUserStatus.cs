@@ -9,5 +9,9 @@ namespace TORMETO.BaseFramework
         Enabled = 1,
         Available = Enabled,
         UseAvailable = Enabled,
+        // 004b: 他の版の名前
+        Activated = Enabled,
+        // 004b: 他の版の名前
+        ENABLED = Enabled,
     }
 }

@@ -14,10 +14,18 @@ namespace TORMETO.BaseFramework
         /// <summary>プリンター</summary>
         Print = 1,
         Printer = Print,
+        /// <summary>帳票（用紙）への印刷</summary>
+        OutputForm = Print,
 
         /// <summary>PDF</summary>
         Pdf = 2,
         PDF = Pdf,
+        /// <summary>しおり付きの文書（PDF）。これ以下の値は Excel 以外の出力です</summary>
+        RichEdit = Pdf,
+        /// <summary>印刷・プレビュー（PDF を通ります）</summary>
+        PrintAndPreview = Pdf,
+        /// <summary>しおりを付ける出力（PDF）</summary>
+        SecurityCheck = Pdf,
 
         /// <summary>テキストファイル</summary>
         Text = 3,
@@ -29,6 +37,8 @@ namespace TORMETO.BaseFramework
         ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
+        Edit = Excel,
+        ExcelConvert = Excel,
         ExcelBook = Excel,
 
         /// <summary>Word</summary>
@@ -43,10 +53,18 @@ namespace TORMETO.BaseFramework
         CSV = Csv,
         csv = Csv,
         CsvFile = Csv,
+        /// <summary>表形式（計の行を出さない出力。CSV と同じ）</summary>
+        Tabular = Csv,
 
         /// <summary>電子保存</summary>
         EDOC = 8,
         Journal = 9,
         Create = TextFile,
+        /// <summary>ファイル（PDF）</summary>
+        File = Pdf,
+        /// <summary>Excel（選んだセルへの出力）</summary>
+        EXCELSelectCell = Excel,
+        /// <summary>CSV</summary>
+        OutputCSV = Csv,
     }
 }
