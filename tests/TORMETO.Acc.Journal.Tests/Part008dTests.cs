@@ -142,6 +142,33 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA500RanksTheStockByAmountAndPrintsItToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', '', '商品A1', '個', 10, 0, 100, 0), ('01', 'B1', '', '商品B1', '個', 1, 0, 5000, 0), ('01', 'C1', '', '商品C1', '個', 2, 0, 1000, 0)," +
+                " ('02', 'A1', '', '商品A1', '個', 30, 0, 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SA500.MainForm>(host, "SA500", callerId);
+                    var controller = (PelrinixReportControllerBase<BESA500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.JuniMax = 2;
+
+                    // all warehouses: B1 5000, A1 4000 (10 + 30 x 100); C1 2000 is out of the ranking; total 11000
+                    List<BESA500> rows = CPSA500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    Assert.Equal("1/B1/5000/45.5 2/A1/4000/81.8 0//2000/100.0 0//11000/100.0", string.Join(" ", rows.Select(r => r.Juni + "/" + r.SyohinCode + "/" + r.ZaikoKingaku.ToString("0") + "/" + r.KoseiRitsuRuikeiKingaku.ToString("0.0"))));
+                    Assert.Equal(BESA500.DataKubunType.Junigai, rows[2].DataKubun);
+
+                    controller.CurrentCondition.IsSokoGoto = true;
+                    Assert.Equal(new[] { "01", "01", "01", "01", "02", "02" }, CPSA500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(r => r.SokoCode));
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void SA600ListsTheBookStockToCountAndPrintsItToPdf()
         {
             InDataArea(

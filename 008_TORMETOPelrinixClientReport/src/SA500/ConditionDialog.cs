@@ -30,7 +30,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
 
         public ConditionDialog(
             ReportController controller)
-            : base((PelrinixReportControllerCore)controller)
+            : base(controller)
         {
             InitializeComponent();
 

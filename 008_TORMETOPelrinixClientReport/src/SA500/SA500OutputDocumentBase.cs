@@ -6,17 +6,17 @@ using TORMETO.ClientTemplates.Common;
 using TORMETO.Controls;
 using TORMETO.EDocIntegration;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.Pelrinix.ClientProxy.Report;
+
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Db;
+
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.UITools;
-using TORMETO.Pelrinix.Common.Utilities;
+
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.BusinessEntity.DataSetExtensions;
+
 
 namespace TORMETO.Pelrinix.Client.Report.SA500
 {

@@ -55,6 +55,8 @@ namespace TORMETO.OutputTools
         // 見出しの文字（ヘッダ）とデータの明細（ボディ）の呼び名
         Label = Header,
         Data = Body,
+        // 見出し（ヘッダ）の呼び名
+        Caption = Header,
 
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,

@@ -4,5 +4,11 @@ namespace TORMETO.Pelrinix.ClTools
     {
         /// <summary>支払額：小数なし</summary>
         public const int Shiharai = 0;
+
+        /// <summary>小数なし（金額）</summary>
+        public const int NotExist = 0;
+
+        /// <summary>小数１桁（構成比）</summary>
+        public const int Percent1 = 1;
     }
 }

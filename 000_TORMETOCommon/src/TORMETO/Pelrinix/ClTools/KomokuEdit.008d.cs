@@ -32,5 +32,11 @@ namespace TORMETO.Pelrinix.ClTools
         {
             return EditBunruiId(id, sysInfo, false);
         }
+
+        /// <summary>「順位外」の見出しを、商品のコードと名称の間の空白まで（コード桁数＋２）の幅に揃えます。</summary>
+        public static string EditJunigai(int syohinKeta)
+        {
+            return "順  位  外".PadRightSpace(syohinKeta + 2);
+        }
     }
 }
