@@ -38,6 +38,7 @@ namespace TORMETO.BaseFramework
         EXCEL = Excel,
         XLS = Excel,
         ExcelConvert = Excel,
+        Edit = Excel,
         ExcelBook = Excel,
 
         /// <summary>Word</summary>
@@ -59,5 +60,11 @@ namespace TORMETO.BaseFramework
         EDOC = 8,
         Journal = 9,
         Create = TextFile,
+        /// <summary>ファイル（PDF）</summary>
+        File = Pdf,
+        /// <summary>Excel（選んだセルへの出力）</summary>
+        EXCELSelectCell = Excel,
+        /// <summary>CSV</summary>
+        OutputCSV = Csv,
     }
 }

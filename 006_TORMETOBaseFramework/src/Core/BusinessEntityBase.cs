@@ -109,6 +109,21 @@ namespace TORMETO.BaseFramework
                 }
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    // readonly のリスト（コンストラクタで作ったもの）は共有せず、コピー先自身のリストに中身を写します。
+                    System.Collections.IList targetList = field.IsInitOnly ? field.GetValue(obj) as System.Collections.IList : null;
+                    System.Collections.IList sourceList = field.GetValue(this) as System.Collections.IList;
+                    if (targetList != null && sourceList != null && !targetList.IsReadOnly && !targetList.IsFixedSize)
+                    {
+                        if (!object.ReferenceEquals(targetList, sourceList))
+                        {
+                            targetList.Clear();
+                            foreach (object item in sourceList)
+                            {
+                                targetList.Add(item);
+                            }
+                        }
+                        continue;
+                    }
                     field.SetValue(obj, field.GetValue(this));
                 }
             }

@@ -55,9 +55,9 @@ namespace TORMETO.OutputTools
         // 見出しの文字（ヘッダ）とデータの明細（ボディ）の呼び名
         Label = Header,
         Data = Body,
-        // 見出し（ヘッダ）の呼び名
-        Caption = Header,
 
+        // 行（明細）の項目の呼び名
+        Gyou = Body,
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,
         ExcelOutput = Body,
@@ -72,5 +72,11 @@ namespace TORMETO.OutputTools
 
         // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
         Undefined = Header,
+        // 帳票ファイル全体の見出し（ヘッダ）と印字仕様の明細（ボディ）の呼び名
+        File = Header,
+        Caption = Header,
+        TITLE = Header,
+        DETAIL = Body,
+        PrintSpec = Body,
     }
 }

@@ -26,12 +26,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>支払種別「その他」の名称</summary>
         public string ShiharaiSyubetsuSonotaMei { get; set; } = "その他";
 
-        /// <summary>出荷先（預り先）のコードの桁数（得意先のコードの桁数）</summary>
-        public int SyukasakiKeta
-        {
-            get { return this.TokuisakiKeta; }
-        }
-
         /// <summary>日付の入力欄の暦（年号の表示のとおり）</summary>
         public TORMETO.Controls.CalendarStyle CalendarStyle
         {

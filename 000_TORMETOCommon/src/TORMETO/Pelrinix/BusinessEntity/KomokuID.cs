@@ -7,8 +7,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>なし</summary>
         None = 0,
-        ALL,
-        AiteSoko,
+        ALL = None, // 「全て」（キーなし）の呼び名。後の値を変えないよう次に値を付けます
+        AiteSoko = 2,
         All,
         Ank_Syohin,
         AnpanKubunCodeKaishi,
@@ -204,8 +204,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         EigyoshoKubun2,
         EigyouKakari,
         EigyouTantoushaCode,
-        Empty,
-        Emsb,
+        Empty = None, // キーなしの呼び名
+        Emsb = 199,
         Emsb2Kbn,
         EmsbCode,
         EmsbKbn,
@@ -534,7 +534,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KokyakuKubun3,
         KokyakuKubun4,
         KokyakuKubun5,
-        Komatsu,
         Komoku1,
         Komoku130,
         Komoku148,
@@ -643,8 +642,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NENGAPPI,
         NO,
         NON,
-        NULL,
-        Nai,
+        NULL = None, // キーなしの呼び名。後の値を変えないよう次に値を付けます
+        Nai = 638,
         NaiyoBetuYouken,
         NashiA,
         NebanLot,
@@ -679,8 +678,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NyukinbiSyukei4,
         NyukinbiTsuki,
         NyukoDenpyo_SokoCode,
-        Omit,
-        OrderClientSummaryTable,
+        Omit = None, // キーなしの呼び名。後の値を変えないよう次に値を付けます
+        OrderClientSummaryTable = 674,
         Other,
         OtherAmountTotal,
         OutputKubun3,
@@ -801,9 +800,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SeihinEMSKubun,
         SeihinKeitaiKey,
         SeihinKey,
-        SeihinKomoku,
         SeihinKomokuZaikoKomokuTogo,
-        SeihinLot,
         SeihinLotKomoku,
         Seihinban,
         SeikyuKubun,
@@ -892,12 +889,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShizaiCode,
         ShizaiEMSKubun,
         ShizaiKey,
-        ShizaiKomoku,
-        ShizaiLot,
         ShizaiLotKomoku,
         Shncd,
-        Shohin,
-        ShohinBunrui1,
+        Shohin = Syohin, // 商品の呼び名。後の値を変えないよう次に値を付けます
+        ShohinBunrui1 = 891,
         ShohinBunrui2,
         ShohinBunrui3,
         ShohinBunrui4,
@@ -1029,8 +1024,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SyohinKbn4,
         SyohinKbn5,
         SyohinKeiyakuKomoku,
-        SyohinKey,
-        SyohinKigen,
+        SyohinKey = Syohin, // 商品（キーの一覧での呼び名）
+        SyohinKigen = 1024,
         SyohinKomoku1,
         SyohinKomoku2,
         SyohinKomoku3,
@@ -1508,5 +1503,20 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Hinmei = SeihinKey,
         HachuSakiC = ShizaiKey,
         Shizai = ShizaiKey,
+
+        // 一括払出明細表の集計項目２の呼び名（製品品目・資材品目・それぞれのロット品目）
+        SeihinKomoku = Seihin,
+        製品コード = Seihin,
+        ShizaiKomoku = ShizaiKey,
+        資材コード = ShizaiKey,
+        SeihinLot = SeihinLotKomoku,
+        Komatsu = SeihinLotKomoku,
+        製品別明細 = SeihinLotKomoku,
+        ShizaiLot = ShizaiLotKomoku,
+        資材別明細 = ShizaiLotKomoku,
+        // 見積一覧表（H2400）のキー３・キーの呼び名（見積日別・得意先別、部門グループ）
+        品番 = ItemCode,
+        得意先 = ItemCode1,
+        部門グループ = BumonGroup,
     }
 }

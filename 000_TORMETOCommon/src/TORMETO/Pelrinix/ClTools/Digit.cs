@@ -8,6 +8,9 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>数（件数・金額）：小数なし</summary>
         public const int Num = 0;
 
+        /// <summary>小数なし（桁数の指定なし）</summary>
+        public const int Empty = 0;
+
         /// <summary>小数なし（金額など）</summary>
         public const int None = 0;
 
@@ -28,5 +31,17 @@ namespace TORMETO.Pelrinix.ClTools
 
         /// <summary>百分率：小数２桁</summary>
         public const int Percent = 2;
+
+        /// <summary>小数なし（金額の丸め）</summary>
+        public const int Maru = 0;
+
+        /// <summary>小数なし</summary>
+        public const int SyouSuu0 = 0;
+
+        /// <summary>小数なし（金額、商品ごとでない数量）</summary>
+        public const int Omit = 0;
+
+        /// <summary>桁数の設定がない（商品分類の行など。表示しません）</summary>
+        public const int Invalid = -1;
     }
 }

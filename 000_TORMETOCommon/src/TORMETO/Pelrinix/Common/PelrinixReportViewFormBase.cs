@@ -168,6 +168,7 @@ namespace TORMETO.Pelrinix.Common
             }
             this.InitializeControls();
             this.InitializeTable();
+            this.RememberInitialWidths();
             // 条件欄を入れてから列幅を扱います（印刷条件により表の列を作り直す画面があります）。
             this.InitializeFormItemValues();
             this.PutColWidths();
@@ -260,7 +261,7 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>表の件数の表示を更新します（計算を表示した後に呼ばれます）。</summary>
+        /// <summary>表の件数の表示を更新します（計算の結果を表示用ドキュメントに入れた後、計算の終わりを知らせる前に呼ばれます）。</summary>
         protected virtual void UpdateRowCount()
         {
         }
@@ -388,6 +389,11 @@ namespace TORMETO.Pelrinix.Common
                 this.UpdateRowCount();
             }
             this.ViewCompleted(cancel, viewDocument);
+        }
+
+        internal void NotifyRowCount()
+        {
+            this.UpdateRowCount();
         }
 
         internal void NotifyConstraintError(object obj)
