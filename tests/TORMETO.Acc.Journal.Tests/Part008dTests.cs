@@ -79,8 +79,9 @@ namespace TORMETO.Acc.Journal.Tests
             InDataArea(
                 "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', NULL, NULL, NULL);" +
                 // notes (1) and electronic debts (2) on payables (0) and prepayments (2); the transfer slip (Furikae 1) is left out.
-                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0), (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0)," +
-                " (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0), (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1);",
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0, 'B2', '営業部')," +
+                " (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0, 'B1', '総務部'), (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0, 'B1', '総務部')," +
+                " (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1, 'B1', '総務部');",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6500.MainForm>(host, "S650001", callerId);
@@ -95,6 +96,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("D/000001/2000 D/000002/3000 S//5000 D/000001/1000 S//1000 T//6000", string.Join(" ", rows.Target.Select(r =>
                         (r.DataKubun == BES6500.DataKubunType.Detail ? "D" : r.DataKubun == BES6500.DataKubunType.SubTotal ? "S" : r.DataKubun == BES6500.DataKubunType.Total ? "T" : "?")
                         + "/" + r.ShiharaisakiCode + "/" + r.Shiharaigaku.ToString("0"))));
+
+                    // by department: B1 (2000 and 1000 on their due dates), B2 (3000), each with its total
+                    controller.CurrentCondition.Key1 = KomokuID.Bumon;
+                    Assert.Equal("B1/D/2000 B1/S/2000 B1/D/1000 B1/S/1000 B1/K/3000 B2/D/3000 B2/S/3000 B2/K/3000 /T/6000", string.Join(" ", CPS6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Select(r => r.Key1Code + "/" + (r.DataKubun == BES6500.DataKubunType.Detail ? "D" : r.DataKubun == BES6500.DataKubunType.SubTotal ? "S" : r.DataKubun == BES6500.DataKubunType.Key1SubTotal ? "K" : "T") + "/" + r.Shiharaigaku.ToString("0"))));
+                    controller.CurrentCondition.Key1 = KomokuID.None;
 
                     // notes only, no prepayments, by payee from 000002
                     controller.CurrentCondition.Syubetsu = OutputSaikenSaimuType.Tegata;

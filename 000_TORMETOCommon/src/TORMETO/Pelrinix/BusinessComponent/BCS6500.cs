@@ -24,16 +24,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 支払日・期日の範囲、種別、支払の科目、振替伝票の扱い、出力範囲（支払先）で明細を読み、キー３（期日順か支払先順）の組ごとに
         /// 計を、最後に期間の合計（件数付き）を付けて返します。組の最初の明細は IsKey3TopRow です。
-        /// 分類項目（キー１・キー２）での集計はしません（指定があれば誤りです）。
+        /// 分類項目（キー１・キー２）が部門か担当者なら、キー１の組ごとに（キー２の見出し、キー３の組、キー２の計）とキー１の計を付けます。
+        /// ほかの分類項目での集計はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6500>> CalculateOutput(BES6500Condition condition)
         {
             BusinessEntityResult<List<BES6500>> result = new BusinessEntityResult<List<BES6500>>();
-            if (condition.Key1 != KomokuID.None || condition.Key2 != KomokuID.None)
+            Dictionary<BES6500, string[]> bumon = new Dictionary<BES6500, string[]>();
+            Dictionary<BES6500, string[]> tanto = new Dictionary<BES6500, string[]>();
+            Func<KomokuID, Func<BES6500, string[]>> keyOf = id =>
+                id == KomokuID.Bumon ? (Func<BES6500, string[]>)(d => bumon[d]) : id == KomokuID.Tanto ? (d => tanto[d]) : null;
+            Func<BES6500, string[]> key1 = keyOf(condition.Key1), key2 = keyOf(condition.Key2);
+            if ((condition.Key1 != KomokuID.None && key1 == null) || (condition.Key2 != KomokuID.None && key2 == null))
             {
                 result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS65001", "支払手形・電子記録債務の期日別明細表は分類項目で集計できません。分類項目を「なし」にしてください。");
+                result.SetErrorInfo("BCS65001", "支払手形・電子記録債務の期日別明細表はこの分類項目で集計できません。分類項目を部門・担当者か「なし」にしてください。");
                 return result;
             }
             bool byShiharaisaki = condition.Key3 == KomokuID.Shiharaisaki;
@@ -73,29 +79,54 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),
                         Kensu = 1,
                     });
+                    bumon[details[details.Count - 1]] = new[] { TableGateway.FromDBString(reader, 10), TableGateway.FromDBString(reader, 11) };
+                    tanto[details[details.Count - 1]] = new[] { TableGateway.FromDBString(reader, 12), TableGateway.FromDBString(reader, 13) };
                 }
             }
             details = PelrinixHaniFilter.Apply(condition, details, s_HaniItems);
 
             List<BES6500> rows = new List<BES6500>();
-            foreach (IGrouping<string, BES6500> group in details.GroupBy(d => byShiharaisaki ? d.ShiharaisakiCode : ((int)d.Kijitsu).ToString()))
+            foreach (IGrouping<string, BES6500> k1 in details.GroupBy(d => key1 == null ? string.Empty : key1(d)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
             {
-                bool first = true;
-                foreach (BES6500 detail in group)
+                string[] k1Value = key1 == null ? new string[2] : key1(k1.First());
+                List<BES6500> k1Rows = new List<BES6500>();
+                foreach (IGrouping<string, BES6500> k2 in k1.GroupBy(d => key2 == null ? string.Empty : key2(d)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
                 {
-                    detail.IsKey3TopRow = first;
-                    first = false;
-                    rows.Add(detail);
+                    string[] k2Value = key2 == null ? new string[2] : key2(k2.First());
+                    if (key2 != null)
+                    {
+                        k1Rows.Add(new BES6500() { DataKubun = BES6500.DataKubunType.Key2Header, Key2Code = k2Value[0], Key2Mei1 = k2Value[1] });
+                    }
+                    foreach (IGrouping<string, BES6500> group in k2.GroupBy(d => byShiharaisaki ? d.ShiharaisakiCode : ((int)d.Kijitsu).ToString()))
+                    {
+                        bool first = true;
+                        foreach (BES6500 detail in group)
+                        {
+                            detail.IsKey3TopRow = first;
+                            first = false;
+                            k1Rows.Add(detail);
+                        }
+                        BES6500 top = group.First();
+                        k1Rows.Add(new BES6500()
+                        {
+                            DataKubun = BES6500.DataKubunType.SubTotal,
+                            ShiharaisakiCode = byShiharaisaki ? top.ShiharaisakiCode : null,
+                            Kijitsu = byShiharaisaki ? IntDate.Empty : top.Kijitsu,
+                            Shiharaigaku = group.Sum(d => d.Shiharaigaku),
+                            Kensu = group.Count(),
+                        });
+                    }
+                    if (key2 != null)
+                    {
+                        k1Rows.Add(new BES6500() { DataKubun = BES6500.DataKubunType.SubSubTotal, Key2Code = k2Value[0], Key2Mei1 = k2Value[1], Shiharaigaku = k2.Sum(d => d.Shiharaigaku), Kensu = k2.Count() });
+                    }
                 }
-                BES6500 top = group.First();
-                rows.Add(new BES6500()
+                if (key1 != null)
                 {
-                    DataKubun = BES6500.DataKubunType.SubTotal,
-                    ShiharaisakiCode = byShiharaisaki ? top.ShiharaisakiCode : null,
-                    Kijitsu = byShiharaisaki ? IntDate.Empty : top.Kijitsu,
-                    Shiharaigaku = group.Sum(d => d.Shiharaigaku),
-                    Kensu = group.Count(),
-                });
+                    k1Rows.Add(new BES6500() { DataKubun = BES6500.DataKubunType.Key1SubTotal, Shiharaigaku = k1.Sum(d => d.Shiharaigaku), Kensu = k1.Count() });
+                }
+                k1Rows.ForEach(row => { row.Key1Code = k1Value[0]; row.Key1Mei1 = k1Value[1]; });
+                rows.AddRange(k1Rows);
             }
             if (details.Count > 0)
             {
