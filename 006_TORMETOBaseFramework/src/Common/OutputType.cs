@@ -37,8 +37,8 @@ namespace TORMETO.BaseFramework
         ExcelDirect = Excel,
         EXCEL = Excel,
         XLS = Excel,
-        ExcelConvert = Excel,
         Edit = Excel,
+        ExcelConvert = Excel,
         ExcelBook = Excel,
 
         /// <summary>Word</summary>
