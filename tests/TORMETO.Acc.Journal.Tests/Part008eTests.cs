@@ -25,7 +25,9 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, KaisyuSyubetsu, KaisyuHoho) VALUES ('000001', '一番商店', 5, 2), ('000002', '二番百貨店', 3, 0), ('000003', '三番商会', 1, 1);" +
                 "INSERT INTO PelrinixSeikyu VALUES ('000001', " + billed + ", 1000, 500, " + today + "), ('000002', " + billed + ", 0, 800, " + today + "), ('000003', " + billed + ", 0, 300, " + today + ");" +
                 // 000001's receipt has no kind (its own kind, transfer); 000002 paid by cheque (4).
-                "INSERT INTO PelrinixNyukin VALUES (1, 1, " + (int)IntDate.Today.AddDays(-10) + ", '000001', 1200, NULL), (2, 1, " + (int)IntDate.Today.AddDays(-5) + ", '000002', 300, 4);",
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, " + (int)IntDate.Today.AddDays(-10) + ", '000001', 1200, NULL), (2, 1, " + (int)IntDate.Today.AddDays(-5) + ", '000002', 300, 4);" +
+                // 000001's bill period sold 400+40 at 10% and 100+8 at 8%.
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + (int)IntDate.Today.AddDays(-35) + ", '000001', 'S1', 400, 40), (1, 2, " + (int)IntDate.Today.AddDays(-35) + ", '000001', 'S2', 100, 8);",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008b2Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H5400.MainForm>(host, "H5400", callerId);
@@ -39,6 +41,11 @@ namespace TORMETO.Acc.Journal.Tests
 
                     Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);
 
+                    // with the tax-rate breakdown each row is followed by its sales per rate (2 = a bill's breakdown).
+                    controller.CurrentCondition.IsZeiritsuUchiwake = true;
+                    rows = CPH5400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("10/440 8/108", string.Join(" ", rows.Target.Where(r => (int)r.DataKubun == 2).Select(r => r.ZeiRitsu.ToString("0") + "/" + r.KaisyuYoteigaku.ToString("0"))));
+                    Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     controller.CurrentCondition.Key1 = KomokuID.Keiri1;
                     Assert.True(CPH5400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Status == BusinessStatus.Error);
                     form.Close();

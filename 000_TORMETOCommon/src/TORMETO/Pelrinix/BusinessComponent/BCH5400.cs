@@ -18,7 +18,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 回収予定日が期間内の請求を、集計１・集計２（なし か 得意先）、回収予定日、得意先の順に並べます。請求ごとに
         /// 回収予定額（繰越残高＋請求期間の売上）、請求の後の入金を入金種別ごとに、未収残高（回収予定額－入金）を出し、
-        /// 回収予定日・集計２・集計１の計と期間合計を付けます。得意先の回収種別が印刷条件で選ばれていない請求は出しません。
+        /// 回収予定日・集計２・集計１の計と期間合計を付けます（税率内訳を出すときは各行の後に税率ごとの売上の行）。
+        /// 得意先の回収種別が印刷条件で選ばれていない請求は出しません。
         /// 入金種別のない入金は得意先の回収種別の入金とします。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -64,7 +65,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            // 売上（得意先コード、日付、税抜金額、税額）：税率内訳に使います。
+            List<Tuple<string, int, decimal, decimal>> sales = new List<Tuple<string, int, decimal, decimal>>();
+            using (IDataReader reader = new PelrinixUriageGateway().SelectAll())
+            {
+                while (reader.Read())
+                {
+                    sales.Add(Tuple.Create(TableGateway.FromDBString(reader, 3), TableGateway.FromDBInt(reader, 2), reader.GetDecimal(5), reader.GetDecimal(6)));
+                }
+            }
+
             List<BEH5400> details = new List<BEH5400>();
+            Dictionary<BEH5400, List<Tuple<string, int, decimal, decimal>>> salesOf = new Dictionary<BEH5400, List<Tuple<string, int, decimal, decimal>>>();
             foreach (var bill in bills.Where(b => b.Item5 >= (int)condition.CalcDateFrom && b.Item5 <= (int)condition.CalcDateTo))
             {
                 Tuple<string, string, PaymentType, PaymentMethod> master;
@@ -112,6 +124,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     row.Key2Mei1 = row.TokuisakiMei1;
                 }
                 details.Add(row);
+                int previous = index > 0 ? own[index - 1].Item2 : 0;
+                salesOf[row] = sales.Where(u => u.Item1 == bill.Item1 && u.Item2 > previous && u.Item2 <= bill.Item2).ToList();
             }
 
             List<BEH5400> rows = new List<BEH5400>();
@@ -127,27 +141,69 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                     foreach (var day in key2.GroupBy(d => (int)d.KaisyuYoteibi).OrderBy(g => g.Key))
                     {
-                        rows.AddRange(day.OrderBy(d => d.TokuisakiCode, StringComparer.Ordinal));
+                        foreach (BEH5400 detail in day.OrderBy(d => d.TokuisakiCode, StringComparer.Ordinal))
+                        {
+                            rows.Add(detail);
+                            Uchiwake(rows, condition, detail, new[] { detail }, salesOf, BEH5400.DataKubunType.GokeiGoto);
+                        }
                         BEH5400 dayTotal = Total(BEH5400.DataKubunType.GokeiKaisyuYoteibi, day, day.First());
                         dayTotal.KaisyuYoteibi = new IntDate(day.Key);
                         rows.Add(dayTotal);
+                        Uchiwake(rows, condition, dayTotal, day, salesOf, BEH5400.DataKubunType.GokeiGotoGoto);
                     }
                     if (condition.Key2 != KomokuID.None)
                     {
-                        rows.Add(Total(BEH5400.DataKubunType.ToKaisyu, key2, key2.First()));
+                        BEH5400 key2Total = Total(BEH5400.DataKubunType.ToKaisyu, key2, key2.First());
+                        rows.Add(key2Total);
+                        Uchiwake(rows, condition, key2Total, key2, salesOf, BEH5400.DataKubunType.GoukeiGokei);
                     }
                 }
                 if (condition.Key1 != KomokuID.None)
                 {
-                    rows.Add(Total(BEH5400.DataKubunType.Goto, key1, key1.First()));
+                    BEH5400 key1Total = Total(BEH5400.DataKubunType.Goto, key1, key1.First());
+                    rows.Add(key1Total);
+                    Uchiwake(rows, condition, key1Total, key1, salesOf, BEH5400.DataKubunType.GoukeiGodo);
                 }
             }
             if (details.Count > 0)
             {
-                rows.Add(Total(BEH5400.DataKubunType.Kikan, details, null));
+                BEH5400 kikan = Total(BEH5400.DataKubunType.Kikan, details, null);
+                rows.Add(kikan);
+                Uchiwake(rows, condition, kikan, details, salesOf, BEH5400.DataKubunType.KikanKaisyuymd);
             }
             result.Target = rows;
             return result;
+        }
+
+        /// <summary>
+        /// 税率内訳を出すときは、行の後に、その請求期間の売上（税込）を税率（税額÷税抜金額）ごとに分けた行を加えます
+        /// （税率の高い順、非課税が先）。回収予定額は税率ごとの売上で、入金は税率に分けません。
+        /// </summary>
+        private static void Uchiwake(List<BEH5400> rows, BEH5400Condition condition, BEH5400 row, IEnumerable<BEH5400> members,
+            Dictionary<BEH5400, List<Tuple<string, int, decimal, decimal>>> salesOf, BEH5400.DataKubunType kubun)
+        {
+            if (!condition.IsZeiritsuUchiwake)
+            {
+                return;
+            }
+            foreach (var rate in members.SelectMany(m => salesOf[m]).GroupBy(u => u.Item3 == 0m ? 0m : Math.Round(u.Item4 * 100m / u.Item3)).OrderByDescending(g => g.Key == 0m ? 100m : g.Key))
+            {
+                BEH5400 uchiwake = new BEH5400()
+                {
+                    DataKubun = kubun,
+                    Key1Code = row.Key1Code,
+                    Key1Mei1 = row.Key1Mei1,
+                    Key2Code = row.Key2Code,
+                    Key2Mei1 = row.Key2Mei1,
+                    TokuisakiCode = row.TokuisakiCode,
+                    KaisyuSyubetsu = row.KaisyuSyubetsu,
+                    KaisyuYoteibi = row.KaisyuYoteibi,
+                    ZeiRitsu = rate.Key,
+                    ZeiSyubetsu = rate.Key == 8m ? TaxKind.Keigen : TaxKind.Normal,
+                    KaisyuYoteigaku = rate.Sum(u => u.Item3 + u.Item4),
+                };
+                rows.Add(uchiwake);
+            }
         }
 
         /// <summary>得意先の回収種別が印刷条件で選ばれていれば true です（手数料控除はいつも出します）。</summary>
