@@ -279,6 +279,8 @@ namespace TORMETO.Acc.Journal.Tests
                 string error;
                 Assert.True(manager.Startup(out error), error);
                 manager.CallerId = Part006Tests.LogOn();
+                // The administrator stands for the launcher's log-on (refused without a licence), as in Part004cTests.
+                typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnUser").SetValue(manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
                 // The e-invoice tool's programs and function ids come in through the framework's registration of added
                 // programs, from the program permission configuration shipped in config/Acc20.
                 BusinessResult registered = Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSystem().AddinAppPrograms(new BECommonSystemInit
@@ -296,7 +298,7 @@ namespace TORMETO.Acc.Journal.Tests
                     string callerId = manager.CallerId + ";ProgramId=" + programId;
                     fill(callerId);
                     var unexpected = new System.Collections.Generic.List<string>();
-                    bool pressed = !hasCondition;
+                    bool pressed = !hasCondition, clicked = !hasCondition;
                     timer.Tick += (sender, e) =>
                     {
                         foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToList())
@@ -304,18 +306,26 @@ namespace TORMETO.Acc.Journal.Tests
                             if (dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog && !pressed)
                             {
                                 pressed = true;
-                                if (state != 0)
-                                    Descendants(dialog).OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Name == "StateRadioButton").SelectedIndex = state;
-                                Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK").PerformClick();
+                                // The dialog opens at the choice the user profile kept; the test makes its own.
+                                Descendants(dialog).OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Name == "StateRadioButton").SelectedIndex = state;
+                                // Clicked after this tick returns, so the timer goes on answering what the click opens.
+                                var ok = Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK");
+                                dialog.BeginInvoke((Action)(() => { ok.PerformClick(); clicked = true; }));
+                            }
+                            else if (!clicked && dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog)
+                            {
                             }
                             else if (messages != null)
                             {
-                                messages.Add(dialog.Text + ": " + string.Join(" ", Descendants(dialog).Select(c => c.Text)));
+                                // A message box's text is Mono's MessageBoxForm field (as Part001Tests reads it).
+                                messages.Add(dialog.Text + ": " + (dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog)
+                                    ?? string.Join(" ", Descendants(dialog).Select(c => c.Text))));
                                 dialog.Close();
                             }
                             else
                             {
-                                unexpected.Add(dialog.Text + ": " + string.Join(" ", Descendants(dialog).Select(c => c.Text)));
+                                unexpected.Add(dialog.Text + ": " + (dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog)
+                                    ?? string.Join(" ", Descendants(dialog).Select(c => c.Text))));
                                 dialog.Close();
                             }
                         }
@@ -325,7 +335,7 @@ namespace TORMETO.Acc.Journal.Tests
                     timer.Start();
                     var node = host.ClientManager.MenuConfig.FindMenuNode(n => n.ProgramId == programId);
                     Assert.Equal(TORMETO.BaseFramework.ClientLaunchResult.Success, host.LaunchClient(new TORMETO.BaseFramework.Menu.ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
-                    var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.GetType().FullName == node.MainFormType);
+                    var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().SingleOrDefault(f => f.GetType().FullName == node.MainFormType);
                     for (DateTime deadline = DateTime.Now.AddSeconds(20); DateTime.Now < deadline && unexpected.Count == 0 && (!pressed || System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal)); )
                     {
                         System.Windows.Forms.Application.DoEvents();
@@ -369,7 +379,7 @@ namespace TORMETO.Acc.Journal.Tests
             // unread invoices; a company not yet registered for e-invoices is told so.
             var messages = new System.Collections.Generic.List<string>();
             LaunchFromMenu007("EI10", true, callerId => { }, form => { }, (int)TORMETO.EITool.Client.ReceivedEInvoice.ProcessState.NewReception, messages);
-            Assert.Contains(messages, m => m.Contains("デジタルインボイスの利用情報が登録されていませんので受信できません。"));
+            Assert.True(messages.Any(m => m.Contains("デジタルインボイスの利用情報が登録されていませんので受信できません。")), string.Join(" / ", messages));
             Assert.DoesNotContain(messages, m => m.Contains("権限がない"));
         }
 
