@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Util;
+
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.OutputTools;

@@ -39,7 +39,25 @@ namespace TORMETO.OutputTools
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
         Cell = Body,
+        // 一覧（印刷）の見出しの呼び名
+        Ichiran = Header,
+        // 見出し文字列（ヘッダ）と明細データ（ボディ）の呼び名
+        String = Header,
+        Item = Body,
+        // 数値の明細（ボディ）の呼び名
+        Digit = Body,
+        // 文字の見出し（ヘッダ）と固定の明細（ボディ）の呼び名
+        Char = Header,
+        Fix = Body,
+        // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
+        Text = Header,
+        Graph = Body,
+        // 見出しの文字（ヘッダ）とデータの明細（ボディ）の呼び名
+        Label = Header,
+        Data = Body,
 
+        // 行（明細）の項目の呼び名
+        Gyou = Body,
         // 見出しの値（タイトル・見出しの項目名）と Excel にも出す明細の呼び名
         Value = Header,
         ExcelOutput = Body,
@@ -54,5 +72,11 @@ namespace TORMETO.OutputTools
 
         // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
         Undefined = Header,
+        // 帳票ファイル全体の見出し（ヘッダ）と印字仕様の明細（ボディ）の呼び名
+        File = Header,
+        Caption = Header,
+        TITLE = Header,
+        DETAIL = Body,
+        PrintSpec = Body,
     }
 }

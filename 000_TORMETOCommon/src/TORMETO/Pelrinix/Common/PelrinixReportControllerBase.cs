@@ -232,14 +232,6 @@ namespace TORMETO.Pelrinix.Common
             }
             this.SysInfo = sysInfo.Target;
 
-            BusinessEntityResult<List<BEAMC>> amc = this.GetAMC();
-            if (amc.Status != BusinessStatus.Ok)
-            {
-                TormetoBusinessErrorBox.Show(this.MainForm, amc);
-                return false;
-            }
-            this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
-            this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             if (!this.InitializeConditionData())
             {
                 return false;
@@ -316,20 +308,33 @@ namespace TORMETO.Pelrinix.Common
             {
                 conditions.Add(new T());
             }
-            foreach (T condition in conditions)
+            for (int index = 0; index < conditions.Count; index++)
             {
-                condition.SysInfo = this.SysInfo;
-                condition.ProgramKey = this.ProgramId;
+                conditions[index].SysInfo = this.SysInfo;
+                conditions[index].ProgramKey = this.ProgramId;
+                if (string.IsNullOrEmpty(conditions[index].Title))
+                {
+                    // 名前のない印刷条件は、タイトルの一覧と同じ「タイトル＋番号」と呼びます。
+                    conditions[index].Title = "タイトル" + (index + 1);
+                }
             }
             return conditions;
         }
 
         /// <summary>
-        /// 読み込んだ印刷条件を画面用に整えます。
+        /// 保存された印刷条件を読み込んで画面用に整えます（帳票はこれを呼ぶ前に、読み込みが使う自分の状態を決めておけます）。
         /// </summary>
         /// <returns>続けてよければ true</returns>
         protected virtual bool InitializeConditionData()
         {
+            BusinessEntityResult<List<BEAMC>> amc = this.GetAMC();
+            if (amc.Status != BusinessStatus.Ok)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, amc);
+                return false;
+            }
+            this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
+            this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             return this.ConditionCollection.Count > 0;
         }
 
@@ -444,6 +449,11 @@ namespace TORMETO.Pelrinix.Common
             PelrinixReportViewFormBase viewForm = this.MainForm as PelrinixReportViewFormBase;
             if (viewForm != null)
             {
+                if (!state.Cancel)
+                {
+                    // 計算した件数（とツリーの項目）を表示してから、計算の終わりを知らせます。
+                    viewForm.NotifyRowCount();
+                }
                 viewForm.NotifyViewCompleted(state.Cancel, state.ViewDocument);
             }
         }
@@ -561,6 +571,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 FilePath = path,
                 CompanyName = this.SysInfo.CompanyName,
+                KoyomiMode = this.DocumentHeader.KoyomiMode,
                 CompanyNameVisible = true,
                 PageVisible = state.OutputCondition.OtherOutputCondition.IsPageNum,
                 PrintDateVisible = state.OutputCondition.OtherOutputCondition.IsOutputDate,

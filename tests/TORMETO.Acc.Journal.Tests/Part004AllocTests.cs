@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (004b's master programs of the journal part): A190 (auto journals), A1D0 (reserved slips),
+    /// A160 (allocation patterns), A1G0 (allocation bases), each opened from the launcher's menu.
+    /// </summary>
+    public class Part004AllocTests
+    {
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (property != null)
+                {
+                    return property.GetValue(target);
+                }
+                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.GetValue(target);
+                }
+            }
+            throw new MissingMemberException(target.GetType().Name, name);
+        }
+
+        /// <summary>Runs the action and presses "Yes" (or OK) on each message box it opens (Mono's message box buttons carry no DialogResult); returns the texts seen.</summary>
+        private static List<string> AnswerYes(Action action)
+        {
+            return Answer("Yes", action);
+        }
+
+        /// <summary>Runs the action and presses the button (Yes or No; OK when there is only OK) on each message box it opens.</summary>
+        private static List<string> Answer(string answer, Action action)
+        {
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                    {
+                        object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+                        texts.Add(dialog.Text + ": " + text);
+                        Button yes = Part004bTests.AllControls(dialog).OfType<Button>()
+                            .FirstOrDefault(button => button.Text.StartsWith(answer) || button.Text.StartsWith(answer == "Yes" ? "はい" : "いいえ")
+                                || button.DialogResult == (answer == "Yes" ? DialogResult.Yes : DialogResult.No))
+                            ?? Part004bTests.AllControls(dialog).OfType<Button>().FirstOrDefault(button => button.Text == "OK");
+                        if (yes != null)
+                        {
+                            yes.PerformClick();
+                        }
+                        else
+                        {
+                            dialog.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        /// <summary>The launcher's log-on user, as its log-on to the system area sets it (InCompany logs on behind it).</summary>
+        private static void SetLogOnUser(LauncherHost host)
+        {
+            typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+        }
+
+        /// <summary>
+        /// Opens the program from the launcher's menu as the log-on user; it must open without an error or a message.
+        /// </summary>
+        private static T Open<T>(LauncherHost host, string programId, string callerId) where T : Form
+        {
+            SetLogOnUser(host);
+            T form = null;
+            var errors = new List<string>();
+            System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
+            Application.ThreadException += failed;
+            List<string> dialogs;
+            try
+            {
+                dialogs = Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<T>(host, programId, callerId + ";ProgramId=" + programId));
+            }
+            finally
+            {
+                Application.ThreadException -= failed;
+            }
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
+            Assert.Empty(dialogs);
+            Assert.False(form.IsDisposed);
+            return form;
+        }
+
+        /// <summary>Closes every form the program opened (the launcher stays).</summary>
+        private static void CloseAll(LauncherHost host)
+        {
+            Answer("No", () =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != host && !open.Modal).Reverse().ToList())
+                {
+                    open.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A190 (auto journals) opens from the launcher with the auto journals of the data area in its list, and
+        /// deletes the one shown in its input form.
+        /// </summary>
+        [Fact]
+        public void A190ListsAndDeletesAnAutoJournal()
+        {
+            Part004bTests.InCompany("自動仕訳004b", areaUserId =>
+                Part004bTests.InsertRow("Auto", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃004b" }, { "MgrId", 0 } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A190.ListController)form.Controller;
+                        var autos = (List<BEAuto>)Field(controller, "Entities");
+                        BEAuto auto = Assert.Single(autos);
+                        Assert.Equal("家賃004b", auto.Name);
+
+                        var input = controller.InputController;
+                        input.SelectedEntity = auto;
+                        input.ActiveInputForm();
+                        List<string> texts = AnswerYes(() => input.Erase());
+                        Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+                        Assert.Empty(CPAutoFactory.Create().Find(callerId, new BEAutoCondition()).Target);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
+
+        /// <summary>
+        /// A1D0 (reserved slips) opens from the launcher, registers a monthly reserved slip typed into its input form,
+        /// and the slip is then found in the data area with its schedule and its notice user.
+        /// </summary>
+        [Fact]
+        public void A1D0RegistersAReservedSlipThatIsFoundAfterwards()
+        {
+            Part004bTests.InCompany("予約登録004b", areaUserId => string.Empty, (host, callerId) =>
+            {
+                var form = Open<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId);
+                try
+                {
+                    var controller = (TORMETO.Acc.Client.Journal.A1D0.ListController)form.Controller;
+                    var input = controller.InputController;
+                    input.ActiveInputFormNew(null);
+                    var inputForm = input.InputForm;
+                    ((Control)Field(inputForm, "LabeledTextBoxCode")).Text = "0101";
+                    ((Control)Field(inputForm, "LabeledTextBoxTitle")).Text = "家賃予約004b";
+                    var reserve = (BEReserve)Field(inputForm, "m_BEReserve");
+                    reserve.Type = ReserveJournalType.Monthly;
+                    reserve.Month = (MonthFlags)0xFFF;
+                    reserve.Day = Days.Day25;
+                    reserve.ReserveDate = IntDate.Today;
+                    BEReserveEntry line = reserve.DataList.Count > 0 ? reserve.DataList[0] : new BEReserveEntry { LineNumber = 1 };
+                    line.DrKmkId = 1;
+                    line.CrKmkId = 2;
+                    line.DrMoney = 1000m;
+                    line.CrMoney = 1000m;
+                    if (reserve.DataList.Count == 0)
+                    {
+                        reserve.DataList.Add(line);
+                    }
+
+                    List<string> texts = AnswerYes(() => input.Save());
+                    Assert.True(texts.Count == 0, string.Join(" / ", texts));
+
+                    BEReserve found = Assert.Single(CPReserveFactory.Create().Find(callerId, new BEReserveCondition()).Target);
+                    Assert.Equal("0101", found.Code);
+                    Assert.Equal("家賃予約004b", found.Name);
+                    Assert.Equal(ReserveJournalType.Monthly, found.Type);
+                    Assert.Equal(Days.Day25, found.Day);
+                    Assert.Equal(1000m, Assert.Single(found.DataList).DrMoney);
+                    Assert.Contains(found.ReserveUserList, user => user.AreaUserId == controller.InputController.LogOnUser.Id);
+                    // The program's list finds the registered slip as well.
+                    Assert.Contains((List<BEReserve>)Field(controller, "Entities"), entity => entity.Code == "0101");
+                }
+                finally
+                {
+                    CloseAll(host);
+                }
+            });
+        }
+
+        /// <summary>
+        /// A1G0 (allocation bases) opens from the launcher with the company's trial-balance pattern and the allocation
+        /// bases of the data area in its list, and deletes the one shown in its input form.
+        /// </summary>
+        [Fact]
+        public void A1G0ListsAndDeletesAnAllocationBasis()
+        {
+            Part004bTests.InCompany("配賦基準004b", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                + Part004bTests.InsertRow("AllocationBasis", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "人員比004b" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller;
+                        BEAllocationBasis basis = Assert.Single((List<BEAllocationBasis>)Field(controller, "Entities"));
+                        Assert.Equal("人員比004b", basis.Name);
+
+                        var input = controller.InputController;
+                        input.SelectedEntity = basis;
+                        input.ActiveInputForm();
+                        List<string> texts = AnswerYes(() => input.Erase());
+                        Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+                        Assert.Empty(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
+    }
+}
