@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Data.Common;
 
 using TORMETO.BaseFramework;
@@ -827,7 +827,68 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// Value 22. This is distinct from the type's default value, which is All (0).
         /// </summary>
-        Default
+        Default,
+        // 複数選択参照ダイアログ (AccMultiSelectRefDialog) と出力コード設定の値: 選択結果の種類、
+        // Only*: その種類のマスタだけを選ぶ、Ctl*: 選択方法のラジオボタン
+        ReserveKmk,
+        ForeignCurrency,
+        CashFlowItem,
+        FinancingItem,
+        AllocationCalculatedItem,
+        KmkAllocationBasis,
+        ForOutputTransferConditionFromAccount,
+        NoSetting,
+        TemporaryInput,
+        ManyRange,
+        KarikataNoSingleRange,
+        KashikataNoSingleRange,
+        KashikataNoManyRange,
+        ConstantCode,
+        OnlyBu,
+        OnlyBuGroup,
+        OnlyKmk,
+        OnlyHojo,
+        OnlyReserveKmk,
+        OnlyTransfer,
+        OnlyRem,
+        OnlyAuto,
+        OnlyReserve,
+        OnlyAllocationPattern,
+        OnlyJournalErrorMessage,
+        OnlyForeignCurrency,
+        OnlyCashFlowItem,
+        OnlyFinancingItem,
+        OnlyAllocationCalculatedItem,
+        OnlyAllocationBasis,
+        CtlAll,
+        CtlNone,
+        CtlSelect,
+        CtlGroupSelect,
+        CtlKmkSelect,
+        CtlHojoSelect,
+        CtlReserveKmk,
+        CtlDataSort,
+        CtlSelectTransfer,
+        CtlSelectReserve,
+        CtlSelectRem,
+        CtlSelectJournalErrorMessage,
+        CtlSelectForeignCurrency,
+        CtlSelectAuto,
+        CtlSelectAllocationPattern,
+        CtlFinancingItemSelect,
+        CtlCashFlowItemSelect,
+        CtlAllocationCalculatedItemSelect,
+        CtlAllocationBasisSelect,
+        // 同じ値の別名
+        ALL = All,
+        Unspecified = None,
+        Kmk = ManualKmk,
+        Hojo = ManualHojo,
+        Bu = ManualBu,
+        Transfer = ManualTransfer,
+        Designated = Manual,
+        RemCode = Rem,
+        AutoCode = Auto
     }
 
 

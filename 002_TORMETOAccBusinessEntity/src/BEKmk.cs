@@ -679,6 +679,14 @@ namespace TORMETO.Acc.BusinessEntity
         private System.Boolean m_UseMode = true;
 
         /// <summary>
+        /// 入力不可の科目 (使用区分が「使用しない」) かどうかを取得します。
+        /// </summary>
+        public bool IsInputProhibited
+        {
+            get { return !m_UseMode; }
+        }
+
+        /// <summary>
         /// 消費税自動計算を取得または設定します。
         /// </summary>
         /// <remarks>16</remarks>

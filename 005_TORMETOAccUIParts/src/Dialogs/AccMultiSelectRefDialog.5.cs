@@ -45,7 +45,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 {
                     // A preset's IdList holds account Ids; in this branch the accounts themselves
                     // are matched against it.
-                    return selectedReserveKmkHojo.IdList.Contains(target.Id);
+                    return selectedReserveKmkHojo.ReserveIdList.Contains(target.Id);
                 });
                 
                 // ソート
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     var reserveHojoList = ConditionData.HojoSimpleList.FindAll(delegate(BEHojoSimple target)
                     {
                         // 科目補助の科目ＩＤが選択中の科目予約の設定に含まれているかのをチェック
-                        return selectedReserveKmkHojo.IdList.Contains(target.KmkId);
+                        return selectedReserveKmkHojo.ReserveIdList.Contains(target.KmkId);
                     });
 
                     // ソート
@@ -221,7 +221,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         // is off, stays ungrouped.
                         foreach (var lg in this.ListView.Groups)
                         {
-                            if (target.KmkName == ((ListViewGroup)lg).Header)
+                            if (ConditionData.KmkList.Exists(k => k.Id == target.KmkId && k.Name == ((ListViewGroup)lg).Header))
                             {
                                 item.Group = (ListViewGroup)lg;
                                 break;
@@ -241,7 +241,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                     var reserveHojoList = ConditionData.HojoList.FindAll(delegate(BEHojo target)
                     {
-                        return selectedReserveKmkHojo.IdList.Contains(target.KmkId);
+                        return selectedReserveKmkHojo.ReserveIdList.Contains(target.KmkId);
                     });
 
                     // ソート
@@ -332,7 +332,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         // first equal header wins.
                         foreach (var lg in this.ListView.Groups)
                         {
-                            if (target.KmkName == ((ListViewGroup)lg).Header)
+                            if (ConditionData.KmkList.Exists(k => k.Id == target.KmkId && k.Name == ((ListViewGroup)lg).Header))
                             {
                                 item.Group = (ListViewGroup)lg;
                                 break;

@@ -783,7 +783,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             Checked =
                                 (selectAll
                                     && hojoSimple2.KmkLockType == MasterLockType.None
-                                    && !hojoSimple2.ProhibitedInputType),
+                                    ),
                             Text = hojoSimple2.Code,
                             SubItems =
                             {
@@ -888,7 +888,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         Checked =
                             (selectAll
                                 && hojo2.KmkLockType == MasterLockType.None
-                                && !hojo2.ProhibitedInputType),
+                                ),
                         Text = hojo2.Code,
                         SubItems =
                         {

@@ -82,7 +82,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // name starting with "現金" and not one that merely contains it.
                     filteredItems1.AddRange(targetList.FindAll(delegate(BEHojoSimple target)
                     {
-                        return StringTool.Compare(target.KmkName, 0, text, 0, targetLength, m_Collation) == 0;
+                        return StringTool.Compare(this.ConditionData.KmkList.Find(k => k.Id == target.KmkId)?.Name ?? string.Empty, 0, text, 0, targetLength, m_Collation) == 0;
                     }));
                 }
                 // When nothing matches, the full list is rebuilt instead of showing an empty list.
@@ -93,7 +93,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     {
                         // Only accounts that own at least one matching sub-account get a group.
                         // This keeps empty groups out of the list.
-                        kmkList = this.ConditionData.KmkList.FindAll(target => filteredItems1.Exists(filtered=>filtered.KmkCode == target.Id));
+                        kmkList = this.ConditionData.KmkList.FindAll(target => filteredItems1.Exists(filtered=>filtered.KmkId == target.Id));
                         // Groups are ordered by code, then kana, then name, all under m_Collation.
                         kmkList.Sort(delegate(BEKmk x, BEKmk y)
                         {
@@ -125,16 +125,15 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         // Column order here is account code, sub-account code, name, kana. The
                         // column headers must follow the same order.
                         items[row] = new ListViewItem();
-                        items[row].SubItems[0].Text = target.KmkCode.ToString();
-                        items[row].SubItems.Add(target.HojoCode);
-                        items[row].SubItems.Add(target.HojoName);
-                        items[row].SubItems.Add(target.HojoKana);
+                        items[row].SubItems[0].Text = target.Code;
+                        items[row].SubItems.Add(target.Kana);
+                        items[row].SubItems.Add(target.Name);
 
                         int groupIndex = -1;
                         // The item is found by account code and then its position is located by
                         // reference. The position, not the BEKmk object, is what maps to the
                         // ListView group.
-                        BEKmk kmk = kmkList.Find(k => k.Id == target.KmkCode);
+                        BEKmk kmk = kmkList.Find(k => k.Id == target.KmkId);
                         for (int i = 0; i < kmkList.Count; ++i)
                         {
                             if (kmkList[i] == kmk)
@@ -152,7 +151,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                         // In simple mode the Tag is a new BEUnifiedHojo built from the row's
                         // fields, not the BEHojoSimple itself.
-                        items[row].Tag = new BEUnifiedHojo(target.KmkCode, target.Seq, target.HojoCode, target.HojoName, target.HojoKana);
+                        items[row].Tag = target;
                         ++row;
                     });
 
@@ -184,7 +183,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     if (this.IsShowGroup)
                     {
                         // Grouping here keys on RefKmkCode, the account a BEHojo row refers to.
-                        kmkList = this.ConditionData.KmkList.FindAll(target => filteredItems2.Exists(filtered => filtered.RefKmkCode == target.Id));
+                        kmkList = this.ConditionData.KmkList.FindAll(target => filteredItems2.Exists(filtered => filtered.KmkId == target.Id));
                         kmkList.Sort(delegate(BEKmk x, BEKmk y)
                         {
                             int ret = StringTool.Compare(x.Code, y.Code, this.m_Collation);
@@ -210,14 +209,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         // Column order here differs from simple mode: code, name, kana, referenced
                         // account code, then the two referenced sub-account codes.
                         items[row].SubItems[0].Text = target.Code;
-                        items[row].SubItems.Add(target.Name);
                         items[row].SubItems.Add(target.Kana);
-                        items[row].SubItems.Add(target.RefKmkCode.ToString());
-                        items[row].SubItems.Add(target.RefHojoCode1);
-                        items[row].SubItems.Add(target.RefHojoCode2);
+                        items[row].SubItems.Add(target.Name);
 
                         int groupIndex = -1;
-                        BEKmk kmk = kmkList.Find(k => k.Id == target.RefKmkCode);
+                        BEKmk kmk = kmkList.Find(k => k.Id == target.KmkId);
                         for (int i = 0; i < kmkList.Count; ++i)
                         {
                             if (kmkList[i] == kmk)
@@ -271,7 +267,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 {
                     // Payees are matched by prefix on NameCode, the same value shown in the first
                     // column.
-                    return StringTool.Compare(target.NameCode, 0, text, 0, targetLength, m_Collation) == 0;
+                    return StringTool.Compare(target.HojoCode, 0, text, 0, targetLength, m_Collation) == 0;
                 }));
             }
             if (filteredItems.Count > 0)
@@ -283,17 +279,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 {
 
                     items[row] = new ListViewItem();
-                    items[row].SubItems[0].Text = target.NameCode;
-                    items[row].SubItems.Add(target.Name);
+                    items[row].SubItems[0].Text = target.HojoCode;
                     items[row].SubItems.Add(target.Kana);
-                    items[row].SubItems.Add(target.BankNameCode);
-                    items[row].SubItems.Add(target.BankName);
-                    // Branch and branch name are joined with no separator into a single column.
-                    items[row].SubItems.Add(string.Format("{0}{1}",target.Branch,target.BranchName));
-                    items[row].SubItems.Add(target.BankKana);
-                    items[row].SubItems.Add(target.DepositTypeName);
-                    items[row].SubItems.Add(target.AccountNoVisual);
-                    items[row].SubItems.Add(target.AccNameVisual);
+                    items[row].SubItems.Add(this.ChangeNameOutLine(target.Name));
                     items[row].Tag = target;
                     ++row;
                 });
@@ -336,7 +324,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int targetLength = text.Length;
             // Remarks are matched by prefix on RemCode rather than on the remark text. The Where
             // query is evaluated by AddRange.
-            filteredItems.AddRange(this.ConditionData.RemList.Where(target => (StringTool.Compare(target.RemCode, 0, text, 0, targetLength, m_Collation) == 0)));
+            filteredItems.AddRange(this.ConditionData.RemList.Where(target => (StringTool.Compare(target.Code, 0, text, 0, targetLength, m_Collation) == 0)));
             if (filteredItems.Count == 0)
             {
                 this.InitListViewItems_Rem();
@@ -348,8 +336,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
             filteredItems.ForEach(delegate(BERem target) {
                 items[row] = new ListViewItem();
                 // There are two columns: remark code and remark text.
-                items[row].SubItems[0].Text = target.RemCode;
-                items[row].SubItems.Add(target.Rem);
+                items[row].SubItems[0].Text = target.Code;
+                items[row].SubItems.Add(target.Kana);
+                items[row].SubItems.Add(this.ChangeNameOutLine(target.Name));
                 items[row].Tag = target;
                 ++row;
             });
@@ -394,7 +383,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int row = 0;
             filteredItems.ForEach(delegate(BEAuto target) {
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
@@ -440,7 +429,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int row = 0;
             filteredItems.ForEach(delegate(BEReserve target) {
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
@@ -486,7 +475,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int row = 0;
             filteredItems.ForEach(delegate(BEAllocationPattern target) {
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
@@ -521,7 +510,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             List<BEJournalErrorMessage> filteredItems = new List<BEJournalErrorMessage>();
             int targetLength = text.Length;
             // Error messages are matched by prefix on their Text.
-            filteredItems.AddRange(this.ConditionData.JournalErrorMessageList.Where(target => (StringTool.Compare(target.Text, 0, text, 0, targetLength, m_Collation) == 0)));
+            filteredItems.AddRange(this.ConditionData.JournalErrorMessageList.Where(target => (StringTool.Compare(target.Name, 0, text, 0, targetLength, m_Collation) == 0)));
             if (filteredItems.Count == 0)
             {
                 this.InitListViewItems_JournalErrorMessage();
@@ -532,8 +521,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int row = 0;
             filteredItems.ForEach(delegate(BEJournalErrorMessage target) {
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
-                items[row].SubItems.Add(target.Text);
+                items[row].SubItems[0].Text = target.Code;
+                items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
             });
@@ -580,11 +569,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 items[row] = new ListViewItem();
                 // The first column is the currency code CD. The third column, added below, holds
                 // the decimal digit count as text.
-                items[row].SubItems[0].Text = target.CD;
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
 
                 //小数点以下の有効桁数
-                items[row].SubItems.Add(target.EffectiveDigit.ToString());
+                items[row].SubItems.Add(target.DecimalPlaces.ToString());
                 items[row].Tag = target;
                 ++row;
             });
@@ -629,7 +618,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     items[row].SubItems[0].Text = target.Code;
                     items[row].SubItems.Add(target.Name);
                     // Type 0 gets one label. Every other Type value gets the second label.
-                    items[row].SubItems.Add(target.Type == 0 ? Cf.Out("営業活動") : Cf.Out("財務活動"));
+                    items[row].SubItems.Add(target.AttributeType == 0 ? "営業活動" : "財務活動");
                     items[row].Tag = target;
                     ++row;
                 });
@@ -726,7 +715,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             filteredItems.ForEach(delegate(BEAllocationCalculatedItem target) {
                 
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
@@ -774,7 +763,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
 
                 items[row] = new ListViewItem();
-                items[row].SubItems[0].Text = target.Num.ToString();
+                items[row].SubItems[0].Text = target.Code;
                 items[row].SubItems.Add(target.Name);
                 items[row].Tag = target;
                 ++row;
