@@ -31,6 +31,8 @@ namespace TORMETO.Acc.BusinessEntity
             Id = UserId, OrderByCodeKana = UserId,
             // 004b: 他の版の名前
             USER_NAME = UserId,
+            // 004b (A160): 他の版の名前
+            Seq = UserId,
         }
 
         /// <summary>

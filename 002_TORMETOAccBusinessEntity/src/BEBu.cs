@@ -13,7 +13,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 主に事業に関する情報を取得、変更する場合に使用します。
     /// </remarks>
     [Serializable]
-    public class BEBu : BusinessEntityBase, IDeleteFlag, IBuMasterLock, IMasterCodeAndName, IReferenceMgrId, IMasterKana, IMgrMasterLock, IAccIntId, ICloneable, IMasterEntity, IMasterExtendedCode, IEntityUpdateTime, IStandardMasterEntity
+    public class BEBu : BusinessEntityBase, IDeleteFlag, IBuMasterLock, IMasterCodeAndName, IMasterName, IReferenceMgrId, IMasterKana, IMgrMasterLock, IAccIntId, ICloneable, IMasterEntity, IMasterExtendedCode, IEntityUpdateTime, IStandardMasterEntity
     {
         /// <summary>空のインスタンスです。</summary>
         internal static readonly BEBu Empty = new BEBu();

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// <seealso cref="IDbReader.ReadList(TORMETO.Acc.BusinessEntity.BEKmk, System.Collections.Generic.Dictionary{string, object})"/>
     /// <seealso cref="IDbWriter.WriteEntity(BEKmk)"/>
     [Serializable]
-    public class BEKmk : BusinessEntityBase, IDeleteFlag, IMgrMasterLock, IKmkMasterLock, IMasterCodeAndName, IMasterKana, IKmkIsType, IRelationalKmkId, IAccIntId, ICloneable
+    public class BEKmk : BusinessEntityBase, IDeleteFlag, IMgrMasterLock, IKmkMasterLock, IMasterCodeAndName, IMasterName, IMasterKana, IKmkIsType, IRelationalKmkId, IAccIntId, ICloneable
     {
         //// 【注意】
         //// 属性を追加した場合は、フィールドとの関連を一定にするエラー防止として、次の処理が必要です。

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.BusinessEntity
 	public class BEMgr :   
 		TORMETO.BaseFramework.BusinessEntityBase,
 		IMgrMasterLock,
-		IMasterCodeAndName,
+		IMasterCodeAndName, IMasterName,
 		IDeleteFlag,
 		TORMETO.Acc.BusinessEntity.Interfaces.IMasterKana,
 		IAccIntId,

@@ -48,6 +48,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Unused = NotManage, Off = NotManage,
         // 004b: 他の版の名前
         ExceptBalanceSheet = PLKmk,
+        // 004b (A160): 他の版の名前
+        資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
     }
 
 }

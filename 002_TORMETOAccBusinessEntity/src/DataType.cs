@@ -118,6 +118,8 @@ namespace TORMETO.Acc.BusinessEntity {
         PastZanCalc = Calculation, PastZanResult = Difference, Dummy = HeadLine,
         // 004b: 他の版の名前
         NumberKamoku = KmkGroupLine, JigyouKamoku = KmkLine, NumberSunofKamoku = HojoLine, JigyouSunOfKamoku = CyuLine, JigyouCyuKei = ShoLine,
+        // 004b (A160): 他の版の名前
+        KmkDataType_3 = KmkGroupLine, KmkDataType_4 = KmkLine, KmkDataType_5 = CyuLine, KmkDataType_6 = ShoLine, KmkDataType_7 = HojoLine,
     }
 
 }

@@ -37,6 +37,8 @@ namespace TORMETO.Acc.BusinessEntity {
         BS = Kmk, PL = Calculation, EDIT = ChangeName, PresentItem = Kmk, Account = Kmk,
         // 004b: 他の版の名前
         Kamoku = Kmk, Keisan = Calculation,
+        // 004b (A160): 他の版の名前
+        Normal = Kmk,
     }
 
 }

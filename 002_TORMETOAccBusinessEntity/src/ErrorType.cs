@@ -526,5 +526,7 @@ namespace TORMETO.Acc.BusinessEntity
         BusinessAlert = HasBeenDeleted,
         // 004b: 他の版の名前
         FailedToAcquire = HasBeenDeleted,
+        // 004b (A160): 他の版の名前
+        Exclusive = Lock,
     }
 }

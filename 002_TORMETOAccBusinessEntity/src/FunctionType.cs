@@ -245,5 +245,7 @@ namespace TORMETO.Acc.BusinessEntity
         Accounting = Get,
         // 004b: 他の版の名前
         AllocationBasis = Get,
+        // 004b (A160): 他の版の名前
+        JPG = Get,
     }
 }

@@ -26,5 +26,7 @@ namespace TORMETO.Acc.BusinessEntity
         Limit = Sho,
         Kamoku = Hojo,
         Sho2 = Sho,
+        // 004b (A160): 他の版の名前
+        枝番 = Cyu,
     }
 }

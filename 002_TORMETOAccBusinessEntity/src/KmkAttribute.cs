@@ -2327,6 +2327,8 @@ namespace TORMETO.Acc.BusinessEntity
         Column = Cyu,
         // 004b: 他の版の名前
         Horn = Cyu,
+        // 004b (A160): 他の版の名前
+        HojoKizami = Hojo, CyuKizami = Cyu,
     }
 
     #endregion
@@ -2456,6 +2458,8 @@ namespace TORMETO.Acc.BusinessEntity
         NONE = None,
         // 004b: 他の版の名前
         UseTax = 税区分変更可, Item18 = 仕訳使用可,
+        // 004b (A160): 他の版の名前
+        UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
     }
 
     #endregion
@@ -2486,6 +2490,8 @@ namespace TORMETO.Acc.BusinessEntity
         HojoKmk = SubKmk,
         // 004b: 他の版の名前
         VALUE = None,
+        // 004b (A160): 他の版の名前
+        One = Level1,
     }
 
     #endregion

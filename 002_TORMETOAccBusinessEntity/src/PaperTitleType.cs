@@ -1889,7 +1889,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 配賦先基本科目
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("配賦先基本科目")]
-        BaseKmk = 1
+        BaseKmk = 1,
+        // 004b (A160): 他の版の名前
+        Auto = AllocationBasis, Manual = BaseKmk,
     }
 
     /// <summary>

@@ -437,7 +437,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     // the tabs show the updated values.
                     m_SelectedAllocationInfomation = GetSelectedAllocationInfo(SelectedKmkHojoShoUniqueKey);
 
-                    SetTabControlValues(isBatchSetting: true);
+                    SetTabControlValues(isSort: true);
 
                     if (m_FocusInfo.IsTable)
                     {

@@ -15,6 +15,7 @@ using TORMETO.UITools;
 using DefaultLabelStyle = TORMETO.Controls.DefaultLabelStyle;
 using TORMETO.Acc.UIParts.CondSetting;
 using KmkHojoShoUniqueKey = TORMETO.Acc.ClTools.KmkHojoShoUniqueKey;
+using StringDefine = TORMETO.Acc.ClCommon.AccCommonTableDefine.StringDefine;
 
 namespace TORMETO.Acc.Client.Journal.A160
 {

@@ -75,7 +75,8 @@ namespace TORMETO.Acc.Client.Journal.A160
                                 List<BEAllocationBasis> allocationBasisList)
         {
             //科目の初期化
-            this.Initialize(kmkList, null, buList, taxClassList, null, mgrList, null, allocationBasisList, trialBalancePattern);
+            this.Initialize(kmkList, null, buList, taxClassList, null, mgrList, null, (List<BEBuGroup>)null, trialBalancePattern);
+            this.Initialize(null, null, allocationBasisList, null);
             //補助の初期化
             if (hojoSimpleList != null)
             {

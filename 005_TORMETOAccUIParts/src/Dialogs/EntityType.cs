@@ -41,5 +41,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         KMK = Kmk, HOJO_SIMPLE_HOJO = Hojo, HOJO_SIMPLE_CYU = Cyu, HOJO_SIMPLE_SHO = Sho, KmkCode = Kmk, HojoCode = Hojo, CyuCode = Cyu, ShoCode = Sho, ChouseiHojo = Sho, MgrRef = Mgr,
         // 004b: 他の版の名前
         Subsidiary = Cyu,
+        // 004b (A160): 他の版の名前
+        KmkRef = Kmk, BuRef = Bu, HojoRef = Hojo, ChildHojoRef = Cyu, ShoRef = Sho,
+        // 004b (A160): 他の版の名前
+        Kmkcode = Kmk, Nakakmk = Cyu, Kokmk = Sho,
     }
 }

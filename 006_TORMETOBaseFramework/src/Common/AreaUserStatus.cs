@@ -13,5 +13,7 @@ namespace TORMETO.BaseFramework
         Activated = Enabled,
         // 004b: 他の版の名前
         ENABLED = Enabled,
+        // 004b (A160): 他の版の名前
+        Using = Enabled,
     }
 }

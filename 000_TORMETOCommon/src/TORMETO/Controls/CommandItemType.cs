@@ -33,5 +33,7 @@ namespace TORMETO.Controls
         ReferenceDispatcher = FormCommand,
         Reserve = FormCommand,
         Search = HelpSearch,
+        // 004b (A160): 他の版の名前
+        TormetoCommandItem = FormCommand,
     }
 }

@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClTools
     /// 配賦の画面が使うマスタです。仕訳のマスタ（JournalMasters）に、配賦パターン、配賦基準と、
     /// 配賦元残高の試算表パターン（集計軸）を加えます。
     /// </summary>
-    public class AllocationMasters : JournalMasters
+    public partial class AllocationMasters : JournalMasters
     {
         private List<BEAllocationPattern> m_AllocationPatternList = new List<BEAllocationPattern>();
         private List<BEAllocationBasis> m_AllocationBasisList = new List<BEAllocationBasis>();

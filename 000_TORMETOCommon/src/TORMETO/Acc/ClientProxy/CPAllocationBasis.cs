@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// [配賦基準] のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPAllocationBasis
+    public partial class CPAllocationBasis
     {
         /// <summary>条件に合う配賦基準を返します。</summary>
         public virtual BusinessEntityResult<List<BEAllocationBasis>> Find(string callerId, BEAllocationBasisCondition condition)
