@@ -47,5 +47,7 @@ namespace TORMETO.Acc.BusinessEntity
         Npc31 = 31, Scm = 32,
         // 004b: 他の版の名前
         GeneralFXAccount = Koeki20, BusinessAccountingModeConsulting = Koeki62, ConstructionAccount = Syafuku23,
+        // 004b (A160): 他の版の名前
+        _10 = Koeki20,
     }
 }

@@ -8,6 +8,12 @@ namespace TORMETO.Acc.Client.Journal.Common
     /// </summary>
     internal static class AllocationTempKmkCellDefine
     {
+        /// <summary>配賦元科目コードのセル名</summary>
+        public const string FromKmkCode = "FromKmkCode";
+
+        /// <summary>配賦先科目コードのセル名</summary>
+        public const string ToKmkCode = "ToKmkCode";
+
         #region 配賦情報・設定元名に対する判定メソッド
 
         #region IsFrom

@@ -574,7 +574,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 					AllocationTempKmkTool.GetFilter(entityType, isFrom, (isLineCopied ? onLineRowData : rowData));
 				refDialog.Items = items;
 				refDialog.UpdateKmk(m_KmkList_NoLock);
-				refDialog.UpdateKmkFilter(m_KmkAttributeGroups);
+				refDialog.UpdateKmkFilter(m_KmkAttributeGroups.ToList());
 				if (beRefEntityEx != null)
 				{
 					refDialog.SelectedItem = beRefEntityEx;

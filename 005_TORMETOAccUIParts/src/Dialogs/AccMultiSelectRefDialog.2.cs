@@ -841,6 +841,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         this.SelectedIdList.AddRange(SortMasterCord(OutputSpecifyDialogTypeEnum.AllocationBasisOutputSpecify, SortMaster));
                     }
                     break;
+
+                case OutputSpecifyDialogTypeEnum.TaxClassRefDialog:
+                    this.SetSelectedTaxClassKeyList();
+                    break;
             }
 
             // This check runs for every dialog type after the switch. SelectedValue must hold a

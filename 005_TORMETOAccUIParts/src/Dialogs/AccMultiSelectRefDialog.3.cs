@@ -620,6 +620,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch (this.DialogType)
             {
+                case OutputSpecifyDialogTypeEnum.TaxClassRefDialog:
+                    this.InitMultiRadioButton_TaxClass();
+                    break;
                 case OutputSpecifyDialogTypeEnum.BuOutputSpecify:
 
                     this.MultiRadioButton.ItemList.Clear();

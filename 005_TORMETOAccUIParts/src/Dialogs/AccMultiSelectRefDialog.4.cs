@@ -52,6 +52,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 switch (SelectedType)
                 {
                     case SelectType.None:
+                    case SelectType.Designated:
                     case SelectType.ForOutputTransferConditionFromAccount:
                         switch (DialogType)
                         {
@@ -100,6 +101,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 break;
                             case OutputSpecifyDialogTypeEnum.AllocationBasisOutputSpecify:
                                 this.InitListViewItems_AllocationBasis();
+                                break;
+                            case OutputSpecifyDialogTypeEnum.TaxClassRefDialog:
+                                this.InitListViewItems_TaxClass();
                                 break;
                         }
                         break;
@@ -158,6 +162,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // gets a default selection, but only when at least one row exists.
                 if ((this.SelectedType != SelectType.None) &&
                     (this.SelectedType != SelectType.ForOutputTransferConditionFromAccount) &&
+                    (this.DialogType != OutputSpecifyDialogTypeEnum.TaxClassRefDialog) &&
                     (0 < this.ListView.Items.Count))
                 {
                     // For reserve accounts every row starts selected instead of just the first

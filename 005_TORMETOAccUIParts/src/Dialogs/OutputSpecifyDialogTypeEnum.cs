@@ -85,6 +85,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// 配賦基準
         /// </summary>
-        AllocationBasisOutputSpecify
+        AllocationBasisOutputSpecify,
+
+        /// <summary>
+        /// 税区分
+        /// </summary>
+        TaxClassRefDialog,
     }
 }

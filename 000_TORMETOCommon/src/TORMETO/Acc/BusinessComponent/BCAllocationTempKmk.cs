@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.DataAccess;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+
+namespace TORMETO.Acc.BusinessComponent
+{
+    /// <summary>
+    /// [配賦仮科目] のビジネス コンポーネントです。配賦仮科目は一覧で読み書きし、ロックは表全体 (ID 0) にかけます。
+    /// </summary>
+    [SessionContext(SessionMode.SemiAuto)]
+    public class BCAllocationTempKmk : BusinessComponentBase
+    {
+        /// <summary>エラー コードの業務略称</summary>
+        private const string Code = "BCATK";
+
+        /// <summary>配賦仮科目の一覧を返します。forUpdate ならロックします（他でロック中ならエラー）。</summary>
+        public virtual BusinessEntityWithLockResult<List<BEAllocationTempKmk>> Get(bool forUpdate)
+        {
+            var result = new BusinessEntityWithLockResult<List<BEAllocationTempKmk>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            if (forUpdate)
+            {
+                BIExclusiveRecordResult lockResult = MasterRecordTools.Lock(BEAllocationTempKmk.PhysicalTableName, 0);
+                if (lockResult.LockedRecord == null)
+                {
+                    return MasterRecordTools.Locked(result, FunctionType.Get, Code, BEAllocationTempKmk.MasterName);
+                }
+                result.ExclusiveRecord = lockResult.LockedRecord;
+                result.IsRepeatedLock = lockResult.IsRepeatedLock;
+            }
+            result.Target = new DAAllocationTempKmk().SelectAll();
+            return result;
+        }
+
+        /// <summary>配賦仮科目の一覧を書き込みます。deleteOthers なら一覧にないものを消します。</summary>
+        public virtual BusinessEntityResult<List<BEAllocationTempKmk>> BatchModify(List<BEAllocationTempKmk> list, bool deleteOthers)
+        {
+            var result = new BusinessEntityResult<List<BEAllocationTempKmk>>();
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            new DAAllocationTempKmk().Save(list ?? new List<BEAllocationTempKmk>(), deleteOthers);
+            result.Target = list;
+            return result;
+        }
+    }
+}
