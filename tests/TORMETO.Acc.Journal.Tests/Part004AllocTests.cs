@@ -235,5 +235,39 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A160 (allocation patterns) opens from the launcher with the allocation patterns of the data area in its list,
+        /// and deletes the one shown in its input form.
+        /// </summary>
+        [Fact]
+        public void A160ListsAndDeletesAnAllocationPattern()
+        {
+            Part004bTests.InCompany("配賦パターン004b", areaUserId =>
+                // A160 reads the trial-balance pattern of the company's own product type and layout (both 0 here).
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
+                        BEAllocationPattern pattern = Assert.Single((List<BEAllocationPattern>)Field(controller, "Entities"));
+                        Assert.Equal("共通費004b", pattern.Name);
+
+                        var input = controller.InputController;
+                        input.SelectedEntity = pattern;
+                        input.ActiveInputForm();
+                        List<string> texts = AnswerYes(() => input.Erase());
+                        Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+                        Assert.Empty(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }
