@@ -238,7 +238,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A160 (allocation patterns) opens from the launcher with the allocation patterns of the data area in its list,
-        /// and deletes the one shown in its input form.
+        /// shows one in its input form (code and name), and deletes it.
         /// </summary>
         [Fact]
         public void A160ListsAndDeletesAnAllocationPattern()
@@ -254,11 +254,13 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
                         BEAllocationPattern pattern = Assert.Single((List<BEAllocationPattern>)Field(controller, "Entities"));
-                        Assert.Equal("共通費004b", pattern.Name);
+                        Assert.Equal("0001 共通費004b", pattern.Code + " " + pattern.Name);
 
                         var input = controller.InputController;
                         input.SelectedEntity = pattern;
                         input.ActiveInputForm();
+                        Assert.Equal("0001 共通費004b", ((Control)Field(input.InputForm, "LabeledTextBoxCode")).Text + " " + ((Control)Field(input.InputForm, "LabeledTextBoxName")).Text);
+
                         List<string> texts = AnswerYes(() => input.Erase());
                         Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
                         Assert.Empty(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target);

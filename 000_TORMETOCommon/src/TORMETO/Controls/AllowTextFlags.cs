@@ -111,7 +111,8 @@ namespace TORMETO.Controls
         KanaOnly = HankakuKana,
         KmkChars = AlphaNumeric,
         LatinDigit = AlphaNumeric,
-        LatinOnly = Alphabet,
+        // 半角 (ラテン文字の) 文字: 数字・英字・記号・空白 (コード欄が 0001 のような数字のコードを受け付けるように)
+        LatinOnly = NormalChars,
         Letter = Alphabet,
         LetterDigit = AlphaNumeric,
         LowNumber = Number,
