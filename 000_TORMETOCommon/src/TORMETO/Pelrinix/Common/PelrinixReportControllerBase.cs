@@ -516,6 +516,16 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowOutputConditionDialog(Form parent, OutputMethodType type)
         {
+            if (type == OutputMethodType.ExcelFile)
+            {
+                this.ExportExcel(parent);
+                return;
+            }
+            if (type == OutputMethodType.TextFile)
+            {
+                this.CreateTextFile(parent);
+                return;
+            }
             this.ExecuteOutput(parent, type);
         }
 
