@@ -234,7 +234,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
         /// <summary>
         /// 数量の編集(3桁区切り形式にする)
         /// </summary>
-        private string EditSuryo(decimal suryo, Digit syosuketa)
+        private string EditSuryo(decimal suryo, int syosuketa)
         {
             // EditSuryo formats a quantity with thousands separators and 0 to 4 decimal places,
             // chosen by syosuketa.

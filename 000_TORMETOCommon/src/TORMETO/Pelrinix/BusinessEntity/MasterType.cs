@@ -9,6 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         None = 0,
         /// <summary>商品（在庫を持つ通常の商品）</summary>
         Shohin = 1,
+        Ippan = Shohin, // 一般商品（在庫の照会での呼び名）
         Master = Shohin, Item = Shohin, Material = Shohin,
         /// <summary>雑商品（マスターにない商品）</summary>
         Zatsu = 2,

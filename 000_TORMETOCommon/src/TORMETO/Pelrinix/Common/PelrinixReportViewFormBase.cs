@@ -297,6 +297,12 @@ namespace TORMETO.Pelrinix.Common
 
         private void ViewMain_DoubleClickCell(object sender, CellEventArgs e)
         {
+            this.ViewMainDoubleClickCell(sender, e);
+        }
+
+        /// <summary>表の行をダブルクリックしたとき（既定は行の元の伝票などを開きます）</summary>
+        protected virtual void ViewMainDoubleClickCell(object sender, CellEventArgs e)
+        {
             if (this.GetZoomEnabled())
             {
                 this.ExecuteZoom(this.PelrinixInquiryTable.ViewMain.SelectedArea.Y);
