@@ -8,6 +8,8 @@ namespace TORMETO.BaseFramework
         /// <summary>出力</summary>
         [EnumFieldText("出力")]
         OutputEnable = 0,
+        Screen = OutputEnable, // 画面出力（在庫の照会での呼び名）
+        Estimate = OutputEnable, // 在庫表での呼び名
 
         /// <summary>入力</summary>
         [EnumFieldText("入力")]

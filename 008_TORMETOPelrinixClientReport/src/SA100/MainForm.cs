@@ -1400,7 +1400,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                 {
                     this.PelrinixInquiryTable.ViewMain.HeadColumns["ColSyohinMei"].Cells["SyohinMei"].CellStyle.FixText = "ロットNo";
                     // ビュー表示
-                    this.ReportController.DisplayView(this);
+                    this.ReportController.DisplayView();
                 }
                 else
                 {
@@ -1456,7 +1456,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                 }
 
                 // ビュー表示
-                this.ReportController.DisplayView(this);
+                this.ReportController.DisplayView();
             }
         }
 

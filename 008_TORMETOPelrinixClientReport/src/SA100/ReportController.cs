@@ -165,9 +165,9 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
 
         public override void ShowConditionDialog(Form parent)
         {
-            if (ConditionDialog.ShowDialog(parent) == DialogResult.OK)
+            if (m_ConditionDialog.ShowDialog(parent) == DialogResult.OK)
             {
-                base.MainForm.ShowCondition();
+                ((PelrinixReportViewFormBase)base.MainForm).ShowCondition();
             }
 
         }

@@ -50,5 +50,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>出力項目：サイズ</summary>
         public bool IsSize { get; set; }
+
+        /// <summary>複製します。</summary>
+        public new BESA100Condition Clone()
+        {
+            return (BESA100Condition)base.Clone();
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.UIParts.Label
     /// <summary>
     /// 見出し付きの表示欄です（入力はできず、値を Text で表示します）。
     /// </summary>
-    public class PelrinixLabeledLabel : TormetoLabeledControlBase
+    public partial class PelrinixLabeledLabel : TormetoLabeledControlBase
     {
         private readonly System.Windows.Forms.Label m_Value = new System.Windows.Forms.Label() { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
         private Color m_BorderColor = SystemColors.ControlDark;

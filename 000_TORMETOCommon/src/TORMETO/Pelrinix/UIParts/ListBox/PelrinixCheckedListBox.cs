@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
     /// <summary>
     /// 出力項目を選ぶチェックリストです。項目はキーで指定します。使えない項目はチェックを変えられません。
     /// </summary>
-    public class PelrinixCheckedListBox : UserControl
+    public partial class PelrinixCheckedListBox : UserControl
     {
         private readonly CheckedListBox m_ListBox = new CheckedListBox() { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
         private bool m_Updating;

@@ -1,0 +1,132 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using TORMETO.Controls;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 照会画面のツールバー・編集メニュー・表の右クリックメニューの「拡大（個別照会）」と「条件」、印刷の有無、ツリーの幅です。
+    /// </summary>
+    public partial class PelrinixReportViewFormBase
+    {
+        private ToolStrip m_ToolBar;
+        private ContextMenuStrip m_ContextMenu;
+        private ToolStripMenuItem m_EditMenu;
+        private ToolStripButton m_ToolItemZoom;
+        private ToolStripButton m_ToolItemCondition;
+        private ToolStripMenuItem m_ContextZoom;
+        private ToolStripMenuItem m_ContextCondition;
+        private ToolStripMenuItem m_EditItemZoom;
+        private ToolStripMenuItem m_EditItemCondition;
+
+        /// <summary>ツールバーの「拡大」</summary>
+        protected ToolStripButton ToolItemZoom
+        {
+            get { return this.m_ToolItemZoom ?? (this.m_ToolItemZoom = (ToolStripButton)this.AddToolItem(new ToolStripButton("拡大"), true)); }
+        }
+
+        /// <summary>ツールバーの「条件」</summary>
+        protected ToolStripButton ToolItemCondition
+        {
+            get { return this.m_ToolItemCondition ?? (this.m_ToolItemCondition = (ToolStripButton)this.AddToolItem(new ToolStripButton("条件"), false)); }
+        }
+
+        /// <summary>表の右クリックメニューの「拡大」</summary>
+        protected ToolStripMenuItem ContextZoom
+        {
+            get { return this.m_ContextZoom ?? (this.m_ContextZoom = this.AddContextItem("拡大", true)); }
+        }
+
+        /// <summary>表の右クリックメニューの「条件」</summary>
+        protected ToolStripMenuItem ContextCondition
+        {
+            get { return this.m_ContextCondition ?? (this.m_ContextCondition = this.AddContextItem("条件", false)); }
+        }
+
+        /// <summary>編集メニューの「拡大」</summary>
+        protected ToolStripMenuItem EditItemZoom
+        {
+            get { return this.m_EditItemZoom ?? (this.m_EditItemZoom = this.AddEditItem("拡大", true)); }
+        }
+
+        /// <summary>編集メニューの「条件」</summary>
+        protected ToolStripMenuItem EditItemCondition
+        {
+            get { return this.m_EditItemCondition ?? (this.m_EditItemCondition = this.AddEditItem("条件", false)); }
+        }
+
+        /// <summary>「条件」のファンクションキー（F2）</summary>
+        protected TormetoFunctionCommand FunctionCondition
+        {
+            get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F2); }
+        }
+
+        /// <summary>印刷（F9）を使う画面なら true</summary>
+        [DefaultValue(true)]
+        public bool PrintSupport
+        {
+            get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Visible; }
+            set { this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Visible = value; }
+        }
+
+        /// <summary>ツリーと表の境の位置</summary>
+        public int SplitterDistance
+        {
+            get { return this.PelrinixInquiryTable.SplitterDistance; }
+            set { this.PelrinixInquiryTable.SplitterDistance = value; }
+        }
+
+        private ToolStripItem AddToolItem(ToolStripItem item, bool zoom)
+        {
+            if (this.m_ToolBar == null)
+            {
+                this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+                this.Controls.Add(this.m_ToolBar);
+            }
+            item.Click += (sender, e) => this.OnMenuCommand(zoom);
+            this.m_ToolBar.Items.Add(item);
+            return item;
+        }
+
+        private ToolStripMenuItem AddContextItem(string text, bool zoom)
+        {
+            if (this.m_ContextMenu == null)
+            {
+                this.m_ContextMenu = new ContextMenuStrip();
+                this.PelrinixInquiryTable.ViewMain.ContextMenuStrip = this.m_ContextMenu;
+            }
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            item.Click += (sender, e) => this.OnMenuCommand(zoom);
+            this.m_ContextMenu.Items.Add(item);
+            return item;
+        }
+
+        private ToolStripMenuItem AddEditItem(string text, bool zoom)
+        {
+            if (this.m_EditMenu == null)
+            {
+                MenuStrip menu = new MenuStrip() { Dock = DockStyle.Top };
+                this.m_EditMenu = new ToolStripMenuItem("編集(&E)");
+                menu.Items.Add(this.m_EditMenu);
+                this.Controls.Add(menu);
+                this.MainMenuStrip = menu;
+            }
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            item.Click += (sender, e) => this.OnMenuCommand(zoom);
+            this.m_EditMenu.DropDownItems.Add(item);
+            return item;
+        }
+
+        private void OnMenuCommand(bool zoom)
+        {
+            if (!zoom)
+            {
+                this.OnEditCondition();
+            }
+            else if (this.GetZoomEnabled())
+            {
+                this.ExecuteZoom(this.PelrinixInquiryTable.ViewMain.SelectedArea.Y);
+            }
+        }
+    }
+}

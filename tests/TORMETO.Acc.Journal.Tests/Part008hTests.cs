@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Npgsql;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008 (stock reports SA100.., 008h) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
+    /// launched from the menu into a data area created through the framework, its condition dialog answered, and its rows checked.
+    /// </summary>
+    public class Part008hTests
+    {
+        private static void InDataArea(string sql, Action<string, LauncherHost> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "r008h" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
+                using (var connection = new NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new NpgsqlCommand("SET search_path TO \"" + name + "\"; INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', 20240401, 20200101, 0, 13, 6, 13, 4, 4, 4, 13);" + sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    test(callerId, host);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Launches the program from the menu and answers its condition dialog with its OK button.</summary>
+        private static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        {
+            bool pressed = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null)
+                    {
+                        pressed = true;
+                        dialog.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                T form = Application.OpenForms.OfType<T>().Single();
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); !pressed && DateTime.Now < deadline; Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                timer.Stop();
+                Assert.True(pressed, programId + ": the condition dialog did not open");
+                return form;
+            }
+        }
+
+        [Fact]
+        public void SA100ShowsTheStockByWarehouseAndByProduct()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SyohinKubun1) VALUES ('A1', '商品A1', 'K1'), ('B1', '商品B1', 'K2');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', '', '商品A1', '個', 10, 0, 100, 0), ('02', 'A1', '', '商品A1', '個', 30, 0, 100, 0), ('01', 'B1', '', '商品B1', '箱', 5, 0, 50, 0);",
+                (callerId, host) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.SA100.MainForm>(host, "SA100", callerId);
+                    var condition = ((PelrinixReportControllerBase<BESA100Condition>)((PelrinixReportViewFormBase)form).ReportController).CurrentCondition;
+                    Assert.Equal(KomokuID.KEI_HyoujiKatei1, condition.Order);
+
+                    // warehouse 01 by product; all warehouses ("00") add up; product category K2 only
+                    condition.SokoCode = "01";
+                    Func<string> rows = () => string.Join(" ", CPSA100Factory.Create().CalculateOutput(callerId, condition).Target.Select(r => r.SokoCode + "/" + r.SyohinCode + "/" + r.GenZaikosu.ToString("0")));
+                    Assert.Equal("01/A1/10 01/B1/5", rows());
+                    condition.SokoCode = "00";
+                    Assert.Equal("00/A1/40 00/B1/5", rows());
+                    condition.SelectedSyohinKubun = KomokuID.SyohinKubun1;
+                    condition.SyohinKubun = "K2";
+                    Assert.Equal("00/B1/5", rows());
+
+                    // by product: its warehouses
+                    condition.Order = KomokuID.KEI_HyoujiKatei2;
+                    condition.SyohinCode = "A1";
+                    Assert.Equal("01/A1/10 02/A1/30", rows());
+                    form.Close();
+                });
+        }
+    }
+}
