@@ -114,6 +114,16 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.Order = KomokuID.KEI_HyoujiKatei2;
                     condition.SyohinCode = "A1";
                     Assert.Equal("01/A1/10 02/A1/30", rows());
+
+                    // on the screen: warehouse 01 by product, with the name-2 line of each product
+                    condition.Order = KomokuID.KEI_HyoujiKatei1;
+                    condition.SokoCode = "01";
+                    condition.SelectedSyohinKubun = KomokuID.SyohinCode;
+                    condition.SyohinCode = string.Empty;
+                    condition.IsSyohinMei2 = true;
+                    ((PelrinixReportViewFormBase)form).ReportController.DisplayView();
+                    var shown = ((TORMETO.Pelrinix.Client.Report.SA100.ViewDocument)((PelrinixReportViewFormBase)form).ViewDocument).DisplayEntity;
+                    Assert.Equal("A1/title A1/name2 B1/title B1/name2", string.Join(" ", shown.Select(r => r.SyohinCode + (r.DataKubun == BESA100.DataKubunType.SyohinTitle ? "/title" : r.DataKubun == BESA100.DataKubunType.SyohinMei2 ? "/name2" : "/other"))));
                     form.Close();
                 });
         }

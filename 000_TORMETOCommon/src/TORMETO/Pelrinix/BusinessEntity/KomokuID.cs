@@ -378,8 +378,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KAMOKU,
         KAMOKU_SUB,
         KATABAN,
-        KEI_HyoujiKatei1,
-        KEI_HyoujiKatei2,
+        KEI_HyoujiKatei1 = SyohinKey, // 在庫数の照会（SA100）の倉庫別・商品順は商品キーの順
+        KEI_HyoujiKatei2 = 373,
         KI0000000,
         KI0020004,
         KI0020046,
