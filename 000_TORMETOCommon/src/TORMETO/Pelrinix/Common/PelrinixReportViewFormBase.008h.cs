@@ -22,37 +22,37 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>ツールバーの「拡大」</summary>
         protected ToolStripButton ToolItemZoom
         {
-            get { return this.m_ToolItemZoom ?? (this.m_ToolItemZoom = (ToolStripButton)this.AddToolItem(new ToolStripButton("拡大"), true)); }
+            get { return this.m_ToolItemZoom ?? (this.m_ToolItemZoom = this.BindZoom((ToolStripButton)this.AddToolItem(new ToolStripButton("拡大")))); }
         }
 
         /// <summary>ツールバーの「条件」</summary>
         protected ToolStripButton ToolItemCondition
         {
-            get { return this.m_ToolItemCondition ?? (this.m_ToolItemCondition = (ToolStripButton)this.AddToolItem(new ToolStripButton("条件"), false)); }
+            get { return this.m_ToolItemCondition ?? (this.m_ToolItemCondition = (ToolStripButton)this.OnClickCondition(this.AddToolItem(new ToolStripButton("条件")))); }
         }
 
         /// <summary>表の右クリックメニューの「拡大」</summary>
         protected ToolStripMenuItem ContextZoom
         {
-            get { return this.m_ContextZoom ?? (this.m_ContextZoom = this.AddContextItem("拡大", true)); }
+            get { return this.m_ContextZoom ?? (this.m_ContextZoom = this.BindZoom(this.AddContextItem("拡大"))); }
         }
 
         /// <summary>表の右クリックメニューの「条件」</summary>
         protected ToolStripMenuItem ContextCondition
         {
-            get { return this.m_ContextCondition ?? (this.m_ContextCondition = this.AddContextItem("条件", false)); }
+            get { return this.m_ContextCondition ?? (this.m_ContextCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddContextItem("条件"))); }
         }
 
         /// <summary>編集メニューの「拡大」</summary>
         protected ToolStripMenuItem EditItemZoom
         {
-            get { return this.m_EditItemZoom ?? (this.m_EditItemZoom = this.AddEditItem("拡大", true)); }
+            get { return this.m_EditItemZoom ?? (this.m_EditItemZoom = this.BindZoom(this.AddEditItem("拡大"))); }
         }
 
         /// <summary>編集メニューの「条件」</summary>
         protected ToolStripMenuItem EditItemCondition
         {
-            get { return this.m_EditItemCondition ?? (this.m_EditItemCondition = this.AddEditItem("条件", false)); }
+            get { return this.m_EditItemCondition ?? (this.m_EditItemCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddEditItem("条件"))); }
         }
 
         /// <summary>「条件」のファンクションキー（F2）</summary>
@@ -76,19 +76,18 @@ namespace TORMETO.Pelrinix.Common
             set { this.PelrinixInquiryTable.SplitterDistance = value; }
         }
 
-        private ToolStripItem AddToolItem(ToolStripItem item, bool zoom)
+        private ToolStripItem AddToolItem(ToolStripItem item)
         {
             if (this.m_ToolBar == null)
             {
                 this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
                 this.Controls.Add(this.m_ToolBar);
             }
-            item.Click += (sender, e) => this.OnMenuCommand(zoom);
             this.m_ToolBar.Items.Add(item);
             return item;
         }
 
-        private ToolStripMenuItem AddContextItem(string text, bool zoom)
+        private ToolStripMenuItem AddContextItem(string text)
         {
             if (this.m_ContextMenu == null)
             {
@@ -96,12 +95,11 @@ namespace TORMETO.Pelrinix.Common
                 this.PelrinixInquiryTable.ViewMain.ContextMenuStrip = this.m_ContextMenu;
             }
             ToolStripMenuItem item = new ToolStripMenuItem(text);
-            item.Click += (sender, e) => this.OnMenuCommand(zoom);
             this.m_ContextMenu.Items.Add(item);
             return item;
         }
 
-        private ToolStripMenuItem AddEditItem(string text, bool zoom)
+        private ToolStripMenuItem AddEditItem(string text)
         {
             if (this.m_EditMenu == null)
             {
@@ -112,21 +110,20 @@ namespace TORMETO.Pelrinix.Common
                 this.MainMenuStrip = menu;
             }
             ToolStripMenuItem item = new ToolStripMenuItem(text);
-            item.Click += (sender, e) => this.OnMenuCommand(zoom);
             this.m_EditMenu.DropDownItems.Add(item);
             return item;
         }
 
-        private void OnMenuCommand(bool zoom)
+        private ToolStripItem OnClickCondition(ToolStripItem item)
         {
-            if (!zoom)
-            {
-                this.OnEditCondition();
-            }
-            else if (this.GetZoomEnabled())
-            {
-                this.ExecuteZoom(this.PelrinixInquiryTable.ViewMain.SelectedArea.Y);
-            }
+            item.Click += (sender, e) => this.OnEditCondition();
+            return item;
+        }
+
+        private T BindZoom<T>(T item) where T : ToolStripItem
+        {
+            this.CommandManager.SetCommandItem(item, this.m_CommandZoom);
+            return item;
         }
     }
 }
