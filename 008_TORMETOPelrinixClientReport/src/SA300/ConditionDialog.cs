@@ -6,7 +6,6 @@ using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;
 using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BESA300;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.OutputCondition;

@@ -83,8 +83,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
         string m_Color = string.Empty;
         string m_Size = string.Empty;
         decimal m_Irisu = 0;
-        Digit m_IrisuKeta = 0;
-        Digit m_SuryoKeta;
+        int m_IrisuKeta = 0;
+        int m_SuryoKeta;
         string m_LotNo = string.Empty;
         RevOnOffType m_SyohinLotKanri = RevOnOffType.Off;
 

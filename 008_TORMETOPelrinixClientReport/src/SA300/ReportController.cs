@@ -1,6 +1,5 @@
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.Pelrinix.ClientProxy.Parameter;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts;
