@@ -100,6 +100,12 @@ namespace TORMETO.Acc.Journal.Tests
                     var condition = ((PelrinixReportControllerBase<BESA100Condition>)((PelrinixReportViewFormBase)form).ReportController).CurrentCondition;
                     Assert.Equal(KomokuID.KEI_HyoujiKatei1, condition.Order);
 
+                    // the code fields look the product and the warehouse up in the masters
+                    var controller = (TORMETO.Pelrinix.Client.Report.SA100.ReportController)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.Equal("商品A1", controller.GetSyohin("A1").sms_mei);
+                    Assert.Null(controller.GetSyohin("Z9"));
+                    Assert.Equal("第二倉庫", controller.GetSoko("02").ems_str);
+
                     // warehouse 01 by product; all warehouses ("00") add up; product category K2 only
                     condition.SokoCode = "01";
                     Func<string> rows = () => string.Join(" ", CPSA100Factory.Create().CalculateOutput(callerId, condition).Target.Select(r => r.SokoCode + "/" + r.SyohinCode + "/" + r.GenZaikosu.ToString("0")));
