@@ -6,6 +6,7 @@ using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;
 using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
+using static TORMETO.Pelrinix.BusinessEntity.BESA300;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
