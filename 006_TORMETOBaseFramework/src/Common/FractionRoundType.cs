@@ -9,10 +9,14 @@ namespace TORMETO.BaseFramework
         /// <summary>切り捨て</summary>
         [EnumFieldText("切り捨て")]
         RoundDown = 0,
+        /// <summary>切り捨て（売上行列表の画面での呼び名）</summary>
+        NoFraction = RoundDown,
 
         /// <summary>切り上げ</summary>
         [EnumFieldText("切り上げ")]
         RoundUp = 1,
+        /// <summary>切り上げ（売上行列表の印刷での呼び名）</summary>
+        Higher = RoundUp,
 
         /// <summary>四捨五入</summary>
         [EnumFieldText("四捨五入")]

@@ -66,5 +66,7 @@ namespace TORMETO.BaseFramework
         EXCELSelectCell = Excel,
         /// <summary>CSV</summary>
         OutputCSV = Csv,
+        /// <summary>画面を通さず呼ぶ出力（印刷の付け足しの行を作りません）</summary>
+        API = 10,
     }
 }

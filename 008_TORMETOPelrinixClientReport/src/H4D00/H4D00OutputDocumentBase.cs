@@ -636,7 +636,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                         string tyouhyoSyohinCodeSpace = condition.IsScd
                                                     ? string.Empty.PadLeft(condition.SysInfo.SyohinKeta + 2) : string.Empty;
                         context.Item.Value = tyouhyoSyohinCodeSpace + KomokuEdit.EditKikakuColorSize(eRow.KikakuKataban, eRow.Color,
-                                                                        eRow.Size, condition as IOutputKikakuColorSize);
+                                                                        eRow.Size, condition as IKikakuColorSizeCondition);
                     }
                     #endregion
                 }
@@ -864,7 +864,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                 // The minus color follows the value before any thousand-yen scaling.
                 context.Item.UseMinusColor = value < 0;
 
-                Digit integerPartDigit = Digit.None;
+                int integerPartDigit = Digit.None;
                 switch (gyoType)
                 {
                     case GyoKubunType.ZenNendou:
@@ -880,7 +880,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                         break;
                     case GyoKubunType.ZenRiekiritsu:
                         integerPartDigit = Digit.Header3;
-                        base.SetDigitFormat(context, integerPartDigit, false);
+                        base.SetDigitFormat(context, integerPartDigit);
                         break;
                 }
                 context.Item.Value = value;

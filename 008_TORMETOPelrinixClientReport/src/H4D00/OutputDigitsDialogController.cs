@@ -50,7 +50,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
             // Only the product name item carries a Length, and it is saved to
             // SyohinInfoWidthDigits, so this one value gives the width for the whole product
             // information group.
-            g.Items.Add(new SyohinMeiDigitsItem(SyohinMeiIndex, isHankakuOnly: true, defaultSize: 256)
+            g.Items.Add(new SyohinMeiDigitsItem(SyohinMeiIndex, isLimitBytes: true, limitBytes: 256)
             {
                 Digits = Condition.SyohinMeiDisplayDigits,
                 Length = Condition.SyohinInfoWidthDigits
@@ -58,12 +58,12 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
 
             // Product name 2 and spec/model number set display digits only; their width comes from
             // the length group below.
-            g.Items.Add(new SyohinMei2DigitsItem(SyohinMei2Index, SysInfo.SyohinMei2Mei, 36, isHankakuOnly: true)
+            g.Items.Add(new SyohinMei2DigitsItem(SyohinMei2Index, SysInfo.SyohinMei2Mei, 36, isLimitBytes: true)
             {
                 Digits = Condition.SyohinMei2DisplayDigits
             });
 
-            g.Items.Add(new KikakuKatabanDigitsItem(KikakuKatabanIndex, SysInfo.KikakuMei, isHankakuOnly: true, fixedSize: true)
+            g.Items.Add(new KikakuKatabanDigitsItem(KikakuKatabanIndex, SysInfo.KikakuMei, isLimitBytes: true, isEditable: false)
             {
                 Digits = Condition.KikakuKatabanDisplayDigits
             });

@@ -319,7 +319,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
             if( valueMode == ValueMode.InputValue )
             {
                 var value = DataHelper.GetValue( data, gyoType, CurrentCondition.InKomiFlg );
-                Digit targetKeta = Digit.IntegerPart;
+                int targetKeta = Digit.IntegerPart;
                 var outputTani = CurrentCondition.TaniEditType;
                 // Quantity always uses plain number editing with the row's own digit count. Margin
                 // always shows one decimal place. Sales and gross profit follow the condition's
@@ -364,7 +364,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
             if( valueMode == ValueMode.InputValue )
             {
                 var value = DataHelper.GetValue( data, gyoType, CurrentCondition.InKomiFlg );
-                Digit targetKeta = Digit.IntegerPart;
+                int targetKeta = Digit.IntegerPart;
                 switch( gyoType )
                 {
                     case BEH4D00.GyoKubunType.Suryo:

@@ -78,5 +78,7 @@ namespace TORMETO.OutputTools
         TITLE = Header,
         DETAIL = Body,
         PrintSpec = Body,
+        // 一つの項目を段に分けて出す明細（売上行列表）の呼び名
+        MultiCell = Body,
     }
 }

@@ -20,6 +20,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>その他</summary>
         Other = 3,
+        /// <summary>その他（売上行列表の画面での呼び名）</summary>
+        Electron = Other,
 
         /// <summary>クレジット</summary>
         Credit = 4,
@@ -27,6 +29,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>仮納品（仮請求書）</summary>
         KariSeikyusho = 5,
         KariNouhin = KariSeikyusho,
+        /// <summary>仮納品（売上行列表での呼び名）</summary>
+        Karinoh = KariSeikyusho,
+        /// <summary>仮納品（売上行列表の印刷での呼び名）</summary>
+        Karinou = KariSeikyusho,
 
         /// <summary>契約</summary>
         Keiyaku = 6,

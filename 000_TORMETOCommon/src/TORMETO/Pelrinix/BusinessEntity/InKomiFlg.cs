@@ -7,10 +7,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>税抜</summary>
         ZeiNuki = 0,
+        /// <summary>税抜（売上行列表での呼び名）</summary>
+        KomiNashi = ZeiNuki,
 
         /// <summary>税込</summary>
         ZeiKomi = 1,
         Komi = ZeiKomi,
         InKomi = ZeiKomi,
+        /// <summary>税込（売上行列表での呼び名）</summary>
+        KomiAri = ZeiKomi,
     }
 }

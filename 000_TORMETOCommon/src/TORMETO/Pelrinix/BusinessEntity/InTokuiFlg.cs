@@ -7,6 +7,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>売上先（伝票の得意先）</summary>
         Uriagesaki = 0,
+        /// <summary>売上先（売上行列表での呼び名）</summary>
+        Tokuisaki = Uriagesaki,
 
         /// <summary>請求先</summary>
         Seikyusaki = 1,

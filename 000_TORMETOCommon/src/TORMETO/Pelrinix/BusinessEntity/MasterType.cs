@@ -52,5 +52,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>経由の割引（粗利益 0 は空けて出します）</summary>
         WaribikiKeiyu = 15,
         Hinmei = WaribikiKeiyu,
+
+        // 売上行列表（H4D00、取引先→品名）での合計の種類（名称の計、計画の計、新規推移の計、実績の計）
+        NameKei = 16,
+        KeikakuKei = 17,
+        ShingenSuiseiKei = 18,
+        JissekiKei = 19,
     }
 }
