@@ -11,6 +11,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH4D00Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>
+        /// 既定のキーは画面の候補の先頭です（キー１はなし、キー２は伝票→品名、列のキー３は集計部門）。
+        /// </summary>
+        public BEH4D00Condition()
+        {
+            this.Key1 = KomokuID.NoChecked;
+            this.Key2 = KomokuID.DenpyouToHinmei;
+            this.Key3 = KomokuID.SyuBumon;
+        }
+
         /// <summary>売上日の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 
