@@ -40,6 +40,7 @@ namespace TORMETO.BaseFramework
         Edit = Excel,
         ExcelConvert = Excel,
         ExcelBook = Excel,
+        DataBase = Excel,
 
         /// <summary>Word</summary>
         Word = 5,

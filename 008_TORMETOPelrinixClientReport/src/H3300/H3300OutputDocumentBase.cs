@@ -498,6 +498,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3300 {
             public const string RowKikanTotal = "RowKikanTotal";
             public const string RowKikanTotal_3Line = "RowKikanTotal_3Line";
             public const string RowLine = "RowLine";
+            public const string RowBlank = "RowBlank";
         }
     }
 }

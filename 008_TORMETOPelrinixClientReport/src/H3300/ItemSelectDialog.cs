@@ -6,7 +6,6 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Controls;
-using TORMETO.Pelrinix.Client.H3300;
 
 namespace TORMETO.Pelrinix.Client.Report.H3300
 {

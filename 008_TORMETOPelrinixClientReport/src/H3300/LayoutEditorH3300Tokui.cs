@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Client.H3300;
 
 namespace TORMETO.Pelrinix.Client.Report.H3300
 {

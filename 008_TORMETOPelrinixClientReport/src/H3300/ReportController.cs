@@ -8,7 +8,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
-using TORMETO.OutputTools.Script;
 using TORMETO.UITools;
 using TORMETO.Controls;
 
@@ -55,7 +54,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
         /// <param name="mainForm">メインフォーム。</param>
         /// <param name="container">IContainer。</param>
         public ReportController(MainForm mainForm, System.ComponentModel.IContainer container)
-            : base((IOutputMainForm)mainForm, container)
+            : base(mainForm, container)
         {
             m_ConditionDialog = new ConditionDialog(this);
             m_ItemSelectDialog = new ItemSelectDialog(this);
@@ -337,60 +336,60 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
         /// 項目の一覧リストを取得する。対となるメソッドは、GetKey1IDList()メソッド、
         /// GetKey2IDList()メソッド。
         /// </summary>
-        protected override List<ClTools.KomokuItem> GetKomokuColumnList()
+        protected override List<KomokuItem> GetKomokuColumnList()
         {
             // Entries up to "LotYukoKigenKey" pair by index with the key lists; the amount columns
             // after them have no key counterpart.
-            return new List<ClTools.KomokuItem>
+            return new List<KomokuItem>
             {
-               new ClTools.KomokuItem("TreeView"),
-               new ClTools.KomokuItem("TokuisakiKey"),
-               new ClTools.KomokuItem("SyohinKey"),
-               new ClTools.KomokuItem("BumonGroupKey"),
-               new ClTools.KomokuItem("BumonKey"),
-               new ClTools.KomokuItem("TantousyaKey"),
-               new ClTools.KomokuItem("SyuBumonKey"),
-               new ClTools.KomokuItem("SyuTantousyaKey"),
+               new KomokuItem("TreeView"),
+               new KomokuItem("TokuisakiKey"),
+               new KomokuItem("SyohinKey"),
+               new KomokuItem("BumonGroupKey"),
+               new KomokuItem("BumonKey"),
+               new KomokuItem("TantousyaKey"),
+               new KomokuItem("SyuBumonKey"),
+               new KomokuItem("SyuTantousyaKey"),
 
-               new ClTools.KomokuItem("TokuisakiKubun1Key"),
-               new ClTools.KomokuItem("TokuisakiKubun2Key"),
-               new ClTools.KomokuItem("TokuisakiKubun3Key"),
-               new ClTools.KomokuItem("TokuisakiKubun4Key"),
-               new ClTools.KomokuItem("TokuisakiKubun5Key"),
-               new ClTools.KomokuItem("SyohinKubun1Key"),
-               new ClTools.KomokuItem("SyohinKubun2Key"),
-               new ClTools.KomokuItem("SyohinKubun3Key"),
-               new ClTools.KomokuItem("SyohinKubun4Key"),
-               new ClTools.KomokuItem("SyohinKubun5Key"),
+               new KomokuItem("TokuisakiKubun1Key"),
+               new KomokuItem("TokuisakiKubun2Key"),
+               new KomokuItem("TokuisakiKubun3Key"),
+               new KomokuItem("TokuisakiKubun4Key"),
+               new KomokuItem("TokuisakiKubun5Key"),
+               new KomokuItem("SyohinKubun1Key"),
+               new KomokuItem("SyohinKubun2Key"),
+               new KomokuItem("SyohinKubun3Key"),
+               new KomokuItem("SyohinKubun4Key"),
+               new KomokuItem("SyohinKubun5Key"),
 
-               new ClTools.KomokuItem("TekiyocodeKey"),
-               new ClTools.KomokuItem("BikoKey"),
-               new ClTools.KomokuItem("KikakuKey"),
-               new ClTools.KomokuItem("ColorKey"),
-               new ClTools.KomokuItem("SizeKey"),
-               new ClTools.KomokuItem("ChokusousakiKey"),
-               new ClTools.KomokuItem("ProjectKey"),
-               new ClTools.KomokuItem("TekiyomeiKey"),
-               new ClTools.KomokuItem("JuchuNo2Key"),
-               new ClTools.KomokuItem("ZeiritsuBetsu"),
-               new ClTools.KomokuItem("LotNoKey"),
-               new ClTools.KomokuItem("LotYukoKigenKey"),
+               new KomokuItem("TekiyocodeKey"),
+               new KomokuItem("BikoKey"),
+               new KomokuItem("KikakuKey"),
+               new KomokuItem("ColorKey"),
+               new KomokuItem("SizeKey"),
+               new KomokuItem("ChokusousakiKey"),
+               new KomokuItem("ProjectKey"),
+               new KomokuItem("TekiyomeiKey"),
+               new KomokuItem("JuchuNo2Key"),
+               new KomokuItem("ZeiritsuBetsu"),
+               new KomokuItem("LotNoKey"),
+               new KomokuItem("LotYukoKigenKey"),
 
-               new ClTools.KomokuItem("Juchusu"),
-               new ClTools.KomokuItem("JuchuKingaku"),
-               new ClTools.KomokuItem("Syohizei"),
-               new ClTools.KomokuItem("Genka"),
-               new ClTools.KomokuItem("Ararieki"),
-               new ClTools.KomokuItem("Riekiritsu"),
-               new ClTools.KomokuItem("Syukasu"),
-               new ClTools.KomokuItem("JuchuZansu"),
-               new ClTools.KomokuItem("JuchuZandaka"),
-               new ClTools.KomokuItem("SyohinKomoku1"),
-               new ClTools.KomokuItem("SyohinKomoku2"),
-               new ClTools.KomokuItem("SyohinKomoku3"),
-               new ClTools.KomokuItem("UriageKomoku1"),
-               new ClTools.KomokuItem("UriageKomoku2"),
-               new ClTools.KomokuItem("UriageKomoku3"),
+               new KomokuItem("Juchusu"),
+               new KomokuItem("JuchuKingaku"),
+               new KomokuItem("Syohizei"),
+               new KomokuItem("Genka"),
+               new KomokuItem("Ararieki"),
+               new KomokuItem("Riekiritsu"),
+               new KomokuItem("Syukasu"),
+               new KomokuItem("JuchuZansu"),
+               new KomokuItem("JuchuZandaka"),
+               new KomokuItem("SyohinKomoku1"),
+               new KomokuItem("SyohinKomoku2"),
+               new KomokuItem("SyohinKomoku3"),
+               new KomokuItem("UriageKomoku1"),
+               new KomokuItem("UriageKomoku2"),
+               new KomokuItem("UriageKomoku3"),
             };
         }
 

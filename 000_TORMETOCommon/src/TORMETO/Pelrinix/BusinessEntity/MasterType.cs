@@ -58,5 +58,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KeikakuKei = 17,
         ShingenSuiseiKei = 18,
         JissekiKei = 19,
+
+        // 受注集計表（H3300）での呼び名（空き、一般の商品、記事、値引、消費税の行）
+        Empty = None,
+        Ippan = Shohin,
+        Kiji = Joho,
+        Nebiki = 20,
+        Syohizei = 21,
+        Rui = Bunrui,
+        RuiKei = BunruiKei,
+        TanKei = 22,
     }
 }

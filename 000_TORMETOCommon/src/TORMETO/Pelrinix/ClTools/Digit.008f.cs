@@ -8,5 +8,9 @@ namespace TORMETO.Pelrinix.ClTools
         public const int OneKeta = 1;
         /// <summary>小数１桁（利益率の印刷での呼び名）</summary>
         public const int Header3 = 1;
+        /// <summary>小数なし（受注集計表の金額）</summary>
+        public const int Digit0 = 0;
+        /// <summary>小数１桁（受注集計表の利益率）</summary>
+        public const int Digit1 = 1;
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// 帳票の出力条件（出力先の選択肢の表示、色、その他の指定）です。
     /// </summary>
     [Serializable]
-    public class OutputConditionEx
+    public partial class OutputConditionEx
     {
         /// <summary>色の設定の数（着色アイテム名の欄の数）</summary>
         public const int ColorCount = 16;

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 帳票の見栄え情報を条件に合わせて直す道具です。列幅は桁数で指定し、ToDesignLayout で幅に直します。
     /// </summary>
-    public class OutputDesignLayoutBuilder
+    public partial class OutputDesignLayoutBuilder
     {
         private readonly List<string> m_InvisibleCells = new List<string>();
 

@@ -364,6 +364,14 @@ namespace TORMETO.Pelrinix.Common
             this.CheckOutputDetails.SetSelected(this.IndexOfDetail(DetailKomokuName), other.IsKomokuName);
             this.CheckOutputDetails.SetSelected(this.IndexOfDetail(DetailOutputTotalRow), other.IsOutputTotalRow);
             this.TabularEnabled = condition.TabularEnabled;
+            if (!condition.OutputDateEnabled)
+            {
+                this.CheckOutputDetails.CheckBoxes[this.IndexOfDetail(DetailOutputDate)].Enabled = false;
+            }
+            if (!condition.OutputUserEnabled)
+            {
+                this.CheckOutputDetails.CheckBoxes[this.IndexOfDetail(DetailOutputUser)].Enabled = false;
+            }
             this.TextFileVisible = this.TextFileVisible && condition.TextFileVisible;
             this.ExcelVisible = this.ExcelVisible && condition.ExcelVisible;
             this.PreviewVisible = this.PreviewVisible && condition.PreviewVisible;
