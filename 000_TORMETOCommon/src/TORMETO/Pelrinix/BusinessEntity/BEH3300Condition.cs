@@ -11,6 +11,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH3300Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定の列のキー３は画面の候補の先頭（得意先）です。</summary>
+        public BEH3300Condition()
+        {
+            this.Key3 = KomokuID.TOKUISAKI;
+        }
+
         /// <summary>受注日の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 
