@@ -41,6 +41,7 @@ namespace TORMETO.BaseFramework
         ExcelConvert = Excel,
         ExcelBook = Excel,
         DataBase = Excel,
+        Excel_Csv = Excel,
 
         /// <summary>Word</summary>
         Word = 5,
