@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 発注の出力対象です（条件画面の選択の並び）。
+    /// 発注・受注の出力対象です（条件画面の選択の並び）。
     /// </summary>
     public enum AcceptOrderType
     {

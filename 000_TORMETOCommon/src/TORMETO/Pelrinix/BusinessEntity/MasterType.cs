@@ -54,5 +54,20 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>経由の割引（粗利益 0 は空けて出します）</summary>
         WaribikiKeiyu = 15,
         Hinmei = WaribikiKeiyu,
+
+        // 売上行列表（H4D00、取引先→品名）での合計の種類（名称の計、計画の計、新規推移の計、実績の計）
+        NameKei = 16,
+        KeikakuKei = 17,
+        ShingenSuiseiKei = 18,
+        JissekiKei = 19,
+
+        // 受注集計表（H3300）での呼び名（空き、一般の商品、記事、値引、消費税の行）
+        Empty = None,
+        Kiji = Joho,
+        Nebiki = 20,
+        Syohizei = 21,
+        Rui = Bunrui,
+        RuiKei = BunruiKei,
+        TanKei = 22,
     }
 }
