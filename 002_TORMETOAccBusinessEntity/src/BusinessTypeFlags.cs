@@ -9,5 +9,19 @@ namespace TORMETO.Acc.BusinessEntity
     [Flags]
     public enum BusinessTypeFlags
     {
+        /// <summary>事業指定なし</summary>
+        NoBusinessType = 1,
+        /// <summary>第一種事業</summary>
+        FirstBusiness = 2,
+        /// <summary>第二種事業</summary>
+        SecondBusiness = 4,
+        /// <summary>第三種事業</summary>
+        ThirdBusiness = 8,
+        /// <summary>第四種事業</summary>
+        FourthBusiness = 16,
+        /// <summary>第五種事業</summary>
+        FifthBusiness = 32,
+        /// <summary>第六種事業</summary>
+        SixthBusiness = 64
     }
 }

@@ -9,6 +9,8 @@ namespace TORMETO.Acc.BusinessEntity
     [Flags]
     public enum OutputJournalSettingTypeFlags
     {
+        /// <summary>指定なし(どちらも選ばない)</summary>
+        NonJournalSetting = 0,
         /// <summary>
         /// 集計仕訳を転送済みに変更する
         /// </summary>
@@ -18,6 +20,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// 支払伝票を作成する
         /// </summary>
         [EnumFieldText("支払伝票を作成する")]
-        PaymentSlip = 2
+        PaymentSlip = 2,
+        /// <summary>CalcJournal の別名</summary>
+        CumulativeJournalTransfer = CalcJournal,
+        /// <summary>PaymentSlip の別名</summary>
+        MakeDebtSlip = PaymentSlip
     }
 }

@@ -1502,6 +1502,22 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccMultiCheckBox_OutputSheetType1_TicksStoredSheetsAndWritesThemBack()
+        {
+            var data = new ConditionData { Comp = new TORMETO.Acc.BusinessEntity.BEComp { BuManageMode = TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk } };
+            var condition = new OutputConditionEx { ConditionData = data, OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BalanceSheet | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ManufacturingCostReport };
+            using (var box = new AccMultiCheckBox { MultiCheckBoxConditionItemType = MultiCheckBoxConditionItemType.OutputSheetType1, BindingEntity = condition })
+            {
+                box.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(new[] { 0, 2 }, box.SelectedIndices);
+
+                condition.OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ProfitLossStatement;
+                box.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BS | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.CR, condition.OutputSheetType);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
