@@ -239,6 +239,26 @@ namespace TORMETO.Acc.BusinessEntity
             set { m_EntryRemString = (value ?? string.Empty).TrimEnd(); }
         }
 
+        private int m_EntryBuId;
+        /// <summary>
+        /// プロパティ：部門ID（部門の内容でないとき 0）
+        /// </summary>
+        public int EntryBuId
+        {
+            get { return m_EntryBuId; }
+            set { m_EntryBuId = value; }
+        }
+
+        private int m_EntryBuGroupId;
+        /// <summary>
+        /// プロパティ：部門グループID（部門グループの内容でないとき 0）
+        /// </summary>
+        public int EntryBuGroupId
+        {
+            get { return m_EntryBuGroupId; }
+            set { m_EntryBuGroupId = value; }
+        }
+
 
         #endregion
 

@@ -42,6 +42,10 @@ namespace TORMETO.Acc.DataAccess
             beEntry.PageNumber = reader.GetInt32(iField++);
             beEntry.ColumnNumber = reader.GetInt32(iField++);
             beEntry.EntryRemString = TableGateway.FromDBString(reader, iField++);
+            beEntry.EntryBuId = reader.IsDBNull(iField) ? 0 : reader.GetInt32(iField);
+            iField++;
+            beEntry.EntryBuGroupId = reader.IsDBNull(iField) ? 0 : reader.GetInt32(iField);
+            iField++;
             return beEntry;
         }
 
@@ -196,6 +200,8 @@ namespace TORMETO.Acc.DataAccess
                 // Length is 33 + 1 = 34 characters.
                 arrParam.Add(DatabaseFactory.CreateParameter("@EntryRemString" + no, DbType.String,
                     33 + 1, TableGateway.ToDBString(beInsert.EntryRemString)));
+                arrParam.Add(DatabaseFactory.CreateParameter("@EntryBuId" + no, DbType.Int32, beInsert.EntryBuId));
+                arrParam.Add(DatabaseFactory.CreateParameter("@EntryBuGroupId" + no, DbType.Int32, beInsert.EntryBuGroupId));
 
                 // When a block is full it runs at once and then starts afresh; any rows left over
                 // run after the loop.

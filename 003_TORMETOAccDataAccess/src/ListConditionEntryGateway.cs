@@ -19,7 +19,9 @@ namespace TORMETO.Acc.DataAccess
 		"ListConditionId",
 		"PageNumber",
 		"ColumnNumber",
-		"EntryRemString"
+		"EntryRemString",
+		"EntryBuId",
+		"EntryBuGroupId"
 };
 
 		/// <summary>キー配列</summary>

@@ -1518,6 +1518,28 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccListEditDialog_BuPattern_ShowsTheEntrysDepartmentAndSavesItsId()
+        {
+            var condition = new TORMETO.Acc.BusinessEntity.BEListCondition { Name = "p005bu", Count = 4, Type = TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList };
+            condition.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 1, EntryBuId = 7 });
+            TORMETO.Acc.BusinessEntity.BEListCondition saved = null;
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            using (var dialog = new AccListEditDialog(TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList, false, client) { ListCondition = condition })
+            {
+                dialog.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 7, Code = "001", Name = "営業部" });
+                dialog.RequestDBUpdate += (sender, e) => saved = e.Entity;
+                dialog.Show();
+                var table = (TormetoView)AllControls(dialog).First(c => c.Name == "Table");
+                Assert.Equal("001", table.GetCellValue(0, "コード１"));
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(7, saved.GetInputCondition(1, 1).EntryBuId);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -1083,7 +1083,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         {
             // Width＝ヘッダー合計幅＋左側マージン＋右側スクロールバー領域＋ふちの幅＊２、
             // でちょうどいい横幅になるので、この値でリサイズする
-            int width = Table.HeadColumns.Width + Table.Left * 2 + SystemInformation.VerticalScrollBarWidth + SystemInformation.HorizontalResizeBorderThickness * 2;
+            int width = Table.HeadColumns.ResizingWidth + Table.Left * 2 + SystemInformation.VerticalScrollBarWidth + SystemInformation.HorizontalResizeBorderThickness * 2;
 
             // Height は一律で現在のスクリーンの作業領域の高さとする
             int height = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
