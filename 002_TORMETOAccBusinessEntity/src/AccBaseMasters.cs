@@ -1550,6 +1550,18 @@ namespace TORMETO.Acc.BusinessEntity
         Category4,
 
         /// <summary>課税(併用)</summary>
-        Category5
+        Category5,
+        /// <summary>第六種事業</summary>
+        Sixth,
+        /// <summary>第一種事業（Category1 の別名）</summary>
+        First = Category1,
+        /// <summary>第二種事業（Category2 の別名）</summary>
+        Second = Category2,
+        /// <summary>第三種事業（Category3 の別名）</summary>
+        Third = Category3,
+        /// <summary>第四種事業（Category4 の別名）</summary>
+        Fourth = Category4,
+        /// <summary>第五種事業（Category5 の別名）</summary>
+        Fifth = Category5
     }
 }

@@ -288,6 +288,17 @@ namespace TORMETO.Acc.BusinessEntity
         }
 
         /// <summary>
+        /// 簡易課税の事業区分（部門ごとに指定するとき）を取得または設定します。
+        /// </summary>
+        [XmlIgnore]
+        public TaxCategory TaxCategory
+        {
+            get { return this.m_TaxCategory; }
+            set { this.m_TaxCategory = value; }
+        }
+        private TaxCategory m_TaxCategory = TaxCategory.First;
+
+        /// <summary>
         /// 更新日付時間項目を取得/設定します。
         /// </summary>
         [XmlElement(Order = 5)]

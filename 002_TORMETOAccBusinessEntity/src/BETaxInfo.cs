@@ -17,6 +17,15 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>マスタ名</summary>
         public const string MasterName = "消費税情報";
 
+        /// <summary>簡易課税の事業区分（業種）をどこで指定するか</summary>
+        public enum GyousyuType
+        {
+            /// <summary>勘定科目ごと</summary>
+            Kamoku = 0,
+            /// <summary>部門ごと</summary>
+            Bu = 1
+        }
+
         /// <summary>消費税情報ID の見出し</summary>
         public const string IdCaption = "消費税情報ID";
         /// <summary>項目名 の見出し</summary>

@@ -21,7 +21,8 @@ namespace TORMETO.Acc.DataAccess
             "Kana",
             "Deletable",
             "OrgId",
-            "UpdateTime"
+            "UpdateTime",
+            "TaxCategory"
         };
 
         // キー定義
@@ -109,7 +110,8 @@ namespace TORMETO.Acc.DataAccess
             Object kana,
             Object deletable,
             Object orgId,
-            Object updateTime)
+            Object updateTime,
+            Object taxCategory)
         {
             List<IDbDataParameter> parameters = new List<IDbDataParameter>();
 
@@ -128,6 +130,7 @@ namespace TORMETO.Acc.DataAccess
             parameters.Add(DatabaseFactory.CreateParameter("@OrgId", DbType.Int32, orgId));
             // UpdateTime is written as passed in; nothing here stamps the current time.
             parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, updateTime));
+            parameters.Add(DatabaseFactory.CreateParameter("@TaxCategory", DbType.Int16, taxCategory));
 
             // Returns the number of rows inserted.
             return base.ExecuteCommand(base.InsertCommand, parameters);
@@ -144,7 +147,8 @@ namespace TORMETO.Acc.DataAccess
             Object kana,
             Object deletable,
             Object orgId,
-            Object updateTime)
+            Object updateTime,
+            Object taxCategory)
         {
             List<IDbDataParameter> parameters = new List<IDbDataParameter>();
 
@@ -157,6 +161,7 @@ namespace TORMETO.Acc.DataAccess
             parameters.Add(DatabaseFactory.CreateParameter("@Deletable", DbType.Int16, deletable));
             parameters.Add(DatabaseFactory.CreateParameter("@OrgId", DbType.Int32, orgId));
             parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, updateTime));
+            parameters.Add(DatabaseFactory.CreateParameter("@TaxCategory", DbType.Int16, taxCategory));
 
             // Returns 0 when no row has the given Id.
             return base.ExecuteCommand(base.UpdateCommand, parameters);

@@ -259,7 +259,7 @@ namespace TORMETO.Acc.DataAccess
             // entity.
             beInsert.Id = new DAIdGenerator().New("Bu");
             beInsert.UpdateTime = DateTime.Now;
-            gateway.Insert(beInsert.Id, beInsert.MgrId, beInsert.Code, beInsert.ExtendedCode, beInsert.Name, TableGateway.ToDBString(beInsert.Kana), beInsert.Deletable ? ((short)1) : ((short)0), TableGateway.ToDBInt(beInsert.OrgId), TableGateway.ToDBDateTime(beInsert.UpdateTime));
+            gateway.Insert(beInsert.Id, beInsert.MgrId, beInsert.Code, beInsert.ExtendedCode, beInsert.Name, TableGateway.ToDBString(beInsert.Kana), beInsert.Deletable ? ((short)1) : ((short)0), TableGateway.ToDBInt(beInsert.OrgId), TableGateway.ToDBDateTime(beInsert.UpdateTime), (short)beInsert.TaxCategory);
             return beInsert;
         }
 
@@ -294,6 +294,7 @@ namespace TORMETO.Acc.DataAccess
             list.Add(new BatchCommandData<BEBu>("Deletable", DbType.Int16, null, bu => bu.Deletable ? ((short)1) : ((short)0)));
             list.Add(new BatchCommandData<BEBu>("OrgId", DbType.Int32, null, bu => TableGateway.ToDBInt(bu.OrgId)));
             list.Add(new BatchCommandData<BEBu>("UpdateTime", DbType.DateTime, null, bu => TableGateway.ToDBDateTime(bu.UpdateTime)));
+            list.Add(new BatchCommandData<BEBu>("TaxCategory", DbType.Int16, null, bu => (short)bu.TaxCategory));
             // Only entities with Id 0 receive new ids, so exactly that many are reserved in one
             // call; the reserved starting id goes to the command, which is expected to number
             // those entities from it.
@@ -354,6 +355,12 @@ namespace TORMETO.Acc.DataAccess
             bu.Deletable = reader.GetInt16(ordinal++) != 0;
             bu.OrgId = TableGateway.FromDBInt(reader, ordinal++);
             bu.UpdateTime = TableGateway.FromDBDateTime(reader, ordinal++);
+            // A row written before the column existed keeps the entity's default.
+            if (!reader.IsDBNull(ordinal))
+            {
+                bu.TaxCategory = (TaxCategory)reader.GetInt16(ordinal);
+            }
+            ordinal++;
             return bu;
         }
 
@@ -389,7 +396,7 @@ namespace TORMETO.Acc.DataAccess
                 SyncType = new DataSyncType?(DataSyncType.Batch)
             };
             beUpdate.UpdateTime = DateTime.Now;
-            updatedCount = gateway.Update(beUpdate.Id, beUpdate.MgrId, beUpdate.Code, beUpdate.ExtendedCode, beUpdate.Name, TableGateway.ToDBString(beUpdate.Kana), beUpdate.Deletable ? ((short) 1) : ((short) 0), TableGateway.ToDBInt(beUpdate.OrgId), TableGateway.ToDBDateTime(beUpdate.UpdateTime));
+            updatedCount = gateway.Update(beUpdate.Id, beUpdate.MgrId, beUpdate.Code, beUpdate.ExtendedCode, beUpdate.Name, TableGateway.ToDBString(beUpdate.Kana), beUpdate.Deletable ? ((short) 1) : ((short) 0), TableGateway.ToDBInt(beUpdate.OrgId), TableGateway.ToDBDateTime(beUpdate.UpdateTime), (short)beUpdate.TaxCategory);
             return beUpdate;
         }
 

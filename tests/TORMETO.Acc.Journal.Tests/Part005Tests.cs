@@ -1540,6 +1540,25 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccBusinessTypeSettingDialog_ByDepartment_HeaderClickGivesEveryDepartmentThatType()
+        {
+            var bu = new TORMETO.Acc.BusinessEntity.BEBu { Id = 1, Code = "01", Name = "営業部", TaxCategory = TORMETO.Acc.BusinessEntity.TaxCategory.Third };
+            using (var dialog = new AccBusinessTypeSettingDialog { Comp = new TORMETO.Acc.BusinessEntity.BEComp(), RegistEnabled = true })
+            {
+                dialog.BuList.Add(bu);
+                dialog.SelectType = TORMETO.Acc.BusinessEntity.BETaxInfo.GyousyuType.Bu;
+                dialog.Show();
+                var list = (ListView)AllControls(dialog).First(c => c.Name == "ListView");
+                Assert.Equal("部門名", list.Columns[0].Text);
+
+                typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { new ColumnClickEventArgs(5) });
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.TaxCategory.Fifth, bu.TaxCategory);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -18,7 +18,7 @@ namespace TORMETO.Controls
         /// <summary>
         /// 項目
         /// </summary>
-        public class Item
+        public partial class Item
         {
             public Item()
                 : this(null, string.Empty, 0, string.Empty)
