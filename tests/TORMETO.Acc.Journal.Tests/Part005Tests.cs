@@ -1559,6 +1559,39 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void ListConditionEntryKeepsItsDepartmentIdInTheDataArea()
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "p005le" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            var created = Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "p005会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = System.Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().CompleteCreation(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOnDataArea(name));
+                var pattern = new TORMETO.Acc.BusinessEntity.BEListCondition { Name = "p005", Count = 4, Type = TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList };
+                pattern.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 1, EntryBuId = 7 });
+                pattern.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 2, EntryBuGroupId = 3 });
+                var inserted = Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAListCondition().InsertWrapper(pattern));
+
+                var read = Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAListCondition().SelectWrapper(new TORMETO.Acc.BusinessEntity.BEListConditionCondition { Id = inserted.Id })).Single();
+                Assert.Equal(7, read.GetInputCondition(1, 1).EntryBuId);
+                Assert.Equal(3, read.GetInputCondition(1, 2).EntryBuGroupId);
+                Assert.Equal(0, read.GetInputCondition(1, 2).EntryBuId);
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
