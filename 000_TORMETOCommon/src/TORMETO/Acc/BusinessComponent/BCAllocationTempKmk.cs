@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
@@ -30,16 +31,43 @@ namespace TORMETO.Acc.BusinessComponent
                 result.ExclusiveRecord = lockResult.LockedRecord;
                 result.IsRepeatedLock = lockResult.IsRepeatedLock;
             }
-            result.Target = new DAAllocationTempKmk().SelectAll();
+            result.Target = new DAAllocationTempKmk().Select(new BEAllocationTempKmkCondition(), false);
             return result;
         }
 
-        /// <summary>配賦仮科目の一覧を書き込みます。deleteOthers なら一覧にないものを消します。</summary>
+        /// <summary>
+        /// 配賦仮科目の一覧を書き込みます: 登録済み (ID あり) のものは更新し、ないものは登録します。
+        /// deleteOthers なら一覧にない登録済みのものを削除します。
+        /// </summary>
         public virtual BusinessEntityResult<List<BEAllocationTempKmk>> BatchModify(List<BEAllocationTempKmk> list, bool deleteOthers)
         {
             var result = new BusinessEntityResult<List<BEAllocationTempKmk>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
-            new DAAllocationTempKmk().Save(list ?? new List<BEAllocationTempKmk>(), deleteOthers);
+            var dataAccess = new DAAllocationTempKmk();
+            list = list ?? new List<BEAllocationTempKmk>();
+            List<BEAllocationTempKmk> stored = dataAccess.Select(new BEAllocationTempKmkCondition(), true);
+            var storedIds = new HashSet<int>(stored.Select(entity => entity.Id));
+            foreach (BEAllocationTempKmk entity in list)
+            {
+                if (storedIds.Contains(entity.Id))
+                {
+                    int updatedCount;
+                    dataAccess.Update(entity, out updatedCount);
+                }
+                else
+                {
+                    dataAccess.Insert(entity);
+                }
+            }
+            if (deleteOthers)
+            {
+                var keptIds = new HashSet<int>(list.Select(entity => entity.Id));
+                List<BEAllocationTempKmk> others = stored.Where(entity => !keptIds.Contains(entity.Id)).ToList();
+                if (others.Count > 0)
+                {
+                    dataAccess.BatchDelete(others);
+                }
+            }
             result.Target = list;
             return result;
         }
