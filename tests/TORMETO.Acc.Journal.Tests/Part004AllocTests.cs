@@ -238,7 +238,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A160 (allocation patterns) opens from the launcher with the allocation patterns of the data area in its list,
-        /// shows one in its input form (code and name), and deletes it.
+        /// opens one by its code in its input form with its source and destination, saves a new name typed into it, and deletes it.
         /// </summary>
         [Fact]
         public void A160ListsAndDeletesAnAllocationPattern()
@@ -246,7 +246,14 @@ namespace TORMETO.Acc.Journal.Tests
             Part004bTests.InCompany("配賦パターン004b", areaUserId =>
                 // A160 reads the trial-balance pattern of the company's own product type and layout (both 0 here).
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
-                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } }),
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } })
+                // one source account (101) allocated wholly to another (102)
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004b" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "KmkId", 11 }, { "MgrId", 1 }, { "BuId", 1 }, { "Ratio", 100 } }),
                 (host, callerId) =>
                 {
                     var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
@@ -257,9 +264,15 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Equal("0001 共通費004b", pattern.Code + " " + pattern.Name);
 
                         var input = controller.InputController;
-                        input.SelectedEntity = pattern;
-                        input.ActiveInputForm();
+                        // Asking for the pattern by its code reads the whole pattern (its source and destination) into the input form.
+                        controller.SearchCodeRequest("0001");
                         Assert.Equal("0001 共通費004b", ((Control)Field(input.InputForm, "LabeledTextBoxCode")).Text + " " + ((Control)Field(input.InputForm, "LabeledTextBoxName")).Text);
+                        // A new name typed into the form is saved.
+                        ((Control)Field(input.InputForm, "LabeledTextBoxName")).Text = "本社共通費004b";
+                        List<string> saved = AnswerYes(() => input.Save());
+                        Assert.True(saved.Count == 0, string.Join(" / ", saved));
+                        Assert.Equal("本社共通費004b", Assert.Single(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target).Name);
+
 
                         List<string> texts = AnswerYes(() => input.Erase());
                         Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
