@@ -1502,6 +1502,96 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        [Fact]
+        public void AccMultiCheckBox_OutputSheetType1_TicksStoredSheetsAndWritesThemBack()
+        {
+            var data = new ConditionData { Comp = new TORMETO.Acc.BusinessEntity.BEComp { BuManageMode = TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk } };
+            var condition = new OutputConditionEx { ConditionData = data, OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BalanceSheet | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ManufacturingCostReport };
+            using (var box = new AccMultiCheckBox { MultiCheckBoxConditionItemType = MultiCheckBoxConditionItemType.OutputSheetType1, BindingEntity = condition })
+            {
+                box.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(new[] { 0, 2 }, box.SelectedIndices);
+
+                condition.OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ProfitLossStatement;
+                box.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BS | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.CR, condition.OutputSheetType);
+            }
+        }
+
+        [Fact]
+        public void AccListEditDialog_BuPattern_ShowsTheEntrysDepartmentAndSavesItsId()
+        {
+            var condition = new TORMETO.Acc.BusinessEntity.BEListCondition { Name = "p005bu", Count = 4, Type = TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList };
+            condition.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 1, EntryBuId = 7 });
+            TORMETO.Acc.BusinessEntity.BEListCondition saved = null;
+            var client = new ClientProcessInfo { CallReceiver = (IClientCallReceiver)new DefaultCallReceiver().GetTransparentProxy() };
+            using (var dialog = new AccListEditDialog(TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList, false, client) { ListCondition = condition })
+            {
+                dialog.BuList.Add(new TORMETO.Acc.BusinessEntity.BEBu { Id = 7, Code = "001", Name = "営業部" });
+                dialog.RequestDBUpdate += (sender, e) => saved = e.Entity;
+                dialog.Show();
+                var table = (TormetoView)AllControls(dialog).First(c => c.Name == "Table");
+                Assert.Equal("001", table.GetCellValue(0, "コード１"));
+
+                ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(7, saved.GetInputCondition(1, 1).EntryBuId);
+            }
+        }
+
+        [Fact]
+        public void AccBusinessTypeSettingDialog_ByDepartment_HeaderClickGivesEveryDepartmentThatType()
+        {
+            var bu = new TORMETO.Acc.BusinessEntity.BEBu { Id = 1, Code = "01", Name = "営業部", TaxCategory = TORMETO.Acc.BusinessEntity.TaxCategory.Third };
+            using (var dialog = new AccBusinessTypeSettingDialog { Comp = new TORMETO.Acc.BusinessEntity.BEComp(), RegistEnabled = true })
+            {
+                dialog.BuList.Add(bu);
+                dialog.SelectType = TORMETO.Acc.BusinessEntity.BETaxInfo.GyousyuType.Bu;
+                dialog.Show();
+                var list = (ListView)AllControls(dialog).First(c => c.Name == "ListView");
+                Assert.Equal("部門名", list.Columns[0].Text);
+
+                typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { new ColumnClickEventArgs(5) });
+
+                Assert.Equal(TORMETO.Acc.BusinessEntity.TaxCategory.Fifth, bu.TaxCategory);
+            }
+        }
+
+        [Fact]
+        public void ListConditionEntryKeepsItsDepartmentIdInTheDataArea()
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "p005le" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            var created = Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = "p005会社" },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = System.Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().CompleteCreation(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOnDataArea(name));
+                var pattern = new TORMETO.Acc.BusinessEntity.BEListCondition { Name = "p005", Count = 4, Type = TORMETO.Acc.BusinessEntity.ListConditionType.TrialBalanceMgrBuList };
+                pattern.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 1, EntryBuId = 7 });
+                pattern.ListConditionEntryList.Add(new TORMETO.Acc.BusinessEntity.BEListConditionEntry { PageNumber = 1, ColumnNumber = 2, EntryBuGroupId = 3 });
+                var inserted = Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAListCondition().InsertWrapper(pattern));
+
+                var read = Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAListCondition().SelectWrapper(new TORMETO.Acc.BusinessEntity.BEListConditionCondition { Id = inserted.Id })).Single();
+                Assert.Equal(7, read.GetInputCondition(1, 1).EntryBuId);
+                Assert.Equal(3, read.GetInputCondition(1, 2).EntryBuGroupId);
+                Assert.Equal(0, read.GetInputCondition(1, 2).EntryBuId);
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new TORMETO.BaseFramework.BusinessComponent.BCCommonSession().LogOffSystem());
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
