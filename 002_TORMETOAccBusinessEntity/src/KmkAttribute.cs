@@ -2491,7 +2491,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b: 他の版の名前
         VALUE = None,
         // 004b (A160): 他の版の名前
-        One = Level1,
+        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目
     }
 
     #endregion
