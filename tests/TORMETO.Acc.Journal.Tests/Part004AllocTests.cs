@@ -238,7 +238,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A160 (allocation patterns) opens from the launcher with the allocation patterns of the data area in its list,
-        /// opens one by its code in its input form with its source and destination, saves a new name typed into it, and deletes it.
+        /// opens one by its code in its input form with its source and destination, saves a new name typed into it, deletes it,
+        /// and opens its temporary-account setting dialog.
         /// </summary>
         [Fact]
         public void A160ListsAndDeletesAnAllocationPattern()
@@ -248,7 +249,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } })
                 // one source account (101) allocated wholly to another (102)
-                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004b" } })
@@ -276,6 +277,11 @@ namespace TORMETO.Acc.Journal.Tests
 
                         List<string> texts = AnswerYes(() => input.Erase());
                         Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+
+                        // The temporary-account setting dialog opens over the allocatable accounts (locking the setting while open) and closes unchanged.
+                        List<string> tempTexts = AnswerYes(() => controller.ShowAllocationTempKmkSettingDialog());
+                        Assert.True(tempTexts.Count == 1 && tempTexts[0].StartsWith("配賦"), string.Join(" / ", tempTexts));
+                        Assert.True(CPAllocationTempKmkFactory.Create().Get(callerId, false).Status != BusinessStatus.Error);
                         Assert.Empty(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target);
                     }
                     finally
