@@ -278,8 +278,28 @@ namespace TORMETO.Acc.Journal.Tests
                         List<string> texts = AnswerYes(() => input.Erase());
                         Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
 
-                        // The temporary-account setting dialog opens over the allocatable accounts (locking the setting while open) and closes unchanged.
-                        List<string> tempTexts = AnswerYes(() => controller.ShowAllocationTempKmkSettingDialog());
+                        // The temporary-account setting dialog opens over the allocatable accounts (locking the setting while open) and registers (F5).
+                        var tempTexts = new List<string>();
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList())
+                                {
+                                    tempTexts.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                                    if (dialog is TORMETO.UITools.TormetoDialog && dialog.GetType().Name == "AllocationTempKmkSettingDialog")
+                                    {
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else
+                                    {
+                                        dialog.Close();
+                                    }
+                                }
+                            };
+                            timer.Start();
+                            controller.ShowAllocationTempKmkSettingDialog();
+                        }
                         Assert.True(tempTexts.Count == 1 && tempTexts[0].StartsWith("配賦"), string.Join(" / ", tempTexts));
                         Assert.True(CPAllocationTempKmkFactory.Create().Get(callerId, false).Status != BusinessStatus.Error);
                         Assert.Empty(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target);
