@@ -12,6 +12,8 @@ namespace TORMETO.Acc.BusinessEntity {
         [EnumFieldText("@事業グループ@")]
         BuGroup = 1,
 
+        // 部品（005）での呼び名
+        Bumon = Bu, BumonGroup = BuGroup,
     }
 
 }

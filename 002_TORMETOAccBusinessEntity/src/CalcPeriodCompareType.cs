@@ -36,6 +36,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>下半期</summary>
         [EnumFieldText("下半期")]
-        Half2
+        Half2,
+        // 部品（005）での呼び名
+        FirstHalf = Half1, SecondHalf = Half2, FirstQuarter = Qtr1, SecondQuarter = Qtr2, ThirdQuarter = Qtr3, FourthQuarter = Qtr4, Month = Monthly, Period = FullYear,
     }
 }

@@ -18,6 +18,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>（他の版の月次表示タイプ）期間全体で表示する</summary>
         All,
         /// <summary>（他の版の月次表示タイプ）月次で表示する</summary>
-        Monthly
+        Monthly,
+        // 部品（005）での呼び名
+        ClosingAccBefore1 = Pre1, ClosingAccBefore2 = Pre2, ClosingAccBefore3 = Pre3, ClosingAccBefore4 = Pre4, SelfDefine = Manual, ThisPeriod = Current,
     }
 }

@@ -17,6 +17,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Fiscal = Total,
         // 004b: 他の版の名前
         BalanceOnly = Occur,
+        // 部品（005）での呼び名
+        Desc = Occur,
     }
 
 }

@@ -15,6 +15,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Repetition,
         NumberCheck = Number,
         RepetitionCheck = Repetition,
+        // 部品（005）での呼び名
+        Duplicate = Repetition,
     }
 
 }

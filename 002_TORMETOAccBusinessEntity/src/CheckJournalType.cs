@@ -14,6 +14,8 @@ namespace TORMETO.Acc.BusinessEntity {
         InputTaxKmk = 1,
         All = 2,
         InputTax = InputTaxKmk,
+        // 部品（005）での呼び名
+        ChangedAutoCalcTax = ChangeTaxOrgMoney, InputedConsumptionTax = InputTaxKmk,
     }
 
 }

@@ -8,8 +8,9 @@ namespace TORMETO.Acc.BusinessEntity {
         Zan = 0,
 
         /// <summary>コード順</summary>
-        Code
-
+        Code,
+        // 部品（005）での呼び名
+        Balance = Zan,
     }
 
 }

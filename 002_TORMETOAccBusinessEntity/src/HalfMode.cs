@@ -24,5 +24,7 @@ namespace TORMETO.Acc.BusinessEntity
         Half2 = 2,
         // 他の版の名前
         FirstHalf = Half1, SecondHalf = Half2,
+        // 部品（005）での呼び名
+        First = Half1, Second = Half2,
     }
 }

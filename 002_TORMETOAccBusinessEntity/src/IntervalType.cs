@@ -28,5 +28,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前（四半期、半期）
         Quarterly = Qtr,
         HalfYearly = HalfYear,
+        // 部品（005）での呼び名
+        PCAC_CONSTANT_INTERVAL_WAY_1_HALFYEAR = HalfYear, PCAC_CONSTANT_INTERVAL_WAY_1_MONTH = Monthly,
     }
 }

@@ -3518,6 +3518,8 @@ namespace TORMETO.Acc.BusinessEntity
         参照不可 = None,
         // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
+        // 部品（005）での呼び名
+        BURDEN = Input, Cash = Input, Locked = Reference,
     }
 
     #endregion

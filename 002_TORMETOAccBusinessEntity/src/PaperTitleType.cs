@@ -1765,6 +1765,8 @@ namespace TORMETO.Acc.BusinessEntity
         Qtr4 = 4,
         // 他の版の名前
         FirstQuarter = Qtr1, SecondQuarter = Qtr2, ThirdQuarter = Qtr3, FourthQuarter = Qtr4,
+        // 部品（005）での呼び名
+        First = Qtr1, Second = Qtr2, Third = Qtr3, Fourth = Qtr4,
     }
 
     /// <summary>
@@ -1776,6 +1778,8 @@ namespace TORMETO.Acc.BusinessEntity
         Under = 1,
         Bigger = Over,
         Smaller = Under,
+        // 部品（005）での呼び名
+        Above = Over,
     }
 
     /// <summary>

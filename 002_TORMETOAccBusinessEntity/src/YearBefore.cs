@@ -34,5 +34,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前
         One = Before1Year, Two = Before2Year, Three = Before3Year, Four = Before4Year,
         OneYearBefore = Before1Year, TwoYearsBefore = Before2Year, ThreeYearsBefore = Before3Year, FourYearsBefore = Before4Year,
+        // 部品（005）での呼び名
+        YearBefore1 = Before1Year, YearBefore2 = Before2Year, YearBefore3 = Before3Year, YearBefore4 = Before4Year,
     }
 }

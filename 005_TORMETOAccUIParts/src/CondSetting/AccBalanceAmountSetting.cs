@@ -319,7 +319,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 		{
 			bool effective = false;
 			decimal amount = MinLimitMoneyBox;
-			RangeType range = RangeType.Over;
+			RangeType range = RangeType.Above;
 
 			// 有効の場合のみ値が入力できる
 			if ((ControlaEnabled == true) && (IsEffective == true))

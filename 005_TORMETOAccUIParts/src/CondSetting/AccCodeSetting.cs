@@ -1482,7 +1482,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // only accounts passing PredicateKmk count, or all accounts when there is none.
             if ( this.ReserveKmkHojoType == ReserveKmkHojoType.SubsidiaryLedger )
             {
-                var availableList = condition.HojoSimpleList.FindAll( hojo => hojo.KmkLockType != MasterLockType.Input );
+                var availableList = condition.HojoSimpleList.FindAll( hojo => hojo.KmkLockType != MasterLockType.Cash );
                 narrowIdSet = new HashSet<int>( availableList.ConvertAll( hojo => hojo.Id ) );
             }
             else

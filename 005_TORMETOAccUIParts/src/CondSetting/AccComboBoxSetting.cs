@@ -1466,23 +1466,23 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // other index falls to Settlement3.
                     if (this.ComboBox.SelectedIndex == 0)
                     {
-                        journalClass = JournalClass.Begin;
+                        journalClass = JournalClass.Month;
                     }
                     else if (this.ComboBox.SelectedIndex == 1)
                     {
-                        journalClass = JournalClass.Normal;
+                        journalClass = JournalClass.TrialBalance;
                     }
                     else if (this.ComboBox.SelectedIndex == 2)
                     {
-                        journalClass = JournalClass.Close1;
+                        journalClass = JournalClass.Settlement1;
                     }
                     else if (this.ComboBox.SelectedIndex == 3)
                     {
-                        journalClass = JournalClass.Close2;
+                        journalClass = JournalClass.Settlement2;
                     }
                     else
                     {
-                        journalClass = JournalClass.Close3;
+                        journalClass = JournalClass.Settlement3;
                     }
 
                     pi.SetValue(this.BindingEntity, journalClass, null);

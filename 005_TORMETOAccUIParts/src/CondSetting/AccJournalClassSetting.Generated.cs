@@ -202,7 +202,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case TORMETO.Acc.BusinessEntity.JournalClass.Begin:
                     strFrom = CaptionText.Begin;
                     break;
-                case TORMETO.Acc.BusinessEntity.JournalClass.Normal:
+                case TORMETO.Acc.BusinessEntity.JournalClass.Monthly:
                     strFrom = CaptionText.Monthly;
                     break;
                 case TORMETO.Acc.BusinessEntity.JournalClass.Close1:
@@ -221,7 +221,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case TORMETO.Acc.BusinessEntity.JournalClass.Begin:
                     strTo = CaptionText.Begin;
                     break;
-                case TORMETO.Acc.BusinessEntity.JournalClass.Normal:
+                case TORMETO.Acc.BusinessEntity.JournalClass.Monthly:
                     strTo = CaptionText.Monthly;
                     break;
                 case TORMETO.Acc.BusinessEntity.JournalClass.Close1:

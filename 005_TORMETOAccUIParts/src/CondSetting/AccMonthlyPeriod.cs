@@ -41,7 +41,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         #region private member
 
         private CalcPeriodCompareType m_CalcPeriodCompareType;
-        private CalcPeriodMonthlyType m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.Current;
+        private CalcPeriodMonthlyType m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.ThisPeriod;
         /// <summary>
         /// Working month list for the selected term. It is cleared and refilled on every period
         /// change, which is why DataBindEntityToControl copies the entity's list into new lists
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
                 // Only DateDisplay is kept; any other style becomes Month. Month style uses the
                 // label 月度 and day style uses 月.
-                if (value != DateDisplayStyle.YearMonth)
+                if (value != DateDisplayStyle.DateDisplay)
                 {
                     value = DateDisplayStyle.Month;
                 }
@@ -512,9 +512,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // shown falls back to the current term.
                     this.m_ManualEnabled = m_PastCompTermList.Count > 0 && m_PastCompTermList.Exists(target => target.StartDate != IntDate.Empty && target.EndDate != IntDate.Empty) ? this.AllowManual : false;
 
-                    if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual && this.m_ManualEnabled == false)
+                    if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine && this.m_ManualEnabled == false)
                     {
-                        this.m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.Current;
+                        this.m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.ThisPeriod;
                     }
                     break;
 
@@ -702,46 +702,46 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     int index = 0;
 
                     index = this.ComboBox.Items.Add(m_PeriodTextArr[0]);
-                    dictionary.Add(CalcPeriodCompareType.Monthly, index);
+                    dictionary.Add(CalcPeriodCompareType.Month, index);
 
                     index = this.ComboBox.Items.Add(m_PeriodTextArr[1]);
-                    dictionary.Add(CalcPeriodCompareType.FullYear, index);
+                    dictionary.Add(CalcPeriodCompareType.Period, index);
 
                     // A quarter or half is offered only if the month list marks months for it.
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr1))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.First))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[2]);
-                        dictionary.Add(CalcPeriodCompareType.Qtr1, index);
+                        dictionary.Add(CalcPeriodCompareType.FirstQuarter, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr2))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Second))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[3]);
-                        dictionary.Add(CalcPeriodCompareType.Qtr2, index);
+                        dictionary.Add(CalcPeriodCompareType.SecondQuarter, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr3))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Third))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[4]);
-                        dictionary.Add(CalcPeriodCompareType.Qtr3, index);
+                        dictionary.Add(CalcPeriodCompareType.ThirdQuarter, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr4))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Fourth))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[5]);
-                        dictionary.Add(CalcPeriodCompareType.Qtr4, index);
+                        dictionary.Add(CalcPeriodCompareType.FourthQuarter, index);
                     }
 
-                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Half1))
+                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.First))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[6]);
-                        dictionary.Add(CalcPeriodCompareType.Half1, index);
+                        dictionary.Add(CalcPeriodCompareType.FirstHalf, index);
                     }
 
-                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Half2))
+                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Second))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[7]);
-                        dictionary.Add(CalcPeriodCompareType.Half2, index);
+                        dictionary.Add(CalcPeriodCompareType.SecondHalf, index);
                     }
 
                     // A stored type whose quarter or half no longer exists falls back to 月度指定.
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case MonthlyPeriodConditionItemType.CalcPeriodMonthly:
                     switch (this.m_CalcPeriodMonthlyType)
                     {
-                        case CalcPeriodMonthlyType.Manual:
+                        case CalcPeriodMonthlyType.SelfDefine:
                             // Free setting spans from the earliest known term start to the end of
                             // the current term.
                             this.m_MinLimitDate = this.m_Comp.StartDate;
@@ -794,31 +794,31 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_MaxLimitDate = this.m_Comp.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.Current:
+                        case CalcPeriodMonthlyType.ThisPeriod:
                             this.m_MinLimitDate = this.m_Comp.StartDate;
                             this.m_MaxLimitDate = this.m_Comp.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.Pre1:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before1Year);
+                        case CalcPeriodMonthlyType.ClosingAccBefore1:
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore1);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.Pre2:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before2Year);
+                        case CalcPeriodMonthlyType.ClosingAccBefore2:
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore2);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.Pre3:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before3Year);
+                        case CalcPeriodMonthlyType.ClosingAccBefore3:
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore3);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.Pre4:
-                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before4Year);
+                        case CalcPeriodMonthlyType.ClosingAccBefore4:
+                            pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore4);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
@@ -895,32 +895,32 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     BEPastCompTerm pastCompTerm = null;
                     switch (this.m_CalcPeriodMonthlyType)
                     {
-                        case CalcPeriodMonthlyType.Manual:
+                        case CalcPeriodMonthlyType.SelfDefine:
                             // Only free setting lets the user change the year; every other type is
                             // confined to one term.
                             this.RangeDate.YearEnabled = true;
                             break;
 
-                        case CalcPeriodMonthlyType.Current:
+                        case CalcPeriodMonthlyType.ThisPeriod:
                             this.RangeDate.YearEnabled = false;
                             break;
 
-                        case CalcPeriodMonthlyType.Pre1:
+                        case CalcPeriodMonthlyType.ClosingAccBefore1:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before1Year);
                             break;
 
-                        case CalcPeriodMonthlyType.Pre2:
+                        case CalcPeriodMonthlyType.ClosingAccBefore2:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before2Year);
                             break;
 
-                        case CalcPeriodMonthlyType.Pre3:
+                        case CalcPeriodMonthlyType.ClosingAccBefore3:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before3Year);
                             break;
 
-                        case CalcPeriodMonthlyType.Pre4:
+                        case CalcPeriodMonthlyType.ClosingAccBefore4:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before4Year);
                             break;
@@ -952,7 +952,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_MonthRangeList.Add(monthRange);
                         });
                     }
-                    else if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Current)
+                    else if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.ThisPeriod)
                     {
                         this.m_MonthRangeList.AddRange(this.m_CurrentMonthRangeList);
                     }
@@ -991,11 +991,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     PeriodDate periodDate = null;
                     switch (this.m_CalcPeriodCompareType)
                     {
-                        case CalcPeriodCompareType.Monthly:
+                        case CalcPeriodCompareType.Month:
                             this.RangeDate.Visible = true;
                             break;
 
-                        case CalcPeriodCompareType.FullYear:
+                        case CalcPeriodCompareType.Period:
                             // Any whole-period choice hides the date range; only 月度指定 lets the
                             // user pick months.
                             this.RangeDate.Visible = false;
@@ -1006,34 +1006,34 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             };
                             break;
 
-                        case CalcPeriodCompareType.Qtr1:
+                        case CalcPeriodCompareType.FirstQuarter:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr1);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.First);
                             break;
 
-                        case CalcPeriodCompareType.Qtr2:
+                        case CalcPeriodCompareType.SecondQuarter:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr2);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Second);
                             break;
 
-                        case CalcPeriodCompareType.Qtr3:
+                        case CalcPeriodCompareType.ThirdQuarter:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr3);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Third);
                             break;
 
-                        case CalcPeriodCompareType.Qtr4:
+                        case CalcPeriodCompareType.FourthQuarter:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr4);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Fourth);
                             break;
 
-                        case CalcPeriodCompareType.Half1:
+                        case CalcPeriodCompareType.FirstHalf:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Half1);
+                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.First);
                             break;
 
-                        case CalcPeriodCompareType.Half2:
+                        case CalcPeriodCompareType.SecondHalf:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Half2);
+                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Second);
                             break;
                     }
 
@@ -1106,7 +1106,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // Free setting resolves year and month across all terms. Other modes pass only the
             // month, so it is snapped within the selected term's months.
             if (this.ControlType == MonthlyPeriodConditionItemType.CalcPeriodMonthly &&
-                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual)
+                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine)
             {
                 e.FixedDate = ClTool.AdjustMonth(this.m_AllMonthRangeList, date.Year, date.Month);
                 return;
@@ -1145,7 +1145,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
 
             if (this.ControlType == MonthlyPeriodConditionItemType.CalcPeriodMonthly &&
-                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual)
+                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine)
             {
                 e.FixedDate = ClTool.AdjustMonth(this.m_AllMonthRangeList, date.Year, date.Month);
                 return;
@@ -1290,7 +1290,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         {
             // The one-year limit applies only to free setting in monthly mode; other types are
             // already held within one term.
-            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.Manual)
+            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.SelfDefine)
             {
                 return;
             }
@@ -1328,7 +1328,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// </summary>
         private void AdjustFromDate()
         {
-            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.Manual)
+            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.SelfDefine)
             {
                 return;
             }

@@ -614,7 +614,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 bool monthly = ConditionBindTool.GetIsMonthly(this.BindingEntity);
                 this.CheckBox.Checked = monthly;
-                this.DisplayStyle = monthly ? DateDisplayStyle.YearMonth : DateDisplayStyle.YearMonthDay;
+                this.DisplayStyle = monthly ? DateDisplayStyle.Monthly : DateDisplayStyle.YearMonthDay;
             }
             else
             {
@@ -795,7 +795,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private void CheckBox_CheckedChanged(object sender, EventArgs e)
         {
             // Goes through the DisplayStyle setter, which snaps the current dates to month ranges.
-            this.DisplayStyle = this.CheckBox.Checked ? DateDisplayStyle.YearMonth : DateDisplayStyle.YearMonthDay;
+            this.DisplayStyle = this.CheckBox.Checked ? DateDisplayStyle.Monthly : DateDisplayStyle.YearMonthDay;
         }
 
         /// <summary>
@@ -844,7 +844,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 IntDate result;
                 List<BEMonthRange> monthRangeList = this.GetMonthRangeList();
-                if (monthRangeList != null && this.DisplayStyle == DateDisplayStyle.YearMonth)
+                if (monthRangeList != null && this.DisplayStyle == DateDisplayStyle.Monthly)
                 {
                     BEMonthRange monthRange = MonthRangeTool.GetMonthRangeObject(monthRangeList, this.RangeDate.FromIntDate.Month);
                     // In monthly view the event reports the start of the month range for the
@@ -873,7 +873,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 IntDate result;
                 List<BEMonthRange> monthRangeList = this.GetMonthRangeList();
-                if (monthRangeList != null && this.DisplayStyle == DateDisplayStyle.YearMonth)
+                if (monthRangeList != null && this.DisplayStyle == DateDisplayStyle.Monthly)
                 {
                     BEMonthRange monthRange = MonthRangeTool.GetMonthRangeObject(monthRangeList, this.RangeDate.ToIntDate.Month);
                     // As for From, but the end of the month range is reported.

@@ -213,7 +213,7 @@ namespace TORMETO.Acc.UIParts.Date
             {
                 // Only JapaneseEra is kept. Every other style is stored as YearMonthDay, so the
                 // getter can return a different value than the one that was set.
-                if (value != DateDisplayStyle.YearMonthDayEx)
+                if (value != DateDisplayStyle.JapaneseEra)
                 {
                     AccRangeDate.DisplayStyle = DateDisplayStyle.YearMonthDay;
 

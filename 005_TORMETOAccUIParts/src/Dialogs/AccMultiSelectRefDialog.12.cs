@@ -245,7 +245,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				}
 				// In the two sub-account dialog types, an account with no sub-accounts or with the
 				// AllChoseLock lock is dropped, since nothing under it could be chosen.
-				if ((this.DialogType == OutputSpecifyDialogTypeEnum.HojoOutputSpecify || this.DialogType == OutputSpecifyDialogTypeEnum.HojoOutputSpecifyOnlyHojo) && (target.HojoCount == 0 || target.KmkLockType == MasterLockType.Reference))
+				if ((this.DialogType == OutputSpecifyDialogTypeEnum.HojoOutputSpecify || this.DialogType == OutputSpecifyDialogTypeEnum.HojoOutputSpecifyOnlyHojo) && (target.HojoCount == 0 || target.KmkLockType == MasterLockType.AllChoseLock))
 				{
 					return false;
 				}

@@ -572,7 +572,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // Both conditions drop the account. For example, an unlocked account with a
                     // HojoCount of 0 is still skipped.
                     if ((entity.HojoCount == 0) ||
-                        (entity.KmkLockType == MasterLockType.Reference))
+                        (entity.KmkLockType == MasterLockType.Locked))
                     {
                         return;
                     }

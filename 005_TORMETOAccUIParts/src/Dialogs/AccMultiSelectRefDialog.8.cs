@@ -171,7 +171,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // Entries whose KmkLockType is BURDEN are left out, so their ids drop out of every
                 // reserve list in the step below.
                 List<BEHojoSimple> filteredList =
-                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.Input);
+                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.BURDEN);
 
                 narrowIdSet = new HashSet<int>(filteredList.ConvertAll(hojo => hojo.Id));
             }

@@ -112,7 +112,7 @@ namespace TORMETO.Acc.UIParts.TreeTable {
           // CancelSpreadStateChangingがサブスクライブされていたら実行
           if (this.SpreadStateChanging != null) {
             var args = new CancelChangeSpreadStateArgs();
-            args.ChangeType = value ? ChangeSpreadStateType.Open : ChangeSpreadStateType.Close;
+            args.ChangeType = value ? ChangeSpreadStateType.opening : ChangeSpreadStateType.closing;
             args.TreeData = this;
 
             this.SpreadStateChanging(args);
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.UIParts.TreeTable {
           // ChangeSpreadStateArgsがサブスクライブされていたら実行
           if (this.SpreadStateChanged != null) {
             var args = new ChangeSpreadStateArgs();
-            args.ChangeType = this.m_IsOpen ? ChangeSpreadStateType.Open : ChangeSpreadStateType.Close;
+            args.ChangeType = this.m_IsOpen ? ChangeSpreadStateType.opening : ChangeSpreadStateType.closing;
             args.TreeData = this;
 
             this.SpreadStateChanged(args);

@@ -20,6 +20,8 @@ namespace TORMETO.Acc.UIParts.TreeTable
         /// <summary>
         /// すべての行を閉じる
         /// </summary>
-        AllClose
+        AllClose,
+        // 部品（005）での呼び名
+        closing = Close, opening = Open,
     }
 }
