@@ -2327,6 +2327,8 @@ namespace TORMETO.Acc.BusinessEntity
         Column = Cyu,
         // 004b: 他の版の名前
         Horn = Cyu,
+        // 004b (A160): 他の版の名前
+        HojoKizami = Hojo, CyuKizami = Cyu,
     }
 
     #endregion
@@ -2456,6 +2458,8 @@ namespace TORMETO.Acc.BusinessEntity
         NONE = None,
         // 004b: 他の版の名前
         UseTax = 税区分変更可, Item18 = 仕訳使用可,
+        // 004b (A160): 他の版の名前
+        UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
     }
 
     #endregion
@@ -2486,6 +2490,8 @@ namespace TORMETO.Acc.BusinessEntity
         HojoKmk = SubKmk,
         // 004b: 他の版の名前
         VALUE = None,
+        // 004b (A160): 他の版の名前
+        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目
     }
 
     #endregion
@@ -3512,6 +3518,8 @@ namespace TORMETO.Acc.BusinessEntity
         参照不可 = None,
         // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
+        // 部品（005）での呼び名
+        BURDEN = Input, Cash = Input, Locked = Reference,
     }
 
     #endregion

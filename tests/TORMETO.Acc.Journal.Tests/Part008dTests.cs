@@ -79,8 +79,9 @@ namespace TORMETO.Acc.Journal.Tests
             InDataArea(
                 "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL), ('000002', '二番物産', NULL, NULL, NULL);" +
                 // notes (1) and electronic debts (2) on payables (0) and prepayments (2); the transfer slip (Furikae 1) is left out.
-                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0), (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0)," +
-                " (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0), (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1);",
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, '000002', 1, 20240710, 3000, 'A001', NULL, 0, 0, 'B2', '営業部')," +
+                " (2, 1, 20240411, '000001', 2, 20240710, 2000, 'D001', NULL, 0, 0, 'B1', '総務部'), (3, 1, 20240412, '000001', 1, 20240810, 1000, 'A002', NULL, 2, 0, 'B1', '総務部')," +
+                " (4, 1, 20240413, '000001', 1, 20240810, 700, 'A003', NULL, 0, 1, 'B1', '総務部');",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6500.MainForm>(host, "S650001", callerId);
@@ -95,6 +96,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("D/000001/2000 D/000002/3000 S//5000 D/000001/1000 S//1000 T//6000", string.Join(" ", rows.Target.Select(r =>
                         (r.DataKubun == BES6500.DataKubunType.Detail ? "D" : r.DataKubun == BES6500.DataKubunType.SubTotal ? "S" : r.DataKubun == BES6500.DataKubunType.Total ? "T" : "?")
                         + "/" + r.ShiharaisakiCode + "/" + r.Shiharaigaku.ToString("0"))));
+
+                    // by department: B1 (2000 and 1000 on their due dates), B2 (3000), each with its total
+                    controller.CurrentCondition.Key1 = KomokuID.Bumon;
+                    Assert.Equal("B1/D/2000 B1/S/2000 B1/D/1000 B1/S/1000 B1/K/3000 B2/D/3000 B2/S/3000 B2/K/3000 /T/6000", string.Join(" ", CPS6500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Select(r => r.Key1Code + "/" + (r.DataKubun == BES6500.DataKubunType.Detail ? "D" : r.DataKubun == BES6500.DataKubunType.SubTotal ? "S" : r.DataKubun == BES6500.DataKubunType.Key1SubTotal ? "K" : "T") + "/" + r.Shiharaigaku.ToString("0"))));
+                    controller.CurrentCondition.Key1 = KomokuID.None;
 
                     // notes only, no prepayments, by payee from 000002
                     controller.CurrentCondition.Syubetsu = OutputSaikenSaimuType.Tegata;
@@ -135,6 +142,33 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 1800m, 140m }, new[] { rows[3].ZeinukiGokei, rows[3].SyohizeiGokei });
                     Assert.Equal(new[] { 1100m, 500m }, new[] { rows[4].ShiharaiFurikomi, rows[5].ShiharaiGenkin });
                     Assert.Equal(NSKamokuType.Maebarai, rows[5].Kamoku);
+
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void SA500RanksTheStockByAmountAndPrintsItToPdf()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', '', '商品A1', '個', 10, 0, 100, 0), ('01', 'B1', '', '商品B1', '個', 1, 0, 5000, 0), ('01', 'C1', '', '商品C1', '個', 2, 0, 1000, 0)," +
+                " ('02', 'A1', '', '商品A1', '個', 30, 0, 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SA500.MainForm>(host, "SA500", callerId);
+                    var controller = (PelrinixReportControllerBase<BESA500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.JuniMax = 2;
+
+                    // all warehouses: B1 5000, A1 4000 (10 + 30 x 100); C1 2000 is out of the ranking; total 11000
+                    List<BESA500> rows = CPSA500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    Assert.Equal("1/B1/5000/45.5 2/A1/4000/81.8 0//2000/100.0 0//11000/100.0", string.Join(" ", rows.Select(r => r.Juni + "/" + r.SyohinCode + "/" + r.ZaikoKingaku.ToString("0") + "/" + r.KoseiRitsuRuikeiKingaku.ToString("0.0"))));
+                    Assert.Equal(BESA500.DataKubunType.Junigai, rows[2].DataKubun);
+
+                    controller.CurrentCondition.IsSokoGoto = true;
+                    Assert.Equal(new[] { "01", "01", "01", "01", "02", "02" }, CPSA500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(r => r.SokoCode));
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();

@@ -52,6 +52,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 switch (SelectedType)
                 {
                     case SelectType.None:
+                    case SelectType.Designated:
                     case SelectType.ForOutputTransferConditionFromAccount:
                         switch (DialogType)
                         {
@@ -100,6 +101,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 break;
                             case OutputSpecifyDialogTypeEnum.AllocationBasisOutputSpecify:
                                 this.InitListViewItems_AllocationBasis();
+                                break;
+                            case OutputSpecifyDialogTypeEnum.TaxClassRefDialog:
+                                this.InitListViewItems_TaxClass();
                                 break;
                         }
                         break;
@@ -158,6 +162,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // gets a default selection, but only when at least one row exists.
                 if ((this.SelectedType != SelectType.None) &&
                     (this.SelectedType != SelectType.ForOutputTransferConditionFromAccount) &&
+                    (this.DialogType != OutputSpecifyDialogTypeEnum.TaxClassRefDialog) &&
                     (0 < this.ListView.Items.Count))
                 {
                     // For reserve accounts every row starts selected instead of just the first
@@ -567,7 +572,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // Both conditions drop the account. For example, an unlocked account with a
                     // HojoCount of 0 is still skipped.
                     if ((entity.HojoCount == 0) ||
-                        (entity.KmkLockType == MasterLockType.Reference))
+                        (entity.KmkLockType == MasterLockType.Locked))
                     {
                         return;
                     }

@@ -40,6 +40,8 @@ namespace TORMETO.BaseFramework
         Edit = Excel,
         ExcelConvert = Excel,
         ExcelBook = Excel,
+        DataBase = Excel,
+        Excel_Csv = Excel,
 
         /// <summary>Word</summary>
         Word = 5,
@@ -66,5 +68,7 @@ namespace TORMETO.BaseFramework
         EXCELSelectCell = Excel,
         /// <summary>CSV</summary>
         OutputCSV = Csv,
+        /// <summary>画面を通さず呼ぶ出力（印刷の付け足しの行を作りません）</summary>
+        API = 10,
     }
 }

@@ -75,11 +75,18 @@ namespace TORMETO.OutputTools
 
         // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
         Undefined = Header,
+
+        // 売掛金残高表の呼び名（固定の見出し項目・行ごとの明細項目）
+        FixedOutputItem = Header,
+        RowOutputItem = Body,
+
         // 帳票ファイル全体の見出し（ヘッダ）と印字仕様の明細（ボディ）の呼び名
         File = Header,
         Caption = Header,
         TITLE = Header,
         DETAIL = Body,
         PrintSpec = Body,
+        // 一つの項目を段に分けて出す明細（売上行列表）の呼び名
+        MultiCell = Body,
     }
 }

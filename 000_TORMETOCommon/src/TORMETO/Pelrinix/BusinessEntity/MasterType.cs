@@ -7,12 +7,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
     {
         /// <summary>なし</summary>
         None = 0,
+        NON = None,
         /// <summary>商品（在庫を持つ通常の商品）</summary>
         Shohin = 1,
+        Ippan = Shohin, // 一般商品（在庫の照会での呼び名）
         Master = Shohin, Item = Shohin, Material = Shohin,
         /// <summary>雑商品（マスターにない商品）</summary>
         Zatsu = 2,
-        NonMaster = Zatsu, BatchInput = Zatsu,
+        NonMaster = Zatsu, BatchInput = Zatsu, INPUT_ONLY = Zatsu,
         /// <summary>諸口・サービス</summary>
         Service = 3,
         /// <summary>分類（見出し）</summary>
@@ -52,14 +54,29 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>経由の割引（粗利益 0 は空けて出します）</summary>
         WaribikiKeiyu = 15,
         Hinmei = WaribikiKeiyu,
+
+        // 売上行列表（H4D00、取引先→品名）での合計の種類（名称の計、計画の計、新規推移の計、実績の計）
+        NameKei = 16,
+        KeikakuKei = 17,
+        ShingenSuiseiKei = 18,
+        JissekiKei = 19,
+
+        // 受注集計表（H3300）での呼び名（空き、一般の商品、記事、値引、消費税の行）
+        Empty = None,
+        Kiji = Joho,
+        Nebiki = 20,
+        Syohizei = 21,
+        Rui = Bunrui,
+        RuiKei = BunruiKei,
+        TanKei = 22,
+
         // 見積明細表（H2500）・売上明細表（H4A00）での呼び名
         GeneralCommodity = Shohin,
         Kibo = Zatsu,
-        Keisan = 16,
-        Total = 17,
-        Waribiki = 18,
-        Nebiki = Waribiki, Discount = Waribiki,
-        PettyCharge = 19,
+        Keisan = 23,
+        Total = 24,
+        Waribiki = Nebiki, Discount = Nebiki,
+        PettyCharge = 25,
         CoarseCommerce = Sagaku,
         Daibunrui = Bunrui,
         Shobunrui = BunruiKei,
