@@ -69,5 +69,17 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Rui = Bunrui,
         RuiKei = BunruiKei,
         TanKei = 22,
+
+        // 見積明細表（H2500）・売上明細表（H4A00）での呼び名
+        GeneralCommodity = Shohin,
+        Kibo = Zatsu,
+        Keisan = 23,
+        Total = 24,
+        Waribiki = Nebiki, Discount = Nebiki,
+        PettyCharge = 25,
+        CoarseCommerce = Sagaku,
+        Daibunrui = Bunrui,
+        Shobunrui = BunruiKei,
+        Article = Joho, Setsumei = Joho, Text = Joho,
     }
 }
