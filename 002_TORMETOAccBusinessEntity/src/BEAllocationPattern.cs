@@ -607,7 +607,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <remarks>目的にあったコピー処理で使用してください。</remarks>
         public new BEAllocationPattern Clone()
         {
-            return (BEAllocationPattern)(base.Clone());
+            return (BEAllocationPattern)(base.CloneBySerializer());
         }
 
         #endregion // Clone

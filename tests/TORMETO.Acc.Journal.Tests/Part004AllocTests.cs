@@ -310,5 +310,83 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A160's base-account setting opens its account dialog; its tax button opens 005's AccMultiSelectRefDialog over the
+        /// data area's tax classes, and the one tax class picked there comes back to A160 on the source account's key.
+        /// </summary>
+        [Fact]
+        public void A160BaseAccountSettingTakesTheTaxClassPickedInTheMultiSelectDialog()
+        {
+            Part004bTests.InCompany("配賦税区分004b", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } })
+                // an account whose attribute lets its tax class change (0x100)
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x110 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004b" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 } })
+                + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "10" }, { "Name", "課税004b" } })
+                + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "20" }, { "Name", "非課税004b" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
+                        controller.SearchCodeRequest("0001");
+                        var setting = (TORMETO.Acc.Client.Journal.Common.AllocationBaseKmkSetting)Field(controller.InputController.InputForm, "AllocationBaseKmkSetting");
+
+                        var seen = new List<string>();
+                        int step = 0;
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal).Reverse().Take(1).ToList())
+                                {
+                                    if (dialog is TORMETO.Acc.UIParts.Dialogs.AccMultiSelectRefDialog && step == 1)
+                                    {
+                                        // "税区分選択" with the second tax class picked
+                                        step = 2;
+                                        ((TORMETO.Controls.TormetoMultiRadioButton)Field(dialog, "MultiRadioButton")).SelectedValue = SelectType.Designated;
+                                        seen.Add(string.Join(",", ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)));
+                                        ((ListView)Field(dialog, "ListView")).SelectedItems.Clear();
+                                        ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Single(item => ((BETaxClass)item.Tag).Id == 2).Selected = true;
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else if (dialog.GetType().Name == "AllocationBaseKmkSettingDialog" && step == 0)
+                                    {
+                                        step = 1;
+                                        ((ListView)Field(dialog, "ListView")).Items[0].Selected = true;
+                                        dialog.BeginInvoke(new Action(() => ((Button)Field(dialog, "ButtonSettingTaxClass")).PerformClick()));
+                                    }
+                                    else if (dialog.GetType().Name == "AllocationBaseKmkSettingDialog" && step == 2)
+                                    {
+                                        step = 3;
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else if (!(dialog is TORMETO.Acc.UIParts.Dialogs.AccMultiSelectRefDialog) && dialog.GetType().Name != "AllocationBaseKmkSettingDialog")
+                                    {
+                                        seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                                        dialog.Close();
+                                    }
+                                }
+                            };
+                            timer.Start();
+                            typeof(TORMETO.Acc.Client.Journal.Common.AllocationBaseKmkSetting).GetMethod("Button_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(setting, new object[] { null, EventArgs.Empty });
+                        }
+                        Assert.True(step == 3 && seen.Count == 1 && seen[0] == "課税004b,非課税004b", step + ": " + string.Join(" / ", seen));
+                        TORMETO.Acc.ClTools.KmkHojoShoUniqueKey key = Assert.Single(setting.SelectedDataList);
+                        Assert.Equal(10, key.KmkId);
+                        Assert.Equal(2, key.TaxClassId);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

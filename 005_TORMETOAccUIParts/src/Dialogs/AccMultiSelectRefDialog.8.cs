@@ -343,6 +343,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 case SelectType.AllocationBasis:
                     this.FindText_AllocationBasis(columnIndex, text);
                     break;
+                case SelectType.Designated:         // 税区分選択
+                    this.FindText_TaxClass(text);
+                    break;
             }
 
             // After the refill, the first row is selected and scrolled into view. This is skipped

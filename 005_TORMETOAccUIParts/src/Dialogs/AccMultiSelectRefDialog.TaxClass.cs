@@ -32,12 +32,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>税区分の一覧をコード順に作り、指定済みの税区分を選択状態にします。</summary>
         private void InitListViewItems_TaxClass()
         {
+            // The list's sorter places each added row, so it needs the tax-class comparer (code, then Id).
+            this.m_ListViewSorter.Comparer = new TaxClassComparer();
             List<BETaxClass> taxClassList = this.ConditionData.TaxClassList.ToList();
-            taxClassList.Sort((x, y) =>
-            {
-                int result = StringTool.Compare(x.Code, y.Code, m_Collation);
-                return result != 0 ? result : x.Id - y.Id;
-            });
+            taxClassList.Sort((x, y) => TaxClassComparer.CompareByCode(x, y, m_Collation));
             HashSet<int> selectedIds = new HashSet<int>(this.SelectedKeyList
                 .Where(key => key.MasterType == OutputMasterType.TaxClass).Select(key => key.Id));
             foreach (BETaxClass taxClass in taxClassList)
@@ -46,6 +44,24 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 item.Tag = taxClass;
                 item.Selected = selectedIds.Contains(taxClass.Id);
                 this.ListView.Items.Add(item);
+            }
+        }
+
+        /// <summary>税区分選択: コードか名称に検索文字列を含む税区分だけを表示します。</summary>
+        private void FindText_TaxClass(string text)
+        {
+            this.InitListViewItems_TaxClass();
+            if (!string.IsNullOrEmpty(text))
+            {
+                foreach (ListViewItem item in this.ListView.Items.Cast<ListViewItem>().ToList())
+                {
+                    BETaxClass taxClass = (BETaxClass)item.Tag;
+                    if (!StringTool.LogicalContains(taxClass.Code, text, text.Length, m_Collation)
+                        && !StringTool.LogicalContains(taxClass.Name, text, text.Length, m_Collation))
+                    {
+                        this.ListView.Items.Remove(item);
+                    }
+                }
             }
         }
 
@@ -68,6 +84,21 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 selected = Enumerable.Empty<BETaxClass>();
             }
             this.SelectedKeyList.AddRange(selected.Select(taxClass => new MasterItemKey(taxClass.Id, OutputMasterType.TaxClass)));
+        }
+
+        /// <summary>税区分の並び: コード、次に Id。</summary>
+        private class TaxClassComparer : EntityComparer<BETaxClass>
+        {
+            internal static int CompareByCode(BETaxClass x, BETaxClass y, DatabaseCollationType type)
+            {
+                int result = StringTool.Compare(x.Code, y.Code, type);
+                return result != 0 ? result : x.Id - y.Id;
+            }
+
+            public override int Compare(SortColumnType sortType, BETaxClass x, BETaxClass y, DatabaseCollationType type)
+            {
+                return CompareByCode(x, y, type);
+            }
         }
     }
 }

@@ -320,6 +320,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     case OutputSpecifyDialogTypeEnum.AllocationBasisOutputSpecify:
                         count = this.ConditionData.AllocationBasisList.Count;
                         break;
+                    case OutputSpecifyDialogTypeEnum.TaxClassRefDialog:
+                        count = this.ConditionData.TaxClassList.Count;
+                        break;
                 }
 
                 if (count == 0)
