@@ -14,6 +14,7 @@ namespace TORMETO.BaseFramework
         /// <summary>入力</summary>
         [EnumFieldText("入力")]
         InputEnable = 1,
+        CSVData = InputEnable, // 在庫受払の照会（SA300）の CSV 出力
 
         /// <summary>未選択（出力先を選んでいない）</summary>
         Undefined = -1,

@@ -16,6 +16,7 @@ namespace TORMETO.BaseFramework
         Printer = Print,
         /// <summary>帳票（用紙）への印刷</summary>
         OutputForm = Print,
+        Reporter = Print, // 在庫受払の照会（SA300）での呼び名
 
         /// <summary>PDF</summary>
         Pdf = 2,

@@ -80,7 +80,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
       // dialog's own OK path does not go on; the conditions have already been saved above.
       if (base.OutputCategoryType == OutputCategoryType.CSVData)
       {
-        ((OutputController)ReportController).ShowOutputConditionDialog(this, default(OutputMethodType));
+        base.ReportController.ShowOutputConditionDialog(this, default(OutputMethodType));
         this.CheckValue = false;
         return;
       }

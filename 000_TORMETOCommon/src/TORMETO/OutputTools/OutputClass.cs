@@ -51,6 +51,7 @@ namespace TORMETO.OutputTools
         Fix = Body,
         // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
         Text = Header,
+        Image = Body, // 在庫受払の照会（SA300）の明細の項目
         Graph = Body,
         // 見出しの文字（ヘッダ）とデータの明細（ボディ）の呼び名
         Label = Header,

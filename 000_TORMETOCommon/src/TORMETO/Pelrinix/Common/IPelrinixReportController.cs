@@ -52,5 +52,14 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>選んでいるタイトルの印刷条件（条件画面の共通の欄が読み書きします）</summary>
         TORMETO.Pelrinix.BusinessEntity.BEPelrinixConditionBase CurrentConditionEntity { get; }
+
+        /// <summary>ログオン利用者にこの帳票での権限 permType があるなら true</summary>
+        bool HasPermission(string permType);
+
+        /// <summary>今の条件が、画面に表示している計算の条件と違うなら true</summary>
+        bool IsConditionChanged();
+
+        /// <summary>画面の表示を消します。</summary>
+        void ClearForm();
     }
 }

@@ -11,7 +11,9 @@ namespace TORMETO.Pelrinix.Common
     {
         private ToolStrip m_ToolBar;
         private ContextMenuStrip m_ContextMenu;
+        private MenuStrip m_MenuBar;
         private ToolStripMenuItem m_EditMenu;
+        private ToolStripMenuItem m_SettingMenu;
         private ToolStripButton m_ToolItemZoom;
         private ToolStripButton m_ToolItemCondition;
         private ToolStripMenuItem m_ContextZoom;
@@ -22,37 +24,37 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>ツールバーの「拡大」</summary>
         protected ToolStripButton ToolItemZoom
         {
-            get { return this.m_ToolItemZoom ?? (this.m_ToolItemZoom = this.BindZoom((ToolStripButton)this.AddToolItem(new ToolStripButton("拡大")))); }
+            get { return this.m_ToolItemZoom ?? (this.m_ToolItemZoom = this.BindZoom((ToolStripButton)this.AddToolItem(new ToolStripButton("拡大") { Name = "ToolItemZoom" }))); }
         }
 
         /// <summary>ツールバーの「条件」</summary>
         protected ToolStripButton ToolItemCondition
         {
-            get { return this.m_ToolItemCondition ?? (this.m_ToolItemCondition = (ToolStripButton)this.OnClickCondition(this.AddToolItem(new ToolStripButton("条件")))); }
+            get { return this.m_ToolItemCondition ?? (this.m_ToolItemCondition = (ToolStripButton)this.OnClickCondition(this.AddToolItem(new ToolStripButton("条件") { Name = "ToolItemCondition" }))); }
         }
 
         /// <summary>表の右クリックメニューの「拡大」</summary>
         protected ToolStripMenuItem ContextZoom
         {
-            get { return this.m_ContextZoom ?? (this.m_ContextZoom = this.BindZoom(this.AddContextItem("拡大"))); }
+            get { return this.m_ContextZoom ?? (this.m_ContextZoom = this.BindZoom(this.AddContextItem("拡大", "ContextZoom"))); }
         }
 
         /// <summary>表の右クリックメニューの「条件」</summary>
         protected ToolStripMenuItem ContextCondition
         {
-            get { return this.m_ContextCondition ?? (this.m_ContextCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddContextItem("条件"))); }
+            get { return this.m_ContextCondition ?? (this.m_ContextCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddContextItem("条件", "ContextCondition"))); }
         }
 
         /// <summary>編集メニューの「拡大」</summary>
         protected ToolStripMenuItem EditItemZoom
         {
-            get { return this.m_EditItemZoom ?? (this.m_EditItemZoom = this.BindZoom(this.AddEditItem("拡大"))); }
+            get { return this.m_EditItemZoom ?? (this.m_EditItemZoom = this.BindZoom(this.AddEditItem("拡大", "EditItemZoom"))); }
         }
 
         /// <summary>編集メニューの「条件」</summary>
         protected ToolStripMenuItem EditItemCondition
         {
-            get { return this.m_EditItemCondition ?? (this.m_EditItemCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddEditItem("条件"))); }
+            get { return this.m_EditItemCondition ?? (this.m_EditItemCondition = (ToolStripMenuItem)this.OnClickCondition(this.AddEditItem("条件", "EditItemCondition"))); }
         }
 
         /// <summary>「条件」のファンクションキー（F2）</summary>
@@ -76,41 +78,89 @@ namespace TORMETO.Pelrinix.Common
             set { this.PelrinixInquiryTable.SplitterDistance = value; }
         }
 
+        /// <summary>ツールバー</summary>
+        protected ToolStrip ToolBar
+        {
+            get
+            {
+                if (this.m_ToolBar == null)
+                {
+                    this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+                    this.Controls.Add(this.m_ToolBar);
+                }
+                return this.m_ToolBar;
+            }
+        }
+
+        /// <summary>表の右クリックメニュー</summary>
+        protected ContextMenuStrip ContextMenuStripTable
+        {
+            get
+            {
+                if (this.m_ContextMenu == null)
+                {
+                    this.m_ContextMenu = new ContextMenuStrip();
+                    this.PelrinixInquiryTable.ViewMain.ContextMenuStrip = this.m_ContextMenu;
+                }
+                return this.m_ContextMenu;
+            }
+        }
+
+        /// <summary>編集メニュー</summary>
+        protected ToolStripMenuItem EditMenu
+        {
+            get { return this.m_EditMenu ?? (this.m_EditMenu = this.AddMenu("編集(&E)")); }
+        }
+
+        /// <summary>設定メニュー</summary>
+        protected ToolStripMenuItem SettingMenu
+        {
+            get
+            {
+                if (this.m_SettingMenu == null)
+                {
+                    this.m_SettingMenu = this.AddMenu("設定(&S)");
+                    ToolStripMenuItem vertical = new ToolStripMenuItem("カーソル移動（縦）(&V)") { Name = "SettingItemCursorMoveStateV" };
+                    ToolStripMenuItem horizontal = new ToolStripMenuItem("カーソル移動（横）(&H)") { Name = "SettingItemCursorMoveStateH" };
+                    this.m_SettingMenu.DropDownItems.Add(vertical);
+                    this.m_SettingMenu.DropDownItems.Add(horizontal);
+                    this.CommandManager.SetCommandItem(vertical, this.CommandCursorMoveStateV);
+                    this.CommandManager.SetCommandItem(horizontal, this.CommandCursorMoveStateH);
+                }
+                return this.m_SettingMenu;
+            }
+        }
+
+        private ToolStripMenuItem AddMenu(string text)
+        {
+            if (this.m_MenuBar == null)
+            {
+                this.m_MenuBar = new MenuStrip() { Dock = DockStyle.Top };
+                this.Controls.Add(this.m_MenuBar);
+                this.MainMenuStrip = this.m_MenuBar;
+            }
+            ToolStripMenuItem menu = new ToolStripMenuItem(text);
+            this.m_MenuBar.Items.Add(menu);
+            return menu;
+        }
+
         private ToolStripItem AddToolItem(ToolStripItem item)
         {
-            if (this.m_ToolBar == null)
-            {
-                this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
-                this.Controls.Add(this.m_ToolBar);
-            }
-            this.m_ToolBar.Items.Add(item);
+            this.ToolBar.Items.Add(item);
             return item;
         }
 
-        private ToolStripMenuItem AddContextItem(string text)
+        private ToolStripMenuItem AddContextItem(string text, string name)
         {
-            if (this.m_ContextMenu == null)
-            {
-                this.m_ContextMenu = new ContextMenuStrip();
-                this.PelrinixInquiryTable.ViewMain.ContextMenuStrip = this.m_ContextMenu;
-            }
-            ToolStripMenuItem item = new ToolStripMenuItem(text);
-            this.m_ContextMenu.Items.Add(item);
+            ToolStripMenuItem item = new ToolStripMenuItem(text) { Name = name };
+            this.ContextMenuStripTable.Items.Add(item);
             return item;
         }
 
-        private ToolStripMenuItem AddEditItem(string text)
+        private ToolStripMenuItem AddEditItem(string text, string name)
         {
-            if (this.m_EditMenu == null)
-            {
-                MenuStrip menu = new MenuStrip() { Dock = DockStyle.Top };
-                this.m_EditMenu = new ToolStripMenuItem("編集(&E)");
-                menu.Items.Add(this.m_EditMenu);
-                this.Controls.Add(menu);
-                this.MainMenuStrip = menu;
-            }
-            ToolStripMenuItem item = new ToolStripMenuItem(text);
-            this.m_EditMenu.DropDownItems.Add(item);
+            ToolStripMenuItem item = new ToolStripMenuItem(text) { Name = name };
+            this.EditMenu.DropDownItems.Add(item);
             return item;
         }
 

@@ -53,43 +53,85 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>ツールバーの「前」</summary>
         protected ToolStripButton ToolItemPrevious
         {
-            get { return this.m_ToolItemPrevious ?? (this.m_ToolItemPrevious = this.Bind((ToolStripButton)this.AddToolItem(new ToolStripButton("前")), this.m_CommandPrevious)); }
+            get { return this.m_ToolItemPrevious ?? (this.m_ToolItemPrevious = this.Bind((ToolStripButton)this.AddToolItem(new ToolStripButton("前") { Name = "ToolItemPrevious" }), this.m_CommandPrevious)); }
         }
 
         /// <summary>ツールバーの「次」</summary>
         protected ToolStripButton ToolItemNext
         {
-            get { return this.m_ToolItemNext ?? (this.m_ToolItemNext = this.Bind((ToolStripButton)this.AddToolItem(new ToolStripButton("次")), this.m_CommandNext)); }
+            get { return this.m_ToolItemNext ?? (this.m_ToolItemNext = this.Bind((ToolStripButton)this.AddToolItem(new ToolStripButton("次") { Name = "ToolItemNext" }), this.m_CommandNext)); }
         }
 
         /// <summary>編集メニューの「前」</summary>
         protected ToolStripMenuItem EditItemPrevious
         {
-            get { return this.m_EditItemPrevious ?? (this.m_EditItemPrevious = this.Bind(this.AddEditItem("前"), this.m_CommandPrevious)); }
+            get { return this.m_EditItemPrevious ?? (this.m_EditItemPrevious = this.Bind(this.AddEditItem("前", "EditItemPrevious"), this.m_CommandPrevious)); }
         }
 
         /// <summary>編集メニューの「次」</summary>
         protected ToolStripMenuItem EditItemNext
         {
-            get { return this.m_EditItemNext ?? (this.m_EditItemNext = this.Bind(this.AddEditItem("次"), this.m_CommandNext)); }
+            get { return this.m_EditItemNext ?? (this.m_EditItemNext = this.Bind(this.AddEditItem("次", "EditItemNext"), this.m_CommandNext)); }
         }
 
         /// <summary>表の右クリックメニューの「前」</summary>
         protected ToolStripMenuItem ContextPrevious
         {
-            get { return this.m_ContextPrevious ?? (this.m_ContextPrevious = this.Bind(this.AddContextItem("前"), this.m_CommandPrevious)); }
+            get { return this.m_ContextPrevious ?? (this.m_ContextPrevious = this.Bind(this.AddContextItem("前", "ContextPrevious"), this.m_CommandPrevious)); }
         }
 
         /// <summary>表の右クリックメニューの「次」</summary>
         protected ToolStripMenuItem ContextNext
         {
-            get { return this.m_ContextNext ?? (this.m_ContextNext = this.Bind(this.AddContextItem("次"), this.m_CommandNext)); }
+            get { return this.m_ContextNext ?? (this.m_ContextNext = this.Bind(this.AddContextItem("次", "ContextNext"), this.m_CommandNext)); }
         }
 
-        /// <summary>コマンドを実行します（拡大・前・次。画面は自分のコマンドを扱い、ほかはここへ渡します）。</summary>
+        /// <summary>表で Enter を押したとき縦に進む（設定メニュー）</summary>
+        protected readonly TormetoCommandItem CommandCursorMoveStateV = new TormetoCommandItem() { CommandName = "CursorMoveStateV" };
+
+        /// <summary>表で Enter を押したとき横に進む（設定メニュー）</summary>
+        protected readonly TormetoCommandItem CommandCursorMoveStateH = new TormetoCommandItem() { CommandName = "CursorMoveStateH" };
+
+        /// <summary>前・次を使う画面なら true</summary>
+        public bool MovePreviousNextSupport
+        {
+            get { return this.m_CommandNext.Visible; }
+            set { this.m_CommandNext.Visible = value; this.m_CommandPrevious.Visible = value; }
+        }
+
+        /// <summary>前・次を今使えるなら true</summary>
+        public bool MovePreviousNextEnabled
+        {
+            get { return this.m_CommandNext.Enabled; }
+            set { this.m_CommandNext.Enabled = value; this.m_CommandPrevious.Enabled = value; }
+        }
+
+        /// <summary>印刷・PDF（F9・F10）を今使えるなら true</summary>
+        public bool PrintEnabled
+        {
+            get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Enabled; }
+            set
+            {
+                this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Enabled = value;
+                this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F10).Enabled = value;
+            }
+        }
+
+        /// <summary>条件（F2）を今使えるなら true</summary>
+        public bool ConditionEnabled
+        {
+            get { return this.FunctionCondition.Enabled; }
+            set { this.FunctionCondition.Enabled = value; }
+        }
+
+        /// <summary>コマンドを実行します（拡大・前・次・カーソル移動。画面は自分のコマンドを扱い、ほかはここへ渡します）。</summary>
         protected virtual void OnCommand(TormetoCommandItem commandItem)
         {
-            if (commandItem == this.m_CommandZoom)
+            if (commandItem == this.CommandCursorMoveStateV || commandItem == this.CommandCursorMoveStateH)
+            {
+                this.PelrinixInquiryTable.ViewMain.InputDirection = commandItem == this.CommandCursorMoveStateV ? InputDirection.Vertical : InputDirection.Horizontal;
+            }
+            else if (commandItem == this.m_CommandZoom)
             {
                 this.OnEditZoom();
             }
@@ -110,6 +152,14 @@ namespace TORMETO.Pelrinix.Common
             {
                 commandItem.Enabled = this.GetZoomEnabled();
             }
+            else if (commandItem == this.CommandCursorMoveStateV)
+            {
+                commandItem.Checked = this.PelrinixInquiryTable.ViewMain.InputDirection == InputDirection.Vertical;
+            }
+            else if (commandItem == this.CommandCursorMoveStateH)
+            {
+                commandItem.Checked = this.PelrinixInquiryTable.ViewMain.InputDirection == InputDirection.Horizontal;
+            }
         }
 
         /// <summary>拡大：選んだ行の元の伝票などを開きます。</summary>
@@ -129,6 +179,12 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>前（前の得意先・商品など）を表示します。前・次を使う画面が替えます。</summary>
         protected virtual void OnEditPrevious()
         {
+        }
+
+        /// <summary>表の表示を消します（条件が変わって表示が古くなったとき、コントローラーから）。</summary>
+        internal void ClearDisplay()
+        {
+            this.ClearView(false);
         }
 
         private TormetoFunctionCommand AddFunction(FunctionKey key, string text, TormetoCommandItem item)
