@@ -61,10 +61,17 @@ namespace TORMETO.Acc.Journal.Tests
         private static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
+            var failures = new List<string>();
+            ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception.ToString());
+            Application.ThreadException += failed;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
+                    {
+                        other.Close(); // a message the screen shows while it opens (e.g. no product entered yet)
+                    }
                     PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
                     if (dialog != null)
                     {
@@ -81,6 +88,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Application.DoEvents();
                 }
                 timer.Stop();
+                Application.ThreadException -= failed;
+                Assert.True(failures.Count == 0, string.Join(" / ", failures));
                 Assert.True(pressed, programId + ": the condition dialog did not open");
                 return form;
             }
@@ -133,5 +142,39 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+        [Fact]
+        public void SA300ShowsTheCarryOverTheSlipsAndTheTotalOfAProduct()
+        {
+            InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', '商品A1', '個', 25, 0, 100, 0);" +
+                "INSERT INTO PelrinixSyuka (DenpyoId, Gyo, DenpyoNo, Syukabi, SyukasakiCode, SokoCode, SyohinCode, LotLimit, Irisu, Hakosu, Suryo, SuryoKeta, Tanka, TankaKeta, Kingaku, Zeigaku) VALUES" +
+                " (1, 1, 101, 20240410, 'T1', '01', 'A1', 0, 0, 0, 5, 0, 100, 0, 500, 50), (2, 1, 102, 20240420, 'T1', '01', 'A1', 0, 0, 0, 3, 0, 100, 0, 300, 30);" +
+                "INSERT INTO PelrinixHaraidashi (HeaderId, Gyo, DenpyoNo, Nyukabi, SeihinCode, SeihinLotLimit, SokoCodeSeihin, Nyukasu, SuryoKetaSeihin, Haraidashibi, ShizaiCode, ShizaiLotLimit, SokoCodeShizai, Haraidashisu, SuryoKetaShizai, Irisu, GenTanka, TankaKeta) VALUES" +
+                " (7, 1, 201, 20240415, 'A1', 0, '01', 10, 0, 20240415, 'B1', 0, '01', 2, 0, 0, 0, 0);",
+                (callerId, host) =>
+                {
+                    var form = LaunchView<TORMETO.Pelrinix.Client.Report.SA300.MainForm>(host, "SA300", callerId);
+                    var condition = ((PelrinixReportControllerBase<BESA300Condition>)((PelrinixReportViewFormBase)form).ReportController).CurrentCondition;
+                    condition.SelectMode = BESA300.SelectModeType.Syohin;
+                    condition.SokoCode = "01";
+                    condition.SyohinCode = "A1";
+                    condition.CalcDateFrom = new IntDate(20240401);
+                    condition.CalcDateTo = new IntDate(20240415);
+
+                    // stock now 25; after the period 3 shipped, so 28 at its end; in it 5 shipped and 10 completed: 23 carried over
+                    var rows = CPSA300Factory.Create().CalculateOutput(callerId, condition).Target;
+                    Assert.Equal("Kuriko/0/0/23 Meisai/0/5/18 Meisai/10/0/28 Goukei/10/5/28", string.Join(" ", rows.Select(r =>
+                        (r.DataKubun == BESA300.DataKubunType.Kuriko ? "Kuriko" : r.DataKubun == BESA300.DataKubunType.Meisai ? "Meisai" : "Goukei")
+                        + "/" + r.Nyukasu.ToString("0") + "/" + r.Syukasu.ToString("0") + "/" + r.Zaikosu.ToString("0"))));
+                    Assert.True(rows[1].DenpyoSyurui == BESA300.DenpyoSyuruiType.Syu && rows[2].DenpyoSyurui == BESA300.DenpyoSyuruiType.Sir && rows[2].DenpyoShikibetu == 1);
+
+                    // on the screen
+                    ((PelrinixReportViewFormBase)form).ReportController.DisplayView();
+                    Assert.Equal(4, ((TORMETO.Pelrinix.Client.Report.SA300.ViewDocument)((PelrinixReportViewFormBase)form).ViewDocument).ReportResult.Count);
+                    form.Close();
+                });
+        }
     }
 }
+

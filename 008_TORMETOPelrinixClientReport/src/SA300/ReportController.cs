@@ -356,6 +356,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
         protected override List<BESA300Condition> CreateConditionList(List<BEAMC> amcCollection)
         {
             List<BESA300Condition> conditionList = new List<BESA300Condition>();
+            if (amcCollection.Count == 0) { amcCollection.Add(new BEAMC()); } // 保存がなければ新しい条件１つ
             for (int i = 0; i < amcCollection.Count; i++)
             {
                 BESA300Condition condition = new BESA300Condition();

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using TORMETO.BaseFramework;
 using TORMETO.Controls;
 
 namespace TORMETO.Pelrinix.Common
@@ -87,6 +88,15 @@ namespace TORMETO.Pelrinix.Common
                 {
                     this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
                     this.Controls.Add(this.m_ToolBar);
+                    // 標準の項目（ファンクションキーと同じ処理）。画面はこの後ろに自分の項目を差し込みます。
+                    this.AddToolItem(new ToolStripButton("印刷") { Name = "ToolItemPrint" }).Click += (sender, e) => this.OnFilePrint();
+                    this.AddToolItem(new ToolStripButton("PDF") { Name = "ToolItemPdf" }).Click += (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
+                    this.AddToolItem(new ToolStripButton("再計算") { Name = "ToolItemRecalc" }).Click += (sender, e) => this.OnEditRecalc();
+                    this.AddToolItem(new ToolStripButton("出力設定") { Name = "ToolItemOutputSettings" }).Click += (sender, e) => this.OnOutputSettings();
+                    this.ToolItemCondition.GetType();
+                    this.ToolItemZoom.GetType();
+                    this.ToolItemPrevious.GetType();
+                    this.ToolItemNext.GetType();
                 }
                 return this.m_ToolBar;
             }
@@ -109,7 +119,19 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>編集メニュー</summary>
         protected ToolStripMenuItem EditMenu
         {
-            get { return this.m_EditMenu ?? (this.m_EditMenu = this.AddMenu("編集(&E)")); }
+            get
+            {
+                if (this.m_EditMenu == null)
+                {
+                    this.m_EditMenu = this.AddMenu("編集(&E)");
+                    // 標準の項目。画面はこの間や後ろに自分の項目を差し込みます。
+                    this.EditItemCondition.GetType();
+                    this.EditItemZoom.GetType();
+                    this.EditItemPrevious.GetType();
+                    this.EditItemNext.GetType();
+                }
+                return this.m_EditMenu;
+            }
         }
 
         /// <summary>設定メニュー</summary>
