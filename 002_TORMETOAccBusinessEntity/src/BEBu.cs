@@ -13,7 +13,7 @@ namespace TORMETO.Acc.BusinessEntity
     /// 主に事業に関する情報を取得、変更する場合に使用します。
     /// </remarks>
     [Serializable]
-    public class BEBu : BusinessEntityBase, IDeleteFlag, IBuMasterLock, IMasterCodeAndName, IReferenceMgrId, IMasterKana, IMgrMasterLock, IAccIntId, ICloneable, IMasterEntity, IMasterExtendedCode, IEntityUpdateTime, IStandardMasterEntity
+    public class BEBu : BusinessEntityBase, IDeleteFlag, IBuMasterLock, IMasterCodeAndName, IMasterName, IReferenceMgrId, IMasterKana, IMgrMasterLock, IAccIntId, ICloneable, IMasterEntity, IMasterExtendedCode, IEntityUpdateTime, IStandardMasterEntity
     {
         /// <summary>空のインスタンスです。</summary>
         internal static readonly BEBu Empty = new BEBu();
@@ -286,6 +286,17 @@ namespace TORMETO.Acc.BusinessEntity
                 this.m_OrgId = value;
             }
         }
+
+        /// <summary>
+        /// 簡易課税の事業区分（部門ごとに指定するとき）を取得または設定します。
+        /// </summary>
+        [XmlIgnore]
+        public TaxCategory TaxCategory
+        {
+            get { return this.m_TaxCategory; }
+            set { this.m_TaxCategory = value; }
+        }
+        private TaxCategory m_TaxCategory = TaxCategory.First;
 
         /// <summary>
         /// 更新日付時間項目を取得/設定します。

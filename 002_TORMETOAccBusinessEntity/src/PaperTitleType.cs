@@ -1765,6 +1765,8 @@ namespace TORMETO.Acc.BusinessEntity
         Qtr4 = 4,
         // 他の版の名前
         FirstQuarter = Qtr1, SecondQuarter = Qtr2, ThirdQuarter = Qtr3, FourthQuarter = Qtr4,
+        // 部品（005）での呼び名
+        First = Qtr1, Second = Qtr2, Third = Qtr3, Fourth = Qtr4,
     }
 
     /// <summary>
@@ -1776,6 +1778,8 @@ namespace TORMETO.Acc.BusinessEntity
         Under = 1,
         Bigger = Over,
         Smaller = Under,
+        // 部品（005）での呼び名
+        Above = Over,
     }
 
     /// <summary>
@@ -1889,7 +1893,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 配賦先基本科目
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("配賦先基本科目")]
-        BaseKmk = 1
+        BaseKmk = 1,
+        // 004b (A160): 他の版の名前
+        Auto = AllocationBasis, Manual = BaseKmk,
     }
 
     /// <summary>

@@ -235,5 +235,158 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A160 (allocation patterns) opens from the launcher with the allocation patterns of the data area in its list,
+        /// opens one by its code in its input form with its source and destination, saves a new name typed into it, deletes it,
+        /// and opens its temporary-account setting dialog.
+        /// </summary>
+        [Fact]
+        public void A160ListsAndDeletesAnAllocationPattern()
+        {
+            Part004bTests.InCompany("配賦パターン004b", areaUserId =>
+                // A160 reads the trial-balance pattern of the company's own product type and layout (both 0 here).
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } })
+                // one source account (101) allocated wholly to another (102)
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004b" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "KmkId", 11 }, { "MgrId", 1 }, { "BuId", 1 }, { "Ratio", 100 } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
+                        BEAllocationPattern pattern = Assert.Single((List<BEAllocationPattern>)Field(controller, "Entities"));
+                        Assert.Equal("0001 共通費004b", pattern.Code + " " + pattern.Name);
+
+                        var input = controller.InputController;
+                        // Asking for the pattern by its code reads the whole pattern (its source and destination) into the input form.
+                        controller.SearchCodeRequest("0001");
+                        Assert.Equal("0001 共通費004b", ((Control)Field(input.InputForm, "LabeledTextBoxCode")).Text + " " + ((Control)Field(input.InputForm, "LabeledTextBoxName")).Text);
+                        // A new name typed into the form is saved.
+                        ((Control)Field(input.InputForm, "LabeledTextBoxName")).Text = "本社共通費004b";
+                        List<string> saved = AnswerYes(() => input.Save());
+                        Assert.True(saved.Count == 0, string.Join(" / ", saved));
+                        Assert.Equal("本社共通費004b", Assert.Single(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target).Name);
+
+
+                        List<string> texts = AnswerYes(() => input.Erase());
+                        Assert.True(texts.Count == 1 && texts[0].Contains("削除"), string.Join(" / ", texts));
+
+                        // The temporary-account setting dialog opens over the allocatable accounts (locking the setting while open) and registers (F5).
+                        var tempTexts = new List<string>();
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList())
+                                {
+                                    tempTexts.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                                    if (dialog is TORMETO.UITools.TormetoDialog && dialog.GetType().Name == "AllocationTempKmkSettingDialog")
+                                    {
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else
+                                    {
+                                        dialog.Close();
+                                    }
+                                }
+                            };
+                            timer.Start();
+                            controller.ShowAllocationTempKmkSettingDialog();
+                        }
+                        Assert.True(tempTexts.Count == 1 && tempTexts[0].StartsWith("配賦"), string.Join(" / ", tempTexts));
+                        Assert.True(CPAllocationTempKmkFactory.Create().Get(callerId, false).Status != BusinessStatus.Error);
+                        Assert.Empty(CPAllocationPatternFactory.Create().Find(callerId, new BEAllocationPatternCondition()).Target);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
+
+        /// <summary>
+        /// A160's base-account setting opens its account dialog; its tax button opens 005's AccMultiSelectRefDialog over the
+        /// data area's tax classes, and the one tax class picked there comes back to A160 on the source account's key.
+        /// </summary>
+        [Fact]
+        public void A160BaseAccountSettingTakesTheTaxClassPickedInTheMultiSelectDialog()
+        {
+            Part004bTests.InCompany("配賦税区分004b", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004b" } })
+                // an account whose attribute lets its tax class change (0x100)
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x110 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004b" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004b" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 } })
+                + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "10" }, { "Name", "課税004b" } })
+                + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "20" }, { "Name", "非課税004b" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
+                        controller.SearchCodeRequest("0001");
+                        var setting = (TORMETO.Acc.Client.Journal.Common.AllocationBaseKmkSetting)Field(controller.InputController.InputForm, "AllocationBaseKmkSetting");
+
+                        var seen = new List<string>();
+                        int step = 0;
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal).Reverse().Take(1).ToList())
+                                {
+                                    if (dialog is TORMETO.Acc.UIParts.Dialogs.AccMultiSelectRefDialog && step == 1)
+                                    {
+                                        // "税区分選択" with the second tax class picked
+                                        step = 2;
+                                        ((TORMETO.Controls.TormetoMultiRadioButton)Field(dialog, "MultiRadioButton")).SelectedValue = SelectType.Designated;
+                                        seen.Add(string.Join(",", ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)));
+                                        ((ListView)Field(dialog, "ListView")).SelectedItems.Clear();
+                                        ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Single(item => ((BETaxClass)item.Tag).Id == 2).Selected = true;
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else if (dialog.GetType().Name == "AllocationBaseKmkSettingDialog" && step == 0)
+                                    {
+                                        step = 1;
+                                        ((ListView)Field(dialog, "ListView")).Items[0].Selected = true;
+                                        dialog.BeginInvoke(new Action(() => ((Button)Field(dialog, "ButtonSettingTaxClass")).PerformClick()));
+                                    }
+                                    else if (dialog.GetType().Name == "AllocationBaseKmkSettingDialog" && step == 2)
+                                    {
+                                        step = 3;
+                                        ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                    }
+                                    else if (!(dialog is TORMETO.Acc.UIParts.Dialogs.AccMultiSelectRefDialog) && dialog.GetType().Name != "AllocationBaseKmkSettingDialog")
+                                    {
+                                        seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                                        dialog.Close();
+                                    }
+                                }
+                            };
+                            timer.Start();
+                            typeof(TORMETO.Acc.Client.Journal.Common.AllocationBaseKmkSetting).GetMethod("Button_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(setting, new object[] { null, EventArgs.Empty });
+                        }
+                        Assert.True(step == 3 && seen.Count == 1 && seen[0] == "課税004b,非課税004b", step + ": " + string.Join(" / ", seen));
+                        TORMETO.Acc.ClTools.KmkHojoShoUniqueKey key = Assert.Single(setting.SelectedDataList);
+                        Assert.Equal(10, key.KmkId);
+                        Assert.Equal(2, key.TaxClassId);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

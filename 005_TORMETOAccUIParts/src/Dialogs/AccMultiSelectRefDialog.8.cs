@@ -171,7 +171,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // Entries whose KmkLockType is BURDEN are left out, so their ids drop out of every
                 // reserve list in the step below.
                 List<BEHojoSimple> filteredList =
-                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.Input);
+                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.BURDEN);
 
                 narrowIdSet = new HashSet<int>(filteredList.ConvertAll(hojo => hojo.Id));
             }
@@ -342,6 +342,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     break;
                 case SelectType.AllocationBasis:
                     this.FindText_AllocationBasis(columnIndex, text);
+                    break;
+                case SelectType.Designated:         // 税区分選択
+                    this.FindText_TaxClass(text);
                     break;
             }
 
@@ -783,7 +786,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             Checked =
                                 (selectAll
                                     && hojoSimple2.KmkLockType == MasterLockType.None
-                                    && !hojoSimple2.ProhibitedInputType),
+                                    ),
                             Text = hojoSimple2.Code,
                             SubItems =
                             {
@@ -888,7 +891,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         Checked =
                             (selectAll
                                 && hojo2.KmkLockType == MasterLockType.None
-                                && !hojo2.ProhibitedInputType),
+                                ),
                         Text = hojo2.Code,
                         SubItems =
                         {

@@ -38,6 +38,9 @@ namespace TORMETO.OutputTools
 
         // 段落（見出し）とセル（明細）で呼ぶ帳票の呼び名
         Paragraph = Header,
+
+        // 帳票全体の見出し（条件で名前が変わる見出しの項目）
+        Document = Header,
         Cell = Body,
         // 一覧（印刷）の見出しの呼び名
         Ichiran = Header,
@@ -84,5 +87,7 @@ namespace TORMETO.OutputTools
         TITLE = Header,
         DETAIL = Body,
         PrintSpec = Body,
+        // 一つの項目を段に分けて出す明細（売上行列表）の呼び名
+        MultiCell = Body,
     }
 }

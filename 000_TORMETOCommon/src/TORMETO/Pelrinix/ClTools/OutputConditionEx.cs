@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// 帳票の出力条件（出力先の選択肢の表示、色、その他の指定）です。
     /// </summary>
     [Serializable]
-    public class OutputConditionEx
+    public partial class OutputConditionEx
     {
         /// <summary>色の設定の数（着色アイテム名の欄の数）</summary>
         public const int ColorCount = 16;
@@ -47,6 +47,15 @@ namespace TORMETO.Pelrinix.ClTools
 
         /// <summary>ページ数の指定ができる</summary>
         public bool PageNumEnabled { get; set; } = true;
+
+        /// <summary>帳票に会社名を印字するなら true</summary>
+        public bool CompanyNameEnabled { get; set; } = true;
+
+        /// <summary>「出力日」を選べるなら true</summary>
+        public bool OutputDateEnabled { get; set; } = true;
+
+        /// <summary>「出力者」を選べるなら true</summary>
+        public bool OutputUserEnabled { get; set; } = true;
 
         /// <summary>
         /// 複製を返します（色の設定とその他の指定も複製します）。

@@ -61,5 +61,8 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>画面の表示を消します。</summary>
         void ClearForm();
+
+        /// <summary>項目ごとの入力の IME</summary>
+        TORMETO.Pelrinix.ClTools.KomokuItemImeMode KomokuItemImeMode { get; }
     }
 }
