@@ -114,6 +114,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     open.Close();
                 }
+                Application.DoEvents();
             });
         }
 
