@@ -1030,6 +1030,14 @@ namespace TORMETO.Acc.BusinessEntity
         /// B730 管理グループ
         /// </summary>
         B730_決算書タイトル調整_管理グループ=67050,
+        /// <summary>
+        /// 仕訳帳（伝票の出力での呼び名）
+        /// </summary>
+        仕訳帳=A320_仕訳帳,
+        /// <summary>
+        /// 経理伝票（A4 縦 6 仕訳。別の版の名前で、この版の帳票タイトルにはない）
+        /// </summary>
+        KeiriPaperA4Tate6=67060,
     }
 
     /// <summary>

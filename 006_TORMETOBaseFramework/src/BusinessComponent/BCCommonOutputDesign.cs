@@ -176,7 +176,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// <param name="beCondition">検索条件を含んだ出力デザインカタログ情報</param>
         /// <returns>検索された出力デザインカタログ情報のリストを含む BusinessEntityResult(BusinessResult を継承<出力デザインカタログ情報のリスト>)</returns>
         [MethodException(ExceptionVerbType.Find, Subject = "出力デザインのカタログ情報", ErrCode = MethodCode_Find + ExpErrCode)]
-        public BusinessEntityResult<List<BECommonOutputDesignCatalog>> Find(BECommonOutputDesignCondition beCondition)
+        public virtual BusinessEntityResult<List<BECommonOutputDesignCatalog>> Find(BECommonOutputDesignCondition beCondition)
         {
             // 0. 各情報を用意
             var blResult = new BusinessEntityResult<List<BECommonOutputDesignCatalog>>();
@@ -241,7 +241,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// <param name="name">取得したい出力デザイン名称</param>
         /// <returns>取得した出力デザイン情報を含む BusinessEntityResult(BusinessResult を継承<出力デザイン情報>)</returns>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_GetDesign + ExpErrCode)]
-        public BusinessEntityResult<BECommonOutputDesign> GetDesign(string name)
+        public virtual BusinessEntityResult<BECommonOutputDesign> GetDesign(string name)
         {
             // 0. 各情報を用意
             var blResult = new BusinessEntityResult<BECommonOutputDesign>();

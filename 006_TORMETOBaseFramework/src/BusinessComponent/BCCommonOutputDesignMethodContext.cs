@@ -233,7 +233,13 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         public List<BECommonOutputDesignCatalog> Find()
         {
-            return this.m_DataAccess.SelectCatalog(this.m_Context.AppId, this.Condition, false);
+            List<BECommonOutputDesignCatalog> catalogs = this.m_DataAccess.SelectCatalog(this.m_Context.AppId, this.Condition, false);
+            // 様式の区分で絞る（区分を持たない目録はどの区分にも使う）
+            if (this.Condition != null && this.Condition.Flag1 != 0)
+            {
+                catalogs = catalogs.FindAll(catalog => catalog.Flag1 == 0 || catalog.Flag1 == this.Condition.Flag1);
+            }
+            return catalogs;
         }
 
         /// <summary>

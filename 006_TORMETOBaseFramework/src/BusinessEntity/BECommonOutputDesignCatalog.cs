@@ -6,7 +6,7 @@ namespace TORMETO.BaseFramework
     /// 出力デザインの目録の 1 項目です（プログラム ProgramId が使うデザイン Name とその種類）。
     /// </summary>
     [Serializable]
-    public class BECommonOutputDesignCatalog : BusinessEntityBase, IBusinessEntityBase
+    public partial class BECommonOutputDesignCatalog : BusinessEntityBase, IBusinessEntityBase
     {
         [ToStringParameter]
         public string Name { get; set; }

@@ -14,5 +14,7 @@ namespace TORMETO.BaseFramework
         ForPDF = 4,
         CustomHtml = 5,
         User = 6,
+        /// <summary>用紙印刷（正式印刷の呼び名）</summary>
+        用紙印刷 = FormalPrint,
     }
 }

@@ -45,5 +45,14 @@ namespace TORMETO.BaseFramework
         Web = HTML,
         /// <summary>表形式の出力（テキストファイル）</summary>
         TabularOutput = TextFile,
+        /// <summary>プレビュー（伝票の出力での呼び名）</summary>
+        [EnumFieldText("プレビュー")]
+        Preview = PreviewDialog,
+        /// <summary>プリンター（伝票の出力での呼び名）</summary>
+        [EnumFieldText("プリンター")]
+        Print = Printer,
+        /// <summary>すぐに印刷（仕訳伝票の出力での呼び名）</summary>
+        [EnumFieldText("プリンター")]
+        Immediate = Printer,
     }
 }

@@ -11,7 +11,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// 出力を行うエンジンクラスです。
     /// </summary>
-    public class OutputEngine : IOutputEngine
+    public partial class OutputEngine : IOutputEngine
     {
         #region フィールド
 

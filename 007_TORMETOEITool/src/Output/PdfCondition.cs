@@ -5,7 +5,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// Page settings for the PDF output. Margins are floats with no range check here.
     /// </summary>
-    public class PdfCondition
+    public partial class PdfCondition
     {
         /// <summary>
         /// PDFの用紙サイズを取得・指定します。
