@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Data.Common;
 
 using TORMETO.BaseFramework;
@@ -401,6 +401,10 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("一回予約")] Once,
         // 004b: 他の版の名前
         Pick = Once, Normal = None, Init = None, 未指定 = None, MonthlyReserve = Monthly, WeeklyReserve = Weekly, DailyReserve = Daily, OneTimeReserve = Once,
+        // 別の版の名前（A210）
+        Standard = None,
+        Deffered = 5,
+        出納帳 = 6,
     }
 
     /// <summary>予約科目補助</summary>
@@ -938,6 +942,16 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>変更可能 (他プログラムで編集中)</summary>
         AnotherInputProgram = 90,
+        // 別の版の名前（A210）
+        Confirmed = 91,
+        Discarded = 92,
+        ErrJournal = 93,
+        Irregular = 94,
+        Miroku = 95,
+        New = 96,
+        NoInput = 97,
+        SalCha = 98,
+        Temporary = 99,
     }
 
     /// <summary>ソート順</summary>

@@ -8,5 +8,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>予備費　一時立替</summary>
         Reserve = 1,
         Hurikae = Normal,
+        // 別の版の名前（A210）
+        Manually = Normal,
+        Reference = 2,
     }
 }

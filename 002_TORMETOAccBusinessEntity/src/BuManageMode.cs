@@ -50,6 +50,12 @@ namespace TORMETO.Acc.BusinessEntity {
         ExceptBalanceSheet = PLKmk,
         // 004b (A160): 他の版の名前
         資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
+        // 別の版の名前（A210）
+        NoBu = NotManage,
+        NonUse = NotManage,
+        PLOnly = PLKmk,
+        部門管理しない = NotManage,
+        SinHan = 3,
     }
 
 }

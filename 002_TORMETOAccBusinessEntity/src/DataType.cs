@@ -120,6 +120,12 @@ namespace TORMETO.Acc.BusinessEntity {
         NumberKamoku = KmkGroupLine, JigyouKamoku = KmkLine, NumberSunofKamoku = HojoLine, JigyouSunOfKamoku = CyuLine, JigyouCyuKei = ShoLine,
         // 004b (A160): 他の版の名前
         KmkDataType_3 = KmkGroupLine, KmkDataType_4 = KmkLine, KmkDataType_5 = CyuLine, KmkDataType_6 = ShoLine, KmkDataType_7 = HojoLine,
+        // 別の版の名前（A210）
+        Data = Normal,
+        PageTotal = Total,
+        Default = Normal,
+        // 別の版の名前（A210）
+        System = 155,
     }
 
 }

@@ -28,5 +28,7 @@ namespace TORMETO.Acc.BusinessEntity
         配賦 = Hojo,
         伝票 = Journal,
         売掛買掛 = Request,
+        // 別の版の名前（A210）
+        InputSlip = Journal,
     }
 }

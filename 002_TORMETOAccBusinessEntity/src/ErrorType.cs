@@ -528,5 +528,10 @@ namespace TORMETO.Acc.BusinessEntity
         FailedToAcquire = HasBeenDeleted,
         // 004b (A160): 他の版の名前
         Exclusive = Lock,
+        // 別の版の名前（A210）
+        UniqueError = CodeUnique,
+        SoftExclusiveErrorWithMessage = Lock,
+        Normal = 129,
+        Logic = 130,
     }
 }

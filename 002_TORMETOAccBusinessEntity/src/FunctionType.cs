@@ -247,5 +247,11 @@ namespace TORMETO.Acc.BusinessEntity
         AllocationBasis = Get,
         // 004b (A160): 他の版の名前
         JPG = Get,
+        // 別の版の名前（A210）
+        CurrentSelect = 207,
+        Duplication = 208,
+        EDocLinkChangeLinkDetailId = 209,
+        EDocLinkGet = 210,
+        InputSlipData = 211,
     }
 }

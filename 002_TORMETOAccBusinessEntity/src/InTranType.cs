@@ -30,6 +30,9 @@ namespace TORMETO.Acc.BusinessEntity
         Saleary = 7,
         Bonus = 8,
         Tax = 9,
+        // 別の版の名前（A210）
+        UnClassified = None,
+        Auto = 10,
     }
 
     /// <summary>

@@ -106,6 +106,16 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = Kokuyo,
         // 004b: 他の版の名前
         IraProgram = Kokuyo,
+        // 別の版の名前（A210）
+        A210 = Kokuyo,
+        Furikae = Kokuyo,
+        A220 = 22,
+        Renzoku = 23,
+        Ginou = 24,
+        Kanri = 25,
+        EntryInput = 26,
+        Calculator = 27,
+        AccountTransition = 28,
     }
 
     /// <summary>

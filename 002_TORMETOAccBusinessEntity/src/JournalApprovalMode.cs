@@ -17,5 +17,7 @@ namespace TORMETO.Acc.BusinessEntity
         阿万ｼｺﾐモード = Approval,
         // 他の版の名前（承認する）
         Yes = Approval,
+        // 別の版の名前（A210）
+        Approval1 = Approval,
     }
 }

@@ -34,5 +34,7 @@ namespace TORMETO.Acc.BusinessEntity
         InputOfficeData = 5,
         TransRuiji = 6,
         Input = Manual,
+        // 別の版の名前（A210）
+        CloseBook = 7,
     }
 }

@@ -38,5 +38,11 @@ namespace TORMETO.Acc.BusinessEntity
         None = NotUse,
         // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
         Individual = 1,
+        // 別の版の名前（A210）
+        Auto = Monthly,
+        Cache = NotUse,
+        Manual = Manually,
+        AutoFromEdi = 7,
+        Consecutive2 = 8,
     }
 }

@@ -3520,6 +3520,11 @@ namespace TORMETO.Acc.BusinessEntity
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
         // 部品（005）での呼び名
         BURDEN = Input, Cash = Input, Locked = Reference,
+        // 別の版の名前（A210）
+        NoEntry = Input,
+        Lock = Reference,
+        IsLocked = Reference,
+        All = Reference,
     }
 
     #endregion

@@ -21,5 +21,7 @@ namespace TORMETO.Acc.BusinessEntity
         InvalidArgument = ArgumentNull,
         ArgumentException = ArgumentNull,
         Default = ArgumentNull,
+        // 別の版の名前（A210）
+        ParameterIllegal = ArgumentNull,
     }
 }

@@ -5,12 +5,13 @@ using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClTools;
 using TORMETO.OutputTools;
 using TORMETO.BaseFramework;
-using BaseCommon = TORMETO.Acc.BusinessEntity.ApplicationConfig;
 using System.Linq;
 using TORMETO.UITools;
 
 namespace TORMETO.Acc.Client.Journal.A210
 {
+    using BaseCommon = TORMETO.Acc.BusinessEntity.ApplicationConfig;
+    using DataType = TORMETO.Acc.BusinessEntity.DataType;
     /// <summary>
     /// 入金伝票帳票出力クラス
     /// </summary>

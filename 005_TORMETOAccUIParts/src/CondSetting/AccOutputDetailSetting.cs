@@ -1163,6 +1163,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
             //各情報
             CheckBoxOutput0Yen.Checked = IsOutput0YenVisible ? otherOutputCondition.IsOutput0Yen : false;
+            this.BindJournalItems(otherOutputCondition, true);
             CheckBoxChangingPageByKmk.Checked = IsChangingPageByKmkVisible ? otherOutputCondition.IsChangingPageByKmk : false;
             CheckBoxChangingPageByMonthly.Checked = IsChangingPageByMonthlyVisible ? otherOutputCondition.IsChangingPageByMonthly : false;
             CheckBoxCollect.Checked = IsCollectVisible ? otherOutputCondition.IsCollect : false;
@@ -1278,6 +1279,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             otherOutputCondition.IsRatio = IsRationVisible ? CheckBoxRatio.Checked : false;
             otherOutputCondition.IsCollectedPage = IsCollectedPageVisible ? CheckBoxCollectedPage.Checked : false;
             otherOutputCondition.IsBSReferenceDate = IsBSReferenceDateVisible ? CheckBoxBSReferenceDate.Checked : false;
+            this.BindJournalItems(otherOutputCondition, false);
         }
 
         /// <summary>

@@ -21,5 +21,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         OK = Update,
         // 004b: 他の版の名前
         Cancel = Cansel,
+        // 別の版の名前（A210）
+        CancelAndDelete = 3,
     }
 }

@@ -39,5 +39,12 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 配賦パターン
         /// </summary>
         AllocationPattern,
+        // 別の版の名前（A210）
+        Busyo = Bu,
+        Ko = 7,
+        Saki = 8,
+        Dummy1 = 9,
+        Dummy2 = 10,
+        Dummy3 = 11,
     }
 }

@@ -22,6 +22,13 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// FAX
         /// </summary>
-        Fax
+        Fax,
+        // 別の版の名前（A210）
+        Address = Adress,
+        Tel = TelephoneNumber,
+        ConsumptionTaxMemo = 4,
+        CorporateMyNumber = 5,
+        Memo = 6,
+        RegistrationNumber = 7,
     }
 }

@@ -19,6 +19,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// position.
         /// </summary>
         Program,
-        Master
+        Master,
+        // 別の版の名前（A210）
+        ComboBox = 4,
     }
 }

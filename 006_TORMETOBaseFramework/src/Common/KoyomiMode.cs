@@ -14,5 +14,7 @@ namespace TORMETO.BaseFramework
         WAREKI = Wareki,
         // 004b: 他の版の名前
         Kanji = Wareki,
+        // 別の版の名前（A210）
+        Kaikei = 3,
     }
 }

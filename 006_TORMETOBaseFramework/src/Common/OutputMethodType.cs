@@ -54,5 +54,9 @@ namespace TORMETO.BaseFramework
         /// <summary>すぐに印刷（仕訳伝票の出力での呼び名）</summary>
         [EnumFieldText("プリンター")]
         Immediate = Printer,
+        [EnumFieldText("Excelファイル")]
+        Excel = ExcelFile,
+        [EnumFieldText("テキストファイル")]
+        Csv = TextFile,
     }
 }

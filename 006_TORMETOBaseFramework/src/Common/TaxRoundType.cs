@@ -21,5 +21,9 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("指定なし")]
         NoAssign = 3,
         NoneSpecified = NoAssign, CarryOverCompTaxTiming = NoAssign, NearestAway = NoAssign, Low = NoAssign,
+        // 別の版の名前（A210）
+        Max = NoAssign,
+        Setting = NoAssign,
+        None = NoAssign,
     }
 }

@@ -35,5 +35,7 @@ namespace TORMETO.Controls
         Search = HelpSearch,
         // 004b (A160): 他の版の名前
         TormetoCommandItem = FormCommand,
+        // 別の版の名前（A210）
+        Referefence = FormCommand,
     }
 }

@@ -19,5 +19,7 @@ namespace TORMETO.EDocIntegration
         Auto = 3,
         /// <summary>伝票を保存した後に進み具合を出す</summary>
         AfterSave = 4,
+        // 別の版の名前（A210）
+        EDocBatchJobPreserveConnection = 5,
     }
 }
