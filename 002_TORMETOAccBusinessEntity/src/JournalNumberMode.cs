@@ -27,6 +27,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("年度別自動付番")]
         Yearly = 4,
         Input = Manually,
+        Manual = Manually,
         OwnerAccount = NotUse,
         SeparatedMonth = Monthly,
         SeparatedPeriod = Yearly,

@@ -389,6 +389,16 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     break;
                 #endregion
 
+				#region 内部取引区分（伝票検索）
+				case MultiCheckBoxConditionItemType.InTran:
+					this.MultiCheckBox.ItemList.Clear();
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(InTranTypeFlags.Mgr, "会計間取引"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(InTranTypeFlags.BuGroup, "事業間取引"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(InTranTypeFlags.Bu, "事業間 (グループ内) 取引"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(InTranTypeFlags.None, "設定なし"));
+					break;
+				#endregion
+
 			}
 		}
 
@@ -880,6 +890,23 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
 					break;
 				#endregion
+
+
+				#region 内部取引区分（伝票検索）
+				case MultiCheckBoxConditionItemType.InTran:
+					// 当期は InTranType、前年度は PreviousInTranType を表示します。
+					CondPropInfo = this.BindingEntity.GetType().GetProperty(ConditionBindTool.GetIsCurrentTerm(this.BindingEntity) ? "InTranType" : "PreviousInTranType");
+					if (CondPropInfo == null)
+					{
+						return;
+					}
+					InTranTypeFlags inTran = (InTranTypeFlags)CondPropInfo.GetValue(this.BindingEntity, null);
+					foreach (InTranTypeFlags flag in new[] { InTranTypeFlags.Mgr, InTranTypeFlags.BuGroup, InTranTypeFlags.Bu, InTranTypeFlags.None })
+					{
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(flag), (inTran & flag) == flag);
+					}
+					break;
+				#endregion
 			}
 		}
 
@@ -1003,6 +1030,23 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     propInfo.SetValue(this.BindingEntity, outputDataTypeFlags, null);
                     break;
                 #endregion
+
+
+                #region 内部取引区分（伝票検索）
+                case MultiCheckBoxConditionItemType.InTran:
+                    propInfo = this.BindingEntity.GetType().GetProperty(ConditionBindTool.GetIsCurrentTerm(this.BindingEntity) ? "InTranType" : "PreviousInTranType");
+                    if (propInfo == null)
+                    {
+                        return;
+                    }
+                    InTranTypeFlags inTranTypeFlags = 0;
+                    foreach (TormetoMultiCheckBox.Item item in this.MultiCheckBox.SelectedItems)
+                    {
+                        inTranTypeFlags |= (InTranTypeFlags)item.Tag;
+                    }
+                    propInfo.SetValue(this.BindingEntity, inTranTypeFlags, null);
+                    break;
+                #endregion
             }
         }
 
@@ -1056,6 +1100,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
 						case MultiCheckBoxConditionItemType.OutputData:
 							caption = "出力するデータを指定してください。";
+							break;
+
+						case MultiCheckBoxConditionItemType.InTran:
+							caption = "内部取引区分を指定してください。";
 							break;
 					}
 					// Without showMessageBox the method still returns false and only the warning

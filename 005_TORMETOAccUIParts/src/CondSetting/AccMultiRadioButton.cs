@@ -317,6 +317,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputMoneyType.Gaika, "外貨の金額"));
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(OutputMoneyType.Yenkansan, "円換算額"));
 				break;
+			case MultiRadioButtonConditionItemType.InputSlipOrder:			//並び順
+				this.MultiRadioButton.ItemList.Clear();
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BEInputSlipCondition.OrderByType.Id, "登録順"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BEInputSlipCondition.OrderByType.Date, "伝票日付順"));
+				break;
 			default:
 				break;
 			}
@@ -400,6 +405,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			case MultiRadioButtonConditionItemType.OutputMoneyType:			//金額
 				pi = this.BindingEntity.GetType().GetProperty("OutputMoneyType");
 				break;
+			case MultiRadioButtonConditionItemType.InputSlipOrder:			//並び順
+				pi = this.BindingEntity.GetType().GetProperty("InputSlipOrder");
+				break;
 			default:
 				break;
 			}
@@ -471,6 +479,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				} else if (((SortOrderTypeFlags)val & SortOrderTypeFlags.Desc) == SortOrderTypeFlags.Desc) {
 					this.MultiRadioButton.SelectedIndex = 1;
 				}
+
+			} else if (this.MultiRadioButtonConditionItemType == MultiRadioButtonConditionItemType.InputSlipOrder) {
+				//並び順（登録順、伝票日付順）
+				this.MultiRadioButton.SelectedIndex = ((BEInputSlipCondition.OrderByType)val == BEInputSlipCondition.OrderByType.Date) ? 1 : 0;
 
 			} else if (this.MultiRadioButtonConditionItemType == MultiRadioButtonConditionItemType.OutputSheet) {
 				//印刷形式
@@ -566,6 +578,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.OutputMoneyType:			//金額
 				pi = this.BindingEntity.GetType().GetProperty("OutputMoneyType");
+				break;
+			case MultiRadioButtonConditionItemType.InputSlipOrder:			//並び順
+				pi = this.BindingEntity.GetType().GetProperty("InputSlipOrder");
 				break;
 			default:
 				break;

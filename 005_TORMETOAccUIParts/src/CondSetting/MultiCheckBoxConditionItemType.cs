@@ -48,6 +48,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 		/// <summary>
 		/// 電子記録債権、電子記録債務、割引電子記録債権、裏書電子記録債権 項目
 		/// </summary>
-		OutputSheetType7
+		OutputSheetType7,
+		/// <summary>
+		/// 内部取引区分（伝票検索）
+		/// </summary>
+		InTran
 	}
 }

@@ -29,6 +29,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         CheckJournal = 17,
         NumberType = 18,
         BuCalcType = 19,
-        OutputMoneyType = 20
+        OutputMoneyType = 20,
+        /// <summary>伝票の並び順（伝票検索）</summary>
+        InputSlipOrder = 21
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.Acc.ClCommon
     /// 検索条件の値に加えて、選択肢となるマスタの一覧（ConditionData）を持ちます。
     /// </summary>
     [Serializable]
-    public class FindConditionEx : BEAccFindCondition
+    public partial class FindConditionEx : BEAccFindCondition
     {
         /// <summary>選択肢となるマスタの一覧。複製の対象にはならず、複製とは共有される。</summary>
         [NonSerialized]
