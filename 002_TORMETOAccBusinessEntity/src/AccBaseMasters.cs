@@ -938,6 +938,8 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>変更可能 (他プログラムで編集中)</summary>
         AnotherInputProgram = 90,
+        // 004b (N310/N810): 他の版の名前
+        Update = Modifiable, Delete = Deleted, Cancel = Deleted, None = 100, Unkown = 110, T1 = 120, Lending = 130, Disapprove = 140, Cleared = 150, RemitAdviceInput = 160, New = 170, DirectRedBlack = 180,
     }
 
     /// <summary>ソート順</summary>

@@ -50,6 +50,8 @@ namespace TORMETO.Acc.BusinessEntity {
         ExceptBalanceSheet = PLKmk,
         // 004b (A160): 他の版の名前
         資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
+        // 004b (N310/N810): 他の版の名前
+        BuNone = NotManage, Invalid = NotManage, Nashi = NotManage, NonUse = NotManage,
     }
 
 }

@@ -16,5 +16,10 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>貸方下階層科目指定</summary>
         [EnumFieldText("貸方下階層科目指定")]
         Cr = 2,
+
+        // 他の版の名前（N310）: 明細を持たない通常の入力、借方の下階層を行ごとに指定、貸方の下階層を行ごとに指定
+        None = Normal, NONE = Normal, NonUse = Normal, Nuknown = Normal, Independ = Normal, DrCr2Lines = Normal, DetailCrDr = Normal, Different = Normal,
+        DR = Dr, Column = Dr, DebitStyle = Dr, BothSide = Dr, CrSho = Dr, CrDr = Dr, DrFukugou = Dr,
+        CR = Cr, Row = Cr, CreditStyle = Cr, DetailCr = Cr, DrSho = Cr, DrCr = Cr, CrFukugou = Cr,
     }
 }

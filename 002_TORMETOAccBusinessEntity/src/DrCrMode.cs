@@ -33,5 +33,7 @@ namespace TORMETO.Acc.BusinessEntity
         DrSide = Dr, CrSide = Cr, DrMode = Dr, CrMode = Cr, DebitSide = Dr, CreditSide = Cr, Debtor = Dr, Creditor = Cr,
         LeftCell = Dr, RightCell = Cr,
         NON = None, Non = None, NotSet = None, EMPTY = None, Undefined = None, Unknown = None, TYPE_NULL = None,
+        // 004b (N310/N810): 他の版の名前
+        DrMoney = Dr,
     }
 }

@@ -528,5 +528,7 @@ namespace TORMETO.Acc.BusinessEntity
         FailedToAcquire = HasBeenDeleted,
         // 004b (A160): 他の版の名前
         Exclusive = Lock,
+        // 004b (N310/N810): 他の版の名前
+        Closed = 129, Logic = 130, CacheSize = 131,
     }
 }

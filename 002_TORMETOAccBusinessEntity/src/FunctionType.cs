@@ -247,5 +247,7 @@ namespace TORMETO.Acc.BusinessEntity
         AllocationBasis = Get,
         // 004b (A160): 他の版の名前
         JPG = Get,
+        // 004b (N310/N810): 他の版の名前
+        Database = 207, Other = 208,
     }
 }

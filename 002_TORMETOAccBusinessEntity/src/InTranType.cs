@@ -30,6 +30,8 @@ namespace TORMETO.Acc.BusinessEntity
         Saleary = 7,
         Bonus = 8,
         Tax = 9,
+        // 004b (N310/N810): 他の版の名前
+        Nashi = None, Debit = 10, Loan = 11, Regist = 12, Auto = 13,
     }
 
     /// <summary>
@@ -49,6 +51,8 @@ namespace TORMETO.Acc.BusinessEntity
         BuGroup = 4,
         /// <summary>事業間取引区分フラグ</summary>
         [EnumFieldTextAttribute("@事業間グループ内@@PscSpace@取引")]
-        Bu = 8
+        Bu = 8,
+        // 004b (N310/N810): 他の版の名前
+        Debit = 16, Loan = 32, Regist = 64,
     }
 }

@@ -106,6 +106,8 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = Kokuyo,
         // 004b: 他の版の名前
         IraProgram = Kokuyo,
+        // 004b (N310/N810): 他の版の名前
+        Input_Purchase_PlusMinus = Keiri,
     }
 
     /// <summary>

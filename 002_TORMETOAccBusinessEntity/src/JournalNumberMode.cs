@@ -39,5 +39,7 @@ namespace TORMETO.Acc.BusinessEntity
         None = NotUse,
         // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
         Individual = 1,
+        // 004b (N310/N810): 他の版の名前
+        Continuous = Yearly,
     }
 }

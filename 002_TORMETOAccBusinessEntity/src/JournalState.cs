@@ -48,5 +48,7 @@ namespace TORMETO.Acc.BusinessEntity
         Acctual = Registered,
         // 他の版の名前（未承認／確定）
         Check = Temporary, Fix = Registered,
+        // 004b (N310/N810): 他の版の名前
+        Draft = Temporary,
     }
 }

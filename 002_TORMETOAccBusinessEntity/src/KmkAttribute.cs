@@ -3520,6 +3520,8 @@ namespace TORMETO.Acc.BusinessEntity
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
         // 部品（005）での呼び名
         BURDEN = Input, Cash = Input, Locked = Reference,
+        // 004b (N310/N810): 他の版の名前
+        Lock = Reference, NotUse = Reference, Readonly = Input, Entirety = None, All = None,
     }
 
     #endregion

@@ -2832,7 +2832,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             return (this.AsyncRegistorType == AsyncRegistorType.None);
         }
 
-        protected override Action<string> TransferRemark
+        protected Action<string> TransferRemark
         {
             get
             {

@@ -793,7 +793,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 case TaxCalcMode.TaxOut:
                     OnTax(CommandItemTaxOut, isNeedCalc);
                     break;
-                case TaxCalcMode.Separate:
+                case TaxCalcMode.NoAssign: // 別記（Separate）はこの版の TaxCalcMode では外税の別名のため、指定なしをここで扱う
                     // In separate mode, no command item is passed and isNeedCalc is forced to
                     // false, whatever the caller asked. Other modes are ignored.
                     OnTax((TormetoCommandItem)null, false);

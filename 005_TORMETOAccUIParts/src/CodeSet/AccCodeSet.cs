@@ -19,7 +19,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
     /// マスタの種類に応じたプロパティ（Kmk、Hojo、BuCondition、Tax など）と ID をやりとりします。</para>
     /// </summary>
     [DefaultEvent("SelectedDataChanged")]
-    public class AccCodeSet : TormetoCodeSet, IAccDataBinding, IReferableControl
+    public partial class AccCodeSet : TormetoCodeSet, IAccDataBinding, IReferableControl
     {
         /// <summary>コンディションデータへのリファレンス</summary>
         private ConditionData m_ConditionData;
@@ -403,7 +403,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.Bu:
                     data.BuList.ForEach(bu =>
                     {
-                        if (this.PredicateBu == null || this.PredicateBu(bu))
+                        if ((this.PredicateBu == null || this.PredicateBu(bu)) && this.MatchesFilterMgr(bu))
                         {
                             items.Add(new BEBuEx() { BuEntity = bu, EntityType = EntityType.Bu });
                         }

@@ -45,5 +45,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         KmkRef = Kmk, BuRef = Bu, HojoRef = Hojo, ChildHojoRef = Cyu, ShoRef = Sho,
         // 004b (A160): 他の版の名前
         Kmkcode = Kmk, Nakakmk = Cyu, Kokmk = Sho,
+        // 004b (N310/N810): 他の版の名前
+        HojoKmk = Hojo, CyuKmk = Cyu, ShoKmk = Sho,
     }
 }

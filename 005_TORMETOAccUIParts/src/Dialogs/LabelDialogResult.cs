@@ -21,5 +21,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         OK = Update,
         // 004b: 他の版の名前
         Cancel = Cansel,
+        // 004b (N310/N810): 他の版の名前
+        Changed = Update, Deleted = Delete,
     }
 }

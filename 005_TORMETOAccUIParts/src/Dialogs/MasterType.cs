@@ -39,5 +39,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 配賦パターン
         /// </summary>
         AllocationPattern,
+        // 004b (N310/N810): 他の版の名前
+        Hojokmk = Hojo, Cyukmk = Hojo, Shokmk = Hojo, BuGroup = Bu, ExTekiyo = Rem, Project,
     }
 }

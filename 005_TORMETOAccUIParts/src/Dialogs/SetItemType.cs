@@ -22,6 +22,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <summary>
         /// FAX
         /// </summary>
-        Fax
+        Fax,
+        // 004b (N310/N810): 他の版の名前
+        Address = Adress, Tel = TelephoneNumber, CorporationMyNumber = 4, RegistrationNumber = 5, TaxSpecialCaseText = 6, Memo = 7,
     }
 }

@@ -19,6 +19,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// position.
         /// </summary>
         Program,
-        Master
+        Master,
+        // 004b (N310/N810): 他の版の名前
+        ZoomMaster = Master,
     }
 }

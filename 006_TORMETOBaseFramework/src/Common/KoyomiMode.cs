@@ -14,5 +14,7 @@ namespace TORMETO.BaseFramework
         WAREKI = Wareki,
         // 004b: 他の版の名前
         Kanji = Wareki,
+        // 004b (N310/N810): 他の版の名前
+        SeirekiMode = Seireki, Japanese = Wareki, JPN = Wareki,
     }
 }

@@ -45,5 +45,7 @@ namespace TORMETO.BaseFramework
         Web = HTML,
         /// <summary>表形式の出力（テキストファイル）</summary>
         TabularOutput = TextFile,
+        // 004b (N310/N810): 他の版の名前
+        Immediate = Printer,
     }
 }

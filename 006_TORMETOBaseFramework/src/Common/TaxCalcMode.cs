@@ -33,5 +33,7 @@ namespace TORMETO.BaseFramework
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
         // 004b: 他の版の名前
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
+        // 004b (N310/N810): 他の版の名前
+        OutTax = Out, Outer = Out, TaxOut = Out, Bottom = Out, InTax = In, Internal = In, TaxIn = In, TaxNo = None, FromHeaderSetting = NoAssign,
     }
 }

@@ -54,6 +54,9 @@ namespace TORMETO.Controls
         /// <summary>高さ（行数）</summary>
         public float TextHeight { get; set; }
 
+        /// <summary>入力欄の範囲（位置・幅は文字数、高さは行数）。空ならセル全体に入力欄を置きます。</summary>
+        public System.Drawing.RectangleF InputTextBounds { get; set; }
+
         /// <summary>対になるセルの名前（コードと名称など）</summary>
         public string Partner { get; set; }
 

@@ -1,0 +1,13 @@
+using TORMETO.Acc.BusinessEntity;
+
+namespace TORMETO.Acc.UIParts.Dialogs
+{
+    public partial class AccRefDialog<T>
+    {
+        /// <summary>一覧に出している補助科目の階層（補助・中科目・小科目）</summary>
+        public HojoType HojoType { get; set; }
+
+        /// <summary>一覧を階層（ツリー）で出しているか。この参照ダイアログは一覧だけで出すので、設定しない限り false です。</summary>
+        public bool IsTreeViewMode { get; set; }
+    }
+}
