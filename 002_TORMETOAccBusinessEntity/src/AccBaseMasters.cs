@@ -942,16 +942,17 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>変更可能 (他プログラムで編集中)</summary>
         AnotherInputProgram = 90,
+        // 004b (N310/N810): 他の版の名前
+        Update = Modifiable, Delete = Deleted, Cancel = Deleted, None = 100, Unkown = 110, T1 = 120, Lending = 130, Disapprove = 140, Cleared = 150, RemitAdviceInput = 160, New = 170, DirectRedBlack = 180,
         // 別の版の名前（A210）
-        Confirmed = 91,
-        Discarded = 92,
-        ErrJournal = 93,
-        Irregular = 94,
-        Miroku = 95,
-        New = 96,
-        NoInput = 97,
-        SalCha = 98,
-        Temporary = 99,
+        Confirmed = 181,
+        Discarded = 182,
+        ErrJournal = 183,
+        Irregular = 184,
+        Miroku = 185,
+        NoInput = 186,
+        SalCha = 187,
+        Temporary = 188,
     }
 
     /// <summary>ソート順</summary>

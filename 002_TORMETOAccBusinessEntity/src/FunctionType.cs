@@ -247,11 +247,13 @@ namespace TORMETO.Acc.BusinessEntity
         AllocationBasis = Get,
         // 004b (A160): 他の版の名前
         JPG = Get,
+        // 004b (N310/N810): 他の版の名前
+        Database = 207, Other = 208,
         // 別の版の名前（A210）
-        CurrentSelect = 207,
-        Duplication = 208,
-        EDocLinkChangeLinkDetailId = 209,
-        EDocLinkGet = 210,
-        InputSlipData = 211,
+        CurrentSelect = 209,
+        Duplication = 210,
+        EDocLinkChangeLinkDetailId = 211,
+        EDocLinkGet = 212,
+        InputSlipData = 213,
     }
 }

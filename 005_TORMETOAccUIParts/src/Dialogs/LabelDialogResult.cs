@@ -21,6 +21,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         OK = Update,
         // 004b: 他の版の名前
         Cancel = Cansel,
+        // 004b (N310/N810): 他の版の名前
+        Changed = Update, Deleted = Delete,
         // 別の版の名前（A210）
         CancelAndDelete = 3,
     }

@@ -23,12 +23,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// FAX
         /// </summary>
         Fax,
+        // 004b (N310/N810): 他の版の名前
+        Address = Adress, Tel = TelephoneNumber, CorporationMyNumber = 4, RegistrationNumber = 5, TaxSpecialCaseText = 6, Memo = 7,
         // 別の版の名前（A210）
-        Address = Adress,
-        Tel = TelephoneNumber,
-        ConsumptionTaxMemo = 4,
-        CorporateMyNumber = 5,
-        Memo = 6,
-        RegistrationNumber = 7,
+        ConsumptionTaxMemo = 8,
+        CorporateMyNumber = 9,
     }
 }

@@ -33,6 +33,8 @@ namespace TORMETO.BaseFramework
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
         // 004b: 他の版の名前
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
+        // 004b (N310/N810): 他の版の名前
+        OutTax = Out, Outer = Out, TaxOut = Out, Bottom = Out, InTax = In, Internal = In, TaxIn = In, TaxNo = None, FromHeaderSetting = NoAssign,
         // 別の版の名前（A210）
         Sotozei = Out,
         SOTOZEI = Out,
