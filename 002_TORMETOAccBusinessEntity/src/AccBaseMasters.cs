@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Data.Common;
 
 using TORMETO.BaseFramework;
@@ -401,6 +401,10 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("一回予約")] Once,
         // 004b: 他の版の名前
         Pick = Once, Normal = None, Init = None, 未指定 = None, MonthlyReserve = Monthly, WeeklyReserve = Weekly, DailyReserve = Daily, OneTimeReserve = Once,
+        // 別の版の名前（A210）
+        Standard = None,
+        Deffered = 5,
+        出納帳 = 6,
     }
 
     /// <summary>予約科目補助</summary>
@@ -938,6 +942,17 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>変更可能 (他プログラムで編集中)</summary>
         AnotherInputProgram = 90,
+        // 004b (N310/N810): 他の版の名前
+        Update = Modifiable, Delete = Deleted, Cancel = Deleted, None = 100, Unkown = 110, T1 = 120, Lending = 130, Disapprove = 140, Cleared = 150, RemitAdviceInput = 160, New = 170, DirectRedBlack = 180,
+        // 別の版の名前（A210）
+        Confirmed = 181,
+        Discarded = 182,
+        ErrJournal = 183,
+        Irregular = 184,
+        Miroku = 185,
+        NoInput = 186,
+        SalCha = 187,
+        Temporary = 188,
     }
 
     /// <summary>ソート順</summary>

@@ -106,6 +106,18 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = Kokuyo,
         // 004b: 他の版の名前
         IraProgram = Kokuyo,
+        // 004b (N310/N810): 他の版の名前
+        Input_Purchase_PlusMinus = Keiri,
+        // 別の版の名前（A210）
+        A210 = Kokuyo,
+        Furikae = Kokuyo,
+        A220 = 22,
+        Renzoku = 23,
+        Ginou = 24,
+        Kanri = 25,
+        EntryInput = 26,
+        Calculator = 27,
+        AccountTransition = 28,
     }
 
     /// <summary>

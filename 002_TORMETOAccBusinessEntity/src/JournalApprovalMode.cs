@@ -17,5 +17,9 @@ namespace TORMETO.Acc.BusinessEntity
         阿万ｼｺﾐモード = Approval,
         // 他の版の名前（承認する）
         Yes = Approval,
+        // 004b (N310/N810): 他の版の名前
+        Enabled = Approval,
+        // 別の版の名前（A210）
+        Approval1 = Approval,
     }
 }

@@ -27,6 +27,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("年度別自動付番")]
         Yearly = 4,
         Input = Manually,
+        Manual = Manually,
         OwnerAccount = NotUse,
         SeparatedMonth = Monthly,
         SeparatedPeriod = Yearly,
@@ -38,5 +39,12 @@ namespace TORMETO.Acc.BusinessEntity
         None = NotUse,
         // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
         Individual = 1,
+        // 004b (N310/N810): 他の版の名前
+        Continuous = Yearly,
+        // 別の版の名前（A210）
+        Auto = Monthly,
+        Cache = NotUse,
+        AutoFromEdi = 7,
+        Consecutive2 = 8,
     }
 }

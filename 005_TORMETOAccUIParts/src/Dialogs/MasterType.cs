@@ -39,5 +39,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 配賦パターン
         /// </summary>
         AllocationPattern,
+        // 004b (N310/N810): 他の版の名前
+        Hojokmk = Hojo, Cyukmk = Hojo, Shokmk = Hojo, BuGroup = Bu, ExTekiyo = Rem, Project,
+        // 別の版の名前（A210）
+        Busyo = Bu,
+        Ko = 7,
+        Saki = 8,
+        Dummy1 = 9,
+        Dummy2 = 10,
+        Dummy3 = 11,
     }
 }

@@ -33,5 +33,32 @@ namespace TORMETO.BaseFramework
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
         // 004b: 他の版の名前
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
+        // 004b (N310/N810): 他の版の名前
+        OutTax = Out, Outer = Out, TaxOut = Out, Bottom = Out, InTax = In, Internal = In, TaxIn = In, TaxNo = None, FromHeaderSetting = NoAssign,
+        // 別の版の名前（A210）
+        Sotozei = Out,
+        SOTOZEI = Out,
+        OutsideCalculation = Out,
+        Exclude = Out,
+        Excluded = Out,
+        Uchizei = In,
+        InsideCalculation = In,
+        Include = In,
+        Included = In,
+        NonCalculation = None,
+        Hikazei = None,
+        Undefined = NoAssign,
+        Default = NoAssign,
+        Na = NoAssign,
+        UsedMasterKmk = NoAssign,
+        Common = NoAssign,
+        Max = NoAssign,
+        Asda = 4,
+        Iryu = 5,
+        Kigyou = 6,
+        GYAKU = 7,
+        IceExcluded = 8,
+        TaxEnable = 9,
+        TaxExcludedFieldInput = 10,
     }
 }
