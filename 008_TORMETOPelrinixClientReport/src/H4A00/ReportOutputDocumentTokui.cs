@@ -3,7 +3,7 @@ using TORMETO.Pelrinix.Common;
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.BusinessEntity.BEH4A00;
+using static TORMETO.Pelrinix.BusinessEntity.BEH4A00;
 
 namespace TORMETO.Pelrinix.Client.Report.H4A00
 {

@@ -36,5 +36,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>契約</summary>
         Keiyaku = 6,
+
+        // 伝区のない行（計の行、売上明細表 H4A00）
+        Null = -1,
     }
 }

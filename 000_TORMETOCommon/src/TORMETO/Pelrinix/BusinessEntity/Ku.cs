@@ -13,5 +13,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Aka = 2,
         /// <summary>繰り返し分の取消</summary>
         KurikaesiCancel = 3,
+        // 売上明細表（H4A00）が見るほかの版の区分（新しい値）
+        Henpin = 4,
+        Jyuuzu = 5,
     }
 }

@@ -81,5 +81,20 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Daibunrui = Bunrui,
         Shobunrui = BunruiKei,
         Article = Joho, Setsumei = Joho, Text = Joho,
+
+        // 売上明細表（H4A00）での呼び名（未設定、一般の商品、雑、値引、消費税の行）と、ほかの版の区分（新しい値）
+        Null = None,
+        SyohinHinko = Shohin,
+        SyohinZappi = Zatsu,
+        SyohinWari = Nebiki,
+        TaxKubun = Syohizei,
+        Annai = 26,
+        Chogo = 27,
+        Kazei = 28,
+        LotFurikae = 29,
+        LotZandaka = 30,
+        SyohinSeihin = 31,
+        SyohinChosei = 32,
+        TorikaiChuimono = 33,
     }
 }

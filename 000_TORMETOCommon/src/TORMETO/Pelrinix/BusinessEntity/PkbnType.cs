@@ -1,0 +1,21 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 明細の単位区分です（システム管理の単位区分１～５の名称で出します）。
+    /// </summary>
+    public enum PkbnType
+    {
+        /// <summary>単位区分なし</summary>
+        None = 0,
+        /// <summary>単位区分１</summary>
+        Tani1 = 1,
+        /// <summary>単位区分２</summary>
+        Tani2 = 2,
+        /// <summary>単位区分３</summary>
+        Tani3 = 3,
+        /// <summary>単位区分４</summary>
+        Tani4 = 4,
+        /// <summary>単位区分５</summary>
+        Tani5 = 5,
+    }
+}
