@@ -52,7 +52,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsBunrui { get; set; }
 
         /// <summary>伝区「クレジット」を出す</summary>
-        public bool IsCard { get; set; }
+        public bool IsCard { get; set; } = true;
 
         /// <summary>直送先を出す</summary>
         public bool IsChokusosaki { get; set; }
@@ -67,10 +67,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsGenkaZeiRitsu { get; set; }
 
         /// <summary>伝区「現金・集金」を出す</summary>
-        public bool IsGensyu { get; set; }
+        public bool IsGensyu { get; set; } = true;
 
         /// <summary>計を出す</summary>
-        public bool IsGokei { get; set; }
+        public bool IsGokei { get; set; } = true;
 
         /// <summary>標準価格を出す</summary>
         public bool IsHyojunkakaku { get; set; }
@@ -79,16 +79,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsIriHako { get; set; }
 
         /// <summary>伝区「掛売」を出す</summary>
-        public bool IsKakeUriage { get; set; }
+        public bool IsKakeUriage { get; set; } = true;
 
         /// <summary>伝区「仮納品」を出す</summary>
-        public bool IsKariNohin { get; set; }
+        public bool IsKariNohin { get; set; } = true;
 
         /// <summary>伝区「契約」を出す</summary>
-        public bool IsKeiyaku { get; set; }
+        public bool IsKeiyaku { get; set; } = true;
 
         /// <summary>伝区「決済」を出す</summary>
-        public bool IsKessai { get; set; }
+        public bool IsKessai { get; set; } = true;
 
         /// <summary>ロット番号を出す</summary>
         public bool IsLotNo { get; set; }
@@ -103,7 +103,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsNyukaMark { get; set; }
 
         /// <summary>伝区「その他」を出す</summary>
-        public bool IsOther { get; set; }
+        public bool IsOther { get; set; } = true;
 
         /// <summary>プロジェクトを出す</summary>
         public bool IsProject { get; set; }
