@@ -16,6 +16,7 @@ namespace TORMETO.BaseFramework
         Printer = Print,
         /// <summary>帳票（用紙）への印刷</summary>
         OutputForm = Print,
+        FormPrint = Print, // 売上集計表（H4B00）での呼び名
         Reporter = Print, // 在庫受払の照会（SA300）での呼び名
 
         /// <summary>PDF</summary>

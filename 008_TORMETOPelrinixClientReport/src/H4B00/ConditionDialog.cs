@@ -8,6 +8,7 @@ using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.ClientTemplates.OutputClients;
 
 namespace TORMETO.Pelrinix.Client.Report.H4B00

@@ -15,10 +15,10 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Pelrinix.Tools;
-using TORMETO.Pelrinix.UIParts.Controls;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 
+using StringConverter = TORMETO.OutputTools.StringConverter;
 namespace TORMETO.Pelrinix.Client.Report.H4B00
 {
     /// <summary>
@@ -1828,7 +1828,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
                             }
                             else
                             {
-                                args.NewValue = StringConverter.ToDateString("yy年MM月dd日|yy年MM月dd日", ReportController.CurrentCondition.SysInfo.Nengo, iDate);
+                                args.NewValue = StringConverter.ToDateString("yy年MM月dd日|yy年MM月dd日", ReportController.CurrentCondition.SysInfo.Nengo, new IntDate(iDate));
                             }
                         }
                         else if (ReportController.CurrentCondition.Key3 == KomokuID.BUMON_GROUP)
@@ -2344,7 +2344,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             this.ProgressBarVisible = true;
             this.ReferVisible = true;
             this.Text = "売上集計表";
-            this.TreeViewAfterSelect += new System.EventHandler(this.MainForm_TreeViewAfterSelect);
+            // MainForm_TreeViewAfterSelect: the base form calls the override when the tree's selection changes.
             this.Controls.SetChildIndex(this.FunctionBar, 0);
             this.Controls.SetChildIndex(this.tormetoPanel1, 0);
             this.tormetoPanel1.ResumeLayout(false);

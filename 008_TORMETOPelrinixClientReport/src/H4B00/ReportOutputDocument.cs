@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.BEH4B00;
+using static TORMETO.Pelrinix.BusinessEntity.BEH4B00;
 using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.H4B00

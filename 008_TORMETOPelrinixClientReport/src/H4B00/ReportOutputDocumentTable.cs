@@ -4,11 +4,9 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BEH4B00;
-using TORMETO.Pelrinix.BusinessEntity.BEV0020;
+using static TORMETO.Pelrinix.BusinessEntity.BEH4B00;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.Format.Op.FH4B00;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.OutputTools;
 

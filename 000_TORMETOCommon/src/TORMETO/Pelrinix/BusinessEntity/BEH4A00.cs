@@ -35,13 +35,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             /// <summary>キー１の計（表での呼び名）</summary>
             Maikei = TopKeyTotal,
             /// <summary>キー１の計（印刷での呼び名）</summary>
-            BreakTotal5_1 = TopKeyTotal,
+            BreakTotal4_5 = TopKeyTotal,
             /// <summary>期間の合計</summary>
             TopKikanTotal,
             /// <summary>期間の合計（表での呼び名）</summary>
             PeriodTotalRow = TopKikanTotal,
             /// <summary>期間の合計（印刷での呼び名）</summary>
-            BreakTotal4_5 = TopKikanTotal,
+            BreakTotal5_1 = TopKikanTotal,
             /// <summary>キー２の計の税率別内訳</summary>
             ZeiRitsuBetsuUchiwakeKeyTotal,
             /// <summary>キー２の計の税率別内訳（表での呼び名）</summary>
@@ -118,9 +118,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             BreakTotal4_3,
             /// <summary>期間小計大分類ブレイク（数量合計あり、印刷）</summary>
             BreakTotal4_4,
-            /// <summary>期間小計（数量合計あり、印刷）</summary>
+            /// <summary>キー１の計（数量合計あり、印刷）</summary>
             BreakTotal4_6,
-            /// <summary>得意先期間計（数量合計あり、印刷）</summary>
+            /// <summary>期間の合計（数量合計あり、印刷）</summary>
             BreakTotal5_2,
             /// <summary>得意先期間計（印刷）</summary>
             BreakTotal6_1,

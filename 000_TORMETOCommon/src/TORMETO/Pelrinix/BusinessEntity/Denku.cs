@@ -37,6 +37,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>契約</summary>
         Keiyaku = 6,
 
+        // 売上集計表（H4B00）での呼び名
+        KAKEURIAGE = Kakeuriage, GENSYU = Genshu, CARD = Card, HOKA = Other, Sonota = Other, CRD = Credit,
+        KARINOHIN = KariSeikyusho, Kari = KariSeikyusho, KEIYAKU = Keiyaku,
+
         // 伝区のない行（計の行、売上明細表 H4A00）
         Null = -1,
     }

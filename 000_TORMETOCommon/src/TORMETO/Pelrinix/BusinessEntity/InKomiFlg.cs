@@ -17,5 +17,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         含む = ZeiKomi,
         /// <summary>税込（売上行列表での呼び名）</summary>
         KomiAri = ZeiKomi,
+        /// <summary>税込（売上集計表 H4B00 での呼び名）</summary>
+        ZEIKOMI = ZeiKomi, OnOff = ZeiKomi, SotoInkomi = ZeiKomi,
     }
 }

@@ -96,5 +96,19 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SyohinSeihin = 31,
         SyohinChosei = 32,
         TorikaiChuimono = 33,
+
+        // 売上集計表（H4B00）での呼び名（未設定、商品、分類）と、キーの行の区分（新しい値）
+        Nothing = None,
+        SYOHIN = Shohin,
+        SyohinBunrui = Bunrui,
+        UNKNOWN = 34,
+        TorihikisakiMaster = 35,
+        YusyouSyurui = 36,
+        BUNRUI_GROUP_DUMMY = 37,
+        BUMON_GROUP_DUMMY = 38,
+        TANTO_BUMON = 39,
+        Asshuku = 40,
+        MOrder = 41,
+        Sonota = 42,
     }
 }
