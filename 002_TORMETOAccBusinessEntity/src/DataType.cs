@@ -120,6 +120,8 @@ namespace TORMETO.Acc.BusinessEntity {
         NumberKamoku = KmkGroupLine, JigyouKamoku = KmkLine, NumberSunofKamoku = HojoLine, JigyouSunOfKamoku = CyuLine, JigyouCyuKei = ShoLine,
         // 004b (A160): 他の版の名前
         KmkDataType_3 = KmkGroupLine, KmkDataType_4 = KmkLine, KmkDataType_5 = CyuLine, KmkDataType_6 = ShoLine, KmkDataType_7 = HojoLine,
+        // 004b (N310/N810): 他の版の名前
+        MeisaiTotal = Total,
     }
 
 }

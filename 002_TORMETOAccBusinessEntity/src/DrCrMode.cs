@@ -35,5 +35,7 @@ namespace TORMETO.Acc.BusinessEntity
         NON = None, Non = None, NotSet = None, EMPTY = None, Undefined = None, Unknown = None, TYPE_NULL = None,
         // 004b (N310/N810): 他の版の名前
         DrMoney = Dr,
+        // 004b (N310/N810): 他の版の名前
+        Conventional = Dr,
     }
 }

@@ -12,6 +12,8 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("均等割付")]
         EqualSpacing,
         [EnumFieldText("スペース削除")]
-        SpaceCut
+        SpaceCut,
+        // 004b (N310/N810): 他の版の名前
+        NormalAlignment = Normal, RightAlignment = EqualSpacing, NoSpace = SpaceCut,
     }
 }

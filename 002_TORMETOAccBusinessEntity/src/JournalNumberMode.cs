@@ -41,5 +41,7 @@ namespace TORMETO.Acc.BusinessEntity
         Individual = 1,
         // 004b (N310/N810): 他の版の名前
         Continuous = Yearly,
+        // 004b (N310/N810): 他の版の名前
+        NotPrint = NotUse,
     }
 }

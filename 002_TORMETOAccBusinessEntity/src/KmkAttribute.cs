@@ -3522,6 +3522,8 @@ namespace TORMETO.Acc.BusinessEntity
         BURDEN = Input, Cash = Input, Locked = Reference,
         // 004b (N310/N810): 他の版の名前
         Lock = Reference, NotUse = Reference, Readonly = Input, Entirety = None, All = None,
+        // 004b (N310/N810): 他の版の名前
+        No = None,
     }
 
     #endregion

@@ -35,5 +35,7 @@ namespace TORMETO.BaseFramework
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
         // 004b (N310/N810): 他の版の名前
         OutTax = Out, Outer = Out, TaxOut = Out, Bottom = Out, InTax = In, Internal = In, TaxIn = In, TaxNo = None, FromHeaderSetting = NoAssign,
+        // 004b (N310/N810): 他の版の名前
+        Uchiwake = In,
     }
 }
