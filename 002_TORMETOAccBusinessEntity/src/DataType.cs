@@ -126,6 +126,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Default = Normal,
         // 別の版の名前（A210）
         System = 155,
+        // 004b (N310/N810): 他の版の名前
+        MeisaiTotal = Total,
     }
 
 }

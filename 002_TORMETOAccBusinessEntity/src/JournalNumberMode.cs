@@ -46,5 +46,7 @@ namespace TORMETO.Acc.BusinessEntity
         Cache = NotUse,
         AutoFromEdi = 7,
         Consecutive2 = 8,
+        // 004b (N310/N810): 他の版の名前
+        NotPrint = NotUse,
     }
 }

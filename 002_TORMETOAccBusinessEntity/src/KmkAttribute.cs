@@ -3525,6 +3525,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 別の版の名前（A210）
         NoEntry = Input,
         IsLocked = Reference,
+        // 004b (N310/N810): 他の版の名前
+        No = None,
     }
 
     #endregion

@@ -10,6 +10,7 @@ using TORMETO.Acc.ClTools;
 using TORMETO.Acc.ClCommon;
 using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
+using DataType = TORMETO.Acc.BusinessEntity.DataType;
 
 namespace TORMETO.Acc.Client.Journal.N310
 {

@@ -45,8 +45,6 @@ namespace TORMETO.BaseFramework
         Web = HTML,
         /// <summary>表形式の出力（テキストファイル）</summary>
         TabularOutput = TextFile,
-        // 004b (N310/N810): 他の版の名前
-        Immediate = Printer,
         /// <summary>プレビュー（伝票の出力での呼び名）</summary>
         [EnumFieldText("プレビュー")]
         Preview = PreviewDialog,
@@ -57,5 +55,8 @@ namespace TORMETO.BaseFramework
         Excel = ExcelFile,
         [EnumFieldText("テキストファイル")]
         Csv = TextFile,
+        /// <summary>すぐに印刷（仕訳伝票の出力での呼び名）</summary>
+        [EnumFieldText("プリンター")]
+        Immediate = Printer,
     }
 }

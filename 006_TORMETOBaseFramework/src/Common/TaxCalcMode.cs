@@ -60,5 +60,7 @@ namespace TORMETO.BaseFramework
         IceExcluded = 8,
         TaxEnable = 9,
         TaxExcludedFieldInput = 10,
+        // 004b (N310/N810): 他の版の名前
+        Uchiwake = In,
     }
 }

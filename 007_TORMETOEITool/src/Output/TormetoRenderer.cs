@@ -7,7 +7,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// 全てのレンダラの親クラス。
     /// </summary>
-    public abstract class TormetoRenderer : System.IDisposable
+    public abstract partial class TormetoRenderer : System.IDisposable
     {
         public abstract void DrawArc(Pen pen, RectangleF rect, float startAngle, float sweepAngle);
         public abstract void DrawLine(Pen pen, float x1, float y1, float x2, float y2);

@@ -20,5 +20,7 @@ namespace TORMETO.OutputTools
         VerticalCenter,
         /// <summary>縦書き（下寄せ）</summary>
         VerticalFar,
+        // 004b (N310/N810): 他の版の名前
+        Right = Far,
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.Acc.ClTools
     /// 伝票・帳票（D/F：正式印刷用の設計を持つもの）の出力ドキュメントの基本クラスです。
     /// 正式印刷の設計か（旧形式・新形式・連続帳票）と、恒等印字（テスト行）で出力しているかを持ちます。
     /// </summary>
-    public class AccDFOutputDocumentBase : ReportOutputDocumentBase
+    public partial class AccDFOutputDocumentBase : ReportOutputDocumentBase
     {
         /// <summary>恒等印字（位置合わせ用のテスト行）で出力しているか</summary>
         public bool IsTestMode { get; set; }
