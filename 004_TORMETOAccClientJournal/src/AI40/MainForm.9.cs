@@ -6,14 +6,12 @@ using System.Windows.Forms;
 
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.ApplicationState;
-using TORMETO.BaseFramework.DataAccess.Common;
 using TORMETO.Controls;
 using TORMETO.ClientProxy;
 using TORMETO.ClientProxy.AdhocFilter;
 using TORMETO.ApplicationIntegration;
 using TORMETO.TaskPersistence;
 using TORMETO.TORMETOMasterService.DataSetDefinitions;
-using TORMETO.TORMETOMasterService.Services;
 using TORMETO.TORMETOMasterService.Entities;
 using TORMETO.EDocIntegration;
 using TORMETO.EDocIntegration.EDocConverters;

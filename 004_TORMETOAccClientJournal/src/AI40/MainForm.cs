@@ -25,7 +25,6 @@ using TORMETO.Acc.ClientProxy.DS.ReferCond;
 using TORMETO.Acc.Client;
 using TORMETO.Acc.ClientProxy.DS.Classify;
 using TORMETO.OutputTools;
-using TORMETO.Acc.ClientProxy.DS.TaxCalcMode;
 using TORMETO.Services;
 using System.Linq;
 

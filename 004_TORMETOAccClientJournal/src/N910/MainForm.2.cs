@@ -7,7 +7,7 @@ using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.Controls;
-using TORMETO.Acc.ClCommon.AccCommonTableDefine;
+using static TORMETO.Acc.ClCommon.AccCommonTableDefine;
 using TORMETO.UITools;
 using TORMETO.Acc.ClientProxy.Budget;
 using TORMETO.ClientTemplates.OutputClients;

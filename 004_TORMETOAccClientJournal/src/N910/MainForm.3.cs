@@ -16,7 +16,6 @@ namespace TORMETO.Acc.Client.Journal.N910
     using TORMETO.BaseFramework;
     using TORMETO.BusinessComponent;
     using TORMETO.Controls;
-    using TORMETO.HyoujunKamokuShisan.BusinessEntity;
     using TORMETO.UITools;
     using System;
     using System.Collections.Generic;

@@ -4,8 +4,6 @@ using TORMETO.Controls;
 using TORMETO.Acc.UIParts;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClientProxy;
-using TORMETO.Acc.Client.Common;
-using TORMETO.EDocIntegration.BusinessEntity;
 using TORMETO.Acc.BusinessEntity.Batch;
 
 namespace TORMETO.Acc.Client.Journal.N910
