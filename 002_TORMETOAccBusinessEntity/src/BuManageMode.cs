@@ -50,6 +50,10 @@ namespace TORMETO.Acc.BusinessEntity {
         ExceptBalanceSheet = PLKmk,
         // 004b (A160): 他の版の名前
         資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
+        // N910 の名前（別名・別の版の値）
+        NotUse = NotManage,
+        MgrGroup = NotManage,
+        Prior = 3,
     }
 
 }

@@ -9,7 +9,11 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>正味部分から自動反映する</summary>
         SyomiToSyushi = 0,
         /// <summary>収支部分から自動反映する</summary>
-        SyushiToSyomi = 1
+        SyushiToSyomi = 1,
+        // N910 の名前（別名・別の版の値）
+        Syomi = SyomiToSyushi,
+        NvToIe = 2,
+        IeToNv = 3,
     }
 
 }

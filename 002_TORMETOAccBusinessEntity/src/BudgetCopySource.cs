@@ -13,6 +13,9 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>最終予算</summary>
         [EnumFieldText("最終予算")]
-        FinalCopy = 1
+        FinalCopy = 1,
+        // N910 の名前（別名・別の版の値）
+        First = FistCopy,
+        Final = 2,
     }
 }

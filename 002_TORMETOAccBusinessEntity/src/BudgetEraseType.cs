@@ -12,6 +12,9 @@ namespace TORMETO.Acc.BusinessEntity {
         [EnumFieldText("すべて")]
         All,
         OnlyMonthly = BudgetOnly,
+        // N910 の名前（別名）
+        IncludesHeader = All,
+        ExcludesHeader = BudgetOnly,
     }
 
 }

@@ -6,8 +6,10 @@ namespace TORMETO.Acc.BusinessEntity {
         Uniform = 0,
 
         /// <summary>初月に反映</summary>
-        First
-
+        First,
+        // N910 の名前（別名・別の版の値）
+        All = Uniform,
+        PrevBalance = 2,
     }
 
 }

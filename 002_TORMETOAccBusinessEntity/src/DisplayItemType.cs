@@ -39,6 +39,11 @@ namespace TORMETO.Acc.BusinessEntity {
         Kamoku = Kmk, Keisan = Calculation,
         // 004b (A160): 他の版の名前
         Normal = Kmk,
+        // N910 の名前（別名・別の版の値）
+        KeisanShiki = Calculation,
+        ContinueMoney = 10,
+        RootKmk = 11,
+        SearchKmk = 12,
     }
 
 }

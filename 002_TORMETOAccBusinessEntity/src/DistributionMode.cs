@@ -23,5 +23,9 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("季節")]
         Season = 2,
         Monthly = Average,
+        // N910 の名前（別名・別の版の値）
+        Advance = 3,
+        Accounts = 4,
+        DealingsStart2013 = 5,
     }
 }

@@ -32,5 +32,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [EnumFieldText("内部取引内訳表")]
         InTran,
+        // N910 の名前（別名・別の版の値）
+        DefaultText = Budget,
     }
 }

@@ -15,5 +15,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("備考")]
         Notes,
         TOP = Foot,
+        // N910 の名前（別名・別の版の値）
+        File = 2,
     }
 }

@@ -12,6 +12,12 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("均等割付")]
         EqualSpacing,
         [EnumFieldText("スペース削除")]
-        SpaceCut
+        SpaceCut,
+        // N910 の名前（別名・別の版の値）
+        Regular = Normal,
+        All = 3,
+        ReadableWithPunctuation = 4,
+        ReadableWithoutPunctuation = 5,
+        Squeeze = 6,
     }
 }

@@ -30,6 +30,10 @@ namespace TORMETO.Acc.BusinessEntity
         Saleary = 7,
         Bonus = 8,
         Tax = 9,
+        // N910 の名前（別名・別の版の値）
+        NotSet = None,
+        NonTran = None,
+        Ippan = Normal,
     }
 
     /// <summary>

@@ -2460,6 +2460,8 @@ namespace TORMETO.Acc.BusinessEntity
         UseTax = 税区分変更可, Item18 = 仕訳使用可,
         // 004b (A160): 他の版の名前
         UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
+        // N910 の名前（別の版の値）
+        CustomAccount = 0x1000,
     }
 
     #endregion
@@ -2491,7 +2493,9 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b: 他の版の名前
         VALUE = None,
         // 004b (A160): 他の版の名前
-        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目
+        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目,
+        // N910 の名前（別名・別の版の値）
+        UpperKmk = Level1,
     }
 
     #endregion
@@ -3520,6 +3524,11 @@ namespace TORMETO.Acc.BusinessEntity
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
         // 部品（005）での呼び名
         BURDEN = Input, Cash = Input, Locked = Reference,
+        // N910 の名前（別名・別の版の値）
+        Lock = Input,
+        ReferenceOnly = Reference,
+        Internal = 3,
+        Lock10Percent = 4,
     }
 
     #endregion
@@ -3641,6 +3650,13 @@ namespace TORMETO.Acc.BusinessEntity
         BuDivisionCode = Bu,
         BuMode = Bu,
         MgrMode = Mgr,
+        // N910 の名前（別名・別の版の値）
+        BuId = Bu,
+        MgrCd = Mgr,
+        AccBuId = 6,
+        BuIndividual = 7,
+        Multi = 8,
+        One = 9,
     }
 
     #endregion
@@ -3951,6 +3967,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// ( ) (小括弧、丸括弧と同じ)
         /// </summary>
         SmallBracket = Parenthesis,
+        // N910 の名前（別名・別の版の値）
+        Right = 4,
     }
 
     #endregion

@@ -29,5 +29,15 @@ namespace TORMETO.Acc.BusinessEntity
         Budget = 18,
         Actual = 19,
         Prospective = 20,
+        // N910 の名前（別名・別の版の値）
+        N910 = First,
+        N920 = 21,
+        N930 = 22,
+        N940 = 23,
+        Jikitoshokisan = 24,
+        Jikitousokusansyusei = 25,
+        Jissekisan = 26,
+        SubsidySetting = 27,
+        ZennenzenkiJisseki = 28,
     }
 }

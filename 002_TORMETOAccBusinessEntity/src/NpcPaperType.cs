@@ -80,5 +80,10 @@ namespace TORMETO.Acc.BusinessEntity
         B44Second = 19,
         B45First = 20,
         BalanceSheet = BS,
+        // N910 の名前（別名・別の版の値）
+        IE_Original = IE,
+        CsContract = 21,
+        IeContract = 22,
+        N9 = 23,
     }
 }

@@ -49,5 +49,9 @@ namespace TORMETO.Acc.BusinessEntity
         GeneralFXAccount = Koeki20, BusinessAccountingModeConsulting = Koeki62, ConstructionAccount = Syafuku23,
         // 004b (A160): 他の版の名前
         _10 = Koeki20,
+        // N910 の名前（別名・別の版の値）
+        Kaikei = Accounting,
+        SirushitokanrikakuIedaiYosan = 33,
+        SirushitokanrikakuKikanYosan = 34,
     }
 }

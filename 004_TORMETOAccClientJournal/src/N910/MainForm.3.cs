@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // checks below run from the widest scope to the narrowest, so the first lock that
             // matches decides the message, and row-level checks are reached only when no
             // header-level lock applies.
-            if (this.HeaderLabel.State != LabelStateType.KmkInputLock)
+            if (this.HeaderLabel.State != TORMETO.Acc.UIParts.Label.LabelStateType.KmkInputLock)
             {
                 this.HeaderLabel.LeftText = string.Empty;
                 return;

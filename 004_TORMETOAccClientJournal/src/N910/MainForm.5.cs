@@ -138,8 +138,8 @@ namespace TORMETO.Acc.Client.Journal.N910
             if (ViewDocument == null || ViewDocument.BudgetReport.BudgetHeaderList == null)
             {
                 beBudgetGetNumberDate.BudgetRegister = false;
-                beBudgetGetNumberDate.BudgetDateFrom = 0;
-                beBudgetGetNumberDate.BudgetDateTo = 0;
+                beBudgetGetNumberDate.BudgetDateFrom = (IntDate)0;
+                beBudgetGetNumberDate.BudgetDateTo = (IntDate)0;
             }
             else if (1 < ViewDocument.BudgetReport.BudgetHeaderList.Count())
             {

@@ -162,7 +162,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             this.BudgetKmkList.ForEach(kmk =>
             {
                 treeData = this.CreateTreeData(kmk);
-                treeData.ViewLevel = kmk.IndentCount;
+                treeData.ViewLevel = (int)kmk.IndentCount;
                 treeData.IsOpen = true;
                 treeData.Tag = kmk;
                 treeDataList.Add(treeData);

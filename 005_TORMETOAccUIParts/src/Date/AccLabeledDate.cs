@@ -41,6 +41,27 @@ namespace TORMETO.Acc.UIParts.Date
             this.AutoAdjastByCompTerm = true;
         }
 
+        private bool m_EmptyIfDisabled;
+
+        /// <summary>使えない間は日付を出さないか（日付が決まるまで仮の日付を見せないとき）</summary>
+        [DefaultValue(false), Category("ACC")]
+        public bool EmptyIfDisabled
+        {
+            get { return this.m_EmptyIfDisabled; }
+            set { this.m_EmptyIfDisabled = value; this.UpdateEmptyIfDisabled(); }
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            this.UpdateEmptyIfDisabled();
+        }
+
+        private void UpdateEmptyIfDisabled()
+        {
+            this.DateBox.Visible = !(this.m_EmptyIfDisabled && !this.Enabled);
+        }
+
         [Description("日付を会計期間内で自動的に調節するかどうかを設定します。\r\n条件指示との連動を行う場合に会計期間を跨いだ日付入力を行いたい場合にはfalseを設定してください。"), DefaultValue(true), Category("ACC")]
         public bool AutoAdjastByCompTerm { get; set; }
 

@@ -27,5 +27,9 @@ namespace TORMETO.Acc.UIParts.Label
         ReverseDisplay,
         // 他の版の名前
         ReadOnly = Refer, Enable = Edit, InputLock = Edit, Valid = Refer,
+        // N910 の名前（別名・別の版の値）
+        EditMode = Edit,
+        EditModeLocked = 16,
+        KmkInputLock = EditModeLocked,
     }
 }

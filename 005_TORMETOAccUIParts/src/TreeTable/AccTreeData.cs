@@ -87,7 +87,24 @@ namespace TORMETO.Acc.UIParts.TreeTable {
         if (this.m_ParentData != null) {
           this.Level = this.m_ParentData.Level + 1;
         } else {
-          this.Level = 0;
+          this.Level = this.m_ViewLevel;
+        }
+      }
+    }
+
+    private int m_ViewLevel;
+
+    /// <summary>
+    /// ルートに並べたアイテムの表示の階層（字下げ）です。ルートのアイテムは Level がこの値になります。
+    /// </summary>
+    public int ViewLevel {
+      get {
+        return this.m_ViewLevel;
+      }
+      set {
+        this.m_ViewLevel = value;
+        if (this.m_ParentData == null) {
+          this.Level = value;
         }
       }
     }

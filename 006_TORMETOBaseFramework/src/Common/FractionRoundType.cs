@@ -25,5 +25,7 @@ namespace TORMETO.BaseFramework
         /// <summary>処理しない</summary>
         [EnumFieldText("処理しない")]
         RoundNothing = 3,
+        // N910 の名前（別名・別の版の値）
+        Rounding = Roundoff,
     }
 }

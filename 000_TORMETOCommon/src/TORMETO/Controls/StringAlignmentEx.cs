@@ -13,5 +13,7 @@ namespace TORMETO.Controls
         Distribute,
         /// <summary>均等割付け（キーワードを除く）</summary>
         DistributeWithoutKeyword,
+        // N910 の名前（別名・別の版の値）
+        Near = None,
     }
 }

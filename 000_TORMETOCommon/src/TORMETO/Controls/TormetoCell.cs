@@ -54,6 +54,9 @@ namespace TORMETO.Controls
         /// <summary>高さ（行数）</summary>
         public float TextHeight { get; set; }
 
+        /// <summary>入力枠の位置と大きさ（文字数・行数。空ならセル全体）</summary>
+        public RectangleF InputTextBounds { get; set; }
+
         /// <summary>対になるセルの名前（コードと名称など）</summary>
         public string Partner { get; set; }
 

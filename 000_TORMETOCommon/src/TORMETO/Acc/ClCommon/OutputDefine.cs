@@ -13,6 +13,12 @@ namespace TORMETO.Acc.ClCommon
             return new string('*', comp.KmkCodeLength);
         }
 
+        /// <summary>ロックした科目コードの表示（科目コードの桁数の *）</summary>
+        public static string LockString_KmkCode(short kmkCodeLength)
+        {
+            return new string('*', kmkCodeLength);
+        }
+
         /// <summary>ロックした補助科目コードの表示</summary>
         public static string LockString_HojoCode(BEComp comp)
         {

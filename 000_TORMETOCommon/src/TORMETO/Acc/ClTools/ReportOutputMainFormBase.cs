@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.UIParts.CondSetting;
@@ -254,6 +255,24 @@ namespace TORMETO.Acc.ClTools
             if (mgrBu != null)
             {
                 mgrBu.BindData(DataBindingDirection.ControlToEntity);
+            }
+        }
+
+        /// <summary>空白（見出しの文字から空白を除くときに使います）</summary>
+        protected Regex SpaceRegex
+        {
+            get { return s_SpaceRegex; }
+        }
+
+        private static readonly Regex s_SpaceRegex = new Regex(@"\s");
+
+        /// <summary>条件のコントロールと集計条件の間で値をやりとりします。</summary>
+        protected void DataBinding(Control control, DataBindingDirection direction)
+        {
+            var binding = control as IAccDataBinding;
+            if (binding != null)
+            {
+                binding.BindData(direction);
             }
         }
 
