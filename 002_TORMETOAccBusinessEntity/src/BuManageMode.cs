@@ -57,6 +57,10 @@ namespace TORMETO.Acc.BusinessEntity {
         PLOnly = PLKmk,
         部門管理しない = NotManage,
         SinHan = 3,
+        // N910 の名前（別名・別の版の値）
+        NotUse = NotManage,
+        MgrGroup = NotManage,
+        Prior = 3,
     }
 
 }

@@ -15,5 +15,11 @@ namespace TORMETO.Acc.BusinessEntity
         SpaceCut,
         // 004b (N310/N810): 他の版の名前
         NormalAlignment = Normal, RightAlignment = EqualSpacing, NoSpace = SpaceCut,
+        // N910 の名前（別名・別の版の値）
+        Regular = Normal,
+        All = 3,
+        ReadableWithPunctuation = 4,
+        ReadableWithoutPunctuation = 5,
+        Squeeze = 6,
     }
 }

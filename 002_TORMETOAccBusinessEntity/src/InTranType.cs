@@ -34,6 +34,10 @@ namespace TORMETO.Acc.BusinessEntity
         Nashi = None, Debit = 10, Loan = 11, Regist = 12, Auto = 13,
         // 別の版の名前（A210）
         UnClassified = None,
+        // N910 の名前（別名・別の版の値）
+        NotSet = None,
+        NonTran = None,
+        Ippan = Normal,
     }
 
     /// <summary>

@@ -29,5 +29,9 @@ namespace TORMETO.Acc.UIParts.Label
         ReadOnly = Refer, Enable = Edit, InputLock = Edit, Valid = Refer,
         // 004b (N310/N810): 他の版の名前
         Delete = 100, DataHold = 101,
+        // N910 の名前（別名・別の版の値）
+        EditMode = Edit,
+        EditModeLocked = 16,
+        KmkInputLock = EditModeLocked,
     }
 }
