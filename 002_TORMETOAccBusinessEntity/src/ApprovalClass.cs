@@ -37,5 +37,6 @@ namespace TORMETO.Acc.BusinessEntity {
         ApprovalDate = 12,
         UserTime = 13,
         ProcessFlag = 14,
+        Department = AllRank,
     }
 }

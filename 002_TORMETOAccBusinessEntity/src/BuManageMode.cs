@@ -50,6 +50,9 @@ namespace TORMETO.Acc.BusinessEntity {
         ExceptBalanceSheet = PLKmk,
         // 004b (A160): 他の版の名前
         資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
+        // AB61
+        When = NotManage, Used = AllKmk, Mixed = PLKmk, 使用しない = NotManage, 口座_相手ともに = AllKmk, 口座のみ = PLKmk,
+        Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
     }
 
 }

@@ -33,5 +33,6 @@ namespace TORMETO.Acc.BusinessEntity
         DrSide = Dr, CrSide = Cr, DrMode = Dr, CrMode = Cr, DebitSide = Dr, CreditSide = Cr, Debtor = Dr, Creditor = Cr,
         LeftCell = Dr, RightCell = Cr,
         NON = None, Non = None, NotSet = None, EMPTY = None, Undefined = None, Unknown = None, TYPE_NULL = None,
+        DebitOnly = Dr, CreditOnly = Cr,
     }
 }

@@ -27,5 +27,6 @@ namespace TORMETO.Acc.BusinessEntity
         Divided = FeeClass,
         Other = FeeClass,
         BulkProcessing = FeeClass,
+        OnlyDeposit = None, Class = FeeClass, Select = FeeClass, SubAccount = FeeClass,
     }
 }

@@ -106,6 +106,7 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = Kokuyo,
         // 004b: 他の版の名前
         IraProgram = Kokuyo,
+        Journal = TorihikiMeisai,
     }
 
     /// <summary>

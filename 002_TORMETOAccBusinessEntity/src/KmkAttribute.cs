@@ -2329,6 +2329,7 @@ namespace TORMETO.Acc.BusinessEntity
         Horn = Cyu,
         // 004b (A160): 他の版の名前
         HojoKizami = Hojo, CyuKizami = Cyu,
+        DualCode = Hojo, HojoOnly = Hojo, Normal = Hojo, 科目_補助科目 = Hojo,
     }
 
     #endregion
@@ -2460,6 +2461,7 @@ namespace TORMETO.Acc.BusinessEntity
         UseTax = 税区分変更可, Item18 = 仕訳使用可,
         // 004b (A160): 他の版の名前
         UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
+        SubjectTo = 仕訳使用可,
     }
 
     #endregion
@@ -2491,7 +2493,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b: 他の版の名前
         VALUE = None,
         // 004b (A160): 他の版の名前
-        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目
+        One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目,
+        UserKmkAddon = None,
     }
 
     #endregion
@@ -3641,6 +3644,7 @@ namespace TORMETO.Acc.BusinessEntity
         BuDivisionCode = Bu,
         BuMode = Bu,
         MgrMode = Mgr,
+        Select = Mgr,
     }
 
     #endregion

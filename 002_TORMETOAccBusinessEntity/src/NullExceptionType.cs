@@ -21,5 +21,7 @@ namespace TORMETO.Acc.BusinessEntity
         InvalidArgument = ArgumentNull,
         ArgumentException = ArgumentNull,
         Default = ArgumentNull,
+        Argument = ArgumentNull, ArgumentNullException = ArgumentNull, ParameterIsNull = ArgumentNull, ParameterNull = ArgumentNull,
+        NullReference = Other, VariableIsNull = Other, InvalidOperation = Other, InvalidCondition = Other, IndexOutRange = Other,
     }
 }

@@ -11,6 +11,8 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.UITools;
 
+using ReceivedJournal = TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal;
+
 namespace TORMETO.Acc.Client.Journal.AB61
 {
     /// <summary>

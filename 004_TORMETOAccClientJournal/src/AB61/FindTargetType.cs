@@ -15,7 +15,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <summary>
         /// 対象期間
         /// </summary>
-        TargetPeriod = 1
-
+        TargetPeriod = 1,
+        ReceivedDate = LaterThanProcessedJournal, ProcessDate = TargetPeriod, Specified = TargetPeriod,
     }
 }

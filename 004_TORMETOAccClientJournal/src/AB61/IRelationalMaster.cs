@@ -89,21 +89,21 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="mgrId">ma_mstPK</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns></returns>
-        BEMgr GetMgr(int mgrId, bool isGetLockedItem);
+        BEMgr GetMgr(int mgrId, bool isGetLockedItem = false);
         /// <summary>
         /// 会計マスタを返します。
         /// </summary>
         /// <param name="mgrCode">会計区分コード</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns></returns>
-        BEMgr GetMgr(string mgrCode, bool isGetLockedItem);
+        BEMgr GetMgr(string mgrCode, bool isGetLockedItem = false);
         /// <summary>
         /// 事業マスタを返します。
         /// </summary>
         /// <param name="buId">ba_mstPK</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>事業のBEMGenaralClass</returns>
-        BEBu GetBu(int buId, bool isGetLockedItem);
+        BEBu GetBu(int buId, bool isGetLockedItem = false);
         /// <summary>
         /// 事業マスタを返します。
         /// </summary>
@@ -111,28 +111,28 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="buCode">事業コード</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>事業のBEMGenaralClass</returns>
-        BEBu GetBu(int mgrId, string buCode, bool isGetLockedItem);
+        BEBu GetBu(int mgrId, string buCode, bool isGetLockedItem = false);
         /// <summary>
         /// 科目マスタを返します。
         /// </summary>
         /// <param name="kmkId">km_mstPK</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>科目のBEMGenaralClass</returns>
-        BEKmk GetKmk(int kmkId, bool isGetLockedItem);
+        BEKmk GetKmk(int kmkId, bool isGetLockedItem = false);
         /// <summary>
         /// 科目マスタを返します。
         /// </summary>
         /// <param name="kmkCode">科目コード</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>科目のBEMGenaralClass</returns>
-        BEKmk GetKmk(string kmkCode, bool isGetLockedItem);
+        BEKmk GetKmk(string kmkCode, bool isGetLockedItem = false);
         /// <summary>
         /// 補助科目マスタを返します。
         /// </summary>
         /// <param name="hojoId">hj_mstPK</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>科目のBEMGenaralClass</returns>
-        BEHojoSimple GetHojo(int hojoId, bool isGetLockedItem);
+        BEHojoSimple GetHojo(int hojoId, bool isGetLockedItem = false);
         /// <summary>
         /// 補助科目マスタを返します。
         /// </summary>
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="hojoType">補助科目種別</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>科目のBEMGenaralClass</returns>
-        BEHojoSimple GetHojo(int kmkId, string hojoCode, HojoType hojoType, bool isGetLockedItem);
+        BEHojoSimple GetHojo(int kmkId, string hojoCode, HojoType hojoType, bool isGetLockedItem = false);
         /// <summary>
         /// 中科目マスタを返します。
         /// </summary>
@@ -149,7 +149,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="shoCode">小科目コード</param>
         /// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
         /// <returns>科目のBEMGenaralClass</returns>
-        BEHojoSimple GetSho(int cyuId, string shoCode, bool isGetLockedItem);
+        BEHojoSimple GetSho(int cyuId, string shoCode, bool isGetLockedItem = false);
         /// <summary>
         /// 税区分マスタを返します。
         /// </summary>

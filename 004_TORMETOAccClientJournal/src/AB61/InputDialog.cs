@@ -12,6 +12,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
+using ReceivedJournal = TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal;
+
 namespace TORMETO.Acc.Client.Journal.AB61
 {
     public class InputDialog : ClientBase

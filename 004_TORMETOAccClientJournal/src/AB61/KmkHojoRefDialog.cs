@@ -157,7 +157,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             if (this.m_RelationalMaster.KmkAttributeGroups != null)
             {
                 this.m_RefDialog.UpdateKmk(this.GetFilteredKmkList());
-                this.m_RefDialog.UpdateKmkFilter(this.m_RelationalMaster.KmkAttributeGroups);
+                this.m_RefDialog.UpdateKmkFilter(this.m_RelationalMaster.KmkAttributeGroups.ToList());
             }
 
             this.UpdateRefDialogItems(kmkCollection, hojoCollection);

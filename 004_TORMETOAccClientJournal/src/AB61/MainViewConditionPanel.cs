@@ -7,7 +7,7 @@ using TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal;
 
 namespace TORMETO.Acc.Client.Journal.AB61
 {
-    public class MainViewConditionPanel : TORMETO.BaseFramework.UserControlBase, IReceivedJournalControl, TORMETO.Controls.IGetSetTargetValue<BETransactionDetailsCondition>
+    public class MainViewConditionPanel : TORMETO.BaseFramework.UserControlBase, IReceivedJournalControl, IGetSetTargetValue<BETransactionDetailsCondition>
 	{
         private bool m_Initializing = false;
         private System.ComponentModel.IContainer components;

@@ -150,7 +150,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
             foreach (TormetoColumn item in table.BodyColumns)
             {
-                width += item.Width;
+                width += (int)item.Width;
             }
 
             return width;
@@ -1951,7 +1951,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // Unset has no list entry, so it is shown as an empty cell.
             if (taxCalcMode == TaxCalcMode.Unset)
             {
-                targetTable.SetCellValue(0, taxCalcModeCellName, value: null);
+                targetTable.SetCellValue(0, taxCalcModeCellName, cellValue: null);
                 return;
             }
 
@@ -1985,7 +1985,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             }
             else
             {
-                this.FeeTable.SetCellValue(0, CellName.FeeColumn.FeeType, value: null);
+                this.FeeTable.SetCellValue(0, CellName.FeeColumn.FeeType, cellValue: null);
             }
         }
 

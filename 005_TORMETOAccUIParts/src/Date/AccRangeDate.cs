@@ -21,6 +21,16 @@ namespace TORMETO.Acc.UIParts.Date
     public class AccRangeDate : TORMETO.Controls.TormetoRangeDate, TORMETO.Acc.ClCommon.IAccDataBinding
     {
         #region プロパティ
+        /// <summary>
+        /// 範囲の入力欄を枠で囲むか
+        /// </summary>
+        [DefaultValue(false)]
+        public bool RangeBorder
+        {
+            get { return this.BorderStyle != System.Windows.Forms.BorderStyle.None; }
+            set { this.BorderStyle = value ? System.Windows.Forms.BorderStyle.FixedSingle : System.Windows.Forms.BorderStyle.None; }
+        }
+
         #region IAccDataBinding
 
         /// <summary>

@@ -7,6 +7,11 @@ namespace TORMETO.Acc.UIParts.Dialogs {
         /// </summary>
         public object Target {
             get { return this.EntityType == EntityType.BuGroup ? (object)this.BuGroupEntity : this.BuEntity; }
+            set
+            {
+                if (value is BEBuGroup buGroup) { this.BuGroupEntity = buGroup; }
+                else { this.BuEntity = (BEBu)value; }
+            }
         }
 
         /// <summary>
@@ -14,6 +19,11 @@ namespace TORMETO.Acc.UIParts.Dialogs {
         /// </summary>
         public int Id {
             get { return this.EntityType == EntityType.BuGroup ? this.BuGroupEntity.Id : this.BuEntity.Id; }
+            set
+            {
+                if (this.EntityType == EntityType.BuGroup) { this.BuGroupEntity.Id = value; }
+                else { this.BuEntity.Id = value; }
+            }
         }
     }
 }

@@ -45,5 +45,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         KmkRef = Kmk, BuRef = Bu, HojoRef = Hojo, ChildHojoRef = Cyu, ShoRef = Sho,
         // 004b (A160): 他の版の名前
         Kmkcode = Kmk, Nakakmk = Cyu, Kokmk = Sho,
+        Invalid = None, KmkHojo = Hojo, KmkHojoCyu = Cyu, KmkHojoCyuSho = Sho,
+        // AB61: kinds of another version with no counterpart here
+        TaxClass = 100, Rem = 101,
     }
 }

@@ -61,5 +61,6 @@ namespace TORMETO.Acc.UIParts.Dialogs
         ORDERBY_CODE = Code,
         // 004b: 他の版の名前
         Reserve = Date,
+        NameColumn = Name,
     }
 }

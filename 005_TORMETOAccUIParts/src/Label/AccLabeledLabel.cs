@@ -89,6 +89,23 @@ namespace TORMETO.Acc.UIParts.Label
       }
     }
     /// <summary>
+    /// 名称ラベルの幅を文字数（NameTextLength）に合わせるか。
+    /// </summary>
+    [Category("ACC")]
+    [DefaultValue(true)]
+    public bool AutoTextSize
+    {
+      get
+      {
+        return LabelName.AutoTextSize;
+      }
+      set
+      {
+        LabelName.AutoTextSize = value;
+        this.UpdateLayout();
+      }
+    }
+    /// <summary>
     /// Label表示ラベルのテキストプロパティ
     /// </summary>
     [Description("ラベルのテキスト")]

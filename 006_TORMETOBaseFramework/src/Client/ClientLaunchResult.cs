@@ -15,5 +15,6 @@ namespace TORMETO.BaseFramework
         Failed,
         // 004b: 他の版の名前
         OK = Success,
+        Succeeded = Success,
     }
 }

@@ -33,5 +33,9 @@ namespace TORMETO.BaseFramework
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
         // 004b: 他の版の名前
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
+        // AB61: names of another version (the select lists give 0/1/2 in this order; NULL/Unset/Default mean no choice)
+        taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,
+        Incomplete = None, Excluded = In, Included = Out, OutOfTax = None, Outer = Out,
+        NULL = NoAssign, Unset = NoAssign, Default = NoAssign,
     }
 }

@@ -12,5 +12,34 @@ namespace TORMETO.Controls
         {
             get { return SystemInformation.HorizontalScrollBarHeight; }
         }
+
+        /// <summary>作業領域（タスク バーを除いた画面）の幅</summary>
+        public static int WorkingAreaWidth
+        {
+            get { return Screen.PrimaryScreen.WorkingArea.Width; }
+        }
+
+        /// <summary>作業領域（タスク バーを除いた画面）の高さ</summary>
+        public static int WorkingAreaHeight
+        {
+            get { return Screen.PrimaryScreen.WorkingArea.Height; }
+        }
+
+        /// <summary>分割の位置と固定の大きさを表示の拡大率に合わせます（デザイナの値は 96dpi）。</summary>
+        public static void ScaleByDpi(this SplitContainer splitContainer)
+        {
+            float scale;
+            using (var graphics = splitContainer.CreateGraphics())
+            {
+                scale = graphics.DpiX / 96f;
+            }
+            if (scale == 1f)
+            {
+                return;
+            }
+            splitContainer.Panel1MinSize = (int)(splitContainer.Panel1MinSize * scale);
+            splitContainer.Panel2MinSize = (int)(splitContainer.Panel2MinSize * scale);
+            splitContainer.SplitterDistance = (int)(splitContainer.SplitterDistance * scale);
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// 列の中のセルの定義。位置 TextLocation・幅 TextWidth・高さ TextHeight は文字数・行数で表す（幅 0 は列の幅）。
     /// </summary>
-    public class TormetoCell
+    public partial class TormetoCell
     {
         public TormetoCell(string name)
             : this(name, CellType.Text)

@@ -19,5 +19,6 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
         [EnumFieldText("出金")]
         Withdrawals = 2,
         Deposits = Deposit,
+        Receipt = Deposit, PassageBankbookEtc = Withdrawals,
     }
 }

@@ -32,6 +32,8 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
             /// </summary>
             Fee,
             FeeAccount = Fee,
+            // AB61: the summary part of a received journal (another version)
+            Summary = 3,
         }
 
         /// <summary>

@@ -20,5 +20,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
         Card = 2,
         Enum_QERT00_CHECK_WIREDEPOSIT = Bank,
         Enum_QERT00_CHECK_RECEIVED = Bank,
+        BankAccount = Bank, BankHistory = Bank, Normal = Bank, AccountActivityType = Bank, AccountKeySourceDetailType = Bank, Deposit = Bank,
+        CardHistory = Card, CreditCard = Card, EmoneyType = Card, Withdrawal = Card,
     }
 }

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// 仕訳設定選択（受入仕訳パターンと、キーごとに最新の受入仕訳ログ）のビジネス コンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
-    public class BCJournalPatternSelector : BusinessComponentBase
+    public partial class BCJournalPatternSelector : BusinessComponentBase
     {
         /// <summary>取引の種類（条件の SourceDetailType）の受入仕訳パターンと受入仕訳ログから、仕訳設定選択を作ります。</summary>
         public virtual BusinessEntityResult<BEJournalPatternSelector> Get(BEJournalPatternSelectorCondition condition)

@@ -17,7 +17,7 @@ namespace TORMETO.Acc.ClCommon
         /// <summary>
         /// コントロールの左下（画面座標）を、ポップアップ（参照ダイアログ等）を表示する位置として返します。
         /// </summary>
-        public static Point GetPopupLocation(Control control)
+        public static Point GetPopupLocation(this Control control)
         {
             return control.PointToScreen(new Point(0, control.Height));
         }

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.ClCommon
     /// 集計条件の値に加えて、選択肢となるマスタの一覧（ConditionData）を持ちます。
     /// </summary>
     [Serializable]
-    public class ConditionEx : BEAccCondition
+    public partial class ConditionEx : BEAccCondition
     {
         /// <summary>選択肢となるマスタの一覧。複製や比較の対象にはならず、複製とは共有される。</summary>
         [NonSerialized]

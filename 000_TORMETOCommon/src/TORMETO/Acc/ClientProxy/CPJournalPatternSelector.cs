@@ -7,7 +7,7 @@ namespace TORMETO.Acc.ClientProxy
     /// <summary>
     /// 仕訳設定選択のビジネス コンポーネントをプロセス内で呼び出します。
     /// </summary>
-    public class CPJournalPatternSelector
+    public partial class CPJournalPatternSelector
     {
         /// <summary>取引の種類の仕訳設定選択を取得します。</summary>
         public virtual BusinessEntityResult<BEJournalPatternSelector> Get(string callerId, BEJournalPatternSelectorCondition condition)
