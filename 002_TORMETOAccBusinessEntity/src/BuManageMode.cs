@@ -61,6 +61,9 @@ namespace TORMETO.Acc.BusinessEntity {
         NotUse = NotManage,
         MgrGroup = NotManage,
         Prior = 3,
+        // AB61
+        When = NotManage, Used = AllKmk, Mixed = PLKmk, 使用しない = NotManage, 口座_相手ともに = AllKmk, 口座のみ = PLKmk,
+        Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
     }
 
 }

@@ -37,5 +37,6 @@ namespace TORMETO.Acc.BusinessEntity
         DrMoney = Dr,
         // 004b (N310/N810): 他の版の名前
         Conventional = Dr,
+        DebitOnly = Dr, CreditOnly = Cr,
     }
 }

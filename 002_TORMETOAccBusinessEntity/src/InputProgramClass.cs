@@ -118,6 +118,7 @@ namespace TORMETO.Acc.BusinessEntity
         EntryInput = 26,
         Calculator = 27,
         AccountTransition = 28,
+        Journal = TorihikiMeisai,
     }
 
     /// <summary>

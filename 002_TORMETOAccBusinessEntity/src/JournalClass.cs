@@ -54,5 +54,6 @@ namespace TORMETO.Acc.BusinessEntity
         Voucher = Normal,
         BuyKekka = 34,
         Saguri = 35,
+        Collect = Zan, TransferTax = Close3,
     }
 }

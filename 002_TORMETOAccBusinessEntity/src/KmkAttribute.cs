@@ -2329,6 +2329,7 @@ namespace TORMETO.Acc.BusinessEntity
         Horn = Cyu,
         // 004b (A160): 他の版の名前
         HojoKizami = Hojo, CyuKizami = Cyu,
+        DualCode = Hojo, HojoOnly = Hojo, Normal = Hojo, 科目_補助科目 = Hojo,
     }
 
     #endregion
@@ -2462,6 +2463,7 @@ namespace TORMETO.Acc.BusinessEntity
         UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
         // N910 の名前（別の版の値）
         CustomAccount = 0x1000,
+        SubjectTo = 仕訳使用可,
     }
 
     #endregion
@@ -2496,6 +2498,7 @@ namespace TORMETO.Acc.BusinessEntity
         One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目,
         // N910 の名前（別名・別の版の値）
         UpperKmk = Level1,
+        UserKmkAddon = None,
     }
 
     #endregion
@@ -3664,6 +3667,7 @@ namespace TORMETO.Acc.BusinessEntity
         BuIndividual = 7,
         Multi = 8,
         One = 9,
+        Select = Mgr,
     }
 
     #endregion

@@ -23,5 +23,7 @@ namespace TORMETO.Acc.BusinessEntity
         Default = ArgumentNull,
         // 別の版の名前（A210）
         ParameterIllegal = ArgumentNull,
+        Argument = ArgumentNull, ArgumentNullException = ArgumentNull, ParameterIsNull = ArgumentNull, ParameterNull = ArgumentNull,
+        NullReference = Other, VariableIsNull = Other, InvalidOperation = Other, InvalidCondition = Other, IndexOutRange = Other,
     }
 }

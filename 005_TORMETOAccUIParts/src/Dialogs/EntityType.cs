@@ -47,5 +47,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Kmkcode = Kmk, Nakakmk = Cyu, Kokmk = Sho,
         // 004b (N310/N810): 他の版の名前
         HojoKmk = Hojo, CyuKmk = Cyu, ShoKmk = Sho,
+        Invalid = None, KmkHojo = Hojo, KmkHojoCyu = Cyu, KmkHojoCyuSho = Sho,
+        // AB61: kinds of another version with no counterpart here
+        TaxClass = 100, Rem = 101,
     }
 }

@@ -62,5 +62,9 @@ namespace TORMETO.BaseFramework
         TaxExcludedFieldInput = 10,
         // 004b (N310/N810): 他の版の名前
         Uchiwake = In,
+        // AB61: names of another version (the select lists give 0/1/2 in this order; NULL/Unset/Default mean no choice)
+        taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,
+        Incomplete = None, OutOfTax = None,
+        NULL = NoAssign, Unset = NoAssign,
     }
 }
