@@ -953,6 +953,12 @@ namespace TORMETO.Acc.BusinessEntity
         NoInput = 186,
         SalCha = 187,
         Temporary = 188,
+        // 別の版の名前（A210）
+        Error = 189,
+        InputSearch = 190,
+        ModifyInError = 191,
+        Modifying = 192,
+        Normal = 193,
     }
 
     /// <summary>ソート順</summary>

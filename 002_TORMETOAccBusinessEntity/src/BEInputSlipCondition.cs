@@ -904,6 +904,8 @@ namespace TORMETO.Acc.BusinessEntity
             Date,
             ById = Id,
             ByDateAndNumber = Date,
+        // 別の版の名前（A210）
+        UpdateTime = 3,
         }
 
         /// <summary>

@@ -38,6 +38,11 @@ namespace TORMETO.Acc.BusinessEntity
         NotSet = None,
         NonTran = None,
         Ippan = Normal,
+        // 別の版の名前（A210）
+        HaveNotSet = None,
+        Monthly = 14,
+        Pay = 15,
+        Settlement = 16,
     }
 
     /// <summary>
@@ -60,5 +65,10 @@ namespace TORMETO.Acc.BusinessEntity
         Bu = 8,
         // 004b (N310/N810): 他の版の名前
         Debit = 16, Loan = 32, Regist = 64,
+        // 別の版の名前（A210）
+        NoSetting = 128,
+        Monthly = 256,
+        Pay = 512,
+        Settlement = 1024,
     }
 }

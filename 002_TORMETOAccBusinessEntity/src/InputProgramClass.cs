@@ -119,6 +119,19 @@ namespace TORMETO.Acc.BusinessEntity
         Calculator = 27,
         AccountTransition = 28,
         Journal = TorihikiMeisai,
+        // 別の版の名前（A210）
+        Cash = Genkin,
+        Advance = 29,
+        BankCommission = 30,
+        Buy = 31,
+        Depreciation = 32,
+        DepreciationForCopy = 33,
+        DownPayment = 34,
+        InitialForAsset = 35,
+        Reverse = 36,
+        Sale = 37,
+        Was = 38,
+        Work = 39,
     }
 
     /// <summary>

@@ -21,5 +21,7 @@ namespace TORMETO.Acc.BusinessEntity
         Enabled = Approval,
         // 別の版の名前（A210）
         Approval1 = Approval,
+        // 別の版の名前（A210）
+        Use = Approval,
     }
 }

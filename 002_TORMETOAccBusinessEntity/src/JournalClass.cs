@@ -55,5 +55,8 @@ namespace TORMETO.Acc.BusinessEntity
         BuyKekka = 34,
         Saguri = 35,
         Collect = Zan, TransferTax = Close3,
+        // 別の版の名前（A210）
+        K_Gene = Normal,
+        InputOnly = 36,
     }
 }

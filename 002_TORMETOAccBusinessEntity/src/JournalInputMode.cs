@@ -36,5 +36,7 @@ namespace TORMETO.Acc.BusinessEntity
         Input = Manual,
         // 別の版の名前（A210）
         CloseBook = 7,
+        // 別の版の名前（A210）
+        RegularJournal = 8,
     }
 }

@@ -18,6 +18,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 該当のみ入力許可
         /// </summary>
-        Allow = 2
+        Allow = 2,
+        // 別の版の名前（A210）
+        OnlyAfterDays = 3,
+        OnlyPeriodDays = 4,
     }
 }

@@ -52,5 +52,7 @@ namespace TORMETO.Acc.BusinessEntity
         Draft = Temporary,
         // 別の版の名前（A210）
         Finished = Registered,
+        // 別の版の名前（A210）
+        Tickted = 12,
     }
 }

@@ -6,6 +6,7 @@ using TORMETO.Acc.UIParts;
 using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.ClientProxy;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClCommon;
 using TORMETO.EDocIntegration.Models;
 using TORMETO.BusinessEntity;
@@ -120,7 +121,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         ReserveList[index] = journalWorkerState.ReserveResult.Target;
                         this.JournalMasters.Initialize(
                             KmkList,
-                            BudgetKmkList,
+                            null, // この版は予算科目を読まない（前の内容のまま）
                             HojoList,
                             BuList,
                             TaxClassList,
@@ -145,7 +146,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     // Convert.ToInt32(Math.Log10(99999)) rounds 4.99999... up to 5, so the number
                     // is left-padded with spaces to a width of 5.
-                    string lastNumber = journalWorkerState.Result.Target.Header.Number.ToString().PadLeftSpace(Convert.ToInt32(Math.Log10(99999)));
+                    string lastNumber = StringTool.PadLeftSpace(journalWorkerState.Result.Target.Header.Number.ToString(), Convert.ToInt32(Math.Log10(99999)));
                     MainForm.BeginInvoke(new Action<string>(MainForm.SetHeaderLabelInfoMessage), String.Format("前回登録伝票番号 [{0}]", lastNumber));
 
                 }
@@ -341,7 +342,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                             ReserveList[index] = getReserveResult.Target;
                             this.JournalMasters.Initialize(
                                 KmkList,
-                                BudgetKmkList,
+                                null, // この版は予算科目を読まない（前の内容のまま）
                                 HojoList,
                                 BuList,
                                 TaxClassList,
@@ -374,7 +375,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 // 前回登録伝票番号の表示
                 if (AutoNumberMode)
                 {
-                    string lastNumber = result.Target.Header.Number.ToString().PadLeftSpace(Convert.ToInt32(Math.Log10(99999)));
+                    string lastNumber = StringTool.PadLeftSpace(result.Target.Header.Number.ToString(), Convert.ToInt32(Math.Log10(99999)));
                     MainForm.BeginInvoke(new Action<string>(MainForm.SetHeaderLabelInfoMessage), String.Format("前回登録伝票番号 [{0}]", lastNumber));
                 }
 

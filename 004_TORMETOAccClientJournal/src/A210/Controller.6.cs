@@ -111,7 +111,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 List<Common.JournalEDocItem> fileServerEdocItems = loadEdocItems.FindAll(delegate(Common.JournalEDocItem eDocItem)
                 {
-                    if (eDocItem.State == Common.JournalEDocItem.EDocState.Linked)
+                    if (eDocItem.State == TORMETO.EDocIntegration.Models.DocumentItemState.Linked)
                     {
                         return false;
                     }

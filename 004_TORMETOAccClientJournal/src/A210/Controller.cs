@@ -558,7 +558,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     if (getReserveResult.Status == BusinessStatus.Error)
                     {
                         // エラー処理
-                        this.MainForm.BeginInvoke(new Action<IWin32Window, BusinessResult, string>(TormetoBusinessErrorBox.Show), this.MainForm, getReserveResult, this.MainForm.ProgramName);
+                        this.MainForm.BeginInvoke(new Func<IWin32Window, BusinessResult, string, bool>(TormetoBusinessErrorBox.Show), this.MainForm, getReserveResult, this.MainForm.ProgramName);
                         return;
                     }
 
@@ -575,7 +575,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                             base.ReserveList[reserveIndex] = getReserveResult.Target;
                             // Masters are reinitialized after the reserve is replaced, so the
                             // lookup lists and the reference dialog reflect the updated reserve.
-                            this.JournalMasters.Initialize(this.KmkList, this.BudgetKmkList, this.HojoList, this.BuList, this.TaxClassList, this.RemList);
+                            this.JournalMasters.Initialize(this.KmkList, null, this.HojoList, this.BuList, this.TaxClassList, this.RemList);
 
                             if (this.MainForm.InvokeRequired)
                             {

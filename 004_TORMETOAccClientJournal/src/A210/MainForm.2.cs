@@ -348,7 +348,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			OnTaxDr(TaxCalcMode.Kigyou, false);
 			OnTaxCr(TaxCalcMode.Kigyou, false);
 			this.InitializeMgrItems();
-			this.CodeSetMgr.SetSelectedData(beInputSlip.Header.MgrId);
+			this.CodeSetMgr.SetSelectedData(beInputSlip.Header.MgrId, false);
 
 			// Date limits come from the current term or the previous term, whichever is selected.
 			// The calendar style always follows the current term's company settings.

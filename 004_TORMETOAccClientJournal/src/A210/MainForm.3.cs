@@ -844,7 +844,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				return;
 			}
 
-			JournalCommonControllerCore controller = this.Controller;
+			Controller controller = this.Controller;
 
 			// 予約伝票をロック
 			BEReserve reserve = base.RefDialogReserve.SelectedItem;

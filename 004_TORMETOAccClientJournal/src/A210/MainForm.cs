@@ -480,66 +480,14 @@ namespace TORMETO.Acc.Client.Journal.A210
         private List<T> CreateEntries<T>(List<BEInputSlipData> sources)
         where T : IInputSlipData, new()
         {
-            // ToDictionary throws ArgumentException if two items share an Id, so both lists must
-            // have unique Ids. Building the dictionaries once keeps each line's lookup
-            // constant-time instead of scanning the lists for every line.
-            Dictionary<int, BEKmk> kmkDict = this.Controller.KmkList.ToDictionary(kmk => kmk.Id);
-            Dictionary<int, BEHojo> hojoDict = this.Controller.HojoList.ToDictionary(hojo => hojo.Id);
-            TaxCalcMode compCalcMode = this.Controller.XComp.Comp.TaxCalcMode;
+            // この版の明細は借方・貸方の科目・補助・税区分・金額をそのまま持つので、明細ごとに同じ値の T を作ります
+            // （別の版の課税対象金額の再計算・一時計算フラグはこの版の明細にありません）。
             List<T> entryList = new List<T>();
-
-            // Lines are processed one at a time. Any exception, such as a missing id, stops the
-            // whole conversion.
             sources.ForEach(delegate(BEInputSlipData slip)
             {
-                // Every line's KmkId must be in Controller.KmkList and its HojoId in
-                // Controller.HojoList. A missing id makes the dictionary indexer throw
-                // KeyNotFoundException, which ends the ForEach, so no list is returned at all.
-                BEKmk kmk = kmkDict[slip.KmkId];
-                BEHojo hojo = hojoDict[slip.HojoId];
-                // Tax-included back-calculation needs three things: the item allows it, tax is not
-                // hidden, and a tax class is entered. A TaxClassId of 0 means no tax class was
-                // entered, so the line is never back-calculated, whatever the item settings say.
-                bool enableTUC = kmk.TucUse && !kmk.HideTax && slip.TaxClassId != 0; // 課税区分を入力していない場合は割戻計算しない
-                TaxCalcMode kmkCalcMode = this.GetCalcMode(kmk.Name, hojo.Name);
-
-                // 消費税の反映科目チェック
-                if (enableTUC && !this.CheckTaxReflectKmk(slip))
-                {
-                    enableTUC = false;
-                }
-
-                BEInputSlipData newSlip = new BEInputSlipData(slip, kmk, hojo, InputSlipType.AutoJournal);
-
-                // 課税対象金額計算
-                // (タグ等により課税対象金額の情報が欠損するもの、または明細処理分類によって再計算が必要な場合)
-                if ((enableTUC && newSlip.Exist[BEInputSlipData.Items.TaxTargetMoney] == 0) || newSlip.Exist[BEInputSlipData.Items.Division])
-                {
-                    // The company's calculation mode wins unless it is Custom. Only then is the
-                    // per-item mode from GetCalcMode used. The tax input form is TaxInput4 only
-                    // when TaxOriginUse is exactly 1, and TaxInput2 for any other value. The
-                    // result is an existence mask passed to CalculateTaxTargetMoney.
-                    int exist = BEInputSlipData.FromATexistOneLine(slip.ATexistOneLine,
-                        (1 == kmk.TaxOriginUse) ?
-                        TaxInputForm.TaxInput4 : TaxInputForm.TaxInput2,
-                        slip.MoneyForTotaling,
-                        compCalcMode != TaxCalcMode.Custom ? compCalcMode : kmkCalcMode);
-                    // Zeroing first means the amount copied from the source line cannot carry into
-                    // the recalculation. Whatever CalculateTaxTargetMoney sets is the only value
-                    // left.
-                    newSlip.TaxTargetMoney = 0;
-                    newSlip.CalculateTaxTargetMoney(slip, InputSlipType.AutoJournal, exist);
-                }
-
-                // The temporary calculation flag is cleared on every line, whether or not it was
-                // recalculated, so no template or reservation entry takes one with it.
-                newSlip.TemporaryCalcFlagOrNull = null;
-
-                // Each source line yields exactly one entry of type T, in the same order as
-                // m_BEInputSlip.DataList. Empty sources give an empty list.
-                entryList.Add(newSlip.ChangeCorrespondingEntry<T>());
+                entryList.Add(JournalCommonTools.CreateInputSlipData<T>(slip));
             });
-            
+
             return entryList;
 		}
 

@@ -8,6 +8,7 @@ using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.UITools;
 using TORMETO.BaseFramework;
+using TORMETO.OutputTools;
 
 namespace TORMETO.Acc.Client.Journal.A210 
 {

@@ -33,5 +33,7 @@ namespace TORMETO.Acc.UIParts.Label
         EditMode = Edit,
         EditModeLocked = 16,
         KmkInputLock = EditModeLocked,
+        // 別の版の名前（A210）
+        OriginalRegist = 102,
     }
 }

@@ -26,5 +26,7 @@ namespace TORMETO.BaseFramework
         // 別の版の名前（A210）
         Max = NoAssign,
         Setting = NoAssign,
+        // 別の版の名前（A210）
+        Common = NoAssign,
     }
 }

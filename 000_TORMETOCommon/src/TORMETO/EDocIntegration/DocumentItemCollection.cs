@@ -7,7 +7,7 @@ namespace TORMETO.EDocIntegration
     /// <summary>
     /// 電子証憑の一覧です。変わると CollectionChanged を起こします。
     /// </summary>
-    public class DocumentItemCollection : ObservableCollection<DocumentItem>
+    public partial class DocumentItemCollection : ObservableCollection<DocumentItem>
     {
         /// <summary>まとめて追加します。</summary>
         public void AddRange(IEnumerable<DocumentItem> items)

@@ -11,8 +11,12 @@ namespace TORMETO.EDocIntegration
         public ItemLineNumberChangedEventArgs(DocumentItem item, int newValue)
         {
             this.Item = item;
+            this.OldValue = item == null ? 0 : item.LineNumber;
             this.NewValue = newValue;
         }
+
+        /// <summary>変える前の行番号</summary>
+        public int OldValue { get; private set; }
 
         /// <summary>電子証憑</summary>
         public DocumentItem Item { get; private set; }

@@ -9,7 +9,7 @@ namespace TORMETO.Acc.ClCommon
     public static partial class AccColors
     {
         /// <summary>税区分の文字色（設定ファイルの名前 TaxClass.*）。取引日に使えない税区分、貸借の合わない税区分は注意の色です。</summary>
-        public static class TaxClassColors
+        public static partial class TaxClassColors
         {
             /// <summary>注意を促す税区分の文字色</summary>
             public static Color WarningForeColor

@@ -5,7 +5,7 @@ namespace TORMETO.Acc.ClTools
     /// <summary>
     /// 最後にフォーカスを持っていたコントロールと、表・一覧のときの行とセルです。画面は処理の後にこれでフォーカスを戻します。
     /// </summary>
-    public class FocusInfo
+    public partial class FocusInfo
     {
         /// <summary>フォーカスを持っていたコントロール</summary>
         public Control FocusedControl { get; set; }

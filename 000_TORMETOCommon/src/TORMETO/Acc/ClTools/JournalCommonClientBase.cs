@@ -296,10 +296,12 @@ namespace TORMETO.Acc.ClTools
         /// <summary>入力中の伝票を検証して登録します。</summary>
         public abstract bool PerformSave();
 
-        /// <summary>画面だけが持つ値を伝票に反映します。</summary>
+        /// <summary>
+        /// フォームが手元に持つ伝票の写し（表の行の編集先）を entity で置き換えます。コントローラが表示する伝票を替えるとき、
+        /// 画面を初期化する前に呼びます。写しを持たないフォームには何もすることがありません。
+        /// </summary>
         public virtual void UpdateLocalEntity<T>(T entity)
         {
-            this.RetrieveFormItemValues(entity);
         }
 
         /// <summary>伝票の日付と税区分の組み合わせを確かめます。</summary>

@@ -204,6 +204,7 @@ namespace TORMETO.Acc.ClTools
             this.SaveState = false;
             this.UndoState = false;
             this.IsEditing = false;
+            m_MainForm.UpdateLocalEntity(this.ModifiedEntity);
             this.InitializeMainForm(this.ModifiedEntity);
             this.SetHeaderLabelText(slipState);
         }

@@ -131,6 +131,8 @@ namespace TORMETO.Acc.ClTools
                 var compResult = CPXCompFactory.Create().GetCache(callerId);
                 if (compResult.Status == BusinessStatus.Error) { result = compResult; return; }
                 this.XComp = compResult.Target;
+                // 入力支援設定（利用者のプロファイル）は会社の設定を既定に読みます。
+                this.RefAndInputSetting = ClCommon.JournalProfile.GetRefAndInputSetting(this.ClientInfo, this.XComp.Comp);
 
                 var userResult = CPAreaUserFactory.Create().Find(callerId, new BEAreaUserCondition { ByCache = true });
                 if (userResult.Status == BusinessStatus.Error) { result = userResult; return; }

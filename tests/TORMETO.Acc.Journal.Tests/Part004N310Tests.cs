@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h2 of session 4): N310 (経理規程伝票入力) and N810 (出納帳), opened from the launcher's menu in a company.
+    /// </summary>
+    public class Part004N310Tests
+    {
+        /// <summary>An INSERT for a data-area table: every column of its script given (0, empty text, now), the listed ones set.</summary>
+        private static string Row(string table, IDictionary<string, object> values)
+        {
+            var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
+            var names = new List<string>();
+            var texts = new List<string>();
+            foreach (var column in script.Descendants("table").First().Elements("column"))
+            {
+                string name = (string)column.Attribute("name");
+                string type = (string)column.Attribute("datatype");
+                object value;
+                names.Add("\"" + name.ToLowerInvariant() + "\"");
+                texts.Add(values.TryGetValue(name, out value) ? (value is string ? "'" + value + "'" : Convert.ToString(value))
+                    : type.StartsWith("String") ? "''" : type == "DateTime" ? "now()" : type == "Binary" ? "decode(repeat('00', 16), 'hex')" : "0");
+            }
+            return "INSERT INTO \"" + table.ToLowerInvariant() + "\" (" + string.Join(",", names) + ") VALUES (" + string.Join(",", texts) + ");";
+        }
+
+        /// <summary>
+        /// Creates a company (April to March) named for part 004b (h2) with a cash and an expense account, starts the launcher
+        /// on it and runs the test; erases it all afterwards.
+        /// </summary>
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "p004bh2" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = companyName },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                string sql = Row("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "004" }, { "Name", companyName }, { "StartDate", 20240401 }, { "EndDate", 20250331 }, { "Number", 1 } })
+                    + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "InitMgrId", 1 } })
+                    + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部004b" } })
+                    + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
+                    + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 2 }, { "LinkNumber", 700100 }, { "Name", "消耗品費" }, { "DrCrMode", 1 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 700100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                    + Row("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0" }, { "Name", "対象外" }, { "PriorId", 1 }, { "DisplayMode", 1 } });
+                for (int month = 0; month < 12; month++)
+                {
+                    var from = new DateTime(2024, 4, 1).AddMonths(month);
+                    sql += Row("MonthRange", new Dictionary<string, object> { { "Id", month + 1 }, { "Month", from.Month }, { "FromDate", from.Year * 10000 + from.Month * 100 + 1 },
+                        { "ToDate", (int)new IntDate(from.AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", month + 1 } });
+                }
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + name + "\"; " + sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    host.Manager.CallerId = callerId;
+                    typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                    host.Manager.AvailableDataAreas.Add(created.Target);
+                    Assert.True(host.SelectDataArea(name));
+                    test(host, callerId);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Lets the form's posted work run until <paramref name="done"/> holds.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Closes the form and handles its pending window messages.</summary>
+        private static void Close(Form form)
+        {
+            Part001Tests.AnswerDialogs(() =>
+            {
+                form.Close();
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            });
+        }
+
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                if (field != null)
+                {
+                    return field.GetValue(target);
+                }
+                PropertyInfo property = type.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (property != null)
+                {
+                    return property.GetValue(target, null);
+                }
+            }
+            throw new MissingMemberException(target.GetType().Name, name);
+        }
+
+        [Fact]
+        public void N310RegistersASlipAndFindsItAgain()
+        {
+            InCompany("経理規程004b", (host, callerId) =>
+            {
+                string n310 = callerId + ";ProgramId=N310";
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", n310);
+                    // The masters load after the form is shown; then the form starts a new slip.
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                // The user starts a new slip (the input position is fixed), enters a line (消耗品費 / 現金 1,080) and registers.
+                var controller = form.Controller;
+                controller.EnterInput();
+                Assert.Equal(TORMETO.Acc.ClTools.JournalClientState.New, controller.State);
+                BEInputSlip slip = controller.ModifiedEntity;
+                slip.Header.MgrId = 1;
+                slip.Header.Date = (IntDate)20240415;
+                slip.DataList.Clear();
+                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1080m, CrKmkId = 10, CrMoney = 1080m, Summary = "事務用品004b" });
+                bool saved = false;
+                dialogs = Part001Tests.AnswerDialogs(() => saved = (bool)typeof(TORMETO.Acc.Client.Journal.N310.MainForm)
+                    .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));
+                Assert.True(saved, string.Join(" / ", dialogs));
+                // The registered slip is found again: browsing back from the new slip shows it.
+                dialogs = Part001Tests.AnswerDialogs(() => controller.PreviousJournal());
+                Assert.Empty(dialogs);
+                // (the form fills the slip's six table rows; the first is the registered line)
+                BEInputSlipData line = controller.SelectedEntity.DataList[0];
+                Assert.NotEqual(0, controller.SelectedEntity.Header.Id);
+                Assert.Equal(new object[] { 11, 10, 1080m, "事務用品004b", InputProgramClass.Keiri }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, controller.SelectedEntity.Header.InputProgramClass });
+                Close(form);
+            });
+        }
+    }
+}
