@@ -105,7 +105,7 @@ namespace TORMETO.EDocIntegration
         }
 
         /// <summary>保存先の一覧を先に読みます。保存先に接続できないので、読むものはありません。</summary>
-        public Task PreloadAsync()
+        public static Task PreloadAsync()
         {
             return Task.FromResult(0);
         }

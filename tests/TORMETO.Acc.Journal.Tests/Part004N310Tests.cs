@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h2 of session 4): N310 (経理規程伝票入力) and N810 (出納帳), opened from the launcher's menu in a company.
+    /// Part 004 (h2 of session 4): N310 (経理規程伝票入力) and A210 (振替伝票入力), opened from the launcher's menu in a company.
     /// </summary>
     public class Part004N310Tests
     {
@@ -175,6 +175,43 @@ namespace TORMETO.Acc.Journal.Tests
                 BEInputSlipData line = controller.SelectedEntity.DataList[0];
                 Assert.NotEqual(0, controller.SelectedEntity.Header.Id);
                 Assert.Equal(new object[] { 11, 10, 1080m, "事務用品004b", InputProgramClass.Keiri }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, controller.SelectedEntity.Header.InputProgramClass });
+                Close(form);
+            });
+        }
+
+        [Fact]
+        public void A210RegistersATransferSlipAndFindsItAgain()
+        {
+            InCompany("振替004", (host, callerId) =>
+            {
+                string a210 = callerId + ";ProgramId=A210";
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "A210");
+                    if (host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = a210 }) == ClientLaunchResult.Success)
+                    {
+                        form = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();
+                        PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                    }
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                // The user enters the date and a line (消耗品費 / 現金 2,200) in the form's table and registers.
+                var controller = form.Controller;
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var local = (BEInputSlip)Field(form, "m_BEInputSlip");
+                local.DataList[0] = new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 2200m, CrKmkId = 10, CrMoney = 2200m, Summary = "振替004" };
+                bool saved = false;
+                dialogs = Part001Tests.AnswerDialogs(() => saved = (bool)typeof(TORMETO.Acc.Client.Journal.A210.MainForm)
+                    .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));
+                Assert.True(saved, string.Join(" / ", dialogs));
+                // The registered slip is read back by the id the screen keeps for its slip print.
+                int id = Assert.Single((List<int>)Field(controller, "RegisteredJournalIdList"));
+                BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
+                BEInputSlipData line = registered.DataList[0];
+                Assert.Equal(new object[] { 11, 10, 2200m, "振替004", (IntDate)20240420 },
+                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, registered.Header.Date });
                 Close(form);
             });
         }

@@ -819,7 +819,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         public bool Save(bool isShowMessage, bool tryAsyncRegister)
         {
             bool result = true;
-            if (base.State == JournalClientState.None)
+            if (base.State == JournalClientState.New)
             {
                 result = Create(isShowMessage, tryAsyncRegister);
             }

@@ -103,7 +103,8 @@ namespace TORMETO.Acc.ClTools
         private AccRefDialog<TEntity> CreateRefDialog<TEntity>(Action<DialogResult> closed)
             where TEntity : TORMETO.BaseFramework.BusinessEntityBase, new()
         {
-            var dialog = new AccRefDialog<TEntity>(this.ClientInfo);
+            // 予約の参照は会社の暦と期末日で分けて表示します（会社を受け取るアダプタ）。
+            var dialog = typeof(TEntity) == typeof(BEReserve) ? new AccRefDialog<TEntity>(this.Controller.Comp, this.ClientInfo) : new AccRefDialog<TEntity>(this.ClientInfo);
             dialog.SortColumnType = RefColumnType.Code;
             dialog.StartPosition = FormStartPosition.Manual;
             dialog.AutoStartPosition = false;

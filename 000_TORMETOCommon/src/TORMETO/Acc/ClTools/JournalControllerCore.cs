@@ -215,20 +215,16 @@ namespace TORMETO.Acc.ClTools
                 return false;
             }
             m_IsChanging = true;
-            return true;
-        }
-
-        /// <summary>入力の変更を終えます。登録・元に戻すができる状態にします。</summary>
-        public virtual void EndChanged()
-        {
-            if (this.IsInitializing)
-            {
-                return;
-            }
-            m_IsChanging = false;
             this.IsEditing = true;
             this.SaveState = true;
             this.UndoState = true;
+            return true;
+        }
+
+        /// <summary>入力の変更を終えます（登録・元に戻す・画面の初期化の後に呼びます）。次の変更は BeginChanged から始まります。</summary>
+        public virtual void EndChanged()
+        {
+            m_IsChanging = false;
         }
 
         /// <summary>
