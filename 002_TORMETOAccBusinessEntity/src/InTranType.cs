@@ -43,6 +43,8 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 14,
         Pay = 15,
         Settlement = 16,
+        // A260 の名前（別名・別の版の値）
+        通常 = None, 未使用 = None,
     }
 
     /// <summary>

@@ -58,5 +58,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 別の版の名前（A210）
         K_Gene = Normal,
         InputOnly = 36,
+        // A260 の名前（別名・別の版の値）
+        現金出納帳 = Normal,
     }
 }

@@ -48,5 +48,7 @@ namespace TORMETO.Acc.BusinessEntity
         Consecutive2 = 8,
         // 004b (N310/N810): 他の版の名前
         NotPrint = NotUse,
+        // A260 の名前（別名・別の版の値）
+        Branch = Manually, Designation = Manually, RowInput = Manually, Mgr = NotUse, 連番制 = Yearly,
     }
 }

@@ -3539,6 +3539,9 @@ namespace TORMETO.Acc.BusinessEntity
         ReferenceOnly = Reference,
         Internal = 3,
         Lock10Percent = 4,
+        // A260 の名前（別名・別の版の値）
+        // INPUT: 入力に使える（ロックしていない）, Keep: 自動仕訳の項目をロックしない
+        INPUT = None, Keep = None,
     }
 
     #endregion

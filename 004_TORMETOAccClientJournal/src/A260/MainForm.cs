@@ -11,6 +11,7 @@ using TORMETO.Acc.UIParts.CalculateInfo;
 using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 
 namespace TORMETO.Acc.Client.Journal.A260
 {

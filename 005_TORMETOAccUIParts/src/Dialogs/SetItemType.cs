@@ -28,5 +28,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         // 別の版の名前（A210）
         ConsumptionTaxMemo = 8,
         CorporateMyNumber = 9,
+        // A260 の名前（別名・別の版の値）
+        NAME = Name, HIJI_ADDRESS = Adress, HIJI_TEL = TelephoneNumber, HIJI_FAX = Fax, MY_NO = CorporationMyNumber, KMN_NO = RegistrationNumber, KMN_BIKOU = TaxSpecialCaseText, MEMO = Memo,
     }
 }

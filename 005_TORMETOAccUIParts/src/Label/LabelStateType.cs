@@ -35,5 +35,7 @@ namespace TORMETO.Acc.UIParts.Label
         KmkInputLock = EditModeLocked,
         // 別の版の名前（A210）
         OriginalRegist = 102,
+        // A260 の名前（別名・別の版の値）
+        参照 = Refer, 変更 = Modify, 検索表示 = ReferSearch, 検索変更 = ModifySearch,
     }
 }

@@ -66,5 +66,14 @@ namespace TORMETO.BaseFramework
         taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,
         Incomplete = None, OutOfTax = None,
         NULL = NoAssign, Unset = NoAssign,
+        // A260 の名前（別名・別の版の値）
+        Follow = NoAssign, NoInput = NoAssign, 設定なし = NoAssign, 外税方式 = Out, TaxEx = Out, 課税 = In, KazeinRitu10 = In,
+        /// <summary>自動設定（明細には内税自動計算として設定します）</summary>
+        ZeroAuto = 1000,
+        自動設定 = ZeroAuto,
+        /// <summary>外す計算（税込の金額から税額を外す）</summary>
+        OutDelete = 1001,
+        /// <summary>外税（税額を別の明細に分ける）</summary>
+        TaxExSeparate = 1002,
     }
 }

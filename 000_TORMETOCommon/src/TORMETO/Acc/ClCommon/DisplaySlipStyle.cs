@@ -23,5 +23,7 @@ namespace TORMETO.Acc.ClCommon
         Staggered = V12, DisplaySingleRow = V12, GENERAL_1 = V12, SlipInput = V12, VerticalLines = V12, Style1 = V12,
         ON = V12, Each = V12, Xcom = V12, Zei = V12, New = V12, LeftRight = V12, BusinessSlipStyle = V12,
         Gaibu = V12, Line1 = V12,
+        // A260 の名前（別名・別の版の値）
+        標準 = Normal, 従来Ver12 = V12,
     }
 }

@@ -20,6 +20,8 @@ namespace TORMETO.Acc.ClTools
         private readonly ClientProcessInfo m_ClientInfo = new ClientProcessInfo();
         private Control m_LastFocusControl;
         private string m_StatusMessage = string.Empty;
+        /// <summary>InitializeFormItemValues が状態を切り替えている最中か</summary>
+        private bool m_IsChangingStateByFormItemValues;
 
         #region IClientProcess
 
@@ -279,11 +281,24 @@ namespace TORMETO.Acc.ClTools
         /// <summary>伝票の値を画面に出します。既定では、見出しの状態表示をコントローラの状態（新規・修正・参照）に合わせます。</summary>
         public virtual void InitializeFormItemValues<T>(T entity)
         {
-            switch (this.Controller == null ? JournalClientState.None : this.Controller.State)
+            // 状態の切り替え（ChangeNewState など）が伝票を替えて、ここへ戻ってくることがあるため、入れ子では切り替えません。
+            if (m_IsChangingStateByFormItemValues)
             {
-                case JournalClientState.New: this.ChangeNewState(); break;
-                case JournalClientState.Modify: this.ChangeModifyState(); break;
-                case JournalClientState.Refer: this.ChangeReferState(); break;
+                return;
+            }
+            m_IsChangingStateByFormItemValues = true;
+            try
+            {
+                switch (this.Controller == null ? JournalClientState.None : this.Controller.State)
+                {
+                    case JournalClientState.New: this.ChangeNewState(); break;
+                    case JournalClientState.Modify: this.ChangeModifyState(); break;
+                    case JournalClientState.Refer: this.ChangeReferState(); break;
+                }
+            }
+            finally
+            {
+                m_IsChangingStateByFormItemValues = false;
             }
         }
 

@@ -273,7 +273,7 @@ namespace TORMETO.Acc.ClTools
         /// <summary>
         /// 入力中の伝票を登録します（新規は Create、既存は Modify）。
         /// </summary>
-        public virtual bool Save(bool isShowMessage)
+        public override bool Save(bool isShowMessage)
         {
             bool saved = this.State == JournalClientState.New ? this.Create(isShowMessage) : this.Modify(isShowMessage);
             if (saved)
@@ -304,7 +304,7 @@ namespace TORMETO.Acc.ClTools
         /// <summary>
         /// 検索を始めます（入力中の伝票を確かめてから検索の状態にします）。検索を続けてよければ true です。
         /// </summary>
-        public virtual bool Search()
+        public override bool Search()
         {
             if (!this.LeaveInput(true, LeaveInputCause.Search))
             {
@@ -329,7 +329,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>検索を終えます。</summary>
-        public virtual void EndSearch()
+        public override void EndSearch()
         {
             this.Unlock();
             this.IsSearchModeOn = false;
