@@ -51,6 +51,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				return new RefMgrExAdapter(collationType) as IRefEntityAdapter<T>;
 			}
+			if (type == typeof(BEMgr))
+			{
+				return new RefMgrAdapter(collationType) as IRefEntityAdapter<T>;
+			}
 			if (type == typeof(BETaxClass))
 			{
 				// This is the only adapter here created without the collation type.

@@ -202,23 +202,31 @@ namespace TORMETO.Acc.ClTools
         #region 入力の開始・終了
 
         /// <summary>
-        /// 入力の変更を始めます。参照中の伝票はロックして修正の状態にします。ロックできなければ false です。
+        /// 入力の変更を始めます。参照中の伝票はロックして修正の状態にし、登録・元に戻すができる状態にします。ロックできなければ false です。
         /// </summary>
         public virtual bool BeginChanged()
         {
-            if (this.IsInitializing || m_IsChanging)
+            if (this.IsInitializing)
             {
                 return true;
             }
-            if (!this.EnterInput())
+            if (!m_IsChanging)
             {
-                return false;
+                if (!this.EnterInput())
+                {
+                    return false;
+                }
+                m_IsChanging = true;
             }
-            m_IsChanging = true;
+            this.IsEditing = true;
+            this.SaveState = true;
+            this.UndoState = true;
             return true;
         }
 
-        /// <summary>入力の変更を終えます。登録・元に戻すができる状態にします。</summary>
+        /// <summary>
+        /// 入力の変更を終えます（登録・新規・元に戻すの後で呼びます）。変更中でなければ（IsEditing が false）登録・元に戻すをできなくします。
+        /// </summary>
         public virtual void EndChanged()
         {
             if (this.IsInitializing)
@@ -226,9 +234,8 @@ namespace TORMETO.Acc.ClTools
                 return;
             }
             m_IsChanging = false;
-            this.IsEditing = true;
-            this.SaveState = true;
-            this.UndoState = true;
+            this.SaveState = this.IsEditing;
+            this.UndoState = this.IsEditing;
         }
 
         /// <summary>

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.Client.Journal.A260;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h1 of session 5): A260 (現金出納帳の高速入力), opened from the launcher's menu in a company
+    /// (the company of Part004N310Tests: 現金 101 and 消耗品費 701).
+    /// </summary>
+    public class Part004A260Tests
+    {
+        private static void InCompany(Action<LauncherHost, string> test)
+        {
+            try
+            {
+                typeof(Part004N310Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "現金出納帳004a", test });
+            }
+            catch (TargetInvocationException ex)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+            }
+        }
+
+        /// <summary>Runs the action and presses the button (Yes or No) on each message box it opens; returns the texts seen.</summary>
+        private static List<string> Answer(string answer, Action action)
+        {
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                    {
+                        object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+                        texts.Add(dialog.Text + ": " + text);
+                        Button button = Part004bTests.AllControls(dialog).OfType<Button>()
+                            .FirstOrDefault(b => b.Text.StartsWith(answer) || b.Text.StartsWith(answer == "Yes" ? "はい" : "いいえ"));
+                        if (button != null)
+                        {
+                            button.PerformClick();
+                        }
+                        else
+                        {
+                            dialog.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Opens A260 from the menu (answering the question about lines left from before) and waits for a new line.</summary>
+        private static MainForm Open(LauncherHost host, string callerId, string answer, List<string> dialogs)
+        {
+            MainForm form = null;
+            dialogs.AddRange(Answer(answer, () =>
+            {
+                form = Part008Tests.Launch<MainForm>(host, "A260", callerId + ";ProgramId=A260");
+                PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            }));
+            Assert.False(form.IsDisposed, string.Join(" / ", dialogs));
+            return form;
+        }
+
+        /// <summary>The user enters a line (消耗品費 / 現金) in the input table and saves it into the list.</summary>
+        private static void EnterLine(MainForm form, decimal money, string summary)
+        {
+            var slip = (BEInputSlip)typeof(MainForm).GetField("m_BEInputSlip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            slip.Header.Date = (IntDate)20240415;
+            BEInputSlipData line = slip.DataList[0];
+            line.DrKmkId = 11;
+            line.CrKmkId = 10;
+            line.DrMoney = money;
+            line.CrMoney = money;
+            line.Summary = summary;
+            bool saved = false;
+            List<string> dialogs = Answer("Yes", () => saved = form.PerformSave());
+            Assert.True(saved, string.Join(" / ", dialogs));
+        }
+
+        [Fact]
+        public void A260GathersLinesAndRegistersThemOnClosing()
+        {
+            InCompany((host, callerId) =>
+            {
+                var dialogs = new List<string>();
+                MainForm form = Open(host, callerId, "No", dialogs);
+                Assert.Empty(dialogs);
+                EnterLine(form, 1080m, "事務用品004a");
+                // The line waits in the list (not yet registered) until the form closes; closing asks and registers it.
+                Assert.Equal(RegisterState.UnRegistered, form.CashInputSlipList.Single().SlipRegisterState);
+                Assert.Equal(1, form.ViewDataCount);
+                dialogs = Answer("Yes", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal(new[] { "登録していない伝票があります。登録しますか？" }, dialogs.Select(text => text.Substring(text.IndexOf(": ") + 2)));
+                CashInputSlip registered = form.CashInputSlipList.Single();
+                Assert.Equal(RegisterState.Registered, registered.SlipRegisterState);
+                BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(registered.InputSlip.Header.Id, false, false)).Target;
+                BEInputSlipData line = stored.DataList[0];
+                Assert.Equal(new object[] { 11, 10, 1080m, "事務用品004a", (int)(IntDate)20240415, InputProgramClass.Genkin },
+                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, (int)stored.Header.Date, stored.Header.InputProgramClass });
+            });
+        }
+
+        [Fact]
+        public void A260KeepsUnregisteredLinesForTheNextStart()
+        {
+            InCompany((host, callerId) =>
+            {
+                var dialogs = new List<string>();
+                MainForm form = Open(host, callerId, "No", dialogs);
+                EnterLine(form, 500m, "未登録004a");
+                // Closing without registering keeps the line; the next start offers it again.
+                dialogs = Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Single(dialogs);
+                dialogs.Clear();
+                form = Open(host, callerId, "Yes", dialogs);
+                Assert.Single(dialogs);
+                Assert.Equal(new object[] { 500m, "未登録004a", RegisterState.UnRegistered },
+                    form.CashInputSlipList.Select(slip => new object[] { slip.InputSlip.DataList[0].DrMoney, slip.InputSlip.DataList[0].Summary, slip.SlipRegisterState }).Single());
+                Assert.Equal(1, form.ViewDataCount);
+                // Deleting the line from the list removes it from the work file: closing asks nothing more.
+                form.Controller.DeleteLine(form.CashInputSlipList.Single().UniqueId, 0);
+                dialogs = Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Empty(dialogs);
+            });
+        }
+    }
+}
