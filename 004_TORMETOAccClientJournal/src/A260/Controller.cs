@@ -131,20 +131,7 @@ namespace TORMETO.Acc.Client.Journal.A260
         /// <param name="mgrId">会計区分</param>
         public int GetInitialBuId(int kmkId, int mgrId)
         {
-            BEInitialBu initialBu = this.JournalMasters.GetInitialBu(mgrId, false);
-            if (initialBu == null)
-            {
-                return 0;
-            }
-            if (initialBu.BSKmk)
-            {
-                BEKmk kmk = this.JournalMasters.GetKmk(kmkId, false);
-                if (kmk == null || !kmk.IsBS(this.Comp.ProductType))
-                {
-                    return 0;
-                }
-            }
-            return initialBu.BuId;
+            return this.GetInitialBuId(kmkId, this.JournalMasters.GetInitialBu(mgrId, false));
         }
 
         #endregion

@@ -293,7 +293,12 @@ namespace TORMETO.Acc.ClTools
         /// </summary>
         public int GetInitialBuId(int kmkId)
         {
-            BEInitialBu initialBu = this.InitialBu ?? this.JournalMasters.GetInitialBu(this.MgrId, false);
+            return this.GetInitialBuId(kmkId, this.InitialBu ?? this.JournalMasters.GetInitialBu(this.MgrId, false));
+        }
+
+        /// <summary>利用者の初期部門 <paramref name="initialBu"/> から、科目の部門の初期値を返します（初期部門が貸借対照表科目だけのときは、それ以外の科目は 0）。</summary>
+        protected int GetInitialBuId(int kmkId, BEInitialBu initialBu)
+        {
             if (initialBu == null)
             {
                 return 0;
