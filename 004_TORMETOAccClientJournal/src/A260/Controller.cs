@@ -95,7 +95,7 @@ namespace TORMETO.Acc.Client.Journal.A260
         }
 
         /// <summary>
-        /// マスタと、仕訳の不整合チェックのメッセージを読み込みます。入力支援設定は会社の設定を既定に読みます。
+        /// マスタと、仕訳の不整合チェックのメッセージを読み込みます。
         /// </summary>
         public override void LoadMaster(bool loadFixMaster, bool loadComp)
         {
@@ -104,11 +104,6 @@ namespace TORMETO.Acc.Client.Journal.A260
             {
                 return;
             }
-            if (this.XComp != null)
-            {
-                this.RefAndInputSetting = JournalProfile.GetRefAndInputSetting(this.ClientInfo, this.XComp.Comp);
-            }
-
             var messageResult = CPJournalErrorMessageFactory.Create().Find(this.ClientInfo.CallerId, new BEJournalErrorMessageCondition
             {
                 ByCache = true,
