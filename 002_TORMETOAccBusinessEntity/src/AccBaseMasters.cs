@@ -892,7 +892,9 @@ namespace TORMETO.Acc.BusinessEntity
         Transfer = ManualTransfer,
         Designated = Manual,
         RemCode = Rem,
-        AutoCode = Auto
+        AutoCode = Auto,
+        // NH30 の名前（別名・別の版の値）
+        MobilitySpecify = 5000,
     }
 
 

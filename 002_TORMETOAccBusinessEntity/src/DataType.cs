@@ -128,6 +128,14 @@ namespace TORMETO.Acc.BusinessEntity {
         System = 155,
         // 004b (N310/N810): 他の版の名前
         MeisaiTotal = Total,
+        // NH30 の名前（別名・別の版の値）
+        CalcLine = Calculation,
+        DifferenceTitleLine = Difference,
+        Bu = 5000,
+        Kmk_Hojo = HojoLine,
+        Kmk_Hojo_Sho = ShoLine,
+        Balance = 5001,
+        Payment = 5002,
     }
 
 }

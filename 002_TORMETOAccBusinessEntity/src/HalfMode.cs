@@ -26,5 +26,7 @@ namespace TORMETO.Acc.BusinessEntity
         FirstHalf = Half1, SecondHalf = Half2,
         // 部品（005）での呼び名
         First = Half1, Second = Half2,
+        // NH30 の名前（別名・別の版の値）
+        LastHalf = Half2,
     }
 }

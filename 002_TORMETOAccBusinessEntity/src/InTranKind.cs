@@ -15,5 +15,10 @@ namespace TORMETO.Acc.BusinessEntity
         BudgetData = 1,
         Journal = JournalData,
         Budget = BudgetData,
+        // NH30 の名前（別名・別の版の値）
+        Normal = JournalData,
+        Accounting = JournalData,
+        Yosan = BudgetData,
+        Sub = 5000,
     }
 }

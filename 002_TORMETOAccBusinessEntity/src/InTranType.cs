@@ -43,6 +43,12 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 14,
         Pay = 15,
         Settlement = 16,
+        // NH30 の名前（別名・別の版の値）
+        CrossGroupTran = BuGroup,
+        Ubt = 5000,
+        Sot = 5001,
+        Expense = 5002,
+        Revenue = 5003,
     }
 
     /// <summary>
@@ -70,5 +76,10 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 256,
         Pay = 512,
         Settlement = 1024,
+        // NH30 の名前（別名・別の版の値）
+        Ubt = 0x2000,
+        Sot = 0x4000,
+        Expense = 0x8000,
+        Revenue = 0x10000,
     }
 }

@@ -24,5 +24,11 @@ namespace TORMETO.Acc.BusinessEntity
         Current = ThisYear,
         NextFiscalYear = NextYear,
         ThisFiscalYear = ThisYear,
+        // NH30 の名前（別名・別の版の値）
+        TargetYear = ThisYear,
+        BeforeYear = Before1Year,
+        BeginningBalance = 5000,
+        PastCompanyTerm = 5001,
+        PastBudget = 5002,
     }
 }

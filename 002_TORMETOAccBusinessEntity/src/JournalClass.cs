@@ -58,5 +58,12 @@ namespace TORMETO.Acc.BusinessEntity
         // 別の版の名前（A210）
         K_Gene = Normal,
         InputOnly = 36,
+        // NH30 の名前（別名・別の版の値）
+        All = 5000,
+        NyuKin = 5001,
+        ShuKin = 5002,
+        Ury = 5003,
+        Siire = 5004,
+        Hen = 5005,
     }
 }

@@ -22,6 +22,14 @@ namespace TORMETO.Acc.BusinessEntity
         Close3 = 0x20
         ,
         // 他の版の名前（JournalClass の別名に合わせる）
-        Acc = Zan, Kaiji = Begin, Tenpyo = Normal, TriStart = Close1, TriTenpyo = Close2, TriClose = Close3
+        Acc = Zan, Kaiji = Begin, Tenpyo = Normal, TriStart = Close1, TriTenpyo = Close2, TriClose = Close3,
+        // NH30 の名前（別名・別の版の値）
+        All = Zan | Begin | Normal | Close1 | Close2 | Close3,
+        NyuKin = 0x2000,
+        ShuKin = 0x4000,
+        Ury = 0x8000,
+        Siire = 0x10000,
+        Hen = 0x20000,
+        Kei = 0x40000,
     }
 }

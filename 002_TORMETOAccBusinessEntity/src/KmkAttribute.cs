@@ -3539,6 +3539,10 @@ namespace TORMETO.Acc.BusinessEntity
         ReferenceOnly = Reference,
         Internal = 3,
         Lock10Percent = 4,
+        // NH30 の名前（別名・別の版の値）
+        FuncAndSecurity = Reference,
+        Difference = 5000,
+        NoNofity = 5001,
     }
 
     #endregion
@@ -3668,6 +3672,8 @@ namespace TORMETO.Acc.BusinessEntity
         Multi = 8,
         One = 9,
         Select = Mgr,
+        // NH30 の名前（別名・別の版の値）
+        MgrSingle = Mgr,
     }
 
     #endregion

@@ -53,5 +53,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kaikei = Accounting,
         SirushitokanrikakuIedaiYosan = 33,
         SirushitokanrikakuKikanYosan = 34,
+        // NH30 の名前（別名・別の版の値）
+        Npc = 5000,
+        DesktopCloud = 5001,
     }
 }

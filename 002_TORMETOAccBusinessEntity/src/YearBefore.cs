@@ -36,5 +36,11 @@ namespace TORMETO.Acc.BusinessEntity
         OneYearBefore = Before1Year, TwoYearsBefore = Before2Year, ThreeYearsBefore = Before3Year, FourYearsBefore = Before4Year,
         // 部品（005）での呼び名
         YearBefore1 = Before1Year, YearBefore2 = Before2Year, YearBefore3 = Before3Year, YearBefore4 = Before4Year,
+        // NH30 の名前（別名・別の版の値）
+        LastYear = Before1Year,
+        YearLastBefore = Before1Year,
+        YearBeforeLastBefore = Before2Year,
+        YearBeforeLastBefore1 = Before3Year,
+        YearBeforeLastBefore2 = Before4Year,
     }
 }

@@ -18,6 +18,8 @@ using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.Acc.BusinessEntity;
+using KmkLockType = TORMETO.Acc.BusinessEntity.MasterLockType;
+using DataType = TORMETO.Acc.BusinessEntity.DataType;
 
 namespace TORMETO.Acc.Client.Journal.NH30
 {
@@ -530,7 +532,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         protected override void InitializeConditionData()
         {
             this.ConditionData.Comp = this.XComp.Comp;
-            this.ConditionData.MonthRangeList = this.XComp.MonthRanges;
+            this.ConditionData.MonthRangeList = new CachedList<BEMonthRange>(this.XComp.MonthRanges);
 
             this.ConditionData.FormatFileList = m_BEFormatFileList;
             this.ConditionData.MgrList = m_BEMgrList;

@@ -1,4 +1,5 @@
 using TORMETO.Acc.BusinessEntity;
+using DataType = TORMETO.Acc.BusinessEntity.DataType;
 using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClTools;
 using TORMETO.BaseFramework;

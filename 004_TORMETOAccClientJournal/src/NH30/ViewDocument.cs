@@ -1,4 +1,5 @@
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClCommon;
 using static TORMETO.Acc.ClCommon.AccColors;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.BaseFramework;

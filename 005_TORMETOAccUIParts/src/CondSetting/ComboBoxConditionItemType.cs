@@ -35,6 +35,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// <summary>
         /// 未承認ランク
         /// </summary>
-        UnapprovedRank
+        UnapprovedRank,
+        // NH30 の名前（別名・別の版の値）
+        OutputFormat = 5000,
     }
 }

@@ -75,5 +75,7 @@ namespace TORMETO.BaseFramework
         Print = Report,
         // 過年度実績（N150）
         ModifyPastZan = Modify, CompManage = Configure,
+        // NH30 の名前（別名・別の版の値）
+        Change = Modify,
     }
 }

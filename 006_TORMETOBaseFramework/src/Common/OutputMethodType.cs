@@ -58,5 +58,13 @@ namespace TORMETO.BaseFramework
         /// <summary>すぐに印刷（仕訳伝票の出力での呼び名）</summary>
         [EnumFieldText("プリンター")]
         Immediate = Printer,
+        // NH30 の名前（別名・別の版の値）
+        ExcelSheet = ExcelFile,
+        TormetoDirectPreview = Screen,
+        DirectExport = PdfFile,
+        OutputPreview = PreviewDialog,
+        OutputAndPrint = Printer,
+        OutputFile = TextFile,
+        OutputPreviewWithPrint = 5000,
     }
 }

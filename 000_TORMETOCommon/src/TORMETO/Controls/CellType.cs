@@ -99,5 +99,7 @@ namespace TORMETO.Controls
         TormetoCheckBox,
         UpdateNumeric,
         WrapText,
+        // NH30 の名前（書式で表示する欄）
+        Format,
     }
 }

@@ -202,7 +202,7 @@ namespace TORMETO.UITools
             base.OnFormClosed(e);
             if (m_Context != null && !string.IsNullOrEmpty(m_Context.ErrorMessage))
             {
-                TormetoMessageBox.ShowExclamation(Owner, m_Context.ErrorMessage, m_Context.ErrorCaption);
+                TormetoMessageBox.Show(Owner, m_Context.ErrorMessage, m_Context.ErrorCaption, MessageBoxButtons.OK, m_Context.ErrorIcon);
             }
         }
     }

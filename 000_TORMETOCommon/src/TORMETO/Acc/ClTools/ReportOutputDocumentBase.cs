@@ -6,7 +6,7 @@ namespace TORMETO.Acc.ClTools
     /// <summary>
     /// 会計の帳票の出力ドキュメントの基本クラスです。出力する法人と出力方法を持ちます（出力コントローラが入れます）。
     /// </summary>
-    public class ReportOutputDocumentBase : AccOutputDocument
+    public partial class ReportOutputDocumentBase : AccOutputDocument
     {
         /// <summary>出力する法人</summary>
         public BEComp Comp { get; set; }

@@ -99,8 +99,8 @@ namespace TORMETO.ClientTemplates.OutputClients
             WaitContext context = waitDialog.Context;
             if (context != null && !string.IsNullOrEmpty(context.ErrorMessage))
             {
-                TormetoMessageBox.ShowExclamation(this.MainForm, context.ErrorMessage,
-                    string.IsNullOrEmpty(context.ErrorCaption) ? this.Caption : context.ErrorCaption);
+                TormetoMessageBox.Show(this.MainForm, context.ErrorMessage,
+                    string.IsNullOrEmpty(context.ErrorCaption) ? this.Caption : context.ErrorCaption, MessageBoxButtons.OK, context.ErrorIcon);
             }
         }
     }

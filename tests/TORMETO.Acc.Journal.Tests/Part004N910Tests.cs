@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h5's programs): NH30 (internal-transaction elimination adjustments) and N910 (initial budget), opened from the launcher's menu.
+    /// </summary>
+    public class Part004N910Tests
+    {
+        /// <summary>An INSERT for a data-area table: every column of its script given (0, empty text, now), the listed ones set.</summary>
+        private static string Row(string table, IDictionary<string, object> values)
+        {
+            var script = System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", table + ".dbcommand"));
+            var names = new List<string>();
+            var texts = new List<string>();
+            foreach (var column in script.Descendants("table").First().Elements("column"))
+            {
+                string name = (string)column.Attribute("name");
+                string type = (string)column.Attribute("datatype");
+                object value;
+                names.Add("\"" + name.ToLowerInvariant() + "\"");
+                texts.Add(values.TryGetValue(name, out value) ? (value is string ? "'" + value + "'" : Convert.ToString(value))
+                    : type.StartsWith("String") ? "''" : type == "DateTime" ? "now()" : type == "Binary" ? "decode(repeat('00', 16), 'hex')" : "0");
+            }
+            return "INSERT INTO \"" + table.ToLowerInvariant() + "\" (" + string.Join(",", names) + ") VALUES (" + string.Join(",", texts) + ");";
+        }
+
+        /// <summary>
+        /// Creates a company (second term, April to March) with one account, its sub-account and the three internal-transaction
+        /// names, starts the launcher on it and runs the test; erases it all afterwards.
+        /// </summary>
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            string callerId = Part006Tests.LogOn();
+            string name = "h5" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
+            {
+                DataArea = new BECommonDataArea { Name = name, CompanyName = companyName },
+                TableCatalogFile = "DataArea.catalog",
+                ComputerName = Environment.MachineName,
+            }));
+            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
+            try
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
+                BICommonLogOnDataAreaResult logOn = Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name));
+                string sql = Row("Comp", new Dictionary<string, object> { { "Id", 1 }, { "Code", "005" }, { "Name", companyName }, { "StartDate", 20240401 }, { "EndDate", 20250331 }, { "Number", 2 } })
+                    + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "InitMgrId", 1 } })
+                    + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部h5" } })
+                    + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 500100 }, { "Name", "売上高" }, { "DrCrMode", 2 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 500100 }, { "Code", "501" }, { "ExtendedCode", "501" }, { "Name", "売上h5" }, { "DrCrMode", 2 } })
+                    + Row("Hojo", new Dictionary<string, object> { { "Id", 20 }, { "HojoUnionId", 20 }, { "KmkId", 10 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" }, { "DrCrMode", 2 } })
+                    + Row("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" } })
+                    + Row("InTranName", new Dictionary<string, object> { { "Id", 1 }, { "InTranType", (int)InTranType.Mgr }, { "Name", "会計間取引" } })
+                    + Row("InTranName", new Dictionary<string, object> { { "Id", 2 }, { "InTranType", (int)InTranType.BuGroup }, { "Name", "事業間取引" } })
+                    + Row("InTranName", new Dictionary<string, object> { { "Id", 3 }, { "InTranType", (int)InTranType.Bu }, { "Name", "事業間(グループ内)取引" } });
+                for (int month = 0; month < 12; month++)
+                {
+                    var from = new DateTime(2024, 4, 1).AddMonths(month);
+                    sql += Row("MonthRange", new Dictionary<string, object> { { "Id", month + 1 }, { "Month", from.Month }, { "FromDate", from.Year * 10000 + from.Month * 100 + 1 },
+                        { "ToDate", (int)new IntDate(from.AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", month + 1 } });
+                }
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + name + "\"; " + sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                using (var host = new LauncherHost(new ApplicationManager()))
+                {
+                    string error;
+                    Assert.True(host.Manager.Startup(out error), error);
+                    host.Manager.CallerId = callerId;
+                    typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                    host.Manager.AvailableDataAreas.Add(created.Target);
+                    Assert.True(host.SelectDataArea(name));
+                    test(host, callerId);
+                }
+            }
+            finally
+            {
+                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
+                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
+
+        /// <summary>Lets the form's posted work (OnShown, asynchronous masters) run until <paramref name="done"/> holds.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>
+        /// NH30 opens from the launcher; an adjustment saved for the shown condition (the user's accounting unit, the
+        /// default internal-transaction type and year, monthly journals) shows on its account's line when the user totals,
+        /// and a sub-account's amount saved with auto-reflect becomes its account's amount.
+        /// </summary>
+        [Fact]
+        public void NH30ShowsTheSavedAdjustmentsOfTheCondition()
+        {
+            InCompany("内部取引h5", (host, callerId) =>
+            {
+                string nh30 = callerId + ";ProgramId=NH30";
+                TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.NH30.MainForm>(host, "NH30", nh30);
+                    PumpUntil(() => form.IsDisposed || Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ConditionData.InTranNameList.Count > 0);
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                var controller = Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller");
+                Assert.True(form.RetrieveCondition(false));
+                BEInTranAdjustedDataReportCondition shown = controller.ReportCondition.Clone();
+                Assert.Equal(new object[] { InTranKind.JournalData, InTranType.BuGroup, JournalClass.Normal, 1 },
+                    new object[] { shown.Kind, shown.Type, shown.JournalClass, shown.MgrBuCondition.Id });
+
+                Func<BEInTranAdjustedData> data = () => new BEInTranAdjustedData
+                {
+                    Kind = shown.Kind, Type = shown.Type, InZanYear = shown.InZanYear, JournalClass = shown.JournalClass, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Cr,
+                };
+                BEInTranAdjustedData april = data();
+                april.Month = 4;
+                april.Money = 8000m;
+                BIInTranAdjustedDataResult saved = CPInTranAdjustedDataFactory.Create().Modify(nh30, april, false);
+                Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+                // Another internal-transaction type's amount is not shown.
+                BEInTranAdjustedData other = data();
+                other.Type = InTranType.Mgr;
+                other.Month = 4;
+                other.Money = 1m;
+                CPInTranAdjustedDataFactory.Create().Modify(nh30, other, false);
+
+                var table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    typeof(TORMETO.Acc.Client.Journal.NH30.MainForm).GetMethod("Total", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                    PumpUntil(() => table.DataRowCount > 0);
+                });
+                Assert.Empty(dialogs);
+                var sales = (BEInTranAdjustedDataReport)table.TreeItems[0].Tag;
+                Assert.Equal(new object[] { DataType.KmkLine, "売上h5", 8000m }, new object[] { sales.DataType, sales.Kmk.Name, sales.MonthlyItem.Single(item => item.Month == 4).Money });
+
+                // A sub-account's amount saved with auto-reflect becomes its account's amount.
+                BEInTranAdjustedData may = data();
+                may.Month = 5;
+                may.HojoId = 20;
+                may.Money = 1234m;
+                saved = CPInTranAdjustedDataFactory.Create().Modify(nh30, may, true);
+                Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+                List<BEInTranAdjustedDataReport> list = CPInTranAdjustedDataFactory.Create().GetBalanceList(nh30, shown, false).Target;
+                Assert.Equal(1234m, list.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == 5).Money);
+                form.Close();
+            });
+        }
+    }
+}
