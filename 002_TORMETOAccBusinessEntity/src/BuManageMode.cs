@@ -66,7 +66,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
         // NH30 の名前（別名・別の版の値）
         Always = AllKmk,
-        MgrNotManaged = 5000,
+        MgrNotManaged = NotManage,
     }
 
 }

@@ -84,8 +84,9 @@ namespace TORMETO.Acc.DataAccess
             be.Month = (IntDate)reader.GetInt32(index++);
             be.JournalClass = (JournalClass)reader.GetInt16(index++);
             be.MonthClass = reader.GetInt32(index++);
-            be.MgrId = reader.GetInt32(index++);
-            be.BuId = reader.GetInt32(index++);
+            // MgrId and BuId are written through ToDBInt (0 becomes NULL), so they are read back through FromDBInt.
+            be.MgrId = TableGateway.FromDBInt(reader, index++);
+            be.BuId = TableGateway.FromDBInt(reader, index++);
             be.KmkId = reader.GetInt32(index++);
             // HojoId and ShoId may be NULL in the table, so they go through FromDBInt rather than
             // GetInt32, which would throw on a NULL cell.
