@@ -27,8 +27,8 @@ namespace TORMETO.Acc.BusinessEntity
         // NH30 の名前（別名・別の版の値）
         TargetYear = ThisYear,
         BeforeYear = Before1Year,
-        BeginningBalance = 5000,
-        PastCompanyTerm = 5001,
-        PastBudget = 5002,
+        BeginningBalance = ThisYear,
+        PastCompanyTerm = Before1Year,
+        PastBudget = Before1Year,
     }
 }

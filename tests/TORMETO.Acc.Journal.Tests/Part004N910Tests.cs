@@ -165,6 +165,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(dialogs);
                 var sales = (BEInTranAdjustedDataReport)table.TreeItems[0].Tag;
                 Assert.Equal(new object[] { DataType.KmkLine, "売上h5", 8000m }, new object[] { sales.DataType, sales.Kmk.Name, sales.MonthlyItem.Single(item => item.Month == 4).Money });
+                // The input year (the first choice) shows the company's months: April's cell holds the amount.
+                Assert.Equal(InZanYear.ThisYear, shown.InZanYear);
+                Assert.Equal(8000m, Convert.ToDecimal(table.GetCellValue(0, "AprilCell")));
 
                 // A sub-account's amount saved with auto-reflect becomes its account's amount.
                 BEInTranAdjustedData may = data();

@@ -219,12 +219,26 @@ namespace TORMETO.Acc.BusinessComponent
             }
         }
 
-        /// <summary>年度区分の月度（翌年度は会社の期末の翌日からの 12 か月、ほかは当年度の月度）</summary>
+        /// <summary>
+        /// 年度区分の月度です。翌年度は会社の期末の翌日からの 12 か月、前年度は過年度会計期間（1 年前）の月度（なければ当年度の月度）、ほかは当年度の月度です。
+        /// </summary>
         private static List<BEMonthRange> GetMonthRanges(BEComp comp, InZanYear inZanYear)
         {
             if (inZanYear == InZanYear.NextYear)
             {
                 return MonthRangeTool.GetNextMonthRange(comp.EndDate.AddDays(1));
+            }
+            if (inZanYear == InZanYear.Before1Year)
+            {
+                BEPastCompTerm term = new DAPastCompTerm().SelectWrapper(new BEPastCompTermCondition { YearBefore = YearBefore.Before1Year }).FirstOrDefault();
+                if (term != null)
+                {
+                    return term.PastMonthRangeList.OrderBy(range => range.OrderNumber).Select(range => new BEMonthRange
+                    {
+                        Id = range.Id, Month = range.Month, FromDate = range.FromDate, ToDate = range.ToDate,
+                        QuarterMode = range.QuarterMode, HalfMode = range.HalfMode, State = range.State, OrderNumber = range.OrderNumber,
+                    }).ToList();
+                }
             }
             return new DAMonthRange().Select(new BEMonthRangeCondition { ByCache = true });
         }
