@@ -169,15 +169,28 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(InZanYear.ThisYear, shown.InZanYear);
                 Assert.Equal(8000m, Convert.ToDecimal(table.GetCellValue(0, "AprilCell")));
 
+                // The user types May's amount into the account's line and leaves it: the program saves it.
+                var line = (TORMETO.Acc.UIParts.TreeTable.AccTreeData)table.TreeItems[0];
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Assert.True(controller.EnterInputModifyEntity(line));
+                    table.SetCellFocus(0, "MayCell");
+                    table.SetCellValue(0, "MayCell", 3000m);
+                    Assert.True(controller.Save(5));
+                });
+                Assert.Empty(dialogs);
+                Func<int, decimal> stored = month => CPInTranAdjustedDataFactory.Create().GetBalanceList(nh30, shown, false).Target
+                    .Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == month).Money;
+                Assert.Equal(new[] { 8000m, 3000m }, new[] { stored(4), stored(5) });
+
                 // A sub-account's amount saved with auto-reflect becomes its account's amount.
-                BEInTranAdjustedData may = data();
-                may.Month = 5;
-                may.HojoId = 20;
-                may.Money = 1234m;
-                saved = CPInTranAdjustedDataFactory.Create().Modify(nh30, may, true);
+                BEInTranAdjustedData june = data();
+                june.Month = 6;
+                june.HojoId = 20;
+                june.Money = 1234m;
+                saved = CPInTranAdjustedDataFactory.Create().Modify(nh30, june, true);
                 Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
-                List<BEInTranAdjustedDataReport> list = CPInTranAdjustedDataFactory.Create().GetBalanceList(nh30, shown, false).Target;
-                Assert.Equal(1234m, list.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == 5).Money);
+                Assert.Equal(1234m, stored(6));
                 form.Close();
             });
         }
