@@ -66,6 +66,9 @@ namespace TORMETO.Acc.BusinessEntity {
         Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
         // A260 の名前（別名・別の版の値）
         DontUse = NotManage, 不要 = NotManage, Task = AllKmk,
+        // NH30 の名前（別名・別の版の値）
+        Always = AllKmk,
+        MgrNotManaged = NotManage,
     }
 
 }

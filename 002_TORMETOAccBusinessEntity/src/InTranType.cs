@@ -45,6 +45,12 @@ namespace TORMETO.Acc.BusinessEntity
         Settlement = 16,
         // A260 の名前（別名・別の版の値）
         通常 = None, 未使用 = None,
+        // NH30 の名前（別名・別の版の値）
+        CrossGroupTran = BuGroup,
+        Ubt = 5000,
+        Sot = 5001,
+        Expense = 5002,
+        Revenue = 5003,
     }
 
     /// <summary>
@@ -72,5 +78,10 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 256,
         Pay = 512,
         Settlement = 1024,
+        // NH30 の名前（別名・別の版の値）
+        Ubt = 0x2000,
+        Sot = 0x4000,
+        Expense = 0x8000,
+        Revenue = 0x10000,
     }
 }

@@ -60,5 +60,12 @@ namespace TORMETO.Acc.BusinessEntity
         InputOnly = 36,
         // A260 の名前（別名・別の版の値）
         現金出納帳 = Normal,
+        // NH30 の名前（別名・別の版の値）
+        All = 5000,
+        NyuKin = 5001,
+        ShuKin = 5002,
+        Ury = 5003,
+        Siire = 5004,
+        Hen = 5005,
     }
 }

@@ -3542,6 +3542,10 @@ namespace TORMETO.Acc.BusinessEntity
         // A260 の名前（別名・別の版の値）
         // INPUT: 入力に使える（ロックしていない）, Keep: 自動仕訳の項目をロックしない
         INPUT = None, Keep = None,
+        // NH30 の名前（別名・別の版の値）
+        FuncAndSecurity = Reference,
+        Difference = 5000,
+        NoNofity = 5001,
     }
 
     #endregion
@@ -3671,6 +3675,8 @@ namespace TORMETO.Acc.BusinessEntity
         Multi = 8,
         One = 9,
         Select = Mgr,
+        // NH30 の名前（別名・別の版の値）
+        MgrSingle = Mgr,
     }
 
     #endregion
