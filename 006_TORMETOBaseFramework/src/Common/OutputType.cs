@@ -72,5 +72,7 @@ namespace TORMETO.BaseFramework
         OutputCSV = Csv,
         /// <summary>画面を通さず呼ぶ出力（印刷の付け足しの行を作りません）</summary>
         API = 10,
+        // S4C00 の名前（別名・別の版の値）：しおりを付ける標準の出力（PDF）
+        Standard = Pdf,
     }
 }

@@ -134,7 +134,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             // 
             RangeDate.AllowEmpty = true;
             RangeDate.AutoTopMargin = false;
-            RangeDate.CalendarStyle = Controls.CalendarStyle.SeirekiGE;
+            RangeDate.CalendarStyle = TORMETO.Controls.CalendarStyle.SeirekiGE;
             RangeDate.ClientProcess = null;
             tormetoFlowLayoutPanel2.SetFlowBreak(RangeDate, true);
             RangeDate.Holidays = null;

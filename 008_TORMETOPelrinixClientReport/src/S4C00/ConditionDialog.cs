@@ -159,9 +159,9 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
            
             // An empty group code is refused only when one of the first three classification keys
             // is the department group; the fourth key is not checked here, nor in ClickOkButton.
-            if (BunruiItems.SelectIDGoto == KomokuID.BumonGroupCode ||
-                BunruiItems.SelectIDBetu == KomokuID.BumonGroupCode ||
-                    BunruiItems.SelectIDBunrui3 == KomokuID.BumonGroupCode)
+            if (BunruiItems.SelectIDGoto == KomokuID.UQJBumonGroup ||
+                BunruiItems.SelectIDBetu == KomokuID.UQJBumonGroup ||
+                    BunruiItems.SelectIDBunrui3 == KomokuID.UQJBumonGroup)
             {
                 //back値＝""で、入力指定されている場合はエラー
                 if (string.IsNullOrEmpty(value))
@@ -556,9 +556,9 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
         protected override void ClickOkButton()
         {
             //部門別　≠　blank＆＆　部門グループ　＝＝blank　場合は　集計する部門グループが指定されていないため処理を終了
-            if (BunruiItems.SelectIDGoto == KomokuID.BumonGroupCode ||
-                    BunruiItems.SelectIDBetu == KomokuID.BumonGroupCode ||
-                    BunruiItems.SelectIDBunrui3 == KomokuID.BumonGroupCode)
+            if (BunruiItems.SelectIDGoto == KomokuID.UQJBumonGroup ||
+                    BunruiItems.SelectIDBetu == KomokuID.UQJBumonGroup ||
+                    BunruiItems.SelectIDBunrui3 == KomokuID.UQJBumonGroup)
             {
                 // This only tests for an empty string; a code of spaces is trimmed in the
                 // validating handler, not here.

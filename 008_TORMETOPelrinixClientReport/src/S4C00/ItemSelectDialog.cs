@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Common.PelrinixClientController;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
 
@@ -65,9 +64,9 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             // Marks the list as built so UpdateItems does not add the items a second time.
             m_ItemCreated = true;
             return new List<PelrinixListBoxItem>{
-                new PelrinixListBoxItem(nameof(BESKU.SyohinCode), "商品コード"),
-                new PelrinixListBoxItem(nameof(BEPelrinixDataSKU.Suryo), "数量"),
-                new PelrinixListBoxItem(nameof(BE4C00DataSKU.ShireRuikei), "仕入累計"),
+                new PelrinixListBoxItem("SyohinCode", "商品コード"),
+                new PelrinixListBoxItem(nameof(BES4C00.Suryo), "数量"),
+                new PelrinixListBoxItem(nameof(BES4C00.ShireRuikei), "仕入累計"),
                 new PelrinixListBoxItem(nameof(BES4C00Condition.SyohinMei2), SysInfo.SyohinMei2Mei),
                 new PelrinixListBoxItem(nameof(BES4C00Condition.Kikaku), SysInfo.KikakuMei),
                 new PelrinixListBoxItem(nameof(BES4C00Condition.Color), SysInfo.ColorMei),
@@ -88,20 +87,20 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             bool isSyohinMei2Visible = false;
             // Product code and the extra product detail items apply only when the key grouping is
             // Skb_5.
-            if (targetCondition.Key3 == KomokuID.Skb_5)
+            if (targetCondition.Key3 == KomokuID.UQJSyohin)
             {
                 isSyohinMei2Visible = true;
             }
 
             //条件情報を元にアイテムのチェックをセット
-            UpdateItem(nameof(BESKU.SyohinCode), targetCondition.IsScd, isSyohinMei2Visible);
-            UpdateItem(nameof(BEPelrinixDataSKU.Suryo), targetCondition.IsSuryo, isInjiTypeSyohin);
+            UpdateItem("SyohinCode", targetCondition.IsScd, isSyohinMei2Visible);
+            UpdateItem(nameof(BES4C00.Suryo), targetCondition.IsSuryo, isInjiTypeSyohin);
             // Cumulative purchases is always offered, whatever the grouping.
-            UpdateItem(nameof(BE4C00DataSKU.ShireRuikei), targetCondition.IsShireRuikei, true);
-            UpdateItem(nameof(BES4C00Condition.SyohinMei2), targetCondition.IsSyohinMei2, targetCondition.Key3 == KomokuID.Skb_5);
-            UpdateItem(nameof(BES4C00Condition.Kikaku), targetCondition.IsKikaku, targetCondition.Key3 == KomokuID.Skb_5);
-            UpdateItem(nameof(BES4C00Condition.Color), targetCondition.IsColor, targetCondition.Key3 == KomokuID.Skb_5);
-            UpdateItem(nameof(BES4C00Condition.Size), targetCondition.IsSize, targetCondition.Key3 == KomokuID.Skb_5);
+            UpdateItem(nameof(BES4C00.ShireRuikei), targetCondition.IsShireRuikei, true);
+            UpdateItem(nameof(BES4C00Condition.SyohinMei2), targetCondition.IsSyohinMei2, targetCondition.Key3 == KomokuID.UQJSyohin);
+            UpdateItem(nameof(BES4C00Condition.Kikaku), targetCondition.IsKikaku, targetCondition.Key3 == KomokuID.UQJSyohin);
+            UpdateItem(nameof(BES4C00Condition.Color), targetCondition.IsColor, targetCondition.Key3 == KomokuID.UQJSyohin);
+            UpdateItem(nameof(BES4C00Condition.Size), targetCondition.IsSize, targetCondition.Key3 == KomokuID.UQJSyohin);
         }
 
         /// <summary>
@@ -118,9 +117,9 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             }
 
             //コントロールの値を条件情報にセット
-            itemCondition.IsScd = GetItemChecked(nameof(BESKU.SyohinCode));
-            itemCondition.IsSuryo = GetItemChecked(nameof(BEPelrinixDataSKU.Suryo));
-            itemCondition.IsShireRuikei = GetItemChecked(nameof(BE4C00DataSKU.ShireRuikei));
+            itemCondition.IsScd = GetItemChecked("SyohinCode");
+            itemCondition.IsSuryo = GetItemChecked(nameof(BES4C00.Suryo));
+            itemCondition.IsShireRuikei = GetItemChecked(nameof(BES4C00.ShireRuikei));
             itemCondition.IsSyohinMei2 = GetItemChecked(nameof(BES4C00Condition.SyohinMei2));
             itemCondition.IsKikaku = GetItemChecked(nameof(BES4C00Condition.Kikaku));
             itemCondition.IsColor = GetItemChecked(nameof(BES4C00Condition.Color));

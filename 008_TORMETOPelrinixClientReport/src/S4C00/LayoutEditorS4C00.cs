@@ -29,7 +29,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                 columnSetDigits = m_Condition.SysInfo.ShireKubunKeta + 2 + 1;
                 editor.ColumnTypes["ColKey3"].WidthDigits = columnSetDigits + m_Condition.TorihikisakiWidthDigits;
             }
-            else if (m_Condition.Key3 == KomokuID.Skb_5)
+            else if (m_Condition.Key3 == KomokuID.UQJSyohin)
             {
                 // Without the product code only 1 digit is reserved ahead of the product info
                 // width.
@@ -144,7 +144,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
         {
             // Row style switches only for Skb_5 grouping in tabular output; otherwise the layout's
             // own default row stays.
-            if (m_Condition.Key3 == KomokuID.Skb_5 && m_OutputCondition.OtherOutputCondition.IsTabular)
+            if (m_Condition.Key3 == KomokuID.UQJSyohin && m_OutputCondition.OtherOutputCondition.IsTabular)
             {
                 // The three-line row is used when the second product name and at least one of
                 // spec, color or size are printed; otherwise the single default row is used.

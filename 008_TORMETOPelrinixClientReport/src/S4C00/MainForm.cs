@@ -526,12 +526,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                         ClTool.GetDisplayString(
                             target.Suryo,
                             target.SuryoKeta,
-                            TORMETO.Pelrinix.Tools.NumericEditType.数量);
+                            NumericEditType.数量);
                     string wkShire =
                         ClTool.GetDisplayString(
                             shire,
                             Digit._0,
-                            TORMETO.Pelrinix.Tools.NumericEditType.金額);
+                            NumericEditType.金額);
                     string wkKoseiShire = string.Empty;
 
                     // The footer shows 100.0 only when the total in this row is the widest level
@@ -726,8 +726,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                         {
                             filteredResult.AddRange(this.ViewDocument.S4C00Result);
                             SetMultiRadioButtonState(filteredResult);
-                            // ActiveControl must not be null at this point.
-                            this.ActiveControl.Focus();
+                            // The form has no active control until it is activated (under a display without a window manager it may never be).
+                            this.ActiveControl?.Focus();
                         }
 
                         if (this.ReportController.CurrentCondition.IsDenkuGoto)
@@ -1003,7 +1003,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
 
                                     // Department groups use their own code format. Every other
                                     // item uses the shared code editor.
-                                    if (this.ReportController.CurrentCondition.Key1 == KomokuID.部門グループ) { 
+                                    if (this.ReportController.CurrentCondition.Key1 == KomokuID.UQJBumonGroup) { 
 										bunruiCode =
 											KomokuEdit.EditFormBumonGroupCode(this.ReportController.SysInfo.BumonKeta, wkGroup.Key, key1Mei1);                              
 									} else {
@@ -1340,7 +1340,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                     ViewDocument view = viewDocument as ViewDocument;
 
                     this.ProgressBarVisible = false;
-                    this.StatusMessage.Text = PelrinixConstants.CommonCellData.CommonMsg;
+                    this.StatusMessage.Text = CompletedMessage;
 
                     // A cancelled search leaves the view as it was. Only the progress bar and the
                     // message are reset.
@@ -1491,7 +1491,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
 
                                         string dayStr = string.Empty.PadLeft(1);
 
-                                        args.NewValue = dayStr + StringConverter.ToDateString("yy年MM月dd日|yy年MM月dd日", this.ReportController.CurrentCondition.SysInfo.Nengo, (IntDate)dateInt);
+                                        args.NewValue = dayStr + TORMETO.OutputTools.StringConverter.ToDateString("yy年MM月dd日|yy年MM月dd日", this.ReportController.CurrentCondition.SysInfo.Nengo, (IntDate)dateInt);
 
                                         break;
                                     }
@@ -1505,7 +1505,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                                             reverse = "*";
                                         }
 
-                                        if (this.ReportController.CurrentCondition.Key3 == KomokuID.部門グループ)
+                                        if (this.ReportController.CurrentCondition.Key3 == KomokuID.UQJBumonGroup)
                                         {
                                             args.NewValue = reverse + KomokuEdit.EditFormBumonGroupCode(this.ReportController.SysInfo.BumonKeta
                                                                                                         , entity.Key3Code
@@ -1576,7 +1576,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                                     {
                                         jyoni = jyoni.PadLeft(this.ReportController.SysInfo.ShireKeta + 2) + "順  位  外";
                                     }
-                                    else if (this.ReportController.CurrentCondition.Key3 == KomokuID.部門グループ)
+                                    else if (this.ReportController.CurrentCondition.Key3 == KomokuID.UQJBumonGroup)
                                     {
                                         jyoni = jyoni.PadLeft(this.ReportController.SysInfo.BumonKeta + 2 + 1) + "順  位  外";
                                     }
@@ -1627,7 +1627,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
 
                             if (entity.DataKubun == BES4C00.DataKubunType.見出し)
                             {
-                                if (this.ReportController.CurrentCondition.Key2 == KomokuID.部門グループ)
+                                if (this.ReportController.CurrentCondition.Key2 == KomokuID.UQJBumonGroup)
                                 {
                                     // The heading uses the Key2 code and names, with ■ in front.
                                     args.NewValue = "■" + KomokuEdit.EditFormBumonGroupCode(this.ReportController.SysInfo.BumonKeta, entity.Key2Code, entity.Key2Mei1);
@@ -1657,7 +1657,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             {
                                 args.NewValue = ClTool.GetDisplayString(entity.Suryo
                                                                       , entity.MaxSuryoKeta
-                                                                      , TORMETO.Pelrinix.Tools.NumericEditType.数量);
+                                                                      , NumericEditType.数量);
                             }
                             break;
 
@@ -1671,7 +1671,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             }
                             args.NewValue = ClTool.GetDisplayString(entity.Shire
                                                                   , Digit._0
-                                                                  , TORMETO.Pelrinix.Tools.NumericEditType.金額);
+                                                                  , NumericEditType.金額);
                             break;
 
                         case "KoseiRitsuShire":
@@ -1691,7 +1691,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             // otherwise.
                             args.NewValue = ClTool.GetDisplayString(entity.KoseiRitsuShire
                                                                   , Digit._1
-                                                                  , TORMETO.Pelrinix.Tools.NumericEditType.構成比);
+                                                                  , NumericEditType.構成比);
                             }
                             else if (this.ReportController.CurrentCondition.Key2 != KomokuID.無)
                             {
@@ -1718,7 +1718,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             }
                             args.NewValue = ClTool.GetDisplayString(entity.ShireRuikei
                                                                   , Digit._0
-                                                                  , TORMETO.Pelrinix.Tools.NumericEditType.金額);
+                                                                  , NumericEditType.金額);
                             break;
 
                         case "KoseiRitsuShireRuikei":
@@ -1734,7 +1734,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             }
                             args.NewValue = ClTool.GetDisplayString(entity.KoseiRitsuShireRuikei
                                                                   , Digit._1
-                                                                  , TORMETO.Pelrinix.Tools.NumericEditType.構成比);
+                                                                  , NumericEditType.構成比);
                             break;
                     }
                 } // ViewMain_DemandCellData - end

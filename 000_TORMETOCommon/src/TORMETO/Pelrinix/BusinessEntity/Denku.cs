@@ -43,5 +43,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // 伝区のない行（計の行、売上明細表 H4A00）
         Null = -1,
+
+        // S4C00 の名前（別名・別の版の値）：仕入伝票の伝区（5 は仕入では内製）
+        _0掛 = Kakeuriage, KAKE = Kakeuriage,
+        _1現金 = Genshu, CASH = Genshu,
+        _2カード = Card,
+        _3その他 = Other, OTHERS = Other,
+        _5内製 = KariSeikyusho, NAISEI = KariSeikyusho,
+        _6契約 = Keiyaku,
     }
 }

@@ -19,5 +19,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KomiAri = ZeiKomi,
         /// <summary>税込（売上集計表 H4B00 での呼び名）</summary>
         ZEIKOMI = ZeiKomi, OnOff = ZeiKomi, SotoInkomi = ZeiKomi,
+
+        // S4C00 の名前（別名・別の版の値）
+        INKOMI = ZeiKomi, 税込 = ZeiKomi,
     }
 }

@@ -110,5 +110,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Asshuku = 40,
         MOrder = 41,
         Sonota = 42,
+
+        // S4C00 の名前（別名・別の版の値）：未設定、未登録（マスターにない商品）
+        _0 = None,
+        MI_TOROKU = Zatsu,
     }
 }

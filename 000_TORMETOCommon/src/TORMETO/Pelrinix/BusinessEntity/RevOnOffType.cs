@@ -19,5 +19,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>保留（使う設定のまま今は止めている）</summary>
         Hold = 2,
+
+        // S4C00 の名前（別名・別の版の値）
+        _1 = On,
     }
 }

@@ -147,5 +147,9 @@ namespace TORMETO.Pelrinix.ClTools
         ZeropaddingMinusZero,
         ZeropaddingMinusZeroComma,
         ZeropaddingZeroComma,
+        // S4C00 の名前（別名・別の版の値）
+        数量 = Suryo,
+        金額 = Kingaku,
+        構成比 = Ritsu,
     }
 }

@@ -1,0 +1,17 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 仕入順位表で集計する科目（条件画面の「科目」のラジオボタンの並び順）です。
+    /// </summary>
+    public enum KmkFlg
+    {
+        /// <summary>仕入の科目だけ</summary>
+        仕入 = 0,
+
+        /// <summary>仕入以外の科目だけ</summary>
+        仕入以外 = 1,
+
+        /// <summary>両方（科目ごとに分けて出します）</summary>
+        勘定科目別 = 2,
+    }
+}

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008 (S reports, session 5): each report is launched from the launcher's menu into a data area made by
+    /// Part008aTests.InDataArea, calculated through its client proxy, shown and printed to PDF by its own controller.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008STests
+    {
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>A purchase line of a simultaneous slip: kubun 0 purchase and sale, 1 sale only; kamoku NULL is 仕入, 1 is 仕入以外.</summary>
+        private static string Line(int dojiId, int kubun, string syohin, decimal suryo, decimal kingaku, string kamoku)
+        {
+            return string.Format(" ({0}, 1, {1}, 1, 1, 0, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, {3}, NULL, 0, NULL, 0, {4}, {5}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, {6})",
+                dojiId, kubun, syohin, suryo, kingaku, kingaku / 10, kamoku);
+        }
+
+        [Fact]
+        public void S4C00RanksTheSuppliersByPurchasesAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S03')," +
+                " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03');" +
+                // 4 is in May, 5 is a sale-only line, 6 is booked to an account other than purchases
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "B1", 4, 1200, "NULL") + "," + Line(3, 0, "A1", 5, 500, "NULL") + "," +
+                Line(4, 0, "A1", 1, 9, "NULL") + "," + Line(5, 1, "B1", 1, 7777, "NULL") + "," + Line(6, 0, "C1", 2, 800, "1") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4C00.MainForm>(host, "S4C0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4C00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Key3 = KomokuID.UQJTorihikisaki;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+                    controller.CurrentCondition.MaxRank = 2;
+
+                    BusinessEntityResult<List<BES4C00>> rows = CPS4C00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    var k = new { R = BES4C00.DataKubunType.一般, O = BES4C00.DataKubunType.順位外, T = BES4C00.DataKubunType.期間合計 };
+                    Assert.Equal(new[] { k.R, k.R, k.O, k.T }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S02", null, null }, rows.Target.Select(r => r.Key3Code));
+                    Assert.Equal(new[] { 3000m, 1200m, 500m, 4700m }, rows.Target.Select(r => r.Shire));
+                    Assert.Equal(new[] { 63.8m, 89.4m }, rows.Target.Take(2).Select(r => r.KoseiRitsuShireRuikei));
+
+                    // both accounts, grouped by item: the other account's line comes after the purchases
+                    controller.CurrentCondition.KmkFlg = KmkFlg.勘定科目別;
+                    controller.CurrentCondition.Key1 = KomokuID.UQJSyohin;
+                    rows = CPS4C00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { FlId.Shire, FlId.ShireIgai }, rows.Target.Select(r => r.ShireKamoku).Distinct().ToArray());
+                    Assert.Equal(new[] { 3500m, 1200m, 4700m, 800m, 800m },
+                        rows.Target.Where(r => r.DataKubun == BES4C00.DataKubunType.分類計 || r.DataKubun == BES4C00.DataKubunType.期間合計).Select(r => r.Shire));
+
+                    controller.DisplayView();
+                    Assert.Equal(new[] { "A1", "B1" }, Descendants(form).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+    }
+}
