@@ -81,5 +81,48 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S4D00SpreadsThePurchasesOfEachSupplierOverTheDepartmentsAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T1'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S01', 'B2', 'T1')," +
+                " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01', 'B1', 'T1'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02', 'B1', 'T1'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03', 'B1', 'T1');" +
+                // 4 is in May, 5 is a sale-only line, 6 is booked to an account other than purchases
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "B1", 4, 1200, "NULL") + "," + Line(3, 0, "A1", 5, 500, "NULL") + "," +
+                Line(4, 0, "A1", 1, 9, "NULL") + "," + Line(5, 1, "B1", 1, 7777, "NULL") + "," + Line(6, 0, "C1", 2, 800, "1") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4D00.MainForm>(host, "S4D0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.Nothing;
+                    controller.CurrentCondition.Key2 = KomokuID.Torihikisaki;
+                    controller.CurrentCondition.Key3 = KomokuID.Bushyo;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+                    controller.CurrentCondition.InKomiFlg = InKomiFlg.ZeiNuki;
+
+                    BusinessEntityResult<BES4D00CL> result = CPS4D00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                    Assert.Equal(new[] { "B1", "B2" }, result.Target.Columns.Select(c => c.Condition));
+                    var k = new { D = BES4D00.DataKubunType.Meisai, T = BES4D00.DataKubunType.Total };
+                    Assert.Equal(new[] { k.D, k.D, k.T }, result.Target.EntityData.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S02", null }, result.Target.EntityData.Select(r => r.Key2Code));
+                    Assert.Equal(new[] { 3000m, 500m }, result.Target.EntityData[0].AllData.Select(d => d.KingakuZeinuki));
+                    Assert.Equal(new[] { 2 }, result.Target.EntityData[1].AllData.Select(d => d.RetsuNo));
+                    Assert.Equal(new[] { 3000m, 1700m }, result.Target.EntityData[2].AllData.Select(d => d.KingakuZeinuki));
+                    Assert.Equal(new[] { 3300m, 1870m }, result.Target.EntityData[2].AllData.Select(d => d.KingakuZeikomi));
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

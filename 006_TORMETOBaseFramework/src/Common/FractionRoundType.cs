@@ -27,5 +27,7 @@ namespace TORMETO.BaseFramework
         RoundNothing = 3,
         // N910 の名前（別名・別の版の値）
         Rounding = Roundoff,
+        // S4D00 の名前（別名・別の版の値）
+        Round = Roundoff,
     }
 }

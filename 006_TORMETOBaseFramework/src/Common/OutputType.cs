@@ -74,5 +74,8 @@ namespace TORMETO.BaseFramework
         API = 10,
         // S4C00 の名前（別名・別の版の値）：しおりを付ける標準の出力（PDF）
         Standard = Pdf,
+        // S4D00 の名前（別名・別の版の値）：表計算への出力、二次利用の出力（どちらも Excel）
+        ExportTable = Excel,
+        Forwarding = Excel,
     }
 }

@@ -256,7 +256,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
 			if (DataHelper.GetValueMode(s4D00, data, gyoType) == ValueMode.Numeric)
 			{
 				decimal value = DataHelper.GetValue(data, gyoType, this.CurrentCondition.InKomiFlg);
-				Digit digit = Digit.Zero;
+				int digit = Digit.Zero;
 				NumericEditType editType = this.CurrentCondition.TaniEditType;
 
 				switch (gyoType)
@@ -307,7 +307,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
 			if (DataHelper.GetValueMode(s4D00, data, gyoType) == ValueMode.Numeric)
 			{
 				decimal value = DataHelper.GetValue(data, gyoType, this.CurrentCondition.InKomiFlg);
-				Digit digit = Digit.Zero;
+				int digit = Digit.Zero;
 
 				// 数量の場合、小数点桁数をセット
 				if (gyoType == BES4D00.GyoKubunType.Suryo)

@@ -6,7 +6,7 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.BES4D00;
+using static TORMETO.Pelrinix.BusinessEntity.BES4D00;
 using TORMETO.Pelrinix.ClTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S4D00
@@ -841,7 +841,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
                 switch (gyoType)
                 {
                     case GyoKubunType.Suryo:
-                        Digit max = info.MaxSuryoKeta;
+                        int max = info.MaxSuryoKeta;
                         // Quantity decimal places follow the record's maximum quantity digits, so
                         // all lines in a group use the same precision.
                         SetDigitFormat(context, max);

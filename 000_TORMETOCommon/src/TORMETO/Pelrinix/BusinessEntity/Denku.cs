@@ -51,5 +51,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         _3その他 = Other, OTHERS = Other,
         _5内製 = KariSeikyusho, NAISEI = KariSeikyusho,
         _6契約 = Keiyaku,
+
+        // S4D00 の名前（別名・別の版の値）：仕入伝票の伝区（5 は仕入では内製）
+        KakeKai = Kakeuriage, Kakai = Kakeuriage,
+        Genkin = Genshu, Cash = Genshu,
+        Naisei = KariSeikyusho, Self = KariSeikyusho,
+        Contract = Keiyaku,
     }
 }

@@ -22,5 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // S4C00 の名前（別名・別の版の値）
         INKOMI = ZeiKomi, 税込 = ZeiKomi,
+
+        // S4D00 の名前（別名・別の版の値）
+        INKOMI_NOT = ZeiNuki,
+        Komu = ZeiKomi,
     }
 }

@@ -10,5 +10,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>支払先で集計</summary>
         Shiharaisaki = 1,
+
+        // S4D00 の名前（別名・別の版の値）
+        Shire = Shiresaki,
+        Shiharai = Shiharaisaki,
     }
 }

@@ -13,5 +13,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>両方（科目ごとに分けて出します）</summary>
         勘定科目別 = 2,
+
+        // S4D00 の名前（別名・別の版の値）
+        Shire = 仕入, Kwk = 仕入,
+        ShireIgai = 仕入以外, Shiire = 仕入以外,
+        Auto = 勘定科目別, KmkY = 勘定科目別,
     }
 }

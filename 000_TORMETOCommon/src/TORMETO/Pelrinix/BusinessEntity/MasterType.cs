@@ -114,5 +114,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S4C00 の名前（別名・別の版の値）：未設定、未登録（マスターにない商品）
         _0 = None,
         MI_TOROKU = Zatsu,
+        // S4D00 の名前（別名・別の版の値）：在庫を持つ通常の商品
+        SyuShohin = Shohin,
     }
 }

@@ -19,5 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         OutputValue = Existed,
         /// <summary>値を出す（画面での呼び名）</summary>
         InputValue = Existed,
+        // S4D00 の名前（別名・別の版の値）
+        None = Unexisted, Empty = Unexisted,
+        SuffixOnly = Yominashi,
+        Value = Existed, Numeric = Existed,
     }
 }

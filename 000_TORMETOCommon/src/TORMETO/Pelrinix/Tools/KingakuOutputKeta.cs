@@ -17,5 +17,9 @@ namespace TORMETO.Pelrinix.Tools
         Okuijo = 2,
         /// <summary>億未満（レイアウトでの呼び名）</summary>
         Comma3Keta = Okuijo,
+        // S4D00 の名前（別名・別の版の値）：10桁（十億以上）、9桁（十億未満）、8桁（一億未満）
+        Ju = Joku, KETA_ARI = Joku,
+        Kyu = Yoku, TRUNCATION = Yoku,
+        Hachi = Okuijo, KETA_NASI = Okuijo,
     }
 }

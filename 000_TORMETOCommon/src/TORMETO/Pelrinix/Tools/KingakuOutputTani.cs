@@ -13,5 +13,8 @@ namespace TORMETO.Pelrinix.Tools
         OutputTaniisen = Thousands,
         /// <summary>千円単位（レイアウトでの呼び名。桁数の指定によらず３桁区切りの幅）</summary>
         Tax = Thousands,
+        // S4D00 の名前（別名・別の版の値）
+        Ichi = Yen,
+        Sen = Thousands, Thousand = Thousands, TANI_ARI = Thousands,
     }
 }

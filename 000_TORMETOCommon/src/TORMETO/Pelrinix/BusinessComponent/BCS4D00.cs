@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 仕入行列表を計算するビジネスコンポーネントです。仕入の明細は同時入力伝票（PelrinixDoji・PelrinixDojiMeisai）の仕入の行
+    /// （売上だけの行を除いたもの）です。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCS4D00 : ContextBoundObject
+    {
+        private const int M = PelrinixDojiGateway.HeaderColumnCount;
+        private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
+
+        /// <summary>
+        /// 仕入日が期間内の仕入の明細を科目と集計する伝区で絞り、キー３の値ごとに列を作って（コード順に 1 から番号を付けます）、
+        /// 科目ごと（、伝区毎なら伝区ごと）に、キー１・キー２の組ごとに列ごとの数量・仕入（税込・税抜）を集計します。
+        /// キー２を持たない明細は管理外の行に、キー１の計（キー１があるとき）と期間の合計を付けて返します。
+        /// 支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<BES4D00CL> CalculateOutput(BES4D00Condition condition)
+        {
+            Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
+            {
+                { Denku.KakeKai, condition.IsKakekai }, { Denku.Genkin, condition.IsGenkin }, { Denku.Card, condition.IsCard },
+                { Denku.Sonota, condition.IsSonota }, { Denku.Naisei, condition.IsNaisei }, { Denku.Keiyaku, condition.IsKeiyaku },
+            };
+            List<Line> lines = new List<Line>();
+            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
+                0, 0, (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, true, true))
+            {
+                while (reader.Read())
+                {
+                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Uriage)
+                    {
+                        continue;
+                    }
+                    int denkuValue;
+                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.KakeKai;
+                    bool target;
+                    if (!denkuTarget.TryGetValue(denku, out target) || !target)
+                    {
+                        continue;
+                    }
+                    FlId kamoku = reader.IsDBNull(N + 6) ? FlId.Shire : (FlId)TableGateway.FromDBShort(reader, N + 6);
+                    if ((condition.KmkFlg == KmkFlg.仕入 && kamoku != FlId.Shire) || (condition.KmkFlg == KmkFlg.仕入以外 && kamoku != FlId.ShireIgai))
+                    {
+                        continue;
+                    }
+                    decimal kingaku = reader.GetDecimal(M + 37);
+                    lines.Add(new Line()
+                    {
+                        Kamoku = kamoku,
+                        Denku = denku,
+                        ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                        ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                        ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                        TantosyaCode = TableGateway.FromDBString(reader, 19),
+                        BumonCode = TableGateway.FromDBString(reader, 20),
+                        Tekiyo = TableGateway.FromDBString(reader, 21),
+                        Biko = TableGateway.FromDBString(reader, M + 49),
+                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
+                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                        Color = TableGateway.FromDBString(reader, M + 8),
+                        Size = TableGateway.FromDBString(reader, M + 9),
+                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                        Suryo = reader.GetDecimal(M + 32),
+                        Zeinuki = kingaku,
+                        Zeikomi = kingaku + reader.GetDecimal(M + 38),
+                    });
+                }
+            }
+
+            BES4D00CL result = new BES4D00CL();
+            Dictionary<string, int> retsu = new Dictionary<string, int>();
+            foreach (IGrouping<string, Line> column in lines.GroupBy(l => KeyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                string[] k3 = KeyOf(condition.Key3, column.First());
+                retsu.Add(column.Key, result.Columns.Count + 1);
+                result.Columns.Add(new BES4D00Column() { RestuNo = result.Columns.Count + 1, Condition = k3[0], DisplayName1 = k3[0], DisplayName2 = k3[1] });
+            }
+
+            bool hasSuryo = condition.IsSuryo && (condition.CheckSyohin(condition.Key2) || condition.CheckSyohin(condition.Key3));
+            bool hasKey1 = condition.Key1 != KomokuID.Nothing;
+            foreach (IGrouping<FlId, Line> kamoku in lines.GroupBy(l => l.Kamoku).OrderBy(g => g.Key))
+            {
+                foreach (IGrouping<Denku, Line> denku in kamoku.GroupBy(l => condition.IsDenkuGoto ? l.Denku : Denku.KakeKai).OrderBy(g => g.Key))
+                {
+                    foreach (IGrouping<string, Line> key1 in denku.GroupBy(l => hasKey1 ? KeyOf(condition.Key1, l)[0] : null).OrderBy(g => g.Key, StringComparer.Ordinal))
+                    {
+                        string[] k1 = hasKey1 ? KeyOf(condition.Key1, key1.First()) : new string[3];
+                        foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                        {
+                            string[] k2 = KeyOf(condition.Key2, key2.First());
+                            BES4D00 row = Sum(key2, string.IsNullOrEmpty(key2.Key) ? BES4D00.DataKubunType.KanriGai : BES4D00.DataKubunType.Meisai,
+                                kamoku.Key, denku.Key, k1, k2, condition, retsu, hasSuryo);
+                            if (condition.CheckSyohin(condition.Key2))
+                            {
+                                Line top = key2.First();
+                                row.MasterKubun = top.MasterKubun;
+                                row.SyohinMei2 = top.SyohinMei2;
+                                row.KikakuKataban = top.KikakuKataban;
+                                row.Color = top.Color;
+                                row.Size = top.Size;
+                            }
+                            result.EntityData.Add(row);
+                        }
+                        if (hasKey1)
+                        {
+                            result.EntityData.Add(Sum(key1, BES4D00.DataKubunType.Key1Total, kamoku.Key, denku.Key, k1, new string[3], condition, retsu, hasSuryo));
+                        }
+                    }
+                    result.EntityData.Add(Sum(denku, BES4D00.DataKubunType.Total, kamoku.Key, denku.Key, new string[3], new string[3], condition, retsu, hasSuryo));
+                }
+            }
+            return new BusinessEntityResult<BES4D00CL>() { Target = result };
+        }
+
+        /// <summary>明細を列ごとに集計した１行を作ります。</summary>
+        private static BES4D00 Sum(IEnumerable<Line> lines, BES4D00.DataKubunType kubun, FlId kamoku, Denku denku, string[] k1, string[] k2,
+            BES4D00Condition condition, Dictionary<string, int> retsu, bool hasSuryo)
+        {
+            List<Line> list = lines.ToList();
+            BES4D00 row = new BES4D00()
+            {
+                DataKubun = kubun,
+                ShireKamoku = kamoku,
+                Key0Denku = denku,
+                Key1Code = k1[0],
+                Key1Mei1 = k1[1],
+                Key2Code = k2[0],
+                Key2Mei1 = k2[1],
+                Key2Mei2 = k2[2],
+                MaxSuryoKeta = list.Count == 0 ? 0 : list.Max(l => l.SuryoKeta),
+                HasSuryoGyo = hasSuryo,
+                HasShireGyo = condition.IsShire,
+            };
+            foreach (IGrouping<string, Line> column in list.GroupBy(l => KeyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => retsu[g.Key]))
+            {
+                row.AllData.Add(new BES4D00Data()
+                {
+                    RetsuNo = retsu[column.Key],
+                    Suryo = column.Sum(l => l.Suryo),
+                    KingakuZeikomi = column.Sum(l => l.Zeikomi),
+                    KingakuZeinuki = column.Sum(l => l.Zeinuki),
+                });
+            }
+            return row;
+        }
+
+        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
+        private static string[] KeyOf(KomokuID id, Line l)
+        {
+            switch (id)
+            {
+                case KomokuID.ShukeiKamoku:
+                    return new[] { ((int)l.Kamoku).ToString(), KomokuEdit.EditKamoku(l.Kamoku), null };
+                case KomokuID.Torihikisaki:
+                    return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
+                case KomokuID.Shohin:
+                    return new[] { l.SyohinCode, l.SyohinMei, null };
+                case KomokuID.Bushyo:
+                case KomokuID.SyuBushyo:
+                    return new[] { l.BumonCode, null, null };
+                case KomokuID.Tantosha:
+                case KomokuID.SyuTantosha:
+                    return new[] { l.TantosyaCode, null, null };
+                case KomokuID.Tekiyo:
+                    return new[] { l.Tekiyo, null, null };
+                case KomokuID.Biko:
+                    return new[] { l.Biko, null, null };
+                default:
+                    return new string[3];
+            }
+        }
+
+        /// <summary>読んだ仕入の明細の１行です。</summary>
+        private class Line
+        {
+            public FlId Kamoku;
+            public Denku Denku;
+            public string ShiresakiCode;
+            public string ShiresakiMei1;
+            public string ShiresakiMei2;
+            public string TantosyaCode;
+            public string BumonCode;
+            public string Tekiyo;
+            public string Biko;
+            public MasterType MasterKubun;
+            public string SyohinCode;
+            public string SyohinMei;
+            public string SyohinMei2;
+            public string KikakuKataban;
+            public string Color;
+            public string Size;
+            public int SuryoKeta;
+            public decimal Suryo;
+            public decimal Zeinuki;
+            public decimal Zeikomi;
+        }
+    }
+}
