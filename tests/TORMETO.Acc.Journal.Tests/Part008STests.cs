@@ -29,11 +29,11 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>A purchase line of a simultaneous slip: kubun 0 purchase and sale, 1 sale only; kamoku NULL is 仕入, 1 is 仕入以外.</summary>
-        private static string Line(int dojiId, int kubun, string syohin, decimal suryo, decimal kingaku, string kamoku)
+        private static string Line(int dojiId, int kubun, string syohin, decimal suryo, decimal kingaku, string kamoku, int ku = 0)
         {
-            return string.Format(" ({0}, 1, {1}, 1, 1, 0, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+            return string.Format(" ({0}, 1, {1}, 1, 1, {7}, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
                 " 0, NULL, 0, 0, 0, {3}, NULL, 0, NULL, 0, {4}, {5}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, {6})",
-                dojiId, kubun, syohin, suryo, kingaku, kingaku / 10, kamoku);
+                dojiId, kubun, syohin, suryo, kingaku, kingaku / 10, kamoku, ku);
         }
 
         [Fact]
@@ -121,6 +121,44 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     controller.OutputCondition.OtherOutputCondition.IsTabular = true;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void S4B00SumsThePurchasesOfEachSupplierByItemWithReturnsAndDiscounts()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240411, 20240411, 102, 202, 'S01'), (3, 13, 1, 20240412, 20240412, 103, 203, 'S02')," +
+                " (4, 14, 1, 20240413, 20240413, 104, 204, 'S02'), (5, 15, 1, 20240505, 20240505, 105, 205, 'S01');" +
+                // S01: 10 of A1 bought for 3000 and 2 returned (Ku 2) for -600; S02: 4 of A1 for 1200 and a discount line (Ku 1) of -100; 5 is in May
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "A1", -2, -600, "NULL", 2) + "," +
+                Line(3, 0, "A1", 4, 1200, "NULL") + "," + Line(4, 0, "B1", 0, -100, "NULL", 1) + "," + Line(5, 0, "A1", 1, 9, "NULL") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4B00.MainForm>(host, "S4B0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4B00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.Shiresaki;
+                    controller.CurrentCondition.Key3 = KomokuID.Syohin;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+
+                    BusinessEntityResult<List<BES4B00>> rows = CPS4B00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    var k = new { H = BES4B00.DataKubunType.Key2, D = BES4B00.DataKubunType.Detail, T = BES4B00.DataKubunType.Total };
+                    Assert.Equal(new[] { k.H, k.D, k.T, k.H, k.D, k.D, k.T, BES4B00.DataKubunType.KikanTotal }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S01", "S01", "S02", "S02", "S02", "S02", null }, rows.Target.Select(r => r.Key2Code));
+                    BES4B00 total = rows.Target.Last();
+                    Assert.Equal(new[] { 4200m, -600m, -100m, 3500m }, new[] { total.ShireSyohinZeinuki, total.HenpinZeinuki, total.TeiseiNebikiZeinuki, total.JunShiredakaZeinuki });
+                    Assert.Equal(new[] { 14m, -2m, 12m }, new[] { total.Nyukasu, total.Henpinsu, total.JunShiresu });
+                    Assert.Equal(2400m, rows.Target[2].JunShiredakaZeinuki);
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
                     form.Close();
                 });
         }

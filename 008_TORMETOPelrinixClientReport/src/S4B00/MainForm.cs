@@ -14,8 +14,6 @@ using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.UITools;
 
-using TORMETO.Pelrinix.UIParts.Utils;
-using TORMETO.Pelrinix.UIParts.Exceptions;
 using TORMETO.ClientProxy;
 using System.Drawing;
 
@@ -74,7 +72,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // line 0 holds the subtotal of the selected tree node and line 1 holds the period
             // total. Without one (Hosei) there is a single line holding the period total.
             int i = 0;
-            if (this.ReportController.CurrentCondition.Key1 != KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 != KomokuID.None)
             {
                 //主科目の場合
                 BES4B00 entitys = m_DisplayEntity.Find(delegate(BES4B00 entity)
@@ -413,7 +411,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             col.Style = new TormetoColumnStyle(DefaultLabelStyle.ReportTitleForeColor, DefaultLabelStyle.ReportTitleBackColor);
             // Footer height follows the key of the condition selected in the collection. Hosei has
             // no tree and no subtotal line, so only one line is shown.
-            if (this.ReportController.ConditionCollection[this.ReportController.ConditionCollection[0].SelectedIndex].Key1 == KomokuID.Hosei)
+            if (this.ReportController.ConditionCollection[(int)this.ReportController.TitleNo].Key1 == KomokuID.None)
             {
                 this.PelrinixInquiryTable.ViewMain.FootTextHeight = 1;
             }
@@ -786,37 +784,37 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
 
 
             string nyukasu = ClTool.GetDisplayString(target.Nyukasu, target.SuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank:false, modZblank:false);
+                            NumericEditType.UsePointOneSetting, false, false);
 
             string henpinsu = ClTool.GetDisplayString(target.Henpinsu, target.SuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank:false, modZblank:false);
+                            NumericEditType.UsePointOneSetting, false, false);
 
             string junShiresu = ClTool.GetDisplayString(target.JunShiresu, target.SuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank:false, modZblank:false);
+                            NumericEditType.UsePointOneSetting, false, false);
 
             string stgShiresaki = ClTool.GetDisplayString(shiresaki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string henpinKingaku = ClTool.GetDisplayString(henpin, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string kingaku3 = ClTool.GetDisplayString(teisei, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string kingaku4 = ClTool.GetDisplayString(zatsu, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string jynKin = ClTool.GetDisplayString(jun, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string kingaku5 = ClTool.GetDisplayString(syozapi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string torihikiGokei = ClTool.GetDisplayString(torihiki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank:false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             string zei = ClTool.GetDisplayString(target.SyohizeiTo, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank:false);
+                            NumericEditType.SyohizeiKingaku, false, false);
 
             // The average price stays blank when received count + returned count + transaction
             // count is 0. For example, 0 + 0 + 0 shows nothing, while 5 + (−5) + 0 also sums to 0
@@ -825,24 +823,24 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             if (target.Nyukasu + target.Henpinsu + target.TorihikisakiKaisu != 0)
             {
                 heikinTanka = ClTool.GetDisplayString(heikin, target.MaxTankaKeta,
-                            NumericEditType.Tanka, modAblank: false, modZblank:false);
+                            NumericEditType.Tanka, false, false);
             }
             string buf = ClTool.GetDisplayString(target.SyohinKomoku1, this.ReportController.SysInfo.SyohinKomoku1SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank:false);
+                            NumericEditType.Komoku, false, false);
 
             string col = ClTool.GetDisplayString(target.SyohinKomoku2, this.ReportController.SysInfo.SyohinKomoku2SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank: false);
+                            NumericEditType.Komoku, false, false);
 
             string dan = ClTool.GetDisplayString(target.SyohinKomoku3, this.ReportController.SysInfo.SyohinKomoku3SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank: false);
+                            NumericEditType.Komoku, false, false);
 
             string eda = ClTool.GetDisplayString(target.ShireKomoku1, this.ReportController.SysInfo.ShireKomoku1SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank: false);
+                            NumericEditType.Komoku, false, false);
             string ems = ClTool.GetDisplayString(target.ShireKomoku2, this.ReportController.SysInfo.ShireKomoku2SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank: false);
+                            NumericEditType.Komoku, false, false);
 
             string err = ClTool.GetDisplayString(target.ShireKomoku3, this.ReportController.SysInfo.ShireKomoku3SyosuKeta,
-                            NumericEditType.Komoku, modAblank: false, modZblank: false);
+                            NumericEditType.Komoku, false, false);
 
 
 
@@ -950,7 +948,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // `UpdateRowCount`) selects which rows are shown.
             this.TreeViewSelectedNode = this.PelrinixInquiryTable.TreeView.SelectedNode;
 
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 // Without a main key, every row except the period total becomes a body row.
                 m_DisplayEntity.AddRange(this.ViewDocument.S4B00ViewResult
@@ -1049,8 +1047,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                 {
                     tmp.AddRange(this.ViewDocument.S4B00Result);
                     this.SetMultiRadioButtonState(tmp);
-                    // Focus is only restored here, in the path without account choice.
-                    this.ActiveControl.Focus();
+                    // Focus is only restored here, in the path without account choice (the form has no active control until it is activated).
+                    this.ActiveControl?.Focus();
                 }
 
                 //電区互チェックがついている場合のみ電区互ごとに行を作成します。
@@ -1199,7 +1197,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             this.SetKomiFlgText();
             // Footer captions are preset here as fixed text. `UpdateFootCellValue` writes the same
             // captions into "KeyRow1Caption" when values arrive.
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 this.PelrinixInquiryTable.ViewMain.FootTextHeight = 1;
                 this.PelrinixInquiryTable.ViewMain.FootColumns["Colkey3"].Cells["KeyRow1Caption"].CellStyle.FixText = "期 間  合 計";
@@ -1249,7 +1247,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // The count written here is replaced by `UpdateMeisaisu` when the rows are shown.
             this.StatusBar.Update();
             //主科目が選択されていた場合、左ツリーの表示を行う。
-            if (this.ReportController.CurrentCondition.Key1 != KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 != KomokuID.None)
             {
                 // The tree is rebuilt from the subtotal rows, one node per `Key1Code`, and the
                 // node's `Tag` holds that code for `UpdateViewData`.
@@ -1342,7 +1340,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             }
 
             // 主科目選択有無によりツリー表示とフッタ行数を設定
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 // Without a main key, there is no tree and the footer has only the period total
                 // line.
@@ -1640,7 +1638,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // Without a main key, the rows are shown at once. Otherwise they are filled when a
             // tree node is selected, through `MainForm_TreeViewAfterSelect`, and only the count is
             // refreshed here.
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Hosei)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 this.UpdateViewData();
             }
@@ -1833,7 +1831,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if ((int)s4B00.MaxSuryoKeta != -1 && (s4B00.MasterKubun == MasterType.Master || (int)s4B00.MasterKubun == -1 || s4B00.KanrigaiFlag == 1))
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.Nyukasu, s4B00.MaxSuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank: false, modZblank: false);
+                            NumericEditType.UsePointOneSetting, false, false);
                     }
                 }
                 else if (args.Name == "Suryo2")
@@ -1841,7 +1839,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if ((int)s4B00.MaxSuryoKeta != -1 && (s4B00.MasterKubun == MasterType.Master || (int)s4B00.MasterKubun == -1 || s4B00.KanrigaiFlag == 1))
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.Henpinsu, s4B00.MaxSuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank: false, modZblank: false);
+                            NumericEditType.UsePointOneSetting, false, false);
                     }
                 }
                 else if (args.Name == "Jynsu")
@@ -1849,7 +1847,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if ((int)s4B00.MaxSuryoKeta != -1 && (s4B00.MasterKubun == MasterType.Master || (int)s4B00.MasterKubun == -1 || s4B00.KanrigaiFlag == 1))
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.JunShiresu, s4B00.MaxSuryoKeta,
-                            NumericEditType.UsePointOneSetting, modAblank: false, modZblank: false);
+                            NumericEditType.UsePointOneSetting, false, false);
                     }
                 }
                 else if (args.Name == "Shire")
@@ -1859,12 +1857,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                         if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                         {
                             args.NewValue = ClTool.GetDisplayString(s4B00.ShireSyohinZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                         }
                         else
                         {
                             args.NewValue = ClTool.GetDisplayString(s4B00.ShireSyohinZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                         }
                     }
                     else
@@ -1872,12 +1870,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                         if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                         {
                             args.NewValue = ClTool.GetDisplayString(s4B00.ShireShiresakiZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                         }
                         else
                         {
                             args.NewValue = ClTool.GetDisplayString(s4B00.ShireShiresakiZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                         }
                     }
                 }
@@ -1886,12 +1884,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.HenpinZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.HenpinZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "Kingaku3")
@@ -1899,12 +1897,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.TeiseiNebikiZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.TeiseiNebikiZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "Kingaku4")
@@ -1912,12 +1910,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.ZatsuShireZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.ZatsuShireZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "JynKin")
@@ -1925,12 +1923,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.JunShiredakaZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.JunShiredakaZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "Kingaku5")
@@ -1938,12 +1936,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.SyozapiZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.SyozapiZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "ToriKei")
@@ -1951,18 +1949,18 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.TorihikiGokeiZeikomi, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.TorihikiGokeiZeinuki, Digit.Mantissa0,
-                            NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                            NumericEditType.SyohizeiKingaku, false, false);
                     }
                 }
                 else if (args.Name == "Zei")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.SyohizeiTo, Digit.Mantissa0,
-                        NumericEditType.SyohizeiKingaku, modAblank: false, modZblank: false);
+                        NumericEditType.SyohizeiKingaku, false, false);
                 }
                 else if (args.Name == "HTanka")
                 {
@@ -1975,43 +1973,43 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                     if (this.ReportController.CurrentCondition.InKomiFlg == InKomiFlg.Komi)
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.HeikinTankaZeikomi, s4B00.MaxTankaKeta,
-                            NumericEditType.Tanka, modAblank: false, modZblank: false);
+                            NumericEditType.Tanka, false, false);
                     }
                     else
                     {
                         args.NewValue = ClTool.GetDisplayString(s4B00.HeikinTankaZeinuki, s4B00.MaxTankaKeta,
-                            NumericEditType.Tanka, modAblank: false, modZblank: false);
+                            NumericEditType.Tanka, false, false);
                     }
                 }
                 else if (args.Name == "SKomoku1")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.SyohinKomoku1, this.ReportController.SysInfo.SyohinKomoku1SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
                 else if (args.Name == "SKomoku2")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.SyohinKomoku2, this.ReportController.SysInfo.SyohinKomoku2SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
                 else if (args.Name == "SKomoku3")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.SyohinKomoku3, this.ReportController.SysInfo.SyohinKomoku3SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
                 else if (args.Name == "UKomoku1")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.ShireKomoku1, this.ReportController.SysInfo.ShireKomoku1SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
                 else if (args.Name == "UKomoku2")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.ShireKomoku2, this.ReportController.SysInfo.ShireKomoku2SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
                 else if (args.Name == "UKomoku3")
                 {
                     args.NewValue = ClTool.GetDisplayString(s4B00.ShireKomoku3, this.ReportController.SysInfo.ShireKomoku3SyosuKeta,
-                        NumericEditType.Komoku, modAblank: false, modZblank: false);
+                        NumericEditType.Komoku, false, false);
                 }
             }
         }

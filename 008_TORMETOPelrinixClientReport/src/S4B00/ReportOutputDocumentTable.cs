@@ -2,7 +2,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
 {
     using TORMETO.BaseFramework;
     using TORMETO.Pelrinix.BusinessEntity;
-    using TORMETO.Pelrinix.BusinessEntity.BES4B00;
+    using static TORMETO.Pelrinix.BusinessEntity.BES4B00;
     using TORMETO.Pelrinix.Common;
     using TORMETO.OutputTools;
     using System.Collections.Generic;

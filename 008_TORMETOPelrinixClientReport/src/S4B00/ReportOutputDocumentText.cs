@@ -1,6 +1,6 @@
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES4B00;
+using static TORMETO.Pelrinix.BusinessEntity.BES4B00;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.OutputTools;
 

@@ -57,5 +57,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Genkin = Genshu, Cash = Genshu,
         Naisei = KariSeikyusho, Self = KariSeikyusho,
         Contract = Keiyaku,
+
+        // S4B00 の名前（別名・別の版の値）：仕入伝票の伝区（5 は仕入では内製）
+        KakeKau = Kakeuriage, Kakeuri = Kakeuriage,
+        NaiZouhin = KariSeikyusho,
     }
 }

@@ -18,5 +18,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Shire = 仕入, Kwk = 仕入,
         ShireIgai = 仕入以外, Shiire = 仕入以外,
         Auto = 勘定科目別, KmkY = 勘定科目別,
+
+        // S4B00 の名前（別名・別の版の値）：科目を選べる（両方）、仕入以外
+        Kamoku = 勘定科目別,
+        Kamoku2 = 仕入以外,
     }
 }

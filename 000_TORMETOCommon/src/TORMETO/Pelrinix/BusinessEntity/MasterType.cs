@@ -116,5 +116,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         MI_TOROKU = Zatsu,
         // S4D00 の名前（別名・別の版の値）：在庫を持つ通常の商品
         SyuShohin = Shohin,
+        // S4B00 の名前（別名・別の版の値）：直接入力の商品（マスターにない商品）
+        Direct = Zatsu,
     }
 }
