@@ -159,6 +159,15 @@ namespace TORMETO.Acc.Journal.Tests
 
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);
+                    // by item (the item layout), then by supplier (the supplier layout), each also as a table
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Key3 = KomokuID.Shiresaki;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = false;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }
