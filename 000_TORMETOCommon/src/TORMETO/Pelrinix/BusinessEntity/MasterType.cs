@@ -110,5 +110,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Asshuku = 40,
         MOrder = 41,
         Sonota = 42,
+
+        // S4C00 の名前（別名・別の版の値）：未設定、未登録（マスターにない商品）
+        _0 = None,
+        MI_TOROKU = Zatsu,
+        // S4D00 の名前（別名・別の版の値）：在庫を持つ通常の商品
+        SyuShohin = Shohin,
+        // S4B00 の名前（別名・別の版の値）：直接入力の商品（マスターにない商品）
+        Direct = Zatsu,
     }
 }

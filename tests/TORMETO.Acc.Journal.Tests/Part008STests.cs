@@ -1,0 +1,175 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008 (S reports, session 5): each report is launched from the launcher's menu into a data area made by
+    /// Part008aTests.InDataArea, calculated through its client proxy, shown and printed to PDF by its own controller.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008STests
+    {
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>A purchase line of a simultaneous slip: kubun 0 purchase and sale, 1 sale only; kamoku NULL is 仕入, 1 is 仕入以外.</summary>
+        private static string Line(int dojiId, int kubun, string syohin, decimal suryo, decimal kingaku, string kamoku, int ku = 0)
+        {
+            return string.Format(" ({0}, 1, {1}, 1, 1, {7}, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, {3}, NULL, 0, NULL, 0, {4}, {5}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, {6})",
+                dojiId, kubun, syohin, suryo, kingaku, kingaku / 10, kamoku, ku);
+        }
+
+        [Fact]
+        public void S4C00RanksTheSuppliersByPurchasesAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S03')," +
+                " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03');" +
+                // 4 is in May, 5 is a sale-only line, 6 is booked to an account other than purchases
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "B1", 4, 1200, "NULL") + "," + Line(3, 0, "A1", 5, 500, "NULL") + "," +
+                Line(4, 0, "A1", 1, 9, "NULL") + "," + Line(5, 1, "B1", 1, 7777, "NULL") + "," + Line(6, 0, "C1", 2, 800, "1") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4C00.MainForm>(host, "S4C0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4C00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Key3 = KomokuID.UQJTorihikisaki;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+                    controller.CurrentCondition.MaxRank = 2;
+
+                    BusinessEntityResult<List<BES4C00>> rows = CPS4C00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    var k = new { R = BES4C00.DataKubunType.一般, O = BES4C00.DataKubunType.順位外, T = BES4C00.DataKubunType.期間合計 };
+                    Assert.Equal(new[] { k.R, k.R, k.O, k.T }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S02", null, null }, rows.Target.Select(r => r.Key3Code));
+                    Assert.Equal(new[] { 3000m, 1200m, 500m, 4700m }, rows.Target.Select(r => r.Shire));
+                    Assert.Equal(new[] { 63.8m, 89.4m }, rows.Target.Take(2).Select(r => r.KoseiRitsuShireRuikei));
+
+                    // both accounts, grouped by item: the other account's line comes after the purchases
+                    controller.CurrentCondition.KmkFlg = KmkFlg.勘定科目別;
+                    controller.CurrentCondition.Key1 = KomokuID.UQJSyohin;
+                    rows = CPS4C00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { FlId.Shire, FlId.ShireIgai }, rows.Target.Select(r => r.ShireKamoku).Distinct().ToArray());
+                    Assert.Equal(new[] { 3500m, 1200m, 4700m, 800m, 800m },
+                        rows.Target.Where(r => r.DataKubun == BES4C00.DataKubunType.分類計 || r.DataKubun == BES4C00.DataKubunType.期間合計).Select(r => r.Shire));
+
+                    controller.DisplayView();
+                    Assert.Equal(new[] { "A1", "B1" }, Descendants(form).OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void S4D00SpreadsThePurchasesOfEachSupplierOverTheDepartmentsAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T1'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S01', 'B2', 'T1')," +
+                " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01', 'B1', 'T1'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02', 'B1', 'T1'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03', 'B1', 'T1');" +
+                // 4 is in May, 5 is a sale-only line, 6 is booked to an account other than purchases
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "B1", 4, 1200, "NULL") + "," + Line(3, 0, "A1", 5, 500, "NULL") + "," +
+                Line(4, 0, "A1", 1, 9, "NULL") + "," + Line(5, 1, "B1", 1, 7777, "NULL") + "," + Line(6, 0, "C1", 2, 800, "1") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4D00.MainForm>(host, "S4D0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.Nothing;
+                    controller.CurrentCondition.Key2 = KomokuID.Torihikisaki;
+                    controller.CurrentCondition.Key3 = KomokuID.Bushyo;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+                    controller.CurrentCondition.InKomiFlg = InKomiFlg.ZeiNuki;
+
+                    BusinessEntityResult<BES4D00CL> result = CPS4D00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                    Assert.Equal(new[] { "B1", "B2" }, result.Target.Columns.Select(c => c.Condition));
+                    var k = new { D = BES4D00.DataKubunType.Meisai, T = BES4D00.DataKubunType.Total };
+                    Assert.Equal(new[] { k.D, k.D, k.T }, result.Target.EntityData.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S02", null }, result.Target.EntityData.Select(r => r.Key2Code));
+                    Assert.Equal(new[] { 3000m, 500m }, result.Target.EntityData[0].AllData.Select(d => d.KingakuZeinuki));
+                    Assert.Equal(new[] { 2 }, result.Target.EntityData[1].AllData.Select(d => d.RetsuNo));
+                    Assert.Equal(new[] { 3000m, 1700m }, result.Target.EntityData[2].AllData.Select(d => d.KingakuZeinuki));
+                    Assert.Equal(new[] { 3300m, 1870m }, result.Target.EntityData[2].AllData.Select(d => d.KingakuZeikomi));
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void S4B00SumsThePurchasesOfEachSupplierByItemWithReturnsAndDiscounts()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240411, 20240411, 102, 202, 'S01'), (3, 13, 1, 20240412, 20240412, 103, 203, 'S02')," +
+                " (4, 14, 1, 20240413, 20240413, 104, 204, 'S02'), (5, 15, 1, 20240505, 20240505, 105, 205, 'S01');" +
+                // S01: 10 of A1 bought for 3000 and 2 returned (Ku 2) for -600; S02: 4 of A1 for 1200 and a discount line (Ku 1) of -100; 5 is in May
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + "," + Line(2, 0, "A1", -2, -600, "NULL", 2) + "," +
+                Line(3, 0, "A1", 4, 1200, "NULL") + "," + Line(4, 0, "B1", 0, -100, "NULL", 1) + "," + Line(5, 0, "A1", 1, 9, "NULL") + ";",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4B00.MainForm>(host, "S4B0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4B00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.Shiresaki;
+                    controller.CurrentCondition.Key3 = KomokuID.Syohin;
+                    controller.CurrentCondition.KmkFlg = KmkFlg.仕入;
+
+                    BusinessEntityResult<List<BES4B00>> rows = CPS4B00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    var k = new { H = BES4B00.DataKubunType.Key2, D = BES4B00.DataKubunType.Detail, T = BES4B00.DataKubunType.Total };
+                    Assert.Equal(new[] { k.H, k.D, k.T, k.H, k.D, k.D, k.T, BES4B00.DataKubunType.KikanTotal }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal(new[] { "S01", "S01", "S01", "S02", "S02", "S02", "S02", null }, rows.Target.Select(r => r.Key2Code));
+                    BES4B00 total = rows.Target.Last();
+                    Assert.Equal(new[] { 4200m, -600m, -100m, 3500m }, new[] { total.ShireSyohinZeinuki, total.HenpinZeinuki, total.TeiseiNebikiZeinuki, total.JunShiredakaZeinuki });
+                    Assert.Equal(new[] { 14m, -2m, 12m }, new[] { total.Nyukasu, total.Henpinsu, total.JunShiresu });
+                    Assert.Equal(2400m, rows.Target[2].JunShiredakaZeinuki);
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    // by item (the item layout), then by supplier (the supplier layout), each also as a table
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Key3 = KomokuID.Shiresaki;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = false;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+    }
+}
