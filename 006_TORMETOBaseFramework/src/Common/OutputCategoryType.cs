@@ -18,5 +18,8 @@ namespace TORMETO.BaseFramework
 
         /// <summary>未選択（出力先を選んでいない）</summary>
         Undefined = -1,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
+        None = OutputEnable,
     }
 }

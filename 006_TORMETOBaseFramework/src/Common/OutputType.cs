@@ -72,5 +72,12 @@ namespace TORMETO.BaseFramework
         OutputCSV = Csv,
         /// <summary>画面を通さず呼ぶ出力（印刷の付け足しの行を作りません）</summary>
         API = 10,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>しおり付きの印刷（PDF）。残高表での呼び名</summary>
+        Bookmark = Pdf,
+        /// <summary>Excel への書き出し。残高表での呼び名</summary>
+        Export = Excel,
+        /// <summary>メモリー上への出力（ファイル・画面を通さない）</summary>
+        MemoryStream = 7000,
     }
 }

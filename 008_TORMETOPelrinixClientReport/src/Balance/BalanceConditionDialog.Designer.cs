@@ -3,7 +3,6 @@ using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.Balance
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.Common;
 
 namespace TORMETO.Pelrinix.Client.Report.Balance
 {

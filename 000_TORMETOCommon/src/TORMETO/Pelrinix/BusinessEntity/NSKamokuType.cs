@@ -11,5 +11,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShiireIgai = 1,
         /// <summary>前払金</summary>
         Maebarai = 2,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>仮受金（支払側では仮払金）。残高表の科目です。</summary>
+        KARIUKE = 7000,
+        KariukeKin = KARIUKE,
+        Kariuke = KARIUKE,
+        /// <summary>前受金（支払側では前払金）。残高表の科目です。</summary>
+        MAEUKE = 7001,
+        MaeukeKin = MAEUKE,
+        Maeuke = MAEUKE,
     }
 }

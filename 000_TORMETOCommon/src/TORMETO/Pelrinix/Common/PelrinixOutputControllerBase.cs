@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 帳票を出力するコントローラーの基本クラスです。帳票の設計書の読み込みと、出力の入口を持ちます。
     /// </summary>
-    public abstract class PelrinixOutputControllerBase : Component
+    public abstract partial class PelrinixOutputControllerBase : Component
     {
         /// <summary>帳票の設計書を置くフォルダー（実行ファイルの config/designs）</summary>
         public static string DesignFolder

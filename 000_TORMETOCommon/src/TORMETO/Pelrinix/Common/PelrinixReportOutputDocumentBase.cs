@@ -9,111 +9,13 @@ namespace TORMETO.Pelrinix.Common
     /// 帳票の出力ドキュメントの基本クラスです。レコードごとに行の種類を決め、項目ごとに印刷用と Excel 用の処理を分けます。
     /// </summary>
     /// <typeparam name="T">印刷条件の型（ヘッダーは List&lt;T&gt;）</typeparam>
-    public abstract class PelrinixReportOutputDocumentBase<T> : OutputDocument
+    public abstract class PelrinixReportOutputDocumentBase<T> : PelrinixOutputDocumentBase
         where T : BEPelrinixConditionBase
     {
-        private DocumentContext m_Context;
-
-        /// <summary>InsertRow で差し込んだ行（まだ出力していないもの）</summary>
-        private readonly List<object> m_InsertedRows = new List<object>();
-
-        /// <summary>
-        /// レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。
-        /// InsertRow で差し込んだ行は、その行の RowType で出力し、レコードの処理（SetRowType・OnBeforeRecordOutput など）は呼びません。
-        /// </summary>
-        protected override void OnBeginRecord(DocumentContext context)
-        {
-            this.m_Context = context;
-            base.OnBeginRecord(context);
-            if (this.IsInsertedRow(context.Record))
-            {
-                context.RowType = ((IPelrinixOutputEntity)context.Record).RowType;
-                return;
-            }
-            this.SetRowType(context);
-            IPelrinixOutputEntity entity = context.Record as IPelrinixOutputEntity;
-            if (entity != null && !string.IsNullOrEmpty(entity.RowType))
-            {
-                context.RowType = entity.RowType;
-            }
-            this.OnBeforeRecordOutput(context);
-        }
-
-        /// <summary>レコードの出力が終わったら OnAfterRecordOutput を呼びます。</summary>
-        protected override void OnEndRecord(DocumentContext context)
-        {
-            base.OnEndRecord(context);
-            if (this.IsInsertedRow(context.Record))
-            {
-                this.m_InsertedRows.RemoveAll(row => ReferenceEquals(row, context.Record));
-                return;
-            }
-            this.OnEndRecordOutput(context);
-            this.OnAfterRecordOutput(context);
-            if (this.NeedToNextPage(context))
-            {
-                context.NextPage = true;
-            }
-        }
-
-        /// <summary>項目の出力を始めるとき、出力先により OnBeginItemExcel か OnBeginItemPrint を呼びます。</summary>
-        protected override void OnBeginItem(DocumentContext context)
-        {
-            base.OnBeginItem(context);
-            this.OnBeginItemCommon(context);
-            if (context.OutputType == OutputType.Excel)
-            {
-                this.OnBeginItemExcel(context);
-            }
-            else
-            {
-                this.OnBeginItemPrint(context);
-            }
-        }
-
-        /// <summary>レコードを出力する前の処理（行の種類を決めた後。改ページの準備など）</summary>
-        protected virtual void OnBeforeRecordOutput(DocumentContext context)
-        {
-        }
-
-        /// <summary>レコードを出力した後の処理（OnAfterRecordOutput の前）</summary>
-        protected virtual void OnEndRecordOutput(DocumentContext context)
-        {
-        }
-
-        /// <summary>出力したレコードの後で改ページするなら true を返します。</summary>
-        protected virtual bool NeedToNextPage(DocumentContext context)
-        {
-            return false;
-        }
-
-        /// <summary>項目を出力する前の、印刷と Excel に共通の処理（OnBeginItemExcel・OnBeginItemPrint の前）</summary>
-        protected virtual void OnBeginItemCommon(DocumentContext context)
-        {
-        }
-
-        /// <summary>レコードの行の種類（IPelrinixOutputEntity.RowType）を決めます。</summary>
-        protected virtual void SetRowType(DocumentContext context)
-        {
-        }
-
-        /// <summary>
-        /// 出力中の数値の項目の書式を、小数部の桁数に合わせます（桁区切りあり。例：2 桁なら ZZZ,ZZZ,ZZ9.99）。
-        /// </summary>
-        protected void SetDigitFormat(DocumentContext context, int digits)
-        {
-            context.Item.Format = "ZZZ,ZZZ,ZZZ,ZZ9" + (digits > 0 ? "." + new string('9', digits) : string.Empty);
-        }
-
-        /// <summary>印刷・PDF の項目を出力する前の処理</summary>
-        protected virtual void OnBeginItemPrint(DocumentContext context)
-        {
-        }
-
         /// <summary>
         /// Excel の項目を出力する前の処理。キー項目の見出しを SetExcelKey～Caption で入れます。
         /// </summary>
-        protected virtual void OnBeginItemExcel(DocumentContext context)
+        protected override void OnBeginItemExcel(DocumentContext context)
         {
             List<T> header = context.Header as List<T>;
             if (header == null || header.Count == 0 || context.Item.OutputClass != OutputClass.Title)
@@ -133,25 +35,6 @@ namespace TORMETO.Pelrinix.Common
                     context.Item.Value = this.SetExcelKeyMei2Caption(condition.Key1, condition.SysInfo);
                     break;
             }
-        }
-
-        /// <summary>レコードを出力した後の処理</summary>
-        protected virtual void OnAfterRecordOutput(DocumentContext context)
-        {
-        }
-
-        /// <summary>
-        /// 出力中のレコードの後に行を差し込みます（次の行として、項目の処理だけを通して出力されます）。
-        /// </summary>
-        protected void InsertRow(IPelrinixOutputEntity entity)
-        {
-            this.m_InsertedRows.Add(entity);
-            this.m_Context.InsertRecord(entity);
-        }
-
-        private bool IsInsertedRow(object record)
-        {
-            return this.m_InsertedRows.Exists(row => ReferenceEquals(row, record));
         }
 
         /// <summary>キー項目のコードの見出し（Excel）</summary>
