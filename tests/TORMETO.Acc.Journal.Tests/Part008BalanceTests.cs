@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Client.Report.Balance;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -44,6 +49,61 @@ namespace TORMETO.Acc.Journal.Tests
                     // A key the balance does not hold is refused.
                     condition.Key1 = KomokuID.Syohincode;
                     Assert.Equal(BusinessStatus.Error, CPBalanceFactory.Create().CalculateOutput(callerId, condition).Status);
+                });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a balance report from the menu, presses 集計開始 as the user does and returns the rows the view shows
+        /// (all selected and copied, tab-separated).
+        /// </summary>
+        private static string[] CalculateAndCopy<T>(LauncherHost host, string programId, string callerId) where T : BalanceFormBase
+        {
+            T form = Part008Tests.Launch<T>(host, programId, callerId);
+            Application.DoEvents();
+            BalanceView view = AllControls(form).OfType<BalanceView>().Single();
+            int copied = 0;
+            view.ChangeRecordCount += (sender, e) => copied = e.RecordCount;
+            AllControls(form).OfType<Button>().Single(b => b.Text.StartsWith("集計開始")).PerformClick();
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (copied == 0 && DateTime.Now < deadline)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            view.SelectAllRow();
+            string[] lines = view.CreateRowCopyText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            form.Close();
+            return lines;
+        }
+
+        [Fact]
+        public void H7A00ShowsEachCustomersTemporaryReceiptsCarriedOverTransferredAndLeft()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');" +
+                // before the period (from 2024/04/01): 1000 received; in it 500 received, 200 moved to receivables, 50 refunded.
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, 20240115, 0, 7000, 0, '000001', 1000, NULL, NULL), (2, 1, " + inside + ", 0, 7000, 0, '000001', 500, NULL, NULL)," +
+                " (3, 1, " + inside + ", 0, 7000, 1, '000001', 200, NULL, NULL), (4, 1, " + inside + ", 0, 7000, 3, '000001', 50, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    Assert.True(lines.Length >= 1, string.Join(" / ", lines));
+                    Assert.Contains("000001", lines[lines.Length - 1]);
+                    // carried over 1000, 仮受金 500, 売掛金振替 200, 前受金振替 0, 返金 50, 振替合計 250, 差引残高 1250.
+                    Assert.Equal(new[] { "1000", "500", "200", "0", "50", "250", "1250" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
                 });
         }
     }

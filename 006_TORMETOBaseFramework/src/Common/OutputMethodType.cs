@@ -58,5 +58,8 @@ namespace TORMETO.BaseFramework
         /// <summary>すぐに印刷（仕訳伝票の出力での呼び名）</summary>
         [EnumFieldText("プリンター")]
         Immediate = Printer,
+        // H7A00 の名前（別名・別の版の値）
+        [EnumFieldText("PDFファイル")]
+        PDF = PdfFile,
     }
 }

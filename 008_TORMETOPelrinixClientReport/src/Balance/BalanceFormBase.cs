@@ -838,37 +838,37 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // 
             // CommandCut
             // 
-            this.CommandCut.CommandItemType = Controls.CommandItemType.EditCut;
+            this.CommandCut.CommandItemType = TORMETO.Controls.CommandItemType.EditCut;
             this.CommandCut.CommandName = "Cut";
             // 
             // CommandCopy
             // 
-            this.CommandCopy.CommandItemType = Controls.CommandItemType.EditCopy;
+            this.CommandCopy.CommandItemType = TORMETO.Controls.CommandItemType.EditCopy;
             this.CommandCopy.CommandName = "Copy";
             // 
             // CommandPaste
             // 
-            this.CommandPaste.CommandItemType = Controls.CommandItemType.EditPaste;
+            this.CommandPaste.CommandItemType = TORMETO.Controls.CommandItemType.EditPaste;
             this.CommandPaste.CommandName = "Paste";
             // 
             // CommandHelpContents
             // 
-            this.CommandHelpContents.CommandItemType = Controls.CommandItemType.HelpContents;
+            this.CommandHelpContents.CommandItemType = TORMETO.Controls.CommandItemType.HelpContents;
             this.CommandHelpContents.CommandName = "HelpContents";
             // 
             // CommandHelpSearch
             // 
-            this.CommandHelpSearch.CommandItemType = Controls.CommandItemType.HelpSearch;
+            this.CommandHelpSearch.CommandItemType = TORMETO.Controls.CommandItemType.HelpSearch;
             this.CommandHelpSearch.CommandName = "HelpSearch";
             // 
             // CommandHelpKeyword
             // 
-            this.CommandHelpKeyword.CommandItemType = Controls.CommandItemType.HelpKeyWord;
+            this.CommandHelpKeyword.CommandItemType = TORMETO.Controls.CommandItemType.HelpKeyWord;
             this.CommandHelpKeyword.CommandName = "HelpKeyword";
             // 
             // CommandRefer
             // 
-            this.CommandRefer.CommandItemType = Controls.CommandItemType.Refer;
+            this.CommandRefer.CommandItemType = TORMETO.Controls.CommandItemType.Refer;
             this.CommandRefer.CommandName = "Refer";
             // 
             // StatusMessage
@@ -1225,43 +1225,43 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // FunctionRecalc
             // 
             this.CommandManager.SetCommandItem(this.FunctionRecalc, this.CommandRecalc);
-            this.FunctionRecalc.FunctionKey = Controls.FunctionKey.F5;
+            this.FunctionRecalc.FunctionKey = TORMETO.Controls.FunctionKey.F5;
             this.FunctionRecalc.Tag = null;
             this.FunctionRecalc.Text = "再集計";
             // 
             // FunctionCondition
             // 
             this.CommandManager.SetCommandItem(this.FunctionCondition, this.CommandCondition);
-            this.FunctionCondition.FunctionKey = Controls.FunctionKey.F7;
+            this.FunctionCondition.FunctionKey = TORMETO.Controls.FunctionKey.F7;
             this.FunctionCondition.Tag = null;
             this.FunctionCondition.Text = "集計条件";
             // 
             // FunctionRefer
             // 
             this.CommandManager.SetCommandItem(this.FunctionRefer, this.CommandRefer);
-            this.FunctionRefer.FunctionKey = Controls.FunctionKey.F8;
+            this.FunctionRefer.FunctionKey = TORMETO.Controls.FunctionKey.F8;
             this.FunctionRefer.Tag = null;
             this.FunctionRefer.Text = "参照";
             // 
             // FunctionPrint
             // 
             this.CommandManager.SetCommandItem(this.FunctionPrint, this.CommandPrint);
-            this.FunctionPrint.FunctionKey = Controls.FunctionKey.F9;
+            this.FunctionPrint.FunctionKey = TORMETO.Controls.FunctionKey.F9;
             this.FunctionPrint.Tag = null;
             this.FunctionPrint.Text = "印刷等";
             // 
             // FunctionPreview
             // 
             this.CommandManager.SetCommandItem(this.FunctionPreview, this.CommandPreview);
-            this.FunctionPreview.FunctionKey = Controls.FunctionKey.F9;
-            this.FunctionPreview.ModifierKeys = Controls.FunctionModifierKeys.Shift;
+            this.FunctionPreview.FunctionKey = TORMETO.Controls.FunctionKey.F9;
+            this.FunctionPreview.ModifierKeys = TORMETO.Controls.FunctionModifierKeys.Shift;
             this.FunctionPreview.Tag = null;
             this.FunctionPreview.Text = "ﾌﾟﾚﾋﾞｭｰ";
             // 
             // FunctionClose
             // 
             this.CommandManager.SetCommandItem(this.FunctionClose, this.CommandClose);
-            this.FunctionClose.FunctionKey = Controls.FunctionKey.F12;
+            this.FunctionClose.FunctionKey = TORMETO.Controls.FunctionKey.F12;
             this.FunctionClose.Tag = null;
             this.FunctionClose.Text = "閉じる";
             // 
@@ -1274,8 +1274,8 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // FunctionActiveMenu
             // 
             this.CommandManager.SetCommandItem(this.FunctionActiveMenu, this.CommandActiveMenu);
-            this.FunctionActiveMenu.FunctionKey = Controls.FunctionKey.F4;
-            this.FunctionActiveMenu.ModifierKeys = Controls.FunctionModifierKeys.Shift;
+            this.FunctionActiveMenu.FunctionKey = TORMETO.Controls.FunctionKey.F4;
+            this.FunctionActiveMenu.ModifierKeys = TORMETO.Controls.FunctionModifierKeys.Shift;
             this.FunctionActiveMenu.Tag = null;
             this.FunctionActiveMenu.Text = "ﾒﾆｭｰ";
             // 

@@ -11,5 +11,11 @@ namespace TORMETO.OutputTools
         Date,
         Time,
         General,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>整数（数値）</summary>
+        Integer = Number,
+        Long = Number,
+        /// <summary>印刷日時（日付）</summary>
+        PrintDateTime = Date,
     }
 }

@@ -11,5 +11,10 @@ namespace TORMETO.OutputTools
         GridAndOutline,
         GridAndOutlineSingle,
         AroundOutline,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>格子と外枠</summary>
+        All = GridAndOutline,
+        /// <summary>範囲の外枠</summary>
+        AreaFrame = Outline,
     }
 }

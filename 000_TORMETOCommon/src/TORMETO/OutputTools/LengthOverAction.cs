@@ -14,5 +14,10 @@ namespace TORMETO.OutputTools
         LengthCut,
         /// <summary>枠で切る</summary>
         Clip,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>全角を半角にして収める（横方向に縮めて収める）</summary>
+        DbcsToSbcs = HorizontalReduction,
+        /// <summary>２行にして収める（縮小して収める）</summary>
+        Twice = Reduction,
     }
 }

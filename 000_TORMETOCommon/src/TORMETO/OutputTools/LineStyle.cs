@@ -14,5 +14,9 @@ namespace TORMETO.OutputTools
         VariableDoubleInner,
         /// <summary>最終行の締め線</summary>
         FinalLine,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>一重線の別の名前</summary>
+        Solid = Single,
+        Normal = Single,
     }
 }

@@ -89,5 +89,8 @@ namespace TORMETO.OutputTools
         PrintSpec = Body,
         // 一つの項目を段に分けて出す明細（売上行列表）の呼び名
         MultiCell = Body,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>ページのヘッダ（ページ番号などのヘッダの項目）</summary>
+        PageHeader = Header,
     }
 }

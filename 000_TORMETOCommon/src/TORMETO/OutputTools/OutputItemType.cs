@@ -16,5 +16,16 @@ namespace TORMETO.OutputTools
         LineRightUp,
         Rectangle,
         Circle,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>ビルトイン項目（会社名・ページ・印刷日時・出力者）の別の名前</summary>
+        Data = BuildInItem,
+        Field = BuildInItem,
+        Item = BuildInItem,
+        /// <summary>業務データの値の別の名前</summary>
+        Variable = BusinessValue,
+        String = BusinessValue,
+        /// <summary>固定文字列の別の名前</summary>
+        FixedText = FixText,
+        Fix = FixText,
     }
 }

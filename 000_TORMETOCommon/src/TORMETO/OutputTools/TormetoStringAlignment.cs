@@ -22,5 +22,11 @@ namespace TORMETO.OutputTools
         VerticalFar,
         // 004b (N310/N810): 他の版の名前
         Right = Far,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>左寄せ</summary>
+        Left = Near,
+        /// <summary>中央（横・下の中央）</summary>
+        Horizontal2_Center = Center,
+        BottomCenter = Center,
     }
 }

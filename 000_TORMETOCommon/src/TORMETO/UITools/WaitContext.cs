@@ -58,5 +58,21 @@ namespace TORMETO.UITools
             ErrorMessage = message;
             ErrorCaption = caption;
         }
+
+        /// <summary>終了後に出すメッセージのアイコン（既定は警告）</summary>
+        public MessageBoxIcon ErrorIcon { get; private set; } = MessageBoxIcon.Exclamation;
+
+        /// <summary>ダイアログを閉じた後に、アイコンを指定してメッセージを出す（対象データなしのお知らせなど）</summary>
+        public void SetErrorOnFinish(string message, string caption, MessageBoxIcon icon)
+        {
+            SetErrorOnFinish(message, caption);
+            ErrorIcon = icon;
+        }
+
+        /// <summary>ダイアログを閉じた後に、業務エラーのメッセージをアイコンを指定して出す</summary>
+        public void SetErrorOnFinish(TORMETO.BaseFramework.BusinessResult result, string caption, MessageBoxIcon icon)
+        {
+            SetErrorOnFinish(result.ErrorMessage, caption, icon);
+        }
     }
 }

@@ -202,7 +202,14 @@ namespace TORMETO.UITools
             base.OnFormClosed(e);
             if (m_Context != null && !string.IsNullOrEmpty(m_Context.ErrorMessage))
             {
-                TormetoMessageBox.ShowExclamation(Owner, m_Context.ErrorMessage, m_Context.ErrorCaption);
+                if (m_Context.ErrorIcon == MessageBoxIcon.Information)
+                {
+                    TormetoMessageBox.ShowInformation(Owner, m_Context.ErrorMessage, m_Context.ErrorCaption);
+                }
+                else
+                {
+                    TormetoMessageBox.ShowExclamation(Owner, m_Context.ErrorMessage, m_Context.ErrorCaption);
+                }
             }
         }
     }

@@ -641,7 +641,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NAISEI_KAISYA,
         NENGAPPI,
         NO,
-        NON,
+        NON = None, // H7A00: キーなしの呼び名（残高表・S3300 が「なし」と比べます）
         NULL = None, // キーなしの呼び名。後の値を変えないよう次に値を付けます
         Nai = 638,
         NaiyoBetuYouken,

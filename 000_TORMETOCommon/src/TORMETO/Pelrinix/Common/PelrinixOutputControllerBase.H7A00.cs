@@ -1,11 +1,30 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using TORMETO.Acc.ClTools;
+using TORMETO.BaseFramework;
+using TORMETO.ClientTemplates.OutputClients;
+using TORMETO.OutputTools;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Common
 {
+    /// <summary>
+    /// 出力コントローラーの基本の部分のうち、出力の画面・印刷設定・出力中の待機画面を自分で扱う帳票（残高表など）が使うものです。
+    /// 起動情報は自分で持ち、出力条件は利用者・プログラムごとのプロファイル（ConditionDataFile）に保存します。
+    /// </summary>
     public abstract partial class PelrinixOutputControllerBase
     {
+        private readonly ClientProcessInfo m_ClientInfo = new ClientProcessInfo();
+        private readonly List<WaitDialog> m_OutputTasks = new List<WaitDialog>();
+        private TormetoOutputConditionDialog m_OutputConditionDialog;
+        private TormetoPrintSettingsDialog m_PrintSettingsDialog;
+        private readonly PdfCondition m_PrintCondition = new PdfCondition();
+
         /// <summary>コンストラクタ</summary>
         protected PelrinixOutputControllerBase()
         {
@@ -16,7 +35,7 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         /// <param name="form">メイン画面</param>
         /// <param name="container">コンポーネント定義（メイン画面と一緒に破棄されます）</param>
-        protected PelrinixOutputControllerBase(TORMETO.ClientTemplates.OutputClients.IOutputMainForm form, IContainer container)
+        protected PelrinixOutputControllerBase(IOutputMainForm form, IContainer container)
         {
             this.OutputMainForm = form;
             if (container != null)
@@ -26,7 +45,60 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>出力の画面を持つメイン画面</summary>
-        protected TORMETO.ClientTemplates.OutputClients.IOutputMainForm OutputMainForm { get; private set; }
+        protected IOutputMainForm OutputMainForm { get; private set; }
+
+        /// <summary>起動情報（呼出元ID・プログラムIDなど。出力を始めた画面のものを入れます）</summary>
+        public ClientProcessInfo ClientInfo
+        {
+            get { return this.m_ClientInfo; }
+        }
+
+        /// <summary>メイン画面</summary>
+        public Form MainForm
+        {
+            get { return this.OutputMainForm as Form; }
+        }
+
+        /// <summary>画面の見出し（メッセージボックスの見出し）</summary>
+        public string Caption
+        {
+            get { return this.MainForm != null ? this.MainForm.Text : string.Empty; }
+        }
+
+        /// <summary>帳票の表題（画面の見出しと同じ）</summary>
+        public string Title
+        {
+            get { return this.Caption; }
+        }
+
+        /// <summary>出力条件（利用者・プログラムごとに保存したもの）</summary>
+        public BEPelrinixOutputCondition OutputCondition { get; protected set; }
+
+        /// <summary>利用者・プログラムごとの設定の読み書き</summary>
+        public ConditionDataFile ConditionDataFile
+        {
+            get { return new ConditionDataFile(this.ClientInfo); }
+        }
+
+        /// <summary>
+        /// システム管理情報（まだなければ）と保存した出力条件を読みます。
+        /// </summary>
+        /// <returns>読めたら true</returns>
+        public virtual bool Load()
+        {
+            if (this.SysInfo == null)
+            {
+                BusinessEntityResult<BESysInfo> sysInfo = CPSysInfoFactory.Create().Get(this.ClientInfo.CallerId);
+                if (sysInfo.Status != BusinessStatus.Ok)
+                {
+                    TormetoBusinessErrorBox.Show(this.MainForm, sysInfo);
+                    return false;
+                }
+                this.SysInfo = sysInfo.Target;
+            }
+            this.OutputCondition = this.ConditionDataFile.GetOutputCondition();
+            return true;
+        }
 
         /// <summary>印刷条件の画面（呼び出し元が条件を渡す帳票では null）</summary>
         protected virtual TormetoConditionDialog ConditionDialog
@@ -34,18 +106,211 @@ namespace TORMETO.Pelrinix.Common
             get { return null; }
         }
 
+        /// <summary>
+        /// 出力条件の画面（出力方法を選ばせます）。OK で閉じると、選んだ出力方法と出力条件から文書ヘッダ（出力先の種類・ファイル・
+        /// 会社名などを出すか）を作ります。PDF ファイルは保存先を選ばせ、ほかは一時ファイルに出します。
+        /// </summary>
+        protected TormetoOutputConditionDialog OutputConditionDialog
+        {
+            get
+            {
+                if (this.m_OutputConditionDialog == null)
+                {
+                    this.m_OutputConditionDialog = new TormetoOutputConditionDialog() { Text = this.Caption };
+                    this.m_OutputConditionDialog.FormClosing += this.OutputConditionDialog_FormClosing;
+                    this.PrepareDocumentHeader(this.m_OutputConditionDialog.SelectedOutputMethodType);
+                }
+                return this.m_OutputConditionDialog;
+            }
+        }
+
+        private void OutputConditionDialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (this.m_OutputConditionDialog.DialogResult == DialogResult.OK
+                && !this.PrepareDocumentHeader(this.m_OutputConditionDialog.SelectedOutputMethodType))
+            {
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary>
+        /// 出力方法から出力条件の画面の文書ヘッダを作ります。PDF ファイルで保存先を選ばなければ false です。
+        /// </summary>
+        /// <param name="methodType">出力方法</param>
+        protected bool PrepareDocumentHeader(OutputMethodType methodType)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), this.ClientInfo.ProgramId + "_" + Guid.NewGuid().ToString("N") + ".pdf");
+            if (methodType == OutputMethodType.PdfFile && this.m_OutputConditionDialog != null && this.m_OutputConditionDialog.Visible)
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.Caption + ".pdf" })
+                {
+                    if (dialog.ShowDialog(this.m_OutputConditionDialog) != DialogResult.OK)
+                    {
+                        return false;
+                    }
+                    path = dialog.FileName;
+                }
+            }
+            OtherOutputCondition other = this.OutputCondition != null ? this.OutputCondition.OtherOutputCondition : new OtherOutputCondition();
+            this.OutputConditionDialog.DocumentHeader = new OutputDocumentHeader()
+            {
+                FilePath = path,
+                OutputType = ToOutputType(methodType),
+                CompanyName = this.SysInfo != null ? this.SysInfo.CompanyName : string.Empty,
+                CompanyNameVisible = this.OutputCondition == null || this.OutputCondition.CompanyNameEnabled,
+                PageVisible = other.IsPageNum,
+                PrintDateVisible = other.IsOutputDate,
+                PrintUserInfoVisible = other.IsOutputUser,
+            };
+            return true;
+        }
+
+        /// <summary>出力方法に当たる出力先の種類です。</summary>
+        private static OutputType ToOutputType(OutputMethodType methodType)
+        {
+            switch (methodType)
+            {
+                case OutputMethodType.Printer:
+                    return OutputType.Print;
+                case OutputMethodType.PdfFile:
+                    return OutputType.Pdf;
+                case OutputMethodType.TextFile:
+                    return OutputType.Text;
+                case OutputMethodType.ExcelFile:
+                    return OutputType.Excel;
+                default:
+                    return OutputType.Preview;
+            }
+        }
+
+        /// <summary>印刷設定の画面</summary>
+        protected TormetoPrintSettingsDialog PrintSettingsDialog
+        {
+            get
+            {
+                if (this.m_PrintSettingsDialog == null)
+                {
+                    this.m_PrintSettingsDialog = new TormetoPrintSettingsDialog();
+                }
+                return this.m_PrintSettingsDialog;
+            }
+        }
+
+        /// <summary>印刷の条件</summary>
+        protected PdfCondition PrintCondition
+        {
+            get { return this.m_PrintCondition; }
+        }
+
+        /// <summary>PDF を電子保存するなら true（出力条件の PDF の「電子保存」）</summary>
+        protected bool PdfEDocIntegration
+        {
+            get { return this.OutputCondition != null && this.OutputCondition.GetOutputMethodCondition(OutputMethodType.PdfFile).EDocIntegration; }
+        }
+
+        /// <summary>出力中の待機画面（取り消しに使います）</summary>
+        protected IEnumerable<WaitDialog> OutputTasks
+        {
+            get { return this.m_OutputTasks.ToArray(); }
+        }
+
+        /// <summary>
+        /// 画面を閉じずに出した待機画面を出力中として持ちます。処理が終わったら閉じ、出力中から外します。
+        /// </summary>
+        /// <param name="waitDialog">待機画面</param>
+        protected void AddOutputTask(WaitDialog waitDialog)
+        {
+            this.m_OutputTasks.Add(waitDialog);
+            Timer timer = new Timer() { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                if (waitDialog.IsDisposed || waitDialog.DialogResult != DialogResult.None)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    this.m_OutputTasks.Remove(waitDialog);
+                    if (!waitDialog.IsDisposed)
+                    {
+                        waitDialog.Close();
+                        waitDialog.Dispose();
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// PDF を出力します（電子保存するときは出力の後に保存します。この環境の電子保存の代わりは保存先を持ちません）。
+        /// </summary>
+        /// <param name="waitDialog">出力する待機画面</param>
+        protected void OutputPdfIntegration(WaitDialog waitDialog)
+        {
+            using (waitDialog)
+            {
+                waitDialog.ShowDialog(this.MainForm);
+            }
+        }
+
+        /// <summary>帳票の出力を操作ログに書きます。</summary>
+        /// <param name="methodType">出力方法</param>
+        protected void WriteOpelationLog(OutputMethodType methodType)
+        {
+            AccOperationLog.Write(this.ClientInfo.CallerId, new BEOperationLog
+            {
+                Type = OperationLogType.Print,
+                Summary = this.Title + "を出力",
+            });
+        }
+
+        /// <summary>プレビューの画面から印刷を求められたら、プリンターに出力します。</summary>
+        protected void PrintFromPreview()
+        {
+            this.PrepareDocumentHeader(OutputMethodType.Printer);
+            this.ExecuteOutput(this.MainForm, OutputMethodType.Printer);
+        }
+
+        /// <summary>プレビューします。</summary>
+        /// <param name="owner">親の画面</param>
+        public void ShowPreviewDialog(Form owner)
+        {
+            this.PrepareDocumentHeader(OutputMethodType.PreviewDialog);
+            this.ExecuteOutput(owner, OutputMethodType.PreviewDialog);
+        }
+
+        /// <summary>印刷設定の画面を出します。</summary>
+        /// <param name="owner">親の画面</param>
+        public void ShowPrintSettingsDialog(Form owner)
+        {
+            this.PrintSettingsDialog.ShowDialog(owner);
+        }
+
         /// <summary>Excel に出力します。</summary>
         /// <param name="parent">親の画面</param>
         public virtual void ExportExcel(Form parent)
         {
-            this.ExecuteOutput(parent, TORMETO.BaseFramework.OutputMethodType.Excel);
+            this.ExecuteOutput(parent, OutputMethodType.ExcelFile);
         }
 
         /// <summary>テキスト ファイルを作ります。</summary>
         /// <param name="owner">親の画面</param>
         public virtual void CreateTextFile(Form owner)
         {
-            this.ExecuteOutput(owner, TORMETO.BaseFramework.OutputMethodType.TextFile);
+            this.ExecuteOutput(owner, OutputMethodType.TextFile);
+        }
+    }
+
+    /// <summary>
+    /// 待機画面の処理を取り消します。
+    /// </summary>
+    public static class WaitDialogExtension
+    {
+        /// <summary>待機画面の処理を取り消します（処理は次に取り消しを見たとき止まります）。</summary>
+        public static void PerformCancel(this WaitDialog waitDialog)
+        {
+            if (waitDialog.Context != null)
+            {
+                waitDialog.Context.Cancel = true;
+            }
         }
     }
 }

@@ -16,8 +16,16 @@ namespace TORMETO.Pelrinix.Common
         /// <param name="designName">設計書の名前（名前に ExcelDesign を含めば Excel 用）</param>
         public OutputDesignLayout Edit(string callerId, string designName)
         {
-            OutputDesignLayoutBuilder builder = new OutputDesignLayoutBuilder(
-                PelrinixOutputControllerBase.GetDesign(callerId, designName), designName.EndsWith("ExcelDesign"));
+            return this.Edit(new OutputDesignLayoutBuilder(
+                PelrinixOutputControllerBase.GetDesign(callerId, designName), designName.EndsWith("ExcelDesign")));
+        }
+
+        /// <summary>
+        /// コードで組み立てた見栄え情報（残高表など）を直して返します。直し方は設計書から読んだものと同じです。
+        /// </summary>
+        /// <param name="builder">見栄え情報</param>
+        public OutputDesignLayout Edit(OutputDesignLayoutBuilder builder)
+        {
             this.OnEdit(builder);
             this.SetDefaultFont(builder);
             this.SetColumnDigits(builder);

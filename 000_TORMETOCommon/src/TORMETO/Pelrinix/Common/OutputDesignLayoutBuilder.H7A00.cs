@@ -1,0 +1,27 @@
+using TORMETO.OutputTools;
+
+namespace TORMETO.Pelrinix.Common
+{
+    public partial class OutputDesignLayoutBuilder
+    {
+        /// <summary>
+        /// コンストラクタ。空の見栄え情報から、ページ・行・列・色・罫線・項目をコードで組み立てる帳票（残高表など）に使います。
+        /// </summary>
+        protected OutputDesignLayoutBuilder()
+            : this(new OutputDesignLayout(), false)
+        {
+        }
+
+        /// <summary>文字色の種類</summary>
+        public ColorTypeCollection ColorTypes
+        {
+            get { return this.m_Layout.ColorTypes; }
+        }
+
+        /// <summary>罫線の種類</summary>
+        public PenTypeCollection PenTypes
+        {
+            get { return this.m_Layout.PenTypes; }
+        }
+    }
+}
