@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -8,6 +10,9 @@ using TORMETO.BaseFramework.Menu;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Client.Report.Balance;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using TORMETO.OutputTools;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -68,7 +73,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// Opens a balance report from the menu, presses 集計開始 as the user does and returns the rows the view shows
         /// (all selected and copied, tab-separated).
         /// </summary>
-        private static string[] CalculateAndCopy<T>(LauncherHost host, string programId, string callerId) where T : BalanceFormBase
+        private static string[] CalculateAndCopy<T>(LauncherHost host, string programId, string callerId, Action<T> beforeClose = null) where T : BalanceFormBase
         {
             T form = Part008Tests.Launch<T>(host, programId, callerId);
             Application.DoEvents();
@@ -84,6 +89,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
             view.SelectAllRow();
             string[] lines = view.CreateRowCopyText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            beforeClose?.Invoke(form);
             form.Close();
             return lines;
         }
@@ -104,6 +110,36 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Contains("000001", lines[lines.Length - 1]);
                     // carried over 1000, 仮受金 500, 売掛金振替 200, 前受金振替 0, 返金 50, 振替合計 250, 差引残高 1250.
                     Assert.Equal(new[] { "1000", "500", "200", "0", "50", "250", "1250" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                });
+        }
+
+        [Fact]
+        public void H7B00ShowsEachCustomersAdvanceReceiptBalanceAndPrintsItToPdf()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                // 前受金: 000001 had 300 before the period and 700 moved to receivables in it; 000002 received 400 in it.
+                // The 仮受金 of 000002 (7000) is another account and stays out.
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, 20240115, 0, 7001, 0, '000001', 300, NULL, NULL), (2, 1, " + inside + ", 0, 7001, 1, '000001', 100, NULL, NULL)," +
+                " (3, 1, " + inside + ", 0, 7001, 0, '000002', 400, NULL, NULL), (4, 1, " + inside + ", 0, 7000, 0, '000002', 999, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7B00.MainForm>(host, "H7B00", callerId, form =>
+                    {
+                        // 印刷等 → PDF: the output controller the screen uses, its output dialog answered with a PDF file.
+                        BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        var output = new BalanceOutput(form, null, controller.ClientProcessInfo, controller.SysInfo, controller.Condition, controller.Targets);
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixOutputControllerBase).GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(output);
+                        dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                        dialog.DocumentHeader.OutputType = OutputType.Pdf;
+                        dialog.DocumentHeader.FilePath = pdf;
+                        output.Output(form);
+                        Assert.True(File.Exists(pdf) && new FileInfo(pdf).Length > 0);
+                    });
+                    // carried over, 前受金, 売掛金振替, 返金, 振替合計, 差引残高 (000001: 300 - 100; 000002: 400).
+                    Assert.Equal(new[] { "300", "0", "100", "0", "100", "200" }, lines[lines.Length - 2].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                    Assert.Equal(new[] { "0", "400", "0", "0", "0", "400" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
                 });
         }
     }
