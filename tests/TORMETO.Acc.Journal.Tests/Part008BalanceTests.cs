@@ -142,5 +142,52 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { "0", "400", "0", "0", "0", "400" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
                 });
         }
+
+        [Fact]
+        public void H7A00ConditionDialogGroupsTheBalancesByTantousyaAndKeepsTheOutputRange()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 0, 7000, 0, '000001', 500, 'T1', '田中'), (2, 1, " + inside + ", 0, 7000, 0, '000002', 400, 'T2', '鈴木');",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    bool answered = false;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            BalanceConditionDialog dialog = Application.OpenForms.OfType<BalanceConditionDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null || answered)
+                            {
+                                return;
+                            }
+                            answered = true;
+                            // 集計２: 担当者; 出力範囲: 担当者 T1 only.
+                            dialog.BunruiItems.SelectIDBetu = KomokuID.Tantousyamei;
+                            dialog.OutputRange.SelectID1 = KomokuID.Tantousyamei;
+                            dialog.OutputRange.ControlProp.RangeCodeFromCodeText1 = "T1";
+                            dialog.OutputRange.ControlProp.RangeCodeToCodeText1 = "T1";
+                            AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        };
+                        timer.Start();
+                        typeof(BalanceFormBase).GetMethod("ExecuteEditCondition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                        DateTime deadline = DateTime.Now.AddSeconds(30);
+                        while (!controller.Targets.Any() && DateTime.Now < deadline)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                    }
+                    Assert.True(answered);
+                    Assert.Equal(KomokuID.Tantousyamei, controller.Condition.Key2);
+                    Assert.Equal("T1", controller.Condition.Hani1From);
+                    // only 000001 (T1): its row, the tantousya total, the period total.
+                    Assert.Equal("10/000001/500 20/T1/500 40//500", string.Join(" ", controller.Targets.Select(r => (int)r.DataKubun + "/" + (r.TorihikisakiCode ?? r.Key2Code) + "/" + r.SashihikiZandaka.ToString("0"))));
+                    form.Close();
+                });
+        }
     }
 }

@@ -33,6 +33,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
                 panel.Controls.Add(row);
             }
             this.Controls.Add(panel);
+            this.ControlProp.Owner = this;
         }
 
         /// <summary>各段の設定</summary>
