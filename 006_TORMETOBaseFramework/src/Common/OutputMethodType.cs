@@ -66,5 +66,8 @@ namespace TORMETO.BaseFramework
         OutputAndPrint = Printer,
         OutputFile = TextFile,
         OutputPreviewWithPrint = 5000,
+        // H7A00 の名前（別名・別の版の値）
+        [EnumFieldText("PDFファイル")]
+        PDF = PdfFile,
     }
 }

@@ -77,5 +77,12 @@ namespace TORMETO.BaseFramework
         // S4D00 の名前（別名・別の版の値）：表計算への出力、二次利用の出力（どちらも Excel）
         ExportTable = Excel,
         Forwarding = Excel,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>しおり付きの印刷（PDF）。残高表での呼び名</summary>
+        Bookmark = Pdf,
+        /// <summary>Excel への書き出し。残高表での呼び名</summary>
+        Export = Excel,
+        /// <summary>メモリー上への出力（ファイル・画面を通さない）</summary>
+        MemoryStream = 7000,
     }
 }

@@ -92,5 +92,8 @@ namespace TORMETO.OutputTools
         // S4C00 の名前（別名・別の版の値）：共通項目（バナー・紙面）と明細の項目
         Banner = Header,
         Preview = Body,
+        // H7A00 の名前（別名・別の版の値）
+        /// <summary>ページのヘッダ（ページ番号などのヘッダの項目）</summary>
+        PageHeader = Header,
     }
 }

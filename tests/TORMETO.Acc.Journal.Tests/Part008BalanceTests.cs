@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Client.Report.Balance;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using TORMETO.OutputTools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008's balance reports (仮受金・前受金・前払金の残高表, the Balance family of H7A00/H7B00): the balances are
+    /// calculated from the movements of PelrinixKariMaeIdo in a data area of their own.
+    /// </summary>
+    [Collection("Part008b report log-on")]
+    public class Part008BalanceTests
+    {
+        [Fact]
+        public void BalanceCarriesOverAddsTheOccurredAmountsAndTakesOffTransfersAndRefundsPerCustomer()
+        {
+            IntDate today = IntDate.Today;
+            int before = (int)today.AddDays(-40), inside = (int)today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                // 000001: 1000 received before the period, 300 moved to receivables before it; in it 500 received, 200 to receivables,
+                // 100 to advance receipts, 50 refunded. 000002: 400 received in the period. 000003's advance receipt is another account.
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + before + ", 0, 7000, 0, '000001', 1000, 'T1', '田中'), (2, 1, " + before + ", 0, 7000, 1, '000001', 300, 'T1', '田中')," +
+                " (3, 1, " + inside + ", 0, 7000, 0, '000001', 500, 'T1', '田中'), (4, 1, " + inside + ", 0, 7000, 1, '000001', 200, 'T1', '田中')," +
+                " (5, 1, " + inside + ", 0, 7000, 2, '000001', 100, 'T1', '田中'), (6, 1, " + inside + ", 0, 7000, 3, '000001', 50, 'T1', '田中')," +
+                " (7, 1, " + inside + ", 0, 7000, 0, '000002', 400, 'T2', '鈴木'), (8, 1, " + inside + ", 0, 7001, 0, '000003', 999, 'T2', '鈴木');",
+                (callerId, host, pdf) =>
+                {
+                    var condition = new BEBalanceCondition
+                    {
+                        SystemKubun = PelrinixKanApplicationType.Uriage, Kamoku = NSKamokuType.KARIUKE, Key1 = KomokuID.None, Key2 = KomokuID.Tantousyamei,
+                        OrderKey = KomokuID.TorihikisakiCd, CalcDateFrom = today.AddDays(-30), CalcDateTo = today,
+                    };
+                    // DataKubun/customer/A carried over/B occurred/transfer 1/transfer 2/refund/C/A+B-C; 20 is the tantousya total, 40 the period total.
+                    BusinessEntityResult<List<BEBalance>> rows = CPBalanceFactory.Create().CalculateOutput(callerId, condition);
+                    Assert.Equal("10/000001/700/500/200/100/50/350/850 20//700/500/200/100/50/350/850 10/000002/0/400/0/0/0/0/400 20//0/400/0/0/0/0/400 40//700/900/200/100/50/350/1250",
+                        string.Join(" ", rows.Target.Select(r => (int)r.DataKubun + "/" + r.TorihikisakiCode + "/" + r.KurikoshiZandaka.ToString("0") + "/" + r.Hasseigaku.ToString("0") + "/" +
+                            r.Furikae1.ToString("0") + "/" + r.Furikae2.ToString("0") + "/" + r.Henkin.ToString("0") + "/" + r.FurikaeTotal.ToString("0") + "/" + r.SashihikiZandaka.ToString("0"))));
+                    Assert.Equal("田中", rows.Target[1].Key2Mei1);
+
+                    // A key the balance does not hold is refused.
+                    condition.Key1 = KomokuID.Syohincode;
+                    Assert.Equal(BusinessStatus.Error, CPBalanceFactory.Create().CalculateOutput(callerId, condition).Status);
+                });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a balance report from the menu, presses 集計開始 as the user does and returns the rows the view shows
+        /// (all selected and copied, tab-separated).
+        /// </summary>
+        private static string[] CalculateAndCopy<T>(LauncherHost host, string programId, string callerId, Action<T> beforeClose = null) where T : BalanceFormBase
+        {
+            T form = Part008Tests.Launch<T>(host, programId, callerId);
+            Application.DoEvents();
+            BalanceView view = AllControls(form).OfType<BalanceView>().Single();
+            int copied = 0;
+            view.ChangeRecordCount += (sender, e) => copied = e.RecordCount;
+            AllControls(form).OfType<Button>().Single(b => b.Text.StartsWith("集計開始")).PerformClick();
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (copied == 0 && DateTime.Now < deadline)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            view.SelectAllRow();
+            string[] lines = view.CreateRowCopyText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            beforeClose?.Invoke(form);
+            form.Close();
+            return lines;
+        }
+
+        [Fact]
+        public void H7A00ShowsEachCustomersTemporaryReceiptsCarriedOverTransferredAndLeft()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');" +
+                // before the period (from 2024/04/01): 1000 received; in it 500 received, 200 moved to receivables, 50 refunded.
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, 20240115, 0, 7000, 0, '000001', 1000, NULL, NULL), (2, 1, " + inside + ", 0, 7000, 0, '000001', 500, NULL, NULL)," +
+                " (3, 1, " + inside + ", 0, 7000, 1, '000001', 200, NULL, NULL), (4, 1, " + inside + ", 0, 7000, 3, '000001', 50, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    Assert.True(lines.Length >= 1, string.Join(" / ", lines));
+                    Assert.Contains("000001", lines[lines.Length - 1]);
+                    // carried over 1000, 仮受金 500, 売掛金振替 200, 前受金振替 0, 返金 50, 振替合計 250, 差引残高 1250.
+                    Assert.Equal(new[] { "1000", "500", "200", "0", "50", "250", "1250" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                });
+        }
+
+        [Fact]
+        public void H7B00ShowsEachCustomersAdvanceReceiptBalanceAndPrintsItToPdf()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                // 前受金: 000001 had 300 before the period and 700 moved to receivables in it; 000002 received 400 in it.
+                // The 仮受金 of 000002 (7000) is another account and stays out.
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, 20240115, 0, 7001, 0, '000001', 300, NULL, NULL), (2, 1, " + inside + ", 0, 7001, 1, '000001', 100, NULL, NULL)," +
+                " (3, 1, " + inside + ", 0, 7001, 0, '000002', 400, NULL, NULL), (4, 1, " + inside + ", 0, 7000, 0, '000002', 999, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7B00.MainForm>(host, "H7B00", callerId, form =>
+                    {
+                        // 印刷等 → PDF: the output controller the screen uses, its output dialog answered with a PDF file.
+                        BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        var output = new BalanceOutput(form, null, controller.ClientProcessInfo, controller.SysInfo, controller.Condition, controller.Targets);
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixOutputControllerBase).GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(output);
+                        dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                        dialog.DocumentHeader.OutputType = OutputType.Pdf;
+                        dialog.DocumentHeader.FilePath = pdf;
+                        output.Output(form);
+                        Assert.True(File.Exists(pdf) && new FileInfo(pdf).Length > 0);
+                    });
+                    // carried over, 前受金, 売掛金振替, 返金, 振替合計, 差引残高 (000001: 300 - 100; 000002: 400).
+                    Assert.Equal(new[] { "300", "0", "100", "0", "100", "200" }, lines[lines.Length - 2].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                    Assert.Equal(new[] { "0", "400", "0", "0", "0", "400" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                });
+        }
+
+        [Fact]
+        public void H7A00ConditionDialogGroupsTheBalancesByTantousyaAndKeepsTheOutputRange()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 0, 7000, 0, '000001', 500, 'T1', '田中'), (2, 1, " + inside + ", 0, 7000, 0, '000002', 400, 'T2', '鈴木');",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    bool answered = false;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            BalanceConditionDialog dialog = Application.OpenForms.OfType<BalanceConditionDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null || answered)
+                            {
+                                return;
+                            }
+                            answered = true;
+                            // 集計２: 担当者; 出力範囲: 担当者 T1 only.
+                            dialog.BunruiItems.SelectIDBetu = KomokuID.Tantousyamei;
+                            dialog.OutputRange.SelectID1 = KomokuID.Tantousyamei;
+                            dialog.OutputRange.ControlProp.RangeCodeFromCodeText1 = "T1";
+                            dialog.OutputRange.ControlProp.RangeCodeToCodeText1 = "T1";
+                            AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        };
+                        timer.Start();
+                        typeof(BalanceFormBase).GetMethod("ExecuteEditCondition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                        DateTime deadline = DateTime.Now.AddSeconds(30);
+                        while (!controller.Targets.Any() && DateTime.Now < deadline)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                    }
+                    Assert.True(answered);
+                    Assert.Equal(KomokuID.Tantousyamei, controller.Condition.Key2);
+                    Assert.Equal("T1", controller.Condition.Hani1From);
+                    // only 000001 (T1): its row, the tantousya total, the period total.
+                    Assert.Equal("10/000001/500 20/T1/500 40//500", string.Join(" ", controller.Targets.Select(r => (int)r.DataKubun + "/" + (r.TorihikisakiCode ?? r.Key2Code) + "/" + r.SashihikiZandaka.ToString("0"))));
+                    form.Close();
+                });
+        }
+    }
+}
