@@ -10,7 +10,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.Pelrinix.UIParts.Utility;
 using TORMETO.UITools;
 using Enum = System.Enum;
 

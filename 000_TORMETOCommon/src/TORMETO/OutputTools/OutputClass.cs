@@ -89,5 +89,8 @@ namespace TORMETO.OutputTools
         PrintSpec = Body,
         // 一つの項目を段に分けて出す明細（売上行列表）の呼び名
         MultiCell = Body,
+        // H3200 の名前（別名・別の版の値）：見出しの値（Parameter）と明細の列（Column）
+        Parameter = Header,
+        Column = Body,
     }
 }

@@ -110,5 +110,18 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Asshuku = 40,
         MOrder = 41,
         Sonota = 42,
+
+        // H3200 の名前（別名・別の版の値）：受注明細表での呼び名（一般の商品、雑、諸口、値引、記事）と、ほかの版の区分（新しい値）
+        Default = Shohin,
+        SyohinKubun = Shohin,
+        Sep_Normal = Shohin,
+        ZatsuKubun = Zatsu,
+        KoguchiKubun = Service,
+        WaribikiKubun = Nebiki,
+        SethinKubun = Joho,
+        Garally = 6000,
+        Hikazei = 6001,
+        bef_Print = 6002,
+        aft_Print = 6003,
     }
 }

@@ -147,5 +147,8 @@ namespace TORMETO.Pelrinix.ClTools
         ZeropaddingMinusZero,
         ZeropaddingMinusZeroComma,
         ZeropaddingZeroComma,
+        // H3200 の名前（別名・別の版の値）
+        小数点有_符号有 = Decimal,
+        整数_マーク表示 = Integer,
     }
 }

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 受注明細表を計算するビジネスコンポーネントです。受注の明細は受注伝票（PelrinixJuchu）の行です。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH3200 : ContextBoundObject
+    {
+        /// <summary>
+        /// 受注日・納期・受注Noが範囲内の受注の明細を（受注残のみなら出荷し終えていないものだけ）、キー１・キー２の組ごとに
+        /// 伝票ごとに並べます。伝票は見出し（Koumoku）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
+        /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付けます。
+        /// 受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
+        /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEH3200>> CalculateOutput(BEH3200Condition condition)
+        {
+            List<BEH3200> lines = new List<BEH3200>();
+            using (IDataReader reader = new PelrinixJuchuGateway().SelectForList(
+                Day(condition.CalcDateFrom), Day(condition.CalcDateTo), Day(condition.NokiDateFrom), Day(condition.NokiDateTo),
+                condition.OutputOrderType == AcceptOrderType.ZanOnly))
+            {
+                while (reader.Read())
+                {
+                    int denpyoNo = reader.GetInt32(2);
+                    if ((condition.CalcNoFrom != 0 && denpyoNo < condition.CalcNoFrom) || (condition.CalcNoTo != 0 && denpyoNo > condition.CalcNoTo))
+                    {
+                        continue;
+                    }
+                    decimal suryo = reader.GetDecimal(18);
+                    decimal tanka = reader.GetDecimal(20);
+                    decimal kingaku = reader.GetDecimal(21);
+                    decimal zeigaku = reader.GetDecimal(22);
+                    decimal syukasu = reader.GetDecimal(24);
+                    decimal genka = Math.Round(reader.GetDecimal(23) * suryo, 0, MidpointRounding.AwayFromZero);
+                    int noki = TableGateway.FromDBInt(reader, 4);
+                    int lotLimit = TableGateway.FromDBInt(reader, 17);
+                    lines.Add(new BEH3200()
+                    {
+                        DataKubun = BEH3200.DataKubunType.Meisai,
+                        HeaderId = reader.GetInt32(0),
+                        Juchubi = new IntDate(reader.GetInt32(3)),
+                        Noki = noki == 0 ? IntDate.Zero : new IntDate(noki),
+                        TokuisakiCode = TableGateway.FromDBString(reader, 5),
+                        TokuisakiMei1 = TableGateway.FromDBString(reader, 31),
+                        TokuisakiMei2 = TableGateway.FromDBString(reader, 32),
+                        ChokusosakiCode = TableGateway.FromDBString(reader, 6) ?? string.Empty,
+                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, 9),
+                        MasterKubunSyohin = (MasterType)TableGateway.FromDBShort(reader, 9),
+                        SyohinCode = TableGateway.FromDBString(reader, 10),
+                        SyohinMei = TableGateway.FromDBString(reader, 11),
+                        SyohinMei2 = TableGateway.FromDBString(reader, 12),
+                        KikakuKataban = TableGateway.FromDBString(reader, 13),
+                        Color = TableGateway.FromDBString(reader, 14),
+                        Size = TableGateway.FromDBString(reader, 15),
+                        LotNo = TableGateway.FromDBString(reader, 16),
+                        LotLimit = lotLimit == 0 ? IntDate.Zero : new IntDate(lotLimit),
+                        Juchusu = suryo,
+                        SuryoKeta = TableGateway.FromDBShort(reader, 19),
+                        Tanka = tanka,
+                        JuchuKingaku = kingaku,
+                        JunJuchuKingaku = kingaku,
+                        Gokei = kingaku,
+                        SotoZeigaku = zeigaku,
+                        SotoZeiGokei = zeigaku,
+                        ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
+                        ZeikomiKubun = TaxType.Gaikomi,
+                        ZeiCalcOutput = zeigaku == 0m ? ZeiCalcOutputType.None : ZeiCalcOutputType.Sotozei,
+                        Genka = genka,
+                        Ararieki = kingaku - genka,
+                        RiekiRitsu = Ritsu(kingaku - genka, kingaku),
+                        SyukaRuikei = syukasu,
+                        SyukazumiFlag = syukasu >= suryo && suryo != 0m ? ArrivedType.AllDelivered : syukasu != 0m ? ArrivedType.Partial : ArrivedType.None,
+                        JuchuZansu = suryo - syukasu,
+                        JuchuZandaka = Math.Round((suryo - syukasu) * tanka, 0, MidpointRounding.AwayFromZero),
+                        SyohinKomoku1 = reader.GetDecimal(25),
+                        SyohinKomoku2 = reader.GetDecimal(26),
+                        SyohinKomoku3 = reader.GetDecimal(27),
+                        UriageKomoku1 = reader.GetDecimal(28),
+                        UriageKomoku2 = reader.GetDecimal(29),
+                        UriageKomoku3 = reader.GetDecimal(30),
+                        DenpyoNo2 = string.Empty,
+                        ProCode = string.Empty,
+                        Tani = string.Empty,
+                        BumonCode = TableGateway.FromDBString(reader, 7),
+                        TantosyaCode = TableGateway.FromDBString(reader, 8),
+                    });
+                }
+            }
+
+            bool hasKey1 = condition.Key1 != KomokuID.None;
+            bool hasKey2 = condition.Key2 != KomokuID.None;
+            List<BEH3200> rows = new List<BEH3200>();
+            foreach (IGrouping<string, BEH3200> key1 in lines.GroupBy(l => KeyOf(condition.Key1, l)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                string[] k1 = KeyOf(condition.Key1, key1.First());
+                foreach (IGrouping<string, BEH3200> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
+                {
+                    foreach (IGrouping<int, BEH3200> denpyo in key2.GroupBy(l => l.HeaderId))
+                    {
+                        BEH3200 top = denpyo.First();
+                        BEH3200 header = Sum(new BEH3200[0], BEH3200.DataKubunType.Koumoku, k1, top);
+                        rows.Add(header);
+                        foreach (BEH3200 line in denpyo)
+                        {
+                            SetKey1(line, k1);
+                            rows.Add(line);
+                        }
+                        rows.Add(Sum(denpyo, BEH3200.DataKubunType.DenpyoKei, k1, top));
+                        rows.Add(Sum(new BEH3200[0], BEH3200.DataKubunType.DenpyoKeiHosoku, k1, top));
+                    }
+                    if (hasKey2)
+                    {
+                        rows.Add(Sum(key2, BEH3200.DataKubunType.BetsuKei, k1, null));
+                    }
+                }
+                if (hasKey1)
+                {
+                    rows.Add(Sum(key1, BEH3200.DataKubunType.MaiKei, k1, null));
+                }
+            }
+            if (lines.Count > 0)
+            {
+                rows.Add(Sum(lines, BEH3200.DataKubunType.KikanGoukei, new string[3], null));
+            }
+            return new BusinessEntityResult<List<BEH3200>>() { Target = rows };
+        }
+
+        private static int Day(IntDate date)
+        {
+            return date.IsEmpty() ? 0 : (int)date;
+        }
+
+        private static decimal Ritsu(decimal ararieki, decimal kingaku)
+        {
+            return kingaku == 0m ? 0m : Math.Round(ararieki * 100m / kingaku, 1, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
+        private static string[] KeyOf(KomokuID id, BEH3200 l)
+        {
+            switch (id)
+            {
+                case KomokuID.Torihikisaki:
+                case KomokuID.TOKUISAKI:
+                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
+                case KomokuID.Syohin:
+                case KomokuID.SYOHIN:
+                    return new[] { l.SyohinCode, l.SyohinMei, null };
+                case KomokuID.Chokusosaki:
+                case KomokuID.TYOKUSOUSAKI:
+                    return new[] { l.ChokusosakiCode, null, null };
+                case KomokuID.Bumon:
+                case KomokuID.BUMON:
+                    return new[] { l.BumonCode, null, null };
+                case KomokuID.Tantosha:
+                case KomokuID.TANTOSYA:
+                    return new[] { l.TantosyaCode, null, null };
+                case KomokuID.JuchuDate:
+                    return new[] { ((int)l.Juchubi).ToString(), null, null };
+                case KomokuID.LotNo:
+                case KomokuID.LOT_NO:
+                    return new[] { l.LotNo, null, null };
+                default:
+                    return new string[3];
+            }
+        }
+
+        private static void SetKey1(BEH3200 row, string[] k1)
+        {
+            row.Key1Code = k1[0];
+            row.Key1Mei1 = k1[1];
+            row.Key1Mei2 = k1[2];
+        }
+
+        /// <summary>明細を合計した行を作ります。伝票の行（見出し・伝票計）なら伝票の受注日・納期・得意先を写します。</summary>
+        private static BEH3200 Sum(IEnumerable<BEH3200> lines, BEH3200.DataKubunType kubun, string[] k1, BEH3200 denpyo)
+        {
+            List<BEH3200> list = lines.ToList();
+            decimal kingaku = list.Sum(l => l.JuchuKingaku);
+            decimal zeigaku = list.Sum(l => l.SotoZeigaku);
+            decimal genka = list.Sum(l => l.Genka);
+            BEH3200 row = new BEH3200()
+            {
+                DataKubun = kubun,
+                SuryoKeta = list.Count == 0 ? 0 : list.Max(l => l.SuryoKeta),
+                Juchusu = list.Sum(l => l.Juchusu),
+                JuchuKingaku = kingaku,
+                JunJuchuKingaku = kingaku,
+                Gokei = kingaku,
+                SotoZeigaku = zeigaku,
+                SotoZeiGokei = zeigaku,
+                ZeikomiKubun = TaxType.Gaikomi,
+                ZeiCalcOutput = zeigaku == 0m ? ZeiCalcOutputType.None : ZeiCalcOutputType.Sotozei,
+                Genka = genka,
+                Ararieki = kingaku - genka,
+                RiekiRitsu = Ritsu(kingaku - genka, kingaku),
+                JuchuZansu = list.Sum(l => l.JuchuZansu),
+                JuchuZandaka = list.Sum(l => l.JuchuZandaka),
+                SyohinKomoku1 = list.Sum(l => l.SyohinKomoku1),
+                SyohinKomoku2 = list.Sum(l => l.SyohinKomoku2),
+                SyohinKomoku3 = list.Sum(l => l.SyohinKomoku3),
+                UriageKomoku1 = list.Sum(l => l.UriageKomoku1),
+                UriageKomoku2 = list.Sum(l => l.UriageKomoku2),
+                UriageKomoku3 = list.Sum(l => l.UriageKomoku3),
+                DenpyoNo2 = string.Empty,
+                ProCode = string.Empty,
+                ChokusosakiCode = string.Empty,
+            };
+            SetKey1(row, k1);
+            if (denpyo != null)
+            {
+                row.HeaderId = denpyo.HeaderId;
+                row.Juchubi = denpyo.Juchubi;
+                row.Noki = denpyo.Noki;
+                row.TokuisakiCode = denpyo.TokuisakiCode;
+                row.TokuisakiMei1 = denpyo.TokuisakiMei1;
+                row.TokuisakiMei2 = denpyo.TokuisakiMei2;
+                row.ChokusosakiCode = denpyo.ChokusosakiCode;
+            }
+            return row;
+        }
+    }
+}
