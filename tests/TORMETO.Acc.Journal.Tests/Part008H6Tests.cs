@@ -57,6 +57,7 @@ namespace TORMETO.Acc.Journal.Tests
                     // the key-2 and period totals are shown once 合計 is on; the detail lines always
                     Assert.Equal(3, shown.Count(r => r.DataKubun == BEH3200.DataKubunType.Others));
                     Assert.Equal(7600m, shown.Single(r => r.DataKubun == BEH3200.DataKubunType.PeriodTotal).JuchuKingaku);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }

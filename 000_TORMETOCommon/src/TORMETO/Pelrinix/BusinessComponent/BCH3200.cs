@@ -49,6 +49,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         DataKubun = BEH3200.DataKubunType.Meisai,
                         HeaderId = reader.GetInt32(0),
+                        JuchuNo = denpyoNo,
                         Juchubi = new IntDate(reader.GetInt32(3)),
                         Noki = noki == 0 ? IntDate.Zero : new IntDate(noki),
                         TokuisakiCode = TableGateway.FromDBString(reader, 5),
@@ -113,6 +114,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         rows.Add(header);
                         foreach (BEH3200 line in denpyo)
                         {
+                            line.IsFirstMeisai = line == top;
                             SetKey1(line, k1);
                             rows.Add(line);
                         }
@@ -221,6 +223,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             if (denpyo != null)
             {
                 row.HeaderId = denpyo.HeaderId;
+                row.JuchuNo = denpyo.JuchuNo;
                 row.Juchubi = denpyo.Juchubi;
                 row.Noki = denpyo.Noki;
                 row.TokuisakiCode = denpyo.TokuisakiCode;

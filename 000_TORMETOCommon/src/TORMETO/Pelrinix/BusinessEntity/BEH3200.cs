@@ -53,11 +53,31 @@ namespace TORMETO.Pelrinix.BusinessEntity
             PeriodTotalTaxRatePerTax = KikanGoukeiZeiRitsuUchiwake,
             PeriodTotalTaxRatePerPriceTax = KikanGoukeiZeiRitsuUchiwakeZei,
 
-            // 印刷（出力ドキュメント）での行の呼び名
-            Detail,
+            // 印刷（H3200OutputDocumentBase）での呼び名：見出し（HeaderRow_Key2）、明細（Detail）、伝票計（TotalRow_Denpyo…）、
+            // キー２の計（TotalRow_Key2…）、キー１の計（TotalRow_Key1…）、期間合計（TotalRow_Kikan…）。…Zeikomi は税の行、2/Kikan は税率内訳の行
+            HeaderRow_Key2 = Koumoku,
+            Detail = Meisai,
+            TotalRow_Denpyo = DenpyoKei,
+            TotalRow_DenpyoZeikomi = DenpyoKeiZei,
+            TotalRow_Denpyo2 = DenpyoKeiZeiRitsuUchiwake,
+            TotalRow_Denpyo2Zeikomi = DenpyoKeiZeiRitsuUchiwakeZei,
+            TotalRow_Denpyo2Kikan = DenpyoKeiHosoku,
+            TotalRow_Key2 = BetsuKei,
+            TotalRow_Key2Kikan = BetsuKeiZeiRitsuUchiwake,
+            TotalRow_Key2Zeikomi = BetsuKeiZei,
+            TotalRow_Key2Zeikomi2 = BetsuKeiZeiRitsuUchiwakeZei,
+            TotalRow_Key1 = MaiKei,
+            TotalRow_Key1Kikan = MaiKeiZeiRitsuUchiwake,
+            TotalRow_Key1Zeikomi = MaiKeiZei,
+            TotalRow_Key1Zeikomi2 = MaiKeiZeiRitsuUchiwakeZei,
+            TotalRow_Kikan = KikanGoukei,
+            TotalRow_KikanZeikomi = KikanGoukeiZeiRitsuUchiwake,
+            TotalRow_KikanZeikomi2 = KikanGoukeiZei,
+            TotalRow_KikanZeikomi3 = KikanGoukeiZeiRitsuUchiwakeZei,
+
+            // 印刷（得意先別・商品別の出力ドキュメント）での行の呼び名
             Goukei1,
             Goukei2,
-            HeaderRow_Key2,
             Honbu,
             Key1,
             Key1Goukei,
@@ -72,23 +92,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             MasterGokeiKingaku,
             MeisaiGokei,
             Paging,
-            TotalRow_Denpyo,
-            TotalRow_Denpyo2,
-            TotalRow_Denpyo2Kikan,
-            TotalRow_Denpyo2Zeikomi,
-            TotalRow_DenpyoZeikomi,
-            TotalRow_Key1,
-            TotalRow_Key1Kikan,
-            TotalRow_Key1Zeikomi,
-            TotalRow_Key1Zeikomi2,
-            TotalRow_Key2,
-            TotalRow_Key2Kikan,
-            TotalRow_Key2Zeikomi,
-            TotalRow_Key2Zeikomi2,
-            TotalRow_Kikan,
-            TotalRow_KikanZeikomi,
-            TotalRow_KikanZeikomi2,
-            TotalRow_KikanZeikomi3,
         }
 
         public int AitesakiId { get; set; }
@@ -146,6 +149,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsTopTotal { get; set; }
 
         public decimal JuchuKingaku { get; set; }
+
+        public int JuchuNo { get; set; }
 
         public decimal JuchuZandaka { get; set; }
 

@@ -35,7 +35,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsBmnTan { get; set; }
 
-        public bool IsCalcDateEmpty { get; set; }
+        /// <summary>受注日の指定がなければ true</summary>
+        public bool IsCalcDateEmpty
+        {
+            get { return this.CalcDateFrom.IsEmpty() && this.CalcDateTo.IsEmpty(); }
+        }
 
         public bool IsColor { get; set; }
 
@@ -69,7 +73,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsNMark { get; set; }
 
-        public bool IsNokiDateEmpty { get; set; }
+        /// <summary>納期の指定がなければ true</summary>
+        public bool IsNokiDateEmpty
+        {
+            get { return this.NokiDateFrom.IsEmpty() && this.NokiDateTo.IsEmpty(); }
+        }
 
         public bool IsProject { get; set; }
 
