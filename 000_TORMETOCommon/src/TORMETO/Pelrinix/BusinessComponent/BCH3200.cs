@@ -18,8 +18,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 受注日・納期・受注Noが範囲内の受注の明細を（受注残のみなら出荷し終えていないものだけ）、キー１・キー２の組ごとに
         /// 伝票ごとに並べます。伝票は見出し（Koumoku）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
-        /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付けます。
-        /// 受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
+        /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付け、どの計にも続けて税率ごとの内訳（…ZeiRitsuUchiwake）を付けます。
+        /// 税率は明細の税額÷税抜金額の百分率です。受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
         /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -119,21 +119,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             rows.Add(line);
                         }
                         rows.Add(Sum(denpyo, BEH3200.DataKubunType.DenpyoKei, k1, top));
+                        rows.AddRange(ByRate(denpyo, BEH3200.DataKubunType.DenpyoKeiZeiRitsuUchiwake, k1, top));
                         rows.Add(Sum(new BEH3200[0], BEH3200.DataKubunType.DenpyoKeiHosoku, k1, top));
                     }
                     if (hasKey2)
                     {
                         rows.Add(Sum(key2, BEH3200.DataKubunType.BetsuKei, k1, null));
+                        rows.AddRange(ByRate(key2, BEH3200.DataKubunType.BetsuKeiZeiRitsuUchiwake, k1, null));
                     }
                 }
                 if (hasKey1)
                 {
                     rows.Add(Sum(key1, BEH3200.DataKubunType.MaiKei, k1, null));
+                    rows.AddRange(ByRate(key1, BEH3200.DataKubunType.MaiKeiZeiRitsuUchiwake, k1, null));
                 }
             }
             if (lines.Count > 0)
             {
                 rows.Add(Sum(lines, BEH3200.DataKubunType.KikanGoukei, new string[3], null));
+                rows.AddRange(ByRate(lines, BEH3200.DataKubunType.KikanGoukeiZeiRitsuUchiwake, new string[3], null));
             }
             return new BusinessEntityResult<List<BEH3200>>() { Target = rows };
         }
@@ -183,6 +187,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.Key1Code = k1[0];
             row.Key1Mei1 = k1[1];
             row.Key1Mei2 = k1[2];
+        }
+
+        /// <summary>
+        /// 計の税率内訳の行を、税率の高い順に税率ごとに作ります（先頭の行は IsTopTotal）。画面・印刷は条件（税率・税率別内訳）で出し分けます。
+        /// </summary>
+        private static IEnumerable<BEH3200> ByRate(IEnumerable<BEH3200> lines, BEH3200.DataKubunType kubun, string[] k1, BEH3200 denpyo)
+        {
+            bool top = true;
+            foreach (IGrouping<decimal, BEH3200> rate in lines.GroupBy(l => l.ZeiRitsu).OrderByDescending(g => g.Key))
+            {
+                BEH3200 row = Sum(rate, kubun, k1, denpyo);
+                row.ZeiRitsu = rate.Key;
+                row.IsTopTotal = top;
+                top = false;
+                yield return row;
+            }
         }
 
         /// <summary>明細を合計した行を作ります。伝票の行（見出し・伝票計）なら伝票の受注日・納期・得意先を写します。</summary>
