@@ -95,5 +95,8 @@ namespace TORMETO.OutputTools
         // H7A00 の名前（別名・別の版の値）
         /// <summary>ページのヘッダ（ページ番号などのヘッダの項目）</summary>
         PageHeader = Header,
+        // H3200 の名前（別名・別の版の値）：見出しの値（Parameter）と明細の列（Column）
+        Parameter = Header,
+        Column = Body,
     }
 }

@@ -151,5 +151,8 @@ namespace TORMETO.Pelrinix.ClTools
         数量 = Suryo,
         金額 = Kingaku,
         構成比 = Ritsu,
+        // H3200 の名前（別名・別の版の値）
+        小数点有_符号有 = Decimal,
+        整数_マーク表示 = Integer,
     }
 }
