@@ -959,6 +959,13 @@ namespace TORMETO.Acc.BusinessEntity
         ModifyInError = 191,
         Modifying = 192,
         Normal = 193,
+        // N810 の名前（別名・別の版の値）
+        Fix = Modifiable,
+        PreConfirmation = 2000,
+        AsyncRegistering = 2001,
+        AsyncLauching = 2002,
+        WaitingNextDelete = 2003,
+        WaitingFirstSave = 2004,
     }
 
     /// <summary>ソート順</summary>

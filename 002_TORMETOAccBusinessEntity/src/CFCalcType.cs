@@ -18,5 +18,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Half = InDirect,
         DirectCalc = Direct,
         IndirectCalc = InDirect,
+        // N810 の名前（別名・別の版の値）
+        Value = Direct,
+        AdjustableValue = InDirect,
     }
 }

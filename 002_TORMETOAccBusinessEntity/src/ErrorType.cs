@@ -534,5 +534,8 @@ namespace TORMETO.Acc.BusinessEntity
         UniqueError = CodeUnique,
         SoftExclusiveErrorWithMessage = Lock,
         Normal = 132,
+        // N810 の名前（別名・別の版の値）
+        UnMatch = 2000,
+        Find = 2001,
     }
 }

@@ -255,5 +255,8 @@ namespace TORMETO.Acc.BusinessEntity
         EDocLinkChangeLinkDetailId = 211,
         EDocLinkGet = 212,
         InputSlipData = 213,
+        // N810 の名前（別名・別の版の値）
+        Journal = 2000,
+        Reference = Get,
     }
 }

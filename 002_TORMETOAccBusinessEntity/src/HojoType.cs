@@ -28,5 +28,7 @@ namespace TORMETO.Acc.BusinessEntity
         Sho2 = Sho,
         // 004b (A160): 他の版の名前
         枝番 = Cyu,
+        // N810 の名前（別名・別の版の値）
+        All = 2000,
     }
 }

@@ -132,6 +132,8 @@ namespace TORMETO.Acc.BusinessEntity
         Sale = 37,
         Was = 38,
         Work = 39,
+        // N810 の名前（別名・別の版の値）
+        JournalSlip = Kokuyo,
     }
 
     /// <summary>

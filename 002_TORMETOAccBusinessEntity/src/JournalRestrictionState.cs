@@ -22,5 +22,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 別の版の名前（A210）
         OnlyAfterDays = 3,
         OnlyPeriodDays = 4,
+        // N810 の名前（別名・別の版の値）
+        Both = OnlyAfterDays,
+        Start = OnlyPeriodDays,
     }
 }

@@ -53,5 +53,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kaikei = Accounting,
         SirushitokanrikakuIedaiYosan = 33,
         SirushitokanrikakuKikanYosan = 34,
+        // N810 の名前（別名・別の版の値）
+        RND = 2000,
+        All = 2001,
     }
 }

@@ -8,6 +8,7 @@ using TORMETO.Acc.UIParts.Label;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.UITools;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

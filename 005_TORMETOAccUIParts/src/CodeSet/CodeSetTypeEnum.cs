@@ -93,6 +93,8 @@ namespace TORMETO.Acc.UIParts.CodeSet
         AD = AllocationBasis,
         Szzzb = AllocationBasis,
         AW = AllocationPattern,
+        // N810 の名前（別名・別の版の値）
+        会計区分 = Mgr,
 
     }
 }

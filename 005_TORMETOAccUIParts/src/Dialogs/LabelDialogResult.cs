@@ -25,5 +25,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Changed = Update, Deleted = Delete,
         // 別の版の名前（A210）
         CancelAndDelete = 3,
+        // N810 の名前（別名・別の版の値）
+        Ok = Update,
     }
 }

@@ -35,5 +35,7 @@ namespace TORMETO.Acc.UIParts.Label
         KmkInputLock = EditModeLocked,
         // 別の版の名前（A210）
         OriginalRegist = 102,
+        // N810 の名前（別名・別の版の値）
+        Deleted = Delete,
     }
 }

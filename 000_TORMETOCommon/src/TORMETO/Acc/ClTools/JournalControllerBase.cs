@@ -14,7 +14,7 @@ namespace TORMETO.Acc.ClTools
     /// （Create / Modify / Erase / LockCore / UnLockCore / CreateInitialEntity）で行います。
     /// </summary>
     /// <typeparam name="T">仕訳の画面が編集する伝票のエンティティ</typeparam>
-    public abstract class JournalControllerBase<T> : JournalControllerCore where T : class, new()
+    public abstract partial class JournalControllerBase<T> : JournalControllerCore where T : class, new()
     {
         private readonly JournalCommonClientBase m_MainForm;
 
