@@ -30,5 +30,7 @@ namespace TORMETO.Acc.BusinessEntity
         枝番 = Cyu,
         // A260 の名前（別名・別の版の値）
         AnyMeanNoSum = Hojo, AnyMeanSum = Cyu,
+        // N810 の名前（別名・別の版の値）
+        All = 2000,
     }
 }

@@ -56,5 +56,8 @@ namespace TORMETO.Acc.BusinessEntity
         // NH30 の名前（別名・別の版の値）
         Npc = 5000,
         DesktopCloud = 5001,
+        // N810 の名前（別名・別の版の値）
+        RND = 2000,
+        All = 2001,
     }
 }
