@@ -959,6 +959,12 @@ namespace TORMETO.Acc.BusinessEntity
         ModifyInError = 191,
         Modifying = 192,
         Normal = 193,
+        // AI40 の名前（別名・別の版の値）
+        Adding = New, Editting = Modifying,
+        /// <summary>伝票操作後</summary>
+        Afterword = 3000,
+        /// <summary>伝票複写後</summary>
+        Copied = 3001,
     }
 
     /// <summary>ソート順</summary>
@@ -997,6 +1003,8 @@ namespace TORMETO.Acc.BusinessEntity
         None = 0,
         Period = JournalDate,
         Input = InpDate,
+        // AI40 の名前（別名・別の版の値）
+        Occur = DealDate, Import = ImportDate,
     }
 
     /// <summary>会計日進捗モード</summary>

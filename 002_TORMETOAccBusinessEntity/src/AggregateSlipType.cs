@@ -20,6 +20,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 結合識別番号、相手コード単位に集約する
         /// </summary>
-        VoucherNumber = 2
+        VoucherNumber = 2,
+        // AI40 の名前（別名・別の版の値）
+        None = NotAggregate, DealDataDate = DealDate, DealDataNumber = VoucherNumber,
     }
 }

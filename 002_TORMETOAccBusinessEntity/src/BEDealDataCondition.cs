@@ -231,6 +231,13 @@ namespace TORMETO.Acc.BusinessEntity
             Transferred = Finish,
             /// <summary>転送中（未発生の別名）</summary>
             Transferring = Transfer,
+            // AI40 の名前（別名・別の版の値）
+            /// <summary>転送する（状態 未転送）</summary>
+            Yet = NotTransfer,
+            /// <summary>転送しない（状態 転送中）</summary>
+            Off = Transferring,
+            /// <summary>転送済み</summary>
+            On = Finish,
         }
         /// <summary>
         /// 取込連携元区分
@@ -260,6 +267,8 @@ namespace TORMETO.Acc.BusinessEntity
             InputAssist = 16,
             /// <summary>銀行取込（取込元 BankDataAiCheckUp / BankDataBalanceAccount）</summary>
             BankImport = 32,
+            // AI40 の名前（別名・別の版の値）
+            General = Text, UBL2 = ElectronicInvoice, HubEDOC = eDOC,
         }
 
         /// <summary>

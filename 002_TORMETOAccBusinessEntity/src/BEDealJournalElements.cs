@@ -28,6 +28,8 @@ namespace TORMETO.Acc.BusinessEntity
             Match,
             Debit = Main,
             Credit = Match,
+            // AI40 の名前（別名・別の版の値）
+            main = Main, match = Match,
         }
 
         #region コンストラクタ

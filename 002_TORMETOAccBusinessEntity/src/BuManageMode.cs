@@ -64,6 +64,8 @@ namespace TORMETO.Acc.BusinessEntity {
         // AB61
         When = NotManage, Used = AllKmk, Mixed = PLKmk, 使用しない = NotManage, 口座_相手ともに = AllKmk, 口座のみ = PLKmk,
         Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
+        // AI40 の名前（別名・別の版の値）
+        BS = PLKmk, DeemedManage = PLKmk, Disused = NotManage, NotUsed = NotManage,
     }
 
 }

@@ -7,5 +7,7 @@ namespace TORMETO.Acc.BusinessEntity {
         DealDate = 0,
         /// <summary>元伝票と同じ日付</summary>
         AnyDate = 1,
+	    // AI40 の名前（別名・別の版の値）
+	    DealDataDate = DealDate,
 	}
 }

@@ -22,5 +22,9 @@ namespace TORMETO.Acc.BusinessEntity {
         EInvoiceBalanceAccount = 6,
         /// <summary>入力支援</summary>
         InputAssist = 7,
+        // AI40 の名前（別名・別の版の値）
+        GenericData = Text, DigitalInvoice = ElectronicInvoice, TORMETOHubeDoc = eDOC,
+        /// <summary>汎用データまたはeDOC</summary>
+        GenericDataOrEdoc = 3000,
     }
 }

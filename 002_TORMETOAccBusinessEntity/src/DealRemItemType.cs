@@ -13,7 +13,8 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>文字列</summary>
         String,
-
+        // AI40 の名前（別名・別の版の値）
+        Item_Text = DealItem,
     }
 
 }

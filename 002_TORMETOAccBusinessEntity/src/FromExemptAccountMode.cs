@@ -10,6 +10,8 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("入力時に自動計算")]
         Auto = 0,
         [EnumFieldText("手動で調整")]
-        Manual = 1
+        Manual = 1,
+        // AI40 の名前（別名・別の版の値）
+        Checked = Manual,
     }
 }

@@ -43,6 +43,8 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 14,
         Pay = 15,
         Settlement = 16,
+        // AI40 の名前（別名・別の版の値）
+        Do = Bu, Receipt = BuGroup, Expenditure = Mgr, NoInput = None,
     }
 
     /// <summary>

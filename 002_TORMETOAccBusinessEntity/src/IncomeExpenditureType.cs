@@ -14,6 +14,8 @@ namespace TORMETO.Acc.BusinessEntity
         Income,
 
         /// <summary>支出科目</summary>
-        Expenditure
+        Expenditure,
+        // AI40 の名前（別名・別の版の値）
+        Receipt = Income, Payment = Expenditure,
     }
 }

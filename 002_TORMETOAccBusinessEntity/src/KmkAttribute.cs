@@ -2464,6 +2464,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別の版の値）
         CustomAccount = 0x1000,
         SubjectTo = 仕訳使用可,
+        // AI40 の名前（別名・別の版の値）
+        Journal = 仕訳使用可, NoDrCr = 貸借区分変更可,
     }
 
     #endregion
@@ -2499,6 +2501,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別名・別の版の値）
         UpperKmk = Level1,
         UserKmkAddon = None,
+        // AI40 の名前（別名・別の版の値）
+        Group = None,
     }
 
     #endregion
@@ -3246,6 +3250,12 @@ namespace TORMETO.Acc.BusinessEntity
         /// 受取税科目
         /// </summary>
         TaxReceived = 9,
+        // AI40 の名前（別名・別の版の値）
+        KariBarai = TaxPaid, Tax_Payment = TaxPaid, Vatexmt = TaxPaid, KariUke = TaxReceived, Tax_Receipt = TaxReceived, Vatinc = TaxReceived,
+        /// <summary>入金科目</summary>
+        Deposit = 3000,
+        /// <summary>出金科目</summary>
+        Withdrawal = 3001,
     }
 
     #endregion
@@ -3539,6 +3549,10 @@ namespace TORMETO.Acc.BusinessEntity
         ReferenceOnly = Reference,
         Internal = 3,
         Lock10Percent = 4,
+        // AI40 の名前（別名・別の版の値）
+        Available = None, Lock1 = None, Off = None, Lock3 = Reference,
+        /// <summary>すべての項目を入力できない</summary>
+        AllDegital = 3000,
     }
 
     #endregion
@@ -3668,6 +3682,8 @@ namespace TORMETO.Acc.BusinessEntity
         Multi = 8,
         One = 9,
         Select = Mgr,
+        // AI40 の名前（別名・別の版の値）
+        All = None,
     }
 
     #endregion

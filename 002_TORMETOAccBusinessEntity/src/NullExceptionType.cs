@@ -25,5 +25,7 @@ namespace TORMETO.Acc.BusinessEntity
         ParameterIllegal = ArgumentNull,
         Argument = ArgumentNull, ArgumentNullException = ArgumentNull, ParameterIsNull = ArgumentNull, ParameterNull = ArgumentNull,
         NullReference = Other, VariableIsNull = Other, InvalidOperation = Other, InvalidCondition = Other, IndexOutRange = Other,
+        // AI40 の名前（別名・別の版の値）
+        EmptyAndNull = ArgumentNull,
     }
 }

@@ -14,5 +14,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// 再取得
 		/// </summary>
 		Refresh,
+	    // AI40 の名前（別名・別の版の値）
+	    /// <summary>条件画面</summary>
+	    Condition = 3000,
 	}
 }

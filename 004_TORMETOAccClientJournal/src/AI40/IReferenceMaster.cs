@@ -81,7 +81,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// <param name="kmkId">km_mstPK</param>
 		/// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
 		/// <returns>科目のBEMGenaralClass</returns>
-		TORMETO.Acc.BusinessEntity.BEKmk GetKmk(int kmkId, bool isGetLockedItem);
+		TORMETO.Acc.BusinessEntity.BEKmk GetKmk(int kmkId, bool isGetLockedItem = true);
 		/// <summary>
 		/// 科目マスタを返します。
 		/// </summary>
@@ -96,7 +96,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// <param name="hojoId">hj_mstPK</param>
 		/// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
 		/// <returns>科目のBEMGenaralClass</returns>
-		TORMETO.Acc.BusinessEntity.BEHojoSimple GetHojo(int kmkId, int hojoId, bool isGetLockedItem);
+		TORMETO.Acc.BusinessEntity.BEHojoSimple GetHojo(int kmkId, int hojoId, bool isGetLockedItem = true);
 		/// <summary>
 		/// 補助科目マスタを返します。
 		/// </summary>
@@ -112,7 +112,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// <param name="cyuId">ch_mstPK</param>
 		/// <param name="isGetLockedItem">ロックしている行を取得するならば true, それ以外は false。</param>
 		/// <returns>科目のBEMGenaralClass</returns>
-		TORMETO.Acc.BusinessEntity.BEHojoSimple GetSho(int cyuId, int ShoId, bool isGetLockedItem);
+		TORMETO.Acc.BusinessEntity.BEHojoSimple GetSho(int cyuId, int ShoId, bool isGetLockedItem = true);
 
 		/// <summary>
 		/// 中科目マスタを返します。

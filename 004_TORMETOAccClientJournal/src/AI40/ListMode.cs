@@ -16,5 +16,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// 重複データ一覧
 		/// </summary>
 		DuplicateData,
+	    // AI40 の名前（別名・別の版の値）
+	    DealData = DataList, Normal = DataList, DateFilter = DataList, List = DataList, ShiwakeData = DataList,
 	}
 }

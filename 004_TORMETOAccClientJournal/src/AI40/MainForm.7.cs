@@ -353,7 +353,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             int i = ViewList.SelectedArea.Top;
             for(; i < ViewList.SelectedArea.Bottom; i++)
             {
-                if(ViewList.Rows[i].Columns[0].Cells[0].Enabled && ! ViewList.Rows[i].Columns[0].Cells[0].ReadOnly.Value)
+                if(ViewList.Rows[i].Columns[0].Cells[0].Enabled && ! ViewList.Rows[i].Columns[0].Cells[0].ReadOnly)
                 {
                     check = (bool) ViewList.GetCellValue(i, "CellCheckBox");
                     break;
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // Only a cell that is both disabled and read-only is skipped. Every other case updates
             // the cell, the document and the counter together, keeping m_CheckCount in step.
             if(! ViewList.Rows[index].Columns[0].Cells[0].Enabled 
-               && ViewList.Rows[index].Columns[0].Cells[0].ReadOnly.Value)
+               && ViewList.Rows[index].Columns[0].Cells[0].ReadOnly)
             {
                 return;
             }

@@ -401,12 +401,12 @@ namespace TORMETO.Acc.Client.Journal.AI40
             stampIndex++;
 
             // インボイスロック情報スタンプ
-            stamp.Add(Properties.Resources.EInvoice_List);
+            stamp.Add(Journal.Properties.Resources.EInvoice_List);
             this.m_InvoiceStampIndex = stampIndex;
             stampIndex++;
 
             // 二重入力チェック警告スタンプ
-            stamp.Add(Properties.Resources.List_警告);
+            stamp.Add(Journal.Properties.Resources.List_警告);
             m_DuplicateStampIndex = stampIndex;
             stampIndex++;
 

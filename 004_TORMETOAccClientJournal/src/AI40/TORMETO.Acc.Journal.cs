@@ -35,17 +35,17 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				{
 					return;
 				}
-				if (!base.Controller.ShowBuGroupSettingDialog(this, clientInfo, referenceMaster))
+				if (!this.Controller.ShowBuGroupSettingDialog(this, clientInfo, referenceMaster))
 				{
 					return;
 				}
 				this.ViewList.Focus();
 				//下段(明細情報)のリストをすべて削除
-				base.Controller.InputSlipDataListDictionary = new Dictionary<int, List<BEDealReceivedJournal>>();
+				this.Controller.InputSlipDataListDictionary = new Dictionary<int, List<BEDealReceivedJournal>>();
 			}
 			else
 			{
-				if (!base.Controller.ShowBuGroupSettingDialog(this, clientInfo, referenceMaster))
+				if (!this.Controller.ShowBuGroupSettingDialog(this, clientInfo, referenceMaster))
 				{
 					return;
 				}

@@ -216,7 +216,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                         // HojoId is non-zero here because zero returned just above; the lookup is
                         // called with true, and its result is used without a null check.
-                        BEHojo drHojo = referenceMaster.GetHojo(target.MainElements.KmkId, target.MainElements.HojoId, true);
+                        BEHojoSimple drHojo = referenceMaster.GetHojo(target.MainElements.KmkId, target.MainElements.HojoId, true);
                         if (drHojo.ShoCount > 0)
                         {
                             if (target.MainElements.ShoId == 0)
@@ -251,7 +251,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                     // HojoId is non-zero here because zero already returned the CyuCodeMatch
                     // result.
-                    BEHojo crHojo = referenceMaster.GetHojo(target.MatchElements.KmkId, target.MatchElements.HojoId, true);
+                    BEHojoSimple crHojo = referenceMaster.GetHojo(target.MatchElements.KmkId, target.MatchElements.HojoId, true);
                     if (crHojo.ShoCount > 0)
                     {
                         if (target.MatchElements.ShoId == 0)

@@ -31,6 +31,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
         BuCalcType = 19,
         OutputMoneyType = 20,
         /// <summary>伝票の並び順（伝票検索）</summary>
-        InputSlipOrder = 21
+        InputSlipOrder = 21,
+        // AI40 の名前（別名・別の版の値）
+        /// <summary>仕訳集約区分</summary>
+        AggregateSlipType = 3000,
+        /// <summary>伝票日付の設定区分</summary>
+        CreateSlipDateType = 3001,
     }
 }

@@ -30,7 +30,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <param name="initialBu">いまの初期設定（ないときは null）</param>
         /// <param name="buList">事業</param>
         /// <param name="clientProcess">IClientProcess</param>
-        public AccInitInputBuSettingDialog(int areaUserId, BEComp comp, BEMgr mgr, BEInitialBu initialBu, List<BEBu> buList, IClientProcess clientProcess)
+        public AccInitInputBuSettingDialog(int areaUserId, BEComp comp, BEMgr mgr, BEInitialBu initialBu, IEnumerable<BEBu> buList, IClientProcess clientProcess)
         {
             m_AreaUserId = areaUserId;
             m_Mgr = mgr;

@@ -63,15 +63,15 @@ namespace TORMETO.Acc.UIParts.Dialogs
         }
 
         /// <summary>拡張の一覧の項目が属する科目です（風止め・科目属性グループの絞り込みに使います）。</summary>
-        public void UpdateKmk(List<BEKmk> kmkList)
+        public void UpdateKmk(IEnumerable<BEKmk> kmkList)
         {
-            m_ExtensionKmks = (kmkList ?? new List<BEKmk>()).GroupBy(kmk => kmk.Id).ToDictionary(group => group.Key, group => group.First());
+            m_ExtensionKmks = (kmkList ?? Enumerable.Empty<BEKmk>()).GroupBy(kmk => kmk.Id).ToDictionary(group => group.Key, group => group.First());
         }
 
         /// <summary>科目属性グループで一覧を絞り込めるようにします（先頭は「すべて」）。</summary>
-        public void UpdateKmkFilter(List<BEKmkAttributeGroup> kmkAttributeGroupList)
+        public void UpdateKmkFilter(IEnumerable<BEKmkAttributeGroup> kmkAttributeGroupList)
         {
-            m_KmkFilterGroups = kmkAttributeGroupList ?? new List<BEKmkAttributeGroup>();
+            m_KmkFilterGroups = kmkAttributeGroupList == null ? new List<BEKmkAttributeGroup>() : kmkAttributeGroupList.ToList();
             m_SelectedKmkFilterGroup = null;
             this.FilterItems = new List<string> { "すべて" };
             this.FilterItems.AddRange(m_KmkFilterGroups.Select(group => group.Name));

@@ -50,5 +50,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Invalid = None, KmkHojo = Hojo, KmkHojoCyu = Cyu, KmkHojoCyuSho = Sho,
         // AB61: kinds of another version with no counterpart here
         TaxClass = 100, Rem = 101,
+        // AI40 の名前（別名・別の版の値）
+        KmkEntity = Kmk, DaiHojoEntity = Hojo, ChuhojoEntity = Cyu, ShohojoEntity = Sho,
     }
 }

@@ -27,5 +27,11 @@ namespace TORMETO.BaseFramework
         {
             return value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
         }
+
+        /// <summary>和暦の書式（IntDate.ToWarekiString と同じ）で日付を文字列にします。</summary>
+        public static string ToWarekiString(this DateTime value, string format)
+        {
+            return new IntDate(value).ToWarekiString(format);
+        }
     }
 }

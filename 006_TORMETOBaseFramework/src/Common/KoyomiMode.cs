@@ -18,5 +18,7 @@ namespace TORMETO.BaseFramework
         SeirekiMode = Seireki, Japanese = Wareki, JPN = Wareki,
         // 別の版の名前（A210）
         Kaikei = 3,
+        // AI40 の名前（別名・別の版の値）
+        Koki = Wareki,
     }
 }

@@ -75,5 +75,8 @@ namespace TORMETO.BaseFramework
         Print = Report,
         // 過年度実績（N150）
         ModifyPastZan = Modify, CompManage = Configure,
+        // AI40 の名前（別名・別の版の値）
+        /// <summary>取り込み・書き出し</summary>
+        ImportExport = 3000,
     }
 }

@@ -66,5 +66,11 @@ namespace TORMETO.BaseFramework
         taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,
         Incomplete = None, OutOfTax = None,
         NULL = NoAssign, Unset = NoAssign,
+        // AI40 の名前（別名・別の版の値）
+        TaxExcluded = Out, ExcTax = Out, OutSide = Out, Remove = Out, TaxRemoved = Out, Detaching = Out,
+        TaxIncluded = In, InSide = In, Discount = In,
+        UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
+        /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
+        TaxInLine = 3000,
     }
 }

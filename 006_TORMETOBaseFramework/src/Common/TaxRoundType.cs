@@ -28,5 +28,7 @@ namespace TORMETO.BaseFramework
         Setting = NoAssign,
         // 別の版の名前（A210）
         Common = NoAssign,
+        // AI40 の名前（別名・別の版の値）
+        UndefinedNone = NoAssign,
     }
 }

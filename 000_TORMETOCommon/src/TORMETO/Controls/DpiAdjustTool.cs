@@ -13,6 +13,18 @@ namespace TORMETO.Controls
             get { return SystemInformation.HorizontalScrollBarHeight; }
         }
 
+        /// <summary>垂直スクロール バーの幅（いまの表示の拡大率での値）</summary>
+        public static int ScrollBarWidth
+        {
+            get { return SystemInformation.VerticalScrollBarWidth; }
+        }
+
+        /// <summary>ダイアログの高さが作業領域の高さを超えるので、縮める（スクロールにする）必要があるか</summary>
+        public static bool RequiresShrinkDialog(int dialogHeight)
+        {
+            return dialogHeight > WorkingAreaHeight;
+        }
+
         /// <summary>作業領域（タスク バーを除いた画面）の幅</summary>
         public static int WorkingAreaWidth
         {

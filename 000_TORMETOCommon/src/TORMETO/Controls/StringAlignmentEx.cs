@@ -15,5 +15,8 @@ namespace TORMETO.Controls
         DistributeWithoutKeyword,
         // N910 の名前（別名・別の版の値）
         Near = None,
+        // AI40 の名前（別名・別の版の値）
+        /// <summary>上寄せ</summary>
+        Top = 3000,
     }
 }

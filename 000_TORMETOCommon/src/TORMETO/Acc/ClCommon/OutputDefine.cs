@@ -19,6 +19,9 @@ namespace TORMETO.Acc.ClCommon
             return new string('*', kmkCodeLength);
         }
 
+        /// <summary>ロックした科目名の表示</summary>
+        public const string KmkNameLockString = "********";
+
         /// <summary>ロックした補助科目コードの表示</summary>
         public static string LockString_HojoCode(BEComp comp)
         {

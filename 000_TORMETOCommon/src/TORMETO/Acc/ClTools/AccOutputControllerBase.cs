@@ -30,6 +30,8 @@ namespace TORMETO.Acc.ClTools
             Bu = 0x04,
             Mgr = 0x08,
             AreaUser = 0x10,
+            // AI40 の名前（別名・別の版の値）
+            Comp = 0x20, TaxClass = 0x40, Rem = 0x80,
         }
 
         private readonly object m_MasterLock = new object();
@@ -213,6 +215,18 @@ namespace TORMETO.Acc.ClTools
             if ((flags & SyncCacheMasterFlags.AreaUser) != 0)
             {
                 syncs.Add(() => CPAreaUserFactory.Create().SyncCache(this.CallerId));
+            }
+            if ((flags & SyncCacheMasterFlags.Comp) != 0)
+            {
+                syncs.Add(() => CPCompFactory.Create().SyncCache(this.CallerId));
+            }
+            if ((flags & SyncCacheMasterFlags.TaxClass) != 0)
+            {
+                syncs.Add(() => CPTaxClassFactory.Create().SyncCache(this.CallerId));
+            }
+            if ((flags & SyncCacheMasterFlags.Rem) != 0)
+            {
+                syncs.Add(() => CPRemFactory.Create().SyncCache(this.CallerId));
             }
             foreach (Func<BusinessResult> sync in syncs)
             {

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.ClTools
     /// 開いたときにコントロールを初期化し（InitializeControlsCore・InitializeControlsAfterCore）、条件設定部（BaseFlowLayoutPanel）の
     /// バインドするコントロール（IsBindTargetControl）に集計条件を出し、OK で検証して（ValidateBindingEntity）集計条件に戻します。
     /// </summary>
-    public class ReportConditionDialogBaseEx : TormetoConditionDialog
+    public partial class ReportConditionDialogBaseEx : TormetoConditionDialog
     {
         private bool m_Initialized;
         private ConditionExSnapshot m_Snapshot;

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.ClTools
     /// → 画面のスレッドで ReflectedViewDocument → ドキュメントの完了）の流れを持ち、条件画面・出力条件画面・出力ドキュメント・
     /// 表示ドキュメントは派生クラスが作ります（Create～）。
     /// </summary>
-    public abstract class ReportOutputControllerBaseEx : AccOutputControllerBase
+    public abstract partial class ReportOutputControllerBaseEx : AccOutputControllerBase
     {
         private ReportConditionDialogBaseEx m_ConditionDialog;
         private ReportOutputConditionDialogBaseEx m_OutputConditionDialog;
@@ -253,6 +253,10 @@ namespace TORMETO.Acc.ClTools
                 return false;
             }
             if (!base.Load())
+            {
+                return false;
+            }
+            if (!this.LoadEDocUploadDataArea())
             {
                 return false;
             }

@@ -20,7 +20,7 @@ namespace TORMETO.Acc.ClTools
     /// 集計が終わると表示ドキュメントの結果で仕上げます（FinishSetting、結果がなければ FinishSettingNoData）。
     /// コマンド（MainCommandManager）は OnCommand・OnUpdateCommandUI に渡します。
     /// </summary>
-    public abstract class ReportOutputMainFormBase : ClientBase, IClientProcess, IOutputMainForm
+    public abstract partial class ReportOutputMainFormBase : ClientBase, IClientProcess, IOutputMainForm
     {
         private ReportOutputControllerBaseEx m_Controller;
         private IAccViewDocument m_ViewDocument;

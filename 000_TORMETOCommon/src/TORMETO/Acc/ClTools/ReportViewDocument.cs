@@ -41,5 +41,13 @@ namespace TORMETO.Acc.ClTools
         {
             this.AddResult((T)entities);
         }
+
+        /// <summary>
+        /// 入れた集計結果を表示用に変えます。集計結果をコントローラの ReflectedViewDocument で直接受け取るドキュメントは
+        /// AddResult を使わないので、変えるものはありません（AddResult で受け取るドキュメントがオーバーライドします）。
+        /// </summary>
+        protected override void ConvertView(System.Collections.Generic.Queue<T> queuedEntities)
+        {
+        }
     }
 }
