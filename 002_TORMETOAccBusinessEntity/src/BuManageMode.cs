@@ -69,6 +69,8 @@ namespace TORMETO.Acc.BusinessEntity {
         // NH30 の名前（別名・別の版の値）
         Always = AllKmk,
         MgrNotManaged = NotManage,
+        // AI40 の名前（別名・別の版の値）
+        BS = PLKmk, DeemedManage = PLKmk, Disused = NotManage, NotUsed = NotManage,
     }
 
 }

@@ -51,6 +51,8 @@ namespace TORMETO.Acc.BusinessEntity
         Sot = 5001,
         Expense = 5002,
         Revenue = 5003,
+        // AI40 の名前（別名・別の版の値）
+        Do = Bu, Receipt = BuGroup, Expenditure = Mgr, NoInput = None,
     }
 
     /// <summary>

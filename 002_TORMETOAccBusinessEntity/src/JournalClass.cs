@@ -67,5 +67,7 @@ namespace TORMETO.Acc.BusinessEntity
         Ury = 5003,
         Siire = 5004,
         Hen = 5005,
+        // AI40 の名前（別名・別の版の値）
+        Receive = Normal, Difference = Close3,
     }
 }

@@ -2466,6 +2466,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別の版の値）
         CustomAccount = 0x1000,
         SubjectTo = 仕訳使用可,
+        // AI40 の名前（別名・別の版の値）
+        Journal = 仕訳使用可, NoDrCr = 貸借区分変更可,
     }
 
     #endregion
@@ -2501,6 +2503,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別名・別の版の値）
         UpperKmk = Level1,
         UserKmkAddon = None,
+        // AI40 の名前（別名・別の版の値）
+        Group = None,
     }
 
     #endregion
@@ -3248,6 +3252,12 @@ namespace TORMETO.Acc.BusinessEntity
         /// 受取税科目
         /// </summary>
         TaxReceived = 9,
+        // AI40 の名前（別名・別の版の値）
+        KariBarai = TaxPaid, Tax_Payment = TaxPaid, Vatexmt = TaxPaid, KariUke = TaxReceived, Tax_Receipt = TaxReceived, Vatinc = TaxReceived,
+        /// <summary>入金科目</summary>
+        Deposit = 3000,
+        /// <summary>出金科目</summary>
+        Withdrawal = 3001,
     }
 
     #endregion
@@ -3550,6 +3560,10 @@ namespace TORMETO.Acc.BusinessEntity
         NoNofity = 5001,
         // N810 の名前（別名・別の版の値）
         CannotUse = Reference,
+        // AI40 の名前（別名・別の版の値）
+        Available = None, Lock1 = None, Off = None, Lock3 = Reference,
+        /// <summary>すべての項目を入力できない</summary>
+        AllDegital = 3000,
     }
 
     #endregion
@@ -3681,6 +3695,8 @@ namespace TORMETO.Acc.BusinessEntity
         Select = Mgr,
         // NH30 の名前（別名・別の版の値）
         MgrSingle = Mgr,
+        // AI40 の名前（別名・別の版の値）
+        All = None,
     }
 
     #endregion

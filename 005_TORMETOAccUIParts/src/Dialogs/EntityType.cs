@@ -52,5 +52,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         TaxClass = 100, Rem = 101,
         // A260 の名前（別名・別の版の値）
         HOJO = Hojo, CYU = Cyu, SHO = Sho, Hjo = Hojo, HojoHelp = Sho,
+        // AI40 の名前（別名・別の版の値）
+        KmkEntity = Kmk, DaiHojoEntity = Hojo, ChuhojoEntity = Cyu, ShohojoEntity = Sho,
     }
 }

@@ -77,5 +77,8 @@ namespace TORMETO.BaseFramework
         ModifyPastZan = Modify, CompManage = Configure,
         // NH30 の名前（別名・別の版の値）
         Change = Modify,
+        // AI40 の名前（別名・別の版の値）
+        /// <summary>取り込み・書き出し</summary>
+        ImportExport = 3000,
     }
 }

@@ -75,5 +75,11 @@ namespace TORMETO.BaseFramework
         OutDelete = 1001,
         /// <summary>外税（税額を別の明細に分ける）</summary>
         TaxExSeparate = 1002,
+        // AI40 の名前（別名・別の版の値）
+        TaxExcluded = Out, ExcTax = Out, OutSide = Out, Remove = Out, TaxRemoved = Out, Detaching = Out,
+        TaxIncluded = In, InSide = In, Discount = In,
+        UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
+        /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
+        TaxInLine = 3000,
     }
 }

@@ -30,5 +30,7 @@ namespace TORMETO.BaseFramework
         Common = NoAssign,
         // A260 の名前（別名・別の版の値）
         UnUse = NoAssign,
+        // AI40 の名前（別名・別の版の値）
+        UndefinedNone = NoAssign,
     }
 }
