@@ -959,6 +959,14 @@ namespace TORMETO.Acc.BusinessEntity
         ModifyInError = 191,
         Modifying = 192,
         Normal = 193,
+        // N210 の名前（別名・別の版の値）
+        Erased = Deleted, Provisional = Temporary,
+        /// <summary>入出金データから作った伝票</summary>
+        EBSlip = 4000,
+        /// <summary>仕訳済み</summary>
+        Journaled = 4001,
+        /// <summary>予約</summary>
+        Reserve = 4002,
     }
 
     /// <summary>ソート順</summary>

@@ -75,5 +75,10 @@ namespace TORMETO.Acc.BusinessEntity
         KmkSouJi = Manual, Empty = Manual, なし = Manual, DestinationCostAmount = Manual, Bu = Manual,
         Calc = Kmk, Amount = Kmk, HojoSouJi = KmkOccurred, SegSouJi1 = KmkMoney, SegSouJi2 = KmkOccurredMoney,
         KmkShukei = CalculationKmk, HojoShuukei = CalculationKmkOccurred, Seg1Shuukei = CalculationKmkMoney, Seg2Shuukei = CalculationKmkOccurredMoney,
+        // N210 の名前（別名・別の版の値）
+        /// <summary>予算基準</summary>
+        [EnumFieldText("予算基準")]
+        Budget = 4000,
+        Estimation = Budget, Result = Kmk, Non = Manual,
     }
 }

@@ -17,6 +17,12 @@ namespace TORMETO.Acc.BusinessEntity
         /// 事業毎
         /// </summary>
         [EnumFieldText("@事業@毎")]
-        Bu = 1
+        Bu = 1,
+        // N210 の名前（別名・別の版の値）
+        MgrBu = Bu, DivideByMgr = Mgr, DivideByBu = Bu, Kaikei = Mgr, Jigyo = Bu, GmainDetail = Bu, IndependentByMgr = Mgr, IndependentByBuAndMgr = Bu,
+        /// <summary>分割しない（指定なし）</summary>
+        None = 4000,
+        /// <summary>優先順位による</summary>
+        Priority = 4001,
     }
 }

@@ -16,6 +16,8 @@ namespace TORMETO.Acc.BusinessEntity
         /// 使用しない
         /// </summary>
         [EnumFieldText("使用しない")]
-        NotUse = 1
+        NotUse = 1,
+        // N210 の名前（別名・別の版の値）
+        UseImmediately = Use, DontUseTemporaryKmk = NotUse, UseTemporaryKmk = Use, KariKamokuTo = Use, KeiriKamokuTo = NotUse, NonMadeIn = NotUse, None = NotUse, Unuse = NotUse,
     }
 }

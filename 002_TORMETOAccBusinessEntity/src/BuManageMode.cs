@@ -64,6 +64,8 @@ namespace TORMETO.Acc.BusinessEntity {
         // AB61
         When = NotManage, Used = AllKmk, Mixed = PLKmk, 使用しない = NotManage, 口座_相手ともに = AllKmk, 口座のみ = PLKmk,
         Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
+        // N210 の名前（別名・別の版の値）
+        Unuse = NotManage, NotMange = NotManage, ManageBu = AllKmk, BsPlManegement = AllKmk, Mgr1stLayer = NotManage, MultipleManage = AllKmk, UnitManage = PLKmk,
     }
 
 }

@@ -128,6 +128,9 @@ namespace TORMETO.Acc.BusinessEntity {
         System = 155,
         // 004b (N310/N810): 他の版の名前
         MeisaiTotal = Total,
+        // N210 の名前（別名・別の版の値）
+        KmkItem = KmkGroupLine, YkshzItem = KmkLine, HojoItem = HojoLine, Ykhzitall = CyuLine, CyuHojoItem = ShoLine,
+        StringNumber = KmkGroupLine, StringAlphabet = KmkLine, StirngAlphabetNumber = HojoLine, Day = CyuLine, AlphabetNumber = ShoLine,
     }
 
 }

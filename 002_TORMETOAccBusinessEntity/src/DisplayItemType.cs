@@ -44,6 +44,8 @@ namespace TORMETO.Acc.BusinessEntity {
         ContinueMoney = 10,
         RootKmk = 11,
         SearchKmk = 12,
+        // N210 の名前（別名・別の版の値）
+        KmkItem = Kmk, KamokuItem = Kmk, AggregateItem = Calculation, CalculationItem = Calculation,
     }
 
 }

@@ -38,5 +38,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b (N310/N810): 他の版の名前
         Conventional = Dr,
         DebitOnly = Dr, CreditOnly = Cr,
+        // N210 の名前（別名・別の版の値）
+        借方 = Dr, 貸方 = Cr,
     }
 }

@@ -534,5 +534,7 @@ namespace TORMETO.Acc.BusinessEntity
         UniqueError = CodeUnique,
         SoftExclusiveErrorWithMessage = Lock,
         Normal = 132,
+        // N210 の名前（別名・別の版の値）
+        UpdateConflict = NotUpdate, NoRecord = NotExistsInputSlip,
     }
 }

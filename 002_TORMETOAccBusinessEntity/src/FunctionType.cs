@@ -255,5 +255,7 @@ namespace TORMETO.Acc.BusinessEntity
         EDocLinkChangeLinkDetailId = 211,
         EDocLinkGet = 212,
         InputSlipData = 213,
+        // N210 の名前（別名・別の版の値）
+        AllocationInput = 4000, DisplayInformationSendBackData = 4001,
     }
 }

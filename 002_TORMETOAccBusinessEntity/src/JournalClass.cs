@@ -58,5 +58,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 別の版の名前（A210）
         K_Gene = Normal,
         InputOnly = 36,
+        // N210 の名前（別名・別の版の値）
+        Transfer = Normal, Buy = Zan, AdvancePayment = Close3, Allocate = Zan, Transition = Close3,
     }
 }

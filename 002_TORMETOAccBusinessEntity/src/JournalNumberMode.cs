@@ -48,5 +48,7 @@ namespace TORMETO.Acc.BusinessEntity
         Consecutive2 = 8,
         // 004b (N310/N810): 他の版の名前
         NotPrint = NotUse,
+        // N210 の名前（別名・別の版の値）
+        AutoImmediate = Monthly, ImmediateManual = Manually, AutoAll = Monthly, EachSlip = Monthly, Generate = Monthly, Specific = Manually, Main = Manually, NotInput = NotUse,
     }
 }

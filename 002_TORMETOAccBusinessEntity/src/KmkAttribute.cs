@@ -2464,6 +2464,10 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別の版の値）
         CustomAccount = 0x1000,
         SubjectTo = 仕訳使用可,
+        // N210 の名前（別名・別の版の値）
+        Haifu = Allocable,
+        /// <summary>未精算</summary>
+        MiSeisan = 0x4000,
     }
 
     #endregion
@@ -2499,6 +2503,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N910 の名前（別名・別の版の値）
         UpperKmk = Level1,
         UserKmkAddon = None,
+        // N210 の名前（別名・別の版の値）
+        Kmk = None,
     }
 
     #endregion
@@ -3539,6 +3545,8 @@ namespace TORMETO.Acc.BusinessEntity
         ReferenceOnly = Reference,
         Internal = 3,
         Lock10Percent = 4,
+        // N210 の名前（別名・別の版の値）
+        Use = None, Open = None, Disable = None,
     }
 
     #endregion
@@ -3980,6 +3988,8 @@ namespace TORMETO.Acc.BusinessEntity
         SmallBracket = Parenthesis,
         // N910 の名前（別名・別の版の値）
         Right = 4,
+        // N210 の名前（別名・別の版の値）
+        Ratio = DiamondSquare,
     }
 
     #endregion

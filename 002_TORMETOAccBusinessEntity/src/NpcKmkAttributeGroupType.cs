@@ -350,5 +350,7 @@ namespace TORMETO.Acc.BusinessEntity
         Syafuku23_資金収支計算書_その他_前期末支払資金残高 = 267,
         // 004b: 他の版の名前
         GeneralAccount = Koeki20_貸借対照表, GeneralFreightForwarderAgent = Koeki20_貸借対照表, BusinessAccountingModeConsulting = Koeki62_貸借対照表, Construction = Syafuku23_貸借対照表,
+        // N210 の名前（別名・別の版の値）
+        流動性預金 = 4000, 流動性預金_事業支援 = 4001, 流動性預金_標準版 = 4002,
     }
 }

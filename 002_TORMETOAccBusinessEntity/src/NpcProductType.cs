@@ -53,5 +53,7 @@ namespace TORMETO.Acc.BusinessEntity
         Kaikei = Accounting,
         SirushitokanrikakuIedaiYosan = 33,
         SirushitokanrikakuKikanYosan = 34,
+        // N210 の名前（別名・別の版の値）
+        Standard = 4000, Support = 4001, SupportStd = 4002,
     }
 }

@@ -18,5 +18,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>合計</summary>
         [EnumFieldText("合計")]
         TotalSum = 2,
+        // N210 の名前（別名・別の版の値）
+        Total = TotalSum,
     }
 }

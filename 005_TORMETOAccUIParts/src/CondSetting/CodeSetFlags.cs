@@ -66,6 +66,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// <summary>
         /// 会計区分フラグ（会計区分・事業と、科目側の補助・小科目のコードセット）
         /// </summary>
-        Mgr = 2048
+        Mgr = 2048,
+        // N210 の名前（別名・別の版の値）
+        KmkCode = Kmk, BuCode = Bu, MgrCode = Mgr,
     }
 }

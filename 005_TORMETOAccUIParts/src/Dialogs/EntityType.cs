@@ -50,5 +50,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Invalid = None, KmkHojo = Hojo, KmkHojoCyu = Cyu, KmkHojoCyuSho = Sho,
         // AB61: kinds of another version with no counterpart here
         TaxClass = 100, Rem = 101,
+        // N210 の名前（別名・別の版の値）
+        Kou = Hojo, Kyo = Cyu, EntityExBase = Kmk, EntityExHojo = Hojo, EntityExHojoSaki = Cyu, EntityExSho = Sho, EntityExMgr = Mgr, EntityExBu = Bu, CyuEx = Cyu, ShoEx = Sho,
     }
 }

@@ -62,5 +62,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         // 004b: 他の版の名前
         Reserve = Date,
         NameColumn = Name,
+        // N210 の名前（別名・別の版の値）
+        CodeColumn = Code,
     }
 }

@@ -28,5 +28,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         // 別の版の名前（A210）
         ConsumptionTaxMemo = 8,
         CorporateMyNumber = 9,
+        // N210 の名前（別名・別の版の値）
+        MyNumber = CorporationMyNumber, MemoSummary = Memo,
+        /// <summary>固定文言（免税事業者等からの仕入れ）</summary>
+        InvoiceOption1 = 4000,
     }
 }

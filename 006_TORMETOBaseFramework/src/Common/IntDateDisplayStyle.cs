@@ -21,5 +21,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>数字と区切り（例: R06/04/01 / 2024/04/01）</summary>
         Simple = 2,
+        // N210 の名前（別名・別の版の値）
+        和暦表示_MM月dd日E曜日 = IncludeDayOfWeek,
     }
 }

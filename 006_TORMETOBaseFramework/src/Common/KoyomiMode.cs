@@ -18,5 +18,7 @@ namespace TORMETO.BaseFramework
         SeirekiMode = Seireki, Japanese = Wareki, JPN = Wareki,
         // 別の版の名前（A210）
         Kaikei = 3,
+        // N210 の名前（別名・別の版の値）
+        Gengou = Wareki, None = Seireki,
     }
 }

@@ -66,5 +66,10 @@ namespace TORMETO.BaseFramework
         taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,
         Incomplete = None, OutOfTax = None,
         NULL = NoAssign, Unset = NoAssign,
+        // N210 の名前（別名・別の版の値）
+        HojoSetting = NoAssign, Nontax = None, Nocalc = None, 外税自動計算 = Out, 内税自動計算 = In, 税計算しない = None,
+        Unspecified = NoAssign, IncludingTax = Out, ExcludingTax = In, TaxOutRate = Out, TaxInRate = In, NonTaxRate = None,
+        Except = In, Nothing = None, Invalid = None, KazeiKomi = Out, KazeiNuki = In, TaxStd = Out, NotSet = NoAssign, Other = None,
+        OutSide = Out, TaxExcluded = In, Inclusive = In, Voucher = None,
     }
 }

@@ -28,5 +28,7 @@ namespace TORMETO.BaseFramework
         Setting = NoAssign,
         // 別の版の名前（A210）
         Common = NoAssign,
+        // N210 の名前（別名・別の版の値）
+        NotSet = NoAssign, NoSet = NoAssign, FieldSetting = NoAssign,
     }
 }
