@@ -40,5 +40,8 @@ namespace TORMETO.Acc.BusinessEntity
         DebitOnly = Dr, CreditOnly = Cr,
         // N210 の名前（別名・別の版の値）
         借方 = Dr, 貸方 = Cr,
+        // N210 の名前（別名・別の版の値）
+        /// <summary>配賦元</summary>
+        Source = 4000,
     }
 }

@@ -2330,6 +2330,8 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b (A160): 他の版の名前
         HojoKizami = Hojo, CyuKizami = Cyu,
         DualCode = Hojo, HojoOnly = Hojo, Normal = Hojo, 科目_補助科目 = Hojo,
+        // N210 の名前（別名・別の版の値）
+        CombineKmk = Hojo,
     }
 
     #endregion

@@ -785,7 +785,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // An id equal to the key type's default means no account is chosen. All dependent
             // debit cells are then locked.
-            if (m_BEInputAllocation.DrKmkId != default(BEKmk.KeyType))
+            if (m_BEInputAllocation.DrKmkId != default(int))
             {
                 //借科目
                 var drKmk = this.AllocationMasters.GetKmk(m_BEInputAllocation.DrKmkId, true);
@@ -833,7 +833,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 Table.BodyColumns.GetCell("DrTaxMoney").Enabled = false;
             }
             //貸科目
-            if (m_BEInputAllocation.CrKmkId != default(BEKmk.KeyType))
+            if (m_BEInputAllocation.CrKmkId != default(int))
             {
                 var crKmk = this.AllocationMasters.GetKmk(m_BEInputAllocation.CrKmkId, true);
                 if (crKmk != null)

@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // Simple allocation never manages by department, whatever the company setting.
                 if (this.m_IsSimpleAllocation)
                     return false;
-                return this.Comp.BuManageMode != ManageMode.Crease;
+                return this.Comp.BuManageMode != BuManageMode.NotManage;
             }
         }
 
@@ -108,7 +108,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             i += 3.1f;
 
             // 摘要コード
-            JournalTableCell rem_BodyCell4 = JournalCommonTools.CreateBodyCell_RemCode("RemCode", 0, this.Table.BodyTextHeight - 1.0f);
+            TormetoCell rem_BodyCell4 = JournalCommonTools.CreateBodyCell_RemCode("RemCode", 0, this.Table.BodyTextHeight - 1.0f);
 
             float remCodeStartPos = i;
 
@@ -121,7 +121,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             //--- 摘要本体には計算結果を設定するため、ここでは摘要本体セルに依存するブランクセルを生成しておく ---
             #region サイズ計算用空セル作成
             //--- 摘要本体のセルを作成 ---
-            JournalTableCell rem_BodyCell9 = JournalCommonTools.CreateBodyCell_RemText("RemText", 0, 0, this.Table.BodyTextHeight - 1.0f);
+            TormetoCell rem_BodyCell9 = JournalCommonTools.CreateBodyCell_RemText("RemText", 0, 0, this.Table.BodyTextHeight - 1.0f);
             // The summary text cell is created with no size here; its size is set later from the
             // blank cells added next.
             rem_BodyCell9.TextWrap = true;                              //テキストの折り返し有り

@@ -473,7 +473,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 					BEKmk kmk = Controller.JournalMasters.GetKmk(GetKmkId(movePoint, drCrMode), false, false);
 					if (kmk != null && kmk.HojoCount > 0)
 					{
-                        DrCrDefine drCrDefine = GetDrCrDefine(drCrMode);
+                        IDrCrDefine drCrDefine = GetDrCrDefine(drCrMode);
 						SetCellFocus(movePoint, drCrDefine.BodyHojoCodeName);
 					}
 				}

@@ -547,7 +547,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 return true;
             }
             bool result = false;
-            this.WaitCursorScope( () => result = Controller.Save() );
+            this.WaitCursorScope( () => result = Controller.Save(true) );
 
             if( result ) {
                 bool allocationSettingShown = false;

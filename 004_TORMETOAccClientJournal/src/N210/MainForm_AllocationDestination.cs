@@ -553,7 +553,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         /// <param name="row">行番号</param>
         /// <param name="isMain">true:表左側（部門） false:表右側（相手部門）</param>
         /// <returns>行番号に対応する部門ID</returns>
-        private int GetBuId(int row, bool isMain)
+        private int GetBuId(int row, bool isMain = true)
         {
             if (m_DataList.Count - 1 < row)
             {

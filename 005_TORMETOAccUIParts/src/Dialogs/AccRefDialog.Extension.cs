@@ -102,6 +102,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 return false;
             }
+            if (this.PredicateItems != null && entity is T && !this.PredicateItems((T)(object)entity))
+            {
+                return false;
+            }
             BEKmk kmk = this.GetExtensionKmk(entity);
             if (kmk == null)
             {

@@ -37,6 +37,12 @@ namespace TORMETO.BaseFramework
             get { return this.BaseHeight + ControlMarginHeight; }
         }
 
+        /// <summary>表のセルの参照ボタンの幅（1 行入力の高さとスクロール バーの幅の小さい方、TormetoView と同じ）</summary>
+        public int RefButtonWidth
+        {
+            get { return System.Math.Min(this.ControlHeight, SystemInformation.VerticalScrollBarWidth); }
+        }
+
         /// <summary>半角 textLength 文字を表示する入力コントロールの幅を返します。</summary>
         public int GetControlWidth(int textLength)
         {

@@ -5,7 +5,7 @@ namespace TORMETO.Acc.ClTools
     /// <summary>
     /// テキストファイル（クリップボード）の見出しのうち、版の用語（部門・会計区分の呼び名）で変わるものです。
     /// </summary>
-    public static class TextFileHeaderName
+    public static partial class TextFileHeaderName
     {
         /// <summary>借方部門コード</summary>
         public static string DrBuCode { get { return "借方" + TermTool.事業 + "コード"; } }
