@@ -19,6 +19,11 @@ namespace TORMETO.Acc.BusinessEntity {
         BalanceOnly = Occur,
         // 部品（005）での呼び名
         Desc = Occur,
+        // N210 の名前（別名・別の版の値）
+        /// <summary>配賦基準の実績を金額で求める（集計の配賦基準）</summary>
+        Money = 4000,
+        /// <summary>配賦基準の実績を比率で求める</summary>
+        Ratio = 4001,
     }
 
 }

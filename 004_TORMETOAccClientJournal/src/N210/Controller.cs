@@ -18,7 +18,7 @@ namespace TORMETO.Acc.Client.Journal.N210
   /// <summary>
   /// 配賦入力画面コントローラ
   /// </summary>
-  public class Controller : JournalControllerBase<BEInputAllocation>, IComp, IDisposable
+  public partial class Controller : JournalControllerBase<BEInputAllocation>, IComp, IDisposable
   {
     public Controller(MainForm mainForm)
       : base(mainForm)

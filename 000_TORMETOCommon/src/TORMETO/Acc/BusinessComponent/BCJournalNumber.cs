@@ -10,7 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// [伝票番号の採番カウンタ] のビジネス コンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
-    public class BCJournalNumber : BusinessComponentBase
+    public partial class BCJournalNumber : BusinessComponentBase
     {
         /// <summary>条件に合う採番カウンタを返します。まだ番号を使っていなければ、その単位の空のカウンタ 1 件です。</summary>
         public virtual BusinessEntityResult<List<BEJournalNumber>> Find(BEJournalNumberCondition condition)
