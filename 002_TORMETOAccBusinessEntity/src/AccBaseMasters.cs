@@ -967,6 +967,9 @@ namespace TORMETO.Acc.BusinessEntity
         Journaled = 4001,
         /// <summary>予約</summary>
         Reserve = 4002,
+        // A280 の名前（別名・別の版の値）
+        Canceled = Deleted, Edit = Modifiable, Modify = Modifiable, Input = New, UserInput = New, Rejected = Disapprove, Unknown = Unkown,
+        CanOpenBackgroundSlip = 4003, Default = 4004, LimitedInvoice = 4005, LimitedJournal = 4006, NonConfirmed = 4007, NotExist = 4008, OCRConfirmation = 4009, Resident = 4010,
     }
 
     /// <summary>ソート順</summary>

@@ -80,5 +80,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("予算基準")]
         Budget = 4000,
         Estimation = Budget, Result = Kmk, Non = Manual,
+        // A280 の名前（別名・別の版の値）
+        Direct = Manual, NotAllocation = Manual,
     }
 }

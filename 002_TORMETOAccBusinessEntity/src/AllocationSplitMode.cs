@@ -24,5 +24,7 @@ namespace TORMETO.Acc.BusinessEntity
         None = 4000,
         /// <summary>優先順位による</summary>
         Priority = 4001,
+        // A280 の名前（別名・別の版の値）
+        Acc = Mgr, AllocationSourceUnit = Mgr, AllocationDestinationUnit = Bu, BuMode = Bu, MgrMode = Mgr, Destination = Bu, JigyoAndKamokuUnit = Bu, KanAndKamokuUnit = Mgr, Journal = Mgr,
     }
 }

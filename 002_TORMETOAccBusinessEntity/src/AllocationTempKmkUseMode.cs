@@ -19,5 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
         NotUse = 1,
         // N210 の名前（別名・別の版の値）
         UseImmediately = Use, DontUseTemporaryKmk = NotUse, UseTemporaryKmk = Use, KariKamokuTo = Use, KeiriKamokuTo = NotUse, NonMadeIn = NotUse, None = NotUse, Unuse = NotUse,
+        // A280 の名前（別名・別の版の値）
+        DisableTempKmk = NotUse, Even = Use, UseOwnSetting = NotUse, UseTempKmkMaster = Use, 科目単位配賦 = Use, 配賦元で使用 = Use,
     }
 }

@@ -66,6 +66,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Required = AllKmk, Recommended = PLKmk, Normal = AllKmk, Main = PLKmk,
         // N210 の名前（別名・別の版の値）
         Unuse = NotManage, NotMange = NotManage, ManageBu = AllKmk, BsPlManegement = AllKmk, Mgr1stLayer = NotManage, MultipleManage = AllKmk, UnitManage = PLKmk,
+        // A280 の名前（別名・別の版の値）
+        ControlMgrNonControlBu = PLKmk, Electronic = PLKmk, NotControlMgrNotControlBu = NotManage, OnEveryKmk = AllKmk, OptionAll = AllKmk, Single = NotManage, UnManaged = NotManage, 取引 = PLKmk,
     }
 
 }

@@ -24,6 +24,9 @@ namespace TORMETO.Acc.BusinessEntity {
         Money = 4000,
         /// <summary>配賦基準の実績を比率で求める</summary>
         Ratio = 4001,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>未精算のものだけ</summary>
+        UnSettlementOnly = 4002,
     }
 
 }

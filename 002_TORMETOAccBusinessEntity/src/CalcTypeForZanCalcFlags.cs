@@ -9,5 +9,7 @@ namespace TORMETO.Acc.BusinessEntity {
         ZenZan = 0x1,
         Occur = 0x2,
         Zensho = ZenZan,
+        // A280 の名前（別名・別の版の値）
+        Current = Occur,
     }
 }

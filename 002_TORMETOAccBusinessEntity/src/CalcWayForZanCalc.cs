@@ -55,6 +55,9 @@ namespace TORMETO.Acc.BusinessEntity {
         /// </remarks>
         KmkTaxShikin = 13,
         MgrAndBu = Kmk,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>集計レコードを作り直して集計する</summary>
+        CalcRecordRemake = 4000,
     }
 
 }

@@ -536,5 +536,10 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = 132,
         // N210 の名前（別名・別の版の値）
         UpdateConflict = NotUpdate, NoRecord = NotExistsInputSlip,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>エラー（処理できない）</summary>
+        Error = 4000,
+        /// <summary>警告（確かめて続けられる）</summary>
+        Alert = 4001,
     }
 }

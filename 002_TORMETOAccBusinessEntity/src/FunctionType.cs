@@ -257,5 +257,7 @@ namespace TORMETO.Acc.BusinessEntity
         InputSlipData = 213,
         // N210 の名前（別名・別の版の値）
         AllocationInput = 4000, DisplayInformationSendBackData = 4001,
+        // A280 の名前（別名・別の版の値）
+        Journal = 4002,
     }
 }

@@ -43,6 +43,10 @@ namespace TORMETO.Acc.BusinessEntity
         Monthly = 14,
         Pay = 15,
         Settlement = 16,
+        // A280 の名前（別名・別の版の値）
+        BetweenAccount = Mgr, BetweenSection = Bu, SameSection = BuGroup, Self = None,
+        /// <summary>入力した内部取引</summary>
+        Input = 4000,
     }
 
     /// <summary>

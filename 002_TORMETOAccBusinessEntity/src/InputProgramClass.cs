@@ -140,6 +140,9 @@ namespace TORMETO.Acc.BusinessEntity
         NyuukinTransferForm = 4010, AllocationFromBase = 4011,
         // N210 の名前（別名・別の版の値）
         GeneralJournal = Kokuyo, CashJournal = Genkin,
+        // A280 の名前（別名・別の版の値）
+        A280 = DirectAllocation, A282 = BatchAllocation, AllocationSlip = DirectAllocation, BatchAllocationInput = BatchAllocation, DirectAllocationInput = DirectAllocation,
+        EDocumentContract = 4012, RecognizingSlip = 4013,
     }
 
     /// <summary>

@@ -50,5 +50,19 @@ namespace TORMETO.Acc.BusinessEntity
         NotPrint = NotUse,
         // N210 の名前（別名・別の版の値）
         AutoImmediate = Monthly, ImmediateManual = Manually, AutoAll = Monthly, EachSlip = Monthly, Generate = Monthly, Specific = Manually, Main = Manually, NotInput = NotUse,
+        // A280 の名前（別名・別の版の値）
+        AutoMode = Monthly, AutoNumber = Monthly, ManualMode = Manually, MonthMode = Monthly, NotManage = NotUse, 画面では入力しない = NotUse,
+        /// <summary>元に戻した番号を使う</summary>
+        Undo = 4005,
+        /// <summary>主事業ごとの番号</summary>
+        ByMainBuNumber = 4000,
+        /// <summary>行ごとに違う伝票番号</summary>
+        DifferenceSlipNumber = 4001,
+        /// <summary>行で同じ伝票番号</summary>
+        SameSlipNumber = 4002,
+        /// <summary>削除した番号を使わない</summary>
+        Delete = 4003,
+        /// <summary>重ならない番号</summary>
+        Unique = 4004,
     }
 }

@@ -2470,6 +2470,13 @@ namespace TORMETO.Acc.BusinessEntity
         Haifu = Allocable,
         /// <summary>未精算</summary>
         MiSeisan = 0x4000,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>管理科目</summary>
+        KanriKmk = 0x8000,
+        /// <summary>固定（配賦先を変えない）</summary>
+        Kotei = 0x10000,
+        /// <summary>一方向だけの入力</summary>
+        OneWayInput = 0x20000,
     }
 
     #endregion
@@ -3395,6 +3402,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>振替先の仕訳行</summary>
         [TORMETO.BaseFramework.EnumFieldText("振替先の仕訳行")]
         Normal = 7,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>端数調整の行</summary>
+        Rounding = 4000,
     }
 
     #endregion
@@ -3549,6 +3559,8 @@ namespace TORMETO.Acc.BusinessEntity
         Lock10Percent = 4,
         // N210 の名前（別名・別の版の値）
         Use = None, Open = None, Disable = None,
+        // A280 の名前（別名・別の版の値）
+        Enable = None,
     }
 
     #endregion
@@ -3678,6 +3690,8 @@ namespace TORMETO.Acc.BusinessEntity
         Multi = 8,
         One = 9,
         Select = Mgr,
+        // A280 の名前（別名・別の版の値）
+        BuOnly = Bu, MgrId = Mgr,
     }
 
     #endregion
@@ -3992,6 +4006,8 @@ namespace TORMETO.Acc.BusinessEntity
         Right = 4,
         // N210 の名前（別名・別の版の値）
         Ratio = DiamondSquare,
+        // A280 の名前（別名・別の版の値）
+        MoneyColumnRatio = DiamondSquare,
     }
 
     #endregion

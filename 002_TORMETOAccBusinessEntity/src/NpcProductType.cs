@@ -55,5 +55,7 @@ namespace TORMETO.Acc.BusinessEntity
         SirushitokanrikakuKikanYosan = 34,
         // N210 の名前（別名・別の版の値）
         Standard = 4000, Support = 4001, SupportStd = 4002,
+        // A280 の名前（別名・別の版の値）
+        Jimuro = 4003, Sekisan = 4004, MiniMoney = 4005, NB = 4006,
     }
 }

@@ -111,6 +111,12 @@ namespace TORMETO.Acc.BusinessEntity
             get { return (T4)Items[3]; }
         }
 
+        /// <summary>すべての項目が既定値の組です。</summary>
+        public PTuple()
+            : this(default(T1), default(T2), default(T3), default(T4))
+        {
+        }
+
         public PTuple(T1 item1, T2 item2, T3 item3, T4 item4)
             : base(item1, item2, item3, item4)
         {

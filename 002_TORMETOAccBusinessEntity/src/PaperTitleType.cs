@@ -1904,6 +1904,8 @@ namespace TORMETO.Acc.BusinessEntity
         BaseKmk = 1,
         // 004b (A160): 他の版の名前
         Auto = AllocationBasis, Manual = BaseKmk,
+        // A280 の名前（別名・別の版の値）
+        InputSlipKmk = BaseKmk,
     }
 
     /// <summary>

@@ -20,5 +20,7 @@ namespace TORMETO.Acc.BusinessEntity
         TotalSum = 2,
         // N210 の名前（別名・別の版の値）
         Total = TotalSum,
+        // A280 の名前（別名・別の版の値）
+        Sum = TotalSum,
     }
 }

@@ -218,8 +218,8 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private ListViewItem CreateListViewItem(int mgrId, int buId, int journalNumber, ListViewGroup group = null)
         {
-            BEMgr mgr = Masters.GetMgr(mgrId, isDelete: false);
-            BEBu bu = Masters.GetBu(buId, isDelete: false);
+            BEMgr mgr = Masters.GetMgr(mgrId);
+            BEBu bu = Masters.GetBu(buId, false);
             return new ListViewItem(UseBu ? new string[3]
             {
                 CreateMasterText(mgr),
@@ -268,7 +268,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private string CreateAllocationSourceText(BEInputAllocation inputAllocation)
         {
-            BEKmk kmk = Masters.GetKmk(((BEInputSlipAllocation)inputAllocation).KmkId, isDelete: false);
+            BEKmk kmk = Masters.GetKmk(((BEInputSlipAllocation)inputAllocation).KmkId, false);
             if (kmk == null)
             {
                 return string.Empty;

@@ -1,4 +1,5 @@
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.Client.Journal.Common;
 using TORMETO.Acc.ClCommon;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClTools;

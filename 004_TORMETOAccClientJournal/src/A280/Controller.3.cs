@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     && ((beInputAllocation.HojoId == 0 && (kmkByBaseProgramClass.HojoCount > 0 || kmkByBaseProgramClass.CyuCount > 0))
                         || (hojoByBaseProgramClass != null && beInputAllocation.ShoId == 0 && hojoByBaseProgramClass.ShoCount > 0)))
                 {
-                    base.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
+                    this.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
 
                     using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.A282))
                     {
@@ -135,7 +135,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // A single dialog fixes both sides, even when only one side is missing values.
                 if (isDrHojoNeeded || isCrHojoNeeded)
                 {
-                    base.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
+                    this.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
                     using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.A280))
                     {
                         dialog.AllocationBaseKmk = drKmkByBaseProgramClass;

@@ -379,9 +379,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // 編集中の場合は、入力内容が変更されていた時のみ登録する。
             if (IsEditing && CheckInputChanged() && VerifyPermission("save", ClientInfo.ProgramId)) {
-                DialogResult result = TormetoMessageBox.Show(base.MainForm
+                DialogResult result = TormetoMessageBox.Show(this.MainForm
                     , "編集中の内容は未登録です。登録してもよろしいですか？"
-                    , base.MainForm.ProgramName
+                    , this.MainForm.ProgramName
                     , MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes) {
                     // The flag is raised only for the length of the save, and the finally block

@@ -509,8 +509,8 @@ namespace TORMETO.Acc.Client.Journal.A280
                 "借方小科目名",
                 "借方税区分コード",
                 "借方税区分名",
-                TORMETO.Acc.ClCommon.TextFileHeaderName.DrBuCode,
-                TORMETO.Acc.ClCommon.TextFileHeaderName.DrBuName,
+                TORMETO.Acc.ClTools.TextFileHeaderName.DrBuCode,
+                TORMETO.Acc.ClTools.TextFileHeaderName.DrBuName,
                 "借方税計算モード",
                 "貸方金額",
                 "貸方消費税額",
@@ -523,8 +523,8 @@ namespace TORMETO.Acc.Client.Journal.A280
                 "貸方小科目名",
                 "貸方税区分コード",
                 "貸方税区分名",
-                TORMETO.Acc.ClCommon.TextFileHeaderName.CrBuCode,
-                TORMETO.Acc.ClCommon.TextFileHeaderName.CrBuName,
+                TORMETO.Acc.ClTools.TextFileHeaderName.CrBuCode,
+                TORMETO.Acc.ClTools.TextFileHeaderName.CrBuName,
                 "貸方税計算モード",
                 "摘要文",
                 "数字１",
@@ -803,7 +803,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			if (isCalcCondition)
 			{
 				return ShowConditionDialog(
-				((IsBatchAllocation) ? AllocationConditionTabPageName.BatchAllocationSourceCalc : AllocationConditionTabPageName.AllocationSourseCalc), isFirstShow, changeNew);
+				AllocationConditionTabPageName.AllocationSourseCalc, isFirstShow, changeNew);
 			}
 			else
 			{

@@ -65,7 +65,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		private Size CalculateTableAllocationDestinationMinimumSize()
 		{
 			var width = this.TableAllocationDestination.HeadColumns.Cast<TormetoColumn>()
-				.Sum(column => column.Width) +
+				.Sum(column => (int)column.Width) +
 				DpiAdjustTool.ScrollBarWidth;
 
 			var height = this.TableAllocationDestination.HeadHeight +
@@ -74,7 +74,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 				this.TableAllocationDestination.Margin.Bottom +
 				DpiAdjustTool.ScrollBarHeight;
 
-			return new Size(width, height);
+			return new Size(width, (int)height);
 		}
 
 		/// <summary>
@@ -88,7 +88,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// sums the last 3 widths and then adds one scroll bar width.
 			return this.TableAllocationDestination.HeadColumns.Cast<TormetoColumn>()
 				.Skip(this.TableAllocationDestination.HeadColumns.Count - this.TableAllocation.HeadColumns.Count)
-				.Sum(column => column.Width) +
+				.Sum(column => (int)column.Width) +
 				DpiAdjustTool.ScrollBarWidth;
 		}
 
@@ -118,10 +118,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			var hasShownCondition = false;
 			if (!this.Controller.IsLaunchedByClient)
 			{
-				hasShownCondition = this.Controller.ShowConditionDialog(
-					showAppendSetting: true,
-					showTotalTermUse: true,
-					showContinuousInput: true);
+				hasShownCondition = this.Controller.ShowConditionDialog(false, true);
 			}
 			this.ViewAllocationSource.RefreshCellValues();
 			this.TableAllocation.RefreshCellValues();
@@ -428,7 +425,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 					// A row still being inserted is kept only if full validation returns no
 					// message; otherwise it is discarded so a half-entered row is never copied
 					// into DataList.
-					if (string.IsNullOrEmpty(ValidateInputingData(checkNullOnly : false)))
+					if (string.IsNullOrEmpty(ValidateInputingData(false)))
 						CommitInsetRow();
 					else
 						TableAllocationDestination.RollbackInsertRow();

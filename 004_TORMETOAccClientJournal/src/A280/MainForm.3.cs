@@ -476,7 +476,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             var table = TableAllocationDestination;
 
             // 下段の科目ヘッダーの幅を伝票上段に合わせる
-            LabelBlank.Width = table.HeadColumns[0].Width + table.HeadColumns[1].Width + table.HeadColumns[2].Width
+            LabelBlank.Width = (int)(table.HeadColumns[0].Width + table.HeadColumns[1].Width + table.HeadColumns[2].Width)
                 - FlowLayoutPanelInput.Left;
 
             // 伝票上段テーブル

@@ -895,7 +895,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                         throw new TormetoException("セルに設定された比率(事業)が不正です。");
                     }
 
-                    SetBuRatio(intRowIndex, decBuRatio);
+                    SetBuRatio(intRowIndex, decBuRatio, true, false);
                 }
                 // 配分比率_科目
                 else if (args.CellName == "RatioKmk")
@@ -980,7 +980,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     }
 
                     // 変更されていても、されていなくても一旦設定する
-                    SetTaxMoney(intRowIndex, decMoney);
+                    SetTaxMoney(intRowIndex, decMoney, false);
 
                     // 端数算出額の再計算
                     CalcTotalTaxMoney();
@@ -1044,7 +1044,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // 摘要の場合
                 if (cellName == "RemText")
                 {
-                    SetAllocationSummary(newText);
+                    SetAllocationSummary(newText, false);
                 }
             }
 

@@ -52,5 +52,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         TaxClass = 100, Rem = 101,
         // N210 の名前（別名・別の版の値）
         Kou = Hojo, Kyo = Cyu, EntityExBase = Kmk, EntityExHojo = Hojo, EntityExHojoSaki = Cyu, EntityExSho = Sho, EntityExMgr = Mgr, EntityExBu = Bu, CyuEx = Cyu, ShoEx = Sho,
+        // A280 の名前（別名・別の版の値）
+        BU = Bu, CyuKamoku = Cyu, MainBu = Bu, MainKamoku = Kmk,
+        /// <summary>補助科目（別の版の種別。この版の一覧の項目はこの種別を持ちません）</summary>
+        SubKamoku = 4000,
     }
 }

@@ -48,5 +48,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Dummy1 = 9,
         Dummy2 = 10,
         Dummy3 = 11,
+        // A280 の名前（別名・別の版の値）
+        AllocationBasis = 4000,
     }
 }

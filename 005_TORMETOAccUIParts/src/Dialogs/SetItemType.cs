@@ -32,5 +32,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         MyNumber = CorporationMyNumber, MemoSummary = Memo,
         /// <summary>固定文言（免税事業者等からの仕入れ）</summary>
         InvoiceOption1 = 4000,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>対象外</summary>
+        OutOfTarget = 4001,
     }
 }

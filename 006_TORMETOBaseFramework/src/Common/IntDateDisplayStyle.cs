@@ -23,5 +23,7 @@ namespace TORMETO.BaseFramework
         Simple = 2,
         // N210 の名前（別名・別の版の値）
         和暦表示_MM月dd日E曜日 = IncludeDayOfWeek,
+        // A280 の名前（別名・別の版の値）
+        年月日 = Full,
     }
 }

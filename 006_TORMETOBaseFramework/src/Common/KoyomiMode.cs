@@ -20,5 +20,7 @@ namespace TORMETO.BaseFramework
         Kaikei = 3,
         // N210 の名前（別名・別の版の値）
         Gengou = Wareki, None = Seireki,
+        // A280 の名前（別名・別の版の値）
+        西暦 = Seireki,
     }
 }

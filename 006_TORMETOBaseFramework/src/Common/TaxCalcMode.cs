@@ -71,5 +71,7 @@ namespace TORMETO.BaseFramework
         Unspecified = NoAssign, IncludingTax = Out, ExcludingTax = In, TaxOutRate = Out, TaxInRate = In, NonTaxRate = None,
         Except = In, Nothing = None, Invalid = None, KazeiKomi = Out, KazeiNuki = In, TaxStd = Out, NotSet = NoAssign, Other = None,
         OutSide = Out, TaxExcluded = In, Inclusive = In, Voucher = None,
+        // A280 の名前（別名・別の版の値）
+        Enclosure = In, BothAmount = Out, NotUse = None, TaxEx = Out,
     }
 }

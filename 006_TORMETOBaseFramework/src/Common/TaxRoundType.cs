@@ -30,5 +30,7 @@ namespace TORMETO.BaseFramework
         Common = NoAssign,
         // N210 の名前（別名・別の版の値）
         NotSet = NoAssign, NoSet = NoAssign, FieldSetting = NoAssign,
+        // A280 の名前（別名・別の版の値）
+        Refuse = NoAssign,
     }
 }

@@ -13,6 +13,12 @@ namespace TORMETO.Controls
             get { return SystemInformation.HorizontalScrollBarHeight; }
         }
 
+        /// <summary>垂直スクロール バーの幅（いまの表示の拡大率での値）</summary>
+        public static int ScrollBarWidth
+        {
+            get { return SystemInformation.VerticalScrollBarWidth; }
+        }
+
         /// <summary>作業領域（タスク バーを除いた画面）の幅</summary>
         public static int WorkingAreaWidth
         {

@@ -21,5 +21,7 @@ namespace TORMETO.EDocIntegration
         AfterSave = 4,
         // 別の版の名前（A210）
         EDocBatchJobPreserveConnection = 5,
+        // A280 の名前（別名・別の版の値）
+        Satellite = ProgressOnly,
     }
 }

@@ -35,6 +35,37 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>
+        /// 配賦伝票をまとめて登録します。1 件ずつ登録し、その結果（登録できなかったものはエラーと理由）を入力の順に返します。
+        /// 全体の TargetInputSlip は最初に登録できた配賦伝票の最初の伝票です。
+        /// </summary>
+        public virtual BusinessEntityAllocationResult<List<BusinessEntityResult<BEInputAllocation>>> BatchCreate(List<BEInputAllocation> allocations)
+        {
+            var result = new BusinessEntityAllocationResult<List<BusinessEntityResult<BEInputAllocation>>> { Target = new List<BusinessEntityResult<BEInputAllocation>>() };
+            OpenDataSession(SessionBehavior.OpenIfNot);
+            foreach (BEInputAllocation allocation in allocations ?? new List<BEInputAllocation>())
+            {
+                var itemResult = new BusinessEntityResult<BEInputAllocation> { Target = allocation };
+                try
+                {
+                    BusinessEntityAllocationResult<BEInputAllocation> created = this.Create(allocation);
+                    itemResult.Target = created.Target;
+                    if (result.TargetInputSlip == null)
+                    {
+                        result.TargetInputSlip = created.TargetInputSlip;
+                    }
+                }
+                catch (TormetoException ex)
+                {
+                    itemResult.Status = BusinessStatus.Error;
+                    itemResult.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.Create, ErrorType.NotUpdate, Code);
+                    itemResult.ErrorMessage = ex.Message;
+                }
+                result.Target.Add(itemResult);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 配賦伝票を更新します（前の仕訳配賦とその伝票を削除状態にし、新しく書きます）。withUnlock なら伝票のロックを解きます。
         /// </summary>
         public virtual BusinessEntityAllocationResult<BEInputAllocation> Modify(BEInputAllocation allocation, bool withUnlock)

@@ -15,6 +15,14 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
+        /// 配賦パターンを ID で返します（ロック中のものも返します）。ないときは null です。
+        /// </summary>
+        public BEAllocationPattern GetAllocationPattern(int id)
+        {
+            return this.AllocationPatternList == null ? null : this.AllocationPatternList.FirstOrDefault(pattern => pattern.Id == id);
+        }
+
+        /// <summary>
         /// 参照を禁止されていない科目を返します。ignoreEmptyKmk なら、コードのない（空の）科目を含めません。
         /// </summary>
         public List<BEKmk> GetFilteredKmkList(bool ignoreEmptyKmk)

@@ -25,5 +25,13 @@ namespace TORMETO.Acc.ClTools
             }
             return initialBu.BuId;
         }
+    
+        /// <summary>
+        /// 操作の権限を確かめます。権限がなければ知らせて false です。
+        /// </summary>
+        public bool VerifyPermission(string operation, string programId)
+        {
+            return this.VerifyPermission(operation, programId, true);
+        }
     }
 }

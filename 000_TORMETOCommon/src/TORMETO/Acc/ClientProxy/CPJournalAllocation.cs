@@ -16,6 +16,12 @@ namespace TORMETO.Acc.ClientProxy
             return CPInProcess.Call(callerId, () => new BCJournalAllocation().Create(allocation));
         }
 
+        /// <summary>配賦伝票をまとめて登録します。</summary>
+        public virtual BusinessEntityAllocationResult<List<BusinessEntityResult<BEInputAllocation>>> BatchCreate(string callerId, List<BEInputAllocation> allocations)
+        {
+            return CPInProcess.Call(callerId, () => new BCJournalAllocation().BatchCreate(allocations));
+        }
+
         /// <summary>配賦伝票を更新します。withUnlock なら伝票のロックを解きます。</summary>
         public virtual BusinessEntityAllocationResult<BEInputAllocation> Modify(string callerId, BEInputAllocation allocation, bool withUnlock)
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 
-namespace TORMETO.Acc.Client.Journal.N210
+namespace TORMETO.Acc.Client.Journal
 {
     /// <summary>
     /// 配賦先の行を、会計区分のコード、事業（部門）のコードの順（クライアントの照合順序で）に並べます。同じなら行番号の順です。
