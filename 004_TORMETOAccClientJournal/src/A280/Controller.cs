@@ -877,7 +877,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// <returns></returns>
         protected override JournalMasters InitMasters()
         {
-            this.JournalMasters = new AllocationMasters(this.ClientInfo);
+            base.JournalMasters = this.JournalMasters = new AllocationMasters(this.ClientInfo);
             return this.JournalMasters;
         }
         #endregion

@@ -406,6 +406,8 @@ namespace TORMETO.Acc.Client.Journal.Common
 		/// </summary>
 		private void TabControl_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// While the pages are rebuilt (SelectedTabPage's setter clears them) no page is selected.
+			if (TabControl.SelectedTab == null) return;
 			base.OkText = (SelectedTabPage == AllocationConditionTabPageName.Search) ? SearchOKButtonText : NormalOKButtonText;
 			// On the Search tab, OK needs exactly one selected result.
 			ButtonOK.Enabled = (SelectedTabPage == AllocationConditionTabPageName.Search) ? ListViewResult.SelectedItems.Count == 1 : true;

@@ -1218,7 +1218,7 @@ namespace TORMETO.Acc.Client.Journal.N210
     /// <returns>配賦入力伝票マスタ集合</returns>
     protected override JournalMasters InitMasters()
     {
-      this.JournalMasters = new AllocationMasters(this.ClientInfo);
+      base.JournalMasters = this.JournalMasters = new AllocationMasters(this.ClientInfo);
       return this.JournalMasters;
     }
 

@@ -47,6 +47,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				return new RefBuExAdapter(collationType) as IRefEntityAdapter<T>;
 			}
+			if (type == typeof(BEMgr))
+			{
+				return new RefMgrAdapter(collationType) as IRefEntityAdapter<T>;
+			}
 			if (type == typeof(BEMgrEx))
 			{
 				return new RefMgrExAdapter(collationType) as IRefEntityAdapter<T>;
