@@ -974,6 +974,17 @@ namespace TORMETO.Acc.BusinessEntity
         Afterword = 3000,
         /// <summary>伝票複写後</summary>
         Copied = 3001,
+        // N210 の名前（別名・別の版の値）
+        Erased = Deleted, Provisional = Temporary,
+        /// <summary>入出金データから作った伝票</summary>
+        EBSlip = 4000,
+        /// <summary>仕訳済み</summary>
+        Journaled = 4001,
+        /// <summary>予約</summary>
+        Reserve = 4002,
+        // A280 の名前（別名・別の版の値）
+        Canceled = Deleted, Edit = Modifiable, Modify = Modifiable, Input = New, UserInput = New, Rejected = Disapprove, Unknown = Unkown,
+        CanOpenBackgroundSlip = 4003, Default = 4004, LimitedInvoice = 4005, LimitedJournal = 4006, NonConfirmed = 4007, NotExist = 4008, OCRConfirmation = 4009, Resident = 4010,
     }
 
     /// <summary>ソート順</summary>

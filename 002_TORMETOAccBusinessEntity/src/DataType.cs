@@ -136,6 +136,9 @@ namespace TORMETO.Acc.BusinessEntity {
         Kmk_Hojo_Sho = ShoLine,
         Balance = 5001,
         Payment = 5002,
+        // N210 の名前（別名・別の版の値）
+        KmkItem = KmkGroupLine, YkshzItem = KmkLine, HojoItem = HojoLine, Ykhzitall = CyuLine, CyuHojoItem = ShoLine,
+        StringNumber = KmkGroupLine, StringAlphabet = KmkLine, StirngAlphabetNumber = HojoLine, Day = CyuLine, AlphabetNumber = ShoLine,
     }
 
 }

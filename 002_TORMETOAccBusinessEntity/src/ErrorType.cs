@@ -537,5 +537,12 @@ namespace TORMETO.Acc.BusinessEntity
         // N810 の名前（別名・別の版の値）
         UnMatch = 2000,
         Find = 2001,
+        // N210 の名前（別名・別の版の値）
+        UpdateConflict = NotUpdate, NoRecord = NotExistsInputSlip,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>エラー（処理できない）</summary>
+        Error = 4000,
+        /// <summary>警告（確かめて続けられる）</summary>
+        Alert = 4001,
     }
 }

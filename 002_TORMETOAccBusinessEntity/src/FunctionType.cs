@@ -258,5 +258,8 @@ namespace TORMETO.Acc.BusinessEntity
         // N810 の名前（別名・別の版の値）
         Journal = 2000,
         Reference = Get,
+        // N210 の名前（別名・別の版の値）
+        AllocationInput = 4000, DisplayInformationSendBackData = 4001,
+        // A280 の名前（別名・別の版の値）
     }
 }

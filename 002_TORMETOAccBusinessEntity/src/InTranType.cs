@@ -53,6 +53,10 @@ namespace TORMETO.Acc.BusinessEntity
         Revenue = 5003,
         // AI40 の名前（別名・別の版の値）
         Do = Bu, Receipt = BuGroup, Expenditure = Mgr, NoInput = None,
+        // A280 の名前（別名・別の版の値）
+        BetweenAccount = Mgr, BetweenSection = Bu, SameSection = BuGroup, Self = None,
+        /// <summary>入力した内部取引</summary>
+        Input = 4000,
     }
 
     /// <summary>

@@ -2332,6 +2332,8 @@ namespace TORMETO.Acc.BusinessEntity
         DualCode = Hojo, HojoOnly = Hojo, Normal = Hojo, 科目_補助科目 = Hojo,
         // N810 の名前（別名・別の版の値）
         Off = 2000,
+        // N210 の名前（別名・別の版の値）
+        CombineKmk = Hojo,
     }
 
     #endregion
@@ -2468,6 +2470,17 @@ namespace TORMETO.Acc.BusinessEntity
         SubjectTo = 仕訳使用可,
         // AI40 の名前（別名・別の版の値）
         Journal = 仕訳使用可, NoDrCr = 貸借区分変更可,
+        // N210 の名前（別名・別の版の値）
+        Haifu = Allocable,
+        /// <summary>未精算</summary>
+        MiSeisan = 0x4000,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>管理科目</summary>
+        KanriKmk = 0x8000,
+        /// <summary>固定（配賦先を変えない）</summary>
+        Kotei = 0x10000,
+        /// <summary>一方向だけの入力</summary>
+        OneWayInput = 0x20000,
     }
 
     #endregion
@@ -2505,6 +2518,8 @@ namespace TORMETO.Acc.BusinessEntity
         UserKmkAddon = None,
         // AI40 の名前（別名・別の版の値）
         Group = None,
+        // N210 の名前（別名・別の版の値）
+        Kmk = None,
     }
 
     #endregion
@@ -3399,6 +3414,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>振替先の仕訳行</summary>
         [TORMETO.BaseFramework.EnumFieldText("振替先の仕訳行")]
         Normal = 7,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>端数調整の行</summary>
+        Rounding = 4000,
     }
 
     #endregion
@@ -3564,6 +3582,10 @@ namespace TORMETO.Acc.BusinessEntity
         Available = None, Lock1 = None, Off = None, Lock3 = Reference,
         /// <summary>すべての項目を入力できない</summary>
         AllDegital = 3000,
+        // N210 の名前（別名・別の版の値）
+        Use = None, Open = None, Disable = None,
+        // A280 の名前（別名・別の版の値）
+        Enable = None,
     }
 
     #endregion
@@ -3697,6 +3719,8 @@ namespace TORMETO.Acc.BusinessEntity
         MgrSingle = Mgr,
         // AI40 の名前（別名・別の版の値）
         All = None,
+        // A280 の名前（別名・別の版の値）
+        BuOnly = Bu, MgrId = Mgr,
     }
 
     #endregion
@@ -4009,6 +4033,10 @@ namespace TORMETO.Acc.BusinessEntity
         SmallBracket = Parenthesis,
         // N910 の名前（別名・別の版の値）
         Right = 4,
+        // N210 の名前（別名・別の版の値）
+        Ratio = DiamondSquare,
+        // A280 の名前（別名・別の版の値）
+        MoneyColumnRatio = DiamondSquare,
     }
 
     #endregion

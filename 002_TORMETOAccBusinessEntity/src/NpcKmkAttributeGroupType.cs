@@ -352,5 +352,7 @@ namespace TORMETO.Acc.BusinessEntity
         GeneralAccount = Koeki20_貸借対照表, GeneralFreightForwarderAgent = Koeki20_貸借対照表, BusinessAccountingModeConsulting = Koeki62_貸借対照表, Construction = Syafuku23_貸借対照表,
         // N810 の名前（別名・別の版の値）
         CashFlowGroup = Koeki20_キャッシュ_フロー計算書,
+        // N210 の名前（別名・別の版の値）
+        流動性預金 = 4000, 流動性預金_事業支援 = 4001, 流動性預金_標準版 = 4002,
     }
 }

@@ -18,5 +18,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>合計</summary>
         [EnumFieldText("合計")]
         TotalSum = 2,
+        // N210 の名前（別名・別の版の値）
+        Total = TotalSum,
+        // A280 の名前（別名・別の版の値）
+        Sum = TotalSum,
     }
 }

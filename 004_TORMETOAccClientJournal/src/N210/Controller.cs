@@ -18,7 +18,7 @@ namespace TORMETO.Acc.Client.Journal.N210
   /// <summary>
   /// 配賦入力画面コントローラ
   /// </summary>
-  public class Controller : JournalControllerBase<BEInputAllocation>, IComp, IDisposable
+  public partial class Controller : JournalControllerBase<BEInputAllocation>, IComp, IDisposable
   {
     public Controller(MainForm mainForm)
       : base(mainForm)
@@ -1218,7 +1218,7 @@ namespace TORMETO.Acc.Client.Journal.N210
     /// <returns>配賦入力伝票マスタ集合</returns>
     protected override JournalMasters InitMasters()
     {
-      this.JournalMasters = new AllocationMasters(this.ClientInfo);
+      base.JournalMasters = this.JournalMasters = new AllocationMasters(this.ClientInfo);
       return this.JournalMasters;
     }
 

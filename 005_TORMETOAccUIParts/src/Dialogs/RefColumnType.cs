@@ -64,5 +64,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         NameColumn = Name,
         // A260 の名前（別名・別の版の値）
         EntityCode = Code,
+        // N210 の名前（別名・別の版の値）
+        CodeColumn = Code,
     }
 }

@@ -30,5 +30,12 @@ namespace TORMETO.Acc.UIParts.Dialogs
         CorporateMyNumber = 9,
         // A260 の名前（別名・別の版の値）
         NAME = Name, HIJI_ADDRESS = Adress, HIJI_TEL = TelephoneNumber, HIJI_FAX = Fax, MY_NO = CorporationMyNumber, KMN_NO = RegistrationNumber, KMN_BIKOU = TaxSpecialCaseText, MEMO = Memo,
+        // N210 の名前（別名・別の版の値）
+        MyNumber = CorporationMyNumber, MemoSummary = Memo,
+        /// <summary>固定文言（免税事業者等からの仕入れ）</summary>
+        InvoiceOption1 = 4000,
+        // A280 の名前（別名・別の版の値）
+        /// <summary>対象外</summary>
+        OutOfTarget = 4001,
     }
 }

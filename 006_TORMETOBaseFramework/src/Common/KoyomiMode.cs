@@ -20,5 +20,9 @@ namespace TORMETO.BaseFramework
         Kaikei = 3,
         // AI40 の名前（別名・別の版の値）
         Koki = Wareki,
+        // N210 の名前（別名・別の版の値）
+        Gengou = Wareki, None = Seireki,
+        // A280 の名前（別名・別の版の値）
+        西暦 = Seireki,
     }
 }

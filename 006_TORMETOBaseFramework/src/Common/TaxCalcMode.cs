@@ -81,5 +81,12 @@ namespace TORMETO.BaseFramework
         UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
         /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
         TaxInLine = 3000,
+        // N210 の名前（別名・別の版の値）
+        HojoSetting = NoAssign, Nontax = None, Nocalc = None, 外税自動計算 = Out, 内税自動計算 = In, 税計算しない = None,
+        Unspecified = NoAssign, IncludingTax = Out, ExcludingTax = In, TaxOutRate = Out, TaxInRate = In, NonTaxRate = None,
+        Except = In, Nothing = None, Invalid = None, KazeiKomi = Out, KazeiNuki = In, TaxStd = Out, NotSet = NoAssign, Other = None,
+        Inclusive = In, Voucher = None,
+        // A280 の名前（別名・別の版の値）
+        Enclosure = In, BothAmount = Out, NotUse = None,
     }
 }

@@ -32,5 +32,9 @@ namespace TORMETO.BaseFramework
         UnUse = NoAssign,
         // AI40 の名前（別名・別の版の値）
         UndefinedNone = NoAssign,
+        // N210 の名前（別名・別の版の値）
+        NotSet = NoAssign, NoSet = NoAssign, FieldSetting = NoAssign,
+        // A280 の名前（別名・別の版の値）
+        Refuse = NoAssign,
     }
 }
