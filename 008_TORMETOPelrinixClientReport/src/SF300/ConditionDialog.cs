@@ -9,7 +9,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.Pelrinix.UIParts.Controls;
 using TORMETO.Pelrinix.UIParts.Label;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.ClientTemplates.OutputClients;
