@@ -20,10 +20,11 @@ namespace TORMETO.Acc.Journal.Tests
             Part008aTests.InDataArea(
                 "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫'), (1, '03', '第三倉庫');" +
                 // 01 -> 02: A1 x10 and B1 x2; 02 -> 01: A1 x3; 01 -> 03: A1 x4 in May (out of the period)
-                "INSERT INTO PelrinixFurikae VALUES (1, 1, 11, 20240410, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, 10, 0, 1000)," +
-                " (1, 2, 11, 20240410, '01', '02', 'B1', '商品B1', NULL, NULL, NULL, NULL, 2, 0, 600)," +
-                " (2, 1, 12, 20240415, '02', '01', 'A1', '商品A1', NULL, NULL, NULL, NULL, 3, 0, 300)," +
-                " (3, 1, 13, 20240505, '01', '03', 'A1', '商品A1', NULL, NULL, NULL, NULL, 4, 0, 400);",
+                "INSERT INTO PelrinixFurikae (DenpyoId, Gyo, DenpyoNo, Furikaebi, SokoCode, AiteSokoCode, SyohinCode, SyohinMei, SyohinMei2, KikakuKataban, Color, Size," +
+                " Suryo, SuryoKeta, Kingaku, Irisu, IrisuKeta, Hakosu, HakosuKeta, Tanka, TankaKeta) VALUES (1, 1, 11, 20240410, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, 10, 0, 1000, 0, 0, 0, 0, 100, 0)," +
+                " (1, 2, 11, 20240410, '01', '02', 'B1', '商品B1', NULL, NULL, NULL, NULL, 2, 0, 600, 0, 0, 0, 0, 100, 0)," +
+                " (2, 1, 12, 20240415, '02', '01', 'A1', '商品A1', NULL, NULL, NULL, NULL, 3, 0, 300, 0, 0, 0, 0, 100, 0)," +
+                " (3, 1, 13, 20240505, '01', '03', 'A1', '商品A1', NULL, NULL, NULL, NULL, 4, 0, 400, 0, 0, 0, 0, 100, 0);",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SF300.MainForm>(host, "SF30001", callerId);
@@ -50,6 +51,46 @@ namespace TORMETO.Acc.Journal.Tests
 
                     controller.CurrentCondition.Key1 = KomokuID.Soko;
                     controller.CurrentCondition.Key2 = KomokuID.Syohin;
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+            [Fact]
+        public void SF200ListsTheTransferLinesByShippingWarehouseAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                // 01 -> 02: A1 x10 and B1 x2 on one slip; 02 -> 01: A1 x3; 01 -> 02 in May (out of the period)
+                "INSERT INTO PelrinixFurikae VALUES (1, 1, 11, 20240410, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, 'L1', 20250101, 5, 0, 2, 0, 10, 0, '個', 100, 0, 1000, '補充')," +
+                " (1, 2, 11, 20240410, '01', '02', 'B1', '商品B1', NULL, NULL, NULL, NULL, NULL, NULL, 0, 0, 0, 0, 2, 0, '箱', 300, 0, 600, NULL)," +
+                " (2, 1, 12, 20240415, '02', '01', 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, NULL, 0, 0, 0, 0, 3, 0, '個', 100, 0, 300, NULL)," +
+                " (3, 1, 13, 20240505, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, NULL, 0, 0, 0, 0, 4, 0, '個', 100, 0, 400, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SF200.MainForm>(host, "SF20001", callerId);
+                    var controller = (PelrinixReportControllerBase<BESF200Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.TyoubaSokoKey1;
+                    controller.CurrentCondition.Key2 = KomokuID.Nashi;
+
+                    // D = transfer line (slip, receiving warehouse, product), T = warehouse total
+                    System.Func<BESF200, string> text = r => r.DataKubun == BESF200.DataKubunType.明細
+                        ? "D/" + r.Key1Code + "/" + r.DenpyoNo + "/" + r.NyukaSoko + "/" + r.SyohinCode + "/" + r.Kingaku.ToString("0")
+                        : (r.DataKubun == BESF200.DataKubunType.全体 ? "T/" : "?/") + r.Key1Code + "/" + r.Suryo.ToString("0") + "/" + r.Kingaku.ToString("0");
+                    BusinessEntityResult<List<BESF200>> rows = CPSF200Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal("D/01/11/02/A1/1000 D/01/11/02/B1/600 T/01/12/1600 D/02/12/01/A1/300 T/02/3/300", string.Join(" ", rows.Target.Select(text)));
+                    Assert.Equal(new object[] { "L1", 20250101, "補充", "本社倉庫" }, new object[] { rows.Target[0].LotNo, (int)rows.Target[0].LotLimit, rows.Target[0].Biko, rows.Target[0].Key1Mei1 });
+
+                    // by the receiving warehouse: 01 received A1 from 02, 02 received both lines of slip 11
+                    controller.CurrentCondition.Key1 = KomokuID.SokoCode;
+                    Assert.Equal("D/01/12/01/A1/300 T/01/3/300 D/02/11/02/A1/1000 D/02/11/02/B1/600 T/02/12/1600",
+                        string.Join(" ", CPSF200Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(text)));
+
+                    controller.CurrentCondition.Key1 = KomokuID.TyoubaSokoKey1;
+                    controller.CurrentCondition.Key2 = KomokuID.SyohinBunruiCode;
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);

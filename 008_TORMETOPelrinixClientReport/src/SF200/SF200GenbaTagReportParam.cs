@@ -1,10 +1,7 @@
-using TORMETO.OutputTools.ReportLayout.Format;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.OutputTools.ReportLayout;
 using TORMETO.OutputTools;
 using System.Drawing;
 using TORMETO.Controls;
-using TORMETO.OutputTools.ReportLayout.RowSchema;
 
 namespace TORMETO.Pelrinix.Client.Report.SF200
 {

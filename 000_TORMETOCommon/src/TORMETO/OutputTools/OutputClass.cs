@@ -77,6 +77,10 @@ namespace TORMETO.OutputTools
         // 請求残高一覧表の見出しの呼び名（区分の付いていない見出しの項目）
         Undefined = Header,
 
+        // SF200 の名前（別名・別の版の値）：表（明細の行）の項目、区分のない項目（見出し）
+        Table = Body,
+        None = Header,
+
         // 売掛金残高表の呼び名（固定の見出し項目・行ごとの明細項目）
         FixedOutputItem = Header,
         RowOutputItem = Body,

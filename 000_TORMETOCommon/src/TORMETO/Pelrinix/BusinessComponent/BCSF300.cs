@@ -39,7 +39,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (reader.Read())
                 {
                     string soko = TableGateway.FromDBString(reader, 4), aite = TableGateway.FromDBString(reader, 5);
-                    string sokoMei = TableGateway.FromDBString(reader, 15), aiteMei = TableGateway.FromDBString(reader, 16);
+                    string sokoMei = TableGateway.FromDBString(reader, 25), aiteMei = TableGateway.FromDBString(reader, 26);
                     details.Add(new BESF300()
                     {
                         DataKubun = BESF300.DataKubunType.Meisai,
@@ -55,9 +55,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         KikakuKataban = TableGateway.FromDBString(reader, 9),
                         Color = TableGateway.FromDBString(reader, 10),
                         Size = TableGateway.FromDBString(reader, 11),
-                        Suryo = reader.GetDecimal(12),
-                        SuryoKeta = TableGateway.FromDBShort(reader, 13),
-                        Kingaku = reader.GetDecimal(14),
+                        Suryo = reader.GetDecimal(18),
+                        SuryoKeta = TableGateway.FromDBShort(reader, 19),
+                        Kingaku = reader.GetDecimal(23),
                     });
                 }
             }

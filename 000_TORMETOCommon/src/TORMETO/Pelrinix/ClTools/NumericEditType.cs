@@ -147,5 +147,13 @@ namespace TORMETO.Pelrinix.ClTools
         ZeropaddingMinusZero,
         ZeropaddingMinusZeroComma,
         ZeropaddingZeroComma,
+        // SF200 の名前（別名・別の版の値）：商品の数量・入数・箱数、売上の数量・単価・金額、金額
+        商品数量 = Suryo,
+        商品入数 = Irisu,
+        商品箱数 = Hakosu,
+        売上数量 = Suryo,
+        売上単価 = UriageTanka,
+        売上金額 = UriageKingaku,
+        金額 = Kingaku,
     }
 }

@@ -13,7 +13,8 @@ namespace TORMETO.Pelrinix.DataAccess
     {
         private static readonly string[] s_Columns = new string[] {
             "DenpyoId", "Gyo", "DenpyoNo", "Furikaebi", "SokoCode", "AiteSokoCode", "SyohinCode", "SyohinMei", "SyohinMei2",
-            "KikakuKataban", "Color", "Size", "Suryo", "SuryoKeta", "Kingaku" };
+            "KikakuKataban", "Color", "Size", "LotNo", "LotYukoKigen", "Irisu", "IrisuKeta", "Hakosu", "HakosuKeta", "Suryo", "SuryoKeta",
+            "Tani", "Tanka", "TankaKeta", "Kingaku", "Biko" };
 
         private static readonly string[] s_Keys = new string[] { "DenpyoId", "Gyo" };
 
