@@ -20,6 +20,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             { KomokuID.Shohin, row => row.SyohinCode },
             { KomokuID.SokoCode, row => row.Key1Code },
+            { KomokuID.Soko, row => row.Key1Code },
         };
 
         /// <summary>

@@ -130,17 +130,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
         {
             return (BESF200)base.Clone();
         }
-
-        /// <summary>値を別の行へ写します。</summary>
-        public void CopyTo(BESF200 target)
-        {
-            foreach (System.Reflection.PropertyInfo property in typeof(BESF200).GetProperties())
-            {
-                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
-                {
-                    property.SetValue(target, property.GetValue(this, null), null);
-                }
-            }
-        }
     }
 }

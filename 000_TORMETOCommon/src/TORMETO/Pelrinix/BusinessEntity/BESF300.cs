@@ -68,9 +68,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>相手の倉庫コード（毎が出庫倉庫なら入庫倉庫、毎が入庫倉庫なら出庫倉庫）</summary>
         public string SokoCode { get; set; }
 
-        /// <summary>相手の倉庫名</summary>
-        public string SokoMei { get; set; }
-
         /// <summary>商品コード</summary>
         public string SyohinCode { get; set; }
 
@@ -102,18 +99,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public new BESF300 Clone()
         {
             return (BESF300)base.Clone();
-        }
-
-        /// <summary>値を別の行へ写します。</summary>
-        public void CopyTo(BESF300 target)
-        {
-            foreach (System.Reflection.PropertyInfo property in typeof(BESF300).GetProperties())
-            {
-                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
-                {
-                    property.SetValue(target, property.GetValue(this, null), null);
-                }
-            }
         }
     }
 }
