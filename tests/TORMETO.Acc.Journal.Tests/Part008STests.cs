@@ -171,5 +171,46 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S5500ListsThePayablesOfEachSupplierBySettlementAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL);" +
+                // two settlements of S01 (to 3/31 paid on 4/30, to 4/30 paid on 5/31); after them a purchase of 3000 (+300 tax) on 5/10
+                // and a payment of 500 on 6/1 are not settled yet
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240331, 20240430, 0, 1000, 0), ('S01', 20240430, 20240531, 1000, 2000, 1000);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES (1, 11, 1, 20240510, 20240510, 101, 201, 'S01');" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 10, 3000, "NULL") + ";" +
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240601, 'S01', 5, 20240601, 500, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S5500.MainForm>(host, "S550001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES5500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.OutPutRireki = OutPutRireki.Rireki3;
+
+                    BusinessEntityResult<List<BES5500>> rows = CPS5500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    var f = new { S = BESeikyuZandaka.SJFlgType.SeisanmiMi, U = BESeikyuZandaka.SJFlgType.TogitsuMi, G = BESeikyuZandaka.SJFlgType.Goukei };
+                    Assert.Equal(new[] { f.S, f.S, f.U, f.G, f.G }, rows.Target.Select(r => r.SJFlg).ToArray());
+                    Assert.Equal(BES5500.DataKubunType.KikanTotal, rows.Target.Last().DataKubun);
+                    Assert.Equal(new[] { 1000m, 2000m, 4800m, 4800m, 4800m }, rows.Target.Select(r => r.MibaraiZandaka));
+                    Assert.Equal(new[] { 3300m, 500m }, new[] { rows.Target[2].ZeikomiShire, rows.Target[2].Shiharaigaku });
+                    Assert.Equal(new[] { 6300m, 1500m }, new[] { rows.Target[3].ZeikomiShire, rows.Target[3].Shiharaigaku });
+
+                    // only the latest settlement
+                    controller.CurrentCondition.OutPutRireki = OutPutRireki.Rireki1;
+                    Assert.Equal(new[] { 2000m, 4800m, 4800m, 4800m }, CPS5500Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(r => r.MibaraiZandaka));
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -72,7 +72,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 			// Opens the department-group lookup. A cancelled lookup, or one with no selected
 			// target, cancels the button event. Picking the code already held in m_BumonGroupCode
 			// returns early, so nothing is fetched again.
-			var refDialog = new PelrinixRefController(((PelrinixOutputControllerBase)ReportController).SysInfo, ((OutputController)ReportController).ClientInfo).ShowBumonGroupDialog(this.CodeSetBumonGroup, this.CodeSetBumonGroup.ReferButton, this.CodeSetBumonGroup.CodeText);
+			var refDialog = new PelrinixRefController(ReportController.SysInfo, ReportController.ClientInfo).ShowBumonGroupDialog(this.CodeSetBumonGroup, this.CodeSetBumonGroup.ReferButton, this.CodeSetBumonGroup.CodeText);
 			if (refDialog.DialogStatus != System.Windows.Forms.DialogResult.Cancel && refDialog.Target != null)
 			{
 				if (m_BumonGroupCode == refDialog.Target.BumonGroupCode)
@@ -114,7 +114,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 				{
 					if (this.IsValidate)
 					{
-						TormetoMessageBox.ShowExclamation(this, string.Format("{0}を入力してください。", "部門グループ"), ((PelrinixOutputControllerBase)(object)ReportController).Caption);
+						TormetoMessageBox.ShowExclamation(this, string.Format("{0}を入力してください。", "部門グループ"), ReportController.Caption);
 						e.Cancel = true;
 					}
 					CodeSetBumonGroup.CodeText = m_BumonGroupCode;
@@ -155,13 +155,13 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 			this.ComboBoxRireki.Items.AddRange(ReportController.RecordCountItems.ToArray());
 			// Sets the code length from the system's department digit setting, replacing the
 			// designer default of 6.
-			this.CodeSetBumonGroup.LimitLength = ((PelrinixOutputControllerBase)(object)ReportController).SysInfo.BumonKeta;
-			this.CodeSetBumonGroup.ImeMode = ((PelrinixOutputControllerBase)(object)ReportController).KomokuItemImeMode.BumonGroupCode;
+			this.CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
+			this.CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
-			this.PelrinixBunruiItems.AddItemGoto(ReportController.Key1IDList, ((PelrinixOutputControllerBase)(object)ReportController).SysInfo);
-			this.PelrinixBunruiItems.AddItemBetu(ReportController.Key2IDList, ((PelrinixOutputControllerBase)(object)ReportController).SysInfo);
-			this.PelrinixBunruiItems.ProgramID = ((PelrinixOutputControllerBase)(object)ReportController).ProgramId;
-			this.PelrinixBunruiItems.ProgramName = ((PelrinixOutputControllerBase)(object)ReportController).Caption;
+			this.PelrinixBunruiItems.AddItemGoto(ReportController.Key1IDList, ReportController.SysInfo);
+			this.PelrinixBunruiItems.AddItemBetu(ReportController.Key2IDList, ReportController.SysInfo);
+			this.PelrinixBunruiItems.ProgramID = ReportController.ProgramId;
+			this.PelrinixBunruiItems.ProgramName = ReportController.Caption;
 			// The base call comes last so the list items and grouping keys are in place before the
 			// base class runs its own setup.
 			base.OnCreateControl();
@@ -285,7 +285,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 			// digit settings are copied into every condition so they stay the same across the
 			// collection. On cancel, nothing changes.
 			var firstCondition = this.ReportController.ConditionCollection.First();
-			var outputDigitsController = new OutputDigitsDialogController(firstCondition, ((PelrinixOutputControllerBase)(object)ReportController).SysInfo);
+			var outputDigitsController = new OutputDigitsDialogController(firstCondition, ReportController.SysInfo);
 			using (var dlg = new PelrinixOutputDigitsDialog(outputDigitsController))
 			{
 				if (dlg.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
@@ -310,7 +310,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 			{
 				if (string.IsNullOrEmpty(CodeSetBumonGroup.CodeText))
 				{
-					TormetoMessageBox.ShowExclamation(this, string.Format("{0}を入力してください。", "部門グループ"), ((PelrinixOutputControllerBase)(object)ReportController).Caption);
+					TormetoMessageBox.ShowExclamation(this, string.Format("{0}を入力してください。", "部門グループ"), ReportController.Caption);
 					CodeSetBumonGroup.Focus();
 					this.CheckValue = false;
 					return;

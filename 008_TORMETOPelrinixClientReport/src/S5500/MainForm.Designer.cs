@@ -200,7 +200,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
             TormetoCell cell;
             float checkWidth = 0;
 
-            foreach (ClTools.KomokuItem item in ReportController.KomokuColumnList)
+            foreach (TORMETO.Pelrinix.BusinessEntity.KomokuItem item in ReportController.KomokuColumnList)
             {
                 if (item.Name == "ShiharaisakiKey")
                 {
@@ -523,20 +523,20 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
             if (target == null) return;
 
             string strKurikoshiKingaku = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(target.KurikoshiKingaku,
-                                                                                    TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                                    TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                                    TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                                    TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                                     false, false);
             string strShiredaka = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(target.ZeikomiShire,
-                                                                                    TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                                    TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                                    TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                                    TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                                     false, false);
             string strShiharaigaku = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(target.Shiharaigaku,
-                                                                                    TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                                    TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                                    TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                                    TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                                     false, false);
             string strMibaraiZandaka = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(target.MibaraiZandaka,
-                                                                                    TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                                    TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                                    TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                                    TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                                     false, false);
             switch (gyoType)
             {
@@ -788,8 +788,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                 {
                     //繰越金額
                     args.NewValue = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(dsp.KurikoshiKingaku,
-                                                                                 TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                                 TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                                 TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                                 TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                                  false, false);
                 }
             }
@@ -801,8 +801,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                 }
 
                 args.NewValue = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(dsp.ZeikomiShire,
-                                                                            TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                            TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                            TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                            TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                             false, false);
             }
             else if (args.Name == "CellShiharaiGaku")
@@ -813,8 +813,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                 }
 
                 args.NewValue = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(dsp.Shiharaigaku,
-                                                                            TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                            TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                            TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                            TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                             false, false);
             }
             else if (args.Name == "CellMibaraiZandaka")
@@ -825,8 +825,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                 }
 
                 args.NewValue = TORMETO.Pelrinix.ClTools.ClTool.GetDisplayString(dsp.MibaraiZandaka,
-                                                                            TORMETO.Pelrinix.Tools.Digit.Kingaku,
-                                                                            TORMETO.Pelrinix.Tools.NumericEditType.AnyLength,
+                                                                            TORMETO.Pelrinix.ClTools.Digit.Kingaku,
+                                                                            TORMETO.Pelrinix.ClTools.NumericEditType.AnyLength,
                                                                             false, false);
             }
             else if (args.Name == "Key2MeiCell_KOTEI")
@@ -1069,16 +1069,16 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                         copyList[col] = dspEnt.ShiharaiYoteibi.ToString("yyyy/MM/dd");
                         break;
                     case "CellKurikoshiKingaku"://繰越金額
-                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.KurikoshiKingaku, TORMETO.Pelrinix.Tools.Digit.Kingaku);
+                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.KurikoshiKingaku, TORMETO.Pelrinix.ClTools.Digit.Kingaku);
                         break;
                     case "CellZeikomiShiredaka"://税込仕入
-                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.ZeikomiShire, TORMETO.Pelrinix.Tools.Digit.Kingaku);
+                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.ZeikomiShire, TORMETO.Pelrinix.ClTools.Digit.Kingaku);
                         break;
                     case "CellShiharaiGaku"://支払額
-                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.Shiharaigaku, TORMETO.Pelrinix.Tools.Digit.Kingaku);
+                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.Shiharaigaku, TORMETO.Pelrinix.ClTools.Digit.Kingaku);
                         break;
                     case "CellMibaraiZandaka"://未払残高
-                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.MibaraiZandaka, TORMETO.Pelrinix.Tools.Digit.Kingaku);
+                        copyList[col] = TORMETO.Pelrinix.ClTools.ClTool.GetCopyValueString(dspEnt.MibaraiZandaka, TORMETO.Pelrinix.ClTools.Digit.Kingaku);
                         break;
                     default:
                         break;

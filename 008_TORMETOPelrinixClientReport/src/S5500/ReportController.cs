@@ -388,7 +388,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                         {
                             // Key (2) heading rows are for display only. For Excel they are
                             // dropped entirely, not just left untitled.
-                            case BES5500.DataKubunType.Key2Total:     //キー(2)計（明細行）
+                            case BES5500.DataKubunType.Key2:          //キー(2)計（明細行）
                                 //Excel出力の場合、表示専用の情報は必要ないため
                                 //明細行出力処理をスキップ
                                 if (isExcel)
@@ -425,7 +425,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 
                             // Key (2) total rows get the caption for the key chosen as key (2).
                             // The key (1) case below does the same for key (1).
-                            case BES5500.DataKubunType.Key2:          //キー(2)計
+                            case BES5500.DataKubunType.Key2Total:     //キー(2)計
 
                                 //期間合計行の場合は、キー２行のキャプションを設定
                                 outputEntity.Key2TotalCaption = KomokuEdit.EditBunruiId(condition.Key2, this.SysInfo, true);
@@ -571,7 +571,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
             }
 
             //デザインの編集クラスを生成し、指定のデザインに編集させてから返却する
-            LayoutEditor editor = new S5500LayoutEditor(this.CurrentCondition);
+            PelrinixReportLayoutEditor editor = new S5500LayoutEditor(this.CurrentCondition);
             return editor.Edit(this.CallerId, designName);
         }
 

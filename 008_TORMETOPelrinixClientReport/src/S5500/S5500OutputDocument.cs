@@ -64,7 +64,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 
 
             }
-            else if ( entityRow.DataKubun == BES5500.DataKubunType.Key2 )
+            else if ( entityRow.DataKubun == BES5500.DataKubunType.Key2Total )
             {
                 // A key (2) total row followed by a key (2) heading or a detail row gets a blank
                 // separator. A total followed by another total gets none.
@@ -72,7 +72,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
                 {
                     // キー２別合計行のとき次の行がキー２名称行か、
                     // 明細行のときは、キー区切用空白の行を出力
-                    if ( nextEntity.DataKubun == BES5500.DataKubunType.Key2Total 
+                    if ( nextEntity.DataKubun == BES5500.DataKubunType.Key2 
                         || nextEntity.DataKubun == BES5500.DataKubunType.Detail )
                     {
                         InsertRow( new S5500OutputEntity( entityRow ) { RowType = "RowBlank" } );

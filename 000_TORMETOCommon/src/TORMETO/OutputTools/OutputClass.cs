@@ -92,5 +92,8 @@ namespace TORMETO.OutputTools
         // S4C00 の名前（別名・別の版の値）：共通項目（バナー・紙面）と明細の項目
         Banner = Header,
         Preview = Body,
+        // S5500 の名前（別名・別の版の値）：日付の項目（明細）、区分のない項目（見出し）
+        Date = Body,
+        None = Header,
     }
 }

@@ -21,6 +21,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             /// <summary>合計（得意先の請求残高の合計）</summary>
             ShiharaiBalance = 2,
             合計 = ShiharaiBalance, HidokiCodeTotal = ShiharaiBalance,
+            // S5500 の名前（別名・別の版の値）：精算済みの期間、未精算、合計（支払残高一覧表）
+            SeisanmiMi = Seikyu,
+            TogitsuMi = Shiharai,
+            ShukeiMi = ShiharaiBalance, Goukei = ShiharaiBalance, Zandaka = ShiharaiBalance,
         }
     }
 }
