@@ -212,5 +212,43 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S7400ShowsThePayablesOfEachSupplierWithTheirPaymentsAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL);" +
+                // March: bought for 1000 (+100), paid 500 by transfer; April: bought for 2000 (+200), paid 300 in cash and a bill of 400
+                // due in July; an April purchase booked to another account (not 買掛金)
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240320, 20240320, 101, 201, 'S01'), (2, 12, 1, 20240410, 20240410, 102, 202, 'S01'), (3, 13, 1, 20240411, 20240411, 103, 203, 'S01');" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 0, "A1", 1, 1000, "NULL") + "," + Line(2, 0, "A1", 2, 2000, "NULL") + "," + Line(3, 0, "C1", 1, 700, "1") + ";" +
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240325, 'S01', 5, 20240325, 500, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (2, 1, 20240415, 'S01', 3, 20240415, 300, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (3, 1, 20240420, 'S01', 1, 20240715, 400, 'T-1', NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7400.MainForm>(host, "S740001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES7400Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.None;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Kamoku = FlId.Kaikake;
+
+                    BusinessEntityResult<List<BES7400>> rows = CPS7400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    Assert.Equal(new[] { BES7400.DataKubunType.Key2Data, BES7400.DataKubunType.TotalRow2 }, rows.Target.Select(r => r.DataKubun).ToArray());
+                    BES7400 row = rows.Target[0];
+                    Assert.Equal(new[] { 600m, 300m, 400m, 700m, -100m }, new[] { row.KurikoshiZandaka, row.Genkin, row.Tegata, row.ShiharaiGokei, row.MibaraiZandaka });
+                    Assert.Equal(new[] { 2000m, 200m, 2200m, 2100m, 400m, 2500m }, new[] { row.Shiredaka, row.SyohizeiTo, row.ZeikomiShire, row.SashihikiZandaka, row.TegataZandaka, row.MibaraiSaimu });
+
+                    controller.DisplayView();
+                    Assert.NotNull(controller.ViewDocument);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
     }
 }

@@ -77,5 +77,7 @@ namespace TORMETO.BaseFramework
         // S4D00 の名前（別名・別の版の値）：表計算への出力、二次利用の出力（どちらも Excel）
         ExportTable = Excel,
         Forwarding = Excel,
+        // S7400 の名前（別名・別の版の値）：データと結び付けない Excel への出力
+        ExcelNoDataBinding = Excel,
     }
 }

@@ -7,7 +7,6 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.UIParts.Label;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.ClientTemplates.OutputClients;
-using TORMETO.Pelrinix.UIParts.Option;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
@@ -286,10 +285,10 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
                 case KomokuID.ShiresakiCode:
                     {
                         var refShiresaki = pelrinixRefDialog.ShowRms(BaseMultiOutputRange, e.ReferButton, SakuinMasterTypeRms.Shiresaki
-                            , parentCode: 0
-                            , shiharaiKbn: OnOffType.None
-                            , initializeCode: e.InitializeCode
-                            , kamokuType: BumonOutputType.BumonAndKamoku);
+                            , 0
+                            , OnOffType.None
+                            , e.InitializeCode
+                            , BumonOutputType.BumonAndKamoku);
                         e.DialogResult = refShiresaki.DialogStatus;
                         if (refShiresaki.Target != null)
                         {

@@ -143,17 +143,10 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
         /// <returns>編集した帳票レイアウト</returns>
         public OutputDesignLayout Edit(string callerId, string fileName)
         {
-            // 業務帳票デザイン定義を取得
-            var layout =
-                CPCommonOutputDesignFactory.Create().GetDesign(callerId, fileName);
+            // 業務帳票デザイン定義を取得（PelrinixReportLayoutEditor.Edit と同じく、プロジェクトの設計書のフォルダーから読みます）
+            var editor = new OutputDesignLayoutBuilder(PelrinixOutputControllerBase.GetDesign(callerId, fileName), true);
 
-            // 出力帳票レイアウト情報の取得
-            using (var sr = new System.IO.StringReader(layout.Target.DesignLayout))
-            {
-                var editor = new OutputDesignLayoutBuilder(sr);
-
-                return this.EditCore(editor);
-            }
+            return this.EditCore(editor);
         }
         #endregion
         #region privateメソッド

@@ -95,5 +95,8 @@ namespace TORMETO.OutputTools
         // S5500 の名前（別名・別の版の値）：日付の項目（明細）、区分のない項目（見出し）
         Date = Body,
         None = Header,
+        // S7400 の名前（別名・別の版の値）：見出し・ページの項目、金額欄の見出し（ページ共通の項目）
+        HeaderFooter = Header,
+        AmountHeader = Global,
     }
 }

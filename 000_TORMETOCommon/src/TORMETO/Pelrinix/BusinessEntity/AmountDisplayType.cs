@@ -16,5 +16,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ZeikomiZeinuki = Both, Zeihikumi = Both,
         /// <summary>税込売上高</summary>
         None = 3,
+        // S7400 の名前（別名・別の版の値）：買掛金・未払金残高表の仕入の金額の欄
+        // （None は税抜・消費税・税込の３欄、Both は税込と内消費税）
+        Syohizei = None,
+        Betsusho = Both, SyohizeiNuki = Both, UchizeiShow = Both,
+        /// <summary>税込仕入高だけ（買掛金・未払金残高表）</summary>
+        ZeikomiShire = 8001,
+        Komi = ZeikomiShire, All = ZeikomiShire,
+        /// <summary>税抜仕入高と消費税（買掛金・未払金残高表）</summary>
+        Shiredaka = 8002,
+        Sotomen = Shiredaka,
     }
 }

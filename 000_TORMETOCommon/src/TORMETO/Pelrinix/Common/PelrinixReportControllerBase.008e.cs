@@ -103,7 +103,7 @@ namespace TORMETO.Pelrinix.Common
             };
             this.CreateTextFormat(creator.TextFormat);
             creator.Document = this.GetOutputDocumentText();
-            creator.Document.Header = new List<T>() { state.Condition };
+            creator.Document.Header = this.SetOutputHeader(state.Condition);
             try
             {
                 creator.PrepareDocument(this.MainForm, state.Condition);

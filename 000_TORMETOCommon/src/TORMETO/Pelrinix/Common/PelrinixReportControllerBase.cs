@@ -602,7 +602,7 @@ namespace TORMETO.Pelrinix.Common
             };
             engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList());
             engine.Document = this.GetOutputDocument(state.OutputCondition);
-            engine.Document.Header = new List<T>() { state.Condition };
+            engine.Document.Header = this.SetOutputHeader(state.Condition);
             this.SetColor(engine);
 
             state.OutputEngine = engine;

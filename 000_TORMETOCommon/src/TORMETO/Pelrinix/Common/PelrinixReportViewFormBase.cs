@@ -81,7 +81,7 @@ namespace TORMETO.Pelrinix.Common
             this.PelrinixInquiryTable.ViewMain.DemandCellData += this.ViewMain_DemandCellData;
             this.PelrinixInquiryTable.ViewMain.DoubleClickCell += this.ViewMain_DoubleClickCell;
             this.PelrinixInquiryTable.ViewMain.ColumnUserResized += (sender, e) => this.ViewMain_ColumnUserResized(sender, e);
-            this.PelrinixInquiryTable.TreeView.AfterSelect += (sender, e) => this.MainForm_TreeViewAfterSelect(sender, e);
+            this.PelrinixInquiryTable.TreeView.AfterSelect += (sender, e) => { if (!this.m_ClearingTree) this.MainForm_TreeViewAfterSelect(sender, e); };
             this.panelInquiryTable.Dock = DockStyle.Fill;
             this.panelInquiryTable.Controls.Add(this.PelrinixInquiryTable);
             this.tormetoPanel1.Dock = DockStyle.Fill;
@@ -400,7 +400,16 @@ namespace TORMETO.Pelrinix.Common
 
         internal void NotifyViewStarting()
         {
-            this.PelrinixInquiryTable.TreeView.Nodes.Clear();
+            // 項目を消すことは選び直しではありません（Mono のツリーは消すときにも AfterSelect を起こします）。
+            this.m_ClearingTree = true;
+            try
+            {
+                this.PelrinixInquiryTable.TreeView.Nodes.Clear();
+            }
+            finally
+            {
+                this.m_ClearingTree = false;
+            }
         }
 
         internal void NotifyRowCount()
