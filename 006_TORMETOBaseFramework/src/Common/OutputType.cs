@@ -84,5 +84,7 @@ namespace TORMETO.BaseFramework
         Export = Excel,
         /// <summary>メモリー上への出力（ファイル・画面を通さない）</summary>
         MemoryStream = 7000,
+        // S7400 の名前（別名・別の版の値）：データと結び付けない Excel への出力
+        ExcelNoDataBinding = Excel,
     }
 }

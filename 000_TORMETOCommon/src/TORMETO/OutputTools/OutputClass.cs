@@ -102,5 +102,10 @@ namespace TORMETO.OutputTools
         // H3200 の名前（別名・別の版の値）：見出しの値（Parameter）と明細の列（Column）
         Parameter = Header,
         Column = Body,
+        // S5500 の名前（別名・別の版の値）：日付の項目（明細）、区分のない項目（見出し）
+        Date = Body,
+        // S7400 の名前（別名・別の版の値）：見出し・ページの項目、金額欄の見出し（ページ共通の項目）
+        HeaderFooter = Header,
+        AmountHeader = Global,
     }
 }
