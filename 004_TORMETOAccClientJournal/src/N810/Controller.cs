@@ -335,7 +335,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 		{
 			return new BEKmkCondition
 			{
-				KmkGroupLevel = KmkGroupLevel.Level1,
+				KmkGroupLevel = KmkGroupLevel.None, // 仕訳に使う科目（この版では等級 0。Level1 は見出し科目）
 				Pattern = base.Comp.DefaultKmkAttributePattern,
 				ByCache = true,
 				CombineType = KmkCombineMode.Off,
@@ -1078,6 +1078,8 @@ namespace TORMETO.Acc.Client.Journal.N810
 			{
 				return false;
 			}
+			// 登録の直前に付けた伝票番号も含めて、画面の値を登録する伝票に取り込みます。
+			this.MainForm.RetrieveFormItemValues<BECashFlowAdjustedSlip>(base.ModifiedEntity);
 			this.AdjustData(base.ModifiedEntity, false);
 			// Background saving is used only when requested, enabled in the profile, and the form
 			// was not opened by another client; reopened error and report windows always save

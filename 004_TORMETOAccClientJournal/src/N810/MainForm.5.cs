@@ -871,7 +871,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             BEMgr mgr = (mgrEx == null) ? null : ((object)mgrEx.Target) as BEMgr;
             // Choosing the same manager again, or clearing the selection when no manager is set
             // (id 0), does nothing.
-            if ((mgr == null ? 0 : mgr.Id) == Controller.MgrId)
+            if ((mgr == null ? 0 : mgr.Id) == (Controller.Mgr == null ? 0 : Controller.Mgr.Id))
             {
                 return;
             }

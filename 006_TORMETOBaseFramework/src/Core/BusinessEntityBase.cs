@@ -13,10 +13,33 @@ namespace TORMETO.BaseFramework
     [Serializable]
     public abstract class BusinessEntityBase : ICloneable
     {
-        /// <summary>自身の簡易コピー（メンバーごとのコピー）を返します。</summary>
+        /// <summary>
+        /// 自身の簡易コピー（メンバーごとのコピー）を返します。CustomClonableEntityItems を付けたリスト（明細など）は
+        /// 共有せず、要素を複製した新しいリストにします。
+        /// </summary>
         public virtual object Clone()
         {
-            return this.MemberwiseClone();
+            object clone = this.MemberwiseClone();
+            for (Type type = this.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    var source = field.IsDefined(typeof(CustomClonableEntityItemsAttribute), false) ? field.GetValue(this) as System.Collections.IList : null;
+                    if (source == null)
+                    {
+                        continue;
+                    }
+                    var copy = (System.Collections.IList)Activator.CreateInstance(source.GetType());
+                    foreach (object item in source)
+                    {
+                        ICustomClonable customClonable = item as ICustomClonable;
+                        ICloneable cloneable = item as ICloneable;
+                        copy.Add(customClonable != null ? customClonable.CustomizedClone() : cloneable != null ? cloneable.Clone() : item);
+                    }
+                    field.SetValue(clone, copy);
+                }
+            }
+            return clone;
         }
 
         /// <summary>シリアル化を通した完全なコピーを返します。</summary>

@@ -110,6 +110,7 @@ namespace TORMETO.Acc.ClTools
         /// </summary>
         public virtual bool Initialize()
         {
+            this.LoadCompForStartup();
             if (!this.ConfirmStartup())
             {
                 return false;

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h2 of session 5): N810 (出納帳 - キャッシュ・フロー調整仕訳), opened from the launcher's menu in a company
+    /// made by Part004N310Tests' setup.
+    /// </summary>
+    public class Part004N810Tests
+    {
+        private static readonly Type N310Tests = typeof(Part004N310Tests);
+
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            N310Tests.GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            N310Tests.GetMethod("PumpUntil", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { done });
+        }
+
+        private static object Field(object target, string name)
+        {
+            return N310Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
+        }
+
+        /// <summary>Types <paramref name="text"/> into the cell as the user does (focus, editor text, then the next cell commits it).</summary>
+        private static void TypeInto(TormetoView table, int row, string cellName, string text)
+        {
+            Assert.True(table.SetCellFocus(row, cellName), cellName);
+            TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
+            editor.Text = text;
+            Assert.True(table.ValidateInputCellValue(), cellName + " " + text);
+        }
+
+        [Fact]
+        public void N810RegistersAnAdjustmentLineAndFindsItAgain()
+        {
+            InCompany("出納帳004b", (host, callerId) =>
+            {
+                // The company's two accounts belong to the cash-flow statement group of data pattern 1 (what N810 lists).
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; "
+                        + "UPDATE comp SET defaultkmkattributepattern = 1; UPDATE kmkattribute SET pattern = 1, grouptype = 549755813888;", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                TORMETO.Acc.Client.Journal.N810.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N810.MainForm>(host, "N810", callerId + ";ProgramId=N810");
+                    // The masters load after the form is shown; then the form starts a new slip.
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                var controller = form.Controller;
+                Assert.Equal(new[] { 10, 11 }, controller.ReferenceKmkList.Select(kmk => kmk.Id).OrderBy(id => id));
+
+                // The user enters one line in the table: 消耗品費 1,080 / 現金 1,080, summary, then registers.
+                var table = (TormetoView)Field(form, "Table");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeInto(table, 0, "DrKmkCode", "701");
+                    TypeInto(table, 0, "DrMoney", "1080");
+                    TypeInto(table, 0, "CrKmkCode", "101");
+                    TypeInto(table, 0, "CrMoney", "1080");
+                    TypeInto(table, 0, "RemText", "資金調整004b");
+                });
+                Assert.Empty(dialogs);
+                var slip = (BECashFlowAdjustedSlip)Field(form, "m_BECashFlowAdjustedSlip");
+                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "資金調整004b" },
+                    new object[] { slip.DataList[0].DrKmkId, slip.DataList[0].CrKmkId, slip.DataList[0].DrMoney, slip.DataList[0].CrMoney, slip.DataList[0].Summary });
+                Assert.Equal("消耗品費004b", table.GetCellValue(0, "DrKmkText"));
+
+                bool saved = false;
+                dialogs = Part001Tests.AnswerDialogs(() => saved = (bool)typeof(TORMETO.Acc.Client.Journal.N810.MainForm)
+                    .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));
+                Assert.True(saved, string.Join(" / ", dialogs));
+                Assert.Equal(0m, ((BECashFlowAdjustedSlip)Field(form, "m_BECashFlowAdjustedSlip")).DataList[0].DrMoney);
+
+                // Browsing back from the new slip finds the registered one with its line.
+                dialogs = Part001Tests.AnswerDialogs(() => controller.PreviousJournal());
+                Assert.Empty(dialogs);
+                BECashFlowAdjustedSlip found = controller.SelectedEntity;
+                Assert.NotEqual(0, found.Header.Id);
+                Assert.Equal(1, found.Header.Number);
+                BECashFlowAdjustedSlipData line = found.DataList[0];
+                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "資金調整004b" }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary });
+                Assert.Equal("現金004b", table.GetCellValue(0, "CrKmkText"));
+                N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+            });
+        }
+    }
+}
