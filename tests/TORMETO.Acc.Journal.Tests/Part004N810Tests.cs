@@ -100,6 +100,20 @@ namespace TORMETO.Acc.Journal.Tests
                 BECashFlowAdjustedSlipData line = found.DataList[0];
                 Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "資金調整004b" }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary });
                 Assert.Equal("現金004b", table.GetCellValue(0, "CrKmkText"));
+
+                // The user corrects the amount of the found slip (it is locked for the change) and registers it again.
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Assert.True(controller.EnterInput());
+                    TypeInto(table, 0, "DrMoney", "2160");
+                    TypeInto(table, 0, "CrMoney", "2160");
+                    saved = (bool)typeof(TORMETO.Acc.Client.Journal.N810.MainForm)
+                        .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false });
+                });
+                Assert.True(saved, string.Join(" / ", dialogs));
+                Assert.Equal(found.Header.Id, controller.SelectedEntity.Header.Id);
+                Assert.Equal(new object[] { 11, 10, 2160m, 2160m }, new object[] { controller.SelectedEntity.DataList[0].DrKmkId, controller.SelectedEntity.DataList[0].CrKmkId,
+                    controller.SelectedEntity.DataList[0].DrMoney, controller.SelectedEntity.DataList[0].CrMoney });
                 N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
             });
         }

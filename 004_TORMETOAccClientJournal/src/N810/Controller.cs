@@ -1205,6 +1205,8 @@ namespace TORMETO.Acc.Client.Journal.N810
 			{
 				return false;
 			}
+			// 画面の値を登録する伝票に取り込みます。
+			this.MainForm.RetrieveFormItemValues<BECashFlowAdjustedSlip>(base.ModifiedEntity);
 			BECashFlowAdjustedSlip beCashFlowAdjustedSlip = null;
 			this.AdjustData(base.SelectedEntity, true);
 			this.AdjustData(base.ModifiedEntity, true);
