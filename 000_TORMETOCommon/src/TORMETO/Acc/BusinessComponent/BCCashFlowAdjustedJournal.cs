@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
@@ -35,7 +34,7 @@ namespace TORMETO.Acc.BusinessComponent
             OpenDataSession(SessionBehavior.OpenIfNot);
             BECashFlowAdjustedJournal journal = ToJournal(slip);
             journal.Header.InputDateTime = DateTime.Now;
-            journal.Header.InputAreaUserId = GetLogOnAreaUserId();
+            journal.Header.InputAreaUserId = BCJournal.GetLogOnAreaUserId();
             new DACashFlowAdjustedJournal().InsertWrapper(journal);
             result.Target = Read(journal.Header.Id);
             return result;
@@ -84,10 +83,10 @@ namespace TORMETO.Acc.BusinessComponent
             }
             journal.Header.State = JournalState.Deleted;
             journal.Header.DeleteDateTime = DateTime.Now;
-            journal.Header.DeleteAreaUserId = GetLogOnAreaUserId();
+            journal.Header.DeleteAreaUserId = BCJournal.GetLogOnAreaUserId();
             int updatedCount;
             new DACashFlowAdjustedJournal().UpdateJournalState(journal, out updatedCount);
-            Unlock(slip.Header.Id);
+            BCJournal.Unlock(ExclusiveName, slip.Header.Id);
             return result;
         }
 
@@ -181,7 +180,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var journal = new BECashFlowAdjustedJournal();
             BECashFlowAdjustedJournalHeader header = journal.Header;
-            CopySameNamed(slip.Header, header);
+            BCJournal.CopySameNamed(slip.Header, header);
             if (header.AccProcessDate == IntDate.Empty)
             {
                 header.AccProcessDate = header.Date;
@@ -246,7 +245,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var slip = new BECashFlowAdjustedSlip();
             slip.DataList.Clear();
-            CopySameNamed(journal.Header, slip.Header);
+            BCJournal.CopySameNamed(journal.Header, slip.Header);
             List<BECashFlowAdjustedJournalData> lines = journal.DataList.Where(data => data.KmkId != 0).ToList();
             IEnumerable<int> lineNumbers = lines.Select(data => data.LineNumber)
                 .Concat(journal.RemList.Select(rem => rem.LineNumber)).Distinct().OrderBy(number => number);
@@ -278,21 +277,6 @@ namespace TORMETO.Acc.BusinessComponent
                 slip.SlipState = SlipState.Deleted;
             }
             return slip;
-        }
-
-        /// <summary>名前と型が同じ読み書きできるプロパティの値を写します（伝票ヘッダーと入力伝票ヘッダー）。</summary>
-        private static void CopySameNamed(object source, object target)
-        {
-            foreach (PropertyInfo sourceProperty in source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                PropertyInfo targetProperty = target.GetType().GetProperty(sourceProperty.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (sourceProperty.CanRead && targetProperty != null && targetProperty.CanWrite
-                    && targetProperty.PropertyType == sourceProperty.PropertyType
-                    && sourceProperty.GetIndexParameters().Length == 0 && targetProperty.GetIndexParameters().Length == 0)
-                {
-                    targetProperty.SetValue(target, sourceProperty.GetValue(source, null), null);
-                }
-            }
         }
 
         #endregion
@@ -328,30 +312,6 @@ namespace TORMETO.Acc.BusinessComponent
                 gateway.Insert(rem.Id, rem.HeaderId, rem.LineNumber, TableGateway.ToDBString(rem.Number1), TableGateway.ToDBString(rem.Number2),
                     TableGateway.ToDBInt(rem.LabelId), TableGateway.ToDBString(rem.LabelString), TableGateway.ToDBString(rem.Summary), TableGateway.ToDBDateTime(rem.UpdateTime));
             }
-        }
-
-        /// <summary>この処理（ユーザーと処理 ID）が取っている伝票のロックを解きます。</summary>
-        private static void Unlock(int headerId)
-        {
-            BPContext context = CallContextAccessor.GetBPContext();
-            CallerIdSettings callerId = CallerIdSettings.Parse(context.Session.CallerId);
-            string programId = callerId.ContainsKey("ProgramId") ? callerId["ProgramId"] : null;
-            var condition = new BEExclusiveRecordCondition { Name = ExclusiveName };
-            condition.TargetMultipleKeyList.Add(new MultipleKey(headerId));
-            BEExclusiveRecordCollection locks = DACommonFactory.Instance.CreateDAExclusiveRecord().Select(context.UnitId, condition);
-            var bcExclusiveRecord = new BCExclusiveRecord();
-            foreach (BEExclusiveRecord record in locks.Where(record => record.UserId == context.LogOnUserId && record.ProgramId == programId).ToList())
-            {
-                bcExclusiveRecord.Unlock(record);
-            }
-        }
-
-        /// <summary>ログオン ユーザーのデータ領域のユーザー ID です。</summary>
-        private static int GetLogOnAreaUserId()
-        {
-            BPContext context = CallContextAccessor.GetBPContext();
-            BECommonAreaUser user = new DACommonAreaUser().Select(new BECommonAreaUserCondition { UserId = context.LogOnUserId }, false).FirstOrDefault();
-            return user == null ? 0 : user.Id;
         }
 
         private static T SetError<T>(T result, FunctionType functionType, ErrorType errorType, string code, string message) where T : BusinessResult

@@ -248,7 +248,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>名前と型が同じ読み書きできるプロパティの値を写します（伝票ヘッダーと入力伝票ヘッダー）。</summary>
-        private static void CopySameNamed(object source, object target)
+        internal static void CopySameNamed(object source, object target)
         {
             foreach (PropertyInfo sourceProperty in source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -286,10 +286,16 @@ namespace TORMETO.Acc.BusinessComponent
         /// <summary>この処理（ユーザーと処理 ID）が取っている伝票のロックを解きます。</summary>
         private void Unlock(int headerId)
         {
+            Unlock(ExclusiveName, headerId);
+        }
+
+        /// <summary>この処理（ユーザーと処理 ID）が取っている伝票（排他制御レコードの名前 exclusiveName）のロックを解きます。</summary>
+        internal static void Unlock(string exclusiveName, int headerId)
+        {
             BPContext context = CallContextAccessor.GetBPContext();
             CallerIdSettings callerId = CallerIdSettings.Parse(context.Session.CallerId);
             string programId = callerId.ContainsKey("ProgramId") ? callerId["ProgramId"] : null;
-            var condition = new BEExclusiveRecordCondition { Name = ExclusiveName };
+            var condition = new BEExclusiveRecordCondition { Name = exclusiveName };
             condition.TargetMultipleKeyList.Add(new MultipleKey(headerId));
             BEExclusiveRecordCollection locks = DACommonFactory.Instance.CreateDAExclusiveRecord().Select(context.UnitId, condition);
             var bcExclusiveRecord = new BCExclusiveRecord();
@@ -300,7 +306,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>ログオン ユーザーのデータ領域のユーザー ID です。</summary>
-        private static int GetLogOnAreaUserId()
+        internal static int GetLogOnAreaUserId()
         {
             BPContext context = CallContextAccessor.GetBPContext();
             BECommonAreaUser user = new DACommonAreaUser().Select(new BECommonAreaUserCondition { UserId = context.LogOnUserId }, false).FirstOrDefault();
