@@ -42,36 +42,53 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.True(table.ValidateInputCellValue(), cellName + " " + text);
         }
 
+        /// <summary>Closes the form as the user does (nothing is left to register) and checks it is gone.</summary>
+        private static void Close(Form form)
+        {
+            List<string> dialogs = Part001Tests.AnswerDialogs(() => N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form }));
+            Assert.True(form.IsDisposed, string.Join(" / ", dialogs));
+        }
+
+        /// <summary>
+        /// Gives the company's accounts (現金 101, 消耗品費 701) data pattern 1 and the group bits <paramref name="cashGroup"/> /
+        /// <paramref name="expenseGroup"/>, then opens N810 from the launcher's menu and waits for its new slip.
+        /// </summary>
+        private static TORMETO.Acc.Client.Journal.N810.MainForm Open(LauncherHost host, string callerId, long cashGroup, long expenseGroup)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE comp SET defaultkmkattributepattern = 1;"
+                    + " UPDATE kmkattribute SET pattern = 1, grouptype = CASE linknumber WHEN 100100 THEN " + cashGroup + " ELSE " + expenseGroup + " END;", connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            TORMETO.Acc.Client.Journal.N810.MainForm form = null;
+            List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N810.MainForm>(host, "N810", callerId + ";ProgramId=N810");
+                // The masters load after the form is shown; then the form starts a new slip.
+                PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            });
+            Assert.Empty(dialogs);
+            Assert.False(form.IsDisposed);
+            return form;
+        }
+
         [Fact]
         public void N810RegistersAnAdjustmentLineAndFindsItAgain()
         {
             InCompany("出納帳004b", (host, callerId) =>
             {
                 // The company's two accounts belong to the cash-flow statement group of data pattern 1 (what N810 lists).
-                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
-                {
-                    connection.Open();
-                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; "
-                        + "UPDATE comp SET defaultkmkattributepattern = 1; UPDATE kmkattribute SET pattern = 1, grouptype = 549755813888;", connection))
-                    {
-                        command.ExecuteNonQuery();
-                    }
-                }
-                TORMETO.Acc.Client.Journal.N810.MainForm form = null;
-                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
-                {
-                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N810.MainForm>(host, "N810", callerId + ";ProgramId=N810");
-                    // The masters load after the form is shown; then the form starts a new slip.
-                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
-                });
-                Assert.Empty(dialogs);
-                Assert.False(form.IsDisposed);
+                var form = Open(host, callerId, 549755813888L, 549755813888L);
                 var controller = form.Controller;
                 Assert.Equal(new[] { 10, 11 }, controller.ReferenceKmkList.Select(kmk => kmk.Id).OrderBy(id => id));
 
                 // The user enters one line in the table: 消耗品費 1,080 / 現金 1,080, summary, then registers.
                 var table = (TormetoView)Field(form, "Table");
-                dialogs = Part001Tests.AnswerDialogs(() =>
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
                 {
                     TypeInto(table, 0, "DrKmkCode", "701");
                     TypeInto(table, 0, "DrMoney", "1080");
@@ -114,7 +131,35 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(found.Header.Id, controller.SelectedEntity.Header.Id);
                 Assert.Equal(new object[] { 11, 10, 2160m, 2160m }, new object[] { controller.SelectedEntity.DataList[0].DrKmkId, controller.SelectedEntity.DataList[0].CrKmkId,
                     controller.SelectedEntity.DataList[0].DrMoney, controller.SelectedEntity.DataList[0].CrMoney });
-                N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                Close(form);
+            });
+        }
+
+        [Fact]
+        public void N810RefusesAnAccountOutsideTheCashFlowStatement()
+        {
+            InCompany("出納帳004b", (host, callerId) =>
+            {
+                // Only 現金 belongs to the cash-flow statement group: 消耗品費 (701) cannot be entered on an adjustment line.
+                var form = Open(host, callerId, 549755813888L, 0L);
+                Assert.Equal(new[] { 10 }, form.Controller.ReferenceKmkList.Select(kmk => kmk.Id));
+                var table = (TormetoView)Field(form, "Table");
+                var slip = (BECashFlowAdjustedSlip)Field(form, "m_BECashFlowAdjustedSlip");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Assert.True(table.SetCellFocus(0, "DrKmkCode"));
+                    TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
+                    editor.Text = "701";
+                    Assert.False(table.ValidateInputCellValue());
+                    Assert.Equal(0, slip.DataList[0].DrKmkId);
+                    // the cell keeps the input: the user corrects it to the cash account
+                    editor.Text = "101";
+                    Assert.True(table.ValidateInputCellValue());
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal(10, slip.DataList[0].DrKmkId);
+                // (the line is not registered: the form is thrown away without the question to register it)
+                form.Dispose();
             });
         }
     }

@@ -215,10 +215,14 @@ namespace TORMETO.Acc.ClTools
                 return false;
             }
             m_IsChanging = true;
+            this.IsEditing = true;
             return true;
         }
 
-        /// <summary>入力の変更を終えます。登録・元に戻すができる状態にします。</summary>
+        /// <summary>
+        /// 入力の変更（の一続き）を終えます。登録・元に戻すができる状態にします。編集中かどうか（IsEditing）は変えません
+        /// （登録の後や新規の伝票にした後にも呼ばれます）。
+        /// </summary>
         public virtual void EndChanged()
         {
             if (this.IsInitializing)
@@ -226,7 +230,6 @@ namespace TORMETO.Acc.ClTools
                 return;
             }
             m_IsChanging = false;
-            this.IsEditing = true;
             this.SaveState = true;
             this.UndoState = true;
         }
