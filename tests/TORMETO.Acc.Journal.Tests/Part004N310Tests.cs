@@ -159,11 +159,9 @@ namespace TORMETO.Acc.Journal.Tests
                 var controller = form.Controller;
                 controller.EnterInput();
                 Assert.Equal(TORMETO.Acc.ClTools.JournalClientState.New, controller.State);
-                BEInputSlip slip = controller.ModifiedEntity;
-                slip.Header.MgrId = 1;
-                slip.Header.Date = (IntDate)20240415;
-                slip.DataList.Clear();
-                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1080m, CrKmkId = 10, CrMoney = 1080m, Summary = "事務用品004b" });
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                var local = (BEInputSlip)Field(form, "m_BEInputSlip");
+                local.DataList[0] = new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1080m, CrKmkId = 10, CrMoney = 1080m, Summary = "事務用品004b" };
                 bool saved = false;
                 dialogs = Part001Tests.AnswerDialogs(() => saved = (bool)typeof(TORMETO.Acc.Client.Journal.N310.MainForm)
                     .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));

@@ -47,7 +47,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
-        /// 新規の伝票を登録する前の確認です（派生クラスが登録します）。登録を続けてよければ true です。
+        /// 新規の伝票を登録する前に、画面の値を取り込んで検証し、確認します（派生クラスが登録します）。登録を続けてよければ true です。
         /// </summary>
         protected virtual bool Create(bool isShowMessage)
         {
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
-        /// 読み込んだ伝票を修正登録する前の確認です（派生クラスが登録します）。修正を続けてよければ true です。
+        /// 読み込んだ伝票を修正登録する前に、画面の値を取り込んで検証し、確認します（派生クラスが登録します）。修正を続けてよければ true です。
         /// </summary>
         protected virtual bool Modify(bool isShowMessage)
         {
@@ -78,6 +78,12 @@ namespace TORMETO.Acc.ClTools
 
         private bool ConfirmSave(bool isShowMessage, string operation)
         {
+            // 画面の値を入力中の伝票に取り込み、検証してから確認します。
+            m_MainForm.RetrieveFormItemValues(this.ModifiedEntity);
+            if (!m_MainForm.ValidateFormItemValues(this.ModifiedEntity))
+            {
+                return false;
+            }
             return !isShowMessage || !this.IsUpdateByConfirming
                 || m_MainForm.ShowQuestionMessage(string.Format("{0}を{1}しますか？", this.MasterName, operation), true);
         }

@@ -165,6 +165,11 @@ namespace TORMETO.Acc.ClTools
             var mgrResult = CPMgrFactory.Create().Find(callerId, new BEMgrCondition { ByCache = true });
             if (mgrResult.Status == BusinessStatus.Error) { result = mgrResult; return; }
             this.MgrList = mgrResult.Target;
+            if (this.Mgr == null && this.LogOnUser != null)
+            {
+                // 会計区分を選ぶ前は、ログオンユーザーの初期の会計区分を選んでいることにします。
+                this.Mgr = this.MgrList.Find(mgr => mgr.Id == this.LogOnUser.InitMgrId);
+            }
 
             var remResult = CPRemFactory.Create().Find(callerId, new BERemCondition { ByCache = true });
             if (remResult.Status == BusinessStatus.Error) { result = remResult; return; }
