@@ -2497,7 +2497,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b (A160): 他の版の名前
         One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目,
         // N910 の名前（別名・別の版の値）
-        UpperKmk = Level1,
+        UpperKmk = None,
         UserKmkAddon = None,
     }
 

@@ -1,21 +1,725 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClTools;
+using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.BaseFramework;
+using TORMETO.UITools;
 
 namespace TORMETO.Acc.Client.Journal.N910
 {
+    /// <summary>
+    /// 予算入力（N910 当初予算・N920 補正予算・N930 流用・N940 翌年度予算）のコントローラです。
+    /// 集計で会計区分（事業）の予算を予算科目の一覧にし、行の編集（BeginModify～Save～EndModify）で科目の予算を登録します。
+    /// </summary>
     public class Controller : ReportOutputControllerBaseEx
     {
-        public Controller(Form mainForm, IContainer container) : base(mainForm, container) { }
+        #region フィールド
+
+        /// <summary>編集中の予算科目（画面の行の Tag そのもの）</summary>
+        private BEBudgetKmk m_ModifyTargetData;
+
+        /// <summary>編集を始めたときの予算科目の写し（取り消しで戻します）</summary>
+        private BEBudgetKmk m_ModifyTargetSourceData;
+
+        #endregion
+
+        #region コンストラクタ
+
+        /// <summary>
+        /// 新しいインスタンスを初期化します。
+        /// </summary>
+        /// <param name="mainForm">メイン フォーム</param>
+        /// <param name="container">コンテナ</param>
+        public Controller(Form mainForm, IContainer container) : base(mainForm, container)
+        {
+            base.BEMgrList = new CachedList<BEMgr>();
+            base.BEBuList = new CachedList<BEBu>();
+            base.BEBuGroupList = new CachedList<BEBuGroup>();
+            base.BEKmkList = new CachedList<BEKmk>();
+            base.BEHojoSimpleList = new CachedList<BEHojoSimple>();
+            base.BELabelList = new CachedList<BELabel>();
+            base.BEInTranNameList = new CachedList<BEInTranName>();
+            this.BEBudgetGetNumberDateList = new List<BEBudgetGetNumberDate>();
+            this.LabelAndInTranName = new BELabelAndInTranName();
+        }
+
+        #endregion
+
+        #region プロパティ
+
+        /// <summary>編集中の予算科目（画面の行の Tag）。編集していなければ null。</summary>
+        public BEBudgetKmk ModifyTargetData
+        {
+            get { return m_ModifyTargetData; }
+        }
+
+        /// <summary>編集を始めたときの予算科目の写し。編集していなければ null。</summary>
+        public BEBudgetKmk ModifyTargetSourceData
+        {
+            get { return m_ModifyTargetSourceData; }
+        }
+
+        /// <summary>補正次数・流用回数を選ぶ予算（N920 補正・N930 流用）か</summary>
+        public bool IsRevisionAndDivert
+        {
+            get
+            {
+                return this.ClientInfo != null && (this.ClientInfo.ProgramId == "N920" || this.ClientInfo.ProgramId == "N930");
+            }
+        }
+
+        /// <summary>回数ごとの予算日付と登録の有無（GetBudgetNumberDate で読みます）</summary>
+        public List<BEBudgetGetNumberDate> BEBudgetGetNumberDateList { get; private set; }
+
+        /// <summary>フセンと内部取引区分名称（月別予算入力の内訳で使います）</summary>
+        public BELabelAndInTranName LabelAndInTranName { get; private set; }
+
+        /// <summary>表示している予算を、この画面が編集のために押さえているか（Unlock で放します）</summary>
+        public bool IsLocked { get; private set; }
+
+        /// <summary>表示している予算が承認済みで編集できないか</summary>
+        public bool IsApprovalLock
+        {
+            get
+            {
+                BEBudgetReport report = this.BudgetReport;
+                return report != null && report.BudgetHeaderList != null
+                    && report.BudgetHeaderList.Exists(header => header.ApprovalRank != default(ApprovalRank));
+            }
+        }
+
+        /// <summary>アプリケーションに対応する商品区分</summary>
+        public NpcProductType GetNpcProductType
+        {
+            get
+            {
+                NpcProductType productType = default(NpcProductType);
+                if (ApplicationConfig.AppId == "Psc20")
+                {
+                    productType = this.XComp.Comp.ProductType;
+                }
+                else if (ApplicationConfig.AppId == "Ssc20")
+                {
+                    productType = NpcProductType.DesktopCloud;
+                }
+                return productType;
+            }
+        }
+
+        /// <summary>起動した画面が閉じたときの呼び戻しを望んでいるか</summary>
+        public bool IsCallbackClient
+        {
+            get { return this.IsLaunchedByClient && this.ClientInfo.InvocationState != null; }
+        }
+
+        /// <summary>起動した画面に返す条件（今の集計条件）</summary>
+        public object KickConditionEx
+        {
+            get { return this.Condition; }
+        }
+
+        /// <summary>表示している予算</summary>
+        private BEBudgetReport BudgetReport
+        {
+            get
+            {
+                var view = this.ViewDocument as ViewDocument;
+                return view == null ? null : view.BudgetReport;
+            }
+        }
+
+        /// <summary>ログオン ユーザーの ID（予算ヘッダーの入力者）</summary>
+        private int InputAreaUserId
+        {
+            get
+            {
+                BEAreaUser user = this.GetLogOnUser;
+                return user == null ? 0 : user.Id;
+            }
+        }
+
+        #endregion
+
+        #region 作るもの
+
         protected override ReportConditionDialogBaseEx CreateConditonDialog() { return null; }
+
         protected override ReportOutputConditionDialogBaseEx CreateOutputConditonDialog() { return null; }
+
         protected override ReportOutputDocumentBase CreateOutputDocument() { return null; }
+
         protected override IAccViewDocument CreateViewDocument() { return new ViewDocument(); }
-        protected override BusinessResult CallsBCCalculate(BEAccCondition condition) { return null; }
-        protected override List<ICachedList> GetMasterList(bool isInitialize) { return null; }
-        protected override SyncCacheMasterFlags GetSyncCacheMasterFlags(bool isInitialize) { return SyncCacheMasterFlags.None; }
+
+        #endregion
+
+        #region 起動
+
+        /// <summary>画面のマスタ（会計区分・事業・科目・補助・フセン・内部取引区分）</summary>
+        protected override List<ICachedList> GetMasterList(bool isInitialize)
+        {
+            var masterList = new List<ICachedList>();
+            masterList.Add(base.BEMgrList);
+            masterList.Add(base.BEBuList);
+            masterList.Add(base.BEBuGroupList);
+            masterList.Add(base.BEKmkList);
+            masterList.Add(base.BEHojoSimpleList);
+            masterList.Add(base.BELabelList);
+            masterList.Add(base.BEInTranNameList);
+            return masterList;
+        }
+
+        protected override SyncCacheMasterFlags GetSyncCacheMasterFlags(bool isInitialize)
+        {
+            return SyncCacheMasterFlags.Mgr | SyncCacheMasterFlags.Bu | SyncCacheMasterFlags.Kmk | SyncCacheMasterFlags.Hojo;
+        }
+
+        /// <summary>
+        /// プログラムの予算区分、ログオン ユーザーの担当会計区分、予算日付（期首）を集計条件にします。
+        /// </summary>
+        protected override bool LoadCore()
+        {
+            BEAreaUser logOnUser = base.GetLogOnUser;
+            if (logOnUser == null)
+            {
+                TormetoMessageBox.ShowExclamation(this.MainForm, "起動ユーザーの取得に失敗しました。", this.ClientInfo.Caption);
+                return false;
+            }
+            switch (this.ClientInfo.ProgramId)
+            {
+                case "N920":
+                    this.Condition.NpcBudgetType = NpcBudgetType.Revision;
+                    this.Condition.BudgetNumber = 1;
+                    break;
+                case "N930":
+                    this.Condition.NpcBudgetType = NpcBudgetType.Divert;
+                    this.Condition.BudgetNumber = 1;
+                    break;
+                case "N940":
+                    this.Condition.NpcBudgetType = NpcBudgetType.Next;
+                    this.Condition.BudgetNumber = 0;
+                    break;
+                default:
+                    this.Condition.NpcBudgetType = NpcBudgetType.First;
+                    this.Condition.BudgetNumber = 0;
+                    break;
+            }
+            this.Condition.MgrBu.Type = MgrBuConditionType.Mgr;
+            this.Condition.MgrBu.Id = logOnUser.InitMgrId;
+            this.Condition.BudgetDate = this.ClientInfo.ProgramId == "N940" ? this.XComp.Comp.EndDate.AddDays(1) : this.XComp.Comp.StartDate;
+            this.LoadProfile();
+            this.MasterCompletedAcion(() => this.GetLabelAndInTranName());
+            return base.LoadCore();
+        }
+
+        /// <summary>ほかの画面から起動されたとき、渡された条件（会計区分・回数・日付・科目）を集計条件にします。</summary>
+        protected override void SetLaunchByClientCondition(string sourceProgramId, object launchState)
+        {
+            var condition = launchState as BEAccCondition;
+            if (condition == null)
+            {
+                return;
+            }
+            this.Condition.MgrBu = condition.MgrBu.Clone();
+            this.Condition.BudgetNumber = condition.BudgetNumber;
+            if (!condition.BudgetDate.IsEmpty())
+            {
+                this.Condition.BudgetDate = condition.BudgetDate;
+            }
+            this.Condition.Kmk = condition.Kmk;
+            this.Condition.Hojo = condition.Hojo;
+            this.Condition.Sho = condition.Sho;
+            this.Condition.RemString1 = condition.RemString1;
+        }
+
+        /// <summary>マスタを読み直します（条件を画面に出し直す前）。</summary>
+        public void RefreshEntity()
+        {
+            this.LoadMasters(true);
+        }
+
+        /// <summary>フセンと内部取引区分名称を、読んだマスタから作ります。</summary>
+        public void GetLabelAndInTranName()
+        {
+            this.LabelAndInTranName.Labels = base.BELabelList == null ? new List<BELabel>() : new List<BELabel>(base.BELabelList);
+            this.LabelAndInTranName.InTranNames = base.BEInTranNameList == null ? new List<BEInTranName>() : new List<BEInTranName>(base.BEInTranNameList);
+        }
+
+        private const string ProfileSection = "N910";
+
+        /// <summary>前回の会計区分（事業）を読みます。</summary>
+        private void LoadProfile()
+        {
+            using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo))
+            {
+                int mgrId = profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuId"].GetInt(0);
+                if (mgrId != 0 && !this.IsLaunchedByClient)
+                {
+                    this.Condition.MgrBu.Type = profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].GetEnum(MgrBuConditionType.Mgr);
+                    this.Condition.MgrBu.Id = mgrId;
+                }
+            }
+        }
+
+        /// <summary>今の会計区分（事業）を次の起動のために保存します。</summary>
+        public void SaveProfile()
+        {
+            if (this.ClientInfo == null || this.IsLaunchedByClient)
+            {
+                return;
+            }
+            using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo))
+            {
+                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuId"].SetInt(this.Condition.MgrBu.Id);
+                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].SetInt((int)this.Condition.MgrBu.Type);
+                profile.Save();
+            }
+        }
+
+        #endregion
+
+        #region 条件
+
+        /// <summary>会計区分（事業）のコードが読んだマスタにあるか確かめます。なければ知らせて false。</summary>
+        public bool ValidateMgrBu(IWin32Window owner, string mgrCodeText, string buCodeText)
+        {
+            if (string.IsNullOrEmpty(mgrCodeText) || !base.BEMgrList.Exists(mgr => mgr.Code == mgrCodeText.Trim()))
+            {
+                TormetoMessageBox.ShowExclamation(owner, TermTool.会計区分 + "を正しく指定してください。", this.Caption);
+                return false;
+            }
+            if (this.UseBu && !string.IsNullOrEmpty(buCodeText) && !base.BEBuList.Exists(bu => bu.Code == buCodeText.Trim()))
+            {
+                TormetoMessageBox.ShowExclamation(owner, TermTool.事業 + "を正しく指定してください。", this.Caption);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>集計条件の会計区分と事業（事業を指定しなければ 0）</summary>
+        private void GetMgrBu(out int mgrId, out int buId)
+        {
+            MgrBuCondition mgrBu = this.Condition.MgrBu;
+            mgrId = mgrBu.Id;
+            buId = 0;
+            if (mgrBu.Type == MgrBuConditionType.Bu)
+            {
+                BEBu bu = base.BEBuList.Find(target => target.Id == mgrBu.Id);
+                mgrId = bu == null ? 0 : bu.MgrId;
+                buId = mgrBu.Id;
+            }
+            else if (mgrBu.Type == MgrBuConditionType.BuGroup)
+            {
+                BEBuGroup buGroup = base.BEBuGroupList.Find(target => target.Id == mgrBu.Id);
+                mgrId = buGroup == null ? 0 : buGroup.MgrId;
+            }
+        }
+
+        /// <summary>回数ごとの予算日付と登録の有無を読みます。読めなければ false。</summary>
+        public bool GetBudgetNumberDate()
+        {
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            BusinessEntityResult<List<BEBudgetGetNumberDate>> result = CPBudgetFactory.Create().GetNumberDateList(this.CallerId, this.Condition.NpcBudgetType, mgrId, buId);
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
+                return false;
+            }
+            this.BEBudgetGetNumberDateList.Clear();
+            this.BEBudgetGetNumberDateList.AddRange(result.Target);
+            return true;
+        }
+
+        /// <summary>予算ヘッダーの、金額のある月別予算額の件数</summary>
+        public int GetBudgetHeaderCount(BEBudgetHeader header)
+        {
+            BusinessEntityResult<int> result = CPBudgetFactory.Create().GetDataCount(this.CallerId, header);
+            return result.Status == BusinessStatus.Error ? 0 : result.Target;
+        }
+
+        /// <summary>集計条件（予算区分・回数・会計区分（事業））の予算ヘッダーの件数</summary>
+        public int GetTargetBudgetHeaderCount()
+        {
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            var condition = new BEBudgetHeaderCondition
+            {
+                NpcBudgetType = this.Condition.NpcBudgetType,
+                NpcBudgetTypeOperator = WhereQueryOperator.Equal,
+                BudgetNumber = this.Condition.BudgetNumber,
+                BudgetNumberOperator = WhereQueryOperator.Equal,
+                MgrId = mgrId,
+                MgrIdOperator = WhereQueryOperator.Equal,
+            };
+            if (buId != 0)
+            {
+                condition.BuId = buId;
+                condition.BuIdOperator = WhereQueryOperator.Equal;
+            }
+            BusinessEntityResult<int> result = CPBudgetFactory.Create().GetHeaderCount(this.CallerId, condition);
+            return result.Status == BusinessStatus.Error ? 0 : result.Target;
+        }
+
+        #endregion
+
+        #region 集計
+
+        /// <summary>集計条件の予算を読みます（作業スレッド）。</summary>
+        protected override BusinessResult CallsBCCalculate(BEAccCondition condition)
+        {
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            return CPBudgetFactory.Create().GetReport(this.CallerId, condition.NpcBudgetType, condition.BudgetNumber, mgrId, buId);
+        }
+
+        /// <summary>読んだ予算を表示ドキュメントに入れ、科目の予算計算をして、編集のために押さえます。</summary>
+        protected override void ReflectedViewDocument(IAccViewDocument view, BusinessResult resultBase, object state)
+        {
+            var document = (ViewDocument)view;
+            BEBudgetReport report = ((BusinessEntityResult<BEBudgetReport>)resultBase).Target;
+            BEMgr mgr = base.BEMgrList.Find(target => target.Id == report.MgrId);
+            report.MgrLockType = mgr == null ? MasterLockType.None : mgr.MgrLockType;
+            BEBudgetReport.CalculateReport(report, 0, this.GetNpcProductType);
+            document.BudgetReport = report;
+            document.FormalNameOutputMode = this.XComp.Comp.FormalNameOutputMode;
+            document.IsAllNotEdit = report.MgrLockType != MasterLockType.None || this.IsApprovalLock;
+            this.IsLocked = !document.IsAllNotEdit;
+            this.EndModify();
+        }
+
+        #endregion
+
+        #region 編集
+
+        /// <summary>行の予算科目の編集を始めます（入力できる科目の行だけ）。同じ行なら続けます。</summary>
+        public void BeginModify(AccTreeData treeData)
+        {
+            var budgetKmk = treeData == null ? null : treeData.Tag as BEBudgetKmk;
+            if (budgetKmk == null || !budgetKmk.InputItem)
+            {
+                return;
+            }
+            if (object.ReferenceEquals(m_ModifyTargetData, budgetKmk))
+            {
+                return;
+            }
+            m_ModifyTargetData = budgetKmk;
+            m_ModifyTargetSourceData = budgetKmk.Clone();
+            m_ModifyTargetSourceData.BudgetMonthlyItemList = budgetKmk.BudgetMonthlyItemList.Select(item => item.Clone()).ToList();
+        }
+
+        /// <summary>編集を終えます。</summary>
+        public void EndModify()
+        {
+            m_ModifyTargetData = null;
+            m_ModifyTargetSourceData = null;
+        }
+
+        /// <summary>編集中の予算科目を、編集を始めたときの金額・配分区分に戻します。</summary>
+        public void CancelModifiedData()
+        {
+            if (m_ModifyTargetData == null || m_ModifyTargetSourceData == null)
+            {
+                return;
+            }
+            m_ModifyTargetData.DistributionMode = m_ModifyTargetSourceData.DistributionMode;
+            m_ModifyTargetData.BudgetMonthlyItemList = m_ModifyTargetSourceData.BudgetMonthlyItemList.Select(item => item.Clone()).ToList();
+            m_ModifyTargetData.BudgetItemizeItemList = m_ModifyTargetSourceData.BudgetItemizeItemList;
+            m_ModifyTargetData.FootNotes = m_ModifyTargetSourceData.FootNotes;
+        }
+
+        /// <summary>編集中の予算科目（行で入力した合計・配分区分）を登録します。</summary>
+        public bool Save()
+        {
+            BEBudgetKmk budgetKmk = m_ModifyTargetData;
+            if (budgetKmk == null)
+            {
+                return true;
+            }
+            var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = new List<BEBudgetData>() };
+            budget.BudgetDataList.Add(new BEBudgetData
+            {
+                KmkId = budgetKmk.KmkId,
+                CyuId = budgetKmk.CyuId,
+                ShoId = budgetKmk.ShoId,
+                DrCrMode = budgetKmk.DrCrMode,
+                DistributionMode = budgetKmk.DistributionMode,
+                BudgetMonthlyItemList = budgetKmk.BudgetMonthlyItemList,
+                BudgetItemizeItemList = budgetKmk.BudgetItemizeItemList,
+                FootNotes = budgetKmk.FootNotes,
+            });
+            return this.Save(budget);
+        }
+
+        /// <summary>月別予算入力で入力した予算を登録し、表示している予算科目に反映します。</summary>
+        public bool Save(BEBudget budget)
+        {
+            if (!this.IsLocked)
+            {
+                TormetoMessageBox.ShowExclamation(this.MainForm, "この予算は編集できません。", this.Caption);
+                return false;
+            }
+            BusinessEntityResult<BEBudget> result = CPBudgetFactory.Create().Save(this.CallerId, budget, this.InputAreaUserId);
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
+                return false;
+            }
+            BEBudgetReport report = this.BudgetReport;
+            if (report != null)
+            {
+                if (report.BudgetHeaderList == null)
+                {
+                    report.BudgetHeaderList = new List<BEBudgetHeader>();
+                }
+                int index = report.BudgetHeaderList.FindIndex(header => header.Id == result.Target.BudgetHeader.Id);
+                if (index < 0)
+                {
+                    report.BudgetHeaderList.Add(result.Target.BudgetHeader);
+                }
+                else
+                {
+                    report.BudgetHeaderList[index] = result.Target.BudgetHeader;
+                }
+                foreach (BEBudgetData data in result.Target.BudgetDataList)
+                {
+                    BEBudgetKmk budgetKmk = report.IeBudgetKmkList.Find(target => target.KmkId == data.KmkId && target.CyuId == data.CyuId && target.ShoId == data.ShoId);
+                    if (budgetKmk != null && !object.ReferenceEquals(budgetKmk.BudgetMonthlyItemList, data.BudgetMonthlyItemList))
+                    {
+                        budgetKmk.DistributionMode = data.DistributionMode;
+                        budgetKmk.BudgetMonthlyItemList = data.BudgetMonthlyItemList;
+                        budgetKmk.BudgetItemizeItemList = data.BudgetItemizeItemList;
+                        budgetKmk.FootNotes = data.FootNotes;
+                    }
+                }
+                BEBudgetReport.CalculateReport(report, 0, this.GetNpcProductType);
+            }
+            return true;
+        }
+
+        /// <summary>表示している予算のヘッダー（まだなければ集計条件から作ります）</summary>
+        private BEBudgetHeader CreateHeader()
+        {
+            BEBudgetReport report = this.BudgetReport;
+            if (report != null && report.BudgetHeaderList != null && report.BudgetHeaderList.Count > 0)
+            {
+                return report.BudgetHeaderList[0].Clone();
+            }
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            return new BEBudgetHeader
+            {
+                MgrId = mgrId,
+                BuId = buId,
+                NpcBudgetType = this.Condition.NpcBudgetType,
+                BudgetNumber = this.Condition.BudgetNumber,
+                BudgetDate = this.Condition.BudgetDate,
+            };
+        }
+
+        /// <summary>編集のための押さえを放します。</summary>
+        public void Unlock()
+        {
+            this.IsLocked = false;
+        }
+
+        #endregion
+
+        #region 一括の処理
+
+        /// <summary>集計条件の予算を消します（eraseType が IncludesHeader ならヘッダーも）。</summary>
+        public bool DeleteBudget(BudgetEraseType eraseType, BudgetSyomiSyushiType syomiSyushi)
+        {
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            BusinessResult result = CPBudgetFactory.Create().Delete(this.CallerId, this.Condition.NpcBudgetType, this.Condition.BudgetNumber, mgrId, buId, eraseType, new List<int>());
+            return this.Succeeded(result);
+        }
+
+        /// <summary>表示している予算の全科目の配分区分を変えます。</summary>
+        public bool UpdateDistributionMode(DistributionMode distributionMode)
+        {
+            BEBudgetReport report = this.BudgetReport;
+            if (report == null || report.BudgetHeaderList == null)
+            {
+                return false;
+            }
+            foreach (BEBudgetHeader header in report.BudgetHeaderList)
+            {
+                if (!this.Succeeded(CPBudgetFactory.Create().UpdateDistributionMode(this.CallerId, header, distributionMode)))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 当初予算（First）または最終の補正予算（Final）を、集計条件の予算（翌年度予算）へ複写します。
+        /// </summary>
+        public bool BudgetCopy(BudgetCopySource copySource, bool copyDistribution, bool copyItemize, bool copyNotes)
+        {
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            NpcBudgetType fromType = NpcBudgetType.First;
+            short fromNumber = 0;
+            if (copySource == BudgetCopySource.Final)
+            {
+                BusinessEntityResult<List<BEBudgetGetNumberDate>> numbers = CPBudgetFactory.Create().GetNumberDateList(this.CallerId, NpcBudgetType.Revision, mgrId, buId);
+                if (numbers.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(this.MainForm, numbers, this.Caption);
+                    return false;
+                }
+                BEBudgetGetNumberDate last = numbers.Target.LastOrDefault(target => target.BudgetRegister);
+                if (last != null)
+                {
+                    fromType = NpcBudgetType.Revision;
+                    fromNumber = last.BudgetNumber;
+                }
+            }
+            BusinessResult result = CPBudgetFactory.Create().Copy(this.CallerId, fromType, fromNumber, this.Condition.NpcBudgetType, this.Condition.BudgetNumber,
+                mgrId, buId, this.Condition.BudgetDate, copyDistribution, copyItemize, this.InputAreaUserId);
+            return this.Succeeded(result);
+        }
+
+        /// <summary>正味科目の読替先として複数の正味科目が一つの収支科目を指しているか（この版の科目は正味・収支の読替を持ちません）</summary>
+        public bool IsMultiSyomiKmk()
+        {
+            return base.BEKmkList.Where(kmk => kmk.ShomiId != 0).GroupBy(kmk => kmk.ShomiId).Any(group => group.Count() > 1);
+        }
+
+        /// <summary>正味科目と収支科目の間で予算額を読み替えます（読替先の設定（ShomiId）のある科目だけ）。</summary>
+        public bool BudgetAutoCopy(BudgetAutoRefectType budgetAutoRefectType, bool syomiSyushiRefectNonCorrespond, BudgetRefectWay budgetRefectWay)
+        {
+            List<BEKmk> mapped = base.BEKmkList.Where(kmk => kmk.ShomiId != 0).ToList();
+            if (mapped.Count == 0)
+            {
+                TormetoMessageBox.ShowExclamation(this.MainForm, "正味科目と収支科目の読替先が設定されている科目がありません。", this.Caption);
+                return false;
+            }
+            BEBudgetReport report = this.BudgetReport;
+            if (report == null)
+            {
+                return false;
+            }
+            var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = new List<BEBudgetData>() };
+            foreach (BEKmk kmk in mapped)
+            {
+                BEBudgetKmk from = report.IeBudgetKmkList.Find(target => target.KmkId == (budgetAutoRefectType == BudgetAutoRefectType.Syomi ? kmk.ShomiId : kmk.Id) && target.CyuId == 0);
+                BEBudgetKmk to = report.IeBudgetKmkList.Find(target => target.KmkId == (budgetAutoRefectType == BudgetAutoRefectType.Syomi ? kmk.Id : kmk.ShomiId) && target.CyuId == 0);
+                if (from == null || to == null)
+                {
+                    continue;
+                }
+                budget.BudgetDataList.Add(new BEBudgetData
+                {
+                    KmkId = to.KmkId,
+                    DrCrMode = to.DrCrMode,
+                    DistributionMode = from.DistributionMode,
+                    BudgetMonthlyItemList = from.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem { Month = item.Month, Money = item.Money }).ToList(),
+                });
+            }
+            return this.Save(budget);
+        }
+
+        /// <summary>前年度決算の流用（前年度の実績を予算にする）は、この版の予算入力にはありません。知らせて false。</summary>
+        public bool BudgetAllCopy()
+        {
+            TormetoMessageBox.ShowExclamation(this.MainForm, "前年度決算の実績がないため、流用できません。", this.Caption);
+            return false;
+        }
+
+        /// <summary>表示している予算の予算日付を変えます。</summary>
+        public bool ChangeBudgetDate(IntDate newBudgetDate)
+        {
+            BEBudgetReport report = this.BudgetReport;
+            if (report == null || report.BudgetHeaderList == null)
+            {
+                return false;
+            }
+            return this.Succeeded(CPBudgetFactory.Create().ChangeBudgetDate(this.CallerId, report.BudgetHeaderList, newBudgetDate));
+        }
+
+        #endregion
+
+        #region 備考・承認
+
+        /// <summary>科目の備考を新しく登録します。</summary>
+        public bool CreateFootNotes(ref BEFootNotes footNotes, ref BEBudgetHeader budgetHeader)
+        {
+            return this.SaveFootNotes(ref footNotes, ref budgetHeader);
+        }
+
+        /// <summary>科目の備考を変えます。</summary>
+        public bool ModifyFootNotes(ref BEFootNotes footNotes, ref BEBudgetHeader budgetHeader)
+        {
+            return this.SaveFootNotes(ref footNotes, ref budgetHeader);
+        }
+
+        private bool SaveFootNotes(ref BEFootNotes footNotes, ref BEBudgetHeader budgetHeader)
+        {
+            BusinessEntityResult<BEFootNotes> result = CPBudgetFactory.Create().SaveFootNotes(this.CallerId, footNotes);
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
+                return false;
+            }
+            footNotes = result.Target;
+            return true;
+        }
+
+        /// <summary>備考を、選んだ会計区分（事業）へ一括で複写します。</summary>
+        public bool BatchCopyFootNote(BEFootNotesCopyCondition condition)
+        {
+            return this.Succeeded(CPBudgetFactory.Create().BatchCopyFootNotes(this.CallerId, condition, this.XComp.Comp.BuManageMode));
+        }
+
+        /// <summary>予算区分・回数の予算が承認済みの会計区分（事業）を返します（備考の複写先に選べません）。</summary>
+        public bool FindBudgetCheckApproval(NpcBudgetType budgetType, short budgetNumber, out List<MgrBuCondition> approvalMgrBuList)
+        {
+            approvalMgrBuList = new List<MgrBuCondition>();
+            BusinessEntityResult<List<BEBudgetHeader>> result = CPBudgetFactory.Create().GetHeaders(this.CallerId, budgetType, budgetNumber);
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
+                return false;
+            }
+            foreach (BEBudgetHeader header in result.Target.Where(target => target.ApprovalRank != default(ApprovalRank)))
+            {
+                approvalMgrBuList.Add(header.BuId == 0
+                    ? new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = header.MgrId }
+                    : new MgrBuCondition { Type = MgrBuConditionType.Bu, Id = header.BuId });
+            }
+            return true;
+        }
+
+        /// <summary>予算チェックリスト（印刷）: 印刷の条件の画面を出して出力します。この版の予算入力は印刷の条件の画面（出力設計書）を持たないので、そのことを知らせます。</summary>
+        public void ForBudgetCheckList()
+        {
+            if (this.OutputConditionDialog == null)
+            {
+                TormetoMessageBox.ShowExclamation(this.MainForm, "予算チェックリストの出力設計書がないため、印刷できません。", this.Caption);
+                return;
+            }
+            this.ShowOutputConditionDialog(this.MainForm, OutputMethodType.Printer);
+        }
+
+        #endregion
+
+        private bool Succeeded(BusinessResult result)
+        {
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
+                return false;
+            }
+            return true;
+        }
     }
 }
