@@ -284,20 +284,30 @@ namespace TORMETO.Acc.Client.Journal.N910
 
         #region 条件
 
-        /// <summary>会計区分（事業）のコードが読んだマスタにあるか確かめます。なければ知らせて false。</summary>
+        /// <summary>
+        /// 入力された会計区分（事業）のコードが読んだマスタにあるか確かめます（空なら指定なしで、集計条件のままにします）。なければ知らせて false。
+        /// </summary>
         public bool ValidateMgrBu(IWin32Window owner, string mgrCodeText, string buCodeText)
         {
-            if (string.IsNullOrEmpty(mgrCodeText) || !base.BEMgrList.Exists(mgr => mgr.Code == mgrCodeText.Trim()))
+            if (!string.IsNullOrWhiteSpace(mgrCodeText) && !base.BEMgrList.Exists(mgr => SameCode(mgr.Code, mgrCodeText)))
             {
                 TormetoMessageBox.ShowExclamation(owner, TermTool.会計区分 + "を正しく指定してください。", this.Caption);
                 return false;
             }
-            if (this.UseBu && !string.IsNullOrEmpty(buCodeText) && !base.BEBuList.Exists(bu => bu.Code == buCodeText.Trim()))
+            if (this.UseBu && !string.IsNullOrWhiteSpace(buCodeText) && !base.BEBuList.Exists(bu => SameCode(bu.Code, buCodeText)))
             {
                 TormetoMessageBox.ShowExclamation(owner, TermTool.事業 + "を正しく指定してください。", this.Caption);
                 return false;
             }
             return true;
+        }
+
+        /// <summary>コードが同じか（前後の空白と先頭の 0 を除いて比べます）</summary>
+        private static bool SameCode(string code, string text)
+        {
+            string left = (code ?? string.Empty).Trim();
+            string right = text.Trim();
+            return left == right || (left.TrimStart('0') == right.TrimStart('0'));
         }
 
         /// <summary>集計条件の会計区分と事業（事業を指定しなければ 0）</summary>

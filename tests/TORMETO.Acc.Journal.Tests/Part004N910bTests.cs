@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.Acc.UIParts.TreeTable;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h9): N910 (initial budget entry) opened from the launcher's menu: the amount typed on an account's line is saved
+    /// as that account's monthly budget and shows again when the program is opened anew.
+    /// </summary>
+    public class Part004N910bTests
+    {
+        /// <summary>h5's company setup (one account 売上h5 id 10, a credit account; April-March months; the user's accounting unit 1).</summary>
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            typeof(Part004N910Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Opens N910, totals, and returns the form, its table and the row index of account 10.</summary>
+        private static TORMETO.Acc.Client.Journal.N910.MainForm OpenAndTotal(LauncherHost host, string n910, out AccTreeTable table, out int row)
+        {
+            TORMETO.Acc.Client.Journal.N910.MainForm form = null;
+            AccTreeTable shown = null;
+            List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N910.MainForm>(host, "N910", n910);
+                Assert.False(form.IsDisposed);
+                shown = Field<AccTreeTable>(form, "TreeTable");
+                form.OnEditTotal();
+                DateTime limit = DateTime.Now.AddSeconds(30);
+                while (shown.DataRowCount == 0 && DateTime.Now < limit)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            });
+            Assert.Empty(dialogs);
+            Assert.True(shown.DataRowCount > 0, "no rows: " + form.Controller.ViewDocument.State);
+            table = shown;
+            row = Enumerable.Range(0, shown.DataRowCount).Single(i => ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).KmkId == 10);
+            return form;
+        }
+
+        [Fact]
+        public void N910SavesTheAmountTypedOnAnAccountsLine()
+        {
+            InCompany("予算h9", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, out table, out row);
+                Assert.Equal(NpcBudgetType.First, form.Controller.Condition.NpcBudgetType);
+
+                // The user types the year's amount on the account's line; with no distribution it is April's (the budget date's month).
+                Func<decimal, List<string>> type = money => Part001Tests.AnswerDialogs(() =>
+                {
+                    table.InputFrame = new Point(0, row);
+                    table.SetCellFocus(row, "CellMoney");
+                    Assert.NotNull(form.Controller.ModifyTargetData);
+                    table.SetCellValue(row, "CellMoney", money);
+                    typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetProperty("IsChangedValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                    Assert.True((bool)typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
+                });
+                Assert.Empty(type(120000m));
+                // A second amount replaces the first (it is not added to it).
+                Assert.Empty(type(90000m));
+
+                Func<BEBudgetKmk> stored = () => CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList.Single(kmk => kmk.KmkId == 10);
+                Assert.Equal(90000m, stored().BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
+                Assert.Equal(90000m, stored().BudgetMonthlyItemList.Sum(item => item.Money));
+                Part001Tests.AnswerDialogs(form.Close);
+
+                // Opened anew, the program shows the saved amount on the account's line.
+                form = OpenAndTotal(host, n910, out table, out row);
+                Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row, "CellMoney")));
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
+    }
+}
