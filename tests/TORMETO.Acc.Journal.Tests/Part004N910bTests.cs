@@ -14,12 +14,13 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h9): N910 (initial budget entry) opened from the launcher's menu: the amount typed on an account's line is saved
-    /// as that account's monthly budget and shows again when the program is opened anew.
+    /// Part 004 (h9): N910 (initial budget entry) opened from the launcher's menu: the amount typed on a sub-account's line is saved
+    /// as its monthly budget, its account's line (not an input line) shows the sub-accounts' total, and both show again when the
+    /// program is opened anew.
     /// </summary>
     public class Part004N910bTests
     {
-        /// <summary>h5's company setup (one account 売上h5 id 10, a credit account; April-March months; the user's accounting unit 1).</summary>
+        /// <summary>h5's company setup (one account 売上h5 id 10, a credit account, with one sub-account 20; April-March months; the user's accounting unit 1).</summary>
         private static void InCompany(string companyName, Action<LauncherHost, string> test)
         {
             typeof(Part004N910Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
@@ -41,8 +42,8 @@ namespace TORMETO.Acc.Journal.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        /// <summary>Opens N910, totals, and returns the form, its table and the row index of account 10.</summary>
-        private static TORMETO.Acc.Client.Journal.N910.MainForm OpenAndTotal(LauncherHost host, string n910, out AccTreeTable table, out int row)
+        /// <summary>Opens N910, totals, and returns the form, its table and the row index of account 10's line (<paramref name="cyuId"/> 0) or its sub-account's.</summary>
+        private static TORMETO.Acc.Client.Journal.N910.MainForm OpenAndTotal(LauncherHost host, string n910, int cyuId, out AccTreeTable table, out int row)
         {
             TORMETO.Acc.Client.Journal.N910.MainForm form = null;
             AccTreeTable shown = null;
@@ -62,22 +63,24 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Empty(dialogs);
             Assert.True(shown.DataRowCount > 0, "no rows: " + form.Controller.ViewDocument.State);
             table = shown;
-            row = Enumerable.Range(0, shown.DataRowCount).Single(i => ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).KmkId == 10);
+            row = Enumerable.Range(0, shown.DataRowCount).Single(i => ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).KmkId == 10
+                && ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).CyuId == cyuId);
             return form;
         }
 
         [Fact]
-        public void N910SavesTheAmountTypedOnAnAccountsLine()
+        public void N910SavesTheAmountTypedOnASubAccountsLine()
         {
             InCompany("予算h9", (host, callerId) =>
             {
                 string n910 = callerId + ";ProgramId=N910";
                 AccTreeTable table;
                 int row;
-                var form = OpenAndTotal(host, n910, out table, out row);
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
                 Assert.Equal(NpcBudgetType.First, form.Controller.Condition.NpcBudgetType);
+                Assert.False(((BEBudgetKmk)table.GetOpenTreeData(row - 1).Tag).InputItem);
 
-                // The user types the year's amount on the account's line; with no distribution it is April's (the budget date's month).
+                // The user types the year's amount on the sub-account's line; with no distribution it is April's (the budget date's month).
                 Func<decimal, List<string>> type = money => Part001Tests.AnswerDialogs(() =>
                 {
                     table.InputFrame = new Point(0, row);
@@ -91,14 +94,17 @@ namespace TORMETO.Acc.Journal.Tests
                 // A second amount replaces the first (it is not added to it).
                 Assert.Empty(type(90000m));
 
-                Func<BEBudgetKmk> stored = () => CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList.Single(kmk => kmk.KmkId == 10);
-                Assert.Equal(90000m, stored().BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
-                Assert.Equal(90000m, stored().BudgetMonthlyItemList.Sum(item => item.Money));
+                Func<int, BEBudgetKmk> stored = cyuId => CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == cyuId);
+                Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
+                Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
+                Assert.Equal(90000m, stored(0).BudgetMonthlyItemList.Sum(item => item.Money));
                 Part001Tests.AnswerDialogs(form.Close);
 
-                // Opened anew, the program shows the saved amount on the account's line.
-                form = OpenAndTotal(host, n910, out table, out row);
+                // Opened anew, the program shows the saved amount on the sub-account's line and the total on the account's.
+                form = OpenAndTotal(host, n910, 20, out table, out row);
                 Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row, "CellMoney")));
+                Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row - 1, "CellMoney")));
                 Part001Tests.AnswerDialogs(form.Close);
             });
         }

@@ -384,7 +384,26 @@ namespace TORMETO.Acc.Client.Journal.N910
         {
             int mgrId, buId;
             this.GetMgrBu(out mgrId, out buId);
-            return CPBudgetFactory.Create().GetReport(this.CallerId, condition.NpcBudgetType, condition.BudgetNumber, mgrId, buId);
+            return CPBudgetFactory.Create().GetReport(this.CallerId, condition.NpcBudgetType, condition.BudgetNumber, mgrId, buId, this.FootNotesBudgetType);
+        }
+
+        /// <summary>このプログラムが備考を登録する予算区分（画面の備考と同じ: N910～N940）</summary>
+        private NpcBudgetType FootNotesBudgetType
+        {
+            get
+            {
+                switch (this.ClientInfo.ProgramId)
+                {
+                    case "N920":
+                        return NpcBudgetType.N920;
+                    case "N930":
+                        return NpcBudgetType.N930;
+                    case "N940":
+                        return NpcBudgetType.N940;
+                    default:
+                        return NpcBudgetType.N910;
+                }
+            }
         }
 
         /// <summary>読んだ予算を表示ドキュメントに入れ、科目の予算計算をして、編集のために押さえます。</summary>

@@ -23,6 +23,14 @@ namespace TORMETO.Acc.BusinessComponent
         /// </summary>
         public virtual BusinessEntityResult<BEBudgetReport> GetReport(NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId)
         {
+            return GetReport(budgetType, budgetNumber, mgrId, buId, budgetType);
+        }
+
+        /// <summary>
+        /// 予算を予算科目の一覧で返します。科目の備考は <paramref name="footNotesBudgetType"/>（備考を登録したプログラムの予算区分）のものを付けます。
+        /// </summary>
+        public virtual BusinessEntityResult<BEBudgetReport> GetReport(NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, NpcBudgetType footNotesBudgetType)
+        {
             var result = new BusinessEntityResult<BEBudgetReport>();
             OpenDataSession(SessionBehavior.OpenIfNot);
             List<BEMonthRange> ranges = new DAMonthRange().Select(new BEMonthRangeCondition { ByCache = true });
@@ -31,6 +39,21 @@ namespace TORMETO.Acc.BusinessComponent
             var da = new DABudgetData();
             headers.ForEach(header => dataList.AddRange(da.Select(header)));
             List<BEKmk> kmks = new DAKmk().SelectJoinKmk(new BEKmkCondition { UseMode = true });
+            List<BEHojo> hojos = new DAHojo().Select(new BEHojoCondition());
+            var footNotesCondition = new BEFootNotesCondition
+            {
+                FootNotesProgramType = FootNotesProgramType.DefaultText,
+                FootNotesProgramTypeOperator = WhereQueryOperator.Equal,
+                NpcBudgetType = footNotesBudgetType,
+                NpcBudgetTypeOperator = WhereQueryOperator.Equal,
+                BudgetNumber = budgetNumber,
+                BudgetNumberOperator = WhereQueryOperator.Equal,
+                MgrId = mgrId,
+                MgrIdOperator = WhereQueryOperator.Equal,
+                BuId = buId,
+                BuIdOperator = WhereQueryOperator.Equal,
+            };
+            List<BEFootNotes> footNotes = new DAFootNotes().Select(footNotesCondition, false);
             CloseSession();
 
             var report = new BEBudgetReport
@@ -43,44 +66,28 @@ namespace TORMETO.Acc.BusinessComponent
                 IeBudgetKmkList = new List<BEBudgetKmk>(),
                 NvBudgetKmkList = new List<BEBudgetKmk>(),
             };
-            foreach (BEKmk kmk in kmks.Where(target => target.KmkGroupLevel == KmkGroupLevel.None))
+            foreach (BEKmk kmk in kmks)
             {
-                var budgetKmk = new BEBudgetKmk
+                if (kmk.KmkGroupLevel != KmkGroupLevel.None)
                 {
-                    KmkId = kmk.Id,
-                    DisplayItemType = DisplayItemType.Kmk,
-                    IndentCount = IndentCount.None,
-                    InputItem = true,
-                    ItemName = string.Empty,
-                    ItemNamePrefix = string.Empty,
-                    PreName = string.Empty,
-                    DrCrMode = kmk.DrCrMode,
-                    Kmk = kmk,
-                    KmkLockType = kmk.KmkLockType,
-                    CalculationItemList = new List<BECalculationItem>(),
-                    BudgetMonthlyItemList = ranges.Select(range => new BEBudgetMonthlyItem { Month = range.Month }).ToList(),
-                    BudgetItemizeItemList = new List<BEBudgetItemizeItem>(),
-                };
-                // 複数のヘッダー（事業ごと）の予算は合計します。
-                foreach (BEBudgetData data in dataList.Where(target => target.KmkId == kmk.Id && target.CyuId == 0 && target.ShoId == 0))
+                    // 見出し科目の行は配下の科目の合計（CalculateReport が計算します）
+                    AddRow(report, CreateBudgetKmk(kmk, null, 0, 0, IndentCount.None, false, ranges), dataList, footNotes);
+                    continue;
+                }
+                List<BEHojo> kmkHojos = hojos.Where(hojo => hojo.KmkId == kmk.Id && hojo.HojoType != HojoType.Sho).ToList();
+                // 補助のある科目の予算は補助ごとに入力し、科目の行は補助の合計です。
+                AddRow(report, CreateBudgetKmk(kmk, null, 0, 0, IndentCount.None, kmkHojos.Count == 0, ranges), dataList, footNotes);
+                foreach (BEHojo hojo in kmkHojos)
                 {
-                    budgetKmk.DistributionMode = data.DistributionMode;
-                    foreach (BEBudgetMonthlyItem monthly in data.BudgetMonthlyItemList)
+                    List<BEHojo> shos = hojos.Where(sho => sho.HojoType == HojoType.Sho && sho.CyuId == hojo.Id && hojo.HojoType == HojoType.Cyu).ToList();
+                    AddRow(report, CreateBudgetKmk(kmk, hojo, hojo.Id, 0, IndentCount.Indent1, shos.Count == 0, ranges), dataList, footNotes);
+                    foreach (BEHojo sho in shos)
                     {
-                        BEBudgetMonthlyItem item = budgetKmk.BudgetMonthlyItemList.Find(target => target.Month == monthly.Month);
-                        if (item != null)
-                        {
-                            item.Money += monthly.Money;
-                        }
-                    }
-                    if (data.BudgetItemizeItemList != null)
-                    {
-                        budgetKmk.BudgetItemizeItemList.AddRange(data.BudgetItemizeItemList);
+                        AddRow(report, CreateBudgetKmk(kmk, sho, hojo.Id, sho.Id, IndentCount.Indent2, true, ranges), dataList, footNotes);
                     }
                 }
-                report.IeBudgetKmkList.Add(budgetKmk);
-                report.NvBudgetKmkList.Add(budgetKmk);
             }
+            BEBudgetReport.CalculateReport(report, 0, default(NpcProductType));
             result.Target = report;
             return result;
         }
@@ -321,7 +328,7 @@ namespace TORMETO.Acc.BusinessComponent
                 {
                     BEFootNotes copy = source.Clone();
                     copy.Id = 0;
-                    copy.MgrId = to.Type == MgrBuConditionType.Mgr ? to.Id : 0;
+                    copy.MgrId = to.Type == MgrBuConditionType.Mgr ? to.Id : to.Type == MgrBuConditionType.MgrGroup ? 0 : MgrIdOf(to);
                     copy.MgrGroupId = to.Type == MgrBuConditionType.MgrGroup ? to.Id : 0;
                     copy.BuGroupId = to.Type == MgrBuConditionType.BuGroup ? to.Id : 0;
                     copy.BuId = to.Type == MgrBuConditionType.Bu ? to.Id : 0;
@@ -332,10 +339,25 @@ namespace TORMETO.Acc.BusinessComponent
             return result;
         }
 
+        /// <summary>事業（事業グループ）の会計区分</summary>
+        private static int MgrIdOf(MgrBuCondition mgrBu)
+        {
+            if (mgrBu.Type == MgrBuConditionType.Bu)
+            {
+                BEBu bu = new DABu().Select(new BEBuCondition()).Find(target => target.Id == mgrBu.Id);
+                return bu == null ? 0 : bu.MgrId;
+            }
+            BEBuGroup group = new DABuGroup().Select(new BEBuGroupCondition()).Find(target => target.Id == mgrBu.Id);
+            return group == null ? 0 : group.MgrId;
+        }
+
         private static void SetMgrBu(BEFootNotesCondition condition, MgrBuCondition mgrBu)
         {
-            condition.MgrId = mgrBu.Type == MgrBuConditionType.Mgr ? mgrBu.Id : 0;
-            condition.MgrIdOperator = WhereQueryOperator.Equal;
+            if (mgrBu.Type == MgrBuConditionType.Mgr || mgrBu.Type == MgrBuConditionType.MgrGroup)
+            {
+                condition.MgrId = mgrBu.Type == MgrBuConditionType.Mgr ? mgrBu.Id : 0;
+                condition.MgrIdOperator = WhereQueryOperator.Equal;
+            }
             condition.MgrGroupId = mgrBu.Type == MgrBuConditionType.MgrGroup ? mgrBu.Id : 0;
             condition.MgrGroupIdOperator = WhereQueryOperator.Equal;
             condition.BuGroupId = mgrBu.Type == MgrBuConditionType.BuGroup ? mgrBu.Id : 0;
@@ -347,6 +369,57 @@ namespace TORMETO.Acc.BusinessComponent
         #endregion
 
         #region 内部
+
+        /// <summary>予算科目の行を作ります（月は会計期間の月度、金額は 0）。</summary>
+        private static BEBudgetKmk CreateBudgetKmk(BEKmk kmk, BEHojo hojo, int cyuId, int shoId, IndentCount indent, bool inputItem, List<BEMonthRange> ranges)
+        {
+            return new BEBudgetKmk
+            {
+                KmkId = kmk.Id,
+                CyuId = cyuId,
+                ShoId = shoId,
+                DisplayItemType = DisplayItemType.Kmk,
+                IndentCount = indent,
+                InputItem = inputItem,
+                ItemName = string.Empty,
+                ItemNamePrefix = string.Empty,
+                PreName = string.Empty,
+                DrCrMode = hojo == null ? kmk.DrCrMode : hojo.DrCrMode,
+                Kmk = kmk,
+                Hojo = hojo,
+                KmkLockType = hojo == null ? kmk.KmkLockType : hojo.KmkLockType,
+                CalculationItemList = new List<BECalculationItem>(),
+                BudgetMonthlyItemList = ranges.Select(range => new BEBudgetMonthlyItem { Month = range.Month }).ToList(),
+                BudgetItemizeItemList = new List<BEBudgetItemizeItem>(),
+            };
+        }
+
+        /// <summary>行に登録された予算（複数のヘッダー（事業ごと）なら合計）と備考を入れて、正味・収支の一覧に加えます。</summary>
+        private static void AddRow(BEBudgetReport report, BEBudgetKmk budgetKmk, List<BEBudgetData> dataList, List<BEFootNotes> footNotes)
+        {
+            if (budgetKmk.InputItem)
+            {
+                foreach (BEBudgetData data in dataList.Where(target => target.KmkId == budgetKmk.KmkId && target.CyuId == budgetKmk.CyuId && target.ShoId == budgetKmk.ShoId))
+                {
+                    budgetKmk.DistributionMode = data.DistributionMode;
+                    foreach (BEBudgetMonthlyItem monthly in data.BudgetMonthlyItemList)
+                    {
+                        BEBudgetMonthlyItem item = budgetKmk.BudgetMonthlyItemList.Find(target => target.Month == monthly.Month);
+                        if (item != null)
+                        {
+                            item.Money += monthly.Money;
+                        }
+                    }
+                    if (data.BudgetItemizeItemList != null)
+                    {
+                        budgetKmk.BudgetItemizeItemList.AddRange(data.BudgetItemizeItemList);
+                    }
+                }
+            }
+            budgetKmk.FootNotes = footNotes.Find(target => target.KmkId == budgetKmk.KmkId && target.HojoId == budgetKmk.CyuId && target.ShoId == budgetKmk.ShoId);
+            report.IeBudgetKmkList.Add(budgetKmk);
+            report.NvBudgetKmkList.Add(budgetKmk);
+        }
 
         private static List<BEBudgetHeader> SelectHeaders(NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, bool allNumbers)
         {

@@ -16,6 +16,12 @@ namespace TORMETO.Acc.ClientProxy
             return CPInProcess.Call(callerId, () => new BCBudget().GetReport(budgetType, budgetNumber, mgrId, buId));
         }
 
+        /// <summary>予算区分・回数・会計区分（事業）の予算を、備考（footNotesBudgetType の予算区分で登録したもの）を付けて返します。</summary>
+        public virtual BusinessEntityResult<BEBudgetReport> GetReport(string callerId, NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, NpcBudgetType footNotesBudgetType)
+        {
+            return CPInProcess.Call(callerId, () => new BCBudget().GetReport(budgetType, budgetNumber, mgrId, buId, footNotesBudgetType));
+        }
+
         /// <summary>予算区分の回数ごとの予算日付の範囲と登録の有無を返します。</summary>
         public virtual BusinessEntityResult<List<BEBudgetGetNumberDate>> GetNumberDateList(string callerId, NpcBudgetType budgetType, int mgrId, int buId)
         {
