@@ -105,6 +105,11 @@ namespace TORMETO.Acc.Journal.Tests
                 form = OpenAndTotal(host, n910, 20, out table, out row);
                 Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row, "CellMoney")));
                 Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row - 1, "CellMoney")));
+
+                // Erasing the budget with its header leaves no header and no amounts.
+                Assert.True(form.Controller.DeleteBudget(BudgetEraseType.IncludesHeader, BudgetSyomiSyushiType.Syushi));
+                Assert.Equal(0, form.Controller.GetTargetBudgetHeaderCount());
+                Assert.Equal(0m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
                 Part001Tests.AnswerDialogs(form.Close);
             });
         }

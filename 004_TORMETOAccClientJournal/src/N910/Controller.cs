@@ -657,11 +657,49 @@ namespace TORMETO.Acc.Client.Journal.N910
             return this.Save(budget);
         }
 
-        /// <summary>前年度決算の流用（前年度の実績を予算にする）は、この版の予算入力にはありません。知らせて false。</summary>
+        /// <summary>
+        /// 内訳金額の予算一括反映: 内訳のある科目の月別予算額を内訳の金額にして登録します。月の指定のない内訳（年間）は科目の配分区分で配分し、
+        /// 月の指定のある内訳はその月に加えます。内訳のある科目がなければ知らせて false。
+        /// </summary>
         public bool BudgetAllCopy()
         {
-            TormetoMessageBox.ShowExclamation(this.MainForm, "前年度決算の実績がないため、流用できません。", this.Caption);
-            return false;
+            BEBudgetReport report = this.BudgetReport;
+            if (report == null)
+            {
+                return false;
+            }
+            List<BEMonthRange> ranges = this.ClientInfo.ProgramId == "N940"
+                ? MonthRangeTool.GetNextMonthRange(this.Condition.BudgetDate)
+                : new List<BEMonthRange>(this.XComp.MonthRanges);
+            int startMonth = MonthRangeTool.GetContainMonth(ranges, this.Condition.BudgetDate);
+            var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = new List<BEBudgetData>() };
+            foreach (BEBudgetKmk budgetKmk in report.IeBudgetKmkList.Where(target => target.InputItem && target.BudgetItemizeItemList != null && target.BudgetItemizeItemList.Count > 0))
+            {
+                List<BEBudgetMonthlyItem> monthlyItems = budgetKmk.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem { Month = item.Month }).ToList();
+                BEBudgetReport.DistributionMoney(startMonth, budgetKmk.BudgetItemizeItemList.Where(item => item.Month == 0).Sum(item => item.BudgetMoney),
+                    monthlyItems, budgetKmk.DistributionMode, ranges);
+                foreach (BEBudgetMonthlyItem monthly in monthlyItems)
+                {
+                    monthly.Money += budgetKmk.BudgetItemizeItemList.Where(item => item.Month == monthly.Month).Sum(item => item.BudgetMoney);
+                }
+                budget.BudgetDataList.Add(new BEBudgetData
+                {
+                    KmkId = budgetKmk.KmkId,
+                    CyuId = budgetKmk.CyuId,
+                    ShoId = budgetKmk.ShoId,
+                    DrCrMode = budgetKmk.DrCrMode,
+                    DistributionMode = budgetKmk.DistributionMode,
+                    BudgetMonthlyItemList = monthlyItems,
+                    BudgetItemizeItemList = budgetKmk.BudgetItemizeItemList,
+                    FootNotes = budgetKmk.FootNotes,
+                });
+            }
+            if (budget.BudgetDataList.Count == 0)
+            {
+                TormetoMessageBox.ShowExclamation(this.MainForm, "内訳の登録されている科目がありません。", this.Caption);
+                return false;
+            }
+            return this.Save(budget);
         }
 
         /// <summary>表示している予算の予算日付を変えます。</summary>
