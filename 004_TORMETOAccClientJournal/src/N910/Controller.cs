@@ -89,7 +89,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             {
                 BEBudgetReport report = this.BudgetReport;
                 return report != null && report.BudgetHeaderList != null
-                    && report.BudgetHeaderList.Exists(header => header.ApprovalRank != default(ApprovalRank));
+                    && report.BudgetHeaderList.Exists(header => header.ApprovalRank != ApprovalRank.None);
             }
         }
 
@@ -275,7 +275,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo))
             {
                 profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuId"].SetInt(this.Condition.MgrBu.Id);
-                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].SetInt((int)this.Condition.MgrBu.Type);
+                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].SetEnum(this.Condition.MgrBu.Type);
                 profile.Save();
             }
         }
@@ -471,17 +471,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 return true;
             }
             var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = new List<BEBudgetData>() };
-            budget.BudgetDataList.Add(new BEBudgetData
-            {
-                KmkId = budgetKmk.KmkId,
-                CyuId = budgetKmk.CyuId,
-                ShoId = budgetKmk.ShoId,
-                DrCrMode = budgetKmk.DrCrMode,
-                DistributionMode = budgetKmk.DistributionMode,
-                BudgetMonthlyItemList = budgetKmk.BudgetMonthlyItemList,
-                BudgetItemizeItemList = budgetKmk.BudgetItemizeItemList,
-                FootNotes = budgetKmk.FootNotes,
-            });
+            budget.BudgetDataList.Add(ToBudgetData(budgetKmk, budgetKmk.BudgetMonthlyItemList));
             return this.Save(budget);
         }
 
@@ -529,6 +519,22 @@ namespace TORMETO.Acc.Client.Journal.N910
                 BEBudgetReport.CalculateReport(report, 0, this.GetNpcProductType);
             }
             return true;
+        }
+
+        /// <summary>予算科目を、この月別予算額で登録する予算データにします。</summary>
+        private static BEBudgetData ToBudgetData(BEBudgetKmk budgetKmk, List<BEBudgetMonthlyItem> monthlyItems)
+        {
+            return new BEBudgetData
+            {
+                KmkId = budgetKmk.KmkId,
+                CyuId = budgetKmk.CyuId,
+                ShoId = budgetKmk.ShoId,
+                DrCrMode = budgetKmk.DrCrMode,
+                DistributionMode = budgetKmk.DistributionMode,
+                BudgetMonthlyItemList = monthlyItems,
+                BudgetItemizeItemList = budgetKmk.BudgetItemizeItemList,
+                FootNotes = budgetKmk.FootNotes,
+            };
         }
 
         /// <summary>表示している予算のヘッダー（まだなければ集計条件から作ります）</summary>
@@ -682,17 +688,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 {
                     monthly.Money += budgetKmk.BudgetItemizeItemList.Where(item => item.Month == monthly.Month).Sum(item => item.BudgetMoney);
                 }
-                budget.BudgetDataList.Add(new BEBudgetData
-                {
-                    KmkId = budgetKmk.KmkId,
-                    CyuId = budgetKmk.CyuId,
-                    ShoId = budgetKmk.ShoId,
-                    DrCrMode = budgetKmk.DrCrMode,
-                    DistributionMode = budgetKmk.DistributionMode,
-                    BudgetMonthlyItemList = monthlyItems,
-                    BudgetItemizeItemList = budgetKmk.BudgetItemizeItemList,
-                    FootNotes = budgetKmk.FootNotes,
-                });
+                budget.BudgetDataList.Add(ToBudgetData(budgetKmk, monthlyItems));
             }
             if (budget.BudgetDataList.Count == 0)
             {
@@ -757,7 +753,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 TormetoBusinessErrorBox.Show(this.MainForm, result, this.Caption);
                 return false;
             }
-            foreach (BEBudgetHeader header in result.Target.Where(target => target.ApprovalRank != default(ApprovalRank)))
+            foreach (BEBudgetHeader header in result.Target.Where(target => target.ApprovalRank != ApprovalRank.None))
             {
                 approvalMgrBuList.Add(header.BuId == 0
                     ? new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = header.MgrId }
