@@ -113,5 +113,37 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(form.Close);
             });
         }
+
+        /// <summary>
+        /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
+        /// (average: a twelfth a month) and a month's itemize amount is added to its month.
+        /// </summary>
+        [Fact]
+        public void N910ReflectsTheItemizeAmountsIntoTheMonths()
+        {
+            InCompany("予算内訳h9", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                var data = new BEBudgetData { KmkId = 10, CyuId = 20, DrCrMode = DrCrMode.Cr, DistributionMode = DistributionMode.Average, BudgetMonthlyItemList = new List<BEBudgetMonthlyItem>() };
+                data.BudgetItemizeItemList = new List<BEBudgetItemizeItem>
+                {
+                    new BEBudgetItemizeItem { Month = 0, Summary = "年間", BudgetMoney = 1200m },
+                    new BEBudgetItemizeItem { Month = 5, Summary = "五月", BudgetMoney = 100m },
+                };
+                var budget = new BEBudget { BudgetHeader = new BEBudgetHeader { MgrId = 1, NpcBudgetType = NpcBudgetType.First, BudgetDate = (IntDate)20240401 } };
+                budget.BudgetDataList = new List<BEBudgetData> { data };
+                BusinessEntityResult<BEBudget> saved = CPBudgetFactory.Create().Save(n910, budget, 0);
+                Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(form.Controller.BudgetAllCopy())));
+                List<BEBudgetMonthlyItem> months = CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 20).BudgetMonthlyItemList;
+                Assert.Equal(new[] { 100m, 200m, 1300m }, new[] { months.Single(item => item.Month == 4).Money, months.Single(item => item.Month == 5).Money, months.Sum(item => item.Money) });
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
     }
 }
