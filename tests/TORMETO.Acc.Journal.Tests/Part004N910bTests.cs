@@ -99,12 +99,20 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
                 Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
                 Assert.Equal(90000m, stored(0).BudgetMonthlyItemList.Sum(item => item.Money));
+
+                // A note set on the line (as the notes dialog leaves it) is kept with the line.
+                var notes = (BEFootNotes)typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetMethod("CreateFootNotesEntity", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { table.GetOpenTreeData(row).Tag });
+                notes.Text = "販路拡大分";
+                BEBudgetHeader header = null;
+                Assert.True(form.Controller.CreateFootNotes(ref notes, ref header));
                 Part001Tests.AnswerDialogs(form.Close);
 
                 // Opened anew, the program shows the saved amount on the sub-account's line and the total on the account's.
                 form = OpenAndTotal(host, n910, 20, out table, out row);
                 Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row, "CellMoney")));
                 Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row - 1, "CellMoney")));
+                Assert.Equal("販路拡大分", table.GetCellValue(row, "CellNotes"));
 
                 // Erasing the budget with its header leaves no header and no amounts.
                 Assert.True(form.Controller.DeleteBudget(BudgetEraseType.IncludesHeader, BudgetSyomiSyushiType.Syushi));

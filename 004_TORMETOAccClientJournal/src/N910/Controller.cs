@@ -619,11 +619,12 @@ namespace TORMETO.Acc.Client.Journal.N910
                 }
             }
             BusinessResult result = CPBudgetFactory.Create().Copy(this.CallerId, fromType, fromNumber, this.Condition.NpcBudgetType, this.Condition.BudgetNumber,
-                mgrId, buId, this.Condition.BudgetDate, copyDistribution, copyItemize, this.InputAreaUserId);
+                mgrId, buId, this.Condition.BudgetDate, copyDistribution, copyItemize, this.InputAreaUserId,
+                copyNotes, fromType == NpcBudgetType.First ? NpcBudgetType.N910 : NpcBudgetType.N920, this.FootNotesBudgetType);
             return this.Succeeded(result);
         }
 
-        /// <summary>正味科目の読替先として複数の正味科目が一つの収支科目を指しているか（この版の科目は正味・収支の読替を持ちません）</summary>
+        /// <summary>正味科目の読替先（ShomiId）として、一つの科目を複数の科目が指しているか</summary>
         public bool IsMultiSyomiKmk()
         {
             return base.BEKmkList.Where(kmk => kmk.ShomiId != 0).GroupBy(kmk => kmk.ShomiId).Any(group => group.Count() > 1);

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Text;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.DataAccess;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.DB;
 
 namespace TORMETO.Acc.BusinessComponent
 {
@@ -40,20 +43,7 @@ namespace TORMETO.Acc.BusinessComponent
             headers.ForEach(header => dataList.AddRange(da.Select(header)));
             List<BEKmk> kmks = new DAKmk().SelectJoinKmk(new BEKmkCondition { UseMode = true });
             List<BEHojo> hojos = new DAHojo().Select(new BEHojoCondition());
-            var footNotesCondition = new BEFootNotesCondition
-            {
-                FootNotesProgramType = FootNotesProgramType.DefaultText,
-                FootNotesProgramTypeOperator = WhereQueryOperator.Equal,
-                NpcBudgetType = footNotesBudgetType,
-                NpcBudgetTypeOperator = WhereQueryOperator.Equal,
-                BudgetNumber = budgetNumber,
-                BudgetNumberOperator = WhereQueryOperator.Equal,
-                MgrId = mgrId,
-                MgrIdOperator = WhereQueryOperator.Equal,
-                BuId = buId,
-                BuIdOperator = WhereQueryOperator.Equal,
-            };
-            List<BEFootNotes> footNotes = new DAFootNotes().Select(footNotesCondition, false);
+            List<BEFootNotes> footNotes = new DAFootNotes().Select(FootNotesCondition(footNotesBudgetType, budgetNumber, mgrId, buId), false);
             CloseSession();
 
             var report = new BEBudgetReport
@@ -180,12 +170,12 @@ namespace TORMETO.Acc.BusinessComponent
             }
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
             var gateway = new BudgetDataGateway();
-            var query = new System.Text.StringBuilder();
+            var query = new StringBuilder();
             query.Append("UPDATE BudgetData SET DistributionMode = @DistributionMode WHERE BudgetHeaderId = @BudgetHeaderId");
-            gateway.ExecuteCommand(query, new List<System.Data.IDbDataParameter>
+            gateway.ExecuteCommand(query, new List<IDbDataParameter>
             {
-                TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter("@DistributionMode", System.Data.DbType.Int16, (short)distributionMode),
-                TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter("@BudgetHeaderId", System.Data.DbType.Int32, header.Id),
+                DatabaseFactory.CreateParameter("@DistributionMode", DbType.Int16, (short)distributionMode),
+                DatabaseFactory.CreateParameter("@BudgetHeaderId", DbType.Int32, header.Id),
             });
             CloseSession();
             return result;
@@ -218,10 +208,23 @@ namespace TORMETO.Acc.BusinessComponent
             var result = new BusinessResult();
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
             var da = new DABudgetHeader();
+            List<BEMonthRange> ranges = new DAMonthRange().Select(new BEMonthRangeCondition { ByCache = true });
+            var gateway = new BudgetDataGateway();
             foreach (BEBudgetHeader header in headers.Where(target => target.Id != 0))
             {
                 header.BudgetDate = budgetDate;
                 da.UpDate(header, true, false);
+                // 月の予算日付（その月の初日と予算日付の遅い方。NewRow と同じ）も変えます。
+                foreach (BEMonthRange range in ranges)
+                {
+                    gateway.ExecuteCommand(new StringBuilder("UPDATE BudgetData SET MonthBudgetDate = @MonthBudgetDate WHERE BudgetHeaderId = @BudgetHeaderId AND Month = @Month"),
+                        new List<IDbDataParameter>
+                        {
+                            DatabaseFactory.CreateParameter("@MonthBudgetDate", DbType.Int32, (int)(budgetDate < range.FromDate ? range.FromDate : budgetDate)),
+                            DatabaseFactory.CreateParameter("@BudgetHeaderId", DbType.Int32, header.Id),
+                            DatabaseFactory.CreateParameter("@Month", DbType.Int32, range.Month),
+                        });
+                }
             }
             CloseSession();
             return result;
@@ -230,9 +233,10 @@ namespace TORMETO.Acc.BusinessComponent
         /// <summary>
         /// 予算を別の予算区分・回数へ複写します（複写先の同じ会計区分・事業の予算は置き換えます）。
         /// <paramref name="withDistribution"/> が false なら配分区分は「なし」、<paramref name="withItemize"/> が false なら内訳は複写しません。
+        /// <paramref name="notes"/> が true なら科目の備考も、複写元の備考の予算区分（fromNotesType）から複写先の備考の予算区分（toNotesType）へ置き換えて複写します。
         /// </summary>
         public virtual BusinessResult Copy(NpcBudgetType fromType, short fromNumber, NpcBudgetType toType, short toNumber, int mgrId, int buId,
-            IntDate budgetDate, bool withDistribution, bool withItemize, int inputAreaUserId)
+            IntDate budgetDate, bool withDistribution, bool withItemize, int inputAreaUserId, bool notes, NpcBudgetType fromNotesType, NpcBudgetType toNotesType)
         {
             var result = new BusinessResult();
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
@@ -261,6 +265,20 @@ namespace TORMETO.Acc.BusinessComponent
                 if (rows.Count > 0)
                 {
                     da.BatchInsert(rows, to.Id);
+                }
+                if (notes)
+                {
+                    var footNotesDa = new DAFootNotes();
+                    List<BEFootNotes> sources = footNotesDa.Select(FootNotesCondition(fromNotesType, fromNumber, from.MgrId, from.BuId), false);
+                    footNotesDa.Delete(FootNotesCondition(toNotesType, toNumber, from.MgrId, from.BuId));
+                    foreach (BEFootNotes source in sources)
+                    {
+                        BEFootNotes copy = source.Clone();
+                        copy.Id = 0;
+                        copy.NpcBudgetType = toNotesType;
+                        copy.BudgetNumber = toNumber;
+                        footNotesDa.Insert(copy);
+                    }
                 }
             }
             CloseSession();
@@ -337,6 +355,24 @@ namespace TORMETO.Acc.BusinessComponent
             }
             CloseSession();
             return result;
+        }
+
+        /// <summary>予算区分・回数・会計区分（事業）の科目の備考（既定の文章）の条件</summary>
+        private static BEFootNotesCondition FootNotesCondition(NpcBudgetType footNotesBudgetType, short budgetNumber, int mgrId, int buId)
+        {
+            return new BEFootNotesCondition
+            {
+                FootNotesProgramType = FootNotesProgramType.DefaultText,
+                FootNotesProgramTypeOperator = WhereQueryOperator.Equal,
+                NpcBudgetType = footNotesBudgetType,
+                NpcBudgetTypeOperator = WhereQueryOperator.Equal,
+                BudgetNumber = budgetNumber,
+                BudgetNumberOperator = WhereQueryOperator.Equal,
+                MgrId = mgrId,
+                MgrIdOperator = WhereQueryOperator.Equal,
+                BuId = buId,
+                BuIdOperator = WhereQueryOperator.Equal,
+            };
         }
 
         /// <summary>事業（事業グループ）の会計区分</summary>

@@ -66,9 +66,10 @@ namespace TORMETO.Acc.ClientProxy
 
         /// <summary>予算を別の予算区分・回数へ複写します。</summary>
         public virtual BusinessResult Copy(string callerId, NpcBudgetType fromType, short fromNumber, NpcBudgetType toType, short toNumber, int mgrId, int buId,
-            IntDate budgetDate, bool withDistribution, bool withItemize, int inputAreaUserId)
+            IntDate budgetDate, bool withDistribution, bool withItemize, int inputAreaUserId, bool notes, NpcBudgetType fromNotesType, NpcBudgetType toNotesType)
         {
-            return CPInProcess.Call(callerId, () => new BCBudget().Copy(fromType, fromNumber, toType, toNumber, mgrId, buId, budgetDate, withDistribution, withItemize, inputAreaUserId));
+            return CPInProcess.Call(callerId, () => new BCBudget().Copy(fromType, fromNumber, toType, toNumber, mgrId, buId, budgetDate, withDistribution, withItemize, inputAreaUserId,
+                notes, fromNotesType, toNotesType));
         }
 
         /// <summary>予算区分・回数の全会計区分（事業）の予算ヘッダーを返します。</summary>
