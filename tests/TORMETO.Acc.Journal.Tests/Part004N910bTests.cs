@@ -26,17 +26,6 @@ namespace TORMETO.Acc.Journal.Tests
             typeof(Part004N910Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
         }
 
-        private static void PumpUntil(Func<bool> done)
-        {
-            DateTime limit = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < limit)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -87,6 +76,7 @@ namespace TORMETO.Acc.Journal.Tests
                     table.SetCellFocus(row, "CellMoney");
                     Assert.NotNull(form.Controller.ModifyTargetData);
                     table.SetCellValue(row, "CellMoney", money);
+                    // A typed value raises the table's CellValueChanged, which marks the form changed; SetCellValue does not, so the mark is set as that handler does.
                     typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetProperty("IsChangedValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
                     Assert.True((bool)typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
                 });
