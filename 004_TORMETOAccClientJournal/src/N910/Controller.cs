@@ -26,6 +26,9 @@ namespace TORMETO.Acc.Client.Journal.N910
         /// <summary>編集を始めたときの予算科目の写し（取り消しで戻します）</summary>
         private BEBudgetKmk m_ModifyTargetSourceData;
 
+        /// <summary>表示している予算の排他制御レコード（編集のために押さえていなければ null）</summary>
+        private BEExclusiveRecord m_ExclusiveRecord;
+
         #endregion
 
         #region コンストラクタ
@@ -384,7 +387,7 @@ namespace TORMETO.Acc.Client.Journal.N910
         {
             int mgrId, buId;
             this.GetMgrBu(out mgrId, out buId);
-            return CPBudgetFactory.Create().GetReport(this.CallerId, condition.NpcBudgetType, condition.BudgetNumber, mgrId, buId, this.FootNotesBudgetType);
+            return CPBudgetFactory.Create().GetReportWithLock(this.CallerId, condition.NpcBudgetType, condition.BudgetNumber, mgrId, buId, this.FootNotesBudgetType);
         }
 
         /// <summary>このプログラムが備考を登録する予算区分（画面の備考と同じ: N910～N940）</summary>
@@ -410,13 +413,17 @@ namespace TORMETO.Acc.Client.Journal.N910
         protected override void ReflectedViewDocument(IAccViewDocument view, BusinessResult resultBase, object state)
         {
             var document = (ViewDocument)view;
-            BEBudgetReport report = ((BusinessEntityResult<BEBudgetReport>)resultBase).Target;
+            var lockResult = (BusinessEntityWithLockResult<BEBudgetReport>)resultBase;
+            BEBudgetReport report = lockResult.Target;
+            this.Unlock();
+            m_ExclusiveRecord = lockResult.ExclusiveRecord;
             BEMgr mgr = base.BEMgrList.Find(target => target.Id == report.MgrId);
             report.MgrLockType = mgr == null ? MasterLockType.None : mgr.MgrLockType;
             BEBudgetReport.CalculateReport(report, 0, this.GetNpcProductType);
             document.BudgetReport = report;
             document.FormalNameOutputMode = this.XComp.Comp.FormalNameOutputMode;
-            document.IsAllNotEdit = report.MgrLockType != MasterLockType.None || this.IsApprovalLock;
+            // ほかの利用者が編集している予算（ロックできなかった）は参照だけです。
+            document.IsAllNotEdit = report.MgrLockType != MasterLockType.None || this.IsApprovalLock || m_ExclusiveRecord == null;
             this.IsLocked = !document.IsAllNotEdit;
             this.EndModify();
         }
@@ -557,10 +564,26 @@ namespace TORMETO.Acc.Client.Journal.N910
             };
         }
 
-        /// <summary>編集のための押さえを放します。</summary>
+        /// <summary>閉じるとき、編集のための押さえを放します。</summary>
+        public override bool Closing()
+        {
+            if (!base.Closing())
+            {
+                return false;
+            }
+            this.Unlock();
+            return true;
+        }
+
+        /// <summary>編集のための押さえ（予算の排他制御レコード）を放します。</summary>
         public void Unlock()
         {
             this.IsLocked = false;
+            if (m_ExclusiveRecord != null)
+            {
+                CPAccExclusiveRecordFactory.Create().Unlock(this.CallerId, m_ExclusiveRecord);
+                m_ExclusiveRecord = null;
+            }
         }
 
         #endregion

@@ -34,8 +34,39 @@ namespace TORMETO.Acc.BusinessComponent
         /// </summary>
         public virtual BusinessEntityResult<BEBudgetReport> GetReport(NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, NpcBudgetType footNotesBudgetType)
         {
-            var result = new BusinessEntityResult<BEBudgetReport>();
+            return GetReport(budgetType, budgetNumber, mgrId, buId, footNotesBudgetType, false);
+        }
+
+        /// <summary>排他制御レコードの種類（会計区分 ID・事業 ID・予算区分と回数の組でロックします）</summary>
+        public const string LockName = "Budget";
+
+        /// <summary>
+        /// 予算を予算科目の一覧で返します。<paramref name="withLock"/> なら予算区分・回数・会計区分・事業の組を編集のためにロックし、
+        /// 結果に排他制御レコードを入れます。ほかの利用者がロックしていれば、排他制御レコードのない（参照だけの）結果を返します。
+        /// </summary>
+        public virtual BusinessEntityWithLockResult<BEBudgetReport> GetReport(NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, NpcBudgetType footNotesBudgetType, bool withLock)
+        {
+            var result = new BusinessEntityWithLockResult<BEBudgetReport>();
             OpenDataSession(SessionBehavior.OpenIfNot);
+            if (withLock)
+            {
+                BIExclusiveRecordResult lockResult = new BCExclusiveRecord().Lock(new BEExclusiveRecord
+                {
+                    Name = LockName,
+                    // キーは３つまで: 予算区分と回数は一つのキー（予算区分 * 1000 + 回数）にします。
+                    TargetMultipleKey = new MultipleKey(mgrId, buId, (int)budgetType * 1000 + budgetNumber, null, null, null, null, null, null),
+                });
+                if (lockResult.Status == BusinessStatus.Error)
+                {
+                    result.SetErrorInfo(lockResult.ErrorCode, lockResult.ErrorMessage);
+                    return result;
+                }
+                if (lockResult.IsLocked)
+                {
+                    result.ExclusiveRecord = lockResult.LockedRecord;
+                    result.IsRepeatedLock = lockResult.IsRepeatedLock;
+                }
+            }
             List<BEMonthRange> ranges = new DAMonthRange().Select(new BEMonthRangeCondition { ByCache = true });
             List<BEBudgetHeader> headers = SelectHeaders(budgetType, budgetNumber, mgrId, buId, false);
             var dataList = new List<BEBudgetData>();

@@ -22,6 +22,12 @@ namespace TORMETO.Acc.ClientProxy
             return CPInProcess.Call(callerId, () => new BCBudget().GetReport(budgetType, budgetNumber, mgrId, buId, footNotesBudgetType));
         }
 
+        /// <summary>予算を返し、編集のためにロックします（ほかの利用者がロックしていれば排他制御レコードのない結果）。</summary>
+        public virtual BusinessEntityWithLockResult<BEBudgetReport> GetReportWithLock(string callerId, NpcBudgetType budgetType, short budgetNumber, int mgrId, int buId, NpcBudgetType footNotesBudgetType)
+        {
+            return CPInProcess.Call(callerId, () => new BCBudget().GetReport(budgetType, budgetNumber, mgrId, buId, footNotesBudgetType, true));
+        }
+
         /// <summary>予算区分の回数ごとの予算日付の範囲と登録の有無を返します。</summary>
         public virtual BusinessEntityResult<List<BEBudgetGetNumberDate>> GetNumberDateList(string callerId, NpcBudgetType budgetType, int mgrId, int buId)
         {
