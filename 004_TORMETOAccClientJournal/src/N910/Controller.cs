@@ -252,17 +252,20 @@ namespace TORMETO.Acc.Client.Journal.N910
             this.LabelAndInTranName.InTranNames = base.BEInTranNameList == null ? new List<BEInTranName>() : new List<BEInTranName>(base.BEInTranNameList);
         }
 
-        private const string ProfileSection = "N910";
-
         /// <summary>前回の会計区分（事業）を読みます。</summary>
         private void LoadProfile()
         {
             using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo))
             {
-                int mgrId = profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuId"].GetInt(0);
-                if (mgrId != 0 && !this.IsLaunchedByClient)
+                int mgrId = profile.Sections[this.ClientInfo.ProgramId].Entries["MgrBuId"].GetInt(0);
+                MgrBuConditionType type = profile.Sections[this.ClientInfo.ProgramId].Entries["MgrBuType"].GetEnum(MgrBuConditionType.Mgr);
+                // 前回のものが今の法人のマスタにあるときだけ使います。
+                bool exists = (type == MgrBuConditionType.Mgr && base.BEMgrList.Exists(mgr => mgr.Id == mgrId))
+                    || (type == MgrBuConditionType.Bu && base.BEBuList.Exists(bu => bu.Id == mgrId))
+                    || (type == MgrBuConditionType.BuGroup && base.BEBuGroupList.Exists(group => group.Id == mgrId));
+                if (exists && !this.IsLaunchedByClient)
                 {
-                    this.Condition.MgrBu.Type = profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].GetEnum(MgrBuConditionType.Mgr);
+                    this.Condition.MgrBu.Type = type;
                     this.Condition.MgrBu.Id = mgrId;
                 }
             }
@@ -277,8 +280,8 @@ namespace TORMETO.Acc.Client.Journal.N910
             }
             using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo))
             {
-                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuId"].SetInt(this.Condition.MgrBu.Id);
-                profile.Sections[ProfileSection + this.ClientInfo.ProgramId].Entries["MgrBuType"].SetEnum(this.Condition.MgrBu.Type);
+                profile.Sections[this.ClientInfo.ProgramId].Entries["MgrBuId"].SetInt(this.Condition.MgrBu.Id);
+                profile.Sections[this.ClientInfo.ProgramId].Entries["MgrBuType"].SetEnum(this.Condition.MgrBu.Type);
                 profile.Save();
             }
         }
