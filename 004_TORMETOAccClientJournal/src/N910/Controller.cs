@@ -448,8 +448,14 @@ namespace TORMETO.Acc.Client.Journal.N910
                 return;
             }
             m_ModifyTargetData = budgetKmk;
-            m_ModifyTargetSourceData = budgetKmk.Clone();
-            m_ModifyTargetSourceData.BudgetMonthlyItemList = budgetKmk.BudgetMonthlyItemList.Select(item => item.Clone()).ToList();
+            this.TakeSourceData();
+        }
+
+        /// <summary>編集中の予算科目の今の金額・配分区分を、取り消しで戻す写しにします。</summary>
+        private void TakeSourceData()
+        {
+            m_ModifyTargetSourceData = m_ModifyTargetData.Clone();
+            m_ModifyTargetSourceData.BudgetMonthlyItemList = m_ModifyTargetData.BudgetMonthlyItemList.Select(item => item.Clone()).ToList();
         }
 
         /// <summary>編集を終えます。</summary>
@@ -527,6 +533,11 @@ namespace TORMETO.Acc.Client.Journal.N910
                     }
                 }
                 BEBudgetReport.CalculateReport(report, 0, this.GetNpcProductType);
+            }
+            // 続けて同じ行を編集して取り消したときは、登録した金額に戻します。
+            if (m_ModifyTargetData != null)
+            {
+                this.TakeSourceData();
             }
             return true;
         }
