@@ -661,44 +661,98 @@ namespace TORMETO.Acc.Client.Journal.N910
             return this.Succeeded(result);
         }
 
-        /// <summary>正味科目の読替先（ShomiId）として、一つの科目を複数の科目が指しているか</summary>
-        public bool IsMultiSyomiKmk()
+        /// <summary>正味科目の読替先の収支科目（資金収支科目: 借方の科目は借方の、貸方の科目は貸方の資金収支科目）。なければ 0。</summary>
+        private static int SyushiKmkId(BEKmk kmk)
         {
-            return base.BEKmkList.Where(kmk => kmk.ShomiId != 0).GroupBy(kmk => kmk.ShomiId).Any(group => group.Count() > 1);
+            int id = kmk.DrCrMode == DrCrMode.Dr ? kmk.DrShikinKmkId : kmk.CrShikinKmkId;
+            return id == kmk.Id ? 0 : id;
         }
 
-        /// <summary>正味科目と収支科目の間で予算額を読み替えます（読替先の設定（ShomiId）のある科目だけ）。</summary>
+        /// <summary>一つの収支科目を読替先にしている正味科目が複数あるか</summary>
+        public bool IsMultiSyomiKmk()
+        {
+            return base.BEKmkList.Where(kmk => SyushiKmkId(kmk) != 0).GroupBy(SyushiKmkId).Any(group => group.Count() > 1);
+        }
+
+        /// <summary>
+        /// 正味科目と収支科目（正味科目の資金収支科目）の間で予算額を読み替えます。正味から収支へは、収支科目の予算額をそれを読替先にする
+        /// 正味科目の合計にします。収支から正味へは、収支科目の予算額を読替元の正味科目へ、複数あれば <paramref name="budgetRefectWay"/>
+        /// （均等割・初めの科目・今の予算額の割合）で分けます。<paramref name="syomiSyushiRefectNonCorrespond"/> なら読替のない科目の予算額を消します。
+        /// 入力できる科目の行（補助のない科目）だけが対象です。
+        /// </summary>
         public bool BudgetAutoCopy(BudgetAutoRefectType budgetAutoRefectType, bool syomiSyushiRefectNonCorrespond, BudgetRefectWay budgetRefectWay)
         {
-            List<BEKmk> mapped = base.BEKmkList.Where(kmk => kmk.ShomiId != 0).ToList();
-            if (mapped.Count == 0)
+            BEBudgetReport report = this.BudgetReport;
+            List<IGrouping<int, BEKmk>> groups = base.BEKmkList.Where(kmk => SyushiKmkId(kmk) != 0).GroupBy(SyushiKmkId).ToList();
+            if (groups.Count == 0)
             {
-                TormetoMessageBox.ShowExclamation(this.MainForm, "正味科目と収支科目の読替先が設定されている科目がありません。", this.Caption);
+                TormetoMessageBox.ShowExclamation(this.MainForm, "正味科目に読替先の収支科目（資金収支科目）が設定されていません。", this.Caption);
                 return false;
             }
-            BEBudgetReport report = this.BudgetReport;
             if (report == null)
             {
                 return false;
             }
-            var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = new List<BEBudgetData>() };
-            foreach (BEKmk kmk in mapped)
+            Func<int, BEBudgetKmk> line = kmkId => report.IeBudgetKmkList.Find(target => target.KmkId == kmkId && target.CyuId == 0 && target.InputItem);
+            var results = new Dictionary<BEBudgetKmk, List<BEBudgetMonthlyItem>>();
+            foreach (IGrouping<int, BEKmk> group in groups)
             {
-                BEBudgetKmk from = report.IeBudgetKmkList.Find(target => target.KmkId == (budgetAutoRefectType == BudgetAutoRefectType.Syomi ? kmk.ShomiId : kmk.Id) && target.CyuId == 0);
-                BEBudgetKmk to = report.IeBudgetKmkList.Find(target => target.KmkId == (budgetAutoRefectType == BudgetAutoRefectType.Syomi ? kmk.Id : kmk.ShomiId) && target.CyuId == 0);
-                if (from == null || to == null)
+                BEBudgetKmk syushi = line(group.Key);
+                List<BEBudgetKmk> syomis = group.Select(kmk => line(kmk.Id)).Where(target => target != null).ToList();
+                if (syushi == null || syomis.Count == 0)
                 {
                     continue;
                 }
-                budget.BudgetDataList.Add(new BEBudgetData
+                if (budgetAutoRefectType == BudgetAutoRefectType.SyomiToSyushi)
                 {
-                    KmkId = to.KmkId,
-                    DrCrMode = to.DrCrMode,
-                    DistributionMode = from.DistributionMode,
-                    BudgetMonthlyItemList = from.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem { Month = item.Month, Money = item.Money }).ToList(),
-                });
+                    results[syushi] = syushi.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem
+                    {
+                        Month = item.Month,
+                        Money = syomis.Sum(syomi => syomi.BudgetMonthlyItemList.Where(month => month.Month == item.Month).Sum(month => month.Money)),
+                    }).ToList();
+                    continue;
+                }
+                List<decimal> owns = syomis.Select(syomi => syomi.BudgetMonthlyItemList.Sum(item => item.Money)).ToList();
+                for (int index = 0; index < syomis.Count; index++)
+                {
+                    int at = index;
+                    results[syomis[index]] = syushi.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem
+                    {
+                        Month = item.Month,
+                        Money = at == 0 ? item.Money - Enumerable.Range(1, owns.Count - 1).Sum(other => Share(item.Money, other, owns, budgetRefectWay))
+                            : Share(item.Money, at, owns, budgetRefectWay),
+                    }).ToList();
+                }
             }
-            return this.Save(budget);
+            if (syomiSyushiRefectNonCorrespond)
+            {
+                var related = new HashSet<int>(groups.Select(group => group.Key).Concat(groups.SelectMany(group => group.Select(kmk => kmk.Id))));
+                foreach (BEBudgetKmk other in report.IeBudgetKmkList.Where(target => target.CyuId == 0 && target.InputItem && !related.Contains(target.KmkId)
+                    && target.BudgetMonthlyItemList.Any(item => item.Money != 0)))
+                {
+                    results[other] = other.BudgetMonthlyItemList.Select(item => new BEBudgetMonthlyItem { Month = item.Month }).ToList();
+                }
+            }
+            var budget = new BEBudget { BudgetHeader = this.CreateHeader(), BudgetDataList = results.Select(pair => ToBudgetData(pair.Key, pair.Value)).ToList() };
+            return budget.BudgetDataList.Count == 0 || this.Save(budget);
+        }
+
+        /// <summary>
+        /// 収支科目の金額の、読替元の２番目以降の正味科目（owns: 各科目の今の予算額の index 番目）の分（初めの科目は残りの全部です）。
+        /// 均等割は等分の切り捨て、初月に反映（First）は 0、今の予算額の割合（PrevBalance）はその割合の切り捨て（どれも 0 なら均等割）です。
+        /// </summary>
+        private static decimal Share(decimal money, int index, List<decimal> owns, BudgetRefectWay way)
+        {
+            if (way == BudgetRefectWay.First)
+            {
+                return 0m;
+            }
+            decimal total = owns.Sum();
+            if (way == BudgetRefectWay.PrevBalance && total != 0)
+            {
+                return Math.Truncate(money * owns[index] / total);
+            }
+            return Math.Truncate(money / owns.Count);
         }
 
         /// <summary>
