@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.Acc.UIParts.TreeTable;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h9): N910 (initial budget entry) opened from the launcher's menu: the amount typed on a sub-account's line is saved
+    /// as its monthly budget, its account's line (not an input line) shows the sub-accounts' total, and both show again when the
+    /// program is opened anew.
+    /// </summary>
+    public class Part004N910bTests
+    {
+        /// <summary>h5's company setup (one account 売上h5 id 10, a credit account, with one sub-account 20; April-March months; the user's accounting unit 1).</summary>
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            typeof(Part004N910Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Opens N910, totals, and returns the form, its table and the row index of account 10's line (<paramref name="cyuId"/> 0) or its sub-account's.</summary>
+        private static TORMETO.Acc.Client.Journal.N910.MainForm OpenAndTotal(LauncherHost host, string n910, int cyuId, out AccTreeTable table, out int row)
+        {
+            TORMETO.Acc.Client.Journal.N910.MainForm form = null;
+            AccTreeTable shown = null;
+            List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N910.MainForm>(host, "N910", n910);
+                Assert.False(form.IsDisposed);
+                shown = Field<AccTreeTable>(form, "TreeTable");
+                form.OnEditTotal();
+                DateTime limit = DateTime.Now.AddSeconds(30);
+                while (shown.DataRowCount == 0 && DateTime.Now < limit)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            });
+            Assert.Empty(dialogs);
+            Assert.True(shown.DataRowCount > 0, "no rows: " + form.Controller.ViewDocument.State);
+            table = shown;
+            row = Enumerable.Range(0, shown.DataRowCount).Single(i => ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).KmkId == 10
+                && ((BEBudgetKmk)shown.GetOpenTreeData(i).Tag).CyuId == cyuId);
+            return form;
+        }
+
+        [Fact]
+        public void N910SavesTheAmountTypedOnASubAccountsLine()
+        {
+            InCompany("予算h9", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
+                Assert.Equal(NpcBudgetType.First, form.Controller.Condition.NpcBudgetType);
+                Assert.False(((BEBudgetKmk)table.GetOpenTreeData(row - 1).Tag).InputItem);
+
+                // The user types the year's amount on the sub-account's line; with no distribution it is April's (the budget date's month).
+                Func<decimal, List<string>> type = money => Part001Tests.AnswerDialogs(() =>
+                {
+                    table.InputFrame = new Point(0, row);
+                    table.SetCellFocus(row, "CellMoney");
+                    Assert.NotNull(form.Controller.ModifyTargetData);
+                    table.SetCellValue(row, "CellMoney", money);
+                    // A typed value raises the table's CellValueChanged, which marks the form changed; SetCellValue does not, so the mark is set as that handler does.
+                    typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetProperty("IsChangedValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                    Assert.True((bool)typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
+                });
+                Assert.Empty(type(120000m));
+                // A second amount replaces the first (it is not added to it).
+                Assert.Empty(type(90000m));
+
+                Func<int, BEBudgetKmk> stored = cyuId => CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == cyuId);
+                Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
+                Assert.Equal(90000m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
+                Assert.Equal(90000m, stored(0).BudgetMonthlyItemList.Sum(item => item.Money));
+
+                // A note set on the line (as the notes dialog leaves it) is kept with the line.
+                var notes = (BEFootNotes)typeof(TORMETO.Acc.Client.Journal.N910.MainForm).GetMethod("CreateFootNotesEntity", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { table.GetOpenTreeData(row).Tag });
+                notes.Text = "販路拡大分";
+                BEBudgetHeader header = null;
+                Assert.True(form.Controller.CreateFootNotes(ref notes, ref header));
+                Part001Tests.AnswerDialogs(form.Close);
+
+                // Opened anew, the program shows the saved amount on the sub-account's line and the total on the account's.
+                form = OpenAndTotal(host, n910, 20, out table, out row);
+                Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row, "CellMoney")));
+                Assert.Equal(90000m, Convert.ToDecimal(table.GetCellValue(row - 1, "CellMoney")));
+                Assert.Equal("販路拡大分", table.GetCellValue(row, "CellNotes"));
+
+                // Erasing the budget with its header leaves no header and no amounts.
+                Assert.True(form.Controller.DeleteBudget(BudgetEraseType.IncludesHeader, BudgetSyomiSyushiType.Syushi));
+                Assert.Equal(0, form.Controller.GetTargetBudgetHeaderCount());
+                Assert.Equal(0m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
+
+        /// <summary>
+        /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
+        /// (average: a twelfth a month) and a month's itemize amount is added to its month.
+        /// </summary>
+        [Fact]
+        public void N910ReflectsTheItemizeAmountsIntoTheMonths()
+        {
+            InCompany("予算内訳h9", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                var data = new BEBudgetData { KmkId = 10, CyuId = 20, DrCrMode = DrCrMode.Cr, DistributionMode = DistributionMode.Average, BudgetMonthlyItemList = new List<BEBudgetMonthlyItem>() };
+                data.BudgetItemizeItemList = new List<BEBudgetItemizeItem>
+                {
+                    new BEBudgetItemizeItem { Month = 0, Summary = "年間", BudgetMoney = 1200m },
+                    new BEBudgetItemizeItem { Month = 5, Summary = "五月", BudgetMoney = 100m },
+                };
+                var budget = new BEBudget { BudgetHeader = new BEBudgetHeader { MgrId = 1, NpcBudgetType = NpcBudgetType.First, BudgetDate = (IntDate)20240401 } };
+                budget.BudgetDataList = new List<BEBudgetData> { data };
+                BusinessEntityResult<BEBudget> saved = CPBudgetFactory.Create().Save(n910, budget, 0);
+                Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(form.Controller.BudgetAllCopy())));
+                List<BEBudgetMonthlyItem> months = CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 20).BudgetMonthlyItemList;
+                Assert.Equal(new[] { 100m, 200m, 1300m }, new[] { months.Single(item => item.Month == 4).Money, months.Single(item => item.Month == 5).Money, months.Sum(item => item.Money) });
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
+    }
+}
