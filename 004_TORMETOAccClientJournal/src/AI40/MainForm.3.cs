@@ -291,6 +291,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // The input data manager is updated before the refresh, so the row and totals show the
             // value that was just applied.
             this.SetInputSlipDataMgr(args.Point.Y);
+            // 入力した明細を取引データごとに保持する（転送前の確認は保持した明細で行う）
+            this.Controller.InputSlipDataListDictionary[this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y].Id] = this.ViewDocument.InputSlipDataList;
 
             // 摘要以外は影響範囲が広いので明細行以外も更新
             if (args.CellName != "Summary")

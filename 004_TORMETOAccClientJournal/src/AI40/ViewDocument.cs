@@ -48,6 +48,7 @@ namespace TORMETO.Acc.Client.Journal.AI40 {
       this.NoExecuteDetailList = new List<TORMETO.Acc.BusinessEntity.BEDealData>();
       this.SelectedJournalListViewDataList = new List<BEDealData>();
       this.SelectedJournalDialogInputSlipDataList = new List<BEDealReceivedJournal>();
+      this.InputSlipDataList = new List<BEDealReceivedJournal>();
       this.KmkDict = new Dictionary<int, BEKmk>();
       this.HojoDict = new Dictionary<int, BEHojoSimple>();
       this.ShoDict = new Dictionary<int, BEHojoSimple>();

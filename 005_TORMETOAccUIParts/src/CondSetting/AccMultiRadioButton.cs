@@ -322,11 +322,30 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BEInputSlipCondition.OrderByType.Id, "登録順"));
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BEInputSlipCondition.OrderByType.Date, "伝票日付順"));
 				break;
+			case MultiRadioButtonConditionItemType.AggregateSlipType:		//仕訳集約区分（項目は画面が置き、値は区分の名前）
+				this.ConvertItemTags(typeof(AggregateSlipType));
+				break;
+			case MultiRadioButtonConditionItemType.CreateSlipDateType:		//伝票日付の設定区分（項目は画面が置き、値は区分の名前）
+				this.ConvertItemTags(typeof(CreateSlipDateType));
+				break;
 			default:
 				break;
 			}
 		}
 		#endregion
+
+		/// <summary>画面が置いた項目の値（区分の名前の文字列）を区分の値にします。</summary>
+		private void ConvertItemTags(Type enumType)
+		{
+			foreach (TormetoMultiRadioButton.Item item in this.MultiRadioButton.ItemList)
+			{
+				var name = item.Tag as string;
+				if (!string.IsNullOrEmpty(name))
+				{
+					item.Tag = Enum.Parse(enumType, name);
+				}
+			}
+		}
 
 		#region データバインド
 		/// <summary>
@@ -407,6 +426,12 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.InputSlipOrder:			//並び順
 				pi = this.BindingEntity.GetType().GetProperty("InputSlipOrder");
+				break;
+			case MultiRadioButtonConditionItemType.AggregateSlipType:		//仕訳集約区分
+				pi = this.BindingEntity.GetType().GetProperty("AggregateSlipType");
+				break;
+			case MultiRadioButtonConditionItemType.CreateSlipDateType:		//伝票日付の設定区分
+				pi = this.BindingEntity.GetType().GetProperty("CreateSlipDateType");
 				break;
 			default:
 				break;
@@ -581,6 +606,12 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.InputSlipOrder:			//並び順
 				pi = this.BindingEntity.GetType().GetProperty("InputSlipOrder");
+				break;
+			case MultiRadioButtonConditionItemType.AggregateSlipType:		//仕訳集約区分
+				pi = this.BindingEntity.GetType().GetProperty("AggregateSlipType");
+				break;
+			case MultiRadioButtonConditionItemType.CreateSlipDateType:		//伝票日付の設定区分
+				pi = this.BindingEntity.GetType().GetProperty("CreateSlipDateType");
 				break;
 			default:
 				break;

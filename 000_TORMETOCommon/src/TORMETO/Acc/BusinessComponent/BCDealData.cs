@@ -24,8 +24,8 @@ namespace TORMETO.Acc.BusinessComponent
             var result = new BusinessEntityResult<List<BEDealData>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
             var daDealData = DAFactory.Instance.CreateDADealData();
-            List<BEDealData> found = daDealData.FindDataListWrapper(condition ?? new BEDealDataCondition());
-            ILookup<string, BEDealData> all = daDealData.FindDataList(new BEDealDataCondition()).ToLookup(DuplicateKey);
+            List<BEDealData> found = daDealData.FindDataListWrapper(WithOrder(condition ?? new BEDealDataCondition()));
+            ILookup<string, BEDealData> all = daDealData.FindDataList(WithOrder(new BEDealDataCondition()), false).ToLookup(DuplicateKey);
             found.ForEach(dealData => dealData.Duplicate = all[DuplicateKey(dealData)].Count(other => other.Id != dealData.Id));
             result.Target = found;
             return result;
@@ -44,7 +44,7 @@ namespace TORMETO.Acc.BusinessComponent
                 all.SortOrderType = condition.SortOrderType;
             }
             string key = DuplicateKey(dealData);
-            List<BEDealData> duplicates = DAFactory.Instance.CreateDADealData().FindDataListWrapper(all)
+            List<BEDealData> duplicates = DAFactory.Instance.CreateDADealData().FindDataListWrapper(WithOrder(all), false)
                 .Where(other => other.Id != dealData.Id && DuplicateKey(other) == key).ToList();
             duplicates.ForEach(other => other.Duplicate = duplicates.Count);
             result.Target = duplicates;
@@ -62,7 +62,7 @@ namespace TORMETO.Acc.BusinessComponent
             var daDealData = DAFactory.Instance.CreateDADealData();
             foreach (BEDealData dealData in dealDataList)
             {
-                BEDealData current = daDealData.Select(new BEDealDataCondition { IdFrom = dealData.Id, IdTo = dealData.Id }).FirstOrDefault(data => data.Id == dealData.Id);
+                BEDealData current = daDealData.Select(new BEDealDataCondition { Id = dealData.Id }).FirstOrDefault(data => data.Id == dealData.Id);
                 if (current == null || (dealData.UpdateTime != default(System.DateTime) && TableGatewayTime(current.UpdateTime) != TableGatewayTime(dealData.UpdateTime)))
                 {
                     result.Status = BusinessStatus.Fault;
@@ -90,6 +90,18 @@ namespace TORMETO.Acc.BusinessComponent
             var areaUser = new BEAreaUser { Id = user == null ? 0 : user.Id };
             result.Target = DAFactory.Instance.CreateDADealData().GetCandidate(dealData, areaUser, buManageMode, useBelongingBase);
             return result;
+        }
+
+        /// <summary>並び順のない条件には、発生日の古い順（同じ日は ID 順）を付けます（条件は写して変えます）。</summary>
+        private static BEDealDataCondition WithOrder(BEDealDataCondition condition)
+        {
+            if (condition.SortOrderType != 0)
+            {
+                return condition;
+            }
+            BEDealDataCondition ordered = condition.Clone();
+            ordered.SortOrderType = SortOrderTypeFlags.Date | SortOrderTypeFlags.Asc;
+            return ordered;
         }
 
         private static string DuplicateKey(BEDealData dealData)

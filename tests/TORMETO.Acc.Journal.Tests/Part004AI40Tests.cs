@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (h3): AI40 (one-step data entry: received deal data transferred to journal slips), opened from the launcher's menu.
+    /// </summary>
+    public class Part004AI40Tests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
+        /// <summary>Runs the test in Part004cTests' company (one account, cash 101), with the rows given added to its data area.</summary>
+        private static void InCompany(string[] tables, Dictionary<string, object>[] rows, Action<LauncherHost, string> test)
+        {
+            MethodInfo row = typeof(Part004cTests).GetMethod("Row", BindingFlags.NonPublic | BindingFlags.Static);
+            string sql = string.Concat(tables.Select((table, i) => (string)row.Invoke(null, new object[] { table, rows[i] })));
+            Action<LauncherHost, string> body = (host, callerId) =>
+            {
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; UPDATE kmkattribute SET expansionparameter = 16; UPDATE kmk SET drtaxclassid = 1, crtaxclassid = 1; UPDATE hojo SET drtaxclassid = 1, crtaxclassid = 1; " + sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                test(host, callerId);
+            };
+            typeof(Part004cTests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "受入004c", body });
+        }
+
+        /// <summary>Lets the form's posted work run until <paramref name="done"/> holds.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static Dictionary<string, object> Values(params object[] pairs)
+        {
+            var values = new Dictionary<string, object>();
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                values.Add((string)pairs[i], pairs[i + 1]);
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// AI40 opens from the launcher and lists the received deal data to transfer; the user gives the selected deal its
+        /// debit and credit accounts and transfers it: one slip dated on the deal's date is registered with the deal's amount
+        /// , the deal becomes transferred and keeps the transferred lines (with the slip's number) as its log.
+        /// </summary>
+        [Fact]
+        public void AI40TransfersACheckedDealToASlip()
+        {
+            InCompany(
+                new[] { "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "DealData", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 10, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 2, "CrTaxClassId", 2),
+                    Values("Id", 3, "LinkNumber", 100900, "Name", "仮払消費税", "DrCrMode", 1, "SpecialMode", (int)KmkSpecialMode.TaxPaid, "ExpansionParameter", 16),
+                    Values("Id", 40, "KmkAttributeLinkNumber", 100900, "Code", "190", "ExtendedCode", "190", "Name", "仮払消費税004c", "DrCrMode", 1),
+                    Values("Id", 4, "LinkNumber", 200900, "Name", "仮受消費税", "DrCrMode", 2, "SpecialMode", (int)KmkSpecialMode.TaxReceived, "ExpansionParameter", 16),
+                    Values("Id", 41, "KmkAttributeLinkNumber", 200900, "Code", "290", "ExtendedCode", "290", "Name", "仮受消費税004c", "DrCrMode", 2),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Customer", "文具店", "Money", 1100,
+                        "Item", "コピー用紙", "Summary", "コピー用紙", "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                    Values("Id", 2, "Number", "D-002", "IncomeExpenditureType", (int)IncomeExpenditureType.Income, "Date", 20240420, "Customer", "得意先", "Money", 5000,
+                        "State", (int)TransferState.Transferred, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    string ai40 = callerId + ";ProgramId=AI40";
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    var viewList = (Func<TORMETO.Controls.TormetoView>)(() => (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("ViewList", Private).GetValue(form));
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", ai40);
+                        PumpUntil(() => form.IsDisposed || viewList().DataRowCount > 0);
+                    });
+                    Assert.True(!form.IsDisposed, string.Join(" / ", dialogs));
+                    // Both deals are listed (the condition shows every state); only the one not yet transferred can be checked.
+                    Assert.Equal(2, viewList().DataRowCount);
+                    Assert.Equal(new object[] { true, false }, new object[] { viewList().GetCellValue(0, "CellCheckBox"), viewList().GetCellValue(1, "CellCheckBox") ?? false });
+
+                    // The user selects the deal: its journal line is built from the deal (amount, summary), and the user gives its accounts.
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    viewList().SelectedArea = new System.Drawing.Rectangle(0, 0, 1, 1);
+                    var worker = (System.ComponentModel.BackgroundWorker)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("SelectedViewWorker", Private).GetValue(form);
+                    PumpUntil(() => !worker.IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 1);
+                    BEDealReceivedJournal line = document.InputSlipDataList[0];
+                    Assert.Equal(new object[] { 1100m, 1100m }, new object[] { line.MainElements.Money, line.MatchElements.Money });
+                    // The user types the accounts' codes in the line's debit and credit account cells.
+                    MethodInfo validating = typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetMethod("TableDenp_ValidatingCell", Private);
+                    foreach (var cell in new[] { Tuple.Create("KmkCodeMain", "701"), Tuple.Create("KmkCodeMatch", "101") })
+                    {
+                        validating.Invoke(form, new object[] { null, new TORMETO.Controls.CancelCellEventArgs(new System.Drawing.Point(0, 0), cell.Item1, string.Empty, cell.Item2, Keys.Enter, TORMETO.Controls.ValidatingCause.Key, false) });
+                    }
+                    Assert.Equal(new object[] { 30, 10 }, new object[] { line.MainElements.KmkId, line.MatchElements.KmkId });
+
+                    // Transferring (転送): the form collects the checked deals, checks their lines and sends them with the transfer
+                    // settings (one slip a deal, dated on the deal's date, as its setting dialog starts).
+                    var controller = (TORMETO.Acc.Client.Journal.AI40.ReportController)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("Controller", Private).GetValue(form);
+                    Assert.Equal(new object[] { AggregateSlipType.NotAggregate, CreateSlipDateType.DealDate }, new object[] { controller.TransferSettingParams.AggregateSlipType, controller.TransferSettingParams.CreateSlipDateType });
+                    controller.TransferSettingParams.DealDataSimpleDictinary = new Dictionary<int, TORMETO.Acc.Client.Journal.AI40.DealDataSimple>
+                    {
+                        { 1, new TORMETO.Acc.Client.Journal.AI40.DealDataSimple { Date = (IntDate)20240415, Number = "D-001" } },
+                    };
+                    var journals = new List<BEDealReceivedJournal>();
+                    int failed = 0;
+                    bool transferred = false;
+                    dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        failed = controller.CheckBeforeTransfer(document, controller.DataSource, journals, false);
+                        transferred = failed == -1 && controller.Transfer(journals);
+                    });
+                    Assert.True(transferred, failed + " " + string.Join(" / ", dialogs));
+                    Assert.Empty(dialogs);
+
+                    var headerIds = new List<int>();
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                    {
+                        connection.Open();
+                        using (var command = new Npgsql.NpgsqlCommand("SELECT id FROM \"" + ((IClientCallReceiver)host).LogOnDataArea + "\".journalheader", connection))
+                        using (var reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                headerIds.Add(reader.GetInt32(0));
+                            }
+                        }
+                    }
+                    BEInputSlip slip = Part006Tests.Call(ai40, () => new BCJournal().Get(Assert.Single(headerIds), false, false)).Target;
+                    BEInputSlipData data = Assert.Single(slip.DataList);
+                    Assert.Equal(new object[] { 20240415, 30, 10, 1100m, 1100m }, new object[] { (int)slip.Header.Date, data.DrKmkId, data.CrKmkId, data.DrMoney, data.CrMoney });
+                    List<BEDealData> deals = CPDealDataFactory.Create().Find(ai40, new BEDealDataCondition { DateFrom = IntDate.MinDate, DateTo = IntDate.MaxDate, ImportDateTimeFrom = IntDate.MinDate, ImportDateTimeTo = IntDate.MaxDate, MoneyFrom = -9999999999m, MoneyTo = 99999999999m }).Target;
+                    Assert.Equal(TransferState.Transferred, deals.Single(deal => deal.Id == 1).State);
+                    BEDealReceivedJournal log = Assert.Single(CPDealReceivedJournalLogFactory.Create().Find(ai40, new BEDealReceivedJournalLogCondition { DealDataId = 1 }).Target);
+                    Assert.Equal(new object[] { 30, 10, slip.Header.Number }, new object[] { log.MainElements.KmkId, log.MatchElements.KmkId, log.JournalNumber });
+                    form.Close();
+                });
+        }
+    }
+}
