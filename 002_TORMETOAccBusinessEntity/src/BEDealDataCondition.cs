@@ -231,13 +231,10 @@ namespace TORMETO.Acc.BusinessEntity
             Transferred = Finish,
             /// <summary>転送中（未発生の別名）</summary>
             Transferring = Transfer,
-            // AI40 の名前（別名・別の版の値）
-            /// <summary>転送する（状態 未転送）</summary>
+            // AI40 の名前（別名・別の版の値）: 画面の「転送する・転送しない・転送済み」（状態 0・1・2 を選ぶ旗）
             Yet = NotTransfer,
-            /// <summary>転送しない（状態 転送中）</summary>
-            Off = Transferring,
-            /// <summary>転送済み</summary>
-            On = Finish,
+            Off = Finish,
+            On = Transferring,
         }
         /// <summary>
         /// 取込連携元区分

@@ -24,12 +24,9 @@ namespace TORMETO.Acc.BusinessEntity
         Checking = Transferred,
         /// <summary>仕訳（転送中の別名）</summary>
         Journal = Transferring,
-        // AI40 の名前（別名・別の版の値）
-        /// <summary>転送する・未転送（新しく受け入れた取引データの状態）</summary>
+        // AI40 の名前（別名・別の版の値）: 0 転送する（受け入れたまま）、1 転送しない、2 転送済み（仕訳にした。取引仕訳転送ログを持ち、同様の明細の候補になる）
         Tranfer = NotTransfer, Transmit = NotTransfer, Data = NotTransfer, Unexecuted = NotTransfer, UnTransfer = NotTransfer, Unvarying = NotTransfer,
-        /// <summary>転送しない</summary>
-        UnTranfer = Transferring, DoNotTransmit = Transferring,
-        /// <summary>転送済み</summary>
-        Transmitted = Transferred, Import = Transferred,
+        UnTranfer = Checking, DoNotTransmit = Checking,
+        Transmitted = Journal, Import = Journal,
     }
 }

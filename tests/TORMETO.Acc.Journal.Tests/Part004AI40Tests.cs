@@ -70,9 +70,10 @@ namespace TORMETO.Acc.Journal.Tests
         public void AI40TransfersACheckedDealToASlip()
         {
             InCompany(
-                new[] { "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "DealData", "DealData" },
+                new[] { "Bu", "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "KmkAttribute", "Kmk", "DealData", "DealData", "DealData" },
                 new[]
                 {
+                    Values("Id", 1, "MgrId", 1, "Code", "000", "ExtendedCode", "000", "Name", "共通部門"),
                     Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
                     Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 10, "DisplayMode", 1, "DrCrMode", 1,
                         "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
@@ -85,7 +86,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Customer", "文具店", "Money", 1100,
                         "Item", "コピー用紙", "Summary", "コピー用紙", "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
                     Values("Id", 2, "Number", "D-002", "IncomeExpenditureType", (int)IncomeExpenditureType.Income, "Date", 20240420, "Customer", "得意先", "Money", 5000,
-                        "State", (int)TransferState.Transferred, "Source", (int)DealDataSource.Text),
+                        "State", (int)TransferState.Transmitted, "Source", (int)DealDataSource.Text),
+                    Values("Id", 3, "Number", "D-003", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240425, "Customer", "文具店", "Money", 2200,
+                        "Item", "ボールペン", "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
                 },
                 (host, callerId) =>
                 {
@@ -99,7 +102,7 @@ namespace TORMETO.Acc.Journal.Tests
                     });
                     Assert.True(!form.IsDisposed, string.Join(" / ", dialogs));
                     // Both deals are listed (the condition shows every state); only the one not yet transferred can be checked.
-                    Assert.Equal(2, viewList().DataRowCount);
+                    Assert.Equal(3, viewList().DataRowCount);
                     Assert.Equal(new object[] { true, false }, new object[] { viewList().GetCellValue(0, "CellCheckBox"), viewList().GetCellValue(1, "CellCheckBox") ?? false });
 
                     // The user selects the deal: its journal line is built from the deal (amount, summary), and the user gives its accounts.
@@ -153,9 +156,15 @@ namespace TORMETO.Acc.Journal.Tests
                     BEInputSlipData data = Assert.Single(slip.DataList);
                     Assert.Equal(new object[] { 20240415, 30, 10, 1100m, 1100m }, new object[] { (int)slip.Header.Date, data.DrKmkId, data.CrKmkId, data.DrMoney, data.CrMoney });
                     List<BEDealData> deals = CPDealDataFactory.Create().Find(ai40, new BEDealDataCondition { DateFrom = IntDate.MinDate, DateTo = IntDate.MaxDate, ImportDateTimeFrom = IntDate.MinDate, ImportDateTimeTo = IntDate.MaxDate, MoneyFrom = -9999999999m, MoneyTo = 99999999999m }).Target;
-                    Assert.Equal(TransferState.Transferred, deals.Single(deal => deal.Id == 1).State);
+                    Assert.Equal(TransferState.Transmitted, deals.Single(deal => deal.Id == 1).State);
                     BEDealReceivedJournal log = Assert.Single(CPDealReceivedJournalLogFactory.Create().Find(ai40, new BEDealReceivedJournalLogCondition { DealDataId = 1 }).Target);
                     Assert.Equal(new object[] { 30, 10, slip.Header.Number }, new object[] { log.MainElements.KmkId, log.MatchElements.KmkId, log.JournalNumber });
+
+                    // The next deal of the same customer gets the transferred deal's lines (accounts) as its own, for its amount.
+                    viewList().SelectedArea = new System.Drawing.Rectangle(0, 2, 1, 1);
+                    PumpUntil(() => !worker.IsBusy && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 3);
+                    BEDealReceivedJournal next = document.InputSlipDataList[0];
+                    Assert.Equal(new object[] { 30, 10, 2200m, 2200m }, new object[] { next.MainElements.KmkId, next.MatchElements.KmkId, next.MainElements.Money, next.MatchElements.Money });
                     form.Close();
                 });
         }

@@ -139,10 +139,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 return;
             }
 
-            this.MultiRadioButtonCreateSlipDateType.BindData(DataBindingDirection.EntityToView);
+            this.MultiRadioButtonCreateSlipDateType.BindData(DataBindingDirection.ControlToEntity);
             this.m_TransferSettingParams.DesignatedDay =
                 createSlipDateType == CreateSlipDateType.AnyDate ? this.ComboDate.IntDate : IntDate.Empty;
-            this.MultiRadioButtonAggregateSlipType.BindData(DataBindingDirection.EntityToView);
+            this.MultiRadioButtonAggregateSlipType.BindData(DataBindingDirection.ControlToEntity);
             this.m_TransferSettingParams.IsCheckCreatedSlip = this.CheckBoxConfirm.Checked;
 
             if (!TormetoMessageBox.ShowQuestion(this,

@@ -9,7 +9,7 @@ namespace TORMETO.Acc.BusinessComponent
 {
     /// <summary>
     /// [取引データの仕訳転送] のビジネス コンポーネントです。取引データごとに入力した仕訳を、振った伝票番号（JournalNumber）
-    /// ごとに 1 枚の伝票として登録し、転送した仕訳を取引仕訳転送ログに残して、取引データを転送済みにします。
+    /// ごとに 1 枚の伝票として登録し、転送した仕訳を取引仕訳転送ログに残して、取引データを仕訳にした状態（Journal、同様の明細の候補になる状態）にします。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
     public class BCDealDataProcess : BusinessComponentBase
@@ -69,8 +69,8 @@ namespace TORMETO.Acc.BusinessComponent
                 log.Value.ForEach(journal => journal.LineNumber = lineNumber++);
                 daLog.BatchInsert(log.Value);
                 BEDealData dealData = log.Value[0].BEDealData ?? new BEDealData { Id = log.Key };
-                daDealData.UpdateState(dealData, TransferState.Transferred);
-                dealData.State = TransferState.Transferred;
+                daDealData.UpdateState(dealData, TransferState.Journal);
+                dealData.State = TransferState.Journal;
             }
             CloseSession();
             return result;
