@@ -168,5 +168,32 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>
+        /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
+        /// before the first is refused and leaves the state as the first one wrote it.
+        /// </summary>
+        [Fact]
+        public void AI40StateChangeIsRefusedOnAStaleDeal()
+        {
+            InCompany(new[] { "DealData" },
+                new[] { Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.Transmit) },
+                (host, callerId) =>
+                {
+                    string ai40 = callerId + ";ProgramId=AI40";
+                    var all = new BEDealDataCondition { DateFrom = IntDate.MinDate, DateTo = IntDate.MaxDate, ImportDateTimeFrom = IntDate.MinDate, ImportDateTimeTo = IntDate.MaxDate, MoneyFrom = -1m, MoneyTo = 99999m };
+                    BEDealData read = Assert.Single(CPDealDataFactory.Create().Find(ai40, all).Target);
+                    BEDealData stale = read.Clone();
+                    System.Threading.Thread.Sleep(20);
+                    read.State = TransferState.DoNotTransmit;
+                    BusinessEntityResult<List<BEDealData>> written = CPDealDataFactory.Create().UpdateState(ai40, new List<BEDealData> { read });
+                    Assert.True(written.Status != BusinessStatus.Error, written.ErrorMessage);
+                    Assert.NotEqual(stale.UpdateTime, Assert.Single(written.Target).UpdateTime);
+
+                    stale.State = TransferState.Transmitted;
+                    Assert.Equal(BusinessStatus.Fault, CPDealDataFactory.Create().UpdateState(ai40, new List<BEDealData> { stale }).Status);
+                    Assert.Equal(TransferState.DoNotTransmit, Assert.Single(CPDealDataFactory.Create().Find(ai40, all).Target).State);
+                });
+        }
     }
 }

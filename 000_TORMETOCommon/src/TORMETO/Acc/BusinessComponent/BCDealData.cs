@@ -63,7 +63,7 @@ namespace TORMETO.Acc.BusinessComponent
             foreach (BEDealData dealData in dealDataList)
             {
                 BEDealData current = daDealData.Select(new BEDealDataCondition { Id = dealData.Id }).FirstOrDefault(data => data.Id == dealData.Id);
-                if (current == null || (dealData.UpdateTime != default(System.DateTime) && TableGatewayTime(current.UpdateTime) != TableGatewayTime(dealData.UpdateTime)))
+                if (current == null || (dealData.UpdateTime != default(System.DateTime) && !SameStoredTime(current.UpdateTime, dealData.UpdateTime)))
                 {
                     result.Status = BusinessStatus.Fault;
                     result.ErrorMessage = "取引データは他で変更または削除されています。再表示してください。";
@@ -109,9 +109,10 @@ namespace TORMETO.Acc.BusinessComponent
             return string.Join("\t", dealData.Date.ToString(), dealData.Money.ToString(), ((int)dealData.IncomeExpenditureType).ToString(), dealData.Customer ?? string.Empty);
         }
 
-        private static System.DateTime TableGatewayTime(System.DateTime time)
+        /// <summary>データベースに書いた日時と同じか（データベースはマイクロ秒までを持つので、それより細かい差は同じとします）</summary>
+        private static bool SameStoredTime(System.DateTime stored, System.DateTime held)
         {
-            return new System.DateTime(time.Ticks - time.Ticks % System.TimeSpan.TicksPerSecond);
+            return System.Math.Abs((stored - held).Ticks) < 10;
         }
     }
 }
