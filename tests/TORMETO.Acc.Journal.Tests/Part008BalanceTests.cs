@@ -89,7 +89,23 @@ namespace TORMETO.Acc.Journal.Tests
             }
             view.SelectAllRow();
             string[] lines = view.CreateRowCopyText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-            beforeClose?.Invoke(form);
+            var unexpected = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // a message box (or any other modal form) during the output is a failure: noted, then closed.
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList())
+                    {
+                        FieldInfo message = other.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        unexpected.Add(other.Text + ": " + (message != null ? message.GetValue(other) + " " : string.Empty) + string.Join(" ", AllControls(other).Select(c => c.Text)));
+                        other.Close();
+                    }
+                };
+                timer.Start();
+                beforeClose?.Invoke(form);
+            }
+            Assert.True(unexpected.Count == 0, string.Join(" / ", unexpected));
             form.Close();
             return lines;
         }
@@ -105,7 +121,30 @@ namespace TORMETO.Acc.Journal.Tests
                 " (3, 1, " + inside + ", 0, 7000, 1, '000001', 200, NULL, NULL), (4, 1, " + inside + ", 0, 7000, 3, '000001', 50, NULL, NULL);",
                 (callerId, host, pdf) =>
                 {
-                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    string csv = Path.ChangeExtension(pdf, ".csv");
+                    string[] written = null;
+                    string[] lines = CalculateAndCopy<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId, form =>
+                    {
+                        // 印刷等 → テキストファイル: written in the background, read once the wait dialog has closed.
+                        BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        var output = new BalanceOutput(form, null, controller.ClientProcessInfo, controller.SysInfo, controller.Condition, controller.Targets);
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixOutputControllerBase).GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(output);
+                        dialog.SelectedOutputMethodType = OutputMethodType.TextFile;
+                        typeof(PelrinixOutputControllerBase).GetMethod("PrepareDocumentHeader", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(output, new object[] { OutputMethodType.TextFile });
+                        dialog.DocumentHeader.FilePath = csv;
+                        output.Output(form);
+                        DateTime deadline = DateTime.Now.AddSeconds(30);
+                        while ((output.Running || !File.Exists(csv)) && DateTime.Now < deadline)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                        written = File.Exists(csv) ? File.ReadAllLines(csv, System.Text.Encoding.GetEncoding(932)) : new string[0];
+                        File.Delete(csv);
+                    });
+                    Assert.Equal(3, written.Length);
+                    Assert.Contains("000001", written[1]);
+                    Assert.Contains("1250", written[1]);
                     Assert.True(lines.Length >= 1, string.Join(" / ", lines));
                     Assert.Contains("000001", lines[lines.Length - 1]);
                     // carried over 1000, 仮受金 500, 売掛金振替 200, 前受金振替 0, 返金 50, 振替合計 250, 差引残高 1250.

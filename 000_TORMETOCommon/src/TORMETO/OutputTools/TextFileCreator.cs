@@ -84,7 +84,9 @@ namespace TORMETO.OutputTools
             m_Context = new DocumentContext(new OutputDesignLayout());
             m_Context.DocumentHeader = this.DocumentHeader;
             m_Context.ClientState = options;
-            m_Context.OutputType = OutputType.TextFile;
+            // CSV として求められた出力（残高表など）は CSV のまま、ほかはテキスト ファイルとしてドキュメントに知らせます。
+            m_Context.OutputType = this.DocumentHeader.OutputType == OutputType.Csv ? OutputType.Csv : OutputType.TextFile;
+            m_Context.Header = this.Document.Header;
             this.Document.TextFileCreator = this;
             m_Context.ProcessState = OutputProcessState.Document;
             this.Document.RaiseBeginDocument(m_Context);

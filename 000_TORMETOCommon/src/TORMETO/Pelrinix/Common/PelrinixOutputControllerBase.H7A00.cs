@@ -134,15 +134,19 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 出力方法から出力条件の画面の文書ヘッダを作ります。PDF ファイルで保存先を選ばなければ false です。
+        /// 出力方法から出力条件の画面の文書ヘッダを作ります。PDF ファイルとテキスト ファイルは（出力条件の画面からなら）保存先を選ばせ、
+        /// ほかは一時ファイルに出します。保存先を選ばなければ false です。
         /// </summary>
         /// <param name="methodType">出力方法</param>
         protected bool PrepareDocumentHeader(OutputMethodType methodType)
         {
-            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), this.ClientInfo.ProgramId + "_" + Guid.NewGuid().ToString("N") + ".pdf");
-            if (methodType == OutputMethodType.PdfFile && this.m_OutputConditionDialog != null && this.m_OutputConditionDialog.Visible)
+            bool text = methodType == OutputMethodType.TextFile;
+            string extension = text ? ".csv" : ".pdf";
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), this.ClientInfo.ProgramId + "_" + Guid.NewGuid().ToString("N") + extension);
+            if ((methodType == OutputMethodType.PdfFile || text) && this.m_OutputConditionDialog != null && this.m_OutputConditionDialog.Visible)
             {
-                using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.Caption + ".pdf" })
+                string filter = text ? "CSV ファイル (*.csv)|*.csv|テキスト ファイル (*.txt)|*.txt" : "PDF ファイル (*.pdf)|*.pdf";
+                using (SaveFileDialog dialog = new SaveFileDialog() { Filter = filter, FileName = this.Caption + extension })
                 {
                     if (dialog.ShowDialog(this.m_OutputConditionDialog) != DialogResult.OK)
                     {
@@ -161,6 +165,8 @@ namespace TORMETO.Pelrinix.Common
                 PageVisible = other.IsPageNum,
                 PrintDateVisible = other.IsOutputDate,
                 PrintUserInfoVisible = other.IsOutputUser,
+                TextFileSeparator = TextFileSeparator.Comma,
+                TextFileItemNameHeader = true,
             };
             return true;
         }
@@ -175,7 +181,8 @@ namespace TORMETO.Pelrinix.Common
                 case OutputMethodType.PdfFile:
                     return OutputType.Pdf;
                 case OutputMethodType.TextFile:
-                    return OutputType.Text;
+                    // テキスト ファイルはカンマ区切り（CSV）で書きます。
+                    return OutputType.Csv;
                 case OutputMethodType.ExcelFile:
                     return OutputType.Excel;
                 default:
@@ -215,7 +222,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 画面を閉じずに出した待機画面を出力中として持ちます。処理が終わったら閉じ、出力中から外します。
+        /// 画面を閉じずに出した待機画面を出力中として持ちます。処理が終わったら閉じ、出力中から外します（処理が例外で終われば知らせます）。
         /// </summary>
         /// <param name="waitDialog">待機画面</param>
         protected void AddOutputTask(WaitDialog waitDialog)
@@ -233,6 +240,10 @@ namespace TORMETO.Pelrinix.Common
                     {
                         waitDialog.Close();
                         waitDialog.Dispose();
+                    }
+                    if (waitDialog.Exception != null)
+                    {
+                        TormetoMessageBox.ShowExclamation(this.MainForm, waitDialog.Exception.Message, this.Caption);
                     }
                 }
             };
