@@ -173,6 +173,7 @@ namespace TORMETO.Acc.Journal.Tests
                         dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
                         dialog.DocumentHeader.OutputType = OutputType.Pdf;
                         dialog.DocumentHeader.FilePath = pdf;
+                        Assert.Equal("前受金残高表", output.Title);
                         output.Output(form);
                         Assert.True(File.Exists(pdf) && new FileInfo(pdf).Length > 0);
                     });

@@ -59,10 +59,17 @@ namespace TORMETO.Pelrinix.Common
             get { return this.OutputMainForm as Form; }
         }
 
-        /// <summary>画面の見出し（メッセージボックスの見出し）</summary>
+        /// <summary>画面の見出し（ランチャーのメニューの名前。ランチャーから起動していなければメイン画面の見出し）</summary>
         public string Caption
         {
-            get { return this.MainForm != null ? this.MainForm.Text : string.Empty; }
+            get
+            {
+                if (this.ClientInfo.CallReceiver != null)
+                {
+                    return this.ClientInfo.Caption;
+                }
+                return this.MainForm != null ? this.MainForm.Text : string.Empty;
+            }
         }
 
         /// <summary>帳票の表題（画面の見出しと同じ）</summary>
