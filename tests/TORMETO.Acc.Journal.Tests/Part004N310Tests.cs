@@ -111,7 +111,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>Closes the form and handles its pending window messages.</summary>
         private static void Close(Form form)
         {
-            Part001Tests.AnswerDialogs(() =>
+            List<string> asked = Part001Tests.AnswerDialogs(() =>
             {
                 form.Close();
                 for (int i = 0; i < 20; i++)
@@ -120,6 +120,8 @@ namespace TORMETO.Acc.Journal.Tests
                     System.Threading.Thread.Sleep(10);
                 }
             });
+            // The registered slip has nothing left to save: the form closes without asking.
+            Assert.True(form.IsDisposed, string.Join(" / ", asked));
         }
 
         private static object Field(object target, string name)

@@ -42,6 +42,56 @@ namespace TORMETO.BaseFramework
             return clone;
         }
 
+        /// <summary>
+        /// 同じ型で、各項目（フィールド）の値が等しいかを返します。リスト（明細など）は要素ごとに比べます。
+        /// シリアル化しない項目と、CustomIgnoredEntityItem で EqualsOperation を false にした項目は比べません。
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (object.ReferenceEquals(this, obj))
+            {
+                return true;
+            }
+            if (obj == null || obj.GetType() != this.GetType())
+            {
+                return false;
+            }
+            var ignored = new System.Collections.Generic.HashSet<string>(this.GetType().GetCustomAttributes(typeof(CustomIgnoredEntityItemAttribute), true)
+                .Cast<CustomIgnoredEntityItemAttribute>().Where(item => !item.EqualsOperation).Select(item => item.ItemName));
+            for (Type type = this.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.IsNotSerialized || ignored.Contains(field.Name) || typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        continue;
+                    }
+                    if (!ItemEquals(field.GetValue(this), field.GetValue(obj)))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        private static bool ItemEquals(object left, object right)
+        {
+            var leftList = left as System.Collections.IList;
+            var rightList = right as System.Collections.IList;
+            if (leftList != null && rightList != null)
+            {
+                return leftList.Count == rightList.Count && Enumerable.Range(0, leftList.Count).All(i => object.Equals(leftList[i], rightList[i]));
+            }
+            return object.Equals(left, right);
+        }
+
+        /// <summary>値で比べるので、同じ型のエンティティは同じハッシュ値です。</summary>
+        public override int GetHashCode()
+        {
+            return this.GetType().GetHashCode();
+        }
+
         /// <summary>シリアル化を通した完全なコピーを返します。</summary>
         public virtual object CloneBySerializer()
         {
