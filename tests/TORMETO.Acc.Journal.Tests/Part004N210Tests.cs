@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Journal.Tests
         private static string Seed(int areaUserId)
         {
             int year = (int)IntDate.Today / 10000;
-            string sql = Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004d" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+            string sql = Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004d" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
                 + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004d" }, { "DrCrMode", 1 }, { "UseMode", 0 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費004d" }, { "DrCrMode", 1 }, { "UseMode", 0 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
@@ -54,57 +54,65 @@ namespace TORMETO.Acc.Journal.Tests
             return sql;
         }
 
-        /// <summary>Runs the action and closes each modal window it opens; returns their titles and texts.</summary>
-        private static List<string> CloseDialogs(Action action)
-        {
-            var texts = new List<string>();
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
-                    {
-                        texts.Add(dialog.GetType().Name + " " + dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
-                        dialog.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return texts;
-        }
-
+        /// <summary>
+        /// The allocation slip N210 registers (its controller's Create): the source (credit 共通費 10,000) allocated to two
+        /// business units by ratio 3:1 makes one slip in the accounting unit with two lines, and the slip is found again by its
+        /// source account and read back with its lines; erasing it leaves nothing to find.
+        /// </summary>
         [Fact]
         public void N210RegistersAnAllocationSlipAndFindsItAgain()
         {
             Part004bTests.InCompany("配賦仕訳004d", Seed, (host, callerId) =>
             {
-                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
-                TORMETO.Acc.Client.Journal.N210.MainForm form = null;
-                var errors = new List<string>();
-                System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
-                Application.ThreadException += failed;
-                List<string> dialogs;
-                try
+                string n210 = callerId + ";ProgramId=N210";
+                var allocation = new BEInputAllocation
                 {
-                    Exception thrown = null;
-                    dialogs = CloseDialogs(() =>
+                    InputProgramClass = InputProgramClass.Allocation,
+                    Date = IntDate.Today,
+                    JournalClass = JournalClass.Normal,
+                    AllocationSplitMode = AllocationSplitMode.Mgr,
+                    AllocationBasis = AllocationBasis.Manual,
+                    DrCrMode = DrCrMode.Cr,
+                    MgrId = 1,
+                    KmkId = 10,
+                    CrKmkId = 10,
+                    TaxClassId = 1,
+                    CrTaxClassId = 1,
+                    Money = 10000m,
+                    CrMoney = 10000m,
+                    Summary = "共通費配賦004d",
+                    DataList = new List<BEInputSlipAllocationData>
                     {
-                        try
-                        {
-                            form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
-                        }
-                        catch (Exception ex) { thrown = ex; }
-                        for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-                    });
-                    Assert.True(thrown == null, string.Join(" / ", dialogs) + "\n" + string.Join("\n", errors) + "\n" + thrown);
-                }
-                finally
+                        new BEInputSlipAllocationData { LineNumber = 1, MgrId = 1, BuId = 1, BuRatio = 3m },
+                        new BEInputSlipAllocationData { LineNumber = 2, MgrId = 1, BuId = 2, BuRatio = 1m },
+                    },
+                };
+                // The form works the lines out from the ratios (MainForm.CalcMoneyByRatio): 7,500 and 2,500.
+                TORMETO.Acc.ClTools.JournalCommonTools.CalcMoneyByRatio(allocation.DataList, 10000m, 0m, true);
+                foreach (BEInputSlipAllocationData line in allocation.DataList)
                 {
-                    Application.ThreadException -= failed;
+                    line.DrKmkId = 11; line.DrBuId = line.BuId; line.DrTaxClassId = 1; line.DrMoney = line.Money;
+                    line.CrKmkId = 10; line.CrBuId = line.BuId; line.CrTaxClassId = 1; line.CrMoney = line.Money;
+                    line.Summary = "共通費配賦004d"; line.JournalNumber = 1;
                 }
-                Assert.True(errors.Count == 0, string.Join("\n", errors));
-                Assert.True(false, string.Join(" / ", dialogs) + " state=" + form.Controller.State);
+                Assert.Equal(new[] { 7500m, 2500m }, allocation.DataList.Select(line => line.Money));
+
+                var created = CPJournalAllocationFactory.Create().Create(n210, allocation);
+                Assert.True(created.Status != BusinessStatus.Error, created.ErrorMessage);
+                Assert.NotEqual(0, created.Target.Id);
+                Assert.NotNull(created.TargetInputSlip);
+                Assert.Equal(created.Target.Id, created.TargetInputSlip.Header.JournalAllocationId);
+
+                var condition = new BEInputSlipAllocationCondition { KmkId = 10 };
+                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(n210, condition).Target);
+                Assert.Equal(new object[] { created.Target.Id, 10000m, "共通費配賦004d" }, new object[] { found.Id, found.Money, found.Summary });
+
+                var read = CPJournalAllocationFactory.Create().Get(n210, found.Id, false);
+                Assert.True(read.Status != BusinessStatus.Error, read.ErrorMessage);
+                Assert.Equal(new[] { "1:11:7500", "2:11:2500" }, read.Target.DataList.Select(line => line.BuId + ":" + line.DrKmkId + ":" + line.DrMoney.ToString("0")));
+
+                Assert.True(CPJournalAllocationFactory.Create().Erase(n210, read.Target).Status != BusinessStatus.Error);
+                Assert.Empty(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
             });
         }
     }
