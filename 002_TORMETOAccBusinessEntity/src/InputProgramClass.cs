@@ -141,7 +141,7 @@ namespace TORMETO.Acc.BusinessEntity
         // N210 の名前（別名・別の版の値）
         GeneralJournal = Kokuyo, CashJournal = Genkin,
         // A280 の名前（別名・別の版の値）
-        A280 = DirectAllocation, A282 = BatchAllocation, AllocationSlip = DirectAllocation, BatchAllocationInput = BatchAllocation, DirectAllocationInput = DirectAllocation,
+        A280 = DirectAllocation, A282 = BatchAllocation, AllocationSlip = BatchAllocation, BatchAllocationInput = BatchAllocation, DirectAllocationInput = DirectAllocation,
         EDocumentContract = 4012, RecognizingSlip = 4013,
     }
 

@@ -115,5 +115,54 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
             });
         }
+
+        /// <summary>
+        /// A280's job through its client proxies: the balance of the source account (a registered slip of 共通費 12,000 in
+        /// 本社) is calculated for the period, then the allocation slips made from it are registered in one batch.
+        /// </summary>
+        [Fact]
+        public void A280CalculatesTheSourceBalanceAndRegistersTheSlipsInABatch()
+        {
+            Part004bTests.InCompany("配賦伝票004d", Seed, (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var slip = new BEInputSlip();
+                slip.Header.MgrId = 1;
+                slip.Header.Date = IntDate.Today;
+                slip.Header.State = JournalState.Registered;
+                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 10, DrBuId = 1, DrTaxClassId = 1, DrMoney = 12000m, CrKmkId = 11, CrBuId = 1, CrTaxClassId = 1, CrMoney = 12000m });
+                Assert.True(CPJournalFactory.Create().Create(a280, slip).Status != BusinessStatus.Error);
+
+                var condition = new BEZanCalcCondition
+                {
+                    CalcDateFrom = IntDate.Today, CalcDateTo = IntDate.Today,
+                    JournalClassFrom = JournalClass.Zan, JournalClassTo = JournalClass.Close3,
+                    CalcTypes = CalcTypeForZanCalcFlags.Current,
+                };
+                condition.ExcludedInputProgramClassList.Add(InputProgramClass.AllocationSlip);
+                var balances = CPZanCalcFactory.Create().Calculate(a280, condition);
+                Assert.True(balances.Status != BusinessStatus.Error, balances.ErrorMessage);
+                BEZanCalc source = balances.Target.Single(balance => balance.KmkId == 10);
+                Assert.Equal(new object[] { 1, 1, 12000m, 0m }, new object[] { source.MgrId, source.BuId, source.DrMoney, source.CrMoney });
+
+                var allocation = new BEInputAllocation
+                {
+                    InputProgramClass = InputProgramClass.BatchAllocation, Date = IntDate.Today, JournalClass = JournalClass.Normal,
+                    AllocationSplitMode = AllocationSplitMode.Mgr, DrCrMode = DrCrMode.Cr, MgrId = 1, BuId = 1, KmkId = 10, TaxClassId = 1, Money = source.DrMoney,
+                    DataList = new List<BEInputSlipAllocationData>
+                    {
+                        new BEInputSlipAllocationData { LineNumber = 1, MgrId = 1, BuId = 2, DrKmkId = 10, DrBuId = 2, DrMoney = 12000m, CrKmkId = 10, CrBuId = 1, CrMoney = 12000m, JournalNumber = 2 },
+                    },
+                };
+                var results = CPJournalAllocationFactory.Create().BatchCreate(a280, new List<BEInputAllocation> { allocation });
+                BusinessEntityResult<BEInputAllocation> created = Assert.Single(results.Target);
+                Assert.True(created.Status != BusinessStatus.Error, created.ErrorMessage);
+                Assert.Equal(created.Target.Id, results.TargetInputSlip.Header.JournalAllocationId);
+
+                // The allocation slip moved the balance to 支社; allocation slips are left out of the next calculation.
+                var after = CPZanCalcFactory.Create().Calculate(a280, condition).Target.Where(balance => balance.KmkId == 10).ToList();
+                Assert.Equal(new[] { "1:12000:0" }, after.Select(balance => balance.BuId + ":" + balance.DrMoney.ToString("0") + ":" + balance.CrMoney.ToString("0")));
+            });
+        }
     }
 }
