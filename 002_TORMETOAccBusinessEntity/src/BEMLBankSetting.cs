@@ -105,7 +105,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// MoneyLook口座ID
         /// </summary>
-        public MLAccountId MLAccountId { get; set; }
+        public MLAccountId MLAccountId { get; set; } = new MLAccountId(MLIndustryType.Bank, 0);
 
         /// <summary>
         /// 科目Id

@@ -38,7 +38,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public Int32 Id { get; set; }
 
-        private MLAccountId m_MLAccountId;
+        private MLAccountId m_MLAccountId = new MLAccountId(MLIndustryType.Card, 0);
         /// <summary>
         /// MoneyLookで口座を特定可能な情報を取得または設定します。
         /// </summary>
