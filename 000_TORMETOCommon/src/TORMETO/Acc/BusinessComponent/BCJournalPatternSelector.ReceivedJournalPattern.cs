@@ -22,7 +22,7 @@ namespace TORMETO.Acc.BusinessComponent
                 return result;
             }
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
-            var keyGateway = new DATransactionDetailKey();
+            var keyGateway = new DATransactionDetailKeyPostgres();
             BETransactionDetailKey stored = keyGateway.SelectByTargetUniqueItem(new[] { pattern.Key }).FirstOrDefault();
             var patternGateway = new DAReceivedJournalPattern();
             if (stored != null && patternGateway.Select(null, true).Any(existing => existing.KeyId == stored.Id))
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.BusinessComponent
                 return result;
             }
             OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
-            var keyGateway = new DATransactionDetailKey();
+            var keyGateway = new DATransactionDetailKeyPostgres();
             BETransactionDetailKey same = keyGateway.SelectByTargetUniqueItem(new[] { pattern.Key }).FirstOrDefault(key => key.Id != pattern.KeyId);
             var patternGateway = new DAReceivedJournalPattern();
             if (same != null && patternGateway.Select(null, true).Any(existing => existing.KeyId == same.Id))

@@ -133,7 +133,7 @@ namespace TORMETO.Acc.BusinessComponent
         /// <summary>明細キーを、登録済みならそれを、なければ登録して、明細ごとに返します。</summary>
         private static Dictionary<MLTransactionDetailId, BETransactionDetailKey> WriteKeys(List<BEReceivedJournal> targets)
         {
-            var da = new DATransactionDetailKey();
+            var da = new DATransactionDetailKeyPostgres();
             var keys = new Dictionary<MLTransactionDetailId, BETransactionDetailKey>();
             foreach (BEReceivedJournal journal in targets)
             {
