@@ -679,7 +679,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 		}
 
 		//数量項目の2ケタ(桁区分 に -1)対応。文字埋めを行う。
-		private void EditItemSuryo(TORMETO.OutputTools.DocumentContext context, Digit sketa, decimal suryo)
+		private void EditItemSuryo(TORMETO.OutputTools.DocumentContext context, int sketa, decimal suryo)
 		{
 			C4200OutputEntity entity = context.Record as C4200OutputEntity;
 

@@ -1810,7 +1810,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 		/// <param name="komiKingaku">値が金額値で税込みを選択している場合</param>
 		/// <param name="nukiKingaku">値が金額値で税抜きを選択している場合</param>
 		/// <returns>数量に応じて金額、数量の順で返ってくる</returns>
-		private string SetCopyDataSuryoKingaku(BEC4200 report, decimal suryo, Digit sketa, decimal komiKingaku, decimal nukiKingaku)
+		private string SetCopyDataSuryoKingaku(BEC4200 report, decimal suryo, int sketa, decimal komiKingaku, decimal nukiKingaku)
 		{
 			string returnString = string.Empty;
 
