@@ -86,5 +86,9 @@ namespace TORMETO.BaseFramework
         MemoryStream = 7000,
         // S7400 の名前（別名・別の版の値）：データと結び付けない Excel への出力
         ExcelNoDataBinding = Excel,
+        // SA200 の名前（別名・別の版の値）：固定長のテキスト、複数部数の印刷
+        FIXED = Text,
+        MultiDuplicate = 9962,
     }
+
 }

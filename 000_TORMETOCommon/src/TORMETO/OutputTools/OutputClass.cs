@@ -107,5 +107,9 @@ namespace TORMETO.OutputTools
         // S7400 の名前（別名・別の版の値）：見出し・ページの項目、金額欄の見出し（ページ共通の項目）
         HeaderFooter = Header,
         AmountHeader = Global,
+        // SA200 の名前（別名・別の版の値）：ページタイトル（見出し）、データバンド（明細）
+        PageTitle = Header,
+        DataBand = Body,
     }
+
 }

@@ -1538,5 +1538,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         商品区分_５ = UQJSyohinKubun5,
         摘要 = Tekiyo,
         納品書番号 = 8000,
+        // SA200 の名前（別名・別の版の値）
+        /// <summary>品番表示５（商品コード２を出す別集計）</summary>
+        品番表示5 = 9961,
     }
+
 }

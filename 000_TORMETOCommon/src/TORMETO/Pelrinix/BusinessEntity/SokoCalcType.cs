@@ -17,5 +17,17 @@ namespace TORMETO.Pelrinix.BusinessEntity
         AllTotal = soukousyuukei2,
         /// <summary>全倉庫（書式での呼び名）</summary>
         SoukinMu = soukousyuukei2,
+        // SA200 の名前（別名・別の版の値）：倉庫毎（明細）、倉庫計（合計・倉庫合計・実行あり）、共通倉庫
+        /// <summary>倉庫毎（明細）</summary>
+        Meisai = soukousyuukei1,
+        /// <summary>倉庫計（合計）</summary>
+        Gokei = soukousyuukei2,
+        /// <summary>倉庫計（倉庫合計）</summary>
+        SokoGokei = soukousyuukei2,
+        /// <summary>倉庫計（倉庫の合計を実行する）</summary>
+        JikkouAri = soukousyuukei2,
+        /// <summary>共通倉庫（SA200 の印刷で倉庫の計の見出しを出す、別の版の値）</summary>
+        ComSoko = 9960,
     }
+
 }

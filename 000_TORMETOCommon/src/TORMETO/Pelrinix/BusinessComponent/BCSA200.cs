@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 商品別在庫一覧表のビジネスコンポーネントです。期間の繰越・入荷・出荷・在庫は在庫受払（BCSA300）の期間合計から求めます。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCSA200 : ContextBoundObject
+    {
+        /// <summary>
+        /// 在庫一覧の行を計算します。倉庫毎なら倉庫と商品ごと、倉庫計なら商品ごとの行に、最後に総合計の行を付けます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BESA200>> CalculateOutput(BESA200Condition condition)
+        {
+            bool sokoBetsu = condition.CalcType == SokoCalcType.Meisai;
+            Dictionary<string, string> sokoList = new Dictionary<string, string>();
+            if (sokoBetsu)
+            {
+                using (IDataReader reader = new PelrinixZaikoGateway().SelectWithSokoMei())
+                {
+                    while (reader.Read())
+                    {
+                        string sokoCode = TableGateway.FromDBString(reader, 0);
+                        if (!sokoList.ContainsKey(sokoCode))
+                        {
+                            sokoList.Add(sokoCode, TableGateway.FromDBString(reader, 20));
+                        }
+                    }
+                }
+            }
+            else
+            {
+                sokoList.Add(string.Empty, null);
+            }
+
+            int months = 1;
+            if (!condition.CalcDateFrom.IsEmpty() && !condition.CalcDateTo.IsEmpty())
+            {
+                int from = (int)condition.CalcDateFrom;
+                int to = (int)condition.CalcDateTo;
+                months = Math.Max(1, (to / 10000 - from / 10000) * 12 + (to / 100 % 100 - from / 100 % 100) + 1);
+            }
+
+            List<BESA200> rows = new List<BESA200>();
+            foreach (KeyValuePair<string, string> soko in sokoList)
+            {
+                BESA300Condition ledger = new BESA300Condition()
+                {
+                    SysInfo = condition.SysInfo,
+                    SelectMode = BESA300.SelectModeType.SyohinZaiko,
+                    CalcDateFrom = condition.CalcDateFrom,
+                    CalcDateTo = condition.CalcDateTo,
+                    SokoCode = soko.Key,
+                };
+                foreach (BESA300 total in new BCSA300().CalculateOutput(ledger).Target.Where(row => row.DataKubun == BESA300.DataKubunType.Goukei))
+                {
+                    BESA200 row = new BESA200()
+                    {
+                        DataKubun = BESA200.DataKubunType.Meisai,
+                        SyohinMei2 = total.SyohinMei2,
+                        KikakuKataban = total.KikakuKataban,
+                        Color = total.Color,
+                        Size = total.Size,
+                        LocationNo = total.LocationNo,
+                        Nyukasu = total.Nyukasu,
+                        Syukasu = total.Syukasu,
+                        Zaikosu = total.Zaikosu,
+                        KurikoshiZaiko = total.Zaikosu - total.Nyukasu + total.Syukasu,
+                        Genpinsu = total.Zaikosu,
+                        MaxSuryoKeta = (short)total.SuryoKeta,
+                    };
+                    row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
+                    bool sokoFirst = condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo && sokoBetsu;
+                    row.Key1Code = sokoFirst ? soko.Key : total.SyohinCode;
+                    row.Key1Mei = sokoFirst ? soko.Value : total.SyohinMei;
+                    row.Key2Code = sokoFirst ? total.SyohinCode : null;
+                    row.Key2Mei1 = sokoFirst ? total.SyohinMei : null;
+                    row.Key2Mei2 = sokoFirst ? total.SyohinMei2 : null;
+                    row.Key3Code = sokoBetsu && !sokoFirst ? soko.Key : null;
+                    row.Key3Mei = sokoBetsu && !sokoFirst ? soko.Value : null;
+                    if (IsOutput(condition.SyohinOutput, row))
+                    {
+                        rows.Add(row);
+                    }
+                }
+            }
+            rows = rows.OrderBy(row => row.Key1Code, StringComparer.Ordinal).ThenBy(row => row.Key2Code ?? string.Empty, StringComparer.Ordinal)
+                .ThenBy(row => row.Key3Code ?? string.Empty, StringComparer.Ordinal).ToList();
+            if (rows.Count > 0)
+            {
+                rows.Add(new BESA200()
+                {
+                    DataKubun = BESA200.DataKubunType.AllTotal,
+                    KurikoshiZaiko = rows.Sum(row => row.KurikoshiZaiko),
+                    Nyukasu = rows.Sum(row => row.Nyukasu),
+                    Syukasu = rows.Sum(row => row.Syukasu),
+                    Zaikosu = rows.Sum(row => row.Zaikosu),
+                    Genpinsu = rows.Sum(row => row.Genpinsu),
+                    MaxSuryoKeta = rows.Max(row => row.MaxSuryoKeta),
+                });
+            }
+            return new BusinessEntityResult<List<BESA200>>() { Target = rows };
+        }
+
+        /// <summary>出す商品の条件に合う行なら true。</summary>
+        private static bool IsOutput(ZaikoSyohinOutputType output, BESA200 row)
+        {
+            switch (output)
+            {
+                case ZaikoSyohinOutputType.ZaikoAri:
+                    return row.Zaikosu != 0m;
+                case ZaikoSyohinOutputType.GenpinAri:
+                    return row.Genpinsu != 0m;
+                case ZaikoSyohinOutputType.NyuSyukaAri:
+                    return row.Nyukasu != 0m || row.Syukasu != 0m;
+                default:
+                    return true;
+            }
+        }
+    }
+}
