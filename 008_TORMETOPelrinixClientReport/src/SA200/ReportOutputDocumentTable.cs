@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TORMETO.BaseFramework;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Tools;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Report.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.SA200
 {

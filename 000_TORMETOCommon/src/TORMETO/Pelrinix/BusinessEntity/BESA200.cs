@@ -110,5 +110,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public short MaxSuryoKeta { get; set; }
         /// <summary>単価の小数桁</summary>
         public short TankaKeta { get; set; }
+
+        /// <summary>複製します。</summary>
+        public new BESA200 Clone()
+        {
+            return (BESA200)base.Clone();
+        }
     }
 }

@@ -7,19 +7,19 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 商品別在庫一覧表の条件です（並び、倉庫の集計、期間、出す項目と桁数）。
     /// </summary>
     [Serializable]
-    public class BESA200Condition : BEPelrinixConditionBase
+    public class BESA200Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
         /// <summary>並び（画面・印刷での呼び名）</summary>
         public static class OrderType
         {
-            /// <summary>商品別</summary>
+            /// <summary>商品順（倉庫別・商品順）</summary>
             public const KomokuID Shohin = SA200OrderType.ShohinBetsuZaikoSyukeihyo;
-            /// <summary>倉庫別</summary>
+            /// <summary>倉庫順（商品別・倉庫順）</summary>
             public const KomokuID Soko = SA200OrderType.BuhinBetsuZaikoSyukeihyo;
         }
 
-        /// <summary>並び（商品別は KomokuID.Code、倉庫別は KomokuID.CodeMasterName）</summary>
-        public KomokuID Order { get; set; } = KomokuID.Code;
+        /// <summary>並び（倉庫別・商品順は KomokuID.Code、商品別・倉庫順は KomokuID.CodeMasterName）</summary>
+        public SA200Order Order { get; set; } = KomokuID.Code;
         /// <summary>倉庫の集計のしかた</summary>
         public SokoCalcType CalcType { get; set; }
         /// <summary>期間の初め</summary>
@@ -82,6 +82,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public int SyohinInfoWidthDigits { get; set; }
         /// <summary>その他の幅桁数</summary>
         public int SonotaWidthDigits { get; set; }
+
+        /// <summary>複製します。</summary>
+        public new BESA200Condition Clone()
+        {
+            return (BESA200Condition)base.Clone();
+        }
     }
 
     /// <summary>
@@ -89,9 +95,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// </summary>
     public static class SA200OrderType
     {
-        /// <summary>商品別在庫集計表</summary>
+        /// <summary>倉庫別・商品順（商品の在庫集計表）</summary>
         public const KomokuID ShohinBetsuZaikoSyukeihyo = KomokuID.Code;
-        /// <summary>倉庫（部品）別在庫集計表</summary>
+        /// <summary>商品別・倉庫順（部品別の在庫集計表）</summary>
         public const KomokuID BuhinBetsuZaikoSyukeihyo = KomokuID.CodeMasterName;
     }
 
@@ -100,7 +106,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// </summary>
     public static class SA200_KomokuId
     {
-        /// <summary>商品在庫別（商品別）</summary>
+        /// <summary>倉庫別・商品順</summary>
         public const KomokuID KomokuId商品在庫別保守品表 = SA200OrderType.ShohinBetsuZaikoSyukeihyo;
     }
 }

@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 数値を表示用の文字列に編集する拡張メソッドです。
     /// </summary>
-    public static class DecimalExtension
+    public static partial class DecimalExtension
     {
         /// <summary>
         /// 数値を編集方法と小数部の桁数で表示用の文字列にします（ClTool.GetDisplayString と同じ）。
