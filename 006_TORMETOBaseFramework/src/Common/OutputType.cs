@@ -86,5 +86,8 @@ namespace TORMETO.BaseFramework
         MemoryStream = 7000,
         // S7400 の名前（別名・別の版の値）：データと結び付けない Excel への出力
         ExcelNoDataBinding = Excel,
+        // S6C00 の名前（別名・別の版の値）
+        /// <summary>納品書の様式での出力</summary>
+        Nohinsyo = 9930,
     }
 }

@@ -15,5 +15,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>８桁（99999999 まで）</summary>
         Eight = 1,
         Eight8Digits = Eight, Keta8 = Eight, Hachi = Eight, EightKeta = Eight, Long = Eight,
+        // S6C00 の名前（別名・別の版の値）：６桁
+        TY_6 = Six,
     }
 }

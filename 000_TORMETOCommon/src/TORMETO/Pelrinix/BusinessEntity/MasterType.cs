@@ -130,5 +130,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Hikazei = 6001,
         bef_Print = 6002,
         aft_Print = 6003,
+        // S6C00 の名前（別名・別の版の値）：一般の商品、定型・決まりの品、オープン価格の品、伝票、スポット、SCM、入金の行
+        General = Shohin,
+        Teikei = 9930,
+        Kimari = 9931,
+        Open = 9932,
+        Slip = 9933,
+        Sp = 9934,
+        Scm = 9935,
+        Nyukin = 9936,
     }
 }

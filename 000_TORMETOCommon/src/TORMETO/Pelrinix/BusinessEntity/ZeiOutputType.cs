@@ -1,0 +1,17 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// スポット／得意先別チェックリストの消費税の表示です（条件画面のラジオボタンの順）。
+    /// </summary>
+    public enum ZeiOutputType
+    {
+        /// <summary>仕入伝票毎</summary>
+        Denpyo = 0,
+
+        /// <summary>期間合計</summary>
+        Kikan = 1,
+
+        /// <summary>内税（合計金額に消費税を含めて表示）</summary>
+        Uchi = 2,
+    }
+}
