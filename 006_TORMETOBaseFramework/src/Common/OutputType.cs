@@ -89,6 +89,9 @@ namespace TORMETO.BaseFramework
         // SA200 の名前（別名・別の版の値）：固定長のテキスト、複数部数の印刷
         FIXED = Text,
         MultiDuplicate = 9962,
+        // S6C00 の名前（別名・別の版の値）
+        /// <summary>納品書の様式での出力</summary>
+        Nohinsyo = 9930,
     }
 
 }
