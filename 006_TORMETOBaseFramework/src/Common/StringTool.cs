@@ -117,7 +117,7 @@ namespace TORMETO.BaseFramework
         /// 全角を2、半角を1と数えた位置 start から長さ length の部分文字列を返します。
         /// 全角文字の途中で切れるときは、その文字を含めません。
         /// </summary>
-        public static string GetSubString(string text, int start, int length)
+        public static string GetSubString(this string text, int start, int length)
         {
             if (string.IsNullOrEmpty(text) || length <= 0)
             {

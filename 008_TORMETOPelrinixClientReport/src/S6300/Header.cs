@@ -5,7 +5,6 @@ using System;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Map;
 using TORMETO.Pelrinix.ClTools;
 
 #endregion

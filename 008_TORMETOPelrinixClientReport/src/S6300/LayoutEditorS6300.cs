@@ -2,7 +2,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
 {
     using BusinessEntity;
     using ClTools;
-    using Common;
+    using TORMETO.Pelrinix.Common;
     using OutputTools;
     using System.Collections.Generic;
 

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Map;
 using TORMETO.Pelrinix.ClTools;
 #endregion
 
@@ -611,6 +610,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
         public enum RowHeightType
         {
             TwoLine = 0,
+            OneLine = TwoLine,
             ThreeLine = 1
         }
         #endregion

@@ -3,12 +3,10 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.ClTools;
     using TORMETO.UITools;
-    using TORMETO.UITools.Controls;
     using TORMETO.ClientTemplates.OutputClients;
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.ClientProxy;
     using TORMETO;
-    using TORMETO.Pelrinix.Client.Common;
     using TORMETO.OutputTools;
     using TORMETO.BaseFramework;
     using System;

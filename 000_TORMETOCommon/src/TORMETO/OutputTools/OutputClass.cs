@@ -110,6 +110,8 @@ namespace TORMETO.OutputTools
         // SA200 の名前（別名・別の版の値）：ページタイトル（見出し）、データバンド（明細）
         PageTitle = Header,
         DataBand = Body,
+        // S6300 の名前（別名・別の版の値）：見出し
+        Head = Header,
     }
 
 }

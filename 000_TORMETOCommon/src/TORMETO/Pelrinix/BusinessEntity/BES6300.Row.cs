@@ -14,6 +14,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>支払の種別（種別毎合計の行）</summary>
         public SyubetsuType Syubetsu { get; set; }
 
+        /// <summary>支払の科目（買掛・未払・前払）</summary>
+        public NSKamokuType Kamoku { get; set; }
+
         /// <summary>支払伝票のヘッダーID（同じ伝票の行は同じ値）</summary>
         public int HeaderId { get; set; }
 

@@ -18,7 +18,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
             /// <summary>キー２の合計</summary>
             Key2Total,
-            Key2Syukei = Key2Total,
             OtherTotal = Key2Total,
 
             /// <summary>キー２の買掛計</summary>
@@ -38,7 +37,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
             /// <summary>キー１の合計（毎計）</summary>
             Key1Total,
-            Key1SyukeiKey2 = Key1Total,
             GotoTotal = Key1Total,
 
             /// <summary>キー１の買掛計</summary>
@@ -93,6 +91,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
             /// <summary>種別毎の前払計</summary>
             Nebiki,
             MultiRodatsuSyubetsuMaebaraiTotal = Nebiki,
+
+            /// <summary>キー２の集計行</summary>
+            Key2Syukei,
+
+            /// <summary>キー１の集計行（キー２ごと）</summary>
+            Key1SyukeiKey2,
 
             /// <summary>科目の行（出力しない）</summary>
             Kamoku,

@@ -20,5 +20,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         MAEUKE = 7001,
         MaeukeKin = MAEUKE,
         Maeuke = MAEUKE,
+        // S6300 の名前（別名・別の版の値）
+        Kaikake = Shiire,
+        KaiKake = Shiire,
+        Miharai = ShiireIgai,
+        MiHarai = ShiireIgai,
+        MaeBarai = Maebarai,
     }
 }

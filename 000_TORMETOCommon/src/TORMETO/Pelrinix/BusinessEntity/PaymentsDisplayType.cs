@@ -11,5 +11,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>同じ列（回収予定額）に表示</summary>
         Doretsu = 1,
         SameRow = Doretsu, SameColumn = Doretsu, KaisyuYoteigaku = Doretsu, SBMikomi = Doretsu, 合計 = Doretsu,
+        // S6300 の名前（別名・別の版の値）
+        Goto = Syubetsu, SetteiKomoku = Syubetsu, MeisaiHyoji = Doretsu,
     }
 }

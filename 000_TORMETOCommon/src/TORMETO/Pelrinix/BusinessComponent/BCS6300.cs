@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 支払明細表を計算するビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCS6300 : ContextBoundObject
+    {
+        /// <summary>支払の科目と、期間・キー１の計の行の種類</summary>
+        private static readonly NSKamokuType[] s_Kamokus = { NSKamokuType.Shiire, NSKamokuType.ShiireIgai, NSKamokuType.Maebarai };
+
+        /// <summary>
+        /// 支払日の範囲、伝票番号の範囲、支払の科目、振替伝票の扱いで支払伝票を読み、伝票（科目ごと）を１行にして種別ごとの金額に分け、
+        /// キー１（なし・支払先・部門・担当者）の組ごとに科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
+        /// 出力しない種別の金額は選択外に入ります。キー２での集計はしません（指定があれば誤りです）。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BES6300>> CalculateOutput(BES6300Condition condition)
+        {
+            BusinessEntityResult<List<BES6300>> result = new BusinessEntityResult<List<BES6300>>();
+            int keyColumn = KeyColumn(condition.Key1);
+            if (keyColumn < 0 || KeyColumn(condition.Key2) != 0)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCS63001", "支払明細表はこの集計項目で集計できません。キー１を支払先・部門・担当者か「なし」に、キー２を「なし」にしてください。");
+                return result;
+            }
+            List<short> syubetsu = Enum.GetValues(typeof(PaymentType)).Cast<PaymentType>().Distinct().Select(t => (short)t).ToList();
+            List<BES6300> details = new List<BES6300>();
+            foreach (NSKamokuType kamoku in s_Kamokus)
+            {
+                if (!IsOutput(condition, kamoku))
+                {
+                    continue;
+                }
+                Dictionary<int, BES6300> slips = new Dictionary<int, BES6300>();
+                using (IDataReader reader = new PelrinixShiharaiTegataGateway().SelectMeisai(
+                    (int)condition.CalcDateFrom, To(condition.CalcDateTo), 0, 99991231,
+                    syubetsu, new List<short> { (short)kamoku }, condition.IsCalculateFurikaeDenpyo, true))
+                {
+                    while (reader.Read())
+                    {
+                        int denpyoNo = TableGateway.FromDBInt(reader, 0);
+                        if ((condition.CalcNoFrom != 0 && denpyoNo < condition.CalcNoFrom) || (condition.CalcNoTo != 0 && denpyoNo > condition.CalcNoTo))
+                        {
+                            continue;
+                        }
+                        BES6300 slip;
+                        if (!slips.TryGetValue(denpyoNo, out slip))
+                        {
+                            slip = new BES6300()
+                            {
+                                DataKubun = BES6300.DataKubunType.Detail,
+                                IsFirstRow = true,
+                                HeaderId = denpyoNo,
+                                DenpyoNo = denpyoNo,
+                                Kamoku = kamoku,
+                                Shiharaibi = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                                ShiharaisakiCode = TableGateway.FromDBString(reader, 2),
+                                ShiharaisakiMei1 = TableGateway.FromDBString(reader, 8),
+                                ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),
+                            };
+                            if (keyColumn > 0)
+                            {
+                                slip.Key1Code = TableGateway.FromDBString(reader, keyColumn);
+                                slip.Key1Mei1 = TableGateway.FromDBString(reader, keyColumn == 2 ? 8 : keyColumn + 1);
+                            }
+                            slips.Add(denpyoNo, slip);
+                            details.Add(slip);
+                        }
+                        PaymentType type = (PaymentType)TableGateway.FromDBShort(reader, 3);
+                        IntDate kijitsu = new IntDate(TableGateway.FromDBInt(reader, 4));
+                        decimal kingaku = reader.GetDecimal(5);
+                        string number = TableGateway.FromDBString(reader, 6);
+                        if (type == PaymentType.Tegata)
+                        {
+                            slip.TegataKijitsu = kijitsu;
+                            slip.TegataNo = number;
+                        }
+                        else if (type == PaymentType.Densai)
+                        {
+                            slip.ShiharaiKijitsu = kijitsu;
+                            slip.KirokuNo = number;
+                        }
+                        if (string.IsNullOrEmpty(slip.Tekiyo))
+                        {
+                            slip.Tekiyo = TableGateway.FromDBString(reader, 7);
+                        }
+                        Add(slip, type, kingaku, condition);
+                    }
+                }
+            }
+
+            List<BES6300> rows = new List<BES6300>();
+            BES6300[] kikan = NewTotals(BES6300.DataKubunType.TotalKaikake, BES6300.DataKubunType.TotalMiharai, BES6300.DataKubunType.TotalMaebarai, BES6300.DataKubunType.TotalGokei, null, null);
+            foreach (var group in details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal).ThenBy(d => (int)d.Shiharaibi).ThenBy(d => d.DenpyoNo).ThenBy(d => d.Kamoku)
+                .GroupBy(d => d.Key1Code ?? string.Empty))
+            {
+                BES6300 first = group.First();
+                BES6300[] key1 = NewTotals(BES6300.DataKubunType.Key1Kaikake, BES6300.DataKubunType.Key1Miharai, BES6300.DataKubunType.Key1Maebarai, BES6300.DataKubunType.Key1Total, first.Key1Code, first.Key1Mei1);
+                foreach (BES6300 detail in group)
+                {
+                    rows.Add(detail);
+                    Sum(key1[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
+                    Sum(key1[3], detail);
+                    Sum(kikan[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
+                    Sum(kikan[3], detail);
+                }
+                if (keyColumn > 0)
+                {
+                    AddTotals(rows, key1);
+                }
+            }
+            AddTotals(rows, kikan);
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>集計項目の値を持つ列（0 はなし、-1 は集計できない項目）</summary>
+        private static int KeyColumn(KomokuID key)
+        {
+            switch (key)
+            {
+                case KomokuID.None:
+                case KomokuID.SyukeiNone:
+                    return 0;
+                case KomokuID.Shiharaisaki:
+                case KomokuID.ShiharaisakiCode:
+                case KomokuID.PelrinixTorihikisaki:
+                    return 2;
+                case KomokuID.Bumon:
+                case KomokuID.BumonCode:
+                    return 10;
+                case KomokuID.Tanto:
+                case KomokuID.TantoshaCode:
+                    return 12;
+                default:
+                    return -1;
+            }
+        }
+
+        private static bool IsOutput(BES6300Condition condition, NSKamokuType kamoku)
+        {
+            return kamoku == NSKamokuType.Shiire ? condition.IsOutputKaikake : kamoku == NSKamokuType.ShiireIgai ? condition.IsOutputMibarai : condition.IsOutputMaebarai;
+        }
+
+        /// <summary>金額を種別の欄（出力しない種別は選択外）に足し、合計と支払額を足します。</summary>
+        private static void Add(BES6300 row, PaymentType type, decimal kingaku, BES6300Condition condition)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin when condition.IsGenkin: row.Genkin += kingaku; row.ExistDataGenkin = true; break;
+                case PaymentType.Kogite when condition.IsKogite: row.Kogite += kingaku; row.ExistDataKogite = true; break;
+                case PaymentType.Furikomi when condition.IsFurikomi: row.Furikomi += kingaku; row.ExistDataFurikomi = true; break;
+                case PaymentType.Tegata when condition.IsTegata: row.Tegata += kingaku; row.ExistDataTegata = true; break;
+                case PaymentType.Sosai when condition.IsSosai: row.Sosai += kingaku; row.ExistDataSosai = true; break;
+                case PaymentType.Nebiki when condition.IsNebiki: row.Nebiki += kingaku; row.ExistDataNebiki = true; break;
+                case PaymentType.Densai when condition.IsDensai: row.Densai += kingaku; row.ExistDataDensai = true; break;
+                case PaymentType.Sonota when condition.IsSonota: row.Sonota += kingaku; row.ExistDataSonota = true; break;
+                case PaymentType.FeeKoujo when condition.IsSonota: row.Sonota += kingaku; row.ExistDataSonota = true; break;
+                default: row.Sentakugai += kingaku; row.ExistDataSentakugai = true; row.Shiharaigaku += kingaku; return;
+            }
+            row.Gokei += kingaku;
+            row.Shiharaigaku += kingaku;
+        }
+
+        private static BES6300[] NewTotals(BES6300.DataKubunType kaikake, BES6300.DataKubunType miharai, BES6300.DataKubunType maebarai, BES6300.DataKubunType gokei, string code, string mei)
+        {
+            return new[] { kaikake, miharai, maebarai, gokei }.Select((kubun, i) => new BES6300()
+            {
+                DataKubun = kubun,
+                IsFirstRow = true,
+                Kamoku = i < 3 ? s_Kamokus[i] : NSKamokuType.Shiire,
+                Key1Code = code,
+                Key1Mei1 = mei,
+                Shiharaibi = IntDate.Empty,
+                TaishoSeisanbi = IntDate.Empty,
+            }).ToArray();
+        }
+
+        private static void Sum(BES6300 total, BES6300 detail)
+        {
+            total.Genkin += detail.Genkin; total.ExistDataGenkin |= detail.ExistDataGenkin;
+            total.Kogite += detail.Kogite; total.ExistDataKogite |= detail.ExistDataKogite;
+            total.Furikomi += detail.Furikomi; total.ExistDataFurikomi |= detail.ExistDataFurikomi;
+            total.Tegata += detail.Tegata; total.ExistDataTegata |= detail.ExistDataTegata;
+            total.Sosai += detail.Sosai; total.ExistDataSosai |= detail.ExistDataSosai;
+            total.Nebiki += detail.Nebiki; total.ExistDataNebiki |= detail.ExistDataNebiki;
+            total.Sonota += detail.Sonota; total.ExistDataSonota |= detail.ExistDataSonota;
+            total.Densai += detail.Densai; total.ExistDataDensai |= detail.ExistDataDensai;
+            total.Sentakugai += detail.Sentakugai; total.ExistDataSentakugai |= detail.ExistDataSentakugai;
+            total.Gokei += detail.Gokei;
+            total.Shiharaigaku += detail.Shiharaigaku;
+            total.HeaderId++;
+        }
+
+        /// <summary>明細のある科目の計と、合計を付けます。</summary>
+        private static void AddTotals(List<BES6300> rows, BES6300[] totals)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                if (totals[i].HeaderId > 0)
+                {
+                    totals[i].HeaderId = 0;
+                    rows.Add(totals[i]);
+                }
+            }
+            totals[3].HeaderId = 0;
+            rows.Add(totals[3]);
+        }
+
+        private static int To(IntDate date)
+        {
+            return date.IsEmpty() ? 99991231 : (int)date;
+        }
+    }
+}
