@@ -85,7 +85,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
         /// <param name="mainForm"></param>
         /// <param name="container"></param>
         public ReportController(MainForm mainForm, System.ComponentModel.IContainer container)
-            : base((IOutputMainForm)mainForm, container)
+            : base(mainForm, container)
         {
             m_ConditionDialog = new ConditionDialog(this);
         }

@@ -1,7 +1,3 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using TORMETO.ClientTemplates.OutputClients;
-
 namespace TORMETO.Pelrinix.Common
 {
     public abstract partial class PelrinixReportControllerBase<T>
@@ -11,15 +7,5 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>照会を終えたときの状態表示</summary>
         public const string COMPLETE = "終了しました";
-
-        /// <summary>
-        /// コンストラクタ（出力画面として渡されたメイン画面）
-        /// </summary>
-        /// <param name="mainForm">メイン画面（フォーム）</param>
-        /// <param name="container">コンポーネント定義（メイン画面と一緒に破棄されます）</param>
-        protected PelrinixReportControllerBase(IOutputMainForm mainForm, IContainer container)
-            : this((Form)mainForm, container)
-        {
-        }
     }
 }
