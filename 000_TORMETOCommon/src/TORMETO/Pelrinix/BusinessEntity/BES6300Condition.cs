@@ -9,6 +9,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BES6300Condition : BEPelrinixConditionBase
     {
+        /// <summary>
+        /// 集計なし、支払日順の条件を作ります。
+        /// </summary>
+        public BES6300Condition()
+        {
+            this.Key1 = KomokuID.SyukeiNone;
+            this.Key2 = KomokuID.SyukeiNone;
+            this.Key3 = KomokuID.Shiharaibi;
+        }
+
         /// <summary>支払日（開始）</summary>
         public IntDate CalcDateFrom { get; set; } = IntDate.None;
 
