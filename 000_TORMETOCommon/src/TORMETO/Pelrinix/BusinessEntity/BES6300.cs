@@ -15,6 +15,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
             /// <summary>支払伝票の明細</summary>
             Detail,
             BkSyubetsu = Detail,
+            PELRINIX = Detail,
 
             /// <summary>キー２の合計</summary>
             Key2Total,
@@ -103,9 +104,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
             /// <summary>場所の行</summary>
             BkBasyo,
-
-            /// <summary>Pelrinix の支払伝票</summary>
-            PELRINIX,
 
             /// <summary>オフラインの支払伝票</summary>
             OFFLINE,

@@ -14,8 +14,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// </summary>
         public BES6300Condition()
         {
-            this.Key1 = KomokuID.SyukeiNone;
-            this.Key2 = KomokuID.SyukeiNone;
+            this.Key1 = KomokuID.None;
+            this.Key2 = KomokuID.None;
             this.Key3 = KomokuID.Shiharaibi;
         }
 

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, S6300 (支払明細表): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// calculated through the client proxy and shown by the report's own controller.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008S6300Tests
+    {
+        [Fact]
+        public void S6300ListsThePaymentSlipsByKindWithPayeeAndPeriodTotals()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // slip 1: transfer 1000 and a note 500 on payables; slip 2: cash 300 as a prepayment (2); slip 3 is a transfer slip, slip 4 is in May
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240410, 'S01', 5, 20240410, 1000, NULL, '四月分', 0, 0, NULL, NULL, NULL, NULL)," +
+                " (1, 2, 20240410, 'S01', 1, 20240710, 500, 'T01', NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (2, 1, 20240412, 'S02', 3, 20240412, 300, NULL, NULL, 2, 0, NULL, NULL, NULL, NULL)," +
+                " (3, 1, 20240413, 'S02', 3, 20240413, 70, NULL, NULL, 0, 1, NULL, NULL, NULL, NULL)," +
+                " (4, 1, 20240501, 'S01', 5, 20240501, 9, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6300.MainForm>(host, "S6300", callerId);
+                    var controller = (PelrinixReportControllerBase<BES6300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.Shiharaisaki;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+
+                    BusinessEntityResult<List<BES6300>> rows = CPS6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+                    // D = detail, KK/KM/K = payee's payables, prepayments, all; PK/PM/P = the period's
+                    var kinds = new Dictionary<BES6300.DataKubunType, string> { { BES6300.DataKubunType.Detail, "D" }, { BES6300.DataKubunType.Key1Kaikake, "KK" },
+                        { BES6300.DataKubunType.Key1Maebarai, "KM" }, { BES6300.DataKubunType.Key1Total, "K" }, { BES6300.DataKubunType.TotalKaikake, "PK" },
+                        { BES6300.DataKubunType.TotalMaebarai, "PM" }, { BES6300.DataKubunType.TotalGokei, "P" } };
+                    Assert.Equal("D/S01/1000/500/1500 KK/S01/1000/500/1500 K/S01/1000/500/1500 D/S02/0/0/300 KM/S02/0/0/300 K/S02/0/0/300"
+                        + " PK//1000/500/1500 PM//0/0/300 P//1000/500/1800", string.Join(" ", rows.Target
+                        .Select(r => kinds[r.DataKubun] + "/" + r.Key1Code + "/" + r.Furikomi.ToString("0") + "/" + r.Tegata.ToString("0") + "/" + r.Shiharaigaku.ToString("0"))));
+                    Assert.Equal("T01", rows.Target[0].TegataNo);
+
+                    // cash left out of the kinds: its amount goes to the unselected column, not to the total of the selected kinds
+                    controller.CurrentCondition.IsGenkin = false;
+                    BES6300 s02 = CPS6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target[3];
+                    Assert.Equal(new[] { 300m, 0m, 300m }, new[] { s02.Sentakugai, s02.Gokei, s02.Shiharaigaku });
+                    controller.CurrentCondition.IsGenkin = true;
+
+                    controller.DisplayView();
+                    form.Close();
+                });
+        }
+    }
+}
