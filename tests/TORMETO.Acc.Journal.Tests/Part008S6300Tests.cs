@@ -52,7 +52,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 300m, 0m, 300m }, new[] { s02.Sentakugai, s02.Gokei, s02.Shiharaigaku });
                     controller.CurrentCondition.IsGenkin = true;
 
+                    // the screen: one tree node a payee; the first (S01) shows its slip, its totals and the period's
                     controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.S6300.ViewDocument)controller.ViewDocument;
+                    Assert.Equal(9, view.ReportResult.Count);
+                    Assert.Equal(new[] { 1 }, view.DisplayEntity.Where(r => r.DataKubun == BES6300.DataKubunType.Detail).Select(r => r.DenpyoNo));
                     form.Close();
                 });
         }
