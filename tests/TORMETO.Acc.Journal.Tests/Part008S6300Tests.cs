@@ -10,7 +10,7 @@ namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
     /// Part 008, S6300 (支払明細表): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
-    /// calculated through the client proxy and shown by the report's own controller.
+    /// calculated through the client proxy, shown and printed to PDF by the report's own controller.
     /// </summary>
     [Collection("Part008a report log-on")]
     public class Part008S6300Tests
@@ -57,6 +57,7 @@ namespace TORMETO.Acc.Journal.Tests
                     var view = (TORMETO.Pelrinix.Client.Report.S6300.ViewDocument)controller.ViewDocument;
                     Assert.Equal(9, view.ReportResult.Count);
                     Assert.Equal(new[] { 1 }, view.DisplayEntity.Where(r => r.DataKubun == BES6300.DataKubunType.Detail).Select(r => r.DenpyoNo));
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }

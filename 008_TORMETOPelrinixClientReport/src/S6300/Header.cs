@@ -76,8 +76,10 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
                     case KomokuID.Shiharaisaki:
                         return "支払先別・支払明細表";
                     case KomokuID.ShiharaiHizuke:
+                    case KomokuID.Shiharaibi:
                         return "支払日別・支払明細表";
                     case KomokuID.TaishoSeisandai:
+                    case KomokuID.TaishoSeisanbi:
                         return "対象精算日別・支払明細表";
                     default:
                         // Only the three listed grouping keys have a title; any other Key3 throws

@@ -21,7 +21,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 支払日の範囲、伝票番号の範囲、支払の科目、振替伝票の扱いで支払伝票を読み、伝票（科目ごと）を１行にして種別ごとの金額に分け、
         /// キー１（なし・支払先・部門・担当者）の組ごとに科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
-        /// 出力しない種別の金額は選択外に入ります。キー２での集計はしません（指定があれば誤りです）。
+        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。キー２での集計はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6300>> CalculateOutput(BES6300Condition condition)
@@ -78,6 +78,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             details.Add(slip);
                         }
                         PaymentType type = (PaymentType)TableGateway.FromDBShort(reader, 3);
+                        if (slip.Syubetsu == BES6300.SyubetsuType.None)
+                        {
+                            slip.Syubetsu = ToSyubetsu(type);
+                        }
                         IntDate kijitsu = new IntDate(TableGateway.FromDBInt(reader, 4));
                         decimal kingaku = reader.GetDecimal(5);
                         string number = TableGateway.FromDBString(reader, 6);
@@ -145,6 +149,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return 12;
                 default:
                     return -1;
+            }
+        }
+
+        /// <summary>支払の種別（伝票の最初の行の種別が明細の種別です）</summary>
+        private static BES6300.SyubetsuType ToSyubetsu(PaymentType type)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: return BES6300.SyubetsuType.Genkin;
+                case PaymentType.Kogite: return BES6300.SyubetsuType.Kogite;
+                case PaymentType.Furikomi: return BES6300.SyubetsuType.Furikomi;
+                case PaymentType.Tegata: return BES6300.SyubetsuType.Tegata;
+                case PaymentType.Sosai: return BES6300.SyubetsuType.Sosai;
+                case PaymentType.Nebiki: return BES6300.SyubetsuType.Nebiki;
+                case PaymentType.Densai: return BES6300.SyubetsuType.Densai;
+                default: return BES6300.SyubetsuType.Sonota;
             }
         }
 
