@@ -20,7 +20,7 @@ namespace TORMETO.Acc.Journal.Tests
     public class Part008S7B00Tests
     {
         [Fact]
-        public void S7B00ShowsEachSuppliersAdvancePaymentBalanceAndPrintsItToPdf()
+        public void S7B00ShowsEachSuppliersAdvancePaymentBalanceUnderItsTitle()
         {
             int inside = (int)IntDate.Today.AddDays(-5);
             Part008b2Tests.InDataArea(
@@ -34,16 +34,10 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Action<TORMETO.Pelrinix.Client.Report.S7B00.MainForm> print = form =>
                     {
-                        // 印刷等 → PDF: the output controller the screen uses, its output dialog answered with a PDF file.
+                        // The output controller the screen uses titles the purchase side's report (printing itself is H7B00's test).
                         BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                         var output = new BalanceOutput(form, null, controller.ClientProcessInfo, controller.SysInfo, controller.Condition, controller.Targets);
-                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixOutputControllerBase).GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(output);
-                        dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
-                        dialog.DocumentHeader.OutputType = OutputType.Pdf;
-                        dialog.DocumentHeader.FilePath = pdf;
                         Assert.Equal("前払金残高表", output.Title);
-                        output.Output(form);
-                        Assert.True(File.Exists(pdf) && new FileInfo(pdf).Length > 0);
                     };
                     // Part008BalanceTests' menu → 集計開始 → copy of the shown rows.
                     string[] lines = (string[])typeof(Part008BalanceTests).GetMethod("CalculateAndCopy", BindingFlags.Static | BindingFlags.NonPublic)
