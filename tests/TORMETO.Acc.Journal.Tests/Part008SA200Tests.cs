@@ -20,85 +20,10 @@ namespace TORMETO.Acc.Journal.Tests
     /// </summary>
     public class Part008SA200Tests
     {
-        private static void InDataArea(string sql, Action<string, LauncherHost> test)
-        {
-            string callerId = Part006Tests.LogOn();
-            string name = "r8sa2" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            BusinessEntityResult<BECommonDataArea> created = Part006Tests.Call(callerId, () => new BCCommonDataArea().Create(new BECommonDataAreaSetup
-            {
-                DataArea = new BECommonDataArea { Name = name, CompanyName = "帳票テスト" },
-                TableCatalogFile = "DataArea.catalog",
-                ComputerName = Environment.MachineName,
-            }));
-            Assert.True(created.Status != BusinessStatus.Error, created.ErrorCode + " " + created.ErrorMessage);
-            try
-            {
-                Part006Tests.Call(callerId, () => new BCCommonDataArea().CompleteCreation(name));
-                Assert.True(Part006Tests.Call(callerId, () => new BCCommonSession().LogOnDataArea(name)).Status != BusinessStatus.Error);
-                using (var connection = new NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
-                {
-                    connection.Open();
-                    using (var command = new NpgsqlCommand("SET search_path TO \"" + name + "\"; INSERT INTO PelrinixSysInfo VALUES ('帳票テスト', 20240401, 20200101, 0, 13, 6, 13, 4, 4, 4, 13);" + sql, connection))
-                    {
-                        command.ExecuteNonQuery();
-                    }
-                }
-                using (var host = new LauncherHost(new ApplicationManager()))
-                {
-                    string error;
-                    Assert.True(host.Manager.Startup(out error), error);
-                    test(callerId, host);
-                }
-            }
-            finally
-            {
-                Part006Tests.Call(callerId, () => new BCCommonDataArea().Erase(name));
-                Part006Tests.Call(callerId, () => new BCCommonSession().LogOffSystem());
-            }
-        }
-
-        /// <summary>Launches the program from the menu and answers its condition dialog with its OK button.</summary>
-        private static PelrinixReportViewFormBase LaunchView(LauncherHost host, string programId, string callerId)
-        {
-            bool pressed = false;
-            var failures = new List<string>();
-            ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception.ToString());
-            Application.ThreadException += failed;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
-                    {
-                        other.Close();
-                    }
-                    PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
-                    if (dialog != null)
-                    {
-                        pressed = true;
-                        dialog.DialogResult = DialogResult.OK;
-                    }
-                };
-                timer.Start();
-                IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
-                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
-                var form = Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.SA200.MainForm>().Single();
-                for (DateTime deadline = DateTime.Now.AddSeconds(30); !pressed && DateTime.Now < deadline; Thread.Sleep(10))
-                {
-                    Application.DoEvents();
-                }
-                timer.Stop();
-                Application.ThreadException -= failed;
-                Assert.True(failures.Count == 0, string.Join(" / ", failures));
-                Assert.True(pressed, programId + ": the condition dialog did not open");
-                return form;
-            }
-        }
-
         [Fact]
         public void SA200ListsThePeriodsStockByWarehouseAndInTotal()
         {
-            InDataArea(
+            Part008hTests.InDataArea(
                 "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
                 "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
                 " ('01', 'A1', '', '商品A1', '個', 25, 0, 100, 0), ('02', 'A1', '', '商品A1', '個', 4, 0, 100, 0), ('02', 'B1', '', '商品B1', '箱', 5, 0, 50, 0);" +
@@ -106,7 +31,7 @@ namespace TORMETO.Acc.Journal.Tests
                 " (1, 1, 101, 20240410, 'T1', '01', 'A1', 0, 0, 0, 5, 0, 100, 0, 500, 50), (2, 1, 102, 20240420, 'T1', '01', 'A1', 0, 0, 0, 3, 0, 100, 0, 300, 30);",
                 (callerId, host) =>
                 {
-                    var form = LaunchView(host, "SA200", callerId);
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId);
                     var condition = ((PelrinixReportControllerBase<BESA200Condition>)form.ReportController).CurrentCondition;
                     Assert.True(condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo && (int)condition.Order == 137);
                     condition.CalcDateFrom = new IntDate(20240401);

@@ -20,7 +20,7 @@ namespace TORMETO.Acc.Journal.Tests
     /// </summary>
     public class Part008hTests
     {
-        private static void InDataArea(string sql, Action<string, LauncherHost> test)
+        internal static void InDataArea(string sql, Action<string, LauncherHost> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "r008h" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -58,7 +58,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Launches the program from the menu and answers its condition dialog with its OK button.</summary>
-        private static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
             var failures = new List<string>();
