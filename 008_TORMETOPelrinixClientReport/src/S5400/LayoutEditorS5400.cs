@@ -229,13 +229,9 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
         /// </summary>
         public OutputDesignLayout Edit(string callerId, string fileName, PaymentsDisplayType displayType)
         {
-            var repository = CPCommonOutputDesignFactory.Create();
-            // The stored design text is parsed and edited in memory, and the result is returned as
-            // a new layout.
-            string design = repository.GetDesign(callerId, fileName).Target.DesignLayout;
-            using (var reader = new StringReader(design))
+            // The design is read from the project's design folder, as Edit(callerId, designName) reads it.
+            var builder = new OutputDesignLayoutBuilder(PelrinixOutputControllerBase.GetDesign(callerId, fileName), m_IsExcel);
             {
-                var builder = new OutputDesignLayoutBuilder(reader);
                 return this.EditCore(builder);
             }
         }

@@ -15,7 +15,6 @@ using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts;
-using TORMETO.Pelrinix.Client.Tools;
 using TORMETO.Pelrinix;
 using TORMETO.ClientTemplates;
 

@@ -849,6 +849,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
             public const string RowKikanTotalZeiUchiwake = "RowKikanTotalZeiUchiwake";
             public const string RowMei2 = "RowMei2";
             public const string RowEndLine = "RowEndLine";
+            public const string RowBlank = "RowBlank";
         }
         #endregion
     }

@@ -3,7 +3,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// 表の列。幅 TextWidth は文字数で、セルを縦横に並べて持つ。
     /// </summary>
-    public class TormetoColumn
+    public partial class TormetoColumn
     {
         public TormetoColumn(string name)
             : this(name, 10f)

@@ -112,6 +112,9 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // S5400 の名前（別名・別の版の値）：固定の文字（見出し）、項目の値（明細）
+        FixedString = Header,
+        FieldValue = Body,
     }
 
 }

@@ -1541,6 +1541,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // SA200 の名前（別名・別の版の値）
         /// <summary>品番表示５（商品コード２を出す別集計）</summary>
         品番表示5 = 9961,
+        // S5400 の名前（別名・別の版の値）：支払予定表のキー・出力範囲
+        なし = None,
+        支払先 = Shiharaisaki,
+        地区 = ChikuCD,
+        大分類 = ShiresakiBunrui1,
+        中分類 = ShiresakiBunrui2,
+        小分類 = ShiresakiBunrui3,
+        取引先グループ1 = TorihikisakiGroup1,
+        取引先グループ2 = TorihikisakiGroup2,
+        取引先グループ3 = TorihikisakiGroup3,
     }
 
 }

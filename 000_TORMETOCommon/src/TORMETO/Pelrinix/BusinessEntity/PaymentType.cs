@@ -41,5 +41,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         手形 = Tegata,
         /// <summary>電子記録債権・債務（支払の明細表の画面での呼び名）</summary>
         電子記録債権 = Densai,
+        // S5400 の名前（別名・別の版の値）：支払種別（支払予定表）
+        現金 = Genkin, 小切手 = Kogite, 振込 = Furikomi, 相殺 = Sosai, 伝票債務 = Densai,
+        Bill = Tegata, Setoff = Sosai, Saiken = Densai,
     }
 }

@@ -13,5 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SameRow = Doretsu, SameColumn = Doretsu, KaisyuYoteigaku = Doretsu, SBMikomi = Doretsu, 合計 = Doretsu,
         // S6300 の名前（別名・別の版の値）
         Goto = Syubetsu, SetteiKomoku = Syubetsu, MeisaiHyoji = Doretsu,
+        // S5400 の名前（別名・別の版の値）：支払予定額の列（同じ列）
+        Yotei = Doretsu, ListDisplay = Doretsu,
     }
 }

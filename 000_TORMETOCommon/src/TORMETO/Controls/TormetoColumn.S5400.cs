@@ -1,0 +1,6 @@
+namespace TORMETO.Controls
+{
+    public partial class TormetoColumn : ResizableUnit
+    {
+    }
+}
