@@ -84,7 +84,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     master = Tuple.Create<string, string, PaymentType, PaymentMethod>(null, null, PaymentType.Genkin, PaymentMethod.Syukin);
                 }
-                if (!IsSelected(condition, master.Item3))
+                if (!PaymentKindColumns.IsSelected(condition, master.Item3))
                 {
                     continue;
                 }
@@ -110,7 +110,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 // 請求の締日の後、次の締日までの入金を、その請求の回収とします。
                 foreach (var receipt in receipts.Where(r => r.Item1 == bill.Item1 && r.Item2 > bill.Item2 && r.Item2 <= next))
                 {
-                    Add(row, receipt.Item4 ?? master.Item3, receipt.Item3);
+                    PaymentKindColumns.Add(row, receipt.Item4 ?? master.Item3, receipt.Item3);
                 }
                 row.MisyuZandaka = row.KaisyuYoteigaku - Received(row);
                 if (condition.Key1 == KomokuID.Torihikisaki)
@@ -203,35 +203,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     KaisyuYoteigaku = rate.Sum(u => u.Item3 + u.Item4),
                 };
                 rows.Add(uchiwake);
-            }
-        }
-
-        /// <summary>得意先の回収種別が印刷条件で選ばれていれば true です（手数料控除はいつも出します）。</summary>
-        private static bool IsSelected(BEH5400Condition condition, PaymentType type)
-        {
-            switch (type)
-            {
-                case PaymentType.Genkin: return condition.IsGenkin;
-                case PaymentType.Kogite: return condition.IsKogite;
-                case PaymentType.Furikomi: return condition.IsFurikomi;
-                case PaymentType.Tegata: return condition.IsTegata;
-                case PaymentType.Sosai: return condition.IsSosai;
-                case PaymentType.Densai: return condition.IsDensai;
-                default: return true;
-            }
-        }
-
-        /// <summary>入金を入金種別の欄に加えます（手数料控除は相殺の欄です）。</summary>
-        private static void Add(BEH5400 row, PaymentType type, decimal amount)
-        {
-            switch (type)
-            {
-                case PaymentType.Genkin: row.Genkin += amount; break;
-                case PaymentType.Kogite: row.Kogite += amount; break;
-                case PaymentType.Furikomi: row.Furikomi += amount; break;
-                case PaymentType.Tegata: row.Tegata += amount; break;
-                case PaymentType.Densai: row.Densai += amount; break;
-                default: row.Sosai += amount; break;
             }
         }
 

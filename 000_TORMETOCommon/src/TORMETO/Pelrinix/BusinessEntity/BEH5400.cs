@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 回収予定表の１行（得意先の請求の回収予定、その税率内訳、回収予定日・集計２・集計１・期間の合計）です。
     /// </summary>
     [Serializable]
-    public class BEH5400 : BusinessEntityBase
+    public class BEH5400 : BusinessEntityBase, IPaymentKindAmounts
     {
         /// <summary>行の種類。画面・印刷・表形式の印刷がそれぞれの名前で呼ぶ別名を持ちます。</summary>
         public enum DataKubunType

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 回収予定表の印刷条件です。回収予定日の期間、出力する入金種別、金額の表示のしかた、税率内訳の有無を持ちます。
     /// </summary>
     [Serializable]
-    public class BEH5400Condition : BEPelrinixConditionBase
+    public class BEH5400Condition : BEPelrinixConditionBase, IPaymentKindCondition
     {
         /// <summary>回収予定日（自）</summary>
         public IntDate CalcDateFrom { get; set; }

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// それぞれの税率ごとの内訳）です。
     /// </summary>
     [Serializable]
-    public class BES5400 : BusinessEntityBase
+    public class BES5400 : BusinessEntityBase, IPaymentKindAmounts
     {
         /// <summary>行の種類（帳票コントローラ・画面・印刷で呼び名が違うものは別名です）</summary>
         public enum DataKubunType

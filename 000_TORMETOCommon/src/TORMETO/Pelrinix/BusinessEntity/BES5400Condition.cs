@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 支払予定表の印刷条件です。
     /// </summary>
     [Serializable]
-    public class BES5400Condition : BEPelrinixConditionBase
+    public class BES5400Condition : BEPelrinixConditionBase, IPaymentKindCondition
     {
         /// <summary>支払予定日の範囲の始め</summary>
         public IntDate CalcDateFrom { get; set; }

@@ -1,0 +1,39 @@
+using TORMETO.Pelrinix.BusinessEntity;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 回収予定表・支払予定表の、支払（入金）種別ごとの欄の扱いです。
+    /// </summary>
+    internal static class PaymentKindColumns
+    {
+        /// <summary>種別が印刷条件で選ばれていれば true です（欄のない種別はいつも出します）。</summary>
+        internal static bool IsSelected(IPaymentKindCondition condition, PaymentType type)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: return condition.IsGenkin;
+                case PaymentType.Kogite: return condition.IsKogite;
+                case PaymentType.Furikomi: return condition.IsFurikomi;
+                case PaymentType.Tegata: return condition.IsTegata;
+                case PaymentType.Sosai: return condition.IsSosai;
+                case PaymentType.Densai: return condition.IsDensai;
+                default: return true;
+            }
+        }
+
+        /// <summary>金額を種別の欄に加えます（欄のない種別は相殺の欄です）。</summary>
+        internal static void Add(IPaymentKindAmounts row, PaymentType type, decimal amount)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: row.Genkin += amount; break;
+                case PaymentType.Kogite: row.Kogite += amount; break;
+                case PaymentType.Furikomi: row.Furikomi += amount; break;
+                case PaymentType.Tegata: row.Tegata += amount; break;
+                case PaymentType.Densai: row.Densai += amount; break;
+                default: row.Sosai += amount; break;
+            }
+        }
+    }
+}
