@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
-using TORMETO.ClTools.Common;
 namespace TORMETO.Pelrinix.Client.Report.H7900
 {
     class LayoutEditorH7900 : TORMETO.Pelrinix.Common.PelrinixReportLayoutEditor

@@ -85,7 +85,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7900
         protected override void InitializeControls()
         {
             //集計対象期間
-            this.RangeDate.CalendarStyle = ( CalendarType ) this.ReportController.SysInfo.Nengo;
+            this.RangeDate.CalendarStyle = ( CalendarStyle ) this.ReportController.SysInfo.Nengo;
             this.RangeDate.FirstFocusItem = this.ReportController.InputDateSetting.FirstFocusCondition;
 
             // Range codes are zero-filled and trimmed, and limited to the system's department code
@@ -133,16 +133,16 @@ namespace TORMETO.Pelrinix.Client.Report.H7900
             // unknown Key1 leaves the selection unchanged.
             switch ( this.ReportController.CurrentCondition.Key1 )
             {
-                case KomokuID.HA_YUB_ALL_B:
+                case KomokuID.KomokuIDNone:
                     this.LabeledComboBoxBunrui.SelectedIndex = 0;
                     break;
-                case KomokuID.BUM_BUMG_B:
+                case KomokuID.BumonGroup:
                     this.LabeledComboBoxBunrui.SelectedIndex = 1;
                     break;
-                case KomokuID.BUM_SBMC_B:
+                case KomokuID.Tantobumon:
                     this.LabeledComboBoxBunrui.SelectedIndex = 2;
                     break;
-                case KomokuID.BUM_HBMC_B:
+                case KomokuID.MainTantobumon:
                     this.LabeledComboBoxBunrui.SelectedIndex = 3;
                     break;
                 default:
@@ -213,24 +213,24 @@ namespace TORMETO.Pelrinix.Client.Report.H7900
                 // Each grouping clears the inputs it does not use, so a saved condition never
                 // holds a range and a group together.
                 case 0:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.HA_YUB_ALL_B;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.KomokuIDNone;
                     RangeCodeSetClear();
                     CodeSetBumonGroupClear();
                     break;
                 // Group grouping keeps the group already written to the condition by validation or
                 // the run-time check, and only drops the range.
                 case 1:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.BUM_BUMG_B;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.BumonGroup;
                     RangeCodeSetClear();
                     break;
                 case 2:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.BUM_SBMC_B;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.Tantobumon;
                     this.ReportController.CurrentCondition.Hani1From = this.RangeCodeSet.FromCodeText;
                     this.ReportController.CurrentCondition.Hani1To = this.RangeCodeSet.ToCodeText;
                     CodeSetBumonGroupClear();
                     break;
                 case 3:
-                    this.ReportController.CurrentCondition.Key1 = KomokuID.BUM_HBMC_B;
+                    this.ReportController.CurrentCondition.Key1 = KomokuID.MainTantobumon;
                     this.ReportController.CurrentCondition.Hani1From = this.RangeCodeSet.FromCodeText;
                     this.ReportController.CurrentCondition.Hani1To = this.RangeCodeSet.ToCodeText;
                     CodeSetBumonGroupClear();

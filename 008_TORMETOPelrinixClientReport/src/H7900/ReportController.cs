@@ -68,10 +68,10 @@ namespace TORMETO.Pelrinix.Client.Report.H7900 {
 
         protected override List<KomokuID> GetKey1IDList() {
             return new List<KomokuID> {
-                KomokuID.Joutai,
-                KomokuID.Ryouiki,
-                KomokuID.ChibiTorikesi,
-                KomokuID.ChibiBikou,
+                KomokuID.KomokuIDNone,
+                KomokuID.BumonGroup,
+                KomokuID.Tantobumon,
+                KomokuID.MainTantobumon,
             };
         }
 

@@ -112,6 +112,8 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // H7900 の名前（別名・別の版の値）：枠（ページ・見出しの項目）
+        Fram = Header,
     }
 
 }

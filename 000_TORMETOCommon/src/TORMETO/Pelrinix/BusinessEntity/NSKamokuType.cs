@@ -26,5 +26,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Miharai = ShiireIgai,
         MiHarai = ShiireIgai,
         MaeBarai = Maebarai,
+        // H7900 の名前（別名・別の版の値）
+        /// <summary>売掛金（売上側の仕訳集計表の科目）</summary>
+        Urikake = 12000,
     }
 }
