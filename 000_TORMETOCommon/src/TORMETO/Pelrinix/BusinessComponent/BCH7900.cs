@@ -94,7 +94,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
 
             var uriage = new List<UriageLine>();
-            using (IDataReader reader = new PelrinixUriageShiwakeGateway().SelectByHizuke(from, to))
+            using (IDataReader reader = PelrinixUriageNyukinShiwakeGateway.Uriage().SelectByHizuke(from, to))
             {
                 while (reader.Read())
                 {
@@ -121,7 +121,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             var nyukin = new List<Tuple<string, NSKamokuType, short, decimal>>();
-            using (IDataReader reader = new PelrinixNyukinShiwakeGateway().SelectByHizuke(from, to))
+            using (IDataReader reader = PelrinixUriageNyukinShiwakeGateway.Nyukin().SelectByHizuke(from, to))
             {
                 while (reader.Read())
                 {
