@@ -1,9 +1,14 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Controls;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -56,6 +61,57 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
+        }
+            [Fact]
+        public void S3A00ExpandsTheProductsPartsWithStockAndShortfallAndPrintsThemToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '0001', '本社倉庫');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SuryoKeta) VALUES ('P1', '製品一', 0), ('M1', '資材一', 0), ('M2', '資材二', 1), ('M3', '部品三', 0);" +
+                // P1 takes 2 of M1 (which has parts of its own) and 0.5 of M2; X9 is in no master
+                "INSERT INTO PelrinixBuhinTenkai VALUES ('P1', 1, 'M1', 2), ('P1', 2, 'M2', 0.5), ('P1', 3, 'X9', 1), ('M1', 1, 'M3', 1);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('0001', 'M1', '', '資材一', '個', 5, 0, 100, 0), ('0002', 'M1', '', '資材一', '個', 50, 0, 100, 0);" +
+                // M1: 10 ordered, 4 in (6 left); 8 sold, none shipped
+                "INSERT INTO PelrinixHachu (HachuId, Gyo, HachuNo, Hachubi, Noki, ShiresakiCode, SyohinCode, SyohinMei, MasterKubun, Hachusu, Nyukasu, SuryoKeta, Tanka, Kingaku, Zeigaku)" +
+                " VALUES (1, 1, 1, 20240401, 20240410, 'S1', 'M1', '資材一', 0, 10, 4, 0, 100, 1000, 100);" +
+                "INSERT INTO PelrinixJuchu (DenpyoId, Gyo, DenpyoNo, Juchubi, TokuisakiCode, MasterKubun, SyohinCode, SyohinMei, Suryo, SuryoKeta, Tanka, Kingaku, Zeigaku, GenTanka," +
+                " SyukaSuryo, SyohinKomoku1, SyohinKomoku2, SyohinKomoku3, UriageKomoku1, UriageKomoku2, UriageKomoku3)" +
+                " VALUES (1, 1, 1, 20240402, 'T1', 0, 'M1', '資材一', 8, 0, 200, 1600, 160, 100, 0, 0, 0, 0, 0, 0, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S3A00.MainForm>(host, "S3A00", callerId);
+                    Application.DoEvents();
+                    // the user enters the warehouse, the product and the quantity to make, each confirmed as on leaving the box
+                    Field<TormetoCodeSet>(form, "CodeSetSoko").CodeText = "0001";
+                    Assert.True(Field<TormetoCodeSet>(form, "CodeSetSoko").ValidateCode(ValidatingTrigger.Validating));
+                    Assert.Equal("本社倉庫", Field<TormetoCodeSet>(form, "CodeSetSoko").NameText);
+                    Field<TormetoCodeSet>(form, "CodeSetProduct").CodeText = "P1";
+                    Assert.True(Field<TormetoCodeSet>(form, "CodeSetProduct").ValidateCode(ValidatingTrigger.Validating));
+                    var seisakusu = Field<PelrinixLabeledNumberBox>(form, "LabeledNumberBoxSeisakusu");
+                    seisakusu.NumberText = "10";
+                    typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(seisakusu.NumberBox, new object[] { new CancelEventArgs() });
+
+                    // M1: needs 20; stock 5 in 0001, 6 on order, 8 sold: 3 available, 17 short (5 and 3 of them reserved); M2 needs 5
+                    Assert.Equal("M1/20/5/5/6/3/8/3/17/* M2/5/0/0/0/0/0/0/5/ X9/10/0/0/0/0/0/0/10/", string.Join(" ", form.S3A00Result.Select(r => r.SizaiCode + "/"
+                        + string.Join("/", new[] { r.Hitsuyosu, r.GenZaikosu, r.GenZaikoUchiHikiatesu, r.HachuZansu, r.HachuZanUchiHikiatesu, r.JuchuZansu, r.YukoZaikosu, r.Fusokusu }.Select(v => v.ToString("0.#")))
+                        + "/" + (r.IsNest ? "*" : ""))));
+                    Assert.Equal(new[] { true, true, false }, form.S3A00Result.Select(r => r.IsValidness));
+
+                    // a product without parts, an unknown product
+                    var condition = new BES3A00Condition { SokoCode = "0001", SeihinCode = "M2", Seisakusu = 1 };
+                    Assert.Equal(BES3A00.ErrorKubun.NotRegistedBom, CPS3A00Factory.Create().CalculateOutput(callerId, condition).Target.Single().ErrorId);
+                    condition.SeihinCode = "P9";
+                    Assert.Equal(BES3A00.ErrorKubun.NotRegistedProduct, CPS3A00Factory.Create().CalculateOutput(callerId, condition).Target.Single().ErrorId);
+
+                    Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES3A00Condition>)form.ReportController).OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
     }
 }

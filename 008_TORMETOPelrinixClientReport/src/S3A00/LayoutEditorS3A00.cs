@@ -7,8 +7,6 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.Client.Report.S3A00.Common.CommonOutputClass;
-using TORMETO.Pelrinix.UITools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.ClientProxy;
 using TORMETO.EDocIntegration;

@@ -1338,7 +1338,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
 		/// </summary>
 		/// <param name="keta">小数桁</param>
 
-		private void SetSeisakusuDigit(Digit keta)
+		private void SetSeisakusuDigit(int keta)
 		{
 			Int16 integer = 0;
 			Int16 decimals = 0;

@@ -12,8 +12,6 @@ using System.Windows.Forms;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Dataset;
-using TORMETO.ControlBundle;
 using TORMETO.ClientTemplates.OutputClients;
 
 namespace TORMETO.Pelrinix.Client.Report.S3A00
@@ -363,7 +361,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
     /// </summary>
     internal class KaisoStructure {
         public decimal Seisakusu { get; set; }
-        public Digit SyosuKeta { get; set; }
+        public int SyosuKeta { get; set; }
         public int Cursor { get; set; }
         public string SeihinCode { get; set; }
 

@@ -9,7 +9,7 @@ namespace TORMETO.Controls
     /// 数の入力（数字だけ、整数部は IntegerDigit 桁まで）
     /// </summary>
     [DefaultEvent("TextChanged")]
-    public class TormetoNumberBox : TormetoTextBox
+    public partial class TormetoNumberBox : TormetoTextBox
     {
         public TormetoNumberBox()
         {
@@ -74,13 +74,13 @@ namespace TORMETO.Controls
         {
             if (!char.IsControl(e.KeyChar))
             {
-                if (!char.IsDigit(e.KeyChar))
+                if (!char.IsDigit(e.KeyChar) && !this.IsDecimalPointAllowed(e.KeyChar))
                 {
                     e.Handled = true;
                     return;
                 }
                 string next = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
-                if (IntegerDigit > 0 && next.Length > IntegerDigit)
+                if (IntegerDigit > 0 && next.Split('.')[0].Length > IntegerDigit || !this.FitsDecimalDigit(next))
                 {
                     e.Handled = true;
                     return;

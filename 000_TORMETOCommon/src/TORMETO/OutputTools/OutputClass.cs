@@ -114,6 +114,8 @@ namespace TORMETO.OutputTools
         Head = Header,
         // H7900 の名前（別名・別の版の値）：枠（ページ・見出しの項目）
         Fram = Header,
+        // S3A00 の名前（別名・別の版の値）：罫線の上の見出し（倉庫・単位の名前）
+        ZaimokuSen = Header,
     }
 
 }

@@ -399,6 +399,11 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowConditionDialog(Form parent)
         {
+            // 条件画面を持たない照会（画面の上の欄で条件を受けるもの）は、開くものがありません。
+            if (this.m_ConditionDialog == null)
+            {
+                return;
+            }
             this.m_ConditionDialog.LoadOnInit = this.CurrentCondition.LoadOnInit;
             if (this.m_ConditionDialog.ShowDialog(parent) == DialogResult.OK)
             {

@@ -80,6 +80,8 @@ namespace TORMETO.Pelrinix.Common
             this.PelrinixInquiryTable.Dock = DockStyle.Fill;
             this.PelrinixInquiryTable.ViewMain.DemandCellData += this.ViewMain_DemandCellData;
             this.PelrinixInquiryTable.ViewMain.DoubleClickCell += this.ViewMain_DoubleClickCell;
+            this.PelrinixInquiryTable.ViewMain.ClickCell += (sender, e) => this.ViewMainClickCell(sender, e);
+            this.PelrinixInquiryTable.ViewMain.KeyDown += (sender, e) => this.ViewMainKeyDown(sender, e);
             this.PelrinixInquiryTable.ViewMain.ColumnUserResized += (sender, e) => this.ViewMain_ColumnUserResized(sender, e);
             this.PelrinixInquiryTable.TreeView.AfterSelect += (sender, e) => { if (!this.m_ClearingTree) this.MainForm_TreeViewAfterSelect(sender, e); };
             this.panelInquiryTable.Dock = DockStyle.Fill;

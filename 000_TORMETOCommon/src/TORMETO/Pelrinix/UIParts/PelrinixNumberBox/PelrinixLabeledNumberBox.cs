@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.UIParts.PelrinixNumberBox
     /// <summary>
     /// 見出し付きの帳票の条件の数の入力です。入力を終えると値を仕上げます（範囲外は入力前の値に戻し、ZeroSuppress なら 0 を空欄にします）。
     /// </summary>
-    public class PelrinixLabeledNumberBox : TormetoLabeledNumberBox
+    public partial class PelrinixLabeledNumberBox : TormetoLabeledNumberBox
     {
         private string m_CompletedText = string.Empty;
 
