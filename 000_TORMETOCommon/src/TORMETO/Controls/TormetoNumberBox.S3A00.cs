@@ -14,11 +14,11 @@ namespace TORMETO.Controls
             return c == '.' && this.DecimalDigit > 0 && !this.Text.Remove(this.SelectionStart, this.SelectionLength).Contains(".");
         }
 
-        /// <summary>小数部が DecimalDigit 桁までなら true</summary>
+        /// <summary>小数部が DecimalDigit 桁までなら true（DecimalDigit が 0 の欄は小数点を打たせないだけで、ここでは見ません）</summary>
         private bool FitsDecimalDigit(string text)
         {
             int point = text.IndexOf('.');
-            return point < 0 || text.Length - point - 1 <= this.DecimalDigit;
+            return point < 0 || this.DecimalDigit == 0 || text.Length - point - 1 <= this.DecimalDigit;
         }
     }
 }
