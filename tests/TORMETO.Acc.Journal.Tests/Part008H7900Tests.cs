@@ -38,7 +38,8 @@ namespace TORMETO.Acc.Journal.Tests
                     var controller = (PelrinixReportControllerBase<BEH7900Condition>)form.ReportController;
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
-                    controller.CurrentCondition.Key1 = KomokuID.KomokuIDNone;
+                    // a new condition is the whole company
+                    Assert.Equal(KomokuID.KomokuIDNone, controller.CurrentCondition.Key1);
 
                     List<BEH7900CL> rows = CPH7900Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
                     Assert.Equal("Karikata Kashikata Kashikata KashikataLine Nyukin Nyukin", string.Join(" ", rows.Select(r => r.DataKubun)));

@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH7900Condition : BEPelrinixConditionBase
     {
+        /// <summary>新しい条件は全社合計です。</summary>
+        public BEH7900Condition()
+        {
+            this.Key1 = KomokuID.KomokuIDNone;
+        }
+
         /// <summary>日付の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 
