@@ -81,8 +81,19 @@ namespace TORMETO.Acc.Journal.Tests
                 " VALUES (1, 1, 1, 20240402, 'T1', 0, 'M1', '資材一', 8, 0, 200, 1600, 160, 100, 0, 0, 0, 0, 0, 0, 0);",
                 (callerId, host, pdf) =>
                 {
+                    // it has no condition dialog: once shown it waits for its boxes, with no error on the way
+                    var failures = new List<string>();
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception.ToString());
+                    Application.ThreadException += failed;
                     var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S3A00.MainForm>(host, "S3A00", callerId);
-                    Application.DoEvents();
+                    for (int i = 0; i < 20; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    Application.ThreadException -= failed;
+                    Assert.Empty(failures);
+                    Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible));
                     // the user enters the warehouse, the product and the quantity to make, each confirmed as on leaving the box
                     Field<TormetoCodeSet>(form, "CodeSetSoko").CodeText = "0001";
                     Assert.True(Field<TormetoCodeSet>(form, "CodeSetSoko").ValidateCode(ValidatingTrigger.Validating));
