@@ -12,6 +12,7 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
+using DataKubunType = TORMETO.Pelrinix.BusinessEntity.BEH6C00.DataKubunType;
 
 
 namespace TORMETO.Pelrinix.Client.Report.H6C00
@@ -20,7 +21,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6C00
     /// Lays out the unpaid sales report. Records come in order as header, slip line and total rows,
     /// and several hooks look at the next record, so that order has to hold.
     /// </summary>
-    class H6C00OutputDocument : PelrinixReportOutputDocumentBase
+    partial class H6C00OutputDocument : PelrinixReportOutputDocumentBase
         <BEH6C00Condition>
     {
         /// <summary>

@@ -112,6 +112,8 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // H6C00 の名前（別名・別の版の値）：ページの見出し
+        Page = Header,
     }
 
 }

@@ -1541,6 +1541,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // SA200 の名前（別名・別の版の値）
         /// <summary>品番表示５（商品コード２を出す別集計）</summary>
         品番表示5 = 9961,
+        // H6C00 の名前（別名・別の版の値）：キーなし
+        なし = None,
     }
 
 }

@@ -139,5 +139,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Sp = 9934,
         Scm = 9935,
         Nyukin = 9936,
+        // H6C00 の名前（別名・別の版の値）：未入金売上明細表での呼び名（商品、諸口、消費税、値引（備考）の行）と、受注の行（新しい値）
+        商品 = Shohin,
+        諸口 = Service,
+        Komi = Service,
+        消費税 = Syohizei,
+        Biko = Nebiki,
+        Jyutyu = 12100,
     }
 }

@@ -13,5 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>内税（合計金額に消費税を含めて表示）</summary>
         Uchi = 2,
+        // H6C00 の名前（別名・別の版の値）：内税
+        Naizei = Uchi,
     }
 }
