@@ -13,9 +13,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public int BumonGroupId { get; set; }
 
-        public IntDate CalcDateFrom { get; set; }
+        /// <summary>売上日（開始）</summary>
+        public IntDate CalcDateFrom { get; set; } = IntDate.None;
 
-        public IntDate CalcDateTo { get; set; }
+        /// <summary>売上日（終了）</summary>
+        public IntDate CalcDateTo { get; set; } = IntDate.None;
 
         public bool IsBiko { get; set; }
 
@@ -48,16 +50,20 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsTanto { get; set; }
 
-        public int KikakuKatabanDisplayDigits { get; set; }
+        /// <summary>規格・型番の印字桁数（半角の桁数）</summary>
+        public int KikakuKatabanDisplayDigits { get; set; } = 20;
 
         /// <summary>消費税の出し方（伝票ごと・期間でまとめて・内税）</summary>
         public ZeiOutputType OutputSyohizei { get; set; }
 
-        public int SyohinMei2DisplayDigits { get; set; }
+        /// <summary>商品名２の印字桁数（半角の桁数）</summary>
+        public int SyohinMei2DisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiDisplayDigits { get; set; }
+        /// <summary>商品名の印字桁数（半角の桁数。印字桁数の画面で変えます）</summary>
+        public int SyohinMeiDisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiWidthDigits { get; set; }
+        /// <summary>商品名の枠の桁数（半角の桁数。印字桁数の画面で変えます）</summary>
+        public int SyohinMeiWidthDigits { get; set; } = 30;
 
         /// <summary>複製を返します。</summary>
         public new BEH6C00Condition Clone()
