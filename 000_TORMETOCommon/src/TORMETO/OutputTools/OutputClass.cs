@@ -119,6 +119,8 @@ namespace TORMETO.OutputTools
         Fram = Header,
         // S3A00 の名前（別名・別の版の値）：罫線の上の見出し（倉庫・単位の名前）
         ZaimokuSen = Header,
+        // H6C00 の名前（別名・別の版の値）：ページの見出し
+        Page = Header,
     }
 
 }
