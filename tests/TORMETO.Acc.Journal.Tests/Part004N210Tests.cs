@@ -55,64 +55,112 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// The allocation slip N210 registers (its controller's Create): the source (credit 共通費 10,000) allocated to two
-        /// business units by ratio 3:1 makes one slip in the accounting unit with two lines, and the slip is found again by its
-        /// source account and read back with its lines; erasing it leaves nothing to find.
+        /// Runs the action with a timer that answers the dialogs it opens: the program's condition dialog is handed to
+        /// <paramref name="fill"/> a few ticks after it is shown (it builds its pages first) and its OK button pressed (without a
+        /// <paramref name="fill"/> the user cancels it); any other
+        /// dialog (a message, a result dialog) is recorded and answered by its first button ("はい"/"OK") or closed.
+        /// Errors raised on the UI thread are recorded too.
+        /// </summary>
+        private static List<string> Answering(Action<Form> fill, Action action)
+        {
+            var seen = new List<string>();
+            var ticks = new Dictionary<Form, int>();
+            System.Threading.ThreadExceptionEventHandler failed = (sender, e) => seen.Add(e.Exception.ToString());
+            Application.ThreadException += failed;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).Reverse().Take(1).ToList())
+                    {
+                        int count;
+                        ticks[dialog] = count = (ticks.TryGetValue(dialog, out count) ? count : 0) + 1;
+                        if (dialog.GetType().Name.StartsWith("AllocationConditionDialog"))
+                        {
+                            if (count == 5)
+                            {
+                                seen.Add(dialog.Text);
+                                if (fill == null)
+                                {
+                                    ((Button)Field(dialog, "ButtonCancel")).PerformClick();
+                                    continue;
+                                }
+                                fill(dialog);
+                                ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                            }
+                            continue;
+                        }
+                        object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+                        seen.Add(dialog.Text + ": " + (text ?? string.Join(" ", Part004bTests.AllControls(dialog).Select(c => c.Text))));
+                        Button first = Part004bTests.AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text.StartsWith("はい") || b.Text.StartsWith("Yes") || b.Text == "OK");
+                        if (first != null) first.PerformClick(); else dialog.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    Application.ThreadException -= failed;
+                }
+            }
+            return seen;
+        }
+
+        /// <summary>Lets the program's posted work run (its OnShown opens the condition dialog) until <paramref name="done"/> holds.</summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(60);
+            while (!done() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// N210 (配賦仕訳入力) opened from the launcher's menu: its condition dialog takes the source (debit 共通費 10,000, credit
+        /// 本社費, in 本部, allocated by manual ratio on the debit side), the form shows one destination line a business unit of 本部; with the
+        /// ratios 3:1 the amounts are 7,500 and 2,500, and saving registers the allocation slip with those lines.
         /// </summary>
         [Fact]
-        public void N210RegistersAnAllocationSlipAndFindsItAgain()
+        public void N210AllocatesTheSourceByRatioAndRegistersTheSlip()
         {
-            Part004bTests.InCompany("配賦仕訳004d", Seed, (host, callerId) =>
+            Part004bTests.InCompany("配賦仕訳004d", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
             {
-                string n210 = callerId + ";ProgramId=N210";
-                var allocation = new BEInputAllocation
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                TORMETO.Acc.Client.Journal.N210.MainForm form = null;
+                List<string> seen = Answering(dialog =>
                 {
-                    InputProgramClass = InputProgramClass.Allocation,
-                    Date = IntDate.Today,
-                    JournalClass = JournalClass.Normal,
-                    AllocationSplitMode = AllocationSplitMode.Mgr,
-                    AllocationBasis = AllocationBasis.Manual,
-                    DrCrMode = DrCrMode.Cr,
-                    MgrId = 1,
-                    KmkId = 10,
-                    CrKmkId = 10,
-                    TaxClassId = 1,
-                    CrTaxClassId = 1,
-                    Money = 10000m,
-                    CrMoney = 10000m,
-                    Summary = "共通費配賦004d",
-                    DataList = new List<BEInputSlipAllocationData>
-                    {
-                        new BEInputSlipAllocationData { LineNumber = 1, MgrId = 1, BuId = 1, BuRatio = 3m },
-                        new BEInputSlipAllocationData { LineNumber = 2, MgrId = 1, BuId = 2, BuRatio = 1m },
-                    },
-                };
-                // The form works the lines out from the ratios (MainForm.CalcMoneyByRatio): 7,500 and 2,500.
-                TORMETO.Acc.ClTools.JournalCommonTools.CalcMoneyByRatio(allocation.DataList, 10000m, 0m, true);
-                foreach (BEInputSlipAllocationData line in allocation.DataList)
+                    // what the user types into the source line of the condition dialog
+                    var source = (BEInputAllocation)Field(dialog, "m_BEInputAllocation");
+                    source.DrKmkId = 10; source.DrBuId = 1; source.DrTaxClassId = 1; source.DrMoney = 10000m;
+                    source.CrKmkId = 11; source.CrBuId = 1; source.CrTaxClassId = 1; source.CrMoney = 10000m;
+                    source.Summary = "共通費配賦004d";
+                }, () =>
                 {
-                    line.DrKmkId = 11; line.DrBuId = line.BuId; line.DrTaxClassId = 1; line.DrMoney = line.Money;
-                    line.CrKmkId = 10; line.CrBuId = line.BuId; line.CrTaxClassId = 1; line.CrMoney = line.Money;
-                    line.Summary = "共通費配賦004d"; line.JournalNumber = 1;
-                }
-                Assert.Equal(new[] { 7500m, 2500m }, allocation.DataList.Select(line => line.Money));
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                var lines = (List<BEInputSlipAllocationData>)Field(form, "m_DataList");
+                Assert.Equal(new[] { 1, 2 }, lines.Select(line => line.BuId));
+                // the ratios typed into the destination lines' 比率(事業) cells
+                MethodInfo setRatio = form.GetType().GetMethod("SetBuRatio", BindingFlags.NonPublic | BindingFlags.Instance);
+                setRatio.Invoke(form, new object[] { 0, 3m, true });
+                setRatio.Invoke(form, new object[] { 1, 1m, true });
+                Assert.Equal(new[] { "7500:7500", "2500:2500" }, lines.Select(line => line.DrMoney.ToString("0") + ":" + line.CrMoney.ToString("0")));
 
-                var created = CPJournalAllocationFactory.Create().Create(n210, allocation);
-                Assert.True(created.Status != BusinessStatus.Error, created.ErrorMessage);
-                Assert.NotEqual(0, created.Target.Id);
-                Assert.NotNull(created.TargetInputSlip);
-                Assert.Equal(created.Target.Id, created.TargetInputSlip.Header.JournalAllocationId);
-
-                var condition = new BEInputSlipAllocationCondition { KmkId = 10 };
-                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(n210, condition).Target);
-                Assert.Equal(new object[] { created.Target.Id, 10000m, "共通費配賦004d" }, new object[] { found.Id, found.Money, found.Summary });
-
-                var read = CPJournalAllocationFactory.Create().Get(n210, found.Id, false);
-                Assert.True(read.Status != BusinessStatus.Error, read.ErrorMessage);
-                Assert.Equal(new[] { "1:11:7500", "2:11:2500" }, read.Target.DataList.Select(line => line.BuId + ":" + line.DrKmkId + ":" + line.DrMoney.ToString("0")));
-
-                Assert.True(CPJournalAllocationFactory.Create().Erase(n210, read.Target).Status != BusinessStatus.Error);
-                Assert.Empty(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
+                seen = Answering(null, () => form.GetType().GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { true }));
+                // the user confirms, the result dialog names the slip, and the condition dialog comes back for the next one
+                Assert.True(seen.Count == 3 && seen[1].Contains("次の伝票を登録しました") && seen[2] == "条件指示", string.Join(" / ", seen));
+                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(callerId + ";ProgramId=N210", new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
+                Assert.Equal(new object[] { 10000m, "共通費配賦004d" }, new object[] { found.Money, found.Summary });
+                var read = CPJournalAllocationFactory.Create().Get(callerId + ";ProgramId=N210", found.Id, false);
+                Assert.Equal(new[] { "1:10:7500", "2:10:2500" }, read.Target.DataList.Select(line => line.BuId + ":" + line.DrKmkId + ":" + line.DrMoney.ToString("0")));
+                Answering(null, () => form.Close());
             });
         }
 

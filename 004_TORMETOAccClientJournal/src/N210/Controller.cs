@@ -251,6 +251,9 @@ namespace TORMETO.Acc.Client.Journal.N210
       // 初期伝票Entityをセット
       var entity = base.CreateInitialEntity();
       entity.Date = this.DefaultDate;
+      // 集計期間は会計期間（A280 の配賦伝票と同じ）
+      entity.CalcPeriodFrom = this.Comp.StartDate;
+      entity.CalcPeriodTo = this.Comp.EndDate;
       // In Refer or Modify state a new slip defaults to the Transfer class rather than the class
       // selected on the form.
       entity.JournalClass = (this.State == JournalClientState.Refer || this.State == JournalClientState.Modify) ?

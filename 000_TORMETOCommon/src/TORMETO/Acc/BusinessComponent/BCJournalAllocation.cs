@@ -240,6 +240,9 @@ namespace TORMETO.Acc.BusinessComponent
                     row.CrId = 0;
                     row.RemId = 0;
                     row.HeaderId = 0;
+                    // 配賦先の部門（BuId）と相手部門（MatchBuId）を貸借の部門にします（読み込み ToInputAllocation の逆）。
+                    row.DrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.BuId : data.MatchBuId;
+                    row.CrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.MatchBuId : data.BuId;
                     row.LineNumber = ++lineNumber;
                     slip.DataList.Add(row);
                 }
