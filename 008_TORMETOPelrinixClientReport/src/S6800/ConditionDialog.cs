@@ -5,8 +5,9 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.ClTools;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES6800;
+using static TORMETO.Pelrinix.BusinessEntity.BES6800;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.UITools;
 

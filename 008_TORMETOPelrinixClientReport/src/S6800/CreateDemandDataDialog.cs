@@ -1,5 +1,6 @@
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;

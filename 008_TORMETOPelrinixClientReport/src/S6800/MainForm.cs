@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.EBTool;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
 	/// <summary>
 	/// 支払一覧レイアウトエディタ
 	/// </summary>
-	internal class S6800LayoutEditor : LayoutEditor
+	internal class S6800LayoutEditor : PelrinixReportLayoutEditor
 	{
 		/// <summary>支払一覧出力条件BE</summary>
 		protected readonly BES6800Condition m_Condition;

@@ -133,6 +133,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ZaikoYMDTime = new HourMinute(TableGateway.FromDBInt(reader, 3));
                 }
             }
+            using (IDataReader reader = new PelrinixSysInfoDensaiGateway().Select())
+            {
+                if (reader.Read())
+                {
+                    sysInfo.CompanyNameKana = TableGateway.FromDBString(reader, 0);
+                    sysInfo.CompanyTel = TableGateway.FromDBString(reader, 1);
+                    sysInfo.DensaiNetUserNo = TableGateway.FromDBString(reader, 2);
+                }
+            }
             result.Target = sysInfo;
             return result;
         }
