@@ -80,5 +80,8 @@ namespace TORMETO.BaseFramework
         // AI40 の名前（別名・別の版の値）
         /// <summary>取り込み・書き出し</summary>
         ImportExport = 3000,
+        // S6800 の名前（別名・別の版の値）
+        /// <summary>発生記録請求データの作成（書き出し）</summary>
+        S6800_DemandData_Create = ImportExport,
     }
 }

@@ -21,5 +21,11 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+        // S6800 の名前（別名・別の版の値）。帳票の印刷条件画面は出力先の項目の位置を値にするため、３つ目の「データ」は 2 です。
+        /// <summary>印刷する（出力先の２つ目の項目）</summary>
+        Print = InputEnable,
+        /// <summary>データ（全銀協の請求データなど）を作る（出力先の３つ目の項目）</summary>
+        [EnumFieldText("データ")]
+        Data = 2,
     }
 }

@@ -69,5 +69,7 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
+        // S6800 の名前（別名・別の版の値）
+        Printing = Printer,
     }
 }

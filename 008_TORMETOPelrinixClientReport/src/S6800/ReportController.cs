@@ -30,7 +30,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
         #region Constructors
 
         public ReportController(MainForm mainForm, IContainer container)
-            : base((TORMETO.ClientTemplates.OutputClients.IOutputMainForm)mainForm, container)
+            : base(mainForm, container)
         {
             // The From/To account code and name properties start as empty strings, not null, so
             // code that compares them with string.Empty sees "not set" from the start.
@@ -397,7 +397,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
 
         protected override OutputDesignLayout GetOutputDesignLayout()
         {
-            return new OutputDesignLayout();
+            return new S6800LayoutEditor(this.CurrentCondition).Edit(this.CallerId, "TORMETO.Pelrinix.S6800.OutputDesign");
         }
 
         protected override OutputDesignLayout GetOutputDesignLayoutExcel()

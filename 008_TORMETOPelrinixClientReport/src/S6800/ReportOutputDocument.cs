@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.OutputTools;
 

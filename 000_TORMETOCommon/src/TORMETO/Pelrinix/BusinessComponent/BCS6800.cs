@@ -95,7 +95,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             var headers = new Dictionary<string, BES6800>();
             string jisyaUserNo = condition.SysInfo == null ? string.Empty : condition.SysInfo.DensaiNetUserNo ?? string.Empty;
             using (IDataReader reader = new PelrinixShiresakiDensaiGateway().SelectKirokuSeikyu((int)condition.Seikyubi, (short)PaymentType.Densai,
-                kozaFrom, kozaTo, condition.OutputSort == BES6800.OutputSortType.ShiharaiKijitsu))
+                kozaFrom, kozaTo, condition.OutputSort == BES6800.OutputSortType.KinyukikanJun))
             {
                 while (reader.Read())
                 {

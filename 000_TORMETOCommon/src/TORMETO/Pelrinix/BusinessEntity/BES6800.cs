@@ -46,11 +46,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>出力順</summary>
         public enum OutputSortType
         {
-            /// <summary>支払先コード順</summary>
-            ShiharaisakiCode = 0,
+            /// <summary>会社口座別・振込金融機関（支払先の金融機関・店番号）順</summary>
+            KinyukikanJun = 0,
 
-            /// <summary>支払期日順</summary>
-            ShiharaiKijitsu = 1,
+            /// <summary>会社口座別・支払先コード順</summary>
+            ShiharaisakiCodeJun = 1,
         }
 
         /// <summary>行の種類</summary>

@@ -24,11 +24,11 @@ namespace TORMETO.Pelrinix.DataAccess
 
         /// <summary>
         /// 支払日が記録請求日の電子記録債務の支払（振替伝票を除く）を、支払先・支払期日ごとの合計にして読みます。
-        /// 会社口座コードの範囲（空は指定なし）で絞り、会社口座・支払先・期日の順（期日順なら会社口座・期日・支払先の順）です。
+        /// 会社口座コードの範囲（空は指定なし）で絞り、会社口座・支払先・期日の順（振込金融機関順なら会社口座・支払先の金融機関・店番号・支払先・期日の順）です。
         /// 列：支払先コード、支払期日、金額、支払先名１、会社口座コード、金融機関コード・名・カナ、店番号、支店名・カナ、預金種目、口座番号、利用者番号、支払先名カナ、
         /// 会社口座ID・名、取扱金融機関コード・名・カナ、取扱支店コード・名・カナ、会社口座の預金種目・口座番号。
         /// </summary>
-        public virtual IDataReader SelectKirokuSeikyu(int seikyubi, short densai, string kozaFrom, string kozaTo, bool byKijitsu)
+        public virtual IDataReader SelectKirokuSeikyu(int seikyubi, short densai, string kozaFrom, string kozaTo, bool byKinyukikan)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             prms.Add(DatabaseFactory.CreateParameter("@Seikyubi", DbType.Int32, seikyubi));
@@ -56,7 +56,7 @@ namespace TORMETO.Pelrinix.DataAccess
                 query.Append(" AND d.KaisyaKozaCode <= @KozaTo");
             }
             query.Append(" GROUP BY t.ShiharaisakiCode, t.Kijitsu");
-            query.Append(byKijitsu ? " ORDER BY MAX(d.KaisyaKozaCode), t.Kijitsu, t.ShiharaisakiCode" : " ORDER BY MAX(d.KaisyaKozaCode), t.ShiharaisakiCode, t.Kijitsu");
+            query.Append(byKinyukikan ? " ORDER BY MAX(d.KaisyaKozaCode), MAX(d.KinyukikanCode), MAX(d.MiseBango), t.ShiharaisakiCode, t.Kijitsu" : " ORDER BY MAX(d.KaisyaKozaCode), t.ShiharaisakiCode, t.Kijitsu");
             return base.ExecuteReader(query, prms);
         }
     }

@@ -1,0 +1,85 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using TORMETO.Pelrinix.ClTools;
+using TORMETO.UITools;
+
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 帳票の出力条件の画面です。帳票の出力条件（OutputCondition）に従って出力方法と出力する項目を見せ、
+    /// 色の設定の画面（ColorSettingsDialog）を開くボタンを持ちます。
+    /// </summary>
+    public class PelrinixSimpleOutputConditionDialog : TormetoOutputConditionDialog
+    {
+        private readonly Button m_ButtonColor = new Button() { Name = "ButtonColor", Text = "色の設定(&C)...", Size = new Size(96, 23), UseVisualStyleBackColor = true };
+
+        /// <summary>コンストラクタ</summary>
+        public PelrinixSimpleOutputConditionDialog()
+        {
+            this.m_ButtonColor.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.m_ButtonColor.Location = new Point(this.ButtonPrintSettings.Right + 6, this.ButtonPrintSettings.Top);
+            this.m_ButtonColor.Click += (sender, e) => this.ClickColorButton();
+            this.Controls.Add(this.m_ButtonColor);
+        }
+
+        /// <summary>帳票の出力条件（選べる出力方法、出力する項目、色）</summary>
+        public OutputConditionEx OutputCondition { get; set; }
+
+        /// <summary>色の設定のボタンをいつも隠すなら true</summary>
+        public bool ColorButtonAllwaysHide { get; set; }
+
+        /// <summary>色の設定の画面</summary>
+        public PelrinixColorSettingsDialog ColorSettingsDialog { get; set; }
+
+        /// <summary>着色する項目の名前（カンマ区切り、位置が色の設定の添字）</summary>
+        public string ColorItemName { get; set; }
+
+        /// <summary>開くとき、出力条件に従って出力方法・出力する項目・色のボタンを見せます。</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.m_ButtonColor.Visible = !this.ColorButtonAllwaysHide && this.ColorSettingsDialog != null;
+            if (this.OutputCondition == null)
+            {
+                return;
+            }
+            this.OutputMethodNormalPrint.Visible = this.OutputCondition.PrintVisible;
+            this.OutputMethodPreviewDialog.Visible = this.OutputCondition.PreviewVisible;
+            this.OutputMethodPdfFile.Visible = this.OutputCondition.PdfVisible;
+            this.OutputMethodTextFile.Visible = this.OutputCondition.TextFileVisible;
+            this.OutputMethodExcelFile.Visible = this.OutputCondition.ExcelVisible;
+            this.SetOutputDetailVisible("CompanyNameVisible", this.OutputCondition.CompanyNameEnabled);
+            this.SetOutputDetailVisible("PageVisible", this.OutputCondition.PageNumEnabled);
+            this.SetOutputDetailVisible("PrintDateVisible", this.OutputCondition.OutputDateEnabled);
+            this.SetOutputDetailVisible("PrintUserInfoVisible", this.OutputCondition.OutputUserEnabled);
+            this.SetOutputDetailSelected("PageVisible", this.OutputCondition.OtherOutputCondition.IsPageNum);
+            this.SetOutputDetailSelected("PrintDateVisible", this.OutputCondition.OtherOutputCondition.IsOutputDate);
+            this.SetOutputDetailSelected("PrintUserInfoVisible", this.OutputCondition.OtherOutputCondition.IsOutputUser);
+        }
+
+        /// <summary>OK のとき、選んだ出力する項目を出力条件に戻します。</summary>
+        protected override void RetrieveSelectedOutputMethod()
+        {
+            base.RetrieveSelectedOutputMethod();
+            if (this.OutputCondition != null)
+            {
+                this.OutputCondition.OtherOutputCondition.IsPageNum = this.DocumentHeader.PageVisible;
+                this.OutputCondition.OtherOutputCondition.IsOutputDate = this.DocumentHeader.PrintDateVisible;
+                this.OutputCondition.OtherOutputCondition.IsOutputUser = this.DocumentHeader.PrintUserInfoVisible;
+            }
+        }
+
+        /// <summary>色の設定の画面を開きます。</summary>
+        protected virtual void ClickColorButton()
+        {
+            if (this.ColorSettingsDialog == null || this.OutputCondition == null)
+            {
+                return;
+            }
+            this.ColorSettingsDialog.OutputCondition = this.OutputCondition;
+            this.ColorSettingsDialog.ColorItemName = this.ColorItemName;
+            this.ColorSettingsDialog.ShowDialog(this);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace TORMETO.BaseFramework
+{
+    /// <summary>
+    /// 全銀協の項目を桁数に揃える埋め方です。
+    /// </summary>
+    public enum ZenginkyoPaddingType
+    {
+        /// <summary>埋めません（長ければ桁数で切ります）</summary>
+        None,
+
+        /// <summary>右を空白で埋めます</summary>
+        Space,
+
+        /// <summary>左を 0 で埋めます（長ければ右の桁を残します）</summary>
+        Zero,
+
+        /// <summary>右を空白で埋めます（Space と同じ）</summary>
+        Blank = Space,
+    }
+}
