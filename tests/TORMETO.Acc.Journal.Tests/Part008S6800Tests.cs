@@ -21,6 +21,7 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
                 "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
                 "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber) VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567');" +
+                "UPDATE PelrinixSysInfo SET DensaiNetUserNo = 'J00000001', CompanyNameKana = 'ﾃｽﾄｼｮｳｼﾞ';" +
                 "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
                 // S02 has no densai user number: its claim is marked
                 "INSERT INTO PelrinixShiresakiDensai VALUES ('S01', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '7654321', 'U00000001', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ')," +
@@ -55,6 +56,21 @@ namespace TORMETO.Acc.Journal.Tests
                     var view = (TORMETO.Pelrinix.Client.Report.S6800.ViewDocument)form.ViewDocument;
                     Assert.Equal(3, view.S6800Result.Count(r => r.DataKubun == BES6800.DataKubunType.記録請求親));
                     Assert.Equal(3, view.S6800Result.Count(r => r.DataKubun == BES6800.DataKubunType.記録請求データ通番));
+
+                    // the data for the bank (データ用集計): S02 has no user number, so only S01's two claims can be sent, in 250-character records (small kana made large)
+                    var account = new TORMETO.Acc.BusinessEntity.BEBankAccountInformation
+                    {
+                        BankAccount = new TORMETO.Acc.BusinessEntity.BEBankAccount { Code = "001", AccountNumber = "1234567" },
+                        BankInformation = new TORMETO.Acc.BusinessEntity.BEBankInformation { Bank = new TORMETO.Acc.BusinessEntity.BEBank { Code = "0001", Kana = "ｲﾁﾊﾞﾝ" }, BankBranch = new TORMETO.Acc.BusinessEntity.BEBankBranch { Code = "101", Kana = "ﾎﾝﾃﾝ" } },
+                    };
+                    var claims = CPS6800Factory.Create().ReadOutput(callerId, controller.CurrentCondition, account).Target;
+                    Assert.Equal("支払先の利用者番号が登録されていません。", new TORMETO.Pelrinix.Client.Report.S6800.DemandDataCreator(claims, account, controller.CurrentCondition.Seikyubi, controller.SysInfo, 2500).ValidateBaseEntity());
+                    var records = new TORMETO.Pelrinix.Client.Report.S6800.DemandDataCreator(claims.Where(c => c.ShiharaisakiCode == "S01").ToList(), account, controller.CurrentCondition.Seikyubi, controller.SysInfo, 1800)
+                        .CreateTransferData().Split(new[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries);
+                    Assert.Equal(new[] { 250, 250, 250, 250, 250 }, records.Select(r => r.Length));
+                    Assert.StartsWith("1110" + "20240410" + "J00000001" + "ﾃｽﾄｼﾖｳｼﾞ", records[0]);
+                    Assert.StartsWith("2U00000001" + "0005" + "ｺﾞﾊﾞﾝ          " + "200" + "ｴｷﾏｴ           " + "1" + "7654321" + "0000001500" + "20240710", records[1]);
+                    Assert.StartsWith("8000002000000001800", records[3]);
 
                     string pdf = Path.Combine(Path.GetTempPath(), "S6800" + System.Guid.NewGuid().ToString("N") + ".pdf");
                     try
