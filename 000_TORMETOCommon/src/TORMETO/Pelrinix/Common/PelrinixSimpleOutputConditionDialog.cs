@@ -58,10 +58,11 @@ namespace TORMETO.Pelrinix.Common
             this.SetOutputDetailSelected("PrintUserInfoVisible", this.OutputCondition.OtherOutputCondition.IsOutputUser);
         }
 
-        /// <summary>OK のとき、選んだ出力する項目を出力条件に戻します。</summary>
+        /// <summary>OK のとき、選んだ出力方法を文書ヘッダの出力先の種類に、選んだ出力する項目を出力条件に戻します。</summary>
         protected override void RetrieveSelectedOutputMethod()
         {
             base.RetrieveSelectedOutputMethod();
+            this.DocumentHeader.OutputType = PelrinixOutputControllerBase.ToOutputType(this.SelectedOutputMethodType);
             if (this.OutputCondition != null)
             {
                 this.OutputCondition.OtherOutputCondition.IsPageNum = this.DocumentHeader.PageVisible;
