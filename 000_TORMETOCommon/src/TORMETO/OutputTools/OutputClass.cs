@@ -112,6 +112,13 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // S5400 の名前（別名・別の版の値）：固定の文字（見出し）、項目の値（明細）
+        FixedString = Header,
+        FieldValue = Body,
+        // H7900 の名前（別名・別の版の値）：枠（ページ・見出しの項目）
+        Fram = Header,
+        // S3A00 の名前（別名・別の版の値）：罫線の上の見出し（倉庫・単位の名前）
+        ZaimokuSen = Header,
     }
 
 }
