@@ -92,6 +92,8 @@ namespace TORMETO.BaseFramework
         // S6C00 の名前（別名・別の版の値）
         /// <summary>納品書の様式での出力</summary>
         Nohinsyo = 9930,
+        // S2400 の名前（別名・別の版の値）：画面から Excel への出力
+        DisplayForExcel = Excel,
     }
 
 }

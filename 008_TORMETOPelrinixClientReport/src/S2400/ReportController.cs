@@ -2,12 +2,10 @@ using TORMETO.BaseFramework;
 using TORMETO.ClientProxy;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;
-using TORMETO.EBTool.Generator;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Validator;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
@@ -23,7 +21,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
     /// <summary>
     /// ReportController の概要の説明です。
     /// </summary>
-    class ReportController : PelrinixReportControllerBase<BES2400Condition>
+    partial class ReportController : PelrinixReportControllerBase<BES2400Condition>
     {
         #region プロパティ
         /// <summary>
@@ -1106,8 +1104,8 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
         protected override OutputDesignLayout GetOutputDesignLayoutExcel()
         {
             return this.CurrentCondition.InjiTypeSyohin
-                ? Common.PelrinixOutputControllerBase.GetDesign(CallerId, "TORMETO.Pelrinix.S2400.Syohin.ExcelDesign")
-                : Common.PelrinixOutputControllerBase.GetDesign(CallerId, "TORMETO.Pelrinix.S2400.Syuka.ExcelDesign");
+                ? TORMETO.Pelrinix.Common.PelrinixOutputControllerBase.GetDesign(CallerId, "TORMETO.Pelrinix.S2400.Syohin.ExcelDesign")
+                : TORMETO.Pelrinix.Common.PelrinixOutputControllerBase.GetDesign(CallerId, "TORMETO.Pelrinix.S2400.Syuka.ExcelDesign");
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
     /// <summary>
     /// 商品別月別販売分析表の印刷データクラス
     /// </summary>
-    internal class S2400OutputEntity : BES2400, IPelrinixBookMarkOutputEntity
+    internal partial class S2400OutputEntity : BES2400, IPelrinixBookMarkOutputEntity
     {
         /// <summary>
         /// Copies every field of the business entity into this print row, so the inserted blank and

@@ -112,6 +112,8 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
+        Textbox = Body,
     }
 
 }

@@ -1541,6 +1541,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // SA200 の名前（別名・別の版の値）
         /// <summary>品番表示５（商品コード２を出す別集計）</summary>
         品番表示5 = 9961,
+        // S2400 の名前（別名・別の版の値）：指定範囲の商品（複合の商品コード）
+        複合商品コード = Syohin,
     }
 
 }

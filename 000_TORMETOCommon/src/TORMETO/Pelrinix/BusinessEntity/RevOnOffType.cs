@@ -22,5 +22,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // S4C00 の名前（別名・別の版の値）
         _1 = On,
+        // S2400 の名前（別名・別の版の値）：在庫を評価する（在庫管理あり）
+        評価する = On,
     }
 }
