@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
         }
 
         /// <summary>
-        /// 業務の行（BES2400）の値を印刷の行（S2400OutputEntity）に写し、キー３のコード・名称と規格・色・サイズの印字文字列を作ります。
+        /// 業務の行（BES2400）の値を印刷の行（S2400OutputEntity）に写し、キー２の見出し、キー２・キー１の計の見出し、キー３のコード・名称と規格・色・サイズの印字文字列を作ります。
         /// </summary>
         private class OutputEntityVisitor
         {
@@ -30,6 +30,20 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
             public void VisitBEEntity(S2400OutputEntity target, BES2400 source)
             {
                 source.CopyTo(target);
+                BES2400Condition condition = this.m_Condition;
+                switch (source.DataKubun)
+                {
+                    case BES2400.DataKubunType.Key2Header:
+                        // 画面の見出し行と同じく「■」＋キー２のコード・名称
+                        target.Key2Title = "■" + KomokuEdit.EditCode(condition.Key2, condition.SysInfo, source.Key2Code, source.Key2Mei1, source.Key2Mei2);
+                        break;
+                    case BES2400.DataKubunType.Key2Total:
+                        target.Key2TotalCaption = "【" + KomokuEdit.EditBunruiId(condition.Key2, condition.SysInfo, true).TrimEnd() + "計】";
+                        break;
+                    case BES2400.DataKubunType.Key1Total:
+                        target.Key1TotalCaption = "【" + KomokuEdit.EditBunruiId(condition.Key1, condition.SysInfo, true).TrimEnd() + "計】";
+                        break;
+                }
                 bool hasKey3 = source.DataKubun == BES2400.DataKubunType.Data || source.DataKubun == BES2400.DataKubunType.KanriGaiMeisai;
                 if (!hasKey3)
                 {
