@@ -11,7 +11,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// S2400 出荷一覧表 (008c, session 6) on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
+    /// S2400 出荷一覧表 and S4A00 仕入明細表 (008c, session 6) on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
     /// data area created through the framework, its condition dialog answered, its rows checked, shown and printed to PDF.
     /// </summary>
     public class Part008S2400Tests
@@ -78,6 +78,66 @@ namespace TORMETO.Acc.Journal.Tests
                         shown.Where(r => r.DataKubun == BES2400.DataKubunType.Data || r.DataKubun == BES2400.DataKubunType.KanriGaiMeisai
                             || r.DataKubun == BES2400.DataKubunType.Key3SyohinMei2)
                             .Select(r => r.DataKubun == BES2400.DataKubunType.Key3SyohinMei2 ? r.SyohinMei2 : r.Key3Code));
+                    form.Close();
+                });
+        }
+
+        /// <summary>A purchase line of a simultaneous slip (purchase and sale, booked to 仕入) with its tax at 10 %.</summary>
+        private static string PurchaseLine(int dojiId, string syohin, decimal suryo, decimal kingaku)
+        {
+            return string.Format(" ({0}, 1, 0, 1, 1, 0, '{1}', '商品{1}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, {2}, '個', 0, NULL, 0, {3}, {4}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, NULL)", dojiId, syohin, suryo, kingaku, kingaku / 10);
+        }
+
+        [Fact]
+        public void S4A00ListsThePurchasesBySupplierWithSlipTotalsAndPrintsThemToPdf()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // slips 1 and 2 from S01, 3 from S02; 4 is in May
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S01')," +
+                " (3, 13, 1, 20240415, 20240415, 103, 203, 'S02'), (4, 14, 1, 20240505, 20240505, 104, 204, 'S01');" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + PurchaseLine(1, "A1", 10, 3000) + "," + PurchaseLine(2, "B1", 4, 1200) + "," +
+                PurchaseLine(3, "A1", 5, 500) + "," + PurchaseLine(4, "A1", 1, 9) + ";",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S4A00.MainForm>(host, "S4A0001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES4A00Condition>)form.ReportController;
+                    BES4A00Condition condition = controller.CurrentCondition;
+                    condition.CalcDateFrom = new IntDate(20240401);
+                    condition.CalcDateTo = new IntDate(20240430);
+                    condition.KmkFlg = KmkFlg.仕入;
+                    // H = supplier heading, D = purchase line (slip no), 1/2 = slip total and its tax, K/k = supplier total and its tax, T/t = period
+                    BusinessEntityResult<List<BES4A00>> result = CPS4A00Factory.Create().CalculateOutput(callerId, condition);
+                    Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                    Assert.Equal("HS01 D201/3000 1/3000 2/300 D202/1200 1/1200 2/120 K/4200 k/420 HS02 D203/500 1/500 2/50 K/500 k/50 T/4700 t/470",
+                        string.Join(" ", result.Target.Select(r =>
+                            r.DataKubun == BES4A00.DataKubunType.通常 ? "H" + r.Key2Code
+                            : (r.DataKubun == BES4A00.DataKubunType.スポット ? "D" + r.DenpyoNo
+                            : r.DataKubun == BES4A00.DataKubunType.伝票１行目 ? "1" : r.DataKubun == BES4A00.DataKubunType.伝票２行目 ? "2"
+                            : r.DataKubun == BES4A00.DataKubunType.計１ ? "K" : r.DataKubun == BES4A00.DataKubunType.ブレイク１小 ? "k"
+                            : r.DataKubun == BES4A00.DataKubunType.計３ ? "T" : r.DataKubun == BES4A00.DataKubunType.ブレイク３小 ? "t" : "?")
+                            + "/" + r.Kingaku.ToString("0"))));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "s4a00" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        // by product: no slip totals, the product layout
+                        condition.Key2 = KomokuID.Key2_Syohin;
+                        Assert.DoesNotContain(CPS4A00Factory.Create().CalculateOutput(callerId, condition).Target, r => r.DataKubun == BES4A00.DataKubunType.伝票１行目);
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+
+                    // on the screen: the purchase lines of both products
+                    controller.DisplayView();
+                    var shown = ((TORMETO.Pelrinix.Client.Report.S4A00.ViewDocument)form.ViewDocument).ReportResult;
+                    Assert.Equal(new[] { "A1", "A1", "B1" }, shown.Where(r => r.DataKubun == BES4A00.DataKubunType.スポット).Select(r => r.SyohinCode));
                     form.Close();
                 });
         }

@@ -94,6 +94,9 @@ namespace TORMETO.BaseFramework
         Nohinsyo = 9930,
         // S2400 の名前（別名・別の版の値）：画面から Excel への出力
         DisplayForExcel = Excel,
+        // S4A00 の名前（別名・別の版の値）：CSV の出力、しおり付きの帳票（PDF）
+        ButtonSetCsvType = Csv,
+        Report = Pdf,
     }
 
 }

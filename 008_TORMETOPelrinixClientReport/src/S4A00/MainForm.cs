@@ -2636,7 +2636,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
         /// </summary>
         private void ZoomRowDataShire(int selectedId)
         {
-            ((PelrinixOutputControllerBase)this.ReportController).CallLaunchClient("S4100", selectedId, true);
+            this.ReportController.CallLaunchClient("S4100", selectedId, true);
         }
 
         /// <summary>
@@ -2644,7 +2644,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
         /// </summary>
         private void ZoomRowDataKansei(int selectedId)
         {
-            ((PelrinixOutputControllerBase)this.ReportController).CallLaunchClient("S4400", selectedId, true);
+            this.ReportController.CallLaunchClient("S4400", selectedId, true);
         }
 
         /// <summary>

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Client.OutputTools;
-using TORMETO.Pelrinix.Color;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES4A00;
+using static TORMETO.Pelrinix.BusinessEntity.BES4A00;
 
 namespace TORMETO.Pelrinix.Client.Report.S4A00
 {

@@ -10,5 +10,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>入荷</summary>
         Nyuka = 1,
+        // S4A00 の名前（別名・別の版の値）：入荷入力（S4400）の伝票
+        Kansei = Nyuka,
     }
 }

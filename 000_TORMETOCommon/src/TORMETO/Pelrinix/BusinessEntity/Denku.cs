@@ -61,5 +61,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S4B00 の名前（別名・別の版の値）：仕入伝票の伝区（5 は仕入では内製）
         KakeKau = Kakeuriage, Kakeuri = Kakeuriage,
         NaiZouhin = KariSeikyusho,
+        // S4A00 の名前（別名・別の版の値）：伝区のない行
+        Empty = Null,
     }
 }

@@ -22,5 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S4B00 の名前（別名・別の版の値）：科目を選べる（両方）、仕入以外
         Kamoku = 勘定科目別,
         Kamoku2 = 仕入以外,
+        // S4A00 の名前（別名・別の版の値）：科目別、仕入のみ、仕入以外のみ
+        PerKamoku = 勘定科目別,
+        ShireKamokuOnly = 仕入,
+        OtherOnly = 仕入以外,
     }
 }

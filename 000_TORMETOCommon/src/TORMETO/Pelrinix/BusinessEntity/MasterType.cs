@@ -139,5 +139,21 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Sp = 9934,
         Scm = 9935,
         Nyukin = 9936,
+        // S4A00 の名前（別名・別の版の値）：仕入の明細の区分（一般の商品・雑・諸口・差額・値引・小口）と、この版にない区分（新しい値）
+        Shiresaki = Shohin,
+        Commodity = Shohin,
+        Meisai = Shohin,
+        Nyuryoku = Zatsu,
+        YobiKomokuShiresaki = Service,
+        RoughCommerce = Sagaku,
+        値引 = Nebiki,
+        Warobiki = Nebiki,
+        Kosaki = PettyCharge,
+        /// <summary>予備項目の商品</summary>
+        YobiKomokuShohin = 12200,
+        /// <summary>明細のスポット（税のない行）</summary>
+        明細スポット = 12201,
+        /// <summary>材料（個別の品）</summary>
+        Zairyo = 12202,
     }
 }

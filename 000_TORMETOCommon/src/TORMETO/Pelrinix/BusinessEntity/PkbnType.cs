@@ -17,5 +17,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Tani4 = 4,
         /// <summary>単位区分５</summary>
         Tani5 = 5,
+        // S4A00 の名前（別名・別の版の値）
+        One = Tani1,
+        Two = Tani2,
+        Three = Tani3,
+        Four = Tani4,
+        Five = Tani5,
     }
 }
