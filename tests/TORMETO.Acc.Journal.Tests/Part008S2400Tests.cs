@@ -65,6 +65,10 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.True(condition.InjiTypeSyohin);
                         Assert.Equal("H000001/0/0 DP1/30/3000 XP2/5/500 K/35/3500 H000002/0/0 XP2/3/300 K/3/300 T/38/3800", rows());
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        // as a table (表印刷)
+                        controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        controller.OutputCondition.OtherOutputCondition.IsTabular = false;
                     }
                     finally
                     {
