@@ -124,6 +124,14 @@ namespace TORMETO.Acc.Journal.Tests
                             : r.DataKubun == BES4A00.DataKubunType.計３ ? "T" : r.DataKubun == BES4A00.DataKubunType.ブレイク３小 ? "t" : "?")
                             + "/" + r.Kingaku.ToString("0"))));
 
+                    // with the breakdown by tax rate: before the period total, its 10 % part and that part's tax
+                    condition.IsZeiRitsu = true;
+                    condition.IsZeiRitsuBetsuUchiwake = true;
+                    List<BES4A00> byRate = CPS4A00Factory.Create().CalculateOutput(callerId, condition).Target;
+                    Assert.Equal(new[] { BES4A00.DataKubunType.ブレイク３計, BES4A00.DataKubunType.ブレイク３税率小, BES4A00.DataKubunType.計３, BES4A00.DataKubunType.ブレイク３小 },
+                        byRate.Skip(byRate.Count - 4).Select(r => r.DataKubun).ToArray());
+                    Assert.Equal("10/4700 10/470 0/4700 0/470", string.Join(" ", byRate.Skip(byRate.Count - 4).Select(r => r.ZeiRitsu.ToString("0") + "/" + r.Kingaku.ToString("0"))));
+
                     string pdf = Path.Combine(Path.GetTempPath(), "s4a00" + Guid.NewGuid().ToString("N") + ".pdf");
                     try
                     {

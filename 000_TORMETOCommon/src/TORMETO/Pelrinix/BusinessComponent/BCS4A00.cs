@@ -28,7 +28,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 仕入日が範囲内の同時入力伝票の仕入の明細（売上だけの行は除きます）を、対象の伝区・科目のものだけ、集計項目１・集計項目２
         /// （仕入先または商品）ごとに、キー２の見出し・明細（伝票の順）・（仕入先別なら伝票ごとの伝票計：金額と消費税）・キー２の計と消費税の順に並べ、
-        /// 集計項目１があればその計と消費税を、最後に期間の合計と消費税を付けます。範囲指定は仕入先・商品・部門・担当者だけです。
+        /// 集計項目１があればその計と消費税を、最後に期間の合計と消費税を付けます。税率別内訳を出すなら、伝票計と計の前に税率ごとの内訳を付けます。範囲指定は仕入先・商品・部門・担当者だけです。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES4A00>> CalculateOutput(BES4A00Condition condition)
@@ -160,6 +160,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            // 税率別の内訳は、税率別内訳を出す条件のときだけ作ります
+            bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
             List<BES4A00> rows = new List<BES4A00>();
             foreach (IGrouping<string, BES4A00> key1 in lines.GroupBy(l => l.Key1Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
             {
@@ -187,45 +189,64 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         if (condition.CanUseDenkei)
                         {
                             BES4A00 head = denpyo.First();
-                            BES4A00 total = Sum(denpyo, BES4A00.DataKubunType.伝票１行目, head);
-                            total.HeaderId = head.HeaderId;
-                            total.DenpyoNo = head.DenpyoNo;
-                            total.Shirebi = head.Shirebi;
-                            total.ShireKamoku = head.ShireKamoku;
-                            rows.Add(total);
-                            BES4A00 tax = Sum(denpyo, BES4A00.DataKubunType.伝票２行目, head);
-                            tax.HeaderId = head.HeaderId;
-                            tax.ShireKamoku = head.ShireKamoku;
-                            rows.Add(tax);
+                            foreach (BES4A00 row in Totals(denpyo, head, byRate, BES4A00.DataKubunType.伝票１行目税率, BES4A00.DataKubunType.伝票２行目税率,
+                                BES4A00.DataKubunType.伝票１行目, BES4A00.DataKubunType.伝票２行目))
+                            {
+                                row.HeaderId = head.HeaderId;
+                                row.DenpyoNo = head.DenpyoNo;
+                                row.Shirebi = head.Shirebi;
+                                row.ShireKamoku = head.ShireKamoku;
+                                rows.Add(row);
+                            }
                         }
                     }
-                    BES4A00 key2Total = Sum(key2, BES4A00.DataKubunType.計１, k2);
-                    key2Total.IsTopTotal = true;
-                    rows.Add(key2Total);
-                    rows.Add(Sum(key2, BES4A00.DataKubunType.ブレイク１小, k2));
+                    rows.AddRange(Totals(key2, k2, byRate, BES4A00.DataKubunType.ブレイク１計, BES4A00.DataKubunType.ブレイク１税率小,
+                        BES4A00.DataKubunType.計１, BES4A00.DataKubunType.ブレイク１小));
                 }
                 if (condition.Key1 != KomokuID.None)
                 {
-                    BES4A00 key1Total = Sum(key1, BES4A00.DataKubunType.計２, k1);
-                    key1Total.IsTopTotal = true;
-                    key1Total.Key2Code = null;
-                    key1Total.Key2Mei1 = null;
-                    rows.Add(key1Total);
-                    BES4A00 key1Tax = Sum(key1, BES4A00.DataKubunType.ブレイク２小, k1);
-                    key1Tax.Key2Code = null;
-                    key1Tax.Key2Mei1 = null;
-                    rows.Add(key1Tax);
+                    foreach (BES4A00 row in Totals(key1, k1, byRate, BES4A00.DataKubunType.ブレイク２計, BES4A00.DataKubunType.ブレイク２税率小,
+                        BES4A00.DataKubunType.計２, BES4A00.DataKubunType.ブレイク２小))
+                    {
+                        row.Key2Code = null;
+                        row.Key2Mei1 = null;
+                        rows.Add(row);
+                    }
                 }
             }
             if (lines.Count > 0)
             {
-                BES4A00 kikan = Sum(lines, BES4A00.DataKubunType.計３, null);
-                kikan.IsTopTotal = true;
-                rows.Add(kikan);
-                rows.Add(Sum(lines, BES4A00.DataKubunType.ブレイク３小, null));
+                rows.AddRange(Totals(lines, null, byRate, BES4A00.DataKubunType.ブレイク３計, BES4A00.DataKubunType.ブレイク３税率小,
+                    BES4A00.DataKubunType.計３, BES4A00.DataKubunType.ブレイク３小));
             }
             result.Target = rows;
             return result;
+        }
+
+        /// <summary>
+        /// 計の行を作ります：税率別内訳（byRate のとき、税率ごとに金額の行と消費税の行）、続けて計（金額）と消費税の行です。
+        /// 最初の行（内訳があれば最初の内訳、なければ計）が見出し（【…計】）を持つ行です。
+        /// </summary>
+        private static List<BES4A00> Totals(IEnumerable<BES4A00> lines, BES4A00 keys, bool byRate,
+            BES4A00.DataKubunType rateKubun, BES4A00.DataKubunType rateTaxKubun, BES4A00.DataKubunType kubun, BES4A00.DataKubunType taxKubun)
+        {
+            List<BES4A00> totals = new List<BES4A00>();
+            if (byRate)
+            {
+                foreach (IGrouping<decimal, BES4A00> rate in lines.GroupBy(l => l.ZeiRitsu).OrderByDescending(g => g.Key))
+                {
+                    BES4A00 amount = Sum(rate, rateKubun, keys);
+                    amount.ZeiRitsu = rate.Key;
+                    totals.Add(amount);
+                    BES4A00 tax = Sum(rate, rateTaxKubun, keys);
+                    tax.ZeiRitsu = rate.Key;
+                    totals.Add(tax);
+                }
+            }
+            totals.Add(Sum(lines, kubun, keys));
+            totals.Add(Sum(lines, taxKubun, keys));
+            totals[0].IsTopTotal = true;
+            return totals;
         }
 
         /// <summary>範囲を指定できる項目の、明細の値を返します（指定できない項目は null）。</summary>
@@ -261,15 +282,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 数量・金額・消費税・合計を合計した行を作ります（キーの値は keys から取ります）。消費税の行（伝票２行目・ブレイク小）は金額に消費税を入れます。
+        /// 数量・金額・消費税・合計を合計した行を作ります（キーの値は keys から取ります）。消費税の行（伝票２行目・ブレイク小とその税率別）は金額に消費税を入れます。
         /// 金額の行は外税を出す行（ZeiCalcOutput が外税）です。
         /// </summary>
         private static BES4A00 Sum(IEnumerable<BES4A00> lines, BES4A00.DataKubunType kubun, BES4A00 keys)
         {
             decimal kingaku = lines.Sum(l => l.Kingaku);
             decimal zei = lines.Sum(l => l.SotoZeigaku);
-            bool taxRow = kubun == BES4A00.DataKubunType.伝票２行目 || kubun == BES4A00.DataKubunType.ブレイク１小
-                || kubun == BES4A00.DataKubunType.ブレイク２小 || kubun == BES4A00.DataKubunType.ブレイク３小;
+            bool taxRow = kubun == BES4A00.DataKubunType.伝票２行目 || kubun == BES4A00.DataKubunType.伝票２行目税率
+                || kubun == BES4A00.DataKubunType.ブレイク１小 || kubun == BES4A00.DataKubunType.ブレイク２小 || kubun == BES4A00.DataKubunType.ブレイク３小
+                || kubun == BES4A00.DataKubunType.ブレイク１税率小 || kubun == BES4A00.DataKubunType.ブレイク２税率小 || kubun == BES4A00.DataKubunType.ブレイク３税率小;
             return new BES4A00()
             {
                 DataKubun = kubun,
