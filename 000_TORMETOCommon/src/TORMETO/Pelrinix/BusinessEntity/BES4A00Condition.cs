@@ -156,25 +156,25 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsZeikomiKingakuMark { get; set; }
 
         /// <summary>規格・型番の表示桁</summary>
-        public int KikakuKatabanDisplayDigits { get; set; }
+        public int KikakuKatabanDisplayDigits { get; set; } = 20;
 
         /// <summary>集計する科目（仕入・仕入以外・両方を科目別に）</summary>
         public KmkFlg KmkFlg { get; set; }
 
         /// <summary>商品名２の表示桁</summary>
-        public int SyohinMei2DisplayDigits { get; set; }
+        public int SyohinMei2DisplayDigits { get; set; } = 30;
 
         /// <summary>商品名の表示桁</summary>
-        public int SyohinMeiDisplayDigits { get; set; }
+        public int SyohinMeiDisplayDigits { get; set; } = 30;
 
         /// <summary>商品名の欄の幅</summary>
-        public int SyohinMeiWidthDigits { get; set; }
+        public int SyohinMeiWidthDigits { get; set; } = 30;
 
         /// <summary>取引先の表示桁</summary>
-        public int TorihikisakiDisplayDigits { get; set; }
+        public int TorihikisakiDisplayDigits { get; set; } = 30;
 
         /// <summary>取引先の欄の幅</summary>
-        public int TorihikisakiWidthDigits { get; set; }
+        public int TorihikisakiWidthDigits { get; set; } = 30;
 
         /// <summary>複製します。</summary>
         public new BES4A00Condition Clone()
