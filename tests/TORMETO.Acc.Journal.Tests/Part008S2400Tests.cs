@@ -75,6 +75,13 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
 
+                    // a key the shipment lines do not hold is refused, with an empty list (the print reads its count)
+                    condition.Key1 = KomokuID.SyohinKubun1;
+                    BusinessEntityResult<List<BES2400>> refused = CPS2400Factory.Create().CalculateOutput(callerId, condition);
+                    Assert.Equal(BusinessStatus.Error, refused.Status);
+                    Assert.Empty(refused.Target);
+                    condition.Key1 = KomokuID.None;
+
                     // on the screen: the product rows, each with its name-2 line
                     controller.DisplayView();
                     var shown = ((TORMETO.Pelrinix.Client.Report.S2400.ViewDocument)form.ViewDocument).ReportResult;

@@ -218,6 +218,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         private static BusinessEntityResult<List<BES2400>> Error(BusinessEntityResult<List<BES2400>> result, string code, string message)
         {
+            // 誤りでも行の一覧は空で返します（印刷は状態を見る前に件数を読みます）
+            result.Target = new List<BES2400>();
             result.Status = BusinessStatus.Error;
             result.SetErrorInfo(code, message);
             return result;

@@ -313,6 +313,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         private static BusinessEntityResult<List<BES4A00>> Error(BusinessEntityResult<List<BES4A00>> result, string code, string message)
         {
+            // 誤りでも行の一覧は空で返します（印刷は状態を見る前に件数を読みます）
+            result.Target = new List<BES4A00>();
             result.Status = BusinessStatus.Error;
             result.SetErrorInfo(code, message);
             return result;
