@@ -121,6 +121,8 @@ namespace TORMETO.OutputTools
         ZaimokuSen = Header,
         // H6C00 の名前（別名・別の版の値）：ページの見出し
         Page = Header,
+        // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
+        Textbox = Body,
     }
 
 }

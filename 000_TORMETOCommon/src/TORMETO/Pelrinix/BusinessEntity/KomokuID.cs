@@ -1551,6 +1551,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         取引先グループ1 = TorihikisakiGroup1,
         取引先グループ2 = TorihikisakiGroup2,
         取引先グループ3 = TorihikisakiGroup3,
+        // S2400 の名前（別名・別の版の値）
+        /// <summary>複合の商品コード（別の版の指定範囲の項目。商品の名前で探す処理（GetCodeLength など）が名前を読むので、Syohin の別名にはしません）</summary>
+        複合商品コード = 12200,
     }
 
 }
