@@ -92,6 +92,9 @@ namespace TORMETO.BaseFramework
         // S6C00 の名前（別名・別の版の値）
         /// <summary>納品書の様式での出力</summary>
         Nohinsyo = 9930,
+        // SA400 の名前（別名・別の版の値）
+        /// <summary>表への書き出し（Excel）</summary>
+        toTable = Excel,
     }
 
 }

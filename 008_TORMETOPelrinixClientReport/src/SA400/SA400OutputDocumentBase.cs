@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BREntity.MSTEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.ClTools;

@@ -112,6 +112,9 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目
+        DataItem = Body,
+        FixedItem = Header,
     }
 
 }

@@ -28,6 +28,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         JikkouAri = soukousyuukei2,
         /// <summary>共通倉庫（SA200 の印刷で倉庫の計の見出しを出す、別の版の値）</summary>
         ComSoko = 9960,
+        // SA400 の名前（別名・別の版の値）：倉庫別（Each・SokoBetu）、全倉庫の合計（Sogo・SokoKoumoku）
+        /// <summary>倉庫別（画面での呼び名）</summary>
+        Each = soukousyuukei1,
+        /// <summary>倉庫別（印刷での呼び名）</summary>
+        SokoBetu = soukousyuukei1,
+        /// <summary>全倉庫の合計（印刷での呼び名）</summary>
+        Sogo = soukousyuukei2,
+        /// <summary>全倉庫の合計（テキストで倉庫計と出す呼び名）</summary>
+        SokoKoumoku = soukousyuukei2,
     }
 
 }

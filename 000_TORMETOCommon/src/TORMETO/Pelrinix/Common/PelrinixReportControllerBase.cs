@@ -243,7 +243,7 @@ namespace TORMETO.Pelrinix.Common
             this.OutputRangeIDList = this.GetOutputRangeIDList();
             this.KomokuColumnList = this.GetKomokuColumnList();
 
-            this.OutputCondition = new OutputConditionEx();
+            this.OutputCondition = new BEPelrinixOutputCondition();
             this.SetOutputCondition(this.OutputCondition);
             return true;
         }

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 商品別・在庫一覧表のビジネスコンポーネントです。倉庫・商品ごとの繰越・入荷・出荷・在庫は在庫受払（BCSA300）の
+    /// 在庫の期間（システム管理情報の ZaiYMDFrom～ZaiYMDTo）の合計から、評価単価は在庫（PelrinixZaiko）の評価単価
+    /// （ロットが複数なら数量の加重平均）から求め、在庫金額は在庫数×評価単価（円未満四捨五入）です。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCSA400 : ContextBoundObject
+    {
+        /// <summary>倉庫・商品ごとの１件（集計のもと）</summary>
+        private class Unit
+        {
+            public string SokoCode;
+            public string SokoMei;
+            public BESA300 Total;
+            public decimal HyokaTanka;
+            public short TankaKeta;
+            public string[] Kubun = new string[5];
+        }
+
+        /// <summary>
+        /// 一覧の行を計算します。キー１（倉庫別・商品順なら倉庫、全倉庫の合計なら１つ、商品別・倉庫順なら商品か商品区分）ごとに、
+        /// キー２（商品区分・ガイド）を選んでいればその見出し・明細・キー２の計を、明細はキー３（倉庫別・商品順なら商品か商品区分、
+        /// 商品別・倉庫順なら倉庫）ごとに並べ、最後にキー１の計を付けます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BESA400>> CalculateOutput(BESA400Condition condition)
+        {
+            IntDate from = condition.SysInfo == null ? new IntDate() : condition.SysInfo.ZaiYMDFrom;
+            IntDate to = condition.SysInfo == null ? new IntDate() : condition.SysInfo.ZaiYMDTo;
+            int months = 1;
+            if (!from.IsEmpty() && !to.IsEmpty())
+            {
+                int f = (int)from;
+                int t = (int)to;
+                months = Math.Max(1, (t / 10000 - f / 10000) * 12 + (t / 100 % 100 - f / 100 % 100) + 1);
+            }
+
+            // 倉庫と評価単価（倉庫・商品ごとの数量と金額）
+            Dictionary<string, string> sokoList = new Dictionary<string, string>();
+            Dictionary<string, decimal[]> valuation = new Dictionary<string, decimal[]>();
+            using (IDataReader reader = new PelrinixZaikoGateway().SelectWithSokoMei())
+            {
+                while (reader.Read())
+                {
+                    string sokoCode = TableGateway.FromDBString(reader, 0);
+                    if (!sokoList.ContainsKey(sokoCode))
+                    {
+                        sokoList.Add(sokoCode, TableGateway.FromDBString(reader, 20));
+                    }
+                    string key = sokoCode + "\t" + TableGateway.FromDBString(reader, 1);
+                    decimal[] sum;
+                    if (!valuation.TryGetValue(key, out sum))
+                    {
+                        sum = new decimal[4];
+                        valuation.Add(key, sum);
+                        sum[2] = reader.GetDecimal(12);
+                    }
+                    decimal suryo = reader.GetDecimal(10);
+                    sum[0] += suryo;
+                    sum[1] += suryo * reader.GetDecimal(12);
+                    sum[3] = Math.Max(sum[3], TableGateway.FromDBShort(reader, 13));
+                }
+            }
+
+            // 商品の区分（商品区分１～５）と区分の名前
+            Dictionary<string, string[]> syohinKubun = new Dictionary<string, string[]>();
+            using (IDataReader reader = new PelrinixSyohinGateway().SelectAll())
+            {
+                while (reader.Read())
+                {
+                    string[] kubun = new string[5];
+                    for (int i = 0; i < 5; i++)
+                    {
+                        kubun[i] = TableGateway.FromDBString(reader, 9 + i);
+                    }
+                    syohinKubun[TableGateway.FromDBString(reader, 0)] = kubun;
+                }
+            }
+            Dictionary<string, string> kubunMei = new Dictionary<string, string>();
+            using (IDataReader reader = PelrinixMasterGateway.Ems().Select())
+            {
+                while (reader.Read())
+                {
+                    kubunMei[TableGateway.FromDBShort(reader, 0) + "\t" + TableGateway.FromDBString(reader, 1)] = TableGateway.FromDBString(reader, 2);
+                }
+            }
+
+            List<Unit> units = new List<Unit>();
+            foreach (KeyValuePair<string, string> soko in sokoList)
+            {
+                BESA300Condition ledger = new BESA300Condition()
+                {
+                    SysInfo = condition.SysInfo,
+                    SelectMode = BESA300.SelectModeType.SyohinZaiko,
+                    CalcDateFrom = from,
+                    CalcDateTo = to,
+                    SokoCode = soko.Key,
+                };
+                foreach (BESA300 total in new BCSA300().CalculateOutput(ledger).Target.Where(row => row.DataKubun == BESA300.DataKubunType.Goukei))
+                {
+                    Unit unit = new Unit() { SokoCode = soko.Key, SokoMei = soko.Value, Total = total };
+                    decimal[] sum;
+                    if (valuation.TryGetValue(soko.Key + "\t" + total.SyohinCode, out sum))
+                    {
+                        unit.HyokaTanka = sum[0] == 0m ? sum[2] : Math.Round(sum[1] / sum[0], (int)sum[3], MidpointRounding.AwayFromZero);
+                        unit.TankaKeta = (short)sum[3];
+                    }
+                    string[] kubun;
+                    if (syohinKubun.TryGetValue(total.SyohinCode, out kubun))
+                    {
+                        unit.Kubun = kubun;
+                    }
+                    if (IsOutput(condition.SyohinOutput, total))
+                    {
+                        units.Add(unit);
+                    }
+                }
+            }
+
+            bool sokoFirst = condition.Order == PelrinixOrderType.Zaiko;
+            bool allSoko = sokoFirst && condition.CalcType == SokoCalcType.AllSoko;
+            Func<Unit, KomokuID, string[]> keyOf = (unit, komoku) =>
+            {
+                int kubunNo = KubunNo(komoku);
+                if (kubunNo > 0)
+                {
+                    string code = unit.Kubun[kubunNo - 1] ?? string.Empty;
+                    string mei;
+                    kubunMei.TryGetValue((short)(EmsId.SyohinKubun1 + kubunNo - 1) + "\t" + code, out mei);
+                    return new[] { code, mei, null };
+                }
+                return new[] { unit.Total.SyohinCode, unit.Total.SyohinMei, unit.Total.SyohinMei2 };
+            };
+            Func<Unit, string[]> key1 = unit => sokoFirst
+                ? (allSoko ? new[] { string.Empty, null, null } : new[] { unit.SokoCode, unit.SokoMei, null })
+                : keyOf(unit, condition.Key1);
+            Func<Unit, string[]> key2 = unit => condition.Key2 == KomokuID.Nashi ? new[] { string.Empty, null, null } : keyOf(unit, condition.Key2);
+            Func<Unit, string[]> key3 = unit => sokoFirst ? keyOf(unit, condition.Key3) : new[] { unit.SokoCode, unit.SokoMei, null };
+
+            List<BESA400> rows = new List<BESA400>();
+            foreach (IGrouping<string, Unit> group1 in units.GroupBy(unit => key1(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+            {
+                string[] k1 = key1(group1.First());
+                foreach (IGrouping<string, Unit> group2 in group1.GroupBy(unit => key2(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+                {
+                    string[] k2 = key2(group2.First());
+                    if (condition.Key2 != KomokuID.Nashi)
+                    {
+                        rows.Add(new BESA400() { DataKubun = BESA400.DataKubunType.Key2, Key1Code = k1[0], Key1Mei = k1[1], Key2Code = k2[0], Key2Mei1 = k2[1], Key2Mei2 = k2[2] });
+                    }
+                    List<BESA400> details = new List<BESA400>();
+                    foreach (IGrouping<string, Unit> group3 in group2.GroupBy(unit => key3(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+                    {
+                        string[] k3 = key3(group3.First());
+                        BESA400 row = Sum(group3.ToList(), months);
+                        BESA300 head = group3.First().Total;
+                        row.DataKubun = BESA400.DataKubunType.Meisai;
+                        row.Key1Code = k1[0];
+                        row.Key1Mei = k1[1];
+                        row.Key2Code = k2[0];
+                        row.Key2Mei1 = k2[1];
+                        row.Key2Mei2 = k2[2];
+                        row.Key3Code = k3[0];
+                        row.Key3Mei = k3[1];
+                        row.SyohinMei2 = head.SyohinMei2;
+                        row.KikakuKataban = head.KikakuKataban;
+                        row.Color = head.Color;
+                        row.Size = head.Size;
+                        row.LocationNo = head.LocationNo;
+                        details.Add(row);
+                    }
+                    rows.AddRange(details);
+                    if (condition.Key2 != KomokuID.Nashi)
+                    {
+                        BESA400 kei = Sum(group2.ToList(), months);
+                        kei.DataKubun = BESA400.DataKubunType.Key2Kei;
+                        kei.Key1Code = k1[0];
+                        kei.Key1Mei = k1[1];
+                        kei.Key2Code = k2[0];
+                        kei.Key2Mei1 = k2[1];
+                        kei.Key2Mei2 = k2[2];
+                        rows.Add(kei);
+                    }
+                }
+                BESA400 key1Kei = Sum(group1.ToList(), months);
+                key1Kei.DataKubun = BESA400.DataKubunType.Key1Kei;
+                key1Kei.Key1Code = k1[0];
+                key1Kei.Key1Mei = k1[1];
+                rows.Add(key1Kei);
+            }
+            return new BusinessEntityResult<List<BESA400>>() { Target = rows };
+        }
+
+        /// <summary>倉庫・商品の件を合計した行を作ります（評価単価は在庫金額÷在庫数、１件なら在庫の評価単価）。</summary>
+        private static BESA400 Sum(List<Unit> units, int months)
+        {
+            BESA400 row = new BESA400()
+            {
+                Nyukasu = units.Sum(unit => unit.Total.Nyukasu),
+                Syukasu = units.Sum(unit => unit.Total.Syukasu),
+                Zaikosu = units.Sum(unit => unit.Total.Zaikosu),
+                ZaikoKingaku = units.Sum(unit => Math.Round(unit.Total.Zaikosu * unit.HyokaTanka, 0, MidpointRounding.AwayFromZero)),
+                MaxSuryoKeta = (short)units.Max(unit => unit.Total.SuryoKeta),
+                TankaKeta = units.Max(unit => unit.TankaKeta),
+            };
+            row.KurikoshiZaiko = row.Zaikosu - row.Nyukasu + row.Syukasu;
+            row.Genpinsu = row.Zaikosu;
+            row.HyokaTanka = units.Count == 1 ? units[0].HyokaTanka
+                : row.Zaikosu == 0m ? 0m : Math.Round(row.ZaikoKingaku / row.Zaikosu, row.TankaKeta, MidpointRounding.AwayFromZero);
+            row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
+            return row;
+        }
+
+        /// <summary>商品区分の項目なら区分の番号（1～5）、それ以外は 0。</summary>
+        private static int KubunNo(KomokuID komoku)
+        {
+            switch (komoku)
+            {
+                case KomokuID.Syohin1: return 1;
+                case KomokuID.Syohin2: return 2;
+                case KomokuID.Syohin3: return 3;
+                case KomokuID.Syohin4: return 4;
+                case KomokuID.Syohin5: return 5;
+                default: return 0;
+            }
+        }
+
+        /// <summary>出す商品の条件に合う件なら true。</summary>
+        private static bool IsOutput(ZaikoSyohinOutputType output, BESA300 total)
+        {
+            switch (output)
+            {
+                case ZaikoSyohinOutputType.ZaikoAri:
+                    return total.Zaikosu != 0m;
+                case ZaikoSyohinOutputType.GenpinAri:
+                    return total.Zaikosu != 0m;
+                case ZaikoSyohinOutputType.NyuSyukaAri:
+                    return total.Nyukasu != 0m || total.Syukasu != 0m;
+                default:
+                    return true;
+            }
+        }
+    }
+}
