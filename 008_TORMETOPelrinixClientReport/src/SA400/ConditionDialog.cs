@@ -341,7 +341,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 			switch (e.KomokuID)
 			{
 				//商品コード
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key20:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin:
 					PelrinixRefResult<BESakuinSms> pelrinixRefResult = pelrinixRefDialog.ShowSms(
 						this.BaseMultiOutputRange, e.ReferButton,
 						TORMETO.Pelrinix.BusinessEntity.SakuinSystemType.UriageKanri,
@@ -434,13 +434,13 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 		private void SetControlBunruiKomoku2Change()
 		{
 			//商品の場合のみ出力条件変更可能
-			if (this.PelrinixBunruiItems.SelectIDBetu == TORMETO.Pelrinix.BusinessEntity.KomokuID.Key20)
+			if (this.PelrinixBunruiItems.SelectIDBetu == TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin)
 			{
 				this.LabeledComboBoxProduct.Enabled = true;
 				return;
 			}
 			// The product output combo is enabled only when the grouping item is the product
-			// (Key20).
+			// (Syohin).
 			this.LabeledComboBoxProduct.Enabled = false;
 		}
 
@@ -450,7 +450,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 		private void SetControlGotoChange()
 		{
 			//商品の場合のみ出力条件変更可能
-			if (this.SetGotoIndexToID() == TORMETO.Pelrinix.BusinessEntity.KomokuID.Key20)
+			if (this.SetGotoIndexToID() == TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin)
 			{
 				this.LabeledComboBoxProduct.Enabled = true;
 				return;
@@ -569,22 +569,22 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 			switch (komokuId)
 			{ 
 				//商品
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key20:
-					return this.ReportController.SysInfo.GetName(TORMETO.Pelrinix.BusinessEntity.KomokuID.Key20, true);
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin:
+					return this.ReportController.SysInfo.GetName(TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin, true);
 				//商品区分１
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key21:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin1:
 					return this.ReportController.SysInfo.SyohinKubun1Mei;
 				//商品区分２
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key22:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin2:
 					return this.ReportController.SysInfo.SyohinKubun2Mei;
 				//商品区分３
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key23:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin3:
 					return this.ReportController.SysInfo.SyohinKubun3Mei;
 				//商品区分４
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key24:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin4:
 					return this.ReportController.SysInfo.SyohinKubun4Mei;
 				//商品区分５
-				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Key25:
+				case TORMETO.Pelrinix.BusinessEntity.KomokuID.Syohin5:
 					return this.ReportController.SysInfo.SyohinKubun5Mei;
 
 				// Unknown IDs still add an empty item, so combo positions stay aligned with

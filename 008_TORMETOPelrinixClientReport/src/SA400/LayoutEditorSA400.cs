@@ -38,7 +38,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
         {
             //KEY1（商品）とKey2（規格・色・サイズ）を第ニ印刷するか。
             bool isMulti = (m_Condition.SysInfo.ZaikoKanri == RevOnOffType.On || m_Condition.Order == BESA400Condition.SortOrder.ShiresakiBy)
-                && m_Condition.Key3 == KomokuID.KubunIchimoto
+                && m_Condition.Key3 == KomokuID.Syohin
                 && m_Condition.IsSyohinMei2
                 && (m_Condition.IsKikaku || m_Condition.IsColor || m_Condition.IsSize);
 
@@ -68,7 +68,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
         protected override void SetColumnDigits(OutputDesignLayoutBuilder editor)
         {
             //商品別数の場合のと商品在庫の時の処理。
-            if (m_Condition.Order == BESA400Condition.SortOrder.ShiresakiBy && m_Condition.Key3 == KomokuID.KubunIchimoto)
+            if (m_Condition.Order == BESA400Condition.SortOrder.ShiresakiBy && m_Condition.Key3 == KomokuID.Syohin)
             {
                 // Example: if SyohinKeta is 13 and the code is printed, this gives 13 + 2 = 15
                 // digits plus SyohinInfoWidthDigits. Without the code, only the info width is
@@ -78,11 +78,11 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
             }
             //商品区分別数の場合。
             else if (m_Condition.Order == BESA400Condition.SortOrder.ShiresakiBy
-                     && (m_Condition.Key3 == KomokuID.KubunIchi
-                         || m_Condition.Key3 == KomokuID.KubunNi
-                         || m_Condition.Key3 == KomokuID.KubunSan
-                         || m_Condition.Key3 == KomokuID.KubunYon
-                         || m_Condition.Key3 == KomokuID.KubunGo))
+                     && (m_Condition.Key3 == KomokuID.Syohin1
+                         || m_Condition.Key3 == KomokuID.Syohin2
+                         || m_Condition.Key3 == KomokuID.Syohin3
+                         || m_Condition.Key3 == KomokuID.Syohin4
+                         || m_Condition.Key3 == KomokuID.Syohin5))
             {
                 // The key width is the category code digits plus two, added to
                 // SyohinKubunWidthDigits.

@@ -478,7 +478,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
             // applies, the heading stays empty.
             if ((ReportController.SysInfo.ZaikoKanri == RevOnOffType.Off) || (ReportController.CurrentCondition.Order == Order.Soko))
             {
-                headRe = (ReportController.CurrentCondition.Key3 == KomokuID.SyohinCode) ? "商品" : ReportController.SysInfo.GetName(ReportController.CurrentCondition.Key3, false);
+                headRe = (ReportController.CurrentCondition.Key3 == KomokuID.Syohin) ? "商品" : ReportController.SysInfo.GetName(ReportController.CurrentCondition.Key3, false);
             }
             else if (ReportController.CurrentCondition.Order == Order.Bunrui)
             {
@@ -704,7 +704,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
                         // warehouse instead, which matches the title set in SetHeaderTitle.
                         if ((ReportController.SysInfo.ZaikoKanri == RevOnOffType.Off) || (ReportController.CurrentCondition.Order == Order.Soko))
                         {
-                            if (ReportController.CurrentCondition.Key3 == KomokuID.SyohinCode)
+                            if (ReportController.CurrentCondition.Key3 == KomokuID.Syohin)
                                 args.NewValue = ReportController.CurrentCondition.IsScd ? KomokuEdit.EditCode(ReportController.CurrentCondition.Key3, ReportController.SysInfo, entity.Key3Code, entity.Key3Mei) : entity.Key3Mei;
                             else
                                 args.NewValue = KomokuEdit.EditCode(ReportController.CurrentCondition.Key3, ReportController.SysInfo, entity.Key3Code, entity.Key3Mei);

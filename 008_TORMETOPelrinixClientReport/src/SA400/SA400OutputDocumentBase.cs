@@ -210,7 +210,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 						if ( header[0].SysInfo.ZaikoKanri == RevOnOffType.On )
 						{
 							if ( ( header[0].Order == BESA400.SortOrderType.SyohinSoko )
-								&& ( header[0].Key1 == KomokuID.SyohinCode ) )
+								&& ( header[0].Key1 == KomokuID.Syohin ) )
 							{
 								SA400OutputEntity dataRow = context.Record as SA400OutputEntity;
 
@@ -251,7 +251,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					if ( context.Item.Name == "Key3CodeMei" )
 					{
 						if ( SokoFlag &&
-							 ( header[0].Key3 == KomokuID.SyohinCode ) )
+							 ( header[0].Key3 == KomokuID.Syohin ) )
 						{
 							// The product name is widened by the code width plus 2 only when the
 							// product code is printed; e.g. 8-digit codes add 10 characters.
@@ -259,7 +259,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 							context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei, header[0].SyohinMeiDisplayDigits + space);
 						}
 						else if ( SokoFlag &&
-							( ( header[0].Key3 == KomokuID.Kubun1 ) || ( header[0].Key3 == KomokuID.Kubun2 ) || ( header[0].Key3 == KomokuID.Kubun3 ) || ( header[0].Key3 == KomokuID.Kubun4 ) || ( header[0].Key3 == KomokuID.Kubun5 ) ) )
+							( ( header[0].Key3 == KomokuID.Syohin1 ) || ( header[0].Key3 == KomokuID.Syohin2 ) || ( header[0].Key3 == KomokuID.Syohin3 ) || ( header[0].Key3 == KomokuID.Syohin4 ) || ( header[0].Key3 == KomokuID.Syohin5 ) ) )
 						{
 							int Space = header[0].SysInfo.SyohinKubunKeta + 2;
 							context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei, header[0].SyohinKubunDisplayDigits + Space);
@@ -274,12 +274,12 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					}
 					else if ( context.Item.Name == "Key3CodeMei2" )
 					{
-						if ( SokoFlag && ( header[0].Key3 == KomokuID.SyohinCode ) )
+						if ( SokoFlag && ( header[0].Key3 == KomokuID.Syohin ) )
 						{
 							int space = header[0].IsScd ? header[0].SysInfo.SyohinKeta + 2 : 0;
 							context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei2, header[0].SyohinMeiDisplayDigits + space);
 						}
-						else if ( SokoFlag && ( ( header[0].Key3 == KomokuID.Kubun1 ) || ( header[0].Key3 == KomokuID.Kubun2 ) || ( header[0].Key3 == KomokuID.Kubun3 ) || ( header[0].Key3 == KomokuID.Kubun4 ) || ( header[0].Key3 == KomokuID.Kubun5 ) ) )
+						else if ( SokoFlag && ( ( header[0].Key3 == KomokuID.Syohin1 ) || ( header[0].Key3 == KomokuID.Syohin2 ) || ( header[0].Key3 == KomokuID.Syohin3 ) || ( header[0].Key3 == KomokuID.Syohin4 ) || ( header[0].Key3 == KomokuID.Syohin5 ) ) )
 						{
 							int Space = header[0].SysInfo.SyohinKubunKeta + 2;
 							context.Item.Value = KomokuEdit.GetDisplayDigitText(dataRow.Key3CodeMei2, header[0].SyohinKubunDisplayDigits + Space);
@@ -293,7 +293,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					else if ( context.Item.Name == "SyohinMei2" )
 					{
 						if ( SokoFlag &&
-						 ( header[0].Key3 == KomokuID.SyohinCode ) )
+						 ( header[0].Key3 == KomokuID.Syohin ) )
 						{
 							// 商品名２優先版では、商品名２が印字桁の最初に印字される
 							// 通常の場合は、商品コードの後に商品名２が印字されるので、商品名２は文字位置が商品名と揃わない
@@ -311,7 +311,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 
 					else if ( context.Item.Name == "KikakuColorSize" )
 					{
-						if ( header[0].Key3 == KomokuID.SyohinCode )
+						if ( header[0].Key3 == KomokuID.Syohin )
 						{
 							string BLANK;
 							if ( header[0].IsScd )

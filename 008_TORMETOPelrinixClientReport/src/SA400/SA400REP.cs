@@ -59,12 +59,12 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 			{
 				// Extra detail lines exist only when the third key is the product code; for a
 				// category or warehouse key there is no product name 2 or spec to print.
-				if (cond.Key3 == KomokuID.SyohinCode && this.HasSyohinMei2Row(cond, dataRow.SyohinMei2))
+				if (cond.Key3 == KomokuID.Syohin && this.HasSyohinMei2Row(cond, dataRow.SyohinMei2))
 				{
 					// 商品名２が入っている
 					dataRow.AnyRowTypes.Add("RowDefault_SyohinMei2");
 				}
-				if (isSyohinMode && cond.Key3 == KomokuID.SyohinCode && this.HasKikakuRow(cond, dataRow))
+				if (isSyohinMode && cond.Key3 == KomokuID.Syohin && this.HasKikakuRow(cond, dataRow))
 				{
 					dataRow.AnyRowTypes.Add("RowDefault_Kikaku");
 				}
@@ -122,7 +122,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					bool isSyohinMode = conditions[0].SysInfo.ZaikoKanri == RevOnOffType.Off || conditions[0].Order == PelrinixOrderType.Zaiko;
 					if (isSyohinMode)
 					{
-						if (conditions[0].Key3 == KomokuID.SyohinCode)
+						if (conditions[0].Key3 == KomokuID.Syohin)
 						{
 							// The caption is padded by a fixed width plus one space so it lines up
 							// over the product column in print; the table version shows the
@@ -230,7 +230,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 			// The three-line layout is used only when the product name 2 and at least one of spec,
 			// color or size are printed for a product key, because both extra lines are needed.
 			bool isSyohin3LineMode = (cond.SysInfo.ZaikoKanri == RevOnOffType.Off || cond.Order == PelrinixOrderType.Zaiko) &&
-						cond.Key3 == KomokuID.SyohinCode &&
+						cond.Key3 == KomokuID.Syohin &&
 						cond.IsSyohinMei2 &&
 						(cond.IsKikaku || cond.IsColor || cond.IsSize);
 
@@ -250,12 +250,12 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 						// 作業区分であれば仕入先セルが次の行に進まないように空白項目を用意する
 						dataRow.RowType = "RowDefault";
 					}
-					else if (cond.Key3 == KomokuID.SyohinCode && (cond.IsKikaku || cond.IsColor || cond.IsSize))
+					else if (cond.Key3 == KomokuID.Syohin && (cond.IsKikaku || cond.IsColor || cond.IsSize))
 					{
 						// 商品で規格が出力されたときは、規格明細行へ
 						dataRow.RowType = "RowKikakuKataban";
 					}
-					else if (cond.Key3 == KomokuID.SyohinCode && cond.IsSyohinMei2)
+					else if (cond.Key3 == KomokuID.Syohin && cond.IsSyohinMei2)
 					{
 						dataRow.RowType = "RowSyohinMei2";
 					}
@@ -292,7 +292,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					bool isSyohinMode = conditions[0].SysInfo.ZaikoKanri == RevOnOffType.Off || conditions[0].Order == PelrinixOrderType.Zaiko;
 					if (isSyohinMode)
 					{
-						if (conditions[0].Key3 == KomokuID.SyohinCode)
+						if (conditions[0].Key3 == KomokuID.Syohin)
 						{
 							text = "商      品";
 						}
