@@ -456,9 +456,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 				return false;
 
 			SA400OutputEntity currentRecord = context.Record as SA400OutputEntity;
-			// Both variables read the same current record, so the break depends only on the
-			// current row being a grand total.
-			SA400OutputEntity nextRecord = context.Record as SA400OutputEntity;
+			// No break comes after the last record, because a trailing empty page would result.
+			SA400OutputEntity nextRecord = context.PeekNextRecord() as SA400OutputEntity;
 			if ( currentRecord != null && nextRecord != null )
 			{
 				// A page break follows each grand total row.

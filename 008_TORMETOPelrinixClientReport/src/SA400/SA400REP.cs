@@ -95,10 +95,12 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
 					return;
 				}
 			}
-			else if (dataRow.DataKubun == BESA400.DataKubunType.Key1Kei || dataRow.DataKubun == BESA400.DataKubunType.Key2Kei)
+			else if (dataRow.DataKubun == BESA400.DataKubunType.Key2Kei)
 			{
-				// A ruled line is inserted ahead of each category or warehouse subtotal so the
-				// total is visually separated from the detail rows above it.
+				// A ruled line is inserted after each category subtotal (InsertRow adds the row
+				// after this one) so the total is set apart from the rows that follow. The
+				// warehouse total gets none: the page breaks after it, and a line there would open
+				// the next page under the previous warehouse's heading.
 				InsertRow(new SA400OutputEntity(dataRow) { RowType = "RowKeiLine" });
 			}
 		}
