@@ -48,8 +48,15 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.Key1 = KomokuID.Syohin1;
                     Assert.Equal("0/K1//01/33/5/28/106/2968 0/K1//02/9/0/9/72/650 3/K1///42/5/37/98/3618", rows());
 
-                    // on the screen: one tree node a warehouse, the first shows its product and its total; then printed to PDF
+                    // all warehouses added up, under headings of product category 1 with their totals
                     condition.Order = KomokuID.Key137;
+                    condition.CalcType = SokoCalcType.AllSoko;
+                    condition.Key2 = KomokuID.Syohin1;
+                    Assert.Equal("1//K1//0/0/0/0/0 0//K1/A1/37/5/32/105/3368 0//K1/B1/5/0/5/50/250 2//K1//42/5/37/98/3618 3////42/5/37/98/3618", rows());
+
+                    // on the screen: one tree node a warehouse, the first shows its product and its total; then printed to PDF
+                    condition.CalcType = SokoCalcType.Each;
+                    condition.Key2 = KomokuID.Nashi;
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.SA400.ViewDocument)controller.ViewDocument;
                     Assert.Equal(5, view.Result.Count);
