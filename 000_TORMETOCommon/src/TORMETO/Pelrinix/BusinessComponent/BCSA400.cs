@@ -145,61 +145,54 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Func<Unit, string[]> key1 = unit => sokoFirst
                 ? (allSoko ? new[] { string.Empty, null, null } : new[] { unit.SokoCode, unit.SokoMei, null })
                 : keyOf(unit, condition.Key1);
-            Func<Unit, string[]> key2 = unit => condition.Key2 == KomokuID.Nashi ? new[] { string.Empty, null, null } : keyOf(unit, condition.Key2);
+            Func<Unit, string[]> key2Of = unit => condition.Key2 == KomokuID.Nashi ? new[] { string.Empty, null, null } : keyOf(unit, condition.Key2);
             Func<Unit, string[]> key3 = unit => sokoFirst ? keyOf(unit, condition.Key3) : new[] { unit.SokoCode, unit.SokoMei, null };
 
             List<BESA400> rows = new List<BESA400>();
+            bool key2 = condition.Key2 != KomokuID.Nashi;
             foreach (IGrouping<string, Unit> group1 in units.GroupBy(unit => key1(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
             {
                 string[] k1 = key1(group1.First());
-                foreach (IGrouping<string, Unit> group2 in group1.GroupBy(unit => key2(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+                foreach (IGrouping<string, Unit> group2 in group1.GroupBy(unit => key2Of(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
                 {
-                    string[] k2 = key2(group2.First());
-                    if (condition.Key2 != KomokuID.Nashi)
+                    string[] k2 = key2 ? key2Of(group2.First()) : new string[3];
+                    if (key2)
                     {
-                        rows.Add(new BESA400() { DataKubun = BESA400.DataKubunType.Key2, Key1Code = k1[0], Key1Mei = k1[1], Key2Code = k2[0], Key2Mei1 = k2[1], Key2Mei2 = k2[2] });
+                        rows.Add(Keyed(new BESA400(), BESA400.DataKubunType.Key2, k1, k2, new string[2]));
                     }
-                    List<BESA400> details = new List<BESA400>();
                     foreach (IGrouping<string, Unit> group3 in group2.GroupBy(unit => key3(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
                     {
-                        string[] k3 = key3(group3.First());
-                        BESA400 row = Sum(group3.ToList(), months);
+                        BESA400 row = Keyed(Sum(group3.ToList(), months), BESA400.DataKubunType.Meisai, k1, k2, key3(group3.First()));
                         BESA300 head = group3.First().Total;
-                        row.DataKubun = BESA400.DataKubunType.Meisai;
-                        row.Key1Code = k1[0];
-                        row.Key1Mei = k1[1];
-                        row.Key2Code = k2[0];
-                        row.Key2Mei1 = k2[1];
-                        row.Key2Mei2 = k2[2];
-                        row.Key3Code = k3[0];
-                        row.Key3Mei = k3[1];
                         row.SyohinMei2 = head.SyohinMei2;
                         row.KikakuKataban = head.KikakuKataban;
                         row.Color = head.Color;
                         row.Size = head.Size;
                         row.LocationNo = head.LocationNo;
-                        details.Add(row);
+                        rows.Add(row);
                     }
-                    rows.AddRange(details);
-                    if (condition.Key2 != KomokuID.Nashi)
+                    if (key2)
                     {
-                        BESA400 kei = Sum(group2.ToList(), months);
-                        kei.DataKubun = BESA400.DataKubunType.Key2Kei;
-                        kei.Key1Code = k1[0];
-                        kei.Key1Mei = k1[1];
-                        kei.Key2Code = k2[0];
-                        kei.Key2Mei1 = k2[1];
-                        kei.Key2Mei2 = k2[2];
-                        rows.Add(kei);
+                        rows.Add(Keyed(Sum(group2.ToList(), months), BESA400.DataKubunType.Key2Kei, k1, k2, new string[2]));
                     }
                 }
-                BESA400 key1Kei = Sum(group1.ToList(), months);
-                key1Kei.DataKubun = BESA400.DataKubunType.Key1Kei;
-                key1Kei.Key1Code = k1[0];
-                key1Kei.Key1Mei = k1[1];
-                rows.Add(key1Kei);
+                rows.Add(Keyed(Sum(group1.ToList(), months), BESA400.DataKubunType.Key1Kei, k1, new string[3], new string[2]));
             }
             return new BusinessEntityResult<List<BESA400>>() { Target = rows };
+        }
+
+        /// <summary>行の種類とキー１～３（コード・名前）を入れます。</summary>
+        private static BESA400 Keyed(BESA400 row, BESA400.DataKubunType kubun, string[] k1, string[] k2, string[] k3)
+        {
+            row.DataKubun = kubun;
+            row.Key1Code = k1[0];
+            row.Key1Mei = k1[1];
+            row.Key2Code = k2[0];
+            row.Key2Mei1 = k2[1];
+            row.Key2Mei2 = k2[2];
+            row.Key3Code = k3[0];
+            row.Key3Mei = k3[1];
+            return row;
         }
 
         /// <summary>倉庫・商品の件を合計した行を作ります（評価単価は在庫金額÷在庫数、１件なら在庫の評価単価）。</summary>
