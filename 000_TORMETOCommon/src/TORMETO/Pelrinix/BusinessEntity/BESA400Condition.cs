@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         }
 
         /// <summary>並び（倉庫別・商品順は KomokuID.Key137、商品別・倉庫順は KomokuID.Key138）</summary>
-        public SA400Order Order { get; set; } = KomokuID.Key137;
+        public SA200Order Order { get; set; } = KomokuID.Key137;
         /// <summary>倉庫の集計のしかた</summary>
         public SokoCalcType CalcType { get; set; }
         /// <summary>出す商品</summary>

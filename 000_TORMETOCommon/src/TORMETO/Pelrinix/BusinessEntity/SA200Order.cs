@@ -6,6 +6,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 商品別在庫一覧表の並び（BESA200Condition.Order）です。
     /// SA200 のファイルは同じ並びを KomokuID（Code/SokoJun/Z_SO_KEY、CodeMasterName/SyohinJun/Z_SYO_KEY）、
     /// 数値（137、138、(int)KomokuID.Z_SO_KEY）で呼ぶので、どの呼び名も 137（倉庫別・商品順）か 138（商品別・倉庫順）にそろえて比べます。
+    /// 商品別・在庫一覧表（SA400 の BESA400Condition.Order）も同じ二つの並びで、KomokuID.StockNo（倉庫別）、KomokuID.SokoNo（商品別）とも呼びます。
     /// </summary>
     [Serializable]
     public struct SA200Order : IEquatable<SA200Order>
@@ -25,11 +26,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>数値の並びから作ります。</summary>
         public static implicit operator SA200Order(int value)
         {
-            if (value == (int)KomokuID.Z_SO_KEY || value == (int)KomokuID.Code || value == (int)KomokuID.SokoJun || value == (int)KomokuID.Key137)
+            if (value == (int)KomokuID.Z_SO_KEY || value == (int)KomokuID.Code || value == (int)KomokuID.SokoJun || value == (int)KomokuID.Key137
+                || value == (int)KomokuID.StockNo)
             {
                 return new SA200Order(SokoBetsu);
             }
-            if (value == (int)KomokuID.Z_SYO_KEY || value == (int)KomokuID.CodeMasterName || value == (int)KomokuID.SyohinJun || value == (int)KomokuID.Key138)
+            if (value == (int)KomokuID.Z_SYO_KEY || value == (int)KomokuID.CodeMasterName || value == (int)KomokuID.SyohinJun || value == (int)KomokuID.Key138
+                || value == (int)KomokuID.SokoNo)
             {
                 return new SA200Order(SyohinBetsu);
             }
