@@ -97,6 +97,9 @@ namespace TORMETO.BaseFramework
         // S4A00 の名前（別名・別の版の値）：CSV の出力、しおり付きの帳票（PDF）
         ButtonSetCsvType = Csv,
         Report = Pdf,
+        // SA400 の名前（別名・別の版の値）
+        /// <summary>表への書き出し（Excel）</summary>
+        toTable = Excel,
     }
 
 }

@@ -123,6 +123,9 @@ namespace TORMETO.OutputTools
         Page = Header,
         // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
         Textbox = Body,
+        // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目
+        DataItem = Body,
+        FixedItem = Header,
     }
 
 }
