@@ -13,7 +13,7 @@ using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.H6F00
 {
-	public class MainForm : PelrinixReportViewFormBase
+	public class MainForm : PelrinixReportViewFormBase, TORMETO.ClientTemplates.OutputClients.IOutputMainForm
 	{
 		private System.ComponentModel.IContainer components;
 
@@ -1070,7 +1070,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6F00
 			// 
 			// PelrinixInquiryTable
 			// 
-			((TORMETO.Pelrinix.UIParts.Tables.PelrinixInquiryTable)(this.PelrinixInquiryTable)).Size = new System.Drawing.Size(585, 152);
+			((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)(this.PelrinixInquiryTable)).Size = new System.Drawing.Size(585, 152);
 			// 
 			// tormetoPanel1
 			// 

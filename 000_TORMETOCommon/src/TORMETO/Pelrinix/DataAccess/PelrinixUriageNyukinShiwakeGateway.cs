@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 売上と入金の仕訳のゲートウェイです。テーブルと列は仕訳ごとに名前の定数で渡します（Uriage・Nyukin）。
     /// </summary>
-    public class PelrinixUriageNyukinShiwakeGateway : TableGateway
+    public partial class PelrinixUriageNyukinShiwakeGateway : TableGateway
     {
         private static readonly string[] s_Keys = new string[] { "ShiwakeId" };
 
