@@ -156,8 +156,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case KomokuID.None:
                     key = l => new[] { string.Empty, string.Empty, string.Empty };
                     return true;
-                case KomokuID.PelrinixKesaiSyain:   // 決済日順
-                case KomokuID.Kessaibi:
+                case KomokuID.PelrinixKesaiSyain:   // 決済日順（Kessaibi・Key3Tokuisaki_KAI も同じ値）
                     key = l => new[] { ((int)l.Kessaibi).ToString("00000000"), string.Empty, string.Empty };
                     return true;
                 case KomokuID.PelrinixKesaiKaisya:  // 得意先順

@@ -24,6 +24,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Tokuisaki = UriagesakiKanzanFlag,
         }
 
+        /// <summary>
+        /// 新しい印刷条件を作ります。並び順（キー３）は決済日順です。
+        /// </summary>
+        public BEH6F00Condition()
+        {
+            this.Key3 = KomokuID.PelrinixKesaiSyain;
+        }
+
         /// <summary>部門グループのコード</summary>
         public string BumonGroup { get; set; } = string.Empty;
 

@@ -391,8 +391,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KOMOKU_SHU_BUMON,
         KONG,
         KaiharaitsukeBumonGroupCode,
-        Kaisyabetu,
-        Kaisyu,
+        Kaisyabetu = PelrinixKesaikaisyaKey, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        Kaisyu = 386,
         KaisyuSimeGaketu,
         KaisyuTukiOki,
         KaisyuYoteibi,
@@ -420,11 +420,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Keiri4,
         Keiri5,
         Keiro,
-        Kessaibi,
-        KessaibiKaisyabetu,
+        Kessaibi = PelrinixKesaiSyain, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        KessaibiKaisyabetu = 415,
         KessaibiTokuisaki,
-        KessaikaisyaCd,
-        KessaikaisyaKana,
+        KessaikaisyaCd = PelrinixKesaikaisyaKey, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        KessaikaisyaKana = 418,
         KessaikaisyaSort,
         Kessansyu1,
         Kessansyu2,
@@ -485,8 +485,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Key3Cd42,
         Key3Cd60,
         Key3Cd81,
-        Key3Kessaikaisya_KAI,
-        Key3Kikaku,
+        Key3Kessaikaisya_KAI = PelrinixKesaikaisyaKey, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        Key3Kikaku = 480,
         Key3KikakuKataban,
         Key3Lot,
         Key3NjTantousyaCode,
@@ -502,9 +502,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Key3SyohinMei,
         Key3SyohinScd,
         Key3TantousyaCode,
-        Key3Tokuisaki_KAI,
-        Key3Tokuisaki_TOKUI,
-        Key3TorihikisakiCode,
+        Key3Tokuisaki_KAI = PelrinixKesaiSyain, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        Key3Tokuisaki_TOKUI = PelrinixKesaiKaisya, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        Key3TorihikisakiCode = 498,
         Key3TorihikisakiKubun1,
         Key3TorihikisakiKubun2,
         Key3TorihikisakiKubun3,
@@ -526,8 +526,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KingakuTotal,
         Kmk,
         Kmkcd,
-        KojiNo,
-        KokyakuChokusosaki,
+        KojiNo = PelrinixKesaiSyain, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
+        KokyakuChokusosaki = 521,
         KokyakuKana,
         KokyakuKubun1,
         KokyakuKubun2,
