@@ -63,6 +63,13 @@ namespace TORMETO.Acc.Journal.Tests
                     var view = (TORMETO.Pelrinix.Client.Report.H6F00.ViewDocument)form.ViewDocument;
                     Assert.Equal(3, view.ViewCount);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // the customer and settlement-company orders print with their own layouts
+                    foreach (KomokuID order in new[] { KomokuID.PelrinixKesaiKaisya, KomokuID.PelrinixKesaikaisyaKey })
+                    {
+                        condition.Key3 = order;
+                        controller.DisplayView();
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    }
                     form.Close();
                 });
         }
