@@ -113,7 +113,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 foreach (var group2 in group1.GroupBy(l => key2(l)[0]))
                 {
-                    if (condition.Key2 != KomokuID.None)
+                    if (!IsNone(condition.Key2))
                     {
                         BEH6F00 heading = new BEH6F00() { DataKubun = BEH6F00.DataKubunType.Kiji };
                         SetKey(heading, key1(group2.First()), key2(group2.First()));
@@ -130,12 +130,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         }
                         AddTotals(rows, group3.ToList(), BEH6F00.DataKubunType.Key3Total, BEH6F00.DataKubunType.Key3Total2, group3.First());
                     }
-                    if (condition.Key2 != KomokuID.None)
+                    if (!IsNone(condition.Key2))
                     {
                         AddTotals(rows, group2.ToList(), BEH6F00.DataKubunType.Key2Total, BEH6F00.DataKubunType.Key2Total2, group2.First());
                     }
                 }
-                if (condition.Key1 != KomokuID.None)
+                if (!IsNone(condition.Key1))
                 {
                     AddTotals(rows, group1.ToList(), BEH6F00.DataKubunType.Key1Total, BEH6F00.DataKubunType.Key1Total2, group1.First());
                 }
@@ -154,6 +154,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             switch (id)
             {
                 case KomokuID.None:
+                case KomokuID.TorihikisakiKikanFrom:    // キーの一覧の先頭（「なし」）
                     key = l => new[] { string.Empty, string.Empty, string.Empty };
                     return true;
                 case KomokuID.PelrinixKesaiSyain:   // 決済日順（Kessaibi・Key3Tokuisaki_KAI も同じ値）
@@ -170,6 +171,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     key = null;
                     return false;
             }
+        }
+
+        /// <summary>キーなし（「なし」・キーの一覧の先頭）なら true</summary>
+        private static bool IsNone(KomokuID id)
+        {
+            return id == KomokuID.None || id == KomokuID.TorihikisakiKikanFrom;
         }
 
         /// <summary>行にキー１・キー２のコードと名称を入れます。</summary>
