@@ -62,6 +62,8 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.H6F00.ViewDocument)form.ViewDocument;
                     Assert.Equal(3, view.ViewCount);
+                    // the screen's footer shows the period total to collect and the fee tax added
+                    Assert.Equal("18,260 <30>", view.GetDisplayValue(BEH6F00.DataKubunType.Total1, "KaisyuGaku") + " " + view.GetDisplayValue(BEH6F00.DataKubunType.Total1, "FeeTax"));
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     // the customer and settlement-company orders print with their own layouts
                     foreach (KomokuID order in new[] { KomokuID.PelrinixKesaiKaisya, KomokuID.PelrinixKesaikaisyaKey })
