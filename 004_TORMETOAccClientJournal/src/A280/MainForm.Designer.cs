@@ -32,7 +32,10 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private void InitializeComponent()
         {
-
+            this.components = new System.ComponentModel.Container();
+            this.CommandManager = new TORMETO.Controls.TormetoCommandManager(this.components);
+            this.ContextMenuStripMain = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.ContextMenuStripAllocationSource = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.CommandItemReverseOnlyNormal = new TormetoCommandItem();
             this.CommandItemMaster = new TormetoCommandItem();
             this.CommandItemResult = new TormetoCommandItem();

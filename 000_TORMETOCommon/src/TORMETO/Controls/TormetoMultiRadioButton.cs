@@ -168,7 +168,8 @@ namespace TORMETO.Controls
         public object SelectedValue
         {
             get { return SelectedItem == null ? null : SelectedItem.Value; }
-            set { Select(IndexOfValue(value), false); }
+            // 項目にない値（未選択の値など）は、まだ何も選んでいなければ最初の項目にします（ラジオ ボタンはどれかを選んでいるもの）。
+            set { int index = IndexOfValue(value); Select(index < 0 && value != null && m_SelectedIndex < 0 && ItemList.Count > 0 ? 0 : index, false); }
         }
 
         /// <summary>値を受け渡すエンティティ</summary>
