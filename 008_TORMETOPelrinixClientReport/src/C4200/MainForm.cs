@@ -1563,7 +1563,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 			BEC4200Condition before = this.ReportController.CurrentCondition.Clone();
 			this.PutColWidths();
 
-			DialogResult result = ((PelrinixReportControllerCore)this.ReportController).ShowItemSelectDialog(this);
+			DialogResult result = this.ReportController.ShowItemSelectDialog(this);
 			if (result != DialogResult.OK)
 			{
 				//設定ウィンドウでキャンセルの場合は何もしない

@@ -126,6 +126,9 @@ namespace TORMETO.OutputTools
         // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目
         DataItem = Body,
         FixedItem = Header,
+        // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
+        NonOutput = Global,
+        NoxPrint = Header,
     }
 
 }

@@ -26,5 +26,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         PerKamoku = 勘定科目別,
         ShireKamokuOnly = 仕入,
         OtherOnly = 仕入以外,
+        // C4200 の名前（別名・別の版の値）：仕入、仕入以外、両方
+        Sir = 仕入,
+        SIK = 仕入以外,
+        Kai = 勘定科目別,
     }
 }

@@ -162,5 +162,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         明細スポット = 12201,
         /// <summary>材料（個別の品）</summary>
         Zairyo = 12202,
+        // C4200 の名前（別名・別の版の値）：得意先・部門・担当者（社員）のマスターの行
+        Tokuisaki = TorihikisakiMaster,
+        Bumon = 13300,
+        Tantousha = 13301,
+        Shain = Tantousha,
     }
 }

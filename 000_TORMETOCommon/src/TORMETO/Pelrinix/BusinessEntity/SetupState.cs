@@ -23,5 +23,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>販売だけ（商魂単機能プライス）</summary>
         TKP = 4,
+        // C4200 の名前（別名・別の版の値）：販売・仕入の両方、販売だけ（仕入先系が使えない）、仕入だけ（得意先系が使えない）
+        CompleteSetup = Both,
+        NotSetup = PelrinixOnly,
+        Rms_Only = PelrinixOnly,
+        Uriage = PelrinixOnly,
+        CashSetup = KanOnly,
+        Tms_Only = KanOnly,
+        Shiire = KanOnly,
     }
 }

@@ -11,6 +11,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>帳票の名前（メニューの名前）</summary>
         string Caption { get; }
 
+        /// <summary>プログラムID</summary>
+        string ProgramId { get; }
+
         /// <summary>システム管理情報と保存された印刷条件を読み込みます。</summary>
         bool Load();
 

@@ -1,0 +1,489 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 取引集計表を計算するビジネスコンポーネントです。期間内の伝票（見積・受注・売上・発注・仕入・出荷・入金・支払）を
+    /// キー１・キー２の組ごとにキー３で集計します。伝票はそれぞれの表のゲートウェイで読みます：見積は PelrinixMitsumori/
+    /// PelrinixMitsumoriMeisai、受注は PelrinixJuchu、売上・仕入は同時入力伝票 PelrinixDoji/PelrinixDojiMeisai、発注は PelrinixHachu、
+    /// 出荷は PelrinixSyuka、入金は PelrinixNyukin、支払は PelrinixShiharaiTegata（科目：買掛金・未払金・前払金、振替伝票）。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCC4200 : ContextBoundObject
+    {
+        private const int MaxDate = 99991231;
+
+        /// <summary>
+        /// 集計の行を返します。１つの集計は数量の行と金額の行の２行です。キー２があれば組の前に見出し、後にキー２の計を、
+        /// キー１があればキー１の計を、最後に期間の合計を付けます。キー３のコードを持たない伝票は管理外の行にまとめます。
+        /// 差額は売上－仕入、利益率は差額÷売上の百分率（小数１桁）です。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEC4200>> CalculateOutput(BEC4200Condition condition)
+        {
+            int from = Day(condition.CalcDateFrom, 0);
+            int to = Day(condition.CalcDateTo, MaxDate);
+            bool seikyusaki = condition.InTokuiSiireFlg == InTokuiSiireFlg.Seikyusaki;
+            List<Line> lines = new List<Line>();
+            ReadMitsumori(lines, from, to);
+            ReadJuchu(lines, from, to);
+            ReadDoji(lines, from, to, seikyusaki);
+            ReadHachu(lines, from, to);
+            ReadSyuka(lines, from, to);
+            ReadNyukin(lines, from, to);
+            ReadShiharai(lines, from, to, condition);
+            FillNames(lines);
+
+            bool hasKey1 = condition.Key1 != KomokuID.None;
+            bool hasKey2 = condition.Key2 != KomokuID.None;
+            List<BEC4200> rows = new List<BEC4200>();
+            foreach (IGrouping<string, Line> key1 in lines.GroupBy(l => KeyOf(condition.Key1, l)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                string[] k1 = KeyOf(condition.Key1, key1.First());
+                foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
+                {
+                    string[] k2 = KeyOf(condition.Key2, key2.First());
+                    if (hasKey2)
+                    {
+                        AddPair(rows, Sum(key2, BEC4200.DataKubunType.Title, k1, k2));
+                    }
+                    foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                    {
+                        bool kanrigai = string.IsNullOrEmpty(key3.Key);
+                        BEC4200 row = Sum(key3, kanrigai ? BEC4200.DataKubunType.Kanrigai : BEC4200.DataKubunType.Meisai, k1, k2);
+                        string[] k3 = KeyOf(condition.Key3, key3.First());
+                        row.Key3Code = k3[0];
+                        row.Key3Mei1 = k3[1];
+                        row.Key3Mei2 = k3[2];
+                        row.MasterKubun = MasterOf(condition.Key3, key3.First());
+                        if (Is(condition.Key3, s_Syohin))
+                        {
+                            Line top = key3.First();
+                            row.SyohinCode = top.SyohinCode;
+                            row.SyohinMei2 = top.SyohinMei2;
+                            row.KikakuKataban = top.KikakuKataban;
+                            row.Color = top.Color;
+                            row.Size = top.Size;
+                        }
+                        AddPair(rows, row);
+                    }
+                    if (hasKey2)
+                    {
+                        AddPair(rows, Sum(key2, BEC4200.DataKubunType.Kei, k1, k2));
+                    }
+                }
+                if (hasKey1)
+                {
+                    BEC4200 kei1 = Sum(key1, BEC4200.DataKubunType.Tyuukei, k1, new string[3]);
+                    kei1.MasterKubun = MasterOf(condition.Key1, key1.First());
+                    AddPair(rows, kei1);
+                }
+            }
+            if (lines.Count > 0)
+            {
+                AddPair(rows, Sum(lines, BEC4200.DataKubunType.Ruikei, new string[3], new string[3]));
+            }
+            return new BusinessEntityResult<List<BEC4200>>() { Target = rows };
+        }
+
+        private static readonly KomokuID[] s_Tokuisaki = { KomokuID.TOKUISAKI, KomokuID.Tokuisaki, KomokuID.TorihikisakiCode };
+        private static readonly KomokuID[] s_Shiresaki = { KomokuID.SHIRESAKI, KomokuID.Shiresaki, KomokuID.ShiresakiCode, KomokuID.Siiresaki };
+        private static readonly KomokuID[] s_Syohin = { KomokuID.SYOHIN, KomokuID.Syohin, KomokuID.SyohinMei, KomokuID.SyohinCode };
+        private static readonly KomokuID[] s_Bumon = { KomokuID.BUMON, KomokuID.Bumon, KomokuID.BumonCode };
+        private static readonly KomokuID[] s_Tanto = { KomokuID.TANTOSYA, KomokuID.Tantosya, KomokuID.TantosyaCode };
+
+        private static bool Is(KomokuID id, KomokuID[] names)
+        {
+            return Array.IndexOf(names, id) >= 0;
+        }
+
+        private static int Day(IntDate date, int empty)
+        {
+            return date.IsEmpty() ? empty : (int)date;
+        }
+
+        private static bool InRange(int date, int from, int to)
+        {
+            return from <= date && date <= to;
+        }
+
+        /// <summary>見積の明細（確定日、なければ見積日が期間内のもの）を読みます。</summary>
+        private static void ReadMitsumori(List<Line> lines, int from, int to)
+        {
+            using (IDataReader r = new PelrinixMitsumoriGateway().SelectMeisai(from, to))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Mitsumori), r, 5, 6, 7, 8, 9, 10, 11, 13);
+                    l.TokuisakiCode = TableGateway.FromDBString(r, 2);
+                    l.TokuisakiMei1 = TableGateway.FromDBString(r, 3);
+                    l.TokuisakiMei2 = TableGateway.FromDBString(r, 4);
+                    l.Suryo = r.GetDecimal(12);
+                    l.Kingaku = r.GetDecimal(14);
+                    l.Zeigaku = r.GetDecimal(15);
+                    lines.Add(l);
+                }
+            }
+        }
+
+        /// <summary>受注日が期間内の受注の明細を読みます。</summary>
+        private static void ReadJuchu(List<Line> lines, int from, int to)
+        {
+            using (IDataReader r = new PelrinixJuchuGateway().SelectForList(from, to, 0, 0, false))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Juchu), r, 9, 10, 11, 12, 13, 14, 15, 19);
+                    l.Date = r.GetInt32(3);
+                    l.TokuisakiCode = TableGateway.FromDBString(r, 5);
+                    l.TokuisakiMei1 = TableGateway.FromDBString(r, 31);
+                    l.TokuisakiMei2 = TableGateway.FromDBString(r, 32);
+                    l.BumonCode = TableGateway.FromDBString(r, 7);
+                    l.TantosyaCode = TableGateway.FromDBString(r, 8);
+                    l.Suryo = r.GetDecimal(18);
+                    l.Kingaku = r.GetDecimal(21);
+                    l.Zeigaku = r.GetDecimal(22);
+                    lines.Add(l);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 同時入力伝票の明細から、売上日が期間内の売上と、仕入日が期間内の仕入（仕入・売上の伝票だけ）を読みます。
+        /// 請求先で集計するなら売上の得意先は請求先です。
+        /// </summary>
+        private static void ReadDoji(List<Line> lines, int from, int to, bool seikyusaki)
+        {
+            PelrinixDojiGateway gateway = new PelrinixDojiGateway();
+            using (IDataReader r = gateway.SelectForList(from, to, 0, 0, 0, 0, 0, 0, 0, 0, true, true))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Uriage), r, 25, 28, 29, 30, 31, 32, 33, 35);
+                    l.Date = r.GetInt32(3);
+                    bool bySeikyusaki = seikyusaki && !string.IsNullOrEmpty(TableGateway.FromDBString(r, 10));
+                    l.TokuisakiCode = TableGateway.FromDBString(r, bySeikyusaki ? 10 : 9);
+                    l.TokuisakiMei1 = TableGateway.FromDBString(r, bySeikyusaki ? 76 : 74);
+                    l.TokuisakiMei2 = TableGateway.FromDBString(r, bySeikyusaki ? 77 : 75);
+                    l.TantosyaCode = TableGateway.FromDBString(r, 15);
+                    l.BumonCode = TableGateway.FromDBString(r, 16);
+                    l.Suryo = r.GetDecimal(42);
+                    l.Kingaku = r.GetDecimal(47);
+                    l.Zeigaku = r.GetDecimal(48);
+                    lines.Add(l);
+                }
+            }
+            using (IDataReader r = gateway.SelectForList(0, 0, from, to, 0, 0, 0, 0, 0, 0, true, false))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Shire), r, 26, 28, 29, 30, 31, 32, 33, 35);
+                    l.Date = r.GetInt32(4);
+                    l.ShiresakiCode = TableGateway.FromDBString(r, 11);
+                    l.ShiresakiMei1 = TableGateway.FromDBString(r, 78);
+                    l.ShiresakiMei2 = TableGateway.FromDBString(r, 79);
+                    l.TantosyaCode = TableGateway.FromDBString(r, 19);
+                    l.BumonCode = TableGateway.FromDBString(r, 20);
+                    l.Suryo = r.GetDecimal(56);
+                    l.Kingaku = r.GetDecimal(61);
+                    l.Zeigaku = r.GetDecimal(62);
+                    lines.Add(l);
+                }
+            }
+        }
+
+        /// <summary>発注日が期間内の発注の明細を読みます。</summary>
+        private static void ReadHachu(List<Line> lines, int from, int to)
+        {
+            using (IDataReader r = new PelrinixHachuGateway().SelectForList(from, to, 0, 0))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Hachu), r, 12, 6, 7, 8, 9, 10, 11, 15);
+                    l.Date = r.GetInt32(3);
+                    l.ShiresakiCode = TableGateway.FromDBString(r, 5);
+                    l.ShiresakiMei1 = TableGateway.FromDBString(r, 19);
+                    l.ShiresakiMei2 = TableGateway.FromDBString(r, 20);
+                    l.Suryo = r.GetDecimal(13);
+                    l.Kingaku = r.GetDecimal(17);
+                    l.Zeigaku = r.GetDecimal(18);
+                    lines.Add(l);
+                }
+            }
+        }
+
+        /// <summary>出荷日が期間内の出荷の明細を読みます（金額は税抜の１つだけ）。</summary>
+        private static void ReadSyuka(List<Line> lines, int from, int to)
+        {
+            using (IDataReader r = new PelrinixSyukaGateway().SelectForList(from, to, 0, 0, new KeyValuePair<string, string[]>[0]))
+            {
+                while (r.Read())
+                {
+                    Line l = Syohin(new Line(Kind.Syuka), r, -1, 9, 10, 11, 12, 13, 14, 20);
+                    l.MasterKubun = MasterType.Shohin;
+                    l.Date = r.GetInt32(3);
+                    l.TokuisakiCode = TableGateway.FromDBString(r, 4);
+                    l.TokuisakiMei1 = TableGateway.FromDBString(r, 27);
+                    l.TokuisakiMei2 = TableGateway.FromDBString(r, 28);
+                    l.BumonCode = TableGateway.FromDBString(r, 5);
+                    l.TantosyaCode = TableGateway.FromDBString(r, 6);
+                    l.Suryo = r.GetDecimal(19);
+                    l.Kingaku = r.GetDecimal(24);
+                    lines.Add(l);
+                }
+            }
+        }
+
+        /// <summary>入金日が期間内の入金を読みます（入金の表は科目を持たないので、科目の指定によらずすべて）。</summary>
+        private static void ReadNyukin(List<Line> lines, int from, int to)
+        {
+            using (IDataReader r = new PelrinixNyukinGateway().SelectForKaisyu())
+            {
+                while (r.Read())
+                {
+                    int date = r.GetInt32(1);
+                    if (!InRange(date, from, to))
+                    {
+                        continue;
+                    }
+                    lines.Add(new Line(Kind.Nyukin)
+                    {
+                        Date = date,
+                        TokuisakiCode = TableGateway.FromDBString(r, 0),
+                        Kingaku = r.GetDecimal(2),
+                    });
+                }
+            }
+        }
+
+        /// <summary>
+        /// 支払日が期間内の支払（手形・電子記録債務）を読みます。科目は仕入科目の指定で買掛金（仕入・両方）・未払金（仕入以外・両方）、
+        /// 前払金は指定のときだけ、振替伝票も指定のときだけです。
+        /// </summary>
+        private static void ReadShiharai(List<Line> lines, int from, int to, BEC4200Condition condition)
+        {
+            List<short> kamoku = new List<short>();
+            if (condition.InKmkFlg == KmkFlg.Sir || condition.InKmkFlg == KmkFlg.Kai)
+            {
+                kamoku.Add(0);
+            }
+            if (condition.InKmkFlg == KmkFlg.SIK || condition.InKmkFlg == KmkFlg.Kai)
+            {
+                kamoku.Add(1);
+            }
+            if (condition.IsOutputMaebarai)
+            {
+                kamoku.Add(2);
+            }
+            using (IDataReader r = new PelrinixShiharaiTegataGateway().SelectMeisai(from, to, 0, MaxDate,
+                new short[] { 1, 2 }, kamoku, condition.IsOutputFurikaeDenpyo, true))
+            {
+                while (r.Read())
+                {
+                    lines.Add(new Line(Kind.Shiharai)
+                    {
+                        Date = r.GetInt32(1),
+                        ShiresakiCode = TableGateway.FromDBString(r, 2),
+                        ShiresakiMei1 = TableGateway.FromDBString(r, 8),
+                        ShiresakiMei2 = TableGateway.FromDBString(r, 9),
+                        BumonCode = TableGateway.FromDBString(r, 10),
+                        TantosyaCode = TableGateway.FromDBString(r, 12),
+                        Kingaku = r.GetDecimal(5),
+                    });
+                }
+            }
+        }
+
+        /// <summary>商品の列（マスター区分、コード、名、名２、規格、色、サイズ、数量の小数桁）を写します。</summary>
+        private static Line Syohin(Line l, IDataReader r, int master, int code, int mei, int mei2, int kikaku, int color, int size, int keta)
+        {
+            if (master >= 0)
+            {
+                l.MasterKubun = (MasterType)TableGateway.FromDBShort(r, master);
+            }
+            l.SyohinCode = TableGateway.FromDBString(r, code);
+            l.SyohinMei = TableGateway.FromDBString(r, mei);
+            l.SyohinMei2 = TableGateway.FromDBString(r, mei2);
+            l.KikakuKataban = TableGateway.FromDBString(r, kikaku);
+            l.Color = TableGateway.FromDBString(r, color);
+            l.Size = TableGateway.FromDBString(r, size);
+            l.SuryoKeta = TableGateway.FromDBShort(r, keta);
+            return l;
+        }
+
+        /// <summary>名称を持たない伝票（入金）に、同じ得意先のほかの伝票の名称を付けます。</summary>
+        private static void FillNames(List<Line> lines)
+        {
+            Dictionary<string, Line> named = new Dictionary<string, Line>();
+            foreach (Line l in lines.Where(l => l.TokuisakiCode != null && l.TokuisakiMei1 != null))
+            {
+                named[l.TokuisakiCode] = l;
+            }
+            foreach (Line l in lines.Where(l => l.TokuisakiCode != null && l.TokuisakiMei1 == null))
+            {
+                Line source;
+                if (named.TryGetValue(l.TokuisakiCode, out source))
+                {
+                    l.TokuisakiMei1 = source.TokuisakiMei1;
+                    l.TokuisakiMei2 = source.TokuisakiMei2;
+                }
+            }
+        }
+
+        /// <summary>項目のコード・名称１・名称２を返します（伝票が持たない項目は空）。</summary>
+        private static string[] KeyOf(KomokuID id, Line l)
+        {
+            if (Is(id, s_Tokuisaki))
+            {
+                return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
+            }
+            if (Is(id, s_Shiresaki))
+            {
+                return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
+            }
+            if (Is(id, s_Syohin))
+            {
+                return new[] { l.SyohinCode, l.SyohinMei, null };
+            }
+            if (Is(id, s_Bumon))
+            {
+                return new[] { l.BumonCode, null, null };
+            }
+            if (Is(id, s_Tanto))
+            {
+                return new[] { l.TantosyaCode, null, null };
+            }
+            if (id == KomokuID.Hizuke)
+            {
+                return new[] { l.Date == 0 ? null : l.Date.ToString(), null, null };
+            }
+            return new string[3];
+        }
+
+        /// <summary>キーの項目のマスターの種類です（利益率を出さない得意先・部門・担当者の行を区別します）。</summary>
+        private static MasterType MasterOf(KomokuID id, Line l)
+        {
+            if (Is(id, s_Tokuisaki))
+            {
+                return MasterType.Tokuisaki;
+            }
+            if (Is(id, s_Bumon))
+            {
+                return MasterType.Bumon;
+            }
+            if (Is(id, s_Tanto))
+            {
+                return MasterType.Tantousha;
+            }
+            return Is(id, s_Syohin) ? l.MasterKubun : MasterType.None;
+        }
+
+        /// <summary>数量の行と金額の行を足します。</summary>
+        private static void AddPair(List<BEC4200> rows, BEC4200 row)
+        {
+            BEC4200 kingaku = row.Clone();
+            row.GyoKubun = BEC4200.GyoKubunType.Suryo;
+            kingaku.GyoKubun = BEC4200.GyoKubunType.Kingaku;
+            rows.Add(row);
+            rows.Add(kingaku);
+        }
+
+        private static BEC4200 Sum(IEnumerable<Line> lines, BEC4200.DataKubunType kubun, string[] k1, string[] k2)
+        {
+            List<Line> list = lines.ToList();
+            Func<Kind, decimal> suryo = k => list.Where(l => l.Kind == k).Sum(l => l.Suryo);
+            Func<Kind, decimal> zeinuki = k => list.Where(l => l.Kind == k).Sum(l => l.Kingaku);
+            Func<Kind, decimal> zeikomi = k => list.Where(l => l.Kind == k).Sum(l => l.Kingaku + l.Zeigaku);
+            Func<Kind, int> keta = k => list.Where(l => l.Kind == k).Select(l => l.SuryoKeta).DefaultIfEmpty(0).Max();
+            BEC4200 row = new BEC4200()
+            {
+                DataKubun = kubun,
+                Key1Code = k1[0],
+                Key1Mei1 = k1[1],
+                Key1Mei2 = k1[2],
+                Key2Code = k2[0],
+                Key2Mei1 = k2[1],
+                Key2Mei2 = k2[2],
+                SuryoKeta = list.Select(l => l.SuryoKeta).DefaultIfEmpty(0).Max(),
+                MitsumoriSuryo = suryo(Kind.Mitsumori),
+                MitsumoriMaxSuryoKeta = keta(Kind.Mitsumori),
+                MitsumoriKingakuZeinuki = zeinuki(Kind.Mitsumori),
+                MitsumoriKingakuZeikomi = zeikomi(Kind.Mitsumori),
+                JuchuSuryo = suryo(Kind.Juchu),
+                JuchuMaxSuryoKeta = keta(Kind.Juchu),
+                JuchuKingakuZeinuki = zeinuki(Kind.Juchu),
+                JuchuKingakuZeikomi = zeikomi(Kind.Juchu),
+                UriageSuryo = suryo(Kind.Uriage),
+                UriageMaxSuryoKeta = keta(Kind.Uriage),
+                UriageKingakuZeinuki = zeinuki(Kind.Uriage),
+                UriageKingakuZeikomi = zeikomi(Kind.Uriage),
+                HachuSuryo = suryo(Kind.Hachu),
+                HachuMaxSuryoKeta = keta(Kind.Hachu),
+                HachuKingakuZeinuki = zeinuki(Kind.Hachu),
+                HachuKingakuZeikomi = zeikomi(Kind.Hachu),
+                ShireSuryo = suryo(Kind.Shire),
+                ShireMaxSuryoKeta = keta(Kind.Shire),
+                ShireKingakuZeinuki = zeinuki(Kind.Shire),
+                ShireKingakuZeikomi = zeikomi(Kind.Shire),
+                SyukaSuryo = suryo(Kind.Syuka),
+                SyukaMaxSuryoKeta = keta(Kind.Syuka),
+                SyukaKingaku = zeinuki(Kind.Syuka),
+                Nyukingaku = zeinuki(Kind.Nyukin),
+                ShiharaiKingaku = zeinuki(Kind.Shiharai),
+            };
+            row.SabunSuryo = row.UriageSuryo - row.ShireSuryo;
+            row.SabunMaxSuryoKeta = Math.Max(row.UriageMaxSuryoKeta, row.ShireMaxSuryoKeta);
+            row.SabunKingakuZeinuki = row.UriageKingakuZeinuki - row.ShireKingakuZeinuki;
+            row.SabunKingakuZeikomi = row.UriageKingakuZeikomi - row.ShireKingakuZeikomi;
+            row.RiekiritsuZeinuki = Ratio(row.SabunKingakuZeinuki, row.UriageKingakuZeinuki);
+            row.RiekiritsuZeikomi = Ratio(row.SabunKingakuZeikomi, row.UriageKingakuZeikomi);
+            return row;
+        }
+
+        private static decimal Ratio(decimal sabun, decimal uriage)
+        {
+            return uriage == 0m ? 0m : Math.Round(sabun * 100m / uriage, 1, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>伝票の種類です。</summary>
+        private enum Kind { Mitsumori, Juchu, Uriage, Hachu, Shire, Syuka, Nyukin, Shiharai }
+
+        /// <summary>読んだ伝票の明細の１行です。</summary>
+        private class Line
+        {
+            public Line(Kind kind)
+            {
+                this.Kind = kind;
+            }
+
+            public Kind Kind;
+            public int Date;
+            public string TokuisakiCode;
+            public string TokuisakiMei1;
+            public string TokuisakiMei2;
+            public string ShiresakiCode;
+            public string ShiresakiMei1;
+            public string ShiresakiMei2;
+            public string BumonCode;
+            public string TantosyaCode;
+            public MasterType MasterKubun;
+            public string SyohinCode;
+            public string SyohinMei;
+            public string SyohinMei2;
+            public string KikakuKataban;
+            public string Color;
+            public string Size;
+            public int SuryoKeta;
+            public decimal Suryo;
+            public decimal Kingaku;
+            public decimal Zeigaku;
+        }
+    }
+}
