@@ -684,7 +684,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 			C4200OutputEntity entity = context.Record as C4200OutputEntity;
 
 			// データ表示区分が「ロット」の時は （ ） にする
-			if(entity.SuryoKeta == Digit.None &&
+			if(entity.SuryoKeta == -1 &&
 			   (entity.DataKubun == BEC4200.DataKubunType.ShiiresakiLot || entity.DataKubun == BEC4200.DataKubunType.ShounanaiLot))
 			{
 				// 「I18N対応で文字列を使用しない」考慮して完全固定でやってみる	
