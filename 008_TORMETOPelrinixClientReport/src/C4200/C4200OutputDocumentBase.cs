@@ -203,7 +203,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						entity.RowType = "RowDefault_Suryo";
 						entity.AnyRowTypes.Add("RowDefault_Kingaku");
 					}
-					else if(header[0].Key3 == KomokuID.Syohin)
+					else if(header[0].Key3 == KomokuID.SyohinMei)
 					{
 						if(syohinMei2Row)
 						{
@@ -232,7 +232,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 					// The check here uses the header flags alone, while syohinMei2Row and
 					// injiKikakuRow also require the record's text to be non-empty; that gap is
 					// what leads to the blank row below.
-					if(header[0].Key3 == KomokuID.Syohin && (header[0].IsSyohinMei2 || header[0].IsKikaku || header[0].IsColor || header[0].IsSize))
+					if(header[0].Key3 == KomokuID.SyohinMei && (header[0].IsSyohinMei2 || header[0].IsKikaku || header[0].IsColor || header[0].IsSize))
 					{
 						if(context.OutputType != OutputType.EXCEL)
 						{
@@ -256,7 +256,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 				}
 				else
 				{
-					if(header[0].Key3 == KomokuID.Syohin && (header[0].IsSyohinMei2 || header[0].IsKikaku || header[0].IsColor || header[0].IsSize))
+					if(header[0].Key3 == KomokuID.SyohinMei && (header[0].IsSyohinMei2 || header[0].IsKikaku || header[0].IsColor || header[0].IsSize))
 					{
 						if(context.OutputType != OutputType.EXCEL)
 						{
@@ -354,7 +354,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 							C4200OutputEntity entity = context.Record as C4200OutputEntity;
 							string combo = KomokuEdit.EditBunruiId(condition[0].Key1, condition[0].SysInfo, true);
 							string code = string.Empty;
-							if(condition[0].Key1 == KomokuID.BumonGroupCode)
+							if(condition[0].Key1 == KomokuID.BumonGroup1Code)
 							{
 								code = KomokuEdit.EditFormBumonGroupCode(condition[0].SysInfo.BumonKeta, entity.Key1Code, entity.Key1Mei1);
 
@@ -588,7 +588,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 							// When an earlier key is already the product or a lot key, the product
 							// name is carried in Key1Mei1, so it is read from there instead of
 							// from this key's own name.
-							if(condition.Key1 == KomokuID.Syohin || condition.Key1ContainsLotKey)
+							if(condition.Key1 == KomokuID.SyohinMei || condition.Key1ContainsLotKey)
 							{
 								context.Item.Value = entity.Key1Mei1;
 							}
@@ -602,7 +602,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 							// Under an earlier product or lot key, Key2Code already holds only the
 							// suffix part, so it is written as is without cutting off the product
 							// prefix.
-							if(condition.Key1 == KomokuID.Syohin || condition.Key1ContainsLotKey)
+							if(condition.Key1 == KomokuID.SyohinMei || condition.Key1ContainsLotKey)
 							{
 								context.Item.Value = entity.Key2Code;
 							}
@@ -634,11 +634,11 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						{
 							// Earlier keys are tried in order: the first key that is the product
 							// or a lot key holds the product name.
-							if(condition.Key1 == KomokuID.Syohin || condition.Key1ContainsLotKey)
+							if(condition.Key1 == KomokuID.SyohinMei || condition.Key1ContainsLotKey)
 							{
 								context.Item.Value = entity.Key1Mei1;
 							}
-							else if(condition.Key2 == KomokuID.Syohin || condition.Key2ContainsLotKey)
+							else if(condition.Key2 == KomokuID.SyohinMei || condition.Key2ContainsLotKey)
 							{
 								context.Item.Value = entity.Key2Mei1;
 							}
@@ -649,7 +649,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						}
 						else if(context.Item.Name == "Key3Mei2" && condition.Key3 == KomokuID.BMGO_Syohin)
 						{
-							if(condition.Key1 == KomokuID.Syohin || condition.Key2 == KomokuID.Syohin || condition.Key1ContainsLotKey || condition.Key2ContainsLotKey)
+							if(condition.Key1 == KomokuID.SyohinMei || condition.Key2 == KomokuID.SyohinMei || condition.Key1ContainsLotKey || condition.Key2ContainsLotKey)
 							{
 								context.Item.Value = entity.Key3Code;
 							}
@@ -822,7 +822,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 			{
 				if(condition.IsKikaku || condition.IsColor || condition.IsSize)
 				{
-					return condition.Key3 == KomokuID.Syohin;
+					return condition.Key3 == KomokuID.SyohinMei;
 				}
 			}
 			return false;

@@ -186,7 +186,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
             // The product detail items (second name, spec, color, size) are offered only when the
             // third key is the product code; for any other key they are passed false.
             bool isInitialSet = false;
-            if ( targetCondition.Key3 == KomokuID.SyohinCode )
+            if ( targetCondition.Key3 == KomokuID.SyohinMei )
             {
                 // if the third key is the product code then the product
                 // detail items can be selected

@@ -37,7 +37,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
             int firstSlash = 1; // コード展開の"/"
             // ★Key3コードの桁数セット
             // 品名桁数
-            if ( (int)m_Condition.Key3 == (int)KomokuID.SyohinCode )
+            if ( (int)m_Condition.Key3 == (int)KomokuID.SyohinMei )
             {
                 // 追加項目分の桁数はこちらで桁追加を行う
                 int tmpWordNum = 0;
@@ -51,14 +51,14 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                 // is added only when the code column is chosen.
                 editor.ColumnTypes["ColKey3"].WidthDigits = m_Condition.SyohinInfoWidthDigits + tmpWordNum;
             }
-            else if ( (int)m_Condition.Key3 == (int)KomokuID.Tokuisaki )
+            else if ( (int)m_Condition.Key3 == (int)KomokuID.TorihikisakiCode )
             {
                 // ★得意先名桁数
                 editor.ColumnTypes["ColKey3"].WidthDigits =
                     m_Condition.TorihikisakiWidthDigits
                         + m_Condition.SysInfo.TokuisakiKeta + 2; // "/"+"他" は2桁分
             }
-            else if ( (int)m_Condition.Key3 == (int)KomokuID.Shiiresaki )
+            else if ( (int)m_Condition.Key3 == (int)KomokuID.ShiresakiCode )
             {
                 // ★仕入先名桁数
                 editor.ColumnTypes["ColKey3"].WidthDigits =
@@ -84,7 +84,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                 //Key3列を３つの場合
                 if ( m_Condition.Key1ContainsLotKey == false
                      && m_Condition.Key2ContainsLotKey == false
-                     && m_Condition.Key1 != KomokuID.SyohinCode && m_Condition.Key2 != KomokuID.SyohinCode )
+                     && m_Condition.Key1 != KomokuID.SyohinMei && m_Condition.Key2 != KomokuID.SyohinMei )
                 {
                     // 品目列を３つの場合
                     editor.ColumnTypes["ColKey3"].WidthDigits
@@ -102,7 +102,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                 //Key3列を３つの場合
                 if ( m_Condition.Key1ContainsLotKey == false
                      && m_Condition.Key2ContainsLotKey == false
-                     && m_Condition.Key1 != KomokuID.SyohinCode && m_Condition.Key2 != KomokuID.SyohinCode )
+                     && m_Condition.Key1 != KomokuID.SyohinMei && m_Condition.Key2 != KomokuID.SyohinMei )
                 {
                     // 品目コード項目を３つの場合
                     int syohinCdWidth = 8;
@@ -231,7 +231,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
         {
             // The row type is switched only for tabular output keyed by product code; otherwise
             // the base class defaults are kept.
-            if ( m_Condition.Key3 == KomokuID.SyohinCode && this.m_OutputCondition.OtherOutputCondition.IsTabular == true )
+            if ( m_Condition.Key3 == KomokuID.SyohinMei && this.m_OutputCondition.OtherOutputCondition.IsTabular == true )
             {
                 //[T00071]「(note7)商品コード順で、品名２が印字対象に該当し、且つ規格名or色名orサイズ名が存在する場合」を満たすとき
                 if ( this.m_Condition.IsSyohinMei2 == true

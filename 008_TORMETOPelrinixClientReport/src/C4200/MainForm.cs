@@ -1013,7 +1013,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						//管理なしの表示制御
 						string TabSpace = string.Empty;
 
-						if (this.ReportController.CurrentCondition.Key3 == KomokuID.Shohin)
+						if (this.ReportController.CurrentCondition.Key3 == KomokuID.SyohinMei)
 						{
 							// With codes shown, the label is pushed right past the code width plus
 							// 2 so it lines up with names that follow a code. Example: SyohinKeta
@@ -1029,11 +1029,11 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 								args.NewValue = "管  理  外";
 							}
 						}
-						else if (this.ReportController.CurrentCondition.Key3 == KomokuID.Tokuisaki)
+						else if (this.ReportController.CurrentCondition.Key3 == KomokuID.TorihikisakiCode)
 						{
 							args.NewValue = TabSpace.PadLeft(this.ReportController.SysInfo.TokuisakiKeta + 2) + "管  理  外";
 						}
-						else if (this.ReportController.CurrentCondition.Key3 == KomokuID.Siiresaki)
+						else if (this.ReportController.CurrentCondition.Key3 == KomokuID.ShiresakiCode)
 						{
 							args.NewValue = TabSpace.PadLeft(this.ReportController.SysInfo.ShireKeta + 2) + "管  理  外";
 						}
@@ -1046,13 +1046,13 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 					// department digit setting. A lot-type Key2 gets the lot caption only when
 					// Key1 is neither a lot key nor products.
 					case BEC4200.DataKubunType.BumonKey3:
-						if ((int)this.ReportController.CurrentCondition.Key2 == (int)KomokuID.Bumon)
+						if ((int)this.ReportController.CurrentCondition.Key2 == (int)KomokuID.BumonGroup1Code)
 						{
 							//第２キーが部門だったら、検索条件の部門桁数を用いて件数表示を取る
 							args.NewValue = "■" + KomokuEdit.EditFormBumonGroupCode(this.ReportController.SysInfo.BumonKeta, entity.Key2Code, entity.Key2Mei1);
 						}
 						else if (this.ReportController.CurrentCondition.Key1ContainsLotKey == false
-							&& this.ReportController.CurrentCondition.Key1 != KomokuID.Shohin
+							&& this.ReportController.CurrentCondition.Key1 != KomokuID.SyohinMei
 							&& this.ReportController.CurrentCondition.Key2ContainsLotKey == true)
 						{
 							args.NewValue = "■" + KomokuEdit.EditLotCaption(this.ReportController.CurrentCondition.Key2, this.ReportController.SysInfo, entity.Key2Code, entity.Key2Mei1);
@@ -1085,7 +1085,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						if (this.ReportController.CurrentCondition.InjiSuryo && this.ReportController.CurrentCondition.IsSuryo && this.ReportController.CurrentCondition.IsKingaku
 							&& entity.GyoKubun == BEC4200.GyoKubunType.KingakuDisplay)
 						{
-							if (this.ReportController.CurrentCondition.Key3 == KomokuID.Shohin)
+							if (this.ReportController.CurrentCondition.Key3 == KomokuID.SyohinMei)
 							{
 								if (this.ReportController.CurrentCondition.IsSyohinMei2)
 								{
@@ -1128,7 +1128,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 						}
 
 						//管理ありの品目の表示
-						if (this.ReportController.CurrentCondition.Key3 == KomokuID.Shohin)
+						if (this.ReportController.CurrentCondition.Key3 == KomokuID.SyohinMei)
 						{
 							if (this.ReportController.CurrentCondition.IsScd)
 							{
@@ -1145,8 +1145,8 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 							// nor Key2 is a lot key or products.
 							if (this.ReportController.CurrentCondition.Key1ContainsLotKey == false
 								&& this.ReportController.CurrentCondition.Key2ContainsLotKey == false
-								&& this.ReportController.CurrentCondition.Key1 != KomokuID.Shohin
-								&& this.ReportController.CurrentCondition.Key2 != KomokuID.Shohin
+								&& this.ReportController.CurrentCondition.Key1 != KomokuID.SyohinMei
+								&& this.ReportController.CurrentCondition.Key2 != KomokuID.SyohinMei
 								&& this.ReportController.CurrentCondition.Key3ContainsLotKey == true)
 							{
 								args.NewValue = KomokuEdit.EditLotCaption(this.ReportController.CurrentCondition.Key3, this.ReportController.SysInfo, entity.Key3Code, entity.Key3Mei1);
@@ -1457,7 +1457,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 					var BumonMei1 = BumonEntity.Key1Mei1;
 					var BumonMei2 = BumonEntity.Key1Mei2;
 
-					if ((int)this.ReportController.CurrentCondition.Key1 == (int)KomokuID.Bumon)
+					if ((int)this.ReportController.CurrentCondition.Key1 == (int)KomokuID.BumonGroup1Code)
 					{	//条件が部門なら
 						// The node label is formatted like the Key2 headings: department group
 						// code, lot caption or code with name.

@@ -65,12 +65,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         row.MasterKubun = MasterOf(condition.Key3, key3.First());
                         if (Is(condition.Key3, s_Syohin))
                         {
-                            Line top = key3.First();
-                            row.SyohinCode = top.SyohinCode;
-                            row.SyohinMei2 = top.SyohinMei2;
-                            row.KikakuKataban = top.KikakuKataban;
-                            row.Color = top.Color;
-                            row.Size = top.Size;
+                            // 見積・出荷など名称２や規格を持たない伝票もあるので、持つ伝票のものを出します。
+                            row.SyohinCode = key3.Key;
+                            row.SyohinMei2 = key3.Select(l => l.SyohinMei2).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                            row.KikakuKataban = key3.Select(l => l.KikakuKataban).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                            row.Color = key3.Select(l => l.Color).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                            row.Size = key3.Select(l => l.Size).FirstOrDefault(v => !string.IsNullOrEmpty(v));
                         }
                         AddPair(rows, row);
                     }
