@@ -174,6 +174,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, bySeikyusaki ? 77 : 75);
                     l.TantosyaCode = TableGateway.FromDBString(r, 15);
                     l.BumonCode = TableGateway.FromDBString(r, 16);
+                    l.Tekiyo = TableGateway.FromDBString(r, 17);
+                    l.ProjectCode = TableGateway.FromDBString(r, 18);
+                    l.Biko = TableGateway.FromDBString(r, 72);
                     l.Suryo = r.GetDecimal(42);
                     l.Kingaku = r.GetDecimal(47);
                     l.Zeigaku = r.GetDecimal(48);
@@ -191,6 +194,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.ShiresakiMei2 = TableGateway.FromDBString(r, 79);
                     l.TantosyaCode = TableGateway.FromDBString(r, 19);
                     l.BumonCode = TableGateway.FromDBString(r, 20);
+                    l.Tekiyo = TableGateway.FromDBString(r, 21);
+                    l.ProjectCode = TableGateway.FromDBString(r, 22);
+                    l.Biko = TableGateway.FromDBString(r, 73);
                     l.Suryo = r.GetDecimal(56);
                     l.Kingaku = r.GetDecimal(61);
                     l.Zeigaku = r.GetDecimal(62);
@@ -234,6 +240,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 28);
                     l.BumonCode = TableGateway.FromDBString(r, 5);
                     l.TantosyaCode = TableGateway.FromDBString(r, 6);
+                    l.ProjectCode = TableGateway.FromDBString(r, 8);
+                    l.ProjectMei = TableGateway.FromDBString(r, 29);
+                    l.Biko = TableGateway.FromDBString(r, 26);
                     l.Suryo = r.GetDecimal(19);
                     l.Kingaku = r.GetDecimal(24);
                     lines.Add(l);
@@ -295,6 +304,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ShiresakiMei2 = TableGateway.FromDBString(r, 9),
                         BumonCode = TableGateway.FromDBString(r, 10),
                         TantosyaCode = TableGateway.FromDBString(r, 12),
+                        Tekiyo = TableGateway.FromDBString(r, 7),
                         Kingaku = r.GetDecimal(5),
                     });
                 }
@@ -359,6 +369,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
             if (Is(id, s_Tanto))
             {
                 return new[] { l.TantosyaCode, null, null };
+            }
+            if (id == KomokuID.ProjectMei)
+            {
+                return new[] { l.ProjectCode, l.ProjectMei, null };
+            }
+            if (id == KomokuID.TekiyoMei)
+            {
+                return new[] { l.Tekiyo, null, null };
+            }
+            if (id == KomokuID.Biko)
+            {
+                return new[] { l.Biko, null, null };
             }
             if (id == KomokuID.Hizuke)
             {
@@ -473,6 +495,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public string ShiresakiMei2;
             public string BumonCode;
             public string TantosyaCode;
+            public string ProjectCode;
+            public string ProjectMei;
+            public string Tekiyo;
+            public string Biko;
             public MasterType MasterKubun;
             public string SyohinCode;
             public string SyohinMei;
