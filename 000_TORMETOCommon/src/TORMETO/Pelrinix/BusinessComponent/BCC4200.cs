@@ -72,6 +72,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             row.Color = key3.Select(l => l.Color).FirstOrDefault(v => !string.IsNullOrEmpty(v));
                             row.Size = key3.Select(l => l.Size).FirstOrDefault(v => !string.IsNullOrEmpty(v));
                         }
+                        if (!kanrigai && condition.Key3ContainsLotKey)
+                        {
+                            row.LotLimit = new IntDate(key3.First().LotLimit);
+                        }
                         AddPair(rows, row);
                     }
                     if (hasKey2)
@@ -147,6 +151,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 32);
                     l.BumonCode = TableGateway.FromDBString(r, 7);
                     l.TantosyaCode = TableGateway.FromDBString(r, 8);
+                    l.LotNo = TableGateway.FromDBString(r, 16);
+                    l.LotLimit = TableGateway.FromDBInt(r, 17);
                     l.Suryo = r.GetDecimal(18);
                     l.Kingaku = r.GetDecimal(21);
                     l.Zeigaku = r.GetDecimal(22);
@@ -177,6 +183,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.Tekiyo = TableGateway.FromDBString(r, 17);
                     l.ProjectCode = TableGateway.FromDBString(r, 18);
                     l.Biko = TableGateway.FromDBString(r, 72);
+                    l.LotNo = TableGateway.FromDBString(r, 38);
+                    l.LotLimit = TableGateway.FromDBInt(r, 39);
                     l.Suryo = r.GetDecimal(42);
                     l.Kingaku = r.GetDecimal(47);
                     l.Zeigaku = r.GetDecimal(48);
@@ -197,6 +205,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.Tekiyo = TableGateway.FromDBString(r, 21);
                     l.ProjectCode = TableGateway.FromDBString(r, 22);
                     l.Biko = TableGateway.FromDBString(r, 73);
+                    l.LotNo = TableGateway.FromDBString(r, 52);
+                    l.LotLimit = TableGateway.FromDBInt(r, 53);
                     l.Suryo = r.GetDecimal(56);
                     l.Kingaku = r.GetDecimal(61);
                     l.Zeigaku = r.GetDecimal(62);
@@ -243,6 +253,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.ProjectCode = TableGateway.FromDBString(r, 8);
                     l.ProjectMei = TableGateway.FromDBString(r, 29);
                     l.Biko = TableGateway.FromDBString(r, 26);
+                    l.LotNo = TableGateway.FromDBString(r, 15);
+                    l.LotLimit = TableGateway.FromDBInt(r, 16);
                     l.Suryo = r.GetDecimal(19);
                     l.Kingaku = r.GetDecimal(24);
                     lines.Add(l);
@@ -382,6 +394,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return new[] { l.Biko, null, null };
             }
+            if (id == KomokuID.LotNoLotCode || id == KomokuID.LOT_NO)
+            {
+                return new[] { l.LotNo, null, null };
+            }
+            if (id == KomokuID.LotNoLotYukoKigenCode || id == KomokuID.LOT_YUKOKIGEN)
+            {
+                return new[] { l.LotLimit == 0 ? null : l.LotLimit.ToString(), null, null };
+            }
             if (id == KomokuID.Hizuke)
             {
                 return new[] { l.Date == 0 ? null : l.Date.ToString(), null, null };
@@ -499,6 +519,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public string ProjectMei;
             public string Tekiyo;
             public string Biko;
+            public string LotNo;
+            public int LotLimit;
             public MasterType MasterKubun;
             public string SyohinCode;
             public string SyohinMei;

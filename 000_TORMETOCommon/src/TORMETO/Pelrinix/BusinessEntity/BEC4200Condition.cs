@@ -155,9 +155,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             return (BEC4200Condition)base.Clone();
         }
 
+        /// <summary>ロット番号・ロット有効期限の項目なら true（キーの一覧での名前と、別の版の名前）</summary>
         private static bool IsLotKey(KomokuID key)
         {
-            return key == KomokuID.LOT_NO || key == KomokuID.LOT_YUKOKIGEN;
+            return key == KomokuID.LotNoLotCode || key == KomokuID.LotNoLotYukoKigenCode || key == KomokuID.LOT_NO || key == KomokuID.LOT_YUKOKIGEN;
         }
     }
 }
