@@ -40,6 +40,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ReadNyukin(lines, from, to);
             ReadShiharai(lines, from, to, condition);
             FillNames(lines);
+            if (condition.Key3ContainsLotKey)
+            {
+                // ロットの列はロットを持つ明細だけの集計です（ロットの管理外の行はありません）。
+                lines = lines.Where(l => !string.IsNullOrEmpty(KeyOf(condition.Key3, l)[0])).ToList();
+            }
 
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;
