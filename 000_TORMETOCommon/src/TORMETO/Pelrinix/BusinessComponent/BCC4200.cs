@@ -123,14 +123,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return from <= date && date <= to;
         }
 
-        /// <summary>見積の明細（確定日、なければ見積日が期間内のもの）を読みます。</summary>
+        /// <summary>見積の明細（決定日、なければ見積日が期間内のもの）を読みます。日付は見出しの決定日（なければ見積日）です。</summary>
         private static void ReadMitsumori(List<Line> lines, int from, int to)
         {
-            using (IDataReader r = new PelrinixMitsumoriGateway().SelectMeisai(from, to))
+            PelrinixMitsumoriGateway gateway = new PelrinixMitsumoriGateway();
+            Dictionary<int, int> dates = new Dictionary<int, int>();
+            using (IDataReader r = gateway.SelectMitsumori(0, MaxDate, 0, 0, null, null, new List<short> { 0, 1, 2 }))
+            {
+                while (r.Read())
+                {
+                    int keteibi = TableGateway.FromDBInt(r, 4);
+                    dates[r.GetInt32(0)] = keteibi != 0 ? keteibi : r.GetInt32(1);
+                }
+            }
+            using (IDataReader r = gateway.SelectMeisai(from, to))
             {
                 while (r.Read())
                 {
                     Line l = Syohin(new Line(Kind.Mitsumori), r, 5, 6, 7, 8, 9, 10, 11, 13);
+                    int date;
+                    l.Date = dates.TryGetValue(r.GetInt32(0), out date) ? date : 0;
                     l.TokuisakiCode = TableGateway.FromDBString(r, 2);
                     l.TokuisakiMei1 = TableGateway.FromDBString(r, 3);
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 4);
