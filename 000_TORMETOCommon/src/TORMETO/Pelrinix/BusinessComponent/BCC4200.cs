@@ -357,21 +357,28 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return l;
         }
 
-        /// <summary>名称を持たない伝票（入金）に、同じ得意先のほかの伝票の名称を付けます。</summary>
+        /// <summary>名称を持たない伝票（入金）に、得意先の名称を付けます。</summary>
         private static void FillNames(List<Line> lines)
         {
-            Dictionary<string, Line> named = new Dictionary<string, Line>();
-            foreach (Line l in lines.Where(l => l.TokuisakiCode != null && l.TokuisakiMei1 != null))
+            if (!lines.Any(l => l.TokuisakiCode != null && l.TokuisakiMei1 == null))
             {
-                named[l.TokuisakiCode] = l;
+                return;
+            }
+            Dictionary<string, string[]> names = new Dictionary<string, string[]>();
+            using (IDataReader r = new PelrinixTokuisakiGateway().SelectKaisyu())
+            {
+                while (r.Read())
+                {
+                    names[TableGateway.FromDBString(r, 0)] = new[] { TableGateway.FromDBString(r, 1), TableGateway.FromDBString(r, 2) };
+                }
             }
             foreach (Line l in lines.Where(l => l.TokuisakiCode != null && l.TokuisakiMei1 == null))
             {
-                Line source;
-                if (named.TryGetValue(l.TokuisakiCode, out source))
+                string[] name;
+                if (names.TryGetValue(l.TokuisakiCode, out name))
                 {
-                    l.TokuisakiMei1 = source.TokuisakiMei1;
-                    l.TokuisakiMei2 = source.TokuisakiMei2;
+                    l.TokuisakiMei1 = name[0];
+                    l.TokuisakiMei2 = name[1];
                 }
             }
         }
