@@ -156,6 +156,18 @@ namespace TORMETO.UITools
             m_Thread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
             m_Thread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
             m_Thread.Start();
+            // 終わりは画面のスレッドで見ます（別スレッドからの BeginInvoke は、ハンドルを作り直している間だと届きません）
+            var finishTimer = new System.Windows.Forms.Timer { Interval = 50 };
+            finishTimer.Tick += (s, args) =>
+            {
+                if (!m_Thread.IsAlive)
+                {
+                    finishTimer.Stop();
+                    finishTimer.Dispose();
+                    Finish();
+                }
+            };
+            finishTimer.Start();
         }
 
         private void Run()
@@ -167,13 +179,6 @@ namespace TORMETO.UITools
             catch (Exception ex)
             {
                 Exception = ex;
-            }
-            try
-            {
-                BeginInvoke((MethodInvoker)Finish);
-            }
-            catch (InvalidOperationException)
-            {
             }
         }
 
