@@ -107,6 +107,10 @@ namespace TORMETO.Acc.Journal.Tests
 
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);
+                    condition.IsGokei = true;
+                    condition.SyohinMeiDisplayDigits = condition.SyohinMeiWidthDigits = 20;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("1,300", PdfText.Read(pdf));
                     form.Close();
                 });
         }

@@ -111,6 +111,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 					break;
 
 				case BEH2500.DataKubunType.MitsumoriDenpyoDetail:
+				case BEH2500.DataKubunType.MitsumoriDataDetail:
 					// 伝票明細
 					if (context.OutputType == OutputType.Excel)
 					{
@@ -186,6 +187,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 					break;
 
 				case BEH2500.DataKubunType.Key1CodeAllOverview2:
+				case BEH2500.DataKubunType.KikanSyukei:
                 case BEH2500.DataKubunType.Key1CodeAllOverviewLastRow2:
 					// When the compared row is one of the period-total closing rows, this row
 					// drops its title.

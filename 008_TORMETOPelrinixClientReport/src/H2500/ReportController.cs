@@ -1246,6 +1246,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 							}
 							break;
 						case BEH2500.DataKubunType.Key2UchiMitsumoriGokei:
+						case BEH2500.DataKubunType.MitsumoriDenpyoGokei:
 							if (condition.IsGokei)
 							{
 								if (denkeiCondition.IsDefault)
@@ -1322,6 +1323,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 							break;
 						// 合計
 						case BEH2500.DataKubunType.TotalGokei:
+						case BEH2500.DataKubunType.KikanSyukei:
 							if (condition.IsGokei)
 							{
 								outputTarget.Add(convert);
