@@ -109,6 +109,7 @@ namespace TORMETO.Acc.Journal.Tests
                             Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
                             Assert.True(result.Target.ExistData);
                             Assert.True(new FileInfo(pdf).Length > 0);
+                            Assert.Contains("合　　計\n12,300", PdfText.Read(pdf));
                             form.Close();
                         }
                     }
@@ -145,6 +146,7 @@ namespace TORMETO.Acc.Journal.Tests
                             Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
                             Assert.True(result.Target.ExistData);
                             Assert.True(new FileInfo(pdf).Length > 0);
+                            Assert.Contains("【期間合計】\n1,700\n5,300\n5,000\n2,000", PdfText.Read(pdf));
                             form.Close();
                         }
                     }
@@ -190,6 +192,7 @@ namespace TORMETO.Acc.Journal.Tests
                             Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
                             Assert.True(result.Target.ExistData);
                             Assert.True(new FileInfo(pdf).Length > 0);
+                            Assert.Contains("【期間合計】\n30\n9\n21", PdfText.Read(pdf));
                             form.Close();
                         }
                     }

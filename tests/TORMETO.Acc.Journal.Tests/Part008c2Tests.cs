@@ -164,6 +164,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("M1 M2", string.Join(" ", rows.Target.Where(r => r.DataKubun == BES2500.DataKubunType.見出し).Select(r => r.Key2Code)));
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("【期間合計】\n15\n35\n1,400", PdfText.Read(pdf));
 
                     // grouped by warehouse, the screen lists the warehouses in its tree
                     controller.CurrentCondition.Key1 = KomokuID.SokoKomoku;
@@ -205,6 +206,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(2, CPS3300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Count);
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("【期間合計】\n15\n2,000\n4\n11\n1,600", PdfText.Read(pdf));
                     form.Close();
                 });
         }

@@ -111,6 +111,7 @@ namespace TORMETO.Acc.Journal.Tests
                         .Where(r => r.DataKubun == BES6500.DataKubunType.Detail).Select(r => r.Shiharaigaku));
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("【合　　計】\n3,000", PdfText.Read(pdf));
                     form.Close();
                 });
         }
@@ -144,6 +145,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(NSKamokuType.Maebarai, rows[5].Kamoku);
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("税抜合計\n1,800", PdfText.Read(pdf));
                     form.Close();
                 });
         }
