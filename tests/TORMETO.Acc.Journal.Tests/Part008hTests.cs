@@ -172,6 +172,10 @@ namespace TORMETO.Acc.Journal.Tests
                     // on the screen
                     ((PelrinixReportViewFormBase)form).ReportController.DisplayView();
                     Assert.Equal(4, ((TORMETO.Pelrinix.Client.Report.SA300.ViewDocument)((PelrinixReportViewFormBase)form).ViewDocument).ReportResult.Count);
+                    string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sa300_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    Part008aTests.AssertPdf(((PelrinixReportControllerBase<BESA300Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
+                    Assert.Contains("【期間合計】\n10\n5", PdfText.Read(pdf));
+                    System.IO.File.Delete(pdf);
                     form.Close();
                 });
         }

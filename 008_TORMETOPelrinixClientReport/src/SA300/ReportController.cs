@@ -361,6 +361,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
             {
                 BESA300Condition condition = new BESA300Condition();
                 condition.Initialize(amcCollection[i]);
+                // 帳票・レイアウトエディターが読むシステム情報
+                condition.SysInfo = base.SysInfo;
 
                 // １番目の条件を選択する
                 if (i == 0)
