@@ -110,7 +110,7 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.IsGokei = true;
                     condition.SyohinMeiDisplayDigits = condition.SyohinMeiWidthDigits = 20;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
-                    Assert.Contains("1,300", PdfText.Read(pdf));
+                    Assert.Contains("【期間合計】\n6\n1,300", PdfText.Read(pdf));
                     form.Close();
                 });
         }
