@@ -27,5 +27,9 @@ namespace TORMETO.Acc.BusinessEntity
         Normal = Ordinary,
         Current = Checking,
         Others = Other,
+        // S6700 の名前（別名・別の版の値）
+        AccountKind_Ordinary = Ordinary,
+        AccountKind_Checking = Checking,
+        AccountKind_Other = Other,
     }
 }

@@ -27,5 +27,19 @@ namespace TORMETO.BaseFramework
         /// <summary>データ（全銀協の請求データなど）を作る（出力先の３つ目の項目）</summary>
         [EnumFieldText("データ")]
         Data = 2,
+        // S6700 の名前（別名・別の版の値）。振込一覧表の条件画面は表示・ファイル（印刷）・振込データ作成の３つです。
+        /// <summary>画面に表示する（出力先の１つ目の項目）</summary>
+        Display = OutputEnable,
+        /// <summary>ファイル（印刷・PDF）に出力する（出力先の２つ目の項目）</summary>
+        File = Print,
+        /// <summary>振込データを作る（出力先の３つ目の項目）</summary>
+        ATJournalization = Data,
+        /// <summary>帳票（一覧表）を印刷する</summary>
+        Report = Print,
+        /// <summary>帳票のほか（振込依頼書など）を印刷する</summary>
+        Others = Print,
+        /// <summary>金額照会書（振込金額の照会書）を印刷する</summary>
+        [EnumFieldText("金額照会書")]
+        KingakuSyoukaisyo = 13100,
     }
 }

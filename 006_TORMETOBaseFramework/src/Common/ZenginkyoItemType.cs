@@ -10,5 +10,18 @@ namespace TORMETO.BaseFramework
 
         /// <summary>登録された項目（英小文字は直さず、使えない文字のままにします）</summary>
         Input,
+
+        // S6700 の名前（別名・別の版の値）
+        /// <summary>数字の項目（Normal と同じ）</summary>
+        Numeric = Normal,
+
+        /// <summary>英数字の項目（Normal と同じ）</summary>
+        Alphabet = Normal,
+
+        /// <summary>カナの項目（Normal と同じ）</summary>
+        Katakana = Normal,
+
+        /// <summary>名前などカナ・記号の混ざる項目（Normal と同じ）</summary>
+        DangerousKana = Normal,
     }
 }

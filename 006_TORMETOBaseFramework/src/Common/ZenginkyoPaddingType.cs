@@ -16,5 +16,12 @@ namespace TORMETO.BaseFramework
 
         /// <summary>右を空白で埋めます（Space と同じ）</summary>
         Blank = Space,
+
+        // S6700 の名前（別名・別の版の値）
+        /// <summary>左を 0 で埋めます（Zero と同じ）</summary>
+        LeftZero = Zero,
+
+        /// <summary>右を空白で埋めます（Space と同じ）</summary>
+        RightSpace = Space,
     }
 }

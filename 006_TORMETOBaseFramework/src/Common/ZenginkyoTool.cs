@@ -25,7 +25,7 @@ namespace TORMETO.BaseFramework
         /// <param name="length">桁数</param>
         /// <param name="itemType">項目の種類</param>
         /// <param name="paddingType">埋め方</param>
-        public static string ToZenginkyoChar(string value, int length, ZenginkyoItemType itemType, ZenginkyoPaddingType paddingType)
+        public static string ToZenginkyoChar(this string value, int length, ZenginkyoItemType itemType, ZenginkyoPaddingType paddingType)
         {
             string text = (value ?? string.Empty).ToHankakuKana();
             var builder = new StringBuilder(text.Length);
@@ -79,7 +79,7 @@ namespace TORMETO.BaseFramework
         /// 口座番号を全銀協の口座番号（数字だけを取り出し、左を 0 で埋めた７桁。長ければ右の７桁）にします。
         /// </summary>
         /// <param name="accountNumber">口座番号（null は空）</param>
-        public static string ToAccountNumberChar(string accountNumber)
+        public static string ToAccountNumberChar(this string accountNumber)
         {
             var digits = new StringBuilder();
             foreach (char c in (accountNumber ?? string.Empty).ToHankakuKana() ?? string.Empty)

@@ -15,7 +15,7 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.Pelrinix.UIParts.CheckBox;
-using TORMETO.Pelrinix.BusinessEntity.BES6700;
+using static TORMETO.Pelrinix.BusinessEntity.BES6700;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700

@@ -10,6 +10,7 @@ using TORMETO.Controls;
 
 using TORMETO.ClientProxy;
 using TORMETO.BaseFramework;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 
 using TORMETO.Pelrinix.Common;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TORMETO.BaseFramework;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700

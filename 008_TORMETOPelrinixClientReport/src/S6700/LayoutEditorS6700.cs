@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
     /// <summary>
     /// S6700：振込依頼書　列組エディタ
     /// </summary>
-    internal class LayoutEditorS6700 : LayoutEditor
+    internal class LayoutEditorS6700 : PelrinixReportLayoutEditor
     {
         /// <summary>
         /// 抽出条件エンティティ

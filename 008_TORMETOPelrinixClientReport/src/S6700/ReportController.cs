@@ -6,6 +6,7 @@ using System.Collections;
 using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
 using TORMETO.Pelrinix.ClTools;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.BaseFramework;
@@ -16,20 +17,11 @@ using TORMETO.UITools;
 using System.IO;
 using System.Xml.XPath;
 using TORMETO.BusinessEntity;
-using TORMETO.Pelrinix.Common.Framework;
 using TORMETO.Pelrinix.ClientProxy;
-using TORMETO.Pelrinix.UIParts.Common;
 using System.ComponentModel;
-using TORMETO.Pelrinix.CL.Tools;
 using TORMETO.Pelrinix.UIParts.Dialogs;
-using TORMETO.Pelrinix.ClientProxy.ExcelWriter.SheetWriter;
-using TORMETO.Pelrinix.ClientProxy.ExcelWriter.SheetReader;
-using TORMETO.Pelrinix.ClientProxy.ExcelWriter;
-using TORMETO.Pelrinix.Common.Libraries;
 using TORMETO.Pelrinix.Client.Report.S6700;
 using TORMETO.EDocIntegration;
-using TORMETO.Pelrinix.ClientProxy.ExcelWriter.FormulaReader;
-using TORMETO.Pelrinix.CL.ExcelLib;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700
 {

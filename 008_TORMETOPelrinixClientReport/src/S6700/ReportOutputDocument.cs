@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.BES6700;
+using static TORMETO.Pelrinix.BusinessEntity.BES6700;
 using TORMETO.BaseFramework;
 
 

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using TORMETO.ApplicationIntegration;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
-using TORMETO.InsideSystem.Liaison.EDocIntegration.ApplicationInfo;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES6700;
+using static TORMETO.Pelrinix.BusinessEntity.BES6700;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;
-using TORMETO.Platform;
-using TORMETO.SystemResourceList.Resources.Pelrinix;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700
 {

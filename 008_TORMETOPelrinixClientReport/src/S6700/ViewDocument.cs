@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.BES6700;
+using static TORMETO.Pelrinix.BusinessEntity.BES6700;
 using TORMETO.Controls;
 using TORMETO.BaseFramework;
-using TORMETO.Platform;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700

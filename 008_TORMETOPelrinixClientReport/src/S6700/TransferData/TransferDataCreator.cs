@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using TORMETO.EBTool;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML;
 

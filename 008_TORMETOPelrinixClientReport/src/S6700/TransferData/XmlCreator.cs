@@ -6,6 +6,7 @@ using System.Text;
 
 using TORMETO.EBTool;
 using TORMETO.EBTool.Agent;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML;
 

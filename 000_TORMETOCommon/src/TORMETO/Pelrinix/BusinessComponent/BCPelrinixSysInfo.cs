@@ -142,6 +142,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.DensaiNetUserNo = TableGateway.FromDBString(reader, 2);
                 }
             }
+            using (IDataReader reader = new PelrinixSysInfoHojinGateway().Select())
+            {
+                if (reader.Read())
+                {
+                    sysInfo.HojinBango = TableGateway.FromDBString(reader, 0).TrimEnd();
+                }
+            }
             result.Target = sysInfo;
             return result;
         }

@@ -2,6 +2,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML
 {
     using TORMETO.BaseFramework;
     using TORMETO.EBTool;
+    using TORMETO.Acc.BusinessEntity;
     using TORMETO.Pelrinix.BusinessEntity;
     using System;
     using System.Collections.Generic;
