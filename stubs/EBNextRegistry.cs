@@ -2,6 +2,8 @@
 // (入出金明細・振込入金通知) from the banks and drops it in its receive (連携) folder. That software is not
 // installed here; the stand-in takes the receive folder from the environment variable
 // TORMETO_EBNEXT_RECEIVE (a folder on this machine). Without it, EBNext2DX counts as not installed.
+// Its send (連携共有) folder, where S6700 drops the transfer data for the software to send, is taken from
+// TORMETO_EBNEXT_SEND.
 using System;
 
 namespace TORMETO.EBTool
@@ -22,6 +24,15 @@ namespace TORMETO.EBTool
         public string GetReceivePath()
         {
             return Environment.GetEnvironmentVariable(ReceivePathVariable) ?? string.Empty;
+        }
+
+        /// <summary>送信データ（総合振込データ）を置く連携共有フォルダを示す環境変数の名前</summary>
+        public const string SendPathVariable = "TORMETO_EBNEXT_SEND";
+
+        /// <summary>送信データを置く連携共有フォルダ（設定がなければ空文字列）</summary>
+        public string GetSendPath()
+        {
+            return Environment.GetEnvironmentVariable(SendPathVariable) ?? string.Empty;
         }
     }
 }

@@ -18,7 +18,11 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>なし</summary>
         [EnumFieldText("なし")]
-        None
+        None,
+
+        // S6700 の名前（別名・別の版の値）
+        /// <summary>EOF付（改行なし）</summary>
+        NoneEOF = EOF,
 
     }
 

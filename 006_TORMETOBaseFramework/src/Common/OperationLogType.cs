@@ -83,5 +83,8 @@ namespace TORMETO.BaseFramework
         // S6800 の名前（別名・別の版の値）
         /// <summary>発生記録請求データの作成（書き出し）</summary>
         S6800_DemandData_Create = ImportExport,
+        // S6700 の名前（別名・別の版の値）：総合振込データの作成、EB ソフトへの出力
+        PrintCreate = ImportExport,
+        Export = ImportExport,
     }
 }

@@ -71,5 +71,8 @@ namespace TORMETO.BaseFramework
         PDF = PdfFile,
         // S6800 の名前（別名・別の版の値）
         Printing = Printer,
+        // S6700 の名前（別名・別の版の値）
+        Paper = Printer,
+        PdfWrite = PdfFile,
     }
 }

@@ -97,6 +97,8 @@ namespace TORMETO.BaseFramework
         // S4A00 の名前（別名・別の版の値）：CSV の出力、しおり付きの帳票（PDF）
         ButtonSetCsvType = Csv,
         Report = Pdf,
+        // S6700 の名前（別名・別の版の値）
+        PdfWrite = Pdf,
     }
 
 }

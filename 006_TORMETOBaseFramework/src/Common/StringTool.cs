@@ -148,7 +148,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>全角を2、半角を1と数えた長さ length ごとに文字列を分けます。null・空は空の配列です。</summary>
-        public static string[] SplitByLength(string text, int length)
+        public static string[] SplitByLength(this string text, int length)
         {
             var list = new List<string>();
             if (string.IsNullOrEmpty(text) || length <= 0)

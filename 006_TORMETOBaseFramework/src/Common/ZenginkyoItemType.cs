@@ -23,5 +23,11 @@ namespace TORMETO.BaseFramework
 
         /// <summary>名前などカナ・記号の混ざる項目（Normal と同じ）</summary>
         DangerousKana = Normal,
+
+        /// <summary>レコードに書く項目（Normal と同じ）</summary>
+        All = Normal,
+
+        /// <summary>登録された項目（Input と同じ）</summary>
+        KanaKanji = Input,
     }
 }

@@ -23,5 +23,14 @@ namespace TORMETO.BaseFramework
 
         /// <summary>右を空白で埋めます（Space と同じ）</summary>
         RightSpace = Space,
+
+        /// <summary>右を空白で埋めます（Space と同じ）</summary>
+        Right = Space,
+
+        /// <summary>左を 0 で埋めます（Zero と同じ）</summary>
+        Left = Zero,
+
+        /// <summary>右を空白で埋めます（Space と同じ）</summary>
+        Replace = Space,
     }
 }

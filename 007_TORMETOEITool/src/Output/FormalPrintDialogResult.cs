@@ -11,5 +11,7 @@ namespace TORMETO.OutputTools
         PrintNow = 1,
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
+        // S6700 の名前（別名・別の版の値）
+        Print = PrintNow,
     }
 }

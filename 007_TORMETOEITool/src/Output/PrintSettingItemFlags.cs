@@ -15,5 +15,7 @@ namespace TORMETO.OutputTools
         出力済伝票 = 0x0002,
         /// <summary>修正履歴の付いた伝票も印刷するか</summary>
         履歴付伝票 = 0x0004,
+        // S6700 の名前（別名・別の版の値）：連続用紙の改行の種類の項目を出さない（フラグなので 2 の累乗の値です）
+        RemoveFormContinuationLineType = 0x0008,
     }
 }

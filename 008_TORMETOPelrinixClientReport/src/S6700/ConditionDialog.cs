@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 
 using System.Windows.Forms;
+using CalendarItems = TORMETO.Controls.DateItemType;
 using BES6700 = TORMETO.Pelrinix.BusinessEntity.BES6700;
 
 using TORMETO.ClientTemplates.OutputClients;
@@ -16,6 +17,7 @@ using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.Pelrinix.UIParts.CheckBox;
 using static TORMETO.Pelrinix.BusinessEntity.BES6700;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.S6700

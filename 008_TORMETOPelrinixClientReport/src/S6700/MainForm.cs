@@ -12,6 +12,7 @@ using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.UITools;
@@ -943,7 +944,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         protected override void DisplayConstraintError(object obj)
         {
             base.DisplayConstraintError(obj);
-            BusinessEntityResult<List<BES5100>> entityResult = obj as BusinessEntityResult<List<BES5100>>;
+            BusinessEntityResult<List<BES6700>> entityResult = obj as BusinessEntityResult<List<BES6700>>;
 
             if (entityResult == null)
                 return;

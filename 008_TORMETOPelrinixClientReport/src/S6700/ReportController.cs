@@ -816,7 +816,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         protected override OutputDesignLayout GetOutputDesignLayout()
         {
             OutputDesignLayout layout;
-            layout = new OutputDesignLayout();
+            layout = new LayoutEditorS6700Ouyo(this.CurrentCondition).Edit(this.CallerId, "TORMETO.Pelrinix.S6700.OutputDesign");
 
             return layout;
         }

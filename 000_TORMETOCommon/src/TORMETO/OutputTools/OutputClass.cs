@@ -123,6 +123,10 @@ namespace TORMETO.OutputTools
         Page = Header,
         // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
         Textbox = Body,
+        // S6700 の名前（別名・別の版の値）：汎用項目（ページ共通）、ページ番号などの単独の項目（見出し）、金額照会書の行の項目（明細）
+        Custom = Global,
+        SpotItem = Header,
+        KingakuSyoukaisyoRow = Body,
     }
 
 }

@@ -69,6 +69,7 @@ namespace TORMETO.UITools
             if (!e.Cancel && this.DialogResult == DialogResult.OK)
             {
                 this.RetrieveCondition();
+                e.Cancel = !this.RaiseValidatePrinter();
             }
         }
 

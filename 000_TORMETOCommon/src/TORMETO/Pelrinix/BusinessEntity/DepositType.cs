@@ -16,5 +16,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>その他</summary>
         [TORMETO.BaseFramework.EnumFieldText("その他")]
         DepositType_Other = 9,
+
+        /// <summary>普通（DepositType_Ordinary と同じ）</summary>
+        Futsu = DepositType_Ordinary,
+
+        /// <summary>当座（DepositType_Checking と同じ）</summary>
+        Toza = DepositType_Checking,
     }
 }

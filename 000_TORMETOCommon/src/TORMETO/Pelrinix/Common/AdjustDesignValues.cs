@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.Common
     /// <summary>
     /// 帳票の見栄えを詰めて並べるときの値です。
     /// </summary>
-    public static class AdjustDesignValues
+    public static partial class AdjustDesignValues
     {
         /// <summary>詰めるときの縮め率</summary>
         private const float GatherRatio = 0.75f;

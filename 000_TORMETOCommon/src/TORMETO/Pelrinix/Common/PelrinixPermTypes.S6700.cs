@@ -1,0 +1,11 @@
+namespace TORMETO.Pelrinix.Common
+{
+    public static partial class PelrinixPermTypes
+    {
+        /// <summary>帳票を出力（印刷・ファイル）する権限</summary>
+        public const string Output = "Output";
+
+        /// <summary>振込データなど、ほかのシステムに渡すファイルを作る権限</summary>
+        public const string AutoJournalization = "AutoJournalization";
+    }
+}

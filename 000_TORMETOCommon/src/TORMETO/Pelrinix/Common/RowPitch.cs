@@ -1,0 +1,14 @@
+namespace TORMETO.Pelrinix.Common
+{
+    /// <summary>
+    /// 印刷の行の送り（１インチあたりの行数）です。
+    /// </summary>
+    public enum RowPitch
+    {
+        /// <summary>6 行／インチ（標準）</summary>
+        Default = 6,
+
+        /// <summary>8 行／インチ</summary>
+        Narrow = 8,
+    }
+}

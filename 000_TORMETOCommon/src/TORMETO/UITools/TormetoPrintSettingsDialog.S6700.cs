@@ -1,0 +1,30 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.UITools
+{
+    public partial class TormetoPrintSettingsDialog
+    {
+        /// <summary>「OK」で閉じる前に、選んだプリンタ・用紙で印刷できるか調べさせます（Cancel なら閉じずに選び直させます）。</summary>
+        public event EventHandler<ValidatePrinterEventArgs> ValidatePrinter;
+
+        /// <summary>
+        /// 使うプリンタと、印刷条件の用紙の印刷できる範囲（ミリメートル）で ValidatePrinter を起こします。取り消されなければ true です。
+        /// </summary>
+        private bool RaiseValidatePrinter()
+        {
+            EventHandler<ValidatePrinterEventArgs> handler = this.ValidatePrinter;
+            if (handler == null || this.PrintCondition == null)
+            {
+                return true;
+            }
+            SizeF area = this.PrintCondition.GetOutputAreaSize(OutputType.Print);
+            float toMillimeter = TORMETO.OutputTools.OutputUtility.GetUnitRateFromGraphicUnit(GraphicsUnit.Document, TORMETO.OutputTools.OutputUtility.Unit.Millimeter);
+            var args = new ValidatePrinterEventArgs(new PrinterSettings().PrinterName, new SizeF(area.Width / toMillimeter, area.Height / toMillimeter));
+            handler(this, args);
+            return !args.Cancel;
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, S6700 (振込一覧表・振込依頼書): launched from the launcher's menu into a data area made by Part008hTests.InDataArea,
+    /// the transfers of the transfer date listed by company account, shown and printed to PDF, then the transfer data for the bank
+    /// written as Zengin fixed-length text and as ISO 20022 pain.001 XML.
+    /// </summary>
+    public class Part008S6700Tests
+    {
+        [Fact]
+        public void S6700ListsTheTransfersOfTheDayByCompanyAccountPrintsThemAndWritesTheTransferData()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
+                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
+                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator)" +
+                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0);" +
+                "UPDATE PelrinixSysInfo SET HojinBango = '1234567890123', CompanyNameKana = 'ﾃｽﾄｼｮｳｼﾞ';" +
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商店', NULL, NULL, NULL);" +
+                // S02 has no account number: its transfer is marked and cannot be sent
+                "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, '9876543210987', 0)," +
+                " ('S02', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 2, NULL, 'ﾆﾊﾞﾝｺｳｷﾞｮｳ', 8, NULL, 1)," +
+                " ('S03', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '1111111', 'ｻﾝﾊﾞﾝ', 7, NULL, 0);" +
+                // payments of 2024-04-25: S01 transfer 10000, fee deducted 440, cash 1000; S02 transfer 5000; S03 cash only; a transfer of another day and a transfer slip are left out
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (1, 2, 20240425, 'S01', 7, 0, 440, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (1, 3, 20240425, 'S01', 3, 0, 1000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (2, 1, 20240425, 'S02', 5, 0, 5000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (3, 1, 20240425, 'S03', 3, 0, 700, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (4, 1, 20240426, 'S01', 5, 0, 9, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (5, 1, 20240425, 'S01', 5, 0, 8, NULL, NULL, 0, 1, NULL, NULL, NULL, NULL);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId);
+                    var controller = (PelrinixReportControllerBase<BES6700Condition>)form.ReportController;
+                    controller.CurrentCondition.Furikomibi = new IntDate(20240425);
+
+                    // printed: the company account, one row a payee with a transfer, the account's total and the grand total
+                    var k = BES6700.DataKubunType.FurikomiMeisai;
+                    var rows = CPS6700Factory.Create().CalculateOutput(callerId, controller.CurrentCondition, true).Target;
+                    Assert.Equal(new[] { BES6700.DataKubunType.FurikomiList, k, k, BES6700.DataKubunType.MeisaiGoukei, BES6700.DataKubunType.Syukei }, rows.Select(r => r.DataKubun).ToArray());
+                    Assert.Equal("0001/本店/1234567 S01/10000/440/1000/11440/ S02/5000/0/0/5000/＊ /15000/440/1000/16440/ /15000/440/1000/16440/",
+                        rows[0].KinyukikanCode + "/" + rows[0].ShitenMei + "/" + rows[0].KozaBango + " "
+                        + string.Join(" ", rows.Skip(1).Select(r => r.ShiharaisakiCode + "/" + r.FurikomiKingaku.ToString("0") + "/" + r.SenpoFutan.ToString("0") + "/"
+                            + r.Sonota.ToString("0") + "/" + r.Gokei.ToString("0") + "/" + r.CheckMark)));
+                    Assert.Equal(2, rows[4].Kensu);
+
+                    // on the screen each transfer takes two lines under its company account's tree node
+                    controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.S6700.ViewDocument)form.ViewDocument;
+                    Assert.Equal(2, view.S6700Result.Count(r => r.DataKubun == BES6700.DataKubunType.Shitei));
+                    Assert.Equal(2, view.S6700Result.Count(r => r.DataKubun == BES6700.DataKubunType.Furikomiten));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "S6700" + System.Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+
+                    // the transfer data of the company account: S02 has no account number, so only S01 can be sent
+                    var account = new TORMETO.Acc.BusinessEntity.BEBankAccountInformation
+                    {
+                        BankAccount = new TORMETO.Acc.BusinessEntity.BEBankAccount { Code = "001", AccountNumber = "1234567", ConsignmentNumber = "12345", ConsignmentKana = "ﾃｽﾄｼｮｳｼﾞ" },
+                        BankInformation = new TORMETO.Acc.BusinessEntity.BEBankInformation { Bank = new TORMETO.Acc.BusinessEntity.BEBank { Code = "0001", Kana = "ｲﾁﾊﾞﾝ" }, BankBranch = new TORMETO.Acc.BusinessEntity.BEBankBranch { Code = "101", Kana = "ﾎﾝﾃﾝ" } },
+                    };
+                    var transfers = CPS6700Factory.Create().ReadOutput(callerId, controller.CurrentCondition, account).Target;
+                    var day = new System.DateTime(2024, 4, 25);
+                    Assert.Equal("振込先の口座番号が登録されていません。", new TORMETO.Pelrinix.Client.Report.S6700.TransferData.XmlCreator(transfers, account, day, controller.SysInfo, 15000, day).ValidateBaseEntity());
+                    var s01 = transfers.Where(t => t.ShiharaisakiCode == "S01").ToList();
+
+                    // Zengin fixed-length text: header, one data record, trailer and end, 120 characters each
+                    var records = new TORMETO.Pelrinix.Client.Report.S6700.FixedLengthTextCreator(s01, account, day, controller.SysInfo, 10000)
+                        .CreateTransferData().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    Assert.Equal(new[] { 120, 120, 120, 120 }, records.Select(r => r.Length));
+                    Assert.StartsWith("12100000012345" + "ﾃｽﾄｼﾖｳｼﾞ", records[0]);
+                    Assert.StartsWith("20005" + "ｺﾞﾊﾞﾝ          " + "200" + "ｴｷﾏｴ           " + "0000" + "1" + "7654321" + "ｲﾁﾊﾞﾝﾌﾞﾂｻﾝ                    " + "0000010000", records[1]);
+                    Assert.StartsWith("8000001000000010000", records[2]);
+
+                    // ISO 20022 pain.001: one payment block of the transfer date with S01's transfer
+                    var xml = XDocument.Parse(new TORMETO.Pelrinix.Client.Report.S6700.TransferData.XmlCreator(s01, account, day, controller.SysInfo, 10000, new System.DateTime(2024, 4, 24, 9, 30, 0)).CreateTransferData());
+                    XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+                    var pmtInf = xml.Root.Element(ns + "CstmrCdtTrfInitn").Element(ns + "PmtInf");
+                    Assert.Equal("2024-04-24T09:30:00", (string)xml.Root.Element(ns + "CstmrCdtTrfInitn").Element(ns + "GrpHdr").Element(ns + "CreDtTm"));
+                    Assert.Equal("1/10000/2024-04-25/0000012345", (string)pmtInf.Element(ns + "NbOfTxs") + "/" + (string)pmtInf.Element(ns + "CtrlSum") + "/"
+                        + (string)pmtInf.Element(ns + "ReqdExctnDt") + "/" + (string)pmtInf.Element(ns + "Dbtr").Descendants(ns + "Othr").First().Element(ns + "Id"));
+                    var tx = pmtInf.Element(ns + "CdtTrfTxInf");
+                    Assert.Equal("S01/10000/JPY/0005/7654321/7", (string)tx.Element(ns + "PmtId").Element(ns + "EndToEndId") + "/" + (string)tx.Element(ns + "Amt").Element(ns + "InstdAmt") + "/"
+                        + (string)tx.Element(ns + "Amt").Element(ns + "InstdAmt").Attribute("Ccy") + "/" + (string)tx.Element(ns + "CdtrAgt").Descendants(ns + "MmbId").Single() + "/"
+                        + (string)tx.Element(ns + "CdtrAcct").Descendants(ns + "Id").Last() + "/" + (string)tx.Element(ns + "InstrForCdtrAgt").Element(ns + "InstrInf"));
+                    Assert.Equal("ｲﾁﾊﾞﾝﾌﾞﾂｻﾝ", ((string)tx.Element(ns + "Cdtr").Element(ns + "Nm")).TrimEnd());
+                    form.Close();
+                });
+        }
+    }
+}
