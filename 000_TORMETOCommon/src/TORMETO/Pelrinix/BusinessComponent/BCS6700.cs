@@ -224,35 +224,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// </summary>
         private void ReferBankMaster(IEnumerable<BES6700> details)
         {
-            var banks = new Dictionary<string, BEBank>();
-            foreach (BES6700 detail in details.Where(d => !string.IsNullOrEmpty(d.KinyukikanCode)))
+            PayeeBankMaster.Refer(details, detail => detail.KinyukikanCode, detail => detail.MiseBango, (detail, bank, branch) =>
             {
-                BEBank bank;
-                if (!banks.TryGetValue(detail.KinyukikanCode, out bank))
-                {
-                    bank = new TORMETO.Acc.BusinessComponent.BCBank().FindBank(new BEBankCondition() { Code = detail.KinyukikanCode, CodeOperator = WhereQueryOperator.Equals })
-                        .Target.FirstOrDefault();
-                    banks.Add(detail.KinyukikanCode, bank);
-                }
-                if (bank == null)
-                {
-                    continue;
-                }
                 detail.KinyukikanMei = bank.Name;
                 detail.KinyukikanKana = bank.Kana;
-                BEBankBranch branch = new TORMETO.Acc.BusinessComponent.BCBank().FindBankBranch(new BEBankBranchCondition()
-                {
-                    BankId = bank.Id,
-                    BankIdOperator = WhereQueryOperator.Equals,
-                    Code = detail.MiseBango,
-                    CodeOperator = WhereQueryOperator.Equals,
-                }).Target.FirstOrDefault();
                 if (branch != null)
                 {
                     detail.ShitenMei = branch.Name;
                     detail.ShitenKana = branch.Kana;
                 }
-            }
+            });
         }
 
         /// <summary>振込１件（会社口座の見出しと振込の行）</summary>

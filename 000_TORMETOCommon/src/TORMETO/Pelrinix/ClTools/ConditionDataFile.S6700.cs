@@ -21,26 +21,32 @@ namespace TORMETO.Pelrinix.ClTools
             string directory = Tool.GetUserAppDataPath("Profile", Environment.SpecialFolder.ApplicationData);
             using (ProfileSettings profile = new ProfileSettings(Path.Combine(directory, "UserProfile." + ProfileStorageUnit.Program + "." + programId + ".config")))
             {
-                string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
-                if (!string.IsNullOrEmpty(data))
+                return ReadOutputCondition(profile);
+            }
+        }
+
+        /// <summary>プロファイルに保存した出力条件を読みます（なければ、または読めなければ新しい出力条件です）。</summary>
+        private static BEPelrinixOutputCondition ReadOutputCondition(ProfileSettings profile)
+        {
+            string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
+            if (!string.IsNullOrEmpty(data))
+            {
+                try
                 {
-                    try
+                    using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
                     {
-                        using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
+                        BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
+                        if (condition != null)
                         {
-                            BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
-                            if (condition != null)
-                            {
-                                return condition;
-                            }
+                            return condition;
                         }
                     }
-                    catch (FormatException)
-                    {
-                    }
-                    catch (System.Runtime.Serialization.SerializationException)
-                    {
-                    }
+                }
+                catch (FormatException)
+                {
+                }
+                catch (System.Runtime.Serialization.SerializationException)
+                {
                 }
             }
             return new BEPelrinixOutputCondition();
