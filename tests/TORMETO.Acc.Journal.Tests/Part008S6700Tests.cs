@@ -20,13 +20,16 @@ namespace TORMETO.Acc.Journal.Tests
         public void S6700ListsTheTransfersOfTheDayByCompanyAccountPrintsThemAndWritesTheTransferData()
         {
             Part008hTests.InDataArea(
-                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
-                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
-                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator)" +
-                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0);" +
+                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ'), (2, '0005', '五番銀行', 'ｺﾞﾊﾞﾝ');" +
+                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ'), (2, 2, '200', '駅前', 'ｴｷﾏｴ');" +
+                // the company account's fees to another bank: below 30000 by wire 440 and by mail 330, above 660 and 550
+                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator, FeeGroupMode," +
+                " FeeRange1, FeeRange2, FeeRange3, FeeRange4, FeeRange5, FeeRange6, FeeCable1, FeeCable2, FeeCable3, FeeCable4, FeeCable5, FeeCable6, FeeCable7, FeeCable8, FeeCable9," +
+                " FeeMail1, FeeMail2, FeeMail3, FeeMail4, FeeMail5, FeeMail6, FeeMail7, FeeMail8, FeeMail9)" +
+                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0, 0, 0, 0, 0, 0, 30000, 0, 0, 0, 0, 0, 0, 0, 440, 660, 0, 0, 0, 0, 0, 0, 0, 330, 550, 0);" +
                 "UPDATE PelrinixSysInfo SET HojinBango = '1234567890123', CompanyNameKana = 'ﾃｽﾄｼｮｳｼﾞ';" +
                 "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商店', NULL, NULL, NULL);" +
-                // S02 has no account number: its transfer is marked and cannot be sent
+                // S02 has no account number: its transfer is marked and cannot be sent; the company bears its fee (sent by mail)
                 "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, '9876543210987', 0)," +
                 " ('S02', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 2, NULL, 'ﾆﾊﾞﾝｺｳｷﾞｮｳ', 8, NULL, 1)," +
                 " ('S03', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '1111111', 'ｻﾝﾊﾞﾝ', 7, NULL, 0);" +
@@ -50,6 +53,7 @@ namespace TORMETO.Acc.Journal.Tests
                         + string.Join(" ", rows.Skip(1).Select(r => r.ShiharaisakiCode + "/" + r.FurikomiKingaku.ToString("0") + "/" + r.SenpoFutan.ToString("0") + "/"
                             + r.Sonota.ToString("0") + "/" + r.Gokei.ToString("0") + "/" + r.CheckMark)));
                     Assert.Equal(2, rows[4].Kensu);
+                    Assert.Equal("0/330/330/330", rows[1].TohoFutan.ToString("0") + "/" + rows[2].TohoFutan.ToString("0") + "/" + rows[3].TohoFutan.ToString("0") + "/" + rows[4].TohoFutan.ToString("0"));
 
                     // on the screen each transfer takes two lines under its company account's tree node
                     controller.DisplayView();

@@ -207,6 +207,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 this.ReferBankMaster(transfers.Select(transfer => transfer.Detail));
             }
+            this.SetTohoFutan(transfers.Select(transfer => transfer.Detail).Where(detail => detail.IsTohoFutan && detail.Furikomi > 0).ToList());
             foreach (var transfer in transfers)
             {
                 BES6700 detail = transfer.Detail;
@@ -234,6 +235,53 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     detail.ShitenKana = branch.Kana;
                 }
             });
+        }
+
+        /// <summary>
+        /// 手数料を当方が負担する振込の手数料を、会社口座（法人口座）の手数料の段階と送金方法（電信・文書）、振込先の銀行・支店との関係で計算します
+        /// （会計の振込依頼書と同じ BEBankTransferRequestForm.CalcFee の計算です）。会社口座または振込先の支店が銀行マスターにない振込は 0 のままです。
+        /// </summary>
+        private void SetTohoFutan(List<BES6700> details)
+        {
+            if (details.Count == 0)
+            {
+                return;
+            }
+            List<BEBankAccount> accounts = new TORMETO.Acc.BusinessComponent.BCXBankAccount().Find(new BEBankAccountCondition()).Target.Select(account => account.BankAccount).ToList();
+            List<BEBank> banks = new TORMETO.Acc.BusinessComponent.BCBank().FindBank(new BEBankCondition()).Target;
+            List<BEBankBranch> branches = new TORMETO.Acc.BusinessComponent.BCBank().FindBankBranch(new BEBankBranchCondition()).Target;
+            var masters = new List<BEBankTransfer>();
+            var forms = new Dictionary<BES6700, BEBankTransferRequestForm>();
+            foreach (BES6700 detail in details)
+            {
+                BEBankAccount account = accounts.FirstOrDefault(a => (a.Code ?? string.Empty).TrimEnd() == detail.KaisyaKozaCode);
+                BEBank bank = banks.FirstOrDefault(b => (b.Code ?? string.Empty).TrimEnd() == detail.KinyukikanCode);
+                BEBankBranch branch = bank == null ? null : branches.FirstOrDefault(br => br.BankId == bank.Id && (br.Code ?? string.Empty).TrimEnd() == detail.MiseBango);
+                if (account == null || branch == null)
+                {
+                    continue;
+                }
+                var master = new BEBankTransfer()
+                {
+                    Id = masters.Count + 1,
+                    BankAccountId = account.Id,
+                    BankBranchId = branch.Id,
+                    TransferMode = detail.SokinHoho == RemittanceType.RemittanceType_Instead ? TransferMode.Mail : TransferMode.Cable,
+                    BurdenMode = BurdenMode.Self,
+                };
+                masters.Add(master);
+                forms.Add(detail, new BEBankTransferRequestForm() { BankTransferId = master.Id, UnadjustedMoney = detail.Furikomi });
+            }
+            if (forms.Count == 0)
+            {
+                return;
+            }
+            BEBankTransferRequestForm.CalcFee(forms.Values.ToList(), masters, banks, branches, accounts, new List<BEHojo>(),
+                new TORMETO.Acc.DataAccess.DABankFeeGroup().Select(new BEBankFeeGroupCondition()));
+            foreach (var pair in forms)
+            {
+                pair.Key.TohoFutan = pair.Value.SelfPayFee ?? 0m;
+            }
         }
 
         /// <summary>振込１件（会社口座の見出しと振込の行）</summary>
