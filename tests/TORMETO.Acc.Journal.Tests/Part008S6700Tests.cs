@@ -33,9 +33,10 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, '9876543210987', 0)," +
                 " ('S02', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 2, NULL, 'ﾆﾊﾞﾝｺｳｷﾞｮｳ', 8, NULL, 1)," +
                 " ('S03', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '1111111', 'ｻﾝﾊﾞﾝ', 7, NULL, 0);" +
-                // payments of 2024-04-25: S01 transfer 10000, fee deducted 440, cash 1000; S02 transfer 5000; S03 cash only; a transfer of another day and a transfer slip are left out
+                // payments of 2024-04-25: S01 transfer 10000, fee deducted 400 (the wire fee is 440: a difference), cash 1000; S02 transfer 5000; S03 cash only;
+                // a transfer of another day and a transfer slip are left out
                 "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
-                " (1, 2, 20240425, 'S01', 7, 0, 440, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (1, 3, 20240425, 'S01', 3, 0, 1000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (1, 2, 20240425, 'S01', 7, 0, 400, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (1, 3, 20240425, 'S01', 3, 0, 1000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
                 " (2, 1, 20240425, 'S02', 5, 0, 5000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (3, 1, 20240425, 'S03', 3, 0, 700, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
                 " (4, 1, 20240426, 'S01', 5, 0, 9, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (5, 1, 20240425, 'S01', 5, 0, 8, NULL, NULL, 0, 1, NULL, NULL, NULL, NULL);",
                 (callerId, host) =>
@@ -48,11 +49,12 @@ namespace TORMETO.Acc.Journal.Tests
                     var k = BES6700.DataKubunType.FurikomiMeisai;
                     var rows = CPS6700Factory.Create().CalculateOutput(callerId, controller.CurrentCondition, true).Target;
                     Assert.Equal(new[] { BES6700.DataKubunType.FurikomiList, k, k, BES6700.DataKubunType.MeisaiGoukei, BES6700.DataKubunType.Syukei }, rows.Select(r => r.DataKubun).ToArray());
-                    Assert.Equal("0001/本店/1234567 S01/10000/440/1000/11440/ S02/5000/0/0/5000/＊ /15000/440/1000/16440/ /15000/440/1000/16440/",
+                    Assert.Equal("0001/本店/1234567 S01/10000/400/1000/11400/ S02/5000/0/0/5000/＊ /15000/400/1000/16400/ /15000/400/1000/16400/",
                         rows[0].KinyukikanCode + "/" + rows[0].ShitenMei + "/" + rows[0].KozaBango + " "
                         + string.Join(" ", rows.Skip(1).Select(r => r.ShiharaisakiCode + "/" + r.FurikomiKingaku.ToString("0") + "/" + r.SenpoFutan.ToString("0") + "/"
                             + r.Sonota.ToString("0") + "/" + r.Gokei.ToString("0") + "/" + r.CheckMark)));
                     Assert.Equal(2, rows[4].Kensu);
+                    Assert.True(rows[1].IsTesuryoSagaku);
                     Assert.Equal("0/330/330/330", rows[1].TohoFutan.ToString("0") + "/" + rows[2].TohoFutan.ToString("0") + "/" + rows[3].TohoFutan.ToString("0") + "/" + rows[4].TohoFutan.ToString("0"));
 
                     // on the screen each transfer takes two lines under its company account's tree node

@@ -207,7 +207,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 this.ReferBankMaster(transfers.Select(transfer => transfer.Detail));
             }
-            this.SetTohoFutan(transfers.Select(transfer => transfer.Detail).Where(detail => detail.IsTohoFutan && detail.Furikomi > 0).ToList());
+            this.SetFees(transfers.Select(transfer => transfer.Detail).Where(detail => detail.Furikomi > 0).ToList());
             foreach (var transfer in transfers)
             {
                 BES6700 detail = transfer.Detail;
@@ -238,10 +238,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 手数料を当方が負担する振込の手数料を、会社口座（法人口座）の手数料の段階と送金方法（電信・文書）、振込先の銀行・支店との関係で計算します
-        /// （会計の振込依頼書と同じ BEBankTransferRequestForm.CalcFee の計算です）。会社口座または振込先の支店が銀行マスターにない振込は 0 のままです。
+        /// 振込の手数料を、会社口座（法人口座）の手数料の段階と送金方法（電信・文書）、振込先の銀行・支店との関係で計算します
+        /// （会計の振込依頼書と同じ BEBankTransferRequestForm.CalcFee の計算です）。当方負担の振込は TohoFutan に、
+        /// 先方負担の振込は、支払で差し引いた手数料（SenpoFutan）が計算した手数料と違えば IsTesuryoSagaku を true にします。
+        /// 会社口座または振込先の支店が銀行マスターにない振込は計算しません。
         /// </summary>
-        private void SetTohoFutan(List<BES6700> details)
+        private void SetFees(List<BES6700> details)
         {
             if (details.Count == 0)
             {
@@ -267,10 +269,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     BankAccountId = account.Id,
                     BankBranchId = branch.Id,
                     TransferMode = detail.SokinHoho == RemittanceType.RemittanceType_Instead ? TransferMode.Mail : TransferMode.Cable,
-                    BurdenMode = BurdenMode.Self,
+                    BurdenMode = detail.IsTohoFutan ? BurdenMode.Self : BurdenMode.Partner,
                 };
                 masters.Add(master);
-                forms.Add(detail, new BEBankTransferRequestForm() { BankTransferId = master.Id, UnadjustedMoney = detail.Furikomi });
+                forms.Add(detail, new BEBankTransferRequestForm() { BankTransferId = master.Id, UnadjustedMoney = detail.IsTohoFutan ? detail.Furikomi : detail.Furikomi + detail.SenpoFutan });
             }
             if (forms.Count == 0)
             {
@@ -280,7 +282,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 new TORMETO.Acc.DataAccess.DABankFeeGroup().Select(new BEBankFeeGroupCondition()));
             foreach (var pair in forms)
             {
-                pair.Key.TohoFutan = pair.Value.SelfPayFee ?? 0m;
+                if (pair.Key.IsTohoFutan)
+                {
+                    pair.Key.TohoFutan = pair.Value.SelfPayFee ?? 0m;
+                }
+                else
+                {
+                    pair.Key.IsTesuryoSagaku = (pair.Value.PartnerPayFee ?? 0m) != pair.Key.SenpoFutan;
+                }
             }
         }
 

@@ -198,7 +198,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>支払のうち振込以外の額</summary>
         public decimal Sonota { get; set; }
 
-        /// <summary>合計が振込とその他の和にならない（手数料の差額がある）なら true</summary>
+        /// <summary>先方負担の振込で、支払で差し引いた手数料が会社口座の手数料の段階で計算した手数料と違う（手数料の差額がある）なら true</summary>
         public bool IsTesuryoSagaku { get; set; }
 
         /// <summary>件数（計の行）</summary>
