@@ -99,6 +99,9 @@ namespace TORMETO.BaseFramework
         Report = Pdf,
         // S6700 の名前（別名・別の版の値）
         PdfWrite = Pdf,
+        // SA400 の名前（別名・別の版の値）
+        /// <summary>表への書き出し（Excel）</summary>
+        toTable = Excel,
     }
 
 }

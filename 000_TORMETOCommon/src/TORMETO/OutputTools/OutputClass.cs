@@ -127,6 +127,12 @@ namespace TORMETO.OutputTools
         Custom = Global,
         SpotItem = Header,
         KingakuSyoukaisyoRow = Body,
+        // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目
+        DataItem = Body,
+        FixedItem = Header,
+        // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
+        NonOutput = Global,
+        NoxPrint = Header,
     }
 
 }
