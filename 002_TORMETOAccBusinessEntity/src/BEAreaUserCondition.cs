@@ -33,6 +33,9 @@ namespace TORMETO.Acc.BusinessEntity
             USER_NAME = UserId,
             // 004b (A160): 他の版の名前
             Seq = UserId,
+            // H6200 の名前（別名・別の版の値）：名前の順（データベースの照合順序による）
+            /// <summary>[管理領域]ユーザー名の順</summary>
+            Name = 13200,
         }
 
         /// <summary>

@@ -27,5 +27,10 @@ namespace TORMETO.BaseFramework
         /// <summary>データ（全銀協の請求データなど）を作る（出力先の３つ目の項目）</summary>
         [EnumFieldText("データ")]
         Data = 2,
+        // H6200 の名前（別名・別の版の値）：領収書発行の出力先（画面で選んでから印刷する・そのまま印刷する）
+        /// <summary>画面に出して選んでから印刷する（出力先の１つ目の項目）</summary>
+        Output = OutputEnable,
+        /// <summary>そのまま印刷する（社内帳票、出力先の２つ目の項目）</summary>
+        Company = InputEnable,
     }
 }

@@ -15,5 +15,16 @@ namespace TORMETO.OutputTools
         出力済伝票 = 0x0002,
         /// <summary>修正履歴の付いた伝票も印刷するか</summary>
         履歴付伝票 = 0x0004,
+        // H6200 の名前（別名・別の版の値）：領収書の印刷設定の項目（フラグのため、値は次のビット）
+        /// <summary>用紙の向き（縦）を選ばせるか</summary>
+        Portrait = 0x0008,
+        /// <summary>用紙の向き（横）を選ばせるか</summary>
+        Landscape = 0x0010,
+        /// <summary>用紙の大きさを選ばせるか</summary>
+        PaperSize = 0x0020,
+        /// <summary>プリンターの設定を出すか</summary>
+        PrintSetting = 0x0040,
+        /// <summary>起動時に設定画面を出すか（StartUpType の別名）</summary>
+        StartUpFormalSetting = StartUpType,
     }
 }

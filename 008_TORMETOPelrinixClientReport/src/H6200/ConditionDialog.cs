@@ -4,6 +4,8 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using TORMETO;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Pelrinix.BusinessEntity;

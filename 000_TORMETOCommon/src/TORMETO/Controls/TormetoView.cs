@@ -1344,11 +1344,11 @@ namespace TORMETO.Controls
         public bool FocusFirst()
         {
             Focus();
-            return EnterFirstCellFocus();
+            return MoveFirstCellFocus();
         }
 
         /// <summary>最初の行の最初の入力できるセルに入る</summary>
-        public bool EnterFirstCellFocus()
+        public bool MoveFirstCellFocus()
         {
             List<TormetoCell> cells = InputCells();
             for (int row = 0; row < TotalRowCount; row++)
@@ -2056,9 +2056,9 @@ namespace TORMETO.Controls
         {
             PreEnter?.Invoke(this, e);
             base.OnEnter(e);
-            if (m_InputFrame.Y < 0 && AutoInputMode)
+            if (m_InputFrame.Y < 0 && AutoInputMode && !OnEnterFirstCellFocus())
             {
-                EnterFirstCellFocus();
+                MoveFirstCellFocus();
             }
             else if (m_InputFrame.Y >= 0 && !m_Editing)
             {

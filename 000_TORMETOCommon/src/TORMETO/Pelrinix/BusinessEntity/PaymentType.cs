@@ -44,5 +44,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S5400 の名前（別名・別の版の値）：支払種別（支払予定表）
         現金 = Genkin, 小切手 = Kogite, 振込 = Furikomi, 相殺 = Sosai, 伝票債務 = Densai,
         Bill = Tegata, Setoff = Sosai, Saiken = Densai,
+        // H6200 の名前（別名・別の版の値）：入金種別（領収書発行）
+        SousaiNyukin = Sosai, DensaiNyukin = Densai,
     }
 }

@@ -72,29 +72,8 @@ namespace TORMETO.Pelrinix.ClTools
         {
             using (ProfileSettings profile = this.Open())
             {
-                string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
-                if (!string.IsNullOrEmpty(data))
-                {
-                    try
-                    {
-                        using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
-                        {
-                            BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
-                            if (condition != null)
-                            {
-                                return condition;
-                            }
-                        }
-                    }
-                    catch (FormatException)
-                    {
-                    }
-                    catch (System.Runtime.Serialization.SerializationException)
-                    {
-                    }
-                }
+                return ReadOutputCondition(profile);
             }
-            return new BEPelrinixOutputCondition();
         }
 
         /// <summary>出力条件を保存します。</summary>

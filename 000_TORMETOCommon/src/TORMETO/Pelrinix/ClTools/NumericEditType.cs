@@ -161,5 +161,7 @@ namespace TORMETO.Pelrinix.ClTools
         売上数量 = Suryo,
         売上単価 = UriageTanka,
         売上金額 = UriageKingaku,
+        // H6200 の名前（別名・別の版の値）：金額（桁区切り）
+        留保 = Kingaku,
     }
 }

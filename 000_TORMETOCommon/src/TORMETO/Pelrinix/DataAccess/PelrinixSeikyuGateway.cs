@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 請求（得意先ごとの請求締め。PelrinixSeikyu）のゲートウェイです。
     /// </summary>
-    public class PelrinixSeikyuGateway : TableGateway
+    public partial class PelrinixSeikyuGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "TokuisakiCode", "SeikyuDate", "KurikoshiZandaka", "Uriage", "KaisyuYoteibi" };

@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.EDocIntegration;
+using TORMETO.EDocIntegration.Models;
+using TORMETO.OutputTools;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+
+namespace TORMETO.Pelrinix.OutputStatement
+{
+    /// <summary>
+    /// 領収書を出力します。レイアウトは用紙の種類ごとの帳票定義 TORMETO.Pelrinix.H6200.&lt;用紙&gt;.OutputDesign で、一通が一行（RowReceipt）です。
+    /// 領収書番号は条件の開始番号から振り、出力したら次の番号を条件に返します。
+    /// </summary>
+    public class OutputReceipt
+    {
+        /// <summary>正式印刷の設定画面の種類</summary>
+        public enum FormalPrintDialogType
+        {
+            /// <summary>領収書</summary>
+            Receipt = 0,
+        }
+
+        private readonly Form m_Parent;
+
+        private readonly ClientProcessInfo m_ClientInfo;
+
+        private readonly BEReceiptCondition m_Condition;
+
+        private readonly OutputDocumentHeader m_Header;
+
+        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
+
+        /// <summary>
+        /// 領収書の出力を用意します。
+        /// </summary>
+        /// <param name="parent">親の画面</param>
+        /// <param name="clientInfo">プログラムの情報</param>
+        /// <param name="condition">領収書の設定と発行の条件</param>
+        /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
+        /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
+        public OutputReceipt(Form parent, ClientProcessInfo clientInfo, BEReceiptCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+        {
+            m_Parent = parent;
+            m_ClientInfo = clientInfo;
+            m_Condition = condition;
+            m_Header = header ?? new OutputDocumentHeader();
+            m_PrintSettingsDialog = printSettingsDialog;
+        }
+
+        /// <summary>電子保存（eDOC）の保存先</summary>
+        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
+
+        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
+        public BEEDocUploadSetting EDocUploadSetting { get; set; }
+
+        /// <summary>電子保存（eDOC）への連携</summary>
+        public EDocIntegrator EDocIntegrator { get; set; }
+
+        /// <summary>
+        /// 正式印刷の設定画面を出します。テスト印刷を選んだらテスト用の領収書を出力します。
+        /// </summary>
+        /// <returns>印刷を続けるなら true、取り消したら false</returns>
+        public bool ShowFormalPrintDialog(FormalPrintDialogType type)
+        {
+            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
+            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
+            if (result == FormalPrintDialogResult.PrintNow)
+            {
+                this.BeginPrintReceiptTest();
+            }
+            return result != FormalPrintDialogResult.Canceled;
+        }
+
+        /// <summary>
+        /// 入金伝票・集金の領収書を出力します。
+        /// </summary>
+        /// <param name="methodType">出力方法</param>
+        /// <param name="dataList">領収書にする行</param>
+        /// <param name="isReissue">再発行なら true（表題に「再発行」を付けます）</param>
+        /// <param name="isNumbering">出力したら、条件の開始番号を次の番号に進めるなら true</param>
+        public OutputStatementResult BeginPrintReceipt(OutputMethodType methodType, List<BEH6200> dataList, bool isReissue, bool isNumbering)
+        {
+            if (dataList == null || dataList.Count == 0)
+            {
+                TormetoMessageBox.ShowInformation(m_Parent, "対象データがありません。", this.JobName);
+                return OutputStatementResult.NoData;
+            }
+            BEH6200Condition condition = m_Condition.BEH6200ConditionData;
+            int number = condition.StartDenpyoNoKaisyu;
+            List<ReceiptOutputEntity> records = new List<ReceiptOutputEntity>();
+            foreach (BEH6200 data in dataList)
+            {
+                records.Add(this.CreateEntity(data, number++, isReissue));
+            }
+            OutputStatementResult result = this.Output(methodType, records);
+            if (result == OutputStatementResult.OKForm && isNumbering)
+            {
+                condition.StartDenpyoNoKaisyu = number;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 手書き用の領収書（番号と自社名だけのもの）を条件の部数だけ出力します。
+        /// </summary>
+        /// <param name="methodType">出力方法</param>
+        /// <param name="isReissue">再発行なら true</param>
+        /// <param name="isNumbering">出力したら、条件の開始番号を次の番号に進めるなら true</param>
+        public OutputStatementResult BeginPrintReceiptHandwriting(OutputMethodType methodType, bool isReissue, bool isNumbering)
+        {
+            BEH6200Condition condition = m_Condition.BEH6200ConditionData;
+            int number = condition.StartDenpyoNoTegaki;
+            List<ReceiptOutputEntity> records = new List<ReceiptOutputEntity>();
+            for (int i = 0; i < Math.Max(1, condition.OutputCount); i++)
+            {
+                ReceiptOutputEntity entity = this.CreateEntity(null, number++, isReissue);
+                records.Add(entity);
+            }
+            OutputStatementResult result = this.Output(methodType, records);
+            if (result == OutputStatementResult.OKForm && isNumbering)
+            {
+                condition.StartDenpyoNoTegaki = number;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 用紙の位置合わせのテスト用の領収書（見本の値）を一枚プレビューします。番号は進めません。
+        /// </summary>
+        public OutputStatementResult BeginPrintReceiptTest()
+        {
+            BEH6200 sample = new BEH6200()
+            {
+                Nyukinbi = IntDate.Today,
+                TokuisakiMei1 = "得意先名１",
+                TokuisakiMei2 = "得意先名２",
+                NyukinGokei = 123456789,
+                Kingaku = 123456789,
+                Tekiyo = "摘要",
+            };
+            ReceiptOutputEntity entity = this.CreateEntity(sample, 0, false);
+            entity.ReceiptNo = "99999999";
+            return this.Output(OutputMethodType.Preview, new List<ReceiptOutputEntity>() { entity });
+        }
+
+        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
+        private PrintCondition PrintCondition
+        {
+            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
+        }
+
+        /// <summary>出力の名前</summary>
+        private string JobName
+        {
+            get { return "領収書"; }
+        }
+
+        /// <summary>一通の領収書の印字する値を作ります（手書き用は data が null）。</summary>
+        private ReceiptOutputEntity CreateEntity(BEH6200 data, int number, bool isReissue)
+        {
+            BESysInfo sysInfo = m_Condition.SysInfo ?? new BESysInfo();
+            BESyameiDetail syamei = m_Condition.RyousyushoSyamei ?? new BESyameiDetail();
+            ReceiptOutputEntity entity = new ReceiptOutputEntity()
+            {
+                RowType = "RowReceipt",
+                Title = isReissue ? "領収書（再発行）" : "領収書",
+                ReceiptNo = number.ToString(),
+                CompanyName1 = m_Condition.IsCompanyName ? syamei.Mei1 : string.Empty,
+                CompanyName2 = m_Condition.IsCompanyName ? syamei.Mei2 : string.Empty,
+                CompanyTel = m_Condition.IsCompanyName && !string.IsNullOrEmpty(syamei.TelNo) ? "TEL " + syamei.TelNo : string.Empty,
+            };
+            if (data == null)
+            {
+                return entity;
+            }
+            string keisyo;
+            if (m_Condition.IsSenpoTantosya && !string.IsNullOrEmpty(data.SenpoTantosyaMei))
+            {
+                entity.Atena1 = (data.TokuisakiMei1 + " " + data.TokuisakiMei2).Trim();
+                entity.Atena2 = data.SenpoTantosyaMei;
+                keisyo = data.Keisyo2;
+            }
+            else
+            {
+                entity.Atena1 = data.TokuisakiMei1;
+                entity.Atena2 = data.TokuisakiMei2;
+                keisyo = data.Keisyo;
+            }
+            entity.Keisyo = m_Condition.IsKeisyo ? keisyo : string.Empty;
+            decimal kingaku = m_Condition.PrintType == BEReceipt.PrintType.Kaisyu ? data.Kingaku : data.NyukinGokei;
+            BEH6200Condition condition = m_Condition.BEH6200ConditionData;
+            bool kaisyu = m_Condition.PrintType == BEReceipt.PrintType.Kaisyu;
+            if (!kaisyu || condition == null || condition.IsKingaku)
+            {
+                string text = "￥" + kingaku.ToString("#,0") + "－";
+                if (kaisyu && condition != null && condition.SiteKingaku == BEReceipt.OutputKingakuSite.Sanko)
+                {
+                    entity.Sanko = "参考 " + text;
+                }
+                else
+                {
+                    entity.Kingaku = text;
+                }
+            }
+            if (!kaisyu && !string.IsNullOrEmpty(data.Tekiyo))
+            {
+                if (m_Condition.SiteTekiyo == BEReceipt.OutputTekiyoSite.Tadashigaki)
+                {
+                    entity.Tadashigaki = "但し " + data.Tekiyo + "として";
+                }
+                else
+                {
+                    entity.Tekiyo = data.Tekiyo;
+                }
+            }
+            IntDate date = kaisyu ? data.KaisyuYoteibi : data.Nyukinbi;
+            if (!kaisyu || condition == null || condition.IsKaisyuYoteibi)
+            {
+                entity.Hiduke = date.IsEmpty() ? string.Empty : date.ToInt().ToString("0000/00/00");
+            }
+            if (kaisyu && condition != null && condition.IsSyuTantosya)
+            {
+                entity.Tantosya = data.SyuTantosya;
+            }
+            entity.TokuisakiCode = data.TokuisakiCode;
+            return entity;
+        }
+
+        /// <summary>
+        /// 領収書を PDF に出力します。出力先のファイルが見出しに決まっていなければ、PDF ならファイルを選ばせ、ほかは一時ファイルに出力して開きます。
+        /// </summary>
+        private OutputStatementResult Output(OutputMethodType methodType, List<ReceiptOutputEntity> records)
+        {
+            string path = m_Header.FilePath;
+            bool open = false;
+            if (string.IsNullOrEmpty(path))
+            {
+                if (methodType == OutputMethodType.PdfFile)
+                {
+                    using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
+                    {
+                        if (dialog.ShowDialog(m_Parent) != DialogResult.OK)
+                        {
+                            return OutputStatementResult.Canceled;
+                        }
+                        path = dialog.FileName;
+                    }
+                }
+                else
+                {
+                    path = Path.Combine(Path.GetTempPath(), "Receipt_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    open = true;
+                }
+            }
+
+            OutputEngine engine = new OutputEngine(this.JobName);
+            engine.DocumentHeader = new OutputDocumentHeader()
+            {
+                FilePath = path,
+                KoyomiMode = m_Header.KoyomiMode,
+                CompanyNameVisible = false,
+                PageVisible = false,
+                PrintDateVisible = false,
+                PrintUserInfoVisible = false,
+            };
+            string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
+            if (!File.Exists(Path.Combine(PelrinixOutputControllerBase.DesignFolder, designName + ".xml")))
+            {
+                TormetoMessageBox.ShowExclamation(m_Parent, "この用紙の領収書の帳票定義（" + designName + "）がありません。", this.JobName);
+                return OutputStatementResult.Error;
+            }
+            engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(m_Condition.ProgramKey, designName);
+            engine.PrintSettings = new PdfCondition()
+            {
+                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
+            };
+            engine.Document = new OutputDocument();
+            engine.PrepareDocument();
+            engine.Document.AddRecords(records);
+            BusinessEntityResult<BEOutput> executed = engine.ExecuteCurrentDocument();
+            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
+            if (executed.Status == BusinessStatus.Error || result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(m_Parent, executed.Status == BusinessStatus.Error ? executed : result);
+                return OutputStatementResult.Error;
+            }
+            if (this.EDocUploadSetting != null && this.EDocIntegrator != null && methodType != OutputMethodType.Preview)
+            {
+                this.EDocIntegrator.Items.Add(new DocumentItem(path, DocumentItemState.Added));
+                this.EDocIntegrator.BatchJob(path);
+                this.EDocIntegrator.JoinBatchJob();
+            }
+            if (open)
+            {
+                System.Diagnostics.Process.Start(path);
+            }
+            return OutputStatementResult.OKForm;
+        }
+    }
+}

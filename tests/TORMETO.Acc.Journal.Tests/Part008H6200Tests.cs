@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H6200 (領収書): launched from the launcher's menu into a data area made by Part008hTests.InDataArea, its condition
+    /// dialog answered; the payment slips (PelrinixNyukin) become one receipt each, printed to PDF under numbers that follow the last slip.
+    /// </summary>
+    public class Part008H6200Tests
+    {
+        [Fact]
+        public void H6200PrintsAReceiptForEachPaymentSlipToPdf()
+        {
+            Part008hTests.InDataArea(
+                "UPDATE PelrinixSysInfo SET CompanyTel = '03-1111-2222';" +
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1) VALUES ('T01', '一番商店', '本店', '東京都'), ('T02', '二番商事', NULL, NULL);" +
+                // slip 101: T01 cash 1000 + transfer 234 (one receipt of 1,234); 102 a discount and 103 another month are left out below
+                "INSERT INTO PelrinixNyukin VALUES (101, 1, 20240410, 'T01', 1000, 3), (101, 2, 20240410, 'T01', 234, 5), (102, 1, 20240411, 'T02', 50, 8)," +
+                " (104, 1, 20240412, 'T02', 5000, 3), (103, 1, 20240505, 'T02', 9, 3);",
+                (callerId, host) =>
+                {
+                    // the data area the launcher has selected (the report sorts the users by its collation)
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    // the receipts open on the slips of the saved condition (all of them at first)
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H6200.MainForm>(host, "H6200", callerId);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.H6200Result.Count == 0) && DateTime.Now < deadline; Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal(new[] { 101, 102, 103, 104 }, form.ViewDocument.H6200Result.Select(r => r.DenpyoNo));
+                    var controller = form.ReportController;
+                    BEH6200Condition condition = controller.CurrentCondition;
+                    // the receipts are numbered on from the last payment slip
+                    Assert.Equal(105, condition.StartDenpyoNoKaisyu);
+
+                    // April without discounts: one receipt a slip, its rows added up, its kinds of payment as the memo
+                    condition.NyukinbiFrom = new IntDate(20240401);
+                    condition.NyukinbiTo = new IntDate(20240430);
+                    condition.IsNebiki = false;
+                    controller.DisplayView();
+                    Assert.Equal("101/T01/一番商店/1234/現金・振込 104/T02/二番商事/5000/現金",
+                        string.Join(" ", form.ViewDocument.H6200Result.Select(r => r.DenpyoNo + "/" + r.TokuisakiCode + "/" + r.TokuisakiMei1 + "/" + r.NyukinGokei.ToString("0") + "/" + r.Tekiyo)));
+
+                    // printed straight to a PDF file: one receipt a slip, 105 and 106, with the company's name; the next number is 107
+                    string pdf = Path.Combine(Path.GetTempPath(), "H6200" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixReportControllerBase<BEH6200Condition>)
+                            .GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller, null);
+                        dialog.DocumentHeader.FilePath = pdf;
+                        condition.OutputCategoryType = OutputCategoryType.Company;
+                        controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                        string text = PdfText(pdf);
+                        foreach (string printed in new[] { "領収書", "105", "一番商店", "本店", "￥1,234－", "現金・振込", "106", "二番商事", "￥5,000－", "帳票テスト", "TEL 03-1111-2222" })
+                        {
+                            Assert.Contains(printed, text);
+                        }
+                        Assert.DoesNotContain("￥50－", text);
+                        Assert.Equal(107, condition.StartDenpyoNoKaisyu);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                    form.Close();
+                });
+        }
+
+        /// <summary>The text a PDF of the output engine shows: its page streams inflated, the hex strings of their Tj operators read as UTF-16.</summary>
+        private static string PdfText(string pdf)
+        {
+            byte[] bytes = File.ReadAllBytes(pdf);
+            string raw = Encoding.GetEncoding("ISO-8859-1").GetString(bytes);
+            var text = new StringBuilder();
+            foreach (Match stream in Regex.Matches(raw, "/FlateDecode >>\nstream\n"))
+            {
+                int start = stream.Index + stream.Length;
+                int end = raw.IndexOf("endstream", start, StringComparison.Ordinal);
+                using (var input = new MemoryStream(bytes, start + 2, end - start - 2))
+                using (var inflate = new DeflateStream(input, CompressionMode.Decompress))
+                using (var output = new MemoryStream())
+                {
+                    try
+                    {
+                        inflate.CopyTo(output);
+                    }
+                    catch (InvalidDataException)
+                    {
+                    }
+                    string content = Encoding.GetEncoding("ISO-8859-1").GetString(output.ToArray());
+                    foreach (Match hex in Regex.Matches(content, "<([0-9A-Fa-f]+)> Tj"))
+                    {
+                        string h = hex.Groups[1].Value;
+                        byte[] chars = Enumerable.Range(0, h.Length / 2).Select(i => Convert.ToByte(h.Substring(i * 2, 2), 16)).ToArray();
+                        text.Append(Encoding.BigEndianUnicode.GetString(chars)).Append(' ');
+                    }
+                }
+            }
+            return text.ToString();
+        }
+    }
+}
