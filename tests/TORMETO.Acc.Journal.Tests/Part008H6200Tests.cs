@@ -31,7 +31,10 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1) VALUES ('T01', '一番商店', '本店', '東京都'), ('T02', '二番商事', NULL, NULL);" +
                 // slip 101: T01 cash 1000 + transfer 234 (one receipt of 1,234); 102 a discount and 103 another month are left out below
                 "INSERT INTO PelrinixNyukin VALUES (101, 1, 20240410, 'T01', 1000, 3), (101, 2, 20240410, 'T01', 234, 5), (102, 1, 20240411, 'T02', 50, 8)," +
-                " (104, 1, 20240412, 'T02', 5000, 3), (103, 1, 20240505, 'T02', 9, 3);",
+                " (104, 1, 20240412, 'T02', 5000, 3), (103, 1, 20240505, 'T02', 9, 3);" +
+                // T01 is billed on the closing day 31 (its last invoice ends a period of that day)
+                "INSERT INTO PelrinixShimebiRireki VALUES (0, 31, 20240301, 20240331), (0, 20, 20240221, 20240320);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('T01', 20240331, 0, 0, 20240430);",
                 (callerId, host) =>
                 {
                     // the data area the launcher has selected (the report sorts the users by its collation)
@@ -47,6 +50,9 @@ namespace TORMETO.Acc.Journal.Tests
                     BEH6200Condition condition = controller.CurrentCondition;
                     // the receipts are numbered on from the last payment slip
                     Assert.Equal(105, condition.StartDenpyoNoKaisyu);
+
+                    // a customer given for 代金回収用 must be of the chosen closing day: T01's is 31, T02 has none
+                    Assert.Equal(new short[] { 31, 0 }, new[] { "T01", "T02" }.Select(code => controller.GetTms(code).Target[0].SeikyuShimebi));
 
                     // April without discounts: one receipt a slip, its rows added up, its kinds of payment as the memo
                     condition.NyukinbiFrom = new IntDate(20240401);

@@ -209,13 +209,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 得意先を一件読みます（見つからなければ空の一覧）。
+        /// 得意先を一件読みます（見つからなければ空の一覧）。部門はマスターにないため、どの得意先も参照できます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEMasterTms>> FindTms(BEMasterTmsCondition condition)
         {
             List<BEMasterTms> list = new List<BEMasterTms>();
-            using (IDataReader reader = new PelrinixTokuisakiGateway().SelectByCode(condition.TorihikisakiCode))
+            using (IDataReader reader = new PelrinixTokuisakiGateway().SelectByCode(condition.TorihikisakiCode, (short)PelrinixKanApplicationType.Tokui))
             {
                 while (reader.Read())
                 {
@@ -223,8 +223,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         TorihikisakiCode = TableGateway.FromDBString(reader, 0),
                         SeikyusakiCode = TableGateway.FromDBString(reader, 1),
-                        TorihikisakiMei1 = TableGateway.FromDBString(reader, 2) ?? string.Empty,
-                        TorihikisakiMei2 = TableGateway.FromDBString(reader, 3) ?? string.Empty,
+                        SeikyuShimebi = Convert.ToInt16(reader.GetValue(2)),
                     });
                 }
             }

@@ -9,7 +9,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEInputTokuisakiInfo : BusinessEntityBase
     {
-        /// <summary>得意先コード</summary>
-        public string TokuisakiCode { get; set; } = string.Empty;
     }
 }

@@ -15,13 +15,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>請求先コード（請求先を持たない得意先は自分のコード）</summary>
         public string SeikyusakiCode { get; set; } = string.Empty;
 
-        /// <summary>得意先名１</summary>
-        public string TorihikisakiMei1 { get; set; } = string.Empty;
-
-        /// <summary>得意先名２</summary>
-        public string TorihikisakiMei2 { get; set; } = string.Empty;
-
-        /// <summary>請求締日（0 なら締日なし）</summary>
+        /// <summary>請求締日（最後の請求の締日。0 なら請求がない）</summary>
         public short SeikyuShimebi { get; set; }
 
         /// <summary>設定された部門の参照権限</summary>
