@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using TORMETO;
 using TORMETO.Acc.BusinessEntity;
-using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;

@@ -163,7 +163,6 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <summary>一通の領収書の印字する値を作ります（手書き用は data が null）。</summary>
         private ReceiptOutputEntity CreateEntity(BEH6200 data, int number, bool isReissue)
         {
-            BESysInfo sysInfo = m_Condition.SysInfo ?? new BESysInfo();
             BESyameiDetail syamei = m_Condition.RyousyushoSyamei ?? new BESyameiDetail();
             ReceiptOutputEntity entity = new ReceiptOutputEntity()
             {
@@ -221,7 +220,7 @@ namespace TORMETO.Pelrinix.OutputStatement
             IntDate date = kaisyu ? data.KaisyuYoteibi : data.Nyukinbi;
             if (!kaisyu || condition == null || condition.IsKaisyuYoteibi)
             {
-                entity.Hiduke = date.IsEmpty() ? string.Empty : date.ToInt().ToString("0000/00/00");
+                entity.Hiduke = date.ToDisplayString(m_Header.KoyomiMode, IntDateDisplayStyle.Full);
             }
             if (kaisyu && condition != null && condition.IsSyuTantosya)
             {
