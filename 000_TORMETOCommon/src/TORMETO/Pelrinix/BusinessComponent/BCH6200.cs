@@ -192,7 +192,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 領収書に印字する自社名（システム管理情報の会社名と電話番号）を読みます。
+        /// 領収書に印字する自社名（社名・１はシステム管理情報の会社名、社名・２はその電話番号）を読みます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BESyamei> FindSyamei(BESyameiCondition condition)
@@ -204,7 +204,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 result.SetErrorInfo(sysInfo.ErrorCode, sysInfo.ErrorMessage);
                 return result;
             }
-            result.Target = new BESyamei() { Ryosyusyo = new BESyameiDetail() { Mei1 = sysInfo.Target.CompanyName ?? string.Empty, TelNo = sysInfo.Target.CompanyTel ?? string.Empty } };
+            BESyameiDetail detail = new BESyameiDetail() { Syamei1 = sysInfo.Target.CompanyName ?? string.Empty };
+            if (!string.IsNullOrEmpty(sysInfo.Target.CompanyTel))
+            {
+                detail.Syamei2 = "TEL " + sysInfo.Target.CompanyTel;
+            }
+            result.Target = new BESyamei() { Ryosyusyo = detail };
             return result;
         }
 

@@ -4,7 +4,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 伝票の入力で使う得意先の情報です。
+    /// 入力伝票の得意先情報です（画面が一覧の型として持ちます）。
     /// </summary>
     [Serializable]
     public class BEInputTokuisakiInfo : BusinessEntityBase

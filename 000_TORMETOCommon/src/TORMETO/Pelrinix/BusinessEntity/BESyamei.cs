@@ -4,12 +4,16 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 帳票ごとの自社名です。
+    /// 帳票の種類ごとの社名詳細です。
     /// </summary>
     [Serializable]
     public class BESyamei : BusinessEntityBase
     {
-        /// <summary>領収書の自社名</summary>
+        /// <summary>見積書の社名</summary>
+        public BESyameiDetail Mitsumorisyo { get; set; } = new BESyameiDetail();
+
+        // H6200 の社名（領収書）
+        /// <summary>領収書の社名</summary>
         public BESyameiDetail Ryosyusyo { get; set; } = new BESyameiDetail();
     }
 }

@@ -4,19 +4,24 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 帳票に印字する自社名（社名）を読む条件です。
+    /// 社名詳細を読む条件です。
     /// </summary>
     [Serializable]
     public class BESyameiCondition : BusinessEntityBase
     {
-        /// <summary>自社名を使う帳票</summary>
+        /// <summary>
+        /// 社名を印字する帳票の種類です（社名テーブル PelrinixSyamei の SyameiKubun）。
+        /// </summary>
         public enum SyameiType
         {
+            /// <summary>見積書</summary>
+            Mitsumorisyo = 1,
+            // H6200 の名前（別名・別の版の値）
             /// <summary>領収書</summary>
-            Ryosyusyo = 0,
+            Ryosyusyo = 13200,
         }
 
-        /// <summary>自社名を使う帳票</summary>
+        /// <summary>読む帳票の種類</summary>
         public SyameiType Type { get; set; }
     }
 }

@@ -1,13 +1,16 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// マスターに設定された部門を、ログインしているユーザーが参照できるかどうかです。
+    /// 部門の制限です（得意先の請求先を担当部門の外から見られるか）。
     /// </summary>
     public enum BumonLockType
     {
-        /// <summary>参照できる（部門の設定がないか、参照権限のある部門）</summary>
+        /// <summary>制限なし</summary>
         Open = 0,
-        /// <summary>参照権限のない部門</summary>
-        Disable = 1,
+
+        /// <summary>担当部門の外からは見られない</summary>
+        Kinshi = 1,
+        // H6200 の名前（別名・別の版の値）：参照権限のない部門が設定されている
+        Disable = Kinshi,
     }
 }

@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.ClientProxy
 {
     /// <summary>
-    /// 自社名（帳票に印字する社名）のクライアントプロキシを作ります。
+    /// 社名登録のクライアントプロキシを作ります。
     /// </summary>
     public static class CPC1200Factory
     {

@@ -169,10 +169,15 @@ namespace TORMETO.Pelrinix.OutputStatement
                 RowType = "RowReceipt",
                 Title = isReissue ? "領収書（再発行）" : "領収書",
                 ReceiptNo = number.ToString(),
-                CompanyName1 = m_Condition.IsCompanyName ? syamei.Mei1 : string.Empty,
-                CompanyName2 = m_Condition.IsCompanyName ? syamei.Mei2 : string.Empty,
-                CompanyTel = m_Condition.IsCompanyName && !string.IsNullOrEmpty(syamei.TelNo) ? "TEL " + syamei.TelNo : string.Empty,
             };
+            if (m_Condition.IsCompanyName)
+            {
+                entity.Syamei1 = syamei.Syamei1;
+                entity.Syamei2 = syamei.Syamei2;
+                entity.Syamei3 = syamei.Syamei3;
+                entity.Syamei4 = syamei.Syamei4;
+                entity.Syamei5 = syamei.Syamei5;
+            }
             if (data == null)
             {
                 return entity;

@@ -44,13 +44,19 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <summary>担当者</summary>
         public string Tantosya { get; set; } = string.Empty;
 
-        /// <summary>自社名１</summary>
-        public string CompanyName1 { get; set; } = string.Empty;
+        /// <summary>自社名・1</summary>
+        public string Syamei1 { get; set; } = string.Empty;
 
-        /// <summary>自社名２</summary>
-        public string CompanyName2 { get; set; } = string.Empty;
+        /// <summary>自社名・2</summary>
+        public string Syamei2 { get; set; } = string.Empty;
 
-        /// <summary>自社の電話番号</summary>
-        public string CompanyTel { get; set; } = string.Empty;
+        /// <summary>自社名・3</summary>
+        public string Syamei3 { get; set; } = string.Empty;
+
+        /// <summary>自社名・4</summary>
+        public string Syamei4 { get; set; } = string.Empty;
+
+        /// <summary>自社名・5</summary>
+        public string Syamei5 { get; set; } = string.Empty;
     }
 }
