@@ -21,5 +21,8 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+        // H2300 の名前（別名・別の版の値）
+        /// <summary>マクロ（一括出力）：画面を使わず、条件で読み直して出力する</summary>
+        Batch = 12800,
     }
 }

@@ -69,5 +69,10 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
+        // H2300 の名前（別名・別の版の値）
+        [EnumFieldText("画面")]
+        View = Screen,
+        [EnumFieldText("PDFファイル")]
+        Pdf = PdfFile,
     }
 }

@@ -1,7 +1,5 @@
 using System;
 
-using TORMETO.BaseFramework.Logic.EntityIO;
-using TORMETO.BaseFramework.Logic.EntityIO.Attribute;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.H2300

@@ -7,7 +7,7 @@ using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.H2300
 {
-    internal class LayoutEditorH2300 : LayoutEditor
+    internal class LayoutEditorH2300 : PelrinixReportLayoutEditor
     {
         protected readonly BEH2300Condition m_Condition;
 

@@ -9,7 +9,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.Dialogs;
-using TORMETO.Pelrinix.UIParts.InquiryForm;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates.OutputClients;
 

@@ -1344,12 +1344,16 @@ namespace TORMETO.Controls
         public bool FocusFirst()
         {
             Focus();
-            return EnterFirstCellFocus();
+            return MoveToFirstInputCell();
         }
 
-        /// <summary>最初の行の最初の入力できるセルに入る</summary>
-        public bool EnterFirstCellFocus()
+        /// <summary>最初の行の最初の入力できるセルに入る（EnterFirstCellFocus の処理側が処理済みにしたら入らない）</summary>
+        public bool MoveToFirstInputCell()
         {
+            if (OnEnterFirstCellFocus())
+            {
+                return false;
+            }
             List<TormetoCell> cells = InputCells();
             for (int row = 0; row < TotalRowCount; row++)
             {
@@ -2058,7 +2062,7 @@ namespace TORMETO.Controls
             base.OnEnter(e);
             if (m_InputFrame.Y < 0 && AutoInputMode)
             {
-                EnterFirstCellFocus();
+                MoveToFirstInputCell();
             }
             else if (m_InputFrame.Y >= 0 && !m_Editing)
             {

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 見積（PelrinixMitsumori）のゲートウェイです。
     /// </summary>
-    public class PelrinixMitsumoriGateway : TableGateway
+    public partial class PelrinixMitsumoriGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "MitsumoriNo", "Mitsumoribi", "TokuisakiCode", "KeteiKubun", "Keteibi", "Kingaku", "Zeigaku", "Yoken" };

@@ -1,0 +1,15 @@
+using System;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 帳票の種類ごとの社名詳細です。
+    /// </summary>
+    [Serializable]
+    public class BESyamei : BusinessEntityBase
+    {
+        /// <summary>見積書の社名</summary>
+        public BESyameiDetail Mitsumorisyo { get; set; } = new BESyameiDetail();
+    }
+}

@@ -1,0 +1,13 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 通し番号（ページ番号）の印字のしかたです。
+    /// </summary>
+    public enum OutputSequenceType
+    {
+        /// <summary>必ず印字</summary>
+        Always = 0,
+        /// <summary>２枚以上になる場合（１枚なら省略）</summary>
+        Omission = 1,
+    }
+}

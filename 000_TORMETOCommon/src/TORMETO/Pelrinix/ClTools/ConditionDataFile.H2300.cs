@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+
+namespace TORMETO.Pelrinix.ClTools
+{
+    public partial class ConditionDataFile
+    {
+        /// <summary>
+        /// プロファイル名の出力条件を読みます（帳票が出力条件を名前で分けて保存するとき。なければ新しい出力条件です）。
+        /// </summary>
+        /// <param name="profileName">プロファイル名</param>
+        public BEPelrinixOutputCondition GetOutputCondition(string profileName)
+        {
+            using (ProfileSettings profile = this.Open())
+            {
+                string data = profile.Sections[OutputSection + "_" + profileName].Entries["Data"].GetString(string.Empty);
+                if (!string.IsNullOrEmpty(data))
+                {
+                    try
+                    {
+                        using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
+                        {
+                            BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
+                            if (condition != null)
+                            {
+                                return condition;
+                            }
+                        }
+                    }
+                    catch (FormatException)
+                    {
+                    }
+                    catch (System.Runtime.Serialization.SerializationException)
+                    {
+                    }
+                }
+            }
+            return new BEPelrinixOutputCondition();
+        }
+
+        /// <summary>出力条件をプロファイル名で保存します。</summary>
+        /// <param name="condition">出力条件</param>
+        /// <param name="profileName">プロファイル名</param>
+        public void SetOutputCondition(OutputConditionEx condition, string profileName)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, condition);
+                using (ProfileSettings profile = this.Open())
+                {
+                    profile.Sections[OutputSection + "_" + profileName].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
+                    profile.Save();
+                }
+            }
+        }
+    }
+}

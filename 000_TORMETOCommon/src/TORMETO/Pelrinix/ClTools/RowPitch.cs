@@ -1,0 +1,15 @@
+namespace TORMETO.Pelrinix.ClTools
+{
+    /// <summary>
+    /// 帳票の行の送り（１インチに何行か）です。値は１行の高さ（帳票設計の単位：1/300 インチ）です。
+    /// </summary>
+    public enum RowPitch
+    {
+        /// <summary>６行／インチ（帳票設計の標準の行の高さ）</summary>
+        row6 = 51,
+        /// <summary>中間（７行／インチ）</summary>
+        Middle = 43,
+        /// <summary>８行／インチ</summary>
+        row8 = 38,
+    }
+}

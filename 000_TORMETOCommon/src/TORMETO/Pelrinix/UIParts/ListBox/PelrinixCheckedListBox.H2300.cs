@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace TORMETO.Pelrinix.UIParts.ListBox
+{
+    public partial class PelrinixCheckedListBox
+    {
+        /// <summary>項目（一覧の中のリストボックスの項目）</summary>
+        public CheckedListBox.ObjectCollection Items
+        {
+            get { return this.m_ListBox.Items; }
+        }
+
+        /// <summary>項目を加えます。</summary>
+        public void AddRangeListBoxItems(List<PelrinixListBoxItem> items)
+        {
+            this.AddRangeListBoxItems(items.ToArray());
+        }
+    }
+}

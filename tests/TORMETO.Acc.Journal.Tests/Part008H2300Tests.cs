@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.Dialogs;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H2300 (合計見積書): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// its condition dialog answered; the customers' quotations are shown and printed to PDF through the report's own
+    /// output route (output condition dialog → wait dialog → output engine).
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008H2300Tests
+    {
+        [Fact]
+        public void H2300ShowsTheQuotationsByCustomerAndPrintsTheQuotationFormsToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, TelNo) VALUES ('000001', '一番商店', NULL, '03-1111-2222'), ('000002', '二番百貨店', '本店', NULL);" +
+                "INSERT INTO PelrinixMitsumori VALUES (1, 20240410, '000002', 1, 20240420, 1000, 100, '什器'), (2, 20240411, '000001', 0, NULL, 2000, 200, '備品')," +
+                " (3, 20240412, '000001', 2, 20240415, 500, 50, NULL);" +
+                "INSERT INTO PelrinixSyamei VALUES (1, '株式会社見積商事', '東京都千代田区', NULL, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    // the form calculates on opening (no condition dialog first)
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2300.MainForm>(host, "H2300", callerId);
+                    var controller = (TORMETO.Pelrinix.Client.Report.H2300.ReportController)((PelrinixReportViewFormBase)form).ReportController;
+                    Func<List<BEH2300>> shownRows = () => controller.ViewDocument == null ? new List<BEH2300>()
+                        : ((TORMETO.Pelrinix.Client.Report.H2300.ViewDocument)controller.ViewDocument).H2300Result;
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); shownRows().Count == 0 && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+
+                    // the screen: one row a customer with its quotations (by date) and their tax-included total
+                    var shown = shownRows();
+                    Assert.Equal("000001/2,3/2750/03-1111-2222 000002/1/1100/", string.Join(" ", shown.Select(r => r.TokuisakiCode + "/"
+                        + string.Join(",", r.InputMITList.Select(m => m.InputMITH.MitsumoriNo)) + "/" + r.H2300Header.ZeikomiGokei.ToString("0")
+                        + "/" + r.InputMITList[0].InputMITH.TelNo)));
+                    Assert.Equal("株式会社見積商事", controller.SenderName.Syamei1);
+
+                    // F9 (印刷) with every row ticked: the output condition dialog opens with the PDF file remembered for H2300;
+                    // choosing PDF and OK prints the quotation forms
+                    var remembered = new BEPelrinixOutputCondition();
+                    remembered.GetOutputMethodCondition(OutputMethodType.PdfFile).FilePath = pdf;
+                    new ConditionDataFile(controller.ClientInfo).SetOutputCondition(remembered, "H2300");
+                    var others = new List<string>();
+                    bool asked = false;
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                            {
+                                if (dialog is PelrinixSimpleOutputConditionDialog)
+                                {
+                                    asked = true;
+                                    ((PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                    dialog.Controls.Find("ButtonOK", true).OfType<Button>().Single().PerformClick();
+                                }
+                                else if (!(dialog is TORMETO.UITools.WaitDialog))
+                                {
+                                    others.Add(dialog.Text + ": " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                                    dialog.Close();
+                                }
+                            }
+                        };
+                        timer.Start();
+                        form.GetType().GetMethod("OnFilePrint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
+                    }
+                    Assert.True(asked, "the output condition dialog did not open");
+                    Assert.Empty(others);
+                    byte[] written = File.ReadAllBytes(pdf);
+                    Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(written, 0, 4));
+                    form.Close();
+                });
+        }
+    }
+}
