@@ -60,13 +60,14 @@ namespace TORMETO.Acc.Journal.Tests
                         {
                             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                             {
-                                if (dialog is PelrinixSimpleOutputConditionDialog)
+                                if (dialog is PelrinixSimpleOutputConditionDialog && !asked)
                                 {
                                     asked = true;
                                     ((PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
-                                    dialog.Controls.Find("ButtonOK", true).OfType<Button>().Single().PerformClick();
+                                    Button ok = dialog.Controls.Find("ButtonOK", true).OfType<Button>().Single();
+                                    dialog.BeginInvoke(new Action(ok.PerformClick));
                                 }
-                                else if (!(dialog is TORMETO.UITools.WaitDialog))
+                                else if (!(dialog is TORMETO.UITools.WaitDialog) && !(dialog is PelrinixSimpleOutputConditionDialog))
                                 {
                                     others.Add(dialog.Text + ": " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                                     dialog.Close();
@@ -80,6 +81,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Empty(others);
                     byte[] written = File.ReadAllBytes(pdf);
                     Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(written, 0, 4));
+                    // one quotation form (page) a customer
+                    Assert.Contains("/Count 2", System.Text.Encoding.ASCII.GetString(written));
                     form.Close();
                 });
         }

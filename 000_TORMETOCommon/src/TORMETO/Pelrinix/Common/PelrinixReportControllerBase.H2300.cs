@@ -1,5 +1,7 @@
 using System.Windows.Forms;
+using TORMETO.Acc.ClTools;
 using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.UITools;
 
@@ -20,6 +22,29 @@ namespace TORMETO.Pelrinix.Common
                 }
                 return this.m_PdfSettingsDialog;
             }
+        }
+
+        /// <summary>利用者・プログラムごとの設定の読み書き（この帳票の起動情報のプログラムのもの）</summary>
+        public new ConditionDataFile ConditionDataFile
+        {
+            get { return new ConditionDataFile(this.ClientInfo); }
+        }
+
+        /// <summary>PDF を電子保存するなら true（この帳票の出力条件の PDF の「電子保存」）</summary>
+        protected new bool PdfEDocIntegration
+        {
+            get { return this.OutputCondition != null && this.OutputCondition.GetOutputMethodCondition(OutputMethodType.PdfFile).EDocIntegration; }
+        }
+
+        /// <summary>帳票の出力をこの帳票の呼出元で操作ログに書きます。</summary>
+        /// <param name="methodType">出力方法</param>
+        protected new void WriteOpelationLog(OutputMethodType methodType)
+        {
+            AccOperationLog.Write(this.CallerId, new BEOperationLog
+            {
+                Type = OperationLogType.Print,
+                Summary = this.Title + "を出力",
+            });
         }
 
         /// <summary>印刷条件の画面（帳票が作ったもの）</summary>
