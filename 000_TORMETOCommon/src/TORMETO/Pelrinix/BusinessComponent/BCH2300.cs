@@ -21,14 +21,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH2300>> FindSumEstimate(BEInputCondition condition)
         {
-            int? noFrom, noTo;
+            int noFrom, noTo;
             Bounds(condition.DenpyoNoOperator, condition.DenpyoNo, condition.DenpyoNoCollection, out noFrom, out noTo);
             string codeFrom, codeTo;
             Bounds(condition.TorihikisakiCodeOperator, condition.TorihikisakiCode, condition.TorihikisakiCodeCollection, out codeFrom, out codeTo);
 
             List<BEH2300> list = new List<BEH2300>();
             BEH2300 current = null;
-            using (IDataReader reader = new PelrinixMitsumoriGateway().SelectEstimate(noFrom, noTo, codeFrom, codeTo,
+            using (IDataReader reader = new PelrinixMitsumoriGateway().SelectEstimate(noFrom == 0 ? (int?)null : noFrom, noTo == 0 ? (int?)null : noTo, codeFrom, codeTo,
                 condition.OrderType == BEInputCondition.SearchOrderType.MitsumoriDate, !condition.Direction))
             {
                 while (reader.Read())
@@ -70,52 +70,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>比べ方と値から、範囲の開始・終了（null は指定なし）を作ります。</summary>
-        private static void Bounds<T>(WhereQueryOperator op, T single, List<T> range, out T from, out T to) where T : class
+        /// <summary>比べ方と値から、範囲の開始・終了（既定値 default(T) は指定なし）を作ります。</summary>
+        private static void Bounds<T>(WhereQueryOperator op, T single, List<T> range, out T from, out T to)
         {
-            from = null;
-            to = null;
+            from = default(T);
+            to = default(T);
             if (op == WhereQueryOperator.Between && range.Count >= 2)
             {
                 from = range[0];
                 to = range[1];
             }
-            else if (op == WhereQueryOperator.GreaterThanEqual)
+            else if (op == WhereQueryOperator.GreaterThanEqual || op == WhereQueryOperator.Equal)
             {
                 from = single;
             }
-            else if (op == WhereQueryOperator.LessThanEqual)
+            if (op == WhereQueryOperator.LessThanEqual || op == WhereQueryOperator.Equal)
             {
-                to = single;
-            }
-            else if (op == WhereQueryOperator.Equal)
-            {
-                from = single;
-                to = single;
-            }
-        }
-
-        /// <summary>比べ方と値から、番号の範囲の開始・終了（null は指定なし）を作ります。</summary>
-        private static void Bounds(WhereQueryOperator op, int single, List<int> range, out int? from, out int? to)
-        {
-            from = null;
-            to = null;
-            if (op == WhereQueryOperator.Between && range.Count >= 2)
-            {
-                from = range[0];
-                to = range[1];
-            }
-            else if (op == WhereQueryOperator.GreaterThanEqual)
-            {
-                from = single;
-            }
-            else if (op == WhereQueryOperator.LessThanEqual)
-            {
-                to = single;
-            }
-            else if (op == WhereQueryOperator.Equal)
-            {
-                from = single;
                 to = single;
             }
         }

@@ -14,9 +14,23 @@ namespace TORMETO.Pelrinix.ClTools
         /// <param name="profileName">プロファイル名</param>
         public BEPelrinixOutputCondition GetOutputCondition(string profileName)
         {
+            return this.ReadOutputCondition(OutputSection + "_" + profileName);
+        }
+
+        /// <summary>出力条件をプロファイル名で保存します。</summary>
+        /// <param name="condition">出力条件</param>
+        /// <param name="profileName">プロファイル名</param>
+        public void SetOutputCondition(OutputConditionEx condition, string profileName)
+        {
+            this.WriteOutputCondition(condition, OutputSection + "_" + profileName);
+        }
+
+        /// <summary>節に保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
+        private BEPelrinixOutputCondition ReadOutputCondition(string section)
+        {
             using (ProfileSettings profile = this.Open())
             {
-                string data = profile.Sections[OutputSection + "_" + profileName].Entries["Data"].GetString(string.Empty);
+                string data = profile.Sections[section].Entries["Data"].GetString(string.Empty);
                 if (!string.IsNullOrEmpty(data))
                 {
                     try
@@ -41,17 +55,15 @@ namespace TORMETO.Pelrinix.ClTools
             return new BEPelrinixOutputCondition();
         }
 
-        /// <summary>出力条件をプロファイル名で保存します。</summary>
-        /// <param name="condition">出力条件</param>
-        /// <param name="profileName">プロファイル名</param>
-        public void SetOutputCondition(OutputConditionEx condition, string profileName)
+        /// <summary>出力条件を節に保存します。</summary>
+        private void WriteOutputCondition(OutputConditionEx condition, string section)
         {
             using (MemoryStream stream = new MemoryStream())
             {
                 new BinaryFormatter().Serialize(stream, condition);
                 using (ProfileSettings profile = this.Open())
                 {
-                    profile.Sections[OutputSection + "_" + profileName].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
+                    profile.Sections[section].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
                     profile.Save();
                 }
             }

@@ -70,46 +70,14 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
         public BEPelrinixOutputCondition GetOutputCondition()
         {
-            using (ProfileSettings profile = this.Open())
-            {
-                string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
-                if (!string.IsNullOrEmpty(data))
-                {
-                    try
-                    {
-                        using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
-                        {
-                            BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
-                            if (condition != null)
-                            {
-                                return condition;
-                            }
-                        }
-                    }
-                    catch (FormatException)
-                    {
-                    }
-                    catch (System.Runtime.Serialization.SerializationException)
-                    {
-                    }
-                }
-            }
-            return new BEPelrinixOutputCondition();
+            return this.ReadOutputCondition(OutputSection);
         }
 
         /// <summary>出力条件を保存します。</summary>
         /// <param name="condition">出力条件</param>
         public void SetOutputCondition(BEPelrinixOutputCondition condition)
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new BinaryFormatter().Serialize(stream, condition);
-                using (ProfileSettings profile = this.Open())
-                {
-                    profile.Sections[OutputSection].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
-                    profile.Save();
-                }
-            }
+            this.WriteOutputCondition(condition, OutputSection);
         }
     }
 }

@@ -179,7 +179,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>出力方法に当たる出力先の種類です。</summary>
-        private static OutputType ToOutputType(OutputMethodType methodType)
+        internal static OutputType ToOutputType(OutputMethodType methodType)
         {
             switch (methodType)
             {

@@ -47,7 +47,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
         protected override void RetrieveSelectedOutputMethod()
         {
             base.RetrieveSelectedOutputMethod();
-            this.DocumentHeader.OutputType = ToOutputType(this.SelectedOutputMethodType);
+            this.DocumentHeader.OutputType = TORMETO.Pelrinix.Common.PelrinixOutputControllerBase.ToOutputType(this.SelectedOutputMethodType);
             if (this.OutputCondition == null)
             {
                 return;
@@ -56,26 +56,6 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             method.OptionSelectedIndex = this.ColorMode ? this.OptionSelectedIndex : 0;
             method.FilePath = this.DocumentHeader.FilePath;
             this.OutputCondition.ColorMode = method.OptionSelectedIndex != 0;
-        }
-
-        /// <summary>出力方法に当たる出力先の種類です。</summary>
-        private static OutputType ToOutputType(OutputMethodType methodType)
-        {
-            switch (methodType)
-            {
-                case OutputMethodType.Printer:
-                    return OutputType.Print;
-                case OutputMethodType.PdfFile:
-                    return OutputType.Pdf;
-                case OutputMethodType.TextFile:
-                    return OutputType.Csv;
-                case OutputMethodType.ExcelFile:
-                    return OutputType.Excel;
-                case OutputMethodType.Screen:
-                    return OutputType.View;
-                default:
-                    return OutputType.Preview;
-            }
         }
     }
 }
