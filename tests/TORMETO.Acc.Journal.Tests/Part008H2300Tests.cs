@@ -13,9 +13,9 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, H2300 (合計見積書): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
-    /// its condition dialog answered; the customers' quotations are shown and printed to PDF through the report's own
-    /// output route (output condition dialog → wait dialog → output engine).
+    /// Part 008, H2300 (合計見積書): launched from the launcher's menu into a data area made by Part008aTests.InDataArea
+    /// (it calculates on opening); the customers' quotations are shown (a customer over 99 quotations left out and listed)
+    /// and printed to PDF through the report's own output route (F9 → output condition dialog → wait dialog → output engine).
     /// </summary>
     [Collection("Part008a report log-on")]
     public class Part008H2300Tests
@@ -27,18 +27,28 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, TelNo) VALUES ('000001', '一番商店', NULL, '03-1111-2222'), ('000002', '二番百貨店', '本店', NULL);" +
                 "INSERT INTO PelrinixMitsumori VALUES (1, 20240410, '000002', 1, 20240420, 1000, 100, '什器'), (2, 20240411, '000001', 0, NULL, 2000, 200, '備品')," +
                 " (3, 20240412, '000001', 2, 20240415, 500, 50, NULL);" +
-                "INSERT INTO PelrinixSyamei VALUES (1, '株式会社見積商事', '東京都千代田区', NULL, NULL, NULL);",
+                "INSERT INTO PelrinixSyamei VALUES (1, '株式会社見積商事', '東京都千代田区', NULL, NULL, NULL);" +
+                // a customer with more than 99 quotations is left out of the screen and the print (and listed in a message)
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000003', '三番工務店');" +
+                "INSERT INTO PelrinixMitsumori SELECT g, 20240401, '000003', 0, NULL, 10, 1, NULL FROM generate_series(10, 109) g;",
                 (callerId, host, pdf) =>
                 {
                     // the form calculates on opening (no condition dialog first)
-                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2300.MainForm>(host, "H2300", callerId);
-                    var controller = (TORMETO.Pelrinix.Client.Report.H2300.ReportController)((PelrinixReportViewFormBase)form).ReportController;
-                    Func<List<BEH2300>> shownRows = () => controller.ViewDocument == null ? new List<BEH2300>()
+                    TORMETO.Pelrinix.Client.Report.H2300.MainForm form = null;
+                    TORMETO.Pelrinix.Client.Report.H2300.ReportController controller = null;
+                    Func<List<BEH2300>> shownRows = () => controller == null || controller.ViewDocument == null ? new List<BEH2300>()
                         : ((TORMETO.Pelrinix.Client.Report.H2300.ViewDocument)controller.ViewDocument).H2300Result;
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); shownRows().Count == 0 && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    List<string> messages = Part001Tests.AnswerDialogs(() =>
                     {
-                        Application.DoEvents();
-                    }
+                        form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2300.MainForm>(host, "H2300", callerId);
+                        controller = (TORMETO.Pelrinix.Client.Report.H2300.ReportController)((PelrinixReportViewFormBase)form).ReportController;
+                        for (DateTime deadline = DateTime.Now.AddSeconds(30); shownRows().Count == 0 && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                    });
+                    Assert.Equal(new[] { "000003" }, controller.TokuisakiCollection);
+                    Assert.Single(messages);
 
                     // the screen: one row a customer with its quotations (by date) and their tax-included total
                     var shown = shownRows();
