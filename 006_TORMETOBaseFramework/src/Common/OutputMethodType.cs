@@ -74,5 +74,7 @@ namespace TORMETO.BaseFramework
         View = Screen,
         [EnumFieldText("PDFファイル")]
         Pdf = PdfFile,
+        // S6800 の名前（別名・別の版の値）
+        Printing = Printer,
     }
 }

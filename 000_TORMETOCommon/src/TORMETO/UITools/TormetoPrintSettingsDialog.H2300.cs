@@ -4,9 +4,6 @@ namespace TORMETO.UITools
 {
     public partial class TormetoPrintSettingsDialog
     {
-        /// <summary>完全階調（文字の階調）を使わせないなら true（OK のとき印刷条件の階調を 0 にします）</summary>
-        public bool FontGradationDisable { get; set; }
-
         /// <summary>
         /// OK で閉じる前に、選んだ用紙で印字できる大きさを知らせます。Cancel にすると画面を閉じません。
         /// </summary>
