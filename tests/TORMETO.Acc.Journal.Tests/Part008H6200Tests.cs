@@ -68,9 +68,23 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         var dialog = (TormetoOutputConditionDialog)typeof(PelrinixReportControllerBase<BEH6200Condition>)
                             .GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller, null);
-                        dialog.DocumentHeader.FilePath = pdf;
                         condition.OutputCategoryType = OutputCategoryType.Company;
-                        controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                        // the output condition dialog opens first: PDF and OK
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                if (dialog.Visible && dialog.Modal)
+                                {
+                                    timer.Stop();
+                                    ((TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                    ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
+                                    dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<System.Windows.Forms.Button>().Single().PerformClick));
+                                }
+                            };
+                            timer.Start();
+                            controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                        }
                         string text = PdfText(pdf);
                         foreach (string printed in new[] { "領収書", "105", "一番商店", "本店", "￥1,234－", "現金・振込", "106", "二番商事", "￥5,000－", "帳票テスト", "TEL 03-1111-2222" })
                         {

@@ -21,6 +21,9 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+        // H2300 の名前（別名・別の版の値）
+        /// <summary>マクロ（一括出力）：画面を使わず、条件で読み直して出力する</summary>
+        Batch = 12800,
         // S6800 の名前（別名・別の版の値）。帳票の印刷条件画面は出力先の項目の位置を値にするため、３つ目の「データ」は 2 です。
         /// <summary>印刷する（出力先の２つ目の項目）</summary>
         Print = InputEnable,

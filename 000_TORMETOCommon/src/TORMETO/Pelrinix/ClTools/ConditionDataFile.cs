@@ -70,25 +70,14 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
         public BEPelrinixOutputCondition GetOutputCondition()
         {
-            using (ProfileSettings profile = this.Open())
-            {
-                return ReadOutputCondition(profile);
-            }
+            return this.ReadOutputCondition(OutputSection);
         }
 
         /// <summary>出力条件を保存します。</summary>
         /// <param name="condition">出力条件</param>
         public void SetOutputCondition(BEPelrinixOutputCondition condition)
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new BinaryFormatter().Serialize(stream, condition);
-                using (ProfileSettings profile = this.Open())
-                {
-                    profile.Sections[OutputSection].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
-                    profile.Save();
-                }
-            }
+            this.WriteOutputCondition(condition, OutputSection);
         }
     }
 }

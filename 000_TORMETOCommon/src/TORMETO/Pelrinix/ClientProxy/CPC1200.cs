@@ -15,7 +15,12 @@ namespace TORMETO.Pelrinix.ClientProxy
         public virtual BusinessEntityResult<BESyamei> Find(string callerId, BESyameiCondition condition)
         {
             BESyameiCondition target = (BESyameiCondition)condition.Clone();
-            return this.Invoke(callerId, () => new BCH6200().FindSyamei(target));
+            if (target.Type == BESyameiCondition.SyameiType.Ryosyusyo)
+            {
+                // 領収書の社名は会社の情報（社名・電話番号）です
+                return this.Invoke(callerId, () => new BCH6200().FindSyamei(target));
+            }
+            return this.Invoke(callerId, () => new BCC1200().Find(target));
         }
     }
 }

@@ -527,6 +527,10 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowOutputConditionDialog(Form parent, OutputMethodType type)
         {
+            if (!this.SelectFormOutputMethod(parent, ref type))
+            {
+                return;
+            }
             if (type == OutputMethodType.ExcelFile)
             {
                 this.ExportExcel(parent);
