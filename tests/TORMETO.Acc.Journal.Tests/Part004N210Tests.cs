@@ -71,7 +71,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).Reverse().Take(1).ToList())
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible && !(open is TORMETO.UITools.WaitDialog)).Reverse().Take(1).ToList())
                     {
                         int count;
                         ticks[dialog] = count = (ticks.TryGetValue(dialog, out count) ? count : 0) + 1;
@@ -86,7 +86,8 @@ namespace TORMETO.Acc.Journal.Tests
                                     continue;
                                 }
                                 fill(dialog);
-                                ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                                // pressed once the tick is over (a message the dialog shows then is answered by the next ticks)
+                                dialog.BeginInvoke(new Action(((Button)Field(dialog, "ButtonOK")).PerformClick));
                             }
                             continue;
                         }
@@ -100,6 +101,10 @@ namespace TORMETO.Acc.Journal.Tests
                 try
                 {
                     action();
+                }
+                catch (Exception e) when (seen.Count > 0)
+                {
+                    throw new Exception(string.Join(" / ", seen), e);
                 }
                 finally
                 {
@@ -210,6 +215,46 @@ namespace TORMETO.Acc.Journal.Tests
                 // The allocation slip moved the balance to 支社; allocation slips are left out of the next calculation.
                 var after = CPZanCalcFactory.Create().Calculate(a280, condition).Target.Where(balance => balance.KmkId == 10).ToList();
                 Assert.Equal(new[] { "1:12000:0" }, after.Select(balance => balance.BuId + ":" + balance.DrMoney.ToString("0") + ":" + balance.CrMoney.ToString("0")));
+            });
+        }
+
+        /// <summary>
+        /// A280 (配賦伝票入力) opened from the launcher's menu opens its condition dialog on the search page; the allocation slip
+        /// registered in a batch is found with the search's "no filter" operators (0 or more for the ids, an empty summary);
+        /// closing the first dialog closes the program. (Under Mono the dialog's search and calculation pages keep laying out and
+        /// never return once shown, so the search is made here through the client proxy the controller calls.)
+        /// </summary>
+        [Fact]
+        public void A280OpensOnItsSearchPageAndFindsARegisteredAllocationSlip()
+        {
+            Part004bTests.InCompany("配賦伝票004d", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var allocation = new BEInputAllocation
+                {
+                    InputProgramClass = InputProgramClass.BatchAllocation, Date = IntDate.Today, JournalClass = JournalClass.Normal, Summary = "共通費配賦004d",
+                    AllocationSplitMode = AllocationSplitMode.Mgr, DrCrMode = DrCrMode.Cr, MgrId = 1, BuId = 1, KmkId = 10, TaxClassId = 1, Money = 12000m,
+                    DataList = new List<BEInputSlipAllocationData>
+                    {
+                        new BEInputSlipAllocationData { LineNumber = 1, MgrId = 1, BuId = 2, MatchBuId = 1, DrKmkId = 10, DrMoney = 12000m, CrKmkId = 10, CrMoney = 12000m, JournalNumber = 2 },
+                    },
+                };
+                Assert.True(CPJournalAllocationFactory.Create().BatchCreate(a280, new List<BEInputAllocation> { allocation }).Target.Single().Status != BusinessStatus.Error);
+                // the search condition as A280's controller makes it when nothing but the period is given (Controller.ConditionDialog_OnBeginSerch)
+                var search = new BEInputSlipAllocationCondition { MgrIdOperator = WhereQueryOperator.EqualOrMore, BuIdOperator = WhereQueryOperator.EqualOrMore,
+                    KmkIdOperator = WhereQueryOperator.EqualOrMore, HojoIdOperator = WhereQueryOperator.EqualOrMore, ShoIdOperator = WhereQueryOperator.EqualOrMore,
+                    AllocationBasisIdOperator = WhereQueryOperator.EqualOrMore, SummaryOperator = WhereQueryOperator.EqualOrMore };
+                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(a280, search).Target);
+                Assert.Equal(new object[] { 10, 12000m, "共通費配賦004d" }, new object[] { found.KmkId, found.Money, found.Summary });
+
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                TORMETO.Acc.Client.Journal.A280.MainForm form = null;
+                List<string> seen = Answering(null, () =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", a280);
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.True(form.IsDisposed && seen.SequenceEqual(new[] { "条件指示" }), string.Join(" / ", seen));
             });
         }
     }

@@ -157,6 +157,13 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var result = new BusinessEntityResult<List<BEInputSlipAllocation>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
+            // 「0 以上」（空の摘要なら「空以上」）は絞り込まない指定です（A280 の検索）。DA では 0・空が NULL なので、条件に入れません。
+            condition = condition.Clone();
+            if (condition.BuId == 0 && condition.BuIdOperator == WhereQueryOperator.EqualOrMore) condition.BuIdOperator = WhereQueryOperator.Nothing;
+            if (condition.HojoId == 0 && condition.HojoIdOperator == WhereQueryOperator.EqualOrMore) condition.HojoIdOperator = WhereQueryOperator.Nothing;
+            if (condition.ShoId == 0 && condition.ShoIdOperator == WhereQueryOperator.EqualOrMore) condition.ShoIdOperator = WhereQueryOperator.Nothing;
+            if (condition.AllocationBasisId == 0 && condition.AllocationBasisIdOperator == WhereQueryOperator.EqualOrMore) condition.AllocationBasisIdOperator = WhereQueryOperator.Nothing;
+            if (string.IsNullOrEmpty(condition.Summary) && condition.SummaryOperator == WhereQueryOperator.EqualOrMore) condition.SummaryOperator = WhereQueryOperator.Nothing;
             result.Target = new DAJournalAllocation().Select(condition)
                 .OrderBy(item => item.Date.ToInt()).ThenBy(item => item.Id)
                 .Select(item => CopyTo(item, new BEInputSlipAllocation()))
