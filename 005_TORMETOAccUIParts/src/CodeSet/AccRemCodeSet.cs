@@ -930,7 +930,9 @@ namespace TORMETO.Acc.UIParts.CodeSet
             base.OnSizeChanged(e);
             // Setting Width inside UpdateLayout raises SizeChanged again. The calls stop once the
             // computed width equals the current one, since an unchanged Width raises no event.
-            if (IsHandleCreated && !IsDisposed)
+            // Mono は自動サイズのこのコントロールをパネルより 3 ピクセル大きく取るので、パネルの大きさに戻すと親がまた大きくし、
+            // レイアウトが終わりません（.NET ではパネルの大きさのまま）。Mono では自動サイズのときは親の決めた大きさのままにします。
+            if (IsHandleCreated && !IsDisposed && !(this.AutoSize && Type.GetType("Mono.Runtime") != null))
             {
                 UpdateLayout();
             }
