@@ -36,7 +36,7 @@ namespace TORMETO.Controls
         MemberToControl = EntityToControl,
         Out = ControlToEntity,
         OutConvert = ControlToEntity,
-        Read = EntityToControl,
+        Read = ControlToEntity,
         RightToLeft = EntityToControl,
         Set = ControlToEntity,
         Source = EntityToControl,
@@ -53,6 +53,6 @@ namespace TORMETO.Controls
         UpdateBindingEntity = ControlToEntity,
         UpdateTargetControl = EntityToControl,
         ViewFromData = EntityToControl,
-        Write = ControlToEntity,
+        Write = EntityToControl,
     }
 }
