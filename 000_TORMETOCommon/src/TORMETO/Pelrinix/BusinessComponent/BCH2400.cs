@@ -25,7 +25,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             string from;
             string to;
-            GetRange(condition, KomokuID.TokuisakiCode, out from, out to);
+            PelrinixHaniFilter.GetRange(condition, KomokuID.TokuisakiCode, out from, out to);
             List<short> kubun = new List<short>();
             if (condition.IsUnpledge) kubun.Add((short)PledgeType.Mikettei);
             if (condition.IsPledge) kubun.Add((short)PledgeType.Ketei);
@@ -107,17 +107,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 rows.Add(Sum(details, BEH2400.DataKubunType.KikanTotal, new BEH2400()));
             }
             return new BusinessEntityResult<List<BEH2400>>() { Target = rows };
-        }
-
-        /// <summary>出力範囲の項目の開始・終了のコードを返します（その項目を指定していなければ空）。</summary>
-        private static void GetRange(BEPelrinixConditionBase condition, KomokuID id, out string from, out string to)
-        {
-            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            int index = Array.IndexOf(ids, id);
-            from = index < 0 ? null : froms[index];
-            to = index < 0 ? null : tos[index];
         }
 
         /// <summary>明細の金額・税込金額を合計した計の行を作ります（キーは key の行から写します）。</summary>

@@ -24,7 +24,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             string from;
             string to;
-            GetRange(condition, KomokuID.Torihikisaki, out from, out to);
+            PelrinixHaniFilter.GetRange(condition, KomokuID.Torihikisaki, out from, out to);
             List<BEH6400> details = new List<BEH6400>();
             using (IDataReader reader = new PelrinixSeikyuGateway().SelectKaisyuYotei(
                 (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo, from, to))
@@ -77,17 +77,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 rows.Add(Sum(details, BEH6400.DataKubunType.Total, IntDate.Empty, condition.IsContainUriage));
             }
             return new BusinessEntityResult<List<BEH6400>>() { Target = rows };
-        }
-
-        /// <summary>出力範囲の項目の開始・終了のコードを返します（その項目を指定していなければ空）。</summary>
-        private static void GetRange(BEPelrinixConditionBase condition, KomokuID id, out string from, out string to)
-        {
-            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            int index = Array.IndexOf(ids, id);
-            from = index < 0 ? null : froms[index];
-            to = index < 0 ? null : tos[index];
         }
 
         private static BEH6400 Sum(IEnumerable<BEH6400> details, BEH6400.DataKubunType kubun, IntDate yoteibi, bool containUriage)

@@ -39,22 +39,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BES2400>> CalculateOutput(BES2400Condition condition)
         {
             BusinessEntityResult<List<BES2400>> result = new BusinessEntityResult<List<BES2400>>();
-            List<KeyValuePair<string, string[]>> ranges = new List<KeyValuePair<string, string[]>>();
-            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            for (int i = 0; i < ids.Length; i++)
+            List<KeyValuePair<string, string[]>> ranges;
+            if (!PelrinixHaniFilter.TryGetColumnRanges(condition, s_RangeColumns, out ranges))
             {
-                if (ids[i] == KomokuID.None)
-                {
-                    continue;
-                }
-                string column;
-                if (!s_RangeColumns.TryGetValue(ids[i], out column))
-                {
-                    return Error(result, "BCS24001", "出荷一覧表はこの項目で範囲を指定できません。");
-                }
-                ranges.Add(new KeyValuePair<string, string[]>(column, new[] { froms[i], tos[i] }));
+                return Error(result, "BCS24001", "出荷一覧表はこの項目で範囲を指定できません。");
             }
             foreach (KomokuID key in new[] { condition.Key1, condition.Key2, condition.Key3 })
             {

@@ -34,6 +34,43 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return rows;
         }
 
+        /// <summary>
+        /// 出力範囲を SQL で絞る列と開始・終了の組にします。項目が「なし」の段は飛ばします。
+        /// 対応表にない項目が指定されていれば false を返します（その帳票はその項目で範囲を指定できません）。
+        /// </summary>
+        public static bool TryGetColumnRanges(BEPelrinixConditionBase condition, IDictionary<KomokuID, string> columns, out List<KeyValuePair<string, string[]>> ranges)
+        {
+            ranges = new List<KeyValuePair<string, string[]>>();
+            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            for (int i = 0; i < ids.Length; i++)
+            {
+                if (ids[i] == KomokuID.None)
+                {
+                    continue;
+                }
+                string column;
+                if (!columns.TryGetValue(ids[i], out column))
+                {
+                    return false;
+                }
+                ranges.Add(new KeyValuePair<string, string[]>(column, new[] { froms[i], tos[i] }));
+            }
+            return true;
+        }
+
+        /// <summary>出力範囲の項目の開始・終了のコードを返します（その項目を指定していなければ空）。</summary>
+        public static void GetRange(BEPelrinixConditionBase condition, KomokuID id, out string from, out string to)
+        {
+            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            int index = Array.IndexOf(ids, id);
+            from = index < 0 ? null : froms[index];
+            to = index < 0 ? null : tos[index];
+        }
+
         private static bool InRange(object value, string from, string to)
         {
             return Compare(value, from) >= 0 && Compare(value, to) <= 0;
