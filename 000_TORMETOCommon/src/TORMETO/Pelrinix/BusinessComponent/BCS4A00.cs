@@ -68,97 +68,77 @@ namespace TORMETO.Pelrinix.BusinessComponent
             };
 
             List<BES4A00> lines = new List<BES4A00>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                0, 0, (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, condition.KmkFlg, (reader, denku, kamoku) =>
             {
-                while (reader.Read())
+                BES4A00 line = new BES4A00()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Uriage)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.KakeKau;
-                    bool target;
-                    if (!denkuTarget.TryGetValue(denku, out target) || !target)
-                    {
-                        continue;
-                    }
-                    FlId kamoku = reader.IsDBNull(N + 6) ? FlId.Shire : (FlId)TableGateway.FromDBShort(reader, N + 6);
-                    if ((condition.KmkFlg == KmkFlg.仕入 && kamoku != FlId.Shire) || (condition.KmkFlg == KmkFlg.仕入以外 && kamoku != FlId.ShireIgai))
-                    {
-                        continue;
-                    }
-                    BES4A00 line = new BES4A00()
-                    {
-                        DataKubun = BES4A00.DataKubunType.スポット,
-                        HeaderId = TableGateway.FromDBInt(reader, 0),
-                        Shirebi = new IntDate(TableGateway.FromDBInt(reader, 4)),
-                        Seisanbi = new IntDate(TableGateway.FromDBInt(reader, 4)),
-                        DenpyoNo = TableGateway.FromDBInt(reader, 6),
-                        DenpyoNo2 = TableGateway.FromDBString(reader, 8),
-                        ShiresakiCode = TableGateway.FromDBString(reader, 11),
-                        Denku = denku,
-                        TantosyaCode = TableGateway.FromDBString(reader, 19),
-                        BumonCode = TableGateway.FromDBString(reader, 20),
-                        Tekiyo = TableGateway.FromDBString(reader, 21),
-                        ProCode = TableGateway.FromDBString(reader, 22),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
-                        Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SokoCode = TableGateway.FromDBString(reader, M + 10),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        TankaKeta = TableGateway.FromDBShort(reader, M + 12),
-                        TaniKubun = (PkbnType)TableGateway.FromDBShort(reader, M + 27),
-                        LotNo = TableGateway.FromDBString(reader, M + 28),
-                        LotLimit = new IntDate(TableGateway.FromDBInt(reader, M + 29)),
-                        Irisu = reader.GetDecimal(M + 30),
-                        Hakosu = reader.GetDecimal(M + 31),
-                        Suryo = reader.GetDecimal(M + 32),
-                        Tani = TableGateway.FromDBString(reader, M + 33),
-                        TaniKubun1Suryo = reader.GetDecimal(M + 34),
-                        TaniKubun1Tani = TableGateway.FromDBString(reader, M + 35),
-                        Tanka = reader.GetDecimal(M + 36),
-                        Kingaku = reader.GetDecimal(M + 37),
-                        SotoZeigaku = reader.GetDecimal(M + 38),
-                        SyohinKomoku1 = reader.GetDecimal(M + 39),
-                        SyohinKomoku2 = reader.GetDecimal(M + 40),
-                        SyohinKomoku3 = reader.GetDecimal(M + 41),
-                        ShireKomoku1 = reader.GetDecimal(M + 45),
-                        ShireKomoku2 = reader.GetDecimal(M + 46),
-                        ShireKomoku3 = reader.GetDecimal(M + 47),
-                        Biko = TableGateway.FromDBString(reader, M + 49),
-                        ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
-                        ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
-                        ShireKamoku = kamoku,
-                    };
-                    line.IrisuKeta = line.SuryoKeta;
-                    line.HakosuKeta = line.SuryoKeta;
-                    line.TaniKubun1SuryoKeta = line.SuryoKeta;
-                    line.MasterKubunSyohin = line.MasterKubun;
-                    line.SotoZeiGokei = line.SotoZeigaku;
-                    line.Gokei = line.Kingaku + line.SotoZeigaku;
-                    // 明細は税率を持たないので、金額と外税の比から百分率の税率（整数）を求めます（税のない明細は 0：非課税）
-                    line.ZeiRitsu = line.Kingaku != 0 ? Math.Round(line.SotoZeigaku * 100 / line.Kingaku, 0, MidpointRounding.AwayFromZero) : 0;
-                    if (!ranges.All(range => range(line)))
-                    {
-                        continue;
-                    }
-                    SetKey(line, condition.Key1, out string key1Code, out string key1Mei1);
-                    line.Key1Code = key1Code;
-                    line.Key1Mei1 = key1Mei1;
-                    bool bySyohin = condition.Key2 == KomokuID.Key2_Syohin;
-                    line.Key2Code = bySyohin ? line.SyohinCode : line.ShiresakiCode;
-                    line.Key2Mei1 = bySyohin ? line.SyohinMei : line.ShiresakiMei1;
-                    line.Key2Mei2 = bySyohin ? line.SyohinMei2 : line.ShiresakiMei2;
-                    lines.Add(line);
+                    DataKubun = BES4A00.DataKubunType.スポット,
+                    HeaderId = TableGateway.FromDBInt(reader, 0),
+                    Shirebi = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                    Seisanbi = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                    DenpyoNo = TableGateway.FromDBInt(reader, 6),
+                    DenpyoNo2 = TableGateway.FromDBString(reader, 8),
+                    ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                    Denku = denku,
+                    TantosyaCode = TableGateway.FromDBString(reader, 19),
+                    BumonCode = TableGateway.FromDBString(reader, 20),
+                    Tekiyo = TableGateway.FromDBString(reader, 21),
+                    ProCode = TableGateway.FromDBString(reader, 22),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
+                    Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SokoCode = TableGateway.FromDBString(reader, M + 10),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    TankaKeta = TableGateway.FromDBShort(reader, M + 12),
+                    TaniKubun = (PkbnType)TableGateway.FromDBShort(reader, M + 27),
+                    LotNo = TableGateway.FromDBString(reader, M + 28),
+                    LotLimit = new IntDate(TableGateway.FromDBInt(reader, M + 29)),
+                    Irisu = reader.GetDecimal(M + 30),
+                    Hakosu = reader.GetDecimal(M + 31),
+                    Suryo = reader.GetDecimal(M + 32),
+                    Tani = TableGateway.FromDBString(reader, M + 33),
+                    TaniKubun1Suryo = reader.GetDecimal(M + 34),
+                    TaniKubun1Tani = TableGateway.FromDBString(reader, M + 35),
+                    Tanka = reader.GetDecimal(M + 36),
+                    Kingaku = reader.GetDecimal(M + 37),
+                    SotoZeigaku = reader.GetDecimal(M + 38),
+                    SyohinKomoku1 = reader.GetDecimal(M + 39),
+                    SyohinKomoku2 = reader.GetDecimal(M + 40),
+                    SyohinKomoku3 = reader.GetDecimal(M + 41),
+                    ShireKomoku1 = reader.GetDecimal(M + 45),
+                    ShireKomoku2 = reader.GetDecimal(M + 46),
+                    ShireKomoku3 = reader.GetDecimal(M + 47),
+                    Biko = TableGateway.FromDBString(reader, M + 49),
+                    ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                    ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                    ShireKamoku = kamoku,
+                };
+                line.IrisuKeta = line.SuryoKeta;
+                line.HakosuKeta = line.SuryoKeta;
+                line.TaniKubun1SuryoKeta = line.SuryoKeta;
+                line.MasterKubunSyohin = line.MasterKubun;
+                line.SotoZeiGokei = line.SotoZeigaku;
+                line.Gokei = line.Kingaku + line.SotoZeigaku;
+                // 明細は税率を持たないので、金額と外税の比から百分率の税率（整数）を求めます（税のない明細は 0：非課税）
+                line.ZeiRitsu = line.Kingaku != 0 ? Math.Round(line.SotoZeigaku * 100 / line.Kingaku, 0, MidpointRounding.AwayFromZero) : 0;
+                if (!ranges.All(range => range(line)))
+                {
+                    return;
                 }
-            }
+                SetKey(line, condition.Key1, out string key1Code, out string key1Mei1);
+                line.Key1Code = key1Code;
+                line.Key1Mei1 = key1Mei1;
+                bool bySyohin = condition.Key2 == KomokuID.Key2_Syohin;
+                line.Key2Code = bySyohin ? line.SyohinCode : line.ShiresakiCode;
+                line.Key2Mei1 = bySyohin ? line.SyohinMei : line.ShiresakiMei1;
+                line.Key2Mei2 = bySyohin ? line.SyohinMei2 : line.ShiresakiMei2;
+                lines.Add(line);
+            });
 
             // 税率別の内訳は、税率別内訳を出す条件のときだけ作ります
             bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;

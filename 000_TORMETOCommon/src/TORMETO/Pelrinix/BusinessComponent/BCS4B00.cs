@@ -51,60 +51,40 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 { Denku.Sonota, condition.IsOther }, { Denku.Naisei, condition.IsNaisei }, { Denku.Keiyaku, condition.IsKeiyaku },
             };
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                0, 0, (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, condition.KmkFlg, (reader, denku, kamoku) =>
             {
-                while (reader.Read())
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Uriage)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.KakeKau;
-                    bool target;
-                    if (!denkuTarget.TryGetValue(denku, out target) || !target)
-                    {
-                        continue;
-                    }
-                    FlId kamoku = reader.IsDBNull(N + 6) ? FlId.Shire : (FlId)TableGateway.FromDBShort(reader, N + 6);
-                    if ((condition.KmkFlg == KmkFlg.仕入 && kamoku != FlId.Shire) || (condition.KmkFlg == KmkFlg.仕入以外 && kamoku != FlId.ShireIgai))
-                    {
-                        continue;
-                    }
-                    lines.Add(new Line()
-                    {
-                        DojiId = TableGateway.FromDBInt(reader, 0),
-                        Kamoku = kamoku,
-                        Denku = denku,
-                        Shirebi = TableGateway.FromDBInt(reader, 4),
-                        ShiresakiCode = TableGateway.FromDBString(reader, 11),
-                        ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
-                        ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
-                        TantosyaCode = TableGateway.FromDBString(reader, 19),
-                        BumonCode = TableGateway.FromDBString(reader, 20),
-                        Tekiyo = TableGateway.FromDBString(reader, 21),
-                        ProCode = TableGateway.FromDBString(reader, 22),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
-                        Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        TankaKeta = TableGateway.FromDBShort(reader, M + 12),
-                        LotNo = TableGateway.FromDBString(reader, M + 28),
-                        LotLimit = TableGateway.FromDBInt(reader, M + 29),
-                        Suryo = reader.GetDecimal(M + 32),
-                        Kingaku = reader.GetDecimal(M + 37),
-                        Zeigaku = reader.GetDecimal(M + 38),
-                        Biko = TableGateway.FromDBString(reader, M + 49),
-                        Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 45), reader.GetDecimal(M + 46), reader.GetDecimal(M + 47) },
-                    });
-                }
-            }
+                    DojiId = TableGateway.FromDBInt(reader, 0),
+                    Kamoku = kamoku,
+                    Denku = denku,
+                    Shirebi = TableGateway.FromDBInt(reader, 4),
+                    ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                    ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                    ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                    TantosyaCode = TableGateway.FromDBString(reader, 19),
+                    BumonCode = TableGateway.FromDBString(reader, 20),
+                    Tekiyo = TableGateway.FromDBString(reader, 21),
+                    ProCode = TableGateway.FromDBString(reader, 22),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
+                    Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    TankaKeta = TableGateway.FromDBShort(reader, M + 12),
+                    LotNo = TableGateway.FromDBString(reader, M + 28),
+                    LotLimit = TableGateway.FromDBInt(reader, M + 29),
+                    Suryo = reader.GetDecimal(M + 32),
+                    Kingaku = reader.GetDecimal(M + 37),
+                    Zeigaku = reader.GetDecimal(M + 38),
+                    Biko = TableGateway.FromDBString(reader, M + 49),
+                    Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 45), reader.GetDecimal(M + 46), reader.GetDecimal(M + 47) },
+                });
+            });
 
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;

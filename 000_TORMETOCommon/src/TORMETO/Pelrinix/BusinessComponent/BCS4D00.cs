@@ -35,53 +35,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 { Denku.Sonota, condition.IsSonota }, { Denku.Naisei, condition.IsNaisei }, { Denku.Keiyaku, condition.IsKeiyaku },
             };
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                0, 0, (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, condition.KmkFlg, (reader, denku, kamoku) =>
             {
-                while (reader.Read())
+                decimal kingaku = reader.GetDecimal(M + 37);
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Uriage)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.KakeKai;
-                    bool target;
-                    if (!denkuTarget.TryGetValue(denku, out target) || !target)
-                    {
-                        continue;
-                    }
-                    FlId kamoku = reader.IsDBNull(N + 6) ? FlId.Shire : (FlId)TableGateway.FromDBShort(reader, N + 6);
-                    if ((condition.KmkFlg == KmkFlg.仕入 && kamoku != FlId.Shire) || (condition.KmkFlg == KmkFlg.仕入以外 && kamoku != FlId.ShireIgai))
-                    {
-                        continue;
-                    }
-                    decimal kingaku = reader.GetDecimal(M + 37);
-                    lines.Add(new Line()
-                    {
-                        Kamoku = kamoku,
-                        Denku = denku,
-                        ShiresakiCode = TableGateway.FromDBString(reader, 11),
-                        ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
-                        ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
-                        TantosyaCode = TableGateway.FromDBString(reader, 19),
-                        BumonCode = TableGateway.FromDBString(reader, 20),
-                        Tekiyo = TableGateway.FromDBString(reader, 21),
-                        Biko = TableGateway.FromDBString(reader, M + 49),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        Suryo = reader.GetDecimal(M + 32),
-                        Zeinuki = kingaku,
-                        Zeikomi = kingaku + reader.GetDecimal(M + 38),
-                    });
-                }
-            }
+                    Kamoku = kamoku,
+                    Denku = denku,
+                    ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                    ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                    ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                    TantosyaCode = TableGateway.FromDBString(reader, 19),
+                    BumonCode = TableGateway.FromDBString(reader, 20),
+                    Tekiyo = TableGateway.FromDBString(reader, 21),
+                    Biko = TableGateway.FromDBString(reader, M + 49),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    Suryo = reader.GetDecimal(M + 32),
+                    Zeinuki = kingaku,
+                    Zeikomi = kingaku + reader.GetDecimal(M + 38),
+                });
+            });
 
             BES4D00CL result = new BES4D00CL();
             Dictionary<string, int> retsu = new Dictionary<string, int>();
