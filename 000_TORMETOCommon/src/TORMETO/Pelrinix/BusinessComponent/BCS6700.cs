@@ -205,7 +205,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             if (condition.IsMasterSansyo)
             {
-                this.ReferBankMaster(transfers.Select(transfer => transfer.Detail));
+                PayeeBankMaster.ReferNames(transfers.Select(transfer => transfer.Detail));
             }
             this.SetFees(transfers.Select(transfer => transfer.Detail).Where(detail => detail.Furikomi > 0).ToList());
             foreach (var transfer in transfers)
@@ -218,23 +218,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             return transfers;
-        }
-
-        /// <summary>
-        /// 支払先の金融機関・支店の名前とカナを、銀行マスター（[銀行]・[銀行支店]）にあるものに置き換えます。
-        /// </summary>
-        private void ReferBankMaster(IEnumerable<BES6700> details)
-        {
-            PayeeBankMaster.Refer(details, detail => detail.KinyukikanCode, detail => detail.MiseBango, (detail, bank, branch) =>
-            {
-                detail.KinyukikanMei = bank.Name;
-                detail.KinyukikanKana = bank.Kana;
-                if (branch != null)
-                {
-                    detail.ShitenMei = branch.Name;
-                    detail.ShitenKana = branch.Kana;
-                }
-            });
         }
 
         /// <summary>

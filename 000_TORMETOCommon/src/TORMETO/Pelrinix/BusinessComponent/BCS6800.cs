@@ -150,7 +150,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             if (condition.IsMasterSansyo)
             {
-                this.ReferBankMaster(claims.Select(claim => claim.Detail));
+                PayeeBankMaster.ReferNames(claims.Select(claim => claim.Detail));
             }
             foreach (var claim in claims)
             {
@@ -162,23 +162,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             return claims;
-        }
-
-        /// <summary>
-        /// 支払先の金融機関・支店の名前とカナを、銀行マスター（[銀行]・[銀行支店]）にあるものに置き換えます。
-        /// </summary>
-        private void ReferBankMaster(IEnumerable<BES6800> details)
-        {
-            PayeeBankMaster.Refer(details, detail => detail.KinyukikanCode, detail => detail.MiseBango, (detail, bank, branch) =>
-            {
-                detail.KinyukikanMei = bank.Name;
-                detail.KinyukikanKana = bank.Kana;
-                if (branch != null)
-                {
-                    detail.ShitenMei = branch.Name;
-                    detail.ShitenKana = branch.Kana;
-                }
-            });
         }
 
         /// <summary>記録請求１件（会社口座の見出しと記録請求の行）</summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.BusinessComponent
 {
@@ -11,6 +12,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// </summary>
     internal static class PayeeBankMaster
     {
+        /// <summary>
+        /// 支払先の金融機関・支店の名前とカナを、銀行マスター（[銀行]・[銀行支店]）にあるものに置き換えます。
+        /// </summary>
+        internal static void ReferNames<T>(IEnumerable<T> details) where T : IPayeeBankAccount
+        {
+            Refer(details, detail => detail.KinyukikanCode, detail => detail.MiseBango, (detail, bank, branch) =>
+            {
+                detail.KinyukikanMei = bank.Name;
+                detail.KinyukikanKana = bank.Kana;
+                if (branch != null)
+                {
+                    detail.ShitenMei = branch.Name;
+                    detail.ShitenKana = branch.Kana;
+                }
+            });
+        }
+
         /// <summary>
         /// 金融機関コードのある行ごとに、銀行マスターの金融機関と（店番号の）支店を apply に渡します。金融機関がマスターになければ渡しません。支店がなければ null です。
         /// </summary>

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 振込一覧表・振込依頼書の１行（会社口座の見出し、振込（支払先ごと）、会社口座の計、総合計）です。
     /// </summary>
     [Serializable]
-    public class BES6700 : BusinessEntityBase
+    public class BES6700 : BusinessEntityBase, IPayeeBankAccount
     {
         /// <summary>行の種類（同じ段の行は、画面・印刷・別の版の名前を別名にしています）</summary>
         public enum DataKubunType

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 発生記録請求一覧表の１行（会社口座、記録請求（支払先・支払期日ごとの電子記録債務）、会社口座の計、総合計）です。
     /// </summary>
     [Serializable]
-    public class BES6800 : BusinessEntityBase
+    public class BES6800 : BusinessEntityBase, IPayeeBankAccount
     {
         /// <summary>行の種類（同じ段の行は、別の版の名前を別名にしています）</summary>
         public enum DataKubunType

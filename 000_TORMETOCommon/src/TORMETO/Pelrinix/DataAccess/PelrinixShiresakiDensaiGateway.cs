@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 支払先の電子記録債権の口座（PelrinixShiresakiDensai：支払先ごとの会社口座、支払先の金融機関・支店・口座、でんさいネットの利用者番号）のゲートウェイです。
     /// </summary>
-    public class PelrinixShiresakiDensaiGateway : TableGateway
+    public class PelrinixShiresakiDensaiGateway : PelrinixShiresakiKozaGatewayBase
     {
         private static readonly string[] s_Columns = new string[] {
             "ShiresakiCode", "KaisyaKozaCode", "KinyukikanCode", "KinyukikanMei", "KinyukikanKana", "MiseBango", "ShitenMei", "ShitenKana",
@@ -38,23 +38,9 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(" MAX(d.KinyukikanCode), MAX(d.KinyukikanMei), MAX(d.KinyukikanKana), MAX(d.MiseBango), MAX(d.ShitenMei), MAX(d.ShitenKana),");
             query.Append(" MAX(d.YokinSyumoku), MAX(d.KozaBango), MAX(d.DensaiNetUserNo), MAX(d.ShiresakiKana),");
             query.Append(" MAX(a.Id), MAX(a.Name), MAX(b.Code), MAX(b.Name), MAX(b.Kana), MAX(br.Code), MAX(br.Name), MAX(br.Kana), MAX(a.AccountKind), MAX(a.AccountNumber)");
-            query.Append(" FROM PelrinixShiharaiTegata t");
-            query.Append(" LEFT JOIN PelrinixShiresaki m ON m.ShiresakiCode = t.ShiharaisakiCode");
-            query.Append(" LEFT JOIN " + base.TableForArea + " d ON d.ShiresakiCode = t.ShiharaisakiCode");
-            query.Append(" LEFT JOIN BankAccount a ON a.Code = d.KaisyaKozaCode");
-            query.Append(" LEFT JOIN Bank b ON b.Id = a.BankId");
-            query.Append(" LEFT JOIN BankBranch br ON br.Id = a.BankBranchId");
+            this.AppendPaymentsFrom(query);
             query.Append(" WHERE t.Shiharaibi = @Seikyubi AND t.Syubetsu = @Densai AND t.Furikae = 0");
-            if (!string.IsNullOrEmpty(kozaFrom))
-            {
-                prms.Add(DatabaseFactory.CreateParameter("@KozaFrom", DbType.String, kozaFrom));
-                query.Append(" AND d.KaisyaKozaCode >= @KozaFrom");
-            }
-            if (!string.IsNullOrEmpty(kozaTo))
-            {
-                prms.Add(DatabaseFactory.CreateParameter("@KozaTo", DbType.String, kozaTo));
-                query.Append(" AND d.KaisyaKozaCode <= @KozaTo");
-            }
+            AppendKozaRange(query, prms, kozaFrom, kozaTo);
             query.Append(" GROUP BY t.ShiharaisakiCode, t.Kijitsu");
             query.Append(byKinyukikan ? " ORDER BY MAX(d.KaisyaKozaCode), MAX(d.KinyukikanCode), MAX(d.MiseBango), t.ShiharaisakiCode, t.Kijitsu" : " ORDER BY MAX(d.KaisyaKozaCode), t.ShiharaisakiCode, t.Kijitsu");
             return base.ExecuteReader(query, prms);

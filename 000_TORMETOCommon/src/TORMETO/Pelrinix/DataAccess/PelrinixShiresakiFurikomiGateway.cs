@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 支払先の振込先口座（PelrinixShiresakiFurikomi：支払先ごとの会社口座、支払先の金融機関・支店・口座、受取人名カナ、送金方法、法人番号、手数料の負担）のゲートウェイです。
     /// </summary>
-    public class PelrinixShiresakiFurikomiGateway : TableGateway
+    public class PelrinixShiresakiFurikomiGateway : PelrinixShiresakiKozaGatewayBase
     {
         private static readonly string[] s_Columns = new string[] {
             "ShiresakiCode", "KaisyaKozaCode", "KinyukikanCode", "KinyukikanMei", "KinyukikanKana", "MiseBango", "ShitenMei", "ShitenKana",
@@ -41,23 +41,9 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(" MAX(d.YokinSyumoku), MAX(d.KozaBango), MAX(d.ShiresakiKana), MAX(d.SokinHoho), MAX(d.HojinBango), MAX(d.TesuryoFutan),");
             query.Append(" MAX(a.Id), MAX(a.Name), MAX(b.Code), MAX(b.Name), MAX(b.Kana), MAX(br.Code), MAX(br.Name), MAX(br.Kana), MAX(a.AccountKind), MAX(a.AccountNumber),");
             query.Append(" MAX(a.ConsignmentNumber), MAX(a.ConsignmentName), MAX(a.ConsignmentKana)");
-            query.Append(" FROM PelrinixShiharaiTegata t");
-            query.Append(" LEFT JOIN PelrinixShiresaki m ON m.ShiresakiCode = t.ShiharaisakiCode");
-            query.Append(" LEFT JOIN " + base.TableForArea + " d ON d.ShiresakiCode = t.ShiharaisakiCode");
-            query.Append(" LEFT JOIN BankAccount a ON a.Code = d.KaisyaKozaCode");
-            query.Append(" LEFT JOIN Bank b ON b.Id = a.BankId");
-            query.Append(" LEFT JOIN BankBranch br ON br.Id = a.BankBranchId");
+            this.AppendPaymentsFrom(query);
             query.Append(" WHERE t.Shiharaibi = @Furikomibi AND t.Furikae = 0");
-            if (!string.IsNullOrEmpty(kozaFrom))
-            {
-                prms.Add(DatabaseFactory.CreateParameter("@KozaFrom", DbType.String, kozaFrom));
-                query.Append(" AND d.KaisyaKozaCode >= @KozaFrom");
-            }
-            if (!string.IsNullOrEmpty(kozaTo))
-            {
-                prms.Add(DatabaseFactory.CreateParameter("@KozaTo", DbType.String, kozaTo));
-                query.Append(" AND d.KaisyaKozaCode <= @KozaTo");
-            }
+            AppendKozaRange(query, prms, kozaFrom, kozaTo);
             query.Append(" GROUP BY t.ShiharaisakiCode");
             query.Append(" HAVING SUM(CASE WHEN t.Syubetsu = @Furikomi THEN 1 ELSE 0 END) > 0");
             query.Append(byKinyukikan ? " ORDER BY MAX(d.KaisyaKozaCode), MAX(d.KinyukikanCode), MAX(d.MiseBango), t.ShiharaisakiCode" : " ORDER BY MAX(d.KaisyaKozaCode), t.ShiharaisakiCode");
