@@ -170,12 +170,7 @@ namespace TORMETO.Acc.ClTools
             {
                 if (m_EDocUploadDataArea == null)
                 {
-                    BusinessEntityResult<BEEDocUploadDataArea> result = CPEDocUploadDataAreaFactory.Create().Get(this.CallerId);
-                    if (result.Status == BusinessStatus.Error)
-                    {
-                        throw new TormetoException(result.ErrorMessage);
-                    }
-                    m_EDocUploadDataArea = result.Target ?? new BEEDocUploadDataArea();
+                    m_EDocUploadDataArea = EDocReportSetting.ReadUploadDataArea(this.CallerId);
                 }
                 return m_EDocUploadDataArea;
             }
@@ -194,13 +189,7 @@ namespace TORMETO.Acc.ClTools
             {
                 if (m_EDocUploadSetting == null)
                 {
-                    BusinessEntityResult<List<BEEDocUploadSetting>> result = CPEDocUploadSettingFactory.Create().Find(
-                        this.CallerId, new BEEDocUploadSettingCondition { ProgramId = this.ClientInfo.ProgramId });
-                    if (result.Status == BusinessStatus.Error)
-                    {
-                        throw new TormetoException(result.ErrorMessage);
-                    }
-                    m_EDocUploadSetting = result.Target.SingleOrDefault();
+                    m_EDocUploadSetting = EDocReportSetting.ReadUploadSetting(this.CallerId, this.ClientInfo.ProgramId);
                 }
                 return m_EDocUploadSetting;
             }

@@ -24,12 +24,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 if (m_EDocUploadDataArea == null)
                 {
-                    BusinessEntityResult<BEEDocUploadDataArea> result = CPEDocUploadDataAreaFactory.Create().Get(this.CallerId);
-                    if (result.Status == BusinessStatus.Error)
-                    {
-                        throw new TormetoException(result.ErrorMessage);
-                    }
-                    m_EDocUploadDataArea = result.Target ?? new BEEDocUploadDataArea();
+                    m_EDocUploadDataArea = EDocReportSetting.ReadUploadDataArea(this.CallerId);
                 }
                 return m_EDocUploadDataArea;
             }
@@ -42,13 +37,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 if (!m_EDocUploadSettingLoaded)
                 {
-                    BusinessEntityResult<List<BEEDocUploadSetting>> result = CPEDocUploadSettingFactory.Create().Find(
-                        this.CallerId, new BEEDocUploadSettingCondition { ProgramId = this.ClientInfo.ProgramId });
-                    if (result.Status == BusinessStatus.Error)
-                    {
-                        throw new TormetoException(result.ErrorMessage);
-                    }
-                    m_EDocUploadSetting = result.Target.SingleOrDefault();
+                    m_EDocUploadSetting = EDocReportSetting.ReadUploadSetting(this.CallerId, this.ClientInfo.ProgramId);
                     m_EDocUploadSettingLoaded = true;
                 }
                 return m_EDocUploadSetting;
