@@ -54,24 +54,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     });
                 }
             }
-            KomokuID[] hani = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] haniFrom = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] haniTo = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            for (int i = 0; i < hani.Length; i++)
-            {
-                if (hani[i] != KomokuID.Tokuisaki && hani[i] != KomokuID.Syohin)
-                {
-                    continue;
-                }
-                KomokuID id = hani[i];
-                string f = haniFrom[i];
-                string t = haniTo[i];
-                lines = lines.Where(l =>
-                {
-                    string code = KeyOf(id, l)[0] ?? string.Empty;
-                    return (string.IsNullOrEmpty(f) || string.CompareOrdinal(code, f) >= 0) && (string.IsNullOrEmpty(t) || string.CompareOrdinal(code, t) <= 0);
-                }).ToList();
-            }
+            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => id == KomokuID.Tokuisaki || id == KomokuID.Syohin, (id, l) => KeyOf(id, l)[0]);
 
             bool bySyohin = condition.Key3 == KomokuID.Syohin;
             List<BEH2600> rows = new List<BEH2600>();

@@ -80,24 +80,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     });
                 }
             }
-            KomokuID[] hani = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] haniFrom = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] haniTo = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            for (int i = 0; i < hani.Length; i++)
-            {
-                if (!s_Keys.Contains(hani[i]))
-                {
-                    continue;
-                }
-                KomokuID id = hani[i];
-                string f = haniFrom[i];
-                string t = haniTo[i];
-                lines = lines.Where(l =>
-                {
-                    string code = KeyOf(id, l)[0] ?? string.Empty;
-                    return (string.IsNullOrEmpty(f) || string.CompareOrdinal(code, f) >= 0) && (string.IsNullOrEmpty(t) || string.CompareOrdinal(code, t) <= 0);
-                }).ToList();
-            }
+            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => s_Keys.Contains(id), (id, l) => KeyOf(id, l)[0]);
 
             List<BEH4C00> rows = new List<BEH4C00>();
             foreach (IGrouping<Denku, Line> denku in lines.GroupBy(l => condition.IsDenkuGoto ? l.Denku : Denku.Kakeuriage).OrderBy(g => g.Key))

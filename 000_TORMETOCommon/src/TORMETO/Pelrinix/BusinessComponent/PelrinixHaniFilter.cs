@@ -35,6 +35,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
+        /// 出力範囲の段のうち applies が true の項目の段ごとに、明細のその項目のコード（code。null は空）が開始～終了
+        /// （コードの並び順（序数）。空の端は制限しません）に入る明細だけを残します。
+        /// </summary>
+        public static List<T> ApplyCodes<T>(BEPelrinixConditionBase condition, List<T> lines, Func<KomokuID, bool> applies, Func<KomokuID, T, string> code)
+        {
+            KomokuID[] hani = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
+            string[] haniFrom = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
+            string[] haniTo = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
+            for (int i = 0; i < hani.Length; i++)
+            {
+                if (!applies(hani[i]))
+                {
+                    continue;
+                }
+                KomokuID id = hani[i];
+                string f = haniFrom[i];
+                string t = haniTo[i];
+                lines = lines.Where(l =>
+                {
+                    string c = code(id, l) ?? string.Empty;
+                    return (string.IsNullOrEmpty(f) || string.CompareOrdinal(c, f) >= 0) && (string.IsNullOrEmpty(t) || string.CompareOrdinal(c, t) <= 0);
+                }).ToList();
+            }
+            return lines;
+        }
+
+        /// <summary>
         /// 出力範囲を SQL で絞る列と開始・終了の組にします。項目が「なし」の段は飛ばします。
         /// 対応表にない項目が指定されていれば false を返します（その帳票はその項目で範囲を指定できません）。
         /// </summary>
