@@ -41,55 +41,35 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 { Denku._3その他, condition.IsOther }, { Denku._5内製, condition.IsNaisei }, { Denku._6契約, condition.IsKeiyaku },
             };
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                0, 0, (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, condition.KmkFlg, (reader, denku, kamoku) =>
             {
-                while (reader.Read())
+                decimal kingaku = reader.GetDecimal(M + 37);
+                decimal zeigaku = reader.GetDecimal(M + 38);
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Uriage)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku._0掛;
-                    bool target;
-                    if (!denkuTarget.TryGetValue(denku, out target) || !target)
-                    {
-                        continue;
-                    }
-                    FlId kamoku = reader.IsDBNull(N + 6) ? FlId.Shire : (FlId)TableGateway.FromDBShort(reader, N + 6);
-                    if ((condition.KmkFlg == KmkFlg.仕入 && kamoku != FlId.Shire) || (condition.KmkFlg == KmkFlg.仕入以外 && kamoku != FlId.ShireIgai))
-                    {
-                        continue;
-                    }
-                    decimal kingaku = reader.GetDecimal(M + 37);
-                    decimal zeigaku = reader.GetDecimal(M + 38);
-                    lines.Add(new Line()
-                    {
-                        Kamoku = kamoku,
-                        Denku = denku,
-                        Shirebi = TableGateway.FromDBInt(reader, 4),
-                        ShiresakiCode = TableGateway.FromDBString(reader, 11),
-                        ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
-                        ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
-                        TantosyaCode = TableGateway.FromDBString(reader, 19),
-                        BumonCode = TableGateway.FromDBString(reader, 20),
-                        Tekiyo = TableGateway.FromDBString(reader, 21),
-                        ProjectCode = TableGateway.FromDBString(reader, 22),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        Suryo = reader.GetDecimal(M + 32),
-                        Shire = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
-                        ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
-                    });
-                }
-            }
+                    Kamoku = kamoku,
+                    Denku = denku,
+                    Shirebi = TableGateway.FromDBInt(reader, 4),
+                    ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                    ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                    ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                    TantosyaCode = TableGateway.FromDBString(reader, 19),
+                    BumonCode = TableGateway.FromDBString(reader, 20),
+                    Tekiyo = TableGateway.FromDBString(reader, 21),
+                    ProjectCode = TableGateway.FromDBString(reader, 22),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    Suryo = reader.GetDecimal(M + 32),
+                    Shire = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
+                    ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
+                });
+            });
             lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => s_Keys.Contains(id), (id, l) => KeyOf(id, l)[0]);
 
             List<BES4C00> rows = new List<BES4C00>();

@@ -9,7 +9,7 @@ using TORMETO.Pelrinix.DataAccess;
 namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
-    /// 仕入の帳票（仕入明細表・仕入集計表・仕入行列表）が集計する仕入の明細を、同時入力伝票（PelrinixDoji・PelrinixDojiMeisai）から読みます。
+    /// 仕入の帳票（仕入明細表・仕入集計表・仕入順位表・仕入行列表）が集計する仕入の明細を、同時入力伝票（PelrinixDoji・PelrinixDojiMeisai）から読みます。
     /// </summary>
     internal static class PelrinixShireMeisai
     {
