@@ -28,96 +28,81 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<BEH4A00> lines = new List<BEH4A00>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0,
-                condition.CalcNoFrom, condition.CalcNoTo, 0, 0, true, true))
+            int headerId = 0;
+            PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, condition.CalcNoFrom, condition.CalcNoTo, denkuTarget, (reader, denku) =>
             {
-                int headerId = 0;
-                while (reader.Read())
+                int dojiId = TableGateway.FromDBInt(reader, 0);
+                decimal kingaku = reader.GetDecimal(M + 23);
+                decimal zeigaku = reader.GetDecimal(M + 24);
+                decimal suryo = reader.GetDecimal(M + 18);
+                decimal genka = reader.GetDecimal(M + 25) * suryo;
+                BEH4A00 line = new BEH4A00()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Shire)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.Kakeuriage;
-                    if ((int)denku < 0 || (int)denku >= denkuTarget.Length || !denkuTarget[(int)denku])
-                    {
-                        continue;
-                    }
-                    int dojiId = TableGateway.FromDBInt(reader, 0);
-                    decimal kingaku = reader.GetDecimal(M + 23);
-                    decimal zeigaku = reader.GetDecimal(M + 24);
-                    decimal suryo = reader.GetDecimal(M + 18);
-                    decimal genka = reader.GetDecimal(M + 25) * suryo;
-                    BEH4A00 line = new BEH4A00()
-                    {
-                        DataKubun = BEH4A00.DataKubunType.Meisai,
-                        HeaderId = dojiId,
-                        IsFirstMeisai = dojiId != headerId,
-                        Denku = denku,
-                        Uriagebi = new IntDate(TableGateway.FromDBInt(reader, 3)),
-                        DenpyoNo = TableGateway.FromDBInt(reader, 5),
-                        DenpyoNo2 = TableGateway.FromDBString(reader, 7),
-                        TokuisakiCode = TableGateway.FromDBString(reader, 9),
-                        SeikyusakiCode = TableGateway.FromDBString(reader, 10),
-                        ChokusosakiCode = TableGateway.FromDBString(reader, 12),
-                        BunruiCode = TableGateway.FromDBString(reader, 13) ?? string.Empty,
-                        DenpyoKubun = TableGateway.FromDBString(reader, 14) ?? string.Empty,
-                        TantosyaCode = TableGateway.FromDBString(reader, 15),
-                        BumonCode = TableGateway.FromDBString(reader, 16),
-                        Tekiyo = TableGateway.FromDBString(reader, 17),
-                        ProCode = TableGateway.FromDBString(reader, 18),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
-                        Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SokoCode = TableGateway.FromDBString(reader, M + 10),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        TankaKeta = TableGateway.FromDBShort(reader, M + 12),
-                        TaniKubun = (PkbnType)TableGateway.FromDBShort(reader, M + 13),
-                        LotNo = TableGateway.FromDBString(reader, M + 14),
-                        LotLimit = new IntDate(TableGateway.FromDBInt(reader, M + 15)),
-                        Irisu = reader.GetDecimal(M + 16),
-                        Hakosu = reader.GetDecimal(M + 17),
-                        Suryo = suryo,
-                        Tani = TableGateway.FromDBString(reader, M + 19),
-                        TaniKubun1Suryo = reader.GetDecimal(M + 20),
-                        TaniKubun1Tani = TableGateway.FromDBString(reader, M + 21),
-                        Tanka = reader.GetDecimal(M + 22),
-                        Uriage = kingaku,
-                        JunUriageKingaku = kingaku,
-                        SotoZeigaku = zeigaku,
-                        ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
-                        ZeikomiKubun = TaxType.Normal,
-                        ZeiCalcOutput = zeigaku == 0m ? ZeiCalcOutputType.None : ZeiCalcOutputType.Sotozei,
-                        Genka = genka,
-                        BaiTanka = reader.GetDecimal(M + 26),
-                        BaikaKingaku = reader.GetDecimal(M + 26) * suryo,
-                        Ararieki = kingaku - genka,
-                        Riekiritsu = kingaku == 0m ? 0m : Math.Round((kingaku - genka) * 100m / kingaku, 1, MidpointRounding.AwayFromZero),
-                        SyohinKomoku1 = reader.GetDecimal(M + 39),
-                        SyohinKomoku2 = reader.GetDecimal(M + 40),
-                        SyohinKomoku3 = reader.GetDecimal(M + 41),
-                        UriageKomoku1 = reader.GetDecimal(M + 42),
-                        UriageKomoku2 = reader.GetDecimal(M + 43),
-                        UriageKomoku3 = reader.GetDecimal(M + 44),
-                        Biko = TableGateway.FromDBString(reader, M + 48),
-                        TokuisakiMei1 = TableGateway.FromDBString(reader, N + 0),
-                        TokuisakiMei2 = TableGateway.FromDBString(reader, N + 1),
-                        SeikyusakiMei1 = TableGateway.FromDBString(reader, N + 2),
-                        SeikyusakiMei2 = TableGateway.FromDBString(reader, N + 3),
-                    };
-                    line.MasterKubunSyohin = line.MasterKubun;
-                    line.Gokei = kingaku + zeigaku;
-                    headerId = dojiId;
-                    lines.Add(line);
-                }
-            }
+                    DataKubun = BEH4A00.DataKubunType.Meisai,
+                    HeaderId = dojiId,
+                    IsFirstMeisai = dojiId != headerId,
+                    Denku = denku,
+                    Uriagebi = new IntDate(TableGateway.FromDBInt(reader, 3)),
+                    DenpyoNo = TableGateway.FromDBInt(reader, 5),
+                    DenpyoNo2 = TableGateway.FromDBString(reader, 7),
+                    TokuisakiCode = TableGateway.FromDBString(reader, 9),
+                    SeikyusakiCode = TableGateway.FromDBString(reader, 10),
+                    ChokusosakiCode = TableGateway.FromDBString(reader, 12),
+                    BunruiCode = TableGateway.FromDBString(reader, 13) ?? string.Empty,
+                    DenpyoKubun = TableGateway.FromDBString(reader, 14) ?? string.Empty,
+                    TantosyaCode = TableGateway.FromDBString(reader, 15),
+                    BumonCode = TableGateway.FromDBString(reader, 16),
+                    Tekiyo = TableGateway.FromDBString(reader, 17),
+                    ProCode = TableGateway.FromDBString(reader, 18),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
+                    Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SokoCode = TableGateway.FromDBString(reader, M + 10),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    TankaKeta = TableGateway.FromDBShort(reader, M + 12),
+                    TaniKubun = (PkbnType)TableGateway.FromDBShort(reader, M + 13),
+                    LotNo = TableGateway.FromDBString(reader, M + 14),
+                    LotLimit = new IntDate(TableGateway.FromDBInt(reader, M + 15)),
+                    Irisu = reader.GetDecimal(M + 16),
+                    Hakosu = reader.GetDecimal(M + 17),
+                    Suryo = suryo,
+                    Tani = TableGateway.FromDBString(reader, M + 19),
+                    TaniKubun1Suryo = reader.GetDecimal(M + 20),
+                    TaniKubun1Tani = TableGateway.FromDBString(reader, M + 21),
+                    Tanka = reader.GetDecimal(M + 22),
+                    Uriage = kingaku,
+                    JunUriageKingaku = kingaku,
+                    SotoZeigaku = zeigaku,
+                    ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
+                    ZeikomiKubun = TaxType.Normal,
+                    ZeiCalcOutput = zeigaku == 0m ? ZeiCalcOutputType.None : ZeiCalcOutputType.Sotozei,
+                    Genka = genka,
+                    BaiTanka = reader.GetDecimal(M + 26),
+                    BaikaKingaku = reader.GetDecimal(M + 26) * suryo,
+                    Ararieki = kingaku - genka,
+                    Riekiritsu = kingaku == 0m ? 0m : Math.Round((kingaku - genka) * 100m / kingaku, 1, MidpointRounding.AwayFromZero),
+                    SyohinKomoku1 = reader.GetDecimal(M + 39),
+                    SyohinKomoku2 = reader.GetDecimal(M + 40),
+                    SyohinKomoku3 = reader.GetDecimal(M + 41),
+                    UriageKomoku1 = reader.GetDecimal(M + 42),
+                    UriageKomoku2 = reader.GetDecimal(M + 43),
+                    UriageKomoku3 = reader.GetDecimal(M + 44),
+                    Biko = TableGateway.FromDBString(reader, M + 48),
+                    TokuisakiMei1 = TableGateway.FromDBString(reader, N + 0),
+                    TokuisakiMei2 = TableGateway.FromDBString(reader, N + 1),
+                    SeikyusakiMei1 = TableGateway.FromDBString(reader, N + 2),
+                    SeikyusakiMei2 = TableGateway.FromDBString(reader, N + 3),
+                };
+                line.MasterKubunSyohin = line.MasterKubun;
+                line.Gokei = kingaku + zeigaku;
+                headerId = dojiId;
+                lines.Add(line);
+            });
 
             List<BEH4A00> rows = new List<BEH4A00>();
             foreach (IGrouping<string, BEH4A00> key1 in lines.OrderBy(l => KeyOf(condition.Key1, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key1, l)[0]))

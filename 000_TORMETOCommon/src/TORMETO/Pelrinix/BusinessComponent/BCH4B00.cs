@@ -46,54 +46,40 @@ namespace TORMETO.Pelrinix.BusinessComponent
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
             {
-                while (reader.Read())
+                decimal suryo = reader.GetDecimal(M + 18);
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Shire)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.Kakeuriage;
-                    if ((int)denku < 0 || (int)denku >= denkuTarget.Length || !denkuTarget[(int)denku])
-                    {
-                        continue;
-                    }
-                    decimal suryo = reader.GetDecimal(M + 18);
-                    lines.Add(new Line()
-                    {
-                        DojiId = TableGateway.FromDBInt(reader, 0),
-                        Denku = denku,
-                        Uriagebi = TableGateway.FromDBInt(reader, 3),
-                        TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
-                        TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
-                        TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
-                        ChokusosakiCode = TableGateway.FromDBString(reader, 12),
-                        TantosyaCode = TableGateway.FromDBString(reader, 15),
-                        BumonCode = TableGateway.FromDBString(reader, 16),
-                        ProCode = TableGateway.FromDBString(reader, 18),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
-                        Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        TankaKeta = TableGateway.FromDBShort(reader, M + 12),
-                        LotNo = TableGateway.FromDBString(reader, M + 14),
-                        LotLimit = TableGateway.FromDBInt(reader, M + 15),
-                        Suryo = suryo,
-                        Kingaku = reader.GetDecimal(M + 23),
-                        Zeigaku = reader.GetDecimal(M + 24),
-                        Genka = reader.GetDecimal(M + 25) * suryo,
-                        Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 42), reader.GetDecimal(M + 43), reader.GetDecimal(M + 44) },
-                    });
-                }
-            }
+                    DojiId = TableGateway.FromDBInt(reader, 0),
+                    Denku = denku,
+                    Uriagebi = TableGateway.FromDBInt(reader, 3),
+                    TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
+                    TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
+                    TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
+                    ChokusosakiCode = TableGateway.FromDBString(reader, 12),
+                    TantosyaCode = TableGateway.FromDBString(reader, 15),
+                    BumonCode = TableGateway.FromDBString(reader, 16),
+                    ProCode = TableGateway.FromDBString(reader, 18),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
+                    Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    TankaKeta = TableGateway.FromDBShort(reader, M + 12),
+                    LotNo = TableGateway.FromDBString(reader, M + 14),
+                    LotLimit = TableGateway.FromDBInt(reader, M + 15),
+                    Suryo = suryo,
+                    Kingaku = reader.GetDecimal(M + 23),
+                    Zeigaku = reader.GetDecimal(M + 24),
+                    Genka = reader.GetDecimal(M + 25) * suryo,
+                    Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 42), reader.GetDecimal(M + 43), reader.GetDecimal(M + 44) },
+                });
+            });
 
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;

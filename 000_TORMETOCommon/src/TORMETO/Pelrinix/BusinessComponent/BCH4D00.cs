@@ -29,47 +29,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             bool[] denkuTarget = { condition.IsKakeuri, condition.IsGensyu, condition.IsCard, condition.IsSonota, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
             {
-                while (reader.Read())
+                bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
+                decimal kingaku = reader.GetDecimal(M + 23);
+                decimal suryo = reader.GetDecimal(M + 18);
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Shire)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.Kakeuriage;
-                    if ((int)denku < 0 || (int)denku >= denkuTarget.Length || !denkuTarget[(int)denku])
-                    {
-                        continue;
-                    }
-                    bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
-                    decimal kingaku = reader.GetDecimal(M + 23);
-                    decimal suryo = reader.GetDecimal(M + 18);
-                    lines.Add(new Line()
-                    {
-                        Denku = denku,
-                        TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
-                        TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
-                        TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
-                        TantosyaCode = TableGateway.FromDBString(reader, 15),
-                        BumonCode = TableGateway.FromDBString(reader, 16),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        Suryo = suryo,
-                        Zeinuki = kingaku,
-                        Zeikomi = kingaku + reader.GetDecimal(M + 24),
-                        Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
-                    });
-                }
-            }
+                    Denku = denku,
+                    TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
+                    TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
+                    TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
+                    TantosyaCode = TableGateway.FromDBString(reader, 15),
+                    BumonCode = TableGateway.FromDBString(reader, 16),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    Suryo = suryo,
+                    Zeinuki = kingaku,
+                    Zeikomi = kingaku + reader.GetDecimal(M + 24),
+                    Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
+                });
+            });
 
             BEH4D00CL result = new BEH4D00CL();
             Dictionary<string, int> retsu = new Dictionary<string, int>();
