@@ -42,24 +42,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return Error(result, "BCS4A002", "仕入明細表の分類項目（別明細）は仕入先か商品です。");
             }
-            KomokuID[] ids = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            List<Func<BES4A00, bool>> ranges = new List<Func<BES4A00, bool>>();
-            for (int i = 0; i < ids.Length; i++)
+            foreach (KomokuID id in new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 })
             {
-                if (ids[i] == KomokuID.None)
-                {
-                    continue;
-                }
-                Func<BES4A00, string> value = RangeValue(ids[i]);
-                if (value == null)
+                if (id != KomokuID.None && RangeValue(id) == null)
                 {
                     return Error(result, "BCS4A003", "仕入明細表はこの項目で範囲を指定できません。");
                 }
-                string from = froms[i], to = tos[i];
-                ranges.Add(row => (string.IsNullOrEmpty(from) || string.CompareOrdinal(value(row) ?? string.Empty, from) >= 0)
-                    && (string.IsNullOrEmpty(to) || string.CompareOrdinal(value(row) ?? string.Empty, to) <= 0));
             }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
@@ -126,10 +114,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 line.Gokei = line.Kingaku + line.SotoZeigaku;
                 // 明細は税率を持たないので、金額と外税の比から百分率の税率（整数）を求めます（税のない明細は 0：非課税）
                 line.ZeiRitsu = line.Kingaku != 0 ? Math.Round(line.SotoZeigaku * 100 / line.Kingaku, 0, MidpointRounding.AwayFromZero) : 0;
-                if (!ranges.All(range => range(line)))
-                {
-                    return;
-                }
                 SetKey(line, condition.Key1, out string key1Code, out string key1Mei1);
                 line.Key1Code = key1Code;
                 line.Key1Mei1 = key1Mei1;
@@ -139,6 +123,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 line.Key2Mei2 = bySyohin ? line.SyohinMei2 : line.ShiresakiMei2;
                 lines.Add(line);
             });
+            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => id != KomokuID.None, (id, l) => RangeValue(id)(l));
 
             // 税率別の内訳は、税率別内訳を出す条件のときだけ作ります
             bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
