@@ -35,69 +35,38 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<Line> lines = new List<Line>();
-            using (IDataReader reader = new PelrinixDojiGateway().SelectForList(
-                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo, 0, 0, 0, 0, 0, 0, 0, 0, true, true))
+            PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
             {
-                while (reader.Read())
+                bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
+                decimal kingaku = reader.GetDecimal(M + 23);
+                decimal suryo = reader.GetDecimal(M + 18);
+                decimal zeigaku = reader.GetDecimal(M + 24);
+                lines.Add(new Line()
                 {
-                    if ((DojiDetailSyoriType)TableGateway.FromDBShort(reader, M + 0) == DojiDetailSyoriType.Shire)
-                    {
-                        continue;
-                    }
-                    int denkuValue;
-                    Denku denku = int.TryParse(TableGateway.FromDBString(reader, 14), out denkuValue) ? (Denku)denkuValue : Denku.Kakeuriage;
-                    if ((int)denku < 0 || (int)denku >= denkuTarget.Length || !denkuTarget[(int)denku])
-                    {
-                        continue;
-                    }
-                    bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
-                    decimal kingaku = reader.GetDecimal(M + 23);
-                    decimal suryo = reader.GetDecimal(M + 18);
-                    decimal zeigaku = reader.GetDecimal(M + 24);
-                    lines.Add(new Line()
-                    {
-                        Denku = denku,
-                        Uriagebi = TableGateway.FromDBInt(reader, 3),
-                        TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
-                        TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
-                        TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
-                        ChokusosakiCode = TableGateway.FromDBString(reader, 12),
-                        TantosyaCode = TableGateway.FromDBString(reader, 15),
-                        BumonCode = TableGateway.FromDBString(reader, 16),
-                        ProjectCode = TableGateway.FromDBString(reader, 18),
-                        MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
-                        SyohinCode = TableGateway.FromDBString(reader, M + 4),
-                        SyohinMei = TableGateway.FromDBString(reader, M + 5),
-                        SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
-                        KikakuKataban = TableGateway.FromDBString(reader, M + 7),
-                        Color = TableGateway.FromDBString(reader, M + 8),
-                        Size = TableGateway.FromDBString(reader, M + 9),
-                        SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
-                        Suryo = suryo,
-                        Uriage = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
-                        Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
-                        ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
-                    });
-                }
-            }
-            KomokuID[] hani = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            string[] haniFrom = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
-            string[] haniTo = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
-            for (int i = 0; i < hani.Length; i++)
-            {
-                if (!s_Keys.Contains(hani[i]))
-                {
-                    continue;
-                }
-                KomokuID id = hani[i];
-                string f = haniFrom[i];
-                string t = haniTo[i];
-                lines = lines.Where(l =>
-                {
-                    string code = KeyOf(id, l)[0] ?? string.Empty;
-                    return (string.IsNullOrEmpty(f) || string.CompareOrdinal(code, f) >= 0) && (string.IsNullOrEmpty(t) || string.CompareOrdinal(code, t) <= 0);
-                }).ToList();
-            }
+                    Denku = denku,
+                    Uriagebi = TableGateway.FromDBInt(reader, 3),
+                    TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
+                    TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
+                    TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
+                    ChokusosakiCode = TableGateway.FromDBString(reader, 12),
+                    TantosyaCode = TableGateway.FromDBString(reader, 15),
+                    BumonCode = TableGateway.FromDBString(reader, 16),
+                    ProjectCode = TableGateway.FromDBString(reader, 18),
+                    MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    Suryo = suryo,
+                    Uriage = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
+                    Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
+                    ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
+                });
+            });
+            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => s_Keys.Contains(id), (id, l) => KeyOf(id, l)[0]);
 
             List<BEH4C00> rows = new List<BEH4C00>();
             foreach (IGrouping<Denku, Line> denku in lines.GroupBy(l => condition.IsDenkuGoto ? l.Denku : Denku.Kakeuriage).OrderBy(g => g.Key))
