@@ -21,5 +21,7 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+        // S5300 の名前（別名・別の版の値）
+        Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
     }
 }

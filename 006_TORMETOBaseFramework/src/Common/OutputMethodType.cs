@@ -69,5 +69,9 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
+        [EnumFieldText("PDFファイル")]
+        PdfIntegration = 12500,
     }
 }

@@ -11,5 +11,11 @@ namespace TORMETO.OutputTools
         PrintNow = 1,
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
+
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名）</summary>
+        Test = NotPrint,
+        /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
+        FormalTest = PrintNow,
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.UIParts.Grid;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.Tools;
@@ -12,7 +11,6 @@ using TORMETO.Controls;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
-using TORMETO.Pelrinix.BusinessEntity.BES5300;
 using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.S5300
@@ -384,8 +382,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 
             // The row and column boxes are completed before their Text is parsed below, so
             // half-edited input is settled first.
-            this.NumberBoxColumn.Complete();
-            this.NumberBoxRow.Complete();
+            this.NumberBoxColumn.CompleteValue();
+            this.NumberBoxRow.CompleteValue();
             // Only the condition set for the active program key is written: S530001 fills set 0
             // (settled suppliers), any other key fills set 1 (specific suppliers). The shared
             // print settings below go to both sets.
@@ -1175,7 +1173,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 
             PelrinixRefResult<BEEMS> result = pelrinixRefDialog.ShowEms(
                 this, this.CodeSetShiresakiKubun.ReferButton,
-                this.GetComboKomokuID(this.LabeledComboBoxShiresakiKubun.SelectedIndex),
+                this.GetComboKomokuID(this.LabeledComboBoxShiresakiKubun.SelectedIndex).ToEmsId(),
                 this.CodeSetShiresakiKubun.CodeText);
 
             if (result.DialogStatus != DialogResult.Cancel && result.Target != null)
@@ -1580,7 +1578,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 		{
 			BEEMS kubun
 				= this.ReportController.GetShiresakiKubun((String)newValue,
-                    this.GetComboKomokuID(this.LabeledComboBoxShiresakiKubun.SelectedIndex), this.IsValidate);
+                    this.GetComboKomokuID(this.LabeledComboBoxShiresakiKubun.SelectedIndex).ToEmsId(), this.IsValidate);
 			if ( kubun == null )
 			{
 				// On failure the box reverts to the stored category code. If the failing code was

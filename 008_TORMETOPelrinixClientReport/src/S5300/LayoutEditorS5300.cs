@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.OutputTools;
-using TORMETO.EBTool.FileInfo;
 using TORMETO.Pelrinix.ClTools;
 
 namespace TORMETO.Pelrinix.Client.Report.S5300

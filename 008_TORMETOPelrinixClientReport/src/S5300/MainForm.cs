@@ -509,7 +509,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             this.UpdateMeisaisu();
 
             // List先頭へ
-            this.MainTable.ScrollVertical(false, Controls.ScrollChangeType.Home);
+            this.MainTable.ScrollVertical(false, ScrollChangeType.Home);
             this.MainTable.UpdateView();
         }
 

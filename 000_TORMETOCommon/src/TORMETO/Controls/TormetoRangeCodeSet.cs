@@ -162,7 +162,10 @@ namespace TORMETO.Controls
             m_Tilde.SetBounds(x, 0, tildeWidth, height); x += tildeWidth;
             m_ToTextBox.SetBounds(x, 0, codeWidth, height); x += codeWidth;
             m_ToReferButton.SetBounds(x, 0, height, height); x += height;
-            Size = new Size(x, height);
+            if (AutoTextSize)
+            {
+                Size = new Size(x, height);
+            }
         }
 
         protected override bool ProcessMnemonic(char charCode)

@@ -1344,11 +1344,11 @@ namespace TORMETO.Controls
         public bool FocusFirst()
         {
             Focus();
-            return EnterFirstCellFocus();
+            return EnterFirstInputCell();
         }
 
         /// <summary>最初の行の最初の入力できるセルに入る</summary>
-        public bool EnterFirstCellFocus()
+        public bool EnterFirstInputCell()
         {
             List<TormetoCell> cells = InputCells();
             for (int row = 0; row < TotalRowCount; row++)
@@ -2058,7 +2058,12 @@ namespace TORMETO.Controls
             base.OnEnter(e);
             if (m_InputFrame.Y < 0 && AutoInputMode)
             {
-                EnterFirstCellFocus();
+                HandleCellEventArgs args = new HandleCellEventArgs(new Point(0, 0), null);
+                EnterFirstCellFocus?.Invoke(this, args);
+                if (!args.Handled)
+                {
+                    EnterFirstInputCell();
+                }
             }
             else if (m_InputFrame.Y >= 0 && !m_Editing)
             {

@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.ClTools
     /// <summary>
     /// 帳票の利用者ごとの設定（列の幅、出力条件）を、プログラムごとのプロファイルに読み書きします。
     /// </summary>
-    public class ConditionDataFile
+    public partial class ConditionDataFile
     {
         private const string WidthSection = "ColumnWidth";
         private const string OutputSection = "OutputCondition";

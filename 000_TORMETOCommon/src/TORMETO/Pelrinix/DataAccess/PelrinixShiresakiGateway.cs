@@ -5,7 +5,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 仕入先（支払先）（PelrinixShiresaki）のゲートウェイです。
     /// </summary>
-    public class PelrinixShiresakiGateway : TableGateway
+    public partial class PelrinixShiresakiGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "ShiresakiCode", "ShiresakiMei1", "ShiresakiMei2", "Jyusyo1", "Jyusyo2" };

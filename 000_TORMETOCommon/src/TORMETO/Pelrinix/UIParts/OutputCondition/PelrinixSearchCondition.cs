@@ -13,7 +13,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
     /// 検索条件の１行です。左の一覧で項目（SearchConditionItem）を選ぶと、その項目の入力欄（コードの範囲、文字列、
     /// 文字列の範囲、日付の範囲）を右に表示します。参照ボタンを押すと、この行を sender にしてイベントを起こします。
     /// </summary>
-    public class PelrinixSearchCondition : UserControl
+    public partial class PelrinixSearchCondition : UserControl
     {
         private readonly TormetoComboBox m_Combo = new TormetoComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 150 };
         private readonly PelrinixRangeCodeSet m_RangeCode = new PelrinixRangeCodeSet() { Visible = false };

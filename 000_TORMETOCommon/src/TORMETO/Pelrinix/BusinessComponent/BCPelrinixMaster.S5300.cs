@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    public partial class BCPelrinixMaster
+    {
+        // 部門の参照の制限（ログインした人の部門ごとの参照権限）を持つ表はこのデータ領域にないため、
+        // 仕入先・部門はどれも制限なし（BumonLockType.NotLocked）として返します。
+
+        /// <summary>仕入先マスターから、仕入先コードが等しい（比べ方が Equal のとき）仕入先を返します。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEMasterRms>> FindRms(BEMasterRmsCondition condition)
+        {
+            List<KeyValuePair<string, object>> equals = new List<KeyValuePair<string, object>>();
+            if (condition.TorihikisakiCodeOperator == WhereQueryOperator.Equal)
+            {
+                equals.Add(new KeyValuePair<string, object>("ShiresakiCode", condition.TorihikisakiCode ?? string.Empty));
+            }
+            List<BEMasterRms> rows = new List<BEMasterRms>();
+            using (IDataReader reader = new PelrinixShiresakiGateway().SelectForLabel(equals, new List<string[]>(), new List<string>(), false, 0, 0))
+            {
+                while (reader.Read())
+                {
+                    string code = TableGateway.FromDBString(reader, 0);
+                    string shiharaisaki = TableGateway.FromDBString(reader, 11);
+                    rows.Add(new BEMasterRms()
+                    {
+                        TorihikisakiCode = code,
+                        TorihikisakiMei1 = TableGateway.FromDBString(reader, 1),
+                        TorihikisakiMei2 = TableGateway.FromDBString(reader, 2),
+                        // 支払先のない仕入先は自分が支払先です。
+                        ShiharaisakiCode = string.IsNullOrEmpty(shiharaisaki) ? code : shiharaisaki,
+                        BumonLockType = BumonLockType.NotLocked,
+                    });
+                }
+            }
+            return new BusinessEntityResult<List<BEMasterRms>>() { Target = rows };
+        }
+
+        /// <summary>部門マスターから、部門コードが等しい（比べ方が Equal のとき）部門を返します。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEMasterBumon>> FindBumon(BEMasterBumonCondition condition)
+        {
+            List<KeyValuePair<string, object>> where = new List<KeyValuePair<string, object>>();
+            if (condition.BumonCodeOperator == WhereQueryOperator.Equal)
+            {
+                where.Add(new KeyValuePair<string, object>("Kbn", condition.BumonCode ?? string.Empty));
+            }
+            List<BEMasterBumon> rows = new List<BEMasterBumon>();
+            using (IDataReader reader = PelrinixMasterGateway.Emsb().Select(where.ToArray()))
+            {
+                while (reader.Read())
+                {
+                    rows.Add(new BEMasterBumon()
+                    {
+                        BumonCode = TableGateway.FromDBString(reader, 0),
+                        BumonMei = TableGateway.FromDBString(reader, 1),
+                        BumonLockType = BumonLockType.NotLocked,
+                    });
+                }
+            }
+            return new BusinessEntityResult<List<BEMasterBumon>>() { Target = rows };
+        }
+
+        /// <summary>部門（区分）マスターから、部門コードが等しい部門を返します（コードが空なら全件）。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEEMSB>> FindEmsb(BEEMSBCondition condition)
+        {
+            List<KeyValuePair<string, object>> where = new List<KeyValuePair<string, object>>();
+            if (!string.IsNullOrEmpty(condition.emsb_kbn))
+            {
+                where.Add(new KeyValuePair<string, object>("Kbn", condition.emsb_kbn));
+            }
+            List<BEEMSB> rows = new List<BEEMSB>();
+            using (IDataReader reader = PelrinixMasterGateway.Emsb().Select(where.ToArray()))
+            {
+                while (reader.Read())
+                {
+                    rows.Add(new BEEMSB() { emsb_kbn = TableGateway.FromDBString(reader, 0), emsb_str = TableGateway.FromDBString(reader, 1) });
+                }
+            }
+            return new BusinessEntityResult<List<BEEMSB>>() { Target = rows };
+        }
+
+        /// <summary>締日マスターから、業務と締日が等しい締日を返します。</summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BESMB>> FindSmb(PelrinixKanApplicationType sys, short shimebi)
+        {
+            List<BESMB> rows = new List<BESMB>();
+            using (IDataReader reader = PelrinixMasterGateway.Shimebi().Select(
+                new KeyValuePair<string, object>("Sys", (short)sys), new KeyValuePair<string, object>("Smb", shimebi)))
+            {
+                while (reader.Read())
+                {
+                    rows.Add(new BESMB()
+                    {
+                        smb_sys = (PelrinixKanApplicationType)TableGateway.FromDBShort(reader, 0),
+                        smb_smb = TableGateway.FromDBShort(reader, 1),
+                        smb_mei = TableGateway.FromDBString(reader, 2),
+                    });
+                }
+            }
+            return new BusinessEntityResult<List<BESMB>>() { Target = rows };
+        }
+
+        /// <summary>
+        /// 締日の期間の履歴を新しいものから返します（件数の指定があればその件数まで）。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BESMBR>> FindSmbr(BESakuinCondition condition)
+        {
+            List<BESMBR> rows = new List<BESMBR>();
+            using (IDataReader reader = PelrinixMasterGateway.ShimebiRireki().Select(
+                new KeyValuePair<string, object>("Sys", (short)condition.SystemKubun), new KeyValuePair<string, object>("Smb", condition.Shimebi)))
+            {
+                while (reader.Read())
+                {
+                    rows.Add(new BESMBR()
+                    {
+                        smb_sys = (PelrinixKanApplicationType)TableGateway.FromDBShort(reader, 0),
+                        smb_smb = TableGateway.FromDBShort(reader, 1),
+                        smbr_sseiymd = new IntDate(TableGateway.FromDBInt(reader, 2)),
+                        smbr_eseiymd = new IntDate(TableGateway.FromDBInt(reader, 3)),
+                    });
+                }
+            }
+            IEnumerable<BESMBR> latest = rows.OrderByDescending(r => (int)r.smbr_sseiymd);
+            if (condition.HyojiKensu > 0)
+            {
+                latest = latest.Take(condition.HyojiKensu);
+            }
+            return new BusinessEntityResult<List<BESMBR>>() { Target = latest.ToList() };
+        }
+    }
+}
