@@ -27,12 +27,20 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixShimebiRireki VALUES (1, 20, 20240221, 20240320), (1, 20, 20240321, 20240420);",
                 (callerId, host, pdf) =>
                 {
+                    // a message box the screen shows (no data, an error) is closed and reported
+                    var shown = new System.Collections.Generic.List<string>();
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList()
+                        .ForEach(f => { shown.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); });
+                    timer.Start();
                     var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S5300.MainForm>(host, "S530001", callerId);
                     // the screen computes on showing (it sets LoadOnInit): every supplier, ticked for output
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.S5300Result.Count == 0) && DateTime.Now < deadline; Thread.Sleep(10))
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.S5300Result.Count == 0) && shown.Count == 0 && DateTime.Now < deadline; Thread.Sleep(10))
                     {
                         Application.DoEvents();
                     }
+                    timer.Stop();
+                    Assert.True(shown.Count == 0, string.Join(" / ", shown));
                     var controller = form.ReportController;
                     Assert.Equal("R01/R02/R03", string.Join("/", form.ViewDocument.S5300Result.Select(r => r.ShiresakiCode)));
                     Assert.True(form.ViewDocument.S5300Result.All(r => r.IsOutput));

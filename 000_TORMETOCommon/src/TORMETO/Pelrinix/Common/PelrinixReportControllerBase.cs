@@ -600,7 +600,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
             };
-            engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList());
+            engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList() ?? new List<string>());
             engine.Document = this.GetOutputDocument(state.OutputCondition);
             engine.Document.Header = this.SetOutputHeader(state.Condition);
             this.SetColor(engine);

@@ -85,7 +85,13 @@ namespace TORMETO.Pelrinix.UIParts.Code
         public Color TextBackColor
         {
             get { return this.FromTextBox.BackColor; }
-            set { this.FromTextBox.BackColor = value; this.ToTextBox.BackColor = value; }
+            set
+            {
+                // 入力欄は透明にできないので、透明の指定は入力欄の既定の色にします（TormetoCodeSet と同じ）。
+                Color color = value == Color.Transparent ? SystemColors.Window : value;
+                this.FromTextBox.BackColor = color;
+                this.ToTextBox.BackColor = color;
+            }
         }
 
         /// <summary>確定したコードの前の空白を除くなら true</summary>
