@@ -70,9 +70,22 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
         public BEPelrinixOutputCondition GetOutputCondition()
         {
+            return this.ReadOutputCondition(OutputSection);
+        }
+
+        /// <summary>出力条件を保存します。</summary>
+        /// <param name="condition">出力条件</param>
+        public void SetOutputCondition(BEPelrinixOutputCondition condition)
+        {
+            this.WriteOutputCondition(condition, OutputSection);
+        }
+
+        /// <summary>プロファイルの節に保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
+        private BEPelrinixOutputCondition ReadOutputCondition(string section)
+        {
             using (ProfileSettings profile = this.Open())
             {
-                string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
+                string data = profile.Sections[section].Entries["Data"].GetString(string.Empty);
                 if (!string.IsNullOrEmpty(data))
                 {
                     try
@@ -97,16 +110,15 @@ namespace TORMETO.Pelrinix.ClTools
             return new BEPelrinixOutputCondition();
         }
 
-        /// <summary>出力条件を保存します。</summary>
-        /// <param name="condition">出力条件</param>
-        public void SetOutputCondition(BEPelrinixOutputCondition condition)
+        /// <summary>出力条件をプロファイルの節に保存します。</summary>
+        private void WriteOutputCondition(OutputConditionEx condition, string section)
         {
             using (MemoryStream stream = new MemoryStream())
             {
                 new BinaryFormatter().Serialize(stream, condition);
                 using (ProfileSettings profile = this.Open())
                 {
-                    profile.Sections[OutputSection].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
+                    profile.Sections[section].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
                     profile.Save();
                 }
             }
