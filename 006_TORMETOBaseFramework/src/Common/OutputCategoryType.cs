@@ -21,6 +21,31 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+        // S6800 の名前（別名・別の版の値）。帳票の印刷条件画面は出力先の項目の位置を値にするため、３つ目の「データ」は 2 です。
+        /// <summary>印刷する（出力先の２つ目の項目）</summary>
+        Print = InputEnable,
+        /// <summary>データ（全銀協の請求データなど）を作る（出力先の３つ目の項目）</summary>
+        [EnumFieldText("データ")]
+        Data = 2,
+        // S6700 の名前（別名・別の版の値）。振込一覧表の条件画面は表示・ファイル（印刷）・振込データ作成の３つです。
+        /// <summary>画面に表示する（出力先の１つ目の項目）</summary>
+        Display = OutputEnable,
+        /// <summary>ファイル（印刷・PDF）に出力する（出力先の２つ目の項目）</summary>
+        File = Print,
+        /// <summary>振込データを作る（出力先の３つ目の項目）</summary>
+        ATJournalization = Data,
+        /// <summary>帳票（一覧表）を印刷する</summary>
+        Report = Print,
+        /// <summary>帳票のほか（振込依頼書など）を印刷する</summary>
+        Others = Print,
+        /// <summary>金額照会書（振込金額の照会書）を印刷する</summary>
+        [EnumFieldText("金額照会書")]
+        KingakuSyoukaisyo = 13100,
+        // H6200 の名前（別名・別の版の値）：領収書発行の出力先（画面で選んでから印刷する・そのまま印刷する）
+        /// <summary>画面に出して選んでから印刷する（出力先の１つ目の項目）</summary>
+        Output = OutputEnable,
+        /// <summary>そのまま印刷する（社内帳票、出力先の２つ目の項目）</summary>
+        Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
     }

@@ -69,6 +69,11 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
+        // S6800 の名前（別名・別の版の値）
+        Printing = Printer,
+        // S6700 の名前（別名・別の版の値）
+        Paper = Printer,
+        PdfWrite = PdfFile,
         // S5300 の名前（別名・別の版の値）
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]

@@ -4,6 +4,7 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using TORMETO;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;

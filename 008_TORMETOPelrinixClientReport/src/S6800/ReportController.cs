@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.Acc.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
@@ -29,7 +30,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
         #region Constructors
 
         public ReportController(MainForm mainForm, IContainer container)
-            : base((TORMETO.ClientTemplates.OutputClients.IOutputMainForm)mainForm, container)
+            : base(mainForm, container)
         {
             // The From/To account code and name properties start as empty strings, not null, so
             // code that compares them with string.Empty sees "not set" from the start.
@@ -396,7 +397,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
 
         protected override OutputDesignLayout GetOutputDesignLayout()
         {
-            return new OutputDesignLayout();
+            return new S6800LayoutEditor(this.CurrentCondition).Edit(this.CallerId, "TORMETO.Pelrinix.S6800.OutputDesign");
         }
 
         protected override OutputDesignLayout GetOutputDesignLayoutExcel()

@@ -112,6 +112,27 @@ namespace TORMETO.OutputTools
         DataBand = Body,
         // S6300 の名前（別名・別の版の値）：見出し
         Head = Header,
+        // S5400 の名前（別名・別の版の値）：固定の文字（見出し）、項目の値（明細）
+        FixedString = Header,
+        FieldValue = Body,
+        // H7900 の名前（別名・別の版の値）：枠（ページ・見出しの項目）
+        Fram = Header,
+        // S3A00 の名前（別名・別の版の値）：罫線の上の見出し（倉庫・単位の名前）
+        ZaimokuSen = Header,
+        // H6C00 の名前（別名・別の版の値）：ページの見出し
+        Page = Header,
+        // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
+        Textbox = Body,
+        // S6700 の名前（別名・別の版の値）：汎用項目（ページ共通）、ページ番号などの単独の項目（見出し）、金額照会書の行の項目（明細）
+        Custom = Global,
+        SpotItem = Header,
+        KingakuSyoukaisyoRow = Body,
+        // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目
+        DataItem = Body,
+        FixedItem = Header,
+        // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
+        NonOutput = Global,
+        NoxPrint = Header,
     }
 
 }

@@ -69,7 +69,7 @@ namespace TORMETO.UITools
             if (!e.Cancel && this.DialogResult == DialogResult.OK)
             {
                 this.RetrieveCondition();
-                e.Cancel = !this.OnValidatePrinter();
+                e.Cancel = !this.RaiseValidatePrinter();
             }
         }
 

@@ -16,7 +16,7 @@ namespace TORMETO.UITools
 
         public string PrinterName { get; private set; }
 
-        /// <summary>印刷できる範囲の大きさ（ミリメートル）</summary>
+        /// <summary>印刷できる範囲の大きさ（帳票設計の単位 Document：１／３００インチ）</summary>
         public SizeF OutputAreaSize { get; private set; }
     }
 }

@@ -88,55 +88,5 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             return new BusinessEntityResult<List<BEEMSB>>() { Target = rows };
         }
-
-        /// <summary>締日マスターから、業務と締日が等しい締日を返します。</summary>
-        [TransactionSupport(TransactionMode.Supported)]
-        public virtual BusinessEntityResult<List<BESMB>> FindSmb(PelrinixKanApplicationType sys, short shimebi)
-        {
-            List<BESMB> rows = new List<BESMB>();
-            using (IDataReader reader = PelrinixMasterGateway.Shimebi().Select(
-                new KeyValuePair<string, object>("Sys", (short)sys), new KeyValuePair<string, object>("Smb", shimebi)))
-            {
-                while (reader.Read())
-                {
-                    rows.Add(new BESMB()
-                    {
-                        smb_sys = (PelrinixKanApplicationType)TableGateway.FromDBShort(reader, 0),
-                        smb_smb = TableGateway.FromDBShort(reader, 1),
-                        smb_mei = TableGateway.FromDBString(reader, 2),
-                    });
-                }
-            }
-            return new BusinessEntityResult<List<BESMB>>() { Target = rows };
-        }
-
-        /// <summary>
-        /// 締日の期間の履歴を新しいものから返します（件数の指定があればその件数まで）。
-        /// </summary>
-        [TransactionSupport(TransactionMode.Supported)]
-        public virtual BusinessEntityResult<List<BESMBR>> FindSmbr(BESakuinCondition condition)
-        {
-            List<BESMBR> rows = new List<BESMBR>();
-            using (IDataReader reader = PelrinixMasterGateway.ShimebiRireki().Select(
-                new KeyValuePair<string, object>("Sys", (short)condition.SystemKubun), new KeyValuePair<string, object>("Smb", condition.Shimebi)))
-            {
-                while (reader.Read())
-                {
-                    rows.Add(new BESMBR()
-                    {
-                        smb_sys = (PelrinixKanApplicationType)TableGateway.FromDBShort(reader, 0),
-                        smb_smb = TableGateway.FromDBShort(reader, 1),
-                        smbr_sseiymd = new IntDate(TableGateway.FromDBInt(reader, 2)),
-                        smbr_eseiymd = new IntDate(TableGateway.FromDBInt(reader, 3)),
-                    });
-                }
-            }
-            IEnumerable<BESMBR> latest = rows.OrderByDescending(r => (int)r.smbr_sseiymd);
-            if (condition.HyojiKensu > 0)
-            {
-                latest = latest.Take(condition.HyojiKensu);
-            }
-            return new BusinessEntityResult<List<BESMBR>>() { Target = latest.ToList() };
-        }
     }
 }

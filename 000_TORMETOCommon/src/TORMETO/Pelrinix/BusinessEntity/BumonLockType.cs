@@ -1,18 +1,26 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 部門の参照の制限（ログインした人がその部門のデータを見られるか）です。
+    /// 部門の制限です（得意先の請求先を担当部門の外から見られるか）。
     /// </summary>
     public enum BumonLockType
     {
         /// <summary>制限なし</summary>
-        NotLocked = 0,
+        Open = 0,
 
-        /// <summary>参照権限がない</summary>
-        Invalid = 1,
+        /// <summary>担当部門の外からは見られない</summary>
+        Kinshi = 1,
+        // H6200 の名前（別名・別の版の値）：参照権限のない部門が設定されている
+        Disable = Kinshi,
 
         // S5300 の名前（別名・別の版の値）
-        /// <summary>参照できない（Invalid の別名）</summary>
-        NocanReference = Invalid,
+        /// <summary>制限なし（Open の別名）</summary>
+        NotLocked = Open,
+
+        /// <summary>参照権限がない（Kinshi の別名）</summary>
+        Invalid = Kinshi,
+
+        /// <summary>参照できない（Kinshi の別名）</summary>
+        NocanReference = Kinshi,
     }
 }

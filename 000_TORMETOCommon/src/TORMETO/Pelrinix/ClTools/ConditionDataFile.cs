@@ -70,55 +70,22 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
         public BEPelrinixOutputCondition GetOutputCondition()
         {
-            return this.ReadOutputCondition(OutputSection);
+            using (ProfileSettings profile = this.Open())
+            {
+                return ReadOutputCondition(profile);
+            }
         }
 
         /// <summary>出力条件を保存します。</summary>
         /// <param name="condition">出力条件</param>
         public void SetOutputCondition(BEPelrinixOutputCondition condition)
         {
-            this.WriteOutputCondition(condition, OutputSection);
-        }
-
-        /// <summary>プロファイルの節に保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
-        private BEPelrinixOutputCondition ReadOutputCondition(string section)
-        {
-            using (ProfileSettings profile = this.Open())
-            {
-                string data = profile.Sections[section].Entries["Data"].GetString(string.Empty);
-                if (!string.IsNullOrEmpty(data))
-                {
-                    try
-                    {
-                        using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data)))
-                        {
-                            BEPelrinixOutputCondition condition = new BinaryFormatter().Deserialize(stream) as BEPelrinixOutputCondition;
-                            if (condition != null)
-                            {
-                                return condition;
-                            }
-                        }
-                    }
-                    catch (FormatException)
-                    {
-                    }
-                    catch (System.Runtime.Serialization.SerializationException)
-                    {
-                    }
-                }
-            }
-            return new BEPelrinixOutputCondition();
-        }
-
-        /// <summary>出力条件をプロファイルの節に保存します。</summary>
-        private void WriteOutputCondition(OutputConditionEx condition, string section)
-        {
             using (MemoryStream stream = new MemoryStream())
             {
                 new BinaryFormatter().Serialize(stream, condition);
                 using (ProfileSettings profile = this.Open())
                 {
-                    profile.Sections[section].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
+                    profile.Sections[OutputSection].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
                     profile.Save();
                 }
             }
