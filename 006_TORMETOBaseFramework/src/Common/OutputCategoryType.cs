@@ -49,5 +49,7 @@ namespace TORMETO.BaseFramework
         Output = OutputEnable,
         /// <summary>そのまま印刷する（社内帳票、出力先の２つ目の項目）</summary>
         Company = InputEnable,
+        // S5300 の名前（別名・別の版の値）
+        Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
     }
 }

@@ -79,5 +79,9 @@ namespace TORMETO.BaseFramework
         // S6700 の名前（別名・別の版の値）
         Paper = Printer,
         PdfWrite = PdfFile,
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
+        [EnumFieldText("PDFファイル")]
+        PdfIntegration = 12500,
     }
 }

@@ -13,5 +13,11 @@ namespace TORMETO.OutputTools
         NotPrint = 2,
         // S6700 の名前（別名・別の版の値）
         Print = PrintNow,
+
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名）</summary>
+        Test = NotPrint,
+        /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
+        FormalTest = PrintNow,
     }
 }

@@ -28,5 +28,10 @@ namespace TORMETO.OutputTools
         PrintSetting = 0x0080,
         /// <summary>起動時に設定画面を出すか（StartUpType の別名）</summary>
         StartUpFormalSetting = StartUpType,
+        // S5300 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>用紙の設定</summary>
+        FormSettings = 0x0100,
+        /// <summary>印刷の形式</summary>
+        PrintFormat = 0x0200,
     }
 }

@@ -11,7 +11,7 @@ namespace TORMETO.UITools
         public event EventHandler<ValidatePrinterEventArgs> ValidatePrinter;
 
         /// <summary>
-        /// 使うプリンタと、印刷条件の用紙の印刷できる範囲（ミリメートル）で ValidatePrinter を起こします。取り消されなければ true です。
+        /// 使うプリンタと、印刷条件の用紙の印刷できる範囲（帳票設計の単位 Document、AdjustDesignValues.SetRowValue と同じ単位）で ValidatePrinter を起こします。取り消されなければ true です。
         /// </summary>
         private bool RaiseValidatePrinter()
         {
@@ -20,9 +20,7 @@ namespace TORMETO.UITools
             {
                 return true;
             }
-            SizeF area = this.PrintCondition.GetOutputAreaSize(OutputType.Print);
-            float toMillimeter = TORMETO.OutputTools.OutputUtility.GetUnitRateFromGraphicUnit(GraphicsUnit.Document, TORMETO.OutputTools.OutputUtility.Unit.Millimeter);
-            var args = new ValidatePrinterEventArgs(new PrinterSettings().PrinterName, new SizeF(area.Width / toMillimeter, area.Height / toMillimeter));
+            var args = new ValidatePrinterEventArgs(new PrinterSettings().PrinterName, this.PrintCondition.GetOutputAreaSize(OutputType.Print));
             handler(this, args);
             return !args.Cancel;
         }

@@ -12,5 +12,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Kinshi = 1,
         // H6200 の名前（別名・別の版の値）：参照権限のない部門が設定されている
         Disable = Kinshi,
+
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>制限なし（Open の別名）</summary>
+        NotLocked = Open,
+
+        /// <summary>参照権限がない（Kinshi の別名）</summary>
+        Invalid = Kinshi,
+
+        /// <summary>参照できない（Kinshi の別名）</summary>
+        NocanReference = Kinshi,
     }
 }

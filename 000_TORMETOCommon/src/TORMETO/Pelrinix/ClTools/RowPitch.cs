@@ -16,5 +16,10 @@ namespace TORMETO.Pelrinix.ClTools
         Default = row6,
         /// <summary>８行／インチ</summary>
         Narrow = row8,
+        // S5300 の名前（別名・別の版の値）
+        /// <summary>８行／インチ（宛名ラベルの標準）</summary>
+        Normal = row8,
+        /// <summary>６行／インチ（大きい行）</summary>
+        Large = row6,
     }
 }
