@@ -1,10 +1,7 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
@@ -85,7 +82,7 @@ namespace TORMETO.Acc.Journal.Tests
                             timer.Start();
                             controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
                         }
-                        string text = PdfText(pdf);
+                        string text = PdfText.Read(pdf);
                         foreach (string printed in new[] { "領収書", "105", "一番商店", "本店", "￥1,234－", "現金・振込", "106", "二番商事", "￥5,000－", "帳票テスト", "TEL 03-1111-2222" })
                         {
                             Assert.Contains(printed, text);
@@ -99,39 +96,6 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                     form.Close();
                 });
-        }
-
-        /// <summary>The text a PDF of the output engine shows: its page streams inflated, the hex strings of their Tj operators read as UTF-16.</summary>
-        private static string PdfText(string pdf)
-        {
-            byte[] bytes = File.ReadAllBytes(pdf);
-            string raw = Encoding.GetEncoding("ISO-8859-1").GetString(bytes);
-            var text = new StringBuilder();
-            foreach (Match stream in Regex.Matches(raw, "/FlateDecode >>\nstream\n"))
-            {
-                int start = stream.Index + stream.Length;
-                int end = raw.IndexOf("endstream", start, StringComparison.Ordinal);
-                using (var input = new MemoryStream(bytes, start + 2, end - start - 2))
-                using (var inflate = new DeflateStream(input, CompressionMode.Decompress))
-                using (var output = new MemoryStream())
-                {
-                    try
-                    {
-                        inflate.CopyTo(output);
-                    }
-                    catch (InvalidDataException)
-                    {
-                    }
-                    string content = Encoding.GetEncoding("ISO-8859-1").GetString(output.ToArray());
-                    foreach (Match hex in Regex.Matches(content, "<([0-9A-Fa-f]+)> Tj"))
-                    {
-                        string h = hex.Groups[1].Value;
-                        byte[] chars = Enumerable.Range(0, h.Length / 2).Select(i => Convert.ToByte(h.Substring(i * 2, 2), 16)).ToArray();
-                        text.Append(Encoding.BigEndianUnicode.GetString(chars)).Append(' ');
-                    }
-                }
-            }
-            return text.ToString();
         }
     }
 }
