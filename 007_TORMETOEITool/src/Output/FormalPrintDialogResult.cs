@@ -19,5 +19,9 @@ namespace TORMETO.OutputTools
         Test = NotPrint,
         /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
         FormalTest = PrintNow,
+
+        // H4500 の名前（別名・別の版の値）
+        TestPrint = PrintNow,
+        SampleOutput = NotPrint,
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.OutputTools
     /// <summary>
     /// 印刷する業務データを定義します。
     /// </summary>
-    public class OutputDocument
+    public partial class OutputDocument
     {
         #region フィールド
         // 帳票出力の出力本体部分の業務データ。

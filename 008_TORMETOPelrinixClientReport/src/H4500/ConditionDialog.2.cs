@@ -2,7 +2,6 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
 {
     using TORMETO.Controls;
     using TORMETO.Pelrinix.BusinessEntity;
-    using TORMETO.Pelrinix.BusinessEntity.Table;
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.Tools;
     using TORMETO.Pelrinix.UIParts;
@@ -190,8 +189,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
         {
             // Completes the start-position boxes before their Text is parsed below, so the parse
             // sees the finished value.
-            this.NumberBoxColumn.Complete();
-            this.NumberBoxRow.Complete();
+            this.NumberBoxColumn.CompleteValue();
+            this.NumberBoxRow.CompleteValue();
             // H450001 is the sales-slip mode, H450002 the order-slip mode and H450003 the customer
             // mode. Any other key falls through to the delivery-destination branch.
             if (base.ReportController.CurrentCondition.ProgramKey == "H450001")

@@ -10,7 +10,6 @@ using TORMETO.Pelrinix.UIParts.Code;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.Pelrinix.UIParts.ComboBox;
-using TORMETO.Pelrinix.Format.Logic;
 
 namespace TORMETO.Pelrinix.Client.Report.H4500
 {

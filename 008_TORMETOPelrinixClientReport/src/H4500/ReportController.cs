@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -17,7 +19,7 @@ using TORMETO.UITools;
 
 namespace TORMETO.Pelrinix.Client.Report.H4500
 {
-    internal class ReportController : PelrinixReportControllerBase<BEH4500Condition>
+    internal partial class ReportController : PelrinixReportControllerBase<BEH4500Condition>
     {
         private bool m_IsTestPrint;
 

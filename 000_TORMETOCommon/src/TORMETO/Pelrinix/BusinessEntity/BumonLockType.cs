@@ -22,5 +22,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>参照できない（Kinshi の別名）</summary>
         NocanReference = Kinshi,
+
+        // H4500 の名前（別名・別の版の値）：参照権限のない部門が設定されている
+        InvisibleBumon = Kinshi,
     }
 }

@@ -21,5 +21,10 @@ namespace TORMETO.Pelrinix.ClTools
         Normal = row8,
         /// <summary>６行／インチ（大きい行）</summary>
         Large = row6,
+        // H4500 の名前（別名・別の版の値）
+        /// <summary>６行／インチ（出荷ラベルの行）</summary>
+        S4_1_Line = row6,
+        /// <summary>１０行／インチ</summary>
+        Pitch10 = 31,
     }
 }

@@ -136,15 +136,6 @@ namespace TORMETO.Pelrinix.Common
             return this.m_InsertedRows.Exists(row => ReferenceEquals(row, record));
         }
 
-        /// <summary>プレビューの画面から印刷を求められたとき起きます。</summary>
-        public event Action PrintFromPreview;
-
-        /// <summary>プレビューの画面からの印刷を知らせます。</summary>
-        public void RaisePrintFromPreview()
-        {
-            this.PrintFromPreview?.Invoke();
-        }
-
         /// <summary>出力中の待機画面の状態（取り消しを見ます）</summary>
         public WaitContext WaitContext { get; set; }
     }
