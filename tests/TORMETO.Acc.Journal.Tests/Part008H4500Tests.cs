@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H4500 (出荷ラベル): launched from the launcher's menu into a data area made by Part008hTests.InDataArea, its condition
+    /// dialog answered; the shipped sales slips (PelrinixDoji) become one label each, addressed to the customer or the direct-delivery
+    /// destination, and print to PDF.
+    /// </summary>
+    public class Part008H4500Tests
+    {
+        /// <summary>A sale line of a slip (its other amounts, kinds and digits 0).</summary>
+        private static string Meisai(int dojiId, int gyo, int kingaku, int zeigaku)
+        {
+            string[] zero = { "UriageMasterKubun", "ShireMasterKubun", "Ku", "SuryoKeta", "TankaKeta", "UriageTaniKubun", "UriageLotLimit", "UriageIrisu",
+                "UriageHakosu", "UriageSuryo", "UriageTaniKubun1Suryo", "UriageTanka", "GenTanka", "BaiTanka", "ShireTaniKubun", "ShireLotLimit", "ShireIrisu",
+                "ShireHakosu", "ShireSuryo", "ShireTaniKubun1Suryo", "ShireTanka", "ShireKingaku", "ShireZeigaku", "SyohinKomoku1", "SyohinKomoku2",
+                "SyohinKomoku3", "UriageKomoku1", "UriageKomoku2", "UriageKomoku3", "ShireKomoku1", "ShireKomoku2", "ShireKomoku3" };
+            return "INSERT INTO PelrinixDojiMeisai (DojiId, Gyo, UriageShireKubun, UriageKingaku, UriageZeigaku, " + string.Join(", ", zero) + ") VALUES ("
+                + dojiId + ", " + gyo + ", 1, " + kingaku + ", " + zeigaku + string.Concat(Enumerable.Repeat(", 0", zero.Length)) + ");";
+        }
+
+        [Fact]
+        public void H4500ListsTheShippedSlipsAndPrintsTheirLabelsToPdf()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1, Jyusyo2, YubinBango, TelNo) VALUES" +
+                " ('T01', '一番商店', '本店', '東京都千代田区1-1', '一番ビル', '1000001', '03-1111-1111'), ('T02', '二番商事', NULL, '大阪市北区2-2', NULL, '5300001', NULL);" +
+                "INSERT INTO PelrinixChokusosaki (ChokusosakiCode, ChokusosakiMei, Jyusyo1, YubinBango, Keisyo) VALUES ('Y01', '三番倉庫', '名古屋市中区3-3', '4600001', '御中');" +
+                // slip 101 to T01, 102 to T02 sent on to Y01, 103 to T01 in May
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode, ChokusosakiCode) VALUES" +
+                " (1, 1, 0, 20240410, 0, 101, 0, 'T01', NULL), (2, 2, 0, 20240411, 0, 102, 0, 'T02', 'Y01'), (3, 3, 0, 20240505, 0, 103, 0, 'T01', NULL);" +
+                Meisai(1, 1, 1000, 100) + Meisai(1, 2, 500, 50) + Meisai(2, 1, 2000, 200) + Meisai(3, 1, 9, 0),
+                (callerId, host) =>
+                {
+                    // the data area the launcher has selected (the report sorts the users by its collation)
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    // the screen computes on showing (it sets LoadOnInit), on 出荷済(売上) with no range: every sales slip, by customer code
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4500.MainForm>(host, "H4500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result.Count == 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("H450001", controller.CurrentCondition.ProgramKey);
+                    Assert.Equal(4, controller.ConditionCollection.Count);
+                    var rows = ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result;
+                    Assert.Equal("T01/101/1650 T01/103/9 T02/102/2200", string.Join(" ", rows.Select(r => r.TokuisakiCode + "/" + r.DenpyoNo + "/" + r.ZeikomiKingaku.ToString("0"))));
+
+                    // April, to the direct-delivery destination where the slip has one
+                    BEH4500Condition condition = controller.CurrentCondition;
+                    condition.UriagebiFrom = new IntDate(20240401);
+                    condition.UriagebiTo = new IntDate(20240430);
+                    condition.IsSendChokusosaki = true;
+                    controller.DisplayView();
+                    rows = ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result;
+                    Assert.Equal("101/一番商店/様 102/三番倉庫/御中", string.Join(" ", rows.Select(r => r.DenpyoNo + "/" + r.TokuisakiMei1 + "/" + r.Keisyo)));
+
+                    // printed to a PDF file through the output condition dialog (PDF, OK): the labels carry the addresses
+                    string pdf = Path.Combine(Path.GetTempPath(), "H4500" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        var h4500 = (TORMETO.Pelrinix.Client.Report.H4500.ReportController)(object)controller;
+                        h4500.ViewDataList.Clear();
+                        h4500.ViewDataList.AddRange(rows);
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixReportControllerBase<BEH4500Condition>)
+                            .GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller, null);
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                if (dialog.Visible && dialog.Modal)
+                                {
+                                    timer.Stop();
+                                    ((TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                    ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
+                                    dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<System.Windows.Forms.Button>().Single().PerformClick));
+                                }
+                            };
+                            timer.Start();
+                            controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                        }
+                        string text = PdfText.Read(pdf);
+                        foreach (string printed in new[] { "〒100-0001", "東京都千代田区1-1", "一番商店", "〒460-0001", "名古屋市中区3-3", "三番倉庫 御中" })
+                        {
+                            Assert.Contains(printed, text);
+                        }
+                        Assert.DoesNotContain("二番商事", text);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                    form.Close();
+                });
+        }
+    }
+}
