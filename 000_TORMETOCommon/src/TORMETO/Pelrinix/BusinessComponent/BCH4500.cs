@@ -130,20 +130,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.Keisyo2 = DefaultKeisyo;
         }
 
-        /// <summary>直送先の宛名の列（名称１、名称２、住所１、住所２、郵便番号、電話、FAX、先方担当者、敬称）を start から読みます。</summary>
+        /// <summary>直送先の宛名の列（得意先と同じ７列に続いて先方担当者、敬称）を start から読みます。</summary>
         private static void ReadChokusosaki(IDataReader reader, int start, BEH4500 row)
         {
-            row.TokuisakiMei1 = TableGateway.FromDBString(reader, start);
-            row.TokuisakiMei2 = TableGateway.FromDBString(reader, start + 1);
-            row.Jyusyo1 = TableGateway.FromDBString(reader, start + 2);
-            row.Jyusyo2 = TableGateway.FromDBString(reader, start + 3);
-            row.YubinBango = TableGateway.FromDBString(reader, start + 4);
-            row.TelNo = TableGateway.FromDBString(reader, start + 5);
-            row.FaxNo = TableGateway.FromDBString(reader, start + 6);
+            ReadTokuisaki(reader, start, row);
             row.SenpoTantosyaMei = TableGateway.FromDBString(reader, start + 7);
             string keisyo = TableGateway.FromDBString(reader, start + 8);
             row.Keisyo = string.IsNullOrEmpty(keisyo) ? DefaultKeisyo : keisyo;
-            row.Keisyo2 = DefaultKeisyo;
         }
 
         /// <summary>宛先のコード（直送先を宛先にする指定で直送先のある伝票なら直送先コード、ほかは得意先コード）</summary>
