@@ -38,6 +38,8 @@ namespace TORMETO.Acc.BusinessEntity
             Name = 13200,
             // H4500 の名前（別名・別の版の値）：名前の順
             UserName = Name,
+            // H4600 の名前（別名・別の版の値）：ユーザーID（コード）の順
+            UserCode = UserId,
         }
 
         /// <summary>

@@ -36,5 +36,8 @@ namespace TORMETO.OutputTools
         // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
         FormalPrintType = FormSettings,
         NotColorPrint = 0x0400,
+        // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
+        TrayChoice = 0x0800,
+        PerfectCheck = 0x1000,
     }
 }

@@ -5,10 +5,8 @@ using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.Code;
-using TORMETO.Pelrinix.UIParts.HelpControl;
 using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.OutputTools.BusinessEntity;
 
 using TormetoStatusBarPanelStyle = System.Windows.Forms.StatusBarPanelStyle;
 using System;
@@ -161,7 +159,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
             }
 
             //●印刷項目指定
-			int[] searchItemTypeList;
+			SearchConditionItem searchItemTypeList;
 
 
 	

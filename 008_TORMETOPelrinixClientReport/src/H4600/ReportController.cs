@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
 using TORMETO.UITools;

@@ -12,7 +12,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// 帳票プログラムの保存条件（共通設定）を読み書きするビジネスコンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
-    public class BCPelrinixApp : ContextBoundObject
+    public partial class BCPelrinixApp : ContextBoundObject
     {
         /// <summary>
         /// 呼出元IDの持つプログラムID（なければ呼出元ID そのもの）。保存条件はプログラムごとです。

@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // H6200 の名前（別名・別の版の値）
             /// <summary>領収書</summary>
             Ryosyusyo = 13200,
+            // H4600 の名前（別名・別の版の値）
+            /// <summary>送り状（依頼主）</summary>
+            Okurijyo = 7500,
         }
 
         /// <summary>読む帳票の種類</summary>

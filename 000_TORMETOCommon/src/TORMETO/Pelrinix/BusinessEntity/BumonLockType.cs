@@ -25,5 +25,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // H4500 の名前（別名・別の版の値）：参照権限のない部門が設定されている
         InvisibleBumon = Kinshi,
+
+        // H4600 の名前（別名・別の版の値）：参照権限のない部門が設定されている
+        BumonRefLock = Kinshi,
     }
 }

@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>項目ごとの入力の IME（利用者ごと）</summary>
-        public KomokuItemImeMode KomokuItemImeMode
+        public override KomokuItemImeMode KomokuItemImeMode
         {
             get { return KomokuItemImeModeProfile.GetImeCollection(this.ClientInfo); }
         }
