@@ -20,7 +20,7 @@ namespace TORMETO.Acc.Journal.Tests
     public class Part008H4500Tests
     {
         /// <summary>A sale line of a slip (its other amounts, kinds and digits 0).</summary>
-        private static string Meisai(int dojiId, int gyo, int kingaku, int zeigaku)
+        internal static string Meisai(int dojiId, int gyo, int kingaku, int zeigaku)
         {
             string[] zero = { "UriageMasterKubun", "ShireMasterKubun", "Ku", "SuryoKeta", "TankaKeta", "UriageTaniKubun", "UriageLotLimit", "UriageIrisu",
                 "UriageHakosu", "UriageSuryo", "UriageTaniKubun1Suryo", "UriageTanka", "GenTanka", "BaiTanka", "ShireTaniKubun", "ShireLotLimit", "ShireIrisu",

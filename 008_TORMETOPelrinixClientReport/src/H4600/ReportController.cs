@@ -17,7 +17,7 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 
 namespace TORMETO.Pelrinix.Client.Report.H4600
 {
-    internal class ReportController : PelrinixReportControllerBase<BEH4600Condition>
+    internal partial class ReportController : PelrinixReportControllerBase<BEH4600Condition>
     {
         public bool UseMainForm { get; set; }
 

@@ -10,9 +10,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
     public partial class BCPelrinixApp
     {
         /// <summary>
-        /// プログラムをまたいで共有する設定（送り状の印字の設定など）を、その名前の保存条件として条件番号の順に読みます。
+        /// 名前（プログラムID、またはプログラムをまたいで共有する設定（送り状の印字の設定など）の名前）の保存条件を条件番号の順に読みます。
+        /// 保存されていなければ空のリストです。
         /// </summary>
-        /// <param name="key">設定の名前（保存条件のプログラムIDの欄）</param>
+        /// <param name="key">保存条件のプログラムIDの欄</param>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEAMC>> LoadShared(string key)
         {
@@ -32,9 +33,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return new BusinessEntityResult<List<BEAMC>>() { Target = list };
         }
 
-        /// <summary>プログラムをまたいで共有する設定を、その名前の保存条件として置き換えます。</summary>
-        /// <param name="key">設定の名前（保存条件のプログラムIDの欄）</param>
+        /// <summary>名前（プログラムID、または共有する設定の名前）の保存条件を置き換えます。</summary>
+        /// <param name="key">保存条件のプログラムIDの欄</param>
         /// <param name="amcList">保存条件</param>
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessResult SaveShared(string key, List<BEAMC> amcList)
         {
             PelrinixAppGateway gateway = new PelrinixAppGateway();

@@ -29,20 +29,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEAMC>> Load(string callerId)
         {
-            List<BEAMC> list = new List<BEAMC>();
-            using (IDataReader reader = new PelrinixAppGateway().SelectByProgramId(GetProgramId(callerId)))
-            {
-                while (reader.Read())
-                {
-                    list.Add(new BEAMC()
-                    {
-                        ProgramId = TableGateway.FromDBString(reader, 0),
-                        ConditionNo = TableGateway.FromDBInt(reader, 1),
-                        Data = TableGateway.FromDBBytes(reader, 2),
-                    });
-                }
-            }
-            return new BusinessEntityResult<List<BEAMC>>() { Target = list };
+            return this.LoadShared(GetProgramId(callerId));
         }
 
         /// <summary>
@@ -51,14 +38,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessResult Save(string callerId, List<BEAMC> amcList)
         {
-            string programId = GetProgramId(callerId);
-            PelrinixAppGateway gateway = new PelrinixAppGateway();
-            gateway.DeleteByProgramId(programId);
-            foreach (BEAMC amc in amcList)
-            {
-                gateway.Insert(programId, amc.ConditionNo, amc.Data);
-            }
-            return new BusinessResult();
+            return this.SaveShared(GetProgramId(callerId), amcList);
         }
     }
 }

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using TORMETO.Pelrinix.BusinessEntity;
+
+namespace TORMETO.Pelrinix.Client.Report.H4600
+{
+    internal partial class ReportController
+    {
+        /// <summary>
+        /// 保存された印刷条件から、発行条件（売上伝票・受注伝票・特定の得意先・特定の直送先）ごとの４つの印刷条件を作ります。
+        /// 条件画面は発行条件ごとの欄を ConditionCollection[0..3] から読み、どの条件を書くかを ProgramKey（H460001～H460004）で決めます。
+        /// </summary>
+        protected override List<BEH4600Condition> CreateConditionList(List<BEAMC> amcCollection)
+        {
+            return this.ArrangeTitleConditions(base.CreateConditionList(amcCollection), 4, "H4600");
+        }
+    }
+}

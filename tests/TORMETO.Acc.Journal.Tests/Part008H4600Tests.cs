@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H4600 (送り状発行): launched from the launcher's menu into a data area made by Part008hTests.InDataArea; the sales slips
+    /// (PelrinixDoji) become one carrier invoice each, addressed to the customer or the direct-delivery destination, printed to PDF with
+    /// the sender's name (PelrinixSyamei) and the notes of the invoice settings.
+    /// </summary>
+    public class Part008H4600Tests
+    {
+        [Fact]
+        public void H4600ListsTheSlipsAndPrintsTheirInvoicesToPdf()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1, YubinBango, TelNo) VALUES" +
+                " ('T01', '一番商店', NULL, '東京都千代田区1-1', '1000001', '03-1111-1111'), ('T02', '二番商事', NULL, '大阪市北区2-2', '5300001', NULL);" +
+                "INSERT INTO PelrinixChokusosaki (ChokusosakiCode, ChokusosakiMei, Jyusyo1, YubinBango) VALUES ('Y01', '三番倉庫', '名古屋市中区3-3', '4600001');" +
+                "INSERT INTO PelrinixSyamei (SyameiKubun, Syamei1) VALUES (7500, '帳票テスト株式会社');" +
+                // slip 101 to T01, 102 to T02 sent on to Y01, 103 to T01 in May
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode, ChokusosakiCode) VALUES" +
+                " (1, 1, 0, 20240410, 0, 101, 0, 'T01', NULL), (2, 2, 0, 20240411, 0, 102, 0, 'T02', 'Y01'), (3, 3, 0, 20240505, 0, 103, 0, 'T01', NULL);" +
+                Part008H4500Tests.Meisai(1, 1, 1000, 100) + Part008H4500Tests.Meisai(2, 1, 2000, 200) + Part008H4500Tests.Meisai(3, 1, 9, 0),
+                (callerId, host) =>
+                {
+                    // the data area the launcher has selected (the report sorts the users by its collation)
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    // the screen computes on showing (it sets LoadOnInit), on the sales slips with no range: every slip, by customer code
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4600.MainForm>(host, "H4600", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4600Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Func<System.Collections.Generic.List<BEInvoice>> rows = () => ((TORMETO.Pelrinix.Client.Report.H4600.ViewDocument)controller.ViewDocument).H4600Result;
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || rows().Count == 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("H460001", controller.CurrentCondition.ProgramKey);
+                    Assert.Equal("T01/101 T01/103 T02/102", string.Join(" ", rows().Select(r => r.Header.TokuisakiCode + "/" + r.Header.DenpyoNo)));
+
+                    // April, to the direct-delivery destination where the slip has one; printed to a PDF file through the output
+                    // condition dialog (PDF, OK) with the sender's name and a note
+                    var h4600 = (TORMETO.Pelrinix.Client.Report.H4600.ReportController)(object)controller;
+                    BEH4600Condition condition = controller.CurrentCondition;
+                    condition.UriagebiFrom = new IntDate(20240401);
+                    condition.UriagebiTo = new IntDate(20240430);
+                    condition.IsSendChokusosaki = true;
+                    h4600.InvoiceCondition.IsSendChokusosaki = true;
+                    h4600.InvoiceCondition.OutputCompanyName = true;
+                    h4600.InvoiceCondition.Kiji1 = "ワレモノ注意";
+                    string pdf = Path.Combine(Path.GetTempPath(), "H4600" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        var dialog = (TormetoOutputConditionDialog)typeof(PelrinixReportControllerBase<BEH4600Condition>)
+                            .GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller, null);
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                if (dialog.Visible && dialog.Modal)
+                                {
+                                    timer.Stop();
+                                    ((TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                    ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
+                                    dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<System.Windows.Forms.Button>().Single().PerformClick));
+                                }
+                            };
+                            timer.Start();
+                            controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                        }
+                        string text = PdfText.Read(pdf);
+                        foreach (string printed in new[] { "佐川急便 一般", "〒100-0001", "東京都千代田区1-1", "一番商店 様", "101", "〒460-0001", "三番倉庫 様", "102", "帳票テスト株式会社", "ワレモノ注意" })
+                        {
+                            Assert.Contains(printed, text);
+                        }
+                        Assert.DoesNotContain("二番商事", text);
+                        Assert.DoesNotContain("103", text);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                    form.Close();
+                });
+        }
+    }
+}
