@@ -91,6 +91,17 @@ namespace TORMETO.Acc.Journal.Tests
                             }
                             continue;
                         }
+                        if (dialog.GetType().Name == "AllocationBatchSettingDialog")
+                        {
+                            // the batch setting the calculation opens: the user ticks the date to set and presses OK
+                            if (count == 5)
+                            {
+                                seen.Add(dialog.Text);
+                                ((CheckBox)Field(dialog, "CheckBoxDate")).Checked = true;
+                                dialog.BeginInvoke(new Action(((Button)Field(dialog, "ButtonOK")).PerformClick));
+                            }
+                            continue;
+                        }
                         object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
                         seen.Add(dialog.Text + ": " + (text ?? string.Join(" ", Part004bTests.AllControls(dialog).Select(c => c.Text))));
                         Button first = Part004bTests.AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text.StartsWith("はい") || b.Text.StartsWith("Yes") || b.Text == "OK");
@@ -170,13 +181,25 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A280's job through its client proxies: the balance of the source account (a registered slip of 共通費 12,000 in
-        /// 本社) is calculated for the period, then the allocation slips made from it are registered in one batch.
+        /// A280 (配賦伝票入力) opened from the launcher's menu: on the calculation page (配賦計算) of its condition dialog the user
+        /// picks the pattern (共通費 of 本社 to 本社 and 支社 by 3:1); the program calculates the source balance (a registered slip of
+        /// 共通費 12,000 in 本社), the batch setting dialog is answered with OK, and saving registers the allocation slip: 9,000 and 3,000.
         /// </summary>
         [Fact]
         public void A280CalculatesTheSourceBalanceAndRegistersTheSlipsInABatch()
         {
-            Part004bTests.InCompany("配賦伝票004d", Seed, (host, callerId) =>
+            Part004bTests.InCompany("配賦伝票004d", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1, defaultkmkattributepattern = 1;"
+                // A280 takes the accounts of pattern 1 flagged as 管理科目 (KmkExpansionFlags.KanriKmk)
+                + "UPDATE kmkattribute SET pattern = 1, expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.KanriKmk + ";"
+                // the source's tax class is 不課税 (code 00): the pattern's destination accounts are kept
+                + "UPDATE taxclass SET code = '00', name = '不課税';"
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004d" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 }, { "TaxClassId", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 1 }, { "Ratio", 3 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 1 }, { "KmkId", 10 }, { "Ratio", 100 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 2 }, { "Ratio", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 2 }, { "KmkId", 10 }, { "Ratio", 100 } }),
+                (host, callerId) =>
             {
                 string a280 = callerId + ";ProgramId=A280";
                 var slip = new BEInputSlip();
@@ -186,35 +209,30 @@ namespace TORMETO.Acc.Journal.Tests
                 slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 10, DrBuId = 1, DrTaxClassId = 1, DrMoney = 12000m, CrKmkId = 11, CrBuId = 1, CrTaxClassId = 1, CrMoney = 12000m });
                 Assert.True(CPJournalFactory.Create().Create(a280, slip).Status != BusinessStatus.Error);
 
-                var condition = new BEZanCalcCondition
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                // the data area's collation (the batch setting dialog sorts its lines by it)
+                host.Manager.LogOnDataArea.Collation = DatabaseCollationType.JapaneseDictionary;
+                TORMETO.Acc.Client.Journal.A280.MainForm form = null;
+                List<string> seen = Answering(dialog =>
                 {
-                    CalcDateFrom = IntDate.Today, CalcDateTo = IntDate.Today,
-                    JournalClassFrom = JournalClass.Zan, JournalClassTo = JournalClass.Close3,
-                    CalcTypes = CalcTypeForZanCalcFlags.Current,
-                };
-                condition.ExcludedInputProgramClassList.Add(InputProgramClass.AllocationSlip);
-                var balances = CPZanCalcFactory.Create().Calculate(a280, condition);
-                Assert.True(balances.Status != BusinessStatus.Error, balances.ErrorMessage);
-                BEZanCalc source = balances.Target.Single(balance => balance.KmkId == 10);
-                Assert.Equal(new object[] { 1, 1, 12000m, 0m }, new object[] { source.MgrId, source.BuId, source.DrMoney, source.CrMoney });
-
-                var allocation = new BEInputAllocation
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageAllocationSourseCalc");
+                    ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(dialog, "CodeSetAllocationPattern")).SetSelectedData(1, false);
+                }, () =>
                 {
-                    InputProgramClass = InputProgramClass.BatchAllocation, Date = IntDate.Today, JournalClass = JournalClass.Normal,
-                    AllocationSplitMode = AllocationSplitMode.Mgr, DrCrMode = DrCrMode.Cr, MgrId = 1, BuId = 1, KmkId = 10, TaxClassId = 1, Money = source.DrMoney,
-                    DataList = new List<BEInputSlipAllocationData>
-                    {
-                        new BEInputSlipAllocationData { LineNumber = 1, MgrId = 1, BuId = 2, DrKmkId = 10, DrBuId = 2, DrMoney = 12000m, CrKmkId = 10, CrBuId = 1, CrMoney = 12000m, JournalNumber = 2 },
-                    },
-                };
-                var results = CPJournalAllocationFactory.Create().BatchCreate(a280, new List<BEInputAllocation> { allocation });
-                BusinessEntityResult<BEInputAllocation> created = Assert.Single(results.Target);
-                Assert.True(created.Status != BusinessStatus.Error, created.ErrorMessage);
-                Assert.Equal(created.Target.Id, results.TargetInputSlip.Header.JournalAllocationId);
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", a280);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
 
-                // The allocation slip moved the balance to 支社; allocation slips are left out of the next calculation.
-                var after = CPZanCalcFactory.Create().Calculate(a280, condition).Target.Where(balance => balance.KmkId == 10).ToList();
-                Assert.Equal(new[] { "1:12000:0" }, after.Select(balance => balance.BuId + ":" + balance.DrMoney.ToString("0") + ":" + balance.CrMoney.ToString("0")));
+                // the calculated allocation slip on the form: 12,000 of 本社 allocated 3:1
+                Assert.Equal(new[] { "1:10:9000", "2:10:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
+                seen = Answering(null, () => form.GetType().GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { true }));
+                BEInputSlipAllocation registered = Assert.Single(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
+                Assert.Equal(12000m, registered.Money);
+                // its journal lines: the destination (共通費 of each business unit) debited, the source account credited
+                var read = CPJournalAllocationFactory.Create().Get(a280, registered.Id, false).Target.DataList;
+                Assert.Equal(new[] { "1:10/10:9000", "2:10/10:3000" }, read.OrderBy(line => line.DrBuId).Select(line => line.DrBuId + ":" + line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0")));
+                Answering(null, () => form.Close());
             });
         }
 

@@ -191,11 +191,12 @@ namespace TORMETO.Acc.BusinessComponent
                     data.MgrId = slip.Header.MgrId;
                     data.JournalNumber = slip.Header.Number;
                     data.InitJournalNumber = slip.Header.Number;
-                    data.BuId = allocation.DrCrMode == DrCrMode.Cr ? row.DrBuId : row.CrBuId;
-                    data.MatchBuId = allocation.DrCrMode == DrCrMode.Cr ? row.CrBuId : row.DrBuId;
-                    data.KmkId = allocation.DrCrMode == DrCrMode.Cr ? row.DrKmkId : row.CrKmkId;
-                    data.HojoId = allocation.DrCrMode == DrCrMode.Cr ? row.DrHojoId : row.CrHojoId;
-                    data.ShoId = allocation.DrCrMode == DrCrMode.Cr ? row.DrShoId : row.CrShoId;
+                    // 配賦先（行の部門・科目）は DrCrMode の側、配賦元は反対の側にあります（N210 の借方起票・貸方起票、A280 の配賦元の貸借）。
+                    data.BuId = allocation.DrCrMode == DrCrMode.Cr ? row.CrBuId : row.DrBuId;
+                    data.MatchBuId = allocation.DrCrMode == DrCrMode.Cr ? row.DrBuId : row.CrBuId;
+                    data.KmkId = allocation.DrCrMode == DrCrMode.Cr ? row.CrKmkId : row.DrKmkId;
+                    data.HojoId = allocation.DrCrMode == DrCrMode.Cr ? row.CrHojoId : row.DrHojoId;
+                    data.ShoId = allocation.DrCrMode == DrCrMode.Cr ? row.CrShoId : row.DrShoId;
                     // 比率は保存しないので、配賦元側の金額（税込なら消費税額を含む）を事業比率にして、読み直しても同じ金額に按分されるようにします。
                     decimal money = allocation.DrCrMode == DrCrMode.Cr ? row.CrMoney : row.DrMoney;
                     data.Money = money;
@@ -227,7 +228,7 @@ namespace TORMETO.Acc.BusinessComponent
             var bcJournal = new BCJournal();
             List<BEInputSlipAllocationData> dataList = allocation.DataList ?? new List<BEInputSlipAllocationData>();
             var groups = dataList
-                .Where(data => data.DrKmkId != 0 || data.CrKmkId != 0)
+                .Where(data => data.DrKmkId != 0 || data.CrKmkId != 0 || data.KmkId != 0)
                 .GroupBy(data => new { data.MgrId, BuId = allocation.AllocationSplitMode == AllocationSplitMode.Bu ? data.BuId : 0 });
             foreach (var group in groups)
             {
@@ -248,8 +249,22 @@ namespace TORMETO.Acc.BusinessComponent
                     row.RemId = 0;
                     row.HeaderId = 0;
                     // 配賦先の部門（BuId）と相手部門（MatchBuId）を貸借の部門にします（読み込み ToInputAllocation の逆）。
-                    row.DrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.BuId : data.MatchBuId;
-                    row.CrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.MatchBuId : data.BuId;
+                    row.DrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.MatchBuId : data.BuId;
+                    row.CrBuId = allocation.DrCrMode == DrCrMode.Cr ? data.BuId : data.MatchBuId;
+                    if (data.DrKmkId == 0 && data.CrKmkId == 0)
+                    {
+                        // 配賦先の科目だけを持つ行（A280）: DrCrMode の側に配賦先の科目、反対の側に配賦元の科目を、同じ金額で書きます。
+                        bool isCr = allocation.DrCrMode == DrCrMode.Cr;
+                        row.DrKmkId = isCr ? allocation.KmkId : data.KmkId;
+                        row.DrHojoId = isCr ? allocation.HojoId : data.HojoId;
+                        row.DrShoId = isCr ? allocation.ShoId : data.ShoId;
+                        row.CrKmkId = isCr ? data.KmkId : allocation.KmkId;
+                        row.CrHojoId = isCr ? data.HojoId : allocation.HojoId;
+                        row.CrShoId = isCr ? data.ShoId : allocation.ShoId;
+                        row.DrTaxClassId = row.CrTaxClassId = allocation.TaxClassId;
+                        row.DrMoney = row.CrMoney = data.Money;
+                        row.DrTaxMoney = row.CrTaxMoney = data.TaxMoney;
+                    }
                     row.LineNumber = ++lineNumber;
                     slip.DataList.Add(row);
                 }
