@@ -57,7 +57,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// Runs the action with a timer that answers the dialogs it opens: the program's condition dialog is handed to
         /// <paramref name="fill"/> a few ticks after it is shown (it builds its pages first) and its OK button pressed (without a
-        /// <paramref name="fill"/> the user cancels it); any other
+        /// <paramref name="fill"/> the user cancels it); A280's batch setting dialog gets the date ticked and OK; any other
         /// dialog (a message, a result dialog) is recorded and answered by its first button ("はい"/"OK") or closed.
         /// Errors raised on the UI thread are recorded too.
         /// </summary>
@@ -75,29 +75,21 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         int count;
                         ticks[dialog] = count = (ticks.TryGetValue(dialog, out count) ? count : 0) + 1;
-                        if (dialog.GetType().Name.StartsWith("AllocationConditionDialog"))
+                        bool isCondition = dialog.GetType().Name.StartsWith("AllocationConditionDialog");
+                        if (isCondition || dialog.GetType().Name == "AllocationBatchSettingDialog")
                         {
                             if (count == 5)
                             {
                                 seen.Add(dialog.Text);
-                                if (fill == null)
+                                if (isCondition && fill == null)
                                 {
                                     ((Button)Field(dialog, "ButtonCancel")).PerformClick();
                                     continue;
                                 }
-                                fill(dialog);
+                                if (isCondition) fill(dialog);
+                                // the batch setting (A280's calculation opens it): the user ticks the date to set
+                                else ((CheckBox)Field(dialog, "CheckBoxDate")).Checked = true;
                                 // pressed once the tick is over (a message the dialog shows then is answered by the next ticks)
-                                dialog.BeginInvoke(new Action(((Button)Field(dialog, "ButtonOK")).PerformClick));
-                            }
-                            continue;
-                        }
-                        if (dialog.GetType().Name == "AllocationBatchSettingDialog")
-                        {
-                            // the batch setting the calculation opens: the user ticks the date to set and presses OK
-                            if (count == 5)
-                            {
-                                seen.Add(dialog.Text);
-                                ((CheckBox)Field(dialog, "CheckBoxDate")).Checked = true;
                                 dialog.BeginInvoke(new Action(((Button)Field(dialog, "ButtonOK")).PerformClick));
                             }
                             continue;
