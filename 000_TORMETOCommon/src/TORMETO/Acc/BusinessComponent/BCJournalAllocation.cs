@@ -197,7 +197,7 @@ namespace TORMETO.Acc.BusinessComponent
                     data.KmkId = allocation.DrCrMode == DrCrMode.Cr ? row.CrKmkId : row.DrKmkId;
                     data.HojoId = allocation.DrCrMode == DrCrMode.Cr ? row.CrHojoId : row.DrHojoId;
                     data.ShoId = allocation.DrCrMode == DrCrMode.Cr ? row.CrShoId : row.DrShoId;
-                    // 比率は保存しないので、配賦元側の金額（税込なら消費税額を含む）を事業比率にして、読み直しても同じ金額に按分されるようにします。
+                    // 比率は保存しないので、配賦先の側の金額（税込なら消費税額を含む）を事業比率にして、読み直しても同じ金額に按分されるようにします。
                     decimal money = allocation.DrCrMode == DrCrMode.Cr ? row.CrMoney : row.DrMoney;
                     data.Money = money;
                     data.TaxMoney = allocation.DrCrMode == DrCrMode.Cr ? row.CrTaxMoney : row.DrTaxMoney;
