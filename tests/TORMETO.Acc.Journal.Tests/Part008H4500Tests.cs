@@ -30,6 +30,51 @@ namespace TORMETO.Acc.Journal.Tests
                 + dojiId + ", " + gyo + ", 1, " + kingaku + ", " + zeigaku + string.Concat(Enumerable.Repeat(", 0", zero.Length)) + ");";
         }
 
+        /// <summary>
+        /// Opens a report's condition dialog through open, fills it by answer and presses its OK button as the user does; a message box it
+        /// shows on the way (an input error) is closed and fails the test.
+        /// </summary>
+        internal static void AnswerConditionDialog(Action open, Action<Form> answer)
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
+                    {
+                        shown.Add(other.Text + ": " + string.Join(" ", other.Controls.Cast<Control>().Select(c => c.Text)));
+                        other.Close();
+                    }
+                    PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null && dialog.Tag == null)
+                    {
+                        dialog.Tag = 0;
+                        answer(dialog);
+                        dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick));
+                    }
+                    else if (dialog != null && (int)dialog.Tag > 60)
+                    {
+                        // OK did not close it: the input was refused without a message box
+                        shown.Add(dialog.Text + " stayed open: " + dialog.StatusMessage);
+                        dialog.Close();
+                    }
+                    else if (dialog != null)
+                    {
+                        dialog.Tag = (int)dialog.Tag + 1;
+                    }
+                };
+                timer.Start();
+                open();
+            }
+            Assert.True(shown.Count == 0, string.Join(" / ", shown));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+        }
+
         [Fact]
         public void H4500ListsTheShippedSlipsAndPrintsTheirLabelsToPdf()
         {
@@ -57,7 +102,23 @@ namespace TORMETO.Acc.Journal.Tests
                     var rows = ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result;
                     Assert.Equal("T01/101/1650 T01/103/9 T02/102/2200", string.Join(" ", rows.Select(r => r.TokuisakiCode + "/" + r.DenpyoNo + "/" + r.ZeikomiKingaku.ToString("0"))));
 
-                    // April, to the direct-delivery destination where the slip has one
+                    // the condition dialog as the user answers it: the fourth issue condition (特定の直送先) with the destination Y01
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("LabeledListBoxOutputCondition", true).Single()).SelectedIndex = 3;
+                        ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetChokusoKobetsu1", true).Single()).CodeText = "Y01";
+                    });
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result.Any(r => r.DenpyoNo != 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("H450004", controller.CurrentCondition.ProgramKey);
+                    Assert.Equal("Y01/三番倉庫/名古屋市中区3-3", string.Join(" ", ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result
+                        .Select(r => r.ChokusosakiCode + "/" + r.TokuisakiMei1 + "/" + r.Jyusyo1)));
+
+                    // back on the shipped sales slips: April, to the direct-delivery destination where the slip has one
+                    controller.ConditionCollection.ForEach(c => c.SelectedIndex = 0);
+                    controller.TitleNo = 0;
                     BEH4500Condition condition = controller.CurrentCondition;
                     condition.UriagebiFrom = new IntDate(20240401);
                     condition.UriagebiTo = new IntDate(20240430);

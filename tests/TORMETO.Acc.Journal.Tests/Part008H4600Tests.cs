@@ -46,14 +46,36 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("H460001", controller.CurrentCondition.ProgramKey);
                     Assert.Equal("T01/101 T01/103 T02/102", string.Join(" ", rows().Select(r => r.Header.TokuisakiCode + "/" + r.Header.DenpyoNo)));
 
-                    // April, to the direct-delivery destination where the slip has one; printed to a PDF file through the output
+                    // the condition dialog as the user answers it: the third issue condition (特定の得意先) with the customer T02
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("LabeledListBoxOutputCondition", true).Single()).SelectedIndex = 2;
+                        ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetKobetsu1", true).Single()).CodeText = "T02";
+                    });
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); rows().Any(r => r.Header.DenpyoNo != 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("H460003", controller.CurrentCondition.ProgramKey);
+                    Assert.Equal("T02/二番商事/〒530-0001", string.Join(" ", rows().Select(r => r.Header.TokuisakiCode + "/" + r.Header.TokuisakiMei1 + "/"
+                        + TORMETO.Pelrinix.Tools.PelrinixStringTool.ConvertPostCode(r.Header.Yubin))));
+
+                    // back on the sales slips: April, to the direct-delivery destination where the slip has one; printed to a PDF file through the output
                     // condition dialog (PDF, OK) with the sender's name and a note
                     var h4600 = (TORMETO.Pelrinix.Client.Report.H4600.ReportController)(object)controller;
+                    controller.ConditionCollection.ForEach(c => c.SelectedIndex = 0);
+                    controller.TitleNo = 0;
                     BEH4600Condition condition = controller.CurrentCondition;
                     condition.UriagebiFrom = new IntDate(20240401);
                     condition.UriagebiTo = new IntDate(20240430);
                     condition.IsSendChokusosaki = true;
                     h4600.InvoiceCondition.IsSendChokusosaki = true;
+                    controller.DisplayView();
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); rows().Any(r => r.Header.DenpyoNo == 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("101/一番商店 102/三番倉庫", string.Join(" ", rows().Select(r => r.Header.DenpyoNo + "/" + r.Header.TokuisakiMei1)));
                     h4600.InvoiceCondition.OutputCompanyName = true;
                     h4600.InvoiceCondition.Kiji1 = "ワレモノ注意";
                     string pdf = Path.Combine(Path.GetTempPath(), "H4600" + Guid.NewGuid().ToString("N") + ".pdf");
@@ -63,18 +85,26 @@ namespace TORMETO.Acc.Journal.Tests
                             .GetProperty("OutputConditionDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller, null);
                         using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                         {
+                            var stray = new System.Collections.Generic.List<string>();
                             timer.Tick += (sender, e) =>
                             {
-                                if (dialog.Visible && dialog.Modal)
+                                foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f != dialog && !(f is WaitDialog)).ToList())
                                 {
-                                    timer.Stop();
+                                    stray.Add(other.Text + ": " + string.Join(" ", other.Controls.Cast<Control>().Select(c => c.Text)));
+                                    other.Close();
+                                }
+                                if (dialog.Visible && dialog.Modal && dialog.Tag == null)
+                                {
+                                    dialog.Tag = "answered";
                                     ((TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog)dialog).SelectedOutputMethodType = OutputMethodType.PdfFile;
                                     ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
                                     dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<System.Windows.Forms.Button>().Single().PerformClick));
                                 }
                             };
                             timer.Start();
-                            controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                            // F9 (印刷) of the screen: the ticked rows go to the print, through the output condition dialog
+                            typeof(TORMETO.Pelrinix.Client.Report.H4600.MainForm).GetMethod("OnFilePrint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                            Assert.True(stray.Count == 0, string.Join(" / ", stray));
                         }
                         string text = PdfText.Read(pdf);
                         foreach (string printed in new[] { "佐川急便 一般", "〒100-0001", "東京都千代田区1-1", "一番商店 様", "101", "〒460-0001", "三番倉庫 様", "102", "帳票テスト株式会社", "ワレモノ注意" })

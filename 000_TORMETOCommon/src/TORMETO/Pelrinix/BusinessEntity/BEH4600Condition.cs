@@ -32,19 +32,19 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool OutputCompanyName { get; set; }
 
         /// <summary>記事１</summary>
-        public string Kiji1 { get; set; }
+        public string Kiji1 { get; set; } = string.Empty;
 
         /// <summary>記事２</summary>
-        public string Kiji2 { get; set; }
+        public string Kiji2 { get; set; } = string.Empty;
 
         /// <summary>記事３</summary>
-        public string Kiji3 { get; set; }
+        public string Kiji3 { get; set; } = string.Empty;
 
         /// <summary>記事４</summary>
-        public string Kiji4 { get; set; }
+        public string Kiji4 { get; set; } = string.Empty;
 
         /// <summary>記事５</summary>
-        public string Kiji5 { get; set; }
+        public string Kiji5 { get; set; } = string.Empty;
 
         /// <summary>西濃運輸の旧用紙で出力するなら true</summary>
         public bool OutputOldSeino { get; set; }
