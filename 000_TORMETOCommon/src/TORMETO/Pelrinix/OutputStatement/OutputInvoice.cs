@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 一枚が一行（RowInvoice）です。宛先ごとに部数だけ出力します。自由書式（送り状の種類 101 以上）は、書式を作るプログラムが
     /// この製品にないため出力できません。
     /// </summary>
-    public class OutputInvoice
+    public class OutputInvoice : StatementOutputBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -28,15 +28,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <summary>運送会社の用紙の名前（送り状の種類 1～7 の順）</summary>
         private static readonly string[] s_PrintTypeNames = { "佐川急便 一般", "ヤマト運輸 宅急便", "名鉄運輸 こぐま便", "西濃運輸 カンガルーミニ便", "西濃運輸 カンガルー便", "福山通運", "郵便局 ゆうパック" };
 
-        private readonly IWin32Window m_Parent;
-
-        private readonly ClientProcessInfo m_ClientInfo;
-
         private readonly BEInvoiceCondition m_Condition;
-
-        private readonly OutputDocumentHeader m_Header;
-
-        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
         /// <summary>
         /// 送り状の出力を用意します。
@@ -47,22 +39,10 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
         public OutputInvoice(IWin32Window parent, ClientProcessInfo clientInfo, BEInvoiceCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+            : base(parent, clientInfo, header, printSettingsDialog)
         {
-            m_Parent = parent;
-            m_ClientInfo = clientInfo;
             m_Condition = condition;
-            m_Header = header ?? new OutputDocumentHeader();
-            m_PrintSettingsDialog = printSettingsDialog;
         }
-
-        /// <summary>電子保存（eDOC）の保存先</summary>
-        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
-
-        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
-        public BEEDocUploadSetting EDocUploadSetting { get; set; }
-
-        /// <summary>電子保存（eDOC）への連携</summary>
-        public EDocIntegrator EDocIntegrator { get; set; }
 
         /// <summary>
         /// 正式印刷の設定画面を出します。テスト印刷を選んだらテスト用の送り状を出力します。
@@ -70,13 +50,13 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
-            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
-            if (result == FormalPrintDialogResult.PrintNow)
-            {
-                this.BeginPrintInvoiceTest(false);
-            }
-            return result != FormalPrintDialogResult.Canceled;
+            return this.ShowFormalPrintDialog();
+        }
+
+        /// <summary>テスト用の送り状を出力します。</summary>
+        protected override OutputStatementResult PrintTest()
+        {
+            return this.BeginPrintInvoiceTest(false);
         }
 
         /// <summary>
@@ -130,14 +110,8 @@ namespace TORMETO.Pelrinix.OutputStatement
             return this.Output(OutputMethodType.Preview, new List<InvoiceOutputEntity>() { this.CreateEntity(sample) });
         }
 
-        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
-        private PrintCondition PrintCondition
-        {
-            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
-        }
-
         /// <summary>出力の名前</summary>
-        private string JobName
+        protected override string JobName
         {
             get { return "送り状"; }
         }
@@ -193,8 +167,7 @@ namespace TORMETO.Pelrinix.OutputStatement
                 TormetoMessageBox.ShowExclamation(m_Parent, "自由書式の送り状は出力できません（書式がありません）。", this.JobName);
                 return OutputStatementResult.Error;
             }
-            return StatementOutput.Output(m_Parent, m_Header, this.JobName, "Invoice_", "TORMETO.Pelrinix.H4600.OutputDesign",
-                m_Condition.ProgramKey ?? m_ClientInfo.CallerId, methodType, records, this.EDocUploadSetting, this.EDocIntegrator);
+            return this.Output(methodType, "Invoice_", "TORMETO.Pelrinix.H4600.OutputDesign", m_Condition.ProgramKey ?? m_ClientInfo.CallerId, records);
         }
     }
 }

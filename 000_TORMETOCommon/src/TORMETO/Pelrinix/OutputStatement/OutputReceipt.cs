@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 領収書を出力します。レイアウトは用紙の種類ごとの帳票定義 TORMETO.Pelrinix.H6200.&lt;用紙&gt;.OutputDesign で、一通が一行（RowReceipt）です。
     /// 領収書番号は条件の開始番号から振り、出力したら次の番号を条件に返します。
     /// </summary>
-    public class OutputReceipt
+    public class OutputReceipt : StatementOutputBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -25,15 +25,7 @@ namespace TORMETO.Pelrinix.OutputStatement
             Receipt = 0,
         }
 
-        private readonly Form m_Parent;
-
-        private readonly ClientProcessInfo m_ClientInfo;
-
         private readonly BEReceiptCondition m_Condition;
-
-        private readonly OutputDocumentHeader m_Header;
-
-        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
         /// <summary>
         /// 領収書の出力を用意します。
@@ -44,22 +36,10 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
         public OutputReceipt(Form parent, ClientProcessInfo clientInfo, BEReceiptCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+            : base(parent, clientInfo, header, printSettingsDialog)
         {
-            m_Parent = parent;
-            m_ClientInfo = clientInfo;
             m_Condition = condition;
-            m_Header = header ?? new OutputDocumentHeader();
-            m_PrintSettingsDialog = printSettingsDialog;
         }
-
-        /// <summary>電子保存（eDOC）の保存先</summary>
-        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
-
-        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
-        public BEEDocUploadSetting EDocUploadSetting { get; set; }
-
-        /// <summary>電子保存（eDOC）への連携</summary>
-        public EDocIntegrator EDocIntegrator { get; set; }
 
         /// <summary>
         /// 正式印刷の設定画面を出します。テスト印刷を選んだらテスト用の領収書を出力します。
@@ -67,13 +47,13 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
-            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
-            if (result == FormalPrintDialogResult.PrintNow)
-            {
-                this.BeginPrintReceiptTest();
-            }
-            return result != FormalPrintDialogResult.Canceled;
+            return this.ShowFormalPrintDialog();
+        }
+
+        /// <summary>テスト用の領収書を出力します。</summary>
+        protected override OutputStatementResult PrintTest()
+        {
+            return this.BeginPrintReceiptTest();
         }
 
         /// <summary>
@@ -148,14 +128,8 @@ namespace TORMETO.Pelrinix.OutputStatement
             return this.Output(OutputMethodType.Preview, new List<ReceiptOutputEntity>() { entity });
         }
 
-        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
-        private PrintCondition PrintCondition
-        {
-            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
-        }
-
         /// <summary>出力の名前</summary>
-        private string JobName
+        protected override string JobName
         {
             get { return "領収書"; }
         }
@@ -241,8 +215,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         private OutputStatementResult Output(OutputMethodType methodType, List<ReceiptOutputEntity> records)
         {
             string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
-            return StatementOutput.Output(m_Parent, m_Header, this.JobName, "Receipt_", designName, m_Condition.ProgramKey, methodType, records,
-                this.EDocUploadSetting, this.EDocIntegrator);
+            return this.Output(methodType, "Receipt_", designName, m_Condition.ProgramKey, records);
         }
     }
 }
