@@ -102,6 +102,13 @@ namespace TORMETO.BaseFramework
         // SA400 の名前（別名・別の版の値）
         /// <summary>表への書き出し（Excel）</summary>
         toTable = Excel,
+        // SAB00 の名前（別名・別の版の値）：しおり付きの Excel の表示、印刷 XLS（RD 方式の Excel への印刷）、校正印刷
+        /// <summary>Excel への表示（しおりを付けます）</summary>
+        ExcelView = Excel,
+        /// <summary>印刷 XLS（RD 方式で印刷の形のまま Excel に出す出力）</summary>
+        PrintExcel = 7900,
+        /// <summary>校正印刷（明細の１行目だけを出す確かめの印刷）</summary>
+        ProofPrint = 7901,
     }
 
 }

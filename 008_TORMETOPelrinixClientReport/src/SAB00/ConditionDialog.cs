@@ -103,7 +103,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On || LabeledComboBoxSort.SelectedIndex == 0)
                 {
                     if (PelrinixBunruiItems.SelectIDGoto == KomokuID.SyohinCD &&
-                        PelrinixBunruiItems.SelectIDBetu == KomokuID.LotNo)
+                        PelrinixBunruiItems.SelectIDBetu == KomokuID.Lot)
                     {
                         CheckBoxConditionLot.Enabled = false;
                     }
@@ -214,7 +214,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.Off)
             {
                 LabeledComboBoxSort.SelectedIndex =
-                    ReportController.CurrentCondition.Order == KomokuID.SokoToBunrui ? 0 : 1;
+                    ReportController.CurrentCondition.Order == KomokuID.TanaKey ? 0 : 1;
                 LabeledComboBoxStrage.SelectedIndex =(int)ReportController.CurrentCondition.CalcType; 
             }
 
@@ -233,7 +233,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             {
                 // Without the lot option, a saved lot key cannot be shown. It is replaced by
                 // None/SyohinCD, and saving writes that replacement back.
-                if (this.ReportController.CurrentCondition.Key3 == KomokuID.LotNo)
+                if (this.ReportController.CurrentCondition.Key3 == KomokuID.Lot)
                 {
                     PelrinixBunruiItems.SelectIDGoto = KomokuID.None;
                     PelrinixBunruiItems.SelectIDBetu = KomokuID.SyohinCD;
@@ -276,7 +276,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.Off)
             {
                 this.ReportController.CurrentCondition.Order =
-                    LabeledComboBoxSort.SelectedIndex == 0 ? KomokuID.SokoToBunrui : KomokuID.BunruiToSoko;
+                    LabeledComboBoxSort.SelectedIndex == 0 ? KomokuID.TanaKey : KomokuID.SyohinKey;
                 this.ReportController.CurrentCondition.CalcType =
                     (SokoCalcType) LabeledComboBoxStrage.SelectedIndex;
             }
@@ -346,15 +346,15 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
 			{
 				if (ReportController.SysInfo.LotOption == OnOffType.On)
 				{
-					if ((BaseMultiOutputRange.SelectID1 == KomokuID.LotNo &&
+					if ((BaseMultiOutputRange.SelectID1 == KomokuID.Lot &&
 						(!String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeFromCodeText1) ||
 						 !String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeToCodeText1)))
 						||
-						(BaseMultiOutputRange.SelectID2 == KomokuID.LotNo &&
+						(BaseMultiOutputRange.SelectID2 == KomokuID.Lot &&
 						(!String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeFromCodeText2) ||
 						 !String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeToCodeText2)))
 						||
-						(BaseMultiOutputRange.SelectID3 == KomokuID.LotNo &&
+						(BaseMultiOutputRange.SelectID3 == KomokuID.Lot &&
 						(!String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeFromCodeText3) ||
 						 !String.IsNullOrEmpty(BaseMultiOutputRange.ControlProp.RangeCodeToCodeText3))))
                     {
@@ -362,7 +362,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         {
                             if (LabeledComboBoxSort.SelectedIndex == 0)
                             {
-                                if (PelrinixBunruiItems.SelectIDBetu != KomokuID.LotNo)
+                                if (PelrinixBunruiItems.SelectIDBetu != KomokuID.Lot)
                                 {
                                     TormetoMessageBox.ShowExclamation(this,
                                         @"分類項目に'ロットNo'が指定されていないときにロットNoの出力範囲を指定することはできません。",
@@ -372,7 +372,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                             }
                             else if (LabeledComboBoxSort.SelectedIndex == 1)
                             {
-                                if (SetGotoIndexToID() != KomokuID.LotNo)
+                                if (SetGotoIndexToID() != KomokuID.Lot)
                                 {
                                     TormetoMessageBox.ShowExclamation(this,
                                         @"分類項目に'ロットNo'が指定されていないときにロットNoの出力範囲を指定することはできません。",
@@ -383,7 +383,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         }
                         else
                         {
-                            if (PelrinixBunruiItems.SelectIDBetu != KomokuID.LotNo)
+                            if (PelrinixBunruiItems.SelectIDBetu != KomokuID.Lot)
                             {
                                 TormetoMessageBox.ShowExclamation(this,
                                     @"分類項目に'ロットNo'が指定されていないときにロットNoの出力範囲を指定することはできません。",
@@ -531,7 +531,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             if (m_InitializeFlg) return;
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On || LabeledComboBoxSort.SelectedIndex == 0)
             {
-                if (PelrinixBunruiItems.SelectIDBetu == KomokuID.LotNo)
+                if (PelrinixBunruiItems.SelectIDBetu == KomokuID.Lot)
                 {
                     CheckBoxConditionLot.Enabled = false;
                 }
@@ -628,7 +628,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On || LabeledComboBoxSort.SelectedIndex == 0)
             {
                 if (PelrinixBunruiItems.SelectIDGoto == KomokuID.SyohinCD &&
-                    PelrinixBunruiItems.SelectIDBetu == KomokuID.LotNo)
+                    PelrinixBunruiItems.SelectIDBetu == KomokuID.Lot)
                 {
                     CheckBoxConditionLot.Enabled = false;
                 }
@@ -718,8 +718,8 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             {
                 case KomokuID.SyohinCD:
                     return this.ReportController.SysInfo.GetName(KomokuID.SyohinCD, true);
-                case KomokuID.LotNo:
-                    return this.ReportController.SysInfo.GetName(KomokuID.LotNo, true);
+                case KomokuID.Lot:
+                    return this.ReportController.SysInfo.GetName(KomokuID.Lot, true);
                 default:
                     return String.Empty;
             }

@@ -647,7 +647,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
 				|| this.ReportController.CurrentCondition.Order == LIST_ORDER.SokoOrder)
 			{
 				// 在庫-ON または在庫-OFFで並び順-連番順の場合
-				if (this.ReportController.CurrentCondition.Key3 == KomokuID.Syohin)
+				if (this.ReportController.CurrentCondition.Key3 == KomokuID.SyohinCD)
 				{
 					strTitle = "商品";
 				}
@@ -768,7 +768,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
 						{
 							// 2行出力する場合
 							if (this.ReportController.CurrentCondition.IsScd ||
-								this.ReportController.CurrentCondition.Key3 != KomokuID.Syohin)
+								this.ReportController.CurrentCondition.Key3 != KomokuID.SyohinCD)
 							{
 								// ロットの場合
 								if (this.ReportController.CurrentCondition.Key3 == KomokuID.Lot &&

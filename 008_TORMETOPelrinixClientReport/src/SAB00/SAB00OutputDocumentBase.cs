@@ -96,7 +96,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         string BookMark = string.Empty;
                         // A Key1 of SyohinInCodeCM is shown through the product code format
                         // instead of its own key format.
-                        if ((int)conditionsBase.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                        if ((int)conditionsBase.Key1 == (int)KomokuID.Lot)
                         {
                             BookMark = KomokuEdit.EditCode(KomokuID.SyohinCodeKey, conditionsBase.SysInfo, datas.BookMarkCode,
                                 datas.BookMarkMei1, datas.BookMarkMei2);
@@ -254,7 +254,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         }
                         else
                         {
-                            if ((int)cond.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                            if ((int)cond.Key1 == (int)KomokuID.Lot)
                             {
                                 KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinCodeKey, cond.SysInfo, true)
                                     + ":" + KomokuEdit.EditCode(KomokuID.SyohinCodeKey, cond.SysInfo, DataFix.Key1Code,
@@ -312,7 +312,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                     // An empty Key2 code under these conditions marks a lot that is outside
                     // management, so "管理外" is printed instead of a blank.
                     if (condList[0].SysInfo.ZaikoKanri == RevOnOffType.Off && (int)condList[0].Order == (int)KomokuID.SyohinKey
-                        && (int)condList[0].Key1 == (int)KomokuID.SyohinInCodeCMKey && Data.Key2Code.Trim().Length == 0)
+                        && (int)condList[0].Key1 == (int)KomokuID.Lot && Data.Key2Code.Trim().Length == 0)
                     {
                         context.Item.Value = "管理外";
                         return;
@@ -324,7 +324,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                     // Tana. Only then is an empty code shown as "管理外".
                     if (condList[0].SysInfo.ZaikoKanri == RevOnOffType.On || (int)condList[0].Order == (int)KomokuID.TanaKey)
                     {
-                        if ((int)condList[0].Key3 == (int)KomokuID.SyohinInCodeCMKey && Data.Key3Code.Trim().Length == 0)
+                        if ((int)condList[0].Key3 == (int)KomokuID.Lot && Data.Key3Code.Trim().Length == 0)
                         {
                             context.Item.Value = "管理外";
                             return;
@@ -359,7 +359,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "コード";
                         return;
                     }
-                    else if ((int)cond.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                    else if ((int)cond.Key1 == (int)KomokuID.Lot)
                     {
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCodeKey, false) + "コード";
                         return;
@@ -372,7 +372,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "名";
                         return;
                     }
-                    else if ((int)cond.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                    else if ((int)cond.Key1 == (int)KomokuID.Lot)
                     {
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCodeKey, false) + "名";
                         return;
@@ -381,16 +381,16 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 else if (context.Item.Name == "Key2CodeCaption")
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.SyohinKey
-                        && (int)cond.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                        && (int)cond.Key1 == (int)KomokuID.Lot)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinInCodeCMKey, false);
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Lot, false);
                         return;
                     }
                 }
                 else if (context.Item.Name == "Key2Mei1Caption")
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.SyohinKey
-                        && (int)cond.Key1 == (int)KomokuID.SyohinInCodeCMKey)
+                        && (int)cond.Key1 == (int)KomokuID.Lot)
                     {
                         context.Item.Value = "";
                         return;
@@ -403,9 +403,9 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "コード";
                         return;
                     }
-                    else if ((int)cond.Key3 == (int)KomokuID.SyohinInCodeCMKey)
+                    else if ((int)cond.Key3 == (int)KomokuID.Lot)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinInCodeCMKey, false);
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Lot, false);
                         return;
                     }
                 }
@@ -416,7 +416,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "名";
                         return;
                     }
-                    else if ((int)cond.Order == (int)KomokuID.TanaKey && (int)cond.Key3 == (int)KomokuID.SyohinInCodeCMKey)
+                    else if ((int)cond.Order == (int)KomokuID.TanaKey && (int)cond.Key3 == (int)KomokuID.Lot)
                     {
                         context.Item.Value = "";
                         return;
@@ -446,7 +446,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     // Same "管理外" rule as the print path, applied to the Excel code columns.
                     if (condList[0].SysInfo.ZaikoKanri == RevOnOffType.Off && (int)condList[0].Order == (int)KomokuID.SyohinKey
-                        && (int)condList[0].Key1 == (int)KomokuID.SyohinInCodeCMKey && Data.Key2Code.Trim().Length == 0)
+                        && (int)condList[0].Key1 == (int)KomokuID.Lot && Data.Key2Code.Trim().Length == 0)
                     {
                         context.Item.Value = "管理外";
                         return;
@@ -456,7 +456,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     if (condList[0].SysInfo.ZaikoKanri == RevOnOffType.On || (int)condList[0].Order == (int)KomokuID.TanaKey)
                     {
-                        if ((int)condList[0].Key3 == (int)KomokuID.SyohinInCodeCMKey && Data.Key3Code.Trim().Length == 0)
+                        if ((int)condList[0].Key3 == (int)KomokuID.Lot && Data.Key3Code.Trim().Length == 0)
                         {
                             context.Item.Value = "管理外";
                             return;

@@ -3,7 +3,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;
 
-using TORMETO.Pelrinix.Report.Format;
 
 namespace TORMETO.Pelrinix.Client.Report.SAB00
 {

@@ -37,6 +37,17 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Sogo = soukousyuukei2,
         /// <summary>全倉庫の合計（テキストで倉庫計と出す呼び名）</summary>
         SokoKoumoku = soukousyuukei2,
+        // SAB00 の名前（別名・別の版の値）：倉庫毎（Soko・NoSoko・K）、倉庫計（Renban・ByLocation）
+        /// <summary>倉庫毎（画面・印刷での呼び名）</summary>
+        Soko = soukousyuukei1,
+        /// <summary>倉庫毎（画面のツリーでの呼び名）</summary>
+        NoSoko = soukousyuukei1,
+        /// <summary>倉庫毎（印刷の見出しでの呼び名）</summary>
+        K = soukousyuukei1,
+        /// <summary>倉庫計（画面での呼び名）</summary>
+        Renban = soukousyuukei2,
+        /// <summary>倉庫計（レイアウトでの呼び名）</summary>
+        ByLocation = soukousyuukei2,
     }
 
 }

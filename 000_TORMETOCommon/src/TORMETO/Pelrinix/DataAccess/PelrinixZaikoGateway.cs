@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 在庫（PelrinixZaiko：倉庫・商品・ロットごとの在庫数と評価単価。ロット管理しない商品のロットNoは空、使用禁止のロットは ShiyoKinshi 1、最終出荷日・最終仕入日）のゲートウェイです。
     /// </summary>
-    public class PelrinixZaikoGateway : TableGateway
+    public partial class PelrinixZaikoGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "SokoCode", "SyohinCode", "LotNo", "LotYukoKigen", "SyohinMei", "SyohinMei2", "KikakuKataban", "Color", "Size",

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// SAB00 期限切れ在庫一覧表 on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a data area
+    /// made by Part008aTests.InDataArea, calculated through the client proxy, shown and printed to PDF by its own controller.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008SAB00Tests
+    {
+        private static System.Collections.Generic.IEnumerable<TreeView> Trees(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => (child is TreeView ? new[] { (TreeView)child } : new TreeView[0]).Concat(Trees(child)));
+        }
+
+        [Fact]
+        public void SAB00ListsTheStockPastItsExpiryByWarehouseAndPrintsIt()
+        {
+            Part008aTests.InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaikoKanri = 0, LotOption = 1;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (1, '02', '第二倉庫');" +
+                // A1 expired on 3/31; B1 is valid until 6/30 but its lot L1 expired on 4/10; C1 has no end date
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331), ('B1', '商品B1', 20240630), ('C1', '商品C1', NULL);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', '', NULL, '商品A1', '個', 10, 0, 120, 0), ('02', 'A1', '', NULL, '商品A1', '個', 4, 0, 120, 0)," +
+                " ('01', 'B1', 'L1', 20240410, '商品B1', '箱', 5, 0, 50, 0), ('01', 'B1', 'L2', 20240901, '商品B1', '箱', 3, 0, 50, 0)," +
+                " ('01', 'C1', '', NULL, '商品C1', '本', 7, 0, 10, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                    var controller = (PelrinixReportControllerBase<BESAB00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    var condition = controller.CurrentCondition;
+                    Func<string> rows = () => string.Join(" ", CPSAB00Factory.Create().CalculateOutput(callerId, condition).Target.Select(r =>
+                        (int)r.DataKubun + "/" + r.Key1Code + "/" + r.Key3Code + "/" + r.Suryo.ToString("0") + "/" + r.Kingaku.ToString("0")));
+
+                    // by warehouse, then product: only A1 is past its end date on 4/15
+                    condition.CalcDateTo = new IntDate(20240415);
+                    condition.Order = KomokuID.TanaKey;
+                    condition.CalcType = SokoCalcType.MySoko;
+                    condition.Key2 = KomokuID.None;
+                    condition.Key3 = KomokuID.SyohinCD;
+                    Assert.Equal("0/01/A1/10/1200 3/01//10/1200 0/02/A1/4/480 3/02//4/480", rows());
+                    // with the expired lots: B1's lot L1 (not L2) comes in; by lot its lot number is the key
+                    condition.WithLotYukoKigenGire = true;
+                    Assert.Equal("0/01/A1/10/1200 0/01/B1/5/250 3/01//15/1450 0/02/A1/4/480 3/02//4/480", rows());
+                    condition.Key3 = KomokuID.Lot;
+                    Assert.Equal("0/01//10/1200 0/01/L1/5/250 3/01//15/1450 0/02//4/480 3/02//4/480", rows());
+                    // all warehouses added up; by product, then warehouse
+                    condition.Key3 = KomokuID.SyohinCD;
+                    condition.CalcType = SokoCalcType.AllSoko;
+                    Assert.Equal("0//A1/14/1680 0//B1/5/250 3///19/1930", rows());
+                    condition.Order = KomokuID.SyohinKey;
+                    Assert.Equal("0/A1/01/10/1200 0/A1/02/4/480 3/A1//14/1680 0/B1/01/5/250 3/B1//5/250", rows());
+
+                    // on the screen: one tree node a warehouse, the first shows its two products and their total; then printed to PDF
+                    condition.Order = KomokuID.TanaKey;
+                    condition.CalcType = SokoCalcType.MySoko;
+                    controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.SAB00.ViewDocument)controller.ViewDocument;
+                    Assert.Equal(5, view.ReportResult.Count);
+                    Assert.Equal(new[] { "01", "02" }, Trees(form).Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    string text = PdfText.Read(pdf);
+                    Assert.Contains("期限切れ在庫一覧表", text);
+                    Assert.Contains("1,450", text);
+                    form.Close();
+                });
+        }
+    }
+}
