@@ -69,8 +69,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { "01", "02" }, Trees(form).Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string text = PdfText.Read(pdf);
-                    Assert.Contains("期限切れ在庫一覧表", text);
-                    Assert.Contains("1,450", text);
+                    // a page a warehouse under its own heading: 01's two products and their total, then 02's
+                    Assert.Contains("2024/04/15以前", text);
+                    Assert.Contains("B1  商品B1\n5\n箱\n50\n250\n2024/06/30\n倉  庫    \n計\n15\n1,450", text);
+                    Assert.Contains("02    第二倉庫\n      商  品", text);
                     form.Close();
                 });
         }

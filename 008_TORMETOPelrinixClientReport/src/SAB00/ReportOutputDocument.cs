@@ -70,10 +70,11 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 //印刷不可能領域ならば改ページフラグをON
                 context.NextPage = true;
             }
-            else if (dataRow.DataKubun == BESAB00.DataKubunType.Key2Kei
-                || dataRow.DataKubun == BESAB00.DataKubunType.Key1Kei)
+            else if (dataRow.DataKubun == BESAB00.DataKubunType.Key2Kei)
             {
-                // Before each total row, a rule line is inserted from a copy of the row.
+                // After each key-2 total (InsertRow adds the row after this one), a rule line is
+                // inserted from a copy of the row. The key-1 total gets none: the page breaks after
+                // it, and a line there would open the next page under the previous key-1 heading.
                 var addRecord = new SAB00OutputEntity(dataRow) { RowType = "RowKeiLine" };
                 InsertRow(addRecord);
             }
@@ -87,7 +88,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             base.OnBeginItemPrint(context);
 
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name)
-                || context.Item.OutputClass != OutputClass.Normal)
+                || context.Item.OutputClass != OutputClass.Fixed)
             {
                 return;
             }

@@ -91,7 +91,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             base.OnBeginItemPrint(context);
 
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name)
-                || context.Item.OutputClass != OutputClass.Normal)
+                || context.Item.OutputClass != OutputClass.Fixed)
             {
                 return;
             }

@@ -85,7 +85,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                     {
                         if (conditionsBase.CalcType == SokoCalcType.K)
                         {
-                            string bkmk = KomokuEdit.EditCode(KomokuID.SyohinBunruiKey, conditionsBase.SysInfo, datas.BookMarkCode,
+                            string bkmk = KomokuEdit.EditCode(KomokuID.Soko, conditionsBase.SysInfo, datas.BookMarkCode,
                                 datas.BookMarkMei1, datas.BookMarkMei2);
                             context.BookMark1 = bkmk.Trim();
                             this.m_BookMarkCode = datas.BookMarkCode;
@@ -98,7 +98,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         // instead of its own key format.
                         if ((int)conditionsBase.Key1 == (int)KomokuID.Lot)
                         {
-                            BookMark = KomokuEdit.EditCode(KomokuID.SyohinCodeKey, conditionsBase.SysInfo, datas.BookMarkCode,
+                            BookMark = KomokuEdit.EditCode(KomokuID.SyohinCD, conditionsBase.SysInfo, datas.BookMarkCode,
                                 datas.BookMarkMei1, datas.BookMarkMei2);
                         }
                         else
@@ -240,8 +240,8 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         {
                             if (cond.CalcType == SokoCalcType.K)
                             {
-                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinBunruiKey, cond.SysInfo, true)
-                                    + ":" + KomokuEdit.EditCode(KomokuID.SyohinBunruiKey, cond.SysInfo, DataFix.Key1Code,
+                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.Soko, cond.SysInfo, true)
+                                    + ":" + KomokuEdit.EditCode(KomokuID.Soko, cond.SysInfo, DataFix.Key1Code,
                                     DataFix.Key1Mei);
                             }
                             else
@@ -256,14 +256,14 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                         {
                             if ((int)cond.Key1 == (int)KomokuID.Lot)
                             {
-                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinCodeKey, cond.SysInfo, true)
-                                    + ":" + KomokuEdit.EditCode(KomokuID.SyohinCodeKey, cond.SysInfo, DataFix.Key1Code,
+                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinCD, cond.SysInfo, true)
+                                    + ":" + KomokuEdit.EditCode(KomokuID.SyohinCD, cond.SysInfo, DataFix.Key1Code,
                                     DataFix.Key1Mei);
                             }
                             else
                             {
-                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinCodeKey, cond.SysInfo, true)
-                                    + ":" + KomokuEdit.EditCode(KomokuID.SyohinCodeKey, cond.SysInfo, DataFix.Key1Code,
+                                KeyCode = KomokuEdit.EditBunruiId(KomokuID.SyohinCD, cond.SysInfo, true)
+                                    + ":" + KomokuEdit.EditCode(KomokuID.SyohinCD, cond.SysInfo, DataFix.Key1Code,
                                     DataFix.Key1Mei);
                             }
                         }
@@ -356,12 +356,12 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.TanaKey)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "コード";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Soko, false) + "コード";
                         return;
                     }
                     else if ((int)cond.Key1 == (int)KomokuID.Lot)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCodeKey, false) + "コード";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCD, false) + "コード";
                         return;
                     }
                 }
@@ -369,12 +369,12 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.TanaKey)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "名";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Soko, false) + "名";
                         return;
                     }
                     else if ((int)cond.Key1 == (int)KomokuID.Lot)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCodeKey, false) + "名";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinCD, false) + "名";
                         return;
                     }
                 }
@@ -400,7 +400,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.SyohinKey)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "コード";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Soko, false) + "コード";
                         return;
                     }
                     else if ((int)cond.Key3 == (int)KomokuID.Lot)
@@ -413,7 +413,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 {
                     if (cond.SysInfo.ZaikoKanri == RevOnOffType.Off && (int)cond.Order == (int)KomokuID.SyohinKey)
                     {
-                        context.Item.Value = cond.SysInfo.GetName(KomokuID.SyohinBunruiKey, false) + "名";
+                        context.Item.Value = cond.SysInfo.GetName(KomokuID.Soko, false) + "名";
                         return;
                     }
                     else if ((int)cond.Order == (int)KomokuID.TanaKey && (int)cond.Key3 == (int)KomokuID.Lot)

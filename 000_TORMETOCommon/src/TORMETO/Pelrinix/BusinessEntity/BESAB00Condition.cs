@@ -34,19 +34,19 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public bool IsSize { get; set; }
 
         /// <summary>倉庫の表示桁数</summary>
-        public int SokoDisplayDigits { get; set; }
+        public int SokoDisplayDigits { get; set; } = 30;
         /// <summary>倉庫の幅桁数</summary>
-        public int SokoWidthDigits { get; set; }
+        public int SokoWidthDigits { get; set; } = 30;
         /// <summary>商品名の表示桁数</summary>
-        public int SyohinMeiDisplayDigits { get; set; }
+        public int SyohinMeiDisplayDigits { get; set; } = 40;
         /// <summary>商品名２の表示桁数</summary>
-        public int SyohinMei2DisplayDigits { get; set; }
+        public int SyohinMei2DisplayDigits { get; set; } = 40;
         /// <summary>規格・型番の表示桁数</summary>
-        public int KikakuKatabanDisplayDigits { get; set; }
+        public int KikakuKatabanDisplayDigits { get; set; } = 20;
         /// <summary>商品情報の幅桁数</summary>
-        public int SyohinInfoWidthDigits { get; set; }
+        public int SyohinInfoWidthDigits { get; set; } = 40;
         /// <summary>その他の幅桁数</summary>
-        public int SonotaWidthDigits { get; set; }
+        public int SonotaWidthDigits { get; set; } = 20;
 
         /// <summary>複製します。</summary>
         public new BESAB00Condition Clone()

@@ -104,7 +104,9 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>列の幅の桁数</summary>
         public int GetColumnWidthDigits(string columnName)
         {
-            return this.m_Layout.ColumnTypes[columnName].WidthDigits;
+            // 見せない列（SetInvisibleColumn で除いた列）は幅 0 です。
+            ColumnType column = this.m_Layout.ColumnTypes.Find(type => type.TypeName == columnName);
+            return column == null ? 0 : column.WidthDigits;
         }
 
         /// <summary>すべての列の幅の合計</summary>
