@@ -36,6 +36,9 @@ namespace TORMETO.Acc.BusinessEntity
             // H6200 の名前（別名・別の版の値）：名前の順（データベースの照合順序による）
             /// <summary>[管理領域]ユーザー名の順</summary>
             Name = 13200,
+            // H2200 の名前（別名・別の版の値）
+            /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
+            auc_cod = UserId,
         }
 
         /// <summary>

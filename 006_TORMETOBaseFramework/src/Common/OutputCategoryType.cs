@@ -51,5 +51,10 @@ namespace TORMETO.BaseFramework
         Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
+        // H2200 の名前（別名・別の版の値）
+        /// <summary>画面を出さずに伝票（見積書）の様式で出力する</summary>
+        FrmOutput = 7600,
+        /// <summary>書式なしで Excel に出力する</summary>
+        ExcelOutput = 7601,
     }
 }

@@ -83,5 +83,8 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
+        // H2200 の名前（別名・別の版の値）
+        /// <summary>印刷（伝票の印刷）</summary>
+        PrintPreview = Printer,
     }
 }

@@ -33,5 +33,8 @@ namespace TORMETO.OutputTools
         FormSettings = 0x0100,
         /// <summary>印刷の形式</summary>
         PrintFormat = 0x0200,
+        // H2200 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>位置調整の行の高さ</summary>
+        RowHeight = 0x0400,
     }
 }

@@ -11,14 +11,11 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
 
    using TORMETO.Pelrinix.BusinessEntity;
    using TORMETO.Pelrinix.Common;
-   using TORMETO.Pelrinix.Common.ConditionSetter;
-   using TORMETO.Pelrinix.Common.Utility;
    using TORMETO.Pelrinix.Tools;
 
    using TORMETO.Pelrinix.UIParts;
    using TORMETO.Pelrinix.UIParts.ListBox;
    using TORMETO.Pelrinix.UIParts.OutputCondition;
-   using TORMETO.Pelrinix.UIParts.ReferButton;
 
    using TORMETO.Controls;
    using TORMETO.UITools;

@@ -1,14 +1,7 @@
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Controls.ListView;
-using TORMETO.EnumType;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.PelrinixColumnName;
-using TORMETO.Pelrinix.Common.PelrinixForm;
-using TORMETO.Pelrinix.Common.PelrinixOutput;
-using TORMETO.Pelrinix.Common.PelrinixRule;
-using TORMETO.Pelrinix.Common.PelrinixSystemManage;
-using TORMETO.Pelrinix.EntityAccessor;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.UITools;
 using System;

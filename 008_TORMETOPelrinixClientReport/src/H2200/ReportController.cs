@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
-using TORMETO.EBTool.Export;
-using TORMETO.EBTool.Import;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.OutputStatement.HenshuItem;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 
 using TORMETO.Pelrinix.UIParts;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 
 namespace TORMETO.Pelrinix.Client.Report.H2200
 {

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 見積集計の保存された条件です。
     /// </summary>
     [Serializable]
-    public class BEEstimateCondition : BusinessEntityBase
+    public partial class BEEstimateCondition : BusinessEntityBase
     {
         /// <summary>保存されていた合計見積書の条件（読めなければ新しい条件）</summary>
         public BEH2300Condition Condition { get; set; } = new BEH2300Condition();
@@ -27,11 +27,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             {
                 using (MemoryStream stream = new MemoryStream(amc.Data))
                 {
-                    BEH2300Condition saved = new BinaryFormatter().Deserialize(stream) as BEH2300Condition;
+                    object read = new BinaryFormatter().Deserialize(stream);
+                    BEH2300Condition saved = read as BEH2300Condition;
                     if (saved != null)
                     {
                         this.Condition = saved;
                     }
+                    this.CopyEstimateSettings(read as BEEstimateCondition);
                 }
             }
             catch (System.Runtime.Serialization.SerializationException)

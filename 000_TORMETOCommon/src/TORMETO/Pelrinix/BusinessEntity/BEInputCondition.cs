@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 入力伝票（見積など）を探す条件です。
     /// </summary>
     [Serializable]
-    public class BEInputCondition : BusinessEntityBase
+    public partial class BEInputCondition : BusinessEntityBase
     {
         /// <summary>
         /// 並び順です。

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 見積入力の見積書１件（見出しと合計）です。
     /// </summary>
     [Serializable]
-    public class BEInputMIT : BusinessEntityBase
+    public partial class BEInputMIT : BusinessEntityBase
     {
         /// <summary>見出し</summary>
         public BEInputMITH InputMITH { get; set; } = new BEInputMITH();

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 見積入力の見積書１件の合計（明細の金額・外税の合計と端数の補正）です。
     /// </summary>
     [Serializable]
-    public class BEInputMITT : BusinessEntityBase
+    public partial class BEInputMITT : BusinessEntityBase
     {
         /// <summary>金額合計（税抜）</summary>
         public decimal KingakuGokei { get; set; }

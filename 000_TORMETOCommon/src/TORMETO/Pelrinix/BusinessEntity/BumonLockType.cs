@@ -22,5 +22,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>参照できない（Kinshi の別名）</summary>
         NocanReference = Kinshi,
+        // H2200 の名前（別名・別の版の値）
+        /// <summary>参照権限のない部門が設定されている</summary>
+        Trampled = Kinshi,
     }
 }

@@ -63,6 +63,7 @@ namespace TORMETO.Pelrinix.Common
         protected bool SelectFormOutputMethod(Form parent, ref OutputMethodType type)
         {
             PelrinixSimpleOutputConditionDialog dialog = this.OutputConditionDialog as PelrinixSimpleOutputConditionDialog;
+            this.OutputCancel = false;
             if (dialog == null || dialog.OutputCondition == null)
             {
                 return true;
@@ -71,6 +72,7 @@ namespace TORMETO.Pelrinix.Common
             dialog.SelectedOutputMethodType = type;
             if (dialog.ShowDialog(parent) != DialogResult.OK)
             {
+                this.OutputCancel = true;
                 return false;
             }
             type = dialog.SelectedOutputMethodType;
