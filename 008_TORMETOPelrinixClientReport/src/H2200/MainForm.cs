@@ -1204,6 +1204,9 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
             //出力状態を入力データリストに設定
             this.UpdateRecord();
 
+            //画面で変更した情報を設定データへ反映する
+            this.ReportController.SetCondition();
+
             // Only the checked rows go to the controller. With none checked, an empty list is
             // passed to printing.
             this.CreatePrintRecord();
