@@ -140,7 +140,10 @@ namespace TORMETO.Acc.Journal.Tests
                             Assert.Empty(others);
                             return PdfText.Read(pdf);
                         };
+                        // 応用紙 without the tax line (合計行の印刷条件)
+                        controller.EstimateCondition.TotalCondition.IsSyohizei = false;
                         string text = printToPdf();
+                        Assert.DoesNotContain("消費税", text);
                         foreach (string printed in new[] { "御　見　積　書", "一番商店", "本店", "御中", "什器", "事務机", "椅子", "1,000", "￥1,100－", "株式会社見積商事" })
                         {
                             Assert.Contains(printed, text);
@@ -152,6 +155,7 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("見　積　書", text);
                         Assert.DoesNotContain("御　見　積　書", text);
                         Assert.Contains("株式会社見積商事", text);
+                        Assert.Contains("消費税", text); // a registered format prints every total line
                     }
                     finally
                     {
