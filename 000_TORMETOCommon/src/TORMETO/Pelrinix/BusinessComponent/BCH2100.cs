@@ -45,23 +45,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 while (reader.Read())
                 {
-                    BEInputMIT mit = new BEInputMIT();
-                    mit.InputMITH.MitsumoriNo = TableGateway.FromDBInt(reader, 0);
-                    mit.InputMITH.Mitsumoribi = new IntDate(TableGateway.FromDBInt(reader, 1));
-                    mit.InputMITH.TokuisakiCode = TableGateway.FromDBString(reader, 2);
-                    mit.InputMITT.KingakuGokei = reader.GetDecimal(3);
-                    mit.InputMITT.SotoZeiGokei = reader.GetDecimal(4);
-                    mit.InputMITH.Yoken = TableGateway.FromDBString(reader, 5);
-                    if (condition.IsWithMaster == OnOffType.On)
-                    {
-                        mit.InputMITH.TokuisakiMei1 = TableGateway.FromDBString(reader, 6);
-                        mit.InputMITH.TokuisakiMei2 = TableGateway.FromDBString(reader, 7);
-                        mit.InputMITH.YubinBango = TableGateway.FromDBString(reader, 8);
-                        mit.InputMITH.Jyusyo1 = TableGateway.FromDBString(reader, 9);
-                        mit.InputMITH.Jyusyo2 = TableGateway.FromDBString(reader, 10);
-                        mit.InputMITH.TelNo = TableGateway.FromDBString(reader, 11);
-                        mit.InputMITH.FAXNo = TableGateway.FromDBString(reader, 12);
-                    }
+                    BEInputMIT mit = ReadInput(reader, condition.IsWithMaster == OnOffType.On);
                     list.Add(mit);
                 }
             }
@@ -92,6 +76,32 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             return new BusinessEntityResult<List<BEInputMIT>>() { Target = list };
+        }
+
+        /// <summary>
+        /// 見積を読んだ行（列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号）
+        /// から見積書（見出しと合計）を作ります。得意先の名前・住所は withMaster のときだけ読みます。
+        /// </summary>
+        internal static BEInputMIT ReadInput(IDataReader reader, bool withMaster)
+        {
+            BEInputMIT mit = new BEInputMIT();
+            mit.InputMITH.MitsumoriNo = TableGateway.FromDBInt(reader, 0);
+            mit.InputMITH.Mitsumoribi = new IntDate(TableGateway.FromDBInt(reader, 1));
+            mit.InputMITH.TokuisakiCode = TableGateway.FromDBString(reader, 2);
+            mit.InputMITT.KingakuGokei = reader.GetDecimal(3);
+            mit.InputMITT.SotoZeiGokei = reader.GetDecimal(4);
+            mit.InputMITH.Yoken = TableGateway.FromDBString(reader, 5);
+            if (withMaster)
+            {
+                mit.InputMITH.TokuisakiMei1 = TableGateway.FromDBString(reader, 6);
+                mit.InputMITH.TokuisakiMei2 = TableGateway.FromDBString(reader, 7);
+                mit.InputMITH.YubinBango = TableGateway.FromDBString(reader, 8);
+                mit.InputMITH.Jyusyo1 = TableGateway.FromDBString(reader, 9);
+                mit.InputMITH.Jyusyo2 = TableGateway.FromDBString(reader, 10);
+                mit.InputMITH.TelNo = TableGateway.FromDBString(reader, 11);
+                mit.InputMITH.FAXNo = TableGateway.FromDBString(reader, 12);
+            }
+            return mit;
         }
 
         /// <summary>比べ方と値から、範囲の開始・終了（null は指定なし、両端を含む）を作ります。</summary>

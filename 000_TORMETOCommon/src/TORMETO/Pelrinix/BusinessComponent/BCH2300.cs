@@ -33,23 +33,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 while (reader.Read())
                 {
-                    BEInputMIT mit = new BEInputMIT();
-                    mit.InputMITH.MitsumoriNo = TableGateway.FromDBInt(reader, 0);
-                    mit.InputMITH.Mitsumoribi = new IntDate(TableGateway.FromDBInt(reader, 1));
-                    mit.InputMITH.TokuisakiCode = TableGateway.FromDBString(reader, 2);
-                    mit.InputMITT.KingakuGokei = reader.GetDecimal(3);
-                    mit.InputMITT.SotoZeiGokei = reader.GetDecimal(4);
-                    mit.InputMITH.Yoken = TableGateway.FromDBString(reader, 5);
-                    if (condition.IsWithMaster == OnOffType.On)
-                    {
-                        mit.InputMITH.TokuisakiMei1 = TableGateway.FromDBString(reader, 6);
-                        mit.InputMITH.TokuisakiMei2 = TableGateway.FromDBString(reader, 7);
-                        mit.InputMITH.YubinBango = TableGateway.FromDBString(reader, 8);
-                        mit.InputMITH.Jyusyo1 = TableGateway.FromDBString(reader, 9);
-                        mit.InputMITH.Jyusyo2 = TableGateway.FromDBString(reader, 10);
-                        mit.InputMITH.TelNo = TableGateway.FromDBString(reader, 11);
-                        mit.InputMITH.FAXNo = TableGateway.FromDBString(reader, 12);
-                    }
+                    BEInputMIT mit = BCH2100.ReadInput(reader, condition.IsWithMaster == OnOffType.On);
                     if (current == null || current.TokuisakiCode != mit.InputMITH.TokuisakiCode)
                     {
                         current = new BEH2300() { TokuisakiCode = mit.InputMITH.TokuisakiCode };

@@ -18,7 +18,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 登録された様式（PrintType 101 以上）は様式 RAYM の帳票定義 TORMETO.Pelrinix.RAYM.0.&lt;PrintType - 101&gt;.OutputDesign で、
     /// 一通ごとにページを改めます（見出しに見積書の値、明細行・合計行・終わりの行）。
     /// </summary>
-    public class OutputEstimate
+    public class OutputEstimate : OutputStatementBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -27,15 +27,7 @@ namespace TORMETO.Pelrinix.OutputStatement
             鑑印のみ = 0,
         }
 
-        private readonly Form m_Parent;
-
-        private readonly ClientProcessInfo m_ClientInfo;
-
         private readonly BEEstimateCondition m_Condition;
-
-        private readonly OutputDocumentHeader m_Header;
-
-        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
         /// <summary>
         /// 見積書の出力を用意します。
@@ -46,22 +38,10 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
         public OutputEstimate(Form parent, ClientProcessInfo clientInfo, BEEstimateCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+            : base(parent, clientInfo, header, printSettingsDialog)
         {
-            m_Parent = parent;
-            m_ClientInfo = clientInfo;
             m_Condition = condition;
-            m_Header = header ?? new OutputDocumentHeader();
-            m_PrintSettingsDialog = printSettingsDialog;
         }
-
-        /// <summary>電子保存（eDOC）の保存先</summary>
-        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
-
-        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
-        public BEEDocUploadSetting EDocUploadSetting { get; set; }
-
-        /// <summary>電子保存（eDOC）への連携</summary>
-        public EDocIntegrator EDocIntegrator { get; set; }
 
         /// <summary>
         /// 正式印刷の設定画面を出します。テスト印刷を選んだらテスト用の見積書を出力します。
@@ -69,13 +49,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
-            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
-            if (result == FormalPrintDialogResult.PrintNow)
-            {
-                this.BeginPrintEstimateTest(true);
-            }
-            return result != FormalPrintDialogResult.Canceled;
+            return this.ShowFormalPrintDialog(() => this.BeginPrintEstimateTest(true));
         }
 
         /// <summary>
@@ -125,14 +99,8 @@ namespace TORMETO.Pelrinix.OutputStatement
                 this.CreateRows(sample), isFormalPrint);
         }
 
-        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
-        private PrintCondition PrintCondition
-        {
-            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
-        }
-
         /// <summary>出力の名前</summary>
-        private string JobName
+        protected override string JobName
         {
             get { return "見積書"; }
         }
@@ -235,76 +203,11 @@ namespace TORMETO.Pelrinix.OutputStatement
         }
 
         /// <summary>
-        /// 見積書を PDF に出力します。出力先のファイルが見出しに決まっていなければ、PDF ならファイルを選ばせ、ほかは一時ファイルに出力して開きます。
+        /// 見積書を、様式の帳票定義で PDF に出力します（出力先は OutputStatementBase.Output）。
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, List<EstimateHeaderEntity> headers, List<EstimateRowEntity> rows, bool isFormalPrint)
         {
-            string designName = this.DesignName;
-            if (!File.Exists(Path.Combine(PelrinixOutputControllerBase.DesignFolder, designName + ".xml")))
-            {
-                TormetoMessageBox.ShowExclamation(m_Parent, "この様式の見積書の帳票定義（" + designName + "）がありません。", this.JobName);
-                return OutputStatementResult.Error;
-            }
-            string path = methodType == OutputMethodType.PdfFile ? m_Header.FilePath : null;
-            bool open = false;
-            if (string.IsNullOrEmpty(path))
-            {
-                if (methodType == OutputMethodType.PdfFile)
-                {
-                    using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
-                    {
-                        if (dialog.ShowDialog(m_Parent) != DialogResult.OK)
-                        {
-                            return OutputStatementResult.Canceled;
-                        }
-                        path = dialog.FileName;
-                    }
-                }
-                else
-                {
-                    path = Path.Combine(Path.GetTempPath(), "Estimate_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    open = true;
-                }
-            }
-
-            OutputEngine engine = new OutputEngine(this.JobName);
-            engine.DocumentHeader = new OutputDocumentHeader()
-            {
-                FilePath = path,
-                KoyomiMode = m_Header.KoyomiMode,
-                CompanyNameVisible = false,
-                PageVisible = false,
-                PrintDateVisible = false,
-                PrintUserInfoVisible = false,
-            };
-            engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(m_Condition.ProgramKey, designName);
-            engine.PrintSettings = new PdfCondition()
-            {
-                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
-                UseFormalPrinterSettings = isFormalPrint,
-            };
-            engine.Document = new EstimateOutputDocument();
-            engine.PrepareDocument();
-            engine.Document.Header = headers;
-            engine.Document.AddRecords(rows);
-            BusinessEntityResult<BEOutput> executed = engine.ExecuteCurrentDocument();
-            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
-            if (executed.Status == BusinessStatus.Error || result.Status == BusinessStatus.Error)
-            {
-                TormetoBusinessErrorBox.Show(m_Parent, executed.Status == BusinessStatus.Error ? executed : result);
-                return OutputStatementResult.Error;
-            }
-            if (this.EDocUploadSetting != null && this.EDocIntegrator != null && methodType != OutputMethodType.PreviewDialog)
-            {
-                this.EDocIntegrator.Items.Add(new DocumentItem(path, DocumentItemState.Added));
-                this.EDocIntegrator.BatchJob(path);
-                this.EDocIntegrator.JoinBatchJob();
-            }
-            if (open)
-            {
-                System.Diagnostics.Process.Start(path);
-            }
-            return OutputStatementResult.OKForm;
+            return this.Output(methodType, m_Condition.ProgramKey, "様式", this.DesignName, new EstimateOutputDocument(), headers, rows, isFormalPrint);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 領収書を出力します。レイアウトは用紙の種類ごとの帳票定義 TORMETO.Pelrinix.H6200.&lt;用紙&gt;.OutputDesign で、一通が一行（RowReceipt）です。
     /// 領収書番号は条件の開始番号から振り、出力したら次の番号を条件に返します。
     /// </summary>
-    public class OutputReceipt
+    public class OutputReceipt : OutputStatementBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -25,15 +25,7 @@ namespace TORMETO.Pelrinix.OutputStatement
             Receipt = 0,
         }
 
-        private readonly Form m_Parent;
-
-        private readonly ClientProcessInfo m_ClientInfo;
-
         private readonly BEReceiptCondition m_Condition;
-
-        private readonly OutputDocumentHeader m_Header;
-
-        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
         /// <summary>
         /// 領収書の出力を用意します。
@@ -44,22 +36,10 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
         public OutputReceipt(Form parent, ClientProcessInfo clientInfo, BEReceiptCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+            : base(parent, clientInfo, header, printSettingsDialog)
         {
-            m_Parent = parent;
-            m_ClientInfo = clientInfo;
             m_Condition = condition;
-            m_Header = header ?? new OutputDocumentHeader();
-            m_PrintSettingsDialog = printSettingsDialog;
         }
-
-        /// <summary>電子保存（eDOC）の保存先</summary>
-        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
-
-        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
-        public BEEDocUploadSetting EDocUploadSetting { get; set; }
-
-        /// <summary>電子保存（eDOC）への連携</summary>
-        public EDocIntegrator EDocIntegrator { get; set; }
 
         /// <summary>
         /// 正式印刷の設定画面を出します。テスト印刷を選んだらテスト用の領収書を出力します。
@@ -67,13 +47,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
-            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
-            if (result == FormalPrintDialogResult.PrintNow)
-            {
-                this.BeginPrintReceiptTest();
-            }
-            return result != FormalPrintDialogResult.Canceled;
+            return this.ShowFormalPrintDialog(() => this.BeginPrintReceiptTest());
         }
 
         /// <summary>
@@ -148,14 +122,8 @@ namespace TORMETO.Pelrinix.OutputStatement
             return this.Output(OutputMethodType.Preview, new List<ReceiptOutputEntity>() { entity });
         }
 
-        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
-        private PrintCondition PrintCondition
-        {
-            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
-        }
-
         /// <summary>出力の名前</summary>
-        private string JobName
+        protected override string JobName
         {
             get { return "領収書"; }
         }
@@ -236,74 +204,12 @@ namespace TORMETO.Pelrinix.OutputStatement
         }
 
         /// <summary>
-        /// 領収書を PDF に出力します。出力先のファイルが見出しに決まっていなければ、PDF ならファイルを選ばせ、ほかは一時ファイルに出力して開きます。
+        /// 領収書を、用紙の種類の帳票定義で PDF に出力します（出力先は OutputStatementBase.Output）。
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, List<ReceiptOutputEntity> records)
         {
-            string path = m_Header.FilePath;
-            bool open = false;
-            if (string.IsNullOrEmpty(path))
-            {
-                if (methodType == OutputMethodType.PdfFile)
-                {
-                    using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
-                    {
-                        if (dialog.ShowDialog(m_Parent) != DialogResult.OK)
-                        {
-                            return OutputStatementResult.Canceled;
-                        }
-                        path = dialog.FileName;
-                    }
-                }
-                else
-                {
-                    path = Path.Combine(Path.GetTempPath(), "Receipt_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    open = true;
-                }
-            }
-
-            OutputEngine engine = new OutputEngine(this.JobName);
-            engine.DocumentHeader = new OutputDocumentHeader()
-            {
-                FilePath = path,
-                KoyomiMode = m_Header.KoyomiMode,
-                CompanyNameVisible = false,
-                PageVisible = false,
-                PrintDateVisible = false,
-                PrintUserInfoVisible = false,
-            };
             string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
-            if (!File.Exists(Path.Combine(PelrinixOutputControllerBase.DesignFolder, designName + ".xml")))
-            {
-                TormetoMessageBox.ShowExclamation(m_Parent, "この用紙の領収書の帳票定義（" + designName + "）がありません。", this.JobName);
-                return OutputStatementResult.Error;
-            }
-            engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(m_Condition.ProgramKey, designName);
-            engine.PrintSettings = new PdfCondition()
-            {
-                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
-            };
-            engine.Document = new OutputDocument();
-            engine.PrepareDocument();
-            engine.Document.AddRecords(records);
-            BusinessEntityResult<BEOutput> executed = engine.ExecuteCurrentDocument();
-            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
-            if (executed.Status == BusinessStatus.Error || result.Status == BusinessStatus.Error)
-            {
-                TormetoBusinessErrorBox.Show(m_Parent, executed.Status == BusinessStatus.Error ? executed : result);
-                return OutputStatementResult.Error;
-            }
-            if (this.EDocUploadSetting != null && this.EDocIntegrator != null && methodType != OutputMethodType.Preview)
-            {
-                this.EDocIntegrator.Items.Add(new DocumentItem(path, DocumentItemState.Added));
-                this.EDocIntegrator.BatchJob(path);
-                this.EDocIntegrator.JoinBatchJob();
-            }
-            if (open)
-            {
-                System.Diagnostics.Process.Start(path);
-            }
-            return OutputStatementResult.OKForm;
+            return this.Output(methodType, m_Condition.ProgramKey, "用紙", designName, new OutputDocument(), null, records, false);
         }
     }
 }
