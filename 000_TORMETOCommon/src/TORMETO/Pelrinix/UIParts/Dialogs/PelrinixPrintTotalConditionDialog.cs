@@ -38,23 +38,22 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             m_Syohizei.Location = new Point(16, 50);
             m_Gokei.Location = new Point(16, 76);
             group.Controls.AddRange(new Control[] { m_Syokei, m_Syohizei, m_Gokei });
-            Button ok = new Button() { Name = "ButtonOK", Text = "OK", Size = new Size(80, 24), Location = new Point(64, 132) };
-            Button cancel = new Button() { Name = "ButtonCancel", Text = "キャンセル", DialogResult = DialogResult.Cancel, Size = new Size(80, 24), Location = new Point(152, 132) };
-            ok.Click += (sender, e) =>
-            {
-                m_Condition.IsSyokei = m_Syokei.Checked;
-                m_Condition.IsSyohizei = m_Syohizei.Checked;
-                m_Condition.IsGokei = m_Gokei.Checked;
-                this.DialogResult = DialogResult.OK;
-            };
-            this.Controls.AddRange(new Control[] { group, ok, cancel });
-            this.AcceptButton = ok;
-            this.CancelButton = cancel;
-            this.ClientSize = new Size(244, 168);
+            this.Controls.Add(group);
+            this.HelpVisible = false;
+            this.ClientSize = new Size(244, 190);
         }
 
         /// <summary>プログラムID</summary>
         public string ProgramId { get; private set; }
+
+        /// <summary>OK：選んだ合計行を条件に書き戻して閉じます。</summary>
+        protected override void ClickOkButton()
+        {
+            m_Condition.IsSyokei = m_Syokei.Checked;
+            m_Condition.IsSyohizei = m_Syohizei.Checked;
+            m_Condition.IsGokei = m_Gokei.Checked;
+            base.ClickOkButton();
+        }
 
         /// <summary>画面を出すとき、条件の今の値を示します。</summary>
         protected override void OnLoad(EventArgs e)
