@@ -40,10 +40,16 @@ namespace TORMETO.Acc.Journal.Tests
                     var controller = (TORMETO.Pelrinix.Client.Report.H2200.ReportController)form.ReportController;
                     Func<List<BEInputMIT>> shown = () => controller.ViewDocument == null ? new List<BEInputMIT>()
                         : ((TORMETO.Pelrinix.Client.Report.H2200.ViewDocument)controller.ViewDocument).H2200Result;
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); shown().Count == 0 && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    // waits until the rows are shown (the screen's tick list follows the rows when the view is complete)
+                    Action<Func<bool>> waitShown = done =>
                     {
-                        Application.DoEvents();
-                    }
+                        for (DateTime deadline = DateTime.Now.AddSeconds(30); !(done() && form.ListIsOutput != null && form.ListIsOutput.Count == shown().Count)
+                            && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                    };
+                    waitShown(() => shown().Count > 0);
                     Assert.Equal(new[] { 1, 2, 3 }, shown().Select(m => m.InputMITH.MitsumoriNo));
                     Assert.Equal(new[] { "応用紙", "F 見積書（罫線付・社名入り）" }, new[] { "応用紙" }.Concat(controller.FormatList.Select(f => "F " + f.ray_str0)));
 
@@ -75,10 +81,7 @@ namespace TORMETO.Acc.Journal.Tests
                         controller.ShowConditionDialog(form);
                     }
                     Assert.Empty(refused);
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); shown().Count != 1 && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
-                    {
-                        Application.DoEvents();
-                    }
+                    waitShown(() => shown().Count == 1);
                     Assert.Equal("1/一番商店/1000/100/事務机,椅子", string.Join(" ", shown().Select(m => m.InputMITH.MitsumoriNo + "/" + m.InputMITH.TokuisakiMei1 + "/"
                         + m.InputMITT.KingakuGokei.ToString("0") + "/" + m.InputMITT.SotoZeiGokei.ToString("0") + "/" + string.Join(",", m.InputMITDList.Select(d => d.SyohinMei)))));
 
@@ -89,20 +92,14 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.InputFrom = new IntDate(20240412);
                     condition.InputTo = new IntDate(20240412);
                     controller.DisplayView(form);
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (shown().Count != 1 || shown()[0].InputMITH.MitsumoriNo != 3) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
-                    {
-                        Application.DoEvents();
-                    }
+                    waitShown(() => shown().Count == 1 && shown()[0].InputMITH.MitsumoriNo == 3);
                     Assert.Equal(new[] { 3 }, shown().Select(m => m.InputMITH.MitsumoriNo));
                     condition.InputFrom = IntDate.Empty;
                     condition.InputTo = IntDate.Empty;
                     condition.DennoFrom = 1;
                     condition.DennoTo = 2;
                     controller.DisplayView(form);
-                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (shown().Count != 1 || shown()[0].InputMITH.MitsumoriNo != 1) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
-                    {
-                        Application.DoEvents();
-                    }
+                    waitShown(() => shown().Count == 1 && shown()[0].InputMITH.MitsumoriNo == 1);
 
                     // F9 with the slip ticked: the output condition dialog, PDF and OK prints the quotation form (応用紙)
                     string pdf = Path.Combine(Path.GetTempPath(), "H2200" + Guid.NewGuid().ToString("N") + ".pdf");
