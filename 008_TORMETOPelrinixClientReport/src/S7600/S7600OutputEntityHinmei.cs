@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.Constants;
 using System.Drawing.Drawing2D;
-using TORMETO.Pelrinix.Common.Tools;
-using TORMETO.Pelrinix.Client.Report.S7600.Handlers;
-using TORMETO.Pelrinix.Client.Report.S7600.Constants;
 
 namespace TORMETO.Pelrinix.Client.Report.S7600
 {

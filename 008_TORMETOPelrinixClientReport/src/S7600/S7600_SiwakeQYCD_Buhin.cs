@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using TORMETO.Controls;
-using TORMETO.TSC.Pelrinix.Tools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts;

@@ -63,5 +63,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NaiZouhin = KariSeikyusho,
         // S4A00 の名前（別名・別の版の値）：伝区のない行
         Empty = Null,
+        // S7600 の名前（別名・別の版の値）：仕入帳の伝区（掛買（来勘）・現金・カード・その他）
+        Kakekai = Kakeuriage, Raikan = Kakeuriage, KakekinK = Kakeuriage,
+        GenkinG = Genshu,
+        KrhkinC = Card,
+        SonotaS = Other,
     }
 }

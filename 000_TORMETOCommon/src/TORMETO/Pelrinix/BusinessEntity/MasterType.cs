@@ -167,5 +167,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bumon = 13300,
         Tantousha = 13301,
         Shain = Tantousha,
+        // S7600 の名前（別名・別の版の値）：仕入帳の明細の区分（雑、諸口（諸雑費）、値引、記事）
+        Kokyaku = Zatsu,
+        Tekiyo = Service,
+        Wari = Nebiki,
+        Other = Joho,
     }
 }

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 仕入帳・購買帳（S7600）：期間の仕入の明細（同時入力伝票の仕入）を、伝区・キー１（なし・担当者・倉庫・部門・仕入先）ごとに
+    /// 品名ごと・伝票ごと・日ごとの帳票の行にまとめます。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCS7600 : ContextBoundObject
+    {
+        private const int M = PelrinixDojiGateway.HeaderColumnCount;
+        private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
+
+        /// <summary>
+        /// 仕入帳の行を計算します。キー１が担当者・倉庫・部門・仕入先以外（分類）のときは誤りを返します
+        /// （なし・処分・項目の設定なしは全体で一つのまとまりです）。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<BES7600CL> CalculateOutput(BES7600Condition condition)
+        {
+            BusinessEntityResult<BES7600CL> result = new BusinessEntityResult<BES7600CL>() { Target = new BES7600CL() };
+            Func<BES7600, IDataReader, string[]> key1 = Key1Of(condition.Key1);
+            if (key1 == null)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCS76001", "仕入帳はこの集計キーで集計できません。");
+                return result;
+            }
+            Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
+            {
+                { Denku.KakeKau, true }, { Denku.Genkin, true }, { Denku.Card, true }, { Denku.Sonota, true },
+                { Denku.Naisei, true }, { Denku.Keiyaku, true },
+            };
+            List<BES7600> lines = new List<BES7600>();
+            PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, KmkFlg.勘定科目別, (reader, denku, kamoku) =>
+            {
+                MasterType master = (MasterType)TableGateway.FromDBShort(reader, M + 2);
+                BES7600 line = new BES7600()
+                {
+                    DataKubun = BES7600.DataKubunType.ShiwakeData,
+                    denku = denku,
+                    HeaderId = TableGateway.FromDBInt(reader, 0),
+                    Shirebi = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                    Seisanbi = new IntDate(TableGateway.FromDBInt(reader, 4)),
+                    DenpyoNo = TableGateway.FromDBInt(reader, 6),
+                    ShiresakiCode = TableGateway.FromDBString(reader, 11),
+                    TantosyaCode = TableGateway.FromDBString(reader, 19) ?? string.Empty,
+                    BumonCode = TableGateway.FromDBString(reader, 20) ?? string.Empty,
+                    // 一般の商品は、仕入帳では品名の行です
+                    MasterKubun = master == MasterType.Shohin ? MasterType.Hinmei : master,
+                    Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
+                    SyohinCode = TableGateway.FromDBString(reader, M + 4),
+                    SyohinMei = TableGateway.FromDBString(reader, M + 5),
+                    SyohinMei2 = TableGateway.FromDBString(reader, M + 6),
+                    KikakuKataban = TableGateway.FromDBString(reader, M + 7),
+                    Color = TableGateway.FromDBString(reader, M + 8),
+                    Size = TableGateway.FromDBString(reader, M + 9),
+                    SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
+                    TankaKeta = TableGateway.FromDBShort(reader, M + 12),
+                    Irisu = reader.GetDecimal(M + 30),
+                    Hakosu = reader.GetDecimal(M + 31),
+                    Suryo = reader.GetDecimal(M + 32),
+                    Tani = TableGateway.FromDBString(reader, M + 33),
+                    Tanka = reader.GetDecimal(M + 36),
+                    kingaku = reader.GetDecimal(M + 37),
+                    SotoZeigaku2 = reader.GetDecimal(M + 38),
+                    Biko = TableGateway.FromDBString(reader, M + 49),
+                    ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
+                    ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
+                };
+                string[] key = key1(line, reader);
+                line.Key1Code = key[0];
+                line.Key1Mei1 = key[1];
+                line.Key1Mei2 = key[2];
+                Ledger.SetTax(line);
+                lines.Add(line);
+            });
+
+            bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
+            switch (condition.DetailType)
+            {
+                case DetailType.Hinmei:
+                    result.Target.BEHinmeiCollection = new Ledger().BuildHinmei(lines, byRate, condition.IsGokei);
+                    break;
+                case DetailType.Denpyo:
+                    result.Target.BEGokeiCollection = new Ledger().BuildGokei(lines, true, byRate, condition.IsGokei);
+                    break;
+                default:
+                    result.Target.BEGokeiCollection = new Ledger().BuildGokei(lines, false, byRate, condition.IsGokei);
+                    break;
+            }
+            result.Status = BusinessStatus.Ok;
+            return result;
+        }
+
+        /// <summary>キー１のコード・名称１・名称２を明細から読む関数（集計できないキーは null）。</summary>
+        private static Func<BES7600, IDataReader, string[]> Key1Of(KomokuID key1)
+        {
+            switch (key1)
+            {
+                case KomokuID.None:
+                case KomokuID.Syobun:
+                case KomokuID.KomokuNoSetteiNashi:
+                    return (line, reader) => new string[] { null, null, null };
+                case KomokuID.TantosyaCode:
+                    return (line, reader) => new[] { line.TantosyaCode, null, null };
+                case KomokuID.SokoCode:
+                    return (line, reader) => new[] { TableGateway.FromDBString(reader, M + 10) ?? string.Empty, null, null };
+                case KomokuID.BumonCode:
+                    return (line, reader) => new[] { line.BumonCode, null, null };
+                case KomokuID.ShiresakiCode:
+                    return (line, reader) => new[] { line.ShiresakiCode, line.ShiresakiMei1, line.ShiresakiMei2 };
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>仕入帳の行の組み立て：日付は仕入日、取引先は仕入先、税の区分ごとの金額は仕入額です。</summary>
+        private class Ledger : Ledger7600<BES7600, BES7600Gokei>
+        {
+            protected override int DateOf(BES7600 line)
+            {
+                return (int)line.Shirebi;
+            }
+
+            protected override void CopyParty(BES7600 from, BES7600 to)
+            {
+                to.Shirebi = from.Shirebi;
+                to.Seisanbi = from.Seisanbi;
+                to.ShiresakiCode = from.ShiresakiCode;
+                to.ShiresakiMei1 = from.ShiresakiMei1;
+                to.ShiresakiMei2 = from.ShiresakiMei2;
+            }
+
+            protected override void SetZeiTsuchi(BES7600Gokei row, CalcTaxKan kan)
+            {
+                row.ZeiTsuchi = kan;
+            }
+
+            protected override void SetGokeiAmounts(BES7600Gokei row, decimal menzei, decimal sotozei, decimal uchizei, decimal hikazei, decimal zeigaku)
+            {
+                row.MenZeiShire = menzei;
+                row.SotoZeiShire = sotozei;
+                row.UchiZeiShire = uchizei;
+                row.HiKazeiShire = hikazei;
+                row.SotoZeigaku = zeigaku;
+                row.Gokei = menzei + sotozei + uchizei + hikazei + zeigaku;
+            }
+        }
+    }
+}

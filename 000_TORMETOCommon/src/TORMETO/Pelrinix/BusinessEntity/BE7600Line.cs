@@ -1,0 +1,233 @@
+using System;
+using TORMETO.BaseFramework;
+
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 仕入帳（S7600）・売上帳（H7600）の１行です：伝票の見出し、明細、伝票計・日計・期間合計（税率ごとと全体）、種類ごとの内訳。
+    /// 取引先の項目は仕入側・売上側の行（<see cref="BES7600"/>・BEH7600）が持ちます。
+    /// </summary>
+    [Serializable]
+    public abstract class BE7600Line : BusinessEntityBase
+    {
+        /// <summary>行の種類</summary>
+        public enum DataKubunType
+        {
+            /// <summary>伝票の見出し（伝票No.・部門・担当・取引先）</summary>
+            Header = 0,
+            /// <summary>伝票の明細</summary>
+            ShiwakeData = 1,
+            /// <summary>伝票計（伝票ごとの帳票では伝票１枚の行）：税率ごと</summary>
+            DenpyoTotal1 = 2,
+            /// <summary>伝票計：伝票全体</summary>
+            DenpyoTotalizer1 = 3,
+            /// <summary>日計：税率ごと</summary>
+            DayTotal1 = 4,
+            /// <summary>日計：日全体</summary>
+            DayTotalizer1 = 5,
+            /// <summary>期間合計（キー１ごと）：税率ごと</summary>
+            Key1Total = 6,
+            /// <summary>期間合計（キー１ごと）：全体</summary>
+            Key1Totalizer = 7,
+            /// <summary>種類（仕入・返品・値引・雑・諸口）ごとの内訳</summary>
+            Uchiwake = 8,
+
+            // S7600 の名前（別名・別の版の値）：品名ごとの帳票（明細・伝票計・日計・期間合計と、その全体の行）、
+            // 伝票ごと・日ごとの帳票（伝票の行・日計・合計と、その全体の行）
+            Syousai = ShiwakeData,
+            Denpyo = DenpyoTotal1,
+            DenpyoDaihyoHoka = DenpyoTotalizer1,
+            Hi = DayTotal1,
+            Seikyu = DayTotal1,
+            HiDaihyoHoka = DayTotalizer1,
+            Ki = Key1Total,
+            KiDaihyoHoka = Key1Totalizer,
+            Normal = DenpyoTotal1,
+            Cyoseigaku = DenpyoTotalizer1,
+            Nikei = DayTotal1,
+            CyoseiNikei = DayTotalizer1,
+            Gokei = Key1Total,
+            CyoseiGokei = Key1Totalizer,
+        }
+
+        /// <summary>調整額の種類</summary>
+        public enum ChoseigakuType
+        {
+            /// <summary>調整なし</summary>
+            Hanasu = 0,
+            /// <summary>端数の調整額（伝票の計に出す）</summary>
+            Kihon = 1,
+            /// <summary>消費税の調整額の行</summary>
+            Syouhizei = 2,
+
+            // S7600 の名前（別名・別の版の値）：調整なし、調整あり、消費税の調整の行
+            Default = Hanasu,
+            Choseigaku = Kihon,
+            UchizeiShire = Syouhizei,
+        }
+
+        /// <summary>内訳の種類</summary>
+        public enum UchiwakeType
+        {
+            /// <summary>仕入（売上）</summary>
+            Shiire = 0,
+            /// <summary>返品</summary>
+            Henpin = 1,
+            /// <summary>値引</summary>
+            Nebikiritsu = 2,
+            /// <summary>雑（マスターにない商品）</summary>
+            Zatsushire = 3,
+            /// <summary>諸口（諸雑費）</summary>
+            RyohinHikou = 4,
+        }
+
+        /// <summary>税の区分</summary>
+        public enum ZeiType
+        {
+            /// <summary>税なし（記事など）</summary>
+            None = 0,
+            /// <summary>外税（外税額を &lt;&gt; で出す行）</summary>
+            NaiZei = 1,
+            /// <summary>内税（内税額を ( ) で出す行）</summary>
+            GaiZei = 2,
+            /// <summary>非課税</summary>
+            Hikazei = 3,
+            /// <summary>免税</summary>
+            Menzei = 4,
+            /// <summary>仕入（計の行：税抜の内わけを出す）</summary>
+            Shire = 5,
+            /// <summary>良品（計の行：税抜の内わけを出す）</summary>
+            Ryohin = 6,
+
+            // S7600 の名前（別名・別の版の値）：税抜（外税）、税込（内税）
+            Zeinuki = NaiZei,
+            Zeinai = GaiZei,
+        }
+
+        /// <summary>行の種類</summary>
+        public DataKubunType DataKubun { get; set; }
+
+        /// <summary>伝区</summary>
+        public Denku denku { get; set; }
+
+        /// <summary>伝票の ID（同じ伝票の行は同じ値）</summary>
+        public int HeaderId { get; set; }
+
+        /// <summary>伝票 No.</summary>
+        public int DenpyoNo { get; set; }
+
+        /// <summary>部門コード</summary>
+        public string BumonCode { get; set; }
+
+        /// <summary>担当者コード</summary>
+        public string TantosyaCode { get; set; }
+
+        /// <summary>キー１のコード</summary>
+        public string Key1Code { get; set; }
+
+        /// <summary>キー１の名称１</summary>
+        public string Key1Mei1 { get; set; }
+
+        /// <summary>キー１の名称２</summary>
+        public string Key1Mei2 { get; set; }
+
+        /// <summary>区</summary>
+        public Ku Ku { get; set; }
+
+        /// <summary>マスター区分</summary>
+        public MasterType MasterKubun { get; set; }
+
+        /// <summary>商品コード</summary>
+        public string SyohinCode { get; set; }
+
+        /// <summary>商品名</summary>
+        public string SyohinMei { get; set; }
+
+        /// <summary>商品名２</summary>
+        public string SyohinMei2 { get; set; }
+
+        /// <summary>規格・型番</summary>
+        public string KikakuKataban { get; set; }
+
+        /// <summary>色</summary>
+        public string Color { get; set; }
+
+        /// <summary>サイズ</summary>
+        public string Size { get; set; }
+
+        /// <summary>入数</summary>
+        public decimal Irisu { get; set; }
+
+        /// <summary>入数の小数桁</summary>
+        public int IrisuKeta { get; set; }
+
+        /// <summary>箱数</summary>
+        public decimal Hakosu { get; set; }
+
+        /// <summary>箱数の小数桁</summary>
+        public int HakosuKeta { get; set; }
+
+        /// <summary>数量</summary>
+        public decimal Suryo { get; set; }
+
+        /// <summary>数量の小数桁</summary>
+        public int SuryoKeta { get; set; }
+
+        /// <summary>単位</summary>
+        public string Tani { get; set; }
+
+        /// <summary>単価</summary>
+        public decimal Tanka { get; set; }
+
+        /// <summary>単価の小数桁</summary>
+        public int TankaKeta { get; set; }
+
+        /// <summary>金額</summary>
+        public decimal kingaku { get; set; }
+
+        /// <summary>税率（%）</summary>
+        public decimal ZeiRitsu { get; set; }
+
+        /// <summary>税率の種類（標準・軽減）</summary>
+        public TaxKind ZeiSyubetsu { get; set; }
+
+        /// <summary>税の区分</summary>
+        public ZeiType ZeiKubun { get; set; }
+
+        /// <summary>外税額</summary>
+        public decimal SotoZeigaku2 { get; set; }
+
+        /// <summary>内税額</summary>
+        public decimal UchiZeigaku2 { get; set; }
+
+        /// <summary>備考</summary>
+        public string Biko { get; set; }
+
+        /// <summary>外税の調整額の種類</summary>
+        public ChoseigakuType ChoseigakuFlag { get; set; }
+
+        /// <summary>内税の調整額の種類</summary>
+        public ChoseigakuType UchiZeiChoseigakuFlag { get; set; }
+
+        /// <summary>外税の調整額</summary>
+        public decimal Hosei { get; set; }
+
+        /// <summary>内税の調整額</summary>
+        public decimal UchiZeiHosei { get; set; }
+
+        /// <summary>外税の調整額の計（期間内）</summary>
+        public decimal HoseiKikanNaiGokei { get; set; }
+
+        /// <summary>外税の調整額の計（期間外）</summary>
+        public decimal HoseiKikanGaiGokei { get; set; }
+
+        /// <summary>内税の調整額の計（期間内）</summary>
+        public decimal UchiZeiHoseiKikanNaiGokei { get; set; }
+
+        /// <summary>内税の調整額の計（期間外）</summary>
+        public decimal UchiZeiHoseiKikanGaiGokei { get; set; }
+
+        /// <summary>内訳の種類（内訳の行）</summary>
+        public UchiwakeType UchiwakeSyubetsu { get; set; }
+    }
+}
