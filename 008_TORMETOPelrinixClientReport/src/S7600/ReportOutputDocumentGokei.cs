@@ -49,7 +49,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
 			if (context.OutputType == OutputType.Pdf)
 			{
 				// キー別なら、伝種とキーでしおりを作成
-				if (condList[0].Key1 != KomokuID.KomokuNoSetteiNashi)
+				if (condList[0].Key1 != KomokuID.None)
 				{
 					// 伝種が変わっていたらしおり
 					if ((int)generalRecord.denku != m_BookMarkDenku)
@@ -432,7 +432,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
 						case "Key1Title":	// キー１分類名+コード名称
 							{
 								// With no key 1 set, the key title stays empty.
-								if (condList[0].Key1 != KomokuID.KomokuNoSetteiNashi)
+								if (condList[0].Key1 != KomokuID.None)
 								{
 									// キー１分類名生成
 									string key1Title = KomokuEdit.EditBunruiId(condList[0].Key1, condList[0].SysInfo, true);

@@ -44,7 +44,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 MasterType master = (MasterType)TableGateway.FromDBShort(reader, M + 2);
                 BES7600 line = new BES7600()
                 {
-                    DataKubun = BES7600.DataKubunType.ShiwakeData,
+                    DataKubun = BES7600.DataKubunType.Syousai,
                     denku = denku,
                     HeaderId = TableGateway.FromDBInt(reader, 0),
                     Shirebi = new IntDate(TableGateway.FromDBInt(reader, 4)),

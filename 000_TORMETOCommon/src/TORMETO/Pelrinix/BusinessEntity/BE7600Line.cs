@@ -13,10 +13,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>行の種類</summary>
         public enum DataKubunType
         {
-            /// <summary>伝票の見出し（伝票No.・部門・担当・取引先）</summary>
+            /// <summary>伝票の見出し（伝票No.・部門・担当・取引先：伝票の行）</summary>
             Header = 0,
             /// <summary>伝票の明細</summary>
-            ShiwakeData = 1,
+            Syousai = 1,
             /// <summary>伝票計（伝票ごとの帳票では伝票１枚の行）：税率ごと</summary>
             DenpyoTotal1 = 2,
             /// <summary>伝票計：伝票全体</summary>
@@ -32,9 +32,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             /// <summary>種類（仕入・返品・値引・雑・諸口）ごとの内訳</summary>
             Uchiwake = 8,
 
-            // S7600 の名前（別名・別の版の値）：品名ごとの帳票（明細・伝票計・日計・期間合計と、その全体の行）、
+            // S7600 の名前（別名・別の版の値）：品名ごとの帳票（伝票の行・伝票計・日計・期間合計と、その全体の行）、
             // 伝票ごと・日ごとの帳票（伝票の行・日計・合計と、その全体の行）
-            Syousai = ShiwakeData,
+            ShiwakeData = Header,
             Denpyo = DenpyoTotal1,
             DenpyoDaihyoHoka = DenpyoTotalizer1,
             Hi = DayTotal1,

@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// S7600 仕入帳 (008f, session 7): launched from the menu into a data area with purchase slips, its rows checked
+    /// (slip heading, lines, slip/day/period totals) and printed to PDF in each of its three layouts.
+    /// </summary>
+    public class Part008S7600Tests
+    {
+        private const string Slips =
+            "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+            // slips 1 (two lines, 10 % and 8 %) and 2 on 4/10, 3 on 4/12, 4 is in May
+            "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
+            " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240410, 20240410, 102, 202, 'S02')," +
+            " (3, 13, 1, 20240412, 20240412, 103, 203, 'S01'), (4, 14, 1, 20240505, 20240505, 104, 204, 'S01');";
+
+        [Fact]
+        public void S7600ListsThePurchasesBySlipAndDayAndPrintsThemToPdf()
+        {
+            Part008hTests.InDataArea(
+                Slips + "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 10, 3000, 300) + "," + Line(1, 2, "B1", 4, 1200, 96) + "," +
+                Line(2, 1, "A1", 5, 500, 50) + "," + Line(3, 1, "B1", 2, 600, 48) + "," + Line(4, 1, "A1", 1, 9, 0) + ";",
+                (callerId, host) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7600.MainForm>(host, "S760001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES7600Condition>)form.ReportController;
+                    BES7600Condition condition = controller.CurrentCondition;
+                    condition.CalcDateFrom = new IntDate(20240401);
+                    condition.CalcDateTo = new IntDate(20240430);
+                    condition.Key1 = KomokuID.None;
+                    condition.DetailType = DetailType.Hinmei;
+
+                    // H = slip heading, D = line, S = slip total, d = day total, K = period total (amount/tax)
+                    BusinessEntityResult<BES7600CL> result = CPS7600Factory.Create().CalculateOutput(callerId, condition);
+                    Assert.True(result.Status == BusinessStatus.Ok, result.ErrorMessage);
+                    Assert.Equal("H201 D3000/300 D1200/96 S4200/396 H202 D500/50 S500/50 d4700/446 H203 D600/48 S600/48 d600/48 K5300/494",
+                        string.Join(" ", result.Target.BEHinmeiCollection.Select(Code)));
+                    Assert.Equal(new[] { 10m, 8m }, result.Target.BEHinmeiCollection.Skip(1).Take(2).Select(r => r.ZeiRitsu));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "s7600_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        string text = PdfText.Read(pdf);
+                        Assert.Contains("仕入帳", text);
+                        Assert.Contains("【期 間  合 計】", text);
+                        Assert.Contains("5,300", text);
+                        Assert.Matches(@"201 +S01 +一番物産", text);
+
+                        // 伝票ごと: one row a slip, the day totals and the period total
+                        condition.DetailType = DetailType.Denpyo;
+                        Assert.Equal("S4200 S500 d4700 S600 d600 K5300",
+                            string.Join(" ", CPS7600Factory.Create().CalculateOutput(callerId, condition).Target.BEGokeiCollection.Select(r => Code(r).Split('/')[0])));
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("一番物産", PdfText.Read(pdf));
+
+                        // 日ごと: one row a day and the period total
+                        condition.DetailType = DetailType.Nikkei;
+                        Assert.Equal("d4700 d600 K5300",
+                            string.Join(" ", CPS7600Factory.Create().CalculateOutput(callerId, condition).Target.BEGokeiCollection.Select(r => Code(r).Split('/')[0])));
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("5,794", PdfText.Read(pdf));
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+                    form.Close();
+                });
+        }
+
+        private static string Code(BES7600 row)
+        {
+            string amounts = row.kingaku.ToString("0") + "/" + row.SotoZeigaku2.ToString("0");
+            switch (row.DataKubun)
+            {
+                case BES7600.DataKubunType.Header: return "H" + row.DenpyoNo;
+                case BES7600.DataKubunType.Syousai: return "D" + amounts;
+                case BES7600.DataKubunType.DenpyoTotal1:
+                case BES7600.DataKubunType.DenpyoTotalizer1: return "S" + amounts;
+                case BES7600.DataKubunType.DayTotal1:
+                case BES7600.DataKubunType.DayTotalizer1: return "d" + amounts;
+                case BES7600.DataKubunType.Key1Total:
+                case BES7600.DataKubunType.Key1Totalizer: return "K" + amounts;
+                default: return row.DataKubun.ToString();
+            }
+        }
+
+        /// <summary>A purchase line (一般の商品) of a simultaneous slip with its amount and tax.</summary>
+        internal static string Line(int dojiId, int gyo, string syohin, decimal suryo, decimal kingaku, decimal zei)
+        {
+            return string.Format(" ({0}, {1}, 0, 1, 1, 0, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, {3}, '個', 0, NULL, {4}, {5}, {6}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, NULL)", dojiId, gyo, syohin, suryo, kingaku / suryo, kingaku, zei);
+        }
+    }
+}
