@@ -3,7 +3,6 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
     using TORMETO.OutputTools;
     using TORMETO.BaseFramework;
     using TORMETO.EBTool;
-    using TORMETO.EDocIntegration.EBClient;
     using TORMETO.Pelrinix.BusinessEntity;
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.ClientProxy;

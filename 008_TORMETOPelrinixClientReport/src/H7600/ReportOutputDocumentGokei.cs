@@ -4,10 +4,10 @@ using TORMETO.BaseFramework;
 using TORMETO.BusinessEntity;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.BEH7600;
+using static TORMETO.Pelrinix.BusinessEntity.BE7600Line;
+using CalcTaxPelrinix = TORMETO.Pelrinix.BusinessEntity.CalcTaxKan;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.BusinessEntity.Search;
 using TORMETO.Controls;
 
 namespace TORMETO.Pelrinix.Client.Report.H7600
@@ -48,7 +48,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
             if (context.OutputType == OutputType.PDF)
             {
                 // 科目、補助
-                if (conditions[0].Key1 != KomokuID.NonKomoku)
+                if (conditions[0].Key1 != KomokuID.None)
                 {
                     // 伝区
                     if ((short)record.denku != m_BookMarkDenku)
@@ -384,7 +384,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
                             break;
 
                         case "Key1Title":
-                            if (conds[0].Key1 != KomokuID.NonKomoku)
+                            if (conds[0].Key1 != KomokuID.None)
                             {
                                 // 科目ブックマーク設定
                                 string komokuMei = KomokuEdit.EditBunruiId(conds[0].Key1, conds[0].SysInfo, true);

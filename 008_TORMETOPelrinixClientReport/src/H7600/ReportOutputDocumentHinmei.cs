@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.PelrinixRep;
 using TORMETO.Pelrinix.Common;
+using static TORMETO.Pelrinix.BusinessEntity.BE7600Line;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.OutputTools;
-using TORMETO.Pelrinix.BusinessEntity.H7600;
-using TORMETO.Pelrinix.ClientProxy.PelrinixRep;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.UITools;
 
@@ -40,7 +38,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
       if (context.OutputType == OutputType.Pdf)
       {
         // Bookmark情報のセット
-        if (condition[0].Key1 != KomokuID.cKomokuID_Null)
+        if (condition[0].Key1 != KomokuID.None)
         {
           // A new payment type starts a new top-level bookmark. Clearing the code cache forces the
           // next block to emit a second-level bookmark under it, even if the grouping code is the
@@ -333,7 +331,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
               break;
             case "Key1Title":
               // With no grouping key selected, the key title is left as it is.
-              if (condition[0].Key1 != KomokuID.cKomokuID_Null)
+              if (condition[0].Key1 != KomokuID.None)
               {
                 string KomokuIdTitle = KomokuEdit.EditBunruiId(condition[0].Key1, condition[0].SysInfo, true);
                 string Code = string.Empty;
@@ -375,7 +373,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
               break;
           }
           break;
-        case OutputClass.Value:
+        case OutputClass.Body:
           switch (context.Item.Name)
           {
             case "Ku":

@@ -135,6 +135,9 @@ namespace TORMETO.OutputTools
         NoxPrint = Header,
         // S7600 の名前（別名・別の版の値）：数値の明細（ボディ）
         Number = Body,
+        // H7600 の名前（別名・別の版の値）：可変の見出し（ヘッダ）、固定の明細（ボディ）
+        Fixed = Body,
+        Variable = Header,
     }
 
 }

@@ -75,27 +75,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
                     ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
                 };
-                string[] key = key1(line, reader);
-                line.Key1Code = key[0];
-                line.Key1Mei1 = key[1];
-                line.Key1Mei2 = key[2];
-                Ledger.SetTax(line);
-                lines.Add(line);
+                Ledger.AddLine(lines, line, key1(line, reader));
             });
 
-            bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
-            switch (condition.DetailType)
-            {
-                case DetailType.Hinmei:
-                    result.Target.BEHinmeiCollection = new Ledger().BuildHinmei(lines, byRate, condition.IsGokei);
-                    break;
-                case DetailType.Denpyo:
-                    result.Target.BEGokeiCollection = new Ledger().BuildGokei(lines, true, byRate, condition.IsGokei);
-                    break;
-                default:
-                    result.Target.BEGokeiCollection = new Ledger().BuildGokei(lines, false, byRate, condition.IsGokei);
-                    break;
-            }
+            new Ledger().Fill(result.Target, condition, lines);
             result.Status = BusinessStatus.Ok;
             return result;
         }
@@ -130,8 +113,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 return (int)line.Shirebi;
             }
 
-            protected override void CopyParty(BES7600 from, BES7600 to)
+            protected override void SetParty(List<BES7600> lines, BES7600 to)
             {
+                BES7600 from = lines[0];
                 to.Shirebi = from.Shirebi;
                 to.Seisanbi = from.Seisanbi;
                 to.ShiresakiCode = from.ShiresakiCode;
@@ -139,19 +123,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 to.ShiresakiMei2 = from.ShiresakiMei2;
             }
 
-            protected override void SetZeiTsuchi(BES7600Gokei row, CalcTaxKan kan)
-            {
-                row.ZeiTsuchi = kan;
-            }
-
-            protected override void SetGokeiAmounts(BES7600Gokei row, decimal menzei, decimal sotozei, decimal uchizei, decimal hikazei, decimal zeigaku)
+            protected override void SetGokeiAmounts(BES7600Gokei row, decimal menzei, decimal sotozei, decimal uchizei, decimal hikazei)
             {
                 row.MenZeiShire = menzei;
                 row.SotoZeiShire = sotozei;
                 row.UchiZeiShire = uchizei;
                 row.HiKazeiShire = hikazei;
-                row.SotoZeigaku = zeigaku;
-                row.Gokei = menzei + sotozei + uchizei + hikazei + zeigaku;
             }
         }
     }

@@ -20,15 +20,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>明細の日付（仕入日・売上日）</summary>
         protected abstract int DateOf(TLine line);
 
-        /// <summary>明細の日付と取引先を計の行に写します。</summary>
-        protected abstract void CopyParty(TLine from, TLine to);
+        /// <summary>計の行に、明細（先頭の明細）の日付と取引先と、帳票ごとの計（売上帳の純売上・粗利益）を入れます。</summary>
+        protected abstract void SetParty(List<TLine> lines, TLine to);
 
-        /// <summary>伝票ごと・日ごとの行に、税の区分ごとの金額（免税・外税・内税・非課税）、外税額、合計を入れます。</summary>
-        protected abstract void SetGokeiAmounts(TGokei row, decimal menzei, decimal sotozei, decimal uchizei, decimal hikazei, decimal zeigaku);
+        /// <summary>伝票ごと・日ごとの行に、税の区分ごとの金額（免税・外税・内税・非課税）を入れます。</summary>
+        protected abstract void SetGokeiAmounts(TGokei row, decimal menzei, decimal sotozei, decimal uchizei, decimal hikazei);
 
-        /// <summary>伝票ごとの行に、伝票の明細の税率が一つか二つ以上かを入れます（入れる項目を持つ帳票だけ）。</summary>
-        protected virtual void SetZeiTsuchi(TGokei row, CalcTaxKan kan)
+        /// <summary>
+        /// 印刷条件の帳票の種類（品名ごと・伝票ごと・日ごと）の行を作って計算結果に入れます。計は税率を出して税率別内訳を選んだときに税率ごとに分け、
+        /// 内訳（IsGokei）を選んだときは期間合計の後に種類ごとの内訳を足します。
+        /// </summary>
+        public void Fill(BE7600CL<TLine, TGokei> target, BE7600Condition condition, List<TLine> lines)
         {
+            bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
+            switch (condition.DetailType)
+            {
+                case DetailType.Hinmei:
+                    target.BEHinmeiCollection = this.BuildHinmei(lines, byRate, condition.IsGokei);
+                    break;
+                case DetailType.Denpyo:
+                    target.BEGokeiCollection = this.BuildGokei(lines, true, byRate, condition.IsGokei);
+                    break;
+                default:
+                    target.BEGokeiCollection = this.BuildGokei(lines, false, byRate, condition.IsGokei);
+                    break;
+            }
         }
 
         /// <summary>品名ごとの帳票の行を作ります。</summary>
@@ -70,7 +86,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         foreach (var slip in day.GroupBy(l => l.HeaderId))
                         {
                             TGokei row = Total<TGokei>(slip.ToList(), BE7600Line.DataKubunType.DenpyoTotal1);
-                            SetZeiTsuchi(row, slip.Select(l => l.ZeiRitsu).Where(r => r != 0).Distinct().Count() > 1 ? CalcTaxKan.TsuchiIroiro : CalcTaxKan.Tsuchi);
+                            row.ZeiTsuchi = slip.Any(l => l.ZeiKubun == BE7600Line.ZeiType.NaiZei) ? CalcTaxKan.TsuchiIroiro : CalcTaxKan.Tsuchi;
                             rows.Add(row);
                         }
                         AddTotals<TGokei>(rows, day.ToList(), BE7600Line.DataKubunType.DayTotal1, BE7600Line.DataKubunType.DayTotalizer1, byRate);
@@ -170,7 +186,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.Key1Code = first.Key1Code;
             row.Key1Mei1 = first.Key1Mei1;
             row.Key1Mei2 = first.Key1Mei2;
-            CopyParty(first, row);
+            SetParty(lines, row);
             row.kingaku = lines.Sum(l => l.kingaku);
             row.SotoZeigaku2 = lines.Sum(l => l.SotoZeigaku2);
             List<decimal> rates = lines.Select(l => l.ZeiRitsu).Distinct().ToList();
@@ -188,17 +204,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     lines.Where(l => l.ZeiKubun == BE7600Line.ZeiType.Menzei).Sum(l => l.kingaku),
                     lines.Where(l => l.ZeiKubun == BE7600Line.ZeiType.NaiZei).Sum(l => l.kingaku),
                     lines.Where(l => l.ZeiKubun == BE7600Line.ZeiType.GaiZei).Sum(l => l.kingaku),
-                    lines.Where(l => l.ZeiKubun == BE7600Line.ZeiType.Hikazei).Sum(l => l.kingaku),
-                    row.SotoZeigaku2);
+                    lines.Where(l => l.ZeiKubun == BE7600Line.ZeiType.Hikazei).Sum(l => l.kingaku));
+                gokei.SotoZeigaku = row.SotoZeigaku2;
+                gokei.Gokei = row.kingaku + row.SotoZeigaku2;
+                gokei.DenpyoMaisu = lines.Select(l => l.HeaderId).Distinct().Count();
             }
             return row;
+        }
+
+        /// <summary>
+        /// 明細にキー１（コード・名称１・名称２）と税（<see cref="SetTax"/>）を入れて、明細の一覧に足します。
+        /// </summary>
+        public static void AddLine(List<TLine> lines, TLine line, string[] key1)
+        {
+            line.Key1Code = key1[0];
+            line.Key1Mei1 = key1[1];
+            line.Key1Mei2 = key1[2];
+            SetTax(line);
+            lines.Add(line);
         }
 
         /// <summary>
         /// 明細の金額と税額から税率（%、小数１桁）・標準か軽減か・税の区分を決めます（明細は税率を持たないので、税額の金額に対する割合です）。
         /// 記事（金額も税額もない行）は税なしです。
         /// </summary>
-        public static void SetTax(TLine line)
+        private static void SetTax(TLine line)
         {
             if (line.kingaku != 0 && line.SotoZeigaku2 != 0)
             {

@@ -48,6 +48,31 @@ namespace TORMETO.Pelrinix.BusinessEntity
             CyoseiNikei = DayTotalizer1,
             Gokei = Key1Total,
             CyoseiGokei = Key1Totalizer,
+
+            // H7600 の名前（別名・別の版の値）：売上帳の伝票の見出し・計・内訳の行（品名ごと）、伝票の行・日計・合計（伝票ごと・日ごと）
+            DenpyoHeader = Header,
+            DenpyoGoukeiRT1 = DenpyoTotal1,
+            DenpyoGoukeiRT2 = DenpyoTotalizer1,
+            HidukeGoukeiRT3 = DayTotal1,
+            HidukeGoukeiRT4 = DayTotalizer1,
+            KikanGoukeiRT5 = Key1Total,
+            KikanGoukeiRT6 = Key1Totalizer,
+            UchiwakeGyo = Uchiwake,
+            日付区切 = Header,
+            明細 = Syousai,
+            明細内訳 = Uchiwake,
+            単位小計 = DenpyoTotal1,
+            単位小計_S = DenpyoTotalizer1,
+            日計 = DayTotal1,
+            日計_S = DayTotalizer1,
+            期間小計 = Key1Total,
+            期間小計_S = Key1Totalizer,
+            Uriage = DenpyoTotal1,
+            Shiire = DenpyoTotalizer1,
+            Sum = DayTotal1,
+            SumCyoseiHasu = DayTotalizer1,
+            RuikeiSum = Key1Total,
+            RuikeiSumCyoseiHasu = Key1Totalizer,
         }
 
         /// <summary>調整額の種類</summary>
@@ -64,6 +89,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Default = Hanasu,
             Choseigaku = Kihon,
             UchizeiShire = Syouhizei,
+
+            // H7600 の名前（別名・別の版の値）：調整なし、調整あり（伝票の計）、消費税の調整の行
+            None = Hanasu,
+            調整しない = Hanasu,
+            Shokei = Kihon,
+            金額のみ調整 = Kihon,
+            調整 = Syouhizei,
         }
 
         /// <summary>内訳の種類</summary>
@@ -79,6 +111,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Zatsushire = 3,
             /// <summary>諸口（諸雑費）</summary>
             RyohinHikou = 4,
+
+            // H7600 の名前（別名・別の版の値）：売上・返品・値引・雑売上・諸口（諸掛費）
+            Uriage = Shiire,
+            Nebiki = Nebikiritsu,
+            Zatsuuriage = Zatsushire,
+            Syozapi = RyohinHikou,
         }
 
         /// <summary>税の区分</summary>
@@ -102,6 +140,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // S7600 の名前（別名・別の版の値）：税抜（外税）、税込（内税）
             Zeinuki = NaiZei,
             Zeinai = GaiZei,
+
+            // H7600 の名前（別名・別の版の値）：税なし、外税、内税、非課税、免税、対象外
+            No = None,
+            Soto = NaiZei,
+            Uchi = GaiZei,
+            外税 = NaiZei,
+            内税 = GaiZei,
+            非課税 = Hikazei,
+            免税 = Menzei,
+            対象外 = None,
         }
 
         /// <summary>行の種類</summary>
@@ -229,5 +277,20 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>内訳の種類（内訳の行）</summary>
         public UchiwakeType UchiwakeSyubetsu { get; set; }
+
+        /// <summary>外税額（伝票ごと・日ごとの行）</summary>
+        public decimal SotoZeigaku { get; set; }
+
+        /// <summary>内税額（伝票ごと・日ごとの行）</summary>
+        public decimal UchiZeigaku { get; set; }
+
+        /// <summary>合計（金額と外税額：伝票ごと・日ごとの行）</summary>
+        public decimal Gokei { get; set; }
+
+        /// <summary>伝票の枚数（伝票ごと・日ごとの行）</summary>
+        public int DenpyoMaisu { get; set; }
+
+        /// <summary>伝票の消費税の計算（外税か：伝票ごとの行）</summary>
+        public CalcTaxKan ZeiTsuchi { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using TORMETO.BaseFramework;
 
 namespace TORMETO.Pelrinix.BusinessEntity
 {
@@ -7,66 +6,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 仕入帳・購買帳（S7600）の印刷条件です。プログラムキー S760001 は仕入帳、それ以外は購買帳です。
     /// </summary>
     [Serializable]
-    public class BES7600Condition : BEPelrinixConditionBase, IOutputKikakuColorSize
+    public class BES7600Condition : BE7600Condition
     {
-        /// <summary>科目（条件の番号）</summary>
-        public FlId Kamoku { get; set; }
-
-        /// <summary>帳票の種類（品名ごと・伝票ごと・日ごと）</summary>
-        public DetailType DetailType { get; set; }
-
-        /// <summary>期間（開始）</summary>
-        public IntDate CalcDateFrom { get; set; }
-
-        /// <summary>期間（終了）</summary>
-        public IntDate CalcDateTo { get; set; }
-
         /// <summary>仕入先コードを出力するなら true</summary>
         public bool IsShiresakiCode { get; set; }
-
-        /// <summary>商品コードを出力するなら true</summary>
-        public bool IsScd { get; set; }
-
-        /// <summary>入数・箱数を出力するなら true</summary>
-        public bool IsIriHako { get; set; }
-
-        /// <summary>税率を出力するなら true</summary>
-        public bool IsZeiRitsu { get; set; }
-
-        /// <summary>計を税率ごとに分けて出力するなら true</summary>
-        public bool IsZeiRitsuBetsuUchiwake { get; set; }
-
-        /// <summary>期間合計の後に種類（仕入・返品・値引・雑仕入・諸雑費）ごとの内訳を出力するなら true</summary>
-        public bool IsGokei { get; set; }
-
-        /// <summary>商品名２を出力するなら true</summary>
-        public bool IsSyohinMei2 { get; set; }
-
-        /// <summary>規格・型番を出力するなら true</summary>
-        public bool IsKikaku { get; set; }
-
-        /// <summary>色を出力するなら true</summary>
-        public bool IsColor { get; set; }
-
-        /// <summary>サイズを出力するなら true</summary>
-        public bool IsSize { get; set; }
-
-        /// <summary>取引先名の表示桁数</summary>
-        public int TorihikisakiDisplayDigits { get; set; } = 30;
-
-        /// <summary>取引先名の欄の幅（桁）</summary>
-        public int TorihikisakiWidthDigits { get; set; } = 30;
-
-        /// <summary>商品名の表示桁数</summary>
-        public int SyohinMeiDisplayDigits { get; set; } = 30;
-
-        /// <summary>商品名の欄の幅（桁）</summary>
-        public int SyohinMeiWidthDigits { get; set; } = 30;
-
-        /// <summary>商品名２の表示桁数</summary>
-        public int SyohinMei2DisplayDigits { get; set; } = 30;
-
-        /// <summary>規格・型番の表示桁数</summary>
-        public int KikakuKatabanDisplayDigits { get; set; } = 20;
     }
 }

@@ -19,20 +19,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>非課税仕入</summary>
         public decimal HiKazeiShire { get; set; }
-
-        /// <summary>外税額</summary>
-        public decimal SotoZeigaku { get; set; }
-
-        /// <summary>内税額</summary>
-        public decimal UchiZeigaku { get; set; }
-
-        /// <summary>合計（仕入額と外税額）</summary>
-        public decimal Gokei { get; set; }
-
-        /// <summary>伝票の枚数</summary>
-        public int DenpyoMaisu { get; set; }
-
-        /// <summary>伝票の税率の内わけ</summary>
-        public CalcTaxKan ZeiTsuchi { get; set; }
     }
 }

@@ -1,14 +1,17 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 伝票の消費税の税率の内わけ（仕入帳・売上帳の伝票ごとの行）です。
+    /// 伝票の消費税の計算（仕入帳・売上帳の伝票ごとの行）：外税（税抜の金額に税を足す）か、それ以外（税なし・内税）か。
     /// </summary>
     public enum CalcTaxKan
     {
-        /// <summary>伝票の明細の税率が一つ</summary>
+        /// <summary>税なし・内税の伝票</summary>
         Tsuchi = 0,
 
-        /// <summary>伝票の明細に税率がいろいろ（二つ以上）ある</summary>
+        /// <summary>外税の伝票（税抜の金額に税を足す）</summary>
         TsuchiIroiro = 1,
+
+        // H7600 の名前（別名・別の版の値）：外税の伝票
+        Excluded = TsuchiIroiro,
     }
 }

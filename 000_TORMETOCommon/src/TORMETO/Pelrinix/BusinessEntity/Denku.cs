@@ -68,5 +68,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         GenkinG = Genshu,
         KrhkinC = Card,
         SonotaS = Other,
+        // H7600 の名前（別名・別の版の値）：売上帳の伝区（掛売（請求の締めが後の来勘）・現収・クレジット（決済））
+        KakeUri = Kakeuriage, Yotei = Kakeuriage, Denpyou = Kakeuriage, Debit = Kakeuriage,
+        Kessai = Credit,
     }
 }

@@ -17,5 +17,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Eight8Digits = Eight, Keta8 = Eight, Hachi = Eight, EightKeta = Eight, Long = Eight,
         // S6C00 の名前（別名・別の版の値）：６桁
         TY_6 = Six,
+        // H7600 の名前（別名・別の版の値）：６桁、８桁
+        _6桁 = Six,
+        _8桁 = Eight,
     }
 }

@@ -21,5 +21,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Normal = Denpyo,
         Simple = Denpyo,
         Detail = Nikkei,
+
+        // H7600 の名前（別名・別の版の値）：項目選択での呼び名（商品の項目は品名ごと、得意先コードは伝票ごと）、合計の帳票（伝票ごと）
+        Syohin = Hinmei,
+        Tokuisaki = Denpyo,
+        NonDetail = Denpyo,
     }
 }

@@ -16,5 +16,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // 売上明細表（H4A00）が見るほかの版の区分（新しい値）
         Henpin = 4,
         Jyuuzu = 5,
+        // H7600 の名前（別名・別の版の値）：粗利益を出さない（粗利の区分が固定の）行
+        Kotei = 7700,
     }
 }

@@ -172,5 +172,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Tekiyo = Service,
         Wari = Nebiki,
         Other = Joho,
+        // H7600 の名前（別名・別の版の値）：売上帳の明細の区分（品名、雑（総額手入力）、諸口（マスター割引）、値引（歩引き）、記事（金額手入力））
+        通常 = WaribikiKeiyu,
+        総額手入力 = Zatsu,
+        マスター割引 = Service,
+        歩引き = Nebiki,
+        金額手入力 = Joho,
     }
 }
