@@ -70,6 +70,17 @@ namespace TORMETO.Acc.Journal.Tests
                             string.Join(" ", CPS7600Factory.Create().CalculateOutput(callerId, condition).Target.BEGokeiCollection.Select(r => Code(r).Split('/')[0])));
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                         Assert.Contains("5,794", PdfText.Read(pdf));
+
+                        // totals by tax rate (the rate rows, then the whole) and the breakdown by kind after the period total
+                        condition.DetailType = DetailType.Hinmei;
+                        condition.IsZeiRitsu = true;
+                        condition.IsZeiRitsuBetsuUchiwake = true;
+                        condition.IsGokei = true;
+                        var rows = CPS7600Factory.Create().CalculateOutput(callerId, condition).Target.BEHinmeiCollection;
+                        Assert.Equal("S1200/96 S3000/300 S4200/396", string.Join(" ", rows.Skip(3).Take(3).Select(Code)));
+                        Assert.Equal(new[] { 5300m, 0m, 0m, 0m, 0m }, rows.Where(r => r.DataKubun == BES7600.DataKubunType.Uchiwake).Select(r => r.kingaku));
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("【内訳】", PdfText.Read(pdf));
                     }
                     finally
                     {
