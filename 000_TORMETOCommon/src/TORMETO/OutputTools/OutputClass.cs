@@ -133,6 +133,11 @@ namespace TORMETO.OutputTools
         // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
         NonOutput = Global,
         NoxPrint = Header,
+        // S7600 の名前（別名・別の版の値）：数値の明細（ボディ）
+        Number = Body,
+        // H7600 の名前（別名・別の版の値）：可変の見出し（ヘッダ）、固定の明細（ボディ）
+        Fixed = Body,
+        Variable = Header,
     }
 
 }

@@ -167,5 +167,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bumon = 13300,
         Tantousha = 13301,
         Shain = Tantousha,
+        // S7600 の名前（別名・別の版の値）：仕入帳の明細の区分（雑、諸口（諸雑費）、値引、記事）
+        Kokyaku = Zatsu,
+        Tekiyo = Service,
+        Wari = Nebiki,
+        Other = Joho,
+        // H7600 の名前（別名・別の版の値）：売上帳の明細の区分（品名、雑（総額手入力）、諸口（マスター割引）、値引（歩引き）、記事（金額手入力））
+        通常 = WaribikiKeiyu,
+        総額手入力 = Zatsu,
+        マスター割引 = Service,
+        歩引き = Nebiki,
+        金額手入力 = Joho,
     }
 }
