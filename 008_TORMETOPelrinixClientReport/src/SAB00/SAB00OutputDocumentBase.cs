@@ -186,7 +186,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 return;
             }
 
-            if (context.Item.OutputClass == OutputClass.Fixed)
+            if (context.Item.OutputClass == OutputClass.FixedItem)
             {
                 return;
             }
@@ -221,7 +221,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 return;
             }
 
-            if (context.Item.OutputClass == OutputClass.Fixed)
+            if (context.Item.OutputClass == OutputClass.FixedItem)
             {
                 List<BESAB00Condition> condList = context.Header as List<BESAB00Condition>;
                 BESAB00Condition cond = condList[0];
@@ -346,7 +346,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 return;
             }
 
-            if (context.Item.OutputClass == OutputClass.Fixed)
+            if (context.Item.OutputClass == OutputClass.FixedItem)
             {
                 List<BESAB00Condition> condList = context.Header as List<BESAB00Condition>;
                 BESAB00Condition cond = condList[0];
