@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -60,9 +61,33 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.Order = KomokuID.SyohinKey;
                     Assert.Equal("0/A1/01/10/1200 0/A1/02/4/480 3/A1//14/1680 0/B1/01/5/250 3/B1//5/250", rows());
 
-                    // on the screen: one tree node a warehouse, the first shows its two products and their total; then printed to PDF
-                    condition.Order = KomokuID.TanaKey;
+                    // the condition dialog: 商品別・倉庫順 and the date chosen there give one tree node a product on the screen
                     condition.CalcType = SokoCalcType.MySoko;
+                    bool answered = false;
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                            if (dialog != null && !answered)
+                            {
+                                answered = true;
+                                Func<string, object> field = name => dialog.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                                object sort = field("LabeledComboBoxSort"), date = field("LabeledDateCondition");
+                                sort.GetType().GetProperty("SelectedIndex").SetValue(sort, 1);
+                                date.GetType().GetProperty("IntDate").SetValue(date, new IntDate(20240415));
+                                var ok = (Button)typeof(PelrinixReportConditionDialogBase).GetField("ButtonOK", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                                dialog.BeginInvoke(new Action(ok.PerformClick));
+                            }
+                        };
+                        timer.Start();
+                        controller.ShowConditionDialog(form);
+                    }
+                    Assert.True(answered && condition.Order == KomokuID.SyohinKey && condition.CalcDateTo == 20240415);
+                    Assert.Equal(new[] { "A1", "B1" }, Trees(form).Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
+
+                    // by warehouse: one tree node a warehouse, the first shows its two products and their total; then printed to PDF
+                    condition.Order = KomokuID.TanaKey;
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.SAB00.ViewDocument)controller.ViewDocument;
                     Assert.Equal(5, view.ReportResult.Count);
