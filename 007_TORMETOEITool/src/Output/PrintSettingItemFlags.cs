@@ -33,11 +33,14 @@ namespace TORMETO.OutputTools
         FormSettings = 0x0100,
         /// <summary>印刷の形式</summary>
         PrintFormat = 0x0200,
+        // H2200 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>位置調整の行の高さ</summary>
+        RowHeight = 0x0400,
         // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
         FormalPrintType = FormSettings,
-        NotColorPrint = 0x0400,
+        NotColorPrint = 0x0800,
         // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
-        TrayChoice = 0x0800,
-        PerfectCheck = 0x1000,
+        TrayChoice = 0x1000,
+        PerfectCheck = 0x2000,
     }
 }

@@ -4,7 +4,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 自由書式（RAY）を読む条件です。
+    /// 登録された様式（BERAY）を探す条件です。
     /// </summary>
     [Serializable]
     public class BERAYCondition : BusinessEntityBase
@@ -12,20 +12,25 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>並び順</summary>
         public enum OrderByType
         {
-            /// <summary>書式番号の順</summary>
-            KeyCode = 0,
+            /// <summary>様式のコード順</summary>
+            ray_cod = 0,
+            /// <summary>区分・番号順</summary>
+            Ray_Flid = 1,
+            // H4600 の名前（別名・別の版の値）
+            /// <summary>様式のコード（番号）の順</summary>
+            KeyCode = ray_cod,
         }
 
         /// <summary>並び順</summary>
         public OrderByType OrderBy { get; set; }
 
-        /// <summary>降順なら true</summary>
+        /// <summary>逆順なら true</summary>
         public bool OrderByDirection { get; set; }
 
-        /// <summary>書式の種類</summary>
+        /// <summary>区分</summary>
         public short ray_flid { get; set; }
 
-        /// <summary>書式の種類の比べ方（Equal なら等しいものだけ）</summary>
-        public WhereQueryOperator ray_flidOperator { get; set; }
+        /// <summary>区分の比べ方（None なら全区分）</summary>
+        public WhereQueryOperator ray_flidOperator { get; set; } = WhereQueryOperator.None;
     }
 }

@@ -6,14 +6,14 @@ using TORMETO.Pelrinix.BusinessEntity;
 namespace TORMETO.Pelrinix.ClientProxy
 {
     /// <summary>
-    /// 自由書式（RAY）のクライアントプロキシです。
+    /// 送り状の様式（RAY の種類 O）のクライアントプロキシです。
     /// </summary>
     public class CPRAYO : CPPelrinixBase
     {
-        /// <summary>自由書式を読みます。</summary>
+        /// <summary>条件の送り状の様式を読みます。</summary>
         public virtual BusinessEntityResult<List<BERAY>> Find(string callerId, BERAYCondition condition)
         {
-            return this.Invoke(callerId, () => new BCPelrinixMaster().FindRay(condition));
+            return this.Invoke(callerId, () => new BCRAY().Find("O", condition));
         }
     }
 }

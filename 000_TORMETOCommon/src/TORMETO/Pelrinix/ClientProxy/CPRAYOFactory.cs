@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.ClientProxy
 {
     /// <summary>
-    /// 自由書式（RAY）のクライアントプロキシを作ります。
+    /// 送り状の様式（RAY の種類 O）のクライアントプロキシを作ります。
     /// </summary>
     public static class CPRAYOFactory
     {

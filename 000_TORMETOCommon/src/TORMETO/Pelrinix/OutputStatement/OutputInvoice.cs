@@ -13,10 +13,9 @@ namespace TORMETO.Pelrinix.OutputStatement
 {
     /// <summary>
     /// 送り状を出力します。レイアウトは運送会社の用紙（送り状の種類 1～7）に共通の帳票定義 TORMETO.Pelrinix.H4600.OutputDesign で、
-    /// 一枚が一行（RowInvoice）です。宛先ごとに部数だけ出力します。自由書式（送り状の種類 101 以上）は、書式を作るプログラムが
-    /// この製品にないため出力できません。
+    /// 一枚が一行（RowInvoice）です。宛先ごとに部数だけ出力します。登録された様式（送り状の種類 101 以上）はその様式の帳票定義で出力します。
     /// </summary>
-    public class OutputInvoice : StatementOutputBase
+    public class OutputInvoice : OutputStatementBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -38,7 +37,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="condition">送り状の印字の設定（種類・依頼主・記事・個口・送り日）</param>
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
-        public OutputInvoice(IWin32Window parent, ClientProcessInfo clientInfo, BEInvoiceCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+        public OutputInvoice(Form parent, ClientProcessInfo clientInfo, BEInvoiceCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
             : base(parent, clientInfo, header, printSettingsDialog)
         {
             m_Condition = condition;
@@ -50,13 +49,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            return this.ShowFormalPrintDialog();
-        }
-
-        /// <summary>テスト用の送り状を出力します。</summary>
-        protected override OutputStatementResult PrintTest()
-        {
-            return this.BeginPrintInvoiceTest(false);
+            return this.ShowFormalPrintDialog(() => this.BeginPrintInvoiceTest(false));
         }
 
         /// <summary>
@@ -159,15 +152,16 @@ namespace TORMETO.Pelrinix.OutputStatement
             return entity;
         }
 
-        /// <summary>送り状を PDF に出力します。自由書式は帳票定義がないので出力しません。</summary>
+        /// <summary>
+        /// 送り状を PDF に出力します。運送会社の用紙（1～7）は共通の帳票定義 TORMETO.Pelrinix.H4600.OutputDesign、登録された様式（101 以上）は
+        /// その様式の帳票定義 TORMETO.Pelrinix.RAYO.0.&lt;様式の番号&gt;.OutputDesign（BCRAY が読む送り状の様式）です。
+        /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, List<InvoiceOutputEntity> records)
         {
-            if (m_Condition.PrintType >= (short)BEInvoice.PrintType.Format1)
-            {
-                TormetoMessageBox.ShowExclamation(m_Parent, "自由書式の送り状は出力できません（書式がありません）。", this.JobName);
-                return OutputStatementResult.Error;
-            }
-            return this.Output(methodType, "Invoice_", "TORMETO.Pelrinix.H4600.OutputDesign", m_Condition.ProgramKey ?? m_ClientInfo.CallerId, records);
+            string designName = m_Condition.PrintType >= (short)BEInvoice.PrintType.Format1
+                ? "TORMETO.Pelrinix.RAYO.0." + (m_Condition.PrintType - (short)BEInvoice.PrintType.Format1) + ".OutputDesign"
+                : "TORMETO.Pelrinix.H4600.OutputDesign";
+            return this.Output(methodType, m_Condition.ProgramKey ?? m_ClientInfo.CallerId, "送り状の種類", designName, new OutputDocument(), null, records, false);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 領収書を出力します。レイアウトは用紙の種類ごとの帳票定義 TORMETO.Pelrinix.H6200.&lt;用紙&gt;.OutputDesign で、一通が一行（RowReceipt）です。
     /// 領収書番号は条件の開始番号から振り、出力したら次の番号を条件に返します。
     /// </summary>
-    public class OutputReceipt : StatementOutputBase
+    public class OutputReceipt : OutputStatementBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -47,13 +47,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            return this.ShowFormalPrintDialog();
-        }
-
-        /// <summary>テスト用の領収書を出力します。</summary>
-        protected override OutputStatementResult PrintTest()
-        {
-            return this.BeginPrintReceiptTest();
+            return this.ShowFormalPrintDialog(() => this.BeginPrintReceiptTest());
         }
 
         /// <summary>
@@ -210,12 +204,12 @@ namespace TORMETO.Pelrinix.OutputStatement
         }
 
         /// <summary>
-        /// 領収書を PDF に出力します（StatementOutput.Output。帳票定義は用紙の種類ごと）。
+        /// 領収書を、用紙の種類の帳票定義で PDF に出力します（出力先は OutputStatementBase.Output）。
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, List<ReceiptOutputEntity> records)
         {
             string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
-            return this.Output(methodType, "Receipt_", designName, m_Condition.ProgramKey, records);
+            return this.Output(methodType, m_Condition.ProgramKey, "用紙", designName, new OutputDocument(), null, records, false);
         }
     }
 }

@@ -2,7 +2,7 @@ namespace TORMETO.OutputTools
 {
     public partial class PrintCondition
     {
-        /// <summary>この印刷条件の PDF の出力の部分（用紙・余白・書体。自分自身です）</summary>
+        /// <summary>PDF の作成の条件（この印刷の条件そのもの）</summary>
         public PdfCondition PdfCondition
         {
             get { return this; }
