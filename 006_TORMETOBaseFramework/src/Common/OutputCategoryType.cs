@@ -51,5 +51,7 @@ namespace TORMETO.BaseFramework
         Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
+        // H5300 の名前（別名・別の版の値）
+        通常 = Auto, // 宛名ラベル（H5300）の２つ目の出力先：画面を出さずに出力する
     }
 }

@@ -83,5 +83,8 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
+        // H5300 の名前（別名・別の版の値）
+        [EnumFieldText("PDFファイル")]
+        PCA出力着と連携 = PdfIntegration,
     }
 }

@@ -19,5 +19,9 @@ namespace TORMETO.OutputTools
         Test = NotPrint,
         /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
         FormalTest = PrintNow,
+
+        // H5300 の名前（別名・別の版の値）：印刷（S5300 の Test）、テスト印刷（S5300 の FormalTest）
+        StartUpFormalSetting = NotPrint,
+        TestPrint = PrintNow,
     }
 }

@@ -33,5 +33,8 @@ namespace TORMETO.OutputTools
         FormSettings = 0x0100,
         /// <summary>印刷の形式</summary>
         PrintFormat = 0x0200,
+        // H5300 の名前（別名・別の版の値）：帳票プリンターの設定（S5300 の用紙の設定）、印刷範囲の確認（S5300 の印刷の形式）
+        FormalPrint = FormSettings,
+        ValidatePrintArea = PrintFormat,
     }
 }

@@ -375,8 +375,8 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
         protected override void RetrieveFormItemValues()
         {
             //入力途中のまま画面を切り替える場合のため、ここでCompleteする
-            NumberBoxColumn.Complete();
-            NumberBoxRow.Complete();
+            NumberBoxColumn.CompleteValue();
+            NumberBoxRow.CompleteValue();
 
             //メニューの項番に応じて条件を保存する
             if (this.ReportController.CurrentCondition.ProgramKey == "H530001")
@@ -1074,7 +1074,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
         private void CodeSetTokuisakiKubun_ClickReferButton2(object sender, System.ComponentModel.CancelEventArgs e)
         {
             var pelrinixRefDialog = new PelrinixRefController(ReportController.SysInfo, ReportController.ClientInfo);
-            var resultBumon = pelrinixRefDialog.ShowEms(this, CodeSetTokuisakiKubun.ReferButton, GetComboKomokuID(this.LabeledComboBoxTokuisakiKubun.SelectedIndex), CodeSetTokuisakiKubun.CodeText);
+            var resultBumon = pelrinixRefDialog.ShowEms(this, CodeSetTokuisakiKubun.ReferButton, GetComboKomokuID(this.LabeledComboBoxTokuisakiKubun.SelectedIndex).ToEmsId(), CodeSetTokuisakiKubun.CodeText);
             if (resultBumon != null && resultBumon.DialogStatus != DialogResult.Cancel && resultBumon.Target != null)
             {
                 // The code and name are overwritten only when the pick differs, so an unchanged
@@ -1452,7 +1452,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
         {
             // The lookup is scoped to the classification selected in the combo, so the same code
             // can resolve differently under another classification.
-            BEEMS result = this.ReportController.GetTokuisakiKubun(newValue, GetComboKomokuID(this.LabeledComboBoxTokuisakiKubun.SelectedIndex), IsValidate);
+            BEEMS result = this.ReportController.GetTokuisakiKubun(newValue, GetComboKomokuID(this.LabeledComboBoxTokuisakiKubun.SelectedIndex).ToEmsId(), IsValidate);
 
             if (result == null)
             {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static TORMETO.Pelrinix.BusinessEntity.BEH5300;
+using static TORMETO.Pelrinix.BusinessEntity.BEAtenaLabelBase;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.OutputTools;

@@ -12,6 +12,7 @@ using TORMETO.Pelrinix.Tools;
 using TORMETO.UITools;
 using TORMETO.Controls;
 using TORMETO.ClientTemplates.OutputClients;
+using Constants = TORMETO.Pelrinix.ClientIF.MessageConstants;
 
 namespace TORMETO.Pelrinix.Client.Report.H5300
 {

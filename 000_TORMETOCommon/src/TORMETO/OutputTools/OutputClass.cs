@@ -133,6 +133,8 @@ namespace TORMETO.OutputTools
         // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
         NonOutput = Global,
         NoxPrint = Header,
+        // H5300 の名前（別名・別の版の値）：項目の値（明細）
+        ItemValue = Body,
     }
 
 }

@@ -31,14 +31,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             int seisanTo = 0;
             if (condition.SelectedIndex == 0)
             {
-                if (condition.ShimebiCode != 0)
-                {
-                    equals.Add(new KeyValuePair<string, object>("Shimebi", condition.ShimebiCode));
-                }
-                if (!string.IsNullOrEmpty(condition.Syubumon))
-                {
-                    equals.Add(new KeyValuePair<string, object>("SyuBumon", condition.Syubumon));
-                }
+                equals.AddRange(AtenaLabelRows.ShimebiBumonEquals(condition));
                 string kubunColumn = KubunColumn(condition.SelectedShiresakiKubun);
                 // すべて 0 の区分コードは「全指定」です。
                 if (kubunColumn != null && !string.IsNullOrEmpty(condition.ShiresakiKubun) && condition.ShiresakiKubun.Trim('0').Length > 0)
@@ -60,20 +53,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             else
             {
                 onlyShiharaisaki = condition.OutputOnlyShiharai;
-                KomokuID[] items = { condition.SelectItem1, condition.SelectItem2, condition.SelectItem3, condition.SelectItem4, condition.SelectItem5 };
-                string[] froms = { condition.SelectFrom1, condition.SelectFrom2, condition.SelectFrom3, condition.SelectFrom4, condition.SelectFrom5 };
-                string[] tos = { condition.SelectTo1, condition.SelectTo2, condition.SelectTo3, condition.SelectTo4, condition.SelectTo5 };
-                for (int i = 0; i < items.Length; i++)
-                {
-                    string column = items[i] == KomokuID.Shiresaki ? "ShiresakiCode"
-                        : items[i] == KomokuID.Bumon ? "SyuBumon"
-                        : items[i] == KomokuID.Tanto ? "SyuTantosya"
-                        : KubunColumn(items[i]);
-                    if (column != null)
-                    {
-                        ranges.Add(new[] { column, froms[i], tos[i] });
-                    }
-                }
+                ranges.AddRange(AtenaLabelRows.SelectRanges(condition, item => item == KomokuID.Shiresaki ? "ShiresakiCode"
+                    : item == KomokuID.Bumon ? "SyuBumon"
+                    : item == KomokuID.Tanto ? "SyuTantosya"
+                    : KubunColumn(item)));
                 codes.AddRange(new[] { condition.ShiresakiKobetsu1, condition.ShiresakiKobetsu2, condition.ShiresakiKobetsu3,
                     condition.ShiresakiKobetsu4, condition.ShiresakiKobetsu5, condition.ShiresakiKobetsu6, condition.ShiresakiKobetsu7,
                     condition.ShiresakiKobetsu8, condition.ShiresakiKobetsu9, condition.ShiresakiKobetsu10, condition.ShiresakiKobetsu11,
@@ -85,21 +68,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 while (reader.Read())
                 {
-                    rows.Add(new BES5300()
+                    rows.Add(AtenaLabelRows.ReadAddress(reader, new BES5300()
                     {
-                        IsOutput = true,
                         ShiresakiCode = TableGateway.FromDBString(reader, 0),
                         ShiresakiMei1 = TableGateway.FromDBString(reader, 1),
                         ShiresakiMei2 = TableGateway.FromDBString(reader, 2),
-                        Jyusyo1 = TableGateway.FromDBString(reader, 3),
-                        Jyusyo2 = TableGateway.FromDBString(reader, 4),
-                        YubinBango = TableGateway.FromDBString(reader, 5),
-                        TelNo = TableGateway.FromDBString(reader, 6),
-                        FaxNo = TableGateway.FromDBString(reader, 7),
-                        SenpoTantosyaMei = TableGateway.FromDBString(reader, 8),
-                        Keisyo = TableGateway.FromDBString(reader, 9),
-                        Keisyo2 = TableGateway.FromDBString(reader, 10),
-                    });
+                    }));
                 }
             }
             return new BusinessEntityResult<List<BES5300>>() { Target = rows };

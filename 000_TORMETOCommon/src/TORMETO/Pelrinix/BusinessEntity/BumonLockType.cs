@@ -22,5 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>参照できない（Kinshi の別名）</summary>
         NocanReference = Kinshi,
+
+        // H5300 の名前（別名・別の版の値）：参照権限のない部門
+        参照権限なし = Kinshi,
+        Permission = Kinshi,
     }
 }

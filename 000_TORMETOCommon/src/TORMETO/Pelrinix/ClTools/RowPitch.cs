@@ -21,5 +21,8 @@ namespace TORMETO.Pelrinix.ClTools
         Normal = row8,
         /// <summary>６行／インチ（大きい行）</summary>
         Large = row6,
+        // H5300 の名前（別名・別の版の値）
+        _51 = row6,
+        通常 = Normal,
     }
 }

@@ -5,7 +5,7 @@ namespace TORMETO.Pelrinix.ClientIF
     /// <summary>
     /// 帳票の画面が状態欄に出す文言です（照会の終わり、中断）。
     /// </summary>
-    public static class MessageConstants
+    public static partial class MessageConstants
     {
         /// <summary>照会（表示）が終わったとき</summary>
         public const string ViewComplete = Messages.InquiryCompleted;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using System.Text;
 using TORMETO.BaseFramework.DB;
 
@@ -30,62 +29,8 @@ namespace TORMETO.Pelrinix.DataAccess
             bool onlyShiharaisaki, int seisanFrom, int seisanTo)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
-            StringBuilder query = new StringBuilder();
-            query.Append("SELECT " + string.Join(", ", LabelColumns.Select(c => "m." + c)));
-            query.Append(" FROM " + base.TableForArea + " m WHERE 1 = 1");
-            int n = 0;
-            foreach (KeyValuePair<string, object> eq in equals)
-            {
-                string name = "@E" + n++;
-                query.Append(" AND m." + eq.Key + " = " + name);
-                prms.Add(DatabaseFactory.CreateParameter(name, eq.Value is short ? DbType.Int16 : DbType.String, eq.Value));
-            }
-            foreach (string[] range in ranges)
-            {
-                if (!string.IsNullOrEmpty(range[1]))
-                {
-                    string name = "@R" + n++;
-                    query.Append(" AND m." + range[0] + " >= " + name);
-                    prms.Add(DatabaseFactory.CreateParameter(name, DbType.String, range[1]));
-                }
-                if (!string.IsNullOrEmpty(range[2]))
-                {
-                    string name = "@R" + n++;
-                    query.Append(" AND m." + range[0] + " <= " + name);
-                    prms.Add(DatabaseFactory.CreateParameter(name, DbType.String, range[2]));
-                }
-            }
-            if (codes.Count > 0)
-            {
-                List<string> names = new List<string>();
-                foreach (string code in codes)
-                {
-                    string name = "@C" + n++;
-                    names.Add(name);
-                    prms.Add(DatabaseFactory.CreateParameter(name, DbType.String, code));
-                }
-                query.Append(" AND m.ShiresakiCode IN (" + string.Join(", ", names) + ")");
-            }
-            if (onlyShiharaisaki)
-            {
-                query.Append(" AND (m.ShiharaisakiCode IS NULL OR m.ShiharaisakiCode = '' OR m.ShiharaisakiCode = m.ShiresakiCode)");
-            }
-            if (seisanFrom != 0 || seisanTo != 0)
-            {
-                query.Append(" AND EXISTS (SELECT 1 FROM PelrinixShiharaiSeisan s WHERE s.ShiresakiCode = m.ShiresakiCode");
-                if (seisanFrom != 0)
-                {
-                    query.Append(" AND s.SeisanKikanTo >= @SeisanFrom");
-                    prms.Add(DatabaseFactory.CreateParameter("@SeisanFrom", DbType.Int32, seisanFrom));
-                }
-                if (seisanTo != 0)
-                {
-                    query.Append(" AND s.SeisanKikanTo <= @SeisanTo");
-                    prms.Add(DatabaseFactory.CreateParameter("@SeisanTo", DbType.Int32, seisanTo));
-                }
-                query.Append(")");
-            }
-            query.Append(" ORDER BY m.ShiresakiCode");
+            StringBuilder query = AtenaLabelQuery.Build(base.TableForArea, LabelColumns, "ShiresakiCode", equals, ranges, codes,
+                onlyShiharaisaki ? "ShiharaisakiCode" : null, "PelrinixShiharaiSeisan", "SeisanKikanTo", seisanFrom, seisanTo, prms);
             return base.ExecuteReader(query, prms);
         }
     }
