@@ -73,3 +73,102 @@ namespace TORMETO.Acc.Journal.Tests
         }
     }
 }
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, S6700 (振込一覧表・振込依頼書) on the bank's pre-printed paper: launched from the launcher's menu into a data area made by
+    /// Part008hTests.InDataArea, the transfer request form of the transfer date (総合振込依頼書) is written to PDF as the print does it,
+    /// on continuous paper (one sheet) and on single sheets (the sheet and its two copies).
+    /// </summary>
+    public class Part008S6700RequestFormTests
+    {
+        [Fact]
+        public void S6700PrintsTheTransferRequestFormOnTheBanksPaper()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ'), (2, '0005', '五番銀行', 'ｺﾞﾊﾞﾝ');" +
+                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ'), (2, 2, '200', '駅前', 'ｴｷﾏｴ');" +
+                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator, FeeGroupMode," +
+                " FeeRange1, FeeRange2, FeeRange3, FeeRange4, FeeRange5, FeeRange6, FeeCable1, FeeCable2, FeeCable3, FeeCable4, FeeCable5, FeeCable6, FeeCable7, FeeCable8, FeeCable9," +
+                " FeeMail1, FeeMail2, FeeMail3, FeeMail4, FeeMail5, FeeMail6, FeeMail7, FeeMail8, FeeMail9)" +
+                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0, 0, 0, 0, 0, 0, 30000, 0, 0, 0, 0, 0, 0, 0, 440, 660, 0, 0, 0, 0, 0, 0, 0, 330, 550, 0);" +
+                "UPDATE PelrinixSysInfo SET CompanyNameKana = 'ﾃｽﾄｼｮｳｼﾞ';" +
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // S01 bears the fee (400 deducted), the company bears S02's (330 by mail)
+                "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, NULL, 0)," +
+                " ('S02', '001', '0005', '五番銀行', 'ｺﾞﾊﾞﾝ', '200', '駅前', 'ｴｷﾏｴ', 2, '2222222', 'ﾆﾊﾞﾝｺｳｷﾞｮｳ', 8, NULL, 1);" +
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL)," +
+                " (1, 2, 20240425, 'S01', 7, 0, 400, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL), (2, 1, 20240425, 'S02', 5, 0, 5000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId);
+                    var controller = form.ReportController;
+                    controller.CurrentCondition.Furikomibi = new TORMETO.BaseFramework.IntDate(20240425);
+                    controller.CurrentCondition.OutputCategoryType = TORMETO.BaseFramework.OutputCategoryType.Others;
+                    controller.CurrentCondition.OutputYoshiki = BES6700.OutputYoshikiType.FurikomiIraisyo;
+
+                    controller.CurrentCondition.Yoshi = BES6700.YoshiType.Except;
+                    // one sheet: the company's bank and branch, the client, a line a transfer (bank, account, payee, amount, fee) and the sheet's total
+                    string text = PrintToPdf(controller, form);
+                    Assert.Equal(1, Count(text, "ﾃｽﾄｼｮｳｼﾞ"));
+                    Assert.Contains("一番銀行\n本店\n", text);
+                    Assert.Contains("五番銀行\n駅前\n○\n7654321\n一番物産\n10,000\n400\n", text);
+                    Assert.Contains("2222222\n二番工業\n5,000\n330\n", text);
+                    Assert.Contains("2\n15,000\n730\n", text);
+
+                    // single sheets: the request form and its two copies
+                    controller.CurrentCondition.Yoshi = BES6700.YoshiType.Tanpyo;
+                    Assert.Equal(3, Count(PrintToPdf(controller, form), "ﾃｽﾄｼｮｳｼﾞ"));
+                    form.Close();
+                });
+        }
+
+        /// <summary>
+        /// 条件画面の OK（専用紙の出力条件にする）のあと、出力条件の画面で PDF ファイルを選んで OK を押し、書いた PDF の文字を返します。
+        /// </summary>
+        private static string PrintToPdf(TORMETO.Pelrinix.Client.Report.S6700.ReportController controller, Form owner)
+        {
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "S6700" + System.Guid.NewGuid().ToString("N") + ".pdf");
+            controller.SetOutputConditionProp();
+            controller.OutputCondition.GetOutputMethodCondition(TORMETO.BaseFramework.OutputMethodType.PdfFile).FilePath = pdf;
+            var shown = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is TORMETO.UITools.WaitDialog)).ToList().ForEach(f =>
+            {
+                var dialog = f as TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog;
+                if (dialog != null)
+                {
+                    dialog.SelectedOutputMethodType = TORMETO.BaseFramework.OutputMethodType.PdfFile;
+                    ((Button)dialog.Controls.Find("ButtonOK", true)[0]).PerformClick();
+                    return;
+                }
+                shown.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                f.Close();
+            });
+            timer.Start();
+            try
+            {
+                controller.ShowOutputConditionDialog(owner, TORMETO.BaseFramework.OutputMethodType.PdfFile);
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            Assert.True(shown.Count == 0, string.Join(" / ", shown));
+            try
+            {
+                return PdfText.Read(pdf);
+            }
+            finally
+            {
+                System.IO.File.Delete(pdf);
+            }
+        }
+
+        private static int Count(string text, string part)
+        {
+            return (text.Length - text.Replace(part, string.Empty).Length) / part.Length;
+        }
+    }
+}

@@ -41,9 +41,8 @@ namespace TORMETO.BaseFramework
         Report = Print,
         /// <summary>帳票のほか（振込依頼書など）を印刷する</summary>
         Others = Print,
-        /// <summary>金額照会書（振込金額の照会書）を印刷する</summary>
-        [EnumFieldText("金額照会書")]
-        KingakuSyoukaisyo = 13100,
+        /// <summary>振込依頼書など（Others）を印刷する（S6700 の出力ドキュメントの呼び名）</summary>
+        KingakuSyoukaisyo = Others,
         // H6200 の名前（別名・別の版の値）：領収書発行の出力先（画面で選んでから印刷する・そのまま印刷する）
         /// <summary>画面に出して選んでから印刷する（出力先の１つ目の項目）</summary>
         Output = OutputEnable,

@@ -123,8 +123,8 @@ namespace TORMETO.OutputTools
         Page = Header,
         // S2400 の名前（別名・別の版の値）：明細の入力枠の項目
         Textbox = Body,
-        // S6700 の名前（別名・別の版の値）：汎用項目（ページ共通）、ページ番号などの単独の項目（見出し）、金額照会書の行の項目（明細）
-        Custom = Global,
+        // S6700 の名前（別名・別の版の値）：汎用項目（見出しの項目：依頼人・取扱金融機関・日付・送り番号、タイトル）、ページ番号などの単独の項目（見出し）、依頼書・一覧の行の項目（明細）
+        Custom = Header,
         SpotItem = Header,
         KingakuSyoukaisyoRow = Body,
         // SA400 の名前（別名・別の版の値）：明細のデータ項目、固定の見出し項目

@@ -25,7 +25,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 振込日が支払日の支払のうち振込のある支払先を、支払先ごとの振込にして、会社口座ごとに返します。
         /// 画面用（isOutput が false）は会社口座の見出し（Kozaheader）、振込の２段（Shitei・Furikomiten）、会社口座の計（Kei）、最後に総合計（Rokkei）の順、
-        /// 印刷用は会社口座の見出し（FurikomiList）、振込１行（FurikomiMeisai）、振込依頼書なら 15 件ごとの計（Gokeikensu）、会社口座の計（MeisaiGoukei）、最後に総合計（Syukei）です。
+        /// 印刷用は会社口座の見出し（FurikomiList）、振込１行（FurikomiMeisai）、振込依頼書なら 15 件ごとの計（Gokeikensu）、会社口座の計（MeisaiGoukei）、最後に総合計（Syukei。振込依頼書にはありません）です。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6700>> CalculateOutput(BES6700Condition condition, bool isOutput)
@@ -79,7 +79,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 rows.Add(kozaTotal);
                 Add(total, kozaTotal);
             }
-            if (rows.Count > 0)
+            // 振込依頼書は会社口座ごとの依頼書で終わります（会社口座の計が最後の行。総合計の用紙はありません）。
+            if (rows.Count > 0 && !iraisyo)
             {
                 rows.Add(total);
             }

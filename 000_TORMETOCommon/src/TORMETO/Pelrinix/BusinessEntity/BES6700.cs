@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 振込一覧表・振込依頼書の１行（会社口座の見出し、振込（支払先ごと）、会社口座の計、総合計）です。
     /// </summary>
     [Serializable]
-    public class BES6700 : BusinessEntityBase, IPayeeBankAccount
+    public partial class BES6700 : BusinessEntityBase, IPayeeBankAccount
     {
         /// <summary>行の種類（同じ段の行は、画面・印刷・別の版の名前を別名にしています）</summary>
         public enum DataKubunType
@@ -55,12 +55,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             [EnumFieldText("振込一覧表")]
             FurikomiIchiran = 0,
             Ichiranhyou = FurikomiIchiran,
-            Syousai = FurikomiIchiran,
 
             /// <summary>総合振込依頼書（会社口座別）</summary>
             [EnumFieldText("総合振込依頼書")]
             FurikomiIraisyo = 1,
             KouzaBetsuShiharaiIrai = FurikomiIraisyo,
+            /// <summary>総合振込依頼書（S6700 の出力ドキュメントの呼び名：専用紙の依頼書の項目を出す様式）</summary>
+            Syousai = FurikomiIraisyo,
         }
 
         /// <summary>振込データの形式</summary>
