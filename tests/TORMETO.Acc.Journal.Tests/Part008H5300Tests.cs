@@ -9,7 +9,7 @@ namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
     /// Part 008, H5300 (宛名ラベル（得意先）): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
-    /// it lists the customers at once; the closing day chosen as its dialog does (with its latest billing period) narrows the list,
+    /// it lists the customers at once; the closing day typed into its condition dialog (with its latest billing period) narrows the list,
     /// "only customers invoiced in the period" narrows it further, and the labels print to PDF with the customer's name and honorific.
     /// </summary>
     [Collection("Part008a report log-on")]
@@ -46,11 +46,45 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("T01/T02/T03", string.Join("/", form.ViewDocument.H5300Result.Select(r => r.TokuisakiCode)));
                     Assert.True(form.ViewDocument.H5300Result.All(r => r.IsOutput));
 
-                    // the closing day as the dialog checks it: known, and its latest billing period is taken
+                    // an unknown closing day is refused
                     Assert.False(controller.GetSmb(15, false));
-                    Assert.True(controller.GetSmb(20, false));
+                    // the closing day typed into the condition dialog and OK: its latest billing period is taken and the list narrows
+                    bool entered = false;
+                    timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList().ForEach(f =>
+                    {
+                        if (f is TORMETO.Pelrinix.Client.Report.H5300.ConditionDialog)
+                        {
+                            if (entered)
+                            {
+                                // OK was refused (the message is in shown): give up the dialog
+                                if (shown.Count > 0)
+                                {
+                                    f.Close();
+                                }
+                                return;
+                            }
+                            entered = true;
+                            // typed and left (the code is checked as the field is left), then OK; posted so that the timer goes on
+                            // closing the message boxes they may show
+                            var shimebi = (TORMETO.Controls.TormetoCodeSet)f.Controls.Find("CodeSetShimebi", true)[0];
+                            f.BeginInvoke((Action)(() =>
+                            {
+                                shimebi.CodeText = "20";
+                                shimebi.ValidateCode(TORMETO.Controls.ValidatingTrigger.Leave);
+                                f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                            }));
+                            return;
+                        }
+                        shown.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                        f.Close();
+                    });
+                    timer.Start();
+                    controller.ShowConditionDialog(form);
+                    timer.Stop();
+                    Assert.True(shown.Count == 0, string.Join(" / ", shown));
+                    Assert.Equal(20, controller.CurrentCondition.ShimebiCode);
                     Assert.Equal(new[] { 20240321, 20240420 }, new[] { (int)controller.CurrentCondition.SeikyuKikanFrom, (int)controller.CurrentCondition.SeikyuKikanTo });
-                    controller.DisplayView();
                     Assert.Equal("T01/T03", string.Join("/", form.ViewDocument.H5300Result.Select(r => r.TokuisakiCode)));
                     // only those invoiced in the period: T03's invoice is of the period before
                     controller.CurrentCondition.IsPrintedSeikyu = true;

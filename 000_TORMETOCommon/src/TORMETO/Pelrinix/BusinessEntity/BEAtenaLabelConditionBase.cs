@@ -84,6 +84,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public string SelectTo5 { get; set; }
 
         /// <summary>
+        /// 宛名ラベルはいつも２つの発行条件（締日などで選ぶもの、検索項目と個別指定で選ぶもの）を持ちます。条件画面は両方を同時に扱います。
+        /// </summary>
+        public override int ConditionSetCount
+        {
+            get { return 2; }
+        }
+
+        /// <summary>
         /// 検索項目１～５を（項目、開始、終了）の組で返します。
         /// </summary>
         public IEnumerable<Tuple<KomokuID, string, string>> GetSelectItems()

@@ -304,7 +304,8 @@ namespace TORMETO.Pelrinix.Common
                 }
                 conditions.Add(condition ?? new T());
             }
-            if (conditions.Count == 0)
+            // 帳票がいつも持つ組の数（少なくとも１つ）になるまで、新しい条件で補います。
+            for (int count = new T().ConditionSetCount; conditions.Count == 0 || conditions.Count < count; )
             {
                 conditions.Add(new T());
             }
