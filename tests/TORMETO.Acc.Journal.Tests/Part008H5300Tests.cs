@@ -10,7 +10,8 @@ namespace TORMETO.Acc.Journal.Tests
     /// <summary>
     /// Part 008, H5300 (宛名ラベル（得意先）): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
     /// it lists the customers at once; the closing day typed into its condition dialog (with its latest billing period) narrows the list,
-    /// "only customers invoiced in the period" narrows it further, and the labels print to PDF with the customer's name and honorific.
+    /// "only customers invoiced in the period" narrows it further, the labels print to PDF with the customer's name and honorific, and the
+    /// second issue condition picks the customers named one by one.
     /// </summary>
     [Collection("Part008a report log-on")]
     public class Part008H5300Tests
@@ -102,6 +103,14 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Contains("一番商店", text);
                     Assert.Contains("  山田 様", text);
                     Assert.Contains("〒100-0001", text);
+
+                    // the second issue condition (by billing customer): the customers named one by one
+                    controller.TitleNo = 1;
+                    controller.CurrentCondition.SelectedIndex = 1;
+                    controller.CurrentCondition.TokuisakiKobetsu1 = "T03";
+                    controller.CurrentCondition.TokuisakiKobetsu2 = "T02";
+                    controller.DisplayView();
+                    Assert.Equal("T02/T03", string.Join("/", form.ViewDocument.H5300Result.Select(r => r.TokuisakiCode)));
                     form.Close();
                 });
         }
