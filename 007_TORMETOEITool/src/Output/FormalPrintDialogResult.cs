@@ -12,7 +12,8 @@ namespace TORMETO.OutputTools
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
         // S6700 の名前（別名・別の版の値）
-        Print = PrintNow,
+        /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名。「印刷」を押した）</summary>
+        Print = NotPrint,
 
         // S5300 の名前（別名・別の版の値）
         /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名）</summary>
