@@ -25,5 +25,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H2200 の名前（別名・別の版の値）
         /// <summary>参照権限のない部門が設定されている</summary>
         Trampled = Kinshi,
+        // H5300 の名前（別名・別の版の値）：参照権限のない部門
+        参照権限なし = Kinshi,
+        Permission = Kinshi,
     }
 }
