@@ -79,8 +79,8 @@ namespace TORMETO.Acc.Journal.Tests
         public void H4500ListsTheShippedSlipsAndPrintsTheirLabelsToPdf()
         {
             Part008hTests.InDataArea(
-                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1, Jyusyo2, YubinBango, TelNo) VALUES" +
-                " ('T01', '一番商店', '本店', '東京都千代田区1-1', '一番ビル', '1000001', '03-1111-1111'), ('T02', '二番商事', NULL, '大阪市北区2-2', NULL, '5300001', NULL);" +
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, TokuisakiMei2, Jyusyo1, Jyusyo2, YubinBango, TelNo, Keisyo) VALUES" +
+                " ('T01', '一番商店', '本店', '東京都千代田区1-1', '一番ビル', '1000001', '03-1111-1111', '御中'), ('T02', '二番商事', NULL, '大阪市北区2-2', NULL, '5300001', NULL, NULL);" +
                 "INSERT INTO PelrinixChokusosaki (ChokusosakiCode, ChokusosakiMei, Jyusyo1, YubinBango, Keisyo) VALUES ('Y01', '三番倉庫', '名古屋市中区3-3', '4600001', '御中');" +
                 // slip 101 to T01, 102 to T02 sent on to Y01, 103 to T01 in May
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode, ChokusosakiCode) VALUES" +
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.IsSendChokusosaki = true;
                     controller.DisplayView();
                     rows = ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result;
-                    Assert.Equal("101/一番商店/様 102/三番倉庫/御中", string.Join(" ", rows.Select(r => r.DenpyoNo + "/" + r.TokuisakiMei1 + "/" + r.Keisyo)));
+                    Assert.Equal("101/一番商店/御中 102/三番倉庫/御中", string.Join(" ", rows.Select(r => r.DenpyoNo + "/" + r.TokuisakiMei1 + "/" + r.Keisyo)));
 
                     // printed to a PDF file through the output condition dialog (PDF, OK): the labels carry the addresses
                     string pdf = Path.Combine(Path.GetTempPath(), "H4500" + Guid.NewGuid().ToString("N") + ".pdf");

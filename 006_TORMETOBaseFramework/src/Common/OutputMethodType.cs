@@ -86,5 +86,8 @@ namespace TORMETO.BaseFramework
         // H2200 の名前（別名・別の版の値）
         /// <summary>印刷（伝票の印刷）</summary>
         PrintPreview = Printer,
+        // H5300 の名前（別名・別の版の値）
+        [EnumFieldText("PDFファイル")]
+        PCA出力着と連携 = PdfIntegration,
     }
 }

@@ -12,7 +12,8 @@ namespace TORMETO.OutputTools
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
         // S6700 の名前（別名・別の版の値）
-        Print = PrintNow,
+        /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名。「印刷」を押した）</summary>
+        Print = NotPrint,
 
         // S5300 の名前（別名・別の版の値）
         /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名）</summary>
@@ -20,8 +21,10 @@ namespace TORMETO.OutputTools
         /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
         FormalTest = PrintNow,
 
-        // H4500 の名前（別名・別の版の値）
+        // H5300 の名前（別名・別の版の値）：印刷（S5300 の Test）、テスト印刷（S5300 の FormalTest）
+        StartUpFormalSetting = NotPrint,
         TestPrint = PrintNow,
+        // H4500 の名前（別名・別の版の値）
         SampleOutput = NotPrint,
     }
 }

@@ -36,6 +36,9 @@ namespace TORMETO.OutputTools
         // H2200 の名前（別名・別の版の値）：フラグのため、値は次のビット
         /// <summary>位置調整の行の高さ</summary>
         RowHeight = 0x0400,
+        // H5300 の名前（別名・別の版の値）：帳票プリンターの設定（S5300 の用紙の設定）、印刷範囲の確認（S5300 の印刷の形式）
+        FormalPrint = FormSettings,
+        ValidatePrintArea = PrintFormat,
         // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
         FormalPrintType = FormSettings,
         NotColorPrint = 0x0800,

@@ -12,8 +12,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// <summary>
     /// 出荷ラベルに出す宛先を選ぶビジネスコンポーネントです。発行条件（SelectedIndex）が 0 なら出荷済の売上伝票、1 なら未出荷の受注伝票、
     /// 2 なら特定の得意先、3 なら特定の直送先を読みます。
-    /// 売上・受注の伝票には入力日・入力者の列がないので、入力期間・入力担当者では絞りません。得意先マスターには主担当部門・主担当者の列が
-    /// ないので、その検索項目では絞りません。敬称の入っていない宛先は「様」にします。
+    /// 売上・受注の伝票には入力日・入力者の列がないので、入力期間・入力担当者では絞りません。敬称の入っていない宛先は「様」にします。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCH4500 : ContextBoundObject
@@ -66,7 +65,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         while (reader.Read())
                         {
                             BEH4500 row = new BEH4500() { TokuisakiCode = TableGateway.FromDBString(reader, 0) };
-                            ReadTokuisaki(reader, 1, row);
+                            ReadAtesaki(reader, 1, row);
                             rows.Add(row);
                         }
                     }
@@ -80,7 +79,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         while (reader.Read())
                         {
                             BEH4500 row = new BEH4500() { ChokusosakiCode = TableGateway.FromDBString(reader, 0) };
-                            ReadChokusosaki(reader, 1, row);
+                            ReadAtesaki(reader, 1, row);
                             rows.Add(row);
                         }
                     }
@@ -107,17 +106,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
             };
             if (isSendChokusosaki && !string.IsNullOrEmpty(row.ChokusosakiCode))
             {
-                ReadChokusosaki(reader, T + 7, row);
+                ReadAtesaki(reader, T + PelrinixSyukaLabelGateway.AtesakiColumnCount, row);
             }
             else
             {
-                ReadTokuisaki(reader, T, row);
+                ReadAtesaki(reader, T, row);
             }
             return row;
         }
 
-        /// <summary>得意先の宛名の列（名称１、名称２、住所１、住所２、郵便番号、電話、FAX）を start から読みます。</summary>
-        private static void ReadTokuisaki(IDataReader reader, int start, BEH4500 row)
+        /// <summary>
+        /// 宛名の列（名称１、名称２、住所１、住所２、郵便番号、電話、FAX、先方担当者、敬称、先方担当者の敬称）を start から読みます。
+        /// 敬称の入っていない宛先は「様」です。
+        /// </summary>
+        private static void ReadAtesaki(IDataReader reader, int start, BEH4500 row)
         {
             row.TokuisakiMei1 = TableGateway.FromDBString(reader, start);
             row.TokuisakiMei2 = TableGateway.FromDBString(reader, start + 1);
@@ -126,17 +128,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.YubinBango = TableGateway.FromDBString(reader, start + 4);
             row.TelNo = TableGateway.FromDBString(reader, start + 5);
             row.FaxNo = TableGateway.FromDBString(reader, start + 6);
-            row.Keisyo = DefaultKeisyo;
-            row.Keisyo2 = DefaultKeisyo;
-        }
-
-        /// <summary>直送先の宛名の列（得意先と同じ７列に続いて先方担当者、敬称）を start から読みます。</summary>
-        private static void ReadChokusosaki(IDataReader reader, int start, BEH4500 row)
-        {
-            ReadTokuisaki(reader, start, row);
             row.SenpoTantosyaMei = TableGateway.FromDBString(reader, start + 7);
             string keisyo = TableGateway.FromDBString(reader, start + 8);
+            string keisyo2 = TableGateway.FromDBString(reader, start + 9);
             row.Keisyo = string.IsNullOrEmpty(keisyo) ? DefaultKeisyo : keisyo;
+            row.Keisyo2 = string.IsNullOrEmpty(keisyo2) ? DefaultKeisyo : keisyo2;
         }
 
         /// <summary>宛先のコード（直送先を宛先にする指定で直送先のある伝票なら直送先コード、ほかは得意先コード）</summary>
@@ -166,7 +162,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>検索項目１～５の範囲（得意先コードと得意先区分１～５。ほかの項目は得意先マスターに列がありません）</summary>
+        /// <summary>検索項目１～５の範囲（得意先コード、主担当部門、主担当者、得意先区分１～５）</summary>
         private static List<string[]> TokuisakiRanges(BEH4500Condition condition)
         {
             KomokuID[] items = { condition.SelectItem1, condition.SelectItem2, condition.SelectItem3, condition.SelectItem4, condition.SelectItem5 };
@@ -176,6 +172,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             for (int i = 0; i < items.Length; i++)
             {
                 string column = items[i] == KomokuID.Tokuisaki ? "TokuisakiCode"
+                    : items[i] == KomokuID.Bumon ? "SyuBumon"
+                    : items[i] == KomokuID.Tantosya ? "SyuTantosya"
                     : items[i] == KomokuID.TK_Kubun1 ? "TokuisakiKubun1"
                     : items[i] == KomokuID.TK_Kubun2 ? "TokuisakiKubun2"
                     : items[i] == KomokuID.TK_Kubun3 ? "TokuisakiKubun3"

@@ -20,11 +20,14 @@ namespace TORMETO.Pelrinix.DataAccess
         /// <summary>伝票の読み出しの列（この順）：日付、伝票No、得意先コード、直送先コード、摘要、税抜金額、消費税額、続いて宛名の列</summary>
         public const int SlipColumnCount = 7;
 
-        /// <summary>得意先の宛名の列（伝票の列の次、この順）</summary>
-        private const string TokuisakiColumns = "t.TokuisakiMei1, t.TokuisakiMei2, t.Jyusyo1, t.Jyusyo2, t.YubinBango, t.TelNo, t.FAXNo";
+        /// <summary>宛名の列の数（名称１、名称２、住所１、住所２、郵便番号、電話、FAX、先方担当者、敬称、先方担当者の敬称）</summary>
+        public const int AtesakiColumnCount = 10;
 
-        /// <summary>直送先の宛名の列（得意先の宛名の次、この順）</summary>
-        private const string ChokusosakiColumns = "c.ChokusosakiMei, c.ChokusosakiMei2, c.Jyusyo1, c.Jyusyo2, c.YubinBango, c.TelNo, c.FaxNo, c.SenpoTantosyaMei, c.Keisyo";
+        /// <summary>得意先の宛名の列（伝票の列の次、この順）</summary>
+        private const string TokuisakiColumns = "t.TokuisakiMei1, t.TokuisakiMei2, t.Jyusyo1, t.Jyusyo2, t.YubinBango, t.TelNo, t.FAXNo, t.SenpoTantosyaMei, t.Keisyo, t.Keisyo2";
+
+        /// <summary>直送先の宛名の列（得意先の宛名の次、この順。直送先には先方担当者の敬称の列がありません）</summary>
+        private const string ChokusosakiColumns = "c.ChokusosakiMei, c.ChokusosakiMei2, c.Jyusyo1, c.Jyusyo2, c.YubinBango, c.TelNo, c.FaxNo, c.SenpoTantosyaMei, c.Keisyo, NULL";
 
         protected override string Table { get { return "PelrinixDoji"; } }
 
@@ -57,7 +60,7 @@ namespace TORMETO.Pelrinix.DataAccess
             AddRange(query, prms, "d.UriageBumonCode", bumonFrom, bumonTo);
             AddChokuso(query, "d.ChokusosakiCode", chokuso);
             query.Append(" GROUP BY d.DojiId, d.Uriagebi, d.UriageNo, d.TokuisakiCode, d.ChokusosakiCode, d.UriageTekiyoMei, "
-                + TokuisakiColumns + ", " + ChokusosakiColumns);
+                + TokuisakiColumns + ", " + ChokusosakiColumns.Replace(", NULL", string.Empty));
             query.Append(" ORDER BY d.UriageNo, d.DojiId");
             return base.ExecuteReader(query, prms);
         }
@@ -81,7 +84,7 @@ namespace TORMETO.Pelrinix.DataAccess
             AddRange(query, prms, "j.BumonCode", bumonFrom, bumonTo);
             AddChokuso(query, "j.ChokusosakiCode", chokuso);
             query.Append(" GROUP BY j.DenpyoId, j.Juchubi, j.DenpyoNo, j.TokuisakiCode, j.ChokusosakiCode, "
-                + TokuisakiColumns + ", " + ChokusosakiColumns);
+                + TokuisakiColumns + ", " + ChokusosakiColumns.Replace(", NULL", string.Empty));
             query.Append(" HAVING SUM(j.Suryo - j.SyukaSuryo) > 0");
             query.Append(" ORDER BY j.DenpyoNo, j.DenpyoId");
             return base.ExecuteReader(query, prms);
