@@ -46,44 +46,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return new BusinessEntityResult<List<BEInvoice>>() { Target = rows };
         }
 
-        /// <summary>送り状発行の条件を、同じ選び方の出荷ラベルの条件にします。</summary>
+        /// <summary>
+        /// 送り状発行の条件を、同じ選び方の出荷ラベルの条件にします。共通の欄（BEAtesakiConditionBase と印刷条件の基本の欄）はそのまま写し、
+        /// 名前の違う欄を移します。
+        /// </summary>
         private static BEH4500Condition ToLabelCondition(BEH4600Condition condition)
         {
-            return new BEH4500Condition()
-            {
-                SelectedIndex = condition.SelectedIndex,
-                UriagebiFrom = condition.UriagebiFrom,
-                UriagebiTo = condition.UriagebiTo,
-                UriageNoFrom = condition.UriageDenpyoNoFrom,
-                UriageNoTo = condition.UriageDenpyoNoTo,
-                UriageTantoBumonFrom = condition.UriageTantoBumonFrom,
-                UriageTantoBumonTo = condition.UriageTantoBumonTo,
-                OrderUriage = (BEH4500.OrderType)condition.UriageJun,
-                JuchubiFrom = condition.JuchubiFrom,
-                JuchubiTo = condition.JuchubiTo,
-                JuchuNoFrom = condition.JuchuNoFrom,
-                JuchuNoTo = condition.JuchuNoTo,
-                JuchuTantoBumonFrom = condition.JuchuTantoBumonFrom,
-                JuchuTantoBumonTo = condition.JuchuTantoBumonTo,
-                OrderJuchu = (BEH4500.OrderType)condition.JuchuJun,
-                IsUnifySameTokuisaki = condition.Integrate,
-                ChokusoDenpyo = (BEH4500.ChokusoDenpyoType)condition.TargetSlip,
-                IsSendChokusosaki = condition.IsSendChokusosaki,
-                SelectItem1 = condition.SelectItem1, SelectItem2 = condition.SelectItem2, SelectItem3 = condition.SelectItem3,
-                SelectItem4 = condition.SelectItem4, SelectItem5 = condition.SelectItem5,
-                SelectFrom1 = condition.SelectFrom1, SelectFrom2 = condition.SelectFrom2, SelectFrom3 = condition.SelectFrom3,
-                SelectFrom4 = condition.SelectFrom4, SelectFrom5 = condition.SelectFrom5,
-                SelectTo1 = condition.SelectTo1, SelectTo2 = condition.SelectTo2, SelectTo3 = condition.SelectTo3,
-                SelectTo4 = condition.SelectTo4, SelectTo5 = condition.SelectTo5,
-                TokuisakiKobetsu1 = condition.TokuisakiCode1, TokuisakiKobetsu2 = condition.TokuisakiCode2, TokuisakiKobetsu3 = condition.TokuisakiCode3,
-                TokuisakiKobetsu4 = condition.TokuisakiCode4, TokuisakiKobetsu5 = condition.TokuisakiCode5, TokuisakiKobetsu6 = condition.TokuisakiCode6,
-                TokuisakiKobetsu7 = condition.TokuisakiCode7, TokuisakiKobetsu8 = condition.TokuisakiCode8, TokuisakiKobetsu9 = condition.TokuisakiCode9,
-                TokuisakiKobetsu10 = condition.TokuisakiCode10, TokuisakiKobetsu11 = condition.TokuisakiCode11, TokuisakiKobetsu12 = condition.TokuisakiCode12,
-                ChokusosakiKobetsu1 = condition.ChokusosakiCode1, ChokusosakiKobetsu2 = condition.ChokusosakiCode2, ChokusosakiKobetsu3 = condition.ChokusosakiCode3,
-                ChokusosakiKobetsu4 = condition.ChokusosakiCode4, ChokusosakiKobetsu5 = condition.ChokusosakiCode5, ChokusosakiKobetsu6 = condition.ChokusosakiCode6,
-                ChokusosakiKobetsu7 = condition.ChokusosakiCode7, ChokusosakiKobetsu8 = condition.ChokusosakiCode8, ChokusosakiKobetsu9 = condition.ChokusosakiCode9,
-                ChokusosakiKobetsu10 = condition.ChokusosakiCode10, ChokusosakiKobetsu11 = condition.ChokusosakiCode11, ChokusosakiKobetsu12 = condition.ChokusosakiCode12,
-            };
+            BEH4500Condition label = new BEH4500Condition();
+            condition.CopyTo(label);
+            label.UriageNoFrom = condition.UriageDenpyoNoFrom;
+            label.UriageNoTo = condition.UriageDenpyoNoTo;
+            label.OrderUriage = (BEH4500.OrderType)condition.UriageJun;
+            label.OrderJuchu = (BEH4500.OrderType)condition.JuchuJun;
+            label.IsUnifySameTokuisaki = condition.Integrate;
+            label.ChokusoDenpyo = (BEH4500.ChokusoDenpyoType)condition.TargetSlip;
+            label.TokuisakiKobetsu1 = condition.TokuisakiCode1; label.TokuisakiKobetsu2 = condition.TokuisakiCode2; label.TokuisakiKobetsu3 = condition.TokuisakiCode3;
+            label.TokuisakiKobetsu4 = condition.TokuisakiCode4; label.TokuisakiKobetsu5 = condition.TokuisakiCode5; label.TokuisakiKobetsu6 = condition.TokuisakiCode6;
+            label.TokuisakiKobetsu7 = condition.TokuisakiCode7; label.TokuisakiKobetsu8 = condition.TokuisakiCode8; label.TokuisakiKobetsu9 = condition.TokuisakiCode9;
+            label.TokuisakiKobetsu10 = condition.TokuisakiCode10; label.TokuisakiKobetsu11 = condition.TokuisakiCode11; label.TokuisakiKobetsu12 = condition.TokuisakiCode12;
+            label.ChokusosakiKobetsu1 = condition.ChokusosakiCode1; label.ChokusosakiKobetsu2 = condition.ChokusosakiCode2; label.ChokusosakiKobetsu3 = condition.ChokusosakiCode3;
+            label.ChokusosakiKobetsu4 = condition.ChokusosakiCode4; label.ChokusosakiKobetsu5 = condition.ChokusosakiCode5; label.ChokusosakiKobetsu6 = condition.ChokusosakiCode6;
+            label.ChokusosakiKobetsu7 = condition.ChokusosakiCode7; label.ChokusosakiKobetsu8 = condition.ChokusosakiCode8; label.ChokusosakiKobetsu9 = condition.ChokusosakiCode9;
+            label.ChokusosakiKobetsu10 = condition.ChokusosakiCode10; label.ChokusosakiKobetsu11 = condition.ChokusosakiCode11; label.ChokusosakiKobetsu12 = condition.ChokusosakiCode12;
+            return label;
         }
     }
 }
