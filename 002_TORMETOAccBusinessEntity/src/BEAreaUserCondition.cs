@@ -39,6 +39,9 @@ namespace TORMETO.Acc.BusinessEntity
             // H2200 の名前（別名・別の版の値）
             /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
             auc_cod = UserId,
+            // S3800 の名前（別名・別の版の値）
+            /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
+            AreaUserCode = UserId,
         }
 
         /// <summary>

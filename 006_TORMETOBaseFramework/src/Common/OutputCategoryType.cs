@@ -56,5 +56,8 @@ namespace TORMETO.BaseFramework
         FrmOutput = 7600,
         /// <summary>書式なしで Excel に出力する</summary>
         ExcelOutput = 7601,
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>画面を出さずに伝票（注文書）の様式で出力する（条件で読み直して出力する）</summary>
+        Detail = FrmOutput,
     }
 }

@@ -86,5 +86,8 @@ namespace TORMETO.BaseFramework
         // H2200 の名前（別名・別の版の値）
         /// <summary>印刷（伝票の印刷）</summary>
         PrintPreview = Printer,
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>印刷（伝票の印刷）</summary>
+        PrintMethod = Printer,
     }
 }

@@ -36,5 +36,14 @@ namespace TORMETO.OutputTools
         // H2200 の名前（別名・別の版の値）：フラグのため、値は次のビット
         /// <summary>位置調整の行の高さ</summary>
         RowHeight = 0x0400,
+        // S3800 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>カラー・モノクロを選ばせるか</summary>
+        Color = 0x0800,
+        /// <summary>部数を選ばせるか</summary>
+        Copies = 0x1000,
+        /// <summary>解像度を選ばせるか</summary>
+        Resolution = 0x2000,
+        /// <summary>プリンター名を選ばせるか</summary>
+        PrinterName = 0x4000,
     }
 }

@@ -12,7 +12,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.BaseFramework;
 using TORMETO.ClientProxy;
-using TORMETO.ClientProxy.ProcessProxy;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.UITools;
 using TORMETO.Controls.Controls;
@@ -536,7 +535,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3800
 
 			// Only a result of the S3800 type can be shown. Any other object leaves just the
 			// cleared status fields.
-			BusinessEntityResult<List<BES3800>> _ret = obj as BusinessEntityResult<List<BES3800>>;
+			BusinessEntityResult<List<BEOrder>> _ret = obj as BusinessEntityResult<List<BEOrder>>;
 
 			if ( _ret == null )
 			{

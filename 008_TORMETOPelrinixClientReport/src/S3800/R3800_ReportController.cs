@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
-using TORMETO.EBTool.BSClient;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
@@ -14,6 +13,8 @@ using TORMETO.Pelrinix.OutputStatement;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 
 namespace TORMETO.Pelrinix.Client.Report.S3800
 {

@@ -37,6 +37,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case BESyameiCondition.SyameiType.Mitsumorisyo:
                     syamei.Mitsumorisyo = detail;
                     break;
+                case BESyameiCondition.SyameiType.Hachu:
+                    syamei.Chumonsyo = detail;
+                    break;
             }
             return new BusinessEntityResult<BESyamei>() { Target = syamei };
         }

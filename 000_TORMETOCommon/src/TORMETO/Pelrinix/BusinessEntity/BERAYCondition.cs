@@ -16,6 +16,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             ray_cod = 0,
             /// <summary>区分・番号順</summary>
             Ray_Flid = 1,
+            // S3800 の名前（別名・別の版の値）
+            /// <summary>区分・番号順</summary>
+            Ray_fid = Ray_Flid,
         }
 
         /// <summary>並び順</summary>

@@ -15,5 +15,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H6200 の社名（領収書）
         /// <summary>領収書の社名</summary>
         public BESyameiDetail Ryosyusyo { get; set; } = new BESyameiDetail();
+
+        // S3800 の社名（注文書）
+        /// <summary>注文書の社名</summary>
+        public BESyameiDetail Chumonsyo { get; set; } = new BESyameiDetail();
     }
 }

@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // H6200 の名前（別名・別の版の値）
             /// <summary>領収書</summary>
             Ryosyusyo = 13200,
+            // S3800 の名前（別名・別の版の値）
+            /// <summary>注文書（発注）</summary>
+            Hachu = 8200,
         }
 
         /// <summary>読む帳票の種類</summary>

@@ -12,5 +12,7 @@ namespace TORMETO.Pelrinix.ClTools
         public const int KETA_189 = 3;
         /// <summary>小数４桁</summary>
         public const int KETA_249 = 4;
+        /// <summary>金額（最大の桁数・小数なし。S3800 の合計金額）</summary>
+        public const int Max = 0;
     }
 }

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 発注伝票の明細（伝票ごと、行ごと。PelrinixHachu）のゲートウェイです。
     /// </summary>
-    public class PelrinixHachuGateway : TableGateway
+    public partial class PelrinixHachuGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "HachuId", "Gyo", "HachuNo", "Hachubi", "Noki", "ShiresakiCode", "SyohinCode", "SyohinMei", "SyohinMei2", "KikakuKataban",
