@@ -1,44 +1,10 @@
-using System.Collections.Generic;
-using TORMETO.OutputTools;
-using TORMETO.Pelrinix.Common;
-
 namespace TORMETO.Pelrinix.OutputStatement
 {
     /// <summary>
     /// 注文書の出力ドキュメントです。見出し（Header）は注文書ごとの OrderHeaderEntity の一覧で、先頭が出力中の注文書です。
-    /// 注文書の終わりの行（RowEnd、帳票定義では Footer の行）でページを閉じ、次の注文書の見出しに進みます。
+    /// 注文書の終わりの行（RowEnd、帳票定義では Footer の行）でページを閉じ、次の注文書の見出しに進みます（StatementOutputDocument）。
     /// </summary>
-    internal class OrderOutputDocument : PelrinixOutputDocumentBase
+    internal class OrderOutputDocument : StatementOutputDocument<OrderHeaderEntity>
     {
-        /// <summary>注文書の終わりの行の種類</summary>
-        internal const string RowEnd = "RowEnd";
-
-        /// <summary>出力し終えた注文書の見出し（もう一度出力するとき、見出しの一覧に戻します）</summary>
-        private readonly List<OrderHeaderEntity> m_Printed = new List<OrderHeaderEntity>();
-
-        /// <summary>出力を始めるとき、出力し終えた見出しを一覧の先頭に戻します。</summary>
-        protected override void OnBeginDocument(DocumentContext context)
-        {
-            base.OnBeginDocument(context);
-            List<OrderHeaderEntity> headers = context.Header as List<OrderHeaderEntity>;
-            if (headers != null && m_Printed.Count > 0)
-            {
-                headers.InsertRange(0, m_Printed);
-                m_Printed.Clear();
-            }
-        }
-
-        /// <summary>注文書の終わりの行を出力したら、その注文書の見出しを一覧から外します。</summary>
-        protected override void OnAfterRecordOutput(DocumentContext context)
-        {
-            base.OnAfterRecordOutput(context);
-            OrderRowEntity row = context.Record as OrderRowEntity;
-            List<OrderHeaderEntity> headers = context.Header as List<OrderHeaderEntity>;
-            if (row != null && row.RowType == RowEnd && headers != null && headers.Count > 1)
-            {
-                m_Printed.Add(headers[0]);
-                headers.RemoveAt(0);
-            }
-        }
     }
 }
