@@ -15,14 +15,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCH7900 : ContextBoundObject
     {
-        /// <summary>仕訳の税の区分（外税・内税・非課税）</summary>
-        private const short Sotozei = 0, Uchizei = 1, Hikazei = 2;
-
         /// <summary>相手の区分：決済サービス</summary>
         private const short AiteKessai = 4;
-
-        /// <summary>軽減税率（％）</summary>
-        private const decimal KeigenZeiRitsu = 8m;
 
         /// <summary>入金の科目（表の値の順：売掛金・仮受金・前受金）</summary>
         private static readonly NSKamokuType[] s_NyukinKamokus = new[] { NSKamokuType.Urikake, NSKamokuType.Kariuke, NSKamokuType.Maeuke };
@@ -184,96 +178,51 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>借方：決済の方法ごとの受け取るべき額（外税は消費税を足し、調整額を含めます）と、決済サービスの手数料の行です。</summary>
         private static BEH7900CL CreateKarikata(List<UriageLine> lines, string code, string mei)
         {
-            Func<UriageLine, decimal> debit = u => u.Kingaku + (u.Zei == Sotozei ? u.Zeigaku : 0m) + u.Chosei + u.ZeiChosei;
-            Func<short, decimal> aite = kubun => lines.Where(u => u.Aite == kubun).Sum(debit);
             BEH7900CL row = new BEH7900CL()
             {
                 DataKubun = BEH7900CL.DataKubunType.Karikata,
                 Kamoku = NSKamokuType.Urikake,
                 Key1Code = code,
                 Key1Mei = mei,
-                Urikakekin = aite(0),
-                Genkin = aite(1),
-                Card = aite(2),
-                Sonota = aite(3),
+                Urikakekin = ShiwakeZeiRitsuShukei.SumAite(lines, 0),
+                Genkin = ShiwakeZeiRitsuShukei.SumAite(lines, 1),
+                Card = ShiwakeZeiRitsuShukei.SumAite(lines, 2),
+                Sonota = ShiwakeZeiRitsuShukei.SumAite(lines, 3),
             };
             var kessai = lines.Where(u => u.Aite == AiteKessai).ToList();
             row.UriageKessaiInfoList.AddRange(kessai.Where(u => u.Fee != 0m).GroupBy(u => new { u.FeeZei, u.FeeRitsu })
                 .OrderBy(g => g.Key.FeeZei).ThenByDescending(g => g.Key.FeeRitsu)
                 .Select(g => new BEH7900KessaiInfo()
                 {
-                    FeeZeiType = g.Key.FeeZei == Sotozei ? BEH7900KessaiInfo.ZeiType.Soto : g.Key.FeeZei == Uchizei ? BEH7900KessaiInfo.ZeiType.Uchi : BEH7900KessaiInfo.ZeiType.NoZei,
-                    FeeZeiRitsu = g.Key.FeeZei == Hikazei ? 0m : g.Key.FeeRitsu,
+                    FeeZeiType = g.Key.FeeZei == ShiwakeZeiLine.Sotozei ? BEH7900KessaiInfo.ZeiType.Soto : g.Key.FeeZei == ShiwakeZeiLine.Uchizei ? BEH7900KessaiInfo.ZeiType.Uchi : BEH7900KessaiInfo.ZeiType.NoZei,
+                    FeeZeiRitsu = g.Key.FeeZei == ShiwakeZeiLine.Hikazei ? 0m : g.Key.FeeRitsu,
                     Fee = g.Sum(u => u.Fee),
-                    FeeSotoZeigaku = g.Key.FeeZei == Sotozei ? g.Sum(u => u.FeeZeigaku) : 0m,
-                    FeeUchiZeigaku = g.Key.FeeZei == Uchizei ? g.Sum(u => u.FeeZeigaku) : 0m,
+                    FeeSotoZeigaku = g.Key.FeeZei == ShiwakeZeiLine.Sotozei ? g.Sum(u => u.FeeZeigaku) : 0m,
+                    FeeUchiZeigaku = g.Key.FeeZei == ShiwakeZeiLine.Uchizei ? g.Sum(u => u.FeeZeigaku) : 0m,
                 }));
             row.UriageKessaiSotoZeiGokei = row.UriageKessaiInfoList.Sum(k => k.FeeSotoZeigaku);
             row.UriageKessaiUchiZeiGokei = row.UriageKessaiInfoList.Sum(k => k.FeeUchiZeigaku);
             // 決済サービスからの入金額は、手数料（外税ならその消費税も）を引いた額です。
-            row.Kessai = kessai.Sum(debit) - row.UriageKessaiInfoList.Sum(k => k.Fee) - row.UriageKessaiSotoZeiGokei;
-            row.Gokei = lines.Sum(debit);
+            row.Kessai = kessai.Sum(u => u.AiteKingaku) - row.UriageKessaiInfoList.Sum(k => k.Fee) - row.UriageKessaiSotoZeiGokei;
+            row.Gokei = lines.Sum(u => u.AiteKingaku);
             return row;
         }
 
         /// <summary>貸方：税率ごとの明細（最初の明細が見出しを兼ねます）と、その計の行です。</summary>
         private static IEnumerable<BEH7900CL> CreateKashikata(List<UriageLine> lines, string code, string mei)
         {
-            List<BEH7900CL> kashikata = lines.Where(u => u.Zei != Hikazei).GroupBy(u => u.Ritsu).OrderByDescending(g => g.Key)
-                .Select(g => new BEH7900CL()
-                {
-                    DataKubun = BEH7900CL.DataKubunType.Kashikata,
-                    Kamoku = NSKamokuType.Urikake,
-                    Key1Code = code,
-                    Key1Mei = mei,
-                    ZeiRitsu = g.Key,
-                    ZeiSyubetsu = g.Key == KeigenZeiRitsu ? TaxKind.Keigen : TaxKind.Normal,
-                    SotoZeiKingaku = g.Where(u => u.Zei == Sotozei).Sum(u => u.Kingaku),
-                    SotoZeigaku = g.Where(u => u.Zei == Sotozei).Sum(u => u.Zeigaku),
-                    UchiZeiKingaku = g.Where(u => u.Zei == Uchizei).Sum(u => u.Kingaku),
-                    UchiZeigaku = g.Where(u => u.Zei == Uchizei).Sum(u => u.Zeigaku),
-                }).ToList();
-            if (kashikata.Count == 0)
-            {
-                kashikata.Add(new BEH7900CL() { DataKubun = BEH7900CL.DataKubunType.Kashikata, Kamoku = NSKamokuType.Urikake, Key1Code = code, Key1Mei = mei });
-            }
-            kashikata[0].IsFirstMeisai = true;
-            kashikata[0].SyukeiSumiFlag = true;
-
-            BEH7900CL total = new BEH7900CL()
-            {
-                DataKubun = BEH7900CL.DataKubunType.KashikataLine,
-                Kamoku = NSKamokuType.Urikake,
-                Key1Code = code,
-                Key1Mei = mei,
-                SotoZeiKingaku = kashikata.Sum(k => k.SotoZeiKingaku),
-                SotoZeigaku = kashikata.Sum(k => k.SotoZeigaku),
-                UchiZeiKingaku = kashikata.Sum(k => k.UchiZeiKingaku),
-                UchiZeigaku = kashikata.Sum(k => k.UchiZeigaku),
-                HiKazeiKingaku = lines.Where(u => u.Zei == Hikazei).Sum(u => u.Kingaku),
-                Choseigaku = lines.Where(u => u.Zei == Sotozei).Sum(u => u.Chosei),
-                SyohizeiChoseigaku = lines.Where(u => u.Zei == Sotozei).Sum(u => u.ZeiChosei),
-                UchiZeiChoseigaku = lines.Where(u => u.Zei == Uchizei).Sum(u => u.Chosei),
-                UchiZeiSyohizeiChoseigaku = lines.Where(u => u.Zei == Uchizei).Sum(u => u.ZeiChosei),
-            };
-            total.ZeinukiGokei = total.SotoZeiKingaku + total.Choseigaku + total.UchiZeiKingaku + total.UchiZeiChoseigaku
-                - total.UchiZeigaku - total.UchiZeiSyohizeiChoseigaku + total.HiKazeiKingaku;
-            total.SyohizeiGokei = total.SotoZeigaku + total.SyohizeiChoseigaku + total.UchiZeigaku + total.UchiZeiSyohizeiChoseigaku;
+            List<BEH7900CL> kashikata = ShiwakeZeiRitsuShukei.CreateMeisai(lines,
+                () => new BEH7900CL() { DataKubun = BEH7900CL.DataKubunType.Kashikata, Kamoku = NSKamokuType.Urikake, Key1Code = code, Key1Mei = mei });
+            BEH7900CL total = ShiwakeZeiRitsuShukei.FillTotal(lines, kashikata,
+                new BEH7900CL() { DataKubun = BEH7900CL.DataKubunType.KashikataLine, Kamoku = NSKamokuType.Urikake, Key1Code = code, Key1Mei = mei });
             kashikata.Add(total);
             return kashikata;
         }
 
-        /// <summary>売上の仕訳の１行（キー、相手、税の区分、税率、金額、消費税、調整額、消費税の調整額、手数料とその税）</summary>
-        private sealed class UriageLine
+        /// <summary>売上の仕訳の１行（キーと手数料・その税、ほかは仕訳集計表の仕訳の１行）</summary>
+        private sealed class UriageLine : ShiwakeZeiLine
         {
             public string Key;
-            public short Aite;
-            public short Zei;
-            public decimal Ritsu;
-            public decimal Kingaku;
-            public decimal Zeigaku;
-            public decimal Chosei;
-            public decimal ZeiChosei;
             public decimal Fee;
             public short FeeZei;
             public decimal FeeRitsu;

@@ -15,12 +15,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCS7900 : ContextBoundObject
     {
-        /// <summary>仕訳の税の区分（外税・内税・非課税）</summary>
-        private const short Sotozei = 0, Uchizei = 1, Hikazei = 2;
-
-        /// <summary>軽減税率（％）</summary>
-        private const decimal KeigenZeiRitsu = 8m;
-
         /// <summary>
         /// 期間の仕訳を科目（仕入・仕入以外・前払金）ごとに集計し、貸方（相手ごとの金額）、借方（税率ごとの外税・内税の仕入と消費税、
         /// その計、調整額、非課税、税抜と消費税の合計）、支払（種別ごと）の行を返します。部門での集計はしません（指定があれば誤りです）。
@@ -72,53 +66,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 if (lines.Count > 0)
                 {
                     // 貸方：相手ごとの支払うべき額（外税は消費税を足し、調整額を含めます）
-                    Func<short, decimal> aite = kubun => lines.Where(s => s.Aite == kubun)
-                        .Sum(s => s.Kingaku + (s.Zei == Sotozei ? s.Zeigaku : 0m) + s.Chosei + s.ZeiChosei);
                     BES7900CL kashikata = new BES7900CL() { DataKubun = BES7900CL.DataKubunType.ShireKashikataMei, Kamoku = kamoku,
-                        Kaikakekin = aite(0), Genkin = aite(1), Card = aite(2), Sonota = aite(3) };
+                        Kaikakekin = ShiwakeZeiRitsuShukei.SumAite(lines, 0), Genkin = ShiwakeZeiRitsuShukei.SumAite(lines, 1),
+                        Card = ShiwakeZeiRitsuShukei.SumAite(lines, 2), Sonota = ShiwakeZeiRitsuShukei.SumAite(lines, 3) };
                     kashikata.Gokei = kashikata.Kaikakekin + kashikata.Genkin + kashikata.Card + kashikata.Sonota;
                     rows.Add(kashikata);
 
-                    // 借方：税率ごとの明細（最初の明細が見出しを兼ねます）
-                    List<BES7900CL> karikata = lines.Where(s => s.Zei != Hikazei).GroupBy(s => s.Ritsu).OrderByDescending(g => g.Key)
-                        .Select(g => new BES7900CL()
-                        {
-                            DataKubun = BES7900CL.DataKubunType.ShireKarikataMei,
-                            Kamoku = kamoku,
-                            ZeiRitsu = g.Key,
-                            ZeiSyubetsu = g.Key == KeigenZeiRitsu ? TaxKind.Keigen : TaxKind.Normal,
-                            SotoZeiKingaku = g.Where(s => s.Zei == Sotozei).Sum(s => s.Kingaku),
-                            SotoZeigaku = g.Where(s => s.Zei == Sotozei).Sum(s => s.Zeigaku),
-                            UchiZeiKingaku = g.Where(s => s.Zei == Uchizei).Sum(s => s.Kingaku),
-                            UchiZeigaku = g.Where(s => s.Zei == Uchizei).Sum(s => s.Zeigaku),
-                        }).ToList();
-                    if (karikata.Count == 0)
-                    {
-                        karikata.Add(new BES7900CL() { DataKubun = BES7900CL.DataKubunType.ShireKarikataMei, Kamoku = kamoku });
-                    }
-                    karikata[0].IsFirstMeisai = true;
-                    karikata[0].SyukeiSumiFlag = true;
+                    // 借方：税率ごとの明細（最初の明細が見出しを兼ねます）とその計
+                    List<BES7900CL> karikata = ShiwakeZeiRitsuShukei.CreateMeisai(lines,
+                        () => new BES7900CL() { DataKubun = BES7900CL.DataKubunType.ShireKarikataMei, Kamoku = kamoku });
                     rows.AddRange(karikata);
-
-                    // 借方の計
-                    BES7900CL total = new BES7900CL()
-                    {
-                        DataKubun = BES7900CL.DataKubunType.ShireKarikataMeisai,
-                        Kamoku = kamoku,
-                        SotoZeiKingaku = karikata.Sum(k => k.SotoZeiKingaku),
-                        SotoZeigaku = karikata.Sum(k => k.SotoZeigaku),
-                        UchiZeiKingaku = karikata.Sum(k => k.UchiZeiKingaku),
-                        UchiZeigaku = karikata.Sum(k => k.UchiZeigaku),
-                        HiKazeiKingaku = lines.Where(s => s.Zei == Hikazei).Sum(s => s.Kingaku),
-                        Choseigaku = lines.Where(s => s.Zei == Sotozei).Sum(s => s.Chosei),
-                        SyohizeiChoseigaku = lines.Where(s => s.Zei == Sotozei).Sum(s => s.ZeiChosei),
-                        UchiZeiChoseigaku = lines.Where(s => s.Zei == Uchizei).Sum(s => s.Chosei),
-                        UchiZeiSyohizeiChoseigaku = lines.Where(s => s.Zei == Uchizei).Sum(s => s.ZeiChosei),
-                    };
-                    total.ZeinukiGokei = total.SotoZeiKingaku + total.Choseigaku + total.UchiZeiKingaku + total.UchiZeiChoseigaku
-                        - total.UchiZeigaku - total.UchiZeiSyohizeiChoseigaku + total.HiKazeiKingaku;
-                    total.SyohizeiGokei = total.SotoZeigaku + total.SyohizeiChoseigaku + total.UchiZeigaku + total.UchiZeiSyohizeiChoseigaku;
-                    rows.Add(total);
+                    rows.Add(ShiwakeZeiRitsuShukei.FillTotal(lines, karikata,
+                        new BES7900CL() { DataKubun = BES7900CL.DataKubunType.ShireKarikataMeisai, Kamoku = kamoku }));
                 }
 
                 var payments = shiharai.Where(s => s.Item1 == kamoku).ToList();
@@ -145,17 +104,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>仕入・購入の仕訳の１行（科目、相手、税の区分、税率、金額、消費税、調整額、消費税の調整額）</summary>
-        private sealed class ShireLine
+        /// <summary>仕入・購入の仕訳の１行（科目と、相手・税の区分・税率・金額・消費税・調整額）</summary>
+        private sealed class ShireLine : ShiwakeZeiLine
         {
             public NSKamokuType Kamoku;
-            public short Aite;
-            public short Zei;
-            public decimal Ritsu;
-            public decimal Kingaku;
-            public decimal Zeigaku;
-            public decimal Chosei;
-            public decimal ZeiChosei;
         }
     }
 }

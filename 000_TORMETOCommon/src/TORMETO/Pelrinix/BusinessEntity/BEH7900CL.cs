@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 売上の貸方（税率ごとの明細）とその計、科目（売掛金・仮受金・前受金）ごとの入金を持ちます。
     /// </summary>
     [Serializable]
-    public class BEH7900CL : BusinessEntityBase
+    public class BEH7900CL : BE7900ZeiRitsuMeisai
     {
         /// <summary>行の種類</summary>
         public enum DataKubunType
@@ -28,21 +28,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>行の種類</summary>
         public DataKubunType DataKubun { get; set; }
-
-        /// <summary>科目（売上の行は売掛金）</summary>
-        public NSKamokuType Kamoku { get; set; }
-
-        /// <summary>キー１（部門グループ・部門）のコード（全社合計なら空）</summary>
-        public string Key1Code { get; set; }
-
-        /// <summary>キー１の名称</summary>
-        public string Key1Mei { get; set; }
-
-        /// <summary>キー１の最初の貸方の明細なら true（見出しを出します）</summary>
-        public bool IsFirstMeisai { get; set; }
-
-        /// <summary>見出しの行が明細の金額も持つなら true</summary>
-        public bool SyukeiSumiFlag { get; set; }
 
         /// <summary>借方：売掛金</summary>
         public decimal Urikakekin { get; set; }
@@ -73,45 +58,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>借方の合計（売掛金＋現金＋カード＋その他＋決済＋手数料＋手数料の外税）</summary>
         public decimal Gokei { get; set; }
-
-        /// <summary>貸方：税率（％）</summary>
-        public decimal ZeiRitsu { get; set; }
-
-        /// <summary>貸方：税の種類（軽減税率なら Keigen）</summary>
-        public TaxKind ZeiSyubetsu { get; set; }
-
-        /// <summary>貸方：外税の売上（税抜）</summary>
-        public decimal SotoZeiKingaku { get; set; }
-
-        /// <summary>貸方：外税の消費税</summary>
-        public decimal SotoZeigaku { get; set; }
-
-        /// <summary>貸方：内税・免税の売上（税込）</summary>
-        public decimal UchiZeiKingaku { get; set; }
-
-        /// <summary>貸方：内税の消費税</summary>
-        public decimal UchiZeigaku { get; set; }
-
-        /// <summary>貸方：非課税の売上</summary>
-        public decimal HiKazeiKingaku { get; set; }
-
-        /// <summary>外税の調整額</summary>
-        public decimal Choseigaku { get; set; }
-
-        /// <summary>外税の消費税の調整額</summary>
-        public decimal SyohizeiChoseigaku { get; set; }
-
-        /// <summary>内税の調整額</summary>
-        public decimal UchiZeiChoseigaku { get; set; }
-
-        /// <summary>内税の消費税の調整額</summary>
-        public decimal UchiZeiSyohizeiChoseigaku { get; set; }
-
-        /// <summary>貸方の税抜の合計（外税の売上＋内税の売上－内税の消費税＋非課税＋調整額）</summary>
-        public decimal ZeinukiGokei { get; set; }
-
-        /// <summary>貸方の消費税の合計（調整額を含む）</summary>
-        public decimal SyohizeiGokei { get; set; }
 
         /// <summary>入金：現金</summary>
         public decimal NyukinGenkin { get; set; }
