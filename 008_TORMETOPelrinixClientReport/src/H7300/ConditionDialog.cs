@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.Controls;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using TORMETO.BaseFramework.Application.Plugin;
-using TORMETO.BaseFramework.Client.TORMETOForms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 

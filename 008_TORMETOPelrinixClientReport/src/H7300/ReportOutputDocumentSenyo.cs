@@ -525,7 +525,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
         /// 数量の編集
         /// </summary>
         private string EditSuryo(
-            decimal suryo, Digit sketa, short mkbn, YoshiType yoshi)
+            decimal suryo, int sketa, short mkbn, YoshiType yoshi)
         {
             string wkSuryo = string.Empty;
             // マスタ区分によって終了する
@@ -666,7 +666,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
         /// 単価の編集
         /// </summary>
         /// <param name="overLength">True:単価が通常印字文字数を超えた場合</param>
-        private string EditTanka(decimal tanka, Digit sketa, short mkbn, YoshiType yoshi, bool overLength)
+        private string EditTanka(decimal tanka, int sketa, short mkbn, YoshiType yoshi, bool overLength)
         {
             string wkTanka = string.Empty;
 
@@ -776,7 +776,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
         /// True:チェック成功
         /// </summary>
         private bool CheckOverLengthTankaSenyoRenzoku(
-            decimal tanka, Digit sketa, YoshiType yoshi)
+            decimal tanka, int sketa, YoshiType yoshi)
         {
             switch (sketa)
             {

@@ -119,6 +119,10 @@ namespace TORMETO.OutputTools
         Fram = Header,
         // S3A00 の名前（別名・別の版の値）：罫線の上の見出し（倉庫・単位の名前）
         ZaimokuSen = Header,
-    }
 
+        // H7300 の名前（別名・別の版の値）：ページの項目（メニュー・本体の帳票）は見出し、行の帳票は明細
+        MenuBase = Header,
+        BodyDocument = Header,
+        LineDocument = Body,
+    }
 }

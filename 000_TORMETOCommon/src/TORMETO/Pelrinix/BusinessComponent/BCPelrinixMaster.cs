@@ -12,7 +12,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// 区分（EMS）・商品（SMS）・在庫（ZMS）のマスターを条件で探すビジネスコンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
-    public class BCPelrinixMaster : ContextBoundObject
+    public partial class BCPelrinixMaster : ContextBoundObject
     {
         private static readonly string[] s_SyohinColumns = new string[] {
             "SyohinCode", "SyohinMei", "SyohinMei2", "KikakuKataban", "Color", "Size", "MasterKubun", "Irisu", "IrisuKeta",

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 得意先元帳（H7300）の印刷条件です。売掛金残高一覧表の拡大が、得意先と期間を渡して開きます。
     /// </summary>
     [Serializable]
-    public class BEH7300Condition : BEPelrinixConditionBase
+    public partial class BEH7300Condition : BEPelrinixConditionBase
     {
         /// <summary>得意先コード</summary>
         public string TokuisakiCode { get; set; }

@@ -61,5 +61,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S4B00 の名前（別名・別の版の値）：仕入伝票の伝区（5 は仕入では内製）
         KakeKau = Kakeuriage, Kakeuri = Kakeuriage,
         NaiZouhin = KariSeikyusho,
+
+        // H7300 の名前（別名・別の版の値）：伝区の見出し（掛売は空白、現収・カード・その他・クレジット・仮伝・契約）
+        Ayamari = Kakeuriage, HenkinChuushi = Kakeuriage,
+        GenJun = Genshu,
+        CredDenpyo = Card,
+        SonotaDenpyo = Other,
+        Credjunrenshu = Credit,
+        KingakuUnknown = KariSeikyusho, Karaden = KariSeikyusho,
+        KeiyakuPart = Keiyaku,
     }
 }

@@ -13,5 +13,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>内税（合計金額に消費税を含めて表示）</summary>
         Uchi = 2,
+
+        // H7300 の名前（別名・別の版の値）：伝票ごとに消費税を出す（別記・表示・出力）、消費税を売上額に含める、伝票計で税を外書きにしない
+        Betsu = Denpyo, Hyouji = Denpyo, Output = Denpyo,
+        ShohiZei = 12902,
+        HyoujiZeiniGaiku = 12903,
     }
 }

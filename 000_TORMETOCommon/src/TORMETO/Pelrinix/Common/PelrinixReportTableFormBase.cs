@@ -150,21 +150,6 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>印を付けた行をプレビューします。</summary>
-        protected virtual void OnFilePreview()
-        {
-            this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PreviewDialog);
-        }
-
-        /// <summary>印刷に使うプリンターを選ばせます。</summary>
-        protected virtual void OnFilePrintSetting()
-        {
-            using (PrintDialog dialog = new PrintDialog() { UseEXDialog = true })
-            {
-                dialog.ShowDialog(this);
-            }
-        }
-
         /// <summary>入力したら下へ移動します。</summary>
         protected virtual void OnCursorMoveStateV()
         {

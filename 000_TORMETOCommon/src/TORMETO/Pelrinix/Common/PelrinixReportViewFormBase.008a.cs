@@ -18,7 +18,7 @@ namespace TORMETO.Pelrinix.Common
         /// 表の表示を消します（行、ツリー、件数）。条件が変わって表示が古くなったときに呼びます。
         /// </summary>
         /// <param name="includeFoot">フッタ（合計）の値も消すなら true</param>
-        protected void ClearView(bool includeFoot)
+        public virtual void ClearView(bool includeFoot)
         {
             this.PelrinixInquiryTable.ViewMain.Rows.Clear();
             this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;

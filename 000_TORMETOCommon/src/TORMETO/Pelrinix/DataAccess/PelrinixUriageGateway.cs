@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 売上明細（PelrinixUriage）のゲートウェイです。
     /// </summary>
-    public class PelrinixUriageGateway : TableGateway
+    public partial class PelrinixUriageGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "DenpyoNo", "Gyo", "UriageDate", "TokuisakiCode", "SyohinCode", "Kingaku", "Zeigaku" };

@@ -1,0 +1,14 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 得意先元帳（H7300）の明細欄の分類です（条件ダイアログの「明細欄分類」の順）。
+    /// </summary>
+    public enum MeisaiBunruiType
+    {
+        /// <summary>納入先別・日付順</summary>
+        Nonyusaki = 0,
+
+        /// <summary>全日付順</summary>
+        Kikan = 1,
+    }
+}

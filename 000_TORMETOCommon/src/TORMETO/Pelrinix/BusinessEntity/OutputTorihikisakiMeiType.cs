@@ -1,0 +1,27 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 取引先（納入先）の名前の出し方です（条件ダイアログの「納入先名」の順）。
+    /// </summary>
+    public enum OutputTorihikisakiMeiType
+    {
+        /// <summary>名称１と２</summary>
+        Mei1Mei2 = 0,
+
+        /// <summary>名称１のみ</summary>
+        Mei1 = 1,
+
+        /// <summary>名称２のみ</summary>
+        Mei2 = 2,
+
+        // H7300 の名前（別名・別の版の値）：コードと名称（帳票の見出し）
+        /// <summary>コード＋名称１と２</summary>
+        CodePlusMei = Mei1Mei2,
+
+        /// <summary>コード＋名称１</summary>
+        CodePlusMei1 = Mei1,
+
+        /// <summary>コード＋名称２</summary>
+        CodePlusMei2 = Mei2,
+    }
+}
