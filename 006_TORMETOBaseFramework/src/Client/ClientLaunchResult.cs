@@ -16,5 +16,8 @@ namespace TORMETO.BaseFramework
         // 004b: 他の版の名前
         OK = Success,
         Succeeded = Success,
+
+        // H7300 の名前（別名・別の版の値）：起動済みのプログラムに新しい起動情報を渡した
+        AlreadyRunningAndUpdated = 12911,
     }
 }

@@ -21,5 +21,9 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         /// <summary>出力先を選ばず画面に表示する（残高表での呼び名）</summary>
         None = OutputEnable,
+
+        // H7300 の名前（別名・別の版の値）：条件ダイアログを印刷・PDF 出力のために開いた
+        Print = 12908,
+        Pdf = 12909,
     }
 }

@@ -69,5 +69,9 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
+
+        // H7300 の名前（別名・別の版の値）：印刷プレビュー、PDF 出力
+        PrintPreview = PreviewDialog,
+        XPandPdf = PdfFile,
     }
 }

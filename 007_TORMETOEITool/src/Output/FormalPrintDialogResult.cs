@@ -11,5 +11,9 @@ namespace TORMETO.OutputTools
         PrintNow = 1,
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
+
+        // H7300 の名前（別名・別の版の値）：印刷する、テスト印刷（位置合わせ）をする
+        OK = PrintNow,
+        Test = 12910,
     }
 }

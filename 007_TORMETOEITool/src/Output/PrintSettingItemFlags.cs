@@ -15,5 +15,8 @@ namespace TORMETO.OutputTools
         出力済伝票 = 0x0002,
         /// <summary>修正履歴の付いた伝票も印刷するか</summary>
         履歴付伝票 = 0x0004,
+
+        // H7300 の名前（別名・別の版の値）：帳票の用紙（専用用紙）のプリンター設定を使う
+        UseFormWorkPrinterSettings = 12912,
     }
 }

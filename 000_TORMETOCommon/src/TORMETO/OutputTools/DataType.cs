@@ -17,5 +17,8 @@ namespace TORMETO.OutputTools
         Long = Number,
         /// <summary>印刷日時（日付）</summary>
         PrintDateTime = Date,
+
+        // H7300 の名前（別名・別の版の値）：書式なしの文字
+        None = String,
     }
 }

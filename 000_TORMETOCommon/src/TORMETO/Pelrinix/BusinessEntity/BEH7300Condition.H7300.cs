@@ -13,7 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public int SelectedIndex { get; set; } = -1;
 
         /// <summary>請求締日（-1 なら指定なし）</summary>
-        public int SeikyuShimebi { get; set; } = -1;
+        public short SeikyuShimebi { get; set; } = -1;
 
         /// <summary>担当部門コード（空なら全部門）</summary>
         public string BumonCode { get; set; } = string.Empty;

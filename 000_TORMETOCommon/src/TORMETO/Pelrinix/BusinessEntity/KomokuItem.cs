@@ -36,6 +36,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         }
 
         /// <summary>
+        /// 列幅を保存するキー（Name と同じもの）
+        /// </summary>
+        public string KeyName
+        {
+            get { return this.Name; }
+        }
+
+        /// <summary>
         /// 列幅（0 は未保存）
         /// </summary>
         public float ColumnWidth { get; set; }
