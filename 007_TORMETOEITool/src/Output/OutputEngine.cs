@@ -548,6 +548,7 @@ namespace TORMETO.OutputTools
 
             this.Context.Clear();
             this.Context.ProcessState = OutputProcessState.Document;
+            this.Context.IsPreview = this.DocumentHeader != null && this.DocumentHeader.OutputType == TORMETO.BaseFramework.OutputType.Preview;
             this.Document.RaiseBeginDocument(this.Context);
             // Page numbers restart for each document; BeginPage adds one before use, so the first
             // page is 1.
@@ -569,6 +570,7 @@ namespace TORMETO.OutputTools
         private void TormetoOutput_EndDocument()
         {
             this.Context.ProcessState = OutputProcessState.Document;
+            this.Context.FeedPaper = this.UseFeedPaper;
             this.Document.OnEndDocument(this.Context);
         }
 

@@ -443,7 +443,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 if (context.Item.OutputClass == OutputClass.MenuBase)
                 {
                     List<BEH7300Condition> conditions = context.Header as List<BEH7300Condition>;
-                    PelrinixBaseEntity entity = context.Record;
+                    object entity = context.Record;
 
                     if (context.Item.Name == "TitleOther")
                     {

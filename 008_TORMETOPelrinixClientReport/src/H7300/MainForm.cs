@@ -2858,7 +2858,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 int totalLength = 0;
                 foreach (TormetoColumn column in PelrinixInquiryTable.ViewMain.HeadColumns)
                 {
-                    totalLength += column.Width;
+                    totalLength += (int)column.Width;
                 }
                 if (e.X <= totalLength)
                 {

@@ -70,9 +70,16 @@ namespace TORMETO.Pelrinix.ClTools
         /// <summary>保存した出力条件を読みます（なければ新しい出力条件です）。</summary>
         public BEPelrinixOutputCondition GetOutputCondition()
         {
+            return this.GetOutputCondition(OutputSection);
+        }
+
+        /// <summary>名前を付けて保存した出力条件（用紙ごとの出力条件など）を読みます（なければ新しい出力条件です）。</summary>
+        /// <param name="sectionName">保存した名前</param>
+        public BEPelrinixOutputCondition GetOutputCondition(string sectionName)
+        {
             using (ProfileSettings profile = this.Open())
             {
-                string data = profile.Sections[OutputSection].Entries["Data"].GetString(string.Empty);
+                string data = profile.Sections[sectionName].Entries["Data"].GetString(string.Empty);
                 if (!string.IsNullOrEmpty(data))
                 {
                     try
@@ -101,12 +108,20 @@ namespace TORMETO.Pelrinix.ClTools
         /// <param name="condition">出力条件</param>
         public void SetOutputCondition(BEPelrinixOutputCondition condition)
         {
+            this.SetOutputCondition(condition, OutputSection);
+        }
+
+        /// <summary>出力条件を名前を付けて保存します（用紙ごとの出力条件など）。</summary>
+        /// <param name="condition">出力条件</param>
+        /// <param name="sectionName">保存する名前</param>
+        public void SetOutputCondition(OutputConditionEx condition, string sectionName)
+        {
             using (MemoryStream stream = new MemoryStream())
             {
                 new BinaryFormatter().Serialize(stream, condition);
                 using (ProfileSettings profile = this.Open())
                 {
-                    profile.Sections[OutputSection].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
+                    profile.Sections[sectionName].Entries["Data"].SetString(Convert.ToBase64String(stream.ToArray()));
                     profile.Save();
                 }
             }

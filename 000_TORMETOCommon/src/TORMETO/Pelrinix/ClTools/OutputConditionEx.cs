@@ -65,6 +65,7 @@ namespace TORMETO.Pelrinix.ClTools
             OutputConditionEx clone = (OutputConditionEx)this.MemberwiseClone();
             clone.ColorSetting = (Color[])this.ColorSetting.Clone();
             clone.OtherOutputCondition = this.OtherOutputCondition.Clone();
+            clone.CloneMethodConditions(this);
             return clone;
         }
     }

@@ -13,7 +13,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 if (this.m_OutputConditionDialog == null)
                 {
-                    this.m_OutputConditionDialog = new TormetoOutputConditionDialog();
+                    this.m_OutputConditionDialog = new PelrinixSimpleOutputConditionDialog();
                 }
                 return this.m_OutputConditionDialog;
             }
