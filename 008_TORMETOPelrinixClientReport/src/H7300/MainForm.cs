@@ -142,7 +142,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             CommandManager.SetCommandItem(editMenu_Mode, CommandSelectMode);
             // Insert positions are fixed offsets into the inherited menu and toolbar. They depend
             // on the base form's item counts.
-            EditMenu.DropDownItems.Insert(2, editMenu_Mode);
+            EditMenu.DropDownItems.Insert(Math.Min(2, EditMenu.DropDownItems.Count), editMenu_Mode);
             ToolStripButton toolBar_Mode = new ToolStripButton()
             {
                 Image = (Image)new System.ComponentModel.ComponentResourceManager(typeof(TORMETO.Pelrinix.Client.Report.Properties.Resources)).GetObject("ToolItemSyokaiKirikae"),
@@ -153,14 +153,14 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText
             };
             CommandManager.SetCommandItem(toolBar_Mode, CommandSelectMode);
-            this.ToolBar.Items.Insert(7, toolBar_Mode);
+            this.ToolBar.Items.Insert(Math.Min(7, this.ToolBar.Items.Count), toolBar_Mode);
 
             //入金消込コマンドを追加
             ToolStripSeparator editMenu_sep = new ToolStripSeparator()
             {
                 Name = "KeshikomiSeparator"
             };
-            EditMenu.DropDownItems.Insert(15, editMenu_sep);
+            EditMenu.DropDownItems.Insert(Math.Min(15, EditMenu.DropDownItems.Count), editMenu_sep);
             ToolStripMenuItem editMenu_Keshikomi = new ToolStripMenuItem()
             {
                 Name = "EditItemKeshikomi",
@@ -168,12 +168,12 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 Text = "入金消込(&K)"
             };
             CommandManager.SetCommandItem(editMenu_Keshikomi, CommandKeshikomi);
-            EditMenu.DropDownItems.Insert(16, editMenu_Keshikomi);
+            EditMenu.DropDownItems.Insert(Math.Min(16, EditMenu.DropDownItems.Count), editMenu_Keshikomi);
             ToolStripSeparator toolBar_sep = new ToolStripSeparator()
             {
                 Name = "KeshikomiSeparator"
             };
-            ToolBar.Items.Insert(17, toolBar_sep);
+            ToolBar.Items.Insert(Math.Min(17, ToolBar.Items.Count), toolBar_sep);
             ToolStripButton toolBar_Keshikomi = new ToolStripButton()
             {
                 Image = ImageKeshikomiStart,
@@ -184,7 +184,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText
             };
             CommandManager.SetCommandItem(toolBar_Keshikomi, CommandKeshikomi);
-            ToolBar.Items.Insert(18, toolBar_Keshikomi);
+            ToolBar.Items.Insert(Math.Min(18, ToolBar.Items.Count), toolBar_Keshikomi);
         }
 
 		#endregion 

@@ -9,7 +9,7 @@ namespace TORMETO.UITools
     /// 伝票の印刷の設定画面です。用紙の向き・書出し位置（2 行目のタイトル位置補正）と、正式印刷（専用用紙）の設定
     /// （起動時に設定画面を出すか、恒等印字）を PrintCondition に設定します。
     /// </summary>
-    public class TormetoPrintSettingsDialog : TormetoDialog
+    public partial class TormetoPrintSettingsDialog : TormetoDialog
     {
         private readonly RadioButton m_Portrait = new RadioButton { Text = "縦", Location = new Point(16, 16), AutoSize = true };
         private readonly RadioButton m_Landscape = new RadioButton { Text = "横", Location = new Point(80, 16), AutoSize = true };
@@ -69,6 +69,7 @@ namespace TORMETO.UITools
             if (!e.Cancel && this.DialogResult == DialogResult.OK)
             {
                 this.RetrieveCondition();
+                e.Cancel = !this.RaiseValidatePrinter();
             }
         }
 

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 消費税、期間の計と税率ごとの内訳を、行の種類（<see cref="Kikan"/>・<see cref="Kubun"/>）で持ちます。
     /// </summary>
     [Serializable]
-    public class BEH7300 : BusinessEntityBase
+    public partial class BEH7300 : BusinessEntityBase
     {
         /// <summary>画面・帳票の列とセルの名前です。</summary>
         public static class Cols

@@ -144,5 +144,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
             {
             }
         }
+
+        /// <summary>複製します。</summary>
+        public new BEH7300Condition Clone()
+        {
+            return (BEH7300Condition)base.Clone();
+        }
     }
 }

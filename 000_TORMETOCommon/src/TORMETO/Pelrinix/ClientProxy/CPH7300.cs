@@ -19,6 +19,19 @@ namespace TORMETO.Pelrinix.ClientProxy
             return this.Invoke(callerId, () => new BCH7300().CalculateOutput(target));
         }
 
+        /// <summary>
+        /// 帳票の保存条件を読みます。保存がなければ、空の保存条件を一つ返します（得意先元帳はいつも一つの条件を使います）。
+        /// </summary>
+        public override BusinessEntityResult<List<BEAMC>> LoadPelrinixApp(string callerId)
+        {
+            BusinessEntityResult<List<BEAMC>> result = base.LoadPelrinixApp(callerId);
+            if (result.Status == BusinessStatus.Ok && (result.Target == null || result.Target.Count == 0))
+            {
+                result.Target = new List<BEAMC>() { new BEAMC() { ConditionNo = 0 } };
+            }
+            return result;
+        }
+
         /// <summary>得意先の情報を探します。</summary>
         public virtual BusinessEntityResult<List<BEH7300TMSInfo>> FindTms(string callerId, BEH7300TMSInfoCondition condition)
         {

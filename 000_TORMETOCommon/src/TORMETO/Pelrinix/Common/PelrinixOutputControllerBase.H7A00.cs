@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.Common
         private readonly List<WaitDialog> m_OutputTasks = new List<WaitDialog>();
         private TormetoOutputConditionDialog m_OutputConditionDialog;
         private TormetoPrintSettingsDialog m_PrintSettingsDialog;
-        private readonly PdfCondition m_PrintCondition = new PdfCondition();
+        private readonly PrintCondition m_PrintCondition = new PrintCondition();
 
         /// <summary>コンストラクタ</summary>
         protected PelrinixOutputControllerBase()
@@ -211,7 +211,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>印刷の条件</summary>
-        protected PdfCondition PrintCondition
+        protected PrintCondition PrintCondition
         {
             get { return this.m_PrintCondition; }
         }

@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>
         /// 画面表示・出力１回分の状態（条件、出力条件、表示用ドキュメント、取消）です。
         /// </summary>
-        public class OutputWorkerStateBase
+        public partial class OutputWorkerStateBase
         {
             /// <summary>コンストラクタ。表示用ドキュメントを作ります。</summary>
             public OutputWorkerStateBase(T condition, OutputConditionEx outputCondition)

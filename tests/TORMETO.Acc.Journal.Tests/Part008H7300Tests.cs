@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H7300 (得意先元帳・売上内容書): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// the billing customer's ledger calculated through the client proxy as the report's controller does.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008H7300Tests
+    {
+        [Fact]
+        public void H7300ListsTheLedgerOfTheBillingCustomerWithItsRunningBalance()
+        {
+            Part008aTests.InDataArea(
+                // T2 is billed to T1; T3 is billed on its own
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SeikyusakiCode) VALUES ('T1', '得意先一', ''), ('T2', '支店二', 'T1'), ('T3', '得意先三', '');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SuryoKeta) VALUES ('S1', '商品一', 0);" +
+                // March: 1000 + 100 tax on account (carried over); April: slip 2 of two lines (tax outside and inside), a cash slip not selected
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240320, 'T1', 'S1', 1000, 100, 0, 1, 1000, 0, 10, '', 0)," +
+                " (2, 1, 20240405, 'T2', 'S1', 2000, 200, 0, 2, 1000, 0, 10, '', 0), (2, 2, 20240405, 'T2', 'S1', 1080, 80, 0, 1, 1080, 1, 8, '', 0)," +
+                " (3, 1, 20240406, 'T1', 'S1', 500, 50, 1, 1, 500, 0, 10, '', 0), (4, 1, 20240407, 'T3', 'S1', 700, 70, 0, 1, 700, 0, 10, '', 0);" +
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240410, 'T1', 1100, 3);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH7300Condition>)form.ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.TokuisakiCodeFrom = "T1";
+                    controller.CurrentCondition.TokuisakiCodeTo = "T1";
+                    controller.CurrentCondition.IsGensyu = false;
+                    controller.CurrentCondition.MeisaiBunrui = MeisaiBunruiType.Kikan;
+
+                    List<BEH7300> rows = CPH7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    // carried 1100; slip 2 (its last line has the balance 1100 + 2200 + 1080); the receipt 1100; tax; period total
+                    Assert.Equal("Kurikoshi/Meisai/1100 Konkai/MeisaiRow/0 Konkai/MeisaiRow/4380 Konkai/Meisai/3280 SyohizeiGokei/Shohizei/0 KikangoGokei/GokeiOrLabel/3280",
+                        string.Join(" ", rows.Select(r => r.Kikan + "/" + r.Kubun + "/" + (r.ZandakaMark == 1 ? r.Zandaka : 0m).ToString("0"))));
+                    Assert.True(rows.All(r => r.SeikyusakiCode == "T1" && r.SeikyusakiMei1 == "得意先一"));
+                    Assert.Equal(new[] { "T2", "支店二", "商品一" }, new[] { rows[1].NonyusakiCode, rows[1].NonyusakiMei1, rows[1].SyohinMei });
+                    Assert.Equal(new[] { true, false }, new[] { rows[1].IsOutputDenpyoNo, rows[2].IsOutputDenpyoNo });
+                    // the period: sales 3080, outside tax 200 (the inside 80 is in the sales), receipts 1100
+                    Assert.Equal(new[] { 3080m, 200m, 80m, 1100m }, new[] { rows[5].Uriage, rows[5].SyohiZei1, rows[5].SyohiZei2, rows[5].Nyukingaku });
+                    form.Close();
+                });
+        }
+    }
+}
