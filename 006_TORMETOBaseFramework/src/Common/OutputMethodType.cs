@@ -71,7 +71,9 @@ namespace TORMETO.BaseFramework
         PDF = PdfFile,
 
         // H7300 の名前（別名・別の版の値）：印刷プレビュー、PDF 出力
+        [EnumFieldText("プレビュー")]
         PrintPreview = PreviewDialog,
+        [EnumFieldText("PDFファイル")]
         XPandPdf = PdfFile,
     }
 }
