@@ -83,5 +83,11 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
+
+        // H7300 の名前（別名・別の版の値）：印刷プレビュー、PDF 出力
+        [EnumFieldText("プレビュー")]
+        PrintPreview = PreviewDialog,
+        [EnumFieldText("PDFファイル")]
+        XPandPdf = PdfFile,
     }
 }

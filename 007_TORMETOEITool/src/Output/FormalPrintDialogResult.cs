@@ -19,5 +19,9 @@ namespace TORMETO.OutputTools
         Test = NotPrint,
         /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
         FormalTest = PrintNow,
+
+        // H7300 の名前（別名・別の版の値）：恒等印字をせずに印刷する、テスト印刷（恒等印字）をする
+        OK = NotPrint,
+        TestPrint = PrintNow,
     }
 }

@@ -33,5 +33,8 @@ namespace TORMETO.OutputTools
         FormSettings = 0x0100,
         /// <summary>印刷の形式</summary>
         PrintFormat = 0x0200,
+
+        // H7300 の名前（別名・別の版の値）：帳票の用紙（専用用紙）のプリンター設定を使う（フラグのため、値は次のビット）
+        UseFormWorkPrinterSettings = 0x0400,
     }
 }

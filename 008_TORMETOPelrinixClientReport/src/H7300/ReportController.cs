@@ -666,7 +666,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                     {
                         m_IsTestPrint = false;
                     }
-                    else if (dialogResult == FormalPrintDialogResult.Test)
+                    else if (dialogResult == FormalPrintDialogResult.TestPrint)
                     {
                         m_IsTestPrint = true;
                     }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CalendarItems = TORMETO.Controls.DateItemType;
 using BES6700 = TORMETO.Pelrinix.BusinessEntity.BES6700;
+using YoshiType = TORMETO.Pelrinix.BusinessEntity.BES6700.YoshiType;
 
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.BaseFramework;

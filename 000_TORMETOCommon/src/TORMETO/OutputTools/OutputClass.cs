@@ -133,6 +133,10 @@ namespace TORMETO.OutputTools
         // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
         NonOutput = Global,
         NoxPrint = Header,
-    }
 
+        // H7300 の名前（別名・別の版の値）：ページの項目（メニュー・本体の帳票）は見出し、行の帳票は明細
+        MenuBase = Header,
+        BodyDocument = Header,
+        LineDocument = Body,
+    }
 }

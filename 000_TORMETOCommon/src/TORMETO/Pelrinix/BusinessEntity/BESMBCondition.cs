@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 締日マスターの検索条件です。
     /// </summary>
     [Serializable]
-    public class BESMBCondition : BusinessEntityBase
+    public partial class BESMBCondition : BusinessEntityBase
     {
         /// <summary>業務（売上・支払）</summary>
         public PelrinixKanApplicationType smb_sys { get; set; }

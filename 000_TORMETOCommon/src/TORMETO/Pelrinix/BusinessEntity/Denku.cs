@@ -63,5 +63,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NaiZouhin = KariSeikyusho,
         // S4A00 の名前（別名・別の版の値）：伝区のない行
         Empty = Null,
+
+        // H7300 の名前（別名・別の版の値）：伝区の見出し（掛売は空白、現収・カード・その他・クレジット・仮伝・契約）
+        Ayamari = Kakeuriage, HenkinChuushi = Kakeuriage,
+        GenJun = Genshu,
+        CredDenpyo = Card,
+        SonotaDenpyo = Other,
+        Credjunrenshu = Credit,
+        KingakuUnknown = KariSeikyusho, Karaden = KariSeikyusho,
+        KeiyakuPart = Keiyaku,
     }
 }

@@ -21,5 +21,10 @@ namespace TORMETO.Pelrinix.ClTools
         Normal = row8,
         /// <summary>６行／インチ（大きい行）</summary>
         Large = row6,
+        // H7300 の名前（別名・別の版の値）：値は１行の高さなので、13 行／インチは 300/13 の 23 です
+        /// <summary>６行／インチ（専用用紙の標準）</summary>
+        Pitch1 = row6,
+        /// <summary>13 行／インチ</summary>
+        X1_13 = 23,
     }
 }
