@@ -29,8 +29,8 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240410, 'T1', 1100, 3);",
                 (callerId, host, pdf) =>
                 {
-                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId);
-                    var controller = (PelrinixReportControllerBase<BEH7300Condition>)form.ReportController;
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH7300Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
                     controller.CurrentCondition.TokuisakiCodeFrom = "T1";
@@ -47,6 +47,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { true, false }, new[] { rows[1].IsOutputDenpyoNo, rows[2].IsOutputDenpyoNo });
                     // the period: sales 3080, outside tax 200 (the inside 80 is in the sales), receipts 1100
                     Assert.Equal(new[] { 3080m, 200m, 80m, 1100m }, new[] { rows[5].Uriage, rows[5].SyohiZei1, rows[5].SyohiZei2, rows[5].Nyukingaku });
+
+                    // the screen shows the ledger; the default paper (application paper, by item) prints to PDF
+                    controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.H7300.ViewDocument)controller.ViewDocument;
+                    Assert.Equal(6, view.H7300Result.Count);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }

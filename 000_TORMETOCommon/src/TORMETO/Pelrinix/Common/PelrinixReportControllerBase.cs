@@ -232,6 +232,8 @@ namespace TORMETO.Pelrinix.Common
             }
             this.SysInfo = sysInfo.Target;
 
+            // 画面の列は印刷条件を読む前に用意します（帳票の InitializeConditionData が列の幅を整えます）。
+            this.KomokuColumnList = this.GetKomokuColumnList();
             if (!this.InitializeConditionData())
             {
                 return false;
@@ -241,7 +243,6 @@ namespace TORMETO.Pelrinix.Common
             this.Key2IDList = this.GetKey2IDList();
             this.Key3IDList = this.GetKey3IDList();
             this.OutputRangeIDList = this.GetOutputRangeIDList();
-            this.KomokuColumnList = this.GetKomokuColumnList();
 
             this.OutputCondition = new BEPelrinixOutputCondition();
             this.SetOutputCondition(this.OutputCondition);
