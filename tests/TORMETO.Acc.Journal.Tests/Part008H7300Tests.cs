@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using TORMETO.BaseFramework;
@@ -40,8 +41,12 @@ namespace TORMETO.Acc.Journal.Tests
 
                     List<BEH7300> rows = CPH7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
                     // carried 1100; slip 2 (its last line has the balance 1100 + 2200 + 1080); the receipt 1100; tax; period total
-                    Assert.Equal("Kurikoshi/Meisai/1100 Konkai/MeisaiRow/0 Konkai/MeisaiRow/4380 Konkai/Meisai/3280 SyohizeiGokei/Shohizei/0 KikangoGokei/GokeiOrLabel/3280",
-                        string.Join(" ", rows.Select(r => r.Kikan + "/" + r.Kubun + "/" + (r.ZandakaMark == 1 ? r.Zandaka : 0m).ToString("0"))));
+                    Assert.Equal(new[]
+                    {
+                        Tuple.Create(BEH7300.KikanType.Kurikoshi, BEH7300.KubunType.Meisai, 1100m), Tuple.Create(BEH7300.KikanType.Konkai, BEH7300.KubunType.MeisaiRow, 0m),
+                        Tuple.Create(BEH7300.KikanType.Konkai, BEH7300.KubunType.MeisaiRow, 4380m), Tuple.Create(BEH7300.KikanType.Konkai, BEH7300.KubunType.Meisai, 3280m),
+                        Tuple.Create(BEH7300.KikanType.SyohizeiGokei, BEH7300.KubunType.Shohizei, 0m), Tuple.Create(BEH7300.KikanType.KikangoGokei, BEH7300.KubunType.GokeiOrLabel, 3280m),
+                    }, rows.Select(r => Tuple.Create(r.Kikan, r.Kubun, r.ZandakaMark == 1 ? r.Zandaka : 0m)));
                     Assert.True(rows.All(r => r.SeikyusakiCode == "T1" && r.SeikyusakiMei1 == "得意先一"));
                     Assert.Equal(new[] { "T2", "支店二", "商品一" }, new[] { rows[1].NonyusakiCode, rows[1].NonyusakiMei1, rows[1].SyohinMei });
                     Assert.Equal(new[] { true, false }, new[] { rows[1].IsOutputDenpyoNo, rows[2].IsOutputDenpyoNo });
@@ -53,6 +58,8 @@ namespace TORMETO.Acc.Journal.Tests
                     var view = (TORMETO.Pelrinix.Client.Report.H7300.ViewDocument)controller.ViewDocument;
                     Assert.Equal(6, view.H7300Result.Count);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    string printed = PdfText.Read(pdf);
+                    Assert.True(new[] { "4,380", "3,280", "商品一" }.All(printed.Contains), printed);
                     form.Close();
                 });
         }

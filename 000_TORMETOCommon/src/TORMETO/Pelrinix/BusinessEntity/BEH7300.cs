@@ -107,12 +107,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Blank,
             /// <summary>前回繰越の見出し</summary>
             Kurikoshi,
-            /// <summary>前回繰越の残高</summary>
-            KurikoshiZandaka,
-            /// <summary>明細（売上・入金）</summary>
-            Meisai,
-            /// <summary>伝票の計</summary>
-            Denpyo,
             /// <summary>売上の行</summary>
             Uriage,
             /// <summary>売上の納入先名の行</summary>
@@ -139,8 +133,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             SyohizeiGokei,
             /// <summary>請求先の計</summary>
             GroupGokei,
-            /// <summary>期間の計</summary>
-            KikanGokei,
             /// <summary>期間後の計</summary>
             KikangoGokei,
             /// <summary>今回の請求</summary>
@@ -167,6 +159,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
             SyuugakuSummary1Row,
             /// <summary>集計（２行）</summary>
             SyuugakuSummary2Row,
+            // H7300 の名前（別名・別の版の値）：印刷（出力エンティティ・出力文書）の呼び名。計算は画面の呼び名で行を作ります
+            /// <summary>前回繰越の残高（Kurikoshi の行が残高を持ちます）</summary>
+            KurikoshiZandaka = Kurikoshi,
+            /// <summary>期間の明細（売上・入金）</summary>
+            Meisai = Konkai,
+            /// <summary>期間の伝票の行</summary>
+            Denpyo = Konkai,
+            /// <summary>期間の計</summary>
+            KikanGokei = KikangoGokei,
         }
 
         /// <summary>行の区分（売上・入金・伝票の見出しと合計など）</summary>
@@ -176,14 +177,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Uriage,
             /// <summary>入金</summary>
             Nyukin,
-            /// <summary>売上の明細</summary>
-            UriageMeisai,
-            /// <summary>入金の明細</summary>
-            NyukinMeisai,
             /// <summary>伝票の見出し（日付・伝票No）</summary>
             DenpyouNyuuka,
-            /// <summary>伝票の合計</summary>
-            DenpyouGokei,
             /// <summary>明細</summary>
             Meisai,
             /// <summary>明細の行</summary>
@@ -202,6 +197,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             GokeiOrLabel,
             /// <summary>見出しまたは罫線</summary>
             MidashiOrKeisen,
+            // H7300 の名前（別名・別の版の値）：印刷（出力文書）の呼び名。計算は画面の呼び名で行を作ります
+            /// <summary>売上の明細（売上の明細の行）</summary>
+            UriageMeisai = MeisaiRow,
+            /// <summary>入金の明細（入金は１行の明細）</summary>
+            NyukinMeisai = Meisai,
+            /// <summary>納入先の計（合計の行）</summary>
+            DenpyouGokei = GokeiOrLabel,
         }
 
         /// <summary>入金の種別（枝番で手形・電子記録債権を見分けます）</summary>

@@ -335,6 +335,11 @@ namespace TORMETO.Pelrinix.Common
                 return false;
             }
             this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
+            // 印刷条件を自分で作る帳票（得意先元帳など）の条件にも、システム管理情報を持たせます。
+            foreach (T condition in this.ConditionCollection.Where(c => c.SysInfo == null))
+            {
+                condition.SysInfo = this.SysInfo;
+            }
             this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             return this.ConditionCollection.Count > 0;
         }
