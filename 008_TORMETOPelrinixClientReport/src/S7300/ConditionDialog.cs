@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES7300;
+using static TORMETO.Pelrinix.BusinessEntity.BES7300;
 using TORMETO.Pelrinix.BusinessEntity.Helper;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES7300;
+using static TORMETO.Pelrinix.BusinessEntity.BES7300;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;

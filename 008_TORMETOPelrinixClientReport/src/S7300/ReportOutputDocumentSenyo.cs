@@ -311,7 +311,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         /// <param name="suryo"></param>
         /// <param name="sketa"></param>
         /// <param name="mkbn"></param>
-        private string EditSuryo(decimal suryo, Digit sketa, short mkbn, YoshiType yoshi)
+        private string EditSuryo(decimal suryo, int sketa, short mkbn, YoshiType yoshi)
         {
             // Master class decides what prints: 1 and 2 print nothing, 3 prints a percentage, 4
             // prints only when nonzero, and the rest print scaled digits.
@@ -455,7 +455,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         /// <param name="tanka"></param>
         /// <param name="tketa"></param>
         /// <param name="mkbn"></param>
-        private string EditTanka(decimal tanka, Digit tketa, short mkbn, YoshiType yoshi, bool overLength)
+        private string EditTanka(decimal tanka, int tketa, short mkbn, YoshiType yoshi, bool overLength)
         {
             string retVal = string.Empty;
 
@@ -567,7 +567,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         /// <param name="yoshi">帳票様式</param>
         /// <returns>オーバーフロー文字を印字するかどうか</returns>
         /// </summary>
-        private bool CheckOverLengthTankaSenyoRenzoku(decimal tanka, Digit tketa, YoshiType yoshi)
+        private bool CheckOverLengthTankaSenyoRenzoku(decimal tanka, int tketa, YoshiType yoshi)
         {
             switch (tketa)
             {
