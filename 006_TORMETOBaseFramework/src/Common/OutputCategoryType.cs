@@ -54,5 +54,10 @@ namespace TORMETO.BaseFramework
 
         // H7300 の名前（別名・別の版の値）：条件ダイアログを PDF 出力のために開いた
         Pdf = 7200,
+        // H2200 の名前（別名・別の版の値）
+        /// <summary>画面を出さずに伝票（見積書）の様式で出力する</summary>
+        FrmOutput = 7600,
+        /// <summary>書式なしで Excel に出力する</summary>
+        ExcelOutput = 7601,
     }
 }

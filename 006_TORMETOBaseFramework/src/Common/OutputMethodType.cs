@@ -84,10 +84,11 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
 
-        // H7300 の名前（別名・別の版の値）：印刷プレビュー、PDF 出力
-        [EnumFieldText("プレビュー")]
-        PrintPreview = PreviewDialog,
+        // H7300 の名前（別名・別の版の値）：PDF 出力（PrintPreview は H2200 の別名が一つ）
         [EnumFieldText("PDFファイル")]
         XPandPdf = PdfFile,
+        // H2200 の名前（別名・別の版の値）
+        /// <summary>印刷（伝票の印刷）</summary>
+        PrintPreview = Printer,
     }
 }
