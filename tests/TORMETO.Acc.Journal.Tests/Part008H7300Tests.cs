@@ -60,6 +60,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
                     Assert.True(new[] { "4,380", "3,280", "商品一" }.All(printed.Contains), printed);
+                    // by slip (伝票明細): the slip's amounts without the item lines
+                    controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Denpyo;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    printed = PdfText.Read(pdf);
+                    Assert.True(printed.Contains("4,380") && !printed.Contains("商品一"), printed);
                     form.Close();
                 });
         }
