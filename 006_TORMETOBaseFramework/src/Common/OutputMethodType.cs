@@ -84,7 +84,7 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
 
-        // H7300 の名前（別名・別の版の値）：PDF 出力（PrintPreview は H2200 の別名が一つ）
+        // H7300 の名前（別名・別の版の値）：PDF 出力
         [EnumFieldText("PDFファイル")]
         XPandPdf = PdfFile,
         // H2200 の名前（別名・別の版の値）

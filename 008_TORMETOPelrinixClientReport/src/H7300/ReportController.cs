@@ -634,7 +634,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             if (engine.DocumentHeader.OutputType == OutputType.Print)
                 isMonochrome = OutputCondition.GetOutputMethodCondition(OutputMethodType.Print).OptionSelectedIndex == 0;
             else if (engine.DocumentHeader.OutputType == OutputType.Preview)
-                isMonochrome = OutputCondition.GetOutputMethodCondition(OutputMethodType.PrintPreview).OptionSelectedIndex == 0;
+                isMonochrome = OutputCondition.GetOutputMethodCondition(OutputMethodType.PreviewDialog).OptionSelectedIndex == 0;
             else if (engine.DocumentHeader.OutputType == OutputType.PDF)
                 isMonochrome = OutputCondition.GetOutputMethodCondition(OutputMethodType.PDF).OptionSelectedIndex == 0;
 
@@ -777,7 +777,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             {
                 if (state.IsExistData == true)
                 {
-                    if (methodType == OutputMethodType.PrintPreview)
+                    if (methodType == OutputMethodType.PreviewDialog)
                     {
                         // The validator is attached only while the preview is open and is detached
                         // afterwards, so it does not stay on the shared dialog.
