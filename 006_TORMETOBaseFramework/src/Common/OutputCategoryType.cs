@@ -50,6 +50,9 @@ namespace TORMETO.BaseFramework
         Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
+
+        // H7300 の名前（別名・別の版の値）：条件ダイアログを PDF 出力のために開いた
+        Pdf = 7200,
         // H2200 の名前（別名・別の版の値）
         /// <summary>画面を出さずに伝票（見積書）の様式で出力する</summary>
         FrmOutput = 7600,

@@ -23,6 +23,8 @@ namespace TORMETO.OutputTools
 
         // H5300 の名前（別名・別の版の値）：印刷（S5300 の Test）、テスト印刷（S5300 の FormalTest）
         StartUpFormalSetting = NotPrint,
+        // H7300 の名前（別名・別の版の値）：恒等印字をせずに印刷する、テスト印刷（恒等印字）をする
+        OK = NotPrint,
         TestPrint = PrintNow,
     }
 }

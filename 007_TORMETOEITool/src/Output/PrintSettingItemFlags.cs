@@ -39,5 +39,8 @@ namespace TORMETO.OutputTools
         // H5300 の名前（別名・別の版の値）：帳票プリンターの設定（S5300 の用紙の設定）、印刷範囲の確認（S5300 の印刷の形式）
         FormalPrint = FormSettings,
         ValidatePrintArea = PrintFormat,
+
+        // H7300 の名前（別名・別の版の値）：帳票の用紙（専用用紙）のプリンター設定を使う（フラグのため、値は次のビット）
+        UseFormWorkPrinterSettings = 0x0800,
     }
 }

@@ -142,4 +142,9 @@ namespace TORMETO.OutputTools
         ItemValue = Body,
     }
 
+        // H7300 の名前（別名・別の版の値）：ページの項目（メニュー・本体の帳票）は見出し、行の帳票は明細
+        MenuBase = Header,
+        BodyDocument = Header,
+        LineDocument = Body,
+    }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 部門（区分）マスターの検索条件です。
     /// </summary>
     [Serializable]
-    public class BEEMSBCondition : BusinessEntityBase
+    public partial class BEEMSBCondition : BusinessEntityBase
     {
         /// <summary>部門コード（空なら全件）</summary>
         public string emsb_kbn { get; set; }
