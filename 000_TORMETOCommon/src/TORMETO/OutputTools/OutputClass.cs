@@ -140,7 +140,6 @@ namespace TORMETO.OutputTools
         Variable = Header,
         // H5300 の名前（別名・別の版の値）：項目の値（明細）
         ItemValue = Body,
-    }
 
         // H7300 の名前（別名・別の版の値）：ページの項目（メニュー・本体の帳票）は見出し、行の帳票は明細
         MenuBase = Header,
