@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Utility;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Client.Tool;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.OutputCondition;

@@ -151,7 +151,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         protected override IEnumerable<string> GetInvisibleCellNames()
         {
             var names = new List<string>();
-            if (m_Condition.Key1 == KomokuID.Other)
+            if (m_Condition.Key1 == KomokuID.NoNashi)
             {
                 names.Add("Key1Title");
             }

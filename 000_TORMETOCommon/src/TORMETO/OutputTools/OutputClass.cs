@@ -133,6 +133,8 @@ namespace TORMETO.OutputTools
         // C4200 の名前（別名・別の版の値）：ページ共通の項目（明細には出さない）、印刷だけの見出し
         NonOutput = Global,
         NoxPrint = Header,
+        // S3200 の名前（別名・別の版の値）：明細の項目
+        Field = Body,
     }
 
 }

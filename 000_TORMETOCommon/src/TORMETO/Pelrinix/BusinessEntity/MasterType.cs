@@ -167,5 +167,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bumon = 13300,
         Tantousha = 13301,
         Shain = Tantousha,
+        // S3200 の名前（別名・別の版の値）：発注一覧表での呼び名（差額、小口、記事）と、在庫マスターの商品（新しい値）
+        Coarse = CoarseCommerce,
+        Petty = PettyCharge,
+        Sesho = Joho,
+        /// <summary>在庫マスターの商品（単位の欄に「％ﾚｽ」を出します）</summary>
+        ZaikoMaster = 7800,
     }
 }
