@@ -1,8 +1,4 @@
 using TORMETO.BaseFramework;
-using TORMETO.BaseFramework.RDD;
-using TORMETO.BaseFramework.BLogic;
-using TORMETO.BaseFramework.UI;
-using TORMETO.Common.Tools;
 using TORMETO.OutputTools;
 using TORMETO.Controls;
 using TORMETO.UITools;

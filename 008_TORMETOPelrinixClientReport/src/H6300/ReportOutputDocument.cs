@@ -6,7 +6,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Controller;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 

@@ -2,7 +2,6 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Controller;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 

@@ -5,7 +5,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Controller;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
 
