@@ -65,6 +65,10 @@ namespace TORMETO.Acc.Journal.Tests
                     string text = PdfText.Read(pdf);
                     Assert.Contains("商品A1", text);
                     Assert.Contains("5,500", text);
+                    // by product: each product's lines name their supplier
+                    condition.Key2 = KomokuID.Shohin;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("一番物産", PdfText.Read(pdf));
                     form.Close();
                 });
         }

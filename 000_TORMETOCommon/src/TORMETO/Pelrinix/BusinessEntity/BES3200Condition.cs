@@ -22,6 +22,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
             this.IsDataZaikoHojyu = true;
         }
 
+        /// <summary>商品別（キー２が商品）で出すなら true（仕入先別なら false）</summary>
+        public override bool InjiTypeSyohin
+        {
+            get { return this.Key2 == KomokuID.Syohin; }
+        }
+
         public string BumonGroup { get; set; }
 
         public BumonGroupCalcType BumonGroupCalc { get; set; }
