@@ -94,7 +94,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public string HachusakiMei2 { get; set; }
 
-        public OrderType HachusakiHoho { get; set; }
+        public HachuHohoType HachusakiHoho { get; set; }
 
         public string Key1Code { get; set; }
 

@@ -63,5 +63,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NaiZouhin = KariSeikyusho,
         // S4A00 の名前（別名・別の版の値）：伝区のない行
         Empty = Null,
+        // S7600 の名前（別名・別の版の値）：仕入帳の伝区（掛買（来勘）・現金・カード・その他）
+        Kakekai = Kakeuriage, Raikan = Kakeuriage, KakekinK = Kakeuriage,
+        GenkinG = Genshu,
+        KrhkinC = Card,
+        SonotaS = Other,
+        // H7600 の名前（別名・別の版の値）：売上帳の伝区（掛売（請求の締めが後の来勘）・現収・クレジット（決済））
+        KakeUri = Kakeuriage, Yotei = Kakeuriage, Denpyou = Kakeuriage, Debit = Kakeuriage,
+        Kessai = Credit,
     }
 }

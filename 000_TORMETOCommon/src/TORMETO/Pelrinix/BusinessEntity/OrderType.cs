@@ -1,19 +1,13 @@
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 発注の方法（発注データの種類）です。
+    /// 期限切れ在庫一覧表（SAB00）の並びの出力項目・レイアウトでの呼び名です（BESAB00Condition.Order と比べます）。
     /// </summary>
-    public enum OrderType
+    public static partial class OrderType
     {
-        /// <summary>なし</summary>
-        None = 0,
-        /// <summary>個別発注</summary>
-        Kobetsu = 1,
-        /// <summary>一括発注</summary>
-        Ikkatsu = 2,
-        /// <summary>引当発注</summary>
-        Hikiate = 3,
-        /// <summary>在庫補充</summary>
-        Zaiko = 4,
+        /// <summary>倉庫別・商品順</summary>
+        public const KomokuID SloOnjitu = KomokuID.TanaKey;
+        /// <summary>商品別・倉庫順</summary>
+        public const KomokuID SloJitu = KomokuID.SyohinKey;
     }
 }
