@@ -103,6 +103,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Contains("一番商店", text);
                     Assert.Contains("  山田 様", text);
                     Assert.Contains("〒100-0001", text);
+                    // the single-sheet layout (two labels a row) prints the same labels
+                    controller.CurrentCondition.PrintType = BEH5300.PrintType.A4単票;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("  山田 様", PdfText.Read(pdf));
 
                     // the second issue condition (by billing customer): the customers named one by one
                     controller.TitleNo = 1;
