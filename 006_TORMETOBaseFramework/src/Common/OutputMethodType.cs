@@ -83,11 +83,18 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
+
+        // H7300 の名前（別名・別の版の値）：PDF 出力
+        [EnumFieldText("PDFファイル")]
+        XPandPdf = PdfFile,
         // H2200 の名前（別名・別の版の値）
         /// <summary>印刷（伝票の印刷）</summary>
         PrintPreview = Printer,
         // H5300 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PCA出力着と連携 = PdfIntegration,
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>印刷（伝票の印刷）</summary>
+        PrintMethod = Printer,
     }
 }

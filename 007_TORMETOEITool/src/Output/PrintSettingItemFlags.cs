@@ -39,11 +39,23 @@ namespace TORMETO.OutputTools
         // H5300 の名前（別名・別の版の値）：帳票プリンターの設定（S5300 の用紙の設定）、印刷範囲の確認（S5300 の印刷の形式）
         FormalPrint = FormSettings,
         ValidatePrintArea = PrintFormat,
+
+        // H7300 の名前（別名・別の版の値）：帳票の用紙（専用用紙）のプリンター設定を使う（フラグのため、値は次のビット）
+        UseFormWorkPrinterSettings = 0x0800,
+        // S3800 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>カラー・モノクロを選ばせるか</summary>
+        Color = 0x1000,
+        /// <summary>部数を選ばせるか</summary>
+        Copies = 0x2000,
+        /// <summary>解像度を選ばせるか</summary>
+        Resolution = 0x4000,
+        /// <summary>プリンター名を選ばせるか</summary>
+        PrinterName = 0x8000,
         // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
         FormalPrintType = FormSettings,
-        NotColorPrint = 0x0800,
+        NotColorPrint = 0x10000,
         // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
-        TrayChoice = 0x1000,
-        PerfectCheck = 0x2000,
+        TrayChoice = 0x20000,
+        PerfectCheck = 0x40000,
     }
 }
