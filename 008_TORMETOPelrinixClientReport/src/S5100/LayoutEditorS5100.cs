@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
     /// <summary>
     /// 支払明細書レイアウトエディタ
     /// </summary>
-    class LayoutEditorS5100 : Common.LayoutEditor
+    class LayoutEditorS5100 : TORMETO.Pelrinix.Common.PelrinixReportLayoutEditor
     {
         /// <summary>検索条件</summary>
         protected readonly BES5100Condition m_Condition = null;
@@ -21,11 +21,11 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         }
         #region オーバーライド
         /// <summary>SetDefaultFont</summary>
-        protected override void SetDefaultFont(Common.OutputDesignLayoutBuilder builder)
+        protected override void SetDefaultFont(TORMETO.Pelrinix.Common.OutputDesignLayoutBuilder builder)
         {
         }
         /// <summary>OnEdit</summary>
-        protected override void OnEdit(Common.OutputDesignLayoutBuilder builder)
+        protected override void OnEdit(TORMETO.Pelrinix.Common.OutputDesignLayoutBuilder builder)
         {
             //////////////////////////////////////////////////
             // ◇各列位置、幅の調整
@@ -131,7 +131,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
             // The base class builds its result as a List, so this cast returns the same list.
             return base.GetInvisibleCellNames() as List<string>;
         }
-        protected override void OnEdit(Common.OutputDesignLayoutBuilder builder)
+        protected override void OnEdit(TORMETO.Pelrinix.Common.OutputDesignLayoutBuilder builder)
         {
             // The base class has already scaled the body items and columns. This override then
             // scales the header items, except for the cells listed below.
@@ -255,7 +255,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         {
             return base.GetInvisibleCellNames() as List<string>;
         }
-        protected override void OnEdit(Common.OutputDesignLayoutBuilder builder)
+        protected override void OnEdit(TORMETO.Pelrinix.Common.OutputDesignLayoutBuilder builder)
         {
             // Here every header item is scaled. Unlike the continuous form, no amount cell is
             // exempt.

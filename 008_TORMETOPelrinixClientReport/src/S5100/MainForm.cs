@@ -669,7 +669,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                         decimal workSuryo = be5100.Suryo;
                         // Decimal digits are used only for the 本支区分 unit kind. Every other unit is
                         // shown as an integer.
-                        Digit disitNum = be5100.TaniKubun == PkbnType.本支区分 ? be5100.SuryoKeta : 0;
+                        int disitNum = be5100.TaniKubun == PkbnType.本支区分 ? be5100.SuryoKeta : 0;
 
                         args.NewValue = ClTool.GetDisplayString(workSuryo, disitNum, NumericEditType.数量, false, false)
                             + " ";
@@ -1134,7 +1134,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                     string ZeiRitsu_KeigenZeiRitsuMark = string.Empty;
                     if (this.ReportController.CurrentCondition.IsZeiRitsu)
                     {
-                        ZeiRitsu_KeigenZeiRitsuMark = ClTool.GetCopyValueString(be5100.ZeiRitsu, (Digit)1);
+                        ZeiRitsu_KeigenZeiRitsuMark = ClTool.GetCopyValueString(be5100.ZeiRitsu, 1);
                     }
 
                     if (this.ReportController.CurrentCondition.IsKeigenZeiritsuMark

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.BusinessEntity.Entity;
-using TORMETO.Pelrinix.BusinessEntity.BES5100;
 using TORMETO.Pelrinix.ClientProxy;
 using System.Linq;
 using TORMETO.BaseFramework;
@@ -1536,7 +1534,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                         S5100OutputEntity dataRow = context.Record as S5100OutputEntity;
 
                         // 鏡以外は10に一律で設定する
-                        if (dataRow.DataKubun != DataKubunType.Kagami)
+                        if (dataRow.DataKubun != BES5100.DataKubunType.Kagami)
                         {
                             // In Excel, every row that is not a kagami row is written with the
                             // single value 10. Only kagami rows keep their own DataKubun code.
@@ -1796,7 +1794,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                     if (nextTarget == null ||
                         (context.CurrentPage == this.PrintSettings.ToPage
                          && (newPage || (RowCount + 1 >= this.MaxRowCount
-                             && target.DataKubun != DataKubunType.Kagami))))
+                             && target.DataKubun != BES5100.DataKubunType.Kagami))))
                     {
                         // On file output, this flushes the payees still queued for a print-record
                         // update. Flushing here means the last partial batch is not lost when the
@@ -1830,7 +1828,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                 #endregion
 
                 // 次に出力するのが鏡の場合、ページ分割すると検索結果と1:1にならない
-                if (target.DataKubun == DataKubunType.Kagami && !newPage)
+                if (target.DataKubun == BES5100.DataKubunType.Kagami && !newPage)
                 {
                     return false;
                 }

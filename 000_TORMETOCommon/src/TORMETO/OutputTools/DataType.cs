@@ -17,5 +17,7 @@ namespace TORMETO.OutputTools
         Long = Number,
         /// <summary>印刷日時（日付）</summary>
         PrintDateTime = Date,
+        // S5100 の名前（別名・別の版の値）
+        Digit = Number,
     }
 }

@@ -19,5 +19,7 @@ namespace TORMETO.OutputTools
         DbcsToSbcs = HorizontalReduction,
         /// <summary>２行にして収める（縮小して収める）</summary>
         Twice = Reduction,
+        // S5100 の名前（別名・別の版の値）
+        Cut = LengthCut,
     }
 }

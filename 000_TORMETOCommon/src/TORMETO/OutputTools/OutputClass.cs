@@ -138,6 +138,8 @@ namespace TORMETO.OutputTools
         // H7600 の名前（別名・別の版の値）：可変の見出し（ヘッダ）、固定の明細（ボディ）
         Fixed = Body,
         Variable = Header,
+        // S5100 の名前（別名・別の版の値）
+        Param = Body,
     }
 
 }

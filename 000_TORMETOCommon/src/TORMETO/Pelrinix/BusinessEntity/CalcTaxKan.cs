@@ -13,5 +13,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // H7600 の名前（別名・別の版の値）：外税の伝票
         Excluded = TsuchiIroiro,
+        // S5100 の名前（別名・別の版の値）
+        /// <summary>消費税を総額（請求書の一括）で計算する</summary>
+        総額請求一括 = 8000,
+        /// <summary>消費税を総額（取引先ごとの個別）で計算する</summary>
+        総額請求個別 = 8001,
     }
 }

@@ -178,5 +178,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         マスター割引 = Service,
         歩引き = Nebiki,
         金額手入力 = Joho,
+        // S5100 の名前（別名・別の版の値）
+        なし = Shohin,
+        NothingValue = Joho,
+        IMobile入力 = Joho,
     }
 }

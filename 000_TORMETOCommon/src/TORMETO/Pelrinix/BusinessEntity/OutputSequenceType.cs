@@ -9,5 +9,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Always = 0,
         /// <summary>２枚以上になる場合（１枚なら省略）</summary>
         Omission = 1,
+        // S5100 の名前（別名・別の版の値）
+        /// <summary>支払先ごと（ページの通し番号を支払先ごとに振る）</summary>
+        Shiharaisaki = 8000,
     }
 }

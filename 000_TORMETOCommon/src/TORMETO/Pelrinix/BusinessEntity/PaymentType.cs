@@ -46,5 +46,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bill = Tegata, Setoff = Sosai, Saiken = Densai,
         // H6200 の名前（別名・別の版の値）：入金種別（領収書発行）
         SousaiNyukin = Sosai, DensaiNyukin = Densai,
+        // S5100 の名前（別名・別の版の値）
+        /// <summary>ファクタリング（期日のある支払）</summary>
+        ファクタリング = 8000,
+        KaitegataRecord = Tegata,
+        KaitegataOrNormal = ファクタリング,
     }
 }

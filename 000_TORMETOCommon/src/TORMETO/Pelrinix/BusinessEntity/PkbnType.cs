@@ -23,5 +23,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Three = Tani3,
         Four = Tani4,
         Five = Tani5,
+        // S5100 の名前（別名・別の版の値）
+        /// <summary>数量に小数の桁を持つ単位（本支区分）</summary>
+        Seido = 8000,
+        本支区分 = Seido,
     }
 }

@@ -24,5 +24,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Uchizei = Keigen,
         Kigyo = Keigen,
         Syohyo = Keigen,
+        // S5100 の名前（別名・別の版の値）
+        軽減 = Keigen,
     }
 }

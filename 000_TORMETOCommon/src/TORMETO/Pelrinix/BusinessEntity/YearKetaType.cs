@@ -11,5 +11,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Four = 1,
         // H2300 の名前（別名・別の版の値）
         YYYY = Four,
+        // S5100 の名前（別名・別の版の値）
+        Keta4 = Four,
     }
 }

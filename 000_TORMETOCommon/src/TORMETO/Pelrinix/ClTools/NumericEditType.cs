@@ -163,5 +163,8 @@ namespace TORMETO.Pelrinix.ClTools
         売上金額 = UriageKingaku,
         // H6200 の名前（別名・別の版の値）：金額（桁区切り）
         留保 = Kingaku,
+        // S5100 の名前（別名・別の版の値）
+        単価 = Tanka,
+        消費税率 = Zeiritu,
     }
 }

@@ -21,5 +21,7 @@ namespace TORMETO.Pelrinix.ClTools
         Normal = row8,
         /// <summary>６行／インチ（大きい行）</summary>
         Large = row6,
+        // S5100 の名前（別名・別の版の値）
+        Original = row6,
     }
 }

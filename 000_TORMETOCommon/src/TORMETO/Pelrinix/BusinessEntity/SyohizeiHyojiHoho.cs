@@ -1,0 +1,14 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 合計行の見出しの表示方法（税率を入れるか）です。
+    /// </summary>
+    public enum SyohizeiHyojiHoho
+    {
+        /// <summary>見出しのまま表示する（税率を入れない）</summary>
+        表示しない = 0,
+
+        /// <summary>見出しの「A」に税率を入れて表示する</summary>
+        Aを表示 = 1,
+    }
+}

@@ -1,0 +1,14 @@
+namespace TORMETO.Pelrinix.BusinessEntity
+{
+    /// <summary>
+    /// 明細書の様式（自由な設計書・帳票定型）です。
+    /// </summary>
+    public enum YoshikiType
+    {
+        /// <summary>様式の指定なし（設計書のとおり）</summary>
+        NotSet = 0,
+
+        /// <summary>帳票定型（専用用紙）</summary>
+        帳票定型 = 1,
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// S5100 支払明細書 (008f, session 7): launched from the menu into a data area with a supplier's settlements, purchase slips and
+    /// payments; the supplier entered on the screen and recalculated as a user does; the balances and rows checked; printed to PDF.
+    /// </summary>
+    public class Part008S5100Tests
+    {
+        [Fact]
+        public void S5100ShowsTheSuppliersPurchasesAndPaymentsOfTheSettlementAndPrintsThem()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1) VALUES ('S01', '一番物産'), ('S02', '二番工業');" +
+                // S01's settlement to 3/31 left 1000 unpaid; the one to 4/30 is the latest (from 4/1)
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240331, 20240430, 0, 1000, 0), ('S01', 20240430, 20240531, 1000, 4596, 600);" +
+                // slip 201 of S01 on 4/10 (10 % and 8 %), 202 of S02, 203 of S01 in May
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, TokuisakiCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', NULL), (2, 12, 1, 20240410, 20240410, 102, 202, 'S02', NULL)," +
+                " (3, 13, 1, 20240505, 20240505, 103, 203, 'S01', NULL);" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 10, 3000, 300) + "," + Line(1, 2, "B1", 4, 1200, 96) + "," +
+                Line(2, 1, "A1", 5, 500, 50) + "," + Line(3, 1, "A1", 1, 9000, 900) + ";" +
+                // S01 paid 600 by transfer on 4/15
+                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240415, 'S01', 5, 20240415, 600, NULL, '四月分', 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S5100.MainForm>(host, "S5100", callerId);
+                    Application.DoEvents();
+                    var controller = (PelrinixReportControllerBase<BES5100Condition>)form.ReportController;
+
+                    // the user enters the supplier and recalculates
+                    Part004bTests.AllControls(form).OfType<TormetoCodeSet>().Single().CodeText = "S01";
+                    Part004bTests.AllControls(form).OfType<Button>().Single(b => b.Text == "再計算(&R)").PerformClick();
+                    var view = (TORMETO.Pelrinix.Client.Report.S5100.ViewDocument)controller.ViewDocument;
+                    Assert.NotNull(view);
+
+                    // M = line, T = slip tax by rate, S = slip total / remarks, K = period total (amount), U = breakdown by rate
+                    Func<BES5100, string> code = r =>
+                        r.DataKubun == BES5100.DataKubunType.明細情報 ? "M" + (r.DenpyoSyubetsu == BES5100.DenpyoSyubetsuType.伝票番号 ? r.ShiharaiKingaku : r.Genkin).ToString("0")
+                        : r.DataKubun == BES5100.DataKubunType.内訳行 ? "T" + r.ZeiRitsu.ToString("0") + "/" + r.SotoZeiGokei.ToString("0")
+                        : r.DataKubun == BES5100.DataKubunType.受領書 ? "S" + (r.Gokei + r.SotoZeiGokei).ToString("0") + r.Tekiyo
+                        : r.DataKubun == BES5100.DataKubunType.期間計科目 ? "K" + r.Gokei.ToString("0")
+                        : r.DataKubun == BES5100.DataKubunType.支払内訳行数値 ? "U" + r.ZeiRitsu.ToString("0") + "/" + r.Gokei.ToString("0") : "-";
+                    Assert.Equal("M3000 M1200 T10/300 T8/96 S4596 M600 S0四月分 K4200 K396 K4596 - - U10/3000 U8/1200",
+                        string.Join(" ", view.S5100Result.Select(code)));
+
+                    // the balance boxes: 1000 carried over - 600 paid + 4596 bought = 4996
+                    Func<string, string> label = name => Part004bTests.AllControls(form).Single(c => c.Name == name).Text;
+                    Assert.Equal("1,000", label("LabelZengetsuZandaka"));
+                    Assert.Equal("4,596", label("LabelZeikomiShire"));
+                    Assert.Equal("4,996", label("LabelSashihikiZandaka"));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "s5100_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        string text = PdfText.Read(pdf);
+                        Assert.Contains("一番物産", text);
+                        Assert.Contains("4,996", text);
+                        Assert.Contains("商品B1", text);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
+
+                    // an unknown supplier is refused
+                    controller.CurrentCondition.ShiharaisakiCode = "Z9";
+                    Assert.True(CPS5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Status == BusinessStatus.Error);
+                    form.Close();
+                });
+        }
+
+        private static string Line(int dojiId, int gyo, string syohin, decimal suryo, decimal kingaku, decimal zei)
+        {
+            return string.Format(" ({0}, {1}, 0, 1, 1, 0, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, {3}, '個', 0, NULL, {4}, {5}, {6}, 0, 0," +
+                " 0, NULL, 0, 0, 0, {3}, '個', 0, NULL, {4}, {5}, {6}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, NULL)", dojiId, gyo, syohin, suryo, kingaku / suryo, kingaku, zei);
+        }
+    }
+}
