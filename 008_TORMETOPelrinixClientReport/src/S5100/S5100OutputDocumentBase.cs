@@ -554,7 +554,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
             if (!string.IsNullOrEmpty(context.Item.Name))
             {
                 #region 印刷のみ
-                if (context.Item.OutputClass == OutputClass.Data)
+                // 鏡（宛名・残高）はページの見出しの項目です（OutputClass.Data は明細の別名なので見出しで判定します）。
+                if (context.Item.OutputClass == OutputClass.Header)
                 {
                     // 仕入先コード
                     if (context.Item.Name == "Code")
@@ -1519,7 +1520,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
             bool sign = false;
             if (!string.IsNullOrEmpty(context.Item.Name))
             {
-                if (context.Item.OutputClass == OutputClass.Data)
+                // 鏡（宛名・残高）はページの見出しの項目です（OutputClass.Data は明細の別名なので見出しで判定します）。
+                if (context.Item.OutputClass == OutputClass.Header)
                 {
                     // 調整額キャプション
                     if (context.Item.Name == "ChoseigakuCaption")
