@@ -74,6 +74,13 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
 
+                    // May (no settlement yet): carried over from the 4/30 settlement (1000 + 4596 - 600), slip 203 only
+                    controller.CurrentCondition.SeisanKikanFrom = new IntDate(20240501);
+                    controller.CurrentCondition.SeisanKikanTo = new IntDate(20240531);
+                    Assert.Equal(4996m, CPS5100Factory.Create().GetShiharaisakiHeader(callerId, controller.CurrentCondition).Target.ZengetsuZandaka);
+                    Assert.Equal("M9000 T10/900 S9900 K9000 K900 K9900 - - U10/9000",
+                        string.Join(" ", CPS5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(code)));
+
                     // an unknown supplier is refused
                     controller.CurrentCondition.ShiharaisakiCode = "Z9";
                     Assert.True(CPS5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Status == BusinessStatus.Error);
