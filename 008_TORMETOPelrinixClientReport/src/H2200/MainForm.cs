@@ -1,14 +1,7 @@
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Controls.ListView;
-using TORMETO.EnumType;
 using TORMETO.Pelrinix.Common;
-using TORMETO.Pelrinix.Common.PelrinixColumnName;
-using TORMETO.Pelrinix.Common.PelrinixForm;
-using TORMETO.Pelrinix.Common.PelrinixOutput;
-using TORMETO.Pelrinix.Common.PelrinixRule;
-using TORMETO.Pelrinix.Common.PelrinixSystemManage;
-using TORMETO.Pelrinix.EntityAccessor;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.UITools;
 using System;
@@ -1210,6 +1203,9 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
 
             //出力状態を入力データリストに設定
             this.UpdateRecord();
+
+            //画面で変更した情報を設定データへ反映する
+            this.ReportController.SetCondition();
 
             // Only the checked rows go to the controller. With none checked, an empty list is
             // passed to printing.
