@@ -10,5 +10,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>税込の額で書く</summary>
         Tukubenasi = 1,
+
+        // S5100 の名前（別名・別の版の値）：税抜の額と内税を表示（外税）、税込の額を表示
+        税抜の内税を表示 = Hyojitoru,
+        Sotozei = Hyojitoru,
+        税込を表示 = Tukubenasi,
     }
 }
