@@ -29,6 +29,8 @@ namespace TORMETO.Pelrinix.ClTools
         Pitch1 = row6,
         /// <summary>13 行／インチ</summary>
         X1_13 = 23,
+        // S5100 の名前（別名・別の版の値）
+        Original = row6,
         // H4500 の名前（別名・別の版の値）
         /// <summary>６行／インチ（出荷ラベルの行）</summary>
         S4_1_Line = row6,
