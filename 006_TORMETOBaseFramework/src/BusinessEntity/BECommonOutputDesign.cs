@@ -7,7 +7,7 @@ namespace TORMETO.BaseFramework
     /// 出力デザインのレイアウト（デザインファイルの内容）です。
     /// </summary>
     [Serializable]
-    public class BECommonOutputDesign : BusinessEntityBase, IBusinessEntityBase
+    public partial class BECommonOutputDesign : BusinessEntityBase, IBusinessEntityBase
     {
         [ToStringParameter]
         public string Name { get; set; }

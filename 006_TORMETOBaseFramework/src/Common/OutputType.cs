@@ -102,6 +102,8 @@ namespace TORMETO.BaseFramework
         // SA400 の名前（別名・別の版の値）
         /// <summary>表への書き出し（Excel）</summary>
         toTable = Excel,
+        // H5200 の名前（別名）：CSV のダウンロード
+        CsvDownload = Csv,
     }
 
 }

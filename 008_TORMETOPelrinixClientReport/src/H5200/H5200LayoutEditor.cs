@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Common;
 using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.H5200

@@ -3,6 +3,7 @@ using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Client.Report.H5200;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
+using TORMETO.Pelrinix.ClTools;
 using TORMETO.OutputTools;
 using System;
 using System.Collections.Generic;
@@ -704,6 +705,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
             public const string RowKikanTotalZeiUchiwake = "RowKikanTotalZeiUchiwake";
             public const string RowMei2 = "RowMei2";
             public const string RowEndLine = "RowEndLine";
+            public const string RowBlank = "RowBlank";
         }
     }
 }

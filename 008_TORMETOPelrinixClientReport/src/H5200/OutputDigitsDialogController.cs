@@ -4,8 +4,6 @@ using System.Linq;
 
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.Common;
-using TORMETO.Pelrinix.BusinessEntity.Define;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Controls;
 

@@ -1,6 +1,5 @@
 using System;
 using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.BusinessEntity.Common;
 using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.Client.Report.H5200

@@ -26,5 +26,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>税抜仕入高と消費税（買掛金・未払金残高表）</summary>
         Shiredaka = 8002,
         Sotomen = Shiredaka,
+        // H5200 の名前（別名）：請求一覧表の売上高の表示方法
+        Excluded = ZeiKomi, KazeiZeikomi = ZeiKomi,
+        Included = Both, KazeiOnly = Both,
+        UchiTax = None, NotDisplay = None,
     }
 }

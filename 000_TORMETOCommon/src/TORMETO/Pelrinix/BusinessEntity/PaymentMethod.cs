@@ -8,11 +8,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>集金</summary>
         Syukin = 0,
         手渡 = Syukin, Teiwataseishikyu = Syukin,
+        // H5200 の名前（別名）：回収方法の集金
+        Fun = Syukin,
         /// <summary>郵送</summary>
         Yuusou = 1,
         Yu = Yuusou, Yubin = Yuusou, 郵送 = Yuusou,
         /// <summary>他（振込など）</summary>
         Ta = 2,
-        Sonota = Ta, Fun = Ta, 他 = Ta,
+        Sonota = Ta, 他 = Ta,
     }
 }

@@ -46,5 +46,18 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bill = Tegata, Setoff = Sosai, Saiken = Densai,
         // H6200 の名前（別名・別の版の値）：入金種別（領収書発行）
         SousaiNyukin = Sosai, DensaiNyukin = Densai,
+        // H5200 の名前（別の版の値）：得意先の回収種別（請求一覧表）
+        /// <summary>回収種別なし</summary>
+        None = 8100,
+        /// <summary>回収しない</summary>
+        NoKaishu = 8101,
+        /// <summary>口座振替</summary>
+        Kouza = 8102,
+        /// <summary>為替振込</summary>
+        KawaseFuriate = 8103,
+        /// <summary>振込と相殺</summary>
+        HurikomiAndSousai = 8104,
+        /// <summary>振込と手数料</summary>
+        FurikomiAndShouhi = 8105,
     }
 }

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.UIParts.PelrinixNumberBox
     /// <summary>
     /// 見出し付きの数の範囲（開始 ～ 終了）の入力です。
     /// </summary>
-    public class PelrinixRangeNumberBox : TormetoLabeledControlBase
+    public partial class PelrinixRangeNumberBox : TormetoLabeledControlBase
     {
         private readonly FlowLayoutPanel m_Panel = new FlowLayoutPanel() { WrapContents = false, AutoSize = true, Margin = Padding.Empty };
         private readonly PelrinixNumberBox m_From = new PelrinixNumberBox() { AutoTextSize = false };
