@@ -41,9 +41,8 @@ namespace TORMETO.BaseFramework
         Report = Print,
         /// <summary>帳票のほか（振込依頼書など）を印刷する</summary>
         Others = Print,
-        /// <summary>金額照会書（振込金額の照会書）を印刷する</summary>
-        [EnumFieldText("金額照会書")]
-        KingakuSyoukaisyo = 13100,
+        /// <summary>振込依頼書など（Others）を印刷する（S6700 の出力ドキュメントの呼び名）</summary>
+        KingakuSyoukaisyo = Others,
         // H6200 の名前（別名・別の版の値）：領収書発行の出力先（画面で選んでから印刷する・そのまま印刷する）
         /// <summary>画面に出して選んでから印刷する（出力先の１つ目の項目）</summary>
         Output = OutputEnable,
@@ -51,10 +50,18 @@ namespace TORMETO.BaseFramework
         Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
+
+        // H7300 の名前（別名・別の版の値）：条件ダイアログを PDF 出力のために開いた
+        Pdf = 7200,
         // H2200 の名前（別名・別の版の値）
         /// <summary>画面を出さずに伝票（見積書）の様式で出力する</summary>
         FrmOutput = 7600,
         /// <summary>書式なしで Excel に出力する</summary>
         ExcelOutput = 7601,
+        // H5300 の名前（別名・別の版の値）
+        通常 = Auto, // 宛名ラベル（H5300）の２つ目の出力先：画面を出さずに出力する
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>画面を出さずに伝票（注文書）の様式で出力する（条件で読み直して出力する）</summary>
+        Detail = FrmOutput,
     }
 }

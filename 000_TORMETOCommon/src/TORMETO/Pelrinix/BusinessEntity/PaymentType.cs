@@ -46,6 +46,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bill = Tegata, Setoff = Sosai, Saiken = Densai,
         // H6200 の名前（別名・別の版の値）：入金種別（領収書発行）
         SousaiNyukin = Sosai, DensaiNyukin = Densai,
+        // S5100 の名前（別名・別の版の値）
+        /// <summary>ファクタリング（期日のある支払）</summary>
+        ファクタリング = 8000,
+        KaitegataRecord = Tegata,
+        KaitegataOrNormal = ファクタリング,
         // H5200 の名前（別の版の値）：得意先の回収種別（請求一覧表）
         /// <summary>回収種別なし</summary>
         None = 8100,

@@ -232,6 +232,8 @@ namespace TORMETO.Pelrinix.Common
             }
             this.SysInfo = sysInfo.Target;
 
+            // 画面の列は印刷条件を読む前に用意します（帳票の InitializeConditionData が列の幅を整えます）。
+            this.KomokuColumnList = this.GetKomokuColumnList();
             if (!this.InitializeConditionData())
             {
                 return false;
@@ -241,7 +243,6 @@ namespace TORMETO.Pelrinix.Common
             this.Key2IDList = this.GetKey2IDList();
             this.Key3IDList = this.GetKey3IDList();
             this.OutputRangeIDList = this.GetOutputRangeIDList();
-            this.KomokuColumnList = this.GetKomokuColumnList();
 
             this.OutputCondition = new BEPelrinixOutputCondition();
             this.SetOutputCondition(this.OutputCondition);
@@ -304,7 +305,8 @@ namespace TORMETO.Pelrinix.Common
                 }
                 conditions.Add(condition ?? new T());
             }
-            if (conditions.Count == 0)
+            // 帳票がいつも持つ組の数（少なくとも１つ）になるまで、新しい条件で補います。
+            for (int count = new T().ConditionSetCount; conditions.Count == 0 || conditions.Count < count; )
             {
                 conditions.Add(new T());
             }
@@ -334,6 +336,11 @@ namespace TORMETO.Pelrinix.Common
                 return false;
             }
             this.ConditionCollection = this.CreateConditionList(amc.Target ?? new List<BEAMC>());
+            // 印刷条件を自分で作る帳票（得意先元帳など）の条件にも、システム管理情報を持たせます。
+            foreach (T condition in this.ConditionCollection.Where(c => c.SysInfo == null))
+            {
+                condition.SysInfo = this.SysInfo;
+            }
             this.OldConditionCollection = this.ConditionCollection.Select(c => (T)c.CloneBySerializer()).ToList();
             return this.ConditionCollection.Count > 0;
         }
