@@ -26,5 +26,7 @@ namespace TORMETO.OutputTools
         // H7300 の名前（別名・別の版の値）：恒等印字をせずに印刷する、テスト印刷（恒等印字）をする
         OK = NotPrint,
         TestPrint = PrintNow,
+        // H4500 の名前（別名・別の版の値）
+        SampleOutput = NotPrint,
     }
 }

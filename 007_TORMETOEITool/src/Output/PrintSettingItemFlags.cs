@@ -51,5 +51,11 @@ namespace TORMETO.OutputTools
         Resolution = 0x4000,
         /// <summary>プリンター名を選ばせるか</summary>
         PrinterName = 0x8000,
+        // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
+        FormalPrintType = FormSettings,
+        NotColorPrint = 0x10000,
+        // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
+        TrayChoice = 0x20000,
+        PerfectCheck = 0x40000,
     }
 }

@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.Common;
 using TORMETO.UITools;
@@ -15,7 +17,7 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 
 namespace TORMETO.Pelrinix.Client.Report.H4600
 {
-    internal class ReportController : PelrinixReportControllerBase<BEH4600Condition>
+    internal partial class ReportController : PelrinixReportControllerBase<BEH4600Condition>
     {
         public bool UseMainForm { get; set; }
 

@@ -40,6 +40,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case BESyameiCondition.SyameiType.Hachu:
                     syamei.Chumonsyo = detail;
                     break;
+                case BESyameiCondition.SyameiType.Okurijyo:
+                    detail.CopyTo(syamei.Okurijyo);
+                    break;
             }
             return new BusinessEntityResult<BESyamei>() { Target = syamei };
         }

@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // S3800 の名前（別名・別の版の値）
             /// <summary>区分・番号順</summary>
             Ray_fid = Ray_Flid,
+            // H4600 の名前（別名・別の版の値）
+            /// <summary>様式のコード（番号）の順</summary>
+            KeyCode = ray_cod,
         }
 
         /// <summary>並び順</summary>

@@ -22,6 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // S3800 の名前（別名・別の版の値）
             /// <summary>注文書（発注）</summary>
             Hachu = 8200,
+            // H4600 の名前（別名・別の版の値）
+            /// <summary>送り状（依頼主）</summary>
+            Okurijyo = 7500,
         }
 
         /// <summary>読む帳票の種類</summary>
