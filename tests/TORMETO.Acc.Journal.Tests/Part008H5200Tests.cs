@@ -31,24 +31,13 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     // in the condition dialog the user picks 得意先の請求日一覧 and the bill dates of March and April (the closing-day
                     // way needs a closing day in the masters)
-                    TORMETO.Pelrinix.Client.Report.H5200.MainForm form;
-                    using (var timer = new System.Windows.Forms.Timer { Interval = 10 })
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H5200.MainForm>(host, "H5200", callerId, dialog =>
                     {
-                        timer.Tick += (sender, e) =>
-                        {
-                            PelrinixReportConditionDialogBase dialog = System.Windows.Forms.Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible);
-                            if (dialog != null)
-                            {
-                                timer.Stop();
-                                ((System.Windows.Forms.RadioButton)dialog.Controls.Find("RadioButtonSeikyubi", true)[0]).Checked = true;
-                                var range = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true)[0];
-                                range.FromIntDate = new IntDate(20240301);
-                                range.ToIntDate = new IntDate(20240430);
-                            }
-                        };
-                        timer.Start();
-                        form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H5200.MainForm>(host, "H5200", callerId);
-                    }
+                        ((System.Windows.Forms.RadioButton)dialog.Controls.Find("RadioButtonSeikyubi", true)[0]).Checked = true;
+                        var range = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true)[0];
+                        range.FromIntDate = new IntDate(20240301);
+                        range.ToIntDate = new IntDate(20240430);
+                    });
                     var controller = (PelrinixReportControllerBase<BEH5200Condition>)form.ReportController;
 
                     // on the screen: 000001's two bills (the second without the customer), then the period total

@@ -86,7 +86,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// dialog (OnShown, unless the saved condition says LoadOnInit) and presses its OK button, as the user
         /// does; the report is then calculated and shown.
         /// </summary>
-        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId, Action<PelrinixReportConditionDialogBase> answer = null) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -103,6 +103,7 @@ namespace TORMETO.Acc.Journal.Tests
                     if (dialog != null)
                     {
                         pressed = true;
+                        answer?.Invoke(dialog);
                         AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
                     }
                 };
