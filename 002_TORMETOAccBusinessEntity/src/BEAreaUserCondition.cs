@@ -36,6 +36,8 @@ namespace TORMETO.Acc.BusinessEntity
             // H6200 の名前（別名・別の版の値）：名前の順（データベースの照合順序による）
             /// <summary>[管理領域]ユーザー名の順</summary>
             Name = 13200,
+            // H4400 の名前（別名・別の版の値）：コード（ユーザーID）の順
+            Code = UserId,
         }
 
         /// <summary>

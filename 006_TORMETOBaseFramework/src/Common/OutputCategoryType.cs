@@ -51,5 +51,8 @@ namespace TORMETO.BaseFramework
         Company = InputEnable,
         // S5300 の名前（別名・別の版の値）
         Auto = InputEnable, // 宛名ラベル（S5300）の２つ目の出力先：画面を出さずに出力する
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>条件の伝票をそのまま印刷する（納品書発行の２つ目の出力先）</summary>
+        Basic = InputEnable,
     }
 }

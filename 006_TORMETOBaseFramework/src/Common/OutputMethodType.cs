@@ -83,5 +83,16 @@ namespace TORMETO.BaseFramework
         /// <summary>アプリ統合の PDF（電子保存する PDF）</summary>
         [EnumFieldText("PDFファイル")]
         PdfIntegration = 12500,
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>出力条件の画面の既定（初めの選択肢）</summary>
+        Default = Printer,
+        [EnumFieldText("PDFファイル")]
+        CreatePdf = PdfFile,
+        /// <summary>分割PDF（伝票ごとのファイル）</summary>
+        [EnumFieldText("分割PDF")]
+        SplitPDF = 7300,
+        /// <summary>納品書発行（送付）</summary>
+        [EnumFieldText("納品書発行")]
+        Delivery = 7301,
     }
 }

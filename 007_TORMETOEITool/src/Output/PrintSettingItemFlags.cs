@@ -33,5 +33,12 @@ namespace TORMETO.OutputTools
         FormSettings = 0x0100,
         /// <summary>印刷の形式</summary>
         PrintFormat = 0x0200,
+        // H4400 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>プレビューを表示する</summary>
+        ViewPreview = 0x0400,
+        /// <summary>印刷の前に印刷の設定を表示する</summary>
+        StartUpSetting = 0x0800,
+        /// <summary>正式印刷のプリンターの設定を使う</summary>
+        FormalPrinterSettings = 0x1000,
     }
 }

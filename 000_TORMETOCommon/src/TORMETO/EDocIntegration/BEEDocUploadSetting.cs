@@ -8,7 +8,7 @@ namespace TORMETO.EDocIntegration
     /// 処理ごとの電子証憑のアップロード設定です（保存先に付けるタグの対応）。
     /// </summary>
     [Serializable]
-    public class BEEDocUploadSetting : BusinessEntityBase
+    public partial class BEEDocUploadSetting : BusinessEntityBase
     {
         /// <summary>処理 ID</summary>
         public string ProgramId { get; set; }

@@ -12,5 +12,8 @@ namespace TORMETO.OutputTools
         /// <summary>横</summary>
         Crosswise,
         Landscape = Crosswise,
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>縦（Portrait の別名）</summary>
+        Vertical = Portrait,
     }
 }

@@ -13,7 +13,7 @@ namespace TORMETO.UITools
     /// 印刷等の条件指示ダイアログの基底。出力先（OutputHeader）・出力する項目（CheckOutputDetails）・印刷設定を選ばせ、
     /// OK で選んだ内容を DocumentHeader に入れる。ファイル出力でパスが空なら閉じない。
     /// </summary>
-    public class TormetoOutputConditionDialog : TormetoConditionDialog
+    public partial class TormetoOutputConditionDialog : TormetoConditionDialog
     {
         private readonly OutputMethodHeader m_OutputHeader = new OutputMethodHeader();
         private readonly TormetoMultiCheckBox m_CheckOutputDetails = new TormetoMultiCheckBox();

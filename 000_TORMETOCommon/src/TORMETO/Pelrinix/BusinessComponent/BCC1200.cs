@@ -19,6 +19,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BESyamei> Find(BESyameiCondition condition)
         {
+            if (condition.Type == BESyameiCondition.SyameiType.NohinKikaku)
+            {
+                return FindNohinsyo();
+            }
             BESyameiDetail detail = new BESyameiDetail();
             using (IDataReader reader = new PelrinixSyameiGateway().Select((short)condition.Type))
             {
@@ -37,6 +41,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case BESyameiCondition.SyameiType.Mitsumorisyo:
                     syamei.Mitsumorisyo = detail;
                     break;
+            }
+            return new BusinessEntityResult<BESyamei>() { Target = syamei };
+        }
+
+        /// <summary>
+        /// 納品書の社名（社名区分 7300 から 7399 の登録、区分の順）を読みます。
+        /// </summary>
+        private static BusinessEntityResult<BESyamei> FindNohinsyo()
+        {
+            BESyamei syamei = new BESyamei();
+            short from = (short)BESyameiCondition.SyameiType.NohinKikaku;
+            using (IDataReader reader = new PelrinixSyameiGateway().SelectRange(from, (short)(from + 99)))
+            {
+                while (reader.Read())
+                {
+                    syamei.Nohinsyo.Add(new BESyameiDetail()
+                    {
+                        Syamei1 = TableGateway.FromDBString(reader, 1),
+                        Syamei2 = TableGateway.FromDBString(reader, 2),
+                        Syamei3 = TableGateway.FromDBString(reader, 3),
+                        Syamei4 = TableGateway.FromDBString(reader, 4),
+                        Syamei5 = TableGateway.FromDBString(reader, 5),
+                    });
+                }
             }
             return new BusinessEntityResult<BESyamei>() { Target = syamei };
         }

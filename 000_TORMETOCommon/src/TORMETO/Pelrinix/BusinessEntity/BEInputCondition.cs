@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 入力伝票（見積など）を探す条件です。
     /// </summary>
     [Serializable]
-    public class BEInputCondition : BusinessEntityBase
+    public partial class BEInputCondition : BusinessEntityBase
     {
         /// <summary>
         /// 並び順です。
@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             DenpyoNo = 0,
             /// <summary>見積日付順</summary>
             MitsumoriDate = 1,
+            // H4400 の名前（別名・別の版の値）
+            /// <summary>伝票日付順</summary>
+            DenpyoDate = MitsumoriDate,
         }
 
         /// <summary>マスターの名称も読むか</summary>

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 帳票の種類ごとの社名詳細です。
     /// </summary>
     [Serializable]
-    public class BESyamei : BusinessEntityBase
+    public partial class BESyamei : BusinessEntityBase
     {
         /// <summary>見積書の社名</summary>
         public BESyameiDetail Mitsumorisyo { get; set; } = new BESyameiDetail();

@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // H6200 の名前（別名・別の版の値）
             /// <summary>領収書</summary>
             Ryosyusyo = 13200,
+            // H4400 の名前（別名・別の版の値）
+            /// <summary>納品書（自社名の登録の社名区分 7300 から）</summary>
+            NohinKikaku = 7300,
         }
 
         /// <summary>読む帳票の種類</summary>

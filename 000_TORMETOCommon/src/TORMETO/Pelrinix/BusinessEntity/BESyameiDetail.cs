@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 帳票（見積書など）に印字する自社名の５行です。
     /// </summary>
     [Serializable]
-    public class BESyameiDetail : BusinessEntityBase
+    public partial class BESyameiDetail : BusinessEntityBase
     {
         /// <summary>社名・１</summary>
         public string Syamei1 { get; set; } = string.Empty;

@@ -22,5 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>参照できない（Kinshi の別名）</summary>
         NocanReference = Kinshi,
+
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>参照を禁止している（Kinshi の別名）</summary>
+        RefLock = Kinshi,
     }
 }

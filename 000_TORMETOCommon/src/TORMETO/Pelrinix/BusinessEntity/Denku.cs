@@ -63,5 +63,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NaiZouhin = KariSeikyusho,
         // S4A00 の名前（別名・別の版の値）：伝区のない行
         Empty = Null,
+        // H4400 の名前（別名・別の版の値）：仮伝（仮納品）・契約
+        DenpyoKari = KariSeikyusho,
+        DenpyoKeiyaku = Keiyaku,
     }
 }

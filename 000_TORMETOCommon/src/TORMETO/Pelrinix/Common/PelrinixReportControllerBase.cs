@@ -541,7 +541,7 @@ namespace TORMETO.Pelrinix.Common
                 this.CreateTextFile(parent);
                 return;
             }
-            this.ExecuteOutput(parent, type);
+            this.ExecuteSelectedOutput(parent, type);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 同時入力伝票（PelrinixDoji）と、その明細（PelrinixDojiMeisai）のゲートウェイです。
     /// </summary>
-    public class PelrinixDojiGateway : TableGateway
+    public partial class PelrinixDojiGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "DojiId", "DenpyoNo", "SyoriKubun", "Uriagebi", "Shirebi", "UriageNo",

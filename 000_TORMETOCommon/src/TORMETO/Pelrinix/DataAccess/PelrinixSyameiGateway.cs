@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 帳票の社名（PelrinixSyamei：帳票の種類ごとに社名５行）のゲートウェイです。
     /// </summary>
-    public class PelrinixSyameiGateway : TableGateway
+    public partial class PelrinixSyameiGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] { "SyameiKubun", "Syamei1", "Syamei2", "Syamei3", "Syamei4", "Syamei5" };
 

@@ -14,7 +14,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
     /// 前に選んだファイルの場所を出します。色の設定の画面（ColorSettingsDialog）を開くボタンを持ちます。
     /// OK で、選んだ出力方法・選択肢・ファイル・出力する項目を文書ヘッダと出力条件に返します。
     /// </summary>
-    public class PelrinixSimpleOutputConditionDialog : TormetoOutputConditionDialog
+    public partial class PelrinixSimpleOutputConditionDialog : TormetoOutputConditionDialog
     {
         private readonly Button m_ButtonColor = new Button() { Name = "ButtonColor", Text = "色の設定(&C)...", Size = new Size(96, 23), UseVisualStyleBackColor = true };
 

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 帳票設定マスター（H1700）の余白グループと自由様式（フォーマット）を読むビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH1700 : ContextBoundObject
+    {
+        /// <summary>
+        /// 条件の種類の余白グループを読みます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEMasterYoshiGroup>> FindYoshiGroup(BEMasterYoshiGroupCondition condition)
+        {
+            List<BEMasterYoshiGroup> list = new List<BEMasterYoshiGroup>();
+            using (IDataReader reader = new PelrinixYoshiGroupGateway().Select((short)condition.YoshiType, condition.Order == BEMasterYoshiGroupCondition.OrderType.CodeDesc))
+            {
+                while (reader.Read())
+                {
+                    BEMasterYoshiGroup group = new BEMasterYoshiGroup()
+                    {
+                        YoshiType = (YoshiGroupType)TableGateway.FromDBShort(reader, 0),
+                        YoshiGroupCode = TableGateway.FromDBShort(reader, 1),
+                        YoshiGroupMei = TableGateway.FromDBString(reader, 2),
+                    };
+                    for (int i = 0; i < group.Yoshi.Length; i++)
+                    {
+                        group.Yoshi[i] = TableGateway.FromDBShort(reader, 3 + i);
+                    }
+                    list.Add(group);
+                }
+            }
+            return new BusinessEntityResult<List<BEMasterYoshiGroup>>() { Target = list };
+        }
+
+        /// <summary>
+        /// 条件の自由様式（フォーマット）を読みます。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BERAY>> FindRay(BERAYCondition condition)
+        {
+            List<BERAY> list = new List<BERAY>();
+            bool equal = condition.ray_flidOperator == WhereQueryOperator.Equal;
+            using (IDataReader reader = new PelrinixRayGateway().Select(condition.ray_flid, equal, condition.OrderBy == BERAYCondition.OrderByType.Ray_Id, condition.OrderByDirection))
+            {
+                while (reader.Read())
+                {
+                    list.Add(new BERAY()
+                    {
+                        ray_id = TableGateway.FromDBShort(reader, 0),
+                        ray_flid = TableGateway.FromDBShort(reader, 1),
+                        ray_name = TableGateway.FromDBString(reader, 2),
+                    });
+                }
+            }
+            return new BusinessEntityResult<List<BERAY>>() { Target = list };
+        }
+    }
+}
