@@ -38,12 +38,12 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
         {
             this.Text = "便利帳票オプション";
             this.tormetoGroupBox1 = new TormetoGroupBox() { Text = "印字項目", Location = new Point(8, 8), Size = new Size(300, 150) };
-            this.pelrinixMultiCheckBox1 = new TormetoMultiCheckBox() { Location = new Point(8, 16), Size = new Size(284, 126) };
+            // 項目は枠の上に重ねて、画面の直接の子にします（派生の画面が画面の子の並びを決めます）
+            this.pelrinixMultiCheckBox1 = new TormetoMultiCheckBox() { Location = new Point(16, 24), Size = new Size(284, 126) };
             foreach (string text in new[] { "口座番号を表示する", "伝票番号に括弧を付ける", "住所を印字する", "電話番号を印字する", "請求先の代号を印字する" })
             {
                 this.pelrinixMultiCheckBox1.ItemList.Add(new TormetoMultiCheckBox.Item(text, text));
             }
-            this.tormetoGroupBox1.Controls.Add(this.pelrinixMultiCheckBox1);
             this.LabeledNumberBoxModuleWidthControl = new PelrinixLabeledNumberBox()
             {
                 Name = "LabeledNumberBoxModuleWidthControl", LabelText = "バーコード幅微調整", Location = new Point(8, 168), Size = new Size(200, 20),
@@ -57,7 +57,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
             this.ComboBoxFont = new TormetoComboBox() { Name = "ComboBoxFont", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 232), Size = new Size(120, 20) };
             this.ComboBoxFont.Items.AddRange(new object[] { "標準", "小", "大" });
             this.ComboBoxFont.SelectedIndex = 0;
-            this.Controls.AddRange(new Control[] { this.tormetoGroupBox1, this.LabeledNumberBoxModuleWidthControl, this.LabeledNumberBoxModuleWidth, this.ComboBoxFont });
+            this.Controls.AddRange(new Control[] { this.pelrinixMultiCheckBox1, this.tormetoGroupBox1, this.LabeledNumberBoxModuleWidthControl, this.LabeledNumberBoxModuleWidth, this.ComboBoxFont });
             this.LabeledNumberBoxModuleWidthControl.Enter += this.SetStatusMessage;
             this.LabeledNumberBoxModuleWidthControl.Leave += this.CleasrStatusMessage;
             this.LabeledNumberBoxModuleWidth.Enter += this.SetStatusMessage;
