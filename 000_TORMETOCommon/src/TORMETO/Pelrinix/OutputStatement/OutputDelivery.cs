@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.EDocIntegration;
-using TORMETO.EDocIntegration.Models;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
@@ -321,74 +320,23 @@ namespace TORMETO.Pelrinix.OutputStatement
         private OutputStatementResult Output(OutputMethodType methodType, short printType, List<DeliveryOutputEntity> records, string suffix)
         {
             string designName = "TORMETO.Pelrinix.H4400." + GetDesignKey(printType) + ".OutputDesign";
-            if (!File.Exists(Path.Combine(PelrinixOutputControllerBase.DesignFolder, designName + ".xml")))
+            if (!StatementPdf.DesignExists(m_Parent, designName, "様式の納品書", this.JobName))
             {
-                TormetoMessageBox.ShowExclamation(m_Parent, "この様式の納品書の帳票定義（" + designName + "）がありません。", this.JobName);
                 return OutputStatementResult.Error;
             }
-            string path = m_Header.FilePath;
-            bool open = false;
-            if (string.IsNullOrEmpty(path))
+            bool open;
+            string path = StatementPdf.ChoosePath(m_Parent, m_Header, methodType == OutputMethodType.PdfFile || methodType == OutputMethodType.SplitPDF, this.JobName, "Delivery_", out open);
+            if (path == null)
             {
-                if (methodType == OutputMethodType.PdfFile || methodType == OutputMethodType.SplitPDF)
-                {
-                    using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
-                    {
-                        if (dialog.ShowDialog(m_Parent) != DialogResult.OK)
-                        {
-                            return OutputStatementResult.Canceled;
-                        }
-                        path = dialog.FileName;
-                        m_Header.FilePath = path;
-                    }
-                }
-                else
-                {
-                    path = Path.Combine(Path.GetTempPath(), "Delivery_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    open = true;
-                }
+                return OutputStatementResult.Canceled;
             }
+            // 選んだファイルは続く様式・伝票にも使います
+            m_Header.FilePath = open ? m_Header.FilePath : path;
             if (!string.IsNullOrEmpty(suffix))
             {
                 path = Path.Combine(Path.GetDirectoryName(path) ?? string.Empty, Path.GetFileNameWithoutExtension(path) + suffix + Path.GetExtension(path));
             }
-
-            OutputEngine engine = new OutputEngine(this.JobName);
-            engine.DocumentHeader = new OutputDocumentHeader()
-            {
-                FilePath = path,
-                KoyomiMode = m_Header.KoyomiMode,
-                CompanyNameVisible = false,
-                PageVisible = false,
-                PrintDateVisible = false,
-                PrintUserInfoVisible = false,
-            };
-            engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(this.DeliveryCondition.ProgramKey, designName);
-            engine.PrintSettings = new PdfCondition()
-            {
-                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
-            };
-            engine.Document = new OutputDocument();
-            engine.PrepareDocument();
-            engine.Document.AddRecords(records);
-            BusinessEntityResult<BEOutput> executed = engine.ExecuteCurrentDocument();
-            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
-            if (executed.Status == BusinessStatus.Error || result.Status == BusinessStatus.Error)
-            {
-                TormetoBusinessErrorBox.Show(m_Parent, executed.Status == BusinessStatus.Error ? executed : result);
-                return OutputStatementResult.Error;
-            }
-            if (this.EDocUploadSetting != null && this.EDocIntegrator != null && methodType != OutputMethodType.Preview)
-            {
-                this.EDocIntegrator.Items.Add(new DocumentItem(path, DocumentItemState.Added));
-                this.EDocIntegrator.BatchJob(path);
-                this.EDocIntegrator.JoinBatchJob();
-            }
-            if (open)
-            {
-                System.Diagnostics.Process.Start(path);
-            }
-            return OutputStatementResult.OKForm;
+            return StatementPdf.Write(m_Parent, this.JobName, this.DeliveryCondition.ProgramKey, designName, m_Header, path, records, methodType, this.EDocUploadSetting, this.EDocIntegrator, open);
         }
 
         /// <summary>様式の帳票定義の名前の部分（標準の様式はその名前、アドオンは Adon と番号）です。</summary>

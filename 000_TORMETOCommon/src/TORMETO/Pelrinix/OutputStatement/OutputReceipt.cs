@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.EDocIntegration;
-using TORMETO.EDocIntegration.Models;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
@@ -240,70 +238,18 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, List<ReceiptOutputEntity> records)
         {
-            string path = m_Header.FilePath;
-            bool open = false;
-            if (string.IsNullOrEmpty(path))
+            bool open;
+            string path = StatementPdf.ChoosePath(m_Parent, m_Header, methodType == OutputMethodType.PdfFile, this.JobName, "Receipt_", out open);
+            if (path == null)
             {
-                if (methodType == OutputMethodType.PdfFile)
-                {
-                    using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
-                    {
-                        if (dialog.ShowDialog(m_Parent) != DialogResult.OK)
-                        {
-                            return OutputStatementResult.Canceled;
-                        }
-                        path = dialog.FileName;
-                    }
-                }
-                else
-                {
-                    path = Path.Combine(Path.GetTempPath(), "Receipt_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    open = true;
-                }
+                return OutputStatementResult.Canceled;
             }
-
-            OutputEngine engine = new OutputEngine(this.JobName);
-            engine.DocumentHeader = new OutputDocumentHeader()
-            {
-                FilePath = path,
-                KoyomiMode = m_Header.KoyomiMode,
-                CompanyNameVisible = false,
-                PageVisible = false,
-                PrintDateVisible = false,
-                PrintUserInfoVisible = false,
-            };
             string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
-            if (!File.Exists(Path.Combine(PelrinixOutputControllerBase.DesignFolder, designName + ".xml")))
+            if (!StatementPdf.DesignExists(m_Parent, designName, "用紙の領収書", this.JobName))
             {
-                TormetoMessageBox.ShowExclamation(m_Parent, "この用紙の領収書の帳票定義（" + designName + "）がありません。", this.JobName);
                 return OutputStatementResult.Error;
             }
-            engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(m_Condition.ProgramKey, designName);
-            engine.PrintSettings = new PdfCondition()
-            {
-                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
-            };
-            engine.Document = new OutputDocument();
-            engine.PrepareDocument();
-            engine.Document.AddRecords(records);
-            BusinessEntityResult<BEOutput> executed = engine.ExecuteCurrentDocument();
-            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
-            if (executed.Status == BusinessStatus.Error || result.Status == BusinessStatus.Error)
-            {
-                TormetoBusinessErrorBox.Show(m_Parent, executed.Status == BusinessStatus.Error ? executed : result);
-                return OutputStatementResult.Error;
-            }
-            if (this.EDocUploadSetting != null && this.EDocIntegrator != null && methodType != OutputMethodType.Preview)
-            {
-                this.EDocIntegrator.Items.Add(new DocumentItem(path, DocumentItemState.Added));
-                this.EDocIntegrator.BatchJob(path);
-                this.EDocIntegrator.JoinBatchJob();
-            }
-            if (open)
-            {
-                System.Diagnostics.Process.Start(path);
-            }
-            return OutputStatementResult.OKForm;
+            return StatementPdf.Write(m_Parent, this.JobName, m_Condition.ProgramKey, designName, m_Header, path, records, methodType, this.EDocUploadSetting, this.EDocIntegrator, open);
         }
     }
 }
