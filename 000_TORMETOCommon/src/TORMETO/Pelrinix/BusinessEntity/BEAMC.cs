@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// プログラムIDと条件の番号ごとに、条件エンティティをシリアル化した値を持ちます。
     /// </summary>
     [Serializable]
-    public class BEAMC : BusinessEntityBase
+    public partial class BEAMC : BusinessEntityBase
     {
         /// <summary>
         /// プログラムID

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Pelrinix.BusinessEntity
@@ -63,22 +61,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public void Initialize(BEAMC amc)
         {
             m_ConditionNo = amc.ConditionNo;
-            m_Settings = new Settings();
-            if (amc.Data == null || amc.Data.Length == 0)
-            {
-                return;
-            }
-            try
-            {
-                using (MemoryStream stream = new MemoryStream(amc.Data))
-                {
-                    m_Settings = new BinaryFormatter().Deserialize(stream) as Settings ?? new Settings();
-                }
-            }
-            catch (System.Runtime.Serialization.SerializationException)
-            {
-                m_Settings = new Settings();
-            }
+            m_Settings = amc.ReadData<Settings>();
         }
 
         /// <summary>
@@ -86,11 +69,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// </summary>
         public BEAMC GetBEAMC()
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new BinaryFormatter().Serialize(stream, m_Settings);
-                return new BEAMC() { ProgramId = "Receipt", ConditionNo = m_ConditionNo, Data = stream.ToArray() };
-            }
+            return BEAMC.Create("Receipt", m_ConditionNo, m_Settings);
         }
     }
 }

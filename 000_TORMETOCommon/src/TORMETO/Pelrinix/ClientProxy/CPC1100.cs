@@ -27,19 +27,9 @@ namespace TORMETO.Pelrinix.ClientProxy
                 return result;
             }
             BEAMC amc = loaded.Target == null ? null : loaded.Target.Find(a => a.ConditionNo == 0);
-            if (amc != null && amc.Data != null && amc.Data.Length > 0)
+            if (amc != null)
             {
-                try
-                {
-                    using (System.IO.MemoryStream stream = new System.IO.MemoryStream(amc.Data))
-                    {
-                        result.Target = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream) as BEConveniCondition ?? new BEConveniCondition();
-                    }
-                }
-                catch (System.Runtime.Serialization.SerializationException)
-                {
-                    result.Target = new BEConveniCondition();
-                }
+                result.Target = amc.ReadData<BEConveniCondition>();
             }
             return result;
         }
