@@ -96,7 +96,8 @@ namespace TORMETO.UITools
             get
             {
                 return Type == OutputMethodType.PdfFile || Type == OutputMethodType.TextFile || Type == OutputMethodType.ExcelFile
-                    || Type == OutputMethodType.WordFile || Type == OutputMethodType.HTML || Type == OutputMethodType.JournalSlip;
+                    || Type == OutputMethodType.WordFile || Type == OutputMethodType.HTML || Type == OutputMethodType.JournalSlip
+                    || Type == OutputMethodType.SplitPDF;
             }
         }
 
@@ -114,6 +115,7 @@ namespace TORMETO.UITools
                     case OutputMethodType.WordFile: return m_OptionSelectedIndex == 1 ? ".doc" : ".docx";
                     case OutputMethodType.HTML: return ".html";
                     case OutputMethodType.JournalSlip: return ".pdf";
+                    case OutputMethodType.SplitPDF: return ".pdf";
                     default: return string.Empty;
                 }
             }

@@ -186,6 +186,7 @@ namespace TORMETO.Pelrinix.Common
                 case OutputMethodType.Printer:
                     return OutputType.Print;
                 case OutputMethodType.PdfFile:
+                case OutputMethodType.SplitPDF:
                     return OutputType.Pdf;
                 case OutputMethodType.TextFile:
                     // テキスト ファイルはカンマ区切り（CSV）で書きます。

@@ -55,6 +55,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
                 this.OutputMethodPdfFile.Visible = this.OutputCondition.PdfVisible;
                 this.OutputMethodTextFile.Visible = this.OutputCondition.TextFileVisible;
                 this.OutputMethodExcelFile.Visible = this.OutputCondition.ExcelVisible;
+                this.OutputMethodSplitPdf.Visible = this.OutputCondition.SplitPdfVisible;
                 this.SetOutputDetailVisible("CompanyNameVisible", this.OutputCondition.CompanyNameEnabled);
                 this.SetOutputDetailVisible("PageVisible", this.OutputCondition.PageNumEnabled);
                 this.SetOutputDetailVisible("PrintDateVisible", this.OutputCondition.OutputDateEnabled);
