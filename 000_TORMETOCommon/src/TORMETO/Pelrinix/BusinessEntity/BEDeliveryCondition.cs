@@ -141,36 +141,4 @@ namespace TORMETO.Pelrinix.BusinessEntity
             return BEAMC.Create("Delivery", m_ConditionNo, m_Settings);
         }
     }
-
-    /// <summary>
-    /// 合計欄に印字する項目です。
-    /// </summary>
-    [Serializable]
-    public class BEPrintTotalCondition : BusinessEntityBase
-    {
-        /// <summary>税抜の合計を印字するなら true</summary>
-        public bool IsZeinukiGokei { get; set; } = true;
-
-        /// <summary>消費税を印字するなら true</summary>
-        public bool IsSyohizei { get; set; } = true;
-
-        /// <summary>税込の合計を印字するなら true</summary>
-        public bool IsZeikomiGokei { get; set; } = true;
-    }
-
-    /// <summary>
-    /// 便利帳票（コンビニ・郵便局の払込票）の設定です（プログラムID "C1100" の保存条件）。
-    /// </summary>
-    [Serializable]
-    public class BEConveniCondition : BusinessEntityBase
-    {
-        /// <summary>収納企業のコード</summary>
-        public string KigyoCode { get; set; } = string.Empty;
-
-        /// <summary>払込先の口座番号</summary>
-        public string KozaNo { get; set; } = string.Empty;
-
-        /// <summary>払込先の加入者名</summary>
-        public string KanyusyaMei { get; set; } = string.Empty;
-    }
 }

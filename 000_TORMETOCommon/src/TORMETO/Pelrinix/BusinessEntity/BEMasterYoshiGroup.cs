@@ -31,40 +31,4 @@ namespace TORMETO.Pelrinix.BusinessEntity
             return (this.Yoshi ?? new short[0]).Where(yoshi => includeEmpty || yoshi != 0);
         }
     }
-
-    /// <summary>
-    /// 余白グループを探す条件です。
-    /// </summary>
-    [Serializable]
-    public class BEMasterYoshiGroupCondition : BusinessEntityBase
-    {
-        /// <summary>並び順</summary>
-        public enum OrderType
-        {
-            /// <summary>コードの昇順</summary>
-            CodeAsc = 0,
-            /// <summary>コードの降順</summary>
-            CodeDesc = 1,
-        }
-
-        /// <summary>余白グループの種類</summary>
-        public YoshiGroupType YoshiType { get; set; }
-
-        /// <summary>並び順</summary>
-        public OrderType Order { get; set; }
-
-        /// <summary>予備項目も読むか（余白グループに予備項目はないため、読むものは変わりません）</summary>
-        public OnOffType IsWithYobiKomoku { get; set; }
-    }
-
-    /// <summary>
-    /// 余白グループの種類（どの伝票の様式の組か）です。
-    /// </summary>
-    public enum YoshiGroupType : short
-    {
-        /// <summary>納品書・領収書</summary>
-        Nohinryosyuusyo = 1,
-        /// <summary>請求書</summary>
-        Seikyusyo = 2,
-    }
 }
