@@ -43,7 +43,7 @@ namespace TORMETO.Pelrinix.Common
             this.ButtonOK = new TormetoButton() { Text = "OK" };
             this.ButtonCancel = new TormetoButton() { Text = "キャンセル", DialogResult = DialogResult.Cancel };
             this.ButtonHelp = new TormetoButton() { Text = "ヘルプ(&H)", Visible = false };
-            this.ButtonOK.Click += (sender, e) => { this.CheckValue = true; this.ClickOkButton(); };
+            this.ButtonOK.Click += (sender, e) => this.OnButtonOKClick();
             this.RadioOutputType.SelectedValueChanged += (sender, e) => this.OnOutputCategoryChanged();
             this.m_ButtonOutputDigit.Click += (sender, e) => this.OnClickButtonOutputDigit();
             // 印字桁数のボタンは、帳票が OnClickButtonOutputDigit を持つときだけ表示します。
@@ -165,6 +165,7 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         protected virtual void ClickOkButton()
         {
+            m_BaseOkHandled = true;
             if (!this.CheckValue || !this.CheckErr())
             {
                 return;
