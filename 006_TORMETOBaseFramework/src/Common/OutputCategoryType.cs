@@ -56,5 +56,8 @@ namespace TORMETO.BaseFramework
         FrmOutput = 7600,
         /// <summary>書式なしで Excel に出力する</summary>
         ExcelOutput = 7601,
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>条件の伝票をそのまま印刷する（納品書発行の２つ目の出力先）</summary>
+        Basic = InputEnable,
     }
 }

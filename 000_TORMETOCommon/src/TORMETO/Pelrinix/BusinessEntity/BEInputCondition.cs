@@ -19,6 +19,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             DenpyoNo = 0,
             /// <summary>見積日付順</summary>
             MitsumoriDate = 1,
+            // H4400 の名前（別名・別の版の値）
+            /// <summary>伝票日付順</summary>
+            DenpyoDate = MitsumoriDate,
         }
 
         /// <summary>マスターの名称も読むか</summary>

@@ -5,6 +5,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
     /// 登録された様式（BERAY）を探す条件です。
+    /// 自由様式を探す条件です。
     /// </summary>
     [Serializable]
     public class BERAYCondition : BusinessEntityBase
@@ -16,6 +17,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             ray_cod = 0,
             /// <summary>区分・番号順</summary>
             Ray_Flid = 1,
+            /// <summary>フォーマットの種類・番号の順</summary>
+            /// <summary>番号の順</summary>
+            Ray_Id = 1,
         }
 
         /// <summary>並び順</summary>
@@ -28,6 +32,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public short ray_flid { get; set; }
 
         /// <summary>区分の比べ方（None なら全区分）</summary>
+        /// <summary>降順なら true</summary>
+
+        /// <summary>フォーマットの種類</summary>
+
+        /// <summary>フォーマットの種類の比べ方（None は指定なし）</summary>
         public WhereQueryOperator ray_flidOperator { get; set; } = WhereQueryOperator.None;
     }
 }

@@ -25,5 +25,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H2200 の名前（別名・別の版の値）
         /// <summary>参照権限のない部門が設定されている</summary>
         Trampled = Kinshi,
+
+        // H4400 の名前（別名・別の版の値）
+        /// <summary>参照を禁止している（Kinshi の別名）</summary>
+        RefLock = Kinshi,
     }
 }

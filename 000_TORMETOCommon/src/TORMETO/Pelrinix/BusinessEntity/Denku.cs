@@ -71,5 +71,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H7600 の名前（別名・別の版の値）：売上帳の伝区（掛売（請求の締めが後の来勘）・現収・クレジット（決済））
         KakeUri = Kakeuriage, Yotei = Kakeuriage, Denpyou = Kakeuriage, Debit = Kakeuriage,
         Kessai = Credit,
+        // H4400 の名前（別名・別の版の値）：仮伝（仮納品）・契約
+        DenpyoKari = KariSeikyusho,
+        DenpyoKeiyaku = Keiyaku,
     }
 }

@@ -14,7 +14,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
     /// 前に選んだファイルの場所を出します。色の設定の画面（ColorSettingsDialog）を開くボタンを持ちます。
     /// OK で、選んだ出力方法・選択肢・ファイル・出力する項目を文書ヘッダと出力条件に返します。
     /// </summary>
-    public class PelrinixSimpleOutputConditionDialog : TormetoOutputConditionDialog
+    public partial class PelrinixSimpleOutputConditionDialog : TormetoOutputConditionDialog
     {
         private readonly Button m_ButtonColor = new Button() { Name = "ButtonColor", Text = "色の設定(&C)...", Size = new Size(96, 23), UseVisualStyleBackColor = true };
 
@@ -55,6 +55,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
                 this.OutputMethodPdfFile.Visible = this.OutputCondition.PdfVisible;
                 this.OutputMethodTextFile.Visible = this.OutputCondition.TextFileVisible;
                 this.OutputMethodExcelFile.Visible = this.OutputCondition.ExcelVisible;
+                this.OutputMethodSplitPdf.Visible = this.OutputCondition.SplitPdfVisible;
                 this.SetOutputDetailVisible("CompanyNameVisible", this.OutputCondition.CompanyNameEnabled);
                 this.SetOutputDetailVisible("PageVisible", this.OutputCondition.PageNumEnabled);
                 this.SetOutputDetailVisible("PrintDateVisible", this.OutputCondition.OutputDateEnabled);
