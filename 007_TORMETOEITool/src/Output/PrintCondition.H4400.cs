@@ -35,11 +35,5 @@ namespace TORMETO.OutputTools
                 }
             }
         }
-
-        /// <summary>PDF に出すときの条件（この印刷条件そのもの）</summary>
-        public PdfCondition PdfCondition
-        {
-            get { return this; }
-        }
     }
 }

@@ -9,7 +9,7 @@ using TORMETO.Pelrinix.DataAccess;
 namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
-    /// 帳票設定マスター（H1700）の余白グループと自由様式（フォーマット）を読むビジネスコンポーネントです。
+    /// 帳票設定マスター（H1700）の余白グループを読むビジネスコンポーネントです。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCH1700 : ContextBoundObject
@@ -39,29 +39,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             return new BusinessEntityResult<List<BEMasterYoshiGroup>>() { Target = list };
-        }
-
-        /// <summary>
-        /// 条件の自由様式（フォーマット）を読みます。
-        /// </summary>
-        [TransactionSupport(TransactionMode.Supported)]
-        public virtual BusinessEntityResult<List<BERAY>> FindRay(BERAYCondition condition)
-        {
-            List<BERAY> list = new List<BERAY>();
-            bool equal = condition.ray_flidOperator == WhereQueryOperator.Equal;
-            using (IDataReader reader = new PelrinixRayGateway().Select(condition.ray_flid, equal, condition.OrderBy == BERAYCondition.OrderByType.Ray_Id, condition.OrderByDirection))
-            {
-                while (reader.Read())
-                {
-                    list.Add(new BERAY()
-                    {
-                        ray_id = TableGateway.FromDBShort(reader, 0),
-                        ray_flid = TableGateway.FromDBShort(reader, 1),
-                        ray_name = TableGateway.FromDBString(reader, 2),
-                    });
-                }
-            }
-            return new BusinessEntityResult<List<BERAY>>() { Target = list };
         }
     }
 }

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using TORMETO.BaseFramework;
 
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
     /// 伝票（見積書など）の合計行の印刷条件です。
-    /// 合計欄に印字する項目です。
     /// </summary>
     [Serializable]
     public class BEPrintTotalCondition : BusinessEntityBase
@@ -19,12 +17,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>合計（税込）の行を印字するなら true</summary>
         public bool IsGokei { get; set; } = true;
-        /// <summary>税抜の合計を印字するなら true</summary>
-        public bool IsZeinukiGokei { get; set; } = true;
-
-        /// <summary>消費税を印字するなら true</summary>
-
-        /// <summary>税込の合計を印字するなら true</summary>
-        public bool IsZeikomiGokei { get; set; } = true;
     }
 }

@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// <summary>
     /// 登録された伝票・ラベルの様式（レイアウト）です。様式は帳票定義ファイル
     /// config/designs/TORMETO.Pelrinix.RAY&lt;種類&gt;.&lt;ray_flid&gt;.&lt;ray_rayno&gt;.OutputDesign.xml で、名前はその定義の name です。
-    /// 自由様式（フォーマット）の登録です。ray_id がアドオンの様式の番号（PrintTypeConst.PRINT_FORM_SPECIAL からの順）です。
+    /// 納品書（種類 N）の自由様式は、区分 0 の番号がアドオンの様式の番号（PrintTypeConst.PRINT_FORM_SPECIAL からの順）です。
     /// </summary>
     [Serializable]
     public class BERAY : BusinessEntityBase
@@ -25,12 +25,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>様式の帳票定義の名前（config/designs の拡張子 .xml を除いた名前）</summary>
         public string DesignName { get; set; } = string.Empty;
-        /// <summary>フォーマットの番号</summary>
-        public short ray_id { get; set; }
-
-        /// <summary>フォーマットの種類（0 は納品書）</summary>
-
-        /// <summary>フォーマットの名前</summary>
-        public string ray_name { get; set; } = string.Empty;
     }
 }

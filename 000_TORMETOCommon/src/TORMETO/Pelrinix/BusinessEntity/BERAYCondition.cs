@@ -17,9 +17,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             ray_cod = 0,
             /// <summary>区分・番号順</summary>
             Ray_Flid = 1,
-            /// <summary>フォーマットの種類・番号の順</summary>
-            /// <summary>番号の順</summary>
-            Ray_Id = 1,
         }
 
         /// <summary>並び順</summary>

@@ -7,8 +7,5 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>便利帳票の企業情報１（収納企業の区分、管理情報にない項目で、既定は未定）</summary>
         public BEKihonJoho.KigyoJoho1Type ConveniKigyoJoho1 { get; set; } = BEKihonJoho.KigyoJoho1Type.Undecided;
-
-        /// <summary>伝票の税率ごとの内訳を印字する順（true なら税率の高い順、既定は低い順）</summary>
-        public bool ZeiritsuUchiwakeOutputOrder { get; set; }
     }
 }

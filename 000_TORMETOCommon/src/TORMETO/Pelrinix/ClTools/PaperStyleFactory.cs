@@ -38,10 +38,10 @@ namespace TORMETO.Pelrinix.ClTools
             }
             foreach (BERAY format in formats ?? new List<BERAY>())
             {
-                short value = (short)(PrintTypeConst.PRINT_FORM_SPECIAL + format.ray_id);
+                short value = (short)(PrintTypeConst.PRINT_FORM_SPECIAL + format.ray_rayno);
                 if (value < PrintTypeConst.PRINT_FORM_TOU)
                 {
-                    items.Add(new PaperStyleComboItem(value, format.ray_name));
+                    items.Add(new PaperStyleComboItem(value, format.ray_str0));
                 }
             }
             foreach (BEMasterYoshiGroup group in yoshiGroups ?? new List<BEMasterYoshiGroup>())
@@ -93,8 +93,8 @@ namespace TORMETO.Pelrinix.ClTools
             }
             if (name == null && printType >= PrintTypeConst.PRINT_FORM_SPECIAL && printType < PrintTypeConst.PRINT_FORM_TOU)
             {
-                BERAY format = (formats ?? new List<BERAY>()).Find(f => PrintTypeConst.PRINT_FORM_SPECIAL + f.ray_id == printType);
-                name = format != null ? format.ray_name : "自由様式";
+                BERAY format = (formats ?? new List<BERAY>()).Find(f => PrintTypeConst.PRINT_FORM_SPECIAL + f.ray_rayno == printType);
+                name = format != null ? format.ray_str0 : "自由様式";
             }
             if (name == null && printType >= PrintTypeConst.PRINT_FORM_SERIES)
             {

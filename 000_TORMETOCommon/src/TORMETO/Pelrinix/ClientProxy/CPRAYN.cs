@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         public virtual BusinessEntityResult<List<BERAY>> Find(string callerId, BERAYCondition condition)
         {
             BERAYCondition target = (BERAYCondition)condition.Clone();
-            return this.Invoke(callerId, () => new BCH1700().FindRay(target));
+            return this.Invoke(callerId, () => new BCRAY().Find("N", target));
         }
     }
 }

@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.OutputStatement
 {
     /// <summary>
-    /// 納品書一枚の印字する値（帳票定義 TORMETO.Pelrinix.H4400.&lt;様式&gt;.OutputDesign の項目名）です。明細は一枚に LineCount 行まで、
+    /// 納品書一枚の印字する値（帳票定義 TORMETO.Pelrinix.H4400.&lt;様式&gt;.OutputDesign と納品書の自由様式 TORMETO.Pelrinix.RAYN.0.&lt;番号&gt;.OutputDesign の項目名）です。明細は一枚に LineCount 行まで、
     /// 項目名は「SyohinMei[0]」のように行の位置で引きます。合計は伝票の最後の一枚だけに印字します。
     /// </summary>
     public class DeliveryOutputEntity

@@ -88,7 +88,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="dataList">納品書にする売上伝票</param>
         /// <param name="isModal">出力が終わるまで待つなら true（この出力はいつも終わるまで待ちます）</param>
         /// <param name="zeiritsuUchiwakeOutputOrder">税率の内訳の並び（伝票の明細に税率がないため、内訳は印字しません）</param>
-        public OutputStatementResult BeginPrintDeliveryModal(OutputMethodType methodType, List<BEInputSYK> dataList, bool isModal, bool zeiritsuUchiwakeOutputOrder)
+        public OutputStatementResult BeginPrintDeliveryModal(OutputMethodType methodType, List<BEInputSYK> dataList, bool isModal, short zeiritsuUchiwakeOutputOrder)
         {
             if (dataList == null || dataList.Count == 0)
             {
@@ -221,9 +221,9 @@ namespace TORMETO.Pelrinix.OutputStatement
                         decimal zeinuki = t.UriageGokei - t.UchiZeiGokei - t.UchiZeiHosei;
                         decimal zei = h.SyohizeiTsuchi == CalcTaxPelrinix.Int ? t.UchiZeiGokei + t.UchiZeiHosei : t.SotoZeiGokei + t.Hosei;
                         BEPrintTotalCondition total = condition.TotalCondition;
-                        entity.ZeinukiGokei = total.IsZeinukiGokei ? "税抜合計 " + zeinuki.ToString("#,0") : string.Empty;
+                        entity.ZeinukiGokei = total.IsSyokei ? "税抜合計 " + zeinuki.ToString("#,0") : string.Empty;
                         entity.Syohizei = total.IsSyohizei ? "消費税 " + zei.ToString("#,0") : string.Empty;
-                        entity.ZeikomiGokei = total.IsZeikomiGokei ? "合計 ￥" + (zeinuki + zei).ToString("#,0") : string.Empty;
+                        entity.ZeikomiGokei = total.IsGokei ? "合計 ￥" + (zeinuki + zei).ToString("#,0") : string.Empty;
                     }
                     slipRecords.Add(entity);
                 }
@@ -319,7 +319,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, short printType, List<DeliveryOutputEntity> records, string suffix)
         {
-            string designName = "TORMETO.Pelrinix.H4400." + GetDesignKey(printType) + ".OutputDesign";
+            string designName = "TORMETO.Pelrinix." + GetDesignKey(printType) + ".OutputDesign";
             if (!StatementPdf.DesignExists(m_Parent, designName, "様式の納品書", this.JobName))
             {
                 return OutputStatementResult.Error;
@@ -339,14 +339,17 @@ namespace TORMETO.Pelrinix.OutputStatement
             return StatementPdf.Write(m_Parent, this.JobName, this.DeliveryCondition.ProgramKey, designName, m_Header, path, records, methodType, this.EDocUploadSetting, this.EDocIntegrator, open);
         }
 
-        /// <summary>様式の帳票定義の名前の部分（標準の様式はその名前、アドオンは Adon と番号）です。</summary>
+        /// <summary>
+        /// 様式の帳票定義の名前の部分です。標準の様式は H4400.&lt;様式の名前&gt;、アドオンは納品書の自由様式（RAY の種類 N、区分 0）の
+        /// RAYN.0.&lt;番号&gt; です。
+        /// </summary>
         private static string GetDesignKey(short printType)
         {
             if (printType >= PrintTypeConst.PRINT_FORM_SPECIAL && printType < PrintTypeConst.PRINT_FORM_TOU)
             {
-                return PrintTypeConst.PRINT_FORM_ADON + (printType - PrintTypeConst.PRINT_FORM_SPECIAL);
+                return "RAYN.0." + (printType - PrintTypeConst.PRINT_FORM_SPECIAL);
             }
-            return ((BEDelivery.PrintType)printType).ToString();
+            return "H4400." + ((BEDelivery.PrintType)printType).ToString();
         }
     }
 }
