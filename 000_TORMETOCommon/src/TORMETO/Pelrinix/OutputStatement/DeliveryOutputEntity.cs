@@ -87,6 +87,9 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <summary>備考（行の位置ごと）</summary>
         public string[] Biko { get; set; } = NewLines();
 
+        /// <summary>税率ごとの内訳（「10%対象 6,600 消費税 660」、並びは税率の並びの設定による、二つまで）</summary>
+        public string[] Uchiwake { get; set; } = new string[] { string.Empty, string.Empty };
+
         /// <summary>税抜の合計（見出しとともに）</summary>
         public string ZeinukiGokei { get; set; } = string.Empty;
 

@@ -33,6 +33,9 @@ namespace TORMETO.Pelrinix.OutputStatement
 
         private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
+        /// <summary>税率ごとの内訳の並び（0：税率の高い順、1：税率の低い順）</summary>
+        private short m_ZeiritsuUchiwakeOutputOrder;
+
         /// <summary>
         /// 納品書の出力を用意します。
         /// </summary>
@@ -87,7 +90,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="methodType">出力方法</param>
         /// <param name="dataList">納品書にする売上伝票</param>
         /// <param name="isModal">出力が終わるまで待つなら true（この出力はいつも終わるまで待ちます）</param>
-        /// <param name="zeiritsuUchiwakeOutputOrder">税率の内訳の並び（伝票の明細に税率がないため、内訳は印字しません）</param>
+        /// <param name="zeiritsuUchiwakeOutputOrder">税率ごとの内訳の並び（0：税率の高い順、1：税率の低い順）</param>
         public OutputStatementResult BeginPrintDeliveryModal(OutputMethodType methodType, List<BEInputSYK> dataList, bool isModal, short zeiritsuUchiwakeOutputOrder)
         {
             if (dataList == null || dataList.Count == 0)
@@ -106,6 +109,7 @@ namespace TORMETO.Pelrinix.OutputStatement
                 return OutputStatementResult.OKForm;
             }
 
+            m_ZeiritsuUchiwakeOutputOrder = zeiritsuUchiwakeOutputOrder;
             List<short> printTypes = this.DeliveryCondition.PrintTypeCollection != null && this.DeliveryCondition.PrintTypeCollection.Count > 0
                 ? this.DeliveryCondition.PrintTypeCollection
                 : new List<short>() { this.DeliveryCondition.PrintType };
@@ -220,6 +224,7 @@ namespace TORMETO.Pelrinix.OutputStatement
                     {
                         decimal zeinuki = t.UriageGokei - t.UchiZeiGokei - t.UchiZeiHosei;
                         decimal zei = h.SyohizeiTsuchi == CalcTaxPelrinix.Int ? t.UchiZeiGokei + t.UchiZeiHosei : t.SotoZeiGokei + t.Hosei;
+                        this.SetUchiwake(entity, slip);
                         BEPrintTotalCondition total = condition.TotalCondition;
                         entity.ZeinukiGokei = total.IsSyokei ? "税抜合計 " + zeinuki.ToString("#,0") : string.Empty;
                         entity.Syohizei = total.IsSyohizei ? "消費税 " + zei.ToString("#,0") : string.Empty;
@@ -233,6 +238,26 @@ namespace TORMETO.Pelrinix.OutputStatement
                 }
             }
             return records;
+        }
+
+        /// <summary>
+        /// 税率ごとの内訳を入れます。行の税率は税額の税抜の金額に対する割合（内税なら金額から税額を引いたものに対する割合）を
+        /// 整数に丸めたもので、税額のない行は内訳に入れません。
+        /// </summary>
+        private void SetUchiwake(DeliveryOutputEntity entity, BEInputSYK slip)
+        {
+            bool uchiZei = slip.InputSYKH.SyohizeiTsuchi == CalcTaxPelrinix.Int;
+            var rates = slip.InputSYKM
+                .Where(m => m.Zeigaku != 0 && (uchiZei ? m.Kingaku - m.Zeigaku : m.Kingaku) != 0)
+                .Select(m => new { Base = uchiZei ? m.Kingaku - m.Zeigaku : m.Kingaku, m.Zeigaku })
+                .GroupBy(m => Math.Round(m.Zeigaku * 100 / m.Base))
+                .Select(g => new { Rate = g.Key, Base = g.Sum(m => m.Base), Zei = g.Sum(m => m.Zeigaku) });
+            rates = m_ZeiritsuUchiwakeOutputOrder == 1 ? rates.OrderBy(r => r.Rate) : rates.OrderByDescending(r => r.Rate);
+            int index = 0;
+            foreach (var rate in rates.Take(entity.Uchiwake.Length))
+            {
+                entity.Uchiwake[index++] = rate.Rate.ToString("0") + "%対象 " + rate.Base.ToString("#,0") + " 消費税 " + rate.Zei.ToString("#,0");
+            }
         }
 
         /// <summary>あて先（直送なら直送先、でなければ得意先）を入れます。</summary>
