@@ -12,12 +12,19 @@ namespace TORMETO.OutputTools
         /// <summary>恒等印字をせずに印刷に進む</summary>
         NotPrint = 2,
         // S6700 の名前（別名・別の版の値）
-        Print = PrintNow,
+        /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名。「印刷」を押した）</summary>
+        Print = NotPrint,
 
         // S5300 の名前（別名・別の版の値）
         /// <summary>恒等印字をせずに印刷に進む（NotPrint の別名）</summary>
         Test = NotPrint,
         /// <summary>恒等印字（テスト印刷）をする（PrintNow の別名）</summary>
         FormalTest = PrintNow,
+
+        // H5300 の名前（別名・別の版の値）：印刷（S5300 の Test）、テスト印刷（S5300 の FormalTest）
+        StartUpFormalSetting = NotPrint,
+        // H7300 の名前（別名・別の版の値）：恒等印字をせずに印刷する、テスト印刷（恒等印字）をする
+        OK = NotPrint,
+        TestPrint = PrintNow,
     }
 }

@@ -112,8 +112,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
             }
         }
 
-        /// <summary>便利帳票の設定</summary>
-        public BEConveniCondition ConveniCondition { get; set; } = new BEConveniCondition();
+        /// <summary>伝票発行の設定（C1100。便利帳票キットを使うときに読みます）</summary>
+        public BEC1100 ConveniCondition { get; set; } = new BEC1100();
 
         /// <summary>システム管理情報</summary>
         public BESysInfo SysInfo { get; set; }

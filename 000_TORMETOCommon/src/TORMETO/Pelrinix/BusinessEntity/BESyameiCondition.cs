@@ -22,6 +22,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             // H4400 の名前（別名・別の版の値）
             /// <summary>納品書（自社名の登録の社名区分 7300 から）</summary>
             NohinKikaku = 7300,
+            // S3800 の名前（別名・別の版の値）
+            /// <summary>注文書（発注）</summary>
+            Hachu = 8200,
         }
 
         /// <summary>読む帳票の種類</summary>

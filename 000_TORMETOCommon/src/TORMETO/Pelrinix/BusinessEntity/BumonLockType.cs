@@ -29,5 +29,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H4400 の名前（別名・別の版の値）
         /// <summary>参照を禁止している（Kinshi の別名）</summary>
         RefLock = Kinshi,
+        // H5300 の名前（別名・別の版の値）：参照権限のない部門
+        参照権限なし = Kinshi,
+        Permission = Kinshi,
     }
 }

@@ -15,5 +15,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Uchi = 2,
         // H6C00 の名前（別名・別の版の値）：内税
         Naizei = Uchi,
+
+        // H7300 の名前（別名・別の版の値）：伝票ごとに消費税を出す（別記・表示・出力）、消費税を売上額に含める、伝票計で税を外書きにしない
+        Betsu = Denpyo, Hyouji = Denpyo, Output = Denpyo,
+        ShohiZei = 7201,
+        HyoujiZeiniGaiku = 7202,
     }
 }

@@ -1,7 +1,7 @@
 namespace TORMETO.Pelrinix.ClientProxy
 {
     /// <summary>
-    /// 便利帳票の設定（C1100、プログラムID "C1100" の保存条件）のクライアントプロキシを作ります。
+    /// 伝票の発行番号の管理のクライアントプロキシを作ります。
     /// </summary>
     public static class CPC1100Factory
     {

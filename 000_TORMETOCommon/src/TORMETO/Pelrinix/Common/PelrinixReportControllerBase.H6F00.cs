@@ -22,7 +22,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>
         /// 画面の列（集計項目）の幅を、帳票が決めている初めの幅に戻します。
         /// </summary>
-        public void RestoreDefaultWidth()
+        public virtual void RestoreDefaultWidth()
         {
             List<KomokuItem> defaults = this.GetKomokuColumnList();
             foreach (KomokuItem item in this.KomokuColumnList)
