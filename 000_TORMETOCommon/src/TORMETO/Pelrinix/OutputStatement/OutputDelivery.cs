@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.OutputStatement
     /// 納品書を出力します。レイアウトは様式ごとの帳票定義 TORMETO.Pelrinix.H4400.&lt;様式&gt;.OutputDesign で、伝票一枚が一行（RowSlip）、
     /// 明細は一枚に DeliveryOutputEntity.LineCount 行までで、続きは次の一枚です。シリーズ余白なら、様式ごとに続けて出力します。
     /// </summary>
-    public class OutputDelivery
+    public class OutputDelivery : OutputStatementBase
     {
         /// <summary>正式印刷の設定画面の種類</summary>
         public enum FormalPrintDialogType
@@ -24,14 +24,6 @@ namespace TORMETO.Pelrinix.OutputStatement
             /// <summary>印刷する帳票だけ</summary>
             OnlyPrintDocument = 0,
         }
-
-        private readonly Form m_Parent;
-
-        private readonly ClientProcessInfo m_ClientInfo;
-
-        private readonly OutputDocumentHeader m_Header;
-
-        private readonly TormetoPrintSettingsDialog m_PrintSettingsDialog;
 
         /// <summary>税率ごとの内訳の並び（0：税率の高い順、1：税率の低い順）</summary>
         private short m_ZeiritsuUchiwakeOutputOrder;
@@ -45,25 +37,13 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <param name="header">出力の見出し（出力先のファイルが決まっていれば、そのファイルに出力します）</param>
         /// <param name="printSettingsDialog">印刷設定の画面（印刷の条件を持ちます）</param>
         public OutputDelivery(Form parent, ClientProcessInfo clientInfo, BEDeliveryCondition condition, OutputDocumentHeader header, TormetoPrintSettingsDialog printSettingsDialog)
+            : base(parent, clientInfo, header, printSettingsDialog)
         {
-            m_Parent = parent;
-            m_ClientInfo = clientInfo;
             this.DeliveryCondition = condition;
-            m_Header = header ?? new OutputDocumentHeader();
-            m_PrintSettingsDialog = printSettingsDialog;
         }
 
         /// <summary>納品書の設定と発行の条件</summary>
         public BEDeliveryCondition DeliveryCondition { get; private set; }
-
-        /// <summary>電子保存（eDOC）の保存先</summary>
-        public BEEDocUploadDataArea EDocUploadDataArea { get; set; }
-
-        /// <summary>このプログラムの電子保存（eDOC）の設定（なければ PDF を送りません）</summary>
-        public BEEDocUploadSetting EDocUploadSetting { get; set; }
-
-        /// <summary>電子保存（eDOC）への連携</summary>
-        public EDocIntegrator EDocIntegrator { get; set; }
 
         /// <summary>伝票配信ハブへの送付（納品書発行を選んだときに使います）</summary>
         public HubTranSlipDeliveryControllerBase TranSlipDeliveryController { get; set; }
@@ -74,13 +54,7 @@ namespace TORMETO.Pelrinix.OutputStatement
         /// <returns>印刷を続けるなら true、取り消したら false</returns>
         public bool ShowFormalPrintDialog(FormalPrintDialogType type)
         {
-            OutputEngine engine = new OutputEngine(this.JobName) { PrintSettings = this.PrintCondition };
-            FormalPrintDialogResult result = engine.ShowFormalPrintDialog(m_Parent, PrintSettingItemFlags.StartUpType);
-            if (result == FormalPrintDialogResult.PrintNow)
-            {
-                this.BeginPrintDeliveryTest(false);
-            }
-            return result != FormalPrintDialogResult.Canceled;
+            return this.ShowFormalPrintDialog(() => this.BeginPrintDeliveryTest(false));
         }
 
         /// <summary>
@@ -165,14 +139,8 @@ namespace TORMETO.Pelrinix.OutputStatement
             return this.Output(OutputMethodType.Preview, printType, records, string.Empty);
         }
 
-        /// <summary>印刷の条件（印刷設定の画面のもの、なければ既定）</summary>
-        private PrintCondition PrintCondition
-        {
-            get { return (m_PrintSettingsDialog != null ? m_PrintSettingsDialog.PrintCondition : null) ?? new PrintCondition(); }
-        }
-
         /// <summary>出力の名前</summary>
-        private string JobName
+        protected override string JobName
         {
             get { return "納品書"; }
         }
@@ -339,29 +307,12 @@ namespace TORMETO.Pelrinix.OutputStatement
         }
 
         /// <summary>
-        /// 納品書を PDF に出力します。出力先のファイルが見出しに決まっていなければ、PDF ならファイルを選ばせ、ほかは一時ファイルに出力して開きます。
-        /// 決まっているファイルには、suffix をファイル名の後ろに付けて出力します（空なら、そのファイル）。
+        /// 納品書を、様式の帳票定義で PDF に出力します（出力先は OutputStatementBase.Output。suffix はファイル名の後ろに付けるもの）。
         /// </summary>
         private OutputStatementResult Output(OutputMethodType methodType, short printType, List<DeliveryOutputEntity> records, string suffix)
         {
             string designName = "TORMETO.Pelrinix." + GetDesignKey(printType) + ".OutputDesign";
-            if (!StatementPdf.DesignExists(m_Parent, designName, "様式の納品書", this.JobName))
-            {
-                return OutputStatementResult.Error;
-            }
-            bool open;
-            string path = StatementPdf.ChoosePath(m_Parent, m_Header, methodType == OutputMethodType.PdfFile || methodType == OutputMethodType.SplitPDF, this.JobName, "Delivery_", out open);
-            if (path == null)
-            {
-                return OutputStatementResult.Canceled;
-            }
-            // 選んだファイルは続く様式・伝票にも使います
-            m_Header.FilePath = open ? m_Header.FilePath : path;
-            if (!string.IsNullOrEmpty(suffix))
-            {
-                path = Path.Combine(Path.GetDirectoryName(path) ?? string.Empty, Path.GetFileNameWithoutExtension(path) + suffix + Path.GetExtension(path));
-            }
-            return StatementPdf.Write(m_Parent, this.JobName, this.DeliveryCondition.ProgramKey, designName, m_Header, path, records, methodType, this.EDocUploadSetting, this.EDocIntegrator, open);
+            return this.Output(methodType, this.DeliveryCondition.ProgramKey, "様式", designName, new OutputDocument(), null, records, false, suffix);
         }
 
         /// <summary>

@@ -208,17 +208,6 @@ namespace TORMETO.Pelrinix.OutputStatement
         {
             string designName = "TORMETO.Pelrinix.H6200." + m_Condition.PaperType + ".OutputDesign";
             return this.Output(methodType, m_Condition.ProgramKey, "用紙", designName, new OutputDocument(), null, records, false);
-            bool open;
-            string path = StatementPdf.ChoosePath(m_Parent, m_Header, methodType == OutputMethodType.PdfFile, this.JobName, "Receipt_", out open);
-            if (path == null)
-            {
-                return OutputStatementResult.Canceled;
-            }
-            if (!StatementPdf.DesignExists(m_Parent, designName, "用紙の領収書", this.JobName))
-            {
-                return OutputStatementResult.Error;
-            }
-            return StatementPdf.Write(m_Parent, this.JobName, m_Condition.ProgramKey, designName, m_Header, path, records, methodType, this.EDocUploadSetting, this.EDocIntegrator, open);
         }
     }
 }

@@ -87,11 +87,22 @@ namespace TORMETO.Pelrinix.OutputStatement
         protected OutputStatementResult Output(OutputMethodType methodType, string programKey, string designKind, string designName,
             OutputDocument document, object header, object records, bool isFormalPrint)
         {
+            return this.Output(methodType, programKey, designKind, designName, document, header, records, isFormalPrint, null);
+        }
+
+        /// <summary>
+        /// 帳票定義で伝票を PDF に出力します（続けて何度も出力するとき：分割 PDF・シリーズの様式）。PDF・分割 PDF で選んだファイルは
+        /// 見出しに残して続く出力にも使い、suffix が空でなければファイル名の後ろに付けます。
+        /// </summary>
+        /// <param name="suffix">ファイル名の後ろに付けるもの（null なら、選んだファイルを見出しに残しません）</param>
+        protected OutputStatementResult Output(OutputMethodType methodType, string programKey, string designKind, string designName,
+            OutputDocument document, object header, object records, bool isFormalPrint, string suffix)
+        {
             string path = m_Header.FilePath;
             bool open = false;
             if (string.IsNullOrEmpty(path))
             {
-                if (methodType == OutputMethodType.PdfFile)
+                if (methodType == OutputMethodType.PdfFile || methodType == OutputMethodType.SplitPDF)
                 {
                     using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "PDF ファイル (*.pdf)|*.pdf", FileName = this.JobName + ".pdf" })
                     {
@@ -101,12 +112,20 @@ namespace TORMETO.Pelrinix.OutputStatement
                         }
                         path = dialog.FileName;
                     }
+                    if (suffix != null)
+                    {
+                        m_Header.FilePath = path;
+                    }
                 }
                 else
                 {
                     path = Path.Combine(Path.GetTempPath(), this.GetType().Name + "_" + Guid.NewGuid().ToString("N") + ".pdf");
                     open = true;
                 }
+            }
+            if (!string.IsNullOrEmpty(suffix))
+            {
+                path = Path.Combine(Path.GetDirectoryName(path) ?? string.Empty, Path.GetFileNameWithoutExtension(path) + suffix + Path.GetExtension(path));
             }
 
             OutputEngine engine = new OutputEngine(this.JobName);
