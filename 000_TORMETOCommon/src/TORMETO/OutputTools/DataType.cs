@@ -20,5 +20,7 @@ namespace TORMETO.OutputTools
 
         // H7300 の名前（別名・別の版の値）：書式なしの文字
         None = String,
+        // S5100 の名前（別名・別の版の値）
+        Digit = Number,
     }
 }

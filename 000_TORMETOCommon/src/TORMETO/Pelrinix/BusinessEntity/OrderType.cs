@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// <summary>
     /// 期限切れ在庫一覧表（SAB00）の並びの出力項目・レイアウトでの呼び名です（BESAB00Condition.Order と比べます）。
     /// </summary>
-    public static class OrderType
+    public static partial class OrderType
     {
         /// <summary>倉庫別・商品順</summary>
         public const KomokuID SloOnjitu = KomokuID.TanaKey;

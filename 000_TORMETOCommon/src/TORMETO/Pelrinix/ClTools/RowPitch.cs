@@ -29,5 +29,7 @@ namespace TORMETO.Pelrinix.ClTools
         Pitch1 = row6,
         /// <summary>13 行／インチ</summary>
         X1_13 = 23,
+        // S5100 の名前（別名・別の版の値）
+        Original = row6,
     }
 }
