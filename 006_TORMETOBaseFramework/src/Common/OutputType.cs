@@ -102,6 +102,8 @@ namespace TORMETO.BaseFramework
         // SA400 の名前（別名・別の版の値）
         /// <summary>表への書き出し（Excel）</summary>
         toTable = Excel,
+        // H5200 の名前（別名）：CSV のダウンロード
+        CsvDownload = Csv,
         // SAB00 の名前（別名・別の版の値）：しおり付きの Excel の表示、印刷 XLS（RD 方式の Excel への印刷）、校正印刷
         /// <summary>Excel への表示（しおりを付けます）</summary>
         ExcelView = Excel,
