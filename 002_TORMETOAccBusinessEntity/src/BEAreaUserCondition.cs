@@ -44,6 +44,10 @@ namespace TORMETO.Acc.BusinessEntity
             // S3800 の名前（別名・別の版の値）
             /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
             AreaUserCode = UserId,
+            // H4500 の名前（別名・別の版の値）：名前の順
+            UserName = Name,
+            // H4600 の名前（別名・別の版の値）：ユーザーID（コード）の順
+            UserCode = UserId,
         }
 
         /// <summary>

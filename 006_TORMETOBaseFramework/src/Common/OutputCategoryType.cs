@@ -66,5 +66,7 @@ namespace TORMETO.BaseFramework
         // S3800 の名前（別名・別の版の値）
         /// <summary>画面を出さずに伝票（注文書）の様式で出力する（条件で読み直して出力する）</summary>
         Detail = FrmOutput,
+        // H4500 の名前（別名・別の版の値）
+        Test = InputEnable, // 出荷ラベル（H4500）の２つ目の出力先：画面を出さずに出力する
     }
 }

@@ -51,11 +51,17 @@ namespace TORMETO.OutputTools
         Resolution = 0x4000,
         /// <summary>プリンター名を選ばせるか</summary>
         PrinterName = 0x8000,
+        // H4500 の名前（別名・別の版の値）：正式印刷の用紙の種類の項目と、カラー印刷の項目を出さない（フラグのため、値は次のビット）
+        FormalPrintType = FormSettings,
+        NotColorPrint = 0x10000,
+        // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
+        TrayChoice = 0x20000,
+        PerfectCheck = 0x40000,
         // H4400 の名前（別名・別の版の値）：フラグのため、値は次のビット（正式印刷のプリンターは H7300 の帳票の用紙のプリンター）
         /// <summary>プレビューを表示する</summary>
-        ViewPreview = 0x10000,
+        ViewPreview = 0x80000,
         /// <summary>印刷の前に印刷の設定を表示する</summary>
-        StartUpSetting = 0x20000,
+        StartUpSetting = 0x100000,
         /// <summary>正式印刷のプリンターの設定を使う</summary>
         FormalPrinterSettings = UseFormWorkPrinterSettings,
     }
