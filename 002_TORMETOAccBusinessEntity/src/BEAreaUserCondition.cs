@@ -39,6 +39,8 @@ namespace TORMETO.Acc.BusinessEntity
             // H2200 の名前（別名・別の版の値）
             /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
             auc_cod = UserId,
+            // H4400 の名前（別名・別の版の値）：コード（ユーザーID）の順
+            Code = UserId,
             // S3800 の名前（別名・別の版の値）
             /// <summary>[管理領域]ユーザーのコード（ID）順</summary>
             AreaUserCode = UserId,

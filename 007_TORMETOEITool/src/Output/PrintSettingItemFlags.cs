@@ -57,5 +57,12 @@ namespace TORMETO.OutputTools
         // H4600 の名前（別名・別の版の値）：給紙トレイの選択、用紙の全面チェックの項目（フラグのため、値は次のビット）
         TrayChoice = 0x20000,
         PerfectCheck = 0x40000,
+        // H4400 の名前（別名・別の版の値）：フラグのため、値は次のビット（正式印刷のプリンターは H7300 の帳票の用紙のプリンター）
+        /// <summary>プレビューを表示する</summary>
+        ViewPreview = 0x80000,
+        /// <summary>印刷の前に印刷の設定を表示する</summary>
+        StartUpSetting = 0x100000,
+        /// <summary>正式印刷のプリンターの設定を使う</summary>
+        FormalPrinterSettings = UseFormWorkPrinterSettings,
     }
 }

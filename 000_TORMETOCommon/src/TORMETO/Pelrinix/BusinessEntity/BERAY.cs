@@ -6,6 +6,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// <summary>
     /// 登録された伝票・ラベルの様式（レイアウト）です。様式は帳票定義ファイル
     /// config/designs/TORMETO.Pelrinix.RAY&lt;種類&gt;.&lt;ray_flid&gt;.&lt;ray_rayno&gt;.OutputDesign.xml で、名前はその定義の name です。
+    /// 納品書（種類 N）の自由様式は、区分 0 の番号がアドオンの様式の番号（PrintTypeConst.PRINT_FORM_SPECIAL からの順）です。
     /// </summary>
     [Serializable]
     public class BERAY : BusinessEntityBase

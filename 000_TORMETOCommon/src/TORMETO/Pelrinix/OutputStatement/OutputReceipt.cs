@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.EDocIntegration;
-using TORMETO.EDocIntegration.Models;
 using TORMETO.OutputTools;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
