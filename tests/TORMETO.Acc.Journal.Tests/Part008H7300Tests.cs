@@ -65,6 +65,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     printed = PdfText.Read(pdf);
                     Assert.True(printed.Contains("4,380") && !printed.Contains("商品一"), printed);
+                    // on ruled application paper by item
+                    controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Hinmei;
+                    controller.CurrentCondition.Paper = YoshiType.OuyoTabular;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("商品一", PdfText.Read(pdf));
                     form.Close();
                 });
         }
