@@ -60,5 +60,8 @@ namespace TORMETO.BaseFramework
         ExcelOutput = 7601,
         // H5300 の名前（別名・別の版の値）
         通常 = Auto, // 宛名ラベル（H5300）の２つ目の出力先：画面を出さずに出力する
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>画面を出さずに伝票（注文書）の様式で出力する（条件で読み直して出力する）</summary>
+        Detail = FrmOutput,
     }
 }

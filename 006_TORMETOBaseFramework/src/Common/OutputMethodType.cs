@@ -93,5 +93,8 @@ namespace TORMETO.BaseFramework
         // H5300 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PCA出力着と連携 = PdfIntegration,
+        // S3800 の名前（別名・別の版の値）
+        /// <summary>印刷（伝票の印刷）</summary>
+        PrintMethod = Printer,
     }
 }

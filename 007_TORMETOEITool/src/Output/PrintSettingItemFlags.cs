@@ -42,5 +42,14 @@ namespace TORMETO.OutputTools
 
         // H7300 の名前（別名・別の版の値）：帳票の用紙（専用用紙）のプリンター設定を使う（フラグのため、値は次のビット）
         UseFormWorkPrinterSettings = 0x0800,
+        // S3800 の名前（別名・別の版の値）：フラグのため、値は次のビット
+        /// <summary>カラー・モノクロを選ばせるか</summary>
+        Color = 0x1000,
+        /// <summary>部数を選ばせるか</summary>
+        Copies = 0x2000,
+        /// <summary>解像度を選ばせるか</summary>
+        Resolution = 0x4000,
+        /// <summary>プリンター名を選ばせるか</summary>
+        PrinterName = 0x8000,
     }
 }
