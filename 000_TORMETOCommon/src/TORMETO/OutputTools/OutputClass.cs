@@ -142,8 +142,6 @@ namespace TORMETO.OutputTools
         ItemValue = Body,
         // S3200 の名前（別名・別の版の値）：明細の項目
         Field = Body,
-    }
-
         // H7300 の名前（別名・別の版の値）：ページの項目（メニュー・本体の帳票）は見出し、行の帳票は明細
         MenuBase = Header,
         BodyDocument = Header,
