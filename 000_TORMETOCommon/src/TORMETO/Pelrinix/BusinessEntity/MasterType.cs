@@ -184,5 +184,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Sesho = Joho,
         /// <summary>在庫マスターの商品（単位の欄に「％ﾚｽ」を出します）</summary>
         ZaikoMaster = 7800,
+        // S5100 の名前（別名・別の版の値）
+        なし = Shohin,
+        NothingValue = Joho,
+        IMobile入力 = Joho,
     }
 }

@@ -10,5 +10,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>全日付順</summary>
         Kikan = 1,
+
+        // S5100 の名前（別名・別の版の値）：入荷先ごと（納入先別）、支払先ごと（日付順）
+        Nyukasaki = Nonyusaki,
+        Shiharaisaki = Kikan,
     }
 }

@@ -23,5 +23,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>コード＋名称２</summary>
         CodePlusMei2 = Mei2,
+
+        // S5100 の名前（別名・別の版の値）
+        漢字名１と漢字名２ = Mei1Mei2,
+        漢字名１ = Mei1,
+        漢字名２ = Mei2,
     }
 }
