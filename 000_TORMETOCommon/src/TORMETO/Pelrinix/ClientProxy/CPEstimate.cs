@@ -1,41 +1,17 @@
-using System.Collections.Generic;
-using TORMETO.BaseFramework;
-using TORMETO.Pelrinix.BusinessComponent;
-using TORMETO.Pelrinix.BusinessEntity;
-
 namespace TORMETO.Pelrinix.ClientProxy
 {
     /// <summary>
     /// 見積書の印字の設定（見積書を発行するプログラムに共通、プログラムID "Estimate" の保存条件）のクライアントプロキシです。
     /// </summary>
-    public class CPEstimate : CPPelrinixBase
+    public class CPEstimate : CPSharedSettingBase
     {
         /// <summary>見積書の設定を保存するプログラムID</summary>
         private const string EstimateProgramId = "Estimate";
 
-        /// <summary>
-        /// 見積書の設定を読みます。保存がなければ、空の設定を一つ返します。
-        /// </summary>
-        public override BusinessEntityResult<List<BEAMC>> LoadPelrinixApp(string callerId)
+        /// <summary>設定をその名前の保存条件に読み書きします。</summary>
+        public CPEstimate()
+            : base(EstimateProgramId)
         {
-            BusinessEntityResult<List<BEAMC>> result = this.Invoke(callerId, () => new BCPelrinixApp().Load(EstimateProgramId));
-            if (result.Status == BusinessStatus.Ok && (result.Target == null || result.Target.Count == 0))
-            {
-                result.Target = new List<BEAMC>() { new BEAMC() { ProgramId = EstimateProgramId, ConditionNo = 0 } };
-            }
-            return result;
-        }
-
-        /// <summary>
-        /// 見積書の設定を保存します。
-        /// </summary>
-        public override BusinessResult SavePelrinixApp(string callerId, List<BEAMC> amcList)
-        {
-            foreach (BEAMC amc in amcList)
-            {
-                amc.ProgramId = EstimateProgramId;
-            }
-            return this.Invoke(callerId, () => new BCPelrinixApp().Save(EstimateProgramId, amcList));
         }
     }
 }
