@@ -869,7 +869,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                 this.PelrinixInquiryTable.ViewMain.BodyColumns["ColSyohizei"].TextWidth = 0.0f;
                 this.PelrinixInquiryTable.ViewMain.FootColumns["ColSyohizei"].TextWidth = 0.0f;
             }
-            else if (this.ReportController.CurrentCondition.ShiredakaType == AmountDisplayType.Komi)
+            else if (this.ReportController.CurrentCondition.ShiredakaType == AmountDisplayType.ZeikomiUchiSyohizeiTo)
             {
                 this.PelrinixInquiryTable.ViewMain.HeadColumns["ColZeikomiShiredaka"].TextWidth = 0.0f;
                 this.PelrinixInquiryTable.ViewMain.BodyColumns["ColZeikomiShiredaka"].TextWidth = 0.0f;

@@ -1037,7 +1037,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                 invisibleTypeList.Add("ColSyohizeiTo");
                 invisibleTypeList.Add("ColUchiSyohizeiTo");
             }
-            else if (this.CurrentCondition.ShiredakaType == Pelrinix.BusinessEntity.AmountDisplayType.Komi)
+            else if (this.CurrentCondition.ShiredakaType == Pelrinix.BusinessEntity.AmountDisplayType.ZeikomiUchiSyohizeiTo)
             {
                 invisibleTypeList.Add("ColShiredaka");
                 invisibleTypeList.Add("ColSyohizeiTo");
@@ -1083,7 +1083,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                             invisibleTypeList.Add("ColUchiSyohizeiTo" + i.ToString("0"));
                         }
                         break;
-                    case AmountDisplayType.Komi:
+                    case AmountDisplayType.ZeikomiUchiSyohizeiTo:
                         for (int i = 1; i <= zeiKeta; i++)
                         {
                             invisibleTypeList.Add("ColShiredaka" + i.ToString("0"));
@@ -1252,7 +1252,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                     cUchiwake = true;
                     sUchiwake = true;
                     break;
-                case Pelrinix.BusinessEntity.AmountDisplayType.Komi:
+                case Pelrinix.BusinessEntity.AmountDisplayType.ZeikomiUchiSyohizeiTo:
                     textFormat.Items.Add(new TextItem("ZeikomiShiredaka", "税込仕入高", 14, TextItemType.Number) { Format = "{0:f0}" });
                     // In Komi mode the SyohizeiTo field is written under the included-tax caption.
                     // The field name stays the same and only the caption changes.

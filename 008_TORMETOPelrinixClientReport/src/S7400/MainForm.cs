@@ -1023,7 +1023,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
             // nothing here.
             switch (this.ReportController.CurrentCondition.AmountDisplayType)
             {
-                case AmountDisplayType.All:
+                case AmountDisplayType.Komi:
                     setWidth.Invoke("ColShiredaka", 0f);
                     setWidth.Invoke("ColSyohizei", 0f);
                     setWidth.Invoke("ColUchizeiTo", 0f);

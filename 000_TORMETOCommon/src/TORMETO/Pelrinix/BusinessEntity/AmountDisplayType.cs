@@ -22,7 +22,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Betsusho = Both, SyohizeiNuki = Both, UchizeiShow = Both,
         /// <summary>税込仕入高だけ（買掛金・未払金残高表）</summary>
         ZeikomiShire = 8001,
-        Komi = ZeikomiShire, All = ZeikomiShire,
+        Komi = ZeikomiShire,
         /// <summary>税抜仕入高と消費税（買掛金・未払金残高表）</summary>
         Shiredaka = 8002,
         Sotomen = Shiredaka,
@@ -30,5 +30,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Excluded = ZeiKomi, KazeiZeikomi = ZeiKomi,
         Included = Both, KazeiOnly = Both,
         UchiTax = None, NotDisplay = None,
+        // S5200 の名前（別名・別の版の値）：仕入先精算一覧表の仕入高の表示方法（S5200・H5200 の条件画面は選択肢の順番を値にする）
+        All = ZeiNuki,
+        Nuki = ZeiKomi, ShirenukiSyohizeiTo = ZeiKomi,
+        ZeikomiUchiSyohizeiTo = Both,
+        Uchi = None, ZeikomiShiredaka = None,
+        /// <summary>仕入高を選んでいない（S5200）</summary>
+        Nothing = 24000,
     }
 }
