@@ -38,7 +38,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         #region コンストラクタ
 
         /// <summary>コンストラクタ</summary>
-        public ReportController(MainForm mainForm, IContainer container)
+        public ReportController(System.Windows.Forms.Form mainForm, IContainer container)
             : base(mainForm, container)
         {
             this.BeS5100PrintProp = new BES5100PrintProp();

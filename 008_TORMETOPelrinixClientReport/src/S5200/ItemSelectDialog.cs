@@ -102,18 +102,18 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 				// without error.
 				throw new TormetoArgumentException("帳票の条件指示がnullです。");
 			}
-			UpdateItem("ZengetsuZandaka", targetCondition.IsZengetsuZandaka, forceUpdate: true);
-			UpdateItem("ShiharaiGaku", targetCondition.IsShiharaigaku, forceUpdate: true);
+			UpdateItem("ZengetsuZandaka", targetCondition.IsZengetsuZandaka, true);
+			UpdateItem("ShiharaiGaku", targetCondition.IsShiharaigaku, true);
 			// The adjustment item follows the payment-amount flag, so it stays tied to 支払額 when
 			// the condition is loaded.
 			UpdateItem("ShiharaiChoseigaku", targetCondition.IsShiharaiChoseigaku, targetCondition.IsShiharaigaku);
-			UpdateItem("KurikoshiKingaku", targetCondition.IsKurikoshiKingaku, forceUpdate: true);
-			UpdateItem("InsatuFlg", targetCondition.IsInsatsuFlg, forceUpdate: true);
-			UpdateItem("ZandakaChosei", targetCondition.IsZandakaChosei, forceUpdate: true);
-			UpdateItem("ShiharaiYoteibi", targetCondition.IsShiharaiYoteibi, forceUpdate: true);
-			UpdateItem("ShiharaiHoho", targetCondition.IsShiharaiHoho, forceUpdate: true);
-			UpdateItem("DenpyoMaisu", targetCondition.IsDenpyoMaisu, forceUpdate: true);
-			UpdateItem("SyohizeiChoseigaku", targetCondition.IsSyohizeiChoseigaku, forceUpdate: true);
+			UpdateItem("KurikoshiKingaku", targetCondition.IsKurikoshiKingaku, true);
+			UpdateItem("InsatuFlg", targetCondition.IsInsatsuFlg, true);
+			UpdateItem("ZandakaChosei", targetCondition.IsZandakaChosei, true);
+			UpdateItem("ShiharaiYoteibi", targetCondition.IsShiharaiYoteibi, true);
+			UpdateItem("ShiharaiHoho", targetCondition.IsShiharaiHoho, true);
+			UpdateItem("DenpyoMaisu", targetCondition.IsDenpyoMaisu, true);
+			UpdateItem("SyohizeiChoseigaku", targetCondition.IsSyohizeiChoseigaku, true);
 			CheckBoxZeiRitsuBetsuUchiwake.Checked = targetCondition.IsZeiRitsuBetsuUchiwake;
 			// A ShiredakaType value outside the four entries gives an index the combo box has no
 			// item for.
@@ -157,7 +157,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 			((System.Windows.Forms.Control)tormetoGroupBox).Padding = new System.Windows.Forms.Padding(21, 10, 21, 19);
 			((System.Windows.Forms.Control)(object)tormetoGroupBox).Size = new System.Drawing.Size(301, 242);
 			((System.Windows.Forms.Control)(object)tormetoGroupBox).Text = "出力項目(&A)";
-			((System.Windows.Forms.ListBox)pelrinixCheckedListBox1).ItemHeight = 19;
+			pelrinixCheckedListBox1.ItemHeight = 19;
 			((System.Windows.Forms.Control)(object)pelrinixCheckedListBox1).Margin = new System.Windows.Forms.Padding(21, 5, 21, 0);
 			pelrinixCheckedListBox1.MaxItemCount = 10;
 			((System.Windows.Forms.Control)(object)pelrinixCheckedListBox1).Size = new System.Drawing.Size(259, 194);

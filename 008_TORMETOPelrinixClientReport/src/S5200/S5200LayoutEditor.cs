@@ -22,7 +22,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 		{
 			if (!m_Condition.IsInsatsuFlg)
 			{
-				List<OutputItem> list = ((OutputDesignBuilder)editor).BodyItems.FindAll((OutputItem item) => item.Name == "Line" && item.ColumnType == "ColSashihikiZandaka");
+				List<OutputItem> list = editor.BodyItems.FindAll((OutputItem item) => item.Name == "Line" && item.ColumnType == "ColSashihikiZandaka");
 				if (list != null)
 				{
 					list.ForEach(delegate(OutputItem line)
@@ -131,10 +131,10 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 		protected override void OnEdit(OutputDesignLayoutBuilder editor)
 		{
 			base.OnEdit(editor);
-			RowType rowType = ((OutputDesignBuilder)editor).RowTypes.Find("RowDefault");
+			RowType rowType = editor.RowTypes.Find("RowDefault");
 			// RowDefault becomes the default row only for non-Excel layouts without the tax-rate
 			// breakdown; Find returning null would throw here.
-			if (!m_Condition.IsZeiRitsuBetsuUchiwake && !((OutputDesignBuilder)editor).IsExcelDesign)
+			if (!m_Condition.IsZeiRitsuBetsuUchiwake && !editor.IsExcelDesign)
 			{
 				rowType.Default = true;
 			}

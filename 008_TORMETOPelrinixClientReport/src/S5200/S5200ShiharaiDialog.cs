@@ -1169,7 +1169,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
         private void SetRmsLabel()
         {
             // ヘッダーを取得する
-            BES5100ShiharaisakiInfo header = this.ReportController.ShiharaisakiHeader?.S5100ShiharaisakiInfo;            
+            BES5100ShiresakiInfo header = this.ReportController.ShiharaisakiHeader?.S5100ShiharaisakiInfo;            
 
             // The second name line is added on its own line only when it is not empty, which fits
             // the label's two-line limit.

@@ -1,6 +1,6 @@
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.BusinessEntity.BES5200;
+using static TORMETO.Pelrinix.BusinessEntity.BES5200;
 using System;
 
 namespace TORMETO.Pelrinix.Client.Report.S5200

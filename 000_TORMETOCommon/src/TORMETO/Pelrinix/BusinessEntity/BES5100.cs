@@ -56,6 +56,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
             /// <summary>振込先の金融機関名（画面には出しません）</summary>
             金融機関名 = 50,
+
+            // S5200 の名前（別名・別の版の値）：支払明細（S5200ShiharaiDialog）での呼び名
+            NyukasakiKei = 支払サイト, Meisai = 明細情報, SyohizeiKei = 内訳行, DenpyoSokei = 受領書, ShiharaisakiKei = 入荷先計,
+            KikankeiMeisaiDenpyo = 期間計科目, KikankeiKuisailMeisai = 期間計科目内訳行, ZeiUchiwaki = 支払内訳行, ZeiUchiwakeMeisai = 支払内訳行数値,
+            Jigetsu = 金融機関名,
         }
 
         /// <summary>伝票の種類</summary>

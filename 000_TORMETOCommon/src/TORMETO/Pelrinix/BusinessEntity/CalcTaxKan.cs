@@ -18,5 +18,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         総額請求一括 = 8000,
         /// <summary>消費税を総額（取引先ごとの個別）で計算する</summary>
         総額請求個別 = 8001,
+        // S5200 の名前（別名・別の版の値）
+        TuuKingakuTugouchi = 総額請求一括, MeisaiTugouchi = 総額請求個別,
     }
 }

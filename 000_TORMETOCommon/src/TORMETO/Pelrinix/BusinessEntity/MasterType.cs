@@ -188,5 +188,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         なし = Shohin,
         NothingValue = Joho,
         IMobile入力 = Joho,
+        // S5200 の名前（別名・別の版の値）
+        TugouMaster = なし,
     }
 }

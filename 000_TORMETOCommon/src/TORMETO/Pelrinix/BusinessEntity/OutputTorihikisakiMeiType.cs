@@ -28,5 +28,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         漢字名１と漢字名２ = Mei1Mei2,
         漢字名１ = Mei1,
         漢字名２ = Mei2,
+        // S5200 の名前（別名・別の版の値）
+        nyukasakiMei1Nyukasakimei2 = Mei1Mei2, nyukasakiMei1 = Mei1, nyukasakiMei2 = Mei2,
     }
 }

@@ -64,5 +64,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HurikomiAndSousai = 8104,
         /// <summary>振込と手数料</summary>
         FurikomiAndShouhi = 8105,
+        // S5200 の名前（別名・別の版の値）：手形、ファクタリングと、振込のほかに支払方法を出さない種別（新しい値）
+        Tegata_A = Tegata, FB_B = ファクタリング,
+        TerminalFurikomi = 24000, Furikae = 24001, Joto = 24002, Qualified = 24003, Free = 24004, Draft = 24005,
     }
 }

@@ -27,5 +27,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>数量に小数の桁を持つ単位（本支区分）</summary>
         Seido = 8000,
         本支区分 = Seido,
+        // S5200 の名前（別名・別の版の値）
+        Shohinmei = 本支区分,
     }
 }

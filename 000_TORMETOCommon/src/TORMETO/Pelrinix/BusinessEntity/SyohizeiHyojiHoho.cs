@@ -10,5 +10,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>見出しの「A」に税率を入れて表示する</summary>
         Aを表示 = 1,
+        // S5200 の名前（別名・別の版の値）
+        Hyouji = Aを表示,
     }
 }

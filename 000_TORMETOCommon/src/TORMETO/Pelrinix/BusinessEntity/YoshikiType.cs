@@ -10,5 +10,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>帳票定型（専用用紙）</summary>
         帳票定型 = 1,
+        // S5200 の名前（別名・別の版の値）：帳票定型でない様式
+        Kakuryo = NotSet,
     }
 }
