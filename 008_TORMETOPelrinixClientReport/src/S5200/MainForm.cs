@@ -481,7 +481,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 
             // ViewMainのフッターカラムの追加
             this.InitializeFootColumn(
-                this.ReportController.CurrentCondition.Key1 == KomokuID.Nai ? 1 : 2);
+                this.ReportController.CurrentCondition.Key1 == KomokuID.None ? 1 : 2);
             // ViewMainのフッターテキストの設定
             this.InitializeFootText();
         }
@@ -638,7 +638,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             }
 
             // ツリービューのタイトル
-            if(this.ReportController.CurrentCondition.Key1 == KomokuID.Nai)
+            if(this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 PelrinixInquiryTable.TreeViewTitle = string.Empty;
             }
@@ -648,7 +648,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             }
 
             // 集計項目が設定されている場合
-            this.InitializeFootColumn(ReportController.CurrentCondition.Key1 == KomokuID.Nai || PelrinixInquiryTable.ViewMain.ViewRowCount + PelrinixInquiryTable.ViewMain.FootTextHeight <= 2 ? 1 : 2);
+            this.InitializeFootColumn(ReportController.CurrentCondition.Key1 == KomokuID.None || PelrinixInquiryTable.ViewMain.ViewRowCount + PelrinixInquiryTable.ViewMain.FootTextHeight <= 2 ? 1 : 2);
 
             this.InitializeFootText();
         }
@@ -734,7 +734,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
         private void InitializeFootText()
         {
             // 照会用のレイアウトを取得（編集フッターの高さを取得したい）
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Nai || PelrinixInquiryTable.ViewMain.ViewRowCount + PelrinixInquiryTable.ViewMain.FootTextHeight <= 2)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None || PelrinixInquiryTable.ViewMain.ViewRowCount + PelrinixInquiryTable.ViewMain.FootTextHeight <= 2)
             {
                 PelrinixInquiryTable.ViewMain.FootTextHeight = 1;
                 PelrinixInquiryTable.ViewMain.FootColumns["ColShiharaisakiKey"].Cells["ShiharaisakiKeyCell1"].CellStyle.FixText = "期 間  合 計";
@@ -803,7 +803,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 
                 this.PelrinixInquiryTable.SplitterDistance = (int)item.ColumnWidth;
                 // ツリービューの初期表示
-                this.PelrinixInquiryTable.TreeViewVisible = this.ReportController.CurrentCondition.Key1 != KomokuID.Nai;
+                this.PelrinixInquiryTable.TreeViewVisible = this.ReportController.CurrentCondition.Key1 != KomokuID.None;
             }
 
             if (this.ReportController.CurrentCondition.OutputTarget == OutputTargetRMSJ.OutputA)
@@ -962,7 +962,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             base.UpdateRowCount();
 
             // ツリービューが表示される場合は、TreeViewに区分ノードを追加します。
-            if (this.ReportController.CurrentCondition.Key1 != KomokuID.Nai)
+            if (this.ReportController.CurrentCondition.Key1 != KomokuID.None)
             {
                 string ctlKey1Name = string.Empty;
 
@@ -1144,7 +1144,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             // MainForm_TreeViewAfterSelect reports the same condition on node selection.
             if (!this.CanDisplay(this.ViewDocument.DisplayEntity))
             {
-                if (this.ReportController.CurrentCondition.Key1 == KomokuID.Nai)
+                if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
                 {
                     this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;
                     this.PelrinixInquiryTable.ViewMain.ClearCellValues();
@@ -1165,7 +1165,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
 
         private void SetDisplayEntity()
         {
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Nai)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 // With no first key, all rows except the period totals are shown. If the breakdown
                 // is off, every breakdown row is dropped too, and the period breakdown rows are
@@ -1223,7 +1223,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             this.UpdateFooter();
             this.SetMinimumSize();
 
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Nai)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
                 this.PelrinixInquiryTable.ViewMain.Focus();
             else
                 this.PelrinixInquiryTable.TreeView.Select();
@@ -1678,11 +1678,11 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             this.KikanSelectMenu = new ToolStripMenuItem("期間選択(&Q)...");
             // The command is added here as well as in InitializeComponent; the menu item is then
             // bound to the same command so it follows its Enabled state. The menu item is placed
-            // under the menu keyed "EditMenu", and the cast throws if that item is missing.
+            // under the edit menu.
             this.CommandManager.CommandItems.Add(this.CommandKikanSelect);
             this.CommandManager.SetCommandItem(this.KikanSelectMenu, CommandKikanSelect);
             var menu =
-                (ToolStripMenuItem)this.MainMenuStrip.Items["EditMenu"];
+                this.EditMenu;
             menu.DropDownItems.Add(this.KikanSelectMenu);
 
             // Period selection stays disabled until UpdateSeisanKikan finds a closing-day code.
@@ -1874,7 +1874,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             // group of the first display row, and the tax-rate breakdown rows are included only
             // when that breakdown is switched on.
             var gokeiEntities = this.ViewDocument.ReportResult.Where(entity =>
-                this.ReportController.CurrentCondition.Key1 != KomokuID.Nai
+                this.ReportController.CurrentCondition.Key1 != KomokuID.None
                 && entity.Key1Code == key1Code
                 && (entity.DataKubun == BES5200.DataKubunType.ShiharaisakiBunruiKingaku
                     || this.ReportController.CurrentCondition.IsZeiRitsuBetsuUchiwake

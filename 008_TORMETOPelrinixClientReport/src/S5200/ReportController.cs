@@ -108,7 +108,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
         /// <param name="mainForm">メインフォーム</param>
         /// <param name="container">ダイアログのコンポーネントの作成者</param>
         public ReportController(MainForm mainForm, System.ComponentModel.IContainer container)
-            : base((TORMETO.ClientTemplates.OutputClients.IOutputMainForm)mainForm, container)
+            : base(mainForm, container)
         {
             this.m_ConditionDialog = new ConditionDialog(this);
             this.m_ItemSelectDialog = new ItemSelectDialog(this);
