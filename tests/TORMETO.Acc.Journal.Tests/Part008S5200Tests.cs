@@ -11,7 +11,8 @@ namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
     /// S5200 仕入先精算一覧表 (008d, session 7): launched from the menu into a data area with a supplier's settlements, purchase slips and
-    /// payments; its rows checked (balance brought forward, payments, carried over, purchases by tax rate, balance) and printed to PDF.
+    /// payments; its rows checked (balance brought forward, payments, carried over, purchases by tax rate, balance), a row's zoom (the
+    /// supplier's payment statement) opened, and printed to PDF.
     /// </summary>
     public class Part008S5200Tests
     {
@@ -47,8 +48,22 @@ namespace TORMETO.Acc.Journal.Tests
                             r.Shiharaigaku.ToString("0") + "/" + r.KurikoshiKingaku.ToString("0") + "/" + r.Shiredaka.ToString("0") + "/" + r.SyohizeiTo.ToString("0") + "/" +
                             r.ZeikomiShiredaka.ToString("0") + "/" + r.SashihikiZandaka.ToString("0"))));
 
-                    // the purchases by tax rate, under the supplier and the period total
+                    // the row's zoom: the supplier's payment statement of that settlement, with its balance boxes
                     BES5200Condition condition = controller.CurrentCondition;
+                    using (var zoom = new TORMETO.Pelrinix.Client.Report.S5200.S5200ShiharaiDialog(shown.First(), condition)
+                        { ProgramId = form.ProgramId, CallerId = form.CallerId, ClientGuid = form.ClientGuid, CallReceiver = form.CallReceiver })
+                    {
+                        zoom.Show(form);
+                        DateTime deadline = DateTime.Now.AddSeconds(20);
+                        while (DateTime.Now < deadline && !Part004bTests.AllControls(zoom).Any(c => c.Text == "4,996"))
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                        }
+                        Assert.Equal(new[] { "1,000", "600", "400", "4,200", "396", "4,596", "4,996" }, Part004bTests.AllControls(zoom).OfType<System.Windows.Forms.Label>().Select(c => c.Text).Where(t => t.Contains(",") || t == "600" || t == "400" || t == "396"));
+                        zoom.Close();
+                    }
+
+                    // the purchases by tax rate, under the supplier and the period total
                     Assert.Equal("1:10/3000/300 1:8/1200/96 8:10/3000/300 8:8/1200/96", string.Join(" ", CPS5200Factory.Create().CalculateOutput(callerId, condition).Target
                         .Where(r => r.IsZeiUchiwake()).Select(r => (int)r.DataKubun + ":" + r.ZeiRitsu.ToString("0") + "/" + r.ShiredakaUchiwake.ToString("0") + "/" + r.SyohizeiToUchiwake.ToString("0"))));
                     // key 1 = supplier adds its total; other keys are refused

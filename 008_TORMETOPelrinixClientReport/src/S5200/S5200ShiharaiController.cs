@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClTools;
+using TORMETO.Pelrinix.Common;
 
 namespace TORMETO.Pelrinix.Client.Report.S5200
 {
@@ -23,6 +26,29 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             : base(dialog, container)
         {
             this.ReferenceTarget = referenceTarget;
+        }
+
+        /// <summary>開いた一覧の行の支払先と精算期間の支払明細書を計算します。</summary>
+        protected override BusinessResult CalculateOutput(BES5100Condition condition)
+        {
+            condition.ShiharaisakiCode = this.ReferenceTarget.ZoomKeyCode ?? this.ReferenceTarget.ShiharaisakiCode;
+            condition.SeisanKikanFrom = this.ReferenceTarget.SeisanKikanKaishi;
+            condition.SeisanKikanTo = this.ReferenceTarget.SeisanKikanSyuryo;
+            return base.CalculateOutput(condition);
+        }
+
+        /// <summary>出力の状態情報を作ります（表示用ドキュメントは支払明細の画面のもの）。</summary>
+        protected override OutputWorkerStateBase CreateDisplayViewState(BES5100Condition condition, OutputConditionEx outputCondition)
+        {
+            return new OutputWorkerStateBase(condition, outputCondition) { ViewDocument = new ShiharaiViewDocument() };
+        }
+
+        /// <summary>計算した明細を表示用ドキュメントに入れます。</summary>
+        protected override void ReflectedViewDocument(IViewDocument view, BusinessResult resultBase, object state)
+        {
+            ShiharaiViewDocument document = (ShiharaiViewDocument)view;
+            document.S5100Result.Clear();
+            document.S5100Result.AddRange(((BusinessEntityResult<List<BES5100>>)resultBase).Target);
         }
 
         /// <summary>支払種別の名前（画面）</summary>
