@@ -111,6 +111,8 @@ namespace TORMETO.BaseFramework
         PrintExcel = 7900,
         /// <summary>校正印刷（明細の１行目だけを出す確かめの印刷）</summary>
         ProofPrint = 7901,
+        // H6300 の名前（別名・別の版の値）：表計算への出力（ページを分けず、小計の行を入れません）
+        CSVAndExcel = Excel,
     }
 
 }

@@ -20,7 +20,7 @@ namespace TORMETO.BaseFramework
         }
 
         /// <summary>文字列の左を半角空白で埋めて <paramref name="totalWidth"/> 文字にします。</summary>
-        public static string PadLeftSpace(string text, int totalWidth)
+        public static string PadLeftSpace(this string text, int totalWidth)
         {
             return PadLeft(text, totalWidth, ' ');
         }

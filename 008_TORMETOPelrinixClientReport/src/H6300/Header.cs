@@ -58,7 +58,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 //入金明細表
                 switch (Condition.Key3)
                 {
-                    case KomokuID.TokuisakiCode:
+                    case KomokuID.Tokuisaki:
                         return "得意先別・入金明細表";
                     case KomokuID.Nyukinbi:
                         return "入金日別・入金明細表";

@@ -60,5 +60,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         EigyoBumon = Use,
         UriageBumon = Use,
         参照可能部門 = Use,
+        // H6300 の名前（別名・別の版の値）
+        TAN_ITEM = All,
     }
 }

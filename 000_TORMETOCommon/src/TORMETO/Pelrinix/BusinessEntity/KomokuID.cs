@@ -1554,6 +1554,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S2400 の名前（別名・別の版の値）
         /// <summary>複合の商品コード（別の版の指定範囲の項目。商品の名前で探す処理（GetCodeLength など）が名前を読むので、Syohin の別名にはしません）</summary>
         複合商品コード = 12200,
+        // H6300 の名前（別の版の値）：入金明細表の条件画面が比べる項目（得意先・部門・担当者・本部・プロジェクト・対象請求日）。
+        // 別名にすると Tokuisaki・ProjectCode などの名前（ToString）が変わり、名前で参照画面や桁数を選ぶ処理が外れるので、別の値にします。
+        TORIHIKISAKI_ID = 21000,
+        BUMON_ID = 21001,
+        TANTOSYA_ID = 21002,
+        /// <summary>本部（部門グループの区分）</summary>
+        HONBU_BUMON_GROUP_ID = 21003,
+        PROJECT_ID = 21004,
+        現場 = 21005,
+        KOKUJI_SEIKYUBI = 21006,
     }
 
 }

@@ -29,5 +29,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H7900 の名前（別名・別の版の値）
         /// <summary>売掛金（売上側の仕訳集計表の科目）</summary>
         Urikake = 12000,
+        // H6300 の名前（別名・別の版の値）：入金の科目
+        UriagekinKanjo = Urikake,
+        KariukekinKanjo = KARIUKE,
+        MaeukekinKanjo = MAEUKE,
     }
 }

@@ -25,5 +25,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Yes = On,
         Keisan = On,
         SeikyusakiOn = On,
+        // H6300 の名前（別名・別の版の値）：絞らない
+        ALL = Off,
     }
 }

@@ -64,5 +64,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HurikomiAndSousai = 8104,
         /// <summary>振込と手数料</summary>
         FurikomiAndShouhi = 8105,
+        // H6300 の名前（別名・別の版の値）：入金種別（入金明細表の条件画面）
+        GENKIN = Genkin, KOGITE = Kogite, FURIKOMI = Furikomi, TEGATA = Tegata, SOUSAI = Sosai, NEBIKI = Nebiki, SONOTA = Sonota, DENSAI = Densai,
     }
 }

@@ -15,5 +15,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Goto = Syubetsu, SetteiKomoku = Syubetsu, MeisaiHyoji = Doretsu,
         // S5400 の名前（別名・別の版の値）：支払予定額の列（同じ列）
         Yotei = Doretsu, ListDisplay = Doretsu,
+        // H6300 の名前（別名・別の版の値）：種別毎表示（内訳）、同列表示（全体）
+        Uchiwake = Syubetsu, Subject = Syubetsu, する = Syubetsu, STANDARD_DISPLAY = Syubetsu,
+        Zentai = Doretsu, ITEM_LIST_DISPLAY = Doretsu,
     }
 }

@@ -28,5 +28,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         TokuiSakuin = Tokuisaki,
         /// <summary>請求先</summary>
         Seikyusaki = 1,
+        // H6300 の名前（別名・別の版の値）
+        TORIHIKISAKI_ALL_IN = Tokuisaki,
     }
 }

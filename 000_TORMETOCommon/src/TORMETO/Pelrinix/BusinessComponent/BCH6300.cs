@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.DB;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.DataAccess;
+
+namespace TORMETO.Pelrinix.BusinessComponent
+{
+    /// <summary>
+    /// 入金明細表を計算するビジネスコンポーネントです。
+    /// </summary>
+    [SessionContext(SessionMode.FullAuto)]
+    public class BCH6300 : ContextBoundObject
+    {
+        /// <summary>種別毎合計に出す種別と、その金額・入金の有無</summary>
+        private static readonly Tuple<BEH6300.SyubetsuType, Func<BEH6300, decimal>, Func<BEH6300, bool>>[] s_Kinds =
+        {
+            Tuple.Create(BEH6300.SyubetsuType.Genkin, (Func<BEH6300, decimal>)(r => r.Genkin), (Func<BEH6300, bool>)(r => r.ExistDataGenkin)),
+            Tuple.Create(BEH6300.SyubetsuType.Kogite, (Func<BEH6300, decimal>)(r => r.Kogite), (Func<BEH6300, bool>)(r => r.ExistDataKogite)),
+            Tuple.Create(BEH6300.SyubetsuType.Furikomi, (Func<BEH6300, decimal>)(r => r.Furikomi), (Func<BEH6300, bool>)(r => r.ExistDataFurikomi)),
+            Tuple.Create(BEH6300.SyubetsuType.Tegata, (Func<BEH6300, decimal>)(r => r.Tegata), (Func<BEH6300, bool>)(r => r.ExistDataTegata)),
+            Tuple.Create(BEH6300.SyubetsuType.Sosai, (Func<BEH6300, decimal>)(r => r.Sosai), (Func<BEH6300, bool>)(r => r.ExistDataSosai)),
+            Tuple.Create(BEH6300.SyubetsuType.Nebiki, (Func<BEH6300, decimal>)(r => r.Nebiki), (Func<BEH6300, bool>)(r => r.ExistDataNebiki)),
+            Tuple.Create(BEH6300.SyubetsuType.Sonota, (Func<BEH6300, decimal>)(r => r.Sonota + r.Tesuryo), (Func<BEH6300, bool>)(r => r.ExistDataSonota || r.Tesuryo != 0)),
+            Tuple.Create(BEH6300.SyubetsuType.Densai, (Func<BEH6300, decimal>)(r => r.Densai), (Func<BEH6300, bool>)(r => r.ExistDataDensai)),
+        };
+
+        /// <summary>
+        /// 入金日・伝票番号の範囲で入金伝票（PelrinixNyukin。科目はすべて売掛）を読み、伝票を１行にして種別ごとの金額に分け、
+        /// キー１（なし・得意先）の組ごとに売掛計と合計を、最後に期間の売掛計と合計を付けて返します（同列表示ではその後に種別毎合計）。
+        /// 明細の種別は伝票の最初の行の種別、計の種別は合計です。手数料控除は手数料の欄（その他を出力するとき）に入ります。
+        /// 出力しない種別の金額は選択外に入り、出力する種別の入金がない伝票と、複種別を出力しないときの出力しない種別を含む伝票は出しません。
+        /// キー２での集計はしません（指定があれば誤りです）。
+        /// </summary>
+        [TransactionSupport(TransactionMode.Supported)]
+        public virtual BusinessEntityResult<List<BEH6300>> CalculateOutput(BEH6300Condition condition)
+        {
+            BusinessEntityResult<List<BEH6300>> result = new BusinessEntityResult<List<BEH6300>>();
+            bool? byTokuisaki = IsTokuisakiKey(condition.Key1);
+            if (byTokuisaki == null || IsTokuisakiKey(condition.Key2) != false)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCH63001", "入金明細表はこの分類項目で集計できません。毎を得意先か「全て」に、別を「全て」にしてください。");
+                return result;
+            }
+            Dictionary<int, BEH6300> slips = new Dictionary<int, BEH6300>();
+            using (IDataReader reader = new PelrinixNyukinGateway().SelectMeisai(
+                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo, condition.CalcNoFrom, condition.CalcNoTo))
+            {
+                while (condition.IsOutputUrikake && reader.Read())
+                {
+                    int denpyoNo = TableGateway.FromDBInt(reader, 0);
+                    BEH6300 slip;
+                    if (!slips.TryGetValue(denpyoNo, out slip))
+                    {
+                        slip = new BEH6300()
+                        {
+                            DataKubun = BEH6300.DataKubunType.Default,
+                            IsFirstRow = true,
+                            HeaderId = denpyoNo,
+                            DenpyoNo = denpyoNo,
+                            Kamoku = NSKamokuType.UriagekinKanjo,
+                            Nyukinbi = new IntDate(TableGateway.FromDBInt(reader, 2)),
+                            TokuisakiCode = TableGateway.FromDBString(reader, 3),
+                            TokuisakiMei1 = TableGateway.FromDBString(reader, 6),
+                            TokuisakiMei2 = TableGateway.FromDBString(reader, 7),
+                        };
+                        if (byTokuisaki == true)
+                        {
+                            slip.Key1Code = slip.TokuisakiCode;
+                            slip.Key1Mei1 = slip.TokuisakiMei1;
+                        }
+                        slips.Add(denpyoNo, slip);
+                    }
+                    PaymentType type = (PaymentType)TableGateway.FromDBShort(reader, 5);
+                    if (slip.Syubetsu == BEH6300.SyubetsuType.Default)
+                    {
+                        slip.Syubetsu = ToSyubetsu(type);
+                    }
+                    Add(slip, type, reader.GetDecimal(4), condition);
+                }
+            }
+
+            List<BEH6300> rows = new List<BEH6300>();
+            BEH6300[] kikan = NewTotals(BEH6300.DataKubunType.KikanTotalKamokuUriage, BEH6300.DataKubunType.KikanTotal, null, null);
+            IOrderedEnumerable<BEH6300> details = slips.Values.Where(s => s.Gokei != 0 && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
+                .OrderBy(s => s.Key1Code ?? string.Empty, StringComparer.Ordinal);
+            details = condition.Key3 == KomokuID.Tokuisaki
+                ? details.ThenBy(s => s.TokuisakiCode, StringComparer.Ordinal).ThenBy(s => (int)s.Nyukinbi)
+                : details.ThenBy(s => (int)s.Nyukinbi);
+            foreach (var group in details.ThenBy(s => s.DenpyoNo).GroupBy(s => s.Key1Code ?? string.Empty))
+            {
+                BEH6300[] key1 = NewTotals(BEH6300.DataKubunType.Key1TotalKamokuUriage, BEH6300.DataKubunType.Key1Total, group.First().Key1Code, group.First().Key1Mei1);
+                foreach (BEH6300 detail in group)
+                {
+                    rows.Add(detail);
+                    Array.ForEach(key1, total => Sum(total, detail));
+                    Array.ForEach(kikan, total => Sum(total, detail));
+                }
+                if (byTokuisaki == true)
+                {
+                    rows.AddRange(key1);
+                }
+            }
+            rows.AddRange(kikan);
+            if (condition.KingakuDisplayType == PaymentsDisplayType.Doretsu)
+            {
+                foreach (var kind in s_Kinds.Where(k => k.Item3(kikan[1])))
+                {
+                    rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = kind.Item1, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kind.Item2(kikan[1]), Nyukingaku = kind.Item2(kikan[1]) });
+                }
+                rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = BEH6300.SyubetsuType.Gokei, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kikan[1].Gokei, Nyukingaku = kikan[1].Gokei });
+                rows.Where(r => r.DataKubun == BEH6300.DataKubunType.SyubetsuTotal).First().IsFirstRow = true;
+            }
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>得意先で集計するなら true、集計しないなら false、集計できない項目なら null</summary>
+        private static bool? IsTokuisakiKey(KomokuID key)
+        {
+            switch (key)
+            {
+                case KomokuID.None:
+                case KomokuID.All:
+                    return false;
+                case KomokuID.Tokuisaki:
+                case KomokuID.TokuisakiCode:
+                    return true;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>入金の種別（伝票の最初の行の種別が明細の種別です。手数料控除はその他）</summary>
+        private static BEH6300.SyubetsuType ToSyubetsu(PaymentType type)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin: return BEH6300.SyubetsuType.Genkin;
+                case PaymentType.Kogite: return BEH6300.SyubetsuType.Kogite;
+                case PaymentType.Furikomi: return BEH6300.SyubetsuType.Furikomi;
+                case PaymentType.Tegata: return BEH6300.SyubetsuType.Tegata;
+                case PaymentType.Sosai: return BEH6300.SyubetsuType.Sosai;
+                case PaymentType.Nebiki: return BEH6300.SyubetsuType.Nebiki;
+                case PaymentType.Densai: return BEH6300.SyubetsuType.Densai;
+                default: return BEH6300.SyubetsuType.Sonota;
+            }
+        }
+
+        /// <summary>金額を種別の欄（出力しない種別は選択外）に足し、合計と入金額を足します。</summary>
+        private static void Add(BEH6300 row, PaymentType type, decimal kingaku, BEH6300Condition condition)
+        {
+            switch (type)
+            {
+                case PaymentType.Genkin when condition.IsGenkin: row.Genkin += kingaku; row.ExistDataGenkin = true; break;
+                case PaymentType.Kogite when condition.IsKogite: row.Kogite += kingaku; row.ExistDataKogite = true; break;
+                case PaymentType.Furikomi when condition.IsFurikomi: row.Furikomi += kingaku; row.ExistDataFurikomi = true; break;
+                case PaymentType.Tegata when condition.IsTegata: row.Tegata += kingaku; row.ExistDataTegata = true; break;
+                case PaymentType.Sosai when condition.IsSosai: row.Sosai += kingaku; row.ExistDataSosai = true; break;
+                case PaymentType.Nebiki when condition.IsNebiki: row.Nebiki += kingaku; row.ExistDataNebiki = true; break;
+                case PaymentType.Densai when condition.IsDensai: row.Densai += kingaku; row.ExistDataDensai = true; break;
+                case PaymentType.Sonota when condition.IsSonota: row.Sonota += kingaku; row.ExistDataSonota = true; break;
+                case PaymentType.FeeKoujo when condition.IsSonota: row.Tesuryo += kingaku; break;
+                default: row.Sentakugai += kingaku; row.ExistDataSentakugai = true; row.Nyukingaku += kingaku; return;
+            }
+            row.Gokei += kingaku;
+            row.Nyukingaku += kingaku;
+        }
+
+        /// <summary>科目（売掛）の計と合計の行を作ります。</summary>
+        private static BEH6300[] NewTotals(BEH6300.DataKubunType urikake, BEH6300.DataKubunType gokei, string code, string mei)
+        {
+            return new[] { urikake, gokei }.Select((kubun, i) => new BEH6300()
+            {
+                DataKubun = kubun,
+                Syubetsu = BEH6300.SyubetsuType.Gokei,
+                IsFirstRow = i == 0,
+                Kamoku = NSKamokuType.UriagekinKanjo,
+                Key1Code = code,
+                Key1Mei1 = mei,
+            }).ToArray();
+        }
+
+        private static void Sum(BEH6300 total, BEH6300 detail)
+        {
+            total.Genkin += detail.Genkin; total.ExistDataGenkin |= detail.ExistDataGenkin;
+            total.Kogite += detail.Kogite; total.ExistDataKogite |= detail.ExistDataKogite;
+            total.Furikomi += detail.Furikomi; total.ExistDataFurikomi |= detail.ExistDataFurikomi;
+            total.Tegata += detail.Tegata; total.ExistDataTegata |= detail.ExistDataTegata;
+            total.Sosai += detail.Sosai; total.ExistDataSosai |= detail.ExistDataSosai;
+            total.Nebiki += detail.Nebiki; total.ExistDataNebiki |= detail.ExistDataNebiki;
+            total.Sonota += detail.Sonota; total.ExistDataSonota |= detail.ExistDataSonota;
+            total.Densai += detail.Densai; total.ExistDataDensai |= detail.ExistDataDensai;
+            total.Sentakugai += detail.Sentakugai; total.ExistDataSentakugai |= detail.ExistDataSentakugai;
+            total.Tesuryo += detail.Tesuryo;
+            total.Gokei += detail.Gokei;
+            total.Nyukingaku += detail.Nyukingaku;
+        }
+    }
+}
