@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, H6300 (入金明細表): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// calculated through the client proxy, shown in the report's table and printed to PDF by its own controller.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008H6300Tests
+    {
+        [Fact]
+        public void H6300ListsTheReceiptsByKindWithCustomerAndPeriodTotals()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                // slip 1: transfer 1000 less a fee of 100 (手数料控除); slip 2: cash 500; slip 3: a bill 300 and cash 200; slip 4 is in May
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240410, '000002', 1000, 5), (1, 2, 20240410, '000002', 100, 7), (2, 1, 20240412, '000001', 500, 3)," +
+                " (3, 1, 20240415, '000001', 300, 1), (3, 2, 20240415, '000001', 200, 3), (4, 1, 20240501, '000001', 9, 3);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H6300.MainForm>(host, "H6300", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH6300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.Key1 = KomokuID.TokuisakiCode;
+
+                    // the table: customer 000001's slips 2 and 3, its 売掛 and total rows, customer 000002's slip 1 and totals, the period's
+                    controller.DisplayView();
+                    MethodInfo copy = typeof(PelrinixReportViewFormBase).GetMethod("GetRowCopyData", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var cells = new List<string> { "CellDenpyoNo", "CellSyubetsu", "CellNyukinGaku", "CellTesuryo", "CellGenkin", "CellFurikomi", "CellTegata", "CellGokei" };
+                    var shown = Enumerable.Range(0, 9).Select(i => string.Join("/", (List<string>)copy.Invoke(form, new object[] { i, cells }))).ToList();
+                    Assert.Equal(new[]
+                    {
+                        "2/現金/500//500///500", "3/受取手形/500//200//300/500", "//1,000//700//300/1,000", "//1,000//700//300/1,000",
+                        "1/振込/1,100/100//1,000//1,100", "//1,100/100//1,000//1,100", "//1,100/100//1,000//1,100",
+                        "//2,100/100/700/1,000/300/2,100", "//2,100/100/700/1,000/300/2,100",
+                    }, shown);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    // cash left out of the kinds: slip 2 (cash only) drops, slip 3 (bill and cash) only with 複種別, its cash in 選択外
+                    controller.CurrentCondition.IsGenkin = false;
+                    Assert.Equal(new[] { 1 }, Details(callerId, controller.CurrentCondition).Select(r => r.DenpyoNo));
+                    controller.CurrentCondition.IsFukusyubetsu = true;
+                    BEH6300 slip3 = Details(callerId, controller.CurrentCondition).Single(r => r.DenpyoNo == 3);
+                    Assert.Equal(new[] { 200m, 300m, 500m }, new[] { slip3.Sentakugai, slip3.Gokei, slip3.Nyukingaku });
+
+                    // 同列表示: the period is followed by the totals by kind, and prints on its own layout
+                    controller.CurrentCondition.KingakuDisplayType = PaymentsDisplayType.Doretsu;
+                    var byKind = CPH6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Where(r => r.DataKubun == BEH6300.DataKubunType.SyubetsuTotal).ToList();
+                    Assert.Equal(new List<BEH6300.SyubetsuType> { BEH6300.SyubetsuType.Furikomi, BEH6300.SyubetsuType.Tegata, BEH6300.SyubetsuType.Sonota, BEH6300.SyubetsuType.Gokei }, byKind.Select(r => r.Syubetsu).ToList());
+                    Assert.Equal(new[] { 1000m, 300m, 100m, 1400m }, byKind.Select(r => r.Nyukingaku));
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    form.Close();
+                });
+        }
+
+        private static IEnumerable<BEH6300> Details(string callerId, BEH6300Condition condition)
+        {
+            BusinessEntityResult<List<BEH6300>> rows = CPH6300Factory.Create().CalculateOutput(callerId, condition);
+            Assert.True(rows.Status == BusinessStatus.Ok, rows.ErrorMessage);
+            return rows.Target.Where(r => r.DataKubun == BEH6300.DataKubunType.Default);
+        }
+    }
+}
