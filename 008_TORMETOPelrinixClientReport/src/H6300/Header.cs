@@ -19,6 +19,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 switch (Condition.Key1)
                 {
                     case KomokuID.None:
+                    case KomokuID.All:
                         return string.Empty;
 
                     case KomokuID.BumonGroup:

@@ -112,6 +112,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 switch (Condition.Key2)
                 {
                     case KomokuID.None:
+                    case KomokuID.All:
                         return string.Empty;
 
                     case KomokuID.BumonGroup:

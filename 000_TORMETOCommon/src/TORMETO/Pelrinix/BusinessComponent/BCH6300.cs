@@ -151,23 +151,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
         }
 
-        /// <summary>金額を種別の欄（出力しない種別は選択外）に足し、合計と入金額を足します。</summary>
+        /// <summary>金額を種別の欄（出力しない種別は選択外、手数料控除はその他を出力するとき手数料）に足し、合計と入金額を足します。</summary>
         private static void Add(BEH6300 row, PaymentType type, decimal kingaku, BEH6300Condition condition)
         {
-            switch (type)
+            if (type == PaymentType.FeeKoujo && condition.IsSonota)
             {
-                case PaymentType.Genkin when condition.IsGenkin: row.Genkin += kingaku; row.ExistDataGenkin = true; break;
-                case PaymentType.Kogite when condition.IsKogite: row.Kogite += kingaku; row.ExistDataKogite = true; break;
-                case PaymentType.Furikomi when condition.IsFurikomi: row.Furikomi += kingaku; row.ExistDataFurikomi = true; break;
-                case PaymentType.Tegata when condition.IsTegata: row.Tegata += kingaku; row.ExistDataTegata = true; break;
-                case PaymentType.Sosai when condition.IsSosai: row.Sosai += kingaku; row.ExistDataSosai = true; break;
-                case PaymentType.Nebiki when condition.IsNebiki: row.Nebiki += kingaku; row.ExistDataNebiki = true; break;
-                case PaymentType.Densai when condition.IsDensai: row.Densai += kingaku; row.ExistDataDensai = true; break;
-                case PaymentType.Sonota when condition.IsSonota: row.Sonota += kingaku; row.ExistDataSonota = true; break;
-                case PaymentType.FeeKoujo when condition.IsSonota: row.Tesuryo += kingaku; break;
-                default: row.Sentakugai += kingaku; row.ExistDataSentakugai = true; row.Nyukingaku += kingaku; return;
+                row.Tesuryo += kingaku;
+                row.Gokei += kingaku;
             }
-            row.Gokei += kingaku;
+            else
+            {
+                row.AddKingaku(type, kingaku, condition);
+            }
             row.Nyukingaku += kingaku;
         }
 
@@ -187,17 +182,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         private static void Sum(BEH6300 total, BEH6300 detail)
         {
-            total.Genkin += detail.Genkin; total.ExistDataGenkin |= detail.ExistDataGenkin;
-            total.Kogite += detail.Kogite; total.ExistDataKogite |= detail.ExistDataKogite;
-            total.Furikomi += detail.Furikomi; total.ExistDataFurikomi |= detail.ExistDataFurikomi;
-            total.Tegata += detail.Tegata; total.ExistDataTegata |= detail.ExistDataTegata;
-            total.Sosai += detail.Sosai; total.ExistDataSosai |= detail.ExistDataSosai;
-            total.Nebiki += detail.Nebiki; total.ExistDataNebiki |= detail.ExistDataNebiki;
-            total.Sonota += detail.Sonota; total.ExistDataSonota |= detail.ExistDataSonota;
-            total.Densai += detail.Densai; total.ExistDataDensai |= detail.ExistDataDensai;
-            total.Sentakugai += detail.Sentakugai; total.ExistDataSentakugai |= detail.ExistDataSentakugai;
+            total.AddKinds(detail);
             total.Tesuryo += detail.Tesuryo;
-            total.Gokei += detail.Gokei;
             total.Nyukingaku += detail.Nyukingaku;
         }
     }

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 入金明細表の１行（入金伝票の明細、キー２・キー１・期間の計、種別毎合計）です。
     /// </summary>
     [Serializable]
-    public partial class BEH6300 : BusinessEntityBase
+    public partial class BEH6300 : BEPaymentsDetailRowBase
     {
         /// <summary>行の種類（同じ段の計は、別の版の名前を別名にしています）</summary>
         public enum DataKubunType

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 支払明細表の印刷条件です。
     /// </summary>
     [Serializable]
-    public class BES6300Condition : BEPelrinixConditionBase
+    public class BES6300Condition : BEPaymentsConditionBase
     {
         /// <summary>
         /// 集計なし、支払日順の条件を作ります。
@@ -19,53 +19,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
             this.Key3 = KomokuID.Shiharaibi;
         }
 
-        /// <summary>支払日（開始）</summary>
-        public IntDate CalcDateFrom { get; set; } = IntDate.None;
-
-        /// <summary>支払日（終了）</summary>
-        public IntDate CalcDateTo { get; set; } = IntDate.None;
-
         /// <summary>対象精算日（開始）</summary>
         public IntDate CalcSeisanDateFrom { get; set; } = IntDate.None;
 
         /// <summary>対象精算日（終了）</summary>
         public IntDate CalcSeisanDateTo { get; set; } = IntDate.None;
-
-        /// <summary>伝票番号（開始、0 なら指定なし）</summary>
-        public int CalcNoFrom { get; set; }
-
-        /// <summary>伝票番号（終了、0 なら指定なし）</summary>
-        public int CalcNoTo { get; set; }
-
-        /// <summary>部門グループのID</summary>
-        public int BumonGroupId { get; set; }
-
-        /// <summary>部門グループのコード</summary>
-        public string BumonGroup { get; set; }
-
-        /// <summary>現金を出力するなら true</summary>
-        public bool IsGenkin { get; set; } = true;
-
-        /// <summary>振込を出力するなら true</summary>
-        public bool IsFurikomi { get; set; } = true;
-
-        /// <summary>小切手を出力するなら true</summary>
-        public bool IsKogite { get; set; } = true;
-
-        /// <summary>手形を出力するなら true</summary>
-        public bool IsTegata { get; set; } = true;
-
-        /// <summary>相殺を出力するなら true</summary>
-        public bool IsSosai { get; set; } = true;
-
-        /// <summary>値引を出力するなら true</summary>
-        public bool IsNebiki { get; set; } = true;
-
-        /// <summary>その他を出力するなら true</summary>
-        public bool IsSonota { get; set; } = true;
-
-        /// <summary>電子記録債務を出力するなら true</summary>
-        public bool IsDensai { get; set; } = true;
 
         /// <summary>買掛を出力するなら true</summary>
         public bool IsOutputKaikake { get; set; } = true;
@@ -76,26 +34,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>前払を出力するなら true</summary>
         public bool IsOutputMaebarai { get; set; } = true;
 
-        /// <summary>複数種別の伝票を出力するなら true</summary>
-        public bool IsFukusyubetsu { get; set; }
-
-        /// <summary>振替伝票も集計するなら true</summary>
-        public bool IsCalculateFurikaeDenpyo { get; set; }
-
-        /// <summary>プロジェクトを出力するなら true</summary>
-        public bool IsProject { get; set; }
-
         /// <summary>精算日を出力するなら true</summary>
         public bool IsSeisanDate { get; set; }
-
-        /// <summary>金額の表示（種別毎／同列）</summary>
-        public PaymentsDisplayType KingakuDisplayType { get; set; } = PaymentsDisplayType.Syubetsu;
-
-        /// <summary>取引先名の印字桁数（半角の桁数）</summary>
-        public int TorihikisakiDisplayDigits { get; set; } = 30;
-
-        /// <summary>取引先名の枠の桁数（半角の桁数）</summary>
-        public int TorihikisakiWidthDigits { get; set; } = 30;
 
         /// <summary>複製します。</summary>
         public new BES6300Condition Clone()
