@@ -58,6 +58,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new List<BEH6300.SyubetsuType> { BEH6300.SyubetsuType.Furikomi, BEH6300.SyubetsuType.Tegata, BEH6300.SyubetsuType.Sonota, BEH6300.SyubetsuType.Gokei }, byKind.Select(r => r.Syubetsu).ToList());
                     Assert.Equal(new[] { 1000m, 300m, 100m, 1400m }, byKind.Select(r => r.Nyukingaku));
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // 得意先別 (key 3): the customer first, on its own layout and title
+                    controller.CurrentCondition.Key3 = KomokuID.Tokuisaki;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
         }
