@@ -86,7 +86,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<BEH6300> rows = new List<BEH6300>();
             BEH6300[] kikan = NewTotals(BEH6300.DataKubunType.KikanTotalKamokuUriage, BEH6300.DataKubunType.KikanTotal, null, null);
-            IOrderedEnumerable<BEH6300> details = slips.Values.Where(s => s.Gokei != 0 && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
+            IOrderedEnumerable<BEH6300> details = slips.Values.Where(s => s_Kinds.Any(k => k.Item3(s)) && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
                 .OrderBy(s => s.Key1Code ?? string.Empty, StringComparer.Ordinal);
             details = condition.Key3 == KomokuID.Tokuisaki
                 ? details.ThenBy(s => s.TokuisakiCode, StringComparer.Ordinal).ThenBy(s => (int)s.Nyukinbi)

@@ -105,7 +105,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <param name="id">項目ID</param>
         public int GetCodeLength(KomokuID id)
         {
-            string name = id.ToString();
+            string name = id.Name();
             if (name.StartsWith("Tokuisaki", StringComparison.Ordinal)) return this.TokuisakiKeta;
             if (name.StartsWith("Chokusosaki", StringComparison.Ordinal)) return this.ChokusosakiKeta;
             if (name.StartsWith("Shire", StringComparison.Ordinal) || name.StartsWith("Torihikisaki", StringComparison.Ordinal)) return this.ShireKeta;

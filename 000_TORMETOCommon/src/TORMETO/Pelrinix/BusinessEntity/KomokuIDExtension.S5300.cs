@@ -3,7 +3,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// <summary>
     /// 項目IDを区分マスターの区分の種類に読み替えます。
     /// </summary>
-    public static class KomokuIDExtension
+    public static partial class KomokuIDExtension
     {
         /// <summary>
         /// 区分の項目ID（仕入先区分１～５など、区分の種類と同じ名前のもの）の区分の種類を返します。
@@ -13,7 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public static EmsId ToEmsId(this KomokuID id)
         {
             EmsId emsId;
-            return System.Enum.TryParse(id.ToString(), out emsId) ? emsId : default(EmsId);
+            return System.Enum.TryParse(id.Name(), out emsId) ? emsId : default(EmsId);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.ClTools
                 case KomokuID.Syohin:
                     return "SyohinKey";
                 default:
-                    return id.ToString();
+                    return id.Name();
             }
         }
 

@@ -64,7 +64,7 @@ namespace TORMETO.Pelrinix.Common
         /// <param name="e">参照の情報（項目、押したボタン、最初のコード）</param>
         public static void Show(IWin32Window owner, PelrinixMultiOutputRange range, PelrinixRefController pelrinixRefDialog, RefDataEventArgs e)
         {
-            string name = e.KomokuID.ToString();
+            string name = e.KomokuID.Name();
             DialogResult status;
             string code = null;
             if (name.Contains("Tokuisaki") || name.StartsWith("Torihikisaki", StringComparison.Ordinal) && !name.Contains("Bunrui") && !name.Contains("Tantosya"))
