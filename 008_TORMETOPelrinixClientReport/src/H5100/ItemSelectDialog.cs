@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TORMETO.Pelrinix.Client.Report.Foundation.Extensions;
 using TORMETO.Pelrinix.UIParts.ListBox;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;

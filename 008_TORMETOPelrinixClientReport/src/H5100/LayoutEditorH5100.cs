@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.BusinessEntity;
-using TORMETO.Pelrinix.Client.Report.Foundation.Extensions;
-using TORMETO.Pelrinix.Client.Report.Foundation;
 using TORMETO.OutputTools;
 
 namespace TORMETO.Pelrinix.Client.Report.H5100

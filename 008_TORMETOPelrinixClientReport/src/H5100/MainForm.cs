@@ -6,8 +6,6 @@ using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.Pelrinix.UIParts.Label;
-using TORMETO.Pelrinix.UIParts.SearchCondition;
-using TORMETO.Pelrinix.UIParts.TekiyoKinou;
 using TORMETO.OutputTools;
 using TORMETO.UITools;
 using System;

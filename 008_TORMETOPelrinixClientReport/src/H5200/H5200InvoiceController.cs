@@ -6,14 +6,12 @@ using System.IO;
 using System.Linq;
 
 using TORMETO.BaseFramework;
-using TORMETO.BusinessEntity.Common;
 using TORMETO.ClientTemplates.OutputClients;
 using TORMETO.Controls;
 using TORMETO.EBTool;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.ClTools;
-using TORMETO.Pelrinix.ClTools.BaseTemplate;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.Tools;
 using TORMETO.OutputTools;
@@ -953,7 +951,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
 				profileSetting.Sections[ InvoiceDialogProfileKey.SectionName ].Entries[ InvoiceDialogProfileKey.KeyBounds ].SetDpiBounds( bounds );
 				// The window state is saved on its own, so a maximized dialog reopens maximized
 				// over the restored normal bounds.
-				profileSetting.Sections[ InvoiceDialogProfileKey.SectionName ].Entries[ InvoiceDialogProfileKey.KeyFormWindowState ].SetEnum( ( Enum )this.MainForm.WindowState );
+				profileSetting.Sections[ InvoiceDialogProfileKey.SectionName ].Entries[ InvoiceDialogProfileKey.KeyFormWindowState ].SetEnum( this.MainForm.WindowState );
 				profileSetting.Save();
 			}
 		}

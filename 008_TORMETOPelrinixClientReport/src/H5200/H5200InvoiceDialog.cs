@@ -13,6 +13,7 @@ using TORMETO.Pelrinix.Tools;
 using TORMETO.Controls;
 using TORMETO.UITools;
 using TORMETO.ClientTemplates.OutputClients;
+using BEH5100SeikyusakiInfo = TORMETO.Pelrinix.BusinessEntity.BEH5100TokuisakiInfo;
 
 
 namespace TORMETO.Pelrinix.Client.Report.H5200

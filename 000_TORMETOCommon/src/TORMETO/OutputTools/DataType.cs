@@ -22,5 +22,8 @@ namespace TORMETO.OutputTools
         None = String,
         // S5100 の名前（別名・別の版の値）
         Digit = Number,
+        // H5100 の名前（別名・別の版の値）：文字、数値
+        Text = String,
+        Value = Number,
     }
 }

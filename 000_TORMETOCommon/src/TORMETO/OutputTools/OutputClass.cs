@@ -149,5 +149,9 @@ namespace TORMETO.OutputTools
         MenuBase = Header,
         BodyDocument = Header,
         LineDocument = Body,
+        // H5100 の名前（別名・別の版の値）：請求書の見出し（鏡）、明細の行、足（合計欄）
+        APP = Header,
+        APPRow = Body,
+        APPFooter = Footer,
     }
 }

@@ -20,5 +20,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H7600 の名前（別名・別の版の値）：６桁、８桁
         _6桁 = Six,
         _8桁 = Eight,
+        // H5100 の名前（別名・別の版の値）：６桁
+        Roku_Keta = Six,
     }
 }

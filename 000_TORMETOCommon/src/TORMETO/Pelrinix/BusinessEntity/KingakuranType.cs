@@ -10,5 +10,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>差引残高（前回残高－支払＋仕入）</summary>
         Shiwake = 1,
+        // H5100 の名前（別名・別の版の値）
+        /// <summary>前回請求額（前回残高）</summary>
+        ZenkaiZandaka = 23000,
     }
 }

@@ -188,5 +188,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         なし = Shohin,
         NothingValue = Joho,
         IMobile入力 = Joho,
+        // H5100 の名前（別名・別の版の値）：基本の商品（数量のある行）、記事（金額のない行）、見本の行
+        Kihon = Shohin, Nashi = Shohin,
+        Comment = Joho, Shohinmei_Table = Joho,
+        /// <summary>見本の行（識別印を付けません）</summary>
+        Sample = 23000,
     }
 }

@@ -12,5 +12,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S5100 の名前（別名・別の版の値）
         /// <summary>支払先ごと（ページの通し番号を支払先ごとに振る）</summary>
         Shiharaisaki = 8000,
+        // H5100 の名前（別名・別の版の値）：いつも出す
+        Csv = Always,
     }
 }

@@ -13,5 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Period = TMS, Pelrinix = TMS,
         /// <summary>請求日（得意先ごとの請求日一覧）の別名</summary>
         Tokuisaki = Seikyubi,
+        // H5100 の名前（別名・別の版の値）：今回分（締日の請求期間）
+        ThisAccount = TMS,
     }
 }

@@ -28,5 +28,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         漢字名１と漢字名２ = Mei1Mei2,
         漢字名１ = Mei1,
         漢字名２ = Mei2,
+        // H5100 の名前（別名・別の版の値）：名称１と２、名称１、名称２
+        None = Mei1Mei2, NameAndKana = Mei1Mei2,
+        Meisho1 = Mei1, OnlyName = Mei1,
+        Meisho2 = Mei2, OnlyKana = Mei2,
     }
 }

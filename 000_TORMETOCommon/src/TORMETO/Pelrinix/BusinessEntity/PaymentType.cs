@@ -64,5 +64,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HurikomiAndSousai = 8104,
         /// <summary>振込と手数料</summary>
         FurikomiAndShouhi = 8105,
+        // H5100 の名前（別名・別の版の値）：入金種別（請求書）
+        PromissoryNote = Tegata, Discount = Sosai, OffsetDiscount = Nebiki, Other = Sonota, DeductedOfDebt = Densai,
+        FurikomiInkan = Furikomi, FurikomiTesuryo = Furikomi,
+        Hurikomi = Tegata, Haraidashi = Furikomi,
     }
 }

@@ -27,5 +27,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>数量に小数の桁を持つ単位（本支区分）</summary>
         Seido = 8000,
         本支区分 = Seido,
+        // H5100 の名前（別名・別の版の値）：単位を使う（数量の小数桁は行のもの）、区分なし
+        TaniUse = Seido, Kihonnn = Seido,
+        Nashi = None,
     }
 }

@@ -24,5 +24,17 @@ namespace TORMETO.Pelrinix.BusinessEntity
         OutputOnly = 再発行,
         SatteiShinchoku_Saisyutsu_Sumi = 再発行,
         KariSansho = 仮発行,
+        // H5100 の名前（別名・別の版の値）
+        HonSeisan = 本発行, Saisyo = 本発行,
+        /// <summary>本発行（在庫の精算も）</summary>
+        HonSeisanZaiko = 23002,
+        /// <summary>本発行（請求だけ）</summary>
+        HonSeikyu = 23003,
+        Saihakko = 再発行,
+        Karihakko = 仮発行, Kari = 仮発行,
+        /// <summary>推移（請求を記録しない出力）</summary>
+        Suisi = 23000,
+        /// <summary>請求一覧表から開く請求書（画面だけ）</summary>
+        FurikuChokusosi = 23001,
     }
 }

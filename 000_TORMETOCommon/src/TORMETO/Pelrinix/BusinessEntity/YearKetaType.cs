@@ -13,5 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         YYYY = Four,
         // S5100 の名前（別名・別の版の値）
         Keta4 = Four,
+        // H5100 の名前（別名・別の版の値）：４桁
+        LngKeta = Four,
     }
 }

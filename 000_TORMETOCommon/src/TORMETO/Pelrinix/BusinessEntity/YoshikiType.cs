@@ -10,5 +10,39 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>帳票定型（専用用紙）</summary>
         帳票定型 = 1,
+        // H5100 の名前（別名・別の版の値）：請求書の様式（画面の表し方・印刷の様式）
+        /// <summary>明細（品名ごと）</summary>
+        Detail = 23000, TokuisakiDetail = 23020,
+        /// <summary>伝票の合計</summary>
+        Gokei = 23001, TokuisakiGokei = 23021,
+        /// <summary>売上高</summary>
+        Uriage = 23002, TokuisakiUriage = 23022,
+        /// <summary>請求一覧表から開く請求書</summary>
+        Open = 23003,
+        /// <summary>内訳書</summary>
+        Utiwake = 23004,
+        /// <summary>内訳書２</summary>
+        Utiwake2 = 23005,
+        /// <summary>締分け（品名）</summary>
+        Simaiwake = 23006,
+        Simaiwake2 = 23007,
+        /// <summary>締分け（伝票）</summary>
+        Simaiwake3 = 23008,
+        Simaiwake4 = 23009,
+        /// <summary>連続用紙（欄・番号）</summary>
+        RENRAN = 23010,
+        RENBAN = 23011,
+        /// <summary>単票の明細（全体・半分）</summary>
+        TANMEISAI = 23012,
+        TANMEISAI_HALF = 23013,
+        /// <summary>品目の様式・即済法人または事業者事業所の様式</summary>
+        YoshikiItem = 23014,
+        YoshikiSokusaihoujinOrJigyoushajigyousho = 23015,
+        /// <summary>一般・帰属売の品名の様式</summary>
+        YoshikiIppanHinmei = 23016,
+        YoshikiKizokuuriHinmei = 23017,
+        /// <summary>一般・帰属売の金額の様式</summary>
+        YoshikiIppanKingaku = 23018,
+        YoshikiKizokuuriKingaku = 23019,
     }
 }

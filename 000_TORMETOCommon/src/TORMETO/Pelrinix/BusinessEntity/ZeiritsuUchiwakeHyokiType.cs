@@ -15,5 +15,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         税抜の内税を表示 = Hyojitoru,
         Sotozei = Hyojitoru,
         税込を表示 = Tukubenasi,
+        // H5100 の名前（別名・別の版の値）：税抜の額と内税を表示
+        ItirituWariate = Hyojitoru,
     }
 }

@@ -36,5 +36,7 @@ namespace TORMETO.Pelrinix.ClTools
         S4_1_Line = row6,
         /// <summary>１０行／インチ</summary>
         Pitch10 = 31,
+        // H5100 の名前（別名・別の版の値）：５ｍｍ（300 × 5 / 25.4）
+        Mm5 = 59,
     }
 }

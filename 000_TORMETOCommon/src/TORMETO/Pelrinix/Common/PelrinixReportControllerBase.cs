@@ -255,6 +255,7 @@ namespace TORMETO.Pelrinix.Common
         /// <returns>終了してよければ true</returns>
         public virtual bool Closing()
         {
+            this.ClearViewOnClosing();
             if (this.ConditionCollection != null)
             {
                 this.SaveConditionOnClosing();

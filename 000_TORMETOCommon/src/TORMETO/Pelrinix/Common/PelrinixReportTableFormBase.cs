@@ -63,10 +63,6 @@ namespace TORMETO.Pelrinix.Common
         [DefaultValue(true)]
         public bool EditTableVisible { get; set; } = true;
 
-        /// <summary>表のセルをコピー・貼り付けできるなら true（見出しの右クリックメニューに出します）</summary>
-        [DefaultValue(true)]
-        public bool EditCopyPasteVisible { get; set; } = true;
-
         /// <summary>「再計算」のファンクションキーを表示するなら true</summary>
         [DefaultValue(true)]
         public bool RecalcVisible

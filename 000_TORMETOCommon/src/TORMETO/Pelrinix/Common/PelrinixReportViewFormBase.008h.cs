@@ -155,14 +155,8 @@ namespace TORMETO.Pelrinix.Common
 
         private ToolStripMenuItem AddMenu(string text)
         {
-            if (this.m_MenuBar == null)
-            {
-                this.m_MenuBar = new MenuStrip() { Dock = DockStyle.Top };
-                this.Controls.Add(this.m_MenuBar);
-                this.MainMenuStrip = this.m_MenuBar;
-            }
             ToolStripMenuItem menu = new ToolStripMenuItem(text);
-            this.m_MenuBar.Items.Add(menu);
+            this.MainMenu.Items.Add(menu);
             return menu;
         }
 
