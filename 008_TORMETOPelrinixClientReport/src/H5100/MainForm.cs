@@ -258,7 +258,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                 tools[0].Enabled = enable;
             }
 
-            ((TormetoFunctionCommand)this.FunctionBar.Commands.Find(command => command.Text == "ﾌﾟﾚﾋﾞｭｰ")).Enabled = enable;
+            // The view form base has no preview key (the table form's is named "プレビュー"); like the menu and tool items
+            // above, it is set only when the form has one.
+            TormetoFunctionCommand preview = (TormetoFunctionCommand)this.FunctionBar.Commands.Find(command => command.Text == "プレビュー");
+            if (preview != null)
+            {
+                preview.Enabled = enable;
+            }
         }
 
         /// <summary>
@@ -282,7 +288,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                 tools[0].Enabled = enable;
             }
 
-            ((TormetoFunctionCommand)this.FunctionBar.Commands.Find(command => command.Text == "印刷等")).Enabled = enable;
+            ((TormetoFunctionCommand)this.FunctionBar.Commands.Find(command => command.Text == "印刷")).Enabled = enable;
         }
 
         /// <summary>

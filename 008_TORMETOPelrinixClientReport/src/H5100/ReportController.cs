@@ -327,7 +327,12 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
             document.SeikyusakiList = headers;
             document.NonOutputSeikyusakiList = new List<BEH5100Header>();
             document.PrintSettings = new PrintCondition() { ToPage = int.MaxValue };
-            outputEngine.Document.Header = new List<BEH5100Condition> { condition };
+            BEH5100Condition printed = condition.Clone();
+            if (printed.SeikyuKikanTo == IntDate.Empty && headers.Count > 0)
+            {
+                printed.SeikyuKikanTo = headers[0].Seikyubi;
+            }
+            outputEngine.Document.Header = new List<BEH5100Condition> { printed };
             if (records.Count > 1)
             {
                 outputEngine.Document.AddRecords(records);
@@ -350,7 +355,8 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                 TokuisakiCode = info.TokuisakiCode,
                 TokuisakiMei1 = info.TokuisakiMei1,
                 TokuisakiMei2 = info.TokuisakiMei2,
-            }) { SeikyusakiIndex = index };
+                TokuisakiYubinBango = info.YubinBango,
+            }) { SeikyusakiIndex = index, JisyaMeiRow1 = this.SysInfo.CompanyName };
             string keisyo = condition.IsKeisyo ? " 様" : string.Empty;
             kagami.MeiRow1 = info.TokuisakiMei1 + (string.IsNullOrEmpty(info.TokuisakiMei2) ? keisyo : string.Empty);
             kagami.MeiRow2 = info.TokuisakiMei2 + (string.IsNullOrEmpty(info.TokuisakiMei2) ? string.Empty : keisyo);

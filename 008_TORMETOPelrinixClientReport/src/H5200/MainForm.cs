@@ -90,6 +90,27 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
             base.ViewCompleted(cancel, viewDocument);
         }
 
+        /// <summary>得意先の請求の行なら、その請求書を開けます。</summary>
+        protected override bool GetZoomEnabled()
+        {
+            return base.GetZoomEnabled()
+                && this.ViewDocument.ReportResult[this.PelrinixInquiryTable.ViewMain.SelectedArea.Y].DataKubun == BEH5200.DataKubunType.MeisaiRow;
+        }
+
+        /// <summary>行の得意先・請求期間の請求書（H5200InvoiceDialog）を開きます。</summary>
+        protected override void ExecuteZoom(int row)
+        {
+            using (H5200InvoiceDialog dialog = new H5200InvoiceDialog(this.ViewDocument.ReportResult[row], this.ReportController.CurrentCondition)
+            {
+                CallerId = this.CallerId,
+                ProgramId = this.ProgramId,
+                ClientGuid = this.ClientGuid,
+            })
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
         /// <summary>計算がエラーになったら、その内容を表示します。</summary>
         protected override void DisplayConstraintError(object obj)
         {

@@ -109,7 +109,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return null;
             }
-            using (IDataReader reader = new PelrinixTokuisakiGateway().SelectForLabel(null, null, new List<string> { code }, false, 0, 0))
+            using (IDataReader reader = new PelrinixTokuisakiGateway().SelectForLabel(new List<KeyValuePair<string, object>>(), new List<string[]>(), new List<string> { code }, false, 0, 0))
             {
                 if (!reader.Read())
                 {

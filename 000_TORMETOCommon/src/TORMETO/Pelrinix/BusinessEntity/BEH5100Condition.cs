@@ -108,8 +108,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>鏡の「御買上額」欄の出し方</summary>
         public OkaiagegakuranType Okaiagegakuran { get; set; }
 
-        /// <summary>鏡の「今回請求額」欄（今回の税込売上・差引残高）</summary>
-        public KingakuranType Seikyugakuran { get; set; } = KingakuranType.Shiwake;
+        /// <summary>鏡の「今回御請求額」欄（前回残高からの差引残高・今回の税込売上）</summary>
+        public KingakuranType Seikyugakuran { get; set; } = KingakuranType.ZenkaiZandaka;
 
         /// <summary>控えを同時に印刷するなら true</summary>
         public bool IsDojiInsatsuHikae { get; set; }
@@ -179,6 +179,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>消費税計の見出しの表示方法</summary>
         public SyohizeiHyojiHoho HyojijyokenSyohizeikei { get; set; }
+
+        /// <summary>
+        /// 請求書はいつも２つの印刷条件の組を持ちます（請求一覧表から開く請求書は、２番目の組の合計行の見出しを引き継ぎます）。
+        /// </summary>
+        public override int ConditionSetCount
+        {
+            get { return 2; }
+        }
 
         /// <summary>条件の複製を返します。</summary>
         public new BEH5100Condition Clone()

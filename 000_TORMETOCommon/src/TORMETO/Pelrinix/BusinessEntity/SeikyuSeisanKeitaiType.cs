@@ -25,7 +25,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SatteiShinchoku_Saisyutsu_Sumi = 再発行,
         KariSansho = 仮発行,
         // H5100 の名前（別名・別の版の値）
-        HonSeisan = 本発行, Saisyo = 本発行,
+        HonSeisan = 本発行,
+        Saisyo = 再発行,
         /// <summary>本発行（在庫の精算も）</summary>
         HonSeisanZaiko = 23002,
         /// <summary>本発行（請求だけ）</summary>
