@@ -13,23 +13,27 @@ namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
     /// H5100 請求書 (008c, session 7): launched from the menu into a data area with bills, sales and receipts; the customer entered
-    /// on the screen and recalculated as a user does; the invoice rows and amounts checked; printed to PDF.
+    /// on the screen and recalculated as a user does; the invoice rows and amounts checked; printed to PDF. H5200's zoom on a bill row
+    /// opens the same invoice (H5200InvoiceDialog).
     /// </summary>
     public class Part008H5100Tests
     {
+        private const string Data =
+            "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, Jyusyo1) VALUES ('000001', '一番商店', '東京都千代田区'), ('000002', '二番百貨店', NULL);" +
+            "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SuryoKeta) VALUES ('A1', '商品一', 1, 0), ('B1', '食品二', 1, 0);" +
+            // 000001: billed 1100 on 3/31; received 300 in April; billed 800 carried + 2008 sales on 4/30
+            "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240331, 0, 1100, 20240430), ('000001', 20240430, 800, 2008, 20240531);" +
+            "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240415, '000001', 300, 5);" +
+            "INSERT INTO PelrinixUriage (DenpyoNo, Gyo, UriageDate, TokuisakiCode, SyohinCode, Kingaku, Zeigaku, Suryo, Tanka, ZeiKubun, ZeiRitsu, Tekiyo) VALUES" +
+            " (1, 1, 20240310, '000001', 'A1', 1000, 100, 1, 1000, 0, 10, NULL)," +
+            " (2, 1, 20240410, '000001', 'A1', 1000, 100, 2, 500, 0, 10, '四月分'), (2, 2, 20240410, '000001', 'B1', 840, 68, 3, 280, 0, 8, '四月分')," +
+            " (3, 1, 20240412, '000002', 'A1', 500, 50, 1, 500, 0, 10, NULL);";
+
         [Fact]
         public void H5100ShowsTheInvoiceOfTheCustomersLastBillAndPrintsIt()
         {
             Part008hTests.InDataArea(
-                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, Jyusyo1) VALUES ('000001', '一番商店', '東京都千代田区'), ('000002', '二番百貨店', NULL);" +
-                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SuryoKeta) VALUES ('A1', '商品一', 1, 0), ('B1', '食品二', 1, 0);" +
-                // 000001: billed 1100 on 3/31; received 300 in April; billed 800 carried + 2008 sales on 4/30
-                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240331, 0, 1100, 20240430), ('000001', 20240430, 800, 2008, 20240531);" +
-                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240415, '000001', 300, 5);" +
-                "INSERT INTO PelrinixUriage (DenpyoNo, Gyo, UriageDate, TokuisakiCode, SyohinCode, Kingaku, Zeigaku, Suryo, Tanka, ZeiKubun, ZeiRitsu, Tekiyo) VALUES" +
-                " (1, 1, 20240310, '000001', 'A1', 1000, 100, 1, 1000, 0, 10, NULL)," +
-                " (2, 1, 20240410, '000001', 'A1', 1000, 100, 2, 500, 0, 10, '四月分'), (2, 2, 20240410, '000001', 'B1', 840, 68, 3, 280, 0, 8, '四月分')," +
-                " (3, 1, 20240412, '000002', 'A1', 500, 50, 1, 500, 0, 10, NULL);",
+                Data,
                 (callerId, host) =>
                 {
                     var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H5100.MainForm>(host, "H5100", callerId);
@@ -79,6 +83,43 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.SeikyusakiCode = "000002";
                     var headers = new System.Collections.Generic.List<BEH5100Header> { new BEH5100Header() };
                     Assert.Equal(BusinessStatus.Error, CPH5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition, headers, new BEH5100PrintProp()).Status);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H5200ZoomOpensTheInvoiceOfTheBillRow()
+        {
+            Part008hTests.InDataArea(
+                Data,
+                (callerId, host) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H5200.MainForm>(host, "H5200", callerId, dialog =>
+                    {
+                        ((RadioButton)dialog.Controls.Find("RadioButtonSeikyubi", true)[0]).Checked = true;
+                        var range = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true)[0];
+                        range.FromIntDate = new IntDate(20240301);
+                        range.ToIntDate = new IntDate(20240430);
+                    });
+
+                    // the second row is 000001's bill of 4/30: the dialog shows its invoice (this bill 2808, two sales lines, one receipt)
+                    string shown = null;
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var invoice = Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.H5200.H5200InvoiceDialog>().FirstOrDefault(f => f.Visible);
+                            string zandaka = invoice == null ? "" : Part004bTests.AllControls(invoice).Single(c => c.Name == "LabelSashihikiZandaka").Text;
+                            if (zandaka != "")
+                            {
+                                shown = zandaka + " " + Part004bTests.AllControls(invoice).Single(c => c.Name == "LabelTmsMei").Text;
+                                invoice.Close();
+                            }
+                        };
+                        timer.Start();
+                        typeof(PelrinixReportViewFormBase).GetMethod("ExecuteZoom", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { 1 });
+                    }
+                    Assert.Equal("2,808 一番商店", shown);
                     form.Close();
                 });
         }
