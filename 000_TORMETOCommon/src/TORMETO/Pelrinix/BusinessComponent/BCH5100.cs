@@ -55,6 +55,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             };
             header.H5100NKNInfo.KikanNyukinAll = seikyu.Nyukingaku;
             header.H5100SYKInfo = Syukei(uriage, 0m);
+            header.H5100SYKInfo.KikanUriageDenpyosu = seikyu.DenpyoMaisu;
+            info.SeikyuShimebi = seikyu.SeikyuShimebi;
             header.ZeiritsuBetsuSYKInfoCollection = uriage.Select(u => u.ZeiRitsu).Distinct().OrderByDescending(r => r)
                 .Select(r => Syukei(uriage.Where(u => u.ZeiRitsu == r).ToList(), r)).ToList();
 
@@ -183,7 +185,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         SotoZeiGokei = zeiKubun == 0 ? zei : 0m,
                         UchiZeiGokei = zeiKubun == 1 ? zei : 0m,
                         ZeiRitsu = zeiKubun == 2 ? 0m : reader.GetDecimal(11),
-                        ZeiSyubetsu = reader.GetDecimal(11) == 8m ? TaxKind.Keigen : TaxKind.Hyojun,
+                        ZeiSyubetsu = reader.GetDecimal(11) == 8m ? TaxKind.Keigen : TaxKind.Normal,
                     });
                 }
             }
