@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>帳票定型（専用用紙）</summary>
         帳票定型 = 1,
         // H5100 の名前（別名・別の版の値）：請求書の様式（画面の表し方・印刷の様式）
-        /// <summary>明細（品名ごと）</summary>
+        /// <summary>明細（品名ごと。得意先ごとのものは Tokuisaki～）</summary>
         Detail = 23000, TokuisakiDetail = 23020,
         /// <summary>伝票の合計</summary>
         Gokei = 23001, TokuisakiGokei = 23021,
@@ -23,25 +23,26 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Utiwake = 23004,
         /// <summary>内訳書２</summary>
         Utiwake2 = 23005,
-        /// <summary>締分け（品名）</summary>
+        // 以下は請求書の印刷の様式の、別の版の名前です（それぞれ別の値。この版の様式番号 SeikyuYoshiki とは別に持ちます）。
+        /// <summary>品名の様式（１・２）</summary>
         Simaiwake = 23006,
         Simaiwake2 = 23007,
-        /// <summary>締分け（伝票）</summary>
+        /// <summary>伝票の様式（３・４）</summary>
         Simaiwake3 = 23008,
         Simaiwake4 = 23009,
-        /// <summary>連続用紙（欄・番号）</summary>
+        /// <summary>連続用紙の様式</summary>
         RENRAN = 23010,
         RENBAN = 23011,
-        /// <summary>単票の明細（全体・半分）</summary>
+        /// <summary>単票の明細の様式（全体・半分）</summary>
         TANMEISAI = 23012,
         TANMEISAI_HALF = 23013,
-        /// <summary>品目の様式・即済法人または事業者事業所の様式</summary>
+        /// <summary>項目を選ぶ様式</summary>
         YoshikiItem = 23014,
         YoshikiSokusaihoujinOrJigyoushajigyousho = 23015,
-        /// <summary>一般・帰属売の品名の様式</summary>
+        /// <summary>品名の様式</summary>
         YoshikiIppanHinmei = 23016,
         YoshikiKizokuuriHinmei = 23017,
-        /// <summary>一般・帰属売の金額の様式</summary>
+        /// <summary>金額の様式</summary>
         YoshikiIppanKingaku = 23018,
         YoshikiKizokuuriKingaku = 23019,
     }
