@@ -22,5 +22,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         _8桁 = Eight,
         // H6300 の名前（別名・別の版の値）：６桁
         _6ketaType = Six,
+        // H5100 の名前（別名・別の版の値）：６桁
+        Roku_Keta = Six,
     }
 }
