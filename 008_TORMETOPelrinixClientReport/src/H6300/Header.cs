@@ -19,6 +19,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 switch (Condition.Key1)
                 {
                     case KomokuID.None:
+                    case KomokuID.All:
                         return string.Empty;
 
                     case KomokuID.BumonGroup:
@@ -58,7 +59,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 //入金明細表
                 switch (Condition.Key3)
                 {
-                    case KomokuID.TokuisakiCode:
+                    case KomokuID.Tokuisaki:
                         return "得意先別・入金明細表";
                     case KomokuID.Nyukinbi:
                         return "入金日別・入金明細表";
