@@ -54,6 +54,15 @@ namespace TORMETO.OutputTools {
 			((System.Collections.IList)this.m_Target).Insert(this.CurrentIndex + 1, record);
 		}
 
+		/// <summary>
+		/// Inserts a record into the target list in place of the current one, which moves right after it;
+		/// the inserted record becomes current.
+		/// </summary>
+		public void InsertCurrentRecord(object record) {
+			((System.Collections.IList)this.m_Target).Insert(this.CurrentIndex, record);
+			this.Reader = new CoreEntityReader(record);
+		}
+
 		public virtual object GetValue(string itemName) {
 			return Reader.GetItemValue(itemName);
 		} 

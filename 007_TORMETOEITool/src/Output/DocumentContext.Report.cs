@@ -30,5 +30,14 @@ namespace TORMETO.OutputTools
         {
             m_OutputEngine.m_Output.DocumentReader.InsertNextRecord(record);
         }
+
+        /// <summary>
+        /// 出力中のレコードの前にレコードを差し込みます。差し込んだレコードをこの行で出力し、元のレコードはその次に出力されます。
+        /// </summary>
+        public void InsertCurrentRecord(object record)
+        {
+            m_OutputEngine.m_Output.DocumentReader.InsertCurrentRecord(record);
+            this.Record = record;
+        }
     }
 }

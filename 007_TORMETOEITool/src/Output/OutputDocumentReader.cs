@@ -130,6 +130,14 @@ namespace TORMETO.OutputTools
         {
             this.m_CoreReader.InsertNextRecord(record);
         }
+
+        /// <summary>
+        /// Puts a record before the current one; it becomes the current record.
+        /// </summary>
+        public void InsertCurrentRecord(object record)
+        {
+            this.m_CoreReader.InsertCurrentRecord(record);
+        }
  
         public object GetValue(string itemName)
         {

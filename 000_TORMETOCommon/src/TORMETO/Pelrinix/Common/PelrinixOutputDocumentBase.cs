@@ -12,24 +12,35 @@ namespace TORMETO.Pelrinix.Common
     /// </summary>
     public abstract class PelrinixOutputDocumentBase : OutputDocument
     {
-        private DocumentContext m_Context;
-
         /// <summary>InsertRow で差し込んだ行（まだ出力していないもの）</summary>
         private readonly List<object> m_InsertedRows = new List<object>();
+
+        /// <summary>レコードの処理中に InsertRow で差し込まれ、まだ読み手に渡していない行（差し込んだ順）</summary>
+        private readonly List<object> m_PendingRows = new List<object>();
+
+        /// <summary>前に行を差し込んだため後で出力するレコードと、その行の種類</summary>
+        private object m_PreparedRecord;
+        private string m_PreparedRowType;
 
         /// <summary>
         /// レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。
         /// InsertRow で差し込んだ行は、その行の RowType で出力し、レコードの処理（SetRowType・OnBeforeRecordOutput など）は呼びません。
+        /// SetRowType・OnBeforeRecordOutput で差し込んだ行はレコードの前に出力し、レコードはその後に（処理を繰り返さずに）出力します。
         /// </summary>
         protected override void OnBeginRecord(DocumentContext context)
         {
-            this.m_Context = context;
             base.OnBeginRecord(context);
             if (this.IsInsertedRow(context.Record))
             {
                 context.RowType = ((IPelrinixOutputEntity)context.Record).RowType;
                 return;
             }
+            if (ReferenceEquals(context.Record, this.m_PreparedRecord))
+            {
+                context.RowType = this.m_PreparedRowType;
+                return;
+            }
+            this.m_PendingRows.Clear();
             this.SetRowType(context);
             IPelrinixOutputEntity entity = context.Record as IPelrinixOutputEntity;
             if (entity != null && !string.IsNullOrEmpty(entity.RowType))
@@ -37,6 +48,17 @@ namespace TORMETO.Pelrinix.Common
                 context.RowType = entity.RowType;
             }
             this.OnBeforeRecordOutput(context);
+            if (this.m_PendingRows.Count > 0)
+            {
+                this.m_PreparedRecord = context.Record;
+                this.m_PreparedRowType = context.RowType;
+                for (int i = this.m_PendingRows.Count - 1; i >= 0; i--)
+                {
+                    context.InsertCurrentRecord(this.m_PendingRows[i]);
+                }
+                this.m_PendingRows.Clear();
+                context.RowType = ((IPelrinixOutputEntity)context.Record).RowType;
+            }
         }
 
         /// <summary>レコードの出力が終わったら OnAfterRecordOutput を呼びます。</summary>
@@ -46,14 +68,25 @@ namespace TORMETO.Pelrinix.Common
             if (this.IsInsertedRow(context.Record))
             {
                 this.m_InsertedRows.RemoveAll(row => ReferenceEquals(row, context.Record));
-                return;
             }
-            this.OnEndRecordOutput(context);
-            this.OnAfterRecordOutput(context);
-            if (this.NeedToNextPage(context))
+            else
             {
-                context.NextPage = true;
+                if (ReferenceEquals(context.Record, this.m_PreparedRecord))
+                {
+                    this.m_PreparedRecord = null;
+                }
+                this.OnEndRecordOutput(context);
+                this.OnAfterRecordOutput(context);
+                if (this.NeedToNextPage(context))
+                {
+                    context.NextPage = true;
+                }
             }
+            for (int i = this.m_PendingRows.Count - 1; i >= 0; i--)
+            {
+                context.InsertRecord(this.m_PendingRows[i]);
+            }
+            this.m_PendingRows.Clear();
         }
 
         /// <summary>項目の出力を始めるとき、出力先により OnBeginItemExcel か OnBeginItemPrint を呼びます。</summary>
@@ -123,12 +156,13 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 出力中のレコードの後に行を差し込みます（次の行として、項目の処理だけを通して出力されます）。
+        /// 行を差し込みます（項目の処理だけを通して出力されます）。SetRowType・OnBeforeRecordOutput からは出力中のレコードの前に、
+        /// それ以外からは後に、差し込んだ順に出力されます。
         /// </summary>
         protected void InsertRow(IPelrinixOutputEntity entity)
         {
             this.m_InsertedRows.Add(entity);
-            this.m_Context.InsertRecord(entity);
+            this.m_PendingRows.Add(entity);
         }
 
         private bool IsInsertedRow(object record)
