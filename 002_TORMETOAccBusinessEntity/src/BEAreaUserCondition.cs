@@ -29,6 +29,8 @@ namespace TORMETO.Acc.BusinessEntity
             UserId,
             // 004b: 他の版の名前
             Id = UserId, OrderByCodeKana = UserId,
+            // C2B00 の名前（別名・別の版の値）
+            CodeKana = UserId,
             // 004b: 他の版の名前
             USER_NAME = UserId,
             // 004b (A160): 他の版の名前

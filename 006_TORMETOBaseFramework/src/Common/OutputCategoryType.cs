@@ -68,5 +68,7 @@ namespace TORMETO.BaseFramework
         Detail = FrmOutput,
         // H4500 の名前（別名・別の版の値）
         Test = InputEnable, // 出荷ラベル（H4500）の２つ目の出力先：画面を出さずに出力する
+        // C2B00 の名前（別名・別の版の値）
+        List = InputEnable, // バーコードラベル（C2B00）の２つ目の出力先：画面を出さずに条件の商品を出力する
     }
 }

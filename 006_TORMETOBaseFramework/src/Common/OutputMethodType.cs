@@ -107,5 +107,8 @@ namespace TORMETO.BaseFramework
         // S3800 の名前（別名・別の版の値）
         /// <summary>印刷（伝票の印刷）</summary>
         PrintMethod = Printer,
+        // C2B00 の名前（別名・別の版の値）
+        /// <summary>テスト印刷（印刷の設定画面から、見本のラベルを印刷する）</summary>
+        TestPrint = 25005,
     }
 }

@@ -64,5 +64,9 @@ namespace TORMETO.OutputTools
         StartUpSetting = 0x100000,
         /// <summary>正式印刷のプリンターの設定を使う</summary>
         FormalPrinterSettings = UseFormWorkPrinterSettings,
+        // C2B00 の名前（別名・別の版の値）：用紙のサイズ（別名）、ラベルの面のパターン・印字位置の微調整の項目（フラグのため、値は次のビット）
+        Size = PaperSize,
+        Pattern = 0x200000,
+        Near = 0x400000,
     }
 }

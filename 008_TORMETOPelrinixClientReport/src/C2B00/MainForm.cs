@@ -21,7 +21,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
     /// <summary>
     /// メイン画面
     /// </summary>
-    public class MainForm : PelrinixReportTableFormBase
+    public class MainForm : PelrinixReportTableFormBase, TORMETO.ClientTemplates.OutputClients.IOutputMainForm
     {
         #region フィールド
         /// <summary>

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.ClientTemplates.OutputClients;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.ClientProxy;
@@ -15,10 +17,10 @@ using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.Pelrinix.Client.Format.C1B00;
 
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using System.IO;
+using BEOutputDesign = TORMETO.BaseFramework.BECommonOutputDesign;
 
 namespace TORMETO.Pelrinix.Client.Report.C2B00
 {
@@ -325,7 +327,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             // 条件画面OK or 編集モードで抜けた場合 条件画面表示
             if (result == DialogResult.OK)
             {
-                this.MainForm.ShowCondition();
+                ((PelrinixReportViewFormBase)this.MainForm).ShowCondition();
                 DisplayView(parent);
             }
             else if (result == DialogResult.Cancel && UseMainForm == false)
@@ -1314,7 +1316,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
                 return true;
             }
 
-            short keta = SysInfo.SyohinKeta;
+            int keta = SysInfo.SyohinKeta;
             switch (barCodeSetting.BarcodeType)
             {
                 case PelrinixBarCodeType.JAN:

@@ -53,6 +53,8 @@ namespace TORMETO.Controls
         Code = Number | Alphabet,
         All = Number | Alphabet | Symbol | Space | HankakuKana | Hyphen | DoubleByte | FullWidthKatakana,
         AllowAll = All,
+        // C2B00 の名前（別名・別の版の値）：すべての文字
+        すべて = All,
 
         // 呼び出し側が使う別名
         ASCII = AlphaNumeric,

@@ -101,6 +101,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.JucHacDojiDenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 32);
                     sysInfo.JuchuNo2Mei = TableGateway.FromDBString(reader, 33);
                     sysInfo.ChumonNo2Mei = TableGateway.FromDBString(reader, 34);
+                    sysInfo.SyohinCode2Mei = TableGateway.FromDBString(reader, 35);
+                    sysInfo.SyohinCode3Mei = TableGateway.FromDBString(reader, 36);
                 }
             }
             using (IDataReader reader = new PelrinixSysInfoSetupGateway().Select())

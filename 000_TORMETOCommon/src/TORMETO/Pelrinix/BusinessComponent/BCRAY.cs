@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// TORMETO.Pelrinix.RAY&lt;種類&gt;.&lt;区分&gt;.&lt;番号&gt;.OutputDesign.xml（種類 M は見積書、B はバーコードラベル）で、
     /// 名前は設計書の OutputDesign の name です。
     /// </summary>
-    public class BCRAY
+    public partial class BCRAY
     {
         /// <summary>
         /// 種類の様式を条件の区分で探し、並び順に返します。
@@ -44,6 +44,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     };
                     ray.ray_cod = ray.ray_rayno.ToString("000");
                     if (condition.ray_flidOperator == WhereQueryOperator.Equal && ray.ray_flid != condition.ray_flid)
+                    {
+                        continue;
+                    }
+                    if (!Matches(ray, condition, path))
                     {
                         continue;
                     }

@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 納品書（種類 N）の自由様式は、区分 0 の番号がアドオンの様式の番号（PrintTypeConst.PRINT_FORM_SPECIAL からの順）です。
     /// </summary>
     [Serializable]
-    public class BERAY : BusinessEntityBase
+    public partial class BERAY : BusinessEntityBase
     {
         /// <summary>様式の種類の中の区分（見積書は 0）</summary>
         public short ray_flid { get; set; }

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 自由様式を探す条件です。
     /// </summary>
     [Serializable]
-    public class BERAYCondition : BusinessEntityBase
+    public partial class BERAYCondition : BusinessEntityBase
     {
         /// <summary>並び順</summary>
         public enum OrderByType

@@ -31,5 +31,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         CashSetup = KanOnly,
         Tms_Only = KanOnly,
         Shiire = KanOnly,
+        // C2B00 の名前（別名・別の版の値）：売上・仕入の入力の有無（入力しないは別の値）、商品の参照の種類を決める一括入力の組み合わせ（別の値）
+        売上と仕入を入力する = Both,
+        売上だけを入力する = PelrinixOnly,
+        仕入だけを入力する = KanOnly,
+        入力しない = 25000,
+        None = 25001,
+        IkkatuNyuryokuP1andPP = 25002,
+        IkkakuNyuryokuP11 = 25003,
+        Konp1 = 25004,
     }
 }

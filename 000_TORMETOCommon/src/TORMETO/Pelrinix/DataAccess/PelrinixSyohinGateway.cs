@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.DataAccess
     /// <summary>
     /// 商品マスター（PelrinixSyohin）のゲートウェイです。
     /// </summary>
-    public class PelrinixSyohinGateway : TableGateway
+    public partial class PelrinixSyohinGateway : TableGateway
     {
         private static readonly string[] s_Columns = new string[] {
             "SyohinCode", "SyohinMei", "SyohinMei2", "KikakuKataban", "Color", "Size", "MasterKubun", "Irisu", "IrisuKeta",

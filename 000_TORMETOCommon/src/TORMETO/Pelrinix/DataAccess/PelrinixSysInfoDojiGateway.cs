@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.DataAccess
             "SizeMei", "SyohinMei2Mei", "ProjectMei", "UriageNo2Mei", "ShireNo2Mei", "SyohinKomoku1Mei",
             "SyohinKomoku2Mei", "SyohinKomoku3Mei", "UriageKomoku1Mei", "UriageKomoku2Mei", "UriageKomoku3Mei", "ShireKomoku1Mei",
             "ShireKomoku2Mei", "ShireKomoku3Mei",
-            "JucHacDojiDenpyoNoKeta", "JuchuNo2Mei", "ChumonNo2Mei" };
+            "JucHacDojiDenpyoNoKeta", "JuchuNo2Mei", "ChumonNo2Mei", "SyohinCode2Mei", "SyohinCode3Mei" };
 
         private static readonly string[] s_Keys = new string[0];
 

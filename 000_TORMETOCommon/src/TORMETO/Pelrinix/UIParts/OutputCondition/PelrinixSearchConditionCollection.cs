@@ -12,7 +12,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
     /// 検索条件の行（PelrinixSearchCondition）を縦に並べたものです。行の数は SearchConditionCount（最大
     /// MaxSearchConditionCount）で、どの行も同じ項目から選びます。「項目を固定する」（Checked）なら行の項目は選べません。
     /// </summary>
-    public class PelrinixSearchConditionCollection : UserControl
+    public partial class PelrinixSearchConditionCollection : UserControl
     {
         private readonly TormetoCheckBox m_CheckBoxLock = new TormetoCheckBox() { Text = "項目を固定する", AutoSize = true };
         private readonly FlowLayoutPanel m_Panel = new FlowLayoutPanel() { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Dock = DockStyle.Fill };
@@ -104,6 +104,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
                 condition.LabeledComboEnabled = !this.Checked;
                 condition.RangeCodeSetClickFromReferButton2 += (sender, e) => this.RangeCodeSetClickFromReferButton2?.Invoke(sender, e);
                 condition.RangeCodeSetClickToReferButton2 += (sender, e) => this.RangeCodeSetClickToReferButton2?.Invoke(sender, e);
+                this.HookTextBox(condition);
                 this.m_Conditions.Add(condition);
                 this.m_Panel.Controls.Add(condition);
             }
