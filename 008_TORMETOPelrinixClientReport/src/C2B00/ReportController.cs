@@ -142,6 +142,8 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             {
                 return false;
             }
+            // 起動時の自動表示（MainForm.OnShown）も保存した条件の様式で出す
+            BarcodeFormCondition.SetCondition(CurrentCondition, FFLayoutList.Find(ff => ff.Id == CurrentCondition.LayoutNo) ?? FFLayoutList[0]);
 
             return true;
         }

@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Client.Report.C2B00;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, C2B00 (バーコードラベル発行): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// its condition dialog answered with the product labels (バーコードラベル（商品）) on a 3 × 8 sheet, it lists the general products
+    /// whose code prints as JAN (a wrong check digit and the sundry charge are left out), and prints their labels to PDF on the
+    /// standard label layout (RAYB 1): the product's name, and its code under the bars.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008C2B00Tests
+    {
+        [Fact]
+        public void C2B00ListsTheProductsAndPrintsTheirBarcodeLabelsToPdf()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun) VALUES ('4901234567894', '緑茶ペットボトル', 1)," +
+                " ('4512345678906', '烏龍茶ティーバッグ', 1), ('4900000000017', '検査数字違い', 1), ('4900000000016', '送料', 25);",
+                (callerId, host, pdf) =>
+                {
+                    // the data area the launcher has selected (the report sorts the users by its collation)
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    // the screen computes on showing (MainForm sets LoadOnInit) with the saved condition: the barcode book of every product
+                    var form = Part008Tests.Launch<MainForm>(host, "C2B00", callerId);
+                    WaitForRows(form, 2);
+                    var controller = form.ReportController;
+                    // the condition dialog as the user answers it: 発行区分「バーコードラベル（商品）」and a sheet of 3 × 8 labels
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        var kubun = dialog.Controls.Find("LabeledComboBoxHakkoKubun", true).Single();
+                        ((TORMETO.Controls.TormetoLabeledComboBox)kubun).SelectedIndex = 1;
+                        typeof(ConditionDialog).GetMethod("LabeledComboBoxHakkoKubun_SelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { kubun, EventArgs.Empty });
+                        ((TORMETO.Controls.TormetoLabeledNumericUpDown)dialog.Controls.Find("LabeledNumericUpDownMaisuYoko", true).Single()).Value = 3;
+                        ((TORMETO.Controls.TormetoLabeledNumericUpDown)dialog.Controls.Find("LabeledNumericUpDownMaisuTate", true).Single()).Value = 8;
+                    });
+                    WaitForRows(form, 2);
+                    Assert.Equal(BEC2B00Condition.OutputType.Syohin, controller.CurrentCondition.OutputDataType);
+                    Assert.Equal("4512345678906 4901234567894", string.Join(" ", form.ViewDocument.C2B00Result.Select(r => r.SyohinCode)));
+
+                    // printed through the output condition dialog to a PDF file, the count question answered yes
+                    controller.ViewDataList.Clear();
+                    controller.ViewDataList.AddRange(form.ViewDocument.C2B00Result);
+                    var shown = new System.Collections.Generic.List<string>();
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                        {
+                            var dialog = f as TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog;
+                            if (dialog != null)
+                            {
+                                dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
+                                dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<Button>().Single().PerformClick));
+                                return;
+                            }
+                            shown.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                            Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                            if (yes != null)
+                            {
+                                yes.PerformClick();
+                            }
+                            else
+                            {
+                                f.Close();
+                            }
+                        });
+                        timer.Start();
+                        controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                    }
+                    Assert.EndsWith(": 対象商品 2件中、 2件をバーコードラベルとして出力します。\r\nよろしいですか？", Assert.Single(shown));
+                    Assert.True(System.IO.File.Exists(pdf), string.Join(" / ", shown));
+                    string text = PdfText.Read(pdf); System.IO.File.Copy(pdf, "/tmp/c2b00_keep.pdf", true);
+                    foreach (string printed in new[] { "緑茶ペットボトル", "4901234567894", "烏龍茶ティーバッグ", "4512345678906" })
+                    {
+                        Assert.Contains(printed, text);
+                    }
+                    Assert.DoesNotContain("検査数字違い", text);
+                    form.Close();
+                });
+        }
+
+        private static void WaitForRows(MainForm form, int count)
+        {
+            for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.C2B00Result.Count != count) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+            {
+                Application.DoEvents();
+            }
+        }
+    }
+}
