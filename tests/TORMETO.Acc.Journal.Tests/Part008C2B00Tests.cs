@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                     Assert.EndsWith(": 対象商品 2件中、 2件をバーコードラベルとして出力します。\r\nよろしいですか？", Assert.Single(shown));
                     Assert.True(System.IO.File.Exists(pdf), string.Join(" / ", shown));
-                    string text = PdfText.Read(pdf); System.IO.File.Copy(pdf, "/tmp/c2b00_keep.pdf", true);
+                    string text = PdfText.Read(pdf);
                     foreach (string printed in new[] { "緑茶ペットボトル", "4901234567894", "烏龍茶ティーバッグ", "4512345678906" })
                     {
                         Assert.Contains(printed, text);
