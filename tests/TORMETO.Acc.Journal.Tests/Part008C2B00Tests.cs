@@ -14,7 +14,7 @@ namespace TORMETO.Acc.Journal.Tests
     /// Part 008, C2B00 (バーコードラベル発行): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
     /// its condition dialog answered with the product labels (バーコードラベル（商品）) on a 3 × 8 sheet, it lists the general products
     /// whose code prints as JAN (a wrong check digit and the sundry charge are left out), and prints their labels to PDF on the
-    /// standard label layout (RAYB 1): the product's name, and its code under the bars.
+    /// standard label layout (RAYB 1): the product's name, and its code under the bars. The sales labels are counted from the slip lines.
     /// </summary>
     [Collection("Part008a report log-on")]
     public class Part008C2B00Tests
@@ -84,6 +84,36 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains(printed, text);
                     }
                     Assert.DoesNotContain("検査数字違い", text);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void C2B00CountsTheSalesLabelsByTheQuantityOrBoxesOfTheSlipLines()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun) VALUES ('4901234567894', '緑茶ペットボトル', 1), ('4512345678906', '烏龍茶ティーバッグ', 1);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo) VALUES (1, 1, 0, 20240410, 0, 101, 0), (2, 2, 0, 20240505, 0, 102, 0);" +
+                Part008H4500Tests.Meisai(1, 1, 1000, 100) + Part008H4500Tests.Meisai(1, 2, 500, 50) + Part008H4500Tests.Meisai(2, 1, 300, 30) +
+                "UPDATE PelrinixDojiMeisai SET SyohinCode = '4901234567894', UriageSuryo = 3, UriageHakosu = 1 WHERE DojiId = 1 AND Gyo = 1;" +
+                "UPDATE PelrinixDojiMeisai SET SyohinCode = '4901234567894', UriageSuryo = 2.5, UriageHakosu = 1 WHERE DojiId = 1 AND Gyo = 2;" +
+                "UPDATE PelrinixDojiMeisai SET SyohinCode = '4512345678906', UriageSuryo = 7, UriageHakosu = 2 WHERE DojiId = 2;",
+                (callerId, host, pdf) =>
+                {
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<MainForm>(host, "C2B00", callerId);
+                    WaitForRows(form, 2);
+                    // the April sales slips: one product, its labels as many as the quantity sold (3 + 2.5, rounded up), or as its boxes
+                    BEC2B00Condition condition = form.ReportController.CurrentCondition;
+                    condition.OutputDataType = BEC2B00Condition.OutputType.Uriage;
+                    condition.HakkoBusu = BEC2B00Condition.HakkoBusuType.Suryo;
+                    condition.UriagebiFrom = new IntDate(20240401);
+                    condition.UriagebiTo = new IntDate(20240430);
+                    form.ReportController.DisplayView();
+                    Assert.Equal("4901234567894/6", string.Join(" ", form.ViewDocument.C2B00Result.Select(r => r.SyohinCode + "/" + r.OutputCount)));
+                    condition.HakkoBusu = BEC2B00Condition.HakkoBusuType.Hako;
+                    form.ReportController.DisplayView();
+                    Assert.Equal("4901234567894/2", string.Join(" ", form.ViewDocument.C2B00Result.Select(r => r.SyohinCode + "/" + r.OutputCount)));
                     form.Close();
                 });
         }
