@@ -14,7 +14,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
     /// Method context for output design catalogs and their designs. Every data access call is
     /// scoped to the application ID of the call context captured when the instance is created.
     /// </summary>
-    internal class BCCommonOutputDesignMethodContext : BCMasterMethodContext, IPublicSystemInfoFinder
+    internal partial class BCCommonOutputDesignMethodContext : BCMasterMethodContext, IPublicSystemInfoFinder
     {
         private readonly BPContext m_Context = CallContextAccessor.GetBPContext();
         private readonly TORMETO.BaseFramework.DataAccess.DACommonOutputDesign m_DataAccess =
@@ -104,7 +104,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             {
                 return true;
             }
-            this.Source = this.m_DataAccess.SelectDesign(this.m_Context.AppId, this.TargetName);
+            this.Source = this.m_DataAccess.SelectDesign(this.m_Context.AppId, this.TargetName) ?? ReadShippedDesign(this.TargetName);
             return this.Source != null;
         }
 
