@@ -90,7 +90,7 @@ namespace TORMETO.Pelrinix.Barcode
                 switch (type)
                 {
                     case PelrinixBarCodeType.JAN:
-                        return code.Length <= 8 ? new EAN8Writer().encode(code) : new EAN13Writer().encode(code);
+                        return GetJanModules(code);
                     case PelrinixBarCodeType.ITF:
                         return new ITFWriter().encode(code);
                     case PelrinixBarCodeType.CODE_39:
@@ -103,6 +103,30 @@ namespace TORMETO.Pelrinix.Barcode
             {
                 return new bool[0];
             }
+        }
+
+        /// <summary>JAN のキャラクタの左側奇数パリティのモジュール（右側のキャラクタはその白黒を逆にしたもの）</summary>
+        private static readonly string[] s_JanOddPatterns = { "0001101", "0011001", "0010011", "0111101", "0100011", "0110001", "0101111", "0111011", "0110111", "0001011" };
+
+        /// <summary>
+        /// JAN（8 桁は EAN-8、ほかは EAN-13）のバーの並びを作ります。チェックデジットが合わないコード（チェックデジットを確かめない指定で
+        /// 印字するもの）は、前の桁の並びの最後のキャラクタを、書かれたチェックデジットの右側の並びに置き換えます。
+        /// </summary>
+        private static bool[] GetJanModules(string code)
+        {
+            string body = code.Substring(0, code.Length - 1);
+            bool checksumOk = new CheckDigit().Modulus10W3(body) == code.Substring(code.Length - 1);
+            string target = checksumOk ? code : body;
+            bool[] modules = target.Length <= 8 ? new EAN8Writer().encode(target) : new EAN13Writer().encode(target);
+            if (!checksumOk)
+            {
+                string odd = s_JanOddPatterns[code[code.Length - 1] - '0'];
+                for (int i = 0; i < 7; i++)
+                {
+                    modules[modules.Length - 10 + i] = odd[i] == '0';
+                }
+            }
+            return modules;
         }
     }
 }
