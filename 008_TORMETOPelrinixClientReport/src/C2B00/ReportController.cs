@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.ClientTemplates.OutputClients;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.ClientProxy;
@@ -15,10 +17,10 @@ using TORMETO.OutputTools;
 using TORMETO.UITools;
 using TORMETO.Pelrinix.UIParts;
 using TORMETO.Pelrinix.UIParts.OutputCondition;
-using TORMETO.Pelrinix.Client.Format.C1B00;
 
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using System.IO;
+using BEOutputDesign = TORMETO.BaseFramework.BECommonOutputDesign;
 
 namespace TORMETO.Pelrinix.Client.Report.C2B00
 {
@@ -140,6 +142,8 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             {
                 return false;
             }
+            // 起動時の自動表示（MainForm.OnShown）も保存した条件の様式で出す
+            BarcodeFormCondition.SetCondition(CurrentCondition, FFLayoutList.Find(ff => ff.Id == CurrentCondition.LayoutNo) ?? FFLayoutList[0]);
 
             return true;
         }
@@ -325,7 +329,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             // 条件画面OK or 編集モードで抜けた場合 条件画面表示
             if (result == DialogResult.OK)
             {
-                this.MainForm.ShowCondition();
+                ((PelrinixReportViewFormBase)this.MainForm).ShowCondition();
                 DisplayView(parent);
             }
             else if (result == DialogResult.Cancel && UseMainForm == false)
@@ -1314,7 +1318,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
                 return true;
             }
 
-            short keta = SysInfo.SyohinKeta;
+            int keta = SysInfo.SyohinKeta;
             switch (barCodeSetting.BarcodeType)
             {
                 case PelrinixBarCodeType.JAN:
