@@ -44,6 +44,8 @@ namespace TORMETO.Acc.Journal.Tests
                         "//2,100/100/700/1,000/300/2,100", "//2,100/100/700/1,000/300/2,100",
                     }, shown);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // a page a customer, its totals under its slips (the ruled line goes in before a total)
+                    Assert.Equal(2, PdfText.Read(pdf).Split('\n').Count(line => line.EndsWith("ページ")));
 
                     // cash left out of the kinds: slip 2 (cash only) drops, slip 3 (bill and cash) only with 複種別, its cash in 選択外
                     controller.CurrentCondition.IsGenkin = false;
