@@ -19,5 +19,8 @@ namespace TORMETO.BaseFramework
 
         // H7300 の名前（別名・別の版の値）：起動済みのプログラムに新しい起動情報を渡した
         AlreadyRunningAndUpdated = 12911,
+        // S7300 の名前（別名・別の版の値）：起動した、起動済みの一覧に新しい起動情報を渡した
+        Normal = Success,
+        AlreadyOpenedList = AlreadyRunningAndUpdated,
     }
 }

@@ -67,6 +67,8 @@ namespace TORMETO.BaseFramework
         /// <summary>画面を出さずに伝票（注文書）の様式で出力する（条件で読み直して出力する）</summary>
         Detail = FrmOutput,
         // H4500 の名前（別名・別の版の値）
-        Test = InputEnable, // 出荷ラベル（H4500）の２つ目の出力先：画面を出さずに出力する
+        Test = InputEnable, // 出荷ラベル（H4500）の２つ目の出力先：画面を出さずに出力する,
+        // S7300 の名前（別名・別の版の値）：条件ダイアログをプレビューのために開いた
+        Preview = 22030,
     }
 }

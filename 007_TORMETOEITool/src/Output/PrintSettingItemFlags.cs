@@ -64,5 +64,7 @@ namespace TORMETO.OutputTools
         StartUpSetting = 0x100000,
         /// <summary>正式印刷のプリンターの設定を使う</summary>
         FormalPrinterSettings = UseFormWorkPrinterSettings,
+        // S7300 の名前（別名・別の版の値）：帳票プリンターの設定のボタン
+        FormalPrintButton = FormalPrint,
     }
 }

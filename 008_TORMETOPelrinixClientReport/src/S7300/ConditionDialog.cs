@@ -4,7 +4,6 @@ using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using static TORMETO.Pelrinix.BusinessEntity.BES7300;
-using TORMETO.Pelrinix.BusinessEntity.Helper;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts;

@@ -112,7 +112,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             this.PelrinixInquiryTable.ViewMain.MouseUp += Control_MouseUp;
 
             // 起動したのを取得する
-            ClientInfo.NotifyUpdate += ClientInfo_NotifyUpdate;
+            ReportController.ClientInfo.NotifyUpdate += ClientInfo_NotifyUpdate;
         }
 
         /// <summary>
@@ -3309,7 +3309,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             // ヘッダだったら
             if (e.Y <= PelrinixInquiryTable.ViewMain.HeadHeight)
             {
-                int columnWidth = 0;
+                float columnWidth = 0;
                 foreach (TormetoColumn column in PelrinixInquiryTable.ViewMain.HeadColumns)
                 {
                     columnWidth += column.Width;

@@ -1133,7 +1133,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                     {
                         outputEntity.HeadHizuke = SetHeaderHizuke(outputEntity, addList, recNo, condition);
                     }
-                    // Goukei and Kurikoshi rows, and any other period type, are never output.
+                    // Goukei rows, and any other period type, are never output (Kurikoshi is Zenzan).
                     switch (outputEntity.Kikan)
                     {
                         case BES7300.KikanType.Zenzan:
@@ -1278,7 +1278,6 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                             }
                             break;
                         case BES7300.KikanType.Goukei:
-                        case BES7300.KikanType.Kurikoshi:
                         default:
                             break;
                     }

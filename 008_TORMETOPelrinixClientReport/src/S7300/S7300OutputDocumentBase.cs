@@ -171,7 +171,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                     break;
                 case BES7300.KikanType.Hinmei:
 
-                    if (entity.Kubun == BES7300.KubunType.Nyukasaki)
+                    if (entity.Kubun == BES7300.KubunType.TorihikisakiMei)
                         entity.RowType = S7300RowType.RowNyukasakiMei;
                     else if (entity.Kubun == BES7300.KubunType.Denpyo)
                         entity.RowType = S7300RowType.RowNyukasakiKei;
@@ -224,7 +224,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 case BES7300.KikanType.ZeiUchiwakeCaption:
                     entity.RowType = S7300RowType.RowZeiUchiwakeCaption;
                     break;
-                case BES7300.KikanType.ZeiUchiwake:
+                case BES7300.KikanType.ZeiUchiwake2:
                     entity.RowType = S7300RowType.RowZeiUchiwake;
                     break;
             }

@@ -149,5 +149,9 @@ namespace TORMETO.OutputTools
         MenuBase = Header,
         BodyDocument = Header,
         LineDocument = Body,
+        // S7300 の名前（別名・別の版の値）：行ごとの項目（明細）、見出しの項目
+        Any = Body,
+        Meisai = Body,
+        Midashi = Header,
     }
 }

@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 日計表（S7300）の印刷条件です。買掛金・未払金残高表（S7400）から、選んだ支払先・期間・科目で開くのに使います。
     /// </summary>
     [Serializable]
-    public class BES7300Condition : BEPelrinixConditionBase
+    public partial class BES7300Condition : BEPelrinixConditionBase
     {
         /// <summary>支払先コード</summary>
         public string ShiharaisakiCode { get; set; }

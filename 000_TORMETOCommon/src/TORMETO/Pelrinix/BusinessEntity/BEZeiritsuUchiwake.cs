@@ -7,7 +7,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
     /// 税率ごとの内訳の１つ（税率、売上、外税・内税の消費税と調整額）です。
     /// </summary>
     [Serializable]
-    public class BEZeiritsuUchiwake : BusinessEntityBase
+    public partial class BEZeiritsuUchiwake : BusinessEntityBase
     {
         /// <summary>税率（％）</summary>
         public decimal ZeiRitsu { get; set; }

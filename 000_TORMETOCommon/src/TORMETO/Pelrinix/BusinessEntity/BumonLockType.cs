@@ -38,5 +38,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // H4600 の名前（別名・別の版の値）：参照権限のない部門が設定されている
         BumonRefLock = Kinshi,
+
+        // S7300 の名前（別名・別の版の値）：参照権限のない部門が設定されている
+        暗黙アクセス参照不可 = Kinshi,
     }
 }

@@ -83,5 +83,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H4400 の名前（別名・別の版の値）：仮伝（仮納品）・契約
         DenpyoKari = KariSeikyusho,
         DenpyoKeiyaku = Keiyaku,
+        // S7300 の名前（別名・別の版の値）：掛（伝区の欄は空白）
+        None = Kakeuriage,
+        Blank = Kakeuriage,
     }
 }

@@ -14,5 +14,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S5100 の名前（別名・別の版の値）：入荷先ごと（納入先別）、支払先ごと（日付順）
         Nyukasaki = Nonyusaki,
         Shiharaisaki = Kikan,
+        // S7300 の名前（別名・別の版の値）：入荷先別・日付順
+        TegakiNyukaSaki = Nonyusaki,
     }
 }

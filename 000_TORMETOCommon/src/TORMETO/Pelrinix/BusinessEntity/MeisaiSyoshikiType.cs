@@ -32,5 +32,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>連続の書式（別の版の値）</summary>
         Renzoku = 12907,
+        // S7300 の名前（別名・別の版の値）：品名明細、伝票明細
+        Meisai = Hinmei,
+        Jyuri = Denpyo,
+        /// <summary>横並び（この版の条件画面にはありません）</summary>
+        Yokonarabi = 22010,
+        /// <summary>消費税達示あり</summary>
+        SyohizeiTattiAri = 22011,
     }
 }

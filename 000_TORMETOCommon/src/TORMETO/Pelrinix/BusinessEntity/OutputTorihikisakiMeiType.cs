@@ -28,5 +28,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         漢字名１と漢字名２ = Mei1Mei2,
         漢字名１ = Mei1,
         漢字名２ = Mei2,
+        // S7300 の名前（別名・別の版の値）：名称１と２、名称１のみ、名称２のみ
+        Kanji = Mei1Mei2,
+        Kanji1 = Mei1,
+        Kanji2 = Mei2,
+        Mei1Only = Mei1,
+        Mei2Only = Mei2,
     }
 }

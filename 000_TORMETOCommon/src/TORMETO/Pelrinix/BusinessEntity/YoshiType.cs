@@ -38,5 +38,24 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         /// <summary>ファイルつなぎ・現金（別の版の用紙）</summary>
         FileTsunagiGenkinBbs = 12901,
+        // S7300 の名前（別名・別の版の値）：専用用紙<連続/単票>、応用用紙(罫線なし)、応用用紙(罫線付き②)
+        Senyo = SenyoRenzoku,
+        SenyouRenzoku = SenyoRenzoku,
+        SenyouTanpyo = SenyoTanpyo,
+        OyouKeisenNashi = Ouyo,
+        OuyoLine2 = OuyoTabular2,
+        OyouKeisenAri2 = OuyoTabular2,
+        /// <summary>個別行投げ様式（この版の条件画面にはありません）</summary>
+        KobetsuGyonageYoshi = 22000,
+        /// <summary>個別行投げ様式（品名２）</summary>
+        KobetsuGyonageYoshi_Syohinmei2 = 22001,
+        /// <summary>横用紙２</summary>
+        YokoYoshi2 = 22002,
+        /// <summary>白紙</summary>
+        Space = 22003,
+        /// <summary>白紙（罫線なし）</summary>
+        SpaceKeinashi = 22004,
+        /// <summary>表領なし</summary>
+        Hyoryonashi = 22005,
     }
 }

@@ -20,5 +20,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Betsu = Denpyo, Hyouji = Denpyo, Output = Denpyo,
         ShohiZei = 7201,
         HyoujiZeiniGaiku = 7202,
+        // S7300 の名前（別名・別の版の値）：仕入伝票毎（伝票別）。本体込み・行別・出さないはこの版の条件画面にはありません
+        Denpyobetsu = Denpyo,
+        /// <summary>消費税を本体（仕入額）に含める</summary>
+        HontaiKomi = 22020,
+        Komu = HontaiKomi,
+        /// <summary>行別</summary>
+        Gyobetsu = 22021,
+        /// <summary>出さない</summary>
+        No = 22022,
     }
 }

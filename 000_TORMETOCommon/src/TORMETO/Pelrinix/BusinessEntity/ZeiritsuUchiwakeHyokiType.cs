@@ -15,5 +15,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         税抜の内税を表示 = Hyojitoru,
         Sotozei = Hyojitoru,
         税込を表示 = Tukubenasi,
+        // S7300 の名前（別名・別の版の値）：税抜の額と税額を別に表示
+        Betsuhyoki = Hyojitoru,
+        Betsuzeigaku = Hyojitoru,
     }
 }
