@@ -586,7 +586,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         {
             // When printing, the output permission is checked before the input; a failed check
             // keeps the dialog open through CheckValue = false.
-            if ((this.OutputCategoryType == OutputCategoryType.Output && !this.ReportController.HasPermission(PelrinixPermTypes.Output))
+            if ((this.OutputCategoryType == OutputCategoryType.Print && !this.ReportController.HasPermission(PelrinixPermTypes.Output))
                  || !this.CheckErr())
             {
                 CheckValue = false;
@@ -603,7 +603,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 this.ReportController.ClearForm();
             }
 
-            if (this.OutputCategoryType == OutputCategoryType.Output)
+            if (this.OutputCategoryType == OutputCategoryType.Print)
             {
                 //印刷時はOpenは行わない
                 this.ReportController.ShowOutputConditionDialog(this,OutputMethodType.Printing);

@@ -140,7 +140,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             CommandManager.SetCommandItem(editItem, this.CommandSelectMode);
             // Fixed insert positions depend on the item order the base form builds. If the base
             // menu or toolbar changes, these indexes must change too.
-            this.EditMenu.DropDownItems.Insert(2, editItem);
+            this.EditMenu.DropDownItems.Insert(Math.Min(2, this.EditMenu.DropDownItems.Count), editItem);
 
             //ツールバー
             ToolStripButton tb = new ToolStripButton()
@@ -156,10 +156,10 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             // Index 7 places the mode-switch button among the base toolbar items. The separator
             // and stamp button below go at 17 and 18, which assumes this insert has already
             // happened.
-            this.ToolBar.Items.Insert(7, tb);
+            this.ToolBar.Items.Insert(Math.Min(7, this.ToolBar.Items.Count), tb);
 
             //編集メニュー
-            this.EditMenu.DropDownItems.Insert(15, new ToolStripSeparator()
+            this.EditMenu.DropDownItems.Insert(Math.Min(15, this.EditMenu.DropDownItems.Count), new ToolStripSeparator()
             {
                 Name = "KeshikomiSeparator"
             });
@@ -171,11 +171,11 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 Text = "支払消込(&K)"
             };
             CommandManager.SetCommandItem(editItem, this.CommandKeshikomi);
-            this.EditMenu.DropDownItems.Insert(16, editItem);
+            this.EditMenu.DropDownItems.Insert(Math.Min(16, this.EditMenu.DropDownItems.Count), editItem);
 
             // The separator is inserted at 17 and the button at 18, so the separator always sits
             // just before the stamp button.
-            this.ToolBar.Items.Insert(17, new ToolStripSeparator()
+            this.ToolBar.Items.Insert(Math.Min(17, this.ToolBar.Items.Count), new ToolStripSeparator()
             {
                 Name = "KeshikomiSeparator"
             });
@@ -191,7 +191,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             };
             CommandManager.SetCommandItem(tb, this.CommandKeshikomi);
 
-            this.ToolBar.Items.Insert(18, tb);
+            this.ToolBar.Items.Insert(Math.Min(18, this.ToolBar.Items.Count), tb);
         }
 
         /// <summary>

@@ -236,7 +236,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
-            if (context.Item.OutputClass == OutputClass.Fix)
+            if (context.Item.OutputClass == OutputClass.Header)
                 return;
             if (context.Item.OutputClass != OutputClass.Any)
                 return;
@@ -311,7 +311,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
 
-            if(context.Item.OutputClass == OutputClass.Fix)
+            if(context.Item.OutputClass == OutputClass.Header)
             {  
                 List<BES7300Condition> beCondition = context.Header as List<BES7300Condition>;
                 S7300OutputEntity entity = context.Record as S7300OutputEntity;
@@ -398,7 +398,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
 
-            if (context.Item.OutputClass == OutputClass.Fix)
+            if (context.Item.OutputClass == OutputClass.Header)
                 return;
 
             if (context.Item.OutputClass != OutputClass.Any)

@@ -85,7 +85,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         DenpyoNo = TableGateway.FromDBInt(reader, 0),
                         Hizuke = TableGateway.FromDBInt(reader, 1),
                         ShiharaisakiCode = TableGateway.FromDBString(reader, 2) ?? string.Empty,
-                        Syubetsu = TableGateway.FromDBShort(reader, 3),
+                        Syubetsu = SknSyubetsu(TableGateway.FromDBShort(reader, 3)),
                         Kijitsu = TableGateway.FromDBInt(reader, 4),
                         Kingaku = reader.GetDecimal(5),
                         Number = TableGateway.FromDBString(reader, 6) ?? string.Empty,
@@ -443,6 +443,24 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.ZeiSyubetsu = row.ZeiRitsu == KeigenZeiRitsu ? TaxKind.Keigen : TaxKind.Normal;
             row.ZeiMark = (short)(zeigaku == 0m ? 1 : 0);
             row.SyohiZei1 = zeigaku;
+        }
+
+        /// <summary>
+        /// 支払の種別（PaymentType）を元帳の支払の種別（1 現金、2 小切手、3 振込、4 手形、5 相殺、6 値引、7 その他、8 電子記録債務）にします。
+        /// </summary>
+        private static short SknSyubetsu(short paymentType)
+        {
+            switch ((PaymentType)paymentType)
+            {
+                case PaymentType.Genkin: return 1;
+                case PaymentType.Kogite: return 2;
+                case PaymentType.Furikomi: return 3;
+                case PaymentType.Tegata: return 4;
+                case PaymentType.Sosai: return 5;
+                case PaymentType.Nebiki: return 6;
+                case PaymentType.Densai: return 8;
+                default: return 7;
+            }
         }
 
         /// <summary>列の数値（NULL なら 0）</summary>

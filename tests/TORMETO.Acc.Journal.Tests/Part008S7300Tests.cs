@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, S7300 (買掛金・未払金元帳): launched from the launcher's menu into a data area made by Part008aTests.InDataArea,
+    /// the payee's ledger of purchases and payments calculated as the report's controller does, shown and printed to PDF.
+    /// </summary>
+    [Collection("Part008a report log-on")]
+    public class Part008S7300Tests
+    {
+        [Fact]
+        public void S7300ListsThePayeesPurchasesAndPaymentsWithItsRunningBalance()
+        {
+            Part008aTests.InDataArea(
+                // R2 is paid through R1; R3 is paid on its own
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, ShiharaisakiCode) VALUES ('R1', '一番物産', ''), ('R2', '二番支店', 'R1'), ('R3', '三番商事', '');" +
+                // March: 1000 + 100 on credit (carried over); April: slip 12 of R2 (10 % and 8 %), a cash slip, R3's slip, an unpaid-expense slip
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, DenpyoKubun) VALUES" +
+                " (1, 11, 1, 0, 20240320, 0, 201, 'R1', NULL), (2, 12, 1, 0, 20240405, 0, 202, 'R2', NULL), (3, 13, 1, 0, 20240406, 0, 203, 'R1', '1')," +
+                " (4, 14, 1, 0, 20240407, 0, 204, 'R3', NULL), (5, 15, 1, 0, 20240408, 0, 205, 'R1', NULL);" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 1000, 100, 0) + "," + Line(2, 1, "A1", 2000, 200, 0) + "," + Line(2, 2, "B1", 1000, 80, 0) + "," +
+                Line(3, 1, "A1", 500, 50, 0) + "," + Line(4, 1, "A1", 700, 70, 0) + "," + Line(5, 1, "C1", 300, 30, 1) + ";" +
+                // R1 paid 1100 by transfer on 4/10
+                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S730001", callerId);
+                    var controller = (PelrinixReportControllerBase<BES7300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.ShiharaisakiCodeFrom = "R1";
+                    controller.CurrentCondition.ShiharaisakiCodeTo = "R1";
+                    controller.CurrentCondition.IsGenkin = false;
+                    controller.CurrentCondition.MeisaiBunrui = MeisaiBunruiType.Kikan;
+
+                    List<BES7300> rows = CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    // carried 1100; slip 12: two lines, its tax row, its total (balance 1100 + 3280); the payment 1100; tax; period total
+                    Func<BES7300.KikanType, BES7300.KubunType, int, decimal, string> row = (kikan, kubun, master, zandaka) => (int)kikan + "/" + (int)kubun + "/" + master + "/" + zandaka.ToString("0");
+                    Assert.Equal(new[]
+                    {
+                        row(BES7300.KikanType.Kurikoshi, BES7300.KubunType.Zandaka, 0, 1100m), row(BES7300.KikanType.Shiharai, BES7300.KubunType.SaisyuMeisai, 0, 0m),
+                        row(BES7300.KikanType.Shiharai, BES7300.KubunType.SaisyuMeisai, 0, 0m), row(BES7300.KikanType.Shiharai, BES7300.KubunType.SaisyuMeisai, 5, 0m),
+                        row(BES7300.KikanType.Shiharai, BES7300.KubunType.SaisyuMeisai, 6, 4380m), row(BES7300.KikanType.Shiharai, BES7300.KubunType.Shiire, 0, 3280m),
+                        row(BES7300.KikanType.Syohizei, BES7300.KubunType.Zandaka, 0, 0m), row(BES7300.KikanType.Gokei, BES7300.KubunType.Zandaka, 0, 3280m),
+                    }, rows.Select(r => row(r.Kikan, r.Kubun, r.MasterKubun, r.ZandakaMark == 1 ? r.Zandaka : 0m)));
+                    Assert.True(rows.All(r => r.ShiharaisakiCode == "R1" && r.ShiharaisakiMei1 == "一番物産"));
+                    Assert.Equal(new[] { "R2", "二番支店", "商品A1" }, new[] { rows[1].NyukasakiCode, rows[1].NyukasakiMei1, rows[1].SyohinMei });
+                    Assert.Equal(new[] { 3000m, 280m, 1100m }, new[] { rows[7].Shire, rows[7].SyohiZei1, rows[7].Shiharaigaku });
+                    Assert.Equal(new short[] { 3, 8 }, new[] { rows[5].Edaban, (short)rows[2].ZeiRitsu });
+
+                    // the screen shows the ledger; the default paper (application paper, by item) prints to PDF
+                    controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.S7300.ViewDocument)controller.ViewDocument;
+                    Assert.Equal(8, view.S7300Result.Count);
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    string printed = PdfText.Read(pdf);
+                    Assert.True(new[] { "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
+
+                    // the unpaid-expense ledger reads the other account
+                    controller.CurrentCondition.Kamoku = FlId.Miharai;
+                    rows = CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
+                    Assert.Equal(330m, rows.Last().Zandaka);
+                    form.Close();
+                });
+        }
+
+        /// <summary>仕入の明細の１行（数量１、マスター区分 0、科目 0：仕入 1：仕入以外）</summary>
+        private static string Line(int dojiId, int gyo, string syohin, decimal kingaku, decimal zei, int kamoku)
+        {
+            return string.Format(" ({0}, {1}, 0, 0, 0, 0, '{2}', '商品{2}', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, 1, '個', 0, NULL, {3}, {3}, {4}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, {5})", dojiId, gyo, syohin, kingaku, zei, kamoku);
+        }
+    }
+}
