@@ -62,10 +62,13 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(8, view.S7300Result.Count);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
-                    Assert.True(new[] { "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
+                    Assert.True(new[] { "【買掛金】", "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
 
-                    // the unpaid-expense ledger reads the other account
-                    controller.CurrentCondition.Kamoku = FlId.Miharai;
+                    // the unpaid-expense ledger (the second title) reads the other account
+                    controller.TitleNo = 1;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
+                    controller.CurrentCondition.ShiharaisakiCode = "R1";
                     rows = CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
                     Assert.Equal(330m, rows.Last().Zandaka);
                     form.Close();

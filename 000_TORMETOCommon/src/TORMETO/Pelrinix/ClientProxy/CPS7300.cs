@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessComponent;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -19,16 +21,30 @@ namespace TORMETO.Pelrinix.ClientProxy
         }
 
         /// <summary>
-        /// 帳票の保存条件を読みます。保存がなければ、空の保存条件を２つ（買掛金元帳・未払金元帳）返します。
+        /// 帳票の保存条件を読みます。保存がなければ、買掛金元帳・未払金元帳の２つの条件（科目とプログラムキー（S730001・S730002））を返します。
         /// </summary>
         public override BusinessEntityResult<List<BEAMC>> LoadPelrinixApp(string callerId)
         {
             BusinessEntityResult<List<BEAMC>> result = base.LoadPelrinixApp(callerId);
             if (result.Status == BusinessStatus.Ok && (result.Target == null || result.Target.Count == 0))
             {
-                result.Target = new List<BEAMC>() { new BEAMC() { ConditionNo = 0 }, new BEAMC() { ConditionNo = 1 } };
+                result.Target = new List<BEAMC>()
+                {
+                    CreateAmc(0, FlId.Kaikake, "S730001"),
+                    CreateAmc(1, FlId.Miharai, "S730002"),
+                };
             }
             return result;
+        }
+
+        /// <summary>科目とプログラムキーを持つ条件の保存条件です。</summary>
+        private static BEAMC CreateAmc(int conditionNo, FlId kamoku, string programKey)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, new BES7300Condition() { Kamoku = kamoku, ProgramKey = programKey });
+                return new BEAMC() { ConditionNo = conditionNo, Data = stream.ToArray() };
+            }
         }
 
         /// <summary>仕入先の情報を探します。</summary>
