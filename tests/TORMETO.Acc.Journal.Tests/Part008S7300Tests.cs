@@ -60,9 +60,21 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.S7300.ViewDocument)controller.ViewDocument;
                     Assert.Equal(8, view.S7300Result.Count);
+                    Exception painted = null;
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => painted = e.Exception;
+                    System.Windows.Forms.Application.ThreadException += failed;
+                    form.Refresh();
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Windows.Forms.Application.ThreadException -= failed;
+                    Assert.Null(painted);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
                     Assert.True(new[] { "【買掛金】", "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
+                    // by slip (伝票明細): the slip's amount without the item lines
+                    controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Denpyo;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    printed = PdfText.Read(pdf);
+                    Assert.True(printed.Contains("4,380") && printed.Contains("3,000") && !printed.Contains("商品A1"), printed);
 
                     // the unpaid-expense ledger (the second title) reads the other account
                     controller.TitleNo = 1;
