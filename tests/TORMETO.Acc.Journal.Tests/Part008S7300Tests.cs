@@ -70,11 +70,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
                     Assert.True(new[] { "【買掛金】", "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
-                    // by slip (伝票明細): the slip's amount without the item lines
+                    // by slip (伝票明細) and by supplier (入荷先別): the slip's amount under its supplier, without the item lines
                     controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Denpyo;
+                    controller.CurrentCondition.MeisaiBunrui = MeisaiBunruiType.Nyukasaki;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     printed = PdfText.Read(pdf);
-                    Assert.True(printed.Contains("4,380") && printed.Contains("3,000") && !printed.Contains("商品A1"), printed);
+                    Assert.True(new[] { "4,380", "3,000", "二番支店", "入荷先計" }.All(printed.Contains) && !printed.Contains("商品A1"), printed);
 
                     // the unpaid-expense ledger (the second title) reads the other account
                     controller.TitleNo = 1;
