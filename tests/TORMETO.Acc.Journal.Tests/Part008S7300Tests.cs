@@ -32,7 +32,7 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);",
                 (callerId, host, pdf) =>
                 {
-                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S730001", callerId);
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId);
                     var controller = (PelrinixReportControllerBase<BES7300Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);

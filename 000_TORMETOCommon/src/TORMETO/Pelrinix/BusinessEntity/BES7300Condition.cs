@@ -4,7 +4,7 @@ using TORMETO.BaseFramework;
 namespace TORMETO.Pelrinix.BusinessEntity
 {
     /// <summary>
-    /// 日計表（S7300）の印刷条件です。買掛金・未払金残高表（S7400）から、選んだ支払先・期間・科目で開くのに使います。
+    /// 買掛金・未払金元帳（S7300）の印刷条件です。買掛金・未払金残高表（S7400）からは、選んだ支払先・期間・科目で開くのに使います。
     /// </summary>
     [Serializable]
     public partial class BES7300Condition : BEPelrinixConditionBase
