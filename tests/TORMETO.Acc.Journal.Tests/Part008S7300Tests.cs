@@ -76,6 +76,14 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     printed = PdfText.Read(pdf);
                     Assert.True(new[] { "4,380", "3,000", "二番支店", "入荷先計" }.All(printed.Contains) && !printed.Contains("商品A1"), printed);
+                    // on ruled application paper (罫線付き①・②) by item
+                    controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Hinmei;
+                    foreach (YoshiType paper in new[] { YoshiType.OuyoLine, YoshiType.OuyoLine2 })
+                    {
+                        controller.CurrentCondition.Paper = paper;
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("商品A1", PdfText.Read(pdf));
+                    }
 
                     // the unpaid-expense ledger (the second title) reads the other account
                     controller.TitleNo = 1;
