@@ -56,6 +56,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 3000m, 280m, 1100m }, new[] { rows[7].Shire, rows[7].SyohiZei1, rows[7].Shiharaigaku });
                     Assert.Equal(new short[] { 3, 8 }, new[] { rows[5].Edaban, (short)rows[2].ZeiRitsu });
 
+                    // the payment mark (支払消込) of a purchase line is kept
+                    rows[1].ShiharaiSumiFlag = OnOffType.On;
+                    Assert.True(CPS7300Factory.Create().ShiharaiKeshikomi(callerId, new List<BES7300>() { rows[1] }, DateTime.Now).Status == BusinessStatus.Ok);
+                    Assert.Equal(new[] { true, false }, CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Skip(1).Take(2)
+                        .Select(r => r.ShiharaiSumiFlag == OnOffType.On));
+
                     // the screen shows the ledger; the default paper (application paper, by item) prints to PDF
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.S7300.ViewDocument)controller.ViewDocument;
