@@ -70,5 +70,7 @@ namespace TORMETO.BaseFramework
         Test = InputEnable, // 出荷ラベル（H4500）の２つ目の出力先：画面を出さずに出力する
         // C2B00 の名前（別名・別の版の値）
         List = InputEnable, // バーコードラベル（C2B00）の２つ目の出力先：画面を出さずに条件の商品を出力する
+        // S7300 の名前（別名・別の版の値）：条件ダイアログをプレビューのために開いた
+        Preview = 22030,
     }
 }

@@ -68,5 +68,7 @@ namespace TORMETO.OutputTools
         Size = PaperSize,
         Pattern = 0x200000,
         Near = 0x400000,
+        // S7300 の名前（別名・別の版の値）：帳票プリンターの設定のボタン
+        FormalPrintButton = FormalPrint,
     }
 }

@@ -171,7 +171,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                     break;
                 case BES7300.KikanType.Hinmei:
 
-                    if (entity.Kubun == BES7300.KubunType.Nyukasaki)
+                    if (entity.Kubun == BES7300.KubunType.TorihikisakiMei)
                         entity.RowType = S7300RowType.RowNyukasakiMei;
                     else if (entity.Kubun == BES7300.KubunType.Denpyo)
                         entity.RowType = S7300RowType.RowNyukasakiKei;
@@ -224,7 +224,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 case BES7300.KikanType.ZeiUchiwakeCaption:
                     entity.RowType = S7300RowType.RowZeiUchiwakeCaption;
                     break;
-                case BES7300.KikanType.ZeiUchiwake:
+                case BES7300.KikanType.ZeiUchiwake2:
                     entity.RowType = S7300RowType.RowZeiUchiwake;
                     break;
             }
@@ -236,7 +236,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
-            if (context.Item.OutputClass == OutputClass.Fix)
+            if (context.Item.OutputClass == OutputClass.Header)
                 return;
             if (context.Item.OutputClass != OutputClass.Any)
                 return;
@@ -311,7 +311,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
 
-            if(context.Item.OutputClass == OutputClass.Fix)
+            if(context.Item.OutputClass == OutputClass.Header)
             {  
                 List<BES7300Condition> beCondition = context.Header as List<BES7300Condition>;
                 S7300OutputEntity entity = context.Record as S7300OutputEntity;
@@ -398,7 +398,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             if (PelrinixStringTool.IsNullOrEmpty(context.Item.Name))
                 return;
 
-            if (context.Item.OutputClass == OutputClass.Fix)
+            if (context.Item.OutputClass == OutputClass.Header)
                 return;
 
             if (context.Item.OutputClass != OutputClass.Any)

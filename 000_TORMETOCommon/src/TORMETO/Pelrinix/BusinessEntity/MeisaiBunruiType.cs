@@ -16,5 +16,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Shiharaisaki = Kikan,
         // H5100 の名前（別名・別の版の値）：得意先ごと（日付順）
         Tokisaki = Kikan,
+        // S7300 の名前（別名・別の版の値）：入荷先別・日付順
+        TegakiNyukaSaki = Nonyusaki,
     }
 }

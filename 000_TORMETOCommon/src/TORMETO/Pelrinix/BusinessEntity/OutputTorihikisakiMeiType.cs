@@ -32,5 +32,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         None = Mei1Mei2, NameAndKana = Mei1Mei2,
         Meisho1 = Mei1, OnlyName = Mei1,
         Meisho2 = Mei2, OnlyKana = Mei2,
+        // S7300 の名前（別名・別の版の値）：名称１と２、名称１のみ、名称２のみ
+        Kanji = Mei1Mei2,
+        Kanji1 = Mei1,
+        Kanji2 = Mei2,
+        Mei1Only = Mei1,
+        Mei2Only = Mei2,
     }
 }

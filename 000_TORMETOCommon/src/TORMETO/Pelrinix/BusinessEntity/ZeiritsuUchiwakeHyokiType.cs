@@ -17,5 +17,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         税込を表示 = Tukubenasi,
         // H5100 の名前（別名・別の版の値）：税抜の額と内税を表示
         ItirituWariate = Hyojitoru,
+        // S7300 の名前（別名・別の版の値）：税抜の額と税額を別に表示
+        Betsuhyoki = Hyojitoru,
+        Betsuzeigaku = Hyojitoru,
     }
 }
