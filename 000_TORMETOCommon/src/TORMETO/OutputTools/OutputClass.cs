@@ -149,5 +149,13 @@ namespace TORMETO.OutputTools
         MenuBase = Header,
         BodyDocument = Header,
         LineDocument = Body,
+        // H5100 の名前（別名・別の版の値）：請求書の見出し（鏡）、明細の行、足（合計欄）
+        APP = Header,
+        APPRow = Body,
+        APPFooter = Footer,
+        // S7300 の名前（別名・別の版の値）：行ごとの項目（明細）、見出しの項目
+        Any = Body,
+        Meisai = Body,
+        Midashi = Header,
     }
 }

@@ -64,6 +64,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HurikomiAndSousai = 8104,
         /// <summary>振込と手数料</summary>
         FurikomiAndShouhi = 8105,
+        // H6300 の名前（別名・別の版の値）：入金種別（入金明細表の条件画面）
+        GENKIN = Genkin, KOGITE = Kogite, FURIKOMI = Furikomi, TEGATA = Tegata, SOUSAI = Sosai, NEBIKI = Nebiki, SONOTA = Sonota, DENSAI = Densai,
+        // H5100 の名前（別名・別の版の値）：入金種別（請求書）
+        PromissoryNote = Tegata, Discount = Sosai, OffsetDiscount = Nebiki, Other = Sonota, DeductedOfDebt = Densai,
+        FurikomiInkan = Furikomi, FurikomiTesuryo = Furikomi,
+        Hurikomi = Tegata, Haraidashi = Furikomi,
         // S5200 の名前（別名・別の版の値）：手形、ファクタリングと、振込のほかに支払方法を出さない種別（新しい値）
         Tegata_A = Tegata, FB_B = ファクタリング,
         TerminalFurikomi = 24000, Furikae = 24001, Joto = 24002, Qualified = 24003, Free = 24004, Draft = 24005,
