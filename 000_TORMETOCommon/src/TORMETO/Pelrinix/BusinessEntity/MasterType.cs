@@ -193,5 +193,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Comment = Joho, Shohinmei_Table = Joho,
         /// <summary>見本の行（識別印を付けません）</summary>
         Sample = 23000,
+        // S5200 の名前（別名・別の版の値）
+        TugouMaster = なし,
     }
 }

@@ -38,5 +38,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Kanji2 = Mei2,
         Mei1Only = Mei1,
         Mei2Only = Mei2,
+        // S5200 の名前（別名・別の版の値）
+        nyukasakiMei1Nyukasakimei2 = Mei1Mei2, nyukasakiMei1 = Mei1, nyukasakiMei2 = Mei2,
     }
 }

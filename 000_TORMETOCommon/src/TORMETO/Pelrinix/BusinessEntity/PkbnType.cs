@@ -30,5 +30,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H5100 の名前（別名・別の版の値）：単位を使う（数量の小数桁は行のもの）、区分なし
         TaniUse = Seido, Kihonnn = Seido,
         Nashi = None,
+        // S5200 の名前（別名・別の版の値）
+        Shohinmei = 本支区分,
     }
 }

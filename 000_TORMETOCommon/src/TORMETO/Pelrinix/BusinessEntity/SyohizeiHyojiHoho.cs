@@ -13,5 +13,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // H5100 の名前（別名・別の版の値）：税率ごとに見出しに税率を入れる、まとめて出す
         Betsugyo = Aを表示, Komoku = Aを表示, Zeiritsuwake = Aを表示,
         Sagokeiso = 表示しない,
+        // S5200 の名前（別名・別の版の値）
+        Hyouji = Aを表示,
     }
 }

@@ -45,5 +45,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>金額の様式</summary>
         YoshikiIppanKingaku = 23018,
         YoshikiKizokuuriKingaku = 23019,
+        // S5200 の名前（別名・別の版の値）：帳票定型でない様式
+        Kakuryo = NotSet,
     }
 }

@@ -20,5 +20,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         // S7300 の名前（別名・別の版の値）：税抜の額と税額を別に表示
         Betsuhyoki = Hyojitoru,
         Betsuzeigaku = Hyojitoru,
+        // S5200 の名前（別名・別の版の値）
+        Takuuchi = 税抜の内税を表示,
     }
 }
