@@ -149,6 +149,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 if (reader.Read())
                 {
                     sysInfo.HojinBango = TableGateway.FromDBString(reader, 0).TrimEnd();
+                    sysInfo.JigyosyaBango = TableGateway.FromDBString(reader, 1).TrimEnd();
                 }
             }
             result.Target = sysInfo;

@@ -5,11 +5,11 @@ using TORMETO.BaseFramework.DB;
 namespace TORMETO.Pelrinix.DataAccess
 {
     /// <summary>
-    /// システム管理情報（PelrinixSysInfo、１行）のうち、振込データに使う会社の法人番号の列のゲートウェイです。
+    /// システム管理情報（PelrinixSysInfo、１行）のうち、振込データに使う会社の法人番号と、請求書に印字する適格請求書発行事業者の登録番号の列のゲートウェイです。
     /// </summary>
     public class PelrinixSysInfoHojinGateway : TableGateway
     {
-        private static readonly string[] s_Columns = new string[] { "HojinBango" };
+        private static readonly string[] s_Columns = new string[] { "HojinBango", "JigyosyaBango" };
 
         private static readonly string[] s_Keys = new string[0];
 
@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.DataAccess
 
         protected override string[] Keys { get { return s_Keys; } }
 
-        /// <summary>会社の法人番号を読みます。</summary>
+        /// <summary>会社の法人番号と登録番号を読みます。</summary>
         public virtual IDataReader Select()
         {
             return base.ExecuteReader(base.SelectAllQuery, new List<IDbDataParameter>());
