@@ -46,6 +46,14 @@ namespace TORMETO.Acc.Journal.Tests
                     // by product, its warehouses
                     condition.Order = KomokuID.CodeMasterName;
                     Assert.Equal("A1/01/33/0/5/28 A1/02/4/0/0/4 B1/02/5/0/0/5 total/42/0/5/37", rows());
+                    // printed in both layouts
+                    string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), callerId + "_SA200.pdf");
+                    foreach (bool tabular in new[] { false, true })
+                    {
+                        form.ReportController.OutputCondition.OtherOutputCondition.IsTabular = tabular;
+                        Part008aTests.AssertPdf(form.ReportController.OutputToFile(pdf), pdf);
+                        Assert.Contains("商品A1", PdfText.Read(pdf));
+                    }
                     // all warehouses added up; products with shipments only
                     condition.CalcType = SokoCalcType.Gokei;
                     condition.SyohinOutput = ZaikoSyohinOutputType.NyuSyukaAri;

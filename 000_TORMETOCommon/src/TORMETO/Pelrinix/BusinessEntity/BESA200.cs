@@ -18,40 +18,41 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Shohin,
             /// <summary>商品（キー２）</summary>
             Shohin_Key2,
-            /// <summary>商品名</summary>
-            SyohinMei,
             /// <summary>商品名（固定）</summary>
             SyohinMeiKotei,
             /// <summary>カラー・サイズ（固定）</summary>
             ColSizeKotei,
             /// <summary>規格・入数・換算日</summary>
             Kikaku_Tousuryo_Nousyukukankabi,
-            /// <summary>項目</summary>
-            Koumoku,
-            /// <summary>項目明細の見出し</summary>
-            ItemDetailTitle,
-            /// <summary>項目明細</summary>
-            ItemDetail,
             /// <summary>分類２</summary>
             Bunrui2,
             /// <summary>分類２の合計</summary>
             Bunrui2Goukei,
             /// <summary>計の名前</summary>
             KeiMei,
-            /// <summary>キー１の計</summary>
-            Key1Kei,
-            /// <summary>キー２の計</summary>
-            Key2Kei,
-            /// <summary>小計</summary>
-            SubTotal,
             /// <summary>計</summary>
             KeiKei,
-            /// <summary>計の計</summary>
-            KeiKeiKei,
             /// <summary>合計の計</summary>
             Gokeikei,
             /// <summary>総合計</summary>
             AllTotal,
+            // SA200 の名前（別名）: 印刷の出力（ReportController）と出力ドキュメントが同じ行をこの名前で読みます
+            /// <summary>商品名（明細）</summary>
+            SyohinMei = Meisai,
+            /// <summary>項目明細</summary>
+            ItemDetail = Meisai,
+            /// <summary>項目（キー２の見出し）</summary>
+            Koumoku = KeiMei,
+            /// <summary>項目明細の見出し</summary>
+            ItemDetailTitle = KeiMei,
+            /// <summary>キー２の計</summary>
+            Key2Kei = KeiKei,
+            /// <summary>小計</summary>
+            SubTotal = KeiKei,
+            /// <summary>キー１の計（総合計）</summary>
+            Key1Kei = AllTotal,
+            /// <summary>計の計（総合計）</summary>
+            KeiKeiKei = AllTotal,
         }
 
         /// <summary>行の種類</summary>
