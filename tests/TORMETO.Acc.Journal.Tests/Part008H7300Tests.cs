@@ -70,6 +70,13 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.Paper = YoshiType.OuyoTabular;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     Assert.Contains("商品一", PdfText.Read(pdf));
+                    // on the pre-printed ledger paper (専用紙), continuous and single sheets
+                    foreach (YoshiType paper in new[] { YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
+                    {
+                        controller.CurrentCondition.Paper = paper;
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("商品一", PdfText.Read(pdf));
+                    }
                     form.Close();
                 });
         }

@@ -84,7 +84,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(new[] { "4,380", "3,000", "二番支店", "入荷先計" }.All(printed.Contains) && !printed.Contains("商品A1"), printed);
                     // on ruled application paper (罫線付き①・②) by item
                     controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Hinmei;
-                    foreach (YoshiType paper in new[] { YoshiType.OuyoLine, YoshiType.OuyoLine2 })
+                    // and on the pre-printed ledger paper (専用紙), continuous and single sheets
+                    foreach (YoshiType paper in new[] { YoshiType.OuyoLine, YoshiType.OuyoLine2, YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
                     {
                         controller.CurrentCondition.Paper = paper;
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
