@@ -72,6 +72,14 @@ namespace TORMETO.Acc.Journal.Tests
                         controller.DisplayView();
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     }
+                    // the table style (its own document and row kinds) of each order
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    foreach (KomokuID order in new[] { KomokuID.PelrinixKesaiSyain, KomokuID.PelrinixKesaiKaisya, KomokuID.PelrinixKesaikaisyaKey })
+                    {
+                        condition.Key3 = order;
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("10,670", PdfText.Read(pdf));
+                    }
                     form.Close();
                 });
         }
