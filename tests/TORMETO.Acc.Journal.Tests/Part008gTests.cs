@@ -111,6 +111,10 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.SyohinMeiDisplayDigits = condition.SyohinMeiWidthDigits = 20;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     Assert.Contains("【期間合計】\n6\n1,300", PdfText.Read(pdf));
+                    // by product (its own layout): product B1 of two quotations, its total 4 / 700
+                    condition.Key2 = KomokuID.Syohin;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("\n4\n700\n【期間合計】", PdfText.Read(pdf));
                     form.Close();
                 });
         }

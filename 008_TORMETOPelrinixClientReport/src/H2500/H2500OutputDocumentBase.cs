@@ -106,6 +106,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 			switch (dataRow.DataKubun)
 			{
 				case BEH2500.DataKubunType.MitsumoriInfo:
+				case BEH2500.DataKubunType.MitsumoriDataTitle:
 					// 見積情報
 					dataRow.RowType = H2500RowType.RowKey2;
 					break;
@@ -165,6 +166,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 
 				case BEH2500.DataKubunType.Key2CodeOverviewEntryRow:
 				case BEH2500.DataKubunType.Key2CodeOverviewLastRow:
+				case BEH2500.DataKubunType.Key2UchiMitsumoriGokeiTotal:
 					// When the compared row is a closing Key2 code row, this row drops its title.
 					dataRow.RowType = nextDataRow != null && (nextDataRow.DataKubun == BEH2500.DataKubunType.Key2CodeOverviewLastRow || nextDataRow.DataKubun == BEH2500.DataKubunType.Key2CodeOverviewLastRow2) ? H2500RowType.RowKey2Total_NoTitle : H2500RowType.RowKey2Total;
 					break;

@@ -18,6 +18,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 見積日・見積番号の範囲と出す決定区分（決定・未決定・取消）で見積を絞り、見積ごとに見出しの行（Header）、明細の行
         /// （MitsumoriDataDetail）、見積の計（MitsumoriDenpyoGokei）を並べ、最後に期間の合計（KikanSyukei）を付けて返します。
+        /// 商品別（InjiTypeSyohin）では商品ごとに見出し・明細・商品の計を並べます。
         /// 粗利益は金額から原価（明細に原単価がないので 0）を引いたもの、利益率は金額に対する百分率（小数１桁）です。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -29,6 +30,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             if (condition.IsCancel) kubun.Add((short)PledgeType.KeteiMihenpin);
             int dateTo = condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo;
             Dictionary<int, BEH2500> headers = new Dictionary<int, BEH2500>();
+            // 毎項目（キー１・改頁の単位）はこの表では得意先だけを持ちます。それ以外はキー１なしとして１つに続けます
+            bool key1Tokuisaki = condition.Key1 == KomokuID.Tokuisaki;
             using (IDataReader reader = new PelrinixMitsumoriGateway().SelectMitsumori(
                 (int)condition.CalcDateFrom, dateTo, condition.CalcNoFrom, condition.CalcNoTo, null, null, kubun))
             {
@@ -47,9 +50,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         MitsumoriYoken = TableGateway.FromDBString(reader, 7),
                         TokuisakiMei1 = TableGateway.FromDBString(reader, 8),
                         TokuisakiMei2 = TableGateway.FromDBString(reader, 9),
-                        Key1Code = TableGateway.FromDBString(reader, 2),
-                        Key1Mei1 = TableGateway.FromDBString(reader, 8),
-                        Key1Mei2 = TableGateway.FromDBString(reader, 9),
+                        Key1Code = key1Tokuisaki ? TableGateway.FromDBString(reader, 2) : string.Empty,
+                        Key1Mei1 = key1Tokuisaki ? TableGateway.FromDBString(reader, 8) : string.Empty,
+                        Key1Mei2 = key1Tokuisaki ? TableGateway.FromDBString(reader, 9) : string.Empty,
                     };
                 }
             }
@@ -106,7 +109,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<BEH2500> rows = new List<BEH2500>();
             List<BEH2500> all = new List<BEH2500>();
-            foreach (BEH2500 header in headers.Values.OrderBy(h => (int)h.Mitsumoribi).ThenBy(h => h.MitsumoriNo))
+            if (condition.InjiTypeSyohin)
+            {
+                // 商品別: 商品ごとに見出し（MitsumoriDataTitle）、明細（見積日・見積番号順）、商品の計（Key2UchiMitsumoriGokeiTotal）
+                foreach (IGrouping<string, BEH2500> syohin in details.Values.SelectMany(l => l)
+                    .OrderBy(d => d.Key1Code, StringComparer.Ordinal).ThenBy(d => d.SyohinCode, StringComparer.Ordinal).ThenBy(d => (int)d.Mitsumoribi).ThenBy(d => d.MitsumoriNo)
+                    .GroupBy(d => d.Key1Code + "\t" + d.SyohinCode))
+                {
+                    List<BEH2500> list = syohin.ToList();
+                    // 商品の並びでは見積の最初の行でなくても、見積が前の行と変われば見積日・番号を出します
+                    list.ForEach(d => d.IsFirstMeisai = list.IndexOf(d) == 0 || list[list.IndexOf(d) - 1].MitsumoriNo != d.MitsumoriNo);
+                    rows.Add(new BEH2500() { DataKubun = BEH2500.DataKubunType.MitsumoriDataTitle, Key1Code = list[0].Key1Code, Key1Mei1 = list[0].Key1Mei1, Key1Mei2 = list[0].Key1Mei2, Key2Code = list[0].SyohinCode, Key2Mei1 = list[0].SyohinMei });
+                    rows.AddRange(list);
+                    rows.Add(Sum(new BEH2500() { DataKubun = BEH2500.DataKubunType.Key2UchiMitsumoriGokeiTotal, Key1Code = list[0].Key1Code, Key1Mei1 = list[0].Key1Mei1, Key1Mei2 = list[0].Key1Mei2, Key2Code = list[0].SyohinCode, Key2Mei1 = list[0].SyohinMei }, list));
+                    all.AddRange(list);
+                }
+            }
+            foreach (BEH2500 header in headers.Values.Where(h => !condition.InjiTypeSyohin).OrderBy(h => (int)h.Mitsumoribi).ThenBy(h => h.MitsumoriNo))
             {
                 List<BEH2500> list;
                 if (!details.TryGetValue(header.MitsumoriNo, out list))
@@ -118,7 +137,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 rows.Add(Sum(Copy(header, BEH2500.DataKubunType.MitsumoriDenpyoGokei), list));
                 all.AddRange(list);
             }
-            BEH2500 total = Sum(new BEH2500() { DataKubun = BEH2500.DataKubunType.KikanSyukei, IsTopTotal = true }, all);
+            BEH2500 total = Sum(new BEH2500() { DataKubun = BEH2500.DataKubunType.KikanSyukei, IsTopTotal = true, Key1Code = string.Empty }, all);
             rows.Add(total);
             return new BusinessEntityResult<List<BEH2500>>() { Target = rows };
         }

@@ -25,7 +25,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool CanUseDenkei { get; set; }
 
-        public bool InjiTypeSyohin { get; set; }
+        /// <summary>商品別（別明細項目・キー２が商品）で出すなら true（得意先別なら false）</summary>
+        public override bool InjiTypeSyohin
+        {
+            get { return this.Key2 == KomokuID.Syohin; }
+        }
 
         public bool IsArari { get; set; }
 
