@@ -63,6 +63,12 @@ namespace TORMETO.Acc.Journal.Tests
                     // 得意先別 (key 3): the customer first, on its own layout and title
                     controller.CurrentCondition.Key3 = KomokuID.Tokuisaki;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // 対象請求日別 (key 3) in 表形式: its own layout and row kinds
+                    controller.CurrentCondition.Key3 = KomokuID.TaishoSeikyubi;
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("対象請求日別・入金明細表", PdfText.Read(pdf));
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = false;
                     form.Close();
                 });
         }

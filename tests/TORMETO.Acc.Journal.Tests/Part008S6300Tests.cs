@@ -58,6 +58,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(9, view.ReportResult.Count);
                     Assert.Equal(new[] { 1 }, view.DisplayEntity.Where(r => r.DataKubun == BES6300.DataKubunType.Detail).Select(r => r.DenpyoNo));
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // 支払先別 (key 3) in 表形式: its own layout, title and row kinds
+                    controller.CurrentCondition.Key3 = KomokuID.PelrinixShiharaiSyubetsu;
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("支払先別・支払明細表", PdfText.Read(pdf));
+                    controller.OutputCondition.OtherOutputCondition.IsTabular = false;
                     form.Close();
                 });
         }

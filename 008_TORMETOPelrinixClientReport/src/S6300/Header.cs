@@ -74,6 +74,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
                 switch (this.Condition.Key3)
                 {
                     case KomokuID.Shiharaisaki:
+                    // キー３の一覧（ReportController.GetKey3IDList）と版下の選択は支払先をこの名前で持つ
+                    case KomokuID.PelrinixShiharaiSyubetsu:
                         return "支払先別・支払明細表";
                     case KomokuID.ShiharaiHizuke:
                     case KomokuID.Shiharaibi:
