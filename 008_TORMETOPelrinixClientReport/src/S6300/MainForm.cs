@@ -1035,7 +1035,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
                     break;
 
                 case KomokuID.TaishoSeisanbi:
-                case KomokuID.ShiharaisakiCode:
+                case KomokuID.PelrinixShiharaiSyubetsu:
                     result = preReport.HeaderId != report.HeaderId;
                     break;
 
@@ -1064,7 +1064,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
                     result = preReport.HeaderId != report.HeaderId;
                     break;
 
-                case KomokuID.ShiharaisakiCode:
+                case KomokuID.PelrinixShiharaiSyubetsu:
                     result = preReport.ShiharaisakiCode != report.ShiharaisakiCode;
                     break;
 
@@ -1102,7 +1102,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
             switch (this.ReportController.CurrentCondition.Key3)
             {
                 case KomokuID.Shiharaibi:
-                case KomokuID.ShiharaisakiCode:
+                case KomokuID.PelrinixShiharaiSyubetsu:
                     result = preReport.HeaderId != report.HeaderId;
                     break;
 
@@ -1810,7 +1810,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
             float x = 0f;
             switch (selectedKomokuID)
             {
-                case KomokuID.ShiharaisakiCode:
+                case KomokuID.PelrinixShiharaiSyubetsu:
 
                     col.Cells["CellShiharaisakiMei1"].TextLocation = new PointF(x, 0);
                     x += col.Cells["CellShiharaisakiMei1"].TextWidth;

@@ -106,7 +106,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<BES6300> rows = new List<BES6300>();
             BES6300[] kikan = NewTotals(BES6300.DataKubunType.TotalKaikake, BES6300.DataKubunType.TotalMiharai, BES6300.DataKubunType.TotalMaebarai, BES6300.DataKubunType.TotalGokei, null, null);
-            foreach (var group in details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal).ThenBy(d => (int)d.Shiharaibi).ThenBy(d => d.DenpyoNo).ThenBy(d => d.Kamoku)
+            // key 3 (the order within key 1): the payee first when it is 支払先, else the payment date
+            IOrderedEnumerable<BES6300> ordered = details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal);
+            ordered = condition.Key3 == KomokuID.PelrinixShiharaiSyubetsu ? ordered.ThenBy(d => d.ShiharaisakiCode, StringComparer.Ordinal) : ordered;
+            foreach (var group in ordered.ThenBy(d => (int)d.Shiharaibi).ThenBy(d => d.DenpyoNo).ThenBy(d => d.Kamoku)
                 .GroupBy(d => d.Key1Code ?? string.Empty))
             {
                 BES6300 first = group.First();
