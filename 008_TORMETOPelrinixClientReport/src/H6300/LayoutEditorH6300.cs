@@ -64,7 +64,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
 
             // The billing-date column stays visible if billing date is chosen, or if the third key
             // is the receipt date.
-            if (!m_Condition.IsSeikyuDate && m_Condition.Key3 != KomokuID.NyukinBi) result.Add("ColTaishoSeikyubi");
+            if (!m_Condition.IsSeikyuDate && m_Condition.Key3 != KomokuID.Nyukinbi) result.Add("ColTaishoSeikyubi");
             return result;
         }
 
