@@ -125,7 +125,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     all.AddRange(list);
                 }
             }
-            foreach (BEH2500 header in headers.Values.Where(h => !condition.InjiTypeSyohin).OrderBy(h => (int)h.Mitsumoribi).ThenBy(h => h.MitsumoriNo))
+            foreach (BEH2500 header in headers.Values.Where(h => !condition.InjiTypeSyohin).OrderBy(h => h.Key1Code, StringComparer.Ordinal).ThenBy(h => (int)h.Mitsumoribi).ThenBy(h => h.MitsumoriNo))
             {
                 List<BEH2500> list;
                 if (!details.TryGetValue(header.MitsumoriNo, out list))
