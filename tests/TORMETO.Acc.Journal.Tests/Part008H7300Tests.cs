@@ -76,6 +76,7 @@ namespace TORMETO.Acc.Journal.Tests
                         controller.CurrentCondition.Paper = paper;
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                         Assert.Contains("商品一", PdfText.Read(pdf));
+                        Assert.DoesNotContain("ZZ9", PdfText.Read(pdf));   // 入数・箱数 are numbers in its digits
                     }
                     form.Close();
                 });
