@@ -13,6 +13,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
     using TORMETO.Pelrinix.Common;
     using TORMETO.Pelrinix.UIParts.ListBox;
     using TORMETO.Pelrinix.UIParts.OutputCondition;
+    using SearchItemNone = TORMETO.Pelrinix.Client.Report.H4500.SearchItemNone;
     using System.Linq;
     using System.Collections.Generic;
     using TORMETO.Pelrinix.UIParts.PelrinixNumberBox;

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.BusinessEntity;
+using BEIsOutput = TORMETO.Pelrinix.Client.Report.H2300.BEIsOutput;
 
 namespace TORMETO.Pelrinix.Client.Report.H2200
 {

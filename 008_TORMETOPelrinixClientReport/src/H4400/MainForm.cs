@@ -13,6 +13,7 @@ using System.Linq;
 using TORMETO.OutputTools;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
+using BEIsOutput = TORMETO.Pelrinix.Client.Report.H2300.BEIsOutput;
 
 namespace TORMETO.Pelrinix.Client.Report.H4400
 {
