@@ -161,6 +161,102 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>Types the user and password into the launcher's log-on boxes and clicks ログオン; returns the dialogs shown.</summary>
+        private static List<string> ClickLogOn(LauncherHost host, string userId, string password)
+        {
+            List<Control> controls = Descendants(host).ToList();
+            List<TextBox> boxes = controls.OfType<TextBox>().ToList();
+            boxes[0].Text = userId;
+            boxes[1].Text = password;
+            Button logOn = controls.OfType<Button>().Single(button => button.Text == "ログオン");
+            return AnswerDialogs(logOn.PerformClick);
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        [Fact]
+        public void TheLauncherShowsAFrameworkExceptionOfTheLogOnAndStaysOpen()
+        {
+            Part006Tests.EnsureSystem();
+            using (var host = new LauncherHost(new AccAppManager()))
+            {
+                string error;
+                Assert.True(host.Manager.Startup(out error), error);
+                host.Show();
+                List<string> dialogs = ClickLogOn(host, "", "");
+                Assert.Contains("ユーザーIDが指定されていません", Assert.Single(dialogs));
+                Assert.False(host.IsDisposed);
+                Assert.True(Descendants(host).OfType<Button>().Single(button => button.Text == "ログオン").Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheFirstLogOnOnANewDatabaseSetsUpTheSystemAreaAndReachesTheLicenceCheck()
+        {
+            // The framework reads its database settings once a process: the new database gets an application domain of its own.
+            string database = "tormeto_p001_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            const string Server = "Host=localhost;Username=tormeto;Password=tormeto;Database=";
+            string settings = Path.Combine(Path.GetTempPath(), database + ".xml");
+            File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(ApplicationConfigReader.SettingsPath),
+                "(<setting name=\"ApplicationDatabase\">)[^<]*", "${1}" + database));
+            ExecuteSql(Server + "tormeto", "CREATE DATABASE " + database + " TEMPLATE template0 ENCODING 'UTF8'");
+            AppDomain domain = AppDomain.CreateDomain(database, null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData(ApplicationConfigReader.SettingsFileDataName, settings);
+                domain.DoCallBack(FirstLogOnInThisDomain);
+                Assert.Equal("ok", domain.GetData("result"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Npgsql.NpgsqlConnection.ClearAllPools();
+                ExecuteSql(Server + "tormeto", "DROP DATABASE " + database + " WITH (FORCE)");
+                File.Delete(settings);
+            }
+        }
+
+        private static void FirstLogOnInThisDomain()
+        {
+            string result;
+            using (var host = new LauncherHost(new AccAppManager()))
+            {
+                string error;
+                host.Manager.Startup(out error);
+                host.Show();
+                List<string> dialogs = ClickLogOn(host, "p001first", "p001-Pass!");
+                BISystemStatusResult status = Part006Tests.Call("ComputerName=" + Environment.MachineName,
+                    () => new BCCommonSystem().CheckSystemInitialStatus(new BECommonSystemStatus { AppAlias = "Acc20" }));
+                // The system area and the first administrator are set up; the licence check then refuses the main client.
+                result = error != null ? error
+                    : dialogs.Count != 1 || !dialogs[0].Contains("BCSES300305") ? string.Join(" / ", dialogs)
+                    : host.IsDisposed || !(status.SystemAreaFound && status.AppSystemInfoFound && status.AppAdminOriginalFound) ? "not set up"
+                    : "ok";
+            }
+            Npgsql.NpgsqlConnection.ClearAllPools();
+            AppDomain.CurrentDomain.SetData("result", result);
+        }
+
+        private static void ExecuteSql(string connectionString, string sql)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection(connectionString))
+            using (var command = new Npgsql.NpgsqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
         [Fact]
         public void ACompanyCreatedFromTheLauncherIsCompletedAndOpensWithItsMenu()
         {

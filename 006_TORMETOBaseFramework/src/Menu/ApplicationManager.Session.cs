@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BaseFramework.ClientProxy;
 
 namespace TORMETO.BaseFramework.Menu
@@ -14,6 +15,12 @@ namespace TORMETO.BaseFramework.Menu
         /// </summary>
         internal BusinessResult LogOnSystem(string userId, string password)
         {
+            BusinessResult setUp = this.SetUpSystem(userId, password);
+            if (setUp.Status == BusinessStatus.Error)
+            {
+                return setUp;
+            }
+
             var condition = new BECommonLogOnSystemCondition
             {
                 UserId = userId,
@@ -39,6 +46,51 @@ namespace TORMETO.BaseFramework.Menu
 
             this.LoadCustomerContracts();
             return result;
+        }
+
+        /// <summary>
+        /// 初回の起動で、システム領域がなければ作成し、アプリケーションのシステム情報がなければ、
+        /// ログオンするユーザーを最初の管理者として初期化します（ユーザー ID がなければログオンの確認に任せます）。
+        /// </summary>
+        private BusinessResult SetUpSystem(string userId, string password)
+        {
+            string callerId = "ComputerName=" + Environment.MachineName;
+            CPCommonSystem cpSystem = CPCommonSystemFactory.Create();
+            BISystemStatusResult status = cpSystem.CheckSystemInitialStatus(callerId, new BECommonSystemStatus { AppAlias = ApplicationInfo.AppAlias });
+            if (status.Status == BusinessStatus.Error || status.AppSystemInfoFound || string.IsNullOrEmpty(userId))
+            {
+                return status;
+            }
+            if (!status.SystemAreaFound)
+            {
+                BusinessResult created = cpSystem.CreateSystem(callerId, new BECommonSystemSetup
+                {
+                    CertificationMode = SetupCertificationMode.Original,
+                    TableCatalogFile = "SystemArea.catalog",
+                    InitialDataCatalogFile = "SystemAreaInitialData.catalog",
+                    UnitId = BCCommonSystem.SystemUnitId,
+                    ComputerName = Environment.MachineName,
+                });
+                if (created.Status == BusinessStatus.Error)
+                {
+                    return created;
+                }
+            }
+
+            var admin = new BECommonSystemUser(ApplicationInfo.AppId) { UserId = userId, Name = "管理者", ShortName = "管理", PasswordEnabled = true, PasswordUpdateTime = DateTime.Now };
+            BECommonAppSystemUser appUser = admin.AddAppUser();
+            appUser.AppUserLevel = SystemUserLevel.AppAdmin;
+            appUser.AccountUse = AccountUse.Daily;
+            admin.ConvertToPasswordHash(password, false);
+            return cpSystem.InitializeAppSystem(callerId, new BECommonSystemInit
+            {
+                SystemInfo = new BECommonSystemInfo { AppId = ApplicationInfo.AppId, AppAlias = ApplicationInfo.AppAlias, UnitId = ApplicationInfo.AppId + "Unit", AppCertify = ApplicationCertifyType.Original },
+                MenuConfigFile = "TORMETO.Menu.config",
+                ProgramLockConfigFile = "TORMETO.ProgramLock.config",
+                ProgramPermConfigFile = "TORMETO.ProgramPerm.config",
+                AdminDeclared = true,
+                FirstAdminUser = admin,
+            });
         }
 
         /// <summary>パスワードを、システム ユーザーが持つ形（利用者 ID のソルトのハッシュ）にします。</summary>

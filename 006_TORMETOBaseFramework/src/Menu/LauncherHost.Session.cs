@@ -41,7 +41,16 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>ユーザーをシステム領域にログオンさせ、選択できるデータ領域を表示します。</summary>
         public bool LogOn(string userId, string password)
         {
-            BusinessResult result = this.Manager.LogOnSystem(userId, password);
+            BusinessResult result;
+            try
+            {
+                result = this.Manager.LogOnSystem(userId, password);
+            }
+            catch (TormetoException ex)
+            {
+                this.ShowFrameworkException(ex);
+                return false;
+            }
             if (result.Status != BusinessStatus.Success)
             {
                 this.ShowBusinessError(result);
@@ -72,7 +81,16 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>会社名のデータ領域を作成し、選択できるデータ領域に加えて選びます。作成したデータ領域名を返します（失敗したときは null）。</summary>
         public string CreateDataArea(string companyName)
         {
-            BusinessEntityResult<BECommonDataArea> result = this.Manager.CreateDataArea(companyName);
+            BusinessEntityResult<BECommonDataArea> result;
+            try
+            {
+                result = this.Manager.CreateDataArea(companyName);
+            }
+            catch (TormetoException ex)
+            {
+                this.ShowFrameworkException(ex);
+                return null;
+            }
             if (result.Status != BusinessStatus.Success)
             {
                 this.ShowBusinessError(result);
@@ -86,7 +104,26 @@ namespace TORMETO.BaseFramework.Menu
         /// <summary>データ領域を選択して、そのメニューを表示します。</summary>
         public bool SelectDataArea(string dataArea)
         {
-            return this.Manager.SelectDataArea(dataArea, this.Manager.LogOnDataArea != null);
+            try
+            {
+                return this.Manager.SelectDataArea(dataArea, this.Manager.LogOnDataArea != null);
+            }
+            catch (TormetoException ex)
+            {
+                this.ShowFrameworkException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>フレームワークの例外のメッセージ（内側の例外のものも）を表示します。ランチャーは開いたままです。</summary>
+        private void ShowFrameworkException(TormetoException ex)
+        {
+            string message = ex.Message;
+            for (Exception inner = ex.InnerException; inner != null; inner = inner.InnerException)
+            {
+                message += Environment.NewLine + inner.Message;
+            }
+            MessageBox.Show(this, message, this.Manager.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 }
