@@ -29,17 +29,23 @@ namespace TORMETO.BaseFramework
                     {
                         continue;
                     }
-                    var copy = (System.Collections.IList)Activator.CreateInstance(source.GetType());
-                    foreach (object item in source)
-                    {
-                        ICustomClonable customClonable = item as ICustomClonable;
-                        ICloneable cloneable = item as ICloneable;
-                        copy.Add(customClonable != null ? customClonable.CustomizedClone() : cloneable != null ? cloneable.Clone() : item);
-                    }
-                    field.SetValue(clone, copy);
+                    field.SetValue(clone, CloneItems(source));
                 }
             }
             return clone;
+        }
+
+        /// <summary>リストの要素を複製した新しいリスト（CustomClonableEntityItems のリストの複製）</summary>
+        private static System.Collections.IList CloneItems(System.Collections.IList source)
+        {
+            var copy = (System.Collections.IList)Activator.CreateInstance(source.GetType());
+            foreach (object item in source)
+            {
+                ICustomClonable customClonable = item as ICustomClonable;
+                ICloneable cloneable = item as ICloneable;
+                copy.Add(customClonable != null ? customClonable.CustomizedClone() : cloneable != null ? cloneable.Clone() : item);
+            }
+            return copy;
         }
 
         /// <summary>
@@ -195,6 +201,12 @@ namespace TORMETO.BaseFramework
                                 targetList.Add(item);
                             }
                         }
+                        continue;
+                    }
+                    // CustomClonableEntityItems のリスト（明細など）は Clone と同じく共有せず、要素を複製した新しいリストにします。
+                    if (sourceList != null && field.IsDefined(typeof(CustomClonableEntityItemsAttribute), false))
+                    {
+                        field.SetValue(obj, CloneItems(sourceList));
                         continue;
                     }
                     field.SetValue(obj, field.GetValue(this));

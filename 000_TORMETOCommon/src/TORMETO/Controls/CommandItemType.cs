@@ -13,6 +13,8 @@ namespace TORMETO.Controls
         HelpSearch,
         HelpKeyword,
         HelpIndex,
+        // 参照の振り分け（フォームのコマンドとは別の種類：A1D0 はこの種類のコマンドだけを参照として更新する）
+        ReferenceDispatcher,
 
         // 呼び出し側が使う別名
         EditCopy = Copy,
@@ -30,7 +32,6 @@ namespace TORMETO.Controls
         RefDialogLink = FormCommand,
         Refer = FormCommand,
         Reference = FormCommand,
-        ReferenceDispatcher = FormCommand,
         Reserve = FormCommand,
         Search = HelpSearch,
         // 004b (A160): 他の版の名前

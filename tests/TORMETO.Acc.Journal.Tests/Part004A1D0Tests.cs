@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// A1D0 (予約伝票の登録) driven as a user does, in a company made by Part004N310Tests' setup (現金 101, 消耗品費 701):
+    /// function keys through the forms' command managers, amounts and codes typed into the grid's cell editor.
+    /// </summary>
+    public class Part004A1D0Tests
+    {
+        private static readonly Type N310Tests = typeof(Part004N310Tests);
+
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            N310Tests.GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+        }
+
+        private static object Field(object target, string name)
+        {
+            return N310Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
+        }
+
+        /// <summary>Presses the key on the form (its function bar takes it through the form's KeyDown, as a key press does) and lets the program go idle.</summary>
+        internal static void Press(Form form, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(key) });
+            Idle();
+        }
+
+        /// <summary>Lets the program handle its messages and go idle (the command managers update the commands then).</summary>
+        internal static void Idle()
+        {
+            Application.DoEvents();
+            typeof(Application).GetMethod("RaiseIdle", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(EventArgs) }, null).Invoke(null, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>The function bar's command on the key (as the user sees it: enabled or grey).</summary>
+        internal static TormetoFunctionCommand FunctionKey(Form form, Keys key)
+        {
+            return ((TormetoFunctionBar)Field(form, "FunctionBar")).FindCommand((TORMETO.Controls.FunctionKey)key, FunctionModifierKeys.None);
+        }
+
+        /// <summary>Types <paramref name="text"/> into the cell as the user does (click the cell, type into its editor); the next cell commits it.</summary>
+        internal static TextBox TypeInto(TormetoView table, int row, string cellName, string text)
+        {
+            table.Focus();
+            Assert.True(table.SetCellFocus(row, cellName), cellName);
+            TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
+            editor.Text = text;
+            Idle();
+            return editor;
+        }
+
+        /// <summary>
+        /// F3 on the list opens a new reserved slip; the user types its code and name, then line 1 (借方金額 1,000 消耗品費 /
+        /// 現金 1,000) into the grid: the commands stay usable while the amount is typed (the reference update of A1D0 no
+        /// longer takes every command for itself), F12 registers the slip and the list opens it again with its line.
+        /// </summary>
+        /// <summary>
+        /// Runs the action; the detail setting dialog it opens is handed to <paramref name="fill"/>, any other dialog is
+        /// recorded and closed. Returns the recorded dialogs.
+        /// </summary>
+        private static List<string> Answering(Action<Form> fill, Action action)
+        {
+            var seen = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal && form.Visible).Reverse().Take(1).ToList())
+                    {
+                        if (dialog is TORMETO.Acc.Client.Journal.A1D0.DetailSettingDialog)
+                        {
+                            fill(dialog);
+                            continue;
+                        }
+                        seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void A1D0RegistersAReservedSlipTypedIntoItsGrid()
+        {
+            InCompany("予約伝票20b", (host, callerId) =>
+            {
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId + ";ProgramId=A1D0");
+                Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A1D0.InputForm>().Single();
+                Idle();
+                ((Control)Field(input, "LabeledTextBoxCode")).Text = "0101";
+                ((Control)Field(input, "LabeledTextBoxTitle")).Text = "家賃予約20b";
+                var table = (TormetoView)Field(input, "Table");
+                TypeInto(table, 0, "DrMoney", "1");
+                // while the amount is typed, saving and closing stay usable
+                Assert.True(FunctionKey(input, Keys.F12).Enabled, "F12 保存 grey while 借方金額 is typed");
+                Assert.True(((ToolStripMenuItem)Field(input, "FileItemClose")).Enabled, "閉じる grey while 借方金額 is typed");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeInto(table, 0, "DrMoney", "1000");
+                    TypeInto(table, 0, "DrKmkCode", "701");
+                    TypeInto(table, 0, "CrKmkCode", "101");
+                    TypeInto(table, 0, "CrMoney", "1000");
+                    Assert.True(table.ValidateInputCellValue());
+                });
+                Assert.Empty(dialogs);
+                Assert.True(FunctionKey(input, Keys.F12).Enabled, "F12 保存 grey after the line");
+                // F12 before the reservation's detail is set: the program says so (the commands are updated behind its
+                // message) and opens the detail setting: a reservation once, on 2024/04/25, told to the user
+                dialogs = Answering(dialog =>
+                {
+                    ((RadioButton[])Field(dialog, "m_TypeButtons"))[3].Checked = true;
+                    ((TormetoDate)Field(dialog, "m_ReserveDate")).IntDate = (IntDate)20240425;
+                    ((Button)Field(dialog, "ButtonOK")).PerformClick();
+                }, () => Press(input, Keys.F12));
+                Assert.True(dialogs.Count == 1 && dialogs[0].Contains("予約の詳細内容を指定してください"), string.Join(" / ", dialogs));
+                dialogs = Part001Tests.AnswerDialogs(() => Press(input, Keys.F12));
+                Assert.True(dialogs.Count == 0, string.Join(" / ", dialogs));
+
+                BEReserve found = Assert.Single(CPReserveFactory.Create().Find(callerId + ";ProgramId=A1D0", new BEReserveCondition()).Target);
+                Assert.Equal("0101 家賃予約20b", found.Code + " " + found.Name);
+                BEReserveEntry line = Assert.Single(found.DataList);
+                Assert.Equal(new object[] { 11, 10, 1000m, 1000m }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney });
+
+                // closed (閉じる) and opened again from the list (F2 詳細): the grid shows the registered line
+                dialogs = Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Assert.True(dialogs.Count == 0 && !input.Visible, string.Join(" / ", dialogs));
+                ListViewItem item = Assert.Single(list.ListEntities.Items.Cast<ListViewItem>());
+                item.Selected = true;
+                item.Focused = true;
+                Press(list, Keys.F2);
+                Assert.True(input.Visible);
+                Assert.Equal("0101", ((Control)Field(input, "LabeledTextBoxCode")).Text);
+                Assert.Equal(new object[] { 1000m, "701", "101", 1000m },
+                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney") });
+                Part001Tests.AnswerDialogs(() => list.Close());
+            });
+        }
+    }
+}
