@@ -2508,7 +2508,8 @@ namespace TORMETO.Acc.BusinessEntity
         Level2,
         /// <summary>内訳科目。見出し科目ではなく、参照先科目を持ちます。</summary>
         SubKmk = 3,
-        HojoKmk = SubKmk,
+        // AF70 の名前（補助を持つ科目: 見出しでない科目）
+        HojoKmk = None,
         // 004b: 他の版の名前
         VALUE = None,
         // 004b (A160): 他の版の名前
