@@ -112,6 +112,16 @@ namespace TORMETO.Acc.Journal.Tests
                     PumpUntil(() => !worker.IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 1);
                     BEDealReceivedJournal line = document.InputSlipDataList[0];
                     Assert.Equal(new object[] { 1100m, 1100m }, new object[] { line.MainElements.Money, line.MatchElements.Money });
+                    // The idle updates of the commands settle: once updated, another update changes no menu item (the 行複写
+                    // item flipping on each update kept the window busy forever).
+                    var commands = (TORMETO.Controls.TormetoCommandManager)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("CommandManager", Private).GetValue(form);
+                    var lineCopy = (ToolStripMenuItem)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("EditMenuItemLineCopy", Private).GetValue(form);
+                    commands.UpdateCommands();
+                    int changes = 0;
+                    lineCopy.EnabledChanged += (sender, e) => changes++;
+                    commands.UpdateCommands();
+                    commands.UpdateCommands();
+                    Assert.Equal(0, changes);
                     // The user types the accounts' codes in the line's debit and credit account cells.
                     MethodInfo validating = typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetMethod("TableDenp_ValidatingCell", Private);
                     foreach (var cell in new[] { Tuple.Create("KmkCodeMain", "701"), Tuple.Create("KmkCodeMatch", "101") })

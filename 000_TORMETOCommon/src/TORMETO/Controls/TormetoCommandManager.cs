@@ -248,9 +248,13 @@ namespace TORMETO.Controls
             }
         }
 
-        /// <summary>コマンドの状態が変わったら結び付いた項目へ反映する</summary>
+        /// <summary>コマンドの状態が変わったら結び付いた項目へ反映する（UpdateCommands の中では、すべての更新のあとに ApplyAll で反映する）</summary>
         private void Item_StateChanged(object sender, EventArgs e)
         {
+            if (m_InUpdate)
+            {
+                return;
+            }
             foreach (KeyValuePair<object, TormetoCommandItem> pair in new List<KeyValuePair<object, TormetoCommandItem>>(m_Targets))
             {
                 if (pair.Value == sender)
