@@ -389,5 +389,55 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+    
+        /// <summary>Presses a function key on the form as the user does (its key reaches the form's function bar).</summary>
+        private static void PressKey(Form form, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(key) });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A160 (allocation patterns): F3 opens the input form on a new pattern and ファイル → 閉じる closes it again with nothing chosen.
+        /// </summary>
+        [Fact]
+        public void A160ClosesTheInputFormOfANewPattern()
+        {
+            Part004bTests.InCompany("配賦閉じる21", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社21" } })
+                // with an allocation basis a new pattern uses allocation bases
+                + Part004bTests.InsertRow("AllocationBasis", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "人員比21" } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var input = ((TORMETO.Acc.Client.Journal.A160.ListController)form.Controller).InputController;
+                        PressKey(form, Keys.F3);
+                        Form inputForm = input.InputForm;
+                        Assert.True(inputForm.Visible);
+                        var errors = new List<string>();
+                        System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
+                        Application.ThreadException += failed;
+                        List<string> texts;
+                        try
+                        {
+                            texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        }
+                        finally
+                        {
+                            Application.ThreadException -= failed;
+                        }
+                        Assert.True(errors.Count == 0, string.Join("\n", errors));
+                        Assert.True(texts.Count == 0, string.Join(" / ", texts));
+                        Assert.False(inputForm.Visible);
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

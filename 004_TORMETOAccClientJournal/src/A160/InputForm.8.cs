@@ -459,7 +459,7 @@ namespace TORMETO.Acc.Client.Journal.A160
         /// </summary>
         private void CodeSettingAllocationDestinationKmk_Validated(object sender, EventArgs e)
 		{
-			if (!m_BEAllocationPattern.UseAllocationBasisMode)
+			if (!m_BEAllocationPattern.UseAllocationBasisMode || SelectedSource == null)
 			{
 				return;
 			}
