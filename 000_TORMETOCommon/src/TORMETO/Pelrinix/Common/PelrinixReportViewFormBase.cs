@@ -154,11 +154,15 @@ namespace TORMETO.Pelrinix.Common
         #region 起動と終了
 
         /// <summary>
-        /// 印刷条件を読み込み、表と条件欄を用意します。読み込めなければ画面を閉じます。
+        /// 印刷条件を読み込み、表と条件欄を用意します。読み込めなければ画面を閉じます。見出しはランチャーのメニューの名前です。
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            if (this.CallReceiver != null)
+            {
+                this.Text = this.CallReceiver.GetCaption(this.ClientGuid) ?? this.Text;
+            }
             if (this.DesignMode || this.ReportController == null)
             {
                 return;

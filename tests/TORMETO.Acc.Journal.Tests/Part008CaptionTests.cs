@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008: a report launched from the menu is titled with its menu caption, also where one form serves two
+    /// programs (S7600, S7500, SE200/SE300) or its designer holds another program's or its class's name.
+    /// </summary>
+    public class Part008CaptionTests
+    {
+        [Fact]
+        public void EachReportIsTitledWithItsMenuCaption()
+        {
+            Part008hTests.InDataArea(string.Empty, (callerId, host) =>
+            {
+                // the data area the launcher has selected (C2B00 and S3800 read its company)
+                typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                var titles = new[] { "S760002", "S750002", "S6700", "S5100", "SD200", "SD300", "C2B00", "C4300", "S3800" }.Select(programId =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+                    Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        // the condition dialog is answered with OK, any message closed, as the user does
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                            {
+                                if (dialog is PelrinixReportConditionDialogBase)
+                                {
+                                    dialog.DialogResult = DialogResult.OK;
+                                }
+                                else
+                                {
+                                    dialog.Close();
+                                }
+                            }
+                        };
+                        timer.Start();
+                        Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                        for (DateTime deadline = DateTime.Now.AddSeconds(2); DateTime.Now < deadline; Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                        timer.Stop();
+                    }
+                    Form form = Application.OpenForms.Cast<Form>().Except(before).Single(f => !f.Modal);
+                    string title = programId + ":" + form.Text;
+                    form.Close();
+                    return title;
+                }).ToList();
+                Assert.Equal(new[] { "S760002:購買帳", "S750002:未払金の明細表", "S6700:振込一覧表・振込依頼書", "S5100:支払明細書", "SD200:預り品受払帳", "SD300:預り品一覧表",
+                    "C2B00:バーコードラベル発行", "C4300:得意先別仕入先別売上仕入集計表", "S3800:注文書" }, titles);
+            });
+        }
+    }
+}
