@@ -275,7 +275,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                 return false;
             }
 
-            if (target.sms_zkbn == RevOnOffType.Off)
+            if (target.sms_zkbn == RevOnOffType.On)
             {
                 TormetoMessageBox.ShowExclamation(
                     this,

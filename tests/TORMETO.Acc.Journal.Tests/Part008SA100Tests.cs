@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, SA100 (在庫数の照会) launched from the menu: a product with stock control (ZaikoKanri 0, as SA300 reads it)
+    /// typed into the product field is accepted by 再計算 (F5), and its stock is shown.
+    /// </summary>
+    public class Part008SA100Tests
+    {
+        private static IEnumerable<string> Texts(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
+        }
+
+        [Fact]
+        public void SA100AcceptsAStockControlledProductAndShowsItsStock()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, Tani, ZaikoKanri) VALUES ('0000000000123', '数字商品', 1, '個', 0);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', '0000000000123', '', '数字商品', '個', 10, 0, 100, 0);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA100.MainForm>(host, "SA100", callerId);
+                    var controller = (PelrinixReportControllerBase<BESA100Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    // by product: the product field is checked on each 再計算
+                    controller.CurrentCondition.Order = KomokuID.KEI_HyoujiKatei2;
+                    ((PelrinixReportViewFormBase)form).ShowCondition();
+                    ((TormetoCodeSet)form.Controls.Find("CodeSetProduct", true).Single()).CodeText = "0000000000123";
+
+                    var messages = new List<string>();
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                            {
+                                messages.Add(dialog.Text + ": " + (dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) ?? string.Join(" ", Texts(dialog))));
+                                dialog.Close();
+                            }
+                        };
+                        timer.Start();
+                        var bar = (TormetoFunctionBar)typeof(PelrinixReportViewFormBase).GetField("FunctionBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        Assert.True(bar.ProcessFunctionKey(Keys.F5));
+                        for (DateTime deadline = DateTime.Now.AddSeconds(2); DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                    }
+                    Assert.Empty(messages);
+                    var view = ((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ViewMain;
+                    Assert.True(view.DataRowCount > 0);
+                    form.Close();
+                });
+        }
+    }
+}
