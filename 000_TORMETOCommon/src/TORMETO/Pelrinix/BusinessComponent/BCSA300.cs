@@ -204,7 +204,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     detail.SyukasuKeta = move.SyukasuKeta;
                     zaikosu += move.Nyukasu - move.Syukasu;
                     detail.Zaikosu = zaikosu;
-                    detail.IsFirstMeisai = i == 0;
+                    detail.IsFirstMeisai = i == 0 || (int)period[i - 1].NyuSyukabi != (int)move.NyuSyukabi;
                     detail.IsDispZaikosu = i == period.Count - 1 || (int)period[i + 1].NyuSyukabi != (int)move.NyuSyukabi;
                     rows.Add(detail);
                 }
