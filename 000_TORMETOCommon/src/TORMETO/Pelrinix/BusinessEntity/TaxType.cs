@@ -19,12 +19,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShohinZeikomi,
         Soto,
         SotoZei,
-        Suppon,
         TaxIn,
         TenkaZeinuki,
         Uchi,
         Zeikomi,
         ZeikomiPrice,
         Zeinuki,
+        /// <summary>税抜（Zeinuki の別名）</summary>
+        Suppon = Zeinuki,
     }
 }
