@@ -37,7 +37,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Runs the action and presses "Yes" (or OK) on each message box it opens (Mono's message box buttons carry no DialogResult); returns the texts seen.</summary>
-        private static List<string> AnswerYes(Action action)
+        internal static List<string> AnswerYes(Action action)
         {
             return Answer("Yes", action);
         }

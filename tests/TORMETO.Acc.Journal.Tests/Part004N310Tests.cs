@@ -207,11 +207,96 @@ namespace TORMETO.Acc.Journal.Tests
                     .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));
                 Assert.True(saved, string.Join(" / ", dialogs));
                 // The registered slip is read back by the id the screen keeps for its slip print.
-                int id = Assert.Single((List<int>)Field(controller, "RegisteredJournalIdList"));
+                var ids = (List<int>)Field(controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                int id = ids[0];
                 BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
                 BEInputSlipData line = registered.DataList[0];
                 Assert.Equal(new object[] { 11, 10, 2200m, "振替004", (IntDate)20240420 },
                     new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, registered.Header.Date });
+                Close(form);
+            });
+        }
+            /// <summary>Calls a protected or private method of the control or form (the path a key or command takes into it).</summary>
+        private static object Call(object target, string name, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, null, args.Select(a => a.GetType()).ToArray(), null);
+                if (method != null)
+                {
+                    return method.Invoke(target, args);
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Types one slip line into the grid as a user does: in each cell the focus comes to, the cell editor gets the text
+        /// the cell wants (<paramref name="typed"/>, nothing for the others) and Enter is pressed, until the focus reaches the
+        /// next line.
+        /// </summary>
+        private static void TypeLine(TORMETO.Controls.TormetoView table, int row, IDictionary<string, string> typed)
+        {
+            TextBox editor = table.Controls.OfType<TextBox>().Single();
+            for (int step = 0; step < 40 && table.InputRow == row; step++)
+            {
+                string text;
+                if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
+                {
+                    editor.Text = text;
+                }
+                Assert.True((bool)Call(table, "ProcessDialogKey", Keys.Enter));
+                Application.DoEvents();
+            }
+            Assert.Equal(row + 1, table.InputRow);
+        }
+
+        /// <summary>
+        /// A210 (振替伝票入力) through its grid: the user enters the table (its cells include the 番号 cells the form
+        /// enables), types two lines (消耗品費 / 現金 2,200 and 1,100) into the cell editors with Enter, and registers
+        /// with the save command; the slip is registered with both lines.
+        /// </summary>
+        [Fact]
+        public void A210TypesATwoLineSlipIntoItsGridAndRegistersIt()
+        {
+            InCompany("振替004g", (host, callerId) =>
+            {
+                string a210 = callerId + ";ProgramId=A210";
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", a210);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var controller = form.Controller;
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { 0, "DrMoney" }, new object[] { table.InputRow, table.InputName });
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "RemText", "振替004g" }, { "CrKmkCode", "101" } });
+                    TypeLine(table, 1, new Dictionary<string, string> { { "DrMoney", "1100" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal total ? total.ToString("#,0") : null);
+
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                int id = ids[0];
+                BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
+                Assert.Equal(new[] { "11/10:2200:振替004g", "11/10:1100:" },
+                    registered.DataList.Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0") + ":" + line.Summary));
+
                 Close(form);
             });
         }

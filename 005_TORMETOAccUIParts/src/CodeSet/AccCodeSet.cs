@@ -705,9 +705,14 @@ namespace TORMETO.Acc.UIParts.CodeSet
             {
                 this.SelectItem(this.FindById(buCondition.BuId, buCondition.IsGroup));
             }
-            else if (mgrCondition != null)
+            else if (mgrCondition != null && mgrCondition.MgrId != 0)
             {
                 this.SelectItem(this.FindById(mgrCondition.MgrId, false));
+            }
+            else if (mgrCondition != null)
+            {
+                // 会計区分を指定しない条件は選択肢だけを作ります（選択中のものは作り直した選択肢で選び直します）。
+                this.ReloadItems();
             }
 
             else

@@ -272,7 +272,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
-        /// 摘要の列グループ: 明細は摘要文、最下段に付箋・内部取引・摘要コード（証憑の領域を置くときはその分空けます）。
+        /// 摘要の列グループ: 明細は摘要文、最下段に付箋・内部取引・摘要コードと番号1・番号2（証憑の領域を置くときはその分空けます）。
         /// </summary>
         protected virtual JournalTableColumns CreateRemColumns(bool hasEDocArea = false)
         {
@@ -289,7 +289,10 @@ namespace TORMETO.Acc.ClTools
             var body = new TormetoColumn("Rem", RemColumnWidth);
             body.CanResize = true;
             float bottom = this.Table.BodyTextHeight - 1;
-            body.Cells.Add(JournalCommonTools.CreateBodyCell_RemText("RemText", 0, 0, bottom));
+            // 最下段: 摘要コードは付箋・内部取引の場所で入力し（幅はその分）、その右に番号1（幅 8）・番号2
+            TormetoCell remCode = JournalCommonTools.CreateBodyCell_RemCode("RemCode", 0, bottom);
+            remCode.Partner = "RemText";
+            body.Cells.Add(remCode);
             float x = hasEDocArea ? 2f : 0f;
             if (hasEDocArea)
             {
@@ -302,9 +305,10 @@ namespace TORMETO.Acc.ClTools
                 body.Cells.Add(JournalCommonTools.CreateBodyCell_InTran("InTranName", x, bottom));
                 x += 3.1f;
             }
-            TormetoCell remCode = JournalCommonTools.CreateBodyCell_RemCode("RemCode", x, bottom);
-            remCode.Partner = "RemText";
-            body.Cells.Add(remCode);
+            remCode.TextWidth = x;
+            body.Cells.Add(JournalCommonTools.CreateBodyCell_RemText("RemText", 0, 0, bottom));
+            body.Cells.Add(JournalCommonTools.CreateBodyCell_Number1(Cells.Number1, x, bottom));
+            body.Cells.Add(JournalCommonTools.CreateBodyCell_Number2(Cells.Number2, x + 8f, bottom));
             columns.BodyColumns.Add(body);
 
             var footer = new TormetoColumn("Rem", RemColumnWidth);

@@ -15,11 +15,17 @@ namespace TORMETO.Acc.ClTools
             get { return m_Items[row]; }
         }
 
-        /// <summary>行数だけ、未設定の状態を用意します。</summary>
+        /// <summary>
+        /// すべての行を未設定に戻し、行数に足りなければ未設定の行を足します（用意した行は減らしません:
+        /// 表の行を作る前に画面を初期化しても、先に用意した行が残ります）。
+        /// </summary>
         public void InitializeListItems(int rowCount)
         {
-            m_Items.Clear();
-            for (int row = 0; row < rowCount; row++)
+            for (int row = 0; row < m_Items.Count; row++)
+            {
+                m_Items[row] = new TaxCalcModeSettingInfo();
+            }
+            while (m_Items.Count < rowCount)
             {
                 m_Items.Add(new TaxCalcModeSettingInfo());
             }
