@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// A190 (自動仕訳の登録) driven as a user does, in a company made by Part004N310Tests' setup (現金 101, 消耗品費 701),
+    /// with Part004A1D0Tests' key and grid helpers.
+    /// </summary>
+    public class Part004A190Tests
+    {
+        private static readonly Type N310Tests = typeof(Part004N310Tests);
+
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            N310Tests.GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+        }
+
+        private static object Field(object target, string name)
+        {
+            return N310Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
+        }
+
+        /// <summary>
+        /// F3 on the list opens a new auto journal; the user types its code and name and line 1 with an unknown 借方科目 (999):
+        /// F12 says so (the commands are updated behind its message) and registers nothing; with 消耗品費 / 現金 100 typed
+        /// instead, F12 registers the auto journal and the list opens it again with its line.
+        /// </summary>
+        [Fact]
+        public void A190RegistersAnAutoJournalTypedIntoItsGrid()
+        {
+            InCompany("自動仕訳20b", (host, callerId) =>
+            {
+                string a190 = callerId + ";ProgramId=A190";
+                // A190 offers the accounts whose attribute may be used in journals (仕訳使用可)
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE kmkattribute SET expansionparameter = expansionparameter | "
+                        + (int)KmkExpansionFlags.IncludedKmkAttribute + ";", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
+                Part004A1D0Tests.Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single();
+                Part004A1D0Tests.Idle();
+                ((Control)Field(input, "LabeledTextBoxCode")).Text = "0002";
+                ((Control)Field(input, "LabeledTextBoxTitle")).Text = "test2";
+                var table = (TormetoView)Field(input, "Table");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "DrMoney", "100");
+                    Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "999");
+                    Part004A1D0Tests.Press(input, Keys.F12);
+                });
+                Assert.True(dialogs.Count == 1 && dialogs[0].Contains("1行目の仕訳を入力してください"), string.Join(" / ", dialogs));
+                Assert.Empty(CPAutoFactory.Create().Find(a190, new BEAutoCondition()).Target);
+
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "701");
+                    Part004A1D0Tests.TypeInto(table, 0, "CrKmkCode", "101");
+                    Part004A1D0Tests.TypeInto(table, 0, "CrMoney", "100");
+                    Assert.True(table.ValidateInputCellValue());
+                    Part004A1D0Tests.Press(input, Keys.F12);
+                });
+                Assert.True(dialogs.Count == 0, string.Join(" / ", dialogs));
+                BEAuto found = Assert.Single(CPAutoFactory.Create().Find(a190, new BEAutoCondition()).Target);
+                Assert.Equal("0002 test2", found.Code + " " + found.Name);
+                BEAutoEntry line = Assert.Single(CPAutoFactory.Create().Get(a190, found.Id, false).Target.DataList);
+                Assert.Equal(new object[] { 11, 10, 100m, 100m }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney });
+
+                // closed (閉じる) and opened again from the list (F2 詳細): the grid shows the registered line
+                dialogs = Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Assert.True(dialogs.Count == 0 && !input.Visible, string.Join(" / ", dialogs));
+                ListViewItem item = Assert.Single(list.ListEntities.Items.Cast<ListViewItem>());
+                item.Selected = true;
+                item.Focused = true;
+                Part004A1D0Tests.Press(list, Keys.F2);
+                Assert.True(input.Visible);
+                Assert.Equal("0002", ((Control)Field(input, "LabeledTextBoxCode")).Text);
+                Assert.Equal(new object[] { 100m, "701", "101", 100m },
+                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney") });
+                Part001Tests.AnswerDialogs(() => list.Close());
+            });
+        }
+    }
+}
