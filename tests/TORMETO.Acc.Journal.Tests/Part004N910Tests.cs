@@ -159,12 +159,15 @@ namespace TORMETO.Acc.Journal.Tests
                 var table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
                 dialogs = Part001Tests.AnswerDialogs(() =>
                 {
-                    typeof(TORMETO.Acc.Client.Journal.NH30.MainForm).GetMethod("Total", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                    // The user presses 入力開始.
+                    Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
                     PumpUntil(() => table.DataRowCount > 0);
                 });
                 Assert.Empty(dialogs);
                 var sales = (BEInTranAdjustedDataReport)table.TreeItems[0].Tag;
                 Assert.Equal(new object[] { DataType.KmkLine, "売上h5", 8000m }, new object[] { sales.DataType, sales.Kmk.Name, sales.MonthlyItem.Single(item => item.Month == 4).Money });
+                // The account the user may see shows its code and name, not the lock marks.
+                Assert.Equal(new[] { "501", "売上h5" }, new[] { table.GetFormatCellString(0, "KmkCodeCell"), table.GetFormatCellString(0, "KmkNameCell").Trim() });
                 // The input year (the first choice) shows the company's months: April's cell holds the amount.
                 Assert.Equal(InZanYear.ThisYear, shown.InZanYear);
                 Assert.Equal(8000m, Convert.ToDecimal(table.GetCellValue(0, "AprilCell")));

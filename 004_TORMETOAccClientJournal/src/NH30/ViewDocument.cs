@@ -287,7 +287,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             // Runs after the per-type styling so the lock is added onto any row style already
             // built rather than replacing it.
-            if (report.KmkLockType == MasterLockType.All)
+            if (report.KmkLockType == MasterLockType.Reference)
             {
                 this.SetRowStyle(treeData, report);
             }
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     cell = new TormetoRowCell("KmkNameCell");
                 }
             }
-            // EditKmkName ignores the given name when the account lock type is All, so passing an
+            // EditKmkName ignores the given name when the account lock type is Reference, so passing an
             // empty string still yields the masked, indented name.
             cell.CellStyle.LockText = EditKmkName(string.Empty, report);
 
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         public string EditKmkName(string kmkName, BEInTranAdjustedDataReport report)
         {
             // マスタ参照不可の場合
-            string name = report.KmkLockType == MasterLockType.All ? new string('*', 14) : kmkName;
+            string name = report.KmkLockType == MasterLockType.Reference ? new string('*', 14) : kmkName;
 
             if (report.IndentCount == IndentCount.Zero)
             {
