@@ -179,6 +179,46 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The user types the account codes into the 借方科目 and 貸方科目 boxes of the slip's header and tabs on: each box takes
+        /// the code it is given (either account on either side) without a message.
+        /// </summary>
+        [Fact]
+        public void N310HeaderAccountBoxesTakeTheTypedCodes()
+        {
+            InCompany("経理規程004", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                form.Activate();
+                var dr = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingDr");
+                var cr = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingCr");
+                Func<Control, string, List<string>> type = (box, text) => Part001Tests.AnswerDialogs(() =>
+                {
+                    TextBox code = Part004bTests.AllControls(box).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                        .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                    code.Focus();
+                    code.Text = text;
+                    // Tab to the next control (from 貸方科目 the slip's table): the code is taken as the focus leaves it.
+                    form.SelectNextControl(code, true, true, true, true);
+                    Application.DoEvents();
+                });
+                Assert.Empty(type(dr, "701"));
+                Assert.Empty(type(cr, "101"));
+                Assert.Equal(new object[] { 11, 10 }, new object[] { dr.SelectedKmk?.Id, cr.SelectedKmk?.Id });
+                // 701 on the credit side too: the box takes it, and the form asks to check a slip with one account on both sides.
+                Assert.Equal(new[] { "経理規程伝票入力: 仕訳を確認してください。" }, type(cr, "701"));
+                Assert.Equal(11, cr.SelectedKmk?.Id);
+                Part001Tests.AnswerDialogs(() => form.Close());
+            });
+        }
+
         [Fact]
         public void A210RegistersATransferSlipAndFindsItAgain()
         {

@@ -207,11 +207,14 @@ namespace TORMETO.Acc.UIParts.CodeSet
             }
         }
 
-        /// <summary>選択中のマスタ（部門は BEBuEx、会計区分は BEMgrEx）。未選択のときは null。</summary>
+        /// <summary>
+        /// 選択中のマスタ（部門は BEBuEx、会計区分は BEMgrEx）。未選択のときは null。
+        /// 入力したコードをまだ確定していない（フォーカスが移る前の）ときは、そのコードの選択肢です。
+        /// </summary>
         [Browsable(false)]
         public object SelectedData
         {
-            get { return this.m_SelectedData; }
+            get { return this.m_SelectedData == null && !string.IsNullOrEmpty(this.CodeText) ? this.FindByCode(this.CodeText) : this.m_SelectedData; }
         }
 
         #endregion
