@@ -649,8 +649,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         NebanLot,
         Nendo,
         Nengetsu,
-        NoChecked,
-        NoNashi,
+        NoChecked = GoukeiH, // H4D00 の名前（別名）：集計レベル「合計」（キー１なし）。後の値を変えないよう次に値を付けます
+        NoNashi = 645,
         NoSet,
         Noki,
         NonKomoku,
