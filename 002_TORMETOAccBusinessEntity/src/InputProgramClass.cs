@@ -135,7 +135,7 @@ namespace TORMETO.Acc.BusinessEntity
         // N810 の名前（別名・別の版の値）
         JournalSlip = Kokuyo,
         // N210 の名前（別名・別の版の値）
-        Allocation = SimpleAllocation, SimpleAllocationSlip = SimpleAllocation, Wake = SimpleAllocation, NormalSlip = Kokuyo,
+        Allocation = SimpleAllocation, SimpleAllocationSlip = 4014, Wake = SimpleAllocation, NormalSlip = Kokuyo,
         Simple = SimpleAllocation, Direct = DirectAllocation, Batch = BatchAllocation,
         AllocationSlipEntry = SimpleAllocation, InputAllocationDialog = 4001, CancelationLineDialog = BatchAllocation, Chouseihyo = 4003, NyuHojo = 4004,
         Genka = 4005, FundSlip = 4006, InputAllocation = SimpleAllocation, InputAllocationCalc = BatchAllocation, InputTranAllocation = 4009,

@@ -173,6 +173,48 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N210 with 部門管理 on, the source amount typed through the condition dialog's grid as a user does: the user clicks
+        /// 借方金額, types 10,000 into its cell editor and presses Enter (the dialog then enables the cells of the line, the
+        /// department cells among them); the rest of the source is given and OK pressed; the form shows the destination lines
+        /// of the source typed.
+        /// </summary>
+        [Fact]
+        public void N210TakesTheAmountTypedIntoItsConditionDialogsGrid()
+        {
+            Part004bTests.InCompany("配賦仕訳004g", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                TORMETO.Acc.Client.Journal.N210.MainForm form = null;
+                string moved = null;
+                List<string> seen = Answering(dialog =>
+                {
+                    var table = (TORMETO.Controls.TormetoView)Field(dialog, "Table");
+                    System.Drawing.Rectangle cell = table.GetCellRectangle(0, "DrMoney");
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
+                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                    table.Controls.OfType<TextBox>().Single().Text = "10000";
+                    typeof(TORMETO.Controls.TormetoView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter });
+                    moved = table.InputName;
+                    var source = (BEInputAllocation)Field(dialog, "m_BEInputAllocation");
+                    source.DrKmkId = 10; source.DrBuId = 1; source.DrTaxClassId = 1;
+                    source.CrKmkId = 11; source.CrBuId = 1; source.CrTaxClassId = 1; source.CrMoney = source.DrMoney;
+                    source.Summary = "共通費配賦004g";
+                }, () =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                Assert.NotEqual("DrMoney", moved);
+                var lines = (List<BEInputSlipAllocationData>)Field(form, "m_DataList");
+                Assert.Equal(new[] { 1, 2 }, lines.Select(line => line.BuId));
+                var typed = (BEInputAllocation)Field(form.Controller, "m_BEInputAllocation");
+                Assert.Equal(new object[] { 10000m, "共通費配賦004g" }, new object[] { typed.DrMoney, typed.Summary });
+                Answering(null, () => form.Close());
+            });
+        }
+
+        /// <summary>
         /// A280 (配賦伝票入力) opened from the launcher's menu: on the calculation page (配賦計算) of its condition dialog the user
         /// picks the pattern (共通費 of 本社 to 本社 and 支社 by 3:1); the program calculates the source balance (a registered slip of
         /// 共通費 12,000 in 本社), the batch setting dialog is answered with OK, and saving registers the allocation slip: 9,000 and 3,000.
