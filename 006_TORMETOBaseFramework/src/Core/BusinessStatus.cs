@@ -12,6 +12,8 @@ namespace TORMETO.BaseFramework
         Succeeded = Success, Succeed = Success, Successed = Success, SUCCESS = Success,
         OK = Success, Ok = Success, Normal = Success, NORMAL = Success, Norm = Success,
         NoError = Success, Done = Success, Enough = Success,
+        /// <summary>正常に終わったことの知らせ（A280 はまとめて登録した伝票ごとの結果がこれなら登録できたとします）</summary>
+        Information = Success,
 
         /// <summary>エラー終了</summary>
         Error = 1,
@@ -24,7 +26,7 @@ namespace TORMETO.BaseFramework
 
         /// <summary>警告</summary>
         Warning = 2,
-        Warn = Warning, Warnning = Warning, Information = Warning, NotEnough = Warning,
+        Warn = Warning, Warnning = Warning, NotEnough = Warning,
 
         /// <summary>中断（取消）</summary>
         Abort = 3,

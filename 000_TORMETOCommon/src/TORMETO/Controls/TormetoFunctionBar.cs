@@ -40,7 +40,7 @@ namespace TORMETO.Controls
             foreach (TormetoFunctionCommand command in Commands)
             {
                 if (command.FunctionKey == key && command.ModifierKeys == modifiers && command.Visible
-                    && (found == null || command.ZOrder > found.ZOrder))
+                    && (found == null || (command.Enabled && !found.Enabled) || (command.Enabled == found.Enabled && command.ZOrder < found.ZOrder)))
                 {
                     found = command;
                 }

@@ -26,7 +26,7 @@ namespace TORMETO.Controls
         /// <summary>チップに出す説明</summary>
         public string ToolTipText { get; set; }
 
-        /// <summary>同じキーのコマンドの重なり順（大きい方を表示する）</summary>
+        /// <summary>同じキーのコマンドの重なり順（使えるコマンドのうち小さい方を手前に表示する）</summary>
         [DefaultValue(0)]
         public int ZOrder { get; set; }
 

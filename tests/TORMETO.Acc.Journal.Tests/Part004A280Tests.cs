@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// A280 (配賦伝票入力) driven as a user does in a company seeded as ../shared/try does with its alloc2 seed (現金 101,
+    /// 消耗品費 701 managed in 本社部門 and 支社部門, pattern 0001 allocating 消耗品費 of 本社部門 3:1), with Part004N210Tests'
+    /// dialog answering and Part004A1D0Tests' keys.
+    /// </summary>
+    public class Part004A280Tests
+    {
+        private static readonly Type N210Tests = typeof(Part004N210Tests);
+
+        private static List<string> Answering(Action<Form> fill, Action action)
+        {
+            return (List<string>)N210Tests.GetMethod("Answering", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { fill, action });
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            N210Tests.GetMethod("PumpUntil", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { done });
+        }
+
+        private static object Field(object target, string name)
+        {
+            return N210Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
+        }
+
+        /// <summary>The try harness's masters (accounts, tax class, months of the company's year) and the alloc2 seed.</summary>
+        private static string Seed(int areaUserId)
+        {
+            int year = (int)IntDate.Today / 10000;
+            string sql = Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 2 }, { "LinkNumber", 700100 }, { "Name", "消耗品費" }, { "DrCrMode", 1 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 700100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "00" }, { "Name", "不課税" }, { "PriorId", 1 }, { "DisplayMode", 1 } })
+                + Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支社部門" } })
+                + "UPDATE comp SET bumanagemode = 1, defaultkmkattributepattern = 1;"
+                + "UPDATE kmkattribute SET pattern = 1, expansionparameter = expansionparameter | 16 | 32768;"
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費配賦" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 11 }, { "MgrId", 1 }, { "BuId", 1 }, { "TaxClassId", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 1 }, { "Ratio", 3 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 1 }, { "KmkId", 11 }, { "Ratio", 100 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 2 }, { "Ratio", 1 } })
+                + Part004bTests.InsertRow("AllocationDestination", new Dictionary<string, object> { { "AllocationPatternId", 1 }, { "AllocationSourceId", 1 }, { "MgrId", 1 }, { "BuId", 2 }, { "KmkId", 11 }, { "Ratio", 100 } });
+            for (int month = 0; month < 12; month++)
+            {
+                var from = new DateTime(year, 1, 1).AddMonths(month);
+                sql += Part004bTests.InsertRow("MonthRange", new Dictionary<string, object> { { "Id", month + 1 }, { "Month", from.Month }, { "FromDate", from.Year * 10000 + from.Month * 100 + 1 },
+                    { "ToDate", (int)new IntDate(from.AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", month + 1 } });
+            }
+            return sql;
+        }
+
+        /// <summary>
+        /// A registered slip (消耗品費 12,000 of 本社部門 / 現金); in A280 the user picks pattern 0001 on the calculation page and
+        /// runs it, ticks the date in the batch setting and presses OK, then 登録 (F12) and はい: the allocation slip is
+        /// registered with its journal lines (9,000 to 本社部門, 3,000 to 支社部門, 消耗品費 of 本社部門 credited).
+        /// </summary>
+        [Fact]
+        public void A280RegistersTheCalculatedAllocationThroughItsSaveKey()
+        {
+            Part004bTests.InCompany("配賦伝票20b", Seed, (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var slip = new BEInputSlip();
+                slip.Header.MgrId = 1;
+                slip.Header.Date = IntDate.Today;
+                slip.Header.State = JournalState.Registered;
+                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrBuId = 1, DrTaxClassId = 1, DrMoney = 12000m, CrKmkId = 10, CrBuId = 1, CrTaxClassId = 1, CrMoney = 12000m });
+                Assert.True(CPJournalFactory.Create().Create(a280, slip).Status != BusinessStatus.Error);
+
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                host.Manager.LogOnDataArea.Collation = DatabaseCollationType.JapaneseDictionary;
+                TORMETO.Acc.Client.Journal.A280.MainForm form = null;
+                List<string> seen = Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageAllocationSourseCalc");
+                    ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(dialog, "CodeSetAllocationPattern")).SetSelectedData(1, false);
+                }, () =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", a280);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                Assert.Equal(new[] { "1:11:9000", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
+
+                // 登録 (F12), はい; the registered slips are listed, and the condition dialog comes back for the next one: on its
+                // search page the user finds the registered allocation and opens it
+                Assert.Equal("登録", Part004A1D0Tests.FunctionKey(form, Keys.F12).Text);
+                seen = Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
+                    ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick();
+                    ((ListView)Field(dialog, "ListViewResult")).Items[0].Selected = true;
+                }, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State != TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(seen.Count == 3 && seen[0].Contains("登録しますか") && seen[1].StartsWith("配賦結果") && seen[2] == "条件指示", string.Join(" / ", seen));
+                BEInputSlipAllocation registered = Assert.Single(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
+                Assert.Equal(12000m, registered.Money);
+                var read = CPJournalAllocationFactory.Create().Get(a280, registered.Id, false).Target.DataList;
+                Assert.Equal(new[] { "1:11/11:9000", "2:11/11:3000" }, read.OrderBy(line => line.DrBuId).Select(line => line.DrBuId + ":" + line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0")));
+                // shown again on the form
+                Assert.False(form.IsDisposed);
+                Assert.Equal(new[] { "1:11:9000", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
+                Answering(null, () => form.Close());
+            });
+        }
+    }
+}
