@@ -22,13 +22,12 @@ namespace TORMETO.Acc.Journal.Tests
             return typeof(Part004N310Tests).GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
         }
 
-        /// <summary>Types <paramref name="text"/> into the cell as the user does (focus, editor text, then the next cell commits it).</summary>
-        private static void TypeInto(TormetoView table, int row, string cellName, string text)
+        /// <summary>Types <paramref name="text"/> into the focused cell's editor and presses <paramref name="key"/> there (the table takes it as a dialog key).</summary>
+        private static void TypeAndPress(TormetoView table, string text, Keys key)
         {
-            Assert.True(table.SetCellFocus(row, cellName), cellName);
             TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
             editor.Text = text;
-            Assert.True(table.ValidateInputCellValue(), cellName + " " + text);
+            typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { key });
         }
 
         /// <summary>
@@ -55,8 +54,10 @@ namespace TORMETO.Acc.Journal.Tests
                 var table = (TormetoView)Field(form, "Table");
                 dialogs = Part001Tests.AnswerDialogs(() =>
                 {
-                    TypeInto(table, 0, "DrKmkCode", "701");
-                    TypeInto(table, 0, "CrKmkCode", "101");
+                    Assert.True(table.SetCellFocus(0, "DrKmkCode"));
+                    TypeAndPress(table, "701", Keys.Tab);
+                    Assert.Equal(new object[] { 0, "CrKmkCode" }, new object[] { table.InputFrame.Y, table.InputName });
+                    TypeAndPress(table, "101", Keys.Tab);
                 });
                 Assert.Empty(dialogs);
                 Assert.Equal("消耗品費004", table.GetCellValue(0, "DrKmkText"));
