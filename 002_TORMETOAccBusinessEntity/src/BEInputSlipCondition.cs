@@ -906,6 +906,8 @@ namespace TORMETO.Acc.BusinessEntity
             ByDateAndNumber = Date,
         // 別の版の名前（A210）
         UpdateTime = 3,
+        // A250 の名前（別名・別の版の値）
+        IdSort = Id,
         }
 
         /// <summary>

@@ -75,6 +75,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Unuse = NotManage, NotMange = NotManage, ManageBu = AllKmk, BsPlManegement = AllKmk, Mgr1stLayer = NotManage, MultipleManage = AllKmk, UnitManage = PLKmk,
         // A280 の名前（別名・別の版の値）
         ControlMgrNonControlBu = PLKmk, Electronic = PLKmk, NotControlMgrNotControlBu = NotManage, OnEveryKmk = AllKmk, OptionAll = AllKmk, Single = NotManage, UnManaged = NotManage, 取引 = PLKmk,
+        // A250 の名前（別名・別の版の値）
+        NoUse = NotManage, BuMode = AllKmk, Fix = AllKmk, DisableMode = NotManage, Management = NotManage, DoubleMode = 2501,
     }
 
 }

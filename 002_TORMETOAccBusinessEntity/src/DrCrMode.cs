@@ -43,5 +43,7 @@ namespace TORMETO.Acc.BusinessEntity
         // N210 の名前（別名・別の版の値）
         /// <summary>配賦元</summary>
         Source = 4000,
+        // A250 の名前（別名・別の版の値）
+        Borrowings = Dr, Loan = Cr, Both = None,
     }
 }

@@ -57,6 +57,8 @@ namespace TORMETO.Acc.BusinessEntity
         BetweenAccount = Mgr, BetweenSection = Bu, SameSection = BuGroup, Self = None,
         /// <summary>入力した内部取引</summary>
         Input = 4000,
+        // A250 の名前（別名・別の版の値）
+        DisableHouse = 2500,
     }
 
     /// <summary>

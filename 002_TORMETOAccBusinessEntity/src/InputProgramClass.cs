@@ -145,6 +145,8 @@ namespace TORMETO.Acc.BusinessEntity
         // A280 の名前（別名・別の版の値）
         A280 = DirectAllocation, A282 = BatchAllocation, AllocationSlip = BatchAllocation, BatchAllocationInput = BatchAllocation, DirectAllocationInput = DirectAllocation,
         EDocumentContract = 4012, RecognizingSlip = 4013,
+        // A250 の名前（別名・別の版の値）
+        A230 = Genkin, A240 = Yokin,
     }
 
     /// <summary>

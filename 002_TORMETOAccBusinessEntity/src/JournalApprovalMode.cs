@@ -23,5 +23,7 @@ namespace TORMETO.Acc.BusinessEntity
         Approval1 = Approval,
         // 別の版の名前（A210）
         Use = Approval,
+        // A250 の名前（別名・別の版の値）
+        ApprovalMode = Approval,
     }
 }

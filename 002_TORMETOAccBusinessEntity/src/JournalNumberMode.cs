@@ -66,5 +66,7 @@ namespace TORMETO.Acc.BusinessEntity
         Delete = 4003,
         /// <summary>重ならない番号</summary>
         Unique = 4004,
+        // A250 の名前（別名・別の版の値）
+        AllClear = NotUse, Continuity = NotUse, NumberLocking = NotUse, Increment = Manually, Passive = Manually, SetNumber = Manually, CloseDateAuto = 2500, DateIncrementMode = 2501, Day = DateIncrementMode, NumberStyle2 = 2502,
     }
 }

@@ -54,5 +54,7 @@ namespace TORMETO.Acc.BusinessEntity
         Finished = Registered,
         // 別の版の名前（A210）
         Tickted = 12,
+        // A250 の名前（別名・別の版の値）
+        Blank = Temporary, Tentative = Temporary,
     }
 }

@@ -3586,6 +3586,8 @@ namespace TORMETO.Acc.BusinessEntity
         Use = None, Open = None, Disable = None,
         // A280 の名前（別名・別の版の値）
         Enable = None,
+        // A250 の名前（別名・別の版の値）
+        CreateName = None,
     }
 
     #endregion

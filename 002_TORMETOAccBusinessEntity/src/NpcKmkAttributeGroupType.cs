@@ -354,5 +354,8 @@ namespace TORMETO.Acc.BusinessEntity
         CashFlowGroup = Koeki20_キャッシュ_フロー計算書,
         // N210 の名前（別名・別の版の値）
         流動性預金 = 4000, 流動性預金_事業支援 = 4001, 流動性預金_標準版 = 4002,
+        // A250 の名前（別名・別の版の値）
+        JournalBSDrGcs = Koeki20_貸借対照表_資産_流動資産_現金預金_現金, JournalBSDrGc = Koeki62_貸借対照表_資産_流動資産_現金預金_現金, JournalBSDrCw = Syafuku23_貸借対照表_資産_流動資産_現金預金_現金,
+        JournalCrGcs = Koeki20_貸借対照表_資産_流動資産_現金預金_預金, JournalCrGc = Koeki62_貸借対照表_資産_流動資産_現金預金_預金, JournalCrCw = Syafuku23_貸借対照表_資産_流動資産_現金預金_預金,
     }
 }

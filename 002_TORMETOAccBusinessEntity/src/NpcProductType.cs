@@ -63,5 +63,7 @@ namespace TORMETO.Acc.BusinessEntity
         Standard = 4000, Support = 4001, SupportStd = 4002,
         // A280 の名前（別名・別の版の値）
         Jimuro = 4003, Sekisan = 4004, MiniMoney = 4005, NB = 4006,
+        // A250 の名前（別名・別の版の値）
+        Gcs = Koeki20, Gc = Koeki62, Cw = Syafuku23,
     }
 }

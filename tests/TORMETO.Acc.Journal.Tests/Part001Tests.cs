@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Journal.Tests
         public void ProgramPermissionsAreReadThroughTheClientProxyForTheLoggedOnAreaUser()
         {
             Part006Tests.Call(m_Company.CallerId, () => new BCCommonSession().LogOnDataArea(m_Company.DataArea.Name));
-            var info = new ClientProcessInfo { ProgramId = "A250", CallerId = m_Company.CallerId + ";ProgramId=A250" };
+            var info = new ClientProcessInfo { ProgramId = "A230", CallerId = m_Company.CallerId + ";ProgramId=A230" };
             // The area's administrator is denied nothing in a program of the menu; a program the system does not know is refused.
             Assert.True(info.HasPermission("save"));
             Assert.Throws<TormetoBCException>(() => info.HasPermission("save", "ZZ99"));
@@ -180,7 +180,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(host.SelectDataArea(name));
                     Assert.Equal(name, manager.LogOnDataArea.Name);
                     Assert.Equal(Part006Tests.AdminId, manager.LogOnAreaUser.UserId);
-                    Assert.Contains(host.MenuNodes, node => node.ProgramId == "A250");
+                    Assert.Contains(host.MenuNodes, node => node.ProgramId == "A230");
                 }
                 finally
                 {
@@ -199,9 +199,9 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 string error;
                 Assert.True(manager.Startup(out error), error);
-                IMenuNode a250 = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == "A250");
-                Assert.Equal("TORMETO.Acc.Journal", a250.AssemblyName);
-                Assert.Equal("TORMETO.Acc.Client.Journal.A250.MainForm", a250.MainFormType);
+                IMenuNode a230 = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == "A230");
+                Assert.Equal("TORMETO.Acc.Journal", a230.AssemblyName);
+                Assert.Equal("TORMETO.Acc.Client.Journal.A250.MainForm", a230.MainFormType);
 
                 ClientExecutionEventArgs ended = null;
                 host.ClientEnded += (sender, e) => ended = e;
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Open(manager, host, Node("AG10"), Node("AA40"));
                 Assert.True(manager.LogOnAreaUser.IsAreaAdmin);
                 string[] shown = host.MenuNodes.Select(node => node.ProgramId).ToArray();
-                Assert.Contains("A250", shown);
+                Assert.Contains("A230", shown);
                 Assert.Contains("AG10", shown);
                 // AB61 needs a managed licence or a customer contract; AA40 only a SaaS user.
                 Assert.DoesNotContain("AB61", shown);
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.Journal.Tests
                 string segment2 = comp.SegmentSettings?.Segment2Setting.Name;
                 Assert.Equal((string.IsNullOrEmpty(segment2) ? "セグメント２" : segment2) + "別の予算",
                     manager.GetProgramName(host.MenuNodes.Single(node => node.ProgramId == "XS01")));
-                Assert.Equal("仕訳帳入力", manager.GetProgramName(host.MenuNodes.Single(node => node.ProgramId == "A250")));
+                Assert.Equal("現金出納帳入力", manager.GetProgramName(host.MenuNodes.Single(node => node.ProgramId == "A230")));
             }
         }
 

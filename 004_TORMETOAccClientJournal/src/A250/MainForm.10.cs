@@ -419,7 +419,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 {
                     List<IDrCrKmkAndHojo> list = new List<IDrCrKmkAndHojo>();
                     list.Add(new BEInputSlipData { DrKmkId = dr.Id, DrHojoId = drHojoId, DrShoId = drShoId, CrKmkId = cr.Id, CrHojoId = crHojoId, CrShoId = crShoId});
-                    var jeml = JournalCommonTools.CheckJournalErrorMessage(Controller.MgrId, list, Controller.JournalErrorMessageList);
+                    var jeml = JournalCommonTools.CheckJournalErrorMessage(Controller.MgrId, list, Controller.JournalErrorMessageList, null);
                     // Exists stops at the first message the user declines. Later journal error
                     // messages are then never shown.
                     if (jeml.Exists(delegate(BEJournalErrorMessage beJournalErrorMessage)

@@ -371,9 +371,9 @@ namespace TORMETO.Acc.Client.Journal.A250
                     IntDate validDate = Controller.XComp.Comp.StartDate;
                     // When the date cannot be parsed or fails validation, the company start date
                     // is used without any message.
-                    if (int.TryParse(cbValues[position], out intTemp) && BEInputSlipHeader.ValidateDate(intTemp, false, intTemp))
+                    if (int.TryParse(cbValues[position], out intTemp) && BEInputSlipHeader.ValidateDate((IntDate)intTemp, false, intTemp))
                     {
-                        validDate = intTemp;
+                        validDate = (IntDate)intTemp;
                         //会計期間外の場合は、会計開始日へ
                         if (validDate < Controller.XComp.Comp.StartDate || Controller.XComp.Comp.EndDate < validDate)
                         {

@@ -14,6 +14,7 @@ using TORMETO.Acc.UIParts.Label;
 using TORMETO.Controls;
 using TORMETO.Acc.ClientProxy;
 using TORMETO.BusinessEntity;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 
 namespace TORMETO.Acc.Client.Journal.A250
 {
@@ -381,7 +382,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         {
             // On a newly added row only the Date cell is enabled until the entry is confirmed. The
             // tax info line is reset to the no-tax-calculation text.
-            if (args.RowState == TableRowState.Added)
+            if (args.RowState == TableRowState.Unadded)
             {
                 this.Controller.ChangeSelectedJounral(true, args.RowIndex);
                 this.CalculateInfo.SetText(this.CalculateInfo.DataRowCount - 2, string.Format("【 自分 : {0} 】", "税計算しない"));
@@ -459,7 +460,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 #region 行移動制限
                 //行移動制限
                 if ((args.RowIndex == 0 && args.KeyData == Keys.Up) ||
-                    (args.RowState == TableRowState.Added && args.RowIndex == Table.DataRowCount
+                    (args.RowState == TableRowState.Unadded && args.RowIndex == Table.DataRowCount
                     && args.KeyData == Keys.Down))
                 {
                     args.Cancel = true;
@@ -522,7 +523,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         // A new row is committed only after a successful save. On failure,
                         // WhetherToUndoRow chooses between dropping the inserted row and
                         // cancelling the move so the user stays on it.
-                        if (args.RowState == TableRowState.Added)
+                        if (args.RowState == TableRowState.Unadded)
                         {
                             if (successRegsiter)
                             {

@@ -5,6 +5,7 @@ using TORMETO.Acc.ClTools;
 using TORMETO.Acc.UIParts;
 using TORMETO.Controls;
 using TORMETO.UITools;
+using LabelStateType = TORMETO.Acc.UIParts.Label.LabelStateType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -206,7 +206,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             // Both revision messages come back null or empty when nothing needs confirming. Only a
             // non-empty text leads to a question.
-            string consumptionTaxChangeMessage = JournalCommonTools.CreateConsumptionTaxRevisionMessage<TORMETO.Acc.ClTools.JournalMasters>(saveEntity, Controller.JournalMasters);
+            string consumptionTaxChangeMessage = JournalCommonTools.CreateConsumptionTaxRevisionMessage(saveEntity, Controller.JournalMasters);
 
             if (string.IsNullOrEmpty(consumptionTaxChangeMessage) == false)
             {
@@ -219,7 +219,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 isShowMessage = false;
             }
 
-            string invoiceTaxChangeMessage = JournalCommonTools.CreateInvoiceTaxRevisionMessage<TORMETO.Acc.ClTools.JournalMasters>(saveEntity, Controller.JournalMasters);
+            string invoiceTaxChangeMessage = JournalCommonTools.CreateInvoiceTaxRevisionMessage(saveEntity, Controller.JournalMasters);
 
             if (string.IsNullOrEmpty(invoiceTaxChangeMessage) == false)
             {

@@ -135,7 +135,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           cell.CellStyle.BorderSide = CellBorderSide.None;
           column.Cells.Add(cell);
 
-          cell = JournalCommonTools.CreateBodyCell_Date("Date", 0, 0, ((JournalControllerCore)Controller).XComp.Comp.StartDate, ((JournalControllerCore)Controller).XComp.Comp.EndDate, ((JournalControllerCore)Controller).XComp.Comp.KoyomiMode, false);
+          cell = JournalCommonTools.CreateBodyCell_Date("Date", 0, 0, ((JournalControllerCore)Controller).XComp.Comp.StartDate, ((JournalControllerCore)Controller).XComp.Comp.EndDate, ((JournalControllerCore)Controller).XComp.Comp.KoyomiMode, true);
           cell.CellStyle.Alignment = StringAlignment.Center;
           column.Cells.Add(cell);
 
@@ -502,7 +502,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           cell.CellStyle.BorderSide = CellBorderSide.None;
           column.Cells.Add(cell);
 
-          cell = JournalCommonTools.CreateBodyCell_Date("Date", 0, 0, ((JournalControllerCore)Controller).XComp.Comp.StartDate, ((JournalControllerCore)Controller).XComp.Comp.EndDate, ((JournalControllerCore)Controller).XComp.Comp.KoyomiMode, false);
+          cell = JournalCommonTools.CreateBodyCell_Date("Date", 0, 0, ((JournalControllerCore)Controller).XComp.Comp.StartDate, ((JournalControllerCore)Controller).XComp.Comp.EndDate, ((JournalControllerCore)Controller).XComp.Comp.KoyomiMode, true);
           cell.TextWidth = 14;
           column.Cells.Add(cell);
 

@@ -60,5 +60,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         BU = Bu, CyuKamoku = Cyu, MainBu = Bu, MainKamoku = Kmk,
         /// <summary>補助科目（別の版の種別。この版の一覧の項目はこの種別を持ちません）</summary>
         SubKamoku = 4000,
+        // A250 の名前（別名・別の版の値）
+        Kamoku = Kmk, Edaban = Sho,
     }
 }

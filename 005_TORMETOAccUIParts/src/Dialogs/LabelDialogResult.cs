@@ -27,5 +27,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         CancelAndDelete = 3,
         // N810 の名前（別名・別の版の値）
         Ok = Update,
+        // A250 の名前（別名・別の版の値）
+        Decide = Update,
     }
 }

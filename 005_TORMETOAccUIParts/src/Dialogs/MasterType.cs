@@ -50,5 +50,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         Dummy3 = 11,
         // A280 の名前（別名・別の版の値）
         AllocationBasis = 4000,
+        // A250 の名前（別名・別の版の値）
+        Aite = 2500, Torihiki = 2501, Nouhin = 2502, Syozoku = 2503, Tanto = 2504,
     }
 }

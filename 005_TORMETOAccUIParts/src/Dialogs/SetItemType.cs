@@ -37,5 +37,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         // A280 の名前（別名・別の版の値）
         /// <summary>対象外</summary>
         OutOfTarget = 4001,
+        // A250 の名前（別名・別の版の値）
+        Summary = Adress, ExemptEnterprise = 2500,
     }
 }

@@ -39,5 +39,7 @@ namespace TORMETO.Acc.UIParts.Label
         参照 = Refer, 変更 = Modify, 検索表示 = ReferSearch, 検索変更 = ModifySearch,
         // N810 の名前（別名・別の版の値）
         Deleted = Delete,
+        // A250 の名前（別名・別の版の値）
+        AddNew = New, Loaded = Refer,
     }
 }

@@ -24,5 +24,7 @@ namespace TORMETO.BaseFramework
         Gengou = Wareki, None = Seireki,
         // A280 の名前（別名・別の版の値）
         西暦 = Seireki,
+        // A250 の名前（別名・別の版の値）
+        WareKi = Wareki,
     }
 }

@@ -88,5 +88,7 @@ namespace TORMETO.BaseFramework
         Inclusive = In, Voucher = None,
         // A280 の名前（別名・別の版の値）
         Enclosure = In, BothAmount = Out, NotUse = None,
+        // A250 の名前（別名・別の版の値）
+        OffSide = Out, FlipFlop = In, Ceiling = Out, Predefine = In, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = 2500,
     }
 }

@@ -36,5 +36,7 @@ namespace TORMETO.BaseFramework
         NotSet = NoAssign, NoSet = NoAssign, FieldSetting = NoAssign,
         // A280 の名前（別名・別の版の値）
         Refuse = NoAssign,
+        // A250 の名前（別名・別の版の値）
+        Invalid = NoAssign,
     }
 }

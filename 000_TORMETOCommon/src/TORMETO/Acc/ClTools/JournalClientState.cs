@@ -11,11 +11,13 @@ namespace TORMETO.Acc.ClTools
         NotFound = None,
         Blank = None,
         LaunchedByKickedSlipState = None,
+        // 入出金伝票入力（A250）の初期状態: 帳簿を出す前（対象なし）
+        InitialState = None,
 
         /// <summary>新規入力</summary>
         New = 1,
         Input = New, Insert = New, Create = New, Created = New, NewSlip = New, NewInput = New, NewMode = New,
-        Add = New, AddNew = New, InputMode = New, Initial = New, Init = New, InitialState = New, Default = New,
+        Add = New, AddNew = New, InputMode = New, Initial = New, Init = New, Default = New,
         Normal = New, NoEntry = New, Unedited = New, Copy = New, Duplicate = New, BasedOn = New, Reserve = New, Web = New,
 
         /// <summary>修正（既存の伝票を編集中）</summary>

@@ -31,10 +31,10 @@ namespace TORMETO.Acc.ClTools
         /// <summary>部門が必須か（部門が 1 件もなければ起動できません）</summary>
         protected virtual bool NecessaryBu { get { return false; } }
 
-        /// <summary>科目の検索条件</summary>
+        /// <summary>科目の検索条件（会社の科目属性の形態の科目）</summary>
         protected virtual BEKmkCondition GetkmkCondition()
         {
-            return new BEKmkCondition { ByCache = true };
+            return new BEKmkCondition { ByCache = true, Pattern = this.Comp != null ? this.Comp.DefaultKmkAttributePattern : 0 };
         }
 
         /// <summary>補助の検索条件</summary>

@@ -30,6 +30,8 @@ namespace TORMETO.Acc.ClTools
             var condition = new BEInputSlipCondition();
             condition.InputDateTimeCollection.Add((DateTime)IntDate.MinDate);
             condition.InputDateTimeCollection.Add((DateTime)IntDate.MaxDate);
+            condition.DateCollection.Add(IntDate.MinDate);
+            condition.DateCollection.Add(IntDate.MaxDate);
             return condition;
         }
 
