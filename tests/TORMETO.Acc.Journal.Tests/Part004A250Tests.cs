@@ -94,50 +94,56 @@ namespace TORMETO.Acc.Journal.Tests
             InCompany("出納帳004_22", (host, callerId) =>
             {
                 A250Form form = Open(host, callerId, programId);
-                Assert.Equal(tabText, ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
-                var table = (TormetoView)Field(form, "Table");
-                var kmk = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingKmk");
-                var calc = (Button)Field(form, "ButtonCalc");
-                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                try
                 {
-                    TextBox code = Part004bTests.AllControls(kmk).OfType<TextBox>().First(t => t.Visible && t.Enabled);
-                    code.Focus();
-                    code.Text = "101";
-                    form.ValidateChildren();
-                    calc.PerformClick();
-                    PumpUntil(() => table.LastRowInsertMode);
-                });
-                Assert.Empty(dialogs);
-                Assert.Equal(10, kmk.SelectedKmk.Id);
+                    Assert.Equal(tabText, ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
+                    var table = (TormetoView)Field(form, "Table");
+                    var kmk = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingKmk");
+                    var calc = (Button)Field(form, "ButtonCalc");
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        TextBox code = Part004bTests.AllControls(kmk).OfType<TextBox>().First(t => t.Visible && t.Enabled);
+                        code.Focus();
+                        code.Text = "101";
+                        form.ValidateChildren();
+                        calc.PerformClick();
+                        PumpUntil(() => table.LastRowInsertMode);
+                    });
+                    Assert.Empty(dialogs);
+                    Assert.Equal(10, kmk.SelectedKmk.Id);
 
-                dialogs = Part001Tests.AnswerDialogs(() =>
-                {
-                    TypeInto(table, table.InputRow, "Date", "2024/04/15");
-                    TypeInto(table, table.InputRow, "KmkCode", "701");
-                    TypeInto(table, table.InputRow, moneyCell, "1080");
-                    TypeInto(table, table.InputRow, "RemText", summary);
-                    CommandManagerOf(form).Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
-                    PumpUntil(() => form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0].Header.Id != 0);
-                });
-                Assert.Empty(dialogs);
-                int id = form.Controller.InputSlipList[0].Header.Id;
-                BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target;
-                BEInputSlipData line = stored.DataList[0];
-                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, summary, (int)(IntDate)20240415, inputProgramClass },
-                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.InputProgramClass });
+                    dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        TypeInto(table, table.InputRow, "Date", "2024/04/15");
+                        TypeInto(table, table.InputRow, "KmkCode", "701");
+                        TypeInto(table, table.InputRow, moneyCell, "1080");
+                        TypeInto(table, table.InputRow, "RemText", summary);
+                        CommandManagerOf(form).Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
+                        PumpUntil(() => form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0].Header.Id != 0);
+                    });
+                    Assert.Empty(dialogs);
+                    int id = form.Controller.InputSlipList[0].Header.Id;
+                    BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target;
+                    BEInputSlipData line = stored.DataList[0];
+                    Assert.Equal(new object[] { 11, 10, 1080m, 1080m, summary, (int)(IntDate)20240415, inputProgramClass },
+                        new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.InputProgramClass });
 
-                // Totalling the book again reads the registered line back into the book, the 現金 account on the credit side.
-                dialogs = Part001Tests.AnswerDialogs(() =>
+                    // Totalling the book again reads the registered line back into the book, the 現金 account on the credit side.
+                    dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        calc.PerformClick();
+                        PumpUntil(() => table.DataRowCount == 1 && form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0] != null);
+                    });
+                    Assert.Empty(dialogs);
+                    Assert.Equal(id, form.Controller.InputSlipList[0].Header.Id);
+                    Assert.Equal(DrCrMode.Cr, form.Controller.InputSlipList[0].MainDrCrMode);
+                    BEInputSlipData found = form.Controller.InputSlipList[0].DataList[0];
+                    Assert.Equal(new object[] { 11, 10, 1080m, summary }, new object[] { found.DrKmkId, found.CrKmkId, found.DrMoney, found.Summary });
+                }
+                finally
                 {
-                    calc.PerformClick();
-                    PumpUntil(() => table.DataRowCount == 1 && form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0] != null);
-                });
-                Assert.Empty(dialogs);
-                Assert.Equal(id, form.Controller.InputSlipList[0].Header.Id);
-                Assert.Equal(DrCrMode.Cr, form.Controller.InputSlipList[0].MainDrCrMode);
-                BEInputSlipData found = form.Controller.InputSlipList[0].DataList[0];
-                Assert.Equal(new object[] { 11, 10, 1080m, summary }, new object[] { found.DrKmkId, found.CrKmkId, found.DrMoney, found.Summary });
-                N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
             });
         }
 
