@@ -390,6 +390,25 @@ namespace TORMETO.Acc.Journal.Tests
                 form => Assert.Equal("未申請", Descendants(form).Single(c => c.Name == "StateLabel").Text));
         }
 
+        [Fact]
+        public void ApplyForEInvoiceRegistration007AgreementBoxCanBeTickedAfterTheTermsLinkIsClicked()
+        {
+            // 利用規約 must be followed before the agreement box opens; with no program to open the link (Xvfb) the
+            // program says so and names it, and the box can then be ticked.
+            LaunchFromMenu007("EI20", false, callerId => { }, form =>
+            {
+                var link = (TORMETO.Controls.TormetoLinkLabel)Descendants(form).Single(c => c.Name == "RuleLinkLabel");
+                var agree = (System.Windows.Forms.CheckBox)Descendants(form).Single(c => c.Name == "RuleCheckBox");
+                Assert.False(agree.Enabled);
+                var shown = Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+                Assert.True(shown.All(m => m.Contains("https://einvoice-rules.example/")), string.Join(" / ", shown));
+                Assert.True(agree.Enabled);
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(agree, new object[] { EventArgs.Empty });
+                Assert.True(agree.Checked);
+            });
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

@@ -41,7 +41,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <paramref name="from"/>, then <paramref name="sql"/>), starts the launcher, runs the test with a PDF
         /// path, erases it all.
         /// </summary>
-        private static void InDataArea(int from, string sql, Action<string, LauncherHost, string> test)
+        internal static void InDataArea(int from, string sql, Action<string, LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "r008a" + Guid.NewGuid().ToString("N").Substring(0, 10);

@@ -40,6 +40,12 @@ namespace TORMETO.OutputTools
                     return false;
                 }
             }
+            // このエンジンは印刷・プレビューも PDF に描くので、出力先のファイルがなければ一時ファイルに描きます。
+            if (this.DocumentHeader != null && string.IsNullOrEmpty(this.DocumentHeader.FilePath)
+                && (this.DocumentHeader.OutputType == TORMETO.BaseFramework.OutputType.Print || this.DocumentHeader.OutputType == TORMETO.BaseFramework.OutputType.Preview))
+            {
+                this.DocumentHeader.FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            }
             return this.PrepareDocument();
         }
 

@@ -16,7 +16,14 @@ namespace TORMETO.OutputTools
         /// </summary>
         public void ShowPreviewDailog()
         {
-            Process.Start(this.DocumentHeader.FilePath);
+            try
+            {
+                Process.Start(this.DocumentHeader.FilePath);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                TormetoMessageBox.ShowExclamation(this.Owner, "出力したファイルを開くプログラムがありません。\n" + this.DocumentHeader.FilePath, this.JobName);
+            }
         }
     }
 }

@@ -16,7 +16,15 @@ namespace TORMETO.OutputTools
             {
                 return false;
             }
-            System.Diagnostics.Process.Start(path);
+            try
+            {
+                System.Diagnostics.Process.Start(path);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                TORMETO.UITools.TormetoMessageBox.ShowExclamation(owner ?? this.Owner, "出力したファイルを開くプログラムがありません。\n" + path, this.JobName);
+                return false;
+            }
             return true;
         }
     }

@@ -35,6 +35,26 @@ namespace TORMETO.Controls
             set { Text = value == null ? string.Empty : value.ToString(); }
         }
 
+        /// <summary>
+        /// リンクを訪れたか。Windows Forms のとおり、ただ１つのリンクの Visited です（Mono の LinkLabel は別に持つので、合わせます）。
+        /// </summary>
+        [DefaultValue(false)]
+        public new bool LinkVisited
+        {
+            get { return Links.Count == 1 && Links[0].Visited; }
+            set
+            {
+                if (value != LinkVisited)
+                {
+                    if (Links.Count == 0)
+                    {
+                        Links.Add(0, Text.Length);
+                    }
+                    Links[0].Visited = value;
+                }
+            }
+        }
+
         protected override void OnFontChanged(System.EventArgs e)
         {
             base.OnFontChanged(e);

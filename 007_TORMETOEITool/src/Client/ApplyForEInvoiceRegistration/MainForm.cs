@@ -812,7 +812,14 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
 				if (link.StartsWith("http://") || link.StartsWith("https://"))
 				{
 					e.Link.Visited = true;
-					Process.Start(link);
+					try
+					{
+						Process.Start(link);
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
+						TormetoMessageBox.ShowExclamation(this, "リンク先を開くプログラムがありません。\n" + link, this.Text);
+					}
 				}
 			}
 			UpdateRuleCheckBoxState();

@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH2600Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定の列のキー３は画面の候補の先頭（得意先）です。</summary>
+        public BEH2600Condition()
+        {
+            this.Key3 = KomokuID.Tokuisaki;
+        }
+
         /// <summary>決定日（未決定の見積は見積日）の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 

@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH4C00Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定の列のキー３は画面の候補の先頭（売上日）です。</summary>
+        public BEH4C00Condition()
+        {
+            this.Key3 = KomokuID.UriagebiKey;
+        }
+
         /// <summary>順位の付け方</summary>
         public enum RankType
         {

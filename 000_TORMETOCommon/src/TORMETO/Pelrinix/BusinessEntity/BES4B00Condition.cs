@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BES4B00Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定の列のキー３は画面の候補の先頭（日付）です。</summary>
+        public BES4B00Condition()
+        {
+            this.Key3 = KomokuID.Day;
+        }
+
         /// <summary>仕入日の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 

@@ -587,7 +587,14 @@ namespace TORMETO.Pelrinix.Common
             }
             if (methodType != OutputMethodType.PdfFile)
             {
-                System.Diagnostics.Process.Start(path);
+                try
+                {
+                    System.Diagnostics.Process.Start(path);
+                }
+                catch (Win32Exception)
+                {
+                    TormetoMessageBox.ShowExclamation(parent, "出力したファイルを開くプログラムがありません。\n" + path, this.Caption);
+                }
             }
         }
 

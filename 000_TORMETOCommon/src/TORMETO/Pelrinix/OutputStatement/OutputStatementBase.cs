@@ -171,7 +171,14 @@ namespace TORMETO.Pelrinix.OutputStatement
             }
             if (open)
             {
-                System.Diagnostics.Process.Start(path);
+                try
+                {
+                    System.Diagnostics.Process.Start(path);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    TormetoMessageBox.ShowExclamation(m_Parent, "出力したファイルを開くプログラムがありません。\n" + path, this.JobName);
+                }
             }
             return OutputStatementResult.OKForm;
         }

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.Pelrinix.Common;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008: each report's print (F9), preview (F7) and PDF (F10) pressed on its screen as the user does, the output condition
+    /// dialog answered through its own controls (the file name typed into its box), end in the output or in a message, never in the
+    /// program's end. Under Xvfb no program opens a PDF, so print and preview end in the message that names the written file.
+    /// </summary>
+    public class Part008OutputKeysTests
+    {
+        private const string NoProgram = "出力したファイルを開くプログラムがありません。";
+
+        /// <summary>
+        /// Presses the function key on the form (its KeyDown, which the function bar handles) and answers what opens: the output
+        /// condition dialog gets the file name typed into its visible box (which must lie inside the dialog) and its OK button
+        /// pressed; a message box is noted and answered Yes or closed. Returns the messages; an exception fails the test.
+        /// </summary>
+        internal static List<string> Press(Form form, Keys key, string pdf)
+        {
+            var seen = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList())
+                    {
+                        var condition = dialog as TormetoOutputConditionDialog;
+                        if (condition != null)
+                        {
+                            if (condition.Tag != null)
+                            {
+                                continue;
+                            }
+                            condition.Tag = key;
+                            TextBox box = AllControls(condition).OfType<OutputMethodHeader>().SelectMany(h => AllControls(h)).OfType<TextBox>().FirstOrDefault(t => t.Visible);
+                            if (box != null)
+                            {
+                                Rectangle bounds = condition.RectangleToClient(box.RectangleToScreen(box.ClientRectangle));
+                                if (!condition.ClientRectangle.Contains(bounds))
+                                {
+                                    seen.Add("file name box cut off: " + bounds + " in " + condition.ClientSize);
+                                }
+                                box.Focus();
+                                box.Text = pdf;
+                            }
+                            condition.BeginInvoke(new Action(AllControls(condition).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
+                            continue;
+                        }
+                        seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                        Button yes = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes != null)
+                        {
+                            yes.PerformClick();
+                        }
+                        else
+                        {
+                            dialog.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyEventArgs(key) });
+            }
+            return seen;
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        private static string Seed(string name)
+        {
+            return File.ReadAllText(Path.Combine("/work/shared/try/seeds", name));
+        }
+
+        [Fact]
+        public void HP400PrintEndsInAMessageNamingThePdfWhenNoProgramOpensIt()
+        {
+            int from = (int)IntDate.Today.AddMonths(-1);
+            Part008Tests.InDataArea(from,
+                "INSERT INTO PelrinixABCRank VALUES (1, 70), (6, 90), (9, 100);" +
+                "INSERT INTO PelrinixUriage VALUES (1, 1, " + from + ", 'T1', 'S1', 7000, 0), (2, 1, " + from + ", 'T1', 'S2', 2000, 0), (3, 1, " + from + ", 'T2', 'S3', 1000, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.HP400.MainForm>(host, "HP400", callerId);
+                    List<string> seen = Press(form, Keys.F9, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains(NoProgram), string.Join(" / ", seen));
+                    Assert.True(File.Exists(seen[0].Substring(seen[0].IndexOf('\n') + 1)));
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void S4B0001H2600AndH4C00PrintWithTheirDefaultThirdKey()
+        {
+            Part008Tests.InDataArea(20260401, Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                foreach (string id in new[] { "H2600", "H4C00" })
+                {
+                    var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, id, callerId);
+                    List<string> seen = Press(form, Keys.F9, pdf);
+                    Assert.True(seen.Count == 1 && (seen[0].Contains(NoProgram) || seen[0].Contains("対象データがありません")), id + ": " + string.Join(" / ", seen));
+                    form.Close();
+                }
+            });
+            Part008Tests.InDataArea(20260401, Seed("purchase-stock-2.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S4B0001", callerId);
+                List<string> seen = Press(form, Keys.F9, pdf);
+                Assert.True(seen.Count == 1 && seen[0].Contains(NoProgram), string.Join(" / ", seen));
+                form.Close();
+            });
+        }
+    }
+}
