@@ -917,9 +917,20 @@ namespace TORMETO.Controls
             UpdateControls(true);
         }
 
-        /// <summary>表示を更新する</summary>
+        /// <summary>表示を更新する（DemandCellData で求めた値は捨て、表示のときに求め直す。SetCellValue で入れた値は残す）</summary>
         public void UpdateView()
         {
+            foreach (Dictionary<string, object> values in m_Values)
+            {
+                foreach (string key in values == null ? new List<string>() : new List<string>(values.Keys))
+                {
+                    if (key.StartsWith(RowCellKey, StringComparison.Ordinal))
+                    {
+                        values.Remove(key);
+                        values.Remove(key.Substring(RowCellKey.Length));
+                    }
+                }
+            }
             UpdateControls(true);
         }
 
@@ -1151,6 +1162,8 @@ namespace TORMETO.Controls
                     continue;
                 }
                 TormetoRowColumn rowColumn = rowStyle == null ? null : rowStyle.FindColumn(column.Name);
+                // 列の中のセルは重なることがあります（行の見出しを載せる "_KOTEI" のセル）。背景をすべて塗ってから文字と罫線を描き、後のセルの背景が前のセルの文字を消さないようにします。
+                List<Action> foregrounds = new List<Action>();
                 foreach (TormetoCell cell in column.Cells)
                 {
                     Rectangle r = CellBounds(columns, cell, top);
@@ -1180,6 +1193,7 @@ namespace TORMETO.Controls
                     {
                         g.FillRectangle(b, r);
                     }
+                    foregrounds.Add(() => {
                     string text;
                     if (locked && cellStyle.LockText != null)
                     {
@@ -1231,7 +1245,9 @@ namespace TORMETO.Controls
                         TextRenderer.DrawText(g, "...", Font, button, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
                     }
                     DrawBorder(g, r, cellStyle);
+                    });
                 }
+                foregrounds.ForEach(draw => draw());
             }
         }
 

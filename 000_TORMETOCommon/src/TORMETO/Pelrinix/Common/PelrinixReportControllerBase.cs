@@ -407,16 +407,30 @@ namespace TORMETO.Pelrinix.Common
         /// </summary>
         public virtual void ShowConditionDialog(Form parent)
         {
-            // 条件画面を持たない照会（画面の上の欄で条件を受けるもの）は、開くものがありません。
+            // 条件画面を持たない照会（画面の上の欄で条件を受けるもの）は、開くものがなく、印刷条件を画面に表示するだけです。
             if (this.m_ConditionDialog == null)
             {
+                this.ShowConditionOnMainForm();
                 return;
             }
             this.m_ConditionDialog.LoadOnInit = this.CurrentCondition.LoadOnInit;
             if (this.m_ConditionDialog.ShowDialog(parent) == DialogResult.OK)
             {
                 this.CurrentCondition.LoadOnInit = this.m_ConditionDialog.LoadOnInit;
+                this.ShowConditionOnMainForm();
                 this.DisplayView();
+            }
+        }
+
+        /// <summary>
+        /// 選んだ印刷条件をメイン画面に表示します。計算の前に呼びます（画面は条件に合わせて表を作り直し、古い結果を捨てます）。
+        /// </summary>
+        private void ShowConditionOnMainForm()
+        {
+            PelrinixReportViewFormBase viewForm = this.MainForm as PelrinixReportViewFormBase;
+            if (viewForm != null)
+            {
+                viewForm.ShowConditionQuietly();
             }
         }
 
@@ -427,6 +441,7 @@ namespace TORMETO.Pelrinix.Common
         {
             if (this.CurrentCondition.LoadOnInit)
             {
+                this.ShowConditionOnMainForm();
                 this.DisplayView();
             }
             else

@@ -186,14 +186,13 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>印刷条件を画面に表示している間は true（条件欄の変化で計算し直しません）</summary>
         private bool m_ShowingCondition;
 
-        /// <summary>表示したら印刷条件画面を開きます。</summary>
+        /// <summary>表示したら印刷条件画面を開きます（OK なら印刷条件を表示して計算します）。</summary>
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
             if (!this.DesignMode && this.ReportController != null && this.ReportController.KomokuColumnList != null)
             {
                 this.ReportController.ShowInitialView(this);
-                this.ShowConditionQuietly();
             }
         }
 
@@ -229,11 +228,10 @@ namespace TORMETO.Pelrinix.Common
         protected virtual void OnEditCondition()
         {
             this.ReportController.ShowConditionDialog(this);
-            this.ShowConditionQuietly();
         }
 
-        /// <summary>印刷条件を画面に表示します。表示の間の条件欄の変化では計算し直しません。</summary>
-        private void ShowConditionQuietly()
+        /// <summary>印刷条件を画面に表示します（印刷条件画面の OK の後、計算の前）。表示の間の条件欄の変化では計算し直しません。</summary>
+        internal void ShowConditionQuietly()
         {
             this.m_ShowingCondition = true;
             try
