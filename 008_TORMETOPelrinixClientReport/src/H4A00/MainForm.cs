@@ -1665,7 +1665,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
                         // The name cell shows whichever party is not the Key2 grouping. It shows
                         // the product when Key2 is customer or billing party, and the customer
                         // when Key2 is product or lot.
-                        if (this.ReportController.CurrentCondition.Key2 == KomokuID.TokuisakiKey ||
+                        if (this.ReportController.CurrentCondition.Key2 == KomokuID.Tokuisaki ||
                             this.ReportController.CurrentCondition.Key2 == KomokuID.Seikyusaki)
                         {
                             if (ReportController.CurrentCondition.IsScd)
@@ -2510,7 +2510,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             this.TitleString = this.ReportController.CurrentCondition.Title;
             this.InitializeFormItemValues();
             this.PelrinixInquiryTable.ViewMain.HeadColumns["KoteiColumn"].Cells["MeishoCell"].CellStyle.FixText =
-                this.ReportController.CurrentCondition.Key2 == KomokuID.TokuisakiKey ||
+                this.ReportController.CurrentCondition.Key2 == KomokuID.Tokuisaki ||
                 this.ReportController.CurrentCondition.Key2 == KomokuID.Seikyusaki
                     ? "商品"
                     : "得意先名";

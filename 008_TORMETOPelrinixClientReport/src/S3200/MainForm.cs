@@ -68,7 +68,8 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         /// <summary>件数を状態バーに表示します。</summary>
         protected override void UpdateRowCount()
         {
-            this.RecordCount.Text = string.Format("{0}件", this.ViewDocument.AddedRecordCount);
+            // 計算の結果は ReportResult に入ります（ConvertView を通らないので AddedRecordCount は数えません）。
+            this.RecordCount.Text = string.Format("{0}件", this.ViewDocument.ReportResult.FindAll(row => row.DataKubun == BES3200.DataKubunType.MeisaiRow).Count);
         }
 
         /// <summary>計算が終わったら、表示する行の数を表に入れて描き直します。</summary>

@@ -66,6 +66,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Tanka = ToDecimal(reader, M + 36),
                         Shire = ToDecimal(reader, M + 37),
                         SotoZeiGokei = ToDecimal(reader, M + 38),
+                        ZeiRitsu = ToDecimal(reader, M + 37) == 0m ? 0m : Math.Round(ToDecimal(reader, M + 38) * 100m / ToDecimal(reader, M + 37), 0, MidpointRounding.AwayFromZero),
                         Biko = TableGateway.FromDBString(reader, M + 49),
                     });
                 }

@@ -14,8 +14,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         {
             /// <summary>明細</summary>
             Meisai,
-            /// <summary>商品</summary>
-            Shohin,
+            /// <summary>商品（画面での明細の呼び名）</summary>
+            Shohin = Meisai,
             /// <summary>商品（キー２）</summary>
             Shohin_Key2,
             /// <summary>商品名（固定）</summary>

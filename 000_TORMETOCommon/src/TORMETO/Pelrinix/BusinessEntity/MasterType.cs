@@ -82,8 +82,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Shobunrui = BunruiKei,
         Article = Joho, Setsumei = Joho, Text = Joho,
 
-        // 売上明細表（H4A00）での呼び名（未設定、一般の商品、雑、値引、消費税の行）と、ほかの版の区分（新しい値）
-        Null = None,
+        // 売上明細表（H4A00）での呼び名（画面の通常の商品の行、一般の商品、雑、値引、消費税の行）と、ほかの版の区分（新しい値）
+        Null = Shohin,
         SyohinHinko = Shohin,
         SyohinZappi = Zatsu,
         SyohinWari = Nebiki,
@@ -132,7 +132,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         aft_Print = 6003,
         // S6C00 の名前（別名・別の版の値）：一般の商品、定型・決まりの品、オープン価格の品、伝票、スポット、SCM、入金の行
         General = Shohin,
-        Teikei = 9930,
+        Teikei = Shohin, // 画面の「通常」の商品（印刷の General・Master と同じ）
         Kimari = 9931,
         Open = 9932,
         Slip = 9933,
