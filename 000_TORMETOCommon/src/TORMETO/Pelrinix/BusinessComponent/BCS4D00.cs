@@ -69,7 +69,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 string[] k3 = KeyOf(condition.Key3, column.First());
                 retsu.Add(column.Key, result.Columns.Count + 1);
-                result.Columns.Add(new BES4D00Column() { RestuNo = result.Columns.Count + 1, Condition = k3[0], DisplayName1 = k3[0], DisplayName2 = k3[1] });
+                result.Columns.Add(new BES4D00Column() { RestuNo = result.Columns.Count + 1, Condition = k3[0], DisplayName1 = k3[0], DisplayName2 = k3[1] ?? string.Empty });
             }
 
             bool hasSuryo = condition.IsSuryo && (condition.CheckSyohin(condition.Key2) || condition.CheckSyohin(condition.Key3));

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using TORMETO.BaseFramework;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, S4D0001 (仕入行列表) launched from the menu into a data area holding the item names a new data area ships
+    /// with (config/Acc20/Scripts/PelrinixKomokuName.InitialData.sql): the condition dialog's 分類項目 names
+    /// the items, and the screen heads its key column with the item's name over the figures of each staff member.
+    /// </summary>
+    public class Part008S4D00Tests
+    {
+        private static string Line(int dojiId, decimal suryo, decimal kingaku)
+        {
+            return string.Format(" ({0}, 1, 0, 1, 1, 0, 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, 0, 0, 0, NULL, 0, 0, 0, 0, NULL, 0, NULL, 0, 0, 0, 0, 0," +
+                " 0, NULL, 0, 0, 0, {1}, NULL, 0, NULL, 0, {2}, {3}, 0, 0, 0, 0, 0, 0, 0, 0, 0, NULL, NULL, NULL)", dojiId, suryo, kingaku, kingaku / 10);
+        }
+
+        [Fact]
+        public void S4D00NamesTheItemsInItsConditionDialogAndHeadings()
+        {
+            Part008aTests.InDataArea(
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")) + ";" +
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T2');" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 10, 3000) + "," + Line(2, 4, 1200) + ";",
+                (callerId, host, pdf) =>
+                {
+                    string items = null;
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4D00.MainForm>(host, "S4D0001", callerId, dialog =>
+                    {
+                        items = Part008H4D00Tests.TextBoxes(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).Single().Text;
+                        var range = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true)[0];
+                        range.FromIntDate = new IntDate(20240401);
+                        range.ToIntDate = new IntDate(20240430);
+                    });
+                    TormetoView view = ((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ViewMain;
+                    string heads = string.Join(" ", view.HeadColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => c.CellStyle.FixText ?? c.Name));
+                    string shown = string.Join(" | ", Enumerable.Range(0, view.DataRowCount).Select(r => string.Join("/", view.BodyColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => Convert.ToString(view.GetCellValue(r, c.Name)).Trim()))));
+                    string foot = string.Join(" ", view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => c.CellStyle.FixText ?? Convert.ToString(view.GetFootCellValue(c.Name))));
+                    Assert.Equal("なし毎 集計科目別 [縦行側] 主担当者別集計 [横列側]", items);
+                    // the key column headed 集計科目, one column a staff member (code, name), the period total
+                    Assert.Equal("集計科目 T1  T2 ", heads);
+                    Assert.Equal("0  仕入/3,000/1,200", shown);
+                    Assert.Equal("期 間  合 計  3,000  1,200 ", foot);
+                    form.Close();
+                });
+        }
+    }
+}
