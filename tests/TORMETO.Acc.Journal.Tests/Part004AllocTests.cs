@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Runs the action and presses the button (Yes or No; OK when there is only OK) on each message box it opens.</summary>
-        private static List<string> Answer(string answer, Action action)
+        internal static List<string> Answer(string answer, Action action)
         {
             var texts = new List<string>();
             using (var timer = new Timer { Interval = 100 })

@@ -215,7 +215,9 @@ namespace TORMETO.Acc.Journal.Tests
                 // 701 on the credit side too: the box takes it, and the form asks to check a slip with one account on both sides.
                 Assert.Equal(new[] { "経理規程伝票入力: 仕訳を確認してください。" }, type(cr, "701"));
                 Assert.Equal(11, cr.SelectedKmk?.Id);
-                Part001Tests.AnswerDialogs(() => form.Close());
+                // Closing asks whether to register the changed slip: いいえ closes it unsaved.
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.True(form.IsDisposed);
             });
         }
 
