@@ -1205,7 +1205,11 @@ namespace TORMETO.Controls
                     }
                     if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
                     {
-                        DrawCellText(g, text, r, fore, cellStyle, cell, style.Font);
+                        if (cell.Type != CellType.Image)
+                        {
+                            // 画像のセルの値は画像の番号: 文字にはしない
+                            DrawCellText(g, text, r, fore, cellStyle, cell, style.Font);
+                        }
                         if (rowStyle != null && rowStyle.CancelLine && rowIndex >= 0 && text.Length > 0)
                         {
                             using (Pen pen = new Pen(fore))
@@ -1235,10 +1239,12 @@ namespace TORMETO.Controls
             }
         }
 
-        private static Rectangle RefButtonBounds(Rectangle cell)
+        /// <summary>参照ボタンの位置: コードのセルが桁数の右に取る 2 文字分（高さは行の高さ、18 画素まで）</summary>
+        private Rectangle RefButtonBounds(Rectangle cell)
         {
-            int size = Math.Min(cell.Height, 18);
-            return new Rectangle(cell.Right - size - 1, cell.Top + (cell.Height - size) / 2, size, size);
+            int width = Math.Min(cell.Height, 2 * CharWidthPx);
+            int height = Math.Min(cell.Height, 18);
+            return new Rectangle(cell.Right - width - 1, cell.Top + (cell.Height - height) / 2, width, height);
         }
 
         private void DrawCellText(Graphics g, string text, Rectangle r, Color fore, TormetoCellStyle cellStyle, TormetoCell cell, Font font)
@@ -1256,7 +1262,7 @@ namespace TORMETO.Controls
             Rectangle inner = Rectangle.Inflate(r, -2, -1);
             if (cell.HasRefButton)
             {
-                inner.Width -= Math.Min(r.Height, 18) + 2;
+                inner.Width -= RefButtonBounds(r).Width;
             }
             TextRenderer.DrawText(g, text, font ?? Font, inner, fore, flags);
         }
@@ -1702,7 +1708,7 @@ namespace TORMETO.Controls
                 Rectangle button = RefButtonBounds(r);
                 m_RefButton.Bounds = button;
                 m_RefButton.Visible = visible;
-                r.Width -= Math.Min(r.Height, 18) + 2;
+                r.Width -= button.Width + 1;
             }
             if (cell.SelectItems != null)
             {
@@ -1710,7 +1716,7 @@ namespace TORMETO.Controls
                 m_ComboEditor.Visible = visible;
                 return;
             }
-            Rectangle inner = Rectangle.Inflate(r, -3, -3);
+            Rectangle inner = Rectangle.Inflate(r, cell.HasRefButton ? -1 : -3, -3);
             m_Editor.Multiline = cell.MultilineText;
             int height = cell.MultilineText ? inner.Height : m_Editor.PreferredHeight;
             m_Editor.SetBounds(inner.X, inner.Y + Math.Max(0, (inner.Height - height) / 2), Math.Max(4, inner.Width), Math.Min(inner.Height, height));
