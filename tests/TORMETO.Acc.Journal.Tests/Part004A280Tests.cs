@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -101,6 +102,10 @@ namespace TORMETO.Acc.Journal.Tests
                 // 登録 (F12), はい; the registered slips are listed, and the condition dialog comes back for the next one: on its
                 // search page the user finds the registered allocation and opens it
                 Assert.Equal("登録", Part004A1D0Tests.FunctionKey(form, Keys.F12).Text);
+                var grid = (TormetoView)Field(form, "TableAllocationDestination");
+                // the allocation grid shows on the form with the calculated lines
+                Rectangle shown = form.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle));
+                Assert.True(grid.Visible && grid.DataRowCount == 2 && Rectangle.Intersect(form.ClientRectangle, shown).Width >= 900, form.ClientSize + " " + shown);
                 seen = Answering(dialog =>
                 {
                     ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");

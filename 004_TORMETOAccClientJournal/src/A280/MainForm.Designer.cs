@@ -1060,14 +1060,17 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.FlowLayoutPanelAllocationSource.Name = "FlowLayoutPanelAllocationSource";
             this.FlowLayoutPanelAllocationSource.Size = new System.Drawing.Size(984, 57);
             this.FlowLayoutPanelAllocationSource.TabIndex = 1;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BusyStatusLabel = this.StripStatusLabelInformation;
+            this.ClientSize = new System.Drawing.Size(1008, 710);
             this.Controls.Add(this.Panel);
             this.Controls.Add(this.HeaderLabel);
             this.Controls.Add(this.ToolStrip);
             this.Controls.Add(this.MenuStrip);
             this.Controls.Add(this.FunctionBar);
             this.Controls.Add(this.StatusStrip);
+            this.MinimumSize = new System.Drawing.Size(1022, 720);
             this.Name = "MainForm";
             this.RefDlgAutoSupport = false;
             this.RefDlgHojoSupport = false;
