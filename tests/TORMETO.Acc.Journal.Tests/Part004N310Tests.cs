@@ -206,7 +206,7 @@ namespace TORMETO.Acc.Journal.Tests
                     code.Focus();
                     code.Text = text;
                     // Tab to the next control (from 貸方科目 the slip's table): the code is taken as the focus leaves it.
-                    form.SelectNextControl(code, true, true, true, true);
+                    typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(code, new object[] { Keys.Tab });
                     Application.DoEvents();
                 });
                 Assert.Empty(type(dr, "701"));
