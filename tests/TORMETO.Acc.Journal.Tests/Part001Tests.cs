@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Journal.Tests
         public void ProgramPermissionsAreReadThroughTheClientProxyForTheLoggedOnAreaUser()
         {
             Part006Tests.Call(m_Company.CallerId, () => new BCCommonSession().LogOnDataArea(m_Company.DataArea.Name));
-            var info = new ClientProcessInfo { ProgramId = "A230", CallerId = m_Company.CallerId + ";ProgramId=A230" };
+            var info = new ClientProcessInfo { ProgramId = "A210", CallerId = m_Company.CallerId + ";ProgramId=A210" };
             // The area's administrator is denied nothing in a program of the menu; a program the system does not know is refused.
             Assert.True(info.HasPermission("save"));
             Assert.Throws<TormetoBCException>(() => info.HasPermission("save", "ZZ99"));
