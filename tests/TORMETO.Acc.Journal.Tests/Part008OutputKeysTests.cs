@@ -29,6 +29,7 @@ namespace TORMETO.Acc.Journal.Tests
         internal static List<string> Press(Form form, Keys key, string pdf)
         {
             var seen = new List<string>();
+            var answered = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
@@ -38,11 +39,19 @@ namespace TORMETO.Acc.Journal.Tests
                         var condition = dialog as TormetoOutputConditionDialog;
                         if (condition != null)
                         {
-                            if (condition.Tag != null)
+                            int ticks;
+                            if (answered.TryGetValue(condition, out ticks))
                             {
+                                // OK did not close it (its message was noted): give up as the user would
+                                if (ticks > 200)
+                                {
+                                    seen.Add(condition.Text + " stayed open");
+                                    condition.Close();
+                                }
+                                answered[condition] = ticks + 1;
                                 continue;
                             }
-                            condition.Tag = key;
+                            answered[condition] = 0;
                             TextBox box = AllControls(condition).OfType<OutputMethodHeader>().SelectMany(h => AllControls(h)).OfType<TextBox>().FirstOrDefault(t => t.Visible);
                             if (box != null)
                             {
@@ -105,6 +114,61 @@ namespace TORMETO.Acc.Journal.Tests
                     List<string> seen = Press(form, Keys.F9, pdf);
                     Assert.True(seen.Count == 1 && seen[0].Contains(NoProgram), string.Join(" / ", seen));
                     Assert.True(File.Exists(seen[0].Substring(seen[0].IndexOf('\n') + 1)));
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void C2B00PrintAndPreviewFromItsKeysEndInTheOutput()
+        {
+            Part008aTests.InDataArea("INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun) VALUES ('4901234567894', '緑茶ペットボトル', 1), ('4512345678906', '烏龍茶ティーバッグ', 1);",
+                (callerId, host, pdf) =>
+                {
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.C2B00.MainForm>(host, "C2B00", callerId);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.C2B00Result.Count != 2) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    // printing and previewing the labels (C2B00 offers no PDF of its own): the count question, then the written file
+                    List<string> seen = Press(form, Keys.F9, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains("2件をバーコードラベルとして出力します。"), string.Join(" / ", seen));
+                    seen = Press(form, Keys.F7, pdf);
+                    Assert.True(seen.Count == 2 && seen[1].Contains(NoProgram), string.Join(" / ", seen));
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H2200PdfFromItsKeyWritesTheListedQuotationsToTheFileTypedInItsDialog()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('T01', '一番商店'), ('T02', '二番商事');" +
+                "INSERT INTO PelrinixMitsumori (MitsumoriNo, Mitsumoribi, TokuisakiCode, KeteiKubun, Kingaku, Zeigaku, Yoken, NyuryokuNichiji, NyuryokuUser) VALUES" +
+                " (1, 20240410, 'T01', 0, 1000, 100, '什器', '2024-04-10 09:00', 1), (2, 20240411, 'T02', 0, 2000, 200, '備品', '2024-04-11 10:00', 1);" +
+                "INSERT INTO PelrinixMitsumoriMeisai (MitsumoriNo, Gyo, MasterKubun, SyohinCode, SyohinMei, Suryo, SuryoKeta, Kingaku, Zeigaku) VALUES" +
+                " (1, 1, 0, 'S01', '事務机', 2, 0, 1000, 100), (2, 1, 0, 'S02', '椅子', 1, 0, 2000, 200);",
+                (callerId, host) =>
+                {
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2200.MainForm>(host, "H2200", callerId);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ListIsOutput == null || form.ListIsOutput.Count != 2) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    string pdf = Path.Combine(Path.GetTempPath(), "H2200" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        List<string> seen = Press(form, Keys.F10, pdf);
+                        Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                        string text = PdfText.Read(pdf);
+                        Assert.Contains("事務机", text);
+                        Assert.Contains("椅子", text);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
                     form.Close();
                 });
         }

@@ -29,6 +29,8 @@ namespace TORMETO.UITools
 
         public TormetoOutputConditionDialog()
         {
+            // 出力先（幅 437）と出力する項目が入る大きさ。部品を置く前に決めるので、右と下に付けた部品もこの大きさで置かれる。
+            ClientSize = new Size(461, 236);
             m_OutputHeader.Name = "OutputHeader";
             m_OutputHeader.Location = new Point(12, 12);
             m_OutputHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;

@@ -146,6 +146,34 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
+        /// <summary>PDF の出力を印刷（OnFilePrint）の用意を通して始めている間は true</summary>
+        private bool m_FilePdf;
+
+        /// <summary>印を付けた行を PDF に出力します。帳票が印刷の前にする用意（印刷する行を作るなど）を OnFilePrint で通します。</summary>
+        protected override void OnFilePdf()
+        {
+            this.m_FilePdf = true;
+            try
+            {
+                this.OnFilePrint();
+            }
+            finally
+            {
+                this.m_FilePdf = false;
+            }
+        }
+
+        /// <summary>印を付けた行を印刷します（「PDF」から来たときは出力先を PDF にします）。</summary>
+        protected override void OnFilePrint()
+        {
+            if (this.m_FilePdf)
+            {
+                this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
+                return;
+            }
+            base.OnFilePrint();
+        }
+
         /// <summary>印を付けた行をプレビューします。</summary>
         protected virtual void OnFilePreview()
         {

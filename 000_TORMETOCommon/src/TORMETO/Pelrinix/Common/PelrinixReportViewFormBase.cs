@@ -100,7 +100,7 @@ namespace TORMETO.Pelrinix.Common
             this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.OnEditRecalc());
             this.AddFunctionCommand(FunctionKey.F6, "出力設定", (sender, e) => this.OnOutputSettings());
             this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.OnFilePrint());
-            this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile));
+            this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.OnFilePdf());
             this.AddFunctionCommand(FunctionKey.F12, "閉じる", (sender, e) => this.Close());
             this.KeyPreview = true;
             this.ResumeLayout(false);
@@ -250,6 +250,12 @@ namespace TORMETO.Pelrinix.Common
         protected virtual void OnFilePrint()
         {
             this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.Printer);
+        }
+
+        /// <summary>帳票を PDF に出力します（ファンクションキーの「PDF」）。</summary>
+        protected virtual void OnFilePdf()
+        {
+            this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
         }
 
         /// <summary>印刷条件を画面（条件欄と見出し）に表示します。印刷条件画面を閉じた後に呼ばれます。</summary>
