@@ -439,5 +439,99 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>Clicks the control at <paramref name="point"/> as the mouse does (down, up, click).</summary>
+        private static void ClickAt(Control control, System.Drawing.Point point)
+        {
+            var e = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+            }
+        }
+
+        /// <summary>
+        /// A1G0 (allocation bases): F3, the code 0002 and a name typed into the input form, both 会計区分 ticked in 配賦先設定 with their
+        /// ratios typed, saved with F12; the basis is registered with its two destinations.
+        /// </summary>
+        [Fact]
+        public void A1G0RegistersABasisWithTwoDestinations()
+        {
+            Part004bTests.InCompany("配賦基準21", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                + Part004bTests.InsertRow("Mgr", new Dictionary<string, object> { { "Id", 2 }, { "Code", "002" }, { "Name", "支店21" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本部共通21" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 2 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "支店共通21" } }),
+                (host, callerId) =>
+                {
+                    // the collation the launcher reads with the company list (the data area as created carries none)
+                    host.Manager.LogOnDataArea.Collation = TORMETO.BaseFramework.DatabaseCollationType.JapaneseDictionary;
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    try
+                    {
+                        var input = ((TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller).InputController;
+                        PressKey(form, Keys.F3);
+                        Form inputForm = input.InputForm;
+                        var code = (Control)Field(inputForm, "LabeledTextBoxCode");
+                        code.Text = "0002";
+                        Assert.Equal("0002", code.Text);
+                        ((Control)Field(inputForm, "LabeledTextBoxName")).Text = "人員比21";
+
+                        // 配賦先設定: each row's check cell ticked with the mouse, its ratio typed
+                        var seen = new List<string>();
+                        var ratios = new[] { "3", "1" };
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.GetType().Name == "MessageBoxForm").ToList())
+                                {
+                                    seen.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box));
+                                    box.Close();
+                                }
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.GetType().Name == "AllocationBatchSettingDialog" && seen.Count == 0).ToList())
+                                {
+                                    var table = (TORMETO.Controls.TormetoTable)Field(dialog, "Table");
+                                    seen.Add("rows " + table.DataRowCount);
+                                    for (int row = 0; row < table.DataRowCount && row < 2; row++)
+                                    {
+                                        System.Drawing.Rectangle check = table.GetCellRectangle(row, "CheckBox");
+                                        ClickAt(table, new System.Drawing.Point(check.X + check.Width / 2, check.Y + check.Height / 2));
+                                        seen.Add("checked " + table.GetCellValue(row, "CheckBox"));
+                                        Assert.True(table.SetCellFocus(row, "Raito"));
+                                        table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = ratios[row];
+                                        Assert.True(table.ValidateInputCellValue());
+                                    }
+                                    dialog.BeginInvoke(new Action(() => ((Button)Field(dialog, "ButtonOK")).PerformClick()));
+                                }
+                            };
+                            var errors = new List<string>();
+                            System.Threading.ThreadExceptionEventHandler failed = (sender, e) => { errors.Add(e.Exception.ToString()); ((Form)Application.OpenForms.Cast<Form>().Last()).Close(); };
+                            Application.ThreadException += failed;
+                            timer.Start();
+                            try
+                            {
+                                ((ToolStrip)Field(inputForm, "ToolBar")).Items.Cast<ToolStripItem>().Single(item => item.Text == "配賦先設定").PerformClick();
+                            }
+                            finally
+                            {
+                                Application.ThreadException -= failed;
+                            }
+                            Assert.True(errors.Count == 0, string.Join("\n", errors));
+                        }
+                        Assert.Equal(new[] { "rows 2", "checked True", "checked True" }, seen);
+
+                        List<string> texts = AnswerYes(() => PressKey(inputForm, Keys.F12));
+                        Assert.True(texts.Count == 0, string.Join(" / ", texts));
+                        BEAllocationBasis saved = Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
+                        Assert.Equal("0002 人員比21", saved.Code + " " + saved.Name);
+                        Assert.Equal(new[] { "1:3", "2:1" }, saved.AllocationBasisEntryList.OrderBy(entry => entry.MgrId).Select(entry => entry.MgrId + ":" + entry.ManualRatio.ToString("0")));
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

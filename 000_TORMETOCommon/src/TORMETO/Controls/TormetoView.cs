@@ -1203,7 +1203,14 @@ namespace TORMETO.Controls
                         object headValue;
                         text = m_HeadValues.TryGetValue(cell.Name, out headValue) ? FormatValue(cell, headValue) : cell.Name;
                     }
-                    if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
+                    if (cell.IsCheck && !IsTextDraw(cell) && rowIndex >= 0)
+                    {
+                        using (StringFormat format = new StringFormat { Alignment = cellStyle.Alignment, LineAlignment = cellStyle.LineAlignment })
+                        {
+                            DrawCheckBox(g, rowIndex < m_DataRowCount ? GetCellValue(rowIndex, cell.Name) : null, style.Font ?? Font, r, format, enabled, locked);
+                        }
+                    }
+                    else if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
                     {
                         DrawCellText(g, text, r, fore, cellStyle, cell, style.Font);
                         if (rowStyle != null && rowStyle.CancelLine && rowIndex >= 0 && text.Length > 0)
@@ -1726,7 +1733,7 @@ namespace TORMETO.Controls
             TormetoCell cell = CurrentCell;
             if (cell != null)
             {
-                CellValueChanged?.Invoke(this, new EditingCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, m_Editor.Text));
+                CellValueChanged?.Invoke(this, new EditingCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, ParseValue(cell, m_Editor.Text)));
             }
         }
 
@@ -1839,6 +1846,13 @@ namespace TORMETO.Controls
             }
             switch (keyData)
             {
+                case Keys.Space:
+                    if (cell != null && cell.IsCheck && CanInputCell(m_InputFrame.Y, cell))
+                    {
+                        ToggleCheckCell(m_InputFrame.Y, cell);
+                        return true;
+                    }
+                    return false;
                 case Keys.Enter:
                 case Keys.Tab:
                     return m_InputFrame.Y >= 0 && (NextInputCell() || keyData == Keys.Enter);
@@ -1948,6 +1962,10 @@ namespace TORMETO.Controls
             if (cell != null && e.Button == MouseButtons.Left)
             {
                 CellEventArgs args = new ViewRectEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, GetCellRectangle(rowIndex, cell.Name));
+                if (cell.IsCheck && CanInputCell(rowIndex, cell))
+                {
+                    ToggleCheckCell(rowIndex, cell);
+                }
                 ClickCell?.Invoke(this, args);
                 if (cell.IsCheck || cell.Type == CellType.Button || cell.Type == CellType.BUTTON)
                 {
@@ -1962,6 +1980,20 @@ namespace TORMETO.Controls
             {
                 HeadContextMenuStrip.Show(this, e.Location);
             }
+        }
+
+        /// <summary>チェックボックスのセルのチェックを入れ替え、CellValueChanged で知らせる</summary>
+        private void ToggleCheckCell(int rowIndex, TormetoCell cell)
+        {
+            object value = GetCellValue(rowIndex, cell.Name);
+            bool parsed;
+            bool isChecked = value is bool ? (bool)value : value != null && bool.TryParse(value.ToString(), out parsed) && parsed;
+            SetCellValueCore(rowIndex, cell.Name, !isChecked);
+            if (m_ValueChangedEventEnabled)
+            {
+                CellValueChanged?.Invoke(this, new EditingCellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, value, !isChecked));
+            }
+            Invalidate();
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
