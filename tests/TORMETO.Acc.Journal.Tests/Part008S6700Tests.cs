@@ -107,5 +107,29 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S6700ListsTheTransfersOfAnAccountWhoseFeesAreNotEntered()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
+                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
+                // the company account as a new account stands before its fees are entered
+                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator, FeeGroupMode)" +
+                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0, 0);" +
+                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0001', '一番銀行', 'ｲﾁﾊﾞﾝ', '101', '本店', 'ﾎﾝﾃﾝ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, NULL, 0);" +
+                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId);
+                    var controller = (PelrinixReportControllerBase<BES6700Condition>)form.ReportController;
+                    controller.CurrentCondition.Furikomibi = new IntDate(20240425);
+                    controller.DisplayView();
+                    var view = (TORMETO.Pelrinix.Client.Report.S6700.ViewDocument)form.ViewDocument;
+                    Assert.Equal(1, view.S6700Result.Count(r => r.DataKubun == BES6700.DataKubunType.Shitei));
+                    form.Close();
+                });
+        }
     }
 }

@@ -825,6 +825,22 @@ namespace TORMETO.BaseFramework.DB
     }
 
     /// <summary>
+    /// <para>データベースの値型から10進数型へ変換を行います。</para>
+    /// <para>DBNullの場合0を返す。</para>
+    /// </summary>
+    /// <param name="record">IDataRecordインターフェイスを実装するオブジェクト</param>
+    /// <param name="index">列のインデックス</param>
+    /// <returns>変換後の型</returns>
+    static public decimal FromDBDecimal(IDataRecord record, int index)
+    {
+      if (record == null)
+        throw new TormetoArgumentException();
+      if (record.IsDBNull(index))
+        return 0;
+      return record.GetDecimal(index);
+    }
+
+    /// <summary>
     /// <para>短整数型の値からデータベースの値型に変換を行います。</para>
     /// <para>value が 0 の場合、DBNullに変換します。</para>
     /// </summary>
