@@ -451,8 +451,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A1G0 (allocation bases): F3, the code 0002 and a name typed into the input form, both 会計区分 ticked in 配賦先設定 with their
-        /// ratios typed, saved with F12; the basis is registered with its two destinations.
+        /// A1G0 (allocation bases): F3, the code 0002 and a name typed into the input form, both 会計区分 ticked in 配賦先設定 and their
+        /// ratio cells clicked and typed into, saved with F12; the basis is registered with its two destinations and ratios.
         /// </summary>
         [Fact]
         public void A1G0RegistersABasisWithTwoDestinations()
@@ -498,7 +498,9 @@ namespace TORMETO.Acc.Journal.Tests
                                         System.Drawing.Rectangle check = table.GetCellRectangle(row, "CheckBox");
                                         ClickAt(table, new System.Drawing.Point(check.X + check.Width / 2, check.Y + check.Height / 2));
                                         seen.Add("checked " + table.GetCellValue(row, "CheckBox"));
-                                        Assert.True(table.SetCellFocus(row, "Raito"));
+                                        System.Drawing.Rectangle ratio = table.GetCellRectangle(row, "Raito");
+                                        ClickAt(table, new System.Drawing.Point(ratio.X + ratio.Width / 2, ratio.Y + ratio.Height / 2));
+                                        seen.Add("at " + table.InputName);
                                         table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = ratios[row];
                                         Assert.True(table.ValidateInputCellValue());
                                     }
@@ -519,7 +521,7 @@ namespace TORMETO.Acc.Journal.Tests
                             }
                             Assert.True(errors.Count == 0, string.Join("\n", errors));
                         }
-                        Assert.Equal(new[] { "rows 2", "checked True", "checked True" }, seen);
+                        Assert.Equal(new[] { "rows 2", "checked True", "at Raito", "checked True", "at Raito" }, seen);
 
                         List<string> texts = AnswerYes(() => PressKey(inputForm, Keys.F12));
                         Assert.True(texts.Count == 0, string.Join(" / ", texts));

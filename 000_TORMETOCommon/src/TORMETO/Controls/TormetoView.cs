@@ -1045,7 +1045,8 @@ namespace TORMETO.Controls
             int top = body.Top + (rowIndex - m_ViewRowStart) * RowHeight;
             foreach (TormetoCell cell in InputCells())
             {
-                if (cell.Column.Visible && CellBounds(m_BodyColumns, cell, top).Contains(p))
+                // 列より広いセルも、その列の外の点は隣の列のセルのもの
+                if (cell.Column.Visible && CellBounds(m_BodyColumns, cell, top).Contains(p) && p.X < ColumnLeft(m_BodyColumns, m_BodyColumns.IndexOf(cell.Column) + 1))
                 {
                     return cell;
                 }
