@@ -174,6 +174,31 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S3B00S330001H3200AndH3300PrintTheirRows()
+        {
+            Part008Tests.InDataArea(20260401, Seed("purchase-stock-2.txt"), (callerId, host, pdf) =>
+            {
+                foreach (string id in new[] { "S3B00", "S330001" })
+                {
+                    var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, id, callerId);
+                    List<string> seen = Press(form, Keys.F9, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains(NoProgram), id + ": " + string.Join(" / ", seen));
+                    form.Close();
+                }
+            });
+            Part008Tests.InDataArea(20260401, Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                foreach (string id in new[] { "H3200", "H3300" })
+                {
+                    var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, id, callerId);
+                    List<string> seen = Press(form, Keys.F9, pdf);
+                    Assert.True(seen.Count == 1 && (seen[0].Contains(NoProgram) || seen[0].Contains("対象データがありません")), id + ": " + string.Join(" / ", seen));
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void S4B0001H2600AndH4C00PrintWithTheirDefaultThirdKey()
         {
             Part008Tests.InDataArea(20260401, Seed("h-sales.sql"), (callerId, host, pdf) =>
