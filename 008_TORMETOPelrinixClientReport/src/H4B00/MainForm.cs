@@ -1817,7 +1817,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
                             else
                                 args.NewValue = be.Key3Mei1;
                         }
-                        else if (ReportController.CurrentCondition.Key3 == KomokuID.DENPYO_DATE)
+                        else if (ReportController.CurrentCondition.Key3 == KomokuID.UriagebiKey)
                         {
                             int iDate;
                             // A date key that is not a whole number shows blank instead of

@@ -167,6 +167,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case KomokuID.Project:
                     return new[] { l.ProCode, null, null };
                 case KomokuID.DENPYO_DATE:
+                case KomokuID.UriagebiKey:
                     return new[] { l.Uriagebi.ToString(), null, null };
                 case KomokuID.LOT_NO:
                     return new[] { l.LotNo, null, null };

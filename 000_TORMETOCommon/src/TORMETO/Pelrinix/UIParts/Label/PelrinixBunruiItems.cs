@@ -146,7 +146,7 @@ namespace TORMETO.Pelrinix.UIParts.Label
 
         private void SetSelected(int level, KomokuID id)
         {
-            // ３段目・４段目は、選べる項目にない分類は選ばず、選んでいる項目のままにします（項目を入れる前なら、入れるときに確かめます）。
+            // ３段目・４段目（「なし」のない、必ず選ぶ分類）は、選べる項目にない分類（保存された「なし」など）を選ばず、選んでいる項目のままにします（項目を入れる前なら、入れるときに確かめます）。
             if (level < 2 || this.m_Items[level].Count == 0 || this.m_Items[level].Contains(id))
             {
                 this.m_Selected[level] = id;
