@@ -11,5 +11,7 @@ namespace TORMETO.Acc.BusinessEntity {
         // 別の版の名前（A210）
         Manually = Normal,
         Reference = 2,
+        // A270 の名前（別名・別の版の値）
+        OnlyCreate = Normal,
     }
 }

@@ -77,6 +77,8 @@ namespace TORMETO.Acc.BusinessEntity {
         ControlMgrNonControlBu = PLKmk, Electronic = PLKmk, NotControlMgrNotControlBu = NotManage, OnEveryKmk = AllKmk, OptionAll = AllKmk, Single = NotManage, UnManaged = NotManage, 取引 = PLKmk,
         // A250 の名前（別名・別の版の値）
         NoUse = NotManage, BuMode = AllKmk, Fix = AllKmk, DisableMode = NotManage, Management = NotManage, DoubleMode = 2501,
+        // A270 の名前（別名・別の版の値）
+        Close = NotManage, EntryOff = NotManage, PopupRegulation = AllKmk,
     }
 
 }

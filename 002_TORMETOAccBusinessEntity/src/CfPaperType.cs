@@ -11,6 +11,8 @@ namespace TORMETO.Acc.BusinessEntity {
         /// <summary>直接法・間接法共用</summary>
         Common,
 
+        // A270 の名前（別名・別の版の値）
+        Indirect = InDirect, DontIntegrate = 10, Syushi = 11, CfZaimu = 12,
     }
 
 }

@@ -544,5 +544,7 @@ namespace TORMETO.Acc.BusinessEntity
         Error = 4000,
         /// <summary>警告（確かめて続けられる）</summary>
         Alert = 4001,
+        // A270 の名前（別名・別の版の値）
+        Business = 4002,
     }
 }

@@ -25,5 +25,7 @@ namespace TORMETO.Acc.BusinessEntity
         Use = Approval,
         // A250 の名前（別名・別の版の値）
         ApprovalMode = Approval,
+        // A270 の名前（別名・別の版の値）
+        MirrorSlip = Approval,
     }
 }

@@ -73,5 +73,7 @@ namespace TORMETO.Acc.BusinessEntity
         Transfer = Normal, Buy = Zan, AdvancePayment = Close3, Allocate = Zan, Transition = Close3,
         // A280 の名前（別名・別の版の値）
         AllocationInput = Normal, ClosingFirst = Close1, ClosingSecond = Close2, ClosingFinal = Close3, Initial = Begin, DenpGen = Normal, Fixed = Normal, Other = Normal, SalesOverdueBalance = Normal,
+        // A270 の名前（別名・別の版の値）
+        SyanaiTorihikiSiwake = Normal,
     }
 }

@@ -68,5 +68,7 @@ namespace TORMETO.Acc.BusinessEntity
         Unique = 4004,
         // A250 の名前（別名・別の版の値）
         AllClear = NotUse, Continuity = NotUse, NumberLocking = NotUse, Increment = Manually, Passive = Manually, SetNumber = Manually, CloseDateAuto = 2500, DateIncrementMode = 2501, Day = DateIncrementMode, NumberStyle2 = 2502,
+        // A270 の名前（別名・別の版の値）
+        InputMode = Manually,
     }
 }

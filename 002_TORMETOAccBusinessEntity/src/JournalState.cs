@@ -56,5 +56,7 @@ namespace TORMETO.Acc.BusinessEntity
         Tickted = 12,
         // A250 の名前（別名・別の版の値）
         Blank = Temporary, Tentative = Temporary,
+        // A270 の名前（別名・別の版の値）
+        MiSyounin = Temporary, Syounin = Registered,
     }
 }

@@ -2481,6 +2481,8 @@ namespace TORMETO.Acc.BusinessEntity
         Kotei = 0x10000,
         /// <summary>一方向だけの入力</summary>
         OneWayInput = 0x20000,
+        // A270 の名前（別名・別の版の値）
+        JournalEntry = 仕訳使用可, BS = 期首残使用可,
     }
 
     #endregion
@@ -2521,6 +2523,8 @@ namespace TORMETO.Acc.BusinessEntity
         Group = None,
         // N210 の名前（別名・別の版の値）
         Kmk = None,
+        // A270 の名前（別名・別の版の値）
+        MenuKmk = None,
     }
 
     #endregion
@@ -3274,6 +3278,8 @@ namespace TORMETO.Acc.BusinessEntity
         Deposit = 3000,
         /// <summary>出金科目</summary>
         Withdrawal = 3001,
+        // A270 の名前（別名・別の版の値）
+        KaribaraiZei = TaxPaid, KariukeZei = TaxReceived,
     }
 
     #endregion
@@ -3589,6 +3595,8 @@ namespace TORMETO.Acc.BusinessEntity
         Enable = None,
         // A250 の名前（別名・別の版の値）
         CreateName = None,
+        // A270 の名前（別名・別の版の値）
+        MasterLocked = Reference,
     }
 
     #endregion

@@ -357,5 +357,8 @@ namespace TORMETO.Acc.BusinessEntity
         // A250 の名前（別名・別の版の値）
         JournalBSDrGcs = Koeki20_貸借対照表_資産_流動資産_現金預金_現金, JournalBSDrGc = Koeki62_貸借対照表_資産_流動資産_現金預金_現金, JournalBSDrCw = Syafuku23_貸借対照表_資産_流動資産_現金預金_現金,
         JournalCrGcs = Koeki20_貸借対照表_資産_流動資産_現金預金_預金, JournalCrGc = Koeki62_貸借対照表_資産_流動資産_現金預金_預金, JournalCrCw = Syafuku23_貸借対照表_資産_流動資産_現金預金_預金,
+        // A270 の名前（別名・別の版の値）
+        Nyushukkin_JixSeikyuKmk = 2700, Nyushukkin_KamittyosenKmk = 2701, Nyushukkin_KaijitoKmk = 2702, Nyushukkin_SeisyomenKmk = 2703, Nyushukkin_GenkinGoSendgetuKmk = 2704,
+        Kyo_NyushukinSeikyuKmk = 2705, Kyo_Kisankin_ChokinJikoKmk = 2706, Kyo_Zantei_KifuKoukenChou_SeidoKmk = 2707, Uriagekin = 2708, RishikakekinShohizei = 2709, KairikakekinShohizei = 2710,
     }
 }

@@ -65,5 +65,10 @@ namespace TORMETO.Acc.BusinessEntity
         Jimuro = 4003, Sekisan = 4004, MiniMoney = 4005, NB = 4006,
         // A250 の名前（別名・別の版の値）
         Gcs = Koeki20, Gc = Koeki62, Cw = Syafuku23,
+        // A270 の名前（別名・別の版の値）
+        NpcKyodan = 5010, NpcDokuji = 5011,
+        Cf = Npc, CfPlus = Npc, NPCone = Npc, FreeSoftUsingAccounting = Npc, IPALUS = Npc, Class1 = Npc,
+        Syusi = NpcKyodan, Syushi = NpcKyodan, NPCoop = NpcKyodan, BulkSoftUsingAccounting = NpcKyodan, PCAIX = NpcKyodan, Class3 = NpcKyodan,
+        SimpleAccount = NpcDokuji, Class2 = NpcDokuji,
     }
 }

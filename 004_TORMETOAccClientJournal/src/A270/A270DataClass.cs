@@ -1,4 +1,5 @@
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
 
 namespace TORMETO.Acc.Client.Journal.A270
 {
@@ -41,6 +42,43 @@ namespace TORMETO.Acc.Client.Journal.A270
         /// <summary>
         /// 読み替え不可科目フラグ
         /// </summary>
+        /// <summary>
+        /// 科目の行を作ります（A270: 科目ごとに一行）。
+        /// </summary>
+        /// <param name="parentKmk">上位の科目（なければ null）</param>
+        /// <param name="kmk">行の科目</param>
+        /// <param name="taxClass">税区分（なければ null）</param>
+        /// <param name="date">伝票日付</param>
+        /// <param name="summary">摘要</param>
+        public A270DisplayEntity(BEKmk parentKmk, BEKmk kmk, BETaxClass taxClass, IntDate date, string summary)
+            : this()
+        {
+            KmkId = kmk.Id;
+            KmkCode = kmk.Code;
+            KmkName = kmk.Name;
+            DrKmkId = kmk.Id;
+            CrKmkId = kmk.Id;
+            if (taxClass != null)
+            {
+                DrTaxClassId = taxClass.Id;
+                CrTaxClassId = taxClass.Id;
+            }
+            Date = date;
+            Summary = summary;
+        }
+
+        /// <summary>借方科目 ID（行の科目）</summary>
+        public int DrKmkId { get; set; }
+
+        /// <summary>貸方科目 ID（行の科目）</summary>
+        public int CrKmkId { get; set; }
+
+        /// <summary>伝票日付</summary>
+        public IntDate Date { get; set; }
+
+        /// <summary>摘要</summary>
+        public string Summary { get; set; }
+
         public bool LockedKmk { get; set; }
 
         public string KmkCode { get; set; }

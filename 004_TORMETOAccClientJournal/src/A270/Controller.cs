@@ -202,6 +202,17 @@ namespace TORMETO.Acc.Client.Journal.A270
         }
 
         /// <summary>
+        /// 科目が資金繰（CF 間接法）の科目か
+        /// </summary>
+        /// <param name="kmkId">科目 ID</param>
+        /// <returns>間接法の科目なら true</returns>
+        public bool IsIndirectCashFlowKmk(int kmkId)
+        {
+            BEKmk kmk = this.JournalMasters.GetKmk(kmkId, true);
+            return kmk != null && RelationalKmkTool.CanSetReferenceCfIndirectKmk(this.XComp.Comp.ProductType, kmk);
+        }
+
+        /// <summary>
         /// 科目属性検索条件（基本マスタ用）を取得します。
         /// </summary>
         /// <returns>科目属性検索条件（基本マスタ用）</returns>

@@ -26,6 +26,8 @@ namespace TORMETO.Acc.Client.Journal.A270
         /// CF仕訳[間接法]
         /// </summary>
         [EnumFieldText("CF仕訳[間接法]")]
-        JournalCfIndirect
+        JournalCfIndirect,
+        // A270 の名前（別名・別の版の値）
+        JournalMain = Journal, None = -1,
     }
 }

@@ -7,6 +7,7 @@ using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates;
 
 using TORMETO.Controls;
+using TormetoDate = TORMETO.BaseFramework.IntDate;
 
 using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.Date;

@@ -75,6 +75,19 @@ namespace TORMETO.Acc.UIParts.CodeSet
             }
         }
 
+        /// <summary>エンティティの値をコントロールに移します（A270 の呼び方）。</summary>
+        public void BindData()
+        {
+            this.BindData(DataBindingDirection.EntityToControl);
+        }
+
+        /// <summary>選んだデータの ID（なければ 0）</summary>
+        [Browsable(false)]
+        public int Id
+        {
+            get { return this.SelectedData == null ? 0 : GetId(this.SelectedData); }
+        }
+
         #endregion
 
         #region IReferableControl

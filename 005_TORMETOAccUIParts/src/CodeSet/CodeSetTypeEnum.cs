@@ -96,5 +96,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
         // N810 の名前（別名・別の版の値）
         会計区分 = Mgr,
 
+        // A270 の名前（別名・別の版の値）
+        経理管理区分 = Mgr, 部門 = Bu,
     }
 }

@@ -26,5 +26,7 @@ namespace TORMETO.BaseFramework
         西暦 = Seireki,
         // A250 の名前（別名・別の版の値）
         WareKi = Wareki,
+        // A270 の名前（別名・別の版の値）
+        BS = Wareki,
     }
 }

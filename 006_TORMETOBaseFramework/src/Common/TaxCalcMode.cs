@@ -90,5 +90,9 @@ namespace TORMETO.BaseFramework
         Enclosure = In, BothAmount = Out, NotUse = None,
         // A250 の名前（別名・別の版の値）
         OffSide = Out, FlipFlop = In, Ceiling = Out, Predefine = In, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = 2500,
+        // A270 の名前（別名・別の版の値）
+        InnerTax = In, OuterTax = Out, UnSet = NoAssign, DivOuttax = OutDelete,
+        /// <summary>消費税の計算書式（表示の印）</summary>
+        ClassicTax = 3100, CalcModeParenthesis = 3101, CalcModeRightAngleBrackets = 3102,
     }
 }

@@ -34,6 +34,13 @@ namespace TORMETO.Controls
         /// <summary>一行の高さ（行数、0 は列のセルの下端）</summary>
         public float TextHeight { get; set; }
 
+        /// <summary>列を加え、その位置を返します</summary>
+        public new int Add(TormetoColumn column)
+        {
+            base.Add(column);
+            return this.Count - 1;
+        }
+
         /// <summary>名前の列（なければ null）</summary>
         public TormetoColumn this[string name]
         {

@@ -129,6 +129,18 @@ namespace TORMETO.Acc.ClTools
             return CreateInvoiceTaxRevisionMessage(ToTaxCheckSlip(allocation), masters);
         }
 
+        /// <summary>改正前の税率の税区分を使う伝票なら、確かめるメッセージを返します（A270 の呼び方）。</summary>
+        public static string CreateConsumptionTaxRevisionMessage<TMasters>(BEInputSlip slip, TMasters masters) where TMasters : JournalMasters
+        {
+            return CreateConsumptionTaxRevisionMessage(slip, (JournalMasters)masters);
+        }
+
+        /// <summary>インボイス制度の税区分に替わっている税区分を使う伝票なら、確かめるメッセージを返します（A270 の呼び方）。</summary>
+        public static string CreateBeforeInvoiceTaxRevisionMessage<TMasters>(BEInputSlip slip, TMasters masters) where TMasters : JournalMasters
+        {
+            return CreateInvoiceTaxRevisionMessage(slip, masters);
+        }
+
         /// <summary>税区分の確認のため、配賦元と配賦先の行の税区分を持つ伝票です。</summary>
         private static BEInputSlip ToTaxCheckSlip(BEInputAllocation allocation)
         {
