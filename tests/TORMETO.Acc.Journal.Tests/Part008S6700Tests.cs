@@ -109,7 +109,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
-        public void S6700ListsTheTransfersOfAnAccountWhoseFeesAreNotEntered()
+        public void S6700ListsTheTransfersOfAnAccountWhoseFeesAreNotEnteredAndItsPdfKeyEndsInTheOutput()
         {
             Part008hTests.InDataArea(
                 "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
@@ -128,6 +128,12 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.S6700.ViewDocument)form.ViewDocument;
                     Assert.Equal(1, view.S6700Result.Count(r => r.DataKubun == BES6700.DataKubunType.Shitei));
+                    string pdf = Path.Combine(Path.GetTempPath(), "S6700" + System.Guid.NewGuid().ToString("N") + ".pdf");
+                    var seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    // F10 (PDF) takes the transfer date from the screen, as printing does: the output condition dialog, the file name
+                    // typed into its box, then the list written to it or (the screen's date has no transfers) the message that says so
+                    Assert.True(File.Exists(pdf) || (seen.Count == 1 && seen[0].EndsWith("対象データがありません。")), string.Join(" / ", seen));
+                    File.Delete(pdf);
                     form.Close();
                 });
         }

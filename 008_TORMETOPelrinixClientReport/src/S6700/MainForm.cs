@@ -1238,6 +1238,24 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         }
 
         /// <summary>
+        /// リストのPDF出力（印刷と同じ検証と出力条件の用意の後、出力先をPDFにして出力条件画面を開く）
+        /// </summary>
+        protected override void OnFilePdf()
+        {
+            if ( ! this.ReportController.HasPermission(PelrinixPermTypes.Output) )
+                return;
+
+            if ( ! ValidateFormItemValues() )
+                return;
+
+            RetrieveFormItemValues();
+
+            this.ReportController.SetOutputConditionProp();
+
+            base.OnFilePdf();
+        }
+
+        /// <summary>
         /// 帳票の印刷設定
         /// </summary>
         protected override void OnFilePrintSetting()
