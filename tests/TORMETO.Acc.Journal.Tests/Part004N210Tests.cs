@@ -210,7 +210,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { 1, 2 }, lines.Select(line => line.BuId));
                 var typed = (BEInputAllocation)Field(form.Controller, "m_BEInputAllocation");
                 Assert.Equal(new object[] { 10000m, "共通費配賦004g" }, new object[] { typed.DrMoney, typed.Summary });
-                Answering(null, () => form.Close());
+                // the slip is left unregistered: closing asks to register it, and いいえ closes the form
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.True(form.IsDisposed);
             });
         }
 
