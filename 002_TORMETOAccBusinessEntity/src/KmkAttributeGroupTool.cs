@@ -306,6 +306,18 @@ namespace TORMETO.Acc.BusinessEntity
             { NpcKmkAttributeGroupType.Syafuku23_資金収支計算書_予備費支出_予備費からの振替                                                              , 0x0002_0000_8020_0000 /* Rank.3 */                    },
             { NpcKmkAttributeGroupType.Syafuku23_資金収支計算書_その他                                                                                   , 0x0002_0001_0000_0000 /* Rank.2 */                    },
             { NpcKmkAttributeGroupType.Syafuku23_資金収支計算書_その他_前期末支払資金残高                                                                , 0x0002_0001_0010_0000 /* Rank.3 */                    },
+            // A270 の名前: 別の製品の科目属性グループ（この版の科目はどれも持たない符号）
+            { NpcKmkAttributeGroupType.Nyushukkin_JixSeikyuKmk, 0x4000_0000_0000_0000 + 0x01 },
+            { NpcKmkAttributeGroupType.Nyushukkin_KamittyosenKmk, 0x4000_0000_0000_0000 + 0x02 },
+            { NpcKmkAttributeGroupType.Nyushukkin_KaijitoKmk, 0x4000_0000_0000_0000 + 0x03 },
+            { NpcKmkAttributeGroupType.Nyushukkin_SeisyomenKmk, 0x4000_0000_0000_0000 + 0x04 },
+            { NpcKmkAttributeGroupType.Nyushukkin_GenkinGoSendgetuKmk, 0x4000_0000_0000_0000 + 0x05 },
+            { NpcKmkAttributeGroupType.Kyo_NyushukinSeikyuKmk, 0x4000_0000_0000_0000 + 0x06 },
+            { NpcKmkAttributeGroupType.Kyo_Kisankin_ChokinJikoKmk, 0x4000_0000_0000_0000 + 0x07 },
+            { NpcKmkAttributeGroupType.Kyo_Zantei_KifuKoukenChou_SeidoKmk, 0x4000_0000_0000_0000 + 0x08 },
+            { NpcKmkAttributeGroupType.Uriagekin, 0x4000_0000_0000_0000 + 0x09 },
+            { NpcKmkAttributeGroupType.RishikakekinShohizei, 0x4000_0000_0000_0000 + 0x0a },
+            { NpcKmkAttributeGroupType.KairikakekinShohizei, 0x4000_0000_0000_0000 + 0x0b },
         };
 
         /// <summary>

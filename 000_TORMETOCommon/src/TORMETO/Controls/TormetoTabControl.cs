@@ -22,12 +22,28 @@ namespace TORMETO.Controls
                 if (!m_AllPages.Contains(page)) m_AllPages.Add(page);
             }
             SuspendLayout();
-            TabPages.Clear();
-            foreach (TabPage page in m_AllPages)
+            // Taking the pages off and back on is not a change of the selected page the form hears of.
+            m_ChangingPages = true;
+            try
             {
-                if (visiblePages.Contains(page)) TabPages.Add(page);
+                TabPages.Clear();
+                foreach (TabPage page in m_AllPages)
+                {
+                    if (visiblePages.Contains(page)) TabPages.Add(page);
+                }
+            }
+            finally
+            {
+                m_ChangingPages = false;
             }
             ResumeLayout();
+        }
+
+        private bool m_ChangingPages;
+
+        protected override void OnSelectedIndexChanged(System.EventArgs e)
+        {
+            if (!m_ChangingPages) base.OnSelectedIndexChanged(e);
         }
 
         protected override void OnSelected(TabControlEventArgs e)

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using Xunit;
+using A270Form = TORMETO.Acc.Client.Journal.A270.MainForm;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004 (issue 22): A270 取引合計入力 opened from the launcher's menu in the company of Part004N310Tests (現金 101,
+    /// 消耗品費 701, both usable in journals), made a company of product type Npc, one of the three its controller serves, with one 事業.
+    /// </summary>
+    public class Part004A270Tests
+    {
+        private static readonly Type N310Tests = typeof(Part004N310Tests);
+
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            try
+            {
+                N310Tests.GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });
+            }
+            catch (TargetInvocationException ex)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+            }
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            N310Tests.GetMethod("PumpUntil", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { done });
+        }
+
+        private static object Field(object target, string name)
+        {
+            return N310Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
+        }
+
+        /// <summary>Types <paramref name="text"/> into the cell as the user does (focus, editor text, then the next cell commits it).</summary>
+        private static void TypeInto(TormetoView table, int row, string cellName, string text)
+        {
+            Assert.True(table.SetCellFocus(row, cellName), cellName);
+            TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
+            editor.Text = text;
+            Assert.True(table.ValidateInputCellValue(), cellName + " " + text);
+        }
+
+        /// <summary>The id of the slip registered in the company (0 when none).</summary>
+        private static int HeaderId(LauncherHost host)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; SELECT COALESCE(MAX(id), 0) FROM journalheader;", connection))
+                {
+                    return Convert.ToInt32(command.ExecuteScalar());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens A270 from the menu, types the balance of 現金 (debit 5,000) and of 消耗品費 (credit 5,000) into their rows of the
+        /// table as the user does, registers them with F12 and reads the slip back.
+        /// </summary>
+        [Fact]
+        public void A270RegistersABalanceTypedInTheTable()
+        {
+            InCompany("取引合計004_22", (host, callerId) =>
+            {
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE comp SET defaultkmkattributepattern = 1, producttype = @ProductType;"
+                        + " UPDATE kmkattribute SET pattern = 1, expansionparameter = @Journal;"
+                        + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004_22" } }), connection))
+                    {
+                        command.Parameters.AddWithValue("@ProductType", (short)NpcProductType.Npc);
+                        command.Parameters.AddWithValue("@Journal", (long)KmkExpansionFlags.JournalEntry);
+                        command.ExecuteNonQuery();
+                    }
+                }
+                A270Form form = null;
+                var table = default(TormetoView);
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                    table = (TormetoView)Field(form, "Table");
+                    PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                });
+                try
+                {
+                    Assert.Empty(dialogs);
+                    Assert.False(form.IsDisposed);
+                    dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        TypeInto(table, 0, "DrMoney", "5000");
+                        TypeInto(table, 1, "CrMoney", "5000");
+                        var commandManager = (TormetoCommandManager)Field(form, "CommandManager");
+                        commandManager.Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
+                        PumpUntil(() => form.IsDisposed || HeaderId(host) != 0);
+                    });
+                    Console.WriteLine("A270 dialogs: " + string.Join(" | ", dialogs));
+                    Assert.Empty(dialogs);
+                    int id = HeaderId(host);
+                    BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target;
+                    Assert.Equal(new object[] { 10, 11, 5000m, 5000m },
+                        new object[] { stored.DataList.Sum(d => d.DrKmkId), stored.DataList.Sum(d => d.CrKmkId), stored.DataList.Sum(d => d.DrMoney), stored.DataList.Sum(d => d.CrMoney) });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+    }
+}
