@@ -139,6 +139,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(DrCrMode.Cr, form.Controller.InputSlipList[0].MainDrCrMode);
                     BEInputSlipData found = form.Controller.InputSlipList[0].DataList[0];
                     Assert.Equal(new object[] { 11, 10, 1080m, summary }, new object[] { found.DrKmkId, found.CrKmkId, found.DrMoney, found.Summary });
+                    // The table shows the line read back, through the cell values painting asks for.
+                    Assert.Equal(new[] { "701", "1,080", summary },
+                        new[] { table.GetFormatCellString(0, "KmkCode"), table.GetFormatCellString(0, moneyCell), table.GetFormatCellString(0, "RemText") });
                 }
                 finally
                 {

@@ -609,7 +609,8 @@ namespace TORMETO.Controls
                 DemandCellData(this, e);
                 value = e.NewValue;
                 Dictionary<string, object> values = RowValues(rowIndex, true);
-                values[cellName] = value;
+                // 入力中の行の値は DemandCellData が入力中の内容で返すので、残さずに毎回求める（行を離れたら元の値を求め直す）
+                if (rowIndex != m_InputFrame.Y) values[cellName] = value;
                 values[RowCellKey + cellName] = e.RowCell;
             }
             return value;
