@@ -67,7 +67,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Opens A270 from the menu, types the balance of 現金 (debit 5,000) and of 消耗品費 (credit 5,000) into their rows of the
-        /// table as the user does, registers them with F12 and reads the slip back.
+        /// table as the user does, registers them with F12 (answering its confirmation) and reads the slip back.
         /// </summary>
         [Fact]
         public void A270RegistersABalanceTypedInTheTable()
@@ -98,7 +98,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Assert.Empty(dialogs);
                     Assert.False(form.IsDisposed);
-                    dialogs = Part001Tests.AnswerDialogs(() =>
+                    dialogs = Part004AllocTests.AnswerYes(() =>
                     {
                         TypeInto(table, 0, "DrMoney", "5000");
                         TypeInto(table, 1, "CrMoney", "5000");
@@ -106,16 +106,16 @@ namespace TORMETO.Acc.Journal.Tests
                         commandManager.Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
                         PumpUntil(() => form.IsDisposed || HeaderId(host) != 0);
                     });
-                    Console.WriteLine("A270 dialogs: " + string.Join(" | ", dialogs));
-                    Assert.Empty(dialogs);
+                    Assert.Equal(new[] { "取引合計入力: 伝票を登録しますか？" }, dialogs);
                     int id = HeaderId(host);
                     BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target;
-                    Assert.Equal(new object[] { 10, 11, 5000m, 5000m },
-                        new object[] { stored.DataList.Sum(d => d.DrKmkId), stored.DataList.Sum(d => d.CrKmkId), stored.DataList.Sum(d => d.DrMoney), stored.DataList.Sum(d => d.CrMoney) });
+                    // One line per account: 現金 (10) on the debit side, 消耗品費 (11) on the credit side.
+                    Assert.Equal(new[] { "10/0 5000/0", "0/11 0/5000" },
+                        stored.DataList.Select(d => d.DrKmkId + "/" + d.CrKmkId + " " + d.DrMoney.ToString("0") + "/" + d.CrMoney.ToString("0")));
                 }
                 finally
                 {
-                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                    form.Dispose();
                 }
             });
         }
