@@ -342,5 +342,35 @@ namespace TORMETO.Acc.Journal.Tests
                 Close(form);
             });
         }
+
+        /// <summary>
+        /// Opens A210 from the menu: in its grid's line no two cells of a column lie on one another (the 税区分 code and name
+        /// were drawn at one place), read through the rectangles the grid paints and places its editor by. The places the
+        /// first commit's layouts share stay shared: 補助 and 中科目 (one of them is enabled for an account) and the 摘要 code
+        /// typed on the label and internal-transfer icons.
+        /// </summary>
+        [Fact]
+        public void A210GridCellsDoNotOverlap()
+        {
+            InCompany("振替004g", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var overlaps = new List<string>();
+                foreach (TORMETO.Controls.TormetoColumn column in table.BodyColumns)
+                {
+                    var cells = column.Cells.Cast<TORMETO.Controls.TormetoCell>().Select(cell => new { cell.Name, Bounds = table.GetCellRectangle(0, cell.Name) }).ToList();
+                    overlaps.AddRange(cells.SelectMany((a, i) => cells.Skip(i + 1).Where(b => a.Bounds.IntersectsWith(b.Bounds)).Select(b => a.Name + "/" + b.Name)));
+                }
+                Assert.Equal(new[] { "DrHojoCode/DrCyuCode", "RemCode/Blank0", "RemCode/Label", "RemCode/InTranName", "CrHojoCode/CrCyuCode" }, overlaps);
+                Close(form);
+            });
+        }
     }
 }

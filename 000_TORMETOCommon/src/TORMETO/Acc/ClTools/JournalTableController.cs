@@ -129,7 +129,7 @@ namespace TORMETO.Acc.ClTools
         }
 
         /// <summary>
-        /// 科目の列の幅を決めます: 科目・補助・中科目・小科目（V12 で部門を管理するときは部門も）のコードの最大桁数と名称 14 文字。
+        /// 科目の列の幅を決めます: 科目・補助・中科目・小科目（V12 で部門を管理するときは部門も）のコードの最大桁数と名称 14 文字と、1 段目の右に並べる税区分の名称。
         /// </summary>
         protected virtual void UpdateColumnWidth(DisplaySlipStyle style)
         {
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.ClTools
             {
                 codeLength = Math.Max(codeLength, (int)this.Comp.BuCodeLength);
             }
-            this.ColumnWidth = JournalTableTools.GetColumnWidth(codeLength, KmkNameLength);
+            this.ColumnWidth = JournalTableTools.GetColumnWidth(codeLength, KmkNameLength) + TaxClassCellWidth;
         }
 
         /// <summary>F8 キーだけで部門の入力を始めないか（始めないなら true）</summary>
@@ -190,7 +190,7 @@ namespace TORMETO.Acc.ClTools
             float nameX = new[] { comp.KmkCodeLength, comp.HojoCodeLength, comp.CyuCodeLength, comp.ShoCodeLength }.Select(length => (int)length).Max() + 2f;
 
             column.Cells.Add(JournalCommonTools.CreateBodyCell_KmkCode(define.BodyKmkCodeName, 0, 0, comp.KmkCodeLength, comp.KmkCodeFillZero));
-            // 1 段目の右端 5 文字に税区分を置きます（標準はコード、V12 は名称を同じ場所に出します）。
+            // 1 段目の右端に税区分のコードと名称を並べます（オンラインはコードを空けて名称を出します）。
             TormetoCell kmkText = JournalCommonTools.CreateBodyCell_KmkText(define.BodyKmkTextName, nameX, 0);
             kmkText.Partner = define.BodyKmkCodeName;
             kmkText.TextWidth -= TaxClassCellWidth;
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.ClTools
             TormetoCell taxClassCode = JournalCommonTools.CreateBodyCell_TaxClassCode(define.BodyTaxClassCodeName, taxX, 0);
             taxClassCode.Partner = define.BodyKmkCodeName;
             column.Cells.Add(taxClassCode);
-            TormetoCell taxClassText = JournalCommonTools.CreateBodyCell_TaxClassText(define.BodyTaxClassTextName, taxX, 0);
+            TormetoCell taxClassText = JournalCommonTools.CreateBodyCell_TaxClassText(define.BodyTaxClassTextName, taxX + taxClassCode.TextWidth, 0);
             taxClassText.TextWidth = TaxClassCellWidth;
             taxClassText.Partner = define.BodyTaxClassCodeName;
             column.Cells.Add(taxClassText);
