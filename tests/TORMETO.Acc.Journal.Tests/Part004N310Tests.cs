@@ -365,11 +365,13 @@ namespace TORMETO.Acc.Journal.Tests
                 var overlaps = new List<string>();
                 foreach (TORMETO.Controls.TormetoColumn column in table.BodyColumns)
                 {
-                    var cells = column.Cells.Cast<TORMETO.Controls.TormetoCell>().Select(cell => new { cell.Name, Bounds = table.GetCellRectangle(0, cell.Name) }).ToList();
+                    // A blank cell's name carries a running number: it counts as "Blank".
+                    var cells = column.Cells.Cast<TORMETO.Controls.TormetoCell>()
+                        .Select(cell => new { Name = cell.Name.StartsWith("Blank") ? "Blank" : cell.Name, Bounds = table.GetCellRectangle(0, cell.Name) }).ToList();
                     overlaps.AddRange(cells.SelectMany((a, i) => cells.Skip(i + 1).Where(b => a.Bounds.IntersectsWith(b.Bounds)).Select(b => a.Name + "/" + b.Name)));
                 }
-                Assert.Equal(new[] { "DrHojoCode/DrCyuCode", "RemCode/Blank0", "RemCode/Label", "RemCode/InTranName", "CrHojoCode/CrCyuCode" }, overlaps);
                 Close(form);
+                Assert.Equal(new[] { "DrHojoCode/DrCyuCode", "RemCode/Blank", "RemCode/Label", "RemCode/InTranName", "CrHojoCode/CrCyuCode" }, overlaps);
             });
         }
     }
