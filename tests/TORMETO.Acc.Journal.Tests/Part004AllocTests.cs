@@ -528,6 +528,11 @@ namespace TORMETO.Acc.Journal.Tests
                         BEAllocationBasis saved = Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
                         Assert.Equal("0002 人員比21", saved.Code + " " + saved.Name);
                         Assert.Equal(new[] { "1:3", "2:1" }, saved.AllocationBasisEntryList.OrderBy(entry => entry.MgrId).Select(entry => entry.MgrId + ":" + entry.ManualRatio.ToString("0")));
+
+                        // ファイル → 閉じる right after the save asks nothing and stores nothing again
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
+                        Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
                     }
                     finally
                     {
