@@ -533,6 +533,14 @@ namespace TORMETO.Acc.Journal.Tests
                         texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
                         Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
                         Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target);
+
+                        // the saved basis reopened from the list (F2 詳細) and closed again
+                        Part004A1D0Tests.Idle();
+                        PressKey(form, Keys.F2);
+                        Assert.True(inputForm.Visible);
+                        Assert.Equal("0002", code.Text);
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
                     }
                     finally
                     {

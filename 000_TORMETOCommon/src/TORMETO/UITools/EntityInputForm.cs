@@ -16,6 +16,19 @@ namespace TORMETO.UITools
         private readonly Label m_LabelDisplay = new Label();
         private bool m_CodeEnabled = true;
 
+        /// <summary>
+        /// BeginInvoke で入れた呼び出しの終了を待ちます。UI スレッドでまだ実行されていない呼び出しを待つときは、
+        /// Windows フォームと同じく、キューの呼び出しを実行させてから戻ります（Mono の Control.EndInvoke は待ち続けます）。
+        /// </summary>
+        public new object EndInvoke(IAsyncResult asyncResult)
+        {
+            while (!asyncResult.IsCompleted && !this.InvokeRequired)
+            {
+                Application.DoEvents();
+            }
+            return base.EndInvoke(asyncResult);
+        }
+
         public EntityInputForm()
         {
             this.Font = new Font(SystemFonts.MessageBoxFont.FontFamily, 9F);
