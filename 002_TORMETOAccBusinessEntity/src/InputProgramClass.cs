@@ -115,7 +115,7 @@ namespace TORMETO.Acc.BusinessEntity
         Renzoku = 23,
         Ginou = 24,
         Kanri = 25,
-        EntryInput = 26,
+        EntryInput = Kokuyo,
         Calculator = 27,
         AccountTransition = 28,
         Journal = TorihikiMeisai,
@@ -131,7 +131,7 @@ namespace TORMETO.Acc.BusinessEntity
         Reverse = 36,
         Sale = 37,
         Was = 38,
-        Work = 39,
+        Work = Kokuyo,
         // N810 の名前（別名・別の版の値）
         JournalSlip = Kokuyo,
         // N210 の名前（別名・別の版の値）

@@ -53,7 +53,7 @@ namespace TORMETO.Acc.BusinessEntity
         FromOpeningEntry = Begin,
         Voucher = Normal,
         BuyKekka = 34,
-        Saguri = 35,
+        Saguri = Normal,
         Collect = Zan, TransferTax = Close3,
         // 別の版の名前（A210）
         K_Gene = Normal,

@@ -297,7 +297,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A210 (振替伝票入力) through its grid: the user enters the table (its cells include the 番号 cells the form
         /// enables), types two lines (消耗品費 / 現金 2,200 and 1,100) into the cell editors with Enter, and registers
-        /// with the save command; the slip is registered with both lines.
+        /// with the save command; the slip is registered with both lines, and the 前伝票 command shows it again in the grid.
         /// </summary>
         [Fact]
         public void A210TypesATwoLineSlipIntoItsGridAndRegistersIt()
@@ -338,6 +338,13 @@ namespace TORMETO.Acc.Journal.Tests
                 BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
                 Assert.Equal(new[] { "11/10:2200:振替004g", "11/10:1100:" },
                     registered.DataList.Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0") + ":" + line.Summary));
+
+                // 前伝票 brings the registered slip back into the grid: its two lines with their codes and amounts.
+                dialogs = Part001Tests.AnswerDialogs(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrevious")));
+                Assert.Empty(dialogs);
+                Assert.Equal(new[] { "701:2,200:101:2,200", "701:1,100:101:1,100" }, Enumerable.Range(0, 2).Select(row => string.Join(":",
+                    new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(row, cell)))));
+                Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal shown ? shown.ToString("#,0") : null);
 
                 Close(form);
             });

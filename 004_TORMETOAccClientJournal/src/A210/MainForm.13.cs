@@ -349,17 +349,17 @@ namespace TORMETO.Acc.Client.Journal.A210
         private void UpdatePrevious( TormetoCommandItem item )
         {
             // Previous and next share this rule. They are disabled when launched from another
-            // client and when AsyncRegistorType is None.
+            // client and while a new slip is being registered in the background.
             item.Enabled =  this.Controller != null &&
                 !this.Controller.IsLaunchedByClient &&
-                !( this.Controller.AsyncRegistorType == AsyncRegistorType.None );
+                !( this.Controller.AsyncRegistorType == AsyncRegistorType.CreateJournal );
         }
 
         private void UpdateNext( TormetoCommandItem item )
         {
             item.Enabled = this.Controller != null &&
                 !this.Controller.IsLaunchedByClient &&
-                !( this.Controller.AsyncRegistorType == AsyncRegistorType.None );
+                !( this.Controller.AsyncRegistorType == AsyncRegistorType.CreateJournal );
         }
 
         private void UpdateHojo( TormetoCommandItem item )
@@ -479,7 +479,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             else
             {
                 item.Enabled = !this.Controller.IsLaunchedByClient &&
-                    !( this.Controller.AsyncRegistorType == AsyncRegistorType.None );
+                    !( this.Controller.AsyncRegistorType == AsyncRegistorType.CreateJournal );
             }
 
             // The same search command appears on the toolbar, the edit menu, a function key and
