@@ -36,6 +36,25 @@ namespace TORMETO.Acc.Journal.Tests
             return N210Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
         }
 
+        /// <summary>The destination section, account and amount each line of the allocation grid draws.</summary>
+        private static string[] Drawn(TormetoView grid)
+        {
+            return Enumerable.Range(0, grid.DataRowCount).Select(row => grid.GetFormatCellString(row, "MainBuText") + " " + grid.GetFormatCellString(row, "KmkText")
+                + " " + grid.GetFormatCellString(row, "Money")).ToArray();
+        }
+
+        private static void Sql(LauncherHost host, string sql)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; " + sql, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         /// <summary>The try harness's masters (accounts, tax class, months of the company's year) and the alloc2 seed.</summary>
         private static string Seed(int areaUserId)
         {
@@ -102,8 +121,16 @@ namespace TORMETO.Acc.Journal.Tests
                 // search page the user finds the registered allocation and opens it
                 Assert.Equal("登録", Part004A1D0Tests.FunctionKey(form, Keys.F12).Text);
                 var grid = (TormetoView)Field(form, "TableAllocationDestination");
-                // the allocation grid shows on the form (the form is wide enough for it) with the calculated lines
-                Assert.True(grid.Visible && grid.DataRowCount == 2 && form.ClientSize.Width >= grid.Width, form.ClientSize + " " + grid.Size);
+                // the allocation grid shows on the form (the form is wide enough for it) and draws the calculated lines
+                Assert.True(form.Contains(grid) && grid.Visible && grid.DataRowCount == 2 && form.ClientSize.Width >= grid.Width, form.ClientSize + " " + grid.Size);
+                Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 消耗品費 3,000" }, Drawn(grid));
+
+                // a registration that fails in the wait dialog's worker (the slip id is taken) tells the user why, and the
+                // calculated slip stays on the form
+                Sql(host, "UPDATE common_unit_maxid SET maxid = 0 WHERE tablename = 'JournalHeader';");
+                seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
+                Assert.True(seen.Count == 2 && seen[1].Contains("pk_journalheader") && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                Sql(host, "UPDATE common_unit_maxid SET maxid = 1 WHERE tablename = 'JournalHeader'; DELETE FROM journalallocation;");
                 seen = Answering(dialog =>
                 {
                     ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
@@ -122,6 +149,7 @@ namespace TORMETO.Acc.Journal.Tests
                 // shown again on the form
                 Assert.False(form.IsDisposed);
                 Assert.Equal(new[] { "1:11:9000", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
+                Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 消耗品費 3,000" }, Drawn(grid));
                 Answering(null, () => form.Close());
             });
         }

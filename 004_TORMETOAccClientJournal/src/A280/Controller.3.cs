@@ -255,6 +255,11 @@ namespace TORMETO.Acc.Client.Journal.A280
                         dialog.ProgressBarStyle = ProgressBarStyle.Marquee;
                         dialog.CancelEnabled = false;
                         dialog.ShowDialog(this.MainForm);
+                        if (dialog.Exception != null)
+                        {
+                            this.ShowMainFormException(dialog.Exception);
+                            return false;
+                        }
                     }
                     results = state.Result;
                 }

@@ -281,6 +281,8 @@ namespace TORMETO.Acc.Client.Journal.A280
                 dialog.CancelEnabled = false;
                 // ダイアログを表示する。
                 dialog.ShowDialog(MainForm);
+                // 子スレッドの例外を表示
+                ShowMainFormException(dialog.Exception);
             }
 
             // An error is shown first. If the worker stopped early, Target is still null, so the

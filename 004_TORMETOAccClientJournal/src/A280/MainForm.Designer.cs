@@ -954,6 +954,21 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.TableAllocationDestination.SelectedMultiArea = new System.Drawing.Rectangle[0];
             this.TableAllocationDestination.Size = new System.Drawing.Size(970, 248);
             this.TableAllocationDestination.TabIndex = 1;
+            this.TableAllocationDestination.ClickRefButton += new TORMETO.Controls.CellEventHandler(this.Table_ClickRefButton);
+            this.TableAllocationDestination.GotCellFocus += new TORMETO.Controls.CellEventHandler(this.Table_GotCellFocus);
+            this.TableAllocationDestination.ValidatingCell += new TORMETO.Controls.CancelCellEventHandler(this.Table_ValidatingCell);
+            this.TableAllocationDestination.ValidatedCell += new TORMETO.Controls.CellEventHandler(this.Table_ValidatedCell);
+            this.TableAllocationDestination.LostCellFocus += new TORMETO.Controls.CellEventHandler(this.Table_LostCellFocus);
+            this.TableAllocationDestination.EnterInputRow += new TORMETO.Controls.InputRowEventHandler(this.Table_EnterInputRow);
+            this.TableAllocationDestination.LeaveInputRow += new TORMETO.Controls.InputRowEventHandler(this.Table_LeaveInputRow);
+            this.TableAllocationDestination.CellValueChanged += new TORMETO.Controls.EditingCellEventHandler(this.Table_CellValueChanged);
+            this.TableAllocationDestination.SpecialKeyDown += new System.EventHandler<TORMETO.Controls.SpecialKeyEventArgs>(this.Table_SpecialKeyDown);
+            this.TableAllocationDestination.DemandCellData += new TORMETO.Controls.DemandCellDataEventHandler(this.Table_DemandCellData);
+            this.TableAllocationDestination.BeganInsertingRow += new System.EventHandler(this.Table_BeganInsertingRow);
+            this.TableAllocationDestination.RollbackedInsertingRow += new System.EventHandler(this.Table_RollbackedInsertingRow);
+            this.TableAllocationDestination.RemovedRow += new TORMETO.Controls.RowEventHandler(this.Table_RemovedRow);
+            this.TableAllocationDestination.PopupTipHelp += new System.EventHandler<TORMETO.Controls.TipHelpEventArgs>(this.Table_PopupTipHelp);
+            this.TableAllocationDestination.Resize += new System.EventHandler(this.Table_Resize);
             this.ContextMenuStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ContextMenuItemSave,
             this.ContextMenuItemBefore,
@@ -1018,6 +1033,9 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.ViewAllocationSource.ContextMenu = null;
             this.ViewAllocationSource.ContextMenuStrip = this.ContextMenuStripAllocationSource;
             this.ViewAllocationSource.DataRowCount = 1;
+            this.ViewAllocationSource.DemandCellData += new TORMETO.Controls.DemandCellDataEventHandler(this.ViewAllocationSource_DemandCellData);
+            this.ViewAllocationSource.ClickCell += new TORMETO.Controls.CellEventHandler(this.ViewAllocationSource_ClickCell);
+            this.ViewAllocationSource.PopupTipHelp += new System.EventHandler<TORMETO.Controls.TipHelpEventArgs>(this.ViewAllocationSource_PopupTipHelp);
             this.ViewAllocationSource.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ViewAllocationSource.HeadContextMenu = null;
             this.ViewAllocationSource.ImeMode = System.Windows.Forms.ImeMode.Disable;
@@ -1165,6 +1183,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.ToolStrip.Items.Add(this.ToolStripSeparator42);
             this.HelpMenuItemSerch.Name = "HelpMenuItemSerch";
             this.HelpMenu.DropDownItems.Add(this.HelpMenuItemSerch);
+            this.PanelTabPage.Controls.Add(this.TableAllocationDestination);
+            this.PanelTabPage.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PanelTabPage.Name = "PanelTabPage";
             this.FlowLayoutPanelInput.Name = "FlowLayoutPanelInput";
             this.LabeledTextBoxDenpNum.Name = "LabeledTextBoxDenpNum";
