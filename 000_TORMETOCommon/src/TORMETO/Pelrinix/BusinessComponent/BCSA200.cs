@@ -82,11 +82,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     bool sokoFirst = condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo && sokoBetsu;
                     row.Key1Code = sokoFirst ? soko.Key : total.SyohinCode;
                     row.Key1Mei = sokoFirst ? soko.Value : total.SyohinMei;
-                    row.Key2Code = sokoFirst ? total.SyohinCode : null;
-                    row.Key2Mei1 = sokoFirst ? total.SyohinMei : null;
-                    row.Key2Mei2 = sokoFirst ? total.SyohinMei2 : null;
-                    row.Key3Code = sokoBetsu && !sokoFirst ? soko.Key : null;
-                    row.Key3Mei = sokoBetsu && !sokoFirst ? soko.Value : null;
+                    row.Key3Code = sokoFirst ? total.SyohinCode : sokoBetsu ? soko.Key : null;
+                    row.Key3Mei = sokoFirst ? total.SyohinMei : sokoBetsu ? soko.Value : null;
                     if (IsOutput(condition.SyohinOutput, row))
                     {
                         rows.Add(row);
