@@ -368,7 +368,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 foreach (ShireLine s in slip)
                 {
-                    BES7300 row = line(s, s.MasterKubun);
+                    // 一般の商品の行は元帳の通常明細（マスター区分 0）です
+                    BES7300 row = line(s, s.MasterKubun == (short)MasterType.Shohin ? (short)0 : s.MasterKubun);
                     row.Edaban = s.Gyo;
                     row.SyohinMei = s.SyohinMei;
                     row.SyohinMei2 = s.SyohinMei2;
