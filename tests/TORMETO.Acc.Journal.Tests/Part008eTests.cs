@@ -16,7 +16,7 @@ namespace TORMETO.Acc.Journal.Tests
     public class Part008eTests
     {
         [Fact]
-        public void H5400ListsTheBillsDueInThePeriodWithTheirReceiptsByKindAndPrintsThemToPdf()
+        public void H5400ListsTheBillsDueInThePeriodByCollectionKindAndPrintsThemToPdf()
         {
             int today = (int)IntDate.Today;
             int billed = (int)IntDate.Today.AddDays(-30);
@@ -24,7 +24,7 @@ namespace TORMETO.Acc.Journal.Tests
                 // 000001 pays by transfer (5), 000002 in cash (3), 000003 by bill (1).
                 "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, KaisyuSyubetsu, KaisyuHoho) VALUES ('000001', '一番商店', 5, 2), ('000002', '二番百貨店', 3, 0), ('000003', '三番商会', 1, 1);" +
                 "INSERT INTO PelrinixSeikyu VALUES ('000001', " + billed + ", 1000, 500, " + today + "), ('000002', " + billed + ", 0, 800, " + today + "), ('000003', " + billed + ", 0, 300, " + today + ");" +
-                // 000001's receipt has no kind (its own kind, transfer); 000002 paid by cheque (4).
+                // receipts after the bill, of any kind, lower its unpaid balance.
                 "INSERT INTO PelrinixNyukin VALUES (1, 1, " + (int)IntDate.Today.AddDays(-10) + ", '000001', 1200, NULL), (2, 1, " + (int)IntDate.Today.AddDays(-5) + ", '000002', 300, 4);" +
                 // 000001's bill period sold 400+40 at 10% and 100+8 at 8%.
                 "INSERT INTO PelrinixUriage VALUES (1, 1, " + (int)IntDate.Today.AddDays(-35) + ", '000001', 'S1', 400, 40), (1, 2, " + (int)IntDate.Today.AddDays(-35) + ", '000001', 'S2', 100, 8);",
@@ -34,9 +34,10 @@ namespace TORMETO.Acc.Journal.Tests
                     var controller = (PelrinixReportControllerBase<BEH5400Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     controller.CurrentCondition.IsTegata = false;
 
-                    // details (1) of the day, the collection-day total (3), the period total (9); 000003 pays by bill, not chosen.
+                    // details (1) of the day, the collection-day total (3), the period total (9); 000003 pays by bill, not chosen;
+                    // the amount due stands in the column of the customer's collection kind.
                     BusinessEntityResult<List<BEH5400>> rows = CPH5400Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
-                    Assert.Equal("1/000001/1500/1200/0/300 1/000002/800/0/300/500 3//2300/1200/300/800 9//2300/1200/300/800",
+                    Assert.Equal("1/000001/1500/1500/0/300 1/000002/800/0/0/500 3//2300/1500/0/800 9//2300/1500/0/800",
                         string.Join(" ", rows.Target.Select(r => (int)r.DataKubun + "/" + r.TokuisakiCode + "/" + r.KaisyuYoteigaku.ToString("0") + "/" + r.Furikomi.ToString("0") + "/" + r.Kogite.ToString("0") + "/" + r.MisyuZandaka.ToString("0"))));
 
                     Part008b2Tests.AssertPdf(controller.OutputToFile(pdf), pdf);

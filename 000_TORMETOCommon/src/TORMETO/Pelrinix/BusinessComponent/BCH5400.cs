@@ -17,10 +17,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 回収予定日が期間内の請求を、集計１・集計２（なし か 得意先）、回収予定日、得意先の順に並べます。請求ごとに
-        /// 回収予定額（繰越残高＋請求期間の売上）、請求の後の入金を入金種別ごとに、未収残高（回収予定額－入金）を出し、
+        /// 回収予定額（繰越残高＋請求期間の売上）を得意先の回収種別の欄にも出し、未収残高（回収予定額－請求の後の入金）を出し、
         /// 回収予定日・集計２・集計１の計と期間合計を付けます（税率内訳を出すときは各行の後に税率ごとの売上の行）。
         /// 得意先の回収種別が印刷条件で選ばれていない請求は出しません。
-        /// 入金種別のない入金は得意先の回収種別の入金とします。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH5400>> CalculateOutput(BEH5400Condition condition)
@@ -107,12 +106,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     KurikoshiZandaka = bill.Item3,
                     KaisyuYoteigaku = bill.Item3 + bill.Item4,
                 };
+                PaymentKindColumns.Add(row, row.KaisyuSyubetsu, row.KaisyuYoteigaku);
                 // 請求の締日の後、次の締日までの入金を、その請求の回収とします。
-                foreach (var receipt in receipts.Where(r => r.Item1 == bill.Item1 && r.Item2 > bill.Item2 && r.Item2 <= next))
-                {
-                    PaymentKindColumns.Add(row, receipt.Item4 ?? master.Item3, receipt.Item3);
-                }
-                row.MisyuZandaka = row.KaisyuYoteigaku - Received(row);
+                row.MisyuZandaka = row.KaisyuYoteigaku - receipts.Where(r => r.Item1 == bill.Item1 && r.Item2 > bill.Item2 && r.Item2 <= next).Sum(r => r.Item3);
                 if (condition.Key1 == KomokuID.Torihikisaki)
                 {
                     row.Key1Code = row.TokuisakiCode;
@@ -177,7 +173,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>
         /// 税率内訳を出すときは、行の後に、その請求期間の売上（税込）を税率（税額÷税抜金額）ごとに分けた行を加えます
-        /// （税率の高い順、非課税が先）。回収予定額は税率ごとの売上で、入金は税率に分けません。
+        /// （税率の高い順、非課税が先）。回収予定額と回収種別の欄は税率ごとの売上で、入金は税率に分けません。
         /// </summary>
         private static void Uchiwake(List<BEH5400> rows, BEH5400Condition condition, BEH5400 row, IEnumerable<BEH5400> members,
             Dictionary<BEH5400, List<Tuple<string, int, decimal, decimal>>> salesOf, BEH5400.DataKubunType kubun)
@@ -186,7 +182,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return;
             }
-            foreach (var rate in members.SelectMany(m => salesOf[m]).GroupBy(u => u.Item3 == 0m ? 0m : Math.Round(u.Item4 * 100m / u.Item3)).OrderByDescending(g => g.Key == 0m ? 100m : g.Key))
+            var lines = members.SelectMany(m => salesOf[m].Select(u => new { Syubetsu = m.KaisyuSyubetsu, Kingaku = u.Item3, Zeigaku = u.Item4 }));
+            foreach (var rate in lines.GroupBy(u => u.Kingaku == 0m ? 0m : Math.Round(u.Zeigaku * 100m / u.Kingaku)).OrderByDescending(g => g.Key == 0m ? 100m : g.Key))
             {
                 BEH5400 uchiwake = new BEH5400()
                 {
@@ -200,16 +197,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     KaisyuYoteibi = row.KaisyuYoteibi,
                     ZeiRitsu = rate.Key,
                     ZeiSyubetsu = rate.Key == 8m ? TaxKind.Keigen : TaxKind.Normal,
-                    KaisyuYoteigaku = rate.Sum(u => u.Item3 + u.Item4),
+                    KaisyuYoteigaku = rate.Sum(u => u.Kingaku + u.Zeigaku),
                 };
+                foreach (var line in rate)
+                {
+                    PaymentKindColumns.Add(uchiwake, line.Syubetsu, line.Kingaku + line.Zeigaku);
+                }
                 rows.Add(uchiwake);
             }
-        }
-
-        /// <summary>行の入金の合計です。</summary>
-        private static decimal Received(BEH5400 row)
-        {
-            return row.Genkin + row.Kogite + row.Furikomi + row.Tegata + row.Sosai + row.Densai;
         }
 
         /// <summary>明細の金額を合計した行を作ります（集計キーは見本の行から写します）。</summary>
