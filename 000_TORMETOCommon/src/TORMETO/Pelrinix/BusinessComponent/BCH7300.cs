@@ -240,7 +240,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         row.NonyusakiCode = u.TokuisakiCode;
                         row.NonyusakiMei1 = u.TokuisakiMei1;
                         row.NonyusakiMei2 = u.TokuisakiMei2;
-                        row.MasterKubun = u.MasterKubun;
+                        // 一般の商品の行は元帳の通常明細（マスター区分 0）です
+                        row.MasterKubun = u.MasterKubun == (short)MasterType.Shohin ? (short)0 : u.MasterKubun;
                         row.SyohinMei = u.SyohinMei;
                         row.SyohinMei2 = u.SyohinMei2;
                         row.KikakuKataban = u.Kikaku;
