@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using Xunit;
 
@@ -50,6 +51,21 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("集計科目 T1  T2 ", heads);
                     Assert.Equal("0  仕入/3,000/1,200", shown);
                     Assert.Equal("期 間  合 計  3,000  1,200 ", foot);
+                    // the PDF heads the table with its two caption rows (staff code, name) beside the key's name
+                    Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
+                    Assert.Equal(new[] { "T1 T2", "集計科目" }, PdfText.Rows(pdf).Skip(4).Take(2));
+                    form.Close();
+
+                    // by supplier (取引先), each row of the PDF carries the supplier's code and name
+                    form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S4D00.MainForm>(host, "S4D0001", callerId, dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.Label.PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDBetu = KomokuID.Torihikisaki;
+                        var range = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true)[0];
+                        range.FromIntDate = new IntDate(20240401);
+                        range.ToIntDate = new IntDate(20240430);
+                    });
+                    Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
+                    Assert.Equal(new[] { "T1 T2", "取引先", "S01     一番物産 3,000", "S02     二番工業 1,200", "合　計 3,000 1,200" }, PdfText.Rows(pdf).Skip(4));
                     form.Close();
                 });
         }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.IO.Compression;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -34,6 +35,48 @@ namespace TORMETO.Acc.Journal.Tests
                 }
             }
             return text.ToString();
+        }
+
+        /// <summary>
+        /// 帳票の PDF の文字を、ページの上の行から順に、行ごとに左から空白で区切って並べます（Td の位置で行を分けます）。
+        /// </summary>
+        internal static System.Collections.Generic.List<string> Rows(string pdf)
+        {
+            byte[] bytes = File.ReadAllBytes(pdf);
+            string raw = Encoding.GetEncoding(28591).GetString(bytes);
+            var rows = new System.Collections.Generic.List<string>();
+            foreach (Match stream in Regex.Matches(raw, "/FlateDecode >>\nstream\n"))
+            {
+                int start = stream.Index + stream.Length + 2;
+                using (var deflate = new DeflateStream(new MemoryStream(bytes, start, bytes.Length - start), CompressionMode.Decompress))
+                using (var reader = new StreamReader(deflate, Encoding.GetEncoding(28591)))
+                {
+                    var items = new System.Collections.Generic.List<System.Tuple<double, double, string>>();
+                    foreach (Match tj in Regex.Matches(reader.ReadToEnd(), "([-0-9.]+) ([-0-9.]+) Td <([0-9A-F]*)> Tj"))
+                    {
+                        string hex = tj.Groups[3].Value;
+                        var chars = new StringBuilder();
+                        for (int i = 0; i + 4 <= hex.Length; i += 4)
+                        {
+                            chars.Append((char)System.Convert.ToInt32(hex.Substring(i, 4), 16));
+                        }
+                        items.Add(System.Tuple.Create(double.Parse(tj.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture),
+                            double.Parse(tj.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), chars.ToString().Trim()));
+                    }
+                    // 同じ行の文字は、字の大きさで下端が少しずれても（行の高さより十分小さい 4pt まで）一つの行にします
+                    var row = new System.Collections.Generic.List<System.Tuple<double, double, string>>();
+                    foreach (var item in items.OrderByDescending(item => item.Item1).Concat(new[] { System.Tuple.Create(double.MinValue, 0d, string.Empty) }))
+                    {
+                        if (row.Count > 0 && row[0].Item1 - item.Item1 > 4)
+                        {
+                            rows.Add(string.Join(" ", row.OrderBy(cell => cell.Item2).Select(cell => cell.Item3)));
+                            row.Clear();
+                        }
+                        row.Add(item);
+                    }
+                }
+            }
+            return rows;
         }
     }
 }

@@ -350,6 +350,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
                         context.Item.Value = condition.SysInfo.GetName(condition.Key2, true).TrimEnd();
                     }
                     break;
+                case OutputClass.Detail:
                 case OutputClass.Footer:
                     // 集計キー名（後方集計）編集
                     if (context.Item.Name == "Key1Kei")
@@ -445,6 +446,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
                     }
 
                     break;
+                case OutputClass.Detail:
                 case OutputClass.Footer:
                     if (context.Item.Name == "Key2CodeMei1")
                     {

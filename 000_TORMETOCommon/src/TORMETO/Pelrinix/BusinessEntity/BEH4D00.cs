@@ -88,8 +88,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Riritsu = RiekiRitsu,
             /// <summary>利益率（コントローラでの呼び名）</summary>
             AraRitu = RiekiRitsu,
-            /// <summary>値のない段（名称だけの行）</summary>
-            Default,
+            /// <summary>値のない段（名称だけの行。出力の始めの段なしと同じです）</summary>
+            Default = None,
         }
 
         /// <summary>行の種類</summary>

@@ -172,8 +172,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         DenpyoNo,
         DenpyoNo1,
         Denpyou,
-        DenpyouToHinmei,
-        DepartCode,
+        DenpyouToHinmei = Syohin, // H4D00 の名前（別名）：キー２の商品（明細の品名）。画面・印刷・出力項目は Syohin で読みます。後の値を変えないよう次に値を付けます
+        DepartCode = Denpyou + 2,
         DepartmentKubun,
         Dummy,
         E,
