@@ -51,9 +51,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("集計科目 T1  T2 ", heads);
                     Assert.Equal("0  仕入/3,000/1,200", shown);
                     Assert.Equal("期 間  合 計  3,000  1,200 ", foot);
-                    // the PDF heads the table with its two caption rows (staff code, name) beside the key's name
+                    // the PDF heads the table with its two caption rows (staff code, name) beside the key's name, and the row
+                    // carries the account's code and name
                     Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
-                    Assert.Equal(new[] { "T1 T2", "集計科目" }, PdfText.Rows(pdf).Skip(4).Take(2));
+                    Assert.Equal(new[] { "T1 T2", "集計科目", "0  仕入 3,000 1,200", "合　計 3,000 1,200" }, PdfText.Rows(pdf).Skip(4));
                     form.Close();
 
                     // by supplier (取引先), each row of the PDF carries the supplier's code and name

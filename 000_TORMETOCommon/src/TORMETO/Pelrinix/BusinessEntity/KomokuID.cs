@@ -227,8 +227,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ExtraKey2,
         F,
         FormBumonGroup,
-        FormHaifuSaki,
-        FurikomiGroup,
+        FormHaifuSaki = ShukeiKamoku, // S4D00 の印刷の名前（別名）：キー２の集計科目（コード・名称で印字します）。後の値を変えないよう次に値を付けます
+        FurikomiGroup = FormBumonGroup + 2,
         GENKA,
         GENZEI,
         Gamen,
