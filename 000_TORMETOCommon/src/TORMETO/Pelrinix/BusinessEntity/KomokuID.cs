@@ -172,8 +172,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         DenpyoNo,
         DenpyoNo1,
         Denpyou,
-        DenpyouToHinmei,
-        DepartCode,
+        DenpyouToHinmei = Syohin, // H4D00 の名前（別名）：キー２の商品（明細の品名）。画面・印刷・出力項目は Syohin で読みます。後の値を変えないよう次に値を付けます
+        DepartCode = Denpyou + 2,
         DepartmentKubun,
         Dummy,
         E,
@@ -227,8 +227,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ExtraKey2,
         F,
         FormBumonGroup,
-        FormHaifuSaki,
-        FurikomiGroup,
+        FormHaifuSaki = ShukeiKamoku, // S4D00 の印刷の名前（別名）：キー２の集計科目（コード・名称で印字します）。後の値を変えないよう次に値を付けます
+        FurikomiGroup = FormBumonGroup + 2,
         GENKA,
         GENZEI,
         Gamen,
