@@ -539,6 +539,13 @@ namespace TORMETO.Acc.Journal.Tests
                         PressKey(form, Keys.F2);
                         Assert.True(inputForm.Visible);
                         Assert.Equal("0002", code.Text);
+                        // a click on the second destination's code takes the user into its code (the blank frame cell over it takes no input)
+                        var tableBu = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableBu");
+                        Assert.False(tableBu.Controls.OfType<TextBox>().Any(box => box.Visible && box.Text.Length == 0), "a blank editor over the first destination");
+                        System.Drawing.Rectangle mgrCode = tableBu.GetCellRectangle(1, "MgrCode");
+                        ClickAt(tableBu, new System.Drawing.Point(mgrCode.X + 2, mgrCode.Y + mgrCode.Height / 2));
+                        Assert.Equal("MgrCode", tableBu.InputName);
+                        Assert.Equal("002", tableBu.Controls.OfType<TextBox>().Single(box => box.Visible).Text);
                         texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
                         Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
                     }

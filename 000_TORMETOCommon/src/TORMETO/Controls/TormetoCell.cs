@@ -189,7 +189,7 @@ namespace TORMETO.Controls
 
         private static readonly System.Collections.Generic.HashSet<CellType> s_NumericTypes = new System.Collections.Generic.HashSet<CellType>
         {
-            CellType.Numeric, CellType.Number, CellType.Currency, CellType.AutoNumber, CellType.Decimal2Box, CellType.Dot,
+            CellType.Numeric, CellType.Number, CellType.Currency, CellType.AutoNumber, CellType.Decimal2Box,
             CellType.IntegerWithComma, CellType.NumberAscii, CellType.Quantity, CellType.Suuryou, CellType.TEXT_FLOAT,
             CellType.Money, CellType.MoneyBox, CellType.TEXT_CURRENCY,
         };

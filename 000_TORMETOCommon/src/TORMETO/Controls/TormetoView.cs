@@ -1055,15 +1055,21 @@ namespace TORMETO.Controls
                 return null;
             }
             int top = body.Top + (rowIndex - m_ViewRowStart) * RowHeight;
+            TormetoCell hit = null;
             foreach (TormetoCell cell in InputCells())
             {
                 // 列より広いセルも、その列の外の点は隣の列のセルのもの
                 if (cell.Column.Visible && CellBounds(m_BodyColumns, cell, top).Contains(p) && p.X < ColumnLeft(m_BodyColumns, m_BodyColumns.IndexOf(cell.Column) + 1))
                 {
-                    return cell;
+                    // 重なったセルでは入力できるセルのもの（枠だけのセルの下の入力のセル）
+                    if (CanInputCell(rowIndex, cell))
+                    {
+                        return cell;
+                    }
+                    hit = hit ?? cell;
                 }
             }
-            return null;
+            return hit;
         }
 
         /// <summary>画面上の点の行（なければ -1）</summary>
