@@ -100,7 +100,7 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.IsCancel = false;
 
                     BusinessEntityResult<List<BEH2500>> rows = CPH2500Factory.Create().CalculateOutput(callerId, condition);
-                    var k = new { H = BEH2500.DataKubunType.Header, D = BEH2500.DataKubunType.MitsumoriDataDetail, G = BEH2500.DataKubunType.MitsumoriDenpyoGokei };
+                    var k = new { H = BEH2500.DataKubunType.MitsumoriInfo, D = BEH2500.DataKubunType.MitsumoriDataDetail, G = BEH2500.DataKubunType.MitsumoriDenpyoGokei };
                     Assert.Equal(new[] { k.H, k.D, k.D, k.G, k.H, k.D, k.G, BEH2500.DataKubunType.KikanSyukei }, rows.Target.Select(r => r.DataKubun).ToArray());
                     Assert.Equal(new[] { 0m, 600m, 400m, 1000m, 0m, 300m, 300m, 1300m }, rows.Target.Select(r => r.MitsumoriKingaku));
                     Assert.Equal(130m, rows.Target.Last().SotoZeigaku);

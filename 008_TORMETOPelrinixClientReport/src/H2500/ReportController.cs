@@ -1323,7 +1323,6 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 							break;
 						// 合計
 						case BEH2500.DataKubunType.TotalGokei:
-						case BEH2500.DataKubunType.KikanSyukei:
 							if (condition.IsGokei)
 							{
 								outputTarget.Add(convert);

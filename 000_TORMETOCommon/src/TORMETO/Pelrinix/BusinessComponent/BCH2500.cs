@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     public class BCH2500 : ContextBoundObject
     {
         /// <summary>
-        /// 見積日・見積番号の範囲と出す決定区分（決定・未決定・取消）で見積を絞り、見積ごとに見出しの行（Header）、明細の行
+        /// 見積日・見積番号の範囲と出す決定区分（決定・未決定・取消）で見積を絞り、見積ごとに見出しの行（見積情報 MitsumoriInfo）、明細の行
         /// （MitsumoriDataDetail）、見積の計（MitsumoriDenpyoGokei）を並べ、最後に期間の合計（KikanSyukei）を付けて返します。
         /// 商品別（InjiTypeSyohin）では商品ごとに見出し・明細・商品の計を並べます。
         /// 粗利益は金額から原価（明細に原単価がないので 0）を引いたもの、利益率は金額に対する百分率（小数１桁）です。
@@ -40,7 +40,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     int no = TableGateway.FromDBInt(reader, 0);
                     headers[no] = new BEH2500()
                     {
-                        DataKubun = BEH2500.DataKubunType.Header,
+                        DataKubun = BEH2500.DataKubunType.MitsumoriInfo,
                         HeaderId = no,
                         MitsumoriNo = no,
                         Mitsumoribi = new IntDate(TableGateway.FromDBInt(reader, 1)),

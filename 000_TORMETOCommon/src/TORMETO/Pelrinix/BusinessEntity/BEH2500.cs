@@ -9,14 +9,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH2500 : BusinessEntityBase
     {
-        /// <summary>行の種類（画面・出力・印刷が switch で分けるので値はすべて別です）</summary>
+        /// <summary>行の種類（画面での呼び名はコントローラーの呼び名の別名です）</summary>
         public enum DataKubunType
         {
-            Header,
-            KaikeiGetsuSyukei,
-            KaikeiGetsuZei,
-            KaikeiGetsuZeiRitsuBetsuSyukei,
-            KaikeiGetsuZeiRitsuBetsuZei,
             KeiRateTotal,
             Keisan,
             Key1Code,
@@ -38,7 +33,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Key2CodeOverviewLastRow2,
             Key2Overview,
             Key2OverviewLastRow,
-            Key2Syukei,
             Key2UchiMitsumoriGokei,
             Key2UchiMitsumoriGokeiOnWhiteSpace,
             Key2UchiMitsumoriGokeiShohizei,
@@ -48,13 +42,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Key2UchiMitsumoriZeiRitsuShohizei,
             Key2UchiMitsumoriZeiRitsuTotal,
             Key2UchiMitsumoriZeiRitsuTotalShohizei,
-            Key2Zei,
-            Key2ZeiRitsuBetsuSyukei,
-            Key2ZeiRitsuBetsuZei,
-            KikanSyukei,
-            KikanZei,
-            KikanZeiRitsuBetsuSyukei,
-            KikanZeiRitsuBetsuZei,
             Kosu,
             KosuTanka,
             KosuTotal,
@@ -65,7 +52,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             MitsumoriDenpyoGokeiLastRow,
             MitsumoriInfo,
             Normal,
-            Refer,
             ShokeiTaxRate,
             SumCurrency,
             SumCurrencyPage,
@@ -86,6 +72,22 @@ namespace TORMETO.Pelrinix.BusinessEntity
             TotalGokeiShohizei,
             TotalZeiRitsu,
             TotalZeiRitsuShohizei,
+
+            // 画面（MainForm）での呼び名：明細（Header）、見出し（Refer）、キー２の計（Key2…）、キー１の計（KaikeiGetsu…）、期間合計（Kikan…）
+            Header = MitsumoriDataDetail,
+            Refer = MitsumoriDataTitle,
+            Key2Syukei = Key2UchiMitsumoriGokeiTotal,
+            Key2Zei = Key2UchiMitsumoriGokeiTotalShohizei,
+            Key2ZeiRitsuBetsuSyukei = Key2UchiMitsumoriZeiRitsuTotal,
+            Key2ZeiRitsuBetsuZei = Key2UchiMitsumoriZeiRitsuTotalShohizei,
+            KaikeiGetsuSyukei = Key1UchiMitsumoriGokeiTotal,
+            KaikeiGetsuZei = Key1UchiMitsumoriGokeiTotalShohizei,
+            KaikeiGetsuZeiRitsuBetsuSyukei = Key1UchiMitsumoriZeiRitsuTotal,
+            KaikeiGetsuZeiRitsuBetsuZei = Key1UchiMitsumoriZeiRitsuTotalShohizei,
+            KikanSyukei = TotalGokei,
+            KikanZei = TotalGokeiShohizei,
+            KikanZeiRitsuBetsuSyukei = TotalZeiRitsu,
+            KikanZeiRitsuBetsuZei = TotalZeiRitsuShohizei,
         }
 
         public int AitesakiId { get; set; }
