@@ -2097,6 +2097,82 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
         }
 
         /// <summary>
+        /// 表のセルの値です。見出しの行はキー１の名称、明細は受注日・受注No・納期・商品（商品別なら得意先）と数量・金額、
+        /// 計の行は電計備考（商品名）と数量・金額を出します。
+        /// </summary>
+        protected override void ViewMain_DemandCellData(object sender, DemandCellEventArgs args)
+        {
+            if (args.RowIndex < 0 || args.RowIndex >= this.m_DisplayEntity.Count)
+            {
+                return;
+            }
+            BEH3200 target = this.m_DisplayEntity[args.RowIndex];
+            bool meisai = target.DataKubun == BEH3200.DataKubunType.Others;
+            bool kei = !meisai && target.DataKubun != BEH3200.DataKubunType.Koumoku && target.DataKubun != BEH3200.DataKubunType.ReNameColumn;
+            bool isUseDenkei = this.ReportController.CurrentCondition.CanUseDenkei
+                && this.ReportController.CurrentCondition.NokiDateFrom == 0 && this.ReportController.CurrentCondition.NokiDateTo == 0;
+            switch (args.Name)
+            {
+                case "Key2MeiCell_KOTEI":
+                    args.NewValue = target.DataKubun == BEH3200.DataKubunType.Koumoku ? target.Key1Mei1 : null;
+                    break;
+                case "JucbiCell":
+                    args.NewValue = meisai ? target.Juchubi.ToString("yyyy/MM/dd") : null;
+                    break;
+                case "JucNoCell":
+                    args.NewValue = meisai ? (object)target.JuchuNo : null;
+                    break;
+                case "NokiCell":
+                    args.NewValue = meisai && target.Noki != 0 ? target.Noki.ToString("yyyy/MM/dd") : null;
+                    break;
+                case "MeishoCell":
+                    args.NewValue = meisai && this.ReportController.CurrentCondition.InjiTypeSyohin
+                        ? KomokuEdit.EditCode(KomokuID.Torihikisaki, this.ReportController.SysInfo, target.TokuisakiCode, target.TokuisakiMei1, target.TokuisakiMei2)
+                        : target.SyohinMei;
+                    break;
+                case "BmnCell":
+                    args.NewValue = meisai ? target.BumonCode : null;
+                    break;
+                case "TanCell":
+                    args.NewValue = meisai ? target.TantosyaCode : null;
+                    break;
+                case "SuryoCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(target.Juchusu, target.SuryoKeta, NumericEditType.Suryo, false, false) : null;
+                    break;
+                case "TaniCell":
+                    args.NewValue = meisai ? target.Tani : null;
+                    break;
+                case "TankaCell":
+                    args.NewValue = meisai ? ClTool.GetDisplayString(target.Tanka, target.TankaKeta, NumericEditType.Tanka, false, false) : null;
+                    break;
+                case "KingakuCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(kei && isUseDenkei ? target.Gokei : target.JuchuKingaku, Digit.ZERO, NumericEditType.Kingaku, false, false) : null;
+                    break;
+                case "ZeiRitsuCell":
+                    args.NewValue = meisai || kei ? this.ReportController.GetZeiRitsuDisplayText(target) : null;
+                    break;
+                case "ZeiCell":
+                    args.NewValue = meisai || kei ? this.ReportController.GetShohizeiDisplayText(target, target.DataKubun, false) : null;
+                    break;
+                case "GenkaCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(target.Genka, Digit.ZERO, NumericEditType.Kingaku, false, false) : null;
+                    break;
+                case "ArariCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(target.Ararieki, Digit.ZERO, NumericEditType.Kingaku, false, false) : null;
+                    break;
+                case "RitsuCell":
+                    args.NewValue = (meisai || kei) && target.JunJuchuKingaku != 0m ? ClTool.GetDisplayString(target.RiekiRitsu, Digit.ONE, NumericEditType.Ritsu, false, false) : null;
+                    break;
+                case "ZansuCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(target.JuchuZansu, target.SuryoKeta, NumericEditType.Suryo, false, false) : null;
+                    break;
+                case "ZandakaCell":
+                    args.NewValue = meisai || kei ? ClTool.GetDisplayString(target.JuchuZandaka, Digit.ZERO, NumericEditType.Kingaku, false, false) : null;
+                    break;
+            }
+        }
+
+        /// <summary>
         /// 明細行のクリップボードへのコピー内容を取得する
         /// </summary>
         /// <param name="rowIndex">クリップボードにコピーする明細行のインデックス</param>
