@@ -389,8 +389,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         KOMOKU_BUMON_ALL,
         KOMOKU_BUMON_GROUP,
         KOMOKU_SHU_BUMON,
-        KONG,
-        KaiharaitsukeBumonGroupCode,
+        KONG = None, // H2500 の名前（別名）：分類項目の「なし」。後の値を変えないよう次に値を付けます
+        KaiharaitsukeBumonGroupCode = 384,
         Kaisyabetu = PelrinixKesaikaisyaKey, // H6F00 の名前（別名）：未決済一覧表の並び順（決済日順・得意先順・決済会社順）。後の値を変えないよう次に値を付けます
         Kaisyu = 386,
         KaisyuSimeGaketu,
