@@ -70,7 +70,10 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "701");
                     Part004A1D0Tests.TypeInto(table, 0, "CrKmkCode", "101");
+                    // 貸方金額 takes the 借方 amount on entering it; the user confirms it with Tab: both totals count it
                     Part004A1D0Tests.TypeInto(table, 0, "CrMoney", "100");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Assert.Equal(new object[] { 100m, 100m, 1 }, new object[] { table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal"), table.InputRow });
                     Assert.True(table.ValidateInputCellValue());
                     Part004A1D0Tests.Press(input, Keys.F12);
                 });

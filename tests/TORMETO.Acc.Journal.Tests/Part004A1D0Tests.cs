@@ -44,6 +44,13 @@ namespace TORMETO.Acc.Journal.Tests
             typeof(Application).GetMethod("RaiseIdle", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(EventArgs) }, null).Invoke(null, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Presses the key in the grid's cell editor (the editor hands Tab, Enter and the arrows to the grid).</summary>
+        internal static void Key(TormetoView table, Keys key)
+        {
+            typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { key });
+            Idle();
+        }
+
         /// <summary>The function bar's command on the key (as the user sees it: enabled or grey).</summary>
         internal static TormetoFunctionCommand FunctionKey(Form form, Keys key)
         {
@@ -63,7 +70,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// F3 on the list opens a new reserved slip; the user types its code and name, then line 1 (借方金額 1,000 消耗品費 /
-        /// 現金 1,000) into the grid: the commands stay usable while the amount is typed (the reference update of A1D0 no
+        /// 現金 1,000) and line 2 (現金 500 / 消耗品費 500) into the grid: the commands stay usable while the amount is typed (the reference update of A1D0 no
         /// longer takes every command for itself), F12 registers the slip and the list opens it again with its line.
         /// </summary>
         /// <summary>
@@ -116,6 +123,14 @@ namespace TORMETO.Acc.Journal.Tests
                     TypeInto(table, 0, "DrKmkCode", "701");
                     TypeInto(table, 0, "CrKmkCode", "101");
                     TypeInto(table, 0, "CrMoney", "1000");
+                    Key(table, Keys.Tab);
+                    // line 2 (現金 500 / 消耗品費): 貸方金額 takes the 借方 amount on entering it, Tab confirms it; both totals count it
+                    TypeInto(table, 1, "DrMoney", "500");
+                    TypeInto(table, 1, "DrKmkCode", "101");
+                    TypeInto(table, 1, "CrKmkCode", "701");
+                    TypeInto(table, 1, "CrMoney", "500");
+                    Key(table, Keys.Tab);
+                    Assert.Equal(new object[] { 1500m, 1500m, 2 }, new object[] { table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal"), table.InputRow });
                     Assert.True(table.ValidateInputCellValue());
                 });
                 Assert.Empty(dialogs);
@@ -134,8 +149,8 @@ namespace TORMETO.Acc.Journal.Tests
 
                 BEReserve found = Assert.Single(CPReserveFactory.Create().Find(callerId + ";ProgramId=A1D0", new BEReserveCondition()).Target);
                 Assert.Equal("0101 家賃予約20b", found.Code + " " + found.Name);
-                BEReserveEntry line = Assert.Single(found.DataList);
-                Assert.Equal(new object[] { 11, 10, 1000m, 1000m }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney });
+                Assert.Equal(new[] { "11 10 1000 1000", "10 11 500 500" },
+                    found.DataList.Select(line => line.DrKmkId + " " + line.CrKmkId + " " + line.DrMoney.ToString("0") + " " + line.CrMoney.ToString("0")).ToArray());
 
                 // closed (閉じる) and opened again from the list (F2 詳細): the grid shows the registered line
                 dialogs = Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
@@ -146,8 +161,10 @@ namespace TORMETO.Acc.Journal.Tests
                 Press(list, Keys.F2);
                 Assert.True(input.Visible);
                 Assert.Equal("0101", ((Control)Field(input, "LabeledTextBoxCode")).Text);
-                Assert.Equal(new object[] { 1000m, "701", "101", 1000m },
-                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney") });
+                Assert.Equal(new object[] { 1000m, "701", "101", 1000m, 500m, "101", "701", 500m, 1500m, 1500m },
+                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney"),
+                        table.GetCellValue(1, "DrMoney"), table.GetCellValue(1, "DrKmkCode"), table.GetCellValue(1, "CrKmkCode"), table.GetCellValue(1, "CrMoney"),
+                        table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal") });
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }

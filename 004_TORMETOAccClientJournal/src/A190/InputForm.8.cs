@@ -116,6 +116,8 @@ namespace TORMETO.Acc.Client.Journal.A190
 							// and the value stored stay the same.
 							Table.SetCellValue(args.Point.Y, args.CellName, m_BEAuto.DataList[args.Point.Y].DrMoney.ToString());
 							this.SetMoney(args.Point.Y, DrCrMode.Cr, Decimal.Parse(m_BEAuto.DataList[args.Point.Y].DrMoney.ToString()));
+							// 入れた金額を合計に含める（そのまま確定すると検証後の再計算は起きない）
+							CalcMoney();
 						}
 					}
 				}

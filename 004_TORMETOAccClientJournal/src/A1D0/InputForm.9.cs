@@ -83,6 +83,8 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                             // this row.
                             SetMoney(args.Point.Y, DrCrMode.Cr,
                                 decimal.Parse(m_BEReserve.DataList[args.Point.Y].DrMoney.ToString()));
+                            // 入れた金額を合計に含める（そのまま確定すると検証後の再計算は起きない）
+                            CalcMoney();
                         }
                     }
                 }
