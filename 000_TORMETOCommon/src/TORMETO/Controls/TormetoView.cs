@@ -1287,7 +1287,9 @@ namespace TORMETO.Controls
             Rectangle inner = Rectangle.Inflate(r, -2, -1);
             if (cell.HasRefButton)
             {
-                inner.Width -= RefButtonBounds(r).Width;
+                // コードは参照ボタンの左の桁数分に余白なしで描く（余白や省略記号を取るとコードの末尾が欠ける。はみ出しは後から描くボタンが隠す）
+                inner = new Rectangle(r.X + 1, inner.Y, RefButtonBounds(r).X - r.X - 1, inner.Height);
+                flags = (flags & ~TextFormatFlags.EndEllipsis) | TextFormatFlags.NoPadding | TextFormatFlags.NoClipping;
             }
             TextRenderer.DrawText(g, text, font ?? Font, inner, fore, flags);
         }
