@@ -661,6 +661,11 @@ namespace TORMETO.Controls
                 if (value is long l) return l.ToString("#,0", CultureInfo.InvariantCulture);
                 if (value is double f) return f.ToString("#,0.##########", CultureInfo.InvariantCulture);
             }
+            if (cell != null && cell.DecimalDigit > 0 && value is decimal digits)
+            {
+                // 小数部はセルの桁数で（比率 100.0000 は 100.00）
+                return digits.ToString("F" + cell.DecimalDigit, CultureInfo.InvariantCulture);
+            }
             return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
