@@ -32,7 +32,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// F3 on the list opens a new auto journal; the user types its code and name and line 1 with an unknown 借方科目 (999):
         /// F12 says so (the commands are updated behind its message) and registers nothing; with 消耗品費 / 現金 100 typed
-        /// instead, F12 registers the auto journal and the list opens it again with its line.
+        /// instead and line 2 現金 / 消耗品費 50, F12 registers the auto journal and the list opens it again with its lines.
         /// </summary>
         [Fact]
         public void A190RegistersAnAutoJournalTypedIntoItsGrid()
@@ -74,14 +74,21 @@ namespace TORMETO.Acc.Journal.Tests
                     Part004A1D0Tests.TypeInto(table, 0, "CrMoney", "100");
                     Part004A1D0Tests.Key(table, Keys.Tab);
                     Assert.Equal(new object[] { 100m, 100m, 1 }, new object[] { table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal"), table.InputRow });
+                    // line 2: 現金 50 / 消耗品費 50
+                    Part004A1D0Tests.TypeInto(table, 1, "DrMoney", "50");
+                    Part004A1D0Tests.TypeInto(table, 1, "DrKmkCode", "101");
+                    Part004A1D0Tests.TypeInto(table, 1, "CrKmkCode", "701");
+                    Part004A1D0Tests.TypeInto(table, 1, "CrMoney", "50");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Assert.Equal(new object[] { 150m, 150m, 2 }, new object[] { table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal"), table.InputRow });
                     Assert.True(table.ValidateInputCellValue());
                     Part004A1D0Tests.Press(input, Keys.F12);
                 });
                 Assert.True(dialogs.Count == 0, string.Join(" / ", dialogs));
                 BEAuto found = Assert.Single(CPAutoFactory.Create().Find(a190, new BEAutoCondition()).Target);
                 Assert.Equal("0002 test2", found.Code + " " + found.Name);
-                BEAutoEntry line = Assert.Single(CPAutoFactory.Create().Get(a190, found.Id, false).Target.DataList);
-                Assert.Equal(new object[] { 11, 10, 100m, 100m }, new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney });
+                Assert.Equal(new[] { "11 10 100 100", "10 11 50 50" }, CPAutoFactory.Create().Get(a190, found.Id, false).Target.DataList
+                    .Select(line => line.DrKmkId + " " + line.CrKmkId + " " + line.DrMoney.ToString("0") + " " + line.CrMoney.ToString("0")).ToArray());
 
                 // closed (閉じる) and opened again from the list (F2 詳細): the grid shows the registered line
                 dialogs = Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
@@ -92,8 +99,10 @@ namespace TORMETO.Acc.Journal.Tests
                 Part004A1D0Tests.Press(list, Keys.F2);
                 Assert.True(input.Visible);
                 Assert.Equal("0002", ((Control)Field(input, "LabeledTextBoxCode")).Text);
-                Assert.Equal(new object[] { 100m, "701", "101", 100m },
-                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney") });
+                Assert.Equal(new object[] { 100m, "701", "101", 100m, 50m, "101", "701", 50m, 150m, 150m },
+                    new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney"),
+                        table.GetCellValue(1, "DrMoney"), table.GetCellValue(1, "DrKmkCode"), table.GetCellValue(1, "CrKmkCode"), table.GetCellValue(1, "CrMoney"),
+                        table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal") });
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
