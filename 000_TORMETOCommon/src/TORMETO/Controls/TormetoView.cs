@@ -661,6 +661,11 @@ namespace TORMETO.Controls
                 if (value is long l) return l.ToString("#,0", CultureInfo.InvariantCulture);
                 if (value is double f) return f.ToString("#,0.##########", CultureInfo.InvariantCulture);
             }
+            if (cell != null && cell.DecimalDigit > 0 && value is decimal digits)
+            {
+                // 小数部はセルの桁数で（比率 100.0000 は 100.00）
+                return digits.ToString("F" + cell.DecimalDigit, CultureInfo.InvariantCulture);
+            }
             return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
@@ -1293,7 +1298,9 @@ namespace TORMETO.Controls
             Rectangle inner = Rectangle.Inflate(r, -2, -1);
             if (cell.HasRefButton)
             {
-                inner.Width -= RefButtonBounds(r).Width;
+                // コードは参照ボタンの左の桁数分に余白なしで描く（余白や省略記号を取るとコードの末尾が欠ける。はみ出しは後から描くボタンが隠す）
+                inner = new Rectangle(r.X + 1, inner.Y, RefButtonBounds(r).X - r.X - 1, inner.Height);
+                flags = (flags & ~TextFormatFlags.EndEllipsis) | TextFormatFlags.NoPadding | TextFormatFlags.NoClipping;
             }
             TextRenderer.DrawText(g, text, font ?? Font, inner, fore, flags);
         }
