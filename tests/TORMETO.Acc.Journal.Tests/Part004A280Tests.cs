@@ -124,6 +124,10 @@ namespace TORMETO.Acc.Journal.Tests
                 // the allocation grid shows on the form (the form is wide enough for it) and draws the calculated lines
                 Assert.True(form.Contains(grid) && grid.Visible && grid.DataRowCount == 2 && form.ClientSize.Width >= grid.Width, form.ClientSize + " " + grid.Size);
                 Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 消耗品費 3,000" }, Drawn(grid));
+                // above the tabs the source table shows the amount being allocated
+                var source = (TormetoView)Field(form, "TableAllocation");
+                Assert.True(form.Contains(source) && source.Visible && source.DataRowCount == 1, source.Parent + " " + source.DataRowCount);
+                Assert.Equal("12,000", source.GetFormatCellString(0, "Money"));
 
                 // a registration that fails in the wait dialog's worker (the slip id is taken) tells the user why, and the
                 // calculated slip stays on the form
@@ -150,6 +154,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.False(form.IsDisposed);
                 Assert.Equal(new[] { "1:11:9000", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
                 Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 消耗品費 3,000" }, Drawn(grid));
+                Assert.Equal("12,000", source.GetFormatCellString(0, "Money"));
                 Answering(null, () => form.Close());
             });
         }

@@ -1072,6 +1072,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.LabeledLabelMgr.Size = new System.Drawing.Size(342, 20);
             this.LabeledLabelMgr.TabIndex = 0;
             this.LabeledLabelMgr.TabStop = false;
+            this.FlowLayoutPanelAllocationSource.Controls.Add(this.TableAllocation);
             this.FlowLayoutPanelAllocationSource.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.FlowLayoutPanelAllocationSource.Location = new System.Drawing.Point(0, 120);
             this.FlowLayoutPanelAllocationSource.Margin = new System.Windows.Forms.Padding(0, 0, 0, 20);
@@ -1203,6 +1204,11 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.LabeledTextBoxBu.Name = "LabeledTextBoxBu";
             this.LabelBlank.Name = "LabelBlank";
             this.TableAllocation.Name = "TableAllocation";
+            this.TableAllocation.BodyRowCount = 1;
+            this.TableAllocation.DataRowCount = 1;
+            this.TableAllocation.DemandCellData += new TORMETO.Controls.DemandCellDataEventHandler(this.TableAllocation_DemandCellData);
+            this.TableAllocation.ValidatingCell += new TORMETO.Controls.CancelCellEventHandler(this.TableAllocation_ValidatingCell);
+            this.TableAllocation.EnterInputRow += new TORMETO.Controls.InputRowEventHandler(this.TableAllocation_EnterInputRow);
             this.EditMenuItemCalcCondition.Name = "EditMenuItemCalcCondition";
             this.EditMenu.DropDownItems.Add(this.EditMenuItemCalcCondition);
             this.ToolStripSeparator8.Name = "ToolStripSeparator8";
