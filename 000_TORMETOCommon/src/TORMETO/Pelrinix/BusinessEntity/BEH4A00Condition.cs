@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH4A00Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定のキー２は画面の候補の先頭（得意先）です（候補に「なし」はありません）。</summary>
+        public BEH4A00Condition()
+        {
+            this.Key2 = KomokuID.Tokuisaki;
+        }
+
         /// <summary>売上日の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 
