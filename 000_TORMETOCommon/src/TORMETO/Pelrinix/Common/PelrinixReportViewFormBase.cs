@@ -175,9 +175,8 @@ namespace TORMETO.Pelrinix.Common
             this.InitializeControls();
             this.InitializeTable();
             this.RememberInitialWidths();
-            // 条件欄を入れてから列幅を扱います（印刷条件により表の列を作り直す画面があります）。
+            // 条件欄を入れてから、読み込んだ列幅（保存した幅、なければ既定の幅）を表に入れます（印刷条件により表の列を作り直す画面があります）。
             this.InitializeFormItemValues();
-            this.PutColWidths();
             this.SetColWidths();
         }
 
