@@ -131,6 +131,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
                     var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S7900.MainForm>().Single();
                     var controller = (PelrinixReportControllerBase<BES7900Condition>)form.ReportController;
+                    // a new condition shows the first 分類項目 its list offers (全社合計), not an empty choice
+                    Func<System.Windows.Forms.Control, IEnumerable<System.Windows.Forms.Control>> all = null;
+                    all = parent => parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                    Assert.Equal("全社合計", all(form).OfType<TORMETO.Controls.TormetoLabeledComboBox>().Single().SelectedItem);
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
 

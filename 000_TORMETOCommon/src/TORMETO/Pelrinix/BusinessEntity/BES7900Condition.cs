@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BES7900Condition : BEPelrinixConditionBase
     {
+        /// <summary>既定の分類項目は画面の候補の先頭（全社合計）です。</summary>
+        public BES7900Condition()
+        {
+            this.Key1 = KomokuID.Null;
+        }
+
         /// <summary>日付の開始</summary>
         public IntDate CalcDateFrom { get; set; }
 

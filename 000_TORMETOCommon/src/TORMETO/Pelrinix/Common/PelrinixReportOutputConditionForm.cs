@@ -297,7 +297,7 @@ namespace TORMETO.Pelrinix.Common
         #region 起動と終了
 
         /// <summary>
-        /// 印刷条件を読み込み、条件欄を用意します。読み込めなければ画面を閉じます。見出しはランチャーのメニューの名前です。
+        /// 印刷条件を読み込み、条件欄を用意して印刷条件を入れます。読み込めなければ画面を閉じます。見出しはランチャーのメニューの名前です。
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -317,6 +317,7 @@ namespace TORMETO.Pelrinix.Common
                 return;
             }
             this.InitializeControls();
+            this.InitializeFormItemValues();
         }
 
         /// <summary>閉じる前に印刷条件を保存します。</summary>
