@@ -440,6 +440,84 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// A160 without an allocation basis: the user types a destination row (会計区分 001, its ratio, 主科目 102, its ratio)
+        /// into the empty last row of the grid with Tab between the cells, saves with F12; the reopened pattern shows the row and closes.
+        /// </summary>
+        [Fact]
+        public void A160TakesADestinationRowTypedIntoTheEmptyLastRow()
+        {
+            Part004bTests.InCompany("配賦先入力21", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費21" } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費21" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費21" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社21" } })
+                + Part004bTests.InsertRow("AllocationSource", new Dictionary<string, object> { { "Id", 1 }, { "AllocationPatternId", 1 }, { "KmkId", 10 }, { "MgrId", 1 }, { "BuId", 1 } }),
+                (host, callerId) =>
+                {
+                    var form = Open<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId);
+                    try
+                    {
+                        var controller = (TORMETO.Acc.Client.Journal.A160.ListController)form.Controller;
+                        Form inputForm = controller.InputController.InputForm;
+                        controller.SearchCodeRequest("0001");
+                        var table = (TORMETO.Controls.TormetoTable)Field(inputForm, "Table");
+                        MethodInfo dialogKey = typeof(TORMETO.Controls.TormetoView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                        var errors = new List<string>();
+                        System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
+                        Application.ThreadException += failed;
+                        List<string> texts;
+                        try
+                        {
+                            texts = Answer("No", () =>
+                            {
+                                int row = table.DataRowCount;
+                                Part004A1D0Tests.TypeInto(table, row, "MgrCode", "001");
+                                dialogKey.Invoke(table, new object[] { Keys.Tab });
+                                Assert.Equal("RatioBu", table.InputName);
+                                table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = "100";
+                                dialogKey.Invoke(table, new object[] { Keys.Tab });
+                                Assert.Equal("KmkCode", table.InputName);
+                                table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = "102";
+                                dialogKey.Invoke(table, new object[] { Keys.Tab });
+                                Assert.Equal("RatioKmk", table.InputName);
+                                table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = "100";
+                                dialogKey.Invoke(table, new object[] { Keys.Tab });
+                                Assert.Equal("Percent", table.InputName);
+                                // Tab past the row's last cell (Percent takes one Tab itself) leaves it: the row is added
+                                for (int i = 0; i < 2 && table.InputRow == row; i++)
+                                {
+                                    dialogKey.Invoke(table, new object[] { Keys.Tab });
+                                }
+                                Assert.Equal(row + 1, table.InputRow);
+                                Assert.Equal(row + 1, table.DataRowCount);
+                            });
+                            Assert.True(texts.Count == 0, string.Join(" / ", texts));
+                            texts = AnswerYes(() => PressKey(inputForm, Keys.F12));
+                        }
+                        finally
+                        {
+                            Application.ThreadException -= failed;
+                        }
+                        Assert.True(errors.Count == 0, string.Join("\n", errors));
+                        Assert.True(texts.Count == 0, string.Join(" / ", texts));
+
+                        // reopened, the pattern shows the destination row typed
+                        controller.SearchCodeRequest("0001");
+                        Assert.Equal(1, table.DataRowCount);
+                        Assert.Equal("001 100 102", table.GetCellValue(0, "MgrCode") + " " + Convert.ToDecimal(table.GetCellValue(0, "RatioBu")).ToString("0") + " " + table.GetCellValue(0, "KmkCode"));
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
+                    }
+                    finally
+                    {
+                        CloseAll(host);
+                    }
+                });
+        }
+
         /// <summary>Clicks the control at <paramref name="point"/> as the mouse does (down, up, click).</summary>
         private static void ClickAt(Control control, System.Drawing.Point point)
         {

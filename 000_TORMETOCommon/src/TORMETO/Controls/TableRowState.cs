@@ -7,15 +7,15 @@ namespace TORMETO.Controls
     {
         /// <summary>既存の行</summary>
         Added,
-        /// <summary>挿入中の行（まだ追加されていない）</summary>
+        /// <summary>まだ追加されていない最終の行（空行、入力中の行）</summary>
         Unadded,
-        /// <summary>挿入する行</summary>
+        /// <summary>途中に挿入する行</summary>
         Insert,
 
         // 呼び出し側が使う別名
-        Editing = Unadded,
+        Editing = Added,
         Empty = Unadded,
-        Finishing = Added,
+        Finishing = Unadded,
         Inserting = Unadded,
         New = Unadded,
         NewRow = Unadded,

@@ -345,7 +345,7 @@ namespace TORMETO.Controls
 
         private int TotalRowCount
         {
-            get { return m_DataRowCount + (LastRowInsertMode || IsInsertingRow ? 1 : 0); }
+            get { return m_DataRowCount + (LastRowInsertMode ? 1 : 0) + (IsInsertingRow ? 1 : 0); }
         }
 
         private TormetoCell CurrentCell
@@ -1462,7 +1462,7 @@ namespace TORMETO.Controls
 
         private TableRowState RowState(int rowIndex)
         {
-            if (IsInsertingRow && rowIndex == InsertRowIndex) return TableRowState.Insert;
+            if (IsInsertingRow && rowIndex == InsertRowIndex) return LastRowInsertMode && rowIndex == m_DataRowCount ? TableRowState.Unadded : TableRowState.Insert;
             return rowIndex >= m_DataRowCount ? TableRowState.Unadded : TableRowState.Added;
         }
 
@@ -1543,6 +1543,11 @@ namespace TORMETO.Controls
                 m_InputFrame = target;
                 if (old.Y != target.Y)
                 {
+                    // 最終の空行に入ると行の挿入を始める
+                    if (LastRowInsertMode && !IsInsertingRow && target.Y == m_DataRowCount)
+                    {
+                        BeginInsertRow(m_DataRowCount);
+                    }
                     OnEnterInputRow(new InputRowEventArgs(target.Y, RowState(target.Y), keyData));
                     InputRowChanged?.Invoke(this, EventArgs.Empty);
                 }
