@@ -127,6 +127,56 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The user types a line (消耗品費 701 / 現金 101, 1,080) into the input table's cell editors, pressing Enter in each
+        /// cell the focus comes to; Enter on the row's last cell (番号2) puts the line into the list (shown in the list
+        /// table). Closing registers it, and the registered slip holds the typed line.
+        /// </summary>
+        [Fact]
+        public void A260TakesALineTypedWithEnterIntoTheList()
+        {
+            InCompany((host, callerId) =>
+            {
+                var dialogs = new List<string>();
+                MainForm form = Open(host, callerId, "No", dialogs);
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var typed = new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1080" }, { "RemText", "Enter004a" } };
+                var visited = new List<string>();
+                dialogs = Answer("Yes", () =>
+                {
+                    table.FocusFirst();
+                    TextBox editor = table.Controls.OfType<TextBox>().First();
+                    for (int step = 0; step < 40 && form.CashInputSlipList.Count == 0; step++)
+                    {
+                        visited.Add(table.InputName);
+                        string text;
+                        if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
+                        {
+                            editor.Text = text;
+                        }
+                        Assert.True((bool)typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
+                        Application.DoEvents();
+                    }
+                });
+                Assert.True(form.CashInputSlipList.Count == 1, string.Join(",", visited) + " / " + string.Join(" / ", dialogs));
+                Assert.Contains("CrKmkCode", visited);
+                Assert.Equal(1, form.ViewDataCount);
+                var list = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal("Enter004a", Convert.ToString(list.GetCellValue(0, "RemText")));
+                dialogs = Answer("Yes", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                CashInputSlip registered = form.CashInputSlipList.Single();
+                Assert.Equal(RegisterState.Registered, registered.SlipRegisterState);
+                BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(registered.InputSlip.Header.Id, false, false)).Target;
+                BEInputSlipData line = stored.DataList[0];
+                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416 },
+                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date });
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

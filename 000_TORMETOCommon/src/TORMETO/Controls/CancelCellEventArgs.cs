@@ -16,7 +16,7 @@ namespace TORMETO.Controls
             KeyData = keyData;
             Cause = cause;
             LeavingInputRow = leavingInputRow;
-            MoveForCancel = true;
+            MoveForCancel = false;
         }
 
         /// <summary>いまの値</summary>
@@ -37,7 +37,7 @@ namespace TORMETO.Controls
         /// <summary>取り消す</summary>
         public bool Cancel { get; set; }
 
-        /// <summary>取り消したときセルの移動もやめるか</summary>
+        /// <summary>取り消しても（値は戻して）セルを移るか</summary>
         public bool MoveForCancel { get; set; }
     }
 }

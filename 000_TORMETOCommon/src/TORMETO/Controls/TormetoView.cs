@@ -1594,7 +1594,10 @@ namespace TORMETO.Controls
                 parser.Dispose();
             }
             string oldText = FormatValue(cell, m_EditStartValue);
-            if ((m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text) == oldText && editText == oldText)
+            bool unchanged = (m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text) == oldText && editText == oldText;
+            // キーで移るときは値が変わらなくても検証する（空欄のセルの既定値や、最後のセルでの行の確定はフォームが検証で行う）
+            if (unchanged) newValue = m_EditStartValue;
+            if (unchanged && cause != ValidatingCause.Key)
             {
                 HideEditor();
                 return true;
@@ -1611,7 +1614,8 @@ namespace TORMETO.Controls
             }
             if (e.Cancel)
             {
-                if (!e.MoveForCancel)
+                // MoveForCancel: 取り消しても（値を戻して）移る。値の確定だけ（Update）は移らないので取り消しで止まる
+                if (e.MoveForCancel && cause != ValidatingCause.Update)
                 {
                     m_Editor.Text = oldText;
                     HideEditor();
@@ -1879,7 +1883,8 @@ namespace TORMETO.Controls
                     return false;
                 case Keys.Enter:
                 case Keys.Tab:
-                    return m_InputFrame.Y >= 0 && (NextInputCell() || keyData == Keys.Enter);
+                    // Enter past the last cell goes on to the row's first cell (Tab leaves the table)
+                    return m_InputFrame.Y >= 0 && (NextInputCell() || keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
                 case Keys.Shift | Keys.Enter:
                 case Keys.Shift | Keys.Tab:
                     return m_InputFrame.Y >= 0 && (PreviousInputCell() || keyData == (Keys.Shift | Keys.Enter));

@@ -5,7 +5,6 @@ namespace TORMETO.Controls
     /// </summary>
     public enum ValidatingCause
     {
-        None,
         Key,
         Move,
         Update,
@@ -13,6 +12,7 @@ namespace TORMETO.Controls
         ContentChanging,
 
         // 呼び出し側が使う別名
+        None = Key, // キーで移った検証（A260 などが None で見る）
         AllFocus = Move,
         Application = Update,
         ByAction = Update,
