@@ -91,7 +91,10 @@ namespace TORMETO.BaseFramework.Menu
             Form mainForm;
             try
             {
-                mainForm = (Form)Activator.CreateInstance(mainFormType);
+                // A form that takes the client's information gets it at once: its controller may start loading in the constructor.
+                mainForm = mainFormType.GetConstructor(new[] { typeof(ClientProcessInfo) }) != null
+                    ? (Form)Activator.CreateInstance(mainFormType, info)
+                    : (Form)Activator.CreateInstance(mainFormType);
             }
             catch (TargetInvocationException ex)
             {
