@@ -129,12 +129,13 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.True(form.Contains(source) && source.Visible && source.DataRowCount == 1, source.Parent + " " + source.DataRowCount);
                 Assert.Equal("12,000", source.GetFormatCellString(0, "Money"));
 
-                // a registration that fails in the wait dialog's worker (the slip id is taken) tells the user why, and the
-                // calculated slip stays on the form
+                // a registration that fails in the wait dialog's worker (the slip id is taken) tells the user why, the
+                // calculated slip stays on the form, and no allocation is left without its slips
                 Sql(host, "UPDATE common_unit_maxid SET maxid = 0 WHERE tablename = 'JournalHeader';");
                 seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
                 Assert.True(seen.Count == 2 && seen[1].Contains("pk_journalheader") && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
-                Sql(host, "UPDATE common_unit_maxid SET maxid = 1 WHERE tablename = 'JournalHeader'; DELETE FROM journalallocation;");
+                Assert.Empty(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
+                Sql(host, "UPDATE common_unit_maxid SET maxid = 1 WHERE tablename = 'JournalHeader';");
                 seen = Answering(dialog =>
                 {
                     ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");

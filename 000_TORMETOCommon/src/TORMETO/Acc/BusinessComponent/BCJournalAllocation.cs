@@ -27,7 +27,7 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityAllocationResult<BEInputAllocation> Create(BEInputAllocation allocation)
         {
             var result = new BusinessEntityAllocationResult<BEInputAllocation>();
-            OpenDataSession(SessionBehavior.OpenIfNot);
+            OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
             int id = this.Insert(allocation);
             result.Target = this.Read(id);
             result.TargetInputSlip = this.ReadSlips(id).FirstOrDefault();
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.BusinessComponent
                 var itemResult = new BusinessEntityResult<BEInputAllocation> { Target = allocation };
                 try
                 {
-                    BusinessEntityAllocationResult<BEInputAllocation> created = this.Create(allocation);
+                    BusinessEntityAllocationResult<BEInputAllocation> created = new BCJournalAllocation().Create(allocation);
                     itemResult.Target = created.Target;
                     if (result.TargetInputSlip == null)
                     {
@@ -71,7 +71,7 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessEntityAllocationResult<BEInputAllocation> Modify(BEInputAllocation allocation, bool withUnlock)
         {
             var result = new BusinessEntityAllocationResult<BEInputAllocation>();
-            OpenDataSession(SessionBehavior.OpenIfNot);
+            OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
             BEJournalAllocation current = SelectAllocation(allocation.Id);
             if (current == null || current.State == JournalState.Deleted)
             {
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.BusinessComponent
         public virtual BusinessResult Erase(BEInputAllocation allocation)
         {
             var result = new BusinessResult();
-            OpenDataSession(SessionBehavior.OpenIfNot);
+            OpenDataSession(SessionBehavior.OpenIfNot, TransactionBehavior.Begin);
             BEJournalAllocation current = SelectAllocation(allocation.Id);
             if (current == null || current.State == JournalState.Deleted)
             {
