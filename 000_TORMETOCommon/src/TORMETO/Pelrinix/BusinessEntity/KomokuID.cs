@@ -1500,7 +1500,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // 手配明細表の集計項目２の呼び名（製品別・資材別）
         SeihinC = SeihinKey,
-        Hinmei = SeihinKey,
+        /// <summary>品名（SF300・H2500・H4C00 のキー）。製品（SeihinKey）の名称を読まないよう、別の値にします</summary>
+        Hinmei = 12300,
         HachuSakiC = ShizaiKey,
         Shizai = ShizaiKey,
 
