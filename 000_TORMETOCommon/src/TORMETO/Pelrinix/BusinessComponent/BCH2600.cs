@@ -160,11 +160,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 : list.Where(l => l.Kubun == p).Select(l => l.MitsumoriNo).Distinct().Count();
             Func<PledgeType, decimal> nuki = p => list.Where(l => l.Kubun == p).Sum(l => l.Kingaku);
             Func<PledgeType, decimal> komi = p => list.Where(l => l.Kubun == p).Sum(l => l.Kingaku + l.Zeigaku);
-            int maxKeta = list.Count == 0 ? 0 : list.Max(l => l.SuryoKeta);
+            int maxKeta = list.Count == 0 || !bySyohin ? 0 : list.Max(l => l.SuryoKeta);
             return Keys(new BEH2600()
             {
                 DataKubun = kubun,
-                SuryoKeta = bySyohin ? maxKeta : Digit.Invalid,
+                SuryoKeta = maxKeta,
                 MaxSuryoKeta = maxKeta,
                 Seiyakusu = su(PledgeType.Ketei),
                 SeiyakudakaZeinuki = nuki(PledgeType.Ketei),
