@@ -743,7 +743,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
             var isDisplayFurikomi = paymentTypes.Contains(PaymentType.Furikomi);
             var isDisplayTegata = paymentTypes.Contains(PaymentType.Tegata);
             var isDisplaySosai = paymentTypes.Contains(PaymentType.Sosai);
-            var isDisplayDensai = paymentTypes.Contains(PaymentType.FeeKoujo);
+            var isDisplayDensai = paymentTypes.Contains(PaymentType.Densai);
 
             var cellValue = string.Empty;
 
@@ -1392,7 +1392,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
                     break;
 
                 case "Densai":
-                    if (this.CanDisplayPaymentCell(displayEntity, PaymentType.FeeKoujo, displayEntity.Densai))
+                    if (this.CanDisplayPaymentCell(displayEntity, PaymentType.Densai, displayEntity.Densai))
                     {
                         args.NewValue = ClTool.GetDisplayString(displayEntity.Densai, Digit.DigitZero, NumericEditType.MinusKey, false, false);
                     }
@@ -1429,12 +1429,12 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
 
                 case "KaisyuHoho":
                     // The collection method is shown only on detail rows, and not for 振込, 相殺 or
-                    // PaymentType.FeeKoujo collections.
+                    // 電子記録債権 collections.
                     if (displayEntity.DataKubun == BEH5400.DataKubunType.Key2TitleRec
                         || displayEntity.DataKubun != BEH5400.DataKubunType.UriageBunruiRec
                         || displayEntity.KaisyuSyubetsu == PaymentType.Furikomi
                         || displayEntity.KaisyuSyubetsu == PaymentType.Sosai
-                        || displayEntity.KaisyuSyubetsu == PaymentType.FeeKoujo)
+                        || displayEntity.KaisyuSyubetsu == PaymentType.Densai)
                     {
                         break;
                     }
