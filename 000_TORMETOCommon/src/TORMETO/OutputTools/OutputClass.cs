@@ -153,9 +153,9 @@ namespace TORMETO.OutputTools
         APP = Header,
         APPRow = Body,
         APPFooter = Footer,
-        // S7300 の名前（別名・別の版の値）：行ごとの項目（明細）、見出しの項目
+        // S7300 の名前（別名・別の版の値）：行ごとの項目（明細：Any、応用紙の印刷では Midashi）、見出しの項目（応用紙の印刷では Meisai）
         Any = Body,
-        Meisai = Body,
-        Midashi = Header,
+        Meisai = Header,
+        Midashi = Body,
     }
 }
