@@ -40,12 +40,13 @@ namespace TORMETO.Acc.Journal.Tests
                         (r.DataKubun == BESA200.DataKubunType.AllTotal ? "total" : r.Key1Code + "/" + r.Key2Code + r.Key3Code)
                         + "/" + r.KurikoshiZaiko.ToString("0") + "/" + r.Nyukasu.ToString("0") + "/" + r.Syukasu.ToString("0") + "/" + r.Zaikosu.ToString("0")));
 
-                    // by warehouse: A1 in 01 is 25 now, 3 shipped after the period (28 at its end), 5 in it: 33 carried over
+                    // by warehouse: A1 in 01 is 25 now, 3 shipped after the period (28 at its end), 5 in it: 33 carried over;
+                    // each warehouse's total after its rows
                     condition.CalcType = SokoCalcType.Meisai;
-                    Assert.Equal("01/A1/33/0/5/28 02/A1/4/0/0/4 02/B1/5/0/0/5 total/42/0/5/37", rows());
-                    // by product, its warehouses
+                    Assert.Equal("01/A1/33/0/5/28 total/33/0/5/28 02/A1/4/0/0/4 02/B1/5/0/0/5 total/9/0/0/9", rows());
+                    // by product, its warehouses, each product's total
                     condition.Order = KomokuID.CodeMasterName;
-                    Assert.Equal("A1/01/33/0/5/28 A1/02/4/0/0/4 B1/02/5/0/0/5 total/42/0/5/37", rows());
+                    Assert.Equal("A1/01/33/0/5/28 A1/02/4/0/0/4 total/37/0/5/32 B1/02/5/0/0/5 total/5/0/0/5", rows());
                     // printed in both layouts
                     string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), callerId + "_SA200.pdf");
                     foreach (bool tabular in new[] { false, true })

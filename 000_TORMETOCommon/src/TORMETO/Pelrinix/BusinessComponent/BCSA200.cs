@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     public class BCSA200 : ContextBoundObject
     {
         /// <summary>
-        /// 在庫一覧の行を計算します。倉庫毎なら倉庫と商品ごと、倉庫計なら商品ごとの行に、最後に総合計の行を付けます。
+        /// 在庫一覧の行を計算します。倉庫毎なら倉庫と商品ごと、倉庫計なら商品ごとの行に、キー１ごとにその計の行を付けます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA200>> CalculateOutput(BESA200Condition condition)
@@ -79,7 +79,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         MaxSuryoKeta = (short)total.SuryoKeta,
                     };
                     row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
-                    bool sokoFirst = condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo && sokoBetsu;
+                    bool sokoFirst = condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo;
                     row.Key1Code = sokoFirst ? soko.Key : total.SyohinCode;
                     row.Key1Mei = sokoFirst ? soko.Value : total.SyohinMei;
                     row.Key3Code = sokoFirst ? total.SyohinCode : sokoBetsu ? soko.Key : null;
@@ -92,20 +92,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             rows = rows.OrderBy(row => row.Key1Code, StringComparer.Ordinal).ThenBy(row => row.Key2Code ?? string.Empty, StringComparer.Ordinal)
                 .ThenBy(row => row.Key3Code ?? string.Empty, StringComparer.Ordinal).ToList();
-            if (rows.Count > 0)
+            // 各キー１（倉庫・商品）の行の後に、その計の行（画面の倉庫計・商品計・合計、印刷のキー１の計）
+            List<BESA200> target = new List<BESA200>();
+            foreach (IGrouping<string, BESA200> key1 in rows.GroupBy(row => row.Key1Code))
             {
-                rows.Add(new BESA200()
+                target.AddRange(key1);
+                target.Add(new BESA200()
                 {
                     DataKubun = BESA200.DataKubunType.AllTotal,
-                    KurikoshiZaiko = rows.Sum(row => row.KurikoshiZaiko),
-                    Nyukasu = rows.Sum(row => row.Nyukasu),
-                    Syukasu = rows.Sum(row => row.Syukasu),
-                    Zaikosu = rows.Sum(row => row.Zaikosu),
-                    Genpinsu = rows.Sum(row => row.Genpinsu),
-                    MaxSuryoKeta = rows.Max(row => row.MaxSuryoKeta),
+                    Key1Code = key1.Key,
+                    Key1Mei = key1.First().Key1Mei,
+                    KurikoshiZaiko = key1.Sum(row => row.KurikoshiZaiko),
+                    Nyukasu = key1.Sum(row => row.Nyukasu),
+                    Syukasu = key1.Sum(row => row.Syukasu),
+                    Zaikosu = key1.Sum(row => row.Zaikosu),
+                    Genpinsu = key1.Sum(row => row.Genpinsu),
+                    MaxSuryoKeta = key1.Max(row => row.MaxSuryoKeta),
                 });
             }
-            return new BusinessEntityResult<List<BESA200>>() { Target = rows };
+            return new BusinessEntityResult<List<BESA200>>() { Target = target };
         }
 
         /// <summary>出す商品の条件に合う行なら true。</summary>

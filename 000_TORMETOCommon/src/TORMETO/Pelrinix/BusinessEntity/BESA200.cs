@@ -32,10 +32,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             KeiMei,
             /// <summary>計</summary>
             KeiKei,
-            /// <summary>合計の計</summary>
-            Gokeikei,
-            /// <summary>総合計</summary>
+            /// <summary>キー１の計（倉庫計・商品計・合計）</summary>
             AllTotal,
+            /// <summary>キー１の計（画面での呼び名：集計区分 3）</summary>
+            Gokeikei = AllTotal,
             // SA200 の名前（別名）: 印刷の出力（ReportController）と出力ドキュメントが同じ行をこの名前で読みます
             /// <summary>商品名（明細）</summary>
             SyohinMei = Meisai,
@@ -49,9 +49,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Key2Kei = KeiKei,
             /// <summary>小計</summary>
             SubTotal = KeiKei,
-            /// <summary>キー１の計（総合計）</summary>
+            /// <summary>キー１の計</summary>
             Key1Kei = AllTotal,
-            /// <summary>計の計（総合計）</summary>
+            /// <summary>計の計（キー１の計）</summary>
             KeiKeiKei = AllTotal,
         }
 

@@ -24,8 +24,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Gokei = soukousyuukei2,
         /// <summary>倉庫計（倉庫合計）</summary>
         SokoGokei = soukousyuukei2,
-        /// <summary>倉庫計（倉庫の合計を実行する）</summary>
-        JikkouAri = soukousyuukei2,
+        /// <summary>倉庫毎（倉庫別の実行あり：画面は倉庫のツリーと倉庫計）</summary>
+        JikkouAri = soukousyuukei1,
         /// <summary>共通倉庫（SA200 の印刷で倉庫の計の見出しを出す、別の版の値）</summary>
         ComSoko = 9960,
         // SA400 の名前（別名・別の版の値）：倉庫別（Each・SokoBetu）、全倉庫の合計（Sogo・SokoKoumoku）
