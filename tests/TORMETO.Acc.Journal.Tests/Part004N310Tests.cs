@@ -346,6 +346,17 @@ namespace TORMETO.Acc.Journal.Tests
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(row, cell)))));
                 Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal shown ? shown.ToString("#,0") : null);
 
+                // 検索 ends the 前伝票 search; pressed again on the new slip, with the dialog's own condition it finds the slip
+                // (the program ended when the condition had no slip number range).
+                var search = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSeach");
+                dialogs = Part001Tests.AnswerDialogs(() => commands.Execute(search));
+                Assert.Empty(dialogs);
+                Assert.False(controller.IsSearchModeOn);
+                dialogs = Part004AllocTests.Answer("実行", () => commands.Execute(search));
+                Assert.Single(dialogs);
+                Assert.True(controller.IsSearchModeOn, string.Join(" / ", dialogs));
+                Assert.Equal("701:2,200", table.GetFormatCellString(0, "DrKmkCode") + ":" + table.GetFormatCellString(0, "DrMoney"));
+
                 Close(form);
             });
         }

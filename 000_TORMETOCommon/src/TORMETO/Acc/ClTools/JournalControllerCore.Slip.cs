@@ -32,6 +32,9 @@ namespace TORMETO.Acc.ClTools
             condition.InputDateTimeCollection.Add((DateTime)IntDate.MaxDate);
             condition.DateCollection.Add(IntDate.MinDate);
             condition.DateCollection.Add(IntDate.MaxDate);
+            // The search dialogs read and write the slip number and amount ranges at [0] and [1] too (amounts within their box).
+            condition.NumberCollection.AddRange(new[] { 1, 99999 });
+            condition.MoneyCollection.AddRange(new[] { -9999999999m, 99999999999m });
             return condition;
         }
 
