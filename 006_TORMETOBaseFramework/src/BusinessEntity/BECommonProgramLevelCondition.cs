@@ -10,8 +10,8 @@ namespace TORMETO.BaseFramework
         public bool AppUserRequired { get; set; }
         public int? Id { get; set; }
         public int? Level { get; set; }
-        public List<string> PermTypeList { get; set; }
-        public List<string> ProgramIdList { get; set; }
+        public List<string> PermTypeList { get; set; } = new List<string>();
+        public List<string> ProgramIdList { get; set; } = new List<string>();
         public string UserId { get; set; }
         public bool WithoutPerms { get; set; }
 
