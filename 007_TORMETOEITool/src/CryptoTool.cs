@@ -121,16 +121,16 @@ namespace TORMETO.EITool
         /// <returns>Rijndaelのキー文字列</returns>
         private static string GetRijndaelKeyText(int purpose, int version)
         {
-            if(purpose == (int)Purpose.ActivationCode) { return "<ACTIVATION_CODE_KEY>"; }
+            if(purpose == (int)Purpose.ActivationCode) { return "+vvXUlBqJ8ACFzGxZRzhsnxl8DZYyJfTurgw5fZOF8Y="; }
             else if(purpose == (int)Purpose.PeppolAccessInfo)
             {
-                if(version == 1) { return "<PEPPOL_ACCESS_INFO_KEY>"; }
-                else if(version == 2) { return "<PEPPOL_ACCESS_INFO_KEY>"; }
+                if(version == 1) { return "yEcUi2TIJnWH3sRDLw0tL+UX57WsjRHonso91WZNW6I="; }
+                else if(version == 2) { return "yEcUi2TIJnWH3sRDLw0tL+UX57WsjRHonso91WZNW6I="; }
             }
-            else if(purpose == (int)Purpose.PeppolAccessInfoFile) { return "<PEPPOL_ACCESS_INFO_FILE_KEY>"; }
-            else if(purpose == (int)Purpose.OneTimePublicKey) { return "<ONE_TIME_PUBLIC_KEY_KEY>"; }
-            else if(purpose == (int)Purpose.OneTimePrivateKey) { return "<ONE_TIME_PRIVATE_KEY_KEY>"; }
-            else if(purpose == (int)Purpose.ExportAndImport) { return "<EXPORT_AND_IMPORT_KEY>"; }
+            else if(purpose == (int)Purpose.PeppolAccessInfoFile) { return "7FV6a1dkn2Hz/tCrCm7A4MNfG3Pq4sfUuEsbJ3a27zA="; }
+            else if(purpose == (int)Purpose.OneTimePublicKey) { return "zG1e4PJnLys2iFcZtTtgRww2jtxtW7L+YifXC+O+ZC8="; }
+            else if(purpose == (int)Purpose.OneTimePrivateKey) { return "3vrYnRpwOkuksyM5kjBNV/5xR7KfQVadtFU6CYkACc8="; }
+            else if(purpose == (int)Purpose.ExportAndImport) { return "EFJTob5U6bEtt8NQ497Mkoic7d0fSEcAw193SW5ulVg="; }
             throw new InvalidOperationException(EncodedText.Get(25008));
         }
 
@@ -140,16 +140,16 @@ namespace TORMETO.EITool
         /// <returns>Rijndaelの初期ベクトル文字列</returns>
         private static string GetRijndaelInitialVectorText(int purpose, int version)
         {
-            if(purpose == (int)Purpose.ActivationCode) { return "<ACTIVATION_CODE_IV>"; }
+            if(purpose == (int)Purpose.ActivationCode) { return "Sm4puAeE8MrJfXOPX3xlbA=="; }
             else if(purpose == (int)Purpose.PeppolAccessInfo)
             {
-                if(version == 1) { return "<PEPPOL_ACCESS_INFO_IV>"; }
-                if(version == 2) { return "<PEPPOL_ACCESS_INFO_IV>"; }
+                if(version == 1) { return "32+i6+y1z9h507DmimN2wA=="; }
+                if(version == 2) { return "32+i6+y1z9h507DmimN2wA=="; }
             }
-            else if(purpose == (int)Purpose.PeppolAccessInfoFile) { return "<PEPPOL_ACCESS_INFO_FILE_IV>"; }
-            else if(purpose == (int)Purpose.OneTimePublicKey) { return "<ONE_TIME_PUBLIC_KEY_IV>"; }
-            else if(purpose == (int)Purpose.OneTimePrivateKey) { return "<ONE_TIME_PRIVATE_KEY_IV>"; }
-            else if(purpose == (int)Purpose.ExportAndImport) { return "<EXPORT_AND_IMPORT_IV>"; }
+            else if(purpose == (int)Purpose.PeppolAccessInfoFile) { return "uS4G3DVACG94yXcQb0Y44w=="; }
+            else if(purpose == (int)Purpose.OneTimePublicKey) { return "m9e4CWMZVUqQQo9KXxn7Wg=="; }
+            else if(purpose == (int)Purpose.OneTimePrivateKey) { return "i1IPoF/wOCuxNuN/nyGc3A=="; }
+            else if(purpose == (int)Purpose.ExportAndImport) { return "OZORfwe3f5mp/TDSjn0biw=="; }
             throw new InvalidOperationException(EncodedText.Get(25301));
         }
 
