@@ -140,7 +140,7 @@ namespace TORMETO.Controls
         SingleByteSymbol = Symbol,
         Symbol_All = Symbol,
         Tab = Space,
-        Upper = AlphaCharaUpper,
+        Upper = Alphabet,
         V = None,
         VariableByte = DoubleByte,
         ZenKanaOnly = FullWidthKatakana,
