@@ -4,7 +4,7 @@
 1. The e-invoice network service (Peppol access point of the tool's provider) that
    EInvoiceApiTool calls through EInvoiceUriBuilder / LookupUriBuilder:
      GET  /tormeto/api/v1.0/document/inbound/unread              unread documents of the caller
-     GET  /tormeto/api/v1.0/document/inbound/<id>?payload=<bool> one document (marks it read)
+     GET  /tormeto/api/v1.0/document/inbound/<id>?payload=<bool> one document (payload=true marks it read)
      GET  /tormeto/api/v1.0/document/outbound/lookup/<scheme>:<id>
      GET  /tormeto/api/v1.0/document/outbound/lookup/participants/<number>
    Its state comes only from the requests it is sent:
@@ -148,7 +148,7 @@ def receive_outbound(body):
             "peppol_receiver_id": receiver,
             "peppol_instance_id": str(uuid.uuid4()),
             "peppol_transsmission_id": str(uuid.uuid4()),
-            "payload": body.decode("utf-8"),
+            "payload": base64.b64encode(body).decode("ascii"),  # the document in Base64, as Data.GetCovertedPayload reads it
             "delivered_time": now_text(),
             "document_type": document_type(customization, profile),
         }
@@ -289,9 +289,12 @@ class Handler(BaseHTTPRequestHandler):
                 doc = next((d for d in mine if d["id"] == rest), None)
                 if doc is None:
                     return self.send(404, error_body("Not Found", "document %s" % rest))
-                doc["is_read"] = True
                 with_payload = query.get("payload", ["false"])[0].lower() == "true"
-                return self.send(200, public_doc(doc, with_payload))
+                answer = public_doc(doc, with_payload)
+                # fetching the payload reads the document; asking without it only looks at its state
+                if with_payload:
+                    doc["is_read"] = True
+                return self.send(200, answer)
         if path.startswith(lookup + "participants/"):
             number = path[len(lookup + "participants/"):].replace("T", "")
             with LOCK:

@@ -296,6 +296,12 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Assert.True(host.SelectDataArea(name));
                     string callerId = manager.CallerId + ";ProgramId=" + programId;
+                    // The company information an accounting area carries (no program here registers it), with its numbers: the buyer of Invoice.
+                    Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAComp().Insert(new TORMETO.Acc.BusinessEntity.BEComp
+                    {
+                        Id = 1, Code = "0001", Name = "p007会社", FormalName = "p007会社", StartDate = IntDate.Today.AddDays(-1), EndDate = IntDate.Today.AddDays(364),
+                        RegistrationNumber = "T9234567890123", CorporateMyNumber = "9234567890123",
+                    }));
                     fill(callerId);
                     var unexpected = new System.Collections.Generic.List<string>();
                     bool pressed = !hasCondition, clicked = !hasCondition;
@@ -407,6 +413,118 @@ namespace TORMETO.Acc.Journal.Tests
                 typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(agree, new object[] { EventArgs.Empty });
                 Assert.True(agree.Checked);
             });
+        }
+
+        [Fact]
+        public void ApplyForEInvoiceRegistration007ShowsTheCompanysNumbersAndSendsTheApplication()
+        {
+            // The company's number is an issuer the lookup service (stand-in) knows; the application goes out as a mail,
+            // which the mail service's stand-in (stubs/AwsClient.cs) keeps in its drop folder.
+            PostToStandIn("nta/1/register", "{\"registratedNumber\": \"T9234567890123\", \"name\": \"株式会社買い手\", \"registrationDate\": \"2023-10-01\"}");
+            string drop = Environment.GetEnvironmentVariable("TORMETO_MAILDROP") ?? Path.Combine(Path.GetTempPath(), "tormeto-maildrop");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            LaunchFromMenu007("EI20", false, callerId => { }, form =>
+            {
+                Func<string, System.Windows.Forms.Control> control = name => Descendants(form).Single(c => c.Name == name);
+                Assert.Equal("T9234567890123", control("RegistrationNumberLabel").Text);
+                Assert.Equal("9234567890123", control("LegalNumberLabel").Text);
+                var link = (TORMETO.Controls.TormetoLinkLabel)control("RuleLinkLabel");
+                Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control("RuleCheckBox"), new object[] { EventArgs.Empty });
+                control("CompanyNameTextBox").Text = "株式会社買い手";
+                control("EnglishCompanyNameTextBox").Text = "p007 Co., Ltd.";
+                control("DepartmentTextBox").Text = "経理部";
+                control("NameTextBox").Text = "山田太郎";
+                control("EnglishNameTextBox").Text = "Taro Yamada";
+                // The address is typed in lower case, as the address check takes it.
+                control("MailAddressTextBox").Text = "taro@example.com";
+                control("ReEnterMailAddressTextBox").Text = "taro@example.com";
+                control("TelTextBox").Text = "03-1234-5678";
+                System.Windows.Forms.Application.DoEvents();
+
+                var shown = Answer007(((System.Windows.Forms.Button)control("ApplyButton")).PerformClick);
+                Assert.True(shown.Any(m => m.Contains("申請を受け付けしました")), string.Join(" / ", shown));
+                Assert.Equal("アクティベート待ち", control("StateLabel").Text);
+            });
+            string mail = Directory.GetFiles(drop, "*.eml").Where(f => File.GetLastWriteTime(f) >= start).Select(f => File.ReadAllText(f))
+                .Single(text => text.Contains("T9234567890123"));
+            Assert.Contains("Subject: $$【10_新規受付】$$", mail);
+            Assert.Contains("\"MailAddress\":\"taro@example.com\"", mail);
+            Assert.Contains("\"InvoiceIssuerName\":\"株式会社買い手\"", mail);
+        }
+
+        [Fact]
+        public void ReceivedEInvoice007ReceivesAndListsTheInvoicesSentToTheCompany()
+        {
+            // Two invoices (numbers of this run) are sent to the company's number at the e-invoice network (stand-in). The
+            // program opens on the received list (empty: its message is answered).
+            string[] numbers = { "INV-" + Guid.NewGuid().ToString("N").Substring(0, 8), "INV-" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            LaunchFromMenu007("EI10", true, callerId =>
+            {
+                // The company's registration is available, as 利用情報 leaves it: its end user at the network with the
+                // public key of the one-time key pair.
+                var keys = CryptoTool.CreateRsaKey();
+                string user = PostToStandIn("tormeto/api/v1.0/participants", Newtonsoft.Json.JsonConvert.SerializeObject(new { participant_ids = new[] { "0188:9234567890123" }, public_key = keys.PublicKey }));
+                BEEInvoiceRegistration registration = CPEInvoiceRegistrationFactory.Create().Get(callerId).Target;
+                registration.RegistrationNumber = "T9234567890123";
+                registration.RegistrationState = BEEInvoiceRegistration.State.Available;
+                registration.PeppolAccessInfo = CryptoTool.EncryptPeppolAccessInfo(Newtonsoft.Json.Linq.JObject.Parse(user).Value<string>("end_user_id"));
+                registration.OneTimeKey = CryptoTool.EncryptOneTimePrivateKey(keys.PrivateKey);
+                var registered = CPEInvoiceRegistrationFactory.Create().Modify_Import(callerId, registration);
+                Assert.True(registered.Status == BusinessStatus.Success, registered.ErrorMessage);
+                foreach (string number in numbers)
+                {
+                    PostToStandIn("tormeto/api/v1.0/document/outbound", Invoice.Replace("INV-0001", number));
+                }
+            }, form =>
+            {
+                // 受信 (Shift+F6): all the unread invoices are chosen in the list of them and received.
+                var shown = Answer007(() => Part004A1D0Tests.Press(form, System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.F6));
+                var listed = ((TORMETO.EITool.Client.ReceivedEInvoice.MainForm)form).DisplayReceivedList.Select(invoice => invoice.InvoiceNumber).ToList();
+                Assert.True(numbers.All(listed.Contains), string.Join(", ", listed) + " / " + string.Join(" / ", shown));
+            }, 0, new System.Collections.Generic.List<string>());
+        }
+
+        /// <summary>
+        /// Runs the action and answers what it opens: a message box with はい (or OK), the list of unread invoices with
+        /// 全選択 and its OK button; the wait dialog closes itself. Returns the messages.
+        /// </summary>
+        private static System.Collections.Generic.List<string> Answer007(Action action)
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    var buttons = dialog == null ? null : Descendants(dialog).OfType<System.Windows.Forms.Button>().ToList();
+                    object text = dialog?.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog);
+                    if (dialog is TORMETO.EITool.Client.ReceivedEInvoice.UnreadDocumentDialog)
+                    {
+                        buttons.Single(b => b.Name == "ButtonAllCheck").PerformClick();
+                        dialog.BeginInvoke((Action)buttons.Single(b => b.Name == "ButtonOK").PerformClick);
+                    }
+                    else if (text != null)
+                    {
+                        texts.Add(dialog.Text + ": " + text);
+                        buttons.First(b => b.Text.StartsWith("はい") || b.Text.StartsWith("Yes") || b.Text == "OK").PerformClick();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        private static string PostToStandIn(string path, string body)
+        {
+            using (var client = new System.Net.WebClient())
+            {
+                client.Encoding = Encoding.UTF8;
+                client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                return client.UploadString("http://localhost:18181/" + path, body);
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
