@@ -345,6 +345,118 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK (the program ended in the
+        /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, and 転送
+        /// hands them to A210, whose 登録 registers both slips.
+        /// </summary>
+        [Fact]
+        public void AB50ReceivesAZenginFileAndRegistersBothLinesAsSlips()
+        {
+            int year = (int)IntDate.Today / 10000;
+            string month = (year - 2018).ToString("00") + "01";
+            string file = Path.Combine(Path.GetTempPath(), "p004b_zengin_" + Guid.NewGuid().ToString("N") + ".txt");
+            string[] records =
+            {
+                "1030{0}14{0}01{0}100001TESUTO GINKO   001HONTEN            10001234567SHIYO SHOJI" + new string(' ', 29) + "0100000000100000",
+                "200000001{0}03{0}031110000000500000000000000000000000000000" + new string(' ', 20) + "KABU AAA SHOJI" + new string(' ', 64) + "FURIKOMI",
+                "200000002{0}08{0}082140000000123450000000000000000000000000" + new string(' ', 98) + "DENKIDAI",
+                "800000100000000500000000010000000012345", "9",
+            };
+            File.WriteAllText(file, string.Concat(records.Select(record => string.Format(record, month).PadRight(200) + "\r\n")), Encoding.ASCII);
+            string seed = InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
+                + InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 2 }, { "LinkNumber", 700100 }, { "Name", "消耗品費" }, { "DrCrMode", 1 } })
+                + InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "当座004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                + InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 700100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                + InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0" }, { "Name", "対象外" }, { "PriorId", 1 }, { "DisplayMode", 1 } })
+                + InsertRow("Bank", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "テスト銀行" } })
+                + InsertRow("BankBranch", new Dictionary<string, object> { { "Id", 1 }, { "BankId", 1 }, { "Code", "001" }, { "Name", "本店" } })
+                + InsertRow("BankAccount", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "当座004b" }, { "BankId", 1 }, { "BankBranchId", 1 }, { "AccountKind", 1 }, { "AccountNumber", "1234567" } })
+                + InsertRow("BankAccountConnectionKmk", new Dictionary<string, object> { { "Id", 1 }, { "BankAccountId", 1 }, { "BankAccountKmkId", 10 } })
+                // The user's journal settings: either line's summary gives its counter account 消耗品費 and 会計区分 本部.
+                + InsertRow("EBJournalSetting", new Dictionary<string, object> { { "Id", 1 }, { "Summary", "FURIKOMI" }, { "KmkId", 11 }, { "MgrId", 1 } })
+                + InsertRow("EBJournalSetting", new Dictionary<string, object> { { "Id", 2 }, { "Summary", "DENKIDAI" }, { "KmkId", 11 }, { "MgrId", 1 } })
+                + string.Concat(Enumerable.Range(1, 12).Select(m => InsertRow("MonthRange", new Dictionary<string, object> { { "Id", m }, { "Month", m }, { "FromDate", year * 10000 + m * 100 + 1 },
+                    { "ToDate", (int)new IntDate(new DateTime(year, m, 1).AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", m } })));
+            Func<object, string, object> field = (target, name) => target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+            try
+            {
+                InCompany("全銀協受入004b", areaUserId => seed, (host, callerId) =>
+                {
+                    TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
+                    typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                    TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
+                    var unexpected = new List<string>();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        // The user chooses ファイルを指定して実行する, 全銀協, 改行あり and the file in 読込先の設定, then OK.
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                            {
+                                List<Control> controls = AllControls(dialog).ToList();
+                                if (!dialog.Text.StartsWith("読込先の設定"))
+                                {
+                                    unexpected.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog));
+                                    dialog.Close();
+                                    continue;
+                                }
+                                controls.OfType<RadioButton>().Single(r => r.Text.StartsWith("ファイルを指定して実行する")).PerformClick();
+                                foreach (string choice in new[] { "全銀協", "改行あり" })
+                                {
+                                    ComboBox box = controls.OfType<ComboBox>().Single(c => c.Items.Cast<object>().Any(item => item.ToString() == choice));
+                                    box.SelectedItem = box.Items.Cast<object>().Single(item => item.ToString() == choice);
+                                }
+                                AllControls(controls.OfType<TORMETO.Controls.TormetoPathSet>().Single()).OfType<TextBox>().Single().Text = file;
+                                controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
+                    }
+                    Assert.Empty(unexpected);
+                    Assert.False(form.IsDisposed);
+                    // Both lines are listed with the account, their dates and amounts (入金 and 出金) and the settings' account.
+                    var view = (TORMETO.Controls.TormetoView)field(form, "ViewMain");
+                    Assert.Equal(new[] { "当座004b " + year + "0103  50,000 消耗品費004b", "当座004b " + year + "0108 12,345  消耗品費004b" }, Enumerable.Range(0, 2).Select(row => string.Join(" ",
+                        new[] { "CellBankAccountName", "CellDate", "CellContribute", "CellReceive", "CellKmk" }.Select(cell => view.GetFormatCellString(row, cell)))));
+
+                    // 全選択, then 転送 (F11) opens A210 with the two slips, and 登録 (F12) registers each.
+                    ((Button)field(form, "ButtonAllCheckOn")).PerformClick();
+                    var commands = (TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager");
+                    List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemTransfer")));
+                    var a210 = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();
+                    for (int slip = 0; slip < 2; slip++)
+                    {
+                        dialogs.AddRange(Part004AllocTests.AnswerYes(() => ((TORMETO.Controls.TormetoCommandManager)field(a210, "CommandManager"))
+                            .Execute((TORMETO.Controls.TormetoCommandItem)field(a210, "CommandItemSave"))));
+                    }
+                    var lines = new List<string>();
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                    {
+                        connection.Open();
+                        string area = "\"" + ((IClientCallReceiver)host).LogOnDataArea + "\"";
+                        using (var command = new Npgsql.NpgsqlCommand("SELECT h.date, h.mgrid, d.kmkid, d.money, d.drcrmode FROM " + area + ".journalheader h JOIN " + area
+                            + ".journaldata d ON d.headerid = h.id ORDER BY h.date, d.drcrmode", connection))
+                        using (var reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                lines.Add(reader.GetInt32(0) % 10000 + " " + reader.GetInt32(1) + " " + reader.GetInt32(2) + " " + reader.GetDecimal(3).ToString("0") + " " + reader.GetInt16(4));
+                            }
+                        }
+                    }
+                    // The deposit: 当座 (debit) against 消耗品費; the withdrawal: 消耗品費 (debit) against 当座.
+                    Assert.True(new[] { "103 1 10 50000 1", "103 1 11 50000 2", "108 1 11 12345 1", "108 1 10 12345 2" }.SequenceEqual(lines), string.Join(" / ", lines.Concat(dialogs)));
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         /// <summary>AF70 (salary journal) opens from the launcher with the salary journal rows registered in the data area.</summary>
         [Fact]
         public void AF70OpensWithTheRegisteredSalaryJournal()

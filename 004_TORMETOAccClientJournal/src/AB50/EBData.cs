@@ -380,9 +380,9 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// <param name="startUpDate">基準年月日</param>
         private void AdjustDate(IntDate startUpDate)
         {
-            // Unknown and ZEDI lines keep their imported date. Only formats that carry answer date
+            // ZENGIN and ZEDI lines keep their imported date. Only formats that carry answer date
             // information are converted.
-            if ((this.Type == EBDataFormatType.Unknown) || (this.Type == EBDataFormatType.ZEDI))
+            if ((this.Type == EBDataFormatType.ZENGIN) || (this.Type == EBDataFormatType.ZEDI))
             {
                 return;
             }
@@ -549,10 +549,10 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 //           2行目以降の口座が取り込めなかった。なので口座番号で検索かけるように対応）
                 if (ebData.BankAccount == null)
                 {
-                    // Unknown and ZEDI lines are resolved by the Zengin account number and then
+                    // ZENGIN and ZEDI lines are resolved by the Zengin account number and then
                     // confirmed against the bank code, branch code and account kind. The first
                     // candidate that passes all three is taken.
-                    if ((ebData.Type == EBDataFormatType.Unknown) || (ebData.Type == EBDataFormatType.ZEDI))
+                    if ((ebData.Type == EBDataFormatType.ZENGIN) || (ebData.Type == EBDataFormatType.ZEDI))
                     {
                         // A null AccountNumber throws here, because PadLeft is called on it
                         // directly.
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             {
                 // This repeats the instance method's own format check, so skipped lines are never
                 // even passed in.
-                if ((ebData.Type == EBDataFormatType.Unknown) || (ebData.Type == EBDataFormatType.ZEDI))
+                if ((ebData.Type == EBDataFormatType.ZENGIN) || (ebData.Type == EBDataFormatType.ZEDI))
                 {
                     return;
                 }

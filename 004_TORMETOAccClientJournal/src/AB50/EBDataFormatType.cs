@@ -20,11 +20,6 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// <summary>
         /// ZEDI
         /// </summary>
-        ZEDI = 2,
-
-        /// <summary>
-        /// 形式が分からない
-        /// </summary>
-        Unknown = -1
+        ZEDI = 2
     }
 }
