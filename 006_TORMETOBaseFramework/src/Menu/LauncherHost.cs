@@ -87,11 +87,11 @@ namespace TORMETO.BaseFramework.Menu
                 return ClientLaunchResult.Failed;
             }
 
-            var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId };
+            var info = new ClientProcessInfo { ClientGuid = Guid.NewGuid(), ProgramId = node.ProgramId, CallerId = launchInfo.CallerId, CallReceiver = this };
             Form mainForm;
             try
             {
-                // A form that takes the client's information gets it at once: its controller may start loading in the constructor.
+                // A form that takes the client's information gets it at once, launcher (AppId) included: its controller may start loading in the constructor.
                 mainForm = mainFormType.GetConstructor(new[] { typeof(ClientProcessInfo) }) != null
                     ? (Form)Activator.CreateInstance(mainFormType, info)
                     : (Form)Activator.CreateInstance(mainFormType);
