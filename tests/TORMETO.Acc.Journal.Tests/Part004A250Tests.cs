@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessComponent;
 using TORMETO.Acc.BusinessEntity;
@@ -44,13 +45,44 @@ namespace TORMETO.Acc.Journal.Tests
             return N310Tests.GetMethod("Field", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { target, name });
         }
 
-        /// <summary>Types <paramref name="text"/> into the cell as the user does (focus, editor text, then the next cell commits it).</summary>
-        private static void TypeInto(TormetoView table, int row, string cellName, string text)
+        /// <summary>Clicks the cell of the input row.</summary>
+        private static void Click(TormetoView table, string cellName)
         {
-            Assert.True(table.SetCellFocus(row, cellName), cellName);
-            TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
-            editor.Text = text;
-            Assert.True(table.ValidateInputCellValue(), cellName + " " + text);
+            System.Drawing.Rectangle cell = table.GetCellRectangle(table.InputRow, cellName);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+        }
+
+        /// <summary>
+        /// Types a line into the input row as the user does: in each cell the cursor comes to, the cell editor gets that
+        /// cell's text from <paramref name="typed"/> (nothing for the others; at 入金 a typed 出金 clicks the 出金 cell) and Enter
+        /// is pressed, until the cursor leaves the line or does not go forward. Returns the messages shown.
+        /// </summary>
+        private static List<string> TypeLine(TormetoView table, IDictionary<string, string> typed)
+        {
+            return Part001Tests.AnswerDialogs(() =>
+            {
+                Point at = table.InputFrame;
+                for (int step = 0; step < 20 && table.InputRow == at.Y; step++)
+                {
+                    if (table.InputName == "LeftMoney" && typed.ContainsKey("RightMoney"))
+                    {
+                        Click(table, "RightMoney");
+                    }
+                    at = table.InputFrame;
+                    string text;
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
+                    {
+                        editor.Text = text;
+                    }
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    if (table.InputRow == at.Y && table.InputFrame.X <= at.X)
+                    {
+                        break;
+                    }
+                }
+            });
         }
 
         /// <summary>Makes the company a 平成20年施行 one, puts 現金 in the cash and deposit groups, opens the program from the menu.</summary>
@@ -85,63 +117,90 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Opens <paramref name="programId"/> from the menu, picks the book's account (現金 101), totals the (empty) book, types a
-        /// payment line (消耗品費 701, 1,080, on the side <paramref name="moneyCell"/> the book shows it) in the input row as the
-        /// user does and registers it with F12; then totals the book again and finds the line in it.
+        /// Opens <paramref name="programId"/> from the menu, picks the book's account (現金 101) and totals the (empty) book.
         /// </summary>
-        private static void RegisterAndReadBack(string programId, string tabText, string moneyCell, InputProgramClass inputProgramClass, string summary)
+        private static TormetoView OpenBook(LauncherHost host, string callerId, string programId, out A250Form opened)
         {
-            InCompany("出納帳004_22", (host, callerId) =>
+            A250Form form = opened = Open(host, callerId, programId);
+            var table = (TormetoView)Field(form, "Table");
+            var kmk = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingKmk");
+            var calc = (Button)Field(form, "ButtonCalc");
+            List<string> dialogs = Part001Tests.AnswerDialogs(() =>
             {
-                A250Form form = Open(host, callerId, programId);
+                TextBox code = Part004bTests.AllControls(kmk).OfType<TextBox>().First(t => t.Visible && t.Enabled);
+                code.Focus();
+                code.Text = "101";
+                form.ValidateChildren();
+                calc.PerformClick();
+                PumpUntil(() => table.LastRowInsertMode);
+            });
+            Assert.Empty(dialogs);
+            Assert.Equal(10, kmk.SelectedKmk.Id);
+            table.Focus();
+            return table;
+        }
+
+        /// <summary>Waits for the registered slips, then reads each back: its 借方・貸方 accounts and amount.</summary>
+        private static object[] Stored(string callerId, A250Form form, int count)
+        {
+            PumpUntil(() => form.Controller.InputSlipList.Count(slip => slip != null && slip.Header.Id != 0) == count);
+            return form.Controller.InputSlipList.Where(slip => slip != null && slip.Header.Id != 0).Select(slip =>
+            {
+                BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(slip.Header.Id, false, false)).Target.DataList[0];
+                return (object)(line.DrKmkId + "/" + line.CrKmkId + " " + line.DrMoney.ToString("0"));
+            }).ToArray();
+        }
+
+        /// <summary>The book's first lines as the table shows them (入金, 出金, 残高).</summary>
+        private static string[] Lines(TormetoView table, int count)
+        {
+            return Enumerable.Range(0, count).Select(row => table.GetFormatCellString(row, "LeftMoney") + "|" + table.GetFormatCellString(row, "RightMoney")
+                + "|" + table.GetFormatCellString(row, "BodyZan")).ToArray();
+        }
+
+        /// <summary>集計 again: the book's lines as the table shows them.</summary>
+        private static string[] Totalled(A250Form form, TormetoView table, int count)
+        {
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                ((Button)Field(form, "ButtonCalc")).PerformClick();
+                PumpUntil(() => table.DataRowCount == count && form.Controller.InputSlipList.Take(count).All(slip => slip != null));
+            }));
+            return Lines(table, count);
+        }
+
+        /// <summary>
+        /// A230 (現金出納帳入力): the user types a receipt (入金 30,000 from 消耗品費 701) and a payment (出金 1,080) with Enter,
+        /// each line stored when Enter leaves its amount: the receipt is 現金 on the debit side, the payment on the credit side,
+        /// and 集計 shows them on their sides with the running balance. An unknown 相手科目 999 keeps the cursor in its cell; the
+        /// line left without it from its amount gets a message and stays, and is stored once 701 is typed.
+        /// </summary>
+        [Fact]
+        public void A230RecordsReceiptsAndPaymentsTypedInTheTable()
+        {
+            InCompany("出納帳004_32", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
                 try
                 {
-                    Assert.Equal(tabText, ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
-                    var table = (TormetoView)Field(form, "Table");
-                    var kmk = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingKmk");
-                    var calc = (Button)Field(form, "ButtonCalc");
-                    List<string> dialogs = Part001Tests.AnswerDialogs(() =>
-                    {
-                        TextBox code = Part004bTests.AllControls(kmk).OfType<TextBox>().First(t => t.Visible && t.Enabled);
-                        code.Focus();
-                        code.Text = "101";
-                        form.ValidateChildren();
-                        calc.PerformClick();
-                        PumpUntil(() => table.LastRowInsertMode);
-                    });
-                    Assert.Empty(dialogs);
-                    Assert.Equal(10, kmk.SelectedKmk.Id);
+                    Assert.Equal("現金出納帳入力", ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "RemText", "寄付" }, { "LeftMoney", "30000" } }));
+                    Assert.Equal(new object[] { 1, "Date" }, new object[] { table.InputRow, table.InputName });
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "1080" } }));
+                    Assert.Equal(new object[] { "10/11 30000", "11/10 1080" }, Stored(callerId, form, 2));
+                    Assert.Equal(new[] { "30,000||30,000", "|1,080|28,920" }, Totalled(form, table, 2));
 
-                    dialogs = Part001Tests.AnswerDialogs(() =>
-                    {
-                        TypeInto(table, table.InputRow, "Date", "2024/04/15");
-                        TypeInto(table, table.InputRow, "KmkCode", "701");
-                        TypeInto(table, table.InputRow, moneyCell, "1080");
-                        TypeInto(table, table.InputRow, "RemText", summary);
-                        CommandManagerOf(form).Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
-                        PumpUntil(() => form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0].Header.Id != 0);
-                    });
-                    Assert.Empty(dialogs);
-                    int id = form.Controller.InputSlipList[0].Header.Id;
-                    BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target;
-                    BEInputSlipData line = stored.DataList[0];
-                    Assert.Equal(new object[] { 11, 10, 1080m, 1080m, summary, (int)(IntDate)20240415, inputProgramClass },
-                        new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.InputProgramClass });
-
-                    // Totalling the book again reads the registered line back into the book, the 現金 account on the credit side.
-                    dialogs = Part001Tests.AnswerDialogs(() =>
-                    {
-                        calc.PerformClick();
-                        PumpUntil(() => table.DataRowCount == 1 && form.Controller.InputSlipList.Count == 1 && form.Controller.InputSlipList[0] != null);
-                    });
-                    Assert.Empty(dialogs);
-                    Assert.Equal(id, form.Controller.InputSlipList[0].Header.Id);
-                    Assert.Equal(DrCrMode.Cr, form.Controller.InputSlipList[0].MainDrCrMode);
-                    BEInputSlipData found = form.Controller.InputSlipList[0].DataList[0];
-                    Assert.Equal(new object[] { 11, 10, 1080m, summary }, new object[] { found.DrKmkId, found.CrKmkId, found.DrMoney, found.Summary });
-                    // The table shows the line read back, through the cell values painting asks for.
-                    Assert.Equal(new[] { "701", "1,080", summary },
-                        new[] { table.GetFormatCellString(0, "KmkCode"), table.GetFormatCellString(0, moneyCell), table.GetFormatCellString(0, "RemText") });
+                    // An unknown 相手科目 stays in its cell. The user clicks 入金 (the code is dropped there) and types the amount: Enter
+                    // from it tells what the line lacks and brings the cursor back to 相手科目; with 701 the line is stored.
+                    table.Focus();
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "KmkCode", "999" } }));
+                    Assert.Equal(new object[] { 2, "KmkCode" }, new object[] { table.InputRow, table.InputName });
+                    Click(table, "LeftMoney");
+                    Assert.Equal(new[] { "現金出納帳入力: 相手主科目を入力してください。" }, TypeLine(table, new Dictionary<string, string> { { "LeftMoney", "500" } }));
+                    Assert.Equal(new object[] { 2, "KmkCode", 2 }, new object[] { table.InputRow, table.InputName, form.Controller.InputSlipList.Count(slip => slip != null && slip.Header.Id != 0) });
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" } }));
+                    Assert.Equal(3, Stored(callerId, form, 3).Length);
                 }
                 finally
                 {
@@ -150,16 +209,29 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A240 (預金通帳入力): a withdrawal (引き出し 3,000 to 消耗品費 701) typed in the left money column with Enter is stored
+        /// with the account on the credit side, and 集計 shows it there with the balance -3,000.
+        /// </summary>
         [Fact]
-        public void A230RegistersACashBookSlipTypedInTheTable()
+        public void A240RecordsAWithdrawalTypedInTheTable()
         {
-            RegisterAndReadBack("A230", "現金出納帳入力", "RightMoney", InputProgramClass.Genkin, "事務用品A230");
-        }
-
-        [Fact]
-        public void A240RegistersADepositBookSlipTypedInTheTable()
-        {
-            RegisterAndReadBack("A240", "預金通帳入力", "LeftMoney", InputProgramClass.Yokin, "事務用品A240");
+            InCompany("出納帳004_32b", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A240", out form);
+                try
+                {
+                    Assert.Equal("預金通帳入力", ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "3000" } }));
+                    Assert.Equal(new object[] { "11/10 3000" }, Stored(callerId, form, 1));
+                    Assert.Equal(new[] { "3,000||-3,000" }, Totalled(form, table, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
         }
     }
 }

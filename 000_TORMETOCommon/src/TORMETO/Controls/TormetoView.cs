@@ -1427,13 +1427,13 @@ namespace TORMETO.Controls
         /// <summary>入力中のセルの値を確定する（検証で止められたら false）</summary>
         public bool ValidateInputCellValue()
         {
-            return CommitEdit(Keys.None, ValidatingCause.Update, false);
+            return CommitEdit(Keys.None, ValidatingCause.Application, false);
         }
 
         /// <summary>入力中の行を確定する（セルの値を確定し、LeaveInputRow で止められなければ true）</summary>
         public bool ValidateInputRow()
         {
-            if (!CommitEdit(Keys.None, ValidatingCause.Update, true))
+            if (!CommitEdit(Keys.None, ValidatingCause.Application, true))
             {
                 return false;
             }
@@ -1481,13 +1481,16 @@ namespace TORMETO.Controls
         /// <summary>入力中の行の startIndex 番目の入力セルから次（前）の入力できるセルへ移る</summary>
         private bool MoveNext(bool forward, Keys keyData, int startIndex)
         {
+            Point next = NextInputPoint(new Point(startIndex, Math.Max(0, m_InputFrame.Y)), forward);
+            return next.X >= 0 && MoveTo(next, keyData, ValidatingCause.Key);
+        }
+
+        /// <summary>from（X は入力セルの番号、Y は行）の次（前）の入力できるセル（なければ X が -1）</summary>
+        private Point NextInputPoint(Point from, bool forward)
+        {
             List<TormetoCell> cells = InputCells();
-            if (cells.Count == 0)
-            {
-                return false;
-            }
-            int row = Math.Max(0, m_InputFrame.Y);
-            int index = startIndex;
+            int row = from.Y;
+            int index = from.X;
             int total = TotalRowCount;
             bool vertical = m_InputDirection == InputDirection.Vertical || m_InputDirection == InputDirection.Down || m_InputDirection == InputDirection.Up;
             for (int step = 0; step < cells.Count * Math.Max(1, total) + 1; step++)
@@ -1506,14 +1509,14 @@ namespace TORMETO.Controls
                 }
                 if (row < 0 || row >= total || index < 0 || index >= cells.Count)
                 {
-                    return false;
+                    break;
                 }
                 if (cells[index].TabStop && CanInputCell(row, cells[index]))
                 {
-                    return MoveTo(new Point(index, row), keyData, ValidatingCause.Key);
+                    return new Point(index, row);
                 }
             }
-            return false;
+            return new Point(-1, -1);
         }
 
         /// <summary>セルを移る。確定・行の出入りを済ませて移れたら true。</summary>
@@ -1521,7 +1524,10 @@ namespace TORMETO.Controls
         {
             if (m_InEvent)
             {
-                return false;
+                // セルを離れるとき（LostCellFocus・LeaveInputRow）にフォームが SetCellFocus で求めたセルへは、その後で移る
+                bool requested = m_MoveRequestable && cause == ValidatingCause.Move;
+                if (requested) m_RequestedFrame = target;
+                return requested;
             }
             Point old = m_InputFrame;
             bool leavingRow = old.Y >= 0 && old.Y != target.Y;
@@ -1531,22 +1537,39 @@ namespace TORMETO.Controls
             }
             List<TormetoCell> cells = InputCells();
             m_InEvent = true;
+            m_MoveRequestable = true;
+            m_RequestedFrame = null;
             try
             {
                 if (old.X >= 0 && old.X < cells.Count && old.Y >= 0)
                 {
                     OnLostCellFocus(new CellEventArgs(old, cells[old.X].Name));
                 }
+                if (m_RequestedFrame.HasValue)
+                {
+                    target = m_RequestedFrame.Value;
+                }
+                else if (!CanInputCell(target.Y, cells[target.X]) && cause == ValidatingCause.Key)
+                {
+                    // フォームが離れるセルの処理で入れなくしたセルは飛ばして、その次のセルへ進む
+                    Point next = NextInputPoint(target, (keyData & Keys.Shift) == 0);
+                    target = next.X >= 0 ? next : target;
+                }
+                m_RequestedFrame = null;
+                leavingRow = old.Y >= 0 && old.Y != target.Y;
                 if (leavingRow)
                 {
                     InputRowEventArgs leave = new InputRowEventArgs(old.Y, RowState(old.Y), keyData);
                     OnLeaveInputRow(leave);
-                    if (leave.Cancel)
+                    if (leave.Cancel && !(m_RequestedFrame.HasValue && m_RequestedFrame.Value.Y == old.Y))
                     {
                         ShowEditor();
                         return false;
                     }
+                    // 行を離れるのを止めたフォームが行の中のセルを求めたら、そのセルへ移る
+                    target = leave.Cancel ? m_RequestedFrame.Value : target;
                 }
+                m_MoveRequestable = false;
                 m_InputFrame = target;
                 if (old.Y != target.Y)
                 {
@@ -1571,11 +1594,15 @@ namespace TORMETO.Controls
             finally
             {
                 m_InEvent = false;
+                m_MoveRequestable = false;
             }
             ShowEditor();
             Invalidate();
             return true;
         }
+
+        private bool m_MoveRequestable;
+        private Point? m_RequestedFrame;
 
         /// <summary>編集中の値を確定する（ValidatingCell で止められたら false）</summary>
         private bool CommitEdit(Keys keyData, ValidatingCause cause, bool leavingRow, bool raiseValidating = true)
@@ -1632,8 +1659,8 @@ namespace TORMETO.Controls
             }
             if (e.Cancel)
             {
-                // MoveForCancel: 取り消しても（値を戻して）移る。値の確定だけ（Update）は移らないので取り消しで止まる
-                if (e.MoveForCancel && cause != ValidatingCause.Update)
+                // MoveForCancel: 取り消しても（値を戻して）移る。値の確定だけ（Application）は移らないので取り消しで止まる
+                if (e.MoveForCancel && cause != ValidatingCause.Application)
                 {
                     m_Editor.Text = oldText;
                     HideEditor();
@@ -1901,8 +1928,9 @@ namespace TORMETO.Controls
                     return false;
                 case Keys.Enter:
                 case Keys.Tab:
-                    // Enter past the last cell goes on to the row's first cell (Tab leaves the table)
-                    return m_InputFrame.Y >= 0 && (NextInputCell() || keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
+                    // Enter past the last cell goes on to the row's first cell (Tab leaves the table); a move the form refused stays
+                    return m_InputFrame.Y >= 0 && (NextInputPoint(m_InputFrame, true).X >= 0 ? NextInputCell() || keyData == Keys.Enter
+                        : keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
                 case Keys.Shift | Keys.Enter:
                 case Keys.Shift | Keys.Tab:
                     return m_InputFrame.Y >= 0 && (PreviousInputCell() || keyData == (Keys.Shift | Keys.Enter));
