@@ -172,7 +172,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A230 (現金出納帳入力): the user types a receipt (入金 30,000 from 消耗品費 701) and a payment (出金 1,080) with Enter,
         /// each line stored when Enter leaves its amount: the receipt is 現金 on the debit side, the payment on the credit side,
-        /// and 集計 shows them on their sides with the running balance. An unknown 相手科目 999 keeps the cursor in its cell; the
+        /// and the table shows them on their sides with the running balance, as 集計 does. An unknown 相手科目 999 keeps the cursor in its cell; the
         /// line left without it from its amount gets a message and stays, and is stored once 701 is typed.
         /// </summary>
         [Fact]
@@ -189,6 +189,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new object[] { 1, "Date" }, new object[] { table.InputRow, table.InputName });
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "1080" } }));
                     Assert.Equal(new object[] { "10/11 30000", "11/10 1080" }, Stored(callerId, form, 2));
+                    Assert.Equal(new[] { "30,000||30,000", "|1,080|28,920" }, Lines(table, 2));
                     Assert.Equal(new[] { "30,000||30,000", "|1,080|28,920" }, Totalled(form, table, 2));
 
                     // An unknown 相手科目 stays in its cell. The user clicks 入金 (the code is dropped there) and types the amount: Enter
@@ -211,7 +212,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A240 (預金通帳入力): a withdrawal (引き出し 3,000 to 消耗品費 701) typed in the left money column with Enter is stored
-        /// with the account on the credit side, and 集計 shows it there with the balance -3,000.
+        /// with the account on the credit side, and the table and 集計 show it there with the balance -3,000.
         /// </summary>
         [Fact]
         public void A240RecordsAWithdrawalTypedInTheTable()
@@ -225,6 +226,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("預金通帳入力", ((TabControl)Field(form, "TabControl")).TabPages.Cast<TabPage>().Single().Text);
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "3000" } }));
                     Assert.Equal(new object[] { "11/10 3000" }, Stored(callerId, form, 1));
+                    Assert.Equal(new[] { "3,000||-3,000" }, Lines(table, 1));
                     Assert.Equal(new[] { "3,000||-3,000" }, Totalled(form, table, 1));
                 }
                 finally

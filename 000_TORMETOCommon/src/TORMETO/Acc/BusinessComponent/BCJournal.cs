@@ -37,6 +37,8 @@ namespace TORMETO.Acc.BusinessComponent
             CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
             UpdateJournalNumber(journal);
             result.Target = this.Read(journal.Header.Id);
+            // 主科目の貸借（帳簿の入力の側）は保存しないので、渡された伝票のものを返す
+            result.Target.MainDrCrMode = slip.MainDrCrMode;
             return result;
         }
 
@@ -61,6 +63,7 @@ namespace TORMETO.Acc.BusinessComponent
                 this.Unlock(slip.Header.Id);
             }
             result.Target = this.Read(journal.Header.Id);
+            result.Target.MainDrCrMode = slip.MainDrCrMode;
             return result;
         }
 
