@@ -117,7 +117,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Opens <paramref name="programId"/> from the menu, picks the book's account (現金 101) and totals the (empty) book.
+        /// Opens <paramref name="programId"/> from the menu, picks the book's account (現金 101) and totals the (empty) book;
+        /// the 集計 button reads 集計開始 before.
         /// </summary>
         private static TormetoView OpenBook(LauncherHost host, string callerId, string programId, out A250Form opened)
         {
@@ -125,6 +126,7 @@ namespace TORMETO.Acc.Journal.Tests
             var table = (TormetoView)Field(form, "Table");
             var kmk = (TORMETO.Acc.UIParts.CondSetting.AccLabeledCodeSetting)Field(form, "CodeSettingKmk");
             var calc = (Button)Field(form, "ButtonCalc");
+            Assert.Equal("集計開始", calc.Text);
             List<string> dialogs = Part001Tests.AnswerDialogs(() =>
             {
                 TextBox code = Part004bTests.AllControls(kmk).OfType<TextBox>().First(t => t.Visible && t.Enabled);

@@ -913,6 +913,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 			this.ButtonCalc.Name = "ButtonCalc";
 			this.ButtonCalc.Size = new System.Drawing.Size(90, 24);
 			this.ButtonCalc.TabIndex = 4;
+			this.ButtonCalc.Text = "集計開始";
 			this.ButtonCalc.Click += new System.EventHandler(this.ButtonCalc_Click);
 			// 
 			// LabelBlank

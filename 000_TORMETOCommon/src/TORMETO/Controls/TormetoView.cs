@@ -394,7 +394,7 @@ namespace TORMETO.Controls
             Size = new Size(width ? w : Width, height ? h : Height);
         }
 
-        /// <summary>見出しのセルの値を入れる（null は名前を表示する）</summary>
+        /// <summary>見出しのセルの値を入れる（null は値を消す: 文字のセルは名前を表示する）</summary>
         public void SetHeadCellValue(string cellName, object cellValue)
         {
             if (cellValue == null)
@@ -1228,7 +1228,8 @@ namespace TORMETO.Controls
                     else
                     {
                         object headValue;
-                        text = m_HeadValues.TryGetValue(cell.Name, out headValue) ? FormatValue(cell, headValue) : cell.Name;
+                        // 値のない見出しの数値のセル（残高など）は空: 名前を表示するのは文字のセル
+                        text = m_HeadValues.TryGetValue(cell.Name, out headValue) ? FormatValue(cell, headValue) : cell.IsNumeric ? string.Empty : cell.Name;
                     }
                     if (cell.IsCheck && !IsTextDraw(cell) && rowIndex >= 0)
                     {
