@@ -130,7 +130,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// The user types a line (消耗品費 701 / 現金 101, 1,080) into the input table's cell editors, pressing Enter in each
         /// cell the focus comes to; Enter on the row's last cell (番号2) puts the line into the list (shown in the list
-        /// table). Closing registers it, and the registered slip holds the typed line.
+        /// table). Closing registers it, and the registered slip holds the typed line and the month's first number.
         /// </summary>
         [Fact]
         public void A260TakesALineTypedWithEnterIntoTheList()
@@ -172,8 +172,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(RegisterState.Registered, registered.SlipRegisterState);
                 BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(registered.InputSlip.Header.Id, false, false)).Target;
                 BEInputSlipData line = stored.DataList[0];
-                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416 },
-                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date });
+                // the company numbers its slips monthly: the registered slip gets the month's first number (it got 0)
+                Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416, 1 },
+                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.Number });
             });
         }
 

@@ -221,6 +221,44 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// In a company with monthly automatic numbering (a new company's default) the user types the accounts into the
+        /// header, an amount into the line and presses F12: the registered slip gets the month's first number (it got 0).
+        /// </summary>
+        [Fact]
+        public void N310NumbersASlipTypedAndRegisteredWithF12()
+        {
+            InCompany("経理規程004n", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                form.Activate();
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                foreach (var box in new[] { Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+                {
+                    TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                        .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                    code.Focus();
+                    code.Text = box.Item2;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+                }
+                var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "1080" }, { "CrMoney", "1080" }, { "RemText", "番号004n" } })));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+                BEInputSlip registered = Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target;
+                Assert.Equal(new object[] { 1, "番号004n" }, new object[] { registered.Header.Number, registered.DataList[0].Summary });
+                Close(form);
+            });
+        }
+
         [Fact]
         public void A210RegistersATransferSlipAndFindsItAgain()
         {

@@ -10,6 +10,7 @@ namespace TORMETO.Acc.BusinessComponent
     /// <summary>
     /// 伝票番号の採番カウンタ（月ごとの最後の番号）を、登録した伝票の番号で進めます。
     /// カウンタの単位（法人・拠点・入力者）は会社の伝票番号の設定に従います。
+    /// 自動付番（月別・年度別）の会社で番号のない伝票を登録するときは、登録の前に次の番号を付けます。
     /// </summary>
     public partial class BCJournal
     {
@@ -26,6 +27,10 @@ namespace TORMETO.Acc.BusinessComponent
             int number = journal.Header.Number;
             var daJournalNumber = new DAJournalNumber();
             BEJournalNumber counter = daJournalNumber.Select(condition, true).FirstOrDefault();
+            if (number == 0 && journal.Header.Id == 0 && comp.JournalNumberMode != JournalNumberMode.Manually)
+            {
+                number = journal.Header.Number = counter == null ? 1 : counter.GetNextNubmer(month, comp.JournalNumberMode);
+            }
             if (counter == null)
             {
                 counter = new BEJournalNumber

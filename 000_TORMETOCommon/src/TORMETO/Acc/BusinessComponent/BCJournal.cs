@@ -34,8 +34,8 @@ namespace TORMETO.Acc.BusinessComponent
             BEJournal journal = ToJournal(slip);
             journal.Header.InputDateTime = DateTime.Now;
             journal.Header.InputAreaUserId = GetLogOnAreaUserId();
-            CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
             UpdateJournalNumber(journal);
+            CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
             result.Target = this.Read(journal.Header.Id);
             return result;
         }
