@@ -399,6 +399,103 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
+        private static void PickAndOk(Form list, string code)
+        {
+            ListView view = Part004bTests.AllControls(list).OfType<ListView>().Single();
+            ListViewItem item = view.Items.Cast<ListViewItem>().First(row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(sub => sub.Text == code));
+            item.Selected = true;
+            item.Focused = true;
+            ((Button)Field(list, "ButtonOK")).PerformClick();
+        }
+
+        /// <summary>
+        /// The reserved-slip notice (A1D1) lists the rent reserve due today; はい opens A210 with its 予約伝票 list (modal),
+        /// the user picks 0001 and presses OK: the reserve's line (消耗品費 / 現金 1,000 家賃) fills the slip (the list closed
+        /// before its selection was taken, and the slip stayed empty).
+        /// </summary>
+        [Fact]
+        public void A210TakesTheReservePickedInTheNoticesList()
+        {
+            InCompany("予約004r", (host, callerId) =>
+            {
+                int today = (int)IntDate.Today;
+                // the company's term (and months) moved to the year holding today, the day the notice is for
+                int shift = ((today - 400) / 10000 - 2024) * 10000;
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; "
+                        + "UPDATE comp SET startdate = startdate + " + shift + ", enddate = enddate + " + shift + "; UPDATE monthrange SET fromdate = fromdate + " + shift + ", todate = todate + " + shift + ";"
+                        + Row("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃予約004r" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ReserveDate", today }, { "ScheduledDate", today } })
+                        + Row("ReserveEntry", new Dictionary<string, object> { { "ReserveId", 1 }, { "LineNumber", 1 }, { "DrKmkId", 11 }, { "DrMoney", 1000 }, { "CrKmkId", 10 }, { "CrMoney", 1000 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 }, { "Summary", "家賃" } })
+                        + "INSERT INTO reserveuser SELECT r.id, u.id FROM reserve r, accareauser u;", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                var seen = new List<string>();
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                        {
+                            seen.Add(dialog.Text);
+                            if (dialog is TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEReserve>) PickAndOk(dialog, "0001"); else dialog.Close();
+                        }
+                    };
+                    timer.Start();
+                    ((Button)Field(notice, "ButtonYes")).PerformClick();
+                }
+                var form = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();
+                Assert.Equal(new[] { "予約伝票" }, seen);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                PumpUntil(() => table.GetFormatCellString(0, "DrKmkCode") != string.Empty);
+                Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
+                    new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
+                // closing registers the slip (はい) and leaves the notice
+                Part004AllocTests.AnswerYes(() => form.Close());
+                Assert.True(form.IsDisposed);
+                notice.Close();
+            });
+        }
+
+        /// <summary>
+        /// A210: the user clicks the 借方科目 cell's reference button, picks 701 in the 勘定科目 list (modeless) and presses
+        /// OK: the cell takes the account (the hidden list carried nothing back).
+        /// </summary>
+        [Fact]
+        public void A210TakesTheAccountPickedInTheAccountList()
+        {
+            InCompany("振替004k", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var list = (TORMETO.Acc.UIParts.Dialogs.AccRefDialog<TORMETO.Acc.UIParts.Dialogs.BERefEntityEx>)Field(form, "RefDialogEx");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    Assert.True(table.SetCellFocus(0, "DrKmkCode"));
+                    ((Button)table.RefButton).PerformClick();
+                    PumpUntil(() => list.Visible);
+                    PickAndOk(list, "701");
+                    PumpUntil(() => !list.Visible);
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("701", table.GetFormatCellString(0, "DrKmkCode"));
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
         /// <summary>
         /// Opens A210 from the menu: in its grid's line no two cells of a column lie on one another (the 税区分 code and name
         /// were drawn at one place), read through the rectangles the grid paints and places its editor by. The places the

@@ -11,7 +11,7 @@ namespace TORMETO.UITools
     /// </summary>
     public class TormetoDialog : Form
     {
-        private readonly Button m_OkButton = new Button();
+        private readonly Button m_OkButton;
         private readonly Button m_CancelButton = new Button();
         private readonly Button m_HelpButton = new Button();
         private readonly StatusStrip m_StatusBar = new StatusStrip();
@@ -19,6 +19,7 @@ namespace TORMETO.UITools
 
         public TormetoDialog()
         {
+            m_OkButton = new OkButton(this);
             Font = new Font(SystemFonts.MessageBoxFont.FontFamily, 9F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -217,6 +218,64 @@ namespace TORMETO.UITools
         protected TORMETO.BaseFramework.ControlSizeUnit SizeUnit
         {
             get { return new TORMETO.BaseFramework.ControlSizeUnit(this); }
+        }
+
+        /// <summary>モーダルで OK の Click を処理している間か（DialogResult は m_OkClickResult に持つ）</summary>
+        private bool m_OkClicking;
+
+        private DialogResult m_OkClickResult;
+
+        /// <summary>
+        /// ダイアログの結果。モーダルで OK の Click を処理している間に設定した値は、Click のハンドラ（派生クラスのものも）が
+        /// すべて終わってからダイアログに設定する（Windows Forms と同じく、それまでダイアログは閉じない）。
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public new DialogResult DialogResult
+        {
+            get { return m_OkClicking ? m_OkClickResult : base.DialogResult; }
+            set
+            {
+                if (m_OkClicking)
+                {
+                    m_OkClickResult = value;
+                }
+                else
+                {
+                    base.DialogResult = value;
+                }
+            }
+        }
+
+        /// <summary>OK ボタン。モーダルなら Click のハンドラがすべて終わってから、その間に設定した DialogResult で閉じる。</summary>
+        private sealed class OkButton : Button
+        {
+            private readonly TormetoDialog m_Dialog;
+
+            public OkButton(TormetoDialog dialog)
+            {
+                m_Dialog = dialog;
+            }
+
+            protected override void OnClick(EventArgs e)
+            {
+                if (!m_Dialog.Modal || m_Dialog.m_OkClicking)
+                {
+                    base.OnClick(e);
+                    return;
+                }
+                m_Dialog.m_OkClickResult = m_Dialog.DialogResult;
+                m_Dialog.m_OkClicking = true;
+                try
+                {
+                    base.OnClick(e);
+                }
+                finally
+                {
+                    m_Dialog.m_OkClicking = false;
+                }
+                m_Dialog.DialogResult = m_Dialog.m_OkClickResult;
+            }
         }
 
         /// <summary>OK が押された。既定は入力を検証して DialogResult を OK にする。</summary>

@@ -108,7 +108,9 @@ namespace TORMETO.Acc.ClTools
             dialog.SortColumnType = RefColumnType.Code;
             dialog.StartPosition = FormStartPosition.Manual;
             dialog.AutoStartPosition = false;
-            dialog.FormClosed += (sender, e) => closed(dialog.DialogResult);
+            // モーダルのダイアログは閉じたとき、モードレスのダイアログは（閉じると隠れるので）隠れたときに結果を受け取ります。
+            dialog.FormClosed += (sender, e) => { if (dialog.Modal) closed(dialog.DialogResult); };
+            dialog.VisibleChanged += (sender, e) => { if (!dialog.Modal && !dialog.Visible) closed(dialog.DialogResult); };
             return dialog;
         }
 
