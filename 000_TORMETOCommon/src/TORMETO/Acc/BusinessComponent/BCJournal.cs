@@ -34,8 +34,8 @@ namespace TORMETO.Acc.BusinessComponent
             BEJournal journal = ToJournal(slip);
             journal.Header.InputDateTime = DateTime.Now;
             journal.Header.InputAreaUserId = GetLogOnAreaUserId();
-            CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
             UpdateJournalNumber(journal);
+            CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
             result.Target = this.Read(journal.Header.Id);
             // 主科目の貸借（帳簿の入力の側）は保存しないので、渡された伝票のものを返す
             result.Target.MainDrCrMode = slip.MainDrCrMode;
