@@ -428,6 +428,13 @@ namespace TORMETO.Acc.Journal.Tests
                 Func<string, System.Windows.Forms.Control> control = name => Descendants(form).Single(c => c.Name == name);
                 Assert.Equal("T9234567890123", control("RegistrationNumberLabel").Text);
                 Assert.Equal("9234567890123", control("LegalNumberLabel").Text);
+                foreach (var label in new[] { control("LegalNumberLabel"), control("RegistrationNumberLabel") })
+                {
+                    // Each number is seen: its row lies within the panel and its box is as tall as its text.
+                    var box = label.Controls["LabelText"];
+                    Assert.True(label.Parent.ClientRectangle.Contains(label.Bounds) && label.ClientRectangle.Contains(box.Bounds)
+                        && box.ClientSize.Height >= System.Windows.Forms.TextRenderer.MeasureText(box.Text, box.Font).Height, label.Name + " " + label.Bounds + " " + box.Bounds);
+                }
                 var link = (TORMETO.Controls.TormetoLinkLabel)control("RuleLinkLabel");
                 Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));

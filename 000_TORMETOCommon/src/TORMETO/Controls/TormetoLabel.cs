@@ -47,6 +47,13 @@ namespace TORMETO.Controls
             set { m_TextBoxBorder = value; BorderStyle = value ? BorderStyle.Fixed3D : BorderStyle.None; }
         }
 
+        /// <summary>枠（枠の太さだけ AutoTextSize の高さと幅が変わる）</summary>
+        public new BorderStyle BorderStyle
+        {
+            get { return base.BorderStyle; }
+            set { base.BorderStyle = value; AdjustSize(); }
+        }
+
         /// <summary>無効のとき灰色で表示する</summary>
         [DefaultValue(true)]
         public bool UseDisabledColor { get; set; } = true;

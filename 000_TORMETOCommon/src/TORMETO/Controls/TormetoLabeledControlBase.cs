@@ -19,6 +19,8 @@ namespace TORMETO.Controls
 
         public TormetoLabeledControlBase()
         {
+            // 余白なしで並ぶ（デザイナはフローの中に余白なしで置いている）
+            Margin = new Padding(0);
             m_Label.AutoSize = false;
             m_Label.AutoTextSize = false;
             m_Label.TextAlign = ContentAlignment.MiddleLeft;
