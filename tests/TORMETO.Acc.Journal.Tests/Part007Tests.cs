@@ -316,6 +316,9 @@ namespace TORMETO.Acc.Journal.Tests
                                 Descendants(dialog).OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Name == "StateRadioButton").SelectedIndex = state;
                                 // Clicked after this tick returns, so the timer goes on answering what the click opens.
                                 var ok = Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK");
+                                // 実行 is seen: within the dialog, below the conditions' panel (which lies in front of it).
+                                var main = Descendants(dialog).Single(c => c.Name == "MainPanel");
+                                Assert.True(dialog.ClientRectangle.Contains(ok.Bounds) && main.Bottom <= ok.Top, "実行 " + ok.Bounds + " in " + dialog.ClientSize + " under " + main.Bounds);
                                 dialog.BeginInvoke((Action)(() => { ok.PerformClick(); clicked = true; }));
                             }
                             else if (!clicked && dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog)

@@ -8,6 +8,12 @@ namespace TORMETO.Controls
     /// </summary>
     public class TormetoFlowLayoutPanel : FlowLayoutPanel
     {
+        public TormetoFlowLayoutPanel()
+        {
+            // 自動サイズは中身に合わせて縮みもする（見えている欄だけの高さになる）
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        }
+
         /// <summary>自動サイズに足す余白</summary>
         public Size EdgeOverSize { get; set; }
 

@@ -13,6 +13,12 @@ namespace TORMETO.Controls
         private bool m_LabeledLineVisible;
         private Control m_BottomControl;
 
+        public TormetoGroupBox()
+        {
+            // 余白なしで並ぶ（デザイナはフローの中に余白なしで置いている）
+            Margin = new Padding(0);
+        }
+
         /// <summary>上余白を文字の高さに合わせて自動で取る</summary>
         [DefaultValue(true)]
         public bool AutoTopMargin { get; set; } = true;
