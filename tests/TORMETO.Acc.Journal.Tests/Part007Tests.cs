@@ -316,6 +316,9 @@ namespace TORMETO.Acc.Journal.Tests
                                 Descendants(dialog).OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Name == "StateRadioButton").SelectedIndex = state;
                                 // Clicked after this tick returns, so the timer goes on answering what the click opens.
                                 var ok = Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Name == "ButtonOK");
+                                // 実行 is seen: within the dialog, below the conditions' panel (which lies in front of it).
+                                var main = Descendants(dialog).Single(c => c.Name == "MainPanel");
+                                Assert.True(dialog.ClientRectangle.Contains(ok.Bounds) && main.Bottom <= ok.Top, "実行 " + ok.Bounds + " in " + dialog.ClientSize + " under " + main.Bounds);
                                 dialog.BeginInvoke((Action)(() => { ok.PerformClick(); clicked = true; }));
                             }
                             else if (!clicked && dialog is TORMETO.EITool.Client.ReceivedEInvoice.ConditionDialog)
@@ -428,6 +431,13 @@ namespace TORMETO.Acc.Journal.Tests
                 Func<string, System.Windows.Forms.Control> control = name => Descendants(form).Single(c => c.Name == name);
                 Assert.Equal("T9234567890123", control("RegistrationNumberLabel").Text);
                 Assert.Equal("9234567890123", control("LegalNumberLabel").Text);
+                foreach (var label in new[] { control("LegalNumberLabel"), control("RegistrationNumberLabel") })
+                {
+                    // Each number is seen: its row lies within the panel and its box is as tall as its text.
+                    var box = label.Controls["LabelText"];
+                    Assert.True(label.Parent.ClientRectangle.Contains(label.Bounds) && label.ClientRectangle.Contains(box.Bounds)
+                        && box.ClientSize.Height >= System.Windows.Forms.TextRenderer.MeasureText(box.Text, box.Font).Height, label.Name + " " + label.Bounds + " " + box.Bounds);
+                }
                 var link = (TORMETO.Controls.TormetoLinkLabel)control("RuleLinkLabel");
                 Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));
