@@ -110,5 +110,39 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenDeleted, "BCJNL"), erased.ErrorCode);
             });
         }
+
+        /// <summary>
+        /// The 業務管理区分 and the 予算残 that the slip screens read on opening and on each line close their connection when
+        /// the call returns (left open, each was held until the process ended, and a test run used up the server's connections).
+        /// </summary>
+        [Fact]
+        public void ReadsOfTheScreensLeaveNoConnectionOpen()
+        {
+            InDataArea004a(callerId =>
+            {
+                var context = new BPContext();
+                CallContextAccessor.SetBPContext(context, callerId, false);
+                try
+                {
+                    var slip = new BEInputSlip();
+                    slip.DataList.Add(new BEInputSlipData { LineNumber = 1 });
+                    var calls = new Action[]
+                    {
+                        () => new BCMgr().Find(new BEMgrCondition()),
+                        () => new BCMgr().SyncCache(),
+                        () => new BCBudgetBalance().Calculate(new BEBudgetBalanceCondition { ModifiedSlip = slip, SelectedLine = 1, Comp = new BEComp { StartDate = (IntDate)20240401, EndDate = (IntDate)20250331 } }),
+                    };
+                    foreach (Action call in calls)
+                    {
+                        call();
+                        Assert.False(context.IsInConnection);
+                    }
+                }
+                finally
+                {
+                    CallContextAccessor.FreeBPContext();
+                }
+            });
+        }
 }
 }

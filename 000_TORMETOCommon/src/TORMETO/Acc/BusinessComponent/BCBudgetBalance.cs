@@ -39,6 +39,7 @@ namespace TORMETO.Acc.BusinessComponent
                     + (condition.IsInSlip ? MoneyInSlip(slip, data.CrKmkId) : 0));
                 balance.CrBudgetBalance = balance.CrBudgetMoney - balance.CrMoney;
             }
+            CloseSession();
             result.Target = balance;
             return result;
         }

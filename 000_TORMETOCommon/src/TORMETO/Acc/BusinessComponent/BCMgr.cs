@@ -13,7 +13,7 @@ namespace TORMETO.Acc.BusinessComponent
     public class BCMgr : BusinessComponentBase
     {
         /// <summary>条件に合う業務管理区分を返します。</summary>
-        public BusinessEntityResult<List<BEMgr>> Find(BEMgrCondition condition)
+        public virtual BusinessEntityResult<List<BEMgr>> Find(BEMgrCondition condition)
         {
             var result = new BusinessEntityResult<List<BEMgr>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
@@ -22,7 +22,7 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>ローカル キャッシュを同期し、同期した件数を返します。</summary>
-        public BusinessIntResult SyncCache()
+        public virtual BusinessIntResult SyncCache()
         {
             var result = new BusinessIntResult();
             OpenDataSession(SessionBehavior.OpenIfNot);
