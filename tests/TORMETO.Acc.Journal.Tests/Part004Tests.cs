@@ -112,7 +112,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// The 業務管理区分 and the 予算残 that the slip screens read on opening and on each line close their connection when
+        /// The 業務管理区分, the 予算残 and the past years' terms and balances that the screens read close their connection when
         /// the call returns (left open, each was held until the process ended, and a test run used up the server's connections).
         /// </summary>
         [Fact]
@@ -131,6 +131,10 @@ namespace TORMETO.Acc.Journal.Tests
                         () => new BCMgr().Find(new BEMgrCondition()),
                         () => new BCMgr().SyncCache(),
                         () => new BCBudgetBalance().Calculate(new BEBudgetBalanceCondition { ModifiedSlip = slip, SelectedLine = 1, Comp = new BEComp { StartDate = (IntDate)20240401, EndDate = (IntDate)20250331 } }),
+                        () => new BCPastCompTerm().Find(null),
+                        () => new BCPastCompTerm().Get(1, false),
+                        () => new BCPastZan().GetBalanceList(new BEPastZanReportCondition { YearBefore = YearBefore.Before1Year }, false),
+                        () => new BCPastZan().CalculateFromDataArea(YearBefore.Before1Year, "p004a", false),
                     };
                     foreach (Action call in calls)
                     {

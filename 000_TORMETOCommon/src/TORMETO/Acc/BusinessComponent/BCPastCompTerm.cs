@@ -21,6 +21,7 @@ namespace TORMETO.Acc.BusinessComponent
             var result = new BusinessEntityResult<List<BEPastCompTerm>>();
             OpenDataSession(SessionBehavior.OpenIfNot);
             result.Target = new DAPastCompTerm().SelectWrapper(condition);
+            CloseSession();
             return result;
         }
 
@@ -74,11 +75,13 @@ namespace TORMETO.Acc.BusinessComponent
                 if (lockResult.Status == BusinessStatus.Error)
                 {
                     result.SetErrorInfo(lockResult.ErrorCode, lockResult.ErrorMessage);
+                    CloseSession();
                     return result;
                 }
                 if (!lockResult.IsLocked)
                 {
                     result.SetErrorInfo(null, "ほかの利用者が過年度会計期間を編集しているため、処理を続けられません。");
+                    CloseSession();
                     return result;
                 }
                 result.ExclusiveRecord = lockResult.LockedRecord;
@@ -89,6 +92,7 @@ namespace TORMETO.Acc.BusinessComponent
             {
                 result.SetErrorInfo(null, "過年度会計期間が見つかりません。");
             }
+            CloseSession();
             return result;
         }
 

@@ -28,6 +28,7 @@ namespace TORMETO.Acc.BusinessComponent
             if (ranges == null)
             {
                 result.SetErrorInfo(null, "過年度の会計期間が設定されていません。");
+                CloseSession();
                 return result;
             }
             int mgrId, buId;
@@ -38,6 +39,7 @@ namespace TORMETO.Acc.BusinessComponent
                 if (lockResult.Status == BusinessStatus.Error || !lockResult.IsLocked)
                 {
                     result.SetErrorInfo(lockResult.ErrorCode, lockResult.IsLocked ? lockResult.ErrorMessage : "ほかの利用者が過年度実績データを編集しているため、処理を続けられません。");
+                    CloseSession();
                     return result;
                 }
                 result.ExclusiveRecord = lockResult.LockedRecord;
@@ -83,6 +85,7 @@ namespace TORMETO.Acc.BusinessComponent
             reports.Join(kmks, hojos);
             BEPastZanReport.CalcLine(reports, comp);
             result.Target = reports;
+            CloseSession();
             return result;
         }
 
@@ -200,6 +203,7 @@ namespace TORMETO.Acc.BusinessComponent
             var result = new BusinessResult();
             OpenDataSession(SessionBehavior.OpenIfNot);
             List<BEPastMonthRange> ranges = GetMonthRanges(yearBefore);
+            CloseSession();
             if (ranges == null)
             {
                 result.SetErrorInfo(null, "過年度の会計期間が設定されていません。");
