@@ -66,6 +66,18 @@ namespace TORMETO.Acc.Journal.Tests
                             condition.BeginInvoke(new Action(AllControls(condition).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
                             continue;
                         }
+                        Button save = AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                        if (save != null)
+                        {
+                            // a report's own PDF (F10) asks for the file in the Save As dialog: the name typed into its box
+                            if (!answered.ContainsKey(dialog))
+                            {
+                                answered[dialog] = 0;
+                                AllControls(dialog).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
+                                dialog.BeginInvoke(new Action(save.PerformClick));
+                            }
+                            continue;
+                        }
                         seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
                         Button yes = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
                         if (yes != null)
@@ -96,7 +108,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        private static string Seed(string name)
+        internal static string Seed(string name)
         {
             return File.ReadAllText(Path.Combine("/work/shared/try/seeds", name));
         }

@@ -75,17 +75,18 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
-        /// 期間を「開始 ～ 終了」に編集します。終了が空なら「開始 ～」です。開始も終了も空なら、日付の幅の空白で「～」を挟みます
-        /// （見出しの幅のままで、見出しがその先頭を削れるように）。
+        /// 期間を「開始 ～ 終了」に編集します。終了が空なら「開始 ～」です。開始も終了も空なら、日付の幅の空白で「～」を挟みます。
+        /// 西暦では先頭に年号の欄（空白４桁）を置きます（見出しは西暦のときその欄を削って和暦と幅を揃えます）。
         /// </summary>
         public static string EditDateFromTo(NengoMode nengo, IntDate from, IntDate to)
         {
+            string nengoField = (KoyomiMode)nengo == KoyomiMode.Seireki ? string.Empty.PadLeft(4) : string.Empty;
             if (from.IsEmpty() && to.IsEmpty())
             {
                 string blank = string.Empty.PadLeft(EditDate(nengo, 1, new IntDate(20000101)).Length);
-                return blank + " ～ " + blank;
+                return nengoField + blank + " ～ " + blank;
             }
-            return (EditDate(nengo, 1, from) + " ～ " + EditDate(nengo, 1, to)).Trim();
+            return nengoField + (EditDate(nengo, 1, from) + " ～ " + EditDate(nengo, 1, to)).Trim();
         }
 
         /// <summary>

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008: reports launched from the menu over the seeds of /work/shared/try/seeds, their condition dialog given the period,
+    /// printed with F10 (the file typed into the Save As dialog) and read back: every text lies on the page, the title and the
+    /// period heading carry both dates, and the values show where the seeded rows say.
+    /// </summary>
+    public class Part008PdfPageTests
+    {
+        private static IEnumerable<TormetoRangeDate> Ranges(Control parent)
+        {
+            return parent.Controls.OfType<TormetoRangeDate>().Concat(parent.Controls.Cast<Control>().SelectMany(Ranges));
+        }
+
+        /// <summary>Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines.</summary>
+        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to)
+        {
+            var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
+            {
+                foreach (TormetoRangeDate range in Ranges(dialog))
+                {
+                    range.FromIntDate = new IntDate(from);
+                    range.ToIntDate = new IntDate(to);
+                }
+            });
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+            form.Close();
+            Assert.True(seen.Count == 0 && File.Exists(pdf), programId + ": " + string.Join(" / ", seen));
+            return string.Join("\n", PdfText.Rows(pdf));
+        }
+
+        [Fact]
+        public void SalesReportsPrintTheirHeadingAndValuesOnThePage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                string h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
+                Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4B00", callerId, pdf, 20261201, 20261231));
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4C00", callerId, pdf, 20261201, 20261231));
+                Assert.Contains("2026/12/01 ～ 2026/12/31", Print(host, "H2500", callerId, pdf, 20261201, 20261231));
+            });
+        }
+
+        [Fact]
+        public void PurchaseAndStockReportsPrintTheirHeadingAndValuesOnThePage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-2.txt"), (callerId, host, pdf) =>
+            {
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S320001", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "S6C0001", callerId, pdf, 20260401, 20260430));
+            });
+        }
+    }
+}
