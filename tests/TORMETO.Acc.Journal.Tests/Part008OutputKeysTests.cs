@@ -176,6 +176,7 @@ namespace TORMETO.Acc.Journal.Tests
                         string text = PdfText.Read(pdf);
                         Assert.Contains("事務机", text);
                         Assert.Contains("椅子", text);
+                        Assert.Empty(PdfText.OffPage(pdf));
                     }
                     finally
                     {

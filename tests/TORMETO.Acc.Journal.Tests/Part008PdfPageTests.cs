@@ -37,6 +37,7 @@ namespace TORMETO.Acc.Journal.Tests
             List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
             form.Close();
             Assert.True(seen.Count == 0 && File.Exists(pdf), programId + ": " + string.Join(" / ", seen));
+            Assert.True(PdfText.OffPage(pdf).Count == 0, programId + " off the page: " + string.Join(" / ", PdfText.OffPage(pdf)));
             return string.Join("\n", PdfText.Rows(pdf));
         }
 
@@ -63,6 +64,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S320001", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
+                // SA200's design is A3 landscape: so is its page
+                Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("/MediaBox [0 0 1190.551 841.89]", File.ReadAllText(pdf));
                 Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "S6C0001", callerId, pdf, 20260401, 20260430));
             });
         }

@@ -114,6 +114,7 @@ namespace TORMETO.Acc.Journal.Tests
                             }
                             Assert.True(asked, "the output condition dialog did not open");
                             Assert.Empty(others);
+                            Assert.Empty(PdfText.OffPage(pdf));
                             return PdfText.Read(pdf);
                         };
                         // 応用紙 with the order's own number

@@ -63,6 +63,7 @@ namespace TORMETO.Acc.Journal.Tests
                             string.Join(" ", CPS7600Factory.Create().CalculateOutput(callerId, condition).Target.BEGokeiCollection.Select(r => Code(r).Split('/')[0])));
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                         Assert.Contains("一番物産", PdfText.Read(pdf));
+                        Assert.Empty(PdfText.OffPage(pdf));
 
                         // 日ごと: one row a day and the period total
                         condition.DetailType = DetailType.Nikkei;

@@ -38,6 +38,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 帳票の PDF で、ページ（MediaBox）からはみ出す文字（ページ番号:文字）。字の幅は全角が字の大きさ、半角（U+00FF まで、半角カナ）がその半分です。
+        /// </summary>
+        internal static System.Collections.Generic.List<string> OffPage(string pdf)
+        {
+            byte[] bytes = File.ReadAllBytes(pdf);
+            string raw = Encoding.GetEncoding(28591).GetString(bytes);
+            var boxes = Regex.Matches(raw, @"/MediaBox \[0 0 ([0-9.]+) ([0-9.]+)\]").Cast<Match>().Select(m => new[] { Number(m.Groups[1]), Number(m.Groups[2]) }).ToList();
+            var off = new System.Collections.Generic.List<string>();
+            int page = 0;
+            foreach (Match stream in Regex.Matches(raw, "/FlateDecode >>\nstream\n"))
+            {
+                int start = stream.Index + stream.Length + 2;
+                using (var deflate = new DeflateStream(new MemoryStream(bytes, start, bytes.Length - start), CompressionMode.Decompress))
+                using (var reader = new StreamReader(deflate, Encoding.GetEncoding(28591)))
+                {
+                    foreach (Match tj in Regex.Matches(reader.ReadToEnd(), "([0-9.]+) Tf ([-0-9.]+) Tc ([0-9.]+) Tz ([-0-9.]+) ([-0-9.]+) Td <([0-9A-F]*)> Tj"))
+                    {
+                        string hex = tj.Groups[6].Value;
+                        string text = string.Concat(Enumerable.Range(0, hex.Length / 4).Select(i => (char)System.Convert.ToInt32(hex.Substring(i * 4, 4), 16)));
+                        double width = text.Sum(c => (c <= '\u00FF' || (c >= '\uFF61' && c <= '\uFF9F') ? 0.5 : 1) * Number(tj.Groups[1]) + Number(tj.Groups[2])) * Number(tj.Groups[3]) / 100;
+                        double x = Number(tj.Groups[4]), y = Number(tj.Groups[5]);
+                        if (x < 0 || x + width > boxes[page][0] + 1 || y < 0 || y > boxes[page][1])
+                        {
+                            off.Add((page + 1) + ":" + text);
+                        }
+                    }
+                }
+                page++;
+            }
+            return off;
+        }
+
+        private static double Number(Group group)
+        {
+            return double.Parse(group.Value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// 帳票の PDF の文字を、ページの上の行から順に、行ごとに左から空白で区切って並べます（Td の位置で行を分けます）。
         /// </summary>
         internal static System.Collections.Generic.List<string> Rows(string pdf)

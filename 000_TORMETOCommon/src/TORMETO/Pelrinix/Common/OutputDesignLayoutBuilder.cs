@@ -163,10 +163,19 @@ namespace TORMETO.Pelrinix.Common
             return this.m_Layout.HeaderItems.First(item => item.Name == itemName && item.RowType == rowType);
         }
 
-        /// <summary>列とその列の項目を除きます。</summary>
+        /// <summary>
+        /// 列とその列の項目を除きます。列を除いても、ページは設計の見出し（列に付かない項目）の幅を保ちます
+        /// （自動で拡げる印刷が残った列だけを用紙の幅に拡げて、見出しを用紙の外へ出さないように）。
+        /// </summary>
         public void SetInvisibleColumn(IEnumerable<string> columnNames)
         {
-            foreach (string name in columnNames.ToList())
+            List<string> names = columnNames.ToList();
+            if (names.Count > 0 && this.Page.MinWidth == 0)
+            {
+                this.Page.MinWidth = this.HeaderItems.Where(item => string.IsNullOrEmpty(item.ColumnType))
+                    .Select(item => DesignRectangle.Parse(0, item.Left ?? "0", 1) + DesignRectangle.Parse(0, item.Width ?? "0", 1)).DefaultIfEmpty(0).Max();
+            }
+            foreach (string name in names)
             {
                 this.m_Layout.ColumnTypes.RemoveAll(column => column.TypeName == name);
                 foreach (OutputItemCollection items in this.ItemCollections())

@@ -637,6 +637,7 @@ namespace TORMETO.Pelrinix.Common
             engine.DesignLayout.Monochrome = !state.OutputCondition.ColorMode;
             engine.PrintSettings = new PdfCondition()
             {
+                PaperKind = (System.Drawing.Printing.PaperKind)engine.DesignLayout.Page.PaperSize.RawKind,
                 PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
             };
             engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList() ?? new List<string>());
