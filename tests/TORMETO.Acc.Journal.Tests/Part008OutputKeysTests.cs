@@ -147,6 +147,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(seen.Count == 1 && seen[0].Contains("2件をバーコードラベルとして出力します。"), string.Join(" / ", seen));
                     seen = Press(form, Keys.F7, pdf);
                     Assert.True(seen.Count == 2 && seen[1].Contains(NoProgram), string.Join(" / ", seen));
+                    // the barcode book (the menu's default) draws each code as its bars, a filled rectangle a black module
+                    Assert.Equal(new[] { "4512345678906", "4901234567894" }.Sum(code => TORMETO.Pelrinix.Barcode.BarcodeTool.GetModules(code, TORMETO.Pelrinix.Barcode.PelrinixBarCodeType.JAN).Count(black => black)),
+                        System.Text.RegularExpressions.Regex.Matches(PdfText.Content(seen[1].Substring(seen[1].IndexOf('\n') + 1)), " re f").Count);
                     form.Close();
                 });
         }

@@ -70,6 +70,23 @@ namespace TORMETO.Acc.Journal.Tests
             return off;
         }
 
+        /// <summary>帳票の PDF のページの内容（描く命令）を、ページの順につなげて返します。</summary>
+        internal static string Content(string pdf)
+        {
+            byte[] bytes = File.ReadAllBytes(pdf);
+            var content = new StringBuilder();
+            foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(bytes), "/FlateDecode >>\nstream\n"))
+            {
+                int start = stream.Index + stream.Length + 2;
+                using (var deflate = new DeflateStream(new MemoryStream(bytes, start, bytes.Length - start), CompressionMode.Decompress))
+                using (var reader = new StreamReader(deflate, Encoding.GetEncoding(28591)))
+                {
+                    content.Append(reader.ReadToEnd());
+                }
+            }
+            return content.ToString();
+        }
+
         private static double Number(Group group)
         {
             return double.Parse(group.Value, System.Globalization.CultureInfo.InvariantCulture);

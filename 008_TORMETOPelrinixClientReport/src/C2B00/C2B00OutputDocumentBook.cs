@@ -6,7 +6,7 @@ using TORMETO.Pelrinix.Common;
 namespace TORMETO.Pelrinix.Client.Report.C2B00
 {
     /// <summary>
-    /// バーコードブック（商品の一覧）のドキュメントです。一行が一商品（BEC2B00Output）で、項目 Barcode にはバーコードにするコードを出します。
+    /// バーコードブック（商品の一覧）のドキュメントです。一行が一商品（BEC2B00Output）で、バーコードの項目にはバーコードにするコードのバーを出します。
     /// </summary>
     internal class C2B00OutputDocumentBook : PelrinixOutputDocumentBase
     {
@@ -19,13 +19,21 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
         /// <summary>条件画面の条件</summary>
         public BarcodeCondition BarcodeCondition { get; set; }
 
-        /// <summary>項目 Barcode にコードを入れます。</summary>
+        /// <summary>
+        /// バーコードの項目（ColBarcodeBarText）にコードを入れ、バーのモジュール（ColBarcodeBar&lt;n&gt;）は黒でなければ出しません。
+        /// </summary>
         protected override void OnBeginItemCommon(DocumentContext context)
         {
             BEC2B00Output record = context.Record as BEC2B00Output;
-            if (record != null && context.Item.Name == "Barcode")
+            int module;
+            if (record != null && context.Item.Name == "ColBarcodeBarText")
             {
                 context.Item.Value = record.TargetCode;
+            }
+            else if (record != null && context.Item.Name.StartsWith("ColBarcodeBar") && int.TryParse(context.Item.Name.Substring(13), out module))
+            {
+                bool[] modules = BarcodeTool.GetModules(record.TargetCode, record.BarcodeType);
+                context.Item.Cancel = module >= modules.Length || !modules[module];
             }
         }
     }

@@ -1253,6 +1253,9 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
                     item.WidthDigits = 0;
                     item.Width = setting.BarcodeItem.Width;
                 }
+                // バーコードは、項目の位置にバーの並び（ColBarcodeBar0～）と、数字を印字するならその下にコード（ColBarcodeBarText）で出します
+                DesignLayoutFactory.AddBars(builder.BodyItems, setting, item, item.ColumnType, item.RowType);
+                builder.BodyItems.Remove(item);
 
 
                 // ラベル横余白

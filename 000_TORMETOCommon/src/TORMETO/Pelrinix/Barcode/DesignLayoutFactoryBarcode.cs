@@ -89,19 +89,19 @@ namespace TORMETO.Pelrinix.Barcode
                 }
                 if (setting != null && setting.BarcodeItem != null)
                 {
-                    this.AddBars(builder.BodyItems, setting, columnName, row.TypeName);
+                    this.AddBars(builder.BodyItems, setting, setting.BarcodeItem, columnName, row.TypeName);
                 }
             }
             return builder.ToDesignLayout();
         }
 
         /// <summary>
-        /// バーコードの項目の位置に、モジュールごとの四角（黒、Bar0～）と、数字を印字するならその下にコード（BarText）を置きます。
+        /// バーコードの項目（ラベルの様式のもの、バーコードブックは自分の項目）の位置に、モジュールごとの四角（黒、Bar0～）と、
+        /// 数字を印字するならその下にコード（BarText）を置きます。
         /// モジュールの数はテスト印刷のコード（商品コードの桁数）のバーの数で、NW-7 は太い文字の分を足します。
         /// </summary>
-        private void AddBars(OutputItemCollection items, BarCodeSetting setting, string columnName, string rowName)
+        internal void AddBars(OutputItemCollection items, BarCodeSetting setting, OutputItem barcode, string columnName, string rowName)
         {
-            OutputItem barcode = setting.BarcodeItem;
             string sample = BarcodeTool.CreateTestPrintData(m_SysInfo, setting).TargetCode;
             int moduleCount = BarcodeTool.GetModules(sample, setting.BarcodeType).Length
                 + (setting.BarcodeType == PelrinixBarCodeType.CODE_NW7 ? sample.Length : 0);
