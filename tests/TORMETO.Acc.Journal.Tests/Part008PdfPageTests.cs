@@ -48,6 +48,8 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 string h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
+                // order 11 of 2026/12/01, due 2026/12/20
+                Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4B00", callerId, pdf, 20261201, 20261231));
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4C00", callerId, pdf, 20261201, 20261231));
@@ -62,7 +64,10 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
-                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S320001", callerId, pdf, 20260401, 20260430));
+                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430);
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
+                // order 101 of 2026/04/10, due 2026/04/20
+                Assert.Contains("\n2026/04/10 2026/04/20 101", s320001);
                 Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
                 // SA200's design is A3 landscape: so is its page
                 Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));
