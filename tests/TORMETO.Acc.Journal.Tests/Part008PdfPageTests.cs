@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Menu;
 using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using Xunit;
 
@@ -23,7 +24,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines.</summary>
-        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to)
+        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None)
         {
             var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
             {
@@ -33,6 +34,10 @@ namespace TORMETO.Acc.Journal.Tests
                     range.ToIntDate = new IntDate(to);
                 }
             });
+            if (key3 != KomokuID.None)
+            {
+                ((PelrinixReportControllerBase<BEH4B00Condition>)form.ReportController).CurrentCondition.Key3 = key3;
+            }
             File.Delete(pdf);
             List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
             form.Close();
@@ -51,8 +56,16 @@ namespace TORMETO.Acc.Journal.Tests
                 // order 11 of 2026/12/01, due 2026/12/20
                 Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
-                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4B00", callerId, pdf, 20261201, 20261231));
-                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", Print(host, "H4C00", callerId, pdf, 20261201, 20261231));
+                string h4b00 = Print(host, "H4B00", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4b00);
+                // keyed by the sales date, the key is the date; keyed by product, each product's 出荷数 over the total's
+                Assert.Contains("\n2026/12/01\n5,900 5,900\n", h4b00);
+                Assert.Contains("\n10 5,000\n", Print(host, "H4B00", callerId, pdf, 20261201, 20261231, KomokuID.SyohinKey));
+                // the period total carries no cumulative figures (as on the screen)
+                string h4c00 = Print(host, "H4C00", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4c00);
+                Assert.Contains("\n2026/12/01\n1 5,900 54.1 5,900 54.1\n", h4c00);
+                Assert.EndsWith("合 計】 10,900 100.0", h4c00);
                 Assert.Contains("2026/12/01 ～ 2026/12/31", Print(host, "H2500", callerId, pdf, 20261201, 20261231));
             });
         }

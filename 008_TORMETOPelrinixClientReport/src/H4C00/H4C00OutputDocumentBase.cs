@@ -332,6 +332,11 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
                             }
                         }
                     }
+                    else if (context.Item.Name.EndsWith("Ruikei") && dataRow.DataKubun != BEH4C00.DataKubunType.Meisai && dataRow.DataKubun != BEH4C00.DataKubunType.Junigai)
+                    {
+                        // 累計とその構成比は順位の明細と順位外の行のもので、計の行にはありません（画面の期間合計と同じ）
+                        context.Item.Cancel = true;
+                    }
 
                     if (cmnConditon.InjiTypeSyohin)
                     {

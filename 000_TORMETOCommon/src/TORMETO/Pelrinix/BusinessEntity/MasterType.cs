@@ -97,10 +97,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SyohinChosei = 32,
         TorikaiChuimono = 33,
 
-        // 売上集計表（H4B00）での呼び名（未設定、商品、分類）と、キーの行の区分（新しい値）
+        // 売上集計表（H4B00）での呼び名（未設定、商品（画面は SYOHIN、印刷は SyohinBunrui））と、キーの行の区分（新しい値）
         Nothing = None,
         SYOHIN = Shohin,
-        SyohinBunrui = Bunrui,
+        SyohinBunrui = Shohin,
         UNKNOWN = 34,
         TorihikisakiMaster = 35,
         YusyouSyurui = 36,

@@ -8,9 +8,13 @@ namespace TORMETO.Pelrinix.ClTools
     /// </summary>
     public static partial class KomokuEdit
     {
-        /// <summary>コードを項目のコード桁数に揃えます（名称なし）。</summary>
+        /// <summary>コードを項目のコード桁数に揃えます（名称なし）。日付の項目（売上日・日付）のコード（yyyyMMdd）は日付に編集します。</summary>
         public static string EditCode(KomokuID id, BESysInfo sysInfo, string code)
         {
+            if (id == KomokuID.UriagebiKey || id == KomokuID.Day)
+            {
+                return EditDate(sysInfo.Nengo, 1, code);
+            }
             return EditCode(id, sysInfo, code, null, null);
         }
 
