@@ -177,7 +177,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                     context.Item.Value = conditionList[0].SysInfo.TaniMei;
                 }
             }
-            else if (context.Item.OutputClass == OutputClass.Print)
+            else if (context.Item.OutputClass == OutputClass.Body)
             {
                 var info = context.Record as S6C00OutputEntity;
 
@@ -199,9 +199,9 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "Irisu")
                 {
-                    // For master-type rows a zero quantity blanks the packing count instead of
+                    // For open-price rows a zero quantity blanks the packing count instead of
                     // printing 0. A zero Irisu on other rows keeps the default format.
-                    if (info.MasterKubun == MasterType.Master
+                    if (info.MasterKubun == MasterType.Open
                         && info.Suryo == 0)
                     {
                         context.Item.Value = null;
@@ -213,7 +213,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "Hakosu")
                 {
-                    if (info.MasterKubun == MasterType.Master
+                    if (info.MasterKubun == MasterType.Open
                         && info.Suryo == 0)
                     {
                         context.Item.Value = null;
@@ -226,11 +226,11 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "Suryo")
                 {
-                    // Slip-type rows always show quantity, even 0. General and master rows show it
-                    // only when it is nonzero.
-                    if (info.MasterKubun == MasterType.Slip
-                        || (info.MasterKubun == MasterType.General && info.Suryo != 0)
-                        || (info.MasterKubun == MasterType.Master && info.Suryo != 0))
+                    // Ordinary (通常) rows always show quantity, even 0. Fixed-price and open-price rows
+                    // show it only when it is nonzero.
+                    if (info.MasterKubun == MasterType.Teikei
+                        || (info.MasterKubun == MasterType.Kimari && info.Suryo != 0)
+                        || (info.MasterKubun == MasterType.Open && info.Suryo != 0))
                     {
                         context.Item.UseMinusColor = info.Suryo < 0;
                         SetDigitFormat(context, info.SuryoKeta);
@@ -246,8 +246,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "Tanka")
                 {
-                    // Unit price prints only on slip-type rows.
-                    if (info.MasterKubun == MasterType.Slip)
+                    // Unit price prints only on ordinary (通常) rows, as on the screen.
+                    if (info.MasterKubun == MasterType.Teikei)
                     {
                         SetDigitFormat(context, info.TankaKeta);
                         context.Item.UseMinusColor = info.Tanka < 0;
@@ -259,7 +259,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "Shire")
                 {
-                    if (info.MasterKubun == MasterType.Master)
+                    if (info.MasterKubun == MasterType.Open)
                     {
                         context.Item.Value = null;
                     }
@@ -319,7 +319,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                     context.Item.Value = value;
                 }
             }
-            else if (context.Item.OutputClass == OutputClass.Print)
+            else if (context.Item.OutputClass == OutputClass.Body)
             {
                 var conditionList = context.Header as List<BES6C00Condition>;
                 var record = context.Record as S6C00OutputEntity;
@@ -359,7 +359,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 else if (context.Item.Name == "Shire")
                 {
                     // A null value is left alone, so rows with the amount already cleared stay
-                    // blank. An example is master-type rows, cleared in OnBeginItemCommon.
+                    // blank. An example is open-price rows, cleared in OnBeginItemCommon.
                     if (context.Item.Value != null)
                     {
                         if (record.DataKubun == DataKubunType.Den_Meisai
@@ -377,7 +377,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "ShikibetsuMark")
                 {
-                    if (record.MasterKubun == MasterType.Master)
+                    if (record.MasterKubun == MasterType.Open)
                     {
                         context.Item.Value = null;
                     }
@@ -427,7 +427,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
             if (context.Item.OutputClass == OutputClass.Header)
             {
             }
-            else if (context.Item.OutputClass == OutputClass.Print)
+            else if (context.Item.OutputClass == OutputClass.Body)
             {
                 var condition = context.Header as List<BES6C00Condition>;
                 var info = context.Record as S6C00OutputEntity;
@@ -500,7 +500,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 }
                 else if (context.Item.Name == "ShikibetsuMark")
                 {
-                    if (info.MasterKubun == MasterType.Master)
+                    if (info.MasterKubun == MasterType.Open)
                     {
                         context.Item.Value = null;
                     }

@@ -132,7 +132,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         aft_Print = 6003,
         // S6C00 の名前（別名・別の版の値）：一般の商品、定型・決まりの品、オープン価格の品、伝票、スポット、SCM、入金の行
         General = Shohin,
-        Teikei = Shohin, // 画面の「通常」の商品（印刷の General・Master と同じ）
+        Teikei = Shohin, // 画面・印刷の「通常」の商品
         Kimari = 9931,
         Open = 9932,
         Slip = 9933,
