@@ -54,7 +54,7 @@ namespace TORMETO.Acc.Journal.Tests
                 string h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
                 // order 11 of 2026/12/01, due 2026/12/20
-                Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1", h3200);
+                Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1 10 500 5,000 3,000\n", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
                 string h4b00 = Print(host, "H4B00", callerId, pdf, 20261201, 20261231);
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4b00);
@@ -66,7 +66,11 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4c00);
                 Assert.Contains("\n2026/12/01\n1 5,900 54.1 5,900 54.1\n", h4c00);
                 Assert.EndsWith("合 計】 10,900 100.0", h4c00);
-                Assert.Contains("2026/12/01 ～ 2026/12/31", Print(host, "H2500", callerId, pdf, 20261201, 20261231));
+                // H2500 in a new data area: its product column and its period total
+                string h2500 = Print(host, "H2500", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("2026/12/01 ～ 2026/12/31", h2500);
+                Assert.Contains("\n2026/12/01 1 商品A1 2 300.00 600\n", h2500);
+                Assert.EndsWith("【期間合計】 15 3,800", h2500);
             });
         }
 
@@ -80,12 +84,16 @@ namespace TORMETO.Acc.Journal.Tests
                 string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430);
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
                 // order 101 of 2026/04/10, due 2026/04/20
-                Assert.Contains("\n2026/04/10 2026/04/20 101", s320001);
+                Assert.Contains("\n2026/04/10 2026/04/20 101 商品A1 10 300 3,000 10 <300>\n", s320001);
                 Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
                 // SA200's design is A3 landscape: so is its page
                 Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("/MediaBox [0 0 1190.551 841.89]", File.ReadAllText(pdf));
-                Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "S6C0001", callerId, pdf, 20260401, 20260430));
+                // S6C0001 through May: each supplier's heading, its slips' 消費税等, its total and the period total
+                string s6c0001 = Print(host, "S6C0001", callerId, pdf, 20260401, 20260531);
+                Assert.Contains("\n■S01  一番物産 本社\n2026/04/10 11\n商品A1 10 300 3,000\n商品B1 4 300 1,200\n消費税等 396\n", s6c0001);
+                Assert.Contains("\n消費税等 90\n5,586\n■S02  二番工業\n", s6c0001);
+                Assert.EndsWith("\n消費税等 50\n550\n【期間合計】 6,136", s6c0001);
             });
         }
     }

@@ -125,7 +125,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsZeikomiKingakuMark { get; set; }
 
-        public int KikakuKatabanDisplayDigits { get; set; }
+        public int KikakuKatabanDisplayDigits { get; set; } = 20;
 
         public IntDate NokiDateFrom { get; set; }
 
@@ -133,15 +133,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public AcceptOrderType OutputOrderType { get; set; }
 
-        public int SyohinMei2DisplayDigits { get; set; }
+        public int SyohinMei2DisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiDisplayDigits { get; set; }
+        public int SyohinMeiDisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiWidthDigits { get; set; }
+        public int SyohinMeiWidthDigits { get; set; } = 30;
 
-        public int TorihikisakiDisplayDigits { get; set; }
+        public int TorihikisakiDisplayDigits { get; set; } = 30;
 
-        public int TorihikisakiWidthDigits { get; set; }
+        public int TorihikisakiWidthDigits { get; set; } = 30;
 
         /// <summary>複製を返します。</summary>
         public new BEH3200Condition Clone()

@@ -80,7 +80,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsGokei { get; set; }
 
-        public bool IsHacKingaku { get; set; }
+        public bool IsHacKingaku { get; set; } = true;
 
         public bool IsHacZandaka { get; set; }
 
@@ -126,25 +126,25 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public bool IsYms { get; set; }
 
-        public bool IsZei { get; set; }
+        public bool IsZei { get; set; } = true;
 
-        public bool IsZeiRitsu { get; set; }
+        public bool IsZeiRitsu { get; set; } = true;
 
         public bool IsZeiRitsuBetsuUchiwake { get; set; }
 
         public bool IsZeikomiKingakuMark { get; set; }
 
-        public int KikakuKatabanDisplayDigits { get; set; }
+        public int KikakuKatabanDisplayDigits { get; set; } = 20;
 
-        public int SyohinMei2DisplayDigits { get; set; }
+        public int SyohinMei2DisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiDisplayDigits { get; set; }
+        public int SyohinMeiDisplayDigits { get; set; } = 30;
 
-        public int SyohinMeiWidthDigits { get; set; }
+        public int SyohinMeiWidthDigits { get; set; } = 30;
 
-        public int TorihikisakiDisplayDigits { get; set; }
+        public int TorihikisakiDisplayDigits { get; set; } = 30;
 
-        public int TorihikisakiWidthDigits { get; set; }
+        public int TorihikisakiWidthDigits { get; set; } = 30;
 
         /// <summary>複製を返します。</summary>
         public new BES3200Condition Clone()
