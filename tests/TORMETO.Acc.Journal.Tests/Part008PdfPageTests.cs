@@ -92,8 +92,8 @@ namespace TORMETO.Acc.Journal.Tests
                 // S6C0001 through May: each supplier's heading, its slips' 消費税等, its total and the period total
                 string s6c0001 = Print(host, "S6C0001", callerId, pdf, 20260401, 20260531);
                 Assert.Contains("\n■S01  一番物産 本社\n2026/04/10 11\n商品A1 10 300 3,000\n商品B1 4 300 1,200\n消費税等 396\n", s6c0001);
-                Assert.Contains("\n消費税等 90\n5,586\n■S02  二番工業\n", s6c0001);
-                Assert.EndsWith("\n消費税等 50\n550\n【期間合計】 6,136", s6c0001);
+                Assert.Contains("\n消費税等 90\n【支払先計】 5,586\n■S02  二番工業\n", s6c0001);
+                Assert.EndsWith("\n消費税等 50\n【支払先計】 550\n【期間合計】 6,136", s6c0001);
             });
         }
     }
