@@ -66,6 +66,18 @@ namespace TORMETO.Acc.Journal.Tests
                             condition.BeginInvoke(new Action(AllControls(condition).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
                             continue;
                         }
+                        Button save = AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                        if (save != null)
+                        {
+                            // a report's own PDF (F10) asks for the file in the Save As dialog: the name typed into its box
+                            if (!answered.ContainsKey(dialog))
+                            {
+                                answered[dialog] = 0;
+                                AllControls(dialog).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
+                                dialog.BeginInvoke(new Action(save.PerformClick));
+                            }
+                            continue;
+                        }
                         seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
                         Button yes = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
                         if (yes != null)
@@ -96,7 +108,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        private static string Seed(string name)
+        internal static string Seed(string name)
         {
             return File.ReadAllText(Path.Combine("/work/shared/try/seeds", name));
         }
@@ -135,6 +147,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(seen.Count == 1 && seen[0].Contains("2件をバーコードラベルとして出力します。"), string.Join(" / ", seen));
                     seen = Press(form, Keys.F7, pdf);
                     Assert.True(seen.Count == 2 && seen[1].Contains(NoProgram), string.Join(" / ", seen));
+                    // the barcode book (the menu's default) draws each code as its bars, a filled rectangle a black module
+                    Assert.Equal(new[] { "4512345678906", "4901234567894" }.Sum(code => TORMETO.Pelrinix.Barcode.BarcodeTool.GetModules(code, TORMETO.Pelrinix.Barcode.PelrinixBarCodeType.JAN).Count(black => black)),
+                        System.Text.RegularExpressions.Regex.Matches(PdfText.Content(seen[1].Substring(seen[1].IndexOf('\n') + 1)), " re f").Count);
                     form.Close();
                 });
         }
@@ -164,6 +179,7 @@ namespace TORMETO.Acc.Journal.Tests
                         string text = PdfText.Read(pdf);
                         Assert.Contains("事務机", text);
                         Assert.Contains("椅子", text);
+                        Assert.Empty(PdfText.OffPage(pdf));
                     }
                     finally
                     {

@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008: reports launched from the menu over the seeds of /work/shared/try/seeds, their condition dialog given the period,
+    /// printed with F10 (the file typed into the Save As dialog) and read back: every text lies on the page, the title and the
+    /// period heading carry both dates, and the values show where the seeded rows say.
+    /// </summary>
+    public class Part008PdfPageTests
+    {
+        private static IEnumerable<TormetoRangeDate> Ranges(Control parent)
+        {
+            return parent.Controls.OfType<TormetoRangeDate>().Concat(parent.Controls.Cast<Control>().SelectMany(Ranges));
+        }
+
+        /// <summary>Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines.</summary>
+        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None)
+        {
+            var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
+            {
+                foreach (TormetoRangeDate range in Ranges(dialog))
+                {
+                    range.FromIntDate = new IntDate(from);
+                    range.ToIntDate = new IntDate(to);
+                }
+            });
+            if (key3 != KomokuID.None)
+            {
+                ((PelrinixReportControllerBase<BEH4B00Condition>)form.ReportController).CurrentCondition.Key3 = key3;
+            }
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+            form.Close();
+            Assert.True(seen.Count == 0 && File.Exists(pdf), programId + ": " + string.Join(" / ", seen));
+            Assert.True(PdfText.OffPage(pdf).Count == 0, programId + " off the page: " + string.Join(" / ", PdfText.OffPage(pdf)));
+            return string.Join("\n", PdfText.Rows(pdf));
+        }
+
+        [Fact]
+        public void SalesReportsPrintTheirHeadingAndValuesOnThePage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                string h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
+                // order 11 of 2026/12/01, due 2026/12/20
+                Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1 10 500 5,000 3,000\n", h3200);
+                Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
+                string h4b00 = Print(host, "H4B00", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4b00);
+                // keyed by the sales date, the key is the date; keyed by product, each product's 出荷数 over the total's
+                Assert.Contains("\n2026/12/01\n5,900 5,900\n", h4b00);
+                Assert.Contains("\n10 5,000\n", Print(host, "H4B00", callerId, pdf, 20261201, 20261231, KomokuID.SyohinKey));
+                // the period total carries no cumulative figures (as on the screen)
+                string h4c00 = Print(host, "H4C00", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4c00);
+                Assert.Contains("\n2026/12/01\n1 5,900 54.1 5,900 54.1\n", h4c00);
+                Assert.EndsWith("合 計】 10,900 100.0", h4c00);
+                // H2500 in a new data area: its product column and its period total
+                string h2500 = Print(host, "H2500", callerId, pdf, 20261201, 20261231);
+                Assert.Contains("2026/12/01 ～ 2026/12/31", h2500);
+                Assert.Contains("\n2026/12/01 1 商品A1 2 300.00 600\n", h2500);
+                Assert.EndsWith("【期間合計】 15 3,800", h2500);
+            });
+        }
+
+        [Fact]
+        public void PurchaseAndStockReportsPrintTheirHeadingAndValuesOnThePage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-2.txt"), (callerId, host, pdf) =>
+            {
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
+                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430);
+                Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
+                // order 101 of 2026/04/10, due 2026/04/20
+                Assert.Contains("\n2026/04/10 2026/04/20 101 商品A1 10 300 3,000 10 <300>\n", s320001);
+                Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
+                // SA200's design is A3 landscape: so is its page
+                Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));
+                Assert.Contains("/MediaBox [0 0 1190.551 841.89]", File.ReadAllText(pdf));
+                // S6C0001 through May: each supplier's heading, its slips' 消費税等, its total and the period total
+                string s6c0001 = Print(host, "S6C0001", callerId, pdf, 20260401, 20260531);
+                Assert.Contains("\n■S01  一番物産 本社\n2026/04/10 11\n商品A1 10 300 3,000\n商品B1 4 300 1,200\n消費税等 396\n", s6c0001);
+                Assert.Contains("\n消費税等 90\n【支払先計】 5,586\n■S02  二番工業\n", s6c0001);
+                Assert.EndsWith("\n消費税等 50\n【支払先計】 550\n【期間合計】 6,136", s6c0001);
+            });
+        }
+    }
+}
