@@ -21,6 +21,50 @@ namespace TORMETO.Acc.Journal.Tests
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
         }
 
+        /// <summary>Presses 再計算 (F5) and returns the messages the screen shows.</summary>
+        private static List<string> Recalculate(Form form)
+        {
+            var messages = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        messages.Add(dialog.Text + ": " + (dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) ?? string.Join(" ", Texts(dialog))));
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                var bar = (TormetoFunctionBar)typeof(PelrinixReportViewFormBase).GetField("FunctionBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.True(bar.ProcessFunctionKey(Keys.F5));
+                for (DateTime deadline = DateTime.Now.AddSeconds(2); DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+            }
+            return messages;
+        }
+
+        [Fact]
+        public void SA100AcceptsAProductClassRegisteredInTheClassMaster()
+        {
+            // 商品区分1 is registered in the class master (区分マスター) under its ems_id 12
+            Part008hTests.InDataArea(
+                "UPDATE PelrinixSysInfo SET SyohinKubunKeta = 2; INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫'), (12, '21', '食品');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SyohinKubun1, ZaikoKanri) VALUES ('0000000000123', '数字商品', 1, '21', 0);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', '0000000000123', '', '数字商品', '個', 10, 0, 100, 0);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA100.MainForm>(host, "SA100", callerId);
+                    ((TormetoLabeledComboBox)form.Controls.Find("LabeledComboBoxCode", true).Single()).ComboBox.SelectedIndex = 0;
+                    ((TormetoCodeSet)form.Controls.Find("CodeSetProduct", true).Single()).CodeText = "21";
+                    Assert.Empty(Recalculate(form));
+                    Assert.Contains("食品", Texts(form));
+                    form.Close();
+                });
+        }
+
         [Fact]
         public void SA100AcceptsAStockControlledProductAndShowsItsStock()
         {
@@ -37,26 +81,7 @@ namespace TORMETO.Acc.Journal.Tests
                     ((PelrinixReportViewFormBase)form).ShowCondition();
                     ((TormetoCodeSet)form.Controls.Find("CodeSetProduct", true).Single()).CodeText = "0000000000123";
 
-                    var messages = new List<string>();
-                    using (var timer = new Timer { Interval = 50 })
-                    {
-                        timer.Tick += (sender, e) =>
-                        {
-                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
-                            {
-                                messages.Add(dialog.Text + ": " + (dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) ?? string.Join(" ", Texts(dialog))));
-                                dialog.Close();
-                            }
-                        };
-                        timer.Start();
-                        var bar = (TormetoFunctionBar)typeof(PelrinixReportViewFormBase).GetField("FunctionBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                        Assert.True(bar.ProcessFunctionKey(Keys.F5));
-                        for (DateTime deadline = DateTime.Now.AddSeconds(2); DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
-                        {
-                            Application.DoEvents();
-                        }
-                    }
-                    Assert.Empty(messages);
+                    Assert.Empty(Recalculate(form));
                     var view = ((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ViewMain;
                     Assert.True(view.DataRowCount > 0);
                     form.Close();
