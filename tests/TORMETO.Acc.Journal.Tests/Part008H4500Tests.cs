@@ -51,7 +51,7 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         dialog.Tag = 0;
                         answer(dialog);
-                        dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick));
+                        dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Text == "OK" || b.Text.StartsWith("実行")).PerformClick));
                     }
                     else if (dialog != null && (int)dialog.Tag > 60)
                     {

@@ -16,6 +16,42 @@ namespace TORMETO.Acc.Journal.Tests
     /// </summary>
     public class Part008S6700Tests
     {
+        /// <summary>A company account whose fees are not entered yet and one transfer to a supplier on 2024-04-25.</summary>
+        private const string OneTransfer =
+            "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
+            "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
+            // the company account as a new account stands before its fees are entered
+            "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator, FeeGroupMode)" +
+            " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0, 0);" +
+            "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL);" +
+            "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0001', '一番銀行', 'ｲﾁﾊﾞﾝ', '101', '本店', 'ﾎﾝﾃﾝ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, NULL, 0);" +
+            "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);";
+
+        [Fact]
+        public void S6700OffersThePrintedRequestAndTheTransferDataAsOutputs()
+        {
+            Part008hTests.InDataArea(OneTransfer, (callerId, host) =>
+            {
+                var seen = new System.Collections.Generic.List<string>();
+                Part008H4500Tests.AnswerConditionDialog(() => Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId), dialog =>
+                {
+                    var output = dialog.Controls.OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Visible);
+                    var yoshiki = (TORMETO.Controls.TormetoMultiRadioButton)dialog.Controls.Find("MultiRadioButtonYoshiki", true).Single();
+                    var yoshi = dialog.Controls.Find("MultiRadioButtonYoshi", true).Single();
+                    seen.Add(string.Join("/", output.RadioButtons.Select(r => r.Text)));
+                    output.RadioButtons[1].PerformClick(); // 印刷: 出力様式, and with 総合振込依頼書 the paper
+                    yoshiki.RadioButtons[1].PerformClick();
+                    seen.Add(yoshiki.Enabled + "/" + yoshi.Enabled);
+                    output.RadioButtons[2].PerformClick(); // 振込データ作成: one company account
+                    seen.Add(dialog.Controls.Find("CodeSetKoza", true).Single().Visible + "/" + yoshiki.Enabled);
+                    output.RadioButtons[0].PerformClick();
+                    ((TORMETO.Controls.TormetoLabeledDate)dialog.Controls.Find("LabeledDateFurikomibi", true).Single()).IntDate = new IntDate(20240425);
+                });
+                Assert.Equal(new[] { "画面(&V)/印刷(&P)/振込データ(&F)", "True/True", "True/False" }, seen);
+                System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S6700.MainForm>().Single().Close();
+            });
+        }
+
         [Fact]
         public void S6700ListsTheTransfersOfTheDayByCompanyAccountPrintsThemAndWritesTheTransferData()
         {
@@ -111,16 +147,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void S6700ListsTheTransfersOfAnAccountWhoseFeesAreNotEnteredAndItsPdfKeyEndsInTheOutput()
         {
-            Part008hTests.InDataArea(
-                "INSERT INTO Bank (Id, Code, Name, Kana) VALUES (1, '0001', '一番銀行', 'ｲﾁﾊﾞﾝ');" +
-                "INSERT INTO BankBranch (Id, BankId, Code, Name, Kana) VALUES (1, 1, '101', '本店', 'ﾎﾝﾃﾝ');" +
-                // the company account as a new account stands before its fees are entered
-                "INSERT INTO BankAccount (Id, Code, Name, BankId, BankBranchId, AccountKind, AccountNumber, ConsignmentNumber, ConsignmentKana, Separator, FeeGroupMode)" +
-                " VALUES (1, '001', '一番銀行本店', 1, 1, 1, '1234567', '12345', 'ﾃｽﾄｼｮｳｼﾞ', 0, 0);" +
-                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL);" +
-                "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S01', '001', '0001', '一番銀行', 'ｲﾁﾊﾞﾝ', '101', '本店', 'ﾎﾝﾃﾝ', 1, '7654321', 'ｲﾁﾊﾞﾝﾌﾞｯｻﾝ', 7, NULL, 0);" +
-                "INSERT INTO PelrinixShiharaiTegata VALUES (1, 1, 20240425, 'S01', 5, 0, 10000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
-                (callerId, host) =>
+            Part008hTests.InDataArea(OneTransfer, (callerId, host) =>
                 {
                     var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId);
                     var controller = (PelrinixReportControllerBase<BES6700Condition>)form.ReportController;

@@ -280,14 +280,9 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
             this.RangeCodeSetKoza.LimitLength = 3;
             this.RangeCodeSetKoza.MaxCodeLength = 4;
 
-            if (this.OutputCategoryType == OutputCategoryType.File)
-            {
-                this.FdVisible = true; ;
-            }
-            if (this.OutputCategoryType == OutputCategoryType.File || this.OutputCategoryType == OutputCategoryType.ATJournalization)
-            {
-                this.FdText = "振込データ(&" + PelrinixCaptions.MNEMONIC_FD + ")";
-            }
+            // 出力先は表示・ファイル（印刷）・振込データ作成の３つ（S6800 と同じく、出力先の選択を出します）
+            this.FdVisible = true;
+            this.FdText = "振込データ(&" + PelrinixCaptions.MNEMONIC_FD + ")";
             this.LabeledDateFurikomibi.CalendarStyle = this.ReportController.SysInfo.Nengo;
             this.LabeledDateFurikomibi.FirstFocusItem = (CalendarItems)this.ReportController.InputDateSetting.FirstFocusCondition;
             // 振込日に初期値を入力する
