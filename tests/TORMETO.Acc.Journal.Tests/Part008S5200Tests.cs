@@ -17,6 +17,29 @@ namespace TORMETO.Acc.Journal.Tests
     public class Part008S5200Tests
     {
         [Fact]
+        public void S5200ListsASuppliersSettlementOfThePaymentClosingDayTypedInItsConditionDialog()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1) VALUES ('S01', '一番物産');" +
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240331, 20240430, 0, 0, 0), ('S01', 20240430, 20240531, 1000, 0, 0);" +
+                // the payments' closing day 31 and its settlement of April (system kind 1, as S5300 reads them)
+                "INSERT INTO PelrinixShimebi VALUES (1, 31, '末日締'); INSERT INTO PelrinixShimebiRireki VALUES (1, 31, 20240401, 20240430);",
+                (callerId, host) =>
+                {
+                    Part008H4500Tests.AnswerConditionDialog(() => Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S5200.MainForm>(host, "S5200", callerId), dialog =>
+                    {
+                        ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetSmb", true)[0]).CodeText = "31";
+                        ((System.Windows.Forms.CheckBox)dialog.Controls.Find("CheckBoxKikanShire", true)[0]).Checked = true; // no purchases, a balance
+                    });
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S5200.MainForm>().Single();
+                    var shown = ((TORMETO.Pelrinix.Client.Report.S5200.ViewDocument)form.ViewDocument).ReportResult;
+                    Assert.Equal("S01:20240430:1000", string.Join(" ", shown.Where(r => r.DataKubun == BES5200.DataKubunType.MeisaiRow)
+                        .Select(r => r.ShiharaisakiCode + ":" + (int)r.SeisanKikanSyuryo + ":" + r.ZengetsuZandaka.ToString("0"))));
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void S5200ListsTheSettlementsOfTheSuppliersAndPrintsThemToPdf()
         {
             Part008hTests.InDataArea(

@@ -19,7 +19,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         GL = Uriage,
         Kanjo = Uriage,
         Pelrinix = Uriage,
-        TORMETO = Uriage,
         UriageKanri = Uriage,
         HALLY = Uriage,
         TypeUriageSiire = Uriage,
@@ -33,5 +32,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Purchase = Shiharai,
         Shire = Shiharai,
         Siharai = Shiharai,
+        TORMETO = Shiharai, // S5200（仕入先精算一覧表）の名前：支払締日と支払の精算履歴を読みます
     }
 }
