@@ -28,6 +28,7 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S3200.MainForm>(host, "S320001", callerId);
+                    Assert.Equal(new System.Drawing.Size(634, 370), form.ClientSize); // as its siblings' (S3B00) windows open
                     var controller = (PelrinixReportControllerBase<BES3200Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     BES3200Condition condition = controller.CurrentCondition;
                     condition.CalcDateFrom = new IntDate(20240401);

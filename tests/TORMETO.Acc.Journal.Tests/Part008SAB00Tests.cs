@@ -63,7 +63,7 @@ namespace TORMETO.Acc.Journal.Tests
 
                     // the condition dialog: 商品別・倉庫順 and the date chosen there give one tree node a product on the screen
                     condition.CalcType = SokoCalcType.MySoko;
-                    bool answered = false;
+                    bool answered = false, inside = false;
                     using (var timer = new Timer { Interval = 50 })
                     {
                         timer.Tick += (sender, e) =>
@@ -77,13 +77,14 @@ namespace TORMETO.Acc.Journal.Tests
                                 sort.GetType().GetProperty("SelectedIndex").SetValue(sort, 1);
                                 date.GetType().GetProperty("IntDate").SetValue(date, new IntDate(20240415));
                                 var ok = (Button)typeof(PelrinixReportConditionDialogBase).GetField("ButtonOK", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                                inside = dialog.ClientRectangle.Contains(ok.Bounds); // OK within the dialog, where the user can press it
                                 dialog.BeginInvoke(new Action(ok.PerformClick));
                             }
                         };
                         timer.Start();
                         controller.ShowConditionDialog(form);
                     }
-                    Assert.True(answered && condition.Order == KomokuID.SyohinKey && condition.CalcDateTo == 20240415);
+                    Assert.True(answered && inside && condition.Order == KomokuID.SyohinKey && condition.CalcDateTo == 20240415);
                     Assert.Equal(new[] { "A1", "B1" }, Trees(form).Single().Nodes.Cast<TreeNode>().Select(node => (string)node.Tag));
 
                     // by warehouse: one tree node a warehouse, the first shows its two products and their total; then printed to PDF

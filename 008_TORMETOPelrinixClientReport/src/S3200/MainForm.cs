@@ -35,6 +35,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         public MainForm()
         {
             this.Text = "発注一覧表";
+            this.ClientSize = new System.Drawing.Size(634, 370);
             this.ReportController = new ReportController(this, this.components);
         }
 

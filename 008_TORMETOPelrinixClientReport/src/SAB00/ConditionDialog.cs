@@ -1173,7 +1173,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(570, 400);
+            this.ClientSize = new System.Drawing.Size(570, 462);
             this.Controls.Add(this.FlowLayoutPanelBase);
             this.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.LoadOnInitVisible = true;
