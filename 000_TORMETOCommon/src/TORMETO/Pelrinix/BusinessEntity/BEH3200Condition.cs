@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BEH3200Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定のキー２は画面の候補の先頭（得意先）です（候補に「なし」はありません）。</summary>
+        public BEH3200Condition()
+        {
+            this.Key2 = KomokuID.Torihikisaki;
+        }
+
         public string BumonGroup { get; set; }
 
         public BumonGroupCalcType BumonGroupCalc { get; set; }

@@ -687,8 +687,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         PRJ,
         PROJECT,
         Part,
-        PastInstTable,
-        PaymentSource_RE,
+        PastInstTable = Chokusosaki, // H3200 の名前（別名）：キー２の直送先（明細は商品。見出しを「商品」にします）。後の値を変えないよう次に値を付けます
+        PaymentSource_RE = 683,
         PaymentSource_RM,
         PaymentSource_SI,
         PelrinixHanbaiKubun,
@@ -1066,8 +1066,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Syohin_Kubun5,
         Syohinban,
         Syohincode,
-        SyohinnMeishoTable,
-        Syokyakusaki,
+        SyohinnMeishoTable = Torihikisaki, // H3200 の名前（別名）：キー２の得意先（明細は商品。見出しを「商品」にします）。後の値を変えないよう次に値を付けます
+        Syokyakusaki = 1066,
         SyoriMei,
         SyouhinCode,
         SyuBumon,
