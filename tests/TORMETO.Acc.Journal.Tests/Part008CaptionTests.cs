@@ -60,5 +60,26 @@ namespace TORMETO.Acc.Journal.Tests
                     "C2B00:バーコードラベル発行", "C4300:得意先別仕入先別売上仕入集計表", "S3800:注文書" }, titles);
             });
         }
+
+        [Fact]
+        public void ConditionDialogsNameTheKeysAndRangesFromTheShippedItemNames()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // the 分類項目 (S4B0001's key 3 日, S650001's 期日) and the range lists' items
+                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "担当者", "仕入区分１" }, new[] { "S650001", "期日別明細" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ" } })
+                {
+                    var texts = new System.Collections.Generic.List<string>();
+                    Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();
+                    Assert.Equal(expected, new[] { expected[0] }.Concat(expected.Skip(1).Where(texts.SelectMany(text => text.Split(' ')).Contains)));
+                }
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> Texts(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(c is ComboBox combo ? combo.Items.Cast<object>().Select(item => item.ToString()) : new string[0]).Concat(Texts(c)));
+        }
     }
 }

@@ -58,7 +58,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Launches the program from the menu and answers its condition dialog with its OK button.</summary>
-        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId) where T : PelrinixReportViewFormBase
+        internal static T LaunchView<T>(LauncherHost host, string programId, string callerId, Action<PelrinixReportConditionDialogBase> answer = null) where T : PelrinixReportViewFormBase
         {
             bool pressed = false;
             var failures = new List<string>();
@@ -76,6 +76,7 @@ namespace TORMETO.Acc.Journal.Tests
                     if (dialog != null)
                     {
                         pressed = true;
+                        answer?.Invoke(dialog);
                         dialog.DialogResult = DialogResult.OK;
                     }
                 };
