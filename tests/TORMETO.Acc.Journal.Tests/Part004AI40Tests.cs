@@ -29,7 +29,7 @@ namespace TORMETO.Acc.Journal.Tests
                 using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
                 {
                     connection.Open();
-                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; UPDATE kmkattribute SET expansionparameter = 16; UPDATE kmk SET drtaxclassid = 1, crtaxclassid = 1; UPDATE hojo SET drtaxclassid = 1, crtaxclassid = 1; " + sql, connection))
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; UPDATE kmkattribute SET expansionparameter = 16; UPDATE kmk SET drtaxclassid = 1, crtaxclassid = 1; UPDATE hojo SET drtaxclassid = 1, crtaxclassid = 1; UPDATE comp SET kmkcodelength = 3; " + sql, connection))
                     {
                         command.ExecuteNonQuery();
                     }
@@ -49,6 +49,57 @@ namespace TORMETO.Acc.Journal.Tests
                 System.Threading.Thread.Sleep(20);
             }
             Assert.True(done());
+        }
+
+        /// <summary>Clicks the cell of the grid's row as the mouse does (down, up, click at its left).</summary>
+        private static void Click(TORMETO.Controls.TormetoView table, int row, string cellName)
+        {
+            System.Drawing.Rectangle cell = table.GetCellRectangle(row, cellName);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + cell.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { e });
+            }
+            Part004A1D0Tests.Idle();
+        }
+
+        /// <summary>Clicks the line's cell, types the text into its editor and presses Enter.</summary>
+        private static void Type(TORMETO.Controls.TormetoView table, string cellName, string text)
+        {
+            Click(table, 0, cellName);
+            Assert.Equal(cellName, table.InputName);
+            table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = text;
+            Part004A1D0Tests.Key(table, Keys.Enter);
+        }
+
+        /// <summary>Runs the action: the transfer setting dialog it opens runs (実行) without the check of the slips afterwards; each message is answered Yes (or OK). Returns what it did and the messages.</summary>
+        private static List<string> Transfer(Action action)
+        {
+            var seen = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).Reverse().Take(1).ToList())
+                    {
+                        var setting = dialog as TORMETO.Acc.Client.Journal.AI40.TransferSettingDialog;
+                        if (setting != null && !seen.Contains(setting.Text + ": 実行"))
+                        {
+                            seen.Add(setting.Text + ": 実行");
+                            ((CheckBox)setting.Controls.Find("CheckBoxConfirm", true).Single()).Checked = false;
+                            setting.BeginInvoke(new Action(() => ((Button)setting.Controls.Find("ButtonOK", true).Single()).PerformClick()));
+                        }
+                        else if (setting == null)
+                        {
+                            seen.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                            Part004bTests.AllControls(dialog).OfType<Button>().First(button => button.Text == "Yes" || button.Text == "OK").PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
         }
 
         private static Dictionary<string, object> Values(params object[] pairs)
@@ -105,10 +156,13 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(3, viewList().DataRowCount);
                     Assert.Equal(new object[] { true, false }, new object[] { viewList().GetCellValue(0, "CellCheckBox"), viewList().GetCellValue(1, "CellCheckBox") ?? false });
 
-                    // The user selects the deal: its journal line is built from the deal (amount, summary), and the user gives its accounts.
+                    // The user unticks the other deal (its check cell clicked) and clicks the first: its journal line is built
+                    // from the deal (amount, summary).
                     var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
-                    viewList().SelectedArea = new System.Drawing.Rectangle(0, 0, 1, 1);
                     var worker = (System.ComponentModel.BackgroundWorker)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("SelectedViewWorker", Private).GetValue(form);
+                    Click(viewList(), 2, "CellCheckBox");
+                    Assert.Equal(false, viewList().GetCellValue(2, "CellCheckBox"));
+                    Click(viewList(), 0, "CellState");
                     PumpUntil(() => !worker.IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 1);
                     BEDealReceivedJournal line = document.InputSlipDataList[0];
                     Assert.Equal(new object[] { 1100m, 1100m }, new object[] { line.MainElements.Money, line.MatchElements.Money });
@@ -122,32 +176,17 @@ namespace TORMETO.Acc.Journal.Tests
                     commands.UpdateCommands();
                     commands.UpdateCommands();
                     Assert.Equal(0, changes);
-                    // The user types the accounts' codes in the line's debit and credit account cells.
-                    MethodInfo validating = typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetMethod("TableDenp_ValidatingCell", Private);
-                    foreach (var cell in new[] { Tuple.Create("KmkCodeMain", "701"), Tuple.Create("KmkCodeMatch", "101") })
-                    {
-                        validating.Invoke(form, new object[] { null, new TORMETO.Controls.CancelCellEventArgs(new System.Drawing.Point(0, 0), cell.Item1, string.Empty, cell.Item2, Keys.Enter, TORMETO.Controls.ValidatingCause.Key, false) });
-                    }
-                    Assert.Equal(new object[] { 30, 10 }, new object[] { line.MainElements.KmkId, line.MatchElements.KmkId });
+                    // The user clicks the line's debit account, types 701 and Enter (its name shows), then the credit account 101.
+                    var table = (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("TableDenp", Private).GetValue(form);
+                    Type(table, "KmkCodeMain", "701");
+                    Assert.Equal("TaxClassCodeMain", table.InputName);
+                    Assert.Equal("消耗品費004c", table.GetCellValue(0, "KmkTextMain"));
+                    Type(table, "KmkCodeMatch", "101");
+                    Assert.Equal(new object[] { "701", "消耗品費004c", "101", "現金004c" }, new[] { "KmkCodeMain", "KmkTextMain", "KmkCodeMatch", "KmkTextMatch" }.Select(name => table.GetCellValue(0, name)));
 
-                    // Transferring (転送): the form collects the checked deals, checks their lines and sends them with the transfer
-                    // settings (one slip a deal, dated on the deal's date, as its setting dialog starts).
-                    var controller = (TORMETO.Acc.Client.Journal.AI40.ReportController)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("Controller", Private).GetValue(form);
-                    Assert.Equal(new object[] { AggregateSlipType.NotAggregate, CreateSlipDateType.DealDate }, new object[] { controller.TransferSettingParams.AggregateSlipType, controller.TransferSettingParams.CreateSlipDateType });
-                    controller.TransferSettingParams.DealDataSimpleDictinary = new Dictionary<int, TORMETO.Acc.Client.Journal.AI40.DealDataSimple>
-                    {
-                        { 1, new TORMETO.Acc.Client.Journal.AI40.DealDataSimple { Date = (IntDate)20240415, Number = "D-001" } },
-                    };
-                    var journals = new List<BEDealReceivedJournal>();
-                    int failed = 0;
-                    bool transferred = false;
-                    dialogs = Part001Tests.AnswerDialogs(() =>
-                    {
-                        failed = controller.CheckBeforeTransfer(document, controller.DataSource, journals, false);
-                        transferred = failed == -1 && controller.Transfer(journals);
-                    });
-                    Assert.True(transferred, failed + " " + string.Join(" / ", dialogs));
-                    Assert.Empty(dialogs);
+                    // F11 (実行) transfers the checked deal with the settings its dialog starts with (one slip a deal, dated on the deal's date).
+                    dialogs = Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
+                    Assert.Equal(new[] { "実行", "設定された内容で受入を実行します。", "仕訳の転送が完了しました。" }, dialogs.Select(text => text.Substring(text.IndexOf(": ") + 2).Split('\n')[0]));
 
                     var headerIds = new List<int>();
                     using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
@@ -171,7 +210,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new object[] { 30, 10, slip.Header.Number }, new object[] { log.MainElements.KmkId, log.MatchElements.KmkId, log.JournalNumber });
 
                     // The next deal of the same customer gets the transferred deal's lines (accounts) as its own, for its amount.
-                    viewList().SelectedArea = new System.Drawing.Rectangle(0, 2, 1, 1);
+                    Part004A1D0Tests.Key(viewList(), Keys.Down);
+                    Part004A1D0Tests.Key(viewList(), Keys.Down);
                     PumpUntil(() => !worker.IsBusy && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 3);
                     BEDealReceivedJournal next = document.InputSlipDataList[0];
                     Assert.Equal(new object[] { 30, 10, 2200m, 2200m }, new object[] { next.MainElements.KmkId, next.MatchElements.KmkId, next.MainElements.Money, next.MatchElements.Money });

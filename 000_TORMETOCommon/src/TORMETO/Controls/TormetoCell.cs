@@ -196,7 +196,7 @@ namespace TORMETO.Controls
 
         private static readonly System.Collections.Generic.HashSet<CellType> s_InputTypes = new System.Collections.Generic.HashSet<CellType>(s_NumericTypes)
         {
-            CellType.Text, CellType.Edit, CellType.UpdateText, CellType.Date, CellType.CheckBox, CellType.ComboBox,
+            CellType.Text, CellType.Edit, CellType.Date, CellType.CheckBox, CellType.ComboBox,
             CellType.Cell, CellType.DataCell, CellType.Editz, CellType.RefText, CellType.STRING, CellType.TEXTBOX, CellType.TEXT_STRING,
             CellType.TextBox, CellType.Textbox, CellType.CodeList, CellType.Enum, CellType.List, CellType.PulldownList, CellType.Selectable,
             CellType.CHECK_BOXES, CellType.Check, CellType.Existence, CellType.Flag, CellType.Logical, CellType.TormetoCheckBox,

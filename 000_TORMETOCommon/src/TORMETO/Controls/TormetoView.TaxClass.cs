@@ -30,7 +30,11 @@ namespace TORMETO.Controls
                         cell = new TormetoRowCell(cellName);
                         column.Cells.Add(cell);
                     }
-                    cell.Style = foreColor.IsEmpty ? null : new TormetoColumnStyle(foreColor, Color.Empty);
+                    if ((cell.Style == null ? Color.Empty : cell.Style.ForeColor) != foreColor)
+                    {
+                        cell.Style = foreColor.IsEmpty ? null : new TormetoColumnStyle(foreColor, Color.Empty);
+                        this.Invalidate();
+                    }
                 }
             }
             this.Rows[rowIndex] = row;

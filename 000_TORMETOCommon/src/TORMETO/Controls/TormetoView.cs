@@ -530,8 +530,12 @@ namespace TORMETO.Controls
         /// <summary>合計の行のセルの値を入れる</summary>
         public void SetFootCellValue(string cellName, object cellValue)
         {
-            m_FootValues[cellName] = cellValue;
-            Invalidate();
+            // 同じ値では描き直さない（描画中に値を求められて入れ直すと、描き直しが続く）
+            if (!Equals(GetFootCellValue(cellName), cellValue))
+            {
+                m_FootValues[cellName] = cellValue;
+                Invalidate();
+            }
         }
 
         /// <summary>合計の行のセルの値</summary>
@@ -2199,8 +2203,12 @@ namespace TORMETO.Controls
                         return;
                     }
                     while (m_Owner.m_Rows.Count <= index) m_Owner.m_Rows.Add(null);
-                    m_Owner.m_Rows[index] = value;
-                    m_Owner.Invalidate();
+                    // 同じ行を入れ直しても描き直さない（描画中に値を求められて入れ直すと、描き直しが続く）
+                    if (m_Owner.m_Rows[index] != value)
+                    {
+                        m_Owner.m_Rows[index] = value;
+                        m_Owner.Invalidate();
+                    }
                 }
             }
 
