@@ -442,7 +442,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A160 without an allocation basis: the user types a destination row (会計区分 001, its ratio, 主科目 102, its ratio)
-        /// into the empty last row of the grid with Tab between the cells, saves with F12; the reopened pattern shows the row and closes.
+        /// into the empty last row of the grid with Tab between the cells, saves with F12 and closes; a double-click on its row in the list
+        /// reopens the pattern with its values and the row, and it closes.
         /// </summary>
         [Fact]
         public void A160TakesADestinationRowTypedIntoTheEmptyLastRow()
@@ -504,8 +505,16 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.True(errors.Count == 0, string.Join("\n", errors));
                         Assert.True(texts.Count == 0, string.Join(" / ", texts));
 
-                        // reopened, the pattern shows the destination row typed
-                        controller.SearchCodeRequest("0001");
+                        // closed, then reopened by a double-click on its row in the list: the pattern shows its code, name, the
+                        // allocation without a basis and the destination row typed
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
+                        var list = (ListView)Field(form, "ListEntities");
+                        Assert.True(list.Items[0].Selected);
+                        typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+                        Assert.True(inputForm.Visible);
+                        Assert.Equal("0001 共通費21 NotUse", ((Control)Field(inputForm, "LabeledTextBoxCode")).Text + " " + ((Control)Field(inputForm, "LabeledTextBoxName")).Text
+                            + " " + ((TORMETO.Controls.TormetoMultiRadioButton)Field(inputForm, "MultiRadioButtonAllocationMode")).SelectedValue);
                         Assert.Equal(1, table.DataRowCount);
                         Assert.Equal("001 100 102", table.GetCellValue(0, "MgrCode") + " " + Convert.ToDecimal(table.GetCellValue(0, "RatioBu")).ToString("0") + " " + table.GetCellValue(0, "KmkCode"));
                         texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());

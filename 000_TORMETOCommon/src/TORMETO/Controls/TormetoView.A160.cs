@@ -9,7 +9,7 @@ namespace TORMETO.Controls
         public void RedrawRow(int rowIndex, bool redrawFoot)
         {
             this.RedrawRow(rowIndex);
-            if (redrawFoot)
+            if (redrawFoot && !m_Painting)
             {
                 this.Invalidate(true);
             }

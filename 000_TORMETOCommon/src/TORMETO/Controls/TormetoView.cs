@@ -582,7 +582,10 @@ namespace TORMETO.Controls
             {
                 m_Values[rowIndex] = null;
             }
-            Invalidate();
+            if (!m_Painting)
+            {
+                Invalidate();
+            }
         }
 
         private Dictionary<string, object> RowValues(int rowIndex, bool create)
@@ -1136,6 +1139,22 @@ namespace TORMETO.Controls
             {
                 return;
             }
+            m_Painting = true;
+            try
+            {
+                PaintView(e);
+            }
+            finally
+            {
+                m_Painting = false;
+            }
+        }
+
+        /// <summary>描画中（描画中に求めた値で行を描き直させても、描き直しを続けない）</summary>
+        private bool m_Painting;
+
+        private void PaintView(PaintEventArgs e)
+        {
             base.OnPaint(e);
             Graphics g = e.Graphics;
             Rectangle client = ClientArea;
