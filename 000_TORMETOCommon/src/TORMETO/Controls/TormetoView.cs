@@ -530,8 +530,12 @@ namespace TORMETO.Controls
         /// <summary>合計の行のセルの値を入れる</summary>
         public void SetFootCellValue(string cellName, object cellValue)
         {
-            m_FootValues[cellName] = cellValue;
-            Invalidate();
+            // 同じ値では描き直さない（描画中に値を求められて入れ直すと、描き直しが続く）
+            if (!Equals(GetFootCellValue(cellName), cellValue))
+            {
+                m_FootValues[cellName] = cellValue;
+                Invalidate();
+            }
         }
 
         /// <summary>合計の行のセルの値</summary>
@@ -578,7 +582,10 @@ namespace TORMETO.Controls
             {
                 m_Values[rowIndex] = null;
             }
-            Invalidate();
+            if (!m_Painting)
+            {
+                Invalidate();
+            }
         }
 
         private Dictionary<string, object> RowValues(int rowIndex, bool create)
@@ -1132,6 +1139,22 @@ namespace TORMETO.Controls
             {
                 return;
             }
+            m_Painting = true;
+            try
+            {
+                PaintView(e);
+            }
+            finally
+            {
+                m_Painting = false;
+            }
+        }
+
+        /// <summary>描画中（描画中に求めた値で行を描き直させても、描き直しを続けない）</summary>
+        private bool m_Painting;
+
+        private void PaintView(PaintEventArgs e)
+        {
             base.OnPaint(e);
             Graphics g = e.Graphics;
             Rectangle client = ClientArea;
@@ -2228,8 +2251,12 @@ namespace TORMETO.Controls
                         return;
                     }
                     while (m_Owner.m_Rows.Count <= index) m_Owner.m_Rows.Add(null);
-                    m_Owner.m_Rows[index] = value;
-                    m_Owner.Invalidate();
+                    // 同じ行を入れ直しても描き直さない（描画中に値を求められて入れ直すと、描き直しが続く）
+                    if (m_Owner.m_Rows[index] != value)
+                    {
+                        m_Owner.m_Rows[index] = value;
+                        m_Owner.Invalidate();
+                    }
                 }
             }
 
