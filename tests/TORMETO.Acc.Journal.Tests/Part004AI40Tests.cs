@@ -179,7 +179,7 @@ namespace TORMETO.Acc.Journal.Tests
                     // The user clicks the line's debit account, types 701 and Enter (its name shows), then the credit account 101.
                     var table = (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("TableDenp", Private).GetValue(form);
                     Type(table, "KmkCodeMain", "701");
-                    Assert.Equal("TaxClassCodeMain", table.InputName);
+                    Assert.Equal("MoneyTextMain", table.InputName); // the account takes no other tax class: the form moves on to the amount
                     Assert.Equal("消耗品費004c", table.GetCellValue(0, "KmkTextMain"));
                     Type(table, "KmkCodeMatch", "101");
                     Assert.Equal(new object[] { "701", "消耗品費004c", "101", "現金004c" }, new[] { "KmkCodeMain", "KmkTextMain", "KmkCodeMatch", "KmkTextMatch" }.Select(name => table.GetCellValue(0, name)));
