@@ -1998,6 +1998,11 @@ namespace TORMETO.Controls
                 }
                 int column = m_BodyColumns.IndexOf(cell.Column);
                 SelectedArea = SelectColumnsMode || SelectRowMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
+                if (InputFrameMode)
+                {
+                    // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じ）
+                    SetInputFrameCore(point);
+                }
             }
         }
 
