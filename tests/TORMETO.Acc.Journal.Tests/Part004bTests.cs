@@ -347,8 +347,10 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK (the program ended in the
-        /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, and 転送
-        /// hands them to A210, whose 登録 registers both slips.
+        /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, the user
+        /// makes their journal settings (a double-click on the first row, a click on the second and 仕訳設定追加; the
+        /// dialog starts with the row's summary and the user's 会計区分, 701 is typed and 登録 pressed), and 転送 hands
+        /// them to A210, whose 登録 registers both slips.
         /// </summary>
         [Fact]
         public void AB50ReceivesAZenginFileAndRegistersBothLinesAsSlips()
@@ -365,7 +367,7 @@ namespace TORMETO.Acc.Journal.Tests
             };
             File.WriteAllText(file, string.Concat(records.Select(record => string.Format(record, month).PadRight(200) + "\r\n")), Encoding.ASCII);
             string seed = InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 100100 }, { "Name", "現金" }, { "DrCrMode", 1 } })
-                + InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 2 }, { "LinkNumber", 700100 }, { "Name", "消耗品費" }, { "DrCrMode", 1 } })
+                + InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 2 }, { "LinkNumber", 700100 }, { "Name", "消耗品費" }, { "DrCrMode", 1 }, { "ExpansionParameter", (int)KmkExpansionFlags.資金使用可 } })
                 + InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "当座004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
                 + InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 700100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費004b" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
                 + InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0" }, { "Name", "対象外" }, { "PriorId", 1 }, { "DisplayMode", 1 } })
@@ -373,9 +375,7 @@ namespace TORMETO.Acc.Journal.Tests
                 + InsertRow("BankBranch", new Dictionary<string, object> { { "Id", 1 }, { "BankId", 1 }, { "Code", "001" }, { "Name", "本店" } })
                 + InsertRow("BankAccount", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "当座004b" }, { "BankId", 1 }, { "BankBranchId", 1 }, { "AccountKind", 1 }, { "AccountNumber", "1234567" } })
                 + InsertRow("BankAccountConnectionKmk", new Dictionary<string, object> { { "Id", 1 }, { "BankAccountId", 1 }, { "BankAccountKmkId", 10 } })
-                // The user's journal settings: either line's summary gives its counter account 消耗品費 and 会計区分 本部.
-                + InsertRow("EBJournalSetting", new Dictionary<string, object> { { "Id", 1 }, { "Summary", "FURIKOMI" }, { "KmkId", 11 }, { "MgrId", 1 } })
-                + InsertRow("EBJournalSetting", new Dictionary<string, object> { { "Id", 2 }, { "Summary", "DENKIDAI" }, { "KmkId", 11 }, { "MgrId", 1 } })
+                + "UPDATE AccAreaUser SET InitMgrId = 1;"
                 + string.Concat(Enumerable.Range(1, 12).Select(m => InsertRow("MonthRange", new Dictionary<string, object> { { "Id", m }, { "Month", m }, { "FromDate", year * 10000 + m * 100 + 1 },
                     { "ToDate", (int)new IntDate(new DateTime(year, m, 1).AddMonths(1).AddDays(-1)) }, { "State", 1 }, { "OrderNumber", m } })));
             Func<object, string, object> field = (target, name) => target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
@@ -386,7 +386,9 @@ namespace TORMETO.Acc.Journal.Tests
                     TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
                     typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
                     TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
+                    TORMETO.Controls.TormetoView view = null;
                     var unexpected = new List<string>();
+                    var summaries = new List<string>();
                     using (var timer = new Timer { Interval = 100 })
                     {
                         // The user chooses ファイルを指定して実行する, 全銀協, 改行あり and the file in 読込先の設定, then OK.
@@ -395,6 +397,21 @@ namespace TORMETO.Acc.Journal.Tests
                             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                             {
                                 List<Control> controls = AllControls(dialog).ToList();
+                                if (dialog.Text == "入出金仕訳の設定")
+                                {
+                                    ((Timer)sender).Stop();
+                                    // 入出金仕訳の設定: the row's summary is there; 701 typed into 勘定科目, 登録 (its question answered はい), 閉じる.
+                                    summaries.Add(((Control)field(dialog, "LabeledTextBoxRem")).Text);
+                                    TextBox code = controls.OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(c => c.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                                    code.Focus();
+                                    code.Text = "701";
+                                    typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(code, new object[] { Keys.Tab });
+                                    var dialogCommands = (TORMETO.Controls.TormetoCommandManager)field(dialog, "CommandManager");
+                                    Part004AllocTests.AnswerYes(() => dialogCommands.Execute((TORMETO.Controls.TormetoCommandItem)field(dialog, "CommandItemRegist")));
+                                    dialogCommands.Execute((TORMETO.Controls.TormetoCommandItem)field(dialog, "CommandItemClose"));
+                                    ((Timer)sender).Start();
+                                    continue;
+                                }
                                 if (!dialog.Text.StartsWith("読込先の設定"))
                                 {
                                     unexpected.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(dialog));
@@ -413,11 +430,24 @@ namespace TORMETO.Acc.Journal.Tests
                         };
                         timer.Start();
                         form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
+                        // The journal settings: a double-click on the first row; a click on the second, then 仕訳設定追加.
+                        view = (TORMETO.Controls.TormetoView)field(form, "ViewMain");
+                        Action<string, int> mouse = (name, row) =>
+                        {
+                            System.Drawing.Rectangle cell = view.GetCellRectangle(row, "CellDate");
+                            typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view,
+                                new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                        };
+                        mouse("OnMouseDown", 0);
+                        mouse("OnMouseDoubleClick", 0);
+                        mouse("OnMouseDown", 1);
+                        mouse("OnMouseClick", 1);
+                        ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEBJournalSettingAdd"));
                     }
                     Assert.Empty(unexpected);
                     Assert.False(form.IsDisposed);
+                    Assert.Equal(new[] { "FURIKOMI", "DENKIDAI" }, summaries);
                     // Both lines are listed with the account, their dates and amounts (入金 and 出金) and the settings' account.
-                    var view = (TORMETO.Controls.TormetoView)field(form, "ViewMain");
                     Assert.Equal(new[] { "当座004b " + year + "0103  50,000 消耗品費004b", "当座004b " + year + "0108 12,345  消耗品費004b" }, Enumerable.Range(0, 2).Select(row => string.Join(" ",
                         new[] { "CellBankAccountName", "CellDate", "CellContribute", "CellReceive", "CellKmk" }.Select(cell => view.GetFormatCellString(row, cell)))));
 

@@ -1261,6 +1261,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 CodeSetFinancingItem.SituationType = this.SituationType;
                 CodeSetFinancingItem.BindData( DataBindingDirection.EntityToControl );
             }
+            if ( ( this.CodeSetFlag & CodeSetFlags.Mgr ) == CodeSetFlags.Mgr )
+            {
+                this.CodeSetMgr.BindingEntity = this.BindingEntity;
+                this.CodeSetMgr.BindData( DataBindingDirection.EntityToControl );
+            }
             // Kmk is bound before Hojo. The Hojo block reads the account id directly from the
             // entity, not from CodeSetKmk's selection.
             if ( ( this.CodeSetFlag & CodeSetFlags.Kmk ) == CodeSetFlags.Kmk )
