@@ -408,7 +408,7 @@ namespace TORMETO.Acc.Journal.Tests
                                     typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(code, new object[] { Keys.Tab });
                                     var dialogCommands = (TORMETO.Controls.TormetoCommandManager)field(dialog, "CommandManager");
                                     Part004AllocTests.AnswerYes(() => dialogCommands.Execute((TORMETO.Controls.TormetoCommandItem)field(dialog, "CommandItemRegist")));
-                                    dialogCommands.Execute((TORMETO.Controls.TormetoCommandItem)field(dialog, "CommandItemClose"));
+                                    Part004AllocTests.Answer("No", () => dialogCommands.Execute((TORMETO.Controls.TormetoCommandItem)field(dialog, "CommandItemClose")));
                                     ((Timer)sender).Start();
                                     continue;
                                 }
