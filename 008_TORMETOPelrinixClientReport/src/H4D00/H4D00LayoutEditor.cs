@@ -132,7 +132,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
         {
             var invisibleCells = new List<string>();
             // Hides the key-1 title when no key 1 is chosen.
-            if ( m_Condition.Key1 == KomokuID.NONE )
+            if ( m_Condition.Key1 == KomokuID.NoChecked )
                 invisibleCells.Add("Key1Title");
 
             return invisibleCells;

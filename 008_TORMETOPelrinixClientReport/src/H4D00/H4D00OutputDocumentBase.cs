@@ -198,7 +198,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
 
                 if (condition.IsDenkuGoto)
                     SetBookMarkDenku(context, eRow);
-                if (condition.Key1 != KomokuID.None)
+                if (condition.Key1 != KomokuID.NoChecked)
                     SetBookMarkKey1(context, eRow, condition);
             }
             else if (context.OutputType == OutputType.Excel)
