@@ -98,7 +98,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             this.InitializeBodyColumn(uriagebiWidth, uriageNoWidth, kuWidth, meishoWidth);
             // A temporary footer with one row, or two with Key1, until UpdateFooter sizes it to
             // the actual number of totals.
-            this.InitializeFootColumn(this.ReportController.CurrentCondition.Key1 == KomokuID.Null ? 1 : 2);
+            this.InitializeFootColumn(this.ReportController.CurrentCondition.Key1 == KomokuID.None ? 1 : 2);
             this.InitializeFootText();
         }
 
@@ -753,7 +753,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
                 this.PelrinixInquiryTable.ViewMain.FootTextHeight = 0;
                 return;
             }
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Null)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 this.PelrinixInquiryTable.ViewMain.FootTextHeight = 1;
                 this.PelrinixInquiryTable.ViewMain.FootColumns["KoteiColumn"].Cells["KoteiRowCell1"].CellStyle.FixText =
@@ -938,7 +938,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
                 entity.DataKubun != BEH4A00.DataKubunType.TopZeiRitsuBetsuUchiwakeKikanTotal &&
                 entity.DataKubun != BEH4A00.DataKubunType.TopZeiRitsuBetsuUchiwakeZeiRitsuKikanTotal);
             // Without a Key1 grouping every row except period totals is shown at once.
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Null)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 return result;
             }
@@ -1088,7 +1088,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
         {
             this.RecordCount.Text = string.Format("{0}件", ViewDocument.AddedRecordCount);
             this.StatusBar.Update();
-            if (this.ReportController.CurrentCondition.Key1 != KomokuID.Null)
+            if (this.ReportController.CurrentCondition.Key1 != KomokuID.None)
             {
                 // Tree nodes are built only from Meisai rows, so a key that has only totals gets
                 // no node.
@@ -1207,7 +1207,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             // The spanning caption cell must track the total of the fixed cells, or captions on
             // Kei rows get clipped or overflow.
             this.PelrinixInquiryTable.ViewMain.BodyColumns[0].Cells["Key2MeiCell_KOTEI"].TextWidth = koteiWidth;
-            if (this.ReportController.CurrentCondition.Key1 == KomokuID.Null)
+            if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
             {
                 this.PelrinixInquiryTable.TreeViewVisible = false;
             }
