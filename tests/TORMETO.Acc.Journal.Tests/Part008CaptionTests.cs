@@ -68,7 +68,7 @@ namespace TORMETO.Acc.Journal.Tests
             Part008hTests.InDataArea(names, (callerId, host) =>
             {
                 // the 分類項目 (S4B0001's key 3 日, S650001's 期日) and the range lists' items
-                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "担当者", "仕入区分１" }, new[] { "S650001", "期日別明細" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ" } })
+                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "担当者", "仕入区分１" }, new[] { "S650001", "期日別明細", "主税区分", "仕訳科目", "セグメント３" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ", "商品項目３" } })
                 {
                     var texts = new System.Collections.Generic.List<string>();
                     Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();
