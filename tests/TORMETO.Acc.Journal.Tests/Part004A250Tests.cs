@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Types a line into the input row as the user does: in each cell the cursor comes to, the cell editor gets that
-        /// cell's text from <paramref name="typed"/> (nothing for the others; at 入金 a typed 出金 clicks the 出金 cell) and Enter
+        /// cell's text from <paramref name="typed"/> (nothing for the others; the form sends the cursor to the money cell of the line's side: the other side's amount is typed after a click on its cell) and Enter
         /// is pressed, until the cursor leaves the line or does not go forward. Returns the messages shown.
         /// </summary>
         private static List<string> TypeLine(TormetoView table, IDictionary<string, string> typed)
@@ -68,6 +68,10 @@ namespace TORMETO.Acc.Journal.Tests
                     if (table.InputName == "LeftMoney" && typed.ContainsKey("RightMoney"))
                     {
                         Click(table, "RightMoney");
+                    }
+                    else if (table.InputName == "RightMoney" && typed.ContainsKey("LeftMoney"))
+                    {
+                        Click(table, "LeftMoney");
                     }
                     at = table.InputFrame;
                     string text;
