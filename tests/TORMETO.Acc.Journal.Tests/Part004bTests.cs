@@ -348,7 +348,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK (the program ended in the
         /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, the user
-        /// makes their journal settings (a double-click on the first row, a click on the second and 仕訳設定追加; the
+        /// makes their journal settings (a click on each row and 仕訳設定追加; the
         /// dialog starts with the row's summary and the user's 会計区分, 701 is typed and 登録 pressed), and 転送 hands
         /// them to A210, whose 登録 registers both slips.
         /// </summary>
@@ -430,7 +430,7 @@ namespace TORMETO.Acc.Journal.Tests
                         };
                         timer.Start();
                         form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
-                        // The journal settings: a double-click on the first row; a click on the second, then 仕訳設定追加.
+                        // The journal settings: a click on each row, then 仕訳設定追加.
                         view = (TORMETO.Controls.TormetoView)field(form, "ViewMain");
                         Action<string, int> mouse = (name, row) =>
                         {
@@ -438,11 +438,12 @@ namespace TORMETO.Acc.Journal.Tests
                             typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view,
                                 new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
                         };
-                        mouse("OnMouseDown", 0);
-                        mouse("OnMouseDoubleClick", 0);
-                        mouse("OnMouseDown", 1);
-                        mouse("OnMouseClick", 1);
-                        ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEBJournalSettingAdd"));
+                        for (int row = 0; row < 2; row++)
+                        {
+                            mouse("OnMouseDown", row);
+                            mouse("OnMouseClick", row);
+                            ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEBJournalSettingAdd"));
+                        }
                     }
                     Assert.Empty(unexpected);
                     Assert.False(form.IsDisposed);

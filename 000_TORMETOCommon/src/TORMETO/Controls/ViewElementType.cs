@@ -8,10 +8,8 @@ namespace TORMETO.Controls
         None,
         Cell,
         BodyCell,
+        Body,
         Row,
-
-        // 本体のセル（セルのイベントは本体のセルで起きる）
-        Body = Cell,
 
         // 呼び出し側が使う別名
         Cells = Cell,
