@@ -139,4 +139,8 @@ VALUES ('None', 'なし'),
        ('Segment3', 'セグメント３'),
        ('SyohinKomoku1', '商品項目１'),
        ('SyohinKomoku2', '商品項目２'),
-       ('SyohinKomoku3', '商品項目３')
+       ('SyohinKomoku3', '商品項目３'),
+       ('SyoBumon', '主部門'),
+       ('SyoTantosya', '主担当者'),
+       ('KeteiKenZei', '事業者区分'),
+       ('SyoKeteiKenZei', '主事業者区分')
