@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TORMETO.Pelrinix.BusinessEntity;
 
 namespace TORMETO.Pelrinix.UIParts.OutputCondition
 {
@@ -22,7 +23,7 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
         private void JigyosyaKubunComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (this.m_JigyosyaKubunCodes == null || this.m_JigyosyaKubunCodes.Count == 0
-                || this.SelectID.ToString().IndexOf("JigyosyaKubun", StringComparison.OrdinalIgnoreCase) < 0)
+                || (this.SelectID != KomokuID.KeteiKenZei && this.SelectID != KomokuID.SyoKeteiKenZei))
             {
                 return;
             }
