@@ -217,6 +217,31 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 (issue 32): a 日付 that is not a date ("abc") typed with Enter is refused as the table's date cell refuses it:
+        /// the cursor stays in 日付 with the text, the program runs on, and the line is stored once a date is typed.
+        /// </summary>
+        [Fact]
+        public void A230RefusesADateThatIsNotADate()
+        {
+            InCompany("出納帳004_32c", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "abc" } }));
+                    Assert.Equal(new object[] { 0, "Date", "abc", false }, new object[] { table.InputRow, table.InputName, table.Controls.OfType<TextBox>().Single().Text, form.IsDisposed });
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "500" } }));
+                    Assert.Equal(new object[] { "10/11 500" }, Stored(callerId, form, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A240 (預金通帳入力): a withdrawal (引き出し 3,000 to 消耗品費 701) typed in the left money column with Enter is stored
         /// with the account on the credit side, and the table and 集計 show it there with the balance -3,000.
         /// </summary>

@@ -1660,6 +1660,14 @@ namespace TORMETO.Controls
                     FixInputDateCell?.Invoke(this, fix);
                     newValue = fix.FixedDate;
                 }
+                else
+                {
+                    // 日付でない文字は確定しない（日付の入力欄と同じく、セルに留まって選び直させる）
+                    parser.Dispose();
+                    m_Editor.Focus();
+                    m_Editor.SelectAll();
+                    return false;
+                }
                 parser.Dispose();
             }
             string oldText = FormatValue(cell, m_EditStartValue);
