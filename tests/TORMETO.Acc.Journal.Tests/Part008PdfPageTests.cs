@@ -52,6 +52,8 @@ namespace TORMETO.Acc.Journal.Tests
             Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
             {
                 string h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231);
+                // a new data area's print condition is titled with the report's name
+                Assert.StartsWith("1 ページ\n受注明細表\n", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
                 // order 11 of 2026/12/01, due 2026/12/20
                 Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1 10 500 5,000 3,000\n", h3200);
@@ -82,6 +84,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
                 string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430);
+                Assert.StartsWith("1 ページ\n発注一覧表\n", s320001);
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
                 // order 101 of 2026/04/10, due 2026/04/20
                 Assert.Contains("\n2026/04/10 2026/04/20 101 商品A1 10 300 3,000 10 <300>\n", s320001);

@@ -317,8 +317,8 @@ namespace TORMETO.Pelrinix.Common
                 conditions[index].ProgramKey = this.ProgramId;
                 if (string.IsNullOrEmpty(conditions[index].Title))
                 {
-                    // 名前のない印刷条件は、タイトルの一覧と同じ「タイトル＋番号」と呼びます。
-                    conditions[index].Title = "タイトル" + (index + 1);
+                    // 名前のない印刷条件（新しいデータ領域）は、画面と帳票の見出しに出す帳票の名前（メニューの名前）で呼びます。
+                    conditions[index].Title = this.Caption;
                 }
             }
             return conditions;
