@@ -231,6 +231,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "abc" } }));
                     Assert.Equal(new object[] { 0, "Date", "abc", false }, new object[] { table.InputRow, table.InputName, table.Controls.OfType<TextBox>().Single().Text, form.IsDisposed });
+                    // An emptied date is an empty date: the form asks about a date out of the slip range, and closing it (no) keeps the cell.
+                    Assert.Contains(Part001Tests.AnswerDialogs(() => { table.Controls.OfType<TextBox>().Single().Text = ""; Part004A1D0Tests.Key(table, Keys.Enter); }), m => m.Contains("伝票日付範囲外"));
+                    Assert.Equal(new object[] { 0, "Date", false }, new object[] { table.InputRow, table.InputName, form.IsDisposed });
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "500" } }));
                     Assert.Equal(new object[] { "10/11 500" }, Stored(callerId, form, 1));
                 }
