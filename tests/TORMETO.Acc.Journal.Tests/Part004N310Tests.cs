@@ -412,7 +412,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// The reserved-slip notice (A1D1) lists the rent reserve due today; はい opens A210 with its 予約伝票 list (modal),
         /// the user picks 0001 and presses OK: the reserve's line (消耗品費 / 現金 1,000 家賃) fills the slip (the list closed
-        /// before its selection was taken, and the slip stayed empty).
+        /// before its selection was taken, and the slip stayed empty), and F12 registers it.
         /// </summary>
         [Fact]
         public void A210TakesTheReservePickedInTheNoticesList()
@@ -455,7 +455,11 @@ namespace TORMETO.Acc.Journal.Tests
                 PumpUntil(() => table.GetFormatCellString(0, "DrKmkCode") != string.Empty);
                 Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
-                // closing registers the slip (はい) and leaves the notice
+                // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
                 Part004AllocTests.AnswerYes(() => form.Close());
                 Assert.True(form.IsDisposed);
                 notice.Close();

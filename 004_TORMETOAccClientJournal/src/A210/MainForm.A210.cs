@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         }
 
         /// <summary>
-        /// 自動仕訳・仕訳予約の明細を row 行目から写します（行ペーストと同じく、伝票の行がなくなるか、写せない行で止まります）。
+        /// 自動仕訳・仕訳予約の明細を row 行目から写します（行ペーストと同じく、伝票の行がなくなるか、写せない行で止まり、変更ありとして登録できるようにします）。
         /// </summary>
         private void SetDataList<T>(List<T> dataList, int row, Func<int, bool> enableRow) where T : IInputSlipData
         {
@@ -78,6 +78,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 this.Controller.AddBudgetBalanceHojoDict(this.Controller.JournalMasters.GetHojo(newData.CrHojoId), DrCrMode.Credit);
             }
             this.Table.RefreshCellValues();
+            this.Controller.BeginChanged();
         }
     }
 }
