@@ -19,7 +19,7 @@ namespace TORMETO.Acc.Journal.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
-        /// <summary>Runs the test in Part004cTests' company (one account, cash 101), with the rows given added to its data area.</summary>
+        /// <summary>Runs the test in Part004cTests' company (one account, cash 101), with the deal items a new data area ships and the rows given added to its data area.</summary>
         private static void InCompany(string[] tables, Dictionary<string, object>[] rows, Action<LauncherHost, string> test)
         {
             MethodInfo row = typeof(Part004cTests).GetMethod("Row", BindingFlags.NonPublic | BindingFlags.Static);
@@ -29,7 +29,8 @@ namespace TORMETO.Acc.Journal.Tests
                 using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
                 {
                     connection.Open();
-                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; UPDATE kmkattribute SET expansionparameter = 16; UPDATE kmk SET drtaxclassid = 1, crtaxclassid = 1; UPDATE hojo SET drtaxclassid = 1, crtaxclassid = 1; UPDATE comp SET kmkcodelength = 3; " + sql, connection))
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; UPDATE kmkattribute SET expansionparameter = 16; UPDATE kmk SET drtaxclassid = 1, crtaxclassid = 1; UPDATE hojo SET drtaxclassid = 1, crtaxclassid = 1; UPDATE comp SET kmkcodelength = 3; " + sql
+                        + System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "DealItemSetting.InitialData.sql")), connection))
                     {
                         command.ExecuteNonQuery();
                     }
@@ -154,6 +155,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(!form.IsDisposed, string.Join(" / ", dialogs));
                     // Both deals are listed (the condition shows every state); only the one not yet transferred can be checked.
                     Assert.Equal(3, viewList().DataRowCount);
+                    // The list heads the deal items the data area ships (it showed only 転送 to 状態), with the date and the amount grouped.
+                    Assert.Equal(new[] { "転送", "重複", "証憑", "状態", "発生日", "取込日", "取引先", "金額", "収支区分", "部門", "摘要" },
+                        viewList().HeadColumns.Cast<TORMETO.Controls.TormetoColumn>().Select(column => column.Cells[0].CellStyle.FixText));
+                    Assert.Equal("2024年 4月15日 文具店 1,100", string.Join(" ", new[] { "CellDate", "CellCustomer", "CellMoney" }.Select(name => viewList().GetFormatCellString(0, name))));
                     Assert.Equal(new object[] { true, false }, new object[] { viewList().GetCellValue(0, "CellCheckBox"), viewList().GetCellValue(1, "CellCheckBox") ?? false });
 
                     // The user unticks the other deal (its check cell clicked) and clicks the first: its journal line is built
@@ -178,6 +183,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(0, changes);
                     // The user clicks the line's debit account, types 701 and Enter (its name shows), then the credit account 101.
                     var table = (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("TableDenp", Private).GetValue(form);
+                    Assert.Equal(new[] { "1,100", "1,100" }, new[] { "MoneyTextMain", "MoneyTextMatch" }.Select(name => table.GetFormatCellString(0, name))); // was 1100.0000
                     Type(table, "KmkCodeMain", "701");
                     Assert.Equal("MoneyTextMain", table.InputName); // the account takes no other tax class: the form moves on to the amount
                     Assert.Equal("消耗品費004c", table.GetCellValue(0, "KmkTextMain"));

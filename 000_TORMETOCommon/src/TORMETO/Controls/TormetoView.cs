@@ -659,9 +659,12 @@ namespace TORMETO.Controls
             }
             if (cellStyle != null && !string.IsNullOrEmpty(cellStyle.FormatStyle))
             {
+                // an IntDate (not IFormattable) is formatted as its date, in the cell's calendar
+                if (value is TORMETO.BaseFramework.IntDate date) return cell != null && cell.DateCalendarStyle == CalendarStyle.Wareki ? date.ToWarekiString(cellStyle.FormatStyle) : date.ToSeirekiString(cellStyle.FormatStyle);
                 return string.Format(CultureInfo.CurrentCulture, cellStyle.FormatStyle, value);
             }
-            if (cell != null && cell.FormatComma)
+            // UpdateNumeric is the amount cell of AI40's slip table (its LockText masks a comma-grouped amount): grouped as well
+            if (cell != null && (cell.FormatComma || cell.Type == CellType.UpdateNumeric))
             {
                 if (value is decimal d) return d.ToString(cell.FormatDecimal ? "#,0.##########" : "#,0", CultureInfo.InvariantCulture);
                 if (value is int i) return i.ToString("#,0", CultureInfo.InvariantCulture);
