@@ -348,9 +348,9 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK (the program ended in the
         /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, the user
-        /// makes their journal settings (a click on each row and 仕訳設定追加; the
-        /// dialog starts with the row's summary and the user's 会計区分, 701 is typed and 登録 pressed), and 転送 hands
-        /// them to A210, whose 登録 registers both slips.
+        /// makes their journal settings (a double-click on the first row, a click on the second and 仕訳設定追加; the
+        /// dialog starts with the row's summary and the user's 会計区分, 701 is typed and 登録 pressed), a click on each row's 転送 box
+        /// ticks it and 転送 hands them to A210, whose 登録 registers both slips.
         /// </summary>
         [Fact]
         public void AB50ReceivesAZenginFileAndRegistersBothLinesAsSlips()
@@ -387,6 +387,7 @@ namespace TORMETO.Acc.Journal.Tests
                     typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
                     TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
                     TORMETO.Controls.TormetoView view = null;
+                    Action<string, int, string> mouse = null;
                     var unexpected = new List<string>();
                     var summaries = new List<string>();
                     using (var timer = new Timer { Interval = 100 })
@@ -430,20 +431,19 @@ namespace TORMETO.Acc.Journal.Tests
                         };
                         timer.Start();
                         form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50");
-                        // The journal settings: a click on each row, then 仕訳設定追加.
+                        // The journal settings: a double-click on the first row; a click on the second, then 仕訳設定追加.
                         view = (TORMETO.Controls.TormetoView)field(form, "ViewMain");
-                        Action<string, int> mouse = (name, row) =>
+                        mouse = (name, row, cellName) =>
                         {
-                            System.Drawing.Rectangle cell = view.GetCellRectangle(row, "CellDate");
+                            System.Drawing.Rectangle cell = view.GetCellRectangle(row, cellName);
                             typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view,
                                 new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
                         };
-                        for (int row = 0; row < 2; row++)
-                        {
-                            mouse("OnMouseDown", row);
-                            mouse("OnMouseClick", row);
-                            ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEBJournalSettingAdd"));
-                        }
+                        mouse("OnMouseDown", 0, "CellDate");
+                        mouse("OnMouseDoubleClick", 0, "CellDate");
+                        mouse("OnMouseDown", 1, "CellDate");
+                        mouse("OnMouseClick", 1, "CellDate");
+                        ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEBJournalSettingAdd"));
                     }
                     Assert.Empty(unexpected);
                     Assert.False(form.IsDisposed);
@@ -452,8 +452,13 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { "当座004b " + year + "0103  50,000 消耗品費004b", "当座004b " + year + "0108 12,345  消耗品費004b" }, Enumerable.Range(0, 2).Select(row => string.Join(" ",
                         new[] { "CellBankAccountName", "CellDate", "CellContribute", "CellReceive", "CellKmk" }.Select(cell => view.GetFormatCellString(row, cell)))));
 
-                    // 全選択, then 転送 (F11) opens A210 with the two slips, and 登録 (F12) registers each.
-                    ((Button)field(form, "ButtonAllCheckOn")).PerformClick();
+                    // A click on each row's 転送 box ticks it, then 転送 (F11) opens A210 with the two slips, and 登録 (F12) registers each.
+                    for (int row = 0; row < 2; row++)
+                    {
+                        mouse("OnMouseDown", row, "CellTransferTarget");
+                        mouse("OnMouseClick", row, "CellTransferTarget");
+                    }
+                    Assert.Equal(new object[] { true, true }, Enumerable.Range(0, 2).Select(row => view.GetCellValue(row, "CellTransferTarget")));
                     var commands = (TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager");
                     List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemTransfer")));
                     var a210 = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();

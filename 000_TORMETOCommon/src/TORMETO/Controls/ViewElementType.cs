@@ -8,8 +8,10 @@ namespace TORMETO.Controls
         None,
         Cell,
         BodyCell,
-        Body,
         Row,
+
+        // 本体のセル（AB50, A250 などの版の名前。セルのイベントは本体のセルで起きる）
+        Body = Cell,
 
         // 呼び出し側が使う別名
         Cells = Cell,
