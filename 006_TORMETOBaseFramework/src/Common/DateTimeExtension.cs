@@ -22,10 +22,10 @@ namespace TORMETO.BaseFramework
             return value == DbEmpty;
         }
 
-        /// <summary>西暦の書式で文字列にします(カルチャに依存しません)。</summary>
+        /// <summary>西暦の書式（DateTime の書式、または IntDate.ToSeirekiString と同じ {0:…} の書式）で文字列にします(カルチャに依存しません)。</summary>
         public static string ToSeirekiString(this DateTime value, string format)
         {
-            return value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+            return format.Contains("{0") ? string.Format(System.Globalization.CultureInfo.InvariantCulture, format, value) : value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>和暦の書式（IntDate.ToWarekiString と同じ）で日付を文字列にします。</summary>
