@@ -451,9 +451,15 @@ namespace TORMETO.Acc.Journal.Tests
                 control("MailAddressTextBox").Text = "taro@example.com";
                 control("ReEnterMailAddressTextBox").Text = "taro@example.com";
                 control("TelTextBox").Text = "03-1234-5678";
-                System.Windows.Forms.Application.DoEvents();
+                // 申請 opens when the command manager's idle update has seen the ticked box, as a user waits for it.
+                var apply = (System.Windows.Forms.Button)control("ApplyButton");
+                for (int wait = 0; wait < 250 && !apply.Enabled; wait++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
 
-                var shown = Answer007(((System.Windows.Forms.Button)control("ApplyButton")).PerformClick);
+                var shown = Answer007(apply.PerformClick);
                 Assert.True(shown.Any(m => m.Contains("申請を受け付けしました")), string.Join(" / ", shown));
                 Assert.Equal("アクティベート待ち", control("StateLabel").Text);
             });
