@@ -7,6 +7,7 @@ using TORMETO.BaseFramework.Menu;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.Dialogs;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -23,8 +24,11 @@ namespace TORMETO.Acc.Journal.Tests
             return parent.Controls.OfType<TormetoRangeDate>().Concat(parent.Controls.Cast<Control>().SelectMany(Ranges));
         }
 
-        /// <summary>Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines.</summary>
-        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None)
+        /// <summary>
+        /// Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines. With a check box's text,
+        /// F6 first opens the 出力項目 dialog, where that box is ticked and OK pressed.
+        /// </summary>
+        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None, string tick = null)
         {
             var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
             {
@@ -37,6 +41,20 @@ namespace TORMETO.Acc.Journal.Tests
             if (key3 != KomokuID.None)
             {
                 ((PelrinixReportControllerBase<BEH4B00Condition>)form.ReportController).CurrentCondition.Key3 = key3;
+            }
+            using (var timer = new Timer { Interval = 50, Enabled = tick != null })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<PelrinixItemSelectDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        dialog.Controls.OfType<CheckBox>().Where(box => box.Text == tick).ToList().ForEach(box => box.Checked = true);
+                        dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                    }
+                };
+                Assert.True(tick == null || Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
             }
             File.Delete(pdf);
             List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
@@ -83,11 +101,14 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
-                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430);
+                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430, tick: "総合計を出力する(&C)");
                 Assert.StartsWith("1 ページ\n発注一覧表\n", s320001);
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
                 // order 101 of 2026/04/10, due 2026/04/20
                 Assert.Contains("\n2026/04/10 2026/04/20 101 商品A1 10 300 3,000 10 <300>\n", s320001);
+                // 総合計 ticked: the slip's total and the period's
+                Assert.Contains("\n2026/04/20 商品B1 20 10 200 10 <20>\n30 3,200 <320>\n", s320001);
+                Assert.EndsWith("\n【期間合計】 31 5,200 <520>", s320001);
                 Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
                 // SA200's design is A3 landscape: so is its page
                 Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
@@ -16,6 +18,9 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         /// <summary>項目をリストに入れたら true（入れるのは一度だけです）</summary>
         private bool m_ItemCreated;
 
+        /// <summary>「総合計を出力する」（一覧の下、OK の上）</summary>
+        private readonly TormetoCheckBox CheckBoxGokei = new TormetoCheckBox() { Text = "総合計を出力する(&C)", Location = new Point(12, 196), Size = new Size(180, 20) };
+
         /// <summary>
         /// 出力項目の選択画面を作ります。
         /// </summary>
@@ -24,6 +29,11 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         {
             m_Controller = controller;
             this.Text = "出力項目の設定";
+            this.Controls.Add(this.CheckBoxGokei);
+            this.ClientSize = new Size(252, 256);
+            this.ButtonOK.Location = new Point(12, 222);
+            this.ButtonCancel.Location = new Point(90, 222);
+            this.ButtonHelp.Location = new Point(168, 222);
         }
 
         private BESysInfo SysInfo
@@ -115,6 +125,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             this.UpdateItem("Kikaku", condition.IsKikaku, true);
             this.UpdateItem("Color", condition.IsColor, true);
             this.UpdateItem("Size", condition.IsSize, true);
+            this.CheckBoxGokei.Checked = condition.IsGokei;
         }
 
         /// <summary>
@@ -145,6 +156,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             condition.IsKikaku = this.GetItemChecked("Kikaku");
             condition.IsColor = this.GetItemChecked("Color");
             condition.IsSize = this.GetItemChecked("Size");
+            condition.IsGokei = this.CheckBoxGokei.Checked;
         }
     }
 }
