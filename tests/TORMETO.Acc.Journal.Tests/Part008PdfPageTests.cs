@@ -25,10 +25,10 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines. With a check box's text,
-        /// F6 first opens the 出力項目 dialog, where that box is ticked and OK pressed.
+        /// Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines. With check boxes' texts,
+        /// F6 first opens the 出力項目 dialog, where those boxes are ticked and OK pressed.
         /// </summary>
-        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None, string tick = null)
+        private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None, params string[] ticks)
         {
             var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
             {
@@ -42,7 +42,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 ((PelrinixReportControllerBase<BEH4B00Condition>)form.ReportController).CurrentCondition.Key3 = key3;
             }
-            using (var timer = new Timer { Interval = 50, Enabled = tick != null })
+            using (var timer = new Timer { Interval = 50, Enabled = ticks.Length > 0 })
             {
                 timer.Tick += (sender, e) =>
                 {
@@ -50,11 +50,11 @@ namespace TORMETO.Acc.Journal.Tests
                     if (dialog != null)
                     {
                         timer.Stop();
-                        dialog.Controls.OfType<CheckBox>().Where(box => box.Text == tick).ToList().ForEach(box => box.Checked = true);
+                        dialog.Controls.OfType<CheckBox>().Where(box => ticks.Contains(box.Text)).ToList().ForEach(box => box.Checked = true);
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
                     }
                 };
-                Assert.True(tick == null || Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
+                Assert.True(ticks.Length == 0 || Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
             }
             File.Delete(pdf);
             List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
@@ -101,14 +101,14 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S3B00", callerId, pdf, 20260401, 20260430));
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", Print(host, "S330001", callerId, pdf, 20260401, 20260430));
-                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430, tick: "総合計を出力する(&C)");
+                string s320001 = Print(host, "S320001", callerId, pdf, 20260401, 20260430, KomokuID.None, "税率別内訳を出力する(&B)", "総合計を出力する(&C)");
                 Assert.StartsWith("1 ページ\n発注一覧表\n", s320001);
                 Assert.Contains("発注日：2026/04/01 ～ 2026/04/30", s320001);
                 // order 101 of 2026/04/10, due 2026/04/20
                 Assert.Contains("\n2026/04/10 2026/04/20 101 商品A1 10 300 3,000 10 <300>\n", s320001);
-                // 総合計 ticked: the slip's total and the period's
-                Assert.Contains("\n2026/04/20 商品B1 20 10 200 10 <20>\n30 3,200 <320>\n", s320001);
-                Assert.EndsWith("\n【期間合計】 31 5,200 <520>", s320001);
+                // 税率別内訳 and 総合計 ticked: the slip's 10 % breakdown and its total, the period's
+                Assert.Contains("\n2026/04/20 商品B1 20 10 200 10 <20>\n30 3,200 10 <320>\n30 3,200\n30 3,200 <320>\n", s320001);
+                Assert.EndsWith("\n【期間合計】 31 5,200 10 <520>\n31 5,200 <520>", s320001);
                 Assert.Contains("【金額：税抜】     2026/04/01 ～ 2026/04/30", Print(host, "S4B0001", callerId, pdf, 20260401, 20260430));
                 // SA200's design is A3 landscape: so is its page
                 Assert.Contains("2026/04/01 ～ 2026/04/30", Print(host, "SA200", callerId, pdf, 20260401, 20260430));

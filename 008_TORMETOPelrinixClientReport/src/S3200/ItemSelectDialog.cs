@@ -18,8 +18,9 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         /// <summary>項目をリストに入れたら true（入れるのは一度だけです）</summary>
         private bool m_ItemCreated;
 
-        /// <summary>「総合計を出力する」（一覧の下、OK の上）</summary>
-        private readonly TormetoCheckBox CheckBoxGokei = new TormetoCheckBox() { Text = "総合計を出力する(&C)", Location = new Point(12, 196), Size = new Size(180, 20) };
+        /// <summary>「税率別内訳を出力する」と「総合計を出力する」（一覧の下、OK の上）</summary>
+        private readonly TormetoCheckBox CheckBoxZeiRitsuBetsuUchiwake = new TormetoCheckBox() { Text = "税率別内訳を出力する(&B)", Location = new Point(12, 196), Size = new Size(180, 20) };
+        private readonly TormetoCheckBox CheckBoxGokei = new TormetoCheckBox() { Text = "総合計を出力する(&C)", Location = new Point(12, 216), Size = new Size(180, 20) };
 
         /// <summary>
         /// 出力項目の選択画面を作ります。
@@ -29,11 +30,12 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         {
             m_Controller = controller;
             this.Text = "出力項目の設定";
+            this.Controls.Add(this.CheckBoxZeiRitsuBetsuUchiwake);
             this.Controls.Add(this.CheckBoxGokei);
-            this.ClientSize = new Size(252, 256);
-            this.ButtonOK.Location = new Point(12, 222);
-            this.ButtonCancel.Location = new Point(90, 222);
-            this.ButtonHelp.Location = new Point(168, 222);
+            this.ClientSize = new Size(252, 276);
+            this.ButtonOK.Location = new Point(12, 242);
+            this.ButtonCancel.Location = new Point(90, 242);
+            this.ButtonHelp.Location = new Point(168, 242);
         }
 
         private BESysInfo SysInfo
@@ -125,6 +127,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             this.UpdateItem("Kikaku", condition.IsKikaku, true);
             this.UpdateItem("Color", condition.IsColor, true);
             this.UpdateItem("Size", condition.IsSize, true);
+            this.CheckBoxZeiRitsuBetsuUchiwake.Checked = condition.IsZeiRitsuBetsuUchiwake;
             this.CheckBoxGokei.Checked = condition.IsGokei;
         }
 
@@ -156,6 +159,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             condition.IsKikaku = this.GetItemChecked("Kikaku");
             condition.IsColor = this.GetItemChecked("Color");
             condition.IsSize = this.GetItemChecked("Size");
+            condition.IsZeiRitsuBetsuUchiwake = this.CheckBoxZeiRitsuBetsuUchiwake.Checked;
             condition.IsGokei = this.CheckBoxGokei.Checked;
         }
     }
