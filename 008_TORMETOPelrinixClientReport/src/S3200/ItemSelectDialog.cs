@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
@@ -16,6 +18,10 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         /// <summary>項目をリストに入れたら true（入れるのは一度だけです）</summary>
         private bool m_ItemCreated;
 
+        /// <summary>「税率別内訳を出力する」と「総合計を出力する」（一覧の下、OK の上）</summary>
+        private readonly TormetoCheckBox CheckBoxZeiRitsuBetsuUchiwake = new TormetoCheckBox() { Text = "税率別内訳を出力する(&B)", Location = new Point(12, 196), Size = new Size(180, 20) };
+        private readonly TormetoCheckBox CheckBoxGokei = new TormetoCheckBox() { Text = "総合計を出力する(&C)", Location = new Point(12, 216), Size = new Size(180, 20) };
+
         /// <summary>
         /// 出力項目の選択画面を作ります。
         /// </summary>
@@ -24,6 +30,12 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
         {
             m_Controller = controller;
             this.Text = "出力項目の設定";
+            this.Controls.Add(this.CheckBoxZeiRitsuBetsuUchiwake);
+            this.Controls.Add(this.CheckBoxGokei);
+            this.ClientSize = new Size(252, 276);
+            this.ButtonOK.Location = new Point(12, 242);
+            this.ButtonCancel.Location = new Point(90, 242);
+            this.ButtonHelp.Location = new Point(168, 242);
         }
 
         private BESysInfo SysInfo
@@ -115,6 +127,8 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             this.UpdateItem("Kikaku", condition.IsKikaku, true);
             this.UpdateItem("Color", condition.IsColor, true);
             this.UpdateItem("Size", condition.IsSize, true);
+            this.CheckBoxZeiRitsuBetsuUchiwake.Checked = condition.IsZeiRitsuBetsuUchiwake;
+            this.CheckBoxGokei.Checked = condition.IsGokei;
         }
 
         /// <summary>
@@ -145,6 +159,8 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             condition.IsKikaku = this.GetItemChecked("Kikaku");
             condition.IsColor = this.GetItemChecked("Color");
             condition.IsSize = this.GetItemChecked("Size");
+            condition.IsZeiRitsuBetsuUchiwake = this.CheckBoxZeiRitsuBetsuUchiwake.Checked;
+            condition.IsGokei = this.CheckBoxGokei.Checked;
         }
     }
 }
