@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Clicks the cell of the grid's row as the mouse does (down, up, click at its left).</summary>
-        private static void Click(TORMETO.Controls.TormetoView table, int row, string cellName)
+        internal static void Click(TORMETO.Controls.TormetoView table, int row, string cellName)
         {
             System.Drawing.Rectangle cell = table.GetCellRectangle(row, cellName);
             var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + cell.Height / 2, 0);

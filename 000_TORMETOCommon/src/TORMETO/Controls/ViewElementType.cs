@@ -9,6 +9,7 @@ namespace TORMETO.Controls
         Cell,
         BodyCell,
         Row,
+        HeadCell,
 
         // 本体のセル（AB50, A250 などの版の名前。セルのイベントは本体のセルで起きる）
         Body = Cell,
@@ -19,7 +20,6 @@ namespace TORMETO.Controls
         DataBody = Cell,
         DataCell = Cell,
         DummyColumn = None,
-        HeadCell = Cell,
         InfiniteElement = None,
         InputCell = Cell,
         Item = Cell,
