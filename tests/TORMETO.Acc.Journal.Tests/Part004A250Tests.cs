@@ -245,6 +245,32 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 (issue 32): 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
+        /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on (it ended with a NullReferenceException).
+        /// </summary>
+        [Fact]
+        public void A230TakesALineAfterASecondTotal()
+        {
+            InCompany("出納帳004_32d", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(Totalled(form, table, 0));
+                    table.Focus();
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "LeftMoney", "30000" } }));
+                    Assert.Equal(new object[] { "10/11 30000" }, Stored(callerId, form, 1));
+                    Assert.False(form.IsDisposed);
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A240 (預金通帳入力): a withdrawal (引き出し 3,000 to 消耗品費 701) typed in the left money column with Enter is stored
         /// with the account on the credit side, and the table and 集計 show it there with the balance -3,000.
         /// </summary>

@@ -372,8 +372,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (valid)
             {
                 // Main and counter accounts are mapped onto debit and credit by the entry's own
-                // side. Only the counter side carries a small-account id. With DrCrMode.None, dr
-                // and cr stay null, and dr.Id below would throw.
+                // side. Only the counter side carries a small-account id.
                 BEKmk dr = null;
                 int drHojoId = 0;
                 BEKmk cr = null;

@@ -31,6 +31,7 @@ namespace TORMETO.Controls
         private readonly Dictionary<string, object> m_HeadValues = new Dictionary<string, object>();
         private readonly ToolTip m_ToolTip = new ToolTip();
         private int m_DataRowCount;
+        private bool m_LastRowInsertMode;
         private int m_ViewRowStart;
         private Point m_InputFrame = new Point(-1, -1);
         private Rectangle m_SelectedArea = new Rectangle(-1, -1, 0, 0);
@@ -209,9 +210,25 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool VScrollAlwaysVisible { get; set; }
 
-        /// <summary>最後に挿入用の空行を置く</summary>
+        /// <summary>最後に挿入用の空行を置く（やめると、その空行で始めた挿入とその行の入力の位置もなくなり、次にその行へ入るときは新しい行に入る）</summary>
         [DefaultValue(false)]
-        public bool LastRowInsertMode { get; set; }
+        public bool LastRowInsertMode
+        {
+            get { return m_LastRowInsertMode; }
+            set
+            {
+                m_LastRowInsertMode = value;
+                if (!value && IsInsertingRow && InsertRowIndex == m_DataRowCount)
+                {
+                    RollbackInsertRowHelper();
+                }
+                if (m_InputFrame.Y >= TotalRowCount)
+                {
+                    HideEditor();
+                    m_InputFrame = new Point(-1, -1);
+                }
+            }
+        }
 
         [DefaultValue(false)]
         public bool SmoothHScrollMode { get; set; }
