@@ -10,7 +10,8 @@ namespace TORMETO.Acc.BusinessEntity {
         Hurikae = Normal,
         // 別の版の名前（A210）
         Manually = Normal,
-        Reference = 2,
+        // A210 の登録後の予約の読み直しの名前（予約から入力した伝票）
+        Reference = Reserve,
         // A270 の名前（別名・別の版の値）
         OnlyCreate = Normal,
     }

@@ -457,9 +457,14 @@ namespace TORMETO.Acc.Journal.Tests
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
                 // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)
                 var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
-                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                List<string> asked = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
                 var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
                 PumpUntil(() => ids.Count == 1);
+                // the registration moved the once-only reserve on: registered today, no next date (no longer due)
+                BEReserve reserve = CPReserveFactory.Create().Get(callerId, 1, false).Target;
+                Assert.Equal(new[] { today, 0 }, new[] { (int)reserve.LastRegistDate, (int)reserve.ScheduledDate });
+                // and A210 reread it: with no reserve left due the 予約伝票 list does not come back offering 0001
+                Assert.DoesNotContain(asked, text => text.StartsWith("予約伝票"));
                 Part004AllocTests.AnswerYes(() => form.Close());
                 Assert.True(form.IsDisposed);
                 notice.Close();

@@ -908,6 +908,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// 伝票データを１行取得して転記する
 			SetDataList(reserve.DataList, row, IsEnableReserveRef);
 			m_BEInputSlip.ReserveId = reserve.Id;
+			m_BEInputSlip.Header.AuxiliaryInputMode = AuxiliaryInputMode.Reserve;
 
 			// 設定によって内容を訂正する。
 			OnTaxDr(m_BEInputSlip.DataList[row].DrTaxCalcMode, false, -1);

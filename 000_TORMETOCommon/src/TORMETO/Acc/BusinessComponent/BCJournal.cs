@@ -36,9 +36,20 @@ namespace TORMETO.Acc.BusinessComponent
             journal.Header.InputAreaUserId = GetLogOnAreaUserId();
             UpdateJournalNumber(journal);
             CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
+            if (slip.ReserveId != 0)
+            {
+                // 予約から登録した伝票は、予約の前回登録日・残り回数・次回登録予定日を進める
+                BEReserve reserve = new DAReserve().SelectWrapper(new BEReserveCondition { Id = slip.ReserveId }).First();
+                reserve.LastRegistDate = slip.Header.Date;
+                if (reserve.TotalCount > 0 && reserve.RemainCount > 0) reserve.RemainCount--;
+                reserve.ScheduledDate = ReserveTool.GetNextScheduledDate(reserve);
+                int reserveUpdatedCount;
+                new DAReserve().Update(reserve, out reserveUpdatedCount);
+            }
             result.Target = this.Read(journal.Header.Id);
-            // 主科目の貸借（帳簿の入力の側）は保存しないので、渡された伝票のものを返す
+            // 主科目の貸借（帳簿の入力の側）と予約の ID は保存しないので、渡された伝票のものを返す
             result.Target.MainDrCrMode = slip.MainDrCrMode;
+            result.Target.ReserveId = slip.ReserveId;
             return result;
         }
 
