@@ -453,6 +453,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "予約伝票" }, seen);
                 var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
                 PumpUntil(() => table.GetFormatCellString(0, "DrKmkCode") != string.Empty);
+                Assert.Equal("001", ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(form, "CodeSetMgr")).CodeText); // 会計区分 001 本社
                 Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
                 // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)

@@ -73,7 +73,8 @@ namespace TORMETO.Controls
         AlphabetSmall = AlphaCharaLower,
         AlphabetZenkaku = DoubleByte,
         Ascii = ASCII,
-        BCDKO = Alphabet,
+        // A210 の会計区分コード欄の名前（数字のコード 001 を受け付ける）
+        BCDKO = AlphaNumeric,
         DenyAscii = DoubleByte | HankakuKana | FullWidthKatakana,
         DoubleByteText = DoubleByte,
         DoubleSpace = Space,
