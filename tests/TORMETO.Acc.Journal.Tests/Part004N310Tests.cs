@@ -453,13 +453,19 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "予約伝票" }, seen);
                 var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
                 PumpUntil(() => table.GetFormatCellString(0, "DrKmkCode") != string.Empty);
+                Assert.Equal("001", ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(form, "CodeSetMgr")).CodeText); // 会計区分 001 本社
                 Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
                 // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)
                 var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
-                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                List<string> asked = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
                 var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
                 PumpUntil(() => ids.Count == 1);
+                // the registration moved the once-only reserve on: registered today, no next date (no longer due)
+                BEReserve reserve = CPReserveFactory.Create().Get(callerId, 1, false).Target;
+                Assert.Equal(new[] { today, 0 }, new[] { (int)reserve.LastRegistDate, (int)reserve.ScheduledDate });
+                // and A210 reread it: with no reserve left due the 予約伝票 list does not come back offering 0001
+                Assert.DoesNotContain(asked, text => text.StartsWith("予約伝票"));
                 Part004AllocTests.AnswerYes(() => form.Close());
                 Assert.True(form.IsDisposed);
                 notice.Close();
