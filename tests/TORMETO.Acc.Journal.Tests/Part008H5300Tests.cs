@@ -46,6 +46,20 @@ namespace TORMETO.Acc.Journal.Tests
                     var controller = form.ReportController;
                     Assert.Equal("T01/T02/T03", string.Join("/", form.ViewDocument.H5300Result.Select(r => r.TokuisakiCode)));
                     Assert.True(form.ViewDocument.H5300Result.All(r => r.IsOutput));
+                    // clicks through the table's mouse path: T02's 出力 box unticks it; the blank beside its 枚数 puts the input on 枚数
+                    var table = (TORMETO.Controls.TormetoView)typeof(TORMETO.Pelrinix.Common.PelrinixReportTableFormBase)
+                        .GetProperty("MainTable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                    foreach (string cell in new[] { "IsOutput", "BlankOutputCount" })
+                    {
+                        System.Drawing.Rectangle box = table.GetCellRectangle(1, cell);
+                        foreach (string name in new[] { "OnMouseDown", "OnMouseClick" })
+                        {
+                            typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(table,
+                                new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                        }
+                    }
+                    Assert.Equal(new[] { true, false, true }, form.ViewDocument.H5300Result.Select(r => r.IsOutput));
+                    Assert.Equal(new object[] { 1, "OutputCount" }, new object[] { table.InputFrame.Y, table.InputName });
 
                     // an unknown closing day is refused
                     Assert.False(controller.GetSmb(15, false));

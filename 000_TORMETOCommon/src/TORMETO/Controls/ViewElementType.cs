@@ -7,11 +7,11 @@ namespace TORMETO.Controls
     {
         None,
         Cell,
-        BodyCell,
         Row,
 
-        // 本体のセル（AB50, A250 などの版の名前。セルのイベントは本体のセルで起きる）
+        // 本体のセル（AB50, A250, A260, H4400 などの版の名前。セルのイベントは本体のセルで起きる）
         Body = Cell,
+        BodyCell = Cell,
 
         // 呼び出し側が使う別名
         Cells = Cell,
@@ -20,10 +20,10 @@ namespace TORMETO.Controls
         DataCell = Cell,
         DummyColumn = None,
         HeadCell = Cell,
-        InfiniteElement = None,
+        InfiniteElement = Cell,
         InputCell = Cell,
         Item = Cell,
-        Table = None,
-        View = None,
+        Table = Cell,
+        View = Cell,
     }
 }
