@@ -7,7 +7,6 @@ namespace TORMETO.Controls
     {
         None,
         Cell,
-        Row,
 
         // 本体のセル（AB50, A250, A260, H4400 などの版の名前。セルのイベントは本体のセルで起きる）
         Body = Cell,
@@ -23,6 +22,7 @@ namespace TORMETO.Controls
         InfiniteElement = Cell,
         InputCell = Cell,
         Item = Cell,
+        Row = Cell,
         Table = Cell,
         View = Cell,
     }
