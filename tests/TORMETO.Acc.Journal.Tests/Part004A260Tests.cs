@@ -178,6 +178,40 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// Space in the input table's 借方科目 cell (the editor's key, as typed) clears the account 701 entered there and moves
+        /// the input on to 貸方科目.
+        /// </summary>
+        [Fact]
+        public void A260ClearsAnAccountWithSpace()
+        {
+            InCompany((host, callerId) =>
+            {
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Action<Keys> key = keys => typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { keys });
+                table.FocusFirst();
+                for (int step = 0; step < 10 && table.InputName != "DrKmkCode"; step++)
+                {
+                    key(Keys.Enter);
+                }
+                table.Controls.OfType<TextBox>().First().Text = "701";
+                key(Keys.Enter);
+                for (int step = 0; step < 5 && table.InputName != "DrKmkCode"; step++)
+                {
+                    key(Keys.Shift | Keys.Tab);
+                }
+                Assert.Equal("701", Convert.ToString(table.GetCellValue(0, "DrKmkCode")));
+                key(Keys.Space);
+                Assert.Equal(new[] { "CrKmkCode", "" }, new[] { table.InputName, Convert.ToString(table.GetCellValue(0, "DrKmkCode")) });
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

@@ -1926,7 +1926,7 @@ namespace TORMETO.Controls
         {
             TormetoCell cell = CurrentCell;
             Keys key = keyData & Keys.KeyCode;
-            if (cell != null && m_InputFrame.Y >= 0 && (key == Keys.F8 || key == Keys.Escape || key == Keys.Delete || key >= Keys.F1 && key <= Keys.F12 || (keyData & Keys.Control) != 0))
+            if (cell != null && m_InputFrame.Y >= 0 && (key == Keys.F8 || key == Keys.Space || key == Keys.Escape || key == Keys.Delete || key >= Keys.F1 && key <= Keys.F12 || (keyData & Keys.Control) != 0))
             {
                 SpecialKeyEventArgs special = new SpecialKeyEventArgs(m_InputFrame, cell.Name, keyData,
                     m_Editing ? m_Editor.SelectionStart : 0, m_Editing ? m_Editor.SelectionLength : 0);
