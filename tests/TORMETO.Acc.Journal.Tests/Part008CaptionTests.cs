@@ -74,6 +74,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();
                     Assert.Equal(expected, new[] { expected[0] }.Concat(expected.Skip(1).Where(texts.SelectMany(text => text.Split(' ')).Contains)));
                 }
+                // H7600 (no view form): its 集計キー list names TokuisakiCode 得意先 (its item list's 得意先コード, H6C00's and H4B00's 得意先 reference)
+                var ledger = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7600.MainForm>(host, "H7600", callerId);
+                Assert.Contains("得意先", Texts(ledger.Controls.Find("LabeledComboBoxKey1", true).Single()).Select(text => text.Trim()));
+                ledger.Close();
             });
         }
 

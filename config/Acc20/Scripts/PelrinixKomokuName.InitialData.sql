@@ -145,4 +145,5 @@ VALUES ('None', 'なし'),
        ('SyoBumon', '主部門'),
        ('SyoTantosya', '主担当者'),
        ('KeteiKenZei', '事業者区分'),
-       ('SyoKeteiKenZei', '主事業者区分')
+       ('SyoKeteiKenZei', '主事業者区分'),
+       ('TokuisakiCode', '得意先')
