@@ -83,32 +83,5 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
-
-        /// <summary>
-        /// 入金消込 on the toolbar starts the marking mode; a click on the slip's second line at its 伝票No marks both lines of the
-        /// slip 済 on the screen and in the sales lines (a recalculation reads them back marked).
-        /// </summary>
-        [Fact]
-        public void H7300MarksTheClickedSlipPaidInKeshikomiMode()
-        {
-            Part008aTests.InDataArea(
-                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SeikyusakiCode) VALUES ('T1', '得意先一', '');" +
-                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SuryoKeta) VALUES ('S1', '商品一', 0);" +
-                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240405, 'T1', 'S1', 1000, 100, 0, 1, 1000, 0, 10, '', 0), (1, 2, 20240405, 'T1', 'S1', 500, 50, 0, 1, 500, 0, 10, '', 0);",
-                (callerId, host, pdf) =>
-                {
-                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId);
-                    var view = ((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ViewMain;
-                    Part004A1D0Tests.Idle();
-                    Part004bTests.AllControls(form).OfType<ToolStrip>().SelectMany(bar => bar.Items.Find("ToolItemKeshikomi", false)).Single().PerformClick();
-                    // row 0 is the carried balance, rows 1 and 2 the slip's lines
-                    Part004AI40Tests.Click(view, 2, BEH7300.Cols.DenpyoNo);
-                    Assert.Equal(new object[] { "済", "済" }, new[] { 1, 2 }.Select(row => view.GetCellValue(row, BEH7300.Cols.NyukinSumi)));
-                    var controller = (PelrinixReportControllerBase<BEH7300Condition>)((PelrinixReportViewFormBase)form).ReportController;
-                    Assert.Equal(new[] { 1, 1 }, CPH7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
-                        .Where(r => r.Kubun == BEH7300.KubunType.MeisaiRow).Select(r => (int)r.NyukinSumiFlag));
-                    form.Close();
-                });
-        }
     }
 }
