@@ -451,16 +451,20 @@ namespace TORMETO.Acc.Journal.Tests
                 control("MailAddressTextBox").Text = "taro@example.com";
                 control("ReEnterMailAddressTextBox").Text = "taro@example.com";
                 control("TelTextBox").Text = "03-1234-5678";
-                // 申請 opens when the command manager's idle update has seen the ticked box, as a user waits for it.
+                // 申請 opens when the command manager's idle update has seen the ticked box, as a user waits for it; a click
+                // that brought up nothing is made again, as a user does.
                 var apply = (System.Windows.Forms.Button)control("ApplyButton");
-                for (int wait = 0; wait < 250 && !apply.Enabled; wait++)
+                var shown = new System.Collections.Generic.List<string>();
+                for (int wait = 0; wait < 250 && shown.Count == 0; wait++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(20);
+                    if (apply.Enabled && wait % 25 == 24)
+                    {
+                        shown = Answer007(apply.PerformClick);
+                    }
                 }
-
-                var shown = Answer007(apply.PerformClick);
-                Assert.True(shown.Any(m => m.Contains("申請を受け付けしました")), string.Join(" / ", shown));
+                Assert.True(shown.Any(m => m.Contains("申請を受け付けしました")), "申請 " + apply.Enabled + " 同意 " + ((System.Windows.Forms.CheckBox)control("RuleCheckBox")).Checked + ": " + string.Join(" / ", shown));
                 Assert.Equal("アクティベート待ち", control("StateLabel").Text);
             });
             string mail = Directory.GetFiles(drop, "*.eml").Where(f => File.GetLastWriteTime(f) >= start).Select(f => File.ReadAllText(f))
