@@ -451,13 +451,13 @@ namespace TORMETO.Acc.Journal.Tests
                 control("MailAddressTextBox").Text = "taro@example.com";
                 control("ReEnterMailAddressTextBox").Text = "taro@example.com";
                 control("TelTextBox").Text = "03-1234-5678";
-                // 申請 opens when the command manager's idle update has seen the ticked box, as a user waits for it; a click
+                // 申請 opens when the command manager's idle update (the program going idle) has seen the ticked box; a click
                 // that brought up nothing is made again, as a user does.
                 var apply = (System.Windows.Forms.Button)control("ApplyButton");
                 var shown = new System.Collections.Generic.List<string>();
                 for (int wait = 0; wait < 250 && shown.Count == 0; wait++)
                 {
-                    System.Windows.Forms.Application.DoEvents();
+                    Part004A1D0Tests.Idle();
                     System.Threading.Thread.Sleep(20);
                     if (apply.Enabled && wait % 25 == 24)
                     {
