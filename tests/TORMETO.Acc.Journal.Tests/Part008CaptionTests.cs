@@ -78,6 +78,10 @@ namespace TORMETO.Acc.Journal.Tests
                 var ledger = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7600.MainForm>(host, "H7600", callerId);
                 Assert.Contains("得意先", Texts(ledger.Controls.Find("LabeledComboBoxKey1", true).Single()).Select(text => text.Trim()));
                 ledger.Close();
+                // S7600 (no view form): its 集計キー list opens with Syobun, where the other reports' lists hold None; S7600 reads it as no key
+                var purchases = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7600.MainForm>(host, "S760001", callerId);
+                Assert.Contains("なし", Texts(purchases.Controls.Find("LabeledComboBoxKey1", true).Single()).Select(text => text.Trim()));
+                purchases.Close();
             });
         }
 

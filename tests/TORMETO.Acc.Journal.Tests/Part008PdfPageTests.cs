@@ -91,6 +91,18 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("2026/12/01 ～ 2026/12/31", h2500);
                 Assert.Contains("\n2026/12/01 1 商品A1 2 300.00 600\n", h2500);
                 Assert.EndsWith("【期間合計】 15 3,800", h2500);
+                // H6500 given only the 入金日 range (notes received 2026/12/05-07, due in 2027): the heading carries it above the empty 期日 range
+                var h6500 = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H6500", callerId, dialog =>
+                {
+                    TormetoRangeDate nyukinbi = Ranges(dialog).Single(range => range.Name == "RangeDate");
+                    nyukinbi.FromIntDate = new IntDate(20261201);
+                    nyukinbi.ToIntDate = new IntDate(20261231);
+                });
+                File.Delete(pdf);
+                List<string> seen = Part008OutputKeysTests.Press(h6500, Keys.F10, pdf);
+                h6500.Close();
+                Assert.True(seen.Count == 0 && File.Exists(pdf), "H6500: " + string.Join(" / ", seen));
+                Assert.Contains("\n入金日      2026/12/01 ～ 2026/12/31\n期日", string.Join("\n", PdfText.Rows(pdf)));
             });
         }
 

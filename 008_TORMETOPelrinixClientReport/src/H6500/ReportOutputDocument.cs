@@ -215,6 +215,10 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                         context.Item.Value = key1 + "：" + edit1;
                         break;
 
+                    case "TitleNyukinbi":
+                        context.Item.Value = "入金日  " + KomokuEdit.EditDateFromTo(header[0].SysInfo.Nengo, header[0].CalcDateFrom, header[0].CalcDateTo);
+                        break;
+
                     case "TitleOther":
                         context.Item.Value = "期日    " + KomokuEdit.EditDateFromTo(header[0].SysInfo.Nengo, header[0].KijitsuFrom, header[0].KijitsuTo);
                         break;

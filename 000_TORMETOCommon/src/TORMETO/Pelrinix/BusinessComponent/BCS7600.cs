@@ -89,7 +89,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
             switch (key1)
             {
                 case KomokuID.None:
-                case KomokuID.Syobun:
                 case KomokuID.KomokuNoSetteiNashi:
                     return (line, reader) => new string[] { null, null, null };
                 case KomokuID.TantosyaCode:

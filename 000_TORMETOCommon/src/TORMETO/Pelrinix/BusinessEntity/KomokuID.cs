@@ -989,8 +989,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Syo_Torikubun3,
         Syo_Torikubun4,
         Syo_Torikubun5,
-        Syobun,
-        SyobunruiCode,
+        Syobun = None, // S7600 の集計キー・範囲の先頭（他の帳票の None の位置）：キーなしの呼び名。後の値を変えないよう次に値を付けます
+        SyobunruiCode = 989,
         Syohin,
         Syohin1,
         Syohin2,
