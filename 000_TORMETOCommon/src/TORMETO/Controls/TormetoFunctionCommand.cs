@@ -18,7 +18,7 @@ namespace TORMETO.Controls
         public string Text
         {
             get { return m_Text; }
-            set { m_Text = value ?? string.Empty; OnChanged(); }
+            set { if (m_Text != (value ?? string.Empty)) { m_Text = value ?? string.Empty; OnChanged(); } }
         }
 
         public object Tag { get; set; }
