@@ -99,6 +99,7 @@ namespace TORMETO.EITool
                 // 通信エラー
                 return new BusinessEntityResult<List<Announcement>>()
                 {
+                    Status = BusinessStatus.SystemError,
                     ErrorMessage = InvoiceIssuerCoreTool.GetErrorMessage(webEx)
                 };
             }

@@ -271,6 +271,37 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 (issue 39): the 残高 heading above the table is the balance above the first line shown. Eight receipts are
+        /// typed and totalled; the wheel turns the table down, and the heading then holds the balance of the line above the
+        /// first one shown (it kept the carried-forward balance before).
+        /// </summary>
+        [Fact]
+        public void A230HeadingFollowsTheTableTurnedByTheWheel()
+        {
+            InCompany("出納帳004_39", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    for (int line = 1; line <= 8; line++)
+                    {
+                        Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/1" + line }, { "KmkCode", "701" }, { "LeftMoney", (line * 1000).ToString() } }));
+                    }
+                    Totalled(form, table, 8);
+                    typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120) });
+                    Assert.True(table.ViewRowStart > 0);
+                    object heading = ((Dictionary<string, object>)typeof(TormetoView).GetField("m_HeadValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(table))["HeaderZan"];
+                    Assert.Equal(table.GetFormatCellString(table.ViewRowStart - 1, "BodyZan"), ((decimal)heading).ToString("#,0"));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A240 (預金通帳入力): a withdrawal (引き出し 3,000 to 消耗品費 701) typed in the left money column with Enter is stored
         /// with the account on the credit side, and the table and 集計 show it there with the balance -3,000.
         /// </summary>

@@ -127,6 +127,32 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Types a line into the input table's cell editors, pressing Enter in each cell, until the line is in the list.</summary>
+        private static List<string> TypeLine(MainForm form, Dictionary<string, string> typed)
+        {
+            var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var visited = new List<string>();
+            int before = form.CashInputSlipList.Count;
+            List<string> dialogs = Answer("Yes", () =>
+            {
+                table.FocusFirst();
+                TextBox editor = table.Controls.OfType<TextBox>().First();
+                for (int step = 0; step < 40 && form.CashInputSlipList.Count == before; step++)
+                {
+                    visited.Add(table.InputName);
+                    string text;
+                    if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
+                    {
+                        editor.Text = text;
+                    }
+                    Assert.True((bool)typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
+                    Application.DoEvents();
+                }
+            });
+            Assert.True(form.CashInputSlipList.Count == before + 1, string.Join(",", visited) + " / " + string.Join(" / ", dialogs));
+            return visited;
+        }
+
         /// <summary>
         /// The user types a line (消耗品費 701 / 現金 101, 1,080) into the input table's cell editors, pressing Enter in each
         /// cell the focus comes to; Enter on the row's last cell (番号2) puts the line into the list (shown in the list
@@ -139,26 +165,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 var dialogs = new List<string>();
                 MainForm form = Open(host, callerId, "No", dialogs);
-                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                var typed = new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1080" }, { "RemText", "Enter004a" } };
-                var visited = new List<string>();
-                dialogs = Answer("Yes", () =>
-                {
-                    table.FocusFirst();
-                    TextBox editor = table.Controls.OfType<TextBox>().First();
-                    for (int step = 0; step < 40 && form.CashInputSlipList.Count == 0; step++)
-                    {
-                        visited.Add(table.InputName);
-                        string text;
-                        if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
-                        {
-                            editor.Text = text;
-                        }
-                        Assert.True((bool)typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
-                        Application.DoEvents();
-                    }
-                });
-                Assert.True(form.CashInputSlipList.Count == 1, string.Join(",", visited) + " / " + string.Join(" / ", dialogs));
+                List<string> visited = TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1080" }, { "RemText", "Enter004a" } });
                 Assert.Contains("CrKmkCode", visited);
                 Assert.Equal(1, form.ViewDataCount);
                 var list = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -175,6 +182,57 @@ namespace TORMETO.Acc.Journal.Tests
                 // the company numbers its slips monthly: the registered slip gets the month's first number (it got 0)
                 Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416, 1 },
                     new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.Number });
+            });
+        }
+
+        /// <summary>
+        /// Issue 39: a line of the list (消耗品費 701 / 現金 101, 800; both accounts keep their own tax class) is selected with a
+        /// click and copied with 編集 › 行コピー; after 新規 and a click on the input table, 行貼り付け pastes it with both accounts.
+        /// </summary>
+        [Fact]
+        public void A260PastesACopiedLineWithItsAccounts()
+        {
+            InCompany((host, callerId) =>
+            {
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "800" }, { "RemText", "貼付004a" } });
+                Func<string, object> field = name => typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Action<TORMETO.Controls.TormetoView, int, string> click = (table, row, cell) =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(row, cell);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+                    Part004A1D0Tests.Idle();
+                };
+                Action<string> menu = name =>
+                {
+                    ToolStripItem item = (ToolStripItem)field(name);
+                    Assert.True(item.Enabled, name);
+                    item.PerformClick();
+                    Part004A1D0Tests.Idle();
+                };
+                var list = (TORMETO.Controls.TormetoView)field("TableView");
+                var input = (TORMETO.Controls.TormetoView)field("TableInput");
+                try
+                {
+                    Answer("No", () =>
+                    {
+                        click(list, 0, "RemText");
+                        menu("EditMenuItemLineCopy");
+                        menu("ToolStripButtonNew");
+                        click(input, input.InputRow, "RemText");
+                        menu("EditMenuItemLinePaste");
+                    });
+                    var slip = (BEInputSlip)field("m_BEInputSlip");
+                    Assert.Equal(new object[] { 11, 10, 800m, "貼付004a" }, new object[] { slip.DataList[0].DrKmkId, slip.DataList[0].CrKmkId, slip.DataList[0].DrMoney, slip.DataList[0].Summary });
+                }
+                finally
+                {
+                    Answer("No", () =>
+                    {
+                        form.Close();
+                        PumpUntil(() => form.IsDisposed);
+                    });
+                }
             });
         }
 

@@ -19,6 +19,30 @@ namespace TORMETO.Acc.Journal.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
+        /// <summary>Paints the table as its window does and counts the dark pixels inside a cell of its foot.</summary>
+        private static int FootInk(TORMETO.Controls.TormetoView view, string cellName)
+        {
+            TORMETO.Controls.TormetoCell cell = view.FootColumns.Cast<TORMETO.Controls.TormetoColumn>().SelectMany(c => c.Cells.Cast<TORMETO.Controls.TormetoCell>()).Single(c => c.Name == cellName);
+            var area = (System.Drawing.Rectangle)typeof(TORMETO.Controls.TormetoView).GetProperty("ClientArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            var bounds = (System.Drawing.Rectangle)typeof(TORMETO.Controls.TormetoView).GetMethod("CellBounds", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { view.FootColumns, cell, area.Bottom - view.FootHeight });
+            using (var bitmap = new System.Drawing.Bitmap(view.Width, view.Height))
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new PaintEventArgs(graphics, view.ClientRectangle) });
+                int dark = 0;
+                for (int x = bounds.Left + 2; x < Math.Min(bounds.Right - 2, bitmap.Width); x++)
+                {
+                    for (int y = bounds.Top + 2; y < Math.Min(bounds.Bottom - 2, bitmap.Height); y++)
+                    {
+                        System.Drawing.Color c = bitmap.GetPixel(x, y);
+                        dark += c.R + c.G + c.B < 200 ? 1 : 0;
+                    }
+                }
+                return dark;
+            }
+        }
+
         /// <summary>Runs the test in Part004cTests' company (one account, cash 101), with the deal items a new data area ships and the rows given added to its data area.</summary>
         private static void InCompany(string[] tables, Dictionary<string, object>[] rows, Action<LauncherHost, string> test)
         {
@@ -193,6 +217,9 @@ namespace TORMETO.Acc.Journal.Tests
                     // F11 (実行) transfers the checked deal with the settings its dialog starts with (one slip a deal, dated on the deal's date).
                     dialogs = Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
                     Assert.Equal(new[] { "実行", "設定された内容で受入を実行します。", "仕訳の転送が完了しました。" }, dialogs.Select(text => text.Substring(text.IndexOf(": ") + 2).Split('\n')[0]));
+                    // Issue 39: the slip table's foot, with no totals, draws nothing in its total cells (it drew their names).
+                    var denp = (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("TableDenp", Private).GetValue(form);
+                    Assert.Equal(new[] { 0, 0, 0 }, new[] { "DrTotal", "CrTotal", "Diff" }.Select(name => FootInk(denp, name)));
 
                     var headerIds = new List<int>();
                     using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))

@@ -270,7 +270,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// its OK button and checks the main form; any other dialog fails the test.
         /// </summary>
         private static void LaunchFromMenu007(string programId, bool hasCondition, Action<string> fill, Action<System.Windows.Forms.Form> check,
-            int state = 0, System.Collections.Generic.List<string> messages = null)
+            int state = 0, System.Collections.Generic.List<string> messages = null, string registrationNumber = "T9234567890123")
         {
             var manager = new TORMETO.BaseFramework.Menu.ApplicationManager();
             using (var host = new TORMETO.BaseFramework.Menu.LauncherHost(manager))
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Part006Tests.Call(callerId, () => new TORMETO.Acc.DataAccess.DAComp().Insert(new TORMETO.Acc.BusinessEntity.BEComp
                     {
                         Id = 1, Code = "0001", Name = "p007会社", FormalName = "p007会社", StartDate = IntDate.Today.AddDays(-1), EndDate = IntDate.Today.AddDays(364),
-                        RegistrationNumber = "T9234567890123", CorporateMyNumber = "9234567890123",
+                        RegistrationNumber = registrationNumber, CorporateMyNumber = registrationNumber.Substring(1),
                     }));
                     fill(callerId);
                     var unexpected = new System.Collections.Generic.List<string>();
@@ -378,6 +378,17 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     var listed = Assert.Single(((TORMETO.EITool.Client.ReceivedEInvoice.MainForm)form).DisplayReceivedList);
                     Assert.Equal("T2876543210987", listed.SenderBusinessRegistrationNumber);
+                    // The user clicks the listed invoice; 詳細 (F6) opens it in its viewer (not modal); 閉じる closes it.
+                    var list = Descendants(form).OfType<TORMETO.Controls.TormetoView>().First(view => view.DataRowCount == 1);
+                    var cell = list.GetCellRectangle(0, list.BodyColumns.Cast<TORMETO.Controls.TormetoColumn>().SelectMany(c => c.Cells.Cast<TORMETO.Controls.TormetoCell>()).Last().Name);
+                    typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list,
+                        new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                    Part004A1D0Tests.Idle();
+                    Part004A1D0Tests.Press(form, System.Windows.Forms.Keys.F6);
+                    var viewer = System.Windows.Forms.Application.OpenForms.OfType<ElectronicInvoiceViewer>().Single();
+                    Descendants(viewer).OfType<System.Windows.Forms.Button>().Single(b => b.Text.StartsWith("閉じる")).PerformClick();
+                    Part004A1D0Tests.Idle();
+                    Assert.True(viewer.IsDisposed);
                 });
         }
 
@@ -438,32 +449,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(label.Parent.ClientRectangle.Contains(label.Bounds) && label.ClientRectangle.Contains(box.Bounds)
                         && box.ClientSize.Height >= System.Windows.Forms.TextRenderer.MeasureText(box.Text, box.Font).Height, label.Name + " " + label.Bounds + " " + box.Bounds);
                 }
-                var link = (TORMETO.Controls.TormetoLinkLabel)control("RuleLinkLabel");
-                Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));
-                typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control("RuleCheckBox"), new object[] { EventArgs.Empty });
-                control("CompanyNameTextBox").Text = "株式会社買い手";
-                control("EnglishCompanyNameTextBox").Text = "p007 Co., Ltd.";
-                control("DepartmentTextBox").Text = "経理部";
-                control("NameTextBox").Text = "山田太郎";
-                control("EnglishNameTextBox").Text = "Taro Yamada";
-                // The address is typed in lower case, as the address check takes it.
-                control("MailAddressTextBox").Text = "taro@example.com";
-                control("ReEnterMailAddressTextBox").Text = "taro@example.com";
-                control("TelTextBox").Text = "03-1234-5678";
-                // 申請 opens when the command manager's idle update (the program going idle) has seen the ticked box; a click
-                // that brought up nothing is made again, as a user does.
                 var apply = (System.Windows.Forms.Button)control("ApplyButton");
-                var shown = new System.Collections.Generic.List<string>();
-                for (int wait = 0; wait < 250 && shown.Count == 0; wait++)
-                {
-                    Part004A1D0Tests.Idle();
-                    System.Threading.Thread.Sleep(20);
-                    if (apply.Enabled && wait % 25 == 24)
-                    {
-                        shown = Answer007(apply.PerformClick);
-                    }
-                }
+                var shown = Apply007(form);
                 Assert.True(shown.Any(m => m.Contains("申請を受け付けしました")), "申請 " + apply.Enabled + " 同意 " + ((System.Windows.Forms.CheckBox)control("RuleCheckBox")).Checked + ": " + string.Join(" / ", shown));
                 Assert.Equal("アクティベート待ち", control("StateLabel").Text);
             });
@@ -472,6 +459,50 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Contains("Subject: $$【10_新規受付】$$", mail);
             Assert.Contains("\"MailAddress\":\"taro@example.com\"", mail);
             Assert.Contains("\"InvoiceIssuerName\":\"株式会社買い手\"", mail);
+        }
+
+        /// <summary>EI20: follows the terms link, ticks the agreement, fills the applicant and clicks 申請 as a user does; returns the messages.</summary>
+        private static System.Collections.Generic.List<string> Apply007(System.Windows.Forms.Form form)
+        {
+            Func<string, System.Windows.Forms.Control> control = name => Descendants(form).Single(c => c.Name == name);
+            var link = (TORMETO.Controls.TormetoLinkLabel)control("RuleLinkLabel");
+            Part001Tests.AnswerDialogs(() => typeof(System.Windows.Forms.LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new System.Windows.Forms.LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control("RuleCheckBox"), new object[] { EventArgs.Empty });
+            control("CompanyNameTextBox").Text = "株式会社買い手";
+            control("EnglishCompanyNameTextBox").Text = "p007 Co., Ltd.";
+            control("DepartmentTextBox").Text = "経理部";
+            control("NameTextBox").Text = "山田太郎";
+            control("EnglishNameTextBox").Text = "Taro Yamada";
+            // The address is typed in lower case, as the address check takes it.
+            control("MailAddressTextBox").Text = "taro@example.com";
+            control("ReEnterMailAddressTextBox").Text = "taro@example.com";
+            control("TelTextBox").Text = "03-1234-5678";
+            // 申請 opens when the command manager's idle update (the program going idle) has seen the ticked box; a click
+            // that brought up nothing is made again, as a user does.
+            var apply = (System.Windows.Forms.Button)control("ApplyButton");
+            var shown = new System.Collections.Generic.List<string>();
+            for (int wait = 0; wait < 250 && shown.Count == 0; wait++)
+            {
+                Part004A1D0Tests.Idle();
+                System.Threading.Thread.Sleep(20);
+                if (apply.Enabled && wait % 25 == 24)
+                {
+                    shown = Answer007(apply.PerformClick);
+                }
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void ApplyForEInvoiceRegistration007RefusesANumberTheIssuerLookupCannotFind()
+        {
+            // T1234567890123's check digit is wrong: the lookup finds no issuer, and 申請 asks the user to check the number.
+            LaunchFromMenu007("EI20", false, callerId => { }, form =>
+            {
+                var shown = Apply007(form);
+                Assert.True(shown.Any(m => m.Contains("事業者の登録番号を確認してください。")) && !shown.Any(m => m.Contains("再度申請")), string.Join(" / ", shown));
+            }, registrationNumber: "T1234567890123");
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace TORMETO.Acc.Journal.Tests
                     string heads = string.Join(" ", view.HeadColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => c.CellStyle.FixText ?? c.Name));
                     string shown = string.Join(" | ", Enumerable.Range(0, view.DataRowCount).Select(r => string.Join("/", view.BodyColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => Convert.ToString(view.GetCellValue(r, c.Name)).Trim()))));
                     string foot = string.Join(" ", view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => c.CellStyle.FixText ?? Convert.ToString(view.GetFootCellValue(c.Name))));
-                    Assert.Equal("なし毎 集計科目別 [縦行側] 主担当者別集計 [横列側]", items);
+                    Assert.Equal("集計科目別 [縦行側] 主担当者別集計 [横列側]", items);
                     // the key column headed 集計科目, one column a staff member (code, name), the period total
                     Assert.Equal("集計科目 T1  T2 ", heads);
                     Assert.Equal("0  仕入/3,000/1,200", shown);

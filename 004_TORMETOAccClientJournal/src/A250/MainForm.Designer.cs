@@ -990,6 +990,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 			this.Table.SelectedAreaChanged += new System.EventHandler(this.Table_SelectedAreaChanged);
 			this.Table.DemandCellData += new TORMETO.Controls.DemandCellDataEventHandler(this.Table_DemandCellData);
 			this.Table.Leave += new System.EventHandler(this.Table_Leave);
+			this.Table.ViewRowStartChanged += new System.EventHandler(this.Table_ViewRowStartChanged);
 			// 
 			// TabPageGenkin
 			// 

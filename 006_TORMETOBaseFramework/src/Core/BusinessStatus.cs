@@ -18,7 +18,7 @@ namespace TORMETO.BaseFramework
         /// <summary>エラー終了</summary>
         Error = 1,
         ERROR = Error, Failure = Error, Failed = Error, Fail = Error, Fault = Error, NG = Error,
-        Exception = Error, SystemError = Error, FatalError = Error, ApplicationError = Error,
+        Exception = Error, FatalError = Error, ApplicationError = Error,
         UserError = Error, UnknownError = Error, UndefinedError = Error, UnexpectedError = Error,
         SQLError = Error,
         /// <summary>制約の検査に通らなかった（BCCommonSession はこの名前で失敗を判定します）</summary>
@@ -34,5 +34,8 @@ namespace TORMETO.BaseFramework
 
         /// <summary>排他ロック中</summary>
         Lock = 4,
+
+        /// <summary>システムの障害（通信の失敗など）。入力の誤りによるエラー（Error）とは別に扱います（適格請求書発行事業者の検索は、これなら再度の申請を求めます）。</summary>
+        SystemError = 5,
     }
 }

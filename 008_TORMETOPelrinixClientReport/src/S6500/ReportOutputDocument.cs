@@ -236,6 +236,10 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                     }
                     context.Item.Value = key + "：" + value;
                 }
+                else if (context.Item.Name == "TitleShiharaibi")
+                {
+                    context.Item.Value = "支払日  " + KomokuEdit.EditDateFromTo(conditions[0].SysInfo.Nengo, conditions[0].CalcDateFrom, conditions[0].CalcDateTo);
+                }
                 else if (context.Item.Name == "TitleOther")
                 {
                     //検索条件出力の期日の表示を桁合わせする

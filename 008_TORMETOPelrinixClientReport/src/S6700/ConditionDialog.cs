@@ -346,6 +346,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
             //共通入力画面の値の取得
             base.RetrieveFormItemValues();
             //出力条件の取得
+            this.ReportController.CurrentCondition.OutputCategoryType = this.OutputCategoryType;
             this.ReportController.CurrentCondition.OutputYoshiki = (OutputYoshikiType)this.MultiRadioButtonYoshiki.SelectedIndex;
             this.ReportController.CurrentCondition.Furikomibi = this.LabeledDateFurikomibi.IntDate;
             this.ReportController.CurrentCondition.IsMasterSansyo = this.CheckBoxMasterSansyo.Checked;

@@ -59,8 +59,14 @@ namespace TORMETO.Controls
             m_FootColumns.DefaultStyle = new TormetoColumnStyle(DefaultLabelStyle.TableRowForeColor, DefaultLabelStyle.TitleRowBackColor2);
             m_VScroll.Dock = DockStyle.Right;
             m_HScroll.Dock = DockStyle.Bottom;
-            m_VScroll.Scroll += (s, e) => { m_ViewRowStart = m_VScroll.Value; PlaceEditor(); Invalidate(); };
-            m_HScroll.Scroll += (s, e) => { PlaceEditor(); Invalidate(); };
+            m_VScroll.Scroll += (s, e) => { SetViewRowStart(m_VScroll.Value); PlaceEditor(); Invalidate(); };
+            m_HScroll.Scroll += (s, e) =>
+            {
+                PlaceEditor();
+                Invalidate();
+                // 置き直しで幅が変わったら、スクロールバーが次に取る位置をその範囲に収める
+                e.NewValue = Math.Max(m_HScroll.Minimum, Math.Min(e.NewValue, m_HScroll.Maximum - m_HScroll.LargeChange + 1));
+            };
             m_Editor.BorderStyle = BorderStyle.None;
             m_Editor.Visible = false;
             m_Editor.TextChanged += Editor_TextChanged;
@@ -344,6 +350,18 @@ namespace TORMETO.Controls
         public int ViewRowStart
         {
             get { return m_ViewRowStart; }
+        }
+
+        /// <summary>表示の先頭の行が変わった（スクロール）</summary>
+        public event EventHandler ViewRowStartChanged;
+
+        private void SetViewRowStart(int value)
+        {
+            if (m_ViewRowStart != value)
+            {
+                m_ViewRowStart = value;
+                ViewRowStartChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>スクロールの対象の行数（挿入用の行を含む）</summary>
@@ -928,7 +946,7 @@ namespace TORMETO.Controls
             m_VScroll.Maximum = Math.Max(0, rows - 1);
             m_VScroll.LargeChange = Math.Max(1, view);
             m_VScroll.Enabled = rows > view;
-            m_ViewRowStart = Math.Max(0, Math.Min(m_ViewRowStart, Math.Max(0, rows - view)));
+            SetViewRowStart(Math.Max(0, Math.Min(m_ViewRowStart, Math.Max(0, rows - view))));
             if (m_VScroll.Value != m_ViewRowStart && m_ViewRowStart <= m_VScroll.Maximum) m_VScroll.Value = m_ViewRowStart;
             int tableWidth = TableWidthPx;
             int clientWidth = ClientSize.Width - (m_VScroll.Visible ? m_VScroll.Width : 0);
@@ -1019,7 +1037,7 @@ namespace TORMETO.Controls
                     start = m_ViewRowStart + (down ? 1 : -1);
                     break;
             }
-            m_ViewRowStart = Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount)));
+            SetViewRowStart(Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount))));
             UpdateScrollBars();
             PlaceEditor();
             Invalidate();
@@ -1046,11 +1064,11 @@ namespace TORMETO.Controls
             {
                 if (point.Y < m_ViewRowStart)
                 {
-                    m_ViewRowStart = point.Y;
+                    SetViewRowStart(point.Y);
                 }
                 else if (point.Y >= m_ViewRowStart + ViewRowCount)
                 {
-                    m_ViewRowStart = point.Y - ViewRowCount + 1;
+                    SetViewRowStart(point.Y - ViewRowCount + 1);
                 }
             }
             List<TormetoCell> cells = InputCells();
@@ -1266,7 +1284,8 @@ namespace TORMETO.Controls
                     else if (rowIndex == -2)
                     {
                         object footValue = GetFootCellValue(cell.Name);
-                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.Name;
+                        // 値のない数値のセル（合計など）は空: 名前を表示するのは文字のセル（見出しと同じ）
+                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.IsNumeric ? string.Empty : cell.Name;
                     }
                     else
                     {
@@ -2216,7 +2235,7 @@ namespace TORMETO.Controls
         {
             base.OnMouseWheel(e);
             int start = m_ViewRowStart - Math.Sign(e.Delta) * 3;
-            m_ViewRowStart = Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount)));
+            SetViewRowStart(Math.Max(0, Math.Min(start, Math.Max(0, TotalRowCount - ViewRowCount))));
             UpdateScrollBars();
             PlaceEditor();
             Invalidate();

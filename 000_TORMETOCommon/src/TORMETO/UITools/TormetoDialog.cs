@@ -287,10 +287,14 @@ namespace TORMETO.UITools
             }
         }
 
-        /// <summary>キャンセルが押された。既定は DialogResult を Cancel にする。</summary>
+        /// <summary>キャンセルが押された。既定は DialogResult を Cancel にする（モードレスなら閉じる）。</summary>
         protected virtual void ClickCancelButton()
         {
             DialogResult = DialogResult.Cancel;
+            if (!Modal)
+            {
+                Close();
+            }
         }
 
         /// <summary>ヘルプボタン・F1。既定は HelpContentsId の項目を出す。</summary>
@@ -343,7 +347,7 @@ namespace TORMETO.UITools
             foreach (Button button in new[] { m_HelpButton, m_CancelButton, m_OkButton })
             {
                 Size placed;
-                if (m_PlacedMargins.TryGetValue(button, out placed) && placed != MarginOf(button))
+                if (m_PlacedMargins.TryGetValue(button, out placed) && placed != MarginOf(button) && !IsCovered(button))
                 {
                     continue;
                 }
@@ -356,6 +360,31 @@ namespace TORMETO.UITools
                 }
                 m_PlacedMargins[button] = MarginOf(button);
             }
+        }
+
+        /// <summary>ボタンがほかのコントロールの下に隠れているか（縮めたダイアログでデザイナの位置が中身に重なったとき）</summary>
+        private bool IsCovered(Button button)
+        {
+            foreach (Control control in Controls)
+            {
+                if (control.Visible && control != m_StatusBar && control != m_OkButton && control != m_CancelButton && control != m_HelpButton
+                    && control.Bounds.IntersectsWith(button.Bounds))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>F5 は OK ボタン（「実行(F5)」などの文字のとおり）。結果の決まったダイアログでは押さない。</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.F5 && m_OkVisible && m_OkButton.Enabled && base.DialogResult == DialogResult.None)
+            {
+                m_OkButton.PerformClick();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         protected override void OnControlAdded(ControlEventArgs e)

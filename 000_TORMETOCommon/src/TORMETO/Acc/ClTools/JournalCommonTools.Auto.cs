@@ -42,10 +42,10 @@ namespace TORMETO.Acc.ClTools
                 && match(entry.CrKmkId, line.CrKmkId) && match(entry.CrHojoId, line.CrHojoId) && match(entry.CrShoId, line.CrShoId);
         }
 
-        /// <summary>科目にその税区分を指定できるか（税区分を変えられる科目で、税区分が使えるとき）</summary>
+        /// <summary>科目にその税区分を指定できるか（税区分を変えられる科目ならどの税区分も、変えられない科目なら科目の税区分だけ）</summary>
         public static bool ValidateKmkTaxClassCombination(BEKmk kmk, BETaxClass taxClass, DatabaseCollationType collation)
         {
-            return taxClass != null && GetTaxClassEnabled(kmk);
+            return taxClass != null && kmk != null && (GetTaxClassEnabled(kmk) || taxClass.Id == kmk.DrTaxClassId || taxClass.Id == kmk.CrTaxClassId);
         }
 
         /// <summary>

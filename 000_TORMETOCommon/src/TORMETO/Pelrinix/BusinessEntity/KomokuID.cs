@@ -650,9 +650,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Nendo,
         Nengetsu,
         NoChecked = GoukeiH, // H4D00 の名前（別名）：集計レベル「合計」（キー１なし）。後の値を変えないよう次に値を付けます
-        NoNashi = 645,
-        NoSet,
-        Noki,
+        NoNashi = None, // S3200 の分類項目の「なし」：キーなしの呼び名
+        NoSet = None, // S6500 の分類項目の「なし」：キーなしの呼び名。後の値を変えないよう次に値を付けます
+        Noki = 647,
         NonKomoku,
         NoneID,
         None_AllComments,

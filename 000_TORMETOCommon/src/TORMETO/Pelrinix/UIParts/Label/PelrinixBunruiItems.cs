@@ -173,7 +173,7 @@ namespace TORMETO.Pelrinix.UIParts.Label
         private void UpdateText()
         {
             this.m_Text.Text = string.Join(" ", Enumerable.Range(0, Math.Min(this.KomokuItem, 4))
-                .Where(level => this.m_Items[level].Count > 0)
+                .Where(level => this.m_Items[level].Count > 0 && this.m_Selected[level] != KomokuID.None)
                 .Select(level => this.GetItemName(this.m_Selected[level]) + this.GetTitleText(level)));
         }
 
