@@ -68,15 +68,18 @@ namespace TORMETO.Acc.Journal.Tests
             Part008hTests.InDataArea(names, (callerId, host) =>
             {
                 // the 分類項目 (S4B0001's key 3 日, S650001's 期日) and the range lists' items (S4B0001's 主部門 .. 事業者区分: its column keys SyuBumonKey .. JigyosyaKubunKey; H2600's SyuBumon / SyuTantousya, which H4D00 reads as SyuBumonKey / SyuTantousyaKey)
-                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "主部門", "主担当者", "担当者", "主事業者区分", "事業者区分", "仕入区分１" }, new[] { "S650001", "期日別明細", "主税区分", "仕訳科目", "セグメント３" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ", "商品項目３" }, new[] { "H2600", "主部門", "主担当者" } })
+                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "主部門", "主担当者", "担当者", "主事業者区分", "事業者区分", "仕入区分１", "摘要名", "仕入番号2" }, new[] { "S650001", "期日別明細", "主税区分", "仕訳科目", "セグメント３" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ", "商品項目３" }, new[] { "H2600", "主部門", "主担当者" } })
                 {
                     var texts = new System.Collections.Generic.List<string>();
                     Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();
                     Assert.Equal(expected, new[] { expected[0] }.Concat(expected.Skip(1).Where(texts.SelectMany(text => text.Split(' ')).Contains)));
+                    // issue 41: no key of "no key" is shown by its id, and the 分類項目 summary leaves out the levels with no key
+                    Assert.DoesNotContain(texts, text => text.Contains("NoNashi") || text.Contains("なし毎") || text.Contains("なし別"));
                 }
-                // H7600 (no view form): its 集計キー list names TokuisakiCode 得意先 (its item list's 得意先コード, H6C00's and H4B00's 得意先 reference)
+                // H7600 (no view form): its 集計キー list names TokuisakiCode 得意先 (its item list's 得意先コード, H6C00's and H4B00's 得意先 reference); the keys with no caption in the programs are named from their ids (issue 41)
                 var ledger = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7600.MainForm>(host, "H7600", callerId);
-                Assert.Contains("得意先", Texts(ledger.Controls.Find("LabeledComboBoxKey1", true).Single()).Select(text => text.Trim()));
+                Assert.Equal(new[] { "請求先部署", "品名集計科目1", "得意先部署", "品名集計担当者1", "得意先担当者1", "品名集計請求先1", "得意先" },
+                    ((ComboBox)ledger.Controls.Find("LabeledComboBoxKey1", true).Single().Controls.OfType<ComboBox>().Single()).Items.Cast<object>().Select(item => item.ToString().Trim()));
                 ledger.Close();
                 // S7600 (no view form): its 集計キー list opens with Syobun, where the other reports' lists hold None; S7600 reads it as no key
                 var purchases = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7600.MainForm>(host, "S760001", callerId);

@@ -52,6 +52,64 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// Issue 41: 印刷 with 総合振込依頼書 for company account 001, confirmed with OK, is the request form the report prints
+        /// (its condition holds the dialog's output kind, which the print reads to take the request form's layout).
+        /// </summary>
+        [Fact]
+        public void S6700PrintsTheRequestFormChosenInItsConditionDialog()
+        {
+            Part008hTests.InDataArea(OneTransfer, (callerId, host) =>
+            {
+                PelrinixReportControllerBase<BES6700Condition> controller = null;
+                var printing = new System.Collections.Generic.List<string>();
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var modal = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Visible && f.Modal);
+                        if (modal is PelrinixReportConditionDialogBase dialog && controller == null)
+                        {
+                            controller = (PelrinixReportControllerBase<BES6700Condition>)typeof(PelrinixReportConditionDialogBase).GetProperty("ReportController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                            dialog.Controls.OfType<TORMETO.Controls.TormetoMultiRadioButton>().Single(r => r.Visible).RadioButtons[1].PerformClick();
+                            ((TORMETO.Controls.TormetoMultiRadioButton)dialog.Controls.Find("MultiRadioButtonYoshiki", true).Single()).RadioButtons[1].PerformClick();
+                            ((TORMETO.Controls.TormetoLabeledDate)dialog.Controls.Find("LabeledDateFurikomibi", true).Single()).IntDate = new IntDate(20240425);
+                            ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetKoza", true).Single()).CodeText = "001";
+                            dialog.BeginInvoke(new System.Action(Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK" || b.Text.StartsWith("実行")).PerformClick));
+                        }
+                        else if (modal != null && !(modal is PelrinixReportConditionDialogBase))
+                        {
+                            // the print's own dialog: the condition it prints is the one the condition dialog gave
+                            printing.Add(modal.Text + ": " + controller.CurrentCondition.OutputCategoryType + " " + controller.CurrentCondition.OutputYoshiki);
+                            modal.Close();
+                        }
+                        else if (modal != null && printing.Count > 0)
+                        {
+                            modal.Close();
+                        }
+                    };
+                    timer.Start();
+                    try
+                    {
+                        host.LaunchClient(new TORMETO.BaseFramework.Menu.ClientLaunchInfo { MenuNode = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == "S6700"), CallerId = callerId });
+                        for (System.DateTime deadline = System.DateTime.Now.AddSeconds(20); printing.Count == 0 && System.DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                        }
+                    }
+                    finally
+                    {
+                        timer.Stop();
+                        foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f is TORMETO.Pelrinix.Client.Report.S6700.MainForm || f is PelrinixReportConditionDialogBase).ToList())
+                        {
+                            form.Close();
+                        }
+                    }
+                }
+                Assert.Equal(new[] { "振込一覧表・振込依頼書: " + OutputCategoryType.Others + " " + BES6700.OutputYoshikiType.FurikomiIraisyo }, printing.Take(1));
+            });
+        }
+
         [Fact]
         public void S6700ListsTheTransfersOfTheDayByCompanyAccountPrintsThemAndWritesTheTransferData()
         {
