@@ -75,6 +75,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
                 // order 11 of 2026/12/01, due 2026/12/20
                 Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1 10 500 5,000 3,000\n", h3200);
+                // each customer's heading row, as on the screen (issue 41)
+                Assert.Contains("\n000001  一番商店 営業部\n2026/12/01 ", h3200);
+                Assert.Contains("\n000002  二番百貨店 本店\n2026/12/05 ", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
                 string h4b00 = Print(host, "H4B00", callerId, pdf, 20261201, 20261231);
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4b00);

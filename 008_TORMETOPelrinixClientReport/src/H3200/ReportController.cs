@@ -1175,7 +1175,8 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                         case BEH3200.DataKubunType.Koumoku:
                             {
                                 denkeiCondition.Clear();
-                                outputTarget.Add(new H3200OutputEntity(h3200));
+                                // the heading of the key: the customer's code and name, as the screen's heading row shows it
+                                outputTarget.Add(new H3200OutputEntity(h3200) { Key2Title = KomokuEdit.EditCode(KomokuID.Torihikisaki, this.SysInfo, h3200.TokuisakiCode, h3200.TokuisakiMei1, h3200.TokuisakiMei2) });
                             }
                             break;
                         case BEH3200.DataKubunType.Meisai:
