@@ -19,28 +19,14 @@ namespace TORMETO.Acc.Journal.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
-        /// <summary>Paints the table as its window does and counts the dark pixels inside a cell of its foot.</summary>
+        /// <summary>The dark pixels the table paints inside a cell of its foot.</summary>
         private static int FootInk(TORMETO.Controls.TormetoView view, string cellName)
         {
             TORMETO.Controls.TormetoCell cell = view.FootColumns.Cast<TORMETO.Controls.TormetoColumn>().SelectMany(c => c.Cells.Cast<TORMETO.Controls.TormetoCell>()).Single(c => c.Name == cellName);
             var area = (System.Drawing.Rectangle)typeof(TORMETO.Controls.TormetoView).GetProperty("ClientArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
             var bounds = (System.Drawing.Rectangle)typeof(TORMETO.Controls.TormetoView).GetMethod("CellBounds", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(view, new object[] { view.FootColumns, cell, area.Bottom - view.FootHeight });
-            using (var bitmap = new System.Drawing.Bitmap(view.Width, view.Height))
-            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
-            {
-                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new PaintEventArgs(graphics, view.ClientRectangle) });
-                int dark = 0;
-                for (int x = bounds.Left + 2; x < Math.Min(bounds.Right - 2, bitmap.Width); x++)
-                {
-                    for (int y = bounds.Top + 2; y < Math.Min(bounds.Bottom - 2, bitmap.Height); y++)
-                    {
-                        System.Drawing.Color c = bitmap.GetPixel(x, y);
-                        dark += c.R + c.G + c.B < 200 ? 1 : 0;
-                    }
-                }
-                return dark;
-            }
+            return Part008ScreenTests.Ink(view, bounds);
         }
 
         /// <summary>Runs the test in Part004cTests' company (one account, cash 101), with the deal items a new data area ships and the rows given added to its data area.</summary>
