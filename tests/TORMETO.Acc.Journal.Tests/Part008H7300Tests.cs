@@ -60,6 +60,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
                     Assert.True(new[] { "4,380", "3,280", "商品一" }.All(printed.Contains), printed);
+                    // the carried balance, the receipt with its kind, the period's tax and its total with the tax (3,080 + 200)
+                    Assert.True(new[] { "前回繰越", "1,100", "［入金（", "消費税", "200", "期間合計" }.All(printed.Contains), printed);
                     // by slip (伝票明細): the slip's amounts without the item lines
                     controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Denpyo;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);

@@ -1290,7 +1290,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                         target.NyukinSyubetsu += " " + target.TegataNo;
                     }
                     break;
-                case BEH7300.KubunType.Meisai:
+                case BEH7300.KubunType.MeisaiRow:
                     if (condition.MeisaiSyoshiki == MeisaiSyoshikiType.Denpyo)
                     {
                         // Branch number 200 is treated as the consumption tax adjustment line.

@@ -107,16 +107,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Blank,
             /// <summary>前回繰越の見出し</summary>
             Kurikoshi,
-            /// <summary>売上の行</summary>
-            Uriage,
             /// <summary>売上の納入先名の行</summary>
             UriageNonyusakiMei,
             /// <summary>売上の摘要の行</summary>
             UriageTekiyoMei,
-            /// <summary>前ページから続く納入先名</summary>
-            KeizokuNonyusakiMei,
-            /// <summary>納入先の集計</summary>
-            NonyusakiSyukei,
             /// <summary>決済サービスの入金</summary>
             Kessai,
             /// <summary>決済の手数料の行</summary>
@@ -131,8 +125,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Chosei,
             /// <summary>消費税の計</summary>
             SyohizeiGokei,
-            /// <summary>請求先の計</summary>
-            GroupGokei,
             /// <summary>期間後の計</summary>
             KikangoGokei,
             /// <summary>今回の請求</summary>
@@ -168,6 +160,15 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Denpyo = Konkai,
             /// <summary>期間の計</summary>
             KikanGokei = KikangoGokei,
+            /// <summary>期間の消費税の計</summary>
+            GroupGokei = SyohizeiGokei,
+            // H7300 の印刷（ReportController）の呼び名
+            /// <summary>前回繰越（請求先の最初の行）</summary>
+            KeizokuNonyusakiMei = Kurikoshi,
+            /// <summary>期間の消費税の計</summary>
+            NonyusakiSyukei = SyohizeiGokei,
+            /// <summary>期間の計（売上に消費税を含めて印刷します）</summary>
+            Uriage = KikangoGokei,
         }
 
         /// <summary>行の区分（売上・入金・伝票の見出しと合計など）</summary>
@@ -175,8 +176,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         {
             /// <summary>売上</summary>
             Uriage,
-            /// <summary>入金</summary>
-            Nyukin,
             /// <summary>伝票の見出し（日付・伝票No）</summary>
             DenpyouNyuuka,
             /// <summary>明細</summary>
@@ -191,8 +190,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             NendankaiGyo,
             /// <summary>消費税</summary>
             Shohizei,
-            /// <summary>税の見出し</summary>
-            Zeishi,
             /// <summary>合計またはラベル</summary>
             GokeiOrLabel,
             /// <summary>見出しまたは罫線</summary>
@@ -204,6 +201,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
             NyukinMeisai = Meisai,
             /// <summary>納入先の計（合計の行）</summary>
             DenpyouGokei = GokeiOrLabel,
+            // H7300 の印刷（ReportController）の呼び名：入金は Meisai、納入先の計は GokeiOrLabel の行です
+            /// <summary>入金</summary>
+            Nyukin = Meisai,
+            /// <summary>納入先の計</summary>
+            Zeishi = GokeiOrLabel,
         }
 
         /// <summary>入金の種別（枝番で手形・電子記録債権を見分けます）</summary>

@@ -18,7 +18,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         // H7300 の名前（別名・別の版の値）：伝票ごとに消費税を出す（別記・表示・出力）、消費税を売上額に含める、伝票計で税を外書きにしない
         Betsu = Denpyo, Hyouji = Denpyo, Output = Denpyo,
-        ShohiZei = 7201,
+        ShohiZei = Denpyo,
         HyoujiZeiniGaiku = 7202,
         // S7300 の名前（別名・別の版の値）：仕入伝票毎（伝票別）。本体込み・行別・出さないはこの版の条件画面にはありません
         Denpyobetsu = Denpyo,
