@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -55,6 +57,19 @@ namespace TORMETO.Acc.Journal.Tests
                     // carries the account's code and name
                     Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
                     Assert.Equal(new[] { "T1 T2", "集計科目", "0  仕入 3,000 1,200", "合　計 3,000 1,200" }, PdfText.Rows(pdf).Skip(4));
+                    // a start date typed into the screen's own range, then Tab: the rows of the old range go, no calculation
+                    // (and no 対象データがありません) until 再計算
+                    TormetoDate from = form.Controls.Find("RangeDate", true).Single().Controls.OfType<TormetoDate>().First();
+                    from.Focus();
+                    from.Text = "20261231";
+                    List<string> messages = Part001Tests.AnswerDialogs(() =>
+                    {
+                        typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(from, new object[] { Keys.Tab });
+                        Part004A1D0Tests.Idle();
+                    });
+                    Assert.Equal(new IntDate(20261231), ((TormetoRangeDate)from.Parent).FromIntDate);
+                    Assert.Empty(messages);
+                    Assert.Equal(0, view.DataRowCount);
                     form.Close();
 
                     // by supplier (取引先), each row of the PDF carries the supplier's code and name

@@ -349,10 +349,13 @@ namespace TORMETO.Pelrinix.Common
             }
         }
 
-        /// <summary>計算に関わる条件欄の値が変わったときの処理。計算し直します。</summary>
+        /// <summary>計算に関わる条件欄の値が変わったときの処理。表示中の表は条件に合わなくなるので消します（再計算で計算し直します）。</summary>
         protected virtual void OnReCalcValueChanged()
         {
-            this.Recalculate();
+            if (this.IsDisplayData())
+            {
+                this.ClearView(false);
+            }
         }
 
         /// <summary>照会の表を用意します（表の行を空にします。帳票がこの後に列を作ります）。</summary>
