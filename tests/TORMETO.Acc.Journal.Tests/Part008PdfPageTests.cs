@@ -26,7 +26,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Prints the report of the period with F10 and returns the PDF's rows (PdfText.Rows) joined by new lines. With check boxes' texts,
-        /// F6 first opens the 出力項目 dialog, where those boxes are ticked and OK pressed.
+        /// F6 first opens the 出力項目 dialog, where those boxes (and list items) are ticked and OK pressed.
         /// </summary>
         private static string Print(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID key3 = KomokuID.None, params string[] ticks)
         {
@@ -51,6 +51,10 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         timer.Stop();
                         dialog.Controls.OfType<CheckBox>().Where(box => ticks.Contains(box.Text)).ToList().ForEach(box => box.Checked = true);
+                        foreach (CheckedListBox list in Part004bTests.AllControls(dialog).OfType<CheckedListBox>())
+                        {
+                            Enumerable.Range(0, list.Items.Count).Where(i => ticks.Contains(list.Items[i].ToString())).ToList().ForEach(i => list.SetItemChecked(i, true));
+                        }
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
                     }
                 };
@@ -78,6 +82,10 @@ namespace TORMETO.Acc.Journal.Tests
                 // each customer's heading row, as on the screen (issue 41)
                 Assert.Contains("\n000001  一番商店 営業部\n2026/12/01 ", h3200);
                 Assert.Contains("\n000002  二番百貨店 本店\n2026/12/05 ", h3200);
+                // 総合計 ticked in 出力項目: each customer's total after its slip's, and the period's total
+                h3200 = Print(host, "H3200", callerId, pdf, 20261201, 20261231, KomokuID.None, "受注金額", "総合計を出力する(&C)");
+                Assert.Contains("\n11 6,000 3,000\n6,000 3,000\n000002 ", h3200);
+                Assert.EndsWith("\n1,600 0\n7,600 3,000", h3200);
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", Print(host, "H3300", callerId, pdf, 20261201, 20261231));
                 string h4b00 = Print(host, "H4B00", callerId, pdf, 20261201, 20261231);
                 Assert.Contains("【金額：税抜】     2026/12/01 ～ 2026/12/31", h4b00);

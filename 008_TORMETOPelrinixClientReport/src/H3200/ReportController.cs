@@ -1226,6 +1226,28 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                             }
                             break;
 
+                        // the key and period totals, as the screen takes them
+                        case BEH3200.DataKubunType.BetsuKei:
+                        case BEH3200.DataKubunType.MaiKei:
+                            if (condition.IsGokei && viewKingakuRow)
+                            {
+                                outputTarget.Add(new H3200OutputEntity(h3200));
+                            }
+                            break;
+                        case BEH3200.DataKubunType.KikanGoukei:
+                            if (condition.IsGokei && CheckKingakuRowKikankei(condition))
+                            {
+                                outputTarget.Add(new H3200OutputEntity(h3200));
+                            }
+                            break;
+                        case BEH3200.DataKubunType.BetsuKeiZei:
+                        case BEH3200.DataKubunType.MaiKeiZei:
+                        case BEH3200.DataKubunType.KikanGoukeiZei:
+                            if (condition.IsZei && condition.IsGokei)
+                            {
+                                outputTarget.Add(new H3200OutputEntity(h3200));
+                            }
+                            break;
                         case BEH3200.DataKubunType.BetsuKeiZeiRitsuUchiwake:
                             {
                                 if (condition.IsZeiRitsuBetsuUchiwake && condition.IsZeiRitsu && viewKingakuRow)
