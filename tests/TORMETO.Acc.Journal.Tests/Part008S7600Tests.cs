@@ -87,6 +87,17 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         File.Delete(pdf);
                     }
+
+                    // a start after the end, then F9: the period check answers and the program goes on, at the end date
+                    var start = form.Controls.Find("LabeledDateFrom", true).Single().Controls.OfType<TORMETO.Controls.TormetoDate>().Single();
+                    start.Focus();
+                    start.Text = "20261231";
+                    var messages = Part001Tests.AnswerDialogs(() =>
+                        Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(System.Windows.Forms.Keys.F9)));
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal(new[] { "仕入帳: 期間の終了は開始より後の日付を指示してください。" }, messages);
+                    Assert.False(form.IsDisposed);
+                    Assert.True(form.Controls.Find("LabeledDateTo", true).Single().ContainsFocus);
                     form.Close();
                 });
         }
