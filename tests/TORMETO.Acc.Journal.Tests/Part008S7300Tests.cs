@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -76,6 +77,13 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     string printed = PdfText.Read(pdf);
                     Assert.True(new[] { "【買掛金】", "4,380", "3,280", "商品A1", "三月分" }.All(printed.Contains), printed);
+                    // F10 writes the file named in its dialog; a name in a missing folder is answered with that name
+                    File.Delete(pdf);
+                    var seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                    string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "S7300.pdf");
+                    seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, missing);
+                    Assert.True(seen.Count == 1 && seen[0].Contains("\"" + missing + "\""), string.Join(" / ", seen));
                     // by slip (伝票明細) and by supplier (入荷先別): the slip's amount under its supplier, without the item lines
                     controller.CurrentCondition.MeisaiSyoshiki = MeisaiSyoshikiType.Denpyo;
                     controller.CurrentCondition.MeisaiBunrui = MeisaiBunruiType.Nyukasaki;
