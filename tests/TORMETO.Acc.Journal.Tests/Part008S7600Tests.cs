@@ -88,16 +88,21 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
 
-                    // a start after the end, then F9: the period check answers and the program goes on, at the end date
+                    // the start box emptied and the end box clicked (the empty box keeps the cursor), a start after the end typed,
+                    // then F9: the period check answers and the program goes on, at the end date
                     var start = form.Controls.Find("LabeledDateFrom", true).Single().Controls.OfType<TORMETO.Controls.TormetoDate>().Single();
+                    var end = form.Controls.Find("LabeledDateTo", true).Single();
                     start.Focus();
+                    start.Text = "";
+                    end.Controls.OfType<TORMETO.Controls.TormetoDate>().Single().Focus();
+                    Assert.True(start.Focused);
                     start.Text = "20261231";
                     var messages = Part001Tests.AnswerDialogs(() =>
                         Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(System.Windows.Forms.Keys.F9)));
                     System.Windows.Forms.Application.DoEvents();
                     Assert.Equal(new[] { "仕入帳: 期間の終了は開始より後の日付を指示してください。" }, messages);
                     Assert.False(form.IsDisposed);
-                    Assert.True(form.Controls.Find("LabeledDateTo", true).Single().ContainsFocus);
+                    Assert.True(end.ContainsFocus);
                     form.Close();
                 });
         }

@@ -163,6 +163,21 @@ namespace TORMETO.Controls
             PerformLayout();
         }
 
+        /// <summary>
+        /// フォーカスを受けたら入力部へ渡す。Mono は、前の欄の検証が通らずにこの部品へ入れなかったとき、その欄を
+        /// この部品のアクティブなコントロールに残し、次にフォーカスを受けたとき選び直せずに例外で終わるため。
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_SETFOCUS = 0x0007;
+            if (m.Msg == WM_SETFOCUS && InputControl != null && InputControl.CanFocus)
+            {
+                InputControl.Focus();
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
         /// <summary>ニーモニック（見出しの &amp;X）で入力部へフォーカスを移す</summary>
         protected override bool ProcessMnemonic(char charCode)
         {
