@@ -57,7 +57,7 @@ namespace TORMETO.Acc.Journal.Tests
                     // carries the account's code and name
                     Part008aTests.AssertPdf(((PelrinixReportControllerBase<BES4D00Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
                     Assert.Equal(new[] { "T1 T2", "集計科目", "0  仕入 3,000 1,200", "合　計 3,000 1,200" }, PdfText.Rows(pdf).Skip(4));
-                    // a start date typed into the screen's own range, then Tab: the rows of the old range go, no calculation
+                    // a start date typed into the screen's own range, then Tab: the rows and totals of the old range go, no calculation
                     // (and no 対象データがありません) until 再計算
                     TormetoDate from = form.Controls.Find("RangeDate", true).Single().Controls.OfType<TormetoDate>().First();
                     from.Focus();
@@ -70,6 +70,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new IntDate(20261231), ((TormetoRangeDate)from.Parent).FromIntDate);
                     Assert.Empty(messages);
                     Assert.Equal(0, view.DataRowCount);
+                    Assert.All(view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()), c => Assert.Empty(Convert.ToString(view.GetFootCellValue(c.Name))));
                     form.Close();
 
                     // by supplier (取引先), each row of the PDF carries the supplier's code and name

@@ -15,14 +15,14 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 表の表示を消します（行、ツリー、件数）。条件が変わって表示が古くなったときに呼びます。
+        /// 表の表示を消します（行、フッタの合計、ツリー、件数）。条件が変わって表示が古くなったときに呼びます。
         /// </summary>
-        /// <param name="includeFoot">フッタ（合計）の値も消すなら true</param>
-        public virtual void ClearView(bool includeFoot)
+        /// <param name="isInitializeView">ビューの情報も初期化する場合は true（表の列はこの後の計算で作り直します）</param>
+        public virtual void ClearView(bool isInitializeView)
         {
             this.PelrinixInquiryTable.ViewMain.Rows.Clear();
             this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;
-            this.PelrinixInquiryTable.ViewMain.ClearCellValues(includeFoot);
+            this.PelrinixInquiryTable.ViewMain.ClearCellValues(true);
             this.PelrinixInquiryTable.TreeView.Nodes.Clear();
             this.RecordCount.Text = string.Empty;
             this.PelrinixInquiryTable.ViewMain.UpdateView();
