@@ -17,9 +17,13 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>
         /// 表の表示を消します（行、フッタの合計、ツリー、件数）。条件が変わって表示が古くなったときに呼びます。
         /// </summary>
-        /// <param name="isInitializeView">ビューの情報も初期化する場合は true（表の列はこの後の計算で作り直します）</param>
+        /// <param name="isInitializeView">ビューの情報（表の列）も初期化する場合は true</param>
         public virtual void ClearView(bool isInitializeView)
         {
+            if (isInitializeView)
+            {
+                this.InitializeMainView();
+            }
             this.PelrinixInquiryTable.ViewMain.Rows.Clear();
             this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;
             this.PelrinixInquiryTable.ViewMain.ClearCellValues(true);
