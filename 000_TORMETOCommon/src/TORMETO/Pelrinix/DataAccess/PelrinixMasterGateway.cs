@@ -38,6 +38,33 @@ namespace TORMETO.Pelrinix.DataAccess
             return new PelrinixMasterGateway("PelrinixTokuisaki", new[] { "TokuisakiCode", "TokuisakiMei1", "TokuisakiMei2" }, new[] { "TokuisakiCode" });
         }
 
+        /// <summary>得意先マスターの帳票のキーになる属性（コード、名称１、名称２、請求先、得意先区分１～５、主部門、主担当者）</summary>
+        public static PelrinixMasterGateway TokuisakiZokusei()
+        {
+            return new PelrinixMasterGateway("PelrinixTokuisaki", new[] { "TokuisakiCode", "TokuisakiMei1", "TokuisakiMei2", "SeikyusakiCode",
+                "TokuisakiKubun1", "TokuisakiKubun2", "TokuisakiKubun3", "TokuisakiKubun4", "TokuisakiKubun5", "SyuBumon", "SyuTantosya" }, new[] { "TokuisakiCode" });
+        }
+
+        /// <summary>仕入先マスターの帳票のキーになる属性（コード、名称１、名称２、支払先、仕入先区分１～５、主部門、主担当者）</summary>
+        public static PelrinixMasterGateway ShiresakiZokusei()
+        {
+            return new PelrinixMasterGateway("PelrinixShiresaki", new[] { "ShiresakiCode", "ShiresakiMei1", "ShiresakiMei2", "ShiharaisakiCode",
+                "ShiresakiKubun1", "ShiresakiKubun2", "ShiresakiKubun3", "ShiresakiKubun4", "ShiresakiKubun5", "SyuBumon", "SyuTantosya" }, new[] { "ShiresakiCode" });
+        }
+
+        /// <summary>商品マスターの帳票のキーになる属性（コード、名称、名称２、規格・型番、色、サイズ、商品区分１～５、主仕入先）</summary>
+        public static PelrinixMasterGateway SyohinZokusei()
+        {
+            return new PelrinixMasterGateway("PelrinixSyohin", new[] { "SyohinCode", "SyohinMei", "SyohinMei2", "KikakuKataban", "Color", "Size",
+                "SyohinKubun1", "SyohinKubun2", "SyohinKubun3", "SyohinKubun4", "SyohinKubun5", "SyuShiresaki" }, new[] { "SyohinCode" });
+        }
+
+        /// <summary>部門グループに属する部門（部門グループID、部門コード）</summary>
+        public static PelrinixMasterGateway BumonGroupBumon()
+        {
+            return new PelrinixMasterGateway("PelrinixBumonGroupBumon", new[] { "BumonGroupId", "BumonCode" }, new[] { "BumonGroupId", "BumonCode" });
+        }
+
         /// <summary>商品マスター（コード、名称）</summary>
         public static PelrinixMasterGateway Syohin()
         {
