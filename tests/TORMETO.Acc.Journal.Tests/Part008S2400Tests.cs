@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,7 +21,7 @@ namespace TORMETO.Acc.Journal.Tests
         {
             Part008hTests.InDataArea(
                 "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL);" +
-                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SyohinMei2) VALUES ('P1', '商品一', '一の名前２');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SyohinMei2, SyohinKubun1) VALUES ('P1', '商品一', '一の名前２', 'K1');" +
                 // slip 11 (two lines) and 12 to 000001, slip 13 to 000002; slip 14 is shipped in May. P2 is not in the product master.
                 "INSERT INTO PelrinixSyuka VALUES" +
                 " (1, 1, 11, 20240405, '000001', 'B1', 'T1', 'S1', NULL, 'P1', '商品一', '一の名前２', NULL, NULL, NULL, NULL, 0, 0, 0, 10, 0, '個', 100, 0, 1000, 100, NULL)," +
@@ -75,11 +75,10 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
 
-                    // a key the shipment lines do not hold is refused, with an empty list (the print reads its count)
+                    // a key on the product's class groups by the class its master holds (P2 has none)
                     condition.Key1 = KomokuID.SyohinKubun1;
-                    BusinessEntityResult<List<BES2400>> refused = CPS2400Factory.Create().CalculateOutput(callerId, condition);
-                    Assert.Equal(BusinessStatus.Error, refused.Status);
-                    Assert.Empty(refused.Target);
+                    Assert.Equal(new[] { "/800", "K1/3000" }, CPS2400Factory.Create().CalculateOutput(callerId, condition).Target
+                        .Where(r => r.DataKubun == BES2400.DataKubunType.Key1Total).Select(r => r.Key1Code + "/" + r.Kingaku.ToString("0")));
                     condition.Key1 = KomokuID.None;
 
                     // on the screen: the product rows, each with its name-2 line

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace TORMETO.Acc.Journal.Tests
     /// <summary>
     /// Part 008, S4D0001 (仕入行列表) launched from the menu into a data area holding the item names a new data area ships
     /// with (config/Acc20/Scripts/PelrinixKomokuName.InitialData.sql): the condition dialog's 分類項目 names
-    /// the items, and the screen heads its key column with the item's name over the figures of each staff member.
+    /// the items, and the screen heads its key column with the item's name over the figures of each supplier's 主担当者.
     /// </summary>
     public class Part008S4D00Tests
     {
@@ -30,7 +30,8 @@ namespace TORMETO.Acc.Journal.Tests
         {
             Part008aTests.InDataArea(
                 File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")) + ";" +
-                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // each supplier's 主担当者 (T1, T2) heads a column of the default 主担当者別集計
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SyuTantosya) VALUES ('S01', '一番物産', 'T1'), ('S02', '二番工業', 'T2');" +
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
                 " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T2');" +
                 "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 10, 3000) + "," + Line(2, 4, 1200) + ";",
@@ -49,7 +50,7 @@ namespace TORMETO.Acc.Journal.Tests
                     string shown = string.Join(" | ", Enumerable.Range(0, view.DataRowCount).Select(r => string.Join("/", view.BodyColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => Convert.ToString(view.GetCellValue(r, c.Name)).Trim()))));
                     string foot = string.Join(" ", view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()).Select(c => c.CellStyle.FixText ?? Convert.ToString(view.GetFootCellValue(c.Name))));
                     Assert.Equal("集計科目別 [縦行側] 主担当者別集計 [横列側]", items);
-                    // the key column headed 集計科目, one column a staff member (code, name), the period total
+                    // the key column headed 集計科目, one column a supplier's 主担当者 (code, name), the period total
                     Assert.Equal("集計科目 T1  T2 ", heads);
                     Assert.Equal("0  仕入/3,000/1,200", shown);
                     Assert.Equal("期 間  合 計  3,000  1,200 ", foot);

@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
@@ -86,7 +86,8 @@ namespace TORMETO.Acc.Journal.Tests
         public void S4D00SpreadsThePurchasesOfEachSupplierOverTheDepartmentsAndPrintsThemToPdf()
         {
             Part008aTests.InDataArea(
-                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                // the suppliers' 主担当者 head the columns of the default 主担当者別集計 the report opens with
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SyuTantosya) VALUES ('S01', '一番物産', 'T1'), ('S02', '二番工業', 'T1'), ('S03', '三番商事', 'T1');" +
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
                 " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T1'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S01', 'B2', 'T1')," +
                 " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01', 'B1', 'T1'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02', 'B1', 'T1'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03', 'B1', 'T1');" +

@@ -15,44 +15,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCS2300 : ContextBoundObject
     {
-        /// <summary>集計項目・指定範囲に使える項目と、その値を持つ明細の列</summary>
-        private static readonly Dictionary<KomokuID, string> s_RangeColumns = new Dictionary<KomokuID, string>()
-        {
-            { KomokuID.Syukasaki, "SyukasakiCode" },
-            { KomokuID.Syohin, "SyohinCode" },
-            { KomokuID.Bumon, "BumonCode" },
-            { KomokuID.Tantosya, "TantosyaCode" },
-            { KomokuID.Soko, "SokoCode" },
-            { KomokuID.Project, "ProjectCode" },
-            { KomokuID.Lot, "LotNo" },
-        };
+        /// <summary>出荷の明細が埋める列（集計項目・出力範囲の項目を求めるもの。出荷先は得意先です）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit
+            | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.Biko;
 
         /// <summary>
         /// 範囲内の出荷明細を集計項目１・集計項目２ごとに、キー２の見出し・明細・（出荷先別なら伝票ごとの伝票計２行）・キー２の計の順に並べ、
         /// 集計項目１があればその計を、最後に期間合計を付けます。伝票計と計の合計は金額＋消費税です。
-        /// 明細にない項目（分類など）での集計・範囲指定はしません（指定があれば誤りです）。
+        /// 集計項目・出力範囲は明細とそのマスター（商品区分・部門分類は部門グループ）から求め、出荷伝票が持たない項目（担当者分類・摘要…）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES2300>> CalculateOutput(BES2300Condition condition)
         {
-            BusinessEntityResult<List<BES2300>> result = new BusinessEntityResult<List<BES2300>>();
-            List<KeyValuePair<string, string[]>> ranges;
-            if (!PelrinixHaniFilter.TryGetColumnRanges(condition, s_RangeColumns, out ranges))
+            BusinessEntityResult<List<BES2300>> result = new BusinessEntityResult<List<BES2300>>() { Target = new List<BES2300>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "出荷明細表", "BCS2300", condition.Key1, condition.Key2))
             {
-                return Error(result, "BCS23001", "出荷明細表はこの項目で範囲を指定できません。");
-            }
-            if (condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.LotLimit && !s_RangeColumns.ContainsKey(condition.Key1))
-            {
-                return Error(result, "BCS23002", "出荷明細表はこの分類項目で集計できません。");
-            }
-            if (condition.Key2 != KomokuID.Syukasaki && condition.Key2 != KomokuID.Syohin && condition.Key2 != KomokuID.Lot && condition.Key2 != KomokuID.LotLimit)
-            {
-                return Error(result, "BCS23003", "出荷明細表の分類項目（別明細）は出荷先・商品・ロットのどれかです。");
+                return result;
             }
 
             List<BES2300> data = new List<BES2300>();
             using (IDataReader reader = new PelrinixSyukaGateway().SelectForList(
-                (int)condition.CalcDateFrom, (int)condition.CalcDateTo, condition.CalcNoFrom, condition.CalcNoTo, ranges))
+                (int)condition.CalcDateFrom, (int)condition.CalcDateTo, condition.CalcNoFrom, condition.CalcNoTo, new KeyValuePair<string, string[]>[0]))
             {
                 while (reader.Read())
                 {
@@ -91,15 +76,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     row.Gokei = row.Kingaku + reader.GetDecimal(25);
                     row.IrisuKeta = row.SuryoKeta;
                     row.HakosuKeta = row.SuryoKeta;
-                    SetKey(row, condition.Key1, out string key1Code, out string key1Mei1, out string key1Mei2);
-                    row.Key1Code = key1Code;
-                    row.Key1Mei1 = key1Mei1;
-                    SetKey(row, condition.Key2, out string key2Code, out string key2Mei1, out string key2Mei2);
-                    row.Key2Code = key2Code;
-                    row.Key2Mei1 = key2Mei1;
-                    row.Key2Mei2 = key2Mei2;
                     data.Add(row);
                 }
+            }
+            data = komoku.ApplyRanges(condition, data, RowOf);
+            foreach (BES2300 row in data)
+            {
+                string[] key1 = KeyOf(komoku, condition.Key1, row);
+                string[] key2 = KeyOf(komoku, condition.Key2, row);
+                row.Key1Code = key1[0];
+                row.Key1Mei1 = key1[1];
+                row.Key2Code = key2[0];
+                row.Key2Mei1 = key2[1];
+                row.Key2Mei2 = key2[2];
             }
 
             bool denkei = condition.CanUseDenkei;
@@ -145,44 +134,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>集計項目の値（コード、名前１、名前２）を明細から取ります。ロットは商品ごとに分けます。</summary>
-        private static void SetKey(BES2300 row, KomokuID key, out string code, out string mei1, out string mei2)
+        /// <summary>集計項目の値（コード、名前１、名前２）を明細とそのマスターから求めます。ロット（有効期限）は商品ごとに分け、名前は商品名です。</summary>
+        private static string[] KeyOf(PelrinixKomokuResolver komoku, KomokuID key, BES2300 row)
         {
-            mei2 = null;
-            switch (key)
+            string[] value = komoku.Resolve(key, RowOf(row));
+            return key == KomokuID.Lot || key == KomokuID.LotLimit ? new[] { row.SyohinCode + " " + value[0], row.SyohinMei, null } : value;
+        }
+
+        /// <summary>出荷の明細のコードと値（集計項目・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BES2300 row)
+        {
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.Syukasaki:
-                    code = row.SyukasakiCode; mei1 = row.SyukasakiMei1; mei2 = row.SyukasakiMei2;
-                    break;
-                case KomokuID.Syohin:
-                    code = row.SyohinCode; mei1 = row.SyohinMei;
-                    break;
-                case KomokuID.Lot:
-                    code = row.LotNo; mei1 = row.SyohinMei;
-                    break;
-                case KomokuID.LotLimit:
-                    code = row.LotLimit.IsEmpty() ? string.Empty : ((int)row.LotLimit).ToString(); mei1 = row.SyohinMei;
-                    break;
-                case KomokuID.Bumon:
-                    code = row.BumonCode; mei1 = null;
-                    break;
-                case KomokuID.Tantosya:
-                    code = row.TantosyaCode; mei1 = null;
-                    break;
-                case KomokuID.Soko:
-                    code = row.SokoCode; mei1 = null;
-                    break;
-                case KomokuID.Project:
-                    code = row.ProCode; mei1 = row.ProMei;
-                    break;
-                default:
-                    code = null; mei1 = null;
-                    break;
-            }
-            if (key == KomokuID.Lot || key == KomokuID.LotLimit)
-            {
-                code = row.SyohinCode + " " + code;
-            }
+                TokuisakiCode = row.SyukasakiCode, TokuisakiMei1 = row.SyukasakiMei1, TokuisakiMei2 = row.SyukasakiMei2, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei,
+                SyohinMei2 = row.SyohinMei2, KikakuKataban = row.KikakuKataban, Color = row.Color, Size = row.Size, BumonCode = row.BumonCode, TantosyaCode = row.TantosyaCode,
+                SokoCode = row.SokoCode, ProjectCode = row.ProCode, LotNo = row.LotNo, LotLimit = (int)row.LotLimit, Hizuke = (int)row.Syukabi, DenpyoNo = row.DenpyoNo,
+                Biko = row.Biko,
+            };
         }
 
         /// <summary>数量・金額・合計を合計した行を作ります（キーの値は keys から、プロジェクトは denpyo から取ります）。</summary>
@@ -204,13 +172,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 Kingaku = rows.Sum(row => row.Kingaku),
                 Gokei = rows.Sum(row => row.Gokei),
             };
-        }
-
-        private static BusinessEntityResult<List<BES2300>> Error(BusinessEntityResult<List<BES2300>> result, string code, string message)
-        {
-            result.Status = BusinessStatus.Error;
-            result.SetErrorInfo(code, message);
-            return result;
         }
     }
 }

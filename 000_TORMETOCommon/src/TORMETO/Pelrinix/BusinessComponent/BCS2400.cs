@@ -16,44 +16,37 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCS2400 : ContextBoundObject
     {
-        /// <summary>集計項目・指定範囲に使える項目と、その値を持つ出荷明細の列</summary>
-        private static readonly Dictionary<KomokuID, string> s_RangeColumns = new Dictionary<KomokuID, string>()
+        /// <summary>出荷の明細が埋める列（集計項目・出力範囲の項目を求めるもの。出荷先は得意先です）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit;
+
+        /// <summary>得意先の主部門・主担当者の項目（部門１・担当者１）を、明細とマスターから求める項目に読み替えます。</summary>
+        private static readonly Dictionary<KomokuID, KomokuID> s_Syu = new Dictionary<KomokuID, KomokuID>()
         {
-            { KomokuID.Tokuisaki, "SyukasakiCode" },
-            { KomokuID.Syukasaki, "SyukasakiCode" },
-            { KomokuID.Syohin, "SyohinCode" },
-            { KomokuID.Bumon, "BumonCode" },
-            { KomokuID.Tantosya, "TantosyaCode" },
-            { KomokuID.Soko, "SokoCode" },
-            { KomokuID.Project, "ProjectCode" },
-            { KomokuID.HBLotNo, "LotNo" },
+            { KomokuID.Bumon1, KomokuID.SyuBumon },
+            { KomokuID.Tantosya1, KomokuID.SyuTantousya },
         };
 
         /// <summary>
         /// 出荷日が範囲内の出荷明細を集計項目１・２・３ごとに集計し、集計項目１・２のまとまりごとに
         /// キー２の見出し・キー３ごとの行（出荷数・金額・件数）・キー２の計の順に並べ、集計項目１があればその計を、
         /// 最後に期間合計を付けます。集計項目３が商品で、商品マスターにない商品は管理外の行にします。
-        /// 明細にない項目（商品区分など）での集計・範囲指定はしません（指定があれば誤りです）。
+        /// 集計項目・出力範囲は明細とそのマスター（得意先の主部門・主担当者、商品区分、主棚番は在庫の出荷倉庫・商品の棚番）から求めます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES2400>> CalculateOutput(BES2400Condition condition)
         {
-            BusinessEntityResult<List<BES2400>> result = new BusinessEntityResult<List<BES2400>>();
-            List<KeyValuePair<string, string[]>> ranges;
-            if (!PelrinixHaniFilter.TryGetColumnRanges(condition, s_RangeColumns, out ranges))
+            BusinessEntityResult<List<BES2400>> result = new BusinessEntityResult<List<BES2400>>() { Target = new List<BES2400>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            Func<KomokuID, bool> own = id => s_Syu.ContainsKey(id) || id == KomokuID.SyuTanaban;
+            if (komoku.Refuses(result, condition, "出荷一覧表", "BCS2400", own, condition.Key1, condition.Key2, condition.Key3))
             {
-                return Error(result, "BCS24001", "出荷一覧表はこの項目で範囲を指定できません。");
-            }
-            foreach (KomokuID key in new[] { condition.Key1, condition.Key2, condition.Key3 })
-            {
-                if (key != KomokuID.None && key != KomokuID.HBLotNoYukoKigen && !s_RangeColumns.ContainsKey(key))
-                {
-                    return Error(result, "BCS24002", "出荷一覧表はこの集計項目で集計できません。");
-                }
+                return result;
             }
             if (condition.Key3 == KomokuID.None)
             {
-                return Error(result, "BCS24003", "出荷一覧表の集計項目３を指定してください。");
+                result.SetErrorInfo("BCS24003", "出荷一覧表の集計項目３を指定してください。");
+                return result;
             }
 
             HashSet<string> syohinMaster = new HashSet<string>(StringComparer.Ordinal);
@@ -65,9 +58,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            // 倉庫・商品の主棚番（在庫の棚番。ロットごとにあれば最初のもの）
+            Dictionary<string, string> tanaban = new Dictionary<string, string>();
+            using (IDataReader reader = new PelrinixMasterGateway("PelrinixZaiko", new[] { "SokoCode", "SyohinCode", "LocationNo" }, new[] { "SokoCode", "SyohinCode", "LotNo" }).Select())
+            {
+                while (reader.Read())
+                {
+                    string key = TableGateway.FromDBString(reader, 0) + "\t" + TableGateway.FromDBString(reader, 1);
+                    if (!tanaban.ContainsKey(key) || string.IsNullOrEmpty(tanaban[key]))
+                    {
+                        tanaban[key] = TableGateway.FromDBString(reader, 2);
+                    }
+                }
+            }
+
             List<Line> lines = new List<Line>();
             using (IDataReader reader = new PelrinixSyukaGateway().SelectForList(
-                (int)condition.CalcDateFrom, (int)condition.CalcDateTo, 0, 0, ranges))
+                (int)condition.CalcDateFrom, (int)condition.CalcDateTo, 0, 0, new KeyValuePair<string, string[]>[0]))
             {
                 while (reader.Read())
                 {
@@ -94,9 +101,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ProjectMei = TableGateway.FromDBString(reader, 29),
                     };
                     line.Kanrigai = !syohinMaster.Contains(line.SyohinCode ?? string.Empty);
-                    line.Keys = new[] { KeyOf(condition.Key1, line), KeyOf(condition.Key2, line), KeyOf(condition.Key3, line) };
+                    string found;
+                    line.Tanaban = tanaban.TryGetValue(line.SokoCode + "\t" + line.SyohinCode, out found) ? found : null;
                     lines.Add(line);
                 }
+            }
+            Func<KomokuID, Line, string[]> keyOf = (id, l) => KeyOf(komoku, id, l);
+            lines = komoku.ApplyRanges(condition, PelrinixHaniFilter.ApplyCodes(condition, lines, own, (id, l) => keyOf(id, l)[0]), RowOf);
+            foreach (Line line in lines)
+            {
+                line.Keys = new[] { keyOf(condition.Key1, line), keyOf(condition.Key2, line), keyOf(condition.Key3, line) };
             }
 
             bool hasKey1 = condition.Key1 != KomokuID.None;
@@ -133,6 +147,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         row.Color = first.Color;
                         row.Size = first.Size;
                         row.Soko = first.SokoCode;
+                        row.Tanaban = first.Tanaban;
                         row.LotNo = first.LotNo;
                         row.LotLimit = first.LotLimit;
                         row.LotYukoKigen = first.LotLimit.IsEmpty() ? string.Empty : ((int)first.LotLimit).ToString();
@@ -157,32 +172,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>集計項目の値（コード、名称１、名称２）を明細から取ります。ロットは商品ごとに分けます。</summary>
-        private static string[] KeyOf(KomokuID key, Line l)
+        /// <summary>集計項目の値（コード、名称１、名称２）を明細とそのマスターから求めます。ロットは商品ごとに分けます。</summary>
+        private static string[] KeyOf(PelrinixKomokuResolver komoku, KomokuID key, Line l)
         {
+            KomokuID syu;
             switch (key)
             {
-                case KomokuID.Tokuisaki:
-                case KomokuID.Syukasaki:
-                    return new[] { l.SyukasakiCode, l.SyukasakiMei1, l.SyukasakiMei2 };
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Bumon:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantosya:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.Soko:
-                    return new[] { l.SokoCode, null, null };
-                case KomokuID.Project:
-                    return new[] { l.ProjectCode, l.ProjectMei, null };
                 case KomokuID.HBLotNo:
                     return new[] { l.SyohinCode + " " + l.LotNo, l.SyohinMei, null };
                 case KomokuID.HBLotNoYukoKigen:
                     string limit = l.LotLimit.IsEmpty() ? string.Empty : ((int)l.LotLimit).ToString();
                     return new[] { l.SyohinCode + " " + l.LotNo + " " + limit, l.SyohinMei, limit };
+                case KomokuID.SyuTanaban:
+                    return new[] { l.Tanaban ?? string.Empty, null, null };
                 default:
-                    return new string[3];
+                    return komoku.Resolve(s_Syu.TryGetValue(key, out syu) ? syu : key, RowOf(l));
             }
+        }
+
+        /// <summary>出荷の明細のコードと値（集計項目・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(Line l)
+        {
+            return new PelrinixKomokuRow()
+            {
+                TokuisakiCode = l.SyukasakiCode, TokuisakiMei1 = l.SyukasakiMei1, TokuisakiMei2 = l.SyukasakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode,
+                SokoCode = l.SokoCode, ProjectCode = l.ProjectCode, LotNo = l.LotNo, LotLimit = (int)l.LotLimit,
+            };
         }
 
         /// <summary>出荷数・金額を合計した行を作ります（キー１・キー２の値は k1・k2 から取ります）。</summary>
@@ -204,20 +220,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             };
         }
 
-        private static BusinessEntityResult<List<BES2400>> Error(BusinessEntityResult<List<BES2400>> result, string code, string message)
-        {
-            // 誤りでも行の一覧は空で返します（印刷は状態を見る前に件数を読みます）
-            result.Target = new List<BES2400>();
-            result.Status = BusinessStatus.Error;
-            result.SetErrorInfo(code, message);
-            return result;
-        }
-
         /// <summary>出荷明細の１行（集計に使う列）</summary>
         private class Line
         {
             public string SyukasakiCode, SyukasakiMei1, SyukasakiMei2, BumonCode, TantosyaCode, SokoCode, ProjectCode, ProjectMei;
-            public string SyohinCode, SyohinMei, SyohinMei2, KikakuKataban, Color, Size, LotNo;
+            public string SyohinCode, SyohinMei, SyohinMei2, KikakuKataban, Color, Size, LotNo, Tanaban;
             public IntDate LotLimit;
             public decimal Suryo, Kingaku;
             public short SuryoKeta;

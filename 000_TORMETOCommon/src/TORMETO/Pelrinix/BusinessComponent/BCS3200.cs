@@ -19,23 +19,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 発注日・納期・発注Noが範囲内の発注の明細を（発注残のみなら入荷し終えていないものだけ）、キー１・キー２（仕入先・商品）の組ごとに
         /// 伝票ごとに並べます。伝票は見出し（Kubun1）、明細（MeisaiRow）、伝票計の税率内訳（DenpyoZeiritsuUchiwake）、伝票計（DenpyoKei）、
         /// 備考（DenpyoDenkei）の順で、キー２の計（Key2…）、キー１があればその計（Key1…）、最後に期間の計（KikanKei…）を付けます。
-        /// 税率は明細の税額÷税抜金額の百分率です。キー１は仕入先・商品だけ、範囲は指定なしだけを扱います（ほかはエラー）。
-        /// 発注伝票は発注の方法を持たないので、発注データの種類（個別・一括・引当・在庫補充）では絞りません。
+        /// 税率は明細の税額÷税抜金額の百分率です。キー・出力範囲・部門グループ（主担当部門：仕入先の主部門）は明細とそのマスターから求めます。
+        /// 発注伝票が持たない項目（倉庫・部門・プロジェクト…）のキー・範囲、担当部門での部門グループ、発注データの種類（個別・一括・引当・在庫補充）での
+        /// 絞り込みは断ります（発注伝票は発注の方法を持ちません）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES3200>> CalculateOutput(BES3200Condition condition)
         {
-            BusinessEntityResult<List<BES3200>> result = new BusinessEntityResult<List<BES3200>>();
-            if (!IsNoKey(condition.Key1) && !IsShiresaki(condition.Key1) && !IsSyohin(condition.Key1))
+            BusinessEntityResult<List<BES3200>> result = new BusinessEntityResult<List<BES3200>>() { Target = new List<BES3200>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "発注一覧表", "BCS3200", condition.Key1, condition.Key2)
+                || komoku.RefusesBumonGroup(result, condition.BumonGroupId, condition.BumonGroupCalc, "発注一覧表", "BCS3200"))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS32001", "発注一覧表のキー１は仕入先・商品だけを扱えます。");
                 return result;
             }
-            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(hani => !IsNoKey(hani)))
+            if (!condition.IsDataKobetuHachu || !condition.IsDataIkatsuHachu || !condition.IsDataHikiateHachu || !condition.IsDataZaikoHojyu)
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS32002", "発注一覧表は範囲を指定できません。");
+                result.SetErrorInfo("BCS32003", "発注一覧表は出力伝票（個別発注・一括発注・引当発注・在庫補充）で絞り込めません（発注伝票は発注の方法を持ちません）。出力伝票をすべて選んでください。");
                 return result;
             }
 
@@ -98,6 +98,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, RowOf), RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, BES3200, string[]> KeyOf = (id, l) => komoku.Resolve(id, RowOf(l));
             List<BES3200> rows = new List<BES3200>();
             foreach (IGrouping<string, BES3200> key1 in lines.GroupBy(l => KeyOf(condition.Key1, l)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
             {
@@ -147,28 +149,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return id == KomokuID.None || id == KomokuID.NoNashi;
         }
 
-        private static bool IsShiresaki(KomokuID id)
-        {
-            return id == KomokuID.Shiiresaki || id == KomokuID.Shiresaki || id == KomokuID.Torihikisaki;
-        }
+        /// <summary>発注の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Hizuke
+            | PelrinixKomokuColumns.Noki | PelrinixKomokuColumns.DenpyoNo;
 
-        private static bool IsSyohin(KomokuID id)
+        /// <summary>発注の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BES3200 l)
         {
-            return id == KomokuID.Syohin;
-        }
-
-        /// <summary>キーの項目のコード・名称１・名称２を返します（キーなしは空）。</summary>
-        private static string[] KeyOf(KomokuID id, BES3200 l)
-        {
-            if (IsShiresaki(id))
+            return new PelrinixKomokuRow()
             {
-                return new[] { l.HachusakiCode, l.HachusakiMei1, l.HachusakiMei2 };
-            }
-            if (IsSyohin(id))
-            {
-                return new[] { l.SyohinCode, l.SyohinMei, null };
-            }
-            return new string[3];
+                ShiresakiCode = l.HachusakiCode, ShiresakiMei1 = l.HachusakiMei1, ShiresakiMei2 = l.HachusakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, Hizuke = (int)l.Hachubi, Noki = (int)l.Noki, DenpyoNo = l.ChumonNo,
+            };
         }
 
         private static void SetKeys(BES3200 row, string[] k1, string[] k2)

@@ -18,27 +18,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 発注日・納期が範囲内の発注明細を、集計項目３（仕入先・商品）ごとに合計し、集計項目２・１（なし・仕入先・商品）で分けて、
         /// 見出し・明細・計の順に並べ、最後に期間合計を付けます。発注残数は発注数－入荷数、発注残高（税抜）は発注残数×単価、
-        /// 税込は残の割合の消費税を足した額です。「発注残のみ」なら残のない明細を除きます。ほかの集計項目での集計はしません（誤りです）。
+        /// 税込は残の割合の消費税を足した額です。「発注残のみ」なら残のない明細を除きます。集計項目・出力範囲・部門グループ（主担当部門：仕入先の主部門）は
+        /// 明細とそのマスターから求め、発注伝票が持たない項目（部門・担当者・摘要・プロジェクト…）、担当部門での部門グループ、
+        /// 発注データの種類での絞り込みは断ります（発注伝票は発注の方法を持ちません）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES3300>> CalculateOutput(BES3300Condition condition)
         {
             BusinessEntityResult<List<BES3300>> result = new BusinessEntityResult<List<BES3300>>();
-            KomokuID[] keys = { condition.Key1, condition.Key2, condition.Key3 };
-            if (keys.Any(key => key != KomokuID.None && key != KomokuID.K1Torihikisaki && key != KomokuID.K1Syohin) || condition.Key3 == KomokuID.None)
+            result.Target = new List<BES3300>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "発注残一覧表", "BCS3300", condition.Key1, condition.Key2, condition.Key3)
+                || komoku.RefusesBumonGroup(result, condition.BumonGroupId, condition.BumonGroupCalc, "発注残一覧表", "BCS3300"))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS33001", "発注残一覧表は仕入先・商品でだけ集計できます。");
                 return result;
             }
-            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(hani => hani != KomokuID.None))
+            if (condition.Key3 == KomokuID.None)
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS33002", "発注残一覧表は範囲を指定できません。");
+                result.SetErrorInfo("BCS33001", "発注残一覧表は集計項目３を指定してください。");
+                return result;
+            }
+            if (!condition.IsDataKobetuHachu || !condition.IsDataIkatsuHachu || !condition.IsDataHikiateHachu || !condition.IsDataZaikoHojyu)
+            {
+                result.SetErrorInfo("BCS33003", "発注残一覧表は出力伝票（個別発注・一括発注・引当発注・在庫補充）で絞り込めません（発注伝票は発注の方法を持ちません）。出力伝票をすべて選んでください。");
                 return result;
             }
 
-            List<BES3300> lines = new List<BES3300>();
+            List<KeyValuePair<BES3300, PelrinixKomokuRow>> read = new List<KeyValuePair<BES3300, PelrinixKomokuRow>>();
             using (IDataReader reader = new PelrinixHachuGateway().SelectForList(
                 (int)condition.CalcDateFrom, (int)condition.CalcDateTo, (int)condition.NokiDateFrom, (int)condition.NokiDateTo))
             {
@@ -73,16 +79,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         continue;
                     }
-                    string[] torihikisaki = { shiresakiCode, TableGateway.FromDBString(reader, 19), TableGateway.FromDBString(reader, 20) };
-                    string[] syohin = { TableGateway.FromDBString(reader, 6), TableGateway.FromDBString(reader, 7), null };
-                    string[] key1 = Key(condition.Key1, torihikisaki, syohin);
-                    string[] key2 = Key(condition.Key2, torihikisaki, syohin);
-                    string[] key3 = Key(condition.Key3, torihikisaki, syohin);
-                    line.Key1Code = key1[0]; line.Key1Mei1 = key1[1]; line.Key1Mei2 = key1[2];
-                    line.Key2Code = key2[0]; line.Key2Mei1 = key2[1]; line.Key2Mei2 = key2[2];
-                    line.Key3Code = key3[0]; line.Key3Mei1 = key3[1]; line.Key3Mei2 = key3[2];
-                    lines.Add(line);
+                    read.Add(new KeyValuePair<BES3300, PelrinixKomokuRow>(line, new PelrinixKomokuRow()
+                    {
+                        ShiresakiCode = shiresakiCode, ShiresakiMei1 = TableGateway.FromDBString(reader, 19), ShiresakiMei2 = TableGateway.FromDBString(reader, 20),
+                        SyohinCode = TableGateway.FromDBString(reader, 6), SyohinMei = TableGateway.FromDBString(reader, 7), SyohinMei2 = line.SyohinMei2,
+                        KikakuKataban = line.KikakuKataban, Color = line.Color, Size = line.Size, Hizuke = reader.GetInt32(3), Noki = TableGateway.FromDBInt(reader, 4),
+                        DenpyoNo = reader.GetInt32(2),
+                    }));
                 }
+            }
+            List<BES3300> lines = new List<BES3300>();
+            foreach (KeyValuePair<BES3300, PelrinixKomokuRow> pair in komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, read, r => r.Value), r => r.Value,
+                condition.BumonGroupId, condition.BumonGroupCalc))
+            {
+                BES3300 line = pair.Key;
+                string[] key1 = komoku.Resolve(condition.Key1, pair.Value);
+                string[] key2 = komoku.Resolve(condition.Key2, pair.Value);
+                string[] key3 = komoku.Resolve(condition.Key3, pair.Value);
+                line.Key1Code = key1[0]; line.Key1Mei1 = key1[1]; line.Key1Mei2 = key1[2];
+                line.Key2Code = key2[0]; line.Key2Mei1 = key2[1]; line.Key2Mei2 = key2[2];
+                line.Key3Code = key3[0]; line.Key3Mei1 = key3[1]; line.Key3Mei2 = key3[2];
+                lines.Add(line);
             }
 
             bool bySyohin = condition.Key3 == KomokuID.K1Syohin;
@@ -131,11 +148,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>集計項目の値（コード、名前１、名前２）です。なしなら空です。</summary>
-        private static string[] Key(KomokuID key, string[] torihikisaki, string[] syohin)
-        {
-            return key == KomokuID.K1Torihikisaki ? torihikisaki : key == KomokuID.K1Syohin ? syohin : new string[3];
-        }
+        /// <summary>発注の明細が埋める列（集計項目・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Hizuke
+            | PelrinixKomokuColumns.Noki | PelrinixKomokuColumns.DenpyoNo;
 
         /// <summary>数量と金額を合計した行を作ります（キーの値は keys から取ります）。</summary>
         private static BES3300 Sum(IEnumerable<BES3300> rows, BES3300.DataKubunType kubun, BES3300 keys)

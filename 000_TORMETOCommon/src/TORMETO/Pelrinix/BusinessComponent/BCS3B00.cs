@@ -17,16 +17,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 範囲内の手配を集計項目２（製品別・資材別）ごとに、見出し・明細・計の順に並べ、最後に期間合計を付けます。
-        /// 発注金額は発注数×発注単価、発注残数は発注数－入荷数です。集計項目１での集計はしません（指定があれば誤りです）。
+        /// 発注金額は発注数×発注単価、発注残数は発注数－入荷数です。出力範囲は製品・資材のコードで絞ります。手配が持たない項目
+        /// （得意先・届け先・部門…）での集計項目１・範囲は断ります（手配は品目と倉庫のほかを持ちません）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES3B00>> CalculateOutput(BES3B00Condition condition)
         {
             BusinessEntityResult<List<BES3B00>> result = new BusinessEntityResult<List<BES3B00>>();
-            if (condition.Key1 != KomokuID.KeiNashi && condition.Key1 != KomokuID.None)
+            Func<KomokuID, bool> hinmoku = id => id == KomokuID.SeihinKey || id == KomokuID.ShizaiKey;
+            if (new PelrinixKomokuResolver(PelrinixKomokuColumns.None).Refuses(result, condition, "手配明細表", "BCS3B00", hinmoku, condition.Key1))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS3B001", "手配明細表は集計項目１で集計できません。集計項目１を「なし」にしてください。");
                 return result;
             }
             bool bySeihin = condition.Key2 != KomokuID.ShizaiKey;
@@ -74,6 +74,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            data = PelrinixHaniFilter.ApplyCodes(condition, data, hinmoku, (id, row) => id == KomokuID.SeihinKey ? row.SeihinCode : row.ShizaiCode);
             List<BES3B00> rows = new List<BES3B00>();
             foreach (IGrouping<string, BES3B00> key2 in data.GroupBy(row => row.Key2Code))
             {

@@ -18,36 +18,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int M = PelrinixDojiGateway.HeaderColumnCount;
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
-        /// <summary>集計項目１に使える項目</summary>
-        private static readonly KomokuID[] s_Key1 =
-        {
-            KomokuID.None, KomokuID.Key1_Shiresaki, KomokuID.Key1_Syohin, KomokuID.Key1_Bumon, KomokuID.Key1_Tantosya,
-            KomokuID.Key1_Shirebi, KomokuID.Key1_Pro, KomokuID.Key1_Soko, KomokuID.Key1_Denku, KomokuID.Key1_Ku,
-        };
+        /// <summary>仕入の明細が埋める列（集計項目・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke
+            | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.DenpyoNo2 | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko
+            | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu | PelrinixKomokuColumns.SyohinKomoku;
 
         /// <summary>
         /// 仕入日が範囲内の同時入力伝票の仕入の明細（売上だけの行は除きます）を、対象の伝区・科目のものだけ、集計項目１・集計項目２
         /// （仕入先または商品）ごとに、キー２の見出し・明細（伝票の順）・（仕入先別なら伝票ごとの伝票計：金額と消費税）・キー２の計と消費税の順に並べ、
-        /// 集計項目１があればその計と消費税を、最後に期間の合計と消費税を付けます。税率別内訳を出すなら、伝票計と計の前に税率ごとの内訳を付けます。範囲指定は仕入先・商品・部門・担当者だけです。
+        /// 集計項目１があればその計と消費税を、最後に期間の合計と消費税を付けます。税率別内訳を出すなら、伝票計と計の前に税率ごとの内訳を付けます。
+        /// 集計項目・出力範囲・部門グループは明細（区・伝区は仕入伝票のもの）とそのマスターから求め、仕入伝票が持たない項目（注文・スポット・国…）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES4A00>> CalculateOutput(BES4A00Condition condition)
         {
             BusinessEntityResult<List<BES4A00>> result = new BusinessEntityResult<List<BES4A00>>();
-            if (!s_Key1.Contains(condition.Key1))
+            // 断っても行の一覧は空で返します（印刷は状態を見る前に件数を読みます）
+            result.Target = new List<BES4A00>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            Func<KomokuID, bool> own = id => id == KomokuID.Key1_Ku || id == KomokuID.Key1_Denku;
+            if (komoku.Refuses(result, condition, "仕入明細表", "BCS4A00", own, condition.Key1, condition.Key2))
             {
-                return Error(result, "BCS4A001", "仕入明細表はこの分類項目で集計できません。");
-            }
-            if (condition.Key2 != KomokuID.Key2_Shire && condition.Key2 != KomokuID.Key2_Syohin)
-            {
-                return Error(result, "BCS4A002", "仕入明細表の分類項目（別明細）は仕入先か商品です。");
-            }
-            foreach (KomokuID id in new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 })
-            {
-                if (id != KomokuID.None && RangeValue(id) == null)
-                {
-                    return Error(result, "BCS4A003", "仕入明細表はこの項目で範囲を指定できません。");
-                }
+                return result;
             }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
@@ -114,16 +107,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 line.Gokei = line.Kingaku + line.SotoZeigaku;
                 // 明細は税率を持たないので、金額と外税の比から百分率の税率（整数）を求めます（税のない明細は 0：非課税）
                 line.ZeiRitsu = line.Kingaku != 0 ? Math.Round(line.SotoZeigaku * 100 / line.Kingaku, 0, MidpointRounding.AwayFromZero) : 0;
-                SetKey(line, condition.Key1, out string key1Code, out string key1Mei1);
-                line.Key1Code = key1Code;
-                line.Key1Mei1 = key1Mei1;
-                bool bySyohin = condition.Key2 == KomokuID.Key2_Syohin;
-                line.Key2Code = bySyohin ? line.SyohinCode : line.ShiresakiCode;
-                line.Key2Mei1 = bySyohin ? line.SyohinMei : line.ShiresakiMei1;
-                line.Key2Mei2 = bySyohin ? line.SyohinMei2 : line.ShiresakiMei2;
                 lines.Add(line);
             });
-            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => id != KomokuID.None, (id, l) => RangeValue(id)(l));
+            Func<KomokuID, BES4A00, string[]> keyOf = (id, l) => id == KomokuID.Key1_Ku ? new[] { ((int)l.Ku).ToString(), null, null }
+                : id == KomokuID.Key1_Denku ? new[] { ((int)l.Denku).ToString(), null, null } : komoku.Resolve(id, RowOf(l));
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, PelrinixHaniFilter.ApplyCodes(condition, lines, own, (id, l) => keyOf(id, l)[0]), RowOf),
+                RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            foreach (BES4A00 line in lines)
+            {
+                string[] key1 = keyOf(condition.Key1, line);
+                string[] key2 = keyOf(condition.Key2, line);
+                line.Key1Code = key1[0] ?? string.Empty;
+                line.Key1Mei1 = key1[1];
+                line.Key2Code = key2[0];
+                line.Key2Mei1 = key2[1];
+                line.Key2Mei2 = key2[2];
+            }
 
             // 税率別の内訳は、税率別内訳を出す条件のときだけ作ります
             bool byRate = condition.IsZeiRitsu && condition.IsZeiRitsuBetsuUchiwake;
@@ -214,36 +213,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return totals;
         }
 
-        /// <summary>範囲を指定できる項目の、明細の値を返します（指定できない項目は null）。</summary>
-        private static Func<BES4A00, string> RangeValue(KomokuID id)
+        /// <summary>仕入の明細のコードと値（集計項目・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BES4A00 l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.Key2_Shire: return l => l.ShiresakiCode;
-                case KomokuID.Key2_Syohin: return l => l.SyohinCode;
-                case KomokuID.Key1_Bumon: return l => l.BumonCode;
-                case KomokuID.Key1_Tantosya: return l => l.TantosyaCode;
-                default: return null;
-            }
-        }
-
-        /// <summary>集計項目１の値（コード、名称）を明細から取ります（集計項目１がなければコードは空文字）。</summary>
-        private static void SetKey(BES4A00 line, KomokuID key, out string code, out string mei1)
-        {
-            mei1 = null;
-            switch (key)
-            {
-                case KomokuID.Key1_Shiresaki: code = line.ShiresakiCode; mei1 = line.ShiresakiMei1; break;
-                case KomokuID.Key1_Syohin: code = line.SyohinCode; mei1 = line.SyohinMei; break;
-                case KomokuID.Key1_Bumon: code = line.BumonCode; break;
-                case KomokuID.Key1_Tantosya: code = line.TantosyaCode; break;
-                case KomokuID.Key1_Shirebi: code = ((int)line.Shirebi).ToString(); break;
-                case KomokuID.Key1_Pro: code = line.ProCode; break;
-                case KomokuID.Key1_Soko: code = line.SokoCode; break;
-                case KomokuID.Key1_Denku: code = ((int)line.Denku).ToString(); break;
-                case KomokuID.Key1_Ku: code = ((int)line.Ku).ToString(); break;
-                default: code = string.Empty; break;
-            }
+                ShiresakiCode = l.ShiresakiCode, ShiresakiMei1 = l.ShiresakiMei1, ShiresakiMei2 = l.ShiresakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode,
+                SokoCode = l.SokoCode, LotNo = l.LotNo, LotLimit = (int)l.LotLimit, Hizuke = (int)l.Shirebi, DenpyoNo = l.DenpyoNo, DenpyoNo2 = l.DenpyoNo2,
+                ProjectCode = l.ProCode, Biko = l.Biko, Tekiyo = l.Tekiyo, ZeiRitsu = l.ZeiRitsu, SyohinKomoku1 = l.SyohinKomoku1, SyohinKomoku2 = l.SyohinKomoku2,
+                SyohinKomoku3 = l.SyohinKomoku3,
+            };
         }
 
         /// <summary>
@@ -274,15 +254,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 Gokei = kingaku + zei,
                 ZeiCalcOutput = taxRow ? ZeiCalcOutputType.None : ZeiCalcOutputType.Sotozei,
             };
-        }
-
-        private static BusinessEntityResult<List<BES4A00>> Error(BusinessEntityResult<List<BES4A00>> result, string code, string message)
-        {
-            // 誤りでも行の一覧は空で返します（印刷は状態を見る前に件数を読みます）
-            result.Target = new List<BES4A00>();
-            result.Status = BusinessStatus.Error;
-            result.SetErrorInfo(code, message);
-            return result;
         }
     }
 }

@@ -27,11 +27,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public Denku Denku;
             public Ku Ku;
             public MasterType MasterKubun;
-            public string ShiresakiCode, ShiresakiMei1, ShiresakiMei2, BumonCode, TantosyaCode, ProCode, Tekiyo, Biko;
+            public string ShiresakiCode, ShiresakiMei1, ShiresakiMei2, BumonCode, TantosyaCode, ProCode, Tekiyo, Biko, ShireNo2;
             public string SyohinCode, SyohinMei, SyohinMei2, KikakuKataban, Color, Size, LotNo;
             public int LotLimit, Shirebi;
             public int SuryoKeta, TankaKeta;
-            public decimal Suryo, Kingaku, Zeigaku;
+            public decimal Suryo, Kingaku, Zeigaku, ZeiRitsu;
             public decimal[] Komoku;
         }
 
@@ -40,11 +40,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 行はキー２の見出し、キー３の行（コードのないものは管理外）、キー２の計、キー１の計、期間の合計の順です。明細は区で分けます：
         /// 値引は訂正・値引、赤伝・返品は返品、雑（名称）は雑仕入、諸雑費は諸雑費、そのほかは商品の仕入（数量は入荷数）です。
         /// 仕入先の仕入は商品と雑仕入の和、純仕入高はそれに返品と訂正・値引を足したもの、取引合計は純仕入高と諸雑費の和、平均単価は
-        /// 純仕入高÷純仕入数です。支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。
+        /// 純仕入高÷純仕入数です。支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。キー・出力範囲・部門グループは明細とそのマスターから求め
+        /// （税率は税額÷税抜金額の百分率）、仕入伝票が持たない項目（事業者区分）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES4B00>> CalculateOutput(BES4B00Condition condition)
         {
+            BusinessEntityResult<List<BES4B00>> result = new BusinessEntityResult<List<BES4B00>>() { Target = new List<BES4B00>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "仕入集計表", "BCS4B00", condition.Key1, condition.Key2, condition.Key3))
+            {
+                return result;
+            }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
                 { Denku.KakeKau, condition.IsKakeGai }, { Denku.Genkin, condition.IsGenkin }, { Denku.Card, condition.IsCard },
@@ -59,6 +66,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Kamoku = kamoku,
                     Denku = denku,
                     Shirebi = TableGateway.FromDBInt(reader, 4),
+                    ShireNo2 = TableGateway.FromDBString(reader, 8),
                     ShiresakiCode = TableGateway.FromDBString(reader, 11),
                     ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
                     ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
@@ -81,11 +89,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Suryo = reader.GetDecimal(M + 32),
                     Kingaku = reader.GetDecimal(M + 37),
                     Zeigaku = reader.GetDecimal(M + 38),
+                    ZeiRitsu = reader.GetDecimal(M + 37) == 0m ? 0m : Math.Round(reader.GetDecimal(M + 38) * 100m / reader.GetDecimal(M + 37), 0, MidpointRounding.AwayFromZero),
                     Biko = TableGateway.FromDBString(reader, M + 49),
                     Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 45), reader.GetDecimal(M + 46), reader.GetDecimal(M + 47) },
                 });
             });
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, RowOf), RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = (id, l) => komoku.Resolve(id, RowOf(l));
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;
             List<BES4B00> rows = new List<BES4B00>();
@@ -103,7 +114,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             {
                                 rows.Add(Keys(new BES4B00() { DataKubun = BES4B00.DataKubunType.Key2, ShireKamoku = kamoku.Key, Key0Denku = denku.Key }, k1, k2));
                             }
-                            foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                            foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                             {
                                 bool kanrigai = condition.Key3 != KomokuID.None && string.IsNullOrEmpty(key3.Key);
                                 BES4B00 row = Sum(key3, kanrigai ? BES4B00.DataKubunType.Kanrigai : BES4B00.DataKubunType.Detail, k1, k2, kamoku.Key, denku.Key);
@@ -123,7 +134,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                                     row.Color = top.Color;
                                     row.Size = top.Size;
                                 }
-                                if (condition.Key3 == KomokuID.LOT_NO || condition.Key3 == KomokuID.LOT_YUKOKIGEN)
+                                if (condition.Key3 == KomokuID.Lot || condition.Key3 == KomokuID.LOT_NO || condition.Key3 == KomokuID.LOT_YUKOKIGEN)
                                 {
                                     row.LotLimit = new IntDate(top.LotLimit);
                                 }
@@ -142,46 +153,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
                 rows.Add(Sum(kamoku, BES4B00.DataKubunType.KikanTotal, new string[3], new string[3], kamoku.Key, Denku.Null));
             }
-            return new BusinessEntityResult<List<BES4B00>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
+        /// <summary>仕入の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo2
+            | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu;
+
+        /// <summary>仕入の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(Line l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.Shiresaki:
-                    return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Bumon:
-                case KomokuID.SyoBumon:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantosya:
-                case KomokuID.SyoTantosya:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.Project:
-                    return new[] { l.ProCode, null, null };
-                case KomokuID.Day:
-                    return new[] { l.Shirebi.ToString(), null, null };
-                case KomokuID.Tekiyo:
-                case KomokuID.TekiyoMei:
-                    return new[] { l.Tekiyo, null, null };
-                case KomokuID.Biko:
-                    return new[] { l.Biko, null, null };
-                case KomokuID.Kikaku:
-                    return new[] { l.KikakuKataban, null, null };
-                case KomokuID.Color:
-                    return new[] { l.Color, null, null };
-                case KomokuID.Size:
-                    return new[] { l.Size, null, null };
-                case KomokuID.LOT_NO:
-                    return new[] { l.LotNo, null, null };
-                case KomokuID.LOT_YUKOKIGEN:
-                    return new[] { l.LotLimit == 0 ? null : l.LotLimit.ToString(), null, null };
-                default:
-                    return new string[3];
-            }
+                ShiresakiCode = l.ShiresakiCode, ShiresakiMei1 = l.ShiresakiMei1, ShiresakiMei2 = l.ShiresakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode,
+                LotNo = l.LotNo, LotLimit = l.LotLimit, Hizuke = l.Shirebi, DenpyoNo2 = l.ShireNo2, ProjectCode = l.ProCode, Biko = l.Biko, Tekiyo = l.Tekiyo,
+                ZeiRitsu = l.ZeiRitsu,
+            };
         }
 
         private static BES4B00 Keys(BES4B00 row, string[] k1, string[] k2)

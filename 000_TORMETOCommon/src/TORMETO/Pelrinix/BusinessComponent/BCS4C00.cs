@@ -20,21 +20,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int M = PelrinixDojiGateway.HeaderColumnCount;
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
-        /// <summary>明細が持つ項目（キー・出力範囲に使えるもの）</summary>
-        private static readonly KomokuID[] s_Keys = {
-            KomokuID.UQJShirebi, KomokuID.UQJTorihikisaki, KomokuID.UQJSyohin, KomokuID.Bumon, KomokuID.Tantousya,
-            KomokuID.ProjectCode, KomokuID.UQJKikakuKataban, KomokuID.UQJColor, KomokuID.UQJSaizu, KomokuID.Tekiyo,
-            KomokuID.UQJTekiyo, KomokuID.ZeiRitsu };
+        /// <summary>仕入の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko
+            | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu;
 
         /// <summary>
         /// 仕入日が期間内の仕入の明細を、科目・集計する伝区と出力範囲で絞り、科目ごと（、伝区毎なら伝区ごと）に、キー１・キー２の組ごとに
         /// キー３で集計して、仕入の上位（下位）から出す順位の数だけ順位を付けます。残りは順位外の行にまとめ、仕入の構成比（組の計に対する
         /// 百分率、小数１桁）と累計を付け、キー２の見出しと計、キー１の計、期間の合計を付けて返します。仕入は税込・税抜の指定に従います。
-        /// 支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。明細が持たない項目のキーは一つの組にまとめます。
+        /// 支払先で集計するときは、仕入先の台帳の支払先（なければ仕入先）を取引先にします。キー・出力範囲・部門グループは明細とそのマスターから求めます
+        /// （税率は税額÷税抜金額の百分率）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES4C00>> CalculateOutput(BES4C00Condition condition)
         {
+            BusinessEntityResult<List<BES4C00>> result = new BusinessEntityResult<List<BES4C00>>() { Target = new List<BES4C00>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "仕入順位表", "BCS4C00", condition.Key1, condition.Key2, condition.Key3))
+            {
+                return result;
+            }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
                 { Denku._0掛, condition.IsKakeGai }, { Denku._1現金, condition.IsGenkin }, { Denku._2カード, condition.IsCard },
@@ -56,6 +62,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     TantosyaCode = TableGateway.FromDBString(reader, 19),
                     BumonCode = TableGateway.FromDBString(reader, 20),
                     Tekiyo = TableGateway.FromDBString(reader, 21),
+                    Biko = TableGateway.FromDBString(reader, M + 49),
                     ProjectCode = TableGateway.FromDBString(reader, 22),
                     MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 2),
                     SyohinCode = TableGateway.FromDBString(reader, M + 4),
@@ -67,10 +74,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     SuryoKeta = TableGateway.FromDBShort(reader, M + 11),
                     Suryo = reader.GetDecimal(M + 32),
                     Shire = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
-                    ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
+                    ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
                 });
             });
-            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => s_Keys.Contains(id), (id, l) => KeyOf(id, l)[0]);
+            if (condition.InShireFlg == InShireFlg.Shiharaisaki)
+            {
+                foreach (Line line in lines)
+                {
+                    string[] payee = komoku.Resolve(KomokuID.Shiharaisaki, RowOf(line));
+                    line.ShiresakiCode = payee[0];
+                    line.ShiresakiMei1 = payee[1];
+                    line.ShiresakiMei2 = payee[2];
+                }
+            }
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, RowOf), RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = (id, l) => komoku.Resolve(id, RowOf(l));
 
             List<BES4C00> rows = new List<BES4C00>();
             foreach (IGrouping<FlId, Line> kamoku in lines.GroupBy(l => l.Kamoku).OrderBy(g => g.Key))
@@ -89,7 +107,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             {
                                 rows.Add(group.Keys(new BES4C00() { DataKubun = BES4C00.DataKubunType.見出し, MaxSuryoKeta = -1 }));
                             }
-                            rows.AddRange(Rank(condition, key2.ToList(), group));
+                            rows.AddRange(Rank(condition, key2.ToList(), group, KeyOf));
                             if (condition.Key2 != KomokuID.None)
                             {
                                 rows.Add(Sum(key2, BES4C00.DataKubunType.小計, group));
@@ -105,20 +123,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     rows.Add(Sum(denku, BES4C00.DataKubunType.期間合計, group));
                 }
             }
-            return new BusinessEntityResult<List<BES4C00>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         /// <summary>
         /// キー２の組の明細をキー３で集計し、仕入の上位（下位）から順位を付けます。出す順位の数を超えたもの
         /// （0 以下を除く指定なら仕入が 0 以下のものも）は順位外の行にまとめます。
         /// </summary>
-        private static List<BES4C00> Rank(BES4C00Condition condition, List<Line> lines, Group group)
+        private static List<BES4C00> Rank(BES4C00Condition condition, List<Line> lines, Group group, Func<KomokuID, Line, string[]> keyOf)
         {
             decimal total = lines.Sum(l => l.Shire);
-            List<BES4C00> items = lines.GroupBy(l => KeyOf(condition.Key3, l)[0]).Select(g =>
+            List<BES4C00> items = lines.GroupBy(l => keyOf(condition.Key3, l)[0]).Select(g =>
             {
                 BES4C00 row = Sum(g, BES4C00.DataKubunType.一般, group);
-                string[] k3 = KeyOf(condition.Key3, g.First());
+                string[] k3 = keyOf(condition.Key3, g.First());
                 row.Key3Code = k3[0];
                 row.Key3Mei1 = k3[1];
                 row.Key3Mei2 = k3[2];
@@ -184,37 +203,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return total == 0m ? 0m : Math.Round(value * 100m / total, 1, MidpointRounding.AwayFromZero);
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
+        /// <summary>仕入の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(Line l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.UQJShirebi:
-                    return new[] { l.Shirebi.ToString(), null, null };
-                case KomokuID.UQJTorihikisaki:
-                    return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
-                case KomokuID.UQJSyohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Bumon:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantousya:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.ProjectCode:
-                    return new[] { l.ProjectCode, null, null };
-                case KomokuID.UQJKikakuKataban:
-                    return new[] { l.KikakuKataban, null, null };
-                case KomokuID.UQJColor:
-                    return new[] { l.Color, null, null };
-                case KomokuID.UQJSaizu:
-                    return new[] { l.Size, null, null };
-                case KomokuID.Tekiyo:
-                case KomokuID.UQJTekiyo:
-                    return new[] { l.Tekiyo, null, null };
-                case KomokuID.ZeiRitsu:
-                    return new[] { l.ZeiRitsu, null, null };
-                default:
-                    return new string[3];
-            }
+                ShiresakiCode = l.ShiresakiCode, ShiresakiMei1 = l.ShiresakiMei1, ShiresakiMei2 = l.ShiresakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode,
+                Hizuke = l.Shirebi, ProjectCode = l.ProjectCode, Biko = l.Biko, Tekiyo = l.Tekiyo, ZeiRitsu = l.ZeiRitsu,
+            };
         }
 
         private static BES4C00 Sum(IEnumerable<Line> lines, BES4C00.DataKubunType kubun, Group group)
@@ -265,6 +262,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public string TantosyaCode;
             public string BumonCode;
             public string Tekiyo;
+            public string Biko;
             public string ProjectCode;
             public MasterType MasterKubun;
             public string SyohinCode;
@@ -276,7 +274,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public int SuryoKeta;
             public decimal Suryo;
             public decimal Shire;
-            public string ZeiRitsu;
+            public decimal ZeiRitsu;
         }
     }
 }

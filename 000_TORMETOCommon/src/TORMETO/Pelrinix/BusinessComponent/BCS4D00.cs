@@ -24,11 +24,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 仕入日が期間内の仕入の明細を科目と集計する伝区で絞り、キー３の値ごとに列を作って（コード順に 1 から番号を付けます）、
         /// 科目ごと（、伝区毎なら伝区ごと）に、キー１・キー２の組ごとに列ごとの数量・仕入（税込・税抜）を集計します。
         /// キー２を持たない明細は管理外の行に、キー１の計（キー１があるとき）と期間の合計を付けて返します。
-        /// 支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。
+        /// 支払先で集計するときは、仕入先の台帳の支払先（なければ仕入先）を取引先にします。キー・出力範囲・部門グループは明細（集計科目は仕入の科目）と
+        /// そのマスターから求めます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BES4D00CL> CalculateOutput(BES4D00Condition condition)
         {
+            BusinessEntityResult<BES4D00CL> refused = new BusinessEntityResult<BES4D00CL>() { Target = new BES4D00CL() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            Func<KomokuID, bool> own = id => id == KomokuID.ShukeiKamoku;
+            if (komoku.Refuses(refused, condition, "仕入行列表", "BCS4D00", own, condition.Key1, condition.Key2, condition.Key3))
+            {
+                return refused;
+            }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
                 { Denku.KakeKai, condition.IsKakekai }, { Denku.Genkin, condition.IsGenkin }, { Denku.Card, condition.IsCard },
@@ -63,6 +71,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 });
             });
 
+            if (condition.InShireFlg == InShireFlg.Shiharaisaki)
+            {
+                foreach (Line line in lines)
+                {
+                    string[] payee = komoku.Resolve(KomokuID.Shiharaisaki, RowOf(line));
+                    line.ShiresakiCode = payee[0];
+                    line.ShiresakiMei1 = payee[1];
+                    line.ShiresakiMei2 = payee[2];
+                }
+            }
+            Func<KomokuID, Line, string[]> KeyOf = (id, l) => own(id) ? new[] { ((int)l.Kamoku).ToString(), KomokuEdit.EditKamoku(l.Kamoku), null }
+                : komoku.Resolve(id, RowOf(l));
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, PelrinixHaniFilter.ApplyCodes(condition, lines, own, (id, l) => KeyOf(id, l)[0]), RowOf),
+                RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
             BES4D00CL result = new BES4D00CL();
             Dictionary<string, int> retsu = new Dictionary<string, int>();
             foreach (IGrouping<string, Line> column in lines.GroupBy(l => KeyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
@@ -81,11 +103,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     foreach (IGrouping<string, Line> key1 in denku.GroupBy(l => hasKey1 ? KeyOf(condition.Key1, l)[0] : null).OrderBy(g => g.Key, StringComparer.Ordinal))
                     {
                         string[] k1 = hasKey1 ? KeyOf(condition.Key1, key1.First()) : new string[3];
-                        foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                        foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                         {
                             string[] k2 = KeyOf(condition.Key2, key2.First());
                             BES4D00 row = Sum(key2, string.IsNullOrEmpty(key2.Key) ? BES4D00.DataKubunType.KanriGai : BES4D00.DataKubunType.Meisai,
-                                kamoku.Key, denku.Key, k1, k2, condition, retsu, hasSuryo);
+                                kamoku.Key, denku.Key, k1, k2, condition, retsu, hasSuryo, KeyOf);
                             if (condition.CheckSyohin(condition.Key2))
                             {
                                 Line top = key2.First();
@@ -99,10 +121,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         }
                         if (hasKey1)
                         {
-                            result.EntityData.Add(Sum(key1, BES4D00.DataKubunType.Key1Total, kamoku.Key, denku.Key, k1, new string[3], condition, retsu, hasSuryo));
+                            result.EntityData.Add(Sum(key1, BES4D00.DataKubunType.Key1Total, kamoku.Key, denku.Key, k1, new string[3], condition, retsu, hasSuryo, KeyOf));
                         }
                     }
-                    result.EntityData.Add(Sum(denku, BES4D00.DataKubunType.Total, kamoku.Key, denku.Key, new string[3], new string[3], condition, retsu, hasSuryo));
+                    result.EntityData.Add(Sum(denku, BES4D00.DataKubunType.Total, kamoku.Key, denku.Key, new string[3], new string[3], condition, retsu, hasSuryo, KeyOf));
                 }
             }
             return new BusinessEntityResult<BES4D00CL>() { Target = result };
@@ -110,7 +132,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>明細を列ごとに集計した１行を作ります。</summary>
         private static BES4D00 Sum(IEnumerable<Line> lines, BES4D00.DataKubunType kubun, FlId kamoku, Denku denku, string[] k1, string[] k2,
-            BES4D00Condition condition, Dictionary<string, int> retsu, bool hasSuryo)
+            BES4D00Condition condition, Dictionary<string, int> retsu, bool hasSuryo, Func<KomokuID, Line, string[]> keyOf)
         {
             List<Line> list = lines.ToList();
             BES4D00 row = new BES4D00()
@@ -127,7 +149,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 HasSuryoGyo = hasSuryo,
                 HasShireGyo = condition.IsShire,
             };
-            foreach (IGrouping<string, Line> column in list.GroupBy(l => KeyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => retsu[g.Key]))
+            foreach (IGrouping<string, Line> column in list.GroupBy(l => keyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => retsu[g.Key]))
             {
                 row.AllData.Add(new BES4D00Data()
                 {
@@ -140,30 +162,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return row;
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
+        /// <summary>仕入の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
+            | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.Biko;
+
+        /// <summary>仕入の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(Line l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.ShukeiKamoku:
-                    return new[] { ((int)l.Kamoku).ToString(), KomokuEdit.EditKamoku(l.Kamoku), null };
-                case KomokuID.Torihikisaki:
-                    return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
-                case KomokuID.Shohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Bushyo:
-                case KomokuID.SyuBushyo:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantosha:
-                case KomokuID.SyuTantosha:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.Tekiyo:
-                    return new[] { l.Tekiyo, null, null };
-                case KomokuID.Biko:
-                    return new[] { l.Biko, null, null };
-                default:
-                    return new string[3];
-            }
+                ShiresakiCode = l.ShiresakiCode, ShiresakiMei1 = l.ShiresakiMei1, ShiresakiMei2 = l.ShiresakiMei2, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei,
+                SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode,
+                Tekiyo = l.Tekiyo, Biko = l.Biko,
+            };
         }
 
         /// <summary>読んだ仕入の明細の１行です。</summary>
