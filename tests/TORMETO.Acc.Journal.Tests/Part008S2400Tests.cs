@@ -22,6 +22,7 @@ namespace TORMETO.Acc.Journal.Tests
             Part008hTests.InDataArea(
                 "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL), ('000002', '二番百貨店', '本店', NULL, NULL);" +
                 "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SyohinMei2, SyohinKubun1) VALUES ('P1', '商品一', '一の名前２', 'K1');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta, LocationNo) VALUES ('S1', 'P1', '', '商品一', '個', 50, 0, 100, 0, 'A-01');" +
                 // slip 11 (two lines) and 12 to 000001, slip 13 to 000002; slip 14 is shipped in May. P2 is not in the product master.
                 "INSERT INTO PelrinixSyuka VALUES" +
                 " (1, 1, 11, 20240405, '000001', 'B1', 'T1', 'S1', NULL, 'P1', '商品一', '一の名前２', NULL, NULL, NULL, NULL, 0, 0, 0, 10, 0, '個', 100, 0, 1000, 100, NULL)," +
@@ -78,6 +79,10 @@ namespace TORMETO.Acc.Journal.Tests
                     // a key on the product's class groups by the class its master holds (P2 has none)
                     condition.Key1 = KomokuID.SyohinKubun1;
                     Assert.Equal(new[] { "/800", "K1/3000" }, CPS2400Factory.Create().CalculateOutput(callerId, condition).Target
+                        .Where(r => r.DataKubun == BES2400.DataKubunType.Key1Total).Select(r => r.Key1Code + "/" + r.Kingaku.ToString("0")));
+                    // and on 主棚番 by the location the stock of the shipping warehouse gives the product
+                    condition.Key1 = KomokuID.SyuTanaban;
+                    Assert.Equal(new[] { "/800", "A-01/3000" }, CPS2400Factory.Create().CalculateOutput(callerId, condition).Target
                         .Where(r => r.DataKubun == BES2400.DataKubunType.Key1Total).Select(r => r.Key1Code + "/" + r.Kingaku.ToString("0")));
                     condition.Key1 = KomokuID.None;
 
