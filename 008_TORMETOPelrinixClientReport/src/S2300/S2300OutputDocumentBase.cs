@@ -211,9 +211,8 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
                             S2300OutputEntity recordEntity = context.Record as S2300OutputEntity;
                             string sumGroupTitle = KomokuEdit.EditBunruiId(headerEntities[0].Key1, headerEntities[0].SysInfo, true);
                             // The title is padded to ten display columns so the colon lines up
-                            // across groups; a title wider than ten columns makes the count
-                            // negative and the string constructor throws.
-                            string spaces = new string(' ', 10 - StringTool.GetStringLength(sumGroupTitle));
+                            // across groups; a title wider than ten columns gets no padding.
+                            string spaces = new string(' ', Math.Max(0, 10 - StringTool.GetStringLength(sumGroupTitle)));
 
                             if (condition.Key1 == KomokuID.Lot || condition.Key1 == KomokuID.LotNo)
                             {

@@ -216,10 +216,9 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
                             S3300OutputEntity record = (S3300OutputEntity)context.Record;
 
                             // The key name is padded with spaces to 10 display units. With a
-                            // 6-unit name, 4 spaces are added before the colon. A name longer than
-                            // 10 units makes a negative count, and the string constructor throws.
+                            // 6-unit name, 4 spaces are added before the colon; a longer name gets none.
                             string position = KomokuEdit.EditBunruiId(condition.Key1, sysInfo, true).TrimEnd();
-                            string padding = new string(' ', 10 - StringTool.GetStringLength(position));
+                            string padding = new string(' ', Math.Max(0, 10 - StringTool.GetStringLength(position)));
 
                             string kigou = string.Empty;
 

@@ -923,7 +923,9 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                 case KomokuID.Biko:
                 case KomokuID.ZeiritsuBetsu:
                 case KomokuID.Day:
-                    // Code-and-name kinds and Day have no separate name column, so the bare label
+                case KomokuID.Key3SyohinMei:
+                case KomokuID.Lot:
+                    // Code-and-name kinds, Day and the lot (lines without one) have no separate name column, so the bare label
                     // is used without padding.
                     isExcelQuery = true;
                     break;
