@@ -42,7 +42,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
                 KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1);
-            Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode);
+            Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
                 KomokuID.Key2_Shire, KomokuID.ID00070_Shiiresaki);
@@ -280,7 +280,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// キー（keys）と出力範囲（Hani1～Hani5）の項目のうち、この明細から求められないものがあれば、帳票（report、たとえば「受注明細表」）の
         /// 断り（「…はこの分類項目で集計できません。」、範囲なら「…はこの項目で範囲を指定できません。」。コードは errorCode に K・H を付けたもの）を
-        /// result に入れて true を返します。
+        /// result に入れて true を返します（状態は Error。印刷がその断りを出すのは、帳票の ExecuteOutputHelper が ErrorInfo に渡す状態のときなので、
+        /// 警告（Warning）を渡す帳票は状態を Warning にします）。
         /// </summary>
         public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, params KomokuID[] keys)
         {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -648,6 +648,15 @@ namespace TORMETO.Pelrinix.Common
             state.OutputEngine = engine;
             engine.PrepareDocument();
             this.ExecuteOutputHelper(new WaitContext(null), state, engine);
+            if (state.ErrorInfo != null)
+            {
+                // 計算が断った（キー・出力範囲の項目など）ときは、出力を取り消してその断りを返します（テキスト出力と同じです）。
+                engine.Cancel = true;
+                engine.FinalizeDocument();
+                BusinessEntityResult<BEOutput> error = new BusinessEntityResult<BEOutput>() { Target = new BEOutput() };
+                error.SetErrorInfo(state.ErrorInfo.ErrorCode, state.ErrorInfo.ErrorMessage);
+                return error;
+            }
             return engine.FinalizeDocument();
         }
 

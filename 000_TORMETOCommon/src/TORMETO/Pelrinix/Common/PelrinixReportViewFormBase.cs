@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -188,6 +188,9 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>印刷条件を画面に表示している間は true（条件欄の変化で計算し直しません）</summary>
         private bool m_ShowingCondition;
+
+        /// <summary>計算のエラーを画面が（ShowBusinessError で）表示したら true</summary>
+        private bool m_ErrorShown;
 
         /// <summary>表示したら印刷条件画面を開きます（OK なら印刷条件を表示して計算します）。</summary>
         protected override void OnShown(EventArgs e)
@@ -431,7 +434,14 @@ namespace TORMETO.Pelrinix.Common
 
         internal void NotifyConstraintError(object obj)
         {
+            // 画面が DisplayConstraintError で計算のエラー（キー・出力範囲の断りなど）を表示しなければ、ここで表示します。
+            this.m_ErrorShown = false;
             this.DisplayConstraintError(obj);
+            BusinessResult result = obj as BusinessResult;
+            if (!this.m_ErrorShown && result != null && !string.IsNullOrEmpty(result.ErrorMessage))
+            {
+                this.ShowBusinessError(result);
+            }
         }
 
         /// <summary>計算が終わったら呼ばれます。</summary>
@@ -452,6 +462,7 @@ namespace TORMETO.Pelrinix.Common
         /// <summary>業務エラーを表示します。</summary>
         protected void ShowBusinessError(BusinessResult result)
         {
+            this.m_ErrorShown = true;
             TormetoBusinessErrorBox.Show(this, result);
         }
 
