@@ -67,9 +67,9 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S320001", callerId);
                 // the orders hold no warehouse: a range on it is refused with the report's message, not an empty screen
-                Assert.Equal(new[] { "発注一覧表は範囲を指定できません。" }, Condition(form, dialog => Range(dialog, 0, KomokuID.Soko, "01", "01")));
+                Assert.Equal(new[] { "発注一覧表はこの項目で範囲を指定できません。" }, Condition(form, dialog => Range(dialog, 0, KomokuID.Soko, "01", "01")));
                 // and so is its print
-                Assert.Equal(new[] { ": 発注一覧表は範囲を指定できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                Assert.Equal(new[] { ": 発注一覧表はこの項目で範囲を指定できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
                 form.Close();
             });
         }

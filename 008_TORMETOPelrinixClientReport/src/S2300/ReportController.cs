@@ -562,6 +562,11 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
 
                 if (addS2300List(document, resultBase.Target) == false) { return result; }
             }
+            else if (resultBase.Status == BusinessStatus.Error)
+            {
+                state.ErrorInfo = resultBase;
+                return result;
+            }
 
             if (context.Cancel) { return result; }
 

@@ -422,6 +422,11 @@ namespace TORMETO.Pelrinix.Client.Report.S2500
 
                 if (!addS2500List(document, ber.Target)) return result;
             }
+            else if (ber.Status == BaseFramework.BusinessStatus.Error)
+            {
+                state.ErrorInfo = ber;
+                return result;
+            }
 
             // キャンセル
             if (context.Cancel) return result;

@@ -328,14 +328,18 @@ namespace TORMETO.Pelrinix.Client.Report.S3B00
                 return ret;
             }
 
-            // A non-OK result skips conversion and adds no records, yet still returns true unless
-            // cancelled, so the output proceeds empty.
+            // A refused calculation (an error) is kept for the output's result and ends the output.
             if (result.Status == BusinessStatus.OK)
             {
                 if (!addS3B00List(document, result.Target))
                 { // Entity⇒出力用ドキュメントに変換
                     return ret;
                 }
+            }
+            else if (result.Status == BusinessStatus.Error)
+            {
+                state.ErrorInfo = result;
+                return ret;
             }
 
 
