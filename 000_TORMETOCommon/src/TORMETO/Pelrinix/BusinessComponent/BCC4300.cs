@@ -22,11 +22,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 集計する伝票（売上・仕入）の日付の範囲の明細を、出力範囲で絞り、キー１・キー２・キー３・日付の順に並べて、
         /// キー２の組ごとに見出し（■ の行）を付けて返します。売上なら売上の明細（売上だけ・売上仕入の行）の売上日・数量・単価・金額を、
-        /// 仕入なら仕入の明細の仕入日・数量・単価・金額を出します。分類・名称区分など明細が持たない項目のキーは一つの組にまとめます。
+        /// 仕入なら仕入の明細の仕入日・数量・単価・金額を出します。キー・出力範囲の項目は明細とそのマスター（得意先・仕入先・商品の区分…）から求め、
+        /// 求められない項目は断ります。部門グループを指定すれば、伝票の部門がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEC4300>> CalculateOutput(BEC4300Condition condition)
         {
+            BusinessEntityResult<List<BEC4300>> result = new BusinessEntityResult<List<BEC4300>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Shiresaki
+                | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Hizuke);
+            if (komoku.Refuses(result, condition, "得意先別仕入先別売上仕入集計表", "BCC4300", condition.Key1, condition.Key2, condition.Key3))
+            {
+                // 印刷は警告をその断りとして出します
+                result.Status = BusinessStatus.Warning;
+                return result;
+            }
             bool uriage = condition.DenpyoTarget == DenpyoTarget.Uriage;
             int from = (int)condition.CalcDateFrom;
             int to = condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo;
@@ -51,6 +61,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         TokuisakiCode = TableGateway.FromDBString(reader, 9),
                         ShiresakiCode = TableGateway.FromDBString(reader, 11),
                         TantosyaCode = TableGateway.FromDBString(reader, uriage ? 15 : 19),
+                        BumonCode = TableGateway.FromDBString(reader, uriage ? 16 : 20),
                         MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + (uriage ? 1 : 2)),
                         SyohinCode = TableGateway.FromDBString(reader, M + 4),
                         SyohinMei = TableGateway.FromDBString(reader, M + 5),
@@ -74,7 +85,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => id != KomokuID.None, (id, l) => KeyOf(id, l)[0]);
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, l => l), l => l, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            Func<KomokuID, Line, string[]> KeyOf = komoku.Resolve;
 
             List<BEC4300> details = lines.Select(l =>
             {
@@ -125,46 +137,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 });
                 rows.AddRange(key2);
             }
-            return new BusinessEntityResult<List<BEC4300>>() { Target = rows };
-        }
-
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            switch (id)
-            {
-                case KomokuID.Tokuisaki:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.Shiresaki:
-                    return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Tantosya:
-                    return new[] { l.TantosyaCode, null, null };
-                default:
-                    return new string[3];
-            }
+            result.Target = rows;
+            return result;
         }
 
         /// <summary>読んだ明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public int DojiId;
-            public int Hizuke;
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
-            public string ShiresakiCode;
-            public string ShiresakiMei1;
-            public string ShiresakiMei2;
-            public string TantosyaCode;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
             public int SuryoKeta;
             public int TankaKeta;
             public int TaniKubun;

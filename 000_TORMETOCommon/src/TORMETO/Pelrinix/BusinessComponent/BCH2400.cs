@@ -18,11 +18,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 見積日・見積番号・得意先（出力範囲）の範囲と出す決定区分（見積残・成約済・キャンセル）で見積を読み、キー１・キー２・
         /// キー３（見積日か得意先）の順に並べて、キー２の見出し、キー３・キー２・キー１の計、期間の合計を付けて返します。
-        /// 見積が持つ項目は得意先だけなので、キー１・キー２（なし以外）は得意先で組みます。
+        /// キー１・キー２・出力範囲の項目は見積の得意先・見積日・見積番号と、見積の商品（最初の明細の商品）とそれらのマスターから求め、
+        /// 見積が持たない項目は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH2400>> CalculateOutput(BEH2400Condition condition)
         {
+            BusinessEntityResult<List<BEH2400>> result = new BusinessEntityResult<List<BEH2400>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin
+                | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo);
+            if (komoku.Refuses(result, condition, "見積一覧表", "BCH2400", condition.Key1, condition.Key2))
+            {
+                // 印刷は警告をその断りとして出します
+                result.Status = BusinessStatus.Warning;
+                return result;
+            }
             string from;
             string to;
             PelrinixHaniFilter.GetRange(condition, KomokuID.TokuisakiCode, out from, out to);
@@ -32,6 +42,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             if (condition.IsCancel) kubun.Add((short)PledgeType.KeteiMihenpin);
 
             List<BEH2400> details = new List<BEH2400>();
+            Dictionary<int, PelrinixKomokuRow> komokuRows = new Dictionary<int, PelrinixKomokuRow>();
             using (IDataReader reader = new PelrinixMitsumoriGateway().SelectMitsumori(
                 (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo,
                 condition.CalcNoFrom, condition.CalcNoTo, from, to, kubun))
@@ -53,18 +64,35 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         TokuisakiMei1 = TableGateway.FromDBString(reader, 8),
                         TokuisakiMei2 = TableGateway.FromDBString(reader, 9),
                     };
-                    if (condition.Key1 != KomokuID.None)
-                    {
-                        row.Key1Code = row.TokuisakiCode;
-                        row.Key1Mei1 = row.TokuisakiMei1;
-                    }
-                    if (condition.Key2 != KomokuID.None)
-                    {
-                        row.Key2Code = row.TokuisakiCode;
-                        row.Key2Mei1 = row.TokuisakiMei1;
-                    }
+                    komokuRows.Add(row.MitsumoriNo, new PelrinixKomokuRow() { TokuisakiCode = row.TokuisakiCode, TokuisakiMei1 = row.TokuisakiMei1, TokuisakiMei2 = row.TokuisakiMei2,
+                        Hizuke = (int)row.Mitsumoribi, DenpyoNo = row.MitsumoriNo });
                     details.Add(row);
                 }
+            }
+            if (details.Count > 0)
+            {
+                // 見積の商品は最初の明細の商品です
+                using (IDataReader reader = new PelrinixMitsumoriGateway().SelectInputMeisai(details.Min(d => d.MitsumoriNo), details.Max(d => d.MitsumoriNo)))
+                {
+                    while (reader.Read())
+                    {
+                        PelrinixKomokuRow komokuRow;
+                        if (komokuRows.TryGetValue(TableGateway.FromDBInt(reader, 0), out komokuRow) && komokuRow.SyohinCode == null)
+                        {
+                            komokuRow.SyohinCode = TableGateway.FromDBString(reader, 2) ?? string.Empty;
+                        }
+                    }
+                }
+            }
+            details = komoku.ApplyRanges(condition, details, d => komokuRows[d.MitsumoriNo]);
+            foreach (BEH2400 row in details)
+            {
+                string[] key1 = komoku.Resolve(condition.Key1, komokuRows[row.MitsumoriNo]);
+                string[] key2 = komoku.Resolve(condition.Key2, komokuRows[row.MitsumoriNo]);
+                row.Key1Code = key1[0];
+                row.Key1Mei1 = key1[1];
+                row.Key2Code = key2[0];
+                row.Key2Mei1 = key2[1];
             }
 
             bool byTokuisaki = condition.Key3 == KomokuID.ItemCode1;
@@ -106,7 +134,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 rows.Add(Sum(details, BEH2400.DataKubunType.KikanTotal, new BEH2400()));
             }
-            return new BusinessEntityResult<List<BEH2400>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         /// <summary>明細の金額・税込金額を合計した計の行を作ります（キーは key の行から写します）。</summary>

@@ -20,11 +20,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 伝票ごとに並べます。伝票は見出し（Koumoku）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
         /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付け、どの計にも続けて税率ごとの内訳（…ZeiRitsuUchiwake）を付けます。
         /// 税率は明細の税額÷税抜金額の百分率です。受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
-        /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。
+        /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。キー・出力範囲の項目は明細とそのマスターから求め（求められない項目は断ります）、
+        /// 部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH3200>> CalculateOutput(BEH3200Condition condition)
         {
+            BusinessEntityResult<List<BEH3200>> result = new BusinessEntityResult<List<BEH3200>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "受注明細表", "BCH3200", condition.Key1, condition.Key2))
+            {
+                return result;
+            }
             List<BEH3200> lines = new List<BEH3200>();
             using (IDataReader reader = new PelrinixJuchuGateway().SelectForList(
                 Day(condition.CalcDateFrom), Day(condition.CalcDateTo), Day(condition.NokiDateFrom), Day(condition.NokiDateTo),
@@ -99,6 +106,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, RowOf), RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, BEH3200, string[]> KeyOf = (id, l) => komoku.Resolve(id, RowOf(l));
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;
             List<BEH3200> rows = new List<BEH3200>();
@@ -139,7 +148,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 rows.Add(Sum(lines, BEH3200.DataKubunType.KikanGoukei, new string[3], null));
                 rows.AddRange(ByRate(lines, BEH3200.DataKubunType.KikanGoukeiZeiRitsuUchiwake, new string[3], null));
             }
-            return new BusinessEntityResult<List<BEH3200>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         private static int Day(IntDate date)
@@ -152,34 +162,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return kingaku == 0m ? 0m : Math.Round(ararieki * 100m / kingaku, 1, MidpointRounding.AwayFromZero);
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, BEH3200 l)
+        /// <summary>受注の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Chokusosaki | PelrinixKomokuColumns.Syohin
+            | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit
+            | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.Noki | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.SyohinKomoku;
+
+        /// <summary>受注の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BEH3200 l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.Torihikisaki:
-                case KomokuID.TOKUISAKI:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.Syohin:
-                case KomokuID.SYOHIN:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Chokusosaki:
-                case KomokuID.TYOKUSOUSAKI:
-                    return new[] { l.ChokusosakiCode, null, null };
-                case KomokuID.Bumon:
-                case KomokuID.BUMON:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantosha:
-                case KomokuID.TANTOSYA:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.JuchuDate:
-                    return new[] { ((int)l.Juchubi).ToString(), null, null };
-                case KomokuID.LotNo:
-                case KomokuID.LOT_NO:
-                    return new[] { l.LotNo, null, null };
-                default:
-                    return new string[3];
-            }
+                TokuisakiCode = l.TokuisakiCode, TokuisakiMei1 = l.TokuisakiMei1, TokuisakiMei2 = l.TokuisakiMei2, ChokusosakiCode = l.ChokusosakiCode,
+                SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei, SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban, Color = l.Color, Size = l.Size,
+                BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode, LotNo = l.LotNo, LotLimit = (int)l.LotLimit, Hizuke = (int)l.Juchubi, Noki = (int)l.Noki,
+                DenpyoNo = l.JuchuNo, SyohinKomoku1 = l.SyohinKomoku1, SyohinKomoku2 = l.SyohinKomoku2, SyohinKomoku3 = l.SyohinKomoku3,
+            };
         }
 
         private static void SetKey1(BEH3200 row, string[] k1)
