@@ -71,6 +71,15 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Empty(messages);
                     Assert.Equal(0, view.DataRowCount);
                     Assert.All(view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()), c => Assert.Empty(Convert.ToString(view.GetFootCellValue(c.Name))));
+                    // nor does F10 print the old range (issue 46): F9/F10 wait for the next calculation (the range typed back, 再計算)
+                    File.Delete(pdf);
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                    Assert.False(File.Exists(pdf));
+                    from.Text = "20240401";
+                    typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(from, new object[] { Keys.Tab });
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F5, pdf));
+                    Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                    Assert.True(File.Exists(pdf));
                     form.Close();
 
                     // by supplier (取引先), each row of the PDF carries the supplier's code and name

@@ -106,7 +106,7 @@ namespace TORMETO.Pelrinix.Common
             set { this.m_CommandNext.Enabled = value; this.m_CommandPrevious.Enabled = value; }
         }
 
-        /// <summary>印刷・PDF（F9・F10）を今使えるなら true</summary>
+        /// <summary>印刷・PDF（F9・F10 とツールバーの同じ項目）を今使えるなら true</summary>
         public bool PrintEnabled
         {
             get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Enabled; }
@@ -114,6 +114,11 @@ namespace TORMETO.Pelrinix.Common
             {
                 this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Enabled = value;
                 this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F10).Enabled = value;
+                if (this.m_ToolBar != null)
+                {
+                    this.m_ToolBar.Items["ToolItemPrint"].Enabled = value;
+                    this.m_ToolBar.Items["ToolItemPdf"].Enabled = value;
+                }
             }
         }
 

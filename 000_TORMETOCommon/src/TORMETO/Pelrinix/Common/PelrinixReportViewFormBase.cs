@@ -349,14 +349,22 @@ namespace TORMETO.Pelrinix.Common
             }
         }
 
-        /// <summary>計算に関わる条件欄の値が変わったときの処理。表示中の表は条件に合わなくなるので消します（再計算で計算し直します）。</summary>
+        /// <summary>
+        /// 計算に関わる条件欄の値が変わったときの処理。表示中の表は条件に合わなくなるので消します（再計算で計算し直します）。
+        /// 印刷・PDF は計算した条件で出すので、次の計算が終わるまで使えなくします。
+        /// </summary>
         protected virtual void OnReCalcValueChanged()
         {
             if (this.IsDisplayData())
             {
                 this.ClearView(false);
             }
+            this.PrintEnabled = false;
+            this.m_PrintWaitsForView = true;
         }
+
+        /// <summary>条件欄の変化で印刷・PDF を止めているなら true（次の計算が終わったら使えるようにします）</summary>
+        private bool m_PrintWaitsForView;
 
         /// <summary>照会の表を用意します（表の行を空にします。帳票がこの後に列を作ります）。</summary>
         protected virtual void InitializeView()
@@ -406,6 +414,11 @@ namespace TORMETO.Pelrinix.Common
             {
                 // 受け取った行を件数・ツリーに反映してから、完了を知らせます。
                 this.UpdateRowCount();
+                if (this.m_PrintWaitsForView)
+                {
+                    this.PrintEnabled = true;
+                    this.m_PrintWaitsForView = false;
+                }
             }
             this.ViewCompleted(cancel, viewDocument);
         }
