@@ -80,6 +80,28 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("商品一", PdfText.Read(pdf));
                         Assert.DoesNotContain("ZZ9", PdfText.Read(pdf));   // 入数・箱数 are numbers in its digits
                     }
+                    // F2 again: the condition dialog closes on its OK as it did the first time, and the screen is calculated (issue 46)
+                    int shown = 0;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = System.Windows.Forms.Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                            if (dialog != null && ++shown == 1)
+                            {
+                                Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+                            }
+                            else
+                            {
+                                dialog?.Close();   // still open after its OK: closed as with キャンセル
+                            }
+                        };
+                        timer.Start();
+                        typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(form, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F2) });
+                    }
+                    Assert.Equal(1, shown);
+                    Assert.NotSame(view, controller.ViewDocument);
                     form.Close();
                 });
         }

@@ -20,6 +20,8 @@ namespace TORMETO.Pelrinix.Common
         private void PressButtonOK()
         {
             this.CheckValue = true;
+            // Mono は前に閉じたときの DialogResult（OK）を次に開いたときも持っています。
+            this.DialogResult = DialogResult.None;
             this.m_BaseClickOkButtonCalled = false;
             this.ClickOkButton();
             if (!this.m_BaseClickOkButtonCalled && this.CheckValue && this.DialogResult == DialogResult.None)
