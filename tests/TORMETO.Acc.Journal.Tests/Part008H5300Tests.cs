@@ -170,8 +170,11 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.OutputYoshiki = BES6700.OutputYoshikiType.FurikomiIraisyo;
 
                     controller.CurrentCondition.Yoshi = BES6700.YoshiType.Except;
-                    // one sheet: the company's bank and branch, the client, a line a transfer (bank, account, payee, amount, fee) and the sheet's total
+                    controller.CurrentCondition.IsTorikumiShiteibi = true;
+                    // one sheet: the company's bank and branch, the client, the transfer date (取組指定日: its year, month and day, issue 46),
+                    // a line a transfer (bank, account, payee, amount, fee) and the sheet's total
                     string text = PrintToPdf(controller, form);
+                    Assert.Contains("ﾃｽﾄｼｮｳｼﾞ\n2024\n04\n25\n", text);
                     Assert.Equal(1, Count(text, "ﾃｽﾄｼｮｳｼﾞ"));
                     Assert.Contains("一番銀行\n本店\n", text);
                     Assert.Contains("五番銀行\n駅前\n○\n7654321\n一番物産\n10,000\n400\n", text);

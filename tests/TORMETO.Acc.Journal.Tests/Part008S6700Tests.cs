@@ -39,16 +39,20 @@ namespace TORMETO.Acc.Journal.Tests
                     var yoshiki = (TORMETO.Controls.TormetoMultiRadioButton)dialog.Controls.Find("MultiRadioButtonYoshiki", true).Single();
                     var yoshi = dialog.Controls.Find("MultiRadioButtonYoshi", true).Single();
                     seen.Add(string.Join("/", output.RadioButtons.Select(r => r.Text)));
-                    output.RadioButtons[1].PerformClick(); // 印刷: 出力様式, and with 総合振込依頼書 the paper
+                    var items = (TORMETO.Controls.TormetoMultiCheckBox)dialog.Controls.Find("MultiCheckBoxOutputItem", true).Single();
+                    output.RadioButtons[1].PerformClick(); // 印刷: 出力様式, and with 総合振込依頼書 the paper and the fee and 取組指定日 items (issue 46)
                     yoshiki.RadioButtons[1].PerformClick();
-                    seen.Add(yoshiki.Enabled + "/" + yoshi.Enabled);
+                    seen.Add(yoshiki.Enabled + "/" + yoshi.Enabled + " " + string.Join("/", items.CheckBoxes.Select(c => c.Enabled)));
+                    ((TORMETO.Controls.TormetoMultiRadioButton)yoshi).RadioButtons[1].PerformClick(); // 単票
                     output.RadioButtons[2].PerformClick(); // 振込データ作成: one company account
                     seen.Add(dialog.Controls.Find("CodeSetKoza", true).Single().Visible + "/" + yoshiki.Enabled);
                     output.RadioButtons[0].PerformClick();
                     ((TORMETO.Controls.TormetoLabeledDate)dialog.Controls.Find("LabeledDateFurikomibi", true).Single()).IntDate = new IntDate(20240425);
                 });
-                Assert.Equal(new[] { "画面(&V)/印刷(&P)/振込データ(&F)", "True/True", "True/False" }, seen);
-                System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S6700.MainForm>().Single().Close();
+                Assert.Equal(new[] { "画面(&V)/印刷(&P)/振込データ(&F)", "True/True True/True/False", "True/False" }, seen);
+                var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.S6700.MainForm>().Single();
+                Assert.Equal(BES6700.YoshiType.Tanpyo, form.ReportController.CurrentCondition.Yoshi);
+                form.Close();
             });
         }
 

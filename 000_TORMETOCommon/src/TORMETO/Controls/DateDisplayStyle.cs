@@ -17,7 +17,7 @@ namespace TORMETO.Controls
         JapaneseEra = YearMonthDay,
         Middle = YearMonthDay,
         Monthly = YearMonth,
-        Nendo = YearMonthDay,
+        Nendo = Year,
         NengoWithYear = Year,
         None = YearMonthDay,
         Seireki = YearMonthDay,

@@ -355,12 +355,13 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool HelpEnabled { get; set; }
 
-        /// <summary>項目の有効・無効を設定する</summary>
+        /// <summary>項目の有効・無効を設定する（項目を有効にすると、全体を無効にしていた部品も有効になる）</summary>
         public void SetEnabled(int index, bool enabled)
         {
             if (index >= 0 && index < CheckBoxes.Count)
             {
                 CheckBoxes[index].Enabled = enabled;
+                Enabled |= enabled;
             }
         }
 

@@ -90,16 +90,16 @@ namespace TORMETO.Pelrinix.BusinessEntity
             EBNEXT = 1,
         }
 
-        /// <summary>用紙</summary>
+        /// <summary>用紙（条件画面の「用紙」の順）</summary>
         public enum YoshiType
         {
-            /// <summary>単票（振込依頼書の専用紙）</summary>
-            [EnumFieldText("単票")]
-            Tanpyo = 0,
+            /// <summary>連続紙（振込依頼書の専用紙＜連続＞）</summary>
+            [EnumFieldText("連続紙")]
+            Except = 0,
 
-            /// <summary>白紙（専用紙以外）</summary>
-            [EnumFieldText("白紙")]
-            Except = 1,
+            /// <summary>単票（振込依頼書の専用紙＜単票＞）</summary>
+            [EnumFieldText("単票")]
+            Tanpyo = 1,
         }
 
         /// <summary>振込依頼書の用途（控え）</summary>
