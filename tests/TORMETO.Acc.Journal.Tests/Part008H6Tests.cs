@@ -30,6 +30,10 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H3200.MainForm>(host, "H3200", callerId);
                     var controller = (PelrinixReportControllerBase<BEH3200Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    // 受注金額 ticked in F6 出力設定: the screen shows its column, in the detail and the total rows (issue 46)
+                    var table = (TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                    Part008PdfPageTests.Tick(form, "受注金額");
+                    Assert.All(new[] { table.ViewMain.HeadColumns, table.ViewMain.BodyColumns, table.ViewMain.FootColumns }, columns => Assert.True(columns["ColJuchuKingaku_ZeikomiMark"].TextWidth > 0));
                     var condition = controller.CurrentCondition;
                     condition.CalcDateFrom = new IntDate(20240401);
                     condition.CalcDateTo = new IntDate(20240430);

@@ -42,7 +42,22 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 ((PelrinixReportControllerBase<BEH4B00Condition>)form.ReportController).CurrentCondition.Key3 = key3;
             }
-            using (var timer = new Timer { Interval = 50, Enabled = ticks.Length > 0 })
+            if (ticks.Length > 0)
+            {
+                Tick(form, ticks);
+            }
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+            form.Close();
+            Assert.True(seen.Count == 0 && File.Exists(pdf), programId + ": " + string.Join(" / ", seen));
+            Assert.True(PdfText.OffPage(pdf).Count == 0, programId + " off the page: " + string.Join(" / ", PdfText.OffPage(pdf)));
+            return string.Join("\n", PdfText.Rows(pdf));
+        }
+
+        /// <summary>F6 (出力設定) on the report's screen: the items named are ticked in its item dialog, then its OK pressed.</summary>
+        internal static void Tick(Form form, params string[] ticks)
+        {
+            using (var timer = new Timer { Interval = 50, Enabled = true })
             {
                 timer.Tick += (sender, e) =>
                 {
@@ -58,14 +73,8 @@ namespace TORMETO.Acc.Journal.Tests
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
                     }
                 };
-                Assert.True(ticks.Length == 0 || Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
+                Assert.True(Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
             }
-            File.Delete(pdf);
-            List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
-            form.Close();
-            Assert.True(seen.Count == 0 && File.Exists(pdf), programId + ": " + string.Join(" / ", seen));
-            Assert.True(PdfText.OffPage(pdf).Count == 0, programId + " off the page: " + string.Join(" / ", PdfText.OffPage(pdf)));
-            return string.Join("\n", PdfText.Rows(pdf));
         }
 
         [Fact]
