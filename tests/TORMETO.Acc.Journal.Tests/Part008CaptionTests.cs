@@ -1,9 +1,13 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Menu;
+using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using Xunit;
 
@@ -85,6 +89,56 @@ namespace TORMETO.Acc.Journal.Tests
                 var purchases = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7600.MainForm>(host, "S760001", callerId);
                 Assert.Contains("なし", Texts(purchases.Controls.Find("LabeledComboBoxKey1", true).Single()).Select(text => text.Trim()));
                 purchases.Close();
+            });
+        }
+
+        [Fact]
+        public void EveryItemThatAReportsKeyOrRangeListOffersHasAShippedName()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // the names as the reports read them, and every list of items a report offers (its controller's key, range and order
+                // lists and their variants, H4G00's range list for either key, the balance dialogs' items) with the lot option on
+                BESysInfo sysInfo = TORMETO.Pelrinix.ClientProxy.CPSysInfoFactory.Create().Get(callerId).Target;
+                sysInfo.LotOption = OnOffType.On;
+                const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                var blank = new System.Collections.Generic.SortedSet<string>();
+                foreach (Type type in typeof(PelrinixReportViewFormBase).Assembly.GetTypes().Where(t => !t.IsAbstract && !t.ContainsGenericParameters))
+                {
+                    foreach (MethodInfo list in type.GetMethods(all).Where(m => typeof(System.Collections.Generic.IEnumerable<KomokuID>).IsAssignableFrom(m.ReturnType)
+                        && Regex.IsMatch(m.Name, "^(?!get_).*I[Dd]List|^RefineOutputRangeKomoku$|^get_(Key[12]|OutputRange|Order)Items$")))
+                    {
+                        // the list's report as it stands after loading: its system information, and a condition for the lists that read it (S2500)
+                        object report = FormatterServices.GetUninitializedObject(type);
+                        for (Type t = type; t != null; t = t.BaseType)
+                        {
+                            foreach (FieldInfo field in t.GetFields(all).Where(f => f.FieldType == typeof(BESysInfo)))
+                            {
+                                field.SetValue(report, sysInfo);
+                            }
+                            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(PelrinixReportControllerBase<>))
+                            {
+                                var condition = (BEPelrinixConditionBase)Activator.CreateInstance(t.GetGenericArguments()[0]);
+                                condition.SysInfo = sysInfo;
+                                var conditions = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(condition.GetType()));
+                                conditions.Add(condition);
+                                t.GetProperty("ConditionCollection").SetValue(report, conditions);
+                            }
+                        }
+                        foreach (object[] args in list.GetParameters().Length == 0 ? new[] { new object[0] } : new[] { new object[] { KomokuID.TokuisakiKey }, new object[] { KomokuID.SyohinKey } })
+                        {
+                            foreach (KomokuID id in (System.Collections.Generic.IEnumerable<KomokuID>)list.Invoke(report, args) ?? new KomokuID[0])
+                            {
+                                if (id != KomokuID.None && sysInfo.GetName(id) == string.Empty)
+                                {
+                                    blank.Add(id.Name() + " (" + type.Namespace.Split('.').Last() + " " + list.Name + ")");
+                                }
+                            }
+                        }
+                    }
+                }
+                Assert.Empty(blank);
             });
         }
 
