@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
@@ -71,6 +73,62 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.OutputCondition.OtherOutputCondition.IsTabular = false;
                     form.Close();
                 });
+        }
+
+        [Fact]
+        public void H6300DialogFiltersTheReceiptsByBillingDateAndListsThePrepaymentsHeldInTheJournal()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店'), ('000002', '二番百貨店');" +
+                // receipt 1 goes into 000001's bill of 4/20, receipt 2 into 000002's of 5/20
+                "INSERT INTO PelrinixNyukin VALUES (1, 1, 20240410, '000001', 1000, 3), (2, 1, 20240425, '000002', 500, 5);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240420, 0, 1000, 20240520), ('000002', 20240520, 0, 500, 20240620);" +
+                // the journal: 7 a prepayment (前受金) in cash, 8 a suspense receipt (仮受金) by transfer, 9 a prepayment applied to receivables (振替)
+                "INSERT INTO PelrinixNyukinShiwake VALUES (7, 20240415, '001', '001', 2, 1, 300), (8, 20240416, '001', '001', 1, 3, 200), (9, 20240417, '001', '001', 0, 10, 50);",
+                (callerId, host, pdf) =>
+                {
+                    // the dialog as the launcher opens it: April's receipts billed in April
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H6300.MainForm>(host, "H6300", callerId, dialog =>
+                    {
+                        Dates(dialog, "RangeDate", 20240401, 20240430);
+                        Dates(dialog, "RangeSeikyuDate", 20240401, 20240430);
+                    });
+                    var controller = (PelrinixReportControllerBase<BEH6300Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    // a slip: its No, 科目 and 対象請求日; a total (P売掛, P前受, P合計 of the period): its amount
+                    var names = new Dictionary<NSKamokuType, string> { { NSKamokuType.UriagekinKanjo, "売掛" }, { NSKamokuType.KariukekinKanjo, "仮受" }, { NSKamokuType.MaeukekinKanjo, "前受" } };
+                    Func<string> shown = () => string.Join(" ", ((TORMETO.Pelrinix.Client.Report.H6300.ViewDocument)controller.ViewDocument).ReportResult
+                        .Select(r => r.DataKubun == BEH6300.DataKubunType.Default ? r.DenpyoNo + "/" + names[r.Kamoku] + "/" + (int)r.TaishoSeikyubi
+                            : "P" + (r.DataKubun == BEH6300.DataKubunType.KikanTotal ? "合計" : names[r.Kamoku]) + "/" + r.Nyukingaku.ToString("0")));
+                    Assert.Equal("1/売掛/20240420 P売掛/1000 P合計/1000", shown());
+
+                    // F2: no billing dates, 前受 alone: the prepayment of the journal, its total and the period's
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        Dates(dialog, "RangeSeikyuDate", 0, 0);
+                        var kamoku = (TORMETO.Pelrinix.UIParts.CheckBox.PelrinixMultiCheckBox)dialog.Controls.Find("MultiCheckBoxOutputKamoku", true).Single();
+                        kamoku.SetSelected(0, false);
+                        kamoku.SetSelected(1, false);
+                    });
+                    Assert.Equal("7/前受/0 P前受/300 P合計/300", shown());
+
+                    // receivables again with the transfer slips: the prepayment applied to receivables is listed, its amount as その他
+                    controller.CurrentCondition.IsOutputUrikake = true;
+                    controller.CurrentCondition.IsCalculateFurikaeDenpyo = true;
+                    BusinessEntityResult<List<BEH6300>> rows = CPH6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { 1, 7, 9, 2 }, rows.Target.Where(r => r.DataKubun == BEH6300.DataKubunType.Default).Select(r => r.DenpyoNo));
+                    Assert.Equal(50m, rows.Target.Single(r => r.DenpyoNo == 9).Sonota);
+                    // no table holds a receipt's project: choosing it is refused
+                    controller.CurrentCondition.IsProject = true;
+                    Assert.Equal("BCH63002", CPH6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).ErrorCode);
+                    form.Close();
+                });
+        }
+
+        private static void Dates(Form dialog, string name, int from, int to)
+        {
+            var dates = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find(name, true).Single();
+            dates.FromIntDate = new IntDate(from);
+            dates.ToIntDate = new IntDate(to);
         }
 
         private static IEnumerable<BEH6300> Details(string callerId, BEH6300Condition condition)

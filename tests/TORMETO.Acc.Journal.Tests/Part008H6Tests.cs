@@ -25,7 +25,8 @@ namespace TORMETO.Acc.Journal.Tests
                 " (1, 1, 11, 20240410, 20240420, '000001', NULL, NULL, NULL, 1, 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, NULL, 10, 0, 500, 5000, 500, 300, 4, 0, 0, 0, 0, 0, 0)," +
                 " (1, 2, 11, 20240410, 20240420, '000001', NULL, NULL, NULL, 1, 'B1', '商品B1', NULL, NULL, NULL, NULL, NULL, NULL, 1, 0, 1000, 1000, 80, 0, 0, 0, 0, 0, 0, 0, 0)," +
                 " (2, 1, 12, 20240412, 20240425, '000002', NULL, NULL, NULL, 1, 'B1', '商品B1', NULL, NULL, NULL, NULL, NULL, NULL, 2, 0, 800, 1600, 160, 0, 2, 0, 0, 0, 0, 0, 0)," +
-                " (3, 1, 13, 20240515, 20240530, '000001', NULL, NULL, NULL, 1, 'C1', '商品C1', NULL, NULL, NULL, NULL, NULL, NULL, 3, 0, 1000, 3000, 300, 0, 0, 0, 0, 0, 0, 0, 0);",
+                " (3, 1, 13, 20240515, 20240530, '000001', NULL, NULL, NULL, 1, 'C1', '商品C1', NULL, NULL, NULL, NULL, NULL, NULL, 3, 0, 1000, 3000, 300, 0, 0, 0, 0, 0, 0, 0, 0);" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, Tani) VALUES ('A1', '商品A1', '個');",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H3200.MainForm>(host, "H3200", callerId);
@@ -48,6 +49,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 6600m, 1000m, 660m, 80m }, rates.Select(r => r.JuchuKingaku).Concat(rates.Select(r => r.SotoZeigaku)));
                     Assert.True(rates[0].IsTopTotal && !rates[1].IsTopTotal);
                     Assert.Equal(new[] { 6m, 1m, 0m }, rows.Where(r => r.DataKubun == k.M).Select(r => r.JuchuZansu));
+                    // 単位 from the product master; 受注No2, which no order holds, is refused
+                    Assert.Equal(new[] { "個", "", "" }, rows.Where(r => r.DataKubun == k.M).Select(r => r.Tani));
+                    condition.IsJucNo2 = true;
+                    Assert.Equal("BCH32001", CPH3200Factory.Create().CalculateOutput(callerId, condition).ErrorCode);
+                    condition.IsJucNo2 = false;
                     BEH3200 period = rows.Single(r => r.DataKubun == k.T);
                     Assert.Equal(new[] { 740m, 4600m, 4000m }, new[] { period.SotoZeigaku, period.Ararieki, period.JuchuZandaka });
 

@@ -25,7 +25,9 @@ namespace TORMETO.Acc.Journal.Tests
                 " (1, 2, 20240410, 'S01', 1, 20240710, 500, 'T01', NULL, 0, 0, NULL, NULL, NULL, NULL)," +
                 " (2, 1, 20240412, 'S02', 3, 20240412, 300, NULL, NULL, 2, 0, NULL, NULL, NULL, NULL)," +
                 " (3, 1, 20240413, 'S02', 3, 20240413, 70, NULL, NULL, 0, 1, NULL, NULL, NULL, NULL)," +
-                " (4, 1, 20240501, 'S01', 5, 20240501, 9, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                " (4, 1, 20240501, 'S01', 5, 20240501, 9, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);" +
+                // S01's settlement of 4/20 takes its April payment; S02 has none
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240420, 20240520, 0, 0, 0);",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6300.MainForm>(host, "S6300", callerId);
@@ -51,6 +53,14 @@ namespace TORMETO.Acc.Journal.Tests
                     BES6300 s02 = CPS6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target[3];
                     Assert.Equal(new[] { 300m, 0m, 300m }, new[] { s02.Sentakugai, s02.Gokei, s02.Shiharaigaku });
                     controller.CurrentCondition.IsGenkin = true;
+
+                    // 対象精算日 in April: S01's slip, settled on 4/20; S02's slip, not yet settled, is left out
+                    controller.CurrentCondition.CalcSeisanDateFrom = new IntDate(20240401);
+                    controller.CurrentCondition.CalcSeisanDateTo = new IntDate(20240430);
+                    Assert.Equal(new[] { "1/20240420" }, CPS6300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
+                        .Where(r => r.DataKubun == BES6300.DataKubunType.Detail).Select(r => r.DenpyoNo + "/" + (int)r.TaishoSeisanbi));
+                    controller.CurrentCondition.CalcSeisanDateFrom = IntDate.Empty;
+                    controller.CurrentCondition.CalcSeisanDateTo = IntDate.Empty;
 
                     // the screen: one tree node a payee; the first (S01) shows its slip, its totals and the period's
                     controller.DisplayView();

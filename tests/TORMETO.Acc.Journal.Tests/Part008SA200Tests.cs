@@ -68,5 +68,35 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SA200ByLotCountsOnlyTheLotsItsOutputLotOptionKeeps()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                // A1: lot L1 holds 5; lot L2 holds none, 3 of it shipped in the period
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', 'L1', '商品A1', '個', 5, 0, 100, 0), ('01', 'A1', 'L2', '商品A1', '個', 0, 0, 100, 0);" +
+                "INSERT INTO PelrinixSyuka (DenpyoId, Gyo, DenpyoNo, Syukabi, SyukasakiCode, SokoCode, SyohinCode, LotNo, LotLimit, Irisu, Hakosu, Suryo, SuryoKeta, Tanka, TankaKeta, Kingaku, Zeigaku) VALUES" +
+                " (1, 1, 101, 20240410, 'T1', '01', 'A1', 'L2', 0, 0, 0, 3, 0, 100, 0, 300, 30);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId);
+                    var condition = ((PelrinixReportControllerBase<BESA200Condition>)form.ReportController).CurrentCondition;
+                    condition.CalcDateFrom = new IntDate(20240401);
+                    condition.CalcDateTo = new IntDate(20240415);
+                    condition.CalcType = SokoCalcType.Gokei;
+                    Func<string> a1 = () => CPSA200Factory.Create().CalculateOutput(callerId, condition).Target.Where(r => r.DataKubun == BESA200.DataKubunType.Meisai)
+                        .Select(r => r.KurikoshiZaiko.ToString("0") + "/" + r.Syukasu.ToString("0") + "/" + r.Zaikosu.ToString("0")).Single();
+                    // 在庫有りロット counts only when the lots are the breakdown (別集計 ロット), as the dialog offers it
+                    condition.LotOutput = ZaikoLotOutputType.ZaikoAri;
+                    Assert.Equal("8/3/5", a1());
+                    condition.Key3 = KomokuID.LotNoCD;
+                    Assert.Equal("5/0/5", a1());
+                    condition.LotOutput = ZaikoLotOutputType.NyuSyukaAri;
+                    Assert.Equal("3/3/0", a1());
+                    form.Close();
+                });
+        }
     }
 }

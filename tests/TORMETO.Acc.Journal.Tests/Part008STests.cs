@@ -130,6 +130,8 @@ namespace TORMETO.Acc.Journal.Tests
         {
             Part008aTests.InDataArea(
                 "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // S02 is paid through S01 (its payee)
+                "UPDATE PelrinixShiresaki SET ShiharaisakiCode = 'S01' WHERE ShiresakiCode = 'S02';" +
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
                 " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240411, 20240411, 102, 202, 'S01'), (3, 13, 1, 20240412, 20240412, 103, 203, 'S02')," +
                 " (4, 14, 1, 20240413, 20240413, 104, 204, 'S02'), (5, 15, 1, 20240505, 20240505, 105, 205, 'S01');" +
@@ -156,6 +158,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 4200m, -600m, -100m, 3500m }, new[] { total.ShireSyohinZeinuki, total.HenpinZeinuki, total.TeiseiNebikiZeinuki, total.JunShiredakaZeinuki });
                     Assert.Equal(new[] { 14m, -2m, 12m }, new[] { total.Nyukasu, total.Henpinsu, total.JunShiresu });
                     Assert.Equal(2400m, rows.Target[2].JunShiredakaZeinuki);
+                    // 支払先で集計: S02's purchases go to its payee S01
+                    controller.CurrentCondition.InShireFlg = InShireFlg.Shiharaisaki;
+                    rows = CPS4B00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { "S01/3500" }, rows.Target.Where(r => r.DataKubun == k.T).Select(r => r.Key2Code + "/" + r.JunShiredakaZeinuki.ToString("0")));
+                    controller.CurrentCondition.InShireFlg = InShireFlg.Shiresaki;
 
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);

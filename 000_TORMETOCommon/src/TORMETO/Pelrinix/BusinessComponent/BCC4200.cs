@@ -13,7 +13,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// 取引集計表を計算するビジネスコンポーネントです。期間内の伝票（見積・受注・売上・発注・仕入・出荷・入金・支払）を
     /// キー１・キー２の組ごとにキー３で集計します。伝票はそれぞれの表のゲートウェイで読みます：見積は PelrinixMitsumori/
     /// PelrinixMitsumoriMeisai、受注は PelrinixJuchu、売上・仕入は同時入力伝票 PelrinixDoji/PelrinixDojiMeisai、発注は PelrinixHachu、
-    /// 出荷は PelrinixSyuka、入金は PelrinixNyukin、支払は PelrinixShiharaiTegata（科目：買掛金・未払金・前払金、振替伝票）。
+    /// 出荷は PelrinixSyuka、入金は PelrinixNyukin（仮受金・前受金は指定のとき PelrinixKariMaeIdo の受け取り）、支払は PelrinixShiharaiTegata（科目：買掛金・未払金・前払金、振替伝票）。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCC4200 : ContextBoundObject
@@ -38,6 +38,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ReadHachu(lines, from, to);
             ReadSyuka(lines, from, to);
             ReadNyukin(lines, from, to);
+            ReadKariMae(lines, from, to, condition);
             ReadShiharai(lines, from, to, condition);
             FillNames(lines);
             if (condition.Key3ContainsLotKey)
@@ -297,6 +298,32 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         TokuisakiCode = TableGateway.FromDBString(r, 0),
                         Kingaku = r.GetDecimal(2),
                     });
+                }
+            }
+        }
+
+        /// <summary>日付が期間内の、得意先からの仮受金・前受金の受け取り（増減区分 0 発生）を、出力対象科目に指定の科目だけ入金として読みます。</summary>
+        private static void ReadKariMae(List<Line> lines, int from, int to, BEC4200Condition condition)
+        {
+            foreach (NSKamokuType kamoku in new[] { NSKamokuType.Kariuke, NSKamokuType.Maeuke }.Where(k => k == NSKamokuType.Kariuke ? condition.IsOutputKariuke : condition.IsOutputMaeuke))
+            {
+                using (IDataReader r = new PelrinixKariMaeIdoGateway().SelectUntil(0, (int)kamoku, to))
+                {
+                    while (r.Read())
+                    {
+                        if (InRange(r.GetInt32(1), from, to) && TableGateway.FromDBShort(r, 2) == 0)
+                        {
+                            lines.Add(new Line(Kind.Nyukin)
+                            {
+                                Date = r.GetInt32(1),
+                                TokuisakiCode = TableGateway.FromDBString(r, 0),
+                                TokuisakiMei1 = TableGateway.FromDBString(r, 6),
+                                TokuisakiMei2 = TableGateway.FromDBString(r, 7),
+                                TantosyaCode = TableGateway.FromDBString(r, 4),
+                                Kingaku = r.GetDecimal(3),
+                            });
+                        }
+                    }
                 }
             }
         }

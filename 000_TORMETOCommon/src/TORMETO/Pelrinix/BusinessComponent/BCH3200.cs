@@ -20,11 +20,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 伝票ごとに並べます。伝票は見出し（Koumoku）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
         /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付け、どの計にも続けて税率ごとの内訳（…ZeiRitsuUchiwake）を付けます。
         /// 税率は明細の税額÷税抜金額の百分率です。受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
-        /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。
+        /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。単位は商品の台帳の単位です。受注の表が持たない受注No2・プロジェクトの出力はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH3200>> CalculateOutput(BEH3200Condition condition)
         {
+            if (condition.IsJucNo2 || condition.IsProject)
+            {
+                BusinessEntityResult<List<BEH3200>> refused = new BusinessEntityResult<List<BEH3200>>() { Status = BusinessStatus.Error };
+                refused.SetErrorInfo("BCH32001", "受注明細表は受注No2・プロジェクトを出力できません（受注伝票はこれらを持ちません）。出力項目から外してください。");
+                return refused;
+            }
             List<BEH3200> lines = new List<BEH3200>();
             using (IDataReader reader = new PelrinixJuchuGateway().SelectForList(
                 Day(condition.CalcDateFrom), Day(condition.CalcDateTo), Day(condition.NokiDateFrom), Day(condition.NokiDateTo),
@@ -92,7 +98,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         UriageKomoku3 = reader.GetDecimal(30),
                         DenpyoNo2 = string.Empty,
                         ProCode = string.Empty,
-                        Tani = string.Empty,
+                        Tani = TableGateway.FromDBString(reader, 33) ?? string.Empty,
                         BumonCode = TableGateway.FromDBString(reader, 7),
                         TantosyaCode = TableGateway.FromDBString(reader, 8),
                     });

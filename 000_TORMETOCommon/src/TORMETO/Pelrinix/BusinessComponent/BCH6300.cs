@@ -28,12 +28,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Tuple.Create(BEH6300.SyubetsuType.Densai, (Func<BEH6300, decimal>)(r => r.Densai), (Func<BEH6300, bool>)(r => r.ExistDataDensai)),
         };
 
+        /// <summary>入金の仕訳の科目（0 売掛金・1 仮受金・2 前受金）</summary>
+        private static readonly NSKamokuType[] s_Kamokus = { NSKamokuType.UriagekinKanjo, NSKamokuType.KariukekinKanjo, NSKamokuType.MaeukekinKanjo };
+
+        /// <summary>入金の仕訳の種別（1 現金～8 電子記録債権、9 仮受金からの振替・10 前受金からの充当はその他）</summary>
+        private static readonly PaymentType[] s_ShiwakeSyubetsu = { PaymentType.Genkin, PaymentType.Kogite, PaymentType.Furikomi, PaymentType.Tegata,
+            PaymentType.Sosai, PaymentType.Nebiki, PaymentType.Sonota, PaymentType.Densai, PaymentType.Sonota, PaymentType.Sonota };
+
         /// <summary>
-        /// 入金日・伝票番号の範囲で入金伝票（PelrinixNyukin。科目はすべて売掛）を読み、伝票を１行にして種別ごとの金額に分け、
-        /// キー１（なし・得意先）の組ごとに売掛計と合計を、最後に期間の売掛計と合計を付けて返します（同列表示ではその後に種別毎合計）。
+        /// 入金日・伝票番号・対象請求日の範囲で入金伝票を読み、伝票を１行にして種別ごとの金額に分け、
+        /// キー１（なし・得意先）の組ごとに科目（売掛・仮受・前受）の計と合計を、最後に期間の科目の計と合計を付けて返します（同列表示ではその後に種別毎合計）。
+        /// 売掛の入金は PelrinixNyukin（対象請求日は得意先の請求のうち入金日以後で最初の請求日）、仮受・前受の入金と、仮受金・前受金から振り替えた
+        /// 伝票（振替を集計するときだけ。金額はその他）は入金の仕訳 PelrinixNyukinShiwake の行で、得意先・請求を持たないので伝票Noは仕訳のIDです。
         /// 明細の種別は伝票の最初の行の種別、計の種別は合計です。手数料控除は手数料の欄（その他を出力するとき）に入ります。
         /// 出力しない種別の金額は選択外に入り、出力する種別の入金がない伝票と、複種別を出力しないときの出力しない種別を含む伝票は出しません。
-        /// キー２での集計はしません（指定があれば誤りです）。
+        /// キー２での集計と、入金の表が持たないプロジェクトの出力はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH6300>> CalculateOutput(BEH6300Condition condition)
@@ -46,6 +55,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 result.SetErrorInfo("BCH63001", "入金明細表はこの分類項目で集計できません。毎を得意先か「全て」に、別を「全て」にしてください。");
                 return result;
             }
+            if (condition.IsProject)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCH63002", "入金明細表はプロジェクトを出力できません（入金伝票はプロジェクトを持ちません）。出力項目のプロジェクトを外してください。");
+                return result;
+            }
             Dictionary<int, BEH6300> slips = new Dictionary<int, BEH6300>();
             using (IDataReader reader = new PelrinixNyukinGateway().SelectMeisai(
                 (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo, condition.CalcNoFrom, condition.CalcNoTo))
@@ -53,6 +68,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (condition.IsOutputUrikake && reader.Read())
                 {
                     int denpyoNo = TableGateway.FromDBInt(reader, 0);
+                    int seikyubi = TableGateway.FromDBInt(reader, 8);
+                    if (!InSeikyuRange(condition, seikyubi))
+                    {
+                        continue;
+                    }
                     BEH6300 slip;
                     if (!slips.TryGetValue(denpyoNo, out slip))
                     {
@@ -64,6 +84,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             DenpyoNo = denpyoNo,
                             Kamoku = NSKamokuType.UriagekinKanjo,
                             Nyukinbi = new IntDate(TableGateway.FromDBInt(reader, 2)),
+                            TaishoSeikyubi = seikyubi == 0 ? IntDate.Empty : new IntDate(seikyubi),
                             TokuisakiCode = TableGateway.FromDBString(reader, 3),
                             TokuisakiMei1 = TableGateway.FromDBString(reader, 6),
                             TokuisakiMei2 = TableGateway.FromDBString(reader, 7),
@@ -83,9 +104,39 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Add(slip, type, reader.GetDecimal(4), condition);
                 }
             }
+            using (IDataReader reader = PelrinixUriageNyukinShiwakeGateway.Nyukin().SelectByHizuke(
+                (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo))
+            {
+                while (InSeikyuRange(condition, 0) && reader.Read())
+                {
+                    int id = TableGateway.FromDBInt(reader, 0);
+                    short kamoku = TableGateway.FromDBShort(reader, 4);
+                    short syubetsu = TableGateway.FromDBShort(reader, 5);
+                    if (kamoku < 0 || kamoku >= s_Kamokus.Length || !IsOutput(condition, s_Kamokus[kamoku])
+                        || (syubetsu >= 9 ? !condition.IsCalculateFurikaeDenpyo : kamoku == 0)
+                        || (condition.CalcNoFrom != 0 && id < condition.CalcNoFrom) || (condition.CalcNoTo != 0 && id > condition.CalcNoTo))
+                    {
+                        continue;
+                    }
+                    PaymentType type = syubetsu >= 1 && syubetsu <= s_ShiwakeSyubetsu.Length ? s_ShiwakeSyubetsu[syubetsu - 1] : PaymentType.Sonota;
+                    BEH6300 slip = new BEH6300()
+                    {
+                        DataKubun = BEH6300.DataKubunType.Default,
+                        IsFirstRow = true,
+                        HeaderId = -id,
+                        DenpyoNo = id,
+                        Kamoku = s_Kamokus[kamoku],
+                        Nyukinbi = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                        Syubetsu = ToSyubetsu(type),
+                    };
+                    Add(slip, type, reader.GetDecimal(6), condition);
+                    slips.Add(-id, slip);
+                }
+            }
 
             List<BEH6300> rows = new List<BEH6300>();
-            BEH6300[] kikan = NewTotals(BEH6300.DataKubunType.KikanTotalKamokuUriage, BEH6300.DataKubunType.KikanTotal, null, null);
+            BEH6300[] kikan = NewTotals(BEH6300.DataKubunType.KikanTotalKamokuUriage, BEH6300.DataKubunType.KikanTotalKamokuKariuke, BEH6300.DataKubunType.KikanTotalKamokuMaeuke,
+                BEH6300.DataKubunType.KikanTotal, null, null);
             IOrderedEnumerable<BEH6300> details = slips.Values.Where(s => s_Kinds.Any(k => k.Item3(s)) && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
                 .OrderBy(s => s.Key1Code ?? string.Empty, StringComparer.Ordinal);
             details = condition.Key3 == KomokuID.Tokuisaki
@@ -93,26 +144,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 : details.ThenBy(s => (int)s.Nyukinbi);
             foreach (var group in details.ThenBy(s => s.DenpyoNo).GroupBy(s => s.Key1Code ?? string.Empty))
             {
-                BEH6300[] key1 = NewTotals(BEH6300.DataKubunType.Key1TotalKamokuUriage, BEH6300.DataKubunType.Key1Total, group.First().Key1Code, group.First().Key1Mei1);
+                BEH6300[] key1 = NewTotals(BEH6300.DataKubunType.Key1TotalKamokuUriage, BEH6300.DataKubunType.Key1TotalKamokuKariuke, BEH6300.DataKubunType.Key1TotalKamokuMaeuke,
+                    BEH6300.DataKubunType.Key1Total, group.First().Key1Code, group.First().Key1Mei1);
                 foreach (BEH6300 detail in group)
                 {
                     rows.Add(detail);
-                    Array.ForEach(key1, total => Sum(total, detail));
-                    Array.ForEach(kikan, total => Sum(total, detail));
+                    foreach (BEH6300[] totals in new[] { key1, kikan })
+                    {
+                        Sum(totals[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
+                        Sum(totals[3], detail);
+                    }
                 }
                 if (byTokuisaki == true)
                 {
-                    rows.AddRange(key1);
+                    AddTotals(rows, key1);
                 }
             }
-            rows.AddRange(kikan);
+            AddTotals(rows, kikan);
             if (condition.KingakuDisplayType == PaymentsDisplayType.Doretsu)
             {
-                foreach (var kind in s_Kinds.Where(k => k.Item3(kikan[1])))
+                foreach (var kind in s_Kinds.Where(k => k.Item3(kikan[3])))
                 {
-                    rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = kind.Item1, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kind.Item2(kikan[1]), Nyukingaku = kind.Item2(kikan[1]) });
+                    rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = kind.Item1, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kind.Item2(kikan[3]), Nyukingaku = kind.Item2(kikan[3]) });
                 }
-                rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = BEH6300.SyubetsuType.Gokei, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kikan[1].Gokei, Nyukingaku = kikan[1].Gokei });
+                rows.Add(new BEH6300() { DataKubun = BEH6300.DataKubunType.SyubetsuTotal, Syubetsu = BEH6300.SyubetsuType.Gokei, Kamoku = NSKamokuType.UriagekinKanjo, Gokei = kikan[3].Gokei, Nyukingaku = kikan[3].Gokei });
                 rows.Where(r => r.DataKubun == BEH6300.DataKubunType.SyubetsuTotal).First().IsFirstRow = true;
             }
             result.Target = rows;
@@ -133,6 +188,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 default:
                     return null;
             }
+        }
+
+        /// <summary>対象請求日（0 は請求なし）が条件の範囲に入るなら true（範囲の指定がなければ請求のない入金も入ります）</summary>
+        private static bool InSeikyuRange(BEH6300Condition condition, int seikyubi)
+        {
+            return (condition.CalcSeikyuDateFrom.IsEmpty() && condition.CalcSeikyuDateTo.IsEmpty())
+                || (seikyubi != 0 && seikyubi >= (int)condition.CalcSeikyuDateFrom && (condition.CalcSeikyuDateTo.IsEmpty() || seikyubi <= (int)condition.CalcSeikyuDateTo));
+        }
+
+        private static bool IsOutput(BEH6300Condition condition, NSKamokuType kamoku)
+        {
+            return kamoku == NSKamokuType.UriagekinKanjo ? condition.IsOutputUrikake : kamoku == NSKamokuType.KariukekinKanjo ? condition.IsOutputKariuke : condition.IsOutputMaeuke;
         }
 
         /// <summary>入金の種別（伝票の最初の行の種別が明細の種別です。手数料控除はその他）</summary>
@@ -166,18 +233,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.Nyukingaku += kingaku;
         }
 
-        /// <summary>科目（売掛）の計と合計の行を作ります。</summary>
-        private static BEH6300[] NewTotals(BEH6300.DataKubunType urikake, BEH6300.DataKubunType gokei, string code, string mei)
+        /// <summary>科目（売掛・仮受・前受）の計と合計の行を作ります。</summary>
+        private static BEH6300[] NewTotals(BEH6300.DataKubunType urikake, BEH6300.DataKubunType kariuke, BEH6300.DataKubunType maeuke, BEH6300.DataKubunType gokei, string code, string mei)
         {
-            return new[] { urikake, gokei }.Select((kubun, i) => new BEH6300()
+            return new[] { urikake, kariuke, maeuke, gokei }.Select((kubun, i) => new BEH6300()
             {
                 DataKubun = kubun,
                 Syubetsu = BEH6300.SyubetsuType.Gokei,
-                IsFirstRow = i == 0,
-                Kamoku = NSKamokuType.UriagekinKanjo,
+                Kamoku = i < 3 ? s_Kamokus[i] : NSKamokuType.UriagekinKanjo,
                 Key1Code = code,
                 Key1Mei1 = mei,
             }).ToArray();
+        }
+
+        /// <summary>明細のある科目の計（最初の行に見出し）と、合計を付けます。</summary>
+        private static void AddTotals(List<BEH6300> rows, BEH6300[] totals)
+        {
+            List<BEH6300> added = totals.Take(3).Where(total => total.HeaderId > 0).Concat(new[] { totals[3] }).ToList();
+            added.ForEach(total => total.HeaderId = 0);
+            added[0].IsFirstRow = true;
+            rows.AddRange(added);
         }
 
         private static void Sum(BEH6300 total, BEH6300 detail)
@@ -185,6 +260,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             total.AddKinds(detail);
             total.Tesuryo += detail.Tesuryo;
             total.Nyukingaku += detail.Nyukingaku;
+            total.HeaderId++;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 行はキー２の見出し、キー３の行（コードのないものは管理外）、キー２の計、キー１の計、期間の合計の順です。明細は区で分けます：
         /// 値引は訂正・値引、赤伝・返品は返品、雑（名称）は雑仕入、諸雑費は諸雑費、そのほかは商品の仕入（数量は入荷数）です。
         /// 仕入先の仕入は商品と雑仕入の和、純仕入高はそれに返品と訂正・値引を足したもの、取引合計は純仕入高と諸雑費の和、平均単価は
-        /// 純仕入高÷純仕入数です。支払先の台帳は無いので、支払先で集計するときも仕入先で集計します。
+        /// 純仕入高÷純仕入数です。支払先で集計するときは、仕入先の支払先（仕入先の台帳の支払先コード。なければ仕入先）で集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES4B00>> CalculateOutput(BES4B00Condition condition)
@@ -50,6 +50,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 { Denku.KakeKau, condition.IsKakeGai }, { Denku.Genkin, condition.IsGenkin }, { Denku.Card, condition.IsCard },
                 { Denku.Sonota, condition.IsOther }, { Denku.Naisei, condition.IsNaisei }, { Denku.Keiyaku, condition.IsKeiyaku },
             };
+            // 仕入先の台帳（名称と支払先）
+            Dictionary<string, string[]> shiresaki = new Dictionary<string, string[]>();
+            using (IDataReader reader = new PelrinixMasterGateway(PelrinixShiresakiGateway.TableNameShiresaki, new[] { "ShiresakiCode", "ShiresakiMei1", "ShiresakiMei2", "ShiharaisakiCode" },
+                new[] { "ShiresakiCode" }).Select())
+            {
+                while (reader.Read())
+                {
+                    shiresaki[TableGateway.FromDBString(reader, 0)] = new[] { TableGateway.FromDBString(reader, 1), TableGateway.FromDBString(reader, 2), TableGateway.FromDBString(reader, 3) };
+                }
+            }
             List<Line> lines = new List<Line>();
             PelrinixShireMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, denkuTarget, condition.KmkFlg, (reader, denku, kamoku) =>
             {
@@ -84,6 +94,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Biko = TableGateway.FromDBString(reader, M + 49),
                     Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 45), reader.GetDecimal(M + 46), reader.GetDecimal(M + 47) },
                 });
+                Line line = lines[lines.Count - 1];
+                string[] master;
+                if (condition.InShireFlg == InShireFlg.Shiharaisaki && shiresaki.TryGetValue(line.ShiresakiCode ?? string.Empty, out master) && !string.IsNullOrEmpty(master[2]))
+                {
+                    line.ShiresakiCode = master[2];
+                    shiresaki.TryGetValue(master[2], out master);
+                    line.ShiresakiMei1 = master?[0];
+                    line.ShiresakiMei2 = master?[1];
+                }
             });
 
             bool hasKey1 = condition.Key1 != KomokuID.None;

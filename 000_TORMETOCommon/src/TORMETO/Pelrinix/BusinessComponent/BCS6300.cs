@@ -19,9 +19,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private static readonly NSKamokuType[] s_Kamokus = { NSKamokuType.Shiire, NSKamokuType.ShiireIgai, NSKamokuType.Maebarai };
 
         /// <summary>
-        /// 支払日の範囲、伝票番号の範囲、支払の科目、振替伝票の扱いで支払伝票を読み、伝票（科目ごと）を１行にして種別ごとの金額に分け、
+        /// 支払日の範囲、伝票番号の範囲、対象精算日（支払先の精算のうち支払日以後で最初の精算期間の終わり）の範囲、支払の科目、振替伝票の扱いで支払伝票を読み、伝票（科目ごと）を１行にして種別ごとの金額に分け、
         /// キー１（なし・支払先・部門・担当者）の組ごとに科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
-        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。キー２での集計はしません（指定があれば誤りです）。
+        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。キー２での集計と、
+        /// 支払の表が持たないプロジェクトの出力はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6300>> CalculateOutput(BES6300Condition condition)
@@ -32,6 +33,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 result.Status = BusinessStatus.Error;
                 result.SetErrorInfo("BCS63001", "支払明細表はこの集計項目で集計できません。キー１を支払先・部門・担当者か「なし」に、キー２を「なし」にしてください。");
+                return result;
+            }
+            if (condition.IsProject)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCS63002", "支払明細表はプロジェクトを出力できません（支払伝票はプロジェクトを持ちません）。出力項目のプロジェクトを外してください。");
                 return result;
             }
             List<short> syubetsu = Enum.GetValues(typeof(PaymentType)).Cast<PaymentType>().Distinct().Select(t => (short)t).ToList();
@@ -50,7 +57,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     while (reader.Read())
                     {
                         int denpyoNo = TableGateway.FromDBInt(reader, 0);
-                        if ((condition.CalcNoFrom != 0 && denpyoNo < condition.CalcNoFrom) || (condition.CalcNoTo != 0 && denpyoNo > condition.CalcNoTo))
+                        int seisanbi = TableGateway.FromDBInt(reader, 14);
+                        bool anySeisanbi = condition.CalcSeisanDateFrom.IsEmpty() && condition.CalcSeisanDateTo.IsEmpty();
+                        if ((condition.CalcNoFrom != 0 && denpyoNo < condition.CalcNoFrom) || (condition.CalcNoTo != 0 && denpyoNo > condition.CalcNoTo)
+                            || (!anySeisanbi && (seisanbi == 0 || seisanbi < (int)condition.CalcSeisanDateFrom || seisanbi > To(condition.CalcSeisanDateTo))))
                         {
                             continue;
                         }
@@ -65,6 +75,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                                 DenpyoNo = denpyoNo,
                                 Kamoku = kamoku,
                                 Shiharaibi = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                                TaishoSeisanbi = seisanbi == 0 ? IntDate.Empty : new IntDate(seisanbi),
                                 ShiharaisakiCode = TableGateway.FromDBString(reader, 2),
                                 ShiharaisakiMei1 = TableGateway.FromDBString(reader, 8),
                                 ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),

@@ -17,6 +17,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 在庫一覧の行を計算します。倉庫毎なら倉庫と商品ごと、倉庫計なら商品ごとの行に、キー１ごとにその計の行を付けます。
+        /// ロット別（毎・別集計がロット）で出力ロットが登録ロットすべてでなければ、商品の行はその条件（在庫有り・現品有り・期間内入出荷有り）に合う
+        /// ロットとロットのない在庫の計です（条件画面は出力ロットをロット別のときだけ選ばせます）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA200>> CalculateOutput(BESA200Condition condition)
@@ -60,9 +62,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     CalcDateFrom = condition.CalcDateFrom,
                     CalcDateTo = condition.CalcDateTo,
                     SokoCode = soko.Key,
+                    IsLotBetsuSyukei = condition.LotOutput != ZaikoLotOutputType.Subete
+                        && new[] { condition.Key1, condition.Key3 }.Any(key => key == KomokuID.LotNo || key == KomokuID.LotNoCD),
                 };
-                foreach (BESA300 total in new BCSA300().CalculateOutput(ledger).Target.Where(row => row.DataKubun == BESA300.DataKubunType.Goukei))
+                foreach (IGrouping<string, BESA300> lots in new BCSA300().CalculateOutput(ledger).Target
+                    .Where(row => row.DataKubun == BESA300.DataKubunType.Goukei && (string.IsNullOrEmpty(row.LotNo) || IsOutput((ZaikoSyohinOutputType)condition.LotOutput, row.Zaikosu, row.Nyukasu, row.Syukasu)))
+                    .GroupBy(row => row.SyohinCode))
                 {
+                    BESA300 total = lots.First();
                     BESA200 row = new BESA200()
                     {
                         DataKubun = BESA200.DataKubunType.Meisai,
@@ -71,20 +78,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Color = total.Color,
                         Size = total.Size,
                         LocationNo = total.LocationNo,
-                        Nyukasu = total.Nyukasu,
-                        Syukasu = total.Syukasu,
-                        Zaikosu = total.Zaikosu,
-                        KurikoshiZaiko = total.Zaikosu - total.Nyukasu + total.Syukasu,
-                        Genpinsu = total.Zaikosu,
-                        MaxSuryoKeta = (short)total.SuryoKeta,
+                        Nyukasu = lots.Sum(lot => lot.Nyukasu),
+                        Syukasu = lots.Sum(lot => lot.Syukasu),
+                        Zaikosu = lots.Sum(lot => lot.Zaikosu),
+                        MaxSuryoKeta = (short)lots.Max(lot => lot.SuryoKeta),
                     };
+                    row.KurikoshiZaiko = row.Zaikosu - row.Nyukasu + row.Syukasu;
+                    row.Genpinsu = row.Zaikosu;
                     row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
                     bool sokoFirst = condition.Order == SA200OrderType.ShohinBetsuZaikoSyukeihyo;
                     row.Key1Code = sokoFirst ? soko.Key : total.SyohinCode;
                     row.Key1Mei = sokoFirst ? soko.Value : total.SyohinMei;
                     row.Key3Code = sokoFirst ? total.SyohinCode : sokoBetsu ? soko.Key : null;
                     row.Key3Mei = sokoFirst ? total.SyohinMei : sokoBetsu ? soko.Value : null;
-                    if (IsOutput(condition.SyohinOutput, row))
+                    if (IsOutput(condition.SyohinOutput, row.Zaikosu, row.Nyukasu, row.Syukasu))
                     {
                         rows.Add(row);
                     }
@@ -113,17 +120,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return new BusinessEntityResult<List<BESA200>>() { Target = target };
         }
 
-        /// <summary>出す商品の条件に合う行なら true。</summary>
-        private static bool IsOutput(ZaikoSyohinOutputType output, BESA200 row)
+        /// <summary>出す商品（ロット）の条件に合う在庫・入荷・出荷なら true（現品数は在庫数です）。</summary>
+        private static bool IsOutput(ZaikoSyohinOutputType output, decimal zaikosu, decimal nyukasu, decimal syukasu)
         {
             switch (output)
             {
                 case ZaikoSyohinOutputType.ZaikoAri:
-                    return row.Zaikosu != 0m;
                 case ZaikoSyohinOutputType.GenpinAri:
-                    return row.Genpinsu != 0m;
+                    return zaikosu != 0m;
                 case ZaikoSyohinOutputType.NyuSyukaAri:
-                    return row.Nyukasu != 0m || row.Syukasu != 0m;
+                    return nyukasu != 0m || syukasu != 0m;
                 default:
                     return true;
             }

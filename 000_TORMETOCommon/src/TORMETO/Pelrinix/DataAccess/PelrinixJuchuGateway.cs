@@ -25,7 +25,7 @@ namespace TORMETO.Pelrinix.DataAccess
         protected override string[] Keys { get { return s_Keys; } }
 
         /// <summary>
-        /// 受注日・納期が範囲内の明細を、受注日・伝票No・行の順に読みます（列：Columns の順、続けて得意先名１、得意先名２）。
+        /// 受注日・納期が範囲内の明細を、受注日・伝票No・行の順に読みます（列：Columns の順、続けて得意先名１、得意先名２、商品の台帳の単位）。
         /// 受注残だけなら、出荷済みの数量が受注数に届いていない明細だけを読みます。
         /// </summary>
         /// <param name="dateFrom">受注日の開始（yyyyMMdd。0 なら指定なし）</param>
@@ -37,9 +37,9 @@ namespace TORMETO.Pelrinix.DataAccess
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             StringBuilder query = new StringBuilder();
-            query.Append("SELECT j." + string.Join(", j.", s_Columns) + ", t.TokuisakiMei1, t.TokuisakiMei2");
+            query.Append("SELECT j." + string.Join(", j.", s_Columns) + ", t.TokuisakiMei1, t.TokuisakiMei2, s.Tani");
             query.Append(" FROM " + base.TableForArea + " j");
-            query.Append(" LEFT JOIN PelrinixTokuisaki t ON t.TokuisakiCode = j.TokuisakiCode");
+            query.Append(" LEFT JOIN PelrinixTokuisaki t ON t.TokuisakiCode = j.TokuisakiCode LEFT JOIN PelrinixSyohin s ON s.SyohinCode = j.SyohinCode");
             query.Append(" WHERE 1 = 1");
             AddRange(query, prms, "Juchubi", dateFrom, dateTo);
             AddRange(query, prms, "Noki", nokiFrom, nokiTo);
