@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 範囲内の出荷明細を集計項目１・集計項目２ごとに、キー２の見出し・明細・（出荷先別なら伝票ごとの伝票計２行）・キー２の計の順に並べ、
         /// 集計項目１があればその計を、最後に期間合計を付けます。伝票計と計の合計は金額＋消費税です。
-        /// 集計項目・出力範囲は明細とそのマスター（商品区分・部門分類は部門グループ）から求め、出荷伝票が持たない項目（担当者分類・摘要…）は断ります。
+        /// 集計項目・出力範囲は明細とそのマスター（商品区分）から求め、出荷伝票が持たない項目（部門分類・担当者分類・摘要…）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES2300>> CalculateOutput(BES2300Condition condition)

@@ -20,25 +20,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon
             | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit;
 
-        /// <summary>得意先の主部門・主担当者の項目（部門１・担当者１）を、明細とマスターから求める項目に読み替えます。</summary>
-        private static readonly Dictionary<KomokuID, KomokuID> s_Syu = new Dictionary<KomokuID, KomokuID>()
-        {
-            { KomokuID.Bumon1, KomokuID.SyuBumon },
-            { KomokuID.Tantosya1, KomokuID.SyuTantousya },
-        };
-
         /// <summary>
         /// 出荷日が範囲内の出荷明細を集計項目１・２・３ごとに集計し、集計項目１・２のまとまりごとに
         /// キー２の見出し・キー３ごとの行（出荷数・金額・件数）・キー２の計の順に並べ、集計項目１があればその計を、
         /// 最後に期間合計を付けます。集計項目３が商品で、商品マスターにない商品は管理外の行にします。
-        /// 集計項目・出力範囲は明細とそのマスター（得意先の主部門・主担当者、商品区分、主棚番は在庫の出荷倉庫・商品の棚番）から求めます。
+        /// 集計項目・出力範囲は明細とそのマスター（商品区分、主棚番は在庫の出荷倉庫・商品の棚番）から求め、出荷伝票が持たない項目（部門分類１・担当者１）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES2400>> CalculateOutput(BES2400Condition condition)
         {
             BusinessEntityResult<List<BES2400>> result = new BusinessEntityResult<List<BES2400>>() { Target = new List<BES2400>() };
             PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
-            Func<KomokuID, bool> own = id => s_Syu.ContainsKey(id) || id == KomokuID.SyuTanaban;
+            Func<KomokuID, bool> own = id => id == KomokuID.SyuTanaban;
             if (komoku.Refuses(result, condition, "出荷一覧表", "BCS2400", own, condition.Key1, condition.Key2, condition.Key3))
             {
                 return result;
@@ -175,7 +168,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>集計項目の値（コード、名称１、名称２）を明細とそのマスターから求めます。ロットは商品ごとに分けます。</summary>
         private static string[] KeyOf(PelrinixKomokuResolver komoku, KomokuID key, Line l)
         {
-            KomokuID syu;
             switch (key)
             {
                 case KomokuID.HBLotNo:
@@ -186,7 +178,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case KomokuID.SyuTanaban:
                     return new[] { l.Tanaban ?? string.Empty, null, null };
                 default:
-                    return komoku.Resolve(s_Syu.TryGetValue(key, out syu) ? syu : key, RowOf(l));
+                    return komoku.Resolve(key, RowOf(l));
             }
         }
 

@@ -72,8 +72,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShiiresakiBunrui1, KomokuID.ShiiresakiBunrui2, KomokuID.ShiiresakiBunrui3, KomokuID.ShiiresakiBunrui4, KomokuID.ShiiresakiBunrui5,
                 KomokuID.ShiresakiBunrui1, KomokuID.ShiresakiBunrui2, KomokuID.ShiresakiBunrui3, KomokuID.ShiresakiBunrui4, KomokuID.ShiresakiBunrui5,
                 KomokuID.ShiresakiName1, KomokuID.ShiresakiName2, KomokuID.ShiresakiName3, KomokuID.ShiresakiName4, KomokuID.ShiresakiName5,
-                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5,
-                KomokuID.Key1_ShireKamoku1, KomokuID.Key1_ShireKamoku2, KomokuID.Key1_ShireKamoku3, KomokuID.Key1_ShireKamoku4, KomokuID.Key1_ShireKamoku5);
+                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5);
             MapKubun(Item.SyohinKubun1,
                 KomokuID.SyohinKubun1, KomokuID.SyohinKubun2, KomokuID.SyohinKubun3, KomokuID.SyohinKubun4, KomokuID.SyohinKubun5,
                 KomokuID.SYOHIN_KUBUN1, KomokuID.SYOHIN_KUBUN2, KomokuID.SYOHIN_KUBUN3, KomokuID.SYOHIN_KUBUN4, KomokuID.SYOHIN_KUBUN5,
@@ -83,8 +82,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShohinBunrui1, KomokuID.ShohinBunrui2, KomokuID.ShohinBunrui3, KomokuID.ShohinBunrui4, KomokuID.ShohinBunrui5,
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
-                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
-                KomokuID.Key1_SyElem1, KomokuID.Key1_SyElem2, KomokuID.Key1_SyElem3, KomokuID.Key1_SyElem4, KomokuID.Key1_SyElem5);
+                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05);
             Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
@@ -99,7 +97,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
                 KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
-            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.BumonBunrui, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
+            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
