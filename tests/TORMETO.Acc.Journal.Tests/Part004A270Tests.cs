@@ -65,27 +65,34 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>Makes the company one of product type Npc with one 事業 (本社004_22), whose accounts all take journal entry.</summary>
+        private static void MakeNpc(LauncherHost host)
+        {
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE comp SET defaultkmkattributepattern = 1, producttype = @ProductType;"
+                    + " UPDATE kmkattribute SET pattern = 1, expansionparameter = @Journal;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004_22" } }), connection))
+                {
+                    command.Parameters.AddWithValue("@ProductType", (short)NpcProductType.Npc);
+                    command.Parameters.AddWithValue("@Journal", (long)KmkExpansionFlags.JournalEntry);
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         /// <summary>
         /// Opens A270 from the menu, types the balance of 現金 (debit 5,000) and of 消耗品費 (credit 5,000) into their rows of the
-        /// table as the user does, registers them with F12 (answering its confirmation) and reads the slip back.
+        /// table as the user does, registers them with F12 (answering its confirmation) and reads the slip back; F12 (閉じる on the
+        /// new slip) then closes the form (issue 45: the empty 伝票番号 box refused the close).
         /// </summary>
         [Fact]
         public void A270RegistersABalanceTypedInTheTable()
         {
             InCompany("取引合計004_22", (host, callerId) =>
             {
-                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
-                {
-                    connection.Open();
-                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE comp SET defaultkmkattributepattern = 1, producttype = @ProductType;"
-                        + " UPDATE kmkattribute SET pattern = 1, expansionparameter = @Journal;"
-                        + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004_22" } }), connection))
-                    {
-                        command.Parameters.AddWithValue("@ProductType", (short)NpcProductType.Npc);
-                        command.Parameters.AddWithValue("@Journal", (long)KmkExpansionFlags.JournalEntry);
-                        command.ExecuteNonQuery();
-                    }
-                }
+                MakeNpc(host);
                 A270Form form = null;
                 var table = default(TormetoView);
                 List<string> dialogs = Part001Tests.AnswerDialogs(() =>
@@ -112,10 +119,47 @@ namespace TORMETO.Acc.Journal.Tests
                     // One line per account: 現金 (10) on the debit side, 消耗品費 (11) on the credit side.
                     Assert.Equal(new[] { "10/0 5000/0", "0/11 0/5000" },
                         stored.DataList.Select(d => d.DrKmkId + "/" + d.CrKmkId + " " + d.DrMoney.ToString("0") + "/" + d.CrMoney.ToString("0")));
+                    Assert.Empty(PressF12ToClose(form));
                 }
                 finally
                 {
                     form.Dispose();
+                }
+            });
+        }
+
+        /// <summary>Presses F12 (閉じる) on the function bar and waits for the form to close; returns the dialogs it showed.</summary>
+        private static List<string> PressF12ToClose(A270Form form)
+        {
+            List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+            {
+                Part004A1D0Tests.Idle();
+                Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                PumpUntil(() => form.IsDisposed);
+            });
+            return dialogs;
+        }
+
+        /// <summary>Issue 45: A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
+        [Fact]
+        public void A270ClosesWithF12WhenNothingIsTyped()
+        {
+            InCompany("取引合計004_45", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                try
+                {
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                        PumpUntil(() => form.IsDisposed || ((TormetoView)Field(form, "Table")).DataRowCount == 2);
+                    }));
+                    Assert.Empty(PressF12ToClose(form));
+                }
+                finally
+                {
+                    form?.Dispose();
                 }
             });
         }

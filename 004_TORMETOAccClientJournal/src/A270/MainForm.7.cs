@@ -117,9 +117,11 @@ namespace TORMETO.Acc.Client.Journal.A270
 		/// <param name="e">イベントデータ</param>
 		private void LabeledTextBoxDenpNum_Validating2(object sender, ValidatingEventArgs e)
 		{
-			// Skipped while loading and when the number cannot be edited, so programmatic text is
-			// never rejected.
-			if (this.Controller.IsInitializing || LabeledTextBoxDenpNum.ReadOnly)
+			// Skipped while loading, when the number cannot be edited and while a new slip has no number
+			// yet (its box stays empty until entered, and Mono validates every box on closing), so
+			// programmatic text is never rejected.
+			if (this.Controller.IsInitializing || LabeledTextBoxDenpNum.ReadOnly
+				|| (this.Controller.JournalNumber == 0 && string.IsNullOrEmpty(LabeledTextBoxDenpNum.Text)))
 			{
 				return;
 			}
