@@ -399,6 +399,61 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// Issue 45: a registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
+        /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
+        /// on "\r\n" only, and Mono's line break is "\n").
+        /// </summary>
+        [Fact]
+        public void A210PastesALineCopiedWithItsMenu()
+        {
+            InCompany("振替004p", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "RemText", "行貼付004p" }, { "CrKmkCode", "101" } });
+                });
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                Part001Tests.AnswerDialogs(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrevious")));
+                Action clickLine1 = () =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Part004A1D0Tests.Idle();
+                };
+                Action<string> menu = name =>
+                {
+                    var item = (ToolStripItem)Field(form, name);
+                    Assert.True(item.Enabled, name);
+                    item.PerformClick();
+                    Part004A1D0Tests.Idle();
+                };
+                List<string> dialogs = Part004AllocTests.Answer("No", () =>
+                {
+                    clickLine1();
+                    menu("EditMenuItemLineCopy");
+                    menu("ToolStripButtonNew");
+                    clickLine1();
+                    menu("EditMenuItemLinePaste");
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("701:2,200:行貼付004p:101:2,200", string.Join(":",
+                    new[] { "DrKmkCode", "DrMoney", "RemText", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(0, cell))));
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
         /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
         private static void PickAndOk(Form list, string code)
         {

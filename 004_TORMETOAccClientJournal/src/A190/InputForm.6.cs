@@ -292,7 +292,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             itemNameList.ForEach(item =>
             {
                 // Unlike the copy side, this line has no trailing newline, because it is compared
-                // with a line that has already been split on CRLF.
+                // with a line that has already been split on Environment.NewLine.
                 if (itemNameList.IndexOf(item) < (itemNameList.Count - 1))
                     itemNameLine.Append(item + "\t");
                 else
@@ -300,14 +300,14 @@ namespace TORMETO.Acc.Client.Journal.A190
             });
 
             // クリップボードの中身から改行区切りで取得
-            string[] rowItems = { "\r\n" };
+            string[] rowItems = { Environment.NewLine };
             string[] colitems = { "\t" };
 
             string[] rowTexts = wordText.Split(rowItems, StringSplitOptions.None);
 
-            // Splitting on CRLF leaves one more piece than there are line breaks, and that final
-            // piece is never parsed. For "A\r\nB\r\n" the split gives ["A","B",""], and rows A and
-            // B are read. A last line with no trailing CRLF is not read.
+            // Splitting on the copy's Environment.NewLine leaves one more piece than there are line
+            // breaks, and that final piece is never parsed. For "A\r\nB\r\n" the split gives
+            // ["A","B",""], and rows A and B are read. A last line with no trailing break is not read.
             for (int row = 0; row < rowTexts.Length - 1; row++)
             {
                 // ヘッダ項目名をスキップ

@@ -49,13 +49,13 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             });
 
             // クリップボードに格納されている行テキストに対する走査
-            string[] lineSeparator = new string[] { "\r\n" };                   // 行区切り文字列
+            string[] lineSeparator = new string[] { Environment.NewLine };      // 行区切り文字列
             string[] itemSeparator = new string[] { "\t" };                     // 列（アイテム）区切り文字列
             // StringSplitOptions.None keeps empty columns, so blank cells still hold their
             // position in each row.
             string[] lines = text.Split(lineSeparator, StringSplitOptions.None);// クリップボードの内容を 行 で分割
             int intTemp = 0;													// 一時的に使用する整数値
-            // The last segment is skipped because text ending in "\r\n" leaves an empty string
+            // The last segment is skipped because text ending in a line break leaves an empty string
             // after the final separator. A last line with no trailing separator is dropped as
             // well.
             for (int i = 0; i < lines.Length - 1; i++)

@@ -65,12 +65,12 @@ namespace TORMETO.Acc.Client.Journal.A210
             });
 
 
-            string[] delimiter1 = new string[] { "\r\n" };
+            string[] delimiter1 = new string[] { Environment.NewLine };
             string[] delimiter2 = new string[] { "\t" };
             //クリップボードのデータを行に分割
             string[] splitedList = dataText.Split(delimiter1, StringSplitOptions.None);
-            // The last segment after the final CRLF is never read, so a data row counts only when
-            // a CRLF follows it; text with no CRLF at all gives no rows.
+            // The last segment after the final line break is never read, so a data row counts only
+            // when a line break follows it; text with no line break at all gives no rows.
             for (int i = 0; i < splitedList.Length - 1; i++)
             {
                 //項目名と一致する場合はスルー
