@@ -237,6 +237,55 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// Issue 45: A260 left idle stops asking the clipboard that another program takes. Mono raises Idle some 65 times a
+        /// second, and 行貼り付け's update on each asked the clipboard (21 X selection requests under Mono): in the real
+        /// message loop (a modal window), xclip takes the clipboard after a second, to answer 100 requests and end; a second
+        /// later it is still there.
+        /// </summary>
+        [Fact]
+        public void A260IdleStopsAskingTheClipboardAnotherProgramHolds()
+        {
+            InCompany((host, callerId) =>
+            {
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                System.Diagnostics.Process owner = null;
+                try
+                {
+                    using (var loop = new Form { ShowInTaskbar = false })
+                    using (var timer = new Timer { Interval = 1000 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            if (owner != null)
+                            {
+                                loop.Close();
+                                return;
+                            }
+                            owner = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xclip", "-quiet -loops 100 -i -selection clipboard") { UseShellExecute = false, RedirectStandardInput = true });
+                            owner.StandardInput.Write("issue45");
+                            owner.StandardInput.Close();
+                        };
+                        timer.Start();
+                        loop.ShowDialog();
+                    }
+                    Assert.False(owner.HasExited, "xclip answered 100 requests in a second");
+                }
+                finally
+                {
+                    if (owner != null && !owner.HasExited)
+                    {
+                        owner.Kill();
+                    }
+                    Answer("No", () =>
+                    {
+                        form.Close();
+                        PumpUntil(() => form.IsDisposed);
+                    });
+                }
+            });
+        }
+
+        /// <summary>
         /// Space in the input table's 借方科目 cell (the editor's key, as typed) clears the account 701 entered there and moves
         /// the input on to 貸方科目.
         /// </summary>
