@@ -118,6 +118,60 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// The barcode book of 分類区分 商品区分１ with 区分ごとに改ページする: the products in the order of their class, a page each class;
+        /// 用途 売上用 is refused, as no product is marked for sales or purchases.
+        /// </summary>
+        [Fact]
+        public void C2B00BreaksTheBookPageByClassAndRefusesAUse()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SyohinKubun1) VALUES ('4901234567894', '緑茶ペットボトル', 1, 'K1')," +
+                " ('4512345678906', '烏龍茶ティーバッグ', 1, 'K2'), ('4900000000023', '麦茶パック', 1, 'K1');",
+                (callerId, host, pdf) =>
+                {
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<MainForm>(host, "C2B00", callerId);
+                    WaitForRows(form, 3);
+                    var controller = form.ReportController;
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        ((TORMETO.Controls.TormetoLabeledComboBox)dialog.Controls.Find("LabeledComboBoxBunruiKubun", true).Single()).SelectedIndex = 1;
+                        ((CheckBox)dialog.Controls.Find("CheckBoxGotoKaiPage", true).Single()).Checked = true;
+                    });
+                    Assert.Equal("4900000000023 4901234567894 4512345678906", string.Join(" ", form.ViewDocument.C2B00Result.Select(r => r.SyohinCode)));
+                    controller.ViewDataList.Clear();
+                    controller.ViewDataList.AddRange(form.ViewDocument.C2B00Result);
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                        {
+                            var dialog = f as TORMETO.Pelrinix.UIParts.Dialogs.PelrinixSimpleOutputConditionDialog;
+                            if (dialog != null)
+                            {
+                                dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                ((OutputMethod)typeof(TormetoOutputConditionDialog).GetProperty("OutputMethodPdfFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog, null)).FilePath = pdf;
+                                dialog.BeginInvoke(new Action(dialog.Controls.Find("ButtonOK", true).OfType<Button>().Single().PerformClick));
+                                return;
+                            }
+                            f.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                        });
+                        timer.Start();
+                        controller.ShowOutputConditionDialog(form, OutputMethodType.PdfFile);
+                    }
+                    // the title heads each page: K1's two products, then K2's
+                    string text = PdfText.Read(pdf);
+                    Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(text, controller.Title).Count);
+                    Assert.True(text.IndexOf("麦茶パック") < text.IndexOf("緑茶ペットボトル") && text.IndexOf("緑茶ペットボトル") < text.LastIndexOf(controller.Title)
+                        && text.LastIndexOf(controller.Title) < text.IndexOf("烏龍茶ティーバッグ"), text);
+
+                    var shown = Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                        ((TORMETO.Controls.TormetoMultiRadioButton)dialog.Controls.Find("MultiRadioButtonYoto", true).Single()).SelectedIndex = 0, true);
+                    Assert.Contains(shown, m => m.EndsWith("商品マスターには売上用・仕入用の区別がないため、用途で商品を選べません。用途を「売上・仕入」にしてください。"));
+                    form.Close();
+                });
+        }
+
         private static void WaitForRows(MainForm form, int count)
         {
             for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.C2B00Result.Count != count) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))

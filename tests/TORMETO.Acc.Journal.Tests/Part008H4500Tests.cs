@@ -32,24 +32,27 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Opens a report's condition dialog through open, fills it by answer and presses its OK button as the user does; a message box it
-        /// shows on the way (an input error) is closed and fails the test.
+        /// shows on the way (an input error, a refused condition) is closed and fails the test, unless refused is set: then the messages are returned.
         /// </summary>
-        internal static void AnswerConditionDialog(Action open, Action<Form> answer)
+        internal static System.Collections.Generic.List<string> AnswerConditionDialog(Action open, Action<Form> answer, bool refused = false)
         {
             var shown = new System.Collections.Generic.List<string>();
+            PelrinixReportConditionDialogBase answered = null;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
                     foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase)).ToList())
                     {
-                        shown.Add(other.Text + ": " + string.Join(" ", other.Controls.Cast<Control>().Select(c => c.Text)));
+                        shown.Add(other.Text + ": " + (other.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(other)
+                            ?? string.Join(" ", other.Controls.Cast<Control>().Select(c => c.Text))));
                         other.Close();
                     }
                     PelrinixReportConditionDialogBase dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
                     if (dialog != null && dialog.Tag == null)
                     {
                         dialog.Tag = 0;
+                        answered = dialog;
                         answer(dialog);
                         dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Text == "OK" || b.Text.StartsWith("実行")).PerformClick));
                     }
@@ -67,7 +70,13 @@ namespace TORMETO.Acc.Journal.Tests
                 timer.Start();
                 open();
             }
-            Assert.True(shown.Count == 0, string.Join(" / ", shown));
+            if (answered != null)
+            {
+                // the report keeps its dialog: the next call answers it again
+                answered.Tag = null;
+            }
+            Assert.True(refused || shown.Count == 0, string.Join(" / ", shown));
+            return shown;
         }
 
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
@@ -162,6 +171,48 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         File.Delete(pdf);
                     }
+                    form.Close();
+                });
+        }
+
+        /// <summary>
+        /// The input period and input user of the condition dialog (PelrinixNyuryokuFilter, shared with H4600 and C2B00): the sales slips are
+        /// picked by the time they were entered (the To day to its end); the orders hold no input date or user, so choosing one is refused on screen.
+        /// </summary>
+        [Fact]
+        public void H4500PicksTheSalesSlipsByTheirInputPeriodAndRefusesItForOrders()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('T01', '一番商店'), ('T02', '二番商事');" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode, NyuryokuHizuke) VALUES" +
+                " (1, 1, 0, 20240410, 0, 101, 0, 'T01', '2024-04-10 09:00'), (2, 2, 0, 20240410, 0, 102, 0, 'T02', '2024-04-11 23:30'), (3, 3, 0, 20240410, 0, 103, 0, 'T01', '2024-04-12 08:00');" +
+                Meisai(1, 1, 1000, 100) + Meisai(2, 1, 2000, 200) + Meisai(3, 1, 300, 30),
+                (callerId, host) =>
+                {
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4500.MainForm>(host, "H4500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Func<string> rows = () => string.Join(" ", ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result.Select(r => r.DenpyoNo));
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || rows() != "101 103 102") && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("101 103 102", rows());
+                    // 出荷済(売上), 入力期間 4/11 to 4/11: the slip entered late that day
+                    AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDateInputDateUri", true).Single();
+                        period.FromIntDate = new IntDate(20240411);
+                        period.ToIntDate = new IntDate(20240411);
+                    });
+                    Assert.Equal("102", rows());
+                    // 未出荷(受注) with an input period
+                    var shown = AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("LabeledListBoxOutputCondition", true).Single()).SelectedIndex = 1;
+                        ((TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDateInputDateJuc", true).Single()).FromIntDate = new IntDate(20240411);
+                    }, true);
+                    Assert.Contains(shown, m => m.EndsWith("受注伝票には入力日・入力者がないため、入力期間・入力担当者を指定できません。"));
                     form.Close();
                 });
         }

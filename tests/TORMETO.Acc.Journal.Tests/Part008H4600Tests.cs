@@ -121,5 +121,46 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>
+        /// 特定の得意先 picked by a search item of H4600's own names (主担当者 is KomokuID.TANTO here, KomokuID.Tantosya in H4500's dialog):
+        /// the customers whose main staff is in the range; 「この様式の得意先のみ対象とする」 is refused, as no customer holds an invoice form.
+        /// </summary>
+        [Fact]
+        public void H4600PicksTheCustomersByASearchItemAndRefusesTheirForm()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SyuTantosya) VALUES ('T01', '一番商店', '0001'), ('T02', '二番商事', '0002'), ('T03', '三番商会', '0002');" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode) VALUES (1, 1, 0, 20240410, 0, 101, 0, 'T01');" +
+                Part008H4500Tests.Meisai(1, 1, 1000, 100),
+                (callerId, host) =>
+                {
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4600.MainForm>(host, "H4600", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4600Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Func<string> rows = () => string.Join(" ", ((TORMETO.Pelrinix.Client.Report.H4600.ViewDocument)controller.ViewDocument).H4600Result.Select(r => r.Header.TokuisakiCode));
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || rows() != "T01") && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Action<Form> tokuisaki = dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("LabeledListBoxOutputCondition", true).Single()).SelectedIndex = 2;
+                        var row = ((TORMETO.Pelrinix.UIParts.OutputCondition.PelrinixSearchConditionCollection)dialog.Controls.Find("SearchConditionCollection", true).Single())[0];
+                        row.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<ComboBox>().Single().SelectedIndex = 3;
+                        row.RangeCodeFromCodeText = "0002";
+                        row.RangeCodeToCodeText = "0002";
+                    };
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), tokuisaki);
+                    Assert.Equal("T02 T03", rows());
+                    var shown = Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        tokuisaki(dialog);
+                        ((CheckBox)dialog.Controls.Find("CheckBoxFormat", true).Single()).Checked = true;
+                    }, true);
+                    Assert.Contains(shown, m => m.EndsWith("得意先マスターには送り状の様式がないため、この様式の得意先だけを対象にできません。"));
+                    form.Close();
+                });
+        }
     }
 }

@@ -97,5 +97,63 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>
+        /// The condition dialog's 出力対象科目 and 振替伝票 (receipts on 仮受金・前受金 and the transfers from them, PelrinixKariMaeIdo), its
+        /// 入力期間 refused (the payment slips hold no input date), and for 代金回収用 the 主担当者 range, the staff's name and the customer's
+        /// contact and honorifics on the rows.
+        /// </summary>
+        [Fact]
+        public void H6200ReadsTheAccountsAndTheMainStaffOfItsConditionDialog()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SenpoTantosyaMei, Keisyo, Keisyo2, SyuTantosya) VALUES ('T01', '一番商店', '山田', '御中', '殿', '0001'), ('T02', '二番商事', NULL, NULL, NULL, '0002');" +
+                "INSERT INTO PelrinixEmst VALUES ('0001', '営業太郎');" +
+                "INSERT INTO PelrinixNyukin VALUES (101, 1, 20240410, 'T01', 1000, 3);" +
+                // 201: T02's 前受金 received; 202: T01's 仮受金 transferred to 売掛金; 203: T01's 仮受金 received
+                "INSERT INTO PelrinixKariMaeIdo VALUES (201, 1, 20240412, 0, 7001, 0, 'T02', 500, NULL, NULL), (202, 1, 20240413, 0, 7000, 1, 'T01', 300, NULL, NULL), (203, 1, 20240414, 0, 7000, 0, 'T01', 700, NULL, NULL);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('T01', 20240331, 0, 5000, 20240430), ('T02', 20240331, 0, 6000, 20240430);",
+                (callerId, host) =>
+                {
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H6200.MainForm>(host, "H6200", callerId);
+                    Func<string> rows = () => string.Join(" ", form.ViewDocument.H6200Result.Select(r => r.DenpyoNo + "/" + r.TokuisakiCode + "/" + r.Tekiyo));
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.H6200Result.Count == 0) && DateTime.Now < deadline; Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    // 売掛・仮受・前受 (the saved condition): the payment slip and the receipts on 仮受金・前受金
+                    Assert.Equal("101/T01/現金 201/T02/前受金 203/T01/仮受金", rows());
+                    var controller = form.ReportController;
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        var kamoku = (TORMETO.Pelrinix.UIParts.CheckBox.PelrinixMultiCheckBox)dialog.Controls.Find("MultiCheckBoxOutputKamoku", true).Single();
+                        kamoku.SetSelected(1, false);
+                        ((CheckBox)dialog.Controls.Find("CheckBoxOutputFurikaeDenpyo", true).Single()).Checked = true;
+                    });
+                    Assert.Equal("101/T01/現金 201/T02/前受金 202/T01/仮受金からの振替", rows());
+                    var period = (TORMETO.Controls.TormetoRangeDate)null;
+                    var shown = Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDateTsuchiInputDate", true).Single();
+                        period.FromIntDate = new IntDate(20240401);
+                    }, true);
+                    Assert.Contains(shown, m => m.EndsWith("入金伝票には入力日・入力者がないため、入力期間・入力担当者を指定できません。"));
+
+                    // 代金回収用, 回収予定日 4/30, 主担当者 0001
+                    Part008H4500Tests.AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
+                    {
+                        period.FromIntDate = IntDate.Empty;
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("PelrinixLabeledListBox", true).Single()).SelectedIndex = 1;
+                        ((TORMETO.Controls.TormetoLabeledDate)dialog.Controls.Find("LabeledDateKaisyuYoteibi", true).Single()).IntDate = new IntDate(20240430);
+                        var staff = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find("RangeCodeSetKaishuStam", true).Single();
+                        staff.FromCodeText = "0001";
+                        staff.ToCodeText = "0001";
+                    });
+                    Assert.Equal("T01/4000/営業太郎/山田/御中/殿", string.Join(" ", form.ViewDocument.H6200Result.Select(r =>
+                        r.TokuisakiCode + "/" + r.Kingaku.ToString("0") + "/" + r.SyuTantosya + "/" + r.SenpoTantosyaMei + "/" + r.Keisyo + "/" + r.Keisyo2)));
+                    form.Close();
+                });
+        }
     }
 }

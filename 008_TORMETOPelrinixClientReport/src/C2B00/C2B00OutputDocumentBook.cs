@@ -19,6 +19,14 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
         /// <summary>条件画面の条件</summary>
         public BarcodeCondition BarcodeCondition { get; set; }
 
+        /// <summary>区分ごとに改ページする指定なら、分類区分のコードが次の行で変わるところで改ページします。</summary>
+        protected override bool NeedToNextPage(DocumentContext context)
+        {
+            BEC2B00Output record = context.Record as BEC2B00Output;
+            BEC2B00Output next = context.PeekNextRecord() as BEC2B00Output;
+            return this.BarcodeCondition != null && this.BarcodeCondition.KubunPageBreak && record != null && next != null && next.BunruiCode != record.BunruiCode;
+        }
+
         /// <summary>
         /// バーコードの項目（ColBarcodeBarText）にコードを入れ、バーのモジュール（ColBarcodeBar&lt;n&gt;）は黒でなければ出しません。
         /// </summary>

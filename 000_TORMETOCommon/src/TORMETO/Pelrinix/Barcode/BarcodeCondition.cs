@@ -22,6 +22,9 @@ namespace TORMETO.Pelrinix.Barcode
         /// <summary>ブックの分類区分</summary>
         public BEC2B00Condition.BunruiType BunruiKubun { get; set; }
 
+        /// <summary>ブックで分類区分ごとに改ページするなら true</summary>
+        public bool KubunPageBreak { get; set; }
+
         /// <summary>ラベルの枚数（横）</summary>
         public int MaisuYoko { get; set; } = 1;
 
@@ -42,6 +45,7 @@ namespace TORMETO.Pelrinix.Barcode
             this.LabelMaginH = condition.KankakuYoko / 10f;
             this.IgnoreCheckDigit = condition.IgnoreCheckDigit;
             this.BunruiKubun = condition.BunruiKubun;
+            this.KubunPageBreak = condition.KubunPageBreak;
             this.MaisuYoko = condition.MaisuYoko < 1 ? 1 : condition.MaisuYoko;
             this.MaisuTate = condition.MaisuTate < 1 ? 1 : condition.MaisuTate;
             this.PrintStartRow = condition.PrintStartRow < 1 ? 1 : condition.PrintStartRow;

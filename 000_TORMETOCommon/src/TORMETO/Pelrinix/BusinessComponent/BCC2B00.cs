@@ -19,6 +19,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEC2B00>> Find(BEC2B00Condition condition)
         {
+            string refusal = Refusal(condition);
+            if (refusal != null)
+            {
+                BusinessEntityResult<List<BEC2B00>> refused = new BusinessEntityResult<List<BEC2B00>>() { Target = new List<BEC2B00>() };
+                refused.SetErrorInfo("BCC2B001", refusal);
+                return refused;
+            }
             List<short> masterKubun = new List<short>();
             bool[] selected = { condition.IsGeneralCommodity, condition.IsCoarseCommerce, condition.IsPettyCharge, condition.IsDiscount, condition.IsArticle };
             MasterType[] kinds = { MasterType.Shohin, MasterType.Zatsu, MasterType.PettyCharge, MasterType.Nebiki, MasterType.Kiji };
@@ -61,6 +68,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             return new BusinessEntityResult<List<BEC2B00>>() { Target = rows };
+        }
+
+        /// <summary>
+        /// 商品マスター（PelrinixSyohin）にない値で商品を選ぶ指定なら、断りの文を返します：ブック・商品の登録変更期間（登録・変更日がない）、
+        /// 商品のラベルの一般商品の発行対象の単位区分（単位区分がない）、売上と仕入を入力する設定でのブックの用途の売上用・仕入用（区別がない）。
+        /// </summary>
+        private static string Refusal(BEC2B00Condition condition)
+        {
+            bool book = condition.OutputDataType == BEC2B00Condition.OutputType.Book;
+            if ((book || condition.OutputDataType == BEC2B00Condition.OutputType.Syohin) && (!condition.KoshinbiFrom.IsEmpty() || !condition.KoshinbiTo.IsEmpty()))
+            {
+                return "商品マスターには登録・変更日がないため、登録変更期間を指定できません。";
+            }
+            if (condition.OutputDataType == BEC2B00Condition.OutputType.Syohin && condition.IsGeneralCommodity
+                && !(condition.IsTaniKubun1 && condition.IsTaniKubun2 && condition.IsTaniKubun3 && condition.IsTaniKubun4 && condition.IsTaniKubun5))
+            {
+                return "商品マスターには単位区分がないため、発行対象を単位区分で選べません。単位区分をすべて選んでください。";
+            }
+            if (book && condition.Yoto != BEC2B00Condition.YotoType.Both && condition.SysInfo != null && condition.SysInfo.SetupState == SetupState.Both)
+            {
+                return "商品マスターには売上用・仕入用の区別がないため、用途で商品を選べません。用途を「売上・仕入」にしてください。";
+            }
+            return null;
         }
 
         private static decimal Number(IDataRecord reader, int index)

@@ -12,7 +12,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     /// <summary>
     /// 出荷ラベルに出す宛先を選ぶビジネスコンポーネントです。発行条件（SelectedIndex）が 0 なら出荷済の売上伝票、1 なら未出荷の受注伝票、
     /// 2 なら特定の得意先、3 なら特定の直送先を読みます。
-    /// 売上・受注の伝票には入力日・入力者の列がないので、入力期間・入力担当者では絞りません。敬称の入っていない宛先は「様」にします。
+    /// 売上伝票は入力期間・入力担当者でも絞ります。受注伝票には入力日・入力者の列がないので、それらが指定されたら断ります。敬称の入っていない宛先は「様」にします。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCH4500 : ContextBoundObject
@@ -34,11 +34,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case 0:
                 case 1:
                     bool uriage = condition.SelectedIndex == 0;
+                    if (!uriage && PelrinixNyuryokuFilter.IsGiven(condition.InputFrom, condition.InputTo, condition.InputUser))
+                    {
+                        BusinessEntityResult<List<BEH4500>> refused = new BusinessEntityResult<List<BEH4500>>() { Target = rows };
+                        refused.SetErrorInfo("BCH45001", PelrinixNyuryokuFilter.Message("受注伝票"));
+                        return refused;
+                    }
                     int chokuso = condition.ChokusoDenpyo == BEH4500.ChokusoDenpyoType.ChokusoDenpyo ? 1
                         : condition.ChokusoDenpyo == BEH4500.ChokusoDenpyoType.Tsujo ? 2 : 0;
                     using (IDataReader reader = uriage
                         ? gateway.SelectUriage((int)condition.UriagebiFrom, (int)condition.UriagebiTo, condition.UriageNoFrom, condition.UriageNoTo,
-                            condition.UriageTantoBumonFrom, condition.UriageTantoBumonTo, chokuso)
+                            condition.UriageTantoBumonFrom, condition.UriageTantoBumonTo, chokuso, condition.InputFrom, condition.InputTo, condition.InputUser)
                         : gateway.SelectJuchu((int)condition.JuchubiFrom, (int)condition.JuchubiTo, condition.JuchuNoFrom, condition.JuchuNoTo,
                             condition.JuchuTantoBumonFrom, condition.JuchuTantoBumonTo, chokuso))
                     {
@@ -162,7 +168,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return result;
         }
 
-        /// <summary>検索項目１～５の範囲（得意先コード、主担当部門、主担当者、得意先区分１～５）</summary>
+        /// <summary>検索項目１～５の範囲（得意先コード、主担当部門、主担当者、得意先区分１～５。送り状発行の条件画面の項目の名前も読みます）</summary>
         private static List<string[]> TokuisakiRanges(BEH4500Condition condition)
         {
             KomokuID[] items = { condition.SelectItem1, condition.SelectItem2, condition.SelectItem3, condition.SelectItem4, condition.SelectItem5 };
@@ -171,14 +177,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
             List<string[]> ranges = new List<string[]>();
             for (int i = 0; i < items.Length; i++)
             {
-                string column = items[i] == KomokuID.Tokuisaki ? "TokuisakiCode"
-                    : items[i] == KomokuID.Bumon ? "SyuBumon"
-                    : items[i] == KomokuID.Tantosya ? "SyuTantosya"
-                    : items[i] == KomokuID.TK_Kubun1 ? "TokuisakiKubun1"
-                    : items[i] == KomokuID.TK_Kubun2 ? "TokuisakiKubun2"
-                    : items[i] == KomokuID.TK_Kubun3 ? "TokuisakiKubun3"
-                    : items[i] == KomokuID.TK_Kubun4 ? "TokuisakiKubun4"
-                    : items[i] == KomokuID.TK_Kubun5 ? "TokuisakiKubun5"
+                string column = items[i] == KomokuID.Tokuisaki || items[i] == KomokuID.TOKUI ? "TokuisakiCode"
+                    : items[i] == KomokuID.Bumon || items[i] == KomokuID.BUMON ? "SyuBumon"
+                    : items[i] == KomokuID.Tantosya || items[i] == KomokuID.TANTO ? "SyuTantosya"
+                    : items[i] == KomokuID.TK_Kubun1 || items[i] == KomokuID.CUST1 ? "TokuisakiKubun1"
+                    : items[i] == KomokuID.TK_Kubun2 || items[i] == KomokuID.CUST2 ? "TokuisakiKubun2"
+                    : items[i] == KomokuID.TK_Kubun3 || items[i] == KomokuID.CUST3 ? "TokuisakiKubun3"
+                    : items[i] == KomokuID.TK_Kubun4 || items[i] == KomokuID.CUST4 ? "TokuisakiKubun4"
+                    : items[i] == KomokuID.TK_Kubun5 || items[i] == KomokuID.CUST5 ? "TokuisakiKubun5"
                     : null;
                 if (column != null)
                 {

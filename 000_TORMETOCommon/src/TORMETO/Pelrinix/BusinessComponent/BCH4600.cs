@@ -18,6 +18,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BEInvoice>> FindInvoice(BEH4600Condition condition)
         {
             BusinessEntityResult<List<BEH4500>> found = new BCH4500().CalculateOutput(ToLabelCondition(condition));
+            // 得意先マスターに送り状の様式はなく、運送会社の用紙の様式は一つ（旧様式はない）です
+            string refusal = condition.IsOnlyThisForm && condition.SelectedIndex != 3 ? "得意先マスターには送り状の様式がないため、この様式の得意先だけを対象にできません。"
+                : (condition.OutputOldSeino && condition.PrintType == (short)BEInvoice.PrintType.Seino) || (condition.OutputOldYamato && condition.PrintType == (short)BEInvoice.PrintType.Yamato)
+                ? "送り状の旧様式はないため、旧様式で印刷できません。" : null;
+            if (found.Status == BusinessStatus.Error || refusal != null)
+            {
+                BusinessEntityResult<List<BEInvoice>> refused = new BusinessEntityResult<List<BEInvoice>>() { Target = new List<BEInvoice>() };
+                refused.SetErrorInfo(refusal != null ? "BCH46001" : found.ErrorCode, refusal ?? found.ErrorMessage);
+                return refused;
+            }
             List<BEInvoice> rows = found.Target.Select(label => new BEInvoice()
             {
                 IsOutput = true,
@@ -60,6 +70,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             label.OrderJuchu = (BEH4500.OrderType)condition.JuchuJun;
             label.IsUnifySameTokuisaki = condition.Integrate;
             label.ChokusoDenpyo = (BEH4500.ChokusoDenpyoType)condition.TargetSlip;
+            label.InputUser = (short)condition.InputUserId;
             label.TokuisakiKobetsu1 = condition.TokuisakiCode1; label.TokuisakiKobetsu2 = condition.TokuisakiCode2; label.TokuisakiKobetsu3 = condition.TokuisakiCode3;
             label.TokuisakiKobetsu4 = condition.TokuisakiCode4; label.TokuisakiKobetsu5 = condition.TokuisakiCode5; label.TokuisakiKobetsu6 = condition.TokuisakiCode6;
             label.TokuisakiKobetsu7 = condition.TokuisakiCode7; label.TokuisakiKobetsu8 = condition.TokuisakiCode8; label.TokuisakiKobetsu9 = condition.TokuisakiCode9;

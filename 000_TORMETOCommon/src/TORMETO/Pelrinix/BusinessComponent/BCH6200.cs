@@ -22,26 +22,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BEH6200>> CalculateOutput(BEH6200Condition condition)
         {
             List<BEH6200> list = new List<BEH6200>();
+            BusinessEntityResult<List<BEH6200>> result = new BusinessEntityResult<List<BEH6200>>() { Target = list };
             if (condition.PrintType == BEReceipt.PrintType.TsuchiTokutei)
             {
-                list = ReadNyukin(condition);
+                if (PelrinixNyuryokuFilter.IsGiven(condition.InputFrom, condition.InputTo, condition.InputUser))
+                {
+                    result.SetErrorInfo("BCH62001", PelrinixNyuryokuFilter.Message("入金伝票"));
+                    return result;
+                }
+                result.Target = ReadNyukin(condition);
             }
             else if (condition.PrintType == BEReceipt.PrintType.Kaisyu)
             {
-                list = ReadKaisyu(condition);
+                result.Target = ReadKaisyu(condition);
             }
-            return new BusinessEntityResult<List<BEH6200>>() { Target = list };
+            return result;
         }
 
-        /// <summary>入金伝票（売掛金の入金）を一伝票一行で読みます。</summary>
+        /// <summary>
+        /// 入金を一伝票一行で読みます：売掛金の入金伝票（PelrinixNyukin）と、仮受金・前受金の受け入れ（PelrinixKariMaeIdo の発生）、
+        /// 振替伝票を出す指定なら仮受金・前受金から売掛金（売掛を選んだとき）・前受金（前受を選んだとき）への振替です。
+        /// 仮受金・前受金の明細には入金の種別がないので、種別のない入金と同じく「その他」の種別とします。
+        /// </summary>
         private static List<BEH6200> ReadNyukin(BEH6200Condition condition)
         {
             List<BEH6200> list = new List<BEH6200>();
-            // 入金伝票は売掛金の入金です
-            if (!condition.IsOutputUrikake)
-            {
-                return list;
-            }
             List<short> kinds = new List<short>();
             Action<bool, PaymentType[]> add = (on, types) => { if (on) { kinds.AddRange(types.Select(t => (short)t)); } };
             add(condition.IsGenkinNyukin, new[] { PaymentType.Genkin });
@@ -52,27 +57,49 @@ namespace TORMETO.Pelrinix.BusinessComponent
             add(condition.IsNebiki, new[] { PaymentType.Nebiki });
             add(condition.IsOtherNyukin, new[] { PaymentType.Sonota, PaymentType.FeeKoujo });
             add(condition.IsDensaiNyukin, new[] { PaymentType.Densai });
+            List<int> kamoku = new List<int>();
+            if (condition.IsOutputKariuke) kamoku.Add((int)NSKamokuType.Kariuke);
+            if (condition.IsOutputMaeuke) kamoku.Add((int)NSKamokuType.Maeuke);
+            List<short> furikae = new List<short>();
+            if (condition.IsOutputFurikaeDenpyo && condition.IsOutputUrikake) furikae.Add(1);
+            if (condition.IsOutputFurikaeDenpyo && condition.IsOutputMaeuke) furikae.Add(2);
+            List<string> codes = condition.GetTokuisakiKobetsu();
+            int from = condition.NyukinbiFrom.ToInt(), to = condition.NyukinbiTo.ToInt();
 
-            using (IDataReader reader = new PelrinixNyukinGateway().SelectReceipts(condition.NyukinbiFrom.ToInt(), condition.NyukinbiTo.ToInt(),
-                condition.DenpyoNoFrom, condition.DenpyoNoTo, condition.GetTokuisakiKobetsu(), kinds))
+            if (condition.IsOutputUrikake)
             {
-                while (reader.Read())
+                using (IDataReader reader = new PelrinixNyukinGateway().SelectReceipts(from, to, condition.DenpyoNoFrom, condition.DenpyoNoTo, codes, kinds))
                 {
-                    BEH6200 row = new BEH6200()
-                    {
-                        DenpyoNo = TableGateway.FromDBInt(reader, 0),
-                        Nyukinbi = new IntDate(TableGateway.FromDBInt(reader, 1)),
-                        TokuisakiCode = TableGateway.FromDBString(reader, 2),
-                        NyukinGokei = ToDecimal(reader, 3),
-                    };
-                    row.Kingaku = row.NyukinGokei;
-                    row.Tekiyo = string.Join("・", TableGateway.FromDBString(reader, 4).Split(',').Distinct()
-                        .Select(k => GetSyubetsuMei(condition.SysInfo, (PaymentType)short.Parse(k))));
-                    ReadTokuisaki(reader, 5, row);
-                    list.Add(row);
+                    ReadReceipts(reader, list, k => GetSyubetsuMei(condition.SysInfo, (PaymentType)short.Parse(k)));
                 }
             }
-            return list;
+            if (condition.IsOtherNyukin && kamoku.Count + furikae.Count > 0)
+            {
+                using (IDataReader reader = new PelrinixKariMaeIdoGateway().SelectReceipts(from, to, condition.DenpyoNoFrom, condition.DenpyoNoTo, codes, kamoku, furikae))
+                {
+                    ReadReceipts(reader, list, k => (k.StartsWith(((int)NSKamokuType.Kariuke).ToString()) ? "仮受金" : "前受金") + (k.EndsWith("0") ? string.Empty : "からの振替"));
+                }
+            }
+            return list.OrderBy(r => r.DenpyoNo).ToList();
+        }
+
+        /// <summary>入金の行（PelrinixNyukinGateway.SelectReceipts の列）を読み、種別の列の各値を name で摘要にします。</summary>
+        private static void ReadReceipts(IDataReader reader, List<BEH6200> list, Func<string, string> name)
+        {
+            while (reader.Read())
+            {
+                BEH6200 row = new BEH6200()
+                {
+                    DenpyoNo = TableGateway.FromDBInt(reader, 0),
+                    Nyukinbi = new IntDate(TableGateway.FromDBInt(reader, 1)),
+                    TokuisakiCode = TableGateway.FromDBString(reader, 2),
+                    NyukinGokei = ToDecimal(reader, 3),
+                };
+                row.Kingaku = row.NyukinGokei;
+                row.Tekiyo = string.Join("・", TableGateway.FromDBString(reader, 4).Split(',').Select(name).Distinct());
+                ReadTokuisaki(reader, 5, row);
+                list.Add(row);
+            }
         }
 
         /// <summary>請求（集金の得意先）を一請求一行で読みます。</summary>
@@ -81,12 +108,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
             List<BEH6200> list = new List<BEH6200>();
             int seikyuFrom = condition.ShimebiCode != 0 ? condition.SeikyuKikanFrom.ToInt() : 0;
             int seikyuTo = condition.ShimebiCode != 0 ? condition.SeikyuKikanTo.ToInt() : 0;
-            using (IDataReader reader = new PelrinixSeikyuGateway().SelectReceipts(seikyuFrom, seikyuTo, condition.KaisyuYoteibi.ToInt(), condition.GetTokuisakiKobetsu()))
+            using (IDataReader reader = new PelrinixSeikyuGateway().SelectReceipts(seikyuFrom, seikyuTo, condition.KaisyuYoteibi.ToInt(), condition.GetTokuisakiKobetsu(),
+                condition.SyuTantosyaFrom, condition.SyuTantosyaTo))
             {
                 while (reader.Read())
                 {
-                    PaymentType syubetsu = reader.IsDBNull(12) ? PaymentType.Genkin : (PaymentType)TableGateway.FromDBShort(reader, 12);
-                    short hoho = reader.IsDBNull(13) ? (short)1 : TableGateway.FromDBShort(reader, 13);
+                    PaymentType syubetsu = reader.IsDBNull(15) ? PaymentType.Genkin : (PaymentType)TableGateway.FromDBShort(reader, 15);
+                    short hoho = reader.IsDBNull(16) ? (short)1 : TableGateway.FromDBShort(reader, 16);
                     if (!IsKaisyuTarget(condition, syubetsu, hoho))
                     {
                         continue;
@@ -101,6 +129,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Kingaku = condition.OutputKingaku == BEReceipt.OutputKingakuType.Kingaku ? seikyu - nyukin : seikyu,
                         NyukinGokei = seikyu - nyukin,
                         Tekiyo = GetSyubetsuMei(condition.SysInfo, syubetsu),
+                        SyuTantosya = TableGateway.FromDBString(reader, 17) ?? string.Empty,
                     };
                     if (row.Kingaku <= 0)
                     {
@@ -139,7 +168,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return hoho == 1 ? condition.IsSyukin : hoho == 2 ? condition.IsYuso : condition.IsOtherKaisyu;
         }
 
-        /// <summary>得意先の名前と連絡先（得意先名１、得意先名２、住所１、住所２、郵便番号、電話番号、FAX番号の順）を行に入れます。</summary>
+        /// <summary>
+        /// 得意先の名前と連絡先（PelrinixNyukinGateway.ReceiptTokuisakiColumns：得意先名１、得意先名２、住所１、住所２、郵便番号、電話番号、FAX番号、
+        /// 先方担当者、敬称、先方担当者の敬称の順）を行に入れます。敬称の入っていない得意先は「様」のままです。
+        /// </summary>
         private static void ReadTokuisaki(IDataRecord reader, int first, BEH6200 row)
         {
             row.TokuisakiMei1 = TableGateway.FromDBString(reader, first) ?? string.Empty;
@@ -149,6 +181,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             row.YubinBango = TableGateway.FromDBString(reader, first + 4) ?? string.Empty;
             row.TelNo = TableGateway.FromDBString(reader, first + 5) ?? string.Empty;
             row.FaxNo = TableGateway.FromDBString(reader, first + 6) ?? string.Empty;
+            row.SenpoTantosyaMei = TableGateway.FromDBString(reader, first + 7) ?? string.Empty;
+            row.Keisyo = TableGateway.FromDBString(reader, first + 8) ?? row.Keisyo;
+            row.Keisyo2 = TableGateway.FromDBString(reader, first + 9) ?? row.Keisyo2;
         }
 
         /// <summary>金額の列を読みます（NULL は 0）。</summary>

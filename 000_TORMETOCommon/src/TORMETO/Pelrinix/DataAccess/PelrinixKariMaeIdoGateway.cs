@@ -50,5 +50,29 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(" ORDER BY t.TorihikisakiCode, t.DenpyoDate, t.DenpyoNo, t.Gyo");
             return base.ExecuteReader(query, prms);
         }
+
+        /// <summary>
+        /// 領収書（H6200）にする売上側の受け入れを読みます：科目が kamoku の発生（増減区分 0）と、増減区分が furikae の振替です。
+        /// 列は PelrinixNyukinGateway.SelectReceipts と同じ順で、種別の列は行の科目×10＋増減区分を「,」でつないだものです。伝票番号の順です。
+        /// </summary>
+        /// <param name="kamoku">発生を読む科目（NSKamokuType の値）</param>
+        /// <param name="furikae">読む振替の増減区分（1 売掛金へ、2 前受金へ）</param>
+        public virtual IDataReader SelectReceipts(int dateFrom, int dateTo, int denpyoNoFrom, int denpyoNoTo, List<string> tokuisakiCodes, List<int> kamoku, List<short> furikae)
+        {
+            List<IDbDataParameter> prms = new List<IDbDataParameter>();
+            StringBuilder query = new StringBuilder();
+            query.Append("SELECT k.DenpyoNo, MIN(k.DenpyoDate), k.TorihikisakiCode, SUM(k.Kingaku), STRING_AGG(CAST(k.Kamoku * 10 + k.IdoKubun AS VARCHAR), ',' ORDER BY k.Gyo), ");
+            query.Append(PelrinixNyukinGateway.ReceiptTokuisakiColumns + " FROM " + base.TableForArea + " k LEFT JOIN PelrinixTokuisaki m ON m.TokuisakiCode = k.TorihikisakiCode");
+            query.Append(" WHERE k.SystemKubun = 0");
+            PelrinixNyukinGateway.AppendReceiptRange(query, prms, "k.DenpyoDate", "k.DenpyoNo", "k.TorihikisakiCode", dateFrom, dateTo, denpyoNoFrom, denpyoNoTo, tokuisakiCodes);
+            List<string> kamokus = new List<string>() { "-1" };
+            kamoku.ForEach(k => { kamokus.Add("@Kamoku" + kamokus.Count); prms.Add(DatabaseFactory.CreateParameter(kamokus[kamokus.Count - 1], DbType.Int32, k)); });
+            List<string> idos = new List<string>() { "-1" };
+            furikae.ForEach(f => { idos.Add("@Ido" + idos.Count); prms.Add(DatabaseFactory.CreateParameter(idos[idos.Count - 1], DbType.Int16, f)); });
+            query.Append(" AND ((k.IdoKubun = 0 AND k.Kamoku IN (" + string.Join(", ", kamokus) + ")) OR k.IdoKubun IN (" + string.Join(", ", idos) + "))");
+            query.Append(" GROUP BY k.DenpyoNo, k.TorihikisakiCode, " + PelrinixNyukinGateway.ReceiptTokuisakiColumns);
+            query.Append(" ORDER BY k.DenpyoNo");
+            return base.ExecuteReader(query, prms);
+        }
     }
 }

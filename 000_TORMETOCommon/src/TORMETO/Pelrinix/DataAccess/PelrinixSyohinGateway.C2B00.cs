@@ -10,7 +10,7 @@ namespace TORMETO.Pelrinix.DataAccess
     public partial class PelrinixSyohinGateway
     {
         /// <summary>
-        /// バーコードラベル（C2B00）の商品を、商品コード順に読みます。列は商品コード・商品名・商品名２・商品コード２・３・規格型番・色・サイズ・単位・
+        /// バーコードラベル（C2B00）の商品を、商品コード順（ブックで分類区分を選んだら、その商品区分・商品コードの順）に読みます。列は商品コード・商品名・商品名２・商品コード２・３・規格型番・色・サイズ・単位・
         /// 入数・入数の桁・商品区分１～５と、売上・仕入のラベルなら条件の伝票（同時入力伝票）の明細の行数・数量・箱数の合計です。
         /// </summary>
         /// <param name="condition">条件（発行区分・商品の区分・範囲、伝票の日付・No・入力日・入力者）</param>
@@ -39,9 +39,7 @@ namespace TORMETO.Pelrinix.DataAccess
                 if (dates[1] != 0) where(dateColumn, (int)dates[1], DbType.Int32, "<=");
                 if (numbers[0] != 0) where("d." + side + "No", numbers[0], DbType.Int32, ">=");
                 if (numbers[1] != 0) where("d." + side + "No", numbers[1], DbType.Int32, "<=");
-                if (condition.InputTermFrom != 0) where("d.NyuryokuHizuke", (int)condition.InputTermFrom, DbType.Int32, ">=");
-                if (condition.InputTermTo != 0) where("d.NyuryokuHizuke", (int)condition.InputTermTo, DbType.Int32, "<=");
-                if (condition.InputUser != 0) where("d.NyuryokuUser", condition.InputUser, DbType.Int32, "=");
+                PelrinixNyuryokuFilter.Append(query, prms, "d", condition.InputTermFrom, condition.InputTermTo, condition.InputUser);
                 query.Append(" GROUP BY m.SyohinCode) x ON x.SyohinCode = s.SyohinCode WHERE 1 = 1");
             }
             else
@@ -67,7 +65,8 @@ namespace TORMETO.Pelrinix.DataAccess
             }
             if (!string.IsNullOrEmpty(condition.SyohinMei)) where("s.SyohinMei", "%" + condition.SyohinMei + "%", DbType.String, "LIKE");
             if (!string.IsNullOrEmpty(condition.SyohinMei2)) where("s.SyohinMei2", "%" + condition.SyohinMei2 + "%", DbType.String, "LIKE");
-            query.Append(" ORDER BY s.SyohinCode");
+            int bunrui = condition.OutputDataType == BEC2B00Condition.OutputType.Book ? (int)condition.BunruiKubun : 0;
+            query.Append(" ORDER BY " + (bunrui > 0 ? "COALESCE(s.SyohinKubun" + bunrui + ", ''), " : string.Empty) + "s.SyohinCode");
             return base.ExecuteReader(query, prms);
         }
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
+using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
 
 namespace TORMETO.Pelrinix.DataAccess
@@ -36,7 +37,7 @@ namespace TORMETO.Pelrinix.DataAccess
         protected override string[] Keys { get { return s_Keys; } }
 
         /// <summary>
-        /// 売上日・売上 No.・売上の担当部門が範囲内（0 と空は指定なし）で売上のある同時入力伝票を、伝票ごとに売上の金額・消費税を合計して読みます。
+        /// 売上日・売上 No.・売上の担当部門・入力期間が範囲内（0 と空は指定なし）で入力担当者の（0 は指定なし）、売上のある同時入力伝票を、伝票ごとに売上の金額・消費税を合計して読みます。
         /// </summary>
         /// <param name="dateFrom">売上日（開始。0 なら指定なし）</param>
         /// <param name="dateTo">売上日（終了。0 なら指定なし）</param>
@@ -45,7 +46,11 @@ namespace TORMETO.Pelrinix.DataAccess
         /// <param name="bumonFrom">担当部門（開始。空なら指定なし）</param>
         /// <param name="bumonTo">担当部門（終了。空なら指定なし）</param>
         /// <param name="chokuso">1 なら直送先のある伝票だけ、2 なら直送先のない伝票だけ、0 ならすべて</param>
-        public virtual IDataReader SelectUriage(int dateFrom, int dateTo, int noFrom, int noTo, string bumonFrom, string bumonTo, int chokuso)
+        /// <param name="inputFrom">入力期間（開始。空なら指定なし）</param>
+        /// <param name="inputTo">入力期間（終了。空なら指定なし）</param>
+        /// <param name="inputUser">入力担当者（0 なら指定なし）</param>
+        public virtual IDataReader SelectUriage(int dateFrom, int dateTo, int noFrom, int noTo, string bumonFrom, string bumonTo, int chokuso,
+            IntDate inputFrom, IntDate inputTo, int inputUser)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             StringBuilder query = new StringBuilder();
@@ -59,6 +64,7 @@ namespace TORMETO.Pelrinix.DataAccess
             AddRange(query, prms, "d.UriageNo", noFrom, noTo);
             AddRange(query, prms, "d.UriageBumonCode", bumonFrom, bumonTo);
             AddChokuso(query, "d.ChokusosakiCode", chokuso);
+            PelrinixNyuryokuFilter.Append(query, prms, "d", inputFrom, inputTo, inputUser);
             query.Append(" GROUP BY d.DojiId, d.Uriagebi, d.UriageNo, d.TokuisakiCode, d.ChokusosakiCode, d.UriageTekiyoMei, "
                 + TokuisakiColumns + ", " + ChokusosakiColumns.Replace(", NULL", string.Empty));
             query.Append(" ORDER BY d.UriageNo, d.DojiId");
