@@ -54,7 +54,7 @@ namespace TORMETO.Acc.Journal.Tests
                         dialog.Tag = 0;
                         answered = dialog;
                         answer(dialog);
-                        dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Text == "OK" || b.Text.StartsWith("実行")).PerformClick));
+                        dialog.BeginInvoke(new Action(((Button)typeof(PelrinixReportConditionDialogBase).GetField("ButtonOK", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick));
                     }
                     else if (dialog != null && (int)dialog.Tag > 60)
                     {
@@ -77,11 +77,6 @@ namespace TORMETO.Acc.Journal.Tests
             }
             Assert.True(refused || shown.Count == 0, string.Join(" / ", shown));
             return shown;
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
         }
 
         [Fact]

@@ -15,10 +15,12 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>
         /// OK が押されたら ClickOkButton を呼びます。基本の ClickOkButton を呼ばずに自分で確かめる帳票（誤りなら CheckValue を
-        /// false にする帳票：得意先元帳など）は、CheckValue が true のまま戻れば OK で閉じます。
+        /// false にする帳票：得意先元帳など）は、CheckValue が true のまま戻れば OK で閉じます。前に開いたときの結果（Mono は開き直しても
+        /// 戻しません）は消してから確かめます。
         /// </summary>
         private void PressButtonOK()
         {
+            this.DialogResult = DialogResult.None;
             this.CheckValue = true;
             this.m_BaseClickOkButtonCalled = false;
             this.ClickOkButton();

@@ -87,6 +87,12 @@ namespace TORMETO.Pelrinix.OutputStatement
             List<short> printTypes = this.DeliveryCondition.PrintTypeCollection != null && this.DeliveryCondition.PrintTypeCollection.Count > 0
                 ? this.DeliveryCondition.PrintTypeCollection
                 : new List<short>() { this.DeliveryCondition.PrintType };
+            string refusal = this.Refusal(printTypes);
+            if (refusal != null)
+            {
+                TormetoMessageBox.ShowExclamation(m_Parent, refusal, this.JobName);
+                return OutputStatementResult.Error;
+            }
             OutputStatementResult result = OutputStatementResult.OKForm;
             for (int i = 0; i < printTypes.Count && result == OutputStatementResult.OKForm; i++)
             {
@@ -107,6 +113,37 @@ namespace TORMETO.Pelrinix.OutputStatement
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 様式に書いていない印字の指定なら断りの文を返します：カラーの品名の様式の切り取り線、便利帳票（コンビニ・郵便の払込票）の
+        /// 払込票の部分の指定（口座番号・請求先代号・バーコード幅・ラベル印字修正値・フォントサイズ。払込票の部分は用紙に刷ってあり印字しません）。
+        /// </summary>
+        private string Refusal(List<short> printTypes)
+        {
+            BEDeliveryCondition c = this.DeliveryCondition;
+            if (printTypes.Contains((short)BEDelivery.PrintType.ColorHinmei) && c.PrintRowNewCut == BEDelivery.PrintRowType.CutLine)
+            {
+                return "切り取り線の納品書の様式はないため、明細の区切りは「罫線なし」か「罫線あり」にしてください。";
+            }
+            if ((printTypes.Contains((short)BEDelivery.PrintType.Conveni) || printTypes.Contains((short)BEDelivery.PrintType.Postal))
+                && (c.KozaNoRight || c.MarkDaiGo || c.AdjustModuleWidth != BEDelivery.AdjustModuleWidth.None || c.ModuleWidth != 0 || c.ClientFontSize != BEDelivery.ClientFontType.Normal))
+            {
+                return "便利帳票の払込票の部分は印字しないため、口座番号・請求先代号・バーコード幅・ラベル印字修正値・フォントサイズは指定できません。";
+            }
+            return null;
+        }
+
+        /// <summary>品名の様式（カラーも）で明細の「罫線なし」を選んだら、明細の行の間の罫線（最後の行の下のほかの下の線）を消します。</summary>
+        protected override void AdjustDesign(OutputDesignLayout layout, string designName)
+        {
+            BEDelivery.PrintRowType row = designName.EndsWith(".H4400.Hinmei.OutputDesign") ? this.DeliveryCondition.PrintRow
+                : designName.EndsWith(".H4400.ColorHinmei.OutputDesign") ? this.DeliveryCondition.PrintRowNewCut : BEDelivery.PrintRowType.Line;
+            string last = "[" + (DeliveryOutputEntity.LineCount - 1) + "]";
+            foreach (OutputItem item in layout.GetItemCollection(OutputClass.Body).Where(i => row == BEDelivery.PrintRowType.NoLine && i.Name.EndsWith("]") && !i.Name.EndsWith(last)))
+            {
+                item.BorderBottom = LineStyle.None;
+            }
         }
 
         /// <summary>

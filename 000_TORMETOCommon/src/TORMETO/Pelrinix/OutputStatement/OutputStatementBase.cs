@@ -73,6 +73,11 @@ namespace TORMETO.Pelrinix.OutputStatement
             return result != FormalPrintDialogResult.Canceled;
         }
 
+        /// <summary>読んだ帳票定義を、条件の印字の指定に合わせます（既定では何もしません）。</summary>
+        protected virtual void AdjustDesign(OutputDesignLayout layout, string designName)
+        {
+        }
+
         /// <summary>
         /// 帳票定義で伝票を PDF に出力します。出力先のファイルが見出しに決まっていなければ、PDF ならファイルを選ばせ、ほかは一時ファイルに出力して開きます。
         /// </summary>
@@ -144,6 +149,7 @@ namespace TORMETO.Pelrinix.OutputStatement
                 return OutputStatementResult.Error;
             }
             engine.DesignLayout = PelrinixOutputControllerBase.GetDesign(programKey, designName);
+            this.AdjustDesign(engine.DesignLayout, designName);
             engine.PrintSettings = new PdfCondition()
             {
                 PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
