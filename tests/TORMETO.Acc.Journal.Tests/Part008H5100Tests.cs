@@ -19,7 +19,7 @@ namespace TORMETO.Acc.Journal.Tests
     public class Part008H5100Tests
     {
         private const string Data =
-            "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, Jyusyo1) VALUES ('000001', '一番商店', '東京都千代田区'), ('000002', '二番百貨店', NULL);" +
+            "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, Jyusyo1, SenpoTantosyaMei) VALUES ('000001', '一番商店', '東京都千代田区', '山田'), ('000002', '二番百貨店', NULL, NULL);" +
             "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SuryoKeta) VALUES ('A1', '商品一', 1, 0), ('B1', '食品二', 1, 0);" +
             // 000001: billed 1100 on 3/31; received 300 in April; billed 800 carried + 2008 sales on 4/30
             "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240331, 0, 1100, 20240430), ('000001', 20240430, 800, 2008, 20240531);" +
@@ -73,6 +73,21 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("一番商店", text);
                         Assert.Contains("2,808", text);
                         Assert.Contains("食品二", text);
+
+                        // 出力設定 (F6): 先方担当者名 (with the honorific) and the remarks' comment reach the print
+                        Assert.Empty(Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F6), dialog => Part008H7300Tests.Choose(dialog,
+                            () => dialog.Controls.Find("TextBoxCommentGokei1", true)[0].Text = "毎度ありがとうございます", "SenpoTantousyaMei")));
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        text = PdfText.Read(pdf);
+                        Assert.Contains("山田 様", text);
+                        Assert.Contains("毎度ありがとうございます", text);
+                        // 直送先 is refused when chosen (the sales lines hold no ship-to), on the screen and in the PDF
+                        Assert.Empty(Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F6), dialog => Part008H7300Tests.Choose(dialog, null, "ChokusousakiCode")));
+                        var seen = Part008H7300Tests.Answering(() => Part004bTests.AllControls(form).OfType<Button>().Single(b => b.Text == "再計算(&R)").PerformClick(), dialog => false);
+                        Assert.True(seen.Count == 1 && seen[0].StartsWith("請求書は直送先を出力できません。"), string.Join(" / ", seen));
+                        File.Delete(pdf);
+                        seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                        Assert.True(seen.Count == 1 && seen[0].Contains("請求書は直送先を出力できません。"), string.Join(" / ", seen));
                     }
                     finally
                     {

@@ -132,6 +132,34 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void H5300SecondConditionChoosesTheCustomersInTheSearchItemsRange()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SyuBumon) VALUES ('T01', '一番商店', '0001'), ('T02', '二番百貨店', '0002'), ('T03', '三番商会', '0003');",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H5300.MainForm>(host, "H530001", callerId);
+                    // the condition dialog (F2): the second issue condition (請求先単位), 検索項目１ = 主担当部門 from 0002 to 0003
+                    var seen = Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F2), dialog =>
+                    {
+                        ((TORMETO.Pelrinix.UIParts.ListBox.PelrinixLabeledListBox)dialog.Controls.Find("LabeledListBoxOutputCondition", true)[0]).SelectedIndex = 1;
+                        var row = Part004bTests.AllControls(dialog).OfType<TORMETO.Pelrinix.UIParts.OutputCondition.PelrinixSearchCondition>().First();
+                        var item = Part004bTests.AllControls(row).OfType<ComboBox>().First();
+                        item.SelectedItem = item.Items.Cast<TORMETO.Pelrinix.UIParts.OutputCondition.SearchConditionItem>().First(i => i.Text == "主担当部門");
+                        var range = Part004bTests.AllControls(row).OfType<TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet>().First();
+                        range.FromCodeText = "0002";
+                        range.ToCodeText = "0003";
+                        Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        return true;
+                    });
+                    Assert.Empty(seen);
+                    Assert.Equal(KomokuID.Syubumon, form.ReportController.CurrentCondition.SelectItem1);
+                    Assert.Equal("T02/T03", string.Join("/", form.ViewDocument.H5300Result.Select(r => r.TokuisakiCode)));
+                    form.Close();
+                });
+        }
     }
 }
 

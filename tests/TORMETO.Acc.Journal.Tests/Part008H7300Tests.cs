@@ -83,5 +83,100 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void H7300ConditionChoosesTheBillingCustomersByClosingDayAndDepartmentAndRefusesSpotNames()
+        {
+            Part008aTests.InDataArea(
+                // T1 closes on the 20th in department 0001; T2 is of another department, T3 closes at the month's end
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SeikyusakiCode, Shimebi, SyuBumon, SyuTantosya) VALUES" +
+                " ('T1', '得意先一', '', 20, '0001', '0001'), ('T2', '得意先二', '', 20, '0002', '0001'), ('T3', '得意先三', '', 31, '0001', '0001');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, SuryoKeta) VALUES ('S1', '商品一', 0);" +
+                "INSERT INTO PelrinixUriage VALUES (1, 1, 20240405, 'T1', 'S1', 1000, 100, 0, 1, 1000, 0, 10, '', 0)," +
+                " (2, 1, 20240405, 'T2', 'S1', 2000, 200, 0, 1, 2000, 0, 10, '', 0), (3, 1, 20240405, 'T3', 'S1', 3000, 300, 0, 1, 3000, 0, 10, '', 0);",
+                (callerId, host, pdf) =>
+                {
+                    // 請求締日 20 and 主担当部門 0001 typed into the condition dialog: T1's ledger alone
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId, dialog =>
+                    {
+                        var range = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDateYMD", true)[0];
+                        range.FromIntDate = new IntDate(20240401);
+                        range.ToIntDate = new IntDate(20240430);
+                        ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetSmb", true)[0]).CodeText = "20";
+                        ((TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetSection", true)[0]).CodeText = "0001";
+                    });
+                    var view = (TORMETO.Pelrinix.Client.Report.H7300.ViewDocument)((PelrinixReportViewFormBase)form).ViewDocument;
+                    Assert.Equal(new[] { "T1" }, view.H7300Result.Select(r => r.SeikyusakiCode).Distinct());
+                    form.Close();
+
+                    // opened again, 摘要欄はｽﾎﾟｯﾄ得意先名称を優先 ticked after 売上伝票の摘要 (which it needs): no table holds a spot customer's
+                    // name, so the screen and the PDF refuse it
+                    List<string> seen = Answering(() => form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId),
+                        dialog => Choose(dialog, null, "UriageDenpyoTekiyo", "SpotYusen"));
+                    Assert.True(seen.Count == 1 && seen[0].StartsWith("得意先元帳はスポット得意先名称を出力できません。"), string.Join(" / ", seen));
+                    seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains("得意先元帳はスポット得意先名称を出力できません。"), string.Join(" / ", seen));
+                    form.Close();
+                });
+        }
+
+        /// <summary>
+        /// Does <paramref name="open"/> (launches a report, presses a key) while a timer answers what opens: a dialog <paramref name="answer"/>
+        /// takes (it returns true) is left to it, any other modal form (a message box) is noted by its text and closed. Returns the messages.
+        /// </summary>
+        internal static List<string> Answering(Action open, Func<System.Windows.Forms.Form, bool> answer)
+        {
+            var seen = new List<string>();
+            var answered = new Dictionary<System.Windows.Forms.Form, int>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal && !(f is TORMETO.UITools.WaitDialog)).ToList())
+                    {
+                        if (answered.ContainsKey(open) || answer(open))
+                        {
+                            // a dialog whose OK was refused (its message is noted) or that stays open is given up
+                            int ticks;
+                            answered.TryGetValue(open, out ticks);
+                            if ((answered[open] = ticks + 1) > 100 || (ticks > 0 && seen.Count > 0))
+                            {
+                                seen.Add(open.Text + " stayed open");
+                                open.Close();
+                            }
+                            continue;
+                        }
+                        seen.Add((string)open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? open.Text);
+                        open.Close();
+                    }
+                };
+                System.Threading.ThreadExceptionEventHandler failed = (sender, e) => seen.Add(e.Exception.ToString());
+                System.Windows.Forms.Application.ThreadException += failed;
+                timer.Start();
+                open();
+                System.Windows.Forms.Application.ThreadException -= failed;
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Answers a condition or output item dialog: ticks the output items of the keys in its list in turn (the list's own check event),
+        /// does <paramref name="more"/> and presses OK (posted, so that the timer goes on answering the messages it brings). Other forms are not taken.
+        /// </summary>
+        internal static bool Choose(System.Windows.Forms.Form dialog, Action more, params string[] keys)
+        {
+            var list = Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.CheckedListBox>().FirstOrDefault();
+            if (list == null)
+            {
+                return false;
+            }
+            foreach (string key in keys)
+            {
+                list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == key), true);
+            }
+            more?.Invoke();
+            Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+            return true;
+        }
     }
 }

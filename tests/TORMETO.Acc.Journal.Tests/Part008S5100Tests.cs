@@ -21,7 +21,7 @@ namespace TORMETO.Acc.Journal.Tests
         public void S5100ShowsTheSuppliersPurchasesAndPaymentsOfTheSettlementAndPrintsThem()
         {
             Part008hTests.InDataArea(
-                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1) VALUES ('S01', '一番物産'), ('S02', '二番工業');" +
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SenpoTantosyaMei) VALUES ('S01', '一番物産', '佐藤'), ('S02', '二番工業', NULL);" +
                 // S01's settlement to 3/31 left 1000 unpaid; the one to 4/30 is the latest (from 4/1)
                 "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240331, 20240430, 0, 1000, 0), ('S01', 20240430, 20240531, 1000, 4596, 600);" +
                 // slip 201 of S01 on 4/10 (10 % and 8 %), 202 of S02, 203 of S01 in May
@@ -68,6 +68,19 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("一番物産", text);
                         Assert.Contains("4,996", text);
                         Assert.Contains("商品B1", text);
+
+                        // 出力設定 (F6): 先方担当者名 (with the honorific) reaches the print
+                        Assert.Empty(Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F6), dialog => Part008H7300Tests.Choose(dialog, null, "SenpoTantousyaMei")));
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("佐藤 様", PdfText.Read(pdf));
+                        // 摘要欄はｽﾎﾟｯﾄ仕入先名称を優先 is refused when chosen (no table holds a spot supplier's name), on the screen and in the PDF
+                        Assert.Empty(Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F6), dialog => Part008H7300Tests.Choose(dialog, null, "SpotYusen")));
+                        var seen = Part008H7300Tests.Answering(() => Part004bTests.AllControls(form).OfType<Button>().Single(b => b.Text == "再計算(&R)").PerformClick(), dialog => false);
+                        Assert.True(seen.Count == 1 && seen[0].StartsWith("支払明細書はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
+                        File.Delete(pdf);
+                        seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                        Assert.True(seen.Count == 1 && seen[0].Contains("支払明細書はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
+                        controller.CurrentCondition.SpotYusen = false;
                     }
                     finally
                     {

@@ -108,6 +108,15 @@ namespace TORMETO.Acc.Journal.Tests
                     rows = CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
                     Assert.Equal(330m, rows.Last().Zandaka);
                     form.Close();
+
+                    // opened again, 摘要欄はｽﾎﾟｯﾄ仕入先名称を優先 ticked after 仕入伝票の摘要 (which it needs): no table holds a spot supplier's
+                    // name, so the screen and the PDF refuse it
+                    seen = Part008H7300Tests.Answering(() => form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId),
+                        dialog => Part008H7300Tests.Choose(dialog, null, "ShireDenpyoTekiyo", "SpotYusen"));
+                    Assert.True(seen.Count == 1 && seen[0].Contains("元帳はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
+                    seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains("元帳はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
+                    form.Close();
                 });
         }
 

@@ -125,12 +125,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
             bool chkNyukinDenpyo = targetCondition.IsNyukinDenpyo;
             bool chkUriageDenpyoTekiyo = targetCondition.IsUriageDenpyoTekiyo;
 
-            // Each style group enables a different subset; a style not listed in any case leaves
-            // every item as it was before.
+            // Each style group enables a different subset; a style not listed in any case (the screen's
+            // display modes) loads every item as the first group does.
             switch (targetCondition.SeikyuYoshikiType)
             {
                 case YoshikiType.YoshikiItem:
                 case YoshikiType.YoshikiSokusaihoujinOrJigyoushajigyousho:
+                default:    // 画面の表し方（明細・合計・売上高）は、設計書のとおりの様式として項目を読み込みます
                     UpdateItem("SeikyuKurikoshiKingaku", targetCondition.IsSeikyuKurikoshiKingaku, true);
                     UpdateItem("UriageDenpyoGokeiKingaku", targetCondition.IsUriageDenpyoGokeiKingaku, true);
                     UpdateItem("UriageDenpyoTekiyo", targetCondition.IsUriageDenpyoTekiyo, true);

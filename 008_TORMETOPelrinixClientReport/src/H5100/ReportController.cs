@@ -358,6 +358,10 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                 TokuisakiYubinBango = info.YubinBango,
             }) { SeikyusakiIndex = index, JisyaMeiRow1 = this.SysInfo.CompanyName };
             string keisyo = condition.IsKeisyo ? " 様" : string.Empty;
+            // 先方担当者名を出すときは、敬称はその行に付けます。
+            string tantosya = condition.IsSenpoTantousyaMei ? info.SenpoTantosyaMei : string.Empty;
+            kagami.MeiRow3 = string.IsNullOrEmpty(tantosya) ? string.Empty : "  " + tantosya + keisyo;
+            keisyo = string.IsNullOrEmpty(tantosya) ? keisyo : string.Empty;
             kagami.MeiRow1 = info.TokuisakiMei1 + (string.IsNullOrEmpty(info.TokuisakiMei2) ? keisyo : string.Empty);
             kagami.MeiRow2 = info.TokuisakiMei2 + (string.IsNullOrEmpty(info.TokuisakiMei2) ? string.Empty : keisyo);
             kagami.JyusyoRow1 = info.Jyusyo1;

@@ -155,6 +155,14 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
         protected override void SaveConditionOnClosing()
         {
         }
+
+        /// <summary>
+        /// 発行条件（締日ごと・請求先単位）ごとの印刷条件を作ります。条件画面はどちらの欄を書くかを ProgramKey（H530001・H530002）で決めます。
+        /// </summary>
+        protected override List<BEH5300Condition> CreateConditionList(List<BEAMC> amcCollection)
+        {
+            return this.ArrangeTitleConditions(base.CreateConditionList(amcCollection), 2, "H5300");
+        }
         #endregion Condition
 
         #region SetComboBoxItems

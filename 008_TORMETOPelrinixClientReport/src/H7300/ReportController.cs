@@ -841,9 +841,9 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             // IsExistData is reset before the result is checked, so an error always leaves it
             // false.
             state.IsExistData = false;
-            if (result.Status == BusinessStatus.Error)
+            if (result.Status == BusinessStatus.Error || state.ErrorInfo != null)
             {
-                context.SetErrorOnFinish(result.ErrorMessage, this.Caption);
+                context.SetErrorOnFinish((state.ErrorInfo ?? result).ErrorMessage, this.Caption);
                 return;
             }
             state.IsExistData = result.Target.ExistData;
@@ -909,14 +909,16 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 }
                 // A cancel during the server call returns before the data is used.
                 context.MaximumProgressValue = result.Target.Count;
-                // 正常に取得できた場合のみ出力する
-                if (result.Status == BusinessStatus.Normal)
+                // 正常に取得できた場合のみ出力する（計算が断った印刷条件は、そのメッセージを出します）
+                if (result.Status != BusinessStatus.Normal)
                 {
-                    bool flag2 = addH7300List(document, result.Target);
-                    if (flag2 == false)
-                    {
-                        return ret;
-                    }
+                    state.ErrorInfo = result;
+                    return ret;
+                }
+                bool flag2 = addH7300List(document, result.Target);
+                if (flag2 == false)
+                {
+                    return ret;
                 }
             }
             if (context.Cancel == true)

@@ -185,8 +185,10 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                     hoho = SyohizeiHyojiHoho.表示しない;
                     break;
                 default:
-                    title = condition.TitleMeiMeisaisyoikatsuSogokei;
-                    hoho = SyohizeiHyojiHoho.表示しない;
+                    // 総合計の税の行は消費税計（H5100 の総合計と同じ）
+                    bool zeiRow = dataKubun == BES5100.DataKubunType.期間計科目内訳行;
+                    title = zeiRow ? condition.TitleMeiSyohizeikei : condition.TitleMeiMeisaisyoikatsuSogokei;
+                    hoho = zeiRow ? condition.HyojijyokenSyohizeikei : SyohizeiHyojiHoho.表示しない;
                     break;
             }
             title = (title ?? string.Empty).TrimEnd();
@@ -241,6 +243,11 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         public string EditDispKiaknkeiKingakuKomoku(BES5100 be5100, bool isPrint)
         {
             decimal kingaku = be5100.Gokei;
+            if (be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税消費税計 && !this.CurrentCondition.IsUchizeiTo)
+            {
+                // 内消費税等（合計欄）を出さない
+                return string.Empty;
+            }
             if (be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税仕入合計 || be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税消費税計)
             {
                 return "(" + ClTool.GetDisplayString(kingaku, 0, NumericEditType.金額, false, false) + ")";
@@ -322,8 +329,12 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                 ShiresakiMei2 = info.ShiresakiMei2,
                 ShiresakiYubinBango = info.ShiresakiYubinBango,
             });
-            kagami.MeiRow1 = info.ShiresakiMei1 + (condition.IsKeisyo && string.IsNullOrEmpty(info.ShiresakiMei2) ? " 様" : string.Empty);
-            kagami.MeiRow2 = info.ShiresakiMei2 + (condition.IsKeisyo && !string.IsNullOrEmpty(info.ShiresakiMei2) ? " 様" : string.Empty);
+            // 先方担当者名を出すときは、敬称はその行に付けます。
+            string tantosya = condition.IsSenpoTantousyaMei ? info.SenpoTantosyaMei : string.Empty;
+            kagami.MeiRow3 = string.IsNullOrEmpty(tantosya) ? string.Empty : "  " + tantosya + (condition.IsKeisyo ? " 様" : string.Empty);
+            bool keisyo = condition.IsKeisyo && string.IsNullOrEmpty(tantosya);
+            kagami.MeiRow1 = info.ShiresakiMei1 + (keisyo && string.IsNullOrEmpty(info.ShiresakiMei2) ? " 様" : string.Empty);
+            kagami.MeiRow2 = info.ShiresakiMei2 + (keisyo && !string.IsNullOrEmpty(info.ShiresakiMei2) ? " 様" : string.Empty);
             kagami.JyusyoRow1 = info.Jyusyo1;
             kagami.JyusyoRow2 = info.Jyusyo2;
             records.Add(kagami);

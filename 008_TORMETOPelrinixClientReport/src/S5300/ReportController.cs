@@ -211,6 +211,14 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
         /// </summary>
         protected override void SaveConditionOnClosing()
         { }
+
+        /// <summary>
+        /// 発行条件（締日ごと・支払先単位）ごとの印刷条件を作ります。条件画面はどちらの欄を書くかを ProgramKey（S530001・S530002）で決めます。
+        /// </summary>
+        protected override List<BES5300Condition> CreateConditionList(List<BEAMC> amcCollection)
+        {
+            return this.ArrangeTitleConditions(base.CreateConditionList(amcCollection), 2, "S5300");
+        }
         /// <summary>
         /// 出力設定ダイアログ呼び出し時に前もって行う処理。
         /// </summary>

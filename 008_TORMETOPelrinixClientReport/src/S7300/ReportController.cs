@@ -987,9 +987,9 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             // then skips the preview, the upload and the page update.
             workerState.IsExistData = false;
             // エラーメッセージ
-            if (entityResult.Status == BusinessStatus.Error)
+            if (entityResult.Status == BusinessStatus.Error || workerState.ErrorInfo != null)
             {
-                context.SetErrorOnFinish(entityResult.ErrorMessage, this.Caption);
+                context.SetErrorOnFinish((workerState.ErrorInfo ?? entityResult).ErrorMessage, this.Caption);
                 return;
             }
 
@@ -1076,14 +1076,15 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 // Count is read before Status is checked, so this depends on Target being non-null
                 // even when the status is not Ok.
                 context.MaximumProgressValue = best7300.Target.Count;
-                // A non-Ok status adds no rows but still returns true, so the run finishes and is
-                // then reported as having no data.
-                if (best7300.Status == BusinessStatus.Ok)
+                // A non-Ok status (a print condition the calculation refuses) adds no rows; its message is reported.
+                if (best7300.Status != BusinessStatus.Ok)
                 {
-                    if (!addS7300List(document, best7300.Target))
-                    {
-                        return ret;
-                    }
+                    state.ErrorInfo = best7300;
+                    return ret;
+                }
+                if (!addS7300List(document, best7300.Target))
+                {
+                    return ret;
                 }
             }
 

@@ -46,7 +46,8 @@ namespace TORMETO.Controls
         HalfAlphaNumeric = AlphaNumeric,
         NumericAndHyphen = Number | Hyphen,
         NumberAndDash = Number | Hyphen,
-        ZenkakuKana = FullWidthKatakana,
+        // S7300 の条件画面のコード欄（締日・主担当部門・主担当者・支払先）の名前（別名・別の版の値）：H7300 の同じ欄の Hardcoded
+        ZenkakuKana = AlphaNumeric,
         Katakana = FullWidthKatakana,
         EisuuKigou = Number | Alphabet | Symbol,
         NormalChars = Number | Alphabet | Symbol | Space,
@@ -67,7 +68,8 @@ namespace TORMETO.Controls
         AlphaNmericWidth = AlphaNumeric,
         AlphaNumericKatakana = AlphaNumeric | Katakana,
         AlphabetChar = Alphabet,
-        AlphabetHardCorded = Alphabet,
+        // H7300 の請求締日欄の名前（数字の締日 20 を受け付ける）
+        AlphabetHardCorded = AlphaNumeric,
         AlphabetNumeric = AlphaNumeric,
         AlphabetOnly = Alphabet,
         AlphabetSmall = AlphaCharaLower,

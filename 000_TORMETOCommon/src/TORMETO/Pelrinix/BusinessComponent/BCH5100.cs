@@ -32,6 +32,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             BusinessEntityResult<List<BEH5100>> result = new BusinessEntityResult<List<BEH5100>>();
             header = null;
+            if (condition.IsChokusousaki || condition.SpotYusen)
+            {
+                // 売上の明細（PelrinixUriage）は直送先もスポット得意先の名称も持ちません。
+                string item = condition.IsChokusousaki ? "直送先" : "摘要欄はｽﾎﾟｯﾄ得意先名称を優先";
+                result.SetErrorInfo("BCH51002", "請求書は" + (condition.IsChokusousaki ? "直送先" : "スポット得意先名称") + "を出力できません。出力項目の「" + item + "」を外してください。");
+                return result;
+            }
             BEH5100TokuisakiInfo info = ReadTokuisaki(condition.SeikyusakiCode);
             BEH5200 seikyu = info == null ? null : ReadSeikyu(condition);
             if (seikyu == null)
@@ -125,6 +132,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Jyusyo1 = TableGateway.FromDBString(reader, 3) ?? string.Empty,
                     Jyusyo2 = TableGateway.FromDBString(reader, 4) ?? string.Empty,
                     YubinBango = TableGateway.FromDBString(reader, 5) ?? string.Empty,
+                    SenpoTantosyaMei = TableGateway.FromDBString(reader, 8) ?? string.Empty,
                     SyohizeiTsuchi = CalcTaxPelrinix.Out,
                 };
             }

@@ -23,6 +23,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH7300>> CalculateOutput(BEH7300Condition condition)
         {
+            if (condition.IsSpot)
+            {
+                // スポット得意先の名称を持つ表はありません。
+                BusinessEntityResult<List<BEH7300>> refused = new BusinessEntityResult<List<BEH7300>>() { Target = new List<BEH7300>() };
+                refused.SetErrorInfo("BCH73002", "得意先元帳はスポット得意先名称を出力できません。出力項目の「摘要欄はｽﾎﾟｯﾄ得意先名称を優先」を外してください。");
+                return refused;
+            }
             int from = condition.CalcDateFrom.IsEmpty() ? 0 : (int)condition.CalcDateFrom;
             int to = condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo;
 
@@ -91,8 +98,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             foreach (NyukinLine n in nyukin) { names[n.TokuisakiCode] = Tuple.Create(n.TokuisakiMei1, n.TokuisakiMei2); }
 
             List<BEH7300> rows = new List<BEH7300>();
+            HashSet<string> selected = string.IsNullOrEmpty(condition.TokuisakiCode)
+                ? MotochoTorihikisakiFilter.Codes("PelrinixTokuisaki", "TokuisakiCode", condition.SeikyuShimebi, condition.BumonCode, condition.TantosyaCode) : null;
             IEnumerable<string> seikyusakis = uriage.Select(u => u.SeikyusakiCode).Concat(nyukin.Select(n => n.SeikyusakiCode))
-                .Distinct().Where(c => IsTarget(condition, c)).OrderBy(c => c, StringComparer.Ordinal);
+                .Distinct().Where(c => IsTarget(condition, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
             foreach (string seikyusaki in seikyusakis)
             {
                 Tuple<string, string> mei;
@@ -162,7 +171,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
         }
 
-        /// <summary>請求先が条件（得意先の指定、得意先の範囲）に入るなら true</summary>
+        /// <summary>請求先が条件（得意先の指定、得意先の範囲）に入るなら true（締日・主担当部門・主担当者は MotochoTorihikisakiFilter で選びます）</summary>
         private static bool IsTarget(BEH7300Condition condition, string seikyusaki)
         {
             if (!string.IsNullOrEmpty(condition.TokuisakiCode))

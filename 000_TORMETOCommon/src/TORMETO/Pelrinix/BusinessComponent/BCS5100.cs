@@ -67,6 +67,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BES5100>> CalculateOutput(BES5100Condition condition)
         {
             BusinessEntityResult<List<BES5100>> result = new BusinessEntityResult<List<BES5100>>() { Target = new List<BES5100>() };
+            if (condition.SpotYusen)
+            {
+                // 仕入の明細（同時入力伝票）はスポット仕入先の名称を持ちません。
+                result.SetErrorInfo("BCS51002", "支払明細書はスポット仕入先名称を出力できません。出力項目の「摘要欄はｽﾎﾟｯﾄ仕入先名称を優先」を外してください。");
+                return result;
+            }
             BES5100ShiresakiInfo info = ReadShiresaki(condition.ShiharaisakiCode);
             if (info == null)
             {
@@ -331,6 +337,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Jyusyo2 = TableGateway.FromDBString(reader, 4) ?? string.Empty,
                     ShiresakiYubinBango = TableGateway.FromDBString(reader, 5) ?? string.Empty,
                     ShiharaiShimebi = reader.IsDBNull(6) ? (short)0 : TableGateway.FromDBShort(reader, 6),
+                    SenpoTantosyaMei = TableGateway.FromDBString(reader, 7) ?? string.Empty,
                     SyohizeiTsuchi = CalcTaxKan.Tsuchi,
                 };
             }

@@ -28,6 +28,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES7300>> CalculateOutput(BES7300Condition condition)
         {
+            if (condition.IsSpot)
+            {
+                // スポット仕入先の名称を持つ表はありません。
+                BusinessEntityResult<List<BES7300>> refused = new BusinessEntityResult<List<BES7300>>() { Target = new List<BES7300>() };
+                refused.SetErrorInfo("BCS73002", (condition.Kamoku == FlId.Miharai ? "未払金元帳" : "買掛金元帳") + "はスポット仕入先名称を出力できません。出力項目の「摘要欄はｽﾎﾟｯﾄ仕入先名称を優先」を外してください。");
+                return refused;
+            }
             int from = condition.CalcDateFrom.IsEmpty() ? 0 : (int)condition.CalcDateFrom;
             int to = condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo;
             short kamoku = (short)(condition.Kamoku == FlId.Miharai ? 1 : 0);
@@ -105,8 +112,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
 
             List<BES7300> rows = new List<BES7300>();
+            HashSet<string> selected = string.IsNullOrEmpty(condition.ShiharaisakiCode)
+                ? MotochoTorihikisakiFilter.Codes("PelrinixShiresaki", "ShiresakiCode", condition.ShiharaiShimebi, condition.BumonCode, condition.TantosyaCode) : null;
             IEnumerable<string> shiharaisakis = shires.Select(s => s.ShiharaisakiCode).Concat(shiharais.Select(s => s.ShiharaisakiCode))
-                .Distinct().Where(c => IsTarget(condition, c)).OrderBy(c => c, StringComparer.Ordinal);
+                .Distinct().Where(c => IsTarget(condition, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
             foreach (string shiharaisaki in shiharaisakis)
             {
                 Tuple<string, string> mei;

@@ -27,6 +27,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>住所２</summary>
         public string Jyusyo2 { get; set; } = string.Empty;
 
+        /// <summary>先方担当者名</summary>
+        public string SenpoTantosyaMei { get; set; } = string.Empty;
+
         /// <summary>消費税の通知（伝票ごと・請求ごとなど）</summary>
         public CalcTaxPelrinix SyohizeiTsuchi { get; set; }
 

@@ -27,6 +27,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>住所２</summary>
         public string Jyusyo2 { get; set; } = string.Empty;
 
+        /// <summary>先方担当者名</summary>
+        public string SenpoTantosyaMei { get; set; } = string.Empty;
+
         /// <summary>支払の締日（0 は末日でなく締めなし）</summary>
         public short ShiharaiShimebi { get; set; }
 

@@ -648,7 +648,13 @@ namespace TORMETO.Pelrinix.Common
             state.OutputEngine = engine;
             engine.PrepareDocument();
             this.ExecuteOutputHelper(new WaitContext(null), state, engine);
-            return engine.FinalizeDocument();
+            BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
+            if (state.ErrorInfo != null && state.ErrorInfo.IsError())
+            {
+                // 計算が断った印刷条件は、そのメッセージを結果にします。
+                result.SetErrorInfo(state.ErrorInfo.ErrorCode, state.ErrorInfo.ErrorMessage);
+            }
+            return result;
         }
 
         /// <summary>出力エンジンに帳票のデータを渡して出力します。</summary>

@@ -110,7 +110,7 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
         /// <summary>キーの項目のチェックを変えます。</summary>
         protected void UpdateItem(string key, bool isChecked)
         {
-            this.pelrinixCheckedListBox1.UpdateItem(key, isChecked);
+            this.pelrinixCheckedListBox1.UpdateItem(key, isChecked, this.pelrinixCheckedListBox1.GetItemEnabled(key));
         }
 
         /// <summary>キーの項目のチェックと使用可否を変えます。</summary>

@@ -55,11 +55,11 @@ namespace TORMETO.Pelrinix.UIParts.ListBox
             this.m_ListBox.Items.Clear();
         }
 
-        /// <summary>キーの項目のチェックを変えます。</summary>
-        public void UpdateItem(string key, bool isChecked)
+        /// <summary>キーの項目の使用可否を変えます（チェックはそのままです。条件画面が書式・用紙に合わせて項目を使わせるかを決めます）。</summary>
+        public void UpdateItem(string key, bool enabled)
         {
             PelrinixListBoxItem item = this.Find(key);
-            this.UpdateItem(key, isChecked, item == null || item.Enabled);
+            this.UpdateItem(key, item != null && item.Checked, enabled);
         }
 
         /// <summary>キーの項目のチェックと使用可否を変えます。</summary>
