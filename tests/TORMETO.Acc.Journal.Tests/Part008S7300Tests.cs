@@ -30,7 +30,9 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 1000, 100, 0) + "," + Line(2, 1, "A1", 2000, 200, 0) + "," + Line(2, 2, "B1", 1000, 80, 0) + "," +
                 Line(3, 1, "A1", 500, 50, 0) + "," + Line(4, 1, "A1", 700, 70, 0) + "," + Line(5, 1, "C1", 300, 30, 1) + ";" +
                 // R1 paid 1100 by transfer on 4/10
-                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);",
+                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);" +
+                // a department the dialog's empty 主担当部門 must not show (it chose no payee then)
+                "INSERT INTO PelrinixEmsb VALUES ('0002', '営業二課');",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId);

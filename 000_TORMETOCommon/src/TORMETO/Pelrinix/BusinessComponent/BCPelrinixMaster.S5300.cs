@@ -74,7 +74,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BEEMSB>> FindEmsb(BEEMSBCondition condition)
         {
             List<KeyValuePair<string, object>> where = new List<KeyValuePair<string, object>>();
-            if (!string.IsNullOrEmpty(condition.emsb_kbn))
+            // 等しい条件の空のコードは、どの部門にも当たりません（元帳の条件画面が空の主担当部門を探します）。
+            if (!string.IsNullOrEmpty(condition.emsb_kbn) || condition.emsb_kbnOperator == WhereQueryOperator.Equal)
             {
                 where.Add(new KeyValuePair<string, object>("Kbn", condition.emsb_kbn));
             }
