@@ -41,7 +41,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Torihikisaki, KomokuID.Torihikisaki, KomokuID.TorihikisakiCode, KomokuID.K1Torihikisaki, KomokuID.UQJTorihikisaki,
                 KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
-                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1);
+                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki);
             Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
@@ -72,7 +72,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShiiresakiBunrui1, KomokuID.ShiiresakiBunrui2, KomokuID.ShiiresakiBunrui3, KomokuID.ShiiresakiBunrui4, KomokuID.ShiiresakiBunrui5,
                 KomokuID.ShiresakiBunrui1, KomokuID.ShiresakiBunrui2, KomokuID.ShiresakiBunrui3, KomokuID.ShiresakiBunrui4, KomokuID.ShiresakiBunrui5,
                 KomokuID.ShiresakiName1, KomokuID.ShiresakiName2, KomokuID.ShiresakiName3, KomokuID.ShiresakiName4, KomokuID.ShiresakiName5,
-                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5);
+                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5,
+                KomokuID.Key1_ShireKamoku1, KomokuID.Key1_ShireKamoku2, KomokuID.Key1_ShireKamoku3, KomokuID.Key1_ShireKamoku4, KomokuID.Key1_ShireKamoku5);
             MapKubun(Item.SyohinKubun1,
                 KomokuID.SyohinKubun1, KomokuID.SyohinKubun2, KomokuID.SyohinKubun3, KomokuID.SyohinKubun4, KomokuID.SyohinKubun5,
                 KomokuID.SYOHIN_KUBUN1, KomokuID.SYOHIN_KUBUN2, KomokuID.SYOHIN_KUBUN3, KomokuID.SYOHIN_KUBUN4, KomokuID.SYOHIN_KUBUN5,
@@ -82,7 +83,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShohinBunrui1, KomokuID.ShohinBunrui2, KomokuID.ShohinBunrui3, KomokuID.ShohinBunrui4, KomokuID.ShohinBunrui5,
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
-                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05);
+                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
+                KomokuID.Key1_SyElem1, KomokuID.Key1_SyElem2, KomokuID.Key1_SyElem3, KomokuID.Key1_SyElem4, KomokuID.Key1_SyElem5);
             Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
@@ -97,7 +99,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
                 KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
-            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
+            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.BumonBunrui, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
@@ -111,7 +113,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.Day, KomokuID.Nyukinbi, KomokuID.NyukinbiHi, KomokuID.ItemCode, KomokuID.Shiharaibi, KomokuID.Ymd);
             Map(Item.Tsuki, KomokuID.NyukinbiTsuki);
             Map(Item.Noki, KomokuID.Noki);
-            Map(Item.DenpyoNo, KomokuID.JuchuNo, KomokuID.DenpyoNo, KomokuID.Key1_DenpyoNo);
+            Map(Item.DenpyoNo, KomokuID.JuchuNo, KomokuID.DenpyoNo, KomokuID.Key1_DenpyoNo, KomokuID.K1Denpyo);
             Map(Item.DenpyoNo2, KomokuID.JuchuNo2, KomokuID.JUCHU_NO2, KomokuID.UriageNo2Key, KomokuID.ShireNo2, KomokuID.Key1_ShireNo2, KomokuID.K1ChumonNo2,
                 KomokuID.MitsumoriNo2);
             Map(Item.Project, KomokuID.Project, KomokuID.PROJECT, KomokuID.ProjectKey, KomokuID.ProjectCode, KomokuID.K1Project, KomokuID.Key1_Pro,
@@ -285,12 +287,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// </summary>
         public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, params KomokuID[] keys)
         {
-            if (keys.Any(id => !this.Supports(id)))
+            return this.Refuses(result, condition, report, errorCode, id => false, keys);
+        }
+
+        /// <summary>
+        /// Refuses と同じですが、帳票が自分で求める項目（own が true のもの。伝区・区など明細にだけある項目）は断りません。
+        /// その項目の出力範囲は帳票が自分で当てます（ApplyRanges は飛ばします）。
+        /// </summary>
+        public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, Func<KomokuID, bool> own, params KomokuID[] keys)
+        {
+            if (keys.Any(id => !own(id) && !this.Supports(id)))
             {
                 result.SetErrorInfo(errorCode + "K", report + "はこの分類項目で集計できません。");
                 return true;
             }
-            if (Hani(condition).Any(hani => !this.Supports(hani.Item1)))
+            if (Hani(condition).Any(hani => !own(hani.Item1) && !this.Supports(hani.Item1)))
             {
                 result.SetErrorInfo(errorCode + "H", report + "はこの項目で範囲を指定できません。");
                 return true;
@@ -320,6 +331,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }).ToList();
             }
             return kept;
+        }
+
+        /// <summary>
+        /// 部門グループ（bumonGroupId。0 は指定なし）を集計方法（calc）で求められなければ（担当部門で、明細が部門を持たない）、
+        /// 帳票（report）の断り（コードは errorCode に G を付けたもの）を result に入れて true を返します。
+        /// </summary>
+        public bool RefusesBumonGroup(BusinessResult result, int bumonGroupId, BumonGroupCalcType calc, string report, string errorCode)
+        {
+            if (bumonGroupId == 0 || calc == BumonGroupCalcType.SyuTantoBumon || (this.m_Columns & PelrinixKomokuColumns.Bumon) != 0)
+            {
+                return false;
+            }
+            result.SetErrorInfo(errorCode + "G", report + "は担当部門で部門グループを集計できません（明細は部門を持ちません）。集計方法を主担当部門にしてください。");
+            return true;
         }
 
         /// <summary>
