@@ -31,5 +31,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
         Tekiyo = 1 << 17,
         ZeiRitsu = 1 << 18,
         SyohinKomoku = 1 << 19,
+        Yoken = 1 << 20,
     }
 }

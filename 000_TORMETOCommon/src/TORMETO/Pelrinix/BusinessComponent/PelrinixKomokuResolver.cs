@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ShiresakiKubun1, ShiresakiKubun2, ShiresakiKubun3, ShiresakiKubun4, ShiresakiKubun5,
             SyohinKubun1, SyohinKubun2, SyohinKubun3, SyohinKubun4, SyohinKubun5,
             Syohin, SyohinMei, SyohinMei2, Kikaku, Color, Size, SyuShiresaki,
-            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, ZeiRitsu,
+            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, Yoken, ZeiRitsu,
             SyohinKomoku1, SyohinKomoku2, SyohinKomoku3,
         }
 
@@ -125,6 +125,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKomoku1, KomokuID.SyohinKomoku1);
             Map(Item.SyohinKomoku2, KomokuID.SyohinKomoku2);
             Map(Item.SyohinKomoku3, KomokuID.SyohinKomoku3);
+            // 販売の帳票（受注集計表の得意先版、売上明細表・売上行列表、見積の帳票、取引集計表）の名前
+            Map(Item.BumonGroup, KomokuID.TOKUISAKI_BUMON_GROUP);
+            Map(Item.Bumon, KomokuID.TOKUISAKI_TAISYOGAI_BUMON);
+            Map(Item.SyuBumon, KomokuID.TOKUISAKI_BUMON);
+            Map(Item.SyuTantosya, KomokuID.TOKUISAKI_BUMON_TANTOSHA);
+            Map(Item.Tekiyo, KomokuID.TEKIYOME, KomokuID.TekiyomeiKey);
+            Map(Item.Chokusosaki, KomokuID.Tokuisaki_CYK);
+            Map(Item.LotLimit, KomokuID.ExpireDate);
+            Map(Item.Project, KomokuID.ProjectMei);
+            Map(Item.ZeiRitsu, KomokuID.Zei);
+            Map(Item.Tokuisaki, KomokuID.TorihikisakiToDenpyou);
+            Map(Item.Syohin, KomokuID.TorihikisakiToHinmei, KomokuID.ShohinMeisaiNai);
+            Map(Item.Yoken, KomokuID.Yoken, KomokuID.Yokenmei, KomokuID.NaiyoBetuYouken);
         }
 
         private static void Map(Item item, params KomokuID[] ids)
@@ -266,6 +279,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return Code(row.Biko);
                 case Item.Tekiyo:
                     return Code(row.Tekiyo);
+                case Item.Yoken:
+                    return Code(row.Yoken);
                 case Item.ZeiRitsu:
                     return Code(Number(row.ZeiRitsu));
                 case Item.SyohinKomoku1:
@@ -429,6 +444,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return PelrinixKomokuColumns.Biko;
                 case Item.Tekiyo:
                     return PelrinixKomokuColumns.Tekiyo;
+                case Item.Yoken:
+                    return PelrinixKomokuColumns.Yoken;
                 case Item.ZeiRitsu:
                     return PelrinixKomokuColumns.ZeiRitsu;
                 case Item.SyohinKomoku1:

@@ -41,6 +41,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public string ProjectCode;
         public string Biko;
         public string Tekiyo;
+        /// <summary>要件（見積の要件）</summary>
+        public string Yoken;
         /// <summary>税率（百分率）</summary>
         public decimal ZeiRitsu;
         public decimal SyohinKomoku1;
