@@ -570,6 +570,12 @@ namespace TORMETO.Pelrinix.Client.Report.HP300
             {
                 if (!addHP300List(document, beOutputCollection.Target)) return rtn;
             }
+            else if (beOutputCollection.Status == BusinessStatus.Error)
+            {
+                // 計算の断り（集計キー・出力範囲）は印刷にも出します
+                state.ErrorInfo = beOutputCollection;
+                return rtn;
+            }
             if (context.Cancel) return rtn;
 
             rtn = true;

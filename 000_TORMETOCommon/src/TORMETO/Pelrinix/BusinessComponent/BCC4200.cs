@@ -23,11 +23,33 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 集計の行を返します。１つの集計は数量の行と金額の行の２行です。キー２があれば組の前に見出し、後にキー２の計を、
         /// キー１があればキー１の計を、最後に期間の合計を付けます。キー３のコードを持たない伝票は管理外の行にまとめます。
-        /// 差額は売上－仕入、利益率は差額÷売上の百分率（小数１桁）です。
+        /// 差額は売上－仕入、利益率は差額÷売上の百分率（小数１桁）です。キー・出力範囲の項目は伝票とそのマスターから求め（商品（SyohinMei）は
+        /// 商品のコードです。伝票が持たない項目は断ります）、部門グループを指定すれば、部門がその部門グループに属する伝票だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEC4200>> CalculateOutput(BEC4200Condition condition)
         {
+            BusinessEntityResult<List<BEC4200>> result = new BusinessEntityResult<List<BEC4200>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Shiresaki
+                | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Lot
+                | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko
+                | PelrinixKomokuColumns.Tekiyo);
+            BEC4200Condition items = condition.Clone();
+            Func<KomokuID, KomokuID> code = id => id == KomokuID.SyohinMei ? KomokuID.Syohin : id;
+            items.Key1 = code(items.Key1);
+            items.Key2 = code(items.Key2);
+            items.Key3 = code(items.Key3);
+            items.Hani1 = code(items.Hani1);
+            items.Hani2 = code(items.Hani2);
+            items.Hani3 = code(items.Hani3);
+            items.Hani4 = code(items.Hani4);
+            items.Hani5 = code(items.Hani5);
+            if (komoku.Refuses(result, items, "取引集計表", "BCC4200", items.Key1, items.Key2, items.Key3))
+            {
+                // 印刷は警告をその断りとして出します
+                result.Status = BusinessStatus.Warning;
+                return result;
+            }
             int from = Day(condition.CalcDateFrom, 0);
             int to = Day(condition.CalcDateTo, MaxDate);
             bool seikyusaki = condition.InTokuiSiireFlg == InTokuiSiireFlg.Seikyusaki;
@@ -41,6 +63,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ReadKariMae(lines, from, to, condition);
             ReadShiharai(lines, from, to, condition);
             FillNames(lines);
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(items, lines, l => l), l => l, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            Func<KomokuID, Line, string[]> KeyOf = (id, l) => komoku.Resolve(code(id), l);
             if (condition.Key3ContainsLotKey)
             {
                 // ロットの列はロットを持つ明細だけの集計です（ロットの管理外の行はありません）。
@@ -60,7 +84,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         AddPair(rows, Sum(key2, BEC4200.DataKubunType.Title, k1, k2));
                     }
-                    foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                    foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                     {
                         bool kanrigai = string.IsNullOrEmpty(key3.Key);
                         BEC4200 row = Sum(key3, kanrigai ? BEC4200.DataKubunType.Kanrigai : BEC4200.DataKubunType.Meisai, k1, k2);
@@ -100,7 +124,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 AddPair(rows, Sum(lines, BEC4200.DataKubunType.Ruikei, new string[3], new string[3]));
             }
-            return new BusinessEntityResult<List<BEC4200>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         private static readonly KomokuID[] s_Tokuisaki = { KomokuID.TOKUISAKI, KomokuID.Tokuisaki, KomokuID.TorihikisakiCode };
@@ -143,7 +168,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     Line l = Syohin(new Line(Kind.Mitsumori), r, 5, 6, 7, 8, 9, 10, 11, 13);
                     int date;
-                    l.Date = dates.TryGetValue(r.GetInt32(0), out date) ? date : 0;
+                    l.Hizuke = dates.TryGetValue(r.GetInt32(0), out date) ? date : 0;
                     l.TokuisakiCode = TableGateway.FromDBString(r, 2);
                     l.TokuisakiMei1 = TableGateway.FromDBString(r, 3);
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 4);
@@ -163,7 +188,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (r.Read())
                 {
                     Line l = Syohin(new Line(Kind.Juchu), r, 9, 10, 11, 12, 13, 14, 15, 19);
-                    l.Date = r.GetInt32(3);
+                    l.Hizuke = r.GetInt32(3);
                     l.TokuisakiCode = TableGateway.FromDBString(r, 5);
                     l.TokuisakiMei1 = TableGateway.FromDBString(r, 31);
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 32);
@@ -191,7 +216,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (r.Read())
                 {
                     Line l = Syohin(new Line(Kind.Uriage), r, 25, 28, 29, 30, 31, 32, 33, 35);
-                    l.Date = r.GetInt32(3);
+                    l.Hizuke = r.GetInt32(3);
                     bool bySeikyusaki = seikyusaki && !string.IsNullOrEmpty(TableGateway.FromDBString(r, 10));
                     l.TokuisakiCode = TableGateway.FromDBString(r, bySeikyusaki ? 10 : 9);
                     l.TokuisakiMei1 = TableGateway.FromDBString(r, bySeikyusaki ? 76 : 74);
@@ -214,7 +239,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (r.Read())
                 {
                     Line l = Syohin(new Line(Kind.Shire), r, 26, 28, 29, 30, 31, 32, 33, 35);
-                    l.Date = r.GetInt32(4);
+                    l.Hizuke = r.GetInt32(4);
                     l.ShiresakiCode = TableGateway.FromDBString(r, 11);
                     l.ShiresakiMei1 = TableGateway.FromDBString(r, 78);
                     l.ShiresakiMei2 = TableGateway.FromDBString(r, 79);
@@ -241,7 +266,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (r.Read())
                 {
                     Line l = Syohin(new Line(Kind.Hachu), r, 12, 6, 7, 8, 9, 10, 11, 15);
-                    l.Date = r.GetInt32(3);
+                    l.Hizuke = r.GetInt32(3);
                     l.ShiresakiCode = TableGateway.FromDBString(r, 5);
                     l.ShiresakiMei1 = TableGateway.FromDBString(r, 19);
                     l.ShiresakiMei2 = TableGateway.FromDBString(r, 20);
@@ -262,7 +287,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     Line l = Syohin(new Line(Kind.Syuka), r, -1, 9, 10, 11, 12, 13, 14, 20);
                     l.MasterKubun = MasterType.Shohin;
-                    l.Date = r.GetInt32(3);
+                    l.Hizuke = r.GetInt32(3);
                     l.TokuisakiCode = TableGateway.FromDBString(r, 4);
                     l.TokuisakiMei1 = TableGateway.FromDBString(r, 27);
                     l.TokuisakiMei2 = TableGateway.FromDBString(r, 28);
@@ -294,7 +319,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                     lines.Add(new Line(Kind.Nyukin)
                     {
-                        Date = date,
+                        Hizuke = date,
                         TokuisakiCode = TableGateway.FromDBString(r, 0),
                         Kingaku = r.GetDecimal(2),
                     });
@@ -315,7 +340,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         {
                             lines.Add(new Line(Kind.Nyukin)
                             {
-                                Date = r.GetInt32(1),
+                                Hizuke = r.GetInt32(1),
                                 TokuisakiCode = TableGateway.FromDBString(r, 0),
                                 TokuisakiMei1 = TableGateway.FromDBString(r, 6),
                                 TokuisakiMei2 = TableGateway.FromDBString(r, 7),
@@ -354,7 +379,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     lines.Add(new Line(Kind.Shiharai)
                     {
-                        Date = r.GetInt32(1),
+                        Hizuke = r.GetInt32(1),
                         ShiresakiCode = TableGateway.FromDBString(r, 2),
                         ShiresakiMei1 = TableGateway.FromDBString(r, 8),
                         ShiresakiMei2 = TableGateway.FromDBString(r, 9),
@@ -408,56 +433,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     l.TokuisakiMei2 = name[1];
                 }
             }
-        }
-
-        /// <summary>項目のコード・名称１・名称２を返します（伝票が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            if (Is(id, s_Tokuisaki))
-            {
-                return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-            }
-            if (Is(id, s_Shiresaki))
-            {
-                return new[] { l.ShiresakiCode, l.ShiresakiMei1, l.ShiresakiMei2 };
-            }
-            if (Is(id, s_Syohin))
-            {
-                return new[] { l.SyohinCode, l.SyohinMei, null };
-            }
-            if (Is(id, s_Bumon))
-            {
-                return new[] { l.BumonCode, null, null };
-            }
-            if (Is(id, s_Tanto))
-            {
-                return new[] { l.TantosyaCode, null, null };
-            }
-            if (id == KomokuID.ProjectMei)
-            {
-                return new[] { l.ProjectCode, l.ProjectMei, null };
-            }
-            if (id == KomokuID.TekiyoMei)
-            {
-                return new[] { l.Tekiyo, null, null };
-            }
-            if (id == KomokuID.Biko)
-            {
-                return new[] { l.Biko, null, null };
-            }
-            if (id == KomokuID.LotNoLotCode || id == KomokuID.LOT_NO)
-            {
-                return new[] { l.LotNo, null, null };
-            }
-            if (id == KomokuID.LotNoLotYukoKigenCode || id == KomokuID.LOT_YUKOKIGEN)
-            {
-                return new[] { l.LotLimit == 0 ? null : l.LotLimit.ToString(), null, null };
-            }
-            if (id == KomokuID.Hizuke)
-            {
-                return new[] { l.Date == 0 ? null : l.Date.ToString(), null, null };
-            }
-            return new string[3];
         }
 
         /// <summary>キーの項目のマスターの種類です（利益率を出さない得意先・部門・担当者の行を区別します）。</summary>
@@ -549,7 +524,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private enum Kind { Mitsumori, Juchu, Uriage, Hachu, Shire, Syuka, Nyukin, Shiharai }
 
         /// <summary>読んだ伝票の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public Line(Kind kind)
             {
@@ -557,28 +532,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
 
             public Kind Kind;
-            public int Date;
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
-            public string ShiresakiCode;
-            public string ShiresakiMei1;
-            public string ShiresakiMei2;
-            public string BumonCode;
-            public string TantosyaCode;
-            public string ProjectCode;
             public string ProjectMei;
-            public string Tekiyo;
-            public string Biko;
-            public string LotNo;
-            public int LotLimit;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
             public int SuryoKeta;
             public decimal Suryo;
             public decimal Kingaku;

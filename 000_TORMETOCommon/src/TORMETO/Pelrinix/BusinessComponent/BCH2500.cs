@@ -20,18 +20,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// （MitsumoriDataDetail）、見積の計（MitsumoriDenpyoGokei）を並べ、最後に期間の合計（KikanSyukei）を付けて返します。
         /// 商品別（InjiTypeSyohin）では商品ごとに見出し・明細・商品の計を並べます。
         /// 粗利益は金額から原価（明細に原単価がないので 0）を引いたもの、利益率は金額に対する百分率（小数１桁）です。
+        /// 毎項目（キー１）・出力範囲の項目は明細（見積の得意先・見積日・要件、行の商品・税率）とそのマスターから求め（見積が持たない項目は断ります）、
+        /// 毎項目の組ごとに見積を分けます。部門グループは得意先の主部門で絞ります（見積は部門を持たないので、担当部門では断ります）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH2500>> CalculateOutput(BEH2500Condition condition)
         {
+            BusinessEntityResult<List<BEH2500>> result = new BusinessEntityResult<List<BEH2500>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin
+                | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.ZeiRitsu | PelrinixKomokuColumns.Yoken);
+            if (komoku.Refuses(result, condition, "見積明細表", "BCH2500", condition.Key1, condition.Key2)
+                || komoku.RefusesBumonGroup(result, condition.BumonGroupId, condition.BumonGroupCalc, "見積明細表", "BCH2500"))
+            {
+                return result;
+            }
             List<short> kubun = new List<short>();
             if (condition.IsUnpledge) kubun.Add((short)PledgeType.Mikettei);
             if (condition.IsPledge) kubun.Add((short)PledgeType.Ketei);
             if (condition.IsCancel) kubun.Add((short)PledgeType.KeteiMihenpin);
             int dateTo = condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo;
             Dictionary<int, BEH2500> headers = new Dictionary<int, BEH2500>();
-            // 毎項目（キー１・改頁の単位）はこの表では得意先だけを持ちます。それ以外はキー１なしとして１つに続けます
-            bool key1Tokuisaki = condition.Key1 == KomokuID.Tokuisaki;
             using (IDataReader reader = new PelrinixMitsumoriGateway().SelectMitsumori(
                 (int)condition.CalcDateFrom, dateTo, condition.CalcNoFrom, condition.CalcNoTo, null, null, kubun))
             {
@@ -50,9 +58,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         MitsumoriYoken = TableGateway.FromDBString(reader, 7),
                         TokuisakiMei1 = TableGateway.FromDBString(reader, 8),
                         TokuisakiMei2 = TableGateway.FromDBString(reader, 9),
-                        Key1Code = key1Tokuisaki ? TableGateway.FromDBString(reader, 2) : string.Empty,
-                        Key1Mei1 = key1Tokuisaki ? TableGateway.FromDBString(reader, 8) : string.Empty,
-                        Key1Mei2 = key1Tokuisaki ? TableGateway.FromDBString(reader, 9) : string.Empty,
                     };
                 }
             }
@@ -107,12 +112,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            Func<BEH2500, PelrinixKomokuRow> RowOf = d => new PelrinixKomokuRow()
+            {
+                TokuisakiCode = d.TokuisakiCode, TokuisakiMei1 = d.TokuisakiMei1, TokuisakiMei2 = d.TokuisakiMei2, SyohinCode = d.SyohinCode, SyohinMei = d.SyohinMei,
+                Hizuke = (int)d.Mitsumoribi, DenpyoNo = d.MitsumoriNo, ZeiRitsu = d.ZeiRitsu, Yoken = d.MitsumoriYoken,
+            };
+            List<BEH2500> lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, details.Values.SelectMany(l => l), RowOf), RowOf,
+                condition.BumonGroupId, condition.BumonGroupCalc);
+            foreach (BEH2500 line in lines)
+            {
+                string[] key1 = komoku.Resolve(condition.Key1, RowOf(line));
+                line.Key1Code = key1[0] ?? string.Empty;
+                line.Key1Mei1 = key1[1];
+                line.Key1Mei2 = key1[2];
+            }
+
             List<BEH2500> rows = new List<BEH2500>();
             List<BEH2500> all = new List<BEH2500>();
             if (condition.InjiTypeSyohin)
             {
                 // 商品別: 商品ごとに見出し（MitsumoriDataTitle）、明細（見積日・見積番号順）、商品の計（Key2UchiMitsumoriGokeiTotal）
-                foreach (IGrouping<string, BEH2500> syohin in details.Values.SelectMany(l => l)
+                foreach (IGrouping<string, BEH2500> syohin in lines
                     .OrderBy(d => d.Key1Code, StringComparer.Ordinal).ThenBy(d => d.SyohinCode, StringComparer.Ordinal).ThenBy(d => (int)d.Mitsumoribi).ThenBy(d => d.MitsumoriNo)
                     .GroupBy(d => d.Key1Code + "\t" + d.SyohinCode))
                 {
@@ -125,21 +145,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     all.AddRange(list);
                 }
             }
-            foreach (BEH2500 header in headers.Values.Where(h => !condition.InjiTypeSyohin).OrderBy(h => h.Key1Code, StringComparer.Ordinal).ThenBy(h => (int)h.Mitsumoribi).ThenBy(h => h.MitsumoriNo))
+            // 見積ごと（毎項目の組が明細で分かれれば、組ごと）に見出し、明細、見積の計
+            foreach (IGrouping<string, BEH2500> mitsumori in lines.Where(d => !condition.InjiTypeSyohin)
+                .OrderBy(d => d.Key1Code, StringComparer.Ordinal).ThenBy(d => (int)d.Mitsumoribi).ThenBy(d => d.MitsumoriNo)
+                .GroupBy(d => d.Key1Code + "\t" + d.MitsumoriNo))
             {
-                List<BEH2500> list;
-                if (!details.TryGetValue(header.MitsumoriNo, out list))
-                {
-                    continue;
-                }
-                rows.Add(header);
+                List<BEH2500> list = mitsumori.ToList();
+                list.ForEach(d => d.IsFirstMeisai = d == list[0]);
+                rows.Add(Key1(Copy(headers[list[0].MitsumoriNo], BEH2500.DataKubunType.MitsumoriInfo), list[0]));
                 rows.AddRange(list);
-                rows.Add(Sum(Copy(header, BEH2500.DataKubunType.MitsumoriDenpyoGokei), list));
+                rows.Add(Sum(Key1(Copy(headers[list[0].MitsumoriNo], BEH2500.DataKubunType.MitsumoriDenpyoGokei), list[0]), list));
                 all.AddRange(list);
             }
             BEH2500 total = Sum(new BEH2500() { DataKubun = BEH2500.DataKubunType.KikanSyukei, IsTopTotal = true, Key1Code = string.Empty }, all);
             rows.Add(total);
-            return new BusinessEntityResult<List<BEH2500>>() { Target = rows };
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>行に明細（line）の毎項目のコードと名称を写します。</summary>
+        private static BEH2500 Key1(BEH2500 row, BEH2500 line)
+        {
+            row.Key1Code = line.Key1Code;
+            row.Key1Mei1 = line.Key1Mei1;
+            row.Key1Mei2 = line.Key1Mei2;
+            return row;
         }
 
         private static decimal ReadDecimal(IDataReader reader, int index)

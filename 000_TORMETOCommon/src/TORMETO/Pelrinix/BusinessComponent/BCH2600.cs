@@ -20,12 +20,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 決定日（未決定の見積は見積日）が期間内の見積の明細を、キー１・キー２・キー３で集計します。キー３の組ごとに
         /// 成約・キャンセル・見積残の数（キー３が商品なら数量、それ以外は見積の件数）と高（税抜・税込）、商品項目・売上項目の合計を出し、
         /// マスターにない商品（キー３が商品のとき）や諸口の得意先（キー３が得意先のとき、コードが全部 0）は管理外の行にまとめます。
-        /// キー２の見出しと計、キー１の計、期間の合計を付けて返します。見積の明細が持つのは得意先と商品だけなので、
-        /// ほかの項目のキーは一つの組にまとめます。出力範囲は得意先・商品で絞ります。
+        /// キー２の見出しと計、キー１の計、期間の合計を付けて返します。キー・出力範囲の項目は見積の得意先・要件と明細の商品、そのマスターから求め
+        /// （見積が持たない部門・担当者・備考・プロジェクト…は断ります）、部門グループは得意先の主部門で絞ります（担当部門では断ります）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH2600>> CalculateOutput(BEH2600Condition condition)
         {
+            BusinessEntityResult<List<BEH2600>> result = new BusinessEntityResult<List<BEH2600>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Yoken);
+            if (komoku.Refuses(result, condition, "見積集計表", "BCH2600", condition.Key1, condition.Key2, condition.Key3)
+                || komoku.RefusesBumonGroup(result, condition.BumonGroupId, condition.BumonGroupCalc, "見積集計表", "BCH2600"))
+            {
+                return result;
+            }
             List<Line> lines = new List<Line>();
             using (IDataReader reader = new PelrinixMitsumoriGateway().SelectMeisai(
                 (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo))
@@ -51,10 +58,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Kingaku = reader.GetDecimal(14),
                         Zeigaku = reader.GetDecimal(15),
                         Komoku = Enumerable.Range(16, 6).Select(i => reader.IsDBNull(i) ? 0m : reader.GetDecimal(i)).ToArray(),
+                        Yoken = TableGateway.FromDBString(reader, 22),
                     });
                 }
             }
-            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => id == KomokuID.Tokuisaki || id == KomokuID.Syohin, (id, l) => KeyOf(id, l)[0]);
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, l => l), l => l, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = komoku.Resolve;
 
             bool bySyohin = condition.Key3 == KomokuID.Syohin;
             List<BEH2600> rows = new List<BEH2600>();
@@ -68,8 +77,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         rows.Add(Keys(new BEH2600() { DataKubun = BEH2600.DataKubunType.Title, SuryoKeta = Digit.Invalid }, k1, k2));
                     }
-                    List<Line> kanrigai = key2.Where(l => IsKanrigai(condition.Key3, l)).ToList();
-                    foreach (IGrouping<string, Line> key3 in key2.Where(l => !IsKanrigai(condition.Key3, l))
+                    Func<Line, bool> isKanrigai = l => IsKanrigai(condition.Key3, l) || string.IsNullOrEmpty(KeyOf(condition.Key3, l)[0]);
+                    List<Line> kanrigai = key2.Where(isKanrigai).ToList();
+                    foreach (IGrouping<string, Line> key3 in key2.Where(l => !isKanrigai(l))
                         .OrderBy(l => KeyOf(condition.Key3, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key3, l)[0]))
                     {
                         Line top = key3.First();
@@ -107,10 +117,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 rows.Add(Sum(lines, BEH2600.DataKubunType.Gokei, bySyohin, new string[3], new string[3]));
             }
-            return new BusinessEntityResult<List<BEH2600>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
-        /// <summary>管理外（キー３が商品ならマスターにない商品、得意先ならコードが全部 0 の諸口）の明細なら true</summary>
+        /// <summary>管理外（キー３が商品ならマスターにない商品、得意先ならコードが全部 0 の諸口。ほかの項目はコードのないもの）の明細なら true</summary>
         private static bool IsKanrigai(KomokuID key3, Line l)
         {
             if (key3 == KomokuID.Syohin)
@@ -122,20 +133,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 return !string.IsNullOrEmpty(l.TokuisakiCode) && l.TokuisakiCode.Trim('0').Length == 0;
             }
             return false;
-        }
-
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            switch (id)
-            {
-                case KomokuID.Tokuisaki:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                default:
-                    return new string[3];
-            }
         }
 
         private static BEH2600 Keys(BEH2600 row, string[] k1, string[] k2)
@@ -185,20 +182,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>読んだ見積の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public int MitsumoriNo;
             public PledgeType Kubun;
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
             public decimal Suryo;
             public int SuryoKeta;
             public decimal Kingaku;

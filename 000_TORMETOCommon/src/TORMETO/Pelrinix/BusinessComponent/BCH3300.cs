@@ -19,11 +19,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 受注日・納期が範囲内の受注の明細を（受注残のみなら出荷し終えていないものだけ）、キー１・キー２の組ごとに
         /// キー３で集計します。キー２があれば組の前に見出し、後に計を、キー１があればキー１の計を、最後に期間の合計を付けます。
         /// キー３のコードを持たない明細は管理外の行にまとめます。受注残数は受注数－出荷数、受注残高は受注残数×単価（税込は税を比例で足したもの）、
-        /// 原価は原単価×受注数、粗利益は税抜金額－原価、利益率は粗利益÷税抜金額の百分率（小数１桁）です。
+        /// 原価は原単価×受注数、粗利益は税抜金額－原価、利益率は粗利益÷税抜金額の百分率（小数１桁）です。キー・出力範囲の項目は明細とそのマスターから求め
+        /// （税率は税額÷税抜金額の百分率。受注が持たない項目は断ります）、部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）が
+        /// その部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH3300>> CalculateOutput(BEH3300Condition condition)
         {
+            BusinessEntityResult<List<BEH3300>> result = new BusinessEntityResult<List<BEH3300>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Chokusosaki
+                | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Lot
+                | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.Noki | PelrinixKomokuColumns.DenpyoNo
+                | PelrinixKomokuColumns.ZeiRitsu);
+            if (komoku.Refuses(result, condition, "受注集計表", "BCH3300", condition.Key1, condition.Key2, condition.Key3))
+            {
+                return result;
+            }
             List<Line> lines = new List<Line>();
             using (IDataReader reader = new PelrinixJuchuGateway().SelectForList(
                 Day(condition.CalcDateFrom), Day(condition.CalcDateTo), Day(condition.NokiDateFrom), Day(condition.NokiDateTo),
@@ -39,6 +50,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     decimal zandaka = Math.Round(zansu * reader.GetDecimal(20), 0, MidpointRounding.AwayFromZero);
                     lines.Add(new Line()
                     {
+                        DenpyoNo = reader.GetInt32(2),
+                        Hizuke = reader.GetInt32(3),
+                        Noki = TableGateway.FromDBInt(reader, 4),
+                        ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
                         TokuisakiCode = TableGateway.FromDBString(reader, 5),
                         TokuisakiMei1 = TableGateway.FromDBString(reader, 31),
                         TokuisakiMei2 = TableGateway.FromDBString(reader, 32),
@@ -67,6 +82,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, l => l), l => l, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = komoku.Resolve;
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;
             List<BEH3300> rows = new List<BEH3300>();
@@ -80,7 +97,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         rows.Add(Keys(new BEH3300() { DataKubun = BEH3300.DataKubunType.Key2Midashi }, k1, k2));
                     }
-                    foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                    foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                     {
                         bool kanrigai = string.IsNullOrEmpty(key3.Key);
                         BEH3300 row = Sum(key3, kanrigai ? BEH3300.DataKubunType.Key3Kanrigai : BEH3300.DataKubunType.Data1, k1, k2);
@@ -120,7 +137,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 rows.Add(Sum(lines, BEH3300.DataKubunType.KikanGoukei, new string[3], new string[3]));
             }
-            return new BusinessEntityResult<List<BEH3300>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         private static int Day(IntDate date)
@@ -131,32 +149,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private static bool IsSyohin(KomokuID id)
         {
             return id == KomokuID.SYOHIN || id == KomokuID.Syohin;
-        }
-
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            switch (id)
-            {
-                case KomokuID.TOKUISAKI:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.SYOHIN:
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.TOKUISAKI_BUMON:
-                case KomokuID.BUMON:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.TANTOSYA:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.TYOKUSOUSAKI:
-                    return new[] { l.ChokusosakiCode, null, null };
-                case KomokuID.LOT_NO:
-                    return new[] { l.LotNo, null, null };
-                case KomokuID.LOT_YUKOKIGEN:
-                    return new[] { l.LotLimit == 0 ? null : l.LotLimit.ToString(), null, null };
-                default:
-                    return new string[3];
-            }
         }
 
         private static BEH3300 Keys(BEH3300 row, string[] k1, string[] k2)
@@ -202,23 +194,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>読んだ受注の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
-            public string ChokusosakiCode;
-            public string BumonCode;
-            public string TantosyaCode;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
-            public string LotNo;
-            public int LotLimit;
             public int SuryoKeta;
             public decimal Juchusu;
             public decimal Syukasu;

@@ -21,11 +21,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 売上日・売上番号が範囲内の売上の明細を、出す伝区で絞り、キー１・キー２の組ごとに、キー２の見出し（Kei）、明細（売上日・売上番号・行の順）、
         /// キー２の計（KeyTotal）を並べ、キー１の計（TopKeyTotal、キー１があるとき）と期間の合計（TopKikanTotal）を付けて返します。
-        /// 粗利益は金額から原単価×数量を引いたもの、利益率は金額に対する百分率（小数１桁）です。
+        /// 粗利益は金額から原単価×数量を引いたもの、利益率は金額に対する百分率（小数１桁）です。キー・出力範囲の項目は明細とそのマスターから求め
+        /// （売上が持たない項目は断ります）、部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）がその部門グループに属する明細だけを出します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH4A00>> CalculateOutput(BEH4A00Condition condition)
         {
+            BusinessEntityResult<List<BEH4A00>> result = new BusinessEntityResult<List<BEH4A00>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "売上明細表", "BCH4A00", condition.Key1, condition.Key2))
+            {
+                return result;
+            }
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<BEH4A00> lines = new List<BEH4A00>();
             int headerId = 0;
@@ -104,6 +111,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 lines.Add(line);
             });
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, RowOf), RowOf, condition.BumonGroupId, condition.BumonGroupCalc);
+            // キーなしは空のコードの一つの組です
+            Func<KomokuID, BEH4A00, string[]> KeyOf = (id, l) => id == KomokuID.None ? new[] { string.Empty, null, null } : komoku.Resolve(id, RowOf(l));
             List<BEH4A00> rows = new List<BEH4A00>();
             foreach (IGrouping<string, BEH4A00> key1 in lines.OrderBy(l => KeyOf(condition.Key1, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key1, l)[0]))
             {
@@ -124,40 +134,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             rows.Add(Sum(new BEH4A00() { DataKubun = BEH4A00.DataKubunType.TopKikanTotal }, lines));
-            return new BusinessEntityResult<List<BEH4A00>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
-        /// <summary>キーの項目の値（コード、名称１、名称２）を返します。明細が持たない項目は一つの組（空）です。</summary>
-        private static string[] KeyOf(KomokuID id, BEH4A00 line)
+        /// <summary>売上の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Seikyusaki | PelrinixKomokuColumns.Chokusosaki
+            | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Lot
+            | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.DenpyoNo2
+            | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu | PelrinixKomokuColumns.SyohinKomoku;
+
+        /// <summary>売上の明細のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BEH4A00 l)
         {
-            switch (id)
+            return new PelrinixKomokuRow()
             {
-                case KomokuID.Tokuisaki:
-                case KomokuID.TokuisakiKey:
-                    return new string[] { line.TokuisakiCode, line.TokuisakiMei1, line.TokuisakiMei2 };
-                case KomokuID.Seikyusaki:
-                    return new string[] { line.SeikyusakiCode, line.SeikyusakiMei1, line.SeikyusakiMei2 };
-                case KomokuID.Tokuisaki_CYK:
-                case KomokuID.ChokusousakiKey:
-                    return new string[] { line.ChokusosakiCode, null, null };
-                case KomokuID.SyohinKey:
-                    return new string[] { line.SyohinCode, line.SyohinMei, line.SyohinMei2 };
-                case KomokuID.Lot:
-                case KomokuID.LotNo:
-                    return new string[] { line.LotNo, null, null };
-                case KomokuID.LotYukoKigen:
-                case KomokuID.ExpireDate:
-                    return new string[] { ((int)line.LotLimit).ToString("00000000"), null, null };
-                case KomokuID.Bumon:
-                case KomokuID.BumonKey:
-                    return new string[] { line.BumonCode, null, null };
-                case KomokuID.TantousyaKey:
-                    return new string[] { line.TantosyaCode, null, null };
-                case KomokuID.Project:
-                    return new string[] { line.ProCode, null, null };
-                default:
-                    return new string[] { string.Empty, null, null };
-            }
+                TokuisakiCode = l.TokuisakiCode, TokuisakiMei1 = l.TokuisakiMei1, TokuisakiMei2 = l.TokuisakiMei2, SeikyusakiCode = l.SeikyusakiCode,
+                ChokusosakiCode = l.ChokusosakiCode, SyohinCode = l.SyohinCode, SyohinMei = l.SyohinMei, SyohinMei2 = l.SyohinMei2, KikakuKataban = l.KikakuKataban,
+                Color = l.Color, Size = l.Size, BumonCode = l.BumonCode, TantosyaCode = l.TantosyaCode, SokoCode = l.SokoCode, LotNo = l.LotNo,
+                LotLimit = (int)l.LotLimit, Hizuke = (int)l.Uriagebi, DenpyoNo = l.DenpyoNo, DenpyoNo2 = l.DenpyoNo2, ProjectCode = l.ProCode, Biko = l.Biko,
+                Tekiyo = l.Tekiyo, ZeiRitsu = l.ZeiRitsu, SyohinKomoku1 = l.SyohinKomoku1, SyohinKomoku2 = l.SyohinKomoku2, SyohinKomoku3 = l.SyohinKomoku3,
+            };
         }
 
         /// <summary>行にキー１・キー２のコードと名称を付けます。</summary>

@@ -19,15 +19,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
         /// <summary>売上の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public int DojiId;
             public Denku Denku;
             public Ku Ku;
             public MasterType MasterKubun;
-            public string TokuisakiCode, TokuisakiMei1, TokuisakiMei2, ChokusosakiCode, BumonCode, TantosyaCode, ProCode;
-            public string SyohinCode, SyohinMei, SyohinMei2, KikakuKataban, Color, Size, LotNo;
-            public int LotLimit, Uriagebi;
             public int SuryoKeta, TankaKeta;
             public decimal Suryo, Kingaku, Zeigaku, Genka;
             public decimal[] Komoku;
@@ -38,29 +35,44 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 行はキー２の見出し（BUMON_HEAD）、キー３の行（DATA、コードのないものは管理外 KANRIGAI）、キー２の計（MIDASHI）、
         /// キー１の計（SYOGOKEI）、期間の合計（TOTALKEI）の順です。明細は区で分けます：値引は訂正・値引、赤伝・返品は返品、
         /// 雑（名称）は雑売上、諸雑費は諸雑費、そのほかは売上（数量は売上数）です。純売上はこれらの和（諸雑費を除く）、取引合計は
-        /// 純売上と諸雑費の和、平均売価は純売上÷純売上数、粗利益は税抜の純売上から原単価×数量を引いたものです。
+        /// 純売上と諸雑費の和、平均売価は純売上÷純売上数、粗利益は税抜の純売上から原単価×数量を引いたものです。キー・出力範囲の項目は明細とそのマスターから
+        /// 求め（税率は税額÷税抜金額の百分率）、部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH4B00>> CalculateOutput(BEH4B00Condition condition)
         {
+            BusinessEntityResult<List<BEH4B00>> result = new BusinessEntityResult<List<BEH4B00>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Chokusosaki
+                | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Lot
+                | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo2 | PelrinixKomokuColumns.Project
+                | PelrinixKomokuColumns.Biko | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu);
+            if (komoku.Refuses(result, condition, "売上集計表", "BCH4B00", condition.Key1, condition.Key2, condition.Key3))
+            {
+                return result;
+            }
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             bool seikyusaki = condition.InTokuiFlg == InTokuiFlg.Seikyusaki;
             List<Line> lines = new List<Line>();
             PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
             {
                 decimal suryo = reader.GetDecimal(M + 18);
+                decimal kingaku = reader.GetDecimal(M + 23);
                 lines.Add(new Line()
                 {
                     DojiId = TableGateway.FromDBInt(reader, 0),
                     Denku = denku,
-                    Uriagebi = TableGateway.FromDBInt(reader, 3),
+                    Hizuke = TableGateway.FromDBInt(reader, 3),
+                    DenpyoNo2 = TableGateway.FromDBString(reader, 7),
+                    Tekiyo = TableGateway.FromDBString(reader, 17),
+                    Biko = TableGateway.FromDBString(reader, M + 48),
+                    ZeiRitsu = kingaku == 0m ? 0m : Math.Round(reader.GetDecimal(M + 24) * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
                     TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
                     TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
                     TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
                     ChokusosakiCode = TableGateway.FromDBString(reader, 12),
                     TantosyaCode = TableGateway.FromDBString(reader, 15),
                     BumonCode = TableGateway.FromDBString(reader, 16),
-                    ProCode = TableGateway.FromDBString(reader, 18),
+                    ProjectCode = TableGateway.FromDBString(reader, 18),
                     MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
                     Ku = (Ku)TableGateway.FromDBShort(reader, M + 3),
                     SyohinCode = TableGateway.FromDBString(reader, M + 4),
@@ -74,13 +86,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     LotNo = TableGateway.FromDBString(reader, M + 14),
                     LotLimit = TableGateway.FromDBInt(reader, M + 15),
                     Suryo = suryo,
-                    Kingaku = reader.GetDecimal(M + 23),
+                    Kingaku = kingaku,
                     Zeigaku = reader.GetDecimal(M + 24),
                     Genka = reader.GetDecimal(M + 25) * suryo,
                     Komoku = new[] { reader.GetDecimal(M + 39), reader.GetDecimal(M + 40), reader.GetDecimal(M + 41), reader.GetDecimal(M + 42), reader.GetDecimal(M + 43), reader.GetDecimal(M + 44) },
                 });
             });
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, l => l), l => l, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = komoku.Resolve;
             bool hasKey1 = condition.Key1 != KomokuID.None;
             bool hasKey2 = condition.Key2 != KomokuID.None;
             List<BEH4B00> rows = new List<BEH4B00>();
@@ -96,7 +110,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         {
                             rows.Add(Keys(new BEH4B00() { DataKubun = BEH4B00.DataKubunType.BUMON_HEAD, Key0Denku = denku.Key }, k1, k2));
                         }
-                        foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                        foreach (IGrouping<string, Line> key3 in key2.GroupBy(l => KeyOf(condition.Key3, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                         {
                             bool kanrigai = condition.Key3 != KomokuID.None && string.IsNullOrEmpty(key3.Key);
                             BEH4B00 row = Sum(key3, kanrigai ? BEH4B00.DataKubunType.KANRIGAI : BEH4B00.DataKubunType.DATA, k1, k2, denku.Key);
@@ -116,7 +130,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                                 row.Color = top.Color;
                                 row.Size = top.Size;
                             }
-                            if (condition.Key3 == KomokuID.LOT_NO || condition.Key3 == KomokuID.LOT_YUKOKIGEN)
+                            if (condition.Key3 == KomokuID.LotNoKey || condition.Key3 == KomokuID.LotYukoKigenKey)
                             {
                                 row.LotLimit = new IntDate(top.LotLimit);
                             }
@@ -137,45 +151,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 rows.Add(Sum(lines, BEH4B00.DataKubunType.TOTALKEI, new string[3], new string[3], Denku.Null));
             }
-            return new BusinessEntityResult<List<BEH4B00>>() { Target = rows };
-        }
-
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            switch (id)
-            {
-                case KomokuID.TOKUISAKI:
-                case KomokuID.Tokuisaki:
-                case KomokuID.TokuisakiKey:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.SYOHIN:
-                case KomokuID.Syohin:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.BUMON:
-                case KomokuID.Bumon:
-                case KomokuID.BumonKey:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.TANTOSYA:
-                case KomokuID.TantousyaKey:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.CHOKUSOSAKI:
-                case KomokuID.TYOKUSOUSAKI:
-                case KomokuID.ChokusousakiKey:
-                    return new[] { l.ChokusosakiCode, null, null };
-                case KomokuID.PROJECT:
-                case KomokuID.Project:
-                    return new[] { l.ProCode, null, null };
-                case KomokuID.DENPYO_DATE:
-                case KomokuID.UriagebiKey:
-                    return new[] { l.Uriagebi.ToString(), null, null };
-                case KomokuID.LOT_NO:
-                    return new[] { l.LotNo, null, null };
-                case KomokuID.LOT_YUKOKIGEN:
-                    return new[] { l.LotLimit == 0 ? null : l.LotLimit.ToString(), null, null };
-                default:
-                    return new string[3];
-            }
+            result.Target = rows;
+            return result;
         }
 
         private static BEH4B00 Keys(BEH4B00 row, string[] k1, string[] k2)

@@ -19,20 +19,24 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int M = PelrinixDojiGateway.HeaderColumnCount;
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
-        /// <summary>明細が持つ項目（キー・出力範囲に使えるもの）</summary>
-        private static readonly KomokuID[] s_Keys = {
-            KomokuID.UriagebiKey, KomokuID.TokuisakiKey, KomokuID.SyohinKey, KomokuID.BumonKey, KomokuID.TantousyaKey, KomokuID.ChokusousakiKey,
-            KomokuID.ProjectKey, KomokuID.KikakuKey, KomokuID.ColorKey, KomokuID.SizeKey, KomokuID.DenkuGoto, KomokuID.ZeiritsuBetsu };
-
         /// <summary>
         /// 売上日が期間内の売上の明細を、集計する伝区と出力範囲で絞り、（伝区毎なら伝区、）キー１・キー２の組ごとにキー３で集計して、
         /// 順位の基準（キー４：売上・粗利益・数量）の上位（下位）から出す順位の数だけ順位を付けます。残りは順位外の行にまとめ、
         /// 売上・粗利益の構成比（組の計に対する百分率、小数１桁）と累計を付け、キー２の見出しと計、キー１の計、期間の合計を付けて返します。
-        /// 売上は税込・税抜の指定に従い、粗利益は税抜の売上から原単価×数量を引いたものです。明細が持たない項目のキーは一つの組にまとめます。
+        /// 売上は税込・税抜の指定に従い、粗利益は税抜の売上から原単価×数量を引いたものです。キー・出力範囲の項目は明細（伝区）とそのマスターから求め
+        /// （税率は税額÷税抜金額の百分率）、部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH4C00>> CalculateOutput(BEH4C00Condition condition)
         {
+            BusinessEntityResult<List<BEH4C00>> result = new BusinessEntityResult<List<BEH4C00>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Chokusosaki
+                | PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Hizuke
+                | PelrinixKomokuColumns.Project | PelrinixKomokuColumns.Biko | PelrinixKomokuColumns.Tekiyo | PelrinixKomokuColumns.ZeiRitsu);
+            if (komoku.Refuses(result, condition, "売上順位表", "BCH4C00", IsDenku, condition.Key1, condition.Key2, condition.Key3))
+            {
+                return result;
+            }
             bool[] denkuTarget = { condition.IsKakeUriage, condition.IsGensyu, condition.IsCard, condition.IsOther, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<Line> lines = new List<Line>();
             PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
@@ -44,7 +48,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 lines.Add(new Line()
                 {
                     Denku = denku,
-                    Uriagebi = TableGateway.FromDBInt(reader, 3),
+                    Hizuke = TableGateway.FromDBInt(reader, 3),
+                    Tekiyo = TableGateway.FromDBString(reader, 17),
+                    Biko = TableGateway.FromDBString(reader, M + 48),
                     TokuisakiCode = TableGateway.FromDBString(reader, seikyusaki ? 10 : 9),
                     TokuisakiMei1 = TableGateway.FromDBString(reader, N + (seikyusaki ? 2 : 0)),
                     TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
@@ -63,26 +69,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Suryo = suryo,
                     Uriage = condition.InKomiFlg == InKomiFlg.ZeiKomi ? kingaku + zeigaku : kingaku,
                     Ararieki = kingaku - reader.GetDecimal(M + 25) * suryo,
-                    ZeiRitsu = kingaku == 0m ? string.Empty : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero).ToString(),
+                    ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku, 0, MidpointRounding.AwayFromZero),
                 });
             });
-            lines = PelrinixHaniFilter.ApplyCodes(condition, lines, id => s_Keys.Contains(id), (id, l) => KeyOf(id, l)[0]);
+            lines = komoku.ApplyRanges(condition, PelrinixHaniFilter.ApplyCodes(condition, lines, IsDenku, (id, l) => KeyOf(komoku, id, l)[0]), l => l);
+            lines = komoku.ApplyBumonGroup(lines, l => l, condition.BumonGroupId, condition.BumonGroupCalc);
 
             List<BEH4C00> rows = new List<BEH4C00>();
             foreach (IGrouping<Denku, Line> denku in lines.GroupBy(l => condition.IsDenkuGoto ? l.Denku : Denku.Kakeuriage).OrderBy(g => g.Key))
             {
                 List<BEH4C00> denkuRows = new List<BEH4C00>();
-                foreach (IGrouping<string, Line> key1 in denku.OrderBy(l => KeyOf(condition.Key1, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key1, l)[0]))
+                foreach (IGrouping<string, Line> key1 in denku.OrderBy(l => KeyOf(komoku, condition.Key1, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(komoku, condition.Key1, l)[0]))
                 {
-                    string[] k1 = KeyOf(condition.Key1, key1.First());
-                    foreach (IGrouping<string, Line> key2 in key1.OrderBy(l => KeyOf(condition.Key2, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(condition.Key2, l)[0]))
+                    string[] k1 = KeyOf(komoku, condition.Key1, key1.First());
+                    foreach (IGrouping<string, Line> key2 in key1.OrderBy(l => KeyOf(komoku, condition.Key2, l)[0], StringComparer.Ordinal).GroupBy(l => KeyOf(komoku, condition.Key2, l)[0]))
                     {
-                        string[] k2 = KeyOf(condition.Key2, key2.First());
+                        string[] k2 = KeyOf(komoku, condition.Key2, key2.First());
                         if (condition.Key2 != KomokuID.None)
                         {
                             denkuRows.Add(Keys(new BEH4C00() { DataKubun = BEH4C00.DataKubunType.Begin, MaxSuryoKeta = Digit.Invalid }, k1, k2, denku.Key));
                         }
-                        denkuRows.AddRange(Rank(condition, key2.ToList(), k1, k2, denku.Key));
+                        denkuRows.AddRange(Rank(komoku, condition, key2.ToList(), k1, k2, denku.Key));
                         if (condition.Key2 != KomokuID.None)
                         {
                             denkuRows.Add(Sum(key2, BEH4C00.DataKubunType.Key2Total, k1, k2, denku.Key));
@@ -96,22 +103,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 denkuRows.Add(Sum(denku, BEH4C00.DataKubunType.EndRange, new string[3], new string[3], denku.Key));
                 rows.AddRange(denkuRows);
             }
-            return new BusinessEntityResult<List<BEH4C00>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         /// <summary>
         /// キー２の組の明細をキー３で集計し、基準の上位（下位）から順位を付けます。出す順位の数を超えたもの
         /// （0 以下を除く指定なら基準が 0 以下のものも）は順位外の行にまとめます。
         /// </summary>
-        private static List<BEH4C00> Rank(BEH4C00Condition condition, List<Line> lines, string[] k1, string[] k2, Denku denku)
+        private static List<BEH4C00> Rank(PelrinixKomokuResolver komoku, BEH4C00Condition condition, List<Line> lines, string[] k1, string[] k2, Denku denku)
         {
             decimal totalUriage = lines.Sum(l => l.Uriage);
             decimal totalArari = lines.Sum(l => l.Ararieki);
             Func<BEH4C00, decimal> basis = r => condition.Key4 == KomokuID.Key4Kijyun2 ? r.Ararieki : condition.Key4 == KomokuID.Key4Kijyun3 ? r.Suryo : r.Uriage;
-            List<BEH4C00> items = lines.GroupBy(l => KeyOf(condition.Key3, l)[0]).Select(g =>
+            List<BEH4C00> items = lines.GroupBy(l => KeyOf(komoku, condition.Key3, l)[0]).Select(g =>
             {
                 BEH4C00 row = Sum(g, BEH4C00.DataKubunType.Postings, k1, k2, denku);
-                string[] k3 = KeyOf(condition.Key3, g.First());
+                string[] k3 = KeyOf(komoku, condition.Key3, g.First());
                 row.Key3Code = k3[0];
                 row.Key3Mei1 = k3[1];
                 row.Key3Mei2 = k3[2];
@@ -186,38 +194,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return total == 0m ? 0m : Math.Round(value * 100m / total, 1, MidpointRounding.AwayFromZero);
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
+        /// <summary>伝区毎（明細の伝区）の項目なら true</summary>
+        private static bool IsDenku(KomokuID id)
         {
-            switch (id)
-            {
-                case KomokuID.UriagebiKey:
-                    return new[] { l.Uriagebi.ToString(), null, null };
-                case KomokuID.TokuisakiKey:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.SyohinKey:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.BumonKey:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.TantousyaKey:
-                    return new[] { l.TantosyaCode, null, null };
-                case KomokuID.ChokusousakiKey:
-                    return new[] { l.ChokusosakiCode, null, null };
-                case KomokuID.ProjectKey:
-                    return new[] { l.ProjectCode, null, null };
-                case KomokuID.KikakuKey:
-                    return new[] { l.KikakuKataban, null, null };
-                case KomokuID.ColorKey:
-                    return new[] { l.Color, null, null };
-                case KomokuID.SizeKey:
-                    return new[] { l.Size, null, null };
-                case KomokuID.DenkuGoto:
-                    return new[] { ((int)l.Denku).ToString(), null, null };
-                case KomokuID.ZeiritsuBetsu:
-                    return new[] { l.ZeiRitsu, null, null };
-                default:
-                    return new string[3];
-            }
+            return id == KomokuID.DenkuGoto;
+        }
+
+        /// <summary>項目のコード・名称１・名称２を返します（伝区毎は明細の伝区、ほかは明細とそのマスターから求めたもの）。</summary>
+        private static string[] KeyOf(PelrinixKomokuResolver komoku, KomokuID id, Line l)
+        {
+            return IsDenku(id) ? new[] { ((int)l.Denku).ToString(), null, null } : komoku.Resolve(id, l);
         }
 
         private static BEH4C00 Keys(BEH4C00 row, string[] k1, string[] k2, Denku denku)
@@ -248,29 +234,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>読んだ売上の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public Denku Denku;
-            public int Uriagebi;
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
-            public string ChokusosakiCode;
-            public string TantosyaCode;
-            public string BumonCode;
-            public string ProjectCode;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
             public int SuryoKeta;
             public decimal Suryo;
             public decimal Uriage;
             public decimal Ararieki;
-            public string ZeiRitsu;
         }
     }
 }

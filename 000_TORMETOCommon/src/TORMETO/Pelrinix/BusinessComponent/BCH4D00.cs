@@ -22,11 +22,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 売上日が期間内の売上の明細を集計する伝区で絞り、キー３の値ごとに列を作って（コード順に 1 から番号を付けます）、
         /// （伝区毎なら伝区、）キー１・キー２の組ごとに列ごとの数量・売上（税込・税抜）・粗利益・利益率を集計します。
         /// キー２を持たない明細は管理外の行に、キー１の計（キー１があるとき）と期間の合計を付けて返します。
-        /// 粗利益は税抜の売上から原単価×数量を引いたもの、利益率は粗利益÷税抜の売上の百分率（小数１桁）です。
+        /// 粗利益は税抜の売上から原単価×数量を引いたもの、利益率は粗利益÷税抜の売上の百分率（小数１桁）です。キー・出力範囲の項目は明細とそのマスターから
+        /// 求め、部門グループを指定すれば、集計方法の部門（担当部門・得意先の主部門）がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BEH4D00CL> CalculateOutput(BEH4D00Condition condition)
         {
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin
+                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Tekiyo);
+            BusinessEntityResult<BEH4D00CL> refused = new BusinessEntityResult<BEH4D00CL>() { Target = new BEH4D00CL() };
+            if (komoku.Refuses(refused, condition, "売上行列表", "BCH4D00", condition.Key1, condition.Key2, condition.Key3))
+            {
+                return refused;
+            }
             bool[] denkuTarget = { condition.IsKakeuri, condition.IsGensyu, condition.IsCard, condition.IsSonota, condition.IsKessai, condition.IsKariNohin, condition.IsKeiyaku };
             List<Line> lines = new List<Line>();
             PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
@@ -42,6 +50,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     TokuisakiMei2 = TableGateway.FromDBString(reader, N + (seikyusaki ? 3 : 1)),
                     TantosyaCode = TableGateway.FromDBString(reader, 15),
                     BumonCode = TableGateway.FromDBString(reader, 16),
+                    Tekiyo = TableGateway.FromDBString(reader, 17),
                     MasterKubun = (MasterType)TableGateway.FromDBShort(reader, M + 1),
                     SyohinCode = TableGateway.FromDBString(reader, M + 4),
                     SyohinMei = TableGateway.FromDBString(reader, M + 5),
@@ -57,6 +66,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 });
             });
 
+            lines = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, lines, l => l), l => l, condition.BumonGroupId, condition.BumonGroupCalc);
+            Func<KomokuID, Line, string[]> KeyOf = komoku.Resolve;
             BEH4D00CL result = new BEH4D00CL();
             Dictionary<string, int> retsu = new Dictionary<string, int>();
             foreach (IGrouping<string, Line> column in lines.GroupBy(l => KeyOf(condition.Key3, l)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
@@ -73,10 +84,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 foreach (IGrouping<string, Line> key1 in denku.GroupBy(l => hasKey1 ? KeyOf(condition.Key1, l)[0] : null).OrderBy(g => g.Key, StringComparer.Ordinal))
                 {
                     string[] k1 = hasKey1 ? KeyOf(condition.Key1, key1.First()) : new string[3];
-                    foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key == null ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
+                    foreach (IGrouping<string, Line> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => string.IsNullOrEmpty(g.Key) ? 1 : 0).ThenBy(g => g.Key, StringComparer.Ordinal))
                     {
                         string[] k2 = KeyOf(condition.Key2, key2.First());
-                        BEH4D00 row = Sum(key2, string.IsNullOrEmpty(key2.Key) ? BEH4D00.DataKubunType.KanrigaiH : BEH4D00.DataKubunType.Detail, denku.Key, k1, k2, condition, retsu, hasSuryo);
+                        BEH4D00 row = Sum(key2, string.IsNullOrEmpty(key2.Key) ? BEH4D00.DataKubunType.KanrigaiH : BEH4D00.DataKubunType.Detail, denku.Key, k1, k2, condition, retsu, hasSuryo, KeyOf);
                         if (condition.CheckSyohin(condition.Key2))
                         {
                             Line top = key2.First();
@@ -90,17 +101,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                     if (hasKey1)
                     {
-                        result.EntityData.Add(Sum(key1, BEH4D00.DataKubunType.Group, denku.Key, k1, new string[3], condition, retsu, hasSuryo));
+                        result.EntityData.Add(Sum(key1, BEH4D00.DataKubunType.Group, denku.Key, k1, new string[3], condition, retsu, hasSuryo, KeyOf));
                     }
                 }
-                result.EntityData.Add(Sum(denku, BEH4D00.DataKubunType.Root, denku.Key, new string[3], new string[3], condition, retsu, hasSuryo));
+                result.EntityData.Add(Sum(denku, BEH4D00.DataKubunType.Root, denku.Key, new string[3], new string[3], condition, retsu, hasSuryo, KeyOf));
             }
             return new BusinessEntityResult<BEH4D00CL>() { Target = result };
         }
 
         /// <summary>明細を列ごとに集計した１行を作ります。</summary>
         private static BEH4D00 Sum(IEnumerable<Line> lines, BEH4D00.DataKubunType kubun, Denku denku, string[] k1, string[] k2,
-            BEH4D00Condition condition, Dictionary<string, int> retsu, bool hasSuryo)
+            BEH4D00Condition condition, Dictionary<string, int> retsu, bool hasSuryo, Func<KomokuID, Line, string[]> KeyOf)
         {
             List<Line> list = lines.ToList();
             BEH4D00 row = new BEH4D00()
@@ -134,45 +145,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return row;
         }
 
-        /// <summary>項目のコード・名称１・名称２を返します（明細が持たない項目は空）。</summary>
-        private static string[] KeyOf(KomokuID id, Line l)
-        {
-            switch (id)
-            {
-                case KomokuID.Tokuisaki:
-                case KomokuID.TorihikisakiToDenpyou:
-                    return new[] { l.TokuisakiCode, l.TokuisakiMei1, l.TokuisakiMei2 };
-                case KomokuID.TorihikisakiToHinmei:
-                case KomokuID.DenpyouToHinmei:
-                case KomokuID.ShohinMeisaiNai:
-                    return new[] { l.SyohinCode, l.SyohinMei, null };
-                case KomokuID.Bumon:
-                case KomokuID.SyuBumon:
-                    return new[] { l.BumonCode, null, null };
-                case KomokuID.Tantousya:
-                case KomokuID.SyuTantousya:
-                    return new[] { l.TantosyaCode, null, null };
-                default:
-                    return new string[3];
-            }
-        }
-
         /// <summary>読んだ売上の明細の１行です。</summary>
-        private class Line
+        private class Line : PelrinixKomokuRow
         {
             public Denku Denku;
-            public string TokuisakiCode;
-            public string TokuisakiMei1;
-            public string TokuisakiMei2;
-            public string TantosyaCode;
-            public string BumonCode;
             public MasterType MasterKubun;
-            public string SyohinCode;
-            public string SyohinMei;
-            public string SyohinMei2;
-            public string KikakuKataban;
-            public string Color;
-            public string Size;
             public int SuryoKeta;
             public decimal Suryo;
             public decimal Zeinuki;

@@ -18,19 +18,28 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 売上日以降に売上のない得意先（キー３が得意先）または商品（それ以外）を、キー１・キー２・コードの順に並べます。
         /// キー２を指定したときは、キー２が変わるごとに見出しの行を入れます。キーと出力範囲に使えるのは、
-        /// 得意先なら請求先と得意先分類１～５、商品なら主仕入先と商品分類１～５です（ほかの項目は誤りです）。
+        /// 得意先なら請求先・営業担当（主担当者）と得意先分類１～５、商品なら主仕入先と商品分類１～５です（ほかの項目は誤りです）。
+        /// 部門グループを指定すれば、主部門がその部門グループに属する得意先だけを出します（商品は部門を持たないので断ります）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH4G00>> CalculateOutput(BEH4G00Condition condition)
         {
             BusinessEntityResult<List<BEH4G00>> result = new BusinessEntityResult<List<BEH4G00>>();
             bool byTokuisaki = condition.Key3 == KomokuID.TokuisakiKey;
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(byTokuisaki ? PelrinixKomokuColumns.Tokuisaki : PelrinixKomokuColumns.Syohin);
+            Func<KomokuID, BEH4G00, string> GetValue = (id, row) => Value(komoku, id, byTokuisaki, row);
+            if (!byTokuisaki && condition.BumonGroupId != 0)
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCH4G002", "無実績一覧表は商品を部門グループで絞れません（商品は部門を持ちません）。");
+                return result;
+            }
             KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
             string[] froms = { condition.Hani1From, condition.Hani2From, condition.Hani3From, condition.Hani4From, condition.Hani5From };
             string[] tos = { condition.Hani1To, condition.Hani2To, condition.Hani3To, condition.Hani4To, condition.Hani5To };
             foreach (KomokuID id in new[] { condition.Key1, condition.Key2 }.Concat(hanis))
             {
-                if (id != KomokuID.None && GetValue(id, byTokuisaki, new BEH4G00()) == null)
+                if (id != KomokuID.None && GetValue(id, new BEH4G00()) == null)
                 {
                     result.Status = BusinessStatus.Error;
                     result.SetErrorInfo("BCH4G001", "無実績一覧表はこの項目で集計・範囲指定できません。");
@@ -105,27 +114,28 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 string from = froms[i], to = tos[i];
                 data = data.Where(row =>
                 {
-                    string value = GetValue(id, byTokuisaki, row);
+                    string value = GetValue(id, row);
                     return (string.IsNullOrEmpty(from) || string.CompareOrdinal(value, from) >= 0)
                         && (string.IsNullOrEmpty(to) || string.CompareOrdinal(value, to) <= 0);
                 }).ToList();
             }
 
+            data = komoku.ApplyBumonGroup(data, row => new PelrinixKomokuRow() { TokuisakiCode = row.TokuisakiCode }, condition.BumonGroupId, BumonGroupCalcType.SyuTantoBumon);
             List<BEH4G00> rows = new List<BEH4G00>();
             string key2 = null;
             foreach (BEH4G00 row in data
-                .OrderBy(r => condition.Key1 == KomokuID.None ? string.Empty : GetValue(condition.Key1, byTokuisaki, r), StringComparer.Ordinal)
-                .ThenBy(r => condition.Key2 == KomokuID.None ? string.Empty : GetValue(condition.Key2, byTokuisaki, r), StringComparer.Ordinal)
+                .OrderBy(r => condition.Key1 == KomokuID.None ? string.Empty : GetValue(condition.Key1, r), StringComparer.Ordinal)
+                .ThenBy(r => condition.Key2 == KomokuID.None ? string.Empty : GetValue(condition.Key2, r), StringComparer.Ordinal)
                 .ThenBy(r => byTokuisaki ? r.TokuisakiCode : r.SyohinCode, StringComparer.Ordinal))
             {
                 row.DataKubun = BEH4G00.DataKubunType.Default;
                 if (condition.Key1 != KomokuID.None)
                 {
-                    row.Key1Code = GetValue(condition.Key1, byTokuisaki, row);
+                    row.Key1Code = GetValue(condition.Key1, row);
                 }
                 if (condition.Key2 != KomokuID.None)
                 {
-                    row.Key2Code = GetValue(condition.Key2, byTokuisaki, row);
+                    row.Key2Code = GetValue(condition.Key2, row);
                     if (rows.Count == 0 || row.Key2Code != key2 || row.Key1Code != rows[rows.Count - 1].Key1Code)
                     {
                         rows.Add(new BEH4G00() { DataKubun = BEH4G00.DataKubunType.Key2, Key1Code = row.Key1Code, Key2Code = row.Key2Code });
@@ -141,11 +151,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 行の、キー・出力範囲の項目の値を返します（使えない項目なら null、値がなければ空文字）。
         /// </summary>
-        private static string GetValue(KomokuID id, bool byTokuisaki, BEH4G00 row)
+        private static string Value(PelrinixKomokuResolver komoku, KomokuID id, bool byTokuisaki, BEH4G00 row)
         {
             string value;
             switch (id)
             {
+                case KomokuID.EigyoTantoCode:
+                    if (!byTokuisaki) return null;
+                    value = komoku.Resolve(id, new PelrinixKomokuRow() { TokuisakiCode = row.TokuisakiCode })[0]; break;
+                case KomokuID.TokuKubun1Code:
+                    if (!byTokuisaki) return null;
+                    value = row.TokuisakiKubun1; break;
+                case KomokuID.TokuKubun2Code:
+                    if (!byTokuisaki) return null;
+                    value = row.TokuisakiKubun2; break;
+                case KomokuID.TokuKubun3Code:
+                    if (!byTokuisaki) return null;
+                    value = row.TokuisakiKubun3; break;
+                case KomokuID.TokuKubun4Code:
+                    if (!byTokuisaki) return null;
+                    value = row.TokuisakiKubun4; break;
+                case KomokuID.TokuKubun5Code:
+                    if (!byTokuisaki) return null;
+                    value = row.TokuisakiKubun5; break;
                 case KomokuID.SeikyusakiCode:
                     if (!byTokuisaki) return null;
                     value = row.SeikyusakiCode; break;

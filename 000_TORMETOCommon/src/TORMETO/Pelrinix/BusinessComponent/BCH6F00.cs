@@ -21,7 +21,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>
         /// 売上日・決済日が範囲内の決済サービスの売上を、キー１・キー２・キー３（決済日・得意先・決済会社）の順に並べ、キー２の見出し、
-        /// 明細、キー３・キー２・キー１の計と期間合計（それぞれ外税の手数料消費税の行と内税の手数料消費税の行）を返します。
+        /// 明細、キー３・キー２・キー１の計と期間合計（それぞれ外税の手数料消費税の行と内税の手数料消費税の行）を返します。キー１・キー２には伝票番号・得意先名も、
+        /// 出力範囲には得意先・決済会社・決済日・伝票番号・得意先名も使え、部門グループを指定すれば、売上の部門がその部門グループに属するものだけを出します。
+        /// 売上の仕訳と台帳が持たない項目（フリガナ・順位・帳合者・決済コード・期間合計）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH6F00>> CalculateOutput(BEH6F00Condition condition)
@@ -40,7 +42,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             Func<string, string[]> master = code => tokuisaki.ContainsKey(code) ? tokuisaki[code] : new[] { string.Empty, string.Empty, string.Empty };
 
-            List<BEH6F00> lines = new List<BEH6F00>();
+            List<KeyValuePair<BEH6F00, PelrinixKomokuRow>> read = new List<KeyValuePair<BEH6F00, PelrinixKomokuRow>>();
             using (IDataReader reader = PelrinixUriageNyukinShiwakeGateway.Uriage().SelectKessai(
                 condition.UriagebiFrom.IsEmpty() ? 0 : (int)condition.UriagebiFrom, condition.UriagebiTo.IsEmpty() ? 99991231 : (int)condition.UriagebiTo,
                 condition.KessaibiFrom.IsEmpty() ? 0 : (int)condition.KessaibiFrom, condition.KessaibiTo.IsEmpty() ? 99991231 : (int)condition.KessaibiTo))
@@ -81,17 +83,32 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     };
                     // 回収額：外税の手数料は税も差し引かれます（内税の手数料は税込の額）
                     line.Kaisyugaku = line.Uriagegaku - line.Fee - line.FeeSotoZeigaku;
-                    lines.Add(line);
+                    read.Add(new KeyValuePair<BEH6F00, PelrinixKomokuRow>(line, new PelrinixKomokuRow() { BumonCode = TableGateway.FromDBString(reader, 15) }));
                 }
             }
+            List<BEH6F00> lines = new PelrinixKomokuResolver(PelrinixKomokuColumns.Bumon).ApplyBumonGroup(read, r => r.Value, condition.BumonGroupId, BumonGroupCalcType.TantoBumon)
+                .Select(r => r.Key).ToList();
 
             Func<BEH6F00, string[]> key1, key2, key3;
             if (!TryGetKey(condition.Key1, out key1) || !TryGetKey(condition.Key2, out key2) || !TryGetKey(condition.Key3, out key3))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCH6F001", "未決済一覧表の分類項目は、なし・決済日・得意先・決済会社のいずれかです。");
+                // 印刷は警告をその断りとして出します
+                result.Status = BusinessStatus.Warning;
+                result.SetErrorInfo("BCH6F001", "未決済一覧表はこの分類項目で集計できません。");
                 return result;
             }
+            Dictionary<KomokuID, Func<BEH6F00, object>> ranges = new Dictionary<KomokuID, Func<BEH6F00, object>>()
+            {
+                { KomokuID.PelrinixKesaiKaisya, l => l.TokuisakiCode }, { KomokuID.PelrinixKesaikaisyaKey, l => l.KessaikaisyaCode },
+                { KomokuID.PelrinixKesaiSyain, l => (decimal)(int)l.Kessaibi }, { KomokuID.DenpyoNo1, l => (decimal)l.DenpyoNo }, { KomokuID.TokuisakiName, l => l.TokuisakiMei1 },
+            };
+            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(id => !IsNone(id) && !ranges.ContainsKey(id)))
+            {
+                result.Status = BusinessStatus.Warning;
+                result.SetErrorInfo("BCH6F003", "未決済一覧表はこの項目で範囲を指定できません。");
+                return result;
+            }
+            lines = PelrinixHaniFilter.Apply(condition, lines, ranges);
             if (lines.Count == 0)
             {
                 result.Status = BusinessStatus.Warning;
@@ -147,7 +164,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 分類項目から、行のキー（コード・名称１・名称２）の取り方を返します。使えない項目なら false です。
+        /// 分類項目から、行のキー（コード・名称１・名称２）の取り方を返します。使えない項目（売上の仕訳と台帳が持たない項目）なら false です。
         /// </summary>
         private static bool TryGetKey(KomokuID id, out Func<BEH6F00, string[]> key)
         {
@@ -166,6 +183,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return true;
                 case KomokuID.PelrinixKesaikaisyaKey:   // 決済会社順
                     key = l => new[] { l.KessaikaisyaCode, l.KessaikaisyaMei1, l.KessaikaisyaMei2 };
+                    return true;
+                case KomokuID.DenpyoNo1:    // 伝票番号
+                    key = l => new[] { l.DenpyoNo.ToString("000000000"), string.Empty, string.Empty };
+                    return true;
+                case KomokuID.TokuisakiName:    // 得意先名
+                    key = l => new[] { l.TokuisakiMei1, string.Empty, string.Empty };
                     return true;
                 default:
                     key = null;

@@ -20,6 +20,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             /// <summary>得意先・商品のコード</summary>
             public string Code;
+            /// <summary>順位を付けた組（組を指定しなければ空）</summary>
+            public string Group;
             /// <summary>期間の売上</summary>
             public decimal Uriage;
             /// <summary>順位（売上の多い順に 1 から）</summary>
@@ -51,23 +53,43 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 期間の売上を得意先（または商品）ごとに合計し、売上の多い順（同じならコード順）に順位を付け、売上累計の構成比が
         /// 上限以下になる最初のランクに振り分けます（どの上限も超えれば最後のランク）。期間の指定がなければ空です。
+        /// 組（group：得意先と商品のコードから組を返します。null を返した売上は除きます）を指定すれば、組ごとに順位とランクを付け、組の順に返します。
         /// </summary>
-        internal static List<Ranked> Rank(BESysInfo sysInfo, ABCKikan kikan, bool bySyohin, List<KeyValuePair<ABCRank, decimal>> ranks)
+        internal static List<Ranked> Rank(BESysInfo sysInfo, ABCKikan kikan, bool bySyohin, List<KeyValuePair<ABCRank, decimal>> ranks,
+            Func<string, string, string> group = null)
         {
-            List<Ranked> rows = new List<Ranked>();
+            List<Ranked> read = new List<Ranked>();
             if (kikan == ABCKikan.Non)
             {
-                return rows;
+                return read;
             }
             ABCKikanItem item = ABCTool.CreateABCItem(kikan, sysInfo);
-            using (IDataReader reader = new PelrinixUriageGateway().SelectTotalByKey(
-                (int)item.DateFrom, (int)item.DateTo, bySyohin, sysInfo.RankKingakuHyoji == TaxType.Anbun))
+            PelrinixUriageGateway gateway = new PelrinixUriageGateway();
+            bool withTax = sysInfo.RankKingakuHyoji == TaxType.Anbun;
+            using (IDataReader reader = group == null ? gateway.SelectTotalByKey((int)item.DateFrom, (int)item.DateTo, bySyohin, withTax)
+                : gateway.SelectTotalByPair((int)item.DateFrom, (int)item.DateTo, withTax))
             {
                 while (reader.Read())
                 {
-                    rows.Add(new Ranked() { Code = TableGateway.FromDBString(reader, 0), Uriage = reader.IsDBNull(1) ? 0m : reader.GetDecimal(1) });
+                    int uriage = reader.FieldCount - 1;
+                    string key = group == null ? string.Empty : group(TableGateway.FromDBString(reader, 0), TableGateway.FromDBString(reader, 1));
+                    if (key != null)
+                    {
+                        read.Add(new Ranked() { Group = key, Code = TableGateway.FromDBString(reader, group != null && bySyohin ? 1 : 0), Uriage = reader.IsDBNull(uriage) ? 0m : reader.GetDecimal(uriage) });
+                    }
                 }
             }
+            List<Ranked> ranked = new List<Ranked>();
+            foreach (IGrouping<string, Ranked> key in read.GroupBy(r => r.Group).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                ranked.AddRange(Rank(key.GroupBy(r => r.Code).Select(c => new Ranked() { Group = key.Key, Code = c.Key, Uriage = c.Sum(r => r.Uriage) }).ToList(), ranks));
+            }
+            return ranked;
+        }
+
+        /// <summary>得意先・商品に、売上の多い順（同じならコード順）に順位を付け、売上累計の構成比でランクに振り分けます。</summary>
+        private static List<Ranked> Rank(List<Ranked> rows, List<KeyValuePair<ABCRank, decimal>> ranks)
+        {
             rows = rows.OrderByDescending(r => r.Uriage).ThenBy(r => r.Code, StringComparer.Ordinal).ToList();
             decimal all = rows.Sum(r => r.Uriage);
             decimal ruikei = 0m;

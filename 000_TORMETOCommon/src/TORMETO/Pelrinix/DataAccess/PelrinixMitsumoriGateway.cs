@@ -87,7 +87,7 @@ namespace TORMETO.Pelrinix.DataAccess
             StringBuilder query = new StringBuilder();
             query.Append("SELECT s.MitsumoriNo, s.KeteiKubun, s.TokuisakiCode, m.TokuisakiMei1, m.TokuisakiMei2, d.MasterKubun, d.SyohinCode, d.SyohinMei,");
             query.Append(" d.SyohinMei2, d.KikakuKataban, d.Color, d.Size, d.Suryo, d.SuryoKeta, d.Kingaku, d.Zeigaku,");
-            query.Append(" d.SyohinKomoku1, d.SyohinKomoku2, d.SyohinKomoku3, d.UriageKomoku1, d.UriageKomoku2, d.UriageKomoku3");
+            query.Append(" d.SyohinKomoku1, d.SyohinKomoku2, d.SyohinKomoku3, d.UriageKomoku1, d.UriageKomoku2, d.UriageKomoku3, s.Yoken");
             query.Append(" FROM " + base.TableForArea + " s INNER JOIN PelrinixMitsumoriMeisai d ON d.MitsumoriNo = s.MitsumoriNo");
             query.Append(" LEFT JOIN PelrinixTokuisaki m ON m.TokuisakiCode = s.TokuisakiCode");
             query.Append(" WHERE COALESCE(s.Keteibi, s.Mitsumoribi) BETWEEN @DateFrom AND @DateTo");

@@ -41,5 +41,20 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(" GROUP BY " + key);
             return base.ExecuteReader(query, prms);
         }
+
+        /// <summary>
+        /// 期間内の売上を、得意先と商品の組ごとに合計して読みます（列：得意先コード、商品コード、売上）。
+        /// </summary>
+        public virtual IDataReader SelectTotalByPair(int dateFrom, int dateTo, bool withTax)
+        {
+            List<IDbDataParameter> prms = new List<IDbDataParameter>();
+            prms.Add(DatabaseFactory.CreateParameter("@DateFrom", DbType.Int32, dateFrom));
+            prms.Add(DatabaseFactory.CreateParameter("@DateTo", DbType.Int32, dateTo));
+            StringBuilder query = new StringBuilder();
+            query.Append("SELECT TokuisakiCode, SyohinCode, SUM(" + (withTax ? "Kingaku + Zeigaku" : "Kingaku") + ") FROM " + base.TableForArea);
+            query.Append(" WHERE UriageDate BETWEEN @DateFrom AND @DateTo");
+            query.Append(" GROUP BY TokuisakiCode, SyohinCode");
+            return base.ExecuteReader(query, prms);
+        }
     }
 }

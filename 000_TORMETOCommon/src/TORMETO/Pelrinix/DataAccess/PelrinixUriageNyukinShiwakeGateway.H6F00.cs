@@ -25,7 +25,7 @@ namespace TORMETO.Pelrinix.DataAccess
             prms.Add(DatabaseFactory.CreateParameter("@Aite", DbType.Int16, (short)4));
             StringBuilder query = new StringBuilder();
             query.Append("SELECT ShiwakeId, Hizuke, DenpyoNo, TokuisakiCode, KessaikaisyaCode, Kessaibi, KessaiTekiyo, ZeiKubun, Kingaku, Zeigaku,");
-            query.Append(" Choseigaku, SyohizeiChoseigaku, Fee, FeeZeiKubun, FeeZeigaku FROM " + base.TableForArea);
+            query.Append(" Choseigaku, SyohizeiChoseigaku, Fee, FeeZeiKubun, FeeZeigaku, BumonCode FROM " + base.TableForArea);
             query.Append(" WHERE AiteKubun = @Aite AND Hizuke BETWEEN @UFrom AND @UTo AND COALESCE(Kessaibi, 0) BETWEEN @KFrom AND @KTo");
             query.Append(" ORDER BY Hizuke, ShiwakeId");
             return base.ExecuteReader(query, prms);
