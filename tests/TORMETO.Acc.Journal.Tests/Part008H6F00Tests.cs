@@ -58,6 +58,15 @@ namespace TORMETO.Acc.Journal.Tests
                         .Where(r => r.DataKubun == k.D).Select(r => r.DenpyoNo));
                     condition.KessaibiFrom = IntDate.None;
                     condition.KessaibiTo = IntDate.None;
+                    // a range of slip numbers keeps 102 and 103; the journal holds no customer kana, so a range on it is refused
+                    condition.Hani1 = KomokuID.DenpyoNo1;
+                    condition.Hani1From = "102";
+                    condition.Hani1To = "103";
+                    Assert.Equal(new[] { 102, 103 }, CPH6F00Factory.Create().CalculateOutput(callerId, condition).Target
+                        .Where(r => r.DataKubun == k.D).Select(r => r.DenpyoNo));
+                    condition.Hani1 = KomokuID.TokuisakiKana;
+                    Assert.Equal("未決済一覧表はこの項目で範囲を指定できません。", CPH6F00Factory.Create().CalculateOutput(callerId, condition).ErrorMessage);
+                    condition.Hani1 = KomokuID.None;
 
                     controller.DisplayView();
                     var view = (TORMETO.Pelrinix.Client.Report.H6F00.ViewDocument)form.ViewDocument;

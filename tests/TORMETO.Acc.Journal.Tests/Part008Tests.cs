@@ -104,7 +104,7 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         pressed = true;
                         answer?.Invoke(dialog);
-                        AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        AllControls(dialog).OfType<Button>().First(b => b.Text == dialog.OkText).PerformClick();
                     }
                 };
                 ThreadExceptionEventHandler failed = (sender, e) => unexpected.Add(e.Exception.ToString());
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Journal.Tests
                                 row.SelectID = KomokuID.Torihikisaki;
                                 ((Button)row.FromReferButton).PerformClick();
                                 row.ToCodeText = row.FromCodeText;
-                                AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                                AllControls(dialog).OfType<Button>().First(b => b.Text == dialog.OkText).PerformClick();
                             }
                         };
                         refTimer.Start();

@@ -63,6 +63,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return read;
             }
+            List<string[]> pairs = new List<string[]>();
             ABCKikanItem item = ABCTool.CreateABCItem(kikan, sysInfo);
             PelrinixUriageGateway gateway = new PelrinixUriageGateway();
             bool withTax = sysInfo.RankKingakuHyoji == TaxType.Anbun;
@@ -72,13 +73,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (reader.Read())
                 {
                     int uriage = reader.FieldCount - 1;
-                    string key = group == null ? string.Empty : group(TableGateway.FromDBString(reader, 0), TableGateway.FromDBString(reader, 1));
-                    if (key != null)
-                    {
-                        read.Add(new Ranked() { Group = key, Code = TableGateway.FromDBString(reader, group != null && bySyohin ? 1 : 0), Uriage = reader.IsDBNull(uriage) ? 0m : reader.GetDecimal(uriage) });
-                    }
+                    read.Add(new Ranked() { Group = string.Empty, Code = TableGateway.FromDBString(reader, group != null && bySyohin ? 1 : 0), Uriage = reader.IsDBNull(uriage) ? 0m : reader.GetDecimal(uriage) });
+                    pairs.Add(group == null ? null : new[] { TableGateway.FromDBString(reader, 0), TableGateway.FromDBString(reader, 1) });
                 }
             }
+            // 組は読み終えてから求めます（組を求めるのにマスターを読むことがあります）
+            for (int i = 0; i < read.Count; i++)
+            {
+                read[i].Group = pairs[i] == null ? string.Empty : group(pairs[i][0], pairs[i][1]);
+            }
+            read = read.Where(r => r.Group != null).ToList();
             List<Ranked> ranked = new List<Ranked>();
             foreach (IGrouping<string, Ranked> key in read.GroupBy(r => r.Group).OrderBy(g => g.Key, StringComparer.Ordinal))
             {
