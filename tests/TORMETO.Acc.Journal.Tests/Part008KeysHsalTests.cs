@@ -119,6 +119,10 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("1|2|3", Shown(form, 0, "UriageJuniCell"));
                 Assert.Equal("1", Shown(form, 1, "UriageJuniCell"));
                 Assert.Contains("000002  二番百貨店", Shown(form, 1, "TokuisakiKeyCell"));
+                // the products hold no 事業所: that key is refused on the screen and in print
+                Assert.Equal(new[] { "ＡＢＣランクアップダウン表はこの分類項目で集計できません。" }, Part008KeysTests.Condition(form, dialog =>
+                    ((PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDGoto = KomokuID.k011_Shohin_Jigyosho_Code));
+                Assert.Equal(new[] { ": ＡＢＣランクアップダウン表はこの分類項目で集計できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
                 form.Close();
             });
         }
