@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ShiresakiKubun1, ShiresakiKubun2, ShiresakiKubun3, ShiresakiKubun4, ShiresakiKubun5,
             SyohinKubun1, SyohinKubun2, SyohinKubun3, SyohinKubun4, SyohinKubun5,
             Syohin, SyohinMei, SyohinMei2, Kikaku, Color, Size, SyuShiresaki,
-            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, ZeiRitsu,
+            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, Yoken, ZeiRitsu,
             SyohinKomoku1, SyohinKomoku2, SyohinKomoku3,
         }
 
@@ -72,7 +72,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShiiresakiBunrui1, KomokuID.ShiiresakiBunrui2, KomokuID.ShiiresakiBunrui3, KomokuID.ShiiresakiBunrui4, KomokuID.ShiiresakiBunrui5,
                 KomokuID.ShiresakiBunrui1, KomokuID.ShiresakiBunrui2, KomokuID.ShiresakiBunrui3, KomokuID.ShiresakiBunrui4, KomokuID.ShiresakiBunrui5,
                 KomokuID.ShiresakiName1, KomokuID.ShiresakiName2, KomokuID.ShiresakiName3, KomokuID.ShiresakiName4, KomokuID.ShiresakiName5,
-                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5);
+                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5,
+                KomokuID.Key1_ShireKamoku1, KomokuID.Key1_ShireKamoku2, KomokuID.Key1_ShireKamoku3, KomokuID.Key1_ShireKamoku4, KomokuID.Key1_ShireKamoku5);
             MapKubun(Item.SyohinKubun1,
                 KomokuID.SyohinKubun1, KomokuID.SyohinKubun2, KomokuID.SyohinKubun3, KomokuID.SyohinKubun4, KomokuID.SyohinKubun5,
                 KomokuID.SYOHIN_KUBUN1, KomokuID.SYOHIN_KUBUN2, KomokuID.SYOHIN_KUBUN3, KomokuID.SYOHIN_KUBUN4, KomokuID.SYOHIN_KUBUN5,
@@ -82,7 +83,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShohinBunrui1, KomokuID.ShohinBunrui2, KomokuID.ShohinBunrui3, KomokuID.ShohinBunrui4, KomokuID.ShohinBunrui5,
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
-                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05);
+                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
+                KomokuID.Key1_SyElem1, KomokuID.Key1_SyElem2, KomokuID.Key1_SyElem3, KomokuID.Key1_SyElem4, KomokuID.Key1_SyElem5);
             Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
@@ -97,7 +99,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
                 KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
-            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
+            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.BumonBunrui, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
@@ -123,6 +125,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKomoku1, KomokuID.SyohinKomoku1);
             Map(Item.SyohinKomoku2, KomokuID.SyohinKomoku2);
             Map(Item.SyohinKomoku3, KomokuID.SyohinKomoku3);
+            // 販売の帳票（受注集計表の得意先版、売上明細表・売上行列表、見積の帳票、取引集計表）の名前
+            Map(Item.BumonGroup, KomokuID.TOKUISAKI_BUMON_GROUP);
+            Map(Item.Bumon, KomokuID.TOKUISAKI_TAISYOGAI_BUMON);
+            Map(Item.SyuBumon, KomokuID.TOKUISAKI_BUMON);
+            Map(Item.SyuTantosya, KomokuID.TOKUISAKI_BUMON_TANTOSHA);
+            Map(Item.Tekiyo, KomokuID.TEKIYOME, KomokuID.TekiyomeiKey);
+            Map(Item.Chokusosaki, KomokuID.Tokuisaki_CYK);
+            Map(Item.LotLimit, KomokuID.ExpireDate);
+            Map(Item.Project, KomokuID.ProjectMei);
+            Map(Item.ZeiRitsu, KomokuID.Zei);
+            Map(Item.Tokuisaki, KomokuID.TorihikisakiToDenpyou);
+            Map(Item.Syohin, KomokuID.TorihikisakiToHinmei, KomokuID.ShohinMeisaiNai);
+            Map(Item.Yoken, KomokuID.Yoken, KomokuID.Yokenmei, KomokuID.NaiyoBetuYouken);
         }
 
         private static void Map(Item item, params KomokuID[] ids)
@@ -264,6 +279,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return Code(row.Biko);
                 case Item.Tekiyo:
                     return Code(row.Tekiyo);
+                case Item.Yoken:
+                    return Code(row.Yoken);
                 case Item.ZeiRitsu:
                     return Code(Number(row.ZeiRitsu));
                 case Item.SyohinKomoku1:
@@ -427,6 +444,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return PelrinixKomokuColumns.Biko;
                 case Item.Tekiyo:
                     return PelrinixKomokuColumns.Tekiyo;
+                case Item.Yoken:
+                    return PelrinixKomokuColumns.Yoken;
                 case Item.ZeiRitsu:
                     return PelrinixKomokuColumns.ZeiRitsu;
                 case Item.SyohinKomoku1:
