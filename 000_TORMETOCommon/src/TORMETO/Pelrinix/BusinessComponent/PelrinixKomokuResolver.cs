@@ -82,16 +82,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShohinBunrui1, KomokuID.ShohinBunrui2, KomokuID.ShohinBunrui3, KomokuID.ShohinBunrui4, KomokuID.ShohinBunrui5,
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
-                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05);
-            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
+                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
+                KomokuID.Syohin1, KomokuID.Syohin2, KomokuID.Syohin3, KomokuID.Syohin4, KomokuID.Syohin5);
+            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode, KomokuID.ID00021_SyohinKubun, KomokuID.SyohinBunruiCode, KomokuID.SyohinBunruiMei);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
             Map(Item.Syohin, KomokuID.Syohin, KomokuID.SYOHIN, KomokuID.ShohinCode, KomokuID.SyohinCode, KomokuID.SyohinCD, KomokuID.K1Syohin,
-                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode);
-            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName);
+                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode, KomokuID.HinmeiScd, KomokuID.Key2_Syohin_Jun);
+            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName, KomokuID.Hinmei);
             Map(Item.SyohinMei2, KomokuID.SyohinMei2);
             Map(Item.Kikaku, KomokuID.Kikaku, KomokuID.KikakuKataban, KomokuID.KIKAKU_KATABAN, KomokuID.KikakuKey, KomokuID.K1Kikaku,
-                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban);
+                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban, KomokuID.ShohinKataban);
             Map(Item.Color, KomokuID.Color, KomokuID.COLOR, KomokuID.ColorKey, KomokuID.K1Color, KomokuID.UQJColor, KomokuID.ShohinColor, KomokuID.Key2_Color);
             Map(Item.Size, KomokuID.Size, KomokuID.SIZE, KomokuID.SizeKey, KomokuID.K1Size, KomokuID.UQJSaizu, KomokuID.ShohinSize, KomokuID.Key2_Size);
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
@@ -102,9 +103,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
                 KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode);
-            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD);
+            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
-                KomokuID.Key1_Lot, KomokuID.HBLotNo);
+                KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
             Map(Item.LotLimit, KomokuID.LotYukoKigen, KomokuID.LOT_YUKOKIGEN, KomokuID.LotYukoKigenKey, KomokuID.LotNoLotYukoKigenCode, KomokuID.LotLimit,
                 KomokuID.HBLotNoYukoKigen);
             Map(Item.Hizuke, KomokuID.Hizuke, KomokuID.JuchuDate, KomokuID.UriagebiKey, KomokuID.DENPYO_DATE, KomokuID.Key1_Shirebi, KomokuID.UQJShirebi,
