@@ -438,14 +438,18 @@ Func<T, List<BESA200>, bool> addSA200List)
                 return false;
             }
             context.MaximumProgressValue = businessEntityResult.Target.Count;
-            // On a non-Ok status no records are added, yet the method still returns true unless
-            // cancelled.
+            // On a non-Ok status no records are added and the calculation's refusal is kept for the
+            // caller to show; the method still returns true unless cancelled.
             if (businessEntityResult.Status == BusinessStatus.Ok)
             {
                 if (!addSA200List(document, businessEntityResult.Target))
                 {
                     return false;
                 }
+            }
+            else
+            {
+                state.ErrorInfo = businessEntityResult;
             }
             if (context.Cancel)
             {

@@ -677,8 +677,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
             // The progress maximum is set from the row count before the status is checked.
             context.MaximumProgressValue = result.Target.Count;
 
-            // When the status is not Ok, no records are added, but the method still returns true
-            // unless cancelled.
+            // When the status is not Ok, no records are added and the calculation's refusal is kept
+            // for the caller to show, but the method still returns true unless cancelled.
             if (result.Status == BaseFramework.BusinessStatus.Ok)
             {
                 OutputEngine engine = state.OutputEngine;
@@ -687,6 +687,10 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
                 {
                     return false;
                 }
+            }
+            else
+            {
+                state.ErrorInfo = result;
             }
 
             if (context.Cancel) return false;

@@ -414,12 +414,16 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
             // checked.
             context.MaximumProgressValue = result.Target.Count;
 
-            // When the status is not Ok, no records are added, and the method still returns true
-            // unless cancelled afterwards.
+            // When the status is not Ok, no records are added and the calculation's refusal is kept
+            // for the caller to show; the method still returns true unless cancelled afterwards.
             if (result.Status == BusinessStatus.Ok)
             {
                 var outputEngine = state.OutputEngine;
                 if (!addSA400List(document, result.Target, outputCondition)) { return ret; }
+            }
+            else
+            {
+                state.ErrorInfo = result;
             }
 
             if (context.Cancel) { return ret; }

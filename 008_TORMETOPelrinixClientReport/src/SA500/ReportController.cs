@@ -367,6 +367,11 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
                     return;
                 }
             }
+            else if (ret.Status != BusinessStatus.Ok)
+            {
+                // 集計の断り（キー・出力範囲の項目）は呼び出し側が表示します
+                workerState.ErrorInfo = ret;
+            }
 
             //コンテキスト状態（Kill中かどうか）を確認
             if (context.Cancel)

@@ -219,7 +219,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA600
                 return;
             }
             // On a non-normal status or a null result nothing is added and no cancel is set. The
-            // output then simply ends with no records.
+            // output then ends with no records, and a refusal of the calculation is kept for the
+            // caller to show.
             if ((retVal.Status == BusinessStatus.Normal) && (retVal.Target != null))
             {
                 OutputEngine engine = workerState.OutputEngine;
@@ -230,6 +231,10 @@ namespace TORMETO.Pelrinix.Client.Report.SA600
                     outputEngine.Cancel = true;
                     return;
                 }
+            }
+            else if (retVal.Status != BusinessStatus.Normal)
+            {
+                workerState.ErrorInfo = retVal;
             }
             if (context.Cancel)
             {

@@ -224,7 +224,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
             }
 
             // A failed status or a null list adds nothing and is not treated as a cancel; output
-            // continues with an empty document.
+            // continues with an empty document, and a failed status is kept for the caller to show.
             if (result.Status == BusinessStatus.Ok && result.Target != null)
             {
                 if (!AddEntityList(outputEngine, result.Target))
@@ -232,6 +232,10 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
                     outputEngine.Cancel = true;
                     return;
                 }
+            }
+            else if (result.Status != BusinessStatus.Ok)
+            {
+                workerState.ErrorInfo = result;
             }
 
             if (context.Cancel == true)

@@ -471,6 +471,11 @@ namespace TORMETO.Pelrinix.Client.Report.SA800
                     return false;
                 }
             }
+            else
+            {
+                // 集計の断り（キー・出力範囲の項目）は呼び出し側が表示します
+                state.ErrorInfo = calculateResult;
+            }
 
             if (context.Cancel)
             {

@@ -503,6 +503,11 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                     return result;
                 }
             }
+            else
+            {
+                // 集計の断り（キー・出力範囲の項目）は呼び出し側が表示します
+                state.ErrorInfo = calculateResult;
+            }
 
             //--中断処理--
             if (context.Cancel)

@@ -382,14 +382,18 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
                 return errorInterrupt;
             }
 
-            // A calculation with a status other than NoError adds nothing, but still gives true if
-            // no cancel happens.
+            // A calculation with a status other than NoError adds nothing and its refusal is kept for
+            // the caller to show, but still gives true if no cancel happens.
             if (calcResult.Status == BusinessStatus.NoError)
             {
                 if (!addSE300List(document, calcResult.Target))
                 {
                     return errorInterrupt;
                 }
+            }
+            else
+            {
+                state.ErrorInfo = calcResult;
             }
 
             if (context.Cancel)

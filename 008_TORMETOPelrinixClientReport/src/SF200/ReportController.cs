@@ -180,7 +180,7 @@ namespace TORMETO.Pelrinix.Client.Report.SF200
             }
 
             // A non-normal status or null Target adds nothing but still returns true unless
-            // cancelled.
+            // cancelled; a non-normal status is kept for the caller to show.
             if (result.Status == BusinessStatus.Normal && result.Target != null)
             {
                 var outputEngine = state.OutputEngine;
@@ -188,6 +188,10 @@ namespace TORMETO.Pelrinix.Client.Report.SF200
                 {
                     return ret;
                 }
+            }
+            else if (result.Status != BusinessStatus.Normal)
+            {
+                state.ErrorInfo = result;
             }
             if (context.Cancel)
             {

@@ -694,9 +694,8 @@ namespace TORMETO.Pelrinix.Client.Report.SF300
                     var keyFirst = group.First();
                     string opKey2Mei = keyFirst.Key1Mei1;
                     allUnti = TORMETO.Pelrinix.ClTools.KomokuEdit.EditCode(this.ReportController.CurrentCondition.Key1, this.ReportController.SysInfo, group.Key, opKey2Mei);
+                    this.PelrinixInquiryTable.TreeView.Nodes.Add(group.Key, allUnti).Tag = group.Key;
                 }
-
-                this.PelrinixInquiryTable.TreeView.Nodes.Add(group.Key, allUnti).Tag = group.Key;
             }
 
             // Selecting the first node triggers MainForm_TreeViewAfterSelect, which loads that

@@ -432,8 +432,8 @@ namespace TORMETO.Pelrinix.Client.Report.SF300
                 return false;
             }
 
-            // A status other than Ok is not treated as failure here; nothing is added and true is
-            // returned unless the user cancelled.
+            // A status other than Ok is not treated as failure here; nothing is added, the refusal
+            // is kept for the caller to show, and true is returned unless the user cancelled.
             if (dt.Status == BusinessStatus.Ok)
             {
                 // A null Target with Ok status adds no records and still counts as success.
@@ -441,6 +441,10 @@ namespace TORMETO.Pelrinix.Client.Report.SF300
                 {
                     return false;
                 }
+            }
+            else
+            {
+                state.ErrorInfo = dt;
             }
 
             // ｷｬﾝｾﾙﾁｪｯｸ

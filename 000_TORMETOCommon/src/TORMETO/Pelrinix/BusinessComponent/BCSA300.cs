@@ -18,11 +18,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 商品（ロット別ならロットも）ごとに、期間の初めの繰越在庫、期間内の入出荷の伝票行（出荷、製品の完成、資材の払出。日付・伝票Noの順で、
         /// 行の後の在庫数はその日の最後の行に出します）、期間の合計を返します。在庫数は今の在庫（PelrinixZaiko）から期間の後と期間内の
-        /// 入出荷を戻して求めます。倉庫コードがすべて 0 か空なら全倉庫の合計です。商品指定のときは指定の商品だけです。
+        /// 入出荷を戻して求めます。倉庫コードがすべて 0 か空なら全倉庫の合計（別が倉庫なら倉庫ごと）です。商品指定のときは指定の商品だけです。
+        /// 毎（Key1）の項目（倉庫・商品とその規格・型番・色・サイズ）のコードの順に並べ、出力範囲（「キー１」は毎の項目）に入る在庫・入出荷だけを集めます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA300>> CalculateOutput(BESA300Condition condition)
         {
+            BusinessEntityResult<List<BESA300>> result = new BusinessEntityResult<List<BESA300>>() { Target = new List<BESA300>() };
+            BESA300Condition ranges = condition.Clone();
+            Func<KomokuID, KomokuID> hani = id => id == KomokuID.Key1 ? condition.Key1 : id;
+            ranges.Hani1 = hani(ranges.Hani1);
+            ranges.Hani2 = hani(ranges.Hani2);
+            ranges.Hani3 = hani(ranges.Hani3);
+            ranges.Hani4 = hani(ranges.Hani4);
+            ranges.Hani5 = hani(ranges.Hani5);
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, ranges, "在庫受払帳", "BCSA300", condition.Key1))
+            {
+                return result;
+            }
             bool allSoko = string.IsNullOrEmpty(condition.SokoCode) || condition.SokoCode.Trim('0').Length == 0;
             bool oneSyohin = condition.SelectMode == BESA300.SelectModeType.Syohin;
             int from = condition.CalcDateFrom.IsEmpty() ? 0 : (int)condition.CalcDateFrom;
@@ -138,11 +152,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             moves = moves.Where(row => (int)row.NyuSyukabi >= from && inRange(row.SokoCode, row.SyohinCode, row.LotNo)).ToList();
+            stock = komoku.ApplyRanges(ranges, stock, RowOf);
+            moves = komoku.ApplyRanges(ranges, moves, RowOf);
 
-            Func<BESA300, string> key = row => row.SyohinCode + "\t" + (condition.IsLotBetsuSyukei ? row.LotNo ?? string.Empty : string.Empty);
+            bool sokoBetsu = allSoko && (condition.Key2 == KomokuID.SokoCode || condition.Key1 == KomokuID.SokoCode);
+            Func<BESA300, string> key = row => (sokoBetsu ? row.SokoCode + "\t" : string.Empty) + row.SyohinCode + "\t"
+                + (condition.IsLotBetsuSyukei ? row.LotNo ?? string.Empty : string.Empty);
+            Func<BESA300, string[]> key1 = row => condition.Key1 == KomokuID.None ? new[] { row.SyohinCode, row.SyohinMei, row.SyohinMei2 } : komoku.Resolve(condition.Key1, RowOf(row));
             List<string> lots = stock.Concat(moves).Select(row => row.LotNo).Where(lotNo => !string.IsNullOrEmpty(lotNo)).Distinct().OrderBy(lotNo => lotNo, StringComparer.Ordinal).ToList();
             List<BESA300> rows = new List<BESA300>();
-            foreach (string group in stock.Concat(moves).Select(key).Distinct().OrderBy(k => k, StringComparer.Ordinal))
+            foreach (string group in stock.Concat(moves).GroupBy(key).OrderBy(g => key1(g.First())[0] ?? string.Empty, StringComparer.Ordinal)
+                .ThenBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key))
             {
                 List<BESA300> groupStock = stock.Where(row => key(row) == group).ToList();
                 List<BESA300> period = moves.Where(row => key(row) == group && (int)row.NyuSyukabi <= to)
@@ -155,11 +175,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 int suryoKeta = groupStock.Concat(period).Select(row => row.SuryoKeta).DefaultIfEmpty(0).Max();
                 string lotNo = condition.IsLotBetsuSyukei ? first.LotNo : string.Empty;
                 BESA300 head = groupStock.FirstOrDefault() ?? first;
+                string[] k1 = key1(head);
                 Func<BESA300.DataKubunType, BESA300> make = kubun => new BESA300()
                 {
                     DataKubun = kubun,
-                    SokoCode = allSoko ? condition.SokoCode : head.SokoCode,
-                    SokoMei = allSoko ? null : head.SokoMei,
+                    SokoCode = allSoko && !sokoBetsu ? condition.SokoCode : head.SokoCode,
+                    SokoMei = allSoko && !sokoBetsu ? null : head.SokoMei,
                     SyohinCode = first.SyohinCode,
                     SyohinMei = head.SyohinMei,
                     SyohinMei2 = head.SyohinMei2,
@@ -169,9 +190,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     LocationNo = head.LocationNo,
                     Irisu = head.Irisu,
                     IrisuKeta = head.IrisuKeta,
-                    Key1Code = first.SyohinCode,
-                    Key1Mei1 = head.SyohinMei,
-                    Key1Mei2 = head.SyohinMei2,
+                    Key1Code = k1[0],
+                    Key1Mei1 = k1[1],
+                    Key1Mei2 = k1[2],
                     LotNo = lotNo,
                     LotId = string.IsNullOrEmpty(lotNo) ? 0 : lots.IndexOf(lotNo) + 1,
                     SuryoKeta = suryoKeta,
@@ -216,7 +237,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 goukei.Zaikosu = atTo;
                 rows.Add(goukei);
             }
-            return new BusinessEntityResult<List<BESA300>>() { Target = rows };
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>在庫・入出荷の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        private const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Lot;
+
+        /// <summary>在庫・入出荷の行のコードと値（キー・出力範囲の項目を求めるもの）</summary>
+        private static PelrinixKomokuRow RowOf(BESA300 row)
+        {
+            return new PelrinixKomokuRow()
+            {
+                SokoCode = row.SokoCode, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei, SyohinMei2 = row.SyohinMei2,
+                KikakuKataban = row.KikakuKataban, Color = row.Color, Size = row.Size, LotNo = row.LotNo,
+            };
         }
     }
 }

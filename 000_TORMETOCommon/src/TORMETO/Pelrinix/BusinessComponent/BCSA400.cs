@@ -25,17 +25,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public BESA300 Total;
             public decimal HyokaTanka;
             public short TankaKeta;
-            public string[] Kubun = new string[5];
+            /// <summary>キー・出力範囲の項目を求める倉庫・商品のコードと値</summary>
+            public PelrinixKomokuRow Row;
         }
 
         /// <summary>
         /// 一覧の行を計算します。キー１（倉庫別・商品順なら倉庫、全倉庫の合計なら１つ、商品別・倉庫順なら商品か商品区分）ごとに、
         /// キー２（商品区分・ガイド）を選んでいればその見出し・明細・キー２の計を、明細はキー３（倉庫別・商品順なら商品か商品区分、
-        /// 商品別・倉庫順なら倉庫）ごとに並べ、最後にキー１の計を付けます。
+        /// 商品別・倉庫順なら倉庫）ごとに並べ、最後にキー１の計を付けます。キー・出力範囲の項目は在庫の倉庫・商品とその属性から求めます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA400>> CalculateOutput(BESA400Condition condition)
         {
+            BusinessEntityResult<List<BESA400>> result = new BusinessEntityResult<List<BESA400>>() { Target = new List<BESA400>() };
+            bool sokoFirst = condition.Order == PelrinixOrderType.Zaiko;
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko);
+            if (komoku.Refuses(result, condition, "商品別・在庫一覧表", "BCSA400", condition.Key2, sokoFirst ? condition.Key3 : condition.Key1))
+            {
+                return result;
+            }
             IntDate from = condition.SysInfo == null ? new IntDate() : condition.SysInfo.ZaiYMDFrom;
             IntDate to = condition.SysInfo == null ? new IntDate() : condition.SysInfo.ZaiYMDTo;
             int months = 1;
@@ -73,29 +81,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            // 商品の区分（商品区分１～５）と区分の名前
-            Dictionary<string, string[]> syohinKubun = new Dictionary<string, string[]>();
-            using (IDataReader reader = new PelrinixSyohinGateway().SelectAll())
-            {
-                while (reader.Read())
-                {
-                    string[] kubun = new string[5];
-                    for (int i = 0; i < 5; i++)
-                    {
-                        kubun[i] = TableGateway.FromDBString(reader, 9 + i);
-                    }
-                    syohinKubun[TableGateway.FromDBString(reader, 0)] = kubun;
-                }
-            }
-            Dictionary<string, string> kubunMei = new Dictionary<string, string>();
-            using (IDataReader reader = PelrinixMasterGateway.Ems().Select())
-            {
-                while (reader.Read())
-                {
-                    kubunMei[TableGateway.FromDBShort(reader, 0) + "\t" + TableGateway.FromDBString(reader, 1)] = TableGateway.FromDBString(reader, 2);
-                }
-            }
-
             List<Unit> units = new List<Unit>();
             foreach (KeyValuePair<string, string> soko in sokoList)
             {
@@ -116,11 +101,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         unit.HyokaTanka = sum[0] == 0m ? sum[2] : Math.Round(sum[1] / sum[0], (int)sum[3], MidpointRounding.AwayFromZero);
                         unit.TankaKeta = (short)sum[3];
                     }
-                    string[] kubun;
-                    if (syohinKubun.TryGetValue(total.SyohinCode, out kubun))
+                    unit.Row = new PelrinixKomokuRow()
                     {
-                        unit.Kubun = kubun;
-                    }
+                        SokoCode = soko.Key, SyohinCode = total.SyohinCode, SyohinMei = total.SyohinMei, SyohinMei2 = total.SyohinMei2,
+                        KikakuKataban = total.KikakuKataban, Color = total.Color, Size = total.Size,
+                    };
                     if (IsOutput(condition.SyohinOutput, total))
                     {
                         units.Add(unit);
@@ -128,39 +113,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            bool sokoFirst = condition.Order == PelrinixOrderType.Zaiko;
+            units = komoku.ApplyRanges(condition, units, unit => unit.Row);
             bool allSoko = sokoFirst && condition.CalcType == SokoCalcType.AllSoko;
-            Func<Unit, KomokuID, string[]> keyOf = (unit, komoku) =>
-            {
-                int kubunNo = KubunNo(komoku);
-                if (kubunNo > 0)
-                {
-                    string code = unit.Kubun[kubunNo - 1] ?? string.Empty;
-                    string mei;
-                    kubunMei.TryGetValue((short)(EmsId.SyohinKubun1 + kubunNo - 1) + "\t" + code, out mei);
-                    return new[] { code, mei, null };
-                }
-                return new[] { unit.Total.SyohinCode, unit.Total.SyohinMei, unit.Total.SyohinMei2 };
-            };
+            // 明細・キー１の項目（選んでいなければ商品）
+            Func<Unit, KomokuID, string[]> keyOf = (unit, id) => id == KomokuID.Nashi
+                ? new[] { unit.Total.SyohinCode, unit.Total.SyohinMei, unit.Total.SyohinMei2 } : komoku.Resolve(id, unit.Row);
             Func<Unit, string[]> key1 = unit => sokoFirst
                 ? (allSoko ? new[] { string.Empty, null, null } : new[] { unit.SokoCode, unit.SokoMei, null })
                 : keyOf(unit, condition.Key1);
-            Func<Unit, string[]> key2Of = unit => condition.Key2 == KomokuID.Nashi ? new[] { string.Empty, null, null } : keyOf(unit, condition.Key2);
+            Func<Unit, string[]> key2Of = unit => komoku.Resolve(condition.Key2, unit.Row);
             Func<Unit, string[]> key3 = unit => sokoFirst ? keyOf(unit, condition.Key3) : new[] { unit.SokoCode, unit.SokoMei, null };
 
             List<BESA400> rows = new List<BESA400>();
             bool key2 = condition.Key2 != KomokuID.Nashi;
-            foreach (IGrouping<string, Unit> group1 in units.GroupBy(unit => key1(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+            foreach (IGrouping<string, Unit> group1 in units.GroupBy(unit => key1(unit)[0] ?? string.Empty).OrderBy(group => group.Key, StringComparer.Ordinal))
             {
                 string[] k1 = key1(group1.First());
-                foreach (IGrouping<string, Unit> group2 in group1.GroupBy(unit => key2Of(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+                foreach (IGrouping<string, Unit> group2 in group1.GroupBy(unit => key2Of(unit)[0] ?? string.Empty).OrderBy(group => group.Key, StringComparer.Ordinal))
                 {
                     string[] k2 = key2 ? key2Of(group2.First()) : new string[3];
                     if (key2)
                     {
                         rows.Add(Keyed(new BESA400(), BESA400.DataKubunType.Key2, k1, k2, new string[2]));
                     }
-                    foreach (IGrouping<string, Unit> group3 in group2.GroupBy(unit => key3(unit)[0]).OrderBy(group => group.Key, StringComparer.Ordinal))
+                    foreach (IGrouping<string, Unit> group3 in group2.GroupBy(unit => key3(unit)[0] ?? string.Empty).OrderBy(group => group.Key, StringComparer.Ordinal))
                     {
                         BESA400 row = Keyed(Sum(group3.ToList(), months), BESA400.DataKubunType.Meisai, k1, k2, key3(group3.First()));
                         BESA300 head = group3.First().Total;
@@ -178,7 +154,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
                 rows.Add(Keyed(Sum(group1.ToList(), months), BESA400.DataKubunType.Key1Kei, k1, new string[3], new string[2]));
             }
-            return new BusinessEntityResult<List<BESA400>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
 
         /// <summary>行の種類とキー１～３（コード・名前）を入れます。</summary>
@@ -213,20 +190,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 : row.Zaikosu == 0m ? 0m : Math.Round(row.ZaikoKingaku / row.Zaikosu, row.TankaKeta, MidpointRounding.AwayFromZero);
             row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
             return row;
-        }
-
-        /// <summary>商品区分の項目なら区分の番号（1～5）、それ以外は 0。</summary>
-        private static int KubunNo(KomokuID komoku)
-        {
-            switch (komoku)
-            {
-                case KomokuID.Syohin1: return 1;
-                case KomokuID.Syohin2: return 2;
-                case KomokuID.Syohin3: return 3;
-                case KomokuID.Syohin4: return 4;
-                case KomokuID.Syohin5: return 5;
-                default: return 0;
-            }
         }
 
         /// <summary>出す商品の条件に合う件なら true。</summary>

@@ -15,26 +15,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCSA500 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ在庫の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BESA500, object>> s_HaniItems = new Dictionary<KomokuID, Func<BESA500, object>>()
-        {
-            { KomokuID.SyohinCD, row => row.SyohinCode },
-            { KomokuID.SokoTanpo, row => row.SokoCode },
-        };
-
         /// <summary>
         /// 出力範囲に入る在庫を商品ごとに（倉庫ごとに集計するなら倉庫・商品ごとに。ロットはまとめます）在庫数・在庫金額（在庫数×評価単価、
         /// 円未満四捨五入）を集計し、在庫金額の多い順（同じなら商品コード順）に順位、累計金額、構成比（小数１桁）を付けて返します。
-        /// 指定の順位より後の商品は順位外の１行にまとめ、倉庫（全体）の計を最後に付けます。毎・別での集計はしません（指定があれば誤りです）。
+        /// 指定の順位より後の商品は順位外の１行にまとめ、倉庫（全体）の計を最後に付けます。毎・別（拠点・得意先・地区・担当者）と、
+        /// 在庫の商品・倉庫のほかの出力範囲は、在庫がその値を持たないので断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA500>> CalculateOutput(BESA500Condition condition)
         {
-            BusinessEntityResult<List<BESA500>> result = new BusinessEntityResult<List<BESA500>>();
-            if (condition.Key1 != KomokuID.None || condition.Key2 != KomokuID.None)
+            BusinessEntityResult<List<BESA500>> result = new BusinessEntityResult<List<BESA500>>() { Target = new List<BESA500>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko);
+            if (komoku.Refuses(result, condition, "在庫順位表", "BCSA500", condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCSA5001", "在庫順位表は分類項目で集計できません。毎・別を「なし」にしてください。");
                 return result;
             }
             bool sokoGoto = condition.IsSokoGoto && (condition.SysInfo == null || condition.SysInfo.ZaikoKanri == RevOnOffType.Off);
@@ -65,7 +58,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     stock.Add(row);
                 }
             }
-            stock = PelrinixHaniFilter.Apply(condition, stock, s_HaniItems);
+            stock = komoku.ApplyRanges(condition, stock, row => new PelrinixKomokuRow() { SyohinCode = row.SyohinCode, SokoCode = row.SokoCode });
 
             List<BESA500> rows = new List<BESA500>();
             foreach (IGrouping<string, BESA500> soko in stock.GroupBy(row => sokoGoto ? row.SokoCode : string.Empty))

@@ -15,22 +15,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCSA600 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ在庫の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BESA600, object>> s_HaniItems = new Dictionary<KomokuID, Func<BESA600, object>>()
-        {
-            { KomokuID.SyohinCode, row => row.SyohinCode },
-            { KomokuID.SokoCode, row => row.SokoCode },
-            { KomokuID.LotNo, row => row.LotNo },
-        };
-
         /// <summary>
         /// 出力範囲に入る在庫を倉庫ごとに出力順（ロケーションNo順か商品順）に並べて返します。ロット単位でなければ商品ごとに
         /// ロットの帳簿数を合わせた明細、ロット単位なら商品の見出しとロットごとの明細です（有効期限が指定の日より前のロット、
-        /// 指定があれば使用禁止のロットは除きます）。帳簿数０の明細は、指定がなければ出しません。
+        /// 指定があれば使用禁止のロットは除きます）。帳簿数０の明細は、指定がなければ出しません。出力範囲は在庫の倉庫・商品とその属性・ロットで絞り、
+        /// 在庫が値を持たない項目（商品グループ・ブランド・部門・担当者・得意先・仕入先など）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA600>> CalculateOutput(BESA600Condition condition)
         {
+            BusinessEntityResult<List<BESA600>> result = new BusinessEntityResult<List<BESA600>>() { Target = new List<BESA600>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko
+                | PelrinixKomokuColumns.Lot | PelrinixKomokuColumns.LotLimit);
+            if (komoku.Refuses(result, condition, "棚卸調査表", "BCSA600", condition.Key1))
+            {
+                return result;
+            }
             bool byLot = condition.IsLotTaniOutput;
             List<BESA600> stock = new List<BESA600>();
             using (IDataReader reader = new PelrinixZaikoGateway().SelectWithSokoMei())
@@ -66,7 +66,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     stock.Add(row);
                 }
             }
-            stock = PelrinixHaniFilter.Apply(condition, stock, s_HaniItems);
+            stock = komoku.ApplyRanges(condition, stock, row => new PelrinixKomokuRow()
+            {
+                SokoCode = row.SokoCode, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei, SyohinMei2 = row.SyohinMei2, KikakuKataban = row.KikakuKataban,
+                Color = row.Color, Size = row.Size, LotNo = row.LotNo, LotLimit = row.LotYukoKigen.IsEmpty() ? 0 : (int)row.LotYukoKigen,
+            });
 
             List<BESA600> rows = new List<BESA600>();
             foreach (IGrouping<string, BESA600> soko in stock.GroupBy(row => row.SokoCode))
@@ -99,7 +103,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                 }
             }
-            return new BusinessEntityResult<List<BESA600>>() { Target = rows };
+            result.Target = rows;
+            return result;
         }
     }
 }

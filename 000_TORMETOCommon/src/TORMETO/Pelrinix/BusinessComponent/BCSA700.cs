@@ -15,46 +15,25 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCSA700 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ在庫の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BESA700, object>> s_HaniItems = new Dictionary<KomokuID, Func<BESA700, object>>()
-        {
-            { KomokuID.Lot_No, row => row.LotNo },
-            { KomokuID.Lot_No_Jun, row => row.LotNo },
-            { KomokuID.Soko, row => row.SokoCode },
-            { KomokuID.Syohin, row => row.SyohinCode },
-            { KomokuID.Key2_Syohin_Jun, row => row.SyohinCode },
-            { KomokuID.Key2_Kikaku_Kataban, row => row.KikakuKataban },
-            { KomokuID.Key2_Color, row => row.Color },
-            { KomokuID.Key2_Size, row => row.Size },
-            { KomokuID.SyohinMei2, row => row.SyohinMei2 },
-        };
-
-        /// <summary>別（分類項目）ごとの、組のコードと名称</summary>
-        private static readonly Dictionary<KomokuID, Func<BESA700, string[]>> s_Key2Items = new Dictionary<KomokuID, Func<BESA700, string[]>>()
-        {
-            { KomokuID.Lot_No, row => new[] { row.LotNo, null } },
-            { KomokuID.Syohin, row => new[] { row.SyohinCode, row.SyohinMei } },
-            { KomokuID.Key2_Kikaku_Kataban, row => new[] { row.KikakuKataban, null } },
-            { KomokuID.Key2_Color, row => new[] { row.Color, null } },
-            { KomokuID.Key2_Size, row => new[] { row.Size, null } },
-            { KomokuID.SyohinMei2, row => new[] { row.SyohinMei2, null } },
-        };
-
         /// <summary>
         /// 出力範囲に入る在庫を倉庫ごとに、別（Key2）の組に分けて出力順（商品順か、ロットNo順）に並べ、組の見出しと計、
-        /// 倉庫の計を付けて返します。金額は数量×評価単価（円未満四捨五入）です。
+        /// 倉庫の計を付けて返します。金額は数量×評価単価（円未満四捨五入）です。別・出力範囲の項目は在庫の倉庫・商品とその属性・ロットから求めます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA700>> CalculateOutput(BESA700Condition condition)
         {
-            BusinessEntityResult<List<BESA700>> result = new BusinessEntityResult<List<BESA700>>();
-            Func<BESA700, string[]> key2 = null;
-            if (condition.Key2 != KomokuID.None && !s_Key2Items.TryGetValue(condition.Key2, out key2))
+            BusinessEntityResult<List<BESA700>> result = new BusinessEntityResult<List<BESA700>>() { Target = new List<BESA700>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Lot);
+            if (komoku.Refuses(result, condition, "棚卸表", "BCSA700", condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCSA7001", "棚卸表はこの分類項目で分けられません。別の分類項目を選んでください。");
                 return result;
             }
+            Func<BESA700, PelrinixKomokuRow> rowOf = row => new PelrinixKomokuRow()
+            {
+                SokoCode = row.SokoCode, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei, SyohinMei2 = row.SyohinMei2,
+                KikakuKataban = row.KikakuKataban, Color = row.Color, Size = row.Size, LotNo = row.LotNo,
+            };
+            Func<BESA700, string[]> key2 = condition.Key2 == KomokuID.None ? (Func<BESA700, string[]>)null : row => komoku.Resolve(condition.Key2, rowOf(row));
 
             List<BESA700> details = new List<BESA700>();
             using (IDataReader reader = new PelrinixZaikoGateway().SelectWithSokoMei())
@@ -84,7 +63,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     details.Add(row);
                 }
             }
-            details = PelrinixHaniFilter.Apply(condition, details, s_HaniItems);
+            details = komoku.ApplyRanges(condition, details, rowOf);
             bool byLot = condition.OrderKomoku == KomokuID.Lot_No || condition.OrderKomoku == KomokuID.Lot_No_Jun;
 
             List<BESA700> rows = new List<BESA700>();

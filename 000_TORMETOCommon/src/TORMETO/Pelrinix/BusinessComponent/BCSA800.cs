@@ -15,28 +15,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCSA800 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ在庫の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BESA800, object>> s_HaniItems = new Dictionary<KomokuID, Func<BESA800, object>>()
-        {
-            { KomokuID.ID00020_SyohinCode, row => row.SyohinCode },
-        };
-
         /// <summary>
         /// 最終出荷日が判定日以前（出荷のないものも）の在庫を、倉庫別（判定方法が全倉庫なら全倉庫の最終出荷日で）に判定し、指定があれば
         /// 判定日より後に仕入のあるものを除きます。ロットはまとめ、倉庫集計が全倉庫なら倉庫もまとめて、在庫数が指定の数以上の商品を
-        /// 商品コード順に、倉庫ごとの計を付けて返します。金額は在庫数×評価単価（円未満四捨五入）です。
-        /// 別（分類）での集計はしません（指定があれば誤りです）。
+        /// 順（商品コード）に、別（Key2：商品区分）があればその見出し・計を、倉庫ごとの計を付けて返します。金額は在庫数×評価単価（円未満四捨五入）です。
+        /// 別・出力範囲の項目は在庫の倉庫・商品とその属性から求め、在庫が値を持たない項目（顧客区分・廃止区分・仕入先など）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA800>> CalculateOutput(BESA800Condition condition)
         {
-            BusinessEntityResult<List<BESA800>> result = new BusinessEntityResult<List<BESA800>>();
-            if (condition.Key2 != KomokuID.None)
+            BusinessEntityResult<List<BESA800>> result = new BusinessEntityResult<List<BESA800>>() { Target = new List<BESA800>() };
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko);
+            if (komoku.Refuses(result, condition, "不良在庫一覧表", "BCSA800", condition.Key2, condition.Jun))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCSA8001", "不良在庫一覧表は分類で集計できません。別を指定しないでください。");
                 return result;
             }
+            Func<BESA800, PelrinixKomokuRow> rowOf = row => new PelrinixKomokuRow()
+            {
+                SokoCode = row.SokoCode, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei, SyohinMei2 = row.SyohinMei2,
+                KikakuKataban = row.KikakuKataban, Color = row.Color, Size = row.Size,
+            };
+            KomokuID jun = condition.Jun == KomokuID.None ? KomokuID.ID00020_SyohinCode : condition.Jun;
 
             List<BESA800> stock = new List<BESA800>();
             List<IntDate> shirebi = new List<IntDate>();
@@ -77,14 +76,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 .GroupBy(x => x.Key).ToDictionary(g => g.Key, g => g.Max(x => x.Date));
             int hantei = (int)condition.CalcDateTo;
             stock = stock.Where(row => lastSyukabi[judgeKey(row)] <= hantei && (!condition.WithoutHasSiire || lastShirebi[judgeKey(row)] <= hantei)).ToList();
-            stock = PelrinixHaniFilter.Apply(condition, stock, s_HaniItems);
+            stock = komoku.ApplyRanges(condition, stock, rowOf);
 
             bool allSoko = condition.CalcType == SokoCalcType.AllSoko;
             List<BESA800> rows = new List<BESA800>();
             foreach (IGrouping<string, BESA800> soko in stock.GroupBy(row => allSoko ? string.Empty : row.SokoCode))
             {
                 List<BESA800> details = new List<BESA800>();
-                foreach (IGrouping<string, BESA800> syohin in soko.GroupBy(row => row.SyohinCode).OrderBy(g => g.Key, StringComparer.Ordinal))
+                foreach (IGrouping<string, BESA800> syohin in soko.GroupBy(row => row.SyohinCode)
+                    .OrderBy(g => komoku.Resolve(jun, rowOf(g.First()))[0] ?? string.Empty, StringComparer.Ordinal).ThenBy(g => g.Key, StringComparer.Ordinal))
                 {
                     BESA800 detail = syohin.First().Clone();
                     detail.Suryo = syohin.Sum(row => row.Suryo);
@@ -104,7 +104,37 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     continue;
                 }
-                rows.AddRange(details);
+                if (condition.Key2 == KomokuID.None)
+                {
+                    rows.AddRange(details);
+                }
+                else
+                {
+                    // 別（商品区分）の見出し・明細・計
+                    foreach (IGrouping<string, BESA800> group in details.GroupBy(row => komoku.Resolve(condition.Key2, rowOf(row))[0] ?? string.Empty)
+                        .OrderBy(g => g.Key, StringComparer.Ordinal))
+                    {
+                        string[] key2 = komoku.Resolve(condition.Key2, rowOf(group.First()));
+                        List<BESA800> keyed = new List<BESA800>() { new BESA800() { DataKubun = BESA800.DataKubunType.Key2 } };
+                        keyed.AddRange(group);
+                        keyed.Add(new BESA800()
+                        {
+                            DataKubun = BESA800.DataKubunType.Key2Kei,
+                            Suryo = group.Sum(row => row.Suryo),
+                            SuryoKeta = group.Max(row => row.SuryoKeta),
+                            Kingaku = group.Sum(row => row.Kingaku),
+                        });
+                        keyed.ForEach(row =>
+                        {
+                            row.SokoCode = details[0].SokoCode;
+                            row.SokoMei = details[0].SokoMei;
+                            row.Key2Code = key2[0];
+                            row.Key2Mei1 = key2[1];
+                            row.Key2Mei2 = key2[2];
+                        });
+                        rows.AddRange(keyed);
+                    }
+                }
                 rows.Add(new BESA800()
                 {
                     DataKubun = BESA800.DataKubunType.SokoKei,

@@ -43,17 +43,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 出力範囲に入る受払を倉庫、別（キー２：商品、商品別ロット、名義。預り品受払帳は商品）、管理Noごとにまとめ、別の見出し（■）、管理Noの見出し
         /// （期間の前の繰越残数）、期間内の明細（残数は繰越残数からの累計）、管理Noの計、別の計、倉庫の計の順に返します。
-        /// 明細も繰越残数もない管理Noは出しません。毎（キー１）での集計はしません（指定があれば誤りです）。
+        /// 明細も繰越残数もない管理Noは出しません。毎（キー１）が倉庫なら、倉庫の計の前にその毎の計を付けます。受払が値を持たない毎
+        /// （区分・取引区分・項目名）と出力範囲の項目（区分など）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESE200>> CalculateOutput(BESE200Condition condition)
         {
-            BusinessEntityResult<List<BESE200>> result = new BusinessEntityResult<List<BESE200>>();
+            BusinessEntityResult<List<BESE200>> result = new BusinessEntityResult<List<BESE200>>() { Target = new List<BESE200>() };
             Func<BESE200, string[]> key2;
-            if ((condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.KomokuIDNothing) || !s_Key2Items.TryGetValue(condition.Key2, out key2))
+            bool sokoGoto = condition.Key1 == KomokuID.SokoCode;
+            if ((condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.KomokuIDNothing && !sokoGoto) || !s_Key2Items.TryGetValue(condition.Key2, out key2))
             {
                 result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCSE2001", "受払帳はこの分類項目で集計できません。毎を「なし」、別を商品・商品別ロット・名義にしてください。");
+                result.SetErrorInfo("BCSE2001", "受払帳はこの分類項目で集計できません。毎を「なし」か倉庫、別を商品・商品別ロット・名義にしてください。");
+                return result;
+            }
+            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }
+                .Any(id => id != KomokuID.None && id != KomokuID.KomokuIDNothing && !s_HaniItems.ContainsKey(id)))
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCSE2002", "受払帳はこの項目で範囲を指定できません。");
                 return result;
             }
 
@@ -141,12 +150,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     continue;
                 }
+                if (sokoGoto)
+                {
+                    sokoRows.ForEach(row => { row.Key1Code = soko.Key; row.Key1Mei1 = soko.First().SokoMei; });
+                }
                 rows.AddRange(sokoRows);
                 IEnumerable<BESE200> sokoDetails = sokoRows.Where(row => row.DataKubun == BESE200.DataKubunType.Detail);
                 decimal sokoZansu = sokoRows.Where(row => row.DataKubun == BESE200.DataKubunType.KanriNoKeiLine).Sum(row => row.Zansu);
-                if (sokoKanri)
+                if (sokoKanri || sokoGoto)
                 {
-                    rows.Add(Sum(sokoDetails, BESE200.DataKubunType.GokeiLine, soko.First(), sokoZansu));
+                    BESE200 key1Total = Sum(sokoDetails, BESE200.DataKubunType.GokeiLine, soko.First(), sokoZansu);
+                    key1Total.Key1Code = sokoGoto ? soko.Key : null;
+                    key1Total.Key1Mei1 = sokoGoto ? soko.First().SokoMei : null;
+                    rows.Add(key1Total);
                 }
                 rows.Add(Sum(sokoDetails, BESE200.DataKubunType.GokeiLine2, soko.First(), sokoZansu));
             }

@@ -34,16 +34,24 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 出力範囲に入る受払を倉庫ごとに、別（キー２：出荷先か商品）の組に分け、キー３（もう一方）と管理Noごとに繰越残数（期間の前）・
         /// 出荷数・戻り数・残数を集計して、別の見出し（■）、明細、別の計、倉庫の合計の順に返します。すべて 0 の明細は出しません。
-        /// 毎（キー１）での集計はしません（指定があれば誤りです）。
+        /// 毎（キー１）が管理Noなら、倉庫の中を管理Noごとに分けて、その別の組の後に毎の計を付けます。受払が値を持たない毎
+        /// （再貸出予定日・収支No・実種類など）と出力範囲の項目は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESE300>> CalculateOutput(BESE300Condition condition)
         {
-            BusinessEntityResult<List<BESE300>> result = new BusinessEntityResult<List<BESE300>>();
-            if (condition.Key1 != KomokuID.None)
+            BusinessEntityResult<List<BESE300>> result = new BusinessEntityResult<List<BESE300>>() { Target = new List<BESE300>() };
+            bool kanriGoto = condition.Key1 == KomokuID.KanriNo;
+            if (condition.Key1 != KomokuID.None && !kanriGoto)
             {
                 result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCSE3001", "一覧表は毎で集計できません。毎を「なし」にしてください。");
+                result.SetErrorInfo("BCSE3001", "一覧表はこの毎で集計できません。毎を「なし」か管理Noにしてください。");
+                return result;
+            }
+            if (new[] { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 }.Any(id => id != KomokuID.None && !s_HaniItems.ContainsKey(id)))
+            {
+                result.Status = BusinessStatus.Error;
+                result.SetErrorInfo("BCSE3002", "一覧表はこの項目で範囲を指定できません。");
                 return result;
             }
             bool bySyohin = condition.Key2 == KomokuID.SyohinCode;
@@ -78,7 +86,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             foreach (IGrouping<string, BESE200> soko in data.GroupBy(row => row.SokoCode))
             {
                 List<BESE300> sokoDetails = new List<BESE300>();
-                foreach (IGrouping<string, BESE200> group in soko.GroupBy(row => key2(row)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
+                int start = rows.Count;
+                Func<BESE200, string> key1 = row => kanriGoto ? row.KanriNo : null;
+                foreach (IGrouping<string, BESE200> group in soko.GroupBy(row => key1(row) + "\t" + key2(row)[0])
+                    .OrderBy(g => key1(g.First()), StringComparer.Ordinal).ThenBy(g => key2(g.First())[0], StringComparer.Ordinal))
                 {
                     List<BESE300> details = new List<BESE300>();
                     foreach (var line in group.GroupBy(row => new { Key3 = key3(row)[0], row.KanriNo })
@@ -112,14 +123,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         continue;
                     }
                     string[] k2 = key2(group.First());
-                    rows.Add(new BESE300() { DataKubun = BESE300.DataKubunType.Kyoyo, SokoCode = soko.Key, SokoMei = group.First().SokoMei, Key2Code = k2[0], Key2Mei1 = k2[1], Key2Mei2 = k2[2] });
-                    details.ForEach(detail => { detail.Key2Code = k2[0]; detail.Key2Mei1 = k2[1]; detail.Key2Mei2 = k2[2]; });
+                    string k1 = key1(group.First());
+                    rows.Add(new BESE300() { DataKubun = BESE300.DataKubunType.Kyoyo, SokoCode = soko.Key, SokoMei = group.First().SokoMei, Key1Code = k1, Key2Code = k2[0], Key2Mei1 = k2[1], Key2Mei2 = k2[2] });
+                    details.ForEach(detail => { detail.Key1Code = k1; detail.Key2Code = k2[0]; detail.Key2Mei1 = k2[1]; detail.Key2Mei2 = k2[2]; });
                     rows.AddRange(details);
                     BESE300 total = Sum(details, BESE300.DataKubunType.Syuukei);
+                    total.Key1Code = k1;
                     total.Key2Code = k2[0];
                     total.Key2Mei1 = k2[1];
                     rows.Add(total);
                     sokoDetails.AddRange(details);
+                }
+                if (kanriGoto)
+                {
+                    // 毎（管理No）の組の後に、その計
+                    List<BESE300> keyed = rows.Skip(start).ToList();
+                    rows.RemoveRange(start, keyed.Count);
+                    foreach (IGrouping<string, BESE300> key1Rows in keyed.GroupBy(row => row.Key1Code))
+                    {
+                        rows.AddRange(key1Rows);
+                        BESE300 kei = Sum(key1Rows.Where(row => row.DataKubun == BESE300.DataKubunType.Hyojun).ToList(), BESE300.DataKubunType.Kei);
+                        kei.Key1Code = key1Rows.Key;
+                        rows.Add(kei);
+                    }
                 }
                 if (sokoDetails.Count > 0)
                 {

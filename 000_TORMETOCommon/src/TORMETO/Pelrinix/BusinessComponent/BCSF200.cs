@@ -15,24 +15,36 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCSF200 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ振替の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BESF200, object>> s_HaniItems = new Dictionary<KomokuID, Func<BESF200, object>>()
-        {
-            { KomokuID.Shohin, row => row.SyohinCode },
-            { KomokuID.SokoCode, row => row.Key1Code },
-            { KomokuID.Soko, row => row.Key1Code },
-        };
+        /// <summary>倉庫ごとに集める毎（Key1）の項目（「なし」は出荷倉庫）</summary>
+        internal static readonly KomokuID[] SokoKeys = { KomokuID.None, KomokuID.SokoCode, KomokuID.NyukaSokoCode, KomokuID.AiteSoko, KomokuID.TyoubaSokoKey1, KomokuID.Soko };
+
+        /// <summary>振替の明細が埋める列（キー・出力範囲の項目を求めるもの）</summary>
+        internal const PelrinixKomokuColumns Columns = PelrinixKomokuColumns.Syohin | PelrinixKomokuColumns.Soko | PelrinixKomokuColumns.Lot
+            | PelrinixKomokuColumns.LotLimit | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo | PelrinixKomokuColumns.Biko;
 
         /// <summary>
-        /// 振替日が範囲に入る振替（終了が空なら開始以降すべて）の明細を、毎（Key1）の倉庫ごとに集めます。毎が倉庫コード（SokoCode）・
-        /// 入荷倉庫・相手倉庫なら入荷倉庫ごとに、それ以外なら出荷倉庫ごとにまとめます。別（Key2）が「なし」でなければ商品ごとに見出しと計を付け、
-        /// 倉庫ごとに計を付けます。倉庫・商品はコード順、明細は振替日・伝票番号・行の順です。
+        /// 振替日が範囲に入る振替（終了が空なら開始以降すべて）の明細を、毎（Key1）ごとに集めます。毎が倉庫コード（SokoCode）・
+        /// 入荷倉庫・相手倉庫なら入荷倉庫ごとに、ほかの倉庫の毎か「なし」なら出荷倉庫ごとに、商品の項目（商品分類）ならその値ごとにまとめます。
+        /// 別（Key2）が「なし」でなければその項目ごとに見出しと計を付け、毎ごとに計を付けます。毎・別はコード順、明細は振替日・伝票番号・行の順です。
+        /// 振替が値を持たない別・順（請求先・支払先）・出力範囲の項目は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESF200>> CalculateOutput(BESF200Condition condition)
         {
-            BusinessEntityResult<List<BESF200>> result = new BusinessEntityResult<List<BESF200>>();
+            BusinessEntityResult<List<BESF200>> result = new BusinessEntityResult<List<BESF200>>() { Target = new List<BESF200>() };
+            bool sokoKey = SokoKeys.Contains(condition.Key1);
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
+            if (komoku.Refuses(result, condition, "振替明細表", "BCSF200", sokoKey ? KomokuID.None : condition.Key1, condition.Key2, condition.Jun))
+            {
+                return result;
+            }
             bool byNyukaSoko = condition.Key1 == KomokuID.SokoCode || condition.Key1 == KomokuID.NyukaSokoCode || condition.Key1 == KomokuID.AiteSoko;
+            Func<BESF200, PelrinixKomokuRow> rowOf = row => new PelrinixKomokuRow()
+            {
+                SokoCode = byNyukaSoko ? row.NyukaSoko : row.SyukaSoko, SyohinCode = row.SyohinCode, SyohinMei = row.SyohinMei, SyohinMei2 = row.SyohinMei2,
+                KikakuKataban = row.KikakuKataban, Color = row.Color, Size = row.Size, LotNo = row.LotNo, LotLimit = row.LotLimit.IsEmpty() ? 0 : (int)row.LotLimit,
+                Hizuke = (int)row.Furikaebi, DenpyoNo = row.DenpyoNo, Biko = row.Biko,
+            };
             List<BESF200> details = new List<BESF200>();
             using (IDataReader reader = new PelrinixFurikaeGateway().SelectWithSokoMei(
                 (int)condition.CalcDateFrom, condition.CalcDateTo.IsEmpty() ? 99991231 : (int)condition.CalcDateTo))
@@ -72,7 +84,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     details.Add(row);
                 }
             }
-            details = PelrinixHaniFilter.Apply(condition, details, s_HaniItems);
+            details = komoku.ApplyRanges(condition, details, rowOf);
+            if (!sokoKey)
+            {
+                details.ForEach(row =>
+                {
+                    string[] key1 = komoku.Resolve(condition.Key1, rowOf(row));
+                    row.Key1Code = key1[0] ?? string.Empty;
+                    row.Key1Mei1 = key1[1];
+                });
+            }
 
             bool bySyohin = condition.Key2 != KomokuID.None && condition.Key2 != KomokuID.NoneID;
             List<BESF200> rows = new List<BESF200>();
@@ -81,12 +102,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 BESF200 first = soko.First();
                 if (bySyohin)
                 {
-                    foreach (IGrouping<string, BESF200> syohin in soko.GroupBy(row => row.SyohinCode).OrderBy(g => g.Key, StringComparer.Ordinal))
+                    foreach (IGrouping<string, BESF200> syohin in soko.GroupBy(row => komoku.Resolve(condition.Key2, rowOf(row))[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
                     {
-                        BESF200 item = syohin.First();
-                        rows.Add(new BESF200() { DataKubun = BESF200.DataKubunType.振替日, Key1Code = soko.Key, Key1Mei1 = first.Key1Mei1, Key2Code = item.SyohinCode, Key2Mei1 = item.SyohinMei });
-                        rows.AddRange(syohin.Select(row => { row.Key2Code = item.SyohinCode; row.Key2Mei1 = item.SyohinMei; return row; }));
-                        rows.Add(Total(BESF200.DataKubunType.計, syohin, soko.Key, first.Key1Mei1, item.SyohinCode, item.SyohinMei));
+                        string[] item = komoku.Resolve(condition.Key2, rowOf(syohin.First()));
+                        rows.Add(new BESF200() { DataKubun = BESF200.DataKubunType.振替日, Key1Code = soko.Key, Key1Mei1 = first.Key1Mei1, Key2Code = item[0], Key2Mei1 = item[1] });
+                        rows.AddRange(syohin.Select(row => { row.Key2Code = item[0]; row.Key2Mei1 = item[1]; return row; }));
+                        rows.Add(Total(BESF200.DataKubunType.計, syohin, soko.Key, first.Key1Mei1, item[0], item[1]));
                     }
                 }
                 else

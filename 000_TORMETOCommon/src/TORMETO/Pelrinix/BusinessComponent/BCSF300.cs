@@ -22,22 +22,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
         };
 
         /// <summary>
-        /// 振替日が範囲に入る振替を、毎（Key1）の倉庫ごとに集めます。毎が相手倉庫（AiteSoko）なら入庫倉庫ごとに入った数を、
-        /// それ以外なら出庫倉庫ごとに出た数を出し、明細の倉庫はもう一方の倉庫です。別（Key2）が「なし」でなければ
-        /// 商品ごとに見出しと計を付け、倉庫ごとに計（フッター）を付けます。
+        /// 振替日が範囲に入る振替を、毎（Key1）ごとに集めます。毎が相手倉庫（AiteSoko）なら入庫倉庫ごとに入った数を、
+        /// ほかの倉庫の毎なら出庫倉庫ごとに出た数を出し、明細の倉庫はもう一方の倉庫です。毎が商品の項目（品名・品名（コード））なら
+        /// その値ごとに集め、明細の倉庫は出庫倉庫です。別（Key2）が「なし」でなければその項目ごとに見出しと計を付け、毎ごとに計（フッター）を付けます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESF300>> CalculateOutput(BESF300Condition condition)
         {
+            bool sokoKey = BCSF200.SokoKeys.Contains(condition.Key1) || condition.Key1 == KomokuID.ShukkaDenpyo_SokoCode;
+            BusinessEntityResult<List<BESF300>> result = new BusinessEntityResult<List<BESF300>>() { Target = new List<BESF300>() };
+            if (new PelrinixKomokuResolver(BCSF200.Columns).Refuses(result, condition, "振替一覧表", "BCSF300", sokoKey ? KomokuID.None : condition.Key1, condition.Key2))
+            {
+                return result;
+            }
             BESF200Condition meisai = new BESF200Condition();
             ((BEPelrinixConditionBase)condition).CopyTo(meisai);
             meisai.CalcDateFrom = condition.CalcDateFrom;
             meisai.CalcDateTo = condition.CalcDateTo;
             bool byNyukaSoko = condition.Key1 == KomokuID.AiteSoko;
-            meisai.Key1 = byNyukaSoko ? KomokuID.AiteSoko : KomokuID.Soko;
+            meisai.Key1 = byNyukaSoko ? KomokuID.AiteSoko : sokoKey ? KomokuID.Soko : condition.Key1;
 
             BusinessEntityResult<List<BESF200>> rows = new BCSF200().CalculateOutput(meisai);
-            BusinessEntityResult<List<BESF300>> result = new BusinessEntityResult<List<BESF300>>();
             result.Status = rows.Status;
             result.Target = rows.Target.Select(row => new BESF300()
             {
@@ -48,7 +53,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 Key2Mei1 = row.Key2Mei1,
                 Furikaebi = row.Furikaebi,
                 DenpyoNo = row.DenpyoNo,
-                SokoCode = row.DataKubun != BESF200.DataKubunType.明細 ? null : byNyukaSoko ? row.SyukaSoko : row.NyukaSoko,
+                SokoCode = row.DataKubun != BESF200.DataKubunType.明細 ? null : byNyukaSoko || !sokoKey ? row.SyukaSoko : row.NyukaSoko,
                 SyohinCode = row.SyohinCode,
                 SyohinMei = row.SyohinMei,
                 SyohinMei2 = row.SyohinMei2,

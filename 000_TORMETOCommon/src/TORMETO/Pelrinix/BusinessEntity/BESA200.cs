@@ -24,14 +24,14 @@ namespace TORMETO.Pelrinix.BusinessEntity
             ColSizeKotei,
             /// <summary>規格・入数・換算日</summary>
             Kikaku_Tousuryo_Nousyukukankabi,
-            /// <summary>分類２</summary>
-            Bunrui2,
-            /// <summary>分類２の合計</summary>
-            Bunrui2Goukei,
             /// <summary>計の名前</summary>
             KeiMei,
+            /// <summary>分類２（キー２の見出し。画面での呼び名）</summary>
+            Bunrui2 = KeiMei,
             /// <summary>計</summary>
             KeiKei,
+            /// <summary>分類２の合計（キー２の計。画面での呼び名）</summary>
+            Bunrui2Goukei = KeiKei,
             /// <summary>キー１の計（倉庫計・商品計・合計）</summary>
             AllTotal,
             /// <summary>キー１の計（画面での呼び名：集計区分 3）</summary>

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
+using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.Label;
+using TORMETO.Pelrinix.UIParts.OutputCondition;
+using TORMETO.UITools;
+using Xunit;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 008, the keys, output ranges and options of the stock reports (issues 47 and 48), through the report's condition dialog as
+    /// the launcher opens it: a key or range is computed from the stock's, the transfer's or the ledger's own value, or refused with
+    /// the report's message on the screen and in print.
+    /// </summary>
+    public class Part008KeyshstkTests
+    {
+        /// <summary>purchase-stock-dec.txt with the products' first classes (A1 食品, B1 雑貨), B1 in warehouse 02 and two more transfers.</summary>
+        private static readonly string Stock = Part008OutputKeysTests.Seed("purchase-stock-dec.txt") +
+            "UPDATE PelrinixSyohin SET SyohinKubun1 = CASE SyohinCode WHEN 'A1' THEN 'K1' ELSE 'K2' END;" +
+            "INSERT INTO PelrinixEms VALUES (12, 'K1', '食品'), (12, 'K2', '雑貨');" +
+            "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('02', 'B1', '', '商品B1', '個', 3, 0, 300, 0);" +
+            "INSERT INTO PelrinixFurikae VALUES (2, 1, 12, 20261212, '02', '01', 'B1', '商品B1', NULL, NULL, NULL, NULL, '', NULL, 0, 0, 0, 0, 2, 0, '個', 300, 0, 600, NULL)," +
+            " (3, 1, 13, 20261213, '01', '02', 'B1', '商品B1', NULL, NULL, NULL, NULL, '', NULL, 0, 0, 0, 0, 1, 0, '個', 300, 0, 300, NULL);";
+
+        /// <summary>
+        /// Launches the report from the menu as the launcher does, lets <paramref name="answer"/> fill its condition dialog, presses OK
+        /// and returns the report's screen with the messages it showed while it calculated (each closed).
+        /// </summary>
+        internal static T Launch<T>(LauncherHost host, string programId, string callerId, Action<PelrinixReportConditionDialogBase> answer, List<string> seen) where T : Form
+        {
+            bool pressed = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList())
+                    {
+                        var condition = dialog as PelrinixReportConditionDialogBase;
+                        if (condition == null)
+                        {
+                            seen.Add(Convert.ToString(dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog)));
+                            dialog.Close();
+                        }
+                        else if (!pressed)
+                        {
+                            pressed = true;
+                            answer(condition);
+                            Part004bTests.AllControls(condition).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == programId);
+                Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                DateTime deadline = DateTime.Now.AddSeconds(30);
+                while ((!pressed || Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().Any(f => f.Visible)) && DateTime.Now < deadline)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                // the calculation's messages
+                for (DateTime idle = DateTime.Now.AddSeconds(1); DateTime.Now < idle;)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            }
+            Assert.True(pressed, programId + ": the condition dialog did not open");
+            return Application.OpenForms.OfType<T>().Last();
+        }
+
+        /// <summary>The period, the keys (毎・別・３段目; null leaves one as it is) and the output range rows (item, from, to) typed into the dialog.</summary>
+        private static Action<PelrinixReportConditionDialogBase> Answer(int from, int to, KomokuID? goto1, KomokuID? betsu, KomokuID? bunrui3, params object[] ranges)
+        {
+            return dialog =>
+            {
+                var period = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                period.FromIntDate = new IntDate(from);
+                period.ToIntDate = new IntDate(to);
+                var keys = (PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single();
+                keys.SelectIDGoto = goto1 ?? keys.SelectIDGoto;
+                keys.SelectIDBetu = betsu ?? keys.SelectIDBetu;
+                keys.SelectIDBunrui3 = bunrui3 ?? keys.SelectIDBunrui3;
+                for (int i = 0; i < ranges.Length; i += 3)
+                {
+                    PelrinixMultiOutputRangeRow row = Part004bTests.AllControls(dialog).OfType<PelrinixMultiOutputRange>().Single().GetRow(i / 3);
+                    row.SelectID = (KomokuID)ranges[i];
+                    row.FromCodeText = (string)ranges[i + 1];
+                    row.ToCodeText = (string)ranges[i + 2];
+                }
+            };
+        }
+
+        /// <summary>The texts of a cell down the screen's grid (blanks squeezed).</summary>
+        private static string Column(Form form, string cellName)
+        {
+            TormetoView view = Part004bTests.AllControls(form).OfType<TormetoView>().Single();
+            return string.Join("|", Enumerable.Range(0, view.DataRowCount)
+                .Select(row => string.Join(" ", view.GetFormatCellString(row, cellName).Split(new[] { ' ', '　' }, StringSplitOptions.RemoveEmptyEntries))));
+        }
+
+        [Fact]
+        public void SA200GroupsTheStockOfAWarehouseRangeByTheProductClass()
+        {
+            Part008Tests.InDataArea(20260401, Stock, (callerId, host, pdf) =>
+            {
+                var seen = new List<string>();
+                // 倉庫別・商品順, 別 商品区分１, 別集計 商品 (the dialog's first and second rows of 分類項目), range 倉庫 02
+                var form = Launch<PelrinixReportViewFormBase>(host, "SA200", callerId,
+                    Answer(20261201, 20261231, KomokuID.SyohinKubun1CD, KomokuID.SyohinCD, null, KomokuID.SokoCD, "02", "02"), seen);
+                Assert.Empty(seen);
+                // warehouse 02 only: its A1 (7, 5 transferred in) under 食品, its B1 (3) under 雑貨, each class's total
+                TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                Assert.Equal(new[] { "02" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text.Split(' ')[0]));
+                Assert.Equal("■K1 食品|A1 商品A1|【|■K2 雑貨|B1 商品B1|【", string.Join("|", Column(form, "Key3").Split('|').Select(text => text.StartsWith("【") ? "【" : text)));
+                Assert.Equal("|7|7||3|3", Column(form, "Zaikosu"));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void SF300ListsTheTransfersOfAWarehouseByProductAndSF200RefusesTheOrderOfPartners()
+        {
+            Part008Tests.InDataArea(20260401, Stock, (callerId, host, pdf) =>
+            {
+                var seen = new List<string>();
+                // 毎 品名（コード）, range 倉庫 01: the transfers shipped from 01 (A1 x5, B1 x1), one node a product
+                var form = Launch<PelrinixReportViewFormBase>(host, "SF30001", callerId,
+                    Answer(20261201, 20261231, KomokuID.HinmeiScd, KomokuID.NoneID, null, KomokuID.Soko, "01", "01"), seen);
+                Assert.Empty(seen);
+                TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                Assert.Equal(new[] { "A1", "B1" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text.Split(' ')[0]));
+                tree.SelectedNode = tree.Nodes[1];
+                Assert.Equal("1", Column(form, "SuryoCell"));
+                form.Close();
+
+                // SF200's 順 (請求先・支払先, the only ones it offers): transfers hold neither, so the report says so on the screen and in print
+                form = Launch<PelrinixReportViewFormBase>(host, "SF20001", callerId, Answer(20261201, 20261231, KomokuID.SyohinBunruiCode, null, null), seen);
+                Assert.Equal(new[] { "振替明細表はこの分類項目で集計できません。" }, seen);
+                Assert.Equal(new[] { ": 振替明細表はこの分類項目で集計できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void SE300GroupsTheProvisionalShipmentsOfAWarehouseByManagementNumber()
+        {
+            Part008Tests.InDataArea(20260401, Stock + "INSERT INTO PelrinixAzukari VALUES (3, 1, 0, 'K2', 20261206, '01', 'T02', '二番百貨店', NULL, 'A1', '商品A1', NULL, NULL, 2, 0, 0, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var seen = new List<string>();
+                    var form = Launch<PelrinixReportViewFormBase>(host, "SE300", callerId, Answer(20261201, 20261231, KomokuID.KanriNo, KomokuID.SyohinCode, null), seen);
+                    Assert.Empty(seen);
+                    // warehouse 01 with its management numbers K1 (T01, 10) and K2 (T02, 2) under it
+                    TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                    Assert.Equal(new[] { "K1", "K2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim()));
+                    form.Close();
+                });
+        }
+    }
+}
