@@ -10,7 +10,6 @@ using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
 using TORMETO.Pelrinix.UIParts.Label;
-using TORMETO.Pelrinix.UIParts.OutputCondition;
 using TORMETO.UITools;
 using Xunit;
 
@@ -92,10 +91,7 @@ namespace TORMETO.Acc.Journal.Tests
                 keys.SelectIDBunrui3 = bunrui3 ?? keys.SelectIDBunrui3;
                 for (int i = 0; i < ranges.Length; i += 3)
                 {
-                    PelrinixMultiOutputRangeRow row = Part004bTests.AllControls(dialog).OfType<PelrinixMultiOutputRange>().Single().GetRow(i / 3);
-                    row.SelectID = (KomokuID)ranges[i];
-                    row.FromCodeText = (string)ranges[i + 1];
-                    row.ToCodeText = (string)ranges[i + 2];
+                    Part008KeysTests.Range(dialog, i / 3, (KomokuID)ranges[i], (string)ranges[i + 1], (string)ranges[i + 2]);
                 }
             };
         }
