@@ -148,7 +148,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
-        public void SE300GroupsTheProvisionalShipmentsOfAWarehouseByManagementNumber()
+        public void SE300GroupsTheProvisionalShipmentsOfAWarehouseByManagementNumberAndSE200ShowsThemWithNoKey()
         {
             Part008Tests.InDataArea(20260401, Stock + "INSERT INTO PelrinixAzukari VALUES (3, 1, 0, 'K2', 20261206, '01', 'T02', '二番百貨店', NULL, 'A1', '商品A1', NULL, NULL, 2, 0, 0, NULL);",
                 (callerId, host, pdf) =>
@@ -159,6 +159,14 @@ namespace TORMETO.Acc.Journal.Tests
                     // warehouse 01 with its management numbers K1 (T01, 10) and K2 (T02, 2) under it
                     TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
                     Assert.Equal(new[] { "K1", "K2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim()));
+                    form.Close();
+
+                    // SE200's 毎 なし (the list's KomokuIDNothing): the warehouse and its ledgers, not an empty tree
+                    form = Launch<PelrinixReportViewFormBase>(host, "SE200", callerId, Answer(20261201, 20261231, KomokuID.KomokuIDNothing, KomokuID.Key2ShohinName, null), seen);
+                    Assert.Empty(seen);
+                    tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                    Assert.Equal(new[] { "01" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text.Split(' ')[0]));
+                    Assert.Equal(new[] { "K1", "K2" }, Column(form, "KanriNoCell").Split('|').Where(text => text.Length > 0).Distinct());
                     form.Close();
                 });
         }

@@ -368,6 +368,14 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
 
         #region #Display
         /// <summary>
+        /// 毎（第１キー）を選んでいなければ true です。条件画面の「なし」は KomokuIDNothing、保存した条件の既定は None です。
+        /// </summary>
+        private bool Key1Nashi
+        {
+            get { return this.ReportController.CurrentCondition.Key1 == KomokuID.None || this.ReportController.CurrentCondition.Key1 == KomokuID.KomokuIDNothing; }
+        }
+
+        /// <summary>
         /// 行数を再設定します。
         /// </summary>
         protected override void UpdateRowCount()
@@ -397,7 +405,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                         }
                     });
             }
-            else if (ReportController.CurrentCondition.Key1 == KomokuID.None)
+            else if (this.Key1Nashi)
             {
                 this.ViewDocument.AllResult.FindAll(source => source.DataKubun == BESE200.DataKubunType.GokeiLine2).
                     ForEach(key =>
@@ -456,7 +464,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             // Two footer rows appear only when Key1 is set: row 0 holds the Key1 subtotal and row
             // 1 the overall total. With Key1 None the total goes in row 0. This matches
             // FootTextHeight set in InitializeFormItemValues.
-            if (this.ReportController.CurrentCondition.Key1 != KomokuID.None)
+            if (!this.Key1Nashi)
             {
                 //　副主
                 BESE200 subFooter = ViewDocument.DisplayEntity.Find(entity => entity.DataKubun == BESE200.DataKubunType.GokeiLine);
@@ -534,7 +542,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             //
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On)
             {
-                if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
+                if (this.Key1Nashi)
                 {
                     // GokeiLine2 rows are the grand totals shown in the footer, so they are
                     // excluded from every body row list.
@@ -567,7 +575,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                             Where(be => (be.SokoCode == sokoKey) && (be.Key1Code == key1) && (be.DataKubun != BESE200.DataKubunType.GokeiLine2)).
                             ToList();
                 }
-                else if (this.ReportController.CurrentCondition.Key1 != KomokuID.None && this.TreeViewSelectedNode.Nodes.Count > 0)
+                else if (!this.Key1Nashi && this.TreeViewSelectedNode.Nodes.Count > 0)
                 {
                     string sokoKey = this.TreeViewSelectedNode.Tag.ToString();
                     string key1 = this.TreeViewSelectedNode.Nodes[0].Tag.ToString();
@@ -673,7 +681,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             // With Key1 None there is only one footer row, holding the base total caption. With
             // Key1 set, row 1 holds the Key1 subtotal caption and row 2 the base total, so the
             // footer height is 2.
-            if (ReportController.CurrentCondition.Key1 == KomokuID.None)
+            if (this.Key1Nashi)
             {
                 PelrinixInquiryTable.TreeViewTitle = ReportController.SysInfo.ZaikoKanri==RevOnOffType.On?string.Empty:"倉庫";
                 subText = baseText;
@@ -964,7 +972,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
 
 
             // With ZaikoKanri on and no Key1 there are no tree nodes, so the tree is hidden.
-            if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On && ReportController.CurrentCondition.Key1 == KomokuID.None)
+            if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On && this.Key1Nashi)
             {
                 PelrinixInquiryTable.TreeViewVisible = false;
             }

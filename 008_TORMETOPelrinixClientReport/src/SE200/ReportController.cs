@@ -604,7 +604,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             }
 
             //第１キー
-            if (this.CurrentCondition.Key1 == KomokuID.KomokuIDNothing)
+            if (this.CurrentCondition.Key1 == KomokuID.KomokuIDNothing || this.CurrentCondition.Key1 == KomokuID.None)
             {
                 invisibleTypeCollection.Add("ColKey1Code");
                 invisibleTypeCollection.Add("ColKey1Mei");
