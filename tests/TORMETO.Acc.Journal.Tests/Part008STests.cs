@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
@@ -86,7 +86,8 @@ namespace TORMETO.Acc.Journal.Tests
         public void S4D00SpreadsThePurchasesOfEachSupplierOverTheDepartmentsAndPrintsThemToPdf()
         {
             Part008aTests.InDataArea(
-                "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL), ('S03', '三番商事', NULL, NULL, NULL);" +
+                // the suppliers' 主担当者 head the columns of the default 主担当者別集計 the report opens with
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SyuTantosya) VALUES ('S01', '一番物産', 'T1'), ('S02', '二番工業', 'T1'), ('S03', '三番商事', 'T1');" +
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, ShireBumonCode, ShireTantosyaCode) VALUES" +
                 " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 'B1', 'T1'), (2, 12, 1, 20240412, 20240412, 102, 202, 'S02', 'B2', 'T1'), (3, 13, 1, 20240415, 20240415, 103, 203, 'S01', 'B2', 'T1')," +
                 " (4, 14, 1, 20240505, 20240505, 104, 204, 'S01', 'B1', 'T1'), (5, 15, 2, 20240420, 20240420, 105, 205, 'S02', 'B1', 'T1'), (6, 16, 1, 20240421, 20240421, 106, 206, 'S03', 'B1', 'T1');" +
@@ -130,6 +131,8 @@ namespace TORMETO.Acc.Journal.Tests
         {
             Part008aTests.InDataArea(
                 "INSERT INTO PelrinixShiresaki VALUES ('S01', '一番物産', NULL, NULL, NULL), ('S02', '二番工業', NULL, NULL, NULL);" +
+                // S02 is paid through S01 (its payee)
+                "UPDATE PelrinixShiresaki SET ShiharaisakiCode = 'S01' WHERE ShiresakiCode = 'S02';" +
                 "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode) VALUES" +
                 " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01'), (2, 12, 1, 20240411, 20240411, 102, 202, 'S01'), (3, 13, 1, 20240412, 20240412, 103, 203, 'S02')," +
                 " (4, 14, 1, 20240413, 20240413, 104, 204, 'S02'), (5, 15, 1, 20240505, 20240505, 105, 205, 'S01');" +
@@ -156,6 +159,11 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { 4200m, -600m, -100m, 3500m }, new[] { total.ShireSyohinZeinuki, total.HenpinZeinuki, total.TeiseiNebikiZeinuki, total.JunShiredakaZeinuki });
                     Assert.Equal(new[] { 14m, -2m, 12m }, new[] { total.Nyukasu, total.Henpinsu, total.JunShiresu });
                     Assert.Equal(2400m, rows.Target[2].JunShiredakaZeinuki);
+                    // 支払先で集計: S02's purchases go to its payee S01
+                    controller.CurrentCondition.InShireFlg = InShireFlg.Shiharaisaki;
+                    rows = CPS4B00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition);
+                    Assert.Equal(new[] { "S01/3500" }, rows.Target.Where(r => r.DataKubun == k.T).Select(r => r.Key2Code + "/" + r.JunShiredakaZeinuki.ToString("0")));
+                    controller.CurrentCondition.InShireFlg = InShireFlg.Shiresaki;
 
                     controller.DisplayView();
                     Assert.NotNull(controller.ViewDocument);

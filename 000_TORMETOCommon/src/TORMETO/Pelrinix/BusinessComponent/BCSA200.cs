@@ -19,6 +19,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 在庫一覧の行を計算します。倉庫別・商品順（倉庫毎なら倉庫、倉庫計なら全倉庫ごと）は、別（Key2）があればその見出し・明細・計を、
         /// 明細は別集計（Key3：商品・商品区分・ロット）ごとに並べます。商品別・倉庫順は毎（Key1：商品・商品区分。ロットなら商品ごとにロットを別として）
         /// ごとに、倉庫毎なら倉庫ごとの明細を並べます。キー１ごとにその計の行を付けます。キー・出力範囲の項目は在庫の商品・倉庫・ロットから求めます。
+        /// ロット別（毎・別集計がロット）で出力ロットが登録ロットすべてでなければ、その条件（在庫有り・現品有り・期間内入出荷有り）に合う
+        /// ロットとロットのない在庫だけを集めます（条件画面は出力ロットをロット別のときだけ選ばせます）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA200>> CalculateOutput(BESA200Condition condition)
@@ -76,6 +78,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             units = komoku.ApplyRanges(condition, units, unit => unit.Item2);
+            if (condition.LotOutput != ZaikoLotOutputType.Subete && new[] { condition.Key1, condition.Key3 }.Any(key => key == KomokuID.LotNo || key == KomokuID.LotNoCD))
+            {
+                units = units.Where(unit => string.IsNullOrEmpty(unit.Item1.LotNo)
+                    || IsOutput((ZaikoSyohinOutputType)condition.LotOutput, unit.Item1.Zaikosu, unit.Item1.Nyukasu, unit.Item1.Syukasu)).ToList();
+            }
 
             // キー１～３（コード・名称１・名称２）。選んでいない毎・別集計は商品です。
             KomokuID goto1 = condition.Key1 == KomokuID.None ? KomokuID.SyohinCD : condition.Key1;
@@ -105,7 +112,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         row.Size = head.Size;
                         row.LocationNo = head.LocationNo;
                         row.ZaikoTsukisu = row.Syukasu == 0m ? 0m : Math.Round(row.Zaikosu * months / row.Syukasu, 1, MidpointRounding.AwayFromZero);
-                        if (IsOutput(condition.SyohinOutput, row))
+                        if (IsOutput(condition.SyohinOutput, row.Zaikosu, row.Nyukasu, row.Syukasu))
                         {
                             details.Add(row);
                         }
@@ -177,17 +184,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return row;
         }
 
-        /// <summary>出す商品の条件に合う行なら true。</summary>
-        private static bool IsOutput(ZaikoSyohinOutputType output, BESA200 row)
+        /// <summary>出す商品（ロット）の条件に合う在庫・入荷・出荷なら true（現品数は在庫数です）。</summary>
+        private static bool IsOutput(ZaikoSyohinOutputType output, decimal zaikosu, decimal nyukasu, decimal syukasu)
         {
             switch (output)
             {
                 case ZaikoSyohinOutputType.ZaikoAri:
-                    return row.Zaikosu != 0m;
                 case ZaikoSyohinOutputType.GenpinAri:
-                    return row.Genpinsu != 0m;
+                    return zaikosu != 0m;
                 case ZaikoSyohinOutputType.NyuSyukaAri:
-                    return row.Nyukasu != 0m || row.Syukasu != 0m;
+                    return nyukasu != 0m || syukasu != 0m;
                 default:
                     return true;
             }
