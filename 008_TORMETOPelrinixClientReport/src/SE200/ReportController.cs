@@ -503,6 +503,11 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                     return result;
                 }
             }
+            else
+            {
+                // 集計の断り（キー・出力範囲の項目）は呼び出し側が表示します
+                state.ErrorInfo = calculateResult;
+            }
 
             //--中断処理--
             if (context.Cancel)
@@ -599,7 +604,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             }
 
             //第１キー
-            if (this.CurrentCondition.Key1 == KomokuID.KomokuIDNothing)
+            if (this.CurrentCondition.Key1 == KomokuID.KomokuIDNothing || this.CurrentCondition.Key1 == KomokuID.None)
             {
                 invisibleTypeCollection.Add("ColKey1Code");
                 invisibleTypeCollection.Add("ColKey1Mei");
