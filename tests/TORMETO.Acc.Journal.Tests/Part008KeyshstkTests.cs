@@ -124,7 +124,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
-        public void SF300ListsTheTransfersOfAWarehouseByProductAndSF200RefusesTheOrderOfPartners()
+        public void SF300ListsTheTransfersOfAWarehouseByProductAndSF200RefusesARangeOnASummaryClass()
         {
             Part008Tests.InDataArea(20260401, Stock, (callerId, host, pdf) =>
             {
@@ -139,10 +139,15 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("1", Column(form, "SuryoCell"));
                 form.Close();
 
-                // SF200's 順 (請求先・支払先, the only ones it offers): transfers hold neither, so the report says so on the screen and in print
+                // SF200 runs with its 順 (請求先・支払先, the only ones it offers, which no transfer holds); a range on 摘要分類１, which no transfer
+                // holds either, is refused on the screen and in print
                 form = Launch<PelrinixReportViewFormBase>(host, "SF20001", callerId, Answer(20261201, 20261231, KomokuID.SyohinBunruiCode, null, null), seen);
-                Assert.Equal(new[] { "振替明細表はこの分類項目で集計できません。" }, seen);
-                Assert.Equal(new[] { ": 振替明細表はこの分類項目で集計できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                Assert.Empty(seen);
+                form.Close();
+                form = Launch<PelrinixReportViewFormBase>(host, "SF20001", callerId,
+                    Answer(20261201, 20261231, KomokuID.SyohinBunruiCode, null, null, KomokuID.TekiyoBunrui1, "A", "Z"), seen);
+                Assert.Equal(new[] { "振替明細表はこの項目で範囲を指定できません。" }, seen);
+                Assert.Equal(new[] { ": 振替明細表はこの項目で範囲を指定できません。" }, Part008OutputKeysTests.Press(form, Keys.F10, pdf));
                 form.Close();
             });
         }

@@ -69,10 +69,8 @@ namespace TORMETO.Acc.Journal.Tests
                 " (3, 1, 13, 20240505, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, NULL, 0, 0, 0, 0, 4, 0, '個', 100, 0, 400, NULL);",
                 (callerId, host, pdf) =>
                 {
-                    // its dialog offers only 請求先・支払先 as 順, which the transfers do not hold (refused: Part008KeyshstkTests); the rows without one
                     var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SF200.MainForm>(host, "SF20001", callerId, dialog => { }, new List<string>());
                     var controller = (PelrinixReportControllerBase<BESF200Condition>)((PelrinixReportViewFormBase)form).ReportController;
-                    controller.CurrentCondition.Jun = KomokuID.None;
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);
                     controller.CurrentCondition.Key1 = KomokuID.TyoubaSokoKey1;

@@ -26,7 +26,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 振替日が範囲に入る振替（終了が空なら開始以降すべて）の明細を、毎（Key1）ごとに集めます。毎が倉庫コード（SokoCode）・
         /// 入荷倉庫・相手倉庫なら入荷倉庫ごとに、ほかの倉庫の毎か「なし」なら出荷倉庫ごとに、商品の項目（商品分類）ならその値ごとにまとめます。
         /// 別（Key2）が「なし」でなければその項目ごとに見出しと計を付け、毎ごとに計を付けます。毎・別はコード順、明細は振替日・伝票番号・行の順です。
-        /// 振替が値を持たない別・順（請求先・支払先）・出力範囲の項目は断ります。
+        /// 振替が値を持たない別・出力範囲の項目は断ります。順（一覧にあるのは請求先・支払先だけで「なし」はありません）は、振替がどちらも
+        /// 持たないので明細の並びを変えません（断ると、この帳票は条件の画面からは出せなくなります）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESF200>> CalculateOutput(BESF200Condition condition)
@@ -34,7 +35,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             BusinessEntityResult<List<BESF200>> result = new BusinessEntityResult<List<BESF200>>() { Target = new List<BESF200>() };
             bool sokoKey = SokoKeys.Contains(condition.Key1);
             PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
-            if (komoku.Refuses(result, condition, "振替明細表", "BCSF200", sokoKey ? KomokuID.None : condition.Key1, condition.Key2, condition.Jun))
+            if (komoku.Refuses(result, condition, "振替明細表", "BCSF200", sokoKey ? KomokuID.None : condition.Key1, condition.Key2))
             {
                 return result;
             }
