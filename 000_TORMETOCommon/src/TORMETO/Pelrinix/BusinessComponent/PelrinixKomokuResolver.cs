@@ -39,9 +39,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Nashi, KomokuID.None, KomokuID.All, KomokuID.KomokuIDNone, KomokuID.KomokuIDNothing, KomokuID.NoneID, KomokuID.SyukeiNone,
                 KomokuID.k000_None, KomokuID.Null, KomokuID.NoChecked, KomokuID.NonKomoku, KomokuID.cKomokuID_Null, KomokuID.KomokuNoSetteiNashi);
             Map(Item.Torihikisaki, KomokuID.Torihikisaki, KomokuID.TorihikisakiCode, KomokuID.K1Torihikisaki, KomokuID.UQJTorihikisaki,
-                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2);
+                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2, KomokuID.TorihikisakiMasterForH5330, KomokuID.TorihikisakiCd);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
-                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1);
+                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Tcod_kmk, KomokuID.TokuisakiMasterForH5330, KomokuID.TokuisakiFrom);
             Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
@@ -56,7 +56,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.TorihikisakiBunrui1, KomokuID.TorihikisakiBunrui2, KomokuID.TorihikisakiBunrui3, KomokuID.TorihikisakiBunrui4, KomokuID.TorihikisakiBunrui5,
                 KomokuID.K1TorihikisakiKubun1, KomokuID.K1TorihikisakiKubun2, KomokuID.K1TorihikisakiKubun3, KomokuID.K1TorihikisakiKubun4, KomokuID.K1TorihikisakiKubun5,
                 KomokuID.UQJTorihikisakiKubun1, KomokuID.UQJTorihikisakiKubun2, KomokuID.UQJTorihikisakiKubun3, KomokuID.UQJTorihikisakiKubun4, KomokuID.UQJTorihikisakiKubun5,
-                KomokuID.PelrinixTorihikisakiUser1, KomokuID.PelrinixTorihikisakiUser2, KomokuID.PelrinixTorihikisakiUser3, KomokuID.PelrinixTorihikisakiUser4, KomokuID.PelrinixTorihikisakiUser5);
+                KomokuID.PelrinixTorihikisakiUser1, KomokuID.PelrinixTorihikisakiUser2, KomokuID.PelrinixTorihikisakiUser3, KomokuID.PelrinixTorihikisakiUser4, KomokuID.PelrinixTorihikisakiUser5,
+                KomokuID.TorihikisakiGroup1, KomokuID.TorihikisakiGroup2, KomokuID.TorihikisakiGroup3, KomokuID.TorihikisakiGroup4, KomokuID.TorihikisakiGroup5);
             MapKubun(Item.TokuisakiKubun1,
                 KomokuID.TokuisakiKubun1, KomokuID.TokuisakiKubun2, KomokuID.TokuisakiKubun3, KomokuID.TokuisakiKubun4, KomokuID.TokuisakiKubun5,
                 KomokuID.TOKUISAKI_KUBUN1, KomokuID.TOKUISAKI_KUBUN2, KomokuID.TOKUISAKI_KUBUN3, KomokuID.TOKUISAKI_KUBUN4, KomokuID.TOKUISAKI_KUBUN5,
@@ -96,12 +97,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Size, KomokuID.Size, KomokuID.SIZE, KomokuID.SizeKey, KomokuID.K1Size, KomokuID.UQJSaizu, KomokuID.ShohinSize, KomokuID.Key2_Size);
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
-                KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
+                KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode,
+                KomokuID.DepartmentKubun);
             Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
-                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode);
+                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango, KomokuID.TantoshaKubun);
             Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
                 KomokuID.Key1_Lot, KomokuID.HBLotNo);
@@ -278,6 +280,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
+        /// 取引先（得意先か仕入先）だけを持つ明細（請求・残高…）の行を返します。その部門・担当者は取引先の主部門・主担当者です。
+        /// </summary>
+        public PelrinixKomokuRow PartnerRow(string code)
+        {
+            PelrinixKomokuRow row = this.m_Tokui ? new PelrinixKomokuRow() { TokuisakiCode = code } : new PelrinixKomokuRow() { ShiresakiCode = code };
+            string[] master = this.PartnerMaster(row);
+            row.BumonCode = master[8];
+            row.TantosyaCode = master[9];
+            return row;
+        }
+
+        /// <summary>
         /// キー（keys）と出力範囲（Hani1～Hani5）の項目のうち、この明細から求められないものがあれば、帳票（report、たとえば「受注明細表」）の
         /// 断り（「…はこの分類項目で集計できません。」、範囲なら「…はこの項目で範囲を指定できません。」。コードは errorCode に K・H を付けたもの）を
         /// result に入れて true を返します（状態は Error。印刷がその断りを出すのは、帳票の ExecuteOutputHelper が ErrorInfo に渡す状態のときなので、
@@ -285,12 +299,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// </summary>
         public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, params KomokuID[] keys)
         {
-            if (keys.Any(id => !this.Supports(id)))
+            return this.Refuses(result, condition, report, errorCode, id => false, keys);
+        }
+
+        /// <summary>
+        /// Refuses と同じですが、帳票が自分で求める項目（own が true のもの。伝区・区など明細にだけある項目）は断りません。
+        /// その項目の出力範囲は帳票が自分で当てます（ApplyRanges は飛ばします）。
+        /// </summary>
+        public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, Func<KomokuID, bool> own, params KomokuID[] keys)
+        {
+            if (keys.Any(id => !own(id) && !this.Supports(id)))
             {
                 result.SetErrorInfo(errorCode + "K", report + "はこの分類項目で集計できません。");
                 return true;
             }
-            if (Hani(condition).Any(hani => !this.Supports(hani.Item1)))
+            if (Hani(condition).Any(hani => !own(hani.Item1) && !this.Supports(hani.Item1)))
             {
                 result.SetErrorInfo(errorCode + "H", report + "はこの項目で範囲を指定できません。");
                 return true;
