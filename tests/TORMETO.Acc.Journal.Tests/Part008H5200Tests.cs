@@ -56,7 +56,7 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.SeikyubiFrom = new IntDate(20240401);
                     condition.SeikyubiTo = new IntDate(20240430);
                     Assert.Equal(new[] { 1350m, 1350m }, CPH5200Factory.Create().CalculateOutput(callerId, condition).Target.Select(r => r.SeikyuZandaka));
-                    condition.Key1 = KomokuID.Bumon;
+                    condition.Key1 = KomokuID.Tani_kmn;
                     Assert.Equal(BusinessStatus.Error, CPH5200Factory.Create().CalculateOutput(callerId, condition).Status);
                     condition.Key1 = KomokuID.None;
 

@@ -132,7 +132,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Types the code of 部門グループ into the dialog's box, leaves it with Tab and picks 集計方法 (if the dialog has it).</summary>
-        private static void BumonGroup(Control dialog, string code, int calc)
+        internal static void BumonGroup(Control dialog, string code, int calc)
         {
             var group = (TormetoCodeSet)dialog.Controls.Find("CodeSetBumonGroup", true).Single();
             group.CodeTextBox.Focus();

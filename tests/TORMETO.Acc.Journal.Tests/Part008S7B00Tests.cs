@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TORMETO.Controls;
+using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.Menu;
 using TORMETO.Pelrinix.Client.Report.Balance;
@@ -46,6 +50,55 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Contains("一番商事", lines[lines.Length - 2]);
                     Assert.Equal(new[] { "300", "0", "100", "50", "0", "150", "150" }, lines[lines.Length - 2].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
                     Assert.Equal(new[] { "0", "400", "0", "0", "0", "0", "400" }, lines[lines.Length - 1].Split('\t').Skip(1).Select(v => v.Trim().Trim('"')).ToArray());
+                });
+        }
+
+        [Fact]
+        public void S7B00ConditionDialogGroupsByTheMovementsStaffWithinTheSupplierRangeAndTheDepartmentGroup()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                // 主部門: 000001 and 000003 001 (in group G1), 000002 002; the staff of the movements T1 田中, T2 鈴木
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SyuBumon) VALUES ('000001', '一番商事', '001'), ('000002', '二番工業', '002'), ('000003', '三番物産', '001');" +
+                "INSERT INTO PelrinixEmst VALUES ('T1', '田中'), ('T2', '鈴木'); INSERT INTO PelrinixBumonGroup VALUES (1, 'G1', '東日本'); INSERT INTO PelrinixBumonGroupBumon VALUES (1, '001');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 1, 7001, 0, '000001', 400, 'T1', NULL), (2, 1, " + inside + ", 1, 7001, 0, '000002', 500, 'T1', NULL)," +
+                " (3, 1, " + inside + ", 1, 7001, 0, '000003', 300, 'T2', NULL), (4, 1, " + inside + ", 1, 7001, 0, '000003', 200, 'T1', NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7B00.MainForm>(host, "S7B00", callerId);
+                    BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    bool answered = false;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            BalanceConditionDialog dialog = Application.OpenForms.OfType<BalanceConditionDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null || answered)
+                            {
+                                return;
+                            }
+                            answered = true;
+                            // 毎: 担当者区分; 部門グループ G1; 出力範囲: 取引先 000002-000003
+                            dialog.BunruiItems.SelectIDGoto = KomokuID.TantoshaKubun;
+                            Part008KeysTests.BumonGroup(dialog, "G1", 0);
+                            Part008KeysTests.Range(dialog, 0, KomokuID.TorihikisakiCode, "000002", "000003");
+                            Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        };
+                        timer.Start();
+                        Assert.True(Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F7));
+                        DateTime deadline = DateTime.Now.AddSeconds(30);
+                        while (!controller.Targets.Any() && DateTime.Now < deadline)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                    }
+                    Assert.True(answered);
+                    // 000003 alone (000001 is out of the range, 000002's 主部門 out of the group), by the staff of its movements,
+                    // each total named from the staff master
+                    Assert.Equal("10/000003/200 30/T1 田中/200 10/000003/300 30/T2 鈴木/300 40//500", string.Join(" ", controller.Targets.Select(r =>
+                        (int)r.DataKubun + "/" + (r.TorihikisakiCode ?? (r.Key1Code + " " + r.Key1Mei1).Trim()) + "/" + r.SashihikiZandaka.ToString("0"))));
+                    form.Close();
                 });
         }
     }

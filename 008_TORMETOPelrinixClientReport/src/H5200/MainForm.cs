@@ -131,12 +131,27 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
             }
             BEH5200 row = this.ViewDocument.ReportResult[args.RowIndex];
             bool meisai = row.DataKubun == BEH5200.DataKubunType.MeisaiRow;
+            if (row.DataKubun == BEH5200.DataKubunType.Key2Row && args.Name != CellNames.Tokuisaki)
+            {
+                return;
+            }
             switch (args.Name)
             {
                 case CellNames.Tokuisaki:
                     if (row.DataKubun == BEH5200.DataKubunType.KikanGokeiRow)
                     {
                         args.NewValue = "【請求期間計】";
+                    }
+                    else if (row.DataKubun == BEH5200.DataKubunType.Key2Row)
+                    {
+                        args.NewValue = "■" + KomokuEdit.EditCode(this.ReportController.CurrentCondition.Key2, this.ReportController.SysInfo, row.Key2Code, row.Key2Mei1);
+                    }
+                    else if (row.DataKubun == BEH5200.DataKubunType.Key2GokeiRow || row.DataKubun == BEH5200.DataKubunType.Key1GokeiRow)
+                    {
+                        BEH5200Condition condition = this.ReportController.CurrentCondition;
+                        bool key2 = row.DataKubun == BEH5200.DataKubunType.Key2GokeiRow;
+                        args.NewValue = "【" + KomokuEdit.EditCode(key2 ? condition.Key2 : condition.Key1, this.ReportController.SysInfo,
+                            key2 ? row.Key2Code : row.Key1Code, key2 ? row.Key2Mei1 : row.Key1Mei1).Trim() + " 計】";
                     }
                     else if (meisai && !string.IsNullOrEmpty(row.TokuisakiCode))
                     {

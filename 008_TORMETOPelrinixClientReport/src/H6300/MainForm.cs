@@ -123,6 +123,11 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
             BEH6300 row = rows[args.RowIndex];
             OutputEntity entity = new OutputEntity(row, this.ReportController.CurrentCondition);
             bool meisai = row.DataKubun == BEH6300.DataKubunType.Default;
+            if (row.DataKubun == BEH6300.DataKubunType.Header2)
+            {
+                args.NewValue = args.Name == CellNames.TokuisakiMei1 ? entity.Key2Title : string.Empty;
+                return;
+            }
             switch (args.Name)
             {
                 case CellNames.TokuisakiMei1:

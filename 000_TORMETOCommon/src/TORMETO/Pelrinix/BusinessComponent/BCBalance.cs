@@ -26,22 +26,27 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public string TantousyaMei;
             public string Mei1;
             public string Mei2;
+            /// <summary>キー・出力範囲の項目を求める行（担当者は増減の、部門は取引先の主部門）</summary>
+            public PelrinixKomokuRow Row;
         }
 
         /// <summary>
         /// 業務・科目の取引先ごとに、繰越残高（A：期間の前までの発生－振替－返金）、期間の発生額（B）、振替（売掛金・買掛金へ、
         /// 前受金・未払金へ）と返金（その合計 C）、差引残高（A＋B－C）を出し、集計２・集計１（なし・科目・担当者）の計と期間合計を付けます。
-        /// 差引残高のない取引先は「差引残高が無い取引先の出力」のときだけ出します。出力範囲は担当者コードで絞れます。
+        /// 差引残高のない取引先は「差引残高が無い取引先の出力」のときだけ出します。集計キー・出力範囲の科目・担当者名は増減のもの、
+        /// ほかの項目は増減とその取引先のマスター（取引先・取引先区分・担当者、部門は取引先の主部門）から求め、求められない項目（商品・予備…）は断ります。
+        /// 部門グループを指定すれば、取引先の主部門がその部門グループに属する取引先だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEBalance>> CalculateOutput(BEBalanceCondition condition)
         {
             BusinessEntityResult<List<BEBalance>> result = new BusinessEntityResult<List<BEBalance>>() { Target = new List<BEBalance>() };
-            KomokuID[] keys = { condition.Key1, condition.Key2 };
-            if (keys.Any(key => !IsSupportedKey(key)))
+            bool shiharai = condition.SystemKubun == PelrinixKanApplicationType.Shiharai;
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver((shiharai ? PelrinixKomokuColumns.Shiresaki : PelrinixKomokuColumns.Tokuisaki)
+                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            string kamokuName = BEOutputTargetTotal.GetKamokuName(condition.SystemKubun, condition.Kamoku);
+            if (komoku.Refuses(result, condition, kamokuName + "残高表", "BCBAL", key => IsTantousya(key) || IsKamoku(key), condition.Key1, condition.Key2, condition.OrderKey))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCBAL001", "残高表は科目・担当者のほかの集計項目で集計できません。「なし」か「科目」「担当者」にしてください。");
                 return result;
             }
             var ranges = new[] {
@@ -49,15 +54,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 Tuple.Create(condition.Hani2, condition.Hani2From, condition.Hani2To),
                 Tuple.Create(condition.Hani3, condition.Hani3From, condition.Hani3To) }
                 .Where(range => !IsNone(range.Item1)).ToList();
-            if (ranges.Any(range => !IsTantousya(range.Item1) && !IsKamoku(range.Item1)))
-            {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCBAL002", "残高表の出力範囲は科目・担当者のほかの項目で指定できません。");
-                return result;
-            }
             int from = (int)condition.CalcDateFrom;
             int to = (int)condition.CalcDateTo;
-            short systemKubun = (short)(condition.SystemKubun == PelrinixKanApplicationType.Shiharai ? 1 : 0);
+            short systemKubun = (short)(shiharai ? 1 : 0);
 
             List<Ido> idos = new List<Ido>();
             using (IDataReader reader = new PelrinixKariMaeIdoGateway().SelectUntil(systemKubun, (int)condition.Kamoku, to))
@@ -77,25 +76,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     });
                 }
             }
-            string kamokuName = BEOutputTargetTotal.GetKamokuName(condition.SystemKubun, condition.Kamoku);
-            // 出力範囲（担当者コード）。科目は一つなので、範囲に科目の名前か科目の値が入らなければ何も出しません。
+            foreach (Ido ido in idos)
+            {
+                ido.Row = komoku.PartnerRow(ido.TorihikisakiCode);
+                ido.Row.TantosyaCode = ido.TantousyaCode;
+            }
+            // 出力範囲（担当者コード）。科目は一つなので、範囲に科目の名前か科目の値が入らなければ何も出しません。ほかの項目の範囲は行の項目で絞ります。
             foreach (var range in ranges)
             {
                 if (IsTantousya(range.Item1))
                 {
                     idos = idos.Where(ido => InRange(ido.TantousyaCode, range.Item2, range.Item3)).ToList();
                 }
-                else if (!InRange(((int)condition.Kamoku).ToString(), range.Item2, range.Item3))
+                else if (IsKamoku(range.Item1) && !InRange(((int)condition.Kamoku).ToString(), range.Item2, range.Item3))
                 {
                     idos.Clear();
                 }
             }
+            idos = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, idos, ido => ido.Row), ido => ido.Row, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
 
             List<BEBalance> details = new List<BEBalance>();
             foreach (var group in idos.GroupBy(ido => new
             {
-                Key1 = KeyOf(condition.Key1, ido, condition, kamokuName),
-                Key2 = KeyOf(condition.Key2, ido, condition, kamokuName),
+                Key1 = KeyOf(komoku, condition.Key1, ido, condition, kamokuName),
+                Key2 = KeyOf(komoku, condition.Key2, ido, condition, kamokuName),
                 ido.TorihikisakiCode,
             }))
             {
@@ -124,7 +128,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 details.Add(row);
             }
 
-            Func<BEBalance, string> order = condition.OrderKey == KomokuID.KamokuCode
+            Func<BEBalance, string> order = IsKamoku(condition.OrderKey)
                 ? (Func<BEBalance, string>)(row => ((int)condition.Kamoku).ToString("D5") + row.TorihikisakiCode)
                 : (row => row.TorihikisakiCode);
             List<BEBalance> rows = result.Target;
@@ -162,12 +166,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         private static bool IsKamoku(KomokuID key)
         {
-            return key == KomokuID.KamokuName || key == KomokuID.KamokuCode;
-        }
-
-        private static bool IsSupportedKey(KomokuID key)
-        {
-            return IsNone(key) || IsTantousya(key) || IsKamoku(key);
+            return key == KomokuID.KamokuName || key == KomokuID.KamokuCode || key == KomokuID.KamokuKey || key == KomokuID.Kamoku;
         }
 
         private static bool InRange(string code, string from, string to)
@@ -178,7 +177,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>集計項目の値（コードと名称）。「なし」は null です。</summary>
-        private static Tuple<string, string> KeyOf(KomokuID key, Ido ido, BEBalanceCondition condition, string kamokuName)
+        private static Tuple<string, string> KeyOf(PelrinixKomokuResolver komoku, KomokuID key, Ido ido, BEBalanceCondition condition, string kamokuName)
         {
             if (IsTantousya(key))
             {
@@ -188,7 +187,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 return Tuple.Create(((int)condition.Kamoku).ToString(), kamokuName);
             }
-            return null;
+            if (IsNone(key))
+            {
+                return null;
+            }
+            string[] value = komoku.Resolve(key, ido.Row);
+            return Tuple.Create(value[0], value[1]);
         }
 
         /// <summary>振替合計（C）と差引残高（A＋B－C）を計算します。</summary>

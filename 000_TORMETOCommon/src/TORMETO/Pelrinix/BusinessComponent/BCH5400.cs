@@ -16,7 +16,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
     public class BCH5400 : ContextBoundObject
     {
         /// <summary>
-        /// 回収予定日が期間内の請求を、集計１・集計２（なし か 得意先）、回収予定日、得意先の順に並べます。請求ごとに
+        /// 回収予定日が期間内の請求を、集計１・集計２、回収予定日、得意先の順に並べます。集計・出力範囲の項目は得意先とそのマスター
+        /// （取引先、担当者・部門グループは得意先の主担当者・主部門のもの）から求め、請求が持たない項目（経理１～５・取引先グループ）は断ります。
+        /// 部門グループを指定すれば、得意先の主部門がその部門グループに属する請求だけを出します。請求ごとに
         /// 回収予定額（繰越残高＋請求期間の売上）を得意先の回収種別の欄にも出し、未収残高（回収予定額－請求の後の入金）を出し、
         /// 回収予定日・集計２・集計１の計と期間合計を付けます（税率内訳を出すときは各行の後に税率ごとの売上の行）。
         /// 得意先の回収種別が印刷条件で選ばれていない請求は出しません。
@@ -25,12 +27,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
         public virtual BusinessEntityResult<List<BEH5400>> CalculateOutput(BEH5400Condition condition)
         {
             BusinessEntityResult<List<BEH5400>> result = new BusinessEntityResult<List<BEH5400>>();
-            KomokuID[] keys = { condition.Key1, condition.Key2 };
-            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            if (keys.Any(k => k != KomokuID.None && k != KomokuID.Torihikisaki) || hanis.Any(h => h != KomokuID.None))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            if (komoku.Refuses(result, condition, "回収予定表", "BCH5400", condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCH54001", "回収予定表は得意先のほかの分類項目・出力範囲で集計できません。「なし」か「得意先」にしてください。");
                 return result;
             }
 
@@ -109,21 +108,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 PaymentKindColumns.Add(row, row.KaisyuSyubetsu, row.KaisyuYoteigaku);
                 // 請求の締日の後、次の締日までの入金を、その請求の回収とします。
                 row.MisyuZandaka = row.KaisyuYoteigaku - receipts.Where(r => r.Item1 == bill.Item1 && r.Item2 > bill.Item2 && r.Item2 <= next).Sum(r => r.Item3);
-                if (condition.Key1 == KomokuID.Torihikisaki)
+                PelrinixKomokuRow komokuRow = komoku.PartnerRow(row.TokuisakiCode);
+                if (condition.Key1 != KomokuID.None)
                 {
-                    row.Key1Code = row.TokuisakiCode;
-                    row.Key1Mei1 = row.TokuisakiMei1;
+                    string[] key1 = komoku.Resolve(condition.Key1, komokuRow);
+                    row.Key1Code = key1[0];
+                    row.Key1Mei1 = key1[1];
                 }
-                if (condition.Key2 == KomokuID.Torihikisaki)
+                if (condition.Key2 != KomokuID.None)
                 {
-                    row.Key2Code = row.TokuisakiCode;
-                    row.Key2Mei1 = row.TokuisakiMei1;
+                    string[] key2 = komoku.Resolve(condition.Key2, komokuRow);
+                    row.Key2Code = key2[0];
+                    row.Key2Mei1 = key2[1];
                 }
                 details.Add(row);
                 int previous = index > 0 ? own[index - 1].Item2 : 0;
                 salesOf[row] = sales.Where(u => u.Item1 == bill.Item1 && u.Item2 > previous && u.Item2 <= bill.Item2).ToList();
             }
 
+            details = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, details, d => komoku.PartnerRow(d.TokuisakiCode)), d => komoku.PartnerRow(d.TokuisakiCode),
+                condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
             List<BEH5400> rows = new List<BEH5400>();
             foreach (var key1 in details.GroupBy(d => d.Key1Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
             {

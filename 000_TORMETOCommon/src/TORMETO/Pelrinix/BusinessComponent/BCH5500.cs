@@ -19,19 +19,22 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 得意先ごとに、指定の回数前までの請求（繰越金額・税込売上高・その請求期間の回収額・未収残高）、最後の締めの後の
         /// 未請求（売上・回収）、合計の行を並べ、最後に期間合計を付けます。未収残高の残った請求が新しい方から続けて
         /// 残高滞留回数以上ある得意先だけを出します。残高も取引もない得意先は、指定があるときだけ出します。
-        /// 分類項目・出力範囲での集計はしません（指定があれば誤りです）。
+        /// 集計１・集計２（得意先、請求締切日：得意先の締日）があれば、その順に得意先を並べ、集計２の見出しと計、集計１の計を付けます。
+        /// 出力範囲は得意先・請求締切日と残高（得意先の未収残高）で、部門グループは得意先の主部門で絞ります。
+        /// 得意先が持たない項目（回収予定日・締月・月置き）は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH5500>> CalculateOutput(BEH5500Condition condition)
         {
             BusinessEntityResult<List<BEH5500>> result = new BusinessEntityResult<List<BEH5500>>();
-            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            if (condition.Key1 != KomokuID.None || condition.Key2 != KomokuID.None || hanis.Any(h => h != KomokuID.None))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Bumon);
+            if (komoku.Refuses(result, condition, "請求残高一覧表", "BCH5500", id => id == KomokuID.SeikyuShimekiribi || id == KomokuID.Zandaka, condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCH55001", "請求残高一覧表は分類項目・出力範囲で集計できません。「なし」にしてください。");
+                // 印刷は警告をその断りとして出します
+                result.Status = BusinessStatus.Warning;
                 return result;
             }
+            Dictionary<string, string[]> shimebi = Shimebi();
 
             Dictionary<string, string[]> masters = new Dictionary<string, string[]>();
             using (IDataReader reader = new PelrinixTokuisakiGateway().SelectAll())
@@ -66,8 +69,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            List<BEH5500> rows = new List<BEH5500>();
-            List<BEH5500> totals = new List<BEH5500>();
+            List<List<BEH5500>> blocks = new List<List<BEH5500>>();
             IEnumerable<string> codes = masters.Keys.Concat(bills.Select(b => b.Item1)).Concat(receipts.Select(r => r.Item1)).Concat(sales.Select(s => s.Item1))
                 .Distinct().OrderBy(c => c, StringComparer.Ordinal);
             foreach (string code in codes)
@@ -98,6 +100,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     continue;
                 }
+                string[] key1 = KeyOf(komoku, shimebi, condition.Key1, code);
+                string[] key2 = KeyOf(komoku, shimebi, condition.Key2, code);
                 for (short i = 0; i < block.Count; i++)
                 {
                     block[i].TokuisakiCode = code;
@@ -105,18 +109,124 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     block[i].TokuisakiMei2 = master == null ? null : master[1];
                     block[i].Edaban = i;
                     block[i].Kensu = (short)block.Count;
+                    block[i].Key1Code = key1[0];
+                    block[i].Key1Mei1 = key1[1];
+                    block[i].Key2Code = key2[0];
+                    block[i].Key2Mei1 = key2[1];
                 }
-                rows.AddRange(block);
-                totals.Add(total);
+                if (InRanges(condition, komoku, shimebi, code, total.MisyuZandaka))
+                {
+                    blocks.Add(block);
+                }
             }
-            if (totals.Count > 0)
+            blocks = komoku.ApplyBumonGroup(blocks, b => komoku.PartnerRow(b[0].TokuisakiCode), condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+
+            List<BEH5500> rows = new List<BEH5500>();
+            foreach (var key1 in blocks.GroupBy(b => b[0].Key1Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
             {
-                BEH5500 kikan = Row(BESeikyuZandaka.SJFlgType.ShiharaiBalance, totals.Sum(t => t.KurikoshiKingaku), totals.Sum(t => t.ZeikomiUriage), totals.Sum(t => t.Kaisyugaku), IntDate.Empty, IntDate.Empty);
-                kikan.DataKubun = BEH5500.DataKubunType.TotalKikan;
-                rows.Add(kikan);
+                foreach (var key2 in key1.GroupBy(b => b[0].Key2Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
+                {
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        rows.Add(Total(BEH5500.DataKubunType.Key2Title, new List<BEH5500>[0], key2.First()[0]));
+                    }
+                    rows.AddRange(key2.SelectMany(b => b));
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        rows.Add(Total(BEH5500.DataKubunType.Key2Total, key2, key2.First()[0]));
+                    }
+                }
+                if (condition.Key1 != KomokuID.None)
+                {
+                    rows.Add(Total(BEH5500.DataKubunType.Key1Total, key1, key1.First()[0]));
+                }
+            }
+            if (blocks.Count > 0)
+            {
+                rows.Add(Total(BEH5500.DataKubunType.TotalKikan, blocks, null));
             }
             result.Target = rows;
             return result;
+        }
+
+        /// <summary>得意先の締日（得意先コード → 締日のコードと名称）</summary>
+        private static Dictionary<string, string[]> Shimebi()
+        {
+            Dictionary<string, string> names = new Dictionary<string, string>();
+            using (IDataReader reader = PelrinixMasterGateway.Shimebi().Select(new KeyValuePair<string, object>("Sys", (short)0)))
+            {
+                while (reader.Read())
+                {
+                    names[Convert.ToString(reader.GetValue(1))] = TableGateway.FromDBString(reader, 2);
+                }
+            }
+            Dictionary<string, string[]> shimebi = new Dictionary<string, string[]>();
+            using (IDataReader reader = new PelrinixMasterGateway("PelrinixTokuisaki", new[] { "TokuisakiCode", "Shimebi" }, new[] { "TokuisakiCode" }).Select())
+            {
+                while (reader.Read())
+                {
+                    string smb = reader.IsDBNull(1) ? string.Empty : Convert.ToString(reader.GetValue(1));
+                    string name;
+                    names.TryGetValue(smb, out name);
+                    shimebi[TableGateway.FromDBString(reader, 0)] = new[] { smb, name, null };
+                }
+            }
+            return shimebi;
+        }
+
+        /// <summary>得意先のキーの項目（請求締切日は得意先の締日）のコード・名称</summary>
+        private static string[] KeyOf(PelrinixKomokuResolver komoku, Dictionary<string, string[]> shimebi, KomokuID id, string code)
+        {
+            string[] value;
+            if (id == KomokuID.SeikyuShimekiribi)
+            {
+                return shimebi.TryGetValue(code, out value) ? value : new string[3];
+            }
+            return komoku.Resolve(id, komoku.PartnerRow(code));
+        }
+
+        /// <summary>得意先が出力範囲（得意先・請求締切日は日の数、残高は未収残高の金額で比べます）に入るなら true</summary>
+        private static bool InRanges(BEH5500Condition condition, PelrinixKomokuResolver komoku, Dictionary<string, string[]> shimebi, string code, decimal zandaka)
+        {
+            Tuple<KomokuID, string, string>[] ranges =
+            {
+                Tuple.Create(condition.Hani1, condition.Hani1From, condition.Hani1To), Tuple.Create(condition.Hani2, condition.Hani2From, condition.Hani2To),
+                Tuple.Create(condition.Hani3, condition.Hani3From, condition.Hani3To), Tuple.Create(condition.Hani4, condition.Hani4From, condition.Hani4To),
+                Tuple.Create(condition.Hani5, condition.Hani5From, condition.Hani5To),
+            };
+            foreach (var range in ranges.Where(r => r.Item1 == KomokuID.SeikyuShimekiribi || r.Item1 == KomokuID.Zandaka))
+            {
+                decimal value;
+                string[] smb;
+                if (range.Item1 == KomokuID.Zandaka)
+                {
+                    value = zandaka;
+                }
+                else if (!shimebi.TryGetValue(code, out smb) || !decimal.TryParse(smb[0], out value))
+                {
+                    return false;
+                }
+                decimal bound;
+                if ((decimal.TryParse(range.Item2, out bound) && value < bound) || (decimal.TryParse(range.Item3, out bound) && value > bound))
+                {
+                    return false;
+                }
+            }
+            return komoku.ApplyRanges(condition, new[] { code }, c => komoku.PartnerRow(c)).Count > 0;
+        }
+
+        /// <summary>得意先の合計の行を足した行を作ります（キーは見本の行から写します。集計１の計と期間合計は集計２を写しません）。</summary>
+        private static BEH5500 Total(BEH5500.DataKubunType kubun, IEnumerable<List<BEH5500>> blocks, BEH5500 sample)
+        {
+            List<BEH5500> totals = blocks.Select(b => b[b.Count - 1]).ToList();
+            BEH5500 total = Row(BESeikyuZandaka.SJFlgType.ShiharaiBalance, totals.Sum(t => t.KurikoshiKingaku), totals.Sum(t => t.ZeikomiUriage), totals.Sum(t => t.Kaisyugaku), IntDate.Empty, IntDate.Empty);
+            total.DataKubun = kubun;
+            bool key2 = kubun == BEH5500.DataKubunType.Key2Title || kubun == BEH5500.DataKubunType.Key2Total;
+            total.Key1Code = sample != null ? sample.Key1Code : null;
+            total.Key1Mei1 = sample != null ? sample.Key1Mei1 : null;
+            total.Key2Code = key2 ? sample.Key2Code : null;
+            total.Key2Mei1 = key2 ? sample.Key2Mei1 : null;
+            return total;
         }
 
         /// <summary>明細の行を作ります。未収残高は繰越金額＋税込売上高－回収額です。</summary>

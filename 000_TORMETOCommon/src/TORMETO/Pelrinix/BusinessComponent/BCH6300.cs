@@ -42,19 +42,24 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 伝票（振替を集計するときだけ。金額はその他）は入金の仕訳 PelrinixNyukinShiwake の行で、得意先・請求を持たないので伝票Noは仕訳のIDです。
         /// 明細の種別は伝票の最初の行の種別、計の種別は合計です。手数料控除は手数料の欄（その他を出力するとき）に入ります。
         /// 出力しない種別の金額は選択外に入り、出力する種別の入金がない伝票と、複種別を出力しないときの出力しない種別を含む伝票は出しません。
-        /// キー２での集計と、入金の表が持たないプロジェクトの出力はしません（指定があれば誤りです）。
+        /// キー１・キー２の項目（得意先、担当者番号：得意先の主担当者、入金日の月・日）があれば、その組ごとに（キー２は見出しと）科目の計と合計を付け、
+        /// 出力範囲はその項目で、部門グループは得意先の主部門（仕訳の行は仕訳の主部門）で絞ります。並び順は得意先・入金日・対象請求日です。
+        /// 入金の表が持たない項目（年度・集計・顧客カナ・摘要・プロジェクト）とプロジェクトの出力は断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH6300>> CalculateOutput(BEH6300Condition condition)
         {
             BusinessEntityResult<List<BEH6300>> result = new BusinessEntityResult<List<BEH6300>>();
-            bool? byTokuisaki = IsTokuisakiKey(condition.Key1);
-            if (byTokuisaki == null || IsTokuisakiKey(condition.Key2) != false)
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Bumon
+                | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Hizuke);
+            if (komoku.Refuses(result, condition, "入金明細表", "BCH6300", condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCH63001", "入金明細表はこの分類項目で集計できません。毎を得意先か「全て」に、別を「全て」にしてください。");
                 return result;
             }
+            bool hasKey1 = condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.All;
+            bool hasKey2 = condition.Key2 != KomokuID.None && condition.Key2 != KomokuID.All;
+            // 行のキー・出力範囲・部門グループの項目（入金は得意先、仕訳は仕訳の主部門）
+            Dictionary<BEH6300, PelrinixKomokuRow> komokuRows = new Dictionary<BEH6300, PelrinixKomokuRow>();
             if (condition.IsProject)
             {
                 result.Status = BusinessStatus.Error;
@@ -89,11 +94,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             TokuisakiMei1 = TableGateway.FromDBString(reader, 6),
                             TokuisakiMei2 = TableGateway.FromDBString(reader, 7),
                         };
-                        if (byTokuisaki == true)
-                        {
-                            slip.Key1Code = slip.TokuisakiCode;
-                            slip.Key1Mei1 = slip.TokuisakiMei1;
-                        }
                         slips.Add(denpyoNo, slip);
                     }
                     PaymentType type = (PaymentType)TableGateway.FromDBShort(reader, 5);
@@ -130,32 +130,74 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Syubetsu = ToSyubetsu(type),
                     };
                     Add(slip, type, reader.GetDecimal(6), condition);
+                    komokuRows.Add(slip, new PelrinixKomokuRow() { BumonCode = TableGateway.FromDBString(reader, 3), Hizuke = (int)slip.Nyukinbi });
                     slips.Add(-id, slip);
                 }
+            }
+
+            foreach (BEH6300 slip in slips.Values.Where(s => !komokuRows.ContainsKey(s)).ToList())
+            {
+                PelrinixKomokuRow row = komoku.PartnerRow(slip.TokuisakiCode);
+                row.Hizuke = (int)slip.Nyukinbi;
+                komokuRows.Add(slip, row);
+            }
+            List<BEH6300> kept = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, slips.Values, s => komokuRows[s]), s => komokuRows[s],
+                condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            foreach (BEH6300 slip in kept)
+            {
+                string[] key1 = komoku.Resolve(condition.Key1, komokuRows[slip]);
+                string[] key2 = komoku.Resolve(condition.Key2, komokuRows[slip]);
+                slip.Key1Code = key1[0];
+                slip.Key1Mei1 = key1[1];
+                slip.Key2Code = key2[0];
+                slip.Key2Mei1 = key2[1];
             }
 
             List<BEH6300> rows = new List<BEH6300>();
             BEH6300[] kikan = NewTotals(BEH6300.DataKubunType.KikanTotalKamokuUriage, BEH6300.DataKubunType.KikanTotalKamokuKariuke, BEH6300.DataKubunType.KikanTotalKamokuMaeuke,
                 BEH6300.DataKubunType.KikanTotal, null, null);
-            IOrderedEnumerable<BEH6300> details = slips.Values.Where(s => s_Kinds.Any(k => k.Item3(s)) && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
-                .OrderBy(s => s.Key1Code ?? string.Empty, StringComparer.Ordinal);
-            details = condition.Key3 == KomokuID.Tokuisaki
-                ? details.ThenBy(s => s.TokuisakiCode, StringComparer.Ordinal).ThenBy(s => (int)s.Nyukinbi)
+            IOrderedEnumerable<BEH6300> details = kept.Where(s => s_Kinds.Any(k => k.Item3(s)) && (!s.ExistDataSentakugai || condition.IsFukusyubetsu))
+                .OrderBy(s => s.Key1Code ?? string.Empty, StringComparer.Ordinal).ThenBy(s => s.Key2Code ?? string.Empty, StringComparer.Ordinal);
+            details = condition.Key3 == KomokuID.Tokuisaki ? details.ThenBy(s => s.TokuisakiCode, StringComparer.Ordinal).ThenBy(s => (int)s.Nyukinbi)
+                : condition.Key3 == KomokuID.TaishoSeikyubi ? details.ThenBy(s => (int)s.TaishoSeikyubi).ThenBy(s => (int)s.Nyukinbi)
                 : details.ThenBy(s => (int)s.Nyukinbi);
             foreach (var group in details.ThenBy(s => s.DenpyoNo).GroupBy(s => s.Key1Code ?? string.Empty))
             {
                 BEH6300[] key1 = NewTotals(BEH6300.DataKubunType.Key1TotalKamokuUriage, BEH6300.DataKubunType.Key1TotalKamokuKariuke, BEH6300.DataKubunType.Key1TotalKamokuMaeuke,
                     BEH6300.DataKubunType.Key1Total, group.First().Key1Code, group.First().Key1Mei1);
-                foreach (BEH6300 detail in group)
+                foreach (var group2 in group.GroupBy(s => s.Key2Code ?? string.Empty))
                 {
-                    rows.Add(detail);
-                    foreach (BEH6300[] totals in new[] { key1, kikan })
+                    BEH6300 first = group2.First();
+                    BEH6300[] key2 = NewTotals(BEH6300.DataKubunType.Key2TotalKamokuUriage, BEH6300.DataKubunType.Key2TotalKamokuKariuke, BEH6300.DataKubunType.Key2TotalKamokuMaeuke,
+                        BEH6300.DataKubunType.Key2Total, first.Key1Code, first.Key1Mei1);
+                    foreach (BEH6300 total in key2)
                     {
-                        Sum(totals[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
-                        Sum(totals[3], detail);
+                        total.Key2Code = first.Key2Code;
+                        total.Key2Mei1 = first.Key2Mei1;
+                    }
+                    if (hasKey2)
+                    {
+                        rows.Add(new BEH6300()
+                        {
+                            DataKubun = BEH6300.DataKubunType.Header2, IsFirstRow = true,
+                            Key1Code = first.Key1Code, Key1Mei1 = first.Key1Mei1, Key2Code = first.Key2Code, Key2Mei1 = first.Key2Mei1,
+                        });
+                    }
+                    foreach (BEH6300 detail in group2)
+                    {
+                        rows.Add(detail);
+                        foreach (BEH6300[] totals in new[] { key2, key1, kikan })
+                        {
+                            Sum(totals[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
+                            Sum(totals[3], detail);
+                        }
+                    }
+                    if (hasKey2)
+                    {
+                        AddTotals(rows, key2);
                     }
                 }
-                if (byTokuisaki == true)
+                if (hasKey1)
                 {
                     AddTotals(rows, key1);
                 }
@@ -172,22 +214,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             result.Target = rows;
             return result;
-        }
-
-        /// <summary>得意先で集計するなら true、集計しないなら false、集計できない項目なら null</summary>
-        private static bool? IsTokuisakiKey(KomokuID key)
-        {
-            switch (key)
-            {
-                case KomokuID.None:
-                case KomokuID.All:
-                    return false;
-                case KomokuID.Tokuisaki:
-                case KomokuID.TokuisakiCode:
-                    return true;
-                default:
-                    return null;
-            }
         }
 
         /// <summary>対象請求日（0 は請求なし）が条件の範囲に入るなら true（範囲の指定がなければ請求のない入金も入ります）</summary>

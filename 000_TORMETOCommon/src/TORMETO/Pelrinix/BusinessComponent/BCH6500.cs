@@ -17,11 +17,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 入金日・期日の範囲、種別、入金の科目、振替伝票の扱いで明細を読み、キー３（期日順か得意先順）の組ごとに計を、
-        /// 最後に期間の合計（件数付き）を付けて返します。組の最初の明細は IsKey3TopRow です。
+        /// 最後に期間の合計（件数付き）を付けて返します。組の最初の明細は IsKey3TopRow です。キー１・キー２（請求先、担当者・部門は得意先の
+        /// 主担当者・主部門、得意先区分１～５）があれば、その順に並べ、キー２の見出しと計、キー１の計を付けます。出力範囲は得意先とキーの項目で、
+        /// 部門グループは得意先の主部門で絞ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH6500>> CalculateOutput(BEH6500Condition condition)
         {
+            BusinessEntityResult<List<BEH6500>> result = new BusinessEntityResult<List<BEH6500>>();
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            if (komoku.Refuses(result, condition, "受取手形期日別明細表", "BCH6500", condition.Key1, condition.Key2))
+            {
+                return result;
+            }
             bool byTokuisaki = condition.Key3 == KomokuID.H6500_Tokuisaki_Code;
             List<short> syubetsu = new List<short>();
             if (condition.Syubetsu != OutputSaikenSaimuType.Densai)
@@ -62,31 +70,73 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            List<BEH6500> rows = new List<BEH6500>();
-            foreach (IGrouping<string, BEH6500> group in details.GroupBy(d => byTokuisaki ? d.TokuisakiCode : ((int)d.Kijitsu).ToString()))
+            Func<BEH6500, PelrinixKomokuRow> rowOf = d => komoku.PartnerRow(d.TokuisakiCode);
+            details = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, details, rowOf), rowOf, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            foreach (BEH6500 detail in details)
             {
-                bool first = true;
-                foreach (BEH6500 detail in group)
+                string[] key1 = komoku.Resolve(condition.Key1, rowOf(detail));
+                string[] key2 = komoku.Resolve(condition.Key2, rowOf(detail));
+                detail.Key1Code = key1[0];
+                detail.Key1Mei1 = key1[1];
+                detail.Key2Code = key2[0];
+                detail.Key2Mei1 = key2[1];
+            }
+
+            List<BEH6500> rows = new List<BEH6500>();
+            foreach (var key1 in details.GroupBy(d => d.Key1Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
+            {
+                foreach (var key2 in key1.GroupBy(d => d.Key2Code ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))
                 {
-                    detail.IsKey3TopRow = first;
-                    first = false;
-                    rows.Add(detail);
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        rows.Add(Sum(BEH6500.DataKubunType.SubTotalBlankRow, new BEH6500[0], key2.First()));
+                    }
+                    foreach (IGrouping<string, BEH6500> group in key2.GroupBy(d => byTokuisaki ? d.TokuisakiCode : ((int)d.Kijitsu).ToString()))
+                    {
+                        bool first = true;
+                        foreach (BEH6500 detail in group)
+                        {
+                            detail.IsKey3TopRow = first;
+                            first = false;
+                            rows.Add(detail);
+                        }
+                        BEH6500 top = Sum(BEH6500.DataKubunType.Key3SubTotal, group, group.First());
+                        top.TokuisakiCode = byTokuisaki ? group.First().TokuisakiCode : null;
+                        top.Kijitsu = byTokuisaki ? IntDate.Empty : group.First().Kijitsu;
+                        rows.Add(top);
+                    }
+                    if (condition.Key2 != KomokuID.None)
+                    {
+                        rows.Add(Sum(BEH6500.DataKubunType.Key2SubTotal, key2, key2.First()));
+                    }
                 }
-                BEH6500 top = group.First();
-                rows.Add(new BEH6500()
+                if (condition.Key1 != KomokuID.None)
                 {
-                    DataKubun = BEH6500.DataKubunType.Key3SubTotal,
-                    TokuisakiCode = byTokuisaki ? top.TokuisakiCode : null,
-                    Kijitsu = byTokuisaki ? IntDate.Empty : top.Kijitsu,
-                    Nyukingaku = group.Sum(d => d.Nyukingaku),
-                    Kensu = group.Count(),
-                });
+                    rows.Add(Sum(BEH6500.DataKubunType.SubTotal, key1, key1.First()));
+                }
             }
             if (details.Count > 0)
             {
-                rows.Add(new BEH6500() { DataKubun = BEH6500.DataKubunType.Total, Nyukingaku = details.Sum(d => d.Nyukingaku), Kensu = details.Count });
+                rows.Add(Sum(BEH6500.DataKubunType.Total, details, null));
             }
-            return new BusinessEntityResult<List<BEH6500>>() { Target = rows };
+            result.Target = rows;
+            return result;
+        }
+
+        /// <summary>明細の金額と件数を合計した行を作ります（キーは見本の行から写します。キー１の計と合計はキー２を写しません）。</summary>
+        private static BEH6500 Sum(BEH6500.DataKubunType kubun, IEnumerable<BEH6500> details, BEH6500 sample)
+        {
+            bool key2 = sample != null && kubun != BEH6500.DataKubunType.SubTotal;
+            return new BEH6500()
+            {
+                DataKubun = kubun,
+                Key1Code = sample != null ? sample.Key1Code : null,
+                Key1Mei1 = sample != null ? sample.Key1Mei1 : null,
+                Key2Code = key2 ? sample.Key2Code : null,
+                Key2Mei1 = key2 ? sample.Key2Mei1 : null,
+                Nyukingaku = details.Sum(d => d.Nyukingaku),
+                Kensu = details.Count(),
+            };
         }
 
         private static int To(IntDate date)

@@ -18,19 +18,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 得意先ごとに、前回残高（A：期間の前までの税込売上－入金）、期間の入金を入金種別ごとに（B はその合計）、未回収残高（A－B）、
         /// 期間の売上（C 税抜・D 消費税等）、差引残高（E＝A－B＋C＋D）、手形残高（期間の末日に期日の来ていない受取手形）、
-        /// 売上債権（E＋手形残高）を出し、集計２・集計１（なし か 得意先）の計と期間合計を付けます。税率内訳を出すときは、
+        /// 売上債権（E＋手形残高）を出し、集計２・集計１の計と期間合計を付けます。税率内訳を出すときは、
         /// 各行の後に売上を税率（税額÷税抜金額）ごとに分けた行を付けます。入金種別のない入金は得意先の回収種別の入金とします。
+        /// 集計・出力範囲の項目は得意先とそのマスター（部門・担当者は主部門・主担当者、得意先区分１～３）から求め、得意先が持たない項目
+        /// （取引金融・営業所・地区・時系列）は断ります。部門グループは得意先の主部門で絞り、並び順の得意先（To）は得意先コードの降順です。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH7400>> CalculateOutput(BEH7400Condition condition)
         {
             BusinessEntityResult<List<BEH7400>> result = new BusinessEntityResult<List<BEH7400>>();
-            KomokuID[] keys = { condition.Key1, condition.Key2 };
-            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            if (keys.Any(k => k != KomokuID.None && k != KomokuID.Torihikisaki) || hanis.Any(h => h != KomokuID.None))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            if (komoku.Refuses(result, condition, "売掛金残高表", "BCH7400", condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCH74001", "売掛金残高表は得意先のほかの分類項目・出力範囲で集計できません。「なし」か「得意先」にしてください。");
                 return result;
             }
             int from = (int)condition.CalcDateFrom;
@@ -79,6 +78,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<Tuple<BEH7400, List<Tuple<string, int, decimal, decimal>>>> details = new List<Tuple<BEH7400, List<Tuple<string, int, decimal, decimal>>>>();
             IEnumerable<string> codes = masters.Keys.Concat(sales.Select(s => s.Item1)).Concat(receipts.Select(r => r.Item1)).Distinct().OrderBy(c => c, StringComparer.Ordinal);
+            codes = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, codes, komoku.PartnerRow), komoku.PartnerRow, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            if (condition.OutputOrder == KomokuID.TokuisakiTo)
+            {
+                codes = codes.Reverse();
+            }
             foreach (string code in codes)
             {
                 Tuple<string, string, PaymentType> master;
@@ -105,15 +109,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     continue;
                 }
-                if (condition.Key1 == KomokuID.Torihikisaki)
+                if (condition.Key1 != KomokuID.None)
                 {
-                    row.Key1Code = code;
-                    row.Key1Mei1 = row.TokuisakiMei1;
+                    string[] key1 = komoku.Resolve(condition.Key1, komoku.PartnerRow(code));
+                    row.Key1Code = key1[0];
+                    row.Key1Mei1 = key1[1];
                 }
-                if (condition.Key2 == KomokuID.Torihikisaki)
+                if (condition.Key2 != KomokuID.None)
                 {
-                    row.Key2Code = code;
-                    row.Key2Mei1 = row.TokuisakiMei1;
+                    string[] key2 = komoku.Resolve(condition.Key2, komoku.PartnerRow(code));
+                    row.Key2Code = key2[0];
+                    row.Key2Mei1 = key2[1];
                 }
                 details.Add(Tuple.Create(row, periodSales));
             }
