@@ -30,7 +30,9 @@ namespace TORMETO.Acc.Journal.Tests
                 "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 1000, 100, 0) + "," + Line(2, 1, "A1", 2000, 200, 0) + "," + Line(2, 2, "B1", 1000, 80, 0) + "," +
                 Line(3, 1, "A1", 500, 50, 0) + "," + Line(4, 1, "A1", 700, 70, 0) + "," + Line(5, 1, "C1", 300, 30, 1) + ";" +
                 // R1 paid 1100 by transfer on 4/10
-                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);",
+                "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);" +
+                // a department the dialog's empty 主担当部門 must not show (it chose no payee then)
+                "INSERT INTO PelrinixEmsb VALUES ('0002', '営業二課');",
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId);
@@ -107,6 +109,15 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.ShiharaisakiCode = "R1";
                     rows = CPS7300Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target;
                     Assert.Equal(330m, rows.Last().Zandaka);
+                    form.Close();
+
+                    // opened again, 摘要欄はｽﾎﾟｯﾄ仕入先名称を優先 ticked after 仕入伝票の摘要 (which it needs): no table holds a spot supplier's
+                    // name, so the screen and the PDF refuse it
+                    seen = Part008H7300Tests.Answering(() => form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId),
+                        dialog => Part008H7300Tests.Choose(dialog, null, "ShireDenpyoTekiyo", "SpotYusen"));
+                    Assert.True(seen.Count == 1 && seen[0].Contains("元帳はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
+                    seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].Contains("元帳はスポット仕入先名称を出力できません。"), string.Join(" / ", seen));
                     form.Close();
                 });
         }

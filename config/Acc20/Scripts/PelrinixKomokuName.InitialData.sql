@@ -695,4 +695,6 @@ VALUES ('None', 'なし'),
        ('k024_Tokuisaki_Bunrui2', '得意先分類２'),
        ('k025_Tokuisaki_Bunrui3', '得意先分類３'),
        ('k041_Tokuisaki_Status2', '得意先ステータス２'),
-       ('syohinGrouptyu1', '商品グループ中１')
+       ('syohinGrouptyu1', '商品グループ中１'),
+       -- SD/SE200's range of the ship-to (名義, as its key 2 Key2MeigiCode)
+       ('Key1MeigiCode', '名義')

@@ -27,7 +27,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             ShiresakiKubun1, ShiresakiKubun2, ShiresakiKubun3, ShiresakiKubun4, ShiresakiKubun5,
             SyohinKubun1, SyohinKubun2, SyohinKubun3, SyohinKubun4, SyohinKubun5,
             Syohin, SyohinMei, SyohinMei2, Kikaku, Color, Size, SyuShiresaki,
-            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, ZeiRitsu,
+            Bumon, BumonGroup, Tantosya, Soko, LotNo, LotLimit, Hizuke, Tsuki, Noki, DenpyoNo, DenpyoNo2, Project, Biko, Tekiyo, Yoken, ZeiRitsu,
             SyohinKomoku1, SyohinKomoku2, SyohinKomoku3,
         }
 
@@ -41,7 +41,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Torihikisaki, KomokuID.Torihikisaki, KomokuID.TorihikisakiCode, KomokuID.K1Torihikisaki, KomokuID.UQJTorihikisaki,
                 KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2, KomokuID.TorihikisakiMasterForH5330, KomokuID.TorihikisakiCd);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
-                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Tcod_kmk, KomokuID.TokuisakiMasterForH5330, KomokuID.TokuisakiFrom);
+                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki, KomokuID.Tcod_kmk, KomokuID.TokuisakiMasterForH5330, KomokuID.TokuisakiFrom);
             Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
@@ -83,16 +83,17 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShohinBunrui1, KomokuID.ShohinBunrui2, KomokuID.ShohinBunrui3, KomokuID.ShohinBunrui4, KomokuID.ShohinBunrui5,
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
-                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05);
-            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
+                KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
+                KomokuID.Syohin1, KomokuID.Syohin2, KomokuID.Syohin3, KomokuID.Syohin4, KomokuID.Syohin5);
+            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode, KomokuID.ID00021_SyohinKubun, KomokuID.SyohinBunruiCode, KomokuID.SyohinBunruiMei);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
             Map(Item.Syohin, KomokuID.Syohin, KomokuID.SYOHIN, KomokuID.ShohinCode, KomokuID.SyohinCode, KomokuID.SyohinCD, KomokuID.K1Syohin,
-                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode);
-            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName);
+                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode, KomokuID.HinmeiScd, KomokuID.Key2_Syohin_Jun);
+            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName, KomokuID.Hinmei);
             Map(Item.SyohinMei2, KomokuID.SyohinMei2);
             Map(Item.Kikaku, KomokuID.Kikaku, KomokuID.KikakuKataban, KomokuID.KIKAKU_KATABAN, KomokuID.KikakuKey, KomokuID.K1Kikaku,
-                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban);
+                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban, KomokuID.ShohinKataban);
             Map(Item.Color, KomokuID.Color, KomokuID.COLOR, KomokuID.ColorKey, KomokuID.K1Color, KomokuID.UQJColor, KomokuID.ShohinColor, KomokuID.Key2_Color);
             Map(Item.Size, KomokuID.Size, KomokuID.SIZE, KomokuID.SizeKey, KomokuID.K1Size, KomokuID.UQJSaizu, KomokuID.ShohinSize, KomokuID.Key2_Size);
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
@@ -104,16 +105,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
                 KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango, KomokuID.TantoshaKubun);
-            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD);
+            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
-                KomokuID.Key1_Lot, KomokuID.HBLotNo);
+                KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
             Map(Item.LotLimit, KomokuID.LotYukoKigen, KomokuID.LOT_YUKOKIGEN, KomokuID.LotYukoKigenKey, KomokuID.LotNoLotYukoKigenCode, KomokuID.LotLimit,
                 KomokuID.HBLotNoYukoKigen);
             Map(Item.Hizuke, KomokuID.Hizuke, KomokuID.JuchuDate, KomokuID.UriagebiKey, KomokuID.DENPYO_DATE, KomokuID.Key1_Shirebi, KomokuID.UQJShirebi,
                 KomokuID.Day, KomokuID.Nyukinbi, KomokuID.NyukinbiHi, KomokuID.ItemCode, KomokuID.Shiharaibi, KomokuID.Ymd);
             Map(Item.Tsuki, KomokuID.NyukinbiTsuki);
             Map(Item.Noki, KomokuID.Noki);
-            Map(Item.DenpyoNo, KomokuID.JuchuNo, KomokuID.DenpyoNo, KomokuID.Key1_DenpyoNo);
+            Map(Item.DenpyoNo, KomokuID.JuchuNo, KomokuID.DenpyoNo, KomokuID.Key1_DenpyoNo, KomokuID.K1Denpyo);
             Map(Item.DenpyoNo2, KomokuID.JuchuNo2, KomokuID.JUCHU_NO2, KomokuID.UriageNo2Key, KomokuID.ShireNo2, KomokuID.Key1_ShireNo2, KomokuID.K1ChumonNo2,
                 KomokuID.MitsumoriNo2);
             Map(Item.Project, KomokuID.Project, KomokuID.PROJECT, KomokuID.ProjectKey, KomokuID.ProjectCode, KomokuID.K1Project, KomokuID.Key1_Pro,
@@ -125,6 +126,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKomoku1, KomokuID.SyohinKomoku1);
             Map(Item.SyohinKomoku2, KomokuID.SyohinKomoku2);
             Map(Item.SyohinKomoku3, KomokuID.SyohinKomoku3);
+            // 販売の帳票（受注集計表の得意先版、売上明細表・売上行列表、見積の帳票、取引集計表）の名前
+            Map(Item.BumonGroup, KomokuID.TOKUISAKI_BUMON_GROUP);
+            Map(Item.Bumon, KomokuID.TOKUISAKI_TAISYOGAI_BUMON);
+            Map(Item.SyuBumon, KomokuID.TOKUISAKI_BUMON);
+            Map(Item.SyuTantosya, KomokuID.TOKUISAKI_BUMON_TANTOSHA);
+            Map(Item.Tekiyo, KomokuID.TEKIYOME, KomokuID.TekiyomeiKey);
+            Map(Item.Chokusosaki, KomokuID.Tokuisaki_CYK);
+            Map(Item.LotLimit, KomokuID.ExpireDate);
+            Map(Item.Project, KomokuID.ProjectMei);
+            Map(Item.ZeiRitsu, KomokuID.Zei);
+            Map(Item.Tokuisaki, KomokuID.TorihikisakiToDenpyou);
+            Map(Item.Syohin, KomokuID.TorihikisakiToHinmei, KomokuID.ShohinMeisaiNai);
+            Map(Item.Yoken, KomokuID.Yoken, KomokuID.Yokenmei, KomokuID.NaiyoBetuYouken);
         }
 
         private static void Map(Item item, params KomokuID[] ids)
@@ -266,6 +280,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return Code(row.Biko);
                 case Item.Tekiyo:
                     return Code(row.Tekiyo);
+                case Item.Yoken:
+                    return Code(row.Yoken);
                 case Item.ZeiRitsu:
                     return Code(Number(row.ZeiRitsu));
                 case Item.SyohinKomoku1:
@@ -343,6 +359,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }).ToList();
             }
             return kept;
+        }
+
+        /// <summary>
+        /// 部門グループ（bumonGroupId。0 は指定なし）を集計方法（calc）で求められなければ（担当部門で、明細が部門を持たない）、
+        /// 帳票（report）の断り（コードは errorCode に G を付けたもの）を result に入れて true を返します。
+        /// </summary>
+        public bool RefusesBumonGroup(BusinessResult result, int bumonGroupId, BumonGroupCalcType calc, string report, string errorCode)
+        {
+            if (bumonGroupId == 0 || calc == BumonGroupCalcType.SyuTantoBumon || (this.m_Columns & PelrinixKomokuColumns.Bumon) != 0)
+            {
+                return false;
+            }
+            result.SetErrorInfo(errorCode + "G", report + "は担当部門で部門グループを集計できません（明細は部門を持ちません）。集計方法を主担当部門にしてください。");
+            return true;
         }
 
         /// <summary>
@@ -427,6 +457,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return PelrinixKomokuColumns.Biko;
                 case Item.Tekiyo:
                     return PelrinixKomokuColumns.Tekiyo;
+                case Item.Yoken:
+                    return PelrinixKomokuColumns.Yoken;
                 case Item.ZeiRitsu:
                     return PelrinixKomokuColumns.ZeiRitsu;
                 case Item.SyohinKomoku1:
