@@ -56,8 +56,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.TorihikisakiBunrui1, KomokuID.TorihikisakiBunrui2, KomokuID.TorihikisakiBunrui3, KomokuID.TorihikisakiBunrui4, KomokuID.TorihikisakiBunrui5,
                 KomokuID.K1TorihikisakiKubun1, KomokuID.K1TorihikisakiKubun2, KomokuID.K1TorihikisakiKubun3, KomokuID.K1TorihikisakiKubun4, KomokuID.K1TorihikisakiKubun5,
                 KomokuID.UQJTorihikisakiKubun1, KomokuID.UQJTorihikisakiKubun2, KomokuID.UQJTorihikisakiKubun3, KomokuID.UQJTorihikisakiKubun4, KomokuID.UQJTorihikisakiKubun5,
-                KomokuID.PelrinixTorihikisakiUser1, KomokuID.PelrinixTorihikisakiUser2, KomokuID.PelrinixTorihikisakiUser3, KomokuID.PelrinixTorihikisakiUser4, KomokuID.PelrinixTorihikisakiUser5,
-                KomokuID.TorihikisakiGroup1, KomokuID.TorihikisakiGroup2, KomokuID.TorihikisakiGroup3, KomokuID.TorihikisakiGroup4, KomokuID.TorihikisakiGroup5);
+                KomokuID.PelrinixTorihikisakiUser1, KomokuID.PelrinixTorihikisakiUser2, KomokuID.PelrinixTorihikisakiUser3, KomokuID.PelrinixTorihikisakiUser4, KomokuID.PelrinixTorihikisakiUser5);
             MapKubun(Item.TokuisakiKubun1,
                 KomokuID.TokuisakiKubun1, KomokuID.TokuisakiKubun2, KomokuID.TokuisakiKubun3, KomokuID.TokuisakiKubun4, KomokuID.TokuisakiKubun5,
                 KomokuID.TOKUISAKI_KUBUN1, KomokuID.TOKUISAKI_KUBUN2, KomokuID.TOKUISAKI_KUBUN3, KomokuID.TOKUISAKI_KUBUN4, KomokuID.TOKUISAKI_KUBUN5,
@@ -98,13 +97,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Size, KomokuID.Size, KomokuID.SIZE, KomokuID.SizeKey, KomokuID.K1Size, KomokuID.UQJSaizu, KomokuID.ShohinSize, KomokuID.Key2_Size);
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
-                KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode,
-                KomokuID.DepartmentKubun);
+                KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
             Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
-                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango, KomokuID.TantoshaKubun);
+                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango);
             Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
                 KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
