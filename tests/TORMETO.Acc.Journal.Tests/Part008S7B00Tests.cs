@@ -54,13 +54,13 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
-        public void S7B00ConditionDialogGroupsByTheMovementsStaffWithinTheSupplierRangeAndTheDepartmentGroup()
+        public void S7B00ConditionDialogKeepsTheSupplierRangeAndTheDepartmentGroup()
         {
             int inside = (int)IntDate.Today.AddDays(-5);
             Part008b2Tests.InDataArea(
-                // 主部門: 000001 and 000003 001 (in group G1), 000002 002; the staff of the movements T1 田中, T2 鈴木
+                // 主部門: 000001 and 000003 001 (in group G1), 000002 002
                 "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1, SyuBumon) VALUES ('000001', '一番商事', '001'), ('000002', '二番工業', '002'), ('000003', '三番物産', '001');" +
-                "INSERT INTO PelrinixEmst VALUES ('T1', '田中'), ('T2', '鈴木'); INSERT INTO PelrinixBumonGroup VALUES (1, 'G1', '東日本'); INSERT INTO PelrinixBumonGroupBumon VALUES (1, '001');" +
+                "INSERT INTO PelrinixBumonGroup VALUES (1, 'G1', '東日本'); INSERT INTO PelrinixBumonGroupBumon VALUES (1, '001');" +
                 "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 1, 7001, 0, '000001', 400, 'T1', NULL), (2, 1, " + inside + ", 1, 7001, 0, '000002', 500, 'T1', NULL)," +
                 " (3, 1, " + inside + ", 1, 7001, 0, '000003', 300, 'T2', NULL), (4, 1, " + inside + ", 1, 7001, 0, '000003', 200, 'T1', NULL);",
                 (callerId, host, pdf) =>
@@ -78,8 +78,7 @@ namespace TORMETO.Acc.Journal.Tests
                                 return;
                             }
                             answered = true;
-                            // 毎: 担当者区分; 部門グループ G1; 出力範囲: 取引先 000002-000003
-                            dialog.BunruiItems.SelectIDGoto = KomokuID.TantoshaKubun;
+                            // 部門グループ G1; 出力範囲: 取引先 000002-000003
                             Part008KeysTests.BumonGroup(dialog, "G1", 0);
                             Part008KeysTests.Range(dialog, 0, KomokuID.TorihikisakiCode, "000002", "000003");
                             Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
@@ -94,10 +93,8 @@ namespace TORMETO.Acc.Journal.Tests
                         }
                     }
                     Assert.True(answered);
-                    // 000003 alone (000001 is out of the range, 000002's 主部門 out of the group), by the staff of its movements,
-                    // each total named from the staff master
-                    Assert.Equal("10/000003/200 30/T1 田中/200 10/000003/300 30/T2 鈴木/300 40//500", string.Join(" ", controller.Targets.Select(r =>
-                        (int)r.DataKubun + "/" + (r.TorihikisakiCode ?? (r.Key1Code + " " + r.Key1Mei1).Trim()) + "/" + r.SashihikiZandaka.ToString("0"))));
+                    // 000003 alone (000001 is out of the range, 000002's 主部門 out of the group)
+                    Assert.Equal("10/000003/500 40//500", string.Join(" ", controller.Targets.Select(r => (int)r.DataKubun + "/" + r.TorihikisakiCode + "/" + r.SashihikiZandaka.ToString("0"))));
                     form.Close();
                 });
         }

@@ -26,7 +26,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public string TantousyaMei;
             public string Mei1;
             public string Mei2;
-            /// <summary>キー・出力範囲の項目を求める行（担当者は増減の、部門は取引先の主部門）</summary>
+            /// <summary>キー・出力範囲・部門グループの項目を求める行（部門は取引先の主部門）</summary>
             public PelrinixKomokuRow Row;
         }
 
@@ -34,7 +34,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 業務・科目の取引先ごとに、繰越残高（A：期間の前までの発生－振替－返金）、期間の発生額（B）、振替（売掛金・買掛金へ、
         /// 前受金・未払金へ）と返金（その合計 C）、差引残高（A＋B－C）を出し、集計２・集計１（なし・科目・担当者）の計と期間合計を付けます。
         /// 差引残高のない取引先は「差引残高が無い取引先の出力」のときだけ出します。集計キー・出力範囲の科目・担当者名は増減のもの、
-        /// ほかの項目は増減とその取引先のマスター（取引先・取引先区分・担当者、部門は取引先の主部門）から求め、求められない項目（商品・予備…）は断ります。
+        /// ほかの項目は取引先とそのマスター（取引先）から求め、求められない項目（商品・担当者区分・部門区分・予備…）は断ります。
         /// 部門グループを指定すれば、取引先の主部門がその部門グループに属する取引先だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -43,7 +43,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             BusinessEntityResult<List<BEBalance>> result = new BusinessEntityResult<List<BEBalance>>() { Target = new List<BEBalance>() };
             bool shiharai = condition.SystemKubun == PelrinixKanApplicationType.Shiharai;
             PelrinixKomokuResolver komoku = new PelrinixKomokuResolver((shiharai ? PelrinixKomokuColumns.Shiresaki : PelrinixKomokuColumns.Tokuisaki)
-                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+                | PelrinixKomokuColumns.Bumon);
             string kamokuName = BEOutputTargetTotal.GetKamokuName(condition.SystemKubun, condition.Kamoku);
             if (komoku.Refuses(result, condition, kamokuName + "残高表", "BCBAL", key => IsTantousya(key) || IsKamoku(key), condition.Key1, condition.Key2, condition.OrderKey))
             {
@@ -76,11 +76,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     });
                 }
             }
-            foreach (Ido ido in idos)
-            {
-                ido.Row = komoku.PartnerRow(ido.TorihikisakiCode);
-                ido.Row.TantosyaCode = ido.TantousyaCode;
-            }
+            idos.ForEach(ido => ido.Row = komoku.PartnerRow(ido.TorihikisakiCode));
             // 出力範囲（担当者コード）。科目は一つなので、範囲に科目の名前か科目の値が入らなければ何も出しません。ほかの項目の範囲は行の項目で絞ります。
             foreach (var range in ranges)
             {
