@@ -57,6 +57,12 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>F6 (出力設定) on the report's screen: the items named are ticked in its item dialog, then its OK pressed.</summary>
         internal static void Tick(Form form, params string[] ticks)
         {
+            Tick(form, true, ticks);
+        }
+
+        /// <summary>F6 (出力設定) on the report's screen: the items named are ticked (or unticked) in its item dialog, then its OK pressed.</summary>
+        internal static void Tick(Form form, bool check, params string[] ticks)
+        {
             using (var timer = new Timer { Interval = 50, Enabled = true })
             {
                 timer.Tick += (sender, e) =>
@@ -65,10 +71,10 @@ namespace TORMETO.Acc.Journal.Tests
                     if (dialog != null)
                     {
                         timer.Stop();
-                        dialog.Controls.OfType<CheckBox>().Where(box => ticks.Contains(box.Text)).ToList().ForEach(box => box.Checked = true);
+                        dialog.Controls.OfType<CheckBox>().Where(box => ticks.Contains(box.Text)).ToList().ForEach(box => box.Checked = check);
                         foreach (CheckedListBox list in Part004bTests.AllControls(dialog).OfType<CheckedListBox>())
                         {
-                            Enumerable.Range(0, list.Items.Count).Where(i => ticks.Contains(list.Items[i].ToString())).ToList().ForEach(i => list.SetItemChecked(i, true));
+                            Enumerable.Range(0, list.Items.Count).Where(i => ticks.Contains(list.Items[i].ToString())).ToList().ForEach(i => list.SetItemChecked(i, check));
                         }
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
                     }

@@ -1392,16 +1392,16 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
 
             foreach (KomokuItem item in this.ReportController.KomokuColumnList)
             {
-                // Named columns (the item's name after "Col") get the same width in head, body and
-                // footer so that the three stay aligned.
-                if (this.PelrinixInquiryTable.ViewMain.HeadColumns["Col" + item.ColumnName] != null)
+                // Named columns get the same width in head, body and footer so that the three stay
+                // aligned.
+                if (this.PelrinixInquiryTable.ViewMain.HeadColumns[item.ColumnName] != null)
                 {
                     // 見出し行列幅
-                    this.PelrinixInquiryTable.ViewMain.HeadColumns["Col" + item.ColumnName].TextWidth = item.ColumnWidth;
+                    this.PelrinixInquiryTable.ViewMain.HeadColumns[item.ColumnName].TextWidth = item.ColumnWidth;
                     //データ行列幅
-                    this.PelrinixInquiryTable.ViewMain.BodyColumns["Col" + item.ColumnName].TextWidth = item.ColumnWidth;
+                    this.PelrinixInquiryTable.ViewMain.BodyColumns[item.ColumnName].TextWidth = item.ColumnWidth;
                     //フッタ行列幅
-                    this.PelrinixInquiryTable.ViewMain.FootColumns["Col" + item.ColumnName].TextWidth = item.ColumnWidth;
+                    this.PelrinixInquiryTable.ViewMain.FootColumns[item.ColumnName].TextWidth = item.ColumnWidth;
                 }
                 else if (item.Name == "TokuisakiKey")
                 {
@@ -1781,14 +1781,14 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
 
             foreach (KomokuItem item in this.ReportController.KomokuColumnList)
             {
-                // A KomokuItem either maps to a real column ("Col" and its name) or to a cell inside the
-                // fixed KoteiColumn. The null check decides which path it takes.
-                if (this.PelrinixInquiryTable.ViewMain.HeadColumns["Col" + item.ColumnName] != null)
+                // A KomokuItem either maps to a real column by name or to a cell inside the fixed
+                // KoteiColumn. The null check decides which path it takes.
+                if (this.PelrinixInquiryTable.ViewMain.HeadColumns[item.ColumnName] != null)
                 {
                     //列幅が取得できた場合のみ更新する
-                    if (this.PelrinixInquiryTable.ViewMain.HeadColumns["Col" + item.ColumnName].TextWidth != 0)
+                    if (this.PelrinixInquiryTable.ViewMain.HeadColumns[item.ColumnName].TextWidth != 0)
                     {
-                        item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns["Col" + item.ColumnName].TextWidth;
+                        item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns[item.ColumnName].TextWidth;
                     }
                 }
                 else if (item.Name == "TokuisakiKey")

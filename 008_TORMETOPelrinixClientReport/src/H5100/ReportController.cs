@@ -76,13 +76,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
         {
             return new List<KomokuItem>
             {
-                new KomokuItem(ColumnNames.Hizuke),
-                new KomokuItem(ColumnNames.DenpyoNo),
-                new KomokuItem(ColumnNames.Tekiyo_Hinmei),
-                new KomokuItem(ColumnNames.Uriagegaku_Syuryo),
-                new KomokuItem(ColumnNames.Syohizei_Tanka),
-                new KomokuItem(ColumnNames.Zeikomi_Kingaku),
-                new KomokuItem(ColumnNames.ZeiRitsu),
+                new KomokuItem("Hizuke"),
+                new KomokuItem("DenpyoNo"),
+                new KomokuItem("TekiyoHinmei"),
+                new KomokuItem("UriageKingaku"),
+                new KomokuItem("Syohizei"),
+                new KomokuItem("Kingaku"),
+                new KomokuItem("ZeiRitsu_KeigenZeiRitsuMark"),
             };
         }
 

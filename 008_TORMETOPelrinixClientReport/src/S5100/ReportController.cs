@@ -67,13 +67,13 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         {
             return new List<KomokuItem>
             {
-                new KomokuItem("ColHizuke"),
-                new KomokuItem("ColDenpyoNo"),
-                new KomokuItem("ColTekiyoHinmei"),
-                new KomokuItem("ColSuryo"),
-                new KomokuItem("ColTanka"),
-                new KomokuItem("ColKingaku"),
-                new KomokuItem("ColZeiRitsu_KeigenZeiRitsuMark"),
+                new KomokuItem("Hizuke"),
+                new KomokuItem("DenpyoNo"),
+                new KomokuItem("TekiyoHinmei"),
+                new KomokuItem("Suryo"),
+                new KomokuItem("Tanka"),
+                new KomokuItem("Kingaku"),
+                new KomokuItem("ZeiRitsu_KeigenZeiRitsuMark"),
             };
         }
 

@@ -456,7 +456,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
 				{
 					item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns["ColKey3"].TextWidth;
 				}
-				else if ( item.ColumnName == "TreeView" )
+				else if ( item.Name == "TreeView" )
 				{
 					// The tree pane width is kept as the splitter distance.
 					item.ColumnWidth = this.PelrinixInquiryTable.SplitterDistance;

@@ -411,7 +411,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA400
                     PelrinixInquiryTable.ViewMain.BodyColumns["ColKey3"].TextWidth = item.ColumnWidth;
                     PelrinixInquiryTable.ViewMain.FootColumns["ColKey3"].TextWidth = item.ColumnWidth;
                 }
-                else if (item.ColumnName == "TreeView")
+                else if (item.Name == "TreeView")
                 {
                     PelrinixInquiryTable.SplitterDistance = (int)item.ColumnWidth;
                 }

@@ -145,13 +145,13 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
                 new KomokuItem("SyohinCD"),
                 new KomokuItem("Lot"),
                 new KomokuItem("SokoKey"),
-                new KomokuItem("ColSuryo"),
-                new KomokuItem("ColTani"),
-                new KomokuItem("ColTanka"),
-                new KomokuItem("ColKingaku"),
-                new KomokuItem("ColYukoKikanTo"),
-                new KomokuItem("ColLotYukoKigen"),
-                new KomokuItem("ColLocationNo"),
+                new KomokuItem("Suryo"),
+                new KomokuItem("Tani"),
+                new KomokuItem("Tanka"),
+                new KomokuItem("Kingaku"),
+                new KomokuItem("YukoKikanTo"),
+                new KomokuItem("LotYukoKigen"),
+                new KomokuItem("LocationNo"),
             };
         }
 

@@ -27,12 +27,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         public string Name { get; set; }
 
         /// <summary>
-        /// 列名（Name と同じもの）
+        /// 照会画面の列の名前（"Col" と Name：画面の設計が列に付ける名前）
         /// </summary>
         public string ColumnName
         {
-            get { return this.Name; }
-            set { this.Name = value; }
+            get { return "Col" + this.Name; }
         }
 
         /// <summary>
