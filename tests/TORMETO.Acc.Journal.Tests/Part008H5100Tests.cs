@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Journal.Tests
                         : r.DataKubun == BEH5100.DataKubunType.Kaisyu_Total ? "K" + r.Gokei.ToString("0")
                         : r.DataKubun == BEH5100.DataKubunType.KikanZei_Total ? "Z" + r.ZeiRitsu.ToString("0") + "/" + r.Gokei.ToString("0")
                         : r.DataKubun == BEH5100.DataKubunType.ZeiUchiwake ? "U" + r.ZeiRitsu.ToString("0") + "/" + r.Gokei.ToString("0") : "-";
-                    Assert.Equal("- D1000 D840 T10/100 T8/68 S2008四月分 N300 S0 K1840 Z10/100 Z8/68 K2008 - U10/1000 U8/840",
+                    Assert.Equal("- - D1000 D840 T10/100 T8/68 S2008四月分 - N300 S0 K1840 Z10/100 Z8/68 K2008 - U10/1000 U8/840",
                         string.Join(" ", view.H5100Result.Select(code)));
 
                     // the amount boxes: previous bill 1100, received 300, carried 800, sales 1840 + tax 168, this bill 2808
@@ -98,6 +98,51 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.SeikyusakiCode = "000002";
                     var headers = new System.Collections.Generic.List<BEH5100Header> { new BEH5100Header() };
                     Assert.Equal(BusinessStatus.Error, CPH5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition, headers, new BEH5100PrintProp()).Status);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void H5100ShowsTheSalesOfEachShipToCustomerOfTheBillUnderItsHeadingAndTotal()
+        {
+            Part008hTests.InDataArea(
+                // 000003 is billed to 000001: its sale is 000001's invoice's second 納入先
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1, SeikyusakiCode) VALUES ('000001', '一番商店', NULL), ('000003', '三番商会', '000001');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun, SuryoKeta) VALUES ('A1', '商品一', 1, 0);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240430, 0, 1650, 20240531);" +
+                "INSERT INTO PelrinixUriage (DenpyoNo, Gyo, UriageDate, TokuisakiCode, SyohinCode, Kingaku, Zeigaku, Suryo, Tanka, ZeiKubun, ZeiRitsu) VALUES" +
+                " (1, 1, 20240410, '000001', 'A1', 1000, 100, 1, 1000, 0, 10), (2, 1, 20240412, '000003', 'A1', 500, 50, 1, 500, 0, 10);",
+                (callerId, host) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H5100.MainForm>(host, "H5100", callerId);
+                    Application.DoEvents();
+                    var controller = (PelrinixReportControllerBase<BEH5100Condition>)form.ReportController;
+                    Part004bTests.AllControls(form).OfType<TormetoCodeSet>().Single().CodeText = "000001";
+                    Part004bTests.AllControls(form).OfType<Button>().Single(b => b.Text == "再計算(&R)").PerformClick();
+
+                    // ■ = 納入先 heading, G = 納入先計 (with the slips' tax), D = line, K = period total
+                    Func<BEH5100, string> code = r =>
+                        r.DataKubun == BEH5100.DataKubunType.Nonyusaki ? "■" + r.NonyusakiMei1
+                        : r.DataKubun == BEH5100.DataKubunType.NonyusakiTotal ? "G" + (r.Gokei + r.SotoZeiGokei).ToString("0")
+                        : r.DataKubun == BEH5100.DataKubunType.Denpyo ? "D" + r.Genkin.ToString("0")
+                        : r.DataKubun == BEH5100.DataKubunType.Kaisyu_Total ? "K" + r.Gokei.ToString("0") : null;
+                    var view = (TORMETO.Pelrinix.Client.Report.H5100.ViewDocument)controller.ViewDocument;
+                    Assert.Equal("■一番商店 D1000 G1100 ■三番商会 D500 G550 K1500 K1650", string.Join(" ", view.H5100Result.Select(code).Where(c => c != null)));
+                    Assert.Equal(new[] { "■一番商店", "納入先計", "■三番商会", "納入先計" },
+                        Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "TekiyoHinmeiCell").Select(text => text.Trim()).Where(text => text.StartsWith("■") || text == "納入先計"));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "h5100_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        string text = PdfText.Read(pdf);
+                        Assert.Contains("■三番商会", text);
+                        Assert.Contains("納入先計", text);
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
                     form.Close();
                 });
         }

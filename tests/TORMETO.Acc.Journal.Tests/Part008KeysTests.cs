@@ -74,6 +74,26 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void H3200LeavesTheTableEmptyWhenItsCalculationRefusesARangeOnTheProject()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H3200", callerId, dialog =>
+                {
+                    var range = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    range.FromIntDate = new TORMETO.BaseFramework.IntDate(20261201);
+                    range.ToIntDate = new TORMETO.BaseFramework.IntDate(20261231);
+                });
+                TormetoView view = Part008ScreenTests.Grid(form);
+                Assert.NotEqual(0, view.DataRowCount);
+                // the orders hold no project: the refusal shows, and the last calculation's rows do not stay under it
+                Assert.Equal(new[] { "受注明細表はこの項目で範囲を指定できません。" }, Condition(form, dialog => Range(dialog, 0, KomokuID.Project, "P1", "P1")));
+                Assert.Equal(0, view.DataRowCount);
+                form.Close();
+            });
+        }
+
         /// <summary>h-sales.sql with a third order (product C1, of class K2, for customer 000003), the classes' names and the customers' classes.</summary>
         private static readonly string Sales = Part008OutputKeysTests.Seed("h-sales.sql") +
             "INSERT INTO PelrinixJuchu VALUES (3, 1, 13, 20261210, 20261228, '000003', NULL, 'B2', NULL, 1, 'C1', '商品C1', NULL, NULL, NULL, NULL, NULL, NULL, 3, 0, 300, 900, 90, 0, 0, 0, 0, 0, 0, 0, 0);" +

@@ -51,7 +51,7 @@ namespace TORMETO.Acc.Journal.Tests
                         : r.DataKubun == BES5100.DataKubunType.受領書 ? "S" + (r.Gokei + r.SotoZeiGokei).ToString("0") + r.Tekiyo
                         : r.DataKubun == BES5100.DataKubunType.期間計科目 ? "K" + r.Gokei.ToString("0")
                         : r.DataKubun == BES5100.DataKubunType.支払内訳行数値 ? "U" + r.ZeiRitsu.ToString("0") + "/" + r.Gokei.ToString("0") : "-";
-                    Assert.Equal("M3000 M1200 T10/300 T8/96 S4596 M600 S0四月分 K4200 K396 K4596 - - U10/3000 U8/1200",
+                    Assert.Equal("M3000 M1200 T10/300 T8/96 S4596 M600 S0四月分 K4200 K396 K4596 - - - U10/3000 U8/1200",
                         string.Join(" ", view.S5100Result.Select(code)));
 
                     // the balance boxes: 1000 carried over - 600 paid + 4596 bought = 4996
@@ -91,12 +91,76 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.CurrentCondition.SeisanKikanFrom = new IntDate(20240501);
                     controller.CurrentCondition.SeisanKikanTo = new IntDate(20240531);
                     Assert.Equal(4996m, CPS5100Factory.Create().GetShiharaisakiHeader(callerId, controller.CurrentCondition).Target.ZengetsuZandaka);
-                    Assert.Equal("M9000 T10/900 S9900 K9000 K900 K9900 - - U10/9000",
+                    Assert.Equal("M9000 T10/900 S9900 K9000 K900 K9900 - - - U10/9000",
                         string.Join(" ", CPS5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.Select(code)));
 
                     // an unknown supplier is refused
                     controller.CurrentCondition.ShiharaisakiCode = "Z9";
                     Assert.True(CPS5100Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Status == BusinessStatus.Error);
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void S5100TotalsTheTaxIncludedSlipApartAndSplitsTheTotalsByRateAsTheTotalRowSettingsSay()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixShiresaki (ShiresakiCode, ShiresakiMei1) VALUES ('S01', '一番物産');" +
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('S01', 20240430, 20240531, 0, 0, 0);" +
+                // slip 201 adds its tax (10 % and 8 %); slip 202's 消費税通知 is 内税: its 1100 holds 100 of tax
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, ShiresakiCode, SyohizeiTsuchi) VALUES" +
+                " (1, 11, 1, 20240410, 20240410, 101, 201, 'S01', 0), (2, 12, 1, 20240420, 20240420, 102, 202, 'S01', 1);" +
+                "INSERT INTO PelrinixDojiMeisai VALUES" + Line(1, 1, "A1", 10, 3000, 300) + "," + Line(1, 2, "B1", 4, 1200, 96) + "," + Line(2, 1, "A1", 1, 1100, 100) + ";",
+                (callerId, host) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.S5100.MainForm>(host, "S5100", callerId);
+                    Application.DoEvents();
+                    var controller = (TORMETO.Pelrinix.Client.Report.S5100.ReportController)form.ReportController;
+                    Part004bTests.AllControls(form).OfType<TormetoCodeSet>().Single().CodeText = "S01";
+                    Button recalc = Part004bTests.AllControls(form).OfType<Button>().Single(b => b.Text == "再計算(&R)");
+                    recalc.PerformClick();
+
+                    // K = period total by its kind (1 外税仕入, 2 内税仕入, 4 外税消費税, 5 内税消費税, 7 総合計), Z = a row under the totals (kind:rate/amount)
+                    Func<string> rows = () => string.Join(" ", ((TORMETO.Pelrinix.Client.Report.S5100.ViewDocument)controller.ViewDocument).S5100Result
+                        .Select(r => r.DataKubun == BES5100.DataKubunType.期間計科目 ? "K" + r.KikankeiHensyuType + "/" + r.Gokei.ToString("0")
+                            : r.DataKubun == BES5100.DataKubunType.期間計科目内訳行 ? "Z" + r.KikankeiHensyuType + ":" + r.ZeiRitsu.ToString("0") + "/" + r.Gokei.ToString("0") : null)
+                        .Where(c => c != null));
+                    // the tax-included slip is totalled apart (its tax in 内消費税等), and 消費税計 (all the tax) stands under 総合計
+                    Assert.Equal("K1/4200 K2/1100 K4/396 K5/100 K7/5696 Z7:0/496", rows());
+                    Assert.Equal("5,696", Part004bTests.AllControls(form).Single(c => c.Name == "LabelZeikomiShire").Text);
+
+                    // 合計行の設定 (nothing in the program opens it: the report's own dialog on its controller): 外税仕入合計 and 消費税計 by rate,
+                    // 「#」 taking the rate; 出力設定 (F6): 内消費税等 unticked
+                    Assert.Empty(Part008H7300Tests.Answering(() => new TORMETO.Pelrinix.Client.Report.S5100.GokeiGyoDialog(controller).ShowDialog(form), dialog =>
+                    {
+                        Func<string, Control> find = name => dialog.Controls.Find(name, true).Single();
+                        ((TormetoMultiRadioButton)find("tormetoMultiRadioButton1")).SelectedIndex = 1;
+                        find("tormetoLabeledTextBox1").Text = "外税仕入(#)";
+                        ((TormetoMultiRadioButton)find("tormetoMultiRadioButton6")).SelectedIndex = 1;
+                        find("tormetoLabeledTextBox9").Text = "消費税計(#)";
+                        Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        return true;
+                    }));
+                    Assert.Empty(Part008H7300Tests.Answering(() => Part004A1D0Tests.Press(form, Keys.F6), dialog => Part008H7300Tests.Choose(dialog, () =>
+                    {
+                        var list = Part004bTests.AllControls(dialog).OfType<CheckedListBox>().First();
+                        list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == "UchizeiTo"), false);
+                    })));
+                    recalc.PerformClick();
+                    Assert.Equal("Z1:10/3000 Z1:8/1200 K2/1100 K4/396 K7/5696 Z7:10/400 Z7:8/96", rows());
+                    Assert.Equal(new[] { "外税仕入(10%)", "外税仕入(8%)", "消費税計(10%)", "消費税計(8%)" },
+                        Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "TekiyoHinmeiCell").Select(text => text.Trim()).Where(text => text.Contains("%)")));
+
+                    string pdf = Path.Combine(Path.GetTempPath(), "s5100_" + Guid.NewGuid().ToString("N") + ".pdf");
+                    try
+                    {
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("外税仕入(8%)", PdfText.Read(pdf));
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
                     form.Close();
                 });
         }

@@ -393,6 +393,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                             ? condition.TitleMeiNohinsyogotoSogokei : string.Empty;
                         entity.GokeiKingaku = row.Gokei + row.SotoZeiGokei + row.Hoseigaku;
                         break;
+                    case BEH5100.DataKubunType.Nonyusaki:
+                        entity.NonyusakiTitle = "■" + (row.NonyusakiMei1 + " " + row.NonyusakiMei2).Trim();
+                        break;
+                    case BEH5100.DataKubunType.NonyusakiTotal:
+                        entity.TotalCaption = condition.TitleMeiNonyusakikei;
+                        entity.GokeiKingaku = row.Gokei + row.SotoZeiGokei;
+                        break;
                     case BEH5100.DataKubunType.Kaisyu_Total:
                     case BEH5100.DataKubunType.KikanZei_Total:
                         entity.TotalCaption = this.EditKiaknkeiMei(row.KikankeiHensyuType, row.DataKubun, true, row.ZeiRitsu);

@@ -243,11 +243,6 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
         public string EditDispKiaknkeiKingakuKomoku(BES5100 be5100, bool isPrint)
         {
             decimal kingaku = be5100.Gokei;
-            if (be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税消費税計 && !this.CurrentCondition.IsUchizeiTo)
-            {
-                // 内消費税等（合計欄）を出さない
-                return string.Empty;
-            }
             if (be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税仕入合計 || be5100.KikankeiHensyuType == BES5100.KikankeiHensyu.内税消費税計)
             {
                 return "(" + ClTool.GetDisplayString(kingaku, 0, NumericEditType.金額, false, false) + ")";

@@ -11,8 +11,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
     /// 請求書を作るビジネスコンポーネントです。請求先の請求（締日の請求一覧表 BCH5200 の行：前回請求額・入金・繰越・今回請求額）を
-    /// 見出しにし、その請求期間の売上（PelrinixUriage）と入金（PelrinixNyukin）を日付順の明細にして、伝票の外税と伝票計、
-    /// 期間計、税率ごとの内訳を付けます。請求期間の終わりが空なら、請求先の最後の請求です。
+    /// 見出しにし、その請求期間の、請求先にまとめる得意先（納入先）の売上（PelrinixUriage）と入金（PelrinixNyukin）を日付順の明細にして、
+    /// 伝票の外税と伝票計、期間計、税率ごとの内訳を付けます。明細分類が納入先なら、売上は納入先ごとに見出しと納入先計で囲みます。
+    /// 請求期間の終わりが空なら、請求先の最後の請求です。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCH5100 : ContextBoundObject
@@ -69,10 +70,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<BEH5100> rows = new List<BEH5100>();
             rows.Add(new BEH5100() { DataKubun = BEH5100.DataKubunType.SeikyusakiHeading, SeikyusakiCode = info.TokuisakiCode, TokuisakiCode = info.TokuisakiCode, TokuisakiMei1 = info.TokuisakiMei1, TokuisakiMei2 = info.TokuisakiMei2 });
-            foreach (IGrouping<string, BEH5100> slip in uriage.Concat(nyukin).OrderBy(r => (int)r.Hizuke).ThenBy(r => r.DenpyoSyubetsu).ThenBy(r => r.DenpyoNo)
-                .GroupBy(r => (int)r.DenpyoSyubetsu + ":" + r.DenpyoNo))
+            if (condition.MeisaiBunrui == MeisaiBunruiType.Nonyusaki)
             {
-                AddSlip(rows, condition, slip.ToList());
+                // 納入先別：売上は納入先（請求先自身が先）ごとに見出し・日付順の伝票・納入先計、入金はそのあとです。
+                foreach (IGrouping<string, BEH5100> nonyusaki in uriage.GroupBy(u => u.NonyusakiCode).OrderBy(g => g.Key != info.TokuisakiCode).ThenBy(g => g.Key, StringComparer.Ordinal))
+                {
+                    BEH5100 first = nonyusaki.First();
+                    rows.Add(new BEH5100() { DataKubun = BEH5100.DataKubunType.Nonyusaki, IsNonyusaki = true, NonyusakiCode = first.NonyusakiCode, NonyusakiMei1 = first.NonyusakiMei1, NonyusakiMei2 = first.NonyusakiMei2 });
+                    AddSlips(rows, condition, nonyusaki);
+                    rows.Add(new BEH5100()
+                    {
+                        DataKubun = BEH5100.DataKubunType.NonyusakiTotal,
+                        IsNonyusaki = true,
+                        NonyusakiCode = first.NonyusakiCode,
+                        NonyusakiMei1 = first.NonyusakiMei1,
+                        NonyusakiMei2 = first.NonyusakiMei2,
+                        Gokei = nonyusaki.Sum(u => u.Gokei),
+                        SotoZeiGokei = nonyusaki.Sum(u => u.SotoZeiGokei),
+                    });
+                }
+                AddSlips(rows, condition, nyukin);
+            }
+            else
+            {
+                AddSlips(rows, condition, uriage.Concat(nyukin));
             }
             AddKikankei(rows, header.H5100SYKInfo, uriage);
             foreach (BEH5100 row in rows)
@@ -159,7 +180,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return seikyu;
         }
 
-        /// <summary>得意先の、請求期間（from の日から to の日まで。from が 0 なら初めから）の売上の行</summary>
+        /// <summary>請求先の、請求期間（from の日から to の日まで。from が 0 なら初めから）の売上の行（納入先はその行の得意先）</summary>
         private static List<BEH5100> ReadUriage(string code, int from, int to)
         {
             List<BEH5100> lines = new List<BEH5100>();
@@ -168,7 +189,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (reader.Read())
                 {
                     int date = TableGateway.FromDBInt(reader, 2);
-                    if (TableGateway.FromDBString(reader, 3) != code || date < from)
+                    if (TableGateway.FromDBString(reader, 4) != code || date < from)
                     {
                         continue;
                     }
@@ -182,6 +203,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Id = TableGateway.FromDBInt(reader, 0),
                         DenpyoNo = TableGateway.FromDBInt(reader, 0),
                         Hizuke = new IntDate(date),
+                        IsNonyusaki = true,
+                        NonyusakiCode = TableGateway.FromDBString(reader, 3),
+                        NonyusakiMei1 = TableGateway.FromDBString(reader, 23) ?? string.Empty,
+                        NonyusakiMei2 = TableGateway.FromDBString(reader, 24) ?? string.Empty,
                         SyohinMei = TableGateway.FromDBString(reader, 14) ?? string.Empty,
                         Tekiyo = TableGateway.FromDBString(reader, 12) ?? string.Empty,
                         MasterKubun = (MasterType)Convert.ToInt16(reader.GetValue(19)),
@@ -200,7 +225,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return lines;
         }
 
-        /// <summary>得意先の、請求期間の入金の行（入金種別の欄に額を入れます）</summary>
+        /// <summary>請求先の、請求期間の入金の行（入金種別の欄に額を入れます）</summary>
         private static List<BEH5100> ReadNyukin(string code, int from, int to)
         {
             List<BEH5100> lines = new List<BEH5100>();
@@ -209,7 +234,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 while (reader.Read())
                 {
                     int date = TableGateway.FromDBInt(reader, 2);
-                    if (TableGateway.FromDBString(reader, 3) != code || date < from)
+                    if (TableGateway.FromDBString(reader, 4) != code || date < from)
                     {
                         continue;
                     }
@@ -243,6 +268,16 @@ namespace TORMETO.Pelrinix.BusinessComponent
         #endregion
 
         #region 行の組み立て
+
+        /// <summary>行を伝票にまとめ、日付・種別・伝票No の順に加えます。</summary>
+        private static void AddSlips(List<BEH5100> rows, BEH5100Condition condition, IEnumerable<BEH5100> lines)
+        {
+            foreach (IGrouping<string, BEH5100> slip in lines.OrderBy(r => (int)r.Hizuke).ThenBy(r => r.DenpyoSyubetsu).ThenBy(r => r.DenpyoNo)
+                .GroupBy(r => (int)r.DenpyoSyubetsu + ":" + r.DenpyoNo))
+            {
+                AddSlip(rows, condition, slip.ToList());
+            }
+        }
 
         /// <summary>伝票：行ごとの明細（日付・伝票No は最初の行だけ）、外税のある税率ごとの外税、摘要と伝票計</summary>
         private static void AddSlip(List<BEH5100> rows, BEH5100Condition condition, List<BEH5100> lines)

@@ -48,8 +48,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             List<Shire> shires = ReadShires(condition.ShiharaisakiCode, from, to);
             List<Shiharai> shiharais = ReadShiharais(condition.ShiharaisakiCode, from, to);
             BES5100Header header = new BES5100Header() { S5100ShiharaisakiInfo = info, ZengetsuZandaka = zengetsu, PageTotal = 1 };
-            header.S5100NYKInfo.KikanShireZeikomi = shires.Sum(s => s.Kingaku + s.Zeigaku);
-            header.S5100NYKInfo.KikanShireSotozei = shires.Sum(s => s.Zeigaku);
+            header.S5100NYKInfo.KikanShireZeikomi = shires.Sum(s => s.Kingaku + s.SotoZei);
+            header.S5100NYKInfo.KikanShireSotozei = shires.Sum(s => s.SotoZei);
             header.S5100NYKInfo.KikanShireDenpyosu = shires.Select(s => s.DojiId).Distinct().Count();
             header.S5100SKNInfo.KikanShiharaiAll = shiharais.Sum(s => s.Kingaku);
             header.S5100SKNInfo.KikanShiharaiChoseigaku = shiharais.Where(s => IsChosei(s.Syubetsu)).Sum(s => s.Kingaku);
@@ -60,7 +60,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>
         /// 明細書の行を計算します。仕入・支払の伝票を日付・伝票番号の順に並べ（支払伝票は印刷条件で出すときだけ）、仕入伝票には行ごとの明細、
-        /// 外税のある税率ごとの外税の行、摘要と伝票計の行を付けます。最後に期間計（外税・非課税の仕入合計、外税の消費税計、支払調整額、総合計）と、
+        /// 外税のある税率ごとの外税の行、摘要と伝票計の行を付けます。最後に期間計（外税・内税・非課税の仕入合計、外税・内税の消費税計、支払調整額、
+        /// 総合計とその消費税計。合計行の設定で税率別のものは税率ごとの行）と、
         /// 税率ごとの内訳（印刷条件で出すとき）を付けます。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -106,22 +107,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 return result;
             }
 
-            // 期間計
-            decimal sotoKingaku = shires.Where(s => s.Zeigaku != 0m).Sum(s => s.Kingaku);
-            decimal hikazei = shires.Where(s => s.Zeigaku == 0m).Sum(s => s.Kingaku);
-            decimal zei = shires.Sum(s => s.Zeigaku);
-            AddKikankei(rows, info, BES5100.KikankeiHensyu.外税仕入合計, sotoKingaku, 0m);
-            if (hikazei != 0m)
+            // 期間計（内税の伝票の行は内税の計に。内消費税等は出すときだけ。総合計の下に消費税計）
+            List<Shire> soto = shires.Where(s => s.ZeiKubun == BES5100.ZeiKubunType.外税).ToList();
+            List<Shire> uchi = shires.Where(s => s.ZeiKubun == BES5100.ZeiKubunType.内税).ToList();
+            List<Shire> hikazei = shires.Where(s => s.ZeiKubun == BES5100.ZeiKubunType.非課税).ToList();
+            AddKikankei(rows, info, BES5100.KikankeiHensyu.外税仕入合計, condition.HyojijyokenSotozeiShireGokei, soto, s => s.Kingaku);
+            if (uchi.Count > 0)
             {
-                AddKikankei(rows, info, BES5100.KikankeiHensyu.非課税仕入合計, hikazei, 0m);
+                AddKikankei(rows, info, BES5100.KikankeiHensyu.内税仕入合計, condition.HyojijyokenUchizeiShireGokei, uchi, s => s.Kingaku);
             }
-            AddKikankei(rows, info, BES5100.KikankeiHensyu.外税消費税計, zei, zei);
+            if (hikazei.Sum(s => s.Kingaku) != 0m)
+            {
+                AddKikankei(rows, info, BES5100.KikankeiHensyu.非課税仕入合計, SyohizeiHyojiHoho.表示しない, hikazei, s => s.Kingaku);
+            }
+            AddKikankei(rows, info, BES5100.KikankeiHensyu.外税消費税計, condition.HyojijyokenSotozeiSyohizeikei, soto, s => s.Zeigaku);
+            if (uchi.Count > 0 && condition.IsUchizeiTo)
+            {
+                AddKikankei(rows, info, BES5100.KikankeiHensyu.内税消費税計, condition.HyojijyokenUchizeiSyohizeikei, uchi, s => s.Zeigaku);
+            }
             decimal chosei = shiharais.Where(s => IsChosei(s.Syubetsu)).Sum(s => s.Kingaku);
             if (chosei != 0m)
             {
-                AddKikankei(rows, info, BES5100.KikankeiHensyu.支払調整額, chosei, 0m);
+                rows.Add(new BES5100() { DataKubun = BES5100.DataKubunType.期間計科目, ShiharaisakiCode = info.ShiresakiCode, ShiresakiCode = info.ShiresakiCode, KikankeiHensyuType = BES5100.KikankeiHensyu.支払調整額, Gokei = chosei });
             }
-            AddKikankei(rows, info, BES5100.KikankeiHensyu.総合計, sotoKingaku + hikazei + zei, zei);
+            AddKikankei(rows, info, BES5100.KikankeiHensyu.総合計, SyohizeiHyojiHoho.表示しない, shires, s => s.Kingaku + s.SotoZei);
+            AddKikankei(rows, info, BES5100.KikankeiHensyu.総合計, condition.HyojijyokenSyohizeikei, shires, s => s.Zeigaku, BES5100.DataKubunType.期間計科目内訳行);
 
             // 税率ごとの内訳
             if (condition.IsZeiUchiwake && shires.Count > 0)
@@ -138,8 +148,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ZeiRitsu = rate.Key,
                         ZeiSyubetsu = rate.Key == 8m ? TaxKind.Keigen : TaxKind.Normal,
                         ZeiKubun = rate.Key == 0m ? BES5100.ZeiKubunType.非課税 : BES5100.ZeiKubunType.外税,
-                        Gokei = rate.Sum(s => s.Kingaku),
-                        SotoZeiGokei = rate.Sum(s => s.Zeigaku),
+                        Gokei = rate.Sum(s => s.Kingaku - s.UchiZei),
+                        SotoZeiGokei = rate.Sum(s => s.SotoZei),
+                        UchiZeiGokei = rate.Sum(s => s.UchiZei),
                     });
                 }
             }
@@ -213,11 +224,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Gokei = line.Kingaku,
                     ZeiRitsu = line.ZeiRitsu,
                     ZeiSyubetsu = line.ZeiRitsu == 8m ? TaxKind.Keigen : TaxKind.Normal,
-                    ZeiKubun = line.Zeigaku == 0m ? BES5100.ZeiKubunType.非課税 : BES5100.ZeiKubunType.外税,
-                    SotoZeiGokei = line.Zeigaku,
+                    ZeiKubun = line.ZeiKubun,
+                    SotoZeiGokei = line.SotoZei,
+                    UchiZeiGokei = line.UchiZei,
                 });
             }
-            foreach (var rate in lines.Where(l => l.Zeigaku != 0m).GroupBy(l => l.ZeiRitsu).OrderByDescending(g => g.Key))
+            foreach (var rate in lines.Where(l => l.SotoZei != 0m).GroupBy(l => l.ZeiRitsu).OrderByDescending(g => g.Key))
             {
                 rows.Add(new BES5100()
                 {
@@ -229,7 +241,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     ZeiRitsu = rate.Key,
                     ZeiSyubetsu = rate.Key == 8m ? TaxKind.Keigen : TaxKind.Normal,
                     Gokei = rate.Sum(l => l.Kingaku),
-                    SotoZeiGokei = rate.Sum(l => l.Zeigaku),
+                    SotoZeiGokei = rate.Sum(l => l.SotoZei),
                 });
             }
             string tekiyo = condition.IsShireDenpyoTekiyo ? first.Tekiyo : string.Empty;
@@ -244,8 +256,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     ShiresakiCode = info.ShiresakiCode,
                     Tekiyo = tekiyo,
                     Gokei = lines.Sum(l => l.Kingaku),
-                    SotoZeiGokei = lines.Sum(l => l.Zeigaku),
-                    SyohizeiGokei = lines.Sum(l => l.Zeigaku),
+                    SotoZeiGokei = lines.Sum(l => l.SotoZei),
+                    SyohizeiGokei = lines.Sum(l => l.SotoZei),
                 });
             }
         }
@@ -291,18 +303,26 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
         }
 
-        /// <summary>期間計の行</summary>
-        private static void AddKikankei(List<BES5100> rows, BES5100ShiresakiInfo info, int hensyu, decimal gokei, decimal zei)
+        /// <summary>
+        /// 期間計の行（額は行の amount の計）。表示方法が税率別で行があれば、税率ごとの行（期間計科目内訳行）にします。
+        /// </summary>
+        private static void AddKikankei(List<BES5100> rows, BES5100ShiresakiInfo info, int hensyu, SyohizeiHyojiHoho hoho, List<Shire> lines, Func<Shire, decimal> amount,
+            BES5100.DataKubunType kubun = BES5100.DataKubunType.期間計科目)
         {
-            rows.Add(new BES5100()
+            bool zeiritsuBetsu = hoho == SyohizeiHyojiHoho.Aを表示 && lines.Count > 0;
+            foreach (var rate in lines.GroupBy(l => zeiritsuBetsu ? l.ZeiRitsu : 0m).OrderByDescending(g => g.Key).DefaultIfEmpty())
             {
-                DataKubun = BES5100.DataKubunType.期間計科目,
-                ShiharaisakiCode = info.ShiresakiCode,
-                ShiresakiCode = info.ShiresakiCode,
-                KikankeiHensyuType = hensyu,
-                Gokei = gokei,
-                SyohizeiGokei = zei,
-            });
+                rows.Add(new BES5100()
+                {
+                    DataKubun = zeiritsuBetsu ? BES5100.DataKubunType.期間計科目内訳行 : kubun,
+                    ShiharaisakiCode = info.ShiresakiCode,
+                    ShiresakiCode = info.ShiresakiCode,
+                    KikankeiHensyuType = hensyu,
+                    ZeiRitsu = rate == null ? 0m : rate.Key,
+                    Gokei = rate == null ? 0m : rate.Sum(amount),
+                    SyohizeiGokei = rate == null ? 0m : rate.Sum(l => l.Zeigaku),
+                });
+            }
         }
 
         #endregion
@@ -410,7 +430,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     Tanka = reader.GetDecimal(M + 36),
                     Kingaku = kingaku,
                     Zeigaku = zeigaku,
-                    ZeiRitsu = kingaku == 0m ? 0m : Math.Round(zeigaku * 100m / kingaku),
+                    // 内税の伝票（見出しの消費税通知が内税）の金額は税を含みます
+                    Uchizei = TableGateway.FromDBShort(reader, N + 7) == (short)CalcTaxPelrinix.Int,
                 });
             });
             return shires;
@@ -457,7 +478,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public decimal Tanka;
             public decimal Kingaku;
             public decimal Zeigaku;
-            public decimal ZeiRitsu;
+            public bool Uchizei;
+
+            /// <summary>税の区分（税額がなければ非課税、内税の伝票なら内税、ほかは外税）</summary>
+            public BES5100.ZeiKubunType ZeiKubun
+            {
+                get { return this.Zeigaku == 0m ? BES5100.ZeiKubunType.非課税 : this.Uchizei ? BES5100.ZeiKubunType.内税 : BES5100.ZeiKubunType.外税; }
+            }
+
+            /// <summary>外税の額（金額に足す税）</summary>
+            public decimal SotoZei
+            {
+                get { return this.Uchizei ? 0m : this.Zeigaku; }
+            }
+
+            /// <summary>内税の額（金額に含まれる税）</summary>
+            public decimal UchiZei
+            {
+                get { return this.Uchizei ? this.Zeigaku : 0m; }
+            }
+
+            /// <summary>税率（%。税額の、税抜の金額に対する割合）</summary>
+            public decimal ZeiRitsu
+            {
+                get { return this.Kingaku == 0m ? 0m : Math.Round(this.Zeigaku * 100m / (this.Kingaku - this.UchiZei)); }
+            }
         }
 
         /// <summary>支払の行</summary>

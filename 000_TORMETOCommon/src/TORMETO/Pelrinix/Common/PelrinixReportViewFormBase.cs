@@ -447,7 +447,9 @@ namespace TORMETO.Pelrinix.Common
 
         internal void NotifyConstraintError(object obj)
         {
+            // 断られた計算の表は空です（前の計算の行を残しません）。
             // 画面が DisplayConstraintError で計算のエラー（キー・出力範囲の断りなど）を表示しなければ、ここで表示します。
+            this.ClearView(false);
             this.m_ErrorShown = false;
             this.DisplayConstraintError(obj);
             BusinessResult result = obj as BusinessResult;
