@@ -39,9 +39,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Nashi, KomokuID.None, KomokuID.All, KomokuID.KomokuIDNone, KomokuID.KomokuIDNothing, KomokuID.NoneID, KomokuID.SyukeiNone,
                 KomokuID.k000_None, KomokuID.Null, KomokuID.NoChecked, KomokuID.NonKomoku, KomokuID.cKomokuID_Null, KomokuID.KomokuNoSetteiNashi);
             Map(Item.Torihikisaki, KomokuID.Torihikisaki, KomokuID.TorihikisakiCode, KomokuID.K1Torihikisaki, KomokuID.UQJTorihikisaki,
-                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2);
+                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2, KomokuID.TorihikisakiMasterForH5330, KomokuID.TorihikisakiCd);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
-                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki);
+                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki, KomokuID.Tcod_kmk, KomokuID.TokuisakiMasterForH5330, KomokuID.TokuisakiFrom);
             Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
@@ -72,8 +72,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.ShiiresakiBunrui1, KomokuID.ShiiresakiBunrui2, KomokuID.ShiiresakiBunrui3, KomokuID.ShiiresakiBunrui4, KomokuID.ShiiresakiBunrui5,
                 KomokuID.ShiresakiBunrui1, KomokuID.ShiresakiBunrui2, KomokuID.ShiresakiBunrui3, KomokuID.ShiresakiBunrui4, KomokuID.ShiresakiBunrui5,
                 KomokuID.ShiresakiName1, KomokuID.ShiresakiName2, KomokuID.ShiresakiName3, KomokuID.ShiresakiName4, KomokuID.ShiresakiName5,
-                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5,
-                KomokuID.Key1_ShireKamoku1, KomokuID.Key1_ShireKamoku2, KomokuID.Key1_ShireKamoku3, KomokuID.Key1_ShireKamoku4, KomokuID.Key1_ShireKamoku5);
+                KomokuID.ShireKubun1, KomokuID.ShireKubun2, KomokuID.ShireKubun3, KomokuID.ShireKubun4, KomokuID.ShireKubun5);
             MapKubun(Item.SyohinKubun1,
                 KomokuID.SyohinKubun1, KomokuID.SyohinKubun2, KomokuID.SyohinKubun3, KomokuID.SyohinKubun4, KomokuID.SyohinKubun5,
                 KomokuID.SYOHIN_KUBUN1, KomokuID.SYOHIN_KUBUN2, KomokuID.SYOHIN_KUBUN3, KomokuID.SYOHIN_KUBUN4, KomokuID.SYOHIN_KUBUN5,
@@ -84,29 +83,29 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.K1SyohinKubun1, KomokuID.K1SyohinKubun2, KomokuID.K1SyohinKubun3, KomokuID.K1SyohinKubun4, KomokuID.K1SyohinKubun5,
                 KomokuID.UQJSyohinKubun1, KomokuID.UQJSyohinKubun2, KomokuID.UQJSyohinKubun3, KomokuID.UQJSyohinKubun4, KomokuID.UQJSyohinKubun5,
                 KomokuID.HinmokuBunrui01_Daibunrui, KomokuID.HinmokuBunrui02_Chubunrui, KomokuID.HinmokuBunrui03_Shobunrui, KomokuID.HinmokuBunrui04, KomokuID.HinmokuBunrui05,
-                KomokuID.Key1_SyElem1, KomokuID.Key1_SyElem2, KomokuID.Key1_SyElem3, KomokuID.Key1_SyElem4, KomokuID.Key1_SyElem5);
-            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode);
+                KomokuID.Syohin1, KomokuID.Syohin2, KomokuID.Syohin3, KomokuID.Syohin4, KomokuID.Syohin5);
+            Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode, KomokuID.ID00021_SyohinKubun, KomokuID.SyohinBunruiCode, KomokuID.SyohinBunruiMei);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
             Map(Item.Syohin, KomokuID.Syohin, KomokuID.SYOHIN, KomokuID.ShohinCode, KomokuID.SyohinCode, KomokuID.SyohinCD, KomokuID.K1Syohin,
-                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode);
-            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName);
+                KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode, KomokuID.HinmeiScd, KomokuID.Key2_Syohin_Jun);
+            Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName, KomokuID.Hinmei);
             Map(Item.SyohinMei2, KomokuID.SyohinMei2);
             Map(Item.Kikaku, KomokuID.Kikaku, KomokuID.KikakuKataban, KomokuID.KIKAKU_KATABAN, KomokuID.KikakuKey, KomokuID.K1Kikaku,
-                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban);
+                KomokuID.UQJKikakuKataban, KomokuID.ShohinKikaku, KomokuID.Key2_Kikaku_Kataban, KomokuID.ShohinKataban);
             Map(Item.Color, KomokuID.Color, KomokuID.COLOR, KomokuID.ColorKey, KomokuID.K1Color, KomokuID.UQJColor, KomokuID.ShohinColor, KomokuID.Key2_Color);
             Map(Item.Size, KomokuID.Size, KomokuID.SIZE, KomokuID.SizeKey, KomokuID.K1Size, KomokuID.UQJSaizu, KomokuID.ShohinSize, KomokuID.Key2_Size);
             Map(Item.SyuShiresaki, KomokuID.SyuShiresakiCode);
             Map(Item.Bumon, KomokuID.Bumon, KomokuID.BUMON, KomokuID.BumonKey, KomokuID.BumonCode, KomokuID.K1Bumon, KomokuID.Key1_Bumon,
                 KomokuID.Bmncd, KomokuID.BmnCd, KomokuID.TantoBumon, KomokuID.Tantobumon, KomokuID.Bushyo, KomokuID.DepartCode, KomokuID.JuchuBumonCode);
-            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.BumonBunrui, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
+            Map(Item.BumonGroup, KomokuID.BumonGroup, KomokuID.BumonGroupKey, KomokuID.Bumon_Group, KomokuID.UQJBumonGroup, KomokuID.BushyoGroup,
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
-                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode);
-            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD);
+                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango);
+            Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
-                KomokuID.Key1_Lot, KomokuID.HBLotNo);
+                KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
             Map(Item.LotLimit, KomokuID.LotYukoKigen, KomokuID.LOT_YUKOKIGEN, KomokuID.LotYukoKigenKey, KomokuID.LotNoLotYukoKigenCode, KomokuID.LotLimit,
                 KomokuID.HBLotNoYukoKigen);
             Map(Item.Hizuke, KomokuID.Hizuke, KomokuID.JuchuDate, KomokuID.UriagebiKey, KomokuID.DENPYO_DATE, KomokuID.Key1_Shirebi, KomokuID.UQJShirebi,
@@ -292,6 +291,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 default:
                     return new string[3];
             }
+        }
+
+        /// <summary>
+        /// 取引先（得意先か仕入先）だけを持つ明細（請求・残高…）の行を返します。その部門・担当者は取引先の主部門・主担当者です。
+        /// </summary>
+        public PelrinixKomokuRow PartnerRow(string code)
+        {
+            PelrinixKomokuRow row = this.m_Tokui ? new PelrinixKomokuRow() { TokuisakiCode = code } : new PelrinixKomokuRow() { ShiresakiCode = code };
+            string[] master = this.PartnerMaster(row);
+            row.BumonCode = master[8];
+            row.TantosyaCode = master[9];
+            return row;
         }
 
         /// <summary>
