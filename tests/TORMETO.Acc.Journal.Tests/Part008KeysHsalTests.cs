@@ -12,7 +12,7 @@ namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
     /// Part 008, the keys, output ranges and 部門グループ of the sales reports (issues 47, 48) through their own condition dialogs as
-    /// the launcher opens them: the sales slips' lines (H4B00), the quotations (H2600) and the ABC ranking (HP300).
+    /// the launcher opens them: the sales slips' lines (H4B00), the quotations (H2600, H2400) and the ABC ranking (HP300).
     /// </summary>
     public class Part008KeysHsalTests
     {
@@ -92,6 +92,23 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008KeysTests.Condition(form, dialog => Part008KeysTests.BumonGroup(dialog, "G1", 1)));
                 Assert.Empty(Part008KeysTests.Condition(form, dialog => Part008KeysTests.BumonGroup(dialog, "G1", 0)));
                 Assert.Equal(new[] { "", "備品" }, Nodes(form));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void H2400KeepsTheQuotationsOfTheCustomersWhoseMainDepartmentIsInTheGroup()
+        {
+            Part008Tests.InDataArea(20260401, Sales + "INSERT INTO PelrinixBumonGroup VALUES (1, 'G1', '東日本'); INSERT INTO PelrinixBumonGroupBumon VALUES (1, 'B1');",
+                (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H2400", callerId, dialog =>
+                {
+                    Period(dialog, 20261201, 20261231);
+                    Part008KeysTests.BumonGroup(dialog, "G1", 0);
+                });
+                // 主担当部門: the quotations of 000002 (2 and 4), whose 主部門 B1 is in the group
+                Assert.Equal(new[] { "2", "4" }, Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "MitNoCell").Select(text => text.Trim()).Where(text => text.Length > 0));
                 form.Close();
             });
         }

@@ -250,6 +250,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA700PrintsTheSpecificationCutToTheDigitsOfItsDigitsDialog()
+        {
+            InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaiYMDFrom = 20240401, ZaiYMDTo = 20240430, ZaikoYMDDate = 20240430, ZaikoYMDTime = 1705;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, KikakuKataban, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', '商品A1', 'KIKAKU-ABCDEF', '個', 10, 0, 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "SA700");
+                    Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = callerId }));
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.Client.Report.SA700.MainForm>().Single();
+                    var controller = (PelrinixReportControllerBase<BESA700Condition>)form.ReportController;
+                    controller.CurrentCondition.IsKikaku = true;
+                    // 出力桁数: the user types 6 as the 規格・型番's 印字桁数 (the third row, after 商品名 and 商品名２) and presses OK
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = System.Windows.Forms.Application.OpenForms.OfType<TORMETO.Pelrinix.UIParts.Dialogs.PelrinixOutputDigitsDialog>().FirstOrDefault(f => f.Visible);
+                            if (dialog != null)
+                            {
+                                timer.Stop();
+                                Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.NumericUpDown>().ElementAt(4).Value = 6;
+                                Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        ((System.Windows.Forms.Button)form.Controls.Find("ButtonOutputDigit", true).Single()).PerformClick();
+                    }
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    string text = PdfText.Read(pdf);
+                    Assert.Contains("KIKAKU\n", text);
+                    Assert.DoesNotContain("KIKAKU-", text);
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void SA800ListsTheStockNotShippedSinceTheDateAndPrintsItToPdf()
         {
             InDataArea(

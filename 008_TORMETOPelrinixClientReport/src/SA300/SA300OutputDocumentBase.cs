@@ -439,7 +439,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
                     {
                         //入出荷荷日までのスペース
                         spaceValue = new string(' ', condition.SysInfo.SyohinKeta + 2 + 2);
-                        context.Item.Value = spaceValue + KomokuEdit.EditKikakuColorSize(dataRow.KikakuKataban, dataRow.Color, dataRow.Size, condition);
+                        context.Item.Value = spaceValue + KomokuEdit.EditKikakuColorSize(KomokuEdit.GetDisplayDigitText(dataRow.KikakuKataban, condition.KikakuKatabanDisplayDigits), dataRow.Color, dataRow.Size, condition);
                     }
                 }
             }

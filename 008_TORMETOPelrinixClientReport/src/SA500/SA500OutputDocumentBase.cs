@@ -498,7 +498,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
 
                     case "KikakuColorSize":
                         // 規格／伝種カラー／伝種サイズを編集
-                        context.Item.Value = strSpace + KomokuEdit.EditKikakuColorSize(dataRow.KikakuKataban,
+                        context.Item.Value = strSpace + KomokuEdit.EditKikakuColorSize(KomokuEdit.GetDisplayDigitText(dataRow.KikakuKataban, beCondition.KikakuKatabanDisplayDigits),
                             dataRow.Color, dataRow.Size, beCondition);
                         break;
 

@@ -262,7 +262,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA600
                     case "Kikaku_Color_Size":
                         var spaceKikaku = header.IsScd ? string.Empty.PadLeft(header.SysInfo.SyohinKeta + 2) : string.Empty;
                         context.Item.Value = spaceKikaku + KomokuEdit.EditKikakuColorSize(
-                            dataRow.KikakuKataban, dataRow.Color, dataRow.Size, header);
+                            KomokuEdit.GetDisplayDigitText(dataRow.KikakuKataban, header.KikakuKatabanDisplayDigits), dataRow.Color, dataRow.Size, header);
                         break;
                 }
             }

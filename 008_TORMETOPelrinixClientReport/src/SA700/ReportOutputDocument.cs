@@ -244,7 +244,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
                     //規格・色・サイズ
                     case "KikakuKataban_Color_Size":
                         context.Item.Value = captionSpacer + 
-                            KomokuEdit.EditKikakuColorSize(dataRow.KikakuKataban, dataRow.Color, dataRow.Size, condition);
+                            KomokuEdit.EditKikakuColorSize(KomokuEdit.GetDisplayDigitText(dataRow.KikakuKataban, condition.KikakuKatabanDisplayDigits), dataRow.Color, dataRow.Size, condition);
                         break;
                     case "LotNo":
                         if (dataRow.DataKubun == BESA700.DataKubunType.Syohin)

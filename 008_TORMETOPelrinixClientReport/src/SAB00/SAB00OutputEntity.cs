@@ -206,7 +206,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             return (m_Condition.IsScd
                        ? string.Empty.PadLeft(m_Condition.SysInfo.SyohinKeta + 2)
                        : string.Empty)
-                   + KomokuEdit.EditKikakuColorSize(KikakuKataban, Color, Size, m_Condition);
+                   + KomokuEdit.EditKikakuColorSize(KomokuEdit.GetDisplayDigitText(KikakuKataban, m_Condition.KikakuKatabanDisplayDigits), Color, Size, m_Condition);
         }
 
         public string RowType { get; set; }

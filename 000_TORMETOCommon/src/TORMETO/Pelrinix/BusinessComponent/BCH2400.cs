@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 見積日・見積番号・得意先（出力範囲）の範囲と出す決定区分（見積残・成約済・キャンセル）で見積を読み、キー１・キー２・
         /// キー３（見積日か得意先）の順に並べて、キー２の見出し、キー３・キー２・キー１の計、期間の合計を付けて返します。
         /// キー１・キー２・出力範囲の項目は見積の得意先・見積日・見積番号と、見積の商品（最初の明細の商品）とそれらのマスターから求め、
-        /// 見積が持たない項目は断ります。
+        /// 見積が持たない項目は断ります。部門グループは得意先の主部門で絞ります（見積は部門を持たないので、担当部門では断ります）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEH2400>> CalculateOutput(BEH2400Condition condition)
@@ -27,7 +27,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             BusinessEntityResult<List<BEH2400>> result = new BusinessEntityResult<List<BEH2400>>();
             PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Syohin
                 | PelrinixKomokuColumns.Hizuke | PelrinixKomokuColumns.DenpyoNo);
-            if (komoku.Refuses(result, condition, "見積一覧表", "BCH2400", condition.Key1, condition.Key2))
+            if (komoku.Refuses(result, condition, "見積一覧表", "BCH2400", condition.Key1, condition.Key2)
+                || komoku.RefusesBumonGroup(result, condition.BumonGroupId, condition.BumonGroupCalc, "見積一覧表", "BCH2400"))
             {
                 // 印刷は警告をその断りとして出します
                 result.Status = BusinessStatus.Warning;
@@ -84,7 +85,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                 }
             }
-            details = komoku.ApplyRanges(condition, details, d => komokuRows[d.MitsumoriNo]);
+            details = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, details, d => komokuRows[d.MitsumoriNo]), d => komokuRows[d.MitsumoriNo],
+                condition.BumonGroupId, condition.BumonGroupCalc);
             foreach (BEH2400 row in details)
             {
                 string[] key1 = komoku.Resolve(condition.Key1, komokuRows[row.MitsumoriNo]);

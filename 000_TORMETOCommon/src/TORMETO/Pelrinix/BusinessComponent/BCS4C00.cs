@@ -37,7 +37,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
         {
             BusinessEntityResult<List<BES4C00>> result = new BusinessEntityResult<List<BES4C00>>() { Target = new List<BES4C00>() };
             PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(Columns);
-            if (komoku.Refuses(result, condition, "仕入順位表", "BCS4C00", condition.Key1, condition.Key2, condition.Key3))
+            // 順（キー４）は取引先情報で求めます（商品情報は断ります）
+            if (komoku.Refuses(result, condition, "仕入順位表", "BCS4C00", id => id == KomokuID.UQJTorihikisakiInfo,
+                condition.Key1, condition.Key2, condition.Key3, condition.Key4))
             {
                 return result;
             }
