@@ -21,7 +21,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private enum Item
         {
             Nashi,
-            Torihikisaki, Tokuisaki, Seikyusaki, Chokusosaki, Shiresaki, Shiharaisaki, SyuBumon, SyuTantosya,
+            Torihikisaki, Tokuisaki, Seikyusaki, Chokusosaki, Shiresaki, Shiharaisaki, SyuBumon, SyuTantosya, SeikyusakiSyuBumon,
             TorihikisakiKubun1, TorihikisakiKubun2, TorihikisakiKubun3, TorihikisakiKubun4, TorihikisakiKubun5,
             TokuisakiKubun1, TokuisakiKubun2, TokuisakiKubun3, TokuisakiKubun4, TokuisakiKubun5,
             ShiresakiKubun1, ShiresakiKubun2, ShiresakiKubun3, ShiresakiKubun4, ShiresakiKubun5,
@@ -123,6 +123,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKomoku1, KomokuID.SyohinKomoku1);
             Map(Item.SyohinKomoku2, KomokuID.SyohinKomoku2);
             Map(Item.SyohinKomoku3, KomokuID.SyohinKomoku3);
+            // 支払・買掛の帳票（S5200～S7400）と仕入帳・売上帳（S7600・H7600）の呼び名
+            Map(Item.Shiresaki, KomokuID.NyukasakiShukei, KomokuID.Shrcd);
+            Map(Item.Shiharaisaki, KomokuID.ShiharaisakiFrom, KomokuID.Ztisaki, KomokuID.PrimaryPartner);
+            Map(Item.Tokuisaki, KomokuID.Uricd);
+            Map(Item.Syohin, KomokuID.Shncd);
+            Map(Item.Tantosya, KomokuID.Shain, KomokuID.HinmeiSyukeiTantosya1);
+            Map(Item.BumonGroup, KomokuID.None_Bumon, KomokuID.ShiharaisakiGroup);
+            Map(Item.Tekiyo, KomokuID.TekiyoHanbai);
+            Map(Item.SyohinKubun1, KomokuID.Scd1);
+            Map(Item.SyohinKubun2, KomokuID.Scd2);
+            Map(Item.SyohinKubun3, KomokuID.Scd3);
+            Map(Item.SyohinKubun4, KomokuID.Scd4);
+            Map(Item.SyuBumon, KomokuID.TokuisakiBushoCode);
+            Map(Item.SeikyusakiSyuBumon, KomokuID.SeikyusakiBushoCode);
+            Map(Item.Seikyusaki, KomokuID.HinmeiSyukeiSeikyusaki1);
         }
 
         private static void Map(Item item, params KomokuID[] ids)
@@ -219,6 +234,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return this.Named(ref this.m_Emsb, PelrinixMasterGateway.Emsb, this.PartnerMaster(row)[8]);
                 case Item.SyuTantosya:
                     return this.Named(ref this.m_Emst, PelrinixMasterGateway.Emst, this.PartnerMaster(row)[9]);
+                case Item.SeikyusakiSyuBumon:
+                    return this.Named(ref this.m_Emsb, PelrinixMasterGateway.Emsb, this.Master(ref this.m_Tokuisaki, PelrinixMasterGateway.TokuisakiZokusei,
+                        this.Resolve(KomokuID.Seikyusaki, row)[0])[8]);
                 case Item.Chokusosaki:
                     return this.Named(ref this.m_Chokusosaki, PelrinixMasterGateway.Chokusosaki, row.ChokusosakiCode);
                 case Item.Syohin:
@@ -285,12 +303,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// </summary>
         public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, params KomokuID[] keys)
         {
-            if (keys.Any(id => !this.Supports(id)))
+            return this.Refuses(result, condition, report, errorCode, id => false, keys);
+        }
+
+        /// <summary>
+        /// Refuses と同じですが、帳票が自分で求める項目（own が true のもの。伝区・区など明細にだけある項目）は断りません。
+        /// その項目の出力範囲は帳票が自分で当てます（ApplyRanges は飛ばします）。
+        /// </summary>
+        public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, Func<KomokuID, bool> own, params KomokuID[] keys)
+        {
+            if (keys.Any(id => !own(id) && !this.Supports(id)))
             {
                 result.SetErrorInfo(errorCode + "K", report + "はこの分類項目で集計できません。");
                 return true;
             }
-            if (Hani(condition).Any(hani => !this.Supports(hani.Item1)))
+            if (Hani(condition).Any(hani => !own(hani.Item1) && !this.Supports(hani.Item1)))
             {
                 result.SetErrorInfo(errorCode + "H", report + "はこの項目で範囲を指定できません。");
                 return true;
@@ -357,6 +384,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case Item.TokuisakiKubun5:
                     return PelrinixKomokuColumns.Tokuisaki;
                 case Item.Seikyusaki:
+                case Item.SeikyusakiSyuBumon:
                     return PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Seikyusaki;
                 case Item.Shiresaki:
                 case Item.ShiresakiKubun1:
@@ -459,6 +487,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private static string First(params string[] values)
         {
             return values.FirstOrDefault(value => !string.IsNullOrEmpty(value));
+        }
+
+        /// <summary>
+        /// 取引先（得意先を埋める帳票なら得意先、ほかは仕入先。その支払先は自身）だけの行です。部門・担当者は取引先の主部門・主担当者です
+        /// （精算・残高など、明細を持たず取引先ごとに１行の帳票の行）。
+        /// </summary>
+        public PelrinixKomokuRow PartnerRow(string code)
+        {
+            PelrinixKomokuRow row = this.m_Tokui ? new PelrinixKomokuRow() { TokuisakiCode = code } : new PelrinixKomokuRow() { ShiresakiCode = code, ShiharaisakiCode = code };
+            string[] master = this.PartnerMaster(row);
+            row.BumonCode = master[8];
+            row.TantosyaCode = master[9];
+            return row;
         }
 
         /// <summary>取引先（得意先か仕入先）のマスターの行（Master の列）</summary>
