@@ -89,10 +89,10 @@ namespace TORMETO.Acc.Journal.Tests
                     // the purchases by tax rate, under the supplier and the period total
                     Assert.Equal("1:10/3000/300 1:8/1200/96 8:10/3000/300 8:8/1200/96", string.Join(" ", CPS5200Factory.Create().CalculateOutput(callerId, condition).Target
                         .Where(r => r.IsZeiUchiwake()).Select(r => (int)r.DataKubun + ":" + r.ZeiRitsu.ToString("0") + "/" + r.ShiredakaUchiwake.ToString("0") + "/" + r.SyohizeiToUchiwake.ToString("0"))));
-                    // key 1 = supplier adds its total; other keys are refused
+                    // key 1 = supplier adds its total; a tax setting of the supplier (課税区分), which no table holds, is refused
                     condition.Key1 = KomokuID.Shiharaisaki;
                     Assert.Contains(CPS5200Factory.Create().CalculateOutput(callerId, condition).Target, r => r.DataKubun == BES5200.DataKubunType.Key1GokeiRow && r.SashihikiZandaka == 4996m);
-                    condition.Key1 = KomokuID.Bumon;
+                    condition.Key1 = KomokuID.KazeiKubun;
                     Assert.Equal(BusinessStatus.Error, CPS5200Factory.Create().CalculateOutput(callerId, condition).Status);
                     condition.Key1 = KomokuID.None;
 

@@ -148,8 +148,8 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
 
-                    // a key the sales lines do not carry is refused with a warning (the screen shows it)
-                    condition.Key1 = KomokuID.SeikyusakiBushoCode;
+                    // a key the sales lines do not carry (品名集計科目) is refused with a warning (the screen shows it)
+                    condition.Key1 = KomokuID.HinmeiSyukeiKamoku1;
                     Assert.Equal(BusinessStatus.Warning, CPH7600Factory.Create().CalculateOutput(callerId, condition).Status);
                     form.Close();
                 });

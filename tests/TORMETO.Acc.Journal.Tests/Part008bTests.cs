@@ -223,7 +223,8 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(4000m, rows.Target[0].MibaraiZandaka);
                     Assert.Equal(1000m, rows.Target[2].ShiharaiKingaku);
 
-                    condition.Key1 = KomokuID.Bumon;
+                    // the settlements hold no account: a key on it is refused
+                    condition.Key1 = KomokuID.Kmkcd;
                     Assert.True(CPS6400Factory.Create().CalculateOutput(callerId, condition).Status == BusinessStatus.Error);
                 });
         }

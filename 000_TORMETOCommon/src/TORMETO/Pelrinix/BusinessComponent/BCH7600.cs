@@ -10,7 +10,7 @@ using TORMETO.Pelrinix.DataAccess;
 namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
-    /// 売上帳（H7600）：期間の売上の明細（同時入力伝票の売上）を、伝区・キー１（なし・担当者・請求先・得意先）ごとに
+    /// 売上帳（H7600）：期間の売上の明細（同時入力伝票の売上）を、伝区・キー１ごとに
     /// 品名ごと・伝票ごと・日ごとの帳票の行にまとめます（仕入帳 S7600 と同じ組み立て：<see cref="Ledger7600{TLine, TGokei}"/>）。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
@@ -20,19 +20,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
         /// <summary>
-        /// 売上帳の行を計算します。キー１が担当者・請求先・得意先以外（部署・科目）のときは、売上帳の画面が読む警告で返します。
+        /// 売上帳の行を計算します。キー１・出力範囲の項目は明細（得意先・請求先・担当者・部門）とそのマスター（得意先・請求先の主部門、得意先の主担当者）から求め、
+        /// 求められない項目（品名集計科目・品名集計範囲）は、売上帳の画面と印刷が読む警告で断ります。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BEH7600CL> CalculateOutput(BEH7600Condition condition)
         {
             BusinessEntityResult<BEH7600CL> result = new BusinessEntityResult<BEH7600CL>() { Target = new BEH7600CL() };
-            Func<BEH7600, IDataReader, string[]> key1 = Key1Of(condition.Key1);
-            if (key1 == null)
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Seikyusaki
+                | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Bumon);
+            if (komoku.Refuses(result, condition, "売上帳", "BCH7600", condition.Key1))
             {
-                result.SetErrorInfo("BCH76001", "売上帳はこの集計キーで集計できません。");
                 result.Status = BusinessStatus.Warning;
                 return result;
             }
+            List<Tuple<BEH7600, PelrinixKomokuRow>> read = new List<Tuple<BEH7600, PelrinixKomokuRow>>();
             bool[] denkuTarget = new bool[] { true, true, true, true, true, true, true };
             List<BEH7600> lines = new List<BEH7600>();
             PelrinixUriageMeisai.Read(condition.CalcDateFrom, condition.CalcDateTo, 0, 0, denkuTarget, (reader, denku) =>
@@ -76,32 +78,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     TokuisakiMei1 = TableGateway.FromDBString(reader, N + 0),
                     TokuisakiMei2 = TableGateway.FromDBString(reader, N + 1),
                 };
-                Ledger.AddLine(lines, line, key1(line, reader));
+                read.Add(Tuple.Create(line, new PelrinixKomokuRow()
+                {
+                    TokuisakiCode = line.TokuisakiCode, TokuisakiMei1 = line.TokuisakiMei1, TokuisakiMei2 = line.TokuisakiMei2,
+                    SeikyusakiCode = TableGateway.FromDBString(reader, 10), TantosyaCode = line.TantosyaCode, BumonCode = line.BumonCode,
+                }));
             });
+            foreach (var line in komoku.ApplyRanges(condition, read, l => l.Item2))
+            {
+                Ledger.AddLine(lines, line.Item1, komoku.Resolve(condition.Key1, line.Item2));
+            }
 
             new Ledger().Fill(result.Target, condition, lines);
             result.Status = BusinessStatus.Ok;
             return result;
-        }
-
-        /// <summary>キー１のコード・名称１・名称２を明細から読む関数（集計できないキーは null）。</summary>
-        private static Func<BEH7600, IDataReader, string[]> Key1Of(KomokuID key1)
-        {
-            switch (key1)
-            {
-                case KomokuID.None:
-                case KomokuID.NonKomoku:
-                case KomokuID.cKomokuID_Null:
-                    return (line, reader) => new string[] { null, null, null };
-                case KomokuID.HinmeiSyukeiTantosya1:
-                    return (line, reader) => new[] { line.TantosyaCode, null, null };
-                case KomokuID.HinmeiSyukeiSeikyusaki1:
-                    return (line, reader) => new[] { TableGateway.FromDBString(reader, 10) ?? line.TokuisakiCode, TableGateway.FromDBString(reader, N + 2), TableGateway.FromDBString(reader, N + 3) };
-                case KomokuID.TokuisakiCode:
-                    return (line, reader) => new[] { line.TokuisakiCode, line.TokuisakiMei1, line.TokuisakiMei2 };
-                default:
-                    return null;
-            }
         }
 
         /// <summary>売上帳の行の組み立て：日付は売上日、取引先は得意先、税の区分ごとの金額は売上額、計の行は純売上と粗利益も足します。</summary>

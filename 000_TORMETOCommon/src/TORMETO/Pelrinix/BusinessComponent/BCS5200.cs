@@ -21,21 +21,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 条件の精算（締日と精算期間、または精算日の範囲。PelrinixShiharaiSeisan）を支払先・精算日の順に１行ずつ並べます。
         /// 前月残高は精算の繰越残高、支払額は前の精算の翌日から精算日までの支払（手数料控除・値引は支払調整額）、繰越金額は前月残高－支払額（調整額を含む）、
         /// 仕入高は同じ期間の掛買の仕入（税抜・消費税・税込）、差引残高は繰越金額＋税込仕入高です。各行の後に仕入の税率ごとの内訳の行を付け、
-        /// 集計２・集計１（なし か 支払先）の計と精算期間計（それぞれ税率ごとの内訳付き）を付けます。
-        /// そのほかの分類項目・出力範囲での集計はしません（指定があれば誤りです）。
+        /// 集計２・集計１の計と精算期間計（それぞれ税率ごとの内訳付き）を付けます。集計１・２と出力範囲の項目は支払先とそのマスター（主部門・主担当者を
+        /// 精算の部門・担当者として）から求め（求められない項目は断ります）、部門グループを指定すれば主部門がその部門グループに属する支払先だけを出します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES5200>> CalculateOutput(BES5200Condition condition)
         {
             BusinessEntityResult<List<BES5200>> result = new BusinessEntityResult<List<BES5200>>() { Target = new List<BES5200>() };
-            KomokuID[] keys = { condition.Key1, condition.Key2 };
-            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            if (keys.Any(k => k != KomokuID.None && k != KomokuID.Shiharaisaki && k != KomokuID.ShiharaisakiCode) || hanis.Any(h => h != KomokuID.None))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Shiharaisaki
+                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            if (komoku.Refuses(result, condition, "仕入先精算一覧表", "BCS5200", condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS52001", "仕入先精算一覧表は支払先のほかの分類項目・出力範囲で集計できません。「なし」か「支払先」にしてください。");
                 return result;
             }
+            Dictionary<string, PelrinixKomokuRow> payees = new Dictionary<string, PelrinixKomokuRow>();
+            Func<BES5200, PelrinixKomokuRow> rowOf = d => payees.ContainsKey(d.ShiharaisakiCode) ? payees[d.ShiharaisakiCode] : payees[d.ShiharaisakiCode] = komoku.PartnerRow(d.ShiharaisakiCode);
             bool kikan = condition.OutputTarget == OutputTargetRMSJ.SeisanKikan;
             IntDate from = kikan ? condition.SeisanKikanFrom : condition.SeisanbiFrom;
             IntDate to = kikan ? condition.SeisanKikanTo : condition.SeisanbiTo;
@@ -100,6 +100,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 details = details.Where(d => d.ShiharaiShimebi == Math.Min(condition.SeisanShimebi, 31)).ToList();
             }
+            details = komoku.ApplyBumonGroup(komoku.ApplyRanges(condition, details, rowOf), rowOf, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
             if (details.Count == 0)
             {
                 return result;
@@ -144,10 +145,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 row.ZeikomiShiredaka = row.Shiredaka + row.SyohizeiTo;
                 row.SashihikiZandaka = row.KurikoshiKingaku + row.ZeikomiShiredaka;
                 row.DenpyoMaisu = ownShires.Select(s => s.Item3).Distinct().Count();
-                row.Key1Code = condition.Key1 != KomokuID.None ? row.ShiharaisakiCode : string.Empty;
-                row.Key1Mei1 = condition.Key1 != KomokuID.None ? row.ShiharaisakiMei1 : string.Empty;
-                row.Key2Code = condition.Key2 != KomokuID.None ? row.ShiharaisakiCode : string.Empty;
-                row.Key2Mei1 = condition.Key2 != KomokuID.None ? row.ShiharaisakiMei1 : string.Empty;
+                string[] key1 = komoku.Resolve(condition.Key1, rowOf(row)), key2 = komoku.Resolve(condition.Key2, rowOf(row));
+                row.Key1Code = key1[0] ?? string.Empty;
+                row.Key1Mei1 = key1[1] ?? string.Empty;
+                row.Key2Code = key2[0] ?? string.Empty;
+                row.Key2Mei1 = key2[1] ?? string.Empty;
                 if (!Include(condition, row))
                 {
                     continue;
@@ -162,7 +164,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             // 集計１・集計２の計と精算期間計
             List<BES5200> target = result.Target;
-            foreach (var key1 in rows.GroupBy(r => r.Item1.Key1Code))
+            foreach (var key1 in rows.OrderBy(r => r.Item1.Key1Code, StringComparer.Ordinal).ThenBy(r => r.Item1.Key2Code, StringComparer.Ordinal).GroupBy(r => r.Item1.Key1Code))
             {
                 foreach (var key2 in key1.GroupBy(r => r.Item1.Key2Code))
                 {

@@ -20,21 +20,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>
         /// 支払日の範囲、伝票番号の範囲、対象精算日（支払先の精算のうち支払日以後で最初の精算期間の終わり）の範囲、支払の科目、振替伝票の扱いで支払伝票を読み、伝票（科目ごと）を１行にして種別ごとの金額に分け、
-        /// キー１（なし・支払先・部門・担当者）の組ごとに科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
-        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。キー２での集計と、
+        /// キー１の組ごとに（キー２の組ごとに見出し・明細・科目の計と合計を並べ）科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
+        /// キー・出力範囲の項目は伝票（最初の行の支払先・部門・担当者、科目、種別）と支払先のマスターから求め（求められない項目は断ります）、
+        /// 部門グループを指定すれば、部門がその部門グループに属する伝票だけを集計します。
+        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。
         /// 支払の表が持たないプロジェクトの出力はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6300>> CalculateOutput(BES6300Condition condition)
         {
             BusinessEntityResult<List<BES6300>> result = new BusinessEntityResult<List<BES6300>>();
-            int keyColumn = KeyColumn(condition.Key1);
-            if (keyColumn < 0 || KeyColumn(condition.Key2) != 0)
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Shiharaisaki
+                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            // 科目・支払種別は伝票のものです
+            Func<KomokuID, bool> own = id => id == KomokuID.PelrinixKamoku || id == KomokuID.PelrinixShiharaiSyubetsu;
+            if (komoku.Refuses(result, condition, "支払明細表", "BCS6300", own, condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS63001", "支払明細表はこの集計項目で集計できません。キー１を支払先・部門・担当者か「なし」に、キー２を「なし」にしてください。");
                 return result;
             }
+            // 伝票（科目・伝票番号）の最初の行の支払先・部門・担当者と支払種別
+            Dictionary<string, PelrinixKomokuRow> lines = new Dictionary<string, PelrinixKomokuRow>();
+            Dictionary<string, short> types = new Dictionary<string, short>();
+            Func<BES6300, string> slipOf = d => (short)d.Kamoku + "\t" + d.DenpyoNo;
+            Func<BES6300, PelrinixKomokuRow> rowOf = d => lines[slipOf(d)];
+            Func<KomokuID, BES6300, string[]> keyOf = (id, d) => id == KomokuID.PelrinixKamoku ? PaymentKindColumns.Kamoku((short)d.Kamoku)
+                : id == KomokuID.PelrinixShiharaiSyubetsu ? new[] { types[slipOf(d)].ToString(), null, null } : komoku.Resolve(id, rowOf(d));
             if (condition.IsProject)
             {
                 result.Status = BusinessStatus.Error;
@@ -80,11 +90,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
                                 ShiharaisakiMei1 = TableGateway.FromDBString(reader, 8),
                                 ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),
                             };
-                            if (keyColumn > 0)
+                            lines[slipOf(slip)] = new PelrinixKomokuRow()
                             {
-                                slip.Key1Code = TableGateway.FromDBString(reader, keyColumn);
-                                slip.Key1Mei1 = TableGateway.FromDBString(reader, keyColumn == 2 ? 8 : keyColumn + 1);
-                            }
+                                ShiresakiCode = slip.ShiharaisakiCode, ShiresakiMei1 = slip.ShiharaisakiMei1, ShiresakiMei2 = slip.ShiharaisakiMei2,
+                                ShiharaisakiCode = slip.ShiharaisakiCode, BumonCode = TableGateway.FromDBString(reader, 10), TantosyaCode = TableGateway.FromDBString(reader, 12),
+                            };
+                            types[slipOf(slip)] = TableGateway.FromDBShort(reader, 3);
                             slips.Add(denpyoNo, slip);
                             details.Add(slip);
                         }
@@ -115,25 +126,54 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            details = PelrinixHaniFilter.ApplyCodes(condition, komoku.ApplyRanges(condition, details, rowOf), own, (id, d) => keyOf(id, d)[0]);
+            details = komoku.ApplyBumonGroup(details, rowOf, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            foreach (BES6300 detail in details)
+            {
+                string[] key1 = keyOf(condition.Key1, detail), key2 = keyOf(condition.Key2, detail);
+                detail.Key1Code = key1[0];
+                detail.Key1Mei1 = key1[1];
+                detail.Key2Code = key2[0];
+                detail.Key2Mei1 = key2[1];
+            }
+
             List<BES6300> rows = new List<BES6300>();
             BES6300[] kikan = NewTotals(BES6300.DataKubunType.TotalKaikake, BES6300.DataKubunType.TotalMiharai, BES6300.DataKubunType.TotalMaebarai, BES6300.DataKubunType.TotalGokei, null, null);
-            // key 3 (the order within key 1): the payee first when it is 支払先, else the payment date
-            IOrderedEnumerable<BES6300> ordered = details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal);
+            // key 3 (the order within key 2): the payee first when it is 支払先, else the payment date
+            IOrderedEnumerable<BES6300> ordered = details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal).ThenBy(d => d.Key2Code ?? string.Empty, StringComparer.Ordinal);
             ordered = condition.Key3 == KomokuID.PelrinixShiharaiSyubetsu ? ordered.ThenBy(d => d.ShiharaisakiCode, StringComparer.Ordinal) : ordered;
+            bool hasKey1 = condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.SyukeiNone;
+            bool hasKey2 = condition.Key2 != KomokuID.None && condition.Key2 != KomokuID.SyukeiNone;
             foreach (var group in ordered.ThenBy(d => (int)d.Shiharaibi).ThenBy(d => d.DenpyoNo).ThenBy(d => d.Kamoku)
                 .GroupBy(d => d.Key1Code ?? string.Empty))
             {
                 BES6300 first = group.First();
                 BES6300[] key1 = NewTotals(BES6300.DataKubunType.Key1Kaikake, BES6300.DataKubunType.Key1Miharai, BES6300.DataKubunType.Key1Maebarai, BES6300.DataKubunType.Key1Total, first.Key1Code, first.Key1Mei1);
-                foreach (BES6300 detail in group)
+                foreach (var key2Group in group.GroupBy(d => d.Key2Code ?? string.Empty))
                 {
-                    rows.Add(detail);
-                    Sum(key1[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
-                    Sum(key1[3], detail);
-                    Sum(kikan[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
-                    Sum(kikan[3], detail);
+                    BES6300 head = key2Group.First();
+                    BES6300[] key2 = NewTotals(BES6300.DataKubunType.Key2Kaikake, BES6300.DataKubunType.Key2Miharai, BES6300.DataKubunType.Key2Maebarai, BES6300.DataKubunType.Key2Total, head.Key1Code, head.Key1Mei1);
+                    if (hasKey2)
+                    {
+                        rows.Add(new BES6300() { DataKubun = BES6300.DataKubunType.OFFLINE, IsFirstRow = true, Key1Code = head.Key1Code, Key1Mei1 = head.Key1Mei1,
+                            Key2Code = head.Key2Code, Key2Mei1 = head.Key2Mei1, Shiharaibi = IntDate.Empty, TaishoSeisanbi = IntDate.Empty });
+                    }
+                    foreach (BES6300 detail in key2Group)
+                    {
+                        rows.Add(detail);
+                        foreach (BES6300[] totals in new[] { key2, key1, kikan })
+                        {
+                            Sum(totals[Array.IndexOf(s_Kamokus, detail.Kamoku)], detail);
+                            Sum(totals[3], detail);
+                        }
+                    }
+                    if (hasKey2)
+                    {
+                        Array.ForEach(key2, total => { total.Key2Code = head.Key2Code; total.Key2Mei1 = head.Key2Mei1; });
+                        AddTotals(rows, key2);
+                    }
                 }
-                if (keyColumn > 0)
+                if (hasKey1)
                 {
                     AddTotals(rows, key1);
                 }
@@ -141,29 +181,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
             AddTotals(rows, kikan);
             result.Target = rows;
             return result;
-        }
-
-        /// <summary>集計項目の値を持つ列（0 はなし、-1 は集計できない項目）</summary>
-        private static int KeyColumn(KomokuID key)
-        {
-            switch (key)
-            {
-                case KomokuID.None:
-                case KomokuID.SyukeiNone:
-                    return 0;
-                case KomokuID.Shiharaisaki:
-                case KomokuID.ShiharaisakiCode:
-                case KomokuID.PelrinixTorihikisaki:
-                    return 2;
-                case KomokuID.Bumon:
-                case KomokuID.BumonCode:
-                    return 10;
-                case KomokuID.Tanto:
-                case KomokuID.TantoshaCode:
-                    return 12;
-                default:
-                    return -1;
-            }
         }
 
         /// <summary>支払の種別（伝票の最初の行の種別が明細の種別です）</summary>

@@ -15,33 +15,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
     [SessionContext(SessionMode.FullAuto)]
     public class BCS6500 : ContextBoundObject
     {
-        /// <summary>出力範囲の項目と、その値を持つ明細の項目</summary>
-        private static readonly Dictionary<KomokuID, Func<BES6500, object>> s_HaniItems = new Dictionary<KomokuID, Func<BES6500, object>>()
-        {
-            { KomokuID.Shiharaisaki, row => row.ShiharaisakiCode },
-        };
-
         /// <summary>
-        /// 支払日・期日の範囲、種別、支払の科目、振替伝票の扱い、出力範囲（支払先）で明細を読み、キー３（期日順か支払先順）の組ごとに
+        /// 支払日・期日の範囲、種別、支払の科目、振替伝票の扱い、出力範囲で明細を読み、キー３（期日順か支払先順）の組ごとに
         /// 計を、最後に期間の合計（件数付き）を付けて返します。組の最初の明細は IsKey3TopRow です。
-        /// 分類項目（キー１・キー２）が部門か担当者なら、キー１の組ごとに（キー２の見出し、キー３の組、キー２の計）とキー１の計を付けます。
-        /// ほかの分類項目での集計はしません（指定があれば誤りです）。
+        /// 分類項目（キー１・キー２）があれば、キー１の組ごとに（キー２の見出し、キー３の組、キー２の計）とキー１の計を付けます。
+        /// 分類項目・出力範囲の項目は明細（支払先・部門・担当者・仕訳科目）とそのマスターから求め（求められない項目は断ります）、
+        /// 部門グループを指定すれば、部門がその部門グループに属する明細だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES6500>> CalculateOutput(BES6500Condition condition)
         {
             BusinessEntityResult<List<BES6500>> result = new BusinessEntityResult<List<BES6500>>();
-            Dictionary<BES6500, string[]> bumon = new Dictionary<BES6500, string[]>();
-            Dictionary<BES6500, string[]> tanto = new Dictionary<BES6500, string[]>();
-            Func<KomokuID, Func<BES6500, string[]>> keyOf = id =>
-                id == KomokuID.Bumon ? (Func<BES6500, string[]>)(d => bumon[d]) : id == KomokuID.Tanto ? (d => tanto[d]) : null;
-            Func<BES6500, string[]> key1 = keyOf(condition.Key1), key2 = keyOf(condition.Key2);
-            if ((condition.Key1 != KomokuID.None && key1 == null) || (condition.Key2 != KomokuID.None && key2 == null))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Shiharaisaki
+                | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
+            // 仕訳科目は明細の支払の科目です
+            Func<KomokuID, bool> own = id => id == KomokuID.ShiwakeKamoku;
+            if (komoku.Refuses(result, condition, "支払手形・電子記録債務の期日別明細表", "BCS6500", own, condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS65001", "支払手形・電子記録債務の期日別明細表はこの分類項目で集計できません。分類項目を部門・担当者か「なし」にしてください。");
                 return result;
             }
+            // 明細と、その支払先・部門・担当者の行と科目
+            List<Tuple<BES6500, PelrinixKomokuRow, short>> lines = new List<Tuple<BES6500, PelrinixKomokuRow, short>>();
+            Func<KomokuID, Tuple<BES6500, PelrinixKomokuRow, short>, string[]> keyOf = (id, l) => own(id) ? PaymentKindColumns.Kamoku(l.Item3) : komoku.Resolve(id, l.Item2);
+            Func<BES6500, string[]> key1 = condition.Key1 == KomokuID.None ? null : (Func<BES6500, string[]>)(d => new[] { d.Key1Code, d.Key1Mei1 });
+            Func<BES6500, string[]> key2 = condition.Key2 == KomokuID.None ? null : (Func<BES6500, string[]>)(d => new[] { d.Key2Code, d.Key2Mei1 });
             bool byShiharaisaki = condition.Key3 == KomokuID.Shiharaisaki;
             List<short> syubetsu = new List<short>();
             if (condition.Syubetsu != OutputSaikenSaimuType.Densai)
@@ -64,7 +61,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 while (reader.Read())
                 {
-                    details.Add(new BES6500()
+                    BES6500 detail = new BES6500()
                     {
                         DataKubun = BES6500.DataKubunType.Detail,
                         DenpyoNo = TableGateway.FromDBInt(reader, 0),
@@ -78,12 +75,24 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ShiharaisakiMei1 = TableGateway.FromDBString(reader, 8),
                         ShiharaisakiMei2 = TableGateway.FromDBString(reader, 9),
                         Kensu = 1,
-                    });
-                    bumon[details[details.Count - 1]] = new[] { TableGateway.FromDBString(reader, 10), TableGateway.FromDBString(reader, 11) };
-                    tanto[details[details.Count - 1]] = new[] { TableGateway.FromDBString(reader, 12), TableGateway.FromDBString(reader, 13) };
+                    };
+                    lines.Add(Tuple.Create(detail, new PelrinixKomokuRow()
+                    {
+                        ShiresakiCode = detail.ShiharaisakiCode, ShiresakiMei1 = detail.ShiharaisakiMei1, ShiresakiMei2 = detail.ShiharaisakiMei2,
+                        ShiharaisakiCode = detail.ShiharaisakiCode, BumonCode = TableGateway.FromDBString(reader, 10), TantosyaCode = TableGateway.FromDBString(reader, 12),
+                    }, TableGateway.FromDBShort(reader, 15)));
                 }
             }
-            details = PelrinixHaniFilter.Apply(condition, details, s_HaniItems);
+            lines = PelrinixHaniFilter.ApplyCodes(condition, komoku.ApplyRanges(condition, lines, l => l.Item2), own, (id, l) => l.Item3.ToString());
+            foreach (var line in komoku.ApplyBumonGroup(lines, l => l.Item2, condition.BumonGroupId, BumonGroupCalcType.TantoBumon))
+            {
+                string[] k1 = keyOf(condition.Key1, line), k2 = keyOf(condition.Key2, line);
+                line.Item1.Key1Code = k1[0] ?? string.Empty;
+                line.Item1.Key1Mei1 = k1[1];
+                line.Item1.Key2Code = k2[0] ?? string.Empty;
+                line.Item1.Key2Mei1 = k2[1];
+                details.Add(line.Item1);
+            }
 
             List<BES6500> rows = new List<BES6500>();
             foreach (IGrouping<string, BES6500> k1 in details.GroupBy(d => key1 == null ? string.Empty : key1(d)[0] ?? string.Empty).OrderBy(g => g.Key, StringComparer.Ordinal))

@@ -22,19 +22,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 科目の支払先ごとに、前月繰越（A：期間の前までの税込仕入－支払）、期間の支払を支払種別ごとに（B はその合計）、未払残高（A－B）、
         /// 期間の仕入（C 税抜・D 消費税）、差引残高（E＝A－B＋C＋D）、手形残高（期間の末日に期日の来ていない支払手形）、
-        /// 未払債務（E＋手形残高）を出し、集計２・集計１（なし か 支払先）の計と期間合計を付けます。税率内訳を出すときは、
-        /// 明細と計の後に仕入の税率ごとの行を付けます。そのほかの分類項目・出力範囲での集計はしません（指定があれば誤りです）。
+        /// 未払債務（E＋手形残高）を出し、集計２・集計１の計と期間合計を付けます。税率内訳を出すときは、明細と計の後に仕入の税率ごとの行を付けます。
+        /// 集計１・２と出力範囲の項目は仕入・支払の行（支払先・部門）とそのマスター、科目は印刷条件の科目から求め（求められない項目は断ります）、
+        /// 支払先の行は集計１・２の組ごとに分けます。部門グループを指定すれば、部門がその部門グループに属する仕入・支払だけを集計します。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BES7400>> CalculateOutput(BES7400Condition condition)
         {
             BusinessEntityResult<List<BES7400>> result = new BusinessEntityResult<List<BES7400>>();
-            KomokuID[] keys = { condition.Key1, condition.Key2 };
-            KomokuID[] hanis = { condition.Hani1, condition.Hani2, condition.Hani3, condition.Hani4, condition.Hani5 };
-            if (keys.Any(k => k != KomokuID.None && k != KomokuID.Shiharaisaki) || hanis.Any(h => h != KomokuID.None))
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Shiharaisaki | PelrinixKomokuColumns.Bumon);
+            // 科目は印刷条件の科目（買掛金か未払金）です
+            Func<KomokuID, bool> own = id => id == KomokuID.Kmk;
+            if (komoku.Refuses(result, condition, "買掛金・未払金残高表", "BCS7400", own, condition.Key1, condition.Key2))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS74001", "買掛金・未払金残高表は支払先のほかの分類項目・出力範囲で集計できません。「なし」か「支払先」にしてください。");
                 return result;
             }
             int from = (int)condition.CalcDateFrom;
@@ -42,9 +42,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             FlId shireKamoku = condition.Kamoku == FlId.Kaikake ? FlId.Shire : FlId.ShireIgai;
             short shiharaiKamoku = condition.Kamoku == FlId.Kaikake ? (short)0 : (short)1;
 
+            Func<KomokuID, PelrinixKomokuRow, string[]> keyOf = (id, line) => own(id) ? PaymentKindColumns.Kamoku(shiharaiKamoku) : komoku.Resolve(id, line);
+            Func<string, string, PelrinixKomokuRow> rowOf = (code, bumon) => new PelrinixKomokuRow() { ShiresakiCode = code, ShiharaisakiCode = code, BumonCode = bumon };
+
             Dictionary<string, string[]> names = new Dictionary<string, string[]>();
-            // 仕入（支払先コード、仕入日、税抜金額、税額）
-            List<Tuple<string, int, decimal, decimal>> shires = new List<Tuple<string, int, decimal, decimal>>();
+            // 仕入（支払先・部門の行、仕入日、税抜金額、税額）
+            List<Tuple<PelrinixKomokuRow, int, decimal, decimal>> shires = new List<Tuple<PelrinixKomokuRow, int, decimal, decimal>>();
             using (IDataReader reader = new PelrinixDojiGateway().SelectForList(0, 0, 0, to, 0, 0, 0, 0, 0, 0, true, true))
             {
                 while (reader.Read())
@@ -59,19 +62,19 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         continue;
                     }
                     string code = TableGateway.FromDBString(reader, 11);
-                    shires.Add(Tuple.Create(code, TableGateway.FromDBInt(reader, 4), reader.GetDecimal(M + 37), reader.GetDecimal(M + 38)));
+                    shires.Add(Tuple.Create(rowOf(code, TableGateway.FromDBString(reader, 20)), TableGateway.FromDBInt(reader, 4), reader.GetDecimal(M + 37), reader.GetDecimal(M + 38)));
                     names[code] = new[] { TableGateway.FromDBString(reader, N + 4), TableGateway.FromDBString(reader, N + 5) };
                 }
             }
-            // 支払（支払先コード、支払日、期日、金額、支払種別）
-            List<Tuple<string, int, int, decimal, PaymentType>> payments = new List<Tuple<string, int, int, decimal, PaymentType>>();
+            // 支払（支払先・部門の行、支払日、期日、金額、支払種別）
+            List<Tuple<PelrinixKomokuRow, int, int, decimal, PaymentType>> payments = new List<Tuple<PelrinixKomokuRow, int, int, decimal, PaymentType>>();
             List<short> syubetsu = Enum.GetValues(typeof(PaymentType)).Cast<PaymentType>().Select(p => (short)p).Distinct().ToList();
             using (IDataReader reader = new PelrinixShiharaiTegataGateway().SelectMeisai(0, to, 0, 99991231, syubetsu, new List<short>() { shiharaiKamoku }, true, true))
             {
                 while (reader.Read())
                 {
                     string code = TableGateway.FromDBString(reader, 2);
-                    payments.Add(Tuple.Create(code, TableGateway.FromDBInt(reader, 1), TableGateway.FromDBInt(reader, 4), reader.GetDecimal(5), (PaymentType)TableGateway.FromDBShort(reader, 3)));
+                    payments.Add(Tuple.Create(rowOf(code, TableGateway.FromDBString(reader, 10)), TableGateway.FromDBInt(reader, 1), TableGateway.FromDBInt(reader, 4), reader.GetDecimal(5), (PaymentType)TableGateway.FromDBShort(reader, 3)));
                     if (!names.ContainsKey(code))
                     {
                         names[code] = new[] { TableGateway.FromDBString(reader, 8), TableGateway.FromDBString(reader, 9) };
@@ -79,24 +82,43 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
-            List<Tuple<BES7400, List<Tuple<string, int, decimal, decimal>>>> details = new List<Tuple<BES7400, List<Tuple<string, int, decimal, decimal>>>>();
-            foreach (string code in names.Keys.Where(c => !string.IsNullOrEmpty(c)).OrderBy(c => c, StringComparer.Ordinal))
+            shires = komoku.ApplyBumonGroup(PelrinixHaniFilter.ApplyCodes(condition, komoku.ApplyRanges(condition, shires, s => s.Item1), own, (id, s) => keyOf(id, s.Item1)[0]),
+                s => s.Item1, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            payments = komoku.ApplyBumonGroup(PelrinixHaniFilter.ApplyCodes(condition, komoku.ApplyRanges(condition, payments, p => p.Item1), own, (id, p) => keyOf(id, p.Item1)[0]),
+                p => p.Item1, condition.BumonGroupId, BumonGroupCalcType.TantoBumon);
+            // 支払先の行の組（集計１、集計２、支払先）：仕入・支払の行の集計１・２の項目ごと
+            Func<PelrinixKomokuRow, string> groupOf = line => (keyOf(condition.Key1, line)[0] ?? string.Empty) + "\t" + (keyOf(condition.Key2, line)[0] ?? string.Empty) + "\t" + line.ShiresakiCode;
+            var shireGroups = shires.ToLookup(s => groupOf(s.Item1));
+            var paymentGroups = payments.ToLookup(p => groupOf(p.Item1));
+            Dictionary<string, PelrinixKomokuRow> groups = new Dictionary<string, PelrinixKomokuRow>();
+            foreach (var group in shireGroups.Select(g => Tuple.Create(g.Key, g.First().Item1)).Concat(paymentGroups.Select(g => Tuple.Create(g.Key, g.First().Item1))))
             {
+                if (!string.IsNullOrEmpty(group.Item2.ShiresakiCode) && !groups.ContainsKey(group.Item1))
+                {
+                    groups.Add(group.Item1, group.Item2);
+                }
+            }
+
+            List<Tuple<BES7400, List<Tuple<PelrinixKomokuRow, int, decimal, decimal>>>> details = new List<Tuple<BES7400, List<Tuple<PelrinixKomokuRow, int, decimal, decimal>>>>();
+            foreach (string group in groups.Keys.OrderBy(g => g, StringComparer.Ordinal))
+            {
+                string code = groups[group].ShiresakiCode;
+                var ownShires = shireGroups[group].ToList();
+                var ownPayments = paymentGroups[group].ToList();
                 BES7400 row = new BES7400()
                 {
                     DataKubun = BES7400.DataKubunType.Key2Data,
                     ShiresakiCode = code,
                     ShiresakiMei1 = names[code][0],
                     ShiresakiMei2 = names[code][1],
-                    KurikoshiZandaka = shires.Where(s => s.Item1 == code && s.Item2 < from).Sum(s => s.Item3 + s.Item4)
-                        - payments.Where(p => p.Item1 == code && p.Item2 < from).Sum(p => p.Item4),
-                    TegataZandaka = payments.Where(p => p.Item1 == code && p.Item5 == PaymentType.Tegata && p.Item2 <= to && p.Item3 > to).Sum(p => p.Item4),
+                    KurikoshiZandaka = ownShires.Where(s => s.Item2 < from).Sum(s => s.Item3 + s.Item4) - ownPayments.Where(p => p.Item2 < from).Sum(p => p.Item4),
+                    TegataZandaka = ownPayments.Where(p => p.Item5 == PaymentType.Tegata && p.Item2 <= to && p.Item3 > to).Sum(p => p.Item4),
                 };
-                foreach (var payment in payments.Where(p => p.Item1 == code && p.Item2 >= from && p.Item2 <= to))
+                foreach (var payment in ownPayments.Where(p => p.Item2 >= from && p.Item2 <= to))
                 {
                     Add(row, payment.Item5, payment.Item4);
                 }
-                List<Tuple<string, int, decimal, decimal>> periodShires = shires.Where(s => s.Item1 == code && s.Item2 >= from && s.Item2 <= to).ToList();
+                List<Tuple<PelrinixKomokuRow, int, decimal, decimal>> periodShires = ownShires.Where(s => s.Item2 >= from && s.Item2 <= to).ToList();
                 row.Shiredaka = periodShires.Sum(s => s.Item3);
                 row.SyohizeiTo = periodShires.Sum(s => s.Item4);
                 Complete(row);
@@ -104,16 +126,11 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 {
                     continue;
                 }
-                if (condition.Key1 == KomokuID.Shiharaisaki)
-                {
-                    row.Key1Code = code;
-                    row.Key1Mei1 = row.ShiresakiMei1;
-                }
-                if (condition.Key2 == KomokuID.Shiharaisaki)
-                {
-                    row.Key2Code = code;
-                    row.Key2Mei1 = row.ShiresakiMei1;
-                }
+                string[] key1 = keyOf(condition.Key1, groups[group]), key2 = keyOf(condition.Key2, groups[group]);
+                row.Key1Code = key1[0];
+                row.Key1Mei1 = key1[1];
+                row.Key2Code = key2[0];
+                row.Key2Mei1 = key2[1];
                 details.Add(Tuple.Create(row, periodShires));
             }
 
@@ -150,7 +167,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>行を足し、税率内訳を出すときはその後に仕入の税率ごとの行を足します。</summary>
-        private static void Append(List<BES7400> rows, BES7400Condition condition, BES7400 row, IEnumerable<Tuple<string, int, decimal, decimal>> periodShires, BES7400.DataKubunType uchiwakeKubun)
+        private static void Append(List<BES7400> rows, BES7400Condition condition, BES7400 row, IEnumerable<Tuple<PelrinixKomokuRow, int, decimal, decimal>> periodShires, BES7400.DataKubunType uchiwakeKubun)
         {
             rows.Add(row);
             if (!condition.IsZeiritsuUchiwake)

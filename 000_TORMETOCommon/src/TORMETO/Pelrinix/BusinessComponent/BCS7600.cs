@@ -9,7 +9,7 @@ using TORMETO.Pelrinix.DataAccess;
 namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
-    /// 仕入帳・購買帳（S7600）：期間の仕入の明細（同時入力伝票の仕入）を、伝区・キー１（なし・担当者・倉庫・部門・仕入先）ごとに
+    /// 仕入帳・購買帳（S7600）：期間の仕入の明細（同時入力伝票の仕入）を、伝区・キー１ごとに
     /// 品名ごと・伝票ごと・日ごとの帳票の行にまとめます。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
@@ -19,20 +19,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private const int N = PelrinixDojiGateway.HeaderColumnCount + PelrinixDojiGateway.MeisaiColumnCount;
 
         /// <summary>
-        /// 仕入帳の行を計算します。キー１が担当者・倉庫・部門・仕入先以外（分類）のときは誤りを返します
-        /// （なし・処分・項目の設定なしは全体で一つのまとまりです）。
+        /// 仕入帳の行を計算します。キー１・出力範囲の項目は明細（仕入先・商品・担当者・部門・倉庫）とそのマスター（仕入先区分、商品区分の大分類・小分類）から求め、
+        /// 求められない項目は断ります（なし・処分・項目の設定なしは全体で一つのまとまりです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<BES7600CL> CalculateOutput(BES7600Condition condition)
         {
             BusinessEntityResult<BES7600CL> result = new BusinessEntityResult<BES7600CL>() { Target = new BES7600CL() };
-            Func<BES7600, IDataReader, string[]> key1 = Key1Of(condition.Key1);
-            if (key1 == null)
+            PelrinixKomokuResolver komoku = new PelrinixKomokuResolver(PelrinixKomokuColumns.Shiresaki | PelrinixKomokuColumns.Syohin
+                | PelrinixKomokuColumns.Tantosya | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Soko);
+            if (komoku.Refuses(result, condition, "仕入帳", "BCS7600", condition.Key1))
             {
-                result.Status = BusinessStatus.Error;
-                result.SetErrorInfo("BCS76001", "仕入帳はこの集計キーで集計できません。");
                 return result;
             }
+            List<Tuple<BES7600, PelrinixKomokuRow>> read = new List<Tuple<BES7600, PelrinixKomokuRow>>();
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()
             {
                 { Denku.KakeKau, true }, { Denku.Genkin, true }, { Denku.Card, true }, { Denku.Sonota, true },
@@ -75,33 +75,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     ShiresakiMei1 = TableGateway.FromDBString(reader, N + 4),
                     ShiresakiMei2 = TableGateway.FromDBString(reader, N + 5),
                 };
-                Ledger.AddLine(lines, line, key1(line, reader));
+                read.Add(Tuple.Create(line, new PelrinixKomokuRow()
+                {
+                    ShiresakiCode = line.ShiresakiCode, ShiresakiMei1 = line.ShiresakiMei1, ShiresakiMei2 = line.ShiresakiMei2, SyohinCode = line.SyohinCode,
+                    SyohinMei = line.SyohinMei, SyohinMei2 = line.SyohinMei2, KikakuKataban = line.KikakuKataban, Color = line.Color, Size = line.Size,
+                    TantosyaCode = line.TantosyaCode, BumonCode = line.BumonCode, SokoCode = TableGateway.FromDBString(reader, M + 10) ?? string.Empty,
+                }));
             });
+            foreach (var line in komoku.ApplyRanges(condition, read, l => l.Item2))
+            {
+                Ledger.AddLine(lines, line.Item1, komoku.Resolve(condition.Key1, line.Item2));
+            }
 
             new Ledger().Fill(result.Target, condition, lines);
             result.Status = BusinessStatus.Ok;
             return result;
-        }
-
-        /// <summary>キー１のコード・名称１・名称２を明細から読む関数（集計できないキーは null）。</summary>
-        private static Func<BES7600, IDataReader, string[]> Key1Of(KomokuID key1)
-        {
-            switch (key1)
-            {
-                case KomokuID.None:
-                case KomokuID.KomokuNoSetteiNashi:
-                    return (line, reader) => new string[] { null, null, null };
-                case KomokuID.TantosyaCode:
-                    return (line, reader) => new[] { line.TantosyaCode, null, null };
-                case KomokuID.SokoCode:
-                    return (line, reader) => new[] { TableGateway.FromDBString(reader, M + 10) ?? string.Empty, null, null };
-                case KomokuID.BumonCode:
-                    return (line, reader) => new[] { line.BumonCode, null, null };
-                case KomokuID.ShiresakiCode:
-                    return (line, reader) => new[] { line.ShiresakiCode, line.ShiresakiMei1, line.ShiresakiMei2 };
-                default:
-                    return null;
-            }
         }
 
         /// <summary>仕入帳の行の組み立て：日付は仕入日、取引先は仕入先、税の区分ごとの金額は仕入額です。</summary>

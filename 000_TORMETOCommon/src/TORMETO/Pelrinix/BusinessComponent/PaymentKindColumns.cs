@@ -3,7 +3,7 @@ using TORMETO.Pelrinix.BusinessEntity;
 namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
-    /// 回収予定表・支払予定表の、支払（入金）種別ごとの欄の扱いです。
+    /// 回収予定表・支払予定表の、支払（入金）種別ごとの欄と、支払の科目の扱いです。
     /// </summary>
     internal static class PaymentKindColumns
     {
@@ -20,6 +20,13 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case PaymentType.Densai: return condition.IsDensai;
                 default: return true;
             }
+        }
+
+        /// <summary>支払の科目（0 買掛金・1 未払金・2 前払金）を、帳票のキーのコード・名称１・名称２にします。</summary>
+        internal static string[] Kamoku(short kamoku)
+        {
+            string[] names = { "買掛金", "未払金", "前払金" };
+            return new[] { kamoku.ToString(), kamoku >= 0 && kamoku < names.Length ? names[kamoku] : null, null };
         }
 
         /// <summary>金額を種別の欄に加えます（欄のない種別は相殺の欄です）。</summary>

@@ -18,7 +18,7 @@ namespace TORMETO.Pelrinix.DataAccess
 
         private static readonly string[] s_Keys = new string[] { "DojiId" };
 
-        /// <summary>一覧で読む列（見出し、明細、得意先・請求先・仕入先の名称、明細の仕入の科目の順）</summary>
+        /// <summary>一覧で読む列（見出し、明細、得意先・請求先・仕入先の名称、明細の仕入の科目・支払済の順）</summary>
         private static readonly string[] s_ListColumns = new string[] {
             "h.DojiId", "h.DenpyoNo", "h.SyoriKubun", "h.Uriagebi", "h.Shirebi", "h.UriageNo",
             "h.ShireNo", "h.UriageNo2", "h.ShireNo2", "h.TokuisakiCode", "h.SeikyusakiCode", "h.ShiresakiCode",
@@ -33,7 +33,7 @@ namespace TORMETO.Pelrinix.DataAccess
             "m.ShireTanka", "m.ShireKingaku", "m.ShireZeigaku", "m.SyohinKomoku1", "m.SyohinKomoku2", "m.SyohinKomoku3",
             "m.UriageKomoku1", "m.UriageKomoku2", "m.UriageKomoku3", "m.ShireKomoku1", "m.ShireKomoku2", "m.ShireKomoku3",
             "m.UriageBiko", "m.ShireBiko", "t.TokuisakiMei1", "t.TokuisakiMei2", "s.TokuisakiMei1", "s.TokuisakiMei2",
-            "r.ShiresakiMei1", "r.ShiresakiMei2", "m.ShireKamoku" };
+            "r.ShiresakiMei1", "r.ShiresakiMei2", "m.ShireKamoku", "m.ShiharaiSumi" };
 
         protected override string Table { get { return "PelrinixDoji"; } }
 

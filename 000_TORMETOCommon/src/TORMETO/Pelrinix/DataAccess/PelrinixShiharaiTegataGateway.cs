@@ -24,7 +24,7 @@ namespace TORMETO.Pelrinix.DataAccess
         /// <summary>
         /// 支払日・期日が範囲内で、種別・科目が指定のものの明細を読みます。振替伝票は含めるときだけ読みます
         /// （列：伝票番号、支払日、支払先コード、種別、期日、金額、番号、摘要、支払先名１、支払先名２、部門コード・名、担当者コード・名、
-        /// 対象精算日（支払先の精算のうち支払日以後で最初の精算期間の終わり。まだ精算していなければ 0））。
+        /// 対象精算日（支払先の精算のうち支払日以後で最初の精算期間の終わり。まだ精算していなければ 0）、科目）。
         /// 期日順なら期日・支払先・伝票番号、支払先順なら支払先・期日・伝票番号の順です。
         /// </summary>
         public virtual IDataReader SelectMeisai(int shiharaiFrom, int shiharaiTo, int kijitsuFrom, int kijitsuTo,
@@ -37,7 +37,7 @@ namespace TORMETO.Pelrinix.DataAccess
             prms.Add(DatabaseFactory.CreateParameter("@KijitsuTo", DbType.Int32, kijitsuTo));
             StringBuilder query = new StringBuilder();
             query.Append("SELECT t.DenpyoNo, t.Shiharaibi, t.ShiharaisakiCode, t.Syubetsu, t.Kijitsu, t.Kingaku, t.Number, t.Tekiyo, m.ShiresakiMei1, m.ShiresakiMei2, t.BumonCode, t.BumonMei, t.TantoCode, t.TantoMei,");
-            query.Append(" COALESCE((SELECT MIN(s.SeisanKikanTo) FROM PelrinixShiharaiSeisan s WHERE s.ShiresakiCode = t.ShiharaisakiCode AND s.SeisanKikanTo >= t.Shiharaibi), 0)");
+            query.Append(" COALESCE((SELECT MIN(s.SeisanKikanTo) FROM PelrinixShiharaiSeisan s WHERE s.ShiresakiCode = t.ShiharaisakiCode AND s.SeisanKikanTo >= t.Shiharaibi), 0), t.Kamoku");
             query.Append(" FROM " + base.TableForArea + " t LEFT JOIN PelrinixShiresaki m ON m.ShiresakiCode = t.ShiharaisakiCode");
             query.Append(" WHERE t.Shiharaibi BETWEEN @ShiharaiFrom AND @ShiharaiTo AND t.Kijitsu BETWEEN @KijitsuFrom AND @KijitsuTo");
             AppendIn(query, prms, "t.Syubetsu", "@Syubetsu", syubetsu);
