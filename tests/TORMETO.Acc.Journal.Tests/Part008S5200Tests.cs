@@ -93,7 +93,7 @@ namespace TORMETO.Acc.Journal.Tests
                     condition.Key1 = KomokuID.Shiharaisaki;
                     Assert.Contains(CPS5200Factory.Create().CalculateOutput(callerId, condition).Target, r => r.DataKubun == BES5200.DataKubunType.Key1GokeiRow && r.SashihikiZandaka == 4996m);
                     condition.Key1 = KomokuID.KazeiKubun;
-                    Assert.Equal(BusinessStatus.Error, CPS5200Factory.Create().CalculateOutput(callerId, condition).Status);
+                    Assert.Equal(BusinessStatus.Warning, CPS5200Factory.Create().CalculateOutput(callerId, condition).Status);
                     condition.Key1 = KomokuID.None;
 
                     string pdf = Path.Combine(Path.GetTempPath(), "s5200_" + Guid.NewGuid().ToString("N") + ".pdf");

@@ -223,9 +223,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(4000m, rows.Target[0].MibaraiZandaka);
                     Assert.Equal(1000m, rows.Target[2].ShiharaiKingaku);
 
-                    // the settlements hold no account: a key on it is refused
+                    // the settlements hold no account: a key on it is refused (a warning, which its print shows)
                     condition.Key1 = KomokuID.Kmkcd;
-                    Assert.True(CPS6400Factory.Create().CalculateOutput(callerId, condition).Status == BusinessStatus.Error);
+                    Assert.True(CPS6400Factory.Create().CalculateOutput(callerId, condition).Status == BusinessStatus.Warning);
                 });
         }
     }

@@ -32,6 +32,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
             if (komoku.Refuses(result, condition, "仕入先精算一覧表", "BCS5200", condition.Key1, condition.Key2))
             {
+                // この帳票の印刷が出すのは警告です
+                result.Status = BusinessStatus.Warning;
                 return result;
             }
             Dictionary<string, PelrinixKomokuRow> payees = new Dictionary<string, PelrinixKomokuRow>();

@@ -139,9 +139,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
             List<BES6300> rows = new List<BES6300>();
             BES6300[] kikan = NewTotals(BES6300.DataKubunType.TotalKaikake, BES6300.DataKubunType.TotalMiharai, BES6300.DataKubunType.TotalMaebarai, BES6300.DataKubunType.TotalGokei, null, null);
-            // key 3 (the order within key 2): the payee first when it is 支払先, else the payment date
+            // key 3 (the order within key 2): the payee first when it is 支払先, the settlement date when it is 対象精算日, then the payment date
             IOrderedEnumerable<BES6300> ordered = details.OrderBy(d => d.Key1Code ?? string.Empty, StringComparer.Ordinal).ThenBy(d => d.Key2Code ?? string.Empty, StringComparer.Ordinal);
-            ordered = condition.Key3 == KomokuID.PelrinixShiharaiSyubetsu ? ordered.ThenBy(d => d.ShiharaisakiCode, StringComparer.Ordinal) : ordered;
+            ordered = condition.Key3 == KomokuID.PelrinixShiharaiSyubetsu ? ordered.ThenBy(d => d.ShiharaisakiCode, StringComparer.Ordinal)
+                : condition.Key3 == KomokuID.TaishoSeisanbi ? ordered.ThenBy(d => d.TaishoSeisanbi.IsEmpty() ? int.MaxValue : (int)d.TaishoSeisanbi) : ordered;
             bool hasKey1 = condition.Key1 != KomokuID.None && condition.Key1 != KomokuID.SyukeiNone;
             bool hasKey2 = condition.Key2 != KomokuID.None && condition.Key2 != KomokuID.SyukeiNone;
             foreach (var group in ordered.ThenBy(d => (int)d.Shiharaibi).ThenBy(d => d.DenpyoNo).ThenBy(d => d.Kamoku)

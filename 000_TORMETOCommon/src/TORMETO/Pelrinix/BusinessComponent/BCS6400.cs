@@ -30,6 +30,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 | PelrinixKomokuColumns.Bumon | PelrinixKomokuColumns.Tantosya);
             if (komoku.Refuses(result, condition, "支払実績表", "BCS6400", condition.Key1, condition.Key2))
             {
+                // この帳票の印刷が出すのは警告です
+                result.Status = BusinessStatus.Warning;
                 return result;
             }
             Dictionary<string, PelrinixKomokuRow> payees = new Dictionary<string, PelrinixKomokuRow>();

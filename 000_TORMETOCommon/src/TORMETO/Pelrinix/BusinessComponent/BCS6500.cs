@@ -32,6 +32,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Func<KomokuID, bool> own = id => id == KomokuID.ShiwakeKamoku;
             if (komoku.Refuses(result, condition, "支払手形・電子記録債務の期日別明細表", "BCS6500", own, condition.Key1, condition.Key2))
             {
+                // この帳票の印刷が出すのは警告です
+                result.Status = BusinessStatus.Warning;
                 return result;
             }
             // 明細と、その支払先・部門・担当者の行と科目

@@ -132,6 +132,15 @@ namespace TORMETO.Pelrinix.UIParts.Label
             get { return this.m_Panel; }
         }
 
+        /// <summary>
+        /// 表示とボタンの欄の幅は、文字数で決めないときは見出しの後の幅です（欄より広げません。表示の幅や画面の拡大で欄より広くなると、
+        /// 右端のボタンが欄の外に出て押せません）。
+        /// </summary>
+        protected override int InputWidth
+        {
+            get { return this.AutoTextSize && this.MaxTextLength > 0 ? base.InputWidth : Math.Max(this.m_Button.Width, this.Width - this.LabelWidth); }
+        }
+
         private void AddItem(int level, List<KomokuID> items, BESysInfo sysInfo)
         {
             this.m_SysInfo = sysInfo;
