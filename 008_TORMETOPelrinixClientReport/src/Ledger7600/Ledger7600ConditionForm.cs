@@ -11,7 +11,7 @@ using TORMETO.UITools;
 namespace TORMETO.Pelrinix.Client.Report
 {
     /// <summary>
-    /// 仕入帳（S7600）・売上帳（H7600）のメイン画面の共通部分：帳票の種類（品名ごと・伝票ごと・日ごと）、期間、集計キーを印刷条件に入れ、
+    /// 仕入帳（S7600）・売上帳（H7600）のメイン画面の共通部分：帳票の種類（品名ごと・伝票ごと・日ごと）、期間、集計キー、出力範囲を印刷条件に入れ、
     /// 「項目選択」「桁数設定」で帳票ごとのダイアログを開きます。
     /// </summary>
     /// <typeparam name="T">印刷条件</typeparam>
@@ -159,12 +159,12 @@ namespace TORMETO.Pelrinix.Client.Report
             // 
             // BaseMultiOutputRange
             // 
-            this.BaseMultiOutputRange.Location = new System.Drawing.Point(28, 268);
+            this.BaseMultiOutputRange.Location = new System.Drawing.Point(16, 300);
             this.BaseMultiOutputRange.Size = new System.Drawing.Size(729, 104);
             // 
             // CheckOutputDetails
             // 
-            this.CheckOutputDetails.Location = new System.Drawing.Point(16, 410);
+            this.CheckOutputDetails.Location = new System.Drawing.Point(16, 416);
             this.CheckOutputDetails.Size = new System.Drawing.Size(593, 71);
             this.CheckOutputDetails.TabIndex = 2;
             // 
@@ -262,9 +262,8 @@ namespace TORMETO.Pelrinix.Client.Report
             this.ButtonColorSettingVisible = false;
             this.ButtonOKVisible = false;
             this.ButtonPrintSettingsVisible = false;
-            this.ClientSize = new System.Drawing.Size(621, 558);
+            this.ClientSize = new System.Drawing.Size(761, 564);
             this.Controls.Add(this.FlowLayoutPanel);
-            this.OutputRangeVisible = false;
             this.TextFileVisible = false;
             this.Controls.SetChildIndex(this.FlowLayoutPanel, 0);
             this.FlowLayoutPanel.ResumeLayout(false);

@@ -185,9 +185,10 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                     kingaku = beS6C00.GokeiKinagaku + beS6C00.SotoZeiGokei + beS6C00.Hosei;
                 }
             }
-            // 行番号スポット合計、部門代行日付累計額、期間合計の場合
+            // 行番号スポット合計、部門代行日付累計額、見出し計、期間合計の場合
             else if (beS6C00.DataKubun == BES6C00.DataKubunType.SpotRowTotal
                   || beS6C00.DataKubun == BES6C00.DataKubunType.DptShiwaJigetsuRuiseigaku
+                  || beS6C00.DataKubun == BES6C00.DataKubunType.Key1_Total
                   || beS6C00.DataKubun == BES6C00.DataKubunType.KikanGokei)
             {
                 kingaku = beS6C00.GokeiKinagaku + beS6C00.SotoZeiGokei + beS6C00.Hosei;
