@@ -39,9 +39,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.Nashi, KomokuID.None, KomokuID.All, KomokuID.KomokuIDNone, KomokuID.KomokuIDNothing, KomokuID.NoneID, KomokuID.SyukeiNone,
                 KomokuID.k000_None, KomokuID.Null, KomokuID.NoChecked, KomokuID.NonKomoku, KomokuID.cKomokuID_Null, KomokuID.KomokuNoSetteiNashi);
             Map(Item.Torihikisaki, KomokuID.Torihikisaki, KomokuID.TorihikisakiCode, KomokuID.K1Torihikisaki, KomokuID.UQJTorihikisaki,
-                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2);
+                KomokuID.PelrinixTorihikisaki, KomokuID.INJTorihikisakiKey2, KomokuID.TorihikisakiMasterForH5330, KomokuID.TorihikisakiCd);
             Map(Item.Tokuisaki, KomokuID.Tokuisaki, KomokuID.TOKUISAKI, KomokuID.TokuisakiKey, KomokuID.TokuisakiCode, KomokuID.TokuisakiCD,
-                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki);
+                KomokuID.H6500_Tokuisaki_Code, KomokuID.ItemCode1, KomokuID.Syukasaki, KomokuID.Tcod_kmk, KomokuID.TokuisakiMasterForH5330, KomokuID.TokuisakiFrom);
             Map(Item.Seikyusaki, KomokuID.Seikyusaki, KomokuID.SeikyusakiCode, KomokuID.SeikyusakiCode_Single);
             Map(Item.Chokusosaki, KomokuID.Chokusosaki, KomokuID.TYOKUSOUSAKI, KomokuID.CHOKUSOSAKI, KomokuID.ChokusousakiKey, KomokuID.Nonyusaki);
             Map(Item.Shiresaki, KomokuID.Shiresaki, KomokuID.Shiiresaki, KomokuID.ShiresakiCode, KomokuID.SiiresakiCode, KomokuID.Key1_Shiresaki,
@@ -102,7 +102,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.BumonGroup1Code);
             Map(Item.Tantosya, KomokuID.Tantosya, KomokuID.Tantosha, KomokuID.TANTOSYA, KomokuID.Tantousya, KomokuID.TantousyaKey, KomokuID.TantosyaCode,
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
-                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode);
+                KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango);
             Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
             Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
                 KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
@@ -309,6 +309,18 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 default:
                     return new string[3];
             }
+        }
+
+        /// <summary>
+        /// 取引先（得意先か仕入先）だけを持つ明細（請求・残高…）の行を返します。その部門・担当者は取引先の主部門・主担当者です。
+        /// </summary>
+        public PelrinixKomokuRow PartnerRow(string code)
+        {
+            PelrinixKomokuRow row = this.m_Tokui ? new PelrinixKomokuRow() { TokuisakiCode = code } : new PelrinixKomokuRow() { ShiresakiCode = code };
+            string[] master = this.PartnerMaster(row);
+            row.BumonCode = master[8];
+            row.TantosyaCode = master[9];
+            return row;
         }
 
         /// <summary>
