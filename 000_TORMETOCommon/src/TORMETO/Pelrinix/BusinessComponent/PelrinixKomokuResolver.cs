@@ -533,19 +533,6 @@ namespace TORMETO.Pelrinix.BusinessComponent
             return values.FirstOrDefault(value => !string.IsNullOrEmpty(value));
         }
 
-        /// <summary>
-        /// 取引先（得意先を埋める帳票なら得意先、ほかは仕入先。その支払先は自身）だけの行です。部門・担当者は取引先の主部門・主担当者です
-        /// （精算・残高など、明細を持たず取引先ごとに１行の帳票の行）。
-        /// </summary>
-        public PelrinixKomokuRow PartnerRow(string code)
-        {
-            PelrinixKomokuRow row = this.m_Tokui ? new PelrinixKomokuRow() { TokuisakiCode = code } : new PelrinixKomokuRow() { ShiresakiCode = code, ShiharaisakiCode = code };
-            string[] master = this.PartnerMaster(row);
-            row.BumonCode = master[8];
-            row.TantosyaCode = master[9];
-            return row;
-        }
-
         /// <summary>取引先（得意先か仕入先）のマスターの行（Master の列）</summary>
         private string[] PartnerMaster(PelrinixKomokuRow row)
         {
