@@ -76,13 +76,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
         {
             return new List<KomokuItem>
             {
-                new KomokuItem(ColumnNames.Hizuke),
-                new KomokuItem(ColumnNames.DenpyoNo),
-                new KomokuItem(ColumnNames.Tekiyo_Hinmei),
-                new KomokuItem(ColumnNames.Uriagegaku_Syuryo),
-                new KomokuItem(ColumnNames.Syohizei_Tanka),
-                new KomokuItem(ColumnNames.Zeikomi_Kingaku),
-                new KomokuItem(ColumnNames.ZeiRitsu),
+                new KomokuItem("Hizuke"),
+                new KomokuItem("DenpyoNo"),
+                new KomokuItem("TekiyoHinmei"),
+                new KomokuItem("UriageKingaku"),
+                new KomokuItem("Syohizei"),
+                new KomokuItem("Kingaku"),
+                new KomokuItem("ZeiRitsu_KeigenZeiRitsuMark"),
             };
         }
 
@@ -392,6 +392,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                         entity.TotalCaption = condition.IsUriageDenpyoGokeiKingaku && row.DenpyoSyubetsu == BEH5100.DenpyoSyubetsuType.Uriage
                             ? condition.TitleMeiNohinsyogotoSogokei : string.Empty;
                         entity.GokeiKingaku = row.Gokei + row.SotoZeiGokei + row.Hoseigaku;
+                        break;
+                    case BEH5100.DataKubunType.Nonyusaki:
+                        entity.NonyusakiTitle = "■" + (row.NonyusakiMei1 + " " + row.NonyusakiMei2).Trim();
+                        break;
+                    case BEH5100.DataKubunType.NonyusakiTotal:
+                        entity.TotalCaption = condition.TitleMeiNonyusakikei;
+                        entity.GokeiKingaku = row.Gokei + row.SotoZeiGokei;
                         break;
                     case BEH5100.DataKubunType.Kaisyu_Total:
                     case BEH5100.DataKubunType.KikanZei_Total:

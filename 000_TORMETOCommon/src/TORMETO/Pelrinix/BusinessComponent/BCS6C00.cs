@@ -78,7 +78,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         ZeiRitsu = ToDecimal(reader, M + 37) == 0m ? 0m : Math.Round(ToDecimal(reader, M + 38) * 100m / ToDecimal(reader, M + 37), 0, MidpointRounding.AwayFromZero),
                         Biko = TableGateway.FromDBString(reader, M + 49),
                     });
-                    if (!reader.IsDBNull(N + 7) && TableGateway.FromDBShort(reader, N + 7) != 0)
+                    if (!reader.IsDBNull(N + 8) && TableGateway.FromDBShort(reader, N + 8) != 0)
                     {
                         paid.Add(lines[lines.Count - 1]);
                     }
