@@ -21,7 +21,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         private enum Item
         {
             Nashi,
-            Torihikisaki, Tokuisaki, Seikyusaki, Chokusosaki, Shiresaki, Shiharaisaki, SyuBumon, SyuTantosya,
+            Torihikisaki, Tokuisaki, Seikyusaki, Chokusosaki, Shiresaki, Shiharaisaki, SyuBumon, SyuTantosya, SeikyusakiSyuBumon,
             TorihikisakiKubun1, TorihikisakiKubun2, TorihikisakiKubun3, TorihikisakiKubun4, TorihikisakiKubun5,
             TokuisakiKubun1, TokuisakiKubun2, TokuisakiKubun3, TokuisakiKubun4, TokuisakiKubun5,
             ShiresakiKubun1, ShiresakiKubun2, ShiresakiKubun3, ShiresakiKubun4, ShiresakiKubun5,
@@ -124,6 +124,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKomoku1, KomokuID.SyohinKomoku1);
             Map(Item.SyohinKomoku2, KomokuID.SyohinKomoku2);
             Map(Item.SyohinKomoku3, KomokuID.SyohinKomoku3);
+            // 支払・買掛の帳票（S5200～S7400）と仕入帳・売上帳（S7600・H7600）の呼び名
+            Map(Item.Shiresaki, KomokuID.NyukasakiShukei, KomokuID.Shrcd);
+            Map(Item.Shiharaisaki, KomokuID.ShiharaisakiFrom, KomokuID.Ztisaki, KomokuID.PrimaryPartner);
+            Map(Item.Tokuisaki, KomokuID.Uricd);
+            Map(Item.Syohin, KomokuID.Shncd);
+            Map(Item.Tantosya, KomokuID.Shain, KomokuID.HinmeiSyukeiTantosya1);
+            Map(Item.BumonGroup, KomokuID.None_Bumon, KomokuID.ShiharaisakiGroup);
+            Map(Item.Tekiyo, KomokuID.TekiyoHanbai);
+            Map(Item.SyohinKubun1, KomokuID.Scd1);
+            Map(Item.SyohinKubun2, KomokuID.Scd2);
+            Map(Item.SyohinKubun3, KomokuID.Scd3);
+            Map(Item.SyohinKubun4, KomokuID.Scd4);
+            Map(Item.SyuBumon, KomokuID.TokuisakiBushoCode);
+            Map(Item.SeikyusakiSyuBumon, KomokuID.SeikyusakiBushoCode);
+            Map(Item.Seikyusaki, KomokuID.HinmeiSyukeiSeikyusaki1);
             // 販売の帳票（受注集計表の得意先版、売上明細表・売上行列表、見積の帳票、取引集計表）の名前
             Map(Item.BumonGroup, KomokuID.TOKUISAKI_BUMON_GROUP);
             Map(Item.Bumon, KomokuID.TOKUISAKI_TAISYOGAI_BUMON);
@@ -233,6 +248,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     return this.Named(ref this.m_Emsb, PelrinixMasterGateway.Emsb, this.PartnerMaster(row)[8]);
                 case Item.SyuTantosya:
                     return this.Named(ref this.m_Emst, PelrinixMasterGateway.Emst, this.PartnerMaster(row)[9]);
+                case Item.SeikyusakiSyuBumon:
+                    return this.Named(ref this.m_Emsb, PelrinixMasterGateway.Emsb, this.Master(ref this.m_Tokuisaki, PelrinixMasterGateway.TokuisakiZokusei,
+                        this.Resolve(KomokuID.Seikyusaki, row)[0])[8]);
                 case Item.Chokusosaki:
                     return this.Named(ref this.m_Chokusosaki, PelrinixMasterGateway.Chokusosaki, row.ChokusosakiCode);
                 case Item.Syohin:
@@ -408,6 +426,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 case Item.TokuisakiKubun5:
                     return PelrinixKomokuColumns.Tokuisaki;
                 case Item.Seikyusaki:
+                case Item.SeikyusakiSyuBumon:
                     return PelrinixKomokuColumns.Tokuisaki | PelrinixKomokuColumns.Seikyusaki;
                 case Item.Shiresaki:
                 case Item.ShiresakiKubun1:
