@@ -711,7 +711,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
               caption = "";
               // This uses the same indent as the second product name line.
               caption = caption.PadLeft(condition[0].IsScd ? condition[0].SysInfo.SyohinKeta + 2 : 0);
-              context.Item.Value = caption + KomokuEdit.EditKikakuColorSize(dataRow.KikakuKataban, dataRow.Color, dataRow.Size, condition[0]);
+              context.Item.Value = caption + KomokuEdit.EditKikakuColorSize(KomokuEdit.GetDisplayDigitText(dataRow.KikakuKataban, condition[0].KikakuKatabanDisplayDigits), dataRow.Color, dataRow.Size, condition[0]);
               break;
           }
           break;

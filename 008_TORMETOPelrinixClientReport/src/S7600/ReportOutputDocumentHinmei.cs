@@ -878,7 +878,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
                             str = "";
                             str = str.PadLeft(headerList[0].IsScd ? headerList[0].SysInfo.SyohinKeta + /* 半角スペース、括弧ですので２ */ 2 : 0);
                             context.Item.Value = str + KomokuEdit.EditKikakuColorSize(
-                                outputEntity.KikakuKataban, outputEntity.Color, outputEntity.Size,
+                                KomokuEdit.GetDisplayDigitText(outputEntity.KikakuKataban, headerList[0].KikakuKatabanDisplayDigits), outputEntity.Color, outputEntity.Size,
                                 headerList[0] as IOutputKikakuColorSize
                             );
                             break;
