@@ -71,8 +71,8 @@ namespace TORMETO.Acc.Journal.Tests
             string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
             Part008hTests.InDataArea(names, (callerId, host) =>
             {
-                // the 分類項目 (S4B0001's key 3 日, S650001's 期日) and the range lists' items (S4B0001's 主部門 .. 事業者区分: its column keys SyuBumonKey .. JigyosyaKubunKey; H2600's SyuBumon / SyuTantousya, which H4D00 reads as SyuBumonKey / SyuTantousyaKey)
-                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "主部門", "主担当者", "担当者", "主事業者区分", "事業者区分", "仕入区分１", "摘要名", "仕入番号2" }, new[] { "S650001", "期日別明細", "主税区分", "仕訳科目", "セグメント３" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ", "商品項目３" }, new[] { "H2600", "主部門", "主担当者" } })
+                // the 分類項目 (S4B0001's key 3 日, S650001's 期日) and the range lists' items (S4B0001's 主部門 .. 事業者区分: its column keys SyuBumonKey .. JigyosyaKubunKey; H2600's SyuBumon / SyuTantousya, which H4D00 reads as SyuBumonKey / SyuTantousyaKey); Z4A00's range items, which its controller lists by number, as its output items
+                foreach (string[] expected in new[] { new[] { "S4B0001", "日別集計", "仕入先", "主部門", "主担当者", "担当者", "主事業者区分", "事業者区分", "仕入区分１", "摘要名", "仕入番号2" }, new[] { "S650001", "期日別明細", "主税区分", "仕訳科目", "セグメント３" }, new[] { "S320001", "仕入先", "在庫", "税区分", "倉庫", "規格・型番", "色", "サイズ", "商品項目３" }, new[] { "H2600", "主部門", "主担当者" }, new[] { "Z4A00", "売上枚数", "直送先コード", "売上担当者コード" } })
                 {
                     var texts = new System.Collections.Generic.List<string>();
                     Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();

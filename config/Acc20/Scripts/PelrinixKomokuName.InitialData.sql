@@ -697,4 +697,21 @@ VALUES ('None', 'なし'),
        ('k041_Tokuisaki_Status2', '得意先ステータス２'),
        ('syohinGrouptyu1', '商品グループ中１'),
        -- SD/SE200's range of the ship-to (名義, as its key 2 Key2MeigiCode)
-       ('Key1MeigiCode', '名義')
+       ('Key1MeigiCode', '名義'),
+       -- Z4A00's range items (its output items' captions)
+       ('Uriagebi', '売上日'),
+       ('Shirebi', '仕入日'),
+       ('TokuisakiMei', '得意先名'),
+       ('ShiresakiMei', '仕入先名'),
+       ('SeikyusakiMei', '請求先名'),
+       ('UriageMaisu', '売上枚数'),
+       ('ShireMaisu', '仕入枚数'),
+       ('UriageNo', '売上No.'),
+       ('ShireNo', '仕入No.'),
+       ('UriageNo2', '売上No.２'),
+       ('UriageKingakuZeikomi', '売上金額（税込）合計'),
+       ('ShireKingakuZeikomi', '仕入金額（税込）合計'),
+       ('BunruiCode', '分類コード'),
+       ('DenpyoKubun', '伝票区分'),
+       ('ChokusosakiCode', '直送先コード'),
+       ('UriageTantosyaCode', '売上担当者コード')

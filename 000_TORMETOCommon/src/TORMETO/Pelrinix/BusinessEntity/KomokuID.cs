@@ -16,8 +16,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Area,
         AtesakiCode,
         AtesakiCode_SeikyusakiCode_Single,
-        Azukari,
-        B,
+        Azukari = 30000, // Z4A00 の出力範囲の番号（下の Z4A00 の項目）を空けるため別の値にします。後の値を変えないよう次に値を付けます
+        B = 11,
         BIKO = 1029, // 12～16 は商品区分1～5 の値（EmsId と同じ値。SA100 が EmsId に読み替えます）
         BLANK = 1032,
         BMG = 1035,
@@ -26,8 +26,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         BMSyanaiRenban = 17,
         BUMON,
         BUMONGROUP_CODE_148,
-        BUMON_G,
-        BUMON_GROUP,
+        BUMON_G = 30001, // Z4A00 の出力範囲の番号（下の Z4A00 の項目）を空けるため別の値にします。後の値を変えないよう次に値を付けます
+        BUMON_GROUP = 21,
         BUM_BUMG_B,
         BUM_HBMC_B,
         BUM_SBMC_B,
@@ -36,8 +36,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         BesshiBumon,
         BesshiKaisyabetu,
         BesshiTantosya,
-        Biko,
-        BikoEx,
+        Biko = 30002, // Z4A00 の出力範囲の番号（下の Z4A00 の項目）を空けるため別の値にします。後の値を変えないよう次に値を付けます
+        BikoEx = 31,
         BikoKey,
         Bikou,
         Blank,
@@ -84,11 +84,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Bumon_group,
         Bunrui,
         Bunrui1,
-        Bunrui2,
+        Bunrui2 = 30003, // Z4A00 の出力範囲の番号（下の Z4A00 の項目）を空けるため別の値にします。後の値を変えないよう次に値を付けます
         BunruiToSoko,
         Bunrui_Cd_01,
         Bunrui_Cd_03,
-        Buryokugroup,
+        Buryokugroup = 82,
         BushoKey,
         Bushyo,
         BushyoGroup,
@@ -169,13 +169,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         DenpyoHizuke,
         DenpyoKbCodeSir,
         DenpyoKbCodeUri,
-        DenpyoNo,
-        DenpyoNo1,
+        DenpyoNo = 20, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        DenpyoNo1 = 164,
         Denpyou,
         DenpyouToHinmei = Syohin, // H4D00 の名前（別名）：キー２の商品（明細の品名）。画面・印刷・出力項目は Syohin で読みます。後の値を変えないよう次に値を付けます
         DepartCode = Denpyou + 2,
         DepartmentKubun,
-        Dummy,
+        Dummy = 30007, // Z4A00 の出力範囲の番号（下の Z4A00 の項目）を空けるため別の値にします。後の値を変えないよう次に値を付けます
         E,
         EIGYO_CODE,
         EMPLOYEE_CODE_41,
@@ -189,7 +189,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         EMSIndTaxationDenpyo,
         EMSIndTaxationMST,
         EMSIndTaxationProject,
-        EMSKmk,
+        EMSKmk = 183,
         EMSKubun,
         EMSKubunTo,
         EMST,
@@ -813,8 +813,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SeikyuUrikakeCode,
         Seikyusaki,
         SeikyusakiBushoCode,
-        SeikyusakiCode,
-        SeikyusakiCode_Single,
+        SeikyusakiCode = 180, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        SeikyusakiCode_Single = 809,
         SeikyusakiKbn,
         SeikyuuTanto,
         SeisanbiYM,
@@ -864,8 +864,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShireKubun5,
         ShireNo2,
         ShireTantousya,
-        Shiresaki,
-        ShiresakiBunrui1,
+        Shiresaki = 176, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        ShiresakiBunrui1 = 860,
         ShiresakiBunrui2,
         ShiresakiBunrui3,
         ShiresakiBunrui4,
@@ -1068,8 +1068,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Syohincode,
         SyohinnMeishoTable = Torihikisaki, // H3200 の名前（別名）：キー２の得意先（明細は商品。見出しを「商品」にします）。後の値を変えないよう次に値を付けます
         Syokyakusaki = 1066,
-        SyoriMei,
-        SyouhinCode,
+        SyoriMei = 81, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        SyouhinCode = 1068,
         SyuBumon,
         SyuBumonKey,
         SyuBushyo,
@@ -1256,8 +1256,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         TokuiCode,
         Tokui_chiku_area_code,
         Tokui_chiku_code,
-        Tokuisaki,
-        TokuisakiAzuke,
+        Tokuisaki = 173, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        TokuisakiAzuke = 1256,
         TokuisakiBumon,
         TokuisakiBunrui,
         TokuisakiBunrui1,
@@ -1294,8 +1294,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         TokuisakiKubun5,
         TokuisakiKubun5Key,
         TokuisakiMasterForH5330,
-        TokuisakiMei,
-        TokuisakiMei2,
+        TokuisakiMei = 174, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        TokuisakiMei2 = 1294,
         TokuisakiName,
         TokuisakiName1,
         TokuisakiName2,
@@ -1401,8 +1401,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         UriageSakiTokuisakiKojin,
         UriageTantou,
         UriageTokuisaki,
-        Uriagebi,
-        UriagebiKey,
+        Uriagebi = 10, // Z4A00 の出力範囲の番号。後の値を変えないよう次に値を付けます
+        UriagebiKey = 1401,
         UriagekeijyoubaKubun,
         Uriages,
         Uriagesaki,
@@ -1565,6 +1565,23 @@ namespace TORMETO.Pelrinix.BusinessEntity
         PROJECT_ID = 21004,
         現場 = 21005,
         KOKUJI_SEIKYUBI = 21006,
+        // Z4A00（同時入力伝票一覧表）の出力範囲：コントローラーは番号で挙げ、番号は出力項目の並び（売上日、仕入日、処理名、伝票№、…）
+        // の項目です。Uriagebi（10）、DenpyoNo（20）、SyoriMei（81）、Tokuisaki（173）、TokuisakiMei（174）、Shiresaki（176）、
+        // SeikyusakiCode（180）はそれぞれの所で値を付けます。
+        Shirebi = 30,
+        BunruiCode = 78,
+        DenpyoKubun = 79,
+        ChokusosakiCode = 80,
+        UriageMaisu = 169,
+        ShireMaisu = 170,
+        UriageNo = 171,
+        ShireNo = 172,
+        UriageNo2 = 175,
+        ShiresakiMei = 177,
+        UriageKingakuZeikomi = 178,
+        ShireKingakuZeikomi = 179,
+        SeikyusakiMei = 181,
+        UriageTantosyaCode = 182,
     }
 
 }
