@@ -159,6 +159,12 @@ namespace TORMETO.Pelrinix.Common
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // 表（Fill）は上の欄（Top）より前に置きます。デザイナーが後ろに回すと（Z4A00）、表が先に全体を埋めて上の欄の下に隠れます。
+            int top = this.tormetoPanel1.Controls.GetChildIndex(this.panel2, false);
+            if (top >= 0 && this.tormetoPanel1.Controls.GetChildIndex(this.panelInquiryTable, false) > top)
+            {
+                this.tormetoPanel1.Controls.SetChildIndex(this.panelInquiryTable, top);
+            }
             if (this.CallReceiver != null)
             {
                 this.Text = this.CallReceiver.GetCaption(this.ClientGuid) ?? this.Text;
