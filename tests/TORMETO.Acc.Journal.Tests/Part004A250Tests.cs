@@ -15,7 +15,7 @@ using A250Form = TORMETO.Acc.Client.Journal.A250.MainForm;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (issue 22): A230/A240 (入出金伝票入力: the cash book and the deposit book, one form A250) opened from the
+    /// Part 004: A230/A240 (入出金伝票入力: the cash book and the deposit book, one form A250) opened from the
     /// launcher's menu in the company of Part004N310Tests (現金 101, 消耗品費 701), made a 公益法人 (平成20年施行) company whose
     /// 現金 account is in the cash and the deposit groups of data pattern 1.
     /// </summary>
@@ -217,7 +217,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A230 (issue 32): a 日付 that is not a date ("abc") typed with Enter is refused as the table's date cell refuses it:
+        /// A230: a 日付 that is not a date ("abc") typed with Enter is refused as the table's date cell refuses it:
         /// the cursor stays in 日付 with the text, the program runs on, and the line is stored once a date is typed.
         /// </summary>
         [Fact]
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A230 (issue 32): 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
+        /// A230: 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
         /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on (it ended with a NullReferenceException).
         /// </summary>
         [Fact]
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A230 (issue 39): the 残高 heading above the table is the balance above the first line shown. Eight receipts are
+        /// A230: the 残高 heading above the table is the balance above the first line shown. Eight receipts are
         /// typed and totalled; the wheel turns the table down, and the heading then holds the balance of the line above the
         /// first one shown (it kept the carried-forward balance before).
         /// </summary>

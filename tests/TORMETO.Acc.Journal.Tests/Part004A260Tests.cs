@@ -186,7 +186,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 39: a line of the list (消耗品費 701 / 現金 101, 800; both accounts keep their own tax class) is selected with a
+        /// A line of the list (消耗品費 701 / 現金 101, 800; both accounts keep their own tax class) is selected with a
         /// click and copied with 編集 › 行コピー; after 新規 and a click on the input table, 行貼り付け pastes it with both accounts.
         /// </summary>
         [Fact]
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 45: A260 left idle stops asking the clipboard that another program takes. Mono raises Idle some 65 times a
+        /// A260 left idle stops asking the clipboard that another program takes. Mono raises Idle some 65 times a
         /// second, and 行貼り付け's update on each asked the clipboard (21 X selection requests under Mono): in the real
         /// message loop (a modal window), xclip takes the clipboard after a second, to answer 100 requests and end; a second
         /// later it is still there.

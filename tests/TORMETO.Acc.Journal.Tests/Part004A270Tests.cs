@@ -14,7 +14,7 @@ using A270Form = TORMETO.Acc.Client.Journal.A270.MainForm;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (issue 22): A270 取引合計入力 opened from the launcher's menu in the company of Part004N310Tests (現金 101,
+    /// Part 004: A270 取引合計入力 opened from the launcher's menu in the company of Part004N310Tests (現金 101,
     /// 消耗品費 701, both usable in journals), made a company of product type Npc, one of the three its controller serves, with one 事業.
     /// </summary>
     public class Part004A270Tests
@@ -85,7 +85,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// Opens A270 from the menu, types the balance of 現金 (debit 5,000) and of 消耗品費 (credit 5,000) into their rows of the
         /// table as the user does, registers them with F12 (answering its confirmation) and reads the slip back; F12 (閉じる on the
-        /// new slip) then closes the form (issue 45: the empty 伝票番号 box refused the close).
+        /// new slip) then closes the form (the empty 伝票番号 box does not refuse the close).
         /// </summary>
         [Fact]
         public void A270RegistersABalanceTypedInTheTable()
@@ -140,7 +140,7 @@ namespace TORMETO.Acc.Journal.Tests
             return dialogs;
         }
 
-        /// <summary>Issue 45: A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
+        /// <summary>A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()
         {

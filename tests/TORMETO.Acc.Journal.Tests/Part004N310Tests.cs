@@ -400,7 +400,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 45: a registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
+        /// A registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
         /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
         /// on "\r\n" only, and Mono's line break is "\n").
         /// </summary>

@@ -77,10 +77,10 @@ namespace TORMETO.Acc.Journal.Tests
                     var texts = new System.Collections.Generic.List<string>();
                     Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId, dialog => texts.AddRange(Texts(dialog))).Close();
                     Assert.Equal(expected, new[] { expected[0] }.Concat(expected.Skip(1).Where(texts.SelectMany(text => text.Split(' ')).Contains)));
-                    // issue 41: no key of "no key" is shown by its id, and the 分類項目 summary leaves out the levels with no key
+                    // no key of "no key" is shown by its id, and the 分類項目 summary leaves out the levels with no key
                     Assert.DoesNotContain(texts, text => text.Contains("NoNashi") || text.Contains("なし毎") || text.Contains("なし別"));
                 }
-                // H7600 (no view form): its 集計キー list names TokuisakiCode 得意先 (its item list's 得意先コード, H6C00's and H4B00's 得意先 reference); the keys with no caption in the programs are named from their ids (issue 41)
+                // H7600 (no view form): its 集計キー list names TokuisakiCode 得意先 (its item list's 得意先コード, H6C00's and H4B00's 得意先 reference); the keys with no caption in the programs are named from their ids
                 var ledger = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7600.MainForm>(host, "H7600", callerId);
                 Assert.Equal(new[] { "請求先部署", "品名集計科目1", "得意先部署", "品名集計担当者1", "得意先担当者1", "品名集計請求先1", "得意先" },
                     ((ComboBox)ledger.Controls.Find("LabeledComboBoxKey1", true).Single().Controls.OfType<ComboBox>().Single()).Items.Cast<object>().Select(item => item.ToString().Trim()));

@@ -199,7 +199,7 @@ namespace TORMETO.Acc.Journal.Tests
 
                     controller.CurrentCondition.Yoshi = BES6700.YoshiType.Except;
                     controller.CurrentCondition.IsTorikumiShiteibi = true;
-                    // one sheet: the company's bank and branch, the client, the transfer date (取組指定日: its year, month and day, issue 46),
+                    // one sheet: the company's bank and branch, the client, the transfer date (取組指定日: its year, month and day),
                     // a line a transfer (bank, account, payee, amount, fee) and the sheet's total
                     string text = PrintToPdf(controller, form);
                     Assert.Contains("ﾃｽﾄｼｮｳｼﾞ\n2024\n04\n25\n", text);

@@ -9,7 +9,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (H reports, helper h6): each report is launched from the launcher's menu into a data area
+    /// Part 008 (H reports): each report is launched from the launcher's menu into a data area
     /// created through the framework, its condition dialog answered, its rows checked and shown.
     /// </summary>
     [Collection("Part008a report log-on")]
@@ -31,7 +31,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.H3200.MainForm>(host, "H3200", callerId);
                     var controller = (PelrinixReportControllerBase<BEH3200Condition>)((PelrinixReportViewFormBase)form).ReportController;
-                    // 受注金額 ticked in F6 出力設定: the screen shows its column, in the detail and the total rows (issue 46)
+                    // 受注金額 ticked in F6 出力設定: the screen shows its column, in the detail and the total rows
                     var table = (TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
                     Part008PdfPageTests.Tick(form, "受注金額");
                     Assert.All(new[] { table.ViewMain.HeadColumns, table.ViewMain.BodyColumns, table.ViewMain.FootColumns }, columns => Assert.True(columns["ColJuchuKingaku_ZeikomiMark"].TextWidth > 0));

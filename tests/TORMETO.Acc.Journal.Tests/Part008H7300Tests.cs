@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("商品一", PdfText.Read(pdf));
                         Assert.DoesNotContain("ZZ9", PdfText.Read(pdf));   // 入数・箱数 are numbers in its digits
                     }
-                    // F2 again: the condition dialog closes on its OK as it did the first time, and the screen is calculated (issue 46)
+                    // F2 again: the condition dialog closes on its OK as it did the first time, and the screen is calculated
                     int shown = 0;
                     using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                     {

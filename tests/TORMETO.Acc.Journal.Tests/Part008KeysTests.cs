@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, the keys and output ranges of the reports (issue 47) and their shared filters (issue 48), through the report's own
+    /// Part 008, the keys and output ranges of the reports and their shared filters (部門グループ, 集計方法), through the report's own
     /// condition dialog as the launcher opens it: an item is computed from the line's own value or its master's, or refused with the
     /// report's message on the screen.
     /// </summary>

@@ -94,7 +94,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("受注日：2026/12/01 ～ 2026/12/31", h3200);
                 // order 11 of 2026/12/01, due 2026/12/20
                 Assert.Contains("\n2026/12/01 2026/12/20 11 商品A1 10 500 5,000 3,000\n", h3200);
-                // each customer's heading row, as on the screen (issue 41)
+                // each customer's heading row, as on the screen
                 Assert.Contains("\n000001  一番商店 営業部\n2026/12/01 ", h3200);
                 Assert.Contains("\n000002  二番百貨店 本店\n2026/12/05 ", h3200);
                 // 総合計 ticked in 出力項目: each customer's total after its slip's, and the period's total

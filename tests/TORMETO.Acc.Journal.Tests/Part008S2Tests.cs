@@ -9,7 +9,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (S reports from SF300 down, helper h10): each report is launched from the menu into a data area
+    /// Part 008 (S reports from SF300 down): each report is launched from the menu into a data area
     /// (Part008aTests.InDataArea), its rows calculated through its client proxy, shown and printed to PDF through its controller.
     /// </summary>
     public class Part008S2Tests
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.Journal.Tests
                 " (3, 1, 13, 20240505, '01', '02', 'A1', '商品A1', NULL, NULL, NULL, NULL, NULL, NULL, 0, 0, 0, 0, 4, 0, '個', 100, 0, 400, NULL);",
                 (callerId, host, pdf) =>
                 {
-                    var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SF200.MainForm>(host, "SF20001", callerId, dialog => { }, new List<string>());
+                    var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SF200.MainForm>(host, "SF20001", callerId, dialog => { }, new List<string>());
                     var controller = (PelrinixReportControllerBase<BESF200Condition>)((PelrinixReportViewFormBase)form).ReportController;
                     controller.CurrentCondition.CalcDateFrom = new IntDate(20240401);
                     controller.CurrentCondition.CalcDateTo = new IntDate(20240430);

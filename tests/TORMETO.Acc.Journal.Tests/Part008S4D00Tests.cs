@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -72,7 +72,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Empty(messages);
                     Assert.Equal(0, view.DataRowCount);
                     Assert.All(view.FootColumns.Cast<TormetoColumn>().SelectMany(c => c.Cells.Cast<TormetoCell>()), c => Assert.Empty(Convert.ToString(view.GetFootCellValue(c.Name))));
-                    // nor does F10 print the old range (issue 46): F9/F10 wait for the next calculation (the range typed back, 再計算)
+                    // nor does F10 print the old range: F9/F10 wait for the next calculation (the range typed back, 再計算)
                     File.Delete(pdf);
                     Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
                     Assert.False(File.Exists(pdf));

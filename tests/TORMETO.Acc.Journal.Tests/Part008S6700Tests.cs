@@ -40,7 +40,7 @@ namespace TORMETO.Acc.Journal.Tests
                     var yoshi = dialog.Controls.Find("MultiRadioButtonYoshi", true).Single();
                     seen.Add(string.Join("/", output.RadioButtons.Select(r => r.Text)));
                     var items = (TORMETO.Controls.TormetoMultiCheckBox)dialog.Controls.Find("MultiCheckBoxOutputItem", true).Single();
-                    output.RadioButtons[1].PerformClick(); // 印刷: 出力様式, and with 総合振込依頼書 the paper and the fee and 取組指定日 items (issue 46)
+                    output.RadioButtons[1].PerformClick(); // 印刷: 出力様式, and with 総合振込依頼書 the paper and the fee and 取組指定日 items
                     yoshiki.RadioButtons[1].PerformClick();
                     seen.Add(yoshiki.Enabled + "/" + yoshi.Enabled + " " + string.Join("/", items.CheckBoxes.Select(c => c.Enabled)));
                     ((TORMETO.Controls.TormetoMultiRadioButton)yoshi).RadioButtons[1].PerformClick(); // 単票
@@ -57,7 +57,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 41: 印刷 with 総合振込依頼書 for company account 001, confirmed with OK, is the request form the report prints
+        /// 印刷 with 総合振込依頼書 for company account 001, confirmed with OK, is the request form the report prints
         /// (its condition holds the dialog's output kind, which the print reads to take the request form's layout).
         /// </summary>
         [Fact]

@@ -306,8 +306,8 @@ namespace TORMETO.Acc.Client.Journal.A190
             string[] rowTexts = wordText.Split(rowItems, StringSplitOptions.None);
 
             // Splitting on the copy's Environment.NewLine leaves one more piece than there are line
-            // breaks, and that final piece is never parsed. For "A\r\nB\r\n" the split gives
-            // ["A","B",""], and rows A and B are read. A last line with no trailing break is not read.
+            // breaks, and that final piece is never parsed. For "A" + NewLine + "B" + NewLine the split
+            // gives ["A","B",""], and rows A and B are read. A last line with no trailing break is not read.
             for (int row = 0; row < rowTexts.Length - 1; row++)
             {
                 // ヘッダ項目名をスキップ

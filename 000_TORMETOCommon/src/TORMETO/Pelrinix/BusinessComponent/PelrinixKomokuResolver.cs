@@ -336,7 +336,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
         /// <summary>
         /// Refuses と同じですが、帳票が自分で求める項目（own が true のもの。伝区・区など明細にだけある項目）は断りません。
-        /// その項目の出力範囲は帳票が自分で当てます（ApplyRanges は飛ばします）。
+        /// その項目の出力範囲は帳票が自分で当てます（ApplyRanges が飛ばすのは、対応表にない項目の段だけです）。
         /// </summary>
         public bool Refuses(BusinessResult result, BEPelrinixConditionBase condition, string report, string errorCode, Func<KomokuID, bool> own, params KomokuID[] keys)
         {

@@ -8,7 +8,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>見出しのまま表示する（税率を入れない）</summary>
         表示しない = 0,
 
-        /// <summary>見出しの「A」に税率を入れて表示する</summary>
+        /// <summary>見出しの「#」に税率を入れて表示する</summary>
         Aを表示 = 1,
         // H5100 の名前（別名・別の版の値）：税率ごとに見出しに税率を入れる、まとめて出す
         Betsugyo = Aを表示, Komoku = Aを表示, Zeiritsuwake = Aを表示,

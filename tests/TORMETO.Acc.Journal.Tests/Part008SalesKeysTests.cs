@@ -11,10 +11,10 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, the keys, output ranges and 部門グループ of the sales reports (issues 47, 48) through their own condition dialogs as
+    /// Part 008, the keys, output ranges and 部門グループ of the sales reports through their own condition dialogs as
     /// the launcher opens them: the sales slips' lines (H4B00), the quotations (H2600, H2400) and the ABC ranking (HP300).
     /// </summary>
-    public class Part008KeysHsalTests
+    public class Part008SalesKeysTests
     {
         /// <summary>h-sales.sql with the classes' names, the customers' classes and 主部門.</summary>
         private static readonly string Sales = Part008OutputKeysTests.Seed("h-sales.sql") +

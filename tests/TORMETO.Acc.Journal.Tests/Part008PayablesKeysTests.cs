@@ -12,10 +12,10 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, the keys, output ranges and 部門グループ of the payables and the ledgers (issues 47, 48), through the report's own
+    /// Part 008, the keys, output ranges and 部門グループ of the payables and the ledgers, through the report's own
     /// condition dialog as the launcher opens it.
     /// </summary>
-    public class Part008KeyshpayTests
+    public class Part008PayablesKeysTests
     {
         /// <summary>
         /// The purchases, payments and settlements of April-May 2026 (s2-saimu.txt), with the suppliers' classes (S01 K1, S02 K2), 主部門

@@ -16,11 +16,11 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, the keys, output ranges and options of the stock reports (issues 47 and 48), through the report's condition dialog as
+    /// Part 008, the keys, output ranges and options of the stock reports, through the report's condition dialog as
     /// the launcher opens it: a key or range is computed from the stock's, the transfer's or the ledger's own value, or refused with
     /// the report's message on the screen and in print.
     /// </summary>
-    public class Part008KeyshstkTests
+    public class Part008StockKeysTests
     {
         /// <summary>purchase-stock-dec.txt with the products' first classes (A1 食品, B1 雑貨), B1 in warehouse 02 and two more transfers.</summary>
         private static readonly string Stock = Part008OutputKeysTests.Seed("purchase-stock-dec.txt") +

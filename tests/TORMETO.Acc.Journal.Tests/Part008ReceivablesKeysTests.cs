@@ -7,10 +7,10 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008, the keys and output ranges of the receivables reports (issue 47) through the report's own condition dialog as the
+    /// Part 008, the keys and output ranges of the receivables reports through the report's own condition dialog as the
     /// launcher opens it: a bill or a customer's balance holds only its customer, whose classes, 主部門 and 主担当者 give its items.
     /// </summary>
-    public class Part008KeyshrcvTests
+    public class Part008ReceivablesKeysTests
     {
         [Fact]
         public void H7400GroupsTheCustomersByTheirClassAndMainStaffWithinTheClassRange()
