@@ -217,6 +217,38 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: an unknown 相手科目 999 left with Tab stays in its cell as with Enter: the cursor keeps the code there to be
+        /// corrected, and the focus stays in the table (it went on to the 会計区分 box, and the code was dropped).
+        /// </summary>
+        [Fact]
+        public void A230KeepsAnUnknownCodeLeftWithTab()
+        {
+            InCompany("出納帳004_54", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    MethodInfo press = typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        editor.Text = "2024/04/16";
+                        press.Invoke(editor, new object[] { Keys.Tab });
+                        editor.Text = "999";
+                        press.Invoke(editor, new object[] { Keys.Tab });
+                        Part004A1D0Tests.Idle();
+                    }));
+                    Assert.Equal(new object[] { 0, "KmkCode", "999", true }, new object[] { table.InputRow, table.InputName, editor.Text, table.ContainsFocus });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230 (issue 32): a 日付 that is not a date ("abc") typed with Enter is refused as the table's date cell refuses it:
         /// the cursor stays in 日付 with the text, the program runs on, and the line is stored once a date is typed.
         /// </summary>

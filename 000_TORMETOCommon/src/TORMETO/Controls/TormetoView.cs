@@ -2002,7 +2002,7 @@ namespace TORMETO.Controls
                 case Keys.Enter:
                 case Keys.Tab:
                     // Enter past the last cell goes on to the row's first cell (Tab leaves the table); a move the form refused stays
-                    return m_InputFrame.Y >= 0 && (NextInputPoint(m_InputFrame, true).X >= 0 ? NextInputCell() || keyData == Keys.Enter
+                    return m_InputFrame.Y >= 0 && (NextInputPoint(m_InputFrame, true).X >= 0 ? NextInputCell() || true
                         : keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
                 case Keys.Shift | Keys.Enter:
                 case Keys.Shift | Keys.Tab:
