@@ -142,6 +142,28 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void OutputItemListsNameTheCompanysItemsFromTheShippedNames()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // a new data area's system information names none of 単位, 入数, 箱数, 規格・型番 ...: H7300's condition dialog list and
+                // H3200's F6 出力項目 list name them from the shipped names
+                Func<Form, string[]> items = dialog => Part004bTests.AllControls(dialog).OfType<CheckedListBox>().Single().Items.Cast<object>().Select(item => item.ToString()).ToArray();
+                string[] h7300 = null, h3200 = null;
+                Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.H7300.MainForm>(host, "H7300", callerId, dialog => h7300 = items(dialog)).Close();
+                var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.H3200.MainForm>(host, "H3200", callerId);
+                Assert.Empty(Part008H7300Tests.Answering(() => Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6),
+                    dialog => { h3200 = items(dialog); dialog.Close(); return true; }));
+                form.Close();
+                Assert.Contains("規格・型番、色、サイズ", h7300);
+                Assert.Contains("入数・箱数", h3200);
+                Assert.Contains("単位区分１受注数・単位", h3200);
+                Assert.DoesNotContain(h7300.Concat(h3200), item => Regex.IsMatch(item, "^\\s*$|^[・、/]|[・、/]$"));
+            });
+        }
+
         private static System.Collections.Generic.IEnumerable<string> Texts(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(c is ComboBox combo ? combo.Items.Cast<object>().Select(item => item.ToString()) : new string[0]).Concat(Texts(c)));

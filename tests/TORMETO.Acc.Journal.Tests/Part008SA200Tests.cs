@@ -98,5 +98,48 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SA200ByLotOffersItsOutputLotAndListsTheLotsInStock()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names + ";UPDATE PelrinixSysInfo SET LotOption = 1;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                // A1: lot L1 holds 5, lot L2 none
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', 'L1', '商品A1', '個', 5, 0, 100, 0), ('01', 'A1', 'L2', '商品A1', '個', 0, 0, 100, 0);",
+                (callerId, host) =>
+                {
+                    bool lotEnabled = false;
+                    var seen = new List<string>();
+                    // 倉庫別・商品順, 別集計 ロット番号 chosen through the 分類項目 button: the 出力ロット box opens, 在庫有りロット chosen in it
+                    var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
+                    {
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 10 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                Form keys = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f != dialog);
+                                if (keys != null)
+                                {
+                                    timer.Stop();
+                                    Part004bTests.AllControls(keys).OfType<ComboBox>().ElementAt(1).SelectedItem = "ロット番号";
+                                    Part004bTests.AllControls(keys).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                                }
+                            };
+                            timer.Start();
+                            Part004bTests.AllControls(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).OfType<Button>().Single().PerformClick();
+                        }
+                        Control lot = dialog.Controls.Find("LabeledComboBoxLot", true).Single();
+                        lotEnabled = lot.Enabled;
+                        lot.Controls.OfType<ComboBox>().Single().SelectedItem = "在庫有りロット";
+                    }, seen);
+                    Assert.Empty(seen);
+                    Assert.True(lotEnabled);
+                    Assert.Equal(new[] { "L1" }, ((TORMETO.Pelrinix.Client.Report.SA200.ViewDocument)form.ViewDocument).AllResult
+                        .Where(r => r.DataKubun == BESA200.DataKubunType.Meisai).Select(r => r.Key3Code));
+                    form.Close();
+                });
+        }
     }
 }

@@ -45,5 +45,22 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SA300OpensWithItsFirstKey()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // a new data area: the 分類項目 reads 倉庫別 (別 offers 倉庫 and キー１, no なし), and OK keeps it
+                string keys = null;
+                var seen = new System.Collections.Generic.List<string>();
+                var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SA300.MainForm>(host, "SA300", callerId,
+                    dialog => keys = Part008H4D00Tests.TextBoxes(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).Single().Text, seen);
+                Assert.Equal("倉庫別", keys);
+                Assert.Equal(KomokuID.SokoCode, ((TORMETO.Pelrinix.Client.Report.SA300.ReportController)((PelrinixReportViewFormBase)form).ReportController).CurrentCondition.Key2);
+                form.Close();
+            });
+        }
     }
 }

@@ -158,6 +158,30 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S6400ShowsAndPrintsThePaymentDateAsADate()
+        {
+            Part008Tests.InDataArea(20240401,
+                "INSERT INTO PelrinixShiresaki VALUES ('000001', '一番商事', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixShiharaiSeisan VALUES ('000001', 20240430, 20240531, 1000, 5000, 4000);",
+                (callerId, host, pdf) =>
+                {
+                    var seen = new List<string>();
+                    var form = Part008KeyshstkTests.Launch<PelrinixReportViewFormBase>(host, "S6400", callerId, dialog =>
+                    {
+                        var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                        period.FromIntDate = new IntDate(20240501);
+                        period.ToIntDate = new IntDate(20240531);
+                    }, seen);
+                    Assert.Empty(seen);
+                    // 支払予定 on the screen and in the PDF (F10) reads as 精算日 does
+                    Assert.Equal("2024/05/31", Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "CellShiharaiYoteibi")[0].Trim());
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                    form.Close();
+                    Assert.StartsWith("2024/05/31 000001 ", PdfText.Rows(pdf)[4]);
+                });
+        }
+
+        [Fact]
         public void S3B00ShowsTheArrangementsByProductAndPrintsThemToPdf()
         {
             InDataArea(

@@ -183,8 +183,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
         // 品番のとき未指定に変更
         if (this.ReportController.CurrentCondition.Key1 == KomokuID.ShohinMei)
         {
-          // Without the lot option the first grouping cannot be ShohinMei, since ShohinMei is
-          // always forced into the second grouping below.
+          // Without the lot option the first grouping cannot be ShohinMei, the product of a lot
+          // breakdown.
           this.PelrinixBunruiItems.SelectIDGoto = KomokuID.NullKomoku;
         }
         else
@@ -192,7 +192,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
           this.PelrinixBunruiItems.SelectIDGoto = this.ReportController.
             CurrentCondition.Key1;
         }
-        this.PelrinixBunruiItems.SelectIDBetu = KomokuID.ShohinMei;
+        this.PelrinixBunruiItems.SelectIDBetu = this.ReportController.CurrentCondition.Key2;
       }
     }
 

@@ -1,6 +1,7 @@
 -- The item names (項目の名称) of the report programs (part 008) that a new data area starts with: the names the
--- condition dialogs' key and range lists and the headings show. Each is the name the programs' own captions and
--- comments give the item; KomokuId is the KomokuID member's name.
+-- condition dialogs' key and range lists and the headings show, and the names of the items the company names in its
+-- system information (単位, 入数, 箱数, 売上項目１ ...: the output item lists and columns show them) while it gives them
+-- none. Each is the name the programs' own captions and comments give the item; KomokuId is the KomokuID member's name.
 INSERT INTO PelrinixKomokuName (KomokuId, Name)
 VALUES ('None', 'なし'),
        ('Null', '全社合計'),
@@ -714,4 +715,17 @@ VALUES ('None', 'なし'),
        ('BunruiCode', '分類コード'),
        ('DenpyoKubun', '伝票区分'),
        ('ChokusosakiCode', '直送先コード'),
-       ('UriageTantosyaCode', '売上担当者コード')
+       ('UriageTantosyaCode', '売上担当者コード'),
+       ('Tani', '単位'),
+       ('TaniKubun1', '単位区分１'),
+       ('Irisu', '入数'),
+       ('Hakosu', '箱数'),
+       ('UriageKomoku1', '売上項目１'),
+       ('UriageKomoku2', '売上項目２'),
+       ('UriageKomoku3', '売上項目３'),
+       ('ShireKomoku1', '仕入項目１'),
+       ('ShireKomoku2', '仕入項目２'),
+       ('ShireKomoku3', '仕入項目３'),
+       ('ChumonNo2', '注文番号２'),
+       ('SyohinCode2', '商品コード２'),
+       ('SyohinCode3', '商品コード３')

@@ -18,7 +18,7 @@ namespace TORMETO.Controls
         Middle = YearMonthDay,
         Monthly = YearMonth,
         Nendo = Year,
-        NengoWithYear = Year,
+        NengoWithYear = YearMonthDay,
         None = YearMonthDay,
         Seireki = YearMonthDay,
         ShortDateDay = YearMonthDay,

@@ -62,6 +62,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                 }
             }
+            sysInfo.TaniMei = Named(sysInfo.TaniMei, sysInfo, KomokuID.Tani);
             using (IDataReader reader = new PelrinixSysInfoDojiGateway().Select())
             {
                 if (reader.Read())
@@ -79,30 +80,30 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ShireKomoku1SyosuKeta = TableGateway.FromDBShort(reader, 10);
                     sysInfo.ShireKomoku2SyosuKeta = TableGateway.FromDBShort(reader, 11);
                     sysInfo.ShireKomoku3SyosuKeta = TableGateway.FromDBShort(reader, 12);
-                    sysInfo.TaniKubun1Mei = TableGateway.FromDBString(reader, 13);
-                    sysInfo.IrisuMei = TableGateway.FromDBString(reader, 14);
-                    sysInfo.HakosuMei = TableGateway.FromDBString(reader, 15);
-                    sysInfo.KikakuMei = TableGateway.FromDBString(reader, 16);
-                    sysInfo.ColorMei = TableGateway.FromDBString(reader, 17);
-                    sysInfo.SizeMei = TableGateway.FromDBString(reader, 18);
-                    sysInfo.SyohinMei2Mei = TableGateway.FromDBString(reader, 19);
-                    sysInfo.ProjectMei = TableGateway.FromDBString(reader, 20);
-                    sysInfo.UriageNo2Mei = TableGateway.FromDBString(reader, 21);
-                    sysInfo.ShireNo2Mei = TableGateway.FromDBString(reader, 22);
-                    sysInfo.SyohinKomoku1Mei = TableGateway.FromDBString(reader, 23);
-                    sysInfo.SyohinKomoku2Mei = TableGateway.FromDBString(reader, 24);
-                    sysInfo.SyohinKomoku3Mei = TableGateway.FromDBString(reader, 25);
-                    sysInfo.UriageKomoku1Mei = TableGateway.FromDBString(reader, 26);
-                    sysInfo.UriageKomoku2Mei = TableGateway.FromDBString(reader, 27);
-                    sysInfo.UriageKomoku3Mei = TableGateway.FromDBString(reader, 28);
-                    sysInfo.ShireKomoku1Mei = TableGateway.FromDBString(reader, 29);
-                    sysInfo.ShireKomoku2Mei = TableGateway.FromDBString(reader, 30);
-                    sysInfo.ShireKomoku3Mei = TableGateway.FromDBString(reader, 31);
+                    sysInfo.TaniKubun1Mei = Named(TableGateway.FromDBString(reader, 13), sysInfo, KomokuID.TaniKubun1);
+                    sysInfo.IrisuMei = Named(TableGateway.FromDBString(reader, 14), sysInfo, KomokuID.Irisu);
+                    sysInfo.HakosuMei = Named(TableGateway.FromDBString(reader, 15), sysInfo, KomokuID.Hakosu);
+                    sysInfo.KikakuMei = Named(TableGateway.FromDBString(reader, 16), sysInfo, KomokuID.Kikaku);
+                    sysInfo.ColorMei = Named(TableGateway.FromDBString(reader, 17), sysInfo, KomokuID.Color);
+                    sysInfo.SizeMei = Named(TableGateway.FromDBString(reader, 18), sysInfo, KomokuID.Size);
+                    sysInfo.SyohinMei2Mei = Named(TableGateway.FromDBString(reader, 19), sysInfo, KomokuID.SyohinMei2);
+                    sysInfo.ProjectMei = Named(TableGateway.FromDBString(reader, 20), sysInfo, KomokuID.Project);
+                    sysInfo.UriageNo2Mei = Named(TableGateway.FromDBString(reader, 21), sysInfo, KomokuID.UriageNo2);
+                    sysInfo.ShireNo2Mei = Named(TableGateway.FromDBString(reader, 22), sysInfo, KomokuID.ShireNo2);
+                    sysInfo.SyohinKomoku1Mei = Named(TableGateway.FromDBString(reader, 23), sysInfo, KomokuID.SyohinKomoku1);
+                    sysInfo.SyohinKomoku2Mei = Named(TableGateway.FromDBString(reader, 24), sysInfo, KomokuID.SyohinKomoku2);
+                    sysInfo.SyohinKomoku3Mei = Named(TableGateway.FromDBString(reader, 25), sysInfo, KomokuID.SyohinKomoku3);
+                    sysInfo.UriageKomoku1Mei = Named(TableGateway.FromDBString(reader, 26), sysInfo, KomokuID.UriageKomoku1);
+                    sysInfo.UriageKomoku2Mei = Named(TableGateway.FromDBString(reader, 27), sysInfo, KomokuID.UriageKomoku2);
+                    sysInfo.UriageKomoku3Mei = Named(TableGateway.FromDBString(reader, 28), sysInfo, KomokuID.UriageKomoku3);
+                    sysInfo.ShireKomoku1Mei = Named(TableGateway.FromDBString(reader, 29), sysInfo, KomokuID.ShireKomoku1);
+                    sysInfo.ShireKomoku2Mei = Named(TableGateway.FromDBString(reader, 30), sysInfo, KomokuID.ShireKomoku2);
+                    sysInfo.ShireKomoku3Mei = Named(TableGateway.FromDBString(reader, 31), sysInfo, KomokuID.ShireKomoku3);
                     sysInfo.JucHacDojiDenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 32);
-                    sysInfo.JuchuNo2Mei = TableGateway.FromDBString(reader, 33);
-                    sysInfo.ChumonNo2Mei = TableGateway.FromDBString(reader, 34);
-                    sysInfo.SyohinCode2Mei = TableGateway.FromDBString(reader, 35);
-                    sysInfo.SyohinCode3Mei = TableGateway.FromDBString(reader, 36);
+                    sysInfo.JuchuNo2Mei = Named(TableGateway.FromDBString(reader, 33), sysInfo, KomokuID.JuchuNo2);
+                    sysInfo.ChumonNo2Mei = Named(TableGateway.FromDBString(reader, 34), sysInfo, KomokuID.ChumonNo2);
+                    sysInfo.SyohinCode2Mei = Named(TableGateway.FromDBString(reader, 35), sysInfo, KomokuID.SyohinCode2);
+                    sysInfo.SyohinCode3Mei = Named(TableGateway.FromDBString(reader, 36), sysInfo, KomokuID.SyohinCode3);
                 }
             }
             using (IDataReader reader = new PelrinixSysInfoSetupGateway().Select())
@@ -154,6 +155,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             result.Target = sysInfo;
             return result;
+        }
+
+        /// <summary>会社の呼び名（システム管理情報の列）です。会社が付けていなければ、項目の名称（データ領域に出荷した名称）です。</summary>
+        private static string Named(string name, BESysInfo sysInfo, KomokuID id)
+        {
+            return name.Length > 0 ? name : sysInfo.GetName(id);
         }
     }
 }

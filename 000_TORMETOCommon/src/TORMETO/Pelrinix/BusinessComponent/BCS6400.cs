@@ -47,7 +47,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         DataKubun = BES6400.DataKubunType.Data,
                         ShiharaisakiCode = TableGateway.FromDBString(reader, 0),
                         SeisanKikanTo = new IntDate(TableGateway.FromDBInt(reader, 1)),
-                        ShiharaiYoteibi = TableGateway.FromDBInt(reader, 2),
+                        ShiharaiYoteibi = new IntDate(TableGateway.FromDBInt(reader, 2)),
                         KurikoshiZandaka = reader.GetDecimal(3),
                         ShimekiriKikanShire = reader.GetDecimal(4),
                         ShiharaiKingaku = reader.GetDecimal(5),
@@ -96,7 +96,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         key2Rows.Add(new BES6400() { DataKubun = BES6400.DataKubunType.DataShiharaiName });
                     }
-                    foreach (IGrouping<int, BES6400> yoteibi in key2.GroupBy(row => row.ShiharaiYoteibi))
+                    foreach (IGrouping<IntDate, BES6400> yoteibi in key2.GroupBy(row => row.ShiharaiYoteibi))
                     {
                         bool first = true;
                         foreach (BES6400 row in yoteibi)
@@ -109,28 +109,28 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     }
                     if (condition.Key2 != KomokuID.None)
                     {
-                        key2Rows.Add(Sum(key2, BES6400.DataKubunType.GroupTotal, 0));
+                        key2Rows.Add(Sum(key2, BES6400.DataKubunType.GroupTotal, IntDate.Empty));
                     }
                     key2Rows.ForEach(row => { row.Key2Code = key2.Key; row.Key2Mei1 = key2.First().Key2Mei1; });
                     key1Rows.AddRange(key2Rows);
                 }
                 if (condition.Key1 != KomokuID.None)
                 {
-                    key1Rows.Add(Sum(key1, BES6400.DataKubunType.Key1Total, 0));
+                    key1Rows.Add(Sum(key1, BES6400.DataKubunType.Key1Total, IntDate.Empty));
                 }
                 key1Rows.ForEach(row => { row.Key1Code = key1.Key; row.Key1Mei1 = key1.First().Key1Mei1; });
                 rows.AddRange(key1Rows);
             }
             if (data.Count > 0)
             {
-                rows.Add(Sum(data, BES6400.DataKubunType.Total, 0));
+                rows.Add(Sum(data, BES6400.DataKubunType.Total, IntDate.Empty));
             }
             result.Target = rows;
             return result;
         }
 
         /// <summary>金額を合計した行を作ります。</summary>
-        private static BES6400 Sum(IEnumerable<BES6400> rows, BES6400.DataKubunType kubun, int yoteibi)
+        private static BES6400 Sum(IEnumerable<BES6400> rows, BES6400.DataKubunType kubun, IntDate yoteibi)
         {
             return new BES6400()
             {

@@ -87,7 +87,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Map(Item.SyohinKubun1, KomokuID.k013_Shohin_Bunrui_Code1, KomokuID.DaibunruiCode, KomokuID.ID00021_SyohinKubun, KomokuID.SyohinBunruiCode, KomokuID.SyohinBunruiMei);
             Map(Item.SyohinKubun2, KomokuID.k014_Shohin_Bunrui_Code2);
             Map(Item.SyohinKubun3, KomokuID.k015_Shohin_Bunrui_Code3, KomokuID.SyobunruiCode);
-            Map(Item.Syohin, KomokuID.Syohin, KomokuID.SYOHIN, KomokuID.ShohinCode, KomokuID.SyohinCode, KomokuID.SyohinCD, KomokuID.K1Syohin,
+            Map(Item.Syohin, KomokuID.Syohin, KomokuID.SYOHIN, KomokuID.ShohinCode, KomokuID.SyohinCode, KomokuID.K1Syohin,
                 KomokuID.UQJSyohin, KomokuID.Key1_Syohin, KomokuID.Key2_Syohin, KomokuID.ID00020_SyohinCode, KomokuID.HinmeiScd, KomokuID.Key2_Syohin_Jun);
             Map(Item.SyohinMei, KomokuID.SyohinMei, KomokuID.K1SyohinMei, KomokuID.Key3SyohinMei, KomokuID.Key2ShohinName, KomokuID.Hinmei);
             Map(Item.SyohinMei2, KomokuID.SyohinMei2);
@@ -104,7 +104,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 KomokuID.TantoshaCode, KomokuID.TantosyaCd, KomokuID.TantoshaCD, KomokuID.TantoCode, KomokuID.Tanto, KomokuID.Tantou, KomokuID.K1Tantosya,
                 KomokuID.Key1_Tantosya, KomokuID.Tntcd, KomokuID.JuchuTantousyCode, KomokuID.Syain, KomokuID.TantoshaBango);
             Map(Item.Soko, KomokuID.Soko, KomokuID.Souko, KomokuID.SokoCode, KomokuID.SokoCd, KomokuID.SokoCD, KomokuID.Key1_Soko, KomokuID.SOKO_CD, KomokuID.SokoTanpo);
-            Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoCD, KomokuID.LotNoLotCode,
+            Map(Item.LotNo, KomokuID.LotNo, KomokuID.LOT_NO, KomokuID.LotNoKey, KomokuID.Lot, KomokuID.Lot_No, KomokuID.LotNoLotCode,
                 KomokuID.Key1_Lot, KomokuID.HBLotNo, KomokuID.Lot_No_Jun);
             Map(Item.LotLimit, KomokuID.LotYukoKigen, KomokuID.LOT_YUKOKIGEN, KomokuID.LotYukoKigenKey, KomokuID.LotNoLotYukoKigenCode, KomokuID.LotLimit,
                 KomokuID.HBLotNoYukoKigen);

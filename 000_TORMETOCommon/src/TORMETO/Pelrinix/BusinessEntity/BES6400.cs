@@ -54,8 +54,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>キー２の名前</summary>
         public string Key2Mei1 { get; set; }
 
-        /// <summary>支払予定日（yyyyMMdd）</summary>
-        public int ShiharaiYoteibi { get; set; }
+        /// <summary>支払予定日</summary>
+        public IntDate ShiharaiYoteibi { get; set; }
 
         /// <summary>支払予定日を表示するなら true（同じ支払予定日の２行目以降は表示しません）</summary>
         public bool ShiharaiYoteiVisible { get; set; }

@@ -11,6 +11,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BESA300Condition : BEPelrinixConditionBase, IKikakuColorSize
     {
+        /// <summary>既定の別（キー２）は画面の候補の先頭（倉庫）です（候補に「なし」はありません）。</summary>
+        public BESA300Condition()
+        {
+            this.Key2 = KomokuID.SokoCode;
+        }
+
         /// <summary>照会のしかた</summary>
         public BESA300.SelectModeType SelectMode { get; set; }
 

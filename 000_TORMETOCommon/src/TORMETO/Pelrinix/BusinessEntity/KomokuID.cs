@@ -604,8 +604,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         LotLimit,
         LotMitsumoriBi,
         LotNo,
-        LotNoCD,
-        LotNoKey,
+        LotNoCD = LotNo, // SA200 の名前（別名）：ロット番号（条件画面は LotNo と比べます）。後の値を変えないよう次に値を付けます
+        LotNoKey = LotNo + 2,
         LotNoLotCode,
         LotNoLotYukoKigenCode,
         LotSeizoBi,
@@ -1007,8 +1007,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         SyohinBunruiID,
         SyohinBunruiKey,
         SyohinBunruiMei,
-        SyohinCD,
-        SyohinCdSearch,
+        SyohinCD = SyohinCode, // SA200 の名前（別名）：商品（条件画面は SyohinCode と比べます）。後の値を変えないよう次に値を付けます
+        SyohinCdSearch = SyohinBunruiMei + 2,
         SyohinCode,
         SyohinCodeKey,
         SyohinGroup,
@@ -1582,6 +1582,19 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShireKingakuZeikomi = 179,
         SeikyusakiMei = 181,
         UriageTantosyaCode = 182,
+        // システム管理情報の呼び名（入数・箱数など）の項目：会社が呼び名を付けていなければ、この項目の名称で呼びます
+        Irisu = 31000,
+        Hakosu,
+        TaniKubun1,
+        UriageKomoku1,
+        UriageKomoku2,
+        UriageKomoku3,
+        ShireKomoku1,
+        ShireKomoku2,
+        ShireKomoku3,
+        ChumonNo2,
+        SyohinCode2,
+        SyohinCode3,
     }
 
 }
