@@ -113,7 +113,7 @@ namespace TORMETO.Acc.Journal.Tests
                     bool lotEnabled = false;
                     var seen = new List<string>();
                     // 倉庫別・商品順, 別集計 ロット番号 chosen through the 分類項目 button: the 出力ロット box opens, 在庫有りロット chosen in it
-                    var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
+                    var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
                     {
                         using (var timer = new System.Windows.Forms.Timer { Interval = 10 })
                         {

@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Journal.Tests
                 // a new data area: the 分類項目 reads 倉庫別 (別 offers 倉庫 and キー１, no なし), and OK keeps it
                 string keys = null;
                 var seen = new System.Collections.Generic.List<string>();
-                var form = Part008KeyshstkTests.Launch<TORMETO.Pelrinix.Client.Report.SA300.MainForm>(host, "SA300", callerId,
+                var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA300.MainForm>(host, "SA300", callerId,
                     dialog => keys = Part008H4D00Tests.TextBoxes(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).Single().Text, seen);
                 Assert.Equal("倉庫別", keys);
                 Assert.Equal(KomokuID.SokoCode, ((TORMETO.Pelrinix.Client.Report.SA300.ReportController)((PelrinixReportViewFormBase)form).ReportController).CurrentCondition.Key2);

@@ -166,7 +166,7 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host, pdf) =>
                 {
                     var seen = new List<string>();
-                    var form = Part008KeyshstkTests.Launch<PelrinixReportViewFormBase>(host, "S6400", callerId, dialog =>
+                    var form = Part008StockKeysTests.Launch<PelrinixReportViewFormBase>(host, "S6400", callerId, dialog =>
                     {
                         var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
                         period.FromIntDate = new IntDate(20240501);
