@@ -141,5 +141,26 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SA200OpensWithItsFirstBreakdown()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // a new data area: 別集計 reads 商品 (its list has no なし), so 出力商品 can be chosen
+                string keys = null;
+                bool product = false;
+                var seen = new List<string>();
+                var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
+                {
+                    keys = Part008H4D00Tests.TextBoxes(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).Single().Text;
+                    product = dialog.Controls.Find("LabeledComboBoxProduct", true).Single().Enabled;
+                }, seen);
+                Assert.Equal("商品別集計", keys);
+                Assert.True(product);
+                form.Close();
+            });
+        }
     }
 }

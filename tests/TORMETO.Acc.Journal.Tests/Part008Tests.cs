@@ -291,6 +291,28 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void H6400ShowsTheCollectionDateAsADate()
+        {
+            InDataArea(20240401,
+                "INSERT INTO PelrinixTokuisaki VALUES ('000001', '一番商店', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixSeikyu VALUES ('000001', 20240430, 1000, 4000, 20240531);",
+                (callerId, host, pdf) =>
+                {
+                    var seen = new List<string>();
+                    var form = Part008StockKeysTests.Launch<PelrinixReportViewFormBase>(host, "H6400", callerId, dialog =>
+                    {
+                        var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                        period.FromIntDate = new IntDate(20240501);
+                        period.ToIntDate = new IntDate(20240531);
+                    }, seen);
+                    Assert.Empty(seen);
+                    // 回収予定 on the screen reads as 請求日 does (and as the PDF prints it)
+                    Assert.Equal("2024/05/31", Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "CellKaisyuYoteibi")[0].Trim());
+                    form.Close();
+                });
+        }
+
+        [Fact]
         public void H6500ListsTheNotesByDueDateWithTheirTotalsAndPrintsThemToPdf()
         {
             InDataArea(20240401,

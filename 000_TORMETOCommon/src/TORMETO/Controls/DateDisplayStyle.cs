@@ -24,6 +24,6 @@ namespace TORMETO.Controls
         ShortDateDay = YearMonthDay,
         Wareki = YearMonthDay,
         XGYMD = YearMonthDay,
-        YearOnlyWareki = Year,
+        YearOnlyWareki = YearMonthDay,
     }
 }

@@ -9,6 +9,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
     [Serializable]
     public class BESA200Condition : BEPelrinixConditionBase, IKikakuColorSizeCondition
     {
+        /// <summary>既定の別集計（キー３）は画面の候補の先頭（商品）です（候補に「なし」はありません）。</summary>
+        public BESA200Condition()
+        {
+            this.Key3 = KomokuID.SyohinCD;
+        }
+
         /// <summary>並び（画面・印刷での呼び名）</summary>
         public static class OrderType
         {
