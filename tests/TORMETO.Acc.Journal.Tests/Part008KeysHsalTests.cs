@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.Menu;
 using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.Common;
@@ -113,13 +115,65 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The report launched from the menu with the dialog's period and keys (毎, 別; null leaves them) and what else <paramref name="more"/>
+        /// sets in the dialog, printed with F10: the PDF's text.
+        /// </summary>
+        internal static string PrintKeyed(LauncherHost host, string programId, string callerId, string pdf, int from, int to, KomokuID? goto_, KomokuID? betu,
+            Action<Control> more = null)
+        {
+            var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
+            {
+                foreach (TormetoRangeDate range in Part004bTests.AllControls(dialog).OfType<TormetoRangeDate>())
+                {
+                    range.FromIntDate = new IntDate(from);
+                    range.ToIntDate = new IntDate(to);
+                }
+                if (goto_ != null)
+                {
+                    var keys = (PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single();
+                    keys.SelectIDGoto = goto_.Value;
+                    keys.SelectIDBetu = betu.Value;
+                }
+                more?.Invoke(dialog);
+            });
+            File.Delete(pdf);
+            Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+            form.Close();
+            return PdfText.Read(pdf);
+        }
+
         [Fact]
-        public void HP300RanksTheCustomersWithinEachProductClass()
+        public void SalesReportsNameTheGroupOfEachPageAndOfItsTotalsInPrint()
+        {
+            Part008Tests.InDataArea(20260401, Sales + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")),
+                (callerId, host, pdf) =>
+            {
+                // 毎 得意先部門: a page for each customer's 主部門, headed by it
+                string h4a00 = PrintKeyed(host, "H4A00", callerId, pdf, 20261201, 20261231, KomokuID.TokuisakiBumon, KomokuID.Tokuisaki);
+                Assert.Matches("\n得意先部門：001 +営業一課\n", h4a00);
+                Assert.Matches("\n得意先部門：002 +営業二課\n", h4a00);
+                // 毎 請求締切日, 別 得意先: each 締日's page headed by it, the totals named by their keys as on the screen (not 【計】)
+                string h5500 = PrintKeyed(host, "H5500", callerId, pdf, 20261201, 20261231, KomokuID.SeikyuShimekiribi, KomokuID.TokuisakiMasterForH5330);
+                Assert.Matches("\n請求締切日別：20 +20日締\n", h5500);
+                Assert.Matches("\n請求締切日別：31 +末日締\n", h5500);
+                Assert.Contains("\n得意先マスター別\n0\n830\n0\n830\n請求締切日別\n0\n830\n0\n830\n", h5500);
+                Assert.DoesNotContain("【計】", h5500);
+                // 伝区毎: each page says its 伝区
+                Action<Control> denkuGoto = dialog => ((ComboBox)dialog.Controls.Find("ComboBoxDenku", true).Single()).SelectedIndex = 0;
+                Assert.Contains("2026/12/31\n掛売上\n売上日\n", PrintKeyed(host, "H4B00", callerId, pdf, 20261201, 20261231, null, null, denkuGoto));
+                Assert.Contains("2026/12/31\n掛売上\n順位\n", PrintKeyed(host, "H4C00", callerId, pdf, 20261201, 20261231, null, null, denkuGoto));
+            });
+        }
+
+        [Fact]
+        public void HP300RanksTheCustomersWithinEachProductClassAndHeadsEachClassPageWithItInPrint()
         {
             string today = ((int)IntDate.Today).ToString();
             Part008Tests.InDataArea(20260401, Sales + "UPDATE PelrinixSysInfo SET YMDFrom = " + (int)IntDate.Today.AddMonths(-1) + ", DelYMD = 0;" +
                 "DELETE FROM PelrinixUriage; INSERT INTO PelrinixUriage (DenpyoNo, Gyo, UriageDate, TokuisakiCode, SyohinCode, Kingaku, Zeigaku) VALUES (11, 1, " + today + ", '000001', 'A1', 7000, 0)," +
-                " (12, 1, " + today + ", '000002', 'C1', 2000, 0), (13, 1, " + today + ", '000003', 'A1', 1000, 0), (14, 1, " + today + ", '000002', 'B1', 500, 0);",
+                " (12, 1, " + today + ", '000002', 'C1', 2000, 0), (13, 1, " + today + ", '000003', 'A1', 1000, 0), (14, 1, " + today + ", '000002', 'B1', 500, 0);" +
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")),
                 (callerId, host, pdf) =>
             {
                 var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "HP300", callerId);
@@ -136,6 +190,12 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("1|2|3", Shown(form, 0, "UriageJuniCell"));
                 Assert.Equal("1", Shown(form, 1, "UriageJuniCell"));
                 Assert.Contains("000002  二番百貨店", Shown(form, 1, "TokuisakiKeyCell"));
+                // in print each class's page is headed by it
+                File.Delete(pdf);
+                Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                string printed = PdfText.Read(pdf);
+                Assert.Matches("\n商品分類１別：K1 +食品\n(.|\n)*\n商品分類１別：K2 +雑貨\n", printed);
+                File.Delete(pdf);
                 // the products hold no 事業所: that key is refused on the screen and in print
                 Assert.Equal(new[] { "ＡＢＣランクアップダウン表はこの分類項目で集計できません。" }, Part008KeysTests.Condition(form, dialog =>
                     ((PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDGoto = KomokuID.k011_Shohin_Jigyosho_Code));

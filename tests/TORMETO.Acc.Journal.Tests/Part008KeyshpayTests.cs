@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -142,6 +143,31 @@ namespace TORMETO.Acc.Journal.Tests
                 }));
                 Assert.Equal("P1/S02/A1", shown());
                 form.Close();
+            });
+        }
+
+        [Fact]
+        public void PurchaseReportsNameTheGroupOfEachPageAndOfItsTotalsInPrint()
+        {
+            Part008Tests.InDataArea(20260401, Payables + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")),
+                (callerId, host, pdf) =>
+            {
+                Func<string, KomokuID?, KomokuID?, Action<Control>, string> print = (programId, key1, key2, more) =>
+                    Part008KeysHsalTests.PrintKeyed(host, programId, callerId, pdf, 20260401, 20260531, key1, key2, more);
+                // 毎 社員, 別 支払先: each payee's 主担当者 heads its page, the totals are named by their keys as on the screen (not 【計】)
+                string s5500 = print("S550001", KomokuID.Shain, KomokuID.Shiharaisaki, null);
+                Assert.Matches("\n社員別：E1 +山田\n", s5500);
+                Assert.Matches("\n社員別：E2 +佐藤\n", s5500);
+                Assert.Contains("\n支払先別\n0\n550\n400\n150\n社員別\n0\n550\n400\n150\n", s5500);
+                Assert.DoesNotContain("【計】", s5500);
+                // 伝区毎 and 科目 両方: each page says its 伝区 and its 仕入科目
+                Action<Control> denkuGoto = dialog => ((ComboBox)dialog.Controls.Find("ComboBoxDenku", true).Single()).SelectedIndex = 0;
+                Action<Control> both = dialog => ((TormetoMultiRadioButton)dialog.Controls.Find("MultiRadioButtonKamoku", true).Single()).SelectedIndex = 2;
+                Assert.Contains("2026/05/31\n掛買\n仕入\n", print("S4B0001", null, null, denkuGoto + both));
+                Assert.Contains("2026/05/31\n掛買\n仕入\n順位\n", print("S4C0001", null, null, denkuGoto + both));
+                Assert.Contains("\n【仕入】\n集計科目\n", print("S4D0001", null, null, both));
+                // 毎 商品１: the key's total is named by it
+                Assert.Contains("\n【支払先計】\n1,296\n商品１\n1,296\n", print("S6C0001", KomokuID.Scd1, KomokuID.None, null));
             });
         }
 

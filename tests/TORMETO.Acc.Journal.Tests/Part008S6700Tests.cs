@@ -165,6 +165,8 @@ namespace TORMETO.Acc.Journal.Tests
                     try
                     {
                         Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        // headed by its use and the transfer date
+                        Assert.Contains("\n［総合振込依頼書チェック用］\n2024年4月25日\n", PdfText.Read(pdf));
                     }
                     finally
                     {
