@@ -153,7 +153,7 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host, pdf) =>
             {
                 Func<string, KomokuID?, KomokuID?, Action<Control>, string> print = (programId, key1, key2, more) =>
-                    Part008KeysHsalTests.PrintKeyed(host, programId, callerId, pdf, 20260401, 20260531, key1, key2, more);
+                    Part008SalesKeysTests.PrintKeyed(host, programId, callerId, pdf, 20260401, 20260531, key1, key2, more);
                 // 毎 社員, 別 支払先: each payee's 主担当者 heads its page, the totals are named by their keys as on the screen (not 【計】)
                 string s5500 = print("S550001", KomokuID.Shain, KomokuID.Shiharaisaki, null);
                 Assert.Matches("\n社員別：E1 +山田\n", s5500);
