@@ -96,5 +96,29 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void H2300PrintsEachCustomersQuotationsOnItsOwnPage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2300.MainForm>(host, "H2300", callerId);
+                var controller = (TORMETO.Pelrinix.Client.Report.H2300.ReportController)((PelrinixReportViewFormBase)form).ReportController;
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null
+                    || ((TORMETO.Pelrinix.Client.Report.H2300.ViewDocument)controller.ViewDocument).H2300Result.Count < 2) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                File.Delete(pdf);
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                form.Close();
+                Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                // 000001's quotations 1 and 3 on page 1, 000002's 2 and 4 on page 2, each page with its customer's total
+                string[] pages = string.Join("\n", PdfText.Rows(pdf)).Split(new[] { "\n2 ページ\n" }, StringSplitOptions.None);
+                Assert.Equal(2, pages.Length);
+                Assert.DoesNotContain("備品", pages[0]);
+                Assert.Contains("\n1 2026/12/02 2 備品 2,000 200 2,200\n2 2026/12/04 4 300 30 330\n合　　計 2,300 230 2,530\n", pages[1]);
+            });
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -125,6 +126,33 @@ namespace TORMETO.Acc.Journal.Tests
                 tree.SelectedNode = tree.Nodes[1];
                 Assert.Equal("000003  三番商会|商品C1", Shown(view));
                 form.Close();
+            });
+        }
+
+        [Fact]
+        public void H3200HeadsEachProductOfKey2WithTheProductOnTheScreenAndInItsPdf()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H3200", callerId, dialog =>
+                {
+                    var range = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    range.FromIntDate = new TORMETO.BaseFramework.IntDate(20261201);
+                    range.ToIntDate = new TORMETO.BaseFramework.IntDate(20261231);
+                    var keys = (TORMETO.Pelrinix.UIParts.Label.PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single();
+                    keys.SelectIDGoto = KomokuID.Torihikisaki;
+                    keys.SelectIDBetu = KomokuID.Syohin;
+                });
+                string shown = Shown(Part008ScreenTests.Grid(form));
+                File.Delete(pdf);
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                form.Close();
+                // 000001's order 11 under its products A1 and B1: each heading names the product (its code in 13 digits), its line the customer
+                Assert.Equal("A1             商品A1|000001  一番商店 営業部|B1             商品B1|000001  一番商店 営業部", shown);
+                Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                string text = string.Join("\n", PdfText.Rows(pdf));
+                Assert.Contains("\nA1             商品A1\n2026/12/01 2026/12/20 11 一番商店 10 500 5,000 3,000\nB1             商品B1\n", text);
+                Assert.Contains("\nB1             商品B1\n2026/12/05 2026/12/25 12 二番百貨店 2 800 1,600 0", text);
             });
         }
 

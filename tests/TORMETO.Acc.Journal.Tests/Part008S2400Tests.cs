@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
@@ -163,6 +164,22 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { "A1", "A1", "B1" }, shown.Where(r => r.DataKubun == BES4A00.DataKubunType.スポット).Select(r => r.SyohinCode));
                     form.Close();
                 });
+        }
+
+        [Fact]
+        public void S4A00PrintGivesTheRefusalOfAKeyItsScreenRefuses()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S4A0001", callerId);
+                List<string> screen = Part008KeysTests.Condition(form, dialog =>
+                    ((TORMETO.Pelrinix.UIParts.Label.PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDGoto = KomokuID.Key1_Country);
+                List<string> print = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                form.Close();
+                // the purchase slips hold no country: 毎 国 is refused on the screen and by F10, not printed as no data
+                Assert.Equal(new[] { "仕入明細表はこの分類項目で集計できません。" }, screen);
+                Assert.Equal(new[] { ": 仕入明細表はこの分類項目で集計できません。" }, print);
+            });
         }
     }
 }

@@ -208,8 +208,8 @@ namespace TORMETO.Pelrinix.Client.Report.H2300
 
 		protected override bool NeedToNextPage(DocumentContext context)
 		{
-			// Page breaks are never forced from here.
-			return false;
+			// A remark row closes its page (19 rows), so the next customer's quotation starts on a new page.
+			return (context.Record as BEInputMITHPrint).RowType == OutputH2300RowType.RowBiko;
 		}
 
 		protected static class OutputH2300RowType

@@ -2097,7 +2097,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
         }
 
         /// <summary>
-        /// 表のセルの値です。見出しの行は受注の得意先、明細は受注日・受注No・納期・商品（商品別なら得意先）と数量・金額、
+        /// 表のセルの値です。見出しの行はキー２（得意先・商品…）、明細は受注日・受注No・納期・商品（商品別なら得意先）と数量・金額、
         /// 計の行は電計備考（商品名）と数量・金額を出します。
         /// </summary>
         protected override void ViewMain_DemandCellData(object sender, DemandCellEventArgs args)
@@ -2115,7 +2115,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
             {
                 case "Key2MeiCell_KOTEI":
                     args.NewValue = target.DataKubun == BEH3200.DataKubunType.Koumoku
-                        ? KomokuEdit.EditCode(KomokuID.Torihikisaki, this.ReportController.SysInfo, target.TokuisakiCode, target.TokuisakiMei1, target.TokuisakiMei2) : null;
+                        ? KomokuEdit.EditCode(this.ReportController.CurrentCondition.Key2, this.ReportController.SysInfo, target.Key2Code, target.Key2Mei1, target.Key2Mei2) : null;
                     break;
                 case "JucbiCell":
                     args.NewValue = meisai ? target.Juchubi.ToString("yyyy/MM/dd") : null;

@@ -1175,8 +1175,8 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                         case BEH3200.DataKubunType.Koumoku:
                             {
                                 denkeiCondition.Clear();
-                                // the heading of the key: the customer's code and name, as the screen's heading row shows it
-                                outputTarget.Add(new H3200OutputEntity(h3200) { Key2Title = KomokuEdit.EditCode(KomokuID.Torihikisaki, this.SysInfo, h3200.TokuisakiCode, h3200.TokuisakiMei1, h3200.TokuisakiMei2) });
+                                // the heading of key 2: its code and name, as the screen's heading row shows it
+                                outputTarget.Add(new H3200OutputEntity(h3200) { Key2Title = KomokuEdit.EditCode(condition.Key2, this.SysInfo, h3200.Key2Code, h3200.Key2Mei1, h3200.Key2Mei2) });
                             }
                             break;
                         case BEH3200.DataKubunType.Meisai:

@@ -17,7 +17,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 受注日・納期・受注Noが範囲内の受注の明細を（受注残のみなら出荷し終えていないものだけ）、キー１・キー２の組ごとに
-        /// 伝票ごとに並べます。伝票は見出し（Koumoku）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
+        /// 伝票ごとに並べます。伝票は見出し（Koumoku。キー２のコード・名称）、明細（Meisai）、伝票計（DenpyoKei）の順で、キー２があればその計（BetsuKei）、
         /// キー１があればその計（MaiKei）、最後に期間の合計（KikanGoukei）を付け、どの計にも続けて税率ごとの内訳（…ZeiRitsuUchiwake）を付けます。
         /// 税率は明細の税額÷税抜金額の百分率です。受注残数は受注数－出荷数、受注残高は受注残数×単価、原価は原単価×受注数、粗利益は税抜金額－原価、
         /// 利益率は粗利益÷税抜金額の百分率（小数１桁）です。単位は商品の台帳の単位です。受注の表が持たない受注No2・プロジェクトの出力はしません（指定があれば誤りです）。
@@ -123,10 +123,14 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 string[] k1 = KeyOf(condition.Key1, key1.First());
                 foreach (IGrouping<string, BEH3200> key2 in key1.GroupBy(l => KeyOf(condition.Key2, l)[0]).OrderBy(g => g.Key, StringComparer.Ordinal))
                 {
+                    string[] k2 = KeyOf(condition.Key2, key2.First());
                     foreach (IGrouping<int, BEH3200> denpyo in key2.GroupBy(l => l.HeaderId))
                     {
                         BEH3200 top = denpyo.First();
                         BEH3200 header = Sum(new BEH3200[0], BEH3200.DataKubunType.Koumoku, k1, top);
+                        header.Key2Code = k2[0];
+                        header.Key2Mei1 = k2[1];
+                        header.Key2Mei2 = k2[2];
                         rows.Add(header);
                         foreach (BEH3200 line in denpyo)
                         {

@@ -40,6 +40,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             Func<KomokuID, bool> own = id => id == KomokuID.Key1_Ku || id == KomokuID.Key1_Denku;
             if (komoku.Refuses(result, condition, "仕入明細表", "BCS4A00", own, condition.Key1, condition.Key2))
             {
+                // この帳票の印刷が出すのは警告です
+                result.Status = BusinessStatus.Warning;
                 return result;
             }
             Dictionary<Denku, bool> denkuTarget = new Dictionary<Denku, bool>()

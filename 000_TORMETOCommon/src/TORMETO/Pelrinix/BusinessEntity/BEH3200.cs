@@ -168,6 +168,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
 
         public string Key1Mei2 { get; set; }
 
+        /// <summary>キー２のコードと名称（伝票の見出しの行が持ちます）</summary>
+        public string Key2Code { get; set; }
+
+        public string Key2Mei1 { get; set; }
+
+        public string Key2Mei2 { get; set; }
+
         public string KikakuKataban { get; set; }
 
         public IntDate LotLimit { get; set; }
