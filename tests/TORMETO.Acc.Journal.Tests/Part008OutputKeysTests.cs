@@ -215,6 +215,36 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ReportsWithTheirOwnDateChangeHandlingPrintNothingOfTheOldRange()
+        {
+            // (H4D00's default columns are the customers' 主部門)
+            foreach (string[] reports in new[] { new[] { "h-sales.sql", "H4B00", "H4C00", "H4D00" }, new[] { "purchase-stock-dec.txt", "S4A0001", "S4B0001", "S4C0001" } })
+            {
+                Part008Tests.InDataArea(20260401, Seed(reports[0]) + ";UPDATE PelrinixTokuisaki SET SyuBumon = 'B1';", (callerId, host, pdf) =>
+                {
+                    foreach (string id in reports.Skip(1))
+                    {
+                        var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, id, callerId, dialog => AllControls(dialog).OfType<TORMETO.Controls.TormetoRangeDate>().ToList().ForEach(range =>
+                        {
+                            range.FromIntDate = new IntDate(20261201);
+                            range.ToIntDate = new IntDate(20261231);
+                        }));
+                        Assert.NotEqual(0, Part008ScreenTests.Grid(form).DataRowCount);
+                        // the end date typed into the screen's range, then Tab: F10 waits for the next calculation
+                        TORMETO.Controls.TormetoDate to = AllControls(form).OfType<TORMETO.Controls.TormetoRangeDate>().First().Controls.OfType<TORMETO.Controls.TormetoDate>().Last();
+                        to.Focus();
+                        to.Text = "20261215";
+                        typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(to, new object[] { Keys.Tab });
+                        File.Delete(pdf);
+                        Assert.Empty(Press(form, Keys.F10, pdf));
+                        Assert.False(File.Exists(pdf), id);
+                        form.Close();
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void S4B0001H2600AndH4C00PrintWithTheirDefaultThirdKey()
         {
             Part008Tests.InDataArea(20260401, Seed("h-sales.sql"), (callerId, host, pdf) =>

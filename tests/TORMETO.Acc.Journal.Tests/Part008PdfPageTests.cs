@@ -60,11 +60,15 @@ namespace TORMETO.Acc.Journal.Tests
             Tick(form, true, ticks);
         }
 
-        /// <summary>F6 (出力設定) on the report's screen: the items named are ticked (or unticked) in its item dialog, then its OK pressed.</summary>
+        /// <summary>
+        /// F6 (出力設定) on the report's screen, or where the screen offers none, 出力項目 in its condition dialog (F2): the items named are
+        /// ticked (or unticked) in its item dialog, then its OK pressed (and the condition dialog's).
+        /// </summary>
         internal static void Tick(Form form, bool check, params string[] ticks)
         {
             using (var timer = new Timer { Interval = 50, Enabled = true })
             {
+                PelrinixReportConditionDialogBase condition = null;
                 timer.Tick += (sender, e) =>
                 {
                     Form dialog = Application.OpenForms.OfType<PelrinixItemSelectDialog>().FirstOrDefault(f => f.Visible);
@@ -77,9 +81,15 @@ namespace TORMETO.Acc.Journal.Tests
                             Enumerable.Range(0, list.Items.Count).Where(i => ticks.Contains(list.Items[i].ToString())).ToList().ForEach(i => list.SetItemChecked(i, check));
                         }
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                        condition?.BeginInvoke(new MethodInvoker(Part004bTests.AllControls(condition).OfType<Button>().First(b => b.Text == condition.OkText).PerformClick));
+                    }
+                    else if (condition == null && (condition = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible)) != null)
+                    {
+                        condition.BeginInvoke(new MethodInvoker(((Button)condition.Controls.Find("ButtonOutputItem", true).Single()).PerformClick));
                     }
                 };
-                Assert.True(Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F6));
+                TormetoFunctionBar bar = Part004bTests.AllControls(form).OfType<TormetoFunctionBar>().Single();
+                Assert.True(bar.ProcessFunctionKey(Keys.F6) || bar.ProcessFunctionKey(Keys.F2));
             }
         }
 

@@ -2226,6 +2226,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
                 MultiRadioButtonDenku.TabStop = false;
                 MultiRadioButtonDenku.RadioButtons.ForEach(button => button.Enabled = false);
             }
+            base.OnReCalcValueChanged();
         }
 
         #endregion

@@ -1489,6 +1489,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
                 MultiRadioButtonDenku.TabStop = false;
                 MultiRadioButtonDenku.RadioButtons.ForEach(button => button.Enabled = false);
             }
+            base.OnReCalcValueChanged();
         }
 
         private void MultiRadioButtonDenku_SelectedValueChanged(object sender, EventArgs e)

@@ -1166,6 +1166,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                 // 全ボタンを使用不可にする
                 this.MultiRadioButtonDenku.RadioButtons.ForEach(button => { button.Enabled = false; });
             }
+            base.OnReCalcValueChanged();
         }
 
         /// <summary>

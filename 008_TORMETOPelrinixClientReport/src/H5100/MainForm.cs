@@ -2437,6 +2437,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
             this.Margin = new Padding(4, 5, 4, 5);
             this.MinimumSize = new Size(785, 488);
             this.Name = "MainForm";
+            this.OutputSettingsVisible = true;
             this.ProgressBarVisible = true;
             this.ReferVisible = true;
             this.SplitterDistance = 160;

@@ -2408,14 +2408,16 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
 
         protected override void OnReCalcValueChanged()
         {
-            // Only a screen that is showing data is cleared when the date range changes.
+            // Only a screen that is showing data is cleared when the date range changes; print and
+            // PDF wait for the next calculation either way.
             if (this.IsDisplayData() == false)
             {
+                base.OnReCalcValueChanged();
                 return;
             }
 
             // The view is cleared through the base class, after which the radio state is reset.
-            base.ClearView(false);
+            base.OnReCalcValueChanged();
 
             //ラジオボタンのアクティブ状態を初期化
             this.MultiRadioButton.RadioButtons[0].Enabled = false;

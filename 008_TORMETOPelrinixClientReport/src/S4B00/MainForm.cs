@@ -2032,6 +2032,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                 this.MultiRadioButtonDenku.RadioButtons.ForEach(button => button.Enabled = false);
                 #endregion
             }
+            base.OnReCalcValueChanged();
         }
 
 

@@ -1755,6 +1755,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                         MultiRadioButtonDenku.TabStop = false;
                         MultiRadioButtonDenku.RadioButtons.ForEach(button => button.Enabled = false);
                     }
+                    base.OnReCalcValueChanged();
                 } // OnReCalcValueChanged - end
 
             /// <inheritdoc cref = "PelrinixInquiryForm.GetRowCopyData(int, List{string})"/>

@@ -1852,6 +1852,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
             this.ClientSize = new System.Drawing.Size(785, 530);
             this.MinimumSize = new System.Drawing.Size(785, 490);
             this.Name = "MainForm";
+            this.OutputSettingsVisible = true;
             this.ProgressBarVisible = true;
             this.ReferVisible = true;
             this.SplitterDistance = 160;

@@ -92,7 +92,7 @@ namespace TORMETO.Pelrinix.Common
                     this.AddToolItem(new ToolStripButton("印刷") { Name = "ToolItemPrint" }).Click += (sender, e) => this.OnFilePrint();
                     this.AddToolItem(new ToolStripButton("PDF") { Name = "ToolItemPdf" }).Click += (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
                     this.AddToolItem(new ToolStripButton("再計算") { Name = "ToolItemRecalc" }).Click += (sender, e) => this.OnEditRecalc();
-                    this.AddToolItem(new ToolStripButton("出力設定") { Name = "ToolItemOutputSettings" }).Click += (sender, e) => this.OnOutputSettings();
+                    this.AddToolItem(new ToolStripButton("出力設定") { Name = "ToolItemOutputSettings", Visible = this.OutputSettingsVisible }).Click += (sender, e) => this.OnOutputSettings();
                     this.ToolItemCondition.GetType();
                     this.ToolItemZoom.GetType();
                     this.ToolItemPrevious.GetType();

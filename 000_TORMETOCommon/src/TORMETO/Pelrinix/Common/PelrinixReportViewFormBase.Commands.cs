@@ -49,8 +49,8 @@ namespace TORMETO.Pelrinix.Common
             set { this.FunctionZoom.Visible = value; }
         }
 
-        /// <summary>「出力設定」を表示するなら true</summary>
-        [DefaultValue(true)]
+        /// <summary>「出力設定」を表示するなら true（出力項目の選択画面がある帳票の画面が表示します）</summary>
+        [DefaultValue(false)]
         public bool OutputSettingsVisible
         {
             get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F6).Visible; }

@@ -99,6 +99,7 @@ namespace TORMETO.Pelrinix.Common
             this.AddFunctionCommand(FunctionKey.F2, "条件", (sender, e) => this.OnEditCondition());
             this.AddFunctionCommand(FunctionKey.F5, "再計算", (sender, e) => this.OnEditRecalc());
             this.AddFunctionCommand(FunctionKey.F6, "出力設定", (sender, e) => this.OnOutputSettings());
+            this.OutputSettingsVisible = false;
             this.AddFunctionCommand(FunctionKey.F9, "印刷", (sender, e) => this.OnFilePrint());
             this.AddFunctionCommand(FunctionKey.F10, "PDF", (sender, e) => this.OnFilePdf());
             this.AddFunctionCommand(FunctionKey.F12, "閉じる", (sender, e) => this.Close());
@@ -164,6 +165,15 @@ namespace TORMETO.Pelrinix.Common
             if (top >= 0 && this.tormetoPanel1.Controls.GetChildIndex(this.panelInquiryTable, false) > top)
             {
                 this.tormetoPanel1.Controls.SetChildIndex(this.panelInquiryTable, top);
+            }
+            // 上の欄の前に重ねて置いた部品（Z4A00 の日付欄など）が表の見出しにかからないよう、上の欄をその下まで伸ばします。
+            for (int i = this.tormetoPanel1.Controls.GetChildIndex(this.panel2) - 1; i >= 0; i--)
+            {
+                Control control = this.tormetoPanel1.Controls[i];
+                if (control.Dock == DockStyle.None)
+                {
+                    this.panel2.Height = Math.Max(this.panel2.Height, control.Bottom + control.Margin.Bottom - this.panel2.Top);
+                }
             }
             if (this.CallReceiver != null)
             {
