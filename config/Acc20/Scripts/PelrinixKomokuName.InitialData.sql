@@ -726,6 +726,5 @@ VALUES ('None', 'なし'),
        ('ShireKomoku1', '仕入項目１'),
        ('ShireKomoku2', '仕入項目２'),
        ('ShireKomoku3', '仕入項目３'),
-       ('ChumonNo2', '注文番号２'),
        ('SyohinCode2', '商品コード２'),
        ('SyohinCode3', '商品コード３')

@@ -101,7 +101,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     sysInfo.ShireKomoku3Mei = Named(TableGateway.FromDBString(reader, 31), sysInfo, KomokuID.ShireKomoku3);
                     sysInfo.JucHacDojiDenpyoNoKeta = (DenpyoNoKetaType)TableGateway.FromDBShort(reader, 32);
                     sysInfo.JuchuNo2Mei = Named(TableGateway.FromDBString(reader, 33), sysInfo, KomokuID.JuchuNo2);
-                    sysInfo.ChumonNo2Mei = Named(TableGateway.FromDBString(reader, 34), sysInfo, KomokuID.ChumonNo2);
+                    sysInfo.ChumonNo2Mei = Named(TableGateway.FromDBString(reader, 34), sysInfo, KomokuID.K1ChumonNo2);
                     sysInfo.SyohinCode2Mei = Named(TableGateway.FromDBString(reader, 35), sysInfo, KomokuID.SyohinCode2);
                     sysInfo.SyohinCode3Mei = Named(TableGateway.FromDBString(reader, 36), sysInfo, KomokuID.SyohinCode3);
                 }

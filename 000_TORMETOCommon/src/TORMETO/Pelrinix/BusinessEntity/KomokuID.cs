@@ -1592,7 +1592,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         ShireKomoku1,
         ShireKomoku2,
         ShireKomoku3,
-        ChumonNo2,
         SyohinCode2,
         SyohinCode3,
     }
