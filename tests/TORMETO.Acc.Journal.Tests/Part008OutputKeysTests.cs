@@ -110,7 +110,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         internal static string Seed(string name)
         {
-            return File.ReadAllText(Path.Combine("/work/shared/try/seeds", name));
+            return File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Part008OutputKeysTests).Assembly.Location), "seeds", name));
         }
 
         [Fact]

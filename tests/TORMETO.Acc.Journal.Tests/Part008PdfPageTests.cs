@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008: reports launched from the menu over the seeds of /work/shared/try/seeds, their condition dialog given the period,
+    /// Part 008: reports launched from the menu over the seed data in seeds/ beside these tests, their condition dialog given the period,
     /// printed with F10 (the file typed into the Save As dialog) and read back: every text lies on the page, the title and the
     /// period heading carry both dates, and the values show where the seeded rows say.
     /// </summary>
