@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h1 of session 5): A260 (現金出納帳の高速入力), opened from the launcher's menu in a company
+    /// Part 004: A260 (現金出納帳の高速入力), opened from the launcher's menu in a company
     /// (the company of Part004N310Tests: 現金 101 and 消耗品費 701).
     /// </summary>
     public class Part004A260Tests

@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h11 of session 5): AB61 (受入日記帳（ファイル）) receives a bank account's transaction details from MoneyLook
+    /// Part 004: AB61 (受入日記帳（ファイル）) receives a bank account's transaction details from MoneyLook
     /// (its stand-in: a folder of the service's replies) and registers them as slips. Its menu entry needs a managed licence
     /// or a customer contract (Part001Tests); the test starts it as the launcher does after its checks.
     /// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h3): AI40 (one-step data entry: received deal data transferred to journal slips), opened from the launcher's menu.
+    /// Part 004: AI40 (one-step data entry: received deal data transferred to journal slips), opened from the launcher's menu.
     /// </summary>
     public class Part004AI40Tests
     {

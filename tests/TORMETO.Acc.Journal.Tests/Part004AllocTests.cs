@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (004b's master programs of the journal part): A190 (auto journals), A1D0 (reserved slips),
+    /// Part 004, the master programs of the journal part: A190 (auto journals), A1D0 (reserved slips),
     /// A160 (allocation patterns), A1G0 (allocation bases), each opened from the launcher's menu.
     /// </summary>
     public class Part004AllocTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h4 of session 5): N210 (配賦仕訳入力) and A280 (配賦伝票入力), the allocation slip programs, opened from the launcher's menu.
+    /// Part 004: N210 (配賦仕訳入力) and A280 (配賦伝票入力), the allocation slip programs, opened from the launcher's menu.
     /// </summary>
     public class Part004N210Tests
     {

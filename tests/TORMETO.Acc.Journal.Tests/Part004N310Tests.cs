@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h2 of session 4): N310 (経理規程伝票入力) and A210 (振替伝票入力), opened from the launcher's menu in a company.
+    /// Part 004: N310 (経理規程伝票入力) and A210 (振替伝票入力), opened from the launcher's menu in a company.
     /// </summary>
     public class Part004N310Tests
     {
@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Creates a company (April to March) named for part 004b (h2) with a cash and an expense account, starts the launcher
+        /// Creates a company (April to March) with a cash and an expense account, starts the launcher
         /// on it and runs the test; erases it all afterwards.
         /// </summary>
         private static void InCompany(string companyName, Action<LauncherHost, string> test)

@@ -11,7 +11,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h2 of session 5): N810 (出納帳 - キャッシュ・フロー調整仕訳), opened from the launcher's menu in a company
+    /// Part 004: N810 (出納帳 - キャッシュ・フロー調整仕訳), opened from the launcher's menu in a company
     /// made by Part004N310Tests' setup.
     /// </summary>
     public class Part004N810Tests

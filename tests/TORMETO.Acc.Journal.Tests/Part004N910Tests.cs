@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h5's programs): NH30 (internal-transaction elimination adjustments) and N910 (initial budget), opened from the launcher's menu.
+    /// Part 004: NH30 (internal-transaction elimination adjustments) and N910 (initial budget), opened from the launcher's menu.
     /// </summary>
     public class Part004N910Tests
     {

@@ -14,13 +14,13 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (h9): N910 (initial budget entry) opened from the launcher's menu: the amount typed on a sub-account's line is saved
+    /// Part 004: N910 (initial budget entry) opened from the launcher's menu: the amount typed on a sub-account's line is saved
     /// as its monthly budget, its account's line (not an input line) shows the sub-accounts' total, and both show again when the
     /// program is opened anew.
     /// </summary>
     public class Part004N910bTests
     {
-        /// <summary>h5's company setup (one account 売上h5 id 10, a credit account, with one sub-account 20; April-March months; the user's accounting unit 1).</summary>
+        /// <summary>The company setup of Part004N910Tests (one account 売上h5 id 10, a credit account, with one sub-account 20; April-March months; the user's accounting unit 1).</summary>
         private static void InCompany(string companyName, Action<LauncherHost, string> test)
         {
             typeof(Part004N910Tests).GetMethod("InCompany", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, test });

@@ -46,7 +46,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
     
-        /// <summary>Runs body in a new accounting data area (name carries 004a) and erases the area afterwards.</summary>
+        /// <summary>Runs body in a new accounting data area and erases the area afterwards.</summary>
         private static void InDataArea004a(Action<string> body)
         {
             string callerId = Part006Tests.LogOn();

@@ -16,7 +16,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (004b's programs): the pieces of AB50 (bank data receiving), AF70 (salary journal text files) that are in the build.
+    /// Part 004: the pieces of AB50 (bank data receiving), AF70 (salary journal text files) that are in the build.
     /// </summary>
     public class Part004bTests
     {
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Creates a company named for part 004b and logs on to it, fills it (the company row, the user's accounting
+        /// Creates a company and logs on to it, fills it (the company row, the user's accounting
         /// row, <paramref name="seed"/>), starts the launcher on that company and runs the test, then erases it all.
         /// </summary>
         internal static void InCompany(string companyName, Func<int, string> seed, Action<LauncherHost, string> test)

@@ -14,7 +14,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 004 (004c's programs): N150 (past-year results) and the others of 004c, opened from the launcher's menu.
+    /// Part 004: N150 (past-year results) and the other programs of this class, opened from the launcher's menu.
     /// </summary>
     public class Part004cTests
     {
@@ -37,7 +37,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Creates a company (second term, April to March) named for part 004c with one account, starts the launcher
+        /// Creates a company (second term, April to March) with one account, starts the launcher
         /// on it and runs the test; erases it all afterwards.
         /// </summary>
         private static void InCompany(string companyName, Action<LauncherHost, string> test)

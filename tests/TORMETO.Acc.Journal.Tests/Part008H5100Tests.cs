@@ -12,7 +12,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// H5100 請求書 (008c, session 7): launched from the menu into a data area with bills, sales and receipts; the customer entered
+    /// H5100 請求書: launched from the menu into a data area with bills, sales and receipts; the customer entered
     /// on the screen and recalculated as a user does; the invoice rows and amounts checked; printed to PDF. H5200's zoom on a bill row
     /// opens the same invoice (H5200InvoiceDialog).
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// H5200 請求一覧表 (008e, session 7): launched from the menu into a data area with bills, receipts and sales, its rows
+    /// H5200 請求一覧表: launched from the menu into a data area with bills, receipts and sales, its rows
     /// checked (previous bill, receipts, carried-over, sales, tax, this bill, period total) and printed to PDF.
     /// </summary>
     public class Part008H5200Tests

@@ -12,7 +12,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// S2400 出荷一覧表 and S4A00 仕入明細表 (008c, session 6) on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
+    /// S2400 出荷一覧表 and S4A00 仕入明細表 on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
     /// data area created through the framework, its condition dialog answered, its rows checked, shown and printed to PDF.
     /// </summary>
     public class Part008S2400Tests

@@ -12,7 +12,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// S5100 支払明細書 (008f, session 7): launched from the menu into a data area with a supplier's settlements, purchase slips and
+    /// S5100 支払明細書: launched from the menu into a data area with a supplier's settlements, purchase slips and
     /// payments; the supplier entered on the screen and recalculated as a user does; the balances and rows checked; printed to PDF.
     /// </summary>
     public class Part008S5100Tests

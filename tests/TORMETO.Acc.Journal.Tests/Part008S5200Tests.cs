@@ -10,7 +10,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// S5200 仕入先精算一覧表 (008d, session 7): launched from the menu into a data area with a supplier's settlements, purchase slips and
+    /// S5200 仕入先精算一覧表: launched from the menu into a data area with a supplier's settlements, purchase slips and
     /// payments; its rows checked (balance brought forward, payments, carried over, purchases by tax rate, balance), a row's zoom (the
     /// supplier's payment statement) opened, and printed to PDF.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// S7600 仕入帳 and H7600 売上帳 (008f, session 7): launched from the menu into a data area with simultaneous slips, their rows
+    /// S7600 仕入帳 and H7600 売上帳: launched from the menu into a data area with simultaneous slips, their rows
     /// checked (slip heading, lines, slip/day/period totals) and printed to PDF.
     /// </summary>
     public class Part008S7600Tests

@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// SA200 商品別在庫一覧表 (h16) on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
+    /// SA200 商品別在庫一覧表 on the PostgreSQL that scripts/start-postgres.sh starts: launched from the menu into a
     /// data area created through the framework, its condition dialog answered, and its rows checked.
     /// </summary>
     public class Part008SA200Tests

@@ -10,7 +10,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (S reports, session 5): each report is launched from the launcher's menu into a data area made by
+    /// Part 008 (S reports): each report is launched from the launcher's menu into a data area made by
     /// Part008aTests.InDataArea, calculated through its client proxy, shown and printed to PDF by its own controller.
     /// </summary>
     [Collection("Part008a report log-on")]

@@ -37,7 +37,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Creates a data area named for part 008a, logs on to it, fills it (system information dated from
+        /// Creates a data area, logs on to it, fills it (system information dated from
         /// <paramref name="from"/>, then <paramref name="sql"/>), starts the launcher, runs the test with a PDF
         /// path, erases it all.
         /// </summary>

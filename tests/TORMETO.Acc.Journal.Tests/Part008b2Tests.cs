@@ -17,7 +17,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008b's H reports: each is launched from the launcher's menu into a data area created through the
+    /// Part 008, H reports: each is launched from the launcher's menu into a data area created through the
     /// framework, its condition dialog answered, its rows checked and printed to PDF through its own controller.
     /// </summary>
     [Collection("Part008b report log-on")]
@@ -35,7 +35,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        /// <summary>Creates a data area named for part 008b, fills it, starts the launcher, runs the test with a PDF path, erases it all.</summary>
+        /// <summary>Creates a data area, fills it, starts the launcher, runs the test with a PDF path, erases it all.</summary>
         internal static void InDataArea(string sql, Action<string, LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();

@@ -42,7 +42,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        /// <summary>Creates a data area named for part 008b, logs on to it, fills it, runs the test, erases it.</summary>
+        /// <summary>Creates a data area, logs on to it, fills it, runs the test, erases it.</summary>
         private static void InDataArea(string sql, Action<string> test)
         {
             string callerId = Part006Tests.LogOn();

@@ -16,7 +16,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (S2300 ... S5500, 008c): each report is launched from the menu into a data area created through
+    /// Part 008 (S2300 ... S5500): each report is launched from the menu into a data area created through
     /// the framework, its conditions taken through its condition dialog, shown and printed to PDF through its own controller.
     /// </summary>
     public class Part008c2Tests
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        /// <summary>Creates a data area named for part 008c, logs on to it, fills it, starts the launcher, runs the test, erases it.</summary>
+        /// <summary>Creates a data area, logs on to it, fills it, starts the launcher, runs the test, erases it.</summary>
         private static void InDataArea(string sql, Action<string, LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();

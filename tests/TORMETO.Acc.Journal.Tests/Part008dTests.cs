@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (reports S6300..SF300, 008d) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
+    /// Part 008 (reports S6300..SF300) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
     /// launched from the menu into a data area created through the framework, shown and printed to PDF through its
     /// own controller.
     /// </summary>
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        /// <summary>Creates a data area named for part 008d, logs on to it, fills it, starts the launcher, runs the test, erases it.</summary>
+        /// <summary>Creates a data area, logs on to it, fills it, starts the launcher, runs the test, erases it.</summary>
         private static void InDataArea(string sql, Action<string, LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();

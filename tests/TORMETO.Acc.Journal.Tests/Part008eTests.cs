@@ -9,7 +9,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008b's later H reports (session 3): each is launched from the menu into a data area of its own, its condition
+    /// Part 008, H reports: each is launched from the menu into a data area of its own, its condition
     /// dialog answered, its rows checked and printed to PDF through its own controller.
     /// </summary>
     [Collection("Part008b report log-on")]

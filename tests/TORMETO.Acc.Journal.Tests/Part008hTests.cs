@@ -15,7 +15,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// Part 008 (stock reports SA100.., 008h) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
+    /// Part 008 (stock reports SA100..) on the PostgreSQL that scripts/start-postgres.sh starts: each report is
     /// launched from the menu into a data area created through the framework, its condition dialog answered, and its rows checked.
     /// </summary>
     public class Part008hTests
