@@ -13,7 +13,7 @@ using Xunit;
 namespace TORMETO.Acc.Journal.Tests
 {
     /// <summary>
-    /// A280 (配賦伝票入力) driven as a user does in a company seeded as ../shared/try does with its alloc2 seed (現金 101,
+    /// A280 (配賦伝票入力) driven as a user does in a company seeded with an allocation company's masters (現金 101,
     /// 消耗品費 701 managed in 本社部門 and 支社部門, pattern 0001 allocating 消耗品費 of 本社部門 3:1), with Part004N210Tests'
     /// dialog answering and Part004A1D0Tests' keys.
     /// </summary>
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
-        /// <summary>The try harness's masters (accounts, tax class, months of the company's year) and the alloc2 seed.</summary>
+        /// <summary>The masters (accounts, tax class, months of the company's year) and the allocation pattern this class runs on.</summary>
         private static string Seed(int areaUserId)
         {
             int year = (int)IntDate.Today / 10000;
