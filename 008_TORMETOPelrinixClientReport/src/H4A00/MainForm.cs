@@ -1023,6 +1023,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             // become visible again.
             this.PutColWidths();
             this.InitializeFootColumn(footColumnRowCount);
+            // The last run's totals go with its footer; cells this run does not write stay blank.
+            this.PelrinixInquiryTable.ViewMain.ClearCellValues(true);
             this.PelrinixInquiryTable.ViewMain.UpdateView();
             this.SetColWidths();
 

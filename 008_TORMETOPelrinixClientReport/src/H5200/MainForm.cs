@@ -51,6 +51,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
             this.components = new System.ComponentModel.Container();
             this.Text = "請求一覧表";
             this.ReportController = new ReportController(this, this.components);
+            this.ZoomVisible = true;
         }
 
         /// <summary>表の見出しと明細の列を作ります。</summary>

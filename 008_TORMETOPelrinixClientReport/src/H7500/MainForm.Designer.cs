@@ -71,7 +71,8 @@ namespace TORMETO.Pelrinix.Client.Report.H7500
             this.LabeledDate.Complete();
             this.ReportController.CurrentCondition.CalcDate = (TORMETO.BaseFramework.IntDate)this.LabeledDate.Date;
 
-            int zandakaJuni = System.Convert.ToInt32(this.LabeledNumberBoxJuni.NumberText);
+            int zandakaJuni;
+            int.TryParse(this.LabeledNumberBoxJuni.NumberText, out zandakaJuni);
             if (zandakaJuni == 0)
             {
                 zandakaJuni = 1;

@@ -22,6 +22,9 @@ namespace TORMETO.Pelrinix.Common
         private object m_PreparedRecord;
         private string m_PreparedRowType;
 
+        /// <summary>改ページするレコードが後に差し込んだ行の最後（その行を出力してから改ページします）</summary>
+        private object m_NextPageAfterRow;
+
         /// <summary>
         /// レコードの出力を始めるとき、行の種類を決めて出力エンジンに渡します。
         /// InsertRow で差し込んだ行は、その行の RowType で出力し、レコードの処理（SetRowType・OnBeforeRecordOutput など）は呼びません。
@@ -68,6 +71,7 @@ namespace TORMETO.Pelrinix.Common
             if (this.IsInsertedRow(context.Record))
             {
                 this.m_InsertedRows.RemoveAll(row => ReferenceEquals(row, context.Record));
+                context.NextPage = context.NextPage || ReferenceEquals(context.Record, this.m_NextPageAfterRow);
             }
             else
             {
@@ -79,7 +83,9 @@ namespace TORMETO.Pelrinix.Common
                 this.OnAfterRecordOutput(context);
                 if (this.NeedToNextPage(context))
                 {
-                    context.NextPage = true;
+                    // レコードが後に差し込んだ行（OnAfterRecordOutput）はそのレコードのページに出力します
+                    this.m_NextPageAfterRow = this.m_PendingRows.Count > 0 ? this.m_PendingRows[this.m_PendingRows.Count - 1] : null;
+                    context.NextPage = this.m_PendingRows.Count == 0;
                 }
             }
             for (int i = this.m_PendingRows.Count - 1; i >= 0; i--)
