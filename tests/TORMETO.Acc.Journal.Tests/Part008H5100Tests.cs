@@ -14,7 +14,7 @@ namespace TORMETO.Acc.Journal.Tests
     /// <summary>
     /// H5100 請求書 (008c, session 7): launched from the menu into a data area with bills, sales and receipts; the customer entered
     /// on the screen and recalculated as a user does; the invoice rows and amounts checked; printed to PDF. H5200's zoom on a bill row
-    /// opens the same invoice (H5200InvoiceDialog).
+    /// opens the same invoice (H5200InvoiceDialog) from its 拡大 key.
     /// </summary>
     public class Part008H5100Tests
     {
@@ -177,7 +177,11 @@ namespace TORMETO.Acc.Journal.Tests
                             }
                         };
                         timer.Start();
-                        typeof(PelrinixReportViewFormBase).GetMethod("ExecuteZoom", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { 1 });
+                        // the user clicks the bill's date and presses 拡大 (Shift+F7)
+                        TormetoView view = Part008ScreenTests.Grid(form);
+                        view.Focus();
+                        Assert.True(view.SetCellFocus(1, "SeikyubiCell"));
+                        Part004A1D0Tests.Press(form, Keys.Shift | Keys.F7);
                     }
                     Assert.Equal("2,808 一番商店", shown);
                     form.Close();

@@ -63,6 +63,27 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+        [Fact]
+        public void H7900PrintsEachDepartmentsRowsUnderItsOwnHeading()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                // 12/01-12/31, 担当部門毎, run (F9): 001's sales and receipts, then 002's sales and advance received
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7900.MainForm>(host, "H7900", callerId);
+                var range = Part004bTests.AllControls(form).OfType<TormetoRangeDate>().Single();
+                range.FromIntDate = new IntDate(20261201);
+                range.ToIntDate = new IntDate(20261231);
+                Part004bTests.AllControls(form).OfType<TormetoLabeledComboBox>().Single(c => c.Name == "LabeledComboBoxBunrui").SelectedIndex = 2;
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F9, pdf);
+                Assert.True(seen.Count == 1, string.Join(" / ", seen));
+                // each page's heading and its blocks: 002's cash sale (non-taxable 300) lies under 002, 001's receipt block under 001
+                var pages = PdfText.Read(seen[0].Substring(seen[0].IndexOf('\n') + 1)).Split(new[] { "仕訳集計表" }, System.StringSplitOptions.None).Skip(1)
+                    .Select(page => page.Substring(page.IndexOf("担当部門：") + 5, 3) + (page.Contains("■売上（借方）") ? "売上" : "") + (page.Contains("■入金") ? "入金" : ""));
+                Assert.Equal(new[] { "001売上入金", "001", "002売上入金" }, pages);
+                form.Close();
+            });
+        }
+
             [Fact]
         public void S3A00ExpandsTheProductsPartsWithStockAndShortfallAndPrintsThemToPdf()
         {

@@ -195,6 +195,27 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void H7500ReadsAnEmptyRankAsTheTopCustomer()
+        {
+            InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                // the balance at 12/31 with 残高順位 left empty, run (F9): the first customer and the rest as その他
+                var form = Launch<TORMETO.Pelrinix.Client.Report.H7500.MainForm>(host, "H7500", callerId);
+                Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoLabeledDate>().Single().Date = new DateTime(2026, 12, 31);
+                var juni = Part004bTests.AllControls(form).OfType<TORMETO.Pelrinix.UIParts.PelrinixNumberBox.PelrinixLabeledNumberBox>().Single();
+                juni.NumberText = string.Empty;
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F9, pdf);
+                Assert.True(seen.Count == 1, string.Join(" / ", seen));
+                string text = PdfText.Read(seen[0].Substring(seen[0].IndexOf('\n') + 1));
+                Assert.Contains("二番百貨店", text);
+                Assert.Contains("その他", text);
+                Assert.DoesNotContain("一番商店", text);
+                Assert.Equal("1", juni.NumberText);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void H6400ShowsTheCollectionScheduleWithDailyTotalsAndPrintsItToPdf()
         {
             InDataArea(20240401,
