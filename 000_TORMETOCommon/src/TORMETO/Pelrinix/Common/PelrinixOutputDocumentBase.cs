@@ -120,7 +120,7 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>出力したレコードの後で改ページするなら true を返します。</summary>
+        /// <summary>出力したレコード（とその後に差し込んだ行）の後で改ページするなら true を返します。</summary>
         protected virtual bool NeedToNextPage(DocumentContext context)
         {
             return false;
