@@ -79,8 +79,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
         }
 
         /// <summary>
-        /// 見積を読んだ行（列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号）
-        /// から見積書（見出しと合計）を作ります。得意先の名前・住所は withMaster のときだけ読みます。
+        /// 見積を読んだ行（列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号、敬称、敬称２、先方担当者名）
+        /// から見積書（見出しと合計）を作ります。得意先の名前・住所・敬称・先方担当者は withMaster のときだけ読みます。
         /// </summary>
         internal static BEInputMIT ReadInput(IDataReader reader, bool withMaster)
         {
@@ -100,6 +100,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 mit.InputMITH.Jyusyo2 = TableGateway.FromDBString(reader, 10);
                 mit.InputMITH.TelNo = TableGateway.FromDBString(reader, 11);
                 mit.InputMITH.FAXNo = TableGateway.FromDBString(reader, 12);
+                mit.InputMITH.Keisyo = TableGateway.FromDBString(reader, 13);
+                mit.InputMITH.Keisyo2 = TableGateway.FromDBString(reader, 14);
+                mit.InputMITH.SenpoTantosyaMei = TableGateway.FromDBString(reader, 15);
             }
             return mit;
         }

@@ -10,7 +10,7 @@ namespace TORMETO.Pelrinix.DataAccess
     {
         /// <summary>
         /// 見積日・見積番号・入力日時の範囲（両端を含みます。null は指定なし）、得意先コード（空なら全得意先）と入力者で見積を、見積番号の順に読みます
-        /// （列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号）。
+        /// （列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号、敬称、敬称２、先方担当者名）。
         /// </summary>
         public virtual IDataReader SelectInput(int? dateFrom, int? dateTo, int? noFrom, int? noTo, List<string> tokuisakiCodes,
             DateTime? inputFrom, DateTime? inputTo, short? inputUser)
@@ -18,7 +18,7 @@ namespace TORMETO.Pelrinix.DataAccess
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             StringBuilder query = new StringBuilder();
             query.Append("SELECT s.MitsumoriNo, s.Mitsumoribi, s.TokuisakiCode, s.Kingaku, s.Zeigaku, s.Yoken,");
-            query.Append(" m.TokuisakiMei1, m.TokuisakiMei2, m.YubinBango, m.Jyusyo1, m.Jyusyo2, m.TelNo, m.FAXNo");
+            query.Append(" m.TokuisakiMei1, m.TokuisakiMei2, m.YubinBango, m.Jyusyo1, m.Jyusyo2, m.TelNo, m.FAXNo, m.Keisyo, m.Keisyo2, m.SenpoTantosyaMei");
             query.Append(" FROM " + base.TableForArea + " s LEFT JOIN PelrinixTokuisaki m ON m.TokuisakiCode = s.TokuisakiCode");
             query.Append(" WHERE 1 = 1");
             AddBound(query, prms, "s.Mitsumoribi", ">=", "@DateFrom", DbType.Int32, dateFrom);

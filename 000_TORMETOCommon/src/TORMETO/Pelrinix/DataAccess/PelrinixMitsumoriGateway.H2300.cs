@@ -9,7 +9,7 @@ namespace TORMETO.Pelrinix.DataAccess
     {
         /// <summary>
         /// 見積番号・得意先コードの範囲で見積を、得意先コード・見積日・見積番号の順（descending なら逆順）に読みます
-        /// （列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号）。
+        /// （列：見積番号、見積日、得意先コード、金額、消費税額、要件、得意先名１、得意先名２、郵便番号、住所１、住所２、電話番号、FAX番号、敬称、敬称２、先方担当者名）。
         /// </summary>
         /// <param name="noFrom">見積番号の開始（null なら最初から）</param>
         /// <param name="noTo">見積番号の終了（null なら最後まで）</param>
@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.DataAccess
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             StringBuilder query = new StringBuilder();
             query.Append("SELECT s.MitsumoriNo, s.Mitsumoribi, s.TokuisakiCode, s.Kingaku, s.Zeigaku, s.Yoken,");
-            query.Append(" m.TokuisakiMei1, m.TokuisakiMei2, m.YubinBango, m.Jyusyo1, m.Jyusyo2, m.TelNo, m.FAXNo");
+            query.Append(" m.TokuisakiMei1, m.TokuisakiMei2, m.YubinBango, m.Jyusyo1, m.Jyusyo2, m.TelNo, m.FAXNo, m.Keisyo, m.Keisyo2, m.SenpoTantosyaMei");
             query.Append(" FROM " + base.TableForArea + " s LEFT JOIN PelrinixTokuisaki m ON m.TokuisakiCode = s.TokuisakiCode");
             query.Append(" WHERE 1 = 1");
             if (noFrom.HasValue)
