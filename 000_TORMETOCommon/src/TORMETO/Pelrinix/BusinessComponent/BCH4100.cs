@@ -11,7 +11,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
 {
     /// <summary>
     /// 売上伝票（H4100 売上伝票入力の伝票：同時入力伝票 PelrinixDoji の売上・仕入売上）を読むビジネスコンポーネントです。
-    /// 得意先の名称・住所は得意先マスター、直送先の名称は直送先マスターから読みます。
+    /// 得意先の名称・住所・敬称は得意先マスター、直送先の名称・住所・敬称・先方担当者は直送先マスターから読みます。
     /// </summary>
     [SessionContext(SessionMode.FullAuto)]
     public class BCH4100 : ContextBoundObject
@@ -106,11 +106,20 @@ namespace TORMETO.Pelrinix.BusinessComponent
             h.FAXNo = TableGateway.FromDBString(reader, 11);
             h.Tekiyo = TableGateway.FromDBString(reader, 12);
             h.ChokusosakiCode = TableGateway.FromDBString(reader, 13);
-            slip.ChokusosakiCMS.cms_mei1 = TableGateway.FromDBString(reader, 14);
             h.BumonCode = TableGateway.FromDBString(reader, 15);
             h.SyohizeiTsuchi = (CalcTaxPelrinix)TableGateway.FromDBShort(reader, 16);
             h.NohinsyoYoshi = TableGateway.FromDBShort(reader, 17);
             h.SenpoTantosyaMei = TableGateway.FromDBString(reader, 18);
+            // 得意先と直送先の宛名（敬称のない宛先は「様」）。伝票に先方担当者がなければ得意先マスターの先方担当者です
+            BEH4500 t = new BEH4500(), c = new BEH4500();
+            BCH4500.ReadAtesaki(reader, 19, t);
+            BCH4500.ReadAtesaki(reader, 19 + PelrinixSyukaLabelGateway.AtesakiColumnCount, c);
+            h.Keisyo = t.Keisyo;
+            h.Keisyo2 = t.Keisyo2;
+            h.SenpoTantosyaMei = string.IsNullOrEmpty(h.SenpoTantosyaMei) ? t.SenpoTantosyaMei : h.SenpoTantosyaMei;
+            slip.ChokusosakiCMS = new BEChokusosakiCMS() { cms_mei1 = c.TokuisakiMei1, cms_mei2 = c.TokuisakiMei2, cms_ad1 = c.Jyusyo1, cms_ad2 = c.Jyusyo2,
+                cms_mail = c.YubinBango, cms_tel = c.TelNo, cms_fax = c.FaxNo, cms_keisyo = c.Keisyo };
+            slip.ChokusosakiFMS.fms_mei = c.SenpoTantosyaMei;
             return slip;
         }
 

@@ -125,7 +125,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 宛名の列（名称１、名称２、住所１、住所２、郵便番号、電話、FAX、先方担当者、敬称、先方担当者の敬称）を start から読みます。
         /// 敬称の入っていない宛先は「様」です。
         /// </summary>
-        private static void ReadAtesaki(IDataReader reader, int start, BEH4500 row)
+        internal static void ReadAtesaki(IDataReader reader, int start, BEH4500 row)
         {
             row.TokuisakiMei1 = TableGateway.FromDBString(reader, start);
             row.TokuisakiMei2 = TableGateway.FromDBString(reader, start + 1);

@@ -23,14 +23,16 @@ namespace TORMETO.Pelrinix.DataAccess
             "m.UriageTanka", "m.UriageKingaku", "m.UriageZeigaku", "m.UriageBiko" };
 
         /// <summary>
-        /// 条件に合う売上伝票（同時入力の売上・仕入売上）の見出しを、得意先・直送先の名称とともに読みます（列は s_SlipColumns の順）。
+        /// 条件に合う売上伝票（同時入力の売上・仕入売上）の見出しを、得意先・直送先の名称とともに読みます（列は s_SlipColumns の順、
+        /// 続いて出荷ラベルと同じ得意先の宛名の列と直送先の宛名の列）。
         /// 並びは伝票日付・伝票No（Direction が false なら逆順）です。
         /// </summary>
         public virtual IDataReader SelectSalesSlips(BEInputCondition condition)
         {
             List<IDbDataParameter> prms = new List<IDbDataParameter>();
             StringBuilder query = new StringBuilder();
-            query.Append("SELECT " + string.Join(", ", s_SlipColumns) + " FROM " + base.TableForArea + " h");
+            query.Append("SELECT " + string.Join(", ", s_SlipColumns) + ", " + PelrinixSyukaLabelGateway.TokuisakiColumns + ", "
+                + PelrinixSyukaLabelGateway.ChokusosakiColumns + " FROM " + base.TableForArea + " h");
             query.Append(" LEFT JOIN PelrinixTokuisaki t ON t.TokuisakiCode = h.TokuisakiCode");
             query.Append(" LEFT JOIN PelrinixChokusosaki c ON c.ChokusosakiCode = h.ChokusosakiCode");
             AppendSlipWhere(query, prms, condition);

@@ -25,10 +25,10 @@ namespace TORMETO.Pelrinix.DataAccess
         public const int AtesakiColumnCount = 10;
 
         /// <summary>得意先の宛名の列（伝票の列の次、この順）</summary>
-        private const string TokuisakiColumns = "t.TokuisakiMei1, t.TokuisakiMei2, t.Jyusyo1, t.Jyusyo2, t.YubinBango, t.TelNo, t.FAXNo, t.SenpoTantosyaMei, t.Keisyo, t.Keisyo2";
+        internal const string TokuisakiColumns = "t.TokuisakiMei1, t.TokuisakiMei2, t.Jyusyo1, t.Jyusyo2, t.YubinBango, t.TelNo, t.FAXNo, t.SenpoTantosyaMei, t.Keisyo, t.Keisyo2";
 
         /// <summary>直送先の宛名の列（得意先の宛名の次、この順。直送先には先方担当者の敬称の列がありません）</summary>
-        private const string ChokusosakiColumns = "c.ChokusosakiMei, c.ChokusosakiMei2, c.Jyusyo1, c.Jyusyo2, c.YubinBango, c.TelNo, c.FaxNo, c.SenpoTantosyaMei, c.Keisyo, NULL";
+        internal const string ChokusosakiColumns = "c.ChokusosakiMei, c.ChokusosakiMei2, c.Jyusyo1, c.Jyusyo2, c.YubinBango, c.TelNo, c.FaxNo, c.SenpoTantosyaMei, c.Keisyo, NULL";
 
         protected override string Table { get { return "PelrinixDoji"; } }
 
