@@ -216,9 +216,9 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
         {
             //出力条件設定メソッドを呼び出します
             SetCondition();
-            // With OutputCategoryType None the controller is treated as not launched from the main
-            // form, which makes cancelling the condition dialog close the main form.
-            if (ConditionCollection[0].OutputCategoryType == OutputCategoryType.None)
+            // Output without the screen (the second output category, Auto) is treated as not launched from
+            // the main form, which makes cancelling the condition dialog close the main form.
+            if (ConditionCollection[0].OutputCategoryType == OutputCategoryType.Auto)
             {
                 this.UseMainForm = false;
             }
@@ -510,10 +510,9 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
             {
                 return;
             }
-            // Only when OutputCategoryType is None is the invoice data fetched here under a wait
-            // dialog; otherwise DataList is printed as it already stands, possibly still the empty
-            // list it starts as.
-            if (this.ConditionCollection[0].OutputCategoryType == OutputCategoryType.None)
+            // Only for output without the screen (OutputCategoryType Auto) is the invoice data fetched here
+            // under a wait dialog; otherwise DataList, the rows ticked on the screen, is printed.
+            if (this.ConditionCollection[0].OutputCategoryType == OutputCategoryType.Auto)
             {
                 // 計算中ダイアログ
                 WaitDialog waitDialog = new WaitDialog();
