@@ -161,5 +161,31 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>
+        /// The customer's 敬称, 敬称２ and 先方担当者 come from the customer master: the screen shows 000001's contact 山田 with its 様 and
+        /// 000002's 様, and F10 prints each quotation to them (000002's 様, not 御中).
+        /// </summary>
+        [Fact]
+        public void H2200ShowsAndPrintsEachCustomersHonorificAndContact()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2200.MainForm>(host, "H2200", callerId);
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ListIsOutput == null || form.ListIsOutput.Count < 4) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                var table = (TormetoView)typeof(TORMETO.Pelrinix.Common.PelrinixReportTableFormBase).GetProperty("MainTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal("山田/様 /様 山田/様 /様", string.Join(" ", Enumerable.Range(0, 4).Select(row => table.GetCellValue(row, "SenpoTantousyaMei") + "/" + table.GetCellValue(row, "Keisyo"))));
+                File.Delete(pdf);
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                form.Close();
+                Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                List<string> rows = PdfText.Rows(pdf);
+                Assert.Equal(new[] { "山田 様", "本店 様", "山田 様", "本店 様" }, rows.Where(row => row.EndsWith("様") || row.EndsWith("御中")));
+            });
+        }
     }
 }

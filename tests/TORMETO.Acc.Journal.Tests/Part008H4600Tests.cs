@@ -162,5 +162,61 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>
+        /// F10 prints only the slips ticked on the screen: 103 unticked by a click on its 出力 box leaves it out; with none ticked (F4) nothing
+        /// is printed. F2's キャンセル then stays キャンセル and leaves the screen open.
+        /// </summary>
+        [Fact]
+        public void H4600PrintsOnlyTheTickedSlips()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4600.MainForm>(host, "H4600", callerId);
+                var controller = (PelrinixReportControllerBase<BEH4600Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || ((TORMETO.Pelrinix.Client.Report.H4600.ViewDocument)controller.ViewDocument).H4600Result.Count < 4)
+                    && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                // the rows in customer order: 101, 103, 102, 104; 103's 出力 box clicked
+                var table = (TORMETO.Controls.TormetoView)typeof(PelrinixReportTableFormBase).GetProperty("MainTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                System.Drawing.Rectangle box = table.GetCellRectangle(1, "IsOutput");
+                foreach (string name in new[] { "OnMouseDown", "OnMouseClick" })
+                {
+                    typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
+                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                }
+                File.Delete(pdf);
+                var seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                Assert.Equal("101 102 104", string.Join(" ", PdfText.Rows(pdf).Where(row => row.Contains("伝票No")).Select(row => row.Split(' ').Last())));
+                File.Delete(pdf);
+                Part008OutputKeysTests.Press(form, Keys.F4, pdf);
+                seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                Assert.True(seen.Count == 1 && seen[0].EndsWith("対象データがありません。") && !File.Exists(pdf), string.Join(" / ", seen));
+
+                string cancel = null;
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                        if (dialog != null)
+                        {
+                            var button = (Button)typeof(PelrinixReportConditionDialogBase).GetField("ButtonCancel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                            cancel = button.Text;
+                            button.PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyEventArgs(Keys.F2) });
+                }
+                Assert.Equal("キャンセル", cancel);
+                Assert.False(form.IsDisposed);
+                form.Close();
+            });
+        }
     }
 }
