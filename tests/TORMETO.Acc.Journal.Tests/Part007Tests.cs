@@ -114,6 +114,7 @@ namespace TORMETO.Acc.Journal.Tests
             var text = Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(path));
             Assert.StartsWith("%PDF-", text);
             Assert.Contains("/Type /Page ", text);
+            Assert.Contains("請求書固有番号", PdfText.Read(path));
             File.Delete(path);
         }
 

@@ -153,6 +153,63 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void H7A00PrintsItsBalanceTableAloneToAPdfFile()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 0, 7000, 0, '000001', 4321, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    var seen = new List<string>();
+                    var answered = new HashSet<Form>();
+                    int ticks = 0;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        // 印刷等 (F9): PDFファイル chosen in its output dialog, the file's name typed into it and into the Save As dialog; any other dialog is noted and closed.
+                        timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                        {
+                            var dialog = f as TormetoOutputConditionDialog;
+                            Button save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                            if (dialog != null && answered.Add(dialog))
+                            {
+                                dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                                AllControls(dialog).OfType<OutputMethodHeader>().SelectMany(header => AllControls(header)).OfType<TextBox>().First(box => box.Visible).Text = pdf;
+                                dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
+                            }
+                            else if (save != null && answered.Add(f))
+                            {
+                                AllControls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
+                                f.BeginInvoke(new Action(save.PerformClick));
+                            }
+                            else if ((dialog == null && save == null) || ++ticks > 200)
+                            {
+                                seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                                f.Close();
+                            }
+                        });
+                        timer.Start();
+                        Assert.True(AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F9));
+                        for (DateTime deadline = DateTime.Now.AddSeconds(30); !File.Exists(pdf) && DateTime.Now < deadline; Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                    }
+                    form.Close();
+                    Assert.True(File.Exists(pdf), string.Join(" / ", seen));
+                    string text = PdfText.Read(pdf);
+                    Assert.Contains("4,321", text);
+                    // the balance table alone: none of the e-invoice form's items, one title
+                    foreach (string item in new[] { "請求書固有番号", "買い手", "売り手", "商品名", "今回御買上額" })
+                    {
+                        Assert.DoesNotContain(item, text);
+                    }
+                    Assert.Single(text.Split('\n').Where(line => line.Contains("仮受金残高表")));
+                });
+        }
+
+        [Fact]
         public void H7B00ShowsEachCustomersAdvanceReceiptBalanceAndPrintsItToPdf()
         {
             int inside = (int)IntDate.Today.AddDays(-5);

@@ -232,7 +232,7 @@ namespace TORMETO.EITool.Output
         /// <returns>Headerの出力情報</returns>
         OutputDesignLayout GetOutputDesignLayout(OutputDocumentHeader documentHeader)
         {
-            OutputDesignLayout designLayout = new OutputDesignLayout();
+            OutputDesignLayout designLayout = new OutputDesignLayout(new System.IO.StringReader(OutputDesign.GetOutputDesign()));
             // Pageを非表示にする
             if (!documentHeader.PageVisible)
             {

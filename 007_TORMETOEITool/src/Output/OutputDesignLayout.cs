@@ -41,16 +41,9 @@ namespace TORMETO.OutputTools {
         #region コンストラクタ
 
         /// <summary>
-        /// コンストラクタ
+        /// コンストラクタ。空の見栄え情報です（電子インボイスの帳票設計は OutputDesign.GetOutputDesign の XML から読みます）。
         /// </summary>
         public OutputDesignLayout() {
-
-            XmlDocument designLayoutDocument = new XmlDocument();
-            // The default layout comes from the XML text returned by OutputDesign.GetOutputDesign
-            // and passes through the same LoadCore path as external input.
-            designLayoutDocument.LoadXml(OutputDesign.GetOutputDesign());
-           
-            LoadCore(designLayoutDocument);
         }
 
 
