@@ -94,6 +94,29 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void LayoutsHeadTheirPagesAboveTheColumnTitles()
+        {
+            var overlaps = new List<string>();
+            foreach (string name in Directory.GetFiles(PelrinixOutputControllerBase.DesignFolder, "*.xml").Select(Path.GetFileNameWithoutExtension))
+            {
+                TORMETO.OutputTools.OutputDesignLayout layout = PelrinixOutputControllerBase.GetDesign(null, name);
+                TORMETO.OutputTools.RowType titles = layout.RowTypes.Find(row => row.Kind == TORMETO.OutputTools.RowKind.Caption);
+                // H7300's and S7300's ledgers size their header and its column titles in their layout editors
+                if (titles == null || name.Contains(".H7300.") || name.Contains(".S7300."))
+                {
+                    continue;
+                }
+                // the engine draws the column titles at the foot of the header; the headings (the items of no row, not the titles' own) lie above them
+                float titlesTop = layout.Page.HeaderHeight - titles.Height;
+                overlaps.AddRange(layout.GetItemCollection(TORMETO.OutputTools.OutputClass.Header)
+                    .Where(item => string.IsNullOrEmpty(item.RowType) && item.Name != "Page" && item.ColorType != "Caption" && !item.Name.EndsWith("Caption"))
+                    .Where(item => float.Parse(string.IsNullOrEmpty(item.Top) ? "0" : item.Top) + float.Parse(item.Height) > titlesTop)
+                    .Select(item => name + ": " + item.Name + " " + item.Top + "+" + item.Height + " > " + titlesTop));
+            }
+            Assert.True(overlaps.Count == 0, string.Join("\n", overlaps));
+        }
+
+        [Fact]
         public void SalesReportsPrintTheirHeadingAndValuesOnThePage()
         {
             Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
