@@ -249,6 +249,49 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a 摘要 typed key by key that wraps past its two-line cell (the editor scrolls down) is kept when Tab
+        /// leaves it, and again when Enter does, the cursor goes on (the program ended in the cell editor), and the line is stored with it.
+        /// </summary>
+        [Fact]
+        public void A230KeepsALongSummaryLeftWithTabOrEnter()
+        {
+            InCompany("出納帳004_60", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    MethodInfo wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        editor.Text = "2024/04/16";
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        editor.Text = "701";
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        foreach (Keys leave in new[] { Keys.Tab, Keys.Enter })
+                        {
+                            Click(table, "RemText");
+                            foreach (char c in "r7 supplies out")
+                            {
+                                wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                            }
+                            Part004A1D0Tests.Key(table, leave);
+                            Assert.Equal(new object[] { 0, "r7 supplies out", false }, new object[] { table.InputRow, table.GetCellValue(0, "RemText"), table.InputName == "RemText" });
+                        }
+                    }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "LeftMoney", "500" } }));
+                    Stored(callerId, form, 1);
+                    Assert.Equal("r7 supplies out", Part006Tests.Call(callerId, () => new BCJournal().Get(form.Controller.InputSlipList[0].Header.Id, false, false)).Target.DataList[0].Summary);
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: a 日付 that is not a date ("abc") typed with Enter is refused as the table's date cell refuses it:
         /// the cursor stays in 日付 with the text, the program runs on, and the line is stored once a date is typed.
         /// </summary>

@@ -1790,6 +1790,8 @@ namespace TORMETO.Controls
         {
             TormetoCell cell = CurrentCell;
             m_EditorChanging = true;
+            // 選択を先頭へ畳んでから値を替える（折り返した行にまたがる選択のままでは、Mono の TextBox が値の入れ替えで落ちる）
+            m_Editor.Select(0, 0);
             m_Editor.Text = cell == null ? string.Empty : FormatValue(cell, GetCellValue(m_InputFrame.Y, cell.Name));
             m_EditorChanging = false;
         }
@@ -1901,7 +1903,8 @@ namespace TORMETO.Controls
             int limit = m_Editor.Text.StartsWith("-") && cell.MinusLimitLength > 0 ? cell.MinusLimitLength : cell.LimitLength;
             if (limit > 0)
             {
-                string rest = m_Editor.Text.Remove(m_Editor.SelectionStart, m_Editor.SelectionLength);
+                // 選んだ文字数は SelectedText で数える（Mono の SelectionLength は折り返しの行送りも数え、文字列を越える）
+                string rest = m_Editor.Text.Remove(m_Editor.SelectionStart, m_Editor.SelectedText.Length);
                 if (TextSizing.ByteLength(rest.Replace(",", string.Empty)) + TextSizing.ByteLength(e.KeyChar.ToString()) > limit)
                 {
                     e.Handled = true;
