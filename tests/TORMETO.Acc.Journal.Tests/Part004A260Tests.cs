@@ -319,6 +319,29 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// In a company whose accounts all take a department (本社 001), a line typed with its 部門 cells left empty goes
+        /// into the list with the common department on both sides (the program ended when the line was saved).
+        /// </summary>
+        [Fact]
+        public void A260TakesALineWithoutDepartmentInACompanyWithDepartments()
+        {
+            InCompany((host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } }) });
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "fast" } });
+                BEInputSlipData line = form.CashInputSlipList.Single().InputSlip.DataList[0];
+                Assert.Equal(new object[] { 11, 1, 10, 1, 1200m }, new object[] { line.DrKmkId, line.DrBuId, line.CrKmkId, line.CrBuId, line.DrMoney });
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

@@ -400,6 +400,47 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types a
+        /// line (消耗品費 / 現金 2,200), clicks its 借方税区分, types 1 and registers with F12 from there: the line is registered with
+        /// the common department, and Enter then goes on (the program ended on the cast of its controller when the focus left the tax class).
+        /// </summary>
+        [Fact]
+        public void A210GoesOnFromATaxClassRegisteredWithoutDepartment()
+        {
+            InCompany("振替004d", (host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host,
+                    "UPDATE comp SET bumanagemode = 1; UPDATE kmkattribute SET expansionparameter = expansionparameter | 256;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "1" }, { "Name", "課税" }, { "PriorId", 2 }, { "DisplayMode", 1 } }) });
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    Assert.True(table.SetCellFocus(0, "DrTaxClassCode"));
+                    table.Controls.OfType<TextBox>().Single().Text = "1";
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                int id = ((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Call(table, "ProcessDialogKey", Keys.Enter)));
+                Assert.NotEqual("DrTaxClassCode", table.InputName);
+                BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target.DataList.Single();
+                Assert.Equal(new object[] { 11, 1, 2200m }, new object[] { line.DrKmkId, line.DrBuId, line.DrMoney });
+                Close(form);
+            });
+        }
+
+        /// <summary>
         /// A registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
         /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
         /// on "\r\n" only, and Mono's line break is "\n").

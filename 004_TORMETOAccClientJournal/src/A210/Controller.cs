@@ -24,7 +24,7 @@ namespace TORMETO.Acc.Client.Journal.A210
     /// <summary>
     /// 伝票入力のコントローラクラス
     /// </summary>
-    public partial class Controller : JournalControllerBase<BEInputSlip>
+    public partial class Controller : JournalControllerBase<BEInputSlip>, IInitialBuController<JournalMasters>
     {
         /// <summary>
         /// 登録処理のデリゲート

@@ -19,7 +19,7 @@ namespace TORMETO.Acc.Client.Journal.A260
     /// 入力した伝票はすぐには登録せず、画面の一覧（MainForm.CashInputSlipList）にためて作業ファイルに残し、
     /// 画面を閉じるときにまとめて登録します（CreateToDB / EndCreateToDB）。登録していない伝票は次に起動したときに続けて入力できます。
     /// </summary>
-    public class Controller : JournalControllerBase<BEInputSlip>
+    public class Controller : JournalControllerBase<BEInputSlip>, IInitialBuController<JournalMasters>
     {
         #region メンバ変数
 
