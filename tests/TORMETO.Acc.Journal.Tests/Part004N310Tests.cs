@@ -400,12 +400,13 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types a
-        /// line (消耗品費 / 現金 2,200), clicks its 借方税区分, types 1 and registers with F12 from there: the line is registered with
-        /// the common department, and Enter then goes on (the program ended on the cast of its controller when the focus left the tax class).
+        /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types
+        /// 2,200 and 消耗品費, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then clicks the
+        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department (the program
+        /// ended on the cast of its controller).
         /// </summary>
         [Fact]
-        public void A210GoesOnFromATaxClassRegisteredWithoutDepartment()
+        public void A210GoesOnFromATaxClassLeftByF12()
         {
             InCompany("振替004d", (host, callerId) =>
             {
@@ -421,22 +422,32 @@ namespace TORMETO.Acc.Journal.Tests
                 }));
                 ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
                 var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
-                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                Action<string> click = cell =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, cell);
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                };
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
                 {
                     form.ActiveControl = table;
                     Application.DoEvents();
-                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
-                    Assert.True(table.SetCellFocus(0, "DrTaxClassCode"));
-                    table.Controls.OfType<TextBox>().Single().Text = "1";
-                }));
-                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
-                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
-                int id = ((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Single();
-                Assert.Empty(Part001Tests.AnswerDialogs(() => Call(table, "ProcessDialogKey", Keys.Enter)));
-                Assert.NotEqual("DrTaxClassCode", table.InputName);
-                BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target.DataList.Single();
-                Assert.Equal(new object[] { 11, 1, 2200m }, new object[] { line.DrKmkId, line.DrBuId, line.DrMoney });
-                Close(form);
+                    foreach (string text in new[] { "2200", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                    }
+                    click("DrTaxClassCode");
+                    Assert.Equal("DrTaxClassCode", table.InputName);
+                    editor.Text = "1";
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave"));
+                    click("RemText");
+                });
+                Assert.Equal(new[] { "振替伝票入力（コクヨ式）: 貸借合計金額が不一致です。" }, dialogs);
+                Assert.Equal(new[] { "DrBuCode", "001" }, new[] { table.InputName, table.GetFormatCellString(0, "DrBuCode") });
+                Part004AllocTests.Answer("No", () => form.Close());
             });
         }
 
