@@ -400,6 +400,58 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types
+        /// 2,200 and 消耗品費, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then clicks the
+        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department (the program
+        /// ended on the cast of its controller).
+        /// </summary>
+        [Fact]
+        public void A210GoesOnFromATaxClassLeftByF12()
+        {
+            InCompany("振替004d", (host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host,
+                    "UPDATE comp SET bumanagemode = 1; UPDATE kmkattribute SET expansionparameter = expansionparameter | 256;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "1" }, { "Name", "課税" }, { "PriorId", 2 }, { "DisplayMode", 1 } }) });
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                Action<string> click = cell =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, cell);
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                };
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "2200", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                    }
+                    click("DrTaxClassCode");
+                    Assert.Equal("DrTaxClassCode", table.InputName);
+                    editor.Text = "1";
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave"));
+                    click("RemText");
+                });
+                Assert.Equal(new[] { "振替伝票入力（コクヨ式）: 貸借合計金額が不一致です。" }, dialogs);
+                Assert.Equal(new[] { "DrBuCode", "001" }, new[] { table.InputName, table.GetFormatCellString(0, "DrBuCode") });
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
+        /// <summary>
         /// A registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
         /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
         /// on "\r\n" only, and Mono's line break is "\n").
