@@ -1306,8 +1306,8 @@ namespace TORMETO.Acc.Client.Journal.N150
             {
                 if (this.DisplayViewState != null)
                 {
-                    // 集計を行う必要がない場合はスキップ
-                    if (!this.CanDisplayView(this.ReportCondition, this.DisplayViewState.Condition))
+                    // 集計を行う必要がない場合（同じ条件で集計中）はスキップ
+                    if (!this.DisplayViewState.ViewDocument.IsCompleted && !this.CanDisplayView(this.ReportCondition, this.DisplayViewState.Condition))
                     {
                         return;
                     }

@@ -1533,10 +1533,9 @@ namespace TORMETO.Acc.Client.Journal.NH30
             {
                 if (this.DisplayViewState != null)
                 {
-                    // When the base class reports that a new view is not allowed for the current
-                    // and running conditions, the method returns without cancelling the running
-                    // calculation.
-                    if (!base.CanDisplayView(this.ReportCondition, this.DisplayViewState.Condition))
+                    // A calculation still running for the same condition is kept (it shows its rows
+                    // when it completes); a finished one is calculated again.
+                    if (!this.DisplayViewState.ViewDocument.IsCompleted && !base.CanDisplayView(this.ReportCondition, this.DisplayViewState.Condition))
                     {
                         return;
                     }

@@ -17,11 +17,11 @@ namespace TORMETO.BaseFramework
         Equal = 1,
         EQ = Equal, EQUAL = Equal, Eq = Equal, EqualTo = Equal, Equals = Equal, IsEqual = Equal,
         IsEqualTo = Equal, EqualSingle = Equal, SINGLE = Equal, EqualAt = Equal, EqualAnd = Equal,
-        And = Equal, Detail = Equal, e = Equal, All = Equal, IsNull = Equal,
+        And = Equal, Detail = Equal, e = Equal, All = Equal, IsNull = Equal, Defferent = Equal,
 
         /// <summary>等しくない（&lt;&gt;）</summary>
         NotEqual = 2,
-        NotEquals = NotEqual, Defferent = NotEqual,
+        NotEquals = NotEqual,
 
         /// <summary>より大きい（&gt;）</summary>
         Greater = 3,

@@ -8,11 +8,11 @@ namespace TORMETO.Controls
         Horizontal,
         Vertical,
         Up,
-        Down,
         Left,
-        Right,
 
-        // 呼び出し側が使う別名
+        // 呼び出し側が使う別名（横は Right・Horizon、縦は Down・Bottom とも呼ばれる同じ方向）
+        Right = Horizontal,
+        Down = Vertical,
         Bottom = Down,
         Horizon = Horizontal,
     }
