@@ -212,7 +212,7 @@ namespace TORMETO.Acc.Journal.Tests
         public void A1G0ListsAndDeletesAnAllocationBasis()
         {
             Part004bTests.InCompany("配賦基準004b", areaUserId =>
-                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004b" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("AllocationBasis", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "人員比004b" } }),
                 (host, callerId) =>
                 {
@@ -545,7 +545,7 @@ namespace TORMETO.Acc.Journal.Tests
         public void A1G0RegistersABasisWithTwoDestinations()
         {
             Part004bTests.InCompany("配賦基準21", areaUserId =>
-                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("Mgr", new Dictionary<string, object> { { "Id", 2 }, { "Code", "002" }, { "Name", "支店21" } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本部共通21" } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 2 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "支店共通21" } }),

@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Journal.Tests
         private static string Seed(int areaUserId)
         {
             int year = (int)IntDate.Today / 10000;
-            string sql = Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004d" }, { "ProductType", 1 }, { "LayoutPattern", 1 } })
+            string sql = Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表004d" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "共通費004d" }, { "DrCrMode", 1 }, { "UseMode", 0 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
                 + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "102" }, { "ExtendedCode", "102" }, { "Name", "本社費004d" }, { "DrCrMode", 1 }, { "UseMode", 0 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
@@ -126,6 +126,32 @@ namespace TORMETO.Acc.Journal.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        /// <summary>
+        /// One company holding only the trial-balance header of its own layout and product type serves A160, N210 and A280:
+        /// A160 lists its allocation pattern, and N210's and A280's condition dialogs open whole (their 閉じる ends the program).
+        /// </summary>
+        [Fact]
+        public void A160N210AndA280RunOnTheCompanysOwnTrialBalanceHeader()
+        {
+            Part004bTests.InCompany("配賦試算表004d", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;"
+                + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費004d" } }), (host, callerId) =>
+            {
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                var a160 = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A160.MainForm>(host, "A160", callerId + ";ProgramId=A160");
+                Assert.Equal("0001", Assert.Single((List<BEAllocationPattern>)Field(a160.Controller, "Entities")).Code);
+                Part004AllocTests.Answer("No", () => a160.Close());
+                Form n210 = null, a280 = null;
+                List<string> seen = Answering(null, () =>
+                {
+                    n210 = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                    PumpUntil(() => n210.IsDisposed);
+                    a280 = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", callerId + ";ProgramId=A280");
+                    PumpUntil(() => a280.IsDisposed);
+                });
+                Assert.True(n210.IsDisposed && a280.IsDisposed && seen.SequenceEqual(new[] { "条件指示", "条件指示" }), string.Join(" / ", seen));
+            });
         }
 
         /// <summary>

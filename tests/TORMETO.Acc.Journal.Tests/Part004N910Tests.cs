@@ -116,6 +116,36 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// NH30: an amount typed into an account's cell editor and left with Enter is saved, and the input moves on from the cell.
+        /// </summary>
+        [Fact]
+        public void NH30SavesTheAmountTypedIntoItsCellOnEnter()
+        {
+            InCompany("内部取引h5e", (host, callerId) =>
+            {
+                string nh30 = callerId + ";ProgramId=NH30";
+                TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
+                TORMETO.Acc.UIParts.TreeTable.AccTreeTable table = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.NH30.MainForm>(host, "NH30", nh30);
+                    PumpUntil(() => form.IsDisposed || Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ConditionData.InTranNameList.Count > 0);
+                    table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
+                    Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
+                    Part004A1D0Tests.TypeInto(table, 0, "AprilCell", "5000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                });
+                Assert.Empty(dialogs);
+                Assert.NotEqual(System.Tuple.Create(0, "AprilCell"), System.Tuple.Create(table.InputRow, table.InputName));
+                var condition = Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ReportCondition;
+                Assert.Equal(5000m, CPInTranAdjustedDataFactory.Create().GetBalanceList(nh30, condition, false).Target
+                    .Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == 4).Money);
+                form.Close();
+            });
+        }
+
+        /// <summary>
         /// NH30 opens from the launcher; an adjustment saved for the shown condition (the user's accounting unit, the
         /// default internal-transaction type and year, monthly journals) shows on its account's line when the user totals,
         /// and a sub-account's amount saved with auto-reflect becomes its account's amount.
@@ -159,7 +189,9 @@ namespace TORMETO.Acc.Journal.Tests
                 var table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
                 dialogs = Part001Tests.AnswerDialogs(() =>
                 {
-                    // The user presses 入力開始.
+                    // The user presses 入力開始, and once more with the same condition: the lines show again.
+                    Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
                     Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
                     PumpUntil(() => table.DataRowCount > 0);
                 });

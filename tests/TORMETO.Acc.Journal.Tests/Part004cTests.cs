@@ -135,9 +135,14 @@ namespace TORMETO.Acc.Journal.Tests
                 // and shows the accounts' lines with last year's amounts.
                 var table = (TORMETO.Acc.UIParts.TreeTable.AccTreeTable)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
                     .GetField("TreeTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var total = (Button)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("ButtonTotal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                 dialogs = Part001Tests.AnswerDialogs(() =>
                 {
-                    typeof(TORMETO.Acc.Client.Journal.N150.MainForm).GetMethod("Total", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
+                    // 入力開始, and once more with the same condition: the lines show again.
+                    total.PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
+                    total.PerformClick();
                     PumpUntil(() => table.DataRowCount > 0);
                 });
                 Assert.Empty(dialogs);
