@@ -246,9 +246,10 @@ namespace TORMETO.Pelrinix.Common
 
         #region 条件と計算
 
-        /// <summary>印刷条件画面を開き、閉じたら印刷条件を画面に表示します（ファンクションキーの「条件」）。</summary>
+        /// <summary>今の列幅を取り出してから印刷条件画面を開き、閉じたら印刷条件を画面に表示します（ファンクションキーの「条件」）。</summary>
         protected virtual void OnEditCondition()
         {
+            this.PutColWidths();
             this.ReportController.ShowConditionDialog(this);
         }
 
@@ -278,10 +279,11 @@ namespace TORMETO.Pelrinix.Common
             this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
         }
 
-        /// <summary>印刷条件を画面（条件欄と見出し）に表示します。印刷条件画面を閉じた後に呼ばれます。</summary>
+        /// <summary>印刷条件を画面（条件欄と見出し）に表示し、表の列をその条件に合わせます。印刷条件画面を閉じた後に呼ばれます。</summary>
         public virtual void ShowCondition()
         {
             this.InitializeFormItemValues();
+            this.SetColWidths();
         }
 
         /// <summary>条件欄の部品を用意します（印刷条件を読み込んだ後、表を作る前に呼ばれます）。</summary>
@@ -294,10 +296,14 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
-        /// <summary>出力する項目や桁数を設定します（ファンクションキーの「出力設定」）。出力項目の選択画面を開きます。</summary>
+        /// <summary>出力する項目や桁数を設定します（ファンクションキーの「出力設定」）。出力項目の選択画面を開き、OK なら表の列を選んだ項目に合わせます。</summary>
         protected virtual void OnOutputSettings()
         {
-            this.ReportController.ShowItemSelectDialog(this);
+            this.PutColWidths();
+            if (this.ReportController.ShowItemSelectDialog(this) == DialogResult.OK)
+            {
+                this.SetColWidths();
+            }
         }
 
         /// <summary>利用者が表の列幅を変えたら呼ばれます（表はこの後に e.IncreasedWidth だけ幅を変えます）。</summary>
