@@ -122,6 +122,23 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        [Fact]
+        public void S7300LaysItsColumnsOutForTheSlipLayoutChosenInItsConditionDialog()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("s2-saimu.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S7300.MainForm>(host, "S7300", callerId);
+                var view = Part008ScreenTests.Grid(form);
+                // 条件 (F2), 明細欄書式 伝票明細, OK: the slip's columns (仕入高, 消費税等, 支払額) take the place of the item's, with their amounts
+                Assert.Empty(Part008KeysTests.Condition(form, dialog =>
+                    ((TORMETO.Controls.TormetoLabeledComboBox)dialog.Controls.Find("ComboBoxYoshiki", true).Single()).ComboBox.SelectedIndex = (int)MeisaiSyoshikiType.Denpyo));
+                Assert.Equal(new[] { "KoteiColumn", "ColShiredaka", "ColSyohizei", "ColShiharaiGaku", "ColZandaka" },
+                    view.HeadColumns.Cast<TORMETO.Controls.TormetoColumn>().Where(column => column.TextWidth > 0).Select(column => column.Name));
+                Assert.Contains("4,200", Part008ScreenTests.Column(view, "Shiredaka"));
+                form.Close();
+            });
+        }
+
         /// <summary>仕入の明細の１行（数量１、マスター区分 0、科目 0：仕入 1：仕入以外）</summary>
         private static string Line(int dojiId, int gyo, string syohin, decimal kingaku, decimal zei, int kamoku)
         {

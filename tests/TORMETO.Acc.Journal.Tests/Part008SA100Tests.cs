@@ -66,6 +66,27 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA100ShowsTheRemainderColumnsTickedInItsDisplayCondition()
+        {
+            Part008hTests.InDataArea("", (callerId, host) =>
+            {
+                var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA100.MainForm>(host, "SA100", callerId);
+                var view = Part008ScreenTests.Grid(form);
+                // 表示条件 (F2), 発注残数 and 受注残数 ticked, 設定: both columns are shown
+                Assert.Empty(Part008KeysTests.Condition(form, dialog =>
+                {
+                    var list = Part004bTests.AllControls(dialog).OfType<CheckedListBox>().Single();
+                    foreach (string key in new[] { "HachuZansu", "JuchuZansu" })
+                    {
+                        list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == key), true);
+                    }
+                }));
+                Assert.True(view.HeadColumns["ColHachuZansu"].TextWidth > 0 && view.HeadColumns["ColJuchuZansu"].TextWidth > 0);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void SA100AcceptsAStockControlledProductAndShowsItsStock()
         {
             Part008hTests.InDataArea(
