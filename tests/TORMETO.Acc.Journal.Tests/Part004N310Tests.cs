@@ -452,6 +452,45 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210: the user types a line of 2,200 to 現金 with the 借方科目 left empty, clicks the 借方科目, types 701 there and
+        /// presses F12 without leaving the cell: the slip 消耗品費 / 現金 is registered (the program ended: the account's next
+        /// cell knew no コクヨ式 focus order).
+        /// </summary>
+        [Fact]
+        public void A210RegistersWithF12FromTheAccountCell()
+        {
+            InCompany("振替004k", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "CrKmkCode", "101" } });
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrKmkCode");
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                    Assert.Equal("DrKmkCode", table.InputName);
+                    table.Controls.OfType<TextBox>().Single().Text = "701";
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave"));
+                });
+                var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                Assert.Equal("11/10:2200", Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.DataList
+                    .Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0")).Single());
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
+        /// <summary>
         /// A registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
         /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
         /// on "\r\n" only, and Mono's line break is "\n").
