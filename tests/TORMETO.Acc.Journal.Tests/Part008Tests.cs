@@ -313,6 +313,66 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ConditionDialogsShowEachControlInsideWithItsOwnLabel()
+        {
+            InDataArea(20240401, string.Empty, (callerId, host, pdf) =>
+            {
+                var faults = new List<string>();
+                // the data area the launcher has selected (H2200 names its company)
+                typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200" })
+                {
+                    // the dialog as the report opens it on launching, or else on F2 (its messages of no data closed)
+                    Form form = null;
+                    bool opened = false;
+                    Action<Form> look = dialog => { opened = true; faults.AddRange(Unseen(id, dialog)); };
+                    Part008H4500Tests.AnswerConditionDialog(() =>
+                    {
+                        Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == id), CallerId = callerId }));
+                        form = Application.OpenForms.Cast<Form>().Last();
+                    }, look, true);
+                    if (!opened)
+                    {
+                        Part008H4500Tests.AnswerConditionDialog(() => Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2), look, true);
+                    }
+                    Assert.True(opened, id);
+                    form.Close();
+                }
+                Assert.True(faults.Count == 0, string.Join("\n", faults));
+            });
+        }
+
+        /// <summary>
+        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a flow layout panel (not scrolled)
+        /// wraps out of itself, or that show a designer's default name.
+        /// </summary>
+        private static IEnumerable<string> Unseen(string id, Control parent)
+        {
+            List<Control> shown = parent.Controls.Cast<Control>().Where(c => c.Visible && c.Width > 0 && c.Height > 0).ToList();
+            for (int i = 0; i < shown.Count; i++)
+            {
+                Control c = shown[i];
+                string name = id + " " + parent.Name + "/" + c.Name + " " + c.Bounds;
+                if (parent is FlowLayoutPanel && !((FlowLayoutPanel)parent).AutoScroll && !parent.ClientRectangle.Contains(c.Bounds))
+                {
+                    yield return name + " outside " + parent.ClientRectangle;
+                }
+                foreach (Control other in shown.Skip(i + 1).Where(other => parent is Form && other.Bounds.IntersectsWith(c.Bounds)))
+                {
+                    yield return name + " over " + other.Name + " " + other.Bounds;
+                }
+                if (c.Controls.Count == 0 && c.Text.Length > 0 && (c.Text == c.Name || System.Text.RegularExpressions.Regex.IsMatch(c.Text, "^(tormeto[A-Za-z]+[0-9]+|Date)$")))
+                {
+                    yield return name + " reads " + c.Text;
+                }
+                foreach (string fault in Unseen(id, c))
+                {
+                    yield return fault;
+                }
+            }
+        }
+
+        [Fact]
         public void H6500ListsTheNotesByDueDateWithTheirTotalsAndPrintsThemToPdf()
         {
             InDataArea(20240401,

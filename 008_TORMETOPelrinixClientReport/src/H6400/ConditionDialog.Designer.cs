@@ -92,6 +92,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6400
             this.BaseMultiOutputRange.ControlProp.RangeCodeToCodeText3 = "";
             this.BaseMultiOutputRange.ControlProp.RangeCodeToCodeText4 = "";
             this.BaseMultiOutputRange.ControlProp.RangeCodeToCodeText5 = "";
+            this.BaseMultiOutputRange.Location = new System.Drawing.Point(12, 304);
             this.BaseMultiOutputRange.Size = new System.Drawing.Size(548, 92);
             this.BaseMultiOutputRange.TabIndex = 2;
             // 

@@ -120,6 +120,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
             // 
             // tormetoFlowLayoutPanel1
             // 
+            this.tormetoFlowLayoutPanel1.AutoSize = true;
             this.tormetoFlowLayoutPanel1.Controls.Add(this.PelrinixLabeledListBox);
             this.tormetoFlowLayoutPanel1.Controls.Add(this.tormetoFlowLayoutPanel2);
             this.tormetoFlowLayoutPanel1.Location = new System.Drawing.Point(12, 60);

@@ -17,7 +17,7 @@ namespace TORMETO.Controls
         private readonly TormetoTextBox m_CodeTextBox = new TormetoTextBox();
         private readonly TormetoRefButton m_ReferButton = new TormetoRefButton();
         private readonly TormetoLabel m_NameLabel = new TormetoLabel();
-        private int m_MaxLabelLength;
+        private int m_MaxLabelLength = -1;
         private int m_MaxCodeLength = 10;
         private int m_MaxNameLength = 20;
         private string m_FixedCode = string.Empty;
@@ -103,7 +103,8 @@ namespace TORMETO.Controls
         /// <summary>コードが空のときに表示する名称</summary>
         public string NameTextWithEmptyCode { get; set; } = string.Empty;
 
-        [DefaultValue(0)]
+        /// <summary>見出しの幅（半角文字数）。0 は見出しを出さず、指定しなければ見出しの文字に合わせます。</summary>
+        [DefaultValue(-1)]
         public int MaxLabelLength
         {
             get { return m_MaxLabelLength; }
@@ -389,7 +390,7 @@ namespace TORMETO.Controls
         {
             base.OnLayout(e);
             int labelWidth = m_MaxLabelLength > 0 ? TextSizing.WidthOf(Font, m_MaxLabelLength, 4)
-                : (string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
+                : (m_MaxLabelLength == 0 || string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
             int height = m_CodeTextBox.Height;
             int codeWidth = TextSizing.WidthOf(Font, m_MaxCodeLength, 8);
             int nameWidth = m_MaxNameLength > 0 ? TextSizing.WidthOf(Font, m_MaxNameLength, 6) : 0;

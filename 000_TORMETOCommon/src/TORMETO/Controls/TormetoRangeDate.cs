@@ -15,7 +15,7 @@ namespace TORMETO.Controls
         private readonly TormetoDate m_From = new TormetoDate();
         private readonly Label m_Tilde = new Label();
         private readonly TormetoDate m_To = new TormetoDate();
-        private int m_MaxLabelLength;
+        private int m_MaxLabelLength = -1;
 
         public TormetoRangeDate()
         {
@@ -66,7 +66,8 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool RangeGroupBoxVisible { get; set; }
 
-        [DefaultValue(0)]
+        /// <summary>見出しの幅（半角文字数）。0 は見出しを出さず、指定しなければ見出しの文字に合わせます。</summary>
+        [DefaultValue(-1)]
         public int MaxLabelLength
         {
             get { return m_MaxLabelLength; }
@@ -325,7 +326,7 @@ namespace TORMETO.Controls
         {
             base.OnLayout(e);
             int labelWidth = m_MaxLabelLength > 0 ? TextSizing.WidthOf(Font, m_MaxLabelLength, 4)
-                : (string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
+                : (m_MaxLabelLength == 0 || string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
             int dateLength = DisplayStyle == DateDisplayStyle.YearMonth ? 9 : 12;
             int dateWidth = TextSizing.WidthOf(Font, dateLength, 8);
             int tildeWidth = TextSizing.WidthOf(Font, 2, 4);

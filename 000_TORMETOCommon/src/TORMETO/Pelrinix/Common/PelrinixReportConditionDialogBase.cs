@@ -110,6 +110,9 @@ namespace TORMETO.Pelrinix.Common
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // 「印字桁数」と「次回からこの条件ですぐに計算する」は OK の行の左端に並べます（帳票の画面はその場所を空けています）。
+            this.m_ButtonOutputDigit.Location = new Point(12, this.ButtonOK.Top);
+            this.m_CheckBoxLoadOnInit.Location = new Point(this.m_ButtonOutputDigit.Visible ? this.m_ButtonOutputDigit.Right + 6 : 12, this.ButtonOK.Top + 4);
             if (!this.DesignMode)
             {
                 this.InitializeOutputRange();
