@@ -162,5 +162,100 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
             });
         }
+
+        /// <summary>A combo box of the SA200 dialog set to an item (its names padded to the longest) as the user picks it.</summary>
+        private static void Pick(Form dialog, string name, string item)
+        {
+            ComboBox combo = dialog.Controls.Find(name, true).Single().Controls.OfType<ComboBox>().Single();
+            combo.SelectedItem = combo.Items.Cast<string>().Single(text => text.TrimEnd() == item);
+        }
+
+        /// <summary>The key column and the figures (繰越/入荷/出荷/在庫) of the screen's rows.</summary>
+        private static string Rows(Form form)
+        {
+            var view = Part008ScreenTests.Grid(form);
+            string[] keys = Part008ScreenTests.Column(view, "Key3");
+            var figures = new[] { "KurikoshiZaiko", "Nyukasu", "Syukasu", "Zaikosu" }.Select(cell => Part008ScreenTests.Column(view, cell)).ToList();
+            return string.Join(" | ", keys.Select((key, row) => string.Join(" ", key.Split(new[] { ' ', '　' }, StringSplitOptions.RemoveEmptyEntries))
+                + " " + string.Join("/", figures.Select(column => column[row].Trim()))));
+        }
+
+        [Fact]
+        public void SA200ByLotNamesItsLotsAndAppliesItsOutputLotOnlyWhereTheOrderShowsLots()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names + ";UPDATE PelrinixSysInfo SET LotOption = 1;" +
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                // A1: lot L1 holds 5; lot L4 holds none, 2 of it shipped in the period
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES" +
+                " ('01', 'A1', 'L1', '商品A1', '個', 5, 0, 100, 0), ('01', 'A1', 'L4', '商品A1', '個', 0, 0, 100, 0);" +
+                "INSERT INTO PelrinixSyuka (DenpyoId, Gyo, DenpyoNo, Syukabi, SyukasakiCode, SokoCode, SyohinCode, LotNo, LotLimit, Irisu, Hakosu, Suryo, SuryoKeta, Tanka, TankaKeta, Kingaku, Zeigaku) VALUES" +
+                " (1, 1, 101, 20240410, 'T1', '01', 'A1', 'L4', 0, 0, 0, 2, 0, 100, 0, 200, 20);",
+                (callerId, host) =>
+                {
+                    var seen = new List<string>();
+                    // 商品別・倉庫順, 毎 ロット番号, 出力ロット 在庫有りロット: lot L1 alone, named in its heading and its total
+                    var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
+                    {
+                        var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                        period.FromIntDate = new IntDate(20240401);
+                        period.ToIntDate = new IntDate(20240415);
+                        Pick(dialog, "LabeledComboBoxSort", "商品別・倉庫順");
+                        Pick(dialog, "LabeledComboBoxGoto", "ロット番号");
+                        Pick(dialog, "LabeledComboBoxLot", "在庫有りロット");
+                    }, seen);
+                    Assert.Empty(seen);
+                    TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                    Assert.Equal("A1 商品A1 > L1  L1", string.Join(" ", tree.Nodes[0].Text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) + " > "
+                        + string.Join(",", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim())));
+                    var view = Part008ScreenTests.Grid(form);
+                    Assert.Equal("01 本社倉庫 5/0/0/5 ロット番号別計 5 商品別計 5", Rows(form) + " " + string.Join(" ", new[] { "FootCaption", "FootZaikosu", "Foot2Caption", "Foot2Zaikosu" }
+                        .Select(cell => (cell.EndsWith("Caption") ? view.FootColumns["ColKey3"].Cells[cell].CellStyle.FixText : Convert.ToString(view.GetFootCellValue(cell))).Trim())));
+                    // F2, 倉庫別・商品順 (出力ロット greyed): the product's stock of every lot, L4 with it
+                    Assert.Empty(Part008KeysTests.Condition(form, dialog => Pick(dialog, "LabeledComboBoxSort", "倉庫別・商品順")));
+                    Assert.Equal("A1 商品A1 7/0/2/5", Rows(form));
+                    form.Close();
+                });
+        }
+
+        [Fact]
+        public void SA200WithoutTheLotOptionOffersNoLotAndShowsTheProductsName()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names + ";INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', '商品A1', '個', 5, 0, 100, 0);",
+                (callerId, host) =>
+                {
+                    var seen = new List<string>();
+                    string[] offered = null;
+                    // the 分類項目 button: 別集計 offers no lot in a company without the lot option
+                    var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
+                    {
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 10 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                Form keys = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f != dialog);
+                                if (keys != null)
+                                {
+                                    timer.Stop();
+                                    offered = Part004bTests.AllControls(keys).OfType<ComboBox>().ElementAt(1).Items.Cast<string>().ToArray();
+                                    Part004bTests.AllControls(keys).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                                }
+                            };
+                            timer.Start();
+                            Part004bTests.AllControls(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).OfType<Button>().Single().PerformClick();
+                        }
+                    }, seen);
+                    Assert.Empty(seen);
+                    Assert.Contains("商品", offered);
+                    Assert.DoesNotContain("ロット番号", offered);
+                    // the key column is as wide as the code padded to a product code's width, two blanks and the name
+                    string key = Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "Key3").Single();
+                    Assert.StartsWith("A1 ", key);
+                    Assert.True(Part008ScreenTests.Grid(form).HeadColumns["ColKey3"].TextWidth >= key.Sum(ch => ch < 0x100 ? 1 : 2), key);
+                    form.Close();
+                });
+        }
     }
 }

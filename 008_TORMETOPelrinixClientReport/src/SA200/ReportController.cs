@@ -236,18 +236,25 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
             };
         }
 
+        /// <summary>
+        /// Lot number is offered as Key3 only when the lot option is on, as for Key1.
+        /// </summary>
         protected override List<KomokuID> GetKey3IDList()
         {
-            return new List<KomokuID>
+            List<KomokuID> list = new List<KomokuID>
             {
                 KomokuID.SyohinCD,
                 KomokuID.SyohinKubun1CD,
                 KomokuID.SyohinKubun2CD,
                 KomokuID.SyohinKubun3CD,
                 KomokuID.SyohinKubun4CD,
-                KomokuID.SyohinKubun5CD,
-                KomokuID.LotNoCD
+                KomokuID.SyohinKubun5CD
             };
+            if (base.SysInfo.LotOption == OnOffType.On)
+            {
+                list.Add(KomokuID.LotNoCD);
+            }
+            return list;
         }
 
         protected override List<KomokuID> GetOutputRangeIDList()
@@ -269,16 +276,18 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
 
         protected override List<KomokuItem> GetKomokuColumnList()
         {
+            // A key column shows the code padded to its width, two blanks and the name: it starts as wide as that with a default-wide name.
+            Func<string, KomokuID, KomokuItem> key = (name, id) => new KomokuItem(name) { ColumnWidth = this.SysInfo.GetCodeLength(id) + 2 + KomokuItem.DefaultColumnWidth };
             return new List<KomokuItem>
             {
                 new KomokuItem("TreeView"),
-                new KomokuItem("SyohinKey"),
-                new KomokuItem("SyohinKubun1Key"),
-                new KomokuItem("SyohinKubun2Key"),
-                new KomokuItem("SyohinKubun3Key"),
-                new KomokuItem("SyohinKubun4Key"),
-                new KomokuItem("SyohinKubun5Key"),
-                new KomokuItem("SokoKey"),
+                key("SyohinKey", KomokuID.SyohinCD),
+                key("SyohinKubun1Key", KomokuID.SyohinKubun1CD),
+                key("SyohinKubun2Key", KomokuID.SyohinKubun2CD),
+                key("SyohinKubun3Key", KomokuID.SyohinKubun3CD),
+                key("SyohinKubun4Key", KomokuID.SyohinKubun4CD),
+                key("SyohinKubun5Key", KomokuID.SyohinKubun5CD),
+                key("SokoKey", KomokuID.SokoCD),
                 new KomokuItem("KurikoshiZaiko"),
                 new KomokuItem("Nyukasu"),
                 new KomokuItem("Syukasu"),
@@ -291,7 +300,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
                 new KomokuItem("JuchuZansu"),
                 new KomokuItem("ZaikoTsukisu"),
                 new KomokuItem("LocationNo"),
-                new KomokuItem("LotNoKey")
+                key("LotNoKey", KomokuID.LotNoCD)
             };
         }
 

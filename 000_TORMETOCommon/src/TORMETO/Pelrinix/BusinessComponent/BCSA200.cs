@@ -19,7 +19,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// 在庫一覧の行を計算します。倉庫別・商品順（倉庫毎なら倉庫、倉庫計なら全倉庫ごと）は、別（Key2）があればその見出し・明細・計を、
         /// 明細は別集計（Key3：商品・商品区分・ロット）ごとに並べます。商品別・倉庫順は毎（Key1：商品・商品区分。ロットなら商品ごとにロットを別として）
         /// ごとに、倉庫毎なら倉庫ごとの明細を並べます。キー１ごとにその計の行を付けます。キー・出力範囲の項目は在庫の商品・倉庫・ロットから求めます。
-        /// ロット別（毎・別集計がロット）で出力ロットが登録ロットすべてでなければ、その条件（在庫有り・現品有り・期間内入出荷有り）に合う
+        /// ロット別（並びの使う毎・別集計がロット）で出力ロットが登録ロットすべてでなければ、その条件（在庫有り・現品有り・期間内入出荷有り）に合う
         /// ロットとロットのない在庫だけを集めます（条件画面は出力ロットをロット別のときだけ選ばせます）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -78,7 +78,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
             units = komoku.ApplyRanges(condition, units, unit => unit.Item2);
-            if (condition.LotOutput != ZaikoLotOutputType.Subete && new[] { condition.Key1, condition.Key3 }.Any(key => key == KomokuID.LotNo || key == KomokuID.LotNoCD))
+            if (condition.LotOutput != ZaikoLotOutputType.Subete && (sokoFirst ? condition.Key3 : condition.Key1) == KomokuID.LotNoCD)
             {
                 units = units.Where(unit => string.IsNullOrEmpty(unit.Item1.LotNo)
                     || IsOutput((ZaikoSyohinOutputType)condition.LotOutput, unit.Item1.Zaikosu, unit.Item1.Nyukasu, unit.Item1.Syukasu)).ToList();

@@ -266,8 +266,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         HikaeKubun_2,
         HinCode,
         Hinban,
-        HinbanShimei,
-        HinbanTokiLot,
+        HinbanShimei = LotNo, // SA200 の画面の名前（別名）：毎のロット番号（商品ごとのロットの木と計）。後の値を変えないよう次に値を付けます
+        HinbanTokiLot = Hinban + 2,
         Hinbetsu,
         HinmeiScd,
         HinmeiSyukeiHani1,

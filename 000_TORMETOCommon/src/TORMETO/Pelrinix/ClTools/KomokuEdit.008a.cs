@@ -17,6 +17,7 @@ namespace TORMETO.Pelrinix.ClTools
                 case KomokuID.Shiresaki:
                     return "ShiresakiKey";
                 case KomokuID.Syohin:
+                case KomokuID.SyohinCode: // SA200 の商品（SyohinCD）
                     return "SyohinKey";
                 default:
                     return id.Name();
