@@ -194,7 +194,8 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host) =>
                 {
                     var seen = new List<string>();
-                    // 商品別・倉庫順, 毎 ロット番号, 出力ロット 在庫有りロット: lot L1 alone, named in its heading and its total
+                    string hidden = "not opened";
+                    // 商品別・倉庫順, 毎 ロット番号 (its box shows it), 出力ロット 在庫有りロット: lot L1 alone, named in its heading and its total
                     var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, dialog =>
                     {
                         var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
@@ -202,9 +203,12 @@ namespace TORMETO.Acc.Journal.Tests
                         period.ToIntDate = new IntDate(20240415);
                         Pick(dialog, "LabeledComboBoxSort", "商品別・倉庫順");
                         Pick(dialog, "LabeledComboBoxGoto", "ロット番号");
+                        Control goto1 = dialog.Controls.Find("LabeledComboBoxGoto", true).Single();
+                        hidden = goto1.Parent.ClientRectangle.Contains(goto1.Bounds) ? null : goto1.Bounds + " in " + goto1.Parent.ClientRectangle;
                         Pick(dialog, "LabeledComboBoxLot", "在庫有りロット");
                     }, seen);
                     Assert.Empty(seen);
+                    Assert.Null(hidden);
                     TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
                     Assert.Equal("A1 商品A1 > L1  L1", string.Join(" ", tree.Nodes[0].Text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) + " > "
                         + string.Join(",", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim())));

@@ -219,7 +219,8 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
             // the same because SetBunruiCotrol shows only one of the two, and they occupy the same
             // slot.
             this.PelrinixBunruiItems.Width = this.FlowLayoutPanelBase.Width - this.PelrinixBunruiItems.Left;
-            this.GroupBoxGoto.Height = this.PelrinixBunruiItems.Height;
+            // The goto box keeps the height its combo (label above the list) needs where the breakdown field is one row high.
+            this.GroupBoxGoto.Height = Math.Max(this.GroupBoxGoto.Height, this.PelrinixBunruiItems.Height);
             this.GroupBoxGoto.Width = this.PelrinixBunruiItems.Width;
 
             // When this flag is On, the sort, warehouse and goto groups are hidden for good.
