@@ -212,6 +212,7 @@ namespace TORMETO.Acc.Journal.Tests
                     TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
                     Assert.Equal("A1 商品A1 > L1  L1", string.Join(" ", tree.Nodes[0].Text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) + " > "
                         + string.Join(",", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim())));
+                    Assert.True(tree.ClientSize.Width >= TextRenderer.MeasureText(tree.Nodes[0].Nodes[0].Text, tree.Font).Width + tree.Indent, "the tree's pane " + tree.ClientSize);
                     var view = Part008ScreenTests.Grid(form);
                     Assert.Equal("01 本社倉庫 5/0/0/5 ロット番号別計 5 商品別計 5", Rows(form) + " " + string.Join(" ", new[] { "FootCaption", "FootZaikosu", "Foot2Caption", "Foot2Zaikosu" }
                         .Select(cell => (cell.EndsWith("Caption") ? view.FootColumns["ColKey3"].Cells[cell].CellStyle.FixText : Convert.ToString(view.GetFootCellValue(cell))).Trim())));
