@@ -487,6 +487,12 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("11/10:2200", Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.DataList
                     .Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0")).Single());
                 Part004AllocTests.Answer("No", () => form.Close());
+                // the account list that the click on 借方科目 posted is shown after the form has gone within the same pass of
+                // messages, and then stays; it is closed here so that the later tests find only their own forms
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != host).ToList())
+                {
+                    open.Close();
+                }
             });
         }
 
