@@ -427,5 +427,40 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void ConditionDialogOptionsLieInsideTheirGroups()
+        {
+            InDataArea(20240401, string.Empty, (callerId, host, pdf) =>
+            {
+                var outside = new List<string>();
+                typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                foreach (string id in new[] { "H6400", "H6200" })
+                {
+                    // the dialog as the report opens it on launching, or else on F2; each shown item of its radio groups and multi check boxes within its box
+                    Form form = null;
+                    bool opened = false;
+                    Action<Form> look = dialog =>
+                    {
+                        opened = true;
+                        outside.AddRange(AllControls(dialog).Where(box => box is TORMETO.Controls.TormetoMultiRadioButton || box is TORMETO.Controls.TormetoMultiCheckBox)
+                            .SelectMany(box => box.Controls.OfType<ButtonBase>().Where(item => item.Visible && !box.ClientRectangle.Contains(item.Bounds))
+                                .Select(item => id + " " + box.Name + "/" + item.Text + " " + item.Bounds + " outside " + box.ClientRectangle)));
+                    };
+                    Part008H4500Tests.AnswerConditionDialog(() =>
+                    {
+                        Assert.Equal(ClientLaunchResult.Success, host.LaunchClient(new ClientLaunchInfo { MenuNode = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == id), CallerId = callerId }));
+                        form = Application.OpenForms.Cast<Form>().Last();
+                    }, look, true);
+                    if (!opened)
+                    {
+                        Part008H4500Tests.AnswerConditionDialog(() => AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2), look, true);
+                    }
+                    Assert.True(opened, id);
+                    form.Close();
+                }
+                Assert.True(outside.Count == 0, string.Join("\n", outside));
+            });
+        }
     }
 }

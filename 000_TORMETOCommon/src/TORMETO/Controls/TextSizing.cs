@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -29,6 +31,23 @@ namespace TORMETO.Controls
         public static int WidthOf(Font font, float length, int padding)
         {
             return (int)Math.Ceiling(CharWidth(font) * length) + padding;
+        }
+
+        /// <summary>
+        /// 列に並べる項目（チェックボックス・ラジオボタン）の列の幅。列が幅 width に収まらなければ、各列を項目の文字列の幅（width まで）に詰める
+        /// </summary>
+        public static int[] FitColumns(Font font, int[] widths, IList<string> texts, int width, int margin)
+        {
+            if (widths.Sum() + margin * (widths.Length - 1) <= width)
+            {
+                return widths;
+            }
+            int[] fitted = new int[widths.Length];
+            for (int i = 0; i < texts.Count; i++)
+            {
+                fitted[i % fitted.Length] = Math.Max(fitted[i % fitted.Length], Math.Min(width, TextRenderer.MeasureText(texts[i], font).Width + 20));
+            }
+            return fitted;
         }
 
         /// <summary>行の高さ</summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TORMETO.Controls
@@ -429,13 +430,22 @@ namespace TORMETO.Controls
                 return;
             }
             int columns = Vertical ? 1 : (FixColumnCount > 0 ? FixColumnCount : (FixRowCount > 0 ? (count + FixRowCount - 1) / FixRowCount : count));
+            int rows = (count + columns - 1) / columns;
+            // 大きさを保つ（AutoTextSize かつ AutoLayout でない）ときは、項目の幅が枠を超えるなら文字列の幅に詰め、行の間隔を枠の高さに詰める
+            bool fixedSize = !(AutoTextSize && AutoLayout);
             int[] widths = new int[columns];
             for (int i = 0; i < count; i++)
             {
                 int w = ItemList[i].TextLength > 0 ? TextSizing.WidthOf(Font, ItemList[i].TextLength, 20) : CheckBoxes[i].PreferredSize.Width;
                 widths[i % columns] = Math.Max(widths[i % columns], w);
             }
-            int rowHeight = CheckBoxes[0].PreferredSize.Height;
+            if (fixedSize)
+            {
+                widths = TextSizing.FitColumns(Font, widths, ItemList.Select(item => item.Text).ToList(), Width - left, XMargin);
+            }
+            // 項目の文字の高さ（自動サイズでないボタンの PreferredSize は Mono では今の大きさ）
+            int rowHeight = TextSizing.LineHeight(Font) + 4;
+            int rowStep = fixedSize && rows > 1 ? Math.Max(rowHeight, Math.Min(rowHeight + YMargin, (Height - top - rowHeight) / (rows - 1))) : rowHeight + YMargin;
             int right = left, bottom = top;
             for (int i = 0; i < count; i++)
             {
@@ -445,7 +455,7 @@ namespace TORMETO.Controls
                 {
                     x += widths[c] + XMargin;
                 }
-                int y = top + row * (rowHeight + YMargin);
+                int y = top + row * rowStep;
                 CheckBoxes[i].SetBounds(x, y, widths[column], rowHeight);
                 right = Math.Max(right, x + widths[column]);
                 bottom = Math.Max(bottom, y + rowHeight);
