@@ -364,8 +364,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a flow layout panel (not scrolled)
-        /// wraps out of itself, or that show a designer's default name.
+        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that lie outside their parent's
+        /// client area (a parent that scrolls aside), or that show a designer's default name.
         /// </summary>
         private static IEnumerable<string> Unseen(string id, Control parent)
         {
@@ -374,7 +374,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Control c = shown[i];
                 string name = id + " " + parent.Name + "/" + c.Name + " " + c.Bounds;
-                if (parent is FlowLayoutPanel && !((FlowLayoutPanel)parent).AutoScroll && !parent.ClientRectangle.Contains(c.Bounds))
+                if (!(parent is ScrollableControl && ((ScrollableControl)parent).AutoScroll) && !parent.ClientRectangle.Contains(c.Bounds))
                 {
                     yield return name + " outside " + parent.ClientRectangle;
                 }

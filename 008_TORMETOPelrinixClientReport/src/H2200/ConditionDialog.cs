@@ -1233,6 +1233,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
          // 
          // tormetoPanel2
          // 
+         this.tormetoPanel2.AutoSize = true;
          this.tormetoPanel2.Controls.Add(this.LabeledLineFormat);
          this.tormetoPanel2.Controls.Add(this.ComboBoxTarget);
          this.tormetoPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1273,6 +1274,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
          // 
          // tormetoPanel1
          // 
+         this.tormetoPanel1.AutoSize = true;
          this.tormetoPanel1.Controls.Add(this.ButtonTotal);
          this.tormetoPanel1.Controls.Add(this.ButtonOutputItem);
          this.tormetoPanel1.Dock = System.Windows.Forms.DockStyle.Fill;

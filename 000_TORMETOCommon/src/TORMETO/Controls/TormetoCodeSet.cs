@@ -392,7 +392,7 @@ namespace TORMETO.Controls
             int labelWidth = m_MaxLabelLength > 0 ? TextSizing.WidthOf(Font, m_MaxLabelLength, 4)
                 : (m_MaxLabelLength == 0 || string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4);
             int height = m_CodeTextBox.Height;
-            int codeWidth = TextSizing.WidthOf(Font, m_MaxCodeLength, 8);
+            int codeWidth = TextSizing.WidthOf(Font, m_MaxCodeLength, -2);
             int nameWidth = m_MaxNameLength > 0 ? TextSizing.WidthOf(Font, m_MaxNameLength, 6) : 0;
             m_Label.Visible = labelWidth > 0;
             m_Label.SetBounds(0, 0, labelWidth, height);
@@ -405,6 +405,12 @@ namespace TORMETO.Controls
             {
                 Size = new Size(nameWidth > 0 ? m_NameLabel.Right : labelWidth + codeWidth + buttonWidth, height);
             }
+        }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            // 大きさは字体と文字数から決める（AutoTextSize）ので、倍率で変えるのは位置だけ
+            base.ScaleControl(factor, AutoTextSize ? specified & BoundsSpecified.Location : specified);
         }
 
         protected override bool ProcessMnemonic(char charCode)

@@ -12,6 +12,8 @@ namespace TORMETO.Controls
         {
             // 自動サイズは中身に合わせて縮みもする（見えている欄だけの高さになる）
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            // 余白なしで並ぶ（デザイナはフローの中に余白なしで置いている）
+            Margin = new Padding(0);
         }
 
         /// <summary>自動サイズに足す余白</summary>
