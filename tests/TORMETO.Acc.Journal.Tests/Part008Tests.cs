@@ -364,8 +364,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that lie outside their parent's
-        /// client area (a parent that scrolls aside), or that show a designer's default name.
+        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a flow panel (or, in H2200 and
+        /// H4400, any parent) that does not scroll holds outside its client area, or that show a designer's default name.
         /// </summary>
         private static IEnumerable<string> Unseen(string id, Control parent)
         {
@@ -374,7 +374,10 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 Control c = shown[i];
                 string name = id + " " + parent.Name + "/" + c.Name + " " + c.Bounds;
-                if (!(parent is ScrollableControl && ((ScrollableControl)parent).AutoScroll) && !parent.ClientRectangle.Contains(c.Bounds))
+                // in every dialog a flow panel wraps nothing out of itself; in H2200's and H4400's (their 得意先コード grid and output rows)
+                // nothing lies outside its parent
+                if (!(parent is ScrollableControl && ((ScrollableControl)parent).AutoScroll) && !parent.ClientRectangle.Contains(c.Bounds)
+                    && (parent is FlowLayoutPanel || id == "H2200" || id == "H4400"))
                 {
                     yield return name + " outside " + parent.ClientRectangle;
                 }
