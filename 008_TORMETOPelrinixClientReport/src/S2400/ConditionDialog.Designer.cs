@@ -232,7 +232,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
             this.tormetoPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tormetoFlowLayoutPanel2.SetFlowBreak(this.tormetoPanel1, true);
             this.tormetoPanel1.Location = new System.Drawing.Point(323, 50);
-            this.tormetoPanel1.Margin = new System.Windows.Forms.Padding(1, 9, 0, 0);
+            this.tormetoPanel1.Margin = new System.Windows.Forms.Padding(0, 9, 0, 0);
             this.tormetoPanel1.Name = "tormetoPanel1";
             this.tormetoPanel1.Padding = new System.Windows.Forms.Padding(0, 12, 0, 0);
             this.tormetoPanel1.Size = new System.Drawing.Size(103, 60);

@@ -26,6 +26,26 @@ namespace TORMETO.Controls
             control.Margin = new Padding(margin.Left, TextSizing.LineHeight(control.Font) * lines / 2, margin.Right, margin.Bottom);
         }
 
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            e.Control.DockChanged += UndockFill;
+            UndockFill(e.Control, System.EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// フローの中の Fill はドッキングなしで自身の高さに置く（.NET は Fill のコントロール自身の高さも行の高さに数えるが、
+        /// Mono は数えず、Fill だけの行は高さ 0 に、ほかと並ぶ行ではその高さに縮めて中のボタンを隠す）
+        /// </summary>
+        private static void UndockFill(object sender, System.EventArgs e)
+        {
+            Control control = (Control)sender;
+            if (control.Dock == DockStyle.Fill && control.Parent is TormetoFlowLayoutPanel)
+            {
+                control.Dock = DockStyle.None;
+            }
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             Size size = base.GetPreferredSize(proposedSize);

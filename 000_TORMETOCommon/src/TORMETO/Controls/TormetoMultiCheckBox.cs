@@ -464,6 +464,8 @@ namespace TORMETO.Controls
             {
                 int width = m_MaxTextLength > 0 ? Math.Max(right, TextSizing.WidthOf(Font, m_MaxTextLength, 4)) : right + (GroupBoxVisible ? 6 : 0);
                 Size = new Size(width, bottom + (GroupBoxVisible ? 6 : 0));
+                // 見出しの線も詰めた幅にする（大きさを変えたこの配置の中では、Mono は配置し直さない）
+                m_Line.Width = Width;
             }
         }
 

@@ -36,6 +36,12 @@ namespace TORMETO.Pelrinix.UIParts.OutputCondition
             this.ControlProp.Owner = this;
         }
 
+        /// <summary>大きさを書かない画面（幅 570 の印刷条件画面に左右 12 の余白で置く）の大きさ</summary>
+        protected override System.Drawing.Size DefaultSize
+        {
+            get { return new System.Drawing.Size(546, 92); }
+        }
+
         /// <summary>各段の設定</summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public PelrinixMultiOutputRangeControlProp ControlProp { get; private set; } = new PelrinixMultiOutputRangeControlProp();
