@@ -46,6 +46,9 @@ namespace TORMETO.Acc.Journal.Tests
                         string.Join(" ", shown.Select(r => r.TokuisakiCode + ":" + (int)r.SeikyuKikanSyuryo + ":" + r.ZenkaiSeikyugaku.ToString("0") + "/" + r.Nyukingaku.ToString("0") + "/" +
                             r.KurikoshiKingaku.ToString("0") + "/" + r.Uriagedaka.ToString("0") + "/" + r.SyohizeiTo.ToString("0") + "/" + r.SeikyuZandaka.ToString("0"))));
                     Assert.Equal(BEH5200.DataKubunType.KikanGokeiRow, shown.Last().DataKubun);
+                    // the grid shows the amounts as 今回請求額 is shown, grouped and without the stored decimals
+                    var view = ((TORMETO.Pelrinix.UIParts.Table.PelrinixInquiryTable)typeof(PelrinixReportViewFormBase).GetField("PelrinixInquiryTable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).ViewMain;
+                    Assert.Equal("1,100/300/800/1,500/2,450", string.Join("/", new[] { "ZenkaiSeikyugakuCell", "NyukinGakuCell", "KurikoshiKingakuCell", "UriagedakaCell", "SeikyuZandakaCell" }.Select(n => view.GetFormatCellString(2, n).Trim())));
 
                     // a customer with nothing to bill comes only when asked for; the bill-date range picks the bills
                     BEH5200Condition condition = controller.CurrentCondition;

@@ -341,7 +341,7 @@ namespace TORMETO.Acc.Journal.Tests
                 var faults = new List<string>();
                 // the data area the launcher has selected (H2200 names its company)
                 typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
-                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001" })
+                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001", "H4A00" })
                 {
                     // the dialog as the report opens it on launching, or else on F2 (its messages of no data closed)
                     Form form = null;
@@ -364,22 +364,28 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a parent that does not scroll
-        /// holds outside its client area (a flow panel, or in H2200 and H4400 any parent, by a pixel; any other by half; a panel squeezed
-        /// to no size hides all), or that show a designer's default name.
+        /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a flow panel (or, in H2200 and
+        /// H4400, any parent) that does not scroll holds outside its client area, that the dialog and the parents that do not scroll leave
+        /// less than half seen of (<paramref name="clip"/>, on the screen; what a scrolling panel holds can be scrolled into sight), or that show a designer's default name.
         /// </summary>
-        private static IEnumerable<string> Unseen(string id, Control parent)
+        private static IEnumerable<string> Unseen(string id, Control parent, System.Drawing.Rectangle? clip = null)
         {
+            System.Drawing.Rectangle area = clip ?? parent.RectangleToScreen(parent.ClientRectangle);
             List<Control> shown = parent.Controls.Cast<Control>().Where(c => c.Visible).ToList();
             for (int i = 0; i < shown.Count; i++)
             {
                 Control c = shown[i];
                 string name = id + " " + parent.Name + "/" + c.Name + " " + c.Bounds;
-                System.Drawing.Rectangle seen = System.Drawing.Rectangle.Intersect(parent.ClientRectangle, c.Bounds);
+                bool scrolls = c is ScrollableControl && ((ScrollableControl)c).AutoScroll;
                 if (!(parent is ScrollableControl && ((ScrollableControl)parent).AutoScroll) && !parent.ClientRectangle.Contains(c.Bounds)
-                    && (parent is FlowLayoutPanel || id == "H2200" || id == "H4400" || seen.Width * 2 < c.Width || seen.Height * 2 < c.Height))
+                    && (parent is FlowLayoutPanel || id == "H2200" || id == "H4400"))
                 {
                     yield return name + " outside " + parent.ClientRectangle;
+                }
+                System.Drawing.Rectangle seen = System.Drawing.Rectangle.Intersect(area, parent.RectangleToScreen(c.Bounds));
+                if (c.Controls.Count == 0 && (seen.Width * 2 < c.Width || seen.Height * 2 < c.Height))
+                {
+                    yield return name + " hidden, seen " + seen;
                 }
                 foreach (Control other in shown.Skip(i + 1).Where(other => parent is Form && c.Width > 0 && other.Bounds.IntersectsWith(c.Bounds)))
                 {
@@ -389,7 +395,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     yield return name + " reads " + c.Text;
                 }
-                foreach (string fault in Unseen(id, c))
+                foreach (string fault in Unseen(id, c, scrolls ? new System.Drawing.Rectangle(-100000, -100000, 200000, 200000) : System.Drawing.Rectangle.Intersect(area, c.RectangleToScreen(c.ClientRectangle))))
                 {
                     yield return fault;
                 }

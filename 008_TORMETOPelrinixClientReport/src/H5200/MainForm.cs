@@ -64,7 +64,10 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                 head.Cells.Add(this.CreateCellFixText(column[1] + "Head", column[2]));
                 this.PelrinixInquiryTable.ViewMain.HeadColumns.Add(head);
                 TormetoColumn body = new TormetoColumn(column[0]);
-                body.Cells.Add(column[3] == "1" ? this.CreateCellNumber(column[1], StringAlignment.Far) : this.CreateCellText(column[1], StringAlignment.Near));
+                TormetoCell cell = column[3] == "1" ? this.CreateCellNumber(column[1], StringAlignment.Far) : this.CreateCellText(column[1], StringAlignment.Near);
+                // 金額は今回請求額と同じくカンマ区切りの整数で（小数部の 0 を出さない）
+                cell.FormatComma = column[3] == "1";
+                body.Cells.Add(cell);
                 this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(body);
             }
             this.SetUserResize(this.PelrinixInquiryTable.ViewMain.HeadColumns);

@@ -436,7 +436,8 @@ namespace TORMETO.Controls
             int[] widths = new int[columns];
             for (int i = 0; i < count; i++)
             {
-                int w = ItemList[i].TextLength > 0 ? TextSizing.WidthOf(Font, ItemList[i].TextLength, 20) : CheckBoxes[i].PreferredSize.Width;
+                // 項目の幅は印も含めて半角 TextLength 文字（デザイナの大きさはそれで並ぶ）、文字列がそれより長ければ文字列と印の幅
+                int w = ItemList[i].TextLength > 0 ? Math.Max(TextSizing.WidthOf(Font, ItemList[i].TextLength, 0), TextRenderer.MeasureText(ItemList[i].Text, Font).Width + 20) : CheckBoxes[i].PreferredSize.Width;
                 widths[i % columns] = Math.Max(widths[i % columns], w);
             }
             if (fixedSize)
