@@ -341,7 +341,7 @@ namespace TORMETO.Acc.Journal.Tests
                 var faults = new List<string>();
                 // the data area the launcher has selected (H2200 names its company)
                 typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
-                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001", "H4A00" })
+                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001", "H4A00", "H6300" })
                 {
                     // the dialog as the report opens it on launching, or else on F2 (its messages of no data closed)
                     Form form = null;
@@ -366,7 +366,8 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// The shown controls of <paramref name="parent"/> that lie over another of the dialog's own, that a flow panel (or, in H2200 and
         /// H4400, any parent) that does not scroll holds outside its client area, that the dialog and the parents that do not scroll leave
-        /// less than half seen of (<paramref name="clip"/>, on the screen; what a scrolling panel holds can be scrolled into sight), or that show a designer's default name.
+        /// less than half seen of (<paramref name="clip"/>, on the screen; what a scrolling panel holds can be scrolled into sight), that cut their text,
+        /// or that show a designer's default name or not their item's text.
         /// </summary>
         private static IEnumerable<string> Unseen(string id, Control parent, System.Drawing.Rectangle? clip = null)
         {
@@ -390,6 +391,16 @@ namespace TORMETO.Acc.Journal.Tests
                 foreach (Control other in shown.Skip(i + 1).Where(other => parent is Form && c.Width > 0 && other.Bounds.IntersectsWith(c.Bounds)))
                 {
                     yield return name + " over " + other.Name + " " + other.Bounds;
+                }
+                if (c is ButtonBase && c.Width < TextRenderer.MeasureText(c.Text, c.Font).Width)
+                {
+                    yield return name + " cuts " + c.Text;
+                }
+                // an option reads its item's text, which the dialog sets by the company's setup
+                var boxes = parent as TORMETO.Controls.TormetoMultiCheckBox;
+                if (boxes != null && boxes.CheckBoxes.Contains(c) && c.Text != boxes.ItemList[boxes.CheckBoxes.IndexOf((CheckBox)c)].Text)
+                {
+                    yield return name + " reads " + c.Text + ", not its item's " + boxes.ItemList[boxes.CheckBoxes.IndexOf((CheckBox)c)].Text;
                 }
                 if (c.Controls.Count == 0 && c.Text.Length > 0 && (c.Text == c.Name || System.Text.RegularExpressions.Regex.IsMatch(c.Text, "^(tormeto[A-Za-z]+[0-9]+|Date)$")))
                 {

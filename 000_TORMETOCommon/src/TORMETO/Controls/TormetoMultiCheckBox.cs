@@ -53,8 +53,17 @@ namespace TORMETO.Controls
                 set { Tag = value; }
             }
 
-            /// <summary>表示文字列</summary>
-            public string Text { get; set; }
+            /// <summary>表示文字列（変えるとボタンに出す）</summary>
+            public string Text
+            {
+                get { return m_Text; }
+                set { m_Text = value; Changed?.Invoke(); }
+            }
+
+            private string m_Text;
+
+            /// <summary>文字列が変わったときに持ち主がすること</summary>
+            internal System.Action Changed;
 
             /// <summary>幅（半角文字数、0 は文字列に合わせる）</summary>
             public int TextLength { get; set; }
@@ -85,6 +94,7 @@ namespace TORMETO.Controls
             protected override void InsertItem(int index, Item item)
             {
                 base.InsertItem(index, item);
+                item.Changed = () => m_Owner.ShowText(item);
                 m_Owner.RebuildButtons();
             }
 
@@ -97,6 +107,7 @@ namespace TORMETO.Controls
             protected override void SetItem(int index, Item item)
             {
                 base.SetItem(index, item);
+                item.Changed = () => m_Owner.ShowText(item);
                 m_Owner.RebuildButtons();
             }
 
@@ -366,6 +377,16 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>画面が書き換えた項目の文字列をそのボタンに出す</summary>
+        private void ShowText(Item item)
+        {
+            int index = ItemList.IndexOf(item);
+            if (index >= 0 && index < CheckBoxes.Count)
+            {
+                CheckBoxes[index].Text = item.Text;
+            }
+        }
+
         internal void RebuildButtons()
         {
             SuspendLayout();
@@ -430,9 +451,18 @@ namespace TORMETO.Controls
                 return;
             }
             int columns = Vertical ? 1 : (FixColumnCount > 0 ? FixColumnCount : (FixRowCount > 0 ? (count + FixRowCount - 1) / FixRowCount : count));
-            int rows = (count + columns - 1) / columns;
             // 大きさを保つ（AutoTextSize かつ AutoLayout でない）ときは、項目の幅が枠を超えるなら文字列の幅に詰め、行の間隔を枠の高さに詰める
             bool fixedSize = !(AutoTextSize && AutoLayout);
+            if (fixedSize && !Vertical && FixColumnCount <= 0 && FixRowCount <= 0)
+            {
+                // 横一列が文字列の幅に詰めても枠に収まらなければ、収まる列の数で折り返す
+                int[] texts = ItemList.Take(count).Select(item => TextRenderer.MeasureText(item.Text, Font).Width + 20).ToArray();
+                if (texts.Sum() + XMargin * (count - 1) > Width - left)
+                {
+                    columns = Math.Max(1, (Width - left + XMargin) / (texts.Max() + XMargin));
+                }
+            }
+            int rows = (count + columns - 1) / columns;
             int[] widths = new int[columns];
             for (int i = 0; i < count; i++)
             {

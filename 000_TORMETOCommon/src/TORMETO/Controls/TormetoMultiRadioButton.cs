@@ -55,8 +55,17 @@ namespace TORMETO.Controls
                 set { Tag = value; }
             }
 
-            /// <summary>表示文字列</summary>
-            public string Text { get; set; }
+            /// <summary>表示文字列（変えるとボタンに出す）</summary>
+            public string Text
+            {
+                get { return m_Text; }
+                set { m_Text = value; Changed?.Invoke(); }
+            }
+
+            private string m_Text;
+
+            /// <summary>文字列が変わったときに持ち主がすること</summary>
+            internal System.Action Changed;
 
             /// <summary>幅（半角文字数、0 は文字列に合わせる）</summary>
             public int TextLength { get; set; }
@@ -87,6 +96,7 @@ namespace TORMETO.Controls
             protected override void InsertItem(int index, Item item)
             {
                 base.InsertItem(index, item);
+                item.Changed = () => m_Owner.ShowText(item);
                 m_Owner.RebuildButtons();
             }
 
@@ -99,6 +109,7 @@ namespace TORMETO.Controls
             protected override void SetItem(int index, Item item)
             {
                 base.SetItem(index, item);
+                item.Changed = () => m_Owner.ShowText(item);
                 m_Owner.RebuildButtons();
             }
 
@@ -385,6 +396,16 @@ namespace TORMETO.Controls
                 BindData(DataBindingDirection.ControlToEntity);
             }
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>画面が書き換えた項目の文字列をそのボタンに出す</summary>
+        private void ShowText(Item item)
+        {
+            int index = ItemList.IndexOf(item);
+            if (index >= 0 && index < RadioButtons.Count)
+            {
+                RadioButtons[index].Text = item.Text;
+            }
         }
 
         internal void RebuildButtons()
