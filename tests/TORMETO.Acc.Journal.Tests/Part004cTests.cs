@@ -177,5 +177,49 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
             });
         }
+
+        /// <summary>
+        /// N150: an 入力開始 that the server answers with an error (last year's term is gone, as another user may leave it)
+        /// does not keep the same condition from being totalled on the next 入力開始, once the term is there again.
+        /// </summary>
+        [Fact]
+        public void N150TotalsTheSameConditionAgainAfterTheServerRefusedIt()
+        {
+            InCompany("過年度004c再", (host, callerId) =>
+            {
+                string n150 = callerId + ";ProgramId=N150";
+                TORMETO.Acc.Client.Journal.N150.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N150.MainForm>(host, "N150", n150);
+                    PumpUntil(() => form.IsDisposed || CPPastCompTermFactory.Create().Find(n150, null).Target.Count > 0);
+                });
+                var table = (TORMETO.Acc.UIParts.TreeTable.AccTreeTable)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("TreeTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var total = (Button)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("ButtonTotal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((TORMETO.BaseFramework.IClientCallReceiver)host).LogOnDataArea + "\"; DELETE FROM pastmonthrange; DELETE FROM pastcompterm;", connection).ExecuteNonQuery();
+                }
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    total.PerformClick();
+                    PumpUntil(() => form.Cursor == Cursors.Default);
+                });
+                Assert.Contains(dialogs, text => text.Contains("過年度の会計期間が設定されていません"));
+                Assert.Equal(0, table.DataRowCount);
+
+                CPPastCompTermFactory.Create().Initialize(n150);
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    total.PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
+                });
+                Assert.Empty(dialogs);
+                form.Close();
+            });
+        }
     }
 }

@@ -1250,6 +1250,8 @@ namespace TORMETO.Acc.Client.Journal.N150
                     if (result.Status == BusinessStatus.Failure)
                     {
                         isComplete = false;
+                        // 失敗した条件は覚えない（同じ条件の入力開始で集計し直す）
+                        workerState.Condition = null;
                         workerState.ViewDocument.Failure(result);
                         return false;
                     }

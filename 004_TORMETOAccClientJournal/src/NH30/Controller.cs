@@ -1481,6 +1481,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         // On error, Failure has already reported to the ViewDocument, so clearing
                         // isComplete keeps the finally block from also calling Complete.
                         isComplete = false;
+                        // 失敗した条件は覚えない（同じ条件の入力開始で集計し直す）
+                        workerState.Condition = null;
                         workerState.ViewDocument.Failure(result);
 
                         return false;
