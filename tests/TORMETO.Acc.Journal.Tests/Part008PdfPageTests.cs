@@ -97,19 +97,33 @@ namespace TORMETO.Acc.Journal.Tests
         public void LayoutsHeadTheirPagesAboveTheColumnTitles()
         {
             var overlaps = new List<string>();
+            // H7300's and S7300's ledgers size the header and its column titles of the pre-printed papers and of the unruled application
+            // paper (Ouyo.Denpyo, Ouyo.Hinmei) in their layout editors, as their controllers choose them
+            var h7300 = new BEH7300Condition { SysInfo = new BESysInfo() };
+            var s7300 = new BES7300Condition { SysInfo = new BESysInfo() };
+            var editors = new Dictionary<string, PelrinixReportLayoutEditor>
+            {
+                { "H7300.SenyoRenzoku", new TORMETO.Pelrinix.Client.Report.H7300.LayoutEditorH7300SenyoRenzoku(h7300) },
+                { "H7300.SenyoTanpyo", new TORMETO.Pelrinix.Client.Report.H7300.LayoutEditorH7300SenyoTanpyo(h7300) },
+                { "H7300.Ouyo", new TORMETO.Pelrinix.Client.Report.H7300.LayoutEditorH7300OuyoNotLine(h7300) },
+                { "S7300.SenyoRenzoku", new TORMETO.Pelrinix.Client.Report.S7300.LayoutEditorS7300SenyoRenzoku(s7300) },
+                { "S7300.SenyoTanpyo", new TORMETO.Pelrinix.Client.Report.S7300.LayoutEditorS7300SenyoTanpyo(s7300) },
+                { "S7300.Ouyo", new TORMETO.Pelrinix.Client.Report.S7300.LayoutEditorS7300OuyoNotLine(s7300) },
+            };
             foreach (string name in Directory.GetFiles(PelrinixOutputControllerBase.DesignFolder, "*.xml").Select(Path.GetFileNameWithoutExtension))
             {
-                TORMETO.OutputTools.OutputDesignLayout layout = PelrinixOutputControllerBase.GetDesign(null, name);
+                PelrinixReportLayoutEditor editor;
+                TORMETO.OutputTools.OutputDesignLayout layout = editors.TryGetValue(System.Text.RegularExpressions.Regex.Replace(name, @"^TORMETO\.Pelrinix\.|\.(Denpyo|Hinmei)\.OutputDesign$", ""), out editor)
+                    ? editor.Edit(null, name) : PelrinixOutputControllerBase.GetDesign(null, name);
                 TORMETO.OutputTools.RowType titles = layout.RowTypes.Find(row => row.Kind == TORMETO.OutputTools.RowKind.Caption);
-                // H7300's and S7300's ledgers size their header and its column titles in their layout editors
-                if (titles == null || name.Contains(".H7300.") || name.Contains(".S7300."))
+                if (titles == null)
                 {
                     continue;
                 }
                 // the engine draws the column titles at the foot of the header; the headings (the items of no row, not the titles' own) lie above them
                 float titlesTop = layout.Page.HeaderHeight - titles.Height;
                 overlaps.AddRange(layout.GetItemCollection(TORMETO.OutputTools.OutputClass.Header)
-                    .Where(item => string.IsNullOrEmpty(item.RowType) && item.Name != "Page" && item.ColorType != "Caption" && !item.Name.EndsWith("Caption"))
+                    .Where(item => string.IsNullOrEmpty(item.RowType) && item.Name != "Page" && item.ColorType != "Caption")
                     .Where(item => float.Parse(string.IsNullOrEmpty(item.Top) ? "0" : item.Top) + float.Parse(item.Height) > titlesTop)
                     .Select(item => name + ": " + item.Name + " " + item.Top + "+" + item.Height + " > " + titlesTop));
             }

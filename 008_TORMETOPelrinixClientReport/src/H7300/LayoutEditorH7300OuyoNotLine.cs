@@ -44,14 +44,14 @@ namespace TORMETO.Pelrinix.Client.Report.H7300 {
                 }).Count(outputs => outputs);
 
             // One header row is added for each caption from the second onward: 0 or 1 caption
-            // gives 7 rows, 2 gives 8, 3 gives 9. At 50 units per row that is 350, 400 or 450.
-            float rowCount = showCaptionCount == 3 ? 9.0f : showCaptionCount == 2 ? 8.0f : 7.0f;
+            // gives 8 rows, 2 gives 9, 3 gives 10. At 50 units per row that is 400, 450 or 500.
+            float rowCount = showCaptionCount == 3 ? 10.0f : showCaptionCount == 2 ? 9.0f : 8.0f;
 
             builder.Page.HeaderHeight = height * rowCount;
 
-            // The caption row gets what is left after four other header rows, e.g. 5 rows (250)
-            // when three captions are shown.
-            builder.RowTypes["Caption"].Height = height * (rowCount - 4);
+            // The caption row gets what is left after the five heading rows (the customer's second
+            // name ends at 202), e.g. 5 rows (250) when three captions are shown.
+            builder.RowTypes["Caption"].Height = height * (rowCount - 5);
 
             // Fractions are shares of the caption row. With n shown captions the row is split into
             // n+2 slots. Line spans every slot but the last, and each MeiCaption takes one slot in

@@ -300,7 +300,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             var pitch = 50.0f;
 
             //ヘッダーの設定値を出力行数に応じて調整
-            var headerHeight = pitch * ((OutputCount == 3) ? 9 : ((OutputCount == 2) ? 8 : 7));
+            var headerHeight = pitch * ((OutputCount == 3) ? 10 : ((OutputCount == 2) ? 9 : 8));
             builder.Page.HeaderHeight = headerHeight;
             builder.RowTypes["Caption"].Height = pitch * ((OutputCount == 3) ? 5 : ((OutputCount == 2) ? 4 : 3));
 
