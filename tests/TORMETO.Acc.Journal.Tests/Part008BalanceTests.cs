@@ -206,6 +206,8 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.DoesNotContain(item, text);
                     }
                     Assert.Single(text.Split('\n').Where(line => line.Contains("仮受金残高表")));
+                    // on the paper of its layout (BalanceOutputDesignBuilder): B4, 257 x 364 mm, landscape, in points
+                    Assert.Contains("/MediaBox [0 0 1031.811 728.504]", File.ReadAllText(pdf));
                 });
         }
 

@@ -358,6 +358,11 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
                 DesignLayout = CreateOutputDesignLayout()
             };
 
+            // The engine lays its pages out on the print condition's paper: the layout names its paper (B4) and direction, both given to it.
+            var page = outputEngine.DesignLayout.Page;
+            PrintCondition.PaperKind = (System.Drawing.Printing.PaperKind)Enum.Parse(typeof(System.Drawing.Printing.PaperKind), page.PaperSize.PaperName);
+            PrintCondition.PaperDirection = page.Landscape ? OutputTools.PaperDirection.Crosswise : OutputTools.PaperDirection.Portrait;
+
             // Hidden columns are only added for memory-stream output; see GetInvisibleTypeNames.
             outputEngine.InvisibleTypeNames.AddRange(GetInvisibleTypeNames());
 
