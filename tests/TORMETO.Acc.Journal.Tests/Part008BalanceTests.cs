@@ -212,6 +212,36 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void H7A00ClosesWithoutAskingAfterAPreview()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 0, 7000, 0, '000001', 4321, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    var seen = new List<string>();
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                    {
+                        // the preview (Shift+F9) and any message are noted and closed
+                        timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                        {
+                            seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                            f.Close();
+                        });
+                        timer.Start();
+                        Assert.True(AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.Shift | Keys.F9));
+                        Assert.NotEmpty(seen);
+                        // closing the report after its preview asks nothing: no output runs
+                        form.Close();
+                        Application.DoEvents();
+                    }
+                    Assert.True(form.IsDisposed, string.Join(" / ", seen));
+                });
+        }
+
+        [Fact]
         public void H7B00ShowsEachCustomersAdvanceReceiptBalanceAndPrintsItToPdf()
         {
             int inside = (int)IntDate.Today.AddDays(-5);

@@ -328,6 +328,8 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
                 // Preview shows the wait dialog modally so the preview window opens only after the
                 // worker finished and found data.
                 waitDialog.ShowDialog(parent);
+                // 閉じたモーダルの待機画面は破棄されないので、ここで破棄して実行中を終える（終了時に実行中と問われない）
+                waitDialog.Dispose();
                 if (workerState.IsExistData)
                 {
                     outputEngine.ShowPreviewDailog();
