@@ -152,6 +152,70 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// 印刷等 (F9): PDFファイル chosen in its output dialog, the file's name typed into it and into the Save As dialog; any other dialog
+        /// is noted and closed. Returns what was noted once the file is there.
+        /// </summary>
+        private static List<string> PrintToPdf(Form form, string pdf)
+        {
+            var seen = new List<string>();
+            var answered = new HashSet<Form>();
+            int ticks = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                {
+                    var dialog = f as TormetoOutputConditionDialog;
+                    Button save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                    if (dialog != null && answered.Add(dialog))
+                    {
+                        dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
+                        AllControls(dialog).OfType<OutputMethodHeader>().SelectMany(header => AllControls(header)).OfType<TextBox>().First(box => box.Visible).Text = pdf;
+                        dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
+                    }
+                    else if (save != null && answered.Add(f))
+                    {
+                        AllControls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
+                        f.BeginInvoke(new Action(save.PerformClick));
+                    }
+                    else if ((dialog == null && save == null) || ++ticks > 200)
+                    {
+                        seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                        f.Close();
+                    }
+                });
+                timer.Start();
+                Assert.True(AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F9));
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); !File.Exists(pdf) && DateTime.Now < deadline; Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// ファイル → 印刷設定: the direction given (縦 or 横) ticked, OK. Returns the direction ticked when the dialog opened.
+        /// </summary>
+        private static string ChoosePrintDirection(Form form, string direction)
+        {
+            string ticked = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.OfType<TormetoPrintSettingsDialog>().Where(f => f.Visible && ticked == null).ToList().ForEach(f =>
+                {
+                    List<RadioButton> radios = AllControls(f).OfType<RadioButton>().ToList();
+                    ticked = radios.Single(radio => radio.Checked).Text;
+                    radios.Single(radio => radio.Text == direction).Checked = true;
+                    f.BeginInvoke(new Action(AllControls(f).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
+                });
+                timer.Start();
+                AllControls(form).OfType<MenuStrip>().SelectMany(menu => menu.Items.OfType<ToolStripMenuItem>()).SelectMany(item => item.DropDownItems.OfType<ToolStripMenuItem>())
+                    .Single(item => item.Text == "印刷設定(&R)...").PerformClick();
+            }
+            return ticked;
+        }
+
         [Fact]
         public void H7A00PrintsItsBalanceTableAloneToAPdfFile()
         {
@@ -162,40 +226,7 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host, pdf) =>
                 {
                     var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
-                    var seen = new List<string>();
-                    var answered = new HashSet<Form>();
-                    int ticks = 0;
-                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-                    {
-                        // 印刷等 (F9): PDFファイル chosen in its output dialog, the file's name typed into it and into the Save As dialog; any other dialog is noted and closed.
-                        timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
-                        {
-                            var dialog = f as TormetoOutputConditionDialog;
-                            Button save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
-                            if (dialog != null && answered.Add(dialog))
-                            {
-                                dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
-                                AllControls(dialog).OfType<OutputMethodHeader>().SelectMany(header => AllControls(header)).OfType<TextBox>().First(box => box.Visible).Text = pdf;
-                                dialog.BeginInvoke(new Action(AllControls(dialog).OfType<Button>().First(b => b.Name == "ButtonOK").PerformClick));
-                            }
-                            else if (save != null && answered.Add(f))
-                            {
-                                AllControls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
-                                f.BeginInvoke(new Action(save.PerformClick));
-                            }
-                            else if ((dialog == null && save == null) || ++ticks > 200)
-                            {
-                                seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
-                                f.Close();
-                            }
-                        });
-                        timer.Start();
-                        Assert.True(AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F9));
-                        for (DateTime deadline = DateTime.Now.AddSeconds(30); !File.Exists(pdf) && DateTime.Now < deadline; Thread.Sleep(10))
-                        {
-                            Application.DoEvents();
-                        }
-                    }
+                    List<string> seen = PrintToPdf(form, pdf);
                     form.Close();
                     Assert.True(File.Exists(pdf), string.Join(" / ", seen));
                     string text = PdfText.Read(pdf);
@@ -238,6 +269,26 @@ namespace TORMETO.Acc.Journal.Tests
                         Application.DoEvents();
                     }
                     Assert.True(form.IsDisposed, string.Join(" / ", seen));
+                });
+        }
+
+        [Fact]
+        public void H7B00PrintsInTheDirectionChosenInItsPrintSettingsAndKeepsIt()
+        {
+            int inside = (int)IntDate.Today.AddDays(-5);
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');" +
+                "INSERT INTO PelrinixKariMaeIdo VALUES (1, 1, " + inside + ", 0, 7001, 0, '000001', 4321, NULL, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7B00.MainForm>(host, "H7B00", callerId);
+                    ChoosePrintDirection(form, "縦");
+                    List<string> seen = PrintToPdf(form, pdf);
+                    Assert.True(File.Exists(pdf), string.Join(" / ", seen));
+                    // the layout's paper, B4 (257 x 364 mm), upright as chosen; the choice is kept (and put back)
+                    Assert.Contains("/MediaBox [0 0 728.504 1031.811]", File.ReadAllText(pdf));
+                    Assert.Equal("縦", ChoosePrintDirection(form, "横"));
+                    form.Close();
                 });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -95,6 +96,73 @@ namespace TORMETO.Acc.Journal.Tests
                         File.Delete(pdf);
                     }
                     form.Close();
+                });
+        }
+
+        /// <summary>
+        /// F10 (PDF) to a file named in the output dialog; opened again, the dialog shows that file's name, and a name emptied by the
+        /// user is refused as in the other reports (the dialog showed an empty name and printed to the old file).
+        /// </summary>
+        [Fact]
+        public void H6200RefusesAnEmptiedFileName()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('T01', '一番商店');" +
+                "INSERT INTO PelrinixNyukin VALUES (101, 1, 20240410, 'T01', 1000, 3);",
+                (callerId, host) =>
+                {
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    string pdf = Path.Combine(Path.GetTempPath(), "H6200" + Guid.NewGuid().ToString("N") + ".pdf");
+                    // launched, F10, ファイル名 typed as given, OK; messages are noted and closed, the dialog cancelled after one
+                    Func<string, List<string>> printToPdf = name =>
+                    {
+                        var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H6200.MainForm>(host, "H6200", callerId);
+                        for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.H6200Result.Count == 0) && DateTime.Now < deadline; Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                        var seen = new List<string>();
+                        bool answered = false;
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                        {
+                            timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is WaitDialog)).ToList().ForEach(f =>
+                            {
+                                var buttons = Part004bTests.AllControls(f).OfType<Button>();
+                                if (!(f is TormetoOutputConditionDialog))
+                                {
+                                    seen.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string ?? f.Text);
+                                    f.Close();
+                                }
+                                else if (!answered)
+                                {
+                                    answered = true;
+                                    seen.Add("ファイル名 " + Part004bTests.AllControls(f).OfType<OutputMethodHeader>().SelectMany(header => Part004bTests.AllControls(header)).OfType<TextBox>().First(box => box.Visible).Text);
+                                    Part004bTests.AllControls(f).OfType<OutputMethodHeader>().SelectMany(header => Part004bTests.AllControls(header)).OfType<TextBox>().First(box => box.Visible).Text = name;
+                                    f.BeginInvoke(new Action(buttons.First(b => b.Name == "ButtonOK").PerformClick));
+                                }
+                                else if (seen.Count > 1)
+                                {
+                                    buttons.First(b => b.Name == "ButtonCancel").PerformClick();
+                                }
+                            });
+                            timer.Start();
+                            Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F10));
+                        }
+                        form.Close();
+                        return seen;
+                    };
+                    try
+                    {
+                        Assert.DoesNotContain("ファイル名を入力してください。", printToPdf(pdf));
+                        Assert.True(File.Exists(pdf));
+                        File.Delete(pdf);
+                        Assert.Equal(new[] { "ファイル名 " + pdf, "ファイル名を入力してください。" }, printToPdf(""));
+                        Assert.False(File.Exists(pdf));
+                    }
+                    finally
+                    {
+                        File.Delete(pdf);
+                    }
                 });
         }
 

@@ -87,6 +87,31 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA100OffersNeitherPrintNorPdf()
+        {
+            Part008hTests.InDataArea("", (callerId, host) =>
+            {
+                var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.SA100.MainForm>(host, "SA100", callerId);
+                var seen = new List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    // anything the keys open is noted and closed
+                    timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList().ForEach(f => { seen.Add(f.Text); f.Close(); });
+                    timer.Start();
+                    // the screen does not print (PrintSupport = false): F9 and F10 are not offered, nor the tool bar's 印刷 and PDF
+                    var bar = (TormetoFunctionBar)typeof(PelrinixReportViewFormBase).GetField("FunctionBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    Assert.False(bar.ProcessFunctionKey(Keys.F9));
+                    Assert.False(bar.ProcessFunctionKey(Keys.F10));
+                }
+                Assert.Empty(seen);
+                var tools = Part004bTests.AllControls(form).OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).ToList();
+                Assert.Contains(tools, item => item.Text == "個別照会" && item.Visible);
+                Assert.DoesNotContain(tools, item => (item.Text == "印刷" || item.Text == "PDF") && item.Visible);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void SA100AcceptsAStockControlledProductAndShowsItsStock()
         {
             Part008hTests.InDataArea(

@@ -232,7 +232,7 @@ namespace TORMETO.EITool.Output
         /// <returns>Headerの出力情報</returns>
         OutputDesignLayout GetOutputDesignLayout(OutputDocumentHeader documentHeader)
         {
-            OutputDesignLayout designLayout = new OutputDesignLayout(new System.IO.StringReader(OutputDesign.GetOutputDesign()));
+            OutputDesignLayout designLayout = new OutputDesignLayout();
             // Pageを非表示にする
             if (!documentHeader.PageVisible)
             {

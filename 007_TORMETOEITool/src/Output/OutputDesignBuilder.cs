@@ -76,7 +76,7 @@ namespace TORMETO.OutputTools
             // 既存のデザインファイルが選択されていない時
 
             // デザイン情報を取得する
-            OutputDesignLayout outputEngine = new OutputDesignLayout(new System.IO.StringReader(OutputDesign.GetOutputDesign()));
+            OutputDesignLayout outputEngine = new OutputDesignLayout();
             // 要素を取得
             ReflectDesign(outputEngine);
         }

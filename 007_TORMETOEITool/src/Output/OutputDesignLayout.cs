@@ -41,9 +41,16 @@ namespace TORMETO.OutputTools {
         #region コンストラクタ
 
         /// <summary>
-        /// コンストラクタ。空の見栄え情報です（電子インボイスの帳票設計は OutputDesign.GetOutputDesign の XML から読みます）。
+        /// コンストラクタ
         /// </summary>
         public OutputDesignLayout() {
+
+            XmlDocument designLayoutDocument = new XmlDocument();
+            // The default layout comes from the XML text returned by OutputDesign.GetOutputDesign
+            // and passes through the same LoadCore path as external input.
+            designLayoutDocument.LoadXml(OutputDesign.GetOutputDesign());
+           
+            LoadCore(designLayoutDocument);
         }
 
 

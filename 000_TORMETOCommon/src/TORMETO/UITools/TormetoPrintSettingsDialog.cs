@@ -11,8 +11,8 @@ namespace TORMETO.UITools
     /// </summary>
     public partial class TormetoPrintSettingsDialog : TormetoDialog
     {
-        private readonly RadioButton m_Portrait = new RadioButton { Text = "縦", Location = new Point(16, 16), AutoSize = true };
-        private readonly RadioButton m_Landscape = new RadioButton { Text = "横", Location = new Point(80, 16), AutoSize = true };
+        private readonly RadioButton m_Portrait = new RadioButton { Text = "縦", Location = new Point(16, 16), Size = new Size(60, 24) };
+        private readonly RadioButton m_Landscape = new RadioButton { Text = "横", Location = new Point(80, 16), Size = new Size(60, 24) };
         private readonly Label m_StartParagraphLabel = new Label { Text = "書出し位置", Location = new Point(16, 48), AutoSize = true };
         private readonly NumericUpDown m_StartParagraph = new NumericUpDown { Location = new Point(120, 46), Width = 60, Minimum = 1, Maximum = 99 };
         private readonly Label m_Paragraph2Label = new Label { Text = "2行目のタイトル位置補正", Location = new Point(16, 80), AutoSize = true };

@@ -8,8 +8,25 @@ namespace TORMETO.Pelrinix.Common
         /// コンストラクタ。空の見栄え情報から、ページ・行・列・色・罫線・項目をコードで組み立てる帳票（残高表など）に使います。
         /// </summary>
         protected OutputDesignLayoutBuilder()
-            : this(new OutputDesignLayout(), false)
+            : this(EmptyLayout(), false)
         {
+        }
+
+        /// <summary>
+        /// 空の見栄え情報です（OutputDesignLayout のコンストラクタは電子インボイスの帳票設計を読むので、そのページ・種類・項目を空にします）。
+        /// </summary>
+        private static OutputDesignLayout EmptyLayout()
+        {
+            OutputDesignLayout layout = new OutputDesignLayout() { Page = new Page() };
+            layout.RowTypes.Clear();
+            layout.ColumnTypes.Clear();
+            layout.ColorTypes.Clear();
+            layout.PenTypes.Clear();
+            layout.HeaderItems.Clear();
+            layout.BodyItems.Clear();
+            layout.FooterItems.Clear();
+            layout.GlobalItems.Clear();
+            return layout;
         }
 
         /// <summary>文字色の種類</summary>

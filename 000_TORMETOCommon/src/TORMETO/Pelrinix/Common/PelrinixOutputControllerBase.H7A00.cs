@@ -104,6 +104,7 @@ namespace TORMETO.Pelrinix.Common
                 this.SysInfo = sysInfo.Target;
             }
             this.OutputCondition = this.ConditionDataFile.GetOutputCondition();
+            this.PrintCondition.ProfileSection = this.ClientInfo.ProgramId + "_PrintCondition";
             return true;
         }
 
@@ -205,7 +206,7 @@ namespace TORMETO.Pelrinix.Common
             {
                 if (this.m_PrintSettingsDialog == null)
                 {
-                    this.m_PrintSettingsDialog = new TormetoPrintSettingsDialog();
+                    this.m_PrintSettingsDialog = new TormetoPrintSettingsDialog() { PrintCondition = this.PrintCondition };
                 }
                 return this.m_PrintSettingsDialog;
             }
@@ -296,11 +297,19 @@ namespace TORMETO.Pelrinix.Common
             this.ExecuteOutput(owner, OutputMethodType.PreviewDialog);
         }
 
-        /// <summary>印刷設定の画面を出します。</summary>
+        /// <summary>印刷設定の画面を出します。OK で選んだ用紙の向きは利用者のプロファイルに保存し、次の出力も使います（LoadPrintCondition）。</summary>
         /// <param name="owner">親の画面</param>
         public void ShowPrintSettingsDialog(Form owner)
         {
-            this.PrintSettingsDialog.ShowDialog(owner);
+            this.PrintCondition.LoadPrintCondition(true);
+            if (this.PrintSettingsDialog.ShowDialog(owner) == DialogResult.OK)
+            {
+                using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(null))
+                {
+                    profile.Sections[this.PrintCondition.ProfileSection].Entries["PaperDirection"].SetString(this.PrintCondition.PaperDirection.ToString());
+                    profile.Save();
+                }
+            }
         }
 
         /// <summary>Excel に出力します。</summary>

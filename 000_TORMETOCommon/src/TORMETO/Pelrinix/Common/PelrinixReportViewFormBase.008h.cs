@@ -64,12 +64,21 @@ namespace TORMETO.Pelrinix.Common
             get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F2); }
         }
 
-        /// <summary>印刷（F9）を使う画面なら true</summary>
+        /// <summary>印刷・PDF（F9・F10 とツールバーの同じ項目）を使う画面なら true</summary>
         [DefaultValue(true)]
         public bool PrintSupport
         {
             get { return this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Visible; }
-            set { this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Visible = value; }
+            set
+            {
+                this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F9).Visible = value;
+                this.FunctionBar.Commands.Find(command => command.FunctionKey == FunctionKey.F10).Visible = value;
+                if (this.m_ToolBar != null)
+                {
+                    this.m_ToolBar.Items["ToolItemPrint"].Visible = value;
+                    this.m_ToolBar.Items["ToolItemPdf"].Visible = value;
+                }
+            }
         }
 
         /// <summary>ツリーと表の境の位置</summary>
@@ -89,8 +98,8 @@ namespace TORMETO.Pelrinix.Common
                     this.m_ToolBar = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
                     this.Controls.Add(this.m_ToolBar);
                     // 標準の項目（ファンクションキーと同じ処理）。画面はこの後ろに自分の項目を差し込みます。
-                    this.AddToolItem(new ToolStripButton("印刷") { Name = "ToolItemPrint" }).Click += (sender, e) => this.OnFilePrint();
-                    this.AddToolItem(new ToolStripButton("PDF") { Name = "ToolItemPdf" }).Click += (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
+                    this.AddToolItem(new ToolStripButton("印刷") { Name = "ToolItemPrint", Visible = this.PrintSupport }).Click += (sender, e) => this.OnFilePrint();
+                    this.AddToolItem(new ToolStripButton("PDF") { Name = "ToolItemPdf", Visible = this.PrintSupport }).Click += (sender, e) => this.ReportController.ShowOutputConditionDialog(this, OutputMethodType.PdfFile);
                     this.AddToolItem(new ToolStripButton("再計算") { Name = "ToolItemRecalc" }).Click += (sender, e) => this.OnEditRecalc();
                     this.AddToolItem(new ToolStripButton("出力設定") { Name = "ToolItemOutputSettings", Visible = this.OutputSettingsVisible }).Click += (sender, e) => this.OnOutputSettings();
                     this.ToolItemCondition.GetType();

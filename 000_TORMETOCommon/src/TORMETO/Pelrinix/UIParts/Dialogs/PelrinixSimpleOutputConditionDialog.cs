@@ -71,6 +71,9 @@ namespace TORMETO.Pelrinix.UIParts.Dialogs
                         method.FilePath = path;
                     }
                 }
+                // ファイルの場所を入れても出力先の欄は変わらないので、選んでいる出力方法のファイル名を欄に出し直します
+                // （出さないと、空に見える欄のまま前のファイルに出力され、空のファイル名を断れません）。
+                this.OutputHeader.UpdateOutputMethods();
             }
             base.OnLoad(e);
         }
