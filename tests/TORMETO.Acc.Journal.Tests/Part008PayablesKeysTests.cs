@@ -172,6 +172,20 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void S4B00PrintsEachDenkuOnItsOwnPagesWithItsOwnPeriodTotal()
+        {
+            // slip 13 (S01's 5/5 purchase, 900) is a 現金 slip
+            Part008Tests.InDataArea(20260401, Payables + "UPDATE PelrinixDoji SET DenpyoKubun = '1' WHERE DojiId = 3;", (callerId, host, pdf) =>
+            {
+                // 伝区毎, key left at 日別集計: 掛買's days and its total, then 現金's page with its day and its own total
+                string text = Part008SalesKeysTests.PrintKeyed(host, "S4B0001", callerId, pdf, 20260401, 20260531, null, null,
+                    dialog => ((ComboBox)dialog.Controls.Find("ComboBoxDenku", true).Single()).SelectedIndex = 0);
+                Assert.Contains("\n掛買\n仕入\n仕入\n純仕入高\n2026/04/10\n4,200\n4,200\n2026/04/15\n500\n500\n【期 間  合 計】\n4,700\n4,700\n", text);
+                Assert.Contains("\n現金\n仕入\n仕入\n純仕入高\n2026/05/05\n900\n900\n【期 間  合 計】\n900\n900\n", text);
+            });
+        }
+
+        [Fact]
         public void S7400SplitsEachPayeeByTheDepartmentsOfItsPurchasesAndPayments()
         {
             Part008Tests.InDataArea(20260401, Payables, (callerId, host, pdf) =>

@@ -169,8 +169,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             rows.Add(Sum(key1, BES4B00.DataKubunType.Key1Total, k1, new string[3], kamoku.Key, denku.Key));
                         }
                     }
+                    rows.Add(Sum(denku, BES4B00.DataKubunType.KikanTotal, new string[3], new string[3], kamoku.Key, denku.Key));
                 }
-                rows.Add(Sum(kamoku, BES4B00.DataKubunType.KikanTotal, new string[3], new string[3], kamoku.Key, Denku.Null));
             }
             result.Target = rows;
             return result;
