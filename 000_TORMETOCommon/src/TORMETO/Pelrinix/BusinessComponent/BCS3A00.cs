@@ -68,9 +68,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
 
                     row.Siyosu = siyosu;
                     row.Hitsuyosu = condition.Seisakusu * siyosu;
-                    // 受注残には、まず現在庫を、足りない分は発注残を引き当てます。
-                    row.GenZaikoUchiHikiatesu = Math.Max(0m, Math.Min(row.GenZaikosu, row.JuchuZansu));
-                    row.HachuZanUchiHikiatesu = Math.Max(0m, Math.Min(row.HachuZansu, row.JuchuZansu - row.GenZaikoUchiHikiatesu));
+                    decimal[] hikiate = Hikiate(row.GenZaikosu, row.HachuZansu, row.JuchuZansu);
+                    row.GenZaikoUchiHikiatesu = hikiate[0];
+                    row.HachuZanUchiHikiatesu = hikiate[1];
                     row.YukoZaikosu = row.GenZaikosu + row.HachuZansu - row.JuchuZansu;
                     row.Fusokusu = row.Hitsuyosu - row.YukoZaikosu;
                     result.Target.Add(row);
@@ -82,6 +82,15 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 result.Target.Add(seihin);
             }
             return result;
+        }
+
+        /// <summary>
+        /// 受注残には、まず現在庫を、足りない分は発注残を引き当てます。現在庫のうち引当数と発注残のうち引当数を返します。
+        /// </summary>
+        internal static decimal[] Hikiate(decimal genZaikosu, decimal hachuZansu, decimal juchuZansu)
+        {
+            decimal genZaiko = Math.Max(0m, Math.Min(genZaikosu, juchuZansu));
+            return new[] { genZaiko, Math.Max(0m, Math.Min(hachuZansu, juchuZansu - genZaiko)) };
         }
     }
 }

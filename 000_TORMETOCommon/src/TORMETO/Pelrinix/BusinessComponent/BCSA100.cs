@@ -24,7 +24,9 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// <summary>
         /// 在庫を、倉庫別・商品順なら指定の倉庫（すべて 0 か空なら全倉庫の合計）の商品（商品コード、または商品区分で選んだもの）ごとに、
         /// 商品別・倉庫順なら指定の商品の倉庫ごとに集計します。ロット別に集計するなら、ロットNoごとにも分けます（ロットNoの順に 1 からの番号、管理外は 0）。
-        /// 在庫数は現在庫数・出荷可能数・有効在庫数・合計に入ります。
+        /// 発注残数・受注残数は商品ごと（BCS3A00 と同じ計算）、仮出荷残数は倉庫・商品ごと（仮出荷一覧表 BCSE300 の残数）、
+        /// 繰越在庫数は在庫の期間の初めの在庫（在庫受払帳 BCSA300 の繰越）です。受注残には BCS3A00 と同じく現在庫、次に発注残を引き当て、
+        /// 出荷可能数は現在庫数－内引当数－受注残数、在庫予定数は発注残数－内引当数、有効在庫数はその和です。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BESA100>> CalculateOutput(BESA100Condition condition)
@@ -85,8 +87,31 @@ namespace TORMETO.Pelrinix.BusinessComponent
                 }
             }
 
+            Dictionary<string, decimal[]> zansu = new Dictionary<string, decimal[]>();
+            using (IDataReader reader = new PelrinixBuhinTenkaiGateway().SelectZansu())
+            {
+                while (reader.Read())
+                {
+                    zansu[TableGateway.FromDBString(reader, 0)] = new[] { Convert.ToDecimal(reader.GetValue(1)), Convert.ToDecimal(reader.GetValue(2)) };
+                }
+            }
+            List<BESE300> kariSyuka = new BCSE300().CalculateOutput(new BESE300Condition() { SysInfo = condition.SysInfo }).Target
+                .Where(row => row.DataKubun == BESE300.DataKubunType.Hyojun).ToList();
+            Func<string, string, string> groupKey = (code, lotNo) => code + "\t" + (condition.IsLotBetsuSyukei ? lotNo ?? string.Empty : string.Empty);
+            Dictionary<string, decimal> kurikoshi = new BCSA300().CalculateOutput(new BESA300Condition()
+            {
+                SysInfo = condition.SysInfo,
+                SelectMode = bySyohin ? BESA300.SelectModeType.SyohinZaiko : BESA300.SelectModeType.Syohin,
+                CalcDateFrom = condition.SysInfo == null ? new IntDate() : condition.SysInfo.ZaiYMDFrom,
+                SokoCode = bySyohin && !allSoko ? condition.SokoCode : string.Empty,
+                SyohinCode = condition.SyohinCode,
+                Key2 = bySyohin ? KomokuID.None : KomokuID.SokoCode,
+                IsLotBetsuSyukei = condition.IsLotBetsuSyukei,
+            }).Target.Where(row => row.DataKubun == BESA300.DataKubunType.Kuriko)
+                .GroupBy(row => groupKey(bySyohin ? row.SyohinCode : row.SokoCode, row.LotNo)).ToDictionary(g => g.Key, g => g.Sum(row => row.Zaikosu));
+
             List<string> lots = stock.Select(row => row.LotNo).Where(lotNo => !string.IsNullOrEmpty(lotNo)).Distinct().OrderBy(lotNo => lotNo, StringComparer.Ordinal).ToList();
-            List<BESA100> rows = stock.GroupBy(row => (bySyohin ? row.SyohinCode : row.SokoCode) + "\t" + (condition.IsLotBetsuSyukei ? row.LotNo : string.Empty))
+            List<BESA100> rows = stock.GroupBy(row => groupKey(bySyohin ? row.SyohinCode : row.SokoCode, row.LotNo))
                 .Select(g =>
                 {
                     BESA100 item = g.First().Clone();
@@ -100,8 +125,21 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         item.SokoCode = condition.SokoCode;
                         item.SokoMei = null;
                     }
-                    item.SyukaKanousu = item.GenZaikosu - item.GenZaikoUchiHikiatesu;
-                    item.YukoZaikosu = item.GenZaikosu + item.HachuZansu - item.JuchuZansu;
+                    decimal[] zan;
+                    if (zansu.TryGetValue(item.SyohinCode, out zan))
+                    {
+                        item.HachuZansu = zan[0];
+                        item.JuchuZansu = zan[1];
+                    }
+                    item.KariSyukaZansu = kariSyuka.Where(row => row.Key3Code == item.SyohinCode && (allSoko || row.SokoCode == item.SokoCode)).Sum(row => row.Zansu);
+                    decimal kuri;
+                    item.KurikoshiZaikosu = kurikoshi.TryGetValue(g.Key, out kuri) ? kuri : 0m;
+                    decimal[] hikiate = BCS3A00.Hikiate(item.GenZaikosu, item.HachuZansu, item.JuchuZansu);
+                    item.GenZaikoUchiHikiatesu = hikiate[0];
+                    item.HachuZanUchiHikiatesu = hikiate[1];
+                    item.SyukaKanousu = item.GenZaikosu - item.GenZaikoUchiHikiatesu - item.JuchuZansu;
+                    item.SyukaYoteisu = item.HachuZansu - item.HachuZanUchiHikiatesu;
+                    item.YukoZaikosu = item.SyukaKanousu + item.SyukaYoteisu;
                     item.Gokei = item.GenZaikosu + item.HachuZansu - item.JuchuZansu - item.KariSyukaZansu;
                     return item;
                 })

@@ -34,11 +34,26 @@ namespace TORMETO.Pelrinix.DataAccess
             query.Append(" CASE WHEN EXISTS (SELECT 1 FROM " + base.TableForArea + " c WHERE c.SeihinCode = b.SizaiCode) THEN 1 ELSE 0 END,");
             query.Append(" COALESCE((SELECT SUM(z.Suryo) FROM PelrinixZaiko z WHERE z.SokoCode = @SokoCode AND z.SyohinCode = b.SizaiCode), 0),");
             query.Append(" (SELECT MAX(z.Tani) FROM PelrinixZaiko z WHERE z.SyohinCode = b.SizaiCode),");
-            query.Append(" COALESCE((SELECT SUM(h.Hachusu - h.Nyukasu) FROM PelrinixHachu h WHERE h.SyohinCode = b.SizaiCode AND h.Hachusu > h.Nyukasu), 0),");
-            query.Append(" COALESCE((SELECT SUM(j.Suryo - j.SyukaSuryo) FROM PelrinixJuchu j WHERE j.SyohinCode = b.SizaiCode AND j.Suryo > j.SyukaSuryo), 0)");
+            query.Append(Zansu("b.SizaiCode"));
             query.Append(" FROM " + base.TableForArea + " b LEFT JOIN PelrinixSyohin s ON s.SyohinCode = b.SizaiCode");
             query.Append(" WHERE b.SeihinCode = @SeihinCode ORDER BY b.Gyo");
             return base.ExecuteReader(query, prms);
+        }
+
+        /// <summary>
+        /// 在庫のある商品ごとに、商品コード、発注残数、受注残数を読みます。
+        /// </summary>
+        public virtual IDataReader SelectZansu()
+        {
+            StringBuilder query = new StringBuilder("SELECT s.SyohinCode," + Zansu("s.SyohinCode") + " FROM (SELECT DISTINCT SyohinCode FROM PelrinixZaiko) s");
+            return base.ExecuteReader(query);
+        }
+
+        /// <summary>商品（列 syohinCode）の発注残数（発注数－入荷数）と受注残数（受注数－出荷数）の２列</summary>
+        private static string Zansu(string syohinCode)
+        {
+            return " COALESCE((SELECT SUM(h.Hachusu - h.Nyukasu) FROM PelrinixHachu h WHERE h.SyohinCode = " + syohinCode + " AND h.Hachusu > h.Nyukasu), 0),"
+                + " COALESCE((SELECT SUM(j.Suryo - j.SyukaSuryo) FROM PelrinixJuchu j WHERE j.SyohinCode = " + syohinCode + " AND j.Suryo > j.SyukaSuryo), 0)";
         }
     }
 }
