@@ -187,5 +187,36 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "山田 様", "本店 様", "山田 様", "本店 様" }, rows.Where(row => row.EndsWith("様") || row.EndsWith("御中")));
             });
         }
+
+        /// <summary>
+        /// A key typed after a click on a text cell (電話番号) reaches no editor: the cell keeps its text, the 出力 ticks stay and the
+        /// program runs on (every text cell opened an editor whose text the screen cast to the 出力 box's bool, and the program ended).
+        /// </summary>
+        [Fact]
+        public void H2200TypingIntoATextCellChangesNothing()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2200.MainForm>(host, "H2200", callerId);
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ListIsOutput == null || form.ListIsOutput.Count < 4) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                var table = (TormetoView)typeof(TORMETO.Pelrinix.Common.PelrinixReportTableFormBase).GetProperty("MainTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                object tel = table.GetCellValue(0, "Tel");
+                System.Drawing.Rectangle box = table.GetCellRectangle(0, "Tel");
+                foreach (string name in new[] { "OnMouseDown", "OnMouseClick" })
+                {
+                    typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                }
+                // the key goes to the cell's editor where one opened, else to the table
+                Control focused = table.Controls.OfType<TextBox>().FirstOrDefault(editor => editor.Visible) ?? (Control)table;
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { Message.Create(focused.Handle, 0x0102, (IntPtr)'5', IntPtr.Zero) });
+                Application.DoEvents();
+                Assert.Equal(new object[] { tel, 4 }, new object[] { table.GetCellValue(0, "Tel"), form.ListIsOutput.Count(row => row.IsOutput) });
+                form.Close();
+            });
+        }
     }
 }

@@ -193,14 +193,17 @@ namespace TORMETO.Acc.Journal.Tests
                         Application.DoEvents();
                     }
                     Assert.Equal("101 103 102", rows());
-                    // 出荷済(売上), 入力期間 4/11 to 4/11: the slip entered late that day
+                    // 出荷済(売上), 入力期間 4/11 to 4/11: the slip entered late that day; the 入力担当者 box, named by its line, shows no
+                    // heading of its own (it read the designer's ComboBox)
+                    string[] designerTexts = null;
                     AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
                     {
+                        designerTexts = Part004bTests.AllControls(dialog).Where(c => c.Visible && c.Text == "ComboBox").Select(c => c.Parent.Name).ToArray();
                         var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDateInputDateUri", true).Single();
                         period.FromIntDate = new IntDate(20240411);
                         period.ToIntDate = new IntDate(20240411);
                     });
-                    Assert.Equal("102", rows());
+                    Assert.Equal(new object[] { "102", 0 }, new object[] { rows(), designerTexts.Length });
                     // 未出荷(受注) with an input period
                     var shown = AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
                     {

@@ -135,6 +135,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(seen);
                 TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
                 Assert.Equal(new[] { "A1", "B1" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text.Split(' ')[0]));
+                Assert.True(tree.ClientSize.Width >= TextRenderer.MeasureText(tree.Nodes[0].Text, tree.Font).Width + tree.Indent, "SF300's tree pane " + tree.ClientSize);
                 tree.SelectedNode = tree.Nodes[1];
                 Assert.Equal("1", Column(form, "SuryoCell"));
                 form.Close();
@@ -143,6 +144,8 @@ namespace TORMETO.Acc.Journal.Tests
                 // holds either, is refused on the screen and in print
                 form = Launch<PelrinixReportViewFormBase>(host, "SF20001", callerId, Answer(20261201, 20261231, KomokuID.SyohinBunruiCode, null, null), seen);
                 Assert.Empty(seen);
+                tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                Assert.True(tree.ClientSize.Width >= TextRenderer.MeasureText(tree.Nodes[0].Text, tree.Font).Width + tree.Indent, "SF200's tree pane " + tree.ClientSize + " " + tree.Nodes[0].Text);
                 form.Close();
                 form = Launch<PelrinixReportViewFormBase>(host, "SF20001", callerId,
                     Answer(20261201, 20261231, KomokuID.SyohinBunruiCode, null, null, KomokuID.TekiyoBunrui1, "A", "Z"), seen);
@@ -164,6 +167,7 @@ namespace TORMETO.Acc.Journal.Tests
                     // warehouse 01 with its management numbers K1 (T01, 10) and K2 (T02, 2) under it
                     TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
                     Assert.Equal(new[] { "K1", "K2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text.Trim()));
+                    Assert.True(tree.ClientSize.Width >= TextRenderer.MeasureText(tree.Nodes[0].Text, tree.Font).Width + tree.Indent, "SE300's tree pane " + tree.ClientSize);
                     form.Close();
 
                     // SE200's 毎 なし (the list's KomokuIDNothing): the warehouse and its ledgers, not an empty tree

@@ -12,7 +12,7 @@ namespace TORMETO.Controls
     public class TormetoLabeledControlBase : UserControl, ILabeledLine, IAutoTopMargin
     {
         private readonly TormetoLabel m_Label = new TormetoLabel();
-        private int m_MaxLabelLength;
+        private int m_MaxLabelLength = -1;
         private int m_MaxTextLength;
         private bool m_AutoTextSize = true;
         private bool m_LabelTopAlign;
@@ -47,8 +47,8 @@ namespace TORMETO.Controls
             set { m_Label.Text = value; PerformLayout(); }
         }
 
-        /// <summary>見出しの幅（半角文字数、0 は見出しの文字に合わせる）</summary>
-        [DefaultValue(0)]
+        /// <summary>見出しの幅（半角文字数）。0 は見出しを出さず、指定しなければ見出しの文字に合わせます。</summary>
+        [DefaultValue(-1)]
         public int MaxLabelLength
         {
             get { return m_MaxLabelLength; }
@@ -116,7 +116,7 @@ namespace TORMETO.Controls
                 {
                     return TextSizing.WidthOf(Font, m_MaxLabelLength, 4);
                 }
-                return string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4;
+                return m_MaxLabelLength == 0 || string.IsNullOrEmpty(m_Label.Text) ? 0 : TextRenderer.MeasureText(m_Label.Text, Font).Width + 4;
             }
         }
 

@@ -532,6 +532,8 @@ namespace TORMETO.Pelrinix.Common
         {
             TormetoCell cell = new TormetoCell(name, CellType.Text);
             cell.CellStyle.Alignment = alignment;
+            // 入力するセルは帳票が EditMode を入れます。
+            cell.EditMode = false;
             return cell;
         }
 
@@ -540,6 +542,7 @@ namespace TORMETO.Pelrinix.Common
         {
             TormetoCell cell = new TormetoCell(name, CellType.Number);
             cell.CellStyle.Alignment = alignment;
+            cell.EditMode = false;
             return cell;
         }
 
