@@ -32,7 +32,7 @@ namespace TORMETO.Controls
             TextHeight = 1f;
             Enabled = true;
             TabStop = true;
-            EditMode = IsInputType(type);
+            m_InputType = IsInputType(type);
         }
 
         public TormetoCell(string name, CellType type, Point location)
@@ -60,8 +60,19 @@ namespace TORMETO.Controls
         /// <summary>対になるセルの名前（コードと名称など）</summary>
         public string Partner { get; set; }
 
-        /// <summary>入力できる</summary>
-        public bool EditMode { get; set; }
+        private readonly bool m_InputType;
+        private bool? m_EditMode;
+
+        /// <summary>入力できる（入れなければ、入力の種類のセルで、表が InputCellsByDefault なら入力できる）</summary>
+        public bool EditMode
+        {
+            get
+            {
+                TormetoView view = Column == null || Column.Collection == null ? null : Column.Collection.Owner;
+                return m_EditMode ?? (m_InputType && (view == null || view.InputCellsByDefault));
+            }
+            set { m_EditMode = value; }
+        }
 
         public bool Enabled { get; set; }
 

@@ -192,6 +192,10 @@ namespace TORMETO.Controls
         [DefaultValue(false)]
         public bool AutoInputMode { get; set; }
 
+        /// <summary>EditMode を入れない入力の種類のセルも入力できる（false なら EditMode を入れたセルだけ）</summary>
+        [DefaultValue(true)]
+        public bool InputCellsByDefault { get; set; } = true;
+
         /// <summary>Enter で進む向き</summary>
         public virtual InputDirection InputDirection
         {

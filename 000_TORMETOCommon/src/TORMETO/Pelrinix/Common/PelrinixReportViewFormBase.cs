@@ -532,8 +532,6 @@ namespace TORMETO.Pelrinix.Common
         {
             TormetoCell cell = new TormetoCell(name, CellType.Text);
             cell.CellStyle.Alignment = alignment;
-            // 入力するセルは帳票が EditMode を入れます。
-            cell.EditMode = false;
             return cell;
         }
 
@@ -542,7 +540,6 @@ namespace TORMETO.Pelrinix.Common
         {
             TormetoCell cell = new TormetoCell(name, CellType.Number);
             cell.CellStyle.Alignment = alignment;
-            cell.EditMode = false;
             return cell;
         }
 

@@ -14,8 +14,8 @@ namespace TORMETO.Pelrinix.UIParts.Table
         /// <summary>コンストラクタ</summary>
         public PelrinixInquiryTable()
         {
-            // 入力できる表（一覧表の画面は出力の印を入力します。照会の画面のセルは入力できないので読むだけです）
-            this.ViewMain = new TormetoTable() { Dock = DockStyle.Fill };
+            // 入力できる表（一覧表の画面は出力の印など、帳票が EditMode を入れたセルだけを入力します。ほかのセルは読むだけです）
+            this.ViewMain = new TormetoTable() { Dock = DockStyle.Fill, InputCellsByDefault = false };
             this.TreeView = new TreeView() { Dock = DockStyle.Fill };
             this.m_TreeViewTitle.Dock = DockStyle.Top;
             this.m_Split.Dock = DockStyle.Fill;
