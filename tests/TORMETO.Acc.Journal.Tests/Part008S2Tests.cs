@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
@@ -96,6 +98,40 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     form.Close();
                 });
+        }
+
+        [Fact]
+        public void SF200PrintsTheOtherWarehouseUnderTheScreensCaptionAndSF300ItsPeriodOnThePage()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt")
+                + System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")), (callerId, host, pdf) =>
+            {
+                // 振替日 12/01-12/31 in the dialog as the launcher opens it (毎 なし), F10: transfer 11 goes from 01 to 02
+                foreach (string programId in new[] { "SF20001", "SF30001" })
+                {
+                    var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
+                    {
+                        var dates = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                        dates.FromIntDate = new IntDate(20261201);
+                        dates.ToIntDate = new IntDate(20261231);
+                    });
+                    TormetoView view = Part008ScreenTests.Grid(form);
+                    string[] screen = programId == "SF20001" ? new[] { view.HeadColumns["KoteiColumn"].Cells["AiteSokoCodeCell"].CellStyle.FixText, string.Join("|", Part008ScreenTests.Column(view, "AiteSokoCodeCell").Select(text => text.Trim()).Where(text => text.Length > 0)) } : null;
+                    System.IO.File.Delete(pdf);
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                    form.Close();
+                    // the period at SF300's top right lies on the page
+                    Assert.Empty(PdfText.OffPage(pdf));
+                    if (screen != null)
+                    {
+                        // on 01's page the other warehouse, 02, under the screen's caption 倉庫
+                        Assert.Equal(new[] { "倉庫", "02" }, screen);
+                        List<string> rows = PdfText.Rows(pdf);
+                        Assert.Contains("振替日 伝票No 倉庫 商      品 数　量 単位 単　価 金　額", rows);
+                        Assert.Contains("2026/12/10 11 02 商品A1 5 個 300 1,500", rows);
+                    }
+                }
+            });
         }
     }
 }

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using TORMETO.BaseFramework;
+using TORMETO.Controls;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
 using TORMETO.Pelrinix.Common;
+using TORMETO.Pelrinix.UIParts.Label;
 using Xunit;
 
 namespace TORMETO.Acc.Journal.Tests
@@ -76,6 +79,28 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.OutputCondition.OtherOutputCondition.IsTabular = false;
                     form.Close();
                 });
+        }
+
+        [Fact]
+        public void S6300PrintsEachPayeeOnItsOwnPageClosedByItsTotals()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt")
+                + System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")), (callerId, host, pdf) =>
+            {
+                // 支払日 12/01-12/31, 毎 取引先 in the dialog as the launcher opens it, F10
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S6300", callerId, dialog =>
+                {
+                    var dates = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    dates.FromIntDate = new IntDate(20261201);
+                    dates.ToIntDate = new IntDate(20261231);
+                    ((PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDGoto = KomokuID.PelrinixTorihikisaki;
+                });
+                Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                form.Close();
+                // S01's page closed by its totals, S02's (slip 32) by its own and the period's
+                Assert.Equal(new[] { "1 ページ", "取引先別  ：S01  一番物産", "【取引先別計】買掛 10,600 3,000 13,600", "2 ページ", "取引先別  ：S02  二番工業", "【取引先別計】買掛 400 400",
+                    "【期 間  合 計】買掛 10,600 3,400 14,000" }, PdfText.Rows(pdf).Where(row => row.EndsWith("ページ") || row.StartsWith("取引先別") || row.StartsWith("【")));
+            });
         }
     }
 }

@@ -355,6 +355,30 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SD200SpeaksOfDepositsOnItsScreen()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt")
+                + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")), (callerId, host, pdf) =>
+            {
+                // 預り日・戻し日 12/01-12/31 in the dialog as the launcher opens it: deposit D1 of 一番商店, 4 in and 1 back
+                var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SE200.MainForm>(host, "SD200", callerId, dialog =>
+                {
+                    var dates = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    dates.FromIntDate = new IntDate(20261201);
+                    dates.ToIntDate = new IntDate(20261231);
+                });
+                TORMETO.Controls.TormetoView view = Part008ScreenTests.Grid(form);
+                Assert.Equal(new[] { "預り日・戻し日(&A)", "預り先", "A.預り数", "B.戻し数" }, new[]
+                {
+                    ((TORMETO.Controls.TormetoRangeDate)form.Controls.Find("RangeDate", true).Single()).RangeGroupBoxText, view.HeadColumns["ColKotei"].Cells["Key3Cell"].CellStyle.FixText,
+                    view.HeadColumns["ColSyukasu"].Cells["SyukasuCell"].CellStyle.FixText, view.HeadColumns["ColModorisu"].Cells["ModorisuCell"].CellStyle.FixText,
+                });
+                Assert.Contains("T01", Part008ScreenTests.Column(view, "Key3Cell").Select(text => text.Trim().Split(' ')[0]));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void SE300AndSD300SumTheLedgersByShipToAndProductAndPrintThemToPdf()
         {
             InDataArea(

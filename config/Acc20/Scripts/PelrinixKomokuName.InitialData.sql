@@ -697,8 +697,9 @@ VALUES ('None', 'なし'),
        ('k025_Tokuisaki_Bunrui3', '得意先分類３'),
        ('k041_Tokuisaki_Status2', '得意先ステータス２'),
        ('syohinGrouptyu1', '商品グループ中１'),
-       -- SD/SE200's range of the ship-to (名義, as its key 2 Key2MeigiCode)
+       -- SD/SE200's range of the ship-to (名義, as its key 2 Key2MeigiCode); SD200 calls it 預り先 (its print's caption)
        ('Key1MeigiCode', '名義'),
+       ('Key1TorihikisakiName', '預り先'),
        -- Z4A00's range items (its output items' captions)
        ('Uriagebi', '売上日'),
        ('Shirebi', '仕入日'),

@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
         /// キー１の組ごとに（キー２の組ごとに見出し・明細・科目の計と合計を並べ）科目の計と合計を、最後に期間の科目の計と合計を付けて返します。
         /// キー・出力範囲の項目は伝票（最初の行の支払先・部門・担当者、科目、種別）と支払先のマスターから求め（求められない項目は断ります）、
         /// 部門グループを指定すれば、部門がその部門グループに属する伝票だけを集計します。
-        /// 明細の種別は伝票の最初の行の種別、計の種別はなし（全種別の計）です。出力しない種別の金額は選択外に入ります。
+        /// 明細の種別は伝票の最初の行の種別、計の種別は集計（全種別の計）です（種別なしのキー２の見出しは画面にだけ出て、印刷されません）。出力しない種別の金額は選択外に入ります。
         /// 支払の表が持たないプロジェクトの出力はしません（指定があれば誤りです）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -218,6 +218,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             {
                 DataKubun = kubun,
                 IsFirstRow = true,
+                Syubetsu = BES6300.SyubetsuType.Syukei,
                 Kamoku = i < 3 ? s_Kamokus[i] : NSKamokuType.Shiire,
                 Key1Code = code,
                 Key1Mei1 = mei,

@@ -1356,9 +1356,9 @@ namespace TORMETO.Pelrinix.BusinessEntity
         TorihikisakiUserCode3,
         TreeView,
         Tsukibetu,
-        TyoubaSokoKey1,
-        TyoubaSokoKey2,
-        UQJBiko,
+        TyoubaSokoKey1 = None, // SF200 の毎の「なし」（出荷倉庫ごと。印刷は相手の入荷倉庫を出します）：キーなしの呼び名
+        TyoubaSokoKey2 = SokoCode, // SF200 の相手倉庫の見出し：倉庫の呼び名。後の値を変えないよう次に値を付けます
+        UQJBiko = 1357,
         UQJBumonGroup,
         UQJColor,
         UQJKikakuKataban,
@@ -1381,8 +1381,8 @@ namespace TORMETO.Pelrinix.BusinessEntity
         UQJTorihikisakiKubun3,
         UQJTorihikisakiKubun4,
         UQJTorihikisakiKubun5,
-        UkeireKamoku,
-        Ukeirenin,
+        UkeireKamoku = Key1TorihikisakiName, // SD200 の取引先（預り先）の項目（ReportController が Key1TorihikisakiName で、画面がこの名前で比べます）。後の値を変えないよう次に値を付けます
+        Ukeirenin = 1381,
         Uketsuke,
         UketsukeBumon,
         Undefined,
