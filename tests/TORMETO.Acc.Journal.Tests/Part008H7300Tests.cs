@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
@@ -140,6 +141,87 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(seen.Count == 1 && seen[0].Contains("得意先元帳はスポット得意先名称を出力できません。"), string.Join(" / ", seen));
                     form.Close();
                 });
+        }
+
+        [Fact]
+        public void H7300PrintsEachCaptionOfItsApplicationPapersOnceInItsOwnPlace()
+        {
+            string names = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql") + names + ";", (callerId, host, pdf) =>
+            {
+                // 罫線付き②: 品名・摘要, then 商品名２ and 規格・型番 a line each below it; the dates, prices and print date formatted
+                List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular2);
+                AssertCaptionLines(rows, "品名・摘要", "商品名２", "規格・型番");
+                Assert.True(rows.Any(row => System.Text.RegularExpressions.Regex.IsMatch(row, "[0-9]+年 ?[0-9]+月 ?[0-9]+日作成"))
+                    && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => row.Contains(text))), string.Join("\n", rows));
+                // 罫線付き① for a customer of no second name: its code and name head the page, 規格・型番 and 備考 a line each
+                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular, "000003");
+                AssertCaptionLines(rows, "品名・摘要", "規格・型番", "備      考");
+                Assert.Contains("000003  三番商会", rows);
+                // 罫線なし: the three captions under the titles, one rule across the table below them and none between
+                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo);
+                AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 売上額 入金額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
+                string content = PdfText.Content(pdf);
+                Func<string, double> top = text => System.Text.RegularExpressions.Regex.Matches(content, "([-0-9.]+) Td <([0-9A-F]*)> Tj").Cast<System.Text.RegularExpressions.Match>()
+                    .Where(m => string.Concat(Enumerable.Range(0, m.Groups[2].Length / 4).Select(i => (char)Convert.ToInt32(m.Groups[2].Value.Substring(i * 4, 4), 16))).Trim() == text)
+                    .Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).First();
+                var rules = System.Text.RegularExpressions.Regex.Matches(content, @"([0-9.]+) ([0-9.]+) m ([0-9.]+) ([0-9.]+) l S").Cast<System.Text.RegularExpressions.Match>()
+                    .Select(m => m.Groups.Cast<System.Text.RegularExpressions.Group>().Skip(1).Select(g => double.Parse(g.Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray())
+                    .Where(line => line[1] == line[3] && line[1] < top("日付") && line[1] > top("＊＊ 前回繰越 ＊＊")).ToList();
+                Assert.True(rules.Count == 1 && rules[0][1] < top("備   考") && rules[0][2] - rules[0][0] > 500, string.Join(" / ", rules.Select(line => string.Join(" ", line))));
+            });
+        }
+
+        /// <summary>
+        /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
+        /// H7300's customer), then printed with F10: the PDF's rows.
+        /// </summary>
+        internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null)
+        {
+            var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
+            {
+                // the paper chosen with the keys: ↓ (↑) in its box to it, then Enter in the box's edit box (in the box where it has none)
+                var box = (TORMETO.Controls.TormetoComboBox)dialog.Controls.Find("ComboBoxPaper", true).Single();
+                var keyDown = typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                box.Focus();
+                for (int i = 0; i < 5 && box.SelectedIndex != (int)paper; i++)
+                {
+                    keyDown.Invoke(box, new object[] { new System.Windows.Forms.KeyEventArgs(box.SelectedIndex < (int)paper ? System.Windows.Forms.Keys.Down : System.Windows.Forms.Keys.Up) });
+                }
+                var editor = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ComboBox).GetField("textbox_ctrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box) ?? box;
+                keyDown.Invoke(editor, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return) });
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(editor, new object[] { new System.Windows.Forms.KeyPressEventArgs('\r') });
+                foreach (var period in Part004bTests.AllControls(dialog).OfType<TORMETO.Controls.TormetoRangeDate>())
+                {
+                    period.FromIntDate = new IntDate(20260401);
+                    period.ToIntDate = new IntDate(20261231);
+                }
+                var list = Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.CheckedListBox>().First();
+                foreach (string key in new[] { "SyohinMei2", "Kikaku_Color_Size", "Biko" })
+                {
+                    list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == key), true);
+                }
+                if (customer != null)
+                {
+                    var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find("RangeCodeSetTms", true).Single();
+                    range.FromCodeText = customer;
+                    range.ToCodeText = customer;
+                }
+            });
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+            form.Close();
+            Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+            return PdfText.Rows(pdf);
+        }
+
+        /// <summary>Each caption prints once, in a line of its own below the one before it.</summary>
+        internal static void AssertCaptionLines(List<string> rows, params string[] captions)
+        {
+            int[] lines = captions.Select(caption => rows.FindIndex(row => row == caption || row.StartsWith("日付 ") && row.Contains(caption))).ToArray();
+            Assert.True(lines.All(line => line >= 0) && lines.Zip(lines.Skip(1), (above, below) => above < below).All(ordered => ordered)
+                && captions.All(caption => rows.Count(row => row.Contains(caption)) == 1), string.Join("\n", rows));
         }
 
         /// <summary>

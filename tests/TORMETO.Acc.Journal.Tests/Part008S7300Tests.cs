@@ -139,6 +139,20 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void S7300PrintsTheCaptionsOfItsApplicationPapers()
+        {
+            string names = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt") + names + ";", (callerId, host, pdf) =>
+            {
+                // 商品名２, 規格・型番 and 備考 ticked: 罫線なし heads its item lines with all three, a line each under the titles
+                Part008H7300Tests.AssertCaptionLines(Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo),
+                    "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 仕入額 支払額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
+                // 罫線付き② with the two lines it prints under the item, 商品名２ and 規格・型番
+                Part008H7300Tests.AssertCaptionLines(Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2), "品名・摘要", "商品名２", "規格・型番");
+            });
+        }
+
         /// <summary>仕入の明細の１行（数量１、マスター区分 0、科目 0：仕入 1：仕入以外）</summary>
         private static string Line(int dojiId, int gyo, string syohin, decimal kingaku, decimal zei, int kamoku)
         {

@@ -5,12 +5,17 @@ using System.Windows.Forms;
 namespace TORMETO.Controls
 {
     /// <summary>
-    /// コンボボックス。AutoTextSize のとき幅を MaxTextLength（半角文字数）に合わせる。
+    /// コンボボックス。既定は項目から選ぶだけのもの（DropDownList。打ち込めるものは画面の作りが DropDown にします）。AutoTextSize のとき幅を MaxTextLength（半角文字数）に合わせる。
     /// </summary>
     public class TormetoComboBox : ComboBox
     {
         private bool m_AutoTextSize = true;
         private int m_MaxTextLength;
+
+        public TormetoComboBox()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+        }
 
         [DefaultValue(true)]
         public bool AutoTextSize

@@ -45,12 +45,12 @@ namespace TORMETO.Pelrinix.BusinessEntity
         OyouKeisenNashi = Ouyo,
         OuyoLine2 = OuyoTabular2,
         OyouKeisenAri2 = OuyoTabular2,
-        /// <summary>個別行投げ様式（この版の条件画面にはありません）</summary>
-        KobetsuGyonageYoshi = 22000,
-        /// <summary>個別行投げ様式（品名２）</summary>
-        KobetsuGyonageYoshi_Syohinmei2 = 22001,
-        /// <summary>横用紙２</summary>
-        YokoYoshi2 = 22002,
+        /// <summary>個別行投げ様式：応用用紙（罫線付き①）</summary>
+        KobetsuGyonageYoshi = OuyoTabular,
+        /// <summary>個別行投げ様式（品名２）：応用用紙（罫線付き②）</summary>
+        KobetsuGyonageYoshi_Syohinmei2 = OuyoTabular2,
+        /// <summary>横用紙２：応用用紙（罫線なし）</summary>
+        YokoYoshi2 = Ouyo,
         /// <summary>白紙</summary>
         Space = 22003,
         /// <summary>白紙（罫線なし）</summary>
