@@ -106,5 +106,52 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
+
+        /// <summary>
+        /// In a company with departments 001 and 002, line 1's 部門 clicked after 701 was typed with Tab and 002 typed key by
+        /// key into it with Tab is kept: F12 registers the auto journal with department 2 on the debit side (it was dropped).
+        /// </summary>
+        [Fact]
+        public void A190KeepsADepartmentTypedIntoItsCell()
+        {
+            InCompany("自動仕訳67", (host, callerId) =>
+            {
+                string a190 = callerId + ";ProgramId=A190";
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
+                    + " UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }) });
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
+                Part004A1D0Tests.Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
+                Part004A1D0Tests.Idle();
+                ((Control)Field(input, "LabeledTextBoxCode")).Text = "0067";
+                ((Control)Field(input, "LabeledTextBoxTitle")).Text = "bu";
+                var table = (TormetoView)Field(input, "Table");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "DrMoney", "100");
+                    Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "701");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Part004AI40Tests.Click(table, 0, "DrBuCode");
+                    TextBox editor = table.Controls.OfType<TextBox>().First();
+                    foreach (char c in "002")
+                    {
+                        typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                    }
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Part004A1D0Tests.TypeInto(table, 0, "CrKmkCode", "101");
+                    Part004A1D0Tests.TypeInto(table, 0, "CrMoney", "100");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Part004A1D0Tests.Press(input, Keys.F12);
+                });
+                Assert.True(dialogs.Count == 0, string.Join(" / ", dialogs));
+                BEAuto found = Assert.Single(CPAutoFactory.Create().Find(a190, new BEAutoCondition()).Target);
+                BEAutoEntry line = CPAutoFactory.Create().Get(a190, found.Id, false).Target.DataList[0];
+                Assert.Equal(new object[] { 11, 2, 10 }, new object[] { line.DrKmkId, line.DrBuId, line.CrKmkId });
+                Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Part001Tests.AnswerDialogs(() => list.Close());
+            });
+        }
     }
 }

@@ -145,6 +145,14 @@ namespace TORMETO.Acc.Journal.Tests
                     {
                         editor.Text = text;
                     }
+                    else if (typed.TryGetValue("keys:" + table.InputName, out text))
+                    {
+                        // typed key by key into the cell's editor (WM_CHAR), as the user types
+                        foreach (char c in text)
+                        {
+                            typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                        }
+                    }
                     Assert.True((bool)typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
                     Application.DoEvents();
                 }
@@ -334,6 +342,60 @@ namespace TORMETO.Acc.Journal.Tests
                 TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "fast" } });
                 BEInputSlipData line = form.CashInputSlipList.Single().InputSlip.DataList[0];
                 Assert.Equal(new object[] { 11, 1, 10, 1, 1200m }, new object[] { line.DrKmkId, line.DrBuId, line.CrKmkId, line.CrBuId, line.DrMoney });
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+            });
+        }
+
+        /// <summary>
+        /// In a company with departments 001 and 002, 002 typed key by key into 借方部門 (the cell the form enables once 701 is
+        /// in 借方科目) is kept: the line registered on closing holds department 2 on the debit side (it got the initial 1).
+        /// </summary>
+        [Fact]
+        public void A260KeepsADepartmentTypedIntoItsCell()
+        {
+            InCompany((host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }) });
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "keys:DrBuCode", "002" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "部門" } });
+                Answer("Yes", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(form.CashInputSlipList.Single().InputSlip.Header.Id, false, false)).Target.DataList[0];
+                Assert.Equal(new object[] { 11, 2, 10, 1 }, new object[] { line.DrKmkId, line.DrBuId, line.CrKmkId, line.CrBuId });
+            });
+        }
+
+        /// <summary>
+        /// The user clicks the 借方科目 cell's 「...」, picks 701 in the 科目・補助科目 list and presses OK: the cell takes the
+        /// account (the program ended: the side was read from the cell the restored focus had left).
+        /// </summary>
+        [Fact]
+        public void A260TakesTheAccountPickedInTheAccountList()
+        {
+            InCompany((host, callerId) =>
+            {
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var list = (Form)typeof(TORMETO.Acc.ClTools.JournalCommonClientBase).GetProperty("RefDialogEx", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                table.FocusFirst();
+                for (int step = 0; step < 10 && table.InputName != "DrKmkCode"; step++)
+                {
+                    typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter });
+                }
+                ((Button)table.RefButton).PerformClick();
+                PumpUntil(() => list.Visible);
+                typeof(Part004N310Tests).GetMethod("PickAndOk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { list, "701" });
+                PumpUntil(() => !list.Visible);
+                Assert.Equal("701", Convert.ToString(table.GetCellValue(0, "DrKmkCode")));
                 Answer("No", () =>
                 {
                     form.Close();

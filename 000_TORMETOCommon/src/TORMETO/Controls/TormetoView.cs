@@ -664,8 +664,8 @@ namespace TORMETO.Controls
             TormetoCell cell = m_BodyColumns.GetCell(cellName);
             if (cell != null)
             {
+                // 有効は写さない（列のセルの Enabled は読むときに見るので、画面が後から変えた有効がそのまま効く）
                 rowCell.CellStyle = cell.CellStyle.Clone();
-                rowCell.Enabled = cell.Enabled;
             }
             return rowCell;
         }

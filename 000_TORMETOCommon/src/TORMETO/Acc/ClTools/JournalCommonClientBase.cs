@@ -464,16 +464,18 @@ namespace TORMETO.Acc.ClTools
 
         #region 参照ダイアログを閉じたとき
 
-        protected virtual void RefDialogAutoClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogBuClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogEntityExClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogHojoClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogHojoExClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogMgrBuEntityExClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogMgrClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogRemClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogReserveClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
-        protected virtual void RefDialogTaxClassClosed(DialogResult dialogResult) { this.RestoreLastFocus(); }
+        // 派生クラスが入力中のセル（InputName/InputRow）に選ばれた項目を入れ、フォーカスを移します。
+        // ここでフォーカスを戻すと（開く前に退避していないので）最初の項目へ移り、入力中のセルが変わってしまいます。
+        protected virtual void RefDialogAutoClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogBuClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogEntityExClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogHojoClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogHojoExClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogMgrBuEntityExClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogMgrClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogRemClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogReserveClosed(DialogResult dialogResult) { }
+        protected virtual void RefDialogTaxClassClosed(DialogResult dialogResult) { }
 
         #endregion
     }
