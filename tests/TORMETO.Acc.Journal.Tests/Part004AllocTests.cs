@@ -642,5 +642,107 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A1G0 in a company with departments 001 and 002 (issue 67): after 配賦先設定 (001 and 002 ticked, ratios 3 and 1) the
+        /// destination grid shows the two destinations and no blank row, 701 typed as the account of 001 and 101 as that of 002
+        /// are saved on their destinations with F12, read back when the basis is reopened, and a second save keeps them.
+        /// </summary>
+        [Fact]
+        public void A1G0SavesAnAccountForEachDestination()
+        {
+            Part004bTests.InCompany("配賦基準67", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表67" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門67" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支社部門67" } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金67" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費67" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + "UPDATE comp SET bumanagemode = 1, kmkcodelength = 3;",
+                (host, callerId) =>
+                {
+                    // the collation the launcher reads with the company list (the data area as created carries none)
+                    host.Manager.LogOnDataArea.Collation = TORMETO.BaseFramework.DatabaseCollationType.JapaneseDictionary;
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    var errors = new List<string>();
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => { errors.Add(e.Exception.ToString()); Application.OpenForms.Cast<Form>().LastOrDefault(open => open.GetType().Name == "AllocationBatchSettingDialog")?.Close(); };
+                    Application.ThreadException += failed;
+                    try
+                    {
+                        PressKey(form, Keys.F3);
+                        Form inputForm = ((TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller).InputController.InputForm;
+                        ((Control)Field(inputForm, "LabeledTextBoxCode")).Text = "0067";
+                        ((Control)Field(inputForm, "LabeledTextBoxName")).Text = "部門比67";
+                        // 配賦先設定: the department rows (under the row of 会計区分 001) ticked with the mouse, their ratios typed
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.GetType().Name == "AllocationBatchSettingDialog").ToList())
+                                {
+                                    timer.Stop();
+                                    var table = (TORMETO.Controls.TormetoTable)Field(dialog, "Table");
+                                    foreach (int row in new[] { 1, 2 })
+                                    {
+                                        System.Drawing.Rectangle check = table.GetCellRectangle(row, "CheckBox");
+                                        ClickAt(table, new System.Drawing.Point(check.X + check.Width / 2, check.Y + check.Height / 2));
+                                        Part004A1D0Tests.TypeInto(table, row, "Raito", row == 1 ? "3" : "1");
+                                        Assert.True(table.ValidateInputCellValue());
+                                    }
+                                    dialog.BeginInvoke(new Action(() => ((Button)Field(dialog, "ButtonOK")).PerformClick()));
+                                }
+                            };
+                            timer.Start();
+                            ((ToolStrip)Field(inputForm, "ToolBar")).Items.Cast<ToolStripItem>().Single(item => item.Text == "配賦先設定").PerformClick();
+                        }
+                        var tableBu = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableBu");
+                        var tableKmk = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableKmk");
+                        Func<string> destinations = () => string.Join(" ", Enumerable.Range(0, tableBu.DataRowCount + (tableBu.IsInsertingRow ? 1 : 0))
+                            .Select(row => tableBu.GetCellValue(row, "BuCode") + ":" + tableBu.GetFormatCellString(row, "RatioBu")));
+                        Assert.True(errors.Count == 0, string.Join("\n", errors));
+                        Assert.Equal("001:3.00 002:1.00", destinations());
+
+                        // each destination clicked, its account typed into the 配賦先科目 grid and confirmed with Enter
+                        // (accountOf clicks the destination's row and gives the rows and the first account its 配賦先科目 grid shows)
+                        Func<int, string> accountOf = row =>
+                        {
+                            System.Drawing.Rectangle code = tableBu.GetCellRectangle(row, "MgrCode");
+                            ClickAt(tableBu, new System.Drawing.Point(code.X + 2, code.Y + code.Height / 2));
+                            return tableKmk.DataRowCount + " " + tableKmk.GetCellValue(0, "KmkCode");
+                        };
+                        List<string> texts = AnswerYes(() =>
+                        {
+                            foreach (int row in new[] { 0, 1 })
+                            {
+                                accountOf(row);
+                                Part004A1D0Tests.TypeInto(tableKmk, 0, "KmkCode", row == 0 ? "701" : "101");
+                                Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                            }
+                            PressKey(inputForm, Keys.F12);
+                        });
+                        Assert.True(errors.Count == 0 && texts.Count == 0, string.Join("\n", errors.Concat(texts)));
+                        Func<string> saved = () => string.Join(" ", Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target)
+                            .AllocationBasisEntryList.Select(entry => entry.BuId + ":" + entry.KmkId + ":" + entry.ManualRatio.ToString("0")).OrderBy(entry => entry));
+                        Assert.Equal("1:0:3 1:11:0 2:0:1 2:10:0", saved());
+
+                        // reopened from the list (F2 詳細): each destination shows its account; saved again with a new name
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
+                        Part004A1D0Tests.Idle();
+                        PressKey(form, Keys.F2);
+                        Assert.Equal("001:3.00 002:1.00", destinations());
+                        Assert.Equal("1 701 / 1 101", accountOf(0) + " / " + accountOf(1));
+                        ((Control)Field(inputForm, "LabeledTextBoxName")).Text = "部門比67改";
+                        texts = AnswerYes(() => PressKey(inputForm, Keys.F12));
+                        Assert.True(errors.Count == 0 && texts.Count == 0, string.Join("\n", errors.Concat(texts)));
+                        Assert.Equal("1:0:3 1:11:0 2:0:1 2:10:0", saved());
+                    }
+                    finally
+                    {
+                        Application.ThreadException -= failed;
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

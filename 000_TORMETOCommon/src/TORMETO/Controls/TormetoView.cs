@@ -116,7 +116,7 @@ namespace TORMETO.Controls
             get { return m_FootColumns; }
         }
 
-        /// <summary>データの行数</summary>
+        /// <summary>データの行数（入れると、最後の空行で始めた挿入とその行の入力の位置はなくなる）</summary>
         [DefaultValue(0)]
         public virtual int DataRowCount
         {
@@ -124,6 +124,15 @@ namespace TORMETO.Controls
             set
             {
                 value = Math.Max(0, value);
+                if (IsInsertingRow && InsertRowIndex == m_DataRowCount)
+                {
+                    if (m_InputFrame.Y == InsertRowIndex)
+                    {
+                        HideEditor();
+                        m_InputFrame = new Point(-1, -1);
+                    }
+                    RollbackInsertRowHelper();
+                }
                 m_DataRowCount = value;
                 while (m_Values.Count > value) m_Values.RemoveAt(m_Values.Count - 1);
                 while (m_Rows.Count > value) m_Rows.RemoveAt(m_Rows.Count - 1);

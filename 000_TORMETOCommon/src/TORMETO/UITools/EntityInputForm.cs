@@ -17,14 +17,19 @@ namespace TORMETO.UITools
         private bool m_CodeEnabled = true;
 
         /// <summary>
-        /// BeginInvoke で入れた呼び出しの終了を待ちます。UI スレッドでまだ実行されていない呼び出しを待つときは、
-        /// Windows フォームと同じく、キューの呼び出しを実行させてから戻ります（Mono の Control.EndInvoke は待ち続けます）。
+        /// BeginInvoke で入れた呼び出しの終了を待ちます。UI スレッドでまだ終わっていない呼び出しを待つときは、
+        /// Windows フォームと同じく、キューの呼び出しを実行させてから戻ります（実行中の呼び出しをその中から待つときなど、
+        /// それでも終わらない呼び出しは待たずに null を返します。Mono の Control.EndInvoke は待ち続けます）。
         /// </summary>
         public new object EndInvoke(IAsyncResult asyncResult)
         {
-            while (!asyncResult.IsCompleted && !this.InvokeRequired)
+            if (!asyncResult.IsCompleted && !this.InvokeRequired)
             {
                 Application.DoEvents();
+                if (!asyncResult.IsCompleted)
+                {
+                    return null;
+                }
             }
             return base.EndInvoke(asyncResult);
         }
