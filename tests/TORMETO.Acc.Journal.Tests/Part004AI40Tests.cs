@@ -229,8 +229,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new object[] { 30, 10, slip.Header.Number }, new object[] { log.MainElements.KmkId, log.MatchElements.KmkId, log.JournalNumber });
 
                     // The next deal of the same customer gets the transferred deal's lines (accounts) as its own, for its amount.
-                    // (While a deal is being read the form takes no key: each Down waits until the form has read its deal.)
-                    PumpUntil(() => !worker.IsBusy);
+                    // (The transfer has the list read again, and a deal being read takes no key: the first Down waits until the
+                    // list is read, each Down until the form has read its deal.)
+                    PumpUntil(() => document.State == TORMETO.Acc.ClTools.ViewDocumentState.Complete && !worker.IsBusy);
                     Part004A1D0Tests.Key(viewList(), Keys.Down);
                     PumpUntil(() => !worker.IsBusy && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 2);
                     Part004A1D0Tests.Key(viewList(), Keys.Down);
