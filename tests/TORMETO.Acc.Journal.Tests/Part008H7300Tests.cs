@@ -147,20 +147,27 @@ namespace TORMETO.Acc.Journal.Tests
         public void H7300PrintsEachCaptionOfItsApplicationPapersOnceInItsOwnPlace()
         {
             string names = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
-            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql") + names + ";", (callerId, host, pdf) =>
+            // each product a second name and a spec, each sales line a remark
+            string values = "UPDATE PelrinixSyohin SET SyohinMei2 = '商品名二' || SyohinCode, KikakuKataban = 'K-' || SyohinCode; UPDATE PelrinixUriage SET Biko = '備考' || DenpyoNo;";
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql") + names + ";" + values, (callerId, host, pdf) =>
             {
-                // 罫線付き②: 品名・摘要, then 商品名２ and 規格・型番 a line each below it; the dates, prices and print date formatted
-                List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular2);
+                // 罫線付き②: 品名・摘要, then 商品名２ and 規格・型番 a line each below it, and an item's values so under its name; the dates,
+                // prices and print date formatted, on the layout's paper (A4 landscape)
+                List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular2, "000001");
                 AssertCaptionLines(rows, "品名・摘要", "商品名２", "規格・型番");
+                AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
+                Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
                 Assert.True(rows.Any(row => System.Text.RegularExpressions.Regex.IsMatch(row, "[0-9]+年 ?[0-9]+月 ?[0-9]+日作成"))
                     && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => row.Contains(text))), string.Join("\n", rows));
                 // 罫線付き① for a customer of no second name: its code and name head the page, 規格・型番 and 備考 a line each
                 rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular, "000003");
                 AssertCaptionLines(rows, "品名・摘要", "規格・型番", "備      考");
+                AssertValueLines(rows, "商品C1", "K-C1", "備考3");
                 Assert.Contains("000003  三番商会", rows);
                 // 罫線なし: the three captions under the titles, one rule across the table below them and none between
                 rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo);
                 AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 売上額 入金額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
+                AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
                 string content = PdfText.Content(pdf);
                 Func<string, double> top = text => System.Text.RegularExpressions.Regex.Matches(content, "([-0-9.]+) Td <([0-9A-F]*)> Tj").Cast<System.Text.RegularExpressions.Match>()
                     .Where(m => string.Concat(Enumerable.Range(0, m.Groups[2].Length / 4).Select(i => (char)Convert.ToInt32(m.Groups[2].Value.Substring(i * 4, 4), 16))).Trim() == text)
@@ -222,6 +229,13 @@ namespace TORMETO.Acc.Journal.Tests
             int[] lines = captions.Select(caption => rows.FindIndex(row => row == caption || row.StartsWith("日付 ") && row.Contains(caption))).ToArray();
             Assert.True(lines.All(line => line >= 0) && lines.Zip(lines.Skip(1), (above, below) => above < below).All(ordered => ordered)
                 && captions.All(caption => rows.Count(row => row.Contains(caption)) == 1), string.Join("\n", rows));
+        }
+
+        /// <summary>The first row of the item, then its values each in a line of its own right below it.</summary>
+        internal static void AssertValueLines(List<string> rows, string item, params string[] values)
+        {
+            int line = rows.FindIndex(row => row.Contains(item));
+            Assert.True(line >= 0 && rows.Skip(line + 1).Take(values.Length).SequenceEqual(values), string.Join("\n", rows));
         }
 
         /// <summary>

@@ -143,13 +143,20 @@ namespace TORMETO.Acc.Journal.Tests
         public void S7300PrintsTheCaptionsOfItsApplicationPapers()
         {
             string names = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
-            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt") + names + ";", (callerId, host, pdf) =>
+            // each purchase line a second name, a spec and a remark
+            string values = "UPDATE PelrinixDojiMeisai SET SyohinMei2 = '商品名二' || SyohinCode, KikakuKataban = 'K-' || SyohinCode, ShireBiko = '備考' || DojiId;";
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt") + names + ";" + values, (callerId, host, pdf) =>
             {
-                // 商品名２, 規格・型番 and 備考 ticked: 罫線なし heads its item lines with all three, a line each under the titles
-                Part008H7300Tests.AssertCaptionLines(Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo),
-                    "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 仕入額 支払額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
-                // 罫線付き② with the two lines it prints under the item, 商品名２ and 規格・型番
-                Part008H7300Tests.AssertCaptionLines(Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2), "品名・摘要", "商品名２", "規格・型番");
+                // 商品名２, 規格・型番 and 備考 ticked: 罫線なし heads its item lines with all three, a line each under the titles, and an item's
+                // values so under its name
+                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo);
+                Part008H7300Tests.AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 仕入額 支払額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
+                Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
+                // 罫線付き② with the two lines it prints under the item, 商品名２ and 規格・型番, on the layout's paper (A4 landscape)
+                rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2);
+                Part008H7300Tests.AssertCaptionLines(rows, "品名・摘要", "商品名２", "規格・型番");
+                Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
+                Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
             });
         }
 

@@ -58,7 +58,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 				return;
 			}
 
-			if ((dataRow.Kubun == KubunType.Denpyo) &&
+			if ((dataRow.Kubun == KubunType.Shire) &&
 				(dataRow.MasterKubun >= 0) && (dataRow.MasterKubun <= 4))
 			{
 				// The record's own row type is checked together with its extra detail rows, so the
@@ -133,7 +133,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 					}
 				}
 				//伝票見出し
-				else if (dataRow.Kubun == KubunType.Denpyo &&
+				else if (dataRow.Kubun == KubunType.Shire &&
 					dataRow.MasterKubun >= 0 &&
 					dataRow.MasterKubun <= 5)
 				{
@@ -154,7 +154,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 					{
 						// A following slip heading gets a blank row only if it prints a date or
 						// slip number; otherwise the two headings stay adjacent.
-						if (dataNextRow.Kubun == KubunType.Denpyo)
+						if (dataNextRow.Kubun == KubunType.Shire)
 						{
 							///伝票見出しの次の明細行が「伝票見出し」で
 							///伝票日付、伝票№が表示されない場合は空行を挿入しない。
@@ -182,7 +182,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 					}
 				}
 				//時分(取引先・領収書・摘要のみ)行
-				else if ((dataRow.Kubun == KubunType.Denpyo
+				else if ((dataRow.Kubun == KubunType.Shire
 					&& dataRow.MasterKubun == 6) ||
 					dataRow.Kubun == KubunType.Bumon ||
 					dataRow.Kubun == KubunType.Biko)

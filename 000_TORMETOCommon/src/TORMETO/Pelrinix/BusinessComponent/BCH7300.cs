@@ -65,6 +65,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         SuryoKeta = TableGateway.FromDBShort(reader, 22),
                         TokuisakiMei1 = TableGateway.FromDBString(reader, 23),
                         TokuisakiMei2 = TableGateway.FromDBString(reader, 24),
+                        Biko = TableGateway.FromDBString(reader, 25),
                     };
                     if (IsSelectedDenku(condition, line.Denku))
                     {
@@ -268,6 +269,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         row.ZeiRitsu = u.ZeiKubun == ShiwakeZeiLine.Hikazei ? 0m : u.ZeiRitsu;
                         row.ZeiSyubetsu = u.ZeiRitsu == KeigenZeiRitsu ? TaxKind.Keigen : TaxKind.Normal;
                         row.TekiyoMei = u.Tekiyo;
+                        row.Biko = u.Biko;
                         row.NyukinSumiFlag = u.NyukinSumi ? OnOffType.On : OnOffType.Off;
                         if (i == slip.Count - 1)
                         {
@@ -393,6 +395,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
             public decimal Irisu;
             public short IrisuKeta;
             public short SuryoKeta;
+            public string Biko;
 
             /// <summary>請求する額（外税なら消費税を足します）</summary>
             public decimal Seikyugaku

@@ -182,10 +182,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
             Meisai,
             /// <summary>明細の行</summary>
             MeisaiRow,
-            /// <summary>明細行</summary>
-            MeisaiGyo,
-            /// <summary>金額行</summary>
-            KingakuGyo,
             /// <summary>年段階の行</summary>
             NendankaiGyo,
             /// <summary>消費税</summary>
@@ -201,6 +197,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             NyukinMeisai = Meisai,
             /// <summary>納入先の計（合計の行）</summary>
             DenpyouGokei = GokeiOrLabel,
+            /// <summary>金額行（売上の明細の行：品名の下の行・伝票の間の空行を付けます）</summary>
+            KingakuGyo = MeisaiRow,
+            /// <summary>明細行（入金の行：手形・電子記録債権の番号の行を付けます）</summary>
+            MeisaiGyo = Meisai,
             // H7300 の印刷（ReportController）の呼び名：入金は Meisai、納入先の計は GokeiOrLabel の行です
             /// <summary>入金</summary>
             Nyukin = Meisai,
