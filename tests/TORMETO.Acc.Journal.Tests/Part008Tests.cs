@@ -341,7 +341,7 @@ namespace TORMETO.Acc.Journal.Tests
                 var faults = new List<string>();
                 // the data area the launcher has selected (H2200 names its company)
                 typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
-                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001", "H4A00", "H6300" })
+                foreach (string id in new[] { "H6400", "S240001", "H2200", "H4400", "H6200", "H4G00", "S740001", "H4A00", "H6300", "SAB00", "SA500", "S6300", "SA300", "SF20001", "Z3A00", "Z4A00" })
                 {
                     // the dialog as the report opens it on launching, or else on F2 (its messages of no data closed)
                     Form form = null;
@@ -378,8 +378,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Control c = shown[i];
                 string name = id + " " + parent.Name + "/" + c.Name + " " + c.Bounds;
                 bool scrolls = c is ScrollableControl && ((ScrollableControl)c).AutoScroll;
+                // (a heading line that its designer draws past its panel's edge, SA300's 集計条件, shows its heading)
                 if (!(parent is ScrollableControl && ((ScrollableControl)parent).AutoScroll) && !parent.ClientRectangle.Contains(c.Bounds)
-                    && (parent is FlowLayoutPanel || id == "H2200" || id == "H4400"))
+                    && (parent is FlowLayoutPanel && !(c is TORMETO.Controls.TormetoLabeledLine) || id == "H2200" || id == "H4400"))
                 {
                     yield return name + " outside " + parent.ClientRectangle;
                 }
@@ -392,7 +393,8 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     yield return name + " over " + other.Name + " " + other.Bounds;
                 }
-                if (c is ButtonBase && c.Width < TextRenderer.MeasureText(c.Text, c.Font).Width)
+                // Mono draws a button's text only where a line is left between its padding and its 4 px edges (the dialog's own buttons)
+                if (c is ButtonBase && (c.Width < TextRenderer.MeasureText(c.Text, c.Font).Width || c is TORMETO.Controls.TormetoButton && c.Height - c.Padding.Vertical - 8 <= c.Font.Height))
                 {
                     yield return name + " cuts " + c.Text;
                 }

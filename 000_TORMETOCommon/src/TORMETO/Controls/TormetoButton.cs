@@ -43,6 +43,21 @@ namespace TORMETO.Controls
             AdjustWidth();
         }
 
+        /// <summary>
+        /// 余白（Padding）は、枠（上下 4 画素ずつ）との内側にフォントの高さを超える一行が残るまで詰める（Mono はその高さのない
+        /// ボタンに文字を描かず、デザイナが文字を下げる余白を置いた高さ 22 のボタンは無地になる）
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            int over = Padding.Vertical + 8 + Font.Height + 1 - Height;
+            if (over > 0 && Padding.Vertical > 0)
+            {
+                int top = System.Math.Max(0, Padding.Top - over);
+                Padding = new Padding(Padding.Left, top, Padding.Right, System.Math.Max(0, Padding.Bottom - (over - (Padding.Top - top))));
+            }
+        }
+
         private void AdjustWidth()
         {
             if (m_AutoTextSize && m_MaxTextLength > 0 && !AutoSize)

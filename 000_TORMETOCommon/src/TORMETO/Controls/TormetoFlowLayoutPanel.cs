@@ -46,9 +46,13 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>
+        /// 幅 0 は制限なしとして、ほかは配置と同じくちょうど収まる行を折り返さずに測る（.NET は 0 を制限なしと読むが、Mono は行の先頭の
+        /// 自動サイズの子に幅 1 として渡して中のフローを一つずつ折り返させ、幅ちょうどの行も折り返して測る）
+        /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size size = base.GetPreferredSize(proposedSize);
+            Size size = base.GetPreferredSize(new Size(proposedSize.Width > 0 && proposedSize.Width < int.MaxValue ? proposedSize.Width + 1 : int.MaxValue, proposedSize.Height));
             return new Size(size.Width + EdgeOverSize.Width, size.Height + EdgeOverSize.Height);
         }
     }

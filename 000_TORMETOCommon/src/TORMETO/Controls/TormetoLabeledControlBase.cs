@@ -70,7 +70,7 @@ namespace TORMETO.Controls
             set { m_AutoTextSize = value; PerformLayout(); }
         }
 
-        /// <summary>見出しを上に揃える</summary>
+        /// <summary>見出しを入力部の上に置く</summary>
         [DefaultValue(false)]
         public bool LabelTopAlign
         {
@@ -140,19 +140,21 @@ namespace TORMETO.Controls
             Control input = InputControl;
             int labelWidth = LabelWidth;
             int height = input != null ? input.Height : m_Label.PreferredHeight;
+            // 見出しを上に置くときは、見出しと入力部をデザイナの幅で上下の二行に置く（デザイナはその幅と二行の高さに置いている）
+            int top = m_LabelTopAlign && input != null ? height : 0;
             m_Label.Visible = labelWidth > 0;
-            m_Label.SetBounds(0, 0, labelWidth, height);
+            m_Label.SetBounds(0, 0, top > 0 ? Width : labelWidth, height);
             if (input != null)
             {
-                int inputWidth = InputWidth;
-                input.SetBounds(labelWidth, 0, inputWidth, input.Height);
-                if (m_AutoTextSize && (m_MaxTextLength > 0 || m_MaxLabelLength > 0))
+                int inputWidth = top > 0 ? Width : InputWidth;
+                input.SetBounds(top > 0 ? 0 : labelWidth, top, inputWidth, input.Height);
+                if (m_AutoTextSize && (m_MaxTextLength > 0 || m_MaxLabelLength > 0) && top == 0)
                 {
                     Size = new Size(labelWidth + inputWidth, height);
                 }
-                else if (Height != height)
+                else if (Height != top + height)
                 {
-                    Height = height;
+                    Height = top + height;
                 }
             }
         }

@@ -106,13 +106,20 @@ namespace TORMETO.Pelrinix.Common
             set { this.BaseMultiOutputRange.Visible = value; }
         }
 
-        /// <summary>開くたびに印刷条件を条件欄に入れます。</summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             // 「印字桁数」と「次回からこの条件ですぐに計算する」は OK の行の左端に並べます（帳票の画面はその場所を空けています）。
             this.m_ButtonOutputDigit.Location = new Point(12, this.ButtonOK.Top);
             this.m_CheckBoxLoadOnInit.Location = new Point(this.m_ButtonOutputDigit.Visible ? this.m_ButtonOutputDigit.Right + 6 : 12, this.ButtonOK.Top + 4);
+        }
+
+        /// <summary>
+        /// 開くたびに、画面の OnLoad（その中で欄の表示を決めます）の後で印刷条件を条件欄に入れます（入れた値で表示を切り替える欄がその後に残ります）。
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
             if (!this.DesignMode)
             {
                 this.InitializeOutputRange();

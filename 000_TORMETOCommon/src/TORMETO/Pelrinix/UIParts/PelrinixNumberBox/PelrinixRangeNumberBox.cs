@@ -12,8 +12,9 @@ namespace TORMETO.Pelrinix.UIParts.PelrinixNumberBox
     public partial class PelrinixRangeNumberBox : TormetoLabeledControlBase
     {
         private readonly FlowLayoutPanel m_Panel = new FlowLayoutPanel() { WrapContents = false, AutoSize = true, Margin = Padding.Empty };
-        private readonly PelrinixNumberBox m_From = new PelrinixNumberBox() { AutoTextSize = false };
-        private readonly PelrinixNumberBox m_To = new PelrinixNumberBox() { AutoTextSize = false };
+        // 欄は余白なしで並べる（見出しと同じ一行の高さ。デザイナは高さ 20 に置いている）
+        private readonly PelrinixNumberBox m_From = new PelrinixNumberBox() { AutoTextSize = false, Margin = Padding.Empty };
+        private readonly PelrinixNumberBox m_To = new PelrinixNumberBox() { AutoTextSize = false, Margin = Padding.Empty };
 
         /// <summary>コンストラクタ</summary>
         public PelrinixRangeNumberBox()
