@@ -172,6 +172,25 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>Issue 71, 1b: 3 typed into a row's 部数 and Return is taken (the row prints 3 labels).</summary>
+        [Fact]
+        public void C2B00TakesACopyCountTypedIntoTheList()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, MasterKubun) VALUES ('4901234567894', '緑茶ペットボトル', 1), ('4512345678906', '烏龍茶ティーバッグ', 1);",
+                (callerId, host, pdf) =>
+                {
+                    typeof(TORMETO.BaseFramework.Menu.ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<MainForm>(host, "C2B00", callerId);
+                    WaitForRows(form, 2);
+                    TORMETO.Controls.TormetoView table = Part008ScreenTests.Grid(form);
+                    Part004A1D0Tests.TypeInto(table, 0, "CellBusu", "3");
+                    Part004A1D0Tests.Key(table, Keys.Return);
+                    Assert.Equal(new object[] { 3, "3" }, new object[] { form.ViewDocument.C2B00Result[0].OutputCount, table.GetFormatCellString(0, "CellBusu") });
+                    form.Close();
+                });
+        }
+
         private static void WaitForRows(MainForm form, int count)
         {
             for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.C2B00Result.Count != count) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))

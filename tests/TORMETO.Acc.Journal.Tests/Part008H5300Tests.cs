@@ -133,6 +133,33 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// Issue 71, 1a: a row's 枚数 emptied and Return is refused (the count stays, the program goes on); a count typed then is kept.
+        /// </summary>
+        [Fact]
+        public void H5300RefusesAnEmptiedCountAndKeepsATypedOne()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('T01', '一番商店'), ('T02', '二番百貨店');",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H5300.MainForm>(host, "H530001", callerId);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.H5300Result.Count < 2) && DateTime.Now < deadline; Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    TORMETO.Controls.TormetoView table = Part008ScreenTests.Grid(form);
+                    string shown = table.GetFormatCellString(1, "OutputCount");
+                    Part004A1D0Tests.TypeInto(table, 1, "OutputCount", string.Empty);
+                    Part004A1D0Tests.Key(table, Keys.Return);
+                    Assert.Equal(new object[] { (short)0, shown }, new object[] { form.ViewDocument.H5300Result[1].OutputCount, table.GetFormatCellString(1, "OutputCount") });
+                    Part004A1D0Tests.TypeInto(table, 1, "OutputCount", "5");
+                    Part004A1D0Tests.Key(table, Keys.Return);
+                    Assert.Equal(new object[] { (short)5, "5" }, new object[] { form.ViewDocument.H5300Result[1].OutputCount, table.GetFormatCellString(1, "OutputCount") });
+                    form.Close();
+                });
+        }
+
         [Fact]
         public void H5300SecondConditionChoosesTheCustomersInTheSearchItemsRange()
         {

@@ -1733,7 +1733,9 @@ namespace TORMETO.Controls
                 HideEditor();
                 return true;
             }
-            CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, newValue, keyData, cause, leavingRow);
+            // 数値（Number/Numeric）のセルは打った文字のまま渡す（フォームは文字として読む。空は string.Empty）。表には数値で持つ
+            bool asText = !m_ComboEditor.Visible && (cell.Type == CellType.Number || cell.Type == CellType.Numeric);
+            CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, asText ? editText : newValue, keyData, cause, leavingRow);
             m_InEvent = true;
             try
             {
@@ -1756,8 +1758,9 @@ namespace TORMETO.Controls
                 m_Editor.SelectAll();
                 return false;
             }
-            SetCellValueCore(m_InputFrame.Y, cell.Name, e.NewValue);
-            m_EditStartValue = e.NewValue;
+            object stored = asText && Equals(e.NewValue, editText) ? newValue : e.NewValue;
+            SetCellValueCore(m_InputFrame.Y, cell.Name, stored);
+            m_EditStartValue = stored;
             HideEditor();
             ValidatedCell?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
             Invalidate();
