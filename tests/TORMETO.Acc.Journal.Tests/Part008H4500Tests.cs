@@ -171,6 +171,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// Issue 71, 1c: a row's 出力 is a tick: a click unticks it, a typed key opens no editor on it, Space ticks it again.
+        /// </summary>
+        [Fact]
+        public void H4500OutputCellTogglesAsATick()
+        {
+            Part008hTests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('T01', '一番商店');" +
+                "INSERT INTO PelrinixDoji (DojiId, DenpyoNo, SyoriKubun, Uriagebi, Shirebi, UriageNo, ShireNo, TokuisakiCode) VALUES (1, 1, 0, 20240410, 0, 101, 0, 'T01');" +
+                Meisai(1, 1, 1000, 100),
+                (callerId, host) =>
+                {
+                    typeof(ApplicationManager).GetProperty("LogOnDataArea").SetValue(host.Manager, new BECommonDataArea { CompanyName = "帳票テスト" });
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H4500.MainForm>(host, "H4500", callerId);
+                    var controller = (PelrinixReportControllerBase<BEH4500Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Func<System.Collections.Generic.List<BEH4500>> rows = () => ((TORMETO.Pelrinix.Client.Report.H4500.ViewDocument)controller.ViewDocument).H4500Result;
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null || rows().Count == 0) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.True(rows()[0].IsOutput);
+                    TORMETO.Controls.TormetoView table = Part008ScreenTests.Grid(form);
+                    System.Drawing.Rectangle box = table.GetCellRectangle(0, "IsOutput");
+                    foreach (string name in new[] { "OnMouseDown", "OnMouseClick" })
+                    {
+                        typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
+                            new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                    }
+                    Assert.False(rows()[0].IsOutput);
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Message.Create(table.Handle, 0x0102, (IntPtr)'a', IntPtr.Zero) });
+                    Application.DoEvents();
+                    Assert.DoesNotContain(table.Controls.OfType<TextBox>(), editor => editor.Visible);
+                    Part004A1D0Tests.Key(table, Keys.Space);
+                    Assert.True(rows()[0].IsOutput);
+                    form.Close();
+                });
+        }
+
+        /// <summary>
         /// The input period and input user of the condition dialog (PelrinixNyuryokuFilter, shared with H4600 and C2B00): the sales slips are
         /// picked by the time they were entered (the To day to its end); the orders hold no input date or user, so choosing one is refused on screen.
         /// </summary>

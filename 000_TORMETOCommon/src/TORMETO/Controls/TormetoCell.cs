@@ -217,6 +217,7 @@ namespace TORMETO.Controls
         private static readonly System.Collections.Generic.HashSet<CellType> s_CheckTypes = new System.Collections.Generic.HashSet<CellType>
         {
             CellType.CheckBox, CellType.CHECK_BOXES, CellType.Check, CellType.Existence, CellType.Flag, CellType.Logical, CellType.TormetoCheckBox,
+            CellType.Enum, // 真偽を持つ（H4500 の出力）
         };
 
         /// <summary>数値のセルか</summary>
