@@ -152,6 +152,25 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>Issue 71, 6: H7A00 opened, before 集計 its 期間合計 row shows no cell names (its figures are blank).</summary>
+        [Fact]
+        public void H7A00ShowsNoCellNamesInItsPeriodTotalBeforeCalculating()
+        {
+            Part008b2Tests.InDataArea(
+                "INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                    Application.DoEvents();
+                    var view = AllControls(AllControls(form).OfType<BalanceView>().Single()).OfType<TORMETO.Controls.TormetoView>().Single();
+                    System.Drawing.Rectangle foot = view.ViewFootRectangle;
+                    // the figures' cells: right of the 期間合計 caption to the last column
+                    int right = view.BodyColumns.Cast<TORMETO.Controls.TormetoColumn>().Sum(column => column.ResizingWidth);
+                    Assert.Equal(0, Part008ScreenTests.Ink(view, System.Drawing.Rectangle.FromLTRB(view.FixBeginColumnWidth, foot.Top, right, foot.Bottom)));
+                    form.Close();
+                });
+        }
+
         /// <summary>
         /// 印刷等 (F9): PDFファイル chosen in its output dialog, the file's name typed into it and into the Save As dialog; any other dialog
         /// is noted and closed. Returns what was noted once the file is there.

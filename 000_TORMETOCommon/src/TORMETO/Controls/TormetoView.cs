@@ -1297,8 +1297,8 @@ namespace TORMETO.Controls
                     else if (rowIndex == -2)
                     {
                         object footValue = GetFootCellValue(cell.Name);
-                        // 値のない数値のセル（合計など）は空: 名前を表示するのは文字のセル（見出しと同じ）
-                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.IsNumeric ? string.Empty : cell.Name;
+                        // 値のない数値・明細（Body）のセル（合計など）は空: 名前を表示するのは文字のセル（見出しと同じ）
+                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.IsNumeric || cell.Type == CellType.Body ? string.Empty : cell.Name;
                     }
                     else
                     {
