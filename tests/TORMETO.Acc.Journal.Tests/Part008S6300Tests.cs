@@ -102,5 +102,29 @@ namespace TORMETO.Acc.Journal.Tests
                     "【期 間  合 計】買掛 10,600 3,400 14,000" }, PdfText.Rows(pdf).Where(row => row.EndsWith("ページ") || row.StartsWith("取引先別") || row.StartsWith("【")));
             });
         }
+
+        [Fact]
+        public void S6300SaysThereIsNoDataWithoutKeysWhenNothingIsFound()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S6300", callerId, dialog =>
+                {
+                    var dates = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    dates.FromIntDate = new IntDate(20261201);
+                    dates.ToIntDate = new IntDate(20261231);
+                });
+                // F2: 支払日 11/01-11/30 (no payment), 毎 集計なし, OK: the message, and the screen stays
+                Assert.Equal(new[] { "対象データがありません。" }, Part008KeysTests.Condition(form, dialog =>
+                {
+                    var dates = (TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    dates.FromIntDate = new IntDate(20261101);
+                    dates.ToIntDate = new IntDate(20261130);
+                    ((PelrinixBunruiItems)dialog.Controls.Find("PelrinixBunruiItems", true).Single()).SelectIDGoto = KomokuID.SyukeiNone;
+                }));
+                Assert.False(form.IsDisposed);
+                form.Close();
+            });
+        }
     }
 }
