@@ -102,5 +102,21 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SAB00StartsWithItsWarehouseTreeAtItsDesignedWidth()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixEms VALUES (1, '01', '本社倉庫');" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', NULL, '商品A1', '個', 10, 0, 120, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                    // the key tree (倉庫) starts as wide as the screen's design gives it (192), not a few pixels
+                    Assert.InRange(Trees(form).Single().Width, 180, 200);
+                    form.Close();
+                });
+        }
     }
 }

@@ -258,5 +258,25 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void S4C00ShowsTheNameOfEachRankedSupplier()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                // 仕入日 12/01-12/31, 取引先別集計 as the dialog opens
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S4C0001", callerId, dialog =>
+                {
+                    var dates = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
+                    dates.FromIntDate = new IntDate(20261201);
+                    dates.ToIntDate = new IntDate(20261231);
+                });
+                var view = Part008ScreenTests.Grid(form);
+                // the first supplier's code and name are painted in its name cell beside the rank
+                Assert.StartsWith("S01", Part008ScreenTests.Column(view, "Meisho")[0].Trim());
+                Assert.True(Part008ScreenTests.Ink(view, view.GetCellRectangle(0, "Meisho")) > 0);
+                form.Close();
+            });
+        }
     }
 }

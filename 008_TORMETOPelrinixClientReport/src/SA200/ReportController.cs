@@ -280,8 +280,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
             Func<string, KomokuID, KomokuItem> key = (name, id) => new KomokuItem(name) { ColumnWidth = this.SysInfo.GetCodeLength(id) + 2 + KomokuItem.DefaultColumnWidth };
             return new List<KomokuItem>
             {
-                // The tree pane's width is in pixels (its splitter distance): it starts wide enough for a code and a short name.
-                new KomokuItem("TreeView") { ColumnWidth = 160 },
+                new KomokuItem("TreeView"),
                 key("SyohinKey", KomokuID.SyohinCD),
                 key("SyohinKubun1Key", KomokuID.SyohinKubun1CD),
                 key("SyohinKubun2Key", KomokuID.SyohinKubun2CD),

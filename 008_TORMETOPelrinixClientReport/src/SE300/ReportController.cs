@@ -229,7 +229,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
         {
             List<KomokuItem> result = new List<KomokuItem>();
 
-            result.Add(new KomokuItem("TreeView") { ColumnWidth = 160 });
+            result.Add(new KomokuItem("TreeView"));
             result.Add(new KomokuItem("KanriNo"));
             result.Add(new KomokuItem("SyukasakiKey"));
             result.Add(new KomokuItem("SyohinKey"));

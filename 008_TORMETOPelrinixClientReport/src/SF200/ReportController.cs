@@ -102,7 +102,7 @@ namespace TORMETO.Pelrinix.Client.Report.SF200
 
         protected override List<KomokuItem> GetKomokuColumnList()
         {
-            return new List<KomokuItem> { new KomokuItem("TreeView") { ColumnWidth = 160 },
+            return new List<KomokuItem> { new KomokuItem("TreeView"),
                                           new KomokuItem("Furikaebi"),
                                           new KomokuItem("DenpyoNo"),
                                           new KomokuItem("AiteSokoCode"),

@@ -194,7 +194,7 @@ namespace TORMETO.Pelrinix.Client.Report.SF300
         {
             return new List<KomokuItem>
             {
-                new KomokuItem("TreeView") { ColumnWidth = 160 },
+                new KomokuItem("TreeView"),
                 new KomokuItem("AiteSokoCode"),
                 new KomokuItem("SyohinMei"),
                 new KomokuItem("Suryo"),

@@ -34,7 +34,7 @@ namespace TORMETO.Pelrinix.ClTools
         }
 
         /// <summary>
-        /// 項目の列の幅を読みます。保存がなければ、項目の既定の幅（ツリーは画面の設計の幅）です。
+        /// 項目の列の幅を読みます。保存がなければ、項目の既定の幅（ツリーは画面の設計の幅、帳票が項目に幅を与えていればその幅）です。
         /// </summary>
         /// <param name="sysInfo">システム管理情報（既定の幅に使います）</param>
         /// <param name="items">項目</param>
@@ -46,7 +46,7 @@ namespace TORMETO.Pelrinix.ClTools
             {
                 foreach (KomokuItem item in items)
                 {
-                    float defaultWidth = item.Name == "TreeView" ? TreeViewDefaultWidth : defWidth.GetDefaultWidth(item.Name);
+                    float defaultWidth = item.Name == "TreeView" ? TreeViewDefaultWidth : item.ColumnWidth != KomokuItem.DefaultColumnWidth ? item.ColumnWidth : defWidth.GetDefaultWidth(item.Name);
                     item.ColumnWidth = (float)profile.Sections[WidthSection].Entries[item.Name].GetDecimal((decimal)defaultWidth);
                 }
             }

@@ -6,7 +6,7 @@ namespace TORMETO.Pelrinix.ClTools
     public static partial class KomokuEdit
     {
         /// <summary>
-        /// キー項目の列の設定名（KomokuItem の名前：得意先は TokuisakiKey、仕入先は ShiresakiKey、商品は SyohinKey）を返します。
+        /// キー項目の列の設定名（KomokuItem の名前：得意先は TokuisakiKey、仕入先は ShiresakiKey、商品は SyohinKey、S4C00 の別集計の項目はその列）を返します。
         /// </summary>
         public static string GetKeyName(KomokuID id)
         {
@@ -19,8 +19,21 @@ namespace TORMETO.Pelrinix.ClTools
                 case KomokuID.Syohin:
                 case KomokuID.SyohinCode: // SA200 の商品（SyohinCD）
                     return "SyohinKey";
+                // S4C00 の別集計の項目（UQJ）の列
+                case KomokuID.UQJShirebi: return "ShirebiKey";
+                case KomokuID.UQJTorihikisaki: return "ShiresakiKey";
+                case KomokuID.UQJSyohin: return "SyohinKey";
+                case KomokuID.UQJBumonGroup: return "BumonGroupKey";
+                case KomokuID.UQJSyuBumon: return "SyuBumonKey";
+                case KomokuID.UQJSyuTantosya: return "SyuTantousyaKey";
+                case KomokuID.UQJBiko: return "BikoKey";
+                case KomokuID.UQJKikakuKataban: return "KikakuKey";
+                case KomokuID.UQJColor: return "ColorKey";
+                case KomokuID.UQJSaizu: return "SizeKey";
+                case KomokuID.UQJTekiyo: return "TekiyomeiKey";
                 default:
-                    return id.Name();
+                    return id >= KomokuID.UQJTorihikisakiKubun1 && id <= KomokuID.UQJTorihikisakiKubun5 ? "ShireKubun" + (id - KomokuID.UQJTorihikisakiKubun1 + 1) + "Key"
+                        : id >= KomokuID.UQJSyohinKubun1 && id <= KomokuID.UQJSyohinKubun5 ? "SyohinKubun" + (id - KomokuID.UQJSyohinKubun1 + 1) + "Key" : id.Name();
             }
         }
 

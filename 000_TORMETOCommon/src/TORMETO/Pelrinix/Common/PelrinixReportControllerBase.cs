@@ -232,8 +232,8 @@ namespace TORMETO.Pelrinix.Common
             }
             this.SysInfo = sysInfo.Target;
 
-            // 画面の列は印刷条件を読む前に用意します（帳票の InitializeConditionData が列の幅を整えます）。
-            this.KomokuColumnList = this.GetKomokuColumnList();
+            // 画面の列は印刷条件を読む前に、保存した幅（なければ既定の幅）で用意します（帳票の InitializeConditionData が列の幅を整えます）。
+            this.KomokuColumnList = this.ConditionDataFile.GetKomokuItemCollection(this.SysInfo, this.GetKomokuColumnList());
             if (!this.InitializeConditionData())
             {
                 return false;
