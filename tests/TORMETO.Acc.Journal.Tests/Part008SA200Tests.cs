@@ -262,5 +262,25 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SA200KeepsItsBreakdownButtonInPlaceEachTimeItsDialogOpens()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // where the 分類項目 「…」 stands in the dialog, each time it opens: at launch, then F2 three times (OK each time)
+                var places = new List<System.Drawing.Point>();
+                Action<PelrinixReportConditionDialogBase> where = dialog => places.Add(dialog.PointToClient(Part004bTests.AllControls(
+                    dialog.Controls.Find("PelrinixBunruiItems", true).Single()).OfType<Button>().Single().PointToScreen(System.Drawing.Point.Empty)));
+                var form = Part008StockKeysTests.Launch<TORMETO.Pelrinix.Client.Report.SA200.MainForm>(host, "SA200", callerId, where, new List<string>());
+                for (int i = 0; i < 3; i++)
+                {
+                    Part008KeysTests.Condition(form, where);
+                }
+                Assert.Equal(Enumerable.Repeat(places[0], 4), places);
+                form.Close();
+            });
+        }
     }
 }

@@ -37,12 +37,30 @@ namespace TORMETO.Controls
         /// フローの中の Fill はドッキングなしで自身の高さに置く（.NET は Fill のコントロール自身の高さも行の高さに数えるが、
         /// Mono は数えず、Fill だけの行は高さ 0 に、ほかと並ぶ行ではその高さに縮めて中のボタンを隠す）
         /// </summary>
-        private static void UndockFill(object sender, System.EventArgs e)
+        private void UndockFill(object sender, System.EventArgs e)
         {
             Control control = (Control)sender;
-            if (control.Dock == DockStyle.Fill && control.Parent is TormetoFlowLayoutPanel)
+            if (control.Dock == DockStyle.Fill && control.Parent == this)
             {
                 control.Dock = DockStyle.None;
+                m_Fills.Add(control);
+            }
+        }
+
+        /// <summary>Fill だったコントロール</summary>
+        private readonly System.Collections.Generic.List<Control> m_Fills = new System.Collections.Generic.List<Control>();
+
+        /// <summary>
+        /// Fill だった空のパネルは行を埋めるだけで、行の高さは保ち幅は取らない（幅と余白を数えると、開くたびに画面の OnLoad がパネルの幅まで
+        /// 広げる欄のあとに並んで、パネルをその分ずつ広く測らせた：SA200 の分類項目）
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            foreach (Control fill in m_Fills.FindAll(control => control.Parent == this && control.Controls.Count == 0))
+            {
+                fill.Margin = new Padding(0, fill.Margin.Top, 0, fill.Margin.Bottom);
+                fill.Width = 0;
             }
         }
 
