@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Journal.Tests
                 AssertValueLines(rows, "商品C1", "K-C1", "備考3");
                 Assert.Contains("000003  三番商会", rows);
                 // 罫線なし: the three captions under the titles, one rule across the table below them and none between
-                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo);
+                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo, "000001");
                 AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 売上額 入金額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
                 AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
                 string content = PdfText.Content(pdf);
@@ -180,8 +180,52 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 得意先 000001～000003 chosen in the condition dialog: the screen shows the first, and F10 prints each customer of the range; after
+        /// 照会切替 (F6), 再計算 (F5) and 次得意先 (F4) the screen shows 000002, and F10 still prints the three.
+        /// </summary>
+        [Fact]
+        public void H7300PrintsEachCustomerOfTheRangeNotOnlyTheOneShown()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H7300", callerId, dialog => InRange(dialog, "RangeCodeSetTms", "000001", "000003"));
+                Assert.Equal(new[] { "一番商店", "二番百貨店", "三番商会" }, PrintedNames(form, pdf, "一番商店", "二番百貨店", "三番商会"));
+                foreach (var key in new[] { System.Windows.Forms.Keys.F6, System.Windows.Forms.Keys.F5, System.Windows.Forms.Keys.F4 })
+                {
+                    Assert.Empty(Part008OutputKeysTests.Press(form, key, pdf));
+                }
+                Assert.Equal("000002", ((TORMETO.Controls.TormetoCodeSet)form.Controls.Find("CodeSetTms", true).Single()).CodeText);
+                Assert.Equal(new[] { "一番商店", "二番百貨店", "三番商会" }, PrintedNames(form, pdf, "一番商店", "二番百貨店", "三番商会"));
+                form.Close();
+            });
+        }
+
+        /// <summary>A condition dialog's period (2026/04/01～2026/12/31) and its range of customers (payees) <paramref name="control"/>.</summary>
+        internal static void InRange(PelrinixReportConditionDialogBase dialog, string control, string from, string to)
+        {
+            foreach (var period in Part004bTests.AllControls(dialog).OfType<TORMETO.Controls.TormetoRangeDate>())
+            {
+                period.FromIntDate = new IntDate(20260401);
+                period.ToIntDate = new IntDate(20261231);
+            }
+            var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find(control, true).Single();
+            range.FromCodeText = from;
+            range.ToCodeText = to;
+        }
+
+        /// <summary>The names of <paramref name="names"/> the PDF that F10 writes holds.</summary>
+        internal static string[] PrintedNames(System.Windows.Forms.Form form, string pdf, params string[] names)
+        {
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+            Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+            List<string> rows = PdfText.Rows(pdf);
+            return names.Where(name => rows.Any(row => row.Contains(name))).ToArray();
+        }
+
+        /// <summary>
         /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
-        /// H7300's customer), then printed with F10: the PDF's rows.
+        /// the one customer or payee), then printed with F10: the PDF's rows.
         /// </summary>
         internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null)
         {
@@ -211,7 +255,7 @@ namespace TORMETO.Acc.Journal.Tests
                 }
                 if (customer != null)
                 {
-                    var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find("RangeCodeSetTms", true).Single();
+                    var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find(programId == "S7300" ? "RangeCodeSetRms" : "RangeCodeSetTms", true).Single();
                     range.FromCodeText = customer;
                     range.ToCodeText = customer;
                 }

@@ -149,14 +149,32 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // 商品名２, 規格・型番 and 備考 ticked: 罫線なし heads its item lines with all three, a line each under the titles, and an item's
                 // values so under its name
-                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo);
+                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo, "S01");
                 Part008H7300Tests.AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 仕入額 支払額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
                 Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
                 // 罫線付き② with the two lines it prints under the item, 商品名２ and 規格・型番, on the layout's paper (A4 landscape)
-                rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2);
+                rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2, "S01");
                 Part008H7300Tests.AssertCaptionLines(rows, "品名・摘要", "商品名２", "規格・型番");
                 Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
                 Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
+            });
+        }
+
+        /// <summary>
+        /// 支払先 S01～S02 chosen in the condition dialog: the screen shows S01, 次支払先 (F4) S02, and F10 prints both payees of the range.
+        /// </summary>
+        [Fact]
+        public void S7300PrintsEachPayeeOfTheRangeNotOnlyTheOneShown()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S7300", callerId, dialog => Part008H7300Tests.InRange(dialog, "RangeCodeSetRms", "S01", "S02"));
+                var name = form.Controls.Find("LabelRmsMei", true).Single();
+                Assert.StartsWith("一番物産", name.Text);
+                Assert.Empty(Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F4, pdf));
+                Assert.StartsWith("二番工業", name.Text);
+                Assert.Equal(new[] { "一番物産", "二番工業" }, Part008H7300Tests.PrintedNames(form, pdf, "一番物産", "二番工業"));
+                form.Close();
             });
         }
 

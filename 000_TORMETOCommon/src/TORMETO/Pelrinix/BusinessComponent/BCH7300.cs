@@ -99,10 +99,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             foreach (NyukinLine n in nyukin) { names[n.TokuisakiCode] = Tuple.Create(n.TokuisakiMei1, n.TokuisakiMei2); }
 
             List<BEH7300> rows = new List<BEH7300>();
-            HashSet<string> selected = string.IsNullOrEmpty(condition.TokuisakiCode)
+            // 得意先コードは画面に出している得意先（前／次得意先の起点）です。得意先ごとの照会を画面の得意先欄で計算するときだけ、その得意先を出します。
+            string tokuisaki = condition.SelectMode == BEH7300.SelectModeType.Normal && condition.ExecDisplay == BEH7300.ExecDisplayType.Kiagari ? condition.TokuisakiCode : null;
+            HashSet<string> selected = string.IsNullOrEmpty(tokuisaki)
                 ? MotochoTorihikisakiFilter.Codes("PelrinixTokuisaki", "TokuisakiCode", condition.SeikyuShimebi, condition.BumonCode, condition.TantosyaCode) : null;
             IEnumerable<string> seikyusakis = uriage.Select(u => u.SeikyusakiCode).Concat(nyukin.Select(n => n.SeikyusakiCode))
-                .Distinct().Where(c => IsTarget(condition, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
+                .Distinct().Where(c => IsTarget(condition, tokuisaki, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
             foreach (string seikyusaki in seikyusakis)
             {
                 Tuple<string, string> mei;
@@ -172,12 +174,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
         }
 
-        /// <summary>請求先が条件（得意先の指定、得意先の範囲）に入るなら true（締日・主担当部門・主担当者は MotochoTorihikisakiFilter で選びます）</summary>
-        private static bool IsTarget(BEH7300Condition condition, string seikyusaki)
+        /// <summary>請求先が条件（得意先ごとの照会の得意先、得意先の範囲）に入るなら true（締日・主担当部門・主担当者は MotochoTorihikisakiFilter で選びます）</summary>
+        private static bool IsTarget(BEH7300Condition condition, string tokuisaki, string seikyusaki)
         {
-            if (!string.IsNullOrEmpty(condition.TokuisakiCode))
+            if (!string.IsNullOrEmpty(tokuisaki))
             {
-                return seikyusaki == condition.TokuisakiCode;
+                return seikyusaki == tokuisaki;
             }
             return (string.IsNullOrEmpty(condition.TokuisakiCodeFrom) || string.CompareOrdinal(seikyusaki, condition.TokuisakiCodeFrom) >= 0)
                 && (string.IsNullOrEmpty(condition.TokuisakiCodeTo) || string.CompareOrdinal(seikyusaki, condition.TokuisakiCodeTo) <= 0);

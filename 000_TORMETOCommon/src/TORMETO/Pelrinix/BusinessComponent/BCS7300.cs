@@ -112,10 +112,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
 
             List<BES7300> rows = new List<BES7300>();
-            HashSet<string> selected = string.IsNullOrEmpty(condition.ShiharaisakiCode)
+            // 支払先コードは画面に出している支払先（前／次支払先の起点）です。支払先で照会するモードを画面の支払先欄で計算するときだけ、その支払先を出します。
+            string shiharaisakiCode = condition.SelectMode == BES7300.SelectModeType.Torihikisaki && condition.ExecDisplay == BES7300.ExecDisplayType.Hosei ? condition.ShiharaisakiCode : null;
+            HashSet<string> selected = string.IsNullOrEmpty(shiharaisakiCode)
                 ? MotochoTorihikisakiFilter.Codes("PelrinixShiresaki", "ShiresakiCode", condition.ShiharaiShimebi, condition.BumonCode, condition.TantosyaCode) : null;
             IEnumerable<string> shiharaisakis = shires.Select(s => s.ShiharaisakiCode).Concat(shiharais.Select(s => s.ShiharaisakiCode))
-                .Distinct().Where(c => IsTarget(condition, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
+                .Distinct().Where(c => IsTarget(condition, shiharaisakiCode, c) && (selected == null || selected.Contains(c))).OrderBy(c => c, StringComparer.Ordinal);
             foreach (string shiharaisaki in shiharaisakis)
             {
                 Tuple<string, string> mei;
@@ -184,12 +186,12 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
         }
 
-        /// <summary>支払先が条件（支払先の指定、支払先の範囲）に入るなら true</summary>
-        private static bool IsTarget(BES7300Condition condition, string shiharaisaki)
+        /// <summary>支払先が条件（支払先で照会するときの支払先、支払先の範囲）に入るなら true</summary>
+        private static bool IsTarget(BES7300Condition condition, string shiharaisakiCode, string shiharaisaki)
         {
-            if (!string.IsNullOrEmpty(condition.ShiharaisakiCode))
+            if (!string.IsNullOrEmpty(shiharaisakiCode))
             {
-                return shiharaisaki == condition.ShiharaisakiCode;
+                return shiharaisaki == shiharaisakiCode;
             }
             return (string.IsNullOrEmpty(condition.ShiharaisakiCodeFrom) || string.CompareOrdinal(shiharaisaki, condition.ShiharaisakiCodeFrom) >= 0)
                 && (string.IsNullOrEmpty(condition.ShiharaisakiCodeTo) || string.CompareOrdinal(shiharaisaki, condition.ShiharaisakiCodeTo) <= 0);
