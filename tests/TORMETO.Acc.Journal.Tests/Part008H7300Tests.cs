@@ -5,6 +5,7 @@ using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using Xunit;
 
@@ -158,7 +159,8 @@ namespace TORMETO.Acc.Journal.Tests
                 AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
                 Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
                 Assert.True(rows.Any(row => System.Text.RegularExpressions.Regex.IsMatch(row, "[0-9]+年 ?[0-9]+月 ?[0-9]+日作成"))
-                    && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => row.Contains(text))), string.Join("\n", rows));
+                    && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => System.Text.RegularExpressions.Regex.Replace(row, " +", " ").Contains(text))),
+                    string.Join("\n", rows));   // (the blank rate cell, 税率 not ticked, left out)
                 // 罫線付き① for a customer of no second name: its code and name head the page, 規格・型番 and 備考 a line each
                 rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular, "000003");
                 AssertCaptionLines(rows, "品名・摘要", "規格・型番", "備      考");
@@ -200,6 +202,32 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考, which make the ruled papers' rows three lines high): the screen
+        /// shows 〔税率別内訳〕 and a line for each rate under the period's total, and each paper prints an item's rate in its line and the
+        /// caption and each rate's line under the totals.
+        /// </summary>
+        [Fact]
+        public void H7300ShowsAndPrintsTheRateAndEachTaxRateBreakdownUnderTheTotals()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                string[] keys = { "SyohinMei2", "Kikaku_Color_Size", "Biko", "ZeiRitsu", "ZeiRitsu_KeigenZeiRitsuMark", "ZeiritsuBetsu" };
+                string[] uchiwake = { KomokuEdit.ZeiUchiwakeCaption, "10%対象 6,000円 消費税 600円", "8%※対象 840円 消費税 68円" };
+                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoTabular, YoshiType.OuyoTabular2, YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
+                {
+                    string[] screen = null;
+                    List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, paper, "000001", keys,
+                        form => screen = Part008ScreenTests.Column(Part008ScreenTests.Grid(form), BEH7300.Cols.MeisyoCell).Select(text => text.Trim()).ToArray());
+                    Assert.Equal(uchiwake, screen.Skip(Array.FindIndex(screen, text => text.Contains("期 間 合 計")) + 1));
+                    int total = rows.FindIndex(row => row.Contains("期間合計"));
+                    // (専用‹単票›'s sheet ends within them: the next sheet goes on with them)
+                    Assert.True(rows.Any(row => row.Contains("商品B1") && row.Contains("8%※")) && total > 0 && rows.Skip(total + 1)
+                        .Where(row => row.Contains("税率別内訳") || row.Contains("対象")).Take(3).Select(row => row.Trim()).SequenceEqual(uchiwake), paper + "\n" + string.Join("\n", rows));
+                }
+            });
+        }
+
         /// <summary>A condition dialog's period (2026/04/01～2026/12/31) and its range of customers (payees) <paramref name="control"/>.</summary>
         internal static void InRange(PelrinixReportConditionDialogBase dialog, string control, string from, string to)
         {
@@ -225,9 +253,11 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
-        /// the one customer or payee), then printed with F10: the PDF's rows.
+        /// the one customer or payee; or the output items of <paramref name="keys"/> ticked), <paramref name="shown"/> done on the screen, then printed
+        /// with F10: the PDF's rows.
         /// </summary>
-        internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null)
+        internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null,
+            string[] keys = null, Action<System.Windows.Forms.Form> shown = null)
         {
             var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
             {
@@ -249,7 +279,7 @@ namespace TORMETO.Acc.Journal.Tests
                     period.ToIntDate = new IntDate(20261231);
                 }
                 var list = Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.CheckedListBox>().First();
-                foreach (string key in new[] { "SyohinMei2", "Kikaku_Color_Size", "Biko" })
+                foreach (string key in keys ?? new[] { "SyohinMei2", "Kikaku_Color_Size", "Biko" })
                 {
                     list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == key), true);
                 }
@@ -260,6 +290,7 @@ namespace TORMETO.Acc.Journal.Tests
                     range.ToCodeText = customer;
                 }
             });
+            shown?.Invoke(form);
             File.Delete(pdf);
             List<string> seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
             form.Close();

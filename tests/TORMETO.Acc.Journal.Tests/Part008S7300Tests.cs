@@ -178,6 +178,31 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考): the screen shows the caption and a line for each rate under
+        /// the period's total, and 罫線なし, ①, ② and 専用‹連続› print an item's rate in its line and, right under the totals on the same page,
+        /// the caption and each rate's line (専用‹単票› prints nothing yet: issue 70, item 2).
+        /// </summary>
+        [Fact]
+        public void S7300PrintsTheRateAndEachTaxRateBreakdownUnderTheTotals()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                string[] keys = { "SyohinMei2", "Kikaku_Color_Size", "Biko", "ZeiRitsu", "ZeiRitsu_KeigenZeiRitsuMark", "ZeiritsuBetsu" };
+                string[] uchiwake = { TORMETO.Pelrinix.ClTools.KomokuEdit.ZeiUchiwakeCaption, "10%対象 3,900円 消費税 390円", "8%※対象 1,200円 消費税 96円" };
+                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoLine, YoshiType.OuyoLine2, YoshiType.Senyo })
+                {
+                    string[] screen = null;
+                    List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, paper, "S01", keys,
+                        form => screen = Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "MeisyoCell").Select(text => text.Trim()).ToArray());
+                    Assert.Equal(uchiwake, screen.Skip(screen.Length - 3));
+                    int total = rows.FindIndex(row => row.Contains("期間合計"));
+                    Assert.True(rows.Any(row => row.Contains("商品B1") && row.Contains("8%※")) && total > 0
+                        && rows.Skip(total + 1).Take(3).Select(row => row.Trim()).SequenceEqual(uchiwake), paper + "\n" + string.Join("\n", rows));
+                }
+            });
+        }
+
         /// <summary>仕入の明細の１行（数量１、マスター区分 0、科目 0：仕入 1：仕入以外）</summary>
         private static string Line(int dojiId, int gyo, string syohin, decimal kingaku, decimal zei, int kamoku)
         {

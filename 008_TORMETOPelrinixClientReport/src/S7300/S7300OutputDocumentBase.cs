@@ -522,12 +522,12 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 // A total or caption with nothing following it in that order also ends the page.
                 if (beCondition[0].IsZeiritsuUchiwake)
                 {
-                    if ((current.Kikan == BES7300.KikanType.ZeiUchiwake) && (next.Kikan != BES7300.KikanType.ZeiUchiwake)) 
+                    if ((current.Kikan == BES7300.KikanType.ZeiUchiwake2) && (next.Kikan != BES7300.KikanType.ZeiUchiwake2)) 
                     { 
                         m_FeedPaper = true;
                         return true;
                     }
-                    if ((current.Kikan == BES7300.KikanType.ZeiUchiwakeCaption) && (next.Kikan != BES7300.KikanType.ZeiUchiwake))
+                    if ((current.Kikan == BES7300.KikanType.ZeiUchiwakeCaption) && (next.Kikan != BES7300.KikanType.ZeiUchiwake2))
                     {
                         m_FeedPaper = true;
                         return true;

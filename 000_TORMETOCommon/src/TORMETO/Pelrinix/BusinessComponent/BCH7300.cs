@@ -17,7 +17,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
     {
         /// <summary>
         /// 請求先ごとに、前回繰越（期間の前の売上（税込）－入金）、期間の売上明細（伝票の最初の行に日付と伝票No、最後の行に残高）と
-        /// 入金を日付の順に、そのあと消費税の計と期間の計（売上・消費税・入金・残高、税率ごとの内訳）の行を返します。
+        /// 入金を日付の順に、そのあと消費税の計と期間の計（売上・消費税・入金・残高）、税率別内訳（見出しと税率ごとの行）の行を返します。
         /// 伝区（現収・カード・その他・クレジット）は条件で選んだものだけを出します（掛売はいつも出します）。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
@@ -332,9 +332,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
             gokei.Nyukingaku = nyukinKikan.Sum(n => n.Kingaku);
             gokei.Zandaka = zandaka;
             gokei.ZandakaMark = 1;
-            if (condition.IsZeiritsuUchiwake)
+            rows.Add(gokei);
+            if (condition.IsZeiritsuUchiwake && uriageKikan.Count > 0)
             {
-                gokei.ZeiritsuUchiwakeList.AddRange(uriageKikan.Where(u => u.ZeiKubun != ShiwakeZeiLine.Hikazei).GroupBy(u => u.ZeiRitsu)
+                List<BEZeiritsuUchiwake> uchiwake = uriageKikan.Where(u => u.ZeiKubun != ShiwakeZeiLine.Hikazei).GroupBy(u => u.ZeiRitsu)
                     .OrderByDescending(g => g.Key).Select(g => new BEZeiritsuUchiwake()
                     {
                         ZeiRitsu = g.Key,
@@ -342,9 +343,23 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         Uriage = g.Sum(u => u.Kingaku),
                         SotoZei = g.Where(u => u.ZeiKubun == ShiwakeZeiLine.Sotozei).Sum(u => u.Zeigaku),
                         UchiZei = g.Where(u => u.ZeiKubun == ShiwakeZeiLine.Uchizei).Sum(u => u.Zeigaku),
-                    }));
+                    }).ToList();
+                // 税率別内訳の見出しの行と税率ごとの行です。どの行も内訳の一覧を持ちます（印刷は見出しの行と続きの行に、用紙の行の数ずつ並べます）。
+                BEH7300 midashi = create(BEH7300.KikanType.ZeiritsuUchiwake, BEH7300.KubunType.GokeiOrLabel);
+                midashi.ZeiritsuUchiwakeList = uchiwake;
+                rows.Add(midashi);
+                foreach (BEZeiritsuUchiwake u in uchiwake)
+                {
+                    BEH7300 row = create(BEH7300.KikanType.ZeiritsuUchiwakeMeisai, BEH7300.KubunType.GokeiOrLabel);
+                    row.ZeiRitsu = u.ZeiRitsu;
+                    row.ZeiSyubetsu = u.ZeiSyubetsu;
+                    row.Uriage = u.Uriage;
+                    row.SyohiZei1 = u.SotoZei;
+                    row.SyohiZei2 = u.UchiZei;
+                    row.ZeiritsuUchiwakeList = uchiwake;
+                    rows.Add(row);
+                }
             }
-            rows.Add(gokei);
             return rows;
         }
 

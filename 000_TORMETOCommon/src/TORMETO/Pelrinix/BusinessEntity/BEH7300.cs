@@ -137,16 +137,10 @@ namespace TORMETO.Pelrinix.BusinessEntity
             KongetuKensu,
             /// <summary>前月分の件数</summary>
             ZenkinBunKensu,
-            /// <summary>税率ごとの内訳</summary>
-            ZeiUchiwake,
-            /// <summary>税率ごとの内訳の見出し</summary>
-            ZeiUchiwakeMidashi,
-            /// <summary>税率ごとの内訳（１行目）</summary>
+            /// <summary>税率別内訳の見出し（印刷は用紙によって最初の内訳も並べます）</summary>
             ZeiritsuUchiwake,
-            /// <summary>税率ごとの内訳（２行目）</summary>
+            /// <summary>税率別内訳の続きの行（税率ごとに１行。印刷は見出しの行の続きの内訳を用紙の行の数ずつ並べます）</summary>
             ZeiritsuUchiwake2,
-            /// <summary>税率ごとの内訳の明細</summary>
-            ZeiritsuUchiwakeMeisai,
             /// <summary>集計（１行）</summary>
             SyuugakuSummary1Row,
             /// <summary>集計（２行）</summary>
@@ -169,6 +163,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
             NonyusakiSyukei = SyohizeiGokei,
             /// <summary>期間の計（売上に消費税を含めて印刷します）</summary>
             Uriage = KikangoGokei,
+            /// <summary>税率ごとの内訳の明細（画面の呼び名）</summary>
+            ZeiritsuUchiwakeMeisai = ZeiritsuUchiwake2,
+            // H7300 の出力文書の呼び名
+            /// <summary>税率ごとの内訳</summary>
+            ZeiUchiwake = ZeiritsuUchiwake2,
+            /// <summary>税率ごとの内訳の見出し</summary>
+            ZeiUchiwakeMidashi = ZeiritsuUchiwake,
         }
 
         /// <summary>行の区分（売上・入金・伝票の見出しと合計など）</summary>
@@ -422,7 +423,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>伝票の最後の明細なら 1</summary>
         public short SaisyuMeisaiFlag { get; set; }
 
-        /// <summary>税率ごとの内訳（期間の計の行）</summary>
+        /// <summary>税率ごとの内訳（税率別内訳の行）</summary>
         public List<BEZeiritsuUchiwake> ZeiritsuUchiwakeList
         {
             get { return this.m_ZeiritsuUchiwakeList; }

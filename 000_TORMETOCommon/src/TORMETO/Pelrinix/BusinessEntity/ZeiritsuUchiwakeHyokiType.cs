@@ -9,12 +9,13 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Hyojitoru = 0,
 
         /// <summary>税込の額で書く</summary>
-        Tukubenasi = 1,
+        税込を表示 = 1,
 
-        // S5100 の名前（別名・別の版の値）：税抜の額と内税を表示（外税）、税込の額を表示
+        // S5100 の名前（別名・別の版の値）：税抜の額と内税を表示（外税）、税込の額を表示（上）
         税抜の内税を表示 = Hyojitoru,
         Sotozei = Hyojitoru,
-        税込を表示 = Tukubenasi,
+        // H7300 の画面の名前（別名・別の版の値）：税抜の額と消費税を表示
+        Tukubenasi = Hyojitoru,
         // H5100 の名前（別名・別の版の値）：税抜の額と内税を表示
         ItirituWariate = Hyojitoru,
         // S7300 の名前（別名・別の版の値）：税抜の額と税額を別に表示
