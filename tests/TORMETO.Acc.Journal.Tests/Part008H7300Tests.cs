@@ -5,6 +5,7 @@ using System.Linq;
 using TORMETO.BaseFramework;
 using TORMETO.Pelrinix.BusinessEntity;
 using TORMETO.Pelrinix.ClientProxy;
+using TORMETO.Pelrinix.ClTools;
 using TORMETO.Pelrinix.Common;
 using Xunit;
 
@@ -158,14 +159,15 @@ namespace TORMETO.Acc.Journal.Tests
                 AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
                 Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
                 Assert.True(rows.Any(row => System.Text.RegularExpressions.Regex.IsMatch(row, "[0-9]+年 ?[0-9]+月 ?[0-9]+日作成"))
-                    && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => row.Contains(text))), string.Join("\n", rows));
+                    && new[] { "営業部", "2026/11/10 4 商品S1 1 1,000 1,000 2,000" }.All(text => rows.Any(row => System.Text.RegularExpressions.Regex.Replace(row, " +", " ").Contains(text))),
+                    string.Join("\n", rows));   // (the blank rate cell, 税率 not ticked, left out)
                 // 罫線付き① for a customer of no second name: its code and name head the page, 規格・型番 and 備考 a line each
                 rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.OuyoTabular, "000003");
                 AssertCaptionLines(rows, "品名・摘要", "規格・型番", "備      考");
                 AssertValueLines(rows, "商品C1", "K-C1", "備考3");
                 Assert.Contains("000003  三番商会", rows);
                 // 罫線なし: the three captions under the titles, one rule across the table below them and none between
-                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo);
+                rows = PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.Ouyo, "000001");
                 AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 売上額 入金額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
                 AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
                 string content = PdfText.Content(pdf);
@@ -180,10 +182,82 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
-        /// H7300's customer), then printed with F10: the PDF's rows.
+        /// 得意先 000001～000003 chosen in the condition dialog: the screen shows the first, and F10 prints each customer of the range; after
+        /// 照会切替 (F6), 再計算 (F5) and 次得意先 (F4) the screen shows 000002, and F10 still prints the three.
         /// </summary>
-        internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null)
+        [Fact]
+        public void H7300PrintsEachCustomerOfTheRangeNotOnlyTheOneShown()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H7300", callerId, dialog => InRange(dialog, "RangeCodeSetTms", "000001", "000003"));
+                Assert.Equal(new[] { "一番商店", "二番百貨店", "三番商会" }, PrintedNames(form, pdf, "一番商店", "二番百貨店", "三番商会"));
+                foreach (var key in new[] { System.Windows.Forms.Keys.F6, System.Windows.Forms.Keys.F5, System.Windows.Forms.Keys.F4 })
+                {
+                    Assert.Empty(Part008OutputKeysTests.Press(form, key, pdf));
+                }
+                Assert.Equal("000002", ((TORMETO.Controls.TormetoCodeSet)form.Controls.Find("CodeSetTms", true).Single()).CodeText);
+                Assert.Equal(new[] { "一番商店", "二番百貨店", "三番商会" }, PrintedNames(form, pdf, "一番商店", "二番百貨店", "三番商会"));
+                form.Close();
+            });
+        }
+
+        /// <summary>
+        /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考, which make the ruled papers' rows three lines high): the screen
+        /// shows 〔税率別内訳〕 and a line for each rate under the period's total, and each paper prints an item's rate in its line and the
+        /// caption and each rate's line under the totals.
+        /// </summary>
+        [Fact]
+        public void H7300ShowsAndPrintsTheRateAndEachTaxRateBreakdownUnderTheTotals()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                string[] keys = { "SyohinMei2", "Kikaku_Color_Size", "Biko", "ZeiRitsu", "ZeiRitsu_KeigenZeiRitsuMark", "ZeiritsuBetsu" };
+                string[] uchiwake = { KomokuEdit.ZeiUchiwakeCaption, "10%対象 6,000円 消費税 600円", "8%※対象 840円 消費税 68円" };
+                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoTabular, YoshiType.OuyoTabular2, YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
+                {
+                    string[] screen = null;
+                    List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, paper, "000001", keys,
+                        form => screen = Part008ScreenTests.Column(Part008ScreenTests.Grid(form), BEH7300.Cols.MeisyoCell).Select(text => text.Trim()).ToArray());
+                    Assert.Equal(uchiwake, screen.Skip(Array.FindIndex(screen, text => text.Contains("期 間 合 計")) + 1));
+                    int total = rows.FindIndex(row => row.Contains("期間合計"));
+                    // (専用‹単票›'s sheet ends within them: the next sheet goes on with them)
+                    Assert.True(rows.Any(row => row.Contains("商品B1") && row.Contains("8%※")) && total > 0 && rows.Skip(total + 1)
+                        .Where(row => row.Contains("税率別内訳") || row.Contains("対象")).Take(3).Select(row => row.Trim()).SequenceEqual(uchiwake), paper + "\n" + string.Join("\n", rows));
+                }
+            });
+        }
+
+        /// <summary>A condition dialog's period (2026/04/01～2026/12/31) and its range of customers (payees) <paramref name="control"/>.</summary>
+        internal static void InRange(PelrinixReportConditionDialogBase dialog, string control, string from, string to)
+        {
+            foreach (var period in Part004bTests.AllControls(dialog).OfType<TORMETO.Controls.TormetoRangeDate>())
+            {
+                period.FromIntDate = new IntDate(20260401);
+                period.ToIntDate = new IntDate(20261231);
+            }
+            var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find(control, true).Single();
+            range.FromCodeText = from;
+            range.ToCodeText = to;
+        }
+
+        /// <summary>The names of <paramref name="names"/> the PDF that F10 writes holds.</summary>
+        internal static string[] PrintedNames(System.Windows.Forms.Form form, string pdf, params string[] names)
+        {
+            File.Delete(pdf);
+            List<string> seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+            Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+            List<string> rows = PdfText.Rows(pdf);
+            return names.Where(name => rows.Any(row => row.Contains(name))).ToArray();
+        }
+
+        /// <summary>
+        /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
+        /// the one customer or payee; or the output items of <paramref name="keys"/> ticked), <paramref name="shown"/> done on the screen, then printed
+        /// with F10: the PDF's rows.
+        /// </summary>
+        internal static List<string> PrintWithCaptions(TORMETO.BaseFramework.Menu.LauncherHost host, string programId, string callerId, string pdf, YoshiType paper, string customer = null,
+            string[] keys = null, Action<System.Windows.Forms.Form> shown = null)
         {
             var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, programId, callerId, dialog =>
             {
@@ -205,17 +279,18 @@ namespace TORMETO.Acc.Journal.Tests
                     period.ToIntDate = new IntDate(20261231);
                 }
                 var list = Part004bTests.AllControls(dialog).OfType<System.Windows.Forms.CheckedListBox>().First();
-                foreach (string key in new[] { "SyohinMei2", "Kikaku_Color_Size", "Biko" })
+                foreach (string key in keys ?? new[] { "SyohinMei2", "Kikaku_Color_Size", "Biko" })
                 {
                     list.SetItemChecked(list.Items.Cast<TORMETO.Pelrinix.UIParts.ListBox.PelrinixListBoxItem>().ToList().FindIndex(item => item.Key == key), true);
                 }
                 if (customer != null)
                 {
-                    var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find("RangeCodeSetTms", true).Single();
+                    var range = (TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet)dialog.Controls.Find(programId == "S7300" ? "RangeCodeSetRms" : "RangeCodeSetTms", true).Single();
                     range.FromCodeText = customer;
                     range.ToCodeText = customer;
                 }
             });
+            shown?.Invoke(form);
             File.Delete(pdf);
             List<string> seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
             form.Close();

@@ -149,14 +149,57 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 // 商品名２, 規格・型番 and 備考 ticked: 罫線なし heads its item lines with all three, a line each under the titles, and an item's
                 // values so under its name
-                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo);
+                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Ouyo, "S01");
                 Part008H7300Tests.AssertCaptionLines(rows, "日付 伝票No 品名・摘要 入数 箱数 数量 単位 単価 仕入額 支払額 残高", "商品名２", "規格・型番　色　サイズ", "備   考");
                 Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1", "備考1");
                 // 罫線付き② with the two lines it prints under the item, 商品名２ and 規格・型番, on the layout's paper (A4 landscape)
-                rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2);
+                rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.OuyoLine2, "S01");
                 Part008H7300Tests.AssertCaptionLines(rows, "品名・摘要", "商品名２", "規格・型番");
                 Part008H7300Tests.AssertValueLines(rows, "商品A1", "商品名二A1", "K-A1");
                 Assert.Contains("/MediaBox [0 0 841.89", File.ReadAllText(pdf));
+            });
+        }
+
+        /// <summary>
+        /// 支払先 S01～S02 chosen in the condition dialog: the screen shows S01, 次支払先 (F4) S02, and F10 prints both payees of the range.
+        /// </summary>
+        [Fact]
+        public void S7300PrintsEachPayeeOfTheRangeNotOnlyTheOneShown()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S7300", callerId, dialog => Part008H7300Tests.InRange(dialog, "RangeCodeSetRms", "S01", "S02"));
+                var name = form.Controls.Find("LabelRmsMei", true).Single();
+                Assert.StartsWith("一番物産", name.Text);
+                Assert.Empty(Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F4, pdf));
+                Assert.StartsWith("二番工業", name.Text);
+                Assert.Equal(new[] { "一番物産", "二番工業" }, Part008H7300Tests.PrintedNames(form, pdf, "一番物産", "二番工業"));
+                form.Close();
+            });
+        }
+
+        /// <summary>
+        /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考): the screen shows the caption and a line for each rate under
+        /// the period's total, and 罫線なし, ①, ② and 専用‹連続› print an item's rate in its line and, right under the totals on the same page,
+        /// the caption and each rate's line (専用‹単票› prints nothing yet: issue 70, item 2).
+        /// </summary>
+        [Fact]
+        public void S7300PrintsTheRateAndEachTaxRateBreakdownUnderTheTotals()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                string[] keys = { "SyohinMei2", "Kikaku_Color_Size", "Biko", "ZeiRitsu", "ZeiRitsu_KeigenZeiRitsuMark", "ZeiritsuBetsu" };
+                string[] uchiwake = { TORMETO.Pelrinix.ClTools.KomokuEdit.ZeiUchiwakeCaption, "10%対象 3,900円 消費税 390円", "8%※対象 1,200円 消費税 96円" };
+                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoLine, YoshiType.OuyoLine2, YoshiType.Senyo })
+                {
+                    string[] screen = null;
+                    List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, paper, "S01", keys,
+                        form => screen = Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "MeisyoCell").Select(text => text.Trim()).ToArray());
+                    Assert.Equal(uchiwake, screen.Skip(screen.Length - 3));
+                    int total = rows.FindIndex(row => row.Contains("期間合計"));
+                    Assert.True(rows.Any(row => row.Contains("商品B1") && row.Contains("8%※")) && total > 0
+                        && rows.Skip(total + 1).Take(3).Select(row => row.Trim()).SequenceEqual(uchiwake), paper + "\n" + string.Join("\n", rows));
+                }
             });
         }
 
