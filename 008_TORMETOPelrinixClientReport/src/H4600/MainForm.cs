@@ -879,7 +879,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
                 return;
             }
 
-            // With no rows the form is marked unused and the grid is left as it was.
+            // With no rows the form is marked unused; the grid was emptied as the calculation began.
             if (viewDoc.H4600Result.Count == 0)
             {
                 TormetoMessageBox.ShowInformation(this, "対象データがありません。", this.ReportController.Caption);

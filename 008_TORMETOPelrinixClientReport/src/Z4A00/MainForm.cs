@@ -1902,12 +1902,12 @@ namespace TORMETO.Pelrinix.Client.Report.Z4A00
 				return;
 			}
 
-			// An empty result clears the rows of the last calculation and the count, tells the user,
-			// and returns focus to the first date range so the condition can be edited.
+			// An empty result clears the count, tells the user, and returns focus to the first
+			// date range so the condition can be edited.
 			if (document.ReportResult.Count == 0)
 			{
-				// 明細と明細件数の消去
-				this.ClearView(false);
+				// 明細件数設定
+				this.RecordCount.Text = string.Empty;
 
 				// メッセージ出力
 				TormetoMessageBox.ShowInformation(this, "対象データがありません。", this.ReportController.Caption);

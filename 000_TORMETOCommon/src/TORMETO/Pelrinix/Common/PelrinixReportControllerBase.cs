@@ -468,7 +468,7 @@ namespace TORMETO.Pelrinix.Common
             PelrinixReportViewFormBase startingForm = this.MainForm as PelrinixReportViewFormBase;
             if (startingForm != null)
             {
-                // 前の計算のツリーの項目を消してから計算します（新しい結果で作り直し、最初の項目を選び直します）。
+                // 前の計算の表示（行・ツリー・件数）を消してから計算します（新しい結果で作り直し、最初の項目を選び直します）。
                 startingForm.NotifyViewStarting();
             }
             if (state.ViewDocument != null)

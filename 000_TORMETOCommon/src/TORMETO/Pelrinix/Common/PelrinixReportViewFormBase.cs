@@ -446,15 +446,22 @@ namespace TORMETO.Pelrinix.Common
                 }
             }
             this.ViewCompleted(cancel, viewDocument);
+            if (!cancel && viewDocument != null && viewDocument.AddedRecordCount == 0 && !this.IsDisplayData())
+            {
+                // 対象データがなければ、次に計算して表示するまで印刷・PDF は使えません。
+                this.PrintEnabled = false;
+                this.m_PrintWaitsForView = true;
+            }
         }
 
         internal void NotifyViewStarting()
         {
+            // 前の計算の表示（行・合計・ツリー・件数）を消します。対象データがなければ、何も残しません。
             // 項目を消すことは選び直しではありません（Mono のツリーは消すときにも AfterSelect を起こします）。
             this.m_ClearingTree = true;
             try
             {
-                this.PelrinixInquiryTable.TreeView.Nodes.Clear();
+                this.ClearView(false);
             }
             finally
             {
