@@ -143,6 +143,26 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SE300AndSD300NameTheirPartnerInTheRangeList()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008hTests.InDataArea(names, (callerId, host) =>
+            {
+                // opened, OK, 条件 (F2): 項目１ offers the partner by the name of its print's caption, not by its id
+                foreach (string[] expected in new[] { new[] { "SE300", "出荷先" }, new[] { "SD300", "預り先" } })
+                {
+                    var form = Part008hTests.LaunchView<PelrinixReportViewFormBase>(host, expected[0], callerId);
+                    string[] items = null;
+                    Part008KeysTests.Condition(form, dialog => items = Part004bTests.AllControls(Part004bTests.AllControls(dialog).OfType<TORMETO.Pelrinix.UIParts.OutputCondition.PelrinixMultiOutputRange>().Single().GetRow(0))
+                        .OfType<ComboBox>().Single().Items.Cast<object>().Select(item => item.ToString()).ToArray());
+                    form.Close();
+                    Assert.Contains(expected[1], items);
+                    Assert.DoesNotContain(items, item => item.Contains("_"));
+                }
+            });
+        }
+
+        [Fact]
         public void OutputItemListsNameTheCompanysItemsFromTheShippedNames()
         {
             string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));

@@ -700,6 +700,9 @@ VALUES ('None', 'なし'),
        -- SD/SE200's range of the ship-to (名義, as its key 2 Key2MeigiCode); SD200 calls it 預り先 (its print's caption)
        ('Key1MeigiCode', '名義'),
        ('Key1TorihikisakiName', '預り先'),
+       -- SE300's and SD300's partner item (its key 2 and range; their prints' captions 出荷先, 預り先)
+       ('TorihikisakiSyu_SaikikaiYoteibi', '出荷先'),
+       ('TorihikisakiAzu_SaikikaiYoteibi', '預り先'),
        -- Z4A00's range items (its output items' captions)
        ('Uriagebi', '売上日'),
        ('Shirebi', '仕入日'),
