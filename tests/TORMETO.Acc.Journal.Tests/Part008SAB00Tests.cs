@@ -102,5 +102,32 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        [Fact]
+        public void SAB00LetsItsEveryKeyBePickedInProductThenWarehouseOrder()
+        {
+            Part008aTests.InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaikoKanri = 0, LotOption = 1;" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', 'L1', NULL, '商品A1', '個', 10, 0, 120, 0);",
+                (callerId, host, pdf) =>
+                {
+                    // 表示順 商品別・倉庫順: the 分類項目 box takes its designer's three rows, so its 毎 (商品 or ロット) shows inside it, and ロット is picked
+                    bool inside = false;
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId, dialog =>
+                    {
+                        Func<string, ComboBox> combo = name => dialog.Controls.Find(name, true).Single().Controls.OfType<ComboBox>().Single();
+                        combo("LabeledComboBoxSort").SelectedIndex = 1;
+                        ComboBox every = combo("LabeledComboBoxGoto");
+                        Control box = dialog.Controls.Find("GroupBoxGoto", true).Single();
+                        inside = every.Visible && box.ClientRectangle.Contains(box.RectangleToClient(every.RectangleToScreen(every.ClientRectangle)));
+                        every.SelectedIndex = 1; // 商品, ロット
+                    });
+                    var controller = (PelrinixReportControllerBase<BESAB00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    Assert.True(inside, "the 毎 combo lies outside its 分類項目 box");
+                    Assert.Equal(new[] { KomokuID.SyohinKey, KomokuID.Lot }, new[] { controller.CurrentCondition.Order, controller.CurrentCondition.Key1 });
+                    form.Close();
+                });
+        }
     }
 }

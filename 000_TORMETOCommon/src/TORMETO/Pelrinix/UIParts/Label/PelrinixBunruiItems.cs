@@ -141,6 +141,31 @@ namespace TORMETO.Pelrinix.UIParts.Label
             get { return this.AutoTextSize && this.MaxTextLength > 0 ? base.InputWidth : Math.Max(this.m_Button.Width, this.Width - this.LabelWidth); }
         }
 
+        /// <summary>欄を並べている間なら true</summary>
+        private bool m_Laying;
+
+        /// <summary>欄を並べます（表示とボタンの欄は一行目です）。</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            this.m_Laying = true;
+            try
+            {
+                base.OnLayout(e);
+            }
+            finally
+            {
+                this.m_Laying = false;
+            }
+        }
+
+        /// <summary>
+        /// 高さはデザイナの高さ（三行）のままです。欄を並べても一行に縮めません（SAB00 はこの高さを、代わりに出す分類項目の枠に写します）。
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, this.m_Laying ? this.Height : height, specified);
+        }
+
         private void AddItem(int level, List<KomokuID> items, BESysInfo sysInfo)
         {
             this.m_SysInfo = sysInfo;
