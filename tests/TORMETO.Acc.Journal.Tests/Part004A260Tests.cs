@@ -404,6 +404,44 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// Line 1 typed as 701 / 補助 012 事務機店 / 101, 1,200; on line 2 Enter on the empty 借方科目 and then on the empty 補助 carries
+        /// the line's account and 補助: their cells show 701 and 012 (only the names were shown: the grid put the editor's
+        /// empty text over the codes the form had put into the cells).
+        /// </summary>
+        [Fact]
+        public void A260CarriesTheAccountAndHojoCodesOfTheLineBefore()
+        {
+            InCompany((host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, Part004N310Tests.Hojo701 });
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "DrHojoCode", "012" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "引継" } });
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Answer("No", () =>
+                {
+                    table.FocusFirst();
+                    for (int step = 0; step < 10 && table.InputName != "DrKmkCode"; step++)
+                    {
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }
+                    foreach (string cell in new[] { "DrKmkCode", "DrHojoCode" })
+                    {
+                        Assert.Equal(new[] { cell, "" }, new[] { table.InputName, table.Controls.OfType<TextBox>().First().Text });
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }
+                });
+                int row = table.InputRow;
+                Assert.Equal(new[] { "701", "消耗品費004b", "012", "事務機店" },
+                    new[] { "DrKmkCode", "DrKmkText", "DrHojoCode", "DrHojoText" }.Select(cell => Convert.ToString(table.GetCellValue(row, cell))));
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

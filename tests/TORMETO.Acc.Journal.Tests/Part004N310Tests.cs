@@ -551,6 +551,131 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Two 補助 of 消耗品費 701 (Id 11): 011 文具店 (Id 20) and 012 事務機店 (Id 21).</summary>
+        internal static readonly string Hojo701 =
+            Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", 20 }, { "HojoUnionId", 20 }, { "KmkId", 11 }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+            + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "011" }, { "ExtendedCode", "011" }, { "Name", "文具店" } })
+            + Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoUnionId", 21 }, { "KmkId", 11 }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+            + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "Code", "012" }, { "ExtendedCode", "012" }, { "Name", "事務機店" } });
+
+        /// <summary>Opens A210 from the menu and waits for its new slip.</summary>
+        private static TORMETO.Acc.Client.Journal.A210.MainForm OpenA210(LauncherHost host, string callerId)
+        {
+            TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            }));
+            return form;
+        }
+
+        /// <summary>
+        /// A210: the user types 20261/12/01 into 伝票日付 and presses Tab: the date is refused and stays selected in its box, as
+        /// 2026/13/01 is (the program ended: the five-digit year was taken and the day check of the date threw).
+        /// </summary>
+        [Fact]
+        public void A210RefusesADateOfAFiveDigitYear()
+        {
+            InCompany("振替004y", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var date = Part004bTests.AllControls((Control)Field(form, "LabeledDate")).OfType<TORMETO.Controls.TormetoDate>().Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.Activate();
+                    date.Focus();
+                    date.Text = "20261/12/01";
+                    Call(date, "ProcessDialogKey", Keys.Tab);
+                    Application.DoEvents();
+                }));
+                var seen = new object[] { form.IsDisposed, date.Focused, date.Text, date.SelectedText };
+                date.Text = "2024/04/20";
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new object[] { false, true, "20261/12/01", "20261/12/01" }, seen);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210: the user types 1,000 and 701 (whose 補助 are 011 and 012) with Enter, goes to the 補助 cell, types 011 and presses Tab: the
+        /// cell keeps 011 and the line holds 文具店 (the typed 補助 was refused and emptied without a word).
+        /// </summary>
+        [Fact]
+        public void A210TakesATypedHojoCode()
+        {
+            InCompany("振替004h", (host, callerId) =>
+            {
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, Hojo701 });
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1000", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                        Application.DoEvents();
+                    }
+                    Part004A1D0Tests.TypeInto(table, 0, "DrHojoCode", "011");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                });
+                var hojo = new object[] { table.GetFormatCellString(0, "DrHojoCode"), ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0].DrHojoId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "011", 20 }, hojo);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210 with three slips registered (1,100, 2,200 and 3,300, typed and saved with 登録): from the new slip F2 (前伝票)
+        /// shows them from the newest to the oldest one by one, and F2 on the oldest says 「これ以上先には進めません。」; F3 (次伝票)
+        /// goes back up to the newest, where F3 says it again (each step showed the newest slip).
+        /// </summary>
+        [Fact]
+        public void A210StepsThroughItsSlipsWithF2AndF3()
+        {
+            InCompany("振替004s", (host, callerId) =>
+            {
+                // a user who never chose an order (an order kept in the profile by an earlier run is dropped)
+                using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(null))
+                {
+                    profile.Sections["A210"].Entries["InputSlipOrder"].Remove();
+                    profile.Save();
+                }
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                foreach (string money in new[] { "1100", "2200", "3300" })
+                {
+                    ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form.ActiveControl = table;
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                        Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                        Application.DoEvents();
+                        TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", money }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    });
+                    Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                }
+                var shown = new List<string>();
+                foreach (Keys key in new[] { Keys.F2, Keys.F2, Keys.F2, Keys.F2, Keys.F3, Keys.F3, Keys.F3 })
+                {
+                    List<string> said = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney") + string.Concat(said.Select(text => " " + text.Substring(text.IndexOf(": ") + 2))));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "F2 3,300", "F2 2,200", "F2 1,100", "F2 1,100 これ以上先には進めません。", "F3 2,200", "F3 3,300", "F3 3,300 これ以上先には進めません。" }, shown);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
         /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
         private static void PickAndOk(Form list, string code)
         {

@@ -40,6 +40,8 @@ namespace TORMETO.Controls
         private bool m_EditorChanging;
         private object m_EditStartValue;
         private bool m_InEvent;
+        /// <summary>セルの検証の中でフォームが入力中のセルに値を入れたか</summary>
+        private bool m_CellValueSetInValidating;
         private InputDirection m_InputDirection = InputDirection.Horizontal;
         private int m_ResizeColumn = -1;
         private int m_ResizeStartX;
@@ -541,6 +543,7 @@ namespace TORMETO.Controls
             SetCellValueCore(rowIndex, cellName, cellValue);
             if (rowIndex == m_InputFrame.Y && cellName == InputName && m_Editing)
             {
+                m_CellValueSetInValidating = m_InEvent;
                 ShowEditorValue();
             }
             Invalidate();
@@ -1734,6 +1737,7 @@ namespace TORMETO.Controls
                 return true;
             }
             CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, newValue, keyData, cause, leavingRow);
+            m_CellValueSetInValidating = false;
             m_InEvent = true;
             try
             {
@@ -1756,6 +1760,8 @@ namespace TORMETO.Controls
                 m_Editor.SelectAll();
                 return false;
             }
+            // 検証でフォームがセルに入れた値（前の行から引き継いだコードなど）は、エディタの文字で上書きしない
+            if (m_CellValueSetInValidating) e.NewValue = GetCellValue(m_InputFrame.Y, cell.Name);
             SetCellValueCore(m_InputFrame.Y, cell.Name, e.NewValue);
             m_EditStartValue = e.NewValue;
             HideEditor();

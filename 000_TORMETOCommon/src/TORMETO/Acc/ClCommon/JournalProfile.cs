@@ -101,8 +101,8 @@ namespace TORMETO.Acc.ClCommon
 
         #region 並び順・配賦・入力者
 
-        /// <summary>伝票を読む順（既定: ID 順）</summary>
-        public static BEInputSlipCondition.OrderByType GetInputSlipOrder(IClientProcess client) { return GetEnum(client, "InputSlipOrder", BEInputSlipCondition.OrderByType.Id); }
+        /// <summary>伝票を読む順（既定: 伝票日付順）</summary>
+        public static BEInputSlipCondition.OrderByType GetInputSlipOrder(IClientProcess client) { return GetEnum(client, "InputSlipOrder", BEInputSlipCondition.OrderByType.Date); }
         public static void SetInputSlipOrder(IClientProcess client, BEInputSlipCondition.OrderByType value) { SetEnum(client, "InputSlipOrder", value); }
 
         /// <summary>配賦仕訳を分ける単位（既定: 会計区分ごと）</summary>
