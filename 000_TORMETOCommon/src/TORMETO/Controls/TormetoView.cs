@@ -40,6 +40,8 @@ namespace TORMETO.Controls
         private bool m_EditorChanging;
         private object m_EditStartValue;
         private bool m_InEvent;
+        /// <summary>セルの検証の中でフォームが入力中のセルに値を入れたか</summary>
+        private bool m_CellValueSetInValidating;
         private InputDirection m_InputDirection = InputDirection.Horizontal;
         private int m_ResizeColumn = -1;
         private int m_ResizeStartX;
@@ -541,6 +543,7 @@ namespace TORMETO.Controls
             SetCellValueCore(rowIndex, cellName, cellValue);
             if (rowIndex == m_InputFrame.Y && cellName == InputName && m_Editing)
             {
+                m_CellValueSetInValidating = m_InEvent;
                 ShowEditorValue();
             }
             Invalidate();
@@ -1736,6 +1739,7 @@ namespace TORMETO.Controls
             // 数値（Number/Numeric）のセルは打った文字のまま渡す（フォームは文字として読む。空は string.Empty）。表には数値で持つ
             bool asText = !m_ComboEditor.Visible && (cell.Type == CellType.Number || cell.Type == CellType.Numeric);
             CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, asText ? editText : newValue, keyData, cause, leavingRow);
+            m_CellValueSetInValidating = false;
             m_InEvent = true;
             try
             {
@@ -1758,6 +1762,8 @@ namespace TORMETO.Controls
                 m_Editor.SelectAll();
                 return false;
             }
+            // 検証でフォームがセルに入れた値（前の行から引き継いだコードなど）は、エディタの文字で上書きしない
+            if (m_CellValueSetInValidating) e.NewValue = GetCellValue(m_InputFrame.Y, cell.Name);
             object stored = asText && Equals(e.NewValue, editText) ? newValue : e.NewValue;
             SetCellValueCore(m_InputFrame.Y, cell.Name, stored);
             m_EditStartValue = stored;
