@@ -14,13 +14,13 @@ namespace TORMETO.Acc.BusinessEntity
 
         // The journal screens name the same three kinds by other names: aliases keep one value each.
         Normal = Hojo, HOJO = Hojo, Hojokmk = Hojo, HojoLevel = Hojo, DaiHojo = Hojo, Torihiki = Hojo, Summary = Hojo,
-        Kyo = Hojo, Extra = Hojo, Customer = Hojo, Cust = Hojo, Cusotmer = Hojo, Subcon = Hojo, Kmk = Hojo,
+        Kyo = Hojo, Customer = Hojo, Cust = Hojo, Cusotmer = Hojo, Subcon = Hojo, Kmk = Hojo,
         Individual = Hojo, HojoSaki = Hojo, Simple = Hojo,
         CYU = Cyu, Intermediate = Cyu, MiddleSubject = Cyu, HojoCyu = Cyu, CyuHojo = Cyu, ChuHojo = Cyu, CyuKmk = Cyu,
-        Chu = Cyu, CyuLevel = Cyu, Kou = Cyu, Both = Cyu, System = Cyu, Business = Cyu, HojoChoice = Cyu,
+        Chu = Cyu, CyuLevel = Cyu, Kou = Cyu, Detail = Cyu, Both = Cyu, System = Cyu, Business = Cyu, HojoChoice = Cyu,
         Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Kmn = Cyu, Chousei = Cyu, UseHojo = Cyu,
-        SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho, Breakdown = Sho, Detail = Sho, Meisai = Sho,
-        Mei = Sho, Name_Sho = Sho, SyoName = Sho,
+        SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho, Breakdown = Sho, Meisai = Sho,
+        Mei = Sho, Name_Sho = Sho, SyoName = Sho, Extra = Sho,
         None = Hojo,
         Free = Cyu,
         Limit = Sho,

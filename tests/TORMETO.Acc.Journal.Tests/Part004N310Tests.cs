@@ -633,6 +633,52 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210: 701 has the 中科目 021 国内 with two 小科目 (1 電車, 2 タクシー) and 022 海外; the user types 1,000 and 701, types 021 into the
+        /// 中科目 cell and Tab, then clicks the 小科目 cell, types 2 and Tab: the line holds 国内 and タクシー (a typed 中科目 was
+        /// refused and emptied, and so was a typed 小科目).
+        /// </summary>
+        [Fact]
+        public void A210TakesATypedCyuAndShoCode()
+        {
+            InCompany("振替004c", (host, callerId) =>
+            {
+                // 中科目 021 国内 (with 小科目 1 電車 and 2 タクシー) and 022 海外 under 701: (Id, HojoType, CyuId, code, name)
+                string sql = string.Empty;
+                foreach (object[] h in new[] { new object[] { 30, 1, 0, "021", "国内" }, new object[] { 31, 2, 30, "1", "電車" }, new object[] { 32, 2, 30, "2", "タクシー" }, new object[] { 33, 1, 0, "022", "海外" } })
+                {
+                    sql += Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "HojoUnionId", h[0] }, { "KmkId", 11 }, { "CyuId", h[2] }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                        + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "Code", h[3] }, { "ExtendedCode", h[3] }, { "Name", h[4] } });
+                }
+                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, sql });
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1000", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                        Application.DoEvents();
+                    }
+                    Part004A1D0Tests.TypeInto(table, 0, "DrCyuCode", "021");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Part004A1D0Tests.TypeInto(table, 0, "DrShoCode", "2");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                });
+                BEInputSlipData line = ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0];
+                var taken = new object[] { table.GetFormatCellString(0, "DrCyuCode"), line.DrHojoId, table.GetFormatCellString(0, "DrShoCode"), line.DrShoId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "021", 30, "2", 32 }, taken);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
         /// A210 with three slips registered (1,100, 2,200 and 3,300, typed and saved with 登録): from the new slip F2 (前伝票)
         /// shows them from the newest to the oldest one by one, and F2 on the oldest says 「これ以上先には進めません。」; F3 (次伝票)
         /// goes back up to the newest, where F3 says it again (each step showed the newest slip).
