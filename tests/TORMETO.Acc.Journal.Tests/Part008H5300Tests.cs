@@ -134,7 +134,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 71, 1a: a row's 枚数 emptied and Return is refused (the count stays, the program goes on); a count typed then is kept.
+        /// Issue 71, 1a: a row's 枚数 emptied and Return is refused (the count stays, the program goes on); a count typed then is kept, without a decimal point.
         /// </summary>
         [Fact]
         public void H5300RefusesAnEmptiedCountAndKeepsATypedOne()
@@ -153,9 +153,14 @@ namespace TORMETO.Acc.Journal.Tests
                     Part004A1D0Tests.TypeInto(table, 1, "OutputCount", string.Empty);
                     Part004A1D0Tests.Key(table, Keys.Return);
                     Assert.Equal(new object[] { (short)0, shown }, new object[] { form.ViewDocument.H5300Result[1].OutputCount, table.GetFormatCellString(1, "OutputCount") });
-                    Part004A1D0Tests.TypeInto(table, 1, "OutputCount", "5");
+                    // typed key by key (WM_CHAR): a count has no decimals, so the point is not taken
+                    TextBox editor = Part004A1D0Tests.TypeInto(table, 1, "OutputCount", string.Empty);
+                    foreach (char c in "1.5")
+                    {
+                        typeof(TextBox).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                    }
                     Part004A1D0Tests.Key(table, Keys.Return);
-                    Assert.Equal(new object[] { (short)5, "5" }, new object[] { form.ViewDocument.H5300Result[1].OutputCount, table.GetFormatCellString(1, "OutputCount") });
+                    Assert.Equal(new object[] { (short)15, "15" }, new object[] { form.ViewDocument.H5300Result[1].OutputCount, table.GetFormatCellString(1, "OutputCount") });
                     form.Close();
                 });
         }

@@ -1736,8 +1736,9 @@ namespace TORMETO.Controls
                 HideEditor();
                 return true;
             }
-            // 数値（Number/Numeric）のセルは打った文字のまま渡す（フォームは文字として読む。空は string.Empty）。表には数値で持つ
-            bool asText = !m_ComboEditor.Visible && (cell.Type == CellType.Number || cell.Type == CellType.Numeric);
+            // 数値（Number/Numeric）のセルは打った数字のまま（桁区切りなし）渡す（フォームは文字として読む。空は string.Empty）。表には数値で持つ
+            bool asText = !m_ComboEditor.Visible && IsCountCell(cell);
+            if (asText) editText = editText.Replace(",", string.Empty);
             CancelCellEventArgs e = new CancelCellEventArgs(m_InputFrame, cell.Name, m_EditStartValue, asText ? editText : newValue, keyData, cause, leavingRow);
             m_CellValueSetInValidating = false;
             m_InEvent = true;
@@ -1907,6 +1908,12 @@ namespace TORMETO.Controls
             }
         }
 
+        /// <summary>フォームが打った文字として読む数値のセル（小数の桁がなければ小数点を打たせない）</summary>
+        private static bool IsCountCell(TormetoCell cell)
+        {
+            return cell.Type == CellType.Number || cell.Type == CellType.Numeric;
+        }
+
         private void Editor_KeyPress(object sender, KeyPressEventArgs e)
         {
             TormetoCell cell = CurrentCell;
@@ -1915,7 +1922,7 @@ namespace TORMETO.Controls
                 return;
             }
             bool allowed = cell.IsNumeric
-                ? (char.IsDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == ',' || (e.KeyChar == '-' && (cell.AllowMinus || cell.MinLimit < 0)))
+                ? (char.IsDigit(e.KeyChar) || (e.KeyChar == '.' && (cell.DecimalDigit > 0 || !IsCountCell(cell))) || e.KeyChar == ',' || (e.KeyChar == '-' && (cell.AllowMinus || cell.MinLimit < 0)))
                 : TextFilter.IsAllowed(e.KeyChar, cell.AllowTextFlags);
             if (!allowed || (cell.DenyChars != null && Array.IndexOf(cell.DenyChars, e.KeyChar) >= 0))
             {
