@@ -293,6 +293,24 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void H7A00PrintSettingsFirstShowsTheDirectionItsOutputTakes()
+        {
+            // no direction chosen in 印刷設定 yet
+            using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(null))
+            {
+                profile.Sections["H7A00_PrintCondition"].Entries["PaperDirection"].Remove();
+                profile.Save();
+            }
+            Part008b2Tests.InDataArea("INSERT INTO PelrinixTokuisaki (TokuisakiCode, TokuisakiMei1) VALUES ('000001', '一番商店');", (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
+                // the layout's direction (B4 landscape), which the output takes
+                Assert.Equal("横", ChoosePrintDirection(form, "横"));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void H7B00ShowsEachCustomersAdvanceReceiptBalanceAndPrintsItToPdf()
         {
             int inside = (int)IntDate.Today.AddDays(-5);

@@ -114,6 +114,30 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>The list printed with F10 (the PDF typed into its output dialog) is on its layout's paper, A4 landscape.</summary>
+        [Fact]
+        public void S6700PrintsItsListOnItsLayoutsLandscapePaper()
+        {
+            Part008hTests.InDataArea(OneTransfer, (callerId, host) =>
+            {
+                var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId, dialog =>
+                    ((TORMETO.Controls.TormetoLabeledDate)dialog.Controls.Find("LabeledDateFurikomibi", true).Single()).IntDate = new IntDate(20240425));
+                string pdf = Path.Combine(Path.GetTempPath(), "S6700" + System.Guid.NewGuid().ToString("N") + ".pdf");
+                try
+                {
+                    var seen = Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F10, pdf);
+                    form.Close();
+                    Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
+                    Assert.Contains("一番物産", PdfText.Read(pdf));
+                    Assert.Contains("/MediaBox [0 0 841.89 595.276]", File.ReadAllText(pdf));
+                }
+                finally
+                {
+                    File.Delete(pdf);
+                }
+            });
+        }
+
         [Fact]
         public void S6700ListsTheTransfersOfTheDayByCompanyAccountPrintsThemAndWritesTheTransferData()
         {

@@ -18,7 +18,7 @@ namespace TORMETO.OutputTools
         public IWin32Window Owner { get; set; }
 
         /// <summary>
-        /// 持ち主の画面を指定して出力の準備をします。printSettings を渡せばその印刷条件で出力します。
+        /// 持ち主の画面を指定して出力の準備をします。printSettings を渡せばその印刷条件で出力します。印刷条件に Preparing があれば、それが見栄え情報から作った印刷条件で出力します。
         /// 正式印刷設計のプレビュー（恒等印字でないもの）では、先に FormalPrintSetting を起こし、取り消されたら false を返します。
         /// </summary>
         public bool PrepareDocument(IWin32Window owner, PdfCondition printSettings)
@@ -36,6 +36,15 @@ namespace TORMETO.OutputTools
                 var args = new PreviewPrintEventArgs(FormalPrintDialogResult.PrintNow);
                 this.FormalPrintSetting(this, args);
                 if (args.DialogResult == FormalPrintDialogResult.Canceled)
+                {
+                    return false;
+                }
+            }
+            // 印刷条件を渡した帳票が、この出力の見栄え情報から出力に使う印刷条件を作ります（null なら出力しません）。
+            if (this.PrintSettings != null && this.PrintSettings.Preparing != null && this.DesignLayout != null)
+            {
+                this.PrintSettings = this.PrintSettings.Preparing(this.DesignLayout);
+                if (this.PrintSettings == null)
                 {
                     return false;
                 }

@@ -7,6 +7,18 @@ namespace TORMETO.OutputTools
         /// <summary>印刷条件を保存するプロファイルのセクション名（帳票ごと。空なら保存しません）</summary>
         public string ProfileSection { get; set; } = string.Empty;
 
+        /// <summary>
+        /// 出力の準備（OutputEngine.PrepareDocument）で、出力の見栄え情報からその出力に使う印刷条件を作る処理（条件を渡した帳票が入れます）。
+        /// null を返せば出力しません。
+        /// </summary>
+        public System.Func<OutputDesignLayout, PdfCondition> Preparing { get; set; }
+
+        /// <summary>この印刷条件の写し</summary>
+        public PdfCondition Copy()
+        {
+            return (PdfCondition)this.MemberwiseClone();
+        }
+
         /// <summary>行の高さを段階で変えられるなら true</summary>
         public bool UseRowHeightGradation { get; set; } = true;
 

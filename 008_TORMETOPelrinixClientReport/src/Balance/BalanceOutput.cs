@@ -360,13 +360,6 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
                 DesignLayout = CreateOutputDesignLayout()
             };
 
-            // The engine lays its pages out on the print condition's paper: the layout names its paper (B4) and direction, and
-            // a direction the user chose in 印刷設定 (kept in the profile) wins.
-            var page = outputEngine.DesignLayout.Page;
-            PrintCondition.PaperKind = (System.Drawing.Printing.PaperKind)Enum.Parse(typeof(System.Drawing.Printing.PaperKind), page.PaperSize.PaperName);
-            PrintCondition.PaperDirection = page.Landscape ? OutputTools.PaperDirection.Crosswise : OutputTools.PaperDirection.Portrait;
-            PrintCondition.LoadPrintCondition(true);
-
             // Hidden columns are only added for memory-stream output; see GetInvisibleTypeNames.
             outputEngine.InvisibleTypeNames.AddRange(GetInvisibleTypeNames());
 

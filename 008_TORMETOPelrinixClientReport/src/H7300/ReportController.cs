@@ -646,11 +646,6 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 this.SetColor(engine);
             }
 
-            // The engine lays its pages out on the print condition's paper: the layout names its paper and direction, and a
-            // direction chosen in 印刷設定 (kept in the profile) wins.
-            this.PrintCondition.PaperKind = (System.Drawing.Printing.PaperKind)engine.DesignLayout.Page.PaperSize.RawKind;
-            this.PrintCondition.PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait;
-            this.PrintCondition.LoadPrintCondition(true);
             engine.PrintSettings = this.PrintCondition;
             SizeF areaSize;
             OutputWorkerStateBase state;

@@ -751,11 +751,6 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             }
 
             // 印刷設定
-            // The engine lays its pages out on the print condition's paper: the layout names its paper and direction, and a
-            // direction chosen in 印刷設定 (kept in the profile) wins.
-            this.PrintCondition.PaperKind = (System.Drawing.Printing.PaperKind)outputEngine.DesignLayout.Page.PaperSize.RawKind;
-            this.PrintCondition.PaperDirection = outputEngine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait;
-            this.PrintCondition.LoadPrintCondition(true);
             outputEngine.PrintSettings = this.PrintCondition;
 
             // 正式印刷初回処理（プリンタ設定）

@@ -24,6 +24,7 @@ namespace TORMETO.Pelrinix.Common
         private TormetoOutputConditionDialog m_OutputConditionDialog;
         private TormetoPrintSettingsDialog m_PrintSettingsDialog;
         private readonly PrintCondition m_PrintCondition = new PrintCondition();
+        private bool m_LayoutOnly;
 
         /// <summary>コンストラクタ</summary>
         protected PelrinixOutputControllerBase()
@@ -212,10 +213,35 @@ namespace TORMETO.Pelrinix.Common
             }
         }
 
-        /// <summary>印刷の条件</summary>
+        /// <summary>
+        /// 印刷の条件。出力の準備（OutputEngine.PrepareDocument）では、その写しを出力の見栄え情報の用紙と向き（印刷設定で保存した向きが勝ちます）にして
+        /// 出力します（印刷設定を出す前の準備では、この条件をその向きにして出力しません）。
+        /// </summary>
         protected PrintCondition PrintCondition
         {
-            get { return this.m_PrintCondition; }
+            get
+            {
+                if (this.m_PrintCondition.Preparing == null)
+                {
+                    this.m_PrintCondition.Preparing = layout =>
+                    {
+                        PdfCondition condition = this.m_LayoutOnly ? this.m_PrintCondition : this.m_PrintCondition.Copy();
+                        TakeLayoutPaper(condition, layout);
+                        return this.m_LayoutOnly ? null : condition;
+                    };
+                }
+                return this.m_PrintCondition;
+            }
+        }
+
+        /// <summary>見栄え情報の用紙と向きを印刷の条件に入れ、保存した条件（ProfileSection。印刷設定で選んだ向き）を読みます。</summary>
+        internal static void TakeLayoutPaper(PdfCondition condition, OutputDesignLayout layout)
+        {
+            System.Drawing.Printing.PaperKind kind;
+            System.Drawing.Printing.PaperSize paper = layout.Page.PaperSize;
+            condition.PaperKind = Enum.TryParse(paper.PaperName, out kind) ? kind : (System.Drawing.Printing.PaperKind)paper.RawKind;
+            condition.PaperDirection = layout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait;
+            condition.LoadPrintCondition(true);
         }
 
         /// <summary>PDF を電子保存するなら true（出力条件の PDF の「電子保存」）</summary>
@@ -297,16 +323,27 @@ namespace TORMETO.Pelrinix.Common
             this.ExecuteOutput(owner, OutputMethodType.PreviewDialog);
         }
 
-        /// <summary>印刷設定の画面を出します。OK で選んだ用紙の向きは利用者のプロファイルに保存し、次の出力も使います（LoadPrintCondition）。</summary>
+        /// <summary>
+        /// 印刷設定の画面を出します。出力の取る向き（見栄え情報の向き、保存した向きが勝ちます）から始めます。見栄え情報は出力を準備まで進めて
+        /// （出力はしません）受け取ります。OK で選んだ用紙の向きは利用者のプロファイルに保存し、次の出力も使います。
+        /// </summary>
         /// <param name="owner">親の画面</param>
         public void ShowPrintSettingsDialog(Form owner)
         {
-            this.PrintCondition.LoadPrintCondition(true);
+            this.m_LayoutOnly = true;
+            try
+            {
+                this.ExecuteOutput(owner, OutputMethodType.PreviewDialog);
+            }
+            finally
+            {
+                this.m_LayoutOnly = false;
+            }
             if (this.PrintSettingsDialog.ShowDialog(owner) == DialogResult.OK)
             {
                 using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(null))
                 {
-                    profile.Sections[this.PrintCondition.ProfileSection].Entries["PaperDirection"].SetString(this.PrintCondition.PaperDirection.ToString());
+                    profile.Sections[this.m_PrintCondition.ProfileSection].Entries["PaperDirection"].SetString(this.m_PrintCondition.PaperDirection.ToString());
                     profile.Save();
                 }
             }

@@ -635,11 +635,8 @@ namespace TORMETO.Pelrinix.Common
             this.OutputConditionDialog.DocumentHeader = engine.DocumentHeader;
             engine.DesignLayout = this.GetOutputDesignLayout();
             engine.DesignLayout.Monochrome = !state.OutputCondition.ColorMode;
-            engine.PrintSettings = new PdfCondition()
-            {
-                PaperKind = (System.Drawing.Printing.PaperKind)engine.DesignLayout.Page.PaperSize.RawKind,
-                PaperDirection = engine.DesignLayout.Page.Landscape ? PaperDirection.Crosswise : PaperDirection.Portrait,
-            };
+            engine.PrintSettings = new PdfCondition();
+            TakeLayoutPaper(engine.PrintSettings, engine.DesignLayout);
             engine.InvisibleTypeNames.AddRange(this.GetInvisibleTypeList() ?? new List<string>());
             engine.Document = this.GetOutputDocument(state.OutputCondition);
             engine.Document.Header = this.SetOutputHeader(state.Condition);
