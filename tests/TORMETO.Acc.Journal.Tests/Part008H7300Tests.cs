@@ -179,6 +179,21 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void H7300PrintsItsPrintDateWholeOnThePreprintedForms()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                foreach (YoshiType paper in new[] { YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
+                {
+                    List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, paper);
+                    // the print date (its digits only, as the form has the rest) in the heading, every character of it on the page
+                    Assert.Contains(rows, row => row.Split(' ').Contains(DateTime.Today.ToString("yyyyMMdd")));
+                    Assert.Empty(PdfText.OffPage(pdf));
+                }
+            });
+        }
+
         /// <summary>
         /// H7300 or S7300 launched from the menu, its condition dialog given the paper (元帳用紙), 商品名２, 規格・型番 and 備考 ticked (and
         /// H7300's customer), then printed with F10: the PDF's rows.

@@ -160,6 +160,18 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void S7300PrintsOnItsSingleSheetForm()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                // 専用用紙＜単票＞: printed (no 「用紙の縦ｻｲｽﾞが小さい…」), on its layout's paper, tall enough for the sheet's 68 rows
+                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.SenyoTanpyo);
+                Assert.Contains(rows, row => row.Contains("商品A1"));
+                Assert.Contains("/MediaBox [0 0 1031.811 728.504]", File.ReadAllText(pdf));
+            });
+        }
+
         /// <summary>仕入の明細の１行（数量１、マスター区分 0、科目 0：仕入 1：仕入以外）</summary>
         private static string Line(int dojiId, int gyo, string syohin, decimal kingaku, decimal zei, int kamoku)
         {
