@@ -181,6 +181,21 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        [Fact]
+        public void H7300PrintsItsPrintDateWholeOnThePreprintedForms()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                foreach (YoshiType paper in new[] { YoshiType.SenyoRenzoku, YoshiType.SenyoTanpyo })
+                {
+                    List<string> rows = PrintWithCaptions(host, "H7300", callerId, pdf, paper);
+                    // the print date (its digits only, as the form has the rest) in the heading, every character of it on the page
+                    Assert.Contains(rows, row => row.Split(' ').Contains(DateTime.Today.ToString("yyyyMMdd")));
+                    Assert.Empty(PdfText.OffPage(pdf));
+                }
+            });
+        }
+
         /// <summary>
         /// 得意先 000001～000003 chosen in the condition dialog: the screen shows the first, and F10 prints each customer of the range; after
         /// 照会切替 (F6), 再計算 (F5) and 次得意先 (F4) the screen shows 000002, and F10 still prints the three.
