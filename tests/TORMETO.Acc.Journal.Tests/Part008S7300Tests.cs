@@ -180,8 +180,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考): the screen shows the caption and a line for each rate under
-        /// the period's total, and 罫線なし, ①, ② and 専用‹連続› print an item's rate in its line and, right under the totals on the same page,
-        /// the caption and each rate's line (専用‹単票› prints nothing yet: issue 70, item 2).
+        /// the period's total, and 罫線なし, ①, ②, 専用‹連続› and ‹単票› print an item's rate in its line and, right under the totals on the same page,
+        /// the caption and each rate's line.
         /// </summary>
         [Fact]
         public void S7300PrintsTheRateAndEachTaxRateBreakdownUnderTheTotals()
@@ -190,7 +190,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 string[] keys = { "SyohinMei2", "Kikaku_Color_Size", "Biko", "ZeiRitsu", "ZeiRitsu_KeigenZeiRitsuMark", "ZeiritsuBetsu" };
                 string[] uchiwake = { TORMETO.Pelrinix.ClTools.KomokuEdit.ZeiUchiwakeCaption, "10%対象 3,900円 消費税 390円", "8%※対象 1,200円 消費税 96円" };
-                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoLine, YoshiType.OuyoLine2, YoshiType.Senyo })
+                foreach (YoshiType paper in new[] { YoshiType.Ouyo, YoshiType.OuyoLine, YoshiType.OuyoLine2, YoshiType.Senyo, YoshiType.SenyoTanpyo })
                 {
                     string[] screen = null;
                     List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, paper, "S01", keys,
