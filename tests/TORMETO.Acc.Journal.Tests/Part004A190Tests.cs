@@ -117,10 +117,10 @@ namespace TORMETO.Acc.Journal.Tests
             InCompany("自動仕訳67", (host, callerId) =>
             {
                 string a190 = callerId + ";ProgramId=A190";
-                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1;"
                     + " UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
                     + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
-                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }) });
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }));
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
                 Part004A1D0Tests.Press(list, Keys.F3);
                 var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);

@@ -336,8 +336,8 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany((host, callerId) =>
             {
-                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
-                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } }) });
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } }));
                 MainForm form = Open(host, callerId, "No", new List<string>());
                 TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "fast" } });
                 BEInputSlipData line = form.CashInputSlipList.Single().InputSlip.DataList[0];
@@ -359,9 +359,9 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany((host, callerId) =>
             {
-                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, "UPDATE comp SET bumanagemode = 1;"
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1;"
                     + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
-                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }) });
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }));
                 MainForm form = Open(host, callerId, "No", new List<string>());
                 TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "keys:DrBuCode", "002" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "部門" } });
                 Answer("Yes", () =>
@@ -414,7 +414,7 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany((host, callerId) =>
             {
-                typeof(Part004A280Tests).GetMethod("Sql", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { host, Part004N310Tests.Hojo701 });
+                Part004A280Tests.Sql(host, Part004A210Tests.Hojo701);
                 MainForm form = Open(host, callerId, "No", new List<string>());
                 TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "DrHojoCode", "012" }, { "CrKmkCode", "101" }, { "Money", "1200" }, { "RemText", "引継" } });
                 var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Journal.Tests
                 + " " + grid.GetFormatCellString(row, "Money")).ToArray();
         }
 
-        private static void Sql(LauncherHost host, string sql)
+        internal static void Sql(LauncherHost host, string sql)
         {
             using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
             {

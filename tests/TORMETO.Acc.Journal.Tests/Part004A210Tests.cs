@@ -1,0 +1,590 @@
+﻿using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TORMETO.Acc.BusinessComponent;
+using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
+using TORMETO.BaseFramework;
+using TORMETO.BaseFramework.BusinessComponent;
+using TORMETO.BaseFramework.Menu;
+using Xunit;
+using static TORMETO.Acc.Journal.Tests.Part004N310Tests;
+
+namespace TORMETO.Acc.Journal.Tests
+{
+    /// <summary>
+    /// Part 004: A210 (振替伝票入力), opened from the launcher's menu in a company.
+    /// </summary>
+    public class Part004A210Tests
+    {
+        [Fact]
+        public void A210RegistersATransferSlipAndFindsItAgain()
+        {
+            InCompany("振替004", (host, callerId) =>
+            {
+                string a210 = callerId + ";ProgramId=A210";
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    IMenuNode node = host.ClientManager.MenuConfig.FindMenuNode(menuNode => menuNode.ProgramId == "A210");
+                    if (host.LaunchClient(new ClientLaunchInfo { MenuNode = node, CallerId = a210 }) == ClientLaunchResult.Success)
+                    {
+                        form = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();
+                        PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                    }
+                });
+                Assert.Empty(dialogs);
+                Assert.False(form.IsDisposed);
+                // The user enters the date and a line (消耗品費 / 現金 2,200) in the form's table and registers.
+                var controller = form.Controller;
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var local = (BEInputSlip)Field(form, "m_BEInputSlip");
+                local.DataList[0] = new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 2200m, CrKmkId = 10, CrMoney = 2200m, Summary = "振替004" };
+                bool saved = false;
+                dialogs = Part001Tests.AnswerDialogs(() => saved = (bool)typeof(TORMETO.Acc.Client.Journal.A210.MainForm)
+                    .GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new[] { typeof(bool), typeof(bool) }, null).Invoke(form, new object[] { false, false }));
+                Assert.True(saved, string.Join(" / ", dialogs));
+                // The registered slip is read back by the id the screen keeps for its slip print.
+                var ids = (List<int>)Field(controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                int id = ids[0];
+                BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
+                BEInputSlipData line = registered.DataList[0];
+                Assert.Equal(new object[] { 11, 10, 2200m, "振替004", (IntDate)20240420 },
+                    new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.Summary, registered.Header.Date });
+                Close(form);
+            });
+        }
+        /// <summary>
+        /// A210 (振替伝票入力) through its grid: the user enters the table (its cells include the 番号 cells the form
+        /// enables), types two lines (消耗品費 / 現金 2,200 and 1,100) into the cell editors with Enter, and registers
+        /// with the save command; the slip is registered with both lines, and the 前伝票 command shows it again in the grid.
+        /// </summary>
+        [Fact]
+        public void A210TypesATwoLineSlipIntoItsGridAndRegistersIt()
+        {
+            InCompany("振替004g", (host, callerId) =>
+            {
+                string a210 = callerId + ";ProgramId=A210";
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", a210);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var controller = form.Controller;
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { 0, "DrMoney" }, new object[] { table.InputRow, table.InputName });
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "RemText", "振替004g" }, { "CrKmkCode", "101" } });
+                    TypeLine(table, 1, new Dictionary<string, string> { { "DrMoney", "1100" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal total ? total.ToString("#,0") : null);
+
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                int id = ids[0];
+                BEInputSlip registered = Part006Tests.Call(a210, () => new BCJournal().Get(id, false, false)).Target;
+                Assert.Equal(new[] { "11/10:2200:振替004g", "11/10:1100:" },
+                    registered.DataList.Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0") + ":" + line.Summary));
+
+                // 前伝票 brings the registered slip back into the grid: its two lines with their codes and amounts.
+                dialogs = Part001Tests.AnswerDialogs(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrevious")));
+                Assert.Empty(dialogs);
+                Assert.Equal(new[] { "701:2,200:101:2,200", "701:1,100:101:1,100" }, Enumerable.Range(0, 2).Select(row => string.Join(":",
+                    new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(row, cell)))));
+                Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal shown ? shown.ToString("#,0") : null);
+
+                // 検索 ends the 前伝票 search; pressed again on the new slip, with the dialog's own condition it finds the slip
+                // (the program ended when the condition had no slip number range).
+                var search = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSeach");
+                dialogs = Part001Tests.AnswerDialogs(() => commands.Execute(search));
+                Assert.Empty(dialogs);
+                Assert.False(controller.IsSearchModeOn);
+                dialogs = Part004AllocTests.Answer("実行", () => commands.Execute(search));
+                Assert.Single(dialogs);
+                Assert.True(controller.IsSearchModeOn, string.Join(" / ", dialogs));
+                Assert.Equal("701:2,200", table.GetFormatCellString(0, "DrKmkCode") + ":" + table.GetFormatCellString(0, "DrMoney"));
+
+                Close(form);
+            });
+        }
+
+        /// <summary>
+        /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types
+        /// 2,200 and 消耗品費, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then clicks the
+        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department (the program
+        /// ended on the cast of its controller).
+        /// </summary>
+        [Fact]
+        public void A210GoesOnFromATaxClassLeftByF12()
+        {
+            InCompany("振替004d", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host,
+                    "UPDATE comp SET bumanagemode = 1; UPDATE kmkattribute SET expansionparameter = expansionparameter | 256;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "1" }, { "Name", "課税" }, { "PriorId", 2 }, { "DisplayMode", 1 } }));
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                Action<string> click = cell =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, cell);
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                };
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "2200", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                    }
+                    click("DrTaxClassCode");
+                    Assert.Equal("DrTaxClassCode", table.InputName);
+                    editor.Text = "1";
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave"));
+                    click("RemText");
+                });
+                Assert.Equal(new[] { "振替伝票入力（コクヨ式）: 貸借合計金額が不一致です。" }, dialogs);
+                Assert.Equal(new[] { "DrBuCode", "001" }, new[] { table.InputName, table.GetFormatCellString(0, "DrBuCode") });
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
+        /// <summary>
+        /// A210: the user types a line of 2,200 to 現金 with the 借方科目 left empty, clicks the 借方科目, types 701 there and
+        /// presses F12 without leaving the cell: the slip 消耗品費 / 現金 is registered (the program ended: the account's next
+        /// cell knew no コクヨ式 focus order).
+        /// </summary>
+        [Fact]
+        public void A210RegistersWithF12FromTheAccountCell()
+        {
+            InCompany("振替004k", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "CrKmkCode", "101" } });
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrKmkCode");
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                    Assert.Equal("DrKmkCode", table.InputName);
+                    table.Controls.OfType<TextBox>().Single().Text = "701";
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave"));
+                });
+                var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                Assert.Equal("11/10:2200", Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.DataList
+                    .Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0")).Single());
+                Part004AllocTests.Answer("No", () => form.Close());
+                // the account list that the click on 借方科目 posted is shown after the form has gone within the same pass of
+                // messages, and then stays; it is closed here so that the later tests find only their own forms
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => open != host).ToList())
+                {
+                    open.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A registered slip (消耗品費 / 現金 2,200) shown again with 前伝票; the user clicks its line 1 and copies it with
+        /// 編集 › 行コピー, then 新規, a click on line 1 and 編集 › 行貼り付け paste the line whole (the paste split the copy's lines
+        /// on "\r\n" only, and Mono's line break is "\n").
+        /// </summary>
+        [Fact]
+        public void A210PastesALineCopiedWithItsMenu()
+        {
+            InCompany("振替004p", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "RemText", "行貼付004p" }, { "CrKmkCode", "101" } });
+                });
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                Part001Tests.AnswerDialogs(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrevious")));
+                Action clickLine1 = () =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Part004A1D0Tests.Idle();
+                };
+                Action<string> menu = name =>
+                {
+                    var item = (ToolStripItem)Field(form, name);
+                    Assert.True(item.Enabled, name);
+                    item.PerformClick();
+                    Part004A1D0Tests.Idle();
+                };
+                List<string> dialogs = Part004AllocTests.Answer("No", () =>
+                {
+                    clickLine1();
+                    menu("EditMenuItemLineCopy");
+                    menu("ToolStripButtonNew");
+                    clickLine1();
+                    menu("EditMenuItemLinePaste");
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("701:2,200:行貼付004p:101:2,200", string.Join(":",
+                    new[] { "DrKmkCode", "DrMoney", "RemText", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(0, cell))));
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
+        /// <summary>Two 補助 of 消耗品費 701 (Id 11): 011 文具店 (Id 20) and 012 事務機店 (Id 21).</summary>
+        internal static readonly string Hojo701 =
+            Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", 20 }, { "HojoUnionId", 20 }, { "KmkId", 11 }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+            + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "011" }, { "ExtendedCode", "011" }, { "Name", "文具店" } })
+            + Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoUnionId", 21 }, { "KmkId", 11 }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+            + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "Code", "012" }, { "ExtendedCode", "012" }, { "Name", "事務機店" } });
+
+        /// <summary>Opens A210 from the menu and waits for its new slip.</summary>
+        private static TORMETO.Acc.Client.Journal.A210.MainForm OpenA210(LauncherHost host, string callerId)
+        {
+            TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            }));
+            return form;
+        }
+
+        /// <summary>
+        /// A210: the user types 20261/12/01 into 伝票日付 and presses Tab: the date is refused and stays selected in its box, as
+        /// 2026/13/01 is (the program ended: the five-digit year was taken and the day check of the date threw).
+        /// </summary>
+        [Fact]
+        public void A210RefusesADateOfAFiveDigitYear()
+        {
+            InCompany("振替004y", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var date = Part004bTests.AllControls((Control)Field(form, "LabeledDate")).OfType<TORMETO.Controls.TormetoDate>().Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.Activate();
+                    date.Focus();
+                    date.Text = "20261/12/01";
+                    Call(date, "ProcessDialogKey", Keys.Tab);
+                    Application.DoEvents();
+                }));
+                var seen = new object[] { form.IsDisposed, date.Focused, date.Text, date.SelectedText };
+                date.Text = "2024/04/20";
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new object[] { false, true, "20261/12/01", "20261/12/01" }, seen);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210: the user types 1,000 and 701 (whose 補助 are 011 and 012) with Enter, goes to the 補助 cell, types 011 and presses Tab: the
+        /// cell keeps 011 and the line holds 文具店 (the typed 補助 was refused and emptied without a word).
+        /// </summary>
+        [Fact]
+        public void A210TakesATypedHojoCode()
+        {
+            InCompany("振替004h", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Hojo701);
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1000", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                        Application.DoEvents();
+                    }
+                    Part004A1D0Tests.TypeInto(table, 0, "DrHojoCode", "011");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                });
+                var hojo = new object[] { table.GetFormatCellString(0, "DrHojoCode"), ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0].DrHojoId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "011", 20 }, hojo);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210: 701 has the 中科目 021 国内 with two 小科目 (1 電車, 2 タクシー) and 022 海外; the user types 1,000 and 701, types 021 into the
+        /// 中科目 cell and Tab, then clicks the 小科目 cell, types 2 and Tab: the line holds 国内 and タクシー (a typed 中科目 was
+        /// refused and emptied, and so was a typed 小科目).
+        /// </summary>
+        [Fact]
+        public void A210TakesATypedCyuAndShoCode()
+        {
+            InCompany("振替004c", (host, callerId) =>
+            {
+                // 中科目 021 国内 (with 小科目 1 電車 and 2 タクシー) and 022 海外 under 701: (Id, HojoType, CyuId, code, name)
+                string sql = string.Empty;
+                foreach (object[] h in new[] { new object[] { 30, 1, 0, "021", "国内" }, new object[] { 31, 2, 30, "1", "電車" }, new object[] { 32, 2, 30, "2", "タクシー" }, new object[] { 33, 1, 0, "022", "海外" } })
+                {
+                    sql += Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "HojoUnionId", h[0] }, { "KmkId", 11 }, { "CyuId", h[2] }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                        + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "Code", h[3] }, { "ExtendedCode", h[3] }, { "Name", h[4] } });
+                }
+                Part004A280Tests.Sql(host, sql);
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1000", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                        Application.DoEvents();
+                    }
+                    Part004A1D0Tests.TypeInto(table, 0, "DrCyuCode", "021");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Part004A1D0Tests.TypeInto(table, 0, "DrShoCode", "2");
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                });
+                BEInputSlipData line = ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0];
+                var taken = new object[] { table.GetFormatCellString(0, "DrCyuCode"), line.DrHojoId, table.GetFormatCellString(0, "DrShoCode"), line.DrShoId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "021", 30, "2", 32 }, taken);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210 with three slips registered (1,100, 2,200 and 3,300, typed and saved with 登録): from the new slip F2 (前伝票)
+        /// shows them from the newest to the oldest one by one, and F2 on the oldest says 「これ以上先には進めません。」; F3 (次伝票)
+        /// goes back up to the newest, where F3 says it again (each step showed the newest slip).
+        /// </summary>
+        [Fact]
+        public void A210StepsThroughItsSlipsWithF2AndF3()
+        {
+            InCompany("振替004s", (host, callerId) =>
+            {
+                // a user who never chose an order (an order kept in the profile by an earlier run is dropped)
+                using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(null))
+                {
+                    profile.Sections["A210"].Entries["InputSlipOrder"].Remove();
+                    profile.Save();
+                }
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                foreach (string money in new[] { "1100", "2200", "3300" })
+                {
+                    ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form.ActiveControl = table;
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                        Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                        Application.DoEvents();
+                        TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", money }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    });
+                    Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                }
+                var shown = new List<string>();
+                foreach (Keys key in new[] { Keys.F2, Keys.F2, Keys.F2, Keys.F2, Keys.F3, Keys.F3, Keys.F3 })
+                {
+                    List<string> said = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney") + string.Concat(said.Select(text => " " + text.Substring(text.IndexOf(": ") + 2))));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "F2 3,300", "F2 2,200", "F2 1,100", "F2 1,100 これ以上先には進めません。", "F3 2,200", "F3 3,300", "F3 3,300 これ以上先には進めません。" }, shown);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
+        private static void PickAndOk(Form list, string code)
+        {
+            ListView view = Part004bTests.AllControls(list).OfType<ListView>().Single();
+            ListViewItem item = view.Items.Cast<ListViewItem>().First(row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(sub => sub.Text == code));
+            item.Selected = true;
+            item.Focused = true;
+            ((Button)Field(list, "ButtonOK")).PerformClick();
+        }
+
+        /// <summary>
+        /// The reserved-slip notice (A1D1) lists the rent reserve due today; はい opens A210 with its 予約伝票 list (modal),
+        /// the user picks 0001 and presses OK: the reserve's line (消耗品費 / 現金 1,000 家賃) fills the slip (the list closed
+        /// before its selection was taken, and the slip stayed empty), and F12 registers it.
+        /// </summary>
+        [Fact]
+        public void A210TakesTheReservePickedInTheNoticesList()
+        {
+            InCompany("予約004r", (host, callerId) =>
+            {
+                int today = (int)IntDate.Today;
+                // the company's term (and months) moved to the year holding today, the day the notice is for
+                int shift = ((today - 400) / 10000 - 2024) * 10000;
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; "
+                        + "UPDATE comp SET startdate = startdate + " + shift + ", enddate = enddate + " + shift + "; UPDATE monthrange SET fromdate = fromdate + " + shift + ", todate = todate + " + shift + ";"
+                        + Row("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "家賃予約004r" }, { "MgrId", 1 }, { "Type", (int)ReserveJournalType.Once }, { "ReserveDate", today }, { "ScheduledDate", today } })
+                        + Row("ReserveEntry", new Dictionary<string, object> { { "ReserveId", 1 }, { "LineNumber", 1 }, { "DrKmkId", 11 }, { "DrMoney", 1000 }, { "CrKmkId", 10 }, { "CrMoney", 1000 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 }, { "Summary", "家賃" } })
+                        + "INSERT INTO reserveuser SELECT r.id, u.id FROM reserve r, accareauser u;", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                var seen = new List<string>();
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                        {
+                            seen.Add(dialog.Text);
+                            if (dialog is TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEReserve>) PickAndOk(dialog, "0001"); else dialog.Close();
+                        }
+                    };
+                    timer.Start();
+                    ((Button)Field(notice, "ButtonYes")).PerformClick();
+                }
+                var form = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>().Single();
+                Assert.Equal(new[] { "予約伝票" }, seen);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                PumpUntil(() => table.GetFormatCellString(0, "DrKmkCode") != string.Empty);
+                Assert.Equal("001", ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(form, "CodeSetMgr")).CodeText); // 会計区分 001 本社
+                Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
+                    new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
+                // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> asked = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+                // the registration moved the once-only reserve on: registered today, no next date (no longer due)
+                BEReserve reserve = CPReserveFactory.Create().Get(callerId, 1, false).Target;
+                Assert.Equal(new[] { today, 0 }, new[] { (int)reserve.LastRegistDate, (int)reserve.ScheduledDate });
+                // and A210 reread it: with no reserve left due the 予約伝票 list does not come back offering 0001
+                Assert.DoesNotContain(asked, text => text.StartsWith("予約伝票"));
+                Part004AllocTests.AnswerYes(() => form.Close());
+                Assert.True(form.IsDisposed);
+                notice.Close();
+            });
+        }
+
+        /// <summary>
+        /// A210: the user clicks the 借方科目 cell's reference button, picks 701 in the 勘定科目 list (modeless) and presses
+        /// OK: the cell takes the account (the hidden list carried nothing back).
+        /// </summary>
+        [Fact]
+        public void A210TakesTheAccountPickedInTheAccountList()
+        {
+            InCompany("振替004k", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var list = (TORMETO.Acc.UIParts.Dialogs.AccRefDialog<TORMETO.Acc.UIParts.Dialogs.BERefEntityEx>)Field(form, "RefDialogEx");
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    Assert.True(table.SetCellFocus(0, "DrKmkCode"));
+                    ((Button)table.RefButton).PerformClick();
+                    PumpUntil(() => list.Visible);
+                    PickAndOk(list, "701");
+                    PumpUntil(() => !list.Visible);
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal("701", table.GetFormatCellString(0, "DrKmkCode"));
+                Part004AllocTests.Answer("No", () => form.Close());
+            });
+        }
+
+        /// <summary>
+        /// Opens A210 from the menu: in its grid's line no two cells of a column lie on one another (the 税区分 code and name
+        /// were drawn at one place), read through the rectangles the grid paints and places its editor by. The places the
+        /// first commit's layouts share stay shared: 補助 and 中科目 (one of them is enabled for an account) and the 摘要 code
+        /// typed on the label and internal-transfer icons.
+        /// </summary>
+        [Fact]
+        public void A210GridCellsDoNotOverlap()
+        {
+            InCompany("振替004g", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.A210.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A210.MainForm>(host, "A210", callerId + ";ProgramId=A210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.Empty(dialogs);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var overlaps = new List<string>();
+                foreach (TORMETO.Controls.TormetoColumn column in table.BodyColumns)
+                {
+                    // A blank cell's name carries a running number: it counts as "Blank".
+                    var cells = column.Cells.Cast<TORMETO.Controls.TormetoCell>()
+                        .Select(cell => new { Name = cell.Name.StartsWith("Blank") ? "Blank" : cell.Name, Bounds = table.GetCellRectangle(0, cell.Name) }).ToList();
+                    overlaps.AddRange(cells.SelectMany((a, i) => cells.Skip(i + 1).Where(b => a.Bounds.IntersectsWith(b.Bounds)).Select(b => a.Name + "/" + b.Name)));
+                }
+                Close(form);
+                Assert.Equal(new[] { "DrHojoCode/DrCyuCode", "RemCode/Blank", "RemCode/Label", "RemCode/InTranName", "CrHojoCode/CrCyuCode" }, overlaps);
+            });
+        }
+    }
+}
