@@ -109,7 +109,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company with departments 001 and 002, line 1's 部門 clicked after 701 was typed with Tab and 002 typed key by
-        /// key into it with Tab is kept: F12 registers the auto journal with department 2 on the debit side (it was dropped).
+        /// key into it with Tab is kept: F12 registers the auto journal with department 2 on the debit side.
         /// </summary>
         [Fact]
         public void A190KeepsADepartmentTypedIntoItsCell()

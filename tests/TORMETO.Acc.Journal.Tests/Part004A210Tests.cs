@@ -110,8 +110,7 @@ namespace TORMETO.Acc.Journal.Tests
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney" }.Select(cell => table.GetFormatCellString(row, cell)))));
                 Assert.Equal("3,300", table.GetFootCellValue("CrTotal") is decimal shown ? shown.ToString("#,0") : null);
 
-                // 検索 ends the 前伝票 search; pressed again on the new slip, with the dialog's own condition it finds the slip
-                // (the program ended when the condition had no slip number range).
+                // 検索 ends the 前伝票 search; pressed again on the new slip, with the dialog's own condition it finds the slip.
                 var search = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSeach");
                 dialogs = Part001Tests.AnswerDialogs(() => commands.Execute(search));
                 Assert.Empty(dialogs);
@@ -128,8 +127,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types
         /// 2,200 and 消耗品費, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then clicks the
-        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department (the program
-        /// ended on the cast of its controller).
+        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department.
         /// </summary>
         [Fact]
         public void A210GoesOnFromATaxClassLeftByF12()
@@ -179,8 +177,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A210: the user types a line of 2,200 to 現金 with the 借方科目 left empty, clicks the 借方科目, types 701 there and
-        /// presses F12 without leaving the cell: the slip 消耗品費 / 現金 is registered (the program ended: the account's next
-        /// cell knew no コクヨ式 focus order).
+        /// presses F12 without leaving the cell: the slip 消耗品費 / 現金 is registered.
         /// </summary>
         [Fact]
         public void A210RegistersWithF12FromTheAccountCell()
@@ -298,7 +295,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A210: the user types 20261/12/01 into 伝票日付 and presses Tab: the date is refused and stays selected in its box, as
-        /// 2026/13/01 is (the program ended: the five-digit year was taken and the day check of the date threw).
+        /// 2026/13/01 is, and the program goes on.
         /// </summary>
         [Fact]
         public void A210RefusesADateOfAFiveDigitYear()
@@ -325,7 +322,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A210: the user types 1,000 and 701 (whose 補助 are 011 and 012) with Enter, goes to the 補助 cell, types 011 and presses Tab: the
-        /// cell keeps 011 and the line holds 文具店 (the typed 補助 was refused and emptied without a word).
+        /// cell keeps 011 and the line holds 文具店.
         /// </summary>
         [Fact]
         public void A210TakesATypedHojoCode()
@@ -360,8 +357,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A210: 701 has the 中科目 021 国内 with two 小科目 (1 電車, 2 タクシー) and 022 海外; the user types 1,000 and 701, types 021 into the
-        /// 中科目 cell and Tab, then clicks the 小科目 cell, types 2 and Tab: the line holds 国内 and タクシー (a typed 中科目 was
-        /// refused and emptied, and so was a typed 小科目).
+        /// 中科目 cell and Tab, then clicks the 小科目 cell, types 2 and Tab: the line holds 国内 and タクシー.
         /// </summary>
         [Fact]
         public void A210TakesATypedCyuAndShoCode()
@@ -407,7 +403,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A210 with three slips registered (1,100, 2,200 and 3,300, typed and saved with 登録): from the new slip F2 (前伝票)
         /// shows them from the newest to the oldest one by one, and F2 on the oldest says 「これ以上先には進めません。」; F3 (次伝票)
-        /// goes back up to the newest, where F3 says it again (each step showed the newest slip).
+        /// goes back up to the newest, where F3 says it again.
         /// </summary>
         [Fact]
         public void A210StepsThroughItsSlipsWithF2AndF3()
@@ -460,8 +456,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// The reserved-slip notice (A1D1) lists the rent reserve due today; はい opens A210 with its 予約伝票 list (modal),
-        /// the user picks 0001 and presses OK: the reserve's line (消耗品費 / 現金 1,000 家賃) fills the slip (the list closed
-        /// before its selection was taken, and the slip stayed empty), and F12 registers it.
+        /// the user picks 0001 and presses OK: the reserve's line (消耗品費 / 現金 1,000 家賃) fills the slip, and F12 registers it.
         /// </summary>
         [Fact]
         public void A210TakesTheReservePickedInTheNoticesList()
@@ -505,7 +500,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("001", ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(form, "CodeSetMgr")).CodeText); // 会計区分 001 本社
                 Assert.Equal(new[] { "701", "1,000", "101", "1,000", "家賃" },
                     new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney", "RemText" }.Select(cell => table.GetFormatCellString(0, cell)));
-                // F12 (登録) through the command manager registers the filled slip (it stayed grey until a cell was edited)
+                // F12 (登録) through the command manager registers the filled slip
                 var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
                 List<string> asked = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
                 var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");

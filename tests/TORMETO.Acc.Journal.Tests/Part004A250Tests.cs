@@ -218,7 +218,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A230: an unknown 相手科目 999 left with Tab stays in its cell as with Enter: the cursor keeps the code there to be
-        /// corrected, and the focus stays in the table (it went on to the 会計区分 box, and the code was dropped).
+        /// corrected, and the focus stays in the table.
         /// </summary>
         [Fact]
         public void A230KeepsAnUnknownCodeLeftWithTab()
@@ -250,7 +250,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A230: a 摘要 typed key by key that wraps past its two-line cell (the editor scrolls down) is kept when Tab
-        /// leaves it, and again when Enter does, the cursor goes on (the program ended in the cell editor), and the line is stored with it.
+        /// leaves it, and again when Enter does, the cursor goes on, and the line is stored with it.
         /// </summary>
         [Fact]
         public void A230KeepsALongSummaryLeftWithTabOrEnter()
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A230: 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
-        /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on (it ended with a NullReferenceException).
+        /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on.
         /// </summary>
         [Fact]
         public void A230TakesALineAfterASecondTotal()

@@ -329,7 +329,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company whose accounts all take a department (本社 001), a line typed with its 部門 cells left empty goes
-        /// into the list with the common department on both sides (the program ended when the line was saved).
+        /// into the list with the common department on both sides.
         /// </summary>
         [Fact]
         public void A260TakesALineWithoutDepartmentInACompanyWithDepartments()
@@ -376,7 +376,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// The user clicks the 借方科目 cell's 「...」, picks 701 in the 科目・補助科目 list and presses OK: the cell takes the
-        /// account (the program ended: the side was read from the cell the restored focus had left).
+        /// account.
         /// </summary>
         [Fact]
         public void A260TakesTheAccountPickedInTheAccountList()
@@ -406,8 +406,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// Line 1 typed as 701 / 補助 012 事務機店 / 101, 1,200; on line 2 Enter on the empty 借方科目 and then on the empty 補助 carries
-        /// the line's account and 補助: their cells show 701 and 012 (only the names were shown: the grid put the editor's
-        /// empty text over the codes the form had put into the cells).
+        /// the line's account and 補助: their cells show 701 and 012.
         /// </summary>
         [Fact]
         public void A260CarriesTheAccountAndHojoCodesOfTheLineBefore()

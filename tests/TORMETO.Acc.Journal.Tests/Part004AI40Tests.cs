@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(!form.IsDisposed, string.Join(" / ", dialogs));
                     // Both deals are listed (the condition shows every state); only the one not yet transferred can be checked.
                     Assert.Equal(3, viewList().DataRowCount);
-                    // The list heads the deal items the data area ships (it showed only 転送 to 状態), with the date and the amount grouped.
+                    // The list heads the deal items the data area ships, with the date and the amount grouped.
                     Assert.Equal(new[] { "転送", "重複", "証憑", "状態", "発生日", "取込日", "取引先", "金額", "収支区分", "部門", "摘要" },
                         viewList().HeadColumns.Cast<TORMETO.Controls.TormetoColumn>().Select(column => column.Cells[0].CellStyle.FixText));
                     Assert.Equal("2024年 4月15日 文具店 1,100", string.Join(" ", new[] { "CellDate", "CellCustomer", "CellMoney" }.Select(name => viewList().GetFormatCellString(0, name))));

@@ -644,7 +644,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A1G0 in a company with departments 001 and 002 (issue 67): after 配賦先設定 (001 and 002 ticked, ratios 3 and 1) the
+        /// A1G0 in a company with departments 001 and 002: after 配賦先設定 (001 and 002 ticked, ratios 3 and 1) the
         /// destination grid shows the two destinations and no blank row, 701 typed as the account of 001 and 101 as that of 002
         /// are saved on their destinations with F12, read back when the basis is reopened, and a second save keeps them.
         /// </summary>

@@ -301,8 +301,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A280 (配賦伝票入力) opened from the launcher's menu opens its condition dialog on the search page; the allocation slip
         /// registered in a batch is found with the search's "no filter" operators (0 or more for the ids, an empty summary);
-        /// closing the first dialog closes the program. (The search is made here through the client proxy the controller calls: the
-        /// dialog's pages did not finish laying out under Mono until AccRemCodeSet was mended, and no test drives them yet.)
+        /// closing the first dialog closes the program. (The search is made here through the client proxy the controller calls.)
         /// </summary>
         [Fact]
         public void A280OpensOnItsSearchPageAndFindsARegisteredAllocationSlip()

@@ -346,8 +346,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK (the program ended in the
-        /// date adjustment only ANSER lines need, and the lines found no bank account); the lines are listed, the user
+        /// AB50 receives a 全銀協 file of two transactions through its read-setting dialog's OK; the lines are listed, the user
         /// makes their journal settings (a double-click on the first row, a click on the second and 仕訳設定追加; the
         /// dialog starts with the row's summary and the user's 会計区分, 701 is typed and 登録 pressed), a click on each row's 転送 box
         /// ticks it and 転送 hands them to A210, whose 登録 registers both slips.

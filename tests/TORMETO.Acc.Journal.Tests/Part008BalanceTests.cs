@@ -152,7 +152,7 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
-        /// <summary>Issue 71, 6: H7A00 opened, before 集計 its 期間合計 row shows no cell names (its figures are blank).</summary>
+        /// <summary>H7A00 opened, before 集計 its 期間合計 row shows no cell names (its figures are blank).</summary>
         [Fact]
         public void H7A00ShowsNoCellNamesInItsPeriodTotalBeforeCalculating()
         {

@@ -172,7 +172,7 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
-        /// <summary>Issue 71, 1b: 3 typed into a row's 部数 and Return is taken (the row prints 3 labels).</summary>
+        /// <summary>C2B00: 3 typed into a row's 部数 and Return is taken (the row prints 3 labels).</summary>
         [Fact]
         public void C2B00TakesACopyCountTypedIntoTheList()
         {

@@ -190,7 +190,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A key typed after a click on a text cell (電話番号) reaches no editor: the cell keeps its text, the 出力 ticks stay and the
-        /// program runs on (every text cell opened an editor whose text the screen cast to the 出力 box's bool, and the program ended).
+        /// program runs on.
         /// </summary>
         [Fact]
         public void H2200TypingIntoATextCellChangesNothing()

@@ -171,7 +171,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 71, 1c: a row's 出力 is a tick: a click unticks it, a typed key opens no editor on it, Space ticks it again.
+        /// H4500: a row's 出力 is a tick: a click unticks it, a typed key opens no editor on it, Space ticks it again.
         /// </summary>
         [Fact]
         public void H4500OutputCellTogglesAsATick()

@@ -134,7 +134,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// Issue 71, 1a: a row's 枚数 emptied and Return is refused (the count stays, the program goes on); a count typed then is kept, without a decimal point.
+        /// H5300: a row's 枚数 emptied and Return is refused (the count stays, the program goes on); a count typed then is kept, without a decimal point.
         /// </summary>
         [Fact]
         public void H5300RefusesAnEmptiedCountAndKeepsATypedOne()

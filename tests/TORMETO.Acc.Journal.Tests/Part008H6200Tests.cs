@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// F10 (PDF) to a file named in the output dialog; opened again, the dialog shows that file's name, and a name emptied by the
-        /// user is refused as in the other reports (the dialog showed an empty name and printed to the old file).
+        /// user is refused as in the other reports.
         /// </summary>
         [Fact]
         public void H6200RefusesAnEmptiedFileName()

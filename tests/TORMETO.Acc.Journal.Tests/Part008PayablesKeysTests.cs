@@ -131,7 +131,7 @@ namespace TORMETO.Acc.Journal.Tests
                     .Where(r => r.DataKubun == BES6C00.DataKubunType.Data).Select(r => r.Key1Code + "/" + r.ShiharaisakiCode + "/" + r.SyohinCode));
                 Assert.Equal(new[] { "P1 食品", "P2 雑貨" }, Nodes(form));
                 Assert.Equal("P1/S01/A1 P2/S01/B1", shown());
-                // the footer's 商品１別計 of P1 (it showed 0): A1's 3000 and its tax 300
+                // the footer's 商品１別計 of P1: A1's 3000 and its tax 300
                 Assert.Equal(3300m, TORMETO.Pelrinix.Client.Report.S6C00.DataHelper.GetKingaku(controller.CurrentCondition,
                     TORMETO.Pelrinix.ClientProxy.CPS6C00Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target.First(r => r.DataKubun == BES6C00.DataKubunType.KmkSumBalance)));
                 // 支払済の伝票も出力 ticked, 部門 B2-B2: slip 2 (S02's A1, department B2)

@@ -200,17 +200,7 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.True(rows.Any(row => row.Contains("商品B1") && row.Contains("8%※")) && total > 0
                         && rows.Skip(total + 1).Take(3).Select(row => row.Trim()).SequenceEqual(uchiwake), paper + "\n" + string.Join("\n", rows));
                 }
-            });
-        }
-
-        [Fact]
-        public void S7300PrintsOnItsSingleSheetForm()
-        {
-            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
-            {
-                // 専用用紙＜単票＞: printed (no 「用紙の縦ｻｲｽﾞが小さい…」), on its layout's paper, tall enough for the sheet's 68 rows
-                List<string> rows = Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.SenyoTanpyo);
-                Assert.Contains(rows, row => row.Contains("商品A1"));
+                // ‹単票› prints on its layout's paper (B4 landscape), tall enough for the sheet's 68 rows
                 Assert.Contains("/MediaBox [0 0 1031.811 728.504]", File.ReadAllText(pdf));
             });
         }

@@ -51,8 +51,8 @@ namespace TORMETO.Controls
         private readonly System.Collections.Generic.List<Control> m_Fills = new System.Collections.Generic.List<Control>();
 
         /// <summary>
-        /// Fill だった空のパネルは行を埋めるだけで、行の高さは保ち幅は取らない（幅と余白を数えると、開くたびに画面の OnLoad がパネルの幅まで
-        /// 広げる欄のあとに並んで、パネルをその分ずつ広く測らせた：SA200 の分類項目）
+        /// Fill だった空のパネルは行を埋めるだけで、行の高さは保ち幅と左右の余白は取らない（前の欄が行の幅まで広がっても、パネルが次の行へ
+        /// 折り返したり、パネルの分だけ行を広く測らせたりしない）
         /// </summary>
         protected override void OnCreateControl()
         {
