@@ -243,6 +243,17 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>税率 ticked, 専用用紙‹連続›: a line priced 123,456 prints its rate and its 単価 side by side, each whole.</summary>
+        [Fact]
+        public void H7300PrintsTheRateBesideASixDigitPriceOnTheContinuousForm()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql") + "UPDATE PelrinixUriage SET Tanka = 123456 WHERE DenpyoNo = 1 AND Gyo = 1;", (callerId, host, pdf) =>
+            {
+                PrintWithCaptions(host, "H7300", callerId, pdf, YoshiType.SenyoRenzoku, "000001", new[] { "ZeiRitsu" });
+                AssertApart(pdf, "10%", "123456");
+            });
+        }
+
         /// <summary>A condition dialog's period (2026/04/01～2026/12/31) and its range of customers (payees) <paramref name="control"/>.</summary>
         internal static void InRange(PelrinixReportConditionDialogBase dialog, string control, string from, string to)
         {
@@ -311,6 +322,15 @@ namespace TORMETO.Acc.Journal.Tests
             form.Close();
             Assert.True(seen.Count == 0 && File.Exists(pdf), string.Join(" / ", seen));
             return PdfText.Rows(pdf);
+        }
+
+        /// <summary><paramref name="left"/> ends before <paramref name="right"/> begins on the line that prints <paramref name="right"/>.</summary>
+        internal static void AssertApart(string pdf, string left, string right)
+        {
+            var spans = PdfText.Spans(pdf);
+            var price = spans.Single(span => span.Item5 == right);
+            var rate = spans.Single(span => span.Item1 == price.Item1 && Math.Abs(span.Item4 - price.Item4) < 1 && span.Item5 == left);
+            Assert.True(rate.Item3 < price.Item2, left + " " + rate.Item2 + "-" + rate.Item3 + ", " + right + " " + price.Item2 + "-" + price.Item3);
         }
 
         /// <summary>Each caption prints once, in a line of its own below the one before it.</summary>

@@ -203,6 +203,17 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>税率 ticked, 専用用紙‹連続›: a line priced 123,456 prints its rate and its 単価 side by side, each whole.</summary>
+        [Fact]
+        public void S7300PrintsTheRateBesideASixDigitPriceOnTheContinuousForm()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt") + "UPDATE PelrinixDojiMeisai SET ShireTanka = 123456 WHERE DojiId = 1 AND Gyo = 1;", (callerId, host, pdf) =>
+            {
+                Part008H7300Tests.PrintWithCaptions(host, "S7300", callerId, pdf, YoshiType.Senyo, "S01", new[] { "ZeiRitsu" });
+                Part008H7300Tests.AssertApart(pdf, "10%", "123456");
+            });
+        }
+
         [Fact]
         public void S7300PrintsOnItsSingleSheetForm()
         {

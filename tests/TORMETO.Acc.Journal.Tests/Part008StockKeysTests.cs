@@ -179,5 +179,27 @@ namespace TORMETO.Acc.Journal.Tests
                     form.Close();
                 });
         }
+
+        /// <summary>SE300 and SD300 printed with F10: the total line reads 合 … 計, or 倉  庫 … 計 where 在庫管理 is on.</summary>
+        [Fact]
+        public void SE300AndSD300PrintTheirTotalCaptionWithItsKei()
+        {
+            foreach (string zaikoKanri in new[] { "0", "1" })
+            {
+                Part008Tests.InDataArea(20260401, Stock + "UPDATE PelrinixSysInfo SET ZaikoKanri = " + zaikoKanri + ";", (callerId, host, pdf) =>
+                {
+                    foreach (string programId in new[] { "SE300", "SD300" })
+                    {
+                        var seen = new List<string>();
+                        var form = Launch<PelrinixReportViewFormBase>(host, programId, callerId, Answer(20261201, 20261231, null, null, null), seen);
+                        System.IO.File.Delete(pdf);
+                        seen.AddRange(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                        form.Close();
+                        List<string> rows = PdfText.Rows(pdf);
+                        Assert.True(seen.Count == 0 && rows.Any(row => row.StartsWith(zaikoKanri == "1" ? "倉  庫 計 " : "合 計 ")), programId + " " + string.Join(" / ", seen) + "\n" + string.Join("\n", rows));
+                    }
+                });
+            }
+        }
     }
 }

@@ -70,6 +70,34 @@ namespace TORMETO.Acc.Journal.Tests
             return off;
         }
 
+        /// <summary>
+        /// 帳票の PDF の文字の並び（Tj）ごとに、ページ（0 から）、字のある左端と右端（前後の空白を除く）、下端、文字（前後の空白を除く）。字の幅は OffPage と同じに数えます。
+        /// </summary>
+        internal static System.Collections.Generic.List<System.Tuple<int, double, double, double, string>> Spans(string pdf)
+        {
+            byte[] bytes = File.ReadAllBytes(pdf);
+            var spans = new System.Collections.Generic.List<System.Tuple<int, double, double, double, string>>();
+            int page = 0;
+            foreach (Match stream in Regex.Matches(Encoding.GetEncoding(28591).GetString(bytes), "/FlateDecode >>\nstream\n"))
+            {
+                int start = stream.Index + stream.Length + 2;
+                using (var deflate = new DeflateStream(new MemoryStream(bytes, start, bytes.Length - start), CompressionMode.Decompress))
+                using (var reader = new StreamReader(deflate, Encoding.GetEncoding(28591)))
+                {
+                    foreach (Match tj in Regex.Matches(reader.ReadToEnd(), "([0-9.]+) Tf ([-0-9.]+) Tc ([0-9.]+) Tz ([-0-9.]+) ([-0-9.]+) Td <([0-9A-F]*)> Tj"))
+                    {
+                        string hex = tj.Groups[6].Value;
+                        string text = string.Concat(Enumerable.Range(0, hex.Length / 4).Select(i => (char)System.Convert.ToInt32(hex.Substring(i * 4, 4), 16)));
+                        System.Func<string, double> width = part => part.Sum(c => (c <= '\u00FF' || (c >= '\uFF61' && c <= '\uFF9F') ? 0.5 : 1) * Number(tj.Groups[1]) + Number(tj.Groups[2])) * Number(tj.Groups[3]) / 100;
+                        double left = Number(tj.Groups[4]) + width(text.Substring(0, text.Length - text.TrimStart().Length));
+                        spans.Add(System.Tuple.Create(page, left, left + width(text.Trim()), Number(tj.Groups[5]), text.Trim()));
+                    }
+                }
+                page++;
+            }
+            return spans;
+        }
+
         /// <summary>帳票の PDF のページの内容（描く命令）を、ページの順につなげて返します。</summary>
         internal static string Content(string pdf)
         {
