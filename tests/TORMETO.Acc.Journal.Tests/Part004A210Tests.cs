@@ -445,7 +445,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
-        private static void PickAndOk(Form list, string code)
+        internal static void PickAndOk(Form list, string code)
         {
             ListView view = Part004bTests.AllControls(list).OfType<ListView>().Single();
             ListViewItem item = view.Items.Cast<ListViewItem>().First(row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(sub => sub.Text == code));
