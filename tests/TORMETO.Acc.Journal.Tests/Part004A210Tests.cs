@@ -127,9 +127,9 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A210 in a company whose accounts all take a department (本社 001) and may change their tax class: the user types
-        /// 2,200 and 消耗品費, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then clicks the
-        /// 摘要: the cursor goes on to the 部門 that comes after the tax class, which holds the common department (the program
-        /// ended on the cast of its controller).
+        /// 2,200 and 消耗品費 with Enter, clicks the 借方税区分, types 1 and presses F12 there (the slip does not balance yet), then
+        /// clicks the 摘要: the cursor is on the 摘要 and the line's 部門 holds the common department (the program ended on the
+        /// cast of its controller).
         /// </summary>
         [Fact]
         public void A210GoesOnFromATaxClassLeftByF12()
@@ -160,9 +160,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     form.ActiveControl = table;
                     Application.DoEvents();
-                    foreach (string text in new[] { "2200", null, "701" })
+                    foreach (string text in new[] { "2200", "701" })
                     {
-                        if (text != null) editor.Text = text;
+                        editor.Text = text;
                         Call(table, "ProcessDialogKey", Keys.Enter);
                     }
                     click("DrTaxClassCode");
@@ -172,7 +172,7 @@ namespace TORMETO.Acc.Journal.Tests
                     click("RemText");
                 });
                 Assert.Equal(new[] { "振替伝票入力（コクヨ式）: 貸借合計金額が不一致です。" }, dialogs);
-                Assert.Equal(new[] { "DrBuCode", "001" }, new[] { table.InputName, table.GetFormatCellString(0, "DrBuCode") });
+                Assert.Equal(new[] { "RemText", "001" }, new[] { table.InputName, table.GetFormatCellString(0, "DrBuCode") });
                 Part004AllocTests.Answer("No", () => form.Close());
             });
         }
@@ -341,9 +341,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     form.ActiveControl = table;
                     Application.DoEvents();
-                    foreach (string text in new[] { "1000", null, "701" })
+                    foreach (string text in new[] { "1000", "701" })
                     {
-                        if (text != null) editor.Text = text;
+                        editor.Text = text;
                         Call(table, "ProcessDialogKey", Keys.Enter);
                         Application.DoEvents();
                     }
@@ -384,9 +384,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     form.ActiveControl = table;
                     Application.DoEvents();
-                    foreach (string text in new[] { "1000", null, "701" })
+                    foreach (string text in new[] { "1000", "701" })
                     {
-                        if (text != null) editor.Text = text;
+                        editor.Text = text;
                         Call(table, "ProcessDialogKey", Keys.Enter);
                         Application.DoEvents();
                     }
@@ -401,6 +401,64 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(dialogs);
                 Assert.Equal(new object[] { "021", 30, "2", 32 }, taken);
                 Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// A210: the user types 1,000 and Enter, then 999 (no such account) into the 借方科目 and Enter: the cursor stays on the
+        /// 借方科目 with 999 selected, without a message.
+        /// </summary>
+        [Fact]
+        public void A210KeepsAWrongAccountCodeSelected()
+        {
+            InCompany("振替004w", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1000", "999" })
+                    {
+                        editor.Text = text;
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }
+                });
+                var seen = new object[] { table.InputName, editor.Visible, editor.Text, editor.SelectedText };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "DrKmkCode", true, "999", "999" }, seen);
+            });
+        }
+
+        /// <summary>
+        /// A210: line 1 typed with Enter as 1,000, 701 with its 補助 011 文具店, and 101; on line 2 the user types 500 and presses
+        /// Enter on the empty 借方科目 and on the empty 補助: the line takes 701 and 011 from line 1.
+        /// </summary>
+        [Fact]
+        public void A210CarriesTheLineAboveIntoAnEmptyAccountAndHojo()
+        {
+            InCompany("振替004o", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Hojo701);
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "1000" }, { "DrKmkCode", "701" }, { "DrHojoCode", "011" }, { "CrKmkCode", "101" } });
+                    editor.Text = "500";
+                    for (int i = 0; i < 3; i++) Part004A1D0Tests.Key(table, Keys.Enter);
+                });
+                BEInputSlipData line = ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[1];
+                var taken = new object[] { table.GetFormatCellString(1, "DrKmkCode"), table.GetFormatCellString(1, "DrHojoCode"), line.DrKmkId, line.DrHojoId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "701", "011", 11, 20 }, taken);
             });
         }
 

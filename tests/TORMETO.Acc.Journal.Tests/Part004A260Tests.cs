@@ -393,7 +393,7 @@ namespace TORMETO.Acc.Journal.Tests
                 }
                 ((Button)table.RefButton).PerformClick();
                 PumpUntil(() => list.Visible);
-                typeof(Part004N310Tests).GetMethod("PickAndOk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { list, "701" });
+                typeof(Part004A210Tests).GetMethod("PickAndOk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { list, "701" });
                 PumpUntil(() => !list.Visible);
                 Assert.Equal("701", Convert.ToString(table.GetCellValue(0, "DrKmkCode")));
                 Answer("No", () =>

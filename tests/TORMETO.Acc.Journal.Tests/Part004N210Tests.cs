@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -239,6 +239,74 @@ namespace TORMETO.Acc.Journal.Tests
                 // the slip is left unregistered: closing asks to register it, and いいえ closes the form
                 Part004AllocTests.Answer("No", () => form.Close());
                 Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
+        /// Opens N210 on the source 共通費 10,000 of 本部 (its condition dialog given the source and OK pressed): the form shows
+        /// a destination line for each business unit, 001 and 002; the user is in line 1's 部門.
+        /// </summary>
+        private static TORMETO.Controls.TormetoView OpenOnTwoLines(LauncherHost host, string callerId, out TORMETO.Acc.Client.Journal.N210.MainForm form)
+        {
+            typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+            TORMETO.Acc.Client.Journal.N210.MainForm opened = null;
+            List<string> seen = Answering(dialog =>
+            {
+                var source = (BEInputAllocation)Field(dialog, "m_BEInputAllocation");
+                source.DrKmkId = 10; source.DrBuId = 1; source.DrTaxClassId = 1; source.DrMoney = 10000m;
+                source.CrKmkId = 11; source.CrBuId = 1; source.CrTaxClassId = 1; source.CrMoney = 10000m;
+            }, () =>
+            {
+                opened = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                PumpUntil(() => opened.IsDisposed || opened.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            });
+            Assert.True(!opened.IsDisposed && opened.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+            form = opened;
+            var table = (TORMETO.Controls.TormetoView)Field(form, "TableAllocationDestination");
+            table.Focus();
+            Assert.True(table.SetCellFocus(0, "MainBuCode"));
+            return table;
+        }
+
+        /// <summary>Presses Enter in the grid's cell editor (the editor hands it to the grid).</summary>
+        private static List<string> Enter(TORMETO.Controls.TormetoView table)
+        {
+            return Answering(null, () => typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
+        }
+
+        /// <summary>N210: the user types 999 (no such 部門) into line 1's 部門 and presses Enter: the cursor stays there with 999 selected.</summary>
+        [Fact]
+        public void N210KeepsAWrongDepartmentCodeSelected()
+        {
+            Part004bTests.InCompany("配賦仕訳004w", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N210.MainForm form;
+                var table = OpenOnTwoLines(host, callerId, out form);
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                editor.Text = "999";
+                List<string> seen = Enter(table);
+                var at = new object[] { table.InputRow, table.InputName, editor.Visible, editor.Text, editor.SelectedText };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(seen);
+                Assert.Equal(new object[] { 0, "MainBuCode", true, "999", "999" }, at);
+            });
+        }
+
+        /// <summary>N210: the user empties line 2's 部門 (002) and presses Enter: the line takes line 1's 部門 001.</summary>
+        [Fact]
+        public void N210CarriesTheLineAboveIntoAnEmptiedDepartment()
+        {
+            Part004bTests.InCompany("配賦仕訳004o", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N210.MainForm form;
+                var table = OpenOnTwoLines(host, callerId, out form);
+                Assert.True(table.SetCellFocus(1, "MainBuCode"));
+                table.Controls.OfType<TextBox>().Single().Text = string.Empty;
+                List<string> seen = Enter(table);
+                var taken = new object[] { table.GetFormatCellString(1, "MainBuCode"), ((List<BEInputSlipAllocationData>)Field(form, "m_DataList"))[1].BuId };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(seen);
+                Assert.Equal(new object[] { "001", 1 }, taken);
             });
         }
 

@@ -258,7 +258,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company with monthly automatic numbering (a new company's default) the user types the accounts into the
-        /// header, an amount into the line and presses F12: the registered slip gets the month's first number (it got 0).
+        /// header, clicks the line's 摘要 and 金額 and types them, and presses F12: the registered slip gets the month's first
+        /// number (it got 0).
         /// </summary>
         [Fact]
         public void N310NumbersASlipTypedAndRegisteredWithF12()
@@ -283,7 +284,12 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
                 }
                 var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
-                Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "1080" }, { "CrMoney", "1080" }, { "RemText", "番号004n" } })));
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "RemText", "番号004n");
+                    Part004A1D0Tests.TypeInto(table, 0, "DrMoney", "1080");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                }));
                 var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
                 dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
                 var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
@@ -291,6 +297,69 @@ namespace TORMETO.Acc.Journal.Tests
                 BEInputSlip registered = Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target;
                 Assert.Equal(new object[] { 1, "番号004n" }, new object[] { registered.Header.Number, registered.DataList[0].Summary });
                 Close(form);
+            });
+        }
+
+        /// <summary>
+        /// Opens N310 in a company whose 消耗品費 701 has the 補助 011 and 012, types 701 and 101 into the header's 借方科目 and
+        /// 貸方科目 (the 借方補助 is then given on each line) and presses Enter in the line's 摘要: the cursor is on the line's 補助.
+        /// </summary>
+        private static TORMETO.Controls.TormetoView OpenOnHojo(LauncherHost host, string callerId, out TORMETO.Acc.Client.Journal.N310.MainForm form)
+        {
+            Part004A280Tests.Sql(host, Part004A210Tests.Hojo701);
+            TORMETO.Acc.Client.Journal.N310.MainForm opened = null;
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                opened = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                PumpUntil(() => opened.IsDisposed || opened.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            }));
+            form = opened;
+            form.Activate();
+            foreach (var box in new[] { Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+            {
+                TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                    .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                code.Focus();
+                code.Text = box.Item2;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+            }
+            var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+            Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Key(table, Keys.Enter)));
+            Assert.Equal("HojoCode", table.InputName);
+            return table;
+        }
+
+        /// <summary>N310: on a line's 補助 left empty the user presses Enter: the cursor stays on the 補助.</summary>
+        [Fact]
+        public void N310RefusesAnEmptyHojo()
+        {
+            InCompany("経理規程004e", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenOnHojo(host, callerId, out form);
+                List<string> dialogs = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Key(table, Keys.Enter));
+                string at = table.InputName;
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal("HojoCode", at);
+            });
+        }
+
+        /// <summary>N310: the user types 099 (no such 補助) into a line's 補助 and presses Enter: the cursor stays there with 099 selected.</summary>
+        [Fact]
+        public void N310KeepsAWrongHojoCodeSelected()
+        {
+            InCompany("経理規程004w", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenOnHojo(host, callerId, out form);
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                editor.Text = "099";
+                List<string> dialogs = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Key(table, Keys.Enter));
+                var seen = new object[] { table.InputName, editor.Visible, editor.Text, editor.SelectedText };
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new object[] { "HojoCode", true, "099", "099" }, seen);
             });
         }
     }

@@ -14,10 +14,10 @@ namespace TORMETO.Controls
         // 呼び出し側が使う別名
         None = Key, // キーで移った検証（A260 などが None で見る）
         AllFocus = Move,
-        ByAction = Application,
+        ByAction = Key, // キーで移った検証（A210 は ByAction で見る）
         ByCopy = GridCommit,
         ByMoveCell = Move,
-        ByUser = Application,
+        ByUser = Key, // キーで移った検証（N210 は ByUser で見る）
         Cancel = Application,
         CellEditEnded = GridCommit,
         ChangedCause = ContentChanging,
@@ -27,7 +27,7 @@ namespace TORMETO.Controls
         CommandEventArgs = Application,
         CommandItemOpenEventArgs = Application,
         Commit = GridCommit,
-        Control = Application,
+        Control = Key, // キーで移った検証（N310 は Control で見る）
         ControlPrevKeyDown = Key,
         ConveyedFocus = Move,
         Default = Application,
