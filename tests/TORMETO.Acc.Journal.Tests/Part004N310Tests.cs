@@ -258,8 +258,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company with monthly automatic numbering (a new company's default) the user types the accounts into the
-        /// header, clicks the line's 摘要 and 金額 and types them, and presses F12: the registered slip gets the month's first
-        /// number (it got 0).
+        /// header, types the line's 摘要 and its amount with Enter, and presses F12: the registered slip gets the month's first
+        /// number.
         /// </summary>
         [Fact]
         public void N310NumbersASlipTypedAndRegisteredWithF12()
@@ -287,7 +287,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Empty(Part001Tests.AnswerDialogs(() =>
                 {
                     Part004A1D0Tests.TypeInto(table, 0, "RemText", "番号004n");
-                    Part004A1D0Tests.TypeInto(table, 0, "DrMoney", "1080");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Assert.Equal("DrMoney", table.InputName);
+                    table.Controls.OfType<TextBox>().Single().Text = "1080";
                     Part004A1D0Tests.Key(table, Keys.Enter);
                 }));
                 var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");

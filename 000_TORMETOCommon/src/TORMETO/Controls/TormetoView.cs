@@ -939,7 +939,7 @@ namespace TORMETO.Controls
             return relativeTo.RectangleToClient(RectangleToScreen(r));
         }
 
-        /// <summary>入力の順のセル</summary>
+        /// <summary>入力の順のセル（TabIndex の順、同じ TabIndex は列とセルの並びの順）</summary>
         private List<TormetoCell> InputCells()
         {
             List<TormetoCell> cells = new List<TormetoCell>();
@@ -950,7 +950,7 @@ namespace TORMETO.Controls
                     cells.Add(cell);
                 }
             }
-            return cells;
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(cells, cell => cell.TabIndex));
         }
 
         private void UpdateScrollBars()
