@@ -153,5 +153,62 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
+
+        /// <summary>A new auto journal of A190 opened from the list (F3) in a company whose accounts may be used in journals and where 701 has 補助 011 and 012.</summary>
+        private static void InNewAutoJournal(string companyName, Action<TormetoView> test)
+        {
+            InCompany(companyName, (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";" + Part004A210Tests.Hojo701);
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", callerId + ";ProgramId=A190");
+                Part004A1D0Tests.Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
+                Part004A1D0Tests.Idle();
+                try
+                {
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => test((TormetoView)Field(input, "Table"))));
+                }
+                finally
+                {
+                    Part004AllocTests.Answer("No", () => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                    Part001Tests.AnswerDialogs(() => list.Close());
+                    input.Dispose();
+                }
+            });
+        }
+
+        /// <summary>
+        /// The user types 999 into line 1's 借方科目 and presses Enter: 999 stays selected there; 701 and Enter go on to its
+        /// 補助, where 099 and Enter stay selected too, and 011 and Enter are taken.
+        /// </summary>
+        [Fact]
+        public void A190KeepsAWrongCodeSelectedOnEnter()
+        {
+            InNewAutoJournal("自動仕訳キー1", table =>
+            {
+                Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", string.Empty);
+                Assert.Equal("DrKmkCode 999 999", Part004A1D0Tests.Enter(table, "999"));
+                Part004A1D0Tests.Enter(table, "701");
+                Assert.Equal("DrHojoCode 099 099", Part004A1D0Tests.Enter(table, "099"));
+                Part004A1D0Tests.Enter(table, "011");
+                Assert.Equal("701 011", table.GetCellValue(0, "DrKmkCode") + " " + table.GetCellValue(0, "DrHojoCode"));
+            });
+        }
+
+        /// <summary>Line 1 takes 701 and 補助 011; on line 2 the user presses Enter on the empty 借方科目 and on the empty 補助: both take line 1's.</summary>
+        [Fact]
+        public void A190CarriesTheLineAboveIntoAnEmptyAccount()
+        {
+            InNewAutoJournal("自動仕訳キー2", table =>
+            {
+                Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "701");
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                Part004A1D0Tests.Enter(table, "011");
+                Part004A1D0Tests.TypeInto(table, 1, "DrKmkCode", string.Empty);
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                Assert.Equal("701 011", table.GetCellValue(1, "DrKmkCode") + " " + table.GetCellValue(1, "DrHojoCode"));
+            });
+        }
     }
 }

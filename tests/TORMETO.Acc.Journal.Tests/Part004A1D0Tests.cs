@@ -168,5 +168,71 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
+
+        /// <summary>A new reserved slip of A1D0 opened from the list (F3) in a company where 701 has 補助 011 and 012.</summary>
+        private static void InNewReservedSlip(string companyName, Action<TormetoView> test)
+        {
+            InCompany(companyName, (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004A210Tests.Hojo701);
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId + ";ProgramId=A1D0");
+                Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A1D0.InputForm>().Single(form => form.Visible);
+                Idle();
+                try
+                {
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => test((TormetoView)Field(input, "Table"))));
+                }
+                finally
+                {
+                    Part004AllocTests.Answer("No", () => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                    Part001Tests.AnswerDialogs(() => list.Close());
+                    input.Dispose();
+                }
+            });
+        }
+
+        /// <summary>Types the text into the cell editor where the cursor is and presses Enter; gives the cell then entered, the editor's text and its selection.</summary>
+        internal static string Enter(TormetoView table, string text)
+        {
+            TextBox editor = table.Controls.OfType<TextBox>().Single(t => t.Visible);
+            editor.Text = text;
+            Key(table, Keys.Enter);
+            return table.InputName + " " + editor.Text + " " + (editor.Visible ? editor.SelectedText : string.Empty);
+        }
+
+        /// <summary>
+        /// The user types 999 into line 1's 借方科目 and presses Enter: 999 stays selected there; 701 and Enter go on to its
+        /// 補助, where 099 and Enter stay selected too, and 011 and Enter are taken.
+        /// </summary>
+        [Fact]
+        public void A1D0KeepsAWrongCodeSelectedOnEnter()
+        {
+            InNewReservedSlip("予約伝票キー1", table =>
+            {
+                TypeInto(table, 0, "DrKmkCode", string.Empty);
+                Assert.Equal("DrKmkCode 999 999", Enter(table, "999"));
+                Enter(table, "701");
+                Assert.Equal("DrHojoCode 099 099", Enter(table, "099"));
+                Enter(table, "011");
+                Assert.Equal("701 011", table.GetCellValue(0, "DrKmkCode") + " " + table.GetCellValue(0, "DrHojoCode"));
+            });
+        }
+
+        /// <summary>Line 1 takes 701 and 補助 011; on line 2 the user presses Enter on the empty 借方科目 and on the empty 補助: both take line 1's.</summary>
+        [Fact]
+        public void A1D0CarriesTheLineAboveIntoAnEmptyAccount()
+        {
+            InNewReservedSlip("予約伝票キー2", table =>
+            {
+                TypeInto(table, 0, "DrKmkCode", "701");
+                Key(table, Keys.Enter);
+                Enter(table, "011");
+                TypeInto(table, 1, "DrKmkCode", string.Empty);
+                Key(table, Keys.Enter);
+                Key(table, Keys.Enter);
+                Assert.Equal("701 011", table.GetCellValue(1, "DrKmkCode") + " " + table.GetCellValue(1, "DrHojoCode"));
+            });
+        }
     }
 }

@@ -1460,7 +1460,7 @@ namespace TORMETO.Controls
             {
                 return false;
             }
-            return MoveTo(new Point(index, rowIndex), Keys.None, ValidatingCause.Move);
+            return MoveTo(new Point(index, rowIndex), Keys.None, ValidatingCause.ConveyedFocus);
         }
 
         /// <summary>最初の入力できるセルに入る</summary>
@@ -1484,7 +1484,7 @@ namespace TORMETO.Controls
                 {
                     if (cells[i].TabStop && CanInputCell(row, cells[i]))
                     {
-                        return MoveTo(new Point(i, row), Keys.None, ValidatingCause.Move);
+                        return MoveTo(new Point(i, row), Keys.None, ValidatingCause.ConveyedFocus);
                     }
                 }
             }
@@ -1604,7 +1604,7 @@ namespace TORMETO.Controls
             if (m_InEvent)
             {
                 // セルを離れるとき（LostCellFocus・LeaveInputRow）にフォームが SetCellFocus で求めたセルへは、その後で移る
-                bool requested = m_MoveRequestable && cause == ValidatingCause.Move;
+                bool requested = m_MoveRequestable && cause == ValidatingCause.ConveyedFocus;
                 if (requested) m_RequestedFrame = target;
                 return requested;
             }
@@ -2113,7 +2113,7 @@ namespace TORMETO.Controls
             Rectangle bounds = GetCellRectangle(rowIndex, cell.Name);
             if (cell.HasRefButton && RefButtonBounds(bounds).Contains(e.Location))
             {
-                if (CanInputCell(rowIndex, cell) && MoveTo(point, Keys.None, ValidatingCause.Move))
+                if (CanInputCell(rowIndex, cell) && MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus))
                 {
                     PerformRefClick();
                 }
@@ -2121,11 +2121,11 @@ namespace TORMETO.Controls
             }
             if (CanInputCell(rowIndex, cell))
             {
-                MoveTo(point, Keys.None, ValidatingCause.Move);
+                MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus);
             }
             else
             {
-                if (!CommitEdit(Keys.None, ValidatingCause.Move, rowIndex != m_InputFrame.Y))
+                if (!CommitEdit(Keys.None, ValidatingCause.ConveyedFocus, rowIndex != m_InputFrame.Y))
                 {
                     return;
                 }
@@ -2297,7 +2297,7 @@ namespace TORMETO.Controls
         protected override void OnValidating(CancelEventArgs e)
         {
             base.OnValidating(e);
-            if (!e.Cancel && !CommitEdit(Keys.None, ValidatingCause.Move, false))
+            if (!e.Cancel && !CommitEdit(Keys.None, ValidatingCause.ConveyedFocus, false))
             {
                 e.Cancel = true;
             }
