@@ -6,10 +6,10 @@ namespace TORMETO.Controls
     public enum ValidatingCause
     {
         Key,
-        Move,
+        ConveyedFocus, // クリックやプログラムがセルを移した検証
         Application,
-        GridCommit,
-        ContentChanging,
+        GridCommit = Key, // キーで移った検証（A190 は GridCommit で見る）
+        ContentChanging = Key, // キーで移った検証（A1D0 は ContentChanging、N810 は ChangedCause で見る）
 
         // 呼び出し側が使う別名
         None = Key, // キーで移った検証（A260 などが None で見る）
@@ -21,37 +21,37 @@ namespace TORMETO.Controls
         Cancel = Application,
         CellEditEnded = GridCommit,
         ChangedCause = ContentChanging,
-        ChangedRow = Move,
-        Clicked = Move,
+        ChangedRow = ConveyedFocus,
+        Clicked = ConveyedFocus,
         CodeChanged = ContentChanging,
         CommandEventArgs = Application,
         CommandItemOpenEventArgs = Application,
         Commit = GridCommit,
         Control = Key, // キーで移った検証（N310 は Control で見る）
         ControlPrevKeyDown = Key,
-        ConveyedFocus = Move,
         Default = Application,
         EnterKey = Key,
         Escape = Key,
-        ExitInputMode = Application,
+        ExitInputMode = Key, // キーで移った検証（A270 は ExitInputMode で見る）
         ForceCause = Application,
-        GotFocus = Move,
+        GotFocus = ConveyedFocus,
         GridPaste = GridCommit,
-        InputDirection = Move,
-        InputMove = Move,
+        InputDirection = ConveyedFocus,
+        InputMove = ConveyedFocus,
         JournalClassChange = ContentChanging,
         KeyBoard = Key,
         KeyDown = Key,
         LeaveKeyPressed = Key,
-        LostFocus = Move,
-        LostingFocusOnceValuesUnchanged = Move,
-        Mouse = Move,
-        MouseClick = Move,
-        NewFocus = Move,
+        LostFocus = ConveyedFocus,
+        LostingFocusOnceValuesUnchanged = ConveyedFocus,
+        Mouse = ConveyedFocus,
+        MouseClick = ConveyedFocus,
+        Move = Key, // キーで移った検証（A280 は Move、A1G0 は ByMoveCell で見る）
+        NewFocus = ConveyedFocus,
         NoneKeyPressed = Key,
         PopUpAccessed = Application,
         PressRedKey = Key,
-        SelectAreaChange = Move,
+        SelectAreaChange = ConveyedFocus,
         SpecialKey = Key,
         Startup = Application,
         Tab = Key,
