@@ -165,6 +165,32 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// Every label unticked (F4 全解除) and F10 to a PDF file: 「対象データがありません。」; after F12, 受注明細表 (H3200) opens from the menu
+        /// and shows its condition dialog and rows.
+        /// </summary>
+        [Fact]
+        public void H5300WithNoLabelTickedSaysSoAndTheNextReportOpens()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"),
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H5300.MainForm>(host, "H530001", callerId);
+                    for (DateTime deadline = DateTime.Now.AddSeconds(30); (form.ViewDocument == null || form.ViewDocument.H5300Result.Count == 0) && DateTime.Now < deadline; Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                    Part004A1D0Tests.Press(form, Keys.F4);
+                    var seen = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                    Assert.True(seen.Count == 1 && seen[0].EndsWith("対象データがありません。"), string.Join(" / ", seen));
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    Assert.True(form.IsDisposed);
+                    var h3200 = Part008Tests.LaunchView<TORMETO.Pelrinix.Common.PelrinixReportViewFormBase>(host, "H3200", callerId);
+                    Assert.True(h3200.Visible && h3200.ViewDocument != null);
+                    h3200.Close();
+                });
+        }
+
         [Fact]
         public void H5300SecondConditionChoosesTheCustomersInTheSearchItemsRange()
         {

@@ -100,6 +100,37 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// キャンセル on the condition dialog SF300 opens with: the empty screen shows no calculating bar, F9/F10 are grey and F10 prints nothing;
+        /// F5 calculates, shows the rows and F10 is on again.
+        /// </summary>
+        [Fact]
+        public void SF300CancelledAtOpeningPrintsNothingUntilARecalculationShowsRows()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var menu = host.ClientManager.MenuConfig.FindMenuNode(node => node.ProgramId == "SF30001");
+                Assert.Empty(Part008H7300Tests.Answering(() => host.LaunchClient(new TORMETO.BaseFramework.Menu.ClientLaunchInfo { MenuNode = menu, CallerId = callerId }), dialog =>
+                {
+                    if (!(dialog is PelrinixReportConditionDialogBase))
+                    {
+                        return false;
+                    }
+                    Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "キャンセル").PerformClick();
+                    return true;
+                }));
+                var form = Application.OpenForms.OfType<PelrinixReportViewFormBase>().Single();
+                Assert.False(form.ProgressBarVisible);
+                Assert.False(Part004A1D0Tests.FunctionKey(form, Keys.F9).Enabled || Part004A1D0Tests.FunctionKey(form, Keys.F10).Enabled);
+                Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                Assert.False(System.IO.File.Exists(pdf));
+                Part004A1D0Tests.Press(form, Keys.F5);
+                Assert.NotEqual(0, Part008ScreenTests.Grid(form).DataRowCount);
+                Assert.True(Part004A1D0Tests.FunctionKey(form, Keys.F10).Enabled);
+                form.Close();
+            });
+        }
+
         [Fact]
         public void SF200PrintsTheOtherWarehouseUnderTheScreensCaptionAndSF300ItsPeriodOnThePage()
         {

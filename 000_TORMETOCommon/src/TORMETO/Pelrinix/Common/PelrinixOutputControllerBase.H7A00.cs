@@ -258,6 +258,7 @@ namespace TORMETO.Pelrinix.Common
 
         /// <summary>
         /// 画面を閉じずに出した待機画面を出力中として持ちます。処理が終わったら閉じ、出力中から外します（処理が例外で終われば知らせます）。
+        /// モーダルで出した待機画面は、閉じる時の知らせ（対象データなし）が済んで ShowDialog から戻ってから破棄します。
         /// </summary>
         /// <param name="waitDialog">待機画面</param>
         protected void AddOutputTask(WaitDialog waitDialog)
@@ -266,7 +267,7 @@ namespace TORMETO.Pelrinix.Common
             Timer timer = new Timer() { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                if (waitDialog.IsDisposed || waitDialog.DialogResult != DialogResult.None)
+                if (waitDialog.IsDisposed || (waitDialog.DialogResult != DialogResult.None && !waitDialog.Modal))
                 {
                     timer.Stop();
                     timer.Dispose();

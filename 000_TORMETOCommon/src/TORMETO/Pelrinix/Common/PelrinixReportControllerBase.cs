@@ -447,6 +447,12 @@ namespace TORMETO.Pelrinix.Common
             else
             {
                 this.ShowConditionDialog(parent);
+                PelrinixReportViewFormBase viewForm = this.MainForm as PelrinixReportViewFormBase;
+                if (viewForm != null && this.m_ConditionDialog != null && this.m_ConditionDialog.DialogResult != DialogResult.OK)
+                {
+                    // 印刷条件画面をキャンセルすれば計算しません。表示する行がないので、計算して表示するまで印刷・PDF は使えません。
+                    viewForm.NotifyViewNotShown();
+                }
             }
         }
 

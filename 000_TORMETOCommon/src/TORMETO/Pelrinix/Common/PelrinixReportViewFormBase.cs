@@ -432,6 +432,14 @@ namespace TORMETO.Pelrinix.Common
         {
         }
 
+        /// <summary>表示する行がないとき（対象データなし、起動時の印刷条件画面のキャンセル）：計算中の表示を止め、次に計算して表示するまで印刷・PDF は使えません。</summary>
+        internal void NotifyViewNotShown()
+        {
+            this.ProgressBarVisible = false;
+            this.PrintEnabled = false;
+            this.m_PrintWaitsForView = true;
+        }
+
         internal void NotifyViewCompleted(bool cancel, IViewDocument viewDocument)
         {
             this.ProgressBarVisible = false;
@@ -448,9 +456,7 @@ namespace TORMETO.Pelrinix.Common
             this.ViewCompleted(cancel, viewDocument);
             if (!cancel && viewDocument != null && viewDocument.AddedRecordCount == 0 && !this.IsDisplayData())
             {
-                // 対象データがなければ、次に計算して表示するまで印刷・PDF は使えません。
-                this.PrintEnabled = false;
-                this.m_PrintWaitsForView = true;
+                this.NotifyViewNotShown();
             }
         }
 
