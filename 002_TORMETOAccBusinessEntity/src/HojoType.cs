@@ -12,15 +12,17 @@ namespace TORMETO.Acc.BusinessEntity
         Cyu,
         Sho,
 
-        // The journal screens name the same three kinds by other names: aliases keep one value each.
-        Normal = Hojo, HOJO = Hojo, Hojokmk = Hojo, HojoLevel = Hojo, DaiHojo = Hojo, Torihiki = Hojo, Summary = Hojo,
-        Kyo = Hojo, Customer = Hojo, Cust = Hojo, Cusotmer = Hojo, Subcon = Hojo, Kmk = Hojo,
-        Individual = Hojo, HojoSaki = Hojo, Simple = Hojo,
+        // The journal screens name the same three kinds by other names: each alias takes the level its readers mean (where
+        // one name serves two levels, the fewer readers name Hojo/Cyu/Sho).
+        Normal = Hojo, HOJO = Hojo, Hojokmk = Hojo, HojoLevel = Hojo, DaiHojo = Hojo, Torihiki = Hojo,
+        Kou = Hojo, Customer = Hojo, Cust = Hojo, Meisai = Hojo,
+        HojoSaki = Hojo,
         CYU = Cyu, Intermediate = Cyu, MiddleSubject = Cyu, HojoCyu = Cyu, CyuHojo = Cyu, ChuHojo = Cyu, CyuKmk = Cyu,
-        Chu = Cyu, CyuLevel = Cyu, Kou = Cyu, Detail = Cyu, Both = Cyu, System = Cyu, Business = Cyu, HojoChoice = Cyu,
-        Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Kmn = Cyu, Chousei = Cyu, UseHojo = Cyu,
-        SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho, Breakdown = Sho, Meisai = Sho,
-        Mei = Sho, Name_Sho = Sho, SyoName = Sho, Extra = Sho,
+        Chu = Cyu, CyuLevel = Cyu, Kyo = Cyu, Detail = Cyu, Both = Cyu, System = Cyu, Business = Cyu, HojoChoice = Cyu,
+        Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Kmn = Cyu, Chousei = Cyu, UseHojo = Cyu, Summary = Cyu,
+        Cusotmer = Cyu, Subcon = Cyu, Kmk = Cyu, Individual = Cyu, Simple = Cyu, Breakdown = Cyu, Mei = Cyu,
+        SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho,
+        Name_Sho = Sho, SyoName = Sho, Extra = Sho,
         None = Hojo,
         Free = Cyu,
         Limit = Sho,

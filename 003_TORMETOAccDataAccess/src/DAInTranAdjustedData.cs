@@ -1544,12 +1544,12 @@ namespace TORMETO.Acc.DataAccess
             // 当科目を使う補助が存在する場合のみ削除する
             if (clacType)
             {
-                // Rows are deleted only when they are tied to a sub-account of type UseHojo for
-                // the same account.
+                // Rows are deleted only when the line's sub-account has a Sho (a child whose CyuId
+                // is the line's HojoId) under the same account.
                 queryString.AppendFormat(" AND EXISTS(SELECT HojoId FROM {0} WHERE {1}.KmkId = {0}.KmkId AND {0}.HojoType = @HojoType AND {1}.HojoId = {0}.CyuId)",
                      DAHojoGateway.HojoTableName, gateway.TableName);
                 whereQuery.Parameters.Add(
-                    DatabaseFactory.CreateParameter("@HojoType", HojoType.UseHojo));
+                    DatabaseFactory.CreateParameter("@HojoType", HojoType.Sho));
             }
             else
             {

@@ -442,6 +442,85 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>旅費交通費 702 (Id 12) with one 中科目, 021 国内 (Id 30), that has two 小科目: 031 電車 (Id 31) and 032 タクシー (Id 32).</summary>
+        internal static readonly string Cyu702 =
+            Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 12 }, { "KmkAttributeLinkNumber", 700100 }, { "Code", "702" }, { "ExtendedCode", "702" }, { "Name", "旅費交通費" }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+            + string.Concat(new[] { new object[] { 30, 1, 0, "021", "国内" }, new object[] { 31, 2, 30, "031", "電車" }, new object[] { 32, 2, 30, "032", "タクシー" } }.Select(h =>
+                Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "HojoUnionId", h[0] }, { "KmkId", 12 }, { "CyuId", h[2] }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "Code", h[3] }, { "ExtendedCode", h[3] }, { "Name", h[4] } })));
+
+        /// <summary>
+        /// 設定 → 固定項目の設定: the user types 702, 021 and 032 into the dialog's 借方 cells, each with Enter: the 小科目 cell keeps
+        /// 032, the dialog holds タクシー and the cursor goes on to 貸方科目.
+        /// </summary>
+        [Fact]
+        public void A260FixItemDialogTakesATypedShoCode()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Cyu702);
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                object[] seen = null;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        FixItemSettingDialog dialog = Application.OpenForms.OfType<FixItemSettingDialog>().FirstOrDefault(d => d.Visible);
+                        if (dialog == null || seen != null)
+                        {
+                            return;
+                        }
+                        seen = new object[0];
+                        var table = (TORMETO.Controls.TormetoView)Part004N310Tests.Field(dialog, "Table");
+                        foreach (string[] typed in new[] { new[] { "DrKmkCode", "702" }, new[] { "DrCyuCode", "021" }, new[] { "DrShoCode", "032" } })
+                        {
+                            Part004A1D0Tests.TypeInto(table, 0, typed[0], typed[1]);
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                        }
+                        seen = new object[] { table.GetFormatCellString(0, "DrShoCode"), ((FixItem)Part004N310Tests.Field(dialog, "m_ModifiedFixItem")).DrShoId, table.InputName };
+                        dialog.Close();
+                    };
+                    timer.Start();
+                    ((ToolStripMenuItem)Part004N310Tests.Field(form, "SettingMenuItemFixItemSetting")).PerformClick();
+                }
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal(new object[] { "032", 32, "CrKmkCode" }, seen);
+            });
+        }
+
+        /// <summary>
+        /// The user types 702 with Enter (its 中科目 021 comes in), clicks the 中科目 cell and presses Enter on 021: the cursor
+        /// goes on to the 小科目 cell (021 has two).
+        /// </summary>
+        [Fact]
+        public void A260GoesOnToTheShoAfterACyuWithSeveral()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Cyu702);
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Answer("No", () =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "702");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.TypeInto(table, 0, "DrCyuCode", "021");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                });
+                string cell = table.InputName;
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal("DrShoCode", cell);
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

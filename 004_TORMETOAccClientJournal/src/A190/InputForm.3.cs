@@ -721,7 +721,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 					return "RemText";
 				}
 			}
-			else if (hojoSimple.HojoType == HojoType.Normal && hojoSimple.ShoCount > 1)
+			else if (hojoSimple.HojoType == HojoType.Cyu && hojoSimple.ShoCount > 1)
 			{
 				return define.BodyShoCodeName; // 内訳科目
 			}

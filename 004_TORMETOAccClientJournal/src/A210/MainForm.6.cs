@@ -36,10 +36,10 @@ namespace TORMETO.Acc.Client.Journal.A210
 			}
 			// 補助科目を取得
 			BEHojo beHojo = this.Controller.JournalMasters.GetHojo(code, beKmk.Id);
-			// Sub-accounts and breakdowns are fetched by the same GetHojo call. Only the Simple
-			// type is accepted here, so a breakdown code typed into the sub-account cell is
+			// Sub-accounts and breakdowns are fetched by the same GetHojo call. Only a sub-account
+			// (Hojo) is accepted here, so a breakdown code typed into the sub-account cell is
 			// rejected.
-			if (beHojo == null || beHojo.HojoType != HojoType.Simple)
+			if (beHojo == null || beHojo.HojoType != HojoType.Hojo)
 			{
 				return false;
             }

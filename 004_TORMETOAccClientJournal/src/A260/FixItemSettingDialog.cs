@@ -1368,7 +1368,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 return false;
             }
             BEHojo sho = m_Controller.JournalMasters.GetSho(code, cyu.Id);
-            if (sho == null || sho.HojoType != HojoType.Detail)
+            if (sho == null || sho.HojoType != HojoType.Sho)
             {
                 return false;
             }

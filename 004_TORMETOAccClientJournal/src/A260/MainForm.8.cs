@@ -380,8 +380,8 @@ namespace TORMETO.Acc.Client.Journal.A260
             BEHojo hojoDr = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[0].DrHojoId);
             if (hojoDr != null)
             {
-                // Sho input is requested only for Hojo entries of type Normal.
-                if (hojoDr.HojoType == HojoType.Normal)
+                // Sho input is requested only for a Cyu (the only level that owns Sho).
+                if (hojoDr.HojoType == HojoType.Cyu)
                 {
                     // 借方枝番
                     if (m_FixItem.DrShoId == 0 || m_BEInputSlip.DataList[0].DrShoId == 0)
@@ -497,7 +497,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             BEHojo hojoCr = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[0].CrHojoId);
             if (hojoCr != null)
             {
-                if (hojoCr.HojoType == HojoType.Normal)
+                if (hojoCr.HojoType == HojoType.Cyu)
                 {
                     // 貸方枝番
                     if (m_FixItem.CrShoId == 0 || m_BEInputSlip.DataList[0].CrShoId == 0)
