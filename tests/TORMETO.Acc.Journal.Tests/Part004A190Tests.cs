@@ -153,5 +153,38 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
+
+        /// <summary>
+        /// F3 on the list opens a new auto journal; the user types 100 and 702 (its 中科目 021 has two 小科目), then 021 into the
+        /// 中科目 cell with Enter: the cursor goes on to the 小科目 cell.
+        /// </summary>
+        [Fact]
+        public void A190GoesOnToTheShoAfterACyuWithSeveral()
+        {
+            InCompany("自動仕訳75", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
+                    + Part004A260Tests.Cyu702);
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", callerId + ";ProgramId=A190");
+                Part004A1D0Tests.Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
+                Part004A1D0Tests.Idle();
+                var table = (TormetoView)Field(input, "Table");
+                string cell = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "DrMoney", "100");
+                    Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "702");
+                    Part004A1D0Tests.TypeInto(table, 0, "DrCyuCode", "021");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    cell = table.InputName;
+                });
+                Part004AllocTests.Answer("No", () => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Part001Tests.AnswerDialogs(() => list.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal("DrShoCode", cell);
+                Assert.True(list.IsDisposed);
+            });
+        }
     }
 }

@@ -168,5 +168,39 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
+
+        /// <summary>
+        /// F3 on the list opens a new reserved slip; the user types 1,000 and 702 (its 中科目 021 has two 小科目), then 021 into
+        /// the 中科目 cell with Enter: the cursor goes on to the 小科目 cell.
+        /// </summary>
+        [Fact]
+        public void A1D0GoesOnToTheShoAfterACyuWithSeveral()
+        {
+            InCompany("予約伝票75", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004A260Tests.Cyu702);
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId + ";ProgramId=A1D0");
+                Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A1D0.InputForm>().Single();
+                Idle();
+                var table = (TormetoView)Field(input, "Table");
+                string cell = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeInto(table, 0, "DrMoney", "1000");
+                    TypeInto(table, 0, "DrKmkCode", "702");
+                    TypeInto(table, 0, "DrCyuCode", "021");
+                    Key(table, Keys.Enter);
+                    cell = table.InputName;
+                });
+                Part004AllocTests.Answer("No", () => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Part001Tests.AnswerDialogs(() => list.Close());
+                // the closed list leaves its input form hidden, for its next F3
+                input.Dispose();
+                Assert.Empty(dialogs);
+                Assert.Equal("DrShoCode", cell);
+                Assert.True(list.IsDisposed);
+            });
+        }
     }
 }
