@@ -321,15 +321,16 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A210: the user types 1,000 and 701 (whose 補助 are 011 and 012) with Enter, goes to the 補助 cell, types 011 and presses Tab: the
-        /// cell keeps 011 and the line holds 文具店.
+        /// A210: 701 has the 補助 011 文具店 and 012, 702 the 中科目 021 国内 with two 小科目 (031 電車, 032 タクシー). The user types 1,000
+        /// and 701 with Enter, types 011 into the 補助 cell and Tab, then 702 into 貸方科目, 021 into its 中科目 and 032 into its 小科目,
+        /// each with Tab: the cells keep 011, 021 and 032, and the line holds 文具店, 国内 and タクシー.
         /// </summary>
         [Fact]
-        public void A210TakesATypedHojoCode()
+        public void A210TakesTypedHojoCyuAndShoCodes()
         {
             InCompany("振替004h", (host, callerId) =>
             {
-                Part004A280Tests.Sql(host, Hojo701);
+                Part004A280Tests.Sql(host, Hojo701 + Part004A260Tests.Cyu702);
                 var form = OpenA210(host, callerId);
                 ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
                 var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
@@ -344,58 +345,18 @@ namespace TORMETO.Acc.Journal.Tests
                         Call(table, "ProcessDialogKey", Keys.Enter);
                         Application.DoEvents();
                     }
-                    Part004A1D0Tests.TypeInto(table, 0, "DrHojoCode", "011");
-                    Part004A1D0Tests.Key(table, Keys.Tab);
-                });
-                var hojo = new object[] { table.GetFormatCellString(0, "DrHojoCode"), ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0].DrHojoId };
-                Part004AllocTests.Answer("No", () => form.Close());
-                Assert.Empty(dialogs);
-                Assert.Equal(new object[] { "011", 20 }, hojo);
-                Assert.True(form.IsDisposed);
-            });
-        }
-
-        /// <summary>
-        /// A210: 701 has the 中科目 021 国内 with two 小科目 (1 電車, 2 タクシー) and 022 海外; the user types 1,000 and 701, types 021 into the
-        /// 中科目 cell and Tab, then clicks the 小科目 cell, types 2 and Tab: the line holds 国内 and タクシー.
-        /// </summary>
-        [Fact]
-        public void A210TakesATypedCyuAndShoCode()
-        {
-            InCompany("振替004c", (host, callerId) =>
-            {
-                // 中科目 021 国内 (with 小科目 1 電車 and 2 タクシー) and 022 海外 under 701: (Id, HojoType, CyuId, code, name)
-                string sql = string.Empty;
-                foreach (object[] h in new[] { new object[] { 30, 1, 0, "021", "国内" }, new object[] { 31, 2, 30, "1", "電車" }, new object[] { 32, 2, 30, "2", "タクシー" }, new object[] { 33, 1, 0, "022", "海外" } })
-                {
-                    sql += Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "HojoUnionId", h[0] }, { "KmkId", 11 }, { "CyuId", h[2] }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
-                        + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "Code", h[3] }, { "ExtendedCode", h[3] }, { "Name", h[4] } });
-                }
-                Part004A280Tests.Sql(host, sql);
-                var form = OpenA210(host, callerId);
-                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
-                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
-                TextBox editor = table.Controls.OfType<TextBox>().Single();
-                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
-                {
-                    form.ActiveControl = table;
-                    Application.DoEvents();
-                    foreach (string text in new[] { "1000", "701" })
+                    foreach (var typed in new[] { Tuple.Create("DrHojoCode", "011"), Tuple.Create("CrKmkCode", "702"), Tuple.Create("CrCyuCode", "021"), Tuple.Create("CrShoCode", "032") })
                     {
-                        editor.Text = text;
-                        Call(table, "ProcessDialogKey", Keys.Enter);
-                        Application.DoEvents();
+                        Part004A1D0Tests.TypeInto(table, 0, typed.Item1, typed.Item2);
+                        Part004A1D0Tests.Key(table, Keys.Tab);
                     }
-                    Part004A1D0Tests.TypeInto(table, 0, "DrCyuCode", "021");
-                    Part004A1D0Tests.Key(table, Keys.Tab);
-                    Part004A1D0Tests.TypeInto(table, 0, "DrShoCode", "2");
-                    Part004A1D0Tests.Key(table, Keys.Tab);
                 });
                 BEInputSlipData line = ((BEInputSlip)Field(form, "m_BEInputSlip")).DataList[0];
-                var taken = new object[] { table.GetFormatCellString(0, "DrCyuCode"), line.DrHojoId, table.GetFormatCellString(0, "DrShoCode"), line.DrShoId };
+                var taken = new object[] { table.GetFormatCellString(0, "DrHojoCode"), line.DrHojoId, table.GetFormatCellString(0, "CrCyuCode"), line.CrHojoId,
+                    table.GetFormatCellString(0, "CrShoCode"), line.CrShoId };
                 Part004AllocTests.Answer("No", () => form.Close());
                 Assert.Empty(dialogs);
-                Assert.Equal(new object[] { "021", 30, "2", 32 }, taken);
+                Assert.Equal(new object[] { "011", 20, "021", 30, "032", 32 }, taken);
                 Assert.True(form.IsDisposed);
             });
         }
