@@ -904,8 +904,8 @@ namespace TORMETO.Acc.BusinessEntity
             Date,
             ById = Id,
             ByDateAndNumber = Date,
-        // 別の版の名前（A210）
-        UpdateTime = 3,
+        // 別の版の名前（A210 の登録順）
+        UpdateTime = Id,
         // A250 の名前（別名・別の版の値）
         IdSort = Id,
         }

@@ -448,6 +448,67 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A210 with three slips registered in this order: 1,100 of 4/21, 2,200 of 4/20 and 3,300 of 4/22. The user opens 検索,
+        /// clicks 並び順 登録順 and 実行: the last registered slip shows, F2 (前伝票) goes back through the slips in the order they
+        /// were registered, to 「これ以上先には進めません。」 on the first, and F3 (次伝票) comes forward the same way; opened again,
+        /// A210 keeps that order.
+        /// </summary>
+        [Fact]
+        public void A210StepsInRegistrationOrderChosenInItsSearch()
+        {
+            InCompany("振替004o", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                foreach (var slip in new[] { Tuple.Create("1100", 20240421), Tuple.Create("2200", 20240420), Tuple.Create("3300", 20240422) })
+                {
+                    ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)slip.Item2;
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form.ActiveControl = table;
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                        Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                        Application.DoEvents();
+                        TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", slip.Item1 }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    });
+                    Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                }
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                        {
+                            Part004bTests.AllControls(dialog).OfType<RadioButton>().Single(button => button.Text.StartsWith("登録順")).PerformClick();
+                            Part004bTests.AllControls(dialog).OfType<Button>().Single(button => button.Text.StartsWith("実行")).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSeach"));
+                }
+                var shown = new List<string> { table.GetFormatCellString(0, "DrMoney") };
+                foreach (Keys key in new[] { Keys.F2, Keys.F2, Keys.F2, Keys.F3, Keys.F3 })
+                {
+                    List<string> said = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney") + string.Concat(said.Select(text => " " + text.Substring(text.IndexOf(": ") + 2))));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                // A210 opened again keeps 登録順: F2 from the new slip shows the last registered slip, then the one before it.
+                form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                foreach (Keys key in new[] { Keys.F2, Keys.F2 })
+                {
+                    Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney"));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "3,300", "F2 2,200", "F2 1,100", "F2 1,100 これ以上先には進めません。", "F3 2,200", "F3 3,300", "F2 3,300", "F2 2,200" }, shown);
+            });
+        }
+
         /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
         private static void PickAndOk(Form list, string code)
         {

@@ -19,9 +19,8 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 		/// 次の仕訳を検索して表示します。（ジャンプ）
 		/// </summary>
 		public override void NextJournal() {
-			// With update-time ordering the step is a range on the header id starting at the last
-			// shown slip. Since the range is inclusive, FindNeighbor must skip the slip it starts
-			// from. Other orderings pass the last id as an anchor and set the direction instead;
+			// With update-time ordering the step is a range on the header id past the last shown
+			// slip. Other orderings pass the last id as an anchor and set the direction instead;
 			// true here means forward.
 			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.UpdateTime) {
 				SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;
@@ -122,7 +121,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 		/// 前の仕訳を検索して表示します。（ジャンプ）
 		/// </summary>
 		public override void PreviousJournal() {
-			// Same as NextJournal, but with a less-than-or-equal bound and direction false, which
+			// Same as NextJournal, but with a bound below the last shown slip and direction false, which
 			// steps backward.
 			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.UpdateTime) {
 				SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;

@@ -238,8 +238,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // Closing from the title bar counts as a cancel and restores the snapshot; closes for
-            // other reasons, such as by code, leave the entity as edited.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // other reasons, such as by code, leave the entity as edited. Mono reports the close
+            // by the DialogResult that OK set as UserClosing too: that close keeps the entity.
+            if (e.CloseReason == CloseReason.UserClosing && DialogResult != DialogResult.OK)
             {
                 CancelCondition();
             }

@@ -26,20 +26,23 @@ namespace TORMETO.BaseFramework
         /// <summary>より大きい（&gt;）</summary>
         Greater = 3,
         GreaterThan = Greater, MoreThan = Greater, More = Greater,
+        // A210 が登録順の次伝票に使う名前（今の伝票を含まない）
+        IsGreaterThanOrEqual = Greater,
 
         /// <summary>以上（&gt;=）</summary>
         GreaterOrEqual = 4,
-        GreaterEqual = GreaterOrEqual, GreaterThanEqual = GreaterOrEqual, IsGreaterThanOrEqual = GreaterOrEqual,
+        GreaterEqual = GreaterOrEqual, GreaterThanEqual = GreaterOrEqual,
         MoreThanOrEqual = GreaterOrEqual, MoreThanOrEqualOver = GreaterOrEqual, EqualOrMore = GreaterOrEqual,
 
         /// <summary>より小さい（&lt;）</summary>
         Less = 5,
         LessThan = Less, LessTan = Less, SmallerThan = Less,
+        // A210 が登録順の前伝票に使う名前（今の伝票を含まず、データアクセスは SmallerThan として新しい順に読む）
+        IsLessThanOrEqual = Less,
 
         /// <summary>以下（&lt;=）</summary>
         LessOrEqual = 6,
         LessEqual = LessOrEqual, LessThanEqual = LessOrEqual, LessThanOrEqual = LessOrEqual,
-        IsLessThanOrEqual = LessOrEqual,
 
         /// <summary>部分一致（LIKE '%値%'）</summary>
         Like = 7,
