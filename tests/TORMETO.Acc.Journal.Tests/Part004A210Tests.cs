@@ -509,6 +509,54 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A210 in a company that manages 部門 (001 本社部門), where 701 has the 中科目 021 with the 小科目 031 and 032 携帯電話: the user
+        /// types 1,100 and 701, 021 into the 中科目, 032 into the 小科目 and 001 into the 部門: the line's third row shows 032 携帯電話
+        /// with the 部門 001 to the right of the name, inside the account column (the 部門 was drawn over the name).
+        /// </summary>
+        [Fact]
+        public void A210ShowsTheDepartmentBesideTheShoName()
+        {
+            InCompany("振替004b", (host, callerId) =>
+            {
+                string sql = "UPDATE comp SET bumanagemode = 1, bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } });
+                foreach (object[] h in new[] { new object[] { 30, 1, 0, "021", "通信費" }, new object[] { 31, 2, 30, "031", "郵便" }, new object[] { 32, 2, 30, "032", "携帯電話" } })
+                {
+                    sql += Part004bTests.InsertRow("Hojo", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "HojoUnionId", h[0] }, { "KmkId", 11 }, { "CyuId", h[2] }, { "DrCrMode", 1 }, { "DrTaxClassId", 1 }, { "CrTaxClassId", 1 } })
+                        + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", h[0] }, { "HojoType", h[1] }, { "Code", h[3] }, { "ExtendedCode", h[3] }, { "Name", h[4] } });
+                }
+                Part004A280Tests.Sql(host, sql);
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                TextBox editor = table.Controls.OfType<TextBox>().Single();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    foreach (string text in new[] { "1100", null, "701" })
+                    {
+                        if (text != null) editor.Text = text;
+                        Call(table, "ProcessDialogKey", Keys.Enter);
+                        Application.DoEvents();
+                    }
+                    foreach (var typed in new[] { Tuple.Create("DrCyuCode", "021"), Tuple.Create("DrShoCode", "032"), Tuple.Create("DrBuCode", "001") })
+                    {
+                        Part004A1D0Tests.TypeInto(table, 0, typed.Item1, typed.Item2);
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                    }
+                });
+                var shown = new[] { "DrShoCode", "DrShoText", "DrBuCode" }.Select(cell => table.GetFormatCellString(0, cell)).ToArray();
+                System.Drawing.Rectangle name = table.GetCellRectangle(0, "DrShoText"), bu = table.GetCellRectangle(0, "DrBuCode");
+                int columnRight = table.GetCellRectangle(0, "DrTaxClassName").Right;
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Empty(dialogs);
+                Assert.Equal(new[] { "032", "携帯電話", "001" }, shown);
+                Assert.Equal(new object[] { name.Y, false, true }, new object[] { bu.Y, name.IntersectsWith(bu), name.Right <= bu.Left && bu.Right <= columnRight });
+            });
+        }
+
         /// <summary>Picks the row of the reference list whose text holds <paramref name="code"/> and clicks the list's OK button.</summary>
         private static void PickAndOk(Form list, string code)
         {

@@ -221,7 +221,7 @@ namespace TORMETO.Acc.ClTools
             if (this.IsBuManage)
             {
                 float buY = this.Table.BodyTextHeight >= 4 ? 3 : 2;
-                float buX = buY == 3 ? 0 : nameX;
+                float buX = buY == 3 ? 0 : nameX + shoText.TextWidth;
                 TormetoCell buCode = JournalCommonTools.CreateBodyCell_BuCode(define.BodyBuCodeName, buX, buY, comp.BuCodeLength);
                 buCode.SuppressF8Key = this.IsSuppressF8Key(define == m_DrDefine ? DrCrMode.Dr : DrCrMode.Cr);
                 column.Cells.Add(buCode);
