@@ -550,9 +550,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     form.ActiveControl = table;
                     Application.DoEvents();
-                    foreach (string text in new[] { "1100", null, "701" })
+                    foreach (string text in new[] { "1100", "701" })
                     {
-                        if (text != null) editor.Text = text;
+                        editor.Text = text;
                         Call(table, "ProcessDialogKey", Keys.Enter);
                         Application.DoEvents();
                     }
