@@ -218,6 +218,49 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 得意先 000001: 入金消込 from the tool bar, the 済 cells of 商品S1 and 商品A1 clicked, then 再計算 (F5): both stay 済, and a click
+        /// on 商品B1's marks it too, the screen still in 入金消込.
+        /// </summary>
+        [Fact]
+        public void H7300StaysInItsMarkingModeOverARecalculation()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "H7300", callerId, dialog => InRange(dialog, "RangeCodeSetTms", "000001", "000001"));
+                Assert.Empty(Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F6, pdf));
+                Assert.Empty(Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F5, pdf));
+                Assert.Equal(new[] { "済", "済", "済" }, MarkOverARecalculation(form, pdf, "NyukinSumi", "商品S1", "商品A1", "商品B1"));
+                form.Close();
+            });
+        }
+
+        /// <summary>
+        /// Enters 消込 from the tool bar, clicks the <paramref name="mark"/> cells of the first two <paramref name="lines"/> (named in 品名),
+        /// presses F5, then clicks the third's; returns the three lines' marks.
+        /// </summary>
+        internal static string[] MarkOverARecalculation(System.Windows.Forms.Form form, string pdf, string mark, params string[] lines)
+        {
+            var grid = Part008ScreenTests.Grid(form);
+            Func<string, int> row = line => Array.FindIndex(Part008ScreenTests.Column(grid, "MeisyoCell"), text => text.Trim() == line);
+            Action<string> click = line =>
+            {
+                System.Drawing.Rectangle cell = grid.GetCellRectangle(row(line), mark);
+                foreach (string name in new[] { "OnMouseDown", "OnMouseClick" })
+                {
+                    typeof(System.Windows.Forms.Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid,
+                        new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                }
+            };
+            System.Windows.Forms.Application.DoEvents();
+            Part004bTests.AllControls(form).OfType<System.Windows.Forms.ToolStrip>().SelectMany(bar => bar.Items.Find("ToolItemKeshikomi", false)).Single().PerformClick();
+            click(lines[0]);
+            click(lines[1]);
+            Assert.Empty(Part008OutputKeysTests.Press(form, System.Windows.Forms.Keys.F5, pdf));
+            click(lines[2]);
+            return lines.Select(line => grid.GetFormatCellString(row(line), mark)).ToArray();
+        }
+
+        /// <summary>
         /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考, which make the ruled papers' rows three lines high): the screen
         /// shows 〔税率別内訳〕 and a line for each rate under the period's total, and each paper prints an item's rate in its line and the
         /// caption and each rate's line under the totals.

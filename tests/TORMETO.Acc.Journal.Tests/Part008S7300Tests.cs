@@ -179,6 +179,21 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 支払先 S01: 支払消込 from the tool bar, the 済 cells of 商品A1 and 商品B1 clicked, then 再計算 (F5): both stay 済, and a click on
+        /// 商品A1's again takes its mark off, the screen still in 支払消込.
+        /// </summary>
+        [Fact]
+        public void S7300StaysInItsMarkingModeOverARecalculation()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S7300", callerId, dialog => Part008H7300Tests.InRange(dialog, "RangeCodeSetRms", "S01", "S01"));
+                Assert.Equal(new[] { "", "済", "" }, Part008H7300Tests.MarkOverARecalculation(form, pdf, "ShiharaiSumi", "商品A1", "商品B1", "商品A1"));
+                form.Close();
+            });
+        }
+
+        /// <summary>
         /// 税率, 軽減税率マーク and 税率別内訳 ticked (and 商品名２, 規格・型番, 備考): the screen shows the caption and a line for each rate under
         /// the period's total, and 罫線なし, ①, ②, 専用‹連続› and ‹単票› print an item's rate in its line and, right under the totals on the same page,
         /// the caption and each rate's line.

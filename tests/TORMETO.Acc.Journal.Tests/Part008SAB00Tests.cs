@@ -119,6 +119,43 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>The splitter beside the warehouse tree dragged 82 px to the right (192 to 274), F12, SAB00 opened again from the menu: the tree is 274 px wide.</summary>
+        [Fact]
+        public void SAB00OpensWithTheTreeWidthTheUserDraggedItTo()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', NULL, '商品A1', '個', 10, 0, 120, 0);",
+                (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                try
+                {
+                    var split = Part004bTests.AllControls(form).OfType<SplitContainer>().Single();
+                    int x = split.SplitterDistance + split.SplitterWidth / 2;
+                    foreach (var step in new[] { Tuple.Create("OnMouseDown", x), Tuple.Create("OnMouseMove", x + 40), Tuple.Create("OnMouseMove", x + 82), Tuple.Create("OnMouseUp", x + 82) })
+                    {
+                        typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(split, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2, 100, 0) });
+                    }
+                    Assert.Equal(274, split.SplitterDistance);
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F12, pdf));
+                    Assert.True(form.IsDisposed);
+                    form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                    Assert.Equal(274, Part004bTests.AllControls(form).OfType<SplitContainer>().Single().SplitterDistance);
+                    form.Close();
+                }
+                finally
+                {
+                    // the next test opens SAB00 with its designed width
+                    using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(form, ProfileStorageUnit.Program))
+                    {
+                        profile.Sections["ColumnWidth"].Entries["TreeView"].Remove();
+                        profile.Save();
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void SAB00LetsItsEveryKeyBePickedInProductThenWarehouseOrder()
         {

@@ -250,7 +250,7 @@ namespace TORMETO.Pelrinix.Common
         }
 
         /// <summary>
-        /// 終了の前に印刷条件を保存します。
+        /// 終了の前に印刷条件と、画面が項目に戻した列の幅（ツリーの幅も）を保存します。
         /// </summary>
         /// <returns>終了してよければ true</returns>
         public virtual bool Closing()
@@ -259,6 +259,10 @@ namespace TORMETO.Pelrinix.Common
             if (this.ConditionCollection != null)
             {
                 this.SaveConditionOnClosing();
+            }
+            if (this.KomokuColumnList != null)
+            {
+                this.ConditionDataFile.SetKomokuItemCollection(this.KomokuColumnList);
             }
             return true;
         }

@@ -24,6 +24,12 @@ namespace TORMETO.Pelrinix.Common
             {
                 this.InitializeMainView();
             }
+            this.ClearRows();
+        }
+
+        /// <summary>表の行、フッタの合計、ツリー、件数を消します（画面の ClearView が加えること、たとえば消込モードの終わりはしません）。</summary>
+        private void ClearRows()
+        {
             this.PelrinixInquiryTable.ViewMain.Rows.Clear();
             this.PelrinixInquiryTable.ViewMain.DataRowCount = 0;
             this.PelrinixInquiryTable.ViewMain.ClearCellValues(true);

@@ -456,12 +456,12 @@ namespace TORMETO.Pelrinix.Common
 
         internal void NotifyViewStarting()
         {
-            // 前の計算の表示（行・合計・ツリー・件数）を消します。対象データがなければ、何も残しません。
+            // 前の計算の表示（行・合計・ツリー・件数）を消します。対象データがなければ、何も残しません。画面のモード（消込など）は続けます。
             // 項目を消すことは選び直しではありません（Mono のツリーは消すときにも AfterSelect を起こします）。
             this.m_ClearingTree = true;
             try
             {
-                this.ClearView(false);
+                this.ClearRows();
             }
             finally
             {
