@@ -220,6 +220,13 @@ namespace TORMETO.Acc.Journal.Tests
             finally
             {
                 AppDomain.Unload(domain);
+                // The other domain's windows made its X error handler the process's, and unloading frees it: this domain's is put back.
+                Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+                object handler = x11.GetField("ErrorHandler", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null);
+                if (handler != null)
+                {
+                    x11.GetMethod("XSetErrorHandler", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(null, new[] { handler });
+                }
                 Npgsql.NpgsqlConnection.ClearAllPools();
                 ExecuteSql(Server + "tormeto", "DROP DATABASE " + database + " WITH (FORCE)");
                 File.Delete(settings);
