@@ -187,7 +187,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(RegisterState.Registered, registered.SlipRegisterState);
                 BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(registered.InputSlip.Header.Id, false, false)).Target;
                 BEInputSlipData line = stored.DataList[0];
-                // the company numbers its slips monthly: the registered slip gets the month's first number (it got 0)
+                // the company numbers its slips monthly: the registered slip gets the month's first number
                 Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416, 1 },
                     new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.Number });
             });
@@ -352,7 +352,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company with departments 001 and 002, 002 typed key by key into 借方部門 (the cell the form enables once 701 is
-        /// in 借方科目) is kept: the line registered on closing holds department 2 on the debit side (it got the initial 1).
+        /// in 借方科目) is kept: the line registered on closing holds department 2 on the debit side.
         /// </summary>
         [Fact]
         public void A260KeepsADepartmentTypedIntoItsCell()
