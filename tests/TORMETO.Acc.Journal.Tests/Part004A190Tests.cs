@@ -37,7 +37,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A190RegistersAnAutoJournalTypedIntoItsGrid()
         {
-            InCompany("自動仕訳20b", (host, callerId) =>
+            InCompany("自動仕訳004c", (host, callerId) =>
             {
                 string a190 = callerId + ";ProgramId=A190";
                 // A190 offers the accounts whose attribute may be used in journals (仕訳使用可)
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A190KeepsADepartmentTypedIntoItsCell()
         {
-            InCompany("自動仕訳67", (host, callerId) =>
+            InCompany("自動仕訳004科目", (host, callerId) =>
             {
                 string a190 = callerId + ";ProgramId=A190";
                 Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1;"
@@ -218,7 +218,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A190GoesOnToTheShoAfterACyuWithSeveral()
         {
-            InCompany("自動仕訳75", (host, callerId) =>
+            InCompany("自動仕訳004小科目", (host, callerId) =>
             {
                 Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
                     + Part004A260Tests.Cyu702);

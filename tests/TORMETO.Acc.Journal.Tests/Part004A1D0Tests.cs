@@ -69,11 +69,6 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// F3 on the list opens a new reserved slip; the user types its code and name, then line 1 (借方金額 1,000 消耗品費 /
-        /// 現金 1,000) and line 2 (現金 500 / 消耗品費 500) into the grid: the commands stay usable while the amount is typed (the reference update of A1D0 no
-        /// longer takes every command for itself), F12 registers the slip and the list opens it again with its line.
-        /// </summary>
-        /// <summary>
         /// Runs the action; the detail setting dialog it opens is handed to <paramref name="fill"/>, any other dialog is
         /// recorded and closed. Returns the recorded dialogs.
         /// </summary>
@@ -101,10 +96,15 @@ namespace TORMETO.Acc.Journal.Tests
             return seen;
         }
 
+        /// <summary>
+        /// F3 on the list opens a new reserved slip; the user types its code and name, then line 1 (借方金額 1,000 消耗品費 /
+        /// 現金 1,000) and line 2 (現金 500 / 消耗品費 500) into the grid: the commands stay usable while the amount is typed,
+        /// F12 registers the slip and the list opens it again with its line.
+        /// </summary>
         [Fact]
         public void A1D0RegistersAReservedSlipTypedIntoItsGrid()
         {
-            InCompany("予約伝票20b", (host, callerId) =>
+            InCompany("予約伝票004", (host, callerId) =>
             {
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId + ";ProgramId=A1D0");
                 Press(list, Keys.F3);
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A1D0GoesOnToTheShoAfterACyuWithSeveral()
         {
-            InCompany("予約伝票75", (host, callerId) =>
+            InCompany("予約伝票004小科目", (host, callerId) =>
             {
                 Part004A280Tests.Sql(host, Part004A260Tests.Cyu702);
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(host, "A1D0", callerId + ";ProgramId=A1D0");

@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -527,7 +527,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A210 in a company that manages 部門 (001 本社部門), where 701 has the 中科目 021 with the 小科目 031 and 032 携帯電話: the user
         /// types 1,100 and 701, 021 into the 中科目, 032 into the 小科目 and 001 into the 部門: the line's third row shows 032 携帯電話
-        /// with the 部門 001 to the right of the name, inside the account column (the 部門 was drawn over the name).
+        /// with the 部門 001 to the right of the name, inside the account column.
         /// </summary>
         [Fact]
         public void A210ShowsTheDepartmentBesideTheShoName()

@@ -184,7 +184,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A230RecordsReceiptsAndPaymentsTypedInTheTable()
         {
-            InCompany("出納帳004_32", (host, callerId) =>
+            InCompany("出納帳004", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A230KeepsAnUnknownCodeLeftWithTab()
         {
-            InCompany("出納帳004_54", (host, callerId) =>
+            InCompany("出納帳004g", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -255,7 +255,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A230KeepsALongSummaryLeftWithTabOrEnter()
         {
-            InCompany("出納帳004_60", (host, callerId) =>
+            InCompany("出納帳004h", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -298,7 +298,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A230RefusesADateThatIsNotADate()
         {
-            InCompany("出納帳004_32c", (host, callerId) =>
+            InCompany("出納帳004d", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -326,7 +326,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A230TakesALineAfterASecondTotal()
         {
-            InCompany("出納帳004_32d", (host, callerId) =>
+            InCompany("出納帳004e", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -348,12 +348,12 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>
         /// A230: the 残高 heading above the table is the balance above the first line shown. Eight receipts are
         /// typed and totalled; the wheel turns the table down, and the heading then holds the balance of the line above the
-        /// first one shown (it kept the carried-forward balance before).
+        /// first one shown.
         /// </summary>
         [Fact]
         public void A230HeadingFollowsTheTableTurnedByTheWheel()
         {
-            InCompany("出納帳004_39", (host, callerId) =>
+            InCompany("出納帳004f", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A230", out form);
@@ -383,7 +383,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A240RecordsAWithdrawalTypedInTheTable()
         {
-            InCompany("出納帳004_32b", (host, callerId) =>
+            InCompany("出納帳004c", (host, callerId) =>
             {
                 A250Form form;
                 TormetoView table = OpenBook(host, callerId, "A240", out form);

@@ -90,7 +90,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A270RegistersABalanceTypedInTheTable()
         {
-            InCompany("取引合計004_22", (host, callerId) =>
+            InCompany("取引合計004a", (host, callerId) =>
             {
                 MakeNpc(host);
                 A270Form form = null;
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()
         {
-            InCompany("取引合計004_45", (host, callerId) =>
+            InCompany("取引合計004b", (host, callerId) =>
             {
                 MakeNpc(host);
                 A270Form form = null;

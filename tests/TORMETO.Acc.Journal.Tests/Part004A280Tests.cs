@@ -92,7 +92,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A280RegistersTheCalculatedAllocationThroughItsSaveKey()
         {
-            Part004bTests.InCompany("配賦伝票20b", Seed, (host, callerId) =>
+            Part004bTests.InCompany("配賦伝票004e", Seed, (host, callerId) =>
             {
                 string a280 = callerId + ";ProgramId=A280";
                 var slip = new BEInputSlip();

@@ -203,7 +203,7 @@ namespace TORMETO.Acc.Journal.Tests
                     // F11 (実行) transfers the checked deal with the settings its dialog starts with (one slip a deal, dated on the deal's date).
                     dialogs = Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
                     Assert.Equal(new[] { "実行", "設定された内容で受入を実行します。", "仕訳の転送が完了しました。" }, dialogs.Select(text => text.Substring(text.IndexOf(": ") + 2).Split('\n')[0]));
-                    // The slip table's foot, with no totals, draws nothing in its total cells (it drew their names).
+                    // The slip table's foot, with no totals, draws nothing in its total cells.
                     var denp = (TORMETO.Controls.TormetoView)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField("TableDenp", Private).GetValue(form);
                     Assert.Equal(new[] { 0, 0, 0 }, new[] { "DrTotal", "CrTotal", "Diff" }.Select(name => FootInk(denp, name)));
 

@@ -403,7 +403,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A160ClosesTheInputFormOfANewPattern()
         {
-            Part004bTests.InCompany("配賦閉じる21", areaUserId =>
+            Part004bTests.InCompany("配賦閉じる004", areaUserId =>
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社21" } })
                 // with an allocation basis a new pattern uses allocation bases
@@ -448,7 +448,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A160TakesADestinationRowTypedIntoTheEmptyLastRow()
         {
-            Part004bTests.InCompany("配賦先入力21", areaUserId =>
+            Part004bTests.InCompany("配賦先入力004", areaUserId =>
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("AllocationPattern", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Name", "共通費21" } })
                 + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
@@ -544,7 +544,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A1G0RegistersABasisWithTwoDestinations()
         {
-            Part004bTests.InCompany("配賦基準21", areaUserId =>
+            Part004bTests.InCompany("配賦基準004c", areaUserId =>
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表21" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("Mgr", new Dictionary<string, object> { { "Id", 2 }, { "Code", "002" }, { "Name", "支店21" } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本部共通21" } })
@@ -651,7 +651,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void A1G0SavesAnAccountForEachDestination()
         {
-            Part004bTests.InCompany("配賦基準67", areaUserId =>
+            Part004bTests.InCompany("配賦基準004d", areaUserId =>
                 Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表67" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門67" } })
                 + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支社部門67" } })

@@ -121,7 +121,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void NH30SavesTheAmountTypedIntoItsCellOnEnter()
         {
-            InCompany("内部取引h5e", (host, callerId) =>
+            InCompany("内部取引004e", (host, callerId) =>
             {
                 string nh30 = callerId + ";ProgramId=NH30";
                 TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
@@ -153,7 +153,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void NH30ShowsTheSavedAdjustmentsOfTheCondition()
         {
-            InCompany("内部取引h5", (host, callerId) =>
+            InCompany("内部取引004", (host, callerId) =>
             {
                 string nh30 = callerId + ";ProgramId=NH30";
                 TORMETO.Acc.Client.Journal.NH30.MainForm form = null;

@@ -60,7 +60,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void N910SavesTheAmountTypedOnASubAccountsLine()
         {
-            InCompany("予算h9", (host, callerId) =>
+            InCompany("予算004", (host, callerId) =>
             {
                 string n910 = callerId + ";ProgramId=N910";
                 AccTreeTable table;
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void N910ReflectsTheItemizeAmountsIntoTheMonths()
         {
-            InCompany("予算内訳h9", (host, callerId) =>
+            InCompany("予算内訳004", (host, callerId) =>
             {
                 string n910 = callerId + ";ProgramId=N910";
                 var data = new BEBudgetData { KmkId = 10, CyuId = 20, DrCrMode = DrCrMode.Cr, DistributionMode = DistributionMode.Average, BudgetMonthlyItemList = new List<BEBudgetMonthlyItem>() };

@@ -113,7 +113,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// The 業務管理区分, the 予算残 and the past years' terms and balances that the screens read close their connection when
-        /// the call returns (left open, each was held until the process ended, and a test run used up the server's connections).
+        /// the call returns, so a run of many screens does not use up the server's connections.
         /// </summary>
         [Fact]
         public void ReadsOfTheScreensLeaveNoConnectionOpen()

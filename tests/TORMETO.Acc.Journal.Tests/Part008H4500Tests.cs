@@ -232,7 +232,7 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                     Assert.Equal("101 103 102", rows());
                     // 出荷済(売上), 入力期間 4/11 to 4/11: the slip entered late that day; the 入力担当者 box, named by its line, shows no
-                    // heading of its own (it read the designer's ComboBox)
+                    // heading of its own.
                     string[] designerTexts = null;
                     AnswerConditionDialog(() => controller.ShowConditionDialog(form), dialog =>
                     {

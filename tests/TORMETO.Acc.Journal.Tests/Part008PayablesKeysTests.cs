@@ -65,7 +65,7 @@ namespace TORMETO.Acc.Journal.Tests
                 // 毎 仕入先分類１ (the payee's class), 別 部門グループ (its 主部門's group), payees S02-S02: S02 (K2, department B2 of no group)
                 var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "S5400", callerId, dialog =>
                 {
-                    // the button that opens the keys' choice lies inside its narrow control (it stood outside, where no click reached it)
+                    // the button that opens the keys' choice lies inside its narrow control, where a click reaches it
                     var keys = Part004bTests.AllControls(dialog).OfType<PelrinixBunruiItems>().Single();
                     Button choose = Part004bTests.AllControls(keys).OfType<Button>().Single();
                     Assert.True(keys.ClientRectangle.Contains(keys.RectangleToClient(choose.RectangleToScreen(choose.ClientRectangle))), keys.ClientRectangle + " " + keys.RectangleToClient(choose.RectangleToScreen(choose.ClientRectangle)));
@@ -233,7 +233,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("P1/A1 P2/B1", string.Join(" ", TORMETO.Pelrinix.ClientProxy.CPS7600Factory.Create().CalculateOutput(callerId, controller.CurrentCondition).Target
                     .BEHinmeiCollection.Where(r => r.DataKubun == BES7600.DataKubunType.Syousai).Select(r => r.Key1Code + "/" + r.SyohinCode)));
                 form.Close();
-                // 売上帳, 集計キー 品名集計科目, which the sales lines do not hold: its print (F9) says so (it answered 「対象データがありません。」)
+                // 売上帳, 集計キー 品名集計科目, which the sales lines do not hold: its print (F9) says so
                 var sales = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7600.MainForm>(host, "H7600", callerId);
                 Ledger(sales, ((PelrinixReportControllerBase<BEH7600Condition>)sales.ReportController).Key1IDList, KomokuID.HinmeiSyukeiKamoku1, KomokuID.None, "", "");
                 Assert.Equal(new[] { ": 売上帳はこの分類項目で集計できません。" }, Execute(sales));

@@ -31,7 +31,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Line(3, 1, "A1", 500, 50, 0) + "," + Line(4, 1, "A1", 700, 70, 0) + "," + Line(5, 1, "C1", 300, 30, 1) + ";" +
                 // R1 paid 1100 by transfer on 4/10
                 "INSERT INTO PelrinixShiharaiTegata VALUES (31, 1, 20240410, 'R1', 5, 0, 1100, NULL, '三月分', 0, 0, NULL, NULL, NULL, NULL);" +
-                // a department the dialog's empty 主担当部門 must not show (it chose no payee then)
+                // a department the dialog's empty 主担当部門 must not show, so that the empty box chooses every payee
                 "INSERT INTO PelrinixEmsb VALUES ('0002', '営業二課');",
                 (callerId, host, pdf) =>
                 {
