@@ -156,6 +156,46 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>倉庫別・商品順: the 商品 header border dragged 60 px to the right, F12, SAB00 opened again from the menu: the 商品 column is as wide as it was dragged.</summary>
+        [Fact]
+        public void SAB00OpensWithTheProductColumnWidthTheUserDraggedItTo()
+        {
+            Part008aTests.InDataArea(
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', NULL, '商品A1', '個', 10, 0, 120, 0);",
+                (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                try
+                {
+                    TORMETO.Controls.TormetoView view = Part008ScreenTests.Grid(form);
+                    float designed = view.HeadColumns["ColKey3"].TextWidth;
+                    int x = view.HeadColumns["ColKey3"].ResizingWidth;
+                    foreach (var step in new[] { Tuple.Create("OnMouseDown", x), Tuple.Create("OnMouseMove", x + 30), Tuple.Create("OnMouseMove", x + 60), Tuple.Create("OnMouseUp", x + 60) })
+                    {
+                        typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2, 5, 0) });
+                    }
+                    float dragged = view.HeadColumns["ColKey3"].TextWidth;
+                    Assert.True(dragged > designed, designed + " -> " + dragged);
+                    Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F12, pdf));
+                    Assert.True(form.IsDisposed);
+                    form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                    view = Part008ScreenTests.Grid(form);
+                    Assert.Equal(new[] { dragged, dragged }, new[] { view.HeadColumns["ColKey3"].TextWidth, view.BodyColumns["ColKey3"].TextWidth });
+                    form.Close();
+                }
+                finally
+                {
+                    // the next test opens SAB00 with its designed widths
+                    using (ProfileSettings profile = ProfileSettings.CreateRoamingUserProfile(form, ProfileStorageUnit.Program))
+                    {
+                        profile.Sections["ColumnWidth"].Entries["SyohinKey"].Remove();
+                        profile.Save();
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void SAB00LetsItsEveryKeyBePickedInProductThenWarehouseOrder()
         {

@@ -142,7 +142,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             return new List<KomokuItem>
             {
                 new KomokuItem("TreeView"),
-                new KomokuItem("SyohinCD"),
+                new KomokuItem("SyohinKey"),
                 new KomokuItem("Lot"),
                 new KomokuItem("SokoKey"),
                 new KomokuItem("Suryo"),
