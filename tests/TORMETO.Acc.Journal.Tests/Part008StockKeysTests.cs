@@ -180,6 +180,42 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>
+        /// SE300 and SD300 by ship-to (deposit holder), 商品名２ and 規格・型番 ticked in F6, printed with F10: as on the screen, a 管理No that is no number
+        /// (K1, D1) prints nothing and 101 (102) prints as it is, the product's 商品名２ and 規格 lines follow its line, and the group's total reads 【出荷先別計】 (【預り先別計】).
+        /// </summary>
+        [Fact]
+        public void SE300AndSD300PrintTheManagementNumberTheProductLinesAndTheGroupCaptionAsTheScreenShows()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008Tests.InDataArea(20260401, names + ";" + Stock + "UPDATE PelrinixSyohin SET SyohinMei2 = '緑の箱', KikakuKataban = 'KK-100' WHERE SyohinCode = 'A1';" +
+                "INSERT INTO PelrinixAzukari VALUES (3, 1, 0, '101', 20261206, '01', 'T02', '二番百貨店', NULL, 'B1', '商品B1', NULL, NULL, 2, 0, 0, NULL)," +
+                " (4, 1, 1, '102', 20261216, '01', 'T02', '二番百貨店', NULL, 'A1', '商品A1', NULL, NULL, 3, 0, 0, NULL);",
+                (callerId, host, pdf) =>
+                {
+                    foreach (var report in new[] { Tuple.Create("SE300", KomokuID.TorihikisakiSyu_SaikikaiYoteibi, "出荷先"), Tuple.Create("SD300", KomokuID.TorihikisakiAzu_SaikikaiYoteibi, "預り先") })
+                    {
+                        // each with its own saved conditions, as the launcher's menu starts it
+                        CallerIdSettings client = CallerIdSettings.Parse(callerId);
+                        client["ProgramId"] = report.Item1;
+                        var seen = new List<string>();
+                        var form = Launch<PelrinixReportViewFormBase>(host, report.Item1, client.ToString(), Answer(20261201, 20261231, null, report.Item2, null), seen);
+                        Part008PdfPageTests.Tick(form, "商品名２", "規格・型番");
+                        string[] kanriNo = Column(form, "KanriNoCell").Split('|').Where(text => text.Length > 0).ToArray();
+                        string[] key3 = Column(form, "Key3Cell").Split('|').Where(text => text.Length > 0).Select(text => text.Replace(" ", "")).Distinct().ToArray();
+                        Assert.Equal(new[] { report.Item1 == "SE300" ? "101" : "102" }, kanriNo);
+                        Assert.Equal(new[] { "A1商品A1", "B1商品B1", "KK-100", "【" + report.Item3 + "別計】", "緑の箱" }.OrderBy(text => text), key3.OrderBy(text => text));
+                        System.IO.File.Delete(pdf);
+                        seen.AddRange(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                        form.Close();
+                        List<string> rows = PdfText.Rows(pdf);
+                        string all = report.Item1 + " " + string.Join(" / ", seen) + "\n" + string.Join("\n", rows);
+                        Assert.True(seen.Count == 0 && rows.Count(row => row.StartsWith(kanriNo[0] + " ")) == 1 && !rows.Any(row => row.StartsWith("0 ")), all);
+                        Assert.True(key3.All(text => rows.Any(row => row.Replace(" ", "").Contains(text))), all);
+                    }
+                });
+        }
+
         /// <summary>SE300 and SD300 printed with F10: the total line reads 合 … 計, or 倉  庫 … 計 where 在庫管理 is on.</summary>
         [Fact]
         public void SE300AndSD300PrintTheirTotalCaptionWithItsKei()

@@ -56,6 +56,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
             }
             bool bySyohin = condition.Key2 == KomokuID.SyohinCode;
             List<BESE200> data = new List<BESE200>();
+            // 商品ごとの商品名２・規格型番・色・サイズ（商品マスター）
+            Dictionary<string, string[]> syohin = new Dictionary<string, string[]>();
             int to = condition.CalcDateTo.IsEmpty() ? 0 : (int)condition.CalcDateTo;
             using (IDataReader reader = new PelrinixAzukariGateway().SelectByType(this.DataType, to))
             {
@@ -76,6 +78,8 @@ namespace TORMETO.Pelrinix.BusinessComponent
                         SuryoKeta = TableGateway.FromDBShort(reader, 15),
                         SokoMei = TableGateway.FromDBString(reader, 17),
                     });
+                    syohin[TableGateway.FromDBString(reader, 9)] = new[] { TableGateway.FromDBString(reader, 18), TableGateway.FromDBString(reader, 19),
+                        TableGateway.FromDBString(reader, 20), TableGateway.FromDBString(reader, 21) };
                 }
             }
             data = PelrinixHaniFilter.Apply(condition, data, s_HaniItems);
@@ -97,6 +101,7 @@ namespace TORMETO.Pelrinix.BusinessComponent
                     {
                         BESE200 top = line.First();
                         string[] k3 = key3(top);
+                        string[] item = syohin[top.SyohinCode];
                         int kanriNo;
                         BESE300 detail = new BESE300()
                         {
@@ -106,6 +111,10 @@ namespace TORMETO.Pelrinix.BusinessComponent
                             Key3Code = k3[0],
                             Key3Mei1 = k3[1],
                             Key3Mei2 = k3[2],
+                            SyohinMei2 = item[0],
+                            KikakuKataban = item[1],
+                            Color = item[2],
+                            Size = item[3],
                             KanriNo = int.TryParse(top.KanriNo, out kanriNo) ? kanriNo : 0,
                             KurikoshiZansu = line.Where(row => Before(row, condition)).Sum(row => row.Syukasu - row.Modorisu),
                             Syukasu = line.Where(row => !Before(row, condition)).Sum(row => row.Syukasu),

@@ -620,11 +620,11 @@ namespace TORMETO.Pelrinix.BusinessEntity
         MainTantoBumon,
         MainTantobumon,
         Masshou,
-        MasterShohin,
-        MasterSoko,
-        MasterTorihikisaki1,
-        MasterTorihikisaki2,
-        MazuKubun,
+        MasterShohin = SyohinCode, // SE300 の印刷の名前（別名）：別（キー２）の商品。後の値を変えないよう次に値を付けます
+        MasterSoko = Masshou + 2,
+        MasterTorihikisaki2 = TorihikisakiSyu_SaikikaiYoteibi, // SE300 の印刷の名前（別名）：別（キー２）の出荷先
+        MasterTorihikisaki1 = TorihikisakiAzu_SaikikaiYoteibi, // SD300 の印刷の名前（別名）：別（キー２）の預り先。後の値を変えないよう次に値を付けます
+        MazuKubun = Masshou + 5,
         Meisai,
         MeisaiBumon,
         MeisaiTantosya,

@@ -25,7 +25,7 @@ namespace TORMETO.Pelrinix.DataAccess
 
         /// <summary>
         /// 種類の受払のうち日付が終了日まで（0 なら制限なし）のものを、倉庫・管理No・日付・伝票・行の順に読みます
-        /// （列は Columns の順、最後に倉庫名）。
+        /// （列は Columns の順、倉庫名、商品の商品名２・規格型番・色・サイズ）。
         /// </summary>
         public virtual IDataReader SelectByType(AzuDataType dataType, int hizukeTo)
         {
@@ -33,8 +33,9 @@ namespace TORMETO.Pelrinix.DataAccess
             prms.Add(DatabaseFactory.CreateParameter("@DataType", DbType.Int16, (short)dataType));
             prms.Add(DatabaseFactory.CreateParameter("@EmsId", DbType.Int16, (short)EmsId.Soko));
             StringBuilder query = new StringBuilder();
-            query.Append("SELECT a." + string.Join(", a.", s_Columns) + ", e.Name FROM " + base.TableForArea + " a");
+            query.Append("SELECT a." + string.Join(", a.", s_Columns) + ", e.Name, s.SyohinMei2, s.KikakuKataban, s.Color, s.Size FROM " + base.TableForArea + " a");
             query.Append(" LEFT JOIN PelrinixEms e ON e.EmsId = @EmsId AND e.Kbn = a.SokoCode");
+            query.Append(" LEFT JOIN PelrinixSyohin s ON s.SyohinCode = a.SyohinCode");
             query.Append(" WHERE a.DataType = @DataType");
             if (hizukeTo != 0)
             {
