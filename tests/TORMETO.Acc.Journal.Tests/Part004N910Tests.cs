@@ -60,9 +60,9 @@ namespace TORMETO.Acc.Journal.Tests
                     + Row("AccAreaUser", new Dictionary<string, object> { { "Id", logOn.AreaUser.Id }, { "MgrId", 1 }, { "InitMgrId", 1 } })
                     + Row("Mgr", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "本部h5" } })
                     + Row("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "LinkNumber", 500100 }, { "Name", "売上高" }, { "DrCrMode", 2 } })
-                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 500100 }, { "Code", "501" }, { "ExtendedCode", "501" }, { "Name", "売上h5" }, { "DrCrMode", 2 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 500100 }, { "Code", "501" }, { "ExtendedCode", "501" }, { "Name", "売上h5" }, { "FormalName", "売上h5" }, { "DrCrMode", 2 } })
                     + Row("Hojo", new Dictionary<string, object> { { "Id", 20 }, { "HojoUnionId", 20 }, { "KmkId", 10 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" }, { "DrCrMode", 2 } })
-                    + Row("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" } })
+                    + Row("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" }, { "FormalName", "本社h5" } })
                     + Row("InTranName", new Dictionary<string, object> { { "Id", 1 }, { "InTranType", (int)InTranType.Mgr }, { "Name", "会計間取引" } })
                     + Row("InTranName", new Dictionary<string, object> { { "Id", 2 }, { "InTranType", (int)InTranType.BuGroup }, { "Name", "事業間取引" } })
                     + Row("InTranName", new Dictionary<string, object> { { "Id", 3 }, { "InTranType", (int)InTranType.Bu }, { "Name", "事業間(グループ内)取引" } });

@@ -113,6 +113,70 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 予算チェックリスト: the user types the year's amount on the sub-account's line, registers it (F12), presses 印刷等 (F9), chooses
+        /// PDFファイル with a file name and OK: the PDF lists the accounts with their budgets.
+        /// </summary>
+        [Fact]
+        public void N910PrintsTheBudgetCheckListOfTheAmountsTypedToPdf()
+        {
+            InCompany("予算印刷h9", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, row, "CellMoney", "120000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                });
+                Assert.Empty(dialogs);
+                Assert.Equal(120000m, CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 20).BudgetMonthlyItemList.Sum(item => item.Money));
+
+                string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "n910_" + Guid.NewGuid().ToString("N") + ".pdf");
+                var seen = new List<string>();
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible && !(open is TORMETO.UITools.WaitDialog)).ToList())
+                        {
+                            var controls = Part004bTests.AllControls(dialog).ToList();
+                            if (dialog is TORMETO.Acc.UIParts.Dialogs.AccOutputConditionDialogBase)
+                            {
+                                if (dialog.DialogResult != DialogResult.None)
+                                {
+                                    continue;
+                                }
+                                seen.Add(dialog.Text);
+                                controls.OfType<RadioButton>().Single(radio => radio.Text.StartsWith("PDF")).Checked = true;
+                                controls.OfType<TextBox>().Single(text => text.Visible).Text = pdf;
+                                dialog.BeginInvoke(new Action(((Button)controls.Single(c => c.Name == "ButtonOK")).PerformClick));
+                                continue;
+                            }
+                            object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+                            seen.Add(dialog.Text + ": " + text);
+                            dialog.Close();
+                        }
+                    };
+                    timer.Start();
+                    Part004A1D0Tests.Press(form, Keys.F9);
+                }
+                Assert.Single(seen);
+                string printed = PdfText.Read(pdf);
+                Assert.Contains("予算チェックリスト", printed);
+                // Each tab of the screen (正味, 収支) under its heading: the account's line holds its sub-account's total.
+                string[] lines = printed.Split('\n').Select(line => line.Trim()).ToArray();
+                Assert.Equal(new[] { "収支予算(正味)", "売上h5", "120,000", "本社h5", "120,000", "収支予算(収支)", "売上h5", "120,000", "本社h5", "120,000" },
+                    lines.SkipWhile(line => line != "収支予算(正味)").Take(10));
+                System.IO.File.Delete(pdf);
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
+
+        /// <summary>
         /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
         /// (average: a twelfth a month) and a month's itemize amount is added to its month.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
@@ -8,6 +9,7 @@ using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClTools;
 using TORMETO.Acc.UIParts.TreeTable;
 using TORMETO.BaseFramework;
+using TORMETO.OutputTools;
 using TORMETO.UITools;
 
 namespace TORMETO.Acc.Client.Journal.N910
@@ -152,9 +154,13 @@ namespace TORMETO.Acc.Client.Journal.N910
 
         protected override ReportConditionDialogBaseEx CreateConditonDialog() { return null; }
 
-        protected override ReportOutputConditionDialogBaseEx CreateOutputConditonDialog() { return null; }
+        /// <summary>予算チェックリストの出力条件の画面（出力条件 OutputCondition を見せます）</summary>
+        protected override ReportOutputConditionDialogBaseEx CreateOutputConditonDialog()
+        {
+            return new ReportOutputConditionDialogBaseEx { BindingEntity = this.OutputCondition, ProgramName = this.Caption };
+        }
 
-        protected override ReportOutputDocumentBase CreateOutputDocument() { return null; }
+        protected override ReportOutputDocumentBase CreateOutputDocument() { return new BudgetCheckListOutputDocument(); }
 
         protected override IAccViewDocument CreateViewDocument() { return new ViewDocument(); }
 
@@ -854,15 +860,85 @@ namespace TORMETO.Acc.Client.Journal.N910
             return true;
         }
 
-        /// <summary>予算チェックリスト（印刷）: 印刷の条件の画面を出して出力します。この版の予算入力は印刷の条件の画面（出力設計書）を持たないので、そのことを知らせます。</summary>
+        /// <summary>予算チェックリスト（印刷）: 印刷の条件の画面を出して出力します。</summary>
         public void ForBudgetCheckList()
         {
-            if (this.OutputConditionDialog == null)
+            this.ShowOutputConditionDialog(this.MainForm, OutputMethodType.Printer);
+        }
+
+        /// <summary>予算チェックリストの出力設計書の名前（出力設計書の置き場に登録がなければ config/designs の（名前）.xml）</summary>
+        private const string BudgetCheckListDesignName = "TORMETO.Acc.N910.BudgetCheckList.OutputDesign";
+
+        /// <summary>
+        /// 表示している予算の科目と予算額を予算チェックリストに出力します（出力エンジンは PDF を書き、PDF ファイル以外はそれを開きます）。
+        /// </summary>
+        protected override void ExecuteOutput(Form parent, OutputMethodType methodType)
+        {
+            BEBudgetReport report = this.BudgetReport;
+            if (report == null)
             {
-                TormetoMessageBox.ShowExclamation(this.MainForm, "予算チェックリストの出力設計書がないため、印刷できません。", this.Caption);
                 return;
             }
-            this.ShowOutputConditionDialog(this.MainForm, OutputMethodType.Printer);
+            OutputDocumentHeader header = this.OutputConditionDialog.DocumentHeader;
+            if (methodType != OutputMethodType.PdfFile)
+            {
+                header.FilePath = Path.Combine(Path.GetTempPath(), "N910_" + Guid.NewGuid().ToString("N") + ".pdf");
+            }
+            header.CompanyName = this.XComp.Comp.FormalName;
+            header.KoyomiMode = this.XComp.Comp.KoyomiMode;
+            var engine = new OutputEngine(this.Caption) { DocumentHeader = header, PrintSettings = this.PrintCondition };
+            engine.DesignLayout = this.GetOutputDesignLayoutCore(BudgetCheckListDesignName);
+
+            int mgrId, buId;
+            this.GetMgrBu(out mgrId, out buId);
+            BEMgr mgr = base.BEMgrList.Find(target => target.Id == mgrId);
+            BEBu bu = buId == 0 ? null : base.BEBuList.Find(target => target.Id == buId);
+            ReportOutputDocumentBase document = this.CreateOutputDocument();
+            document.Comp = this.XComp.Comp;
+            document.SelectedOutputMethodType = methodType;
+            document.Header = new List<BudgetCheckListOutputDocument.PrintHeader>
+            {
+                new BudgetCheckListOutputDocument.PrintHeader
+                {
+                    MgrBuName = (mgr == null ? string.Empty : mgr.Name) + (bu == null ? string.Empty : "　" + bu.Name),
+                    BudgetTypeName = TermTool.GetEnumFieldText(typeof(NpcBudgetType), this.Condition.NpcBudgetType),
+                    BudgetDate = this.Condition.BudgetDate.ToString("yyyy/MM/dd"),
+                },
+            };
+            engine.Document = document;
+            List<BEBudgetCheckListDetail> records = BudgetCheckListOutputDocument.CreateRecords(report, this.GetNpcProductType);
+            if (!engine.PrepareDocument(parent, null))
+            {
+                return;
+            }
+            this.WriteOpelationLog(methodType);
+            using (var waitDialog = new WaitDialog(parent, methodType, engine, (context, state) =>
+            {
+                engine.Document.AddRecords(records);
+                engine.ExecuteCurrentDocument();
+                BusinessEntityResult<BEOutput> result = engine.FinalizeDocument();
+                if (result.Status == BusinessStatus.Error)
+                {
+                    context.SetErrorOnFinish(result.ErrorMessage, this.Caption);
+                }
+            }))
+            {
+                waitDialog.MessageCaption = this.Caption;
+                // 出力のエラーは進捗画面が閉じるときに知らせます。
+                if (waitDialog.ShowDialogWithParent() != DialogResult.OK || !string.IsNullOrEmpty(waitDialog.Context.ErrorMessage))
+                {
+                    return;
+                }
+                if (waitDialog.Exception != null)
+                {
+                    this.AddOutputTask(waitDialog);
+                    return;
+                }
+                if (methodType != OutputMethodType.PdfFile)
+                {
+                    engine.ShowPreviewDailog(parent);
+                }
+            }
         }
 
         #endregion

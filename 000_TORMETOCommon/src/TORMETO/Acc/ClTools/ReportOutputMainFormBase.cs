@@ -18,7 +18,7 @@ namespace TORMETO.Acc.ClTools
     /// 読み込み時にコントローラを読み（Load）コントロールを初期化し（InitializeControlsCore）、集計（OnEditTotal）では条件を検証して
     /// （ValidateConditionControls）画面の条件を集計条件に入れ（RetrieveCondition）、表示を消して（ClearData）集計します。
     /// 集計が終わると表示ドキュメントの結果で仕上げます（FinishSetting、結果がなければ FinishSettingNoData）。
-    /// コマンド（MainCommandManager）は OnCommand・OnUpdateCommandUI に渡します。
+    /// コマンド（MainCommandManager）は派生クラス（その Designer）が OnCommand・OnUpdateCommandUI につなぎます。
     /// </summary>
     public abstract partial class ReportOutputMainFormBase : ClientBase, IClientProcess, IOutputMainForm
     {
@@ -118,11 +118,6 @@ namespace TORMETO.Acc.ClTools
             }
             m_ViewDocument = this.Controller.ViewDocument;
             m_ViewDocument.Completed += this.ViewDocument_Completed;
-            if (this.MainCommandManager != null)
-            {
-                this.MainCommandManager.Command += (sender, args) => this.OnCommand(args.CommandItem);
-                this.MainCommandManager.UpdateCommandUI += (sender, args) => this.OnUpdateCommandUI(args.CommandItem);
-            }
             if (this.MgrBuLabeledCodeSetting != null)
             {
                 this.MgrBuLabeledCodeSetting.SelectedMgrChanged += this.MgrBuLabeledCodeSetting_SelectedMgrChanged;
