@@ -154,10 +154,10 @@ namespace TORMETO.Acc.Client.Journal.N910
 
         protected override ReportConditionDialogBaseEx CreateConditonDialog() { return null; }
 
-        /// <summary>予算チェックリストの出力条件の画面（出力条件 OutputCondition を見せます）</summary>
+        /// <summary>予算チェックリストの出力条件の画面（出力条件 OutputCondition を見せます。出力は PDF の帳票だけで、テキスト ファイルは選べません）</summary>
         protected override ReportOutputConditionDialogBaseEx CreateOutputConditonDialog()
         {
-            return new ReportOutputConditionDialogBaseEx { BindingEntity = this.OutputCondition, ProgramName = this.Caption };
+            return new ReportOutputConditionDialogBaseEx { BindingEntity = this.OutputCondition, ProgramName = this.Caption, TextFileVisible = false };
         }
 
         protected override ReportOutputDocumentBase CreateOutputDocument() { return new BudgetCheckListOutputDocument(); }
