@@ -21,7 +21,7 @@ namespace TORMETO.Acc.BusinessEntity {
         None = Normal, NONE = Normal, NonUse = Normal, Nuknown = Normal, Independ = Normal, DrCr2Lines = Normal, DetailCrDr = Normal, Different = Normal,
         DR = Dr, Column = Dr, DebitStyle = Dr, BothSide = Dr, CrSho = Dr, CrDr = Dr, DrFukugou = Dr,
         CR = Cr, Row = Cr, CreditStyle = Cr, DetailCr = Cr, DrSho = Cr, DrCr = Cr, CrFukugou = Cr,
-        // 004b (N310/N810): 他の版の名前
-        Dr1Cr2 = 3, Dr2Cr1 = 4,
+        // N310 の伝票印刷（JournalOutputDocument）の名前：Dr2Cr1 は借方下階層科目指定、Dr1Cr2 は通常（その DrCr は上の貸方下階層科目指定）
+        Dr1Cr2 = Normal, Dr2Cr1 = Dr,
     }
 }

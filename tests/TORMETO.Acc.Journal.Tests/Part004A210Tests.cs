@@ -709,5 +709,54 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "DrHojoCode/DrCyuCode", "RemCode/Blank", "RemCode/Label", "RemCode/InTranName", "CrHojoCode/CrCyuCode" }, overlaps);
             });
         }
+
+        /// <summary>
+        /// A210: the user types a slip (消耗品費 with its 補助 文具店 / 現金 2,200, 摘要 事務用品の購入), registers it, presses F9
+        /// (印刷等), chooses PDFファイル and gives the file's name: the PDF shows the slip's accounts, 補助, amount, 摘要 and total.
+        /// </summary>
+        [Fact]
+        public void A210PrintsItsRegisteredSlipToAPdfFile()
+        {
+            InCompany("振替004p", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Hojo701);
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "DrHojoCode", "011" }, { "RemText", "事務用品の購入" }, { "CrKmkCode", "101" } });
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                Assert.True(((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Count == 1, string.Join(" / ", dialogs));
+
+                string pdf = Path.Combine(Path.GetTempPath(), "A210-" + Guid.NewGuid().ToString("N") + ".pdf");
+                // 設定 → 終了時に振替伝票を発行する (which 印刷等 needs) ticked; untouched if it already is.
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();   // (what the form's idle time does: 印刷等 is enabled)
+                // 正式印刷の設定 (before the slips print): 印刷.
+                dialogs = Part008BalanceTests.PrintToPdf(form, pdf, "印刷");
+                Assert.True(File.Exists(pdf), string.Join(" / ", dialogs));
+                string[] text = PdfText.Read(pdf).Split('\n');
+                File.Delete(pdf);
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Close(form);
+                Assert.Equal(new[] { "正式印刷の設定" }, dialogs);
+                Assert.Equal(new[] { "701", "消耗品費004b", "011", "文具店", "事務用品の購入", "101", "現金004b", "合　　計" },
+                    new[] { "701", "消耗品費004b", "011", "文具店", "事務用品の購入", "101", "現金004b", "合　　計" }.Where(text.Contains));
+                Assert.Equal(4, text.Count(line => line == "2,200"));
+            });
+        }
     }
 }

@@ -303,6 +303,70 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N310: the user types 消耗品費 and 現金 into the slip's header and a line (摘要 事務用品の購入, 1,080), registers it, ticks
+        /// 設定 → 終了時に仕訳伝票を発行する, presses F9 (印刷等), chooses PDFファイル and gives the file's name: the PDF shows the slip's
+        /// accounts, its 摘要, its amount and total.
+        /// </summary>
+        [Fact]
+        public void N310PrintsItsRegisteredSlipToAPdfFile()
+        {
+            InCompany("経理規程004p", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                form.Activate();
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                foreach (var box in new[] { Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+                {
+                    TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                        .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                    code.Focus();
+                    code.Text = box.Item2;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+                }
+                var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, 0, "RemText", "事務用品の購入");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    table.Controls.OfType<TextBox>().Single().Text = "1080";
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+
+                // 設定 → 終了時に仕訳伝票を発行する (which 印刷等 needs) ticked; untouched if it already is.
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();   // (what the form's idle time does: 印刷等 is enabled)
+                string pdf = Path.Combine(Path.GetTempPath(), "N310-" + Guid.NewGuid().ToString("N") + ".pdf");
+                dialogs = Part008BalanceTests.PrintToPdf(form, pdf);
+                Assert.True(File.Exists(pdf), string.Join(" / ", dialogs));
+                string[] text = PdfText.Read(pdf).Split('\n');
+                File.Delete(pdf);
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Close(form);
+                Assert.Empty(dialogs);
+                Assert.Equal(new[] { "消耗品費004b", "現金004b", "事務用品の購入", "合　　計" },
+                    new[] { "消耗品費004b", "現金004b", "事務用品の購入", "合　　計" }.Where(text.Contains));
+                Assert.Equal(2, text.Count(line => line == "1,080"));
+            });
+        }
+
+        /// <summary>
         /// Opens N310 in a company whose 消耗品費 701 has the 補助 011 and 012, types 701 and 101 into the header's 借方科目 and
         /// 貸方科目 (the 借方補助 is then given on each line) and presses Enter in the line's 摘要: the cursor is on the line's 補助.
         /// </summary>

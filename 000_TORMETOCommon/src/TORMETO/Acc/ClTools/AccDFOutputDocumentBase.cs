@@ -37,6 +37,7 @@ namespace TORMETO.Acc.ClTools
             {
                 return;
             }
+            draw.SetCurrentItem(context.Item.OutputClass, string.Empty, string.Empty, context.Item.Name);
             RectangleF rect = context.Item.InnerRect;
             float height = rect.Height / this.MaxRemLine;
             RectangleF lineRect = new RectangleF(rect.X, rect.Y + height * (line - 1), rect.Width, height);

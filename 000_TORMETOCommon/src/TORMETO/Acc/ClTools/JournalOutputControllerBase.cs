@@ -203,7 +203,8 @@ namespace TORMETO.Acc.ClTools
             OtherOutputCondition other = this.OutputCondition.OtherOutputCondition;
             engine.DocumentHeader = new OutputDocumentHeader
             {
-                FilePath = Path.Combine(Path.GetTempPath(), "A210_" + Guid.NewGuid().ToString("N") + ".pdf"),
+                FilePath = methodType == OutputMethodType.PdfFile ? this.OutputConditionDialog.DocumentHeader.FilePath
+                    : Path.Combine(Path.GetTempPath(), "A210_" + Guid.NewGuid().ToString("N") + ".pdf"),
                 CompanyName = this.ConditionData.Comp.FormalName,
                 KoyomiMode = this.ConditionData.Comp.KoyomiMode,
                 CompanyNameVisible = other == null || other.IsCompanyName,
@@ -368,7 +369,14 @@ namespace TORMETO.Acc.ClTools
             }
             if (state.MethodType != OutputMethodType.PdfFile && File.Exists(engine.DocumentHeader.FilePath))
             {
-                System.Diagnostics.Process.Start(engine.DocumentHeader.FilePath);
+                try
+                {
+                    System.Diagnostics.Process.Start(engine.DocumentHeader.FilePath);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    context.SetErrorOnFinish("出力したファイルを開くプログラムがありません。\n" + engine.DocumentHeader.FilePath, this.Caption);
+                }
             }
         }
 
