@@ -959,8 +959,9 @@ namespace TORMETO.Acc.BusinessEntity
         Error = 189,
         InputSearch = 190,
         ModifyInError = 191,
-        Modifying = 192,
-        Normal = 193,
+        // 修正用に読んだ伝票（データアクセスが変更可能とするもの）
+        Modifying = Modifiable,
+        Normal = Modifiable,
         // N810 の名前（別名・別の版の値）
         Fix = Modifiable,
         PreConfirmation = 2000,
@@ -986,7 +987,7 @@ namespace TORMETO.Acc.BusinessEntity
         Canceled = Deleted, Edit = Modifiable, Modify = Modifiable, Input = New, UserInput = New, Rejected = Disapprove, Unknown = Unkown,
         CanOpenBackgroundSlip = 4003, Default = 4004, LimitedInvoice = 4005, LimitedJournal = 4006, NonConfirmed = 4007, NotExist = 4008, OCRConfirmation = 4009, Resident = 4010,
         // A250 の名前（別名・別の版の値）
-        Blank = None, Empty = None, Duplicate = Modifiable, Decide = Modifiable, StampFix = Modifiable, OutSourceAuto = AnotherInputProgram, Buy = 2500, Etc = 2501, Un = 2502, Total = 2503, ModifyPurpose = 2504,
+        Blank = None, Empty = None, Duplicate = Modifiable, Decide = Modifiable, StampFix = Modifiable, OutSourceAuto = AnotherInputProgram, Buy = 2500, Etc = 2501, Un = 2502, Total = 2503, ModifyPurpose = Modifiable,
         // A270 の名前（別名・別の版の値）
         OK = Modifiable, InTrade = AnotherInputProgram, Elapse = BeforeJournalLockDate, NewCreateOrDelete = Deleted,
     }

@@ -464,6 +464,79 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210: the user saves a slip (消耗品費 / 現金 2,200), brings it back with F2 (前伝票), presses F7 (修正), types 3,300 over
+        /// both amounts and presses F12: the slip is stored with 3,300.
+        /// </summary>
+        [Fact]
+        public void A210ChangesASavedSlipWithF7AndF12()
+        {
+            InCompany("振替004m", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                });
+                Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                int id = ((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, Keys.F2)));
+                Assert.Equal("2,200", table.GetFormatCellString(0, "DrMoney"));
+
+                List<string> dialogs = Part004AllocTests.AnswerYes(() =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F7);
+                    foreach (string cell in new[] { "DrMoney", "CrMoney" })
+                    {
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, cell);
+                        Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                        Application.DoEvents();
+                        Assert.Equal(cell, table.InputName);
+                        table.Controls.OfType<TextBox>().Single().Text = "3300";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                });
+                Assert.Equal("11/10:3300:3300", Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target.DataList
+                    .Select(line => line.DrKmkId + "/" + line.CrKmkId + ":" + line.DrMoney.ToString("0") + ":" + line.CrMoney.ToString("0")).Single());
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.True(form.IsDisposed, string.Join(" / ", dialogs));
+            });
+        }
+
+        /// <summary>
+        /// A210: the user saves a slip, brings it back with F2 (前伝票), presses F7 (修正) and closes A210 without a change: another
+        /// program then takes the slip for change.
+        /// </summary>
+        [Fact]
+        public void A210FreesASlipOpenedWithF7WhenClosed()
+        {
+            InCompany("振替004f", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                });
+                Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                int id = ((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, Keys.F2)));
+                List<string> dialogs = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, Keys.F7));
+                Assert.Equal(SlipState.Locked, Part006Tests.Call(callerId + ";ProgramId=A190", () => new BCJournal().Get(id, true, false)).Target.SlipState);
+                dialogs.AddRange(Part004AllocTests.Answer("No", () => form.Close()));
+                Assert.True(form.IsDisposed, string.Join(" / ", dialogs));
+                Assert.Equal(SlipState.Modifiable, Part006Tests.Call(callerId + ";ProgramId=A190", () => new BCJournal().Get(id, true, false)).Target.SlipState);
+            });
+        }
+
+        /// <summary>
         /// A210 with three slips registered in this order: 1,100 of 4/21, 2,200 of 4/20 and 3,300 of 4/22. The user opens 検索,
         /// clicks 並び順 登録順 and 実行: the last registered slip shows, F2 (前伝票) goes back through the slips in the order they
         /// were registered, to 「これ以上先には進めません。」 on the first, and F3 (次伝票) comes forward the same way; opened again,

@@ -42,7 +42,7 @@ namespace TORMETO.Acc.BusinessComponent
 
         /// <summary>
         /// 伝票を更新し、更新した伝票を返します。ヘッダーは ID のまま書き換え、明細と摘要は書き直します。
-        /// 削除された伝票は排他のエラーです（呼び出し側は入力を元に戻します）。
+        /// 削除された伝票は排他のエラーです（呼び出し側は入力を元に戻します）。更新したらロックを解きます。
         /// </summary>
         public virtual BusinessEntityResult<BECashFlowAdjustedSlip> Modify(BECashFlowAdjustedSlip slip)
         {
@@ -67,6 +67,7 @@ namespace TORMETO.Acc.BusinessComponent
             journal.DataList.ForEach(data => data.HeaderId = journal.Header.Id);
             da.BatchInsertData(journal.DataList);
             InsertRems(journal);
+            BCJournal.Unlock(ExclusiveName, slip.Header.Id);
             result.Target = Read(journal.Header.Id);
             return result;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.ClientProxy;
 using TORMETO.Acc.ClCommon;
 using TORMETO.BaseFramework;
 using TORMETO.UITools;
@@ -280,9 +281,18 @@ namespace TORMETO.Acc.ClTools
             return true;
         }
 
-        /// <summary>伝票のロックを解除します。</summary>
+        /// <summary>伝票のロックを解除します（排他制御レコードを消します）。</summary>
         protected virtual bool UnLockCore()
         {
+            if (this.ExclusiveRecord != null)
+            {
+                BusinessResult result = CPAccExclusiveRecordFactory.Create().Unlock(this.ClientInfo.CallerId, this.ExclusiveRecord);
+                if (result.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(m_MainForm, result, m_MainForm.ProgramName);
+                    return false;
+                }
+            }
             this.ExclusiveRecord = null;
             return true;
         }
