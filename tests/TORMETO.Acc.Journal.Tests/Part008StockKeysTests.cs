@@ -216,6 +216,30 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>SE300 run with 商品名２ ticked in F6 and closed with F12, opened again from the menu and printed with F10: the line reads the product's name and its 商品名２.</summary>
+        [Fact]
+        public void SE300OpenedAgainPrintsTheProductNameAndItsSecondName()
+        {
+            string names = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql"));
+            Part008Tests.InDataArea(20260401, names + ";" + Stock + "UPDATE PelrinixSyohin SET SyohinMei2 = '緑の箱' WHERE SyohinCode = 'A1';", (callerId, host, pdf) =>
+            {
+                CallerIdSettings client = CallerIdSettings.Parse(callerId);
+                client["ProgramId"] = "SE300";
+                var seen = new List<string>();
+                var form = Launch<PelrinixReportViewFormBase>(host, "SE300", client.ToString(), Answer(20261201, 20261231, null, KomokuID.TorihikisakiSyu_SaikikaiYoteibi, null), seen);
+                Part008PdfPageTests.Tick(form, "商品名２");
+                seen.AddRange(Part008OutputKeysTests.Press(form, Keys.F12, pdf));
+                Assert.True(form.IsDisposed);
+                form = Launch<PelrinixReportViewFormBase>(host, "SE300", client.ToString(), Answer(20261201, 20261231, null, null, null), seen);
+                System.IO.File.Delete(pdf);
+                seen.AddRange(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
+                form.Close();
+                List<string> rows = PdfText.Rows(pdf);
+                string all = string.Join(" / ", seen) + "\n" + string.Join("\n", rows);
+                Assert.True(seen.Count == 0 && rows.Any(row => row.Replace(" ", "").Contains("A1商品A1")) && rows.Any(row => row.Contains("緑の箱")), all);
+            });
+        }
+
         /// <summary>SE300 and SD300 printed with F10: the total line reads 合 … 計, or 倉  庫 … 計 where 在庫管理 is on.</summary>
         [Fact]
         public void SE300AndSD300PrintTheirTotalCaptionWithItsKei()

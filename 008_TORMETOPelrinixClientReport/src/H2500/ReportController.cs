@@ -184,7 +184,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 		public override bool Closing()
 		{
 			// 見積見積書ではコード桁数を使用していないので、値だけ戻す
-			foreach (var condition in ConditionCollection.Where(condition => condition.ProgramKey != "H2500").ToList())
+			foreach (var condition in ConditionCollection.Where(condition => condition.ProgramKey != "H250001").ToList())
 			{
 				condition.TorihikisakiDisplayDigits = 0;
 				condition.TorihikisakiWidthDigits = 0;

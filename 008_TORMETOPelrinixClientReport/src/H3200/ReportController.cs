@@ -128,7 +128,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
             // ToList takes a snapshot before the loop writes to the conditions. These fields are
             // zeroed so that only the H320001 condition keeps the shared digit settings when the
             // list is saved.
-            foreach (var condition in ConditionCollection.Where(condition => condition.ProgramKey != "H3200").ToList())
+            foreach (var condition in ConditionCollection.Where(condition => condition.ProgramKey != "H320001").ToList())
             {
                 condition.TorihikisakiDisplayDigits = 0;
                 condition.TorihikisakiWidthDigits = 0;

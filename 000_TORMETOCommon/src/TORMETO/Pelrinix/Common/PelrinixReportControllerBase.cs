@@ -318,7 +318,8 @@ namespace TORMETO.Pelrinix.Common
             for (int index = 0; index < conditions.Count; index++)
             {
                 conditions[index].SysInfo = this.SysInfo;
-                conditions[index].ProgramKey = this.ProgramId;
+                // 条件の ProgramKey は、メニューのプログラムID（５桁）に条件の番号を２桁で付けたもの（先頭は「01」）です。番号まで持つID（７桁）はそのままです。
+                conditions[index].ProgramKey = this.ProgramId?.Length == 5 ? this.ProgramId + (index + 1).ToString("00") : this.ProgramId;
                 if (string.IsNullOrEmpty(conditions[index].Title))
                 {
                     // 名前のない印刷条件（新しいデータ領域）は、画面と帳票の見出しに出す帳票の名前（メニューの名前）で呼びます。
