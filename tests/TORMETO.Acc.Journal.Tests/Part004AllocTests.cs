@@ -744,5 +744,95 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A1G0: F3, the code 0002, 会計区分 001 and 002 typed into the destination grid's empty last row (each code and its
+        /// ratio 1 with Enter); destination 001 clicked, 701 Enter, Enter past its ratio, 101 Enter typed into the 配賦先科目 grid
+        /// and F12: both accounts are saved under 001. Reopened with F2 詳細, destination 002 (no accounts yet) clicked and
+        /// 702 Enter typed: the code stays and F12 saves it under 002.
+        /// </summary>
+        [Fact]
+        public void A1G0TakesAccountsUnderADestinationTypedIntoItsGrid()
+        {
+            Part004bTests.InCompany("配賦先科目27", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表27" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("Mgr", new Dictionary<string, object> { { "Id", 2 }, { "Code", "002" }, { "Name", "支店27" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本部共通27" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 2 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "支店共通27" } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金27" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費27" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 12 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "702" }, { "ExtendedCode", "702" }, { "Name", "旅費27" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + "UPDATE comp SET kmkcodelength = 3;",
+                (host, callerId) =>
+                {
+                    // the collation the launcher reads with the company list (the data area as created carries none)
+                    host.Manager.LogOnDataArea.Collation = TORMETO.BaseFramework.DatabaseCollationType.JapaneseDictionary;
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    var errors = new List<string>();
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
+                    Application.ThreadException += failed;
+                    try
+                    {
+                        PressKey(form, Keys.F3);
+                        Form inputForm = ((TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller).InputController.InputForm;
+                        ((Control)Field(inputForm, "LabeledTextBoxCode")).Text = "0002";
+                        ((Control)Field(inputForm, "LabeledTextBoxName")).Text = "人員比27";
+                        var tableBu = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableBu");
+                        var tableKmk = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableKmk");
+                        Action<TORMETO.Controls.TormetoTable, string> typeEnter = (table, text) =>
+                        {
+                            table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = text;
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                        };
+                        Action<int> clickDestination = row =>
+                        {
+                            System.Drawing.Rectangle code = tableBu.GetCellRectangle(row, "MgrCode");
+                            ClickAt(tableBu, new System.Drawing.Point(code.X + 2, code.Y + code.Height / 2));
+                        };
+                        Func<string> saved = () => string.Join(" ", Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target)
+                            .AllocationBasisEntryList.Select(entry => entry.MgrId + ":" + entry.KmkId + ":" + entry.ManualRatio.ToString("0")).OrderBy(entry => entry));
+                        List<string> texts = AnswerYes(() =>
+                        {
+                            foreach (string mgr in new[] { "001", "002" })
+                            {
+                                Part004A1D0Tests.TypeInto(tableBu, tableBu.DataRowCount, "MgrCode", mgr);
+                                Part004A1D0Tests.Key(tableBu, Keys.Enter);
+                                typeEnter(tableBu, "1");
+                            }
+                            clickDestination(0);
+                            Part004A1D0Tests.TypeInto(tableKmk, 0, "KmkCode", "701");
+                            Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                            Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                            typeEnter(tableKmk, "101");
+                            Assert.Equal("701 101", tableKmk.GetCellValue(0, "KmkCode") + " " + tableKmk.GetCellValue(1, "KmkCode"));
+                            PressKey(inputForm, Keys.F12);
+                        });
+                        Assert.True(errors.Count == 0 && texts.Count == 0, string.Join("\n", errors.Concat(texts)));
+                        Assert.Equal("1:0:1 1:10:0 1:11:0 2:0:1", saved());
+
+                        texts = Answer("No", () => ((ToolStripMenuItem)Field(inputForm, "FileItemClose")).PerformClick());
+                        Assert.True(texts.Count == 0 && !inputForm.Visible, string.Join(" / ", texts));
+                        Part004A1D0Tests.Idle();
+                        PressKey(form, Keys.F2);
+                        texts = AnswerYes(() =>
+                        {
+                            clickDestination(1);
+                            Assert.Equal(0, tableKmk.DataRowCount);
+                            Part004A1D0Tests.TypeInto(tableKmk, 0, "KmkCode", "702");
+                            Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                            Assert.Equal("702", tableKmk.GetCellValue(0, "KmkCode"));
+                            PressKey(inputForm, Keys.F12);
+                        });
+                        Assert.True(errors.Count == 0 && texts.Count == 0, string.Join("\n", errors.Concat(texts)));
+                        Assert.Equal("1:0:1 1:10:0 1:11:0 2:0:1 2:12:0", saved());
+                    }
+                    finally
+                    {
+                        Application.ThreadException -= failed;
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

@@ -7,12 +7,11 @@ namespace TORMETO.Controls
     {
         /// <summary>既存の行</summary>
         Added,
-        /// <summary>まだ追加されていない最終の行（空行、入力中の行）</summary>
+        /// <summary>まだ追加されていない行（最終の空行、挿入中の行）</summary>
         Unadded,
-        /// <summary>途中に挿入する行</summary>
-        Insert,
 
         // 呼び出し側が使う別名
+        Insert = Unadded,
         Editing = Added,
         Empty = Unadded,
         Finishing = Unadded,

@@ -138,7 +138,8 @@ namespace TORMETO.Controls
                 m_DataRowCount = value;
                 while (m_Values.Count > value) m_Values.RemoveAt(m_Values.Count - 1);
                 while (m_Rows.Count > value) m_Rows.RemoveAt(m_Rows.Count - 1);
-                if (m_InputFrame.Y >= TotalRowCount)
+                // 最終の空行に残った入力の位置もなくす（次にその行へ入ると挿入を始める）
+                if (m_InputFrame.Y >= TotalRowCount || (LastRowInsertMode && !IsInsertingRow && m_InputFrame.Y == value))
                 {
                     HideEditor();
                     m_InputFrame = new Point(-1, -1);
@@ -1548,7 +1549,7 @@ namespace TORMETO.Controls
 
         private TableRowState RowState(int rowIndex)
         {
-            if (IsInsertingRow && rowIndex == InsertRowIndex) return LastRowInsertMode && rowIndex == m_DataRowCount ? TableRowState.Unadded : TableRowState.Insert;
+            if (IsInsertingRow && rowIndex == InsertRowIndex) return TableRowState.Unadded;
             return rowIndex >= m_DataRowCount ? TableRowState.Unadded : TableRowState.Added;
         }
 
