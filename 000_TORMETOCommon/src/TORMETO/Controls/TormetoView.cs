@@ -306,6 +306,11 @@ namespace TORMETO.Controls
                 else
                 {
                     HideEditor();
+                    // 最終の空行で始めた挿入から入力の位置を外すと、挿入をやめる（フォームはその行を入力行として知る）
+                    if (IsInsertingRow && InsertRowIndex == m_DataRowCount && m_InputFrame.Y == InsertRowIndex)
+                    {
+                        RollbackInsertRow();
+                    }
                     m_InputFrame = value;
                     Invalidate();
                 }
