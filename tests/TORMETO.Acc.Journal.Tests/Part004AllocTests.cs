@@ -528,7 +528,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Clicks the control at <paramref name="point"/> as the mouse does (down, up, click).</summary>
-        private static void ClickAt(Control control, System.Drawing.Point point)
+        internal static void ClickAt(Control control, System.Drawing.Point point)
         {
             var e = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
             foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })

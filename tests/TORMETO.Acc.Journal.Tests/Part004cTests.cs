@@ -221,5 +221,61 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
             });
         }
+
+        /// <summary>
+        /// N150: after 入力開始 (accounts 101, 701, 702), 702 typed into 101's code cell with Enter takes the cursor to 702's code
+        /// and 101's row keeps its code; the code emptied there with Enter is refused: the cursor stays in the code cell.
+        /// </summary>
+        [Fact]
+        public void N150JumpsToTheRowOfATypedCode()
+        {
+            InCompany("過年度004c飛", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host,
+                    Row("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費004c" }, { "DrCrMode", 1 } })
+                    + Row("Kmk", new Dictionary<string, object> { { "Id", 12 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "702" }, { "ExtendedCode", "702" }, { "Name", "旅費004c" }, { "DrCrMode", 1 } }));
+                string n150 = callerId + ";ProgramId=N150";
+                TORMETO.Acc.Client.Journal.N150.MainForm form = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N150.MainForm>(host, "N150", n150);
+                    PumpUntil(() => form.IsDisposed || CPPastCompTermFactory.Create().Find(n150, null).Target.Count > 0);
+                });
+                var table = (TORMETO.Acc.UIParts.TreeTable.AccTreeTable)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("TreeTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var total = (Button)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("ButtonTotal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                Func<int, string> code = row => Convert.ToString(table.GetCellValue(row, "KmkCodeCell"));
+                // the user types the code into the cell under the cursor (the first key opens its editor) and presses Enter
+                Action<string> typeCode = text =>
+                {
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    if (!editor.Visible)
+                    {
+                        typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(table, new object[] { new KeyPressEventArgs('7') });
+                    }
+                    editor.Text = text;
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                };
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    total.PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
+                    Assert.Equal("101", code(0));
+                    System.Drawing.Rectangle cell = table.GetCellRectangle(0, "KmkCodeCell");
+                    Part004AllocTests.ClickAt(table, new System.Drawing.Point(cell.X + 2, cell.Y + cell.Height / 2));
+                    Assert.Equal("KmkCodeCell@0", table.InputName + "@" + table.InputRow);
+
+                    typeCode("702");
+                    int row = table.InputRow;
+                    Assert.Equal("KmkCodeCell 702 101", table.InputName + " " + code(row) + " " + code(0));
+
+                    typeCode("");
+                    Assert.Equal("KmkCodeCell@" + row, table.InputName + "@" + table.InputRow);
+                });
+                Assert.Empty(dialogs);
+                form.Close();
+            });
+        }
     }
 }

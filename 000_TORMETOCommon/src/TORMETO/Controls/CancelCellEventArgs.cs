@@ -14,7 +14,8 @@ namespace TORMETO.Controls
             CurValue = curValue;
             NewValue = newValue;
             KeyData = keyData;
-            Cause = cause;
+            // 自分で移るグリッド（AccTreeTable）がキーで確定した検証は Application で渡る：キーで移った検証にする（N150 は Move で見る）
+            Cause = cause == ValidatingCause.Application && keyData != Keys.None ? ValidatingCause.Move : cause;
             LeavingInputRow = leavingInputRow;
             MoveForCancel = false;
         }
