@@ -41,7 +41,7 @@ namespace TORMETO.Acc.Journal.Tests
         /// Creates a company (second term, April to March) with one account, its sub-account and the three internal-transaction
         /// names, starts the launcher on it and runs the test; erases it all afterwards.
         /// </summary>
-        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        private static void InCompany(string companyName, Action<LauncherHost, string> test, string sqlMore = "")
         {
             string callerId = Part006Tests.LogOn();
             string name = "h5" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -65,7 +65,8 @@ namespace TORMETO.Acc.Journal.Tests
                     + Row("HojoUnion", new Dictionary<string, object> { { "Id", 20 }, { "Code", "1" }, { "ExtendedCode", "1" }, { "Name", "本社h5" } })
                     + Row("InTranName", new Dictionary<string, object> { { "Id", 1 }, { "InTranType", (int)InTranType.Mgr }, { "Name", "会計間取引" } })
                     + Row("InTranName", new Dictionary<string, object> { { "Id", 2 }, { "InTranType", (int)InTranType.BuGroup }, { "Name", "事業間取引" } })
-                    + Row("InTranName", new Dictionary<string, object> { { "Id", 3 }, { "InTranType", (int)InTranType.Bu }, { "Name", "事業間(グループ内)取引" } });
+                    + Row("InTranName", new Dictionary<string, object> { { "Id", 3 }, { "InTranType", (int)InTranType.Bu }, { "Name", "事業間(グループ内)取引" } })
+                    + sqlMore;
                 for (int month = 0; month < 12; month++)
                 {
                     var from = new DateTime(2024, 4, 1).AddMonths(month);
@@ -228,6 +229,83 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(1234m, stored(6));
                 form.Close();
             });
+        }
+
+        /// <summary>
+        /// NH30 with a 補助 and a 中科目 under the account, each with an amount saved: the user types the account's April amount and
+        /// 登録s. 印刷等 then キャンセル, and the toolbar's プレビュー, leave the form open; 印刷等, PDFファイル, OK writes the rows as
+        /// the screen shows them: the account with its amounts by month, the 補助's name under 補助科目名, the 中科目's row.
+        /// </summary>
+        [Fact]
+        public void NH30PrintsItsRowsToAPdfFile()
+        {
+            InCompany("内部取引h5p", (host, callerId) =>
+            {
+                string nh30 = callerId + ";ProgramId=NH30";
+                string pdf = Path.Combine(Path.GetTempPath(), "nh30-" + Guid.NewGuid().ToString("N") + ".pdf");
+                TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.NH30.MainForm>(host, "NH30", nh30);
+                    PumpUntil(() => form.IsDisposed || Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ConditionData.InTranNameList.Count > 0);
+                    Assert.True(form.RetrieveCondition(false));
+                    BEInTranAdjustedDataReportCondition shown = Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ReportCondition;
+                    foreach (int hojoId in new[] { 20, 21 })
+                    {
+                        BIInTranAdjustedDataResult saved = CPInTranAdjustedDataFactory.Create().Modify(nh30, new BEInTranAdjustedData
+                        {
+                            Kind = shown.Kind, Type = shown.Type, InZanYear = shown.InZanYear, JournalClass = shown.JournalClass, MgrId = 1, KmkId = 10,
+                            HojoId = hojoId, DrCrMode = DrCrMode.Cr, Month = 6, Money = hojoId == 20 ? 1200m : 300m,
+                        }, true);
+                        Assert.True(saved.Status != BusinessStatus.Error, saved.ErrorMessage);
+                    }
+                    var table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
+                    Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
+                    PumpUntil(() => table.DataRowCount > 0);
+                    Part004A1D0Tests.TypeInto(table, 0, "AprilCell", "5000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Field<ToolStripButton>(form, "ToolItemSave").PerformClick();
+                    Part004A1D0Tests.Idle();
+                });
+                Assert.Empty(dialogs);
+
+                // 印刷等, キャンセル: the form stays.
+                var functionBar = Field<TORMETO.Controls.TormetoFunctionBar>(form, "FunctionBar");
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) => Application.OpenForms.OfType<TORMETO.UITools.TormetoOutputConditionDialog>().Where(f => f.Visible).ToList()
+                        .ForEach(f => f.BeginInvoke(new Action(((Button)f.Controls.Find("ButtonCancel", true).Single()).PerformClick)));
+                    timer.Start();
+                    Assert.True(functionBar.ProcessFunctionKey(Keys.F9));
+                }
+                Assert.False(form.IsDisposed);
+                // The toolbar's プレビュー: the form stays.
+                dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    Field<ToolStripButton>(form, "ToolItemPreview").PerformClick();
+                    Part004A1D0Tests.Idle();
+                });
+                Assert.False(form.IsDisposed, string.Join(" / ", dialogs));
+
+                List<string> seen = Part008BalanceTests.PrintToPdf(form, pdf);
+                Assert.True(File.Exists(pdf), string.Join(" / ", seen));
+                // the output done, its progress closes and the form stays
+                PumpUntil(() => !Application.OpenForms.OfType<TORMETO.UITools.WaitDialog>().Any());
+                Assert.False(form.IsDisposed);
+                List<string> lines = PdfText.Read(pdf).Split('\n').ToList();
+                Assert.Equal(new[] { "コード", "科目名", "補助科目名", "期首残高", "４月度", "５月度", "６月度" }, lines.SkipWhile(line => line != "コード").Take(7));
+                // the account by month (期首残高, April to June: its 補助's and 中科目's June amounts reflected), the 補助, the 中科目
+                Assert.Equal(new[] { "501", "売上h5", "0", "5,000", "0", "1,500" }, lines.SkipWhile(line => line != "501").Take(6));
+                Assert.Equal(new[] { "1", "本社h5", "0", "0", "0", "1,200" }, lines.SkipWhile(line => line != "1").Take(6));
+                Assert.Equal(new[] { "2", "営業部h5", "0", "0", "0", "300" }, lines.SkipWhile(line => line != "2").Take(6));
+                // the 補助's name stands under 補助科目名, the 中科目's under 科目名
+                var spans = PdfText.Spans(pdf).Where(span => span.Item1 == 0).ToList();
+                Func<string, Tuple<int, double, double, double, string>> at = text => spans.First(span => span.Item5 == text);
+                Assert.InRange(at("本社h5").Item2, at("科目名").Item3, at("補助科目名").Item3);
+                Assert.InRange(at("営業部h5").Item2, at("コード").Item3, at("科目名").Item2);
+                form.Close();
+            }, Row("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" } })
+                + Row("Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } }));
         }
     }
 }

@@ -77,6 +77,7 @@ namespace TORMETO.Acc.Journal.Tests
                     SystemInfo = new BECommonSystemInfo { AppId = "Acc20", AppAlias = "Acc20", UnitId = "AccUnit", AppCertify = ApplicationCertifyType.Original },
                     MenuConfigFile = "TORMETO.Menu.config",
                     ProgramLockConfigFile = "TORMETO.ProgramLock.config",
+                    OutputDesignCatalogFile = "TORMETO.OutputDesign.catalog",
                     AdminDeclared = true,
                     FirstAdminUser = admin,
                 }));

@@ -173,9 +173,10 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// 印刷等 (F9): PDFファイル chosen in its output dialog, the file's name typed into it and into the Save As dialog; any other dialog
-        /// is noted and closed. Returns what was noted once the file is there.
+        /// is noted and closed, but for one with a button of <paramref name="press"/>: its title is noted and that button pressed. Returns
+        /// what was noted once the file is there.
         /// </summary>
-        private static List<string> PrintToPdf(Form form, string pdf)
+        internal static List<string> PrintToPdf(Form form, string pdf, params string[] press)
         {
             var seen = new List<string>();
             var answered = new HashSet<Form>();
@@ -186,6 +187,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     var dialog = f as TormetoOutputConditionDialog;
                     Button save = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                    Button pressed = AllControls(f).OfType<Button>().FirstOrDefault(b => press.Contains(b.Text));
                     if (dialog != null && answered.Add(dialog))
                     {
                         dialog.SelectedOutputMethodType = OutputMethodType.PdfFile;
@@ -197,7 +199,12 @@ namespace TORMETO.Acc.Journal.Tests
                         AllControls(f).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf") && !c.Text.Contains("*")).Text = pdf;
                         f.BeginInvoke(new Action(save.PerformClick));
                     }
-                    else if ((dialog == null && save == null) || ++ticks > 200)
+                    else if (dialog == null && save == null && pressed != null && answered.Add(f))
+                    {
+                        seen.Add(f.Text);
+                        f.BeginInvoke(new Action(pressed.PerformClick));
+                    }
+                    else if ((dialog == null && save == null && pressed == null) || ++ticks > 200)
                     {
                         seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
                         f.Close();

@@ -88,6 +88,7 @@ namespace TORMETO.BaseFramework.Menu
                 MenuConfigFile = "TORMETO.Menu.config",
                 ProgramLockConfigFile = "TORMETO.ProgramLock.config",
                 ProgramPermConfigFile = "TORMETO.ProgramPerm.config",
+                OutputDesignCatalogFile = "TORMETO.OutputDesign.catalog",
                 AdminDeclared = true,
                 FirstAdminUser = admin,
             });

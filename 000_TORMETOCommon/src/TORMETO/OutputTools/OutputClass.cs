@@ -49,9 +49,10 @@ namespace TORMETO.OutputTools
         Item = Body,
         // 数値の明細（ボディ）の呼び名
         Digit = Body,
-        // 文字の見出し（ヘッダ）と固定の明細（ボディ）の呼び名
+        // 文字の見出し（ヘッダ）の呼び名
         Char = Header,
-        Fix = Body,
+        // 固定の項目（データを持たない、ページ共通の項目）の呼び名：NH30 はこの区分の項目を飛ばし、見出しと明細の項目に値を入れます
+        Fix = Global,
         // 文字（ヘッダ）と図形・枠の明細（ボディ）の呼び名
         Text = Header,
         Image = Body, // 在庫受払の照会（SA300）の明細の項目

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using TORMETO.Acc.BusinessEntity;
 using TORMETO.Acc.ClCommon;
+using TORMETO.Acc.UIParts.Dialogs;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.ClientProxy;
 using TORMETO.EDocIntegration;
@@ -33,6 +34,11 @@ namespace TORMETO.Acc.ClTools
             if (dialog == null)
             {
                 return;
+            }
+            AccOutputConditionDialogBase accDialog = dialog as AccOutputConditionDialogBase;
+            if (accDialog != null)
+            {
+                accDialog.BindingEntity = this.OutputCondition;
             }
             this.OutputCondition.OutputMethodType = methodType;
             if (dialog.ShowDialog(parent) != DialogResult.OK)

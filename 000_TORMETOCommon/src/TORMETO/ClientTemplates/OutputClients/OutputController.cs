@@ -88,9 +88,32 @@ namespace TORMETO.ClientTemplates.OutputClients
 
         /// <summary>
         /// 終わった出力の処理（進捗画面）の結果を知らせます。処理の例外や、処理が SetErrorOnFinish で残したエラーを表示します。
+        /// 出す前に渡された進捗画面（続けて Show で出すもの）は、処理が終わったら閉じて知らせます（残したエラーは閉じるときに進捗画面が出します）。
         /// </summary>
         protected void AddOutputTask(WaitDialog waitDialog)
         {
+            if (waitDialog.DialogResult == DialogResult.None)
+            {
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    if (waitDialog.DialogResult == DialogResult.None && !waitDialog.IsDisposed)
+                    {
+                        return;
+                    }
+                    timer.Dispose();
+                    if (!waitDialog.IsDisposed)
+                    {
+                        waitDialog.Close();
+                    }
+                    if (waitDialog.Exception != null)
+                    {
+                        TormetoMessageBox.ShowExclamation(this.MainForm, waitDialog.Exception.Message, this.Caption);
+                    }
+                };
+                timer.Start();
+                return;
+            }
             if (waitDialog.Exception != null)
             {
                 TormetoMessageBox.ShowExclamation(this.MainForm, waitDialog.Exception.Message, this.Caption);
