@@ -41,7 +41,13 @@ namespace TORMETO.Acc.Journal.Tests
         /// Creates a company (second term, April to March) with one account, its sub-account and the three internal-transaction
         /// names, starts the launcher on it and runs the test; erases it all afterwards.
         /// </summary>
-        private static void InCompany(string companyName, Action<LauncherHost, string> test, string sqlMore = "")
+        private static void InCompany(string companyName, Action<LauncherHost, string> test)
+        {
+            InCompanyWith(companyName, "", test);
+        }
+
+        /// <summary>As InCompany, with the rows of <paramref name="sqlMore"/> added to the company.</summary>
+        private static void InCompanyWith(string companyName, string sqlMore, Action<LauncherHost, string> test)
         {
             string callerId = Part006Tests.LogOn();
             string name = "h5" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -239,7 +245,9 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void NH30PrintsItsRowsToAPdfFile()
         {
-            InCompany("内部取引h5p", (host, callerId) =>
+            string cyu = Row("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" } })
+                + Row("Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } });
+            InCompanyWith("内部取引h5p", cyu, (host, callerId) =>
             {
                 string nh30 = callerId + ";ProgramId=NH30";
                 string pdf = Path.Combine(Path.GetTempPath(), "nh30-" + Guid.NewGuid().ToString("N") + ".pdf");
@@ -304,8 +312,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.InRange(at("本社h5").Item2, at("科目名").Item3, at("補助科目名").Item3);
                 Assert.InRange(at("営業部h5").Item2, at("コード").Item3, at("科目名").Item2);
                 form.Close();
-            }, Row("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" } })
-                + Row("Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } }));
+            });
         }
     }
 }
