@@ -525,6 +525,67 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 with three slips: 1,100 of 4/21, 2,200 of 4/20 and 3,300 of 4/22. The user opens 検索, types 伝票日付 2024/04/21 ～
+        /// 2024/04/22 and 金額 1,000 ～ 2,500 into the dialog's boxes and clicks 実行: the 1,100 slip shows, and F2 (前伝票) and
+        /// F3 (次伝票) say 「これ以上先には進めません。」 on it.
+        /// </summary>
+        [Fact]
+        public void A210SearchShowsOnlyTheSlipsWithinItsDateAndAmountRanges()
+        {
+            InCompany("振替004r", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                foreach (var slip in new[] { Tuple.Create("1100", 20240421), Tuple.Create("2200", 20240420), Tuple.Create("3300", 20240422) })
+                {
+                    ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)slip.Item2;
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form.ActiveControl = table;
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                        Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                        Application.DoEvents();
+                        TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", slip.Item1 }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    });
+                    Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                }
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal && open.Visible);
+                        if (dialog != null)
+                        {
+                            timer.Stop();
+                            var date = (TORMETO.Controls.TormetoRangeDate)Field(Field(dialog, "RangeDateSettingAllowTermJournalDate"), "RangeDate");
+                            object money = Field(dialog, "RangeMoney");
+                            dialog.Activate();
+                            foreach (var typed in new[] { Tuple.Create((Control)date.DateFrom, "2024/04/21"), Tuple.Create((Control)date.DateTo, "2024/04/22"),
+                                Tuple.Create((Control)Field(money, "MoneyBoxFrom"), "1000"), Tuple.Create((Control)Field(money, "MoneyBoxTo"), "2500") })
+                            {
+                                typed.Item1.Focus();
+                                typed.Item1.Text = typed.Item2;
+                                Call(typed.Item1, "ProcessDialogKey", Keys.Tab);
+                            }
+                            Part004bTests.AllControls(dialog).OfType<Button>().Single(button => button.Text.StartsWith("実行")).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSeach"));
+                }
+                var shown = new List<string> { table.GetFormatCellString(0, "DrMoney") };
+                foreach (Keys key in new[] { Keys.F2, Keys.F3 })
+                {
+                    List<string> said = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney") + string.Concat(said.Select(text => " " + text.Substring(text.IndexOf(": ") + 2))));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "1,100", "F2 1,100 これ以上先には進めません。", "F3 1,100 これ以上先には進めません。" }, shown);
+            });
+        }
+
+        /// <summary>
         /// A210 in a company that manages 部門 (001 本社部門), where 701 has the 中科目 021 with the 小科目 031 and 032 携帯電話: the user
         /// types 1,100 and 701, 021 into the 中科目, 032 into the 小科目 and 001 into the 部門: the line's third row shows 032 携帯電話
         /// with the 部門 001 to the right of the name, inside the account column (the 部門 was drawn over the name).

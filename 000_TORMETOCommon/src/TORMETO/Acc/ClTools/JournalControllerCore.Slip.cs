@@ -35,6 +35,11 @@ namespace TORMETO.Acc.ClTools
             // The search dialogs read and write the slip number and amount ranges at [0] and [1] too (amounts within their box).
             condition.NumberCollection.AddRange(new[] { 1, 99999 });
             condition.MoneyCollection.AddRange(new[] { -9999999999m, 99999999999m });
+            // The ranges narrow the search once the dialogs put their own bounds at [0] and [1].
+            condition.InputDateTimeOperator = WhereQueryOperator.Between;
+            condition.DateOperator = WhereQueryOperator.Between;
+            condition.NumberOperator = WhereQueryOperator.Between;
+            condition.MoneyOperator = WhereQueryOperator.Between;
             return condition;
         }
 
