@@ -311,6 +311,47 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N210: the user types the ratios 3 and 1 into the 比率 cells of the two lines (001, 002) and saves with F12; then F6 (検索),
+        /// 検索実行 and 詳細 show the saved slip, F7 (修正), 1 into both 比率 cells and F12, answered はい: the slip holds 5,000 / 5,000 and the form
+        /// shows it for reference again.
+        /// </summary>
+        [Fact]
+        public void N210SavesTheRatiosChangedInASavedSlip()
+        {
+            Part004bTests.InCompany("配賦仕訳004m", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N210.MainForm form;
+                var table = OpenOnTwoLines(host, callerId, out form);
+                Action<string, string> typeRatios = (first, second) =>
+                {
+                    foreach (var typed in new[] { Tuple.Create(0, first), Tuple.Create(1, second) })
+                    {
+                        Assert.True(table.SetCellFocus(typed.Item1, "RatioBu"));
+                        table.Controls.OfType<TextBox>().Single().Text = typed.Item2;
+                        Enter(table);
+                    }
+                };
+                typeRatios("3", "1");
+                List<string> seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
+                Assert.True(seen.Any(text => text.Contains("次の伝票を登録しました")), string.Join(" / ", seen));
+                seen = Answering(dialog => ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick(), () => Part004A1D0Tests.Press(form, Keys.F6));
+                Assert.Equal(TORMETO.Acc.ClTools.JournalClientState.Refer, form.Controller.State);
+                Part004A1D0Tests.Press(form, Keys.F7);
+                typeRatios("1", "1");
+                seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
+                var state = form.Controller.State;
+                string n210 = callerId + ";ProgramId=N210";
+                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 10 }).Target);
+                var read = CPJournalAllocationFactory.Create().Get(n210, found.Id, false).Target;
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.True(seen.Any(text => text.Contains("修正しますか")), string.Join(" / ", seen));
+                Assert.Equal(TORMETO.Acc.ClTools.JournalClientState.Refer, state);
+                Assert.Equal(new[] { "1:5000", "2:5000" }, read.DataList.Select(line => line.BuId + ":" + line.DrMoney.ToString("0")));
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
         /// A280 (配賦伝票入力) opened from the launcher's menu: on the calculation page (配賦計算) of its condition dialog the user
         /// picks the pattern (共通費 of 本社 to 本社 and 支社 by 3:1); the program calculates the source balance (a registered slip of
         /// 共通費 12,000 in 本社), the batch setting dialog is answered with OK, and saving registers the allocation slip: 9,000 and 3,000.

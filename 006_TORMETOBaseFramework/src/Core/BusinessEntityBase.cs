@@ -14,8 +14,8 @@ namespace TORMETO.BaseFramework
     public abstract class BusinessEntityBase : ICloneable
     {
         /// <summary>
-        /// 自身の簡易コピー（メンバーごとのコピー）を返します。CustomClonableEntityItems を付けたリスト（明細など）は
-        /// 共有せず、要素を複製した新しいリストにします。
+        /// 自身の簡易コピー（メンバーごとのコピー）を返します。リスト（List&lt;T&gt;）は共有せず新しいリストにします。
+        /// CustomClonableEntityItems を付けたリスト（明細など）は要素も複製し、ほかのリストは同じ要素を持ちます。
         /// </summary>
         public virtual object Clone()
         {
@@ -24,12 +24,19 @@ namespace TORMETO.BaseFramework
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    var source = field.IsDefined(typeof(CustomClonableEntityItemsAttribute), false) ? field.GetValue(this) as System.Collections.IList : null;
+                    var source = field.GetValue(this) as System.Collections.IList;
                     if (source == null)
                     {
                         continue;
                     }
-                    field.SetValue(clone, CloneItems(source));
+                    if (field.IsDefined(typeof(CustomClonableEntityItemsAttribute), false))
+                    {
+                        field.SetValue(clone, CloneItems(source));
+                    }
+                    else if (source.GetType().IsGenericType && source.GetType().GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+                    {
+                        field.SetValue(clone, Activator.CreateInstance(source.GetType(), source));
+                    }
                 }
             }
             return clone;
