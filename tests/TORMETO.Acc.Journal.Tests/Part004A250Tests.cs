@@ -48,7 +48,13 @@ namespace TORMETO.Acc.Journal.Tests
         /// <summary>Clicks the cell of the input row.</summary>
         private static void Click(TormetoView table, string cellName)
         {
-            System.Drawing.Rectangle cell = table.GetCellRectangle(table.InputRow, cellName);
+            Click(table, table.InputRow, cellName);
+        }
+
+        /// <summary>Clicks the cell of the row.</summary>
+        private static void Click(TormetoView table, int row, string cellName)
+        {
+            System.Drawing.Rectangle cell = table.GetCellRectangle(row, cellName);
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
                 new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
         }
@@ -311,6 +317,57 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new object[] { 0, "Date", false }, new object[] { table.InputRow, table.InputName, form.IsDisposed });
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "500" } }));
                     Assert.Equal(new object[] { "10/11 500" }, Stored(callerId, form, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A230: two lines stored, the book opened again. The user clicks the stored receipt's 入金 (a frame comes), clicks
+        /// it again, types 20,000 over it and presses Enter: the line is stored with the new amount and the frame goes on to the
+        /// payment's line. Enter there opens the line, and 行削除 deletes the payment; 集計 shows the receipt alone.
+        /// </summary>
+        [Fact]
+        public void A230ChangesAndDeletesAStoredLine()
+        {
+            InCompany("出納帳004i", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "30000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "1080" } }));
+                    Assert.Equal(2, Stored(callerId, form, 2).Length);
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                    table = OpenBook(host, callerId, "A230", out form);
+                    PumpUntil(() => table.DataRowCount == 2 && form.Controller.InputSlipList.Take(2).All(slip => slip != null));
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "LeftMoney");
+                        Assert.Equal(new object[] { 0, "LeftMoney", false }, new object[] { table.InputRow, table.InputName, editor.Visible });
+                        Click(table, 0, "LeftMoney");
+                    }));
+                    Assert.Equal(new object[] { 0, "LeftMoney", true }, new object[] { table.InputRow, table.InputName, editor.Visible });
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "LeftMoney", "20000" } }));
+                    Assert.Equal(new object[] { "10/11 20000", "11/10 1080" }, Stored(callerId, form, 2));
+
+                    Assert.Equal(new object[] { 1, false }, new object[] { table.InputRow, editor.Visible });
+                    var delete = (ToolStripButton)Field(form, "ToolStripButtonLineDelete");
+                    Assert.Equal(new[] { "現金出納帳入力: この伝票を削除しますか？" }, Part004AllocTests.AnswerYes(() =>
+                    {
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        Assert.True(editor.Visible);
+                        Assert.True(delete.Enabled);
+                        delete.PerformClick();
+                    }));
+                    Assert.Equal(new object[] { "10/11 20000" }, Stored(callerId, form, 1));
+                    Assert.Equal(new[] { "20,000||20,000" }, Totalled(form, table, 1));
                 }
                 finally
                 {

@@ -1652,6 +1652,11 @@ namespace TORMETO.Controls
                 m_InputFrame = target;
                 if (old.Y != target.Y)
                 {
+                    // フォームが確定も取り消しもしないで離れた最終の空行は、挿入をやめる
+                    if (LastRowInsertMode && IsInsertingRow && old.Y == InsertRowIndex && InsertRowIndex == m_DataRowCount)
+                    {
+                        RollbackInsertRow();
+                    }
                     // 最終の空行に入ると行の挿入を始める
                     if (LastRowInsertMode && !IsInsertingRow && target.Y == m_DataRowCount)
                     {
@@ -1675,6 +1680,29 @@ namespace TORMETO.Controls
                 m_InEvent = false;
                 m_MoveRequestable = false;
             }
+            ShowEditor();
+            Invalidate();
+            return true;
+        }
+
+        /// <summary>
+        /// 入力枠だけがある行（入力できるセルがない）をもう一度選ぶと、EnterInputRow でフォームにその行へ入り直させる。
+        /// 止められず入力枠のセルに入れるようになったら、そのセルの入力にして true。
+        /// </summary>
+        private bool ReenterInputRow(Keys keyData)
+        {
+            TormetoCell cell = CurrentCell;
+            if (cell == null || m_InputFrame.Y < 0 || m_InEvent || CanInputCell(m_InputFrame.Y, cell) || InputCells().Exists(c => CanInputCell(m_InputFrame.Y, c)))
+            {
+                return false;
+            }
+            InputRowEventArgs e = new InputRowEventArgs(m_InputFrame.Y, RowState(m_InputFrame.Y), keyData);
+            OnEnterInputRow(e);
+            if (e.Cancel || !CanInputCell(m_InputFrame.Y, cell))
+            {
+                return false;
+            }
+            GotCellFocus?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
             ShowEditor();
             Invalidate();
             return true;
@@ -2033,6 +2061,10 @@ namespace TORMETO.Controls
                     return false;
                 case Keys.Enter:
                 case Keys.Tab:
+                    if (keyData == Keys.Enter && ReenterInputRow(keyData))
+                    {
+                        return true;
+                    }
                     // Enter past the last cell goes on to the row's first cell (Tab leaves the table); a move the form refused stays
                     return m_InputFrame.Y >= 0 && (NextInputPoint(m_InputFrame, true).X >= 0 ? NextInputCell() || true
                         : keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
@@ -2130,11 +2162,16 @@ namespace TORMETO.Controls
                     return;
                 }
                 int column = m_BodyColumns.IndexOf(cell.Column);
+                bool framedRow = rowIndex == m_InputFrame.Y;
                 SelectedArea = SelectColumnsMode || SelectRowMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
                 if (InputFrameMode)
                 {
                     // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じ）
                     SetInputFrameCore(point);
+                    if (framedRow)
+                    {
+                        ReenterInputRow(Keys.None);
+                    }
                 }
             }
         }
