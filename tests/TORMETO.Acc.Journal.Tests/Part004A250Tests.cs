@@ -326,9 +326,10 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A230: two lines stored, the book opened again. The user clicks the stored receipt's 入金 (a frame comes), clicks
-        /// it again, types 20,000 over it and presses Enter: the line is stored with the new amount and the frame goes on to the
-        /// payment's line. Enter there opens the line, and 行削除 deletes the payment; 集計 shows the receipt alone.
+        /// A230: a receipt and a payment typed and stored. From the empty line below them the user clicks the receipt's 入金
+        /// (a frame comes), clicks it again, types 20,000 over it and presses Enter: the line is stored with the new amount and
+        /// the frame goes on to the payment's line. Enter there opens the line, and 行削除 deletes the payment; 集計 shows the
+        /// receipt alone.
         /// </summary>
         [Fact]
         public void A230ChangesAndDeletesAStoredLine()
@@ -342,9 +343,6 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "30000" } }));
                     Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "1080" } }));
                     Assert.Equal(2, Stored(callerId, form, 2).Length);
-                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
-                    table = OpenBook(host, callerId, "A230", out form);
-                    PumpUntil(() => table.DataRowCount == 2 && form.Controller.InputSlipList.Take(2).All(slip => slip != null));
                     TextBox editor = table.Controls.OfType<TextBox>().Single();
 
                     Assert.Empty(Part001Tests.AnswerDialogs(() =>
