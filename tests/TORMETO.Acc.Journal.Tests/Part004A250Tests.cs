@@ -327,8 +327,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A230: a receipt and a payment typed and stored. From the empty line below them the user clicks the receipt's 入金
-        /// (a frame comes), clicks it again, types 20,000 over it and presses Enter: the line is stored with the new amount and
-        /// the frame goes on to the payment's line. Enter there opens the line, and 行削除 deletes the payment; 集計 shows the
+        /// (a frame comes), clicks it again, types 20,000 over it and presses F12 登録: the line is stored with the new amount.
+        /// A click on the payment's 出金 frames that line, Enter opens it, and 行削除 deletes the payment; 集計 shows the
         /// receipt alone.
         /// </summary>
         [Fact]
@@ -350,15 +350,18 @@ namespace TORMETO.Acc.Journal.Tests
                         Click(table, 0, "LeftMoney");
                         Assert.Equal(new object[] { 0, "LeftMoney", false }, new object[] { table.InputRow, table.InputName, editor.Visible });
                         Click(table, 0, "LeftMoney");
+                        Assert.Equal(new object[] { 0, "LeftMoney", true }, new object[] { table.InputRow, table.InputName, editor.Visible });
+                        editor.Text = "20000";
+                        Part004A1D0Tests.Idle();
+                        Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
                     }));
-                    Assert.Equal(new object[] { 0, "LeftMoney", true }, new object[] { table.InputRow, table.InputName, editor.Visible });
-                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "LeftMoney", "20000" } }));
                     Assert.Equal(new object[] { "10/11 20000", "11/10 1080" }, Stored(callerId, form, 2));
 
-                    Assert.Equal(new object[] { 1, false }, new object[] { table.InputRow, editor.Visible });
                     var delete = (ToolStripButton)Field(form, "ToolStripButtonLineDelete");
                     Assert.Equal(new[] { "現金出納帳入力: この伝票を削除しますか？" }, Part004AllocTests.AnswerYes(() =>
                     {
+                        Click(table, 1, "RightMoney");
+                        Assert.Equal(new object[] { 1, false }, new object[] { table.InputRow, editor.Visible });
                         Part004A1D0Tests.Key(table, Keys.Enter);
                         Assert.True(editor.Visible);
                         Assert.True(delete.Enabled);

@@ -1687,20 +1687,33 @@ namespace TORMETO.Controls
 
         /// <summary>
         /// 入力枠だけがある行（入力できるセルがない）をもう一度選ぶと、EnterInputRow でフォームにその行へ入り直させる。
-        /// 止められず入力枠のセルに入れるようになったら、そのセルの入力にして true。
+        /// 止められなければ入力枠のセル（入れなければ行の最初の入力できるセル）の入力にして true。
         /// </summary>
         private bool ReenterInputRow(Keys keyData)
         {
             TormetoCell cell = CurrentCell;
-            if (cell == null || m_InputFrame.Y < 0 || m_InEvent || CanInputCell(m_InputFrame.Y, cell) || InputCells().Exists(c => CanInputCell(m_InputFrame.Y, c)))
+            List<TormetoCell> cells = InputCells();
+            int row = m_InputFrame.Y;
+            if (cell == null || row < 0 || m_InEvent || CanInputCell(row, cell) || cells.Exists(c => CanInputCell(row, c)))
             {
                 return false;
             }
-            InputRowEventArgs e = new InputRowEventArgs(m_InputFrame.Y, RowState(m_InputFrame.Y), keyData);
+            InputRowEventArgs e = new InputRowEventArgs(row, RowState(row), keyData);
             OnEnterInputRow(e);
-            if (e.Cancel || !CanInputCell(m_InputFrame.Y, cell))
+            if (e.Cancel)
             {
                 return false;
+            }
+            if (!CanInputCell(row, cell))
+            {
+                // 選んだ範囲（行）はそのままで、入力枠だけを行の最初の入力できるセルへ
+                int index = cells.FindIndex(c => c.TabStop && CanInputCell(row, c));
+                if (index < 0)
+                {
+                    return false;
+                }
+                SetInputFrameCore(new Point(index, row));
+                cell = cells[index];
             }
             GotCellFocus?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
             ShowEditor();
@@ -2151,7 +2164,8 @@ namespace TORMETO.Controls
                 }
                 return;
             }
-            if (CanInputCell(rowIndex, cell))
+            // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じく、行を移れば行の出入りを知らせる）
+            if (CanInputCell(rowIndex, cell) || InputFrameMode && rowIndex != m_InputFrame.Y)
             {
                 MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus);
             }
@@ -2162,16 +2176,12 @@ namespace TORMETO.Controls
                     return;
                 }
                 int column = m_BodyColumns.IndexOf(cell.Column);
-                bool framedRow = rowIndex == m_InputFrame.Y;
                 SelectedArea = SelectColumnsMode || SelectRowMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
                 if (InputFrameMode)
                 {
                     // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じ）
                     SetInputFrameCore(point);
-                    if (framedRow)
-                    {
-                        ReenterInputRow(Keys.None);
-                    }
+                    ReenterInputRow(Keys.None);
                 }
             }
         }
