@@ -1658,6 +1658,11 @@ namespace TORMETO.Controls
                 m_InputFrame = target;
                 if (old.Y != target.Y)
                 {
+                    // フォームが確定も取り消しもしないで離れた最終の空行は、挿入をやめる
+                    if (LastRowInsertMode && IsInsertingRow && old.Y == InsertRowIndex && InsertRowIndex == m_DataRowCount)
+                    {
+                        RollbackInsertRow();
+                    }
                     // 最終の空行に入ると行の挿入を始める
                     if (LastRowInsertMode && !IsInsertingRow && target.Y == m_DataRowCount)
                     {
@@ -1681,6 +1686,42 @@ namespace TORMETO.Controls
                 m_InEvent = false;
                 m_MoveRequestable = false;
             }
+            ShowEditor();
+            Invalidate();
+            return true;
+        }
+
+        /// <summary>
+        /// 入力枠だけがある行（入力できるセルがない）をもう一度選ぶと、EnterInputRow でフォームにその行へ入り直させる。
+        /// 止められなければ入力枠のセル（入れなければ行の最初の入力できるセル）の入力にして true。
+        /// </summary>
+        private bool ReenterInputRow(Keys keyData)
+        {
+            TormetoCell cell = CurrentCell;
+            List<TormetoCell> cells = InputCells();
+            int row = m_InputFrame.Y;
+            if (cell == null || row < 0 || m_InEvent || CanInputCell(row, cell) || cells.Exists(c => CanInputCell(row, c)))
+            {
+                return false;
+            }
+            InputRowEventArgs e = new InputRowEventArgs(row, RowState(row), keyData);
+            OnEnterInputRow(e);
+            if (e.Cancel)
+            {
+                return false;
+            }
+            if (!CanInputCell(row, cell))
+            {
+                // 選んだ範囲（行）はそのままで、入力枠だけを行の最初の入力できるセルへ
+                int index = cells.FindIndex(c => c.TabStop && CanInputCell(row, c));
+                if (index < 0)
+                {
+                    return false;
+                }
+                SetInputFrameCore(new Point(index, row));
+                cell = cells[index];
+            }
+            GotCellFocus?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
             ShowEditor();
             Invalidate();
             return true;
@@ -1733,11 +1774,11 @@ namespace TORMETO.Controls
             }
             string oldText = FormatValue(cell, m_EditStartValue);
             bool unchanged = (m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text) == oldText && editText == oldText;
-            // キーで移るときは値が変わらなくても検証する（空欄のセルの既定値や、最後のセルでの行の確定はフォームが検証で行う）
+            // キーで移るときと行を離れるときは値が変わらなくても検証する（空欄のセルの既定値や、最後のセルでの行の確定はフォームが検証で行う）
             if (unchanged) newValue = m_EditStartValue;
             // 空の日付のセルは空の日付（IntDate.Empty）で渡す（フォームは日付のセルの値を日付として受け取る）
             if (cell.Type == CellType.Date && !m_ComboEditor.Visible && (newValue == null || newValue is DBNull || newValue as string == string.Empty)) newValue = TORMETO.BaseFramework.IntDate.Empty;
-            if (unchanged && cause != ValidatingCause.Key)
+            if (unchanged && cause != ValidatingCause.Key && !leavingRow)
             {
                 HideEditor();
                 return true;
@@ -2039,6 +2080,10 @@ namespace TORMETO.Controls
                     return false;
                 case Keys.Enter:
                 case Keys.Tab:
+                    if (keyData == Keys.Enter && ReenterInputRow(keyData))
+                    {
+                        return true;
+                    }
                     // Enter past the last cell goes on to the row's first cell (Tab leaves the table); a move the form refused stays
                     return m_InputFrame.Y >= 0 && (NextInputPoint(m_InputFrame, true).X >= 0 ? NextInputCell() || true
                         : keyData == Keys.Enter && (MoveNext(true, keyData, -1) || true));
@@ -2125,7 +2170,8 @@ namespace TORMETO.Controls
                 }
                 return;
             }
-            if (CanInputCell(rowIndex, cell))
+            // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じく、行を移れば行の出入りを知らせる）
+            if (CanInputCell(rowIndex, cell) || InputFrameMode && rowIndex != m_InputFrame.Y)
             {
                 MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus);
             }
@@ -2141,6 +2187,7 @@ namespace TORMETO.Controls
                 {
                     // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じ）
                     SetInputFrameCore(point);
+                    ReenterInputRow(Keys.None);
                 }
             }
         }
