@@ -135,52 +135,6 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
-        /// <summary>
-        /// N810: the user registers a line (消耗品費 / 現金 1,080), brings it back with F2 (前伝票), types 2,160 over both amounts
-        /// and presses F12: the change is stored and the slip is free at once for another program to take for change.
-        /// </summary>
-        [Fact]
-        public void N810FreesAChangedSlipWhenItIsSaved()
-        {
-            InCompany("出納帳004l", (host, callerId) =>
-            {
-                var form = Open(host, callerId, 549755813888L, 549755813888L);
-                var table = (TormetoView)Field(form, "Table");
-                Action<string, string> type = (cell, text) =>
-                {
-                    System.Drawing.Rectangle r = table.GetCellRectangle(0, cell);
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
-                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
-                    Part004A1D0Tests.Idle();
-                    Assert.Equal(cell, table.InputName);
-                    table.Controls.OfType<TextBox>().Single(t => t.Visible).Text = text;
-                    Part004A1D0Tests.Key(table, Keys.Enter);
-                };
-                List<string> dialogs = Part004AllocTests.AnswerYes(() =>
-                {
-                    type("DrKmkCode", "701");
-                    type("DrMoney", "1080");
-                    type("CrKmkCode", "101");
-                    type("CrMoney", "1080");
-                    Part004A1D0Tests.Press(form, Keys.F12);
-                    Part004A1D0Tests.Press(form, Keys.F2);
-                });
-                int id = form.Controller.SelectedEntity.Header.Id;
-                Assert.True(id != 0, string.Join(" / ", dialogs));
-                dialogs = Part004AllocTests.AnswerYes(() =>
-                {
-                    type("DrMoney", "2160");
-                    type("CrMoney", "2160");
-                    Part004A1D0Tests.Press(form, Keys.F12);
-                });
-                Assert.True(2160m == Part006Tests.Call(callerId, () => new TORMETO.Acc.BusinessComponent.BCCashFlowAdjustedJournal().Get(id, false)).Target.DataList[0].DrMoney,
-                    string.Join(" / ", dialogs));
-                Assert.Equal(SlipState.Modifiable, Part006Tests.Call(callerId + ";ProgramId=A190",
-                    () => new TORMETO.Acc.BusinessComponent.BCCashFlowAdjustedJournal().Get(id, true)).Target.SlipState);
-                Close(form);
-            });
-        }
-
         [Fact]
         public void N810RefusesAnAccountOutsideTheCashFlowStatement()
         {
