@@ -464,6 +464,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 in a company whose term (2024/04/01 ～ 2025/03/31) is over, with and without 部門 managed: A210 opens on a new slip
+        /// of the term's last day; the user types 2,200 消耗品費 / 現金 (部門 001 when managed) and presses F12: the slip is stored
+        /// on 2025/03/31, F2 (前伝票) shows it and F3 (次伝票) says 「これ以上先には進めません。」 on it.
+        /// </summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void A210TakesASlipInACompanyWhoseTermIsOver(int buManageMode)
+        {
+            InCompany("振替004t", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = " + buManageMode + ", bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } }));
+                var form = OpenA210(host, callerId);
+                Assert.False(form.IsDisposed);
+                var shown = new List<string> { ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate.ToString() };
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "DrBuCode", "001" }, { "CrKmkCode", "101" }, { "CrBuCode", "001" } });
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                });
+                int id = ((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Single();
+                shown.Add(Part006Tests.Call(callerId, () => new BCJournal().Get(id, false, false)).Target.Header.Date.ToString());
+                foreach (Keys key in new[] { Keys.F2, Keys.F3 })
+                {
+                    List<string> said = Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, key));
+                    shown.Add(key + " " + table.GetFormatCellString(0, "DrMoney") + string.Concat(said.Select(text => " " + text.Substring(text.IndexOf(": ") + 2))));
+                }
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "20250331", "20250331", "F2 2,200", "F3 2,200 これ以上先には進めません。" }, shown);
+                Assert.True(form.IsDisposed, string.Join(" / ", dialogs));
+            });
+        }
+
+        /// <summary>
         /// A210: the user saves a slip (消耗品費 / 現金 2,200), brings it back with F2 (前伝票), presses F7 (修正), types 3,300 over
         /// both amounts and presses F12: the slip is stored with 3,300.
         /// </summary>
