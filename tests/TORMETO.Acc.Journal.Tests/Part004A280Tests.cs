@@ -85,6 +85,35 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A registered slip (消耗品費 12,000 of 本社部門 / 現金); A280 opened from the menu, where the user picks pattern 0001
+        /// on the calculation page and runs it, ticks the date in the batch setting and presses OK.
+        /// </summary>
+        private static TORMETO.Acc.Client.Journal.A280.MainForm OpenCalculated(LauncherHost host, string a280)
+        {
+            var slip = new BEInputSlip();
+            slip.Header.MgrId = 1;
+            slip.Header.Date = IntDate.Today;
+            slip.Header.State = JournalState.Registered;
+            slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrBuId = 1, DrTaxClassId = 1, DrMoney = 12000m, CrKmkId = 10, CrBuId = 1, CrTaxClassId = 1, CrMoney = 12000m });
+            Assert.True(CPJournalFactory.Create().Create(a280, slip).Status != BusinessStatus.Error);
+
+            typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+            host.Manager.LogOnDataArea.Collation = DatabaseCollationType.JapaneseDictionary;
+            TORMETO.Acc.Client.Journal.A280.MainForm form = null;
+            List<string> seen = Answering(dialog =>
+            {
+                ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageAllocationSourseCalc");
+                ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(dialog, "CodeSetAllocationPattern")).SetSelectedData(1, false);
+            }, () =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", a280);
+                PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+            });
+            Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+            return form;
+        }
+
+        /// <summary>
         /// A registered slip (消耗品費 12,000 of 本社部門 / 現金); in A280 the user picks pattern 0001 on the calculation page and
         /// runs it, ticks the date in the batch setting and presses OK, then 登録 (F12) and はい: the allocation slip is
         /// registered with its journal lines (9,000 to 本社部門, 3,000 to 支社部門, 消耗品費 of 本社部門 credited).
@@ -95,26 +124,7 @@ namespace TORMETO.Acc.Journal.Tests
             Part004bTests.InCompany("配賦伝票004e", Seed, (host, callerId) =>
             {
                 string a280 = callerId + ";ProgramId=A280";
-                var slip = new BEInputSlip();
-                slip.Header.MgrId = 1;
-                slip.Header.Date = IntDate.Today;
-                slip.Header.State = JournalState.Registered;
-                slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrBuId = 1, DrTaxClassId = 1, DrMoney = 12000m, CrKmkId = 10, CrBuId = 1, CrTaxClassId = 1, CrMoney = 12000m });
-                Assert.True(CPJournalFactory.Create().Create(a280, slip).Status != BusinessStatus.Error);
-
-                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
-                host.Manager.LogOnDataArea.Collation = DatabaseCollationType.JapaneseDictionary;
-                TORMETO.Acc.Client.Journal.A280.MainForm form = null;
-                List<string> seen = Answering(dialog =>
-                {
-                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageAllocationSourseCalc");
-                    ((TORMETO.Acc.UIParts.CodeSet.AccCodeSet)Field(dialog, "CodeSetAllocationPattern")).SetSelectedData(1, false);
-                }, () =>
-                {
-                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A280.MainForm>(host, "A280", a280);
-                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
-                });
-                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                var form = OpenCalculated(host, a280);
                 Assert.Equal(new[] { "1:11:9000", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => line.BuId + ":" + line.KmkId + ":" + line.Money.ToString("0")));
 
                 // 登録 (F12), はい; the registered slips are listed, and the condition dialog comes back for the next one: on its
@@ -132,7 +142,7 @@ namespace TORMETO.Acc.Journal.Tests
                 // a registration that fails in the wait dialog's worker (the slip id is taken) tells the user why, the
                 // calculated slip stays on the form, and no allocation is left without its slips
                 Sql(host, "UPDATE common_unit_maxid SET maxid = 0 WHERE tablename = 'JournalHeader';");
-                seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
+                List<string> seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
                 Assert.True(seen.Count == 2 && seen[1].Contains("pk_journalheader") && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
                 Assert.Empty(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
                 Sql(host, "UPDATE common_unit_maxid SET maxid = 1 WHERE tablename = 'JournalHeader';");
@@ -158,6 +168,44 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("12,000", source.GetFormatCellString(0, "Money"));
                 Answering(null, () => form.Close());
             });
+        }
+
+        /// <summary>
+        /// After the calculation (9,000 to 本社部門, 3,000 to 支社部門) the user clicks 支社部門's 配賦先科目, types 101 and Enter,
+        /// clicks its 比率, types 3 and Enter: both lines come to 6,000; 登録 (F12), はい: the registered allocation debits
+        /// 現金 6,000 to 支社部門 and 消耗品費 6,000 to 本社部門.
+        /// </summary>
+        [Fact]
+        public void A280TakesAnAccountAndARatioTypedIntoItsAllocationLine()
+        {
+            Part004bTests.InCompany("配賦伝票入力行", Seed, (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var form = OpenCalculated(host, a280);
+                var grid = (TormetoView)Field(form, "TableAllocationDestination");
+                grid.Focus();
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "KmkCode")));
+                Part004A1D0Tests.Enter(grid, "101");
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "RatioBu")));
+                Part004A1D0Tests.Enter(grid, "3");
+                Assert.Equal(new[] { "本社部門 消耗品費 6,000", "支社部門 現金 6,000" }, Drawn(grid));
+
+                List<string> seen = Answering(null, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State != TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(seen.Count > 0 && seen[0].Contains("登録しますか"), string.Join(" / ", seen));
+                BEInputSlipAllocation registered = Assert.Single(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
+                var read = CPJournalAllocationFactory.Create().Get(a280, registered.Id, false).Target.DataList;
+                Assert.Equal(new[] { "1:11:6000", "2:10:6000" }, read.OrderBy(line => line.DrBuId).Select(line => line.DrBuId + ":" + line.DrKmkId + ":" + line.DrMoney.ToString("0")));
+                Answering(null, () => form.Close());
+            });
+        }
+
+        private static System.Drawing.Point Center(System.Drawing.Rectangle cell)
+        {
+            return new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
         }
     }
 }
