@@ -177,6 +177,86 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 月次予算入力: the user types the year's amount on the line of the account's 中科目, registers it (F12), frames the line and
+        /// presses F4: the dialog shows the account, the 中科目 and the amount in April. A 内訳(積算) row typed and キャンセル asks
+        /// once before it is dropped; typed again and registered (登録), the row is saved with the line's monthly budgets.
+        /// </summary>
+        [Fact]
+        public void N910MonthlyBudgetInputShowsTheLineAndSavesItsItemizeRows()
+        {
+            MethodInfo rowSql = typeof(Part004N910Tests).GetMethod("Row", BindingFlags.NonPublic | BindingFlags.Static);
+            string cyu = (string)rowSql.Invoke(null, new object[] { "HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" }, { "FormalName", "営業部h5" } } })
+                + rowSql.Invoke(null, new object[] { "Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } } });
+            Action<LauncherHost, string> test = (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 21, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, row, "CellMoney", "120000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                }));
+                Part004AI40Tests.Click(table, row, "CellMoney");
+
+                // F4: the dialog's line is noted, a 内訳 row (摘要, 単価, 数量１) typed and the button pressed; questions are noted and answered はい.
+                var seen = new List<string>();
+                Action<string> monthly = button =>
+                {
+                    Form shown = null;
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                            {
+                                object text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+                                if (text != null)
+                                {
+                                    seen.Add((string)text);
+                                    dialog.DialogResult = DialogResult.Yes;
+                                }
+                                else if (dialog != shown)
+                                {
+                                    shown = dialog;
+                                    seen.Add(string.Join(" ", new[] { "LabelKmkCode", "LabelKmkName", "LabelHojoCode", "LabelHojoName" }.Select(name => Field<Control>(dialog, name).Text))
+                                        + " " + Field<TORMETO.Controls.TormetoLabeledMoneyBox>(dialog, "LabeledMoneyBoxCorrection").Money
+                                        + " " + Field<TORMETO.Controls.TormetoTable>(dialog, "TableBudgetMonthly").GetCellValue(0, "Money4"));
+                                    var itemize = Field<TORMETO.Controls.TormetoTable>(dialog, "TableIntegration");
+                                    Part004A1D0Tests.TypeInto(itemize, 0, "RemText", "消耗品");
+                                    Part004A1D0Tests.Key(itemize, Keys.Enter);
+                                    Part004A1D0Tests.TypeInto(itemize, 0, "Price", "1000");
+                                    Part004A1D0Tests.Key(itemize, Keys.Enter);
+                                    Part004A1D0Tests.Enter(itemize, "3");
+                                    dialog.BeginInvoke(new Action(Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == button).PerformClick));
+                                }
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.Press(form, Keys.F4);
+                    }
+                };
+                Func<BEBudgetKmk> stored = () => CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 21);
+
+                monthly("ButtonCancel");
+                Assert.Equal(new[] { "501 売上h5 2 営業部h5 120000 120000", "未登録の内容は破棄されます。\nよろしいですか。" }, seen);
+                Assert.Empty(stored().BudgetItemizeItemList ?? new List<BEBudgetItemizeItem>());
+
+                seen.Clear();
+                monthly("ButtonOK");
+                Assert.Single(seen);
+                BEBudgetKmk saved = stored();
+                Assert.Equal(120000m, saved.BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
+                Assert.Equal("消耗品 1000 3 3000", string.Join(" ", saved.BudgetItemizeItemList.Select(item => string.Format("{0} {1:0} {2:0} {3:0}", item.Summary, item.Price, item.Quantity1, item.BudgetMoney))));
+                Part001Tests.AnswerDialogs(form.Close);
+            };
+            typeof(Part004N910Tests).GetMethod("InCompanyWith", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "予算月次004", cyu, test });
+        }
+
+        /// <summary>
         /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
         /// (average: a twelfth a month) and a month's itemize amount is added to its month.
         /// </summary>

@@ -47,6 +47,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             base.BEBuGroupList = new CachedList<BEBuGroup>();
             base.BEKmkList = new CachedList<BEKmk>();
             base.BEHojoSimpleList = new CachedList<BEHojoSimple>();
+            base.BEHojoList = new CachedList<BEHojo>();
             base.BELabelList = new CachedList<BELabel>();
             base.BEInTranNameList = new CachedList<BEInTranName>();
             this.BEBudgetGetNumberDateList = new List<BEBudgetGetNumberDate>();
@@ -177,9 +178,16 @@ namespace TORMETO.Acc.Client.Journal.N910
             masterList.Add(base.BEBuGroupList);
             masterList.Add(base.BEKmkList);
             masterList.Add(base.BEHojoSimpleList);
+            masterList.Add(base.BEHojoList);
             masterList.Add(base.BELabelList);
             masterList.Add(base.BEInTranNameList);
             return masterList;
+        }
+
+        /// <summary>月次予算入力の月度は会社の月度範囲です。</summary>
+        protected override void InitializeConditionData()
+        {
+            this.ConditionData.MonthRangeList = new CachedList<BEMonthRange>(this.XComp.MonthRanges);
         }
 
         protected override SyncCacheMasterFlags GetSyncCacheMasterFlags(bool isInitialize)

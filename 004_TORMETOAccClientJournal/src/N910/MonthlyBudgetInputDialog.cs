@@ -518,7 +518,9 @@ namespace TORMETO.Acc.Client.Journal.N910
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // データの変更/ダイアログタイトルボタンのいずれかで表示
-            if (e.CloseReason != CloseReason.UserClosing) return;
+            // Mono reports the close that the OK and cancel buttons start by setting DialogResult as
+            // UserClosing too; those buttons have asked already.
+            if (e.CloseReason != CloseReason.UserClosing || DialogResult != DialogResult.None) return;
 
             // The discard question is asked only for closes started by the user. Closes for other
             // reasons pass straight through without the base call.

@@ -137,6 +137,12 @@ namespace TORMETO.Acc.ClTools
             set { this.ConditionData.HojoSimpleList = Attach(value, (s, e) => Fill(e, CPHojoFactory.Create().FindSimple(this.CallerId, new BEHojoCondition { ByCache = true }))); }
         }
 
+        public CachedList<BEHojo> BEHojoList
+        {
+            get { return this.ConditionData.HojoList; }
+            set { this.ConditionData.HojoList = Attach(value, (s, e) => Fill(e, CPHojoFactory.Create().Find(this.CallerId, new BEHojoCondition { ByCache = true }))); }
+        }
+
         public CachedList<BETaxClass> BETaxClassList
         {
             get { return this.ConditionData.TaxClassList; }
