@@ -892,5 +892,107 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(4, text.Count(line => line == "2,200"));
             });
         }
+
+        /// <summary>
+        /// A210: a registered slip, 印刷等 (F9), プレビュー, OK: the slip's PDF is opened (here a message names it, no program opening
+        /// it). 印刷等 again shows プレビュー with its 出力形式 chosen; PDFファイル with the file's name prints the slip to that file.
+        /// </summary>
+        [Fact]
+        public void A210PrintsItsSlipAfterAPreview()
+        {
+            InCompany("振替004v", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Hojo701);
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "DrHojoCode", "011" }, { "CrKmkCode", "101" } });
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                Assert.True(((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Count == 1, string.Join(" / ", dialogs));
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();
+
+                List<string> previewed = OutputWith(form, dialog => Choose(dialog, OutputMethodType.Screen, "ButtonOK"));
+                string method = null;
+                int format = -1;
+                OutputWith(form, dialog =>
+                {
+                    method = Part004bTests.AllControls(dialog).OfType<TORMETO.UITools.OutputMethodHeader>().SelectMany(Part004bTests.AllControls).OfType<RadioButton>().Single(radio => radio.Checked).Text;
+                    format = Part004bTests.AllControls(dialog).OfType<TORMETO.Acc.UIParts.CondSetting.AccComboBoxSetting>().Single(box => box.Name == "ComboBoxFormat").ComboBoxSelectedIndex;
+                    Choose(dialog, dialog.SelectedOutputMethodType, "ButtonCancel");
+                });
+                string pdf = Path.Combine(Path.GetTempPath(), "A210-" + Guid.NewGuid().ToString("N") + ".pdf");
+                dialogs = Part008BalanceTests.PrintToPdf(form, pdf, "印刷");
+                bool printed = File.Exists(pdf);
+                File.Delete(pdf);
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Close(form);
+                Assert.True(previewed.Any(text => text.Contains("出力したファイルを開くプログラムがありません。")), string.Join(" / ", previewed));
+                Assert.Equal("プレビュー", method);
+                Assert.Equal(0, format);
+                Assert.True(printed, string.Join(" / ", dialogs));
+            });
+        }
+
+        /// <summary>In the output dialog: the output method chosen, then the button of that name pressed.</summary>
+        internal static void Choose(TORMETO.UITools.TormetoOutputConditionDialog dialog, OutputMethodType method, string button)
+        {
+            dialog.SelectedOutputMethodType = method;
+            dialog.BeginInvoke(new Action(Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == button).PerformClick));
+        }
+
+        /// <summary>
+        /// 印刷等 (F9), or <paramref name="press"/> if given: <paramref name="answer"/> answers the output dialog; any other dialog is
+        /// noted and closed, but for one with a 印刷 button, whose title is noted and that button pressed. Returns what was noted once
+        /// the output's progress has closed.
+        /// </summary>
+        internal static List<string> OutputWith(Form form, Action<TORMETO.UITools.TormetoOutputConditionDialog> answer, Action press = null)
+        {
+            var seen = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is TORMETO.UITools.WaitDialog) && answered.Add(f)).ToList().ForEach(f =>
+                {
+                    Button print = Part004bTests.AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "印刷");
+                    if (f is TORMETO.UITools.TormetoOutputConditionDialog)
+                    {
+                        answer((TORMETO.UITools.TormetoOutputConditionDialog)f);
+                    }
+                    else if (print != null)
+                    {
+                        seen.Add(f.Text);
+                        f.BeginInvoke(new Action(print.PerformClick));
+                    }
+                    else
+                    {
+                        seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                        f.Close();
+                    }
+                });
+                timer.Start();
+                (press ?? (() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F9))))();
+                PumpUntil(() => !Application.OpenForms.OfType<TORMETO.UITools.WaitDialog>().Any());
+                for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+            }
+            return seen;
+        }
     }
 }

@@ -314,5 +314,76 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
             });
         }
+
+        /// <summary>
+        /// NH30 with an amount saved: 印刷等, PDFファイル writes the user's file. Then 印刷等 with プレビュー, 印刷等 with プリンター, and the
+        /// toolbar's プレビュー each draw a PDF of their own and open it (here a message names it, no program opening it); the user's
+        /// file stays as it was.
+        /// </summary>
+        [Fact]
+        public void NH30PreviewAndPrintOpenAFileOfTheirOwn()
+        {
+            InCompany("内部取引h5v", (host, callerId) =>
+            {
+                var form = OpenNH30WithAnAmount(host, callerId);
+                string pdf = Path.Combine(Path.GetTempPath(), "nh30-" + Guid.NewGuid().ToString("N") + ".pdf");
+                List<string> seen = Part008BalanceTests.PrintToPdf(form, pdf);
+                PumpUntil(() => !Application.OpenForms.OfType<TORMETO.UITools.WaitDialog>().Any());
+                Assert.True(File.Exists(pdf), string.Join(" / ", seen));
+                File.WriteAllText(pdf, "kept");
+                seen = Part004A210Tests.OutputWith(form, dialog => Part004A210Tests.Choose(dialog, OutputMethodType.PreviewDialog, "ButtonOK"));
+                seen.AddRange(Part004A210Tests.OutputWith(form, dialog => Part004A210Tests.Choose(dialog, OutputMethodType.Printer, "ButtonOK")));
+                seen.AddRange(Part004A210Tests.OutputWith(form, null, Field<ToolStripButton>(form, "ToolItemPreview").PerformClick));
+                string kept = File.ReadAllText(pdf);
+                File.Delete(pdf);
+                Assert.False(form.IsDisposed);
+                form.Close();
+                Assert.Equal("kept", kept);
+                Assert.True(3 == seen.Count(text => text.Contains("出力したファイルを開くプログラムがありません。") && text.Contains(".pdf") && !text.Contains(pdf)), string.Join(" / ", seen));
+            });
+        }
+
+        /// <summary>
+        /// NH30 with an amount saved: 印刷等, Excelファイル with a file's name, OK: a message says Excel is not on this computer, and
+        /// NH30 stays open.
+        /// </summary>
+        [Fact]
+        public void NH30ExcelFileEndsInAMessageWithoutExcel()
+        {
+            InCompany("内部取引h5x", (host, callerId) =>
+            {
+                var form = OpenNH30WithAnAmount(host, callerId);
+                string xlsx = Path.Combine(Path.GetTempPath(), "nh30-" + Guid.NewGuid().ToString("N") + ".xlsx");
+                List<string> seen = Part004A210Tests.OutputWith(form, dialog =>
+                {
+                    dialog.SelectedOutputMethodType = OutputMethodType.ExcelFile;
+                    Part004bTests.AllControls(dialog).OfType<TORMETO.UITools.OutputMethodHeader>().SelectMany(Part004bTests.AllControls).OfType<TextBox>().First(box => box.Visible).Text = xlsx;
+                    Part004A210Tests.Choose(dialog, OutputMethodType.ExcelFile, "ButtonOK");
+                });
+                Assert.False(form.IsDisposed);
+                form.Close();
+                Assert.Equal(new[] { "Excel がこのコンピューターにないため、Excel に出力できません。" }, seen.Select(text => text.Substring(text.IndexOf(": ") + 2)));
+            });
+        }
+
+        /// <summary>Opens NH30 from the menu and saves an April amount typed into the account's cell (entered with Enter, 登録).</summary>
+        private static TORMETO.Acc.Client.Journal.NH30.MainForm OpenNH30WithAnAmount(LauncherHost host, string callerId)
+        {
+            TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.NH30.MainForm>(host, "NH30", callerId + ";ProgramId=NH30");
+                PumpUntil(() => form.IsDisposed || Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ConditionData.InTranNameList.Count > 0);
+                Assert.True(form.RetrieveCondition(false));
+                var table = Field<TORMETO.Acc.UIParts.TreeTable.AccTreeTable>(form, "TreeTable");
+                Field<TORMETO.Controls.TormetoButton>(form, "ButtonTotal").PerformClick();
+                PumpUntil(() => table.DataRowCount > 0);
+                Part004A1D0Tests.TypeInto(table, 0, "AprilCell", "5000");
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                Field<ToolStripButton>(form, "ToolItemSave").PerformClick();
+                Part004A1D0Tests.Idle();
+            }));
+            return form;
+        }
     }
 }

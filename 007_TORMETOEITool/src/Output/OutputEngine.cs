@@ -289,8 +289,8 @@ namespace TORMETO.OutputTools
                 throw new Exception("出力先のファイルパスが指定されていません。");
             }
 
-            // PDF出力を生成する。
-            this.m_Output = new PdfOutput(this);
+            // PDF出力を生成する（Excel への出力は Office で書く）。
+            this.m_Output = this.DocumentHeader.OutputType == TORMETO.BaseFramework.OutputType.Excel ? (TormetoOutput)new ExcelOutput(this) : new PdfOutput(this);
 
             if (this.m_Output == null)
             {

@@ -45,7 +45,48 @@ namespace TORMETO.Acc.ClTools
             {
                 return;
             }
-            this.ExecuteOutput(parent, dialog.SelectedOutputMethodType);
+            // 印刷・プレビューは出力エンジンがこの出力の一時ファイルに PDF を描き、出力が終わったら開きます（AddOutputTask）。
+            // 出力先のファイルはこの出力のものなので、後の出力（画面のプレビューも）には残しません。
+            OutputMethodType type = dialog.SelectedOutputMethodType;
+            if (type == OutputMethodType.Printer || type == OutputMethodType.PreviewDialog || type == OutputMethodType.Screen)
+            {
+                m_PrintFilePath = Path.Combine(Path.GetTempPath(), this.ClientInfo.ProgramId + "_" + Guid.NewGuid().ToString("N") + ".pdf");
+                dialog.DocumentHeader.FilePath = m_PrintFilePath;
+            }
+            this.ExecuteOutput(parent, type);
+            m_PrintFilePath = null;
+            dialog.DocumentHeader.FilePath = string.Empty;
+        }
+
+        private string m_PrintFilePath;
+
+        /// <summary>
+        /// 出力の処理（進捗画面）の結果を知らせ、出力条件画面で選んだ印刷・プレビューなら、処理が終わったときに描いた PDF を開きます
+        /// （開くプログラムがなければその旨を表示します）。
+        /// </summary>
+        protected new void AddOutputTask(WaitDialog waitDialog)
+        {
+            string path = m_PrintFilePath;
+            if (path != null)
+            {
+                waitDialog.FormClosed += (sender, e) =>
+                {
+                    if (waitDialog.DialogResult != DialogResult.OK || waitDialog.Exception != null || !File.Exists(path)
+                        || (waitDialog.Context != null && !string.IsNullOrEmpty(waitDialog.Context.ErrorMessage)))
+                    {
+                        return;
+                    }
+                    try
+                    {
+                        System.Diagnostics.Process.Start(path);
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        TormetoMessageBox.ShowExclamation(this.MainForm, "出力したファイルを開くプログラムがありません。\n" + path, this.Caption);
+                    }
+                };
+            }
+            base.AddOutputTask(waitDialog);
         }
 
         /// <summary>出力方法を与えて出力します。出力する画面のコントローラが書き換えます。</summary>

@@ -29,6 +29,12 @@ namespace TORMETO.Acc.ClTools
             this.Controls.Add(m_ComboBoxFormat);
             this.Controls.Add(m_ButtonPaperTitleSetting);
             this.PrintSettingsDialog = new TormetoPrintSettingsDialog();
+            // プレビューは出力形式を選べる画面（Screen）の出力です。
+            this.OutputMethodScreen.Text = "プレビュー";
+            this.OutputMethodScreen.OptionText = this.OutputMethodPreviewDialog.OptionText;
+            this.OutputMethodScreen.OptionItems = this.OutputMethodPreviewDialog.OptionItems;
+            this.OutputMethodScreen.Visible = true;
+            this.OutputMethodPreviewDialog.Visible = false;
         }
 
         /// <summary>帳票タイトルの設定ボタン</summary>

@@ -152,7 +152,9 @@ namespace TORMETO.Acc.ClTools
             {
                 return;
             }
-            this.ExecuteOutput(parent, this.OutputConditionDialog.SelectedOutputMethodType);
+            // 画面のプレビュー（Screen）は伝票のプレビュー（Preview）として出力します。
+            OutputMethodType selected = this.OutputConditionDialog.SelectedOutputMethodType;
+            this.ExecuteOutput(parent, selected == OutputMethodType.Screen ? OutputMethodType.Preview : selected);
         }
 
         /// <summary>伝票を出力します：出力エンジンを作り、様式を読み、見出しを入れて、正式印刷の流れ（ExecuteFormalPrint）に渡します。</summary>
