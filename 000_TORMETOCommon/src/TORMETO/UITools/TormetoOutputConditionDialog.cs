@@ -192,7 +192,7 @@ namespace TORMETO.UITools
         protected virtual void OnOutputMethodChanged(EventArgs e)
         {
             OutputMethodType type = SelectedOutputMethodType;
-            m_ButtonPrintSettings.Enabled = type == OutputMethodType.Printer || type == OutputMethodType.PreviewDialog || type == OutputMethodType.JournalSlip;
+            m_ButtonPrintSettings.Enabled = type == OutputMethodType.Printer || type == OutputMethodType.PreviewDialog || type == OutputMethodType.Screen || type == OutputMethodType.JournalSlip;
         }
 
         /// <summary>印刷設定のボタン：プリンタを選ばせる</summary>
