@@ -585,7 +585,6 @@ namespace TORMETO.Acc.Journal.Tests
                 Part004AllocTests.Answer("No", () => form.Close());
                 // A210 opened again keeps 登録順: F2 from the new slip shows the last registered slip, then the one before it.
                 form = OpenA210(host, callerId);
-                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
                 table = (TORMETO.Controls.TormetoView)Field(form, "Table");
                 foreach (Keys key in new[] { Keys.F2, Keys.F2 })
                 {

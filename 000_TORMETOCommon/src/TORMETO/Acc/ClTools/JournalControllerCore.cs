@@ -331,12 +331,13 @@ namespace TORMETO.Acc.ClTools
 
         #region 派生クラスのフック
 
-        /// <summary>起動時の日付の初期値を決めます。</summary>
+        /// <summary>起動時の日付の初期値を決めます（今日を会計期間の範囲に収めます）。</summary>
         protected virtual void InitDefaultDate()
         {
             if (this.DefaultDate == IntDate.Empty)
             {
-                this.DefaultDate = IntDate.Today;
+                IntDate today = IntDate.Today;
+                this.DefaultDate = today < this.XComp.Comp.StartDate ? this.XComp.Comp.StartDate : today > this.XComp.Comp.EndDate ? this.XComp.Comp.EndDate : today;
             }
         }
 
