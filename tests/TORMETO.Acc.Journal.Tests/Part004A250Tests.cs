@@ -224,7 +224,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// A230: an unknown 相手科目 999 left with Tab stays in its cell as with Enter: the cursor keeps the code there to be
-        /// corrected, and the focus stays in the table.
+        /// corrected, and the focus stays in the table. Closing the program then asks whether to store the line.
         /// </summary>
         [Fact]
         public void A230KeepsAnUnknownCodeLeftWithTab()
@@ -246,6 +246,8 @@ namespace TORMETO.Acc.Journal.Tests
                         Part004A1D0Tests.Idle();
                     }));
                     Assert.Equal(new object[] { 0, "KmkCode", "999", true }, new object[] { table.InputRow, table.InputName, editor.Text, table.ContainsFocus });
+                    // Closing asks whether to store the line typed; the user answers いいえ.
+                    Assert.Equal(new[] { "現金出納帳入力: 伝票が変更されています。登録しますか？" }, Part004AllocTests.Answer("No", form.Close));
                 }
                 finally
                 {
@@ -369,6 +371,76 @@ namespace TORMETO.Acc.Journal.Tests
                     }));
                     Assert.Equal(new object[] { "10/11 20000" }, Stored(callerId, form, 1));
                     Assert.Equal(new[] { "20,000||20,000" }, Totalled(form, table, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A230: a payment (出金 1,080) typed and stored. The user clicks its 摘要 twice, types 文具, clicks its 出金, types
+        /// 4,700 over it and presses F12 登録: the line is stored with both.
+        /// </summary>
+        [Fact]
+        public void A230StoresTwoCellsChangedInAStoredLine()
+        {
+            InCompany("出納帳004j", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "RightMoney", "1080" } }));
+                    Stored(callerId, form, 1);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "RemText");
+                        Click(table, 0, "RemText");
+                        editor.Text = "文具";
+                        Click(table, 0, "RightMoney");
+                        Assert.Equal(new object[] { 0, "RightMoney", true }, new object[] { table.InputRow, table.InputName, editor.Visible });
+                        editor.Text = "4700";
+                        Part004A1D0Tests.Idle();
+                        Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                    }));
+                    Assert.Equal(new object[] { "11/10 4700" }, Stored(callerId, form, 1));
+                    Assert.Equal("文具", Part006Tests.Call(callerId, () => new BCJournal().Get(form.Controller.InputSlipList[0].Header.Id, false, false)).Target.DataList[0].Summary);
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A230: a receipt dated 2024/04/15 typed and stored. The user clicks its 日付 twice, types 20240520 and presses
+        /// F12 登録: the slip is stored with the new date.
+        /// </summary>
+        [Fact]
+        public void A230StoresTheChangedDateOfAStoredLine()
+        {
+            InCompany("出納帳004k", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "500" } }));
+                    Stored(callerId, form, 1);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "Date");
+                        Click(table, 0, "Date");
+                        editor.Text = "20240520";
+                        Part004A1D0Tests.Idle();
+                        Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                    }));
+                    Assert.Equal("20240520", Part006Tests.Call(callerId, () => new BCJournal().Get(form.Controller.InputSlipList[0].Header.Id, false, false)).Target.Header.Date.ToString());
                 }
                 finally
                 {

@@ -16,6 +16,7 @@ namespace TORMETO.BaseFramework
         /// <summary>
         /// 自身の簡易コピー（メンバーごとのコピー）を返します。リスト（List&lt;T&gt;）は共有せず新しいリストにします。
         /// CustomClonableEntityItems を付けたリスト（明細など）は要素も複製し、ほかのリストは同じ要素を持ちます。
+        /// 項目のエンティティ（ヘッダーなど）も複製します。
         /// </summary>
         public virtual object Clone()
         {
@@ -25,6 +26,11 @@ namespace TORMETO.BaseFramework
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var source = field.GetValue(this) as System.Collections.IList;
+                    var entity = field.GetValue(this) as BusinessEntityBase;
+                    if (entity != null)
+                    {
+                        field.SetValue(clone, entity.Clone());
+                    }
                     if (source == null)
                     {
                         continue;

@@ -1673,7 +1673,8 @@ namespace TORMETO.Controls
                 }
                 if (!MultiSelectMode || (ModifierKeys & Keys.Shift) == 0)
                 {
-                    bool wholeRow = SelectColumnsMode || SelectRowMode;
+                    // 入力枠の行は行全体を選ぶ（行の中で移っても新しい選択にならない）
+                    bool wholeRow = SelectColumnsMode || SelectRowMode || InputFrameMode;
                     int column = m_BodyColumns.IndexOf(cells[target.X].Column);
                     SelectedArea = wholeRow ? new Rectangle(0, target.Y, m_BodyColumns.Count, 1) : new Rectangle(column, target.Y, 1, 1);
                 }
@@ -2182,7 +2183,7 @@ namespace TORMETO.Controls
                     return;
                 }
                 int column = m_BodyColumns.IndexOf(cell.Column);
-                SelectedArea = SelectColumnsMode || SelectRowMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
+                SelectedArea = SelectColumnsMode || SelectRowMode || InputFrameMode ? new Rectangle(0, rowIndex, m_BodyColumns.Count, 1) : new Rectangle(column, rowIndex, 1, 1);
                 if (InputFrameMode)
                 {
                     // 入力枠は入力できないセルにも来る（キーで行を選ぶときと同じ）
