@@ -367,6 +367,51 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N310: the user registers a slip (消耗品費 / 現金, 摘要 表示伝票の購入, 1,080) and shows it again with 前伝票 (F2): 表示伝票印刷 is
+        /// on; Shift+F9 → OK (プリンター) prints the slip shown into N310's own temporary PDF, which the message names.
+        /// </summary>
+        [Fact]
+        public void N310PrintsTheSlipShown()
+        {
+            InCompany("経理規程004r", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                form.Activate();
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                foreach (var box in new[] { Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+                {
+                    TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                        .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                    code.Focus();
+                    code.Text = box.Item2;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+                }
+                var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, 0, new Dictionary<string, string> { { "RemText", "表示伝票の購入" }, { "DrMoney", "1080" } })));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                PumpUntil(() => ((List<int>)Field(form.Controller, "m_RegisteredJournalIdList")).Count == 1);
+
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2))));
+                commands.UpdateCommands();   // (what the form's idle time does)
+                Assert.True(((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintRefJournal")).Enabled);
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.Shift | Keys.F9, Path.Combine(Path.GetTempPath(), "N310-" + Guid.NewGuid().ToString("N") + ".pdf"));
+                Close(form);
+                Assert.True(seen.Count > 0 && seen[0].Contains("出力したファイルを開くプログラムがありません。"), string.Join(" / ", seen));
+                string pdf = seen[0].Substring(seen[0].IndexOf('\n') + 1);
+                string[] text = PdfText.Read(pdf).Split('\n');
+                File.Delete(pdf);
+                Assert.StartsWith("N310_", Path.GetFileName(pdf));
+                Assert.Equal(new[] { "消耗品費004b", "現金004b", "表示伝票の購入" }, new[] { "消耗品費004b", "現金004b", "表示伝票の購入" }.Where(text.Contains));
+            });
+        }
+
+        /// <summary>
         /// Opens N310 in a company whose 消耗品費 701 has the 補助 011 and 012, types 701 and 101 into the header's 借方科目 and
         /// 貸方科目 (the 借方補助 is then given on each line) and presses Enter in the line's 摘要: the cursor is on the line's 補助.
         /// </summary>
@@ -393,6 +438,86 @@ namespace TORMETO.Acc.Journal.Tests
             Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Key(table, Keys.Enter)));
             Assert.Equal("HojoCode", table.InputName);
             return table;
+        }
+
+        /// <summary>The company's 経理 rows of slips (明細行入力形態 and 備考), one a line.</summary>
+        private static string[] KeiriRows(LauncherHost host)
+        {
+            var rows = new List<string>();
+            using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; SELECT detailinputstyle || ' ' || remarks FROM journalkeiri;", connection))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        rows.Add(reader.GetString(0));
+                    }
+                }
+            }
+            return rows.ToArray();
+        }
+
+        /// <summary>
+        /// N310: header 消耗品費 / 現金, the user types line 1 (補助 011, 1,000), line 2 (補助 012, 摘要 トナー, 2,000) and a 備考, and
+        /// registers (登録); 印刷等 → PDF prints each line's 補助 on its line; 前伝票 (F2) shows the slip with its 補助 on the lines and its
+        /// 備考; a changed 備考 registered again stays the slip's one 経理 row.
+        /// </summary>
+        [Fact]
+        public void N310KeepsTheLinesHojoAndRemarksOfARegisteredSlip()
+        {
+            InCompany("経理規程004k", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenOnHojo(host, callerId, out form);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                TextBox remarks = Part004bTests.AllControls((Control)Field(Field(form, "Table"), "TextBoxRemarks")).OfType<TextBox>().Single();
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    TypeLine(table, 0, new Dictionary<string, string> { { "HojoCode", "011" }, { "DrMoney", "1000" } });
+                    TypeLine(table, 1, new Dictionary<string, string> { { "HojoCode", "012" }, { "RemText", "トナー004k" }, { "DrMoney", "2000" } });
+                    remarks.Text = "備考004k";
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+                Assert.Equal(new[] { "1 備考004k" }, KeiriRows(host));
+
+                // 印刷等 (設定 → 終了時に仕訳伝票を発行する ticked, as 印刷等 needs) → PDFファイル: each 補助 on its line
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();
+                string pdf = Path.Combine(Path.GetTempPath(), "N310-" + Guid.NewGuid().ToString("N") + ".pdf");
+                dialogs = Part008BalanceTests.PrintToPdf(form, pdf);
+                Assert.True(File.Exists(pdf), string.Join(" / ", dialogs));
+                string[] text = PdfText.Read(pdf).Split('\n');
+                File.Delete(pdf);
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Assert.Equal(new[] { "文具店", "1,000", "トナー004k", "事務機店", "2,000" }, text.SkipWhile(line => line != "文具店").Take(5));
+                Assert.Single(text, "文具店");
+
+                // 前伝票 (F2): the slip shows each line's 補助 and the 備考; the user changes the 備考 and line 2's amount and registers
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2))));
+                string[] shown = Enumerable.Range(0, 2).Select(row => table.GetFormatCellString(row, "HojoCyuShoText")).Concat(new[] { remarks.Text }).ToArray();
+                remarks.Text = "備考004k2";
+                Part004A1D0Tests.TypeInto(table, 1, "DrMoney", "2500");
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                PumpUntil(() => form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.Refer);
+                string[] kept = KeiriRows(host);
+                Close(form);
+                Assert.Equal(new[] { "文具店", "事務機店", "備考004k" }, shown);
+                Assert.Equal(new[] { "1 備考004k2" }, kept);
+            });
         }
 
         /// <summary>N310: on a line's 補助 left empty the user presses Enter: the cursor stays on the 補助.</summary>

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.BusinessComponent
 {
     /// <summary>
     /// [仕訳] のビジネス コンポーネントです。
-    /// 入力伝票（BEInputSlip：1 行に借方と貸方）を仕訳（BEJournal：伝票ヘッダー、借方・貸方の仕訳明細、行の摘要）に
+    /// 入力伝票（BEInputSlip：1 行に借方と貸方）を仕訳（BEJournal：伝票ヘッダー、借方・貸方の仕訳明細、行の摘要、経理規程の伝票の経理）に
     /// 変換して書き、読んだ仕訳を入力伝票に戻します。
     /// </summary>
     [SessionContext(SessionMode.SemiAuto)]
@@ -35,7 +35,8 @@ namespace TORMETO.Acc.BusinessComponent
             journal.Header.InputDateTime = DateTime.Now;
             journal.Header.InputAreaUserId = GetLogOnAreaUserId();
             UpdateJournalNumber(journal);
-            CreateDAJournal().InsertWrapper(journal, JournalInsertType.Normal);
+            // 経理規程伝票入力の伝票は、ヘッダーと経理（明細行入力形態・備考）を書きます
+            CreateDAJournal().InsertWrapper(journal, journal.Header.InputProgramClass == InputProgramClass.Keiri ? JournalInsertType.Keiri : JournalInsertType.Normal);
             if (slip.ReserveId != 0)
             {
                 // 予約から登録した伝票は、予約の前回登録日・残り回数・次回登録予定日を進める
@@ -68,6 +69,11 @@ namespace TORMETO.Acc.BusinessComponent
             journal.Header.InputAreaUserId = current.Header.InputAreaUserId;
             int updatedCount;
             CreateDAJournal().UpdateJournal(journal, out updatedCount);
+            if (journal.Header.InputProgramClass == InputProgramClass.Keiri)
+            {
+                // 伝票の経理の行は残して、明細行入力形態・備考を書き直します
+                new JournalKeiriGateway().Update(current.Keiri.Id, journal.Header.Id, (short)journal.Keiri.DetailInputStyle, journal.Keiri.Remarks, (short)journal.Keiri.VoucherMode, DateTime.Now);
+            }
             UpdateJournalNumber(journal);
             if (withUnlock)
             {
@@ -162,6 +168,7 @@ namespace TORMETO.Acc.BusinessComponent
             var journal = new BEJournal { FundTradeMode = slip.FundTradeMode, ChangeJournalNumber = slip.ChangeJournalNumber };
             BEJournalHeader header = journal.Header;
             CopySameNamed(slip.Header, header);
+            CopySameNamed(slip.Keiri, journal.Keiri);
             header.DateClass = BEJournalTool.GetDateClass(header.Date, header.JournalClass);
 
             int lineNumber = 0;
@@ -229,6 +236,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             var slip = new BEInputSlip { FundTradeMode = journal.FundTradeMode };
             CopySameNamed(journal.Header, slip.Header);
+            CopySameNamed(journal.Keiri, slip.Keiri);
             IEnumerable<int> lineNumbers = journal.DataList.Select(data => data.LineNumber)
                 .Concat(journal.RemList.Select(rem => rem.LineNumber)).Distinct().OrderBy(number => number);
             foreach (int lineNumber in lineNumbers)

@@ -18,7 +18,7 @@ namespace TORMETO.Acc.ClTools
         New = 1,
         Input = New, Insert = New, Create = New, Created = New, NewSlip = New, NewInput = New, NewMode = New,
         Add = New, AddNew = New, InputMode = New, Initial = New, Init = New, Default = New,
-        Normal = New, NoEntry = New, Unedited = New, Copy = New, Duplicate = New, BasedOn = New, Reserve = New, Web = New,
+        Normal = New, NoEntry = New, Unedited = New, Copy = New, Duplicate = New, Reserve = New, Web = New,
 
         /// <summary>修正（既存の伝票を編集中）</summary>
         Modify = 2,
@@ -31,6 +31,8 @@ namespace TORMETO.Acc.ClTools
         Ref = Refer, Reference = Refer, ReferenceMode = Refer, Browse = Refer, BrowseNow = Refer, BrowseState = Refer,
         View = Refer, Display = Refer, DisplayMode = Refer, Read = Refer, ReadOnly = Refer, ReadRequest = Refer,
         Selectable = Refer, Select = Refer, SelectedMode = Refer, History = Refer,
+        // 経理規程伝票入力（N310）の名前: 登録した伝票を表示している状態
+        BasedOn = Refer,
 
         /// <summary>検索（検索結果を表示中）</summary>
         Search = 4,

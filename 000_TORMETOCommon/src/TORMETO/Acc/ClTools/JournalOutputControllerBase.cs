@@ -204,7 +204,7 @@ namespace TORMETO.Acc.ClTools
             engine.DocumentHeader = new OutputDocumentHeader
             {
                 FilePath = methodType == OutputMethodType.PdfFile ? this.OutputConditionDialog.DocumentHeader.FilePath
-                    : Path.Combine(Path.GetTempPath(), "A210_" + Guid.NewGuid().ToString("N") + ".pdf"),
+                    : Path.Combine(Path.GetTempPath(), this.ClientInfo.ProgramId + "_" + Guid.NewGuid().ToString("N") + ".pdf"),
                 CompanyName = this.ConditionData.Comp.FormalName,
                 KoyomiMode = this.ConditionData.Comp.KoyomiMode,
                 CompanyNameVisible = other == null || other.IsCompanyName,
