@@ -461,8 +461,8 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// N310: header 消耗品費 / 現金, the user types line 1 (補助 011, 1,000), line 2 (補助 012, 摘要 トナー, 2,000) and a 備考, and
-        /// registers (登録); 印刷等 → PDF prints each line's 補助 on its line; 前伝票 (F2) shows the slip with its 補助 on the lines and its
-        /// 備考; a changed 備考 registered again stays the slip's one 経理 row.
+        /// registers (登録); 印刷等 → PDF prints each line's 補助 on its line; 前伝票 (F2) shows the slip (参照) with its 補助 on the lines
+        /// and its 備考; a changed 備考 registered again stays the slip's one 経理 row.
         /// </summary>
         [Fact]
         public void N310KeepsTheLinesHojoAndRemarksOfARegisteredSlip()
@@ -505,17 +505,17 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "文具店", "1,000", "トナー004k", "事務機店", "2,000" }, text.SkipWhile(line => line != "文具店").Take(5));
                 Assert.Single(text, "文具店");
 
-                // 前伝票 (F2): the slip shows each line's 補助 and the 備考; the user changes the 備考 and line 2's amount and registers
+                // 前伝票 (F2): the slip shows each line's 補助 and the 備考; the user changes line 2's amount and the 備考 and registers
                 Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2))));
-                string[] shown = Enumerable.Range(0, 2).Select(row => table.GetFormatCellString(row, "HojoCyuShoText")).Concat(new[] { remarks.Text }).ToArray();
-                remarks.Text = "備考004k2";
+                object[] shown = Enumerable.Range(0, 2).Select(row => table.GetFormatCellString(row, "HojoCyuShoText")).Concat(new object[] { remarks.Text, form.Controller.State }).ToArray();
                 Part004A1D0Tests.TypeInto(table, 1, "DrMoney", "2500");
                 Part004A1D0Tests.Key(table, Keys.Enter);
+                remarks.Text = "備考004k2";
                 dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
                 PumpUntil(() => form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.Refer);
                 string[] kept = KeiriRows(host);
                 Close(form);
-                Assert.Equal(new[] { "文具店", "事務機店", "備考004k" }, shown);
+                Assert.Equal(new object[] { "文具店", "事務機店", "備考004k", TORMETO.Acc.ClTools.JournalClientState.Refer }, shown);
                 Assert.Equal(new[] { "1 備考004k2" }, kept);
             });
         }

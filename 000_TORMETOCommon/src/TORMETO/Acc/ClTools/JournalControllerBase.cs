@@ -238,6 +238,7 @@ namespace TORMETO.Acc.ClTools
 
         /// <summary>
         /// 入力を始めます。参照中の伝票はロックし、修正の状態にします。
+        /// 伝票の値を画面に出している間（IsInitializing）の値の変化では始めません（BeginChanged と同じく）。
         /// </summary>
         public override bool EnterInput()
         {
@@ -247,7 +248,7 @@ namespace TORMETO.Acc.ClTools
             }
             if (this.State == JournalClientState.Refer || this.State == JournalClientState.Search)
             {
-                if (!this.Lock())
+                if (this.IsInitializing || !this.Lock())
                 {
                     return false;
                 }
