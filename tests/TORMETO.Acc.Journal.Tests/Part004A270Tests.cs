@@ -128,6 +128,69 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A270: the user saves 消耗品費 debit / 現金 credit 1,500 (slip number 1), opens it with F6, 検索実行 and a double-click on
+        /// the found row: the table shows 1,500 on both rows and the 伝票番号 box 1; F7, 700 typed over both amounts and F12 (はい)
+        /// store 700 / 700 under number 1.
+        /// </summary>
+        [Fact]
+        public void A270ShowsAndChangesASlipOpenedFromItsSearch()
+        {
+            InCompany("取引合計004c", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                var table = default(TormetoView);
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                    table = (TormetoView)Field(form, "Table");
+                    PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                });
+                try
+                {
+                    var number = (Control)Field(form, "LabeledTextBoxDenpNum");
+                    Action<string> typeAmounts = money => Part004AllocTests.AnswerYes(() =>
+                    {
+                        TypeInto(table, 1, "DrMoney", money);
+                        TypeInto(table, 0, "CrMoney", money);
+                        Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                        Part004A1D0Tests.Idle();
+                    });
+                    typeAmounts("1500");
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                            {
+                                ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick();
+                                var list = (ListView)Field(dialog, "ListViewResult");
+                                System.Drawing.Rectangle row = list.Items[0].Bounds;
+                                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                                    .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, row.X + 5, row.Y + row.Height / 2, 0) });
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.FunctionKey(form, Keys.F6).PerformClick();
+                    }
+                    var shown = new[] { table.GetFormatCellString(1, "DrMoney"), table.GetFormatCellString(0, "CrMoney"), number.Text };
+                    Part004A1D0Tests.FunctionKey(form, Keys.F7).PerformClick();
+                    Part004A1D0Tests.Idle();
+                    typeAmounts("700");
+                    Assert.Equal(new[] { "1,500", "1,500", "1" }, shown);
+                    BEInputSlip stored = Part006Tests.Call(callerId, () => new BCJournal().Get(HeaderId(host), false, false)).Target;
+                    Assert.Equal("1: 0/10 0/700, 11/0 700/0", stored.Header.Number + ": " + string.Join(", ",
+                        stored.DataList.Select(d => d.DrKmkId + "/" + d.CrKmkId + " " + d.DrMoney.ToString("0") + "/" + d.CrMoney.ToString("0"))));
+                }
+                finally
+                {
+                    Part004AllocTests.Answer("No", () => form.Close());
+                    form.Dispose();
+                }
+            });
+        }
+
         /// <summary>Presses F12 (閉じる) on the function bar and waits for the form to close; returns the dialogs it showed.</summary>
         private static List<string> PressF12ToClose(A270Form form)
         {

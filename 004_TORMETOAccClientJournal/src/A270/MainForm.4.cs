@@ -761,6 +761,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                 {
                     m_DisplayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty));
                 });
+            // The slip's amounts go onto the rows of their accounts (a new slip has none).
+            UpdateDisplayEntity(beInputSlip, m_DisplayEntityList);
         }
 
         /// <summary>
@@ -781,6 +783,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             }
 
             kmkList.ForEach((BEKmk entity) => displayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty)));
+            UpdateDisplayEntity(beInputSlip, displayEntityList);
         }
 
         /// <summary>

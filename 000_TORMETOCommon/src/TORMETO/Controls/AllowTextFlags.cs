@@ -41,7 +41,8 @@ namespace TORMETO.Controls
         Spaces = Space,
         HalfSpace = Space,
         HalfCharSpace = Space,
-        Alphabet = AlphaCharaUpper | AlphaCharaLower,
+        // 半角英数（A270 の伝票番号・会計区分コード欄の名前：番号 1 やコード 001 を受け付ける）
+        Alphabet = Number | AlphaCharaUpper | AlphaCharaLower,
         AlphaNumeric = Number | Alphabet,
         HalfAlphaNumeric = AlphaNumeric,
         NumericAndHyphen = Number | Hyphen,
