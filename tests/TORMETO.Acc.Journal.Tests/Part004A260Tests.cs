@@ -375,6 +375,48 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// In a company with departments 001 and 002, the user clicks 借方科目, types 701 (no Enter), clicks 借方部門 and types 002
+        /// key by key: the 部門 cell takes 002, and Enter there puts department 2 on the line's debit side.
+        /// </summary>
+        [Fact]
+        public void A260TakesADepartmentTypedAfterAClickFromTheAccount()
+        {
+            InCompany((host, callerId) =>
+            {
+                // codes of 3 digits: the code cells show room to click beside their 「...」
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1, kmkcodelength = 3, bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }));
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                int row = table.InputRow;
+                Answer("No", () =>
+                {
+                    foreach (string[] typed in new[] { new[] { "DrKmkCode", "701" }, new[] { "DrBuCode", "002" } })
+                    {
+                        System.Drawing.Rectangle r = table.GetCellRectangle(row, typed[0]);
+                        Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.X + 4, r.Y + r.Height / 2));
+                        Part004A1D0Tests.Idle();
+                        TextBox editor = table.Controls.OfType<TextBox>().First();
+                        foreach (char c in editor.Visible ? typed[1] : string.Empty)
+                        {
+                            typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                        }
+                    }
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                });
+                var line = ((BEInputSlip)typeof(MainForm).GetField("m_BEInputSlip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).DataList[0];
+                var taken = new object[] { table.GetFormatCellString(row, "DrBuCode"), line.DrKmkId, line.DrBuId };
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal(new object[] { "002", 11, 2 }, taken);
+            });
+        }
+
+        /// <summary>
         /// The user clicks the 借方科目 cell's 「...」, picks 701 in the 科目・補助科目 list and presses OK: the cell takes the
         /// account.
         /// </summary>

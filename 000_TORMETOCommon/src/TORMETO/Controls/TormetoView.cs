@@ -2177,7 +2177,12 @@ namespace TORMETO.Controls
             }
             else
             {
-                if (!CommitEdit(Keys.None, ValidatingCause.ConveyedFocus, rowIndex != m_InputFrame.Y))
+                // 確定でフォームが入れるようにしたセル（科目の後の部門など）がクリックした所にあれば、入れるセルのクリックと同じくそこへ移る
+                int openedRow;
+                TormetoCell opened;
+                if (!CommitEdit(Keys.None, ValidatingCause.ConveyedFocus, rowIndex != m_InputFrame.Y)
+                    || (opened = HitBodyCell(e.Location, out openedRow)) != null && CanInputCell(openedRow, opened)
+                        && MoveTo(new Point(cells.IndexOf(opened), openedRow), Keys.None, ValidatingCause.ConveyedFocus))
                 {
                     return;
                 }
