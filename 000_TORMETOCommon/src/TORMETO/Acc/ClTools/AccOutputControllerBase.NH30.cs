@@ -71,18 +71,10 @@ namespace TORMETO.Acc.ClTools
             {
                 waitDialog.FormClosed += (sender, e) =>
                 {
-                    if (waitDialog.DialogResult != DialogResult.OK || waitDialog.Exception != null || !File.Exists(path)
-                        || (waitDialog.Context != null && !string.IsNullOrEmpty(waitDialog.Context.ErrorMessage)))
+                    if (waitDialog.DialogResult == DialogResult.OK && waitDialog.Exception == null
+                        && (waitDialog.Context == null || string.IsNullOrEmpty(waitDialog.Context.ErrorMessage)))
                     {
-                        return;
-                    }
-                    try
-                    {
-                        System.Diagnostics.Process.Start(path);
-                    }
-                    catch (System.ComponentModel.Win32Exception)
-                    {
-                        TormetoMessageBox.ShowExclamation(this.MainForm, "出力したファイルを開くプログラムがありません。\n" + path, this.Caption);
+                        new OutputEngine(this.Caption) { DocumentHeader = new OutputDocumentHeader { FilePath = path } }.ShowPreviewDailog(this.MainForm);
                     }
                 };
             }
