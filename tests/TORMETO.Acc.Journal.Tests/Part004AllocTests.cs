@@ -834,5 +834,82 @@ namespace TORMETO.Acc.Journal.Tests
                     }
                 });
         }
+
+        /// <summary>
+        /// A1G0: F3, 会計区分 001 and 002 typed into the destination grid (each with ratio 1); destination 001 clicked, 701 Enter
+        /// and Enter past its ratio in the 配賦先科目 grid, which opens its empty next line; destination 002 clicked, 101 Enter
+        /// and Enter past its ratio; destination 001 clicked again and F12: each destination is saved with its account only.
+        /// </summary>
+        [Fact]
+        public void A1G0SavesNoAccountLineTheUserLeftEmpty()
+        {
+            Part004bTests.InCompany("配賦先科目28", areaUserId =>
+                Part004bTests.InsertRow("TrialBalanceHeader", new Dictionary<string, object> { { "Id", 1 }, { "Name", "試算表28" }, { "ProductType", 0 }, { "LayoutPattern", 0 } })
+                + Part004bTests.InsertRow("Mgr", new Dictionary<string, object> { { "Id", 2 }, { "Code", "002" }, { "Name", "支店28" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本部共通28" } })
+                + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 2 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "支店共通28" } })
+                + Part004bTests.InsertRow("KmkAttribute", new Dictionary<string, object> { { "Id", 1 }, { "ProductType", 0 }, { "Pattern", 0 }, { "LinkNumber", 100100 }, { "Name", "経費" }, { "DrCrMode", 1 }, { "ExpansionParameter", 0x10 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 10 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "101" }, { "ExtendedCode", "101" }, { "Name", "現金28" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + Part004bTests.InsertRow("Kmk", new Dictionary<string, object> { { "Id", 11 }, { "KmkAttributeLinkNumber", 100100 }, { "Code", "701" }, { "ExtendedCode", "701" }, { "Name", "消耗品費28" }, { "DrCrMode", 1 }, { "UseMode", 0 } })
+                + "UPDATE comp SET kmkcodelength = 3;",
+                (host, callerId) =>
+                {
+                    host.Manager.LogOnDataArea.Collation = TORMETO.BaseFramework.DatabaseCollationType.JapaneseDictionary;
+                    var form = Open<TORMETO.Acc.Client.Journal.A1G0.MainForm>(host, "A1G0", callerId);
+                    var errors = new List<string>();
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => errors.Add(e.Exception.ToString());
+                    Application.ThreadException += failed;
+                    try
+                    {
+                        PressKey(form, Keys.F3);
+                        Form inputForm = ((TORMETO.Acc.Client.Journal.A1G0.ListController)form.Controller).InputController.InputForm;
+                        ((Control)Field(inputForm, "LabeledTextBoxCode")).Text = "0028";
+                        ((Control)Field(inputForm, "LabeledTextBoxName")).Text = "人員比28";
+                        var tableBu = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableBu");
+                        var tableKmk = (TORMETO.Controls.TormetoTable)Field(inputForm, "TableKmk");
+                        Action<TORMETO.Controls.TormetoTable, string> typeEnter = (table, text) =>
+                        {
+                            table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = text;
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                        };
+                        Action<int> clickDestination = row =>
+                        {
+                            System.Drawing.Rectangle code = tableBu.GetCellRectangle(row, "MgrCode");
+                            // the button's press and release as the mouse sends them (the grid takes the focus before it handles the press)
+                            foreach (int message in new[] { 0x201, 0x202 })
+                            {
+                                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tableBu, new object[] { Message.Create(tableBu.Handle, message, (IntPtr)1, (IntPtr)(((code.Y + code.Height / 2) << 16) | (code.X + 2))) });
+                            }
+                        };
+                        List<string> texts = AnswerYes(() =>
+                        {
+                            foreach (string mgr in new[] { "001", "002" })
+                            {
+                                Part004A1D0Tests.TypeInto(tableBu, tableBu.DataRowCount, "MgrCode", mgr);
+                                Part004A1D0Tests.Key(tableBu, Keys.Enter);
+                                typeEnter(tableBu, "1");
+                            }
+                            foreach (int row in new[] { 0, 1 })
+                            {
+                                clickDestination(row);
+                                Part004A1D0Tests.TypeInto(tableKmk, 0, "KmkCode", row == 0 ? "701" : "101");
+                                Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                                Part004A1D0Tests.Key(tableKmk, Keys.Enter);
+                                Assert.True(tableKmk.IsInsertingRow);
+                            }
+                            clickDestination(0);
+                            PressKey(inputForm, Keys.F12);
+                        });
+                        Assert.True(errors.Count == 0 && texts.Count == 0, string.Join("\n", errors.Concat(texts)));
+                        Assert.Equal("1:0:1 1:11:0 2:0:1 2:10:0", string.Join(" ", Assert.Single(CPAllocationBasisFactory.Create().Find(callerId, new BEAllocationBasisCondition()).Target)
+                            .AllocationBasisEntryList.Select(entry => entry.MgrId + ":" + entry.KmkId + ":" + entry.ManualRatio.ToString("0")).OrderBy(entry => entry)));
+                    }
+                    finally
+                    {
+                        Application.ThreadException -= failed;
+                        CloseAll(host);
+                    }
+                });
+        }
     }
 }

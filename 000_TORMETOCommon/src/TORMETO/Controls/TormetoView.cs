@@ -2350,6 +2350,17 @@ namespace TORMETO.Controls
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
+            // 最終の空行で始めた挿入から表を離れるときは、行を離れたことをフォームに知らせる（確定するか取り消すかはフォームが決める）
+            if (LastRowInsertMode && IsInsertingRow && InsertRowIndex == m_DataRowCount && m_InputFrame.Y == InsertRowIndex && !m_InEvent)
+            {
+                OnLeaveInputRow(new InputRowEventArgs(m_InputFrame.Y, RowState(m_InputFrame.Y), Keys.None));
+                // フォームが取り消した空行の入力の位置はなくす（次にその行へ入ると挿入を始める）
+                if (!IsInsertingRow && m_InputFrame.Y == m_DataRowCount)
+                {
+                    HideEditor();
+                    m_InputFrame = new Point(-1, -1);
+                }
+            }
             Invalidate();
         }
 
