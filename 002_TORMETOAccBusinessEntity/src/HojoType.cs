@@ -19,7 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
         HojoSaki = Hojo,
         CYU = Cyu, Intermediate = Cyu, MiddleSubject = Cyu, HojoCyu = Cyu, CyuHojo = Cyu, ChuHojo = Cyu, CyuKmk = Cyu,
         Chu = Cyu, CyuLevel = Cyu, Kyo = Cyu, Detail = Cyu, Both = Cyu, System = Cyu, Business = Cyu, HojoChoice = Cyu,
-        Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Kmn = Cyu, Chousei = Cyu, UseHojo = Cyu, Summary = Cyu,
+        Analy1 = Cyu, Combination = Cyu, BuName = Cyu, Chousei = Cyu, UseHojo = Cyu, Summary = Cyu,
         Cusotmer = Cyu, Subcon = Cyu, Kmk = Cyu, Individual = Cyu, Simple = Cyu, Breakdown = Cyu, Mei = Cyu,
         SHO = Sho, SmallSubject = Sho, ShoLevel = Sho, SubBreakdown = Sho,
         Name_Sho = Sho, SyoName = Sho, Extra = Sho,

@@ -257,6 +257,56 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 月次予算入力 on a 補助's line: the user types 5,000 on the account's 補助 line, registers it (F12), clicks the line and presses
+        /// F4: the dialog shows the account, the 補助 and the amount in April; a 内訳(積算) row typed and 登録 saves it with the line's budget.
+        /// </summary>
+        [Fact]
+        public void N910MonthlyBudgetInputShowsASubAccountsLine()
+        {
+            InCompany("予算補助004", (host, callerId) =>
+            {
+                string n910 = callerId + ";ProgramId=N910";
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, n910, 20, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, row, "CellMoney", "5000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                }));
+                Part004AI40Tests.Click(table, row, "CellMoney");
+                var seen = new List<string>();
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible && seen.Count == 0).ToList())
+                        {
+                            seen.Add(string.Join(" ", new[] { "LabelKmkCode", "LabelKmkName", "LabelHojoCode", "LabelHojoName" }.Select(name => Field<Control>(dialog, name).Text))
+                                + " " + Field<TORMETO.Controls.TormetoLabeledMoneyBox>(dialog, "LabeledMoneyBoxCorrection").Money
+                                + " " + Field<TORMETO.Controls.TormetoTable>(dialog, "TableBudgetMonthly").GetCellValue(0, "Money4"));
+                            var itemize = Field<TORMETO.Controls.TormetoTable>(dialog, "TableIntegration");
+                            Part004A1D0Tests.TypeInto(itemize, 0, "RemText", "広告費");
+                            Part004A1D0Tests.Key(itemize, Keys.Enter);
+                            Part004A1D0Tests.TypeInto(itemize, 0, "Price", "500");
+                            Part004A1D0Tests.Key(itemize, Keys.Enter);
+                            Part004A1D0Tests.Enter(itemize, "2");
+                            dialog.BeginInvoke(new Action(Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == "ButtonOK").PerformClick));
+                        }
+                    };
+                    timer.Start();
+                    Part004A1D0Tests.Press(form, Keys.F4);
+                }
+                Assert.Equal(new[] { "501 売上h5 1 本社h5 5000 5000" }, seen);
+                BEBudgetKmk saved = CPBudgetFactory.Create().GetReport(n910, NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList.Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 20);
+                Assert.Equal(5000m, saved.BudgetMonthlyItemList.Single(item => item.Month == 4).Money);
+                Assert.Equal("広告費 500 2 1000", string.Join(" ", saved.BudgetItemizeItemList.Select(item => string.Format("{0} {1:0} {2:0} {3:0}", item.Summary, item.Price, item.Quantity1, item.BudgetMoney))));
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
+
+        /// <summary>
         /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
         /// (average: a twelfth a month) and a month's itemize amount is added to its month.
         /// </summary>

@@ -385,7 +385,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // matched.
             if (budgetData.CyuId != 0)
             {
-                BEHojoSimple tmpBEHojo = m_ConditionEx.ConditionData.HojoList.Find(target => target.Id == budgetData.CyuId && target.HojoType == HojoType.Kmn);
+                BEHojoSimple tmpBEHojo = m_ConditionEx.ConditionData.HojoList.Find(target => target.Id == budgetData.CyuId && target.HojoType != HojoType.Sho);
                 LabelHojoCode.Text = tmpBEHojo.Code;
                 LabelHojoName.Text = tmpBEHojo.FormalName;
 
