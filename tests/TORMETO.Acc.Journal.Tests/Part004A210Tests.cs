@@ -931,8 +931,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A210: a registered slip, 印刷等 (F9), プレビュー, OK: the slip's PDF is opened (here a message names it, no program opening
-        /// it). 印刷等 again shows プレビュー with its 出力形式 chosen; PDFファイル with the file's name prints the slip to that file.
+        /// A210: a registered slip, 印刷等 (F9), プレビュー, OK: the slip's PDF is opened (here one message names it, no program
+        /// opening it). 印刷等 again shows プレビュー with its 出力形式 chosen; PDFファイル with the file's name prints the slip to that file.
         /// </summary>
         [Fact]
         public void A210PrintsItsSlipAfterAPreview()
@@ -978,7 +978,7 @@ namespace TORMETO.Acc.Journal.Tests
                     commands.Execute(whenClose);
                 }
                 Close(form);
-                Assert.True(previewed.Any(text => text.Contains("出力したファイルを開くプログラムがありません。")), string.Join(" / ", previewed));
+                Assert.Single(previewed, text => text.Contains("出力したファイルを開くプログラムがありません。"));
                 Assert.Equal("プレビュー", method);
                 Assert.Equal(0, format);
                 Assert.True(printed, string.Join(" / ", dialogs));

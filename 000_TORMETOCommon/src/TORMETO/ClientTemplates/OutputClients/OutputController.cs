@@ -87,8 +87,8 @@ namespace TORMETO.ClientTemplates.OutputClients
         }
 
         /// <summary>
-        /// 終わった出力の処理（進捗画面）の結果を知らせます。処理の例外や、処理が SetErrorOnFinish で残したエラーを表示します。
-        /// 出す前に渡された進捗画面（続けて Show で出すもの）は、処理が終わったら閉じて知らせます（残したエラーは閉じるときに進捗画面が出します）。
+        /// 終わった出力の処理（進捗画面）の結果を知らせます。処理の例外を表示します（処理が SetErrorOnFinish で残したエラーは、閉じるときに進捗画面が出します）。
+        /// 出す前に渡された進捗画面（続けて Show で出すもの）は、処理が終わったら閉じて知らせます。
         /// </summary>
         protected void AddOutputTask(WaitDialog waitDialog)
         {
@@ -117,13 +117,6 @@ namespace TORMETO.ClientTemplates.OutputClients
             if (waitDialog.Exception != null)
             {
                 TormetoMessageBox.ShowExclamation(this.MainForm, waitDialog.Exception.Message, this.Caption);
-                return;
-            }
-            WaitContext context = waitDialog.Context;
-            if (context != null && !string.IsNullOrEmpty(context.ErrorMessage))
-            {
-                TormetoMessageBox.Show(this.MainForm, context.ErrorMessage,
-                    string.IsNullOrEmpty(context.ErrorCaption) ? this.Caption : context.ErrorCaption, MessageBoxButtons.OK, context.ErrorIcon);
             }
         }
     }
