@@ -417,6 +417,48 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// In a company with departments, the user clicks 借方科目, types 701 (no Enter) and clicks the 「...」 of 借方部門 once: the
+        /// 部門 list opens.
+        /// </summary>
+        [Fact]
+        public void A260OpensTheDepartmentListWithOneClickAfterTypingTheAccount()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1, kmkcodelength = 3, bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } }));
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var list = (Form)typeof(TORMETO.Acc.ClTools.JournalCommonClientBase).GetProperty("RefDialogBu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Answer("No", () =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(table.InputRow, "DrKmkCode");
+                    Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.X + 4, r.Y + r.Height / 2));
+                    Part004A1D0Tests.Idle();
+                    TextBox editor = table.Controls.OfType<TextBox>().First();
+                    foreach (char c in "701")
+                    {
+                        typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                    }
+                    r = table.GetCellRectangle(table.InputRow, "DrBuCode");
+                    Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.Right - 5, r.Y + r.Height / 2));
+                    for (DateTime until = DateTime.Now.AddSeconds(2); DateTime.Now < until && !list.Visible; System.Threading.Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                    }
+                });
+                bool opened = list.Visible;
+                list.Hide();
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.True(opened);
+            });
+        }
+
+        /// <summary>
         /// The user clicks the 借方科目 cell's 「...」, picks 701 in the 科目・補助科目 list and presses OK: the cell takes the
         /// account.
         /// </summary>

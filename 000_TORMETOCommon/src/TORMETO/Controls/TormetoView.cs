@@ -2165,7 +2165,9 @@ namespace TORMETO.Controls
             Rectangle bounds = GetCellRectangle(rowIndex, cell.Name);
             if (cell.HasRefButton && RefButtonBounds(bounds).Contains(e.Location))
             {
-                if (CanInputCell(rowIndex, cell) && MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus))
+                // 確定でフォームが入れるようにするセル（科目の後の部門など）の参照ボタンは、確定してから押したことにする
+                if ((CanInputCell(rowIndex, cell) || CommitEdit(Keys.None, ValidatingCause.ConveyedFocus, rowIndex != m_InputFrame.Y) && CanInputCell(rowIndex, cell))
+                    && MoveTo(point, Keys.None, ValidatingCause.ConveyedFocus))
                 {
                     PerformRefClick();
                 }
