@@ -203,6 +203,41 @@ namespace TORMETO.Acc.Journal.Tests
             return dialogs;
         }
 
+        /// <summary>
+        /// A270: the user types a date into 伝票日付 and clicks 現金's 借方金額 (the click selects the table, then presses on the cell):
+        /// the cell's editor opens there.
+        /// </summary>
+        [Fact]
+        public void A270OpensTheMoneyCellClickedFromTheDateBox()
+        {
+            InCompany("取引合計004d", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                try
+                {
+                    TormetoView table = null;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                        table = (TormetoView)Field(form, "Table");
+                        PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                        var date = Part004bTests.AllControls((Control)Field(form, "LabeledDate")).OfType<TextBoxBase>().Single(box => box.Focused);
+                        date.Text = date.Text.Substring(0, 8) + (date.Text.EndsWith("10") ? "11" : "10");
+                        form.ActiveControl = table;
+                        System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                        Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+                        Part004A1D0Tests.Idle();
+                    }));
+                    Assert.Equal("0 DrMoney True", table.InputRow + " " + table.InputName + " " + table.Controls.OfType<TextBox>().Any(box => box.Visible));
+                }
+                finally
+                {
+                    form?.Dispose();
+                }
+            });
+        }
+
         /// <summary>A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()

@@ -50,7 +50,7 @@ namespace TORMETO.Controls
         NewFocus = ConveyedFocus,
         NoneKeyPressed = Key,
         PopUpAccessed = Application,
-        PressRedKey = Key,
+        PressRedKey = Application, // まだ検証していない（A270 が初めの値にする。キーで移った検証の ExitInputMode とは別）
         SelectAreaChange = ConveyedFocus,
         SpecialKey = Key,
         Startup = Application,
