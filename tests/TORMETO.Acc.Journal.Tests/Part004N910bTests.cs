@@ -184,9 +184,6 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void N910MonthlyBudgetInputShowsTheLineAndSavesItsItemizeRows()
         {
-            MethodInfo rowSql = typeof(Part004N910Tests).GetMethod("Row", BindingFlags.NonPublic | BindingFlags.Static);
-            string cyu = (string)rowSql.Invoke(null, new object[] { "HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" }, { "FormalName", "営業部h5" } } })
-                + rowSql.Invoke(null, new object[] { "Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } } });
             Action<LauncherHost, string> test = (host, callerId) =>
             {
                 string n910 = callerId + ";ProgramId=N910";
@@ -253,7 +250,108 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("消耗品 1000 3 3000", string.Join(" ", saved.BudgetItemizeItemList.Select(item => string.Format("{0} {1:0} {2:0} {3:0}", item.Summary, item.Price, item.Quantity1, item.BudgetMoney))));
                 Part001Tests.AnswerDialogs(form.Close);
             };
-            typeof(Part004N910Tests).GetMethod("InCompanyWith", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "予算月次004", cyu, test });
+            typeof(Part004N910Tests).GetMethod("InCompanyWith", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "予算月次004", Rows(), test });
+        }
+
+        /// <summary>Rows of the company: account 10's 中科目 営業部h5 (id 21) and the 摘要 0001 消耗品費.</summary>
+        private static string Rows()
+        {
+            MethodInfo rowSql = typeof(Part004N910Tests).GetMethod("Row", BindingFlags.NonPublic | BindingFlags.Static);
+            return (string)rowSql.Invoke(null, new object[] { "HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "Code", "2" }, { "ExtendedCode", "2" }, { "Name", "営業部h5" }, { "FormalName", "営業部h5" } } })
+                + rowSql.Invoke(null, new object[] { "Hojo", new Dictionary<string, object> { { "Id", 21 }, { "HojoType", (int)HojoType.Cyu }, { "HojoUnionId", 21 }, { "KmkId", 10 } } })
+                + rowSql.Invoke(null, new object[] { "Rem", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0001" }, { "Kana", "ｼｮｳﾓｳ" }, { "Name", "消耗品費" }, { "DisplayMode", 1 } } });
+        }
+
+        /// <summary>
+        /// The user types the year's amount on the 中科目's line, registers it (F12), clicks the line and presses F4; <paramref name="inDialog"/>
+        /// acts in the 月次予算入力 dialog, which is then left with キャンセル (はい). Returns what <paramref name="inDialog"/> noted.
+        /// </summary>
+        private static string InMonthlyBudgetInput(string companyName, Func<Form, string> inDialog)
+        {
+            string noted = null;
+            Action<LauncherHost, string> test = (host, callerId) =>
+            {
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, callerId + ";ProgramId=N910", 21, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, row, "CellMoney", "120000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                }));
+                Part004AI40Tests.Click(table, row, "CellMoney");
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                        {
+                            if (dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null)
+                            {
+                                dialog.DialogResult = DialogResult.Yes;
+                            }
+                            else if (noted == null)
+                            {
+                                noted = "";
+                                dialog.BeginInvoke(new Action(() =>
+                                {
+                                    try { noted = inDialog(dialog); } catch (Exception ex) { noted = ex.ToString(); }
+                                    Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == "ButtonCancel").PerformClick();
+                                }));
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Part004A1D0Tests.Press(form, Keys.F4);
+                }
+                Part001Tests.AnswerDialogs(form.Close);
+            };
+            typeof(Part004N910Tests).GetMethod("InCompanyWith", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, Rows(), test });
+            return noted;
+        }
+
+        /// <summary>月次予算入力: the user opens it (F4) on a budget line: each cell of its two 月度 columns shows its month's name (white on the column's blue).</summary>
+        [Fact]
+        public void N910MonthlyBudgetInputShowsTheMonthNames()
+        {
+            string shown = InMonthlyBudgetInput("予算月度004", dialog =>
+            {
+                var months = Field<TORMETO.Controls.TormetoTable>(dialog, "TableBudgetMonthly");
+                using (var bitmap = new Bitmap(months.Width, months.Height))
+                {
+                    months.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    Func<Rectangle, int> light = r => Enumerable.Range(r.Left + 2, r.Width - 4).Sum(x => Enumerable.Range(r.Top + 2, r.Height - 4)
+                        .Count(y => bitmap.GetPixel(x, y).R + bitmap.GetPixel(x, y).G + bitmap.GetPixel(x, y).B > 600));
+                    return string.Join(" ", new[] { "Monthly", "Monthly2" }.SelectMany(column => months.BodyColumns[column].Cells.Cast<TORMETO.Controls.TormetoCell>())
+                        .Where(cell => light(months.GetCellRectangle(0, cell.Name)) > 0).Select(cell => cell.Name));
+                }
+            });
+            Assert.Equal("4月度 5月度 6月度 7月度 8月度 9月度 10月度 11月度 12月度 1月度 2月度 3月度", shown);
+        }
+
+        /// <summary>
+        /// 月次予算入力: in the first 内訳(積算) row the user clicks 摘要 and its reference button: the list shows the company's 摘要,
+        /// and the one picked (OK) fills the row's 摘要 and stays there when the user goes on (Enter).
+        /// </summary>
+        [Fact]
+        public void N910MonthlyBudgetInputOffersTheRemarksInItsItemizeRows()
+        {
+            string seen = InMonthlyBudgetInput("予算摘要004", dialog =>
+            {
+                var itemize = Field<TORMETO.Controls.TormetoTable>(dialog, "TableIntegration");
+                Part004AI40Tests.Click(itemize, 0, "RemText");
+                ((Button)itemize.RefButton).PerformClick();
+                var list = Field<Form>(dialog, "m_RefDialogRem");
+                Part004N310Tests.PumpUntil(() => list.Visible);
+                string listed = string.Join(" ", Part004bTests.AllControls(list).OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                    .Select(item => string.Join("/", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text))));
+                Part004A210Tests.PickAndOk(list, "0001");
+                Part004N310Tests.PumpUntil(() => !list.Visible);
+                Part004A1D0Tests.Key(itemize, Keys.Enter);
+                return listed + " " + itemize.GetFormatCellString(0, "RemText");
+            });
+            Assert.Equal("0001/ｼｮｳﾓｳ/消耗品費 消耗品費", seen);
         }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             base.BEHojoList = new CachedList<BEHojo>();
             base.BELabelList = new CachedList<BELabel>();
             base.BEInTranNameList = new CachedList<BEInTranName>();
+            base.BERemList = new CachedList<BERem>();
             this.BEBudgetGetNumberDateList = new List<BEBudgetGetNumberDate>();
             this.LabelAndInTranName = new BELabelAndInTranName();
         }
@@ -169,7 +170,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
         #region 起動
 
-        /// <summary>画面のマスタ（会計区分・事業・科目・補助・フセン・内部取引区分）</summary>
+        /// <summary>画面のマスタ（会計区分・事業・科目・補助・フセン・内部取引区分・摘要）</summary>
         protected override List<ICachedList> GetMasterList(bool isInitialize)
         {
             var masterList = new List<ICachedList>();
@@ -181,6 +182,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             masterList.Add(base.BEHojoList);
             masterList.Add(base.BELabelList);
             masterList.Add(base.BEInTranNameList);
+            masterList.Add(base.BERemList);
             return masterList;
         }
 

@@ -40,7 +40,7 @@ namespace TORMETO.Controls
         {
         }
 
-        /// <summary>名前（見出し・合計の行では表示する文字）</summary>
+        /// <summary>名前（見出し・合計の行と、データの行の値のない文字（Label）のセルでは表示する文字）</summary>
         public string Name { get; set; }
 
         public CellType Type { get; set; }

@@ -581,6 +581,12 @@ namespace TORMETO.Controls
         public virtual void SetInsertCellValue(string cellName, object cellValue)
         {
             m_InsertValues[cellName] = cellValue;
+            // 入力中のセルなら編集中の文字も入れ替えます（SetCellValue と同じ）
+            if (IsInsertingRow && m_InputFrame.Y == InsertRowIndex && cellName == InputName && m_Editing)
+            {
+                m_CellValueSetInValidating = m_InEvent;
+                ShowEditorValue();
+            }
             Invalidate();
         }
 
@@ -1301,7 +1307,10 @@ namespace TORMETO.Controls
                     }
                     else if (rowIndex >= 0)
                     {
-                        text = rowIndex < m_DataRowCount || (IsInsertingRow && rowIndex == InsertRowIndex) ? GetFormatCellString(rowIndex, cell.Name) : string.Empty;
+                        bool inserting = IsInsertingRow && rowIndex == InsertRowIndex;
+                        // データの行の値のない文字のセル（Label）は名前を表示します（見出し・合計と同じ。名前を出さないセルは FixText を空にします）
+                        text = rowIndex < m_DataRowCount && !inserting && cell.Type == CellType.Label && GetCellValue(rowIndex, cell.Name) == null ? cell.Name
+                            : rowIndex < m_DataRowCount || inserting ? GetFormatCellString(rowIndex, cell.Name) : string.Empty;
                     }
                     else if (rowIndex == -2)
                     {
