@@ -238,6 +238,68 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A270: the user types 5,000 into 消耗品費's 借方金額 and 現金's 貸方金額, each ended with Tab (the last Tab takes the cursor to
+        /// 消耗品費's コード), registers the slip with F12 (はい), then on the new slip clicks 消耗品費's 借方金額 and types 7 and Tab:
+        /// the 7 is in that 借方金額 and both codes stay.
+        /// </summary>
+        [Fact]
+        public void A270PutsAnAmountTypedAfterASaveIntoTheCellClicked()
+        {
+            InCompany("取引合計004e", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                try
+                {
+                    TormetoView table = null;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                        table = (TormetoView)Field(form, "Table");
+                        PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                    }));
+                    // the mouse's press and release on the cell, then the text typed key by key into the editor it opens
+                    Action<int, string, string> clickAndType = (row, cellName, text) =>
+                    {
+                        System.Drawing.Rectangle r = table.GetCellRectangle(row, cellName);
+                        foreach (int message in new[] { 0x201, 0x202 })
+                        {
+                            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Message.Create(table.Handle, message, (IntPtr)1, (IntPtr)(((r.Y + r.Height / 2) << 16) | (r.X + r.Width / 2))) });
+                        }
+                        Part004A1D0Tests.Idle();
+                        TextBox editor = table.Controls.OfType<TextBox>().First();
+                        foreach (char c in text)
+                        {
+                            typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                        }
+                    };
+                    Assert.Equal(new[] { "取引合計入力: 伝票を登録しますか？" }, Part004AllocTests.AnswerYes(() =>
+                    {
+                        clickAndType(1, "DrMoney", "5000");
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        clickAndType(0, "CrMoney", "5000");
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                        PumpUntil(() => form.IsDisposed || HeaderId(host) != 0);
+                        Part004A1D0Tests.Idle();
+                    }));
+                    clickAndType(1, "DrMoney", "7");
+                    string typed = table.InputRow + " " + table.InputName;
+                    Part004A1D0Tests.Key(table, Keys.Tab);
+                    Assert.Equal("1 DrMoney: 101 701 7", typed + ": " + table.GetFormatCellString(0, "KmkCode") + " " + table.GetFormatCellString(1, "KmkCode") + " " + table.GetFormatCellString(1, "DrMoney"));
+                }
+                finally
+                {
+                    if (form != null && !form.IsDisposed)
+                    {
+                        Part004AllocTests.Answer("No", () => form.Close());
+                    }
+                    form?.Dispose();
+                }
+            });
+        }
+
         /// <summary>A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()

@@ -1784,11 +1784,11 @@ namespace TORMETO.Controls
             }
             string oldText = FormatValue(cell, m_EditStartValue);
             bool unchanged = (m_ComboEditor.Visible ? m_ComboEditor.Text : m_Editor.Text) == oldText && editText == oldText;
-            // キーで移るときと挿入中の行を離れるときは値が変わらなくても検証する（空欄のセルの既定値や、最後のセルでの行の確定はフォームが検証で行う）
+            // キーやクリックで移るときとプログラムが挿入中の行を確定するときは値が変わらなくても検証する（空欄のセルの既定値や、最後のセルでの行の確定、セルを離れた後の移り先はフォームが検証で決める）
             if (unchanged) newValue = m_EditStartValue;
             // 空の日付のセルは空の日付（IntDate.Empty）で渡す（フォームは日付のセルの値を日付として受け取る）
             if (cell.Type == CellType.Date && !m_ComboEditor.Visible && (newValue == null || newValue is DBNull || newValue as string == string.Empty)) newValue = TORMETO.BaseFramework.IntDate.Empty;
-            if (unchanged && cause != ValidatingCause.Key && !(leavingRow && IsInsertingRow && InsertRowIndex == m_InputFrame.Y))
+            if (unchanged && cause == ValidatingCause.Application && !(leavingRow && IsInsertingRow && InsertRowIndex == m_InputFrame.Y))
             {
                 HideEditor();
                 return true;
