@@ -985,7 +985,7 @@ namespace TORMETO.Acc.BusinessEntity
         Reserve = 4002,
         // A280 の名前（別名・別の版の値）
         Canceled = Deleted, Edit = Modifiable, Modify = Modifiable, Input = New, UserInput = Modifiable, Rejected = Disapprove, Unknown = Unkown,
-        CanOpenBackgroundSlip = 4003, Default = 4004, LimitedInvoice = 4005, LimitedJournal = 4006, NonConfirmed = 4007, NotExist = Modifiable, OCRConfirmation = 4009, Resident = 4010,
+        CanOpenBackgroundSlip = 4003, Default = 4004, LimitedInvoice = 4005, LimitedJournal = 4006, NonConfirmed = 4007, NotExist = 4008, OCRConfirmation = 4009, Resident = 4010,
         // A250 の名前（別名・別の版の値）
         Blank = None, Empty = None, Duplicate = Modifiable, Decide = Modifiable, StampFix = Modifiable, OutSourceAuto = AnotherInputProgram, Buy = 2500, Etc = 2501, Un = 2502, Total = 2503, ModifyPurpose = Modifiable,
         // A270 の名前（別名・別の版の値）

@@ -203,6 +203,48 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The calculated allocation is registered (F12, はい) and opened again from the search page (参照); the user clicks line 1's
+        /// 配賦先科目: no cell opens, 行挿入 and 行削除 stay off, and closing the program asks nothing about registering.
+        /// </summary>
+        [Fact]
+        public void A280ShowsASavedAllocationWithoutTakingInput()
+        {
+            Part004bTests.InCompany("配賦伝票参照", Seed, (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var form = OpenCalculated(host, a280);
+                List<string> seen = Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
+                    ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick();
+                    ((ListView)Field(dialog, "ListViewResult")).Items[0].Selected = true;
+                }, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State != TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.Refer, string.Join(" / ", seen));
+
+                var grid = (TormetoView)Field(form, "TableAllocationDestination");
+                System.Drawing.Point cell = Center(grid.GetCellRectangle(0, "KmkCode"));
+                seen = Answering(null, () =>
+                {
+                    // the button's press and release as the mouse sends them
+                    foreach (int message in new[] { 0x201, 0x202 })
+                    {
+                        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Message.Create(grid.Handle, message, (IntPtr)1, (IntPtr)((cell.Y << 16) | cell.X)) });
+                    }
+                    Part004A1D0Tests.Idle();
+                });
+                Assert.False(grid.Controls.OfType<TextBox>().Any(editor => editor.Visible), "a cell editor opened " + string.Join(" / ", seen));
+                Assert.False(((ToolStripItem)Field(form, "ToolStripButtonInsert")).Enabled, "行挿入");
+                Assert.False(((ToolStripItem)Field(form, "ToolStripButtonLineDelete")).Enabled, "行削除");
+                seen = Answering(null, () => form.Close());
+                Assert.True(form.IsDisposed && seen.Count == 0, string.Join(" / ", seen));
+            });
+        }
+
         private static System.Drawing.Point Center(System.Drawing.Rectangle cell)
         {
             return new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);

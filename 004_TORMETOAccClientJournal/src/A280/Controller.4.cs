@@ -658,6 +658,8 @@ namespace TORMETO.Acc.Client.Journal.A280
                 AllocationSplitMode = AllocationSplitMode,
                 AllocationTempKmkUseMode = AllocationTempKmkUseMode,
                 JournalClass = JournalClass.Other,
+                // 伝票はまだ存在しない（入力できる）状態
+                SlipState = SlipState.NotExist,
 
                 // 集計期間のための日付設定
                 CalcPeriodFrom = Comp.StartDate,

@@ -29,7 +29,7 @@ namespace TORMETO.Acc.ClTools
         /// <summary>参照（既存の伝票を表示中）</summary>
         Refer = 3,
         Ref = Refer, Reference = Refer, ReferenceMode = Refer, Browse = Refer, BrowseNow = Refer, BrowseState = Refer,
-        View = Refer, Display = Refer, DisplayMode = Refer, Read = Refer, ReadOnly = Refer, ReadRequest = Refer,
+        View = Refer, Display = Refer, DisplayMode = Refer, Read = Refer, ReadOnly = Refer,
         Selectable = Refer, Select = Refer, SelectedMode = Refer, History = Refer,
         // 経理規程伝票入力（N310）の名前: 登録した伝票を表示している状態
         BasedOn = Refer,
@@ -41,5 +41,8 @@ namespace TORMETO.Acc.ClTools
         /// <summary>削除</summary>
         Delete = 5,
         DeletingState = Delete, Remove = Delete, DeleteMode = Delete, Cancelled = Delete,
+
+        /// <summary>履歴から読み込んだ伝票を複写して入力中（A280 の履歴複写）</summary>
+        ReadRequest = 6,
     }
 }
