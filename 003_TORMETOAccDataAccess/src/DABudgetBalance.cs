@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using TORMETO.BaseFramework;
 using TORMETO.BaseFramework.DB;
+using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
@@ -31,20 +32,21 @@ namespace TORMETO.Acc.DataAccess
             }));
         }
 
-        /// <summary>科目の実績額（借方－貸方）を、伝票日付が期間内の仕訳（除く伝票を除く）について合計します。</summary>
+        /// <summary>科目の実績額（借方－貸方）を、伝票日付が期間内の登録済みの仕訳（除く伝票を除く）について合計します。</summary>
         [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual decimal SumJournalMoney(int kmkId, IntDate from, IntDate to, int exceptHeaderId)
         {
             const string query = "SELECT COALESCE(SUM(CASE WHEN d.DrCrMode = 1 THEN d.Money ELSE -d.Money END), 0)"
                 + " FROM JournalData d INNER JOIN JournalHeader h ON h.Id = d.HeaderId"
-                + " WHERE d.KmkId = @KmkId AND h.Date BETWEEN @From AND @To AND h.Id <> @HeaderId";
+                + " WHERE d.KmkId = @KmkId AND h.Date BETWEEN @From AND @To AND h.Id <> @HeaderId AND h.State = @State";
             return Convert.ToDecimal(new Database().ExecuteScalar(query, new IDbDataParameter[]
             {
                 DatabaseFactory.CreateParameter("@KmkId", DbType.Int32, kmkId),
                 DatabaseFactory.CreateParameter("@From", DbType.Int32, (int)from),
                 DatabaseFactory.CreateParameter("@To", DbType.Int32, (int)to),
                 DatabaseFactory.CreateParameter("@HeaderId", DbType.Int32, exceptHeaderId),
+                DatabaseFactory.CreateParameter("@State", DbType.Int32, (int)JournalState.Registered),
             }));
         }
     }

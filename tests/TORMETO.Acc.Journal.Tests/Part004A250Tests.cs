@@ -380,6 +380,54 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: payments of 1,600, 2,500 and 4,700 to 消耗品費 701 are typed and stored, and 行削除 deletes the 4,700 one.
+        /// On a new line the user types the date and 701: the 予算残 panel below the table shows 消耗品費's 実績額 4,100,
+        /// the two slips left.
+        /// </summary>
+        [Fact]
+        public void A230BudgetPanelLeavesADeletedSlipOut()
+        {
+            InCompany("出納帳004m", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "RightMoney", "1600" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "2500" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "4700" } }));
+                    Assert.Equal(3, Stored(callerId, form, 3).Length);
+                    Assert.Equal(new[] { "現金出納帳入力: この伝票を削除しますか？" }, Part004AllocTests.AnswerYes(() =>
+                    {
+                        Click(table, 2, "RightMoney");
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        ((ToolStripButton)Field(form, "ToolStripButtonLineDelete")).PerformClick();
+                    }));
+                    Assert.Equal(new object[] { "11/10 1600", "11/10 2500" }, Stored(callerId, form, 2));
+                    // A new line: Enter goes from 日付 through 伝票番号 to 相手科目.
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 2, "Date");
+                        editor.Text = "2024/04/15";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        editor.Text = "701";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }));
+                    var panel = (TableLayoutPanel)((Control)Field(form, "View")).Controls[0];
+                    Assert.Equal("4,100", panel.GetControlFromPosition(2, 1).Text);
+                    // Closing asks whether to store the line begun; the user answers いいえ.
+                    Assert.Equal(new[] { "現金出納帳入力: 伝票が変更されています。登録しますか？" }, Part004AllocTests.Answer("No", form.Close));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: a payment (出金 1,080) typed and stored. The user clicks its 摘要 twice, types 文具, clicks its 出金, types
         /// 4,700 over it and presses F12 登録: the line is stored with both.
         /// </summary>
@@ -524,6 +572,46 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new object[] { "11/10 3000" }, Stored(callerId, form, 1));
                     Assert.Equal(new[] { "3,000||-3,000" }, Lines(table, 1));
                     Assert.Equal(new[] { "3,000||-3,000" }, Totalled(form, table, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A240: the user types 700 into 引き出し (no Enter) and clicks the toolbar's 残高; its dialog is closed without OK.
+        /// The cell still holds 700 with the cursor in it, and Enter stores the line with it.
+        /// </summary>
+        [Fact]
+        public void A240KeepsTheAmountTypedOverTheBalanceDialog()
+        {
+            InCompany("出納帳004l", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A240", out form);
+                try
+                {
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    MethodInfo wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        editor.Text = "2024/04/15";
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        editor.Text = "701";
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        Click(table, "LeftMoney");
+                        foreach (char c in "700")
+                        {
+                            wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                        }
+                        ((ToolStripButton)Field(form, "ToolStripButtonZanInfo")).PerformClick();
+                    });
+                    Assert.Single(dialogs);
+                    Assert.Equal(new object[] { 0, "LeftMoney", true, "700" }, new object[] { table.InputRow, table.InputName, editor.Visible, editor.Text });
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string>()));
+                    Assert.Equal(new object[] { "11/10 700" }, Stored(callerId, form, 1));
                 }
                 finally
                 {

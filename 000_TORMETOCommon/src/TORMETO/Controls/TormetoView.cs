@@ -2387,7 +2387,9 @@ namespace TORMETO.Controls
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
-            if (!Enabled)
+            // フォームごと使えなくなる（Mono ではダイアログを出す間そうなる）ときは、入力中のセルを打った文字のまま残す
+            Form form = FindForm();
+            if (!Enabled && (form == null || form.Enabled))
             {
                 HideEditor();
             }
