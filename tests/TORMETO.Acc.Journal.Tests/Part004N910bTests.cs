@@ -435,5 +435,30 @@ namespace TORMETO.Acc.Journal.Tests
                 Part001Tests.AnswerDialogs(form.Close);
             });
         }
+
+        /// <summary>
+        /// N910 opened from the menu, before 入力開始: the foot row below the table (where the selected line's name shows, in blue)
+        /// is blank.
+        /// </summary>
+        [Fact]
+        public void N910FootRowIsBlankBeforeTheInputStarts()
+        {
+            InCompany("予算合計行004", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N910.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N910.MainForm>(host, "N910", callerId + ";ProgramId=N910")));
+                var table = Field<AccTreeTable>(form, "TreeTable");
+                Application.DoEvents();
+                using (var bitmap = new Bitmap(table.Width, table.Height))
+                {
+                    table.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    Rectangle foot = Rectangle.Intersect(table.ViewFootRectangle, new Rectangle(Point.Empty, bitmap.Size));
+                    int blue = Enumerable.Range(foot.Left, foot.Width).Sum(x => Enumerable.Range(foot.Top, foot.Height)
+                        .Count(y => bitmap.GetPixel(x, y).B > 150 && bitmap.GetPixel(x, y).R < 100 && bitmap.GetPixel(x, y).G < 100));
+                    Assert.Equal(0, blue);
+                }
+                Part001Tests.AnswerDialogs(form.Close);
+            });
+        }
     }
 }

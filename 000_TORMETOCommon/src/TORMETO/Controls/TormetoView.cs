@@ -1315,8 +1315,9 @@ namespace TORMETO.Controls
                     else if (rowIndex == -2)
                     {
                         object footValue = GetFootCellValue(cell.Name);
-                        // 値のない数値・明細（Body）のセル（合計など）は空: 名前を表示するのは文字のセル（見出しと同じ）
-                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue) : cell.IsNumeric || cell.Type == CellType.Body ? string.Empty : cell.Name;
+                        // 値のない数値・明細（Body）のセル（合計など）と、英数字だけのコードの中の名前（CellName など）のセルは空: 名前を表示するのは文字のセル（見出しと同じ）
+                        text = footValue != null || TormetoCell.IsInputType(cell.Type) ? FormatValue(cell, footValue)
+                            : cell.IsNumeric || cell.Type == CellType.Body || System.Text.RegularExpressions.Regex.IsMatch(cell.Name, "^[A-Za-z0-9_]+$") ? string.Empty : cell.Name;
                     }
                     else
                     {
