@@ -203,6 +203,58 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// After the calculation the user clicks 支社部門's line and 行挿入 on the toolbar: a blank line opens between the two
+        /// lines. In it the user types 001 and 002 as 配賦先事業, clicks its 配賦先科目 and types 701, its 比率 2 and 50: the
+        /// amounts follow (7,200, then 1,600 on the new line and 3,200 on 支社部門's line); 登録 (F12), はい stores the
+        /// three lines in that order.
+        /// </summary>
+        [Fact]
+        public void A280InsertsABlankLineAboveTheClickedLine()
+        {
+            Part004bTests.InCompany("配賦伝票行挿入", Seed, (host, callerId) =>
+            {
+                string a280 = callerId + ";ProgramId=A280";
+                var form = OpenCalculated(host, a280);
+                var grid = (TormetoView)Field(form, "TableAllocationDestination");
+                grid.Focus();
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "KmkText")));
+                ToolStripItem insert = form.Controls.OfType<Control>().SelectMany(Descendants).OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).First(item => item.Text == "行挿入");
+                Part004A1D0Tests.Idle();
+                Assert.True(insert.Enabled);
+                insert.PerformClick();
+                Part004A1D0Tests.Idle();
+                Assert.Equal(new[] { "1:11:9000", ":0:0", "2:11:3000" }, ((List<BEInputSlipAllocationData>)Field(form, "m_DataList")).Select(line => (line.BuId == 0 ? "" : line.BuId.ToString()) + ":" + line.KmkId + ":" + line.Money.ToString("0")));
+                Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 消耗品費 3,000" }, Drawn(grid));
+                grid.Refresh();
+
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "MgrCode")));
+                Part004A1D0Tests.Enter(grid, "001");
+                Part004A1D0Tests.Enter(grid, "002");
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "KmkCode")));
+                Part004A1D0Tests.Enter(grid, "701");
+                Part004A1D0Tests.Enter(grid, "2");
+                Part004A1D0Tests.Enter(grid, "50");
+                Assert.Equal(new[] { "本社部門 消耗品費 7,200", "支社部門 消耗品費 1,600", "支社部門 消耗品費 3,200" }, Drawn(grid));
+
+                List<string> seen = Answering(null, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State != TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(seen.Count > 0 && seen[0].Contains("登録しますか"), string.Join(" / ", seen));
+                BEInputSlipAllocation registered = Assert.Single(CPJournalAllocationFactory.Create().Find(a280, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
+                var read = CPJournalAllocationFactory.Create().Get(a280, registered.Id, false).Target.DataList;
+                Assert.Equal(new[] { "1:1:7200", "2:2:1600", "3:2:3200" }, read.OrderBy(line => line.LineNumber).Select(line => line.LineNumber + ":" + line.DrBuId + ":" + line.DrMoney.ToString("0")));
+                Answering(null, () => form.Close());
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));
+        }
+
         private static System.Drawing.Point Center(System.Drawing.Rectangle cell)
         {
             return new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);

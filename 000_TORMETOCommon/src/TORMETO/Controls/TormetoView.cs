@@ -404,6 +404,31 @@ namespace TORMETO.Controls
             get { return m_DataRowCount + (LastRowInsertMode ? 1 : 0) + (IsInsertingRow ? 1 : 0); }
         }
 
+        /// <summary>表示の行のデータの行（途中に挿入中の行があると、その下の行は一つ上のデータの行。値・行の表示・DemandCellData はデータの行で数える）</summary>
+        private int DataRow(int viewRow)
+        {
+            return IsInsertingRow && viewRow > InsertRowIndex ? viewRow - 1 : viewRow;
+        }
+
+        /// <summary>表示の行のセルの値（挿入中の行はその行の値）</summary>
+        private object ViewCellValue(int viewRow, string cellName)
+        {
+            return IsInsertingRow && viewRow == InsertRowIndex ? GetInsertCellValue(cellName) : GetCellValue(DataRow(viewRow), cellName);
+        }
+
+        /// <summary>表示の行のセルの値を入れる（再描画しない）</summary>
+        private void SetViewCellValueCore(int viewRow, string cellName, object cellValue)
+        {
+            if (IsInsertingRow && viewRow == InsertRowIndex) m_InsertValues[cellName] = cellValue;
+            else SetCellValueCore(DataRow(viewRow), cellName, cellValue);
+        }
+
+        /// <summary>表示の行のセルの表示する文字列（挿入中の行はその行の値）</summary>
+        private string ViewFormatCellString(int viewRow, string cellName)
+        {
+            return IsInsertingRow && viewRow == InsertRowIndex ? FormatValue(m_BodyColumns.GetCell(cellName), GetInsertCellValue(cellName)) : GetFormatCellString(DataRow(viewRow), cellName);
+        }
+
         private TormetoCell CurrentCell
         {
             get
@@ -526,7 +551,8 @@ namespace TORMETO.Controls
         /// <summary>セルの値（求めていなければ DemandCellData で求める）</summary>
         public virtual object GetCellValue(int rowIndex, string cellName)
         {
-            if (rowIndex == InsertRowIndex && IsInsertingRow)
+            // 最終の空行で始めた挿入の行は DataRowCount の位置（途中の挿入の位置 InsertRowIndex はデータの行）
+            if (rowIndex == InsertRowIndex && IsInsertingRow && rowIndex == m_DataRowCount)
             {
                 return GetInsertCellValue(cellName);
             }
@@ -547,7 +573,8 @@ namespace TORMETO.Controls
         public virtual void SetCellValue(int rowIndex, string cellName, object cellValue)
         {
             SetCellValueCore(rowIndex, cellName, cellValue);
-            if (rowIndex == m_InputFrame.Y && cellName == InputName && m_Editing)
+            // 途中の挿入中の行より下のデータの行は一つ下に表示されている
+            if (rowIndex + (IsInsertingRow && rowIndex >= InsertRowIndex && rowIndex < m_DataRowCount ? 1 : 0) == m_InputFrame.Y && cellName == InputName && m_Editing)
             {
                 m_CellValueSetInValidating = m_InEvent;
                 ShowEditorValue();
@@ -558,7 +585,7 @@ namespace TORMETO.Controls
         /// <summary>セルの値を入れる（再描画しない）</summary>
         protected virtual void SetCellValueCore(int inputRow, string cellName, object cellValue)
         {
-            if (IsInsertingRow && inputRow == InsertRowIndex)
+            if (IsInsertingRow && inputRow == InsertRowIndex && inputRow == m_DataRowCount)
             {
                 m_InsertValues[cellName] = cellValue;
                 return;
@@ -771,15 +798,30 @@ namespace TORMETO.Controls
 
         #region 行の挿入・削除
 
-        /// <summary>rowIndex の前に挿入する行の入力を始める</summary>
+        /// <summary>rowIndex の前に挿入する行の入力を始める（入力中の行があれば、その行を離れて挿入する行の同じ列のセルに入る）</summary>
         public void BeginInsertRow(int rowIndex)
         {
+            Point frame = m_InputFrame;
+            bool moveInput = !m_InEvent && !IsInsertingRow && frame.X >= 0 && frame.Y >= 0;
+            if (moveInput)
+            {
+                if (!ValidateInputRow())
+                {
+                    return;
+                }
+                HideEditor();
+                m_InputFrame = new Point(-1, -1);
+            }
             m_InsertValues.Clear();
             InsertRowIndex = Math.Max(0, Math.Min(rowIndex, m_DataRowCount));
             IsInsertingRow = true;
             UpdateScrollBars();
             Invalidate();
             BeganInsertingRow?.Invoke(this, EventArgs.Empty);
+            if (moveInput)
+            {
+                MoveTo(new Point(frame.X, InsertRowIndex), Keys.None, ValidatingCause.ConveyedFocus);
+            }
         }
 
         /// <summary>挿入を確定し、行を一つ増やす</summary>
@@ -1238,7 +1280,7 @@ namespace TORMETO.Controls
                 {
                     break;
                 }
-                TormetoRow rowStyle = IsInsertingRow && row == InsertRowIndex ? InsertRow : (row < m_Rows.Count ? m_Rows[row] : null);
+                TormetoRow rowStyle = IsInsertingRow && row == InsertRowIndex ? InsertRow : (DataRow(row) < m_Rows.Count ? m_Rows[DataRow(row)] : null);
                 PaintColumns(g, m_BodyColumns, top, row, rowStyle, false);
             }
             PaintSelectedRegion(g, ColumnDrawStartX);
@@ -1256,6 +1298,8 @@ namespace TORMETO.Controls
         private void PaintColumns(Graphics g, TormetoColumnCollection columns, int top, int rowIndex, TormetoRow rowStyle, bool fixedArea)
         {
             bool alt = rowIndex >= 0 && rowIndex % 2 == 1;
+            // 描く行のデータの行（挿入中の行はデータの行でないので DataRowCount）
+            int dataRow = IsInsertingRow && rowIndex == InsertRowIndex ? m_DataRowCount : DataRow(rowIndex);
             foreach (TormetoColumn column in columns)
             {
                 // 幅のない列（画面が幅を 0 にして隠した列）は描かず、値も求めません。
@@ -1271,10 +1315,10 @@ namespace TORMETO.Controls
                     Rectangle r = CellBounds(columns, cell, top);
                     TormetoRowCell rowCell = null;
                     if (rowColumn != null) rowCell = rowColumn.Cells.Find(c => c.Name == cell.Name);
-                    if (rowCell == null && rowIndex >= 0 && rowIndex < m_DataRowCount)
+                    if (rowCell == null && dataRow >= 0 && dataRow < m_DataRowCount)
                     {
-                        GetCellValue(rowIndex, cell.Name);
-                        rowCell = DemandedRowCell(rowIndex, cell.Name);
+                        GetCellValue(dataRow, cell.Name);
+                        rowCell = DemandedRowCell(dataRow, cell.Name);
                     }
                     TormetoColumnStyle style = (rowCell != null ? rowCell.Style : null)
                         ?? (alt ? cell.AltStyle : null) ?? cell.Style
@@ -1309,8 +1353,8 @@ namespace TORMETO.Controls
                     {
                         bool inserting = IsInsertingRow && rowIndex == InsertRowIndex;
                         // データの行の値のない文字のセル（Label）は名前を表示します（見出し・合計と同じ。名前を出さないセルは FixText を空にします）
-                        text = rowIndex < m_DataRowCount && !inserting && cell.Type == CellType.Label && GetCellValue(rowIndex, cell.Name) == null ? cell.Name
-                            : rowIndex < m_DataRowCount || inserting ? GetFormatCellString(rowIndex, cell.Name) : string.Empty;
+                        text = dataRow < m_DataRowCount && cell.Type == CellType.Label && GetCellValue(dataRow, cell.Name) == null ? cell.Name
+                            : dataRow < m_DataRowCount || inserting ? ViewFormatCellString(rowIndex, cell.Name) : string.Empty;
                     }
                     else if (rowIndex == -2)
                     {
@@ -1328,7 +1372,7 @@ namespace TORMETO.Controls
                     {
                         using (StringFormat format = new StringFormat { Alignment = cellStyle.Alignment, LineAlignment = cellStyle.LineAlignment })
                         {
-                            DrawCheckBox(g, rowIndex < m_DataRowCount ? GetCellValue(rowIndex, cell.Name) : null, style.Font ?? Font, r, format, enabled, locked);
+                            DrawCheckBox(g, dataRow < m_DataRowCount || IsInsertingRow && rowIndex == InsertRowIndex ? ViewCellValue(rowIndex, cell.Name) : null, style.Font ?? Font, r, format, enabled, locked);
                         }
                     }
                     else if (!(m_Editing && rowIndex == m_InputFrame.Y && rowIndex >= 0 && cell == CurrentCell))
@@ -1348,7 +1392,7 @@ namespace TORMETO.Controls
                     }
                     if (cell.Type == CellType.Image && CellIamgeList != null && rowIndex >= 0)
                     {
-                        object imageKey = GetCellValue(rowIndex, cell.Name);
+                        object imageKey = ViewCellValue(rowIndex, cell.Name);
                         Image image = imageKey is int index && index >= 0 && index < CellIamgeList.Images.Count ? CellIamgeList.Images[index]
                             : imageKey is string key && CellIamgeList.Images.ContainsKey(key) ? CellIamgeList.Images[key] : imageKey as Image;
                         if (image != null)
@@ -1436,16 +1480,17 @@ namespace TORMETO.Controls
             {
                 return false;
             }
-            TormetoRow row = rowIndex < m_Rows.Count ? m_Rows[rowIndex] : null;
+            bool inserting = IsInsertingRow && rowIndex == InsertRowIndex;
+            TormetoRow row = inserting ? InsertRow : DataRow(rowIndex) < m_Rows.Count ? m_Rows[DataRow(rowIndex)] : null;
             if (row != null && (row.Locked || !row.Enabled || row.ReadOnly))
             {
                 return false;
             }
             TormetoRowCell rowCell = row == null ? null : row.FindCell(cell.Name);
-            if (rowCell == null && rowIndex < m_DataRowCount)
+            if (rowCell == null && !inserting && DataRow(rowIndex) < m_DataRowCount)
             {
-                GetCellValue(rowIndex, cell.Name);
-                rowCell = DemandedRowCell(rowIndex, cell.Name);
+                GetCellValue(DataRow(rowIndex), cell.Name);
+                rowCell = DemandedRowCell(DataRow(rowIndex), cell.Name);
             }
             if (rowCell != null && (!rowCell.Enabled || rowCell.Locked || rowCell.ReadOnly || rowCell.EditMode == false))
             {
@@ -1462,7 +1507,7 @@ namespace TORMETO.Controls
                 return new InputControlState(m_Editor.Text, m_Editor.SelectionStart, m_Editor.SelectionLength);
             }
             TormetoCell cell = CurrentCell;
-            string text = cell == null || m_InputFrame.Y < 0 ? string.Empty : GetFormatCellString(m_InputFrame.Y, cell.Name);
+            string text = cell == null || m_InputFrame.Y < 0 ? string.Empty : ViewFormatCellString(m_InputFrame.Y, cell.Name);
             return new InputControlState(text, text.Length, 0);
         }
 
@@ -1564,7 +1609,7 @@ namespace TORMETO.Controls
         private TableRowState RowState(int rowIndex)
         {
             if (IsInsertingRow && rowIndex == InsertRowIndex) return TableRowState.Unadded;
-            return rowIndex >= m_DataRowCount ? TableRowState.Unadded : TableRowState.Added;
+            return DataRow(rowIndex) >= m_DataRowCount ? TableRowState.Unadded : TableRowState.Added;
         }
 
         private bool MoveNext(bool forward, Keys keyData)
@@ -1821,9 +1866,9 @@ namespace TORMETO.Controls
                 return false;
             }
             // 検証でフォームがセルに入れた値（前の行から引き継いだコードなど）は、エディタの文字で上書きしない
-            if (m_CellValueSetInValidating) e.NewValue = GetCellValue(m_InputFrame.Y, cell.Name);
+            if (m_CellValueSetInValidating) e.NewValue = ViewCellValue(m_InputFrame.Y, cell.Name);
             object stored = asText && Equals(e.NewValue, editText) ? newValue : e.NewValue;
-            SetCellValueCore(m_InputFrame.Y, cell.Name, stored);
+            SetViewCellValueCore(m_InputFrame.Y, cell.Name, stored);
             m_EditStartValue = stored;
             HideEditor();
             ValidatedCell?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
@@ -1839,7 +1884,7 @@ namespace TORMETO.Controls
                 HideEditor();
                 return;
             }
-            m_EditStartValue = GetCellValue(m_InputFrame.Y, cell.Name);
+            m_EditStartValue = ViewCellValue(m_InputFrame.Y, cell.Name);
             if (cell.SelectItems != null)
             {
                 m_EditorChanging = true;
@@ -1872,7 +1917,7 @@ namespace TORMETO.Controls
             m_EditorChanging = true;
             // 選択を先頭へ畳んでから値を替える（折り返した行にまたがる選択のままでは、Mono の TextBox が値の入れ替えで落ちる）
             m_Editor.Select(0, 0);
-            m_Editor.Text = cell == null ? string.Empty : FormatValue(cell, GetCellValue(m_InputFrame.Y, cell.Name));
+            m_Editor.Text = cell == null ? string.Empty : FormatValue(cell, ViewCellValue(m_InputFrame.Y, cell.Name));
             m_EditorChanging = false;
         }
 
@@ -2240,10 +2285,10 @@ namespace TORMETO.Controls
         /// <summary>チェックボックスのセルのチェックを入れ替え、CellValueChanged で知らせる</summary>
         private void ToggleCheckCell(int rowIndex, TormetoCell cell)
         {
-            object value = GetCellValue(rowIndex, cell.Name);
+            object value = ViewCellValue(rowIndex, cell.Name);
             bool parsed;
             bool isChecked = value is bool ? (bool)value : value != null && bool.TryParse(value.ToString(), out parsed) && parsed;
-            SetCellValueCore(rowIndex, cell.Name, !isChecked);
+            SetViewCellValueCore(rowIndex, cell.Name, !isChecked);
             if (m_ValueChangedEventEnabled)
             {
                 CellValueChanged?.Invoke(this, new EditingCellEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, value, !isChecked));
@@ -2300,7 +2345,7 @@ namespace TORMETO.Controls
             if (cell != null && (cell.ToolTipVisible || PopupTipHelp != null))
             {
                 TipHelpEventArgs args = new TipHelpEventArgs(new Point(InputCells().IndexOf(cell), rowIndex), cell.Name, ViewElementType.Cell);
-                args.TipText = cell.ToolTipVisible ? GetFormatCellString(rowIndex, cell.Name) : null;
+                args.TipText = cell.ToolTipVisible ? ViewFormatCellString(rowIndex, cell.Name) : null;
                 PopupTipHelp?.Invoke(this, args);
                 tip = args.Cancel ? null : args.TipText;
             }
