@@ -238,6 +238,61 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A270: the user types a letter into 伝票番号 and presses Tab, then goes back to the box and clicks 伝票日付 (the key and
+        /// the click as the message loop hands them to the boxes): each time the form says 伝票番号に設定された値が不正です。 and stays open with the letter in the box.
+        /// </summary>
+        [Fact]
+        public void A270RefusesALetterInTheSlipNumberWithItsMessage()
+        {
+            InCompany("取引合計004e", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                TextBox number = null;
+                try
+                {
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                        PumpUntil(() => form.IsDisposed || ((TormetoView)Field(form, "Table")).DataRowCount == 2);
+                    }));
+                    number = Part004bTests.AllControls((Control)Field(form, "LabeledTextBoxDenpNum")).OfType<TextBox>().Single();
+                    var date = Part004bTests.AllControls((Control)Field(form, "LabeledDate")).OfType<TextBoxBase>().First();
+                    Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+                    Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                    {
+                        number.Focus();
+                        number.Text = "a";
+                        Message tab = Message.Create(number.Handle, 0x0100, (IntPtr)Keys.Tab, IntPtr.Zero);
+                        number.PreProcessMessage(ref tab);
+                        Part004A1D0Tests.Idle();
+                        number.Focus();
+                        foreach (int button in new[] { 0x0201, 0x0202 })
+                        {
+                            xplat.GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                                .Invoke(null, new object[] { date.Handle, Enum.ToObject(msg, button), (IntPtr)1, (IntPtr)((5 << 16) | 5) });
+                        }
+                        for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+                        {
+                            Application.DoEvents();
+                        }
+                    });
+                    Assert.Equal(new[] { "取引合計入力: 伝票番号に設定された値が不正です。", "取引合計入力: 伝票番号に設定された値が不正です。" }, dialogs);
+                    Assert.Equal("False a", form.IsDisposed + " " + number.Text);
+                }
+                finally
+                {
+                    if (number != null)
+                    {
+                        number.Text = string.Empty;
+                    }
+                    form?.Dispose();
+                }
+            });
+        }
+
         /// <summary>A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()

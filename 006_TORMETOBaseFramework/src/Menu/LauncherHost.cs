@@ -29,6 +29,8 @@ namespace TORMETO.BaseFramework.Menu
             this.Controls.Add(m_CompanyStateLabel);
             m_CompanyStateLabel.Dock = DockStyle.Top;
             this.InitializeLogOnPanel();
+            Application.ThreadException += this.OnFormEventException;
+            this.Disposed += (sender, e) => Application.ThreadException -= this.OnFormEventException;
         }
 
         /// <summary>起動しているアプリケーション</summary>
