@@ -985,6 +985,50 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A210: a registered slip, 印刷等 (F9): the output dialog names each of its output methods by its text, プリンター among
+        /// them; キャンセル closes it.
+        /// </summary>
+        [Fact]
+        public void A210OutputDialogNamesThePrinter()
+        {
+            InCompany("振替004z", (host, callerId) =>
+            {
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "2200" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                Assert.True(((List<int>)Field(form.Controller, "RegisteredJournalIdList")).Count == 1, string.Join(" / ", dialogs));
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();
+
+                string[] methods = null;
+                OutputWith(form, dialog =>
+                {
+                    methods = Part004bTests.AllControls(dialog).OfType<TORMETO.UITools.OutputMethodHeader>().SelectMany(Part004bTests.AllControls).OfType<RadioButton>().Select(radio => radio.Text).ToArray();
+                    Choose(dialog, dialog.SelectedOutputMethodType, "ButtonCancel");
+                });
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Close(form);
+                Assert.Equal(new[] { "プレビュー", "プリンター", "PDFファイル", "テキストファイル" }, methods);
+            });
+        }
+
         /// <summary>In the output dialog: the output method chosen, then the button of that name pressed.</summary>
         internal static void Choose(TORMETO.UITools.TormetoOutputConditionDialog dialog, OutputMethodType method, string button)
         {

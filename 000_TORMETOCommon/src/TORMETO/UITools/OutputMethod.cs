@@ -142,9 +142,7 @@ namespace TORMETO.UITools
 
         private static string EnumText(OutputMethodType type)
         {
-            System.Reflection.FieldInfo field = typeof(OutputMethodType).GetField(type.ToString());
-            EnumFieldTextAttribute attribute = field == null ? null : (EnumFieldTextAttribute)Attribute.GetCustomAttribute(field, typeof(EnumFieldTextAttribute));
-            return attribute == null ? type.ToString() : attribute.Text;
+            return Tool.GetEnumFieldText(type);
         }
 
         public override string ToString()
