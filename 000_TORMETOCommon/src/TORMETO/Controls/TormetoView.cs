@@ -1670,6 +1670,11 @@ namespace TORMETO.Controls
                 return requested;
             }
             Point old = m_InputFrame;
+            // 入力中のセルそのもののクリックはセルを離れない（クリックはセルの上のエディターに入る）
+            if (target == old && keyData == Keys.None && cause == ValidatingCause.ConveyedFocus && m_Editor.Visible)
+            {
+                return true;
+            }
             bool leavingRow = old.Y >= 0 && old.Y != target.Y;
             if (!CommitEdit(keyData, cause, leavingRow))
             {
