@@ -404,6 +404,156 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Clicks the button as the mouse does: the press takes the focus to it, the release clicks it.</summary>
+        private static void MouseClick(Button button)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            IntPtr at = (IntPtr)(((button.Height / 2) << 16) | (button.Width / 2));
+            wndProc.Invoke(button, new object[] { Message.Create(button.Handle, 0x0201, (IntPtr)1, at) });
+            wndProc.Invoke(button, new object[] { Message.Create(button.Handle, 0x0202, IntPtr.Zero, at) });
+            Part004A1D0Tests.Idle();
+        }
+
+        /// <summary>
+        /// The user types 120,000 on the 中科目's line, registers it (F12), clicks the line and presses F4 once for each of
+        /// <paramref name="dialogs"/>, whose steps act in turn in the 月次予算入力 dialog opened while it is shown (a step left
+        /// undone when it is closed; a dialog left open after its steps is closed); its questions are answered with
+        /// <paramref name="answers"/> in turn (はい when none is left). Returns the stored line.
+        /// </summary>
+        private static BEBudgetKmk InMonthlyBudgetInputs(string companyName, Queue<DialogResult> answers, params Action<Form>[][] dialogs)
+        {
+            BEBudgetKmk stored = null;
+            Action<LauncherHost, string> test = (host, callerId) =>
+            {
+                AccTreeTable table;
+                int row;
+                var form = OpenAndTotal(host, callerId + ";ProgramId=N910", 21, out table, out row);
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    Part004A1D0Tests.TypeInto(table, row, "CellMoney", "120000");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                }));
+                Part004AI40Tests.Click(table, row, "CellMoney");
+                foreach (Action<Form>[] steps in dialogs)
+                {
+                    int step = 0, idle = 0;
+                    bool busy = false;
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                            {
+                                if (dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null)
+                                {
+                                    dialog.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.Yes;
+                                }
+                                else if (!busy && step < steps.Length)
+                                {
+                                    busy = true;
+                                    Action<Form> next = steps[step++];
+                                    dialog.BeginInvoke(new Action(() => { next(dialog); busy = false; }));
+                                }
+                                else if (!busy && ++idle > 20)
+                                {
+                                    dialog.DialogResult = DialogResult.Abort;
+                                }
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.Press(form, Keys.F4);
+                    }
+                }
+                stored = CPBudgetFactory.Create().GetReport(callerId + ";ProgramId=N910", NpcBudgetType.First, 0, 1, 0).Target.IeBudgetKmkList
+                    .Single(kmk => kmk.KmkId == 10 && kmk.CyuId == 21);
+                Part001Tests.AnswerDialogs(form.Close);
+            };
+            typeof(Part004N910Tests).GetMethod("InCompanyWith", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { companyName, Rows(), test });
+            return stored;
+        }
+
+        /// <summary>
+        /// 月次予算入力: in the empty 内訳(積算) row the user picks 8月度, takes 消耗品費 from the 摘要's list, clicks 単価, types 100
+        /// (Enter) and 1 (Enter) and clicks 登録 with the row still being typed: the row is saved with its month and 摘要, and F4 shows
+        /// them again.
+        /// </summary>
+        [Fact]
+        public void N910MonthlyBudgetInputSavesTheMonthAndRemarkOfTheRowTypedWhenRegistered()
+        {
+            string shown = null;
+            BEBudgetKmk stored = InMonthlyBudgetInputs("予算内訳月004", new Queue<DialogResult>(), new Action<Form>[] { dialog =>
+            {
+                var itemize = Field<TORMETO.Controls.TormetoTable>(dialog, "TableIntegration");
+                Part004AI40Tests.Click(itemize, 0, "Monthly");
+                ComboBox month = itemize.Controls.OfType<ComboBox>().Single(combo => combo.Visible);
+                month.SelectedIndex = month.FindStringExact("8月度");
+                Part004AI40Tests.Click(itemize, 0, "RemText");
+                ((Button)itemize.RefButton).PerformClick();
+                var list = Field<Form>(dialog, "m_RefDialogRem");
+                Part004N310Tests.PumpUntil(() => list.Visible);
+                Part004A210Tests.PickAndOk(list, "0001");
+                Part004N310Tests.PumpUntil(() => !list.Visible);
+                Part004AI40Tests.Click(itemize, 0, "Price");
+                Part004A1D0Tests.Enter(itemize, "100");
+                Part004A1D0Tests.Enter(itemize, "1");
+                MouseClick(Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == "ButtonOK"));
+            } }, new Action<Form>[] { dialog =>
+            {
+                var itemize = Field<TORMETO.Controls.TormetoTable>(dialog, "TableIntegration");
+                shown = itemize.GetFormatCellString(0, "Monthly") + " " + itemize.GetFormatCellString(0, "RemText");
+                MouseClick(Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == "ButtonCancel"));
+            } });
+            Assert.Equal("8 消耗品費 100 1 100", string.Join(" ", stored.BudgetItemizeItemList.Select(item => string.Format("{0} {1} {2:0} {3:0} {4:0}", item.Month, item.Summary, item.Price, item.Quantity1, item.BudgetMoney))));
+            Assert.Equal("8月度 消耗品費", shown);
+        }
+
+        /// <summary>
+        /// 月次予算入力: the user changes 6月度 to 2,000 and answers いいえ to 「未登録の内容は破棄されます。」 after キャンセル, after Escape
+        /// and after closing the dialog: it stays open with 2,000 each time. キャンセル with はい closes it; F4 again shows the line's 6月度
+        /// as it was (0), and the line stored keeps its budget.
+        /// </summary>
+        [Fact]
+        public void N910MonthlyBudgetInputStaysOpenOnNoAndLeavesTheLineAsItWasOnCancel()
+        {
+            var seen = new List<string>();
+            var answers = new Queue<DialogResult>(new[] { DialogResult.No, DialogResult.No, DialogResult.No, DialogResult.Yes });
+            Func<Form, Button> cancel = dialog => Part004bTests.AllControls(dialog).OfType<Button>().Single(b => b.Name == "ButtonCancel");
+            Action<Form, string> note = (dialog, after) => seen.Add(after + ": " + Field<TORMETO.Controls.TormetoTable>(dialog, "TableBudgetMonthly").GetCellValue(0, "Money6"));
+            BEBudgetKmk stored = InMonthlyBudgetInputs("予算取消004", answers, new Action<Form>[]
+            {
+                dialog =>
+                {
+                    var months = Field<TORMETO.Controls.TormetoTable>(dialog, "TableBudgetMonthly");
+                    Part004A1D0Tests.TypeInto(months, 0, "Money6", "2000");
+                    Part004A1D0Tests.Key(months, Keys.Enter);
+                    MouseClick(cancel(dialog));
+                },
+                dialog =>
+                {
+                    note(dialog, "キャンセル");
+                    typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { Keys.Escape });
+                },
+                dialog =>
+                {
+                    note(dialog, "Escape");
+                    dialog.Close();
+                },
+                dialog =>
+                {
+                    note(dialog, "閉じる");
+                    MouseClick(cancel(dialog));
+                },
+            }, new Action<Form>[] { dialog =>
+            {
+                note(dialog, "F4");
+                MouseClick(cancel(dialog));
+            } });
+            Assert.Equal(new[] { "キャンセル: 2000", "Escape: 2000", "閉じる: 2000", "F4: 0" }, seen);
+            Assert.Empty(answers);
+            Assert.Equal(new[] { 120000m, 0m }, new[] { stored.BudgetMonthlyItemList.Single(item => item.Month == 4).Money, stored.BudgetMonthlyItemList.Single(item => item.Month == 6).Money });
+        }
+
         /// <summary>
         /// The itemize amounts' batch reflection (内訳金額の予算一括反映): a year's itemize amount is spread by the line's distribution
         /// (average: a twelfth a month) and a month's itemize amount is added to its month.

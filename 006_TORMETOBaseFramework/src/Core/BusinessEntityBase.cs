@@ -15,7 +15,7 @@ namespace TORMETO.BaseFramework
     {
         /// <summary>
         /// 自身の簡易コピー（メンバーごとのコピー）を返します。リスト（List&lt;T&gt;）は共有せず新しいリストにします。
-        /// CustomClonableEntityItems を付けたリスト（明細など）は要素も複製し、ほかのリストは同じ要素を持ちます。
+        /// CustomClonableEntityItems を付けたリスト（明細など）は要素も複製し、ほかのリストはエンティティの要素を複製します（ほかの要素は同じものを持ちます）。
         /// 項目のエンティティ（ヘッダーなど）も複製します。
         /// </summary>
         public virtual object Clone()
@@ -41,7 +41,16 @@ namespace TORMETO.BaseFramework
                     }
                     else if (source.GetType().IsGenericType && source.GetType().GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
                     {
-                        field.SetValue(clone, Activator.CreateInstance(source.GetType(), source));
+                        var copy = (System.Collections.IList)Activator.CreateInstance(source.GetType(), source);
+                        for (int i = 0; i < copy.Count; i++)
+                        {
+                            var item = copy[i] as BusinessEntityBase;
+                            if (item != null)
+                            {
+                                copy[i] = item.Clone();
+                            }
+                        }
+                        field.SetValue(clone, copy);
                     }
                 }
             }

@@ -2360,7 +2360,14 @@ namespace TORMETO.Controls
 
         protected override void OnLeave(EventArgs e)
         {
+            int inputRow = m_InputFrame.Y;
+            TableRowState inputRowState = RowState(inputRow);
             base.OnLeave(e);
+            // フォームが Leave で入力の位置を外した行（挿入を確定した行も）は、行を離れたことをフォームに知らせる
+            if (inputRow >= 0 && inputRowState == TableRowState.Added && m_InputFrame.Y < 0 && !m_InEvent)
+            {
+                OnLeaveInputRow(new InputRowEventArgs(inputRow, inputRowState, Keys.None));
+            }
             // 最終の空行で始めた挿入から表を離れるときは、行を離れたことをフォームに知らせる（確定するか取り消すかはフォームが決める）
             if (LastRowInsertMode && IsInsertingRow && InsertRowIndex == m_DataRowCount && m_InputFrame.Y == InsertRowIndex && !m_InEvent)
             {

@@ -12,7 +12,7 @@ namespace TORMETO.UITools
     public class TormetoDialog : Form
     {
         private readonly Button m_OkButton;
-        private readonly Button m_CancelButton = new Button();
+        private readonly Button m_CancelButton;
         private readonly Button m_HelpButton = new Button();
         private readonly StatusStrip m_StatusBar = new StatusStrip();
         private readonly ToolStripStatusLabel m_StatusLabel = new ToolStripStatusLabel();
@@ -20,6 +20,7 @@ namespace TORMETO.UITools
         public TormetoDialog()
         {
             m_OkButton = new OkButton(this);
+            m_CancelButton = new OkButton(this);
             Font = new Font(SystemFonts.MessageBoxFont.FontFamily, 9F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -220,13 +221,13 @@ namespace TORMETO.UITools
             get { return new TORMETO.BaseFramework.ControlSizeUnit(this); }
         }
 
-        /// <summary>モーダルで OK の Click を処理している間か（DialogResult は m_OkClickResult に持つ）</summary>
+        /// <summary>モーダルで OK・キャンセルの Click を処理している間か（DialogResult は m_OkClickResult に持つ）</summary>
         private bool m_OkClicking;
 
         private DialogResult m_OkClickResult;
 
         /// <summary>
-        /// ダイアログの結果。モーダルで OK の Click を処理している間に設定した値は、Click のハンドラ（派生クラスのものも）が
+        /// ダイアログの結果。モーダルで OK・キャンセルの Click を処理している間に設定した値は、Click のハンドラ（派生クラスのものも）が
         /// すべて終わってからダイアログに設定する（Windows Forms と同じく、それまでダイアログは閉じない）。
         /// </summary>
         [Browsable(false)]
@@ -236,6 +237,7 @@ namespace TORMETO.UITools
             get { return m_OkClicking ? m_OkClickResult : base.DialogResult; }
             set
             {
+                m_UserClosingResultSet |= m_UserClosing;
                 if (m_OkClicking)
                 {
                     m_OkClickResult = value;
@@ -247,7 +249,45 @@ namespace TORMETO.UITools
             }
         }
 
-        /// <summary>OK ボタン。モーダルなら Click のハンドラがすべて終わってから、その間に設定した DialogResult で閉じる。</summary>
+        /// <summary>ユーザーが閉じる（WM_CLOSE）モーダルのダイアログの FormClosing を起こしている間か</summary>
+        private bool m_UserClosing;
+
+        /// <summary>m_UserClosing の間に DialogResult が設定されたか</summary>
+        private bool m_UserClosingResultSet;
+
+        /// <summary>
+        /// ユーザーが閉じる（タイトルバー、Close）モーダルのダイアログは、Windows Forms と同じく FormClosing の中で DialogResult を
+        /// 設定し直されたら（None に戻されたら）閉じない。閉じるときは DialogResult を Cancel にして閉じる。
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x0010;
+            if (m.Msg != WM_CLOSE || !Modal || m_UserClosing || base.DialogResult != DialogResult.None)
+            {
+                base.WndProc(ref m);
+                return;
+            }
+            FormClosingEventArgs e = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            m_UserClosing = true;
+            m_UserClosingResultSet = false;
+            try
+            {
+                OnFormClosing(e);
+            }
+            finally
+            {
+                m_UserClosing = false;
+            }
+            if (!e.Cancel && !m_UserClosingResultSet)
+            {
+                base.DialogResult = DialogResult.Cancel;
+            }
+        }
+
+        /// <summary>
+        /// OK・キャンセルのボタン。モーダルなら Click のハンドラがすべて終わってから、その間に設定した DialogResult で閉じる
+        /// （ボタンの DialogResult（CancelButton のキャンセルは Cancel）はハンドラの前の値にする。ハンドラが None に戻せば閉じない）。
+        /// </summary>
         private sealed class OkButton : Button
         {
             private readonly TormetoDialog m_Dialog;
@@ -264,14 +304,17 @@ namespace TORMETO.UITools
                     base.OnClick(e);
                     return;
                 }
-                m_Dialog.m_OkClickResult = m_Dialog.DialogResult;
+                DialogResult result = DialogResult;
+                m_Dialog.m_OkClickResult = result != DialogResult.None ? result : m_Dialog.DialogResult;
                 m_Dialog.m_OkClicking = true;
+                DialogResult = DialogResult.None;
                 try
                 {
                     base.OnClick(e);
                 }
                 finally
                 {
+                    DialogResult = result;
                     m_Dialog.m_OkClicking = false;
                 }
                 m_Dialog.DialogResult = m_Dialog.m_OkClickResult;
