@@ -257,7 +257,7 @@ namespace TORMETO.UITools
 
         /// <summary>
         /// ユーザーが閉じる（タイトルバー、Close）モーダルのダイアログは、Windows Forms と同じく FormClosing の中で DialogResult を
-        /// 設定し直されたら（None に戻されたら）閉じない。閉じるときは DialogResult を Cancel にして閉じる。
+        /// 設定し直されたら（None に戻されたら）閉じない。閉じるときは DialogResult を Cancel にして閉じる（Mono はそこで FormClosing をもう一度起こす）。
         /// </summary>
         protected override void WndProc(ref Message m)
         {
