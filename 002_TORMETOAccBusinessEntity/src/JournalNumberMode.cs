@@ -49,7 +49,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 004b (N310/N810): 他の版の名前
         NotPrint = NotUse,
         // A260 の名前（別名・別の版の値）
-        Branch = Manually, Designation = Manually, RowInput = Manually, Mgr = NotUse, 連番制 = Yearly,
+        Branch = Manually, Designation = Manually, RowInput = Manually, Mgr = NotUse, 連番制 = Manually,
         // N210 の名前（別名・別の版の値）
         AutoImmediate = Monthly, ImmediateManual = Manually, AutoAll = Monthly, EachSlip = Monthly, Generate = Monthly, Specific = Manually, Main = Manually, NotInput = NotUse,
         // A280 の名前（別名・別の版の値）

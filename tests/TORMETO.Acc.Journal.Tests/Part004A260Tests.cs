@@ -194,6 +194,29 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// In a company numbering its slips by 手入力, the first line keeps the number its 伝票番号 cell proposes (1) and the
+        /// second takes 5 typed into the cell: the slips registered on closing hold 1 and 5.
+        /// </summary>
+        [Fact]
+        public void A260StoresTheNumbersOfItsNumberCellInManualNumbering()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET journalnumbermode = 2;");
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1000" }, { "RemText", "手入力1" } });
+                TypeLine(form, new Dictionary<string, string> { { "JournalNum", "5" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1000" }, { "RemText", "手入力5" } });
+                Answer("Yes", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal(new[] { 1, 5 }, form.CashInputSlipList.Select(slip =>
+                    Part006Tests.Call(callerId, () => new BCJournal().Get(slip.InputSlip.Header.Id, false, false)).Target.Header.Number));
+            });
+        }
+
+        /// <summary>
         /// A line of the list (消耗品費 701 / 現金 101, 800; both accounts keep their own tax class) is selected with a
         /// click and copied with 編集 › 行コピー; after 新規 and a click on the input table, 行貼り付け pastes it with both accounts.
         /// </summary>
