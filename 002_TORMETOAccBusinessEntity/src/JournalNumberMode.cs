@@ -40,7 +40,7 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
         Individual = 1,
         // 004b (N310/N810): 他の版の名前
-        Continuous = Yearly,
+        Continuous = Manually,
         // 別の版の名前（A210）
         Auto = Monthly,
         Cache = NotUse,

@@ -303,6 +303,43 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// In a company numbering by 手入力 the user replaces the number proposed in 伝票番号 by 9 and tabs on, types the
+        /// accounts and a line and presses F12: the slip is registered with number 9.
+        /// </summary>
+        [Fact]
+        public void N310RegistersTheNumberTypedInManualNumbering()
+        {
+            InCompany("経理規程004m", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET journalnumbermode = 2;");
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                form.Activate();
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+                foreach (var box in new[] { Tuple.Create("LabeledTextBoxDenpNum", "9"), Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+                {
+                    TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TextBox>().First(text => text.Visible && !text.ReadOnly);
+                    code.Focus();
+                    code.Text = box.Item2;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+                }
+                var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, 0, new Dictionary<string, string> { { "RemText", "手入力004m" }, { "DrMoney", "1000" } })));
+                Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+                Assert.Equal(9, Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.Header.Number);
+                // (closed twice: the first close puts the current number back into the empty 伝票番号 and stays open)
+                Part004AllocTests.Answer("No", () => { form.Close(); form.Close(); });
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
         /// N310: the user types 消耗品費 and 現金 into the slip's header and a line (摘要 事務用品の購入, 1,080), registers it, ticks
         /// 設定 → 終了時に仕訳伝票を発行する, presses F9 (印刷等), chooses PDFファイル and gives the file's name: the PDF shows the slip's
         /// accounts, its 摘要, its amount and total.
