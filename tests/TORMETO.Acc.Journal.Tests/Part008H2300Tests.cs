@@ -120,5 +120,25 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Contains("\n1 2026/12/02 2 備品 2,000 200 2,200\n2 2026/12/04 4 300 30 330\n合　　計 2,300 230 2,530\n", pages[1]);
             });
         }
+
+        [Fact]
+        public void H2300PreviewOpensItsPdfOrSaysNoProgramOpensIt()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("h-sales.sql"), (callerId, host, pdf) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H2300.MainForm>(host, "H2300", callerId);
+                var controller = (TORMETO.Pelrinix.Client.Report.H2300.ReportController)((PelrinixReportViewFormBase)form).ReportController;
+                for (DateTime deadline = DateTime.Now.AddSeconds(30); (controller.ViewDocument == null
+                    || ((TORMETO.Pelrinix.Client.Report.H2300.ViewDocument)controller.ViewDocument).H2300Result.Count < 2) && DateTime.Now < deadline; System.Threading.Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                // F7 (プレビュー), OK: under Xvfb no program opens the written PDF, so the message names it
+                List<string> seen = Part008OutputKeysTests.Press(form, Keys.F7, pdf);
+                form.Close();
+                Assert.True(seen.Count == 1 && seen[0].Contains("出力したファイルを開くプログラムがありません。"), string.Join(" / ", seen));
+                Assert.Contains("合　　計 2,300 230 2,530", string.Join("\n", PdfText.Rows(seen[0].Substring(seen[0].IndexOf('\n') + 1))));
+            });
+        }
     }
 }

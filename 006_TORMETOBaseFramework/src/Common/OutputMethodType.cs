@@ -69,9 +69,9 @@ namespace TORMETO.BaseFramework
         // H7A00 の名前（別名・別の版の値）
         [EnumFieldText("PDFファイル")]
         PDF = PdfFile,
-        // H2300 の名前（別名・別の版の値）
-        [EnumFieldText("画面")]
-        View = Screen,
+        // H2300 の名前（別名・別の版の値）：出力条件の画面のプレビュー
+        [EnumFieldText("プレビュー")]
+        View = PreviewDialog,
         [EnumFieldText("PDFファイル")]
         Pdf = PdfFile,
         // S6800 の名前（別名・別の版の値）
