@@ -498,6 +498,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a payment (出金 1,080) typed and stored. The user clicks its 日付 twice and its 相手科目, types the unknown code 999 and
+        /// clicks 行挿入 on the toolbar at once: the code is dropped (the line keeps 701), a blank line opens above the
+        /// line and the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230InsertsALineOverAnUnknownCode()
+        {
+            InCompany("出納帳004挿入", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "RightMoney", "1080" } }));
+                    Stored(callerId, form, 1);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "Date");
+                        Click(table, 0, "Date");
+                        Click(table, 0, "KmkCode");
+                        Assert.Equal(new object[] { "KmkCode", true }, new object[] { table.InputName, editor.Visible });
+                        editor.Text = "999";
+                        // The toolbar takes its state on idle (without pumping: under Xvfb the pump takes the focus off the form).
+                        typeof(Application).GetMethod("RaiseIdle", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(EventArgs) }, null).Invoke(null, new object[] { EventArgs.Empty });
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                    }));
+                    Assert.Equal(new object[] { false, true, 0, "701", "1,080" }, new object[] { form.IsDisposed, table.IsInsertingRow, table.InsertRowIndex,
+                        table.GetFormatCellString(0, "KmkCode"), table.GetFormatCellString(0, "RightMoney") });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
         /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on.
         /// </summary>

@@ -805,9 +805,11 @@ namespace TORMETO.Controls
             bool moveInput = !m_InEvent && !IsInsertingRow && frame.X >= 0 && frame.Y >= 0;
             if (moveInput)
             {
-                if (!ValidateInputRow())
+                // 呼び出し側は行が挿入されたものとして続けるので、確定を止められても挿入する（止められたセルの値は捨てて、行を離れる）
+                if (!ValidateInputRow() && m_Editing)
                 {
-                    return;
+                    HideEditor();
+                    ValidateInputRow();
                 }
                 HideEditor();
                 m_InputFrame = new Point(-1, -1);
