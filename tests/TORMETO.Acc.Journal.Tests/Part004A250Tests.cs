@@ -498,6 +498,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a payment (出金 1,000) and a receipt (入金 20,000) typed and stored. The user clicks the payment's 出金 twice,
+        /// types 1,100 and clicks the toolbar's 行挿入: the line is stored and a blank line opens above it. A click on the
+        /// 日付 of the empty line at the bottom opens that line (the blank line left untouched goes) and the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230OpensTheEmptyLineClickedAfterALineInsert()
+        {
+            InCompany("出納帳004w", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Stored(callerId, form, 2);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "RightMoney");
+                        Click(table, 0, "RightMoney");
+                        editor.Text = "1100";
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                        Assert.Equal(new object[] { true, 0 }, new object[] { table.IsInsertingRow, table.InputRow });
+                        Click(table, 3, "Date");
+                    }));
+                    Assert.Equal(new object[] { 2, "Date", true, 2 }, new object[] { table.InputRow, table.InputName, editor.Visible, table.DataRowCount });
+                    Assert.Equal(new object[] { "11/10 1100", "10/11 20000" }, Stored(callerId, form, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
         /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on.
         /// </summary>

@@ -1704,6 +1704,7 @@ namespace TORMETO.Controls
                 leavingRow = old.Y >= 0 && old.Y != target.Y;
                 if (leavingRow)
                 {
+                    int insertAt = IsInsertingRow ? InsertRowIndex : -1, dataRows = m_DataRowCount;
                     InputRowEventArgs leave = new InputRowEventArgs(old.Y, RowState(old.Y), keyData);
                     OnLeaveInputRow(leave);
                     if (leave.Cancel && !(m_RequestedFrame.HasValue && m_RequestedFrame.Value.Y == old.Y))
@@ -1713,6 +1714,8 @@ namespace TORMETO.Controls
                     }
                     // 行を離れるのを止めたフォームが行の中のセルを求めたら、そのセルへ移る
                     target = leave.Cancel ? m_RequestedFrame.Value : target;
+                    // 離れる行でフォームが挿入をやめたら（確定しないで）、挿入中の行の下の行は一つ上のデータの行に戻る
+                    if (!leave.Cancel && insertAt >= 0 && !IsInsertingRow && m_DataRowCount == dataRows && target.Y > insertAt) target.Y--;
                 }
                 m_MoveRequestable = false;
                 m_InputFrame = target;
