@@ -619,6 +619,39 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A240: two withdrawals (引き出し 3,000 and 700) typed and stored. The user clicks the 700 line's 預け入れ (the line
+        /// draws 700 there), clicks it again (the editor opens with 700) and clicks the first line without typing: the line
+        /// left unchanged is drawn as stored, 700 under 引き出し alone.
+        /// </summary>
+        [Fact]
+        public void A240DrawsALineLeftUnchangedAsStored()
+        {
+            InCompany("出納帳004x", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A240", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "3000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "700" } }));
+                    Stored(callerId, form, 2);
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 1, "RightMoney");
+                        Click(table, 1, "RightMoney");
+                        Click(table, 0, "Date");
+                    }));
+                    Assert.Equal(new[] { "3,000||-3,000", "700||-3,700" }, Lines(table, 2));
+                    Assert.Equal(new object[] { "11/10 3000", "11/10 700" }, Stored(callerId, form, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A240: the user types 700 into 引き出し (no Enter) and clicks the toolbar's 残高; its dialog is closed without OK.
         /// The cell still holds 700 with the cursor in it, and Enter stores the line with it.
         /// </summary>

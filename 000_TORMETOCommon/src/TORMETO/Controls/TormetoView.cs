@@ -1877,7 +1877,8 @@ namespace TORMETO.Controls
             // 検証でフォームがセルに入れた値（前の行から引き継いだコードなど）は、エディタの文字で上書きしない
             if (m_CellValueSetInValidating) e.NewValue = ViewCellValue(m_InputFrame.Y, cell.Name);
             object stored = asText && Equals(e.NewValue, editText) ? newValue : e.NewValue;
-            SetViewCellValueCore(m_InputFrame.Y, cell.Name, stored);
+            // 変わらない値は表に残さない（入力中の行の DemandCellData で求めた値は、行を離れたら元の値を求め直す）
+            if (!unchanged || !Equals(stored, m_EditStartValue)) SetViewCellValueCore(m_InputFrame.Y, cell.Name, stored);
             m_EditStartValue = stored;
             HideEditor();
             ValidatedCell?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
