@@ -1706,6 +1706,7 @@ namespace TORMETO.Controls
                 leavingRow = old.Y >= 0 && old.Y != target.Y;
                 if (leavingRow)
                 {
+                    int insertAt = IsInsertingRow ? InsertRowIndex : -1, dataRows = m_DataRowCount;
                     InputRowEventArgs leave = new InputRowEventArgs(old.Y, RowState(old.Y), keyData);
                     OnLeaveInputRow(leave);
                     if (leave.Cancel && !(m_RequestedFrame.HasValue && m_RequestedFrame.Value.Y == old.Y))
@@ -1715,6 +1716,8 @@ namespace TORMETO.Controls
                     }
                     // 行を離れるのを止めたフォームが行の中のセルを求めたら、そのセルへ移る
                     target = leave.Cancel ? m_RequestedFrame.Value : target;
+                    // 離れる行でフォームが挿入をやめたら（確定しないで）、挿入中の行の下の行は一つ上のデータの行に戻る
+                    if (!leave.Cancel && insertAt >= 0 && !IsInsertingRow && m_DataRowCount == dataRows && target.Y > insertAt) target.Y--;
                 }
                 m_MoveRequestable = false;
                 m_InputFrame = target;
@@ -1876,7 +1879,8 @@ namespace TORMETO.Controls
             // 検証でフォームがセルに入れた値（前の行から引き継いだコードなど）は、エディタの文字で上書きしない
             if (m_CellValueSetInValidating) e.NewValue = ViewCellValue(m_InputFrame.Y, cell.Name);
             object stored = asText && Equals(e.NewValue, editText) ? newValue : e.NewValue;
-            SetViewCellValueCore(m_InputFrame.Y, cell.Name, stored);
+            // 変わらない値は表に残さない（入力中の行の DemandCellData で求めた値は、行を離れたら元の値を求め直す）
+            if (!unchanged || !Equals(stored, m_EditStartValue)) SetViewCellValueCore(m_InputFrame.Y, cell.Name, stored);
             m_EditStartValue = stored;
             HideEditor();
             ValidatedCell?.Invoke(this, new CellEventArgs(m_InputFrame, cell.Name));
