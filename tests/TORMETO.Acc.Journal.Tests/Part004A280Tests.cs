@@ -204,6 +204,48 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// After the calculation the user clicks 支社部門's 配賦先科目 and its 「...」 button, leaves the list with キャンセル and types 101
+        /// and Enter: the line takes 現金; the button again, 消耗品費 picked (OK) moves on to 比率, where 3 and Enter are taken: both
+        /// lines come to 6,000.
+        /// </summary>
+        [Fact]
+        public void A280TakesTheKeysTypedAfterItsListCloses()
+        {
+            Part004bTests.InCompany("配賦先一覧後", Seed, (host, callerId) =>
+            {
+                var form = OpenCalculated(host, callerId + ";ProgramId=A280");
+                var grid = (TormetoView)Field(form, "TableAllocationDestination");
+                var list = (Form)Field(form, "RefDialogEx");
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                grid.Focus();
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "KmkCode")));
+                Action<Action<Form>, string> listThenType = (answer, keys) =>
+                {
+                    // the button's press and release as the mouse sends them; the keys go to the control holding the keyboard
+                    foreach (int message in new[] { 0x201, 0x202 })
+                    {
+                        wndProc.Invoke(grid.RefButton, new object[] { Message.Create(grid.RefButton.Handle, message, (IntPtr)1, (IntPtr)0x50005) });
+                    }
+                    PumpUntil(() => list.Visible);
+                    answer(list);
+                    PumpUntil(() => !list.Visible);
+                    Control focused = Application.OpenForms.Cast<Form>().SelectMany(Descendants).FirstOrDefault(control => control.Focused);
+                    foreach (char key in focused == null ? string.Empty : keys)
+                    {
+                        wndProc.Invoke(focused, new object[] { Message.Create(focused.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
+                    }
+                    Part004A1D0Tests.Key(grid, Keys.Enter);
+                };
+                listThenType(dialog => ((Button)Field(dialog, "ButtonCancel")).PerformClick(), "101");
+                Assert.Equal(new[] { "本社部門 消耗品費 9,000", "支社部門 現金 3,000" }, Drawn(grid));
+                Part004AllocTests.ClickAt(grid, Center(grid.GetCellRectangle(1, "KmkCode")));
+                listThenType(dialog => Part004A210Tests.PickAndOk(dialog, "701"), "3");
+                Assert.Equal(new[] { "本社部門 消耗品費 6,000", "支社部門 消耗品費 6,000" }, Drawn(grid));
+                Answering(null, () => form.Close());
+            });
+        }
+
+        /// <summary>
         /// The calculated allocation is registered (F12, はい) and opened again from the search page (参照); the user clicks line 1's
         /// 配賦先科目: no cell opens, 行挿入 and 行削除 stay off, and closing the program asks nothing about registering.
         /// </summary>

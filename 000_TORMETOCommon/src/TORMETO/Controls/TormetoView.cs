@@ -1521,7 +1521,9 @@ namespace TORMETO.Controls
             {
                 return false;
             }
-            return MoveTo(new Point(index, rowIndex), Keys.None, ValidatingCause.ConveyedFocus);
+            bool moved = MoveTo(new Point(index, rowIndex), Keys.None, ValidatingCause.ConveyedFocus);
+            if (moved) FocusEditor();
+            return moved;
         }
 
         /// <summary>最初の入力できるセルに入る</summary>
@@ -1673,6 +1675,7 @@ namespace TORMETO.Controls
             // 入力中のセルそのもののクリックはセルを離れない（クリックはセルの上のエディターに入る）
             if (target == old && keyData == Keys.None && cause == ValidatingCause.ConveyedFocus && m_Editor.Visible)
             {
+                FocusEditor();
                 return true;
             }
             bool leavingRow = old.Y >= 0 && old.Y != target.Y;
@@ -1911,6 +1914,17 @@ namespace TORMETO.Controls
             PlaceEditor();
             m_Editor.Visible = true;
             if (Focused || ContainsFocus)
+            {
+                m_Editor.Focus();
+                m_Editor.SelectAll();
+            }
+        }
+
+        /// <summary>キーボードが表の中（参照ボタンなど）か、フォームのどこにもなければ（参照の一覧を閉じた後など）、入力中のセルのエディターに渡す</summary>
+        private void FocusEditor()
+        {
+            Form form = FindForm();
+            if (m_Editor.Visible && !m_Editor.Focused && (ContainsFocus || form != null && !form.ContainsFocus))
             {
                 m_Editor.Focus();
                 m_Editor.SelectAll();
