@@ -86,7 +86,7 @@ namespace TORMETO.Controls
             m_RefButton.Text = "...";
             m_RefButton.TabStop = false;
             m_RefButton.Visible = false;
-            m_RefButton.Click += (s, e) => PerformRefClick();
+            m_RefButton.Click += (s, e) => { PerformRefClick(); FocusEditor(); };
             Controls.Add(m_Editor);
             Controls.Add(m_ComboEditor);
             Controls.Add(m_RefButton);
