@@ -575,6 +575,23 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 in a company numbering by 手入力, opened with the cursor in 伝票日付 and 伝票番号 left empty: F12 (閉じる) closes
+        /// it at once, asking nothing.
+        /// </summary>
+        [Fact]
+        public void A210ClosesWithF12LeavingTheManualNumberEmpty()
+        {
+            InCompany("振替004n", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET journalnumbermode = 2;");
+                var form = OpenA210(host, callerId);
+                Part004A1D0Tests.Idle();
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, Keys.F12)));
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        /// <summary>
         /// A210 with three slips registered in this order: 1,100 of 4/21, 2,200 of 4/20 and 3,300 of 4/22. The user opens 検索,
         /// clicks 並び順 登録順 and 実行: the last registered slip shows, F2 (前伝票) goes back through the slips in the order they
         /// were registered, to 「これ以上先には進めません。」 on the first, and F3 (次伝票) comes forward the same way; opened again,

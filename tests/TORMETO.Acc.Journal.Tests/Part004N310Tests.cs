@@ -304,7 +304,7 @@ namespace TORMETO.Acc.Journal.Tests
 
         /// <summary>
         /// In a company numbering by 手入力 the user replaces the number proposed in 伝票番号 by 9 and tabs on, types the
-        /// accounts and a line and presses F12: the slip is registered with number 9.
+        /// accounts and a line and presses F12: the slip is registered with number 9. F12 (閉じる) then closes N310, asking nothing.
         /// </summary>
         [Fact]
         public void N310RegistersTheNumberTypedInManualNumbering()
@@ -333,8 +333,7 @@ namespace TORMETO.Acc.Journal.Tests
                 var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
                 PumpUntil(() => ids.Count == 1);
                 Assert.Equal(9, Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.Header.Number);
-                // (closed twice: the first close puts the current number back into the empty 伝票番号 and stays open)
-                Part004AllocTests.Answer("No", () => { form.Close(); form.Close(); });
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(form, Keys.F12)));
                 Assert.True(form.IsDisposed);
             });
         }
