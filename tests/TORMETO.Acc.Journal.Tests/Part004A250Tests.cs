@@ -574,6 +574,28 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 opens with the 科目 box empty: 集計開始 then says the account is not given, and the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230AsksForTheAccountBeforeTotalling()
+        {
+            InCompany("出納帳004空", (host, callerId) =>
+            {
+                A250Form form = Open(host, callerId, "A230");
+                try
+                {
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() => ((Button)Field(form, "ButtonCalc")).PerformClick());
+                    Assert.EndsWith("勘定科目が指定されていません。", Assert.Single(dialogs));
+                    Assert.False(form.IsDisposed);
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: 集計開始 pressed again on the empty book starts the input line afresh, so the line then typed
         /// (a receipt from 701) is stored as 現金 on the debit side and the program runs on.
         /// </summary>

@@ -755,8 +755,6 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // 300, or -300 for a credit account. LastLineTotalMoney adds this to ZenZan while
                 // no line total is set.
                 Decimal findedOccor = IdListResult.Target.DrOccur - IdListResult.Target.CrOccur;
-                // Find returns null if SearchCondition.KmkId is not in KmkList. In that case
-                // DrCrMode throws a NullReferenceException.
                 if (KmkList.Find(target => target.Id == SearchCondition.KmkId).DrCrMode == DrCrMode.Cr)
                 {
                     findedOccor *= -1;

@@ -68,7 +68,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
             foreach (AccCodeSet codeSet in m_All)
             {
                 AccCodeSet target = codeSet;
-                target.AllowNoSpecify = true;
+                // 科目だけは指定が必要（AllowKmkNoSpecify で指定なしを許可する）
+                target.AllowNoSpecify = target != m_Kmk;
                 target.CanMoveFocus = true;
                 target.IsValidateAlways = false;
                 target.SelectedDataChanged += (s, e) => this.OnCodeSetSelectedDataChanged(target);
@@ -386,7 +387,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         public bool AllowBuGroupNoSpecify { get; set; } = true;
 
         /// <summary>科目を指定しないことを許可するか</summary>
-        [DefaultValue(true), Category("ACC")]
+        [DefaultValue(false), Category("ACC")]
         public bool AllowKmkNoSpecify
         {
             get { return m_Kmk.AllowNoSpecify; }
