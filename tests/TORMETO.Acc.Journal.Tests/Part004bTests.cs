@@ -492,6 +492,88 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>
+        /// AB50 → 設定 → 手数料区分, two fee classes saved: the user clicks the second one's name, empties it and presses F6 (挿入).
+        /// The dialog says 「名称を入力してください。」 once and keeps the cursor in the row; no line is inserted.
+        /// </summary>
+        [Fact]
+        public void AB50FeeClassInsertOverARefusedRowKeepsTheRow()
+        {
+            InFeeClassDialog("手数料区分挿入004b", (dialog, table) =>
+            {
+                Part004AI40Tests.Click(table, 1, "CellFeeClassName");
+                table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = string.Empty;
+                List<string> shown = MessageBoxes(() => Part004A1D0Tests.Press(dialog, Keys.F6));
+                Assert.Equal(new object[] { "名称を入力してください。", false, 1, "CellFeeClassName", 2 }, new object[] { string.Join(" / ", shown), table.IsInsertingRow, table.InputRow, table.InputName, table.DataRowCount });
+            });
+        }
+
+        /// <summary>
+        /// AB50 → 設定 → 手数料区分: the amounts of the fee classes read from the database (30000 / 50000, 220 / 440 / 660) show as
+        /// typed, in the row the user clicks as well.
+        /// </summary>
+        [Fact]
+        public void AB50FeeClassAmountsShowAsTyped()
+        {
+            InFeeClassDialog("手数料区分金額004b", (dialog, table) =>
+            {
+                Part004AI40Tests.Click(table, 0, "CellFeeClassName");
+                Assert.Equal("30000 50000 220 440 660 / 20000 40000 110 330 550", string.Join(" / ", Enumerable.Range(0, 2).Select(row => string.Join(" ",
+                    new[] { "CellMoneyRangeUpper", "CellMoneyRangeRightMiddle", "CellFeeMoneyUpper", "CellFeeMoneyMiddle", "CellFeeMoneyLower" }.Select(cell => table.GetFormatCellString(row, cell))))));
+            });
+        }
+
+        /// <summary>Runs the action and closes each message box it shows (the dialog it runs in stays open); returns their texts.</summary>
+        private static List<string> MessageBoxes(Action action)
+        {
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        texts.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        /// <summary>Opens AB50's 手数料区分 dialog from its command, with two fee classes saved, and runs the action in it.</summary>
+        private static void InFeeClassDialog(string companyName, Action<Form, TORMETO.Controls.TormetoView> action)
+        {
+            Func<object, string, object> field = (target, name) => target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+            InCompany(companyName, areaUserId => InsertRow("BankAccount", new Dictionary<string, object> { { "Id", 1 }, { "Code", "001" }, { "Name", "当座004b" }, { "AccountNumber", "1234567" } })
+                + InsertRow("FeeClass", new Dictionary<string, object> { { "Id", 1 }, { "Name", "区分A" }, { "FeeRange1", 30000 }, { "FeeRange2", 50000 }, { "FeeMoney1", 220 }, { "FeeMoney2", 440 }, { "FeeMoney3", 660 } })
+                + InsertRow("FeeClass", new Dictionary<string, object> { { "Id", 2 }, { "Name", "区分B" }, { "FeeRange1", 20000 }, { "FeeRange2", 40000 }, { "FeeMoney1", 110 }, { "FeeMoney2", 330 }, { "FeeMoney3", 550 } }), (host, callerId) =>
+            {
+                TORMETO.Acc.ClientProxy.CPXBankAccountFactory.Create().SyncCache(callerId);
+                TORMETO.Acc.Client.Journal.AB50.MainForm form = null;
+                Part001Tests.AnswerDialogs(() => form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AB50.MainForm>(host, "AB50", callerId + ";ProgramId=AB50"));
+                Exception failure = null;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "手数料区分の編集");
+                        if (dialog == null) return;
+                        timer.Stop();
+                        try { action(dialog, (TORMETO.Controls.TormetoView)field(dialog, "TableEditFeeClass")); }
+                        catch (Exception ex) { failure = ex; }
+                        Part001Tests.AnswerDialogs(() => dialog.Close());
+                    };
+                    timer.Start();
+                    ((TORMETO.Controls.TormetoCommandManager)field(form, "CommandManager")).Execute((TORMETO.Controls.TormetoCommandItem)field(form, "CommandItemEditFeeClass"));
+                }
+                Part001Tests.AnswerDialogs(() => form.Close());
+                if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            });
+        }
+
         /// <summary>AF70 (salary journal) opens from the launcher with the salary journal rows registered in the data area.</summary>
         [Fact]
         public void AF70OpensWithTheRegisteredSalaryJournal()

@@ -766,6 +766,8 @@ namespace TORMETO.Controls
                 // 小数部はセルの桁数で（比率 100.0000 は 100.00）
                 return digits.ToString("F" + cell.DecimalDigit, CultureInfo.InvariantCulture);
             }
+            // 書式のない金額のセルは、値の小数部の桁（numeric(19,4) から読んだ 30000.0000）によらず打った金額と同じに
+            if (cell != null && cell.Type == CellType.Currency && value is decimal money) return money.ToString("0.##########", CultureInfo.InvariantCulture);
             return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
@@ -805,12 +807,10 @@ namespace TORMETO.Controls
             bool moveInput = !m_InEvent && !IsInsertingRow && frame.X >= 0 && frame.Y >= 0;
             if (moveInput)
             {
-                // 呼び出し側は行が挿入されたものとして続けるので、確定を止められても挿入する（止められたセルの値は捨てて、行を離れる）
-                if (!ValidateInputRow() && m_Editing)
-                {
-                    HideEditor();
-                    ValidateInputRow();
-                }
+                // 呼び出し側は行が挿入されたものとして続けるので、値を止められたセルはその値を捨てて挿入する
+                if (!CommitEdit(Keys.None, ValidatingCause.Application, true)) HideEditor();
+                // フォームが離れるのを止めた行には入力を残し、挿入しない
+                if (!ValidateInputRow()) { ShowEditor(); return; }
                 HideEditor();
                 m_InputFrame = new Point(-1, -1);
             }
