@@ -482,6 +482,55 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// In a company with departments, the user types 701 into 借方科目, clicks 借方部門's 「...」, picks 002 and presses OK: the
+        /// cursor goes on to 貸方科目, and 101 typed there with Enter is taken.
+        /// </summary>
+        [Fact]
+        public void A260TakesTheKeysTypedAfterADepartmentPick()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1, kmkcodelength = 3, bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }));
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)Part004N310Tests.Field(form, "TableInput");
+                var list = (Form)typeof(TORMETO.Acc.ClTools.JournalCommonClientBase).GetProperty("RefDialogBu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                int row = table.InputRow;
+                // the keys go to the control holding the keyboard
+                Action<string> type = keys =>
+                {
+                    Control focused = Part004bTests.AllControls(form).FirstOrDefault(control => control.Focused);
+                    foreach (char c in focused == null ? string.Empty : keys)
+                    {
+                        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { Message.Create(focused.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                    }
+                };
+                Answer("No", () =>
+                {
+                    System.Drawing.Rectangle r = table.GetCellRectangle(row, "DrKmkCode");
+                    Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.X + 4, r.Y + r.Height / 2));
+                    Part004A1D0Tests.Idle();
+                    type("701");
+                    r = table.GetCellRectangle(row, "DrBuCode");
+                    Part004AllocTests.ClickAt(table, new System.Drawing.Point(r.Right - 5, r.Y + r.Height / 2));
+                    PumpUntil(() => list.Visible);
+                    Part004A210Tests.PickAndOk(list, "002");
+                    PumpUntil(() => !list.Visible);
+                    Part004A1D0Tests.Idle();
+                    type("101");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                });
+                var taken = new[] { "DrBuCode", "CrKmkCode" }.Select(cell => table.GetFormatCellString(row, cell)).ToList();
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.Equal(new[] { "002", "101" }, taken);
+            });
+        }
+
+        /// <summary>
         /// The user clicks the 借方科目 cell's 「...」, picks 701 in the 科目・補助科目 list and presses OK: the cell takes the
         /// account.
         /// </summary>

@@ -1626,7 +1626,9 @@ namespace TORMETO.Controls
         private bool MoveNext(bool forward, Keys keyData, int startIndex)
         {
             Point next = NextInputPoint(new Point(startIndex, Math.Max(0, m_InputFrame.Y)), forward);
-            return next.X >= 0 && MoveTo(next, keyData, ValidatingCause.Key);
+            bool moved = next.X >= 0 && MoveTo(next, keyData, ValidatingCause.Key);
+            if (moved) FocusEditor();
+            return moved;
         }
 
         /// <summary>from（X は入力セルの番号、Y は行）の次（前）の入力できるセル（なければ X が -1）</summary>
