@@ -574,7 +574,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A230 opens with the 科目 box empty: 集計開始 then says the account is not given, and the program runs on.
+        /// A230 opens with the 科目 box empty: 集計開始 then says (titled with the program's name) the account is not given, and the program runs on.
         /// </summary>
         [Fact]
         public void A230AsksForTheAccountBeforeTotalling()
@@ -585,7 +585,7 @@ namespace TORMETO.Acc.Journal.Tests
                 try
                 {
                     List<string> dialogs = Part001Tests.AnswerDialogs(() => ((Button)Field(form, "ButtonCalc")).PerformClick());
-                    Assert.EndsWith("勘定科目が指定されていません。", Assert.Single(dialogs));
+                    Assert.Equal("現金出納帳入力: 勘定科目が指定されていません。", Assert.Single(dialogs));
                     Assert.False(form.IsDisposed);
                 }
                 finally

@@ -589,5 +589,53 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new object[] { "HojoCode", true, "099", "099" }, seen);
             });
         }
+
+        /// <summary>
+        /// N310: 借方科目 701, 貸方科目 left empty, the user clicks line 1's 摘要: the message (titled with the program's name) says
+        /// the account is not given, and the keys then typed go into the 貸方科目 box, not into the line.
+        /// </summary>
+        [Fact]
+        public void N310KeepsTheCursorInAnEmptyCreditAccount()
+        {
+            InCompany("経理規程004c", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form = null;
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                }));
+                form.Activate();
+                Func<string, TextBox> box = name => Part004bTests.AllControls((Control)Field(form, name)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                    .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                box("CodeSettingDr").Focus();
+                box("CodeSettingDr").Text = "701";
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Call(box("CodeSettingDr"), "ProcessDialogKey", Keys.Tab)));
+                var table = (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+                System.Drawing.Rectangle r = table.GetCellRectangle(0, "RemText");
+                Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+                MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+                // the mouse's press and release on the cell, then 101 typed into the control that has the keyboard
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    foreach (int button in new[] { 0x0201, 0x0202 })
+                    {
+                        post.Invoke(null, new object[] { table.Handle, Enum.ToObject(msg, button), (IntPtr)1, (IntPtr)(((r.Y + r.Height / 2) << 16) | (r.X + 5)) });
+                    }
+                    for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                });
+                Control focused = Part004bTests.AllControls(form).Single(c => c.Focused);
+                foreach (char c in "101")
+                {
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { Message.Create(focused.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                }
+                string typed = box("CodeSettingCr").Text;
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new object[] { "経理規程伝票入力: 勘定科目が指定されていません。", "101" }, new object[] { dialogs.FirstOrDefault(), typed });
+            });
+        }
     }
 }

@@ -295,7 +295,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
             }
             if (showMessageBox)
             {
-                TormetoMessageBox.ShowInformation(this, message, this.MessageCaption);
+                TormetoMessageBox.ShowInformation(this, message, string.IsNullOrEmpty(this.MessageCaption) ? this.ProgramName : this.MessageCaption);
             }
             return false;
         }

@@ -692,8 +692,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 return false;
             }
-            m_ErrorCodeSet.CodeTextBox.Focus();
-            m_ErrorCodeSet.SelectAllCodeText();
+            AccCodeSet codeSet = m_ErrorCodeSet;
+            Action focus = () => { codeSet.CodeTextBox.Focus(); codeSet.SelectAllCodeText(); };
+            focus();
+            // 入るのを止めたコントロール（明細の表など）へのフォーカスの移動中でも、移動が済んでからコード欄に戻す
+            this.BeginInvoke(focus);
             return true;
         }
 
