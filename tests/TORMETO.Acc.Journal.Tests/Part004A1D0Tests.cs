@@ -169,6 +169,39 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The accounting launcher opens with a reserve due: its notice (A1D1) shows; はい opens A210, whose list of reserves
+        /// the user answers with OK. A1D0 and the notice are then opened from the menu; いいえ closes the notice alone.
+        /// </summary>
+        [Fact]
+        public void A1D1sNoAfterItsYesLeavesA1D0Open()
+        {
+            InCompany("予約お知らせ004", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE accareauser SET reserveannounce = 3;" + Part004N310Tests.Row("Reserve", new Dictionary<string, object>
+                    { { "Id", 1 }, { "Code", "0001" }, { "Name", "予約お知らせ" }, { "MgrId", 1 }, { "Type", 4 }, { "ReserveDate", 20250301 }, { "ScheduledDate", 20250301 } })
+                    + "INSERT INTO reserveuser SELECT r.id, u.id FROM reserve r, accareauser u;");
+                var manager = new AccAppManager();
+                using (var acc = new LauncherHost(manager))
+                {
+                    string error;
+                    Assert.True(manager.Startup(out error), error);
+                    manager.CallerId = callerId;
+                    typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(manager, new BECommonSystemUser("Acc20") { UserId = Part006Tests.AdminId, AppUserLevel = SystemUserLevel.AppAdmin });
+                    manager.AvailableDataAreas.Add(host.Manager.LogOnDataArea);
+                    Part001Tests.AnswerDialogs(() => acc.SelectDataArea(host.Manager.LogOnDataArea.Name));
+                    var notice = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A1D1.MainForm>().Single();
+                    Part004AllocTests.Answer("Yes", () => { ((Button)Field(notice, "ButtonYes")).PerformClick(); Part004N310Tests.PumpUntil(() => notice.IsDisposed); });
+                    Assert.Single(Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A210.MainForm>());
+                    var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D0.MainForm>(acc, "A1D0", callerId + ";ProgramId=A1D0");
+                    notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(acc, "A1D1", callerId + ";ProgramId=A1D1");
+                    List<string> dialogs = Part001Tests.AnswerDialogs(() => ((Button)Field(notice, "ButtonNo")).PerformClick());
+                    Assert.True(notice.IsDisposed && !list.IsDisposed && list.Visible, string.Join(" / ", dialogs));
+                    Application.OpenForms.Cast<Form>().Where(form => form != acc && form != host).ToList().ForEach(form => form.Dispose());
+                }
+            });
+        }
+
         /// <summary>A new reserved slip of A1D0 opened from the list (F3) in a company where 701 has 補助 011 and 012.</summary>
         private static void InNewReservedSlip(string companyName, Action<TormetoView> test)
         {

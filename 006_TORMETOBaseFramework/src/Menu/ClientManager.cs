@@ -72,6 +72,11 @@ namespace TORMETO.BaseFramework.Menu
             return this.Find(clientGuid)?.MenuNode;
         }
 
+        internal Form FindMainForm(Guid clientGuid)
+        {
+            return this.Find(clientGuid)?.MainForm;
+        }
+
         internal object GetInvocationState(Guid clientGuid)
         {
             return this.Find(clientGuid)?.InvocationState;

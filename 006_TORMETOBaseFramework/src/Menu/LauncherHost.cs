@@ -268,15 +268,39 @@ namespace TORMETO.BaseFramework.Menu
             }
             var callerId = CallerIdSettings.Parse(source.CallerId);
             callerId["ProgramId"] = programId;
-            return this.LaunchClient(new ClientLaunchInfo
+            bool outer = !m_LaunchingFromClient;
+            m_LaunchingFromClient = true;
+            try
             {
-                MenuNode = node,
-                CallerId = callerId.ToString(),
-                InvocationState = invocationState,
-                Source = source,
-                Chained = chained,
-            });
+                return this.LaunchClient(new ClientLaunchInfo
+                {
+                    MenuNode = node,
+                    CallerId = callerId.ToString(),
+                    InvocationState = invocationState,
+                    Source = source,
+                    Chained = chained,
+                });
+            }
+            finally
+            {
+                if (outer)
+                {
+                    // What the client returned while it started reaches the caller from the message loop, after the caller's handler
+                    // that launched it has returned, as from another client process (A1D1's はい records its answer first).
+                    Action callbacks = m_LaunchCallbacks;
+                    m_LaunchingFromClient = false;
+                    m_LaunchCallbacks = null;
+                    if (callbacks != null)
+                    {
+                        this.ClientManager.FindMainForm(source.ClientGuid)?.BeginInvoke(callbacks);
+                    }
+                }
+            }
         }
+
+        /// <summary>別のクライアントから起動中のとき true と、その間に起動元へ返された結果</summary>
+        private bool m_LaunchingFromClient;
+        private Action m_LaunchCallbacks;
 
         public void NotifyUpdate(ClientProcessInfo source, string[] programIds, object state)
         {
@@ -289,7 +313,15 @@ namespace TORMETO.BaseFramework.Menu
             ClientProcessInfo chain = this.ClientManager.GetInvocationChain(source.ClientGuid);
             if (chain != null)
             {
-                this.ClientManager.Notify(chain.ClientGuid, new ClientNotifyEventArgs(source.ProgramId, result));
+                Action callback = () => this.ClientManager.Notify(chain.ClientGuid, new ClientNotifyEventArgs(source.ProgramId, result));
+                if (m_LaunchingFromClient)
+                {
+                    m_LaunchCallbacks += callback;
+                }
+                else
+                {
+                    callback();
+                }
             }
         }
         #endregion
