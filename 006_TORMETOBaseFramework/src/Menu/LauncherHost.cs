@@ -285,8 +285,7 @@ namespace TORMETO.BaseFramework.Menu
             {
                 if (outer)
                 {
-                    // What the client returned while it started reaches the caller from the message loop, after the caller's handler
-                    // that launched it has returned, as from another client process (A1D1's はい records its answer first).
+                    // 起動中のクライアントが返した結果は、起動元のハンドラーが戻ってから（別プロセスからのように）メッセージ ループで届ける（A1D1 の はい は先に答えを記録する）
                     Action callbacks = m_LaunchCallbacks;
                     m_LaunchingFromClient = false;
                     m_LaunchCallbacks = null;
