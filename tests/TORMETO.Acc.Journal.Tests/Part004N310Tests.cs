@@ -589,5 +589,96 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new object[] { "HojoCode", true, "099", "099" }, seen);
             });
         }
+
+        /// <summary>Opens N310 on 2024/04/15, types 701 and 101 into the header's 借方科目 and 貸方科目 and tabs on into the slip's table.</summary>
+        private static TORMETO.Controls.TormetoView OpenWithAccounts(LauncherHost host, string callerId, out TORMETO.Acc.Client.Journal.N310.MainForm form)
+        {
+            TORMETO.Acc.Client.Journal.N310.MainForm opened = null;
+            Assert.Empty(Part001Tests.AnswerDialogs(() =>
+            {
+                opened = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N310.MainForm>(host, "N310", callerId + ";ProgramId=N310");
+                PumpUntil(() => opened.IsDisposed || opened.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+            }));
+            form = opened;
+            form.Activate();
+            ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240415;
+            TypeAccounts(form);
+            return (TORMETO.Controls.TormetoView)((TORMETO.Acc.Client.Journal.N310.N310TormetoTable)Field(form, "Table")).TableControl;
+        }
+
+        private static void TypeAccounts(Form form)
+        {
+            foreach (var box in new[] { Tuple.Create("CodeSettingDr", "701"), Tuple.Create("CodeSettingCr", "101") })
+            {
+                TextBox code = Part004bTests.AllControls((Control)Field(form, box.Item1)).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>()
+                    .Single(codeSet => codeSet.CodeSetType == TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Kmk).CodeTextBox;
+                code.Focus();
+                code.Text = box.Item2;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Call(code, "ProcessDialogKey", Keys.Tab)));
+            }
+        }
+
+        /// <summary>
+        /// N310: the user types L1 100 on line 1, Enter through lines 2 and 3, L4 400 on line 4, Enter through line 5, L6 600 on
+        /// line 6, registers (F12, はい) and shows the slip again with 前伝票 (F2): its lines show 100, 400 and 600, total 1,100.
+        /// </summary>
+        [Fact]
+        public void N310ShowsASlipWithBlankLinesAsRegistered()
+        {
+            InCompany("経理規程004g", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenWithAccounts(host, callerId, out form);
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    for (int row = 0; row < 5; row++)
+                    {
+                        TypeLine(table, row, row % 3 == 0 ? new Dictionary<string, string> { { "RemText", "L" + (row + 1) }, { "DrMoney", (row + 1) + "00" } } : new Dictionary<string, string>());
+                    }
+                    Part004A1D0Tests.TypeInto(table, 5, "RemText", "L6");
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                    table.Controls.OfType<TextBox>().Single().Text = "600";
+                    Part004A1D0Tests.Key(table, Keys.Enter);
+                }));
+                Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                PumpUntil(() => ((List<int>)Field(form.Controller, "m_RegisteredJournalIdList")).Count == 1);
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2))));
+                string shown = string.Join(" ", Enumerable.Range(0, 6).Select(row => table.GetFormatCellString(row, "RemText") + ":" + table.GetFormatCellString(row, "DrMoney")));
+                object total = table.GetFootCellValue("DrTotal");
+                Close(form);
+                Assert.Equal(new object[] { "L1:100 L4:400 L6:600 : : :", 1100m }, new object[] { shown, total });
+            });
+        }
+
+        /// <summary>
+        /// N310: after registering a two-line slip the user types the accounts again and tabs on: the cursor is on line 1. A
+        /// line typed then and 入力前 → はい leave nothing behind: line 1 typed after that registers as the slip's one line.
+        /// </summary>
+        [Fact]
+        public void N310BeginsEachNewSlipOnLineOne()
+        {
+            InCompany("経理規程004l", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenWithAccounts(host, callerId, out form);
+                var line = new Dictionary<string, string> { { "RemText", "L004l" }, { "DrMoney", "100" } };
+                Assert.Empty(Part001Tests.AnswerDialogs(() => { TypeLine(table, 0, line); TypeLine(table, 1, line); }));
+                Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                PumpUntil(() => ids.Count == 1);
+                TypeAccounts(form);
+                int row = table.InputRow;
+                Assert.Empty(Part001Tests.AnswerDialogs(() => { TypeLine(table, row, line); TypeLine(table, row + 1, line); }));
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemBefore")));
+                TypeAccounts(form);
+                Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, 0, line)));
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                PumpUntil(() => ids.Count == 2 || dialogs.Exists(text => text.Contains("行目")));
+                Close(form);
+                Assert.Equal(new object[] { 0, 2 }, new object[] { row, ids.Count });
+                Assert.Equal(new[] { 100m }, Part006Tests.Call(callerId, () => new BCJournal().Get(ids[1], false, false)).Target.DataList.Select(data => data.DrMoney));
+            });
+        }
     }
 }

@@ -653,9 +653,18 @@ namespace TORMETO.Controls
             Invalidate();
         }
 
-        /// <summary>値をすべて消す（includeFoot のとき合計も）</summary>
+        /// <summary>
+        /// 値をすべて消す（includeFoot のとき合計も）。入力の位置と選んだ範囲もなくす（次に表へ入ると最初のセルから）。
+        /// 表が移る先の行へ入るのをフォームが処理している間（EnterInputRow で伝票を読み直すなど）は、移る先を残す
+        /// </summary>
         public void ClearCellValues(bool includeFoot)
         {
+            if (!m_InEvent)
+            {
+                HideEditor();
+                m_InputFrame = new Point(-1, -1);
+                m_SelectedArea = new Rectangle(-1, -1, 0, 0);
+            }
             m_Values.Clear();
             m_InsertValues.Clear();
             if (includeFoot)

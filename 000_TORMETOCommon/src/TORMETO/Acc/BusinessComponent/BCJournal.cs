@@ -231,7 +231,10 @@ namespace TORMETO.Acc.BusinessComponent
             data.LineType = row.LineType;
         }
 
-        /// <summary>仕訳を入力伝票に戻します。同じ行番号の借方・貸方の仕訳明細と摘要が 1 行になります。</summary>
+        /// <summary>
+        /// 仕訳を入力伝票に戻します。同じ行番号の借方・貸方の仕訳明細と摘要が 1 行になり、行は行番号の順に 1 から番号を振り直します
+        /// （入力画面は行の位置と行番号を同じものとして扱います）。
+        /// </summary>
         public static BEInputSlip ToInputSlip(BEJournal journal)
         {
             var slip = new BEInputSlip { FundTradeMode = journal.FundTradeMode };
@@ -241,7 +244,7 @@ namespace TORMETO.Acc.BusinessComponent
                 .Concat(journal.RemList.Select(rem => rem.LineNumber)).Distinct().OrderBy(number => number);
             foreach (int lineNumber in lineNumbers)
             {
-                var row = new BEInputSlipData { HeaderId = journal.Header.Id, LineNumber = lineNumber };
+                var row = new BEInputSlipData { HeaderId = journal.Header.Id, LineNumber = slip.DataList.Count + 1 };
                 BEJournalData dr = journal.DataList.Find(data => data.LineNumber == lineNumber && data.DrCrMode == DrCrMode.Dr);
                 if (dr != null)
                 {

@@ -358,6 +358,7 @@ namespace TORMETO.Acc.ClTools
                 return false;
             }
             this.ModifiedEntity = this.CreateCloneEntity(this.SelectedEntity);
+            m_MainForm.UpdateLocalEntity(this.ModifiedEntity);
             this.InitializeMainForm(this.ModifiedEntity);
             this.IsEditing = false;
             this.SaveState = false;
