@@ -712,6 +712,83 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A240: a line begun at the bottom (日付, 701, a 摘要, no amount) is dropped when the user clicks 引き出し of the empty
+        /// line below it; 30 typed there and a click on the first line store nothing the table does not draw: 集計 draws the same.
+        /// </summary>
+        [Fact]
+        public void A240StoresNoLineItDrawsBlank()
+        {
+            InCompany("出納帳004落", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A240", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "3000" } }));
+                    Stored(callerId, form, 1);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        editor.Text = "20240615";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        editor.Text = "701";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        editor.Text = "寄付";
+                        Click(table, 2, "LeftMoney");
+                        editor.Text = "30";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        Click(table, 0, "Date");
+                    }));
+                    Assert.Equal(new[] { "3,000||-3,000", "||" }, Lines(table, 2));
+                    Assert.Equal(new[] { "3,000||-3,000" }, Totalled(form, table, 1));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A240: a new line stores the date it shows when the date is left as it is: the line at the bottom (the date of the
+        /// line above, 2024/04/20) and a line opened by 行挿入 over the second line (the first line's 2024/04/15).
+        /// </summary>
+        [Fact]
+        public void A240StoresTheDateANewLineShows()
+        {
+            InCompany("出納帳004日付", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A240", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "LeftMoney", "3000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/20" }, { "KmkCode", "701" }, { "LeftMoney", "700" } }));
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    string bottom = editor.Text;
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "100" } }));
+                    Stored(callerId, form, 3);
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 1, "Date");
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                    }));
+                    string inserted = editor.Text;
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "50" } }));
+                    Stored(callerId, form, 4);
+                    Func<int, string> date = row => Part006Tests.Call(callerId, () => new BCJournal().Get(form.Controller.InputSlipList[row].Header.Id, false, false)).Target.Header.Date.ToString();
+                    Assert.Equal(new[] { "20240420", "20240415" }, new[] { bottom, inserted });
+                    Assert.Equal(new[] { bottom, inserted }, new[] { date(3), date(1) });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A240: the user types 700 into 引き出し (no Enter) and clicks the toolbar's 残高; its dialog is closed without OK.
         /// The cell still holds 700 with the cursor in it, and Enter stores the line with it.
         /// </summary>

@@ -819,10 +819,28 @@ namespace TORMETO.Controls
             IsInsertingRow = true;
             UpdateScrollBars();
             Invalidate();
-            BeganInsertingRow?.Invoke(this, EventArgs.Empty);
+            // 入力枠が入る行の挿入は、フォームがその行に入って（EnterInputRow で新しい行の値を決めて）から知らせる
+            m_InsertUnannounced |= moveInput;
+            if (!m_InsertUnannounced)
+            {
+                BeganInsertingRow?.Invoke(this, EventArgs.Empty);
+            }
             if (moveInput)
             {
                 MoveTo(new Point(frame.X, InsertRowIndex), Keys.None, ValidatingCause.ConveyedFocus);
+                AnnounceInsertingRow();
+            }
+        }
+
+        private bool m_InsertUnannounced;
+
+        /// <summary>入力枠が入った行で始めた挿入を知らせる</summary>
+        private void AnnounceInsertingRow()
+        {
+            if (m_InsertUnannounced)
+            {
+                m_InsertUnannounced = false;
+                BeganInsertingRow?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -1721,10 +1739,12 @@ namespace TORMETO.Controls
                     target = leave.Cancel ? m_RequestedFrame.Value : target;
                     // 離れる行でフォームが挿入をやめたら（確定しないで）、挿入中の行の下の行は一つ上のデータの行に戻る
                     if (!leave.Cancel && insertAt >= 0 && !IsInsertingRow && m_DataRowCount == dataRows && target.Y > insertAt) target.Y--;
+                    // 行を離れたら、移る行が離れた行と同じ番号になっても（挿入をやめた最終の空行の下の空行）その行に入る（最終の空行なら新しい行を始める）
+                    leavingRow = !leave.Cancel;
                 }
                 m_MoveRequestable = false;
                 m_InputFrame = target;
-                if (old.Y != target.Y)
+                if (old.Y != target.Y || leavingRow)
                 {
                     // フォームが確定も取り消しもしないで離れた最終の空行は、挿入をやめる
                     if (LastRowInsertMode && IsInsertingRow && old.Y == InsertRowIndex && InsertRowIndex == m_DataRowCount)
@@ -1734,9 +1754,11 @@ namespace TORMETO.Controls
                     // 最終の空行に入ると行の挿入を始める
                     if (LastRowInsertMode && !IsInsertingRow && target.Y == m_DataRowCount)
                     {
+                        m_InsertUnannounced = true;
                         BeginInsertRow(m_DataRowCount);
                     }
                     OnEnterInputRow(new InputRowEventArgs(target.Y, RowState(target.Y), keyData));
+                    AnnounceInsertingRow();
                     InputRowChanged?.Invoke(this, EventArgs.Empty);
                 }
                 if (!MultiSelectMode || (ModifierKeys & Keys.Shift) == 0)
