@@ -574,6 +574,46 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a payment (出金 1,000) and a receipt (入金 20,000) typed and stored. The user clicks the payment's 出金 twice,
+        /// types 1,100 and presses Enter: the line is stored and the frame goes to the receipt's line. A click on the payment's
+        /// 日付 frames that line, and the toolbar's 行挿入 opens a blank line above it; the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230TakesAClickAndALineInsertAfterALineStoredWithEnter()
+        {
+            InCompany("出納帳004n", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Stored(callerId, form, 2);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "RightMoney");
+                        Click(table, 0, "RightMoney");
+                        editor.Text = "1100";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        Assert.Equal(new object[] { 1, false }, new object[] { table.InputRow, editor.Visible });
+                        Click(table, 0, "Date");
+                        Assert.Equal(0, table.InputRow);
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                    }));
+                    Assert.Equal(new object[] { false, true, 0, "Date", true }, new object[] { form.IsDisposed, table.IsInsertingRow, table.InsertRowIndex, table.InputName, editor.Visible });
+                    Assert.Equal(new object[] { "11/10 1100", "10/11 20000" }, Stored(callerId, form, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230 opens with the 科目 box empty: 集計開始 then says (titled with the program's name) the account is not given, and the program runs on.
         /// </summary>
         [Fact]

@@ -1837,7 +1837,25 @@ namespace TORMETO.Controls
         {
             if (!m_Editing)
             {
-                return true;
+                // 入力できるセルのない行（入力枠だけの行）を離れるときも、入力枠のセルを値を変えないで検証する（フォームはこの検証で、前にキーで確定したセルの移り先を捨てる）
+                TormetoCell frameCell = CurrentCell;
+                int frameRow = m_InputFrame.Y;
+                if (!leavingRow || !raiseValidating || frameCell == null || frameRow < 0 || InputCells().Exists(c => CanInputCell(frameRow, c)))
+                {
+                    return true;
+                }
+                object frameValue = ViewCellValue(frameRow, frameCell.Name);
+                CancelCellEventArgs frameArgs = new CancelCellEventArgs(m_InputFrame, frameCell.Name, frameValue, frameValue, keyData, cause, true);
+                m_InEvent = true;
+                try
+                {
+                    OnValidatingCell(frameArgs);
+                }
+                finally
+                {
+                    m_InEvent = false;
+                }
+                return !frameArgs.Cancel || frameArgs.MoveForCancel && cause != ValidatingCause.Application;
             }
             TormetoCell cell = CurrentCell;
             if (cell == null || m_InputFrame.Y < 0)
