@@ -352,6 +352,49 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N210: on its condition dialog's 配賦検索 page the user types 999 (no such account) into 配賦元科目, Tab, and clicks 検索実行:
+        /// the box's own message names the code; then 101 (共通費), Tab, 検索実行: the box keeps 101 and the search is made for it.
+        /// </summary>
+        [Fact]
+        public void N210SearchRefusesAnUnknownSourceAccountAndSearchesAKnownOne()
+        {
+            Part004bTests.InCompany("配賦検索004u", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                Form form = null;
+                object[] searched = null;
+                List<string> seen = Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
+                    var kmk = Part004bTests.AllControls((Control)Field(dialog, "CodeSettingMgrBuKmk")).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(box => box.Name == "CodeSetKmk");
+                    var search = (Button)Field(dialog, "ButtonBeginSearch");
+                    Action<string> type = text =>
+                    {
+                        kmk.CodeTextBox.Focus();
+                        kmk.CodeTextBox.Text = text;
+                        typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(kmk.CodeTextBox, new object[] { Keys.Tab });
+                    };
+                    // typed once the tick is over (the messages shown are answered by the next ticks)
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        type("999");
+                        search.PerformClick();
+                        type("101");
+                        search.PerformClick();
+                        searched = new object[] { kmk.CodeText, Field(Field(dialog, "m_FindCondition"), "Kmk1") };
+                        ((Button)Field(dialog, "ButtonCancel")).PerformClick();
+                    }));
+                }, () =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                    PumpUntil(() => form.IsDisposed);
+                });
+                Assert.True(form.IsDisposed && seen.Count(text => text.EndsWith("コード「999」は存在しません。")) == 1, string.Join(" / ", seen));
+                Assert.Equal(new object[] { "101", 10 }, searched);
+            });
+        }
+
+        /// <summary>
         /// A280 (配賦伝票入力) opened from the launcher's menu: on the calculation page (配賦計算) of its condition dialog the user
         /// picks the pattern (共通費 of 本社 to 本社 and 支社 by 3:1); the program calculates the source balance (a registered slip of
         /// 共通費 12,000 in 本社), the batch setting dialog is answered with OK, and saving registers the allocation slip: 9,000 and 3,000.

@@ -57,7 +57,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
         /// <summary>
         /// データバインディングのやりとりを行います。
         /// </summary>
-        public void BindData(DataBindingDirection direction)
+        public void BindData(DataBindingDirection direction = DataBindingDirection.EntityToControl)
         {
             if (this.BindingEntity == null)
             {
@@ -73,12 +73,6 @@ namespace TORMETO.Acc.UIParts.CodeSet
                     this.DataBindControlToEntity();
                     break;
             }
-        }
-
-        /// <summary>エンティティの値をコントロールに移します（A270 の呼び方）。</summary>
-        public void BindData()
-        {
-            this.BindData(DataBindingDirection.EntityToControl);
         }
 
         /// <summary>選んだデータの ID（なければ 0）</summary>
@@ -666,7 +660,7 @@ namespace TORMETO.Acc.UIParts.CodeSet
                 case CodeSetTypeEnum.Sho:
                     // 中科目は補助科目と同じ欄に持つ
                     string name = this.CodeSetType == CodeSetTypeEnum.Kmk ? "Kmk" : this.CodeSetType == CodeSetTypeEnum.Sho ? "Sho" : "Hojo";
-                    if (this.SituationType == SituationType.Reports)
+                    if (this.SituationType == SituationType.Reports || this.SituationType == SituationType.SpecialInput)
                     {
                         return name + "1";
                     }

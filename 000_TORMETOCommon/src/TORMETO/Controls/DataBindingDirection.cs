@@ -39,7 +39,7 @@ namespace TORMETO.Controls
         Read = ControlToEntity,
         RightToLeft = EntityToControl,
         Set = ControlToEntity,
-        Source = EntityToControl,
+        Source = ControlToEntity,
         SourceIsTarget = ControlToEntity,
         Target = EntityToControl,
         TargetIsSource = EntityToControl,

@@ -5,7 +5,7 @@ namespace TORMETO.Controls
     /// <summary>
     /// スクロールするパネル
     /// </summary>
-    public class TormetoScrollPanel : Panel
+    public class TormetoScrollPanel : TormetoPanel
     {
         private Control m_InnerPanel;
 
