@@ -614,6 +614,43 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a slip of A210 paying 1,000 and 500 from 現金 on two lines (701 / 101) is drawn by 集計 as two lines, each
+        /// with its own 出金 and 残高; a click on the second line and 行挿入 open a blank line above it and the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230ShowsEachLineOfASlipOfAnotherProgram()
+        {
+            InCompany("出納帳004複数行", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    var slip = new BEInputSlip();
+                    slip.Header.MgrId = form.Controller.MgrId;
+                    slip.Header.Date = (IntDate)20240501;
+                    slip.Header.State = JournalState.Registered;
+                    slip.Header.InputProgramClass = InputProgramClass.A210;
+                    slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1000m, CrKmkId = 10, CrMoney = 1000m });
+                    slip.DataList.Add(new BEInputSlipData { LineNumber = 2, DrKmkId = 11, DrMoney = 500m, CrKmkId = 10, CrMoney = 500m });
+                    Part006Tests.Call(callerId + ";ProgramId=A210", () => new BCJournal().Create(slip));
+                    Assert.Equal(new[] { "|1,000|-1,000", "|500|-1,500" }, Totalled(form, table, 2));
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 1, "Date");
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                    }));
+                    Assert.Equal(new object[] { false, true, 1 }, new object[] { form.IsDisposed, table.IsInsertingRow, table.InsertRowIndex });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230 opens with the 科目 box empty: 集計開始 then says (titled with the program's name) the account is not given, and the program runs on.
         /// </summary>
         [Fact]

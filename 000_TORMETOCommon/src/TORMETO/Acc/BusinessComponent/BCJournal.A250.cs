@@ -42,7 +42,8 @@ namespace TORMETO.Acc.BusinessComponent
         }
 
         /// <summary>
-        /// 出納帳の伝票を ID の順に返します。主科目（kmkId・hojoId）が借方の伝票は主科目の貸借を借方に、貸方なら貸方にします。
+        /// 出納帳の行を ID の順に返します。伝票の主科目（kmkId・hojoId）の仕訳明細 1 件（仕訳 ID の検索が数えるもの）に 1 件で、
+        /// 明細行はその仕訳明細の行だけ、主科目の貸借はその仕訳明細の貸借です。
         /// </summary>
         public virtual BusinessEntityResult<List<BEInputSlip>> Find_Tyobo(List<int> headerIdList, int kmkId, int hojoId, MgrBuCondition mgrBu)
         {
@@ -57,11 +58,15 @@ namespace TORMETO.Acc.BusinessComponent
                 {
                     continue;
                 }
-                BEInputSlip slip = ToInputSlip(journal);
-                BEJournalData main = journal.DataList.Find(data => data.KmkId == kmkId && (hojoId == 0 || data.HojoId == hojoId));
-                slip.MainDrCrMode = main != null && main.DrCrMode == DrCrMode.Cr ? DrCrMode.Cr : DrCrMode.Dr;
-                slip.SlipState = SlipState.Modifiable;
-                result.Target.Add(slip);
+                foreach (BEJournalData main in journal.DataList.Where(data => data.KmkId == kmkId && (hojoId == 0 || data.HojoId == hojoId))
+                    .OrderBy(data => data.LineNumber).ThenBy(data => data.DrCrMode))
+                {
+                    BEInputSlip slip = ToInputSlip(journal);
+                    slip.DataList.RemoveAll(line => (main.DrCrMode == DrCrMode.Cr ? line.CrId : line.DrId) != main.Id);
+                    slip.MainDrCrMode = main.DrCrMode == DrCrMode.Cr ? DrCrMode.Cr : DrCrMode.Dr;
+                    slip.SlipState = SlipState.Modifiable;
+                    result.Target.Add(slip);
+                }
             }
             return result;
         }
