@@ -613,6 +613,54 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Types and stores three lines (1,000 in the right money column, 20,000 in the left, 300 in the right), clicks <paramref name="cell"/> of line <paramref name="row"/> once (a frame, no editor) and presses <paramref name="key"/>.</summary>
+        private static void PressOnAFramedLine(string programId, int row, string cell, Keys key, Action<TormetoView, TextBox> check)
+        {
+            InCompany(key == Keys.Down ? "出納帳004下" : "出納帳004上", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, programId, out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "RightMoney", "300" } }));
+                    Stored(callerId, form, 3);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, row, cell);
+                        Assert.Equal(new object[] { row, false }, new object[] { table.InputRow, editor.Visible });
+                        Part004A1D0Tests.Key(table, key);
+                        check(table, editor);
+                    }));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>A230: Down from the first of three stored lines framed by a click goes to the second line, no editor open; Down again to the third.</summary>
+        [Fact]
+        public void A230DownFromAFramedLineGoesToTheNextLine()
+        {
+            PressOnAFramedLine("A230", 0, "RightMoney", Keys.Down, (table, editor) =>
+            {
+                Assert.Equal(new object[] { 1, false }, new object[] { table.InputRow, editor.Visible });
+                Part004A1D0Tests.Key(table, Keys.Down);
+                Assert.Equal(new object[] { 2, false }, new object[] { table.InputRow, editor.Visible });
+            });
+        }
+
+        /// <summary>A240: Up from the second of three stored lines framed by a click on its 残高 goes to the first line, no editor open.</summary>
+        [Fact]
+        public void A240UpFromAFramedLineGoesToTheLineAbove()
+        {
+            PressOnAFramedLine("A240", 1, "BodyZan", Keys.Up, (table, editor) => Assert.Equal(new object[] { 0, false }, new object[] { table.InputRow, editor.Visible }));
+        }
+
         /// <summary>
         /// A230 opens with the 科目 box empty: 集計開始 then says (titled with the program's name) the account is not given, and the program runs on.
         /// </summary>

@@ -1728,9 +1728,9 @@ namespace TORMETO.Controls
                 {
                     target = m_RequestedFrame.Value;
                 }
-                else if (!CanInputCell(target.Y, cells[target.X]) && cause == ValidatingCause.Key)
+                else if (!CanInputCell(target.Y, cells[target.X]) && cause == ValidatingCause.Key && keyData != Keys.Up && keyData != Keys.Down)
                 {
-                    // フォームが離れるセルの処理で入れなくしたセルは飛ばして、その次のセルへ進む
+                    // フォームが離れるセルの処理で入れなくしたセルは飛ばして、その次のセルへ進む（上下キーは入力枠を同じ列の隣の行へ移すだけ）
                     Point next = NextInputPoint(target, (keyData & Keys.Shift) == 0);
                     target = next.X >= 0 ? next : target;
                 }
