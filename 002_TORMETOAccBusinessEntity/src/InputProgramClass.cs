@@ -138,7 +138,7 @@ namespace TORMETO.Acc.BusinessEntity
         Allocation = SimpleAllocation, SimpleAllocationSlip = 4014, Wake = SimpleAllocation, NormalSlip = Kokuyo,
         Simple = SimpleAllocation, Direct = DirectAllocation, Batch = BatchAllocation,
         AllocationSlipEntry = SimpleAllocation, InputAllocationDialog = 4001, CancelationLineDialog = BatchAllocation, Chouseihyo = 4003, NyuHojo = 4004,
-        Genka = 4005, FundSlip = 4006, InputAllocation = SimpleAllocation, InputAllocationCalc = BatchAllocation, InputTranAllocation = 4009,
+        Genka = 4005, FundSlip = BatchAllocation, InputAllocation = SimpleAllocation, InputAllocationCalc = BatchAllocation, InputTranAllocation = 4009,
         NyuukinTransferForm = 4010, AllocationFromBase = 4011,
         // N210 の名前（別名・別の版の値）
         GeneralJournal = Kokuyo, CashJournal = Genkin,

@@ -334,6 +334,38 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// After the calculation the user types memo b as the source's 配賦摘要 and registers (F12, はい); on the condition
+        /// dialog's search page 検索実行 lists the allocation with each value under its own heading.
+        /// </summary>
+        [Fact]
+        public void A280ListsAFoundAllocationUnderItsHeadings()
+        {
+            Part004bTests.InCompany("配賦検索一覧", Seed, (host, callerId) =>
+            {
+                var form = OpenCalculated(host, callerId + ";ProgramId=A280");
+                var source = (TormetoView)Field(form, "TableAllocation");
+                source.Focus();
+                Part004AllocTests.ClickAt(source, Center(source.GetCellRectangle(0, "RemText")));
+                Part004A1D0Tests.Enter(source, "memo b");
+                string listed = null;
+                Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
+                    ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick();
+                    var list = (ListView)Field(dialog, "ListViewResult");
+                    listed = string.Join(" / ", list.Columns.Cast<ColumnHeader>().Select((column, i) => column.Text + "=" + list.Items[0].SubItems[i].Text).Skip(3));
+                    list.Items[0].Selected = true;
+                }, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || form.Controller.State != TORMETO.Acc.ClTools.JournalClientState.New && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.Equal("税区分=不課税 / 資金／非資金=非資金 / 配賦摘要=memo b", listed);
+                Answering(null, () => form.Close());
+            });
+        }
+
         private static IEnumerable<Control> Descendants(Control control)
         {
             return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));

@@ -135,6 +135,55 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A slip of two lines (1,000 and 400) registered with F12; F2 shows it (参照) with 修正, 新規, 伝票削除 and 複写 open;
+        /// F7, line 2 clicked, 行挿入, a 50 line typed there, line 1 clicked, 行削除 (はい), F12 (はい): the slip stores 50 and 400.
+        /// </summary>
+        [Fact]
+        public void N810InsertsAndDeletesALineOfAFoundSlip()
+        {
+            InCompany("出納帳行削除", (host, callerId) =>
+            {
+                var form = Open(host, callerId, 549755813888L, 549755813888L);
+                var table = (TormetoView)Field(form, "Table");
+                Action<int, string> line = (row, money) =>
+                {
+                    TypeInto(table, row, "DrMoney", money);
+                    TypeInto(table, row, "DrKmkCode", "701");
+                    TypeInto(table, row, "CrKmkCode", "101");
+                    TypeInto(table, row, "CrMoney", money);
+                };
+                Func<string, ToolStripItem> button = name => (ToolStripItem)Field(form, "ToolStripButton" + name);
+                List<string> seen = Part004AllocTests.Answer("Yes", () =>
+                {
+                    line(0, "1000");
+                    line(1, "400");
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    Part004A1D0Tests.Press(form, Keys.F2);
+                    Assert.Equal("True True True True", string.Join(" ", new[] { "Modify", "New", "JournalDelete", "JournalCopy" }.Select(name => button(name).Enabled)));
+                    Part004A1D0Tests.Press(form, Keys.F7);
+                    TypeInto(table, 1, "DrMoney", "400");
+                    button("Insert").PerformClick();
+                    line(1, "50");
+                    TypeInto(table, 0, "DrMoney", "1000");
+                    Part004A1D0Tests.Idle();
+                    button("LineDelete").PerformClick();
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                });
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; SELECT string_agg(linenumber || ':' || money::int, ' ' ORDER BY linenumber)"
+                        + " FROM cashflowadjustedjournaldata WHERE number = 1 AND drcrmode = 1", connection))
+                    {
+                        object stored = command.ExecuteScalar();
+                        Assert.True("1:50 2:400".Equals(stored), stored + " " + string.Join(" / ", seen));
+                    }
+                }
+                Close(form);
+            });
+        }
+
         [Fact]
         public void N810RefusesAnAccountOutsideTheCashFlowStatement()
         {

@@ -22,7 +22,7 @@ namespace TORMETO.Acc.ClTools
 
         /// <summary>修正（既存の伝票を編集中）</summary>
         Modify = 2,
-        Edit = Modify, Editing = Modify, EditState = Modify, ModifyEntry = Modify, ModifySlip = Modify, ModifyMode = Modify,
+        Edit = Modify, EditState = Modify, ModifyEntry = Modify, ModifySlip = Modify, ModifyMode = Modify,
         Modifing = Modify, Update = Modify, UpdateState = Modify, Correct = Modify, Changed = Modify, Edited = Modify,
         EditSlipUpdate = Modify, Lock = Modify, Approving = Modify,
 
@@ -33,6 +33,8 @@ namespace TORMETO.Acc.ClTools
         Selectable = Refer, Select = Refer, SelectedMode = Refer, History = Refer,
         // 経理規程伝票入力（N310）の名前: 登録した伝票を表示している状態
         BasedOn = Refer,
+        // 出納帳（N810）の名前: 見つけた伝票を表示していて、まだ変えていない状態
+        Editing = Refer,
 
         /// <summary>検索（検索結果を表示中）</summary>
         Search = 4,
