@@ -614,6 +614,81 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a payment (出金 1,000) and a receipt (入金 20,000) typed and stored. From the payment's open 出金 the user
+        /// clicks the receipt's 出金: the receipt is drawn under 入金; a click on its 入金, 21,000 and Enter store it as a receipt.
+        /// </summary>
+        [Fact]
+        public void A230DrawsAndStoresALineFramedFromAnAmountOnItsOwnSide()
+        {
+            InCompany("出納帳004側", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Stored(callerId, form, 2);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "RightMoney");
+                        Click(table, 0, "RightMoney");
+                        Click(table, 1, "RightMoney");
+                        Assert.Equal(new[] { "|1,000|-1,000", "20,000||19,000" }, Lines(table, 2));
+                        Click(table, 1, "LeftMoney");
+                        editor.Text = "21000";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }));
+                    Assert.Equal(new object[] { "11/10 1000", "10/11 21000" }, Stored(callerId, form, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
+        /// A230: a payment (出金 1,000) and a receipt (入金 20,000) typed and stored. The user clicks the payment's 日付 and
+        /// 行挿入, types nothing and clicks the receipt's 日付: the blank line goes. 21,000 typed into the receipt's 入金 with
+        /// Enter is stored to the receipt's slip.
+        /// </summary>
+        [Fact]
+        public void A230DropsAnUntouchedInsertedLineLeftByAClick()
+        {
+            InCompany("出納帳004空挿入", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Stored(callerId, form, 2);
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "Date");
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                        Click(table, 2, "Date");
+                        Assert.Equal(new object[] { false, 1, 2 }, new object[] { table.IsInsertingRow, table.InputRow, table.DataRowCount });
+                        Click(table, 1, "LeftMoney");
+                        editor.Text = "21000";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }));
+                    Assert.Equal(new object[] { "11/10 1000", "10/11 21000" }, Stored(callerId, form, 2));
+                    Assert.Equal(new[] { "|1,000|-1,000", "21,000||20,000" }, Lines(table, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230 opens with the 科目 box empty: 集計開始 then says (titled with the program's name) the account is not given, and the program runs on.
         /// </summary>
         [Fact]
@@ -719,9 +794,8 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
-        /// A240: two withdrawals (引き出し 3,000 and 700) typed and stored. The user clicks the 700 line's 預け入れ (the line
-        /// draws 700 there), clicks it again (the editor opens with 700) and clicks the first line without typing: the line
-        /// left unchanged is drawn as stored, 700 under 引き出し alone.
+        /// A240: two withdrawals (引き出し 3,000 and 700) typed and stored. The user clicks the 700 line's 預け入れ twice and
+        /// clicks the first line without typing: the line left unchanged is drawn as stored, 700 under 引き出し alone.
         /// </summary>
         [Fact]
         public void A240DrawsALineLeftUnchangedAsStored()

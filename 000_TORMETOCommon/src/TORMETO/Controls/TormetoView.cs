@@ -1748,6 +1748,8 @@ namespace TORMETO.Controls
                     }
                     // 行を離れるのを止めたフォームが行の中のセルを求めたら、そのセルへ移る
                     target = leave.Cancel ? m_RequestedFrame.Value : target;
+                    // フォームが確定も取り消しもしないで離れた挿入中の行（最終の空行でない）は、挿入をやめる
+                    if (!leave.Cancel && IsInsertingRow && old.Y == InsertRowIndex && InsertRowIndex < m_DataRowCount) RollbackInsertRow();
                     // 離れる行でフォームが挿入をやめたら（確定しないで）、挿入中の行の下の行は一つ上のデータの行に戻る
                     if (!leave.Cancel && insertAt >= 0 && !IsInsertingRow && m_DataRowCount == dataRows && target.Y > insertAt) target.Y--;
                     // 行を離れたら、移る行が離れた行と同じ番号になっても（挿入をやめた最終の空行の下の空行）その行に入る（最終の空行なら新しい行を始める）
@@ -1780,7 +1782,8 @@ namespace TORMETO.Controls
                     SelectedArea = wholeRow ? new Rectangle(0, target.Y, m_BodyColumns.Count, 1) : new Rectangle(column, target.Y, 1, 1);
                 }
                 EnsureColumnVisible(target);
-                GotCellFocus?.Invoke(this, new CellEventArgs(target, cells[target.X].Name));
+                // 入力できるセルのない行（入力枠だけの行）のセルには入らない（入り直したときに ReenterInputRow が知らせる）
+                if (cells.Exists(c => CanInputCell(target.Y, c))) GotCellFocus?.Invoke(this, new CellEventArgs(target, cells[target.X].Name));
                 InputFrameChanged?.Invoke(this, EventArgs.Empty);
             }
             finally
