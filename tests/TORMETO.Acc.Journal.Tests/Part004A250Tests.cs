@@ -699,6 +699,52 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 in a company with 部門 on every account: slip X (1,000 in 部門 001 and 500 in 部門 002 paid from 現金) and slip Y
+        /// (300 in 部門 001). The user chooses 部門 001 and totals from the date given: the book shows 部門 001's lines alone, its
+        /// 繰越 counting only 部門 001's lines before that date.
+        /// </summary>
+        [Theory]
+        [InlineData(20240401, new[] { "|1,000|-1,000", "|300|-1,300" })]
+        [InlineData(20240502, new[] { "|300|-1,300" })]
+        public void A230ShowsAndCarriesForwardTheChosenDepartmentsLinesAlone(int from, string[] lines)
+        {
+            InCompany("出納帳004部門", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1, bucodelength = 3;"
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
+                    + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "営業部" } }));
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    foreach (int[] slipLines in new[] { new[] { 20240501, 1000, 1, 500, 2 }, new[] { 20240502, 300, 1 } })
+                    {
+                        var slip = new BEInputSlip();
+                        slip.Header.MgrId = form.Controller.MgrId;
+                        slip.Header.Date = (IntDate)slipLines[0];
+                        slip.Header.State = JournalState.Registered;
+                        slip.Header.InputProgramClass = InputProgramClass.A210;
+                        for (int i = 1; i < slipLines.Length; i += 2)
+                        {
+                            slip.DataList.Add(new BEInputSlipData { LineNumber = i / 2 + 1, DrKmkId = 11, DrBuId = slipLines[i + 1], DrMoney = slipLines[i], CrKmkId = 10, CrBuId = slipLines[i + 1], CrMoney = slipLines[i] });
+                        }
+                        Part006Tests.Call(callerId + ";ProgramId=A210", () => new BCJournal().Create(slip));
+                    }
+                    TextBox bu = Part004bTests.AllControls((Control)Field(form, "CodeSetBu")).OfType<TextBox>().First(t => t.Visible && t.Enabled);
+                    bu.Focus();
+                    bu.Text = "001";
+                    form.ValidateChildren();
+                    ((TormetoRangeDate)Field(form, "RangeDate")).FromIntDate = (IntDate)from;
+                    Assert.Equal(lines, Totalled(form, table, lines.Length));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: a payment (出金 1,000) and a receipt (入金 20,000) typed and stored. From the payment's open 出金 the user
         /// clicks the receipt's 出金: the receipt is drawn under 入金; a click on its 入金, 21,000 and Enter store it as a receipt.
         /// </summary>

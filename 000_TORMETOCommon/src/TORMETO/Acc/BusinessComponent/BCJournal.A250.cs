@@ -23,7 +23,7 @@ namespace TORMETO.Acc.BusinessComponent
             idList.IdList = da.SelectIdList(condition, target);
 
             decimal dr, cr;
-            SumBookMoney(da, idList.IdList, condition, out dr, out cr);
+            SumBookMoney(da, idList.IdList, condition, target, out dr, out cr);
             idList.DrOccur = dr;
             idList.CrOccur = cr;
 
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.BusinessComponent
             {
                 BEInputSlipCondition before = condition.Clone();
                 before.DateCollection = new List<IntDate> { comp.StartDate, from.AddDays(-1) };
-                SumBookMoney(da, da.SelectIdList(before, target), condition, out dr, out cr);
+                SumBookMoney(da, da.SelectIdList(before, target), condition, target, out dr, out cr);
                 BEKmk kmk = new DAKmk().SelectJoinKmk(new BEKmkCondition { Id = condition.KmkId }).FirstOrDefault();
                 idList.ZenZan = (kmk != null && kmk.DrCrMode == DrCrMode.Cr) ? cr - dr : dr - cr;
             }
@@ -58,7 +58,7 @@ namespace TORMETO.Acc.BusinessComponent
                 {
                     continue;
                 }
-                foreach (BEJournalData main in journal.DataList.Where(data => data.KmkId == kmkId && (hojoId == 0 || data.HojoId == hojoId))
+                foreach (BEJournalData main in journal.DataList.Where(data => IsBookLine(data, kmkId, hojoId, mgrBu))
                     .OrderBy(data => data.LineNumber).ThenBy(data => data.DrCrMode))
                 {
                     BEInputSlip slip = ToInputSlip(journal);
@@ -81,6 +81,27 @@ namespace TORMETO.Acc.BusinessComponent
             return mgrBu;
         }
 
+        /// <summary>
+        /// 出納帳の行になる仕訳明細か：科目・補助が合い、部門の帳簿ではその部門の、部門のない帳簿では会計区分の明細です（仕訳 ID の検索が数えるもの）。
+        /// </summary>
+        private static bool IsBookLine(BEJournalData data, int kmkId, int hojoId, MgrBuCondition mgrBu)
+        {
+            if (data.KmkId != kmkId || (hojoId != 0 && data.HojoId != hojoId))
+            {
+                return false;
+            }
+            switch (mgrBu.Type)
+            {
+                case MgrBuConditionType.Bu:
+                    return data.BuId == mgrBu.Id;
+                case MgrBuConditionType.One:
+                case MgrBuConditionType.Mgr:
+                    return data.MgrId == mgrBu.Id;
+                default:
+                    return true;
+            }
+        }
+
         private static Dictionary<int, BEJournal> SelectJournals(DAJournal da, List<int> headerIdList)
         {
             if (headerIdList.Count == 0)
@@ -91,13 +112,13 @@ namespace TORMETO.Acc.BusinessComponent
             return da.SelectJournal(headerCondition, false).GroupBy(journal => journal.Header.Id).ToDictionary(group => group.Key, group => group.First());
         }
 
-        private static void SumBookMoney(DAJournal da, List<BEJournalId> ids, BEInputSlipCondition condition, out decimal dr, out decimal cr)
+        private static void SumBookMoney(DAJournal da, List<BEJournalId> ids, BEInputSlipCondition condition, MgrBuCondition mgrBu, out decimal dr, out decimal cr)
         {
             dr = 0;
             cr = 0;
             foreach (BEJournal journal in SelectJournals(da, ids.Select(id => id.JournalHeaderId).Distinct().ToList()).Values)
             {
-                foreach (BEJournalData data in journal.DataList.Where(data => data.KmkId == condition.KmkId && (condition.HojoId == 0 || data.HojoId == condition.HojoId)))
+                foreach (BEJournalData data in journal.DataList.Where(data => IsBookLine(data, condition.KmkId, condition.HojoId, mgrBu)))
                 {
                     if (data.DrCrMode == DrCrMode.Dr)
                     {
