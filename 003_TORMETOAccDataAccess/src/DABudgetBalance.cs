@@ -32,12 +32,13 @@ namespace TORMETO.Acc.DataAccess
             }));
         }
 
-        /// <summary>科目の実績額（借方－貸方）を、伝票日付が期間内の登録済みの仕訳（除く伝票を除く）について合計します。</summary>
+        /// <summary>科目の実績額（借方－貸方。税込のときは消費税額を含めます）を、伝票日付が期間内の登録済みの仕訳（除く伝票を除く）について合計します。</summary>
         [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
-        public virtual decimal SumJournalMoney(int kmkId, IntDate from, IntDate to, int exceptHeaderId)
+        public virtual decimal SumJournalMoney(int kmkId, IntDate from, IntDate to, int exceptHeaderId, bool inTax)
         {
-            const string query = "SELECT COALESCE(SUM(CASE WHEN d.DrCrMode = 1 THEN d.Money ELSE -d.Money END), 0)"
+            const string query = "SELECT COALESCE(SUM((CASE WHEN d.DrCrMode = 1 THEN 1 ELSE -1 END)"
+                + " * (d.Money + CASE WHEN @InTax = 1 THEN COALESCE(d.TaxMoney, 0) ELSE 0 END)), 0)"
                 + " FROM JournalData d INNER JOIN JournalHeader h ON h.Id = d.HeaderId"
                 + " WHERE d.KmkId = @KmkId AND h.Date BETWEEN @From AND @To AND h.Id <> @HeaderId AND h.State = @State";
             return Convert.ToDecimal(new Database().ExecuteScalar(query, new IDbDataParameter[]
@@ -47,6 +48,7 @@ namespace TORMETO.Acc.DataAccess
                 DatabaseFactory.CreateParameter("@To", DbType.Int32, (int)to),
                 DatabaseFactory.CreateParameter("@HeaderId", DbType.Int32, exceptHeaderId),
                 DatabaseFactory.CreateParameter("@State", DbType.Int32, (int)JournalState.Registered),
+                DatabaseFactory.CreateParameter("@InTax", DbType.Int32, inTax ? 1 : 0),
             }));
         }
     }

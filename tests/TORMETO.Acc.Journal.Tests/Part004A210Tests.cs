@@ -176,6 +176,47 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A210 in a company whose 消耗品費 carries 課税仕入10%: the user types 1,100 / 消耗品費 / 現金, clicks the line's 借方金額
+        /// and picks 税計算 ▸ 借方 - 内税自動計算: the line shows its tax 100 inside the 1,100, the footer reads 1,100 / 1,100, and
+        /// the save command registers the slip as shown.
+        /// </summary>
+        [Fact]
+        public void A210RegistersAnInnerTaxLineAsItsFooterBalances()
+        {
+            InCompany("振替004t", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE code = '701';");
+                var form = OpenA210(host, callerId);
+                ((TORMETO.Acc.UIParts.Date.AccLabeledDate)Field(form, "LabeledDate")).IntDate = (IntDate)20240420;
+                var table = (TORMETO.Controls.TormetoView)Field(form, "Table");
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                {
+                    form.ActiveControl = table;
+                    Application.DoEvents();
+                    TypeLine(table, 0, new Dictionary<string, string> { { "DrMoney", "1100" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" } });
+                    System.Drawing.Rectangle r = table.GetCellRectangle(0, "DrMoney");
+                    Call(table, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0));
+                    Application.DoEvents();
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemTaxDrIn"));
+                }));
+                Func<string, string> foot = cell => table.GetFootCellValue(cell) is decimal total ? total.ToString("#,0") : null;
+                Assert.Equal(new[] { "1,100", "(", "100", "1,100", "1,100" }, new[] { table.GetFormatCellString(0, "DrMoney"),
+                    table.GetFormatCellString(0, "DrTaxCalcMode"), table.GetFormatCellString(0, "DrTaxMoney"), foot("DrTotal"), foot("CrTotal") });
+
+                List<string> dialogs = Part004AllocTests.AnswerYes(() => commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemSave")));
+                var ids = (List<int>)Field(form.Controller, "RegisteredJournalIdList");
+                Assert.True(ids.Count == 1, string.Join(" / ", dialogs));
+                BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(ids[0], false, false)).Target.DataList[0];
+                Assert.Equal("1100 100 1100", line.DrMoney.ToString("0") + " " + line.DrTaxMoney.ToString("0") + " " + line.CrMoney.ToString("0"));
+                Close(form);
+            });
+        }
+
+        /// <summary>
         /// A210: the user types a line of 2,200 to 現金 with the 借方科目 left empty, clicks the 借方科目, types 701 there and
         /// presses F12 without leaving the cell: the slip 消耗品費 / 現金 is registered.
         /// </summary>

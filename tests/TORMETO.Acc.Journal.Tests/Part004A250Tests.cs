@@ -428,6 +428,70 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230: a payment of 1,000 to 消耗品費 typed and stored, and its tax of 100 put on the stored line. On a new line on
+        /// 701 the 予算残 panel shows 実績額 1,000; the toolbar's 残高 with 税込出力 ticked and OK shows 1,100 (the line's money
+        /// and its tax), and unticked 1,000 again.
+        /// </summary>
+        [Fact]
+        public void A230BudgetPanelAddsTheTaxWhenTaxIncludedIsTicked()
+        {
+            InCompany("出納帳004t", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/04/15" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Equal(new object[] { "11/10 1000" }, Stored(callerId, form, 1));
+                    Part004A280Tests.Sql(host, "UPDATE journaldata SET taxmoney = 100, taxorgmoney = 100 WHERE kmkid = 11;");
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 1, "Date");
+                        editor.Text = "2024/04/15";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        editor.Text = "701";
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }));
+                    var panel = (TableLayoutPanel)((Control)Field(form, "View")).Controls[0];
+                    Assert.Equal("1,000", panel.GetControlFromPosition(2, 1).Text);
+                    var shown = new List<string>();
+                    foreach (bool inTax in new[] { true, false })
+                    {
+                        using (var timer = new Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal && open.GetType().Name == "BudgetBalanceSettingDialog");
+                                if (dialog == null) return;
+                                Part004bTests.AllControls(dialog).OfType<CheckBox>().Single(box => box.Text == "税込出力").Checked = inTax;
+                                Part004bTests.AllControls(dialog).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                            };
+                            timer.Start();
+                            var zanInfo = (ToolStripButton)Field(form, "ToolStripButtonZanInfo");
+                            Part004A1D0Tests.Idle();
+                            if (!zanInfo.Enabled)
+                            {
+                                // after the dialog no line is framed and 残高 is off: the user clicks the line's 科目名 first
+                                Click(table, 1, "KmkText");
+                                Part004A1D0Tests.Idle();
+                            }
+                            zanInfo.PerformClick();
+                        }
+                        shown.Add(panel.GetControlFromPosition(2, 1).Text);
+                    }
+                    Assert.Equal(new[] { "1,100", "1,000" }, shown);
+                    Assert.Equal(new[] { "現金出納帳入力: 伝票が変更されています。登録しますか？" }, Part004AllocTests.Answer("No", form.Close));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230: a payment (出金 1,080) typed and stored. The user clicks its 摘要 twice, types 文具, clicks its 出金, types
         /// 4,700 over it and presses F12 登録: the line is stored with both.
         /// </summary>

@@ -55,9 +55,9 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                 //主科目が入力されているのに金額が0のとき、エラーにして終了します。
                 if ((beInputSlipData.DrKmkId != 0 &&
-                    (beInputSlipData.DrMoney == 0 || (beInputSlipData.DrTaxCalcMode == TaxCalcMode.Inner && beInputSlipData.DrMoney + beInputSlipData.DrTaxMoney == 0))) ||
+                    (beInputSlipData.DrMoney == 0 || (beInputSlipData.DrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput && beInputSlipData.DrMoney + beInputSlipData.DrTaxMoney == 0))) ||
                     (beInputSlipData.CrKmkId != 0 &&
-                    (beInputSlipData.CrMoney == 0 || (beInputSlipData.CrTaxCalcMode == TaxCalcMode.Inner && beInputSlipData.CrMoney + beInputSlipData.CrTaxMoney == 0))))
+                    (beInputSlipData.CrMoney == 0 || (beInputSlipData.CrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput && beInputSlipData.CrMoney + beInputSlipData.CrTaxMoney == 0))))
                 {
                     // The "{0}" placeholder is filled with the failing row's LineNumber when the
                     // message is shown after the scan.
@@ -243,13 +243,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                 //貸借の合計値を保持します。
                 drMoneyTotal += beInputSlipData.DrMoney;
                 crMoneyTotal += beInputSlipData.CrMoney;
-                // For inner tax mode the tax is added to the side's total, so debit and credit are
-                // compared on the same gross basis that CheckJournalErrorMessage uses.
-                if (beInputSlipData.DrTaxCalcMode == TaxCalcMode.Inner)
+                // Tax is added to the side's total only where the amount field holds the tax-excluded
+                // amount, as the footer (CalcMoney) adds it; a 内税 line's amount holds its tax.
+                if (beInputSlipData.DrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     drMoneyTotal += beInputSlipData.DrTaxMoney;
                 }
-                if (beInputSlipData.CrTaxCalcMode == TaxCalcMode.Inner)
+                if (beInputSlipData.CrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     crMoneyTotal += beInputSlipData.CrTaxMoney;
                 }
@@ -387,11 +387,11 @@ namespace TORMETO.Acc.Client.Journal.A210
                 crMoney += beData.CrMoney;
                 beDataList.Add(beData);
 
-                if (beData.DrTaxCalcMode == TaxCalcMode.Inner)
+                if (beData.DrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     drMoney += beData.DrTaxMoney;
                 }
-                if (beData.CrTaxCalcMode == TaxCalcMode.Inner)
+                if (beData.CrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     crMoney += beData.CrTaxMoney;
                 }

@@ -98,10 +98,10 @@ namespace TORMETO.Acc.Client.Journal.A210
             // 消費税計算
             if ((kmkId != 0) && (kingaku != 0) && (taxCalcMode != TaxCalcMode.NoTax))
             {
-                // For a tax-included line the entered amount is split: tax is computed as if the
-                // amount were gross and the base becomes kingaku minus tax. Example: 1100 at 10%
-                // gives tax 100 and a base of 1000, while the mode stays TaxInclude.
-                if (forTaxIncludedMoney && taxCalcMode == TaxCalcMode.TaxInclude)
+                // For a line whose amount field holds the tax-excluded amount, a tax-included amount
+                // is split: tax is computed as if the amount were gross and the base becomes kingaku
+                // minus tax. A 内税 line keeps its amount, with its tax inside.
+                if (forTaxIncludedMoney && taxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     // 本体金額
                     tax = JournalCommonTools.CalcTaxMoney(kingaku, taxClass, TaxCalcMode.TaxEnable, taxRoundType, this.Controller.Comp);
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         private decimal GetDrCrDiffMoneyToInputRow(int row)
         {
             // Cumulative debit minus credit from row 0 through the given row, inclusive. Tax is
-            // added only for tax-included lines, since their amount column holds the net base. The
+            // added only where the amount column holds the tax-excluded amount, as in CalcMoney. The
             // do-while reads row 0 even when row is 0 or negative, so the list must not be empty.
             decimal cr = 0;
             decimal dr = 0;
@@ -284,13 +284,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                 tmp = m_BEInputSlip.DataList[i];
                 // ①借方
                 dr += tmp.DrMoney;
-                if (tmp.DrTaxCalcMode == TaxCalcMode.TaxInclude)
+                if (tmp.DrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     dr += tmp.DrTaxMoney;
                 }
                 // ②貸方
                 cr += tmp.CrMoney;
-                if (tmp.CrTaxCalcMode == TaxCalcMode.TaxInclude)
+                if (tmp.CrTaxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     cr += tmp.CrTaxMoney;
                 }
@@ -413,8 +413,8 @@ namespace TORMETO.Acc.Client.Journal.A210
         /// </summary>
         public void CalcTaxMoneyAll()
         {
-            // Each side is passed with forTaxIncludedMoney set, so tax-included amounts are split
-            // into base and tax on every row.
+            // Each side is passed with forTaxIncludedMoney set, so the amounts handed in are read as
+            // tax-included on every row.
             for (int i = 0; i < m_BEInputSlip.DataList.Count; i++)
             {
                 CalcTax(i, DrCrMode.Debit, true);

@@ -26,8 +26,8 @@ namespace TORMETO.Acc.BusinessComponent
             {
                 balance.DrKmkId = data.DrKmkId;
                 balance.DrBudgetMoney = da.SumBudgetMoney(data.DrKmkId, from, to);
-                balance.DrMoney = da.SumJournalMoney(data.DrKmkId, from, to, slip.Header.Id)
-                    + (condition.IsInSlip ? MoneyInSlip(slip, data.DrKmkId) : 0);
+                balance.DrMoney = da.SumJournalMoney(data.DrKmkId, from, to, slip.Header.Id, condition.IsInTax)
+                    + (condition.IsInSlip ? MoneyInSlip(slip, data.DrKmkId, condition.IsInTax) : 0);
                 balance.DrBudgetBalance = balance.DrBudgetMoney - balance.DrMoney;
             }
             if (data.CrKmkId != 0)
@@ -35,8 +35,8 @@ namespace TORMETO.Acc.BusinessComponent
                 // 貸方は貸方－借方で表します。
                 balance.CrKmkId = data.CrKmkId;
                 balance.CrBudgetMoney = -da.SumBudgetMoney(data.CrKmkId, from, to);
-                balance.CrMoney = -(da.SumJournalMoney(data.CrKmkId, from, to, slip.Header.Id)
-                    + (condition.IsInSlip ? MoneyInSlip(slip, data.CrKmkId) : 0));
+                balance.CrMoney = -(da.SumJournalMoney(data.CrKmkId, from, to, slip.Header.Id, condition.IsInTax)
+                    + (condition.IsInSlip ? MoneyInSlip(slip, data.CrKmkId, condition.IsInTax) : 0));
                 balance.CrBudgetBalance = balance.CrBudgetMoney - balance.CrMoney;
             }
             CloseSession();
@@ -44,14 +44,14 @@ namespace TORMETO.Acc.BusinessComponent
             return result;
         }
 
-        /// <summary>伝票の中の科目の金額（借方－貸方）</summary>
-        private static decimal MoneyInSlip(BEInputSlip slip, int kmkId)
+        /// <summary>伝票の中の科目の金額（借方－貸方。税込のときは消費税額を含めます）</summary>
+        private static decimal MoneyInSlip(BEInputSlip slip, int kmkId, bool inTax)
         {
             decimal money = 0;
             foreach (BEInputSlipData line in slip.DataList)
             {
-                if (line.DrKmkId == kmkId) money += line.DrMoney;
-                if (line.CrKmkId == kmkId) money -= line.CrMoney;
+                if (line.DrKmkId == kmkId) money += line.DrMoney + (inTax ? line.DrTaxMoney : 0);
+                if (line.CrKmkId == kmkId) money -= line.CrMoney + (inTax ? line.CrTaxMoney : 0);
             }
             return money;
         }
