@@ -323,7 +323,7 @@ namespace TORMETO.Acc.Journal.Tests
             + Part004bTests.InsertRow("HojoUnion", new Dictionary<string, object> { { "Id", 21 }, { "Code", "012" }, { "ExtendedCode", "012" }, { "Name", "事務機店" } });
 
         /// <summary>Opens A210 from the menu and waits for its new slip.</summary>
-        private static TORMETO.Acc.Client.Journal.A210.MainForm OpenA210(LauncherHost host, string callerId)
+        internal static TORMETO.Acc.Client.Journal.A210.MainForm OpenA210(LauncherHost host, string callerId)
         {
             TORMETO.Acc.Client.Journal.A210.MainForm form = null;
             Assert.Empty(Part001Tests.AnswerDialogs(() =>

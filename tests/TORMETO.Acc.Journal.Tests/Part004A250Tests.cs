@@ -763,6 +763,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A slip of A210 paying 1,100 with its tax 100 inside (内税) and 1,000 with 100 beside it (外税) from 現金: A230's 集計
+        /// draws the 内税 line's tax with "(" and the 外税 line's with ">", and A210's F2 (前伝票) shows the slip with the same marks.
+        /// </summary>
+        [Fact]
+        public void A230AndA210MarkAnInnerTaxWithAParenthesisAndAnOuterTaxWithAnAngle()
+        {
+            InCompany("出納帳004税印", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    var slip = new BEInputSlip();
+                    slip.Header.MgrId = form.Controller.MgrId;
+                    slip.Header.Date = (IntDate)20240501;
+                    slip.Header.State = JournalState.Registered;
+                    slip.Header.InputProgramClass = InputProgramClass.A210;
+                    slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1100m, DrTaxMoney = 100m, DrTaxCalcMode = TaxCalcMode.In, CrKmkId = 10, CrMoney = 1100m });
+                    slip.DataList.Add(new BEInputSlipData { LineNumber = 2, DrKmkId = 11, DrMoney = 1000m, DrTaxMoney = 100m, DrTaxCalcMode = TaxCalcMode.Out, CrKmkId = 10, CrMoney = 1100m });
+                    Part006Tests.Call(callerId + ";ProgramId=A210", () => new BCJournal().Create(slip));
+                    Totalled(form, table, 2);
+                    Assert.Equal(new[] { "1,100 ( 100", "1,100 > 100" }, Enumerable.Range(0, 2).Select(row => table.GetFormatCellString(row, "RightMoney") + " "
+                        + table.GetFormatCellString(row, "RightTaxCalcMode") + " " + table.GetFormatCellString(row, "RightTaxMoney")).ToArray());
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+                var a210 = Part004A210Tests.OpenA210(host, callerId);
+                var grid = (TormetoView)Field(a210, "Table");
+                Assert.Empty(Part001Tests.AnswerDialogs(() => Part004A1D0Tests.Press(a210, Keys.F2)));
+                Assert.Equal(new[] { "1,100 ( 100", "1,000 > 100" }, Enumerable.Range(0, 2).Select(row => grid.GetFormatCellString(row, "DrMoney") + " "
+                    + grid.GetFormatCellString(row, "DrTaxCalcMode") + " " + grid.GetFormatCellString(row, "DrTaxMoney")).ToArray());
+                Part004N310Tests.Close(a210);
+            });
+        }
+
+        /// <summary>
         /// A230 in a company with 部門 on every account: slip X (1,000 in 部門 001 and 500 in 部門 002 paid from 現金) and slip Y
         /// (300 in 部門 001). The user chooses 部門 001 and totals from the date given: the book shows 部門 001's lines alone, its
         /// 繰越 counting only 部門 001's lines before that date.

@@ -53,8 +53,8 @@ namespace TORMETO.BaseFramework
         UsedMasterKmk = NoAssign,
         Common = NoAssign,
         Max = NoAssign,
-        Asda = 4,
-        Iryu = 5,
+        Asda = In,
+        Iryu = Out,
         Kigyou = 6,
         GYAKU = 7,
         IceExcluded = 8,
@@ -89,7 +89,7 @@ namespace TORMETO.BaseFramework
         // A280 の名前（別名・別の版の値）
         Enclosure = In, BothAmount = Out, NotUse = None,
         // A250 の名前（別名・別の版の値）
-        OffSide = Out, FlipFlop = In, Ceiling = Out, Predefine = In, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = 2500,
+        OffSide = In, FlipFlop = Out, Ceiling = Out, Predefine = In, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = 2500,
         // A270 の名前（別名・別の版の値）
         InnerTax = In, OuterTax = Out, UnSet = NoAssign, DivOuttax = OutDelete,
         /// <summary>消費税の計算書式（表示の印）</summary>
