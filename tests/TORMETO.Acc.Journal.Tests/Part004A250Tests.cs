@@ -801,6 +801,76 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A230 with 701 carrying 課税仕入10%: a line typed with 税計算 ▸ 相手 - 内税自動計算 (出金 1,100) shows and stores its tax
+        /// 100 inside with "("; one with 相手 - 外税自動計算 (出金 1,000) is computed on the 相手 side from the amount paid: "> 90",
+        /// stored as 910 with 90 beside it; that line copied (行コピー) and pasted (行貼り付け) into the next line is stored the same.
+        /// </summary>
+        [Fact]
+        public void A230ComputesTheCounterpartsInnerAndOuterTaxOfATypedOrPastedLine()
+        {
+            InCompany("出納帳004相手税", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE code = '701';");
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    TextBox editor = table.Controls.OfType<TextBox>().Single();
+                    Func<int, string> taxOf = row => table.GetFormatCellString(row, "RightTaxCalcMode") + " " + table.GetFormatCellString(row, "RightTaxMoney");
+                    Action<string> menu = name =>
+                    {
+                        Part004A1D0Tests.Idle();
+                        var item = (ToolStripItem)Field(form, name);
+                        Assert.True(item.Enabled, name);
+                        item.PerformClick();
+                        Part004A1D0Tests.Idle();
+                    };
+                    var typed = new List<string>();
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        foreach (var line in new[] { new[] { "ToolStripDropDownButtonTaxItemMatchIn", "1100" }, new[] { "ToolStripDropDownButtonTaxItemMatchOut", "1000" } })
+                        {
+                            editor.Text = "2024/05/01";
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                            editor.Text = "701";
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                            editor.Text = "文具";
+                            menu(line[0]);
+                            Click(table, "RightMoney");
+                            editor.Text = line[1];
+                            Click(table, "RemText");
+                            typed.Add(taxOf(table.InputRow));
+                            Click(table, "RightMoney");
+                            Part004A1D0Tests.Key(table, Keys.Enter);
+                        }
+                        Click(table, 1, "Date");
+                        menu("EditMenuItemLineCopy");
+                        Click(table, 2, "Date");
+                        menu("EditMenuItemLinePaste");
+                        Click(table, "RightMoney");
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                    }));
+                    Assert.Equal(new[] { "( 100", "> 90" }, typed);
+                    PumpUntil(() => form.Controller.InputSlipList.Count(slip => slip != null && slip.Header.Id != 0) == 3);
+                    Assert.Equal(new[] { "1100 100 1 1100", "910 90 2 1000", "910 90 2 1000" }, form.Controller.InputSlipList.Where(slip => slip != null && slip.Header.Id != 0).Select(slip =>
+                    {
+                        BEInputSlipData stored = Part006Tests.Call(callerId, () => new BCJournal().Get(slip.Header.Id, false, false)).Target.DataList[0];
+                        return stored.DrMoney.ToString("0") + " " + stored.DrTaxMoney.ToString("0") + " " + (int)stored.DrTaxCalcMode + " " + stored.CrMoney.ToString("0");
+                    }).ToArray());
+                    Assert.Equal(new[] { "|1,100|-1,100", "|1,000|-2,100", "|1,000|-3,100" }, Totalled(form, table, 3));
+                    Assert.Equal(new[] { "( 100", "> 90", "> 90" }, Enumerable.Range(0, 3).Select(taxOf).ToArray());
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
+
+        /// <summary>
         /// A230 in a company with 部門 on every account: slip X (1,000 in 部門 001 and 500 in 部門 002 paid from 現金) and slip Y
         /// (300 in 部門 001). The user chooses 部門 001 and totals from the date given: the book shows 部門 001's lines alone, its
         /// 繰越 counting only 部門 001's lines before that date.

@@ -335,7 +335,7 @@ namespace TORMETO.Acc.Client.Journal.A250
     /// </summary>
     private void SetTaxMoney(int row, decimal taxMoney, TaxCalcMode taxCalcMode, bool isLeft)
     {
-      // The marker "(" stands for Outer and ">" for Predefine. Every other mode shows nothing.
+      // The marker "(" stands for In and ">" for Predefine. Every other mode shows nothing.
       if (taxMoney == 0)
       {
         if (isLeft)
@@ -354,7 +354,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         if (isLeft)
         {
           SetCellValue(row, "LeftTaxMoney", taxMoney);
-          if (taxCalcMode == TaxCalcMode.Outer)
+          if (taxCalcMode == TaxCalcMode.In)
           {
             SetCellValue(row, "LeftTaxCalcMode", "(");
           }
@@ -370,7 +370,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         else
         {
           SetCellValue(row, "RightTaxMoney", taxMoney);
-          if (taxCalcMode == TaxCalcMode.Outer)
+          if (taxCalcMode == TaxCalcMode.In)
           {
             SetCellValue(row, "RightTaxCalcMode", "(");
           }
@@ -803,10 +803,10 @@ namespace TORMETO.Acc.Client.Journal.A250
         }
       }
 
-      // 貸方側で計算する場合、Predefine は Outer として計算する
+      // 貸方側で計算する場合、Predefine は In として計算する
       if (m_DisplayEntity.TaxCalcMode == TaxCalcMode.Predefine && taxCalcTarget == false)
       {
-        taxCalcMode = TaxCalcMode.Outer;
+        taxCalcMode = TaxCalcMode.In;
       }
       else
       {

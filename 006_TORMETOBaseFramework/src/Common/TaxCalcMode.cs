@@ -89,7 +89,7 @@ namespace TORMETO.BaseFramework
         // A280 の名前（別名・別の版の値）
         Enclosure = In, BothAmount = Out, NotUse = None,
         // A250 の名前（別名・別の版の値）
-        OffSide = In, FlipFlop = Out, Ceiling = Out, Predefine = In, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = 2500,
+        OffSide = In, FlipFlop = Out, Ceiling = Out, Predefine = Out, SoreigaiTax = Out, Exclusion = Out, Naibu = In, UnCalcAll = NoAssign, ByKmkHojo = NoAssign, CalcNo = None, WithoutCalc = None, Taxfree = None, Both = Out,
         // A270 の名前（別名・別の版の値）
         InnerTax = In, OuterTax = Out, UnSet = NoAssign, DivOuttax = OutDelete,
         /// <summary>消費税の計算書式（表示の印）</summary>
