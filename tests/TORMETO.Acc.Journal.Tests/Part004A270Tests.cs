@@ -355,6 +355,57 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A270 with 701 carrying 課税仕入10%: under 設定 ▸ 税計算 ▸ 内税自動計算, 701 借方 1,100 / 101 貸方 1,100 shows "( 100" and a
+        /// "(" footer and is stored 1,100 with tax 100 (mode 1, class 2); under 外税自動計算, 701 借方 1,000 shows "> 100" and a
+        /// footer total of 1,100 with ">", and with 101 貸方 1,100 is stored 1,000 with tax 100 (mode 2).
+        /// </summary>
+        [Fact]
+        public void A270ComputesInnerAndOuterTaxWithTheirMarks()
+        {
+            InCompany("取引合計004税", (host, callerId) =>
+            {
+                MakeNpc(host);
+                Part004A280Tests.Sql(host, Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE code = '701';");
+                A270Form form = null;
+                TormetoView table = null;
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                    table = (TormetoView)Field(form, "Table");
+                    PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                });
+                try
+                {
+                    Func<string, string, string> enter = (mode, money) =>
+                    {
+                        ((ToolStripItem)Field(form, mode)).PerformClick();
+                        TypeInto(table, 1, "DrMoney", money);
+                        string shown = table.GetFormatCellString(1, "DrTaxCalcMode") + " " + table.GetFormatCellString(1, "DrTaxMoney") + " "
+                            + table.GetFootCellValue("FootDrTaxCalcMode") + " " + table.GetFootCellValue("DrTotal");
+                        Part004AllocTests.AnswerYes(() =>
+                        {
+                            TypeInto(table, 0, "CrMoney", "1100");
+                            Part004A1D0Tests.FunctionKey(form, Keys.F12).PerformClick();
+                            Part004A1D0Tests.Idle();
+                        });
+                        BEInputSlipData line = Part006Tests.Call(callerId, () => new BCJournal().Get(HeaderId(host), false, false)).Target.DataList.Single(d => d.DrKmkId == 11);
+                        return shown + ": " + line.DrMoney.ToString("0") + "/" + line.DrTaxMoney.ToString("0") + " " + (int)line.DrTaxCalcMode + " " + line.DrTaxClassId;
+                    };
+                    Assert.Equal("( 100 ( 1100: 1100/100 1 2", enter("SettingMenuTaxBothItemIn", "1100"));
+                    Assert.Equal("> 100 > 1100: 1000/100 2 2", enter("SettingMenuTaxBothItemOut", "1000"));
+                }
+                finally
+                {
+                    Part004AllocTests.Answer("No", () => form.Close());
+                    form.Dispose();
+                }
+            });
+        }
+
         /// <summary>A270 opened from the menu closes with F12 when nothing was typed, asking nothing.</summary>
         [Fact]
         public void A270ClosesWithF12WhenNothingIsTyped()

@@ -277,11 +277,11 @@ namespace TORMETO.Acc.Client.Journal.A270
                 {
                     table.SetCellValue(row, "DrTaxMoney", taxMoney);
                     //税計算区分
-                    if (m_TaxCalcMode == TaxCalcMode.External)
+                    if (m_TaxCalcMode == TaxCalcMode.InnerTax)
                     {
                         table.SetCellValue(row, "DrTaxCalcMode", "(");
                     }
-                    else if (m_TaxCalcMode == TaxCalcMode.Internal)
+                    else if (m_TaxCalcMode == TaxCalcMode.OuterTax)
                     {
                         table.SetCellValue(row, "DrTaxCalcMode", ">");
                     }
@@ -303,11 +303,11 @@ namespace TORMETO.Acc.Client.Journal.A270
                 {
                     table.SetCellValue(row, "CrTaxMoney", taxMoney);
                     //税計算区分
-                    if (m_TaxCalcMode == TaxCalcMode.External)
+                    if (m_TaxCalcMode == TaxCalcMode.InnerTax)
                     {
                         table.SetCellValue(row, "CrTaxCalcMode", "(");
                     }
-                    else if (m_TaxCalcMode == TaxCalcMode.Internal)
+                    else if (m_TaxCalcMode == TaxCalcMode.OuterTax)
                     {
                         table.SetCellValue(row, "CrTaxCalcMode", ">");
                     }
@@ -353,11 +353,11 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                     drSubTotal += entity.DrMoney;
                     drTaxSubTotal += entity.DrTaxMoney;
-                    // In internal tax mode the tax is added on top of the entered amount for the
+                    // In outer tax mode (外税) the tax is added on top of the entered amount for the
                     // total. For example, an amount of 1,000 with tax of 100 adds 1,100 to the
                     // total and 1,000 to the subtotal. In other modes the total equals the
                     // subtotal.
-                    if (m_TaxCalcMode == TaxCalcMode.Internal)
+                    if (m_TaxCalcMode == TaxCalcMode.OuterTax)
                     {
                         dr += entity.DrTaxMoney;
                     }
@@ -367,7 +367,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                     crSubTotal += entity.CrMoney;
                     crTaxSubTotal += entity.CrTaxMoney;
-                    if (m_TaxCalcMode == TaxCalcMode.Internal)
+                    if (m_TaxCalcMode == TaxCalcMode.OuterTax)
                     {
                         cr += entity.CrTaxMoney;
                     }
@@ -386,7 +386,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         if (kmk.ShikinFundMode)
                         {
                             // The fund and accrual totals use dr and cr, which include tax in
-                            // internal mode, not the raw entered amounts.
+                            // outer tax mode, not the raw entered amounts.
                             drShikinFundTotal += dr;
                             crShikinFundTotal += cr;
                         }
@@ -432,12 +432,12 @@ namespace TORMETO.Acc.Client.Journal.A270
             table.SetFootCellValue("DrTaxTotalName", drTaxSubTotal);
             table.SetFootCellValue("CrTaxTotalName", crTaxSubTotal);
             //税計算区分
-            if (m_TaxCalcMode == TaxCalcMode.External)
+            if (m_TaxCalcMode == TaxCalcMode.InnerTax)
             {
                 table.SetFootCellValue("FootDrTaxCalcMode", "(");
                 table.SetFootCellValue("FootCrTaxCalcMode", "(");
             }
-            else if (m_TaxCalcMode == TaxCalcMode.Internal)
+            else if (m_TaxCalcMode == TaxCalcMode.OuterTax)
             {
                 table.SetFootCellValue("FootDrTaxCalcMode", ">");
                 table.SetFootCellValue("FootCrTaxCalcMode", ">");
@@ -759,7 +759,10 @@ namespace TORMETO.Acc.Client.Journal.A270
             // depend on this order.
             Controller.NormalKmkList.ForEach((BEKmk entity) =>
                 {
-                    m_DisplayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty));
+                    // Each row takes its account's 借方/貸方 tax class valid on the slip date.
+                    m_DisplayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty) {
+                        DrTaxClassId = ClTool.SwitchTaxClass(entity.DrTaxClassId, date, Controller.TaxClassList)?.Id ?? 0,
+                        CrTaxClassId = ClTool.SwitchTaxClass(entity.CrTaxClassId, date, Controller.TaxClassList)?.Id ?? 0 });
                 });
             // The slip's amounts go onto the rows of their accounts (a new slip has none).
             UpdateDisplayEntity(beInputSlip, m_DisplayEntityList);
@@ -782,7 +785,9 @@ namespace TORMETO.Acc.Client.Journal.A270
                 date = (Controller.State == JournalClientState.New) ? Controller.DefaultDate : beInputSlip.Header.Date;
             }
 
-            kmkList.ForEach((BEKmk entity) => displayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty)));
+            kmkList.ForEach((BEKmk entity) => displayEntityList.Add(new A270DisplayEntity(kmk, entity, taxClass, date, string.Empty) {
+                DrTaxClassId = ClTool.SwitchTaxClass(entity.DrTaxClassId, date, Controller.TaxClassList)?.Id ?? 0,
+                CrTaxClassId = ClTool.SwitchTaxClass(entity.CrTaxClassId, date, Controller.TaxClassList)?.Id ?? 0 }));
             UpdateDisplayEntity(beInputSlip, displayEntityList);
         }
 

@@ -93,6 +93,6 @@ namespace TORMETO.BaseFramework
         // A270 の名前（別名・別の版の値）
         InnerTax = In, OuterTax = Out, UnSet = NoAssign, DivOuttax = OutDelete,
         /// <summary>消費税の計算書式（表示の印）</summary>
-        ClassicTax = 3100, CalcModeParenthesis = 3101, CalcModeRightAngleBrackets = 3102,
+        ClassicTax = 3100, CalcModeParenthesis = In, CalcModeRightAngleBrackets = Out,
     }
 }
