@@ -728,5 +728,52 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { 100m }, Part006Tests.Call(callerId, () => new BCJournal().Get(ids[1], false, false)).Target.DataList.Select(data => data.DrMoney));
             });
         }
+
+        /// <summary>
+        /// N310, 701 (課税仕入10%) ← 101: 税計算 ▸ 外税自動計算, lines 1,000 and 550, F12; then 内税自動計算, the same lines, F12: both
+        /// slips register (1,000 > 100 and 550 > 55 against 1,100 and 605; 1,000 ( 90 and 550 ( 50 against 1,000 and 550), and
+        /// 前伝票 (F2) shows each with its marks.
+        /// </summary>
+        [Fact]
+        public void N310RegistersOuterAndInnerTaxSlips()
+        {
+            InCompany("経理規程004x", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE code = '701';");
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenWithAccounts(host, callerId, out form);
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                var asked = new List<string>();
+                foreach (string mode in new[] { "CommandItemTaxOut", "CommandItemTaxIn" })
+                {
+                    if (asked.Count > 0)
+                    {
+                        TypeAccounts(form);
+                    }
+                    commands.Execute((TORMETO.Controls.TormetoCommandItem)Field(form, mode));
+                    int row = table.InputRow;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => { TypeLine(table, row, new Dictionary<string, string> { { "DrMoney", "1000" } }); TypeLine(table, row + 1, new Dictionary<string, string> { { "DrMoney", "550" } }); }));
+                    Part004A1D0Tests.Idle();
+                    List<string> dialogs = Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                    PumpUntil(() => ids.Count == asked.Count + 1 || dialogs.Exists(text => text.Contains("不一致")));
+                    asked.Add(string.Join(" / ", dialogs));
+                }
+                Assert.True(ids.Count == 2, string.Join(" / ", asked));
+                var shown = new List<string>();
+                for (int slip = 0; slip < 2; slip++)
+                {
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => Assert.True(Part004bTests.AllControls(form).OfType<TORMETO.Controls.TormetoFunctionBar>().Single().ProcessFunctionKey(Keys.F2))));
+                    shown.Add(string.Join(" ", Enumerable.Range(0, 2).Select(row => table.GetFormatCellString(row, "DrTaxCalcMode") + table.GetFormatCellString(row, "DrTaxMoney"))));
+                }
+                Close(form);
+                Assert.Equal(new[] { "(90 (50", ">100 >55" }, shown);
+                Assert.Equal(new[] { "11 1000 100 2 10 1100", "11 550 55 2 10 605", "11 1000 90 1 10 1000", "11 550 50 1 10 550" }, ids.SelectMany(id => Part006Tests.Call(callerId,
+                    () => new BCJournal().Get(id, false, false)).Target.DataList.Select(d => d.DrKmkId + " " + d.DrMoney.ToString("0") + " " + d.DrTaxMoney.ToString("0") + " " + (int)d.DrTaxCalcMode + " " + d.CrKmkId + " " + d.CrMoney.ToString("0"))));
+            });
+        }
     }
 }

@@ -303,12 +303,12 @@ namespace TORMETO.Acc.Client.Journal.N310
 				crMoneyTotal += entry.CrMoney;
 
 				// 税計算あり時
-				if (entry.DrTaxCalcMode == BaseFramework.TaxCalcMode.Inner)
+				if (entry.DrTaxCalcMode == BaseFramework.TaxCalcMode.Bottom)
 				{
 					drMoneyTotal += entry.DrTaxMoney;
 				}
 				// 税計算あり時
-				if (entry.CrTaxCalcMode == BaseFramework.TaxCalcMode.Inner)
+				if (entry.CrTaxCalcMode == BaseFramework.TaxCalcMode.Bottom)
 				{
 					crMoneyTotal += entry.CrTaxMoney;
 				}
@@ -439,9 +439,9 @@ namespace TORMETO.Acc.Client.Journal.N310
 				crMoney += beData.CrMoney;
 				beInputSlipDataList.Add(beData);
 
-				// Tax is added only when the form-wide mode is Inner, not per line as in
-				// ValidateData. With Inner, Dr 1000 plus tax 100 balances against Cr 1100.
-				if (m_TaxCalcMode == BaseFramework.TaxCalcMode.Inner)
+				// Tax is added only when the form-wide mode is Bottom (外税), not per line as in
+				// ValidateData. With Bottom, Dr 1000 plus tax 100 balances against Cr 1100.
+				if (m_TaxCalcMode == BaseFramework.TaxCalcMode.Bottom)
 				{
 					drMoney += beData.DrTaxMoney;
 					crMoney += beData.CrTaxMoney;
