@@ -154,6 +154,52 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// Two lines 消耗品費 / 現金 100; 税計算 ▸ 貸方 - 税計算しない on line 1 and 貸方 - 指定なし on line 2: each ticks only
+        /// itself, and F12 stores the 貸方 modes 0 and 3.
+        /// </summary>
+        [Fact]
+        public void A190TicksAndStoresNoTaxAndNoneSpecified()
+        {
+            InCompany("自動仕訳税計算", (host, callerId) =>
+            {
+                string a190 = callerId + ";ProgramId=A190";
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";");
+                var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
+                Part004A1D0Tests.Press(list, Keys.F3);
+                var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
+                Part004A1D0Tests.Idle();
+                ((Control)Field(input, "LabeledTextBoxCode")).Text = "0003";
+                ((Control)Field(input, "LabeledTextBoxTitle")).Text = "tax";
+                var table = (TormetoView)Field(input, "Table");
+                var menu = ((ToolStrip)Field(input, "ToolBar")).Items.OfType<ToolStripDropDownButton>().Single(b => b.Text == "税計算").DropDownItems.OfType<ToolStripMenuItem>();
+                var ticks = new List<string>();
+                List<string> dialogs = Part001Tests.AnswerDialogs(() =>
+                {
+                    string[] picks = { "貸方 - 税計算しない", "貸方 - 指定なし" };
+                    for (int row = 0; row < 2; row++)
+                    {
+                        Part004A1D0Tests.TypeInto(table, row, "DrMoney", "100");
+                        Part004A1D0Tests.TypeInto(table, row, "DrKmkCode", "701");
+                        Part004A1D0Tests.TypeInto(table, row, "CrKmkCode", "101");
+                        Part004A1D0Tests.TypeInto(table, row, "CrMoney", "100");
+                        Part004A1D0Tests.Key(table, Keys.Tab);
+                        Part004AI40Tests.Click(table, row, "CrMoney");
+                        menu.Single(item => item.Text == picks[row]).PerformClick();
+                        Part004A1D0Tests.Idle();
+                        ticks.Add(string.Join(",", menu.Where(item => item.Checked && item.Text.StartsWith("貸方")).Select(item => item.Text)));
+                    }
+                    Part004A1D0Tests.Press(input, Keys.F12);
+                });
+                Assert.True(dialogs.Count == 0, string.Join(" / ", dialogs));
+                Assert.Equal(new[] { "貸方 - 税計算しない", "貸方 - 指定なし" }, ticks);
+                BEAuto found = Assert.Single(CPAutoFactory.Create().Find(a190, new BEAutoCondition()).Target);
+                Assert.Equal(new[] { 0, 3 }, CPAutoFactory.Create().Get(a190, found.Id, false).Target.DataList.Select(line => (int)line.CrTaxCalcMode).ToArray());
+                Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                Part001Tests.AnswerDialogs(() => list.Close());
+            });
+        }
+
         /// <summary>A new auto journal of A190 opened from the list (F3) in a company whose accounts may be used in journals and where 701 has 補助 011 and 012.</summary>
         private static void InNewAutoJournal(string companyName, Action<TormetoView> test)
         {

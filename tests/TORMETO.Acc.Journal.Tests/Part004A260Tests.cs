@@ -128,7 +128,7 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>Types a line into the input table's cell editors, pressing Enter in each cell, until the line is in the list.</summary>
-        private static List<string> TypeLine(MainForm form, Dictionary<string, string> typed)
+        private static List<string> TypeLine(MainForm form, Dictionary<string, string> typed, Action<string> atCell = null)
         {
             var table = (TORMETO.Controls.TormetoView)typeof(MainForm).GetField("TableInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             var visited = new List<string>();
@@ -140,6 +140,7 @@ namespace TORMETO.Acc.Journal.Tests
                 for (int step = 0; step < 40 && form.CashInputSlipList.Count == before; step++)
                 {
                     visited.Add(table.InputName);
+                    atCell?.Invoke(table.InputName);
                     string text;
                     if (typed.TryGetValue(table.InputName, out text) && editor.Visible)
                     {
@@ -190,6 +191,42 @@ namespace TORMETO.Acc.Journal.Tests
                 // the company numbers its slips monthly: the registered slip gets the month's first number
                 Assert.Equal(new object[] { 11, 10, 1080m, 1080m, "Enter004a", (int)(IntDate)20240416, 1 },
                     new object[] { line.DrKmkId, line.CrKmkId, line.DrMoney, line.CrMoney, line.Summary, (int)stored.Header.Date, stored.Header.Number });
+            });
+        }
+
+        /// <summary>
+        /// With 701 carrying 課税仕入10%, the user types 701 / 101 1,100 and picks 税計算 ▸ 借方 - 内税自動計算 before the
+        /// line's 摘要: the line shows its tax "( 100" while typed and in the list.
+        /// </summary>
+        [Fact]
+        public void A260ShowsTheInnerTaxMarkOfATypedLine()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE code = '701';");
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                Func<string, object> field = name => typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var input = (TORMETO.Controls.TormetoView)field("TableInput");
+                var list = (TORMETO.Controls.TormetoView)field("TableView");
+                string typed = null;
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "701" }, { "CrKmkCode", "101" }, { "Money", "1100" }, { "RemText", "内税004a" } }, cell =>
+                {
+                    if (cell == "RemText" && typed == null)
+                    {
+                        ((ToolStripItem)field("SettingMenuTaxMenuItemDrIn")).PerformClick();
+                        Part004A1D0Tests.Idle();
+                        typed = input.GetFormatCellString(input.InputRow, "TaxCalcMode") + " " + input.GetFormatCellString(input.InputRow, "TaxMoney");
+                    }
+                });
+                Assert.Equal(new[] { "( 100", "( 100" }, new[] { typed, list.GetFormatCellString(0, "TaxCalcMode") + " " + list.GetFormatCellString(0, "TaxMoney") });
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
             });
         }
 

@@ -243,6 +243,53 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// The deal of 1,100 given 消耗品費 701 (課税仕入10%) / 現金 101: 税計算 ▸ 借方 - 内税自動計算 shows "( 100",
+        /// 借方 - 外税自動計算 "> 110", and 借方 - 税計算しない leaves the line without tax (mode 0); each ticks only itself.
+        /// </summary>
+        [Fact]
+        public void AI40MarksTheInnerAndOuterTaxAndDropsTheTax()
+        {
+            InCompany(new[] { "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 0.1m, "InvoiceTransitionalApplicableDeductionRate", 1m, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 2, "CrTaxClassId", 2),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    Click((TORMETO.Controls.TormetoView)field("ViewList"), 0, "CellState");
+                    PumpUntil(() => !((System.ComponentModel.BackgroundWorker)field("SelectedViewWorker")).IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    Type(table, "KmkCodeMain", "701");
+                    Type(table, "KmkCodeMatch", "101");
+                    var shown = new List<string>();
+                    string[] modes = { "No", "In", "Out" };
+                    foreach (string mode in new[] { "In", "Out", "No" })
+                    {
+                        Click(table, 0, "MoneyTextMain");
+                        ((ToolStripItem)field("SettingMenuTaxMenuItemDr" + mode)).PerformClick();
+                        Part004A1D0Tests.Idle();
+                        shown.Add(table.GetFormatCellString(0, "TaxCalcModeMarkTextMain") + " " + document.InputSlipDataList[0].MainElements.TaxMoney.ToString("0") + " "
+                            + (int)document.InputSlipDataList[0].MainElements.TaxCalcMode + " " + string.Join(",", modes.Where(m => ((ToolStripMenuItem)field("SettingMenuTaxMenuItemDr" + m)).Checked)));
+                    }
+                    Assert.Equal(new[] { "( 100 1 In", "> 110 2 Out", " 0 0 No" }, shown);
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
         /// before the first is refused and leaves the state as the first one wrote it.
         /// </summary>

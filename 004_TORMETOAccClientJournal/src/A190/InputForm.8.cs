@@ -647,7 +647,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			else if (e.CommandItem == m_CommandItemSelectAll) 
 				OnSelectAll();
 			else if (e.CommandItem == m_CommandItemTaxDrNoneSpecified) 
-				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.None);
+				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Unknown);
 			else if (e.CommandItem == m_CommandItemTaxDrNo) 
 				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Non);
 			else if (e.CommandItem == m_CommandItemTaxDrIn) 
@@ -655,7 +655,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			else if (e.CommandItem == m_CommandItemTaxDrOut) 
 				OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Soto);
 			else if (e.CommandItem == m_CommandItemTaxCrNoneSpecified) 
-				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.None);
+				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Unknown);
 			else if (e.CommandItem == m_CommandItemTaxCrNo) 
 				OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Non);
 			else if (e.CommandItem == m_CommandItemTaxCrIn) 

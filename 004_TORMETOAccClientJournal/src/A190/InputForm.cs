@@ -475,7 +475,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				// row is selected and that row's debit mode matches.
 				commandItem.Enabled = Table.SelectedArea.Height > 0;
 				commandItem.Checked = (Table.SelectedArea.Height == 1)
-										&& (m_BEAuto.DataList[Table.SelectedArea.Y].DrTaxCalcMode == TaxCalcMode.None);
+										&& (m_BEAuto.DataList[Table.SelectedArea.Y].DrTaxCalcMode == TaxCalcMode.Unknown);
 			}
 			else if (commandItem == m_CommandItemTaxDrNo)
 			{
@@ -500,7 +500,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				// Credit-side counterpart of the debit tax-mode items above.
 				commandItem.Enabled = Table.SelectedArea.Height > 0;
 				commandItem.Checked = (Table.SelectedArea.Height == 1)
-										&& (m_BEAuto.DataList[Table.SelectedArea.Y].CrTaxCalcMode == TaxCalcMode.None);
+										&& (m_BEAuto.DataList[Table.SelectedArea.Y].CrTaxCalcMode == TaxCalcMode.Unknown);
 			}
 			else if (commandItem == m_CommandItemTaxCrNo)
 			{

@@ -297,9 +297,9 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                         // A zero tax amount shows no mode symbol even when a mode is set.
                         if (taxMoney == decimal.Zero) return;
-                        if (mode == TaxCalcMode.Exclude)
+                        if (mode == TaxCalcMode.Include)
                             args.NewValue = "(";
-                        else if (mode == TaxCalcMode.Include)
+                        else if (mode == TaxCalcMode.Exclude)
                             args.NewValue = ">";
                         break;
                     }

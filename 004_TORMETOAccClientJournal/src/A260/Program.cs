@@ -664,11 +664,11 @@ namespace TORMETO.Acc.Client.Journal.A260
 				TableInput.SetCellValue(row, "TaxMoney", displayTaxMoney);
 
 				//計算欄の表示記号
-				if (taxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
+				if (taxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
 				{
 					TableInput.SetCellValue(row, "TaxCalcMode", "(");
 				}
-				else if (taxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+				else if (taxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 				{
 					TableInput.SetCellValue(row, "TaxCalcMode", ">");
 				}

@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             }
             if (e.CommandItem == this.CommandTaxDrNo)
             {
-                this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.TaxExcluded);
+                this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.NotTaxable);
                 return;
             }
             if (e.CommandItem == this.CommandTaxDrIn)
@@ -598,7 +598,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             }
             if (e.CommandItem == this.CommandTaxCrNo)
             {
-                this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.TaxExcluded);
+                this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.NotTaxable);
                 return;
             }
             if (e.CommandItem == this.CommandTaxCrIn)
