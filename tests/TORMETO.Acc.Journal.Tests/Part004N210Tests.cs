@@ -352,6 +352,59 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N210, both source accounts carrying 10%: the condition dialog's 税計算 box offers 税計算しない, 内税 and 外税 once each; the
+        /// user picks 内税 for 共通費 11,000 and 外税 for 本社費 10,000, allocated on the credit side: the source shows ( 1,000 and
+        /// > 1,000, and with the ratios 1 and 1 F12 stores 共通費 5,500 with 500 inside (mode 1) / 本社費 5,000 + 500 (mode 2) twice.
+        /// </summary>
+        [Fact]
+        public void N210ComputesTheInnerAndOuterTaxPickedInItsConditionDialog()
+        {
+            Part004bTests.InCompany("配賦内税004t", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;" + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object>
+                { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" }, { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 } }), (host, callerId) =>
+            {
+                typeof(ApplicationManager).GetProperty("LogOnUser").SetValue(host.Manager, new BECommonSystemUser { UserId = Part006Tests.AdminId });
+                TORMETO.Acc.Client.Journal.N210.MainForm form = null;
+                string[] offered = null;
+                List<string> seen = Answering(dialog =>
+                {
+                    var source = (BEInputAllocation)Field(dialog, "m_BEInputAllocation");
+                    source.DrKmkId = 10; source.DrBuId = 1; source.DrTaxClassId = 2; source.DrMoney = 11000m;
+                    source.CrKmkId = 11; source.CrBuId = 1; source.CrTaxClassId = 2; source.CrMoney = 10000m;
+                    ((TORMETO.Controls.TormetoMultiRadioButton)Field(dialog, "MultiRadioButtonDrCr")).RadioButtons[1].Checked = true;
+                    var box = ((TORMETO.Controls.TormetoLabeledComboBox)Field(dialog, "LabeledComboBoxDrTaxCalcMode")).ComboBox;
+                    offered = box.Items.Cast<object>().Select(box.GetItemText).ToArray();
+                    box.SelectedIndex = 1;
+                    ((TORMETO.Controls.TormetoLabeledComboBox)Field(dialog, "LabeledComboBoxCrTaxCalcMode")).ComboBox.SelectedIndex = 2;
+                }, () =>
+                {
+                    form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N210.MainForm>(host, "N210", callerId + ";ProgramId=N210");
+                    PumpUntil(() => form.IsDisposed || form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New);
+                });
+                Assert.True(!form.IsDisposed && form.Controller.State == TORMETO.Acc.ClTools.JournalClientState.New, string.Join(" / ", seen));
+                Assert.Equal(new[] { "0:税計算しない", "1:内税自動計算", "2:外税自動計算" }, offered);
+                var view = (TORMETO.Controls.TormetoView)Field(form, "ViewAllocationSource");
+                Assert.Equal(new[] { "(", "1,000", ">", "1,000" }, new[] { "DrTaxCalcMode", "DrTaxMoney", "CrTaxCalcMode", "CrTaxMoney" }.Select(name => view.GetFormatCellString(0, name)));
+                var table = (TORMETO.Controls.TormetoView)Field(form, "TableAllocationDestination");
+                table.Focus();
+                foreach (int row in new[] { 0, 1 })
+                {
+                    Assert.True(table.SetCellFocus(row, "RatioBu"));
+                    table.Controls.OfType<TextBox>().Single().Text = "1";
+                    Enter(table);
+                }
+                seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
+                string n210 = callerId + ";ProgramId=N210";
+                BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);
+                var read = CPJournalAllocationFactory.Create().Get(n210, found.Id, false).Target;
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.True(seen.Any(text => text.Contains("次の伝票を登録しました")), string.Join(" / ", seen));
+                Assert.Equal(new[] { 1000m, 1000m }, new[] { read.DrTaxMoney, read.CrTaxMoney });
+                Assert.Equal(new[] { "10:5500:500:1/11:5000:500:2", "10:5500:500:1/11:5000:500:2" }, read.DataList.Select(line => line.DrKmkId + ":" + line.DrMoney.ToString("0") + ":"
+                    + line.DrTaxMoney.ToString("0") + ":" + (int)line.DrTaxCalcMode + "/" + line.CrKmkId + ":" + line.CrMoney.ToString("0") + ":" + line.CrTaxMoney.ToString("0") + ":" + (int)line.CrTaxCalcMode));
+            });
+        }
+
+        /// <summary>
         /// N210: on its condition dialog's 配賦検索 page the user types 999 (no such account) into 配賦元科目, Tab, and clicks 検索実行:
         /// the box's own message names the code; then 101 (共通費), Tab, 検索実行: the box keeps 101 and the search is made for it.
         /// </summary>

@@ -185,11 +185,11 @@ namespace TORMETO.Acc.Client.Journal.Common
             decimal money = GetMoney(drCr);
 
             // With no tax class found for the selected id, the tax amount is forced to zero and
-            // the calculation mode is reset to Auto.
+            // the calculation mode is reset to None.
             BETaxClass beTaxClass = AllocationMasters.GetTaxClass(GetTaxClassId(drCr));
             if (beTaxClass == null)
             {
-                SetTaxMoney(drCr, 0, TaxCalcMode.Auto);
+                SetTaxMoney(drCr, 0, TaxCalcMode.None);
                 return;
             }
 
@@ -197,10 +197,10 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             BEKmk kmk = AllocationMasters.GetKmk(kmkId, false);
             // A missing account or a consumption tax account itself carries no tax of its own, so
-            // the amount is zeroed and the mode reset to Auto.
+            // the amount is zeroed and the mode reset to None.
             if (kmk == null || JournalCommonTools.IsConsumptionTaxKmk(kmk) == true)
             {
-                SetTaxMoney(drCr, 0, TaxCalcMode.Auto);
+                SetTaxMoney(drCr, 0, TaxCalcMode.None);
                 return;
             }
 
@@ -208,9 +208,9 @@ namespace TORMETO.Acc.Client.Journal.Common
             TaxRoundMode = GetTaxRoundType(drCr, kmk);
 
             // Tax is computed only when an account and a non-zero amount are set and the mode is
-            // not Auto; in every other case zero is written, so a zero amount always yields zero
+            // not None; in every other case zero is written, so a zero amount always yields zero
             // tax.
-            if (kmkId != 0 && money != 0 && taxCalcMode != TaxCalcMode.Auto)
+            if (kmkId != 0 && money != 0 && taxCalcMode != TaxCalcMode.None)
             {
                 calcTaxMoney = JournalCommonTools.CalcTaxMoney(
                     money,
@@ -682,9 +682,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             // 消費税額の自動計算方法
             List<TaxCalcModeDataSource> taxCalcDataSource = new List<TaxCalcModeDataSource>();
-            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.Auto));
-            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.Include));
-            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.Except));
+            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.None));
+            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.In));
+            taxCalcDataSource.Add(new TaxCalcModeDataSource(TaxCalcMode.Out));
 
             switch (drCrMode)
             {

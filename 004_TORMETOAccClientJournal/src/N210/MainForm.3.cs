@@ -118,13 +118,13 @@ namespace TORMETO.Acc.Client.Journal.N210
 				}
 
 				var taxCalcMode = this.Controller.GetAllocationSourceTaxCalcMode(drCrMode);
-				// Tax-exclusive shows "(" and tax-inclusive shows ">"; any other mode writes
+				// 内税 (In) shows "(" and 外税 (Out) shows ">"; any other mode writes
 				// nothing to the marker cell.
-				if(taxCalcMode == TaxCalcMode.Except)
+				if(taxCalcMode == TaxCalcMode.In)
 				{
 					this.ViewAllocationSource.SetCellValue(0, drCrDefine.BodyTaxCalcModeName, "(");
 				}
-				else if(taxCalcMode == TaxCalcMode.Included)
+				else if(taxCalcMode == TaxCalcMode.Out)
 				{
 					this.ViewAllocationSource.SetCellValue(0, drCrDefine.BodyTaxCalcModeName, ">");
 				}

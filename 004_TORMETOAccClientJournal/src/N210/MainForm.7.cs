@@ -226,10 +226,10 @@ namespace TORMETO.Acc.Client.Journal.N210
                 || calcMode == TaxCalcMode.Unspecified))
             {
                 // 消費税額計算
-                if (forTaxIncludedMoney && calcMode == TaxCalcMode.Included)
+                if (forTaxIncludedMoney && calcMode == TaxCalcMode.Out)
                 {
                     // 税込金額を消費税額計算に利用する場合
-                    taxMoney = JournalCommonTools.CalcTaxMoney(money, targetTaxClass, TaxCalcMode.OutSide,
+                    taxMoney = JournalCommonTools.CalcTaxMoney(money, targetTaxClass, TaxCalcMode.In,
                         taxRound, Controller.Comp);
                     // The typed amount is tax-included. The tax is extracted from it and the body
                     // is rewritten as money minus tax. For example, 1100 at 10% gives tax 100 and
