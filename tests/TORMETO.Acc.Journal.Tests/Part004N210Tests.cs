@@ -392,6 +392,7 @@ namespace TORMETO.Acc.Journal.Tests
                     table.Controls.OfType<TextBox>().Single().Text = "1";
                     Enter(table);
                 }
+                Assert.Equal("50", table.GetFormatCellString(0, "CrPercent"));
                 seen = Answering(null, () => Part004A1D0Tests.Press(form, Keys.F12));
                 string n210 = callerId + ";ProgramId=N210";
                 BEInputSlipAllocation found = Assert.Single(CPJournalAllocationFactory.Create().Find(n210, new BEInputSlipAllocationCondition { KmkId = 11 }).Target);

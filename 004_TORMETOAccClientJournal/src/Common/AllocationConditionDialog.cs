@@ -628,10 +628,10 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // 課税方式
                 if (GetTaxMoney(drCr) == decimal.Zero) return;
                 var taxCalcMode = GetTaxCalcMode(drCr);
-                // Out shows "(" and Separate shows ">". Other modes leave the cell untouched.
-                if (taxCalcMode == TaxCalcMode.Out)
+                // 内税 (In) shows "(" and 外税 (Out) shows ">". Other modes leave the cell untouched.
+                if (taxCalcMode == TaxCalcMode.In)
                     Table.SetCellValue(0, drCrDefine.BodyTaxCalcModeName, "(");
-                else if (taxCalcMode == TaxCalcMode.Separate)
+                else if (taxCalcMode == TaxCalcMode.Out)
                     Table.SetCellValue(0, drCrDefine.BodyTaxCalcModeName, ">");
             });
             // 借方

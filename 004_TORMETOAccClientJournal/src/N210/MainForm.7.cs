@@ -59,13 +59,13 @@ namespace TORMETO.Acc.Client.Journal.N210
                     case DrCrMode.Cr:
                         money = data.CrMoney;
                         //　貸方が対象で税込の場合は行と消費税を合計した値を比率の計算元金額にする
-                        if (Controller.GetAllocationSourceTaxCalcMode(allocationSourceDrCrMode) == TaxCalcMode.Included)
+                        if (Controller.GetAllocationSourceTaxCalcMode(allocationSourceDrCrMode) == TaxCalcMode.Out)
                             money += data.CrTaxMoney;
                         break;
                     case DrCrMode.Dr:
                         money = data.DrMoney;
                         //　借方が対象で税込の場合は行と消費税を合計した値を比率の計算元金額にする
-                        if (Controller.GetAllocationSourceTaxCalcMode(allocationSourceDrCrMode) == TaxCalcMode.Included)
+                        if (Controller.GetAllocationSourceTaxCalcMode(allocationSourceDrCrMode) == TaxCalcMode.Out)
                             money += data.DrTaxMoney;
                         break;
                     default:
