@@ -258,6 +258,27 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// Line 1: 借方 701 with its 補助 011 picked, 貸方 101 typed and cleared: both sides stay 指定なし (ticked), not 税計算しない.
+        /// </summary>
+        [Fact]
+        public void A190LeavesAPickedHojoAndAClearedAccountNoneSpecified()
+        {
+            InNewAutoJournal("自動仕訳税計算補助", table =>
+            {
+                Part004A1D0Tests.TypeInto(table, 0, "DrKmkCode", "701");
+                Part004A1D0Tests.Key(table, Keys.Enter);
+                Part004A1D0Tests.Enter(table, "011");
+                Part004A1D0Tests.TypeInto(table, 0, "CrKmkCode", "101");
+                Part004A1D0Tests.Key(table, Keys.Tab);
+                Part004A1D0Tests.TypeInto(table, 0, "CrKmkCode", string.Empty);
+                Part004A1D0Tests.Key(table, Keys.Tab);
+                Part004A1D0Tests.Idle();
+                var menu = ((ToolStrip)Field(table.FindForm(), "ToolBar")).Items.OfType<ToolStripDropDownButton>().Single(b => b.Text == "税計算").DropDownItems.OfType<ToolStripMenuItem>();
+                Assert.Equal("011 借方 - 指定なし,貸方 - 指定なし", table.GetCellValue(0, "DrHojoCode") + " " + string.Join(",", menu.Where(item => item.Checked).Select(item => item.Text)));
+            });
+        }
+
+        /// <summary>
         /// F3 on the list opens a new auto journal; the user types 100 and 702 (its 中科目 021 has two 小科目), then 021 into the
         /// 中科目 cell with Enter: the cursor goes on to the 小科目 cell.
         /// </summary>

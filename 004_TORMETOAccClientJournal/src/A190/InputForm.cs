@@ -601,7 +601,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 					// マニュアル設定でないとき、税計算区分を未設定にする
 					if (m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr == false)
 					{
-						ChangeTaxCalcMode(row, drCr, TaxCalcMode.None, false);
+						ChangeTaxCalcMode(row, drCr, TaxCalcMode.Unknown, false);
 					}
 				}
 				else
@@ -649,7 +649,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 					// 手動設定でない場合に、消費税計算モードを未設定とする
 					if (m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr == false)
 					{
-						ChangeTaxCalcMode(row, drCr, TaxCalcMode.None, false);
+						ChangeTaxCalcMode(row, drCr, TaxCalcMode.Unknown, false);
 					}
 				}
 				else
@@ -759,7 +759,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				// マニュアル設定でないとき、税計算区分を未設定にする
 				if (m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr == false)
 				{
-					ChangeTaxCalcMode(row, drCr, TaxCalcMode.None, false);
+					ChangeTaxCalcMode(row, drCr, TaxCalcMode.Unknown, false);
 				}
 
 				// 追加要件-補助科目に小さい補助科目が１件の場合自動表示
@@ -810,7 +810,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				// マニュアル設定でないとき、税計算区分を未設定にする
 				if (m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr == false)
 				{
-					ChangeTaxCalcMode(row, drCr, TaxCalcMode.None, false);
+					ChangeTaxCalcMode(row, drCr, TaxCalcMode.Unknown, false);
 				}
 
 				// 追加要件-補助科目に小さい補助科目が１件の場合自動表示
