@@ -274,6 +274,21 @@ namespace TORMETO.Acc.Journal.Tests
             return Answering(null, () => typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { Keys.Enter }));
         }
 
+        /// <summary>N210 allocated on the debit side (配賦科目 借方, the default): the source row shows both sides, 借方 101 10,000 beside 貸方 102 10,000.</summary>
+        [Fact]
+        public void N210ShowsBothSidesOfADebitSource()
+        {
+            Part004bTests.InCompany("配賦借方004s", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N210.MainForm form;
+                OpenOnTwoLines(host, callerId, out form);
+                var view = (TORMETO.Controls.TormetoView)Field(form, "ViewAllocationSource");
+                string[] shown = new[] { "DrKmkCode", "DrMoney", "CrKmkCode", "CrMoney" }.Select(name => view.GetFormatCellString(0, name)).ToArray();
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new[] { "101", "10,000", "102", "10,000" }, shown);
+            });
+        }
+
         /// <summary>N210: the user types 999 (no such 部門) into line 1's 部門 and presses Enter: the cursor stays there with 999 selected.</summary>
         [Fact]
         public void N210KeepsAWrongDepartmentCodeSelected()

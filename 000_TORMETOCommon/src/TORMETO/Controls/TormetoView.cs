@@ -674,10 +674,10 @@ namespace TORMETO.Controls
             Invalidate();
         }
 
-        /// <summary>行を再描画する（値を求め直す）</summary>
+        /// <summary>行を再描画する（DemandCellData で値を求める表は値を求め直す。求めない表は SetCellValue で入れた値を残す）</summary>
         public void RedrawRow(int rowIndex)
         {
-            if (rowIndex >= 0 && rowIndex < m_Values.Count)
+            if (DemandCellData != null && rowIndex >= 0 && rowIndex < m_Values.Count)
             {
                 m_Values[rowIndex] = null;
             }
