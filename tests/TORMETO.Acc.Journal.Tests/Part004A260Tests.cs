@@ -713,6 +713,46 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// With 702 and its 小科目 032 carrying 課税仕入10% and 032 set to 内税 (mode 1), the user types 702 / 101 1,100 and
+        /// picks 032 with the 小科目 cell's 「...」, then 101 / 702 the same on the 貸方 side: both lines show "( 100" in the
+        /// list and hold tax 100 in mode 内税 (1).
+        /// </summary>
+        [Fact]
+        public void A260TakesTheInnerTaxOfAPickedSho()
+        {
+            InCompany((host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, Cyu702 + Part004bTests.InsertRow("TaxClass", new Dictionary<string, object> { { "Id", 2 }, { "Code", "Q1" }, { "Name", "課税仕入10%" },
+                    { "Rate", 0.1m }, { "InvoiceTransitionalApplicableDeductionRate", 1m }, { "DisplayMode", 1 }, { "DrCrMode", 1 }, { "InvoiceEligibleId", 2 },
+                    { "InvoiceIneligibleTransitionalApplicableId", 2 }, { "InvoiceIneligibleTransitionalNotApplicableId", 2 } })
+                    + "UPDATE kmk SET drtaxclassid = 2, crtaxclassid = 2 WHERE id = 12; UPDATE hojo SET drtaxclassid = 2, crtaxclassid = 2, taxcalcmode = 1 WHERE id = 32;");
+                MainForm form = Open(host, callerId, "No", new List<string>());
+                var table = (TORMETO.Controls.TormetoView)Part004N310Tests.Field(form, "TableInput");
+                var refList = (Form)typeof(TORMETO.Acc.ClTools.JournalCommonClientBase).GetProperty("RefDialogEx", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Action<string> pick = cell =>
+                {
+                    if (cell.EndsWith("ShoCode") && table.GetFormatCellString(table.InputRow, cell) == string.Empty)
+                    {
+                        ((Button)table.RefButton).PerformClick();
+                        PumpUntil(() => refList.Visible);
+                        Part004A210Tests.PickAndOk(refList, "032");
+                        PumpUntil(() => !refList.Visible);
+                    }
+                };
+                TypeLine(form, new Dictionary<string, string> { { "Date", "2024/04/16" }, { "DrKmkCode", "702" }, { "CrKmkCode", "101" }, { "Money", "1100" }, { "RemText", "小科目内税" } }, pick);
+                TypeLine(form, new Dictionary<string, string> { { "DrKmkCode", "101" }, { "CrKmkCode", "702" }, { "Money", "1100" }, { "RemText", "小科目内税" } }, pick);
+                var list = (TORMETO.Controls.TormetoView)Part004N310Tests.Field(form, "TableView");
+                Assert.Equal(new[] { "( 100 100 1", "( 100 100 1" }, form.CashInputSlipList.Select(slip => slip.InputSlip.DataList[0]).Select((line, i) => list.GetFormatCellString(i, "TaxCalcMode") + " "
+                    + list.GetFormatCellString(i, "TaxMoney") + " " + (int)(line.DrTaxMoney + line.CrTaxMoney) + " " + (int)(i == 0 ? line.DrTaxCalcMode : line.CrTaxCalcMode)));
+                Answer("No", () =>
+                {
+                    form.Close();
+                    PumpUntil(() => form.IsDisposed);
+                });
+            });
+        }
+
         [Fact]
         public void A260KeepsUnregisteredLinesForTheNextStart()
         {

@@ -64,9 +64,9 @@ namespace TORMETO.Acc.Client.Journal.A260
 						//借方の消費税計算モード(レコードの更新を含む)
 						if (sho.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 						{
-							// A sub-account set to InTax is applied to the row as NoTax. Every
-							// level of the fallback chain below maps InTax the same way.
-							if (sho.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+							// A sub-account set to OutTax (外税, which A260 has no item for) is applied
+							// to the row as NoTax. Every level of the fallback chain below maps OutTax the same way.
+							if (sho.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 							{
 								OnTaxDr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 							}
@@ -86,7 +86,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 							beHojo = Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[row].DrHojoId);
 							if (beHojo != null && beHojo.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 							{
-								if (beHojo.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+								if (beHojo.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 								{
 									OnTaxDr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 								}
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 								kmk = Controller.JournalMasters.GetKmk(m_BEInputSlip.DataList[row].DrKmkId, false);
 								if (kmk != null && kmk.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 								{
-									if (kmk.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+									if (kmk.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 									{
 										OnTaxDr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 									}
@@ -112,7 +112,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 								}
 								else
 								{
-									if (Controller.XComp.Comp.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+									if (Controller.XComp.Comp.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 									{
 										OnTaxDr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 									}
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 						//貸方の消費税計算モード(レコードの更新を含む)
 						if (sho.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 						{
-							if (sho.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+							if (sho.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 							{
 								OnTaxCr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 							}
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 							beHojo = Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[row].CrHojoId);
 							if (beHojo != null && beHojo.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 							{
-								if (beHojo.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+								if (beHojo.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 								{
 									OnTaxCr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 								}
@@ -196,7 +196,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 								kmk = Controller.JournalMasters.GetKmk(m_BEInputSlip.DataList[row].CrKmkId, false);
 								if (kmk != null && kmk.TaxCalcMode != TORMETO.BaseFramework.TaxCalcMode.Follow)
 								{
-									if (kmk.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+									if (kmk.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 									{
 										OnTaxCr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 									}
@@ -207,7 +207,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 								}
 								else
 								{
-									if (Controller.XComp.Comp.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.InTax)
+									if (Controller.XComp.Comp.TaxCalcMode == TORMETO.BaseFramework.TaxCalcMode.OutTax)
 									{
 										OnTaxCr(TORMETO.BaseFramework.TaxCalcMode.NoTax);
 									}
