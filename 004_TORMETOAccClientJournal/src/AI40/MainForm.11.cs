@@ -67,9 +67,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             if (taxClass != null)
             {
-                // Tax is forced to zero at a zero rate, for tax-excluded or non-taxable modes, or
+                // Tax is forced to zero at a zero rate, for the non-taxable mode (税計算しない), or
                 // when the amount is zero, so no tax is shown without a base amount.
-                if (taxClass.Rate == 0M || mode == TaxCalcMode.TaxExcluded || mode == TaxCalcMode.NotTaxable || money == 0M)
+                if (taxClass.Rate == 0M || mode == TaxCalcMode.NotTaxable || money == 0M)
                 {
                     taxMoney = 0M;
                 }

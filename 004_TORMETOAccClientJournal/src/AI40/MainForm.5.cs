@@ -361,20 +361,20 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     entry.MatchElements.TaxMoney = 0;
                     entry.MatchElements.TaxOrgMoney = 0;
                 }
-                // A zero-percent tax class or tax-excluded calculation carries no tax breakdown,
+                // A zero-percent tax class or 税計算しない (NotTaxable) carries no tax breakdown,
                 // so any pasted tax amount or taxable base on the debit side is cleared through
                 // ClearMainMoney. This runs only when one of them is non-zero.
                 if (JournalCommonTools.IsZeroPercentTaxClass(Controller.JournalMasters.GetTaxClass(entry.MainElements.TaxClassId)) ||
-                    entry.MainElements.TaxCalcMode == TaxCalcMode.TaxExcluded)
+                    entry.MainElements.TaxCalcMode == TaxCalcMode.NotTaxable)
                 {
                     if (entry.MainElements.TaxMoney != 0 || entry.MainElements.TaxOrgMoney != 0)
                     {
                         entry.ClearMainMoney(Controller.DataSource.CreateMasterContainer());
                     }
                 }
-                // Credit-side counterpart of the zero-percent / tax-excluded clearing above.
+                // Credit-side counterpart of the zero-percent / 税計算しない clearing above.
                 if (JournalCommonTools.IsZeroPercentTaxClass(Controller.JournalMasters.GetTaxClass(entry.MatchElements.TaxClassId)) ||
-                    entry.MatchElements.TaxCalcMode == TaxCalcMode.TaxExcluded)
+                    entry.MatchElements.TaxCalcMode == TaxCalcMode.NotTaxable)
                 {
                     if (entry.MatchElements.TaxMoney != 0 || entry.MatchElements.TaxOrgMoney != 0)
                     {

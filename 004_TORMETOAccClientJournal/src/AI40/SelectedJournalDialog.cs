@@ -718,7 +718,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // 借方消費税計算区分記号
                 case "DrTaxCalcModeMark":
                     // The tax mark and tax amount are hidden on auto-tax rows and when the tax
-                    // amount is zero. For example, TaxMoney 0 with TaxRemoved shows no "(" mark.
+                    // amount is zero. For example, TaxMoney 0 with TaxIncluded shows no "(" mark.
                     if (isAutoTaxRow || data.MainElements.TaxMoney == 0)
                     {
                         break;
@@ -912,10 +912,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             switch (mode)
             {
-                case TaxCalcMode.TaxRemoved:
+                case TaxCalcMode.TaxIncluded:
                     return "(";
 
-                case TaxCalcMode.TaxIncluded:
+                case TaxCalcMode.TaxOut:
                     return ">";
 
                 default:
