@@ -290,6 +290,84 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A 外税 line 701 1,100 ("> 110") / 101 1,210 copied (行コピー) and pasted (行貼り付け) on the deal's next line keeps 1,100 and
+        /// its tax; after the deal is transferred, the 仕訳選択 dialog of the customer's next deal draws both lines "> 110" (not "(").
+        /// </summary>
+        [Fact]
+        public void AI40ChosenJournalAndPastedLineKeepTheOuterTax()
+        {
+            InCompany(new[] { "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "DealData", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 0.1m, "InvoiceTransitionalApplicableDeductionRate", 1m, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 2, "CrTaxClassId", 2),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Customer", "文具店", "Money", 1100, "Item", "コピー用紙", "Summary", "コピー用紙", "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                    Values("Id", 2, "Number", "D-002", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240420, "Customer", "文具店", "Money", 2200, "Item", "ボールペン", "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    var list = (TORMETO.Controls.TormetoView)field("ViewList");
+                    var worker = (System.ComponentModel.BackgroundWorker)field("SelectedViewWorker");
+                    Click(list, 1, "CellCheckBox");
+                    Click(list, 0, "CellState");
+                    PumpUntil(() => !worker.IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 1);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    Type(table, "KmkCodeMain", "701");
+                    Type(table, "KmkCodeMatch", "101");
+                    Click(table, 0, "MoneyTextMain");
+                    ((ToolStripItem)field("SettingMenuTaxMenuItemDrOut")).PerformClick();
+                    Type(table, "MoneyTextMatch", "1210");
+                    Part004A1D0Tests.Idle();
+
+                    // 行コピー, then 行貼り付け on the deal's next (empty) line: the 外税 line keeps its amount and tax.
+                    ((ToolStripItem)field("EditMenuItemLineCopy")).PerformClick();
+                    Click(table, 1, "MoneyTextMain");
+                    ((ToolStripItem)field("EditMenuItemLinePaste")).PerformClick();
+                    Part004A1D0Tests.Idle();
+                    BEDealReceivedJournal pasted = document.InputSlipDataList[1];
+                    Assert.Equal(new object[] { "1,100", "> 110", TaxCalcMode.Out }, new object[] { table.GetFormatCellString(1, "MoneyTextMain"),
+                        table.GetFormatCellString(1, "TaxCalcModeMarkTextMain") + " " + pasted.MainElements.TaxMoney.ToString("0"), pasted.MainElements.TaxCalcMode });
+                    Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
+                    PumpUntil(() => document.State == TORMETO.Acc.ClTools.ViewDocumentState.Complete && !worker.IsBusy);
+                    Part004A1D0Tests.Key(list, Keys.Down);
+                    PumpUntil(() => !worker.IsBusy && list.SelectedArea.Y == 1 && document.SelectedJournalListViewDataList != null && document.SelectedJournalListViewDataList.Count > 0);
+
+                    // 仕訳選択(J)...: the dialog shows the transferred journal; both its 外税 lines are drawn "> 110".
+                    var marks = new List<string>();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.AI40.SelectedJournalDialog>().SingleOrDefault(open => open.Visible);
+                            Func<string, object> part = name => typeof(TORMETO.Acc.Client.Journal.AI40.SelectedJournalDialog).GetField(name, Private).GetValue(dialog);
+                            if (dialog != null && marks.Count == 0 && ((Button)part("ButtonSetting")).Enabled && ((TORMETO.Controls.TormetoView)part("ViewDenp")).DataRowCount > 0)
+                            {
+                                var denp = (TORMETO.Controls.TormetoView)part("ViewDenp");
+                                marks.AddRange(Enumerable.Range(0, denp.DataRowCount).Select(row => denp.GetFormatCellString(row, "DrTaxCalcModeMark") + " " + denp.GetFormatCellString(row, "DrTaxMoney")));
+                                ((Button)part("ButtonCancels")).PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.Idle();
+                        ((Button)field("SelectButton")).PerformClick();
+                    }
+                    Assert.Equal(new[] { "> 110", "> 110" }, marks);
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
         /// before the first is refused and leaves the state as the first one wrote it.
         /// </summary>
