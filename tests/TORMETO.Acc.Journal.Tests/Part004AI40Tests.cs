@@ -368,6 +368,96 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// A deal with an invoice tax breakdown (1,000 + 100) filled from the customer's transferred 外税 journal (701 1,000 "> 100"
+        /// / 101 1,100) shows 1,000 "> 100" against 1,100 and, on the next 転送, is stored so (1000 / 100 / mode Out); the 仕訳選択
+        /// dialog's footer shows that journal's totals as amounts (1,100 / 1,100 / 0).
+        /// </summary>
+        [Fact]
+        public void AI40FillsABreakdownDealFromAnOuterTaxJournal()
+        {
+            InCompany(new[] { "Bu", "TaxClass", "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "DealData", "DealData", "DealTaxBreakdown" },
+                new[]
+                {
+                    Values("Id", 1, "MgrId", 1, "Code", "000", "ExtendedCode", "000", "Name", "共通部門"),
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 0.1m, "InvoiceTransitionalApplicableDeductionRate", 1m, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
+                    Values("Id", 3, "Code", "Q5", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 0.1m, "InvoiceTransitionalApplicableDeductionRate", 1m, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 3, "InvoiceIneligibleTransitionalApplicableId", 3, "InvoiceIneligibleTransitionalNotApplicableId", 3),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 272),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 2, "CrTaxClassId", 2),
+                    Values("Id", 11, "Number", "D-011", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240411, "Customer", "文具店", "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Customer", "文具店", "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                    Values("DealDataId", 1, "LineNumber", 1, "TaxClassification", 0, "TaxRate", 10, "Money", 1000, "TaxMoney", 100),
+                },
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    var list = (TORMETO.Controls.TormetoView)field("ViewList");
+                    var worker = (System.ComponentModel.BackgroundWorker)field("SelectedViewWorker");
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    // D-011: 701 / 101, 借方 - 外税 at 1,000 → 1,000 "> 100" against 1,100, transferred alone.
+                    Click(list, 1, "CellCheckBox");
+                    Click(list, 0, "CellState");
+                    PumpUntil(() => !worker.IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 11);
+                    Type(table, "KmkCodeMain", "701");
+                    Type(table, "KmkCodeMatch", "101");
+                    Click(table, 0, "MoneyTextMain");
+                    ((ToolStripItem)field("SettingMenuTaxMenuItemDrOut")).PerformClick();
+                    Type(table, "MoneyTextMain", "1000");
+                    Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
+                    PumpUntil(() => document.State == TORMETO.Acc.ClTools.ViewDocumentState.Complete && !worker.IsBusy);
+
+                    // D-001 (the breakdown) takes the 外税 journal: 1,000 "> 100" against 1,100.
+                    Part004A1D0Tests.Key(list, Keys.Down);
+                    PumpUntil(() => !worker.IsBusy && list.SelectedArea.Y == 1 && document.InputSlipDataList.Count > 0 && document.InputSlipDataList[0].DealDataId == 1 && document.SelectedJournalListViewDataList != null && document.SelectedJournalListViewDataList.Count > 0);
+                    Assert.Equal("1,000 > 100 1,100", string.Join(" ", table.GetFormatCellString(0, "MoneyTextMain"), table.GetFormatCellString(0, "TaxCalcModeMarkTextMain"),
+                        document.InputSlipDataList[0].MainElements.TaxMoney.ToString("0"), table.GetFormatCellString(0, "MoneyTextMatch")));
+
+                    // 仕訳選択(J)...: the footer of D-011's journal.
+                    var foot = new List<string>();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.AI40.SelectedJournalDialog>().SingleOrDefault(open => open.Visible);
+                            Func<string, object> part = name => typeof(TORMETO.Acc.Client.Journal.AI40.SelectedJournalDialog).GetField(name, Private).GetValue(dialog);
+                            if (dialog != null && foot.Count == 0 && ((TORMETO.Controls.TormetoView)part("ViewDenp")).GetFootCellValue("Diff") != null)
+                            {
+                                var denp = (TORMETO.Controls.TormetoView)part("ViewDenp");
+                                MethodInfo format = typeof(TORMETO.Controls.TormetoView).GetMethod("FormatValue", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(TORMETO.Controls.TormetoCell), typeof(object) }, null);
+                                foot.AddRange(new[] { "DrTotal", "CrTotal", "Diff" }.Select(name => (string)format.Invoke(null, new[] { denp.FootColumns.Cast<TORMETO.Controls.TormetoColumn>().SelectMany(c => c.Cells.Cast<TORMETO.Controls.TormetoCell>()).Single(c => c.Name == name), denp.GetFootCellValue(name) })));
+                                ((Button)part("ButtonCancels")).PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.Idle();
+                        ((Button)field("SelectButton")).PerformClick();
+                    }
+                    Assert.Equal(new[] { "1,100", "1,100", "0" }, foot);
+
+                    // F11 transfers D-001 alone (D-011, transferred, keeps no tick from before).
+                    Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                    {
+                        connection.Open();
+                        using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; SELECT string_agg(h.date || ' ' || d.money::numeric(19,0) || '/' || d.taxmoney::numeric(19,0) || '/' || d.taxcalcmode, ' ' ORDER BY h.id, d.drcrmode) FROM journalheader h JOIN journaldata d ON d.headerid = h.id", connection))
+                        {
+                            Assert.Equal("20240411 1000/100/2 20240411 1100/0/0 20240415 1000/100/2 20240415 1100/0/0", command.ExecuteScalar());
+                        }
+                    }
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
         /// before the first is refused and leaves the state as the first one wrote it.
         /// </summary>

@@ -76,8 +76,8 @@ namespace TORMETO.BaseFramework
         /// <summary>外税（税額を別の明細に分ける）</summary>
         TaxExSeparate = 1002,
         // AI40 の名前（別名・別の版の値）
-        TaxExcluded = Out, ExcTax = Out, OutSide = Out, Remove = None, TaxRemoved = Out, Detaching = In,
-        TaxIncluded = In, InSide = In, Discount = Out,
+        TaxExcluded = Out, ExcTax = Out, OutSide = In, Remove = None, TaxRemoved = Out, Detaching = In,
+        TaxIncluded = In, InSide = Out, Discount = Out,
         UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
         /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
         TaxInLine = 3000,

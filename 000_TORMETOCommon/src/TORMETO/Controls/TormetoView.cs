@@ -762,8 +762,8 @@ namespace TORMETO.Controls
                 if (value is TORMETO.BaseFramework.IntDate date) return cell != null && cell.DateCalendarStyle == CalendarStyle.Wareki ? date.ToWarekiString(cellStyle.FormatStyle) : date.ToSeirekiString(cellStyle.FormatStyle);
                 return string.Format(CultureInfo.CurrentCulture, cellStyle.FormatStyle, value);
             }
-            // UpdateNumeric is the amount cell of AI40's slip table (its LockText masks a comma-grouped amount): grouped as well
-            if (cell != null && (cell.FormatComma || cell.Type == CellType.UpdateNumeric))
+            // UpdateNumeric (the amount cell of AI40's slip table) and Money (an amount, as AI40's footer) are grouped as well
+            if (cell != null && (cell.FormatComma || cell.Type == CellType.UpdateNumeric || cell.Type == CellType.Money))
             {
                 if (value is decimal d) return d.ToString(cell.FormatDecimal ? "#,0.##########" : "#,0", CultureInfo.InvariantCulture);
                 if (value is int i) return i.ToString("#,0", CultureInfo.InvariantCulture);

@@ -34,10 +34,20 @@ namespace TORMETO.Acc.ClTools
             }
         }
 
-        /// <summary>表示している集計結果と表示ドキュメントをすべて消します。</summary>
+        /// <summary>表示している集計結果と表示ドキュメントをすべて消します（表に入れた値も。転送済みの行に前のチェックを残さない）。</summary>
         protected void ClearAllData()
         {
             this.ClearView(true);
+            ClearCellValues(this);
+        }
+
+        private static void ClearCellValues(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                (control as TORMETO.Controls.TormetoView)?.RefreshCellValues();
+                ClearCellValues(control);
+            }
         }
     }
 }
