@@ -38,15 +38,15 @@ namespace TORMETO.Acc.ClTools
         protected void ClearAllData()
         {
             this.ClearView(true);
-            ClearCellValues(this);
+            RefreshCellValues(this);
         }
 
-        private static void ClearCellValues(Control parent)
+        private static void RefreshCellValues(Control parent)
         {
             foreach (Control control in parent.Controls)
             {
                 (control as TORMETO.Controls.TormetoView)?.RefreshCellValues();
-                ClearCellValues(control);
+                RefreshCellValues(control);
             }
         }
     }
