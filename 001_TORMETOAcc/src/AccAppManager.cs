@@ -252,7 +252,7 @@ namespace TORMETO.Acc
             }
 
             // 前年度領域についての税計算モードメッセージ の表示対応
-            if (String.IsNullOrEmpty(m_Comp.PreviousAreaName) == false)
+            if (String.IsNullOrEmpty(m_Comp?.PreviousAreaName) == false)
             {
                 var previousResult = CPProgramConfigurationFactory.Create().
                     FindPrevious(CallerId, new BEProgramConfigurationCondition { ProgramId = "AI40_Tax", });
