@@ -181,7 +181,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             #endregion 挿入位置がおかしい場合は -1 を返す
 
-            int index = axisList.FindIndex(axis => IsInsertPositionAxis(axis, edit.LayoutId, edit.InsertPositionKmkId, edit.InsertPositionHojoId));
+            int index = axisList.FindLastIndex(axis => IsInsertPositionAxis(axis, edit.LayoutId, edit.InsertPositionKmkId, edit.InsertPositionHojoId));
             if (index < 0)
                 return index;
 
@@ -255,6 +255,9 @@ namespace TORMETO.Acc.BusinessEntity
                     // For a small-item line the parent is the intermediate row, keyed by the
                     // account and the intermediate id.
                     parentAxis = axisList.FirstOrDefault(axis => axis.KmkId == insertPositionAxis.Hojo.KmkId && axis.HojoId == insertPositionAxis.Hojo.CyuId && axis.ShoId == 0);
+                    if (parentAxis == null)
+                        return IndentCount.Indent1;
+
                     return parentAxis.Indent;
 
                 default:
