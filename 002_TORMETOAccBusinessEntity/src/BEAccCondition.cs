@@ -2344,7 +2344,7 @@ namespace TORMETO.Acc.BusinessEntity
                 }
                 try
                 {
-                    ValidateId(this.Kmk, false, true, ShoIdCaption, this.Kmk);
+                    ValidateId(this.Sho, false, true, ShoIdCaption, this.Sho);
                 }
                 catch (TormetoBEException ex)
                 {
@@ -2459,7 +2459,7 @@ namespace TORMETO.Acc.BusinessEntity
                 }
                 try
                 {
-                    ValidateId(this.Kmk, false, true, ShoIdCaption, this.Kmk);
+                    ValidateId(this.Sho, false, true, ShoIdCaption, this.Sho);
                 }
                 catch (TormetoBEException ex)
                 {
