@@ -169,12 +169,12 @@ namespace TORMETO.Acc.BusinessEntity
 					sb.AppendLine(tiex.Message);
 				}
 			}
-			else if (this.IdOperator == BaseFramework.WhereQueryOperator.NotIn)
+			else if (this.IdOperator == BaseFramework.WhereQueryOperator.NotIn || this.IdOperator == BaseFramework.WhereQueryOperator.In)
 			{
 				try
 				{
-					// Only NotIn is checked against the list. When the operator is In, which the
-					// IdCollection setter picks, the list is not validated at all.
+					// Both In, which the IdCollection setter picks, and NotIn are checked against
+					// the list.
 					ValidateIdCollection(IdCollection, true, IdCollection);
 				}
 				catch (BaseFramework.TormetoBEException tiex)
@@ -199,7 +199,7 @@ namespace TORMETO.Acc.BusinessEntity
 			{
 				try
 				{
-					// As with ids, In conditions on program ids skip this list check, and only
+					// In conditions on program ids skip this list check, and only
 					// NotIn is validated.
 					ValidateProgramIdCollection(ProgramIdCollection, true, ProgramIdCollection);
 				}
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.BusinessEntity
 			{
 				try
 				{
-					// As with ids, In conditions on names skip this list check, and only NotIn is
+					// In conditions on names skip this list check, and only NotIn is
 					// validated.
 					ValidateNameCollection(NameCollection, true, NameCollection);
 				}
