@@ -268,7 +268,7 @@ public class BEAnalysisSheetCondition : BusinessEntityBase, IMasterEntity
             {
                 // Null is checked before the Any call so that a null list reports a validation
                 // error instead of throwing. An empty list passes.
-                EntityValidator.CheckNull(paperTypeList, PaperTypeListCaption, paperTypeList);
+                EntityValidator.CheckNull(paperTypeList, PaperTypeListCaption, tag);
 
                 if (paperTypeList.Any(paperType => !allowPaperTypes.Contains(paperType)))
                 {
@@ -324,11 +324,14 @@ public class BEAnalysisSheetCondition : BusinessEntityBase, IMasterEntity
             {
                 EntityValidator.CheckNull(analysisSheetPageEntryList, AnalysisSheetPageEntryListCaption, tag);
 
-                // Each entry's result and message are discarded, so invalid entries never fail
-                // this check. Only a null list fails.
+                // A null list fails this check, and so does any entry that fails its own
+                // validation.
                 analysisSheetPageEntryList.ForEach(pageEntry =>
                 {
-                    pageEntry.Validate();
+                    if (!pageEntry.Validate())
+                    {
+                        throw new TormetoBEEnumException(AnalysisSheetPageEntryListCaption, string.Format(ErrorMessageFormat, AnalysisSheetPageEntryListCaption), tag);
+                    }
                 });
             }
         );
