@@ -209,7 +209,7 @@ namespace TORMETO.Acc.BusinessEntity {
       // true, the exception from the check reaches the caller.
       return ValidateItemHelper(throwOnError, () => {
         //Id
-        EntityValidator.CheckGreater<int>(id, 0, IdCaption, tag);
+        EntityValidator.CheckGreater<int>(id, 1, IdCaption, tag);
       }
       );
     }
