@@ -100,14 +100,14 @@ namespace TORMETO.Acc.BusinessEntity
                     EntityValidator.CheckNull(mgrBuConditionList, itemName, tag);
 
                     // The first bad entry throws and ends the loop, so later entries are not
-                    // checked. The index in the message counts from 0.
+                    // checked. The position in the message counts from 1.
                     for (int i = 0; i < mgrBuConditionList.Count; i++)
                     {
                         EntityValidator.CheckEnum(mgrBuConditionList[i].Type, typeof(MgrBuConditionType), itemName, tag);
                         EntityValidator.CheckGreater(mgrBuConditionList[i].Id, 0, itemName, tag);
 
                         if (mgrBuConditionList[i].Type == MgrBuConditionType.Bu && mgrBuConditionList[i].Id == 0)
-                            throw new TormetoBEException(string.Format(" {0} 番目の{1}IDを指定してください。", i, BEBu.MasterName));
+                            throw new TormetoBEException(string.Format(" {0} 番目の{1}IDを指定してください。", i + 1, BEBu.MasterName));
                     }
                 });
         }

@@ -121,8 +121,8 @@ namespace TORMETO.Acc.BusinessEntity
                     EntityValidator.CheckGreater(mgrBuConditionList[i].Id, 0, itemName, tag);
                     if (mgrBuConditionList[i].Type == MgrBuConditionType.Bu && mgrBuConditionList[i].Id == 0)
                     {
-                        // i is the zero-based index, so the first entry is reported as number 0.
-                        throw new TormetoBEException(string.Format(" {0} 番目の{1}IDを指定してください。", i, BEBu.MasterName));
+                        // The position in the message counts from 1.
+                        throw new TormetoBEException(string.Format(" {0} 番目の{1}IDを指定してください。", i + 1, BEBu.MasterName));
                     }
                 }
 
