@@ -134,9 +134,9 @@ namespace TORMETO.Acc.BusinessEntity
                       return;
                   }
 
-                  // The bound of Count + 1 would index one past the end; the maxColumnCount break
-                  // is what stops it. A row shorter than the widest row has no such guard.
-                  for (int columnNumber = 0; columnNumber < rowBuZanReport.ZanMonthlyItem.Count + 1; columnNumber++) {
+                  // The loop is bounded by the row's own Count, and the maxColumnCount break
+                  // caps it at the widest row.
+                  for (int columnNumber = 0; columnNumber < rowBuZanReport.ZanMonthlyItem.Count; columnNumber++) {
                         if (columnNumber >= maxColumnCount) {
                             break;
                         }
@@ -220,14 +220,14 @@ namespace TORMETO.Acc.BusinessEntity
             // 集計期間の並び替え
             formatIntervalList.Sort((item1, item2) => IntDate.Compare(item1.DateFrom, item2.DateFrom));
             // Without assembly, all intervals collapse into one span from the first DateFrom to
-            // the last DateTo. With a single interval, DateTo is never set, because count 0 only
-            // sets DateFrom.
+            // the last DateTo. With a single interval, count 0 sets both DateFrom and DateTo.
             if (!isAssemble) {
                 var dateFromToCalcPeriod = new PeriodDate();
                 for (int count = 0; count < formatIntervalList.Count; count++) {
                     if (count == 0) {
                         dateFromToCalcPeriod.DateFrom = formatIntervalList[count].DateFrom;
-                    } else if (count == formatIntervalList.Count - 1) {
+                    }
+                    if (count == formatIntervalList.Count - 1) {
                         dateFromToCalcPeriod.DateTo = formatIntervalList[count].DateTo;
                     }
                 }
