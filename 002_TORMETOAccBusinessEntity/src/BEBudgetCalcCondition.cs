@@ -209,10 +209,9 @@ namespace TORMETO.Acc.BusinessEntity
             //会計区分・事業・記書番条件
             try
             {
-                // A false throwOnError means the helper returns false instead of throwing, so
-                // nothing reaches this catch, and a missing or invalid condition never adds a
-                // message.
-                ValidateMgrBuCondition(this.MgrBuCondition, false, null);
+                // A true throwOnError makes the helper throw, so a missing or invalid condition
+                // reaches this catch and adds a message.
+                ValidateMgrBuCondition(this.MgrBuCondition, true, this.MgrBuCondition);
             }
             catch (TORMETO.BaseFramework.TormetoBEException ex) { errorMessages.AppendLine(ex.Message); }
 
