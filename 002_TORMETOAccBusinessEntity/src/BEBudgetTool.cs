@@ -95,7 +95,7 @@ namespace TORMETO.Acc.BusinessEntity {
 
                     // Under bottom-only filtering, an entry must also hold monthly amounts or
                     // itemized lines to produce any record.
-                    if (!isOnlyBottomKmk || (CheckBottomLayerKmk(budgetData) && (budgetData.BudgetMonthlyItemList.Count != 0 || budgetData.BudgetItemizeItemList != null && budgetData.BudgetItemizeItemList.Count != 0))) {
+                    if (!isOnlyBottomKmk || (CheckBottomLayerKmk(budgetData) && (budgetData.BudgetMonthlyItemList != null && budgetData.BudgetMonthlyItemList.Count != 0 || budgetData.BudgetItemizeItemList != null && budgetData.BudgetItemizeItemList.Count != 0))) {
 
                         #region 月ごと入力
                         // 月ごと入力
