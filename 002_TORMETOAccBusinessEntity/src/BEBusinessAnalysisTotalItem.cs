@@ -171,9 +171,8 @@ namespace TORMETO.Acc.BusinessEntity
 					throwOnError,
 					() =>
 					{
-						// Unlike the calculation item code, no empty check is made here, so an
-						// empty code passes the character and length checks.
 						EntityValidator.CheckNull( code, CodeCaption, tag );
+						EntityValidator.CheckEmpty( code, CodeCaption, tag );
 						EntityValidator.CheckHarfCharacters( code, CodeCaption, tag );
 						EntityValidator.CheckLength( code, CodeLength, CodeCaption, tag );
 						// The repeat count comes from the code's own length, so a four-character
