@@ -142,13 +142,13 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public const string ReserveMoney1Caption = "予備金額１";
         /// <summary>
-        /// 項目名：予備金額１
+        /// 項目名：予備金額２
         /// </summary>
-        public const string ReserveMoney2Caption = "予備金額１";
+        public const string ReserveMoney2Caption = "予備金額２";
         /// <summary>
-        /// 項目名：予備金額１
+        /// 項目名：予備金額３
         /// </summary>
-        public const string ReserveMoney3Caption = "予備金額１";
+        public const string ReserveMoney3Caption = "予備金額３";
         /// <summary>
         /// 項目名：予備文字列１
         /// </summary>
