@@ -40,6 +40,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public bool Validate()
         {
+            m_InvalidMessage = String.Empty;
             if (!Header.Validate())
             {
                 m_InvalidMessage = Header.GetInvalidMessage();
@@ -52,8 +53,8 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 return !inputSlipData.Validate();
             });
-            // No message is cleared on success, so after passing, GetInvalidMessage can still
-            // return text from an earlier failure.
+            // The message is cleared at the start, so after passing, GetInvalidMessage returns
+            // an empty string.
             if (null != resultData)
             {
                 m_InvalidMessage = resultData.GetInvalidMessage();
