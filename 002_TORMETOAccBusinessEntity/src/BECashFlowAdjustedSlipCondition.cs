@@ -2022,6 +2022,7 @@ namespace TORMETO.Acc.BusinessEntity
 			err.Append(this.ValidateHeaderId());
 			err.Append(this.ValidateMgrId());
 			err.Append(this.ValidateDate());
+			err.Append(this.ValidateNumber());
 			err.Append(this.ValidateState());
 			err.Append(this.ValidateInputDateTime());
 			err.Append(this.ValidateInputAreaUserId());
@@ -2031,6 +2032,7 @@ namespace TORMETO.Acc.BusinessEntity
 			err.Append(this.ValidateBuId());
 			err.Append(this.ValidateLabelId());
 			err.Append(this.ValidateLabelString());
+			err.Append(this.ValidateMoney());
 			err.Append(this.ValidateSummary());
 			err.Append(this.ValidateNumber1());
 			err.Append(this.ValidateNumber2());
