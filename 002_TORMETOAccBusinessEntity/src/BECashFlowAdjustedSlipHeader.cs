@@ -551,7 +551,7 @@ namespace TORMETO.Acc.BusinessEntity
 		#region 予備金額2
 
 		/// <summary>予備金額２ 項目</summary>
-		public const string ReserveMoney2Caption = "予備金額１";
+		public const string ReserveMoney2Caption = "予備金額２";
 		private decimal m_ReserveMoney2;
 		public decimal ReserveMoney2
 		{
@@ -577,7 +577,7 @@ namespace TORMETO.Acc.BusinessEntity
 		#region 予備金額3
 
 		/// <summary>予備金額３ 項目</summary>
-		public const string ReserveMoney3Caption = "予備金額１";
+		public const string ReserveMoney3Caption = "予備金額３";
 		private decimal m_ReserveMoney3;
 		public decimal ReserveMoney3
 		{
