@@ -122,11 +122,10 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 m_IdCollection = value;
 
-                // Unlike Id, assigning the list leaves the operator at Undefined; a list search
-                // needs IdOperator set explicitly.
+                // Assigning the list sets In only when no operator has been chosen yet.
                 if (m_IdOperator == WhereQueryOperator.Undefined)
                 {
-                     m_IdOperator = WhereQueryOperator.Undefined;
+                     m_IdOperator = WhereQueryOperator.In;
                }
             }
         }
@@ -169,9 +168,9 @@ namespace TORMETO.Acc.BusinessEntity
 
                 if (m_CashFlowHeaderIdOperator == WhereQueryOperator.Undefined)
                 {
-                    // The list default is NotIn, so assigning a list with no explicit operator
-                    // excludes those headers.
-                    m_CashFlowHeaderIdOperator = WhereQueryOperator.NotIn;
+                    // The list default is In, so assigning a list with no explicit operator
+                    // restricts the search to those headers.
+                    m_CashFlowHeaderIdOperator = WhereQueryOperator.In;
                 }
             }
         }
