@@ -186,10 +186,10 @@ namespace TORMETO.Acc.BusinessEntity
 
                 if (m_LayoutPatternOperator == WhereQueryOperator.Undefined)
                 {
-                    // The list default here is NotIn, unlike the In used for the ID and data
-                    // pattern lists, so an assigned layout list excludes those patterns unless the
+                    // The list default here is In, the same as for the ID and data pattern
+                    // lists, so an assigned layout list matches those patterns unless the
                     // operator is set explicitly.
-                    m_LayoutPatternOperator = WhereQueryOperator.NotIn;
+                    m_LayoutPatternOperator = WhereQueryOperator.In;
                 }
             }
         }
