@@ -223,7 +223,7 @@ namespace TORMETO.Acc.BusinessEntity
 		{
 			// BEDealData must be set before this is read, and the same holds for every write that
 			// passes BEDealData.Date.
-			get { return this.BEDealData.ImportDateTime; }
+			get { return this.BEDealData.Date; }
 		}
 
 		/// <summary>
@@ -804,9 +804,9 @@ namespace TORMETO.Acc.BusinessEntity
 			{
 				return false;
 			}
-			// The tax is worked out on the balancing amount as if it were tax-exclusive, because
-			// that amount is the other side's gross figure. A tax-included side has the tax taken
-			// back out of its net amount afterwards.
+			// The balancing amount is the other side's gross figure, so a 外税 side (TaxIncludedCalc)
+			// has its tax taken out of it (TaxOutCalc) and keeps the rest as its money; a 内税 side
+			// keeps the gross figure with the tax inside it.
 			TaxCalcMode taxCalcMode = (accessor.TaxCalcMode == TaxCalcMode.TaxIncludedCalc) ? TaxCalcMode.TaxOutCalc : accessor.TaxCalcMode;
 			decimal taxMoney = BEJournalTool.CalcTaxMoney(accessor.TaxClassId, money, taxCalcMode, accessor.KmkId, accessor.HojoId, accessor.ShoId, masterContainer);
 			var bekmk = masterContainer.GetKmk(accessor.KmkId);

@@ -1113,9 +1113,9 @@ namespace TORMETO.Acc.BusinessEntity
                 // 実用性のないケース
                 return false;
             }
-            // The gross target in Within8 mode is treated as a tax-exclusive base for the tax
-            // calculation, and net money is then derived from it below.
-            TaxCalcMode destMode = accessor.TaxCalcMode == TaxCalcMode.Within8 ? TaxCalcMode.Out : accessor.TaxCalcMode;
+            // The tax is worked out on the gross target in the line's own mode, and net money is
+            // then derived from it below.
+            TaxCalcMode destMode = accessor.TaxCalcMode;
             decimal tax = BEJournalTool.CalcTaxMoney(
                                 accessor.TaxClassId,
                                 dMoney,

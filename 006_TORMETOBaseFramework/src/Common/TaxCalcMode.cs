@@ -14,13 +14,13 @@ namespace TORMETO.BaseFramework
         /// <summary>内税自動計算(金額は税抜、税額を別に持ち、税込の総額は金額＋税額)</summary>
         [EnumFieldText("内税自動計算")]
         In = 1,
-        内税 = In, Within8 = In, TaxIncludedCalc = In, TaxFromTax = In, TaxSeparate = In, TaxInclude = In,
+        内税 = In, Within8 = In, TaxFromTax = In, TaxSeparate = In, TaxInclude = In,
         Inside = In, TaxInnerCalc = In, Auto = In,
 
         /// <summary>外税自動計算</summary>
         [EnumFieldText("外税自動計算")]
         Out = 2,
-        外税 = Out, TaxOutCalc = Out, InclusiveTax = Out, Exclusive = Out,
+        外税 = Out, InclusiveTax = Out, Exclusive = Out,
 
         /// <summary>指定なし(上位の設定に従う)</summary>
         [EnumFieldText("指定なし")]
@@ -78,6 +78,8 @@ namespace TORMETO.BaseFramework
         // AI40 の名前（別名・別の版の値）
         TaxExcluded = Out, ExcTax = Out, OutSide = In, Remove = None, TaxRemoved = Out, Detaching = In,
         TaxIncluded = In, InSide = Out, Discount = Out,
+        // AI40's deal (BEDealReceivedJournal): TaxIncludedCalc is the 外税 line whose total is money + tax, TaxOutCalc takes the tax out of a total
+        TaxIncludedCalc = Out, TaxOutCalc = In,
         UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
         /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
         TaxInLine = 3000,
