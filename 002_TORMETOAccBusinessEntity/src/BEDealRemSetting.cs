@@ -134,6 +134,7 @@ namespace TORMETO.Acc.BusinessEntity
             try { ValidateId(this.Id,                                       true, this.Id); }               catch (TormetoBEException ex) { error.AppendLine(ex.Message); }
             try { ValidatePriority(this.Priority,                           true, this.Priority); }           catch (TormetoBEException ex) { error.AppendLine(ex.Message); }
             try { ValidateItemType(this.ItemType,                           true, this.ItemType); }           catch (TormetoBEException ex) { error.AppendLine(ex.Message); }
+            try { EntityValidator.CheckLength(this.Text, TextLength,        TextCaption, this.Text); }        catch (TormetoBEException ex) { error.AppendLine(ex.Message); }
 
             if (0 < error.Length)
             {
