@@ -32,7 +32,7 @@ namespace TORMETO.Acc.BusinessEntity
                 filterResult.Target = null;
                 // InnerStatus records the outcome separately, because it stays as set here
                 // whatever SetErrorInfo does to Status.
-                filterResult.InnerStatus = BusinessStatus.Error;
+                filterResult.InnerStatus = result.Status;
                 filterResult.SetErrorInfo(result.ErrorCode, result.ErrorMessage);
                 return filterResult;
             }
