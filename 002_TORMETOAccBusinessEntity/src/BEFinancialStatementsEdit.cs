@@ -612,10 +612,10 @@ namespace TORMETO.Acc.BusinessEntity
 		                return false;
 	                }
                    return true;
-                // Unlike the other kind-dependent checks, an unexpected kind here raises
-                // TormetoArgumentException whether or not throwOnError is set.
+                // For any other kind this check passes; ValidateDisplayItemType is what rejects
+                // the kind itself.
                 default:
-                    throw new TormetoArgumentException("想定していない出力区分が指定されました。");
+                    return true;
             }
         }
 
