@@ -544,8 +544,7 @@ namespace TORMETO.Acc.BusinessEntity
 
 			//value validation for fields
 			errorMsg.Append(this.ValidateId());
-			// ValidateProductType is not called here, so a product-type condition never adds an
-			// error to this result.
+			errorMsg.Append(this.ValidateProductType());
 			errorMsg.Append(this.ValidateLayoutPatternType());
 			errorMsg.Append(this.ValidateDataPattern());
 			errorMsg.Append(this.ValidateVersion());
