@@ -262,8 +262,9 @@ namespace TORMETO.Acc.BusinessEntity {
         /// </summary>
         /// <returns>チェック結果 true:チェック成功</returns>
         public bool Validate() {
-            // m_InvalidMessage is not reset here, unlike the other condition objects, so a message
-            // from an earlier failed run is still returned after a successful one.
+            // m_InvalidMessage is reset here, so a message from an earlier failed run is not
+            // returned after a successful one.
+            m_InvalidMessage = null;
             var invalidMessage = new StringBuilder();
             try {
                 // Every check has its own try block, so all failing items are reported together
