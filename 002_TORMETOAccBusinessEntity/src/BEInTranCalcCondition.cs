@@ -343,9 +343,9 @@ namespace TORMETO.Acc.BusinessEntity
 
             try
             {
-                // throwOnError is false here, so this helper returns false instead of throwing,
-                // and nothing is added to result if MgrBuCondition is invalid.
-                ValidateMgrBuCondition(this.MgrBuCondition, false, null);
+                // throwOnError is true here, so an invalid MgrBuCondition throws and its message
+                // is added to result.
+                ValidateMgrBuCondition(this.MgrBuCondition, true, this.MgrBuCondition);
             }
             catch (TormetoBEException e)
             {
