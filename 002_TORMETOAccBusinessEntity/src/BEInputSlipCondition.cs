@@ -1645,9 +1645,8 @@ namespace TORMETO.Acc.BusinessEntity
             // later call that passes.
             this.m_InvalidMessage = string.Empty;
 
-            // Not every condition is checked here: Number, Money and Summary have validators or
-            // fields but no call in this list, so invalid values in them never make Validate
-            // return false.
+            // Not every condition is checked here: Summary has fields but no call in this list,
+            // so invalid values in it never make Validate return false.
             retMassage.Append(this.ValidateHeaderId());
             retMassage.Append(this.ValidateMgrId());
             retMassage.Append(this.ValidateDate());
@@ -1658,9 +1657,8 @@ namespace TORMETO.Acc.BusinessEntity
             retMassage.Append(this.ValidateInputProgramClass());
             retMassage.Append(this.ValidateJournalAllocationId());
             retMassage.Append(this.ValidateAuxiliaryInputMode());
-            // ValidateInputModuleName is also called a few lines above, so an invalid module name
-            // contributes its message twice to the combined text.
-            retMassage.Append(this.ValidateInputModuleName());
+            retMassage.Append(this.ValidateJournalNumber());
+            retMassage.Append(this.ValidateMoney());
             retMassage.Append(this.ValidateKmkId());
             retMassage.Append(this.ValidateHojoId());
             retMassage.Append(this.ValidateShoId());
