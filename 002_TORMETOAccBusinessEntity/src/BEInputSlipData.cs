@@ -2223,6 +2223,16 @@ namespace TORMETO.Acc.BusinessEntity
 				returnString.AppendLine(ex.Message);
 			}
 
+			//借方正味財産科目ID
+			try
+			{
+				ValidateDrShomiId(DrShomiId, true, DrShomiId);
+			}
+			catch (TormetoBEException ex)
+			{
+				returnString.AppendLine(ex.Message);
+			}
+
 			//資金収支借方基金科目ID
 			try
 			{
