@@ -145,13 +145,13 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public const String ReserveMoney1Caption = "予備金額１";
         /// <summary>
-        /// 予備金額１項目名
+        /// 予備金額２項目名
         /// </summary>
-        public const String ReserveMoney2Caption = "予備金額１";
+        public const String ReserveMoney2Caption = "予備金額２";
         /// <summary>
-        /// 予備金額１項目名
+        /// 予備金額３項目名
         /// </summary>
-        public const String ReserveMoney3Caption = "予備金額１";
+        public const String ReserveMoney3Caption = "予備金額３";
         /// <summary>
         /// 予備文字列１項目名
         /// </summary>
@@ -617,7 +617,7 @@ namespace TORMETO.Acc.BusinessEntity
                 throwOnError,
                 () =>
                 {
-                    EntityValidator.CheckNull(reserveMoney2, "予備金額１", tag);
+                    EntityValidator.CheckNull(reserveMoney2, ReserveMoney2Caption, tag);
                 });
         }
 
@@ -634,7 +634,7 @@ namespace TORMETO.Acc.BusinessEntity
                 throwOnError,
                 () =>
                 {
-                    EntityValidator.CheckNull(reserveMoney3, "予備金額１", tag);
+                    EntityValidator.CheckNull(reserveMoney3, ReserveMoney3Caption, tag);
                 });
         }
         /// <summary>
