@@ -19,8 +19,7 @@ namespace TORMETO.Acc.BusinessEntity
         #region IBusinessEntityBase メンバー
 
         /// <summary>
-        /// Keeps its last value: Validate sets it only on failure and a later success does not
-        /// clear it.
+        /// Holds the message from the last Validate call; a later success clears it.
         /// </summary>
         private string m_InvalidMessage = string.Empty;
 
@@ -86,6 +85,7 @@ namespace TORMETO.Acc.BusinessEntity
                 m_InvalidMessage = invalidMessageBuilder.ToString();
                 return false;
             }
+            m_InvalidMessage = string.Empty;
             return true;
         }
 
