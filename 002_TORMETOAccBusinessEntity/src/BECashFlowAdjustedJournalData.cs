@@ -734,9 +734,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public bool ValidateForAs()
         {
-            // Unlike Validate, this method does not clear m_InvalidMessage first. A passing call
-            // leaves whatever text an earlier Validate or ValidateForAs stored.
+            // Like Validate, this method clears m_InvalidMessage first.
             StringBuilder invalidMessage = new StringBuilder();
+            m_InvalidMessage = String.Empty;
             try
             {
                 ValidateId(this.Id, true, this.Id);
@@ -964,7 +964,7 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>
         /// This returns the text stored by the last failing validation. It is empty after a passing
-        /// Validate, but not necessarily after a passing ValidateForAs.
+        /// Validate or ValidateForAs.
         /// </summary>
         public string GetInvalidMessage()
         {

@@ -1219,10 +1219,12 @@ namespace TORMETO.Acc.BusinessEntity
             // per-check try/catch pattern lets every failure be collected.
             StringBuilder sb = new StringBuilder();
 
+            // Cleared first so that a call that passes leaves no message from an earlier failed
+            // call.
+            m_InvalidMessage = string.Empty;
+
             #region チェック
 
-            // Unlike Validate, this method does not clear m_InvalidMessage before running. On
-            // success, GetInvalidMessage returns whatever an earlier call left there.
             try { ValidateId(this.Id, true, this.Id);                                   }
                                                                                                     catch (TormetoBEException ex) { sb.AppendLine(ex.Message); }
             // The slip number here is checked with BEJournalHeader's rule, not with this class's

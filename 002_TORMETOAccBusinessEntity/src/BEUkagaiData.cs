@@ -1165,6 +1165,7 @@ namespace TORMETO.Acc.BusinessEntity
             // The number, side, line, department, account and amount fields are not checked here.
             // Failures are collected the same way as in Validate.
             StringBuilder builder = new StringBuilder();
+            this.m_InvalidMessage = string.Empty;
             try
             {
                 // MgrId is checked with the same bound and caption as in Validate.
@@ -1217,8 +1218,7 @@ namespace TORMETO.Acc.BusinessEntity
             }
             if (builder.Length > 0)
             {
-                // The collected messages are stored only when a check fails. This method never
-                // clears the stored message first.
+                // The collected messages are stored only when a check fails.
                 this.m_InvalidMessage = builder.ToString();
                 return false;
             }
