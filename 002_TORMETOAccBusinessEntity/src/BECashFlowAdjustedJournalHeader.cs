@@ -1111,6 +1111,7 @@ namespace TORMETO.Acc.BusinessEntity
             // date, input user and original voucher ID, in that order. The fields left out here
             // are not examined on this path.
             StringBuilder message = new StringBuilder();
+            m_InvalidMessage = string.Empty;
 
             // As in Validate, each check has its own try block so that every failing field in the
             // set adds its own line.
@@ -1194,7 +1195,7 @@ namespace TORMETO.Acc.BusinessEntity
         public string GetInvalidMessage()
         {
             // Returns the text stored by the most recent Validate or ValidateForAs run that
-            // failed. Validate empties it at the start of each call.
+            // failed. Validate and ValidateForAs empty it at the start of each call.
             return m_InvalidMessage;
         }
         #endregion

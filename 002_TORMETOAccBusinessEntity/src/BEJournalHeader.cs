@@ -1109,10 +1109,10 @@ namespace TORMETO.Acc.BusinessEntity
         {
             // ValidateForAs checks only the fields listed below, in its own order. The date,
             // journal class, line count, enum modes, approval fields and spare strings are not
-            // checked here. Unlike Validate, it does not clear m_InvalidMessage first, so after a
-            // successful run GetInvalidMessage can still return the message from an earlier failed
-            // check.
+            // checked here. Like Validate, it clears m_InvalidMessage first, so after a successful
+            // run GetInvalidMessage returns no message from an earlier failed check.
             StringBuilder sbInvalidMsg = new StringBuilder();
+            this.m_InvalidMessage = string.Empty;
 
             try
             {

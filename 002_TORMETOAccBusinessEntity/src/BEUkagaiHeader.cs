@@ -1079,6 +1079,7 @@ namespace TORMETO.Acc.BusinessEntity
             // This runs only the checks for the slip number, the approval-request number parts and
             // the input audit IDs. Other fields are not looked at here.
             StringBuilder buffer = new StringBuilder();
+            m_InvalidMessage = string.Empty;
 
             try
             {
@@ -1137,8 +1138,7 @@ namespace TORMETO.Acc.BusinessEntity
                 buffer.AppendLine(e.Message);
             }
 
-            // m_InvalidMessage is written only in this failing branch. A passing run leaves the
-            // field as it was.
+            // m_InvalidMessage, cleared at the start, is written only in this failing branch.
             if (buffer.Length > 0)
             {
                 m_InvalidMessage = buffer.ToString();
@@ -1623,8 +1623,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public string GetInvalidMessage()
         {
-            // Returns what the last Validate or failing ValidateForAs stored. Validate clears it
-            // first.
+            // Returns what the last Validate or ValidateForAs stored. Both clear it first.
             return m_InvalidMessage;
         }
             
