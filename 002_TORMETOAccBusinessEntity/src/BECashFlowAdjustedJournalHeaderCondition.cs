@@ -391,7 +391,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// </summary>
         internal void AdjastFromTo() {
             // Only Number is reordered here. Other Between lists keep the order the caller gave.
-            if (this.NumberOperator == WhereQueryOperator.Between) {
+            if (this.NumberOperator == WhereQueryOperator.Between && null != this.NumberCollection) {
                 this.NumberCollection.Sort();
             }
         }
@@ -478,7 +478,7 @@ namespace TORMETO.Acc.BusinessEntity {
                             // The earlier of the two becomes the start of its day and the later
                             // becomes the end of its day, whichever position each one holds. This
                             // way the range is widened in either order of input.
-                            if (this.InputDateTimeCollection[0] < this.InputDateTimeCollection[1]) {
+                            if (this.InputDateTimeCollection[0] <= this.InputDateTimeCollection[1]) {
                                 // 開始日
                                 this.InputDateTimeCollection[0] = this.InputDateTimeCollection[0].AddHours(this.InputDateTimeCollection[0].Hour * -1);
                                 this.InputDateTimeCollection[0] = this.InputDateTimeCollection[0].AddMinutes(this.InputDateTimeCollection[0].Minute * -1);
@@ -570,7 +570,7 @@ namespace TORMETO.Acc.BusinessEntity {
                         // As with InputDateTime, the earlier of the two values becomes the start
                         // of its day and the later one becomes the end of its day.
                         if (this.UpdateTimeOperator == WhereQueryOperator.Between) {
-                            if (this.UpdateTimeCollection[0] < this.UpdateTimeCollection[1]) {
+                            if (this.UpdateTimeCollection[0] <= this.UpdateTimeCollection[1]) {
                                 // 開始日
                                 this.UpdateTimeCollection[0] = this.UpdateTimeCollection[0].AddHours(this.UpdateTimeCollection[0].Hour * -1);
                                 this.UpdateTimeCollection[0] = this.UpdateTimeCollection[0].AddMinutes(this.UpdateTimeCollection[0].Minute * -1);

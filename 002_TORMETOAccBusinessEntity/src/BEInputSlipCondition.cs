@@ -64,7 +64,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         internal void AdjastFromTo()
         {
-            if (this.NumberOperator == WhereQueryOperator.BWT)
+            if (this.NumberOperator == WhereQueryOperator.BWT && null != this.NumberCollection)
             {
                 this.NumberCollection.Sort();
             }

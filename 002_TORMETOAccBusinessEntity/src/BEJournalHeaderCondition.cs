@@ -679,7 +679,7 @@ namespace TORMETO.Acc.BusinessEntity
                 try
                 {
                     // 承認者区分IDの単項目チェックを呼出します。
-                    BEJournalHeader.ValidateApprovalAreaUserId1(ApprovalAreaUserId2, true, null);
+                    BEJournalHeader.ValidateApprovalAreaUserId2(ApprovalAreaUserId2, true, null);
                 }
                 catch (TormetoBEException e)
                 {
@@ -832,7 +832,7 @@ namespace TORMETO.Acc.BusinessEntity
                 try
                 {
                     // 承認者区分IDの単項目チェックを呼出します。
-                    BEJournalHeader.ValidateApprovalAreaUserId4(ApprovalAreaUserId5, true, null);
+                    BEJournalHeader.ValidateApprovalAreaUserId5(ApprovalAreaUserId5, true, null);
                 }
                 catch (TormetoBEException e)
                 {
@@ -2039,7 +2039,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             // The list is sorted in place only for Between, so that element 0 is the lower bound.
             // Other operators keep the caller's order.
-            if (m_NumberOperator == (WhereQueryOperator.Between))
+            if (m_NumberOperator == (WhereQueryOperator.Between) && null != NumberCollection)
             {
                 NumberCollection.Sort();
             }
@@ -2142,7 +2142,7 @@ namespace TORMETO.Acc.BusinessEntity
                         {
                             // Either order is accepted. The earlier element becomes the start of
                             // its day and the later one becomes the end of its day.
-                            if (this.InputDateTimeCollection[0] < this.InputDateTimeCollection[1])
+                            if (this.InputDateTimeCollection[0] <= this.InputDateTimeCollection[1])
                             {
                                 // 開始日を「yyyy/MM/dd 00:00:00.000」に調整する
                                 this.InputDateTimeCollection[0] = this.InputDateTimeCollection[0].AddHours(this.InputDateTimeCollection[0].Hour * -1);
@@ -2262,9 +2262,9 @@ namespace TORMETO.Acc.BusinessEntity
                         if (this.UpdateTimeOperator == WhereQueryOperator.Between)
                         {
                             // For either order, the earlier value becomes the start of its day and
-                            // the later one the end of its day. Equal values go to the else
+                            // the later one the end of its day. Equal values go to the first
                             // branch.
-                            if (this.UpdateTimeCollection[0] < this.UpdateTimeCollection[1])
+                            if (this.UpdateTimeCollection[0] <= this.UpdateTimeCollection[1])
                             {
                                 // 開始日を「yyyy/MM/dd 00:00:00.000」に調整する
                                 this.UpdateTimeCollection[0] = this.UpdateTimeCollection[0].AddHours(this.UpdateTimeCollection[0].Hour * -1);
