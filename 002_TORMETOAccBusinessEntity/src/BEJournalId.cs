@@ -35,10 +35,10 @@ namespace TORMETO.Acc.BusinessEntity
         /// オブジェクトのコピーを作成する
         /// </summary>
         /// <returns>コピーのオブジェクト</returns>
-        public new BIJournalIdListResult Clone()
+        public new BEJournalId Clone()
         {
-            // The base clone is cast to BIJournalIdListResult.
-            return (BIJournalIdListResult)base.Clone();
+            // The base clone is of this entity's type.
+            return (BEJournalId)base.Clone();
         }
         #endregion //メソッド
     }

@@ -115,9 +115,9 @@ namespace TORMETO.Acc.BusinessEntity
 		/// 仕訳振替伝票変換検索条件のコピーを作成します。
 		/// </summary>
 		/// <returns>コピーした仕訳振替伝票変換検索条件</returns>
-		public new BEJournalReconstitutionCondition Clone()
+		public new BEReconstitutionIdList Clone()
 		{
-			return (BEJournalReconstitutionCondition)base.Clone();
+			return (BEReconstitutionIdList)base.Clone();
 		}
 		/// <summary>
 		/// エラーメッセージを取得します。
