@@ -188,9 +188,9 @@ namespace TORMETO.Acc.BusinessEntity
         private string ValidateNumberType()
         {
             string message = string.Empty;
-            // The guard tests Id, not NumberType, so the single NumberType is validated only when
-            // a non-zero Id is also set.
-            if (this.Id != 0)
+            // A zero NumberType is skipped as unspecified. Any other single NumberType is
+            // validated.
+            if (this.NumberType != 0)
             {
                 try
                 {
