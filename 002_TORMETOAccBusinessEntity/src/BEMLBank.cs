@@ -225,7 +225,7 @@ namespace TORMETO.Acc.BusinessEntity {
                 if (m_BEMLBankSetting != null) {
                     // 突合状態が一致していない場合はサーバから取得したデータで更新しておく
                     // ※更新はされないかもしれないので注意(クライアント上在更新はされる)
-                    if (this.IsMatchMLBankSetting == false) {
+                    if (m_BEMLBankSource != null && this.IsMatchMLBankSetting == false) {
                         // The stored link is overwritten in place with the feed values, so reading
                         // this property changes the entity: MatchState afterwards reports Match.
                         m_BEMLBankSetting.BankName = m_BEMLBankSource.BankName;
