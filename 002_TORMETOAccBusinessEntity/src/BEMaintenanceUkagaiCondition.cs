@@ -409,6 +409,7 @@ namespace TORMETO.Acc.BusinessEntity
                 return false;
             }
 
+            this.m_InvalidMessage = String.Empty;
             return true;
         }
         #endregion
