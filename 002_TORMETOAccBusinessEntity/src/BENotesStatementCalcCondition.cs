@@ -278,8 +278,8 @@ namespace TORMETO.Acc.BusinessEntity
         {
             return ValidateItemHelper(throwOnError, delegate()
             {
-                EntityValidator.CheckNull(inTranTypeSelect, InTranCalcCaption, tag);
-                EntityValidator.CheckEnum(inTranTypeSelect, typeof(InTranType), InTranCalcCaption, tag);
+                EntityValidator.CheckNull(inTranTypeSelect, InTranTypeSelectCaption, tag);
+                EntityValidator.CheckEnum(inTranTypeSelect, typeof(InTranType), InTranTypeSelectCaption, tag);
             });
         }
         #endregion
@@ -612,7 +612,7 @@ namespace TORMETO.Acc.BusinessEntity
             // block of lines under this item.
             return ValidateItemHelper(throwOnError, delegate()
             {
-                EntityValidator.CheckNull(notesStatementEntry, "複写元情報", tag);
+                EntityValidator.CheckNull(notesStatementEntry, NotesStatementEntryCaption, tag);
                 // The nested entry's own Validate gathers all of its errors, and they are rethrown
                 // together in one TormetoBEException.
                 if (!notesStatementEntry.Validate())
@@ -700,10 +700,10 @@ namespace TORMETO.Acc.BusinessEntity
         {
             return ValidateItemHelper(throwOnError, delegate()
             {
-                EntityValidator.CheckNull(inTranTypeSelect, InTranCalcCaption, tag);
+                EntityValidator.CheckNull(inTranTypeSelect, InTranTypeSelectCaption, tag);
                 // The value must be a defined member of InTranType. A number cast to the enum that
                 // matches no member is rejected.
-                EntityValidator.CheckEnum(inTranTypeSelect, typeof(InTranType), InTranCalcCaption, tag);
+                EntityValidator.CheckEnum(inTranTypeSelect, typeof(InTranType), InTranTypeSelectCaption, tag);
             });
         }
         #endregion
