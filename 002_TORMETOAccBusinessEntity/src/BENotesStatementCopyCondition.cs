@@ -82,9 +82,9 @@ namespace TORMETO.Acc.BusinessEntity
         public static bool ValidateTargetEntryList(List<BENotesStatementEntry> targetEntryList, bool throwOnError, object tag) =>
             ValidateItemHelper(throwOnError, new Action(delegate {
                 EntityValidator.CheckNull(targetEntryList, TargetEntryListCaption, tag);
-                // Called without a caption or tag, so an empty list gives a message without the
+                // Called with the caption and tag, so an empty list gives a message naming the
                 // target list caption.
-                EntityValidator.CheckCollectionCount<BENotesStatementEntry>(targetEntryList, 1, null);
+                EntityValidator.CheckCollectionCount<BENotesStatementEntry>(targetEntryList, 1, null, TargetEntryListCaption, tag);
                 foreach (BENotesStatementEntry entry in targetEntryList)
                 {
                     EntityValidator.CheckNull(entry, TargetEntryListCaption, tag);
