@@ -67,7 +67,7 @@ namespace TORMETO.Acc.BusinessEntity
                 EntityValidator.CheckNull(periodicPapersKindList, PeriodicPapersKindListCaption, tag);
                 // At least one kind must be chosen. An empty list fails here, because the
                 // constructor starts the list empty.
-                EntityValidator.CheckCollectionCount(periodicPapersKindList, 1, null);
+                EntityValidator.CheckCollectionCount(periodicPapersKindList, 1, null, PeriodicPapersKindListCaption, tag);
                 // Each selected kind must be a defined PeriodicPapersKind. The same kind listed
                 // twice is not rejected.
                 foreach (var periodicPapersKind in periodicPapersKindList)
