@@ -188,9 +188,9 @@ namespace TORMETO.Acc.BusinessEntity
             //伝票日付(終了)
             try
             {
-                // The tag passed here is DateFrom, not DateTo, so the exception for an empty end
-                // date carries the start date as its tag.
-                ValidateDateTo(DateTo, true, DateFrom);
+                // The tag passed here is DateTo, so the exception for an empty end
+                // date carries the end date as its tag.
+                ValidateDateTo(DateTo, true, DateTo);
             }
             catch (TormetoBEException e)
             {
