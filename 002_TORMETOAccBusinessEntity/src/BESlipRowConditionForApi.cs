@@ -93,9 +93,6 @@ namespace TORMETO.Acc.BusinessEntity
         public BESlipRowCondition ConvertEntity()
         {
             BESlipRowCondition entity = new BESlipRowCondition();
-            // This sets BEVersion on the interface object itself, not on the entity, so calling
-            // ConvertEntity changes this object.
-            BEVersion = ApiBEVersion.BESlipRowCondition.Newest;
 
             if (this.DateFrom.HasValue)
             {
