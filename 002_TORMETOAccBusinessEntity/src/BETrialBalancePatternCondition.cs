@@ -484,6 +484,7 @@ namespace TORMETO.Acc.BusinessEntity
             m_InvalidMessage = string.Empty;
 
             sb.Append(ValidateId());
+            sb.Append(ValidateProductType());
             sb.Append(ValidateLayoutPattern());
             sb.Append(ValidateDataPattern());
             sb.Append(ValidateVersion());
