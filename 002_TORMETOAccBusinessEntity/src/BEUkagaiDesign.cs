@@ -489,6 +489,11 @@ namespace TORMETO.Acc.BusinessEntity
                 return false;
             }
 
+            if (invalidItem != null)
+            {
+                return false;
+            }
+
             return true;
         }
         #endregion
