@@ -95,14 +95,13 @@ namespace TORMETO.Acc.BusinessEntity
 			return true;
 		}
 		/// <summary>
-		/// Base messages take priority. This level's line-style messages are shown only when the
-		/// base level reported none.
+		/// Base messages come first, followed by this level's line-style messages.
 		/// </summary>
 		public new string GetInvalidMessage()
 		{
 			string baseInvalidMessage = base.GetInvalidMessage();
 			if (!string.IsNullOrEmpty(baseInvalidMessage)) {
-				return baseInvalidMessage;
+				return baseInvalidMessage + m_InvalidMessage;
 			}
 			return m_InvalidMessage;
 		}

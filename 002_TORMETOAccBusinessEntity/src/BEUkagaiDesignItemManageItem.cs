@@ -234,7 +234,7 @@ namespace TORMETO.Acc.BusinessEntity
 		{
 			string baseInvalidMessage = base.GetInvalidMessage();
 			if (!string.IsNullOrEmpty(baseInvalidMessage)) {
-				return baseInvalidMessage;
+				return baseInvalidMessage + m_InvalidMessage;
 			}
 			return m_InvalidMessage;
 		}

@@ -179,11 +179,10 @@ namespace TORMETO.Acc.BusinessEntity
       /// </summary>
       public string GetInvalidMessage()
       {
-         // The base message takes precedence; this class's own messages are returned only when the
-         // base has none, null or empty.
+         // The base message comes first, followed by this class's own messages.
          string message = base.GetInvalidMessage();
          if ( !string.IsNullOrEmpty(message) ) {
-            return message; 
+            return message + m_InvalidMessage; 
          }
          return m_InvalidMessage;
       }

@@ -137,8 +137,8 @@ namespace TORMETO.Acc.BusinessEntity
 				() => {
 					EntityValidator.CheckNull(fontName, FontNameCaption, tag);
 					EntityValidator.CheckLength(fontName, FontNameLength, FontNameCaption, tag);
-					// An empty font name is reported under the caption "名称", not FontNameCaption.
-					EntityValidator.CheckEmpty(fontName, "名称", tag);
+					// An empty font name is reported under FontNameCaption.
+					EntityValidator.CheckEmpty(fontName, FontNameCaption, tag);
 				});
 		}
 
@@ -196,14 +196,14 @@ namespace TORMETO.Acc.BusinessEntity
 			return true;
 		}
 		/// <summary>
-		/// Each level stores its messages in its own private field. When the base level has any
-		/// message, only that is returned, and this level's messages are left out.
+		/// Each level stores its messages in its own private field. The base level's messages are
+		/// returned first, followed by this level's messages.
 		/// </summary>
 		public new string GetInvalidMessage()
 		{
 			string baseInvalidMessage = base.GetInvalidMessage();
 			if (!string.IsNullOrEmpty(baseInvalidMessage)) {
-				return baseInvalidMessage;
+				return baseInvalidMessage + m_InvalidMessage;
 			}
 			return m_InvalidMessage;
 		}
