@@ -92,7 +92,7 @@ namespace TORMETO.Acc.BusinessEntity
                 EntityValidator.CheckNull(code, CodeCaption, tag);
                 // The code must have exactly CodeLength characters, which is 3, counted after the
                 // setter has trimmed trailing spaces.
-                EntityValidator.CheckEqualLength(code, CodeLength, false, BEMgr.CodeCaption, tag);
+                EntityValidator.CheckEqualLength(code, CodeLength, false, CodeCaption, tag);
                 // The code must contain only digits.
                 EntityValidator.CheckNumber(code, CodeCaption, tag);
             });
@@ -711,7 +711,7 @@ namespace TORMETO.Acc.BusinessEntity
                 m_InvalidMessage = tormetoBEMessage.ToString();
                 return false;
             }
-            return true;
+            return firstData == null;
         }
         #endregion
 
