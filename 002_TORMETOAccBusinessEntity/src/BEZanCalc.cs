@@ -150,7 +150,7 @@ namespace TORMETO.Acc.BusinessEntity
             foreach (var row in zanCalcEnumerable)
             {
                 // 取得順の通り部門 - PJ - 科目 - 補助で記述
-                row.Mgr = GetValueOrEmpty(row.MgrId, mgrDict, null);
+                row.Mgr = GetValueOrEmpty(row.MgrId, mgrDict, new BEMgr());
                 row.Bu = GetValueOrEmpty(row.BuId, buDict, BEBu.Empty);
                 row.Kmk = GetValueOrEmpty(row.KmkId, kmkDict, BEKmk.Empty);
                 // A nonzero ShoId takes precedence and is looked up in the same sub-account
