@@ -917,7 +917,7 @@ namespace TORMETO.Acc.BusinessEntity
 				if ( KmkId != 0 ) message.AppendLine( string.Format( "{0}が{1}以外の時に{2}に0以外の値を設定することはできません。", DataTypeCaption, Tool.GetEnumFieldText(BusinessAnalysisItemEntryDataType.Kmk), KmkIdCaption ) );
 
 				if ( CyuId != 0 ) message.AppendLine( string.Format( "{0}が{1}以外の時に{2}に0以外の値を設定することはできません。", DataTypeCaption, Tool.GetEnumFieldText( BusinessAnalysisItemEntryDataType.Kmk ), CyuIdCaption ) );
-				else if ( ShoId != 0 ) message.AppendLine( string.Format( "{0}が{1}以外の時に{2}に0以外の値を設定することはできません。", DataTypeCaption, Tool.GetEnumFieldText( BusinessAnalysisItemEntryDataType.Kmk ), ShoIdCaption ) );
+				if ( ShoId != 0 ) message.AppendLine( string.Format( "{0}が{1}以外の時に{2}に0以外の値を設定することはできません。", DataTypeCaption, Tool.GetEnumFieldText( BusinessAnalysisItemEntryDataType.Kmk ), ShoIdCaption ) );
 
 			}
 
