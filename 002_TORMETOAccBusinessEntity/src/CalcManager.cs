@@ -720,10 +720,10 @@ namespace TORMETO.Acc.BusinessEntity
                         BEFinancialStatementsAxis axis;
                         if (!layoutIdItemDictionary.TryGetValue(financialStatements.LayoutId, out axis))
                         {
-                            // This returns from CalcMoney itself and does not continue the loop.
-                            // Statements after a calculation line without an axis get no amounts
+                            // This skips only this statement and continues the loop.
+                            // A calculation line without an axis gets no amounts
                             // and no Is0Yen value.
-                            return;
+                            continue;
                         }
                         this.CalcCalculation(financialStatements, axis, moneyColumnType);
                         break;
