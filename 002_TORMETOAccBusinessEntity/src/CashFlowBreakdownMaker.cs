@@ -1335,7 +1335,7 @@ namespace TORMETO.Acc.BusinessEntity
 
                     //科目行
                     case FundsDisplayItemType.Kmk:
-                        return true;
+                        return IsTargetRemoveItemByMoney(axis);
 
                     //その他
                     default:
@@ -1556,8 +1556,9 @@ namespace TORMETO.Acc.BusinessEntity
                 switch (targetAxis.KmkDataType)
                 {
                     case DataType.KmkGroupLine:
-                        // A group line is a leaf only if the next row is another group line.
-                        return nextAxis.KmkDataType == DataType.KmkGroupLine;
+                        // A group line is a leaf if another group or account line follows.
+                        return ((nextAxis.KmkDataType == DataType.KmkGroupLine) ||
+                                    (nextAxis.KmkDataType == DataType.KmkLine));
 
                     case DataType.KmkLine:
                         // An account line is a leaf if another group or account line follows. If a
