@@ -107,11 +107,16 @@ namespace TORMETO.Acc.BusinessEntity
                 return -1;
             }
 
-            // January 1 of the era year is used for the era validity check.
+            // January 1 of the era year is used for the era validity check, or December 31 when
+            // the era began after January 1 of that year.
             var wareki = CreateDate(year);
             if (!Tool.CheckDateWareki(wareki, codePoint))
             {
-                return -1;
+                wareki = year * 10000 + 12 * 100 + 31;
+                if (!Tool.CheckDateWareki(wareki, codePoint))
+                {
+                    return -1;
+                }
             }
 
             var seireki = new IntDate(Tool.ConvertToSeireki(wareki, codePoint));
