@@ -111,7 +111,7 @@ namespace TORMETO.Acc.BusinessEntity
                         BEFinancialStatementsAxis axis;
                         if (!calcAxisDictionary.TryGetValue(financialStatements.LayoutId, out axis))
                         {
-                            return;
+                            continue;
                         }
                         // 棚卸ユニットの決算書である場合
                         if (financialStatements.PaperType == NpcPaperType.INV)
