@@ -145,7 +145,7 @@ namespace TORMETO.Acc.BusinessEntity
             {
                 //国庫補助金受入になる科目IDを取得する
                 var deleteKmkIds = financialStatementsList.
-                    FindAll(target => FundsAndNationalSubsidiesKmkAttributeList.Contains(target.Kmk.KmkAttributeLinkNumber)).
+                    FindAll(target => target.Kmk != null && FundsAndNationalSubsidiesKmkAttributeList.Contains(target.Kmk.KmkAttributeLinkNumber)).
                     Select(target => target.Kmk.Id);
 
                 financialStatementsList.RemoveAll(target => deleteKmkIds.Contains(target.KmkId));
