@@ -190,6 +190,7 @@ namespace TORMETO.Acc.BusinessEntity
                                 break;
                         }
                     }
+                    proc();
                 }
                 return financialStatementsList;
             }
