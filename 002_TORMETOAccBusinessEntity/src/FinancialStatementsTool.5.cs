@@ -181,8 +181,11 @@ namespace TORMETO.Acc.BusinessEntity
                         return cyu.Indent;
                     case DataType.ShoLine:
                         var hojo = axisList.FirstOrDefault(axis => axis.KmkId == insertPositionAxis.Hojo.KmkId && axis.HojoId == insertPositionAxis.Hojo.CyuId);
-                        // FirstOrDefault may return null here; Indent is then read from null and
-                        // throws.
+                        // FirstOrDefault may return null here; Indent1 is then returned.
+                        if (hojo == null)
+                        {
+                            return IndentCount.Indent1;
+                        }
                         return hojo.Indent;
                     default:
                         throw new TormetoException("科目行に想定していない科目データタイプが設定されています。");
