@@ -821,6 +821,7 @@ namespace TORMETO.Acc.BusinessEntity
                         {
                             case NpcPaperType.BS:
                             case NpcPaperType.PL:
+                            case NpcPaperType.NV:
                                 return FinancialStatementsMoneyColumnType.Zan;
                             case NpcPaperType.BNV:
                                 return (isAnalysisSheet) ? FinancialStatementsMoneyColumnType.Budget : FinancialStatementsMoneyColumnType.BudgetAndZan;
