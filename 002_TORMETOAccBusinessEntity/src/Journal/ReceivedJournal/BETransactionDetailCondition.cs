@@ -110,9 +110,9 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 
         public void CopyTo(BETransactionDetailCondition obj)
         {
-            // The target gets a lazy projection that rebuilds each info when it is enumerated.
+            // The target gets a list of copies of each info.
             obj.MLAccountInfos = MLAccountInfos
-                ?.Select(info => new MLAccountInfo(info.AccountId, info.DepositType, info.LatestDetailId));
+                ?.Select(info => new MLAccountInfo(info.AccountId, info.DepositType, info.LatestDetailId)).ToList();
             obj.PeriodDate = PeriodDate?.Clone();
             obj.m_InvalidMessage = m_InvalidMessage;
         }

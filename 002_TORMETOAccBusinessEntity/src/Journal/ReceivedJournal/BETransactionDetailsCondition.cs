@@ -190,9 +190,8 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
         {
             // New MLAccountInfo objects are built, so the deposit type passes through the
             // constructor rule again; it is already Other whenever the industry type is set, so
-            // the value does not change. The Select is lazy and runs again each time the result is
-            // read.
-            obj.MLAccountInfos = this.MLAccountInfos?.Select((info) => new MLAccountInfo(info.AccountId, info.DepositType, info.LatestDetailId));
+            // the value does not change.
+            obj.MLAccountInfos = this.MLAccountInfos?.Select((info) => new MLAccountInfo(info.AccountId, info.DepositType, info.LatestDetailId)).ToArray();
             // A null period stays null on the copy.
             obj.PeriodDate = this.PeriodDate?.Clone();
             obj.m_InvalidMessage = this.m_InvalidMessage;
