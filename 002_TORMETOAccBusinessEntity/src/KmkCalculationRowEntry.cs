@@ -191,7 +191,7 @@ namespace TORMETO.Acc.BusinessEntity
 
             try
             {
-                ValidateHojoId(this.HojoId, true, this.KmkId);
+                ValidateHojoId(this.HojoId, true, this.HojoId);
             }
             catch (TormetoBEException bEx)
             {
