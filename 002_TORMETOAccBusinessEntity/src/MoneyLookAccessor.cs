@@ -151,30 +151,32 @@ namespace TORMETO.Acc.BusinessEntity
             try
             {
                 // A new client is created for every request.
-                var client = new HttpClient();
-
-                var url = CreateUrl(@"/oauth/access_token_xauth");
-
-                var parameters = CreateAccessTokenParameters(m_ConsumerKey, m_UserName, m_Password);
-                // The signature is computed over all the parameters added so far and then
-                // appended, so the signature parameter is never part of its own base string. The
-                // token secret is empty because no token exists yet.
-                parameters.Add(CreateSignatureParameter(m_ConsumerSecret, string.Empty, @"POST", url, parameters.GetQuery(true)));
-
-                // .Result blocks until the call finishes. Faults therefore arrive wrapped in
-                // AggregateException, which is why that is what gets caught below.
-                var response = client.PostAsync(new Uri(url), new FormUrlEncodedContent(parameters.Parameters)).Result;
-
-                if (response.StatusCode == HttpStatusCode.OK)
+                using (var client = new HttpClient())
                 {
-                    var responseBody = response.Content.ReadAsStringAsync().Result;
-                    return new ExternalApiResult<AccessToken>(ParseAccessTokenResponse(responseBody));
-                }
+                    var url = CreateUrl(@"/oauth/access_token_xauth");
 
-                // Any status other than 200 is expected to carry an XML error body. A body that is
-                // not XML, or that lacks one of the expected elements, throws out of this method.
-                var error = ParseErrorResponse(response.Content.ReadAsStringAsync().Result);
-                return new ExternalApiResult<AccessToken>() { ErrorMessage = GetErrorMessage(error) };
+                    var parameters = CreateAccessTokenParameters(m_ConsumerKey, m_UserName, m_Password);
+                    // The signature is computed over all the parameters added so far and then
+                    // appended, so the signature parameter is never part of its own base string. The
+                    // token secret is empty because no token exists yet.
+                    parameters.Add(CreateSignatureParameter(m_ConsumerSecret, string.Empty, @"POST", url, parameters.GetQuery(true)));
+
+                    // .Result blocks until the call finishes. Faults therefore arrive wrapped in
+                    // AggregateException, which is why that is what gets caught below.
+                    using (var response = client.PostAsync(new Uri(url), new FormUrlEncodedContent(parameters.Parameters)).Result)
+                    {
+                        if (response.StatusCode == HttpStatusCode.OK)
+                        {
+                            var responseBody = response.Content.ReadAsStringAsync().Result;
+                            return new ExternalApiResult<AccessToken>(ParseAccessTokenResponse(responseBody));
+                        }
+
+                        // Any status other than 200 is expected to carry an XML error body. A body that is
+                        // not XML, or that lacks one of the expected elements, gives the generic message.
+                        var error = ParseErrorResponse(response.Content.ReadAsStringAsync().Result);
+                        return new ExternalApiResult<AccessToken>() { ErrorMessage = GetErrorMessage(error) };
+                    }
+                }
             }
             catch (AggregateException ex)
             {
@@ -303,33 +305,35 @@ namespace TORMETO.Acc.BusinessEntity
         {
             try
             {
-                var client = new HttpClient();
-
-                // The common parameters and the API parameters are signed together, but only the
-                // common OAuth parameters go into the header. The API parameters go in the query
-                // string.
-                var commonParameters = CreateWebApiCommonParameters(m_ConsumerKey, accessToken.Token);
-                var allParameters = new RequestParameterCollection();
-                allParameters.AddRange(commonParameters);
-                allParameters.AddRange(apiParameters);
-
-                // The signature is added to commonParameters after allParameters was filled, so it
-                // is included in the header but not in the signed string. This order must be kept.
-                commonParameters.Add(
-                    CreateSignatureParameter(m_ConsumerSecret, accessToken.Secret, @"GET", url, allParameters.GetQuery(true)));
-                client.DefaultRequestHeaders.Add(@"Authorization", @"OAuth " + commonParameters.CreateHeader());
-
-                // The signature is computed over the URL without its query string. Any query must
-                // come only from apiParameters, or the signature will not match.
-                var response = client.GetAsync(new Uri(url + @"?" + apiParameters.GetQuery())).Result;
-
-                if (response.StatusCode == HttpStatusCode.OK)
+                using (var client = new HttpClient())
                 {
-                    return new ExternalApiResult<string>(response.Content.ReadAsStringAsync().Result);
-                }
+                    // The common parameters and the API parameters are signed together, but only the
+                    // common OAuth parameters go into the header. The API parameters go in the query
+                    // string.
+                    var commonParameters = CreateWebApiCommonParameters(m_ConsumerKey, accessToken.Token);
+                    var allParameters = new RequestParameterCollection();
+                    allParameters.AddRange(commonParameters);
+                    allParameters.AddRange(apiParameters);
 
-                var error = ParseErrorResponse(response.Content.ReadAsStringAsync().Result);
-                return new ExternalApiResult<string>() { ErrorMessage = GetErrorMessage(error) };
+                    // The signature is added to commonParameters after allParameters was filled, so it
+                    // is included in the header but not in the signed string. This order must be kept.
+                    commonParameters.Add(
+                        CreateSignatureParameter(m_ConsumerSecret, accessToken.Secret, @"GET", url, allParameters.GetQuery(true)));
+                    client.DefaultRequestHeaders.Add(@"Authorization", @"OAuth " + commonParameters.CreateHeader());
+
+                    // The signature is computed over the URL without its query string. Any query must
+                    // come only from apiParameters, or the signature will not match.
+                    using (var response = client.GetAsync(new Uri(url + @"?" + apiParameters.GetQuery())).Result)
+                    {
+                        if (response.StatusCode == HttpStatusCode.OK)
+                        {
+                            return new ExternalApiResult<string>(response.Content.ReadAsStringAsync().Result);
+                        }
+
+                        var error = ParseErrorResponse(response.Content.ReadAsStringAsync().Result);
+                        return new ExternalApiResult<string>() { ErrorMessage = GetErrorMessage(error) };
+                    }
+                }
             }
             catch (AggregateException ex)
             {
@@ -516,10 +520,17 @@ namespace TORMETO.Acc.BusinessEntity
             var xml = new XmlDocument();
             // A null resolver keeps LoadXml from fetching external entities or DTDs.
             xml.XmlResolver = null;
-            xml.LoadXml(response);
-            var httpStatus = xml.GetElementsByTagName(@"httpStatus").Item(0).InnerText;
-            var errorCode = xml.GetElementsByTagName(@"errorCode").Item(0).InnerText;
-            var errorMessage = xml.GetElementsByTagName(@"errorMessage").Item(0).InnerText;
+            try
+            {
+                xml.LoadXml(response);
+            }
+            catch (XmlException)
+            {
+                return new ErrorStatus(string.Empty, string.Empty, string.Empty);
+            }
+            var httpStatus = xml.GetElementsByTagName(@"httpStatus").Item(0)?.InnerText;
+            var errorCode = xml.GetElementsByTagName(@"errorCode").Item(0)?.InnerText;
+            var errorMessage = xml.GetElementsByTagName(@"errorMessage").Item(0)?.InnerText;
             return new ErrorStatus(httpStatus, errorCode, errorMessage);
         }
 
