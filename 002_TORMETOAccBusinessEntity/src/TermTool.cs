@@ -257,6 +257,7 @@ namespace TORMETO.Acc.BusinessEntity
                 string propertyText;
                 // Term values never change once the core is chosen, so each one is read by
                 // reflection once and then served from this cache.
+                lock (s_PropertyValueDict)
                 if (s_PropertyValueDict.TryGetValue(splittedTextArray[index], out propertyText) == false)
                 {
                     // The properties are static, so the target passed to GetValue is not used. The
