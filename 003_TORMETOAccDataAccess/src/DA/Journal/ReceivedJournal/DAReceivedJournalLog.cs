@@ -366,12 +366,17 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
             query.AppendQuery(
                 "SELECT " + String.Join(", ", ColumnNames.Select(column => "LOG1." + column)) +
                 " FROM ReceivedJournalLog AS LOG1 ");
+            if (withUpdlock)
+            {
+                // The SQL Server hint sits right after the table alias of LOG1.
+                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+            }
             query.AppendQuery("INNER JOIN ");
             // The outer MAX(DetailId) breaks ties among rows with the same newest UpdateTime, so
             // each key and account yields one DetailId.
             query.AppendQuery("(SELECT MAX(DetailId) AS DetailId, LOG2.TransactionDetailKeyId FROM ReceivedJournalLog AS LOG2 ");
             query.AppendQuery("INNER JOIN ");
-            query.AppendQuery("(SELECT TransactionDetailKeyId, MAX(UpdateTime) AS UpdateTime FROM ReceivedJournalLog ");
+            query.AppendQuery("(SELECT TransactionDetailKeyId, AccountId, MAX(UpdateTime) AS UpdateTime FROM ReceivedJournalLog ");
             if (keyIds != null)
             {
                 // The key filter sits inside the innermost subquery, so only the listed keys reach
@@ -381,21 +386,19 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
             query.AppendQuery(" GROUP BY TransactionDetailKeyId, AccountId) AS LATESTTIME ");
             // Rows are matched on the newest UpdateTime per key and account; if several rows share
             // that time, the outer MAX(DetailId) picks one of them.
-            query.AppendQuery("ON (LOG2.TransactionDetailKeyId = LATESTTIME.TransactionDetailKeyId AND LOG2.UpdateTime = LATESTTIME.UpdateTime) ");
+            query.AppendQuery("ON (LOG2.TransactionDetailKeyId = LATESTTIME.TransactionDetailKeyId AND LOG2.AccountId = LATESTTIME.AccountId AND LOG2.UpdateTime = LATESTTIME.UpdateTime) ");
             query.AppendQuery("GROUP BY LOG2.TransactionDetailKeyId, LOG2.AccountId) AS LATESTDETAIL ");
             // LOG1 joins on DetailId and key only, not on DetailType or AccountId, so one
             // LATESTDETAIL row can match more than one LOG1 row when those differ.
             query.AppendQuery("ON (LOG1.DetailId = LATESTDETAIL.DetailId AND LOG1.TransactionDetailKeyId = LATESTDETAIL.TransactionDetailKeyId) ");
-            if (withUpdlock)
-            {
-                // Both lock hints are appended here, after the joins and before ORDER BY; the
-                // database in use decides which hint text applies.
-                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
-                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
-            }
             // The newest rows come first across each block, but SelectTargetKeyLatest concatenates
             // blocks, so the order holds only within each block, not across the whole result.
             query.AppendQuery("ORDER BY UpdateTime DESC ");
+            if (withUpdlock)
+            {
+                // The PostgreSQL hint goes at the end, after ORDER BY, and locks LOG1 only (grouped subqueries can't be).
+                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock, "LOG1"));
+            }
 
             return query;
         }
