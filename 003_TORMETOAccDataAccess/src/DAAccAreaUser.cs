@@ -984,10 +984,9 @@ namespace TORMETO.Acc.DataAccess
             /// <returns>ハッシュ値</returns>
             public int GetHashCode(BEMasterLock obj)
             {
-                // The hash uses all four ids, so two locks that Equals treats as the same but that
-                // differ in another id can get different hashes, and Distinct would then keep
-                // both.
-                return obj.AreaUserId.GetHashCode() ^ obj.LockMgrId.GetHashCode() ^ obj.LockBuId.GetHashCode() ^ obj.LockKmkId.GetHashCode();
+                // The hash uses only AreaUserId, because Equals can treat two locks as the same
+                // even when they differ in another id, and Distinct needs equal hashes for them.
+                return obj.AreaUserId.GetHashCode();
             }
         }
     }
