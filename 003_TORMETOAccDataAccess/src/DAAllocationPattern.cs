@@ -529,6 +529,14 @@ namespace TORMETO.Acc.DataAccess
             this.BatchDeleteSourceByPatternId(patterns.Select(update => update.Id));
             
             // 配賦元とソースを一括インサート
+            foreach (var target in patterns)
+            {
+                target.AllocationSourceList.ForEach(source =>
+                {
+                    source.AllocationPatternId = target.Id;
+                    source.AllocationDestinationList.ForEach(destination => { destination.AllocationPatternId = target.Id; });
+                });
+            }
             this.BatchInsertSource(patterns.SelectMany(update => update.AllocationSourceList).ToList());
             // The new source IDs are copied to the destinations only after the batch source insert
             // has assigned them.
@@ -2495,12 +2503,13 @@ namespace TORMETO.Acc.DataAccess
                         AllocationDestinationGateway.Columns.AllocationPatternId,
                         AllocationDestinationGateway.TableName,
                         AllocationDestinationGateway.Columns.ShoId),
-                    string.Format(" {0} IN (SELECT DISTINCT {1} FROM {2} WHERE {3} IN ({{0}}) OR {4} IN ({{0}}))",
+                    string.Format(" {0} IN (SELECT DISTINCT {1} FROM {2} WHERE {3} IN ({{0}}) OR {4} IN ({{0}}) OR {5} IN ({{0}}))",
                         AllocationPatternGateway.Columns.Id,
                         AllocationSourceGateway.Columns.AllocationPatternId,
                         AllocationSourceGateway.TableName,
                         AllocationSourceGateway.Columns.ShoId,
-                        AllocationSourceGateway.Columns.BaseShoId)
+                        AllocationSourceGateway.Columns.BaseShoId,
+                        AllocationSourceGateway.Columns.CalcShoId)
                 };
 
             for (int subQueryIndex = 0, subQueryCount = subQueries.Length; subQueryIndex < subQueryCount; ++subQueryIndex)
