@@ -406,7 +406,8 @@ namespace TORMETO.Acc.DataAccess
     [TransactionSupport(TransactionMode.ControlledTransaction)]
     public virtual int Delete(BEAnalysisPattern beDelete)
     {
-      // Only the header row is deleted here; any detail rows for the id remain.
+      // Detail rows are deleted before the header, as in the id overload.
+      this.DeleteEntryByPatternId(beDelete.Id);
       return new AnalysisPatternGateway().Delete(beDelete.Id);
     }
     #endregion
