@@ -708,9 +708,8 @@ namespace TORMETO.Acc.DataAccess
         [TransactionSupportAttribute(TransactionMode.Requisite)]
         public virtual int DeleteEntry(BEAutoEntry beDelete)
         {
-            // This deletes all lines of the header, not only the given line, because only AutoId
-            // is passed.
-            return new AutoEntryGateway().Delete(beDelete.AutoId);
+            // This deletes only the given line, identified by AutoId and LineNumber.
+            return new AutoEntryGateway().Delete(beDelete.AutoId, beDelete.LineNumber);
         }
 
         /// <summary>
