@@ -116,6 +116,13 @@ namespace TORMETO.Acc.DataAccess
                 index += blockCount;
             }
 
+            // With NotIn, keep only rows outside every slice, once each.
+            if (beCondition.IdOperator == WhereQueryOperator.NotIn)
+            {
+                var seenIds = new HashSet<int>(beCondition.IdCollection);
+                ret = ret.Where(x => seenIds.Add(x.Id)).ToList();
+            }
+
             // Each batch is sorted in SQL, but the joined list is not, so it is sorted again in
             // memory with the requested collation and direction.
             var comparer = GetComparer(beCondition, collation);
