@@ -155,7 +155,17 @@ namespace TORMETO.Acc.DataAccess
                 conditionTemp.BankAccountIdCollection.Clear();
                 conditionTemp.BankAccountIdCollection.AddRange(ids);
 
-                list.AddRange(this.SelectCore(conditionTemp, withUpdlock));
+                List<BEBankAccountConnectionKmk> blockList = this.SelectCore(conditionTemp, withUpdlock);
+                if (beCondition.BankAccountIdOperator == WhereQueryOperator.NotEqual && loopCount > 0)
+                {
+                    // NotEqual keeps only the rows that every block returned.
+                    HashSet<int> blockIds = new HashSet<int>(blockList.Select(be => be.Id));
+                    list.RemoveAll(be => !blockIds.Contains(be.Id));
+                }
+                else
+                {
+                    list.AddRange(blockList);
+                }
 
                 loopCount += range;
             }
