@@ -1473,17 +1473,22 @@ namespace TORMETO.Acc.DataAccess
 
 			StringBuilder builder = new StringBuilder();
 
-            // Each manager pair adds its own " AND (...)" group to the side, in list order. An
-            // empty list adds nothing.
+            // The manager pairs are ORed inside one " AND (...)" group on the side, in list order.
+            // An empty list adds nothing.
             parameters.ForEach( mgrBuPrama =>
             {
-                builder.Append(" AND ");
+                builder.Append(builder.Length == 0 ? " AND (" : " OR ");
                 builder.Append("(");
                 builder.AppendFormat("Mgr.Code = " + mgrBuPrama.Key.ParameterName);
                 AppendBuCodeCollection(builder, mgrBuPrama.Value, buTable);
                 builder.Append(")");            
             }
             );
+
+            if (builder.Length > 0)
+            {
+                builder.Append(")");
+            }
 
 			return builder.ToString();
 		}
