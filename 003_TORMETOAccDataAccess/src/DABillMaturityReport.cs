@@ -300,7 +300,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // 和暦モードの場合 ////////////////
 
-                if (IsSameGengo(beComp.StartDate, calcDateTo))
+                if (IsSameGengo(beComp.StartDate, calcDateTo) && IsSameGengo(calcDateFrom, calcDateTo))
                 {
                     // 会計期間の和暦と検索条件で指定した和暦が同じ場合は
                     // 同な検索条件範囲設定をしても問題ないので設定する
