@@ -1201,7 +1201,7 @@ namespace TORMETO.Acc.DataAccess
 
 
             // The IN subquery selects the groups whose entries point at the given unit or group.
-            commandText.Append("WHERE Id IN ");
+            commandText.Append(" WHERE Id IN ");
 
             string columnStr = string.Empty;
 
