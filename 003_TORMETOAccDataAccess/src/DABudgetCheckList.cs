@@ -463,7 +463,7 @@ namespace TORMETO.Acc.DataAccess
 
             query.Append(CreateSelectPartQuery());
 
-            whereQuery.Append(WhereQueryOperator.Identity, "JH.Id", 0, headerIdList);
+            whereQuery.Append(WhereQueryOperator.Identity, "BH.Id", 0, headerIdList);
 
             using (IDataReader reader = database.ExecuteReader(query.ToString(), whereQuery.Parameters.ToArray(), CommandBehavior.Default))
             {
