@@ -143,12 +143,11 @@ namespace TORMETO.Acc.DataAccess
 			// 並び順条件の追加
 			List<string> temp = new List<string>();
 			// A null condition falls back to the Id order type, and ascending order is then used.
-			// Ordering by Id actually sorts by BudgetType only, so rows sharing a BudgetType come
-			// back in no fixed order.
+			// Ordering by Id sorts by BudgetType first, then by Id within each BudgetType.
 			switch (beCondition != null ? beCondition.OrderBy : BEBudgetClassCondition.OrderByType.Id)
 			{
 				case BEBudgetClassCondition.OrderByType.Id:
-					temp.AddRange(new string[] { "BudgetType" });
+					temp.AddRange(new string[] { "BudgetType", "Id" });
 					break;
 			}
 			if (temp.Count > 0)
