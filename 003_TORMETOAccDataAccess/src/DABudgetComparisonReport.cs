@@ -36,6 +36,10 @@ namespace TORMETO.Acc.DataAccess {
                 // budget column per interval, then one result column per interval when results are
                 // included.
                 int index = 0;
+                if (reader.IsDBNull(index)) {
+                    // 対象科目のない予算行は帳票に載せない
+                    return;
+                }
                 int KmkId = reader.GetInt32(index); index++;
                 string sammary = TableGateway.FromDBString(reader, index); index++;
                 int summaryOrder = reader.GetInt32(index); index++;
@@ -345,6 +349,10 @@ namespace TORMETO.Acc.DataAccess {
             // Columns are read by position: KmkId, BuId, DistributionMode, then one budget column
             // per interval.
             int index = 0;
+            if (reader.IsDBNull(index)) {
+                // 対象科目のない予算行は帳票に載せない
+                return;
+            }
             int KmkId = reader.GetInt32(index); index++;
             int buId = TableGateway.FromDBInt(reader, index); index++;
             DistributionMode distributionMode = (DistributionMode)reader.GetInt16(index); index++;
