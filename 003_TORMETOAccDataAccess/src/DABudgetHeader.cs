@@ -608,13 +608,13 @@ namespace TORMETO.Acc.DataAccess
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_id + number, DbType.Int32, beBudgetHeader.Id));
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_BudgetRegisterState + number, DbType.Int16, beBudgetHeader.BudgetRegisterState));
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalRank + number, DbType.Int16, beBudgetHeader.ApprovalRank));
-            // The approver ids are declared here as Int16, while Insert and Select treat them as
+            // The approver ids are declared here as Int32, as Insert and Select treat them as
             // int.
-            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId1 + number, DbType.Int16, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId1)));
-            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId2 + number, DbType.Int16, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId2)));
-            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId3 + number, DbType.Int16, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId3)));
-            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId4 + number, DbType.Int16, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId4)));
-            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId5 + number, DbType.Int16, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId5)));
+            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId1 + number, DbType.Int32, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId1)));
+            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId2 + number, DbType.Int32, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId2)));
+            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId3 + number, DbType.Int32, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId3)));
+            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId4 + number, DbType.Int32, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId4)));
+            cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalAreaUserId5 + number, DbType.Int32, TableGateway.ToDBInt(beBudgetHeader.ApprovalAreaUserId5)));
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalDateTime1 + number, DbType.DateTime, TableGateway.ToDBDateTime(beBudgetHeader.ApprovalDateTime1)));
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalDateTime2 + number, DbType.DateTime, TableGateway.ToDBDateTime(beBudgetHeader.ApprovalDateTime2)));
             cmdParams.Add(DatabaseFactory.CreateParameter("@" + BEBudgetHeader.fld_ApprovalDateTime3 + number, DbType.DateTime, TableGateway.ToDBDateTime(beBudgetHeader.ApprovalDateTime3)));
