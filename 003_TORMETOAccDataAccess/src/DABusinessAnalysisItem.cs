@@ -112,7 +112,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 一括更新メソッド
 		/// </summary>
-		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
+		[MethodExceptionAttribute(ExceptionVerbType.Update)]
 		[TransactionSupportAttribute(TransactionMode.Auto)]
 		public List<BEBusinessAnalysisItem> BatchUpdate(List<BEBusinessAnalysisItem> beBusinessAnalysisItemList, out int updateCount)
 		{
