@@ -39,8 +39,8 @@ namespace TORMETO.Acc.DataAccess
             entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("ShoId", DbType.Int32, null, entry => TableGateway.ToDBInt(entry.ShoId)));
             entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("ItemId", DbType.Int32, null, entry => TableGateway.ToDBInt(entry.ItemId)));
             entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("CalculationCode", DbType.String, 4, entry => TableGateway.ToDBString(entry.CalculationCode)));
-            // Numeric is written as Int64, but CreateFromReader reads it back with GetDecimal.
-            entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("Numeric", DbType.Int64, null, entry => entry.Numeric));
+            // Numeric is written as Decimal, and CreateFromReader reads it back with GetDecimal.
+            entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("Numeric", DbType.Decimal, null, entry => entry.Numeric));
             entityList.Add(new BatchCommandData<BEBusinessAnalysisItemEntry>("MarkType", DbType.Int16, null, entry => (short)entry.MarkType));
 
             return entityList;
