@@ -315,7 +315,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを更新する
         [
-			MethodException(ExceptionVerbType.UnpredictedException),
+			MethodException(ExceptionVerbType.UpdateData),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEBusinessAnalysisTarget Update(BEBusinessAnalysisTarget beUpdate, out int updatedCount)
