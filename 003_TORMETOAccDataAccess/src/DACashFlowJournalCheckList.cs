@@ -333,7 +333,7 @@ namespace TORMETO.Acc.DataAccess
                 // is in the target set. This mirrors the four-way OR built in SQL by
                 // AppendWherePhrase.
                 List<DrCrIdWithBuId> drCrList = journalBookIdKeyValue.Value.DrCrIdList.FindAll(item => item.BuIdList.Any(id => dicTargetBuId.ContainsKey(id)));
-                if (drCrList != null)
+                if (drCrList.Count > 0)
                 {
                     int drCrIdListCount = drCrList.Count;
                     BEJournalBookId beJournalBookId = new BEJournalBookId()
