@@ -291,6 +291,7 @@ namespace TORMETO.Acc.DataAccess
             // One clone is reused for every combination; each loop level clears and refills only
             // its own collection before the inner levels run.
             var cloneCondition = beCondition.Clone();
+            int queryCount = 0;
             
             mgrIdBlockList.ForEach(mgrIdBlock =>
             {
@@ -336,6 +337,7 @@ namespace TORMETO.Acc.DataAccess
                                 // Each combination is a separate query, so the overall result is a
                                 // concatenation of per-block results and is only globally ordered
                                 // after the re-sort below.
+                                queryCount++;
                                 result.AddRange(SelectCore(cloneCondition, withUpdlock));
 
                             });
@@ -347,7 +349,7 @@ namespace TORMETO.Acc.DataAccess
             });
 
             // 複数のブロックに対する検索の場合、あらためて条件設定された順にソートする
-            if (mgrIdBlockList.Count > 1 || buIdBlockList.Count > 1 || kmkIdBlockList.Count > 1 || shoIdBlockList.Count > 1)
+            if (mgrIdBlockList.Count > 1 || buIdBlockList.Count > 1 || kmkIdBlockList.Count > 1 || shoIdBlockList.Count > 1 || queryCount > 1)
             {
                 var orderByType = beCondition != null ? beCondition.OrderBy : default(BEDateZanCondition.OrderByType);
                 var ascending = beCondition != null ? beCondition.OrderByDirection : true;
