@@ -308,7 +308,7 @@ namespace TORMETO.Acc.DataAccess
                 }
             }
 
-            return query.ToString();
+            return query.Length > " ORDER BY ".Length ? query.ToString() : string.Empty;
         }
 
         /// <summary>
