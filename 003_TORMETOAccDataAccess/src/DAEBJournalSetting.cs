@@ -266,6 +266,30 @@ namespace TORMETO.Acc.DataAccess
             object dtNow = TableGateway.ToDBDateTime(DateTime.Now);
             const int N_REF_MAX = 2000;  // IDの件数限界
 
+            if (denial && buIdList.Count > N_REF_MAX)
+            {
+                // 否定論理で件数限界を超える場合は、破棄対象のIDを求めて肯定論理で実施
+                HashSet<int> keepIds = new HashSet<int>(buIdList);
+                List<int> clearList = new List<int>();
+                StringBuilder sbSel = new StringBuilder();
+                WhereQueryBuilder selQuery = new WhereQueryBuilder(sbSel);
+                sbSel.AppendFormat("SELECT DISTINCT BuId FROM {0}", "EBJournalSetting");
+                selQuery.AppendNull("BuId", false);
+                using (IDataReader reader = gateway.ExecuteReader(sbSel, selQuery.Parameters))
+                {
+                    while (reader.Read())
+                    {
+                        int buId = reader.GetInt32(0);
+                        if (!keepIds.Contains(buId))
+                        {
+                            clearList.Add(buId);
+                        }
+                    }
+                }
+                buIdList = clearList;
+                denial = false;
+            }
+
             for (int i = 0; i < buIdList.Count; i += N_REF_MAX)
             {
                 List<int> tmpList = null;
@@ -284,8 +308,8 @@ namespace TORMETO.Acc.DataAccess
                 sbSql.AppendFormat("UPDATE {0} SET BuId = NULL, UpdateTime = @UpdateTime", "EBJournalSetting");
                 // When denial is true, an AppendNull condition on BuId is added and the collection
                 // condition is built with its flag false. When denial is false, only the
-                // collection condition is added, with its flag true. The chunking still applies in
-                // both cases, so each chunk is a separate UPDATE with its own condition.
+                // collection condition is added, with its flag true. A denial list over N_REF_MAX
+                // was turned into a plain list above, so a denial list is never cut into chunks.
                 if (denial)
                 {
                     whereQuery.AppendNull("BuId", false);
