@@ -307,10 +307,10 @@ namespace TORMETO.Acc.DataAccess
 			if (beCondition.LinkDetailIdOperator == WhereQueryOperator.Contains)
 			{
 				// Unlike the other criteria, LinkDetailId is split by DATool.SplitParameters, and
-				// the second argument passed is the count minus IdBlockCount rather than a block
-				// size. If this list stays empty, the nested loop still runs once through
+				// the second argument passed is the block size IdBlockCount. If this list stays
+				// empty, the nested loop still runs once through
 				// DefaultIfEmpty.
-				linkDetailIdBlockList.AddRange(DATool.SplitParameters(beCondition.LinkDetailIdCollection, beCondition.LinkDetailIdCollection.Count - IdBlockCount));
+				linkDetailIdBlockList.AddRange(DATool.SplitParameters(beCondition.LinkDetailIdCollection, IdBlockCount));
 			}
 			
 			#endregion
