@@ -812,8 +812,8 @@ namespace TORMETO.Acc.DataAccess
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(int id)
         {
-            // Deletes only the header row by id; unlike Delete(entity), detail rows for this id
-            // are left in place.
+            // Deletes the detail rows for this id before the header row, as Delete(entity) does.
+            this.DeleteElement(id);
             ExternalMasterRelationalSettingGateway gateway = new ExternalMasterRelationalSettingGateway();
             return gateway.Delete(id);
         }
