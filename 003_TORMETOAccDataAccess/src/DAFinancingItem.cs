@@ -72,7 +72,7 @@ namespace TORMETO.Acc.DataAccess
                 new BatchCommandData<BEFinancingItem>("AttributeType", DbType.Int16, null, item => item.AttributeType),
                 new BatchCommandData<BEFinancingItem>("UniqueItemType", DbType.Int16, null, item => item.UniqueItemType),
                 new BatchCommandData<BEFinancingItem>("Deletable", DbType.Int16, null, item => item.Deletable ? (Int16)1 : (Int16)0),
-                new BatchCommandData<BEFinancingItem>("OrgId", DbType.Int16, null, item => TableGateway.ToDBInt(item.OrgId)),
+                new BatchCommandData<BEFinancingItem>("OrgId", DbType.Int32, null, item => TableGateway.ToDBInt(item.OrgId)),
                 new BatchCommandData<BEFinancingItem>("UpdateTime", DbType.DateTime, null, item => TableGateway.ToDBDateTime(item.UpdateTime))
             };
 

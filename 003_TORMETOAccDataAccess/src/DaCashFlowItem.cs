@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
 						, new BatchCommandData<BECashFlowItem>("AttributeType", DbType.Int16, null, item => item.AttributeType)
 						, new BatchCommandData<BECashFlowItem>("UniqueItemType", DbType.Int16, null, item => item.UniqueItemType)
 						, new BatchCommandData<BECashFlowItem>("Deletable", DbType.Int16, null, item => item.Deletable ? (short)1 : (short)0)
-						, new BatchCommandData<BECashFlowItem>("OrgId", DbType.Int16, null, item => TableGateway.ToDBInt(item.OrgId))
+						, new BatchCommandData<BECashFlowItem>("OrgId", DbType.Int32, null, item => TableGateway.ToDBInt(item.OrgId))
 						, new BatchCommandData<BECashFlowItem>("UpdateTime", DbType.DateTime, null, item => TableGateway.ToDBDateTime(item.UpdateTime))
 					};
 
