@@ -549,10 +549,10 @@ namespace TORMETO.Acc.DataAccess
                 return result;
             }
 
-            // Only IN and NOT IN lists are split; for any other operator the whole collection is
+            // Only IN lists are split; for any other operator, NOT IN included (a split NOT IN
+            // would let each block take the ids the other blocks exclude), the whole collection is
             // passed through as a single block, whatever its size.
-            if (targetIdOperator == WhereQueryOperator.In ||
-                targetIdOperator == WhereQueryOperator.NotIn)
+            if (targetIdOperator == WhereQueryOperator.In)
             {
                 for (int i = 0; i < ids.Count;)
                 {

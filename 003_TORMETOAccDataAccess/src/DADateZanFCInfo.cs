@@ -92,10 +92,10 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sql);
 
             // Only In and NotIn take their values from IdCollection, so only those operators can
-            // produce an IN list longer than one statement can carry; every other operator binds a
-            // single value and goes through the single-statement branch.
-            if (beCondition.IdOperator == WhereQueryOperator.In
-                || beCondition.IdOperator == WhereQueryOperator.NotIn)
+            // produce an IN list longer than one statement can carry; a NotIn list is not split (a
+            // split one would delete the ids the other blocks keep) and, like every other
+            // operator, goes through the single-statement branch.
+            if (beCondition.IdOperator == WhereQueryOperator.In)
             {
                 // 指定された削除処理上限件数を超えないよう、切り分けて削除
                 BEDateZanFCInfoCondition cloneCondition = beCondition.Clone();
@@ -180,10 +180,10 @@ namespace TORMETO.Acc.DataAccess
         private static List<List<int>> CreateDeleteTargetIdBlockList(WhereQueryOperator whereQueryOperator, List<int> idCollection)
         {
             List<List<int>> list = new List<List<int>>();
-            // Splitting happens only for In or NotIn with at least one id. Any other operator, or
-            // an empty collection, yields one entry holding the list unchanged, so the nested
-            // loops in Delete still run exactly once for that column.
-            if (0 < idCollection.Count && (whereQueryOperator == WhereQueryOperator.In || whereQueryOperator == WhereQueryOperator.NotIn))
+            // Splitting happens only for In with at least one id. Any other operator (a split NotIn
+            // would delete the ids the other blocks keep), or an empty collection, yields one entry
+            // holding the list unchanged, so the nested loops in Delete still run exactly once.
+            if (0 < idCollection.Count && whereQueryOperator == WhereQueryOperator.In)
             {
                 // 指定された削除処理上限件数を超えないよう、切り分けて削除
                 for (int startForFixupKmkIdCollection = 0; startForFixupKmkIdCollection < idCollection.Count; startForFixupKmkIdCollection += DeleteBlockMaxCount) 
@@ -247,7 +247,7 @@ namespace TORMETO.Acc.DataAccess
                         // collections of the current combination. This keeps the parameters of one
                         // statement within 2000 before HsId, Date and the other single-value
                         // parameters are counted.
-                        if (0 < beCondition.HojoIdCollection.Count && (beCondition.HojoIdOperator == WhereQueryOperator.In || beCondition.HojoIdOperator == WhereQueryOperator.NotIn))
+                        if (0 < beCondition.HojoIdCollection.Count && beCondition.HojoIdOperator == WhereQueryOperator.In)
                         {
                             // 指定された削除処理上限件数を超えないよう、切り分けて削除
                             int maxBlockCount = 2000 - cloneCondition.BuIdCollection.Count - cloneCondition.KmkIdCollection.Count - cloneCondition.ForeignCurrencyIdCollection.Count;

@@ -572,8 +572,8 @@ namespace TORMETO.Acc.DataAccess
 			int buGroupIdCount = 0;
 			int kmkIdCount = 0;
 
-			// Every list except HojoId is cut into blocks of SelectBlockMaxCount (280). For
-			// example, 600 MgrIds give blocks of 280, 280 and 40.
+			// Every In list except HojoId is cut into blocks of SelectBlockMaxCount (280), while a
+			// NotIn list stays whole. For example, 600 MgrIds give blocks of 280, 280 and 40.
 			List<List<int>> mgrIdBlockList = this.SplitIdCollection(
 				beCondition.MgrIdCollection, beCondition.MgrIdOperator, SelectBlockMaxCount);
 			List<List<int>> buIdBlockList = this.SplitIdCollection(
@@ -664,6 +664,13 @@ namespace TORMETO.Acc.DataAccess
 			if (ids.Count <= 0)
 			{
 				returnIdsCollection.Add(new List<int>());
+				return returnIdsCollection;
+			}
+
+			// NOT IN の条件は分割すると除外範囲が変わるため、分割せずに1ブロックで返す
+			if (targetIdOperator == WhereQueryOperator.NotIn)
+			{
+				returnIdsCollection.Add(ids);
 				return returnIdsCollection;
 			}
 
