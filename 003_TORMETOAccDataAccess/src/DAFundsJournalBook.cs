@@ -1095,10 +1095,10 @@ namespace TORMETO.Acc.DataAccess
 
                 // 設定されている部門を退避させてから検索
                 var buIdSet = new HashSet<int>(beCondition.BuIdList);
-                // The condition's own list is emptied so AppendWherePhrase adds no JD.BuId IN
-                // clause. The caller's condition object is left with an empty BuIdList after this
-                // call.
-                beCondition.BuIdList.Clear();
+                // The condition's list is swapped for an empty one so AppendWherePhrase adds no
+                // JD.BuId IN clause. The caller's list is put back once the where clause is built.
+                var savedBuIdList = beCondition.BuIdList;
+                beCondition.BuIdList = new List<int>();
 
                 // selectコマンド
                 sbQuery.Append(this.GetSelectQueryForSelectIdListWithBuId());
@@ -1111,6 +1111,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     this.AppendWherePhrase(whereQuery, beCondition, true);
                 }
+                beCondition.BuIdList = savedBuIdList;
 
                 // orderby
                 sbQuery.Append(this.GetOrderQueryForSelectIdList());
@@ -1344,8 +1345,9 @@ namespace TORMETO.Acc.DataAccess
                 // 設定されている部門を退避させてから検索
                 var buIdSet = new List<int>(beCondition.BuIdList);
                 // Same hand-off as in SelectIdListCoreBuIdOver: the saved copy does the department
-                // filtering and the condition is left without departments.
-                beCondition.BuIdList.Clear();
+                // filtering, and the caller's list is put back once the where clause is built.
+                var savedBuIdList = beCondition.BuIdList;
+                beCondition.BuIdList = new List<int>();
 
                 // selectコマンド
                 sbQuery.Append(this.GetSelectQueryForSelectFundsItemIdListWithBuId(beCondition));
@@ -1358,6 +1360,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     this.AppendWherePhrase(whereQuery, beCondition, false);
                 }
+                beCondition.BuIdList = savedBuIdList;
 
                 // 取得結果
                 List<int> fundsItemIdList = new List<int>();
