@@ -333,9 +333,9 @@ namespace TORMETO.Acc.DataAccess
                     }
                     tmpCondition.BuIdList = buIds;
                     // The same cloned condition is reused for every slice, and only its BuIdList
-                    // is replaced each time. isZenZan is always passed as false here, so the split
-                    // path never carries the caller's isZenZan value down.
-                    List<int> idList = SelectNeighborIdList(searchType, tmpCondition, isCashFlow, false);
+                    // is replaced each time. The caller's isZenZan value is passed down to every
+                    // slice.
+                    List<int> idList = SelectNeighborIdList(searchType, tmpCondition, isCashFlow, isZenZan);
                     if (i == 0)
                     {
                         // Results are merged into a set, so an id found by more than one slice
