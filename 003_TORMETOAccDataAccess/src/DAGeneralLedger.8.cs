@@ -543,7 +543,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     sbTax.AppendFormat(@"UNION ALL SELECT DISTINCT {0}, {1}, 0, 0, 0, 0 FROM JournalData AS JD ", neighborColumnNameList[6], neighborColumnNameList[7]);
                 }
-                else if (type == SearchType.Sho)
+                else
                 {
                     sbTax.AppendFormat(@"UNION ALL SELECT DISTINCT {0}, {1}, {2}, 0, 0, 0 FROM JournalData AS JD ", neighborColumnNameList[6], neighborColumnNameList[7], neighborColumnNameList[8]);
                 }
@@ -561,7 +561,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     queryBuilderTax.AppendNull(neighborColumnNameList[7], false);
                 }
-                else if (type == SearchType.Sho)
+                else
                 {
                     queryBuilderTax.AppendNull(neighborColumnNameList[8], false);
                 }
