@@ -151,10 +151,10 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder selectPart = new StringBuilder();
             // Picks columns by offset from indexValue (0 for direct, 1 for indirect). +2 selects
-            // the tax column and +3 the adjustment column. For indirect that is [1]
+            // the tax column, and the adjustment column is always [4]. For indirect that is [1]
             // CfIndirectKmkId, [3] CfIndirectTaxKmkId and [4] CfAdjustmentKmkId. The three
             // m_Cf*ColumnName arrays must keep the same order for these offsets to line up.
-            selectPart.AppendFormat("SELECT JD.BuId AS BuId, JS.Id AS ShikinId, JD.DrCrMode AS DrCrMode, JD.Money AS Money, JD.TaxMoney AS TaxMoney, {0} AS KmkId, {1} AS TaxKmkId, {2} AS AdjustmentKmkId, {3} AS CyuId, {4} AS TaxCuyId, {5} AS AdjustmentCyuId, {6} AS ShoId, {7} AS TaxShoId, {8} AS AdjustmentShoId, JS.CfReplaceClass AS CfReplaceClass FROM JournalData AS JD LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber)", m_CfKmkColumnName[indexValue], m_CfKmkColumnName[indexValue + 2], m_CfKmkColumnName[indexValue + 3], m_CfCyuColumnName[indexValue], m_CfCyuColumnName[indexValue + 2], m_CfCyuColumnName[indexValue + 3], m_CfShoColumnName[indexValue], m_CfShoColumnName[indexValue + 2], m_CfShoColumnName[indexValue + 3]);
+            selectPart.AppendFormat("SELECT JD.BuId AS BuId, JS.Id AS ShikinId, JD.DrCrMode AS DrCrMode, JD.Money AS Money, JD.TaxMoney AS TaxMoney, {0} AS KmkId, {1} AS TaxKmkId, {2} AS AdjustmentKmkId, {3} AS CyuId, {4} AS TaxCuyId, {5} AS AdjustmentCyuId, {6} AS ShoId, {7} AS TaxShoId, {8} AS AdjustmentShoId, JS.CfReplaceClass AS CfReplaceClass FROM JournalData AS JD LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber)", m_CfKmkColumnName[indexValue], m_CfKmkColumnName[indexValue + 2], m_CfKmkColumnName[4], m_CfCyuColumnName[indexValue], m_CfCyuColumnName[indexValue + 2], m_CfCyuColumnName[4], m_CfShoColumnName[indexValue], m_CfShoColumnName[indexValue + 2], m_CfShoColumnName[4]);
             selectPart.Append(" LEFT OUTER JOIN JournalShikin AS JS ON (JD.HeaderId = JS.HeaderId AND JD.LineNumber = JS.LineNumber AND JD.DrCrMode = JS.DrCrMode)");
 
             return selectPart.ToString();
@@ -524,7 +524,7 @@ namespace TORMETO.Acc.DataAccess
             if (beCondition.UsedDetails && beCondition.IsRemEmpty)
             {
                 // 摘要にNULLを設定されている場合、摘要が設定されていないデータに限る
-                whereQuery.AppendNull("JR1.Summary",false);
+                whereQuery.AppendNull("JR1.Summary",true);
             }
             else
             {
