@@ -242,7 +242,7 @@ namespace TORMETO.Acc.DataAccess
                 //
                 // Generate parameters
                 //
-                beInsert.Id = id++;
+                if (beInsert.Id == 0) { beInsert.Id = id++; }
                 // These four parameters must match the gateway's ColumnList by name, because the
                 // VALUES placeholders are built from those column names.
                 cmdParams.Add(DatabaseFactory.CreateParameter("@Id" + arbitraryValue, System.Data.DbType.Int32, beInsert.Id));
