@@ -83,16 +83,12 @@ namespace TORMETO.Acc.DataAccess
 
             List<string> conditionQueryList = new List<string>();
 
-            // Each column is tested against its own IN list rather than as a tuple. Keys
-            // (1,10,100) and (2,20,200) therefore also match a row holding (1,20,100). The three
+            // Each key is tested as a whole, all of its columns together. Keys (1,10,100) and
+            // (2,20,200) therefore do not match a row holding (1,20,100). The three
             // lists come from the same drAllKey list, so they always have the same length.
             if (drAllKey.Count > 0)
             {
-                conditionQueryList.Add(string.Format(
-                    "((DrData.KmkId IN ({0})) AND (DrData.HojoId IN ({1})) AND (DrData.ShoId IN ({2})))",
-                    CreateParameterName(drKmkParameters),
-                    CreateParameterName(drHojoParameters),
-                    CreateParameterName(drShoParameters)));
+                conditionQueryList.Add(CreateKeyCondition("DrData", drKmkParameters, drHojoParameters, drShoParameters));
                 // The parameters are added only inside this branch. Parameters for empty groups
                 // are never attached, which keeps the parameter set equal to the names used in the
                 // SQL text.
@@ -102,11 +98,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (crAllKey.Count > 0)
             {
-                conditionQueryList.Add(string.Format(
-                    "((CrData.KmkId IN ({0})) AND (CrData.HojoId IN ({1})) AND (CrData.ShoId IN ({2})))",
-                    CreateParameterName(crKmkParameters),
-                    CreateParameterName(crHojoParameters),
-                    CreateParameterName(crShoParameters)));
+                conditionQueryList.Add(CreateKeyCondition("CrData", crKmkParameters, crHojoParameters, crShoParameters));
                 whereQuery.Parameters.AddRange(crKmkParameters);
                 whereQuery.Parameters.AddRange(crHojoParameters);
                 whereQuery.Parameters.AddRange(crShoParameters);
@@ -115,19 +107,13 @@ namespace TORMETO.Acc.DataAccess
             // list. Checking one count is therefore enough for both.
             if (drKmkHojoNotShoKmkParameters.Count > 0)
             {
-                conditionQueryList.Add(string.Format(
-                    "((DrData.KmkId IN ({0})) AND (DrData.HojoId IN ({1})))",
-                    CreateParameterName(drKmkHojoNotShoKmkParameters),
-                    CreateParameterName(drKmkHojoNotShoHojoParameters)));
+                conditionQueryList.Add(CreateKeyCondition("DrData", drKmkHojoNotShoKmkParameters, drKmkHojoNotShoHojoParameters, null));
                 whereQuery.Parameters.AddRange(drKmkHojoNotShoKmkParameters);
                 whereQuery.Parameters.AddRange(drKmkHojoNotShoHojoParameters);
             }
             if (crKmkHojoNotShoKmkParameters.Count > 0)
             {
-                conditionQueryList.Add(string.Format(
-                    "((CrData.KmkId IN ({0})) AND (CrData.HojoId IN ({1})))",
-                    CreateParameterName(crKmkHojoNotShoKmkParameters),
-                    CreateParameterName(crKmkHojoNotShoHojoParameters)));
+                conditionQueryList.Add(CreateKeyCondition("CrData", crKmkHojoNotShoKmkParameters, crKmkHojoNotShoHojoParameters, null));
                 whereQuery.Parameters.AddRange(crKmkHojoNotShoKmkParameters);
                 whereQuery.Parameters.AddRange(crKmkHojoNotShoHojoParameters);
             }
@@ -163,6 +149,23 @@ namespace TORMETO.Acc.DataAccess
         private static string CreateParameterName(List<IDbDataParameter> parameterList)
         {
             return string.Join(",", parameterList.Select(item => item.ParameterName).ToArray());
+        }
+
+        private static string CreateKeyCondition(string tableName, List<IDbDataParameter> kmkParameters,
+            List<IDbDataParameter> hojoParameters, List<IDbDataParameter> shoParameters)
+        {
+            List<string> terms = new List<string>();
+            for (int i = 0; i < kmkParameters.Count; i++)
+            {
+                string term = string.Format("({0}.KmkId = {1} AND {0}.HojoId = {2}",
+                    tableName, kmkParameters[i].ParameterName, hojoParameters[i].ParameterName);
+                if (shoParameters != null)
+                {
+                    term += string.Format(" AND {0}.ShoId = {1}", tableName, shoParameters[i].ParameterName);
+                }
+                terms.Add(term + ")");
+            }
+            return "(" + string.Join(" OR ", terms.ToArray()) + ")";
         }
 
         /// <summary>

@@ -353,48 +353,29 @@ namespace TORMETO.Acc.DataAccess
 
             if (drKmk.Count > 0)
             {
-                // The three IN lists are matched on their own, not as tuples. With entries
-                // (1,10,100) and (2,20,200), a row with KmkId 1, HojoId 20 and ShoId 200 also
-                // matches.
-                conditionList.Add(string.Format(
-                    "((DrData.KmkId IN ({0})) AND (DrData.HojoId IN ({1})) AND (DrData.ShoId IN ({2})))",
-                    CreateParameterName(paramDrKmk),
-                    CreateParameterName(paramDrHojo),
-                    CreateParameterName(paramDrSho)
-                ));
+                // Each entry is matched as a whole. With entries (1,10,100) and (2,20,200), a row
+                // with KmkId 1, HojoId 20 and ShoId 200 does not match.
+                conditionList.Add(CreateKeyCondition("DrData", paramDrKmk, paramDrHojo, paramDrSho));
                 whereQuery.Parameters.AddRange(paramDrKmk);
                 whereQuery.Parameters.AddRange(paramDrHojo);
                 whereQuery.Parameters.AddRange(paramDrSho);
             }
             if (crKmk.Count > 0)
             {
-                conditionList.Add(string.Format(
-                    "((CrData.KmkId IN ({0})) AND (CrData.HojoId IN ({1})) AND (CrData.ShoId IN ({2})))",
-                    CreateParameterName(paramCrKmk),
-                    CreateParameterName(paramCrHojo),
-                    CreateParameterName(paramCrSho)
-                ));
+                conditionList.Add(CreateKeyCondition("CrData", paramCrKmk, paramCrHojo, paramCrSho));
                 whereQuery.Parameters.AddRange(paramCrKmk);
                 whereQuery.Parameters.AddRange(paramCrHojo);
                 whereQuery.Parameters.AddRange(paramCrSho);
             }
             if (drKmkHojoNotSho.Count > 0)
             {
-                conditionList.Add(string.Format(
-                    "((DrData.KmkId IN ({0})) AND (DrData.HojoId IN ({1})) AND (DrData.ShoId IS NULL))",
-                    CreateParameterName(paramDrKmkHojoNotSho_Kmk),
-                    CreateParameterName(paramDrKmkHojoNotSho_Hojo)
-                ));
+                conditionList.Add("(" + CreateKeyCondition("DrData", paramDrKmkHojoNotSho_Kmk, paramDrKmkHojoNotSho_Hojo, null) + " AND (DrData.ShoId IS NULL))");
                 whereQuery.Parameters.AddRange(paramDrKmkHojoNotSho_Kmk);
                 whereQuery.Parameters.AddRange(paramDrKmkHojoNotSho_Hojo);
             }
             if (crKmkHojoNotSho.Count > 0)
             {
-                conditionList.Add(string.Format(
-                    "((CrData.KmkId IN ({0})) AND (CrData.HojoId IN ({1})) AND (CrData.ShoId IS NULL))",
-                    CreateParameterName(paramCrKmkHojoNotSho_Kmk),
-                    CreateParameterName(paramCrKmkHojoNotSho_Hojo)
-                ));
+                conditionList.Add("(" + CreateKeyCondition("CrData", paramCrKmkHojoNotSho_Kmk, paramCrKmkHojoNotSho_Hojo, null) + " AND (CrData.ShoId IS NULL))");
                 whereQuery.Parameters.AddRange(paramCrKmkHojoNotSho_Kmk);
                 whereQuery.Parameters.AddRange(paramCrKmkHojoNotSho_Hojo);
             }
