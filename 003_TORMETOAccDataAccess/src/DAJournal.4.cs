@@ -88,7 +88,7 @@ namespace TORMETO.Acc.DataAccess
 					beInsert.Id,
 					beInsert.HeaderId,
 					beInsert.MgrId,
-					(int)beInsert.Date,
+					beInsert.Number,
 					(int)beInsert.DrCrMode,
 					beInsert.DateClass,
 					(short)beInsert.State,
@@ -357,6 +357,7 @@ namespace TORMETO.Acc.DataAccess
 						beInsert.UpdateTime);
 				}
 				);
+			db.ExecuteBufferingPreparedCommand();
 			db.ClearPreparedCommand();
 			return beInsertList;
 		}

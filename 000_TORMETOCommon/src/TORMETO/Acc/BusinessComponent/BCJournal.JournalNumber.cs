@@ -30,6 +30,7 @@ namespace TORMETO.Acc.BusinessComponent
             if (number == 0 && journal.Header.Id == 0 && comp.JournalNumberMode != JournalNumberMode.Manually)
             {
                 number = journal.Header.Number = counter == null ? 1 : counter.GetNextNubmer(month, comp.JournalNumberMode);
+                journal.DataList.ForEach(data => data.Number = number);
             }
             if (counter == null)
             {
