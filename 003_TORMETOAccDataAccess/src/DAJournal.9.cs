@@ -48,7 +48,7 @@ namespace TORMETO.Acc.DataAccess
             }
 
             // ヘッダはIDが0であれば自動リナンバーを使う
-            bool setId = journalList.TrueForAll(x => x.JournalDataHeader.Id != 0);
+            bool setId = keepId;
 
             // The counter and maxId are captured by the header lambda, so the header rows must be
             // written in one pass and in list order for the numbering to match.
@@ -62,15 +62,13 @@ namespace TORMETO.Acc.DataAccess
                 {
                     if (setId)
                     {
-                        // Only when every header already has a non-zero id is that id overwritten
-                        // with a running number from 1 in list order, e.g. three headers become 1,
-                        // 2, 3. Any other row keeps its id, so the running numbers stand in place
-                        // of the given ones.
+                        // When keepId says no header id was given, each header is numbered from
+                        // 1 in list order, e.g. three headers become 1, 2, 3.
                         beInsert.Id = id++;
                     }
                     else
                     {
-                        // Only used when some header id is 0. The largest id written is passed to
+                        // Only used when header ids were given. The largest id written is passed to
                         // GenerateTmpIdsNoLock below, e.g. ids 0, 7 and 4 give maxId 7.
                         maxId = Math.Max(maxId, beInsert.Id);
                     }
@@ -127,7 +125,7 @@ namespace TORMETO.Acc.DataAccess
                     db.ExecutePreparedCommand(parameters);
                 });
 
-            // Only when some header id is 0 are temporary ids reserved, counted from the largest
+            // Only when header ids were given are temporary ids reserved, counted from the largest
             // header id that was written.
             if (!setId)
             {
@@ -346,6 +344,8 @@ namespace TORMETO.Acc.DataAccess
                         // The parameter order must follow the command prepared by keiriSQL.
                         db.ExecutePreparedCommand(parameters);
                     });
+
+                keiriSQL.Execute(db);
             }
         }
 
