@@ -637,6 +637,10 @@ namespace TORMETO.Acc.DataAccess
             {
                 AppendWherePhrase(whereQueryBuilder, beCondition);
             }
+            else
+            {
+                whereQueryBuilder.AppendQuery("WHERE JournalHeader.Id = JournalData.HeaderId");
+            }
 
             // 発生順で作成
             sbQuery.Append(" ORDER BY JournalHeader.Id");
