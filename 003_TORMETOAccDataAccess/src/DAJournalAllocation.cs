@@ -152,7 +152,8 @@ namespace TORMETO.Acc.DataAccess
 		{
 			List<PTuple<List<int>, List<int>, List<int>, List<int>, List<int>>> splitParametersTupleList = new List<PTuple<List<int>, List<int>, List<int>, List<int>, List<int>>>();
 
-			// Each ID list except HojoId is cut into blocks of at most SelectBlockMaxCount (400).
+			// Each ID list except HojoId is cut into blocks of at most SelectBlockMaxCount (400);
+			// a NOT IN list stays whole in one block.
 			// An empty list still gives one empty block, so the nested loops below always run at
 			// least once.
 			List<List<int>> mgrIdBlockList = this.SplitIdCollection(beCondition.MgrIdCollection, beCondition.MgrIdOperator, SelectBlockMaxCount);
@@ -184,7 +185,9 @@ namespace TORMETO.Acc.DataAccess
 							// budget after the other four blocks. For example, four full blocks of
 							// 400 leave 2000 - 1600 = 400. With no other ID conditions, up to 2000
 							// HojoIds can go into one block.
-							int arrange = MaxParameterLength - mgrIdCount - buIdCount - kmkIdCount - shoIdBlock.Count;
+							// The remainder is never taken below SelectBlockMaxCount, because an
+							// unsplit NOT IN list may use up the budget.
+							int arrange = Math.Max(MaxParameterLength - mgrIdCount - buIdCount - kmkIdCount - shoIdBlock.Count, SelectBlockMaxCount);
 
 							// The HojoId list is split again for every combination, because the
 							// remaining budget depends on the sizes of the current blocks.
@@ -215,7 +218,7 @@ namespace TORMETO.Acc.DataAccess
 		{
 			// Returns the IDs as consecutive, non-overlapping ranges of at most blockMaxCount
 			// entries each, in their original order. For example, 950 IDs with a limit of 400 give
-			// 400, 400 and 150.
+			// 400, 400 and 150. A NOT IN list is returned whole as a single block.
 			List<List<int>> splitedIdCollection = new List<List<int>>();
 
 			// ID条件が指定されていない場合
@@ -225,6 +228,13 @@ namespace TORMETO.Acc.DataAccess
 				splitedIdCollection.Add(new List<int>());
 				// One empty block instead of none keeps the product in
 				// CreateSplitParametersTupleList from collapsing to zero combinations.
+				return splitedIdCollection;
+			}
+
+			// NOT IN の除外条件はブロックごとに分けられないため、１ブロックで返す
+			if ( targetIdOperator == WhereQueryOperator.NotIn )
+			{
+				splitedIdCollection.Add(new List<int>(ids));
 				return splitedIdCollection;
 			}
 
