@@ -2015,9 +2015,9 @@ namespace TORMETO.Acc.DataAccess
 			// AppendRangeで書くと To を <= にしてしまうので、ここで加工
 			var beginDate = (DateTime)beCondition.InputDateFrom;
 			var endDate = (DateTime)beCondition.InputDateTo;
-			// The upper bound is one millisecond before the midnight after InputDateTo, and the
-			// SQL test is <. For example, To day 12 sends 12 23:59:59.999.
-			DateTime endDateTime = endDate.AddDays(1).AddMilliseconds(-1);
+			// The upper bound is the midnight after InputDateTo, and the SQL test is <. For
+			// example, To day 12 sends day 13 00:00:00.
+			DateTime endDateTime = endDate.AddDays(1);
 
 			whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputDateTimeFrom" + currentNumber, TableGateway.ToDBDateTime(beginDate)));
 			whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputDateTimeTo" + currentNumber, TableGateway.ToDBDateTime(endDateTime)));
@@ -2329,9 +2329,9 @@ namespace TORMETO.Acc.DataAccess
 			// Where句へ
 			queryString.Append(" WHERE JH.JournalAllocationId > 0");
 
-			// With isOmitDeletedData true, the annulled and deleted states are included, the same
+			// With isOmitDeletedData false, the annulled and deleted states are included, the same
 			// as with IsDelLine.
-			if (isOmitDeletedData)
+			if (!isOmitDeletedData)
 			{
 				queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 					{
@@ -2567,7 +2567,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				if (journalNumberMode == JournalNumberMode.Input || journalNumberMode == JournalNumberMode.OwnerAccount)
 				{
-					queryString.Append("(SELECT OrderNumber FROM MonthRange WHERE JH.Date BETWEEN FromDate AND ToDate) ASC, JH.Number DESC, JH.Date DESC, JH.Id DESC");
+					queryString.Append("(SELECT OrderNumber FROM MonthRange WHERE JH.Date BETWEEN FromDate AND ToDate) DESC, JH.Number DESC, JH.Date DESC, JH.Id DESC");
 				}
 				else
 				{
@@ -3303,6 +3303,9 @@ namespace TORMETO.Acc.DataAccess
 						result.AddRange(tempSearchKmkTax);
 					}
 				}
+
+				beCondition.HojoCustomerIdList.Clear();
+				beCondition.HojoCustomerIdList.AddRange(sourceExpandIdList);
 			}
 			else
 			{
