@@ -390,9 +390,12 @@ namespace TORMETO.Acc.DataAccess
                 }
                 else if (UseBuGroup)
                 {
-                    // When grouping by group, the manager column is grouped on as well. For the
-                    // group-less branch this keeps each manager's slips apart.
-                    queryString.AppendFormat(",{0} ", TargetMgrColumnName);
+                    // For the group-less branch the manager column is grouped on as well, which
+                    // keeps each manager's slips apart.
+                    if (!BuGroupId.HasValue)
+                    {
+                        queryString.AppendFormat(",{0} ", TargetMgrColumnName);
+                    }
                     queryString.Append(",InputUserBuGroupId ");
                 }
                 if (UseInputUser)
