@@ -75,7 +75,7 @@ namespace TORMETO.Acc.DataAccess
 
             // データ種別と系統番号と形態で主科目属性に結合
             queryString.Append(" INNER JOIN ");
-            queryString.Append("(SELECT ProductType, LinkNumber, CombineType, GroupType, Pattern FROM KmkAttribute");
+            queryString.Append("(SELECT ProductType, LinkNumber, CombineType, SpecialMode, GroupType, Pattern FROM KmkAttribute");
             queryString.Append(") KA ON ");
             queryString.Append("KA.ProductType = @ProductType AND KA.LinkNumber = K.KmkAttributeLinkNumber AND KA.Pattern = @Pattern");
             // A null condition falls back to Accounting and pattern 0. SelectJoinKmk uses the same
