@@ -182,7 +182,7 @@ namespace TORMETO.Acc.DataAccess
                 beInsert.PatternId,
                 beInsert.PaperType,
                 beInsert.ItemCode,
-                beInsert.KmkId,
+                TableGateway.ToDBInt(beInsert.KmkId),
                 TableGateway.ToDBInt(beInsert.CyuId)
                 );
             return beInsert;
