@@ -240,7 +240,8 @@ namespace TORMETO.Acc.DataAccess
             int c = 0;
             // Columns are read by position: link number, group type, then the summed amount.
             result.KmkAttributeLinkNumber = reader.GetInt32(c++);
-            result.KmkAttributeGroupType = reader.GetInt64(c++);
+            result.KmkAttributeGroupType = reader.IsDBNull(c) ? 0 : reader.GetInt64(c);
+            c++;
             result.Kingaku = reader.GetDecimal(c++);
             return result;
         }
@@ -729,7 +730,8 @@ namespace TORMETO.Acc.DataAccess
             GetsujiSelectResult result = new GetsujiSelectResult();
             int c = 0;
             result.KmkAttributeLinkNumber = reader.GetInt32(c++);
-            result.KmkAttributeGroupType = reader.GetInt64(c++);
+            result.KmkAttributeGroupType = reader.IsDBNull(c) ? 0 : reader.GetInt64(c);
+            c++;
             result.GetsujiKingaku0 = reader.GetDecimal(c++);
             result.GetsujiKingaku1 = reader.GetDecimal(c++);
             result.GetsujiKingaku2 = reader.GetDecimal(c++);
