@@ -322,8 +322,9 @@ namespace TORMETO.Acc.DataAccess
 
             AppendWhereQueryUkagaiCondition(where, beCondition);
 
-            // This count uses only the search condition and leaves out the TransDate filter that
-            // the delete adds.
+            // This count uses the search condition and the same TransDate filter that the delete
+            // adds.
+            where.Append("TransDate", 0, true);
             return (int)new Database().ExecuteScalar(queryBuffer.ToString(), where.GetParameterArray());
         }
 
