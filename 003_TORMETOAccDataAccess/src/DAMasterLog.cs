@@ -156,8 +156,11 @@ namespace TORMETO.Acc.DataAccess
 
                 // Ids are assigned in list order, so the list order decides which entry gets which
                 // id from the reserved range.
-                beInsert.Id = id;
-                id++;
+                if (beInsert.Id == 0)
+                {
+                    beInsert.Id = id;
+                    id++;
+                }
                 if (isAutoSettingUpdateTime)
                 {
                     beInsert.UpdateTime = inputDateTime;
