@@ -152,7 +152,7 @@ namespace TORMETO.Acc.DataAccess
 
             // With no condition or no entry list there is nothing to split, so a single query
             // runs. A null condition selects every header.
-            if (beCondition == null || beCondition.EntryList == null)
+            if (beCondition == null || beCondition.EntryList == null || beCondition.EntryList.Count == 0)
             {
                 return this.SelectCore(beCondition, withUpdlock);
             }
