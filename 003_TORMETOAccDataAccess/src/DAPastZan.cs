@@ -1345,7 +1345,7 @@ namespace TORMETO.Acc.DataAccess
                 queryYearBeforeAfterKmk.AppendFormat(
                     "SELECT PastZan.YearBefore, PastZan.Month, PastZan.JournalClass, PastZan.MonthClass, PastZan.MgrId, PastZan.BuId, PastZan.KmkId, PastZan.HojoId, PastZan.TaxCalcMode, 0 AS DrMoney, 0 AS CrMoney, 0 AS DrTaxMoney, 0 AS CrTaxMoney FROM PastZan {0}",
                     kmkJoingSql);
-                queryYearBeforeAfterKmk.AppendFormat("WHERE PastZan.ShoId IS NOT NULL");
+                queryYearBeforeAfterKmk.AppendFormat("WHERE PastZan.ShoId IS NULL AND PastZan.HojoId IS NOT NULL");
                 queryYearBeforeBeforeKmk.AppendFormat(
                     "SELECT PastZan.YearBefore, PastZan.Month, PastZan.JournalClass, PastZan.MonthClass, PastZan.MgrId, PastZan.BuId, PastZan.KmkId, PastZan.HojoId, NULL AS TaxCalcMode, PastZan.DrMoney, PastZan.CrMoney, PastZan.DrTaxMoney, PastZan.CrTaxMoney FROM PastZan {0}",
                     kmkJoingSql);
