@@ -74,8 +74,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual BEProgress Update(BEProgress beUpdate, out int updatedCount)
         {
             StringBuilder sql = new StringBuilder();
-            // The entity and the row each take their own DateTime.Now, so the returned UpdateTime
-            // can differ slightly from the stored one.
+            // The time is set on the entity first and the same value is stored in the row.
             beUpdate.UpdateTime = DateTime.Now;
 
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sql);
@@ -86,7 +85,7 @@ namespace TORMETO.Acc.DataAccess
             // Details is sent as a string parameter of size 256.
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Details", DbType.String, 256, TableGateway.ToDBString(beUpdate.Details)));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Percentage", DbType.Int32, beUpdate.Percentage));
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(DateTime.Now)));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beUpdate.UpdateTime)));
 
             // The WHERE clause matches on Type, the same value written in SET. So this call
             // changes only the rows that already have that type, and the Type column itself never
@@ -106,7 +105,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual BEProgress UpdateDetails(BEProgress beUpdate, out int updatedCount)
         {
             StringBuilder sql = new StringBuilder();
-            // As in Update, this time is taken separately from the parameter value.
+            // As in Update, this time is also used as the parameter value.
             beUpdate.UpdateTime = DateTime.Now;
 
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sql);
@@ -114,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
             sql.AppendFormat("UPDATE {0} SET Details = @Details, UpdateTime = @UpdateTime", "Progress");
 
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Details", DbType.String, 256, TableGateway.ToDBString(beUpdate.Details)));
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(DateTime.Now)));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(beUpdate.UpdateTime)));
 
             // This matches every row of the given type, so all of them get the same Details.
             whereQuery.Append("Type", beUpdate.Type);
