@@ -118,6 +118,9 @@ namespace TORMETO.Acc.DataAccess
         [TransactionSupportAttribute(TransactionMode.Requires)]
         public virtual int SelectCount(BEReportKmkInformationCondition beCondition)
         {
+            if (beCondition != null && beCondition.ReportKmkInformationEntryList != null && beCondition.ReportKmkInformationEntryList.Count > 0)
+                return this.Select(beCondition).Count;
+
             ReportKmkInformationGateway ReportKmkInformationGw = new ReportKmkInformationGateway();
             StringBuilder queryBuilder = new StringBuilder();
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(queryBuilder);
