@@ -35,7 +35,7 @@ namespace TORMETO.Acc.DataAccess
       {
         // 頭0埋め
         // 0005 -> @Zero || '': substring('00000005' from '.{4}$') -> 0005
-        replaceText = string.Format("substring(@Zero || RTRIM(Code) from '{0}')", replacePatternText.ToString());
+        replaceText = string.Format("COALESCE(substring(@Zero || RTRIM(Code) from '{0}'), @Zero || RTRIM(Code))", replacePatternText.ToString());
       }
       else
       {

@@ -95,12 +95,12 @@ namespace TORMETO.Acc.DataAccess
             qbUpdateWhere.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(DateTime.Now)));
 
             //非数値文字列であるもの
-            string patternNotNumberString = "%[^0-9\n]%";
+            string patternNotNumberString = "[^0-9\n]";
 
-            // LIKE gives no special meaning to [^0-9] in PostgreSQL, so this condition is a plain
-            // text match against the pattern string.
+            // The regular expression match skips any code that holds a character other than a
+            // digit.
             sbSqlUpdateCode.Append(" WHERE ");
-            sbSqlUpdateCode.AppendFormat("(RTRIM({0}) NOT LIKE @NotNumberCodePattern) ",codeColumn);
+            sbSqlUpdateCode.AppendFormat("(RTRIM({0}) !~ @NotNumberCodePattern) ",codeColumn);
 
             qbUpdateWhere.Parameters.Add(DatabaseFactory.CreateParameter("@NotNumberCodePattern", DbType.String, patternNotNumberString.Length, patternNotNumberString));
 
@@ -151,11 +151,11 @@ namespace TORMETO.Acc.DataAccess
             string updatCodeExpressionString = String.Empty;
 
             // When underDigits is 0 or less, the code is simply right-aligned. If fillZero is off,
-            // a code shorter than codeLength makes substring return NULL.
+            // a code shorter than codeLength is kept as it is.
             if (0 >= underDigits)
             {
                 //桁数調整が効かない場合には単純に右詰め
-                updatCodeExpressionString = String.Format("substring(@Zero || RTRIM(KmkCode) from '{0}')", fourGetRegexp.ToString());
+                updatCodeExpressionString = String.Format("COALESCE(substring(@Zero || RTRIM(KmkCode) from '{0}'), @Zero || RTRIM(KmkCode))", fourGetRegexp.ToString());
             }
             else
             {
