@@ -290,6 +290,49 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// The deal of 1,100 given 現金 101 / 消耗品費 701 (課税仕入10%) with 貸方 - 内税自動計算: the credit amount cleared and the
+        /// cell entered again is balanced to the debit's 1,100 as 1,100 ( 100 (the tax held in 1,100, not 10% of it).
+        /// </summary>
+        [Fact]
+        public void AI40BalancesAnInnerTaxCreditWithTheTaxItHolds()
+        {
+            InCompany(new[] { "TaxClass", "TaxClass", "KmkAttribute", "Kmk", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "Code", "Q1", "Name", "課税仕入10%", "Caption", "課仕10", "Rate", 0.1m, "InvoiceTransitionalApplicableDeductionRate", 1m, "DisplayMode", 1, "DrCrMode", 1,
+                        "InvoiceEligibleId", 2, "InvoiceIneligibleTransitionalApplicableId", 2, "InvoiceIneligibleTransitionalNotApplicableId", 2),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 2, "CrTaxClassId", 2),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    Click((TORMETO.Controls.TormetoView)field("ViewList"), 0, "CellState");
+                    PumpUntil(() => !((System.ComponentModel.BackgroundWorker)field("SelectedViewWorker")).IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    Type(table, "KmkCodeMain", "101");
+                    Type(table, "KmkCodeMatch", "701");
+                    Click(table, 0, "MoneyTextMatch");
+                    ((ToolStripItem)field("SettingMenuTaxMenuItemCrIn")).PerformClick();
+                    Type(table, "MoneyTextMatch", "0");
+                    Click(table, 0, "MoneyTextMain");
+                    Click(table, 0, "MoneyTextMatch");
+                    BEDealReceivedJournal line = document.InputSlipDataList[0];
+                    Assert.Equal(new object[] { TaxCalcMode.In, 1100m, 1100m, 100m }, new object[] { line.MatchElements.TaxCalcMode, line.MainElements.Money, line.MatchElements.Money, line.MatchElements.TaxMoney });
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// A 外税 line 701 1,100 ("> 110") / 101 1,210 copied (行コピー) and pasted (行貼り付け) on the deal's next line keeps 1,100 and
         /// its tax; after the deal is transferred, the 仕訳選択 dialog of the customer's next deal draws both lines "> 110" (not "(").
         /// </summary>
