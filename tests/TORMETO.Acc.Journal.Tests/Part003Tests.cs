@@ -9,6 +9,7 @@ using TORMETO.BaseFramework.BusinessComponent;
 using TORMETO.BaseFramework.DB;
 using TORMETO.BaseFramework.DataAccess;
 using Xunit;
+using RJ = TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal;
 
 namespace TORMETO.Acc.Journal.Tests
 {
@@ -209,6 +210,31 @@ namespace TORMETO.Acc.Journal.Tests
                 BEDealReceivedJournalLog log = Assert.Single(logs);
                 Assert.Equal("受入003", log.Summary);
                 Assert.Equal(1200m, log.DrMoney);
+            });
+        }
+
+        /// <summary>The newest received-journal log of a key is found per account, even when another account's newest time is an older row's time.</summary>
+        [Fact]
+        public void ReceivedJournalLog003LatestEachKeyIsPerAccount()
+        {
+            InDataArea(callerId =>
+            {
+                Func<int, int, RJ.BEReceivedJournalLog> log = (detailId, accountId) =>
+                    new RJ.BEReceivedJournalLog(new RJ.MLTransactionDetailId(detailId, new MLAccountId(MLIndustryType.Bank, accountId)), 1)
+                    {
+                        MgrId = 1,
+                        MainElements = new RJ.BEJournalElements(RJ.BEJournalElements.JournalElementType.Main),
+                        MatchElements = new RJ.BEJournalElements(RJ.BEJournalElements.JournalElementType.Match),
+                        FeeElements = new RJ.BEJournalFeeElements(),
+                        JournalSummary = new RJ.BEJournalSummary(),
+                        FeeJournalSummary = new RJ.BEJournalSummary(),
+                    };
+                var da = new TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal.DAReceivedJournalLog();
+                // Insert stamps each call's rows with the time of the call: account 1's detail 2 is its newest.
+                Part006Tests.Call(callerId, () => da.Insert(new[] { log(3, 1), log(5, 2) }));
+                Part006Tests.Call(callerId, () => da.Insert(new[] { log(2, 1) }));
+                var latest = Part006Tests.Call(callerId, () => da.SelectLatestEachKey(null, false));
+                Assert.Equal(new[] { 2, 5 }, latest.Select(l => l.Id.DetailId).OrderBy(id => id).ToArray());
             });
         }
 
