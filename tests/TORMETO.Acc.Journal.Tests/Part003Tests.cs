@@ -81,6 +81,26 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>A journal line keeps the slip number it carries (BCJournal copies the header's), not the date.</summary>
+        [Fact]
+        public void JournalLinesKeepTheSlipNumber()
+        {
+            InDataArea(callerId =>
+            {
+                IntDate date = (IntDate)20240401;
+                var slip = new BEJournal();
+                slip.Header = new BEJournalHeader { MgrId = 1, Date = date, Number = 7, JournalClass = JournalClass.Normal, State = JournalState.Registered };
+                slip.DataList.Add(Line(DrCrMode.Dr, 10, 1000m, date));
+                slip.DataList.Add(Line(DrCrMode.Cr, 20, 1000m, date));
+                slip.DataList.ForEach(d => d.Number = 7);
+
+                BEJournal saved = Part006Tests.Call(callerId, () => new DAJournalPostgres().InsertWrapper(slip, JournalInsertType.Normal));
+                List<BEJournal> read = Part006Tests.Call(callerId, () => new DAJournalPostgres().SelectJournal(
+                    new BEJournalHeaderCondition { IdOperator = WhereQueryOperator.Equal, Id = saved.Header.Id }, false));
+                Assert.Equal(new[] { 7, 7 }, Assert.Single(read).DataList.Select(d => d.Number).ToArray());
+            });
+        }
+
         /// <summary>The general ledger's journal and budget halves go into one UNION: both select the fund columns for the same kinds.</summary>
         [Fact]
         public void GeneralLedgerJournalAndBudgetHalvesAgreeOnTheFundColumns()
