@@ -78,7 +78,7 @@ namespace TORMETO.BaseFramework
         // AI40 の名前（別名・別の版の値）
         TaxExcluded = Out, ExcTax = Out, OutSide = In, Remove = None, TaxRemoved = Out, Detaching = In,
         TaxIncluded = In, InSide = Out, Discount = Out,
-        // AI40's deal (BEDealReceivedJournal): TaxIncludedCalc is the 外税 line whose total is money + tax, TaxOutCalc takes the tax out of a total
+        // AI40 の取引（BEDealReceivedJournal）の名前: TaxIncludedCalc は総額が金額＋税額の外税の明細、TaxOutCalc は総額から税額を外す
         TaxIncludedCalc = Out, TaxOutCalc = In,
         UnDefined = NoAssign, Manual = None, NotTaxable = None, NonSubject = None,
         /// <summary>税額を別の行（仮払・仮受消費税）に取り込む</summary>
