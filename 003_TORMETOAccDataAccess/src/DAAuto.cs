@@ -100,8 +100,8 @@ namespace TORMETO.Acc.DataAccess
                 DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId));
 
             //DELETEクエリ作成
-            query = string.Format("DELETE {0} FROM {0} INNER JOIN {1} ON {1}.Id = {0}.AutoId" +
-                " WHERE MgrId IS NOT NULL AND MgrId = @MgrId", AutoEntryGateway.TableName, AutoGateway.TableName);
+            query = string.Format("DELETE FROM {0} WHERE AutoId IN (SELECT Id FROM {1}" +
+                " WHERE MgrId IS NOT NULL AND MgrId = @MgrId)", AutoEntryGateway.TableName, AutoGateway.TableName);
             dbClient.ExecuteCommand(query, new IDbDataParameter[] { DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId) });
 
             query = string.Format("DELETE FROM {0} WHERE MgrId = @MgrId", AutoGateway.TableName);

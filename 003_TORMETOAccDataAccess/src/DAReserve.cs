@@ -140,19 +140,30 @@ namespace TORMETO.Acc.DataAccess
                 DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId),
             };
 
-            query = string.Format("DELETE FROM {0} INNER JOIN {1} ON {0}.ReserveId = {1}.Id WHERE {1}.MgrId IS NOT NULL AND {1}.MgrId = @MgrId", ReserveUserGateway.TableMap.Name, ReserveGateway.TableMap.Name);
+            // 同期ログ用に、削除する予約のIdを先に取得
+            List<string> entryCriterias = new List<string>();
+            query = string.Format("SELECT Id FROM {0} WHERE MgrId = @MgrId", ReserveGateway.TableMap.Name);
+            using (IDataReader reader = db.ExecuteReader(query, new IDbDataParameter[] { DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, mgrId) }))
+            {
+                while (reader.Read())
+                {
+                    entryCriterias.Add(string.Format(SyncLogEntryFormat, TableGateway.FromDBInt(reader, 0)));
+                }
+            }
+
+            query = string.Format("DELETE FROM {0} WHERE ReserveId IN (SELECT Id FROM {1} WHERE MgrId IS NOT NULL AND MgrId = @MgrId)", ReserveUserGateway.TableMap.Name, ReserveGateway.TableMap.Name);
             db.ExecuteCommand(query, paramsArray);
 
-            query = string.Format("DELETE FROM {0} INNER JOIN {1} ON {0}.ReserveId = {1}.Id WHERE {1}.MgrId IS NOT NULL AND {1}.MgrId = @MgrId", ReserveEntryGateway.TableMap.Name,ReserveGateway.TableMap.Name);
+            query = string.Format("DELETE FROM {0} WHERE ReserveId IN (SELECT Id FROM {1} WHERE MgrId IS NOT NULL AND MgrId = @MgrId)", ReserveEntryGateway.TableMap.Name,ReserveGateway.TableMap.Name);
             db.ExecuteCommand(query, paramsArray);
 
             query = string.Format("DELETE FROM {0} WHERE MgrId = @MgrId", ReserveGateway.TableMap.Name);
             db.ExecuteCommand(query, paramsArray);
 
             LocalDatabase localDb = new LocalDatabase();
-            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.DELETE, "ReserveId > 0");
-            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.DELETE, "ReserveId > 0");
-            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.DELETE, "Id > 0");
+            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.DELETE, entryCriterias);
+            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.DELETE, entryCriterias);
+            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.DELETE, string.Format("MgrId = {0}", mgrId));
             //ここまで追加
         }
         #endregion
@@ -260,10 +271,11 @@ namespace TORMETO.Acc.DataAccess
             selectBlockCondition.IdOperator = WhereQueryOperator.In;
             if (beCondition != null)
             {
-                // The child queries reuse the caller's ordering and ByCache flag, so lines and
-                // users come from the same database, server or local cache, as the headers.
+                // The child queries reuse the caller's ByCache flag, so lines and users come
+                // from the same database, server or local cache, as the headers. Lines are
+                // always read in ascending line order.
                 selectBlockCondition.OrderBy = beCondition.OrderBy;
-                selectBlockCondition.OrderByDirection = beCondition.OrderByDirection;
+                selectBlockCondition.OrderByDirection = true;
                 selectBlockCondition.ByCache = beCondition.ByCache;
             }
 
