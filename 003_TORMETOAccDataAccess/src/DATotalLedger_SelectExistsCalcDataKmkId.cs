@@ -172,27 +172,34 @@ namespace TORMETO.Acc.DataAccess {
             {
                 //日計残高をまとめないと、計算期間との兼ね合いでおかしくなる
                 commandTextSB.AppendFormat(" GROUP BY {0} HAVING ", columnNameSB);
-                // Term unit: a key is kept if the debit total within any enabled month range is
+                // Term unit: a key is kept if the debit or credit total within any enabled month range is
                 // nonzero; ranges with State false add no condition.
+                bool hasRangeCondition = false;
                 for (int i = 0; i < monthRangeList.Count; i++)
                 {
                     BEMonthRange monthRange = monthRangeList[i];
                     if (monthRange.State)
                     {
-                        // The OR separator depends on i rather than on a previous enabled range,
-                        // so order of enabled and disabled ranges affects the generated text.
-                        if (i > 0)
+                        // The OR separator is written only after a previous enabled range.
+                        if (hasRangeCondition)
                         {
                             commandTextSB.Append(" OR ");
                         }
+                        hasRangeCondition = true;
 
                         commandTextSB.AppendFormat("SUM(CASE WHEN Date BETWEEN @DateFrom{0} AND @DateTo{0} THEN DrMoney ELSE 0 END) <> 0", i);
+                        commandTextSB.Append(" OR ");
+                        commandTextSB.AppendFormat("SUM(CASE WHEN Date BETWEEN @DateFrom{0} AND @DateTo{0} THEN CrMoney ELSE 0 END) <> 0", i);
 
                         // Parameter suffixes use the list index i, so names stay unique even when
                         // some ranges are skipped.
                         paramList.Add(DatabaseFactory.CreateParameter(string.Format("@DateFrom{0}", i), (int)monthRange.FromDate));
                         paramList.Add(DatabaseFactory.CreateParameter(string.Format("@DateTo{0}", i), (int)monthRange.ToDate));
                     }
+                }
+                if (!hasRangeCondition)
+                {
+                    commandTextSB.Append("1 = 0");
                 }
             }
 
@@ -356,15 +363,17 @@ namespace TORMETO.Acc.DataAccess {
             {
                 //日計残高をまとめないと、計算期間との兼ね合いでおかしくなる
                 commandTextSB.AppendFormat(" GROUP BY {0} HAVING ", m_ColumnNameArray[columnNameArrayIndex]);
+                bool hasRangeCondition = false;
                 for (int i = 0; i < monthRangeList.Count; i++)
                 {
                     BEMonthRange monthRange = monthRangeList[i];
                     if (monthRange.State)
                     {
-                        if (i > 0)
+                        if (hasRangeCondition)
                         {
                             commandTextSB.Append(" OR ");
                         }
+                        hasRangeCondition = true;
                         // Term unit here tests both debit and credit totals for each enabled
                         // range.
                         commandTextSB.AppendFormat("SUM(CASE WHEN Date BETWEEN @DateFrom{0} AND @DateTo{0} THEN DrMoney ELSE 0 END) <> 0", i);
@@ -374,6 +383,10 @@ namespace TORMETO.Acc.DataAccess {
                         paramList.Add(DatabaseFactory.CreateParameter(string.Format("@DateFrom{0}", i), (int)monthRange.FromDate));
                         paramList.Add(DatabaseFactory.CreateParameter(string.Format("@DateTo{0}", i), (int)monthRange.ToDate));
                     }
+                }
+                if (!hasRangeCondition)
+                {
+                    commandTextSB.Append("1 = 0");
                 }
             }
 
