@@ -32,17 +32,17 @@ namespace TORMETO.Acc.DataAccess
 			queryString.AppendFormat("UPDATE {0} SET ", "TrialBalanceEdit");
 			// Left-pads with zeros and keeps the last @CodeLength characters; with length 5, "12"
 			// gives "0000012" and substring from 8-5=3 yields "00012". Codes with no digits fail
-			// the match and become NULL, since the CASE has no ELSE.
+			// the match and keep their stored value through the ELSE.
 			queryString.AppendFormat(
-                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", 
+                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", 
                     "CalcStartKmkCode");
 			queryString.AppendLine(", ");
 			queryString.AppendFormat(
-                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", 
+                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", 
                     "CalcEndKmkCode");
 			queryString.AppendLine(", ");
 			queryString.AppendFormat(
-                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", 
+                    "{0} = (CASE WHEN (RTRIM({0}) !~ @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", 
                     "InsertPositionKmkCode");
 			queryString.AppendLine(", ");
 			queryString.Append("UpdateTime = @UpdateTime ");
