@@ -98,7 +98,7 @@ namespace TORMETO.Acc.DataAccess
 						TableGateway.ToDBInt(beInsert.KmkId),
 						TableGateway.ToDBInt(beInsert.HojoId),
 						TableGateway.ToDBString(beInsert.ItemCode),
-						beInsert.ClassName,
+						TableGateway.ToDBString(beInsert.ClassName),
 						TableGateway.ToDBDateTime(beInsert.UpdateTime)
 					};
                 // The prepared command may buffer rows, so the count from this call can be less
@@ -125,9 +125,8 @@ namespace TORMETO.Acc.DataAccess
         public virtual Int32 DeleteAll()
         {
             Database database = new Database();
-            // Deletes every row regardless of any custom gateway table name passed to the
-            // constructor.
-            return database.ExecuteCommand(string.Format("DELETE FROM {0}", "WamKmk"));
+            // Deletes every row from the table named by the gateway passed to the constructor.
+            return database.ExecuteCommand(string.Format("DELETE FROM {0}", m_Gateway.TableName));
         }
 
         /// <summary>
@@ -223,7 +222,7 @@ namespace TORMETO.Acc.DataAccess
         {
             StringBuilder sqlBuilder = new StringBuilder();
 
-            sqlBuilder.AppendFormat("DELETE FROM {0} {1}", "WamKmk", whereQuery);
+            sqlBuilder.AppendFormat("DELETE FROM {0} {1}", m_Gateway.TableName, whereQuery);
 
             Database database = new Database();
             database.ExecuteCommand(sqlBuilder.ToString(), parameters.ToArray());
@@ -244,7 +243,7 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(query);
 
             // The select phrase comes from the injected gateway, so a custom table name applies
-            // here, unlike the deletes that name WamKmk directly.
+            // here, as it does for the deletes.
             query.Append(m_Gateway.SelectPhrase);
             if (withUpdlock == true)
             {
