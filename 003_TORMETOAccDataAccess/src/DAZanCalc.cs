@@ -892,15 +892,15 @@ namespace TORMETO.Acc.DataAccess
                     else
                     {
                         query.AppendFormat("SELECT KmkId AS TargetKmkId, HojoId AS TargetHojoId, ShoId AS TargetShoId, {0}MonthClass AS DateClass, Month AS Date, YearBefore, JournalClass, DrMoney, CrMoney, DrTaxMoney, CrTaxMoney FROM PastZan ", mgrBuColumn);
-                        // The YearBefore filter is swapped in for this one SELECT only. The
+                        // The YearBefore filter is added for this one SELECT only. The
                         // previous delegate is put back below so that the next union part does not
                         // inherit this year's filter.
                         Action<WhereQueryBuilder> postCreateWherePart = PostCreateWherePart;
                         string columnName = string.Format("@YearBefore{0}", (Int32)monthlyCondition.YearBefore);
                         Params.Add(DatabaseFactory.CreateParameter(columnName, (Int32)monthlyCondition.YearBefore));
-                        PostCreateWherePart = delegate (WhereQueryBuilder whereBuilder) {
+                        PostCreateWherePart = (Action<WhereQueryBuilder>)Delegate.Combine(postCreateWherePart, new Action<WhereQueryBuilder>(delegate (WhereQueryBuilder whereBuilder) {
                             whereBuilder.AppendQueryFormat(" AND YearBefore = {0} ", new object[] { columnName });
-                        };
+                        }));
                         TableName = "PastZan";
                         DateColumn = "Month";
                         DateClassColumn = "MonthClass";
