@@ -43,7 +43,7 @@ namespace TORMETO.Acc.DataAccess
                 // Left-pads the code to codeLength with zeros by prefixing @Zero and keeping the
                 // last @CodeLength characters. For example, codeLength 5 and code "123" give
                 // "00000123" of length 8; the start is 8+1-5=4, which yields "00123".
-                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", "CalcStartKmkCode");
+                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", "CalcStartKmkCode");
                 // The same expression is repeated for each code column; the separators keep the
                 // SET list valid.
                 queryText.AppendLine(", ");
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.DataAccess
                 #region 計算終了科目コード
 
                 // Same padding rule as the start code.
-                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", "CalcEndKmkCode");
+                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", "CalcEndKmkCode");
                 queryText.AppendLine(", ");
 
                 #endregion
@@ -61,7 +61,7 @@ namespace TORMETO.Acc.DataAccess
                 #region 挿入科目コード
 
                 // Same padding rule as the start code.
-                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) END ) ", "InsertPositionKmkCode");
+                queryText.AppendFormat("{0} = (CASE WHEN (RTRIM({0}) NOT LIKE @NotNumberCodePattern) THEN substring(@Zero || RTRIM({0}), length(@Zero || RTRIM({0}))+1 - @CodeLength) ELSE {0} END ) ", "InsertPositionKmkCode");
                 queryText.AppendLine(", ");
 
                 #endregion
