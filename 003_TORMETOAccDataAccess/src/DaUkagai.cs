@@ -1569,6 +1569,9 @@ namespace TORMETO.Acc.DataAccess
                 case BEUkagaiHeaderCondition.OrderByType.TransDestination:
                     orders.Add("TransDestination");
                     break;
+                case BEUkagaiHeaderCondition.OrderByType.SumMoney:
+                    orders.Add("SumMoney");
+                    break;
             }
             // ソート条件となる日付項目
             if (orderByType == BEUkagaiHeaderCondition.OrderByType.CreateDate
@@ -1764,6 +1767,9 @@ namespace TORMETO.Acc.DataAccess
                     break;
                 case BEInputRequestCondition.OrderByType.TransDestination:
                     orders.Add("TransDestination");
+                    break;
+                case BEInputRequestCondition.OrderByType.SumMoney:
+                    orders.Add("SumMoney");
                     break;
             }
             // ソート条件となる日付項目
@@ -2966,8 +2972,8 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder unionedQuery = new StringBuilder();
             unionedQuery.AppendFormat(SelectUsedIdListQueryFormat, "UkagaiHeader",
-                                                                   "InputUserMgrId");
-            unionedQuery.Append(" ORDER BY InputUserMgrId");
+                                                                   "InputUserBuGroupId");
+            unionedQuery.Append(" ORDER BY InputUserBuGroupId");
 
             using (IDataReader reader = dbAccess.ExecuteReader(unionedQuery.ToString(), CommandBehavior.Default))
             {
