@@ -49,12 +49,12 @@ namespace TORMETO.Acc.DataAccess
 		public virtual int ChangeLinkDetailId( BEEDocLink eDocLink )
 		{
 			#region SQL作成
-			// This statement names the EDocLink table directly instead of TableForArea, so it
-			// ignores a table name passed to the constructor.
+			// This statement names the table through TableForArea, so it follows a table name
+			// passed to the constructor.
 			StringBuilder sbSql = new StringBuilder();
 
 			// UPDATE文
-			sbSql.Append( "UPDATE EDocLink " );
+			sbSql.Append( "UPDATE " + this.TableForArea + " " );
 
 			// SET：リンク明細IDと更新日時
 			sbSql.Append( "SET " );
