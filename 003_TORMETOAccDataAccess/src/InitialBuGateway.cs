@@ -58,11 +58,11 @@ namespace TORMETO.Acc.DataAccess
                 new BatchCommandData<BEInitialBu>("BuId", DbType.Int32, null, beInsert => TableGateway.ToDBInt(beInsert.BuId)),
                 new BatchCommandData<BEInitialBu>("UpdateTime", DbType.DateTime, null, beInsert => TableGateway.ToDBDateTime(beInsert.UpdateTime)),
 			};
-			// Writes to the fixed table "InitialBu" instead of m_Table or TableForArea, so a table
-			// name given to the constructor does not apply here. Rows are sent in groups of 10 per
+			// Writes to TableForArea, the same table that Delete and the update commands use.
+			// Rows are sent in groups of 10 per
 			// command; for example 25 rows take three commands of 10, 10 and 5.
 			BatchInsertCommand<BEInitialBu> batchInsertCommand
-                = new BatchInsertCommand<BEInitialBu>("InitialBu", 10, columnInfoList);
+                = new BatchInsertCommand<BEInitialBu>(TableForArea, 10, columnInfoList);
             return batchInsertCommand.Execute(beInsertList);
 
         }
