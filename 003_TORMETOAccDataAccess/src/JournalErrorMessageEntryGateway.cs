@@ -156,11 +156,13 @@ namespace TORMETO.Acc.DataAccess
 			};
 			
 		/// <summary>
-		/// No key columns are declared, although rows are grouped by JournalErrorMessageId and
-		/// LineNumber.
+		/// Key columns are declared as JournalErrorMessageId and
+		/// LineNumber, by which rows are grouped.
 		/// </summary>
 		private static string[] s_Keys = new string[]
 			{
+				"JournalErrorMessageId",
+				"LineNumber"
 			};
 			
 	}
