@@ -122,7 +122,7 @@ namespace TORMETO.Acc.DataAccess
             };
             //一括更新用のクラスのインスタンス化
             BatchUpdateCommand<BEPaperTitle> updater = new BatchUpdateCommand<BEPaperTitle>(
-                "PaperTitle",
+                this.Table,
                 updateCriteriaDataNumber,
                 updateSetFirstPart,
                 CreateSyncLogString,
