@@ -70,8 +70,7 @@ namespace TORMETO.Acc.DataAccess
 			paramArray.Add( DatabaseFactory.CreateParameter( "@PeriodicPapersProfitType", DbType.Int16, periodicPapersProfitType ) );
 			paramArray.Add( DatabaseFactory.CreateParameter( "@UpdateTime", DbType.DateTime, updateTime ) );
 
-			// Keys is empty, so which rows are updated depends on how the base class builds
-			// UpdateCommand without a key.
+			// Keys holds Id, so UpdateCommand updates only the row that matches @Id.
 			return this.ExecuteCommand( this.UpdateCommand, paramArray );
 		}
 
@@ -86,9 +85,8 @@ namespace TORMETO.Acc.DataAccess
         };
     
         /// <summary>
-        /// No key columns are declared, so SelectByKeysQuery and key-based deletes have nothing to
-        /// match on.
+        /// Id is the key column, so SelectByKeysQuery and key-based updates and deletes match on it.
         /// </summary>
-        private static string[] s_Keys = new string[] { };
+        private static string[] s_Keys = new string[] { "Id" };
 	}
 }
