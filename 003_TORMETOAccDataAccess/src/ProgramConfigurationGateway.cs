@@ -23,9 +23,10 @@ namespace TORMETO.Acc.DataAccess
 				"UpdateTime"
         };
         /// <summary>
-        /// No column is listed as a key.
+        /// ProgramId is the key column.
         /// </summary>
         private static string[] s_Keys = new string[] {
+                "ProgramId",
                 
         };
 
