@@ -28,7 +28,7 @@ namespace TORMETO.Acc.DataAccess
             var queryText = new StringBuilder();
             var queryBuilder = new WhereQueryBuilder(queryText);
 
-            queryText.Append("UPDATE Reserve");
+            queryText.Append("UPDATE " + TableForArea);
             queryText.Append(" SET UpdateTime = @UpdateTime");
             // The timestamp is taken once from the local clock and passed through ToDBDateTime, so
             // every row touched by this statement receives the same value.
