@@ -42,6 +42,10 @@ namespace TORMETO.Acc.DataAccess
             if (Array.IndexOf(s_Columns, columnName) < 0)
                 throw new ArgumentException("columnName");
 
+            // 空のidリストでは削除対象がない
+            if (idList.Count == 0)
+                return 0;
+
             List<IDbDataParameter> cmdParam = new List<IDbDataParameter>();
             int inParamNumber = 1;
             List<string> inParamNames = new List<string>();
