@@ -28,6 +28,9 @@ namespace TORMETO.Acc.DataAccess
 
         public virtual int UpdateColumnOfUpdateTime(List<int> idList, object updateTime)
         {
+            if (idList.Count == 0)
+                return 0;
+
             // UpdateTime is a single value shared by every matched row.
             List<IDbDataParameter> cmdParams = new List<IDbDataParameter>();
             cmdParams.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, updateTime));
@@ -46,7 +49,7 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder cmd = new StringBuilder("UPDATE " + TableForArea + " SET UpdateTime = @UpdateTime");
             // The IN list is built only from parameter names, never from the id values. An empty
-            // idList produces "IN ()".
+            // idList returns before this point.
             cmd.AppendFormat(" WHERE Id IN ({0});", string.Join(", ", inParamNames.ToArray()));
 
             return base.ExecuteCommand(cmd, cmdParams);
