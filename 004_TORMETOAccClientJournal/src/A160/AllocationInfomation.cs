@@ -721,7 +721,16 @@ namespace TORMETO.Acc.Client.Journal.A160
                     destinationBuDict.Remove(destinationInfoBuKey);
                     // Entries added during the loop are not visited again, because only the
                     // snapshot of the original keys is walked.
-                    destinationBuDict.Add(updateKey, data);
+                    DestinationInfomation sameKeyData;
+                    if (destinationBuDict.TryGetValue(updateKey, out sameKeyData))
+                    {
+                        // 同じキーになった部門は配賦比率を合算して1件にまとめる
+                        sameKeyData.AllocationDestination.Ratio += data.AllocationDestination.Ratio;
+                    }
+                    else
+                    {
+                        destinationBuDict.Add(updateKey, data);
+                    }
                 }
             }
 
