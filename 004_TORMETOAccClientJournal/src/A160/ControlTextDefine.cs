@@ -27,6 +27,11 @@ namespace TORMETO.Acc.Client.Journal.A160
 
         private const string AllocationSourceBuAcceleratorKey = "(&B)";
 
+        /// <summary>
+        /// 配賦先事業セルのアクセスキー
+        /// </summary>
+        private const string AllocationDestinationBuAcceleratorKey = "(&T)";
+
 
 
         /// <summary>
@@ -207,9 +212,8 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             string master = manageBu ? TermTool.事業 : TermTool.会計区分;
 
-            // This reuses the source access key "(&B)", so the source and destination business
-            // captions share one mnemonic when both show keys.
-            return GetAllocationText(AllocationDestinationText, master, showAcceleratorKey, AllocationSourceBuAcceleratorKey);
+            // The destination uses its own access key, distinct from the source key "(&B)".
+            return GetAllocationText(AllocationDestinationText, master, showAcceleratorKey, AllocationDestinationBuAcceleratorKey);
 
         }
 
