@@ -58,7 +58,7 @@ namespace TORMETO.Acc.Client.Journal.A160
         // The account lookup happens before the KmkId == 0 test, so the later HojoCount and
         // CyuCount tests only run once KmkId is non-zero.
         BEKmk kmk = Controller.Masters.GetKmk(inputingDestination.KmkId, true);
-        if (inputingDestination.KmkId == 0)
+        if (inputingDestination.KmkId == 0 || kmk == null)
         {
           inputItemName = "KmkCode";
           if (showMessage)
