@@ -486,7 +486,7 @@ namespace TORMETO.Acc.Journal.Tests
                                 Assert.Equal("RatioKmk", table.InputName);
                                 table.Controls.OfType<TextBox>().Single(box => box.Visible).Text = "100";
                                 dialogKey.Invoke(table, new object[] { Keys.Tab });
-                                Assert.Equal("Percent", table.InputName);
+                                Assert.Equal("PercentMark", table.InputName);
                                 // Tab past the row's last cell (Percent takes one Tab itself) leaves it: the row is added
                                 for (int i = 0; i < 2 && table.InputRow == row; i++)
                                 {

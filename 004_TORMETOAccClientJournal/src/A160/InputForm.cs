@@ -273,9 +273,10 @@ namespace TORMETO.Acc.Client.Journal.A160
             get
             {
                 // When no tab is selected, an empty key built from null stands in for the current
-                // kmk/hojo/sho, so callers such as IsShowBu still receive a key object.
-                if (this.TabControl.SelectedTab == null || this.Controller == null)
-                    return this.Controller.CreateKmkHojoShoUniqueKey(null);
+                // kmk/hojo/sho, so callers such as IsShowBu still receive a key object. Without a
+                // controller no key can be built, and null is returned.
+                if (this.TabControl.SelectedTab == null)
+                    return this.Controller == null ? null : this.Controller.CreateKmkHojoShoUniqueKey(null);
                 return (KmkHojoShoUniqueKey)this.TabControl.SelectedTab.Tag;
             }
         }
@@ -431,15 +432,15 @@ namespace TORMETO.Acc.Client.Journal.A160
             }
 
             //キー項目にフォーカスを設定する
-            if (this.LabelState == LabelStateType.Update)
+            if (this.LabelState == LabelStateType.Insert)
             {
-                // In update mode the key code is focused. In insert mode the code is left and the
+                // In insert mode the key code is focused. In update mode the code is left and the
                 // cursor starts at the name.
                 Control ctrlCode = this.GetCodeEditControl();
                 ctrlCode.Focus();
                 this.ActiveControl = ctrlCode;
             }
-            else if (this.LabelState == LabelStateType.Insert)
+            else if (this.LabelState == LabelStateType.Update)
             {
                 this.LabeledTextBoxName.Focus();
                 this.ActiveControl = this.LabeledTextBoxName;
@@ -994,7 +995,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 column.Cells.Add(cell);
 
                 left -= CellWidthDefine.ParcentText;
-                cell = new TormetoCell("Percent", CellType.Text, left, 1f);
+                cell = new TormetoCell("PercentMark", CellType.Text, left, 1f);
                 cell.CellStyle.Alignment = StringAlignment.Center;
                 cell.CellStyle.LineAlignment = StringAlignment.Center;
                 cell.CellStyle.FixText = "%";
