@@ -563,11 +563,12 @@ namespace TORMETO.Acc.Client.Journal.A160
                 return;
             }
 
-            // Unlike PreLoad, this filter tests only the department and account lock types.
+            // As in PreLoad, this filter tests the department, account and management lock types.
             List<BEAllocationPattern> targetEntities = result.Target
                 .FindAll(beAllocationPattern =>
                     beAllocationPattern.BuLockType == MasterLockType.NotLocked
-                    && beAllocationPattern.KmkLockType == MasterLockType.NotLocked);
+                    && beAllocationPattern.KmkLockType == MasterLockType.NotLocked
+                    && beAllocationPattern.MgrLockType == MasterLockType.NotLocked);
             if (targetEntities.Count != result.Target.Count)
             {
                 ShowDisplayText();
@@ -714,6 +715,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                         {
                             try
                             {
+                                exclusiveRecord = null;
                                 // Each pattern is read again with a lock so that the change is
                                 // applied to the current server data and not to the list copy.
                                 var loadResult = api.Get(this.ClientInfo.CallerId, entity.Id, true);
@@ -1175,6 +1177,10 @@ namespace TORMETO.Acc.Client.Journal.A160
                 }
                 
                 // 備考定型
+                if (remResult.Status == BusinessStatus.Error)
+                {
+                    return remResult;
+                }
                 this.m_RemList.Clear();
                 this.m_RemList.AddRange(remResult.Target);
 
