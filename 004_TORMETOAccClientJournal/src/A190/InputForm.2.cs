@@ -75,7 +75,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
             // The calculation mode is reset to exclusive only while the row has no manual setting.
             // A mode the user chose by hand is kept.
-            if (!m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr)
+            if (drCr == DrCrMode.DR ? !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr : !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr)
             {
                 this.ChangeTaxCalcMode(row, drCr, TaxCalcMode.Exclusive, false);
             }
