@@ -833,6 +833,10 @@ namespace TORMETO.Acc.Client.Journal.A190
 								break;
 							}
 						}
+						if (!string.IsNullOrEmpty(firstEnableCellName))
+						{
+							break;
+						}
 					}
 
 					// Focus is set only when an enabled cell was found and the row exists in the
