@@ -207,7 +207,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				#region 直接、切り取り&貼り付けで入力したとき場合
 
 				//科目、補助
-				if (args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode")
+				if ((args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode") && m_BEAuto.DataList.Count > args.Point.Y)
 				{
 					int drKmkId = m_BEAuto.DataList[args.Point.Y].DrKmkId;
 					int crKmkId = m_BEAuto.DataList[args.Point.Y].CrKmkId;
