@@ -81,7 +81,7 @@ namespace TORMETO.Acc.Client.Journal.A190
         private void CodeSetMgr_Enter(object sender, EventArgs e)
         {
             var mgrEx = CodeSetMgr.SelectedData as BEMgrEx;
-            if (mgrEx != null)
+            if (mgrEx != null && Controller != null)
             {
                 var mgr = mgrEx.Target as BEMgr;
                 // A unit entry with no BEMgr target maps to id 0, the same value used when nothing
