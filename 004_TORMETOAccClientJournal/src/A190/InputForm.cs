@@ -342,6 +342,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			// The manual tax-mode flags are reset for every row. Otherwise a manual choice from
 			// the cleared entry would stop automatic resets on the next one.
 			m_TaxCalcModeSettingInfoList.InitializeListItems(this.Table.DataRowCount);
+			m_InTranSettings.Initialize(this.Table.DataRowCount);
 
 			// 表の１行目、１列目にカーソルを戻す
 			if( this.Table.IsDisposed == false &&
