@@ -768,12 +768,13 @@ namespace TORMETO.Acc.Client.Journal.A160
         private void InputController_RequestCheckCodeUnique(object sender, CheckCodeUniqueEventargs e)
         {
             var collation = this.ClientInfo.CallReceiver.Collation;
-            if (this.Entities != null)
+            List<BEAllocationPattern> checkList = this.InputController.ForBinaryAllocationPatternList ?? this.Entities;
+            if (checkList != null)
             {
-                // Duplicates are checked only against the visible Entities list, using the
-                // receiver's collation, so whether "ab" and "AB" collide depends on that collation
-                // setting.
-                e.Duplicated = this.Entities.Exists(entity => StringTool.Equals(entity.Code, e.Code, collation));
+                // ForBinaryAllocationPatternList also holds patterns hidden because a master is
+                // locked, so their codes count as used too. The receiver's collation decides
+                // whether "ab" and "AB" collide.
+                e.Duplicated = checkList.Exists(entity => StringTool.Equals(entity.Code, e.Code, collation));
             }
         }
 

@@ -992,12 +992,13 @@ namespace TORMETO.Acc.Client.Journal.A190
         private void InputController_RequestCheckCodeUnique(object sender, CheckCodeUniqueEventargs e)
         {
             var collation = this.ClientInfo.CallReceiver.Collation;
-            if (this.Entities != null)
+            List<BEAuto> checkList = this.InputController.ForBinaryAutoList ?? this.Entities;
+            if (checkList != null)
             {
-                // Entities holds only templates not tied to a locked master, so a code used only
-                // by a hidden template is not flagged as duplicated here. When Entities is null,
-                // Duplicated keeps whatever value the sender set.
-                e.Duplicated = this.Entities.Exists(entity => StringTool.Equals(entity.Code, e.Code, collation));
+                // ForBinaryAutoList also holds templates tied to locked masters, so a code used
+                // only by a hidden template is flagged as duplicated too. When no list is
+                // available, Duplicated keeps whatever value the sender set.
+                e.Duplicated = checkList.Exists(entity => StringTool.Equals(entity.Code, e.Code, collation));
             }
         }
 
