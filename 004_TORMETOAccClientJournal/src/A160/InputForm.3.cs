@@ -147,9 +147,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     // 入力中でない場合は再開されたときに最初に選ばれた行にフォーカスされるように
                     //指定された行にフォーカス
                     string firstCellName = string.Empty;
-                    // Only the first enabled cell in each column is taken, because the break
-                    // leaves just the inner loop. firstCellName therefore ends as the first
-                    // enabled cell of the last column that has one.
+                    // The search stops at the first enabled cell of the first column that has one.
                     foreach (TormetoColumn column in Table.BodyColumns)
                     {
                         foreach (TormetoCell currentCell in column.Cells)
@@ -160,6 +158,10 @@ namespace TORMETO.Acc.Client.Journal.A160
                                 firstCellName = currentCell.Name;
                                 break;
                             }
+                        }
+                        if (string.IsNullOrEmpty(firstCellName) == false)
+                        {
+                            break;
                         }
                     }
                     // The row is range-checked here because SetCellFocus needs an existing data

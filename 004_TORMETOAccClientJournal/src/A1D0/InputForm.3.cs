@@ -1012,8 +1012,8 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 || false == targetCell.Enabled)
             {
                 // When there is no input row, focus is first placed on the first enabled cell
-                // found; the inner break exits only the cell loop, so the last column with an
-                // enabled cell decides.
+                // found, scanning the columns in order, so that the grid has an input row for the
+                // move below.
                 if (this.Table.InputRow < 0)
                 {	//挿入対象行の1列目のセル名
                     string cn = string.Empty;
@@ -1027,6 +1027,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                                 cn = cell.Name;
                                 break;
                             }
+                        }
+
+                        if (false == string.IsNullOrEmpty(cn))
+                        {
+                            break;
                         }
                     }
 

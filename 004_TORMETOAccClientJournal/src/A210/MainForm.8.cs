@@ -338,10 +338,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                             if (cell.Enabled)
                             {
                                 setCellName = cell.Name;
-                                // This break leaves only the inner loop. The outer loop goes on,
-                                // so the last column that has an enabled cell wins.
                                 break;
                             }
+                        }
+                        // The first column that has an enabled cell wins.
+                        if (!string.IsNullOrEmpty(setCellName))
+                        {
+                            break;
                         }
                     }
                     if (!string.IsNullOrEmpty(setCellName) && 0 <= row && row <= this.Table.DataRowCount - 1)

@@ -1185,8 +1185,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 					// 未入力状態では有効でない可能性があるので、有効な既定フォーカス列を設定
 					string startColName = String.Empty;
 
-					// The inner break only leaves the current column. The name kept is the first
-					// enabled cell of the last column that has one.
+					// The search stops at the first enabled cell of the first column that has one.
 					foreach (TormetoColumn column in this.TableDenp.BodyColumns)
 					{
 						foreach (TormetoCell cell2 in column.Cells)
@@ -1196,6 +1195,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
 								startColName = cell2.Name;
 								break;
 							}
+						}
+						if (!String.IsNullOrEmpty(startColName))
+						{
+							break;
 						}
 					}
 

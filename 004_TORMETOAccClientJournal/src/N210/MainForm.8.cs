@@ -177,14 +177,16 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 if (TableAllocationDestination.InputRow < 0) {
                     //割振控テーブルにフォーカスがない場合にフォーカスを設定
                     string tmpCell = string.Empty;
-                    // The inner break leaves only the current column, so tmpCell ends up as the
-                    // first enabled cell of the last column that has one.
+                    // The search stops at the first enabled cell of the first column that has one.
                     foreach (TormetoColumn column in TableAllocationDestination.BodyColumns) {
                         foreach (TormetoCell col in column.Cells) {
                             if (col.Enabled == true) {
                                 tmpCell = col.Name;
                                 break;
                             }
+                        }
+                        if (!string.IsNullOrEmpty(tmpCell)) {
+                            break;
                         }
                     }
 

@@ -340,8 +340,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 if (Table.TableControl.InputRow < 0) // 先にアクティブな行を作る
                 {
                     string nextCellName = string.Empty;
-                    // Both loops only break the inner loop, so the name kept is the first enabled
-                    // cell of the last column that has one, not of the first column.
+                    // The search stops at the first enabled cell of the first column that has one.
                     foreach (TormetoColumn column in Table.TableControl.BodyColumns)
                     {
                         foreach (TormetoCell cell in column.Cells)
@@ -351,6 +350,10 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 nextCellName = cell.Name;
                                 break;
                             }
+                        }
+                        if (!string.IsNullOrEmpty(nextCellName))
+                        {
+                            break;
                         }
                     }
 

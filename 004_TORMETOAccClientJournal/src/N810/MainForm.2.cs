@@ -929,8 +929,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                 if (this.Table.InputRow < 0)
                 {
                     string enableCellName = string.Empty;
-                    // The break leaves only the inner loop. The name kept is therefore the first
-                    // enabled cell of the last column that has one, not of the first column.
+                    // The search stops at the first enabled cell of the first column that has one.
                     foreach (TormetoColumn column in this.Table.BodyColumns)
                     {
                         foreach (TormetoCell cell in column.Cells)
@@ -940,6 +939,10 @@ namespace TORMETO.Acc.Client.Journal.N810
                                 enableCellName = cell.Name;
                                 break;
                             }
+                        }
+                        if (!string.IsNullOrEmpty(enableCellName))
+                        {
+                            break;
                         }
                     }
 
