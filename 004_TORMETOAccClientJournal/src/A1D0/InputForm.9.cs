@@ -600,29 +600,33 @@ namespace TORMETO.Acc.Client.Journal.A1D0
         /// </summary>
         private void OnAnnounceSetting()
         {
-            AnnounceSettingDialog dialog = new AnnounceSettingDialog();
-            dialog.Days = Controller.LogOnUser.ReserveAnnounce;
-
-            if (dialog.ShowDialog(this) == DialogResult.OK)
+            using (AnnounceSettingDialog dialog = new AnnounceSettingDialog())
             {
-                // The new day count is stored on the logged-on user before the server call, so the
-                // local value is already changed even if the update fails.
-                Controller.LogOnUser.ReserveAnnounce = dialog.Days;
-                BusinessEntityResult<BEAreaUser> result =
-                    CPAreaUserFactory.Create().ModifyReserveAnnounce(
-                    Controller.ClientInfo.CallerId,
-                    Controller.LogOnUser);
+                dialog.Days = Controller.LogOnUser.ReserveAnnounce;
 
-                // When the update fails, the error box is shown and the local user object is not
-                // replaced. On success it is replaced by the server's copy.
-                if (result.Status == BusinessStatus.Failed)
+                if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    // 排他エラー 「他の端末（03）が既にアカウント情報(999)を更新しています。操作をやり直してください。」
-                    TormetoBusinessErrorBox.Show(this, result, Controller.ProgramName);
-                }
-                else
-                {
-                    Controller.LogOnUser = result.Target;
+                    // The new day count is stored on the logged-on user before the server call, and
+                    // the previous value is put back if the update fails.
+                    var oldDays = Controller.LogOnUser.ReserveAnnounce;
+                    Controller.LogOnUser.ReserveAnnounce = dialog.Days;
+                    BusinessEntityResult<BEAreaUser> result =
+                        CPAreaUserFactory.Create().ModifyReserveAnnounce(
+                        Controller.ClientInfo.CallerId,
+                        Controller.LogOnUser);
+
+                    // When the update fails, the error box is shown and the local user object is not
+                    // replaced. On success it is replaced by the server's copy.
+                    if (result.Status == BusinessStatus.Failed)
+                    {
+                        Controller.LogOnUser.ReserveAnnounce = oldDays;
+                        // 排他エラー 「他の端末（03）が既にアカウント情報(999)を更新しています。操作をやり直してください。」
+                        TormetoBusinessErrorBox.Show(this, result, Controller.ProgramName);
+                    }
+                    else
+                    {
+                        Controller.LogOnUser = result.Target;
+                    }
                 }
             }
         }
