@@ -498,6 +498,8 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
             // 税計算方式の管理情報を初期化する
             this.m_TaxCalcModeSettingInfoList.InitializeListItems(this.Table.DataRowCount);
+            // インボイス制度対応画面の利用情報を初期化する
+            this.m_InTranSettings.Initialize(this.Table.DataRowCount);
 
             // ディスポーズされているか、コントロールが作成されていない場合、表示位置、見出し表示位置の設定を行わない。
             if (!this.Table.IsDisposed && this.Table.Handle != IntPtr.Zero)
