@@ -1242,8 +1242,12 @@ namespace TORMETO.Acc.Client.Journal.A160
             base.LoadRelativeEntities();
 
             // The base load runs first, and then the related masters are refreshed without the
-            // fixed ones. Errors here are not shown.
-            this.LoadRelationalEntities(false);
+            // fixed ones.
+            var syncProcessResult = this.LoadRelationalEntities(false);
+            if (syncProcessResult.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.ListForm, syncProcessResult, this.InputController.ProgramName);
+            }
         }
 
         /// <summary>

@@ -272,7 +272,10 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
       // 基底クラスのメソッドを呼ぶ
       base.LoadRelativeEntities();
 
-      this.LoadRelationalEntities(false);
+      BusinessResult lErrorInfo = this.LoadRelationalEntities(false);
+      if (lErrorInfo.Status == BusinessStatus.ERROR) {
+        TormetoBusinessErrorBox.Show(this.ListForm, lErrorInfo, this.InputController.ProgramName);
+      }
     }
 
     /// <summary>

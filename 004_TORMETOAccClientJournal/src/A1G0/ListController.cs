@@ -206,8 +206,13 @@ namespace TORMETO.Acc.Client.Journal.A1G0
         {
             // Later reloads skip the comp and area user masters (false).
             base.LoadRelativeEntities();
+            var result = new BusinessResult();
             this.m_MainForm.WaitCursorScope(
-                () => this.LoadRelationalEntities(false));
+                () => result = this.LoadRelationalEntities(false));
+            if (result.Status == BusinessStatus.Error)
+            {
+                TormetoBusinessErrorBox.Show(this.ListForm, result, InputController.ProgramName);
+            }
         }
 
         /// <summary>一覧のエンティティを再取得し、
