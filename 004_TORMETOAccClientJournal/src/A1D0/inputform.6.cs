@@ -655,7 +655,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 }
 
                 // 内部取引の手動設定フラグを立てる
-                this.m_InTranSettings[row].Manual = true;
+                this.m_InTranSettings[targetRow].Manual = true;
 
                 // 借方科目設定
                 BEKmk drKmk = this.Controller.JournalMasters.GetKmk(entry.DrKmkId, false);
