@@ -329,6 +329,8 @@ namespace TORMETO.Acc.Client.Journal.A1D1
             // order.
             this.m_ListViewSorter.ColumnIndex = e.Column;
             this.m_ListViewSorter.SortColumnType = (ColumnType)this.ListView.Columns[e.Column].Tag;
+            this.ListView.Sort();
+            this.ListView.SetMarking(e.Column, this.m_ListViewSorter.Order);
         }
         #endregion
 
@@ -370,6 +372,11 @@ namespace TORMETO.Acc.Client.Journal.A1D1
             }
 
             public ColumnType SortColumnType { get; set; }
+
+            public System.Windows.Forms.SortOrder Order
+            {
+                get { return m_Order; }
+            }
 
             public int ColumnIndex
             {
