@@ -115,7 +115,10 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             m_TableBu.HeadColumns.DefaultStyle.ForeColor = DefaultLabelStyle.TableTitleForeColor;
             m_TableBu.HeadColumns.DefaultStyle.BackColor = DefaultLabelStyle.TableTitleBackColor;
             m_TableBu.HeadColumns.Add(CreateColumnHeader("AllocationDestination", headerNameLocationX, TableDefine.GetAllocationDestinationText(m_IsBuManage) , true /*canResize*/));
-            m_TableBu.HeadColumns.Add(CreateColumnHeader("Ratio", 17, "比率", false /*canResize*/));
+            if (allocationBasis == AllocationBasis.Ratio)
+            {
+                m_TableBu.HeadColumns.Add(CreateColumnHeader("Ratio", 17, "比率", false /*canResize*/));
+            }
 
             // 明細テーブルの作成----
             m_TableBu.BodyColumns.DefaultStyle.ForeColor = DefaultLabelStyle.TableRowForeColor;
