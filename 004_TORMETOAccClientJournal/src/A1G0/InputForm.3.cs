@@ -325,9 +325,8 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             TormetoCell cell = table.BodyColumns.GetCell(cellName);
             if (cell == null || !cell.Enabled)
             {
-                // With no input row set, the leftmost enabled cell is found first. Because the
-                // break only leaves the inner loop, the name that remains is the first enabled
-                // cell of the last column that has one.
+                // With no input row set, the leftmost enabled cell is found first. The search
+                // stops at the first enabled cell of the leftmost column that has one.
                 if (table.InputRow < 0)
                 {
                     string cellNameLtr = string.Empty;
@@ -342,6 +341,10 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                                 cellNameLtr = c.Name;
                                 break;
                             }
+                        }
+                        if (!string.IsNullOrEmpty(cellNameLtr))
+                        {
+                            break;
                         }
                     }
 
@@ -500,6 +503,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             }
 
             // 降順ソートします。(昇順で消すと消した行数に合わせて下の行を選択し直さないといけないため。)
+            deleteLines = deleteLines.Distinct().ToList();
             deleteLines.Sort();
             deleteLines.Reverse();
 
@@ -509,7 +513,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 
             // Rows are removed from the highest index down, so each RemoveRow leaves the indices
             // still waiting in the list pointing at the same rows. Rows picked by both the main
-            // area and a multi-area show up twice, so the same position is removed twice.
+            // area and a multi-area are listed only once.
             deleteLines.ForEach(line => table.RemoveRow(line));
 
             Point newInputFrame = new Point(0, firstDeleteLine);
