@@ -460,7 +460,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 }
                 if (!string.IsNullOrEmpty(focusInfo.FocusCellName))
                 {
-                    this.SetCellFocus(rowIndexBu, focusInfo.FocusCellName, focusTable);
+                    this.SetCellFocus(rowIndexBu == -1 ? 0 : rowIndexBu, focusInfo.FocusCellName, focusTable);
                 }
                 else if (rowIndexBu == -1)
                 {
