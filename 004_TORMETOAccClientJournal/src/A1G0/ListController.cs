@@ -232,7 +232,8 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 (beAllocationBasis) =>
                 {
                     return beAllocationBasis.BuLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.KmkLockType == MasterLockType.Unlock;
+                        beAllocationBasis.KmkLockType == MasterLockType.Unlock &&
+                        beAllocationBasis.MgrLockType == MasterLockType.Unlock;
                 });
             if (entities.Count != resultFind.Target.Count)
             {
@@ -792,7 +793,8 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 (beAllocationBasis) =>
                 {
                     return beAllocationBasis.BuLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.KmkLockType == MasterLockType.Unlock;
+                        beAllocationBasis.KmkLockType == MasterLockType.Unlock &&
+                        beAllocationBasis.MgrLockType == MasterLockType.Unlock;
                 });
 
             // The list is cleared and refilled in place rather than replaced.
