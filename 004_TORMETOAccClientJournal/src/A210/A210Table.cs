@@ -7,6 +7,7 @@ namespace TORMETO.Acc.Client.Journal.A210
     {
         public A210Table()
         {
+            InitializeComponent();
         }
 
         //ボディ部の行インデックス取得

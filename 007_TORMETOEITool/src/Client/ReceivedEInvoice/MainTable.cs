@@ -3,9 +3,10 @@ using TORMETO.Controls;
 namespace TORMETO.EITool.Client.ReceivedEInvoice {
     public partial class MainTable : TormetoTable {
         /// <summary>
-        /// Nothing beyond the base TormetoTable construction happens here.
+        /// The designer-generated setup runs after the base TormetoTable construction.
         /// </summary>
         public MainTable() {
+            InitializeComponent();
         }
     }
 }
