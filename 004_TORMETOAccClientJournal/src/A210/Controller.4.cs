@@ -459,6 +459,9 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 				DataCount = result.Target.DataList.Count;
 				this.IsSearchModeOn = true;
 				MainForm.ChangeReferState();
+				if (result.Target.SlipState == SlipState.None && !CurrentTermEntitySelected) {
+					result.Target.SlipState = SlipState.Error;
+				}
 				if (result.Target.SlipState != SlipState.None) {
 					SetHeaderLabelText(result.Target.SlipState);
 					bool isEnable = (result.Target.Header.LockType != MasterLockType.Locked) && CurrentTermEntitySelected;
