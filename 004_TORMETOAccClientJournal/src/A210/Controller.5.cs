@@ -621,6 +621,12 @@ namespace TORMETO.Acc.Client.Journal.A210
                 // This retry runs for every error code except deleted, not only for the edit-state
                 // case.
                 entityResult = CPJournalFactory.Create().Get(ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, false, false);
+                if (entityResult.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(MainForm, entityResult, MainForm.ProgramName);
+                    MainForm.Close();
+                    return;
+                }
             }
 
             BEInputSlip beInputSlip = ((BusinessEntityResult<BEInputSlip>)entityResult).Target;
