@@ -73,7 +73,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 IsSearchModeOn = true;
             }
             // 入力伝票
-            ModifiedEntity = CreateCloneEntity(selectedInputSlip);
+            ModifiedEntity = CreateCloneEntity(errorInputSlip);
 
             // 画面を更新
             MainForm.UpdateLocalEntity(errorInputSlip);
@@ -598,6 +598,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (uploadDataAreaResult.Status == BaseFramework.BusinessStatus.Error)
                 {
                     LoadMasterResult = uploadDataAreaResult;
+                    if (loadFixMaster) { outputDesignAction.EndInvoke(outputDesignActionResult); }
+                    proxy.EndGetInputUserList(asyncResult);
+                    journalErrorMessageProxy.EndFind(journalErrorMessageAsyncResult);
                     return;
                 }
                 EDocUploadDataArea = uploadDataAreaResult.Target;
@@ -612,6 +615,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (uploadSettingResult.Status == BaseFramework.BusinessStatus.Error)
                 {
                     LoadMasterResult = uploadSettingResult;
+                    if (loadFixMaster) { outputDesignAction.EndInvoke(outputDesignActionResult); }
+                    proxy.EndGetInputUserList(asyncResult);
+                    journalErrorMessageProxy.EndFind(journalErrorMessageAsyncResult);
                     return;
                 }
                 // At most one upload setting per program is expected; SingleOrDefault throws if
@@ -627,6 +633,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (dataAreaResult.Status == BaseFramework.BusinessStatus.Error)
                 {
                     LoadMasterResult = dataAreaResult;
+                    if (loadFixMaster) { outputDesignAction.EndInvoke(outputDesignActionResult); }
+                    proxy.EndGetInputUserList(asyncResult);
+                    journalErrorMessageProxy.EndFind(journalErrorMessageAsyncResult);
                     return;
                 }
                 BaseFramework.BECommonDataArea beDataArea = dataAreaResult.Target.SingleOrDefault();

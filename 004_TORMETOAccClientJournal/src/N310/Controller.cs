@@ -311,6 +311,9 @@ namespace TORMETO.Acc.Client.Journal.N310
                 if (uploadDataArea.Status == BusinessStatus.Error)
                 {
                     LoadMasterResult = uploadDataArea;
+                    if (loadFixMaster) { nonFixMasterAction.EndInvoke(nonFixMasterResult); }
+                    client.EndGetInputUserList(inputUserIAsyncResult);
+                    client2.EndFind(result);
                     return;
                 }
                 this.EDocUploadDataArea = uploadDataArea.Target;
@@ -323,6 +326,9 @@ namespace TORMETO.Acc.Client.Journal.N310
                 if (uploadSetting.Status == BusinessStatus.Error)
                 {
                     LoadMasterResult = uploadSetting;
+                    if (loadFixMaster) { nonFixMasterAction.EndInvoke(nonFixMasterResult); }
+                    client.EndGetInputUserList(inputUserIAsyncResult);
+                    client2.EndFind(result);
                     return;
                 }
                 // SingleOrDefault: no setting for this program gives null, and more than one
@@ -336,6 +342,9 @@ namespace TORMETO.Acc.Client.Journal.N310
                 if (dataArea.Status == BusinessStatus.Error)
                 {
                     LoadMasterResult = dataArea;
+                    if (loadFixMaster) { nonFixMasterAction.EndInvoke(nonFixMasterResult); }
+                    client.EndGetInputUserList(inputUserIAsyncResult);
+                    client2.EndFind(result);
                     return;
                 }
                 var area = dataArea.Target.SingleOrDefault();
