@@ -442,9 +442,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     JournalWorkerState.LinkFailureResult = createResult;
                 }
+                return;
             }
-            // Reached on a create error too, after the batch is cancelled, so the item gets
-            // whatever Target the failed result carries.
+            // Reached only when the create succeeded, so the item gets the created link.
             userState.EDocItems.First(eDocItem => eDocItem.DocumentItem == e.Item).UpdateEDocLink(createResult.Target);
         }
 
