@@ -439,10 +439,11 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             if (this.OutputController == null)
             {
-                this.OutputController = this.CreateOutputController();
-                // If Load fails, the dialog is not shown. The controller has already been
-                // assigned, so the next call will not create it again or retry the load.
-                if (!this.OutputController.Load()) return;
+                var outputController = this.CreateOutputController();
+                // If Load fails, the dialog is not shown. The controller is assigned only after
+                // a successful load, so the next call creates it again and retries the load.
+                if (!outputController.Load()) return;
+                this.OutputController = outputController;
             }
             this.OutputController.ClosingMode = isClosing;
             // A TargetJournalId of 0 selects registered-journal output rather than a single slip.
@@ -470,8 +471,9 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             if (this.OutputController == null)
             {
-                this.OutputController = this.CreateOutputController();
-                if (!this.OutputController.Load()) return;
+                var outputController = this.CreateOutputController();
+                if (!outputController.Load()) return;
+                this.OutputController = outputController;
             }
             this.OutputController.SetOutputConditionDisplaySlipStyle(this.DisplaySlipStyle);
             // This targets the slip selected in the reference area and needs SelectedEntity to be

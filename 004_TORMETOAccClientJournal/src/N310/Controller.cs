@@ -2933,13 +2933,14 @@ namespace TORMETO.Acc.Client.Journal.N310
             // 出力コントローラを作成。
             if (m_OutputController == null)
             {
-                m_OutputController = this.CreateOutputController();
-                // A failed load leaves the controller set, so the next call does not load it
-                // again.
-                if (m_OutputController.Load() == false)
+                var outputController = this.CreateOutputController();
+                // The controller is kept only after a successful load, so a failed load is
+                // retried on the next call.
+                if (outputController.Load() == false)
                 {
                     return;
                 }
+                m_OutputController = outputController;
             }
 
             // 出力条件を設定。
@@ -2970,11 +2971,12 @@ namespace TORMETO.Acc.Client.Journal.N310
             // 出力コントローラを作成。
             if (m_OutputController == null)
             {
-                m_OutputController = this.CreateOutputController();
-                if (m_OutputController.Load() == false)
+                var outputController = this.CreateOutputController();
+                if (outputController.Load() == false)
                 {
                     return;
                 }
+                m_OutputController = outputController;
             }
 
             // 出力条件を設定。
