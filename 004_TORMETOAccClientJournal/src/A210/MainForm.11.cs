@@ -504,6 +504,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     // -1 from the numbering call aborts the save before anything else is changed.
                     if (this.Controller.JournalNumber == -1)
                     {
+                        this.Controller.JournalNumber = 0;
                         return false;
                     }
                     // A returned 0 is treated as the first number, so an auto-numbered slip always

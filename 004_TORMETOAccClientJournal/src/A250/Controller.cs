@@ -500,6 +500,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     if (JournalNumber == -1)
                     {
                         //取得に失敗したので、中断する。
+                        JournalNumber = 0;
                         return false;
                     }
                     else if (JournalNumber == 0)

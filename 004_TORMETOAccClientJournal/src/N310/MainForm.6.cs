@@ -480,6 +480,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 // box keeps its previous text and the caller gets false.
                 if (this.Controller.JournalNumber == -1)
                 {
+                    this.Controller.JournalNumber = 0;
                     return false;
                 }
                 else if (this.Controller.JournalNumber == 0)

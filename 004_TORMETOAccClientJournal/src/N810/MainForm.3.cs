@@ -580,6 +580,7 @@ namespace TORMETO.Acc.Client.Journal.N810 {
                 Controller.JournalNumber = Controller.NextJournalNumber;
                 if (Controller.JournalNumber == -1) {
                     // 予期せぬエラーにより自動付番に失敗した場合(管理に問い合わせてください。)
+                    Controller.JournalNumber = 0;
                     return false;
                 }
                 if (Controller.JournalNumber == 0) {
