@@ -394,8 +394,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 
         private void UpdateInitBuSetting( TormetoCommandItem item )
         {
-            // No null check on Controller here, unlike most other Update handlers.
-            item.Enabled = this.Controller.Mgr != null;
+            // With no Controller, the command is disabled.
+            item.Enabled = this.Controller != null && this.Controller.Mgr != null;
         }
 
         private void UpdateAuto( TormetoCommandItem item )
@@ -646,8 +646,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 
         private void UpdateNextKickedJournal( TormetoCommandItem tormetoCommandItem )
         {
-            // No null check on Controller here, unlike the other checked-state handlers.
-            tormetoCommandItem.Checked = this.Controller.IsNextKickJournal;
+            // With no Controller, the command is shown unchecked.
+            tormetoCommandItem.Checked = this.Controller != null && this.Controller.IsNextKickJournal;
         }
 
         private void UpdateLineDeleteByConfirming( TormetoCommandItem item )
