@@ -239,8 +239,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// enabled.
 			m_EDocNoLinkStampIndex = -1;
 			m_EDocLinkStampIndex = -1;
-			// If EDocUploadDataArea is null this throws; the ?? only covers a null Controller.
-			if (Controller?.EDocUploadDataArea.Enabled ?? false)
+			// A null Controller or a null EDocUploadDataArea counts as not enabled.
+			if (Controller?.EDocUploadDataArea?.Enabled ?? false)
 			{
 				// The stamps are appended after the label images that InitializeTableImageList
 				// added. Their indexes come from the image count at that point, for example 5
@@ -434,16 +434,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 					{
 						Table.Rows[i] = new TormetoRow();
 					}
-					// On a discarded slip only rows that hold data are locked. Rows past DataCount
-					// stay editable.
-					if (i < Controller.DataCount)
-					{
-						Table.Rows[i].Locked = true;
-					}
-					else
-					{
-						Table.Rows[i].Locked = false;
-					}
+					// On a discarded slip every row is locked, including rows past DataCount.
+					Table.Rows[i].Locked = true;
 				}
 				if (Table.FootRow == null)
 				{
