@@ -357,7 +357,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     if (kmk.HojoCount == 1 && setAutoHojo)
                     {
                         // 科目に対する補助情報が1件の場合に自動で補助をセットする
-                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id)[0];
+                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id).FindAll(target => target.HojoType == HojoType.Normal)[0];
                         SetMasterHojo(row, drCr, beHojo, true);
                     }
                     else if (kmk.CyuCount == 1 && setAutoHojo)
