@@ -695,6 +695,10 @@ namespace TORMETO.Acc.Client.Journal.A210
                     {
                         nextFocusCellName = "CrKmkCode";
                     }
+                    else
+                    {
+                        nextFocusCellName = "DrKmkCode";
+                    }
                 }
             }
 
