@@ -104,7 +104,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (forTaxIncludedMoney && taxCalcMode == TaxCalcMode.TaxExcludedFieldInput)
                 {
                     // 本体金額
-                    tax = JournalCommonTools.CalcTaxMoney(kingaku, taxClass, TaxCalcMode.TaxEnable, taxRoundType, this.Controller.Comp);
+                    tax = JournalCommonTools.CalcTaxMoney(kingaku, taxClass, TaxCalcMode.TaxInclude, taxRoundType, this.Controller.Comp);
                     this.SetMoney(row, drCr, kingaku - tax);
                 }
                 else
