@@ -370,7 +370,6 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 popupRectangle = Table.GetCellRectangle(this, row, "DrKmkCode");
             }
-            RefDialogReserve.Location = PointToScreen(new Point(popupRectangle.X, popupRectangle.Bottom));
             List<BEReserve> listRsv = new List<BEReserve>();
             listRsv = Controller.ReserveList.FindAll(delegate(BEReserve beReserve)
             {
@@ -426,6 +425,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             if (listRsv.Count > 0)
             {
+                RefDialogReserve.Location = PointToScreen(new Point(popupRectangle.X, popupRectangle.Bottom));
                 RefDialogReserve.Items.Clear();
                 RefDialogReserve.Items.AddRange(listRsv);
                 // When the form was opened from the recurring-entry notice, the list is shown with
@@ -524,13 +524,14 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (dialog.LabelDialogResult == LabelDialogResult.CancelAndDelete)
                 {
-                    // On a new entry, clearing the label only resets the row; the changed flag is
-                    // not raised here, unlike the OK branch.
+                    // On a new entry, clearing the label resets the row and raises the changed
+                    // flag, like the OK branch.
                     if (Controller.State == JournalClientState.New)
                     {
                         m_BEInputSlip.DataList[row].LabelId = 0;
                         m_BEInputSlip.DataList[row].LabelString = string.Empty;
                         UpdateLabelIcon(row);
+                        Controller.BeginChanged(); //[PCSLELEDS-12555]ダイアログで入力情報変更した場合に変更フラグを更新
                     }
                     else if (Controller.State == JournalClientState.Read || Controller.State == JournalClientState.Edit)
                     {
