@@ -163,7 +163,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 // Auto-fill and the debit/credit pair check also run when the account code is
                 // unchanged, so moving through the cell again re-applies them.
-                if (args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode")
+                if ((args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode") && this.m_BEInputSlip.DataList.Count > args.Point.Y)
                 {
                     // 勘定科目にユーザーの変更操作がおこなわれたら
                     int drKmkId = this.m_BEInputSlip.DataList[args.Point.Y].DrKmkId;
