@@ -92,6 +92,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                 // below, so per-slip page breaks stay off.
                 return;
             }
+            // 正式用紙使用を不使用に設定する
+            this.PrintSettingsDialog.PrintCondition.UseFormalPrinterSettings = false;
             // 2行表示（ワイド表示）を使用可能とする
             // （専用用紙／単票／新標準伝票形式、専用用紙／単票／従来形式、
             // 　ページ一覧式形式、摘要欄１サイズ大形式、科目サイズ小形式で1行表示の場合）
