@@ -80,6 +80,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         m_DisplayEntity.LabelString = string.Empty;
 
 						UpdateLabelIcon(row);
+						Controller.BeginChanged();
 						return;
                     }
 
@@ -616,6 +617,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             }
             else if (updateType == UpdateLineTotalMoneyType.Delete)
             {
+                money = m_LineTotalMoneyList[row].IsErrorLine ? 0 : m_LineTotalMoneyList[row].Money;
                 int index = 0;
                 // The deleted row's signed amount is taken out of every later valid row before
                 // RemoveAt. Removing first would shift the indexes that the comparison with row
