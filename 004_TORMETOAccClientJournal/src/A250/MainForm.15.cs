@@ -356,7 +356,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         {
             if (this.Table.IsInsertingRow)
             {
-                BEInputSlip slip = this.Controller.InputSlipList[row];
+                BEInputSlip slip = (row < this.Controller.InputSlipList.Count) ? this.Controller.InputSlipList[row] : null;
                 if (slip != null)
                 {
                     return converterForInputSlip(slip);
