@@ -519,7 +519,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           // This matches the width of the blank at the same offset, so the name fills the rest of
           // the column and is not cut short.
           cell.TextWidth = fDate - fMaxCommonLen - 16;
-          cell.Partner = "MainTaxClassName";
+          cell.Partner = "MainTaxClassCode";
 
 
 
