@@ -684,7 +684,7 @@ namespace TORMETO.Acc.Client.Journal.A250
       if (m_DisplayEntity.MatchBuId != 0)
         return false;
 
-      if (m_DisplayEntity.MainTaxClassId != 0)
+      if (m_DisplayEntity.MatchTaxClassId != 0)
         return false;
 
       //金額が未入力で
