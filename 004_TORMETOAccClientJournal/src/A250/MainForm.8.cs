@@ -539,11 +539,11 @@ namespace TORMETO.Acc.Client.Journal.A250
 			System.Drawing.Color foreColor = isMain ?
 				DefaultLabelStyle.TableRowForeColor : DefaultLabelStyle.TotalRowForeColor3;
 
-            // While a row is being inserted, rows at or after the insert point are drawn one place
+            // While a row is being inserted, rows after the insert point are drawn one place
             // lower, so the stripe parity is worked on the shifted index. Example: insert at 2,
             // row 3 is drawn as 4 and gets the even-row colour.
             int bgColorRow = row;
-            if (this.Table.IsInsertingRow && this.Table.InsertRowIndex <= row)
+            if (this.Table.IsInsertingRow && this.Table.InsertRowIndex < row)
             {
                 bgColorRow += 1;
             }
