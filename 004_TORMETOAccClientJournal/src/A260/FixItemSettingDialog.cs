@@ -2983,9 +2983,9 @@ namespace TORMETO.Acc.Client.Journal.A260
                 #region 変更済みバリファイ
                 if (args.CellName == "MgrCode")
                 {
-                    // NewValue differs from CurValue here. If NewValue were null, ToString would
-                    // throw, unlike the other branches, which use 'value'.
-                    success = ValidateMgr(args.NewValue.ToString());
+                    // NewValue differs from CurValue here. Like the other branches, this uses
+                    // 'value', so a null NewValue clears the project.
+                    success = ValidateMgr(value);
                 }
                 else if (args.CellName == "DrKmkCode" ||
                         args.CellName == "CrKmkCode")
