@@ -120,9 +120,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         /// </summary>
         private void OnLineCopy()
         {
-            // The selected area is contiguous, so GetRange copies Height entries starting at row
-            // Y. This uses list positions, not row Tags.
-            var slipList = this.CashInputSlipList.GetRange(TableView.SelectedArea.Y, TableView.SelectedArea.Height);
+            // The selected area is contiguous, so Height view rows starting at row Y are copied.
+            // Each view row is mapped to its list entry through the row Tag.
+            var slipList = Enumerable.Range(TableView.SelectedArea.Y, TableView.SelectedArea.Height)
+                .Select(row => this.CashInputSlipList[(int)TableView.Rows[row].Tag]).ToList();
             var list = new List<BEInputSlip>();
 
             slipList.ForEach(cash => list.Add(cash.InputSlip));
