@@ -119,27 +119,27 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case "DrHojoCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].DrHojoId);
-                        args.NewValue = (hojo == null) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Normal) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "CrHojoCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].CrHojoId);
-                        args.NewValue = (hojo == null) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Normal) ? string.Empty : hojo.Code;
                         break;
                     }
-                // The Cyu cells read the same Hojo ids as the sub-account cells, so they show the
-                // same values.
+                // The Hojo id holds either a sub-account or an intermediate account: the Cyu
+                // cells show it only when it is an intermediate one, as the input table does.
                 case "DrCyuCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].DrHojoId);
-                        args.NewValue = (hojo == null) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Summary) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "CrCyuCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].CrHojoId);
-                        args.NewValue = (hojo == null) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Summary) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "DrHojoText":
