@@ -472,9 +472,9 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     //借方補助科目で小口選択可の場合は、小口コードを借方のフォーカスセルにする
                     BEHojo bhj = Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
-                    // The Hojo is read without a null check, so this branch assumes a Hojo exists
-                    // for the side being left.
-                    if (bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
+                    // When no Hojo is set for the side being left, Sho is skipped and the order
+                    // carries on at tax class.
+                    if (bhj != null && bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
                     {
                         return "DrShoCode";
                     }
@@ -505,7 +505,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     //貸方補助科目で小口選択可の場合は、小口コードを借方のフォーカスセルにする
                     BEHojo bhj = Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
-                    if (bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
+                    if (bhj != null && bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
                     {
                         return "CrShoCode";
                     }
