@@ -110,7 +110,11 @@ namespace TORMETO.Acc.Client.Journal.A260
                 tax = JournalCommonTools.CalcTaxMoney(orgMoney, taxClass, taxCalcMode, taxRoundType, this.Controller.Comp);
             }
 
-            if (m_BEInputSlip.DataList[row].DrTaxCalcMode != TaxCalcMode.Hikazei)
+            // The row's one tax cell shows the larger side's tax (SetTaxMoney), so its mark takes
+            // that side's mode, as the list does.
+            decimal drTax = drCr == DrCrMode.Dr ? tax : m_BEInputSlip.DataList[row].DrTaxMoney;
+            decimal crTax = drCr == DrCrMode.Dr ? m_BEInputSlip.DataList[row].CrTaxMoney : tax;
+            if (Math.Abs(drTax) > Math.Abs(crTax))
             {
                 SetTaxMoney(row, drCr, tax, m_BEInputSlip.DataList[row].DrTaxCalcMode);
             }
