@@ -581,6 +581,10 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // Business-unit columns appear only when the company manages business units. This must
             // agree with the column layout in SearchDialogWithResult_OnBeginSerch.
+            if (this.m_SearchDialog != null)
+            {
+                this.m_SearchDialog.Dispose();
+            }
             this.m_SearchDialog = new SearchDialogWithResult(this.ClientInfo, this.XComp.Comp.BuManageMode != BuManageMode.None);
 
             // 検索条件セット
@@ -1069,6 +1073,12 @@ namespace TORMETO.Acc.Client.Journal.A270
                 }
                 // ロック機能無しで取得
                 result = CPJournalFactory.Create().Get(this.ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, false, false);
+                if (result.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(this.MainForm, result, this.MainForm.ProgramName);
+                    this.MainForm.Close();
+                    return;
+                }
             }
 
             var entity = result.Target;

@@ -2585,6 +2585,12 @@ namespace TORMETO.Acc.Client.Journal.N310
                 }
 
                 result = CPJournalFactory.Create().Get(this.ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, false, false);
+                if (result.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(this.MainForm, result, this.MainForm.ProgramName);
+                    MainForm.Close();
+                    return;
+                }
             }
 
             BEInputSlip beUpdatedJournal = result.Target;

@@ -1568,6 +1568,12 @@ namespace TORMETO.Acc.Client.Journal.N810
 					flag = true;
 				}
 				businessEntityWithLockResult = CPCashFlowAdjustedJournalFactory.Create().Get(base.ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, false);
+				if (businessEntityWithLockResult.Status == BusinessStatus.Error)
+				{
+					TormetoBusinessErrorBox.Show(this.MainForm, businessEntityWithLockResult, this.MainForm.ProgramName);
+					this.MainForm.Close();
+					return;
+				}
 			}
 			BECashFlowAdjustedSlip target = businessEntityWithLockResult.Target;
 			this.DataCount = target.DataList.Count;
