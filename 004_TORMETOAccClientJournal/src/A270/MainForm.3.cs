@@ -177,9 +177,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             if (journalTabPageName == JournalTabPageName.JournalMain)
             {
                 cell = JournalCommonTools.CreateBodyCell_TaxClassCode("DrTaxClassCode", 0, 0);
-                // The debit tax class cell partners HojoCode, while the credit one below partners
-                // KmkCode.
-                cell.Partner = "HojoCode";
+                // The debit tax class cell partners KmkCode, like the credit one below.
+                cell.Partner = "KmkCode";
                 // With a text width of 0 the code itself is not drawn, and the tooltip is the
                 // visible way to read the tax class.
                 cell.TextWidth = 0;
