@@ -47,7 +47,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 {
                     // On the last data row, forward movement from CrMoney leaves the cell name
                     // empty, so focus is not sent to a specific cell.
-                    if (row == Table.DataRowCount - 1)
+                    if (row == GetTable(journalTabPageName).DataRowCount - 1)
                     {
                         nextInputRow = row;
                         nextCellName = string.Empty;
