@@ -527,6 +527,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 this.Controller.JournalNumber = this.Controller.GetNextJournalNumber(this.LabeledDate.Date);
                 if (this.Controller.JournalNumber == -1)
                 {
+                    this.Controller.JournalNumber = 0;
                     return false;
                 }
 
