@@ -303,10 +303,12 @@ namespace TORMETO.Acc.Client.Journal.A270
         private void ListViewResult_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             // ColumnIndex is set before SortColumnType because its setter flips the order for a
-            // repeated column. Assigning ListViewItemSorter again re-sorts the list, but setting
-            // these properties alone does not.
+            // repeated column. Calling Sort re-sorts the list, but setting these properties alone
+            // does not.
             this.m_ListViewSorter.ColumnIndex = e.Column;
             this.m_ListViewSorter.SortColumnType = ((ColumnType)ListViewResult.Columns[e.Column].Tag);
+            ListViewResult.Sort();
+            ListViewResult.SetMarking(e.Column, this.m_ListViewSorter.Order);
         }
 
         #endregion
@@ -346,6 +348,14 @@ namespace TORMETO.Acc.Client.Journal.A270
                     m_ColumnIndex = value;
                 }
                 get { return m_ColumnIndex; }
+            }
+
+            /// <summary>
+            /// 現在のソート向き
+            /// </summary>
+            internal SortOrder Order
+            {
+                get { return m_Order; }
             }
             
             /// <summary>

@@ -93,7 +93,10 @@ namespace TORMETO.Acc.Client.Journal.AB50
 		}
 
 		private void ListViewFileInformation_ColumnClick(object sender, ColumnClickEventArgs e) {
-			(((ListView)sender).ListViewItemSorter as ListViewSorter).ColumnIndex = e.Column;
+			var sorter = ((ListView)sender).ListViewItemSorter as ListViewSorter;
+			sorter.ColumnIndex = e.Column;
+			ListViewFileInformation.Sort();
+			ListViewFileInformation.SetMarking(e.Column, sorter.Order);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -172,6 +175,9 @@ namespace TORMETO.Acc.Client.Journal.AB50
 						m_Order = SortOrder.Ascending;
 					}
 				}
+			}
+			public SortOrder Order {
+				get { return m_Order; }
 			}
 			public ListViewSorter(DatabaseCollationType collation)
 			{

@@ -1024,6 +1024,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             m_ListViewSorter.Order = (m_ListViewSorter.ColumnIndex == e.Column) && (m_ListViewSorter.Order == SortOrder.Ascending) ? SortOrder.Descending : SortOrder.Ascending;
             m_ListViewSorter.ColumnIndex = e.Column;
             m_ListViewSorter.SortType = ((ColumnInfo)(ListView.Columns[e.Column].Tag)).SortType;
+            ListView.Sort();
+            ListView.SetMarking(e.Column, m_ListViewSorter.Order);
         }
 
         #endregion

@@ -1324,7 +1324,10 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// </summary>
         private void ListView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-            ((ListViewSorter)this.ListView.ListViewItemSorter).ColumnIndex = e.Column;
+            var sorter = (ListViewSorter)this.ListView.ListViewItemSorter;
+            sorter.ColumnIndex = e.Column;
+            this.ListView.Sort();
+            this.ListView.SetMarking(e.Column, sorter.Order);
         }
 
         /// <summary>
@@ -2055,6 +2058,11 @@ namespace TORMETO.Acc.Client.Journal.Common
                         m_Order = SortOrder.Ascending;
                     }
                 }
+            }
+
+            public SortOrder Order
+            {
+                get { return m_Order; }
             }
 
             public ListViewSorter(DatabaseCollationType collationType)

@@ -514,6 +514,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
             m_ListViewSorter.ColumnIndex = e.Column;
             m_ListViewSorter.SortType = this.GetSortColumnType(e.Column);
+            this.ListView.Sort();
+            this.ListView.SetMarking(e.Column, m_ListViewSorter.Order);
         }
 
         /// <summary>

@@ -1984,6 +1984,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 m_ListViewSorter.Order = SortOrder.Ascending;
             }
             m_ListViewSorter.ColumnIndex = e.Column;
+            ListView.Sort();
+            ListView.SetMarking(e.Column, m_ListViewSorter.Order);
         }
 
         private void Timer_Tick(object sender, EventArgs e)
