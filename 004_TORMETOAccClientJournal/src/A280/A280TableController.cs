@@ -187,9 +187,9 @@ namespace TORMETO.Acc.Client.Journal.A280
             Table.FootColumns.Clear();
             Table.FootColumns.DefaultStyle.ForeColor = DefaultLabelStyle.TableTitleForeColor;
             Table.FootColumns.DefaultStyle.BackColor = DefaultLabelStyle.TableTitleBackColor;
-            // The footer row is kept if it already exists, and its columns are appended to it
+            // The footer row is created anew each time, and its columns are appended to it
             // below.
-            if (Table.FootRow == null) Table.FootRow = new TormetoRow();
+            Table.FootRow = new TormetoRow();
 
             // The order of this list is the left-to-right order of the columns: destination,
             // account, ratio, money, remarks.
