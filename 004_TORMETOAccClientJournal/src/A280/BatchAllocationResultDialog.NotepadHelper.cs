@@ -20,19 +20,21 @@ namespace TORMETO.Acc.Client.Journal.A280
 			/// </summary>
 			internal static void ShowMessage(string message)
 			{
-				Process process = Process.Start(new ProcessStartInfo("notepad.exe"));
-				if (process == null)
+				using (Process process = Process.Start(new ProcessStartInfo("notepad.exe")))
 				{
-					return;
-				}
-				// Waits until Notepad can take input, so its main window and edit child exist
-				// before the text is sent.
-				process.WaitForInputIdle();
-				if (!string.IsNullOrEmpty(message))
-				{
-					// Message 12 is WM_SETTEXT, sent to Notepad's "Edit" child. Empty text is
-					// skipped, leaving a blank window.
-					SendMessage(FindWindowEx(process.MainWindowHandle, new IntPtr(0), "Edit", null), 12, 0, message);
+					if (process == null)
+					{
+						return;
+					}
+					// Waits until Notepad can take input, so its main window and edit child exist
+					// before the text is sent.
+					process.WaitForInputIdle();
+					if (!string.IsNullOrEmpty(message))
+					{
+						// Message 12 is WM_SETTEXT, sent to Notepad's "Edit" child. Empty text is
+						// skipped, leaving a blank window.
+						SendMessage(FindWindowEx(process.MainWindowHandle, new IntPtr(0), "Edit", null), 12, 0, message);
+					}
 				}
 			}
 		}
