@@ -63,6 +63,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             if (!AllocationResults.Any())
             {
+                CheckBoxConfirmationResult.Enabled = false;
                 Close();
             }
             else
