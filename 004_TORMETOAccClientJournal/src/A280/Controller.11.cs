@@ -60,7 +60,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
                 // Any other error, including the alert-level code, falls through to a second fetch
                 // with the last argument false, and the first result is dropped.
-                inputAlloResult = CPJournalAllocationFactory.Create().Get(this.ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, false);
+                inputAlloResult = CPJournalAllocationFactory.Create().Get(this.ClientInfo.CallerId, slipResult.Target[0].JournalAllocationId, false);
             }
             else
             {
