@@ -40,6 +40,10 @@ namespace TORMETO.Acc.Client.Journal.A280
                 this.LoadEDocUploadDataArea();
                 this.LoadEDocUploadSetting();
                 this.LoadCommonDataArea();
+                if (this.EDocUploadDataArea == null)
+                {
+                    return;
+                }
                 // Only items whose state is not Linked are carried over, so documents still
                 // pending from before the reload are kept, while linked ones are read again from
                 // the link records in RefreshEDocLink.
@@ -376,10 +380,15 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             BEInputAllocation inputAllocation = e.UserState as BEInputAllocation;
             // Each URL is looked up again by slip line and URL, and only a record that is found is
-            // erased; a lookup error skips that URL.
+            // erased; a lookup error is shown and stops the loop.
             foreach (string url in e.UnLinkedUrls)
             {
                 BusinessEntityResult<List<BEEDocLink>> resultFind = CPEDocLinkFactory.Create().Find(base.ClientInfo.CallerId, new BEEDocLinkCondition() { LinkType = EDocLinkType.InputSlip, LinkId = inputAllocation.HeaderId, LinkDetailId = inputAllocation.RemId, URL = url });
+                if (resultFind.Status == BusinessStatus.Error)
+                {
+                    TormetoBusinessErrorBox.Show(this.MainForm, resultFind, this.MainForm.ProgramName);
+                    return;
+                }
                 if (resultFind.Status != BusinessStatus.Error)
                 {
                     BEEDocLink link = resultFind.Target.FirstOrDefault();
