@@ -116,29 +116,47 @@ namespace TORMETO.Acc.Client.Journal.A280 {
             if(m_SearchCondition.MgrId == 0) {
                 m_SearchCondition.MgrIdOperator = WhereQueryOperator.EqualOrMore;
             }
+            else {
+                m_SearchCondition.MgrIdOperator = WhereQueryOperator.Equal;
+            }
             m_SearchCondition.BuId = e.FindCondition.Bu1.BuId;
             if(m_SearchCondition.BuId == 0) {
                 m_SearchCondition.BuIdOperator = WhereQueryOperator.EqualOrMore;
+            }
+            else {
+                m_SearchCondition.BuIdOperator = WhereQueryOperator.Equal;
             }
 
             m_SearchCondition.KmkId = e.FindCondition.Kmk1;
             if(m_SearchCondition.KmkId == 0) {
                 m_SearchCondition.KmkIdOperator = WhereQueryOperator.EqualOrMore;
             }
+            else {
+                m_SearchCondition.KmkIdOperator = WhereQueryOperator.Equal;
+            }
 
             m_SearchCondition.HojoId = e.FindCondition.Hojo1;
             if(m_SearchCondition.HojoId == 0) {
                 m_SearchCondition.HojoIdOperator = WhereQueryOperator.EqualOrMore;
+            }
+            else {
+                m_SearchCondition.HojoIdOperator = WhereQueryOperator.Equal;
             }
 
             m_SearchCondition.ShoId = e.FindCondition.Sho1;
             if(m_SearchCondition.ShoId == 0) {
                 m_SearchCondition.ShoIdOperator = WhereQueryOperator.EqualOrMore;
             }
+            else {
+                m_SearchCondition.ShoIdOperator = WhereQueryOperator.Equal;
+            }
 
             m_SearchCondition.AllocationBasisId = e.FindCondition.AllocationBasis;
             if(m_SearchCondition.AllocationBasisId == 0) {
                 m_SearchCondition.AllocationBasisIdOperator = WhereQueryOperator.EqualOrMore;
+            }
+            else {
+                m_SearchCondition.AllocationBasisIdOperator = WhereQueryOperator.Equal;
             }
 
             m_SearchCondition.Summary = e.FindCondition.Rem;
@@ -257,10 +275,12 @@ namespace TORMETO.Acc.Client.Journal.A280 {
             }
             else if(Comp.JournalNumberMode == JournalNumberMode.MonthMode) {
 
-                // The number drawn is cached for the pair so later lookups for the same
+                // A number drawn successfully is cached for the pair so later lookups for the same
                 // manager/department reuse it instead of drawing again.
                 number = GetNextJournalNumber( date, initializing );
-                dictionary.Add( jKey, number );
+                if(number >= 0) {
+                    dictionary.Add( jKey, number );
+                }
 
                 // 採番前(初期表示のみ)の仕訳番号を保持する
                 SetInitJournalNumber( key, jKey, number );
