@@ -282,11 +282,11 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // with the largest absolute ratio. With 33.33 three times, the first of them
                 // becomes 33.34 and the total is exactly 100.
                 topData.BuRatio += 100 - parcentageTotal; //丸め誤差= (本当の配賦率の合計値-切捨てた合計値) 端数は大きい値(金額の高い方)に加えて帳尻を合わせる。
-                // Every line that shares the adjusted line's MgrId and BuId gets the same
+                // Every line that shares the adjusted line's department key gets the same
                 // corrected ratio, so duplicate lines for one department stay equal.
                 dataList.ForEach(data =>
                 {
-                    if (data.MgrId != topData.MgrId || data.BuId != topData.BuId)
+                    if (data.MgrId != topData.MgrId || (isBuManage && data.BuId != topData.BuId))
                     {
                         return;
                     }
