@@ -5,6 +5,7 @@ namespace TORMETO.Acc.Client.Journal.A280
     using TORMETO.Controls;
     using TORMETO.EDocIntegration.Models;
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
 
@@ -36,6 +37,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             var newItems = paths.Select(file => new DocumentItem(file, DocumentItemState.Ok, 0) { LineNumber = 1 });
 
             var views = Controller.EDocIntegrator.Items;
+            var addedItems = new List<DocumentItem>();
             foreach (var item in newItems)
             {
                 // A file is skipped when its Url is already listed, including one added earlier in
@@ -43,11 +45,12 @@ namespace TORMETO.Acc.Client.Journal.A280
                 if (!views.Any(eDocItem => eDocItem.Url.Equals(item.Url)) == true)
                 {
                     Controller.EDocIntegrator.Items.Add(item);
+                    addedItems.Add(item);
                 }
             }
 
-            // Every dropped file is queued, including those skipped above as already listed.
-            Controller.EDocIntegrator_ItemJobAdd_ForDragDrop(newItems);
+            // Only the files added above are queued; those skipped as already listed are not.
+            Controller.EDocIntegrator_ItemJobAdd_ForDragDrop(addedItems);
         }
 
         /// <summary>
