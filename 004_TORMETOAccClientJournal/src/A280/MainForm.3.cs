@@ -30,7 +30,14 @@ namespace TORMETO.Acc.Client.Journal.A280
             if (dialogResult != DialogResult.OK)
             {
                 // フォーカスを戻す
-                SetCellFocus(row, table.InputName);
+                if (m_TableAllocationFocused)
+                {
+                    TableAllocation.SetCellFocus(row, cellName);
+                }
+                else
+                {
+                    SetCellFocus(row, table.InputName);
+                }
                 return;
             }
 
@@ -1116,6 +1123,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             else
             {
+                SetCellValue(row, "HojoCode", string.Empty);
+                SetCellValue(row, "CyuCode", string.Empty);
                 // Only the code cell for the item's own type is filled. The other code cell stays
                 // empty because both were cleared above.
                 switch (hojo.HojoType)
