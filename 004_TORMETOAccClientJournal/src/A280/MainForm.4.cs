@@ -144,7 +144,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 if (row != data.LineNumber - 1)
                 {
                     SetMasterMatchBu(data.LineNumber - 1, matchBu, false);//既定の事業を予め入れておく
-                    SetBuId(row, false, matchBu.Id);
+                    SetBuId(data.LineNumber - 1, false, matchBu == null ? 0 : matchBu.Id);
                 }
 
                 SetRow(data.LineNumber - 1, InputItemType.TempKmkItem);
