@@ -522,8 +522,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             if (cell == null || cell.Enabled == false)
             {
                 // When no control is taking input, the first enabled cell of the row is chosen,
-                // scanning columns in order. The loop stops at the first enabled cell in a column
-                // but then continues to later columns.
+                // scanning columns in order. The loop stops at the first enabled cell found.
                 if (TableAllocationDestination.InputRow < 0)
                 {
                     // コントロール入力中以外の場合は
@@ -541,6 +540,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                                 break;
                             }
                         }
+                        if (!string.IsNullOrEmpty(targetCellName)) break;
                     }
 
                     // Focus is set only for a row inside the data rows. This excludes the insert
@@ -846,13 +846,14 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
                 else if (dlg.LabelDialogResult == LabelDialogResult.Delete)
                 {
-                    // The delete path in Normal state clears the label locally but does not call
+                    // The delete path in Normal state clears the label locally and calls
                     // BeginChanged.
                     if (this.Controller.State == JournalClientState.Normal)
                     {
                         m_DataList[row].LabelId = 0;
                         m_DataList[row].LabelString = string.Empty;
                         this.UpdateLabelIcon(row);
+                        this.Controller.BeginChanged();
                     }
                     // 参照から抜けてラベルを変更している場合
                     else if (this.Controller.State == JournalClientState.Reference || this.Controller.State == JournalClientState.Modifing)
