@@ -48,7 +48,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // 科目に中科目があれば、所設置のマスタ取得
                 if (kmk != null && kmk.CyuCount > 0)
                 {
-                    cyu = Controller.JournalMasters.GetHojo(beInputAllocation.DrHojoId);
+                    cyu = Controller.JournalMasters.GetHojo(beInputAllocation.HojoId);
                 }
                 // 借方科目に中科目があれば、借方補助所設置のマスタ取得
                 if (drKmk != null && drKmk.CyuCount > 0)
