@@ -306,10 +306,10 @@ namespace TORMETO.Acc.Client.Journal.A280
                         this.SetMasterMgr(inputRow, mgr);
                     }
                     buList = this.Controller.GetBuListByMgrId(mgr.Id);
-                    // When the department has exactly one sub-department, the picked id is not
-                    // looked up, because that single sub-department was already set with the
-                    // department.
-                    if (buList == null || buList.Count != 1)
+                    // When the department has exactly one sub-department and the row already has
+                    // a sub-department, the picked id is not looked up, because that single
+                    // sub-department was already set with the department.
+                    if (buList == null || buList.Count != 1 || this.GetBuId(inputRow, true) == 0)
                     {
                         bu = masterObj.GetBu(selectedItem.Id, true);
                         if (bu == null)
@@ -509,7 +509,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
                 string subKmkCode = string.Empty;
                 string subKmkName = string.Empty;
-                if (allocationData.HojoId != 0)
+                if (allocationData.ShoId != 0)
                 {
                     BEHojo sho = this.Controller.JournalMasters.GetHojo(allocationData.ShoId);
                     if (sho != null)
