@@ -667,10 +667,10 @@ namespace TORMETO.Acc.Client.Journal.A280
                     break;
 
                 case "Label":
-                    // This reads args.RowIndex directly, not the adjusted rowIndex, so below an
-                    // insert row the Label, InTranName and TempKmkInTranName cells take their
-                    // values from a different list entry than the other cells of the same row.
-                    if (m_DataList[args.RowIndex].LabelId == 0)
+                    // This reads the adjusted rowIndex, so below an insert row the Label,
+                    // InTranName and TempKmkInTranName cells take their values from the same
+                    // list entry as the other cells of the same row.
+                    if (m_DataList[rowIndex].LabelId == 0)
                     {
                         args.NewValue = -1;
                     }
@@ -678,12 +678,12 @@ namespace TORMETO.Acc.Client.Journal.A280
                     {
                         // A LabelId of 0 means no label and maps to -1, so no image is shown.
                         // Other values are shifted to a 0-based index.
-                        args.NewValue = (int)m_DataList[args.RowIndex].LabelId - 1;
+                        args.NewValue = (int)m_DataList[rowIndex].LabelId - 1;
                     }
                     break;
 
                 case "InTranName":
-                    args.NewValue = JournalCommonTools.GetInTranImageIndex(m_DataList[args.RowIndex].InTranType);
+                    args.NewValue = JournalCommonTools.GetInTranImageIndex(m_DataList[rowIndex].InTranType);
                     break;
 
                 case "TempKmkInTranName":
@@ -696,7 +696,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     }
                     else
                     {
-                        args.NewValue = GetTempKmkInTranText(m_DataList[args.RowIndex].TempKmkInTranType);
+                        args.NewValue = GetTempKmkInTranText(m_DataList[rowIndex].TempKmkInTranType);
                     }
                     break;
 
