@@ -302,7 +302,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // 配賦配分
             // 仕訳種別
-            this.SetJournalClass(JournalClass.SalesOverdueBalance);
+            this.SetJournalClass(JournalClass.AllocationInput);
 
             // 仕訳番号法
             if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.画面では入力しない)
