@@ -1433,7 +1433,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             else
             {
                 // EB銀行設定を修正する場合
-                newEBBankSetting = ebBankSetting.Clone();
+                newEBBankSetting = this.MasterManager.BankSettingList.First(target => target.Id == ebBankSetting.Id).Clone();
             }
 
             if (ShowEBBankSettingDialog(newEBBankSetting) == DialogResult.OK)
