@@ -1013,10 +1013,10 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 /// <returns></returns>
                 public int GetHashCode(EBBankSettingKeyForAnser obj)
                 {
-                    // Equals compares the account number by collation, while this hash uses the
-                    // string's own hash. Callers rely on keys that are equal under the collation
+                    // Equals compares the account number by collation, and this hash uses the
+                    // same collation. Callers rely on keys that are equal under the collation
                     // also producing the same hash.
-                    return obj.AccountNumber.GetHashCode() ^ obj.AccountKind.GetHashCode();
+                    return StringTool.CreateEqualityComparer(this.Collation).GetHashCode(obj.AccountNumber) ^ obj.AccountKind.GetHashCode();
                 }
             }
         }
