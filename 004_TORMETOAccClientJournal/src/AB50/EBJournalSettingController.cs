@@ -424,6 +424,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             // reported.
             if (!this.LockCore(beEBJournalSetting))
             {
+                this.UnLockCore();
                 return;
             }
             this.InitializeFormItemValues(JournalSettingStateType.Modify);
@@ -666,7 +667,8 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 }
 
                 // 編集中の入出金仕訳設定が費目クラスを参照している場合はクリアする
-                if (this.EBJournalSettingStateType == JournalSettingStateType.Modify)
+                if (this.EBJournalSettingStateType == JournalSettingStateType.Modify
+                    && this.MasterManager.JournalSettingList.Any(target => target.Id == this.TargetEntity.Id))
                 {
                     // In Modify state only the fee fields and UpdateTime come from the reloaded
                     // rule, so the user's other edits are kept. The entity also carries the
