@@ -185,7 +185,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             this.LabeledComboBoxFeeClass.SelectedIndex = 0;
             if (beEBJournalSetting != null)
             {
-                this.LabeledComboBoxFeeClass.SelectedItem = this.m_FeeTypeItemList.Find(target => target.Value == beEBJournalSetting.FeeType);
+                this.LabeledComboBoxFeeClass.SelectedItem = this.m_FeeTypeItemList.Find(target => target.Value == beEBJournalSetting.FeeType) ?? this.LabeledComboBoxFeeClass.SelectedItem;
             }
 
             // Fee class entries are numbered after the fixed items. With the two fixed items and
