@@ -343,9 +343,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// <returns>成功したか</returns>
         public Boolean Reload()
         {
-            this.FindEntities();
-
-            return true;
+            return this.FindEntities();
         }
 
 
