@@ -1513,7 +1513,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // level gives ShoId 0.
                 target.FeeElements.ShoId = m_RelationalMaster.GetSho(target.FeeElements.HojoId, GetCellValue(CellName.FeeColumn.ShoCode))?.Id ?? 0;
 
-                target.FeeElements.TaxClassId = m_RelationalMaster.GetTaxClass(GetCellValue(CellName.FeeColumn.TaxClassCode)).Id;
+                target.FeeElements.TaxClassId = m_RelationalMaster.GetTaxClass(GetCellValue(CellName.FeeColumn.TaxClassCode))?.Id ?? 0;
                 target.FeeElements.TaxCalcMode = GetTaxCalcModeCellValue();
             }
             // When no business unit is required, the value already in m_Target is carried over

@@ -2420,10 +2420,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 target.MainElements.HojoId = this.m_RelationalMaster.GetHojo(mainKmk.Id, this.GetCellValue(hojoCellName), hojoType)?.Id ?? 0;
                 // Sho is looked up under the HojoId just stored. No match stores 0.
                 target.MainElements.ShoId = this.m_RelationalMaster.GetSho(target.MainElements.HojoId, this.GetCellValue(CellName.MainColumn.ShoCode))?.Id ?? 0;
-                // There is no null fallback here. Whenever the Kmk cell resolves, the tax class
-                // cell must hold a code that GetTaxClass resolves, which ValidateInputValues
-                // checks.
-                target.MainElements.TaxClassId = this.m_RelationalMaster.GetTaxClass(this.GetCellValue(CellName.MainColumn.TaxClassCode)).Id;
+                // An unresolved tax class code stores 0; ValidateInputValues reports it on OK.
+                target.MainElements.TaxClassId = this.m_RelationalMaster.GetTaxClass(this.GetCellValue(CellName.MainColumn.TaxClassCode))?.Id ?? 0;
                 target.MainElements.TaxCalcMode = this.GetTaxCalcModeCellValue(CellName.MainColumn.TaxCalcMode);
             }
 
@@ -2461,7 +2459,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
                 target.MatchElements.HojoId = this.m_RelationalMaster.GetHojo(matchKmk.Id, this.GetCellValue(hojoCellName), hojoType)?.Id ?? 0;
                 target.MatchElements.ShoId = this.m_RelationalMaster.GetSho(target.MatchElements.HojoId, this.GetCellValue(CellName.MatchColumn.ShoCode))?.Id ?? 0;
-                target.MatchElements.TaxClassId = this.m_RelationalMaster.GetTaxClass(this.GetCellValue(CellName.MatchColumn.TaxClassCode)).Id;
+                target.MatchElements.TaxClassId = this.m_RelationalMaster.GetTaxClass(this.GetCellValue(CellName.MatchColumn.TaxClassCode))?.Id ?? 0;
                 target.MatchElements.TaxCalcMode = this.GetTaxCalcModeCellValue(CellName.MatchColumn.TaxCalcMode);
             }
 
