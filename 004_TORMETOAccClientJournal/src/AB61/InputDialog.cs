@@ -272,8 +272,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
                     return;
                 }
 
-                // This checks ModifiedEntity as it stands, not the values taken from the controls.
-                string message = ValidateEntity(ModifiedEntity);
+                // This checks the values taken from the controls, not ModifiedEntity as it stands.
+                string message = ValidateEntity(RetrieveInputValue());
                 if (!string.IsNullOrEmpty(message))
                 {
                     TormetoMessageBox.ShowExclamation(this, message, Text);
