@@ -40,6 +40,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 			// AccountActivityBindingEntity.
 			AccountActivityTypeMultiRadioButton.BindingEntity = m_BindingEntity;
 			AccountActivityTypeMultiRadioButton.TargetProperty = "Type";
+			base.OnCreateControl();
 		}
 
 		/// <summary>
