@@ -137,9 +137,11 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // SelectedPatternChanged.
             MainListBox.Items.AddRange(m_Targets.ToArray());
             
-            Graphics graphics = MainListBox.CreateGraphics();
-            // Max throws on an empty sequence, hence the explicit 0 when there are no patterns.
-            MainListBox.HorizontalExtent = m_Targets.Count == 0 ? 0 : m_Targets.Max(pattern => GeListBoxItemWidth(pattern, graphics, Font));
+            using (Graphics graphics = MainListBox.CreateGraphics())
+            {
+                // Max throws on an empty sequence, hence the explicit 0 when there are no patterns.
+                MainListBox.HorizontalExtent = m_Targets.Count == 0 ? 0 : m_Targets.Max(pattern => GeListBoxItemWidth(pattern, graphics, Font));
+            }
         }
                 
         // ------------------------------------------------------------
@@ -189,7 +191,10 @@ namespace TORMETO.Acc.Client.Journal.AB61
             
             // The layout width is measured the same way as HorizontalExtent, so each key fits on
             // its line instead of wrapping at the item bounds.
-            e.Graphics.DrawString(CreateDisplayText(m_Targets[e.Index]), e.Font, new SolidBrush(e.ForeColor), new Rectangle(e.Bounds.X, e.Bounds.Y, GeListBoxItemWidth(m_Targets[e.Index], e.Graphics,  e.Font), e.Bounds.Height));
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+            {
+                e.Graphics.DrawString(CreateDisplayText(m_Targets[e.Index]), e.Font, brush, new Rectangle(e.Bounds.X, e.Bounds.Y, GeListBoxItemWidth(m_Targets[e.Index], e.Graphics,  e.Font), e.Bounds.Height));
+            }
         }
 
         private string CreateDisplayText(BEReceivedJournalPattern target)
