@@ -525,10 +525,11 @@ namespace TORMETO.Acc.Client.Journal.AF70
                 creator.DocumentHeader.FilePath = System.IO.Path.Combine(this.OutputFolderPath, this.Comp.Code + type);
 
                 // If either document fails to prepare, nothing is written at all. When the second
-                // one fails, the first creator has already been prepared, and this path returns
-                // without closing it.
+                // one fails, the first creator has already been prepared, and this path closes it
+                // before returning.
                 if (!creator.PrepareDocument(parent, null))
                 {
+                    workerStateList.ForEach(s => s.TextFileCreator.Close());
                     return;
                 }
 
@@ -568,11 +569,11 @@ namespace TORMETO.Acc.Client.Journal.AF70
             var outputLoop = 0;
             foreach (var state in stateList)
             {
-                // A cancel between files closes only the current creator. Any files already
-                // written stay as they are.
+                // A cancel between files closes the current creator and those not yet written. Any
+                // files already written stay as they are.
                 if (context.Cancel)
                 {
-                    state.TextFileCreator.Close();
+                    for (var i = outputLoop; i < stateList.Count; i++) stateList[i].TextFileCreator.Close();
                     return;
                 }
                 var outputList = new List<BEPayJournalOutputEntity>();
@@ -615,17 +616,18 @@ namespace TORMETO.Acc.Client.Journal.AF70
 
                 if (context.Cancel)
                 {
-                    state.TextFileCreator.Close();
+                    for (var i = outputLoop; i < stateList.Count; i++) stateList[i].TextFileCreator.Close();
                     return;
                 }
                 state.TextFileCreator.ExecuteCurrentDocument();
 
-                // If finalizing fails, the remaining files are skipped. This creator is also not
-                // closed on that path.
+                // If finalizing fails, the remaining files are skipped. This creator and the
+                // remaining ones are closed on that path.
                 var commitResult = state.TextFileCreator.FinalizeDocument();
                 if (commitResult.Status == BaseFramework.BusinessStatus.Error)
                 {
                     context.SetErrorOnFinish(commitResult.ErrorMessage, this.ClientInfo.Caption);
+                    for (var i = outputLoop; i < stateList.Count; i++) stateList[i].TextFileCreator.Close();
                     return;
                 }
 
