@@ -590,6 +590,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
         {
             #region 科目と科目と補助科目と中科目と小科目
 
+            if (m_RefDialogEx != null) m_RefDialogEx.Dispose();
             m_RefDialogEx = new AccRefDialog<BERefEntityEx>(this.Controller.ClientInfo);
             m_RefDialogEx.EnableExtension = true;
             m_RefDialogEx.SortColumnType = RefColumnType.Code;
@@ -624,6 +625,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
 
             #region 税区分
 
+            if (m_RefDialogTax != null) m_RefDialogTax.Dispose();
             m_RefDialogTax = new AccRefDialog<BETaxClass>(this.Controller.ClientInfo);
             m_RefDialogTax.ShowAllEntityCheckedChanged += m_RefDialogTaxClass_ShowAllEntityCheckedChanged;
             m_RefDialogTax.SortColumnType = RefColumnType.Code;
@@ -2616,8 +2618,8 @@ namespace TORMETO.Acc.Client.Journal.AF70
             if (valideteResult.Status == BusinessStatus.FatalError)
             {
                 TormetoMessageBox.ShowExclamation(this, valideteResult.ErrorMessage, this.Controller.ClientInfo.Caption);
-                // ValidateEntity reports LineNumber; it is used as a row index here. Rows are
-                // renumbered by SetLineNumber.
+                // ValidateEntity reports LineNumber; ValidateResult holds it as a zero-based row
+                // index (LineNumber - 1). Rows are renumbered by SetLineNumber.
                 SetCellFocus(valideteResult.RowIndex, valideteResult.CellName);
 
                 return false;
@@ -3122,7 +3124,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
                                 entity.DrTaxClassId = 0;
                             }
                         }
-                        else if (entity.DrShoId != 0 && Controller.Masters.GetHojo(entity.DrShoId) == null)
+                        if (entity.DrShoId != 0 && Controller.Masters.GetHojo(entity.DrShoId) == null)
                         {
                             entity.DrShoId = 0;
                             entity.DrTaxClassId = 0;
@@ -3147,7 +3149,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
                                 entity.CrTaxClassId = 0;
                             }
                         }
-                        else if (entity.CrShoId != 0 && Controller.Masters.GetHojo(entity.CrShoId) == null)
+                        if (entity.CrShoId != 0 && Controller.Masters.GetHojo(entity.CrShoId) == null)
                         {
                             entity.CrShoId = 0;
                             entity.CrTaxClassId = 0;
@@ -3404,6 +3406,11 @@ namespace TORMETO.Acc.Client.Journal.AF70
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (m_RefDialogEx != null) m_RefDialogEx.Dispose();
+                if (m_RefDialogTax != null) m_RefDialogTax.Dispose();
             }
             base.Dispose(disposing);
         }
