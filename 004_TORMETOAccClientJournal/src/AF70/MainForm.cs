@@ -44,6 +44,8 @@ namespace TORMETO.Acc.Client.Journal.AF70
         private string m_NextCellName = string.Empty;
         /// <summary> 科目または補助または中・小科目が既に入力されていたか </summary>
         private bool m_InputedObject = false;
+        /// <summary> 起動処理でプロファイルを読み込んだか </summary>
+        private bool m_ProfileLoaded = false;
 
         /// <summary> 科目と補助科目と中科目と小科目の汎用参照ダイアログ(一般科目参照・小科目参照ボタン押下時) </summary>
         private AccRefDialog<BERefEntityEx> m_RefDialogEx = null;
@@ -175,6 +177,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
                 this.Close();
                 return;
             }
+            m_ProfileLoaded = true;
 
             base.OnLoad(e);
 
@@ -238,9 +241,12 @@ namespace TORMETO.Acc.Client.Journal.AF70
         /// <param name="e"></param>
         protected override void OnClosed(EventArgs e)
         {
-            // Profile and unlock run on every close, including when Load failed and the form
-            // closed from OnLoad.
-            this.Controller.SaveProfile();
+            // Unlock runs on every close, including when Load failed and the form closed from
+            // OnLoad; the profile is saved only once it was loaded.
+            if (m_ProfileLoaded)
+            {
+                this.Controller.SaveProfile();
+            }
             this.Controller.Unlock();
             base.OnClosed(e);
         }

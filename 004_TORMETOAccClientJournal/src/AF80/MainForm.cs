@@ -12,6 +12,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
         string m_CallerId = string.Empty;
         Guid m_Guid = Guid.Empty;
         string m_ProgramId = string.Empty;
+        bool m_ProfileLoaded = false;
 
         private IClientCallReceiver m_CallReceiver = null;
         public IClientCallReceiver CallReceiver
@@ -78,6 +79,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
             if (!Controller.ConfirmBootup()) { Close(); return; }
 
             PathSet.PathText = Controller.LoadProfile();
+            m_ProfileLoaded = true;
             PathSet.FolderBrowserDialogDescription = "フォルダを指定してください。";
 
             if (Controller.IsSsc)
@@ -103,7 +105,10 @@ namespace TORMETO.Acc.Client.Journal.AF80
         {
             // The folder is saved as typed, even if it fails validation or is empty, so the next
             // load shows it again.
-            Controller.SaveProfile(SpecifyFolderPath);
+            if (m_ProfileLoaded)
+            {
+                Controller.SaveProfile(SpecifyFolderPath);
+            }
 
             base.OnClosed(e);
         }
