@@ -176,7 +176,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 // An error message recorded during the search or the spec check takes priority
                 // over the "no data" notice, so a folder read or open failure is reported as a
                 // failure rather than as no data.
-                if (this.m_ValidateErrorMessage != null)
+                if (decideResult != DecideDataResult.Cancel && this.m_ValidateErrorMessage != null)
                 {
                     TormetoMessageBox.ShowExclamation(this.m_OwnerForm, string.Format("給与データの受入に失敗しました。\n\n{0}", this.m_ValidateErrorMessage.ToString()), this.MessageCaption);
                     return;
@@ -408,15 +408,18 @@ namespace TORMETO.Acc.Client.Journal.AF80
             }
 
             // 受入対象を選択させる
-            SelectReceiveDataDialog selectReceiveDataDialog = new SelectReceiveDataDialog();
-            selectReceiveDataDialog.DisplayDataItemList = selectDialogSetDataList;
-            if (selectReceiveDataDialog.ShowDialog(this.m_OwnerForm) == DialogResult.Cancel)
+            SelectReceiveDataItem selectedItem;
+            using (SelectReceiveDataDialog selectReceiveDataDialog = new SelectReceiveDataDialog())
             {
-                return DecideDataResult.Cancel;
-            }
+                selectReceiveDataDialog.DisplayDataItemList = selectDialogSetDataList;
+                if (selectReceiveDataDialog.ShowDialog(this.m_OwnerForm) == DialogResult.Cancel)
+                {
+                    return DecideDataResult.Cancel;
+                }
 
-            // 選ばれた情報で対象を確定させる
-            SelectReceiveDataItem selectedItem = selectReceiveDataDialog.SelectedData;
+                // 選ばれた情報で対象を確定させる
+                selectedItem = selectReceiveDataDialog.SelectedData;
+            }
             this.m_PTHReader = readers[selectedItem.FileName];
             this.m_ReceivePTHFilePath = filePaths[selectedItem.FileName];
             // The base name without extension feeds both the error heading and the file names that
@@ -689,8 +692,8 @@ namespace TORMETO.Acc.Client.Journal.AF80
                     continue;
                 }
 
-                // A business code error alone under the Jiman alias still returns false, so the
-                // line is counted as a spec failure with no message shown for it.
+                // A business code error under the Jiman alias is skipped, so a line whose only
+                // error is that column passes the spec check.
                 if (this.IsAppAliasJiman && error.ItemName == "事業コード")
                 {
                     // 事業導の場合、事業コードのエラーは考慮しないため continue
@@ -703,7 +706,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 this.m_ExistSpecError = true;
             }
 
-            return false;
+            return specErrorList.Count == 0;
         }
 
         /// <summary>
@@ -908,11 +911,12 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 beSlipDataList.Add(this.CreateSlipData(tempData));
             });
 
-            // This runs even when no rows were collected, in which case beInputSlip is still null
-            // and this line throws; callers reach here only after validation, so an empty detail
-            // file is not guarded against.
-            beInputSlip.DataList.AddRange(beSlipDataList);
-            beInputSlipList.Add(beInputSlip);
+            // When no rows were collected beInputSlip is still null and no voucher is added.
+            if (beInputSlip != null)
+            {
+                beInputSlip.DataList.AddRange(beSlipDataList);
+                beInputSlipList.Add(beInputSlip);
+            }
 
             return beInputSlipList;
         }
@@ -1075,9 +1079,9 @@ namespace TORMETO.Acc.Client.Journal.AF80
         private string ReplacePTDFilePath(string pyhFilePath)
         {
             // Upper-casing the whole path means the PTD path comes back upper-case, which is why
-            // SearchPayDataFile upper-cases the candidate PTD paths before comparing. Only ".PTH"
-            // is replaced, so a ".pyh" header upper-cases to ".PYH" and gets no ".PTD" partner.
-            return pyhFilePath.ToUpper().Replace(".PTH", ".PTD");
+            // SearchPayDataFile upper-cases the candidate PTD paths before comparing. A ".pyh"
+            // header upper-cases to ".PYH" and is paired with the ".PYD" detail path.
+            return pyhFilePath.ToUpper().Replace(".PTH", ".PTD").Replace(".PYH", ".PYD");
         }
 
         /// <summary>
