@@ -88,7 +88,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         [DefaultValue(typeof(string), "ラベルテキスト")]
         public string LabelText
         {
-            get { return m_LabelText; }
+            get { return LabeledTextBox.LabelText; }
             set
             {
                 m_LabelText = value;
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             this.Line.Name = "Line";
             this.Line.Size = new System.Drawing.Size(452, 21);
             this.Line.TabIndex = 0;
-            this.Line.Text = "取引先(&C)";
+            this.Line.Text = "フセン(&L)";
             this.Line.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // LabeledTextBox
@@ -177,7 +177,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             this.LabeledTextBox.AutoTextSize = false;
             this.LabeledTextBox.ClientProcess = null;
             this.LabeledTextBox.ImeMode = System.Windows.Forms.ImeMode.Hiragana;
-            this.LabeledTextBox.LabelText = "取引先";
+            this.LabeledTextBox.LabelText = "ラベルテキスト";
             this.LabeledTextBox.LimitLength = 256;
             this.LabeledTextBox.Location = new System.Drawing.Point(6, 21);
             this.LabeledTextBox.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
