@@ -272,9 +272,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // Only departments of the given management unit are searched, so the same code under
             // another MgrId is never matched.
             var target = Bumons.Where(t => t.MgrId == mgrId).ToList(); 
-            var bu = target.FirstOrDefault(t => t.Code == buCode);
+            var bu = target.FirstOrDefault(t => StringTool.Equals(t.Code, buCode, m_ClientProcessInfo.Collation));
 
-            // The exact match is tried first. Only under a case-sensitive collation is a
+            // The match under the client's collation is tried first. Only under a case-sensitive collation is a
             // case-insensitive match tried as a fallback, so "abc" can still find "ABC".
             if (bu == null && m_ClientProcessInfo.Collation == DatabaseCollationType.CaseSensitive)
             {
