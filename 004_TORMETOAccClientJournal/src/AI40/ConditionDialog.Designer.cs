@@ -297,7 +297,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
 			this.tableLayoutPanel1.Controls.Add(this.tormetoGuideLabel1, 1, 1);
-			this.tableLayoutPanel1.Controls.Add(this.MultiCheckBoxOtherBelongingBase, 2, 0);
+			this.tableLayoutPanel1.Controls.Add(this.MultiCheckBoxOtherBelongingBase, 0, 1);
 			this.tableLayoutPanel1.Controls.Add(this.MultiCheckBoxOtherRecord, 1, 0);
 			this.tableLayoutPanel1.Controls.Add(this.MultiCheckBoxOtherRepeat, 0, 0);
 			this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 276);
