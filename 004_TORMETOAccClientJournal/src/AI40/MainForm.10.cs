@@ -267,7 +267,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             if (bettc != null)
             {
                 // 税率が0以外かつ金額が0円以外かつ科目区分が出金・入金で、演算区分が非課税以外の時
-                if (bettc.Rate != 0 && denpMain.MainElements.Money != 0 &&
+                if (bettc.Rate != 0 && (drCr == DrCrMode.Dr ? denpMain.MainElements.Money : denpMain.MatchElements.Money) != 0 &&
                     (kmk.SpecialMode == KmkSpecialMode.Deposit || kmk.SpecialMode == KmkSpecialMode.Withdrawal) &&
                     calcMode != TaxCalcMode.NoTax)
                 {
@@ -616,8 +616,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				if (drCr == DrCrMode.Cr)
 				{
 					BEDealReceivedJournal denp = GetDenpEntity(row);
+					BEKmk kmkMain = Controller.JournalMasters.GetKmk(GetDataKmkId(row, DrCrMode.Dr), false);
 
-					if (kmk == null || JournalCommonTools.GetTaxClassEnabled(kmk))
+					if (kmkMain == null || JournalCommonTools.GetTaxClassEnabled(kmkMain))
 					{
 						if (denp.MainElements.TaxMoney > 0)
 							return "ConsumptionTaxTextMain";
