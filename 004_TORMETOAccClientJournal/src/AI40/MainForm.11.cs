@@ -131,9 +131,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             if (Comp.BuManageMode != BuManageMode.NotUse && IsTableStatusModify())
             {
-                // The initial unit is taken from the document's unit, not from the slip's unit
-                // chosen above.
-                Controller.DataSource.InitialBu = Controller.JournalMasters.GetInitialBu(Controller.DataSource.MgrId, false);
+                // The initial unit is taken from the unit chosen above.
+                Controller.DataSource.InitialBu = Controller.JournalMasters.GetInitialBu(mgrId, false);
             }
 
             CodeSetMgr.Locked = ViewDocument.ExistsLockMaster;
