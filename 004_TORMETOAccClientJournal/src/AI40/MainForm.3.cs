@@ -211,20 +211,23 @@ namespace TORMETO.Acc.Client.Journal.AI40
                         //HojoがCyu持ちの場合もある
                         if (beKmk.HojoCount == 1 || beKmk.CyuCount == 1)
                         {
-                            var beHojo = this.Controller.JournalMasters.GetHojoSimpleListByKmkId(beKmk.Id)[0];
-
-                            SetMasterHojo(this.GetDrCrMode(args.CellName), args.Point.Y, beHojo.Code);
+                            var beHojo = this.Controller.JournalMasters.GetHojoSimpleListByKmkId(beKmk.Id)?.FirstOrDefault();
 
                             if (beHojo != null)
                             {
+                                SetMasterHojo(this.GetDrCrMode(args.CellName), args.Point.Y, beHojo.Code);
+
                                 if (beHojo.ShoCount == 1)
                                 {
                                     // An existing value is never overwritten; the cell is filled
                                     // only while its id is 0.
                                     if (this.GetDataShoId(args.Point.Y, drCrMode) == 0)
                                     {
-                                        var beCyu = this.Controller.JournalMasters.GetHojoSimpleShoListByCyuId(beHojo.Id)[0];
-                                        SetMasterSho(drCrMode, args.Point.Y, beCyu.Code);
+                                        var beCyu = this.Controller.JournalMasters.GetHojoSimpleShoListByCyuId(beHojo.Id)?.FirstOrDefault();
+                                        if (beCyu != null)
+                                        {
+                                            SetMasterSho(drCrMode, args.Point.Y, beCyu.Code);
+                                        }
                                     }
                                 }
                             }
@@ -245,8 +248,11 @@ namespace TORMETO.Acc.Client.Journal.AI40
                             {
                                 if (this.GetDataShoId(args.Point.Y, drCrMode) == 0)
                                 {
-                                    var beCyu = this.Controller.JournalMasters.GetHojoSimpleShoListByCyuId(beHojo.Id)[0];
-                                    SetMasterSho(drCrMode, args.Point.Y, beCyu.Code);
+                                    var beCyu = this.Controller.JournalMasters.GetHojoSimpleShoListByCyuId(beHojo.Id)?.FirstOrDefault();
+                                    if (beCyu != null)
+                                    {
+                                        SetMasterSho(drCrMode, args.Point.Y, beCyu.Code);
+                                    }
                                 }
                             }
                         }
