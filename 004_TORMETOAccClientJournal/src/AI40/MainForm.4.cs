@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             {
                 for (int row = recTemp.Top; row < recTemp.Bottom; row++)
                 {
-                    if (row < this.TableDenp.DataRowCount)
+                    if (row < this.TableDenp.DataRowCount && !lineList.Contains(row))
                     {
                         lineList.Add(row);
                     }
@@ -502,7 +502,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             }
             // Lines are removed from the highest index down so earlier removals do not shift the
             // indexes still to be removed. Rows found in both the main selection and the
-            // multi-selection appear twice in this list, and each copy removes a separate line.
+            // multi-selection appear only once in this list, so each selected line is removed once.
             lineList.Sort();
             lineList.Reverse();
             BEDealData selectedDealData = this.ViewDocument.GetSelectedHeader(this.ViewList.SelectedArea.Y);
