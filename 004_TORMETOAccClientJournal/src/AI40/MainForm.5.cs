@@ -51,10 +51,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
             var sepTab = new string[] { "\t" };
             var lineArr = text.Split(sepLastRow, StringSplitOptions.None);
             DatabaseCollationType collationType = Controller.ClientInfo.Collation;
-            // The last split element is skipped. Copied grid text ends with a newline, so the
-            // final piece is empty; a paste without a trailing newline loses its last row. Each
+            // Every split element is read. The empty piece after a trailing newline fails the
+            // column count check below and is skipped. Each
             // row is yielded lazily, so master lookups run as the caller enumerates.
-            for (int row = 0; row < lineArr.Length - 1; row++)
+            for (int row = 0; row < lineArr.Length; row++)
             {
                 // 見出し項目によるチェック
                 if (row == 0 && lineArr[row] == itemNameLine.ToString())
