@@ -331,8 +331,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				// toggles.
 				CursorMode mode = (e.CommandItem == CommandLabel ? CursorMode.Label : CursorMode.Intran);
 				//取引展開表示以外か？
-				if (TableDenp.SelectedArea.Height > 1 ||
-					TableDenp.SelectedMultiArea.Count() != 0 ||// 複数行選択あり
+				if (TableDenp.SelectedMultiArea.Count() != 0 ||// 複数行選択あり
 					this.SelectedHeader == null ||// 画面データなし
 					this.IsSingleLineSelect == false ||// 単一行以外の選択中
 					this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y].State != TransferState.Data)
@@ -743,10 +742,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				//単一行選択時のみ表示する
 				if (ViewList.SelectedArea.Height == 1)
 				{
-					// Shown only for an imported header when there is more than one slip and the
+					// Shown only for an imported header when there is at least one slip and the
 					// first slip has a nonzero journal number.
 					if (ViewDocument.CurrentHeaderList[ViewList.SelectedArea.Y].State == TransferState.Import &&
-						ViewDocument.InputSlipDataList.Count > 1 &&
+						ViewDocument.InputSlipDataList.Count > 0 &&
 						ViewDocument.InputSlipDataList.First().JournalNumber != 0)
 					{
 						BEDealReceivedJournal denpMain = ViewDocument.InputSlipDataList.First();
@@ -788,9 +787,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		private void ClearTableDenpTransferInfo()
 		{
 			this.TransferInfoLabel.Text = string.Empty;
-			// Only the text is reset and the label is disabled; ShowTableDenpTransferInfo sets
+			// Only the text is reset and the label is hidden; ShowTableDenpTransferInfo sets
 			// Visible after calling this.
-			this.TransferInfoLabel.Enabled = false;
+			this.TransferInfoLabel.Visible = false;
 		}
 
 		#endregion
