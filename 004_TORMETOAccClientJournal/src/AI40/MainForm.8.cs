@@ -444,16 +444,21 @@ namespace TORMETO.Acc.Client.Journal.AI40
         private void ShowBuRefDialog(int row, string cellName)
         {
             //参照ポップアップがnullでなく、表示可能な項目があるかどうか
-            if ((this.m_RefDialogBu == null) || (!this.m_RefDialogBu.HasDisplayItems))
+            if (this.m_RefDialogBu == null)
             {
                 TormetoMessageBox.ShowInformation(this, "表示できるデータがありません。", Controller.ProgramName);
                 return;
             }
 
-            // The emptiness test above runs on the list as it stood before this refresh, so a list
-            // emptied by the last filter still blocks the dialog here; the items are rebuilt from
-            // the current Ssc20 setting and check state only after that test passes.
+            // The items are rebuilt from the current Ssc20 setting and check state first, and the
+            // emptiness test then runs on the refreshed list.
             this.UpdateRefDialogItems();
+
+            if (!this.m_RefDialogBu.HasDisplayItems)
+            {
+                TormetoMessageBox.ShowInformation(this, "表示できるデータがありません。", Controller.ProgramName);
+                return;
+            }
 
             this.m_RefDialogBu.Location = ClTool.GetPopupLocation(TableDenp.RefButton);
             DrCrMode drCrMode = this.GetDrCrMode(cellName);
