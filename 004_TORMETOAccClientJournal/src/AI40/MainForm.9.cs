@@ -902,7 +902,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 								var DrReferenceHojoId = this.FindReferenceHojoId(this.ViewDocument.InputSlipDataList, targetRow, DrCrMode.DebitSide);
 								// The chosen class is switched to its invoice-rule counterpart
 								// using the header date and the sub-account referenced on the row.
-								taxclass = TORMETO.Acc.ClTools.JournalCommonTools.SwitchTaxClassForInvoice(taxclass.Id, dealData.Date, DrReferenceHojoId, Controller.JournalMasters);
+								if (taxclass != null)
+									taxclass = TORMETO.Acc.ClTools.JournalCommonTools.SwitchTaxClassForInvoice(taxclass.Id, dealData.Date, DrReferenceHojoId, Controller.JournalMasters);
 								this.SetMasterTaxClass(DrCrMode.DebitSide, targetRow, taxclass == null ? string.Empty : taxclass.Code);
 								#endregion
 							}
@@ -996,7 +997,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 									}
 								}
 								var CrReferenceHojoId = this.FindReferenceHojoId(this.ViewDocument.InputSlipDataList, targetRow, DrCrMode.CreditSide);
-								taxclass = TORMETO.Acc.ClTools.JournalCommonTools.SwitchTaxClassForInvoice(taxclass.Id, dealData.Date, CrReferenceHojoId, Controller.JournalMasters);
+								if (taxclass != null)
+									taxclass = TORMETO.Acc.ClTools.JournalCommonTools.SwitchTaxClassForInvoice(taxclass.Id, dealData.Date, CrReferenceHojoId, Controller.JournalMasters);
 								this.SetMasterTaxClass(DrCrMode.CreditSide, targetRow, taxclass == null ? string.Empty : taxclass.Code);
 								#endregion
 							}
