@@ -678,6 +678,12 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 return;
             }
 
+            if (e.Error != null)
+            {
+                TormetoMessageBox.ShowInformation(this, "データの取得に失敗しました。" + Environment.NewLine + e.Error.Message, Controller.ClientInfo.Caption);
+                return;
+            }
+
             // The grid is rebuilt before any popup or evidence dialog opens, so those dialogs see
             // the rows of the newly selected item.
             FinishTableDenp();

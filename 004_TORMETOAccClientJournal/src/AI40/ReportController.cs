@@ -1350,7 +1350,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 return buId;
             }
 
-            return this.JournalMasters.GetCommonBu(mgrId, false).Id;
+            return this.JournalMasters.GetCommonBu(mgrId, false)?.Id ?? 0;
         }
 
         /// <summary>

@@ -1025,6 +1025,13 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 return;
             }
 
+            if (e.Error != null)
+            {
+                Cursor = Cursors.Default;
+                TormetoMessageBox.ShowInformation(this, "データの取得に失敗しました。" + Environment.NewLine + e.Error.Message, Controller.ClientInfo.Caption);
+                return;
+            }
+
             this.FinishViewDenp();
 
             Cursor = Cursors.Default;
