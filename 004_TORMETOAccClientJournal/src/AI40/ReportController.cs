@@ -547,6 +547,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 Task.Run(() => { return BEBuGroupList.SyncFull(); }),
                 Task.Run(() => { return BEKmkList.SyncFull(); }),
                 Task.Run(() => { return BEHojoSimpleList.SyncFull(); }),
+                Task.Run(() => { return BETaxClassList.SyncFull(); }),
                 Task.Run(() => { return BELabelList.SyncFull(); }),
                 Task.Run(() => { return BEInTranNameList.SyncFull(); }),
                 Task.Run(() => { return BERemList.SyncFull(); }),
@@ -1525,6 +1526,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         /// </summary>
         public bool ShowLabelDialog(BEDealReceivedJournal data, int initialLabel)
         {
+            m_LabelDialog?.Dispose();
             m_LabelDialog = new AccLabelDialog();
             m_LabelDialog.LabelList.AddRange(ConditionData.LabelList);
             var beJournalLabel = new BEJournalLabel
@@ -1757,7 +1759,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                         TormetoMessageBox.ShowExclamation(this.MainForm, checkResult.Item2, this.ClientInfo.Caption);
                         return idPair.Key;
                     }
-                    else if (checkResult.Item1 == ErrorTypeFlags.InvoiceTaxValidate)
+                    else if ((checkResult.Item1 & ErrorTypeFlags.InvoiceTaxValidate) > 0)
                     {
                         // Only the last deal that reports a mixed invoice tax class supplies the
                         // date for the shared message, because each later match overwrites it.
@@ -1833,7 +1835,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                         TormetoMessageBox.ShowExclamation(this.MainForm, checkResult.Item2, this.ClientInfo.Caption);
                         return idPair.Key;
                     }
-                    else if (checkResult.Item1 == ErrorTypeFlags.InvoiceTaxValidate)
+                    else if ((checkResult.Item1 & ErrorTypeFlags.InvoiceTaxValidate) > 0)
                     {
                         youkyuNo = idPair.Value.Date;
                     }
@@ -1841,7 +1843,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 }
 
                 // 警告対象の伝票のうち最も前にある伝票を記録する
-                if ((errorTypeFlags & ErrorTypeFlags.BeforeEnforcementTax) > 0 || (errorTypeFlags & ErrorTypeFlags.AfterEndTax) > 0 || (errorTypeFlags & ErrorTypeFlags.BeforeEnforcementInvoiceTax) > 0 || (errorTypeFlags & ErrorTypeFlags.InvoiceTaxValidate) > 0)
+                if ((checkResult.Item1 & ErrorTypeFlags.BeforeEnforcementTax) > 0 || (checkResult.Item1 & ErrorTypeFlags.AfterEndTax) > 0 || (checkResult.Item1 & ErrorTypeFlags.BeforeEnforcementInvoiceTax) > 0 || (checkResult.Item1 & ErrorTypeFlags.InvoiceTaxValidate) > 0)
                 {
                     if (firstErrorId == -1)
                     {
