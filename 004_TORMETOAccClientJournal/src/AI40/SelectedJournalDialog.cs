@@ -945,7 +945,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // Only rows with at least one non-zero id get an icon value. Rows with all ids at 0
             // keep whatever the cell already holds, while rowIndex still advances so later rows
             // stay aligned.
-            foreach (var data in ViewDocument.InputSlipDataList)
+            foreach (var data in ViewDocument.SelectedJournalDialogInputSlipDataList)
             {
                 if (IsExistData(data))
                 {
