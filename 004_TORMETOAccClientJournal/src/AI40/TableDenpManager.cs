@@ -437,9 +437,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
             private TormetoCell CreateBodyCell_HojoName(string cellName, float xPoint, float yPoint, string partner)
             {
                 float masterColumnWidth = ColumnCreatorTool.GetMasterColumnWidth(Comp);
-                // The name width is the master width minus the longest code length. Because the
-                // name starts at code length + 2, it runs 2 units past the column's right edge.
-                float width = masterColumnWidth - (float)ColumnCreatorTool.MaxCodeLength(Comp);
+                // The name width is the master width minus the name offset. Because the name
+                // starts at code length + 2, it ends at the column's right edge.
+                float width = masterColumnWidth - ColumnCreatorTool.GetKmkLocationX(Comp);
                 return CreateMasterNameCell(cellName, xPoint, yPoint, width, partner);
             }
 
@@ -456,7 +456,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             private TormetoCell CreateBodyCell_ShoName(string cellName, float xPoint, float yPoint, string partner)
             {
                 float masterColumnWidth = ColumnCreatorTool.GetMasterColumnWidth(Comp);
-                float width = masterColumnWidth - (float)ColumnCreatorTool.MaxCodeLength(Comp);
+                float width = masterColumnWidth - ColumnCreatorTool.GetKmkLocationX(Comp);
                 return CreateMasterNameCell(cellName, xPoint, yPoint, width, partner);
             }
 
