@@ -73,7 +73,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // 制限付き追加画面の編集可能条件を守る。
                 intDate = ClTool.AdjustRestrictDate(intDate, this.m_TransferSettingParams.AreaUser);
                 // 仕訳締切日付以前の伝票は追加できないので、仕訳締切日付によって編集可能日付を調整する。
-                if (this.m_TransferSettingParams.Comp.JournalLockDate != IntDate.Empty && intDate < this.m_TransferSettingParams.Comp.JournalLockDate)
+                if (this.m_TransferSettingParams.Comp.JournalLockDate != IntDate.Empty && intDate <= this.m_TransferSettingParams.Comp.JournalLockDate)
                 {
                     intDate = this.m_TransferSettingParams.Comp.JournalLockDate.AddDays(1);
                 }
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             var validateTargetDateList = this.GetValidateTargetDateList(createSlipDateType, aggregateSlipType);
 
             if (this.m_TransferSettingParams.Comp.JournalLockDate != IntDate.Empty &&
-                validateTargetDateList.Any(data => data < this.m_TransferSettingParams.Comp.JournalLockDate))
+                validateTargetDateList.Any(data => data <= this.m_TransferSettingParams.Comp.JournalLockDate))
             {
                 // - [伝票締切]処理などにより、仕訳締切日付が設定されている場合で、
                 // - 伝票日付が仕訳締切日付以前の場合はエラーとする。
