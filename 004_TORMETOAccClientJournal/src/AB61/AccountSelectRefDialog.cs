@@ -565,10 +565,9 @@ namespace TORMETO.Acc.Client.Journal.AB61
             {
                 columnTotalWidth += column.Width;
             }
-            // The width is the total column width in units, converted like a saved column width,
-            // plus the form's chrome and border beyond the list's display area. The column widths
-            // here are the designer widths at this point.
-            windowSize.Width = ConvertColumnSize(columnTotalWidth) + (Width - ListView.DisplayRectangle.Width);
+            // The width is the total of the designer column widths, already in pixels, plus the
+            // form's chrome and border beyond the list's display area.
+            windowSize.Width = columnTotalWidth + (Width - ListView.DisplayRectangle.Width);
             defaultLineCount = 33; //リストで最大表示する行数
 
             // The height is 33 lines of one control size unit each. For example, a 20 px unit

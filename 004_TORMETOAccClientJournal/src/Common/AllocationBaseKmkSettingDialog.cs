@@ -675,7 +675,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // The default width is the sum of the column widths plus the form's non-list chrome.
             // The height is 33 size units.
-            defaultWindowSize.Width = this.ConvertColumnSize(contensWidth) +
+            defaultWindowSize.Width = contensWidth +
                 (this.Width - this.ListView.DisplayRectangle.Width);
             defaultWindowSize.Height = ControlSizeUnit.CalculateSize(this).Height * 33;
 
