@@ -1059,7 +1059,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 				if (this.UseAllocationBasis && batchSettingEntity.AllocationBasisId == 0) {
 					vMessage = string.Format(InputRequiredFormat, "配賦基準");
 					vIsValid = false;
-					vFocusControl = this.AllocationResultSetting;
+					vFocusControl = this.CodeSetAllocationBasis;
 				}
 				// With a basis other than manual entry, either a result account id or a
 				// calculation code must be set; 0 and empty count as missing.
