@@ -106,11 +106,12 @@ namespace TORMETO.Acc.Client.Journal.Common
 			// スペースキーまたは[Shift]+[=]/[Shift]+[-]で入力値の調整を行う
 			if (keyCode == Keys.Space || (modifiers == Keys.Shift && keyCode == Keys.OemMinus))
 			{
-				// Both operations run only for their own key; the empty body is deliberate, since
-				// the operations themselves do all the work and the result is not used further.
+				// Both operations run only for their own key; when one succeeds the key is marked
+				// handled so that it is not also typed into the cell.
 				if ((keyCode == Keys.Space && IsSpaceKeyDownOperation(e)) ||
 					(modifiers == Keys.Shift && keyCode == Keys.OemMinus && IsEqualKeyDownOperation(e.CellName)))
 				{
+					e.Handled = true;
 				}
 			}
 		}
