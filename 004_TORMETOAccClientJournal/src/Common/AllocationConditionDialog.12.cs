@@ -386,6 +386,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Column headers must carry a ColumnType in their Tag, or this cast fails.
             this.m_ListViewSorter.ColumnIndex = e.Column;
             this.m_ListViewSorter.SortColumnType = (ColumnType)this.ListViewResult.Columns[e.Column].Tag;
+            this.ListViewResult.Sort();
         }
 
         #endregion
