@@ -306,14 +306,16 @@ namespace TORMETO.Acc.Client.Journal.Common {
 
             // A hojo or cyu can be copied only between rows that share the same subject id.
             if (((entityType == EntityType.Hojo) || (entityType == EntityType.Cyu)) &&
-                this.GetKmkEntityId(EntityType.Kmk, isFrom) != copyRowData.GetKmkEntityId(EntityType.Kmk, isFrom)) {
+                (!this.ExistKmkEntity(EntityType.Kmk, isFrom) ||
+                this.GetKmkEntityId(EntityType.Kmk, isFrom) != copyRowData.GetKmkEntityId(EntityType.Kmk, isFrom))) {
 
                 return false;
             }
 
             // A sho can be copied only when both rows share the same parent hojo id.
             if (((entityType == EntityType.Sho)) &&
-                (this.GetKmkEntityId(EntityType.Hojo, isFrom) != copyRowData.GetKmkEntityId(EntityType.Hojo, isFrom))) {
+                (!this.ExistKmkEntity(EntityType.Hojo, isFrom) ||
+                this.GetKmkEntityId(EntityType.Hojo, isFrom) != copyRowData.GetKmkEntityId(EntityType.Hojo, isFrom))) {
                 return false;
             }
 
