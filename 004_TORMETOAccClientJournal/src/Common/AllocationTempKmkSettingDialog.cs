@@ -143,17 +143,18 @@ namespace TORMETO.Acc.Client.Journal.Common
 			base.ClickOkButton();
 			if (!TableShikin.ValidateInputCellValue())
 			{
+				DialogResult = DialogResult.None;
 				return;
 			}
 			if (!TableNonShikin.ValidateInputCellValue())
 			{
+				DialogResult = DialogResult.None;
 				return;
 			}
 
 			if (!ValidateFormItem())
 			{
-				// Only this path resets DialogResult to None to keep the dialog open. The two
-				// earlier returns leave whatever base.ClickOkButton set.
+				// Each failed check resets DialogResult to None to keep the dialog open.
 				DialogResult = DialogResult.None;
 				return;
 			}
