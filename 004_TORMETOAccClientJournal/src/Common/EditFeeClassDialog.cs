@@ -1126,8 +1126,8 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             using (TextSearchDialog textSearchDialog = new TextSearchDialog())
             {
-                // The search starts from InsertRowIndex.
-                TextSearchContext context = new TextSearchContext(TableEditFeeClass.InsertRowIndex);
+                // The search starts from the row under the input frame.
+                TextSearchContext context = new TextSearchContext(TableEditFeeClass.InputFrame.Y);
 
                 context.Cells.Add(new TormetoCell("CellFeeClassName", CellType.Text));
 
