@@ -420,18 +420,25 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             this.TabControl.TabPages.Clear();
             this.TabControl.TabPages.AddRange(CreateTabPages());
+            bool placed = false;
 
             foreach (TabPage tabPage in this.TabControl.TabPages)
             {
                 // Only the tab matching the preselected line's paper type gets the TreeView. With
                 // nothing preselected the type is None, which matches no tab unless a tab was
-                // created for None, so the tree is left unparented until a tab is selected.
+                // created for None, so the tree is placed on the first tab below.
                 if ((NpcPaperType)tabPage.Tag == this.SelectedPaperType)
                 {
                     tabPage.Controls.Add(this.TreeView);
                     this.TabControl.SelectedTab = tabPage;
+                    placed = true;
                     break;
                 }
+            }
+            if (!placed && this.TabControl.TabPages.Count > 0)
+            {
+                this.TabControl.TabPages[0].Controls.Add(this.TreeView);
+                this.TabControl.SelectedTab = this.TabControl.TabPages[0];
             }
         }
 
@@ -498,8 +505,13 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Only nodes whose parent order number is 0 become roots; every other node hangs under
             // the row whose OrderNumber equals its ParentOrderNumber, so a BS row whose parent key
             // was not found also becomes a root.
+            List<TreeNodeInformation> nodeInfos;
+            if (this.m_NodeInfosDict.TryGetValue(paperType, out nodeInfos) == false)
+            {
+                return new TreeNode[0];
+            }
             var infoLookupWithParentOrederNumber =
-                this.m_NodeInfosDict[paperType].ToLookup(
+                nodeInfos.ToLookup(
                     entity => entity.ResultItemInformation.ParentOrderNumber);
 
             var infos = infoLookupWithParentOrederNumber[0].ToList();
