@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.BindingEntity.ConditionData.MgrList.AddRange(isCurrentTerm ? this.CurrentMgrList : this.PreviousMgrList);
             // The logon user's initial management unit is looked up in the current-term list, and
             // its code is what carries the selection across into the previous term's list.
-            string currentMgrCode = this.CurrentMgrList.Find(target => { return target.Id == this.LogOnUser.InitMgrId; }).Code;
+            string currentMgrCode = this.CurrentMgrList.Find(target => { return target.Id == this.LogOnUser.InitMgrId; })?.Code;
             switch (isCurrentTerm)
             {
                 case true:
