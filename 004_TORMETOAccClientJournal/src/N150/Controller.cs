@@ -331,7 +331,8 @@ namespace TORMETO.Acc.Client.Journal.N150
         {
             // IsClosing is set before the running view is cancelled and the lock is released, so a
             // DisplayView arriving meanwhile returns early. If the base class refuses to close,
-            // the flag is reset so the screen can be used again, but the lock stays released.
+            // the flag is reset so the screen can be used again, and the lock that was held is
+            // taken again.
             this.IsClosing = true;
 
             lock (this.m_ViewStateLock)
@@ -342,10 +343,18 @@ namespace TORMETO.Acc.Client.Journal.N150
                 }
             }
 
+            BEExclusiveRecord heldRecord = this.PastZanLockRecord;
             this.UnlockPastZan();
             if (!base.Closing())
             {
                 this.IsClosing = false;
+                lock (this.m_ViewStateLock)
+                {
+                    if (heldRecord != null && this.DisplayViewState != null)
+                    {
+                        this.DisplayViewState.ViewDocument.IsLocked = this.Lock(heldRecord.TargetMultipleKey.IntKey1.GetValueOrDefault(), heldRecord.TargetMultipleKey.IntKey2.GetValueOrDefault());
+                    }
+                }
                 return false;
             }
             return true;
@@ -480,9 +489,10 @@ namespace TORMETO.Acc.Client.Journal.N150
             // 自動反映をデータ領域単位のプロファイルに保存する
             using (ProfileSettings settings = ProfileSettings.CreateRoamingUserProfile(this.ClientInfo, ProfileStorageUnit.Area))
             {
-                // The area-unit profile is not saved explicitly here, unlike the roaming profile
-                // above.
+                // The area-unit profile is saved explicitly here, like the roaming profile above.
                 settings.Sections[feature].Entries["AutoReflect"].SetBool(this.MainForm.AutoReflect);
+
+                settings.Save();
             }
 
         }
