@@ -665,11 +665,11 @@ namespace TORMETO.Acc.Client.Journal.N150
         /// <summary>OnShown時点の起動時可能有効化対象の制御を行う。</summary>
         private void LoadOnShowEditCondition()
         {
-            // When FormShown fails, Close is requested, but the combo box is still filled
-            // afterwards.
+            // When FormShown fails, Close is requested and the combo box is not filled.
             if (m_Controller.FormShown() == false)
             {
                 this.Close();
+                return;
             }
             InitComboBoxNumberItems();
         }
@@ -1476,7 +1476,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             this.EmphasisCancel();
 
             // 見出しがコード列・科目名列を指していたら以降の処理は行わない。
-            if (TargetColumnIndex < 2)
+            if (TargetColumnIndex < 2 || TargetColumnIndex >= this.TreeTable.HeadColumns.Count)
             {
                 return;
             }
