@@ -404,6 +404,8 @@ namespace TORMETO.Acc.Client.Journal.N150
 			{
 				tempColumn = new TormetoRowColumn("NameColumn");
 				tempNameCell = new TormetoRowCell("KmkNameCell");
+				tempColumn.Cells.Add(tempNameCell);
+				treeData.RowStyle.Columns.Add(tempColumn);
 			}
 			else
 			{
@@ -411,14 +413,12 @@ namespace TORMETO.Acc.Client.Journal.N150
 				if (tempNameCell == null)
 				{
 					tempNameCell = new TormetoRowCell("KmkNameCell");
+					tempColumn.Cells.Add(tempNameCell);
 				}
 			}
 
 			// LockText replaces the shown name with the masked text from EditKmkName.
 			tempNameCell.CellStyle.LockText = EditKmkName(string.Empty, report);
-			tempColumn.Cells.Add(tempNameCell);
-
-			treeData.RowStyle.Columns.Add(tempColumn);
 		}
 
 		private AccTreeData CreateBaseTreeData(List<BEPastZanMonthlyItem> monthlyItemList)
