@@ -85,9 +85,9 @@ namespace TORMETO.Acc.Client.Journal.N210
         {
             decimal returnValue = decimal.Zero;
             // F2 rounds to two decimals, for example 12.345 gives "12.35" and -0.005 gives
-            // "-0.01". The text is formatted with the current culture but parsed with '.' as the
+            // "-0.01". The text is formatted with the invariant culture and parsed with '.' as the
             // separator, a leading sign allowed and no group separators.
-            if (!decimal.TryParse(ratio.ToString("F2"),
+            if (!decimal.TryParse(ratio.ToString("F2", CultureInfo.InvariantCulture),
                                 NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign,
                                 new NumberFormatInfo() { NumberDecimalDigits = 2 },
                                 out returnValue))
