@@ -1048,7 +1048,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         }
 
         result = CPJournalAllocationFactory.Create().Get(this.ClientInfo.CallerId,
-          kickInfoJournal.JournalHeaderId, false);
+          headerResult.Target[0].JournalAllocationId, false);
       }
 
       m_BEInputAllocation = result.Target;
