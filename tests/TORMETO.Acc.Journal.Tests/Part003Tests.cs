@@ -332,6 +332,40 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Reserved slips listed in descending order: each slip's lines still read back in line order.</summary>
+        [Fact]
+        public void Reserve003LinesKeepTheirOrderInADescendingList()
+        {
+            InDataArea(callerId =>
+            {
+                var reserve = new BEReserve { MgrId = 3, Code = "1", Name = "家賃003" };
+                reserve.DataList.Add(new BEReserveEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20 });
+                reserve.DataList.Add(new BEReserveEntry { LineNumber = 2, DrKmkId = 30, CrKmkId = 20 });
+                Part006Tests.Call(callerId, () => new DAReserve().BatchInsertWrapper(new List<BEReserve> { reserve }));
+
+                List<BEReserve> read = Part006Tests.Call(callerId, () => new DAReserve().SelectWrapper(new BEReserveCondition { OrderByDirection = false }));
+                Assert.Equal(new[] { 10, 30 }, Assert.Single(read).DataList.Select(d => d.DrKmkId).ToArray());
+            });
+        }
+
+        /// <summary>Program configuration: saving one program's row (as the launcher's AI40_Tax notice does) leaves the other programs' rows as they were.</summary>
+        [Fact]
+        public void ProgramConfiguration003ModifyChangesThatProgramOnly()
+        {
+            InDataArea(callerId =>
+            {
+                Part006Tests.Call(callerId, () => new DAProgramConfiguration().BatchInsert(new List<BEProgramConfiguration>
+                {
+                    new BEProgramConfiguration("AI40_Tax") { ConfigurationXmlText = "<a/>" },
+                    new BEProgramConfiguration("A210") { ConfigurationXmlText = "<b/>" },
+                }));
+                var modified = TORMETO.Acc.ClientProxy.CPProgramConfigurationFactory.Create().Modify(callerId, new BEProgramConfiguration("AI40_Tax") { ConfigurationXmlText = "<c/>" });
+                Assert.True(modified.Status != BusinessStatus.Error, modified.ErrorMessage);
+                List<BEProgramConfiguration> rows = Part006Tests.Call(callerId, () => new DAProgramConfiguration().Select(null));
+                Assert.Equal(new[] { "A210 <b/>", "AI40_Tax <c/>" }, rows.Select(r => r.ProgramId + " " + r.ConfigurationXmlText).OrderBy(t => t, StringComparer.Ordinal).ToArray());
+            });
+        }
+
         /// <summary>The DA factory gives the PostgreSQL forms of the DA classes on this server (and the local progress for DAProgress).</summary>
         [Fact]
         public void DAFactory003GivesThePostgresForms()
