@@ -202,6 +202,35 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A1D1 lists two reserves due (0002 first, by its earlier date); a click on the コード heading lists them by code,
+        /// 0001 first, and marks that heading.
+        /// </summary>
+        [Fact]
+        public void A1D1SortsItsListByTheColumnClicked()
+        {
+            InCompany("予約お知らせ並004", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE accareauser SET reserveannounce = 3;"
+                    + Part004N310Tests.Row("Reserve", new Dictionary<string, object> { { "Id", 1 }, { "Code", "0002" }, { "Name", "予約二" }, { "MgrId", 1 }, { "Type", 4 }, { "ReserveDate", 20250301 }, { "ScheduledDate", 20250301 } })
+                    + Part004N310Tests.Row("Reserve", new Dictionary<string, object> { { "Id", 2 }, { "Code", "0001" }, { "Name", "予約一" }, { "MgrId", 1 }, { "Type", 4 }, { "ReserveDate", 20250302 }, { "ScheduledDate", 20250302 } })
+                    + "INSERT INTO reserveuser SELECT r.id, u.id FROM reserve r, accareauser u;");
+                var notice = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A1D1.MainForm>(host, "A1D1", callerId + ";ProgramId=A1D1");
+                try
+                {
+                    var list = (ListView)Field(notice, "ListView");
+                    Func<string> codes = () => string.Join(" ", list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
+                    Assert.Equal("0002 0001", codes());
+                    typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+                    Assert.Equal("0001 0002 コード ▲", codes() + " " + list.Columns[1].Text);
+                }
+                finally
+                {
+                    Part001Tests.AnswerDialogs(() => ((Button)Field(notice, "ButtonNo")).PerformClick());
+                }
+            });
+        }
+
         /// <summary>A new reserved slip of A1D0 opened from the list (F3) in a company where 701 has 補助 011 and 012.</summary>
         private static void InNewReservedSlip(string companyName, Action<TormetoView> test)
         {

@@ -277,5 +277,39 @@ namespace TORMETO.Acc.Journal.Tests
                 form.Close();
             });
         }
+
+        /// <summary>
+        /// N150: 合計金額の自動反映 chosen in the 編集 menu is still chosen when N150 is opened again (its profile keeps it).
+        /// </summary>
+        [Fact]
+        public void N150KeepsAutoReflectForItsNextStart()
+        {
+            InCompany("過年度004c反", (host, callerId) =>
+            {
+                string n150 = callerId + ";ProgramId=N150";
+                Func<TORMETO.Acc.Client.Journal.N150.MainForm> open = () =>
+                {
+                    TORMETO.Acc.Client.Journal.N150.MainForm opened = null;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        opened = Part008Tests.Launch<TORMETO.Acc.Client.Journal.N150.MainForm>(host, "N150", n150);
+                        PumpUntil(() => opened.IsDisposed || CPPastCompTermFactory.Create().Find(n150, null).Target.Count > 0);
+                    }));
+                    return opened;
+                };
+                Func<Form, ToolStripMenuItem> autoReflect = form => (ToolStripMenuItem)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
+                    .GetField("EditItemAutoReflect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var first = open();
+                bool before = first.AutoReflect;
+                autoReflect(first).PerformClick();
+                Assert.Equal(!before, first.AutoReflect);
+                first.Close();
+                var again = open();
+                bool kept = again.AutoReflect;
+                autoReflect(again).PerformClick();
+                again.Close();
+                Assert.Equal(!before, kept);
+            });
+        }
     }
 }
