@@ -321,6 +321,38 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// AF80 offers a salary data pair with the .pyh/.pyd extensions that its folder search takes: the user picks from
+        /// the selection dialog, and closing it is no failure.
+        /// </summary>
+        [Fact]
+        public void AF80OffersAPyhHeaderWithItsPydDetails()
+        {
+            InCompany("給与受入pyh", areaUserId => string.Empty, (host, callerId) =>
+            {
+                var form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AF80.MainForm>(host, "AF80", callerId + ";ProgramId=AF80");
+                string folder = Path.Combine(Path.GetTempPath(), "p004b_pyh_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                try
+                {
+                    File.WriteAllText(Path.Combine(folder, "KYUYO.pyh"), "0001\tPAY\t\t20250425\t\t1\t\t1\r\n");
+                    File.WriteAllText(Path.Combine(folder, "KYUYO.pyd"), string.Empty);
+                    var pathSet = (TORMETO.Controls.TormetoPathSet)typeof(TORMETO.Acc.Client.Journal.AF80.MainForm)
+                        .GetField("PathSet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    pathSet.PathText = folder;
+                    var run = (ToolStripItem)typeof(TORMETO.Acc.Client.Journal.AF80.MainForm)
+                        .GetField("ToolItemRun", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    List<string> dialogs = Part001Tests.AnswerDialogs(run.PerformClick);
+                    Assert.Equal(new[] { "給与データの選択: " }, dialogs);
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
+                form.Close();
+            });
+        }
+
+        /// <summary>
         /// AB50 (bank data receiving) opens from the launcher and loads the company's bank accounts (it refuses to start without one).
         /// </summary>
         [Fact]
