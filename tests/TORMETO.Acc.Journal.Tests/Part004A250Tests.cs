@@ -1244,5 +1244,40 @@ namespace TORMETO.Acc.Journal.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// A230: two lines stored, and 表示 → 明細形式 → V12 chosen. The mouse passing over the cells of the empty line below
+        /// them, where the next line is typed, asks for their tips, and the program runs on.
+        /// </summary>
+        [Fact]
+        public void A230TakesTheMouseOverTheLineBeingTyped()
+        {
+            InCompany("出納帳004挿入", (host, callerId) =>
+            {
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "RightMoney", "1000" } }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "KmkCode", "701" }, { "LeftMoney", "20000" } }));
+                    Stored(callerId, form, 2);
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        ((ToolStripItem)Field(form, "DisplayMenuItemStyle_V12")).PerformClick();
+                        foreach (string cellName in new[] { "Date", "KmkCode", "RemText" })
+                        {
+                            Rectangle cell = table.GetCellRectangle(2, cellName);
+                            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table,
+                                new object[] { new MouseEventArgs(MouseButtons.None, 0, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                        }
+                    }));
+                    Assert.Equal(new object[] { false, true, 2 }, new object[] { form.IsDisposed, table.IsInsertingRow, table.InsertRowIndex });
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
     }
 }
