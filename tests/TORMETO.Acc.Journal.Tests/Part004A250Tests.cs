@@ -1279,5 +1279,57 @@ namespace TORMETO.Acc.Journal.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// A230 in a company whose slips wait for approval: 集計 draws two approved slips (入金 20,000, then 出金 1,000). A line
+        /// typed with 行挿入 above them (入金 500) waits for approval: it adds nothing to the balances below. 行削除 deletes it
+        /// and the balances stay 20,000 and 19,000, as 集計 draws them again.
+        /// </summary>
+        [Fact]
+        public void A230KeepsTheBalancesWhenALineWaitingForApprovalIsDeleted()
+        {
+            InCompany("出納帳004承認", (host, callerId) =>
+            {
+                Part004A280Tests.Sql(host, "UPDATE comp SET journalapprovalmode = 1;");
+                A250Form form;
+                TormetoView table = OpenBook(host, callerId, "A230", out form);
+                try
+                {
+                    foreach (int[] line in new[] { new[] { 20240501, 10, 11, 20000 }, new[] { 20240502, 11, 10, 1000 } })
+                    {
+                        var slip = new BEInputSlip();
+                        slip.Header.MgrId = form.Controller.MgrId;
+                        slip.Header.Date = (IntDate)line[0];
+                        slip.Header.State = JournalState.Registered;
+                        slip.Header.InputProgramClass = InputProgramClass.A230;
+                        slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = line[1], DrMoney = line[3], CrKmkId = line[2], CrMoney = line[3] });
+                        Part006Tests.Call(callerId + ";ProgramId=A230", () => new BCJournal().Create(slip));
+                    }
+                    string[] balances = { "20,000||20,000", "|1,000|19,000" };
+                    Assert.Equal(balances, Totalled(form, table, 2));
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        Click(table, 0, "Date");
+                        Part004A1D0Tests.Idle();
+                        ((ToolStripButton)Field(form, "ToolStripButtonInsert")).PerformClick();
+                    }));
+                    Assert.Empty(TypeLine(table, new Dictionary<string, string> { { "Date", "2024/05/01" }, { "KmkCode", "701" }, { "LeftMoney", "500" } }));
+                    PumpUntil(() => form.Controller.InputSlipList.Count(slip => slip != null && slip.Header.Id != 0) == 3);
+                    Assert.Equal(new[] { "500||" }.Concat(balances), Lines(table, 3));
+                    Assert.Equal(new[] { "現金出納帳入力: この伝票を削除しますか？" }, Part004AllocTests.AnswerYes(() =>
+                    {
+                        Click(table, 0, "LeftMoney");
+                        Part004A1D0Tests.Key(table, Keys.Enter);
+                        ((ToolStripButton)Field(form, "ToolStripButtonLineDelete")).PerformClick();
+                    }));
+                    Assert.Equal(balances, Lines(table, 2));
+                    Assert.Equal(balances, Totalled(form, table, 2));
+                }
+                finally
+                {
+                    N310Tests.GetMethod("Close", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form });
+                }
+            });
+        }
     }
 }
