@@ -366,6 +366,45 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// The calculated allocation (配賦元科目 消耗品費) is registered (F12, はい); on the condition dialog's search page 検索実行
+        /// lists it; the user then types 101 (現金) into 配賦元科目, Tab, and clicks 検索実行 again: nothing is listed.
+        /// </summary>
+        [Fact]
+        public void A280SearchesAgainForTheSourceAccountTypedAfterAnOpenSearch()
+        {
+            Part004bTests.InCompany("配賦再検索", Seed, (host, callerId) =>
+            {
+                var form = OpenCalculated(host, callerId + ";ProgramId=A280");
+                int[] listed = null;
+                List<string> seen = Answering(dialog =>
+                {
+                    ((TabControl)Field(dialog, "TabControl")).SelectedTab = (TabPage)Field(dialog, "TabPageSearch");
+                    var kmk = Part004bTests.AllControls((Control)Field(dialog, "CodeSettingMgrBuKmk")).OfType<TORMETO.Acc.UIParts.CodeSet.AccCodeSet>().Single(box => box.Name == "CodeSetKmk");
+                    var search = (Button)Field(dialog, "ButtonBeginSearch");
+                    var list = (ListView)Field(dialog, "ListViewResult");
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        search.PerformClick();
+                        int first = list.Items.Count;
+                        kmk.CodeTextBox.Focus();
+                        kmk.CodeTextBox.Text = "101";
+                        typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(kmk.CodeTextBox, new object[] { Keys.Tab });
+                        search.PerformClick();
+                        listed = new[] { first, list.Items.Count };
+                        ((Button)Field(dialog, "ButtonCancel")).PerformClick();
+                    }));
+                }, () =>
+                {
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    PumpUntil(() => form.IsDisposed || listed != null && !Application.OpenForms.Cast<Form>().Any(open => open.Modal));
+                });
+                Assert.True(listed != null, string.Join(" / ", seen));
+                Assert.Equal(new[] { 1, 0 }, listed);
+                Answering(null, () => form.Close());
+            });
+        }
+
         private static IEnumerable<Control> Descendants(Control control)
         {
             return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));
