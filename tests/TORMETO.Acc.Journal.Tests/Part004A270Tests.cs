@@ -191,6 +191,67 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A270: two slips saved (numbers 1 and 2); F6 opens the search, 検索実行 lists both, and two clicks on the 伝票番号 header
+        /// sort the list by number descending: slip 2 comes first and the header shows ▼.
+        /// </summary>
+        [Fact]
+        public void A270SortsTheSearchResultByTheClickedHeader()
+        {
+            InCompany("取引合計004g", (host, callerId) =>
+            {
+                MakeNpc(host);
+                A270Form form = null;
+                var table = default(TormetoView);
+                Part001Tests.AnswerDialogs(() =>
+                {
+                    form = Part008Tests.Launch<A270Form>(host, "A270", callerId + ";ProgramId=A270");
+                    table = (TormetoView)Field(form, "Table");
+                    PumpUntil(() => form.IsDisposed || table.DataRowCount == 2);
+                });
+                try
+                {
+                    foreach (string money in new[] { "100", "200" })
+                    {
+                        Part004AllocTests.AnswerYes(() =>
+                        {
+                            TypeInto(table, 1, "DrMoney", money);
+                            TypeInto(table, 0, "CrMoney", money);
+                            ((TormetoCommandManager)Field(form, "CommandManager")).Execute((TormetoCommandItem)Field(form, "CommandItemSave"));
+                            Part004A1D0Tests.Idle();
+                        });
+                    }
+                    string shown = null;
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal && open.Visible).ToList())
+                            {
+                                ((Timer)sender).Stop();
+                                ((Button)Field(dialog, "ButtonBeginSearch")).PerformClick();
+                                var list = (ListView)Field(dialog, "ListViewResult");
+                                for (int click = 0; click < 2; click++)
+                                {
+                                    typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new ColumnClickEventArgs(1) });
+                                }
+                                shown = string.Join(" ", list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)) + " " + list.Columns[1].Text;
+                                dialog.Close();
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.FunctionKey(form, Keys.F6).PerformClick();
+                    }
+                    Assert.Equal("2 1 伝票番号 ▼", shown);
+                }
+                finally
+                {
+                    Part004AllocTests.Answer("No", () => form.Close());
+                    form.Dispose();
+                }
+            });
+        }
+
         /// <summary>Presses F12 (閉じる) on the function bar and waits for the form to close; returns the dialogs it showed.</summary>
         private static List<string> PressF12ToClose(A270Form form)
         {
