@@ -501,6 +501,78 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// With 仕訳締切日付 2024/04/15, 実行 of the deal dated on that day (701 / 101) is refused in the transfer setting dialog
+        /// with the lock date's message, and no slip is registered.
+        /// </summary>
+        [Fact]
+        public void AI40RefusesASlipDatedOnTheJournalLockDate()
+        {
+            InCompany(new[] { "TaxClass", "KmkAttribute", "Kmk", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 1, "CrTaxClassId", 1),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    Func<string, object> sql = text =>
+                    {
+                        using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                        {
+                            connection.Open();
+                            using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + ((IClientCallReceiver)host).LogOnDataArea + "\"; " + text, connection))
+                            {
+                                return command.ExecuteScalar();
+                            }
+                        }
+                    };
+                    sql("UPDATE comp SET journallockdate = 20240415");
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    Click((TORMETO.Controls.TormetoView)field("ViewList"), 0, "CellState");
+                    PumpUntil(() => !((System.ComponentModel.BackgroundWorker)field("SelectedViewWorker")).IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    Type(table, "KmkCodeMain", "701");
+                    Type(table, "KmkCodeMatch", "101");
+
+                    // F11: the setting dialog's 実行 (OK) is answered by a message; the dialog is then cancelled.
+                    var seen = new List<string>();
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal && open.Visible);
+                            var setting = dialog as TORMETO.Acc.Client.Journal.AI40.TransferSettingDialog;
+                            string button = seen.Count == 0 ? "ButtonOK" : "ButtonCancel";
+                            if (setting != null && !seen.Contains(button))
+                            {
+                                seen.Add(button);
+                                setting.BeginInvoke(new Action(() => ((Button)setting.Controls.Find(button, true).Single()).PerformClick()));
+                            }
+                            else if (dialog != null && setting == null)
+                            {
+                                seen.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                                Part004bTests.AllControls(dialog).OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        Part004A1D0Tests.Press(form, Keys.F11);
+                    }
+                    Assert.True(seen.Count > 1 && (seen[1] ?? string.Empty).StartsWith("仕訳締切日付が設定されています。"), string.Join(" / ", seen));
+                    Assert.Equal(0L, sql("SELECT count(*) FROM journalheader"));
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
         /// before the first is refused and leaves the state as the first one wrote it.
         /// </summary>
