@@ -573,6 +573,47 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 自動仕訳 (Shift+F8) on the deal's empty second line, with pattern 0001 (701 / 101 1,100) picked: the line takes 701 / 101,
+        /// though 701 carries no tax class of its own.
+        /// </summary>
+        [Fact]
+        public void AI40TakesAnAutoJournalWhoseAccountHasNoTaxClass()
+        {
+            InCompany(new[] { "TaxClass", "KmkAttribute", "Kmk", "Auto", "AutoEntry", "DealData" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1),
+                    Values("Id", 1, "Code", "0001", "Name", "文具004c", "MgrId", 0),
+                    Values("AutoId", 1, "LineNumber", 1, "DrKmkId", 30, "DrMoney", 1100, "CrKmkId", 10, "CrMoney", 1100, "CrTaxClassId", 1),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                },
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    Click((TORMETO.Controls.TormetoView)field("ViewList"), 0, "CellState");
+                    PumpUntil(() => !((System.ComponentModel.BackgroundWorker)field("SelectedViewWorker")).IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 1);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    form.ActiveControl = table;
+                    Click(table, 1, "KmkCodeMain");
+                    Part004A1D0Tests.Press(form, Keys.Shift | Keys.F8);
+                    PumpUntil(() => Application.OpenForms.OfType<TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEAuto>>().Any(open => open.Visible));
+                    Part004A210Tests.PickAndOk(Application.OpenForms.OfType<TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEAuto>>().Single(open => open.Visible), "0001");
+                    Part004A1D0Tests.Idle();
+                    Assert.Equal(new[] { "701", "101" }, new[] { "KmkCodeMain", "KmkCodeMatch" }.Select(name => table.GetFormatCellString(1, name)));
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                });
+        }
+
+        /// <summary>
         /// Setting a deal's state (転送しない) is written with a new update time; a second write carrying the update time read
         /// before the first is refused and leaves the state as the first one wrote it.
         /// </summary>
