@@ -476,17 +476,21 @@ namespace TORMETO.Acc.Client.Journal.N210
         private void TableAllocationDestination_PopupTipHelp(object sender, TipHelpEventArgs e)
         {
             int dataRow = e.Point.Y;
-            // While a row is being inserted, table rows at or after the insert point are shifted
+            // While a row is being inserted, table rows after the insert point are shifted
             // by one from m_DataList. For example, with an insert at 2, table row 3 maps to data
-            // row 4.
+            // row 2.
             if (TableAllocationDestination.IsInsertingRow && TableAllocationDestination.InsertRowIndex <= e.Point.Y)
             {
-                dataRow = e.Point.Y + 1;
+                if (TableAllocationDestination.InsertRowIndex == e.Point.Y)
+                {
+                    return;
+                }
+                dataRow = e.Point.Y - 1;
             }
 
             //名称ポップヘルプの処理
             string cellName = e.CellName;
-            // This covers the inserting row and rows past the end, which have no data to show.
+            // This covers rows past the end, which have no data to show.
             if (m_DataList.Count <= dataRow)
             {
                 return;
@@ -597,9 +601,8 @@ namespace TORMETO.Acc.Client.Journal.N210
                     //フォーカスを金額合計へ
                     SetCellFocus(rowIndex, "DrMoney");
                 }
-                // This is a separate if rather than else-if. That is harmless, because when the
-                // cell is RatioBu none of the later names match.
-                if (cellName == "RatioKmk")
+                // This continues the same else-if chain, so each cell name is handled once.
+                else if (cellName == "RatioKmk")
                 {
                     //比率(科目)のデフォルト比率へのリセット
                     SetKmkRatio(rowIndex, decimal.Zero);
