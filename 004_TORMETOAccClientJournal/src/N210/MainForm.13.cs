@@ -963,7 +963,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             // 
             // ToolStripSeparatorAllocationBasis
             // 
-            this.CommandManager.SetCommandItem(this.ToolStripSeparatorAllocationBasis, this.CommandItemJournalClass);
+            this.CommandManager.SetCommandItem(this.ToolStripSeparatorAllocationBasis, this.CommandItemAllocationBasis);
             this.ToolStripSeparatorAllocationBasis.Name = "ToolStripSeparatorAllocationBasis";
             this.ToolStripSeparatorAllocationBasis.Size = new System.Drawing.Size(6, 42);
             // 
@@ -993,7 +993,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             // 
             // ToolStripSeparatorJournalClass
             // 
-            this.CommandManager.SetCommandItem(this.ToolStripSeparatorJournalClass, null);
+            this.CommandManager.SetCommandItem(this.ToolStripSeparatorJournalClass, this.CommandItemJournalClass);
             this.ToolStripSeparatorJournalClass.Name = "ToolStripSeparatorJournalClass";
             this.ToolStripSeparatorJournalClass.Size = new System.Drawing.Size(6, 42);
             // 
