@@ -647,7 +647,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                     // Delete clears the id to 0 and the text to empty, which UpdateLabelIcon shows
                     // as no icon.
                     case LabelDialogResult.Delete:
-                        // Delete on a new slip does not call BeginChanged, unlike the other local
+                        // Delete on a new slip calls BeginChanged, like the other local
                         // edits.
                         if (this.Controller.State == JournalClientState.New)
                         {
@@ -655,6 +655,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                             m_DataList[row].LabelString = string.Empty;
 
                             UpdateLabelIcon(row);
+                            this.Controller.BeginChanged();
                         }
                         else if (this.Controller.State == JournalClientState.View
                             || this.Controller.State == JournalClientState.Remove)
