@@ -451,9 +451,9 @@ namespace TORMETO.Acc.Client.Journal.N310
             // 明細行合計の印字前に、次行データ（明細行合計の印字対象行）でmark印字する様にヘッダー情報の中に格納
             if (context.RowType == "Total")
             {
-                // If IsChangingPageBySlip is false, a page break is forced after every total row,
+                // If IsChangingPageBySlip is true, a page break is forced after every total row,
                 // so each voucher starts a page.
-                if (!this.OutputCondition.OtherOutputCondition.IsChangingPageBySlip)
+                if (this.OutputCondition.OtherOutputCondition.IsChangingPageBySlip)
                 {
                     context.NextPage = true;
                 }
