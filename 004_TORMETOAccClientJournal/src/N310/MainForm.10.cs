@@ -79,7 +79,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         private void ShowAutoRefDialog(bool showMessage)
         {
             //既に表示されている場合は何もしない
-            if (RefDialogAuto.Visible || RefDialogAuto == null)
+            if (RefDialogAuto == null || RefDialogAuto.Visible)
             {
                 return;
             }
