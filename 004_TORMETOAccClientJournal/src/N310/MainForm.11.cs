@@ -290,10 +290,10 @@ namespace TORMETO.Acc.Client.Journal.N310
 					}
 				}
 
-				// 借方・貸方とも金額が入力されている行を記録する
-				if ((entry.DrMoney != Decimal.Zero) && (entry.CrMoney != Decimal.Zero))
+				// 借方・貸方いずれかに金額が入力されている行を記録する
+				if ((entry.DrMoney != Decimal.Zero) || (entry.CrMoney != Decimal.Zero))
 				{
-					// Only lines with both sides filled are collected. An empty addEntries
+					// Only lines with an amount on either side are collected. An empty addEntries
 					// therefore sends the slip to the "no input" branch below.
 					addEntries.Add(entry);
 				}
