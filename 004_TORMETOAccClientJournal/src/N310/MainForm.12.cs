@@ -381,8 +381,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 else
                 {
                     // When the row is unbalanced, the side chosen by DrCrMoneyMode is taken as
-                    // correct. The other side's amount is overwritten with that total and its tax
-                    // is recalculated.
+                    // correct. The other side's amount and tax are recalculated from that total.
                     decimal taxMoney = decimal.Zero;
                     BETaxClass taxClass = null;
                     TaxRoundType roundtype = TaxRoundType.InternalInc_Up;
@@ -413,6 +412,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                                                         roundtype,
                                                                         this.Controller.Comp
                                                                       );
+                            crTotalMoney -= taxMoney;
                         }
                         else if (m_TaxCalcMode != TaxCalcMode.None)
                         {
@@ -435,6 +435,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         if (m_TaxCalcMode == TaxCalcMode.External)
                         {
                             taxMoney = JournalCommonTools.CalcTaxMoney(drTotalMoney, taxClass, TaxCalcMode.Internal, roundtype, this.Controller.Comp);
+                            drTotalMoney -= taxMoney;
                         }
                         else if (m_TaxCalcMode != TaxCalcMode.None)
                         {
