@@ -95,10 +95,12 @@ namespace TORMETO.Acc.Client.Journal.N310
                             }));
 
                     // During async loading the group and area-user lists are not added yet. Note
-                    // that these two lists are appended to without being cleared.
+                    // that these two lists are cleared before being filled again.
                     if (!this.Controller.IsAsyncLoading)
                     {
                         this.CodeSetService.FilterMode = true;
+                        this.m_ConditionEx.ConditionData.BuGroupList.Clear();
+                        this.m_ConditionEx.ConditionData.AreaUserList.Clear();
                         this.m_ConditionEx.ConditionData.BuGroupList.AddRange
                                             (this.Controller.BuGroupList.FindAll(
                                                     (buGroup) => { return (buGroup.BuLockType == MasterLockType.All); }
