@@ -547,7 +547,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					UpdateInTranIcon(rowIndex);
 
 					// 手動入力フラグをONにする
-					m_InTranSettings[row].Manual = true;
+					m_InTranSettings[rowIndex].Manual = true;
 				}
 			});
 		}
