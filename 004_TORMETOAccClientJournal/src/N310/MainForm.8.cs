@@ -197,9 +197,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         private void UpdateAuto(TormetoCommandItem item)
         {
             // Automatic journals are offered only while nothing is chosen in the service, debit or
-            // credit selectors. Controller is not null-checked here, unlike in the other update
-            // methods.
-            item.Enabled = (CodeSetService.SelectedData == null
+            // credit selectors, and only while a controller is attached.
+            item.Enabled = (Controller != null
+                && CodeSetService.SelectedData == null
                 && CodeSettingDr.SelectedKmk == null
                 && CodeSettingCr.SelectedKmk == null
                 && Controller.AutoList.Count > 0);
@@ -386,9 +386,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             if (Controller != null)
             {
-                // m_BEInputSlip is dereferenced without a null check, so this assumes a slip is
-                // loaded whenever Controller exists.
-                if ((m_BEInputSlip.SlipState == SlipState.RemitAdviceInput)
+                // The command stays disabled until a slip is loaded.
+                if ((m_BEInputSlip != null)
+                    && (m_BEInputSlip.SlipState == SlipState.RemitAdviceInput)
                     && (Table.TableControl.SelectedArea.Height == 1)
                     && IsEnterInputRow())
                 {
