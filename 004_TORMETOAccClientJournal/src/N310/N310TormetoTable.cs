@@ -739,7 +739,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 // 明細行が未生成の場合。
                 if (this.Table.Rows[i] == null)
                 {
-                    this.Table.Rows[i] = new TormetoRow { Locked = locked };
+                    this.Table.Rows[i] = new TormetoRow { Locked = locked ? (i < dataCount) : false };
                 }
                 else
                 {
