@@ -1006,12 +1006,18 @@ namespace TORMETO.Acc.Client.Journal.N810
 			this.m_SearchCondition.HeaderId = 0;
 			this.m_SearchCondition.HeaderIdOperator = WhereQueryOperator.LessThan;
 			// The label filter is set only when ids or the no-label option were chosen; otherwise
-			// the previous label operator is left as it was.
+			// the label filter is cleared.
 			if (findConditionEx.LabelSetting.IdList.Count > 0 || findConditionEx.LabelSetting.IncludeNoLabel)
 			{
 				this.m_SearchCondition.IncludeNoLabel = findConditionEx.LabelSetting.IncludeNoLabel;
 				this.m_SearchCondition.LabelIdCollection = findConditionEx.LabelSetting.IdList;
 				this.m_SearchCondition.LabelIdOperator = WhereQueryOperator.In;
+			}
+			else
+			{
+				this.m_SearchCondition.IncludeNoLabel = false;
+				this.m_SearchCondition.LabelIdCollection = findConditionEx.LabelSetting.IdList;
+				this.m_SearchCondition.LabelIdOperator = WhereQueryOperator.None;
 			}
 			this.m_SearchCondition.LabelString = findConditionEx.LabelSetting.Text;
 			this.m_SearchCondition.LabelStringOperator = ((string.IsNullOrEmpty(this.m_SearchCondition.LabelString) ? WhereQueryOperator.None : WhereQueryOperator.Contain));
@@ -1161,11 +1167,14 @@ namespace TORMETO.Acc.Client.Journal.N810
 		/// </summary>
 		private void CreateCallback(IAsyncResult result)
 		{
-			// On a worker exception the method returns before clearing m_JournalWorkerState, so
-			// AsyncRegistorType stays non-None and further saves keep being refused.
+			// On a worker exception the state is cleared and the indicator hidden before the
+			// exception is shown, so later saves are accepted again.
 			if (this.m_JournalWorkerState.WorkerException != null)
 			{
-				base.ShowMainFormException(this.m_JournalWorkerState.WorkerException);
+				Exception createException = this.m_JournalWorkerState.WorkerException;
+				this.m_JournalWorkerState = null;
+				this.MainForm.BeginInvoke(new System.Action(this.MainForm.HideWorkerState));
+				base.ShowMainFormException(createException);
 				return;
 			}
 			this.MainForm.BeginInvoke(new System.Action(this.MainForm.HideWorkerState));
@@ -1249,7 +1258,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 					TormetoBusinessErrorBox.Show(this.MainForm, businessEntityResult, this.MainForm.ProgramName);
 					// Only the exclusive-lock error code discards the edits and drops the lock;
 					// other errors leave the user editing with the lock still held.
-					if (businessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Exclusive, "BCJNL"))
+					if (businessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Exclusive, "BCCFA"))
 					{
 						base.Undo(false);
 						base.ExclusiveRecord = null;
@@ -1326,7 +1335,17 @@ namespace TORMETO.Acc.Client.Journal.N810
 		{
 			if (this.m_JournalWorkerState.WorkerException != null)
 			{
-				base.ShowMainFormException(this.m_JournalWorkerState.WorkerException);
+				Controller.CashFlowAdjustedJournalWorkerState failedState = this.m_JournalWorkerState;
+				this.m_JournalWorkerState = null;
+				this.MainForm.BeginInvoke(new System.Action(this.MainForm.HideWorkerState));
+				base.ShowMainFormException(failedState.WorkerException);
+				try
+				{
+					this.Unlock(failedState.JournalLock);
+				}
+				catch (Exception)
+				{
+				}
 				return;
 			}
 			this.MainForm.BeginInvoke(new System.Action(this.MainForm.HideWorkerState));
