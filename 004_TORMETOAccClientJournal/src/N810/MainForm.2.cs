@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                     }
                     else
                     {
-                        nextCellName = "DrKmkCode";
+                        nextCellName = "CrKmkCode";
                     }
                 }
                 else if (focusedCellName == "CrMoney")
