@@ -591,9 +591,8 @@ namespace TORMETO.Acc.Client.Journal.N810
 		//■「会社初期設定」の更新ハンドラ
 		private void UpdateInitBuSetting( TormetoCommandItem commandItem )
 		{
-			// Controller has no null check here, so this handler relies on the controller already
-			// existing.
-			commandItem.Enabled = Controller.Mgr != null;
+			// Controller can be null here, in which case the command is disabled.
+			commandItem.Enabled = Controller != null && Controller.Mgr != null;
 		}
 
 		//-----------------------------------------------------
