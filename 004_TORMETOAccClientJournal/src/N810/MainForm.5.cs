@@ -535,7 +535,7 @@ namespace TORMETO.Acc.Client.Journal.N810
         {
             if (e.CellName == "Label")
             {
-                e.TipText = m_BECashFlowAdjustedSlip.DataList[e.Point.Y].LabelString;
+                e.TipText = (m_BECashFlowAdjustedSlip.DataList.Count > e.Point.Y) ? m_BECashFlowAdjustedSlip.DataList[e.Point.Y].LabelString : string.Empty;
                 // An empty label cancels the popup, so no empty tip is shown.
                 if (string.IsNullOrEmpty(e.TipText))
                 {
