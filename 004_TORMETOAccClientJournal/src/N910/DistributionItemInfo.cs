@@ -21,7 +21,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 		{
 			// Equality and the hash use only DistributionMode, so two items with the same mode are
 			// treated as the same choice, for example in a list lookup.
-			if (obj == null)
+			if (!(obj is DistributionItemInfo))
 			{
 				return false;
 			}
