@@ -135,7 +135,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             var beBudgetGetNumberDate = SelectedBudgetGetNumberDate;
             // With no loaded headers the selected number is marked unregistered and its date range
             // cleared, so the combo shows it as free.
-            if (ViewDocument == null || ViewDocument.BudgetReport.BudgetHeaderList == null)
+            if (ViewDocument == null || ViewDocument.BudgetReport.BudgetHeaderList == null || ViewDocument.BudgetReport.BudgetHeaderList.Count() == 0)
             {
                 beBudgetGetNumberDate.BudgetRegister = false;
                 beBudgetGetNumberDate.BudgetDateFrom = (IntDate)0;
