@@ -619,9 +619,9 @@ namespace TORMETO.Acc.Client.Journal.N910
                     columnWidth = nameWidth + kmkCodeLength + 19f * 3 + 11f + 16f + 7f;
                 }
 
-                // The width is reduced by 16 when DetailsShow is set, even though the details
+                // The width is reduced by 16 when DetailsShow is not set, because the details
                 // column is only added to the body when it is set.
-                if (DetailsShow)
+                if (!DetailsShow)
                 {
                     columnWidth -= 16f;
                 }
