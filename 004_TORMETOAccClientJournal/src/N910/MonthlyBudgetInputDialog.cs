@@ -524,7 +524,11 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             // The discard question is asked only for closes started by the user. Closes for other
             // reasons pass straight through without the base call.
-            if (!CancelFormClosing()) return;
+            if (!CancelFormClosing())
+            {
+                e.Cancel = true;
+                return;
+            }
 
             base.OnFormClosing(e);
         }
