@@ -707,6 +707,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
             {
                 // 自動反映チェック
                 localUsersSettings.Sections[programId].Entries["AutoReflect"].SetBool(this.MainForm.AutoReflect);
+                // プロファイルを保存
+                localUsersSettings.Save();
             }
         }
         #endregion
