@@ -1630,8 +1630,9 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             EmphasisCancel();
 
-            // Columns 0 and 1 (code and name) are never highlighted.
-            if (columnIndex < 2)
+            // Columns 0 and 1 (code and name) are never highlighted, nor is anything when no
+            // column holds the input cell.
+            if (columnIndex < 2 || columnIndex >= TreeTable.BodyColumns.Count)
                 return;
 
             // 列を強調表示にする
