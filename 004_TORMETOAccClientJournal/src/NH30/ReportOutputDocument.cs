@@ -423,8 +423,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
             var headerList = context.Header as List<BEInTranAdjustedDataReportPrintHeader>;
             var record = context.Record as BEInTranAdjustedDataReportPrintBody;
             BEInTranAdjustedDataReportPrintHeader header = null;
-            // Only non-PDF output requires a header. In PDF the header stays null, so the DateTerm
-            // branch assumes non-PDF output.
+            // Only non-PDF output requires a header. In PDF the header is taken when present, and the
+            // DateTerm branch leaves the item unset without it.
             if (context.OutputType != OutputType.Pdf)
             {
                 if (headerList == null || headerList.Count == 0 || record == null)
@@ -445,10 +445,19 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 {
                     return;
                 }
+
+                if (headerList != null && headerList.Count > 0)
+                {
+                    header = headerList[0];
+                }
             }
 
             if (context.Item.Name == "DateTerm")
             {
+                if (header == null)
+                {
+                    return;
+                }
                 context.Item.Value = Converter.ToDateTermString(
                     context.Item.Format,
                     context.KoyomiMode,
@@ -631,6 +640,10 @@ namespace TORMETO.Acc.Client.Journal.NH30
             base.OnEndRecord(context);
 
             var record = context.Record as BEInTranAdjustedDataReportPrintBody;
+            if (this.IsOneRecordTwoPage && this.m_CashedPageFlg && this.m_CurrentRow < this.m_DataSet.Count)
+            {
+                record = this.m_DataSet[this.m_CurrentRow] as BEInTranAdjustedDataReportPrintBody;
+            }
             if (record == null)
             {
                 return;
