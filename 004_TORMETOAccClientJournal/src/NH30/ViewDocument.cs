@@ -372,6 +372,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
             {
                 column = new TormetoRowColumn("NameColumn");
                 cell = new TormetoRowCell("KmkNameCell");
+                column.Cells.Add(cell);
+                treeData.RowStyle.Columns.Add(column);
             }
             else
             {
@@ -379,16 +381,15 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 if (cell == null)
                 {
                     cell = new TormetoRowCell("KmkNameCell");
+                    column.Cells.Add(cell);
                 }
             }
             // EditKmkName ignores the given name when the account lock type is Reference, so passing an
             // empty string still yields the masked, indented name.
             cell.CellStyle.LockText = EditKmkName(string.Empty, report);
 
-            // The cell and column are added even when they were found above, so an existing entry
-            // may end up listed twice.
-            column.Cells.Add(cell);
-            treeData.RowStyle.Columns.Add(column);
+            // The cell and column are added above only when they were newly created, so an
+            // existing entry is listed once.
         }
 
         /// <summary>
