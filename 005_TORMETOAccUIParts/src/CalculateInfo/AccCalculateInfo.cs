@@ -245,7 +245,9 @@ namespace TORMETO.Acc.UIParts.CalculateInfo
             base.OnFontChanged(e);
 
             // フォントの大きさが変更されたときには、高さも変更する。
+            var texts = m_Texts;
             this.DataRowCount = this.DataRowCount;
+            Array.Copy(texts, m_Texts, Math.Min(texts.Length, m_Texts.Length));
 
             // ToolTipのフォントを元にサイズを算出する。
             if (10.0f <= this.Font.Size)
@@ -289,12 +291,18 @@ namespace TORMETO.Acc.UIParts.CalculateInfo
                 
                 // The loop ends only when the text fits or the size reaches 3 or below, so very
                 // long text may still overflow.
+                var prevFont = font;
                 font = new Font(this.Font.FontFamily, param, this.Font.Style);
+                if (!ReferenceEquals(prevFont, this.Font))
+                    prevFont.Dispose();
                 msize = graphics.MeasureString(m_Texts[rowIndex], font);
             }
 
             // 文章書き込み
-            graphics.DrawString(m_Texts[rowIndex], font, Brushes.Blue, new RectangleF(0, (RowHeight * rowIndex) + TopPadding, CanPaintWidth, this.FontHeight), new StringFormat() {Alignment = StringAlignment.Far});
+            using (var format = new StringFormat() {Alignment = StringAlignment.Far})
+                graphics.DrawString(m_Texts[rowIndex], font, Brushes.Blue, new RectangleF(0, (RowHeight * rowIndex) + TopPadding, CanPaintWidth, this.FontHeight), format);
+            if (!ReferenceEquals(font, this.Font))
+                font.Dispose();
             
             // ツールチップのフォントより小さくなったら、ツールチップに表示する。
             if (param < this.m_ToolTipSize)
@@ -346,6 +354,13 @@ namespace TORMETO.Acc.UIParts.CalculateInfo
             this.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
             this.ResumeLayout(false);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+                this.components.Dispose();
+            base.Dispose(disposing);
         }
         #endregion // デザイナ生成コード
     }
