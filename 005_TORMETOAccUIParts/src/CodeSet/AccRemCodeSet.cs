@@ -685,12 +685,16 @@ namespace TORMETO.Acc.UIParts.CodeSet
 
             if (null != propInfo)
             {
-                // The property value must not be null, or ToString throws. A non-string value is
+                // A null property value shows as empty text. A non-string value is
                 // shown through its ToString.
-                this.EditText = propInfo.GetValue(this.BindingEntity, null).ToString();
+                this.EditText = Convert.ToString(propInfo.GetValue(this.BindingEntity, null));
             }
 
             // 参照ウィンドウを設定する
+            if (null != this.m_RefDialog)
+            {
+                this.m_RefDialog.Dispose();
+            }
             this.m_RefDialog = new AccRefDialog<BERem>(this.ClientProcess);
             // The list is filled from RemList as it stands at bind time; every bind toward the
             // control creates a new dialog.
