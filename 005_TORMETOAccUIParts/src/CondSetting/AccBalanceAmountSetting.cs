@@ -221,8 +221,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			// Selects 以上. If BindData ran before Load, this replaces the range that was bound.
-			this.ComboBoxRange.SelectedIndex = 0;
+			// Selects 以上 when nothing is selected yet, so a range bound before Load is kept.
+			if (this.ComboBoxRange.SelectedIndex < 0)
+			{
+				this.ComboBoxRange.SelectedIndex = 0;
+			}
 		}
 		#endregion
 
@@ -376,7 +379,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
 		private void CheckBoxIsEffective_CheckedChanged(object sender, EventArgs e)
 		{
-			SetBalanceAmountEnabled(IsEffective);
+			SetBalanceAmountEnabled(ControlaEnabled && IsEffective);
 		}
 
 		private void MoneyBoxValue_TextChanged(object sender, EventArgs e)
