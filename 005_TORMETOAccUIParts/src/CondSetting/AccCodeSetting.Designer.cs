@@ -103,7 +103,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			this.MultiRadioButtonKmkType.ClientProcess = null;
 			this.FlowLayoutPanel.SetFlowBreak(this.MultiRadioButtonKmkType, true);
 			this.MultiRadioButtonKmkType.ItemList.Add(new TORMETO.Controls.TormetoMultiRadioButton.Item("0", "勘定科目", 14, ""));
-			this.MultiRadioButtonKmkType.ItemList.Add(new TORMETO.Controls.TormetoMultiRadioButton.Item("0", "予約科目", 14, ""));
+			this.MultiRadioButtonKmkType.ItemList.Add(new TORMETO.Controls.TormetoMultiRadioButton.Item("1", "予約科目", 14, ""));
 			this.MultiRadioButtonKmkType.Location = new System.Drawing.Point(0, 0);
 			this.MultiRadioButtonKmkType.Margin = new System.Windows.Forms.Padding(0, 0, 0, 1);
 			this.MultiRadioButtonKmkType.MaxLabelLength = 0;
@@ -524,6 +524,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			this.LabeledLabelForeignCurrency.Size = new System.Drawing.Size(252, 20);
 			this.LabeledLabelForeignCurrency.TabIndex = 18;
 			this.LabeledLabelForeignCurrency.TabStop = false;
+			this.LabeledLabelForeignCurrency.Visible = false;
 			// 
 			// LabelDummy
 			// 
