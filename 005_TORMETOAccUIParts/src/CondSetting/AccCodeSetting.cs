@@ -117,6 +117,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private string m_ProgramName = string.Empty;
         private CodeSetKmkType m_OldCodeSetKmkType;
         private BEReserveKmkHojo m_OldReserveKmkHojo;
+        private HashSet<int> m_NarrowIdSet;
 
         /// <summary>
         /// Properties are set through their setters so the values also reach every child picker.
@@ -471,7 +472,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
         [ Description( "常に入力コードのチェックを行うかどうかを設定します。" + 
                          "このプロパティに true を設定した場合、" +
-                         "コードエディットからフォーカス移動した全てのタイミングでチェックが行われます。" ), Category( "ACC" ), DefaultValue( true ) ]
+                         "コードエディットからフォーカス移動した全てのタイミングでチェックが行われます。" ), Category( "ACC" ), DefaultValue( false ) ]
         public bool IsValidateAlways
         {
             get{ return this.m_IsValidateAlways;}
@@ -1477,9 +1478,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
             {
                 return;
             }
-            // ToList copies only the references. The RemoveAll below therefore trims ReserveIdList
-            // on the same entries held in condition.ReserveKmkHojoList, and that narrowing
-            // persists for later binds.
+            // ToList copies only the references, so the entries are shared with
+            // condition.ReserveKmkHojoList. Their ReserveIdList is left as it is, and the
+            // narrowing set is kept for the write-back instead.
             var list = condition.ReserveKmkHojoList.ToList();
 
             var narrowIdSet = default( HashSet<int> );
@@ -1502,13 +1503,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 }
             }
 
-            list.ForEach( reserveKmkHojo =>
-            {
-                reserveKmkHojo.ReserveIdList.RemoveAll( id => !narrowIdSet.Contains( id ) );
-            } );
+            this.m_NarrowIdSet = narrowIdSet;
                                                                                                                       
-            // Entries with no remaining id are not offered in the combo.
-            var bindedList = list.FindAll( target => target.ReserveIdList.Count > 0 );
+            // Entries with no id in the narrowing set are not offered in the combo.
+            var bindedList = list.FindAll( target => target.ReserveIdList.Exists( id => narrowIdSet.Contains( id ) ) );
 
             // With nothing to offer, the control is forced back to account mode and the combo is
             // emptied.
@@ -1622,6 +1620,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
 
             var reserveKmkHojoSet = new HashSet<int>( reserveKmkHojo.ReserveIdList );
+            reserveKmkHojoSet.IntersectWith( this.m_NarrowIdSet );
 
             var hojoList = default( List<BEHojoSimple> );
             var kmkList = default( List<BEKmk> );
@@ -1643,9 +1642,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 // Codes are ordered with StringTool.Compare under the client process, so the
                 // "first" entry follows that comparison, not ordinal order.
                 kmkList.Sort( ( x, y ) => StringTool.Compare( x.Code, y.Code, this.m_ClientProcess ) );
-                // Index 0 assumes at least one match. The ids were narrowed to existing master
-                // entries when the combo was filled, and in Hojo mode this also assumes their
-                // accounts are in KmkList.
+                // Index 0 assumes at least one match. The ids are narrowed above to the set of
+                // existing master entries gathered when the combo was filled, and in Hojo mode
+                // this also assumes their accounts are in KmkList.
                 kmkId = kmkList[ 0 ].Id;
                 var narrowHojoList = hojoList.FindAll( hojo => hojo.KmkId == kmkId );
                 narrowHojoList.Sort( ( x, y ) => StringTool.Compare( x.Code, y.Code, this.m_ClientProcess ) );
