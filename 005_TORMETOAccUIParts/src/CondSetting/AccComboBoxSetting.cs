@@ -1661,9 +1661,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 if (showMessageBox)
                 {
                     TormetoMessageBox.ShowExclamation(this, string.Format(baseMsg, targetName), this.MessageCaption);
-
-                    return false;
                 }
+
+                return false;
             }
 
             return true;
@@ -1713,6 +1713,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 dialog.RequestDBUpdateTBPattern += new EventHandler<RequestTbKsPatternDBUpdateEventArgs<BETrialBalanceHeader>>(this.AccTbKsCreateDialog_RequestDBUpdateTBPattern);
                 dialog.RequestDBUpdateKSPattern += new EventHandler<RequestTbKsPatternDBUpdateEventArgs<BEFinancialStatementsHeader>>(this.AccTbKsCreateDialog_RequestDBUpdateKSPattern);
                 dialog.ShowDialog(this);
+                dialog.Dispose();
             }
             else
             {
@@ -1727,6 +1728,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 dialog.RequestDBUpdateTBPattern += new EventHandler<RequestTbKsPatternDBUpdateEventArgs<BETrialBalanceHeader>>(this.AccTbKsEditDialog_RequestDBUpdateTBPattern);
                 dialog.RequestDBUpdateKSPattern += new EventHandler<RequestTbKsPatternDBUpdateEventArgs<BEFinancialStatementsHeader>>(this.AccTbKsEditDialog_RequestDBUpdateKSPattern);
                 dialog.ShowDialog(this);
+                dialog.Dispose();
             }
         }
 
