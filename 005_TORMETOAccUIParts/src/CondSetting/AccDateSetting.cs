@@ -92,7 +92,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// Message の表示でコントロールが表示されるメイン画面のタイトル表示ある
         /// </summary>
         [Browsable(false)]
-        public string MessageCaption { get; set; }
+        public string MessageCaption
+        {
+            get { return this.Date.MessageCaption; }
+            set { this.Date.MessageCaption = value; }
+        }
 
 
         /// <summary>
@@ -170,7 +174,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// ProgramName プロパティ
         /// </summary>
         [Browsable(false)]
-        public string ProgramName { get; set; }
+        public string ProgramName
+        {
+            get { return this.Date.ProgramName; }
+            set { this.Date.ProgramName = value; }
+        }
 
         /// <summary>
         /// 日付入力コントロールに対し、完了処理を行います。
