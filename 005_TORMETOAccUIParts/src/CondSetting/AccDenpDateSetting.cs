@@ -287,9 +287,13 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
             // 月度プロパティの取得
             System.Reflection.PropertyInfo pinfoIsMonthly = entityType.GetProperty("IsMonthly");
-            // An entity with no IsMonthly property leaves both the checkbox and the range dates
-            // unbound. The value must be a non-null bool, or the unboxing cast below throws.
-            if (pinfoIsMonthly == null) return;
+            // An entity with no IsMonthly property leaves the checkbox unbound but still loads the
+            // range dates. The value must be a non-null bool, or the unboxing cast below throws.
+            if (pinfoIsMonthly == null)
+            {
+                this.AccRangeDate.BindData(TORMETO.Controls.DataBindingDirection.EntityToControl);
+                return;
+            }
 
             // EntityからIsMonthlyへ
             bool bReceipt = (bool)pinfoIsMonthly.GetValue(this.BindingEntity, null);
@@ -341,7 +345,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 else
                 {
                     IntDate current = this.AccRangeDate.FromIntDate;
-                    ne = new DateChangedEventArgs(new IntDate(new DateTime(current.Year, this.AccRangeDate.FromIntDate.Month, this.AccRangeDate.FromIntDate.Day)));
+                    ne = new DateChangedEventArgs(current == IntDate.Empty ? IntDate.Empty : new IntDate(new DateTime(current.Year, this.AccRangeDate.FromIntDate.Month, this.AccRangeDate.FromIntDate.Day)));
                 }
 
                 this.FromDateChanged(this, ne);
@@ -368,7 +372,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 else
                 {
                     IntDate current = this.AccRangeDate.ToIntDate;
-                    ne = new DateChangedEventArgs(new IntDate(new DateTime(current.Year, this.AccRangeDate.ToIntDate.Month, this.AccRangeDate.ToIntDate.Day)));
+                    ne = new DateChangedEventArgs(current == IntDate.Empty ? IntDate.Empty : new IntDate(new DateTime(current.Year, this.AccRangeDate.ToIntDate.Month, this.AccRangeDate.ToIntDate.Day)));
                 }
 
                 this.ToDateChanged(this, ne);
