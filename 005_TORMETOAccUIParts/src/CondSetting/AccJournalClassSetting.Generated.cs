@@ -88,6 +88,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     m_TypeFrom = dialog.JournalClassTypeFrom;
                     m_TypeTo = dialog.JournalClassTypeTo;
                 }
+                dialog.Dispose();
             }
             else
             {
@@ -109,6 +110,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     m_TypeFrom = dialog.JournalClassTypeFrom;
                     m_TypeTo = dialog.JournalClassTypeTo;
                 }
+                dialog.Dispose();
             }
             Refresh();
         }
@@ -315,12 +317,13 @@ namespace TORMETO.Acc.UIParts.CondSetting
             format.LineAlignment = StringAlignment.Center;
 
 
-            graphics.DrawString(m_strRangeDate, this.Font, new SolidBrush(SystemColors.ControlText), midJournalClass, format);
-            graphics.DrawString(m_StrDateFrom, this.Font, new SolidBrush(SystemColors.ControlText), fromJournalClass, format);
-            graphics.DrawString(m_strJournalClassFrom, this.Font, new SolidBrush(SystemColors.ControlText), fromDate, format);
-            graphics.DrawString(m_strJournalClassAmong, this.Font, new SolidBrush(SystemColors.ControlText), midDate, format);
-            graphics.DrawString(m_strJournalClassTo, this.Font, new SolidBrush(SystemColors.ControlText), toDate, format);
-            graphics.DrawString(m_StrDateTo, this.Font, new SolidBrush(SystemColors.ControlText), toJournalClass, format);
+            graphics.DrawString(m_strRangeDate, this.Font, SystemBrushes.ControlText, midJournalClass, format);
+            graphics.DrawString(m_StrDateFrom, this.Font, SystemBrushes.ControlText, fromJournalClass, format);
+            graphics.DrawString(m_strJournalClassFrom, this.Font, SystemBrushes.ControlText, fromDate, format);
+            graphics.DrawString(m_strJournalClassAmong, this.Font, SystemBrushes.ControlText, midDate, format);
+            graphics.DrawString(m_strJournalClassTo, this.Font, SystemBrushes.ControlText, toDate, format);
+            graphics.DrawString(m_StrDateTo, this.Font, SystemBrushes.ControlText, toJournalClass, format);
+            format.Dispose();
 
             // The button sits 20 pixels right of where the To caption would end if it were left
             // aligned. It is vertically centred on the caption row, so a button taller than the
