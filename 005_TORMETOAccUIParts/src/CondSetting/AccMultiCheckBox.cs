@@ -697,8 +697,37 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
 
 				#region 受取手形、支払手形、割引手形、裏書手形
-				case MultiCheckBoxConditionItemType.OutputSheetType4:
                 case MultiCheckBoxConditionItemType.OutputSheetType7:
+					CondPropInfo = this.BindingEntity.GetType().GetProperty("OutputSheetType");
+					if (CondPropInfo == null)
+					{
+						return;
+					}
+					OutputSheetTypeFlags OptE7 = (OutputSheetTypeFlags)CondPropInfo.GetValue(this.BindingEntity, null);
+
+					if (OptE7 == (OptE7 | OutputSheetTypeFlags.ReceivableElectronicRecordedDebtStatementBook))
+					{
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ReceivableElectronicRecordedDebtStatementBook), true);
+					}
+
+					if (OptE7 == (OptE7 | OutputSheetTypeFlags.DebtElectronicRecordedDebtStatementBook))
+					{
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.DebtElectronicRecordedDebtStatementBook), true);
+					}
+
+					if (OptE7 == (OptE7 | OutputSheetTypeFlags.ReceivableDiscountElectronicRecordedDebtStatementBook))
+					{
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ReceivableDiscountElectronicRecordedDebtStatementBook), true);
+					}
+
+					if (OptE7 == (OptE7 | OutputSheetTypeFlags.ReceivableEndorsementElectronicRecordedDebtStatementBook))
+					{
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ReceivableEndorsementElectronicRecordedDebtStatementBook), true);
+					}
+
+					break;
+
+				case MultiCheckBoxConditionItemType.OutputSheetType4:
 					CondPropInfo = this.BindingEntity.GetType().GetProperty("OutputSheetType");
 					if (CondPropInfo == null)
 					{
