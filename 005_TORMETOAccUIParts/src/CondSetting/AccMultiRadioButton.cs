@@ -620,8 +620,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			if (pi == null) { return; }
 
 			// This writes the selected item's Tag unchanged, with no reverse mapping like the one
-			// in DataBindEntityToControl. It assumes an item is selected, and the entity
-			// property's type must accept the Tag, or SetValue throws.
+			// in DataBindEntityToControl. With no item selected the entity is left untouched, and
+			// the entity property's type must accept the Tag, or SetValue throws.
+			if (this.MultiRadioButton.SelectedItem == null) { return; }
 			pi.SetValue(this.BindingEntity, this.MultiRadioButton.SelectedItem.Tag, null);
 		}
 		#endregion
