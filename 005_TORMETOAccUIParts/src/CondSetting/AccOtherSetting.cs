@@ -19,6 +19,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 
         private event EventHandler<OtherSettingItemCheckChangedEventArgs> OtherSettingItemCheckChangedEvent;
 
+        private bool entityToControlPending;
+
         #endregion
 
         #region Property
@@ -150,6 +152,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
             if (this.Visible)
             {
                 this.UpdateLayout();
+                if (this.entityToControlPending)
+                {
+                    this.entityToControlPending = false;
+                    this.DataBindEntityToControl();
+                }
             }
         }
 
@@ -1534,7 +1541,13 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
             // Each box is loaded only if it is visible and is cleared otherwise. Because Visible
             // also reads false while the panel or a parent is hidden, loading before the panel is
-            // shown clears every box.
+            // shown is put off until the panel becomes visible.
+            if (!this.Visible)
+            {
+                this.entityToControlPending = true;
+                return;
+            }
+            this.entityToControlPending = false;
             this.OtherCheckBox0Yen.Checked = this.Is0YenVisible ? condition.Is0Yen : false;
             this.OtherCheckBox5Periods.Checked = this.Is5PeriodsVisible ? condition.Is5Periods : false;
             this.OtherCheckBoxAddress.Checked = this.IsAddressVisible ? condition.IsAddress : false;
