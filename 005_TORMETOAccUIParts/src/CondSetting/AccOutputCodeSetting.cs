@@ -1079,6 +1079,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				LabelCashFlowItem.Text = this.CreateSelectedMasterText(
 					m_CashFlowItemDialog.SelectedIdList, MasterType.CashFlowItem, m_CashFlowItemDialog.SelectedType);
 			}
+			else
+			{
+				return;
+			}
 
 			m_CashFlowItemOutputCondition = new CashFlowItemOutputCondition();
 			m_CashFlowItemOutputCondition.SelectType = m_CashFlowItemDialog.SelectedType;
@@ -1142,6 +1146,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			{
 				LabelFinancingItem.Text = this.CreateSelectedMasterText(
 					m_FinancingItemDialog.SelectedIdList, MasterType.FinancingItem, m_FinancingItemDialog.SelectedType);
+			}
+			else
+			{
+				return;
 			}
 
 			m_FinancingItemOutputCondition = new FinancingItemOutputCondition();
