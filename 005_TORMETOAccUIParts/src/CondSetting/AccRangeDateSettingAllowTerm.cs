@@ -361,6 +361,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             set
             {
                 this.m_MaxLabelLength = value;
+                this.ComboBox.MaxLabelLength = this.m_SituationType == SituationType.MainForm ? value : 0;
             }
         }
 
