@@ -282,8 +282,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
             this.EditCodeSetRem1.BindingEntity = this.BindingEntity;
             this.EditCodeSetRem1.BindData(DataBindingDirection.EntityToControl);
             // This overwrites whatever the child's own binding put in EditText, so RemString1 on
-            // the entity wins. The value must not be null, because ToString is called on it.
-            this.EditCodeSetRem1.EditText = info.GetValue(this.BindingEntity, null).ToString();
+            // the entity wins. A null value is shown as an empty string.
+            this.EditCodeSetRem1.EditText = Convert.ToString(info.GetValue(this.BindingEntity, null));
 
             info = this.BindingEntity.GetType().GetProperty("RemString2");
             if (info == null)
@@ -292,7 +292,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
             this.EditCodeSetRem2.BindingEntity = this.BindingEntity;
             this.EditCodeSetRem2.BindData(DataBindingDirection.EntityToControl);
-            this.EditCodeSetRem2.EditText = info.GetValue(this.BindingEntity, null).ToString();
+            this.EditCodeSetRem2.EditText = Convert.ToString(info.GetValue(this.BindingEntity, null));
 
             // The caption is copied only when all three properties exist. Later changes to
             // MessageCaption reach the children only on the next bind.
