@@ -71,7 +71,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private void DrawLine(Graphics graphics)
         {
             // The lines are 1.8 pixels wide and drawn in the system text colour.
-            Pen pen = new Pen(new SolidBrush(SystemColors.ControlText), 1.8F);
+            using (Pen pen = new Pen(SystemColors.ControlText, 1.8F))
+            {
 
             PointF pline1 = new PointF();
             PointF pline2 = new PointF();
@@ -147,6 +148,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 default:
                     graphics.DrawLine(pen, pline3, pline4);
                     break;
+            }
             }
 
             return;
