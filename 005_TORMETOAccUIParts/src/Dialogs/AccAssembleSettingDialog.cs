@@ -94,6 +94,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // The column table must exist before trimming, because InitializeAssembleInfoList
             // loops over its count.
             if (!InitializeDictionary()) {
+                base.OnCreateControl();
                 return;
             }
 
