@@ -540,7 +540,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 // ハイライト項目の背景を描画
                 e.Graphics.FillRectangle(
-                    new System.Drawing.SolidBrush(System.Drawing.SystemColors.Highlight), e.Bounds);
+                    System.Drawing.SystemBrushes.Highlight, e.Bounds);
             }
 
             // 勘定科目名の場合はそのまま表示
