@@ -481,7 +481,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			Point pt = new Point();
 			if (sender.Equals(this.LabelMonthBeginFrom))
 			{
-				pt = e.Location;
+				pt = new Point(e.X + this.LabelMonthBeginFrom.Left, e.Y);
 			}
 			else if (sender.Equals(this.LabelMonthlyFrom))
 			{
@@ -561,9 +561,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
             Point pt = new Point();
 			if (sender.Equals(this.LabelMonthBeginTo))
 			{
-				// X is used as is because MonthBegin starts at the panel's left offset. Y adds
+				// X adds that label's Left, because MonthBegin starts at the panel's left offset. Y adds
 				// that label's Top so it falls inside the row's Bounds.
-				pt = new Point(e.X, e.Y + this.LabelMonthBeginTo.Top);
+				pt = new Point(e.X + this.LabelMonthBeginTo.Left, e.Y + this.LabelMonthBeginTo.Top);
 			}
 			else if (sender.Equals(this.LabelMonthlyTo))
 			{
