@@ -602,7 +602,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry1 );
                             if( orgSelectedIndex == 1 )
                             {
-                                if( this.JournalClassTypeFrom < this.m_SelectedType )
+                                if( JournalClass.ClosingEntry1 < this.m_SelectedType )
                                 {
                                     if (!ReadOnlyFrom)
                                     {
@@ -660,7 +660,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry2 );
                                 if( orgSelectedIndex == 1 )
                                 {
-                                    if( this.JournalClassTypeFrom < this.m_SelectedType )
+                                    if( JournalClass.ClosingEntry2 < this.m_SelectedType )
                                     {
                                         if (!ReadOnlyFrom)
                                         {
@@ -715,7 +715,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry3 );
                                 if( orgSelectedIndex == 1 )
                                 {
-                                    if( this.JournalClassTypeFrom < this.m_SelectedType )
+                                    if( JournalClass.ClosingEntry3 < this.m_SelectedType )
                                     {
                                         if (!ReadOnlyFrom)
                                         {
