@@ -163,6 +163,7 @@ namespace TORMETO.Acc.UIParts.Dialogs {
 
             if (!m_CheckData) {
                 e.Cancel = true;
+                m_CheckData = true;
             }
 
             base.OnClosing(e);
