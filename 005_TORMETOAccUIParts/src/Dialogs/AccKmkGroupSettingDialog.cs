@@ -107,6 +107,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             editDialog.KmkList.AddRange(this.KmkList);
             editDialog.State = TORMETO.Controls.LabelStateType.Normal;
             editDialog.ShowDialog(this);
+            editDialog.Dispose();
         }
         #endregion ButtonNew_Click()
 
@@ -135,6 +136,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
 
             editDialog.ShowDialog(this);
+            editDialog.Dispose();
         }
         #endregion ButtonEdit_Click()
 
