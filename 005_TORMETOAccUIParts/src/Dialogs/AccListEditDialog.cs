@@ -1034,9 +1034,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <returns>ボディー名称セル。</returns>
         private TormetoCell CreateBodyCell_Name(string cellName)
         {
-            // The name cell starts at BuCodeLength + 2, just right of the code box. It is
+            // The name cell starts at the code box width, just right of the code box. It is
             // disabled, so typing never reaches it. The tooltip shows text wider than the cell.
-            TormetoCell cell = new TormetoCell(cellName, CellType.Textbox, (float)(BuCodeLength + 2), 0);
+            TormetoCell cell = new TormetoCell(cellName, CellType.Textbox, (float)(Math.Max(BuCodeLength, BuGroupCodeLength + 1) + 2), 0);
             cell.TextWidth = 32f;
             cell.Enabled = false;
             cell.EditMode = false;
