@@ -32,7 +32,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // column. An empty box skips this.
             if (!string.IsNullOrEmpty(this.FindToolStripTextBox.Text))
             {
-                this.FindText(this.FindToolStripTextBox.Text);
+                this.FindText(this.FindToolStripTextBox.Text.Trim());
             }
         }
 
@@ -172,7 +172,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // Modifier bits are stripped so Shift+Left and similar combinations are treated like
             // plain arrows.
-            Keys keyCode = keyData & ~(Keys.Shift | Keys.Control | Keys.Alt | Keys.LWin | Keys.RWin | Keys.Menu);
+            Keys keyCode = keyData & ~(Keys.Shift | Keys.Control | Keys.Alt);
             switch (keyCode)
             {
                 case Keys.Left:
