@@ -71,9 +71,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
 		        #endregion
 	    	}
 
-            // The accessor receives a null search text, so filtering here relies on the flag,
-            // partial-match setting and sort alone; text and collation are not applied to
-            // departments.
+            // The accessor receives no search text, so text and collation are applied to each
+            // department below.
             List<BEBu> buList = this.bu.GetMatchs(null, search, this.IsContainPartly, SortType.OrderSock);
 		    // A null or empty result returns false and leaves items untouched.
 		    if (buList == null || buList.Count == 0) {
@@ -86,6 +85,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // buList.Count slots or the assignment throws.
             buList.ForEach(delegate(BEBu entity) 
             {
+                string target = (columnIndex == 0) ? entity.Code : ((columnIndex == 1) ? entity.Kana : entity.Name);
+                if (this.IsContainPartly ? !StringTool.Contains(target, text, collation) : !StringTool.StartsWith(target, text, collation)) {
+                    return;
+                }
                 ListViewItem item = new ListViewItem(new string[] { entity.Code, entity.Kana, entity.Name });
                 item.Tag = entity;
                 // Rows already picked in this dialog stay selected when the list is rebuilt.
@@ -149,8 +152,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
 		        #endregion
 	    	}
 
-            // As with departments, no search text is passed, so every group matching the flag and
-            // partial setting is listed.
+            // As with departments, no search text is passed, so text and collation are applied to
+            // each group below.
             List<BEBuGroup> buList = this.buGroup.GetMatchs(null, search, this.IsContainPartly, SortType.OrderSock);
 		    if (buList == null || buList.Count == 0) {
 		        return false;
@@ -160,6 +163,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             buList.ForEach(delegate(BEBuGroup entity) 
             {
+                string target = (columnIndex == 0) ? entity.Code : ((columnIndex == 1) ? entity.Kana : entity.Name);
+                if (this.IsContainPartly ? !StringTool.Contains(target, text, collation) : !StringTool.StartsWith(target, text, collation)) {
+                    return;
+                }
                 ListViewItem item = new ListViewItem(new string[] { entity.Code, entity.Kana, entity.Name });
                 item.Tag = entity;
                 item.Selected = EntitySelectedSet.ContainsEntity<BEBuGroup>(entity);
