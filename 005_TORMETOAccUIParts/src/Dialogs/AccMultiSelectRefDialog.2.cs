@@ -377,7 +377,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                             else
                             {
-                                this.ConditionData.HojoList.ForEach(hojo =>
+                                this.ConditionData.HojoSimpleList.ForEach(hojo =>
                                 {
                                     this.SelectedIdList.Add(hojo.Id);
                                 });
