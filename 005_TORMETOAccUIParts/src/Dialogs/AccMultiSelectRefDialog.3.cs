@@ -572,8 +572,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
         }
 
         /// <summary>
-        /// The width is the summed column widths, converted as if stored in tenths, plus the window
-        /// chrome outside the list's display area. The height is 33 unit heights.
+        /// The width is the summed column widths plus the window chrome outside the list's display
+        /// area. The height is 33 unit heights.
         /// </summary>
         private Size GetDefaultWindowSize()
         {
@@ -586,7 +586,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
             // The difference between the form width and the list display width adds borders and
             // scrollbar space, so all columns fit.
-            winSize.Width = ConvertColumnSize((float)width) + (this.Width - this.ListView.DisplayRectangle.Width);
+            winSize.Width = width + (this.Width - this.ListView.DisplayRectangle.Width);
             winSize.Height = ControlSizeUnit.CalculateSize(this).Height * 33;
 
             return winSize;
