@@ -277,7 +277,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                             // Each entry's KmkId must resolve to a parent in kmkList. FindIndex
                             // returns -1 when none matches, and that is not a valid Groups index.
-                            item.Group = this.ListView.Groups[index];
+                            item.Group = index >= 0 ? this.ListView.Groups[index] : null;
                         }
                         items[row] = item;
                         ++row;
@@ -425,7 +425,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         }
                         // Because groups and kmkList share the same order, the index from
                         // FindIndex selects the group for this entry's parent.
-                        item.Group = this.ListView.Groups[index];
+                        item.Group = index >= 0 ? this.ListView.Groups[index] : null;
                     }
                     items[row] = item;
                     ++row;
