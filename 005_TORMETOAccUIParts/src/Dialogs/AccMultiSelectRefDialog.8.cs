@@ -356,7 +356,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 // In group view the first item of the first group is used, because TopItem does
                 // not follow group order.
-                if (this.IsShowGroup && this.ListView.Groups.Count > 0)
+                if (this.IsShowGroup && this.ListView.Groups.Count > 0 && this.ListView.Groups[0].Items.Count > 0)
                 {
                     this.ListView.Groups[0].Items[0].Selected = true;
                     this.ListView.Groups[0].Items[0].Focused = true;
@@ -736,15 +736,15 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // リストビューにデータを挿入
                 if (filteredItems.Count > 0)
                 {
-                    // Groups are built only from the KmkId of the last matched hojoSimple, the
-                    // variable captured in the loop, so at most that Kmk's group is added.
+                    // Groups are built from the KmkIds of all matched hojoSimple rows, so one
+                    // group is added for each such Kmk.
                     if (this.IsShowGroup)
                     {
                         //-----------------------------------------
                         // ListViewGroupに科目をセットする
                         //-----------------------------------------
                         kmkList = this.ConditionData.KmkList
-                            .FindAll(kmk => (hojoSimple.KmkId == kmk.Id));
+                            .FindAll(kmk => filteredItems.Exists(matched => matched.KmkId == kmk.Id));
 
                         kmkList.Sort(delegate(BEKmk x, BEKmk y)
                         {
@@ -853,7 +853,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // ListViewGroupに科目をセットする
                     //-----------------------------------------
                     kmkList = this.ConditionData.KmkList
-                        .FindAll(kmk => (hojo.KmkId == kmk.Id));
+                        .FindAll(kmk => filteredItems2.Exists(matched => matched.KmkId == kmk.Id));
 
                     kmkList.Sort(delegate(BEKmk x, BEKmk y)
                     {
