@@ -720,10 +720,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 return DialogResult.OK;
             }
-            // Excel and Word outputs always return OK here, so after a successful existence check
-            // the delete question and the deletion below are never reached for any type that gets
-            // this far.
-            if (outputMethodType == OutputMethodType.ExcelFile || outputMethodType == OutputMethodType.WordFile)
+            // Only Excel and Word outputs go on to the delete question and the deletion below;
+            // any other type returns OK here.
+            if (outputMethodType != OutputMethodType.ExcelFile && outputMethodType != OutputMethodType.WordFile)
             {
                 return DialogResult.OK;
             }
@@ -736,7 +735,15 @@ namespace TORMETO.Acc.UIParts.Dialogs
             //ファイルを削除
             try
             {
-                BaseFramework.Tool.DeleteDirectoryFiles(itemName, pattern, false);
+                // DeleteDirectoryFiles keeps only the file it is given, so only the files the
+                // question names are deleted here.
+                Tool.ActionWithAggregatedException(() =>
+                {
+                    foreach (string file in System.IO.Directory.GetFiles(itemName, pattern))
+                    {
+                        System.IO.File.Delete(file);
+                    }
+                });
             }
             catch (TormetoFileIOException)
             {
