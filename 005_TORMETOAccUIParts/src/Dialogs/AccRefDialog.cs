@@ -281,6 +281,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // ファイルに書き込む
             SetProfileSettings();
 
+            if (m_Timer != null)
+            {
+                m_Timer.Stop();
+            }
+
             base.OnClosed(e);
         }
 
@@ -600,9 +605,12 @@ namespace TORMETO.Acc.UIParts.Dialogs
             this.AjustInScreen();
 
             base.OnActivated(e);
-            // The timer has a Tick handler only when UseCloseTimer was set before load. Otherwise
-            // starting it has no effect.
-            m_Timer.Start();
+            // The timer has a Tick handler only when UseCloseTimer was set before load, so it is
+            // started only when the close timer is used.
+            if (UseCloseTimer)
+            {
+                m_Timer.Start();
+            }
         }
 
         protected override void OnDeactivate(EventArgs e)
@@ -640,6 +648,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // Nothing below applies while hidden. Settings have already been saved above.
             if (!Visible)
             {
+                m_CloseByDeactivate = false;
                 return;
             }
 
@@ -2035,6 +2044,10 @@ namespace TORMETO.Acc.UIParts.Dialogs
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && m_Timer != null)
+            {
+                m_Timer.Dispose();
             }
             base.Dispose(disposing);
         }
