@@ -963,9 +963,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
 		/// </summary>
 		public BEBu UnspecifiedItem
 		{
-			// Unlike the account and sub-account adapters, this placeholder has no Name set, so
-			// all its members keep their defaults.
-			get { return new BEBu(); }
+			// Like the account and sub-account adapters, this placeholder has only Name set, so
+			// its other members keep their defaults.
+			get { return new BEBu() { Name = "指定なし" }; }
 		}
 	}
 }
