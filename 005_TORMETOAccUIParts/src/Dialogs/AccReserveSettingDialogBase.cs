@@ -488,7 +488,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     item.Selected = true;
                 }
 
-                this.MoveListViewItem(sourceView, destinationView, false);
+                this.MoveListViewItem(sourceView, destinationView, true);
                 sourceView.Groups.Clear();
                 sourceView.Items.Clear();
                 this.ChangeBottonState();
