@@ -326,7 +326,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 return;
             }
-            foreach (var keyValue in this.m_SelectedLabelDic)
+            foreach (var keyValue in this.m_SelectedLabelDic.OrderBy(pair => pair.Key))
             {
                 if (minIndex == keyValue.Key)
                 {
@@ -471,7 +471,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 }
                             }
                             for (int i = this.FlowLayoutPanelLabels.Controls.IndexOf(selectedLabel) - 1;
-                                i > 0; i--)
+                                i >= 0; i--)
                             {
                                 if (this.m_SelectedLabelDic.ContainsKey(i))
                                 {
@@ -513,7 +513,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                         }
                         for (int i = this.FlowLayoutPanelLabels.Controls.IndexOf(tormetoLabel);
-                            i < this.FlowLayoutPanelLabels.Controls.IndexOf(selectedLabel); i--)
+                            i < this.FlowLayoutPanelLabels.Controls.IndexOf(selectedLabel); i++)
                         {
                             var tgtTormetoLabel =
                                 this.FlowLayoutPanelLabels.Controls[i] as TormetoLabel;
