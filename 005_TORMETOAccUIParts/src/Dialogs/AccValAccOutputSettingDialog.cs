@@ -103,11 +103,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
 
             // Written only after validation, so a rejected OK leaves the entity unchanged.
-            this.ValuationOut.Kasidaore = (ValuationDisplayType)this.LabeledComboBoxLoanLossReserve.SelectedIndex;
-            this.ValuationOut.Genka = (ValuationDisplayType)this.LabeledComboBoxTRedemption.SelectedIndex;
-            this.ValuationOut.Genson = (ValuationDisplayType)this.LabeledComboBoxTLoss.SelectedIndex;
-            this.ValuationOut.MGenka = (ValuationDisplayType)this.LabeledComboBoxIRedemption.SelectedIndex;
-            this.ValuationOut.MGenson = (ValuationDisplayType)this.LabeledComboBoxILoss.SelectedIndex;
+            if (this.ValuationOut != null)
+            {
+                this.ValuationOut.Kasidaore = (ValuationDisplayType)this.LabeledComboBoxLoanLossReserve.SelectedIndex;
+                this.ValuationOut.Genka = (ValuationDisplayType)this.LabeledComboBoxTRedemption.SelectedIndex;
+                this.ValuationOut.Genson = (ValuationDisplayType)this.LabeledComboBoxTLoss.SelectedIndex;
+                this.ValuationOut.MGenka = (ValuationDisplayType)this.LabeledComboBoxIRedemption.SelectedIndex;
+                this.ValuationOut.MGenson = (ValuationDisplayType)this.LabeledComboBoxILoss.SelectedIndex;
+            }
 
             base.ClickOkButton();
         }
@@ -135,7 +138,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
 
             // 減価償却累計額が控除した残額のみ記載する場合、減損損失累計額に合算出来ない
-            if (intangible_redemption == ValuationDisplayType.NetAmountOnly &&
+            if (this.UseIntagibleSetting &&
+                intangible_redemption == ValuationDisplayType.NetAmountOnly &&
                 intangible_loss == ValuationDisplayType.TotalWithOther)
             {
                 TormetoMessageBox.ShowExclamation(this, Message_NotTypeSetting, this.Text);
