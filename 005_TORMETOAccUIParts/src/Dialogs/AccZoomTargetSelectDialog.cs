@@ -197,7 +197,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				string id =this.SelectedItem as string;
 				if ( id != null )
 				{
-					index = this.ProgramIdList.FindIndex( item => item == id );
+					for( int i = 0; i < this.ListView.Items.Count; i++ )
+					{
+						if( ( this.ListView.Items[i].Tag as string ) == id )
+						{
+							index = i;
+							break;
+						}
+					}
 				}
 				break;
 			case ZoomTargetType.Master:
