@@ -70,7 +70,7 @@ namespace TORMETO.Acc.UIParts.Label
     /// <exception cref="TormetoArgumentException">マイナス幅は指定できません。</exception>
     [Category("PCA動作")]
     [Description("コントロールのサイズを決定する際に基準となる 0 以上のテキストの幅を設定します。")]
-    [DefaultValue(typeof(int), "0")]
+    [DefaultValue(typeof(int), "120")]
     public int RightTextLength
     {
       get
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.UIParts.Label
       {
         // Bold is forced on every assignment, including the one from the constructor and from
         // OnParentFontChanged.
-        base.Font = new Font(value, FontStyle.Bold);
+        base.Font = (value == null) ? null : new Font(value, FontStyle.Bold);
       }
     }
 
