@@ -422,7 +422,7 @@ namespace TORMETO.Acc.UIParts.Label
             temp = Convert.ToSingle(m_SizeUnit.BaseHeight) * 1.5F * TextHeight;
             con.Height = Convert.ToInt32(temp);
 
-            temp = Convert.ToSingle(m_SizeUnit.GetControlWidth(this.StateWidth));
+            temp = Convert.ToSingle(m_SizeUnit.GetControlWidth(this.StateWidth)) * TextLength;
             con.Width = Convert.ToInt32(temp);
 
             this.Bounds = con;
