@@ -96,12 +96,20 @@ namespace TORMETO.Acc.UIParts.ToolStrip
             }
             // Clearing first keeps results from an earlier search from piling up under the new
             // ones.
+            ToolStripItem[] oldItems = new ToolStripItem[m_DropDown.Items.Count];
+            m_DropDown.Items.CopyTo(oldItems, 0);
             m_DropDown.Items.Clear();
+            foreach (ToolStripItem oldItem in oldItems)
+            {
+                Font oldFont = oldItem.Font;
+                oldItem.Dispose();
+                oldFont.Dispose();
+            }
             m_DropDown.Items.AddRange(items);
 
             // The offset places the menu directly below the search box, one control height under
             // its top edge.
-            m_DropDown.Show(this.SearchBox, new Point(SearchBox.Bounds.X, SearchBox.Bounds.Y + SearchBox.Height));
+            m_DropDown.Show(this.SearchBox, new Point(0, SearchBox.Height));
 
             // The search box stays disabled while the menu is open; DropDownMenu_Closed enables it
             // again.
