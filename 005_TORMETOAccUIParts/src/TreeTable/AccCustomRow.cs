@@ -135,7 +135,7 @@ namespace TORMETO.Acc.UIParts.TreeTable {
     /// <summary>
     /// 指定した行指定色情報名称と同じ行指定色情報を取得します。
     /// </summary>
-    public AccCustomRow this[string name] { get { return this.m_List.Find((AccCustomRow row) => { return row.Name == name; }); } }
+    public AccCustomRow this[string name] { get { return this.m_List.Find((AccCustomRow row) => { return row != null && row.Name == name; }); } }
 
     #region IList<AccCustomRow> メンバ
 
