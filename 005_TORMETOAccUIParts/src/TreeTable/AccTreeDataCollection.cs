@@ -141,6 +141,8 @@ namespace TORMETO.Acc.UIParts.TreeTable
                 // are skipped by AddRangeCore.
                 if (d != null && d.ParentData != null)
                     throw new TormetoArgumentException("すでに親データが登録されている要素が含まれています。\r\n親データを複数持つことはできません。");
+                if (d != null && Array.IndexOf(items, d) != Array.LastIndexOf(items, d))
+                    throw new TormetoArgumentException("同じ要素が重複して含まれています。");
             }
             AddRangeCore(items);
         }
@@ -198,11 +200,11 @@ namespace TORMETO.Acc.UIParts.TreeTable
                 throw new TormetoArgumentException("nullを追加することはできません。");
             if (item.ParentData != null)
                 throw new TormetoArgumentException("親データを複数持つことはできません。");
-            // The parent link is set before the item is stored. ParentData is the marker that the
+            // The parent link is set after the item is stored. ParentData is the marker that the
             // other add paths use to refuse a second parent.
-            item.ParentData = ParentData;
-
             this.m_List.Insert(index, item);
+
+            item.ParentData = ParentData;
 
             //データからイベントを受ける
             item.DataCountChanged += ChildDataCountChanged;
