@@ -1801,30 +1801,41 @@ namespace TORMETO.Acc.UIParts.TreeTable
             {
                 if (accCell.AccCellType == AccCellType.Line)
                 {
-                    graph.DrawLine(new Pen(c, 1f), cellViewRect.Left + 1, cellViewRect.Y + cellViewRect.Height / 2,
-                        cellViewRect.Right - 3, cellViewRect.Y + cellViewRect.Height / 2);
+                    using (Pen linePen = new Pen(c, 1f))
+                    {
+                        graph.DrawLine(linePen, cellViewRect.Left + 1, cellViewRect.Y + cellViewRect.Height / 2,
+                            cellViewRect.Right - 3, cellViewRect.Y + cellViewRect.Height / 2);
+                    }
                     cellValue = string.Empty;
                 }
                 else if (accCell.AccCellType == AccCellType.DashLine)
                 {
-                    Pen dashPen = new Pen(c, 1f);
-                    dashPen.DashStyle = DashStyle.Dash;
-                    dashPen.DashPattern = new float[] { 4f, 3f };
-                    graph.DrawLine(dashPen, cellViewRect.Left + 1, cellViewRect.Y + cellViewRect.Height / 2,
-                        cellViewRect.Right - 3, cellViewRect.Y + cellViewRect.Height / 2);
+                    using (Pen dashPen = new Pen(c, 1f))
+                    {
+                        dashPen.DashStyle = DashStyle.Dash;
+                        dashPen.DashPattern = new float[] { 4f, 3f };
+                        graph.DrawLine(dashPen, cellViewRect.Left + 1, cellViewRect.Y + cellViewRect.Height / 2,
+                            cellViewRect.Right - 3, cellViewRect.Y + cellViewRect.Height / 2);
+                    }
                     cellValue = string.Empty;
                 }
                 else if (accCell.AccCellType == AccCellType.BaseCellPlusUnderLine)
                 {
-                    graph.DrawLine(new Pen(c, 1f), cellViewRect.Left, cellViewRect.Bottom - 3,
-                        cellViewRect.Right, cellViewRect.Bottom - 3);
+                    using (Pen linePen = new Pen(c, 1f))
+                    {
+                        graph.DrawLine(linePen, cellViewRect.Left, cellViewRect.Bottom - 3,
+                            cellViewRect.Right, cellViewRect.Bottom - 3);
+                    }
                 }
                 else if (accCell.AccCellType == AccCellType.BaseCellPlusDoubleUnderLine)
                 {
-                    graph.DrawLine(new Pen(c, 1f), cellViewRect.Left, cellViewRect.Bottom - 2,
-                        cellViewRect.Right, cellViewRect.Bottom - 2);
-                    graph.DrawLine(new Pen(c, 1f), cellViewRect.Left, cellViewRect.Bottom - 4,
-                        cellViewRect.Right, cellViewRect.Bottom - 4);
+                    using (Pen linePen = new Pen(c, 1f))
+                    {
+                        graph.DrawLine(linePen, cellViewRect.Left, cellViewRect.Bottom - 2,
+                            cellViewRect.Right, cellViewRect.Bottom - 2);
+                        graph.DrawLine(linePen, cellViewRect.Left, cellViewRect.Bottom - 4,
+                            cellViewRect.Right, cellViewRect.Bottom - 4);
+                    }
                 }
             }
 
@@ -2523,7 +2534,7 @@ namespace TORMETO.Acc.UIParts.TreeTable
                 if (this.MoveFocusHalfEndMode)
                 {
                     if ((!moveLeft && this.m_MoveBottomBaseColumnIndex <= this.MoveFocusHalfEndColumnIndex
-                        && (this.m_MoveBottomBaseColumnIndex - loopCount0) == this.MoveFocusHalfEndColumnIndex)
+                        && (this.m_MoveBottomBaseColumnIndex + loopCount0) == this.MoveFocusHalfEndColumnIndex)
                         ||(moveLeft && this.m_MoveBottomBaseColumnIndex > this.MoveFocusHalfEndColumnIndex
                         && (this.m_MoveBottomBaseColumnIndex - loopCount0) == this.MoveFocusHalfEndColumnIndex + 1))
                     {
@@ -2681,11 +2692,11 @@ namespace TORMETO.Acc.UIParts.TreeTable
         /// <returns>含まれるかどうか</returns>
         private bool IsNextControlMoveTargetDialogKey(Keys keyCode)
         {
-            // The second statement overwrites the first, so only Alt is removed. Shift+Tab, for
-            // example, does not match Tab.
+            // Shift and Alt are both removed, so Shift+Tab, for
+            // example, matches Tab.
             Keys innerKeyData = keyCode & ~Keys.Shift;
 
-            innerKeyData = keyCode & ~Keys.Alt;
+            innerKeyData = innerKeyData & ~Keys.Alt;
 
             switch (innerKeyData)
             {
@@ -4698,13 +4709,13 @@ namespace TORMETO.Acc.UIParts.TreeTable
                 Dictionary<int, AccTreeData> dataDictionary, Dictionary<AccTreeData, int> indexDictionary,
                 AccTreeDataCollection collection)
             {
-                // Downer flow lists children before their parent. The recursion calls the Upper
-                // helper, so grandchildren go under their parent.
+                // Downer flow lists children before their parent. The recursion keeps the same
+                // order, so grandchildren also come before their parent.
                 collection.ForEach(delegate(AccTreeData treeData)
                 {
                     if (treeData.IsOpen)
                     {
-                        index = AdjustOpenedDataDictionaryCoreUpper(index, dataDictionary, indexDictionary, treeData.TreeItems);
+                        index = this.AdjustOpenedDataDictionaryCoreDowner(index, dataDictionary, indexDictionary, treeData.TreeItems);
                     }
                     dataDictionary.Add(index, treeData);
                     indexDictionary.Add(treeData, index++);
