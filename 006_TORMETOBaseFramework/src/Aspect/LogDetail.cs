@@ -428,6 +428,14 @@ namespace TORMETO.BaseFramework.Aspect
                 // XmlSerializerでシリアライズできない型のときにこの例外が発生
                 xml = string.Format("<SerializeError>Exception.Message:{0}</SerializeError>", ex.Message);
             }
+            catch (NullReferenceException ex)
+            {
+                xml = string.Format("<SerializeError>Exception.Message:{0}</SerializeError>", ex.Message);
+            }
+            catch (InvalidCastException ex)
+            {
+                xml = string.Format("<SerializeError>Exception.Message:{0}</SerializeError>", ex.Message);
+            }
             return xml;
         }
 
@@ -488,6 +496,7 @@ namespace TORMETO.BaseFramework.Aspect
             {
                 XmlTextWriter writer = null;
                 bool canWrite = false;
+                long truncatedLength = -1;
                 try
                 {
                     Tool.ActionWithAggregatedException(delegate
@@ -497,6 +506,7 @@ namespace TORMETO.BaseFramework.Aspect
                         // can go inside the root. This relies on the file ending exactly with that
                         // tag and no trailing newline.
                         stream.SetLength(stream.Length - "</MethodCalls>".Length);
+                        truncatedLength = stream.Length;
                         stream.Position = stream.Length;
                         writer = new XmlTextWriter(stream, null);
                         writer.Formatting = Formatting.Indented;
@@ -515,8 +525,16 @@ namespace TORMETO.BaseFramework.Aspect
                     if (writer != null) writer.Close();
                 }
 
-                if (canWrite)
+                if (canWrite || truncatedLength >= 0)
                 {
+                    if (!canWrite)
+                    {
+                        // Drop any partially written content before restoring the closing tag.
+                        using (FileStream fs = new FileStream(m_LogFilePath, FileMode.Open, FileAccess.Write))
+                        {
+                            fs.SetLength(truncatedLength);
+                        }
+                    }
                     using (StreamWriter sw = File.AppendText(m_LogFilePath))
                     {
                         // This restores the root closing tag that was cut off before the append.
