@@ -117,16 +117,24 @@ namespace TORMETO.BaseFramework.Aspect
             entry.AppendFormat("{0}{1}", logEntry.ThreadName, Separator);
             entry.AppendFormat("{0}{1}", logEntry.ContextID, Separator);
             SetEntryBPContextInfo(entry, methodMsg);
-            entry.AppendFormat("{0}{1}", logEntry.ExceptionName, Separator);
-            entry.AppendFormat("{0}{1}", logEntry.ExceptionMessage, Environment.NewLine);
+            entry.AppendFormat("{0}{1}", QuoteCsv(logEntry.ExceptionName), Separator);
+            entry.AppendFormat("{0}{1}", QuoteCsv(logEntry.ExceptionMessage), Environment.NewLine);
             return entry.ToString();
+        }
+
+        private static string QuoteCsv(string value)
+        {
+            if (value != null && value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
 
 
         /// <summary>
-        /// Values are added only when the message carries a BPContext. A property for which
-        /// GetBPContextValue returns null adds no column, so such a row has fewer columns than the
-        /// header.
+        /// One column is added for each header column. When the message carries no BPContext, or
+        /// GetBPContextValue returns null, an empty column is written so the row keeps its width.
         /// </summary>
         private static void SetEntryBPContextInfo(StringBuilder entry, IMethodMessage methodMsg)
         {
@@ -134,15 +142,12 @@ namespace TORMETO.BaseFramework.Aspect
             PropertyInfo[] propertyList = contextType.GetProperties();
 
             BPContext context = LogicalCallContextAccessor.GetBPContext(methodMsg);
-            if (context != null)
+            foreach (var p in propertyList)
             {
-                foreach (var p in propertyList)
+                if (p.CanRead && p.GetIndexParameters().Length == 0)
                 {
-                    string value = LogDetail.GetBPContextValue(p, context, methodMsg);
-                    if (value != null)
-                    {
-                        entry.AppendFormat("{0}{1}", value, Separator);            
-                    }
+                    string value = context != null ? LogDetail.GetBPContextValue(p, context, methodMsg) : null;
+                    entry.AppendFormat("{0}{1}", value ?? string.Empty, Separator);
                 }
             }
         }
