@@ -36,8 +36,9 @@ namespace TORMETO.BaseFramework.Aspect
             m_MethodName = methodName;
             // Date uses the current culture's short format. Time is 24-hour with milliseconds,
             // e.g. "14:05:09.123".
-            m_Date = DateTime.Now.ToShortDateString();
-            m_Time = string.Format("{0:HH:mm:ss.fff}", DateTime.Now);
+            DateTime now = DateTime.Now;
+            m_Date = now.ToShortDateString();
+            m_Time = string.Format("{0:HH:mm:ss.fff}", now);
             m_ExceptionName = exceptionName;
             m_ExceptionMessage = exceptionMessage;
         }
