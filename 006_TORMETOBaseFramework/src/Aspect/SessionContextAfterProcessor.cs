@@ -108,7 +108,14 @@ namespace TORMETO.BaseFramework.Aspect
             {
                 if (context.IsInTransaction)
                 {
-                    DecideTransaction(m_CallMsg, returnMsg, context);
+                    try
+                    {
+                        DecideTransaction(m_CallMsg, returnMsg, context);
+                    }
+                    catch (TormetoSessionNotAvailableException ex)
+                    {
+                        returnMsg = new ReturnMessage(ex, m_CallMsg);
+                    }
                 }
 
                 if (context.IsInConnection)
@@ -131,7 +138,14 @@ namespace TORMETO.BaseFramework.Aspect
             {
                 if (isNowTransaction)
                 {
-                    DecideTransaction(m_CallMsg, returnMsg, context);
+                    try
+                    {
+                        DecideTransaction(m_CallMsg, returnMsg, context);
+                    }
+                    catch (TormetoSessionNotAvailableException ex)
+                    {
+                        returnMsg = new ReturnMessage(ex, m_CallMsg);
+                    }
                 }
             }
 
@@ -178,7 +192,7 @@ namespace TORMETO.BaseFramework.Aspect
                 catch (Exception ex) when (ex.IsThrownByTransactionTimeout())
                 {
                     var attr = callMsg.MethodBase.GetCustomAttribute<TransactionTimeoutSupportedAttribute>();
-                    if (attr.ConvertMode == TransactionTimeoutConvertMode.Exception)
+                    if (attr != null && attr.ConvertMode == TransactionTimeoutConvertMode.Exception)
                     {
                         DatabaseSession.ThrowNotAvailableException(attr.ErrorMessage, ex);
                     }
