@@ -70,7 +70,7 @@ namespace TORMETO.BaseFramework.Aspect
             if (callMsg.MethodBase is ConstructorInfo)
             {
                 this.m_TargetType = Type.GetType(callMsg.TypeName);
-                return this.m_NextSink.AsyncProcessMessage(msg, new SessionContextReplySink(replySink));
+                return this.m_NextSink.AsyncProcessMessage(msg, replySink);
             }
 
             // サーバプロキシでの開始時処理
@@ -91,10 +91,11 @@ namespace TORMETO.BaseFramework.Aspect
         {
             // セッションモード
             var methodSessionAttr = this.GetMethodAttribute<MethodSessionAttribute>(callMsg);
+            var sessionMode = methodSessionAttr != null ? methodSessionAttr.SessionMode : this.m_SessionMode;
             if (methodSessionAttr != null)
             {
-                // This must be assigned before ControlSessionTran_Before, which reads the
-                // SessionMode property.
+                // This backs the SessionMode property. Per-call handling uses the mode read from
+                // the message itself.
                 this.m_MethodSessionMode = methodSessionAttr.SessionMode;
             }
             else
@@ -160,7 +161,7 @@ namespace TORMETO.BaseFramework.Aspect
 
             // セッション制御(前処理)
             this.ControlSessionTran_Before(callMsg, tranMode);
-            return new SessionContextAfterProcessor(this.SessionMode, callMsg, sessionCount, isInTran, connDBName, prevDBName, callId) { IsRoot = isRoot, StackTrace = stackTrace };
+            return new SessionContextAfterProcessor(sessionMode, callMsg, sessionCount, isInTran, connDBName, prevDBName, callId) { IsRoot = isRoot, StackTrace = stackTrace };
         }
         #endregion
 
@@ -168,8 +169,9 @@ namespace TORMETO.BaseFramework.Aspect
         /// <summary>セッション前処理</summary>
         private void ControlSessionTran_Before(IMethodCallMessage callMsg, TransactionMode tranMode)
         {
+            var sessionMode = this.GetMethodAttribute<MethodSessionAttribute>(callMsg)?.SessionMode ?? this.m_SessionMode;
             // Manual leaves the session entirely to the business code.
-            if (this.SessionMode == SessionMode.Manual)
+            if (sessionMode == SessionMode.Manual)
             {
                 return;
             }
@@ -177,7 +179,7 @@ namespace TORMETO.BaseFramework.Aspect
             var bpContext = LogicalCallContextAccessor.GetBPContext(callMsg);
             // SemiAuto never opens or ends sessions or transactions here. Every path in this
             // branch returns without changing bpContext.
-            if (this.SessionMode == SessionMode.SemiAuto)
+            if (sessionMode == SessionMode.SemiAuto)
             {
                 if (tranMode == TransactionMode.NotSupported)
                 {
@@ -218,7 +220,7 @@ namespace TORMETO.BaseFramework.Aspect
                         // タイムアウト属性
                         var tout = 0;
                         // With no TransactionTimeoutSupportedAttribute, the timeout passed is 0.
-                        if (callMsg.MethodBase.GetCustomAttribute<TransactionTimeoutSupportedAttribute>() is var tsAttr && tsAttr != null)
+                        if (this.GetMethodAttribute<TransactionTimeoutSupportedAttribute>(callMsg) is var tsAttr && tsAttr != null)
                         {
                             tout = tsAttr.Timeout;
                         }
