@@ -111,7 +111,7 @@ namespace TORMETO.BaseFramework.Aspect
                     using var sw = new System.IO.StreamWriter(ms);
                     ErrorReport.WriteException(sw, returnMsg.Exception);
                     sw.Flush();
-                    sw.Encoding.GetString(ms.ToArray());
+                    var errorText = sw.Encoding.GetString(ms.ToArray());
                     UsageFeedbackEventSource.Log.Error(
                         DateTime.Now,
                         UsageFeedbackEnvironment.AppId,
@@ -122,7 +122,7 @@ namespace TORMETO.BaseFramework.Aspect
                         p.ProcessName,
                         p.Id,
                         errorId,
-                        returnMsg.Exception.StackTrace.Trim(),
+                        errorText.Trim(),
                         string.Empty,
                         programId,
                         UsageFeedbackEnvironment.SerialNo,
@@ -151,7 +151,9 @@ namespace TORMETO.BaseFramework.Aspect
         }
 
         /// <summary>システム領域識別子取得中の自己参照型リモートメソッド呼び出しを防ぐためのフラグ。</summary>
+        [ThreadStatic]
         private static bool m_GetSystemAreaIdentityIfNeedCalling = false;
+        private static readonly object s_systemAreaIdentityLock = new();
         public static void GetSystemAreaIdentityIfNeed()
         {
             if (!string.IsNullOrEmpty(UsageFeedbackEnvironment.SystemAreaIdentity))
@@ -164,8 +166,11 @@ namespace TORMETO.BaseFramework.Aspect
             {
                 return;
             }
+            var lockTaken = false;
             try
             {
+                System.Threading.Monitor.Enter(s_systemAreaIdentityLock, ref lockTaken);
+                if (!string.IsNullOrEmpty(UsageFeedbackEnvironment.SystemAreaIdentity)) return;
                 m_GetSystemAreaIdentityIfNeedCalling = true;
                 var target = new BusinessComponent.BCCommonSystem();
 
@@ -183,6 +188,7 @@ namespace TORMETO.BaseFramework.Aspect
             finally
             {
                 m_GetSystemAreaIdentityIfNeedCalling = false;
+                if (lockTaken) System.Threading.Monitor.Exit(s_systemAreaIdentityLock);
             }
         }
     }
