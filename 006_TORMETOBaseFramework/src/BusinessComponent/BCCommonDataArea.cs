@@ -538,7 +538,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
                 context.SetOpLogSummary("@Database", database);
             }
             catch (DbException ex) {
-                businessResult.ErrorCode = MethodCode_EraseByDatabase + "520";
+                businessResult.ErrorCode = MethodCode_EraseByDatabaseForOtherApp + "520";
                 businessResult.ErrorMessage = "データベースの削除中に予期しないエラーが発生しました。詳細は次の通りです。" + Environment.NewLine + Environment.NewLine + ex.Message;
             }
 
