@@ -517,7 +517,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
         void IBusinessConstraint.Check(BCMethodContext methodContext)
         {
-            if (!((BCCommonDataAreaMethodContext)methodContext).RetrieveTargetDataArea())
+            if (((BCCommonDataAreaMethodContext)methodContext).RetrieveTargetDataArea())
             {
                 ((IBusinessConstraintError)this).Fail(methodContext);
             }
