@@ -762,8 +762,8 @@ namespace TORMETO.BaseFramework.BusinessComponent {
                 // The plugin reads the area's own database. The session is switched to it and
                 // always closed again, even if the plugin throws.
                 m_Context.OpenMasterSession();
-                m_Context.ChangeDatabase(this.TargetName);
                 try {
+                    m_Context.ChangeDatabase(this.TargetName);
                     plugin.OnMakeDataAreaInfo(this.Source);
                     IBCAppDataAreaResultPlugin resultPlugin = plugin as IBCAppDataAreaResultPlugin;
                     if (resultPlugin != null) {
@@ -1621,7 +1621,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 				if (minVersion == null) {
 					minVersion = beComp.DataVersion;
 				}
-				else if (0 < VersionSettings.Compare(beComp.DataVersion, minVersion)) {
+				else if (VersionSettings.Compare(beComp.DataVersion, minVersion) < 0) {
 					minVersion = beComp.DataVersion;
 				}
 			}
@@ -1657,6 +1657,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 			// The area name comes from SetupInfo.DataArea, not TargetName.
 			string dataArea = this.SetupInfo.DataArea.Name;
 			string appConfigPath = BCCommonSystemMethodContext.FindAppConfigDirectory(null, m_Context.AppId);
+			bool scriptsSucceeded = false;
 			this.DataAreaTransactionScope(bcDbManager, dataArea, true,
 			delegate() {
 				string resourcePath = Path.Combine(appConfigPath, this.SetupInfo.TableCatalogFile);
@@ -1689,9 +1690,10 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 				if (appConvert != null) {
 					appConvert();
 				}
+				scriptsSucceeded = true;
 				return true;
 			});
-			return true;
+			return scriptsSucceeded;
 		}
 
         /// <summary>
@@ -1785,6 +1787,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
             BusinessResult scriptResult;
 			// Add-in scripts run without the schema cache.
 			bool schemaCache = false;
+			bool addinScriptsSucceeded = false;
 			AddinDeploySettings deploySettings = new AddinDeploySettings(m_Context.AppId);
 			this.DataAreaTransactionScope(bcDbManager, dataArea, schemaCache,
 			delegate() {
@@ -1812,9 +1815,10 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 						return false;
 					}
 				}
+				addinScriptsSucceeded = true;
 				return true;
 			});
-			return true;
+			return addinScriptsSucceeded;
         }
 
 		/// <summary>
