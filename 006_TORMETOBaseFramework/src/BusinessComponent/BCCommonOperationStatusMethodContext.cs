@@ -301,6 +301,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             if (this.LogOnInfo != null) return true;
             
             var logOnInfoList = new BCCommonSession().FindAll_Internal(null);
+            if (logOnInfoList == null) return false;
             // A linear scan over all sessions; the first entry whose LogOnId matches is kept.
             foreach (BECommonLogOnInfo info in logOnInfoList)
             {
