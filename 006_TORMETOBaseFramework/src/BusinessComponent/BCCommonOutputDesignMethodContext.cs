@@ -250,12 +250,20 @@ namespace TORMETO.BaseFramework.BusinessComponent
         public int ImportCatalogs()
         {
             string catalogFile = FindAppCatalogDirectory(null, this.m_Context.AppId, this.CatalogFile);
+            var catalogs = File.Exists(catalogFile) ? this.CreateCatalogsFromXmlFile(catalogFile) : null;
+            if (catalogs != null)
+            {
+                var conflict = catalogs.GroupBy(c => c.Name).FirstOrDefault(g => g.Select(c => c.DesignType).Distinct().Count() > 1);
+                if (conflict != null)
+                {
+                    throw new TormetoBCException(string.Format("出力デザイン '{0}' に異なるデザイン種別が指定されています。", conflict.Key));
+                }
+            }
             this.m_DataAccess.DeleteAll(this.m_Context.AppId);
-            if (!File.Exists(catalogFile))
+            if (catalogs == null)
             {
                 return 0;
             }
-            var catalogs = this.CreateCatalogsFromXmlFile(catalogFile);
 
             string appBasePath = Tool.FindOutputDesignDirectory(null);
             string appCatalogDirBaseName = FindAppCatalogDirectory(null, this.m_Context.AppId, null);
@@ -263,7 +271,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             int rowCount = 0;
             // Designs are inserted once per distinct name/type pair, because several catalog
             // entries can share one layout. Two entries with the same name but different types
-            // would insert the same design name twice.
+            // are rejected before any existing data is deleted.
             foreach (DesignNameAndType item in catalogs.ConvertAll(beCatalog => new DesignNameAndType(beCatalog.Name, beCatalog.DesignType)).Distinct())
             {
                 string fileName = item.Name + ".xml";
