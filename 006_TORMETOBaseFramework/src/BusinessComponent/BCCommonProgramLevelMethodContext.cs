@@ -241,6 +241,11 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 if (!string.IsNullOrEmpty(referTo))
                 {
                     programPermSchema = ProgramPermSchemaDictionary.FindProgramPermSchema(referTo);
+
+                    if (programPermSchema == null)
+                    {
+                        continue;
+                    }
                 }
 
                 refPermSchema.Add(Tuple.Create(programId, referTo, programPermSchema));
@@ -434,7 +439,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 else
                 {
                     // 処理のマスタに書き出し対象が存在するなら順番を決定
-                    BEProgram model = beNewProgram.Find(beProgram =>
+                    BEProgram model = beNewProgram?.Find(beProgram =>
                         beProgram.ProgramId == beChild.ProgramId);
 
                     if (model != null && model.TargetType == ProgramTargetType.Task)
