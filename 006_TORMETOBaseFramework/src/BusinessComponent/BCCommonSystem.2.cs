@@ -1008,7 +1008,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         /// <exception cref="TormetoBCException">エラーが発生した場合</exception>
         // {./INSTANCE}パスワードレス認証を変更
         [OperationLogEntry(OperationLogType.Install, "パスワードレス認証を変更", SystemArea = true)]
-        [MethodException(ExceptionVerbType.Modify, Subject = "パスワードレス認証", ErrCode = "BCSYS427900")]
+        [MethodException(ExceptionVerbType.Modify, Subject = "パスワードレス認証", ErrCode = "BCSYS436900")]
         public BusinessResult ModifyPasswordlessAuthentication(PasswordlessAuthEnabled passwordlessAuthEnabled, PasswordlessAuthRequired passwordlessAuthRequired)
         {
             return ModifySystemInfoHelper(
@@ -1126,6 +1126,10 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
             // 制約をチェックする
             methodContext.Constraints.Add(new SystemExceptionConstraintCopyConditionNotNull());
+            if (methodContext.CheckConstraints().Status == BusinessStatus.Error)
+            {
+                return result;
+            }
             methodContext.Constraints.Add(new SystemExceptionConstraintCopyConditionSpec());
             methodContext.Constraints.Add(new ExceptionConstraintLoggedOn());
             methodContext.Constraints.Add(new ConstraintSystemAdminAuthority());
@@ -1169,7 +1173,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             BusinessEntityResult<List<BEAppPatternSettingsCopy>> result = new BusinessEntityResult<List<BEAppPatternSettingsCopy>>();
             BCCommonSystemMethodContext methodContext = new BCCommonSystemMethodContext(result);
 
-            methodContext.MethodCode = MethodCode_CopyAppPatternSettings;
+            methodContext.MethodCode = MethodCode_GetAppPatternSettingsCopyTypes;
 
             result.Target = methodContext.GetAppPatternSettingsCopyTypes(null);
 
