@@ -376,7 +376,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 }
 
                 elapsed = (DateTime.Now - startTime);
-            } while (timeout >= elapsed.Seconds && (!initComputerAccount || !initCommonLogin));
+            } while (timeout >= elapsed.TotalSeconds && (!initComputerAccount || !initCommonLogin));
 
             if (!initComputerAccount || !initCommonLogin) {
                 this.BusinessResult.ErrorCode = MethodCode + "400";
@@ -1274,7 +1274,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                     this.BusinessResult.ErrorCode = this.MethodCode + "425";
                     this.BusinessResult.ErrorMessage = string.Format("組み込みユーザー '{0}' を作成できませんでした。", builtinUserId);
                     this.BusinessResult.InnerResult = createResult;
-                    break;
+                    return false;
                 }
             }
 
@@ -2297,7 +2297,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 ProgramLockConfig addinConfig = programLockConfig.ExportExclusive(lastConfig);
 
                 // プログラムがひとつもないアドインの登録は行わない。
-                if (0 < programLockConfig.Programs.Count) {
+                if (0 < addinConfig.Programs.Count) {
                     this.m_DataAccess.InsertProgramLockConfig(this.AppId, unitId, addinConfig, lastConfig);
                 }
 
@@ -2894,6 +2894,13 @@ namespace TORMETO.BaseFramework.BusinessComponent
                 // The add-in record is deleted only after its data has been cleared from the data
                 // areas.
                 modified = m_DataAccess.DeleteAddinInfo(AppId, addinId);
+            }
+            else
+            {
+                this.BusinessResult.ErrorCode = this.MethodCode + "426";
+                this.BusinessResult.ErrorMessage = "データ領域からアドインのデータを削除できませんでした。";
+                this.BusinessResult.InnerResult = resultOfData;
+                return false;
             }
 
             if (0 < modified) {
