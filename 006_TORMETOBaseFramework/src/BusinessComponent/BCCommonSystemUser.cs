@@ -786,7 +786,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 			{
 				var message = string .Format(
 							"処理ロックを解除する際に指定されたロックID '{0}' はシステムユーザーの連携処理ではありません。", lockId);
-				return new BIExclusiveProcessResult { ErrorCode = MethodCode_LockForIntegration + "502", ErrorMessage = message };
+				return new BIExclusiveProcessResult { ErrorCode = MethodCode_UnlockForIntegration + "502", ErrorMessage = message };
 			}
 
 			//アンロック
