@@ -128,8 +128,10 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 		private List<BECommonUserProfile> SelectForBugfix(bool commonProfile, string appId, BECommonUserProfileCondition beCondition, bool withUpdlock, bool ignoreContents) {
             BECommonUserProfileCondition beCdtn = beCondition;
 			// Per-area rows are searched without a data-area filter. beCdtn is the same object as
-			// beCondition, so the caller's condition is changed too.
+			// beCondition, so the caller's data area is put back before returning.
+			string originalDataArea = null;
 			if (!commonProfile) {
+				originalDataArea = beCdtn.DataArea;
 				beCdtn.DataArea = string.Empty;
 			}
 
@@ -143,6 +145,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 					this.MergeForBugfix();
 					beUserProfiles = m_DataAccess.Select(appId, beCondition, withUpdlock, ignoreContents);
 				}
+				beCdtn.DataArea = originalDataArea;
 			}
 			return beUserProfiles;
 		}
