@@ -1578,13 +1578,15 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 				shouldChangeBackDatabase = true;
 			}
 
-			// The switch back is not in a finally block, so an exception from execute leaves the
-			// context on the changed database.
-			execute();
-
-			// 指定したデータベースを現在のデータベースに設定していたとしたら、戻す。
-			if (shouldChangeBackDatabase) {
-				context.ChangeBackDatabase();
+			// The switch back is in a finally block, so an exception from execute still returns
+			// the context to the original database.
+			try {
+				execute();
+			} finally {
+				// 指定したデータベースを現在のデータベースに設定していたとしたら、戻す。
+				if (shouldChangeBackDatabase) {
+					context.ChangeBackDatabase();
+				}
 			}
 		}
 
