@@ -710,7 +710,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 			// foreign keys from member rows do not block the later deletes.
 			m_DAHolidayCalendarMember.DeleteByCalendarId(Target.Id);
 
-			foreach (var rule in Target.UserHolidays) {
+			foreach (var rule in Source.UserHolidays) {
 				m_DAHolidayRule.Delete(rule);
 			}
 			// If another table still refers to the calendar, this delete raises the reference
