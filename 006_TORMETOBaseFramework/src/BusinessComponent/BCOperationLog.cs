@@ -338,8 +338,10 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 
 			openSession();
 
+			bool beganTransaction = false;
 			if (context.IsInTransaction == false) {
 				context.BeginTransaction();
+				beganTransaction = true;
 			}
 
 			DAOperationLog dao = DACommonFactory.Instance.CreateDAOperationLog();
@@ -347,8 +349,10 @@ namespace TORMETO.BaseFramework.BusinessComponent {
 			// value is the number of rows removed.
 			result.BusinessValue = dao.Delete(boundaryTime, false);
 
-			context.CommitTransaction();
-			context.CloseSession();
+			if (beganTransaction) {
+				context.CommitTransaction();
+				context.CloseSession();
+			}
 			return result;
 		}
 
