@@ -171,9 +171,9 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
 			string domainController = null;
 			if (domainName == "*") {
-				// "*" always means this machine, even when a configured database server would be
-				// used otherwise.
-				serverComputer = Environment.MachineName;
+				// "*" means the server computer returned above, which may be the configured
+				// database server.
+				domainController = serverComputer;
 			}
 
 			if (domainName == "*" || string.Compare(domainName, serverComputer, StringComparison.OrdinalIgnoreCase) == 0) {
