@@ -283,15 +283,23 @@ namespace TORMETO.BaseFramework.BusinessComponent
             // Uses the master session rather than the system or data session helpers, and ignores
             // any connection the caller already holds.
             ctx.OpenMasterSession();
-            ctx.ChangeDatabase(dataArea);
-
-            // 成否に関わらずプーリングは行わない
-            ctx.Session.ClearPoolMarked = true;
-
-            // Begins unconditionally, without the IsInTransaction check the instance helpers use.
-            if (tran == TransactionBehavior.Begin)
+            try
             {
-                ctx.BeginTransaction();
+                ctx.ChangeDatabase(dataArea);
+
+                // 成否に関わらずプーリングは行わない
+                ctx.Session.ClearPoolMarked = true;
+
+                // Begins unconditionally, without the IsInTransaction check the instance helpers use.
+                if (tran == TransactionBehavior.Begin)
+                {
+                    ctx.BeginTransaction();
+                }
+            }
+            catch
+            {
+                ctx.CloseSession();
+                throw;
             }
 
             try
