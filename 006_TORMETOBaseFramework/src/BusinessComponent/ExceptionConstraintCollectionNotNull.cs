@@ -63,7 +63,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             List<T> targetList = collectionMethodContext.Targets;
 
             //リスト内の要素が 'null' の場合は例外を発生させます。
-            if (typeof(T).IsClass && targetList.Any<T>(target => target == null))
+            if (targetList.Any<T>(target => target == null))
             {
                 throw new TormetoBCException(string.Format(
                     this.m_ErrorMessage, entityName + "リストの要素", methodContext.ExceptionErrorCode));
