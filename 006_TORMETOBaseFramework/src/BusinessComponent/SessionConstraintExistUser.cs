@@ -28,8 +28,8 @@ namespace TORMETO.BaseFramework.BusinessComponent
             if (!beContext.RetrieveSystemUser())
             {
                 string errorMessageUser = ErrorMessage_UserSelect;
-                ApplicationCertifyType appCertify = beContext.PublicSystemInfo.AppCertify;
-                if (beContext.PublicSystemInfo.LogOnStyle == LogOnUserInputType.Input && appCertify == ApplicationCertifyType.Application && !condition.Passwordless)
+                ApplicationCertifyType appCertify = beContext.PublicSystemInfo != null ? beContext.PublicSystemInfo.AppCertify : default(ApplicationCertifyType);
+                if (beContext.PublicSystemInfo != null && beContext.PublicSystemInfo.LogOnStyle == LogOnUserInputType.Input && appCertify == ApplicationCertifyType.Application && !condition.Passwordless)
                 {
                     errorMessageUser = ErrorMessage_UserInput;
                 }
