@@ -42,7 +42,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 				{
 					// ログオン済みのセッションを取得し、SecurIdServiceの認証を利用
 					ICertClientSession session = ServiceUserSelector.Instance.SelectedSession;
-					var certifyClient = new SecurIdServiceManager { CertUrl = session.GetCertServiceUrl(null) };
+					var certifyClient = new SecurIdServiceManager { CertUrl = session?.GetCertServiceUrl(null) };
 
 					string userId = bean.RSATokenUserId;
 					string onetimePassword = sessionContext.Condition.OnetimePassword;
