@@ -66,16 +66,18 @@ namespace TORMETO.BaseFramework.BusinessComponent
                     throw new TormetoBCException(errorMessage);
                 }
 
-                WindowsIdentity desktopUser = WindowsIdentity.GetCurrent();
-                if (!desktopUser.IsAuthenticated)
+                using (WindowsIdentity desktopUser = WindowsIdentity.GetCurrent())
                 {
-                    string errorMessage = string.Format("Windows統合認証の環境ではないためOS認証の場合を利用することはできません。");
-                    throw new TormetoBCException(errorMessage);
-                }
-                if (string.Compare(desktopUser.Name, condition.UserId, StringComparison.OrdinalIgnoreCase) != 0)
-                {
-                    string errorMessage = string.Format("OS認証の場合には、OSへログオンしたユーザーアカウントを指定する必要があります。");
-                    throw new TormetoBCException(errorMessage);
+                    if (!desktopUser.IsAuthenticated)
+                    {
+                        string errorMessage = string.Format("Windows統合認証の環境ではないためOS認証の場合を利用することはできません。");
+                        throw new TormetoBCException(errorMessage);
+                    }
+                    if (string.Compare(desktopUser.Name, condition.UserId, StringComparison.OrdinalIgnoreCase) != 0)
+                    {
+                        string errorMessage = string.Format("OS認証の場合には、OSへログオンしたユーザーアカウントを指定する必要があります。");
+                        throw new TormetoBCException(errorMessage);
+                    }
                 }
             }
 
