@@ -203,6 +203,21 @@ namespace TORMETO.BaseFramework.DB
 		}
 
         /// <summary>
+        /// Returns the current provider, read once so that a concurrent reset cannot clear it
+        /// between the check and the use.
+        /// </summary>
+        private static IDataProviderFactory GetDataProvider()
+        {
+            IDataProviderFactory factory = s_DataProviderFactory;
+            if (factory != null) return factory;
+            lock (s_SyncLock)
+            {
+                InitializeDataProvider();
+                return s_DataProviderFactory;
+            }
+        }
+
+        /// <summary>
         /// データベースの種類に従ったコネクション文字列を生成します。
         /// </summary>
         /// <returns></returns>
@@ -212,7 +227,7 @@ namespace TORMETO.BaseFramework.DB
             // the arguments. The call is needed each time because ResetDataProvider may have
             // cleared the field since the last call.
             InitializeDataProvider();
-            return s_DataProviderFactory.MakeConnectionString(server, userid, password, database, cert, connectionTimeout, commandTimeout, appName, customerIdentity);
+            return GetDataProvider().MakeConnectionString(server, userid, password, database, cert, connectionTimeout, commandTimeout, appName, customerIdentity);
         }
 
         /// <summary>
@@ -221,7 +236,7 @@ namespace TORMETO.BaseFramework.DB
         public static void ClearAllPools()
         {
             InitializeDataProvider();
-            s_DataProviderFactory.ClearAllPools();
+            GetDataProvider().ClearAllPools();
         }
 
         /// <summary>
@@ -231,7 +246,7 @@ namespace TORMETO.BaseFramework.DB
         public static void ClearPool(IDbConnection connection)
         {
             InitializeDataProvider();
-            s_DataProviderFactory.ClearPool(connection);
+            GetDataProvider().ClearPool(connection);
         }
 
         /// <summary>
@@ -244,7 +259,7 @@ namespace TORMETO.BaseFramework.DB
         public static string GetLiteralColumn(object literal, DbType dbType, int size)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetLiteralColumn(literal, dbType, size);
+            return GetDataProvider().GetLiteralColumn(literal, dbType, size);
         }
 
         /// <summary>
@@ -256,7 +271,7 @@ namespace TORMETO.BaseFramework.DB
         public static string GetDbTypeName(DbType dbType, int size)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetDbTypeName(dbType, size);
+            return GetDataProvider().GetDbTypeName(dbType, size);
         }
 
         /// <summary>
@@ -266,7 +281,7 @@ namespace TORMETO.BaseFramework.DB
         public static string GetCurrentTimestamp()
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetCurrentTimestamp();
+            return GetDataProvider().GetCurrentTimestamp();
         }
 
 		/// <summary>
@@ -277,13 +292,13 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbConnection CreateConnection(string connectionString)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateConnection(connectionString);
+			return GetDataProvider().CreateConnection(connectionString);
 		}
 
 		public static DbDataAdapter CreateDataAdapter(string commandText, string connectionString)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateDataAdapter(commandText, connectionString);
+			return GetDataProvider().CreateDataAdapter(commandText, connectionString);
 		}
 
 		/// <summary>
@@ -294,7 +309,7 @@ namespace TORMETO.BaseFramework.DB
 		public static DbDataAdapter CreateDataAdapter(IDbCommand command)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateDataAdapter(command);
+			return GetDataProvider().CreateDataAdapter(command);
 		}
 
 		/// <summary>
@@ -306,7 +321,7 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbDataParameter CreatePreparedParameter(string parameterName, DbType dbType)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreatePreparedParameter(parameterName, dbType);
+			return GetDataProvider().CreatePreparedParameter(parameterName, dbType);
 		}
 
 		/// <summary>
@@ -319,7 +334,7 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbDataParameter CreatePreparedParameter(string parameterName, DbType dbType, int size)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreatePreparedParameter(parameterName, dbType, size);
+			return GetDataProvider().CreatePreparedParameter(parameterName, dbType, size);
 		}
 
 		/// <summary>
@@ -331,7 +346,7 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbDataParameter CreateParameter(string parameterName, object value)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateParameter(parameterName, value);
+			return GetDataProvider().CreateParameter(parameterName, value);
 		}
 
 		/// <summary>
@@ -344,7 +359,7 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbDataParameter CreateParameter(string parameterName, DbType dbType, object value)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateParameter(parameterName, dbType, value);
+			return GetDataProvider().CreateParameter(parameterName, dbType, value);
 		}
 
 		/// <summary>
@@ -358,7 +373,7 @@ namespace TORMETO.BaseFramework.DB
 		public static IDbDataParameter CreateParameter(string parameterName, DbType dbType, int size, object value)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateParameter(parameterName, dbType, size, value);
+			return GetDataProvider().CreateParameter(parameterName, dbType, size, value);
 		}
 
 		/// <summary>
@@ -388,25 +403,25 @@ namespace TORMETO.BaseFramework.DB
 			object value)
 		{
 			InitializeDataProvider();
-			return s_DataProviderFactory.CreateParameter(parameterName, dbType, size, direction, isNullable, precision, scale, sourceColumn, sourceVersion, value);
+			return GetDataProvider().CreateParameter(parameterName, dbType, size, direction, isNullable, precision, scale, sourceColumn, sourceVersion, value);
 		}
 
         public static IDbBulkCopy CreateBulkCopy(IDbConnection connection)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.CreateBulkCopy(connection);
+            return GetDataProvider().CreateBulkCopy(connection);
         }
 
         public static string GetLockHintForSqlServer(QueryLockHint lockHint = QueryLockHint.ForUpdate)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetLockHintForSqlServer(lockHint);
+            return GetDataProvider().GetLockHintForSqlServer(lockHint);
         }
 
         public static string GetLockHintForPostgeSql(QueryLockHint lockHint = QueryLockHint.ForUpdate)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetLockHintForPostgeSql(lockHint);
+            return GetDataProvider().GetLockHintForPostgeSql(lockHint);
         }
 
         /// <summary>
@@ -415,19 +430,19 @@ namespace TORMETO.BaseFramework.DB
         public static string GetLockHintForPostgeSql(QueryLockHint lockHint, params string[] tableNames)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetLockHintForPostgeSql(lockHint, tableNames);
+            return GetDataProvider().GetLockHintForPostgeSql(lockHint, tableNames);
         }
 
         public static string GetTopForSqlServer(int count)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetTopForSqlServer(count);
+            return GetDataProvider().GetTopForSqlServer(count);
         }
 
         public static string GetTopForPostgeSql(int count)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetTopForPostgeSql(count);
+            return GetDataProvider().GetTopForPostgeSql(count);
         }
 
         /// <summary>
@@ -439,24 +454,24 @@ namespace TORMETO.BaseFramework.DB
         public static string GetOrderbyColumn(string columnName, bool ascending)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetOrderbyColumn(columnName, ascending);
+            return GetDataProvider().GetOrderbyColumn(columnName, ascending);
         }
         public static string GetOrderbyColumn(string columnName, bool ascending, bool byCache)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetOrderbyColumn(columnName, ascending, byCache);
+            return GetDataProvider().GetOrderbyColumn(columnName, ascending, byCache);
         }
 
         public static string GetSchemaDot()
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetSchemaDot();
+            return GetDataProvider().GetSchemaDot();
         }
 
         public static bool IsAsyncSupport(IDbCommand cmd)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.IsAsyncSupport(cmd);
+            return GetDataProvider().IsAsyncSupport(cmd);
         }
 
         /// <summary>
@@ -467,7 +482,7 @@ namespace TORMETO.BaseFramework.DB
         public static string EscapeString(string value)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.EscapeString(value);
+            return GetDataProvider().EscapeString(value);
         }
 
         /// <summary>
@@ -478,25 +493,25 @@ namespace TORMETO.BaseFramework.DB
         public static string EscapeLikeString(string value)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.EscapeLikeString(value);
+            return GetDataProvider().EscapeLikeString(value);
         }
 
         internal static string GetSchemaForNewId()
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetSchemaForNewId();
+            return GetDataProvider().GetSchemaForNewId();
         }
 
         internal static bool IsConstraintException(DbException dbException)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.IsConstraintException(dbException);
+            return GetDataProvider().IsConstraintException(dbException);
         }
 
         internal static TormetoException CreateConstraintException(DbException dbException)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.CreateConstraintException(dbException);
+            return GetDataProvider().CreateConstraintException(dbException);
         }
 
         /// <summary>
@@ -508,7 +523,7 @@ namespace TORMETO.BaseFramework.DB
         internal static bool GetNativeErrorCode(DbException dbException, out int errorCode)
         {
             InitializeDataProvider();
-            return s_DataProviderFactory.GetNativeErrorCode(dbException, out errorCode);
+            return GetDataProvider().GetNativeErrorCode(dbException, out errorCode);
         }
 
         /// <summary>
@@ -580,7 +595,7 @@ namespace TORMETO.BaseFramework.DB
         internal static void SetUnavailable()
         {
             InitializeDataProvider();
-            s_DataProviderFactory.SetUnavailable();
+            GetDataProvider().SetUnavailable();
         }
 
         #endregion
