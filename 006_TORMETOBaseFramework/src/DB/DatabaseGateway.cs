@@ -100,12 +100,18 @@ namespace TORMETO.BaseFramework.DB
             // GetValues is invoked once per record.
             this.Database.CreatePreparedCommand(command.Query.ToString(), command.Parameters.ToArray());
             var count = 0;
-            foreach (var record in command.Records)
+            try
             {
-                count += this.Database.ExecutePreparedCommand(command.GetValues(record));
+                foreach (var record in command.Records)
+                {
+                    count += this.Database.ExecutePreparedCommand(command.GetValues(record));
+                }
+                count += this.Database.ExecuteBufferingPreparedCommand();
             }
-            count += this.Database.ExecuteBufferingPreparedCommand();
-            this.Database.ClearPreparedCommand();
+            finally
+            {
+                this.Database.ClearPreparedCommand();
+            }
 
             return count;
         }
