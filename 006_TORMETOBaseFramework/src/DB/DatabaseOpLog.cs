@@ -249,53 +249,64 @@ namespace TORMETO.BaseFramework.DB
 		{
 			// パラメータは一度だけ Prepare してループでは値代入のみ行います
 			IDbCommand dbCommand = dbSession.CreateCommand();
-			// The command text and parameters are prepared once. Each loop pass only assigns
-			// values, which keeps a long entry list from being re-parsed.
-			PrepareEntryCommand(dbSession, dbCommand);
-
-			// 生成したパラメータにエントリごと変更しない情報をセットします
-			CommandParameter(dbCommand, "@AppId").Value = context.AppId;
-			CommandParameter(dbCommand, "@UnitId").Value = context.UnitId;
-			CommandParameter(dbCommand, "@UserId").Value = context.LogOnUserId;
-			CommandParameter(dbCommand, "@DataArea").Value = TableGateway.ToDBString(dataArea);
-			CommandParameter(dbCommand, "@ComputerName").Value = computerName;
-			CommandParameter(dbCommand, "@ProgramId").Value = programId;
-			CommandParameter(dbCommand, "@ProgramName").Value = programName;
-
-			// 操作ログエントリ単位でデータベース更新を行います
-			int id = GenerateNewId(context);
-
 			IDbCommand detailCommand = null;
-			// The detail command is built and prepared only when at least one entry has details.
-			// For an entry with no details, InsertOpLogDetails runs no statements.
-			if (context.OpLogEntries.Any(x => 0 < x.Details.Count))
+			try
 			{
-				detailCommand = dbSession.CreateCommand();
-				PrepareDetailCommand(dbSession, detailCommand);
-			}
+				// The command text and parameters are prepared once. Each loop pass only assigns
+				// values, which keeps a long entry list from being re-parsed.
+				PrepareEntryCommand(dbSession, dbCommand);
 
-			foreach (var entry in context.OpLogEntries)
-			{
-				// 追加対象の操作ログ情報をセットします。
-				string summary = ParseSummary(entry.SummaryFormat ?? summaryFormat, entry);
-				if (summary != null)
+				// 生成したパラメータにエントリごと変更しない情報をセットします
+				CommandParameter(dbCommand, "@AppId").Value = context.AppId;
+				CommandParameter(dbCommand, "@UnitId").Value = context.UnitId;
+				CommandParameter(dbCommand, "@UserId").Value = context.LogOnUserId;
+				CommandParameter(dbCommand, "@DataArea").Value = TableGateway.ToDBString(dataArea);
+				CommandParameter(dbCommand, "@ComputerName").Value = computerName;
+				CommandParameter(dbCommand, "@ProgramId").Value = programId;
+				CommandParameter(dbCommand, "@ProgramName").Value = programName;
+
+				// 操作ログエントリ単位でデータベース更新を行います
+				int id = GenerateNewId(context);
+
+				// The detail command is built and prepared only when at least one entry has details.
+				// For an entry with no details, InsertOpLogDetails runs no statements.
+				if (context.OpLogEntries.Any(x => 0 < x.Details.Count))
 				{
-					// サマリーを超える文字数をマスクして縮約する
-					summary = StringTool.GetSubString(summary, 0, 256);
-
-					// 作業エントリを出力します。
-					InsertOpLog(dbCommand, id, logLevel, logType, summary, entityName, entry);
-
-					// 操作ログエントリに明細情報が含まれている場合は、出力します。
-					if (detailCommand != null)
-					{
-						InsertOpLogDetails(detailCommand, id, context.UnitId, entry);
-					}
-					// The id advances only for entries that were written, so written rows stay
-					// consecutive inside the reserved block. Their details share the id of their
-					// parent row.
-					id++;
+					detailCommand = dbSession.CreateCommand();
+					PrepareDetailCommand(dbSession, detailCommand);
 				}
+
+				foreach (var entry in context.OpLogEntries)
+				{
+					// 追加対象の操作ログ情報をセットします。
+					string summary = ParseSummary(entry.SummaryFormat ?? summaryFormat, entry);
+					if (summary != null)
+					{
+						// サマリーを超える文字数をマスクして縮約する
+						summary = StringTool.GetSubString(summary, 0, 256);
+
+						// 作業エントリを出力します。
+						InsertOpLog(dbCommand, id, logLevel, logType, summary, entityName, entry);
+
+						// 操作ログエントリに明細情報が含まれている場合は、出力します。
+						if (detailCommand != null)
+						{
+							InsertOpLogDetails(detailCommand, id, context.UnitId, entry);
+						}
+						// The id advances only for entries that were written, so written rows stay
+						// consecutive inside the reserved block. Their details share the id of their
+						// parent row.
+						id++;
+					}
+				}
+			}
+			finally
+			{
+				if (detailCommand != null)
+				{
+					detailCommand.Dispose();
+				}
+				dbCommand.Dispose();
 			}
 		}
 
