@@ -475,11 +475,16 @@ namespace TORMETO.BaseFramework.DB
             }
 
             BusinessIntResult result = new BusinessIntResult();
-            result.BusinessValue = this.ExecuteCore(backupFile);
-
-            if (selfOpen)
+            try
             {
-                bpContext.CloseSession();
+                result.BusinessValue = this.ExecuteCore(backupFile);
+            }
+            finally
+            {
+                if (selfOpen)
+                {
+                    bpContext.CloseSession();
+                }
             }
 
             // The hash is computed on the plain file before any encryption, and recovery decrypts
