@@ -23,6 +23,8 @@ namespace TORMETO.BaseFramework.DB
         /// </summary>
         private BEBackupCondition m_BackupCondition;
 
+        private bool m_AutoDecrypted;
+
         protected abstract string EscapedTableName { get; }
 
         protected abstract string DropTableQuery();
@@ -251,9 +253,10 @@ namespace TORMETO.BaseFramework.DB
         /// </summary>
         private void DecryptBackupFile(string backupFile)
         {
-            if (m_BackupCondition.UseAutoEncryption)
+            if (m_BackupCondition.UseAutoEncryption && !m_AutoDecrypted)
             {
                 DbBackupFile.DecryptByRijndael(backupFile);
+                m_AutoDecrypted = true;
             }
 
             if (this.Encrypted)
@@ -314,7 +317,7 @@ namespace TORMETO.BaseFramework.DB
         public BEBackupCondition BackupCondition
         {
             get { return m_BackupCondition; }
-            set { m_BackupCondition = value; Encrypted = m_BackupCondition.IsNecessaryEncryption; }
+            set { m_BackupCondition = value; Encrypted = m_BackupCondition.IsNecessaryEncryption; m_AutoDecrypted = false; }
         }
 
         /// <summary>
@@ -394,11 +397,16 @@ namespace TORMETO.BaseFramework.DB
             }
 
             BusinessIntResult result = new BusinessIntResult();
-            result.BusinessValue = this.ExecuteCore(backupFile);
-
-            if (selfOpen)
+            try
             {
-                bpContext.CloseSession();
+                result.BusinessValue = this.ExecuteCore(backupFile);
+            }
+            finally
+            {
+                if (selfOpen)
+                {
+                    bpContext.CloseSession();
+                }
             }
             return result;
         }
@@ -421,11 +429,16 @@ namespace TORMETO.BaseFramework.DB
             }
 
             BusinessIntResult result = new BusinessIntResult();
-            result.BusinessValue = this.ReplicateCore();
-
-            if (selfOpen)
+            try
             {
-                bpContext.CloseSession();
+                result.BusinessValue = this.ReplicateCore();
+            }
+            finally
+            {
+                if (selfOpen)
+                {
+                    bpContext.CloseSession();
+                }
             }
             return result;
         }
