@@ -266,9 +266,11 @@ namespace TORMETO.BaseFramework.DB
 
         public void CreateDefaultSyncChanges(string dataArea, DataSyncType syncType, List<string> tableNames)
         {
+            bool executed = false;
             this.InterProcessExclusiveScope(
                 () =>
                     {
+                        executed = true;
                         // The existence check and the inserts run in one transaction under the
                         // mutex, so parallel callers do not insert the same table twice.
                         this.ExecuteBatchActions(dataArea, TransactionBehavior.Begin, () =>
@@ -292,13 +294,20 @@ namespace TORMETO.BaseFramework.DB
                         });
                     },
                 dataArea);
+
+            if (!executed)
+            {
+                throw new TormetoDBException(string.Format("データ領域 '{0}' の排他ロックを待機中にタイムアウトしました。", dataArea));
+            }
         }
 
         public void CreateTable(string dataArea, string tableName, Func<string, List<DbCommandFile>> getDbCommandFiles)
         {
+            bool executed = false;
             this.InterProcessExclusiveScope(
                 () =>
                     {
+                        executed = true;
                         this.ExecuteBatchActions(dataArea, TransactionBehavior.None, () =>
                         {
                             // The table is created only when absent, so repeated calls are
@@ -310,6 +319,11 @@ namespace TORMETO.BaseFramework.DB
                         });
                     },
                 dataArea);
+
+            if (!executed)
+            {
+                throw new TormetoDBException(string.Format("データ領域 '{0}' の排他ロックを待機中にタイムアウトしました。", dataArea));
+            }
         }
 
         private void CreateTableCore(string tableName, Func<string, List<DbCommandFile>> getDbCommandFiles)
