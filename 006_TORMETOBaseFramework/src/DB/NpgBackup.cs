@@ -74,7 +74,7 @@ namespace TORMETO.BaseFramework.DB
                 "FROM pg_constraint AS ConTable INNER JOIN pg_attribute AS KeyCol ON (KeyCol.attrelid = ConTable.conrelid AND KeyCol.attnum = ANY(ConTable.conkey)) " +
                 // PostgreSQLでは search_path に指定されたパスでテーブルを検索する仕様のためテーブルが存在しないというエラーが仕様通り発生しない別のスキーマでなく、pg_tables でスキーマ名 (nspname) が current_schema() であることを確認して使用するようにした
                 "WHERE conrelid = (SELECT oid FROM pg_class WHERE relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema()) AND relname = '{0}') AND contype = 'p' " +
-                "ORDER BY KeyCol.attname ASC, KeyCol.attnum ASC", this.LowerTableName);
+                "ORDER BY (SELECT i FROM generate_series(array_lower(ConTable.conkey, 1), array_upper(ConTable.conkey, 1)) AS i WHERE ConTable.conkey[i] = KeyCol.attnum) ASC", this.LowerTableName);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace TORMETO.BaseFramework.DB
                 "FROM pg_constraint AS ConTable INNER JOIN pg_attribute AS KeyCol ON (KeyCol.attrelid = ConTable.conrelid AND KeyCol.attnum = ANY(ConTable.conkey)) " +
                 // PostgreSQLでは search_path に指定されたパスでテーブルを検索する仕様のためテーブルが存在しないというエラーが仕様通り発生しない別のスキーマでなく、pg_tables でスキーマ名 (nspname) が current_schema() であることを確認して使用するようにした
                 "WHERE conrelid = (SELECT oid FROM pg_class WHERE relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema()) AND relname = '{0}') AND contype = 'u' " +
-                "ORDER BY KeyCol.attname ASC, KeyCol.attnum ASC", this.LowerTableName);
+                "ORDER BY (SELECT i FROM generate_series(array_lower(ConTable.conkey, 1), array_upper(ConTable.conkey, 1)) AS i WHERE ConTable.conkey[i] = KeyCol.attnum) ASC", this.LowerTableName);
         }
 
         /// <summary>
@@ -124,12 +124,12 @@ namespace TORMETO.BaseFramework.DB
         /// <returns>外部キーのスキーマ情報を取得するクエリーを返します。</returns>
         protected override string ForeignKeySchemaQuery()
         {
-            // Each key column is joined with every referenced column, so a multi-column foreign
-            // key returns one row per column pair.
+            // Each key column is joined with the referenced column at the same key position, so a
+            // multi-column foreign key returns one row per column pair.
             return string.Format(
                 "SELECT ConTable.Conname AS KeyName, KeyCol.attname AS ColumnName, RefCol.attname AS ReferenceColumnName, RefTable.relname AS ReferenceTableName " +
                 "FROM pg_constraint AS ConTable INNER JOIN pg_attribute AS KeyCol ON (KeyCol.attrelid = ConTable.conrelid AND KeyCol.attnum = ANY(ConTable.conkey)) " +
-                "INNER JOIN pg_attribute AS RefCol ON (RefCol.attrelid = ConTable.confrelid AND RefCol.attnum = ANY(ConTable.confkey)) " +
+                "INNER JOIN pg_attribute AS RefCol ON (RefCol.attrelid = ConTable.confrelid AND RefCol.attnum = ConTable.confkey[(SELECT i FROM generate_series(array_lower(ConTable.conkey, 1), array_upper(ConTable.conkey, 1)) AS i WHERE ConTable.conkey[i] = KeyCol.attnum)]) " +
                 "INNER JOIN pg_class AS RefTable ON (RefTable.oid = ConTable.confrelid) " +
                 // pg_tables でスキーマ名 (nspname) が current_schema() であることを確認して使用するようにした
                 "WHERE conrelid = (SELECT oid FROM pg_class WHERE relnamespace = (SELECT oid FROM  pg_namespace WHERE nspname = current_schema()) AND relname = '{0}') AND contype = 'f' " +
