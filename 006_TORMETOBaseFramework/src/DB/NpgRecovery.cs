@@ -122,8 +122,8 @@ namespace TORMETO.BaseFramework.DB {
 
         protected override string InsertIntoSelectQuery(string sourceDatabase, string[] columnNames) {
             StringBuilder query = new StringBuilder();
-            // Column names are joined unquoted, unlike the other queries, which quote them.
-            string columns = string.Join(", ", columnNames);
+            // Column names are quoted, like in the other queries.
+            string columns = string.Join(", ", Array.ConvertAll<string, string>(columnNames, EscapeDbObject));
 
             query.AppendFormat("INSERT INTO {0} ({1}) ", EscapedTableName, columns);
             // The source table is given as sourceDatabase followed by the escaped, possibly
