@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
@@ -422,8 +423,12 @@ namespace TORMETO.BaseFramework.DB {
             if (ex == null) {
                 return null;
             }
-            // The code is the ErrorCode property as text. It only matches the SQLSTATE constants
-            // if that property holds the SQLSTATE.
+            // Server errors carry their SQLSTATE; other Npgsql errors fall back to the ErrorCode
+            // property as text.
+            PostgresException pgEx = ex as PostgresException;
+            if (pgEx != null) {
+                return pgEx.SqlState;
+            }
             return ex.ErrorCode.ToString();
         }
 
@@ -517,9 +522,9 @@ namespace TORMETO.BaseFramework.DB {
                 case DbType.Decimal:
                 case DbType.Int16:
                 case DbType.Int32:
-                    // Numbers are written with ToString in the current culture, so a comma as
-                    // decimal separator would give invalid SQL.
-                    value = string.Format("{0}", literal.ToString());
+                    // Numbers are written in the invariant culture, so the decimal separator is
+                    // always a period.
+                    value = string.Format("{0}", Convert.ToString(literal, CultureInfo.InvariantCulture));
                     break;
                 case DbType.String:
                 case DbType.StringFixedLength:

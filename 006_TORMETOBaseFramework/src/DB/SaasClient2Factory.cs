@@ -549,7 +549,7 @@ namespace TORMETO.BaseFramework.DB
                 case DbType.Decimal:
                 case DbType.Int16:
                 case DbType.Int32:
-                    strValue = string.Format("{0}", literal);
+                    strValue = Convert.ToString(literal, System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 default:
                     // Unsupported types return an empty string without a CAST.

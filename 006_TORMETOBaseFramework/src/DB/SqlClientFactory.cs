@@ -301,7 +301,7 @@ namespace TORMETO.BaseFramework.DB
                 case DbType.Int16:
                 case DbType.Int32:
                     // Numbers are inserted unquoted and then cast, for example CAST(5 AS int).
-                    value = string.Format("{0}", literal.ToString());
+                    value = string.Format("{0}", Convert.ToString(literal, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case DbType.String:
                 case DbType.StringFixedLength:

@@ -451,7 +451,7 @@ namespace TORMETO.BaseFramework.DB
                 case DbType.Decimal:
                 case DbType.Int16:
                 case DbType.Int32:
-                    value = string.Format("{0}", literal.ToString());
+                    value = string.Format("{0}", Convert.ToString(literal, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case DbType.String:
                 case DbType.StringFixedLength:
