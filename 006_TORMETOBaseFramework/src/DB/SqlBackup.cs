@@ -133,7 +133,7 @@ namespace TORMETO.BaseFramework.DB
 		{
 			{
 				// Referenced columns are joined through the unique constraint the foreign key
-				// points at, so each key column pairs with every column of that constraint,
+				// points at, so each key column pairs with the column at its position in that constraint,
 				// ordered by position.
 				return string.Format(
 					"SELECT "
@@ -146,7 +146,8 @@ namespace TORMETO.BaseFramework.DB
 						+ "INNER JOIN INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS AS FKey "
 						+ "ON (Table1.CONSTRAINT_NAME = FKey.CONSTRAINT_NAME) "
 						+ "INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS RefCol "
-						+ "ON (FKey.UNIQUE_CONSTRAINT_NAME = RefCol.CONSTRAINT_NAME)"
+						+ "ON (FKey.UNIQUE_CONSTRAINT_NAME = RefCol.CONSTRAINT_NAME "
+						+ "AND KeyCol.ORDINAL_POSITION = RefCol.ORDINAL_POSITION) "
 						+ "WHERE Table1.TABLE_NAME = N'{0}' "
 						+ "ORDER BY KeyCol.CONSTRAINT_NAME ASC, KeyCol.ORDINAL_POSITION ASC, "
 						+ "RefCol.TABLE_NAME ASC, RefCol.ORDINAL_POSITION ASC"
