@@ -504,7 +504,8 @@ namespace TORMETO.BaseFramework.DB
         }
         private static string PerseUniqueIndexViolationMessage(string message)
         {
-            int firstIndex = message.IndexOf('\'');
+            // The object name is quoted first, so the index name is taken from the second pair of quotes.
+            int firstIndex = message.IndexOf('\'', message.IndexOf('\'', message.IndexOf('\'') + 1) + 1);
             int lastIndex = message.IndexOf('\'', firstIndex + 1);
             return message.Substring(firstIndex + 1, lastIndex - firstIndex - 1);
         }
