@@ -129,9 +129,10 @@ namespace TORMETO.BaseFramework.DB
         protected override string InsertIntoSelectQuery(string sourceDatabase, string[] columnNames)
         {
             StringBuilder builder = new StringBuilder();
-            // The column names are joined as given, without bracket escaping, and the same list is
+            // The column names are bracket-escaped and joined, and the same list is
             // used for both the INSERT and the SELECT, so their order matches.
-            string selectColumns = String.Join(", ", columnNames);
+            string selectColumns = String.Join(", ",
+                Array.ConvertAll<string, string>(columnNames, new Converter<string, string>(EscapeDbObject)));
             builder.AppendFormat("INSERT INTO {0} WITH (TABLOCK) ({1}) ", EscapedTableName, selectColumns);
             // The source is named as database..table, so it resolves under the default schema of
             // the source database.
