@@ -639,7 +639,7 @@ namespace TORMETO.BaseFramework.DB
             if (null != m_Connection)
             {
                 // コネクションが開かれた状態の場合、またはオープン中の未破棄のオブジェクトがある場合は例外
-                bool closed = ((this.m_Connection.State & System.Data.ConnectionState.Closed) == System.Data.ConnectionState.Closed);
+                bool closed = (this.m_Connection.State == System.Data.ConnectionState.Closed);
                 bool broken = ((this.m_Connection.State & System.Data.ConnectionState.Broken) == System.Data.ConnectionState.Broken);
 
                 if (!closed && !broken)
