@@ -23,6 +23,7 @@ namespace TORMETO.BaseFramework.DB
                 SQLiteErrorCode.Corrupt,
                 SQLiteErrorCode.Schema,
                 SQLiteErrorCode.NotFound,
+                SQLiteErrorCode.CantOpen,
             };
 
         /// <summary>
