@@ -211,6 +211,8 @@ namespace TORMETO.BaseFramework.DB
         public List<TableColumnDef> FindColumnDefs(string tableName)
         {
             List<BEDatabaseScriptCondition> definitions = Find(tableName);
+            if (definitions == null)
+                return null;
 
             var tableColumns = new List<DdlTableColumn>();
             AlterTableConstraintCommand primaryKey = null;
