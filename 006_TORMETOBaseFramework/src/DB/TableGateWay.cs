@@ -747,12 +747,15 @@ namespace TORMETO.BaseFramework.DB
       }
 
       if( parameter.Value is string ){
-        // Only strings are quoted and escaped. Other values use ToString with the current culture,
-        // so a decimal may be written with a comma separator.
+        // Strings are quoted and escaped, and date-times are quoted in an invariant format. Other
+        // values are written in the invariant culture, so a decimal always has a period.
         criteria.AppendFormat("{0} = '{1}'", name, DatabaseFactory.EscapeString((string)parameter.Value));
       }
+      else if( parameter.Value is DateTime ){
+        criteria.AppendFormat("{0} = '{1}'", name, ((DateTime)parameter.Value).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", System.Globalization.CultureInfo.InvariantCulture));
+      }
       else{
-        criteria.AppendFormat("{0} = {1}", name, parameter.Value);
+        criteria.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0} = {1}", name, parameter.Value);
       }
       return true;
     }
@@ -961,10 +964,10 @@ namespace TORMETO.BaseFramework.DB
       try
       {
         // The invariant-culture parse accepts names such as "Red" and forms such as "255, 0, 0".
-        // Only NotSupportedException is caught; other exceptions propagate.
+        // Any parse failure falls back to the default color.
         return (Color)new ColorConverter().ConvertFromInvariantString(colorText);
       }
-      catch(NotSupportedException)
+      catch(Exception)
       {
         return defaultColor;
       }
