@@ -25,15 +25,16 @@ namespace TORMETO.BaseFramework.DB
         public static void AppendSafe<T>(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, T value,
             List<T> coll, int maxPossibleCount, T dbNullValue) where T : struct
         {
-            // Nothing adds no condition at all, and the IN forms skip the null-value check below,
-            // so a collection search is never turned into an IS NULL test even if value equals
-            // dbNullValue.
+            // Nothing adds no condition at all, and the IN forms and Between skip the null-value
+            // check below, so a collection search is never turned into an IS NULL test even if
+            // value equals dbNullValue.
             switch (op)
             {
                 case WhereQueryOperator.Nothing:
                     return;
                 case WhereQueryOperator.InCollection:
                 case WhereQueryOperator.NotInCollection:
+                case WhereQueryOperator.Between:
                     // Passes maxPossibleCount on to the collection append, so the limit on the
                     // number of IN values is enforced there; -1 means no limit.
                     AppendSafe(whereQuery, op, columnName, value, coll, maxPossibleCount);
@@ -55,7 +56,7 @@ namespace TORMETO.BaseFramework.DB
                         whereQuery.AppendNull(columnName, false);
                         break;
                     default:
-                        // Range, Like and Between cannot compare against NULL, so any other
+                        // Range and Like cannot compare against NULL, so any other
                         // operator with the null value fails instead of building a condition that
                         // never matches.
                         throw new TormetoDAException("データベースへのNULL値の指定は、WhereQueryOperator.EqualまたはWhereQueryOperator.NotEqualのみ可能です。");
@@ -307,14 +308,15 @@ namespace TORMETO.BaseFramework.DB
         public static void AppendStringSafe(this WhereQueryBuilder whereQuery, WhereQueryOperator op, string columnName, string value, List<string> coll,
             int maxPossibleCount, bool asDbNull, int size, bool variable = true)
         {
-            // Same early exits as the value-type version: Nothing adds nothing and IN forms skip
-            // the null mapping.
+            // Same early exits as the value-type version: Nothing adds nothing, and IN forms and
+            // Between skip the null mapping.
             switch (op)
             {
                 case WhereQueryOperator.Nothing:
                     return;
                 case WhereQueryOperator.InCollection:
                 case WhereQueryOperator.NotInCollection:
+                case WhereQueryOperator.Between:
                     AppendStringSafe(whereQuery, op, columnName, value, coll, maxPossibleCount, size, variable);
                     return;
             }
@@ -527,10 +529,9 @@ namespace TORMETO.BaseFramework.DB
                     AppendBytes(whereQuery, op, columnName, value, collection, size);
                     return;
             }
-            // Compares with Equals on the array, which is reference equality, so only the very
-            // asDbNull instance maps to NULL, not an array with the same bytes. A null value
-            // throws here.
-            if (!value.Equals(asDbNull))
+            // Compares the array contents with asDbNull, so an array with the same bytes maps to
+            // NULL. A null value also maps to NULL.
+            if (value != null && (asDbNull == null || !System.Linq.Enumerable.SequenceEqual(value, asDbNull)))
                 AppendBytes(whereQuery, op, columnName, value, collection, size);
             else
                 switch (op)
@@ -614,6 +615,7 @@ namespace TORMETO.BaseFramework.DB
                     return;
                 case WhereQueryOperator.InCollection:
                 case WhereQueryOperator.NotInCollection:
+                case WhereQueryOperator.Between:
                     AppendString(whereQuery, op, columnName, value, coll);
                     return;
             }
