@@ -174,7 +174,7 @@ namespace TORMETO.BaseFramework.DataAccess
             paramList.Add(DatabaseFactory.CreateParameter("@Module", DbType.String, 16, Module));
             paramList.Add(DatabaseFactory.CreateParameter("@InstallMode", DbType.String, 10, InstallMode));
             paramList.Add(DatabaseFactory.CreateParameter("@AppName", DbType.String, 128, AppName));
-            paramList.Add(DatabaseFactory.CreateParameter("@ProgramVersion", DbType.String, 10, ProgramVersion));
+            paramList.Add(DatabaseFactory.CreateParameter("@ProgramVersion", DbType.String, 20, ProgramVersion));
             paramList.Add(DatabaseFactory.CreateParameter("@PublicVersion", DbType.String, 10, PublicVersion));
             paramList.Add(DatabaseFactory.CreateParameter("@PublicRevision", DbType.String, 10, PublicRevision));
             paramList.Add(DatabaseFactory.CreateParameter("@SerialNo", DbType.String, 20, SerialNo));
