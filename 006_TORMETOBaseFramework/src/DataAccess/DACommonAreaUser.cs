@@ -461,6 +461,8 @@ namespace TORMETO.BaseFramework.DataAccess
             // One prepared command is reused for every row to avoid re-parsing the INSERT.
             database.CreatePreparedCommand(commandBuilder.ToString(), commandBuilder.GetParameterArray());
 
+            try
+            {
             foreach (BECommonAreaUser beAreaUser in beAreaUsers)
             {
                 var parameters = new object[10];
@@ -489,8 +491,11 @@ namespace TORMETO.BaseFramework.DataAccess
                 // cache sync which rows to copy.
                 criteriaList.Add(string.Format(CriteriaFormat, beAreaUser.Id));
             }
-
-            database.ClearPreparedCommand();
+            }
+            finally
+            {
+                database.ClearPreparedCommand();
+            }
 
             // The sync log is written only when at least one row was inserted; an empty input
             // writes nothing and returns 0.
