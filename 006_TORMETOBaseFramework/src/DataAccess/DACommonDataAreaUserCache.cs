@@ -440,9 +440,11 @@ namespace TORMETO.BaseFramework.DataAccess
             builder.Append("ProgramLevelNameCache", DbType.String, 20);
             builder.Append("StatusCache", DbType.Int16);
             builder.Append("UpdateTimeCache", DbType.DateTime);
-            // The command is prepared once and run once per item. It is cleared afterwards, but
-            // not if an exception is thrown partway through.
+            // The command is prepared once and run once per item. It is cleared afterwards, even
+            // if an exception is thrown partway through.
             this.m_Database.CreatePreparedCommand(builder.ToString(), builder.GetParameterArray());
+            try
+            {
             foreach (var BECommonDataAreaUserCache in beCaches)
             {
                 // This overwrites UpdateTime on the caller's objects with the current local time.
@@ -465,8 +467,14 @@ namespace TORMETO.BaseFramework.DataAccess
                 // This counts the insert requests sent, not the rows the database confirms.
                 insertedCount++;
             }
+            // The execute calls can buffer commands, so this final flush sends any pending inserts.
+            this.m_Database.ExecuteBufferingPreparedCommand();
+            }
+            finally
+            {
             // The return value only reports requests; an empty sequence returns 0.
             this.m_Database.ClearPreparedCommand();
+            }
 
             return insertedCount;
         }
