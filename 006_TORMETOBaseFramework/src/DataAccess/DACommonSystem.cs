@@ -1452,7 +1452,7 @@ namespace TORMETO.BaseFramework.DataAccess
                 object[] parameterValues = new object[4];
                 parameterValues[0] = TableGateway.ToDBString(beConfig.Value);
                 parameterValues[1] = appId;
-                parameterValues[2] = beConfig.ModuleName;
+                parameterValues[2] = string.IsNullOrEmpty(beConfig.ModuleName) ? "*" : beConfig.ModuleName;
                 parameterValues[3] = beConfig.Name;
 
                 // --- コマンド実行
@@ -2473,6 +2473,10 @@ namespace TORMETO.BaseFramework.DataAccess
                 DeleteTableRecords(new Common_Unit_ExclusiveRecordGateway().TableName, appId, unitId);
                 new Common_Unit_SyncLockGateway().Delete(unitId);
                 DeleteTableRecords("Common_Unit_MaxId", null, unitId);
+            }
+            else
+            {
+                DeleteOpLogRecords(appId, SelectUnitIdByAppId(appId) ?? string.Empty);
             }
             DeleteTableRecords(new Common_Unit_OpLogGateway().TableName, appId, null);
             DeleteTableRecords(new Common_App_LogOnCookieGateway().TableName, appId, null);
