@@ -126,6 +126,7 @@ namespace TORMETO.BaseFramework.DataAccess
                 ++i;
             }
 
+            int globalColumnCount = i;
             i = 0;
 
             // アプリケーション系テーブルの列を追加
@@ -220,10 +221,9 @@ namespace TORMETO.BaseFramework.DataAccess
                     }
                     else
                     {
-                        // The App columns start right after the full Global column list. This
-                        // offset is only correct when no Global columns were cut for
-                        // compatibility.
-                        AddAppFromReader(beUser, compatibleVersion, reader, m_GlobalGateway.ColumnList.Length);
+                        // The App columns start right after the Global columns that were
+                        // selected for this compatible version.
+                        AddAppFromReader(beUser, compatibleVersion, reader, globalColumnCount);
                     }
                 }
             }
@@ -394,6 +394,8 @@ namespace TORMETO.BaseFramework.DataAccess
         /// </summary>
         string Encrypt(string plainString)
         {
+            if (plainString == null) return null;
+
             return StringTool.ByteArrayToString(
                 Tool.EncryptByRijndael(Encoding.UTF8.GetBytes(plainString)));
         }
