@@ -179,18 +179,18 @@ namespace TORMETO.BaseFramework.DataAccess
                 StringBuilder _sb = new StringBuilder();
                 // 結合先が取得できない場合を考慮し、内部結合しない
                 _sb.Append("SELECT " + string.Join(", ", _selectClomuns) + " FROM " + m_GlobalGateway.TableName + " AS NT ");
+                // 排他制御（SQLServer向け）
+                if (beCondition.WithUpdateLock)
+                {
+                    // The SQL Server lock hint must follow the notice table name and come
+                    // before the JOINs, while the PostgreSQL FOR UPDATE must come after ORDER BY; each
+                    // factory call covers one database only.
+                    _sb.Append(" " + DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate) + " ");
+                }
                 // LEFT JOIN keeps notice rows whose mail account or system user is missing; their
                 // MA columns then come back NULL.
                 _sb.Append("LEFT JOIN " + _mailAccountGateway.TableName + " AS MA ON NT.MailId = MA.Id ");
                 _sb.Append("LEFT JOIN " + _systemUserGateway.TableName + " AS US ON MA.SystemUserId = US.UserId ");
-                // 排他制御（SQLServer向け）
-                if (beCondition.WithUpdateLock)
-                {
-                    // The SQL Server lock hint must follow the FROM and JOIN clauses and come
-                    // before WHERE, while the PostgreSQL FOR UPDATE must come after ORDER BY; each
-                    // factory call covers one database only.
-                    _sb.Append(" " + DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
-                }
 
                 WhereQueryBuilder _whereQuery = new WhereQueryBuilder(_sb);
                 // No prefix is passed, so the notice conditions use bare column names inside the
