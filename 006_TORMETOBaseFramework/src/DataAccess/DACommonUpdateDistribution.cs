@@ -77,15 +77,15 @@ namespace TORMETO.BaseFramework.DataAccess
         }
 
         /// <summary>
-        /// 指定したファイルパスのファイルを追加書き込みモードで開くストリームを作成します。
+        /// 指定したファイルパスのファイルを上書き書き込みモードで開くストリームを作成します。
         /// </summary>
         /// <param name="filePath"></param>
         /// <returns></returns>
         internal virtual Stream CreateFileWriteStream(string filePath)
         {
-            // FileMode.Append creates the file if it is missing. Otherwise Deploy writes after
-            // whatever bytes the file already holds.
-            return new FileStream(filePath, FileMode.Append, FileAccess.Write);
+            // FileMode.Create creates the file if it is missing. Otherwise the existing content
+            // is discarded before Deploy writes.
+            return new FileStream(filePath, FileMode.Create, FileAccess.Write);
         }
 
         /// <summary>
@@ -324,42 +324,47 @@ namespace TORMETO.BaseFramework.DataAccess
             int readCount;
             int insertCount = 0;
 
-            using (Stream readStream = CreateFileReadStream(beUpdateDistribution.PackageFilePath))
+            try
             {
-                while (true)
+                using (Stream readStream = CreateFileReadStream(beUpdateDistribution.PackageFilePath))
                 {
-                    // ファイルを読み込む
-                    byte[] buffer = new byte[512000];
-                    readCount = readStream.Read(buffer, 0, buffer.Length);
-                    // A read count of 0 marks the end of the file. An empty file therefore inserts
-                    // no blocks and returns 0.
-                    if (readCount == 0)
+                    while (true)
                     {
-                        break;
+                        // ファイルを読み込む
+                        byte[] buffer = new byte[512000];
+                        readCount = readStream.Read(buffer, 0, buffer.Length);
+                        // A read count of 0 marks the end of the file. An empty file therefore inserts
+                        // no blocks and returns 0.
+                        if (readCount == 0)
+                        {
+                            break;
+                        }
+
+                        // ファイルデータを更新プログラムパッケージテーブルに挿入する
+                        object[] values = new object[7];
+                        int index = 0;
+                        values[index++] = TableGateway.ToDBString(beUpdateDistribution.AppId);
+                        values[index++] = TableGateway.ToDBString(beUpdateDistribution.AppAlias);
+                        values[index++] = TableGateway.ToDBString(beUpdateDistribution.Module);
+                        values[index++] = TableGateway.ToDBString(beUpdateDistribution.InstallMode);
+                        // The index is taken first and then increased, so block numbers start at 0.
+                        values[index++] = blockIndex++;
+                        // Take(readCount) trims the buffer, so a short final read stores only the
+                        // bytes actually read.
+                        values[index++] = TableGateway.ToDBBytes(buffer.Take(readCount).ToArray());
+                        values[index++] = (short)beUpdateDistribution.UpdateProgramType;
+
+                        database.ExecutePreparedCommand(values);
+                        insertCount++;
                     }
 
-                    // ファイルデータを更新プログラムパッケージテーブルに挿入する
-                    object[] values = new object[7];
-                    int index = 0;
-                    values[index++] = TableGateway.ToDBString(beUpdateDistribution.AppId);
-                    values[index++] = TableGateway.ToDBString(beUpdateDistribution.AppAlias);
-                    values[index++] = TableGateway.ToDBString(beUpdateDistribution.Module);
-                    values[index++] = TableGateway.ToDBString(beUpdateDistribution.InstallMode);
-                    // The index is taken first and then increased, so block numbers start at 0.
-                    values[index++] = blockIndex++;
-                    // Take(readCount) trims the buffer, so a short final read stores only the
-                    // bytes actually read.
-                    values[index++] = TableGateway.ToDBBytes(buffer.Take(readCount).ToArray());
-                    values[index++] = (short)beUpdateDistribution.UpdateProgramType;
-
-                    database.ExecutePreparedCommand(values);
-                    insertCount++;
+                    return insertCount;
                 }
-
-                // The prepared command is cleared only after the loop has finished.
+            }
+            finally
+            {
+                // The prepared command is cleared once the work ends, whether or not it succeeded.
                 database.ClearPreparedCommand();
-
-                return insertCount;
             }
         }
 
