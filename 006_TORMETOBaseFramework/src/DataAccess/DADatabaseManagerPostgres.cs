@@ -482,7 +482,7 @@ namespace TORMETO.BaseFramework.DataAccess
 
             // The password is embedded as a literal with its quotes doubled; the count check
             // afterwards confirms the role actually exists.
-            string commandText = string.Format("CREATE USER {0} UNENCRYPTED PASSWORD '{1}'", EscapeName(beServerLogin.Name), EscapeLiteral(beServerLogin.Password));
+            string commandText = string.Format("CREATE USER {0} ENCRYPTED PASSWORD '{1}'", EscapeName(beServerLogin.Name), EscapeLiteral(beServerLogin.Password));
 
             db.ExecuteCommand(commandText);
 
