@@ -145,9 +145,8 @@ namespace TORMETO.BaseFramework.DataAccess
             // limit.
             database_parameter.AppendString("nspname", LowerName(databaseName), 63);
 
-            // This assumes the count comes back as an int; the cast fails if the provider returns
-            // another numeric type.
-            return (int)database.ExecuteScalar(database_parameter.ToString(), database_parameter.GetParameterArray());
+            // The count is converted to int whatever numeric type the provider returns.
+            return Convert.ToInt32(database.ExecuteScalar(database_parameter.ToString(), database_parameter.GetParameterArray()));
         }
 
         /// <summary>
