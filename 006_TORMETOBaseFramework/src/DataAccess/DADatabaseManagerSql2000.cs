@@ -677,10 +677,10 @@ namespace TORMETO.BaseFramework.DataAccess
 		[TransactionSupport(TransactionMode.Supported)]
 		public override void ReindexTable(string tableName)
 		{
-			// The name sits both in brackets and inside a string literal, so ] is doubled first
-			// and then ' is doubled. The empty index name and fill factor 0 rebuild every index
+			// The name sits in brackets as an identifier, so only ] is doubled.
+			// The empty index name and fill factor 0 rebuild every index
 			// and keep each original fill factor.
-			string commandString = string.Format("DBCC DBREINDEX ([{0}], '', 0)", (tableName == null) ? null : EscapeLiteral(tableName.Replace("]", "]]")));
+			string commandString = string.Format("DBCC DBREINDEX ([{0}], '', 0)", EscapeIdentifier(tableName));
 			Database db = new Database();
 			db.ExecuteCommand(commandString);
 		}
@@ -749,6 +749,11 @@ namespace TORMETO.BaseFramework.DataAccess
 				// object_id returns NULL for a table that does not exist, and NULL never matches
 				// in the IN list, so missing tables simply lower the count.
 				ids.Add(string.Format("object_id(N'[dbo].[{0}]')", EscapeLiteral(tableName)));
+			}
+
+			if (ids.Count == 0)
+			{
+				return true;
 			}
 
 			commandString.Append("SELECT COUNT(*) FROM dbo.sysobjects WHERE (OBJECTPROPERTY(id, N'IsUserTable') = 1) ");
