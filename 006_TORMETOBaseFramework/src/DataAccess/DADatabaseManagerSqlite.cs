@@ -848,7 +848,7 @@ namespace TORMETO.BaseFramework.DataAccess
 		{
 			string commandString = string.Format( "SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND tbl_name = '{0}'", ( tableName ?? string.Empty ).Replace( "'", "''" ) );
 			// Table names are unique in sqlite_master, so the count is 0 or 1.
-			return (int)new Database().ExecuteScalar( commandString ) == 1;
+			return Convert.ToInt64( new Database().ExecuteScalar( commandString ) ) == 1;
 		}
 
 		/// <summary>
@@ -864,7 +864,7 @@ namespace TORMETO.BaseFramework.DataAccess
 			builder.AppendStringCollection( "tbl_name", tableNames.ToList(), 128 );
 			// The result is true only when every name is found; a duplicate name in the input
 			// raises the expected count above what the query can return, giving false.
-			return (int)new Database().ExecuteScalar( builder.ToString(), builder.GetParameterArray() ) == tableNames.Count();
+			return Convert.ToInt64( new Database().ExecuteScalar( builder.ToString(), builder.GetParameterArray() ) ) == tableNames.Count();
 		}
 
 		/// <summary>
@@ -901,7 +901,7 @@ namespace TORMETO.BaseFramework.DataAccess
 			}
 
 			// コマンドの実行
-			int count = (int)new Database().ExecuteScalar( commandString.ToString() );
+			long count = Convert.ToInt64( new Database().ExecuteScalar( commandString.ToString() ) );
 
 			return 0 < count;
 		}
