@@ -740,7 +740,7 @@ namespace TORMETO.BaseFramework
 						command.CommandText = "SELECT UserId FROM Common_App_LogOnInfo WHERE Id = @LogOnId;";
 						command.CommandTimeout = CommandTimeout;
 						command.Parameters.Add(DatabaseFactory.CreateParameter("@LogOnId", DbType.Binary, 16, logOnId));
-						var userId = (string)command.ExecuteScalar();
+						var userId = command.ExecuteScalar() as string;
 						// A missing row, a NULL value and an empty value are all treated as a
 						// deleted logon.
 						if (string.IsNullOrEmpty(userId))
@@ -999,6 +999,7 @@ namespace TORMETO.BaseFramework
 				Open(SystemAreaName);
 
 				// ユーザー認証を行う。認証に失敗すれば LogOnUserId は空文字
+				LogOnUserId = string.Empty;
 				if (BECommonSystemUser.IsBuiltinUserId(adhocUserId))
 				{
 					if (BECommonSystemUser.ExistBuiltinUser(adhocUserId, adhocPassword))
@@ -1258,6 +1259,7 @@ namespace TORMETO.BaseFramework
 			if (null != exceptionToThrow)
 			{
 				string msg = string.Format("データベース '{0}' へ接続できません。", areaName);
+				m_Connection.Dispose();
 				m_Connection = null;
 				m_SchemaName = null;
 				m_DatabaseName = null;
@@ -1281,11 +1283,13 @@ namespace TORMETO.BaseFramework
 				return;
 			}
 			// 権限を統一するため、こちらでSERVERのSEARCH_PATHを変更する
-			var command = this.m_Connection.CreateCommand();
-			command.CommandType = CommandType.Text;
-			command.CommandText = String.Format("SET SEARCH_PATH TO {0};", areaName);
-			command.CommandTimeout = this.CommandTimeout;
-			command.ExecuteNonQuery();
+			using (var command = this.m_Connection.CreateCommand())
+			{
+				command.CommandType = CommandType.Text;
+				command.CommandText = String.Format("SET SEARCH_PATH TO {0};", areaName);
+				command.CommandTimeout = this.CommandTimeout;
+				command.ExecuteNonQuery();
+			}
 			// ConnectionDatabaseName reports this schema for PostgreSQL, so it must be set only
 			// after SET SEARCH_PATH has succeeded.
 			m_SchemaName = areaName;
