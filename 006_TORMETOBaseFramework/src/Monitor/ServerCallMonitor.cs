@@ -82,7 +82,10 @@ namespace TORMETO.BaseFramework.Monitor
 		/// </summary>
 		~ServerCallMonitor()
 		{
-			s_CleanupTimer.Dispose();
+			if (Environment.HasShutdownStarted)
+			{
+				s_CleanupTimer.Dispose();
+			}
 		}
 
 		/// <summary>
