@@ -56,10 +56,15 @@ namespace TORMETO.BaseFramework.Monitor
 					// 永遠に待つ
 					if (mutex.WaitOne(Timeout.Infinite, false))
 					{
-						// サービス稼動を判定
-						result = IsServiceRunningCore();
-
-						mutex.ReleaseMutex();
+						try
+						{
+							// サービス稼動を判定
+							result = IsServiceRunningCore();
+						}
+						finally
+						{
+							mutex.ReleaseMutex();
+						}
 					}
 				}
 			}
@@ -343,21 +348,21 @@ namespace TORMETO.BaseFramework.Monitor
 		/// <param name="state">メソッドのステート</param>
 		private static void AsyncSessionChanged(Object state)
 		{
-			// サーバが稼動していなければここで帰る
-			if (!IsServiceRunning()) return;
-
-			// パラメタをコンバート処理をする
-			SessionState sessionState = (SessionState) state;
-			ServerCallMonitor monitor = new ServerCallMonitor();
-
-			// メソッド呼出情報取得をしない場合
-			if (monitor.CaptureState == MethodInfoCaptpureState.Stop)
-			{
-				return;
-			}
-
 			try
 			{
+				// サーバが稼動していなければここで帰る
+				if (!IsServiceRunning()) return;
+
+				// パラメタをコンバート処理をする
+				SessionState sessionState = (SessionState) state;
+				ServerCallMonitor monitor = new ServerCallMonitor();
+
+				// メソッド呼出情報取得をしない場合
+				if (monitor.CaptureState == MethodInfoCaptpureState.Stop)
+				{
+					return;
+				}
+
 				switch(sessionState.StateType)
 				{
 					case SessionStateType.SessionOpened:
@@ -380,6 +385,10 @@ namespace TORMETO.BaseFramework.Monitor
 			catch (System.Net.Sockets.SocketException)
 			{
 				//サーバが終了していた場合
+			}
+			catch (System.Runtime.Remoting.RemotingException)
+			{
+				// 切断したサーバに通知したとき
 			}
 		}
 	}
