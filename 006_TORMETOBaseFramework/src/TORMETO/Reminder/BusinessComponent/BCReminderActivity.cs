@@ -81,9 +81,9 @@ namespace TORMETO.Reminder.BusinessComponent
             var result = new BusinessEntityResult<BEReminderActivity>();
             var context = new BCReminderActivityMethodContext(result);
 
-            // Create uses the BatchCreate method code, not MethodCode_Create, so constraint errors
-            // raised here carry the 015 code; the attribute's error code still uses 010.
-            context.MethodCode = BCReminderActivity.MethodCode_BatchCreate_Internal;
+            // Create uses MethodCode_Create, so constraint errors raised here carry the 010 code,
+            // matching the attribute's error code.
+            context.MethodCode = BCReminderActivity.MethodCode_Create;
             context.Target = beReminderActivity;
             context.Constraints.Add(new ExceptionConstraintNotNull());
             context.Constraints.Add(new ExceptionConstraintSpec());
