@@ -919,9 +919,11 @@ namespace TORMETO.Reminder.BusinessComponent
                     changeTextList.Add("・チェックリストの並び順を変更");
                     break;
                 }
-                // The position just found is kept even when it is -1, so the next item is compared
-                // against -1.
-                targetIndex = index;
+                // A position of -1 (item not in the target) leaves the previous position in place.
+                if (0 <= index)
+                {
+                    targetIndex = index;
+                }
             }
 
             return string.Join(Environment.NewLine, changeTextList.ToArray());
