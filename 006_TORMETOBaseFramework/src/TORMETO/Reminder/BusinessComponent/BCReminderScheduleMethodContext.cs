@@ -107,6 +107,7 @@ namespace TORMETO.Reminder.BusinessComponent
         {
             var condition = new BEReminderScheduleCondition();
             condition.Id = id;
+            condition.WithUpdateLock = forUpdate;
 
             // スケジュールの取得
             var schedules = m_DataAccess.Select(condition);
