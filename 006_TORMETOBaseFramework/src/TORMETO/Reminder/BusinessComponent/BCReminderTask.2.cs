@@ -192,6 +192,7 @@ namespace TORMETO.Reminder.BusinessComponent
                 Id = id,
                 Status = ReminderTaskStatus.NotErased,
                 StatusOperator = WhereQueryOperator.Less,
+                WithUpdateLock = forUpdate,
             };
             var tasks = m_DataAccess.Select(condition);
             // Zero rows or more than one row both count as not found.
