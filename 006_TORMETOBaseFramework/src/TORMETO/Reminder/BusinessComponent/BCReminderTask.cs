@@ -2171,8 +2171,8 @@ namespace TORMETO.Reminder.BusinessComponent
             // Detects reordering: walks the old checklist in order and tracks where each item
             // landed in the new list; if an item lands before the previous one's position, the
             // order changed. Example: old [A,B,C], new [B,A,C] gives A→1, then B→0, and 0 < 1
-            // reports a reorder. Items missing from the new list give -1, which resets the tracked
-            // position so a later item is compared against -1 and never counts as moved.
+            // reports a reorder. Items missing from the new list give -1 and are skipped, so the
+            // tracked position is kept for the next item.
             var index = 0;
             foreach (var sourceItem in source.CheckList)
             {
@@ -2184,7 +2184,8 @@ namespace TORMETO.Reminder.BusinessComponent
                     changes.Add("・チェックリストの並び順を変更");
                     break;
                 }
-                index = targetIndex;
+                if (0 <= targetIndex)
+                    index = targetIndex;
             }
 
             var fileComparer = new FileComparer();
