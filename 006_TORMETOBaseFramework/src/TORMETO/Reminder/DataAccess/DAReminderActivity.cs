@@ -276,6 +276,8 @@ namespace TORMETO.Reminder.DataAccess
 
             var idGenerator = new DAIdGenerator(UnitId);
             var newId = idGenerator.New(gateway.TableName, beInserts.Count);
+            // An imported activity keeps the time it carries; only an activity without one gets now.
+            beInserts.ForEach(beInsert => { if (beInsert.CreateTime.IsEmpty()) beInsert.CreateTime = System.DateTime.Now; });
 
             var insertCommand = new BatchInsertCommand<BEReminderActivity>(gateway.TableName, 10,
                                                                             commandDatas, null, newId);
