@@ -287,6 +287,14 @@ namespace TORMETO.Reminder.DataAccess
             // One call reserves Count IDs, and startId is the first of them; BatchInsertCommand
             // assigns them to the entities in list order.
             var startId = idsGenerator.New(gate.TableName, beInserts.Count);
+            // An imported schedule keeps the times it carries; only a schedule without them gets now.
+            foreach (var beInsert in beInserts)
+            {
+                // 登録日時
+                if (beInsert.CreateTime.IsEmpty()) beInsert.CreateTime = DateTime.Now;
+                // 更新日時
+                if (beInsert.UpdateTime.IsEmpty()) beInsert.UpdateTime = DateTime.Now;
+            }
 
             BatchInsertCommand<BEReminderSchedule> insertCommand
                 = new BatchInsertCommand<BEReminderSchedule>(gate.TableName, 10, datas, null, startId);
@@ -313,8 +321,8 @@ namespace TORMETO.Reminder.DataAccess
             datas.Add(new BatchCommandData<BEReminderSchedule>("StartDate", DbType.Date, null, (schedule) => schedule.StartDate));
             datas.Add(new BatchCommandData<BEReminderSchedule>("DueDate", DbType.Date, null, (schedule) => TableGateway.ToDBDateTime(schedule.DueDate)));
             datas.Add(new BatchCommandData<BEReminderSchedule>("EndDate", DbType.Date, null, (schedule) => schedule.EndDate));
-            datas.Add(new BatchCommandData<BEReminderSchedule>("CreateTime", DbType.Date, null, (schedule) => TableGateway.ToDBDateTime(schedule.CreateTime)));
-            datas.Add(new BatchCommandData<BEReminderSchedule>("UpdateTime", DbType.Date, null, (schedule) => TableGateway.ToDBDateTime(schedule.UpdateTime)));
+            datas.Add(new BatchCommandData<BEReminderSchedule>("CreateTime", DbType.DateTime, null, (schedule) => TableGateway.ToDBDateTime(schedule.CreateTime)));
+            datas.Add(new BatchCommandData<BEReminderSchedule>("UpdateTime", DbType.DateTime, null, (schedule) => TableGateway.ToDBDateTime(schedule.UpdateTime)));
 
             return datas;
         }

@@ -297,6 +297,12 @@ namespace TORMETO.Reminder.DataAccess
 			// IDの採番
 			DAIdGenerator idGen = new DAIdGenerator(DAReminderTask.UnitId);
 			int id = idGen.New(table.TableName, beInserts.Count);
+			// An imported task keeps the times it carries; only a task without them gets now.
+			foreach (BEReminderTask beInsert in beInserts)
+			{
+				if (beInsert.CreateTime.IsEmpty()) beInsert.CreateTime = DateTime.Now;
+				if (beInsert.UpdateTime.IsEmpty()) beInsert.UpdateTime = DateTime.Now;
+			}
 
 			// DB挿入
 			BatchInsertCommand<BEReminderTask> command = new BatchInsertCommand<BEReminderTask>(table.TableName, 10, commandDatas, null, id);
