@@ -164,7 +164,7 @@ namespace TORMETO.Reminder.DataAccess
 			}
 			catch (TormetoFileIOException)
 			{
-				return null;
+				throw;
 			}
 			return data;
 		}
