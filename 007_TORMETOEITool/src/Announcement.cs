@@ -477,7 +477,7 @@ namespace TORMETO.EITool
                 return RegistrationDateByIntDate <= baseDate && baseDate < DisposalDateByIntDate;
             }
             // 失効年月日・取消年月日あり
-            return false;
+            return RegistrationDateByIntDate <= baseDate && baseDate < ((ExpireDateByIntDate > DisposalDateByIntDate) ? DisposalDateByIntDate : ExpireDateByIntDate);
         }
 
         /// <summary>
