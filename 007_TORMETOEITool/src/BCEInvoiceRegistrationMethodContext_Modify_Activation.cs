@@ -51,8 +51,8 @@ namespace TORMETO.EITool
         {
             get
             {
-                // The log type here is DeleteApplication, not ExecuteApplication.
-                return OperationLogType.DeleteApplication;
+                // The log type here is ExecuteApplication.
+                return OperationLogType.ExecuteApplication;
             }
         }
 
