@@ -41,7 +41,7 @@ namespace TORMETO.EITool
             catch (DuplicateKeyConstraintException ex)
             {
                 // Only the primary-key violation becomes a business error; any other duplicate
-                // constraint is swallowed and resultBC is returned with no Target.
+                // constraint is rethrown to the caller.
                 if (ex.Constraint == DbConstraints.PK_ReceivedEInvoiceTarget)
                 {
                     var result = new BusinessEntityResult<BEReceivedEInvoiceTarget>();
@@ -49,6 +49,7 @@ namespace TORMETO.EITool
                     result.SetErrorInfo(this.MethodCode + "010", EInvoiceErrorMessageConstraint.GetUniqueIdMessage2(this.EntityName));
                     return result;
                 }
+                throw;
             }
             return resultBC;
         }
