@@ -43,10 +43,8 @@ namespace TORMETO.EITool
             // stay in this order. Change a line total and this method must run again, or the
             // totals go stale.
             this.InvoiceTotalAmountWithTAX = this.InvoiceTotalAmountWithoutTAX + this.InvoiceTotalTAXAmount;
-            // RoundingAmount is not added here, although ValidateAmountDueForPayment expects it in
-            // the sum. A nonzero RoundingAmount therefore only passes if it falls within the range
-            // that ValidateRoundingRange allows.
-            this.AmountDueForPayment = this.InvoiceTotalAmountWithTAX - this.PaidAmount;
+            // RoundingAmount is added here, as ValidateAmountDueForPayment expects it in the sum.
+            this.AmountDueForPayment = (this.InvoiceTotalAmountWithTAX - this.PaidAmount) + this.RoundingAmount;
         }
 
         public BusinessResult Validate()
