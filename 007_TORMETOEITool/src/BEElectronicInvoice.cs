@@ -580,10 +580,11 @@ namespace TORMETO.EITool
                 });
 
                 // 列挙型指定チェック
-                if (!EInvoiceEnumTool.ValidateCurrencyCombination(target, targetCode))
+                if (!EInvoiceEnumTool.ValidateCurrencyCombination(target, targetCode)
+                    || (target != Currency.None && target != Currency.JPY))
                 {
-                    // The null exception is reused only to route a code mismatch into the
-                    // aligned-ibr-jp-05 message below.
+                    // The null exception is reused only to route a code mismatch or a currency
+                    // other than JPY into the aligned-ibr-jp-05 message below.
                     throw new TormetoBENullException(string.Empty, string.Empty, tag);
                 }
             }
