@@ -298,6 +298,21 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>A range search (Between, the two ends in the collection) on a manager id finds the counters in the range.</summary>
+        [Fact]
+        public void JournalNumber003IsFoundByAManagerIdRange()
+        {
+            InDataArea(callerId =>
+            {
+                Part006Tests.Call(callerId, () => new DAJournalNumber().BatchInsert(new List<BEJournalNumber> { new BEJournalNumber { MgrId = 1 }, new BEJournalNumber { MgrId = 3 } }));
+                List<BEJournalNumber> found = Part006Tests.Call(callerId, () => new DAJournalNumber().Select(new BEJournalNumberCondition
+                {
+                    MgrIdOperator = WhereQueryOperator.Between, MgrIdCollection = new List<int> { 1, 2 },
+                }));
+                Assert.Equal(1, Assert.Single(found).MgrId);
+            });
+        }
+
         /// <summary>Area users written in one batch keep the ids they were given (the batch insert assigns no new id), with their master locks.</summary>
         [Fact]
         public void AccAreaUsers003BatchInsertKeepsTheGivenIds()
