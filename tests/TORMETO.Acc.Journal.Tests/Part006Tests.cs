@@ -385,6 +385,27 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ServerLogin006IsCreatedAndDropped()
+        {
+            EnsureSystem();
+            string callerId = "ComputerName=" + Environment.MachineName;
+            var login = new BEServerLogin { Name = "l006" + Guid.NewGuid().ToString("N").Substring(0, 8), Password = "l006-Pass!", MinimumAuthority = true };
+            try
+            {
+                // The database server makes the login with the given password.
+                BusinessResult created = Call(callerId, () => new BCDatabaseManager().CreateServerLogin(login));
+                Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage);
+                BIServerLoginResult found = Call(callerId, () => new BCDatabaseManager().FindServerLogins(new BEServerLoginCondition()));
+                Assert.Contains(found.ServerLogins, l => string.Equals(l.Name, login.Name, StringComparison.OrdinalIgnoreCase));
+            }
+            finally
+            {
+                BusinessResult dropped = Call(callerId, () => new BCDatabaseManager().DropServerLogin(login));
+                Assert.True(dropped.Status == BusinessStatus.Success, dropped.ErrorCode + " " + dropped.ErrorMessage);
+            }
+        }
+
+        [Fact]
         public void AreaUser006IsAddedAndChanged()
         {
             string callerId = LogOn() + ";ProgramId=P006AU";
