@@ -406,6 +406,44 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void UpdateDistribution006IsDeployedTwiceIntact()
+        {
+            string callerId = LogOn() + ";ProgramId=P006UPD";
+            string package = Path.Combine(Path.GetTempPath(), "p006upd-" + Guid.NewGuid().ToString("N") + ".zip");
+            string deployedPath = null;
+            byte[] bytes = new byte[1500];
+            new Random(6).NextBytes(bytes);
+            File.WriteAllBytes(package, bytes);
+            var update = new BECommonUpdateDistribution
+            {
+                AppId = "Acc20", AppAlias = "Acc20", Module = "P006UPD", InstallMode = "Client", AppName = "更新006",
+                ProgramVersion = "1.00.0000", PublicVersion = "1.00", PublicRevision = "0",
+                UpdateProgramType = UpdateProgramType.Package, PackageFilePath = package,
+            };
+            try
+            {
+                BusinessEntityResult<BECommonUpdateDistribution> created = Call(callerId, () => new BCCommonUpdateDistribution().Create(update));
+                Assert.True(created.Status == BusinessStatus.Success, created.ErrorCode + " " + created.ErrorMessage + " " + created.InnerResult?.ErrorMessage);
+                update.IsPackageRegisted = true;
+                // Each deploy writes the registered package anew, the second one too.
+                for (int i = 0; i < 2; i++)
+                {
+                    BusinessStringResult deployed = Call(callerId, () => new BCCommonUpdateDistribution().Deploy(update));
+                    Assert.True(deployed.Status == BusinessStatus.Success, deployed.ErrorCode + " " + deployed.ErrorMessage);
+                    deployedPath = deployed.BusinessValue;
+                    Assert.Equal(bytes, File.ReadAllBytes(deployedPath));
+                }
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonUpdateDistribution().Erase(update));
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+                File.Delete(package);
+                if (deployedPath != null) File.Delete(deployedPath);
+            }
+        }
+
+        [Fact]
         public void AreaUser006IsAddedAndChanged()
         {
             string callerId = LogOn() + ";ProgramId=P006AU";
