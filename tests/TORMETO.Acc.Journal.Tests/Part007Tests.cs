@@ -94,6 +94,16 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ConvertToEntityRejectsATaxAccountingCurrencyOtherThanJpy()
+        {
+            // JP PINT: a tax accounting currency, where given, is JPY (aligned-ibr-jp-05); this invoice is in JPY and reports tax in USD.
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace(" <cac:InvoicePeriod>", " <cbc:TaxCurrencyCode>USD</cbc:TaxCurrencyCode>\n <cac:InvoicePeriod>"));
+
+            Assert.NotEqual(BusinessStatus.Success, result.Status);
+            Assert.Contains("[aligned-ibr-jp-05]", result.ErrorMessage);
+        }
+
+        [Fact]
         public void ConvertToEntityRejectsAnUnknownProfile()
         {
             var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace("urn:peppol:bis:billing", "urn:example:other"));
