@@ -988,6 +988,46 @@ namespace TORMETO.Acc.Journal.Tests
             }
         }
 
+        /// <summary>予約科目を選べるコード設定がバインドする条件</summary>
+        public class ReserveKmkCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int Kmk { get; set; }
+            public bool IsReserveKmkHojo { get; set; }
+            public short ReserveKmkNameOrderNumber { get; set; } = 1;
+        }
+
+        [Fact]
+        public void CodeSettingsSharingTheConditionDataEachOfferTheReservedAccountsOfTheirOwnSide()
+        {
+            using (var form = new Form())
+            {
+                var data = new ConditionData();
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 1, Code = "111", Name = "現金" });
+                data.KmkList.Add(new TORMETO.Acc.BusinessEntity.BEKmk { Id = 3, Code = "511", Name = "売上高" });
+                var reserve = new TORMETO.Acc.BusinessEntity.BEReserveKmkHojo { OrderNumber = 1, Name = "売上系" };
+                reserve.ReserveIdList.AddRange(new[] { 1, 3 });
+                data.ReserveKmkHojoList.Add(reserve);
+                // 借方は現金だけ、貸方は売上高だけを選べる条件画面
+                var dr = new AccCodeSetting { CodeSetFlag = CodeSetFlags.Kmk | CodeSetFlags.ReserveKmkName, PredicateKmk = kmk => kmk.Id == 1, BindingEntity = new ReserveKmkCondition { ConditionData = data } };
+                var crCondition = new ReserveKmkCondition { ConditionData = data };
+                var cr = new AccCodeSetting { CodeSetFlag = CodeSetFlags.Kmk | CodeSetFlags.ReserveKmkName, PredicateKmk = kmk => kmk.Id == 3, BindingEntity = crCondition };
+                form.Controls.Add(dr);
+                form.Controls.Add(cr);
+                form.Show();
+
+                dr.BindData(DataBindingDirection.EntityToControl);
+                cr.BindData(DataBindingDirection.EntityToControl);
+                var reserveRadio = AllControls(cr).OfType<RadioButton>().Single(r => r.Text == "予約科目");
+                Assert.True(reserveRadio.Enabled);
+
+                reserveRadio.PerformClick();
+                cr.BindData(DataBindingDirection.ControlToEntity);
+                Assert.True(crCondition.IsReserveKmkHojo);
+                Assert.Equal(3, crCondition.Kmk);
+            }
+        }
+
         [Fact]
         public void RefAndInputSettingDialogWritesTheChosenWindowsAndDefaultDepartmentOnOk()
         {
