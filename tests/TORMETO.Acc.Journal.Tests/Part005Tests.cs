@@ -863,6 +863,27 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void OtherSettingBoundBeforeItsDialogIsShownShowsTheStoredChecks()
+        {
+            using (var form = new Form())
+            {
+                var setting = new AccOtherSetting { IsContrastVisible = true, IsWarrantVisible = true };
+                form.Controls.Add(setting);
+                var condition = new OutputCondition { OtherCondition = new TORMETO.Acc.BusinessEntity.OtherCondition { IsContrast = true } };
+                setting.BindingEntity = condition;
+
+                // 条件画面は表示前（Load）にバインドする
+                setting.BindData(DataBindingDirection.EntityToControl);
+                form.Show();
+                var checks = AllControls(setting).OfType<CheckBox>().ToDictionary(c => c.Name);
+                Assert.True(checks["OtherCheckBoxContrast"].Checked);
+
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.True(condition.OtherCondition.IsContrast);
+            }
+        }
+
+        [Fact]
         public void OutputDetailSettingWritesTheTotalAndOneFileChecks()
         {
             using (var form = new Form())
