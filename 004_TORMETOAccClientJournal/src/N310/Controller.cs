@@ -881,7 +881,10 @@ namespace TORMETO.Acc.Client.Journal.N310
             // Runs on a thread-pool thread, so UI work goes through MainForm.Invoke.
             if (m_JournalWorkerState.WorkerException != null)
             {
-                ShowMainFormException(m_JournalWorkerState.WorkerException);
+                var workerException = m_JournalWorkerState.WorkerException;
+                this.MainForm.Invoke(new Action(this.MainForm.HideWorkerState));
+                m_JournalWorkerState = null;
+                ShowMainFormException(workerException);
                 return;
             }
 
@@ -1096,7 +1099,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             if (m_JournalWorkerState.WorkerException != null)
             {
-                ShowMainFormException(m_JournalWorkerState.WorkerException);
+                var workerException = m_JournalWorkerState.WorkerException;
+                MainForm.Invoke(new Action(() => MainForm.HideWorkerState()));
+                m_JournalWorkerState = null;
+                ShowMainFormException(workerException);
                 return;
             }
 
