@@ -403,6 +403,53 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// N310: the user registers two slips (摘要 改頁なし1 and 改頁なし2), ticks 設定 → 終了時に仕訳伝票を発行する and prints them to a
+        /// PDF file with 伝票ごとに改ページする left off: both slips stand on the first page.
+        /// </summary>
+        [Fact]
+        public void N310PrintsSlipsOnOnePageWithoutAPageBreakBySlip()
+        {
+            InCompany("経理規程004q", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N310.MainForm form;
+                var table = OpenWithAccounts(host, callerId, out form);
+                var ids = (List<int>)Field(form.Controller, "m_RegisteredJournalIdList");
+                foreach (string summary in new[] { "改頁なし1", "改頁なし2" })
+                {
+                    if (ids.Count > 0)
+                    {
+                        TypeAccounts(form);
+                    }
+                    int row = table.InputRow;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() => TypeLine(table, row, new Dictionary<string, string> { { "RemText", summary }, { "DrMoney", "1080" } })));
+                    int count = ids.Count;
+                    Part004A1D0Tests.Idle();   // (the function bar's F12 becomes 登録)
+                    Part004AllocTests.AnswerYes(() => Part004A1D0Tests.Press(form, Keys.F12));
+                    PumpUntil(() => ids.Count == count + 1);
+                }
+                var commands = (TORMETO.Controls.TormetoCommandManager)Field(form, "CommandManager");
+                var whenClose = (TORMETO.Controls.TormetoCommandItem)Field(form, "CommandItemPrintWhenClose");
+                bool ticked = (bool)Field(form.Controller, "IsClosingOutput");
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                commands.UpdateCommands();   // (what the form's idle time does: 印刷等 is enabled)
+                string pdf = Path.Combine(Path.GetTempPath(), "N310-" + Guid.NewGuid().ToString("N") + ".pdf");
+                List<string> dialogs = Part008BalanceTests.PrintToPdf(form, pdf);
+                Assert.True(File.Exists(pdf), string.Join(" / ", dialogs));
+                var spans = PdfText.Spans(pdf);
+                File.Delete(pdf);
+                if (!ticked)
+                {
+                    commands.Execute(whenClose);
+                }
+                Close(form);
+                Assert.Equal(new[] { "0 改頁なし1", "0 改頁なし2" }, spans.Where(span => span.Item5.StartsWith("改頁なし")).Select(span => span.Item1 + " " + span.Item5));
+            });
+        }
+
+        /// <summary>
         /// N310: the user registers a slip (消耗品費 / 現金, 摘要 表示伝票の購入, 1,080) and shows it again with 前伝票 (F2): 表示伝票印刷 is
         /// on; Shift+F9 → OK (プリンター) prints the slip shown into N310's own temporary PDF, which the message names.
         /// </summary>
