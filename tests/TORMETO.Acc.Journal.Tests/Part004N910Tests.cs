@@ -153,6 +153,34 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// NH30: the user switches 自動反映 from the menu and closes the screen; NH30 opened again shows it switched (and the user
+        /// switches it back).
+        /// </summary>
+        [Fact]
+        public void NH30KeepsAutoReflectAfterReopening()
+        {
+            InCompany("内部取引004a", (host, callerId) =>
+            {
+                var shown = new List<bool>();
+                for (int opening = 0; opening < 2; opening++)
+                {
+                    TORMETO.Acc.Client.Journal.NH30.MainForm form = null;
+                    Assert.Empty(Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.NH30.MainForm>(host, "NH30", callerId + ";ProgramId=NH30");
+                        PumpUntil(() => form.IsDisposed || Field<TORMETO.Acc.Client.Journal.NH30.Controller>(form, "m_Controller").ConditionData.InTranNameList.Count > 0);
+                    }));
+                    var autoReflect = Field<TORMETO.Controls.TormetoCommandItem>(form, "CommandAutoReflect");
+                    shown.Add(autoReflect.Checked);
+                    Field<TORMETO.Controls.TormetoCommandManager>(form, "CommandManager").Execute(autoReflect);
+                    Assert.Empty(Part001Tests.AnswerDialogs(form.Close));
+                    Assert.True(form.IsDisposed);
+                }
+                Assert.Equal(new[] { shown[0], !shown[0] }, shown);
+            });
+        }
+
+        /// <summary>
         /// NH30 opens from the launcher; an adjustment saved for the shown condition (the user's accounting unit, the
         /// default internal-transaction type and year, monthly journals) shows on its account's line when the user totals,
         /// and a sub-account's amount saved with auto-reflect becomes its account's amount.
