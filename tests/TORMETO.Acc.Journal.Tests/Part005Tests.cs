@@ -1564,6 +1564,39 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void AccOutputConditionDialogBase_ExcelOkDeletesOnlyTheProgramsOldFilesWhenTheUserAgrees()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p005-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            // Excel のない環境では形式は xls になる
+            string old = System.IO.Path.Combine(folder, "p005_2026.xls");
+            string other = System.IO.Path.Combine(folder, "memo.txt");
+            System.IO.File.WriteAllText(old, "old");
+            System.IO.File.WriteAllText(other, "keep");
+            try
+            {
+                var condition = new OutputConditionEx { ConditionData = new ConditionData() };
+                condition.GetOutputMethodCondition(OutputMethodType.ExcelFile).FilePath = folder;
+                using (var dialog = new AccOutputConditionDialogBase { BindingEntity = condition, ProgramName = "p005" })
+                {
+                    dialog.Show();
+                    dialog.SelectedOutputMethodType = OutputMethodType.ExcelFile;
+
+                    var asked = Part004AllocTests.AnswerYes(() => ((Button)AllControls(dialog).First(c => c.Name == "ButtonOK")).PerformClick());
+
+                    Assert.Single(asked);
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                    Assert.False(System.IO.File.Exists(old));
+                    Assert.True(System.IO.File.Exists(other));
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AccMultiCheckBox_OutputSheetType1_TicksStoredSheetsAndWritesThemBack()
         {
             var data = new ConditionData { Comp = new TORMETO.Acc.BusinessEntity.BEComp { BuManageMode = TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk } };
