@@ -183,7 +183,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                         }
                         if (data.MatchBuId == 0) {
                             //{0}行目に副部門を入力してください
-                            errorMessage = string.Format("{0}行目に副部門を入力してください。", data.LineNumber);
+                            errorMessage = string.Format(JournalCommonMessage.Exclamation.NotInputBu, data.LineNumber);
                             errorCellName = "MatchBuCode";
                             errorRow = data.LineNumber - 1;
                             return true;
