@@ -321,7 +321,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             }
             else
             {
-                SetCellValue(row, define.BodyTaxClassCodeName, taxClass.Code);
+                SetCellValue(row, define.BodyTaxClassCodeName, string.Empty);
                 SetCellValue(row, define.BodyTaxClassTextName, taxClass.Name);
                 SetTaxClassId(row, drCrMode, taxClass.Id);
             }
