@@ -194,7 +194,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 // Modes other than inclusive or exclusive write no mark.
                 TaxCalcMode taxMode = Controller.GetAllocationSourceTaxCalcMode(drCrMode);
                 if(taxMode == TaxCalcMode.Inclusive) {
-                    SetCellValue(row, define.BodyTaxCalcModeName, "<");
+                    SetCellValue(row, define.BodyTaxCalcModeName, "(");
                 } else if(taxMode == TaxCalcMode.Exclusive) {
                     SetCellValue(row, define.BodyTaxCalcModeName, ">");
                 }
