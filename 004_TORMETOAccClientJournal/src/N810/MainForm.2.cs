@@ -575,7 +575,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                 else if (focusedCellName == "DrMoney")
                 {
                     // A debit amount of zero sends the cursor to the description. Any non-zero
-                    // debit amount goes on to the credit account code.
+                    // debit amount goes on to the debit account code.
                     if (m_BECashFlowAdjustedSlip.DataList[row].DrMoney == Decimal.Zero)
                     {
                         if (this.Controller.RefAndInputSetting.IsInputRemByCode)
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                     }
                     else
                     {
-                        nextCellName = "CrKmkCode";
+                        nextCellName = "DrKmkCode";
                     }
                 }
                 else if (focusedCellName == "CrMoney")
