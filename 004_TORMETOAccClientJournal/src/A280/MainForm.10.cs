@@ -251,12 +251,17 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             int index;
             // While a row is being inserted the grid shows that row before it exists in
-            // m_DataList, so view rows at or below the insert position map one index further into
-            // the list. With the insert row at 2, view row 3 reads m_DataList[4].
-            if (TableAllocationDestination.IsInsertingRow && TableAllocationDestination.InsertRowIndex <= e.Point.Y)
+            // m_DataList (Table_EnterInputRow adds it when entered), so view rows below it map
+            // one index back into the list. With the insert row at 2, view row 3 reads m_DataList[2].
+            if (TableAllocationDestination.IsInsertingRow && TableAllocationDestination.InsertRowIndex <= e.Point.Y
+                && m_DataList.Count <= TableAllocationDestination.DataRowCount)
             {
+                if (TableAllocationDestination.InsertRowIndex == e.Point.Y)
+                {
+                    return;
+                }
                 // 挿入行より行番号が大きい場合はデータリストは1つずれる
-                index = e.Point.Y + 1;
+                index = e.Point.Y - 1;
             }
             else
             {

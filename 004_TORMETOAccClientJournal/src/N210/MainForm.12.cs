@@ -476,10 +476,11 @@ namespace TORMETO.Acc.Client.Journal.N210
         private void TableAllocationDestination_PopupTipHelp(object sender, TipHelpEventArgs e)
         {
             int dataRow = e.Point.Y;
-            // While a row is being inserted, table rows after the insert point are shifted
-            // by one from m_DataList. For example, with an insert at 2, table row 3 maps to data
-            // row 2.
-            if (TableAllocationDestination.IsInsertingRow && TableAllocationDestination.InsertRowIndex <= e.Point.Y)
+            // While a row is being inserted and not yet entered (EnterInputRow adds its data),
+            // table rows after the insert point are shifted by one from m_DataList. For example,
+            // with an insert at 2, table row 3 maps to data row 2. Once entered, rows map one to one.
+            if (TableAllocationDestination.IsInsertingRow && TableAllocationDestination.InsertRowIndex <= e.Point.Y
+                && m_DataList.Count <= TableAllocationDestination.DataRowCount)
             {
                 if (TableAllocationDestination.InsertRowIndex == e.Point.Y)
                 {
