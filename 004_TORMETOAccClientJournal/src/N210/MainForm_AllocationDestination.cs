@@ -325,8 +325,9 @@ namespace TORMETO.Acc.Client.Journal.N210
             //入力先表の摘要セル一覧
             this.RefDialogRem.Items.Clear();
 
-            // A row past the end of the data list has no data, so no list is built for it.
-            List<BERem> remList = (m_DataList.Count - 1 < row) ? null : this.Controller.JournalMasters.GetFilteredRemList(m_DataList[row]);
+            // A row past the end of the data list has no data yet; like a line without an account,
+            // it is offered every summary text.
+            List<BERem> remList = this.Controller.JournalMasters.GetFilteredRemList((m_DataList.Count - 1 < row) ? null : m_DataList[row]);
             if (remList != null)
             {
                 // 取得したリストの中身で摘要要求Caseを絞られているかどうか
