@@ -91,9 +91,11 @@ namespace TORMETO.Acc.Client.Journal.A210
             // 通信エラーの場合はここで例外処理
             if (JournalWorkerState.WorkerException != null)
             {
-                // Returns before JournalWorkerState is cleared and before the busy message is
-                // hidden, so both stay as they are on this path.
-                ShowMainFormException(JournalWorkerState.WorkerException);
+                // The state is cleared and the busy message hidden first, so later saves are taken.
+                var createException = JournalWorkerState.WorkerException;
+                JournalWorkerState = null;
+                MainForm.BeginInvoke(new Action(MainForm.HideWorkerState));
+                ShowMainFormException(createException);
                 return;
             }
 
@@ -685,7 +687,10 @@ namespace TORMETO.Acc.Client.Journal.A210
             if (JournalWorkerState.WorkerException != null)
             {
                 // 通信エラーの場合はここで例外処理
-                ShowMainFormException(JournalWorkerState.WorkerException);
+                var modifyException = JournalWorkerState.WorkerException;
+                JournalWorkerState = null;
+                MainForm.BeginInvoke(new Action(MainForm.HideWorkerState));
+                ShowMainFormException(modifyException);
                 return;
             }
             // 更新時に表示した処理中メッセージを非表示にします。

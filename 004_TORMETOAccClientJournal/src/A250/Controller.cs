@@ -411,13 +411,15 @@ namespace TORMETO.Acc.Client.Journal.A250
         /// <param name="result">処理結果</param>
         private void CreateCallback(IAsyncResult result)
         {
-            // On an exception the early return leaves JournalWorkerState set. AsyncRegistorType
-            // then stays non-None, which keeps blocking later saves, closing the form and ending
-            // the search.
+            // On an exception JournalWorkerState is cleared and the busy display hidden before
+            // the exception is shown, so later saves, closing the form and the search go on.
             if (JournalWorkerState.WorkerException != null)
             {
                 //処理自体での例外は、そのまま表示する
-                ShowMainFormException(JournalWorkerState.WorkerException);
+                Exception createException = JournalWorkerState.WorkerException;
+                JournalWorkerState = null;
+                this.MainForm.BeginInvoke((Action)this.MainForm.HideWorkerState);
+                ShowMainFormException(createException);
                 return;
             }
 

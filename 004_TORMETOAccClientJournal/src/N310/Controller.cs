@@ -1877,6 +1877,12 @@ namespace TORMETO.Acc.Client.Journal.N310
                 base.SearchCondition.LabelIdCollection = condition.LabelSetting.IdList;
                 base.SearchCondition.LabelIdOperator = WhereQueryOperator.In;
             }
+            else
+            {
+                base.SearchCondition.IncludeNoLabel = false;
+                base.SearchCondition.LabelIdCollection = condition.LabelSetting.IdList;
+                base.SearchCondition.LabelIdOperator = WhereQueryOperator.None;
+            }
             base.SearchCondition.LabelString = condition.LabelSetting.Text;
             base.SearchCondition.LabelStringOperator = (string.IsNullOrEmpty(base.SearchCondition.LabelString) ? WhereQueryOperator.None : WhereQueryOperator.Like);
             base.SearchCondition.InTranTypeCollection.Clear();
