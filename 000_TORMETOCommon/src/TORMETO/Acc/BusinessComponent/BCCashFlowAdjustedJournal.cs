@@ -51,7 +51,7 @@ namespace TORMETO.Acc.BusinessComponent
             BECashFlowAdjustedJournal current = SelectJournal(slip.Header.Id, true);
             if (current == null || current.Header.State == JournalState.Deleted)
             {
-                return SetError(result, FunctionType.Journal, ErrorType.Exclusive, "BCJNL", "指定した伝票は他のユーザーによって削除されています。");
+                return SetError(result, FunctionType.Journal, ErrorType.Exclusive, Code, "指定した伝票は他のユーザーによって削除されています。");
             }
             BECashFlowAdjustedJournal journal = ToJournal(slip);
             journal.Header.InputDateTime = current.Header.InputDateTime;
