@@ -184,6 +184,45 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// A slip registered with F12 and opened with F2 and F7 is deleted by another user; F12 then shows the error
+        /// and the form drops the edits and its lock, back to 参照.
+        /// </summary>
+        [Fact]
+        public void N810DropsTheEditsOfASlipDeletedMeanwhile()
+        {
+            InCompany("出納帳削除済み", (host, callerId) =>
+            {
+                var form = Open(host, callerId, 549755813888L, 549755813888L);
+                var table = (TormetoView)Field(form, "Table");
+                List<string> seen = Part004AllocTests.Answer("Yes", () =>
+                {
+                    TypeInto(table, 0, "DrMoney", "1000");
+                    TypeInto(table, 0, "DrKmkCode", "701");
+                    TypeInto(table, 0, "CrKmkCode", "101");
+                    TypeInto(table, 0, "CrMoney", "1000");
+                    Part004A1D0Tests.Press(form, Keys.F12);
+                    Part004A1D0Tests.Press(form, Keys.F2);
+                    Part004A1D0Tests.Press(form, Keys.F7);
+                    TypeInto(table, 0, "DrMoney", "2000");
+                    TypeInto(table, 0, "CrMoney", "2000");
+                });
+                Assert.True(form.Controller.IsEditing, string.Join(" / ", seen));
+                using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                {
+                    connection.Open();
+                    using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE cashflowadjustedjournalheader SET state = 9", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                seen = Part004AllocTests.Answer("Yes", () => Part004A1D0Tests.Press(form, Keys.F12));
+                Assert.Contains(seen, text => text.Contains("他のユーザーによって削除されています"));
+                Assert.False(form.Controller.IsEditing, string.Join(" / ", seen));
+                Close(form);
+            });
+        }
+
         [Fact]
         public void N810RefusesAnAccountOutsideTheCashFlowStatement()
         {
