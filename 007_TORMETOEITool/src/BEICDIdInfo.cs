@@ -102,8 +102,8 @@ namespace TORMETO.EITool {
 
             ValidateItemHelper(throwOnError, delegate () {
                 // 必須項目の検証処理
-                EntityValidator.CheckNull(target, IdCaption, tag);
-                EntityValidator.CheckEnum(target, typeof(ICDType), IdCaption, tag);
+                EntityValidator.CheckNull(target, SchemeCaption, tag);
+                EntityValidator.CheckEnum(target, typeof(ICDType), SchemeCaption, tag);
 
                 // NotSupported is a defined enum value, so it gets past CheckEnum. It is rejected
                 // here only when a scheme is required.
