@@ -41,7 +41,19 @@ namespace TORMETO.EITool
         /// <summary>
         /// 品目単価基準数量の数量単位(BT-150)
         /// </summary>
-        public Unit BaseQuantityUnit { get; set; } = Unit.Piece;
+        public Unit BaseQuantityUnit
+        {
+            get { return _baseQuantityUnit; }
+            set
+            {
+                _baseQuantityUnit = value;
+                if (value != Unit.NotSupported)
+                {
+                    BaseQuantityUnitCode = EInvoiceEnumTool.GetUnitCode(value).BusinessValue;
+                }
+            }
+        }
+        private Unit _baseQuantityUnit = Unit.Piece;
 
         /// <summary>
         /// 品目単価基準数量の数量単位(BT-150)
