@@ -156,7 +156,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
         private void CompletePassword()
         {
             this.PasswordTextBox.Complete();
-            if (this.Kind != ActionKind.Export)
+            if (this.Kind != ActionKind.Import)
             {
                 this.ConfirmPasswordTextBox.Complete();
             }
