@@ -55,8 +55,8 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
                 this.m_Target = target;
                 this.m_Parent = parent;
 
-                // Attaches when the parent's handle is created and detaches when it is destroyed,
-                // so the hook follows handle recreation.
+                // Attaches when the parent's handle is created and detaches, unsubscribing, when it
+                // is destroyed; a recreated handle gets a new hook from OnHandleCreated.
                 this.m_Parent.HandleCreated += new System.EventHandler(m_Parent_HandleCreated);
                 this.m_Parent.HandleDestroyed += new System.EventHandler(m_Parent_HandleDestroyed);
             }
@@ -64,6 +64,8 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
             void m_Parent_HandleDestroyed(object sender, System.EventArgs e)
             {
                 this.ReleaseHandle();
+                this.m_Parent.HandleCreated -= new System.EventHandler(m_Parent_HandleCreated);
+                this.m_Parent.HandleDestroyed -= new System.EventHandler(m_Parent_HandleDestroyed);
             }
 
             void m_Parent_HandleCreated(object sender, System.EventArgs e)
