@@ -143,6 +143,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
             }
             catch (TormetoFileIOException e)
             {
+                File.Delete(tempFilePath);
                 return new BusinessResult { ErrorMessage = e.Message };
             }
             return new BusinessResult();
@@ -205,13 +206,10 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
                 };
             }
 
-            // On success the temp file is left in place; only the parsed entity is returned to the
-            // caller.
+            // The temp file is removed once it has been read; only the parsed entity is returned to
+            // the caller.
             var importResult = ImportFile(tempFilePath, productRegistrationNumber);
-            if (importResult.Status != BusinessStatus.Success)
-            {
-                File.Delete(tempFilePath);
-            }
+            File.Delete(tempFilePath);
 
             return importResult;
 
