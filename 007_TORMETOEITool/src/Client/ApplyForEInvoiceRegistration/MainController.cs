@@ -54,6 +54,7 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
             }
 
             this.ClientInfo = clientInfo;
+            this.Parent = parent;
             // Both loads start here and are not awaited; callers must await PreLoadAsyncTask
             // before using m_Target or SerialNo, otherwise they still hold the empty defaults.
             this.PreLoadAsyncTask = this.GetRelativeEntities();
@@ -232,10 +233,10 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
                     return new BusinessEntityResult<string>() { Target = serialNo };
 
                 }
+                return new BusinessEntityResult<string> { ErrorCode = apiResult.ErrorCode, ErrorMessage = apiResult.ErrorMessage };
             }
 
-            // A failed contract query ends up here with an empty result, whose Status is then
-            // judged by GetRelativeEntities.
+            // Not reached in practice, since the condition above always holds when reached.
             return new BusinessEntityResult<string>();
         }
 
