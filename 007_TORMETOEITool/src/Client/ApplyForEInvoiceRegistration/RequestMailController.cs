@@ -374,8 +374,9 @@ namespace TORMETO.EITool.Client.ApplyForEInvoiceRegistration
                 {
                     if (taskResult.IsFaulted)
                     {
-                        // A faulted send is rethrown on the form's UI thread with its original
-                        // stack, not handled here.
+                        // A faulted send records an error message for the caller and is rethrown
+                        // on the form's UI thread with its original stack.
+                        target.ErrorMessage = "メールの送信に失敗しました。再度申請を実行してください。";
                         form.BeginInvoke(new Action(() =>
                         {
                             ExceptionDispatchInfo.Capture(taskResult.Exception).Throw();
