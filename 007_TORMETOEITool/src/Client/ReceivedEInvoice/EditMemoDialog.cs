@@ -58,7 +58,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
             else
             {
                 this.TextBoxMemo.Enabled = true;
-                this.TextBoxMemo.Focus();
+                this.ActiveControl = this.TextBoxMemo;
             }
             // OK starts disabled and only the TextChanged handler turns it on, so registering
             // needs an actual edit. Assigning the initial text above may raise TextChanged before
