@@ -93,7 +93,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
         return new TormetoFunctionCommand
           {
           Text = this.Text,
-          ToolTipText = this.Text,
+          ToolTipText = this.ToolTipText,
           FunctionKey = this.FunctionKey,
           ModifierKeys = this.ModifierKeys,
           Visible = this.Visible,
