@@ -951,8 +951,12 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
             {
                 this.MainForm.Cursor = Cursors.WaitCursor;
                 var result = FindCore(condition);
-                // A null or empty result is reported as information, not as an error. This
-                // includes a failed query that returns no Target.
+                if (result.Status == BusinessStatus.Error)
+                {
+                    return new EInvoiceBusinessActionResult<List<BEReceivedEInvoiceView>>(result);
+                }
+                // A null or empty result is reported as information, not as an error. A failed
+                // query is returned above with its error.
                 if (result.Target == null || result.Target.Count == 0)
                 {
                     return new EInvoiceBusinessActionResult<List<BEReceivedEInvoiceView>> { ErrorMessage = "対象データがありません。", IsInformation = true };
@@ -1842,6 +1846,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
             {
                 TormetoBusinessErrorBox.Show(MainForm, findResult, ClientInfo.Caption);
                 EDocIntegrator.CancelBatchJob();
+                return;
             }
 
             // When a link for the same invoice and URL already exists, no duplicate link is
@@ -1858,6 +1863,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
             {
                 TormetoBusinessErrorBox.Show(MainForm, createResult, ClientInfo.Caption);
                 EDocIntegrator.CancelBatchJob();
+                return;
             }
 
             // 紐づきを管理するリストを最新にしておく
