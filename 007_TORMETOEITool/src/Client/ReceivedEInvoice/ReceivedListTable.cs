@@ -83,8 +83,7 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 										for ( int index = 0; index < TableMain.SelectedArea.Height; index++ ) {
 												selectedItems.Add(m_Entities[TableMain.SelectedArea.Y + index].Clone());
 										}
-										selectedItems.Distinct();
-										return selectedItems;
+										return selectedItems.GroupBy(item => item.Id).Select(group => group.First()).ToList();
 								} else {
 										return null;
 								}
@@ -278,13 +277,13 @@ namespace TORMETO.EITool.Client.ReceivedEInvoice
 				/// </summary>
 				/// <param name="entities">データソース</param>
 				public void AddNewValue(IEnumerable<BEReceivedEInvoice> entities) {
-						// The body is the same as AddValue's: every item is appended as a new row.
+						// Like AddValue, but items whose Id is already shown in the table are skipped.
 						if ( entities == null || entities.Count() == 0 ) { return; }
 						// テーブル表示内容初期化
 						this.TableMain.ClearCellValues(false);
 
 						// entitiesのコピー＆追加
-						m_Entities.AddRange(entities.Select(item => new BEReceivedEInvoiceView(item)));
+						m_Entities.AddRange(entities.Where(item => !m_Entities.Any(shown => shown.Id == item.Id)).Select(item => new BEReceivedEInvoiceView(item)).ToList());
 
 						// テーブルの部位データを設定
 						this.TableMain.DataRowCount = this.m_Entities.Count();
