@@ -334,7 +334,8 @@ namespace TORMETO.EITool
 				DatabaseFactory.CreatePreparedParameter("@UpdateTime", System.Data.DbType.DateTime)
 											 };
 			db.CreatePreparedCommand(gw.InsertCommandString, preparedParam);
-
+			try
+			{
 			// The block of targets.Count Ids is reserved with a single call. Ids are then handed
 			// out consecutively from startId in list order.
 			int startId = new DAIdGenerator().New("EInvoiceEDocLink", targets.Count);
@@ -352,9 +353,12 @@ namespace TORMETO.EITool
 					target.UpdateTime
 					);
 			});
-			// The prepared command is released after all rows are inserted. If a row throws, this
-			// line is not reached.
+			}
+			finally
+			{
+			// The prepared command is released after all rows are inserted, or when a row throws.
 			db.ClearPreparedCommand();
+			}
 
 			return targets;
 		}
