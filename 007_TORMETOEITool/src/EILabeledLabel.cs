@@ -304,6 +304,10 @@ namespace TORMETO.EITool
                 {
                     ToolTip.SetToolTip(LabelText, value);
                 }
+                else if (ToolTip != null)
+                {
+                    ToolTip.SetToolTip(LabelText, null);
+                }
             }
         }
         /// <summary>
