@@ -63,14 +63,15 @@ namespace TORMETO.EITool
                     if (i > 0)
                     {
                         // 再送信の前に 1000 ミリ秒待機する
-                        await Task.Delay(Math.Max(1000, 0)).ConfigureAwait(false);
+                        await Task.Delay(Math.Max(1000, 0), cancellationToken).ConfigureAwait(false);
                     }
 
                     // Each attempt gets a fresh token limited to Timeout, 5 seconds by default.
-                    // The caller's token is not linked to it, so a caller cancelling does not stop
-                    // an attempt in flight.
-                    using (var cancelSource = new CancellationTokenSource(Timeout))
+                    // The caller's token is linked to it, so a caller cancelling stops an attempt
+                    // in flight.
+                    using (var cancelSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
                     {
+                        cancelSource.CancelAfter(Timeout);
                         res = await base.SendAsync(request, cancelSource.Token).ConfigureAwait(false);
 
                         // After the sixth 400 in a row, a log entry is written and that response
@@ -81,7 +82,8 @@ namespace TORMETO.EITool
                             {
                                 badRequestRetryCount++;
                                 Logger.Error(string.Format("InvoiceIssuerHttpRetryHandler.SendAsync リトライ対象エラー (400 Bad Request) ({0} 回目)", i + 1));
-                                // The 400 response is not disposed before the next send.
+                                // The 400 response is disposed before the next send.
+                                res.Dispose();
                                 continue;
                             }
                             else
@@ -164,7 +166,7 @@ namespace TORMETO.EITool
 
                     throw new EInvoiceApiException(null, string.Empty, hre.Message, null, hre, true);
                 }
-                catch (TaskCanceledException tce) when (tce.CancellationToken != cancellationToken)
+                catch (TaskCanceledException tce) when (!cancellationToken.IsCancellationRequested)
                 {
                     // 送信に際したタイムアウト
                     if (maxTimeoutRetryCount < 0 || timeoutRetryCount < maxTimeoutRetryCount)
