@@ -47,15 +47,19 @@ namespace TORMETO.EITool
                 var request = CreateGetRequest(uri, key.BusinessValue.HashedUserId, key.BusinessValue.OneTimeKey);
                 // This blocks on .Result, so failures inside the handler arrive wrapped in an
                 // AggregateException, which the catch below unwraps.
-                var result = new HttpClient(retryHandler).SendAsync(request).Result;
-                var statusCode = result.StatusCode;
-
-                // The body is read for every status, because error statuses not mapped to a fixed
-                // message are parsed as ErrorData JSON.
-                using (Stream stream = result.Content.ReadAsStreamAsync().Result)
-                using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                HttpStatusCode statusCode;
+                using (var client = new HttpClient(retryHandler))
+                using (var result = client.SendAsync(request).Result)
                 {
-                    resultText = sr.ReadToEnd();
+                    statusCode = result.StatusCode;
+
+                    // The body is read for every status, because error statuses not mapped to a fixed
+                    // message are parsed as ErrorData JSON.
+                    using (Stream stream = result.Content.ReadAsStreamAsync().Result)
+                    using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                    {
+                        resultText = sr.ReadToEnd();
+                    }
                 }
 
                 if (statusCode == HttpStatusCode.OK)
@@ -117,13 +121,17 @@ namespace TORMETO.EITool
                     .Create();
                 var retryHandler = CreateRetryHandler();
                 var request = CreateGetRequest(uri, key.BusinessValue.HashedUserId, key.BusinessValue.OneTimeKey);
-                var result = new HttpClient(retryHandler).SendAsync(request).Result;
-                var statusCode = result.StatusCode;
-
-                using (Stream stream = result.Content.ReadAsStreamAsync().Result)
-                using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                HttpStatusCode statusCode;
+                using (var client = new HttpClient(retryHandler))
+                using (var result = client.SendAsync(request).Result)
                 {
-                    resultText = sr.ReadToEnd();
+                    statusCode = result.StatusCode;
+
+                    using (Stream stream = result.Content.ReadAsStreamAsync().Result)
+                    using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                    {
+                        resultText = sr.ReadToEnd();
+                    }
                 }
 
                 if (statusCode == HttpStatusCode.OK)
@@ -288,13 +296,17 @@ namespace TORMETO.EITool
             // Getメソッドのリクエストは一時的なエラーならリトライする。
             var request = CreateGetRequest(uri, key.BusinessValue.HashedUserId, key.BusinessValue.OneTimeKey);
             var retryHandler = CreateRetryHandler();
-            var result = new HttpClient(retryHandler).SendAsync(request).Result;
-            var statusCode = result.StatusCode;
-
-            using (Stream stream = result.Content.ReadAsStreamAsync().Result)
-            using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+            HttpStatusCode statusCode;
+            using (var client = new HttpClient(retryHandler))
+            using (var result = client.SendAsync(request).Result)
             {
-                resultText = sr.ReadToEnd();
+                statusCode = result.StatusCode;
+
+                using (Stream stream = result.Content.ReadAsStreamAsync().Result)
+                using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                {
+                    resultText = sr.ReadToEnd();
+                }
             }
 
             if (statusCode == HttpStatusCode.OK)
@@ -344,13 +356,17 @@ namespace TORMETO.EITool
             // below with an empty result and no error message, so the caller's fallback moves on
             // to the next form.
             var retryHandler = CreateRetryHandler(false);
-            var result = new HttpClient(retryHandler).SendAsync(request).Result;
-            var statusCode = result.StatusCode;
-
-            using (Stream stream = result.Content.ReadAsStreamAsync().Result)
-            using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+            HttpStatusCode statusCode;
+            using (var client = new HttpClient(retryHandler))
+            using (var result = client.SendAsync(request).Result)
             {
-                resultText = sr.ReadToEnd();
+                statusCode = result.StatusCode;
+
+                using (Stream stream = result.Content.ReadAsStreamAsync().Result)
+                using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+                {
+                    resultText = sr.ReadToEnd();
+                }
             }
 
             if (statusCode == HttpStatusCode.OK)
