@@ -212,17 +212,19 @@ namespace TORMETO.EITool
                 return;
             }
 
+            var needFlush = false;
             lock (m_Logs)
             {
                 m_Logs.Add(string.Format("{0:HH:mm:ss.fff}\tInfo\t{1}", DateTime.Now, value ?? string.Empty));
 
-                // Flush is called while this thread still holds the m_Logs lock. Flush takes the
-                // same monitor again, which works because Monitor is re-entrant on the same
-                // thread.
-                if (MaxBufferCount <= m_Logs.Count)
-                {
-                    Flush();
-                }
+                // Flush is called after this thread releases the m_Logs lock, so it never waits
+                // on the semaphore while holding the buffer lock.
+                needFlush = MaxBufferCount <= m_Logs.Count;
+            }
+
+            if (needFlush)
+            {
+                Flush();
             }
         }
 
@@ -260,14 +262,17 @@ namespace TORMETO.EITool
                 value = className + "." + methodName;
             }
 
+            var needFlush = false;
             lock (m_Logs)
             {
                 m_Logs.Add(string.Format("{0:HH:mm:ss.fff}\tDebug\t{1}", DateTime.Now, value));
 
-                if (MaxBufferCount <= m_Logs.Count)
-                {
-                    Flush();
-                }
+                needFlush = MaxBufferCount <= m_Logs.Count;
+            }
+
+            if (needFlush)
+            {
+                Flush();
             }
         }
 
