@@ -762,11 +762,10 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreateLegalMonetaryTotalLineExtensionAmount(
             BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            // Math.Floor truncates the line net total toward negative infinity. For example
-            // 9876.40 is written as "9876", whereas TaxExclusiveAmount below keeps two decimals.
+            // The line net total is written with two decimal places, like TaxExclusiveAmount below.
             return CreateXmlCbcElement(xmlDocument,
                 ElectronicInvoiceTool.InvoiceElementNames.LegalMonetaryTotalNames.LineExtensionAmount,
-                Math.Floor(target.DocumentTotal.InvoiceLineNetAmountTotal).ToString());
+                GetDecimalTextWith2DecimalPlaces(target.DocumentTotal.InvoiceLineNetAmountTotal));
         }
 
         /// <summary>
@@ -834,8 +833,8 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreateLegalMonetaryTotalTaxInclusiveAmount(
             BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            // The tax-inclusive total is written with two decimal places, independently of the
-            // line total that was floored above.
+            // The tax-inclusive total is written with two decimal places, as is the line total
+            // above.
             return CreateXmlCbcElement(xmlDocument,
                 ElectronicInvoiceTool.InvoiceElementNames.LegalMonetaryTotalNames.TaxInclusiveAmount,
                 GetDecimalTextWith2DecimalPlaces(target.DocumentTotal.InvoiceTotalAmountWithTAX));
@@ -942,11 +941,10 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreateLegalMonetaryTotalPrepaidAmount(
             BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            // The paid amount is floored to a whole number. For example 250.75 is written as
-            // "250", and -0.5 is written as "-1".
+            // The paid amount is written with two decimal places, like the other totals.
             return CreateXmlCbcElement(xmlDocument,
                 ElectronicInvoiceTool.InvoiceElementNames.LegalMonetaryTotalNames.PrepaidAmount,
-                Math.Floor(target.DocumentTotal.PaidAmount).ToString());
+                GetDecimalTextWith2DecimalPlaces(target.DocumentTotal.PaidAmount));
         }
         #endregion // LegalMonetaryTotal
     }

@@ -249,9 +249,9 @@ namespace TORMETO.EITool
         /// <returns></returns>
         private static InvoiceXmlElement CreateInvoiceLineExtensionAmount(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            // The net amount is floored to a whole number. For example, 1999.99 is written as 1999
-            // and -5.5 as -6, so fractional line amounts are lost here.
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.LineExtensionAmount, System.Math.Floor(target.NetAmount).ToString());
+            // The net amount is written with two decimal places, like the document's line total,
+            // so the line amounts add up to it.
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.LineExtensionAmount, GetDecimalTextWith2DecimalPlaces(target.NetAmount));
         }
 
         /// <summary>
