@@ -35,10 +35,9 @@ namespace TORMETO.EITool
         /// <returns></returns>
         private static InvoiceXmlElement CreateLegalMonetaryTotalPayableRoundingAmount(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
         {
-            // Math.Floor truncates toward negative infinity, not toward zero. For example, 12.7
-            // becomes 12 and -0.4 becomes -1, so a negative rounding amount grows in size. No
-            // decimal places are written, unlike PayableAmount.
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.LegalMonetaryTotalNames.PayableRoundingAmount, System.Math.Floor(target.DocumentTotal.RoundingAmount).ToString());
+            // The rounding amount keeps two decimal places through the shared helper, like
+            // PayableAmount.
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.LegalMonetaryTotalNames.PayableRoundingAmount, GetDecimalTextWith2DecimalPlaces(target.DocumentTotal.RoundingAmount));
         }
 
         /// <summary>
