@@ -22,8 +22,8 @@ namespace TORMETO.EITool
             }
 
             // Trailing zeros are trimmed because a decimal keeps its scale; 1.2500 gives 0.2500,
-            // which becomes "0.25" and so a length of 2.
-            var decimalString = decimalPart.ToString().TrimEnd('0');
+            // which becomes "0.25" and so a length of 2. The invariant culture gives the '.'.
+            var decimalString = decimalPart.ToString(System.Globalization.CultureInfo.InvariantCulture).TrimEnd('0');
             return decimalString.Split(new char[] { '.' }, 2)[1].Length;
         }
 

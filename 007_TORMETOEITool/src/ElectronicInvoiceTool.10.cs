@@ -88,11 +88,11 @@ namespace TORMETO.EITool
                     ElectronicInvoiceTool.InvoiceElementNames.AllowanceChargeNames.MultiplierFactorNumeric);
             }
             // The percentage is written with decimal.ToString() and no format. Its scale is kept
-            // as stored, so 10.0 stays "10.0" and 10 stays "10". The decimal separator follows the
-            // current culture.
+            // as stored, so 10.0 stays "10.0" and 10 stays "10". The invariant culture gives the
+            // decimal point.
             return CreateXmlCbcElement(xmlDocument,
                 ElectronicInvoiceTool.InvoiceElementNames.AllowanceChargeNames.MultiplierFactorNumeric,
-                target.Percentage.ToString());
+                target.Percentage.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -487,10 +487,10 @@ namespace TORMETO.EITool
         {
             // The taxable amount uses plain decimal.ToString(), not the two-place helper. The
             // stored scale is kept, so 1000 is written as "1000" and 1000.5 as "1000.5". The
-            // decimal separator follows the current culture.
+            // invariant culture gives the decimal point.
             return CreateXmlCbcElement(xmlDocument,
                 ElectronicInvoiceTool.InvoiceElementNames.TaxTotalNames.TaxSubtotalNames.TaxableAmount,
-                target.TaxableAmount.ToString());
+                target.TaxableAmount.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>

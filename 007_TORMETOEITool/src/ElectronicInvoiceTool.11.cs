@@ -220,7 +220,7 @@ namespace TORMETO.EITool
         {
             // Quantity is written with its default ToString, so it keeps whatever decimal places
             // the value holds, unlike the floored amounts.
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicedQuantity, target.Quantity.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.InvoicedQuantity, target.Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace TORMETO.EITool
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.AllowanceChargeNames.MultiplierFactorNumeric);
             }
 
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.AllowanceChargeNames.MultiplierFactorNumeric, target.Percentage.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.AllowanceChargeNames.MultiplierFactorNumeric, target.Percentage.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         /// <summary>

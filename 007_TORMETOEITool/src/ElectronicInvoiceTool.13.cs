@@ -47,9 +47,9 @@ namespace TORMETO.EITool
 
         private static InvoiceXmlElement CreatePriceAmount(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            // The price amount is the net price, written with decimal.ToString under the current
+            // The price amount is the net price, written with decimal.ToString under the invariant
             // culture.
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.PriceAmount, target.PriceDetails.NetPrice.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.PriceAmount, target.PriceDetails.NetPrice.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private static InvoiceXmlAttribute CreateCommodityClassificationCodAttributeCurrencyID(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
@@ -65,7 +65,7 @@ namespace TORMETO.EITool
 
         private static InvoiceXmlElement CreatePriceBaseQuantity(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.BaseQuantity, target.PriceDetails.PriceBaseQuantity.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.BaseQuantity, target.PriceDetails.PriceBaseQuantity.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private static InvoiceXmlAttribute CreatePriceBaseQuantityAttributeUnitCode(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
@@ -128,7 +128,7 @@ namespace TORMETO.EITool
 
         private static InvoiceXmlElement CreatePriceAllowanceChargeAmount(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.Amount, target.PriceDetails.PriceDiscount.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.Amount, target.PriceDetails.PriceDiscount.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private static InvoiceXmlAttribute CreatePriceAllowanceChargeAmountAttributeCurrencyId(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
@@ -143,7 +143,7 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreatePriceAllowanceChargeBaseAmount(BEElectronicInvoiceLine target, System.Xml.XmlDocument xmlDocument)
         {
             // The base amount is the gross price, and the discount amount above is taken from it.
-            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.BaseAmount, target.PriceDetails.GrossPrice.ToString());
+            return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.AllowanceChargeNames.BaseAmount, target.PriceDetails.GrossPrice.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private static InvoiceXmlAttribute CreatePriceAllowanceChargeBaseAmountAttributeCurrencyId(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
@@ -182,7 +182,7 @@ namespace TORMETO.EITool
             int decimalLength = GetDecimalLength(target);
             var format = decimalLength == 0 ? intPartFormat : intPartFormat + '.' + new string('0', GetDecimalLength(target));
 
-            return target.ToString(format);
+            return target.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static string GetDecimalTextWith2DecimalPlaces(decimal target)
@@ -212,20 +212,20 @@ namespace TORMETO.EITool
                 format = intPartFormat + '.' + new string('0', 2);
             }
 
-            return validTarget.ToString(format);
+            return validTarget.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
         /// Counts the fractional digits left after trailing zeros are removed: 12.3400 % 1 is
         /// 0.3400, which prints as "0.34", so the count is 2. A negative value keeps its sign in
-        /// the remainder, so -1.25 gives "-0.25", which also counts as 2. Splitting on '.' depends
-        /// on how decimal.ToString formats under the current culture.
+        /// the remainder, so -1.25 gives "-0.25", which also counts as 2. The remainder is
+        /// formatted under the invariant culture, so splitting on '.' holds.
         /// </summary>
         private static int GetDecimalLength(decimal target)
         {
             var decimalValue = target % 1;
             if (decimalValue == 0m) return 0;
-            return decimalValue.ToString().TrimEnd('0').Split(new char[] { '.' }, 2)[1].Length;
+            return decimalValue.ToString(System.Globalization.CultureInfo.InvariantCulture).TrimEnd('0').Split(new char[] { '.' }, 2)[1].Length;
         }
 
         private static InvoiceXmlElement CreateXmlCacElement(System.Xml.XmlDocument xmlDocument, string elementName)
