@@ -111,14 +111,14 @@ namespace TORMETO.EITool
         }
 
         /// <summary>
-        /// Requires exactly one direct TaxRepresentativeParty child, with the same one-instance
-        /// rule as the other header parties.
+        /// TaxRepresentativeParty is optional, so a document with none passes; more than one direct
+        /// TaxRepresentativeParty child throws.
         /// </summary>
         private static BusinessResult<String> ValidateBasic00024(XElement target)
         {
 
             var _taxRepresentativeParties = target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty));
-            if ((_taxRepresentativeParties == null) || (_taxRepresentativeParties.Count() != 1))
+            if ((_taxRepresentativeParties == null) || (_taxRepresentativeParties.Count() > 1))
             {
 
                 throw new XmlException(
@@ -380,14 +380,14 @@ namespace TORMETO.EITool
         }
 
         /// <summary>
-        /// HasAttributes is true for any attribute on the element, so an EndpointID carrying some
-        /// other attribute also passes this check. The element chain needs the EndpointID check to
+        /// Only a schemeID attribute on the EndpointID satisfies this check; other attributes do
+        /// not count. The element chain needs the EndpointID check to
         /// have passed first, or First() throws.
         /// </summary>
         private static BusinessResult<String> ValidateBasic00068(XElement target)
         {
 
-            if (!target.Elements(GetElementNameCac(InvoiceElementNames.AccountingSupplierPartyNames.AccountingSupplierParty)).First().Elements(GetElementNameCac(InvoiceElementNames.AccountingSupplierPartyNames.PartyNames.Party)).First().Elements(GetElementNameCbc(InvoiceElementNames.AccountingSupplierPartyNames.PartyNames.EndpointID)).First().HasAttributes)
+            if (target.Elements(GetElementNameCac(InvoiceElementNames.AccountingSupplierPartyNames.AccountingSupplierParty)).First().Elements(GetElementNameCac(InvoiceElementNames.AccountingSupplierPartyNames.PartyNames.Party)).First().Elements(GetElementNameCbc(InvoiceElementNames.AccountingSupplierPartyNames.PartyNames.EndpointID)).First().Attribute("schemeID") == null)
             {
 
                 throw new XmlException(

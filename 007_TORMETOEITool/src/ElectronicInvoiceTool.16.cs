@@ -89,12 +89,16 @@ namespace TORMETO.EITool
         }
 
         /// <summary>
-        /// Unlike the payee checks, this method has no early return for a missing section. It
-        /// assumes the caller runs it only when a tax representative party exists. Without one,
-        /// First() throws InvalidOperationException.
+        /// Like the payee checks, a document with no tax representative party passes; this and the
+        /// following tax representative checks apply only when the party is present.
         /// </summary>
         private static BusinessResult<string> ValidateBasic00140(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             // Only the first tax representative party is examined. Any further ones are never
             // checked for a party name.
             var partyNames =
@@ -115,6 +119,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00141(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var postalAddress =
                  target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                  .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.PostalAddress));
@@ -133,6 +142,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00142(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var partyTaxSchemes =
                 target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.PartyTaxScheme));
@@ -152,6 +166,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00143(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var partyNames =
                 target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PartyNameNames.PartyName)).First()
@@ -171,6 +190,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00150(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var countrys =
                 target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.PostalAddress)).First()
@@ -191,6 +215,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00152(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var identificationCodes =
                 target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.PostalAddress)).First()
@@ -211,6 +240,11 @@ namespace TORMETO.EITool
         /// </summary>
         private static BusinessResult<string> ValidateBasic00154(XElement target)
         {
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
             var companyIDs =
                 target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.PartyTaxScheme)).First()
@@ -231,8 +265,13 @@ namespace TORMETO.EITool
         private static BusinessResult<string> ValidateBasic00156(XElement target)
         {
 
-            // The query still calls First() on the party and on the party tax scheme, so those two
-            // must exist even though the tax schemes below them may be absent.
+            if (!target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).Any())
+            {
+                return new BusinessResult<string>();
+            }
+
+            // The query still calls First() on the party tax scheme, so it must exist in a present
+            // party even though the tax schemes below it may be absent.
             var taxSchemes = target.Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.TaxRepresentativeParty)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.PartyTaxScheme)).First()
                 .Elements(GetElementNameCac(InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.TaxSchemeNames.TaxScheme)).ToList();
