@@ -245,10 +245,10 @@ namespace TORMETO.EITool
                 .Elements(GetElementNameCbc(InvoiceElementNames.AccountingCustomerPartyNames.PartyNames.EndpointID));
 
             //エラーの判定「属性schemeID」
-            if (!endpointIds.First().HasAttributes)
+            if (endpointIds.First().Attribute("schemeID") == null)
             {
-                // Any attribute on the first cbc:EndpointID satisfies this test, because the
-                // attribute's name is not compared. If no EndpointID exists, First() throws
+                // The first cbc:EndpointID must carry an attribute named schemeID; other
+                // attributes do not count. If no EndpointID exists, First() throws
                 // InvalidOperationException before this point.
                 throw new System.Xml.XmlException("Attribute schemeID is mandatory.");
             }
