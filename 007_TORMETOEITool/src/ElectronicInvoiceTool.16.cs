@@ -552,7 +552,7 @@ namespace TORMETO.EITool
             return new BusinessResult<string>();
         }
         /// <summary>
-        /// Every payment means present must carry exactly one payment mandate, whatever its payment
+        /// Every payment means present may carry at most one payment mandate, whatever its payment
         /// means code. A document with no payment means passes.
         /// </summary>
         private static BusinessResult<string> ValidateBasic00180(XElement target)
@@ -569,7 +569,7 @@ namespace TORMETO.EITool
                 {
                     var paymentMandates = paymentMeans.Elements(GetElementNameCac(InvoiceElementNames.PaymentMeansNames.PaymentMandateNames.PaymentMandate));
 
-                    if (paymentMandates == null || paymentMandates.Count() != 1)
+                    if (paymentMandates != null && paymentMandates.Count() > 1)
                     {
                         throw new System.Xml.XmlException("1 instance(s) of cac:PaymentMandate is mandatory.");
                     }
