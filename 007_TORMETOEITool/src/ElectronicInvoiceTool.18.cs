@@ -264,9 +264,9 @@ namespace TORMETO.EITool
             // not checked.
             var invoiceLineElements = target.Elements(GetElementNameCac(InvoiceElementNames.InvoiceLineNames.InvoiceLine)).ToList();
             // Unlike the other line checks, a document with no cac:InvoiceLine fails here. The
-            // exception message is empty, so the failure names no element.
+            // exception carries the same message as a line without a cbc:ID.
             if (invoiceLineElements == null || invoiceLineElements.Count == 0)
-                throw new XmlException("");
+                throw new XmlException("1 instance(s) of cbc:ID is mandatory.");
 
             invoiceLineElements.ForEach(invoiceLine =>
             {
