@@ -326,9 +326,11 @@ namespace TORMETO.EITool
         {
             BEAddress value = new BEAddress();
 
-            // The postal address is looked up directly under the payment means element, using the
-            // name constants of the FinancialInstitutionBranch path.
-            XElement acaPostalAddress = GetCacElement(paymentMean, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.PostalAddressNames.PostalAddress);
+            // The postal address is looked up under the FinancialInstitutionBranch element of the
+            // payee financial account.
+            XElement cacPayeeAccount = GetCacElement(paymentMean, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.PayeeFinancialAccount);
+            XElement cacBranch = (cacPayeeAccount == null) ? null : GetCacElement(cacPayeeAccount, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.FinancialInstitutionBranch);
+            XElement acaPostalAddress = (cacBranch == null) ? null : GetCacElement(cacBranch, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.PostalAddressNames.PostalAddress);
             if (acaPostalAddress == null)
             {
                 return CreateErrorResult<BEAddress>(InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.PostalAddressNames.PostalAddress);
