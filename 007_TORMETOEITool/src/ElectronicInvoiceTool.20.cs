@@ -596,11 +596,11 @@ namespace TORMETO.EITool
             }
 
             /// <summary>
-            /// Builds an element with no names, attached to its own fresh XmlDocument.
-            /// IsEmptyElement stays false.
+            /// Builds an element with a placeholder local name and no prefix or namespace, attached
+            /// to its own fresh XmlDocument. IsEmptyElement stays false.
             /// </summary>
             public InvoiceXmlElement()
-                : base(string.Empty, string.Empty, string.Empty, new XmlDocument())
+                : base(string.Empty, nameof(InvoiceXmlElement), string.Empty, new XmlDocument())
             {
             }
 
