@@ -426,7 +426,7 @@ namespace TORMETO.EITool
 
             invoicedObjectId.Id = CreateStringValue(id);
 
-            var schemeId = GetAttribute(documentReference, InvoiceElementNames.InvoiceLineNames.DocumentReferenceNames.IDAttributeSchemeID);
+            var schemeId = GetAttribute(id, InvoiceElementNames.InvoiceLineNames.DocumentReferenceNames.IDAttributeSchemeID);
             invoicedObjectId.SetSchemeCode(CreateStringAttributeValue(schemeId));
 
 
