@@ -54,21 +54,23 @@ namespace TORMETO.EITool
 					{
 						// The wait applies only before resends; a negative RetryInterval is
 						// treated as 0.
-						await Task.Delay (Math.Max (m_Config.RetryInterval, 0)).ConfigureAwait (false);
+						await Task.Delay (Math.Max (m_Config.RetryInterval, 0), cancellationToken).ConfigureAwait (false);
 					}
 
 					// Each attempt gets its own timeout token, so a timeout is distinguished from
 					// caller cancellation by the filter on the TaskCanceledException catch.
-					using (var cancelSource = new CancellationTokenSource (this.Timeout))
+					using (var cancelSource = CancellationTokenSource.CreateLinkedTokenSource (cancellationToken))
 					{
+						cancelSource.CancelAfter (this.Timeout);
 						res = await base.SendAsync (request, cancelSource.Token)
 							.ConfigureAwait (false);
 					}
 
 					if (res.StatusCode == HttpStatusCode.BadGateway)
 					{
-						// 502 is retried up to 5 times, after which it throws. The response is not
-						// disposed before the resend.
+						// 502 is retried up to 5 times, after which it throws. The response is
+						// disposed before the resend or the throw.
+						res.Dispose ();
 						if (badGatewayRetryCount < 5)
 						{
 							badGatewayRetryCount++;
@@ -83,6 +85,7 @@ namespace TORMETO.EITool
 					}
 					else if (res.StatusCode == HttpStatusCode.Forbidden)
 					{
+						res.Dispose ();
 						if (forbiddenRetryCount < 5)
 						{
 							forbiddenRetryCount++;
@@ -173,7 +176,7 @@ namespace TORMETO.EITool
 
 					throw new EInvoiceApiException (statusCode: null, errorCode: string.Empty, message: ex.Message, innerException: ex);
 				}
-				catch (TaskCanceledException ex) when (ex.CancellationToken != cancellationToken)
+				catch (TaskCanceledException ex) when (!cancellationToken.IsCancellationRequested)
 				{
 					if (maxTimeoutRetryCount < 0 || timeoutRetryCount < maxTimeoutRetryCount)
 					{
