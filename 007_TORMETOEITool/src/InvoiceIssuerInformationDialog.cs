@@ -206,7 +206,7 @@ namespace TORMETO.EITool
             }
             catch (Exception ex)
             {
-                throw new EInvoiceException(ex.Message, ex.InnerException);
+                throw new EInvoiceException(ex.Message, ex);
             }
         }
 
