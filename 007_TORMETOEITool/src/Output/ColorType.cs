@@ -2,6 +2,7 @@ namespace TORMETO.OutputTools
 {
     using System;
     using System.ComponentModel;
+    using System.Globalization;
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Xml;
@@ -162,16 +163,16 @@ namespace TORMETO.OutputTools
             }
 
             // Having a hatchStyle attribute is what turns on UseHatchBrush; hatchColor is read
-            // only in that case and is not passed through ParseColor.
+            // only in that case.
             if (hatchStyleAttr != null)
             {
                 colorTypeElmObj.UseHatchBrush = true;
-                // Here hatchStyle is converted with a shared enum helper; nameAttr.ToString()
-                // returns the node type name, not the attribute value.
-                colorTypeElmObj.HatchStyle = OutputDesignLayout.StringToEnum<HatchStyle>(hatchStyleAttr.Value, nameAttr.ToString(), "hatchStyle");
+                // Here hatchStyle is converted with a shared enum helper; the colour type name
+                // is passed from the name attribute value.
+                colorTypeElmObj.HatchStyle = OutputDesignLayout.StringToEnum<HatchStyle>(hatchStyleAttr.Value, nameAttr.Value, "hatchStyle");
                 if (hatchColorAttr != null)
                 {
-                    colorTypeElmObj.HatchColor = Color.FromName(hatchColorAttr.Value);
+                    colorTypeElmObj.HatchColor = ParseColor(hatchColorAttr.Value);
                 }
             }
             else
@@ -195,6 +196,11 @@ namespace TORMETO.OutputTools
                 // Color.FromName does not throw for unknown names; it returns a named colour with
                 // zero ARGB, not Color.Empty.
                 color = Color.FromName(name);
+                int argb;
+                if (!color.IsKnownColor && int.TryParse(name, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+                {
+                    color = Color.FromArgb(argb);
+                }
             }
             catch (Exception)
             {
@@ -219,7 +225,7 @@ namespace TORMETO.OutputTools
 
             XmlAttribute foreColorAttr = designLayoutDocument.CreateAttribute("foreColor");
             // The colour is written by name, so Load's FromName can read it back. A colour built
-            // from ARGB saves as a hex name that may not load as the same colour.
+            // from ARGB saves as a hex name, which Load reads back as ARGB.
             foreColorAttr.Value = ForeColor.Name.ToString();
             colorTypeElement.Attributes.Append(foreColorAttr);
 
