@@ -45,6 +45,10 @@ namespace TORMETO.OutputTools {
 
 					// "Item[n]" indexes the current object itself through its int indexer.
 					pi = type.GetProperty("Item", new Type[] { typeof(int) });
+
+					if(pi == null) {
+						return null;
+					}
 					cEntity = pi.GetValue(cEntity, new object[] { index });
 
 				} else if (IsArray(propName)) {
@@ -55,6 +59,10 @@ namespace TORMETO.OutputTools {
 					}
 
 					pi = type.GetProperty(arrayPropName);
+
+					if(pi == null) {
+						return null;
+					}
 					cEntity = pi.GetValue(cEntity, null);
 					// Array segments read the property, then call its public GetValue(int), as
 					// System.Array provides.
