@@ -739,12 +739,12 @@ namespace TORMETO.OutputTools
             decimal rowHeight = 0;
             int rowCount = 0;
 
-            // A row type of height zero or less would never move currentTop and the loop would
-            // never end.
+            // A row type of height zero or less would never move currentTop, so the loop runs
+            // only for positive heights.
             rowHeight = (decimal)engien.GetRowType(rowName).Height;
 
             //行の高さと余白を足してページの高さを超えたら、ループを抜ける。
-            while ((currentTop + rowHeight + bottmMageg) < pageBottom)
+            while (rowHeight > 0 && (currentTop + rowHeight + bottmMageg) <= pageBottom)
             {
                 currentTop += rowHeight;
                 rowCount++;
