@@ -14,11 +14,11 @@ namespace TORMETO.OutputTools
         
         /// <summary>
         /// Font sizes are matched exactly. Any size without a table, such as 9.5, gives 0, as does
-        /// a negative digit count.
+        /// a digit count of zero or less.
         /// </summary>
         public int GetWidth(int digits)
         {
-            if (digits < 0)
+            if (digits <= 0)
                 return 0;
 
             List<int> iList = null;
