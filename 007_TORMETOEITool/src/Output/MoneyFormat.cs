@@ -405,7 +405,7 @@ namespace TORMETO.OutputTools
                     moneyFormatOtherForm.Flags |= MoneyFlags.ZeroInvisible;
                 }
 
-                if (format[format.Length - 1] == 'Z')
+                if (0 <= format.Length - suffixLength - 1 && format[format.Length - suffixLength - 1] == 'Z')
                 {
                     // 小数部0非表示
                     moneyFormatOtherForm.Flags |= MoneyFlags.DecimalZeroInvisible;
