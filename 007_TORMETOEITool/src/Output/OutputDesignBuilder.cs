@@ -276,7 +276,9 @@ namespace TORMETO.OutputTools
 
             // Example at size 10 with length 4: 35 × 3 = 105. Past the end of a table, each extra
             // character adds 7 before the ×3.
-            if (length <= iList.Count)
+            if (length == 0)
+                minWidth = 0;
+            else if (length <= iList.Count)
                 minWidth = iList[length - 1];
             else			//桁数が自分の持っている数を越えた場合は、、、
             {
