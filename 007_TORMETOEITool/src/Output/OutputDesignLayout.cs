@@ -456,9 +456,8 @@ namespace TORMETO.OutputTools {
         /// <param name="elementName">要素名</param>
         internal static void ValidateSingleNodeList(XmlNodeList nodeList, string elementName) {
 
-            // An empty list passes this check. Only null or more than one node is rejected, so the
-            // caller must handle a count of zero.
-            if (nodeList == null) {
+            // Exactly one node is required. Null, an empty list or more than one node is rejected.
+            if (nodeList == null || nodeList.Count == 0) {
 
                 throw new Exception(
                     string.Format("{0}要素が見つかりませんでした。",
