@@ -116,8 +116,10 @@ namespace TORMETO.OutputTools {
 		protected virtual int Count {
 			get {
 				// The target is only required to have an int Count property, read through
-				// reflection on every call.
-				return (int)this.m_Target.GetType().GetProperty("Count").GetValue(m_Target, null);
+				// reflection on every call; an array gives its Length.
+				return (this.m_Target is Array)
+					? ((Array)this.m_Target).Length
+					: (int)this.m_Target.GetType().GetProperty("Count").GetValue(m_Target, null);
 			}
 		}
 		#endregion
@@ -136,8 +138,11 @@ namespace TORMETO.OutputTools {
 
 		private object this[int index] {
 			get {
-				// Uses the int indexer named Item, the default indexer name in C#.
-				return this.m_Target.GetType().GetProperty("Item", new Type[] { typeof(int) }).GetValue(m_Target, new object[] { index });
+				// Uses the int indexer named Item, the default indexer name in C#; an array has
+				// none and is read with GetValue.
+				return (this.m_Target is Array)
+					? ((Array)this.m_Target).GetValue(index)
+					: this.m_Target.GetType().GetProperty("Item", new Type[] { typeof(int) }).GetValue(m_Target, new object[] { index });
 			}
 		}
 	}

@@ -240,7 +240,9 @@ namespace TORMETO.OutputTools
             // The argument is read through reflection, so any object exposing an int Count
             // property is accepted; an object without one throws here, and a null argument throws
             // before it.
-            count = (int)temp.GetType().GetProperty("Count").GetValue(temp, null);
+            count = (temp is System.Collections.ICollection)
+                ? ((System.Collections.ICollection)temp).Count
+                : (int)temp.GetType().GetProperty("Count").GetValue(temp, null);
 
             // Empty sets and sets rejected by OnDocumentChanging are dropped without changing the
             // counts, so RecordsCount only covers accepted records.
