@@ -780,6 +780,11 @@ namespace TORMETO.OutputTools
 			{
 				AppendAttribute(designLayoutDocument, outputItemElement, "fixText", this.FixText);
 			}
+			// イメージの名前。
+			if (!String.IsNullOrEmpty(this.ImageName))
+			{
+				AppendAttribute(designLayoutDocument, outputItemElement, "image", this.ImageName);
+			}
 			// 水平ドッキング。
 			if (this.DockH != DockingStyle.None)
 			{
@@ -974,6 +979,23 @@ namespace TORMETO.OutputTools
 				{
 					AppendAttribute(designLayoutDocument, outputItemElement, "endAngle", this.EndAngle.ToString());
 				}
+			}
+			// OCR出力項目向け出力項目で使用する項目
+			if (this.OCRType != OCRType.Space)
+			{
+				AppendAttribute(designLayoutDocument, outputItemElement, "ocrType", this.OCRType.ToString());
+			}
+			if (this.OCRBoxWidth != 0f)
+			{
+				AppendAttribute(designLayoutDocument, outputItemElement, "ocrBoxWidth", this.OCRBoxWidth.ToString());
+			}
+			if (this.OCRFirstBoxWidth != 0f)
+			{
+				AppendAttribute(designLayoutDocument, outputItemElement, "ocrFirstBoxWidth", this.OCRFirstBoxWidth.ToString());
+			}
+			if (this.BoxCount != 0)
+			{
+				AppendAttribute(designLayoutDocument, outputItemElement, "boxCount", this.BoxCount.ToString());
 			}
 			// 色条件
 			if (!String.IsNullOrEmpty(this.ColorType))
