@@ -787,7 +787,7 @@ namespace TORMETO.OutputTools
 		private void CalcAdjustScale()
 		{
 			float columnScale = 1;
-			float widthScale = 1;
+			float widthScale = 0;
 			float heightScale = 1;
 
 			if (this.SpecifiedScale != 0)
@@ -1962,8 +1962,8 @@ namespace TORMETO.OutputTools
 					{
 						if (outputItem.FontSize == 0)
 						{
-							//基準フォントサイズにスケールを掛ける
-							outputItem.FontSize = this.FontPointSize(this.Page.BaseFont.Size, this.FontScale(this.Scale));
+							//スケール済みの基準フォントサイズを使用する
+							outputItem.FontSize = this.Page.BaseFont.Size;
 						}
 						else
 						{
