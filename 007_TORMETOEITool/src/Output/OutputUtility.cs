@@ -80,11 +80,9 @@ namespace TORMETO.OutputTools
             BusinessEntityResult<BEOutput> er = new BusinessEntityResult<BEOutput>();
             try
             {
-                // The backup has the same name with a "~" prefix in the user's temp folder, so two
-                // targets with the same file name in different folders share one backup path.
-                string tmpBackupName = "~" + Path.GetFileName(filePath);
-                string tmpFolder = Path.GetTempPath();
-                string backupFilePath = Path.Combine(tmpFolder, tmpBackupName);
+                // The backup has the same name with a "~" prefix and a key taken from the full path
+                // in the user's temp folder, so targets in different folders get different backup paths.
+                string backupFilePath = GetBackupFilePath(filePath);
                 // 存在するかどうかチェック後削除
                 OutputUtility.ForceDeleteFile(backupFilePath);
                 File.Move(filePath, backupFilePath);
@@ -109,9 +107,7 @@ namespace TORMETO.OutputTools
         {
             try
             {
-                string tmpBackupName = "~" + Path.GetFileName(filePath);
-                string tmpFolder = Path.GetTempPath();
-                string backupFilePath = Path.Combine(tmpFolder, tmpBackupName);
+                string backupFilePath = GetBackupFilePath(filePath);
                 // 存在するかどうかチェック後削除
                 OutputUtility.ForceDeleteFile(backupFilePath);
                 File.Move(filePath, backupFilePath);
@@ -135,9 +131,7 @@ namespace TORMETO.OutputTools
         {
             try
             {
-                string tmpBackupName = "~" + Path.GetFileName(filePath);
-                string tmpFolder = Path.GetTempPath();
-                string backupFilePath = Path.Combine(tmpFolder, tmpBackupName);
+                string backupFilePath = GetBackupFilePath(filePath);
                 // 存在確認()
                 if (File.Exists(backupFilePath))
                 {
@@ -169,9 +163,7 @@ namespace TORMETO.OutputTools
         {
             try
             {
-                string tmpBackupName = "~" + Path.GetFileName(filePath);
-                string tmpFolder = Path.GetTempPath();
-                string backupFilePath = Path.Combine(tmpFolder, tmpBackupName);
+                string backupFilePath = GetBackupFilePath(filePath);
 
                 // 存在するかどうかチェック後削除
                 OutputUtility.ForceDeleteFile(backupFilePath);
@@ -179,6 +171,18 @@ namespace TORMETO.OutputTools
             catch (Exception)
             {
             }
+        }
+
+        private static string GetBackupFilePath(string filePath)
+        {
+            string fullPath = Path.GetFullPath(filePath).ToUpperInvariant();
+            uint hash = 2166136261;
+            foreach (char c in fullPath)
+            {
+                hash = unchecked((hash ^ c) * 16777619);
+            }
+            string tmpBackupName = "~" + hash.ToString("X8") + Path.GetFileName(filePath);
+            return Path.Combine(Path.GetTempPath(), tmpBackupName);
         }
 
         public static void ForceDeleteFile(string filePath)
