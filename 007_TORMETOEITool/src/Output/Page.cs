@@ -766,8 +766,8 @@ namespace TORMETO.OutputTools {
       paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseDoublePostcardRotated] = 82; // 148 x 200 ミリ (200 x 148 ミリ)
       paperKindToRowKind[System.Drawing.Printing.PaperKind.A6Rotated] = 83; // A6 Rotated の用紙 (148 x 105 ミリ)
       paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeKakuNumber2Rotated] = 84; // 日本の角形2号の封筒 Rotated
-      paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeChouNumber3Rotated] = 85; // 235 x 120 ミリ (235 x 120 ミリ)
-      paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeChouNumber4Rotated] = 86; // 205 x 90 ミリ (205 x 90 ミリ)
+      paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeKakuNumber3Rotated] = 85; // 日本の角形3号の封筒 Rotated
+      paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeChouNumber3Rotated] = 86; // 235 x 120 ミリ (235 x 120 ミリ)
       paperKindToRowKind[System.Drawing.Printing.PaperKind.JapaneseEnvelopeChouNumber4Rotated] = 87; // 日本の長形4号の封筒 Rotated
       paperKindToRowKind[System.Drawing.Printing.PaperKind.B6Jis] = 88; // B6 (JIS) の用紙
       paperKindToRowKind[System.Drawing.Printing.PaperKind.B6JisRotated] = 89; // B6 (JIS) Rotated の用紙
