@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using TORMETO.BaseFramework;
@@ -92,6 +93,9 @@ namespace TORMETO.OutputTools
             // Color.FromName does not throw on an unknown name; it yields a color with no ARGB
             // value.
             p.Color = System.Drawing.Color.FromName(color.Value);
+            int argb;
+            if (!p.Color.IsKnownColor && int.TryParse(color.Value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+                p.Color = System.Drawing.Color.FromArgb(argb);
             if (dashStyle != null)
                 p.DashStyle = OutputDesignLayout.StringToEnum<DashStyle>(dashStyle.Value, "PenType", "dashStyle");
             if (width != null)
