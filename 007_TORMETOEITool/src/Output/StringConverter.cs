@@ -342,14 +342,15 @@ namespace TORMETO.OutputTools
                 {
                     int tempInsertIndex = 0;
                     // The fill goes after the triangle. For a non-negative amount one space is
-                    // added first to take the triangle's place, but the pad count below does not
-                    // include it.
+                    // added first to take the triangle's place, and the pad count below includes
+                    // it.
                     if ((format.Flags & MoneyFlags.NegativeSignTriangle) != 0)
                     {
                         // ▲に文字を挿入しない
                         if (0 <= money)
                         {
                             retValue = retValue.Insert(0, new string(' ', 1));
+                            displayLength += 1;
                         }
 
                         tempInsertIndex += nfi.NegativeSign.Length;
@@ -362,8 +363,16 @@ namespace TORMETO.OutputTools
                     }
                     else
                     {
-                        // "0".PadLeft(n, '0') gives n zeros, because n is at least 1 here.
-                        retValue = retValue.Insert(tempInsertIndex, "0".PadLeft(format.DisplayLength - displayLength, '0'));
+                        // Zeros go after the currency symbol and the minus sign.
+                        tempInsertIndex += nfi.CurrencySymbol.Length;
+                        if ((format.Flags & MoneyFlags.NegativeSignTriangle) == 0
+                            && retValue.StartsWith(nfi.CurrencySymbol + nfi.NegativeSign, StringComparison.Ordinal))
+                        {
+                            tempInsertIndex += nfi.NegativeSign.Length;
+                        }
+
+                        // new string('0', n) gives n zeros, and none when n is 0.
+                        retValue = retValue.Insert(tempInsertIndex, new string('0', format.DisplayLength - displayLength));
                     }
                 }
             }
