@@ -288,6 +288,7 @@ namespace TORMETO.OutputTools
                     p.Color = this.OutputLayout.Page.OuterFrameColor;
                 }
                 this.m_TormetoRenderer.DrawLine(p, this.OutputArea.Left, top, this.OutputArea.Left + this.OutputLayout.TotalColumnWidth, top);
+                p.Dispose();
             }
 
             object itemValue;
@@ -397,7 +398,9 @@ namespace TORMETO.OutputTools
             //明細部高さの算出
             if (this.OutputLayout.Page.DetailsHeight != 0)
             {
-                bodyPageHeight = this.CurrentTop + this.OutputLayout.Page.DetailsHeight;
+                bodyPageHeight = (this.IsInterruptPage
+                    ? this.OutputArea.Top + this.OutputLayout.Page.HeaderHeight
+                    : this.CurrentTop) + this.OutputLayout.Page.DetailsHeight;
                 footerHeight = 0;
             }
             else
