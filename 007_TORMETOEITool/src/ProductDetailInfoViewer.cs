@@ -112,9 +112,9 @@ namespace TORMETO.EITool
                 ButtonOK.Margin.Bottom +
                 StatusBar.Height;
 
-            // Width is kept and only the height changes. Width is the outer form width, so
-            // assigning it as client width can widen the client area slightly.
-            ClientSize = new System.Drawing.Size(Width, clientSizeHeight);
+            // Width is kept and only the height changes. The current client width is reused so
+            // the client area keeps its width.
+            ClientSize = new System.Drawing.Size(ClientSize.Width, clientSizeHeight);
         }
 
 
