@@ -487,7 +487,8 @@ namespace TORMETO.EITool
             BEInvoicedObjectIdInfo BEInvoicedObjectIdInfo = new BEInvoicedObjectIdInfo();
 
             //130 請求対象識別子情報
-            XElement additionalDocumentReferenceElement = GetCacElement(xmlInvoice, InvoiceElementNames.AdditionalDocumentReferenceNames.AdditionalDocumentReference);
+            XElement additionalDocumentReferenceElement = GetCacElements(xmlInvoice, InvoiceElementNames.AdditionalDocumentReferenceNames.AdditionalDocumentReference)
+                ?.FirstOrDefault(item => CreateStringValue(item, InvoiceElementNames.AdditionalDocumentReferenceNames.DocumentTypeCode) == "130");
             if (additionalDocumentReferenceElement == null)
             {
                 return CreateErrorResult<BEInvoicedObjectIdInfo>(InvoiceElementNames.AdditionalDocumentReferenceNames.AdditionalDocumentReference);
