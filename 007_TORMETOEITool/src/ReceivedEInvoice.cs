@@ -31,7 +31,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// アクセスポイントID
 		/// </summary>
-		private class AccessPointId : ITableColumn
+		private class AccessPointId : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
@@ -180,7 +180,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 請求書番号
 		/// </summary>
-		private class InvoiceNumber : ITableColumn
+		private class InvoiceNumber : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
@@ -201,7 +201,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 登録番号
 		/// </summary>
-		private class BussinessRegistrationNumber : ITableColumn
+		private class BussinessRegistrationNumber : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
@@ -222,7 +222,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 取引先事業者名
 		/// </summary>
-		private class BussinessRegistrationName : ITableColumn
+		private class BussinessRegistrationName : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
@@ -275,7 +275,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 通貨単位
 		/// </summary>
-		private class InvoiceCurrency : ITableColumn
+		private class InvoiceCurrency : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
@@ -312,7 +312,7 @@ namespace TORMETO.EITool
 		/// <summary>
 		/// 備考
 		/// </summary>
-		private class Comment : ITableColumn
+		private class Comment : ITableColumn, ITableStringColumn
 		{
 			/// <summary>
 			/// カラム名
