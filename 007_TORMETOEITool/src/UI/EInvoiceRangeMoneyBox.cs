@@ -1392,10 +1392,10 @@ namespace TORMETO.EITool.UI
             {
                 // The button is a square two pixels smaller than a row, centred vertically in the
                 // title label and right-aligned with a one-pixel gap. With ControlHeight 20 and a
-                // 20-pixel label it is 18 by 18, with top 1 and left at label.Right - 19.
+                // 20-pixel label it is 18 by 18, with top 1 and left at label.Width - 19.
                 m_HelpButton.Width = m_HelpButton.Height = m_SizeUnit.ControlHeight - 2;
                 m_HelpButton.Top = ((this.LabelTitle).Height - m_HelpButton.Height) / 2;
-                m_HelpButton.Left = (this.LabelTitle).Right - m_HelpButton.Width - 1;
+                m_HelpButton.Left = (this.LabelTitle).Width - m_HelpButton.Width - 1;
             }
         }
 
