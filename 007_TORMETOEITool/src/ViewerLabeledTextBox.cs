@@ -129,7 +129,7 @@ namespace TORMETO.EITool
         /// </summary>
         [Category("EI")]
         [Description("テキストラベルの配置を取得または設定します。")]
-        [DefaultValue(typeof(ContentAlignment), "MiddleLeft")]
+        [DefaultValue(typeof(HorizontalAlignment), "Left")]
         public HorizontalAlignment TextAlign
         {
             get { return MainLabeledTextBox.TextAlign; }
@@ -317,6 +317,10 @@ namespace TORMETO.EITool
                 // beyond MaxLine.
                 ToolTip.SetToolTip(GetTextBox(), strMultiText);
             }
+            else
+            {
+                ToolTip.SetToolTip(GetTextBox(), null);
+            }
 
         }
 
@@ -332,6 +336,10 @@ namespace TORMETO.EITool
             {
                 // The tooltip is only assigned here when the text is too long.
                 ToolTip.SetToolTip(GetTextBox(), target);
+            }
+            else
+            {
+                ToolTip.SetToolTip(GetTextBox(), null);
             }
         }
 
