@@ -61,6 +61,8 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
         public InputDateSetting InputDateSetting => InputDateSettingProfile.GetInputDateSetting(ClientInfo);
         /// <summary>ControlBinder</summary>
         protected ControlBinder ControlBinder { get; } = new ControlBinder();
+        /// <summary>直前の部門グループ取得でエラーが返されたかどうか</summary>
+        private bool bumonGroupLookupFailed;
 
         /// <summary>
         /// コンストラクタ
@@ -125,7 +127,12 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // group fields are cleared together so the condition and this controller never
             // disagree.
             var bumonGroup = GetBumonGroup(string.Empty, Condition.BumonGroupId, false);
-            if (bumonGroup == null)
+            if (bumonGroup == null && bumonGroupLookupFailed)
+            {
+                BumonGroupCode = Condition.BumonGroup;
+                BumonGroupMei = Condition.BumonGroupMei;
+            }
+            else if (bumonGroup == null)
             {
                 Condition.BumonGroupId = 0;
                 Condition.BumonGroup = string.Empty;
@@ -202,6 +209,7 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
         /// <returns></returns>
         public BEBMG GetBumonGroup(string code, int id, bool showMessage)
         {
+            bumonGroupLookupFailed = false;
             // An empty code with a zero id returns an empty entity rather than null, so callers
             // treat "no department group chosen" as found and keep the condition cleared instead
             // of reporting an error.
@@ -242,6 +250,7 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // an empty result shows the not-registered message.
             if (ret.Status == BusinessStatus.Error)
             {
+                bumonGroupLookupFailed = true;
                 return null;
             }
 
