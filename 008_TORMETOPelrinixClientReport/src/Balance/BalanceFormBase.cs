@@ -431,16 +431,18 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             var cancellationTokenSource = new CancellationTokenSource();
             m_CancellationTokenSource = cancellationTokenSource;
             BusinessEntityResult<List<BEBalance>> beResult = new BusinessEntityResult<List<BEBalance>>();
+            Exception calculateError = null;
             // Runs the totalling off the UI thread. The token only stops a task that has not yet
             // started; the controller call itself is not handed the token. The ContinueWith runs
-            // whatever the outcome, so awaiting m_CalculateTask never rethrows a failure, and the
-            // result is read from beResult instead.
+            // whatever the outcome, so awaiting m_CalculateTask never rethrows a failure; the
+            // failure is kept in calculateError, and the result is read from beResult.
             m_CalculateTask = Task.Run(() => beResult = m_Controller.EditCondition(dialogController.Condition), cancellationTokenSource.Token)
                 .ContinueWith((task) =>
                 {
                     // Disposes the source created for this run only. A later run has already
                     // replaced m_CancellationTokenSource with its own instance, so this cannot
                     // dispose a newer run's source.
+                    if (task.IsFaulted) calculateError = task.Exception.GetBaseException();
                     cancellationTokenSource.Dispose();
                     cancellationTokenSource = null;
                 });
@@ -461,6 +463,12 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             // message.
             if (m_CancellationTokenSource.IsCancellationRequested)
             {
+                return;
+            }
+
+            if (calculateError != null)
+            {
+                TormetoMessageBox.ShowExclamation(this, calculateError.Message, m_Controller.ClientProcessInfo.Caption);
                 return;
             }
 
@@ -529,9 +537,11 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             var cancellationTokenSource = new CancellationTokenSource();
             m_CancellationTokenSource = cancellationTokenSource;
             BusinessEntityResult<List<BEBalance>> beResult = new BusinessEntityResult<List<BEBalance>>();
+            Exception calculateError = null;
             m_CalculateTask = Task.Run(() => beResult = m_Controller.Recalculate(), cancellationTokenSource.Token)
                 .ContinueWith((task) =>
                 {
+                    if (task.IsFaulted) calculateError = task.Exception.GetBaseException();
                     cancellationTokenSource.Dispose();
                     cancellationTokenSource = null;
                 });
@@ -553,8 +563,15 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
                 return;
             }
 
+            if (calculateError != null)
+            {
+                TormetoMessageBox.ShowExclamation(this, calculateError.Message, m_Controller.ClientProcessInfo.Caption);
+                return;
+            }
+
             if (beResult.Status == BusinessStatus.Error)
             {
+                TormetoBusinessErrorBox.Show(this, beResult, m_Controller.ClientProcessInfo.Caption);
                 return;
             }
 
