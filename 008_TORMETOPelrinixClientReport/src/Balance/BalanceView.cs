@@ -1109,9 +1109,11 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             rowCopyData.Add(this.PelrinixInquiryTable.ViewMain.GetFormatCellString(rowIndex, FixedCellName));
             // The first cell name belongs to the fixed column, which takes the grid's formatted
             // text instead. The other cells are copied through GetCopyValueString rather than the
-            // display string.
+            // display string, and are left blank on Key2Mei rows as on screen.
             rowCopyData.AddRange(targetCellNames.Skip(1)
-                .Select(cellName => ClTool.GetCopyValueString(this.m_Targets[cellName].GetValue(this.m_ViewData[rowIndex]), Digit.No)));
+                .Select(cellName => this.m_ViewData[rowIndex].RowType == BalanceView.ViewData.RowDataType.Key2Mei
+                    ? string.Empty
+                    : ClTool.GetCopyValueString(this.m_Targets[cellName].GetValue(this.m_ViewData[rowIndex]), Digit.No)));
 
             return string.Join("\t", rowCopyData);
         }
