@@ -975,6 +975,9 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             // 明細データが無いとき処理を中止する
             if (this.MainTable.DataRowCount == 0) return;
 
+            // 後処理
+            this.MainTable.ValidateInputRow();
+
             // レコード更新
             this.UpdateRecord();
 
