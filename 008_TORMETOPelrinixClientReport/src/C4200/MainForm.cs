@@ -1544,8 +1544,8 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
 			if (this.ReportController.CurrentCondition.Key1 == KomokuID.None)
 			{
 				UpdateViewData();
-				//Tabindexを復元したのでツリーにフォーカスを移動する
-				this.PelrinixInquiryTable.TreeView.Focus();
+				//Tabindexを復元したのでレポートにフォーカスを移動する
+				this.PelrinixInquiryTable.ViewMain.Focus();
 			}
 			else
 			{
