@@ -1307,7 +1307,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                     return isSucceed;
                 }
             }
-            else if (result.Status == BusinessStatus.Warn)
+            else
             {
                 state.ErrorInfo = result;
                 return isSucceed;
@@ -1628,6 +1628,8 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                     break;
                 case KomokuID.Biko:
                 case KomokuID.Hizuke:
+                case KomokuID.LotNoLotCode:
+                case KomokuID.LotNoLotYukoKigenCode:
                     longFlg = true;
                     break;
                 case KomokuID.TekiyoMei:
