@@ -593,6 +593,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2300
             {
                 // 出力開始
                 dialog.ShowDialog(parent);
+                dialog.Dispose();
 
                 // The preview opens only when the worker found data. The validation handler is
                 // attached only while the preview is shown, so that a paper change made there is
@@ -615,6 +616,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2300
 
                 // 出力開始
                 dialog.ShowDialog(parent);
+                dialog.Dispose();
             }
         }
 
