@@ -331,8 +331,8 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
 
             BusinessEntityResult<List<BEH2400>> targetEntites = new BusinessEntityResult<List<BEH2400>>();
 
-            // Any status other than Norm or Warning falls through and returns true without adding
-            // records.
+            // Any status other than Norm or Warning is kept in ErrorInfo and the output counts as
+            // failed.
             if (ret.Status == BusinessStatus.Norm)
             {
                 var outputEngine = state.OutputEngine;
@@ -346,6 +346,12 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
             {
                 // A Warning result is kept in ErrorInfo for the caller, and the output counts as
                 // failed.
+                state.ErrorInfo = ret;
+
+                return a_NorF;
+            }
+            else
+            {
                 state.ErrorInfo = ret;
 
                 return a_NorF;
