@@ -213,10 +213,11 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
 					// which is also the indent for name-only lines.
 					int print_digits = cond[0].SysInfo.TokuisakiKeta + 2;
 					// In customer grouping, a detail row with the same customer as the previous
-					// detail row does not repeat the code and name. The exception is an all-zero
+					// detail row does not repeat the code and name, except on the first record of
+					// a page. The exception is an all-zero
 					// customer code: its name is still printed, indented past the code column.
 					if (cond[0].Key3 == KomokuID.得意先 && prev.DataKubun == BEH2400.DataKubunType.Default
-						&& prev.TokuisakiCode == current.TokuisakiCode)
+						&& prev.TokuisakiCode == current.TokuisakiCode && !context.PageFirstRecord)
 					{
                         if (current.TokuisakiCode == new string('0', cond[0].SysInfo.TokuisakiKeta))
                         {
@@ -396,23 +397,22 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
 					{
 						string bunrui = KomokuEdit.EditBunruiId(cond[0].Key3, cond[0].SysInfo, true).TrimEnd();
 						// The caption is padded to 10 display units before "計". A 4-unit caption
-						// gets 6 spaces. A caption longer than 10 units makes the padding count
-						// negative and the string constructor throws.
-						string sp = new string(' ', 10 - bunrui.GetStringLength());
+						// gets 6 spaces; a caption longer than 10 units gets none.
+						string sp = new string(' ', Math.Max(0, 10 - bunrui.GetStringLength()));
 
 						context.Item.Value = "【" + bunrui + sp + "計】";
 					}
 					else if (current.DataKubun == BEH2400.DataKubunType.Key2Total)
 					{
 						string bunrui = KomokuEdit.EditBunruiId(cond[0].Key2, cond[0].SysInfo, true).TrimEnd();
-						string sp = new string(' ', 10 - bunrui.GetStringLength());
+						string sp = new string(' ', Math.Max(0, 10 - bunrui.GetStringLength()));
 
 						context.Item.Value = "【" + bunrui + sp + "計】";
 					}
 					else if (current.DataKubun == BEH2400.DataKubunType.Key1Total)
 					{
 						string bunrui = KomokuEdit.EditBunruiId(cond[0].Key1, cond[0].SysInfo, true).TrimEnd();
-						string sp = new string(' ', 10 - bunrui.GetStringLength());
+						string sp = new string(' ', Math.Max(0, 10 - bunrui.GetStringLength()));
 
 						context.Item.Value = "【" + bunrui + sp + "計】";
 					}
