@@ -457,9 +457,9 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
             if (!string.IsNullOrEmpty(newValue))
             {
                 // Clicking Run straight from the code box may not raise Validating, so the group
-                // is looked up again here by the stored id, not the typed text. If it is not
+                // is looked up again here by the typed code. If it is not
                 // found, CheckValue is cleared and the dialog stays open.
-                BEBMG bEBMG = this.ReportController.GetBumonGroup(string.Empty, this.ReportController.CurrentCondition.BumonGroupId, true);
+                BEBMG bEBMG = this.ReportController.GetBumonGroup(newValue.TrimEnd(), 0, true);
                 if (bEBMG == null)
                 {
                     this.CodeSetBumonGroup.Focus();
@@ -468,6 +468,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
                     return;
                 }
                 this.ReportController.CurrentCondition.BumonGroupId = bEBMG.bmg_id;
+                this.ReportController.CurrentCondition.BumonGroup = bEBMG.bmg_code;
             }
 
             base.ClickOkButton();
