@@ -211,11 +211,12 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 			// 消費税情報
 			var tax = CPTAXFactory.Create();
 			BusinessEntityResult<List<BETAX>> taxResult = tax.Find(CallerId, new BETAXCondition());
-			// On failure the form closes, but Initialize still runs with taxResult.Target.
+			// On failure the form closes and Load returns false.
 			if (taxResult.Status != BusinessStatus.Normal)
 			{
 				TormetoMessageBox.ShowExclamation(MainForm, taxResult.ErrorMessage, Caption);
 				MainForm.Close();
+				return false;
 			}
 
 			// ダイアログに消費税情報を設定
