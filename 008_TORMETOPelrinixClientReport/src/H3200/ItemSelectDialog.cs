@@ -254,8 +254,9 @@ namespace TORMETO.Pelrinix.Client.Report.H3200 {
             this.UpdateItem("JuchuNo2", targetCondition.IsJucNo2, true);
             this.UpdateItem("ProjectCode", targetCondition.IsProject, tekiyoFlag);
             this.UpdateItem("HachuMark", targetCondition.IsHachuMark, true);
-            // The per-tax-rate checkbox's enabled state is not set here, so at load it does not
-            // follow 税率 until that row's check changes.
+            // The per-tax-rate checkbox's enabled state follows 税率 from load onward, the same
+            // rule applied when that row's check changes.
+            this.CheckBoxZeiRitsuBetsuUchiwake.Enabled = targetCondition.IsZeiRitsu;
             this.CheckBoxZeiRitsuBetsuUchiwake.Checked = targetCondition.IsZeiRitsuBetsuUchiwake;
             this.CheckBoxGokei.Checked = targetCondition.IsGokei;
         }
