@@ -149,6 +149,10 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                         }
                     }
                 }
+                else if (hasSyohinMei2Row)
+                {
+                    dataRow.AnyRowTypes.Add("RowDefault_SyohinMei2");
+                }
             }
         }
 
