@@ -542,6 +542,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
                     // by). It is also blank when the amount is negative while the profit is
                     // positive; for example, amount -1000 with profit 200 shows no margin. This is
                     // the same rule the body cells apply in ViewMain_DemandCellData.
+                    PelrinixInquiryTable.ViewMain.SetFootCellValue( "KeiRow1Ritsu" , string.Empty );
                     if ( target.ZeinukiKingaku != 0 )
                     {
                         if ( target.Ararieki <= 0 || target.ZeinukiKingaku >= 0 )
@@ -569,6 +570,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
                     PelrinixInquiryTable.ViewMain.SetFootCellValue( "KeiRow2Zei" , sehizei );
                     PelrinixInquiryTable.ViewMain.SetFootCellValue( "KeiRow2Genka" , genka );
                     PelrinixInquiryTable.ViewMain.SetFootCellValue( "KeiRow2Ararieki" , arari );
+                    PelrinixInquiryTable.ViewMain.SetFootCellValue( "KeiRow2Ritsu" , string.Empty );
                     if ( target.ZeinukiKingaku != 0 )
                     {
                         if ( target.Ararieki <= 0 || target.ZeinukiKingaku >= 0 )
