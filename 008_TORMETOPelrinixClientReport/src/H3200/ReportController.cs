@@ -78,13 +78,13 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
             this.OutputCondition.TextFileVisible = false;
             this.OutputCondition.TabularEnabled = false;
             // The tax master is loaded before the condition dialog is set up. If loading fails,
-            // the form is closed, but Initialize still runs with result.Target and the method
-            // still returns the base result.
+            // the form is closed and loading stops with a failure result.
             var result = CPTAXFactory.Create().Find(CallerId, new BETAXCondition());
             if (result.Status != BusinessStatus.Normal)
             {
                 TormetoMessageBox.ShowExclamation(MainForm, result.ErrorMessage, this.Caption);
                 MainForm.Close();
+                return false;
             }
             ((ConditionDialog)m_ConditionDialog).Initialize(result.Target);
 

@@ -70,12 +70,12 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
 
             // 消費税取得
             BusinessEntityResult<List<BETAX>> taxter = CPTAXFactory.Create().Find(this.CallerId, new BETAXCondition());
-            // On an error the form is closed, but execution continues, so Initialize still runs
-            // with the result's Target.
+            // On an error the form is closed and loading stops before Initialize runs.
             if (taxter.Status == TORMETO.BaseFramework.BusinessStatus.Error)
             {
                 TormetoMessageBox.ShowExclamation(this.MainForm, taxter.ErrorMessage, this.Caption);
                 this.MainForm.Close();
+                return false;
             }
             ((ConditionDialog)m_ConditionDialog).Initialize(taxter.Target);
 

@@ -167,13 +167,13 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             OutputCondition.TextFileVisible = false;
             OutputCondition.TabularEnabled = false;
 
-            // If the tax lookup fails, the form is closed but the method goes on and passes the
-            // result target to the dialog.
+            // If the tax lookup fails, the form is closed and loading stops with a failure result.
             BusinessEntityResult<List<BETAX>> taxResult = CPTAXFactory.Create().Find(CallerId, new BETAXCondition());
             if (taxResult.Status != BusinessStatus.Success)
             {
                 TormetoMessageBox.ShowExclamation(MainForm, taxResult.ErrorMessage, Caption);
                 MainForm.Close();
+                return false;
             }
 
             //条件情報を初期化

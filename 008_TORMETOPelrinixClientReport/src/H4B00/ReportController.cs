@@ -96,12 +96,12 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
 
             // 課税区分データの初期化
             BusinessEntityResult<List<BETAX>> taxEntityResult = CPTAXFactory.Create().Find(this.CallerId, new BETAXCondition());
-            // On an error status the main form is closed, but execution continues: Initialize
-            // still runs with whatever Target the error result holds.
+            // On an error status the main form is closed and loading stops before Initialize runs.
             if (taxEntityResult.Status == BusinessStatus.Error)
             {
                 TormetoMessageBox.ShowExclamation(this.MainForm, taxEntityResult.ErrorMessage, this.Caption);
                 this.MainForm.Close();
+                return false;
             }
             ((ConditionDialog)this.m_ConditionDialog).Initialize(taxEntityResult.Target);
 
