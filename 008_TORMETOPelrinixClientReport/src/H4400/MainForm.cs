@@ -1286,6 +1286,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4400
                 return;
             }
 
+            this.MainTable.ValidateInputRow();
+
             // The ticks are synchronised before preview for the same reason as for printing.
             UpdateRecord();
 
