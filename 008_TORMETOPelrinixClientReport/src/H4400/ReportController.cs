@@ -1389,7 +1389,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4400
                 // An error result or an empty list hands the hub a new empty list rather than the
                 // result's Target. Only a non-empty list from FindSimple is passed on as it
                 // stands.
-                if (slipListResult.Status != BusinessStatus.Error && (slipListResult.Target == null || slipListResult.Target.Any()))
+                if (slipListResult.Status != BusinessStatus.Error && slipListResult.Target != null && slipListResult.Target.Any())
                 {
                     eventArgs.OutputSlipList = slipListResult.Target;
                     return;
