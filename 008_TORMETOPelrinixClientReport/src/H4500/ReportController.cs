@@ -642,6 +642,11 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
                         return successful;
                     }
                 }
+                else if (calcResult.Status == BusinessStatus.Error)
+                {
+                    context.SetErrorOnFinish(calcResult.ErrorMessage, this.Caption);
+                    return successful;
+                }
             }
             else
             {
