@@ -385,7 +385,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
 							// StringTool.GetStringLength rather than character count, so the
 							// full-width colon lines up across captions. A name of width 6 gets 4
 							// spaces; a name of width 10 or more gets none.
-							string KomokuNameBlank = "".PadLeft(10 - StringTool.GetStringLength(KomokuName));
+							string KomokuNameBlank = "".PadLeft(Math.Max(0, 10 - StringTool.GetStringLength(KomokuName)));
 							string KomokuValue = string.Empty;
 
 							if (conditions[0].Key1 == KomokuID.BumonGroup)
