@@ -288,6 +288,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             {
                 // Extra check boxes outside the list are loaded straight from the condition.
                 this.CheckBoxZeiRitsuBetsuUchiwake.Checked  = targetCondition.IsZeiRitsuBetsuUchiwake;
+                this.CheckBoxZeiRitsuBetsuUchiwake.Enabled  = targetCondition.IsZeiRitsu;
                 this.CheckBoxGokei.Checked                  = targetCondition.IsGokei;
             }
 		}
