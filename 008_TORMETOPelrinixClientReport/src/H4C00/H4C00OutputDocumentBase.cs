@@ -238,10 +238,9 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
                         {
                             // Pads the key name to a width of 10 in the length StringTool reports,
                             // so the colons line up, e.g. a name of length 4 gets 6 spaces. A name
-                            // longer than 10 makes the count negative and the String constructor
-                            // throws.
+                            // longer than 10 gets no spaces.
                             System.String key1Name = cmnConditon.SysInfo.GetName(cmnConditon.Key1, true).TrimEnd(System.Array.Empty<char>());
-                            System.String space = new System.String(' ', 10 - StringTool.GetStringLength(key1Name));
+                            System.String space = new System.String(' ', System.Math.Max(0, 10 - StringTool.GetStringLength(key1Name)));
                             System.String key1Value = string.Empty;
                             if (cmnConditon.Key1 == KomokuID.BumonGroup)
                             {
