@@ -85,12 +85,12 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
 
             //消費税区分を取得
             var taxResult = CPTAXFactory.Create().Find(CallerId, new BETAXCondition());
-            // On a tax lookup error the form is closed, but execution carries on: the dialog is
-            // still initialised with taxResult.Target, and ret from base.Load() is still returned.
+            // On a tax lookup error the form is closed and loading stops with a failure result.
             if (taxResult.Status == BusinessStatus.Error)
             {
                 TormetoMessageBox.ShowExclamation(MainForm, taxResult.ErrorMessage, Caption);
                 MainForm.Close();
+                return false;
             }
             ((ConditionDialog) m_ConditionDialog).Initialize(taxResult.Target);
 
