@@ -199,7 +199,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                     // Under the customer-to-product key, the JissekiETCZeN detail rows get every
                     // requested line. Other kinds of row keep only the lines that suit their total
                     // type.
-                    bool isJissekiData = h4D00.DataKubun != BEH4D00.DataKubunType.JissekiETCZeN;
+                    bool isJissekiData = h4D00.DataKubun == BEH4D00.DataKubunType.JissekiETCZeN;
                     // Outside detail rows, quantity is kept only on NameKei totals.
                     h4D00.HasSuryoGyo = condition.IsSuryo
                         && ( isJissekiData || h4D00.MasterKubun == MasterType.NameKei );
