@@ -661,7 +661,14 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                             switch (entity.DataKubun)
                             {
                                 case BEH4G00.DataKubunType.KomokuFormRecord:
-                                    args.NewValue = "■" + KomokuEdit.EditCode(ReportController.CurrentCondition.Key2, ReportController.SysInfo, entity.Key2Code, entity.Key2Mei1);
+                                    if (ReportController.CurrentCondition.Key2 == KomokuID.BumonGroup)
+                                    {
+                                        args.NewValue = "■" + KomokuEdit.EditFormBumonGroupCode(ReportController.SysInfo.BumonKeta, entity.Key2Code, entity.Key2Mei1);
+                                    }
+                                    else
+                                    {
+                                        args.NewValue = "■" + KomokuEdit.EditCode(ReportController.CurrentCondition.Key2, ReportController.SysInfo, entity.Key2Code, entity.Key2Mei1);
+                                    }
                                     break;
                                 case BEH4G00.DataKubunType.ShohinRecord:
                                     args.NewValue = ReportController.CurrentCondition.IsScd ? KomokuEdit.EditCode(KomokuID.Syohin, this.ReportController.SysInfo, entity.SyohinCode, entity.SyohinMei) : entity.SyohinMei;
