@@ -29,16 +29,16 @@ namespace TORMETO.Pelrinix.Client.Report.H5100 {
                     row.Height = AdjustDesignValues.SetRowValue(23.333f, RowPitch.Mm5);
 				}
 			);
-            // Despite the parameter name, this loop runs over the body items.
-            editor.BodyItems.ForEach(headerItem =>
+            // This loop runs over the header items.
+            editor.HeaderItems.ForEach(headerItem =>
             {
                 headerItem.Height = AdjustDesignValues.AdjustRowPitchValue(1f, RowPitch.Mm5).ToString();
                 headerItem.Top = AdjustDesignValues.AdjustRowPitchValue((float.Parse(headerItem.Top) / 51), RowPitch.Mm5).ToString();
             }
             );
 
-            // This runs over the same body items a second time, so each Top is divided by 51 and
-            // converted twice.
+            // This runs over the body items, so each Top is divided by 51 and
+            // converted once.
             editor.BodyItems.ForEach(bodyItem =>
             {
                 bodyItem.Height = AdjustDesignValues.AdjustRowPitchValue(1f, RowPitch.Mm5).ToString();
