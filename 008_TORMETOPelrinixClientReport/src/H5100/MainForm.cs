@@ -1690,9 +1690,9 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                                         if (this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.Midashisakusei
                                             || this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.Invoicesakusei)
                                         {
-                                            // This copy leaves out the correction amount that the
-                                            // screen total includes.
-                                            returnList[i] = "(" + ClTool.GetCopyValueString((be.Gokei + be.SotoZeiGokei), Digit.Zero).PadLeft(15,' ') + ")";
+                                            // This copy includes the correction amount, as the
+                                            // screen total does.
+                                            returnList[i] = "(" + ClTool.GetCopyValueString((be.Gokei + be.SotoZeiGokei + be.Hoseigaku), Digit.Zero).PadLeft(15,' ') + ")";
                                         }
                                         else
                                         {
@@ -1929,17 +1929,16 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
         /// </summary>
         private void SetSeikyuKingaku()
         {
-            //請求額
-            Decimal setSeikyuKingaku = this.ReportController.SeikyusakiHeader.ZenkaiSeikyugaku - this.ReportController.SeikyusakiHeader.H5100NKNInfo.KikanNyukinAll;
-            //売上高
-            Decimal setUriageKingaku = this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageZeikomi - (this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageSotozei + this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageHasu);
-            //消費税
-            Decimal setShouhizei = this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageSotozei + this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageHasu;
-
-            // The three amounts above are computed before this check and read SeikyusakiHeader
-            // members directly.
+            // The three amounts below are computed inside this check because they read
+            // SeikyusakiHeader members directly.
             if (this.ReportController.SeikyusakiHeader != null)
             {
+                //請求額
+                Decimal setSeikyuKingaku = this.ReportController.SeikyusakiHeader.ZenkaiSeikyugaku - this.ReportController.SeikyusakiHeader.H5100NKNInfo.KikanNyukinAll;
+                //売上高
+                Decimal setUriageKingaku = this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageZeikomi - (this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageSotozei + this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageHasu);
+                //消費税
+                Decimal setShouhizei = this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageSotozei + this.ReportController.SeikyusakiHeader.H5100SYKInfo.KikanUriageHasu;
                 // The previous amount, payments and carried-over labels are filled only when the
                 // condition asks for carry-over amounts. Otherwise they are blanked.
                 if (this.ReportController.CurrentCondition.IsSeikyuKurikoshiKingaku)

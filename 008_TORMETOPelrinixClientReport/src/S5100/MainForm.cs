@@ -1100,10 +1100,10 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                                 || this.ReportController.ShiharaisakiHeader
                                     .S5100ShiharaisakiInfo.SyohizeiTsuchi == CalcTaxKan.総額請求個別)
                             {
-                                // This padded total adds external tax only, while the on-screen
-                                // value in ViewMain_DemandCellData also adds the adjustment.
+                                // This padded total adds external tax and the adjustment, as
+                                // the on-screen value in ViewMain_DemandCellData does.
                                 cells[index] = "(" + ClTool.GetCopyValueString(
-                                    be5100.Gokei + be5100.SotoZeiGokei, 0).PadLeft(15, ' ') + ")";
+                                    be5100.Gokei + be5100.SotoZeiGokei + be5100.Hoseigaku, 0).PadLeft(15, ' ') + ")";
                             }
                             else
                             {
