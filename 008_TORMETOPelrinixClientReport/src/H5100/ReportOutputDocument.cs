@@ -2413,7 +2413,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
                 this.m_Updateds.AddRange(this.m_UpdateSeikyusakiList);
                 this.m_UpdateSeikyusakiList.Clear();
             }
-            else if (entity.SeikyusakiIndex == this.SeikyusakiList.Count - 1 || force)
+            if (cnt > 0 && (entity.SeikyusakiIndex == this.SeikyusakiList.Count - 1 || force))
             {
                 // When printing stops before the last customer, for example because ToPage was
                 // reached, the customers after the current one are queued as well so that they are

@@ -1920,7 +1920,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
 
                 m_UpdateShiharaisakiList.Clear();
             }
-            else if (entity.ShiharaisakiIndex == ShiharaisakiList.Count - 1 || force)
+            if (blockCount > 0 && (entity.ShiharaisakiIndex == ShiharaisakiList.Count - 1 || force))
             {
                 //未更新の仕入先をリストに追加する
                 if (entity.ShiharaisakiIndex < ShiharaisakiList.Count - 1)
