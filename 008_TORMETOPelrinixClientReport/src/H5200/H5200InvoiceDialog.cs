@@ -486,7 +486,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                                 if (this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.UchiZei ||
                                     this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.UchiComi)
                                 {
-                                    ret[colIndex] = "(" + ClTool.GetCopyValueString((entity.Gokei + entity.SotoZeiGokei), Digit.Zero).PadLeft(15, ' ') + ")";
+                                    ret[colIndex] = "(" + ClTool.GetCopyValueString((entity.Gokei + entity.SotoZeiGokei + entity.Hoseigaku), Digit.Zero).PadLeft(15, ' ') + ")";
                                 }
                                 else
                                 {

@@ -1106,9 +1106,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                             this.ReportController.ShiharaisakiHeader.S5100ShiharaisakiInfo.SyohizeiTsuchi == CalcTaxKan.MeisaiTugouchi)
                         {
                             // In copied data, the slip total for per-total or per-line tax adds
-                            // outer tax only. The on-screen total also adds the adjustment, so the
-                            // two can differ.
-                            return "(" + ClTool.GetCopyValueString(report.Gokei + report.SotoZeiGokei, Digit.Zero).PadLeft(15) + ")";
+                            // outer tax and the adjustment, as the on-screen total does.
+                            return "(" + ClTool.GetCopyValueString(report.Gokei + report.SotoZeiGokei + report.Hoseigaku, Digit.Zero).PadLeft(15) + ")";
                         }
                         else
                         {
