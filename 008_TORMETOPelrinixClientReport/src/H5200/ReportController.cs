@@ -194,9 +194,9 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                     clone.TokuisakiMei1 = string.Empty;
                     clone.TokuisakiMei2 = string.Empty;
                 }
-                // Breakdown rows at detail, key-2 and key-1 level are shown only when the
-                // breakdown option is on. Period-level breakdown rows always pass through.
-                if (clone.DataKubun == BEH5200.DataKubunType.MeisaiUchiwakeRow || clone.DataKubun == BEH5200.DataKubunType.Key2UchiwakeRow || clone.DataKubun == BEH5200.DataKubunType.Key1UchiwakeRow)
+                // Breakdown rows at detail, key-2, key-1 and period level are shown only when the
+                // breakdown option is on.
+                if (clone.DataKubun == BEH5200.DataKubunType.MeisaiUchiwakeRow || clone.DataKubun == BEH5200.DataKubunType.Key2UchiwakeRow || clone.DataKubun == BEH5200.DataKubunType.Key1UchiwakeRow || clone.DataKubun == BEH5200.DataKubunType.KikanUchiwakeRow)
                 {
                     if (CurrentCondition.IsZeiRitsuBetsuUchiwake)
                     {
@@ -713,8 +713,9 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
         {
             // The result is kept in a field because CreateDisplayViewState hands it to the worker
             // as the data source for Excel and text output. If the status is not OK or the list is
-            // empty, UsingZeiritsuList keeps its previous contents.
+            // empty, UsingZeiritsuList is left empty.
             this.m_CalculateOutputResultExcelOrText = TORMETO.Pelrinix.ClientProxy.CPH5200Factory.Create().CalculateOutput(this.CallerId, this.CurrentCondition);
+            this.UsingZeiritsuList = new List<ZeiritsuUchiwakeSet>();
 
             if (this.m_CalculateOutputResultExcelOrText.Status == BusinessStatus.OK && this.m_CalculateOutputResultExcelOrText.Target != null && this.m_CalculateOutputResultExcelOrText.Target.Count >= 1)
             {
@@ -1147,7 +1148,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                 // because CreateOutputData takes the breakdowns from UsingZeiritsuList. The Target
                 // on the shared cached object is replaced, so a second pass over the same cache
                 // sees it already filtered.
-                outputZeiData.CalculateOutputResultExcelOrText.Target = outputZeiData.CalculateOutputResultExcelOrText.Target.Where(h5200 => !h5200.IsZeiUchiwake()).ToList();
+                outputZeiData.CalculateOutputResultExcelOrText.Target = outputZeiData.CalculateOutputResultExcelOrText.Target?.Where(h5200 => !h5200.IsZeiUchiwake()).ToList();
                 result = outputZeiData.CalculateOutputResultExcelOrText;
             }
             else

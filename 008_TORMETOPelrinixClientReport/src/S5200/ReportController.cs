@@ -752,8 +752,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             // is fetched with CurrentCondition, so the condition must not change between this call
             // and the output run.
             m_CalculateOutputResultExcelOrText = ClientProxy.CPS5200Factory.Create().CalculateOutput(this.CallerId, this.CurrentCondition);
-            // On a failed or empty fetch UsingZeiritsuList keeps its previous content. Column
-            // layout and hiding then follow that older list.
+            // On a failed or empty fetch UsingZeiritsuList is left empty.
+            UsingZeiritsuList = new List<ZeiritsuUchiwakeSet>();
             if (m_CalculateOutputResultExcelOrText.Status == BusinessStatus.Normal && m_CalculateOutputResultExcelOrText.Target != null && m_CalculateOutputResultExcelOrText.Target.Count >= 1)
             {
                 // Each breakdown row type is summed at its own grouping level: supplier, Key2
@@ -1378,7 +1378,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                 // calling the server again. The tax-rate breakdown rows are stripped here because
                 // their totals already live in UsingZeiritsuList. The Target list is replaced in
                 // place, so a second run over the same state filters an already filtered list.
-                outputZeiData.CalculateOutputResultExcelOrText.Target = outputZeiData.CalculateOutputResultExcelOrText.Target.Where(s5200 => !s5200.IsZeiUchiwake()).ToList();
+                outputZeiData.CalculateOutputResultExcelOrText.Target = outputZeiData.CalculateOutputResultExcelOrText.Target?.Where(s5200 => !s5200.IsZeiUchiwake()).ToList();
 
                 result = outputZeiData.CalculateOutputResultExcelOrText;
             }
