@@ -725,14 +725,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                     e.IncreasedWidth = -1 * (headCol.Cells[headCol.Cells.Count - 1].TextWidth - 5);
                 }
 
-                // The same change is applied to the last head cell and to both the last body cell
-                // and the count cell, so the fixed column's head and body stay aligned.
+                // The same change is applied to the last head cell and to the body's count cell,
+                // so the fixed column's head and body stay aligned.
                 headCol.Cells[headCol.Cells.Count - 1].TextWidth += e.IncreasedWidth;
 
                 var bodyCol = mainTable.BodyColumns[e.TargetName];
-                bodyCol.Cells[bodyCol.Cells.Count - 1].TextWidth += e.IncreasedWidth;
-                // In the body the count is not the last cell (BlankOutputCount precedes it and the
-                // order is check, blank, count), so it is widened separately here.
+                // In the body the count is the last cell (the order is check, blank, count); the
+                // blank cell above it has no width of its own and follows the column.
                 bodyCol.Cells["OutputCount"].TextWidth += e.IncreasedWidth;
             }
             else if (e.ResizedTarget == ResizedTarget.HeadCell)

@@ -725,9 +725,6 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 
                 //複数行見出しの列がリサイズされた場合
                 //リサイズ数値をデータ行にコピー
-                TormetoCell bodyCell = bodyColumn.Cells[bodyColumn.Cells.Count - 1];
-                bodyCell.TextWidth += e.IncreasedWidth;
-
                 //単数列下のフッター列幅を結合列幅にする
                 TormetoCell footCell = bodyColumn.Cells["OutputCount"];
 
