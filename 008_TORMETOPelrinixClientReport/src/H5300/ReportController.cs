@@ -409,6 +409,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                         outputEngine.PrintSettings.GetOutputAreaSize(outputEngine.DocumentHeader.OutputType).Height,
                        parent))
                 {
+                    m_IsTestPrint = false;
                     return;
                 }
             }
@@ -418,6 +419,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                 parent,
                 null))
             {
+                m_IsTestPrint = false;
                 return;
             }
 
@@ -692,6 +694,11 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                     {
                         return result;
                     }
+                }
+                else
+                {
+                    context.SetErrorOnFinish(calcRequestResult.ErrorMessage, base.Caption);
+                    return result;
                 }
             }
             else

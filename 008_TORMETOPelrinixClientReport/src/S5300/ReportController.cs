@@ -371,6 +371,11 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
                         return asRetValue;
                     }
                 }
+                else
+                {
+                    context.SetErrorOnFinish(ret.ErrorMessage, Caption);
+                    return asRetValue;
+                }
             }
             else if (!addS5300List(document, viewDataList))  
             {
@@ -721,12 +726,14 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             {
                 if (!IsEnoughPrintArea(outputEngine.PrintSettings.GetOutputAreaSize(outputEngine.DocumentHeader.OutputType).Height, parent))
                 {
+                    m_IsTestPrint = false;
                     return;
                 }
             }
 
             if (!outputEngine.PrepareDocument(parent, null))
             {
+                m_IsTestPrint = false;
                 return;
             }
 
