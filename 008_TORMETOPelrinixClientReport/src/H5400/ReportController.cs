@@ -455,8 +455,9 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
         {
             this.m_CalculateOutputResultExcel = CPH5400Factory.Create().CalculateOutput(this.CallerId, this.CurrentCondition);
 
-            // On error or empty data this returns before m_UsingZeiList is rebuilt. The earlier
-            // list is kept, but m_CalculateOutputResultExcel already holds the new result.
+            // On error or empty data this returns with m_UsingZeiList left empty, and
+            // m_CalculateOutputResultExcel already holds the new result.
+            this.m_UsingZeiList = new List<Tuple<decimal, TaxKind>>();
             if (this.m_CalculateOutputResultExcel.Status == BusinessStatus.Error ||
                 this.m_CalculateOutputResultExcel.Target == null ||
                 !(this.m_CalculateOutputResultExcel.Target.Any()))

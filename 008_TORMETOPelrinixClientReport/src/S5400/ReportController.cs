@@ -480,6 +480,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
         {
             this.m_CalculateOutputResultExcel = CPS5400Factory.Create().CalculateOutput(this.CallerId, this.CurrentCondition);
 
+            this.m_UsingZeiList = new List<Tuple<decimal, TaxKind>>();
             if (this.m_CalculateOutputResultExcel.Status != BusinessStatus.Error &&
                 this.m_CalculateOutputResultExcel.Target != null &&
                 this.m_CalculateOutputResultExcel.Target.Any())
