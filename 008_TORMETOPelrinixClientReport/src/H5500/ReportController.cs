@@ -457,8 +457,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
 
             if (context.Cancel) { return result; }
 
-            // Any status other than Ok or Warning goes past both branches and still returns true,
-            // with no records written.
+            // Any status other than Ok is stored and returns false, with no records written.
             if (status.Status == BusinessStatus.Ok)
             {
                 if (!addH5500List(document, status.Target))
@@ -466,11 +465,11 @@ namespace TORMETO.Pelrinix.Client.Report.H5500
                     return result;
                 }
             }
-            else if (status.Status == BusinessStatus.Warning)
+            else
             {
                 //出力不可
                 state.ErrorInfo = status;
-                // The warning status is stored in ErrorInfo so the caller can show it.
+                // The status is stored in ErrorInfo so the caller can show it.
                 return result;
             }
 
