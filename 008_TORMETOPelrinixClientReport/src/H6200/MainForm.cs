@@ -190,7 +190,6 @@ namespace TORMETO.Pelrinix.Client.Report.H6200
 			cell.TextHeight = 1;
 			col.Cells.Add(cell);
 
-			col.Cells.Add(cell);
 			// --------------------------------------------
 			// ヘッダー列：入金額合計
 			// --------------------------------------------
@@ -380,7 +379,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6200
 			cell = this.CreateCellText("BlankDenpyoNo", StringAlignment.Far);
 			cell.CellStyle.BorderSide = CellBorderSide.Top | CellBorderSide.Bottom;
 			cell.CellStyle.Border = BorderStyle.Fixed3D;
-			cell.TextLocation = new PointF(0, 1);
+			cell.TextLocation = new PointF(0, 0);
 			cell.TextHeight = 1;
 			col.Cells.Add(cell);
 
