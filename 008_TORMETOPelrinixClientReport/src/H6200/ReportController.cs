@@ -534,6 +534,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6200
                 // ShowDialog blocks until ExecuteOutputAsync returns, and that method fills
                 // workerState and DataList.
                 waitDialog.ShowDialog(parent);
+                waitDialog.Dispose();
 
                 if (workerState.Cancel)
                 {
