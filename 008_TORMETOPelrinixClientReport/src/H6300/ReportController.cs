@@ -413,6 +413,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
             // A cancel that arrives while records are being built skips the actual output.
             if (context.Cancel)
             {
+                outputEngine.Cancel = true;
                 return;
             }
             // A failed output run is reported to the engine as a cancel.
