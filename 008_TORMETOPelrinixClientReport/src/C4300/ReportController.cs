@@ -600,7 +600,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
                     return false;
                 }
             }
-            else if (calcResult.Status == BusinessStatus.Warning)
+            else
             {
                 state.ErrorInfo = calcResult;
                 return false;

@@ -252,15 +252,14 @@ namespace TORMETO.Pelrinix.Client.Report.H6400
 			var result = ClipCore.Create().CalculateOutput(CallerId, condition);
 			if (context.Cancel) { return ret; }
 
-			// A status other than Normal or Warning adds no records yet still falls through and
-			// returns true.
+			// A status other than Normal adds no records and returns false.
 			if (result.Status == BusinessStatus.Normal)
 			{
 				if (!addH6400List(document, result.Target)) { return ret; }
 			}
-			else if (result.Status == BusinessStatus.Warning)
+			else
 			{
-				// A Warning is stored on the state for later reporting and is treated as failure.
+				// A Warning or error is stored on the state for later reporting and is treated as failure.
 				state.ErrorInfo = result;
 				return ret;
 			}

@@ -465,7 +465,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6F00
             }
 
             //0件の場合は終了
-            if (result.Status == BusinessStatus.Warning)
+            if (result.Status != BusinessStatus.Ok)
             {
                 workerState.ErrorInfo = result;
                 context.SetErrorOnFinish(result.ErrorMessage, Caption);

@@ -181,8 +181,8 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
             }
 
             // A normal result with a null target produces nothing and is not treated as cancelled.
-            // A warning is stored for the caller and stops the work without cancelling. Any other
-            // status falls through to the final cancel check.
+            // A warning or any other status is stored for the caller and stops the work without
+            // cancelling.
             if (result.Status == BusinessStatus.Normal)
             {
                 if (result.Target != null)
@@ -195,7 +195,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
                 }
             }
             // 警告
-            else if (result.Status == BusinessStatus.Warning)
+            else
             {
                 workerState.ErrorInfo = result;
                 return;

@@ -1390,13 +1390,12 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             }
 
             if (context.Cancel) { return returnValue; }
-            // A status that is neither Normal nor Warning falls through and the method returns
-            // true without adding any records. Only Warning stores ErrorInfo and reports failure.
+            // A status other than Normal stores ErrorInfo and reports failure.
             if (result.Status == BusinessStatus.Normal)
             {
                 if (!addS5200List(document, result.Target)) { return returnValue; }
             }
-            else if (result.Status == BusinessStatus.Warning)
+            else
             {
                 state.ErrorInfo = result;
                 return returnValue;
