@@ -97,10 +97,9 @@ namespace TORMETO.Pelrinix.Client.Report.H6400
 
 				if (nextOutput != null)
 				{
-					// The second operand tests the current record, which is already known to be
-					// YoteibiTotal, so in practice only a following Detail row adds the blank.
+					// A following Detail row or customer-number header row adds the blank.
 					if (nextOutput.DataKubun == H6400DataKubunType.Detail
-						|| output.DataKubun == H6400DataKubunType.TorihikisakiNo)
+						|| nextOutput.DataKubun == H6400DataKubunType.TorihikisakiNo)
 					{
 
 						InsertRow(new H6400OutputEntity(output)
