@@ -112,7 +112,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
                 // so none is added before a higher subtotal or at the end.
                 var next = context.PeekNextRecord() as H6500OutputEntity;
                 if (next != null)
-                    if (next.DataKubun == BEH6500.DataKubunType.Sonota || entity.DataKubun== BEH6500.DataKubunType.Kabarai)
+                    if (next.DataKubun == BEH6500.DataKubunType.Sonota || next.DataKubun== BEH6500.DataKubunType.Kabarai)
                     {
                         // The blank row copies the current record so group keys stay intact for
                         // headers and paging.

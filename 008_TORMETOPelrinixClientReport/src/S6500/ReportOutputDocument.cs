@@ -136,10 +136,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                 var nextEntity = context.PeekNextRecord() as S6500OutputEntity;
                 if (nextEntity != null)
                 {
-                    // The second condition tests the current entity, which is already known to be
-                    // a key 3 total at this point. In effect, only a following detail row triggers
-                    // the blank row.
-                    if (nextEntity.DataKubun == BES6500.DataKubunType.DetailRowName || entity.DataKubun == BES6500.DataKubunType.SummaryKey3RowName)
+                    // A following detail row or key 3 heading row triggers the blank row.
+                    if (nextEntity.DataKubun == BES6500.DataKubunType.DetailRowName || nextEntity.DataKubun == BES6500.DataKubunType.SummaryKey3RowName)
                     {
                         InsertRow(new S6500OutputEntity(entity) { RowType = "RowBlank" });
                     }
