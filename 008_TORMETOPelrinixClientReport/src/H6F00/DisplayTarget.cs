@@ -771,17 +771,18 @@ namespace TORMETO.Pelrinix.Client.Report.H6F00
                         return "非課税";
                     case BEH6F00.ZeiType.Fumei:                     // 不明
 
-                        // The copy rule for an unknown tax type covers only project-number and
-                        // customer subtotals. Key1 subtotals and grand totals, which show a value
-                        // on screen, copy as empty here.
-                        if (entity.DataKubun == DataKubunType.KojiNoSyoukei || entity.DataKubun == DataKubunType.TokuisakiSyoukei)
+                        // The copy rule for an unknown tax type covers the same subtotal and
+                        // total kinds that show a value on screen.
+                        if (entity.DataKubun == DataKubunType.Key1Syoukei || entity.DataKubun == DataKubunType.KojiNoSyoukei
+                            || entity.DataKubun == DataKubunType.TokuisakiSyoukei || entity.DataKubun == DataKubunType.Goukei)
                         {
                             return "<" + ClTool.GetCopyValueString(entity.FeeSotoZeigaku,
                                                   Digit.Yen)    // 小数部桁数・・行複写テキストの為、常に0を指定。
                                                   .PadLeft(15, ' ')                       
                                                   + ">";        // 最大桁:15
                         }
-                        else if (entity.DataKubun == DataKubunType.KojiNoSyoukeiZeiP || entity.DataKubun == DataKubunType.TokuisakiSyoukeiZeiP)
+                        else if (entity.DataKubun == DataKubunType.Key1SyoukeiZeiP || entity.DataKubun == DataKubunType.KojiNoSyoukeiZeiP
+                                || entity.DataKubun == DataKubunType.TokuisakiSyoukeiZeiP || entity.DataKubun == DataKubunType.GoukeiZeiP)
                         {
                             return "(" + ClTool.GetCopyValueString(entity.FeeUchiZeigaku,
                                                   Digit.Yen)    // 小数部桁数・・行複写テキストの為、常に0を指定。
