@@ -116,6 +116,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6F00
             // After clearing, the counts and GetViewNodes fail until SetData is called again.
             m_DisplayEntityDictionary = null;
             m_KikanTotalList = null;
+            m_DisplayKikanTotalList = null;
             m_Condition = null;
             base.DisplayEntity = null;
         }
