@@ -101,6 +101,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             // Reset on every document so a second run starts again from the condition's StartPage
             // rather than continuing the previous count.
             m_Page = 0;
+            m_BookMarkCode = null;
             m_PrintDate = IntDate.Today;
         }
 

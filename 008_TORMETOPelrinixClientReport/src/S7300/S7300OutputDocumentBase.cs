@@ -75,6 +75,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             // Reset here so that a second run of the same document starts again from the
             // condition's start page.
             m_Page = 0;
+            m_BookMarkCode = null;
             m_PrintDate = IntDate.Today;
         }
         protected override void OnBeginPage(DocumentContext context)
