@@ -23,7 +23,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300 {
             // The slip-number digits are changed only in single-sheet style. The tax breakdown
             // option widens the description to 36 digits instead of 30, plus one.
             if (m_Condition.MeisaiSyoshiki == MeisaiSyoshikiType.Tanpyo) {
-                int columnBaseColumns = m_Condition.SysInfo.DenpyoNoKeta == DenpyoNoKetaType.Eight ? 6 : 8;
+                int columnBaseColumns = m_Condition.SysInfo.DenpyoNoKeta == DenpyoNoKetaType.Eight ? 8 : 6;
                 editor.SetColumnDigits("ColDenpyoNo", columnBaseColumns + 1, columnBaseColumns);
             }
 
