@@ -156,9 +156,9 @@ namespace TORMETO.Pelrinix.Client.Report.H7300 {
         /// </summary>
         /// <param name="editor">ユーザー編集オブジェクト</param>
         protected override void SetColumnDigits(OutputDesignLayoutBuilder editor) {
-            // An eight-digit slip number gives base 6, any other setting gives 8. The column is
+            // An eight-digit slip number gives base 8, any other setting gives 6. The column is
             // one digit wider than its base.
-            int columnBaseColumns = m_Condition.SysInfo.DenpyoNoKeta == DenpyoNoKetaType.Eight ? 6 : 8;
+            int columnBaseColumns = m_Condition.SysInfo.DenpyoNoKeta == DenpyoNoKetaType.Eight ? 8 : 6;
             editor.SetColumnDigits("ColDenpyoNo", columnBaseColumns + 1, columnBaseColumns);
         }
 
