@@ -65,7 +65,10 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
         {
             get
             {
-                m_KeshikomiCursor = new Cursor(Resources.Cursor_Stamp消.Handle);
+                if (m_KeshikomiCursor == Cursors.Default)
+                {
+                    m_KeshikomiCursor = new Cursor(Resources.Cursor_Stamp消.Handle);
+                }
                 return m_KeshikomiCursor;
             }
         }
@@ -2458,7 +2461,8 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
 								else if (report.Kubun == BEH7300.KubunType.MeisaiRow && report.MasterKubun == 6
                                     || report.Kubun == BEH7300.KubunType.GokeiOrLabel)
 								{
-                                    if (this.ReportController.CurrentCondition.OutputSyohizei == ZeiOutputType.Betsu)
+                                    if (this.ReportController.CurrentCondition.OutputSyohizei == ZeiOutputType.Betsu
+                                        || report.Kubun == BEH7300.KubunType.GokeiOrLabel && report.Kikan == BEH7300.KikanType.Ikkatsu)
 									{
 										returnedList[index] = ClTool.GetCopyValueString(report.Uriage + report.SyohiZei1, Digit.Kingaku);
 									}
@@ -2722,9 +2726,9 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             if (cellName == BEH7300.Cols.DenpyoNo)
             {
 				BEH7300 hikiBe = new BEH7300();
-                // Walks upward to find the first row of the slip. The loop stops at i > 0, so row
-                // 0 is never examined and startIndex can never become 0.
-                for (int i = clickPoint.Y; i > 0; i--)
+                // Walks upward to find the first row of the slip. The loop runs down to row 0, so
+                // a slip starting at the first row is included.
+                for (int i = clickPoint.Y; i >= 0; i--)
                 {
 					hikiBe = m_DisplayEntity[i];
                     if (isNouhin(hikiBe) || hikiBe.DenpyoId != entity.DenpyoId)
@@ -2790,8 +2794,8 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
 
         #region マウス
         /// <summary>
-        /// Marking mode returns the stamp cursor. Each read of KeshikomiCursor creates a new Cursor
-        /// from the resource handle and stores it in m_KeshikomiCursor.
+        /// Marking mode returns the stamp cursor. The first read of KeshikomiCursor creates a Cursor
+        /// from the resource handle and keeps it in m_KeshikomiCursor.
         /// </summary>
         private Cursor CursorMode
         {

@@ -73,10 +73,12 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         {
             get
             {
-                // Each read creates a new Cursor and stores it in m_KeshikomiCursor.
-                // ViewMain_MouseSuspendEnd compares by reference, so it matches only the cursor
-                // created most recently.
-                m_KeshikomiCursor = new Cursor(Resources.Cursor_Stamp消.Handle);
+                // The first read creates the Cursor and keeps it in m_KeshikomiCursor, which
+                // ViewMain_MouseSuspendEnd compares by reference.
+                if (m_KeshikomiCursor == System.Windows.Forms.Cursors.Default)
+                {
+                    m_KeshikomiCursor = new Cursor(Resources.Cursor_Stamp消.Handle);
+                }
                 return m_KeshikomiCursor;
             }
         }
@@ -3172,9 +3174,9 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             {
                 BES7300 prevRecord = new BES7300();
                 // Walks upward from the clicked row while rows stay targets and share the
-                // DenpyoId. startIndex ends on the first row of that run. The loop stops at index
-                // 1, so row 0 is never examined.
-                for (int i = clickPoint.Y; i > 0; i--)
+                // DenpyoId. startIndex ends on the first row of that run. The loop runs down to
+                // row 0, so a slip starting at the first row is included.
+                for (int i = clickPoint.Y; i >= 0; i--)
                 {
                     prevRecord = m_DisplayEntity[i];
                     if (isNotTargetFunc(prevRecord) || prevRecord.DenpyoId != entity.DenpyoId)
