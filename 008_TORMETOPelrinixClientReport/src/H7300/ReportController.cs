@@ -693,6 +693,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             }
             if (fgEnlargeError)
             {
+                m_IsTestPrint = false;
                 return;
             }
 
@@ -706,6 +707,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             engine.UseFeedPaper = this.UseFeedPaper;
             if (engine.PrepareDocument(parent, null) == false)
             {
+                m_IsTestPrint = false;
                 return;
             }
 

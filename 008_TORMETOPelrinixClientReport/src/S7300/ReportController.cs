@@ -794,6 +794,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
 
             if (!this.IsEnoughPrintArea(outputAreaSize.Height, parent))
             {
+                m_IsTestPrint = false;
                 return;
             }
 
@@ -809,6 +810,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             // ﾄﾞｷｭﾒﾝﾄの印刷準備
             if (outputEngine.PrepareDocument(parent) == false)
             {
+                m_IsTestPrint = false;
                 return;
             }
 
