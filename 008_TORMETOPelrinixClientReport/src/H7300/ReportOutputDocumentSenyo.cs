@@ -790,7 +790,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
 
                 case Digit.One:
                     // 単価(少数1桁)
-                    if (tanka < -99999999 || 999999999 < tanka)
+                    if (tanka * 10 < -99999999 || 999999999 < tanka * 10)
                     {
                         return false;
                     }
@@ -800,7 +800,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                 case Digit.Three:
                 case Digit.Four:
                     // 単価(少数2~3桁)
-                    if (tanka < -999999999 || 9999999999 < tanka)
+                    if (tanka * 100 < -999999999 || 9999999999 < tanka * 100)
                     {
                         return false;
                     }

@@ -571,9 +571,9 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
         {
             switch (tketa)
             {
-                // The limits match the field widths before scaling. For example, with zero digits
-                // the price must lie between -9999999 and 99999999 to fit 8 characters, one of
-                // which can be the minus sign.
+                // The limits match the field widths of the printed digits (the price times 10 or
+                // 100 with decimals). For example, with zero digits the price must lie between
+                // -9999999 and 99999999 to fit 8 characters, one of which can be the minus sign.
                 case Digit.Zero:
                     if (tanka < new decimal(-9999999) || tanka > new decimal(99999999))
                     {
@@ -582,7 +582,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                     break;
 
                 case Digit.One:
-                    if (tanka < new decimal(-99999999) || tanka > new decimal(999999999))
+                    if (tanka * 10 < new decimal(-99999999) || tanka * 10 > new decimal(999999999))
                     {
                         return false;
                     }
@@ -591,7 +591,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
                 case Digit.Two:
                 case Digit.Three:
                 case Digit.Four:
-                    if (tanka < new decimal(-999999999) || tanka > new decimal(9999999999))
+                    if (tanka * 100 < new decimal(-999999999) || tanka * 100 > new decimal(9999999999))
                     {
                         return false;
                     }
