@@ -944,9 +944,9 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
         {
             // The result fetched here is kept and later handed to the background worker through
             // OutputZeiData, so Excel and text output reuse it instead of querying again. If the
-            // status is not Ok or the list is empty, UsingZeiritsuList is left as it was, which
-            // may be null or may still hold the previous export's list.
+            // status is not Ok or the list is empty, UsingZeiritsuList is left as an empty list.
             CalculateOutputResultExcel = CPH7400Factory.Create().CalculateOutput(CallerId, CurrentCondition);
+            this.UsingZeiritsuList = new List<ZeiritsuUchiwakeSet>();
 
             // 結果取得時のStatusチェック
             if (CalculateOutputResultExcel.Status == BusinessStatus.Ok && CalculateOutputResultExcel.Target != null && CalculateOutputResultExcel.Target.Count >= 1)
@@ -1280,8 +1280,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                 // ColUriagedaka1 and so on, and with the order of UsingZeiritsuList.
                 int zeiritsuIdx = 1;
                 // UsingZeiritsuList is only filled by SetUsingZeiritsuList. If that call found no
-                // rows, the list is null on a first run and this loop throws; on later runs it may
-                // still hold an earlier list.
+                // rows, the list is empty and no per-rate items are added.
                 foreach (ZeiritsuUchiwakeSet item in this.UsingZeiritsuList)
                 {
                     textFormat.Items.Add(new OutputTools.TextItem("Zeiritsu" + zeiritsuIdx, "税率" + zeiritsuIdx.ToString("0"),
