@@ -671,7 +671,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                     {
                         // A row without an entry for this tax rate still fills the column: the
                         // rate and mark come from the list and the amounts are zero.
-                        var record = row.ZeiritsuUchiwake.Find(item => item.UriageZeiRitsu == zeiritsu.UriageZeiRitsu && item.UriageZeiSyubetsu == zeiritsu.UriageZeiSyubetsu);
+                        var record = row.ZeiritsuUchiwake?.Find(item => item.UriageZeiRitsu == zeiritsu.UriageZeiRitsu && item.UriageZeiSyubetsu == zeiritsu.UriageZeiSyubetsu);
                         if (context.Item.Name == $"Zeiritsu{setNo}")
                         {
                             if (record is null)
