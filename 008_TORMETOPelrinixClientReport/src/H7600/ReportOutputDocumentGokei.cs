@@ -232,9 +232,9 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
             H7600OutputEntityGokei newRecord = context.Record as H7600OutputEntityGokei;
             H7600OutputEntityGokei nextRecord = context.PeekNextRecord() as H7600OutputEntityGokei;
 
-            // Extra rows are inserted only when another record follows, so the final record gets
-            // no adjustment or blank rows.
-            if (nextRecord == null) return;
+            // Adjustment rows are inserted for every total record, including the final one; the
+            // blank row below still needs a following record.
+            if (newRecord == null) return;
 
             DetailType detailType = conds[0].DetailType;
             switch (detailType)

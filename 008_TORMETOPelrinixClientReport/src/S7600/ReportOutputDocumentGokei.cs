@@ -233,9 +233,9 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
 			Object recordNext = context.PeekNextRecord();
 			S7600OutputEntityGokei generalRecordNext = recordNext as S7600OutputEntityGokei;
 
-			// With no next record, nothing below runs. The last record gets neither the extra
-			// correction rows nor a blank line.
-			if (generalRecordNext == null) return;
+			// The extra correction rows are added for every total record, the last one too; the
+			// blank line below still needs a next record.
+			if (generalRecord == null) return;
 
 			DetailType detailType = condList[0].DetailType;
 			switch (detailType)
