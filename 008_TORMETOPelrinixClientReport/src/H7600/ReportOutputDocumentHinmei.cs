@@ -129,7 +129,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7600
           {
             dataRow.RowType = "RowDefault9";
           }
-          else if (dataRow.MasterKubun == MasterType.金額手入力 && dataRow.Suryo > 0)
+          else if (dataRow.MasterKubun == MasterType.金額手入力 && dataRow.Suryo != 0)
           {
             dataRow.RowType = "RowDefault10";
           }

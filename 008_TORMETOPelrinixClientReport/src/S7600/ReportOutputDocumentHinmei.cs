@@ -134,7 +134,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
                     //--- 建値／為替
                     else if ((dataRow.MasterKubun == MasterType.Other) && (dataRow.Suryo == 0))
                         dataRow.RowType = "RowDefault9";
-                    else if ((dataRow.MasterKubun == MasterType.Other) && (dataRow.Suryo > 0))
+                    else if ((dataRow.MasterKubun == MasterType.Other) && (dataRow.Suryo != 0))
                         dataRow.RowType = "RowDefault10";
 
                     //--- 消費税負担金額（丸め端数処理で調整された場合）
