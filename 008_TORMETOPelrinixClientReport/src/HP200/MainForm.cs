@@ -115,7 +115,7 @@ namespace TORMETO.Pelrinix.Client.Report.HP200 {
             // (固定項目)
             column = new TormetoColumn("ColKotei");
             // ランク
-            cell = this.CreateCellFixText("RankCell", "売上");
+            cell = this.CreateCellFixText("RankCell", "ランク");
             cell.TextWidth = rankWidth;
             cell.TextLocation = new PointF(0, 0);
             column.Cells.Add(cell);
