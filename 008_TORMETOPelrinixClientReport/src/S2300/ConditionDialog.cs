@@ -334,6 +334,11 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
             {
                 this.StatusMessage = this.RangeDate.Messages;
             }
+            // 分類項目
+            else if (sender.Equals(this.PelrinixBunruiItems))
+            {
+                this.StatusMessage = this.PelrinixBunruiItems.Messages;
+            }
 
         }
 

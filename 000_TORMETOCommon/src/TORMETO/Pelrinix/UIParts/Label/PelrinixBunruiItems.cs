@@ -61,6 +61,9 @@ namespace TORMETO.Pelrinix.UIParts.Label
         /// <summary>プログラム名（選ぶ画面の見出し）</summary>
         public string ProgramName { get; set; }
 
+        /// <summary>ステータスバーに出す文言</summary>
+        public string Messages { get; set; } = "分類項目を選択してください。";
+
         /// <summary>分類を選ぶ画面で OK したときに起きます。</summary>
         public event EventHandler DialogResultOK;
 
