@@ -162,8 +162,8 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
             bodyItem.Left = strWithoutKey3;
 
             // Base width follows the same rule as ColKey3 in SetColumnDigits: customer code for
-            // K22330, product code when printed, otherwise the spec model number alone.
-            var num2 = m_Condition.Key2 == KomokuID.K22330 ? m_Condition.SysInfo.SyukasakiKeta + 2 + m_Condition.KikakuKatabanDisplayDigits : m_Condition.IsScd ? m_Condition.SysInfo.SyohinKeta + 2 + m_Condition.KikakuKatabanDisplayDigits : m_Condition.KikakuKatabanDisplayDigits;
+            // K22330, K29453 and K31068, product code when printed, otherwise the spec model number alone.
+            var num2 = (m_Condition.Key2 == KomokuID.K22330 || (KomokuID) m_Condition.Key2 == KomokuID.K29453 || (KomokuID) m_Condition.Key2 == KomokuID.K31068) ? m_Condition.SysInfo.SyukasakiKeta + 2 + m_Condition.KikakuKatabanDisplayDigits : m_Condition.IsScd ? m_Condition.SysInfo.SyohinKeta + 2 + m_Condition.KikakuKatabanDisplayDigits : m_Condition.KikakuKatabanDisplayDigits;
             // Example: with KikakuKatabanDisplayDigits 20 and no code, display is 34 and width is
             // 36.
             bodyItem.DisplayDigits = num2 + 2 + 7 + 5;
