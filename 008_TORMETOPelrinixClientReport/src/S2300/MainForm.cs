@@ -1525,7 +1525,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
                         {
                             if (this.ReportController.CurrentCondition.IsScd)
                             {
-                                args.NewValue = KomokuEdit.EditCode(KomokuID.Syukasaki, this.ReportController.SysInfo, drTarget.SyohinCode, drTarget.SyohinMei);
+                                args.NewValue = KomokuEdit.EditCode(KomokuID.Syohin, this.ReportController.SysInfo, drTarget.SyohinCode, drTarget.SyohinMei);
                             }
                             else
                             {
@@ -1539,7 +1539,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
                         {
                             // For customer-type Key2 values the name cell shows the customer code
                             // and both name parts.
-                            args.NewValue = KomokuEdit.EditCode(KomokuID.Syohin, this.ReportController.SysInfo, drTarget.SyukasakiCode, drTarget.SyukasakiMei1, drTarget.SyukasakiMei2);
+                            args.NewValue = KomokuEdit.EditCode(KomokuID.Syukasaki, this.ReportController.SysInfo, drTarget.SyukasakiCode, drTarget.SyukasakiMei1, drTarget.SyukasakiMei2);
                             return;
                         }
                         break;

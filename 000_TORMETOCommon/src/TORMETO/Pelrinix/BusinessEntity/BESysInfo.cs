@@ -108,6 +108,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
             string name = id.Name();
             if (name.StartsWith("Tokuisaki", StringComparison.Ordinal)) return this.TokuisakiKeta;
             if (name.StartsWith("Chokusosaki", StringComparison.Ordinal)) return this.ChokusosakiKeta;
+            if (name.StartsWith("Syukasaki", StringComparison.Ordinal)) return this.SyukasakiKeta;
             if (name.StartsWith("Shire", StringComparison.Ordinal) || name.StartsWith("Torihikisaki", StringComparison.Ordinal)) return this.ShireKeta;
             if (name.StartsWith("Syohin", StringComparison.Ordinal) || name.StartsWith("Shohin", StringComparison.Ordinal)) return this.SyohinKeta;
             if (name.StartsWith("Bumon", StringComparison.Ordinal)) return this.BumonKeta;
