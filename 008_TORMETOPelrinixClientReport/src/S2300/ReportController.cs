@@ -554,15 +554,15 @@ namespace TORMETO.Pelrinix.Client.Report.S2300
 
             if (context.Cancel) { return result; }
 
-            context.MaximumProgressValue = resultBase.Target.Count;
-            
             if (resultBase.Status == BusinessStatus.Normal)
             {
+                context.MaximumProgressValue = resultBase.Target.Count;
+
                 OutputEngine outputEngine = state.OutputEngine;
 
                 if (addS2300List(document, resultBase.Target) == false) { return result; }
             }
-            else if (resultBase.Status == BusinessStatus.Error)
+            else
             {
                 state.ErrorInfo = resultBase;
                 return result;
