@@ -98,7 +98,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
 
             int len;
 
-            if (m_Condition.Key3 == KomokuID.TokuisakiTantosya)
+            if (m_Condition.Key3 == KomokuID.Tokuisaki)
             {
                 len = m_Condition.SysInfo.SyukasakiKeta + 2;
                 editor.ColumnTypes["ColKey3"].WidthDigits = len + m_Condition.TorihikisakiWidthDigits;

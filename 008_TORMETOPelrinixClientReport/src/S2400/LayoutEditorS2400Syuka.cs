@@ -32,7 +32,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
             int len;
             // Each case sets ColKey3 to code length plus 2 plus that item's name width, e.g. a
             // department length of 4 with a name width of 20 gives 26.
-            if (m_Condition.Key3 == KomokuID.TokuisakiTantosya)
+            if (m_Condition.Key3 == KomokuID.Tokuisaki)
             {
                 len = m_Condition.SysInfo.SyukasakiKeta + 2;
                 editor.ColumnTypes["ColKey3"].WidthDigits = len + m_Condition.TorihikisakiWidthDigits;
