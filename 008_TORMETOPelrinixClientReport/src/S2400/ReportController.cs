@@ -606,18 +606,22 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
                 return flag;
             }
 
-            // Result.Target is read before Status is checked, so a failed call with a null Target
-            // would throw here.
-            context.MaximumProgressValue = result.Target.Count;
+            // Result.Target is read only after Status is checked.
             //正常に処理終了かチェック
             if (result.Status == BusinessStatus.Ok)
             {
-                // If the status is not Ok nothing is added, yet the method still returns true
-                // unless cancelled, so output goes ahead with no records.
+                context.MaximumProgressValue = result.Target.Count;
+                // If the status is not Ok nothing is added, the result goes to the caller and
+                // the method returns false, so output is cancelled with its message.
                 if (!addS2400List(document, result.Target, outputCondition))
                 {
                     return flag;
                 }
+            }
+            else
+            {
+                state.ErrorInfo = result;
+                return flag;
             }
             //中止ボタン押下チェック
             if (context.Cancel)
