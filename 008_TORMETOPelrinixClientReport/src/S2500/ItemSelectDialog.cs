@@ -209,7 +209,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2500 {
 			int height_list = this.CheckedListBoxTop + this.CheckedListBoxHeight + this.tormetoGroupBox.Padding.Bottom;
 			// The client height adds one OK button with its top and bottom margins below the group
 			// box.
-			int height_client = this.tormetoGroupBox.Top + this.tormetoGroupBox.Height +
+			int height_client = this.tormetoGroupBox.Top + height_list +
 								(this.ButtonOK.Margin.Top + this.ButtonOK.Height + this.ButtonOK.Margin.Bottom);
 
 			this.tormetoGroupBox.Height = height_list;
