@@ -1335,6 +1335,18 @@ namespace TORMETO.Pelrinix.Client.Report.S2500
                         case "Nyukabi":
                             item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns["ColKotei"].Cells["NyukabiKoteiCell"].TextWidth;
                             break;
+                        case "SeihinLotNo":
+                            if (this.ReportController.SysInfo.LotOption == OnOffType.On)
+                            {
+                                item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns["ColKotei"].Cells["SeihinLotNoKoteiCell"].TextWidth;
+                            }
+                            break;
+                        case "SeihinLotYukoKigen":
+                            if (this.ReportController.SysInfo.LotOption == OnOffType.On)
+                            {
+                                item.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns["ColKotei"].Cells["SeihinLotYukoKigenKoteiCell"].TextWidth;
+                            }
+                            break;
                         case "NyukaSokoCode":
                             if (this.ReportController.SysInfo.ZaikoKanri != RevOnOffType.Off)
                             {
