@@ -88,13 +88,13 @@ namespace TORMETO.Pelrinix.Client.Report.S3200
             BusinessEntityResult<List<BETAX>> resultTax;
             //出力の条件項目で使用する税率マスタの情報を検索し、税率コンボボックスに値を設定する
             resultTax = CPTAXFactory.Create().Find(this.CallerId, new BETAXCondition());
-            // On a failed search the form is closed, but execution continues. The dialog is still
-            // initialised with whatever Target holds.
+            // On a failed search the form is closed and the load reports failure.
             if (resultTax.Status != BusinessStatus.Normal)
             {
                 TormetoMessageBox.ShowExclamation(this.MainForm, resultTax.ErrorMessage, this.Caption);
                 //検索中止
                 this.MainForm.Close();
+                return false;
             }
 
             //条件画面に税率情報を設定する
