@@ -1014,16 +1014,15 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
                 }
                 // With no rows yet, only the amount label is updated, and the grid and footer are
                 // left alone.
-                if (PelrinixInquiryTable.ViewMain.DataRowCount < 1)
+                if (PelrinixInquiryTable.ViewMain.DataRowCount >= 1)
                 {
-                    return;
-                }
-                PelrinixInquiryTable.ViewMain.ScrollVertical(false, ScrollChangeType.Auto);
-                PelrinixInquiryTable.ViewMain.UpdateView();
-                // フッターの合計を再表示
-                this.SetFooterTitle();
+                    PelrinixInquiryTable.ViewMain.ScrollVertical(false, ScrollChangeType.Auto);
+                    PelrinixInquiryTable.ViewMain.UpdateView();
+                    // フッターの合計を再表示
+                    this.SetFooterTitle();
 
-                this.PelrinixInquiryTable.ViewMain.Focus();
+                    this.PelrinixInquiryTable.ViewMain.Focus();
+                }
             }
             
             // 再集計
