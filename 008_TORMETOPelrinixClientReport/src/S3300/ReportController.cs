@@ -49,12 +49,12 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
 			// 消費税等共通情報EAシステムに対して、
 			// 検証データ（消費税等共通情報情報）取得処理を実行  
 			BusinessEntityResult<List<BETAX>> rsl = CPTAXFactory.Create().Find(this.CallerId, new BETAXCondition());
-			// On a tax lookup error the form is closed, but execution still falls through to
-			// Initialize with rsl.Target and to the output settings below.
+			// On a tax lookup error the form is closed and Load stops here, reporting failure.
 			if (rsl.Status == BusinessStatus.Error)
 			{
 				TormetoMessageBox.ShowExclamation(this.MainForm, rsl.ErrorMessage, this.Caption);
 				this.MainForm.Close();
+				return false;
 			}
 			((ConditionDialog)this.m_ConditionDialog).Initialize(rsl.Target);
 
