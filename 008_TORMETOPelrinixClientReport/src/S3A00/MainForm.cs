@@ -465,7 +465,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
             column.Cells.Add(cell);
             cell = this.CreateCellFixText("Tani", this.ReportController.SysInfo.TaniMei);
             cell.TextLocation = new PointF(defHitsuyoShizai + defIrisu, 0);
-            cell.TextWidth = defIrisu;
+            cell.TextWidth = defTani;
             column.Cells.Add(cell);
 
             // 見出し行列に田植え
@@ -1356,7 +1356,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
 				case 0:
 					integer = 7;
 					decimals = 0;
-					length = 8;
+					length = 9;
 					limit = 9999999;
 					break;
 				case 1:
