@@ -521,7 +521,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
         protected override void OnRangeCodeSetClickReferButton(PelrinixRefController pelrinixRefDialog, TORMETO.Pelrinix.UIParts.OutputCondition.RefDataEventArgs e)
         {
             // Product, supplier, person-in-charge and department range codes open their own
-            // lookups here. The bumon pair uses the emst lookup and the tantosha pair the emsb
+            // lookups here. The tantosha pair uses the emst lookup and the bumon pair the emsb
             // lookup, writing that result's emst_kbn or emsb_kbn. Any other item falls through to
             // the base handling. The dialog status is always passed back, and a code is written
             // only when a record was picked.
@@ -550,21 +550,21 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
                 //担当者コード自
                 case KomokuID.TantoshaCode1:
                 case KomokuID.TantoshaCode2:
-                    var resultTanto = pelrinixRefDialog.ShowEmsb(this.BaseMultiOutputRange, e.ReferButton, e.InitializeCode, BumonOutputType.Off);
+                    var resultTanto = pelrinixRefDialog.ShowEmst(this.BaseMultiOutputRange, e.ReferButton, e.InitializeCode, BumonOutputType.Off);
                     e.DialogResult = resultTanto.DialogStatus;
                     if (resultTanto.Target != null)
                     {
-                        this.SetCodeText(e.ClickControl, resultTanto.Target.emsb_kbn);
+                        this.SetCodeText(e.ClickControl, resultTanto.Target.emst_kbn);
                     }
                     break;
                 //部門コード自
                 case KomokuID.BumonCode1:
                 case KomokuID.BumonCode2:
-                    var resultBumon = pelrinixRefDialog.ShowEmst(this.BaseMultiOutputRange, e.ReferButton, e.InitializeCode, BumonOutputType.Off);
+                    var resultBumon = pelrinixRefDialog.ShowEmsb(this.BaseMultiOutputRange, e.ReferButton, e.InitializeCode, BumonOutputType.Off);
                     e.DialogResult = resultBumon.DialogStatus;
                     if (resultBumon.Target != null)
                     {
-                        this.SetCodeText(e.ClickControl, resultBumon.Target.emst_kbn);
+                        this.SetCodeText(e.ClickControl, resultBumon.Target.emsb_kbn);
                     }
                     break;
                 default:
