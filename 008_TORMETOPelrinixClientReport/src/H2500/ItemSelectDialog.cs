@@ -209,8 +209,9 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
             //プロジェクト項目 2013/10/22
             this.UpdateItem("ProjectCode", targetCondition.IsProject, isMinasiBrank);
 
-            // The extra check boxes are set from the condition, but their enabled state is not set
-            // here; only the tax-rate check change updates it.
+            // The extra check boxes are set from the condition; the tax-rate breakdown is usable
+            // only while tax rate is checked, here as in the tax-rate check change.
+            this.CheckBoxZeiRitsuBetsuUchiwake.Enabled = this.GetItemChecked("ZeiRitsu");
             this.CheckBoxZeiRitsuBetsuUchiwake.Checked = targetCondition.IsZeiRitsuBetsuUchiwake;
             this.CheckBoxGokei.Checked = targetCondition.IsGokei;
         }

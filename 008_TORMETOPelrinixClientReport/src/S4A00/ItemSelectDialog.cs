@@ -226,8 +226,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
             this.UpdateItem("Tekiyomei", targetCondition.IsTekiyo, condMeisaiMeisho);
             this.UpdateItem("ShireNo2", targetCondition.IsShireNo2, true);
             this.UpdateItem("ProjectCode", targetCondition.IsProject, condMeisaiMeisho);
-            // Only the Checked state is set here. Enabled is left to the check-change handler for
-            // ZeiRitsu.
+            // Enabled follows the ZeiRitsu item here as well as in the check-change handler.
+            CheckBoxZeiRitsuBetsuUchiwake.Enabled = GetItemChecked("ZeiRitsu");
             CheckBoxZeiRitsuBetsuUchiwake.Checked = targetCondition.IsZeiRitsuBetsuUchiwake;
             CheckBoxGokei.Checked = targetCondition.IsGokei;
         }
@@ -291,7 +291,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
             if (e.ChangedItem.Key == "ZeiRitsu")
             {
                 // The tax-rate breakdown can be chosen only while the tax rate column is selected.
-                // Its Enabled state changes only through this event.
+                // Its Enabled state is also set when the check states are loaded.
                 this.CheckBoxZeiRitsuBetsuUchiwake.Enabled = GetItemChecked("ZeiRitsu");
             }
         }
