@@ -975,13 +975,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
             // 処理中断チェック
             if (context.Cancel) return result;
 
-            // A Warning status stores the result for the caller and fails. Other non-Ok statuses
-            // fall through and count as success, with nothing added.
+            // Any non-Ok status stores the result for the caller and fails.
             if (entityResult.Status == BusinessStatus.Ok)
             {
                 if (!addS4A00List(document, entityResult.Target)) return result;
             }
-            else if (entityResult.Status == BusinessStatus.Warning)
+            else
             {
                 state.ErrorInfo = entityResult;
                 return result;
