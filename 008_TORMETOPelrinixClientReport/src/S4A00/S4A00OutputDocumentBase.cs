@@ -119,10 +119,10 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
         protected override void SetRowType(DocumentContext context)
         {
             S4A00OutputEntity dataRow = context.Record as S4A00OutputEntity;
-            // Despite the variable name, this is the record peeked through PeekPreviousRecord. All
+            // This is the record peeked through PeekNextRecord. All
             // of the "_NoTitle" choices below depend on what that call returns. A null result
             // always falls back to the titled row type.
-            S4A00OutputEntity nextDataRow = context.PeekPreviousRecord() as S4A00OutputEntity;
+            S4A00OutputEntity nextDataRow = context.PeekNextRecord() as S4A00OutputEntity;
             BES4A00Condition condition = (context.Header as List<BES4A00Condition>)[0];
 
             // The row types are rebuilt for every record. Stale entries from an earlier pass would
