@@ -255,6 +255,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                 // selected title number, so the two stay the same.
                 this.ReportController.ConditionCollection[(int)this.ReportController.TitleNo].Title = titleName;
             }
+            titleInputDialog.Dispose();
         }
         /// <summary>
         /// 、FormItem(画面情報)を編集して、ConditionItemに変換します。
