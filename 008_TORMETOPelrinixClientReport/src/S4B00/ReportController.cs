@@ -62,12 +62,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
         {
             bool endLoad = base.Load();
             BusinessEntityResult<List<BETAX>> resultBase = CPTAXFactory.Create().Find(this.CallerId, new BETAXCondition());
-            // On a tax lookup error the form is closed, but execution continues: Initialize still
-            // runs with resultBase.Target and base.Load's result is still returned.
+            // On a tax lookup error the form is closed and load reports failure.
             if (resultBase.Status == BusinessStatus.Error)
             {
                 TormetoMessageBox.ShowExclamation(MainForm, resultBase.ErrorMessage, this.Caption);
                 MainForm.Close();
+                return false;
             }
             ((ConditionDialog)m_ConditionDialog).Initialize(resultBase.Target);
 
@@ -592,7 +592,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                             {
                                 break;
                             }
-                            outputTarget.Add(outputEntity);
+                            outputTarget.Add(SetEntities(outputEntity, condition));
                             break;
 
                         // 合計行
