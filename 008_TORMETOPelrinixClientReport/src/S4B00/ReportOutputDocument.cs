@@ -16,7 +16,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                 return;
             
             var dataRow = context.Record as S4B00OutputEntity;
-            if (dataRow.DataKubun == DataKubunType.Detail)
+            if (dataRow.DataKubun == DataKubunType.Detail || dataRow.DataKubun == DataKubunType.Kanrigai)
             {
                 // The list is copied so the current row type can be appended without changing
                 // dataRow.AnyRowTypes.
