@@ -50,13 +50,14 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             bool ret = base.Load();
 
             BusinessEntityResult<List<BETAX>> result = CPTAXFactory.Create().Find( CallerId, new BETAXCondition() );
-            // On an error the form is closed, but execution continues, so Initialize below still
-            // runs with result.Target.
+            // On an error the form is closed and Load returns false without initializing the
+            // dialog.
             if ( result.Status == BusinessStatus.Error )
             {
                 // 取得に失敗した場合
                 TORMETO.UITools.TormetoMessageBox.ShowExclamation( this.MainForm, result.ErrorMessage, Caption );
                 this.MainForm.Close();
+                return false;
             }
 
             ((ConditionDialog)m_ConditionDialog).Initialize( result.Target );
