@@ -251,10 +251,9 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
                             string Key1Title = (conditionList[0].SysInfo.GetName((conditionList[0]).Key1, true)).TrimEnd();
                             // The title is padded with spaces to a width of 10 as measured by
                             // StringTool.GetStringLength, so the colons line up. For example, a
-                            // title of width 4 gets 6 spaces. A title wider than 10 gives a
-                            // negative count, and the String constructor throws
-                            // ArgumentOutOfRangeException.
-                            string SpaceCount = new String(' ', 10 - StringTool.GetStringLength(Key1Title));
+                            // title of width 4 gets 6 spaces. A title wider than 10 gets no
+                            // spaces.
+                            string SpaceCount = new String(' ', Math.Max(0, 10 - StringTool.GetStringLength(Key1Title)));
                             string Key1Code = "";
                             if (conditionList[0].Key1 == KomokuID.BumonGroup)   // 部門グループ
                             {

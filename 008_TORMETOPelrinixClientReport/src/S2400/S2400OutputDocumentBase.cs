@@ -143,8 +143,8 @@ namespace TORMETO.Pelrinix.Client.Report.S2400
                             string key1 = opeHeader[0].SysInfo.GetName(opeHeader[0].Key1, true).TrimEnd();
                             // Pads the key name to ten width units before the colon so the colons
                             // line up, e.g. a name of width 4 gets 6 spaces. A name wider than 10
-                            // gives a negative count and the string constructor throws.
-                            string spaceKey = new string(' ', 10 - StringTool.GetStringLength(key1));
+                            // gets no spaces.
+                            string spaceKey = new string(' ', Math.Max(0, 10 - StringTool.GetStringLength(key1)));
 
                             string key1Cord = string.Empty;
 

@@ -457,8 +457,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
                         String title = condition[0].SysInfo.GetName(condition[0].Key1, true).TrimEnd();
                         // Pads the key-name caption to a width of 10 as measured by the
                         // string-length tool, so the colon lines up. For example, a title of
-                        // length 4 gets 6 spaces.
-                        String space = new String(' ', 10 - StringTool.GetStringLength(title));
+                        // length 4 gets 6 spaces, and a title wider than 10 gets none.
+                        String space = new String(' ', Math.Max(0, 10 - StringTool.GetStringLength(title)));
 
                         String code = String.Empty;
                         if (condition[0].Key1 == KomokuID.Bumon)

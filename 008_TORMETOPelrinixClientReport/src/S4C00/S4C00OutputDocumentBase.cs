@@ -351,9 +351,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                             info = conditions.SysInfo.GetName( conditions.Key1, true ).TrimEnd( new char[] { } );
                             // The Key1 name is padded with spaces up to display width 10 before
                             // the colon. For example, a name measuring 6 gets 4 spaces. A name
-                            // measuring more than 10 makes the count negative, which new string
-                            // rejects.
-                            info += new string( ' ', 10 - TORMETO.BaseFramework.StringTool.GetStringLength( info ) ) + "：";
+                            // measuring more than 10 gets no spaces.
+                            info += new string( ' ', Math.Max( 0, 10 - TORMETO.BaseFramework.StringTool.GetStringLength( info ) ) ) + "：";
                             if( (int)conditions.Key1 == (int)BES4C00.Key1Type.BUMON_GROUP )
                             {
                                 info += KomokuEdit.EditFormBumonGroupCode( conditions.SysInfo.BumonKeta, dataRow.Key1Code, dataRow.Key1Mei1 );
