@@ -506,6 +506,25 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ApplyForEInvoiceRegistration007ImportLeavesNoDecryptedCopyInTheTempFolder()
+        {
+            // 利用情報 exported to a folder is imported back; the decrypted copy made while reading it is removed.
+            string folder = Path.Combine(Path.GetTempPath(), "einvoice-export-" + Guid.NewGuid().ToString("N"));
+            string company = "株式会社" + Guid.NewGuid().ToString("N");
+            DateTime start = DateTime.UtcNow.AddSeconds(-1);
+            var registration = new BEEInvoiceRegistration { RegistrationNumber = "T9234567890123", CompanyName = company };
+            Assert.Equal(BusinessStatus.Success, TORMETO.EITool.Client.ApplyForEInvoiceRegistration.ExportAndImportInfoFileHandler.Export(folder, "password1", registration).Status);
+
+            var imported = TORMETO.EITool.Client.ApplyForEInvoiceRegistration.ExportAndImportInfoFileHandler.Import(folder, "password1", "T9234567890123");
+
+            Assert.True(imported.Status == BusinessStatus.Success, imported.ErrorMessage);
+            Assert.Equal(company, imported.Target.CompanyName);
+            var written = new DirectoryInfo(Path.GetTempPath()).GetFiles("*.tmp").Where(file => file.LastWriteTimeUtc >= start).Select(file => file.FullName);
+            Assert.DoesNotContain(written, file => File.Exists(file) && File.ReadAllText(file).Contains(company));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void ApplyForEInvoiceRegistration007RefusesANumberTheIssuerLookupCannotFind()
         {
             // T1234567890123's check digit is wrong: the lookup finds no issuer, and 申請 asks the user to check the number.
