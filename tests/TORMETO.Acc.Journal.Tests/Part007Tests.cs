@@ -112,6 +112,18 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ConvertToEntityFindsTheInvoicedObjectIdAfterASupportingDocument()
+        {
+            // The invoiced object identifier (document type 130) is the second document reference.
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace(" <cac:AccountingSupplierParty>",
+                " <cac:AdditionalDocumentReference><cbc:ID>DN-0001</cbc:ID><cbc:DocumentDescription>納品書</cbc:DocumentDescription></cac:AdditionalDocumentReference>\n" +
+                " <cac:AdditionalDocumentReference><cbc:ID schemeID=\"ABZ\">OBJ-0001</cbc:ID><cbc:DocumentTypeCode>130</cbc:DocumentTypeCode></cac:AdditionalDocumentReference>\n <cac:AccountingSupplierParty>"));
+
+            Assert.True(result.Status == BusinessStatus.Success, result.ErrorMessage);
+            Assert.Equal("OBJ-0001", result.BusinessValue.InvoicedObjectId?.Id);
+        }
+
+        [Fact]
         public void PdfOutputWritesTheInvoice()
         {
             var path = Path.Combine(Path.GetTempPath(), "einvoice-" + Guid.NewGuid().ToString("N") + ".pdf");
