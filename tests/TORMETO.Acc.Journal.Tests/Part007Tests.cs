@@ -124,6 +124,18 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ConvertToEntityReadsTheAddressOfThePayeesBankBranch()
+        {
+            var result = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace(" <cac:TaxTotal>",
+                " <cac:PaymentMeans><cbc:PaymentMeansCode>30</cbc:PaymentMeansCode><cac:PayeeFinancialAccount><cbc:ID>0001:001:9:1234567</cbc:ID><cbc:Name>ウリテ</cbc:Name>" +
+                "<cac:FinancialInstitutionBranch><cbc:ID>0001</cbc:ID><cac:PostalAddress><cbc:StreetName>丸の内1-1</cbc:StreetName><cbc:CityName>千代田区</cbc:CityName>" +
+                "<cac:Country><cbc:IdentificationCode>JP</cbc:IdentificationCode></cac:Country></cac:PostalAddress></cac:FinancialInstitutionBranch></cac:PayeeFinancialAccount></cac:PaymentMeans>\n <cac:TaxTotal>"));
+
+            Assert.True(result.Status == BusinessStatus.Success, result.ErrorMessage);
+            Assert.Equal("千代田区", result.BusinessValue.PaymentInstructions.Single().FinancialInstitutionAddress?.City);
+        }
+
+        [Fact]
         public void PdfOutputWritesTheInvoice()
         {
             var path = Path.Combine(Path.GetTempPath(), "einvoice-" + Guid.NewGuid().ToString("N") + ".pdf");
