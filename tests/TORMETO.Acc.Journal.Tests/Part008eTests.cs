@@ -82,7 +82,16 @@ namespace TORMETO.Acc.Journal.Tests
                     try
                     {
                         // CreateTextFile reads the rows and rates before it asks for the file; the test does the same, then writes the file.
-                        controller.GetType().GetMethod("SetUsingZeiritsuList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                        var setUsingZeiritsuList = controller.GetType().GetMethod("SetUsingZeiritsuList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                        // first, 税率別内訳 for the customers with a balance, in a period long before the slips: no row, and no rate
+                        controller.CurrentCondition.IsZeiritsuUchiwake = controller.CurrentCondition.IsZandakaTokuisaki = true;
+                        controller.CurrentCondition.CalcDateFrom = controller.CurrentCondition.CalcDateTo = today.AddYears(-1);
+                        setUsingZeiritsuList.Invoke(controller, null);
+                        Assert.True(controller.OutputToTextFile(csv).Status == BusinessStatus.Ok);
+                        controller.CurrentCondition.IsZeiritsuUchiwake = controller.CurrentCondition.IsZandakaTokuisaki = false;
+                        controller.CurrentCondition.CalcDateFrom = today.AddDays(-30);
+                        controller.CurrentCondition.CalcDateTo = today;
+                        setUsingZeiritsuList.Invoke(controller, null);
                         Assert.True(controller.OutputToTextFile(csv).Status == BusinessStatus.Ok);
                         string[] lines = System.IO.File.ReadAllLines(csv, System.Text.Encoding.GetEncoding(932));
                         Assert.Equal(4, lines.Length);
