@@ -378,6 +378,9 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     var form = Part008Tests.Launch<TORMETO.Pelrinix.Client.Report.H7A00.MainForm>(host, "H7A00", callerId);
                     BalanceControllerBase controller = (BalanceControllerBase)typeof(BalanceFormBase).GetField("m_Controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    BalanceView view = AllControls(form).OfType<BalanceView>().Single();
+                    int shown = 0;
+                    view.ChangeRecordCount += (sender, e) => shown = e.RecordCount;
                     bool answered = false;
                     using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                     {
@@ -399,7 +402,7 @@ namespace TORMETO.Acc.Journal.Tests
                         timer.Start();
                         typeof(BalanceFormBase).GetMethod("ExecuteEditCondition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
                         DateTime deadline = DateTime.Now.AddSeconds(30);
-                        while (!controller.Targets.Any() && DateTime.Now < deadline)
+                        while ((!controller.Targets.Any() || shown == 0) && DateTime.Now < deadline)
                         {
                             Application.DoEvents();
                             Thread.Sleep(10);
@@ -410,6 +413,10 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal("T1", controller.Condition.Hani1From);
                     // only 000001 (T1): its row, the tantousya total, the period total.
                     Assert.Equal("10/000001/500 20/T1/500 40//500", string.Join(" ", controller.Targets.Select(r => (int)r.DataKubun + "/" + (r.TorihikisakiCode ?? r.Key2Code) + "/" + r.SashihikiZandaka.ToString("0"))));
+                    // copied, the tantousya's heading row (■) carries no amounts, as on the screen: only 000001's row and the totals do
+                    view.SelectAllRow();
+                    string heading = view.CreateRowCopyText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Single(line => line.Contains("■"));
+                    Assert.True(heading.Split('\t').Skip(1).All(value => value.Trim().Trim('"').Length == 0), heading);
                     form.Close();
                 });
         }
