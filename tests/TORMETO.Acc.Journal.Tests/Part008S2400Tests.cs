@@ -181,5 +181,24 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { ": 仕入明細表はこの分類項目で集計できません。" }, print);
             });
         }
+
+        [Fact]
+        public void S2300AndS2400PrintGiveTheRefusalOfAKeyTheirScreensRefuse()
+        {
+            Part008Tests.InDataArea(20260401, Part008OutputKeysTests.Seed("purchase-stock-dec.txt"), (callerId, host, pdf) =>
+            {
+                foreach (var report in new[] { Tuple.Create("S230001", KomokuID.BumonBunrui, "出荷明細表"), Tuple.Create("S240001", KomokuID.Bumon1, "出荷一覧表") })
+                {
+                    var form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, report.Item1, callerId);
+                    List<string> screen = Part008KeysTests.Condition(form, dialog =>
+                        Part004bTests.AllControls(dialog).OfType<TORMETO.Pelrinix.UIParts.Label.PelrinixBunruiItems>().Single().SelectIDGoto = report.Item2);
+                    List<string> print = Part008OutputKeysTests.Press(form, Keys.F10, pdf);
+                    form.Close();
+                    // the shipments hold no department class: 毎 部門分類 is refused on the screen and by F10, not printed as no data
+                    Assert.Equal(new[] { report.Item3 + "はこの分類項目で集計できません。" }, screen);
+                    Assert.Equal(new[] { ": " + report.Item3 + "はこの分類項目で集計できません。" }, print);
+                }
+            });
+        }
     }
 }
