@@ -172,6 +172,21 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ReportsHeadTheirPagesWithAKeyWhoseNameIsWiderThanTenColumns()
+        {
+            Part008Tests.InDataArea(20260401, Payables + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "Acc20", "Scripts", "PelrinixKomokuName.InitialData.sql")),
+                (callerId, host, pdf) =>
+            {
+                Func<string, KomokuID, string> print = (programId, key1) => Part008SalesKeysTests.PrintKeyed(host, programId, callerId, pdf, 20260401, 20260531, null, null,
+                    dialog => Part004bTests.AllControls(dialog).OfType<PelrinixBunruiItems>().Single().SelectIDGoto = key1);
+                // 毎 取引先区分１ and 毎 プロジェクト (names of twelve columns): the page is headed by the key, not ended by an error
+                Assert.Matches("\n取引先区分１：K1 +国内\n", print("S4C0001", KomokuID.UQJTorihikisakiKubun1));
+                Assert.Contains("\nプロジェクト：\n", print("S4B0001", KomokuID.Project));
+                Assert.Contains("\nプロジェクト：\n", print("S240001", KomokuID.Project));
+            });
+        }
+
+        [Fact]
         public void S4B00PrintsEachDenkuOnItsOwnPagesWithItsOwnPeriodTotal()
         {
             // slip 13 (S01's 5/5 purchase, 900) is a 現金 slip
