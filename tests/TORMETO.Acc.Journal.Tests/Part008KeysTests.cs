@@ -209,6 +209,9 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("000001  一番商店 営業部|商品A1|商品B1", Shown(Part008ScreenTests.Grid(form)));
                 Assert.Empty(Condition(form, dialog => BumonGroup(dialog, "G1", 0)));
                 Assert.Equal("000002  二番百貨店 本店|商品B1", Shown(Part008ScreenTests.Grid(form)));
+                // the group's code cleared: the filter is dropped and every order shows again
+                Assert.Empty(Condition(form, dialog => BumonGroup(dialog, "", 0)));
+                Assert.Equal("000001  一番商店 営業部|商品A1|商品B1|000002  二番百貨店 本店|商品B1|000003  三番商会|商品C1", Shown(Part008ScreenTests.Grid(form)));
                 form.Close();
                 // C4300's sales of department B1: slip 1 (A1 10, B1 1), not slip 2 (C1 3, department B2)
                 form = Part008Tests.LaunchView<PelrinixReportViewFormBase>(host, "C4300", callerId, dialog =>
