@@ -163,6 +163,10 @@ namespace TORMETO.Acc.Journal.Tests
                 Action<Control> denkuGoto = dialog => ((ComboBox)dialog.Controls.Find("ComboBoxDenku", true).Single()).SelectedIndex = 0;
                 Assert.Contains("2026/12/31\n掛売上\n売上日\n", PrintKeyed(host, "H4B00", callerId, pdf, 20261201, 20261231, null, null, denkuGoto));
                 Assert.Contains("2026/12/31\n掛売上\n順位\n", PrintKeyed(host, "H4C00", callerId, pdf, 20261201, 20261231, null, null, denkuGoto));
+                // a key name wider than ten columns (得意先分類１, 得意先区分１) heads its page with no padding
+                Assert.Matches("\n得意先分類１：T1 +卸\n", PrintKeyed(host, "H4A00", callerId, pdf, 20261201, 20261231, KomokuID.TokuisakiBunrui1, KomokuID.Tokuisaki));
+                Assert.Matches("\n得意先区分１：T1 +卸\n", PrintKeyed(host, "H4B00", callerId, pdf, 20261201, 20261231, KomokuID.TokuisakiKubun1Key, KomokuID.None));
+                Assert.Matches("\n得意先区分１：T1 +卸\n", PrintKeyed(host, "H4C00", callerId, pdf, 20261201, 20261231, KomokuID.TokuisakiKubun1Key, KomokuID.Nashi));
             });
         }
 
