@@ -61,6 +61,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
         public override void InitializeView()
         {
             base.InitializeView();
+            m_S4C00Result.Clear();
+            m_S4C00ViewResult.Clear();
         }
 
         /// <summary>
