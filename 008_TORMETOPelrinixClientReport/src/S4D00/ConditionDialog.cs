@@ -606,7 +606,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
 		{
 			// 行項目（タイトル）を再チェック
 			if ((int)this.PelrinixBunruiItems.SelectIDGoto == (int)KomokuID.BumonCode ||
-				(int)this.PelrinixBunruiItems.SelectIDBetu == (int)KomokuID.BumonCode)
+				(int)this.PelrinixBunruiItems.SelectIDBetu == (int)KomokuID.BumonCode ||
+				(int)this.PelrinixBunruiItems.SelectIDBunrui3 == (int)KomokuID.BumonCode)
 			{
 				if (string.IsNullOrEmpty(this.CodeSetBumonGroup.CodeText))
 				{
