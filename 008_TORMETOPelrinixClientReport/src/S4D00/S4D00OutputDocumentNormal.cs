@@ -111,6 +111,11 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
                             outputEntity.AnyRowTypes.Add("RowKikakuKataban");
                         }
 
+                        if (!syohinMei2Exists && !kikakuExists)
+                        {
+                            outputEntity.AnyRowTypes.Add("RowDefault");
+                        }
+
                         // Two extra rows were added for one row kind, so 0 keeps the counts
                         // matched.
                         if (syohinMei2Exists && kikakuExists)
