@@ -1730,7 +1730,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
                             && !context.IsPreview
                             && context.CurrentPage == this.PrintSettings.ToPage)
                         {
-                            if (!isBeforeUpdated)
+                            if (!isBeforeUpdated
+                                && header[0].SeisanKeitai != SeikyuSeisanKeitaiType.KariSansho)
                             {
                                 // 印刷情報の更新
                                 this.UpdateShiharaiInfo(header[0], target, true);
