@@ -163,7 +163,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
             {
                 // Finds this row's amounts for the rate. If the row has none, the rate and mark
                 // still print and the amounts print as zero.
-                BES5200 economicSecurities = entity.ZeiritsuUchiwakeList.Find(item =>
+                BES5200 economicSecurities = entity.ZeiritsuUchiwakeList == null ? null : entity.ZeiritsuUchiwakeList.Find(item =>
                                                                              item.ZeiRitsu == zeiritsu.ZeiRitsu &&
                                                                              item.ShireZeiSyubetsu == zeiritsu.ShireZeiSyubetsu);
                 // The column suffix is the position, starting at 1, of the rate in the
