@@ -594,7 +594,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
             workerState.IsExistData = result.Target.ExistData;
             // The message is set here, during the wait dialog, so it appears before the preview
             // would open.
-            if (!workerState.IsExistData) //※対象データがありません。プレビュー到達前にメッセージが表示されるようにする
+            if (!workerState.IsExistData && workerState.ErrorInfo == null) //※対象データがありません。プレビュー到達前にメッセージが表示されるようにする
             {
                 context.SetErrorOnFinish("対象データがありません。", base.Caption, MessageBoxIcon.Asterisk);
             }
@@ -697,6 +697,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                 }
                 else
                 {
+                    state.ErrorInfo = calcRequestResult;
                     context.SetErrorOnFinish(calcRequestResult.ErrorMessage, base.Caption);
                     return result;
                 }

@@ -1052,9 +1052,16 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             // The From and To buttons of the supplier range always open the payee search, whatever
             // the checkbox says.
             BESakuinRms shiresaki = this.OnCodeSetClickReferButtonShiharai(pelrinixRefDialog, refDataEventArgs);
-            // On cancel the search returns a new, empty entity, so the range end is overwritten
-            // with its code.
-            this.RangeCodeSetShire.FromCodeText = shiresaki.ShiresakiCode;
+            // On cancel the search returns a new, empty entity, so the range end is left as it is
+            // and the click is cancelled.
+            if (!PelrinixStringTool.IsNullOrEmpty(shiresaki.ShiresakiCode))
+            {
+                this.RangeCodeSetShire.FromCodeText = shiresaki.ShiresakiCode;
+            }
+            else
+            {
+                e.Cancel = true;
+            }
 
         }
 
@@ -1071,7 +1078,14 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             PelrinixRefController pelrinixRefDialog = new PelrinixRefController(
                 this.ReportController.SysInfo, this.ReportController.ClientInfo);
             BESakuinRms shiresaki = this.OnCodeSetClickReferButtonShiharai(pelrinixRefDialog, refDataEventArgs);
-            this.RangeCodeSetShire.ToCodeText = shiresaki.ShiresakiCode;
+            if (!PelrinixStringTool.IsNullOrEmpty(shiresaki.ShiresakiCode))
+            {
+                this.RangeCodeSetShire.ToCodeText = shiresaki.ShiresakiCode;
+            }
+            else
+            {
+                e.Cancel = true;
+            }
         }
 
         #endregion

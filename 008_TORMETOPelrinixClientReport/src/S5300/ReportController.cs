@@ -373,6 +373,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
                 }
                 else
                 {
+                    state.ErrorInfo = ret;
                     context.SetErrorOnFinish(ret.ErrorMessage, Caption);
                     return asRetValue;
                 }
@@ -774,6 +775,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             else if (methodType == OutputMethodType.Preview)
             {
                 dialog.ShowDialog(parent);
+                dialog.Dispose();
                 // Preview opens only when the worker found data. The printer validation handler is
                 // attached only while the preview is shown, so the Tan height check also applies
                 // to printing started from the preview. It is then removed to avoid duplicate
@@ -883,7 +885,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             else
             {
                 state.IsExistData = ret.Target.ExistData;
-                if (!state.IsExistData)
+                if (!state.IsExistData && state.ErrorInfo == null)
                 {
                     context.SetErrorOnFinish("対象データがありません。", Caption, MessageBoxIcon.Asterisk);
                 }
