@@ -177,6 +177,8 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
                 {
                     // The code already saved for the group means the reference result is the same
                     // as the current value, so it is not validated or looked up again.
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
 

@@ -608,6 +608,8 @@ namespace TORMETO.Pelrinix.Client.Report.C4300
             // 入力前の値
             if (this.m_BumonGroupCode == BmgResult.Target.BumonGroupCode)
             {
+                this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                 return;
             }
             // 入力中の値

@@ -100,6 +100,8 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
                 // false.
                 if (m_BumonGroupCode == ret.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

@@ -88,10 +88,12 @@ namespace TORMETO.Pelrinix.Client.Report.H2500
 
             if (result.DialogStatus != DialogResult.Cancel && result.Target != null)
             {
-                // If the same group is picked again, the current values stay and no new lookup is
-                // made.
+                // If the same group is picked again, the held values are restored and no new
+                // lookup is made.
                 if (this.m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

@@ -81,6 +81,8 @@ namespace TORMETO.Pelrinix.Client.Report.H2600
                 //変更がない場合は処理をしない
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

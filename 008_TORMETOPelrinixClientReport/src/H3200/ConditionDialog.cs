@@ -134,6 +134,8 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                 // e.Cancel false.
                 if (this.m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
                 else

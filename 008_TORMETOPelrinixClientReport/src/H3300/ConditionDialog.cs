@@ -102,6 +102,8 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
             {
                 if (m_BumonGroupCode == refResult.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
                 else if (!ValidateCodeSetBumonGroup(refResult.Target.BumonGroupCode))

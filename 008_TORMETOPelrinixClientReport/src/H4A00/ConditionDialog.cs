@@ -139,6 +139,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
                 // lookup and leaves e.Cancel false.
                 if (this.m_BumonGroupCode == resultBMG.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
                 else

@@ -121,9 +121,14 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
 			if (result.DialogStatus != System.Windows.Forms.DialogResult.Cancel
 				&& result.Target != null)
 			{
-				// Choosing the group that is already accepted changes nothing, so it is not
+				// Choosing the group that is already accepted only restores the box, so it is not
 				// validated again.
-				if (m_BumonGroupCode == result.Target.BumonGroupCode) { return; }
+				if (m_BumonGroupCode == result.Target.BumonGroupCode)
+				{
+					this.CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+					this.CodeSetBumonGroup.NameText = m_BumonGroupMei;
+					return;
+				}
 
 				if (!this.ValidateCodeSetBumonGroup(result.Target.BumonGroupCode))
 				{

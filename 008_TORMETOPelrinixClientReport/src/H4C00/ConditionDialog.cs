@@ -118,6 +118,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00 //주요
 			// dialog, or one with no selection, cancels the button action.
 			if (this.m_BumonGroupCode == args.Target.BumonGroupCode)
 			{
+				this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+				this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
 				return;
 			}
 

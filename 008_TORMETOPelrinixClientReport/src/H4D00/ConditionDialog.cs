@@ -130,6 +130,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
                 // 変更なしの場合は処理終了
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

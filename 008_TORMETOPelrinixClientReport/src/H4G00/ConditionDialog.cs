@@ -75,6 +75,8 @@ namespace TORMETO.Pelrinix.Client.Report.H4G00
                 // and no cancel.
                 if (m_BumonGroupCode == dlgResult.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

@@ -241,6 +241,8 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                 if (m_BumonGroupCode == resultBumonGroup.Target.BumonGroupCode)
                 {
                     // 値が変更されなかったときは処理終了
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
                 if (!ValidateCodeSetBumonGroup(resultBumonGroup.Target.BumonGroupCode))

@@ -51,11 +51,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
         {
             PelrinixRefResult<BESakuinBmg> result = new PelrinixRefController(ReportController.SysInfo, ReportController.ClientInfo).ShowBumonGroupDialog(this.CodeSetBumonGroup, this.CodeSetBumonGroup.ReferButton, this.CodeSetBumonGroup.CodeText);
             // A cancelled dialog or no selection cancels the event; re-selecting the current group
-            // returns without a lookup or change.
+            // returns without a lookup, the box showing the held code and name again.
             if (result.DialogStatus != DialogResult.Cancel && result.Target != null)
             {
                 if (this.m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
                 //指定可否チェック

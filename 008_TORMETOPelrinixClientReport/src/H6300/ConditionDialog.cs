@@ -637,6 +637,8 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
                 // Choosing the group that is already set needs no lookup and does not cancel.
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

@@ -258,8 +258,13 @@ namespace TORMETO.Pelrinix.Client.Report.H6400
             PelrinixRefResult<BESakuinBmg> pelrinixResult = new PelrinixRefController(this.ReportController.SysInfo, this.ReportController.ClientInfo).ShowBumonGroupDialog(this.CodeSetBumonGroup, CodeSetBumonGroup.ReferButton, this.CodeSetBumonGroup.CodeText);
             if (pelrinixResult.DialogStatus != DialogResult.Cancel && pelrinixResult.Target != null)
             {
-                // Re-picking the current group is treated as no change and skips validation.
-                if (m_BumonGroupCode == pelrinixResult.Target.BumonGroupCode) { return; }
+                // Re-picking the current group restores the box and skips validation.
+                if (m_BumonGroupCode == pelrinixResult.Target.BumonGroupCode)
+                {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
+                    return;
+                }
                 //　検証
                 if (!this.ValidateCodeSetBumonGroup(pelrinixResult.Target.BumonGroupCode))
                 {

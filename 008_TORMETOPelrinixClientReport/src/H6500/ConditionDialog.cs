@@ -341,6 +341,8 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
             // If the chosen code is the one already accepted, it is kept without another lookup.
             if (this.m_BumonGroupCode == state.Target.BumonGroupCode)
             {
+                this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                 return;
             }
 

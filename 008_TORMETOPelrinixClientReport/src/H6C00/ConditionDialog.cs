@@ -328,6 +328,8 @@ namespace TORMETO.Pelrinix.Client.Report.H6C00
                 // condition.
                 if (m_BumonGroupCode == refResult.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

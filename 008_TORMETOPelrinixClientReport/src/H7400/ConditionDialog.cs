@@ -85,6 +85,8 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                 // uncancelled.
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
 

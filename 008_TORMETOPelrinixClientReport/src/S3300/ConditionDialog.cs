@@ -127,7 +127,11 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
             if (refResult.DialogStatus != DialogResult.Cancel && refResult.Target != null)
             {
                 if (m_BumonGroupCode == refResult.Target.BumonGroupCode)
-                { return; }
+                {
+                    CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
+                    return;
+                }
                 if (ValidateCodeSetBumonGroup(refResult.Target.BumonGroupCode) == false)
                 { e.Cancel = true; }
             }

@@ -174,10 +174,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
 
             if (pelrinixRefDialog.DialogStatus != DialogResult.Cancel && pelrinixRefDialog.Target != null)
             {
-                // Re-picking the group already held in m_BumonGroupCode changes nothing, so the
-                // lookup and field rewrite are skipped and the pick is accepted.
+                // Re-picking the group already held in m_BumonGroupCode only restores the box, so
+                // the lookup is skipped and the pick is accepted.
                 if (m_BumonGroupCode == pelrinixRefDialog.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
                 // ValidateCodeSetBumonGroup looks the code up, fills code, name and the

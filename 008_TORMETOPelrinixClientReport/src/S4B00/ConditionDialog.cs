@@ -139,10 +139,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // click event.
             if (result.DialogStatus != DialogResult.Cancel && result.Target != null)
             {
-                // Picking the group that is already accepted changes nothing, so no lookup is
-                // made.
+                // Picking the group that is already accepted only restores the box, so no lookup
+                // is made.
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
 

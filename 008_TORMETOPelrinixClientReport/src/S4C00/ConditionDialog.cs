@@ -114,6 +114,8 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
                 // 変更なしの場合は終了
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

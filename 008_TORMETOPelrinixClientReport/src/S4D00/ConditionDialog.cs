@@ -109,10 +109,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
 
             if (bmgResult.DialogStatus != System.Windows.Forms.DialogResult.Cancel && bmgResult.Target != null)
             {
-                // Re-picking the group already held needs no lookup; returning here keeps the
-                // current name and condition untouched.
+                // Re-picking the group already held needs no lookup; the box is reset to the held
+                // code and name, the condition left untouched.
                 if (m_BumonGroupCode == bmgResult.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

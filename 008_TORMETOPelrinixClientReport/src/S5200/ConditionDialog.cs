@@ -296,6 +296,8 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
                 // 変更がなかったらValidated処理は行われないのでここでチェック処理を行っておく。
                 if (this.m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
 

@@ -57,10 +57,12 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
             //グループが選択された場合、
             if (DialogResult.Cancel != bumongroup.DialogStatus && bumongroup.Target != null)
             {
-                // The group already held was picked again, so no lookup or field update is done,
-                // and navigation is not cancelled.
+                // The group already held was picked again, so no lookup is done; the box is reset
+                // to the held code and name, and navigation is not cancelled.
                 if (m_BumonGroupCode == bumongroup.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 

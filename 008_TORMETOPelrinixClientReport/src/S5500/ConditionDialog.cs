@@ -76,7 +76,11 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 			if (refDialog.DialogStatus != System.Windows.Forms.DialogResult.Cancel && refDialog.Target != null)
 			{
 				if (m_BumonGroupCode == refDialog.Target.BumonGroupCode)
+				{
+					CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+					CodeSetBumonGroup.NameText = m_BumonGroupMei;
 					return;
+				}
 				if (!ValidateCodeSetBumonGroup(refDialog.Target.BumonGroupCode))
 					e.Cancel = true;
 			}

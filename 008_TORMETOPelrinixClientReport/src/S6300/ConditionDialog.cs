@@ -442,6 +442,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
 				//初期値とダイアログで選択された値が等しいかをチェックする
 				if (m_BumonGroupCode == result.Target.BumonGroupCode)
 				{
+					CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+					CodeSetBumonGroup.NameText = m_BumonGroupMei;
 					return;
 				}
 

@@ -344,7 +344,12 @@ namespace TORMETO.Pelrinix.Client.Report.S6400
             if (response.DialogStatus != DialogResult.Cancel && response.Target != null)
             {
                 //前と同じ場合
-                if (this.m_BumonGroupCode == response.Target.BumonGroupCode) return;
+                if (this.m_BumonGroupCode == response.Target.BumonGroupCode)
+                {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
+                    return;
+                }
 
                 if (!this.ValidateCodeSetBumonGroup(response.Target.BumonGroupCode))
                 {

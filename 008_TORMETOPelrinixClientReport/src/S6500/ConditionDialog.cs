@@ -313,9 +313,11 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
             // Cancel or an empty result cancels the event so the field keeps its prior value.
             if (result.DialogStatus != System.Windows.Forms.DialogResult.Cancel && result.Target != null)
             {
-                //同じコードが検索結果・戻り値で返ってきたときは何もしない
+                //同じコードが検索結果・戻り値で返ってきたときは保持値に戻すのみ
                 if (this.m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    this.CodeSetBumonGroup.CodeText = this.m_BumonGroupCode;
+                    this.CodeSetBumonGroup.NameText = this.m_BumonGroupMei;
                     return;
                 }
 

@@ -333,6 +333,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6C00
                 // cancelling.
                 if (m_BumonGroupCode == result.Target.BumonGroupCode)
                 {
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
                 if (!ValidateCodeSetBumonGroup(result.Target.BumonGroupCode))

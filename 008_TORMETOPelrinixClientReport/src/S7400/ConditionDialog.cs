@@ -65,6 +65,8 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
                 if (m_BumonGroupCode == refResult.Target.BumonGroupCode)
                 {
                     //更新前と同じだったら、バリデート処理は不要
+                    CodeSetBumonGroup.CodeText = m_BumonGroupCode;
+                    CodeSetBumonGroup.NameText = m_BumonGroupMei;
                     return;
                 }
 
