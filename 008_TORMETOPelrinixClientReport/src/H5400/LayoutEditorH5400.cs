@@ -209,14 +209,13 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
             {
                 // The layout already holds the set numbered 1, so only the second and later tax
                 // rates are copied. With three rates in use, sets 2 and 3 are added and the column
-                // count grows by twice the breakdown list size.
+                // count grows by twice the number of breakdown columns found.
                 if (cnt != 1)
                 {
                     // 列情報入れ込み
                     builder.ColumnTypes.InsertRange(index, ToColumnTypeList(colMold, cnt));
-                    // Moves past the block just inserted so the next copy lands after it. This
-                    // assumes each breakdown name matched exactly one column type.
-                    index += uchiwakeList.Count;
+                    // Moves past the block just inserted so the next copy lands after it.
+                    index += colMold.Count;
 
                     // ヘッダ項目情報入れ込み
                     builder.HeaderItems.AddRange(ToOutputItemList(headerMold, cnt));

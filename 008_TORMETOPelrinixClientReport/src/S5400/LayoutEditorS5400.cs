@@ -276,7 +276,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
                     builder.ColumnTypes.InsertRange(insertIndex, this.GetColumnTypes(addTargetColTypes, index));
                     // The next set of copies goes after the set just inserted, so the column order
                     // follows the order of the tax rates.
-                    insertIndex = insertIndex + uchiwakeList.Count;
+                    insertIndex = insertIndex + addTargetColTypes.Count;
                     builder.HeaderItems.AddRange(this.GetOutputItems(addTargetHeaderItems, index));
                     builder.BodyItems.AddRange(this.GetOutputItems(addTargetBodyItems, index));
                     builder.FooterItems.AddRange(this.GetOutputItems(addTargetFooterItems, index));
