@@ -537,7 +537,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
                         // Finds the breakdown for this rate and tax kind, or null when the record
                         // has none. An entry with a null amount is kept apart from a missing entry
                         // in the branches below.
-                        var uchiwake = entity.UchiwakeList.Find(
+                        var uchiwake = entity.UchiwakeList == null ? null : entity.UchiwakeList.Find(
                             item => 
                             {
                                 return item.ZeiRitsu == zeiritsu.Item1 && item.ZeiSyubetsu == zeiritsu.Item2;
