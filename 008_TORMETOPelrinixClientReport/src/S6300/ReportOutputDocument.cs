@@ -345,6 +345,11 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
 
                     return;
                 }
+                else
+                {
+                    context.Item.Value = func();
+                    return;
+                }
             }
             else if (context.Item.Name == nameof(OutputEntity.TaishoSeisanbi))
             {
