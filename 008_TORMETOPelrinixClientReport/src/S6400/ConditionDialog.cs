@@ -371,7 +371,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6400
             string temp = this.CodeSetBumonGroup.CodeText.TrimEnd();
 
             //Enterキーを押した場合と他の場合で場合
-            this.IsValidate = e.Trigger == ValidatingTrigger.GotFocus ? true : false;
+            this.IsValidate = e.Trigger == ValidatingTrigger.OnKeyEnter ? true : false;
 
             // 分類項目
             const int positionGroupCode = 148;

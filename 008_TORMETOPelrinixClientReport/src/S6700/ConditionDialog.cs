@@ -576,7 +576,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
 
             // Only a Validating raised by moving focus forward can show messages or cancel. Other
             // triggers revert silently.
-            if (e.Trigger == ValidatingTrigger.GotFocus)
+            if (e.Trigger == ValidatingTrigger.OnKeyEnter)
             {
                 IsValidate = true;
             }
@@ -670,7 +670,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         {
             string text = this.RangeCodeSetKoza.FromCodeText.TrimEnd();// 空白をトリム
 
-            if (e.Trigger == ValidatingTrigger.GotFocus)
+            if (e.Trigger == ValidatingTrigger.OnKeyEnter)
             {
                 IsValidate = true;
             }
@@ -750,7 +750,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         {
             string text=this.RangeCodeSetKoza.ToCodeText.TrimEnd();// 空白をトリム
 
-            if (e.Trigger == ValidatingTrigger.GotFocus)
+            if (e.Trigger == ValidatingTrigger.OnKeyEnter)
             {
                 IsValidate = true;
             }
