@@ -121,9 +121,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6400
                 S6400OutputEntity nextReport = context.PeekNextRecord() as S6400OutputEntity;
                 if (nextReport != null)
                 {
-                    // The second test reads the current record, which is known to be YoteibiTotal
-                    // here, so only a following Normal row adds the blank line.
-                    if (nextReport.DataKubun == BES6400.DataKubunType.Normal || record.DataKubun == BES6400.DataKubunType.Blank)
+                    // A following Normal row or Blank heading row adds the blank line.
+                    if (nextReport.DataKubun == BES6400.DataKubunType.Normal || nextReport.DataKubun == BES6400.DataKubunType.Blank)
                     {
                         S6400OutputEntity entity = new S6400OutputEntity(record);
                         entity.RowType = "RowBlank";
