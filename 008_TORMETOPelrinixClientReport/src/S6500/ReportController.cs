@@ -267,7 +267,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
             };
 
             // A false result cancels the whole output run, whether it came from a cancel, a
-            // warning or a failed page execution.
+            // warning, an error or a failed page execution.
             if (!this.OutputHelper(context, (ReportController.OutputWorkerState)workerState, outputEngine, addS6500List))
             {
                 outputEngine.Cancel = true;
@@ -277,10 +277,9 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
 
         /// <summary>
         /// Returns false when the run is cancelled, when the add step fails, or when the data call
-        /// returns a warning. Cancel is checked before and after the data call, and again after
-        /// adding. A warning is kept in ErrorInfo so the caller can report it. Any other status
-        /// that is neither Normal nor Warnning skips the add step and still returns true if not
-        /// cancelled.
+        /// returns a warning or an error. Cancel is checked before and after the data call, and
+        /// again after adding. A warning or an error is kept in ErrorInfo so the caller can
+        /// report it.
         /// </summary>
         private bool OutputHelper<T>(WaitContext context, ReportController.OutputWorkerState state, T document, Func<T, List<BES6500>, bool> addS6500List)
         {
@@ -306,7 +305,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6500
                     return (ret);
                 }
             }
-            else if (dataResult.Status == BusinessStatus.Warnning)
+            else
             {
                 state.ErrorInfo = dataResult;
                 return (ret);
