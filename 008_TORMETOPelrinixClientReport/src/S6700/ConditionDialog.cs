@@ -152,8 +152,13 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
             else if (this.OutputCategoryType == OutputCategoryType.ATJournalization)
             {
                 // Only the ID of the account last accepted on the single-account field or the
-                // range From field is passed. The From field's empty path resets it to 0, and it
-                // is not set when a saved code is loaded.
+                // range From field is passed. The From field's empty path resets it to 0. When no
+                // ID is held, as after a saved code is loaded, the shown code is looked up first.
+                if (m_KozaId == 0 && !this.ValidateKozaCode(this.CodeSetKoza.CodeText, false, true))
+                {
+                    this.CheckValue = false;
+                    return;
+                }
                 this.ReportController.ShowCreateTransferDlg(m_KozaId);
                 this.CheckValue = false;
             }
@@ -373,7 +378,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         private void SelectObject()
         {
             // The Display output type never calls SetEnabled on single items. Moving from Display
-            // to File relies on SetEnabled for each item, not on the control-wide Enabled flag.
+            // to File turns the control-wide Enabled flag back on, then uses SetEnabled for each item.
             switch (this.OutputCategoryType)
             {
                 default:
@@ -391,6 +396,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
                     break;
                 case OutputCategoryType.File:// ファイル
                     this.MultiRadioButtonYoshiki.Enabled = true;
+                    this.MultiCheckBoxOutputItem.Enabled = true;
                     // The index is cast straight from the radio position. Item order in
                     // MultiRadioButtonYoshiki must match the OutputYoshikiType values: 振込一覧表
                     // first, 総合振込依頼書 second.
