@@ -371,8 +371,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         /// </summary>
         private void SetFooterTitle()
         {
-            // Find returns the first Kei row, or null if the account has none; a null leaves the
-            // footer cells as they were.
+            // Find returns the first Kei row, or null if the account has none; a null blanks the
+            // footer cells.
             BES6700 entity = m_DisplayEntity.Find(entity2 => entity2.DataKubun == BES6700.DataKubunType.Kei);
 
             UpdateFootCellValue(entity);
@@ -383,10 +383,16 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
         /// </summary>
         private void UpdateFootCellValue(BES6700 target)
         {
-            // With no total row, the footer keeps the values from the previous account rather than
-            // being blanked.
+            // With no total row, the footer is blanked rather than keeping the values from the
+            // previous account.
             if (target == null)
             {
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("FurikomiKingakuFootCell2", string.Empty);
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("TesuryoFootCell", string.Empty);
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("TesuryoFootCell2", string.Empty);
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("GokeiFootCell2", string.Empty);
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("FurikomiFootCell2", string.Empty);
+                PelrinixInquiryTable.ViewMain.SetFootCellValue("SonotaFootCell2", string.Empty);
                 return;
             }
 

@@ -1174,6 +1174,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
         {
             if (target == null)
             {
+                this.PelrinixInquiryTable.ViewMain.SetFootCellValue("SaikenKingakuFootCell", string.Empty);
                 return;
             }
             string value = ClTool.GetDisplayString(target.Saiken, Digit.Null, NumericEditType.WithoutNegative, false, false);
