@@ -656,6 +656,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
                 // opens only when data exists.
                 PrintSettingsDialog.FormalPrintItemFlags = PrintSettingItemFlags.Size | PrintSettingItemFlags.Near;
                 waitDialog.ShowDialog(parent);
+                waitDialog.Dispose();
                 if (state.IsExistData)
                 {
                     outputEngine.ShowPreviewDailog(null);

@@ -424,6 +424,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
                 else if (methodType == OutputMethodType.Preview)
                 {
                     waitDialog.ShowDialog(parent);
+                    waitDialog.Dispose();
                     // IsExistData is filled by ExecuteOutputAsync while the wait dialog is shown.
                     // It must be read only after ShowDialog returns, and the preview opens only
                     // when there was something to print.

@@ -466,6 +466,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
                     // プレビューでは帳票出力時にデータの存在チェックを行い
                     // データが無い場合はプレビューを表示しないようにする
                     waitFrm.ShowDialog(parent);
+                    waitFrm.Dispose();
 
                     // IsExistData is set by ExecuteOutputAsync while the wait dialog runs, so the
                     // preview opens only after the worker has found data.

@@ -998,6 +998,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
             {
                 // 待機ダイアログの表示
                 dialog.ShowDialog(parent);
+                dialog.Dispose();
                 if (workerState.IsExistData)
                 {
                     // [印刷する]→[印刷ﾌﾟﾚﾋﾞｭｰ](確認" + vbCrLf + vbCrLf + "ﾌﾟﾘﾝﾀの用紙ｻｲｽﾞが変更された場合、表示が乱れることがあります。)
@@ -1094,7 +1095,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
             else
             {
                 workerState.IsExistData = result.Target.ExistData;
-                if (!workerState.IsExistData)
+                if (!workerState.IsExistData && workerState.ErrorInfo == null)
                 {
                     context.SetErrorOnFinish("対象データがありません。", this.Caption, MessageBoxIcon.Asterisk);
                 }
@@ -1165,6 +1166,12 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
                 {
                     return rt;
                 }
+            }
+            else if (results.Status == BusinessStatus.Error)
+            {
+                state.ErrorInfo = results;
+                context.SetErrorOnFinish(results.ErrorMessage, this.Caption);
+                return rt;
             }
 
             //キャンセルされた場合
