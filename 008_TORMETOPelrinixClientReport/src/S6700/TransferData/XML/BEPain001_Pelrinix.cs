@@ -29,6 +29,8 @@ namespace TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML
 
                 this.GrpHdr = new BEGrpHdr_Pelrinix(material.CreationDateTime);
 
+                this.GrpHdr.NbOfTxs = material.RequestForms.Count;
+
                 this.PmtInf = new List<BEPmtInf>
                               {
                                   new BEPmtInf_Pelrinix(material),
@@ -45,9 +47,9 @@ namespace TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML
 
                     this.CreDtTm = creationDateTime;
 
-                    // The group header always counts 1, because the message holds exactly one
-                    // payment information block, not one entry per transaction. The per-payee
-                    // count lives on the payment block instead.
+                    // The count of 1 is only a starting value; the enclosing constructor sets the
+                    // number of transactions in the whole message, which matches the payment
+                    // block's count.
                     this.NbOfTxs = 1;
                 }
             }
