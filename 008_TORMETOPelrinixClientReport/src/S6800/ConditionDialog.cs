@@ -493,6 +493,19 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
                     this.CodeSetKoza.Focus();
                     return false;
                 }
+
+                // 会社口座IDが未取得の場合は検索する
+                if (m_KozaId == 0)
+                {
+                    IsValidate = true;
+                    bool found = ValidateKozaCode(this.CodeSetKoza.CodeText.TrimEnd(), false, true);
+                    IsValidate = false;
+                    if (!found)
+                    {
+                        this.CodeSetKoza.Focus();
+                        return false;
+                    }
+                }
             }
 
             return base.CheckErr();
