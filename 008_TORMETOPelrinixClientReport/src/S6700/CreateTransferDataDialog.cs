@@ -325,8 +325,11 @@ namespace TORMETO.Pelrinix.Client.Report.S6700 {
             }
 
             // ログインキャッシュマスタ同期
-            if (this.SyncCacheMasterOnBankRequestFrom().Status == BusinessStatus.Error)
+            BusinessResult syncResult = this.SyncCacheMasterOnBankRequestFrom();
+            if (syncResult.Status == BusinessStatus.Error) {
+                TormetoMessageBox.ShowExclamation(this, syncResult.ErrorMessage, this.Text);
                 return false;
+            }
 
             // データ抽出
             BusinessEntityResult<List<BES6700>> resultEntity = CPS6700Factory.Create().ReadOutput(m_ClientInfo.CallerId, m_S6700Condition, m_BankAccountInfo);

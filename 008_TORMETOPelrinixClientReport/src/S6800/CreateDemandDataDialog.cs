@@ -294,9 +294,10 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
 
             // 請求書からの最新情報取得
             BusinessResult bsResult = this.SyncCacheMasterOnBankRequestFrom();
-            // No message is shown here when the result is an error; this dialog only stays open.
+            // When the result is an error its message is shown and this dialog stays open.
             if (bsResult.Status == BusinessStatus.Error)
             {
+                TormetoMessageBox.ShowExclamation(this, bsResult.ErrorMessage, this.Text);
                 return false;
             }
 
