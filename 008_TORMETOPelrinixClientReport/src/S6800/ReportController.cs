@@ -489,6 +489,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
                 // Preview runs modally, and the preview window opens only when the worker found
                 // data. Printing runs modelessly as a queued task.
                 dialog.ShowDialog(parent);
+                dialog.Dispose();
                 if (workState.IsExistData)
                 {
                     engine.ShowPreviewDailog(null);
@@ -541,7 +542,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
             {
                 state.IsExistData = result.Target.ExistData;
                 //対象データが無い場合、メッセージを表示する               
-                if (!state.IsExistData)
+                if (!state.IsExistData && state.ErrorInfo == null)
                 {
                     context.SetErrorOnFinish("対象データがありません。", Caption, MessageBoxIcon.Asterisk);
                 }
@@ -575,8 +576,13 @@ namespace TORMETO.Pelrinix.Client.Report.S6800
             {
                 return flag;
             }
-            // Target is read before Status is checked, so an error result must still carry a
-            // non-null Target.
+            // An error result is reported to the user and stops the output before Target is read.
+            if (result.Status == BusinessStatus.Error)
+            {
+                state.ErrorInfo = result;
+                context.SetErrorOnFinish(result.ErrorMessage, Caption);
+                return flag;
+            }
             context.MaximumProgressValue = result.Target.Count;
             if (result.Status == BusinessStatus.Normal)
             {
