@@ -814,9 +814,9 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
             // instead of calling the service again. This only happens on the Excel and text paths;
             // on any other path the field keeps its last value.
             this.CalculateOutputResultExcel = CPS7400Factory.Create().CalculateOutput(this.CallerId, this.CurrentCondition);
-			// UsingZeiritsuList is replaced only when the call succeeds with at least one row. On
-			// failure or on an empty result it keeps whatever it held before, which may still be
-			// null.
+			// UsingZeiritsuList is replaced with the found rates only when the call succeeds with
+			// at least one row. On failure or on an empty result it is left as an empty list.
+			this.UsingZeiritsuList = new List<ZeiritsuUchiwakeSet>();
 			if (this.CalculateOutputResultExcel.Status == BusinessStatus.OK && (this.CalculateOutputResultExcel.Target != null && this.CalculateOutputResultExcel.Target.Count >= 1))
 			{
 				List<ZeiritsuUchiwakeSet> detailList = new List<ZeiritsuUchiwakeSet>();
@@ -1073,7 +1073,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
 			{
 				int counter = 1;
 				// UsingZeiritsuList is only populated by SetUsingZeiritsuList. If that found no
-				// rows the list may be null here, and the foreach would then throw.
+				// rows the list is empty here, and no per-rate columns are added.
 				foreach (ZeiritsuUchiwakeSet set in this.UsingZeiritsuList)
 				{
 
