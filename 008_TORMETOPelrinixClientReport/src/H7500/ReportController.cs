@@ -97,9 +97,14 @@ namespace TORMETO.Pelrinix.Client.Report.H7500
                 outputEngine.Cancel = true;
                 return;
             }
-            // A failed status or a null Target adds no records and does not cancel the engine.
-            // Only a failure inside AddEntityList cancels the output.
-            if (calculateOutput.Status == BusinessStatus.Ok && calculateOutput.Target != null)
+            // A failed status keeps its error for the caller to show. A null Target adds no
+            // records; only a failure inside AddEntityList cancels the output.
+            if (calculateOutput.Status != BusinessStatus.Ok)
+            {
+                workerState.ErrorInfo = calculateOutput;
+                return;
+            }
+            if (calculateOutput.Target != null)
             {
                 OutputEngine engine = workerState.OutputEngine;
                 if (!this.AddEntityList(outputEngine, calculateOutput.Target))

@@ -98,9 +98,13 @@ namespace TORMETO.Pelrinix.Client.Report.S7500
                 }
                 else
                 {
-                    // If the call fails or returns no list, nothing is added and the engine is not
-                    // cancelled.
-                    if (List.Status == BusinessStatus.Ok && List.Target != null && !this.AddEntityList(outputEngine, List.Target))
+                    // If the call fails, its error is kept for the caller to show; if it returns no
+                    // list, nothing is added and the engine is cancelled.
+                    if (List.Status != BusinessStatus.Ok)
+                    {
+                        workerState.ErrorInfo = List;
+                    }
+                    else if (List.Target == null || !this.AddEntityList(outputEngine, List.Target))
                     {
                         outputEngine.Cancel = true;
                     }
