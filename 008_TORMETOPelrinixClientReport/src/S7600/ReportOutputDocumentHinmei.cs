@@ -758,7 +758,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
                                             break;
                                         case BES7600.DataKubunType.Denpyo:
                                         case BES7600.DataKubunType.DenpyoDaihyoHoka:
-                                        case BES7600.DataKubunType.Seikyu:
+                                        case BES7600.DataKubunType.Hi:
                                         case BES7600.DataKubunType.HiDaihyoHoka:
                                         case BES7600.DataKubunType.Ki:
                                         case BES7600.DataKubunType.KiDaihyoHoka:
@@ -771,8 +771,8 @@ namespace TORMETO.Pelrinix.Client.Report.S7600
                                                 context.Item.Value = "免税";
                                             }
                                             break;
-                                        // Any kind not listed above, including Hi, always shows
-                                        // the exemption caption, even when the amount is zero.
+                                        // Any kind not listed above always shows the exemption
+                                        // caption, even when the amount is zero.
                                         default:
                                             context.Item.Value = "免税";
                                             break;
