@@ -1977,6 +1977,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                 // The inner rectangle is added back, so the text below can be drawn inside.
                 origRegion.Union(innerRect);
                 e.Graphics.Clip = origRegion;
+                origRegion.Dispose();
             }
             else
             {
