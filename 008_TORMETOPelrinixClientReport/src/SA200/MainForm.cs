@@ -1274,7 +1274,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA200
                     }
                     else if ( name == "ZaikoTanka" )
                     {
-                        rowCopyData[i] = entity.ZaikoTanka.GetCopyValueString( entity.MaxSuryoKeta );
+                        rowCopyData[i] = entity.ZaikoTanka.GetCopyValueString( entity.TankaKeta );
                     }
                     else if ( name == "ZaikoKingaku" )
                     {
