@@ -1551,12 +1551,12 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
         /// </summary>
         protected override void OnEditZoom()
         {
-            base.OnEditZoom();
             if(this.PelrinixInquiryTable.ViewMain.SelectedArea.Height > 1)
             { 
                 System.Windows.Forms.MessageBox.Show("ズームは１行で",string.Empty,System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Warning);
                 return;
             }
+            base.OnEditZoom();
         }
 
         /// <summary>
@@ -1837,7 +1837,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
                 this.RangeDate.FromIntDate = state.CalcDateFrom;
                 this.RangeDate.ToIntDate = state.CalcDateTo;
 
-                if (this.ReportController.CurrentCondition.SeihinLotKanri == RevOnOffType.On)
+                if (state.SeihinLotKanri == RevOnOffType.On)
                 {
                     this.ReportController.CurrentCondition.IsLotBetsuSyukei = true;
                 }
@@ -2665,6 +2665,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
                 // 元のサイズに戻す
                 region.Union(inflatedRect);
                 e.Graphics.Clip = region;
+                region.Dispose();
             }
             else
             {
