@@ -198,7 +198,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
         {
             // Only product code ranges open the product lookup. Every other item falls through to
             // the base handler.
-            if (e.KomokuID == KomokuID.Saki)
+            if (e.KomokuID == KomokuID.SyohinCD)
             {
                 var result = pelrinixRefDialog.ShowSms(this.BaseMultiOutputRange, e.ReferButton,
                     SakuinSystemType.Pelrinix, SakuinMasterTypeSms.Syohin,
