@@ -657,13 +657,13 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
         /// <param name="gyoType"></param>
         private void SetFooterCellValue(BESA500 entity, short gyoType)
         {
-            // A missing footer entity clears only the Key1 cells. The Gokei line keeps its earlier
-            // values.
+            // A missing footer entity clears only the cells of the line that gyoType selects. The
+            // other line keeps its values.
             if (entity == null)
             {
-                this.PelrinixInquiryTable.ViewMain.SetFootCellValue("Key1Zaikosu", null);
-                this.PelrinixInquiryTable.ViewMain.SetFootCellValue("Key1ZaikoKingaku", null);
-                this.PelrinixInquiryTable.ViewMain.SetFootCellValue("Key1KoseiRitsuZaikoKingaku", null);
+                this.PelrinixInquiryTable.ViewMain.SetFootCellValue(gyoType == 1 ? "GokeiZaikosu" : "Key1Zaikosu", null);
+                this.PelrinixInquiryTable.ViewMain.SetFootCellValue(gyoType == 1 ? "GokeiZaikoKingaku" : "Key1ZaikoKingaku", null);
+                this.PelrinixInquiryTable.ViewMain.SetFootCellValue(gyoType == 1 ? "GokeiKoseiRitsuZaikoKingaku" : "Key1KoseiRitsuZaikoKingaku", null);
             }
             else
             {
