@@ -105,7 +105,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
         {
             var invisibleCellNames = new List<string>();
             //倉庫
-            if (m_Condition.SysInfo.ZaikoKanri == RevOnOffType.On)
+            if (m_Condition.SysInfo.ZaikoKanri == RevOnOffType.Off)
             {
                 invisibleCellNames.Add("SokoTitle");
             }
