@@ -97,7 +97,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
                 {
                     //次に項目の開始行タイトルが来なければ空行を入れる
                     SA500OutputEntity dataNextRow = context.PeekNextRecord() as SA500OutputEntity;
-                    if (dataNextRow.DataKubun != BESA500.DataKubunType.WhileRecordForKey1Code)
+                    if (dataNextRow == null || dataNextRow.DataKubun != BESA500.DataKubunType.WhileRecordForKey1Code)
                     {
                         SA500OutputEntity dataEmptyRow = new SA500OutputEntity(dataRow);
                         dataEmptyRow.RowType = "RowBlank";
