@@ -238,9 +238,9 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
         /// </summary>
         private void CheckOutputDetails_ItemCheckedChanged(object sender, TORMETO.Controls.MultiCheckItemEventArgs e)
         {
-            // Line spacing can be chosen only while tabular output is unchecked. The same rule is
-            // reapplied whenever the output method changes.
-            this.LabeledComboBoxGyoKankaku.Enabled = !TabularChecked;
+            // Line spacing can be chosen only while tabular output is unchecked and the output is
+            // not Web, the same rule that is reapplied whenever the output method changes.
+            this.LabeledComboBoxGyoKankaku.Enabled = OutputHeader.SelectedOutputMethodType != OutputMethodType.Web && !TabularChecked;
         }
         /// <summary>
         /// 出力物変更時（Web出力または標準表以外の時は行間隔を使用不可）
