@@ -299,7 +299,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA700
                             }
                             // 商品コーﾄﾞ＋商品名
                             entity.SyohinCodeMei = (condition.IsScd) ?
-                                    KomokuEdit.EditCode(KomokuID.Lot_No, SysInfo, entity.SyohinCode, entity.SyohinMei) : entity.SyohinMei;
+                                    KomokuEdit.EditCode(KomokuID.Syohin, SysInfo, entity.SyohinCode, entity.SyohinMei) : entity.SyohinMei;
                             break;
 
                         case BESA700.DataKubunType.Key2Total:
