@@ -256,7 +256,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA800
             this.MultiRadioButtonSoko.ClientProcess = null;
             this.FlowLayoutPanelBase.SetFlowBreak(this.MultiRadioButtonSoko, true);
             this.MultiRadioButtonSoko.ItemList.Add(new Controls.TormetoMultiRadioButton.Item("0", "倉庫別に判定する", 24, ""));
-            this.MultiRadioButtonSoko.ItemList.Add(new Controls.TormetoMultiRadioButton.Item("0", "全倉庫で判定する", 24, ""));
+            this.MultiRadioButtonSoko.ItemList.Add(new Controls.TormetoMultiRadioButton.Item("1", "全倉庫で判定する", 24, ""));
             this.MultiRadioButtonSoko.LabeledLineVisible = true;
             this.MultiRadioButtonSoko.Location = new System.Drawing.Point(0, 74);
             this.MultiRadioButtonSoko.Margin = new System.Windows.Forms.Padding(0, 9, 0, 0);
