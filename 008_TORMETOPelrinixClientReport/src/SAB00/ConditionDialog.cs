@@ -503,7 +503,7 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
 
         #region 分類項目イベント
         /// <summary>
-        /// Only the Goto key is checked here, and only the Betu key in the next handler.
+        /// Both keys are checked here together, and only the Betu key in the next handler.
         /// SetCheckBoxLot checks both keys together.
         /// </summary>
         private void PelrinixBunruiItems_Key1TextChanged(object sender, EventArgs e)
@@ -511,7 +511,8 @@ namespace TORMETO.Pelrinix.Client.Report.SAB00
             if (m_InitializeFlg) return;
             if (ReportController.SysInfo.ZaikoKanri == RevOnOffType.On || LabeledComboBoxSort.SelectedIndex == 0)
             {
-                if (PelrinixBunruiItems.SelectIDGoto == KomokuID.SyohinCD)
+                if (PelrinixBunruiItems.SelectIDGoto == KomokuID.SyohinCD &&
+                    PelrinixBunruiItems.SelectIDBetu == KomokuID.Lot)
                 {
                     CheckBoxConditionLot.Enabled = false;
                 }
