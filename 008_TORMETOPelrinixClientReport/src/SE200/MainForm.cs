@@ -399,7 +399,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                         node = PelrinixInquiryTable.TreeView.Nodes.FindOnBinary(key.Key1Code);
                         if (node == null)
                         {
-                            keyText = KomokuEdit.EditCode(KomokuID.HokankashoBunrui, ReportController.SysInfo, key.Key1Code, key.Key1Mei1);
+                            keyText = KomokuEdit.EditCode(ReportController.CurrentCondition.Key1, ReportController.SysInfo, key.Key1Code, key.Key1Mei1);
                             node = PelrinixInquiryTable.TreeView.Nodes.Add(key.Key1Code, keyText);
                             node.Tag = key.Key1Code;
                         }
