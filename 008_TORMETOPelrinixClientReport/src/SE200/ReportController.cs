@@ -441,8 +441,8 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
                 return (engine.ExecuteCurrentDocument().Status == BusinessStatus.Ok);
             };
 
-            // Any false result, whether from cancellation, a failed document write or a failed
-            // engine run, sets Cancel so no partial document is kept.
+            // Any false result, whether from cancellation, a refused calculation, a failed document
+            // write or a failed engine run, sets Cancel so no partial document is kept.
             if (!OutputHelper(context, (OutputWorkerState)workerState, outputEngine, addSE200List))
             {
                 outputEngine.Cancel = true;
@@ -507,6 +507,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200
             {
                 // 集計の断り（キー・出力範囲の項目）は呼び出し側が表示します
                 state.ErrorInfo = calculateResult;
+                return result;
             }
 
             //--中断処理--
