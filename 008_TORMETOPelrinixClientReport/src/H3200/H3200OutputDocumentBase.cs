@@ -942,9 +942,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
                     }
                     else if (context.Item.Name == "LotLimit")
                     {
-                        // Unlike the lot-based key columns, this writes the integer even when the
-                        // expiry is empty.
-                        context.Item.Value = (int)record.LotLimit;
+                        context.Item.Value = (record.LotLimit == IntDate.Empty) ? (object)string.Empty : (int)record.LotLimit;
                     }
                     else if (context.Item.Name == "Juchubi")
                     {

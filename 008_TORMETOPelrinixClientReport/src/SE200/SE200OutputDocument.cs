@@ -378,7 +378,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE200 {
 				}
 				else if (context.Item.Name == "LotLimit")
 				{
-					context.Item.Value = (int)record.LotLimit;
+					context.Item.Value = record.LotLimit == IntDate.Empty ? (object)string.Empty : (int)record.LotLimit;
 				}
 			}
 

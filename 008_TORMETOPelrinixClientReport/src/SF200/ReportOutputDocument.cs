@@ -296,7 +296,7 @@ namespace TORMETO.Pelrinix.Client.Report.SF200
                     } else if (context.Item.Name == "DataKubun") {
                         context.Item.Value = (int)outputEntity.DataKubun;
                     } else if (context.Item.Name == "LotLimit") {
-                        context.Item.Value = (int)outputEntity.LotLimit;
+                        context.Item.Value = outputEntity.LotLimit == IntDate.Empty ? (object)string.Empty : (int)outputEntity.LotLimit;
                     }
                 }
             }
