@@ -856,7 +856,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
                             //  コード付き名称使用
                             if (this.ReportController.CurrentCondition.IsScd)
                             {
-                                args.NewValue = KomokuEdit.EditCode(KomokuID.Syukasaki,
+                                args.NewValue = KomokuEdit.EditCode(KomokuID.Syohin,
                                                                         this.ReportController.SysInfo,
                                                                         be.Key3Code, be.Key3Mei1, be.Key3Mei2);
                             }
@@ -1119,11 +1119,17 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
                     {
                         // SyukasakiKey and SyohinKey both read the single Key3Cell width,
                         // whichever of them is currently in use.
-                        komoku.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns[0].Cells["Key3Cell"].TextWidth;
+                        if ((this.ReportController.CurrentCondition).Key2 == KomokuID.Syukasaki)
+                        {
+                            komoku.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns[0].Cells["Key3Cell"].TextWidth;
+                        }
                     }
                     else if (komokuName == "SyohinKey")
                     {
-                        komoku.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns[0].Cells["Key3Cell"].TextWidth;
+                        if ((this.ReportController.CurrentCondition).Key2 == this.ReportController.Torihikisaki)
+                        {
+                            komoku.ColumnWidth = this.PelrinixInquiryTable.ViewMain.HeadColumns[0].Cells["Key3Cell"].TextWidth;
+                        }
                     }
                     else if (komokuName == "TreeView")
                     {
