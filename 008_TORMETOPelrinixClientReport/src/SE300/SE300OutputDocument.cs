@@ -470,7 +470,7 @@ namespace TORMETO.Pelrinix.Client.Report.SE300
 						// 預り先名称見出し／出荷先名称見出し
 						// 基本線の長さに合わせるために表示桁数の文字列を切り出して合計の文字列長で長さを調整する
 						String Text = KomokuEdit.EditCode(
-											KomokuID.MasterTorihikisaki2,
+											key2,
 											t_dp_header[ 0 ].SysInfo ,
 											T_RP_RecordEntity.Key3Code , T_RP_RecordEntity.Key3Mei1);
 
