@@ -98,8 +98,8 @@ namespace TORMETO.Pelrinix.Client.Report.SF300
             OutputItem soko = editor.GetHeaderItem("SokoTitle");
             OutputItem others = editor.GetHeaderItem("TitleOther");
 
-            // This width is replaced below; it also needs others.Width to parse as a number.
-            soko.Width = (printAreaWidth - float.Parse(others.Width)).ToString();
+            // This width is replaced below.
+            soko.Width = printAreaWidth.ToString();
 
             // Clearing the digit count makes the explicit width below decide the warehouse
             // header's size.
