@@ -255,6 +255,16 @@ namespace TORMETO.Acc.Journal.Tests
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
                     controller.OutputCondition.OtherOutputCondition.IsTabular = true;
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    // 税率別内訳 to a text file for a month with no slip: no row and no rate, and the file is still written.
+                    // CreateTextFile reads the rows and rates before it asks for the file; the test does the same, then writes the file.
+                    controller.CurrentCondition.IsZeiritsuUchiwake = true;
+                    controller.CurrentCondition.CalcDateFrom = new IntDate(20230401);
+                    controller.CurrentCondition.CalcDateTo = new IntDate(20230430);
+                    string csv = System.IO.Path.ChangeExtension(pdf, ".csv");
+                    controller.GetType().GetMethod("SetUsingZeiritsuList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                    Assert.True(controller.OutputToTextFile(csv).Status == BusinessStatus.Ok);
+                    System.IO.File.Delete(csv);
                     form.Close();
                 });
         }
