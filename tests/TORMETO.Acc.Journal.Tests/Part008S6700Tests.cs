@@ -232,6 +232,34 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>The pain.001 file of two transfers counts both in its group header, as its payment block does (#146).</summary>
+        [Fact]
+        public void S6700TransferDataOfTwoTransfersCountsBothInItsGroupHeader()
+        {
+            Part008hTests.InDataArea(OneTransfer +
+                "INSERT INTO PelrinixShiresaki VALUES ('S02', '二番工業', NULL, NULL, NULL);" +
+                "INSERT INTO PelrinixShiresakiFurikomi VALUES ('S02', '001', '0001', '一番銀行', 'ｲﾁﾊﾞﾝ', '101', '本店', 'ﾎﾝﾃﾝ', 1, '1111111', 'ﾆﾊﾞﾝｺｳｷﾞｮｳ', 7, NULL, 0);" +
+                "INSERT INTO PelrinixShiharaiTegata VALUES (2, 1, 20240425, 'S02', 5, 0, 5000, NULL, NULL, 0, 0, NULL, NULL, NULL, NULL);",
+                (callerId, host) =>
+                {
+                    var form = Part008hTests.LaunchView<TORMETO.Pelrinix.Client.Report.S6700.MainForm>(host, "S6700", callerId);
+                    var controller = (PelrinixReportControllerBase<BES6700Condition>)form.ReportController;
+                    controller.CurrentCondition.Furikomibi = new IntDate(20240425);
+                    var account = new TORMETO.Acc.BusinessEntity.BEBankAccountInformation
+                    {
+                        BankAccount = new TORMETO.Acc.BusinessEntity.BEBankAccount { Code = "001", AccountNumber = "1234567", ConsignmentNumber = "12345", ConsignmentKana = "ﾃｽﾄｼｮｳｼﾞ" },
+                        BankInformation = new TORMETO.Acc.BusinessEntity.BEBankInformation { Bank = new TORMETO.Acc.BusinessEntity.BEBank { Code = "0001", Kana = "ｲﾁﾊﾞﾝ" }, BankBranch = new TORMETO.Acc.BusinessEntity.BEBankBranch { Code = "101", Kana = "ﾎﾝﾃﾝ" } },
+                    };
+                    var transfers = CPS6700Factory.Create().ReadOutput(callerId, controller.CurrentCondition, account).Target;
+                    var day = new System.DateTime(2024, 4, 25);
+                    var xml = XDocument.Parse(new TORMETO.Pelrinix.Client.Report.S6700.TransferData.XmlCreator(transfers, account, day, controller.SysInfo, 15000, day).CreateTransferData());
+                    XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+                    var message = xml.Root.Element(ns + "CstmrCdtTrfInitn");
+                    form.Close();
+                    Assert.Equal("2/2", (string)message.Element(ns + "GrpHdr").Element(ns + "NbOfTxs") + "/" + (string)message.Element(ns + "PmtInf").Element(ns + "NbOfTxs"));
+                });
+        }
+
         [Fact]
         public void S6700ListsTheTransfersOfAnAccountWhoseFeesAreNotEnteredAndItsPdfKeyEndsInTheOutput()
         {
