@@ -245,6 +245,8 @@ namespace TORMETO.Acc.Journal.Tests
                         rows.Target.Select(r => r.DataKubun).ToArray());
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
+                    // the product's code is shown in the product code's 13 digits before its name
+                    Assert.Contains("A1             商品A1", string.Join("\n", PdfText.Rows(pdf)));
                     form.Close();
                 });
         }
