@@ -103,6 +103,66 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
+        /// <summary>倉庫別・商品順: the keys' "..." picks 商品 as the first key; the expired-lot box stays open unless ロット is the second key.</summary>
+        [Fact]
+        public void SAB00ClosesTheExpiredLotBoxOnlyForProductThenLotKeys()
+        {
+            Part008aTests.InDataArea(
+                "UPDATE PelrinixSysInfo SET ZaikoKanri = 0, LotOption = 1;" +
+                "INSERT INTO PelrinixSyohin (SyohinCode, SyohinMei, YukoKikanTo) VALUES ('A1', '商品A1', 20240331);" +
+                "INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, LotYukoKigen, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', 'L1', NULL, '商品A1', '個', 10, 0, 120, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SAB00.MainForm>(host, "SAB00", callerId);
+                    var controller = (PelrinixReportControllerBase<BESAB00Condition>)((PelrinixReportViewFormBase)form).ReportController;
+                    controller.CurrentCondition.Order = KomokuID.TanaKey;
+                    controller.CurrentCondition.Key2 = KomokuID.None;
+                    controller.CurrentCondition.Key3 = KomokuID.SyohinCD;
+                    int[] pick = null; // the key's row and the item picked in the keys' choice
+                    var enabled = new System.Collections.Generic.List<bool>();
+                    bool answered = false;
+                    using (var timer = new Timer { Interval = 50 })
+                    using (var keysTimer = new Timer { Interval = 50 })
+                    {
+                        // a timer does not tick again while its Tick runs, so the keys' choice is answered by its own
+                        keysTimer.Tick += (sender, e) =>
+                        {
+                            Form keys = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !(f is PelrinixReportConditionDialogBase));
+                            if (keys != null && pick != null)
+                            {
+                                Part004bTests.AllControls(keys).OfType<ComboBox>().ElementAt(pick[0]).SelectedIndex = pick[1];
+                                pick = null;
+                                ((Button)keys.AcceptButton).PerformClick();
+                            }
+                        };
+                        keysTimer.Start();
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<PelrinixReportConditionDialogBase>().FirstOrDefault(f => f.Visible && f.Modal);
+                            if (dialog == null || answered)
+                            {
+                                return;
+                            }
+                            answered = true;
+                            Button choose = Part004bTests.AllControls(dialog.Controls.Find("PelrinixBunruiItems", true).Single()).OfType<Button>().Single();
+                            Control lot = dialog.Controls.Find("CheckBoxConditionLot", true).Single();
+                            // 商品 as the first key (second key 商品), then ロット as the second, then 商品分類１ and 商品 again as the first
+                            foreach (int[] step in new[] { new[] { 0, 1 }, new[] { 1, 1 }, new[] { 0, 2 }, new[] { 0, 1 } })
+                            {
+                                pick = step;
+                                choose.PerformClick();
+                                enabled.Add(lot.Enabled);
+                            }
+                            dialog.BeginInvoke(new Action(dialog.Close));
+                        };
+                        timer.Start();
+                        controller.ShowConditionDialog(form);
+                    }
+                    Assert.Equal(new[] { true, false, true, false }, enabled);
+                    form.Close();
+                });
+        }
+
         [Fact]
         public void SAB00StartsWithItsWarehouseTreeAtItsDesignedWidth()
         {
