@@ -261,5 +261,37 @@ namespace TORMETO.Acc.Journal.Tests
                 });
             }
         }
+
+        /// <summary>SE300 by ship-to with codes shown, product code width 4 and ship-to width 6: the product lines under 管理No show the product's code padded to the product's width.</summary>
+        [Fact]
+        public void SE300ShowsTheProductCodeByTheProductsCodeWidth()
+        {
+            Part008Tests.InDataArea(20260401, Stock + "UPDATE PelrinixSysInfo SET SyohinKeta = 4, TokuisakiKeta = 6;", (callerId, host, pdf) =>
+            {
+                var seen = new List<string>();
+                var form = Launch<PelrinixReportViewFormBase>(host, "SE300", callerId, Answer(20261201, 20261231, null, KomokuID.TorihikisakiSyu_SaikikaiYoteibi, null), seen);
+                Assert.Empty(seen);
+                TormetoView view = Part004bTests.AllControls(form).OfType<TormetoView>().Single();
+                string[] key3 = Enumerable.Range(0, view.DataRowCount).Select(row => view.GetFormatCellString(row, "Key3Cell").Trim()).ToArray();
+                form.Close();
+                Assert.Contains("A1    商品A1", key3);
+            });
+        }
+
+        /// <summary>SE200 with 在庫管理 on, 毎 倉庫 and the warehouse code width 4: the tree's warehouse reads its code padded to that width, then its name.</summary>
+        [Fact]
+        public void SE200WithStockManagementOnCaptionsItsKeyByTheKeysCodeWidth()
+        {
+            Part008Tests.InDataArea(20260401, Stock + "UPDATE PelrinixSysInfo SET ZaikoKanri = 1, SokoKeta = 4;", (callerId, host, pdf) =>
+            {
+                var seen = new List<string>();
+                var form = Launch<PelrinixReportViewFormBase>(host, "SE200", callerId, Answer(20261201, 20261231, KomokuID.SokoCode, KomokuID.Key2ShohinName, null), seen);
+                Assert.Empty(seen);
+                TreeView tree = Part004bTests.AllControls(form).OfType<TreeView>().Single();
+                string[] nodes = tree.Nodes.Cast<TreeNode>().Select(node => node.Text).ToArray();
+                form.Close();
+                Assert.Equal(new[] { "01    本社倉庫" }, nodes);
+            });
+        }
     }
 }
