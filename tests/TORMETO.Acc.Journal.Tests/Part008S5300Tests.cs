@@ -60,6 +60,29 @@ namespace TORMETO.Acc.Journal.Tests
                     controller.ViewDataList.AddRange(form.ViewDocument.S5300Result);
                     Assert.Equal(BES5300.PrintType.Ren, controller.CurrentCondition.PrintType);
                     Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+
+                    // the supplier range's search, cancelled, leaves the code typed in the condition dialog
+                    string from = null;
+                    timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList().ForEach(f =>
+                    {
+                        var range = f.Controls.Find("RangeCodeSetShire", true).OfType<TORMETO.Pelrinix.UIParts.Code.PelrinixRangeCodeSet>().FirstOrDefault();
+                        if (range == null)
+                        {
+                            if (!(f is TORMETO.Pelrinix.Common.PelrinixRefDialog)) shown.Add(f.Text);
+                            f.Close();
+                        }
+                        else if (from == null)
+                        {
+                            from = "";
+                            f.BeginInvoke((Action)(() => { range.FromCodeText = "R02"; range.FromReferButton.PerformClick(); from = range.FromCodeText; f.Close(); }));
+                        }
+                    });
+                    timer.Start();
+                    controller.ShowConditionDialog(form);
+                    timer.Stop();
+                    Assert.True(shown.Count == 0, string.Join(" / ", shown));
+                    Assert.Equal("R02", from);
                     form.Close();
                 });
         }
