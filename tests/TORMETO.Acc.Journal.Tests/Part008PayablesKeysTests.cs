@@ -86,6 +86,30 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "K1 国内" }, Nodes(form));
                 Assert.Equal("K1/G1/S01/20260430 K1/G1/S01/20260531", shown());
                 Assert.Matches("^■G1 +東日本$", Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "Key2MeiCell_KOTEI")[0].Trim());
+                // another code typed over G1, then G1 picked again with F8 from the reference dialog: the box shows G1 again
+                string box = null;
+                using (var refTimer = new Timer { Interval = 50 })
+                {
+                    refTimer.Tick += (sender, e) =>
+                    {
+                        var refDialog = Application.OpenForms.OfType<PelrinixRefDialog>().FirstOrDefault(f => f.Visible);
+                        if (refDialog != null)
+                        {
+                            Part004bTests.AllControls(refDialog).OfType<ListView>().Single().Items[0].Selected = true;
+                            Part004bTests.AllControls(refDialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        }
+                    };
+                    refTimer.Start();
+                    Assert.Empty(Part008KeysTests.Condition(form, dialog =>
+                    {
+                        var group = (TormetoCodeSet)dialog.Controls.Find("CodeSetBumonGroup", true).Single();
+                        group.CodeTextBox.Focus();
+                        group.CodeTextBox.Text = "G2";
+                        typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(group.CodeTextBox, new object[] { new Message(), Keys.F8 });
+                        box = group.CodeText;
+                    }));
+                }
+                Assert.Equal("G1", box);
                 form.Close();
             });
         }
