@@ -166,13 +166,29 @@ namespace TORMETO.Acc.Journal.Tests
                 (callerId, host, pdf) =>
                 {
                     var seen = new List<string>();
+                    var told = new List<string>();
                     var form = Part008StockKeysTests.Launch<PelrinixReportViewFormBase>(host, "S6400", callerId, dialog =>
                     {
                         var period = (TORMETO.Controls.TormetoRangeDate)dialog.Controls.Find("RangeDate", true).Single();
                         period.FromIntDate = new IntDate(20240501);
                         period.ToIntDate = new IntDate(20240531);
+                        // a 部門グループ code not on file, typed and left: it is refused with a message, not dropped unsaid
+                        var group = (TORMETO.Controls.TormetoCodeSet)dialog.Controls.Find("CodeSetBumonGroup", true).Single();
+                        using (var timer = new Timer { Interval = 50 })
+                        {
+                            timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f != dialog).ToList().ForEach(box =>
+                            {
+                                told.Add(Convert.ToString(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box)));
+                                box.Close();
+                            });
+                            timer.Start();
+                            group.CodeTextBox.Focus();
+                            group.CodeTextBox.Text = "G9";
+                            typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(group.CodeTextBox, new object[] { Keys.Tab });
+                        }
                     }, seen);
                     Assert.Empty(seen);
+                    Assert.Equal(new[] { "部門グループが登録されていません。" }, told);
                     // 支払予定 on the screen and in the PDF (F10) reads as 精算日 does
                     Assert.Equal("2024/05/31", Part008ScreenTests.Column(Part008ScreenTests.Grid(form), "CellShiharaiYoteibi")[0].Trim());
                     Assert.Empty(Part008OutputKeysTests.Press(form, Keys.F10, pdf));
