@@ -182,6 +182,19 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void SA500HeadsItsPrintWithTheWarehouseWhereStockManagementIsOn()
+        {
+            InDataArea("UPDATE PelrinixSysInfo SET ZaikoKanri = 1; INSERT INTO PelrinixZaiko (SokoCode, SyohinCode, LotNo, SyohinMei, Tani, Suryo, SuryoKeta, HyokaTanka, TankaKeta) VALUES ('01', 'A1', '', '商品A1', '個', 10, 0, 100, 0);",
+                (callerId, host, pdf) =>
+                {
+                    var form = Part008Tests.LaunchView<TORMETO.Pelrinix.Client.Report.SA500.MainForm>(host, "SA500", callerId);
+                    AssertPdf(((PelrinixReportControllerBase<BESA500Condition>)((PelrinixReportViewFormBase)form).ReportController).OutputToFile(pdf), pdf);
+                    form.Close();
+                    Assert.Contains("倉庫計", PdfText.Read(pdf));
+                });
+        }
+
+        [Fact]
         public void SA600ListsTheBookStockToCountAndPrintsItToPdf()
         {
             InDataArea(
