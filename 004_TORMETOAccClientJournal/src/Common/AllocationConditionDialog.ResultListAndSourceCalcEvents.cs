@@ -224,10 +224,10 @@ namespace TORMETO.Acc.Client.Journal.Common
                 this.CalcCondition.AllocationBasisId = subject.Id;
                 // A basis saved as None falls back to the initial basis derived from its
                 // calculation account and calculation code.
-                this.CalcCondition.AllocationBasis = subject.AllocationBasis != AllocationBasis.None ? subject.AllocationBasis : ClCommon.ClTool.GetInitialAllocationBasisForResult((int)subject.CalcKmkId, subject.CalculationCode);
-                this.CalcCondition.CalcKmkId = (int)subject.CalcKmkId;
-                this.CalcCondition.CalcHojoId = (int)subject.CalcHojoId;
-                this.CalcCondition.CalcShoId = (int)subject.CalcShoId;
+                this.CalcCondition.AllocationBasis = subject.AllocationBasis != AllocationBasis.None ? subject.AllocationBasis : ClCommon.ClTool.GetInitialAllocationBasisForResult(subject.CalcKmkId, subject.CalculationCode);
+                this.CalcCondition.CalcKmkId = subject.CalcKmkId;
+                this.CalcCondition.CalcHojoId = subject.CalcHojoId;
+                this.CalcCondition.CalcShoId = subject.CalcShoId;
                 this.CalcCondition.CalculationCode = subject.CalculationCode;
                 // The radio shows only None or Kmk, whatever non-None basis is stored in
                 // CalcCondition.
@@ -328,7 +328,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // 表示設定種類ごとにCalcConditionに値を設定する
                 if (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.KamokuItem)
                 {
-                    CalcCondition.CalcKmkId = (int)this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.KmkId;
+                    CalcCondition.CalcKmkId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.KmkId;
 
                     // The ids stored depend on the account's data type. StringNumber and
                     // StringAlphabet keep no sub ids. StirngAlphabetNumber and Day keep the Hojo
@@ -344,13 +344,13 @@ namespace TORMETO.Acc.Client.Journal.Common
                         case DataType.StirngAlphabetNumber:
                         case DataType.Day:
 
-                            CalcCondition.CalcHojoId = (int)this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
+                            CalcCondition.CalcHojoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
                             CalcCondition.CalcShoId = 0;
                             break;
                         case DataType.AlphabetNumber:
 
-                            CalcCondition.CalcHojoId = (int)this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.Hojo.CyuId;
-                            CalcCondition.CalcShoId = (int)this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
+                            CalcCondition.CalcHojoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.Hojo.CyuId;
+                            CalcCondition.CalcShoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
                             break;
                         default:
                             // Any other data type on an account row is rejected rather than saved

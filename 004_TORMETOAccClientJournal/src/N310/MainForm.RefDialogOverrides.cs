@@ -131,7 +131,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             //アカコンポーネントの入力者抽出条件をセット
             m_ConditionEx.BuCondition =
-                new BuCondition() { BuId = (m_Bu != null) ? (int)m_Bu.Id : 0 };
+                new BuCondition() { BuId = (m_Bu != null) ? m_Bu.Id : 0 };
             m_ConditionEx.ConditionData.AreaUserList.Clear();
             m_ConditionEx.ConditionData.AreaUserList.AddRange(Controller.AreaUserList);
 
@@ -558,7 +558,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 }
                                 else
                                 {
-                                    hojoTaxClassId = (int)drKmk.DrTaxClassId;
+                                    hojoTaxClassId = drKmk.DrTaxClassId;
                                 }
                             }
 
@@ -612,7 +612,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 }
                                 else
                                 {
-                                    hojoTaxClassId = (int)crKmk.CrTaxClassId;
+                                    hojoTaxClassId = crKmk.CrTaxClassId;
                                 }
                             }
 
