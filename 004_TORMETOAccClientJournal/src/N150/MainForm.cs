@@ -2446,15 +2446,15 @@ namespace TORMETO.Acc.Client.Journal.N150
                 // children only need the lock checks.
                 if (treeData.TreeItems.Count == 0)
                 {
-                    bool bln = m_Controller.IsMoneyCopyKmk(bePastZanReport.Kmk);
+                    bool isMoneyCopyKmk = m_Controller.IsMoneyCopyKmk(bePastZanReport.Kmk);
 
-                    bool ln2 =
+                    bool isEditable =
                         this.ViewDocument.IsLocked &&
                         bePastZanReport.MgrLockType == MasterLockType.None &&
                         bePastZanReport.BuLockType == MasterLockType.None &&
                         bePastZanReport.KmkLockType == MasterLockType.None;
 
-                    e.CommandItem.Enabled = bln && ln2;
+                    e.CommandItem.Enabled = isMoneyCopyKmk && isEditable;
                     return;
                 }
 
