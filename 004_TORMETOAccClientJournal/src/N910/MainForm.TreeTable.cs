@@ -639,16 +639,16 @@ namespace TORMETO.Acc.Client.Journal.N910
             object total = TreeTable.GetCellValue(index, "CellMoney");
             // A blank total counts as 0, and with 0 no confirmation is shown because there is
             // nothing to redistribute.
-            decimal bb = 0;
+            decimal beforeTotal = 0;
             if (total != null)
             {
-                bb = (decimal)total;
+                beforeTotal = (decimal)total;
             }
 
             // Confirmation is asked only when there is a non-zero total and
             // IsDistributionModeChangeByConfirming is set, because the monthly amounts are
             // recalculated from that total.
-            if ((bb != 0) && IsDistributionModeChangeByConfirming)
+            if ((beforeTotal != 0) && IsDistributionModeChangeByConfirming)
             {
                 // 金額がゼロでは無い場合は確認メッセージを表示する。
                 if (!TormetoMessageBox.ShowQuestion(
@@ -670,7 +670,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             beBudgetKmk.DistributionMode = distributionMode;
 
             // 月別金額を更新
-            CalculateMonthlyMoney(beBudgetKmk, bb);
+            CalculateMonthlyMoney(beBudgetKmk, beforeTotal);
 
             return RefreshState.Execute;
         }
@@ -687,36 +687,36 @@ namespace TORMETO.Acc.Client.Journal.N910
             object total = TreeTable.GetCellValue(index, "CellMoney");
 
             // 変更前の合計金額計算
-            decimal bb = beBudgetKmk.BudgetMonthlyItemList.Sum(target => target.Money);
+            decimal beforeTotal = beBudgetKmk.BudgetMonthlyItemList.Sum(target => target.Money);
 
-            decimal cc;  // 変更後の値
+            decimal afterTotal;  // 変更後の値
 
             if (total != null)
             {
-                cc = (decimal)total;
+                afterTotal = (decimal)total;
             }
             else
             {
                 // ブランクになっている場合は、0を代入してから変更チェックを行う
-                if (MoneyTool.RoundOffUnit(bb, ViewDocument.MonetaryUnitType).ToString("F0").Length > 12)
+                if (MoneyTool.RoundOffUnit(beforeTotal, ViewDocument.MonetaryUnitType).ToString("F0").Length > 12)
                 {
                     // 表示桁より大きい値があったときは、表示する
                     return RefreshState.Execute;
                 }
                 // Otherwise a blank is read as an explicit 0, which clears the monthly amounts
                 // when the old total was non-zero.
-                cc = Decimal.Zero;
+                afterTotal = Decimal.Zero;
             }
 
             // An unchanged total skips the recalculation so rounding in the monthly spread is not
             // redone needlessly.
-            if (cc == bb)
+            if (afterTotal == beforeTotal)
             {
                 return RefreshState.Cancel;
             }
 
             // 合計金額を反映
-            CalculateMonthlyMoney(beBudgetKmk, cc);
+            CalculateMonthlyMoney(beBudgetKmk, afterTotal);
 
             return RefreshState.Execute;
         }
