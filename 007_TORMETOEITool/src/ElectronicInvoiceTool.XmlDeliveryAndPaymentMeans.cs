@@ -45,9 +45,9 @@ namespace TORMETO.EITool
         /// <returns>作成された住所行</returns>
         static InvoiceXmlElement CreateTaxRepresentativeAddressLine(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.AddressLineNames.AddressLine);
-            c.AppendCbcChild(CreateTaxRepresentativeLine(target, xmlDocument), true);
-            return c;
+            var xmlAddressLine = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.AddressLineNames.AddressLine);
+            xmlAddressLine.AppendCbcChild(CreateTaxRepresentativeLine(target, xmlDocument), true);
+            return xmlAddressLine;
         }
 
         /// <summary>
@@ -75,9 +75,9 @@ namespace TORMETO.EITool
         /// <returns>作成された国</returns>
         static InvoiceXmlElement CreateTaxRepresentativeCountry(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.CountryNames.Country);
-            c.AppendCbcChild(CreateTaxRepresentativeCountryIdentificationCode(target, xmlDocument), true);
-            return c;
+            var xmlCountry = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PostalAddressNames.CountryNames.Country);
+            xmlCountry.AppendCbcChild(CreateTaxRepresentativeCountryIdentificationCode(target, xmlDocument), true);
+            return xmlCountry;
         }
 
         /// <summary>
@@ -109,10 +109,10 @@ namespace TORMETO.EITool
         {
             // The company ID and TaxScheme are always appended as required children. The company
             // ID may still be an empty placeholder when TAXId is blank.
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.PartyTaxScheme);
-            c.AppendCbcChild(CreateTaxRepresentativeTaxSchemeCompanyId(target, xmlDocument), true);
-            c.AppendCacChild(CreateTaxRepresentativeTaxScheme(target, xmlDocument), true);
-            return c;
+            var xmlPartyTaxScheme = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.PartyTaxScheme);
+            xmlPartyTaxScheme.AppendCbcChild(CreateTaxRepresentativeTaxSchemeCompanyId(target, xmlDocument), true);
+            xmlPartyTaxScheme.AppendCacChild(CreateTaxRepresentativeTaxScheme(target, xmlDocument), true);
+            return xmlPartyTaxScheme;
         }
 
         /// <summary>
@@ -140,9 +140,9 @@ namespace TORMETO.EITool
         /// <returns>作成された税タイプ</returns>
         static InvoiceXmlElement CreateTaxRepresentativeTaxScheme(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.TaxSchemeNames.TaxScheme);
-            c.AppendCbcChild(CreateTaxRepresentativeTaxSchemeId(target, xmlDocument), true);
-            return c;
+            var xmlTaxScheme = CreateXmlCacElement(xmlDocument, InvoiceElementNames.TaxRepresentativePartyNames.PartyTaxSchemeNames.TaxSchemeNames.TaxScheme);
+            xmlTaxScheme.AppendCbcChild(CreateTaxRepresentativeTaxSchemeId(target, xmlDocument), true);
+            return xmlTaxScheme;
         }
 
         /// <summary>
@@ -168,19 +168,19 @@ namespace TORMETO.EITool
         /// <returns>作成された配送</returns>
         static InvoiceXmlElement CreateDelivery(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.Delivery);
-            var r0 = c.AppendCbcChild(CreateActualDeliveryDate(target, xmlDocument), false);
-            var r1 = c.AppendCacChild(CreateDeliveryLocation(target, xmlDocument), false);
-            var r2 = c.AppendCacChild(CreateDeliveryParty(target, xmlDocument), false);
+            var xmlDelivery = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.Delivery);
+            var hasActualDeliveryDate = xmlDelivery.AppendCbcChild(CreateActualDeliveryDate(target, xmlDocument), false);
+            var hasDeliveryLocation = xmlDelivery.AppendCacChild(CreateDeliveryLocation(target, xmlDocument), false);
+            var hasDeliveryParty = xmlDelivery.AppendCacChild(CreateDeliveryParty(target, xmlDocument), false);
             // If none of the date, location or party appends reports true, the partly built
             // Delivery is thrown away and an empty Delivery placeholder is returned instead. Any
             // new child added here must also feed into this check, or a Delivery holding only that
             // child would be replaced.
-            if (!(r0 || r1 || r2))
+            if (!(hasActualDeliveryDate || hasDeliveryLocation || hasDeliveryParty))
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.Delivery);
             }
-            return c;
+            return xmlDelivery;
         }
 
         /// <summary>
@@ -208,19 +208,19 @@ namespace TORMETO.EITool
         /// <returns>作成された配送場所</returns>
         static InvoiceXmlElement CreateDeliveryLocation(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.DeliveryLocation);
-            var c0 = CreateDeliveryLocationId(target, xmlDocument);
-            c0?.AppendCbcAttribute(CreateDeliveryLocationIdAttributeSchemeId(target, xmlDocument), false);
-            var r0 = c.AppendCbcChild(c0, false);
-            var r1 = c.AppendCacChild(CreateDeliveryAddress(target, xmlDocument), false);
+            var xmlDeliveryLocation = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.DeliveryLocation);
+            var xmlId = CreateDeliveryLocationId(target, xmlDocument);
+            xmlId?.AppendCbcAttribute(CreateDeliveryLocationIdAttributeSchemeId(target, xmlDocument), false);
+            var hasId = xmlDeliveryLocation.AppendCbcChild(xmlId, false);
+            var hasAddress = xmlDeliveryLocation.AppendCacChild(CreateDeliveryAddress(target, xmlDocument), false);
             // Location collapses to an empty placeholder only when neither the ID append nor the
             // Address append reports true. The schemeID attribute alone does not keep the
             // location.
-            if (!(r0 || r1))
+            if (!(hasId || hasAddress))
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.DeliveryLocation);
             }
-            return c;
+            return xmlDeliveryLocation;
         }
 
         /// <summary>
@@ -267,26 +267,26 @@ namespace TORMETO.EITool
         /// <returns>作成された配送先住所</returns>
         static InvoiceXmlElement CreateDeliveryAddress(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateDeliveryCountry(target, xmlDocument);
+            var xmlCountry = CreateDeliveryCountry(target, xmlDocument);
             // The whole delivery Address depends on the country code. Without it, street, city,
             // postal zone, subdivision and address line are all dropped, even when they are filled
             // in, and an empty Address is returned.
-            if (c.IsEmptyElement)
+            if (xmlCountry.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.Address);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.Address);
-            r.AppendCbcChild(CreateDeliveryStreetName(target, xmlDocument), false);
-            r.AppendCbcChild(CreateDeliveryAdditionalStreetName(target, xmlDocument), false);
-            r.AppendCbcChild(CreateDeliveryCityName(target, xmlDocument), false);
-            r.AppendCbcChild(CreateDeliveryPostalZone(target, xmlDocument), false);
-            r.AppendCbcChild(CreateDeliveryCountrySubentity(target, xmlDocument), false);
-            r.AppendCacChild(CreateDeliveryAddressLine(target, xmlDocument), false);
+            var xmlAddress = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.Address);
+            xmlAddress.AppendCbcChild(CreateDeliveryStreetName(target, xmlDocument), false);
+            xmlAddress.AppendCbcChild(CreateDeliveryAdditionalStreetName(target, xmlDocument), false);
+            xmlAddress.AppendCbcChild(CreateDeliveryCityName(target, xmlDocument), false);
+            xmlAddress.AppendCbcChild(CreateDeliveryPostalZone(target, xmlDocument), false);
+            xmlAddress.AppendCbcChild(CreateDeliveryCountrySubentity(target, xmlDocument), false);
+            xmlAddress.AppendCacChild(CreateDeliveryAddressLine(target, xmlDocument), false);
             // Country is appended last, after the street, city, postal zone, subentity and address
             // line elements, so it comes at the end of the Address. It is the only child here
             // passed with true, because the earlier check guarantees it has content.
-            r.AppendCacChild(c, true);
-            return r;
+            xmlAddress.AppendCacChild(xmlCountry, true);
+            return xmlAddress;
         }
 
         /// <summary>
@@ -374,14 +374,14 @@ namespace TORMETO.EITool
         {
             // AddressLine wraps a single Line. When the Line is empty, an empty AddressLine
             // placeholder is returned instead of a wrapper around an empty child.
-            var c = CreateDeliveryLine(target, xmlDocument);
-            if (c.IsEmptyElement)
+            var xmlLine = CreateDeliveryLine(target, xmlDocument);
+            if (xmlLine.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.AddressLineNames.AddressLine);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.AddressLineNames.AddressLine);
-            r.AppendCbcChild(c, true);
-            return r;
+            var xmlAddressLine = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.AddressLineNames.AddressLine);
+            xmlAddressLine.AppendCbcChild(xmlLine, true);
+            return xmlAddressLine;
         }
 
         /// <summary>
@@ -411,14 +411,14 @@ namespace TORMETO.EITool
         {
             // Country wraps only the identification code. An empty code returns an empty Country,
             // and that in turn suppresses the whole Address.
-            var c = CreateDeliveryCountryIdentificationCode(target, xmlDocument);
-            if (c.IsEmptyElement)
+            var xmlIdentificationCode = CreateDeliveryCountryIdentificationCode(target, xmlDocument);
+            if (xmlIdentificationCode.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.CountryNames.Country);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.CountryNames.Country);
-            r.AppendCbcChild(c, true);
-            return r;
+            var xmlCountry = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryLocationNames.AddressNames.CountryNames.Country);
+            xmlCountry.AppendCbcChild(xmlIdentificationCode, true);
+            return xmlCountry;
         }
 
         /// <summary>
@@ -446,14 +446,14 @@ namespace TORMETO.EITool
         {
             // DeliveryParty exists only when the party name does, and the party name exists only
             // when DeliveryInformation.Name is not blank.
-            var c = CreateDeliveryPartyName(target, xmlDocument);
-            if (c.IsEmptyElement)
+            var xmlPartyName = CreateDeliveryPartyName(target, xmlDocument);
+            if (xmlPartyName.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.DeliveryParty);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.DeliveryParty);
-            r.AppendCacChild(c, true);
-            return r;
+            var xmlDeliveryParty = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.DeliveryParty);
+            xmlDeliveryParty.AppendCacChild(xmlPartyName, true);
+            return xmlDeliveryParty;
         }
 
         /// <summary>
@@ -464,14 +464,14 @@ namespace TORMETO.EITool
         /// <returns>作成された名称</returns>
         static InvoiceXmlElement CreateDeliveryPartyName(BEElectronicInvoice target, XmlDocument xmlDocument)
         {
-            var c = CreateDeliveryPartyNameName(target, xmlDocument);
-            if (c.IsEmptyElement)
+            var xmlName = CreateDeliveryPartyNameName(target, xmlDocument);
+            if (xmlName.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.PartyNameNames.PartyName);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.PartyNameNames.PartyName);
-            r.AppendCbcChild(c, true);
-            return r;
+            var xmlPartyName = CreateXmlCacElement(xmlDocument, InvoiceElementNames.DeliveryNames.DeliveryPartyNames.PartyNameNames.PartyName);
+            xmlPartyName.AppendCbcChild(xmlName, true);
+            return xmlPartyName;
         }
 
         /// <summary>
@@ -522,22 +522,22 @@ namespace TORMETO.EITool
         /// <returns>作成された支払手段</returns>
         static InvoiceXmlElement CreatePaymentMean(BEElectronicInvoice target, BEPaymentInstruction paymentInstruction, XmlDocument xmlDocument)
         {
-            var c = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PaymentMeans);
+            var xmlPaymentMeans = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PaymentMeans);
             // Children are appended in a fixed order: ID, code, payment IDs, card account, payee
             // account, then mandate. Reordering these calls changes the element order in the
             // output.
-            c.AppendCbcChild(CreatePaymentMeansId(paymentInstruction, xmlDocument), false);
-            var c0 = CreatePaymentMeansCode(paymentInstruction, xmlDocument);
-            c0?.AppendCbcAttribute(CreatePaymentMeansCodeAttributeName(paymentInstruction, xmlDocument), false);
+            xmlPaymentMeans.AppendCbcChild(CreatePaymentMeansId(paymentInstruction, xmlDocument), false);
+            var xmlPaymentMeansCode = CreatePaymentMeansCode(paymentInstruction, xmlDocument);
+            xmlPaymentMeansCode?.AppendCbcAttribute(CreatePaymentMeansCodeAttributeName(paymentInstruction, xmlDocument), false);
             // The payment means code is appended with true, unlike the optional siblings around
             // it. It is built directly from PaymentMeansCode with no empty check, so it is always
             // present.
-            c.AppendCbcChild(c0, true);
-            c.AppendCbcChildren(CreatePaymentMeansPaymentIds(paymentInstruction.RemittanceInfos, xmlDocument), false);
-            c.AppendCacChild(CreateCardAccount(target, paymentInstruction, xmlDocument), false);
-            c.AppendCacChild(CreatePayeeFinancialAccount(target, paymentInstruction, paymentInstruction.CreditTransfer, xmlDocument), false);
-            c.AppendCacChild(CreatePaymentMandate(target, paymentInstruction, xmlDocument), false);
-            return c;
+            xmlPaymentMeans.AppendCbcChild(xmlPaymentMeansCode, true);
+            xmlPaymentMeans.AppendCbcChildren(CreatePaymentMeansPaymentIds(paymentInstruction.RemittanceInfos, xmlDocument), false);
+            xmlPaymentMeans.AppendCacChild(CreateCardAccount(target, paymentInstruction, xmlDocument), false);
+            xmlPaymentMeans.AppendCacChild(CreatePayeeFinancialAccount(target, paymentInstruction, paymentInstruction.CreditTransfer, xmlDocument), false);
+            xmlPaymentMeans.AppendCacChild(CreatePaymentMandate(target, paymentInstruction, xmlDocument), false);
+            return xmlPaymentMeans;
         }
 
         /// <summary>
@@ -641,22 +641,22 @@ namespace TORMETO.EITool
         /// <returns>作成されたカード口座</returns>
         static InvoiceXmlElement CreateCardAccount(BEElectronicInvoice target, BEPaymentInstruction paymentInstruction, XmlDocument xmlDocument)
         {
-            var c = CreateCardAccountNumberId(paymentInstruction, xmlDocument);
-            var c0 = CreateCardAccountNetworkId(paymentInstruction, xmlDocument);
+            var xmlPrimaryAccountNumberId = CreateCardAccountNumberId(paymentInstruction, xmlDocument);
+            var xmlNetworkId = CreateCardAccountNetworkId(paymentInstruction, xmlDocument);
             // The card account is written only when both the account number and the network ID are
             // non-empty. The network ID is always the fixed "NA", so in practice the primary
             // account number decides whether a CardAccount appears. If either is empty, the whole
             // block becomes an empty placeholder and the holder name is dropped, even when it is
             // set.
-            if (c.IsEmptyElement || c0.IsEmptyElement)
+            if (xmlPrimaryAccountNumberId.IsEmptyElement || xmlNetworkId.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.CardAccountNames.CardAccount);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.CardAccountNames.CardAccount);
-            r.AppendCbcChild(c, true);
-            r.AppendCbcChild(c0, true);
-            r.AppendCbcChild(CreateCardAccountHolderName(paymentInstruction, xmlDocument), false);
-            return r;
+            var xmlCardAccount = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.CardAccountNames.CardAccount);
+            xmlCardAccount.AppendCbcChild(xmlPrimaryAccountNumberId, true);
+            xmlCardAccount.AppendCbcChild(xmlNetworkId, true);
+            xmlCardAccount.AppendCbcChild(CreateCardAccountHolderName(paymentInstruction, xmlDocument), false);
+            return xmlCardAccount;
         }
 
         /// <summary>
@@ -714,20 +714,20 @@ namespace TORMETO.EITool
         /// <returns>作成された受取人の金融口座</returns>
         static InvoiceXmlElement CreatePayeeFinancialAccount(BEElectronicInvoice target, BEPaymentInstruction paymentInstruction, BECreditTransfer creditTransfer, XmlDocument xmlDocument)
         {
-            var c = CreatePayeeFinancialAccountId(creditTransfer, xmlDocument);
+            var xmlId = CreatePayeeFinancialAccountId(creditTransfer, xmlDocument);
             // The payee account ID decides whether the block exists. With no CreditTransfer the ID
             // is empty, so the name and the financial institution branch are skipped as well.
-            if (c.IsEmptyElement)
+            if (xmlId.IsEmptyElement)
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.PayeeFinancialAccount);
             }
-            var r = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.PayeeFinancialAccount);
-            r.AppendCbcChild(c, true);
-            r.AppendCbcChild(CreatePayeeFinancialAccountName(creditTransfer, xmlDocument), false);
+            var xmlPayeeFinancialAccount = CreateXmlCacElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.PayeeFinancialAccount);
+            xmlPayeeFinancialAccount.AppendCbcChild(xmlId, true);
+            xmlPayeeFinancialAccount.AppendCbcChild(CreatePayeeFinancialAccountName(creditTransfer, xmlDocument), false);
             // The branch builder receives the invoice, the instruction and the transfer, so it can
             // draw on all three sources.
-            r.AppendCacChild(CreateFinancialInstitutionBranch(target, paymentInstruction, creditTransfer, xmlDocument), false);
-            return r;
+            xmlPayeeFinancialAccount.AppendCacChild(CreateFinancialInstitutionBranch(target, paymentInstruction, creditTransfer, xmlDocument), false);
+            return xmlPayeeFinancialAccount;
         }
 
         /// <summary>
