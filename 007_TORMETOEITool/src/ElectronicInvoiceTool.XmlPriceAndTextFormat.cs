@@ -19,7 +19,7 @@ namespace TORMETO.EITool
             {
                 xmlPriceAmount.AppendCbcAttribute
                 (
-                    CreateCommodityClassificationCodAttributeCurrencyID(target, xmlDocument),
+                    CreatePriceAmountAttributeCurrencyId(target, xmlDocument),
                     !xmlPriceAmount.IsEmptyElement
                 );
             }
@@ -52,7 +52,7 @@ namespace TORMETO.EITool
             return CreateXmlCbcElement(xmlDocument, InvoiceElementNames.InvoiceLineNames.PriceNames.PriceAmount, target.PriceDetails.NetPrice.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
-        private static InvoiceXmlAttribute CreateCommodityClassificationCodAttributeCurrencyID(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
+        private static InvoiceXmlAttribute CreatePriceAmountAttributeCurrencyId(BEElectronicInvoice target, System.Xml.XmlDocument xmlDocument)
         {
             // An unset or unsupported invoice currency produces an empty currencyID attribute
             // instead of a code.
