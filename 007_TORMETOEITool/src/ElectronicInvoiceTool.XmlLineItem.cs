@@ -395,7 +395,7 @@ namespace TORMETO.EITool
             var itemClassificationCode = CreateCommodityClassificationCode(itemTypeIdInfo, xmlDocument);
             // The list id is attached only when the code has content. The version attribute is
             // always added with the flag set to false.
-            itemClassificationCode?.AppendCbcAttribute(CreateCommodityClassificationCodAttributeListId(itemTypeIdInfo, xmlDocument), !itemClassificationCode.IsEmptyElement);
+            itemClassificationCode?.AppendCbcAttribute(CreateCommodityClassificationCodeAttributeListId(itemTypeIdInfo, xmlDocument), !itemClassificationCode.IsEmptyElement);
             itemClassificationCode?.AppendCbcAttribute(CreateCommodityClassificationCodeAttributeListVersionId(itemTypeIdInfo, xmlDocument), false);
             result.AppendCbcChild(itemClassificationCode, true);
             return result;
@@ -425,7 +425,7 @@ namespace TORMETO.EITool
         /// <param name="target">物品类型信息</param>
         /// <param name="xmlDocument">发票XML对象</param>
         /// <returns>电子发票的物品分类编码属性计划ID占位符Xml节点</returns>
-        private static InvoiceXmlAttribute CreateCommodityClassificationCodAttributeListId(BEItemTypeIdInfo target, XmlDocument xmlDocument)
+        private static InvoiceXmlAttribute CreateCommodityClassificationCodeAttributeListId(BEItemTypeIdInfo target, XmlDocument xmlDocument)
         {
             // Only NotSupported gives an empty attribute. A None scheme still writes its
             // SchemeCode.
