@@ -260,12 +260,12 @@ namespace TORMETO.EITool
             var contact = CreateXmlCacElement(xmlDocument, InvoiceElementNames.AccountingCustomerPartyNames.PartyNames.ContactNames.Contact);
             // Each flag records whether AppendCbcChild took the child; the contact is kept only if
             // at least one of name, telephone or email was taken.
-            var flag1 = contact.AppendCbcChild(CreateCustomerContactName(target, xmlDocument), false);
-            var flag2 = contact.AppendCbcChild(CreateCustomerContactTelephone(target, xmlDocument), false);
-            var flag3 = contact.AppendCbcChild(CreateCustomerContactElectronicMail(target, xmlDocument), false);
+            var hasName = contact.AppendCbcChild(CreateCustomerContactName(target, xmlDocument), false);
+            var hasTelephone = contact.AppendCbcChild(CreateCustomerContactTelephone(target, xmlDocument), false);
+            var hasElectronicMail = contact.AppendCbcChild(CreateCustomerContactElectronicMail(target, xmlDocument), false);
             // When none of the three children were appended, a fresh empty Contact is returned in
             // place of the built one, so an empty contact block is never filled with nothing.
-            if (!(flag1 || flag2 || flag3))
+            if (!(hasName || hasTelephone || hasElectronicMail))
             {
                 return CreateXmlCacEmptyElement(xmlDocument, InvoiceElementNames.AccountingCustomerPartyNames.PartyNames.ContactNames.Contact);
             }

@@ -608,12 +608,12 @@ namespace TORMETO.EITool
                 InvoiceElementNames.AccountingSupplierPartyNames.PartyNames.ContactNames.Contact);
             // Each flag records whether the append actually added the child. All three calls run
             // before the check, so every field is attempted.
-            bool b1 = contact.AppendCbcChild(CreateSupplierContactName(target, xmlDocument), false);
-            bool b2 = contact.AppendCbcChild(CreateSupplierContactTelephone(target, xmlDocument), false);
-            bool b3 = contact.AppendCbcChild(CreateSupplierContactElectronicMail(target, xmlDocument), false);
+            bool hasName = contact.AppendCbcChild(CreateSupplierContactName(target, xmlDocument), false);
+            bool hasTelephone = contact.AppendCbcChild(CreateSupplierContactTelephone(target, xmlDocument), false);
+            bool hasElectronicMail = contact.AppendCbcChild(CreateSupplierContactElectronicMail(target, xmlDocument), false);
             // If none of name, telephone or email was appended, the partly built contact is
             // discarded and one empty cac:Contact placeholder is returned.
-            if (!(b1 || b2 || b3))
+            if (!(hasName || hasTelephone || hasElectronicMail))
             {
                 return CreateXmlCacEmptyElement(
                     xmlDocument,
