@@ -679,7 +679,6 @@ namespace TORMETO.OutputTools
             this.Context.Item.Section = section;
 
             //
-            // バグ #1468 対応
             // あらかじめ数値判別してから、各アイテムに値を設定する
             //
             this.Context.Item.UseMinusColor = false;
