@@ -24,9 +24,9 @@ namespace TORMETO.EITool
 			/// The namespace URIs must match the invoice text exactly. XName lookups compare the
 			/// full URI, so a single changed character makes every lookup return nothing.
 			/// </summary>
-			public static string NameSaceURIubl = "urn:oasis:names:specification:ubl:schema:xsd:Invoice-2";
-			public static string NameSaceURIcac = "urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2";
-			public static string NameSaceURIcbc = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2";
+			public static string NamespaceURIubl = "urn:oasis:names:specification:ubl:schema:xsd:Invoice-2";
+			public static string NamespaceURIcac = "urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2";
+			public static string NamespaceURIcbc = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2";
 			public static string LocalNameubl = "ubl";
 			public static string LocalNamecac = "cac";
 			public static string LocalNamecbc = "cbc";

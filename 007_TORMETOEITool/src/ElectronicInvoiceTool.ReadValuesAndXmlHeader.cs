@@ -654,7 +654,7 @@ namespace TORMETO.EITool
         {
             // The root is created in the ubl prefix and namespace. The xmlns attributes for cac,
             // cbc and ubl are declared on it so that child elements can use the prefixes.
-            InvoiceXmlElement invoice = new InvoiceXmlElement(InvoiceElementNames.LocalNameubl, InvoiceElementNames.Invoice, InvoiceElementNames.NameSaceURIubl, xmlDocument, false);
+            InvoiceXmlElement invoice = new InvoiceXmlElement(InvoiceElementNames.LocalNameubl, InvoiceElementNames.Invoice, InvoiceElementNames.NamespaceURIubl, xmlDocument, false);
             invoice.Attributes.Append(CreateXmlnsCac(xmlDocument));
             invoice.Attributes.Append(CreateXmlnsCbc(xmlDocument));
             invoice.Attributes.Append(CreateXmlnsUbl(xmlDocument));
@@ -672,7 +672,7 @@ namespace TORMETO.EITool
             // XmlDocument to treat them as declarations.
             return new InvoiceXmlAttribute("xmlns", InvoiceElementNames.LocalNamecac, "http://www.w3.org/2000/xmlns/", xmlDocument, false)
             {
-                Value = InvoiceElementNames.NameSaceURIcac
+                Value = InvoiceElementNames.NamespaceURIcac
             };
         }
 
@@ -685,7 +685,7 @@ namespace TORMETO.EITool
         {
             return new InvoiceXmlAttribute("xmlns", InvoiceElementNames.LocalNamecbc, "http://www.w3.org/2000/xmlns/", xmlDocument, false)
             {
-                Value = InvoiceElementNames.NameSaceURIcbc
+                Value = InvoiceElementNames.NamespaceURIcbc
             };
         }
 
@@ -698,7 +698,7 @@ namespace TORMETO.EITool
         {
             return new InvoiceXmlAttribute("xmlns", InvoiceElementNames.LocalNameubl, "http://www.w3.org/2000/xmlns/", xmlDocument, false)
             {
-                Value = InvoiceElementNames.NameSaceURIubl
+                Value = InvoiceElementNames.NamespaceURIubl
             };
         }
 

@@ -177,12 +177,12 @@ namespace TORMETO.EITool
         {
             // Builds the expanded "{namespace}local" form that XName converts from a string, which
             // lets Elements match elements in the cac namespace.
-            return "{" + InvoiceElementNames.NameSaceURIcac + "}" + localName;
+            return "{" + InvoiceElementNames.NamespaceURIcac + "}" + localName;
         }
 
         private static string GetElementNameCbc(string localName)
         {
-            return "{" + InvoiceElementNames.NameSaceURIcbc + "}" + localName;
+            return "{" + InvoiceElementNames.NamespaceURIcbc + "}" + localName;
         }
 
         #region Basic admissibility

@@ -232,22 +232,22 @@ namespace TORMETO.EITool
         {
             // The last constructor argument separates the normal factories from the "Empty"
             // variants. Everything else passed is the same.
-            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecac, elementName, ElectronicInvoiceTool.InvoiceElementNames.NameSaceURIcac, xmlDocument, false);
+            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecac, elementName, ElectronicInvoiceTool.InvoiceElementNames.NamespaceURIcac, xmlDocument, false);
         }
 
         private static InvoiceXmlElement CreateXmlCacEmptyElement(System.Xml.XmlDocument xmlDocument, string elementName)
         {
-            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecac, elementName, ElectronicInvoiceTool.InvoiceElementNames.NameSaceURIcac, xmlDocument, true);
+            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecac, elementName, ElectronicInvoiceTool.InvoiceElementNames.NamespaceURIcac, xmlDocument, true);
         }
 
         private static InvoiceXmlElement CreateXmlCbcElement(System.Xml.XmlDocument xmlDocument, string elementName, string value)
         {
-            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecbc, elementName, ElectronicInvoiceTool.InvoiceElementNames.NameSaceURIcbc, xmlDocument, false) { InnerText = value };
+            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecbc, elementName, ElectronicInvoiceTool.InvoiceElementNames.NamespaceURIcbc, xmlDocument, false) { InnerText = value };
         }
 
         private static InvoiceXmlElement CreateXmlCbcEmptyElement(System.Xml.XmlDocument xmlDocument, string elementName)
         {
-            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecbc, elementName, ElectronicInvoiceTool.InvoiceElementNames.NameSaceURIcbc, xmlDocument, true);
+            return new InvoiceXmlElement(ElectronicInvoiceTool.InvoiceElementNames.LocalNamecbc, elementName, ElectronicInvoiceTool.InvoiceElementNames.NamespaceURIcbc, xmlDocument, true);
         }
 
         private static InvoiceXmlAttribute CreateXmlCbcAttribute(System.Xml.XmlDocument xmlDocument, string elementName, string value)
