@@ -73,8 +73,7 @@ namespace TORMETO.EITool
 			condition.IsDeleted = true;
 			condition.IsNotDeleted = false;
 			DAReceivedEInvoice da = DAFactory.Instance.CreateDAReceivedEInvoice();
-			List<BEReceivedEInvoice> list = da.Select(condition);
-			return list;
+			return da.Select(condition);
 		}
 		#endregion
 	}

@@ -49,8 +49,7 @@ namespace TORMETO.EITool
                 if (result.Status != BusinessStatus.OK)
                     return result;
             }
-            var businessResult = ctx.Execute();
-            return businessResult;
+            return ctx.Execute();
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace TORMETO.EITool
                 if (result.Status != BusinessStatus.OK)
                     return result;
             }
-            var businessResult = ctx.Execute();
-            return businessResult;
+            return ctx.Execute();
         }
 
         /// <summary>

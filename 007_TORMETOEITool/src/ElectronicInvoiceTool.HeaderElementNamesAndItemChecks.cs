@@ -524,8 +524,7 @@ namespace TORMETO.EITool
 		{
 			// The Select passes each element through unchanged. Name is converted to an XName with
 			// no namespace, so only unqualified elements match it.
-			IEnumerable<XElement> nodes = target.Elements(name).Select<XElement, XElement>((XElement item) => item);
-			return nodes;
+			return target.Elements(name).Select<XElement, XElement>((XElement item) => item);
 		}
 	}
 }
