@@ -232,7 +232,7 @@ namespace TORMETO.Acc.Journal.Tests
                 });
         }
 
-        /// <summary>The pain.001 file of two transfers counts both in its group header, as its payment block does (#146).</summary>
+        /// <summary>The pain.001 file of two transfers counts both in its group header, as its payment block does.</summary>
         [Fact]
         public void S6700TransferDataOfTwoTransfersCountsBothInItsGroupHeader()
         {

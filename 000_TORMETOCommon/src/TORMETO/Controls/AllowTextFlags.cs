@@ -150,7 +150,7 @@ namespace TORMETO.Controls
         ZenKanaOnly = FullWidthKatakana,
         ZenkakuAlphanumeric = DoubleByte,
         ZeroDigit = Number,
-        // 004b: 他の版の名前
+        // 他の版の名前（A1D0）
         Allow半角英大文字小文字 = AlphaNumeric,
     }
 }

@@ -34,7 +34,7 @@ namespace TORMETO.Controls
         Reference = FormCommand,
         Reserve = FormCommand,
         Search = HelpSearch,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前（A160）
         TormetoCommandItem = FormCommand,
         // 別の版の名前（A210）
         Referefence = FormCommand,

@@ -20,7 +20,7 @@ namespace TORMETO.OutputTools
         VerticalCenter,
         /// <summary>縦書き（下寄せ）</summary>
         VerticalFar,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前（N310/N810）
         Right = Far,
         // H7A00 の名前（別名・別の版の値）
         /// <summary>左寄せ</summary>
