@@ -187,7 +187,7 @@ namespace TORMETO.Acc.ClTools
             output.MgrIdList.Clear();
             if (this.Condition.MgrBu != null)
             {
-                output.MgrIdList.Add((MgrBuCondition)this.Condition.MgrBu.Clone());
+                output.MgrIdList.Add(this.Condition.MgrBu.Clone());
             }
             output.SelectType = SelectType.Manual;
         }

@@ -28,7 +28,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         /// <summary>テスト印刷の行（明細は <paramref name="meisaiCount"/> 行）です。</summary>
         private static List<BEH7300> CreateTestPrintData(BESysInfo sysInfo, int meisaiCount)
         {
-            string code = new string('9', sysInfo.TokuisakiKeta > 0 ? (int)sysInfo.TokuisakiKeta : 6);
+            string code = new string('9', sysInfo.TokuisakiKeta > 0 ? sysInfo.TokuisakiKeta : 6);
             List<BEH7300> rows = new List<BEH7300>();
             rows.Add(new BEH7300() { Kikan = KikanType.Kurikoshi, Kubun = KubunType.Meisai, SeikyusakiCode = code, Zandaka = 9999999999m, ZandakaMark = 1 });
             for (int i = 0; i < meisaiCount; i++)

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEC4300>> CalculateOutput(string callerId, BEC4300Condition condition)
         {
-            BEC4300Condition target = (BEC4300Condition)condition.Clone();
+            BEC4300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCC4300().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH2500>> CalculateOutput(string callerId, BEH2500Condition condition)
         {
-            BEH2500Condition target = (BEH2500Condition)condition.Clone();
+            BEH2500Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH2500().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH2600>> CalculateOutput(string callerId, BEH2600Condition condition)
         {
-            BEH2600Condition target = (BEH2600Condition)condition.Clone();
+            BEH2600Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH2600().CalculateOutput(target));
         }
     }

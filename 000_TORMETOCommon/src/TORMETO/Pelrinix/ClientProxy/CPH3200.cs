@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH3200>> CalculateOutput(string callerId, BEH3200Condition condition)
         {
-            BEH3200Condition target = (BEH3200Condition)condition.Clone();
+            BEH3200Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH3200().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH4B00>> CalculateOutput(string callerId, BEH4B00Condition condition)
         {
-            BEH4B00Condition target = (BEH4B00Condition)condition.Clone();
+            BEH4B00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH4B00().CalculateOutput(target));
         }
     }

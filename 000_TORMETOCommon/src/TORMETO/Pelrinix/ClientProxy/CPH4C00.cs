@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH4C00>> CalculateOutput(string callerId, BEH4C00Condition condition)
         {
-            BEH4C00Condition target = (BEH4C00Condition)condition.Clone();
+            BEH4C00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH4C00().CalculateOutput(target));
         }
     }

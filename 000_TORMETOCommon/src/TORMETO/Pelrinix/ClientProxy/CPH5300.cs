@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH5300>> CalculateOutput(string callerId, BEH5300Condition condition)
         {
-            BEH5300Condition target = (BEH5300Condition)condition.Clone();
+            BEH5300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH5300().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BEH6C00>> CalculateOutput(string callerId, BEH6C00Condition condition)
         {
-            BEH6C00Condition target = (BEH6C00Condition)condition.Clone();
+            BEH6C00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCH6C00().CalculateOutput(target));
         }
     }

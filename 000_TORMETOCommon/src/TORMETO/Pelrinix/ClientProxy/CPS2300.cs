@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES2300>> CalculateOutput(string callerId, BES2300Condition condition)
         {
-            BES2300Condition target = (BES2300Condition)condition.Clone();
+            BES2300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS2300().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES2400>> CalculateOutput(string callerId, BES2400Condition condition)
         {
-            BES2400Condition target = (BES2400Condition)condition.Clone();
+            BES2400Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS2400().CalculateOutput(target));
         }
     }

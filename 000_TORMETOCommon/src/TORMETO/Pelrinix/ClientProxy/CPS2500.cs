@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES2500>> CalculateOutput(string callerId, BES2500Condition condition)
         {
-            BES2500Condition target = (BES2500Condition)condition.Clone();
+            BES2500Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS2500().CalculateOutput(target));
         }
     }

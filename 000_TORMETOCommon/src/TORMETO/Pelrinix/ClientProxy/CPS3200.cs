@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES3200>> CalculateOutput(string callerId, BES3200Condition condition)
         {
-            BES3200Condition target = (BES3200Condition)condition.Clone();
+            BES3200Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS3200().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES3300>> CalculateOutput(string callerId, BES3300Condition condition)
         {
-            BES3300Condition target = (BES3300Condition)condition.Clone();
+            BES3300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS3300().CalculateOutput(target));
         }
     }

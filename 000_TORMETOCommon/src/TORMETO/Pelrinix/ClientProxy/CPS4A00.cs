@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES4A00>> CalculateOutput(string callerId, BES4A00Condition condition)
         {
-            BES4A00Condition target = (BES4A00Condition)condition.Clone();
+            BES4A00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS4A00().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES4B00>> CalculateOutput(string callerId, BES4B00Condition condition)
         {
-            BES4B00Condition target = (BES4B00Condition)condition.Clone();
+            BES4B00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS4B00().CalculateOutput(target));
         }
     }

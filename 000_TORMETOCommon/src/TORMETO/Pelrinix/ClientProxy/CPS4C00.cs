@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES4C00>> CalculateOutput(string callerId, BES4C00Condition condition)
         {
-            BES4C00Condition target = (BES4C00Condition)condition.Clone();
+            BES4C00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS4C00().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<BES4D00CL> CalculateOutput(string callerId, BES4D00Condition condition)
         {
-            BES4D00Condition target = (BES4D00Condition)condition.Clone();
+            BES4D00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS4D00().CalculateOutput(target));
         }
     }

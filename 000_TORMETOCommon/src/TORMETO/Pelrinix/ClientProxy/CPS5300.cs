@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES5300>> CalculateOutput(string callerId, BES5300Condition condition)
         {
-            BES5300Condition target = (BES5300Condition)condition.Clone();
+            BES5300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS5300().CalculateOutput(target));
         }
     }

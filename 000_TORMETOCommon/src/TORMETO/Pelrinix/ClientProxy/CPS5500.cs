@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES5500>> CalculateOutput(string callerId, BES5500Condition condition)
         {
-            BES5500Condition target = (BES5500Condition)condition.Clone();
+            BES5500Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS5500().CalculateOutput(target));
         }
     }

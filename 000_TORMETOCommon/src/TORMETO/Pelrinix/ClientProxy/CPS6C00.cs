@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES6C00>> CalculateOutput(string callerId, BES6C00Condition condition)
         {
-            BES6C00Condition target = (BES6C00Condition)condition.Clone();
+            BES6C00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS6C00().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BES7400>> CalculateOutput(string callerId, BES7400Condition condition)
         {
-            BES7400Condition target = (BES7400Condition)condition.Clone();
+            BES7400Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCS7400().CalculateOutput(target));
         }
     }

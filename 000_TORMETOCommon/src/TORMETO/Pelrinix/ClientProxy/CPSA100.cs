@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESA100>> CalculateOutput(string callerId, BESA100Condition condition)
         {
-            BESA100Condition target = (BESA100Condition)condition.Clone();
+            BESA100Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSA100().CalculateOutput(target));
         }
     }

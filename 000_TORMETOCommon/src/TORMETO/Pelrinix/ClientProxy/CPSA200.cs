@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESA200>> CalculateOutput(string callerId, BESA200Condition condition)
         {
-            BESA200Condition target = (BESA200Condition)condition.Clone();
+            BESA200Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSA200().CalculateOutput(target));
         }
     }

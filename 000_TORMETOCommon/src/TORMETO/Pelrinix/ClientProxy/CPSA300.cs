@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESA300>> CalculateOutput(string callerId, BESA300Condition condition)
         {
-            BESA300Condition target = (BESA300Condition)condition.Clone();
+            BESA300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSA300().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESA400>> CalculateOutput(string callerId, BESA400Condition condition)
         {
-            BESA400Condition target = (BESA400Condition)condition.Clone();
+            BESA400Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSA400().CalculateOutput(target));
         }
     }

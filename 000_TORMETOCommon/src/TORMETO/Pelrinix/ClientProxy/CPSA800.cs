@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESA800>> CalculateOutput(string callerId, BESA800Condition condition)
         {
-            BESA800Condition target = (BESA800Condition)condition.Clone();
+            BESA800Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSA800().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESAB00>> CalculateOutput(string callerId, BESAB00Condition condition)
         {
-            BESAB00Condition target = (BESAB00Condition)condition.Clone();
+            BESAB00Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSAB00().CalculateOutput(target));
         }
     }

@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESF200>> CalculateOutput(string callerId, BESF200Condition condition)
         {
-            BESF200Condition target = (BESF200Condition)condition.Clone();
+            BESF200Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSF200().CalculateOutput(target));
         }
     }

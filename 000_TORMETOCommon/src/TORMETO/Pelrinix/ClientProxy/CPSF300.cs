@@ -15,7 +15,7 @@ namespace TORMETO.Pelrinix.ClientProxy
         /// </summary>
         public virtual BusinessEntityResult<List<BESF300>> CalculateOutput(string callerId, BESF300Condition condition)
         {
-            BESF300Condition target = (BESF300Condition)condition.Clone();
+            BESF300Condition target = condition.Clone();
             return this.Invoke(callerId, () => new BCSF300().CalculateOutput(target));
         }
     }
