@@ -707,7 +707,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             // focus is left where the table puts it.
             if (curCellName == "CyuCode")
             {
-                // フォーカス行イベント発生による処理は抑制 #6438
+                // フォーカス行イベント発生による処理は抑制
                 int toFocusRow = -1;
                 // If both direction flags or neither are set, there is no target row and nothing
                 // is done.

@@ -358,7 +358,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     }
                     else
                     {
-                        // Bug #8455　画面.補助金額の値を格納するよう修正
+                        // 画面.補助金額の値を格納するよう修正
                         inputSlipData.CrMoney = m_DisplayEntity.Money;
                     }
                     // The counter side follows the same rule, tested against the counter account
@@ -433,7 +433,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     }
                     else
                     {
-                        // Bug #8455　画面.補助金額の値を格納するよう修正
+                        // 画面.補助金額の値を格納するよう修正
                         inputSlipData.DrMoney = m_DisplayEntity.Money;
                     }
                     if (matchTaxClass != null && matchTaxClass.Rate != decimal.Zero && !JournalCommonTools.IsConsumptionTaxKmk(matchKmk))
