@@ -103,11 +103,11 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                         var destinationBu = destinationInfoKmk.AllocationDestination;
 
-                        var destinationKureyBu = new MgrBuUniqueKey(destinationBu.MgrId, destinationBu.BuId);
+                        var destinationBuKey = new MgrBuUniqueKey(destinationBu.MgrId, destinationBu.BuId);
 
                         BEAllocationDestination targetBuDestination = null;
 
-                        var targetdestinationInfo = allocationInfo.GetSameDestinationInfoBu(destinationKureyBu, true);
+                        var targetdestinationInfo = allocationInfo.GetSameDestinationInfoBu(destinationBuKey, true);
 
                         if (!object.ReferenceEquals(targetdestinationInfo, null))
 
@@ -157,13 +157,13 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             // 配賦先事業の割合の合計
 
-            decimal totalJukeyParcent = decimal.Zero;
+            decimal totalBuParcent = decimal.Zero;
 
 
 
             // 切り捨てで発生した差分を調整する配賦先事業
 
-            DestinationInfomation kureyDestinationInfo = null;
+            DestinationInfomation adjustDestinationInfo = null;
 
 
 
@@ -228,7 +228,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                     // This running total of truncated fractions measures the rounding shortfall
                     // that is corrected below.
-                    totalJukeyParcent += betItem;
+                    totalBuParcent += betItem;
 
 
 
@@ -240,16 +240,16 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                     // 比率の絶対値が最も大きい配賦先事業を保持する
 
-                    if (kureyDestinationInfo == null
+                    if (adjustDestinationInfo == null
 
-                        || Math.Abs(kureyDestinationInfo.AllocationDestination.Ratio) < Math.Abs(destinationInfoBu.AllocationDestination.Ratio))
+                        || Math.Abs(adjustDestinationInfo.AllocationDestination.Ratio) < Math.Abs(destinationInfoBu.AllocationDestination.Ratio))
 
                     {
 
                         // The business with the largest absolute ratio absorbs the rounding
                         // difference. On a tie, the first business in iteration order keeps that
                         // role.
-                        kureyDestinationInfo = destinationInfoBu;
+                        adjustDestinationInfo = destinationInfoBu;
 
                     }
 
@@ -261,32 +261,32 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             // 割合の合計が１にならない場合は差分を調整する
 
-            if (kureyDestinationInfo != null)
+            if (adjustDestinationInfo != null)
 
             {
 
                 decimal one = decimal.One;
 
-                if (one != totalJukeyParcent)
+                if (one != totalBuParcent)
 
                 {
 
                     // This adds the shortfall to that business's share. In the 1:1:1 case, one
                     // business becomes 0.334, so the total is exactly 1, stored as 33.4 in
                     // percent.
-                    kureyDestinationInfo.Parcent = kureyDestinationInfo.Parcent + one - totalJukeyParcent;
+                    adjustDestinationInfo.Parcent = adjustDestinationInfo.Parcent + one - totalBuParcent;
 
 
 
                     MgrBuUniqueKey mgrBuKey = new MgrBuUniqueKey(
 
-                        kureyDestinationInfo.AllocationDestination.MgrId,
+                        adjustDestinationInfo.AllocationDestination.MgrId,
 
-                        kureyDestinationInfo.AllocationDestination.BuId);
+                        adjustDestinationInfo.AllocationDestination.BuId);
 
 
 
-                    keisanBuParcentDictionary[mgrBuKey] = kureyDestinationInfo.Parcent * 100.0m;
+                    keisanBuParcentDictionary[mgrBuKey] = adjustDestinationInfo.Parcent * 100.0m;
 
                 }
 

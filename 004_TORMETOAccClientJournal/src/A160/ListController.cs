@@ -350,9 +350,9 @@ namespace TORMETO.Acc.Client.Journal.A160
         private void ShowDisplayText()
         {
             this.ListForm.DisplayPanelSupport = true;
-            string masterNameMeriOffCurrent =
+            string masterName =
                 this.Comp.BuManageMode == BuManageMode.Nothing ? TermTool.会計区分 : TermTool.事業;
-            this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(masterNameMeriOffCurrent, "配賦パターン");
+            this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(masterName, "配賦パターン");
         }
 
         #endregion

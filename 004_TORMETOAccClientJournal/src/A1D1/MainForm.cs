@@ -110,9 +110,9 @@ namespace TORMETO.Acc.Client.Journal.A1D1
 
             // A value of 0 reads as today; otherwise it is the number of days ahead, for example 3
             // gives "3日後".
-            string makejutype = this.m_Controller.LogOnUser.ReserveAnnounce == 0 ? "本日" : this.m_Controller.LogOnUser.ReserveAnnounce.ToString() + "日後";
+            string dayText = this.m_Controller.LogOnUser.ReserveAnnounce == 0 ? "本日" : this.m_Controller.LogOnUser.ReserveAnnounce.ToString() + "日後";
 
-            this.Label.Text = String.Format(MessageFormat, makejutype);
+            this.Label.Text = String.Format(MessageFormat, dayText);
 
             // ListViewの設定
             this.InitializeListView();

@@ -272,23 +272,23 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 return String.Empty;
             }
-            BEInputSlipData punishData = userState.ModifiedEntity.DataList.First(data => data.LineNumber == lineNumber);
+            BEInputSlipData inputSlipData = userState.ModifiedEntity.DataList.First(data => data.LineNumber == lineNumber);
             //借貸科目共に入っていない場合はスキップ
-            if (punishData.DrKmkId == 0 && punishData.CrKmkId == 0)
+            if (inputSlipData.DrKmkId == 0 && inputSlipData.CrKmkId == 0)
             {
                 return String.Empty;
             }
             // Only the debit side has an account, so its amount is used.
-            if (punishData.CrKmkId == 0)
+            if (inputSlipData.CrKmkId == 0)
             {
-                return GetEDocMapItemValueMoney(punishData.DrTaxCalcMode, punishData.DrMoney, punishData.DrTaxMoney).ToString("F0");
+                return GetEDocMapItemValueMoney(inputSlipData.DrTaxCalcMode, inputSlipData.DrMoney, inputSlipData.DrTaxMoney).ToString("F0");
             }
-            if (punishData.DrKmkId == 0)
+            if (inputSlipData.DrKmkId == 0)
             {
-                return GetEDocMapItemValueMoney(punishData.CrTaxCalcMode, punishData.CrMoney, punishData.CrTaxMoney).ToString("F0");
+                return GetEDocMapItemValueMoney(inputSlipData.CrTaxCalcMode, inputSlipData.CrMoney, inputSlipData.CrTaxMoney).ToString("F0");
             }
-            Decimal drMoney = GetEDocMapItemValueMoney(punishData.DrTaxCalcMode, punishData.DrMoney, punishData.DrTaxMoney);
-            Decimal crMoney = GetEDocMapItemValueMoney(punishData.CrTaxCalcMode, punishData.CrMoney, punishData.CrTaxMoney);
+            Decimal drMoney = GetEDocMapItemValueMoney(inputSlipData.DrTaxCalcMode, inputSlipData.DrMoney, inputSlipData.DrTaxMoney);
+            Decimal crMoney = GetEDocMapItemValueMoney(inputSlipData.CrTaxCalcMode, inputSlipData.CrMoney, inputSlipData.CrTaxMoney);
             // When both sides have accounts the larger is sent; e.g. debit 1,000 with tax excluded
             // and tax 100 gives 1,100, credit 1,080 included gives 1,080, so "1100" is sent.
             return Math.Max(drMoney, crMoney).ToString("F0");

@@ -469,18 +469,18 @@ namespace TORMETO.Acc.Client.Journal.A210
             // 前回情報のユーザーIDと一致するエリアユーザーを探す
             if (!string.IsNullOrEmpty(inputUser))
             {
-                var selectedUserList = this.AreaUserList.FirstOrDefault(areaUser => StringTool.Equals(areaUser.UserId, inputUser, this.ClientInfo.Collation));
-                if (selectedUserList != null)
+                var selectedUser = this.AreaUserList.FirstOrDefault(areaUser => StringTool.Equals(areaUser.UserId, inputUser, this.ClientInfo.Collation));
+                if (selectedUser != null)
                 {
-                    return selectedUserList.Id;
+                    return selectedUser.Id;
                 }
             }
 
             // 一致しなかったときは、ログオンユーザーと一致するエリアユーザーを探す
-            var logOnSpell = this.AreaUserList.FirstOrDefault(areaUser => StringTool.Equals(areaUser.UserId, this.LogOnUser.UserId, this.ClientInfo.Collation));
-            if (logOnSpell != null)
+            var logOnAreaUser = this.AreaUserList.FirstOrDefault(areaUser => StringTool.Equals(areaUser.UserId, this.LogOnUser.UserId, this.ClientInfo.Collation));
+            if (logOnAreaUser != null)
             {
-                return logOnSpell.Id;
+                return logOnAreaUser.Id;
             }
 
             return 0;

@@ -54,8 +54,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 			{
 				//親子会社環境：部ｸﾞﾙｰﾌﾟ行を追加
 				this.CalculateInfo.DataRowCount = 3; // 部ｸﾞﾙｰﾌﾟ行
-				var mySscMgr = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
-				CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(mySscMgr, this.Controller.BuGroup));
+				var logOnMgr = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
+				CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(logOnMgr, this.Controller.BuGroup));
 			}
 			else
 			{
@@ -635,8 +635,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 		{
 			if (ApplicationConfig.AppId == "Ssc20")
 			{
-				var mySscMgr = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
-				CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(mySscMgr, this.Controller.BuGroup));
+				var logOnMgr = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
+				CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(logOnMgr, this.Controller.BuGroup));
 				this.RefDialogBu.ShowAllEntityCheckBoxEnabled = (this.Controller.BuGroupId != 0);
 			}
 		}

@@ -831,13 +831,13 @@ namespace TORMETO.Acc.Client.Journal.A250
         /// </summary>
         public BEInputSlip CreateCalcSlip()
         {
-            BEInputSlip josaInput = new BEInputSlip();
+            BEInputSlip calcSlip = new BEInputSlip();
 
             // The slip is built from the values currently on the screen, not from the saved
             // entity.
-            RetrieveFormItemValuesCore(josaInput);
+            RetrieveFormItemValuesCore(calcSlip);
 
-            return josaInput;
+            return calcSlip;
         }
         #endregion
 

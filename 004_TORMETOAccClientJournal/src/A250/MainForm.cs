@@ -563,14 +563,14 @@ namespace TORMETO.Acc.Client.Journal.A250
             this.TabControl.SelectedIndex = 0;
 
             // The extra third row holds the business-unit group text. It is found from the MgrId
-            // of the logged-on user. If no match is found, skei is null.
+            // of the logged-on user. If no match is found, logOnMgr is null.
             if (ApplicationConfig.AppId == "Ssc20")
             {
                 this.CalculateInfo.DataRowCount = 3;
 
-                BEMgr skei = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
+                BEMgr logOnMgr = this.Controller.MgrList.Find(mgr => mgr.Id == this.Controller.LogOnUser.MgrId);
 
-                this.CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(skei, this.Controller.BuGroup));
+                this.CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(logOnMgr, this.Controller.BuGroup));
             }
             else
             {

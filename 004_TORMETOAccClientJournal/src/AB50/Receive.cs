@@ -1182,18 +1182,18 @@ namespace TORMETO.Acc.Client.Journal.AB50
             {
                 // Three readers walk the same lines in parallel, each with a different schema:
                 // reader parses every line as a header, formerReader as an ordinary, current or
-                // savings data record, lattellReader as a notice, time or installment deposit data
+                // savings data record, latterReader as a notice, time or installment deposit data
                 // record. Only the one matching the current header's account type is advanced for
                 // a data line, so the other two fall behind and catch up later by line number.
                 using (var reader = this.CreateReader(fileInformation))
                 using (var formerReader = this.CreateReader(fileInformation))
-                using (var lattellReader = this.CreateReader(fileInformation))
+                using (var latterReader = this.CreateReader(fileInformation))
                 {
                     SetHeaderSchema(reader.Schemas);
                     SetFutsuDataSchema(formerReader.Schemas);
-                    SetTsutiTeikiDataSchema(lattellReader.Schemas);
+                    SetTsutiTeikiDataSchema(latterReader.Schemas);
 
-                    if (!reader.Open() || !formerReader.Open() || !lattellReader.Open())
+                    if (!reader.Open() || !formerReader.Open() || !latterReader.Open())
                     {
                         fileInformation.ErrorMessage = "ファイルを開けませんでした。";
                         fileInformation.SuccessRead = false;
@@ -1271,7 +1271,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                                         case AccountTypeDefine.Teiki:
                                         case AccountTypeDefine.Tsumitate:
                                             {
-                                                activeReader = lattellReader;
+                                                activeReader = latterReader;
                                                 break;
                                             }
                                         default:
@@ -1335,7 +1335,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
 
                     reader.Close();
                     formerReader.Close();
-                    lattellReader.Close();
+                    latterReader.Close();
                 }
 
                 if (this.EBDataList.Count > 0)

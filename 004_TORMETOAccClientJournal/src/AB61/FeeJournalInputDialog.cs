@@ -387,11 +387,11 @@ namespace TORMETO.Acc.Client.Journal.AB61
             /// </summary>
             public override bool Equals(object obj)
             {
-                if (!(obj is TaxCalcModeSelectItem legalProtocol))
+                if (!(obj is TaxCalcModeSelectItem other))
                 {
                     return false;
                 }
-                return Target == legalProtocol.Target;
+                return Target == other.Target;
             }
 
             public override int GetHashCode()
