@@ -496,29 +496,29 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // 「コピーメンテナンス」
                 if (m_DisplayEntity.SlipState != SlipState.Empty)
                 {
-                    var capitalKmk = Controller.JournalMasters.GetKmk(m_DisplayEntity.MainKmkId, true);
-                    var kanziHojo = Controller.JournalMasters.GetHojo(m_DisplayEntity.MainHojoId);
-                    if (capitalKmk != null)
+                    var mainKmk = Controller.JournalMasters.GetKmk(m_DisplayEntity.MainKmkId, true);
+                    var mainHojo = Controller.JournalMasters.GetHojo(m_DisplayEntity.MainHojoId);
+                    if (mainKmk != null)
                     {
                         // 科目
                         form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem()
                         {
                             MasterType = MasterType.Kmk,
                             IsNew = false,
-                            Id = capitalKmk.Id,
-                            Code = capitalKmk.Code,
-                            Name = capitalKmk.Name
+                            Id = mainKmk.Id,
+                            Code = mainKmk.Code,
+                            Name = mainKmk.Name
                         });
-                        if (kanziHojo != null)
+                        if (mainHojo != null)
                         {
                             // 相手先
                             form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem()
                             {
                                 MasterType = MasterType.Aite,
                                 IsNew = false,
-                                Id = kanziHojo.Id,
-                                Code = kanziHojo.Code,
-                                Name = kanziHojo.Name
+                                Id = mainHojo.Id,
+                                Code = mainHojo.Code,
+                                Name = mainHojo.Name
                             });
                         }
                     }
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     if (pairKmk != null)
                     {
                         // 科目
-                        if (capitalKmk == null || (capitalKmk != null && pairKmk.Id != capitalKmk.Id))
+                        if (mainKmk == null || (mainKmk != null && pairKmk.Id != mainKmk.Id))
                         {
                             form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem()
                             {
@@ -544,7 +544,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                             {
                                 // The counter auxiliary is likewise skipped when it is the same as
                                 // the main auxiliary.
-                                if (kanziHojo == null || (kanziHojo != null && pairHojo.Id != kanziHojo.Id))
+                                if (mainHojo == null || (mainHojo != null && pairHojo.Id != mainHojo.Id))
                                 {
                                     // 相手先 or 取引先
                                     form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem()
