@@ -562,8 +562,8 @@ namespace TORMETO.Acc.BusinessEntity {
 				// The amount must fall inside the limits -99999999999 and 999999999999, which have
 				// 11 and 12 digits, and must have no decimal places. The scale check comes after
 				// the range checks.
-				EntityValidator.CheckGreater(money, (decimal)-99999999999m, MoneyCaption, tag);
-				EntityValidator.CheckLessThan(money, (decimal)999999999999m, MoneyCaption, tag);
+				EntityValidator.CheckGreater(money, -99999999999m, MoneyCaption, tag);
+				EntityValidator.CheckLessThan(money, 999999999999m, MoneyCaption, tag);
 				EntityValidator.CheckZeroEnd(money, 0, MoneyCaption, tag);
 			});
 		}
@@ -584,8 +584,8 @@ namespace TORMETO.Acc.BusinessEntity {
 			{
 				// Tax amounts have one digit fewer than Money: the limits are -9999999999 and
 				// 99999999999, with no decimal places.
-				EntityValidator.CheckGreater(taxMoney, (decimal)-9999999999m, TaxMoneyCaption, tag);
-				EntityValidator.CheckLessThan(taxMoney, (decimal)99999999999m, TaxMoneyCaption, tag);
+				EntityValidator.CheckGreater(taxMoney, -9999999999m, TaxMoneyCaption, tag);
+				EntityValidator.CheckLessThan(taxMoney, 99999999999m, TaxMoneyCaption, tag);
 				EntityValidator.CheckZeroEnd(taxMoney, 0, TaxMoneyCaption, tag);
 			});
 		}
@@ -605,8 +605,8 @@ namespace TORMETO.Acc.BusinessEntity {
 			return ValidateItemHelper(throwOnError, delegate
 			{
 				// Same limits and whole-number rule as TaxMoney.
-				EntityValidator.CheckGreater(taxOrgMoney, (decimal)-9999999999m, TaxOrgMoneyCaption, tag);
-				EntityValidator.CheckLessThan(taxOrgMoney, (decimal)99999999999m, TaxOrgMoneyCaption, tag);
+				EntityValidator.CheckGreater(taxOrgMoney, -9999999999m, TaxOrgMoneyCaption, tag);
+				EntityValidator.CheckLessThan(taxOrgMoney, 99999999999m, TaxOrgMoneyCaption, tag);
 				EntityValidator.CheckZeroEnd(taxOrgMoney, 0, TaxOrgMoneyCaption, tag);
 			});
 		}
