@@ -128,7 +128,7 @@ namespace TORMETO.Acc.BusinessEntity
         {
             if (!beCondition.OtherCondition.IsBSAnalysisSheet)
             {
-                // [B指摘事項№116][No.652] 「BS分析表以外」のとき[現金預金]科目を削除する
+                // 「BS分析表以外」のとき[現金預金]科目を削除する
                 List<BEKmk> cashDepositKmkList = GetCashDepositKmkList(kmkEnumerable, dataPattern, productType);
                 HashSet<int> ignoreKmkId = new HashSet<int>(cashDepositKmkList.Select(kmk => kmk.Id));
                 financialStatementsList.RemoveAll((T financialStatements) =>

@@ -219,7 +219,7 @@ namespace TORMETO.Acc.DataAccess
 		[TransactionSupport(TransactionMode.Requierd)]
 		public virtual List<BEEDocLink> Select(BEEDocLinkCondition beCondition, bool withUpdlock)
 		{
-			#region 検索条件を分割実行可能な条件でブロック化 VSTS[275]
+			#region 検索条件を分割実行可能な条件でブロック化
 
 			// LinkType
 			List<List<EDocLinkType>> linkTypeBlockList = new List<List<EDocLinkType>>();

@@ -7,7 +7,7 @@ namespace TORMETO.Acc.DataAccess
 {
 	/// <summary>
 	/// 
-	/// <para>管 理 番 号　：　20131001-00000000-B　Redmine #32713</para>
+	/// <para>管 理 番 号　：　20131001-00000000-B</para>
 	/// <para>修 正 日　：　2013/10/01</para>
 	/// <para>修　正　内　容　：　新規追加</para>
 	/// 

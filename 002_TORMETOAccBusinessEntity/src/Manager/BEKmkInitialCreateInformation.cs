@@ -68,7 +68,7 @@ namespace TORMETO.Acc.BusinessEntity.Manager
 
         #region コンバートの指示で[先頭行から全科目を初期化登録する（途切れた行単位で初期化登録する）]を選択した場合はTrue
         /// <summary>
-        /// #14.取り込んだデータの取引日が会計期間の範囲外であった場合でも取り込む@中堅対応
+        /// 取り込んだデータの取引日が会計期間の範囲外であった場合でも取り込む@中堅対応
         /// </summary>
         public bool IsConvertDataArea { get; set; }
         #endregion
