@@ -1339,10 +1339,10 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase db = new LocalDatabase();
 
             BuGroupGateway parentDB = new BuGroupGateway();
-            BuGroupEntryGateway test = new BuGroupEntryGateway();
+            BuGroupEntryGateway entryDB = new BuGroupEntryGateway();
 
             // The group table and the entry table are synchronized together in one call.
-            return db.Synchronize(DataSyncType.PermaByCache, parentDB.TableName, test.TableName);
+            return db.Synchronize(DataSyncType.PermaByCache, parentDB.TableName, entryDB.TableName);
         }
 
         #endregion 同期キャッシュ

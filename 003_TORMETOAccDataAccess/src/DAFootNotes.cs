@@ -900,7 +900,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// コピー範囲による範囲のQueryを作成
 			int paramNumber = 0;
-			int cunt = 0;
+			int count = 0;
 			copyCondition.CopyType.ForEach(target =>
 			{
 				paramNumber++;
@@ -980,7 +980,7 @@ namespace TORMETO.Acc.DataAccess
 					setCmdParamsBase.Invoke(queryParams);
 					queryParams.AddRange(cmdParams);
 
-					cunt += (new Database()).ExecuteCommand(query, queryParams.ToArray());
+					count += (new Database()).ExecuteCommand(query, queryParams.ToArray());
 					inParamString = new StringBuilder();
 					cmdParams = new List<IDbDataParameter>();
 					// The suffixes start again at 1 for the next command. The CopyType names in
@@ -999,10 +999,10 @@ namespace TORMETO.Acc.DataAccess
 				setCmdParamsBase.Invoke(queryParams);
 				queryParams.AddRange(cmdParams);
 
-				cunt += (new Database()).ExecuteCommand(query, queryParams.ToArray());
+				count += (new Database()).ExecuteCommand(query, queryParams.ToArray());
 			}
 
-			return cunt;
+			return count;
 		}
 		#endregion
 
