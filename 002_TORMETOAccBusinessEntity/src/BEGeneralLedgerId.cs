@@ -142,8 +142,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         new public BEGeneralLedgerId Clone()
         {
-            BEGeneralLedgerId ret = (BEGeneralLedgerId)base.Clone();
-            return ret;
+            return (BEGeneralLedgerId)base.Clone();
         }
     }
 }

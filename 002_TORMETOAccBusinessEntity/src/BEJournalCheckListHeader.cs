@@ -492,8 +492,7 @@ namespace TORMETO.Acc.BusinessEntity
             // The cast is safe because the base Clone creates an object of the runtime type, which
             // is this class; the new modifier hides the base method so callers get the typed
             // result without casting.
-            BEJournalCheckListHeader ret = (BEJournalCheckListHeader)base.Clone();
-            return ret;
+            return (BEJournalCheckListHeader)base.Clone();
         }
     }
 

@@ -159,8 +159,7 @@ namespace TORMETO.Acc.BusinessEntity
 				}
 			}
 			// 複数条件
-			string errMsg = ConditionValidator.ValidateCollection(this.IdCollection, checkItem);
-			return errMsg;
+			return ConditionValidator.ValidateCollection(this.IdCollection, checkItem);
 		}
 
 		/// <summary>
@@ -188,8 +187,7 @@ namespace TORMETO.Acc.BusinessEntity
 				}
 			}
 			// 複数条件
-			string errMsg = ConditionValidator.ValidateCollection(this.HeaderIdCollection, checkItem);
-			return errMsg;
+			return ConditionValidator.ValidateCollection(this.HeaderIdCollection, checkItem);
 		}
 		#endregion // 各プロパティのバリデート用メソッド
 		#region 汎用メソッド

@@ -60,8 +60,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>自分自身の合計残高試算表のコピーを作成します。</summary>
         new public BETrialBalance Clone()
         {
-            BETrialBalance ret = (BETrialBalance)base.Clone();
-            return ret;
+            return (BETrialBalance)base.Clone();
         }
 
         /// <summary>

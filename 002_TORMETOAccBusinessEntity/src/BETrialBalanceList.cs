@@ -47,8 +47,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>自分自身の試算表リストのコピーを作成します。</summary>
         new public BETrialBalanceListItem Clone()
         {
-            BETrialBalanceListItem ret = (BETrialBalanceListItem)base.Clone();
-            return ret;
+            return (BETrialBalanceListItem)base.Clone();
         }
     }
 
@@ -83,8 +82,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>自分自身の試算表リストのコピーを作成します。</summary>
         new public BETrialBalanceList Clone()
         {
-            BETrialBalanceList ret = (BETrialBalanceList)base.Clone();
-            return ret;
+            return (BETrialBalanceList)base.Clone();
         }
 
         /// <summary>

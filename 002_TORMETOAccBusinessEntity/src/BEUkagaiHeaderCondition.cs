@@ -266,8 +266,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(PatternIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(PatternIdCollection, validation);
 		}
 
 		/// <summary>
@@ -298,8 +297,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(MgrIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(MgrIdCollection, validation);
 		}
 
 		/// <summary>
@@ -331,8 +329,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(NumberCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(NumberCollection, validation);
 		}
 
 		/// <summary>
@@ -365,8 +362,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(UkagaiNumberCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(UkagaiNumberCollection, validation);
 		}
 
 		/// <summary>
@@ -398,8 +394,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(UkagaiSerialNumberCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(UkagaiSerialNumberCollection, validation);
 		}
 
 		/// <summary>
@@ -432,8 +427,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(ApprovalDateCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(ApprovalDateCollection, validation);
 		}
 
 		/// <summary>
@@ -464,8 +458,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(EnforceDateCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(EnforceDateCollection, validation);
 		}
 
 		/// <summary>
@@ -496,8 +489,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(KmkIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(KmkIdCollection, validation);
 		}
 
 		/// <summary>
@@ -528,8 +520,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(InputAreaUserIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(InputAreaUserIdCollection, validation);
 		}
 
 		/// <summary>
@@ -560,8 +551,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(InputUserMgrIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(InputUserMgrIdCollection, validation);
 		}
 
 		/// <summary>
@@ -593,8 +583,7 @@ namespace TORMETO.Acc.BusinessEntity
 			}
 
 			// 該当プロパティに格納されているコレクションの検証
-			string result = ConditionValidator.ValidateCollection(InputUserBuGroupIdCollection, validation);
-			return result;
+			return ConditionValidator.ValidateCollection(InputUserBuGroupIdCollection, validation);
 		}
 		#endregion
 

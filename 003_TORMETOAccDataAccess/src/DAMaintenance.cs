@@ -773,8 +773,7 @@ namespace TORMETO.Acc.DataAccess
             Database db = new Database();
             // The parameter array comes only from the allocation subquery builder. The header
             // subquery is embedded as text only.
-            int result = (int)db.ExecuteScalar(sql, subQueryAllocation.GetParameterArray());
-            return result;
+            return (int)db.ExecuteScalar(sql, subQueryAllocation.GetParameterArray());
         }
 
         /// <summary>

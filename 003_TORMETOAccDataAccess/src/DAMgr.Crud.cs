@@ -226,8 +226,7 @@ namespace TORMETO.Acc.DataAccess
 			// 同期処理を明示的に指定する
 			gw.SyncType = DataSyncType.DirectWithLocal;
 			// Returns the number of rows deleted; 0 when the Id does not exist.
-			int result = gw.Delete(beDelete.Id);
-			return result;
+			return gw.Delete(beDelete.Id);
 		}
 
 		/// <summary>
@@ -243,8 +242,7 @@ namespace TORMETO.Acc.DataAccess
 			MgrGateway gw = new MgrGateway();
 			// 同期処理を明示的に指定する
 			gw.SyncType = DataSyncType.DirectWithLocal;
-			int result = gw.Delete(id);
-			return result;
+			return gw.Delete(id);
 		}
 
 
