@@ -37,15 +37,15 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 種別なし（選択されていない）
         /// </summary>
         None = -1,
-        // 004b: 他の版の名前
+        // 他の版の名前
         KMK = Kmk, HOJO_SIMPLE_HOJO = Hojo, HOJO_SIMPLE_CYU = Cyu, HOJO_SIMPLE_SHO = Sho, KmkCode = Kmk, HojoCode = Hojo, CyuCode = Cyu, ShoCode = Sho, ChouseiHojo = Sho, MgrRef = Mgr,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Subsidiary = Cyu,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         KmkRef = Kmk, BuRef = Bu, HojoRef = Hojo, ChildHojoRef = Cyu, ShoRef = Sho,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         Kmkcode = Kmk, Nakakmk = Cyu, Kokmk = Sho,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         HojoKmk = Hojo, CyuKmk = Cyu, ShoKmk = Sho,
         Invalid = None, KmkHojo = Hojo, KmkHojoCyu = Cyu, KmkHojoCyuSho = Sho,
         // AB61: kinds of another version with no counterpart here

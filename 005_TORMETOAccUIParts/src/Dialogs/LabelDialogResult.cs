@@ -17,11 +17,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 削除
         /// </summary>
         Delete = 2,
-        // 004b: 他の版の名前
+        // 他の版の名前
         OK = Update,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Cancel = Cansel,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Changed = Update, Deleted = Delete,
         // 別の版の名前（A210）
         CancelAndDelete = 3,

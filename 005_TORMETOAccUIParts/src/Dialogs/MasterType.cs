@@ -39,7 +39,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 配賦パターン
         /// </summary>
         AllocationPattern,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Hojokmk = Hojo, Cyukmk = Hojo, Shokmk = Hojo, BuGroup = Bu, ExTekiyo = Rem, Project,
         // 別の版の名前（A210）
         Busyo = Bu,

@@ -57,9 +57,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// 列挙型
         /// </summary>
         Enum,
-        // 004b: 他の版の名前
+        // 他の版の名前
         ORDERBY_CODE = Code,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Reserve = Date,
         NameColumn = Name,
         // A260 の名前（別名・別の版の値）

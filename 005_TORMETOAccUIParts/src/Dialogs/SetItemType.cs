@@ -23,7 +23,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// FAX
         /// </summary>
         Fax,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Address = Adress, Tel = TelephoneNumber, CorporationMyNumber = 4, RegistrationNumber = 5, TaxSpecialCaseText = 6, Memo = 7,
         // 別の版の名前（A210）
         ConsumptionTaxMemo = 8,

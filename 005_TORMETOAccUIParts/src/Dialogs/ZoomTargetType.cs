@@ -20,7 +20,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// </summary>
         Program,
         Master,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         ZoomMaster = Master,
         // 別の版の名前（A210）
         ComboBox = 4,

@@ -27,7 +27,7 @@ namespace TORMETO.Acc.UIParts.Label
         ReverseDisplay,
         // 他の版の名前
         ReadOnly = Refer, Enable = Edit, InputLock = Edit, Valid = Refer,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Delete = 100, DataHold = 101,
         // N910 の名前（別名・別の版の値）
         EditMode = Edit,

@@ -13,7 +13,7 @@ namespace TORMETO.BaseFramework
         NotFound,
         /// <summary>メインフォームを作成できなかった</summary>
         Failed,
-        // 004b: 他の版の名前
+        // 他の版の名前
         OK = Success,
         Succeeded = Success,
 

@@ -9,11 +9,11 @@ namespace TORMETO.BaseFramework
         Enabled = 1,
         Available = Enabled,
         UseAvailable = Enabled,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Activated = Enabled,
-        // 004b: 他の版の名前
+        // 他の版の名前
         ENABLED = Enabled,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         Using = Enabled,
     }
 }

@@ -12,9 +12,9 @@ namespace TORMETO.BaseFramework
         Drop = Seireki,
         SEIREKI = Seireki,
         WAREKI = Wareki,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Kanji = Wareki,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         SeirekiMode = Seireki, Japanese = Wareki, JPN = Wareki,
         // 別の版の名前（A210）
         Kaikei = 3,

@@ -29,11 +29,11 @@ namespace TORMETO.BaseFramework
         OnlyTax = NoAssign, CalcNonAddTax = NoAssign, Low = NoAssign, UnusableMode = NoAssign,
         External = Out,
         不明 = NoAssign,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Unknown = NoAssign, Non = None, Soto = Out, Uchi = In, Inner = In, Separate = Out,
-        // 004b: 他の版の名前
+        // 他の版の名前
         PreSetting = NoAssign, Bonken = NoAssign, NonDecision = NoAssign, No = None,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         OutTax = Out, Outer = Out, TaxOut = Out, Bottom = Out, InTax = In, Internal = In, TaxIn = In, TaxNo = None, FromHeaderSetting = NoAssign,
         // 別の版の名前（A210）
         Sotozei = Out,
@@ -60,7 +60,7 @@ namespace TORMETO.BaseFramework
         IceExcluded = 8,
         TaxEnable = 9,
         TaxExcludedFieldInput = 10,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Uchiwake = In,
         // AB61: names of another version (the select lists give 0/1/2 in this order; NULL/Unset/Default mean no choice)
         taxable = None, nonTaxable = In, exempt = Out, UseFixedRate = None, Floor = In, Ceil = Out,

@@ -21,7 +21,7 @@ namespace TORMETO.BaseFramework
         [EnumFieldText("指定なし")]
         NoAssign = 3,
         NoneSpecified = NoAssign, CarryOverCompTaxTiming = NoAssign, NearestAway = NoAssign, Low = NoAssign,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         UseDefault = NoAssign, None = NoAssign, Cut = Floor, InternalInc_Up = Ceiling,
         // 別の版の名前（A210）
         Max = NoAssign,

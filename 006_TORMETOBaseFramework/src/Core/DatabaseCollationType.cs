@@ -27,7 +27,7 @@ namespace TORMETO.BaseFramework
         Sensitive = Binary, ExactCase = Binary, Decisive = Binary, Code = Binary, CODE = Binary,
         CodeSearchBinary = Binary, ordinal = Binary, CharacterSensitive = Binary, ThenCase = Binary,
         LowerUpper = Binary, Case = Binary, CASE = Binary, VariableSensitive = Binary, Different = Binary,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Japanese_Dictionary = JapaneseDictionary, CASE_INSENSITIVE = JapaneseDictionary,
         KeyAndSearch = Binary, Japanese_BIN = Binary, CS_AS = Binary,
     }
