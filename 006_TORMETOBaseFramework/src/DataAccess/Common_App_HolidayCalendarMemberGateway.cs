@@ -186,15 +186,13 @@ namespace TORMETO.BaseFramework.DataAccess
 		/// <summary>
 		/// 削除処理を実行します。
 		/// </summary>
-		/// <param name="calendarId">削除に使用するキー情報(休日規則ID)</param>
+		/// <param name="ruleId">削除に使用するキー情報(休日規則ID)</param>
 		/// <returns>削除された件数</returns>
 		///=================================================================================
-		public virtual int DeleteByRuleId(int calendarId)
+		public virtual int DeleteByRuleId(int ruleId)
 		{
 			List<IDbDataParameter> parameters = new List<IDbDataParameter>();
-			// The argument is named calendarId but is bound to @RuleId, so it filters on the rule
-			// column.
-			parameters.Add(DatabaseFactory.CreateParameter("@RuleId", DbType.Int32, calendarId));
+			parameters.Add(DatabaseFactory.CreateParameter("@RuleId", DbType.Int32, ruleId));
 
 			StringBuilder commandText = new StringBuilder("DELETE FROM " + TableForArea + " WHERE RuleId = @RuleId ");
 

@@ -246,17 +246,16 @@ namespace TORMETO.BaseFramework.DataAccess
 		/// <summary>
 		/// 指定した休日規則の要素を削除します。
 		/// </summary>
-		/// <param name="calendarId">[in]休日規則ID。</param>
+		/// <param name="ruleId">[in]休日規則ID。</param>
 		/// <returns>削除した件数。</returns>
 		///=================================================================================
 		[MethodException(ExceptionVerbType.Delete)]
 		[TransactionSupport(TransactionMode.Supported)]
-		public virtual int DeleteByRuleId(int calendarId)
+		public virtual int DeleteByRuleId(int ruleId)
 		{
 			Common_App_HolidayCalendarMemberGateway gw = new Common_App_HolidayCalendarMemberGateway();
-			// The parameter is named calendarId but holds a rule id, and it removes every
-			// membership row for that rule across all calendars.
-			int deletedCount = gw.DeleteByRuleId(calendarId);
+			// It removes every membership row for that rule across all calendars.
+			int deletedCount = gw.DeleteByRuleId(ruleId);
 
 			return deletedCount;
 		}
