@@ -215,7 +215,7 @@ namespace TORMETO.BaseFramework
 		/// </summary>
 		public static BPContext GetBPContext(IMethodMessage methodMsg)
 		{
-			return (BPContext) CallContextAccessor.GetBPContext();
+			return CallContextAccessor.GetBPContext();
 		}
 	}
 }

@@ -605,7 +605,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
 
             Size unitSize = ControlSizeUnit.CalculateSize(this);
-            float dwWidth = (float)columnBaseWidth * (float)unitSize.Width / 10f;
+            float dwWidth = columnBaseWidth * (float)unitSize.Width / 10f;
 
             return (int)Math.Ceiling(dwWidth);
         }

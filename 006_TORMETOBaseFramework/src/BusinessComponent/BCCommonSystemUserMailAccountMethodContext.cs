@@ -22,7 +22,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         private DACommonSystemUserMailAccount m_DataAccess = DACommonFactory.Instance.CreateDACommonSystemUserMailAccount();
 
         // 他BCへの参照
-        private IBCExclusiveRecord m_BCExclusiveRecord = BCCommonFactory.Instance.CreateBCExclusiveRecord() as IBCExclusiveRecord;
+        private IBCExclusiveRecord m_BCExclusiveRecord = BCCommonFactory.Instance.CreateBCExclusiveRecord();
 
         #endregion
 

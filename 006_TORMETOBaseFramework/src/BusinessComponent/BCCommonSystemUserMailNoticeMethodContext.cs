@@ -21,7 +21,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
         private DACommonSystemUserMailNotice m_DataAccess = DACommonFactory.Instance.CreateDACommonSystemUserMailNotice();
 
         // 他BCへの参照
-        private IBCExclusiveRecord m_BCExclusiveRecord = BCCommonFactory.Instance.CreateBCExclusiveRecord() as IBCExclusiveRecord;
+        private IBCExclusiveRecord m_BCExclusiveRecord = BCCommonFactory.Instance.CreateBCExclusiveRecord();
 
         #endregion
 

@@ -295,11 +295,11 @@ namespace TORMETO.BaseFramework.DB
 
                         schemaWithRelation.Program = ProgramDictionary.Find(schemaWithRelation.ProgramId);
 
-                        schemaWithRelation.ParentProgramId = (string)TableGateway.FromDBString(reader, index++);
+                        schemaWithRelation.ParentProgramId = TableGateway.FromDBString(reader, index++);
 
                         schemaWithRelation.Order = reader.GetInt16(index++);
 
-                        schemaWithRelation.ReferenceProgramId = (string)TableGateway.FromDBString(reader, index++);
+                        schemaWithRelation.ReferenceProgramId = TableGateway.FromDBString(reader, index++);
 
                         // A duplicate root ProgramId makes Add throw, whereas the join map keeps
                         // the last row.

@@ -112,7 +112,7 @@ namespace TORMETO.BaseFramework.DataAccess
             builder.AppendString("InstallMode", beCondition.InstallMode, 10);
             // The cast keeps the condition nullable, so UpdateProgramType filters only when it has
             // a value.
-            builder.Append("UpdateProgramType", (short?)beCondition.UpdateProgramType);
+            builder.Append("UpdateProgramType", beCondition.UpdateProgramType);
         }
 
         #region SELECT

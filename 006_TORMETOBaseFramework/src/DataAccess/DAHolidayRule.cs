@@ -226,8 +226,8 @@ namespace TORMETO.BaseFramework.DataAccess
 				, beInsert.IsLegal ? 1 : 0
 				, (short)beInsert.HolidayType
 				, (short)beInsert.Substitute
-				, (int)beInsert.StartDate
-				, (int)beInsert.EndDate
+				, beInsert.StartDate
+				, beInsert.EndDate
 				, (short)beInsert.DateType
 				, beInsert.Date
 				, (short)beInsert.WeekIndex
@@ -295,8 +295,8 @@ namespace TORMETO.BaseFramework.DataAccess
 				, beUpdate.IsLegal ? 1 : 0
 				, (short)beUpdate.HolidayType
 				, (short)beUpdate.Substitute
-				, (int)beUpdate.StartDate
-				, (int)beUpdate.EndDate
+				, beUpdate.StartDate
+				, beUpdate.EndDate
 				, (short)beUpdate.DateType
 				, beUpdate.Date
 				, (short)beUpdate.WeekIndex

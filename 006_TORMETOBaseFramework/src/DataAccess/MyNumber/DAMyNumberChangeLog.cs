@@ -285,7 +285,7 @@ namespace TORMETO.BaseFramework.DataAccess.MyNumber
             List<string> orderByList = new List<string>();
             // With no condition, the order falls back to 1, which is UpdateTime ascending. Any
             // other OrderBy value adds no ORDER BY clause.
-            switch (beCondition != null ? (int)beCondition.OrderBy : 1)
+            switch (beCondition != null ? beCondition.OrderBy : 1)
             {
                 case 1:
                     orderByList.AddRange(new string[] { "UpdateTime" });

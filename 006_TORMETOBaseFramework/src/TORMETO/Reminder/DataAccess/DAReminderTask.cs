@@ -266,7 +266,7 @@ namespace TORMETO.Reminder.DataAccess
 				TableGateway.ToDBString(beInsert.Name),		// タスク名
 				TableGateway.ToDBString(beInsert.Message),		// タスク内容
 				(short)beInsert.Status,		// ステータス
-				(DateTime)beInsert.StartDate,		// 掲載開始日
+				beInsert.StartDate,		// 掲載開始日
 				TableGateway.ToDBDateTime(beInsert.DueDate),		// 期限日
 				TableGateway.ToDBDateTime(beInsert.CreateTime),		// システム登録日
 				TableGateway.ToDBDateTime(beInsert.UpdateTime)		// システム更新日
@@ -431,7 +431,7 @@ namespace TORMETO.Reminder.DataAccess
 				TableGateway.ToDBString(beUpdate.Name),		// タスク名
 				TableGateway.ToDBString(beUpdate.Message),		// タスク内容
 				(short)beUpdate.Status,		// ステータス
-				(DateTime)beUpdate.StartDate,		// 掲載開始日
+				beUpdate.StartDate,		// 掲載開始日
 				TableGateway.ToDBDateTime(beUpdate.DueDate),		// 期限日
 				TableGateway.ToDBDateTime(beUpdate.CreateTime),		// システム登録日
 				TableGateway.ToDBDateTime(beUpdate.UpdateTime)		// システム更新日
@@ -488,8 +488,8 @@ namespace TORMETO.Reminder.DataAccess
 				list.Add(TableGateway.ToDBInt(beUpdate.ScheduleId));
 				list.Add(TableGateway.ToDBString(beUpdate.Name));
 				list.Add(TableGateway.ToDBString(beUpdate.Message));
-				list.Add((short)(ReminderTaskStatus)beUpdate.Status);
-				list.Add((DateTime)beUpdate.StartDate);
+				list.Add((short)beUpdate.Status);
+				list.Add(beUpdate.StartDate);
 				list.Add(TableGateway.ToDBDateTime(beUpdate.DueDate));
 				list.Add(TableGateway.ToDBDateTime(beUpdate.UpdateTime));
 				list.Add(TableGateway.ToDBInt(beUpdate.Id));
