@@ -2156,7 +2156,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
                 // databases matching that prefix, case-insensitively, are listed.
                 string areaNamePrefix = m_Context.Session.MakeDataAreaName(0);
                 IBCAppDataAreaPlugin appPlugin = DACommonDataArea.CreateBCAppDataArea();
-                areaNamePrefix = areaNamePrefix.Substring(0, areaNamePrefix.Length - 4);
+                areaNamePrefix = areaNamePrefix.Substring(0, areaNamePrefix.Length - SeqNumberLength);
                 var databases = allDatabases.Where(db => db.StartsWith(areaNamePrefix, StringComparison.OrdinalIgnoreCase));
                 List<BECommonDataArea> beDataAreas = GetByNames(databases);
                 foreach (string database in databases) {
@@ -2256,7 +2256,7 @@ namespace TORMETO.BaseFramework.BusinessComponent {
             // The prefix comes from the legacy naming for the unit and is cut by the last 4
             // digits, the same way as above.
             string areaNamePrefix = m_Context.Session.MakeLegacyDataAreaName(unitId);
-            areaNamePrefix = areaNamePrefix.Substring(0, areaNamePrefix.Length - 4);
+            areaNamePrefix = areaNamePrefix.Substring(0, areaNamePrefix.Length - SeqNumberLength);
             var databases = allDatabases.Where(db => db.StartsWith(areaNamePrefix, StringComparison.OrdinalIgnoreCase));
             List<BECommonDataArea> beDataAreas = GetByNames(unitId, databases);
             foreach (string database in databases) {

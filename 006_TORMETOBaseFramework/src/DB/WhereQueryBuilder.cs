@@ -304,7 +304,7 @@ namespace TORMETO.BaseFramework.DB
 			m_Query = query;
 			if (m_Query.Length < QueryBufferCapacity && m_Query.Capacity < QueryBufferCapacity)
 			{
-				m_Query.Capacity = 1024;
+				m_Query.Capacity = QueryBufferCapacity;
 			}
 			m_Parameters = parameters;
 			IsWhereUsed();
