@@ -298,41 +298,40 @@ namespace TORMETO.Acc.UIParts.CondSetting
             float toLabelWidth = Math.Max(graphics.MeasureString(m_StrDateTo, Font).Width, graphics.MeasureString(m_strJournalClassTo, Font).Width);
 
 
-            // Despite their names, the ...JournalClass rectangles form the top row and receive the
-            // dates, and the ...Date rectangles form the second row and receive the class
-            // captions, as the DrawString calls below show. Each column is as wide as the wider of
-            // its two strings, so both stay centred over each other. Columns are separated by the
-            // width of one "W".
-            RectangleF fromJournalClass = new RectangleF(new PointF(6, topLabel + topMargine), new SizeF(fromLabelWidth, topLabel));
-            RectangleF midJournalClass = new RectangleF(new PointF(fromJournalClass.Right + width, topLabel + topMargine), new SizeF(midLabelWidth, topLabel));
-            RectangleF toJournalClass = new RectangleF(new PointF(midJournalClass.Right + width, topLabel + topMargine), new SizeF(toLabelWidth, topLabel));
+            // The ...Date rectangles form the top row and receive the dates, and the ...JournalClass
+            // rectangles form the second row and receive the class captions. Each column is as wide
+            // as the wider of its two strings, so both stay centred over each other. Columns are
+            // separated by the width of one "W".
+            RectangleF fromDate = new RectangleF(new PointF(6, topLabel + topMargine), new SizeF(fromLabelWidth, topLabel));
+            RectangleF midDate = new RectangleF(new PointF(fromDate.Right + width, topLabel + topMargine), new SizeF(midLabelWidth, topLabel));
+            RectangleF toDate = new RectangleF(new PointF(midDate.Right + width, topLabel + topMargine), new SizeF(toLabelWidth, topLabel));
 
 
-            RectangleF fromDate = new RectangleF(new PointF(6, topLabel * 2 + topMargine), new SizeF(fromLabelWidth, topLabel));
-            RectangleF midDate = new RectangleF(new PointF(fromJournalClass.Right + width, topLabel * 2 + topMargine), new SizeF(midLabelWidth, topLabel));
-            RectangleF toDate = new RectangleF(new PointF(midJournalClass.Right + width, topLabel * 2 + topMargine), new SizeF(toLabelWidth, topLabel));
+            RectangleF fromJournalClass = new RectangleF(new PointF(6, topLabel * 2 + topMargine), new SizeF(fromLabelWidth, topLabel));
+            RectangleF midJournalClass = new RectangleF(new PointF(fromDate.Right + width, topLabel * 2 + topMargine), new SizeF(midLabelWidth, topLabel));
+            RectangleF toJournalClass = new RectangleF(new PointF(midDate.Right + width, topLabel * 2 + topMargine), new SizeF(toLabelWidth, topLabel));
 
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
 
 
-            graphics.DrawString(m_strRangeDate, this.Font, SystemBrushes.ControlText, midJournalClass, format);
-            graphics.DrawString(m_StrDateFrom, this.Font, SystemBrushes.ControlText, fromJournalClass, format);
-            graphics.DrawString(m_strJournalClassFrom, this.Font, SystemBrushes.ControlText, fromDate, format);
-            graphics.DrawString(m_strJournalClassAmong, this.Font, SystemBrushes.ControlText, midDate, format);
-            graphics.DrawString(m_strJournalClassTo, this.Font, SystemBrushes.ControlText, toDate, format);
-            graphics.DrawString(m_StrDateTo, this.Font, SystemBrushes.ControlText, toJournalClass, format);
+            graphics.DrawString(m_strRangeDate, this.Font, SystemBrushes.ControlText, midDate, format);
+            graphics.DrawString(m_StrDateFrom, this.Font, SystemBrushes.ControlText, fromDate, format);
+            graphics.DrawString(m_strJournalClassFrom, this.Font, SystemBrushes.ControlText, fromJournalClass, format);
+            graphics.DrawString(m_strJournalClassAmong, this.Font, SystemBrushes.ControlText, midJournalClass, format);
+            graphics.DrawString(m_strJournalClassTo, this.Font, SystemBrushes.ControlText, toJournalClass, format);
+            graphics.DrawString(m_StrDateTo, this.Font, SystemBrushes.ControlText, toDate, format);
             format.Dispose();
 
             // The button sits 20 pixels right of where the To caption would end if it were left
             // aligned. It is vertically centred on the caption row, so a button taller than the
             // row gets a negative offset and rises above the row.
             float labelWidth = graphics.MeasureString(m_strJournalClassTo, Font).Width;
-            float labelTop = (toDate.Height - ButtonSetting.Height) / 2;
+            float labelTop = (toJournalClass.Height - ButtonSetting.Height) / 2;
 
             // Only the position is stored here; UpdateButtonLayout applies it after drawing.
-            m_ButtonLocation = new PointF(toDate.Left + labelWidth + 20, toDate.Top + labelTop);
+            m_ButtonLocation = new PointF(toJournalClass.Left + labelWidth + 20, toJournalClass.Top + labelTop);
         }
         private void UpdateButtonLayout()
         {
