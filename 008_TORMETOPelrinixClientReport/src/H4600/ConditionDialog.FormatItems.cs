@@ -17,7 +17,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
         /// 出力書式項目の値生成
         /// </summary>
         /// <param name="beRAY"></param>
-        private void ava(BERAY beRAY)
+        private void AddFormatItem(BERAY beRAY)
         {
             // Each entry is the source string with an "F " prefix, so "A1" appears as "F A1". A
             // null beRAY throws here before anything is added.
