@@ -1932,15 +1932,15 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
 
             Graphics g = e.Graphics;
             // 背景を描画
-            using (SolidBrush bb = new SolidBrush(this.BackColor))
+            using (SolidBrush formBackBrush = new SolidBrush(this.BackColor))
             {
-                g.FillRectangle(bb, lbl.ClientRectangle);
+                g.FillRectangle(formBackBrush, lbl.ClientRectangle);
             }
 
             // 背景を描画
-            using (SolidBrush bbb = new SolidBrush(lbl.BackColor))
+            using (SolidBrush labelBackBrush = new SolidBrush(lbl.BackColor))
             {
-                g.FillRectangle(bbb, lbl.ClientRectangle);
+                g.FillRectangle(labelBackBrush, lbl.ClientRectangle);
             }
 
             Color textBorderColor;
