@@ -544,7 +544,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
             PelrinixInquiryTable.ViewMain.FootColumns["ColKotei"].TextWidth = pelrinixTotalWidth;
             PelrinixInquiryTable.ViewMain.BodyColumns[0].Cells["Key2MeiCell_KOTEI"].TextWidth = pelrinixTotalWidth;
 
-            //TreeView No.15981 2006.01.25
+            //TreeView 2006.01.25
             //【本社サービス】全社得意先見積一覧表(G.880)においてツリー終了させた状態で終了すると、印刷時にエラーとなる。
             if ( ReportController.ConditionCollection[(int)ReportController.TitleNo].Key1 == KomokuID.ALL )
             {

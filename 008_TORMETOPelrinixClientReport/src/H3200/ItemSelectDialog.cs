@@ -10,7 +10,7 @@ using TORMETO.Pelrinix.UIParts.Dialogs;
 using TORMETO.Pelrinix.UIParts.ListBox;
 
 namespace TORMETO.Pelrinix.Client.Report.H3200 {
-    // 55340 覚書:H3200 移植漏れ
+    // 覚書:H3200 移植漏れ
     /// <summary>
     /// H3200出力項目選択ダイアログのクラスです。<br />
     /// (PCAコンポーネント用)
@@ -45,7 +45,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200 {
 
         #region OK時の処理
 
-        // 55340 覚書:H3200 移植漏れ
+        // 覚書:H3200 移植漏れ
         /// <summary>
         /// Okボタンがクリックされた時の処理です。
         /// </summary>
@@ -90,7 +90,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200 {
 
         #region 出力項目コレクションの生成
 
-        // 55340 覚書:H3200 移植漏れ
+        // 覚書:H3200 移植漏れ
         /// <summary>
         /// 出力項目を生成して返します。
         /// </summary>
@@ -170,7 +170,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200 {
 
         #region 出力項目値の更新
 
-        // 55340 覚書:H3200 移植漏れ
+        // 覚書:H3200 移植漏れ
         /// <summary>
         /// 出力項目コレクションの「checked」の値を更新します。
         /// </summary>
@@ -264,7 +264,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200 {
 
         #region 出力時に指定した条件の更新
 
-        // 55340 覚書:H3200 移植漏れ
+        // 覚書:H3200 移植漏れ
         /// <summary>
         /// 条件コントローラに出力項目を更新します。
         /// </summary>

@@ -985,7 +985,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5200
                     if (entity.DenpyoSyubetsu == BEH5100.DenpyoSyubetsuType.SyohinUriage &&
                         this.ReportController.CurrentCondition.IsUriageDenpyoGokeiKingaku)
                     {
-                        //2013/04/20 BugNo861506　小計を含めた金額を印字するように変更
+                        //2013/04/20 小計を含めた金額を印字するように変更
                         if (this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.UchiZei ||
                             this.ReportController.SeikyusakiHeader.H5100SeikyusakiInfo.SyohizeiTsuchi == CalcTaxPelrinix.UchiComi)
                         {

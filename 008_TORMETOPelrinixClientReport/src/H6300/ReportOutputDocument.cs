@@ -184,7 +184,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
         {
             var dataRow = context.Record as OutputEntity;
 
-            //No.6400強い色指定
+            //強い色指定
             context.Item.UseMinusColor = dataRow.GetUseMinusColor(context.Item.Name);
 
             //ヘッダ行、フッタ行、グループヘッダー、グループフッターの場合、各キー毎に表見出しを書き出す

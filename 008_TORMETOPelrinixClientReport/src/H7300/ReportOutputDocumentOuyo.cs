@@ -505,7 +505,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
                         context.Item.Cancel = true;
                     }
                 }
-                // （No.1830）備考における請求書出力時の手数料表記の対応0024
+                // 備考における請求書出力時の手数料表記の対応
                 // 財務手数料見出し
                 else if (context.Item.Name == "KessaiFeeCaption")
                 {

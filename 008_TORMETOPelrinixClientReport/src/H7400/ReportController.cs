@@ -500,7 +500,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                                 break;
                             }
 
-                        //ADD S 2012/06/01 265752
+                        //ADD S 2012/06/01
                         case BEH7400.DataKubunType.Key1Kei:
                             {
                                 entity.Key1TotalCaption = KomokuEdit.EditBunruiId(condition.Key1,
@@ -513,7 +513,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                                 }
                                 break;
                             }
-                        //ADD E 2012/06/01 265752
+                        //ADD E 2012/06/01
 
                         case BEH7400.DataKubunType.DateKei:
                             {
@@ -1041,7 +1041,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
                 workerState.Cancel = true;
         }//ADD E 2011/06/07 テキスト出力対応
 
-        //ADD S 2012/07/26 障害票対応（#268276）
+        //ADD S 2012/07/26 障害票対応
         /// <summary>
         /// 出力処理(アプリケーション固有)
         /// </summary>
@@ -1118,7 +1118,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
             #endregion
             return isSuccess;
         }
-        //ADD E 2012/07/26 障害票対応（#268276）
+        //ADD E 2012/07/26 障害票対応
 
         protected override void CreateTextFormat(OutputTextFormat textFormat)
         {

@@ -153,7 +153,6 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
             return result;
         }
 
-        //要望№1491の修正
         private const string DISCOUNT_TANI = "％ﾚｽ";		//値引の単位を設定
 
         // 非課税の表示文字列
@@ -501,7 +500,6 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
                         break;
                     case BES4A00.DataKubunType.スポット:
                         denkeiCondition.Clear();
-                        //要望№1491
                         if (beS4A00.MasterKubun == MasterType.値引
                             && beS4A00.Suryo != 0)
                             beS4A00.Tani = DISCOUNT_TANI;
@@ -1027,7 +1025,6 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
                             break;
                         case BES4A00.DataKubunType.スポット:
                             denkeiCondition.Clear();
-                            //要望№1491
                             if (output.MasterKubun == MasterType.値引
                                 && S4A00.Suryo != 0
                                 && output.Suryo != 0)

@@ -439,7 +439,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
             if (!m_IsTestPrint)
             {
                 //印刷範囲を調整するためのダミーデータを追加
-                //No.16567 ダミー作成が逆だったので修正
+                //ダミー作成が逆だったので修正
                 //開始行
                 for (int rowIdx = drow; rowIdx > 1; rowIdx--)
                 {
@@ -476,7 +476,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
                         //1行格納
                         if (bufList.Count == rowLabels)
                         {
-                            //No.16283 ハードコードを廃止
+                            //ハードコードを廃止
                             if (rowLabels == 4)
                             {
                                 newList.Add(new S5300OutputEntity()

@@ -10,7 +10,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5500
 	/// 買掛金元帳（総括）の印刷ドキュメントです。
 	/// </summary>
     /// <remarks>
-    /// 帳票デザイン不良障害対応 BASE_TORMETO_Ver2.0.0.0_障害報告書№9-3_買掛金元帳 
+    /// 帳票デザイン不良障害対応（買掛金元帳）
     /// 明細行にヘルプからの画面キャプチャが表示される問題を解消するのため、コメントを非表示にする
     /// </remarks>
     internal class S5500OutputDocument : S5500OutputDocumentBase

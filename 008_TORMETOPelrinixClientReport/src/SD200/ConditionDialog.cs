@@ -49,7 +49,7 @@ namespace TORMETO.Pelrinix.Client.Report.SD200
             // so it can never be chosen as Key1.
             ReportController.Key1IDList.ForEach(komoku =>
             {
-                // [#147637]数量管理「しない」の場合は除外
+                // 数量管理「しない」の場合は除外
                 if (!(komoku == Pelrinix.BusinessEntity.KomokuID.ZaikoSu && ReportController.SysInfo.ZaikoKanri == Pelrinix.BusinessEntity.RevOnOffType.Off)) { 
                     // Each kept item shows the name SysInfo gives for that KomokuID; the list
                     // order follows Key1IDList.
@@ -106,7 +106,7 @@ namespace TORMETO.Pelrinix.Client.Report.SD200
                       ? ((ComboItem) LabeledComboBoxAzukariBunrui.SelectedItem).KomokuID
                       : Pelrinix.BusinessEntity.KomokuID.None;
 
-            // [#147637]数量管理「しない」の場合は項目２（商品コード）固定
+            // 数量管理「しない」の場合は項目２（商品コード）固定
             ReportController.CurrentCondition.Key2 = Pelrinix.BusinessEntity.KomokuID.Shohin;
         }
 
