@@ -93,7 +93,7 @@ namespace TORMETO.Pelrinix.Client.Report.Balance
             this.CalculateTermRangeDate.FirstFocusItem = this.m_Controller.InputDateSetting.FirstFocusCondition;
             // The input length limit follows the system's configured department digit count,
             // replacing the designer value of 6.
-            this.CodeSetBumonGroup.LimitLength = (int)m_Controller.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = m_Controller.SysInfo.BumonKeta;
 
             this.CodeSetBumonGroup.ImeMode = m_Controller.KomokuItemImeMode.BumonGroupCode;
 

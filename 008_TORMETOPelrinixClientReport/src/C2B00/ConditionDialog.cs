@@ -285,16 +285,16 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             // default.
             return new Dictionary<KomokuID_Cond, SearchConditionItem>() {
                 { KomokuID_Cond.Nashi, new SearchItemNone() },
-                { KomokuID_Cond.ShiyoSyohinCode, new SearchItemRangeCodeSet("商品コード",KomokuID_Cond.ShiyoSyohinCode, KomokuItemImeMode.SyohinCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKeta) },
+                { KomokuID_Cond.ShiyoSyohinCode, new SearchItemRangeCodeSet("商品コード",KomokuID_Cond.ShiyoSyohinCode, KomokuItemImeMode.SyohinCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKeta) },
                 { KomokuID_Cond.ShiyoSyohinMeisho, new SearchItemTextBox("商品名",KomokuID_Cond.ShiyoSyohinMeisho,KomokuItemImeMode.SyohinMei,AllowTextFlags.すべて, 16) },
                 { (KomokuID_Cond)298, new SearchItemTextBox(SysInfo.SyohinMei2Mei,(KomokuID_Cond)298,KomokuItemImeMode.SyohinMei2,AllowTextFlags.すべて, 16) },
                 { (KomokuID_Cond)40, new SearchItemRangeTextBox(SysInfo.SyohinCode2Mei, (KomokuID_Cond)40, KomokuItemImeMode.SyohinCode2, AllowTextFlags.EisuuKigou, 20){FillZeroFlag = false} },
                 { (KomokuID_Cond)41, new SearchItemRangeTextBox(SysInfo.SyohinCode3Mei, (KomokuID_Cond)41, KomokuItemImeMode.SyohinCode3, AllowTextFlags.EisuuKigou, 20){FillZeroFlag = false} },
-                { KomokuID_Cond.ShiyoSyohinKubun1, new SearchItemRangeCodeSet(SysInfo.SyohinKubun1Mei, KomokuID_Cond.ShiyoSyohinKubun1, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKubunKeta) },
-                { KomokuID_Cond.ShiyoSyohinKubun2, new SearchItemRangeCodeSet(SysInfo.SyohinKubun2Mei, KomokuID_Cond.ShiyoSyohinKubun2, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKubunKeta) },
-                { KomokuID_Cond.ShiyoSyohinKubun3, new SearchItemRangeCodeSet(SysInfo.SyohinKubun3Mei, KomokuID_Cond.ShiyoSyohinKubun3, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKubunKeta) },
-                { KomokuID_Cond.ShiyoSyohinKubun4, new SearchItemRangeCodeSet(SysInfo.SyohinKubun4Mei, KomokuID_Cond.ShiyoSyohinKubun4, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKubunKeta) },
-                { KomokuID_Cond.ShiyoSyohinKubun5, new SearchItemRangeCodeSet(SysInfo.SyohinKubun5Mei, KomokuID_Cond.ShiyoSyohinKubun5, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, (int)SysInfo.SyohinKubunKeta) },
+                { KomokuID_Cond.ShiyoSyohinKubun1, new SearchItemRangeCodeSet(SysInfo.SyohinKubun1Mei, KomokuID_Cond.ShiyoSyohinKubun1, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKubunKeta) },
+                { KomokuID_Cond.ShiyoSyohinKubun2, new SearchItemRangeCodeSet(SysInfo.SyohinKubun2Mei, KomokuID_Cond.ShiyoSyohinKubun2, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKubunKeta) },
+                { KomokuID_Cond.ShiyoSyohinKubun3, new SearchItemRangeCodeSet(SysInfo.SyohinKubun3Mei, KomokuID_Cond.ShiyoSyohinKubun3, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKubunKeta) },
+                { KomokuID_Cond.ShiyoSyohinKubun4, new SearchItemRangeCodeSet(SysInfo.SyohinKubun4Mei, KomokuID_Cond.ShiyoSyohinKubun4, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKubunKeta) },
+                { KomokuID_Cond.ShiyoSyohinKubun5, new SearchItemRangeCodeSet(SysInfo.SyohinKubun5Mei, KomokuID_Cond.ShiyoSyohinKubun5, KomokuItemImeMode.SyohinKubunCode, AllowTextFlags.EisuuKigou, SysInfo.SyohinKubunKeta) },
                 { KomokuID_Cond.ShiyoKoshinbi, new SearchItemRangeDate("登録変更期間",KomokuID_Cond.ShiyoKoshinbi, SysInfo.Nengo, ReportController.InputDateSetting.FirstFocusCondition) },
             };
         }

@@ -304,7 +304,7 @@ namespace TORMETO.Pelrinix.Client.Report.C4200
         protected override void OnCreateControl()
         {
             // コードセットの部門グループの文字数を設定する
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             // The length limit comes from the system setting, not from the designer value of 6, so
             // it is set once the control is created.
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;

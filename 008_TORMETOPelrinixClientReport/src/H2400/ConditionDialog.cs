@@ -194,7 +194,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2400
             PelrinixBunruiItems.ProgramName = ReportController.Caption;
 
             // 部門では無く、部門グループとして使用するため
-            CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
             
             TitleNameSet(PelrinixLabeledListBox);

@@ -250,7 +250,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3200
         protected override void OnCreateControl()
         {
             // 部門コードのテキスト桁数
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
 
             // 部門コードのImeMode設定
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;

@@ -199,7 +199,7 @@ namespace TORMETO.Pelrinix.Client.Report.H3300
 
             // The code length limit follows the system's department digit count, replacing the
             // designer value of 6.
-            this.CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             //タイトル文字の設定

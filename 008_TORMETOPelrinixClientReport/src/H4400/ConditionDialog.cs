@@ -123,23 +123,23 @@ namespace TORMETO.Pelrinix.Client.Report.H4400
 
             // The department code length follows the system's department digit setting, which
             // replaces the designer value of 6.
-            RangeCodeSetBumon.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            RangeCodeSetBumon.LimitLength = this.ReportController.SysInfo.BumonKeta;
             RangeCodeSetBumon.ImeMode = this.ReportController.KomokuItemImeMode.BumonCode;
 
             // Every customer box uses the system's customer digit setting, which replaces the
             // designer value of 13.
-            CodeSet1.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet2.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet3.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet4.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet5.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet6.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet7.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet8.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet9.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet10.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet11.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            CodeSet12.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet1.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet2.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet3.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet4.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet5.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet6.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet7.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet8.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet9.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet10.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet11.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSet12.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
 
             ComboBoxPaperStyle.DisplayMember = "ItemName";
             ComboBoxPaperStyle.ValueMember = "PrintTypeValue";

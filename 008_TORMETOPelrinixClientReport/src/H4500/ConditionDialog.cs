@@ -221,15 +221,15 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
             this.RangeNumberBoxJucNo.MaxLimit = iMax;
 
             // 部門（売上部門）
-            this.RangeCodeSetUriageTantoBumon.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.RangeCodeSetUriageTantoBumon.LimitLength = this.ReportController.SysInfo.BumonKeta;
             // Department codes accept the system digit count plus two characters, while
             // LimitLength keeps the configured digit count. With a four-digit department setting
             // the box takes up to six characters.
-            this.RangeCodeSetUriageTantoBumon.MaxCodeLength = (int)this.ReportController.SysInfo.BumonKeta + 2;
+            this.RangeCodeSetUriageTantoBumon.MaxCodeLength = this.ReportController.SysInfo.BumonKeta + 2;
             this.RangeCodeSetUriageTantoBumon.ImeMode = this.ReportController.KomokuItemImeMode.BumonCode;
             // 部門（受注部門）
-            this.RangeCodeSetJuchuTantoBumon.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
-            this.RangeCodeSetJuchuTantoBumon.MaxCodeLength = (int)this.ReportController.SysInfo.BumonKeta + 2;
+            this.RangeCodeSetJuchuTantoBumon.LimitLength = this.ReportController.SysInfo.BumonKeta;
+            this.RangeCodeSetJuchuTantoBumon.MaxCodeLength = this.ReportController.SysInfo.BumonKeta + 2;
             this.RangeCodeSetJuchuTantoBumon.ImeMode = this.ReportController.KomokuItemImeMode.BumonCode;
 
             // 有効入力カレンダーを設定
@@ -249,18 +249,18 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
             // Each of the twelve chosen-customer code boxes takes the customer code digit count
             // from the system settings. All twelve are set the same way, so a change to one should
             // be made to all.
-            this.CodeSetKobetsu1.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu2.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu3.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu4.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu5.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu6.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu7.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu8.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu9.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu10.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu11.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
-            this.CodeSetKobetsu12.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu1.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu2.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu3.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu4.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu5.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu6.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu7.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu8.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu9.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu10.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu11.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
+            this.CodeSetKobetsu12.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
 
             // All twelve chosen-customer boxes use the IME mode configured for customer codes.
             this.CodeSetKobetsu1.ImeMode = this.ReportController.KomokuItemImeMode.TokuisakiCode;
@@ -279,18 +279,18 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
 
             // Each of the twelve chosen delivery-address boxes takes the delivery-address code
             // digit count from the system settings.
-            this.CodeSetChokusoKobetsu1.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu2.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu3.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu4.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu5.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu6.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu7.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu8.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu9.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu10.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu11.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
-            this.CodeSetChokusoKobetsu12.LimitLength = (int)this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu1.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu2.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu3.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu4.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu5.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu6.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu7.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu8.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu9.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu10.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu11.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
+            this.CodeSetChokusoKobetsu12.LimitLength = this.ReportController.SysInfo.ChokusosakiKeta;
 
             // All twelve delivery-address boxes use the IME mode configured for delivery-address
             // codes.

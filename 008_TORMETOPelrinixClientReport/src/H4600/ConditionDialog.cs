@@ -209,10 +209,10 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
             this.RangeNumberBoxJucNo.MaxLimit = denNoLimit;
 
             // 売上部門(抽出条件)
-            RangeCodeSetUriBumon.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            RangeCodeSetUriBumon.LimitLength = ReportController.SysInfo.BumonKeta;
             RangeCodeSetUriBumon.ImeMode = ReportController.KomokuItemImeMode.BumonCode;
             // 受注部門(抽出条件)
-            RangeCodeSetJucBumon.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            RangeCodeSetJucBumon.LimitLength = ReportController.SysInfo.BumonKeta;
             RangeCodeSetJucBumon.ImeMode = ReportController.KomokuItemImeMode.BumonCode;
 
 
@@ -242,18 +242,18 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
 
 
             //得意先個別入力
-            CodeSetKobetsu1.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu2.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu3.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu4.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu5.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu6.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu7.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu8.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu9.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu10.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu11.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
-            CodeSetKobetsu12.LimitLength = (int)ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu1.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu2.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu3.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu4.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu5.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu6.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu7.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu8.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu9.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu10.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu11.LimitLength = ReportController.SysInfo.TokuisakiKeta;
+            CodeSetKobetsu12.LimitLength = ReportController.SysInfo.TokuisakiKeta;
 
             CodeSetKobetsu1.ImeMode = ReportController.KomokuItemImeMode.TokuisakiCode;
             CodeSetKobetsu2.ImeMode = ReportController.KomokuItemImeMode.TokuisakiCode;
@@ -269,18 +269,18 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
             CodeSetKobetsu12.ImeMode = ReportController.KomokuItemImeMode.TokuisakiCode;
 
             //直送先個別入力
-            CodeSetChokusoKobetsu1.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu2.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu3.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu4.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu5.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu6.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu7.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu8.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu9.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu10.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu11.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
-            CodeSetChokusoKobetsu12.LimitLength = (int)ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu1.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu2.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu3.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu4.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu5.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu6.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu7.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu8.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu9.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu10.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu11.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
+            CodeSetChokusoKobetsu12.LimitLength = ReportController.SysInfo.ChokusosakiKeta;
 
             CodeSetChokusoKobetsu1.ImeMode = ReportController.KomokuItemImeMode.ChokusousakiCode;
             CodeSetChokusoKobetsu2.ImeMode = ReportController.KomokuItemImeMode.ChokusousakiCode;

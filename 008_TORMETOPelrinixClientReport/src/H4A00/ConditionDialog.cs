@@ -248,7 +248,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
         protected override void OnCreateControl()
         {
             // 外部のコントロールのプロパティをセットします。
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
 
             // 入力モードの設定
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;

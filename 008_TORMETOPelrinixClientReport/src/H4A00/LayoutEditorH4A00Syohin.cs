@@ -32,11 +32,11 @@ namespace TORMETO.Pelrinix.Client.Report.H4A00
             // argument is one more than the digits shown, giving a one-character margin for width.
             int denpyoNoNyuryokuKeta = m_Condition.SysInfo.DenpyoNoKeta == DenpyoNoKetaType.Keta6 ? 6 : 8;
             // システム管理情報による桁数反映
-            editor.SetColumnDigits("ColBumonCode", m_Condition.SysInfo.BumonKeta + 1, (int)m_Condition.SysInfo.BumonKeta);
-            editor.SetColumnDigits("ColTantosyaCode", m_Condition.SysInfo.TantosyaKeta + 1, (int)m_Condition.SysInfo.TantosyaKeta);
+            editor.SetColumnDigits("ColBumonCode", m_Condition.SysInfo.BumonKeta + 1, m_Condition.SysInfo.BumonKeta);
+            editor.SetColumnDigits("ColTantosyaCode", m_Condition.SysInfo.TantosyaKeta + 1, m_Condition.SysInfo.TantosyaKeta);
             editor.SetColumnDigits("ColDenpyoNo", denpyoNoNyuryokuKeta + 1, denpyoNoNyuryokuKeta);
-            editor.SetColumnDigits("ColSokoCode", m_Condition.SysInfo.SokoKeta + 1, (int)m_Condition.SysInfo.SokoKeta);
-            editor.SetColumnDigits("ColLotNo", m_Condition.SysInfo.LotNoKeta + 1, (int)m_Condition.SysInfo.LotNoKeta);
+            editor.SetColumnDigits("ColSokoCode", m_Condition.SysInfo.SokoKeta + 1, m_Condition.SysInfo.SokoKeta);
+            editor.SetColumnDigits("ColLotNo", m_Condition.SysInfo.LotNoKeta + 1, m_Condition.SysInfo.LotNoKeta);
 
             // 商品または得意先の桁数反映
             var torihiki = 0;

@@ -220,7 +220,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
 		protected override void OnCreateControl()
 		{
 			// 部門グループの設定
-			this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+			this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
 			this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
 
 			// 伝区集計の設定

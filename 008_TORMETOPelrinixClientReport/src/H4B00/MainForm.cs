@@ -425,7 +425,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             sc = new TormetoCell("SKomoku1", CellType.String);
             sc.CellStyle.Alignment = StringAlignment.Far;
             sc.CellStyle.LineAlignment = StringAlignment.Center;
-            sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.SyohinKomoku1SyosuKeta).ToString() + "}";
+            sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.SyohinKomoku1SyosuKeta).ToString() + "}";
             c.Cells.Add(sc);
 
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(c);
@@ -435,7 +435,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             sc = new TormetoCell("SKomoku2", CellType.String);
             sc.CellStyle.Alignment = StringAlignment.Far;
             sc.CellStyle.LineAlignment = StringAlignment.Center;
-            sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.SyohinKomoku2SyosuKeta).ToString() + "}";
+            sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.SyohinKomoku2SyosuKeta).ToString() + "}";
             c.Cells.Add(sc);
 
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(c);
@@ -445,7 +445,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             sc = new TormetoCell("SKomoku3", CellType.String);
             sc.CellStyle.Alignment = StringAlignment.Far;
             sc.CellStyle.LineAlignment = StringAlignment.Center;
-            sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.SyohinKomoku3SyosuKeta).ToString() + "}";
+            sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.SyohinKomoku3SyosuKeta).ToString() + "}";
             c.Cells.Add(sc);
 
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(c);
@@ -454,7 +454,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             c = new TormetoColumn("ColUriageKomoku1");
             sc = new TormetoCell("UKomoku1", CellType.String);
             
-                sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.UriageKomoku1SyosuKeta).ToString() + "}";
+                sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.UriageKomoku1SyosuKeta).ToString() + "}";
                 sc.CellStyle.Alignment = StringAlignment.Far;
                 sc.CellStyle.LineAlignment = StringAlignment.Center;
             
@@ -465,7 +465,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             c = new TormetoColumn("ColUriageKomoku2");
             sc = new TormetoCell("UKomoku2", CellType.String);
 
-                sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.UriageKomoku2SyosuKeta).ToString() + "}";
+                sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.UriageKomoku2SyosuKeta).ToString() + "}";
                 sc.CellStyle.Alignment = StringAlignment.Far;
                 sc.CellStyle.LineAlignment = StringAlignment.Center;
             
@@ -476,7 +476,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             c = new TormetoColumn("ColUriageKomoku3");
             sc = new TormetoCell("UKomoku3", CellType.String);
 
-                sc.CellStyle.FormatStyle = "{0:n" + ((int)ReportController.SysInfo.UriageKomoku3SyosuKeta).ToString() + "}";
+                sc.CellStyle.FormatStyle = "{0:n" + (ReportController.SysInfo.UriageKomoku3SyosuKeta).ToString() + "}";
                 sc.CellStyle.Alignment = StringAlignment.Far;
                 sc.CellStyle.LineAlignment = StringAlignment.Center;
             
@@ -1092,7 +1092,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
         {
             // Sets the heading of the first head column, which must be "Colkey3" as added first in
             // InitializeView.
-            string Title = (string)"";
+            string Title = "";
 
             //名称作成
             Title = ReportController.SysInfo.GetName(komokuID);

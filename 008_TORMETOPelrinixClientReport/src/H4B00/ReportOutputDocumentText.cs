@@ -277,37 +277,37 @@ namespace TORMETO.Pelrinix.Client.Report.H4B00
             // 金額項目の桁数
             if (context.Item.Name == "SyohinKomoku1")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.SyohinKomoku1SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.SyohinKomoku1SyosuKeta + "}";
                 return;
             }
 
             if (context.Item.Name == "SyohinKomoku2")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.SyohinKomoku2SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.SyohinKomoku2SyosuKeta + "}";
                 return;
             }
 
             if (context.Item.Name == "SyohinKomoku3")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.SyohinKomoku3SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.SyohinKomoku3SyosuKeta + "}";
                 return;
             }
 
             if (context.Item.Name == "UriageKomoku1")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.UriageKomoku1SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.UriageKomoku1SyosuKeta + "}";
                 return;
             }
 
             if (context.Item.Name == "UriageKomoku2")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.UriageKomoku2SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.UriageKomoku2SyosuKeta + "}";
                 return;
             }
 
             if (context.Item.Name == "UriageKomoku3")
             {
-                context.Item.Format = "{0:f" + (int)state.SysInfo.UriageKomoku3SyosuKeta + "}";
+                context.Item.Format = "{0:f" + state.SysInfo.UriageKomoku3SyosuKeta + "}";
                 return;
             }
 

@@ -209,7 +209,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00 //주요
 			this.ComboBoxDenku.Items.Add("伝区計");
 
 			//部門グループコード最大長設定
-			CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+			CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
 
 			//IMEの設定
 			this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;

@@ -239,7 +239,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4D00
 
             // The designer sets LimitLength to 6, but here it is replaced by the system's
             // department digit count.
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
             #region 売上行列グループ「分類項目」
             this.PelrinixBunruiItems.ProgramID = this.ReportController.ProgramId;

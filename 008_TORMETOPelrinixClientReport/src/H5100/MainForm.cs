@@ -616,7 +616,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5100
             CodeSetTms.CodeText = "";
             // The code length follows the system's customer-code digit setting, not the designer's
             // maximum.
-            CodeSetTms.LimitLength = (Int32)this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSetTms.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
             CodeSetTms.ImeMode = this.ReportController.KomokuItemImeMode.TokuisakiCode;
             LabelTmsMei.Text = "";
 

@@ -1247,7 +1247,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5300
 
             // A code made only of zeros, as long as TokuisakiKubunKeta, stands for no category and
             // is returned at once with an empty name and no lookup.
-            if (tokuisakiKubunCode == new string('0', (int)SysInfo.TokuisakiKubunKeta))
+            if (tokuisakiKubunCode == new string('0', SysInfo.TokuisakiKubunKeta))
             {
                 return new BEEMS()
                 {

@@ -150,7 +150,7 @@ namespace TORMETO.Pelrinix.Client.Report.H5400
 
             // The designer limit of 6 is replaced by the system's configured department-code
             // length.
-            this.CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
 
             this.PelrinixBunruiItems.AddItemGoto(

@@ -78,7 +78,7 @@ namespace TORMETO.Pelrinix.Client.Report.H6500
         {
             // The code length follows the system's digit setting and replaces the designer value
             // of 6.
-            CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
 
             PelrinixBunruiItems.AddItemGoto(this.ReportController.Key1IDList, this.ReportController.SysInfo);

@@ -242,13 +242,13 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             this.RangeDateYMD.CalendarStyle = this.ReportController.SysInfo.Nengo;
             this.RangeDateYMD.FirstFocusItem = this.ReportController.InputDateSetting.FirstFocusCondition;
 
-            this.CodeSetSection.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetSection.LimitLength = this.ReportController.SysInfo.BumonKeta;
             this.CodeSetSection.ImeMode = this.ReportController.KomokuItemImeMode.BumonCode;
 
-            this.CodeSetCharge.LimitLength = (int)this.ReportController.SysInfo.TantosyaKeta;
+            this.CodeSetCharge.LimitLength = this.ReportController.SysInfo.TantosyaKeta;
             this.CodeSetCharge.ImeMode = this.ReportController.KomokuItemImeMode.TantousyaCode;
 
-            this.RangeCodeSetTms.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
+            this.RangeCodeSetTms.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
             this.RangeCodeSetTms.ImeMode = this.ReportController.KomokuItemImeMode.TokuisakiCode;
 
             // 出力チェックボックス

@@ -295,7 +295,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7300
             RangeDateYMD.CalendarStyle = this.ReportController.SysInfo.Nengo;
             RangeDateYMD.FirstFocusItem = this.ReportController.InputDateSetting.FirstFocusCondition;
 
-            CodeSetTms.LimitLength = (int)this.ReportController.SysInfo.TokuisakiKeta;
+            CodeSetTms.LimitLength = this.ReportController.SysInfo.TokuisakiKeta;
             CodeSetTms.ImeMode = this.ReportController.KomokuItemImeMode.TokuisakiCode;
             CodeSetTms.CodeText = string.Empty;
             LabelTmsMei.Text = string.Empty;

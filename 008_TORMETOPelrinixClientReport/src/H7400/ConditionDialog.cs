@@ -176,7 +176,7 @@ namespace TORMETO.Pelrinix.Client.Report.H7400
             RangeDate.FirstFocusItem = ReportController.InputDateSetting.FirstFocusCondition;
 
             // 部門グループ
-            CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             //区分項目初期値

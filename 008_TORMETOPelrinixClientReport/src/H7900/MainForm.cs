@@ -94,11 +94,11 @@ namespace TORMETO.Pelrinix.Client.Report.H7900
             this.RangeCodeSet.FillZeroFlag = true;
             this.RangeCodeSet.TrimStartMode = true;
             this.RangeCodeSet.TrimEndMode = true;
-            this.RangeCodeSet.LimitLength = ( int ) this.ReportController.SysInfo.BumonKeta;
+            this.RangeCodeSet.LimitLength = this.ReportController.SysInfo.BumonKeta;
             this.RangeCodeSet.ImeMode = this.ReportController.KomokuItemImeMode.BumonCode;
 
             // Overrides the designer's fixed length of 6 with the system's department code length.
-            this.CodeSetBumonGroup.LimitLength = ( int ) this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
             // The base call runs after the control settings are in place.
             base.InitializeControls();

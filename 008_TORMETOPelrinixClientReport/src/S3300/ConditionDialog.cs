@@ -207,7 +207,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3300
             PelrinixBunruiItems.AddItemBunrui3(this.ReportController.Key3IDList, ReportController.SysInfo);
             PelrinixBunruiItems.ProgramID = this.ReportController.ProgramId;
 
-            CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             TitleNameSet(this.PelrinixLabeledListBox);

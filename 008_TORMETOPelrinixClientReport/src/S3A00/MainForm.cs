@@ -251,7 +251,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
 			this.ContextNext.Text = "次階層(&F)";
 
 
-			CodeSetSoko.LimitLength = (Int32)this.ReportController.SysInfo.SokoKeta;
+			CodeSetSoko.LimitLength = this.ReportController.SysInfo.SokoKeta;
             CodeSetSoko.ImeMode = this.ReportController.KomokuItemImeMode.SokoCode;
             if (this.ReportController.SysInfo.ZaikoKanri == RevOnOffType.Off)
             {
@@ -269,7 +269,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
                 // SokoKeta, for example "000" when SokoKeta is 3. The field is made read-only and
                 // untabbable. ClearForm and the enable/disable methods leave it alone in this
                 // mode.
-                CodeSetSoko.CodeText = new string('0', (int)this.ReportController.SysInfo.SokoKeta);
+                CodeSetSoko.CodeText = new string('0', this.ReportController.SysInfo.SokoKeta);
                 BEEMS sokoEntity = this.ReportController.GetSokoEntity(this.CodeSetSoko.CodeText);
                 CodeSetSoko.NameText = sokoEntity == null ? String.Empty : sokoEntity.ems_str;
                 CodeSetSoko.ReadOnly = true;
@@ -279,7 +279,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3A00
             }
                 
 
-            CodeSetProduct.LimitLength = (Int32)this.ReportController.SysInfo.SyohinKeta;
+            CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKeta;
             CodeSetProduct.ImeMode = this.ReportController.KomokuItemImeMode.SyohinCode;
             CodeSetProduct.CodeText = String.Empty;
 

@@ -288,7 +288,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4A00
         protected override void OnCreateControl()
         {
             //入力桁数や、 IME を設定する必要がある項目はここで処理します
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             // The code box length comes from the system's department digit count, replacing the
             // designer value of 6. Set here, before base.OnCreateControl, so the limits are in
             // place when the base creates the controls.

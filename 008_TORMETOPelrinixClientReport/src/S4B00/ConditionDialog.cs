@@ -309,7 +309,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
         protected override void OnCreateControl()
         {
             //画面の初期化
-            this.CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             // The combo is cleared before adding items, so creating the control again does not

@@ -360,7 +360,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             // The decimal places come from system settings, for example a value of 2 gives
             // "{0:n2}". The same setting is passed to `GetDisplayString` and `GetCopyValueString`
             // for these columns.
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.SyohinKomoku1SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.SyohinKomoku1SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 
@@ -368,7 +368,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             cel = new TormetoCell("SKomoku2", CellType.Text);
             cel.CellStyle.Alignment = StringAlignment.Far;
             cel.CellStyle.LineAlignment = StringAlignment.Center;
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.SyohinKomoku2SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.SyohinKomoku2SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 
@@ -376,7 +376,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             cel = new TormetoCell("SKomoku3", CellType.Text);
             cel.CellStyle.Alignment = StringAlignment.Far;
             cel.CellStyle.LineAlignment = StringAlignment.Center;
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.SyohinKomoku3SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.SyohinKomoku3SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 
@@ -384,7 +384,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             cel = new TormetoCell("UKomoku1", CellType.Text);
             cel.CellStyle.Alignment = StringAlignment.Far;
             cel.CellStyle.LineAlignment = StringAlignment.Center;
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.ShireKomoku1SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.ShireKomoku1SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 
@@ -392,7 +392,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             cel = new TormetoCell("UKomoku2", CellType.Text);
             cel.CellStyle.Alignment = StringAlignment.Far;
             cel.CellStyle.LineAlignment = StringAlignment.Center;
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.ShireKomoku2SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.ShireKomoku2SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 
@@ -400,7 +400,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             cel = new TormetoCell("UKomoku3", CellType.Text);
             cel.CellStyle.Alignment = StringAlignment.Far;
             cel.CellStyle.LineAlignment = StringAlignment.Center;
-            cel.CellStyle.FormatStyle = "{0:n" + ((int)this.ReportController.SysInfo.ShireKomoku3SyosuKeta) + "}";
+            cel.CellStyle.FormatStyle = "{0:n" + (this.ReportController.SysInfo.ShireKomoku3SyosuKeta) + "}";
             col.Cells.Add(cel);
             this.PelrinixInquiryTable.ViewMain.BodyColumns.Add(col);
 

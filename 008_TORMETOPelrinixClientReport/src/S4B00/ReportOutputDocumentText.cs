@@ -221,28 +221,28 @@ namespace TORMETO.Pelrinix.Client.Report.S4B00
             {
                 // The doubled braces are literal braces in the interpolated string. A digit count
                 // of 3 gives "{0:f3}".
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.SyohinKomoku1SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.SyohinKomoku1SyosuKeta}}}";
             }
             else if (context.Item.Name == "SyohinKomoku2")
             {
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.SyohinKomoku2SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.SyohinKomoku2SyosuKeta}}}";
             }
             else if (context.Item.Name == "SyohinKomoku3")
             {
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.SyohinKomoku3SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.SyohinKomoku3SyosuKeta}}}";
             }
             //仕入単位項目 少数キータグ追加
             else if (context.Item.Name == "ShireKomoku1")
             {
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.ShireKomoku1SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.ShireKomoku1SyosuKeta}}}";
             }
             else if (context.Item.Name == "ShireKomoku2")
             {
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.ShireKomoku2SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.ShireKomoku2SyosuKeta}}}";
             }
             else if (context.Item.Name == "ShireKomoku3")
             {
-                context.Item.Format = $"{{0:f{(int)condition.SysInfo.ShireKomoku3SyosuKeta}}}";
+                context.Item.Format = $"{{0:f{condition.SysInfo.ShireKomoku3SyosuKeta}}}";
             }
             //指定項目 少数キータグ追加
             if (condition.InjiTypeSyohin)

@@ -234,7 +234,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             this.ComboBoxDenku.Items.Add("伝区計");
 
             // 部門グループ
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;
 
             // 分類項目

@@ -225,7 +225,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4D00
             ComboBoxDenku.Items.Add("伝区計");
 
             // 部門グループ　桁数の設定
-            this.CodeSetBumonGroup.LimitLength = (int)this.ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = this.ReportController.SysInfo.BumonKeta;
 
             // 部門半角か全角か制御
             this.CodeSetBumonGroup.ImeMode = this.ReportController.KomokuItemImeMode.BumonGroupCode;

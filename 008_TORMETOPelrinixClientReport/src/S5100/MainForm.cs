@@ -282,7 +282,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5100
 
             this.CodeSetRms.CodeText = "";
             // The input length follows the system's supplier-code digit count.
-            this.CodeSetRms.LimitLength = (int)this.ReportController.SysInfo.ShireKeta;
+            this.CodeSetRms.LimitLength = this.ReportController.SysInfo.ShireKeta;
             this.CodeSetRms.ImeMode = this.ReportController.KomokuItemImeMode.ShiresakiCode;
             this.LabelRmsMei.Text = "";
 

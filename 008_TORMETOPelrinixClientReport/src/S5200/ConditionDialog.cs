@@ -392,7 +392,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5200
         protected override void OnCreateControl()
         {
             //入力最大文字数
-            CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
             // 分類設定項目を設定します
 

@@ -158,7 +158,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5400
             this.RangeDate.CalendarStyle = ReportController.SysInfo.Nengo;
             this.RangeDate.FirstFocusItem = ReportController.InputDateSetting.FirstFocusCondition;
             // 最大文字数を部門コード桁数にします。
-            this.CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            this.CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             this.CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             this.PelrinixBunruiItems.AddItemGoto(ReportController.Key1IDList, ReportController.SysInfo);

@@ -70,7 +70,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
 		protected override void OnCreateControl()
 		{
 			// 入力制限
-			CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+			CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
 
 			//IMEの設定
 			CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;

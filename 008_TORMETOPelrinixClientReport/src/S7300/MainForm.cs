@@ -300,7 +300,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7300
             this.RangeDateYMD.CalendarStyle = ReportController.SysInfo.Nengo;
             this.RangeDateYMD.FirstFocusItem = this.ReportController.InputDateSetting.FirstFocusCondition;
 
-            this.CodeSetRms.LimitLength = (int)this.ReportController.SysInfo.ShireKeta;
+            this.CodeSetRms.LimitLength = this.ReportController.SysInfo.ShireKeta;
             this.CodeSetRms.ImeMode = this.ReportController.KomokuItemImeMode.ShiresakiCode;
             this.CodeSetRms.CodeText = string.Empty;
             this.LabelRmsMei.Text = string.Empty;

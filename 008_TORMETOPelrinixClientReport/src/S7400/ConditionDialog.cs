@@ -152,7 +152,7 @@ namespace TORMETO.Pelrinix.Client.Report.S7400
 
             // This overrides the designer default of 6 with the department digit count from the
             // system settings.
-            CodeSetBumonGroup.LimitLength = (int)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
 

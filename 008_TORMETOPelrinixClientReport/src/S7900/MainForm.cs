@@ -83,11 +83,11 @@ namespace TORMETO.Pelrinix.Client.Report.S7900
             this.RangeCodeSet.TrimEndMode = true;
             // The range code length follows the configured department digit count. The designer
             // values are replaced here before the base initialisation runs.
-            this.RangeCodeSet.LimitLength = (Int32)ReportController.SysInfo.BumonKeta;
+            this.RangeCodeSet.LimitLength = ReportController.SysInfo.BumonKeta;
             this.RangeCodeSet.ImeMode = ReportController.KomokuItemImeMode.BumonCode;
 
             //部門グループ
-            CodeSetBumonGroup.LimitLength = (Int32)ReportController.SysInfo.BumonKeta;
+            CodeSetBumonGroup.LimitLength = ReportController.SysInfo.BumonKeta;
             CodeSetBumonGroup.ImeMode = ReportController.KomokuItemImeMode.BumonGroupCode;
 
             // The base call comes last so it sees the settings made above.

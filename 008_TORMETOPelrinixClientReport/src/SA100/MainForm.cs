@@ -359,7 +359,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
             // the one code box.
             if (GetComboKomokuID(LabeledComboBoxCode.SelectedIndex) == KomokuID.SyohinCode)
             {
-                CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKeta;
+                CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKeta;
                 this.CodeSetProduct.CodeText = this.m_SyohinCode;
                 this.CodeSetProduct.ImeMode = this.ReportController.KomokuItemImeMode.SyohinCode;
                 GetSyohinProp(m_SyohinCode);
@@ -371,7 +371,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                 // Lot totals only apply to a single product, so the checkbox is disabled for
                 // categories.
                 this.CheckBoxLotCondition.Enabled = false;
-                CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKubunKeta;
+                CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKubunKeta;
                 this.CodeSetProduct.CodeText = this.m_SkbnCode;
                 this.CodeSetProduct.ImeMode = this.ReportController.KomokuItemImeMode.SyohinKubunCode;
                 // 商品区分のコントロールを再表示処理
@@ -430,7 +430,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
             }
             else
             {
-                this.CodeSetSoko.LimitLength = (int)this.ReportController.SysInfo.SokoKeta;
+                this.CodeSetSoko.LimitLength = this.ReportController.SysInfo.SokoKeta;
                 this.CodeSetSoko.ImeMode = this.ReportController.KomokuItemImeMode.SokoCode;
             }
 
@@ -534,11 +534,11 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
 
                     if (this.ReportController.CurrentCondition.SelectedSyohinKubun == KomokuID.SyohinCode)
                     {
-                        this.CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKeta;
+                        this.CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKeta;
                     }
                     else
                     {
-                        this.CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKubunKeta;
+                        this.CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKubunKeta;
                     }
 
                     if (this.GetComboKomokuID(LabeledComboBoxCode.SelectedIndex) == KomokuID.SyohinCode)
@@ -603,7 +603,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                     this.CodeSetProduct.MaxLabelLength = 20;
                     this.CodeSetProduct.Top = 0;
                     this.CodeSetProduct.Left = 0;
-                    this.CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKeta;
+                    this.CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKeta;
 
                     this.SetVisibleSyohin(true);
                     BESMS emsTarget = this.ReportController.GetCurrentSyohin();
@@ -700,7 +700,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA100
                     // Without warehouse stock management, the warehouse condition is filled with
                     // SokoKeta '0' characters. For example, SokoKeta 3 gives "000". This keeps the
                     // condition the same length as an entered code.
-                    this.ReportController.CurrentCondition.SokoCode = new String('0', (int)this.ReportController.SysInfo.SokoKeta);
+                    this.ReportController.CurrentCondition.SokoCode = new String('0', this.ReportController.SysInfo.SokoKeta);
                 }
                 this.ReportController.CurrentCondition.SelectedSyohinKubun = this.GetComboKomokuID(LabeledComboBoxCode.SelectedIndex);
 

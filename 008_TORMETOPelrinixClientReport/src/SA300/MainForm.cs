@@ -856,11 +856,11 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
             this.RangeDate.FirstFocusItem = this.ReportController.InputDateSetting.FirstFocusCondition;
 
             // 倉庫
-            this.CodeSetSoko.LimitLength = (int)this.ReportController.SysInfo.SokoKeta;
+            this.CodeSetSoko.LimitLength = this.ReportController.SysInfo.SokoKeta;
             this.CodeSetSoko.ImeMode = this.ReportController.KomokuItemImeMode.SokoCode;
 
             // 商品
-            this.CodeSetProduct.LimitLength = (int)this.ReportController.SysInfo.SyohinKeta;
+            this.CodeSetProduct.LimitLength = this.ReportController.SysInfo.SyohinKeta;
             this.CodeSetProduct.ImeMode = this.ReportController.KomokuItemImeMode.SyohinCode;
             this.ReportController.CurrentCondition.SyohinCode = string.Empty;
 
@@ -891,7 +891,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA300
             // ロット
             this.CheckBoxLotCondition.Enabled = false;
             this.RangeTextBoxLotNo.Enabled = false;
-            this.RangeTextBoxLotNo.LimitLength = (int)this.ReportController.SysInfo.LotNoKeta;
+            this.RangeTextBoxLotNo.LimitLength = this.ReportController.SysInfo.LotNoKeta;
             this.RangeTextBoxLotNo.ImeMode = this.ReportController.KomokuItemImeMode.LotNo;
         }
 

@@ -1219,7 +1219,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
                         case BESA500.DataKubunType.Junigai:
                             // The out-of-rank caption is built to the product code width when
                             // codes are shown, so it lines up with the coded product names.
-                            args.NewValue = (this.ReportController.CurrentCondition.IsScd ? KomokuEdit.EditJunigai((int)this.ReportController.SysInfo.SyohinKeta) : "順  位  外");
+                            args.NewValue = (this.ReportController.CurrentCondition.IsScd ? KomokuEdit.EditJunigai(this.ReportController.SysInfo.SyohinKeta) : "順  位  外");
                             args.RowCell.CellStyle.BorderSide = CellBorderSide.Outline;
                             args.RowCell.CellStyle.Alignment = StringAlignment.Near;
                             break;

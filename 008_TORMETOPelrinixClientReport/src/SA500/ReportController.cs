@@ -441,7 +441,7 @@ namespace TORMETO.Pelrinix.Client.Report.SA500
                             }
                             else
                             {
-                                outputEntity.SyohinCodeMei = condition.IsScd ? KomokuEdit.EditJunigai((int)SysInfo.SyohinKeta) : "順  位  外";
+                                outputEntity.SyohinCodeMei = condition.IsScd ? KomokuEdit.EditJunigai(SysInfo.SyohinKeta) : "順  位  外";
                             }
                             outputTarget.Add(outputEntity);
                             break;

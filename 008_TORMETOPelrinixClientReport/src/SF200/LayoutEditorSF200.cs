@@ -41,7 +41,7 @@ namespace TORMETO.Pelrinix.Client.Report.SF200
             int shoCodeLength = m_Condition.IsScd ? m_Condition.SysInfo.SyohinKeta + 2 : 0;
             editor.SetColumnDigits("ColSyohin", m_Condition.SyohinMeiWidthDigits + shoCodeLength + 1,
                 m_Condition.SyohinMeiWidthDigits + shoCodeLength);
-            editor.SetColumnDigits("ColLotNo", m_Condition.SysInfo.LotNoKeta + 1, (int)m_Condition.SysInfo.LotNoKeta);
+            editor.SetColumnDigits("ColLotNo", m_Condition.SysInfo.LotNoKeta + 1, m_Condition.SysInfo.LotNoKeta);
         }
 
         /// <summary>
