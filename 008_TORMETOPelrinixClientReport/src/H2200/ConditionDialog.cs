@@ -414,7 +414,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
          //保持している選択条件を選択しているものに差し替える。
          ReportController.ConditionCollection[0].SelectedIndex = (short)labeledfListBoxTitles.SelectedIndex;
          // TitleNo is read back from the condition collection, so both always hold the same index.
-         this.ReportController.TitleNo = (short)ReportController.ConditionCollection[0].SelectedIndex;
+         this.ReportController.TitleNo = ReportController.ConditionCollection[0].SelectedIndex;
 
          //条件をフォームの項目に表示する。
          InitializeFormItemValues();

@@ -283,7 +283,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2300
             // from it, so both always hold the same value; TitleNo is then the guard value the
             // early return above compares against.
             this.ReportController.ConditionCollection[0].SelectedIndex = (short)labeledfListBoxTitles.SelectedIndex;
-            this.ReportController.TitleNo = (short)this.ReportController.ConditionCollection[0].SelectedIndex;
+            this.ReportController.TitleNo = this.ReportController.ConditionCollection[0].SelectedIndex;
 
             InitializeFormItemValues();
             // After the title changes, the dialog no longer counts as confirmed by OK, so the user

@@ -762,11 +762,11 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
             {
                 // Saved items that match a named data column are applied to head, body and foot,
                 // and no further checks run for them.
-                if (PelrinixInquiryTable.ViewMain.HeadColumns[(string)komoku.ColumnName] != null)
+                if (PelrinixInquiryTable.ViewMain.HeadColumns[komoku.ColumnName] != null)
                 {
-                    PelrinixInquiryTable.ViewMain.HeadColumns[(string)komoku.ColumnName].TextWidth = komoku.ColumnWidth;
-                    PelrinixInquiryTable.ViewMain.BodyColumns[(string)komoku.ColumnName].TextWidth = komoku.ColumnWidth;
-                    PelrinixInquiryTable.ViewMain.FootColumns[(string)komoku.ColumnName].TextWidth = komoku.ColumnWidth;
+                    PelrinixInquiryTable.ViewMain.HeadColumns[komoku.ColumnName].TextWidth = komoku.ColumnWidth;
+                    PelrinixInquiryTable.ViewMain.BodyColumns[komoku.ColumnName].TextWidth = komoku.ColumnWidth;
+                    PelrinixInquiryTable.ViewMain.FootColumns[komoku.ColumnName].TextWidth = komoku.ColumnWidth;
                     continue;
                 }
 
@@ -869,13 +869,13 @@ namespace TORMETO.Pelrinix.Client.Report.H4C00
         {
             foreach (KomokuItem komoku in ReportController.KomokuColumnList)
             {
-                if (PelrinixInquiryTable.ViewMain.HeadColumns[(string)komoku.ColumnName] != null)
+                if (PelrinixInquiryTable.ViewMain.HeadColumns[komoku.ColumnName] != null)
                 {
                     // Width 0 means the column is hidden by an option. Keeping the old saved width
                     // means it comes back at its former size when the option is turned on again.
-                    if (PelrinixInquiryTable.ViewMain.HeadColumns[(string)komoku.ColumnName].TextWidth != 0)
+                    if (PelrinixInquiryTable.ViewMain.HeadColumns[komoku.ColumnName].TextWidth != 0)
                     {
-                        komoku.ColumnWidth = PelrinixInquiryTable.ViewMain.HeadColumns[(string)komoku.ColumnName].TextWidth;
+                        komoku.ColumnWidth = PelrinixInquiryTable.ViewMain.HeadColumns[komoku.ColumnName].TextWidth;
                     }
                     continue;
                 }

@@ -322,12 +322,12 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
             this.MultiRadioButtonShire.SelectedIndex = (int)this.ReportController.CurrentCondition.InShireFlg;
 
             //出力対象
-            this.MultiCheckBoxOutputTarget.SetSelected(0, (bool)(this.ReportController.CurrentCondition.IsKakeGai));
-            this.MultiCheckBoxOutputTarget.SetSelected(1, (bool)(this.ReportController.CurrentCondition.IsGenkin));
-            this.MultiCheckBoxOutputTarget.SetSelected(2, (bool)(this.ReportController.CurrentCondition.IsCard));
-            this.MultiCheckBoxOutputTarget.SetSelected(3, (bool)(this.ReportController.CurrentCondition.IsOther));
-            this.MultiCheckBoxOutputTarget.SetSelected(4, (bool)(this.ReportController.CurrentCondition.IsNaisei));
-            this.MultiCheckBoxOutputTarget.SetSelected(5, (bool)(this.ReportController.CurrentCondition.IsKeiyaku));
+            this.MultiCheckBoxOutputTarget.SetSelected(0, this.ReportController.CurrentCondition.IsKakeGai);
+            this.MultiCheckBoxOutputTarget.SetSelected(1, this.ReportController.CurrentCondition.IsGenkin);
+            this.MultiCheckBoxOutputTarget.SetSelected(2, this.ReportController.CurrentCondition.IsCard);
+            this.MultiCheckBoxOutputTarget.SetSelected(3, this.ReportController.CurrentCondition.IsOther);
+            this.MultiCheckBoxOutputTarget.SetSelected(4, this.ReportController.CurrentCondition.IsNaisei);
+            this.MultiCheckBoxOutputTarget.SetSelected(5, this.ReportController.CurrentCondition.IsKeiyaku);
 
             //表示順位
             this.ComboBoxRankType.SelectedIndex = (int)this.ReportController.CurrentCondition.TargetRankType;

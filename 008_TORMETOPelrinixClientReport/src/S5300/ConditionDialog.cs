@@ -1502,7 +1502,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 		private bool ValidateCodeSetSyubumon(string newValue)
 		{
 			BEMasterBumon bumon
-				= this.ReportController.GetBumon((String)newValue, this.IsValidate);
+				= this.ReportController.GetBumon(newValue, this.IsValidate);
 			if ( bumon == null )
 			{
 				// On failure the box reverts to the stored code. If the failing code was the
@@ -1591,7 +1591,7 @@ namespace TORMETO.Pelrinix.Client.Report.S5300
 		private bool ValidateCodeSetShiresakiKubun(string newValue)
 		{
 			BEEMS kubun
-				= this.ReportController.GetShiresakiKubun((String)newValue,
+				= this.ReportController.GetShiresakiKubun(newValue,
                     this.GetComboKomokuID(this.LabeledComboBoxShiresakiKubun.SelectedIndex).ToEmsId(), this.IsValidate);
 			if ( kubun == null )
 			{
