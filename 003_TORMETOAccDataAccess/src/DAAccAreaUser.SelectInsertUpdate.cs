@@ -91,7 +91,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.DataAccess
             // after the table name.
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = aaugw.ExecuteReader(sbQuery, whereQuery.Parameters))

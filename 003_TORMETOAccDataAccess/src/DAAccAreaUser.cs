@@ -17,9 +17,9 @@ using TORMETO.BaseFramework.DB;
 namespace TORMETO.Acc.DataAccess
 {
     [
-    ExceptionContext(Info, ErrCode, ServerLayerType.BusinessLogic),
+    ExceptionContext(Info, ErrCode, ServerLayerType.BusinessComponent),
     LoggingContext,
-    SessionContext(SessionMode.Required),
+    SessionContext(SessionMode.FullAuto),
     ]
     internal partial class DAAccAreaUser : ContextBoundObject
     {
@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
                 // after the table name, the PostgreSQL form at the very end of the statement.
                 // Presumably each returns an empty string on the other database, so keep both and
                 // keep their positions.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // Adds the AreaUserId condition through the builder, so the hand-written AND group
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
             // closing parenthesis of the kind filter.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = masterLockGateWay.ExecuteReader(query, whereQuery.Parameters))
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // Selects by the locked staff id rather than by user, so the result spans all users
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = masterLockGateWay.ExecuteReader(query, whereQuery.Parameters))
@@ -261,7 +261,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // A null condition adds no WHERE clause, so the query reads the whole MasterLock
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             AccLog.Lap("DAAccAreaUser.SelectMasterLock() クエリ実行");
@@ -879,7 +879,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="subTableNames">同期情報と同時に行うテーブル差分同期通番情報に従属するテーブル名</param>
         /// <returns>実行結果</returns>
         [TransactionSupport(TransactionMode.NotSupported)]
-        [MethodExceptionAttribute(ExceptionVerbType.ExecuteBase)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         public virtual int SyncCache(params string[] subTableNames)
         {
             LocalDatabase database = new LocalDatabase();

@@ -15,8 +15,8 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	/// <seealso cref="BEAccAreaUser" />
 	[LoggingContext()]
-	[SessionContext(SessionMode.Unused)]
-	[ExceptionContext("領域ユーザー", "DAARU", ServerLayerType.DA)]
+	[SessionContext(SessionMode.FullAuto)]
+	[ExceptionContext("領域ユーザー", "DAARU", ServerLayerType.DataAccess)]
 	internal class DAAccAreaUserJournalRestriction : DAAccAreaUser
 	{
 		#region Accessor
@@ -57,7 +57,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <returns>「領域ユーザー」のリスト</returns>
 		/// <seealso cref="BEAccAreaUserCondition" />
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.AllowCurrentTransaction)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public override List<BEAccAreaUser> Select(BEAccAreaUserCondition beCondition, bool withUpdlock)
 		{
 			//必要な宣言
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// This hint goes right after the select phrase and before any WHERE clause, as SQL
 				// Server expects.
-				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.NoLockHint));
+				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			if (beCondition != null)
             {
@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
             // This hint goes after ORDER BY, at the end of the statement, as PostgreSQL expects.
             if (withUpdlock)
             {
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.NoLockHint));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 			using (IDataReader reader = gateway.ExecuteReader(sql, whereQueryBuilder.Parameters))
@@ -139,8 +139,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsert">追加対象となる領域ユーザー</param>
 		/// <returns>追加された領域ユーザー</returns>
-		[MethodException(ExceptionVerbType.InsertRow)]
-		[TransactionSupport(TransactionMode.AllowCurrentTransaction)]
+		[MethodException(ExceptionVerbType.Insert)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public override BEAccAreaUser Insert(BEAccAreaUser beInsert)
 		{
 			//必要な宣言
@@ -163,8 +163,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">更新対象となる領域ユーザー</param>
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新された領域ユーザー</returns>
-		[MethodException(ExceptionVerbType.UpdateRow)]
-		[TransactionSupport(TransactionMode.AllowCurrentTransaction)]
+		[MethodException(ExceptionVerbType.Update)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public override BEAccAreaUser Update(BEAccAreaUser beUpdate, out int updatedCount)
 		{
 			//必要な宣言
@@ -238,8 +238,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beUpdateList">領域ユーザーのリスト</param>
 		/// <returns>更新された領域ユーザーのリスト</returns>
-		[MethodException(ExceptionVerbType.UpdateRow)]
-		[TransactionSupport(TransactionMode.AllowCurrentTransaction)]
+		[MethodException(ExceptionVerbType.Update)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public override List<BEAccAreaUser> BatchUpdate(List<BEAccAreaUser> beUpdateList)
 		{
 			// Null or empty input returns a new empty list, so the master locks stay untouched.

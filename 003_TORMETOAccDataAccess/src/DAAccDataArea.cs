@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// マスタデータ領域データアクセスクラス
 	/// </summary>
-	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.MustRequireNew)]
+	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
 	[TORMETO.BaseFramework.ExceptionContext(DAAccDataArea.Info, "DAMAT", TORMETO.BaseFramework.ServerLayerType.DataAccess)]
 	[TORMETO.BaseFramework.LoggingContext()]
 	public class DAAccDataArea
@@ -122,8 +122,8 @@ namespace TORMETO.Acc.DataAccess
         /// 同期後のテーブル名のリスト
         /// </param>
         /// <returns>状態が同期済みであることを判断した場合の結果</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.ThrowStaticAndInfo)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.NotSupport)]//ローカルのキャッシュクエリを実行するため
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Execute)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Supported)]//ローカルのキャッシュクエリを実行するため
         public virtual bool IsAllCachesSynchronized(List<string> tableNameList)
         {
             LocalDatabase ldb = new LocalDatabase();

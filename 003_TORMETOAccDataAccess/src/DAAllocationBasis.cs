@@ -14,9 +14,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 配賦基準へのアクセスを提供します。
     /// </summary>
-    [ExceptionContext("配賦基準", "DAALB", ServerLayerType.DataAccessLayer)]
+    [ExceptionContext("配賦基準", "DAALB", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Requiered)]
+    [SessionContext(SessionMode.FullAuto)]
     
     #region この部分を変更するとコード自動生成で問題が生じることがあります。
     internal class DAAllocationBasis : ContextBoundObject
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">配賦基準テーブルに追加する内容が格納されている BEAllocationBasis のインスタンスを指定します。</param>
         /// <returns>登録した BE のインスタンスを返却します。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationBasis InsertWrapper(BEAllocationBasis beInsert)
         {
             // Insert assigns the new Id to beInsert itself, so the entries can only be linked to
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.DataAccess
         /// empty list without touching the database.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> BatchInsert(List<BEAllocationBasis> beInsertList)
         {
             // 追加対象が空なら DB アクセスする必要はなし
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationBasis UpdateWrapper(BEAllocationBasis beUpdate, out int updateCount)
         {
             // Update stamps UpdateTime on beUpdate and reports the rows touched through
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEAllocationBasis beDelete)
         {
             // The entries are removed before the header so that no entry row is left pointing at a
@@ -236,7 +236,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="allocationBasisId">配賦基準ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private int DeleteEntry(int allocationBasisId)
         {
             // Deletes every entry row for the given header Id. The count is the number of entry
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件が格納された BECondition を指定します。</param>
         /// <returns>取得したデータを格納した構造体を返却します。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> Select(BEAllocationBasisCondition beCondition)
         {
             // Returns the headers only. AllocationBasisEntryList is not filled here; use
@@ -264,7 +264,7 @@ namespace TORMETO.Acc.DataAccess
         /// Loads the headers and their entries without an update lock.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> SelectWrapper(BEAllocationBasisCondition beCondition)
         {
             // The lock flag is false, so the rows read here are not held for a later update.
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.DataAccess
         /// gets its own IN query, which keeps the parameter count of a single statement bounded.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> SelectWrapper(BEAllocationBasisCondition beCondition, bool withUpdlock)
         {
             // The entry query is built on a new condition, so the caller's filters other than the
@@ -310,7 +310,7 @@ namespace TORMETO.Acc.DataAccess
         /// results are concatenated. Any other condition, or a null one, runs as a single query.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> SelectHeader(BEAllocationBasisCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationBasis> beAllocationCalculatedItemList = new List<BEAllocationBasis>();
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 queryTemplate.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -384,7 +384,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 queryTemplate.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             List<BEAllocationBasisEntry> beAllocationBasisEntryList = new List<BEAllocationBasisEntry>();
@@ -446,7 +446,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">管理部署ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefMgrAllocationBasis(int mgrId)
         {
             // The timestamp is bumped first. Its subquery finds headers through the entry rows,
@@ -464,7 +464,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buId">内訳部署ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefBuAllocationBasis(int buId)
         {
             // The order is the same as for MgrId. Bumping after the delete would find no headers
@@ -482,7 +482,7 @@ namespace TORMETO.Acc.DataAccess
         /// timestamp update.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefKmkAllocationBasis(List<int> kmkIdList)
         {
             // The entry column and the header column differ in name. Each is passed to the step
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.DataAccess
         /// then delete the entries.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefHojoAllocationBasis(List<int> hojoIdList)
         {
             string columnName = "HojoId";
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.DataAccess
         /// then delete the entries.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefShoAllocationBasis(List<int> shoIdList)
         {
             string columnName = "ShoId";
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="masterId">マスタID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllocationBasis(int masterId, string columnName)
         {
             // SQL文を作成・実行
@@ -582,7 +582,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="masterIdList">マスタIDの一覧</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllocationBasis(List<int> masterIdList, string columnName, string columnNameCalc)
         {
             // An empty or null list returns before any SQL runs.
@@ -663,7 +663,7 @@ namespace TORMETO.Acc.DataAccess
         /// 配賦基準の更新日時を更新するクエリを実行する。
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllocationBasisCore(StringBuilder queryStringBase, StringBuilder subQueryString, StringBuilder inParamStringBase,
             List<IDbDataParameter> cmdParams, DateTime updateTime)
         {
@@ -690,7 +690,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="masterIdList">マスタIDの一覧</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllocationBasisCalc(List<int> masterIdList, string columnNameCalc)
         {
             // An empty or null list returns before any SQL runs.
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="masterId">マスタID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefAllocationBasisEntry(int masterId, string columnName)
         {
             // SQL文を作成・実行
@@ -801,7 +801,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="masterIdList">マスタIDの一覧</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefAllocationBasisEntry(List<int> masterIdList, string columnName)
         {
             // An empty or null list returns before any SQL runs. Without this check the loop body
@@ -850,7 +850,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">管理部署ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefAllBuAllocation(int mgrId)
         {
             // 更新対象は登録削除に関わらず [内訳マスタ] に関連するもの全てです。
@@ -866,7 +866,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">管理部署ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllBuAllocationBasis(int mgrId)
         {
             // Ids below 1 return without running any SQL.
@@ -923,7 +923,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">管理部署ID</param> 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefAllBuAllocationBasisEntry(int mgrId)
         {
             // Ids below 1 return without running any SQL, the same as the timestamp step.
@@ -967,7 +967,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>true:あり false:なし</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual bool SelectContainsMaster(EntryItemType entryItemType, int id)
         {
             // Returns whether the master Id is referenced anywhere this allocation data keeps it.
@@ -1092,7 +1092,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">更新対象の情報</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> BatchUpdateOrgId(List<BEAllocationBasis> beUpdateList)
         {
             // An empty or null list returns a new empty list without any database access.
@@ -1185,7 +1185,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件が格納されたBEConditionを指定します。</param>
         /// <returns>取得したデータを格納した構造体を返却します。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationBasis> Select(BEAllocationBasisCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationBasis> beAllocationBasisList = new List<BEAllocationBasis>();
@@ -1200,7 +1200,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 queryTemplate.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // A null condition reads every row.
@@ -1235,7 +1235,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 queryTemplate.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(queryTemplate, whereQuery.Parameters))
             {
@@ -1255,7 +1255,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件が格納されたBEConditionを指定します。</param>
         /// <returns>条件に該当する件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEAllocationBasisCondition beCondition)
         {
             // This uses the same WHERE builder as Select, so counts and pages agree for the same
@@ -1282,7 +1282,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">配賦基準テーブルに追加する内容が格納されているBEAllocationBasisのインスタンスを指定します。</param>
         /// <returns>登録したBEのインスタンスを返却します。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationBasis Insert(BEAllocationBasis beInsert)
         {
             AllocationBasisGateway gateway = new AllocationBasisGateway();
@@ -1308,7 +1308,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEAllocationBasis beDelete)
         {
             AllocationBasisGateway gateway = new AllocationBasisGateway();
@@ -1328,7 +1328,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             AllocationBasisGateway gateway = new AllocationBasisGateway();
@@ -1347,7 +1347,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationBasis Update(BEAllocationBasis beUpdate, out int updatedCount)
         {
             AllocationBasisGateway gateway = new AllocationBasisGateway();
@@ -1370,7 +1370,7 @@ namespace TORMETO.Acc.DataAccess
         /// ・楽観的排他エラー
         /// </exception>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationBasis ChangeCode(BEAllocationBasis beChangeCode, out int updatedCount)
         {
             // クエリ文字列の作成

@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
     /// データベースのレコードにアクセス、レコードを操作するメソッドが備わっている。
     /// </remarks>
     [TORMETO.BaseFramework.LoggingContext()]
-    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.Current)]
-    [TORMETO.BaseFramework.ExceptionContext("実績計算項目", "DAACI", TORMETO.BaseFramework.ServerLayerType.DAO)]
+    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
+    [TORMETO.BaseFramework.ExceptionContext("実績計算項目", "DAACI", TORMETO.BaseFramework.ServerLayerType.DataAccess)]
     internal  class DAAllocationCalculatedItem : System.ContextBoundObject
     {
 
@@ -38,8 +38,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">挿入情報</param>
         /// <returns>挿入情報</returns>
         /// <remarks>挿入実行後、Idプロパティには採番されたIdがセットされている</remarks>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.I)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Insert)]
         public virtual BEAllocationCalculatedItem InsertWrapper( BEAllocationCalculatedItem beInsert )
         {
             //挿入
@@ -71,8 +71,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">挿入情報のリスト</param>
         /// <returns>挿入情報のリスト</returns>
         /// <remarks>挿入実行後、Idプロパティには採番されたIdがセットされている</remarks>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.I)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Insert)]
         public virtual List<BEAllocationCalculatedItem> BatchInsert( List<BEAllocationCalculatedItem> beInsertList )
         {
             // A null or empty list reserves no Ids and returns a new empty list rather than the
@@ -179,8 +179,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新情報</param>
         /// <param name="updatedCount">[out]影響を受けた行の数</param>
         /// <returns>更新情報</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.U)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Update)]
         public virtual BEAllocationCalculatedItem UpdateWrapper( BEAllocationCalculatedItem beUpdate, out int updatedCount )
         {
             //更新
@@ -212,8 +212,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除情報</param>
         /// <returns>削除件数</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.D)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Delete)]
         public virtual int DeleteWrapper( BEAllocationCalculatedItem beDelete )
         {
             // Entries are deleted before the header. Reversing the order would leave entries
@@ -227,8 +227,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="allocationCalculatedItemId">削除情報</param>
         /// <returns>削除件数</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.D)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Delete)]
         public virtual int DeleteEntry(int allocationCalculatedItemId)
         {
             return new AllocationCalculatedItemEntryGateway().Delete(allocationCalculatedItemId);
@@ -244,8 +244,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索結果</returns>
         /// <remarks>withUpdlockプロパティに対するロックヒントの付与は、呼び出し元にて行う</remarks>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         public virtual List<BEAllocationCalculatedItem> Select(BEAllocationCalculatedItemCondition beCondition)
         {
             // This overload always reads headers only, without an update lock, and leaves every
@@ -258,8 +258,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索結果</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual List<BEAllocationCalculatedItem> SelectWrapper(BEAllocationCalculatedItemCondition beCondition)
         {
             return SelectWrapper(beCondition, false);
@@ -272,8 +272,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">同時更新制御を行うならTrue</param>
         /// <returns>検索結果</returns>
         /// <remarks>withUpdlockプロパティに対するロックヒントの付与は、呼び出し元にて行う</remarks>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual List<BEAllocationCalculatedItem> SelectWrapper(BEAllocationCalculatedItemCondition beCondition, bool withUpdlock)
         {
             // ヘッダー情報検索
@@ -312,8 +312,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">同時更新制御を行うならTrue</param>
         /// <returns>検索結果</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual List<BEAllocationCalculatedItem> SelectHeader(BEAllocationCalculatedItemCondition beCondition, bool withUpdlock)
         {
             var resultList = new List<BEAllocationCalculatedItem>();
@@ -387,7 +387,7 @@ namespace TORMETO.Acc.DataAccess
             // for, and the other placement is expected to produce an empty hint.
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.HOLDLOCK_UPDLOCK));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.HOLDLOCK_UPDLOCK));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             var dataList = new List<BEAllocationCalculatedItemEntry>();
@@ -459,8 +459,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkId">勘定科目.ID</param>
         /// <returns>検索結果</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual int SelectContainMasterCount(int kmkId )
         {
             var sqlQuery = new StringBuilder();
@@ -484,8 +484,8 @@ namespace TORMETO.Acc.DataAccess
         /// 実績計算項目(ヘッダ)の更新
         /// </summary>
         /// <param name="kmkIdList">勘定科目.Id</param>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.U)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Update)]
         public virtual void UpdateRefKmkAllocationCalculatedItemHeader(List<int> kmkIdList)
         {
             if (kmkIdList == null || kmkIdList.Count == 0)
@@ -530,8 +530,8 @@ namespace TORMETO.Acc.DataAccess
         /// 紐付く勘定科目の全ての実績計算項目を削除
         /// </summary>
         /// <param name="kmkIdList">勘定科目.Id</param>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.D)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Delete)]
         public virtual void DeleteRefKmkAllocationCalculatedItem( List<int> kmkIdList )
         {
 
@@ -617,8 +617,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// CR属性の勘定科目を参照する明細が存在するかを検索する
         /// </summary>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         public virtual bool SelectContainsCRKmk()
         {
             var sb = new StringBuilder();
@@ -646,8 +646,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beChangeCode">実績計算項目情報</param>
         /// <param name="updatedCount">[out]影響を受けた行の数</param>
         /// <returns>更新情報</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.U)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Update)]
         public virtual BEAllocationCalculatedItem ChangeCode( BEAllocationCalculatedItem beChangeCode, out int updatedCount )
         {
             var sb = new StringBuilder();
@@ -673,8 +673,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">実績計算項目情報のリスト</param>
         /// <returns>更新情報</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.U)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Update)]
         public virtual List<BEAllocationCalculatedItem> BatchUpdateOrgId(List<BEAllocationCalculatedItem> beUpdateList)
         {
             if (beUpdateList == null || beUpdateList.Count == 0)
@@ -755,8 +755,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">同時更新制御を行うならTrue</param>
         /// <returns>検索結果</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         public virtual List<BEAllocationCalculatedItem> Select(BEAllocationCalculatedItemCondition beCondition, bool withUpdlock)
         {
             var resultList = new List<BEAllocationCalculatedItem>();
@@ -767,7 +767,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.HOLDLOCK_UPDLOCK));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.HOLDLOCK_UPDLOCK));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var dataReader = dataGateway.ExecuteReader(sqlQuery, whereQuery.Parameters))
@@ -814,8 +814,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>件数</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.R)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual int SelectCount(BEAllocationCalculatedItemCondition beCondition)
         {
             var dataGateway = new AllocationCalculatedItemGateway();
@@ -837,8 +837,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">挿入情報</param>
         /// <returns>挿入情報</returns>
         /// <remarks>挿入実行後、Idプロパティには採番されたIdがセットされている</remarks>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.I)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Insert)]
         public virtual BEAllocationCalculatedItem Insert(BEAllocationCalculatedItem beInsert)
         {
             var dataGateway = new AllocationCalculatedItemGateway();
@@ -859,8 +859,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除情報</param>
         /// <returns>削除件数</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.D)]
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Delete)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
         public virtual int Delete(BEAllocationCalculatedItem beDelete)
         {
             var dataGateway = new AllocationCalculatedItemGateway();
@@ -872,8 +872,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">削除対象のId</param>
         /// <returns>削除件数</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.D)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Delete)]
         public virtual int Delete(int id)
         {
             var dataGateway = new AllocationCalculatedItemGateway();
@@ -886,8 +886,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新情報</param>
         /// <param name="updatedCount">[out]影響を受けた行の数</param>
         /// <returns>更新情報</returns>
-        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Requires)]
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.U)]
+        [TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Update)]
         public virtual BEAllocationCalculatedItem Update(BEAllocationCalculatedItem beUpdate, out int updatedCount)
         {
             var dataGateway = new AllocationCalculatedItemGateway();

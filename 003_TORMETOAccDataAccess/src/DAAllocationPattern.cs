@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// 配賦パターンエンティティのデータアクセスレイヤ実装クラス
     /// </summary>
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
-    [SessionContext(SessionMode.Unnecessary)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
     internal class DAAllocationPattern : ContextBoundObject
     {
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件</param>
         /// <param name="withUpdlock">ロック</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> SelectWrapper(BEAllocationPatternCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationPattern> beAllocationPatternList = this.Select(beCondition, withUpdlock);
@@ -254,7 +254,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">条件</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> SelectWrapper(BEAllocationPatternCondition beCondition)
         {
             return this.SelectWrapper(beCondition, false);
@@ -266,7 +266,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="patternList">配賦パターンリスト</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> SelectEntrySimpleWrapper(List<BEAllocationPattern> patternList, bool withUpdlock)
         {
             // Sources and destinations from all blocks are gathered first and merged once at the
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="patternList">配賦パターンリスト</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> SelectEntrySimpleWrapper(List<BEAllocationPattern> patternList)
         {
             return this.SelectEntrySimpleWrapper(patternList, false);
@@ -325,7 +325,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">配賦パターンリスト</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> BatchInsertWrapper(List<BEAllocationPattern> beInsertList)
         {
             List<BEAllocationSource> targetSourceList = new List<BEAllocationSource>();
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">配賦パターンリスト</param>
         /// <returns>配賦パターンリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> BatchInsert(List<BEAllocationPattern> beInsertList)
         {
             // 該当データがなかったら処理終了
@@ -433,7 +433,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">パターン情報</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEAllocationPattern beDelete)
         {
             // The order is destinations, then sources, then the pattern. Children are removed
@@ -451,7 +451,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">パターンID</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
             // This follows the same child-first order as the overload that takes an entity.
@@ -466,7 +466,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">配賦パターンエンティティ</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>配賦パターンエンティティ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationPattern UpdateWrapper(BEAllocationPattern beUpdate, out int updatedCount)
         {
             // The pattern is updated first, and then all of its sources and destinations are
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="patterns">配賦パターンエンティティ</param>
         /// <returns>配賦パターンエンティティ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual IEnumerable<BEAllocationPattern> BatchUpdate(IEnumerable<BEAllocationPattern> patterns)
         {
             // A null or empty sequence is returned as it is, and nothing is written.
@@ -613,7 +613,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">識別ID</param>
         /// <param name="isOnlySource">配賦元にのみ絞込かどうか</param>
         /// <returns>使用されているかどうか</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual bool SelectContainsMaster(EntryItemType entryItemType, int id, bool isOnlySource)
         {
             // This returns true as soon as any query finds a reference. Each later query runs only
@@ -923,7 +923,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新可能ロックをかけるかどうか</param>
         /// <returns>配賦パターンリスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> Select(BEAllocationPatternCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationPattern> beAllocationPatternList = new List<BEAllocationPattern>();
@@ -937,7 +937,7 @@ namespace TORMETO.Acc.DataAccess
                 // before the WHERE clause. The PostgreSQL hint further down must come after ORDER
                 // BY. Both hints are written, and each helper is expected to return text only for
                 // its own database.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -970,7 +970,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL lock hint has to stay at the very end of the statement, after
                 // WHERE and ORDER BY.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateWay.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -988,7 +988,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件エンティティ</param>
         /// <returns>配賦パターンリスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationPattern> Select(BEAllocationPatternCondition beCondition)
         {
             return this.Select(beCondition, false);
@@ -1000,7 +1000,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEAllocationPatternCondition beCondition)
         {
             AllocationPatternGateway gateWay = new AllocationPatternGateway();
@@ -1021,7 +1021,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">対象エンティティ</param>
         /// <returns>登録したエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationPattern Insert(BEAllocationPattern beInsert)
         {
             AllocationPatternGateway gateWay = new AllocationPatternGateway();
@@ -1053,7 +1053,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">対象エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEAllocationPattern beDelete)
         {
             AllocationPatternGateway gateWay = new AllocationPatternGateway();
@@ -1066,7 +1066,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">対象ID</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             AllocationPatternGateway gateWay = new AllocationPatternGateway();
@@ -1080,7 +1080,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>配賦パターンエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationPattern Update(BEAllocationPattern beUpdate, out int updatedCount)
         {
             AllocationPatternGateway gateWay = new AllocationPatternGateway();
@@ -1110,7 +1110,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新した配賦パターン</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationPattern ChangeCode(BEAllocationPattern beChangeCode, out int updatedCount)
         {
             StringBuilder queryString = new StringBuilder();
@@ -1229,7 +1229,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新可能ロックをかけるかどうか</param>
         /// <returns>配賦元リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationSource> SelectSource(BEAllocationPatternCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationSource> sourceList = new List<BEAllocationSource>();
@@ -1239,7 +1239,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(gateWay.SelectPhrase);
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -1249,7 +1249,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateWay.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -1268,7 +1268,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新可能ロックをかけるかどうか</param>
         /// <returns>配賦元リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationSource> SelectSourceSimple(BEAllocationPatternCondition condition, bool withUpdlock)
         {
             List<BEAllocationSource> sourceList = new List<BEAllocationSource>();
@@ -1290,7 +1290,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // Here the condition is not checked for null before use. AppendWherePhraseForSource
@@ -1299,7 +1299,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // クエリ発行
@@ -1322,7 +1322,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新可能ロックをかけるかどうか</param>
         /// <returns>配賦先リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationDestination> SelectDestinationSimple(BEAllocationPatternCondition condition, bool withUpdlock)
         {
             List<BEAllocationDestination> destinationList = new List<BEAllocationDestination>();
@@ -1340,7 +1340,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             AppendWherePhraseForDestination(whereQuery, condition);
@@ -1357,7 +1357,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // クエリ発行
@@ -1378,7 +1378,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件エンティティ</param>
         /// <returns>配賦元リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationSource> SelectSource(BEAllocationPatternCondition beCondition)
         {
             return this.SelectSource(beCondition, false);
@@ -1390,7 +1390,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">対象エンティティ</param>
         /// <returns>登録したエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationSource InsertSource(BEAllocationSource beInsert)
         {
             AllocationSourceGateway gateWay = new AllocationSourceGateway();
@@ -1429,7 +1429,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">配賦元リスト</param>
         /// <returns>配賦元リスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationSource> BatchInsertSource(List<BEAllocationSource> beInsertList)
         {
             // 該当データがなかったら処理終了
@@ -1507,7 +1507,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">対象エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteSource(BEAllocationSource beDelete)
         {
             AllocationSourceGateway gateWay = new AllocationSourceGateway();
@@ -1520,7 +1520,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">対象ID</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteSource(int id)
         {
             AllocationSourceGateway gateWay = new AllocationSourceGateway();
@@ -1533,7 +1533,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">対象エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteSourceByPatternId(BEAllocationSource beDelete)
         {
             AllocationSourceGateway gateWay = new AllocationSourceGateway();
@@ -1546,7 +1546,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">対象ID</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteSourceByPatternId(int id)
         {
             AllocationSourceGateway gateWay = new AllocationSourceGateway();
@@ -1645,7 +1645,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新可能ロックをかけるかどうか</param>
         /// <returns>配賦先リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationDestination> SelectDestination(BEAllocationPatternCondition beCondition, bool withUpdlock)
         {
             List<BEAllocationDestination> destinationList = new List<BEAllocationDestination>();
@@ -1655,7 +1655,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(gateWay.SelectPhrase);
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -1665,7 +1665,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateWay.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -1683,7 +1683,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件エンティティ</param>
         /// <returns>配賦先リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationDestination> SelectDestination(BEAllocationPatternCondition beCondition)
         {
             return this.SelectDestination(beCondition, false);
@@ -1695,7 +1695,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">対象エンティティ</param>
         /// <returns>登録したエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEAllocationDestination InsertDestination(BEAllocationDestination beInsert)
         {
             AllocationDestinationGateway gateWay = new AllocationDestinationGateway();
@@ -1718,7 +1718,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">配賦先リスト</param>
         /// <returns>配賦先リスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Need)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEAllocationDestination> BatchInsertDestination(List<BEAllocationDestination> beInsertList)
         {
             // 該当データがなかったら処理終了
@@ -1765,7 +1765,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">対象エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteDestination(BEAllocationDestination beDelete)
         {
             AllocationDestinationGateway gateWay = new AllocationDestinationGateway();
@@ -1779,7 +1779,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteDestination()
         {
             AllocationDestinationGateway gateWay = new AllocationDestinationGateway();
@@ -1792,7 +1792,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">対象エンティティ</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteDestinationByPatternId(BEAllocationDestination beDelete)
         {
             AllocationDestinationGateway gateWay = new AllocationDestinationGateway();
@@ -1805,7 +1805,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="patternId">対象パターンID</param>
         /// <returns>件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteDestinationByPatternId(int patternId)
         {
             AllocationDestinationGateway gateWay = new AllocationDestinationGateway();
@@ -1842,7 +1842,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefKmkAllocation(List<int> kmkIdList)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -1866,7 +1866,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefDeleteTargetEntryAllocationPattern(List<int> kmkIdList)
         {
             // 該当データがなかったら処理終了
@@ -1961,7 +1961,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefKmkAllocationDestination(List<int> kmkIdList)
         {
             // 該当データがなかったら処理終了
@@ -2030,7 +2030,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefKmkAllocationSource(List<int> kmkIdList)
         {
             // 該当データがなかったら処理終了
@@ -2090,7 +2090,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkAllocationSource(List<int> kmkIdList)
         {
             // 該当データがなかったら処理終了
@@ -2157,7 +2157,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefHojoAllocation(List<int> hojoIdList)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -2181,7 +2181,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefHojoAllocationPattern(List<int> hojoIdList)
         {
             // This method does not check the list for null or empty. A null list fails on ForEach,
@@ -2271,7 +2271,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefHojoAllocationDestination(List<int> hojoIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2343,7 +2343,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefHojoAllocationSource(List<int> hojoIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2397,7 +2397,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefHojoAllocationSource(List<int> hojoIdList)
         {
             // 該当データがなかったら処理終了
@@ -2464,7 +2464,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefShoAllocation(List<int> shoIdList)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -2488,7 +2488,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefShoAllocationPattern(List<int> shoIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2567,7 +2567,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefShoAllocationDestination(List<int> shoIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2637,7 +2637,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefShoAllocationSource(List<int> shoIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2688,7 +2688,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefShoAllocationSource(List<int> shoIdList)
         {
             // 該当データがなかったら処理終了
@@ -2755,7 +2755,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="allocationBasisIdList">配賦方式IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefAllocationBasis(List<int> allocationBasisIdList)
         {
             // 配賦パターンの更新日時を更新
@@ -2770,7 +2770,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="allocationBasisIdList">配賦方式IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateAllocationPattern_RefAllocationBasis(List<int> allocationBasisIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2832,7 +2832,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="allocationBasisIdList">配賦方式IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteAllocationSource_RefAllocationBasis(List<int> allocationBasisIdList)
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -2887,7 +2887,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">部門IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefMgrAllocation(List<int> mgrIdList)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -2905,7 +2905,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">部門IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefMgrAllocationPattern(List<int> mgrIdList)
         {
             // 該当データがなかったら処理終了
@@ -2983,7 +2983,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">部門IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefMgrAllocationDestination(List<int> mgrIdList)
         {
             // 該当データがなかったら処理終了
@@ -3045,7 +3045,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">部門IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefMgrAllocationSource(List<int> mgrIdList)
         {
             // 該当データがなかったら処理終了
@@ -3108,7 +3108,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">部署IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefBuAllocation(List<int> buIdList)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -3126,7 +3126,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">部署IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefBuAllocationPattern(List<int> buIdList)
         {
             // 該当データがなかったら処理終了
@@ -3204,7 +3204,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">部署IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefBuAllocationDestination(List<int> buIdList)
         {
             // 該当データがなかったら処理終了
@@ -3267,7 +3267,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">部署IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefBuAllocationSource(List<int> buIdList)
         {
             // 該当データがなかったら処理終了
@@ -3329,7 +3329,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">部門ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefAllBuAllocation(int mgrId)
         {
             // 配賦元、もしくは配賦先レコードに参照がされている場合、配賦パターンを変更扱いにする
@@ -3347,7 +3347,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">部門ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefAllBuAllocationPattern(int mgrId)
         {
             // A department ID below 1 is treated as no department, and nothing is done.
@@ -3405,7 +3405,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">部門ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefAllBuAllocationDestination(int mgrId)
         {
             if (mgrId < 1)
@@ -3446,7 +3446,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrId">部門ID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefAllBuAllocationSource(int mgrId)
         {
             if (mgrId < 1)
@@ -3484,7 +3484,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">科目種別</param>
         /// <param name="idList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateBaseKmkAllocationSource(EntryItemType entryItemType, List<int> idList)
         {
             // 該当データがなかったら処理終了
@@ -3571,7 +3571,7 @@ namespace TORMETO.Acc.DataAccess
         /// 存在しない配賦情報を削除する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteNotExistsEntryPattern()
         {
             // 配賦先を削除
@@ -3588,7 +3588,7 @@ namespace TORMETO.Acc.DataAccess
         /// 存在しない配賦先を削除する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotExistsDestination()
         {
             // 科目がnullの配賦先のうち、同じ配賦元・部門・部署で科目が設定された配賦先が存在しないものを削除
@@ -3612,7 +3612,7 @@ namespace TORMETO.Acc.DataAccess
         /// 配賦先の存在しない配賦元を削除する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotExistsDestinationSource()
         {
             StringBuilder queryStringBase = new StringBuilder();
@@ -3635,7 +3635,7 @@ namespace TORMETO.Acc.DataAccess
         /// 配賦元の存在しない配賦パターンを削除する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotExistsSourcePattern()
         {
             StringBuilder queryStringBase = new StringBuilder();

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>配賦仮科目に関するデータアクセスクラス</summary>
     [ExceptionContext(DAAllocationTempKmk.Info, DAAllocationTempKmk.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAAllocationTempKmk : ContextBoundObject
     {
         #region 定数
@@ -49,7 +49,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">伝票項目種類</param>
         /// <param name="id">Id</param>
         /// <returns>仮科科目存在ならTrue</returns>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual bool SelectContainsMaster(EntryItemType entryItemType, int id)
         {
@@ -748,7 +748,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新ロックを掛けるならtrue</param>
         /// <returns>配賦仮科目のリスト</returns>
         /// <remarks>データアクセスレイヤに属する他のメソッドの結果が使用されるように、トランザクションをサポートする属性を指定しています。</remarks>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEAllocationTempKmk> Select(BEAllocationTempKmkCondition beCondition, bool withUpdlock)
         {
@@ -764,7 +764,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // UPDLOCK（SELECT したデータをロックする）ヒント追加
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // UPDLOCK（SELECT したデータをロックする）ヒント追加
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // Each row is turned into an entity by CreateFromReader, and the reader is closed even
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">配賦仮科目検索条件</param>
         /// <returns>配賦仮科目のリスト</returns>
         /// <remarks>データアクセスレイヤに属する他のメソッドの結果が使用されるように、トランザクションをサポートする属性を指定しています。</remarks>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEAllocationTempKmk> Select(BEAllocationTempKmkCondition beCondition)
         {
@@ -810,7 +810,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">配賦仮科目検索条件</param>
         /// <returns>レコード数</returns>
         /// <remarks>データアクセスレイヤに属する他のメソッドの結果が使用されるように、トランザクションをサポートする属性を指定しています。</remarks>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int SelectCount(BEAllocationTempKmkCondition beCondition)
         {

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
   /// </summary>
   [ExceptionContext(DAAnalysisPattern.Info, DAAnalysisPattern.ErrCode, ServerLayerType.DataAccess)]
   [LoggingContext()]
-  [SessionContext(SessionMode.WithoutSession)]
+  [SessionContext(SessionMode.FullAuto)]
   internal class DAAnalysisPattern : ContextBoundObject
   {
     #region 定数・変数・クラス
@@ -190,8 +190,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beCondition">検索条件</param>
     /// <returns>検索結果（コレクション）</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual List<BEAnalysisPattern> Select(BEAnalysisPatternCondition beCondition)
     {
       return this.Select(beCondition, false);
@@ -203,8 +203,8 @@ namespace TORMETO.Acc.DataAccess
     /// <param name="beCondition">検索条件</param>
     /// <param name="withUpdlock">True：更新ロック有り（排他） False：更新ロック無し（無排他）</param>
     /// <returns>検索結果（コレクション）</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual List<BEAnalysisPattern> Select(BEAnalysisPatternCondition beCondition, bool withUpdlock)
     {
       List<BEAnalysisPattern> analysisPatternList = new List<BEAnalysisPattern>();
@@ -219,7 +219,7 @@ namespace TORMETO.Acc.DataAccess
       {
         // The SQL Server update-lock hint is placed right after the select phrase, before WHERE,
         // because SQL Server expects table hints beside the table name.
-        query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+        query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
       }
 
       if (beCondition != null)
@@ -250,7 +250,7 @@ namespace TORMETO.Acc.DataAccess
         // The PostgreSQL lock clause is added after ORDER BY because PostgreSQL takes row locking
         // at the end of the statement. Both hint calls run, and each one is expected to apply only
         // on its own database.
-        query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+        query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
       }
 
       using (IDataReader reader = gateway.ExecuteReader(query, builder.Parameters))
@@ -291,8 +291,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beCondition">検索条件</param>
     /// <returns>件数</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int SelectCount(BEAnalysisPatternCondition beCondition)
     {
       AnalysisPatternGateway gateway = new AnalysisPatternGateway();
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.DataAccess
     /// <param name="beInsert">登録内容</param>
     /// <returns>登録内容</returns>
     [MethodExceptionAttribute(ExceptionVerbType.Create)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual BEAnalysisPattern Insert(BEAnalysisPattern beInsert)
     {
       AnalysisPatternGateway gateway = new AnalysisPatternGateway();
@@ -387,8 +387,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="id">内訳パターンID</param>
     /// <returns>更新件数</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Remove)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int Delete(int id)
     {
       // Detail rows are deleted before the header so that no detail row is left pointing to a
@@ -402,8 +402,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beDelete">削除内容</param>
     /// <returns>削除件数</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Remove)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int Delete(BEAnalysisPattern beDelete)
     {
       // Detail rows are deleted before the header, as in the id overload.
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.DataAccess
     /// <param name="updatedCount">更新件数</param>
     /// <returns>登録内容</returns>
     [MethodExceptionAttribute(ExceptionVerbType.Update)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual BEAnalysisPattern Update(BEAnalysisPattern beUpdate, out int updatedCount)
     {
       AnalysisPatternGateway gateway = new AnalysisPatternGateway();
@@ -537,8 +537,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="type">EntryItemType</param>
     /// <param name="idList">IDリスト</param>
-    [MethodExceptionAttribute(ExceptionVerbType.Remove)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+    [TransactionSupport(TransactionMode.Required)]
     public void DeleteEntry(EntryItemType type, List<int> idList)
     {
       // A null or empty list is a no-op, so no statement is issued with an empty IN list.
@@ -801,7 +801,7 @@ namespace TORMETO.Acc.DataAccess
     /// <param name="type">EntryItemType</param>
     /// <param name="idList">IDリスト</param>
     [MethodExceptionAttribute(ExceptionVerbType.Update)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [TransactionSupport(TransactionMode.Required)]
     public void UpdateAnalysisPattern(EntryItemType type, List<int> idList)
     {
       // A null or empty list is a no-op.
@@ -905,7 +905,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beAnalysisPatternList">内訳パターン</param>
     [MethodExceptionAttribute(ExceptionVerbType.Create)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [TransactionSupport(TransactionMode.Required)]
     public List<BEAnalysisPattern> BatchInsert(List<BEAnalysisPattern> beAnalysisPatternList)
     {
       if (beAnalysisPatternList == null || beAnalysisPatternList.Count == 0)
@@ -948,8 +948,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="mgrGroupId">内訳グループID</param>
     /// <returns>BEAnalysisPatternEntry</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public List<BEAnalysisPatternEntry> SelectEntryByMgrGroupId_AnalysisPattern(int mgrGroupId)
     {
       List<BEAnalysisPatternEntry> patternEntryList = new List<BEAnalysisPatternEntry>();
@@ -984,8 +984,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="mgrGroupId">内訳グループID</param>
     /// <returns>BEAnalysisPatternEntry</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public List<BEAnalysisPatternEntry> SelectEntryByUpperMgrGroupId(int mgrGroupId)
     {
       List<BEAnalysisPatternEntry> patternEntryList = new List<BEAnalysisPatternEntry>();
@@ -1014,8 +1014,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="buGroupId">部門内訳グループID</param>
     /// <returns>BEAnalysisPatternEntry</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Get)]
+    [TransactionSupport(TransactionMode.Required)]
     public List<BEAnalysisPatternEntry> SellectEntryByBuGroupId_AnalysisPattern(int buGroupId)
     {
       List<BEAnalysisPatternEntry> patternEntryList = new List<BEAnalysisPatternEntry>();
@@ -1050,8 +1050,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beAnalysisPatternEntryList">登録内容</param>
     /// <returns>削除件数</returns>
-    [MethodExceptionAttribute(ExceptionVerbType.Remove)]
-    [TransactionSupport(TransactionMode.ControlledTransaction)]
+    [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+    [TransactionSupport(TransactionMode.Required)]
     public int BatchDeleteEntry(List<BEAnalysisPatternEntry> beAnalysisPatternEntryList)
     {
       int count = 0;

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 承認見出しのデータベースアクセスデータコンポーネント
 	/// </summary>
-	[SessionContextAttribute(SessionMode.Ignored)]
+	[SessionContextAttribute(SessionMode.FullAuto)]
 	[ExceptionContext("承認見出し", "DAAPC", ServerLayerType.DataAccess)]
 	[LoggingContext()]
 	class DAApprovalCaption : ContextBoundObject
@@ -58,7 +58,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">更新ロックを掛けるかどうか</param>
 		/// <returns>検索されたデータ</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowIfFailed)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEApprovalCaption> Select(bool withUpdlock)
 		{
             List<BEApprovalCaption> beList = new List<BEApprovalCaption>();
@@ -75,11 +75,11 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The lock hint goes right after the SELECT phrase, because nothing else is
 				// appended to the query.
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			if (withUpdlock == true)
 			{
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// The reader is disposed by the using block even if mapping a row throws. An empty
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>検索されたデータ</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowIfFailed)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEApprovalCaption> Select()
 		{
 			// Reads without a lock hint.
@@ -112,7 +112,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>レコード件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowIfFailed)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int SelectCount()
 		{
             ApprovalCaptionGateway table = new ApprovalCaptionGateway();
@@ -131,7 +131,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">承認見出しビジネスエンティティ</param>
 		/// <returns>登録情報</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowIfDuplicate)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEApprovalCaption Insert(BEApprovalCaption beInsert)
 		{
             ApprovalCaptionGateway approvalCaptionGateway = new ApprovalCaptionGateway();
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">承認見出しビジネスエンティティ</param>
 		/// <returns>削除された件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.NonExceptionVerb)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int Delete(BEApprovalCaption beDelete)
 		{
 			ApprovalCaptionGateway approvalCaptionGateway = new ApprovalCaptionGateway();
@@ -173,7 +173,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>削除された件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.NonExceptionVerb)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int Delete()
 		{
             ApprovalCaptionGateway approvalCaptionGateway = new ApprovalCaptionGateway();
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新後の情報</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowIfNotFound)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEApprovalCaption Update(BEApprovalCaption beUpdate, out int updatedCount)
 		{
             ApprovalCaptionGateway approvalCaptionGateway = new ApprovalCaptionGateway();

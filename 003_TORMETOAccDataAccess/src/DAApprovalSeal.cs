@@ -19,7 +19,7 @@ namespace TORMETO.Acc.DataAccess
 	///	Note        : 検印欄情報データアクセスインタフェース。
 	/// <BR></BR>
 	/// </remarks>
-    [ExceptionContext("検印欄情報", "DAAPS", ServerLayerType.DataAccess), LoggingContext, SessionContext(SessionMode.Required)]
+    [ExceptionContext("検印欄情報", "DAAPS", ServerLayerType.DataAccess), LoggingContext, SessionContext(SessionMode.FullAuto)]
     internal class DAApprovalSeal : ContextBoundObject
     {
         #region 定数定義
@@ -355,7 +355,7 @@ namespace TORMETO.Acc.DataAccess
 
 			//	Updockロックの指定
 			if ( withUpdlock )
-				sql.AppendFormat( " {0}", DatabaseFactory.GetLockHintForSqlServer( QueryLockHint.Updlock ) );
+				sql.AppendFormat( " {0}", DatabaseFactory.GetLockHintForSqlServer( QueryLockHint.ForUpdate ) );
 
 			//	WHERE句の追加
 			if ( beCondition != null )
@@ -394,7 +394,7 @@ namespace TORMETO.Acc.DataAccess
 
 			//	Updockロックの指定
 			if ( withUpdlock )
-				sql.AppendFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.Updlock ) );
+				sql.AppendFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.ForUpdate ) );
 					
 			//	SQLの実行と結果の取得
 			using ( IDataReader reader = gateway.ExecuteReader( sql, whereQuery.Parameters ) )
@@ -443,7 +443,7 @@ namespace TORMETO.Acc.DataAccess
 		///	本データベースとキャッシュデータベースを同期をとります。
         /// </remarks>
         [TransactionSupport(TransactionMode.NotSupported)]
-        [MethodException( ExceptionVerbType.Void )]
+        [MethodException( ExceptionVerbType.Execute )]
 		public virtual int SyncCache( params string[] subTableNames )
         {
 			// ローカルDBにアクセスするクラス

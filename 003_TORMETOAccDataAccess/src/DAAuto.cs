@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext("自動仕訳", "DAAUT", ServerLayerType.DataAccess),
     LoggingContext,
-    SessionContext(SessionMode.Depend)]
+    SessionContext(SessionMode.FullAuto)]
 
 
     internal partial class DAAuto : ContextBoundObject
@@ -63,7 +63,7 @@ namespace TORMETO.Acc.DataAccess
         /// すべて削除します。
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchDelete()
         {
             string query = string.Empty;
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.DataAccess
         /// マネージャコード単位で削除します。
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual void BatchDeleteByMgr(int mgrId)
         {
             string query = string.Empty;
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳のデータ件数（ヘッダとデータ）の取得
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual EntityDataCount SelectDataCount()
         {
             EntityDataCount entityDataCount = new EntityDataCount();
@@ -146,7 +146,7 @@ namespace TORMETO.Acc.DataAccess
         /// すべての自動仕訳を取得する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> SelectWrapper(BEAutoCondition beCondition, bool withUpdlock)
         {
             // ヘッダーだけリストで取得
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.DataAccess
         /// すべての自動仕訳を取得する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> SelectWrapper(BEAutoCondition beCondition)
         {
             return this.SelectWrapper(beCondition, false);
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳を追加します。
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAuto InsertWrapper(BEAuto beInsert)
         {
             BEAuto beAuto = this.Insert(beInsert);
@@ -226,7 +226,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録する自動仕訳情報リスト</param>
         /// <returns>登録した自動仕訳情報リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> BatchInsert(List<BEAuto> beInsertList)
         {
             // Null and empty lists return a new empty list, so nothing is taken from the id
@@ -272,7 +272,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">明細付自動仕訳情報リスト</param>
         /// <returns>登録した明細付自動仕訳情報リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> BatchInsertWrapper(List<BEAuto> beInsertList)
         {
             // BatchInsert rewrites each header's Id in place, so the loop below sees the new ids.
@@ -302,7 +302,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳単位でデータを削除します
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEAuto beDelete)
         {
             // 削除対象のSyncLogを探さないといけないので、SyncLogFormatで削除
@@ -318,7 +318,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳単位でデータを削除します
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
             // 削除対象のSyncLogを探さないといけないので、SyncLogFormatで削除
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳様（ヘッダー、データ）を改変する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAuto UpdateWrapper(BEAuto beUpdate, out int updatedCount)
         {
             //ヘッダを改変
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.DataAccess
         /// 内部使用コード＋削除可能な科目を持っているかどうか取得する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int SelectContainMasterCount(EntryItemType entryItemType, int id)
         {
             // Manager codes sit on the header, while every other item type is stored on the lines.
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件</param>
         /// <returns>明細付自動仕訳情報リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAutoEntry> SelectEntry(BEAutoCondition beCondition, bool withUpdlock)
         {
             List<BEAutoEntry> beDataList = new List<BEAutoEntry>();
@@ -557,7 +557,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint goes directly after the table in the SELECT phrase. The
                 // PostgreSQL hint is added at the end, after ORDER BY. Both helpers are called, so
                 // each presumably returns text only for its own database.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.FOR_UPDATE));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             //Where句をブッコミマス
@@ -577,7 +577,7 @@ namespace TORMETO.Acc.DataAccess
             // PostgreSQLのSQL文にロックヒントを付ける
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.FOR_UPDATE));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = dalAutoEntry.ExecuteReader(queryString, queryWhereBuilder.Parameters))
@@ -600,7 +600,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件</param>
         /// <returns>データ付自動仕訳情報リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAutoEntry> SelectEntry(BEAutoCondition beCondition)
         {
             return this.SelectEntry(beCondition, false);
@@ -611,7 +611,7 @@ namespace TORMETO.Acc.DataAccess
         /// すべての自動仕訳を取得する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> Select(BEAutoCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳の件数を取得する
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int SelectCount(BEAutoCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -633,7 +633,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録する明細付自動仕訳情報</param>
         /// <returns>入力したレコードのコード</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAutoEntry InsertEntry(BEAutoEntry beInsert)
         {
             AutoEntryGateway dalAutoEntry = new AutoEntryGateway();
@@ -656,7 +656,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録する自動仕訳情報リスト</param>
         /// <returns>登録した自動仕訳明細リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAutoEntry> BatchInsertEntry(List<BEAutoEntry> beInsertList)
         {
             if ((beInsertList == null) || (beInsertList.Count == 0))
@@ -705,7 +705,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除する自動仕訳明細</param>
         /// <returns>処理件数(int)</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteEntry(BEAutoEntry beDelete)
         {
             // This deletes only the given line, identified by AutoId and LineNumber.
@@ -719,7 +719,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="lineNumber">自動仕訳情報のline番号</param>
         /// <returns>処理件数(int)</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteEntry(int autoId, int lineNumber)
         {
             return new AutoEntryGateway().Delete(autoId, lineNumber);
@@ -731,7 +731,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="autoId">削除する自動仕訳情報のID</param>
         /// <returns>処理件数(int)</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteEntry(int autoId)
         {
             return new AutoEntryGateway().Delete(autoId);

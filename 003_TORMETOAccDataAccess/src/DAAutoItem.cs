@@ -27,7 +27,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">更新対象の科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefKmkAuto(List<int> kmkIdList)
         {
             // The header UpdateTime is changed first because that select finds headers through
@@ -42,7 +42,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList"></param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkAutoHeader(List<int> kmkIdList)
         {
             if (kmkIdList == null || kmkIdList.Count == 0)
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList"></param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkAutoEntry(List<int> kmkIdList)
         {
             if (kmkIdList == null || kmkIdList.Count == 0)
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳の関連項目削除
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteNotRefKmkAuto()
         {
              // Lines are deleted first so that headers whose lines all went away are caught by the
@@ -207,7 +207,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳の関連科目削除
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotRefKmkAutoEntry()
         {
             StringBuilder queryString = new StringBuilder();
@@ -229,7 +229,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">更新対象補助科目IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefHojoAuto(List<int> hojoIdList)
         {
             this.UpdateRefHojoAutoHeader(hojoIdList);
@@ -241,7 +241,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">更新対象補助科目IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefHojoAutoHeader(List<int> hojoIdList)
         {
             // This method has no null or empty check: an empty list runs nothing, and a null list
@@ -308,7 +308,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">更新対象補助科目IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefHojoAutoEntry(List<int> hojoIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -376,7 +376,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">更新対象摘要IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefShoAuto(List<int> shoIdList)
         {
             this.UpdateRefShoAutoHeader(shoIdList);
@@ -388,7 +388,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">更新対象摘要IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefShoAutoHeader(List<int> shoIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -449,7 +449,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">更新対象摘要IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefShoAutoEntry(List<int> shoIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">更新対象部門IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefBuAuto(List<int> buIdList)
         {
             this.UpdateRefBuAutoHeader(buIdList);
@@ -526,7 +526,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">更新対象部門IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefBuAutoHeader(List<int> buIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -588,7 +588,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buIdList">更新対象部門IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefBuAutoEntry(List<int> buIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -650,7 +650,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">更新対象管理IDのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefAutoMgr(List<int> mgrIdList)
         {
             // Here the lines go first, the reverse of the other updates. The line query finds
@@ -664,7 +664,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">更新対象管理コードのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefMgrAutoEntry(List<int> mgrIdList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -726,7 +726,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">更新対象管理コードのリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefMgrAutoHeader(List<int> mgrIdList)
         {
             DateTime updateTime = DateTime.Now;
@@ -787,7 +787,7 @@ namespace TORMETO.Acc.DataAccess
         /// 自動仕訳の部門を更新します
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateBuAllAuto(int mgrId)
         {
             // The header UpdateTime must be updated before the lines are cleared, because its
@@ -797,7 +797,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateBuAllAutoHeader(int mgrId)
         {
             List<IDbDataParameter> dbParamList = new List<IDbDataParameter>();
@@ -863,7 +863,7 @@ namespace TORMETO.Acc.DataAccess
         /// 明細のないヘッダを削除
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotExistsEntryAutoHeader()
         {
             StringBuilder queryString = new StringBuilder();
@@ -880,8 +880,8 @@ namespace TORMETO.Acc.DataAccess
 
         // カレントデータベースの全レコードを「要更新」にします。
         // 内部的には SyncLog テーブルにログを追加します。
-        [MethodExceptionAttribute(ExceptionVerbType.Write)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_AllRecordUpdate()
         {
             LocalDatabase dbLocalClient = new LocalDatabase();
@@ -897,7 +897,7 @@ namespace TORMETO.Acc.DataAccess
         /// 8%適用日修正用処理
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requisite)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update8PercentTaxClass()
         {
             // Only the debit and credit tax class columns on the lines are passed in. The header

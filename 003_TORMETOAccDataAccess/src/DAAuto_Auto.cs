@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件</param>
         /// <returns>自動仕訳情報リスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEAuto> Select(BEAutoCondition beCondition, bool withUpdlock)
         {
             List<BEAuto> beDataList = new List<BEAuto>();
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.DataAccess
             // SQL ServerのSQL文にロックヒントを付ける
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.FOR_UPDATE));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             ////Where句をくっつける
@@ -122,7 +122,7 @@ namespace TORMETO.Acc.DataAccess
             // PostgreSQLのSQL文にロックヒントを付ける
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.FOR_UPDATE));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = dalAuto.ExecuteReader(queryString, queryWhereBuilder.Parameters))
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録する自動仕訳情報</param>
         /// <returns>入力したレコードのコード</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAuto Insert(BEAuto beInsert)
         {
             AutoGateway dalAuto = new AutoGateway { SyncType = DataSyncType.All };
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除する自動仕訳情報</param>
         /// <returns>処理件数(int)</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(BEAuto beDelete)
         {
             AutoGateway dalAuto = new AutoGateway { SyncType = DataSyncType.All };
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除する自動仕訳情報のID</param>
         /// <returns>処理件数(int)</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             AutoGateway dalAuto = new AutoGateway { SyncType = DataSyncType.All };
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">編集後データ</param>
         /// <returns>編集後データ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAuto Update(BEAuto beUpdate, out int updatedCount)
         {
             AutoGateway dalAuto = new AutoGateway { SyncType = DataSyncType.All };
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>変更後データ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requisite)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEAuto ChangeCode(BEAuto beChangeCode, out int updatedCount)
         {
             StringBuilder queryString = new StringBuilder();

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute("金融機関", "DABAN", ServerLayerType.DataAccess)]
     [LoggingContextAttribute()]
-    [SessionContextAttribute(SessionMode.None)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal class DABank : ContextBoundObject
     {
         #region private readonly string dMessageConst = ...
@@ -59,7 +59,7 @@ namespace TORMETO.Acc.DataAccess
         /// マスタテーブルデータの抽出処理
         /// </summary>
         /// <returns>同期データ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Write)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache()
         {
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">行をロックするかどうか</param>
         /// <returns>取得したレコードを格納するビジネスエンティティ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBank> Select(BEBankCondition beCondition, bool withUpdlock)
         {
@@ -208,7 +208,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint goes right after the FROM part, before WHERE. The
                 // PostgreSQL hint is added at the end instead. Each factory call presumably gives
                 // text only for its own database; both are appended.
-                mySql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateHint));
+                mySql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.DataAccess
             {//行ロックをする場合にはLOCKHINTを付加する
                 // This row-lock clause has to come after ORDER BY, so it must stay the last part
                 // appended.
-                mySql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateHint));
+                mySql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = myTable.ExecuteReader(mySql, whereQuery.Parameters))
             {
@@ -258,7 +258,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>取得したレコードを格納するビジネスエンティティ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBank> Select(BEBankCondition beCondition)
         {
@@ -272,7 +272,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索結果の件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int SelectCount(BEBankCondition beCondition)
         {

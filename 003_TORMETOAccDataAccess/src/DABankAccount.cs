@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute("法人口座", "DABAA", ServerLayerType.DataAccess)]
     [LoggingContextAttribute]
-    [SessionContext(SessionMode.Shared)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABankAccount : ContextBoundObject
     {
         #region Constant
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint follows the SELECT phrase, and the PostgreSQL hint comes
                 // after ORDER BY. Each call may add text only for its own database, so both stay
                 // in these fixed places.
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             //  WHERE句生成
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // This must stay after ORDER BY, at the end of the statement, where a PostgreSQL
                 // row lock goes.
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(sb, whereQuery.Parameters))
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="subTableNames">同期するサブテーブルの名称の配列</param>
         /// <returns>同期件数</returns>
-        [MethodException(ExceptionVerbType.Synchronize)]
+        [MethodException(ExceptionVerbType.SyncCache)]
         [ TransactionSupport(TransactionMode.Supported)]
         public virtual int SyncCache(params string[] subTableNames)
         {

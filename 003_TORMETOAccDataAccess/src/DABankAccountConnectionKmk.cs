@@ -17,7 +17,7 @@ namespace TORMETO.Acc.DataAccess
     [
         ExceptionContext(DABankAccountConnectionKmk.Info, DABankAccountConnectionKmk.ErrCode, ServerLayerType.DataAccess),
         LoggingContext,
-        SessionContext(SessionMode.RequireNone),
+        SessionContext(SessionMode.FullAuto),
     ]
     internal class DABankAccountConnectionKmk : ContextBoundObject
     {
@@ -206,7 +206,7 @@ namespace TORMETO.Acc.DataAccess
                 // With withUpdlock, a SQL Server table hint is placed right after the SELECT
                 // phrase, before WHERE. A PostgreSQL hint is also appended at the end of the
                 // statement, so both hint positions are filled.
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE 句追加
@@ -244,7 +244,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // This appends at the end of the statement, after ORDER BY. That is the position
                 // where the PostgreSQL row-lock clause belongs.
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryBuilder, queryWhere.Parameters))
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
 		/// 一括更新(UPDATE)を行うためのログを出力します。
 		/// </summary>
-		[MethodExceptionAttribute(ExceptionVerbType.UnjustifiableOperation)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		[TransactionSupportAttribute(TransactionMode.Supported)]
 		public virtual void WriteSyncLog_ModifyEntry()
 		{

@@ -21,7 +21,7 @@ namespace TORMETO.Acc.DataAccess
         DABankBranch.ErrCode,
         ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Collaborate)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABankBranch : ContextBoundObject
     {
 		#region 構造体
@@ -68,8 +68,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beBankBranchList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBankBranch> BatchInsert(List<BEBankBranch> beBankBranchList)
         {
             // 対象件数が 0件の場合は、登録しません
@@ -171,8 +171,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索BE</param>
         /// <param name="withUpdlock">WITH(UPDLOCK)句を付与するか</param>
         /// <returns>銀行支店配列</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBankBranch> Select(BEBankBranchCondition beCondition, bool withUpdlock)
         {
             // 管理クラス
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.DataAccess
                 // other database.
                 queryPhrase.AppendFormat(
                     " {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock)
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate)
                     );
             }
 
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
                 // syntax. Moving it above the ORDER BY block would produce invalid SQL there.
                 queryPhrase.AppendFormat(
                     " {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock)
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate)
                     );
             }
 
@@ -272,8 +272,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索BE</param>
         /// <returns>銀行支店配列</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBankBranch> Select(BEBankBranchCondition beCondition)
         {
             return Select(beCondition, false);
@@ -284,8 +284,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索BE</param>
         /// <returns>銀行支店取得件数</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEBankBranchCondition beCondition)
         {
             // 管理クラス
@@ -319,8 +319,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録BE</param>
         /// <returns>登録BE</returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBankBranch Insert(BEBankBranch beInsert)
         {
             BankBranchGateway gateway = new BankBranchGateway();
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除BE</param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEBankBranch beDelete)
         {
             // 管理クラス
@@ -371,7 +371,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id"></param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             // 管理クラス
@@ -392,7 +392,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数（引数）</param>
         /// <returns>更新BE</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBankBranch Update(BEBankBranch beUpdate, out int updatedCount)
         {
             BankBranchGateway gateway = new BankBranchGateway();
@@ -419,7 +419,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="subTableNames">サブテーブル名一覧</param>
         /// <returns>更新件数</returns>
-        [MethodException(ExceptionVerbType.SyncData)]
+        [MethodException(ExceptionVerbType.SyncCache)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SyncCache(params string[] subTableNames)
         {

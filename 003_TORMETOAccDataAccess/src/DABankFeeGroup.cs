@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
         DABankFeeGroup.ErrCode,
         ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Collaborate)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABankFeeGroup : ContextBoundObject
     {
         # region 定数
@@ -57,7 +57,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAll()
         {
 			BankFeeGroupGateway gateway = new BankFeeGroupGateway();
@@ -96,8 +96,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索BE</param>
         /// <param name="withUpdlock">WITH(UPDLOCK)句を付与するか</param>
         /// <returns>手数料グループ配列</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBankFeeGroup> Select(BEBankFeeGroupCondition beCondition, bool withUpdlock)
         {
             // 管理クラス
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL counterpart is appended at the very end, after ORDER BY.
                 queryPhrase.AppendFormat(
                     " {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock)
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate)
                     );
             }
 
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
                 // it.
                 queryPhrase.AppendFormat(
                     " {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock)
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate)
                     );
             }
 
@@ -188,8 +188,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索BE</param>
         /// <returns>手数料グループ配列</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBankFeeGroup> Select(BEBankFeeGroupCondition beCondition)
         {
             return Select(beCondition, false);
@@ -200,8 +200,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索BE</param>
         /// <returns>手数料グループ取得件数</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEBankFeeGroupCondition beCondition)
         {
             // 管理クラス
@@ -233,8 +233,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録BE</param>
         /// <returns>登録BE</returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBankFeeGroup Insert(BEBankFeeGroup beInsert)
         {
             BankFeeGroupGateway gateway = new BankFeeGroupGateway();
@@ -255,7 +255,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除BE</param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEBankFeeGroup beDelete)
         {
             // 管理クラス
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="feeGroupCode"></param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(string bankCode, string feeGroupCode)
         {
             // 管理クラス
@@ -297,7 +297,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数（引数）</param>
         /// <returns>更新BE</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBankFeeGroup Update(BEBankFeeGroup beUpdate, out int updatedCount)
         {
             BankFeeGroupGateway gateway = new BankFeeGroupGateway();
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="subTableNames">サブテーブル名一覧</param>
         /// <returns>更新件数</returns>
-        [MethodException(ExceptionVerbType.SyncData)]
+        [MethodException(ExceptionVerbType.SyncCache)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SyncCache(params string[] subTableNames)
         {

@@ -12,9 +12,9 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 振込先テーブルへのデータアクセス用の基底クラスです。
 	/// </summary>
-	[ExceptionContext("振込先", "DABAT", ServerLayerType.Business)]
+	[ExceptionContext("振込先", "DABAT", ServerLayerType.BusinessComponent)]
 	[LoggingContext()]
-	[SessionContext(SessionMode.Default)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DABankTransfer : ContextBoundObject
 	{
 		internal const string Info = "振込先";
@@ -39,8 +39,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </param>
 		/// <param name="withUpdlock">行に対する更新ロックをかける場合はtrue</param>
 		/// <returns>振込先ビジネスエンティティのコレクション</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Hitei)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Cancel)]
 		public virtual List<BEBankTransfer> Select(BEBankTransferCondition beCondition, bool withUpdlock)
 		{
 			List<BEBankTransfer> list = new List<BEBankTransfer>();
@@ -65,7 +65,7 @@ namespace TORMETO.Acc.DataAccess
 				// because it is a table hint; the PostgreSQL hint below goes after WHERE as a
 				// trailing clause. Only the hint for the active database produces text, so both
 				// calls are made.
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Row));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE句
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// This must stay after AppendWherePhrase: a row lock clause placed before the
 				// WHERE text would not be valid PostgreSQL.
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Row));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -99,8 +99,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 通常のDatabase.Insert等とは異なり、
 		/// Insert結果としてではなく引数として挿入済みBEを返す。
 		/// </summary>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Teiji)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEBankTransfer> BatchInsert(List<BEBankTransfer> beInsertList, out int insertedCount)
 		{
 			// A null or empty list returns an empty new list rather than the argument, and no ids
@@ -282,8 +282,8 @@ namespace TORMETO.Acc.DataAccess
 		///		</para>
 		/// </param>
 		/// <returns>振込先ビジネスエンティティのコレクション</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Hitei)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Cancel)]
 		public virtual List<BEBankTransfer> Select(BEBankTransferCondition beCondition)
 		{
 			return this.Select(beCondition, false);
@@ -302,8 +302,8 @@ namespace TORMETO.Acc.DataAccess
 		///		</para>
 		/// </param>
 		/// <returns>検索できた件数</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Hitei)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Cancel)]
 		public virtual int SelectCount(BEBankTransferCondition beCondition)
 		{
 			BankTransferGateway gateway = new BankTransferGateway();
@@ -340,8 +340,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsert">挿入するデータ</param>
 		/// <returns>挿入したデータ</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Teiji)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEBankTransfer Insert(BEBankTransfer beInsert)
 		{
 			BankTransferGateway gateway = new BankTransferGateway();
@@ -379,8 +379,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beDelete">削除対象を検索する際に使用したビジネスエンティティ</param>
 		/// <returns>削除した件数</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Masshou)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Erase)]
 		public virtual int Delete(BEBankTransfer beDelete)
 		{
 			BankTransferGateway gateway = new BankTransferGateway();
@@ -395,8 +395,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="id">削除対象を検索する際のキー</param>
 		/// <returns>削除した件数</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Masshou)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Erase)]
 		public virtual int Delete(int id)
 		{
 			BankTransferGateway gateway = new BankTransferGateway();
@@ -414,8 +414,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">Idで指定された振込先ビジネスエンティティ</param>
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>更新後のビジネスエンティティ</returns>
-		[TransactionSupport(TransactionMode.Unspecified)]
-		[MethodExceptionAttribute(ExceptionVerbType.Fumei)]
+		[TransactionSupport(TransactionMode.Supported)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEBankTransfer Update(BEBankTransfer beUpdate, out int updatedCount)
 		{
 			BankTransferGateway gateway = new BankTransferGateway();
@@ -451,7 +451,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="subTableNames">関連テーブルの名称候補一覧</param>
 		/// <returns>同期処理にて変更された件数</returns>
 		[TransactionSupport(TransactionMode.NotSupported)]
-		[MethodExceptionAttribute(ExceptionVerbType.Sonota)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int SyncCache(params string[] subTableNames)
 		{
 			// ローカルデータベースの取得

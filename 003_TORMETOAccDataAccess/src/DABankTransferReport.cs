@@ -14,8 +14,8 @@ using TORMETO.BaseFramework.ICommon;
 namespace TORMETO.Acc.DataAccess
 {
     [
-    SessionContext(SessionMode.STATELESS)
-    , ExceptionContext("帳票", "DAREP", ServerLayerType.REP)
+    SessionContext(SessionMode.FullAuto)
+    , ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)
     , LoggingContext()
     ]
     class DABankTransferReport : ContextBoundObject
@@ -206,7 +206,7 @@ namespace TORMETO.Acc.DataAccess
         /// ただし、HojoUnionもソートしている。
         /// </summary>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> SelectBankTransferIdList()
         {
@@ -236,7 +236,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">銀行振込伝票抽出条件</param>
         /// <returns>内部キー情報リスト</returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEJournalBookId> SelectJournalBookIdListForThisArea(BEBankTransferReportCondition beCondition)
         {
@@ -279,7 +279,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">銀行振込伝票抽出条件</param>
         /// <returns>内部キー情報リスト</returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEJournalBookId> SelectJournalBookIdListForPreviousArea(BEBankTransferReportCondition beCondition)
         {
@@ -638,7 +638,7 @@ namespace TORMETO.Acc.DataAccess
         /// </remarks>
         /// <param name="journalBookIdList">データカーソルで使用するキー情報のリスト</param>
         /// <returns>できあがりの銀行振込伝票情報リスト</returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBankTransferReportHeader> GetHeaderList(List<BEJournalBookId> journalBookIdList)
         {
@@ -743,7 +743,7 @@ namespace TORMETO.Acc.DataAccess
         /// </remarks>
         /// <param name="journalBookIdList">データカーソルで使用するキー情報のリスト</param>
         /// <returns>できあがりの銀行振込伝票情報明細リスト</returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBankTransferReportDetail> GetDetailList(List<BEJournalBookId> journalBookIdList)
         {
@@ -808,7 +808,7 @@ namespace TORMETO.Acc.DataAccess
         /// </remarks>
         /// <param name="detailIdList">取得対象の明細ID</param>
         /// <returns>できあがりの銀行振込伝票明細リスト情報</returns>
-        [MethodException(ExceptionVerbType.THROW)
+        [MethodException(ExceptionVerbType.Execute)
         , TransactionSupport(TransactionMode.Supported)]
         private List<BEBankTransferReportDetail> GetDetailListCore(List<int> detailIdList)
         {

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// so each statement carries a bounded number of parameters.
     /// </summary>
     [
-        ExceptionContext("帳票", "DAREP", ServerLayerType.Dataaccess),
+        ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess),
         LoggingContext,
         SessionContext
     ]
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>仕訳帳IDリスト(伝票番号の昇順)</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<int> SelectBankTransferIdList(BEBankTransferRequestFormCondition condition)
         {
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>仕訳帳IDリスト(伝票番号の昇順)</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<BEJournalBookId> SelectJournalBookIdListForThisArea(BEBankTransferRequestFormCondition beCondition)
         {
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>仕訳帳IDリスト(伝票番号の昇順)</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<BEJournalBookId> SelectJournalBookIdListForPreviousArea(BEBankTransferRequestFormCondition beCondition, IEnumerable<BEMgr> beMgrCollection, IEnumerable<BEBu> beBuCollection)
         {
@@ -770,7 +770,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>仕訳帳IDリスト(伝票番号の昇順)</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<BEJournalBookId> SelectIdList(BEBankTransferRequestFormCondition beCondition, IEnumerable<BEMgr> beMgrCollection, IEnumerable<BEBu> beBuCollection)
         {
@@ -1573,7 +1573,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>入金予定表ヘッダリスト</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<BEBankTransferRequestFormHeader> GetHeaderList(List<BEJournalBookId> journalBookIdList)
         {
@@ -1693,7 +1693,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>入金予定表明細リスト</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         public virtual List<BEBankTransferRequestFormDetail> GetDetailList(List<BEJournalBookId> journalBookIdList)
         {
@@ -1761,7 +1761,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>入金予定表明細リスト</returns>
         [
             MethodExceptionAttribute,
-            TransactionSupport(TransactionMode.SupportedNonTransacted)
+            TransactionSupport(TransactionMode.Supported)
         ]
         private List<BEBankTransferRequestFormDetail> GetDetailListCore(List<int> detailIdList)
         {

@@ -19,7 +19,7 @@ namespace TORMETO.Acc.DataAccess
     /// 金銭支払期日表のDataAccessLayerです。
     /// </summary>
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
     class DABillMaturityReport : ContextBoundObject
     {
@@ -70,8 +70,8 @@ namespace TORMETO.Acc.DataAccess
                 "JR.Number1", string.Empty, number1Collection, 6);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
-        [TransactionSupport(TransactionMode.InTransaction)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalHeader> SelectHeader(BEAccCondition beCondition, BEComp beComp)
         {
             List<BEJournalHeader> resultCollection = new List<BEJournalHeader>();
@@ -166,8 +166,8 @@ namespace TORMETO.Acc.DataAccess
         }
         #endregion
         #region Method
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEJournalRem> SelectRem(BEAccCondition beCondition, List<int> journalHeaderIdList, BEComp beComp)
         {
             List<BEJournalRem> bankAccountIdList = new List<BEJournalRem>();
@@ -257,8 +257,8 @@ namespace TORMETO.Acc.DataAccess
         }
         #endregion
         #region Method
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEJournalData> SelectData(List<int> journalRemIdList)
         {
             List<BEJournalData> bankAccountIdList = new List<BEJournalData>();

@@ -10,7 +10,7 @@ namespace TORMETO.Acc.DataAccess
     using System.Linq;
     using System.Text;
 
-    [ExceptionContext("事業", "DABUM", ServerLayerType.DataAccess), LoggingContext, SessionContext(SessionMode.Require)]
+    [ExceptionContext("事業", "DABUM", ServerLayerType.DataAccess), LoggingContext, SessionContext(SessionMode.FullAuto)]
     internal class DABu : ContextBoundObject
     {
         private const int BatchInsertBlockCount = 10;
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.DataAccess
             }
         }
 
-        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public List<BEBu> Select(BEBuCondition beCondition, bool withUpdlock)
         {
             // Id lists of 900 or more are split into chunks and queried one chunk at a time,
@@ -71,7 +71,7 @@ namespace TORMETO.Acc.DataAccess
             builder.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                builder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Default));
+                builder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -104,7 +104,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL lock hint goes after ORDER BY (FOR UPDATE form), while the SQL
                 // Server hint above goes right after the FROM phrase; each call is expected to
                 // yield text only for its own database.
-                builder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Default));
+                builder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(builder, query.Parameters))
             {
@@ -116,7 +116,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBu> SelectNotDeletableBu()
         {
             List<BEBu> list = new List<BEBu>();
@@ -142,7 +142,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBu> SelectNotDeletableBu(int mgrId)
         {
             List<BEBu> list = new List<BEBu>();
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual BEBu ChangeCode(BEBu beChangeCode, out int updatedCount)
         {
             StringBuilder builder = new StringBuilder();
@@ -186,7 +186,7 @@ namespace TORMETO.Acc.DataAccess
             return beChangeCode;
         }
 
-        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual BEBu ChangeExtendedCode(BEBu beChangeCode, out int updatedCount)
         {
             StringBuilder builder = new StringBuilder();
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.DataAccess
             return beChangeCode;
         }
 
-        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual int AdjustCodeLengthFillZero(int codeLength)
         {
             StringBuilder _builder = new StringBuilder();
@@ -247,7 +247,7 @@ namespace TORMETO.Acc.DataAccess
             return num;
         }
 
-        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual BEBu Insert(BEBu beInsert)
         {
             // The Batch sync type is expected to make the gateway record the cache sync for this
@@ -263,19 +263,19 @@ namespace TORMETO.Acc.DataAccess
             return beInsert;
         }
 
-        [MethodException(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEBu beDelete)
         {
             return new BuGateway { SyncType = new DataSyncType?(DataSyncType.Batch) }.Delete(beDelete.Id);
         }
 
-        [MethodException(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Delete), TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
         }
 
-        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBu> BatchInsert(List<BEBu> beInsertList, out int insertedCount)
         {
             if ((beInsertList == null) || (beInsertList.Count == 0))
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
             return beInsertList;
         }
 
-        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBu> BatchUpdateOrgId(List<BEBu> beUpdateList)
         {
             if ((beUpdateList == null) || (beUpdateList.Count == 0))
@@ -364,13 +364,13 @@ namespace TORMETO.Acc.DataAccess
             return bu;
         }
 
-        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBu> Select(BEBuCondition beCondition)
         {
             return this.Select(beCondition, false);
         }
 
-        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEBuCondition beCondition)
         {
             BuGateway gateway = new BuGateway();
@@ -389,7 +389,7 @@ namespace TORMETO.Acc.DataAccess
             return (int) gateway.ExecuteScalar(builder, query.Parameters);
         }
 
-        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Require)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual BEBu Update(BEBu beUpdate, out int updatedCount)
         {
             BuGateway gateway = new BuGateway {
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.DataAccess
         /// Runs outside any transaction; subTableNames are passed through to the local database
         /// synchronization with the Bu table.
         /// </summary>
-        [MethodException(ExceptionVerbType.SynchronizeCache), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodException(ExceptionVerbType.SyncCache), TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
             return new LocalDatabase().Synchronize(DataSyncType.Batch, BuGateway.TableName, subTableNames);

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [
     ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess),
-    SessionContext(SessionMode.NotSupport),
+    SessionContext(SessionMode.FullAuto),
     LoggingContext()
     ]
     internal class DABuGroup : ContextBoundObject
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroupEntry> SelectEntry(BEBuGroupCondition beCondition, bool withUpdlock)
         {
@@ -209,7 +209,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server lock hint must follow the table phrase and come before WHERE, so
                 // it is appended ahead of the WHERE builder.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL lock clause belongs at the very end of the statement, so it is
                 // appended after WHERE.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // The reader is disposed when the block ends, even if mapping a row throws.
@@ -256,7 +256,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroupEntry> SelectEntry(BuGroupEntryItemType type, int id, bool withUpdlock)
         {
@@ -275,7 +275,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // As with the other selects, the SQL Server hint goes before the WHERE text that
                 // follows.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE is written by hand here because only a single equality on one column is added.
@@ -306,7 +306,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL lock clause must stay last, after the WHERE text.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = DB.ExecuteReader(commandText, whereQuery.Parameters))
             {
@@ -336,7 +336,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Insert),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroupEntry InsertEntry(BEBuGroupEntry beInsert)
         {
@@ -373,7 +373,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteEntry(int id)
         {
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> SelectWrapper(BEBuGroupCondition beCondition, bool withUpdlock)
         {
@@ -461,7 +461,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> SelectWrapper(BEBuGroupCondition beCondition)
         {
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Insert),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup InsertWrapper(BEBuGroup beInsert)
         {
@@ -526,7 +526,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteWrapper(BEBuGroup beDelete)
         {
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase localDatabase = new LocalDatabase();
 
             //同期ログテーブルへ書き込む
-            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.DeleteWhere, string.Format(SyncLogEntryFormat, beDelete.Id));
+            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beDelete.Id));
 
             // Zero here means no group row matched the Id. The entry delete and the sync log have
             // already run by then.
@@ -563,7 +563,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteWrapper(int id)
         {
@@ -578,7 +578,7 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase localDatabase = new LocalDatabase();
 
             //同期ログテーブルへ書き込む
-            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.DeleteWhere, string.Format(SyncLogEntryFormat, id));
+            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, id));
 
             return affectedRowCount;
         }
@@ -600,7 +600,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup UpdateWrapper(BEBuGroup beUpdate, out int updatedCount)
         {
@@ -613,7 +613,7 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase localDatabase = new LocalDatabase();
 
             //同期ログテーブルへ書き込む
-            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.DeleteWhere, string.Format(SyncLogEntryFormat, beUpdate.Id));
+            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beUpdate.Id));
 
 
             //代表データの更新
@@ -657,7 +657,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup ChangeCode(BEBuGroup beChangeCode, out int updatedCount)
         {
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, string.Format(SyncLogFormat, beChangeCode.Id));
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, string.Format(SyncLogFormat, beChangeCode.Id));
             }
 
             // The passed entity is returned as it is, with its new UpdateTime, whatever
@@ -717,7 +717,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup ChangeExtendedCode(BEBuGroup beChangeCode, out int updatedCount)
         {
@@ -748,7 +748,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, string.Format(SyncLogFormat, beChangeCode.Id));
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, string.Format(SyncLogFormat, beChangeCode.Id));
             }
 
             return beChangeCode;
@@ -768,7 +768,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int AdjustCodeLengthFillZero(int codeLength)
         {
@@ -823,10 +823,10 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.ModifyWhere, "BuGroupId > 0");
+                localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Update, "BuGroupId > 0");
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, string.Format("Id > 0"));
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, string.Format("Id > 0"));
 
             }
 
@@ -852,7 +852,7 @@ namespace TORMETO.Acc.DataAccess
          /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Insert),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup Insert(BEBuGroup beInsert)
         {
@@ -915,7 +915,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup UpdateOrgId(BEBuGroup beBuGroup)
         {
@@ -946,7 +946,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, string.Format(SyncLogFormat, beBuGroup.Id));
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, string.Format(SyncLogFormat, beBuGroup.Id));
 
             }
             
@@ -1035,7 +1035,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>Entryに含まれているEntryBuIdのリストを返却します。</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<int> GetExpandEntryBuIdList(BEBuGroup beBuGroup, bool byCache)
         {
@@ -1177,7 +1177,7 @@ namespace TORMETO.Acc.DataAccess
 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         private List<BEBuGroup> SelectContainMasterEntitiesHeader(BuGroupEntryItemType type, int id, bool withUpdlock)
         {
@@ -1196,7 +1196,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
 
@@ -1231,7 +1231,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL lock clause comes after ORDER BY, at the end of the statement.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = DB.ExecuteReader(commandText, whereQuery.Parameters))
@@ -1257,7 +1257,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>事業グループのエンティティコレクション</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> SelectContainMasterEntities(BuGroupEntryItemType type, int id, bool withUpdlock)
         {
@@ -1278,7 +1278,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>件数</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int GetContainMasterCount(BuGroupEntryItemType type, int id)
         {
@@ -1330,8 +1330,8 @@ namespace TORMETO.Acc.DataAccess
         /// <exception cref="System.Security.SecurityException">ファイルのアクセス権がありません</exception>
         /// <exception cref="DataException">データベースでエラーが発生しました</exception>
         [
-        MethodExceptionAttribute(ExceptionVerbType.Synchronize),
-        TransactionSupport(TransactionMode.NoTransaction)
+        MethodExceptionAttribute(ExceptionVerbType.SyncCache),
+        TransactionSupport(TransactionMode.Supported)
         ]
         public virtual int SyncCache()
         {
@@ -1366,7 +1366,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> Select(BEBuGroupCondition beCondition)
         {
@@ -1389,7 +1389,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual void UpdateRefBuBuGroup(BuGroupEntryItemType type, int id)
         {
@@ -1416,7 +1416,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         private void UpdateRefBuBuGroupHeader(BuGroupEntryItemType type, int id)
         {
@@ -1475,7 +1475,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         private void DeleteRefBuBuGroupEntry(BuGroupEntryItemType type, int id)
         {
@@ -1526,7 +1526,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual void UpdateAllRefBuBuGroup(BuGroupEntryItemType type, int mgrId)
         {
@@ -1551,7 +1551,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         private void UpdateAllRefBuBuGroupHeader(BuGroupEntryItemType type, int mgrId)
         {
@@ -1609,7 +1609,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         private void DeleteAllRefBuBuGroupEntry(BuGroupEntryItemType type, int mgrId)
         {
@@ -1648,8 +1648,8 @@ namespace TORMETO.Acc.DataAccess
         /// エントリ変更を行ったときの同期ログを出力します。
         /// </summary>
         [
-        MethodExceptionAttribute(ExceptionVerbType.RelationRollback),
-        TransactionSupport(TransactionMode.IfNotExists)
+        MethodExceptionAttribute(ExceptionVerbType.Cancel),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual void WriteSyncLog_ModifyEntry()
         {
@@ -1657,10 +1657,10 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase localDatabase = new LocalDatabase();
 
             //同期ログテーブルへ書き込む
-            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.ModifyWhere, "BuGroupId > 0");
+            localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Update, "BuGroupId > 0");
 
             //同期ログテーブルへ書き込む
-            localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, "Id > 0");
+            localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, "Id > 0");
 
         }
         #endregion ついでに
@@ -1707,7 +1707,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Insert),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> BatchInsert(List<BEBuGroup> beInsertList)
         {
@@ -1765,7 +1765,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.DeleteAll, batch.Criterias);
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Delete, batch.Criterias);
             }
 
             // The input list is returned. Entities that had Id 0 carry whatever Id the batch
@@ -1787,7 +1787,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> BatchUpdateOrgId(List<BEBuGroup> beUpdateList)
         {
@@ -1833,7 +1833,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.ModifyWhere, batch.Criterias);
+                localDatabase.WriteSyncLog("BuGroup", SyncCommandType.Update, batch.Criterias);
             }
 
             return beUpdateList;
@@ -1853,7 +1853,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Insert),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int BatchInsertEntry(List<BEBuGroupEntry> beInsertList)
         {
@@ -1894,7 +1894,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDatabase = new LocalDatabase();
 
                 //同期ログテーブルへ書き込む
-                localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.DeleteAll, batch.Criterias);
+                localDatabase.WriteSyncLog("BuGroupEntry", SyncCommandType.Delete, batch.Criterias);
             }
 
             // This returns the number of inserted rows, not the list.
@@ -1965,7 +1965,7 @@ namespace TORMETO.Acc.DataAccess
         /// 
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBuGroup> Select(BEBuGroupCondition beCondition, bool withUpdlock)
         {
@@ -1987,7 +1987,7 @@ namespace TORMETO.Acc.DataAccess
             // SqlServer の場合、withUpdlock == true の場合 UPDLOCK を追加。
             if (withUpdlock)
             {
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -2036,7 +2036,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL lock clause comes after ORDER BY, at the end of the statement.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = DB.ExecuteReader(commandText, whereQuery.Parameters))
@@ -2057,7 +2057,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>件数</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int SelectCount(BEBuGroupCondition beCondition)
         {
@@ -2089,7 +2089,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>削除された行数</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int Delete(BEBuGroup beDelete)
         {
@@ -2106,7 +2106,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>削除された行数</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int Delete(int id)
         {
@@ -2123,7 +2123,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>更新後のエンティティ</returns>
         [
         MethodExceptionAttribute(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.IfNotExists)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEBuGroup Update(BEBuGroup beUpdate, out int updatedCount)
         {

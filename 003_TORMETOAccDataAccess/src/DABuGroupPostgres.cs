@@ -9,9 +9,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-    [SessionContext(SessionMode.DBLogical)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
-    [ExceptionContext("事業グループ", "DABUG", ServerLayerType.AccLayer)]
+    [ExceptionContext("事業グループ", "DABUG", ServerLayerType.DataAccess)]
     internal class DABuGroupPostgres : DABuGroup
     {
         #region 他のコードを桁合わせパブリック メソッド
@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
         /// 他のコードを桁合わせパブリック メソッド
         /// </summary>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.SimpleNotification), TransactionSupport(TransactionMode.Required)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Required)]
         public override int AdjustCodeLengthFillZero(int codeLength)
         {
             StringBuilder queryBuilder = new StringBuilder();
@@ -77,8 +77,8 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase ldb = new LocalDatabase();
                 // Sync entries are written for the entry table and for the group table, and only
                 // when at least one row changed.
-                ldb.WriteSyncLog("BuGroupEntry", SyncCommandType.Change, "BuGroupId > 0");
-                ldb.WriteSyncLog("BuGroup", SyncCommandType.Change, "Id > 0");
+                ldb.WriteSyncLog("BuGroupEntry", SyncCommandType.Update, "BuGroupId > 0");
+                ldb.WriteSyncLog("BuGroup", SyncCommandType.Update, "Id > 0");
             }
 
             return ret;

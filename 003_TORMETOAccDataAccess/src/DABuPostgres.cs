@@ -9,9 +9,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-    [SessionContext(SessionMode.DBLogical)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
-    [ExceptionContext("事業", "DABUM", ServerLayerType.AccLayer)]
+    [ExceptionContext("事業", "DABUM", ServerLayerType.DataAccess)]
     internal class DABuPostgres : DABu
     {
         #region 他のコードを桁合わせパブリック メソッド
@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
         /// 他のコードを桁合わせパブリック メソッド
         /// </summary>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.SimpleNotification), TransactionSupport(TransactionMode.Required)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Required)]
         public override int AdjustCodeLengthFillZero(int codeLength)
         {
             StringBuilder queryBuilder = new StringBuilder();
@@ -71,7 +71,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase ldb = new LocalDatabase();
                 // A sync entry covering every Bu row is written only when the UPDATE changed at
                 // least one row.
-                ldb.WriteSyncLog("Bu", SyncCommandType.Change, "Id > 0");
+                ldb.WriteSyncLog("Bu", SyncCommandType.Update, "Id > 0");
             }
 
             return ret;

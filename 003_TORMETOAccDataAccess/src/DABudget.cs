@@ -10,7 +10,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext(DABudget.Info, DABudget.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NoSession)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABudget : ContextBoundObject
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.DataAccess
         internal const string ErrCode = "DABUD";
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<int> SelectInputBudgetMonth()
         {
             var monthList = new List<int>();
@@ -78,7 +78,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEBudgetHeader> SelectBudgetHeader(BEBudgetHeaderCondition headerCondition)
         {
             var result = new List<BEBudgetHeader>();
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<IntDate> SelectBudgetDate()
         {
             var budgetDateList = new List<IntDate>();
@@ -146,7 +146,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual void Delete(NpcBudgetType budgetType, List<int> idList)
         {
             var queryString = string.Empty;
@@ -233,8 +233,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="budgetHeaderList">予算ヘッダのリスト</param>
         /// <param name="budgetDataDict">部科別予算のリスト</param>
         /// <param name="budgetRegisterState">登録状態</param>
-        [MethodExceptionAttribute(ExceptionVerbType.New)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEBudgetHeader> BatchInsert(
             List<BEBudgetHeader> budgetHeaderList,
             Dictionary<int, List<BEBudgetDataCore>> budgetDataDict,
@@ -253,8 +253,8 @@ namespace TORMETO.Acc.DataAccess
         /// 予算ヘッダのバッチインサートを行う
         /// </summary>
         /// <param name="beInsertList">登録対象の予算ヘッダリスト</param>
-        [MethodExceptionAttribute(ExceptionVerbType.New)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         protected virtual List<BEBudgetHeader> BatchInsertHeader(List<BEBudgetHeader> beInsertList, BudgetRegisterState budgetRegisterState)
         {
             // A single timestamp is taken once, so every header in the batch gets the same
@@ -364,8 +364,8 @@ namespace TORMETO.Acc.DataAccess
         /// 部科別予算のバッチインサートを行う
         /// </summary>
         /// <param name="beInsertDict">登録対象の予算・見積データの部科別予算Dict</param>
-        [MethodExceptionAttribute(ExceptionVerbType.New)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         protected virtual void BatchInsertData(Dictionary<int, List<BEBudgetDataCore>> beInsertDict)
         {
             // データベース接続処理

@@ -9,9 +9,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 予算残の集計: 科目の予算額（予算データの借方－貸方）と実績額（仕訳の借方－貸方）を期間で合計します。
     /// </summary>
-    [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccessRemote)]
+    [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Stateless)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABudgetBalance : ContextBoundObject
     {
         internal const string Info = "予算残";

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
   /// </summary>
   [ExceptionContext("帳票", "DAREP", ServerLayerType.BusinessComponent)]
   [LoggingContext]
-  [SessionContext(SessionMode.NotRequired)]
+  [SessionContext(SessionMode.FullAuto)]
   internal class DABudgetCalc : DACalcBase
   {
     /// <summary>
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     private const string CalcBudgetNumberStr = "@CalcBudgetNumber";
 
-    [MethodExceptionAttribute(ExceptionVerbType.Database)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
     [TransactionSupport(TransactionMode.Supported)]
     public virtual List<BEBudgetCalc> BudgetCalc(BEBudgetCalcCondition beCondition, List<BEKmk> kmkList, List<BEHojoSimple> hojoList)
     {
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.DataAccess
       return budgetCalc.Calc();
     }
 
-    [MethodExceptionAttribute(ExceptionVerbType.Database)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
     [TransactionSupport(TransactionMode.Supported)]
     public virtual Dictionary<IntDate, List<BEBudgetCalc>> BudgetCalcMonthly(BEBudgetCalcCondition beCondition, List<BEKmk> kmkList, List<BEHojoSimple> hojoList)
     {
@@ -63,7 +63,7 @@ namespace TORMETO.Acc.DataAccess
       return budgetCalc.CalcMonthly();
     }
 
-    [MethodExceptionAttribute(ExceptionVerbType.Database)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
     [TransactionSupport(TransactionMode.Supported)]
     public virtual bool IsExist(BEBudgetCalcCondition beCondition)
     {
@@ -72,7 +72,7 @@ namespace TORMETO.Acc.DataAccess
       return budgetCalc.IsExist();      
     }
 
-    [MethodExceptionAttribute(ExceptionVerbType.Database)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
     [TransactionSupport(TransactionMode.Supported)]
     public virtual bool IsExistMonthly(BEBudgetCalcCondition beCondition)
     {

@@ -16,8 +16,8 @@ namespace TORMETO.Acc.DataAccess
     /// 予算チェックリストテーブル ゲートウエイ
     /// </summary>
     [LoggingContext]
-    [SessionContext(TORMETO.BaseFramework.SessionMode.NotUse)]
-    [ExceptionContext("帳票", "DAREP", TORMETO.BaseFramework.ServerLayerType.Service)]
+    [SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
+    [ExceptionContext("帳票", "DAREP", TORMETO.BaseFramework.ServerLayerType.DataAccess)]
     internal class DABudgetCheckList : ContextBoundObject
     {
         #region SELECT
@@ -291,7 +291,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region SELECT
 
-        [MethodException(ExceptionVerbType.Write), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BEBudgetCheckListHeader> SelectCheckList(BEAccCondition beCondition, BuManageMode buManageMode, int mgrId, List<int> buIdList, NpcBudgetType budgetType, bool kind)
         {
             List<BEBudgetCheckListHeader> list = new List<BEBudgetCheckListHeader>();
@@ -331,7 +331,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Write), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BEBudgetCheckListHeader> SelectCheckList(BEAccCondition beCondition, BuManageMode buManageMode, int mgrId, List<int> buIdList, List<NpcBudgetType> budgetTypeList)
         {
             var list = new List<BEBudgetCheckListHeader>();
@@ -422,7 +422,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Write), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BEBudgetCheckListHeader> SelectHistoryList(int id)
         {
             List<BEBudgetCheckListHeader> list = new List<BEBudgetCheckListHeader>();
@@ -451,7 +451,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Write), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BEBudgetCheckListHeader> SelectReverseCheckList(List<int> headerIdList)
         {
             List<BEBudgetCheckListHeader> list = new List<BEBudgetCheckListHeader>();

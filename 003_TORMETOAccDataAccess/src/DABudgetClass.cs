@@ -12,8 +12,8 @@ using TORMETO.Acc.BusinessEntity;
 namespace TORMETO.Acc.DataAccess
 {
 	[LoggingContext]
-	[SessionContext(SessionMode.Required)]
-	[ExceptionContext("予算区分", "DABUC", ServerLayerType.DataAccessLayer)]
+	[SessionContext(SessionMode.FullAuto)]
+	[ExceptionContext("予算区分", "DABUC", ServerLayerType.DataAccess)]
 	internal class DABudgetClass : ContextBoundObject
 	{
 		#region Private members
@@ -58,7 +58,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="hsId">プロジェクトID</param>
 		/// <returns></returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.UpdateData)]
+		[MethodException(ExceptionVerbType.Update)]
 		public virtual int BatchClearHsID(int hsId)
 		{
 			StringBuilder sqlCmd = new StringBuilder();
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">更新ロックの有無</param>
 		/// <returns>予算区分BEのリスト</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.ReadData)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual List<BEBudgetClass> Select(BEBudgetClassCondition beCondition, bool withUpdlock)
 		{
 			List<BEBudgetClass> originalList = new List<BEBudgetClass>();
@@ -135,7 +135,7 @@ namespace TORMETO.Acc.DataAccess
 				// end, after ORDER BY, since that form belongs to the statement's tail. Both calls
 				// run whenever withUpdlock is set, so which database is in use is assumed to be
 				// decided inside DatabaseFactory.
-				sqlCmd.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+				sqlCmd.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			// Where句の作成
 			if (beCondition != null) AppendWherePhrase(whereQuery, beCondition);
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.DataAccess
 			// ロックヒントの追加
 			if (withUpdlock)
 			{
-				sqlCmd.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+				sqlCmd.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// クエリの実行
@@ -180,7 +180,7 @@ namespace TORMETO.Acc.DataAccess
 			return originalList;
 		}
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.ReadData)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual List<BEBudgetClass> Select(BEBudgetClassCondition beCondition)
 		{
 			return Select(beCondition, false);
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns>レコード件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.ReadData)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual int SelectCount(BEBudgetClassCondition beCondition)
 		{
 			BudgetClassGateway bmg = new BudgetClassGateway();
@@ -215,7 +215,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">予算区分BE</param>
 		/// <returns>登録した予算区分BE(余剰プロパティ含む)</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.InsertData)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual BEBudgetClass Insert(BEBudgetClass beInsert)
 		{
 			BudgetClassGateway bmg = new BudgetClassGateway();
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">予算区分BE</param>
 		/// <returns>削除した件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.DeleteData)]
+		[MethodException(ExceptionVerbType.Delete)]
 		public virtual int Delete(BEBudgetClass beDelete)
 		{
 			BudgetClassGateway bmg = new BudgetClassGateway();
@@ -251,7 +251,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">予算区分ID</param>
 		/// <returns>削除した件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.DeleteData)]
+		[MethodException(ExceptionVerbType.Delete)]
 		public virtual int Delete(int id)
 		{
 			BudgetClassGateway bmg = new BudgetClassGateway();
@@ -265,7 +265,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>更新した予算区分BE(余剰プロパティ含む)</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.UpdateData)]
+		[MethodException(ExceptionVerbType.Update)]
 		public virtual BEBudgetClass Update(BEBudgetClass beUpdate, out int updatedCount)
 		{
 			BudgetClassGateway bmg = new BudgetClassGateway();

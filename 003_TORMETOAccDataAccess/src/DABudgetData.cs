@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 予算DAクラス
     /// </summary>
-    [LoggingContext, SessionContext(SessionMode.Auto), ExceptionContext("予算データ", "DABUH", ServerLayerType.DataAccess)]
+    [LoggingContext, SessionContext(SessionMode.FullAuto), ExceptionContext("予算データ", "DABUH", ServerLayerType.DataAccess)]
     internal class DABudgetData : ContextBoundObject
     {
         #region メンバ変数宣言
@@ -209,7 +209,7 @@ namespace TORMETO.Acc.DataAccess
         /// 予算月度データの更新を行う。
         /// 照会以外のロジックで使われるものではないので、照会から直接叩いても問題ない。
         /// </summary>
-        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Insert), TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateMonthBudgetDate()
         {
             var gateway = new BudgetDataGateway();
@@ -231,7 +231,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算テーブルの情報を取得する
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetData> Select(bool withUpdlock)
         {
             var ret = new List<BEBudgetData>();
@@ -247,13 +247,13 @@ namespace TORMETO.Acc.DataAccess
             // ロックを併用して使用する（予算管理テーブルの更新系メソッドと同じにする。
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDATE_R));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // ロックを併用して使用する（予算管理テーブルの更新系メソッドと同じにする。
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDATE_R));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(queryString, where.Parameters))
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.DataAccess
         /// 予算データ(BudgetData)を取得する。
         /// </summary>
         /// <param name="beBudgetHeader">対象の予算管理テーブルBudgetHeaderのインスタンス</param>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetData> Select(BEBudgetHeader beBudgetHeader)
         {
             // Monthly rows are read before itemised rows. CreateBudgetData keeps the
@@ -293,7 +293,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算データ(BudgetData)を取得する。
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetData> Select(BEAccCondition beCondition, List<BEBudgetHeader> budgetHeaderList, int mgrId, List<int> buIdList, bool getItemflag, bool isJisseki)
         {
             var beBudgetKmkDataList = new List<BEBudgetKmkData>();
@@ -349,7 +349,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算データ(BudgetData)を取得する。
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetCheckListDataCore> Select(BEAccCondition condition, List<BEBudgetCheckListHeader> checkListHeaderList, int mgrId, List<int> buIdList, bool getItemflag, List<BEMonthRange> monthRangeList)
         {
             var beBudgetKmkDataList = new List<BEBudgetKmkData>();
@@ -398,7 +398,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算データ(BudgetData)を取得する。
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public List<BEBudgetCheckListDataCore> SelectItem(List<BEBudgetCheckListHeader> checkListHeaderList, List<BEMonthRange> monthRangeList)
         {
             var beBudgetKmkDataList = new List<BEBudgetKmkData>();
@@ -903,7 +903,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// データ件数取得
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(List<BEBudgetHeader> budgetHeaderList)
         {
             int count = 0;
@@ -959,7 +959,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 件数取得
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCountZeroData(EntryItemType entryItemType, int masterId)
         {
             // The parameter name comes from the column name, so Kmk/Cyu/Sho bind
@@ -1007,7 +1007,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 件数データ取得
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(int headerId, bool is0Yen)
         {
             BudgetDataGateway GATEWAY = new BudgetDataGateway();
@@ -1037,7 +1037,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">項目タイプ</param>
         /// <param name="masterId">マスタID</param>
         /// <returns>引数で渡された情報から取得した予算データ情報型リスト</returns>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetDataCore> Select(EntryItemType entryItemType, int masterId)
         {
             List<BEBudgetDataCore> ret = new List<BEBudgetDataCore>();
@@ -1076,7 +1076,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算期間を取得
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual IntDate SelectBudgetDate()
         {
             var gateway = new BudgetDataGateway();
@@ -1092,7 +1092,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 予算テーブルのヘッダIDを取得する
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual List<int> SelectHeaderId(EntryItemType entryItemType, List<int> masterIdList)
         {
             List<int> ret = new List<int>();
@@ -1127,7 +1127,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="budgetDataCoreList">登録する明細</param>
         /// <returns>登録した明細</returns>
-        [MethodException(ExceptionVerbType.BatchInsert), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.BatchModify), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBudgetDataCore> BatchInsert(List<BEBudgetDataCore> budgetDataCoreList, int headerId)
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1259,7 +1259,7 @@ namespace TORMETO.Acc.DataAccess
         /// 科目：科目部門は自分自身のみ削除（科目の下-補助、科目の下-補助の下-部門がついてたらエラー）
         /// 補助：部門ご自身のみ削除（補助の下-部門がついてたらエラー）
         /// </summary>
-        [MethodException(ExceptionVerbType.DeleteBatchDelete), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.BatchModify), TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDelete(int budgetHeaderId, List<BEBudgetData> budgetDataList, BudgetEraseType budgetEraseType)
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1336,7 +1336,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 月度を削除します
         /// </summary>
-        [MethodException(ExceptionVerbType.DeleteBatchDelete), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.BatchModify), TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int budgetHeaderId, BudgetEraseType budgetEraseType, List<int> kmkIdList)
         {
             // The monthly part is always deleted; the erase type only decides whether itemised
@@ -1357,7 +1357,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 月度、品目
         /// </summary>
-        [MethodException(ExceptionVerbType.DeleteBatchDelete), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.BatchModify), TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int budgetHeaderId, bool budaget, bool itemize, List<int> kmkIdList)
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1441,7 +1441,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">項目タイプ</param>
         /// <param name="masterIdList">マスタリストインデックス</param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.DeleteBatchDelete), TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.BatchModify), TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(EntryItemType entryItemType, List<int> masterIdList, int headerId, bool IsUnderLevel)
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1491,7 +1491,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// データ件数取得
         /// </summary>
-        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Find), TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount()
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1510,7 +1510,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">項目タイプ</param>
         /// <param name="masterId">マスタID</param>
         /// <returns>存在しているかどうか</returns>
-        [MethodException(ExceptionVerbType.ExistsRow), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Check), TransactionSupport(TransactionMode.Required)]
         public virtual bool ExistsData(EntryItemType entryItemType, int masterId)
         {
             BudgetDataGateway gateway = new BudgetDataGateway();
@@ -1531,7 +1531,7 @@ namespace TORMETO.Acc.DataAccess
         /// 債務負担行為で１次予算申請処理が行われたか確認する
         /// </summary>
         /// <returns>存在しているかどうか</returns>
-        [MethodException(ExceptionVerbType.ExistsRow), TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Check), TransactionSupport(TransactionMode.Required)]
         public virtual bool ExistsFirstBudgetApproveData()
         {
             Database database = new Database();

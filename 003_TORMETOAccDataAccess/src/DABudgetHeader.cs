@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 予算ヘッダーデータアクセス
     /// </summary>
-    [ExceptionContext(DABudgetHeader.Info, DABudgetHeader.ErrCode, ServerLayerType.RemoteObject)]
+    [ExceptionContext(DABudgetHeader.Info, DABudgetHeader.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
     [SessionContext()]
     internal class DABudgetHeader : ContextBoundObject
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件Vo</param>
         /// <param name="withUpdlock">ロック</param>
         /// <returns>検索結果</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBudgetHeader> Select(BEBudgetHeaderCondition beCondition, bool withUpdlock)
         {
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件Vo</param>
         /// <returns>検索結果</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBudgetHeader> Select(BEBudgetHeaderCondition beCondition)
         {
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件Vo</param>
         /// <returns>検索結果</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int SelectCount(BEBudgetHeaderCondition beCondition)
         {
@@ -633,7 +633,7 @@ namespace TORMETO.Acc.DataAccess
         /// 予算登録データのベース単位における最大承認者レベルの取得
         /// </summary>
         /// <returns>承認者レベル管理クラス</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BEApprovalLevel GetHighestApprovalLevel()
         {
@@ -751,7 +751,7 @@ namespace TORMETO.Acc.DataAccess
         /// 承認予算登録データが存在する登録担当者の一覧取得
         /// </summary>
         /// <returns>登録者の戻り値</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetInputUserList()
         {
@@ -776,7 +776,7 @@ namespace TORMETO.Acc.DataAccess
         /// 承認予算登録データが存在する承認者一覧取得
         /// </summary>
         /// <returns>承認者リスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetApprovalUserListList()
         {
@@ -812,7 +812,7 @@ namespace TORMETO.Acc.DataAccess
         /// 現在登録されている最大伝票番号を取得
         /// </summary>
         /// <returns>「予算登録」の伝票番号</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BEMaxBudgetNumber GetMaxBudgetNumber()
         {

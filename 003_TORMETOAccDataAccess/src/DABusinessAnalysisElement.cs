@@ -11,23 +11,23 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext("経営分析分析要素", "DA", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Off)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABusinessAnalysisElement : ContextBoundObject
     {
         internal const string Info = "経営分析分析要素";
         internal const string ErrCode = "DA";
 
         #region SelectWrapper Method (public virtual)
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElement> SelectWrapper(BEBusinessAnalysisElementCondition beCondition)
         {
             // Reads without update locks.
             return this.SelectWrapper(beCondition, false);
         }
 
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElement> SelectWrapper(BEBusinessAnalysisElementCondition beCondition, bool withUpdlock)
         {
             // 経営分析要素を取得
@@ -55,8 +55,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region Select Method (public virtual)
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElement> Select(BEBusinessAnalysisElementCondition beCondition, bool withUpdlock)
         {
             BusinessAnalysisElementGateway gateway = new BusinessAnalysisElementGateway();
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.DataAccess
             // factory is expected to return an empty hint for whichever database is not in use.
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sbQuery);
@@ -84,7 +84,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             List<BEBusinessAnalysisElement> beBusinessAnalysisElementList = new List<BEBusinessAnalysisElement>();
@@ -217,8 +217,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region SelectEntry Method (private)
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         private List<BEBusinessAnalysisElementEntry> SelectEntry(BEBusinessAnalysisElementCondition beCondition, bool withUpdlock)
         {
             BusinessAnalysisElementEntryGateway gateway = new BusinessAnalysisElementEntryGateway();
@@ -228,7 +228,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(sbQuery);
@@ -243,7 +243,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             List<BEBusinessAnalysisElementEntry> selectedEntryList = new List<BEBusinessAnalysisElementEntry>();
@@ -293,8 +293,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region Select method (public virtual)
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElement> Select(BEBusinessAnalysisElementCondition beCondition)
         {
             return this.Select(beCondition, false);
@@ -333,7 +333,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region DeleteEntryByEntryTypeAndId Method (public virtual)
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntryByEntryTypeAndId(EntryItemType entryItemType, int id)
         {
             BusinessAnalysisElementEntryGateway gateway = new BusinessAnalysisElementEntryGateway();
@@ -370,8 +370,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
         
         #region SelectAllEntry Method (public virtual)
-        [MethodException(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElementEntry> SelectAllEntry()
         {
             BusinessAnalysisElementEntryGateway gateway = new BusinessAnalysisElementEntryGateway();
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region BatchInsertEntry Method (public virtual)
         [MethodException(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElementEntry> BatchInsertEntry(List<BEBusinessAnalysisElementEntry> beBusinessAnalysisElementEntryList)
         {
             // Null or empty input returns a new empty list instead of the argument. Callers must
@@ -437,7 +437,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region BatchUpdateEntry Method (public virtual)
         [MethodException(ExceptionVerbType.Modify)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisElementEntry> BatchUpdateEntry(List<BEBusinessAnalysisElementEntry> beBusinessAnalysisElementEntryList)
         {
             if (beBusinessAnalysisElementEntryList == null || beBusinessAnalysisElementEntryList.Count == 0)
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.DataAccess
         ///  経営分析要素Entryを削除します。
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteEntry(List<BEBusinessAnalysisElementEntry> beBusinessAnalysisElementEntryList)
         {
             BusinessAnalysisElementEntryGateway gateway = new BusinessAnalysisElementEntryGateway();
@@ -616,8 +616,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region GetContainMasterCount Method (public)
-        [MethodException(ExceptionVerbType.Status)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public int GetContainMasterCount(EntryItemType entryItemType, int id)
         {
             StringBuilder query = new StringBuilder();

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// BusinessAnalysisEnterDayCare(経営分析入所/通所設定)データアクセスクラス
     /// </summary>
-    [SessionContext(SessionMode.NoCreate)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext("経営分析入所/通所設定", "DA", ServerLayerType.DataAccess)]
     [LoggingContext]
     internal class DABusinessAnalysisEnterDayCare : ContextBoundObject
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint is a table hint, so it has to follow the table in the
                 // select phrase and come before any WHERE clause. Moving it below the condition
                 // would put it in the wrong place in the statement.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -156,7 +156,7 @@ namespace TORMETO.Acc.DataAccess
                 // row-locking clause that ends the statement. Both hint helpers are called on
                 // every locked query, so the text of each presumably depends on the database in
                 // use.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(commandText, whereQuery.Parameters))
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server table hint must sit between the select phrase and the WHERE
                 // clause.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // This is the same ordering as in SelectCore. The PostgreSQL lock clause has to
                 // come after the condition, while the SQL Server hint above has to come before it.
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(commandText, whereQuery.Parameters))

@@ -21,7 +21,7 @@ namespace TORMETO.Acc.DataAccess
     /// </remarks>
     [ExceptionContext("経営分析計算式", "DABAE", ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.MustUse)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABusinessAnalysisExpression : System.ContextBoundObject
     {
         /// <summary>情報名</summary>
@@ -54,8 +54,8 @@ namespace TORMETO.Acc.DataAccess
         /// <para>【機能】</para>
         /// <para>テーブルデータを検索し、条件に一致するDTOのリストを返します。</para>
         /// </remarks>
-        [TransactionSupport(TransactionMode.Inherits)]
-        [MethodException(ExceptionVerbType.Read)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEBusinessAnalysisExpression> Select(BEBusinessAnalysisExpressionCondition beCondition, bool withUpdlock)
         {
             var beList = new List<BEBusinessAnalysisExpression>();
@@ -72,7 +72,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint goes straight after the select phrase, before WHERE and
                 // ORDER BY, because a table hint has to follow the table name. Moving it below the
                 // WHERE clause breaks the statement on SQL Server.
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
             // above.
             if (withUpdlock)
             {
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // リーダーから情報を取得します
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.DataAccess
         /// <para>【機能】</para>
         /// <para>指定されたDTO情報をもとにテーブルデータを更新し、 更新されたDTOを返します。</para>
         /// </remarks>
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException(ExceptionVerbType.Update)]
         public virtual List<BEBusinessAnalysisExpression> BatchUpdate(List<BEBusinessAnalysisExpression> beBusinessAnalysisExpressionList)
         {
@@ -206,8 +206,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件DTO</param>
         /// <returns>テーブルデータにより作成されたDTOのリスト</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
-        [MethodException(ExceptionVerbType.Read)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEBusinessAnalysisExpression> Select(BEBusinessAnalysisExpressionCondition beCondition)
         {
             // Reads without an update lock.
@@ -219,8 +219,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件DTO</param>
         /// <returns>件数</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
-        [MethodException(ExceptionVerbType.Read)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEBusinessAnalysisExpressionCondition beCondition)
         {
             var gw = new BusinessAnalysisExpressionGateway();
@@ -246,7 +246,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録するDTO</param>
         /// <returns>登録したDTO</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual BEBusinessAnalysisExpression Insert(BEBusinessAnalysisExpression beInsert)
         {
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除するDTO</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEBusinessAnalysisExpression beDelete)
         {
@@ -301,7 +301,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">ID</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(int id)
         {
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新するDTO</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したDTO</returns>
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException(ExceptionVerbType.Update)]
         public virtual BEBusinessAnalysisExpression Update(BEBusinessAnalysisExpression beUpdate, out int updatedCount)
         {

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[ExceptionContextAttribute(DABusinessAnalysisItem.Info, DABusinessAnalysisItem.ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContextAttribute()]
-	[SessionContextAttribute(SessionMode.Transaction)]
+	[SessionContextAttribute(SessionMode.FullAuto)]
 	internal class DABusinessAnalysisItem : ContextBoundObject
 	{
 		internal const string Info = "経営分析計算項目";
@@ -54,7 +54,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 主キーで検索メソッド
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public BEBusinessAnalysisItem SelectById(Int32 id, bool withUpdlock)
 		{
 			// 経営分析計算項目EntityのListを生成
@@ -73,7 +73,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// SQL Server takes its UPDLOCK as a table hint, so it must follow the FROM phrase
 				// and come before the WHERE clause that the builder appends next.
-				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));			// Updlock:更新ロック
+				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));			// Updlock:更新ロック
 			}
 
 			// 条件追加
@@ -83,7 +83,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// PostgreSQL locks rows with a trailing clause, so this hint must come after the
 				// WHERE condition. Keep both hints in these two positions.
-				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));			// Updlock:更新ロック
+				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));			// Updlock:更新ロック
 			}
 
 			// 経営分析計算項目Entity生成
@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 一括更新メソッド
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public List<BEBusinessAnalysisItem> BatchUpdate(List<BEBusinessAnalysisItem> beBusinessAnalysisItemList, out int updateCount)
 		{
 			// A null or empty list runs no command. It reports 0 updates and returns a new empty
@@ -147,7 +147,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 一括削除メソッド
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public void DeleteAll()
 		{
 			// 経営分析計算項目Gatewayを生成
@@ -208,7 +208,7 @@ namespace TORMETO.Acc.DataAccess
 		///  データベースの経営分析計算項目表から該当レコードの配列を返します。　　<br />
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual List<BEBusinessAnalysisItem> Select(BEBusinessAnalysisItemCondition beCondition, bool withUpdlock)
 		{
 			// 経営分析計算項目EntityのListを生成
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// This is placed the same way as in SelectById: after the SELECT phrase and before
 				// any WHERE condition.
-				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));			// Updlock:更新ロック
+				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));			// Updlock:更新ロック
 			}
 
 			// 条件追加
@@ -267,7 +267,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The PostgreSQL lock clause must stay after ORDER BY. Moving it above the
 				// ordering block would put it in the wrong part of the statement.
-				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// 経営分析計算項目Entity生成
@@ -285,7 +285,7 @@ namespace TORMETO.Acc.DataAccess
 		///  データベースの経営分析計算項目表から該当レコードの配列を返します。　　<br />
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual List<BEBusinessAnalysisItem> Select(BEBusinessAnalysisItemCondition beCondition)
 		{
 			// This overload never takes a row lock.
@@ -299,7 +299,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 検索した経営分析計算項目表の件数を返します。
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual Int32 SelectCount(BEBusinessAnalysisItemCondition beCondition)
 		{
 			// 経営分析計算項目Gatewayを生成
@@ -330,7 +330,7 @@ namespace TORMETO.Acc.DataAccess
 		/// BusinessAnalysisItemのレコードを追加する
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual BEBusinessAnalysisItem Insert(BEBusinessAnalysisItem beInsert)
 		{
 			// 経営分析計算項目Gatewayを生成
@@ -361,7 +361,7 @@ namespace TORMETO.Acc.DataAccess
 		/// BusinessAnalysisItemのレコードを削除する
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual Int32 Delete(BEBusinessAnalysisItem beDelete)
 		{
 			// 経営分析計算項目Gatewayを生成
@@ -378,7 +378,7 @@ namespace TORMETO.Acc.DataAccess
 		/// BusinessAnalysisItemのレコードを削除する
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual Int32 Delete(int id)
 		{
 			// 経営分析計算項目Gatewayを生成
@@ -394,7 +394,7 @@ namespace TORMETO.Acc.DataAccess
 		/// BusinessAnalysisItemのレコードを更新する
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupportAttribute(TransactionMode.Auto)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual BEBusinessAnalysisItem Update(BEBusinessAnalysisItem beUpdate, out int updatedCount)
 		{
 			// 経営分析計算項目Gatewayを生成

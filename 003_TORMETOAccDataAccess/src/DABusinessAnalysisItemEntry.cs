@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext("経営分析計算項目要素", "DA", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NoSession)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DABusinessAnalysisItemEntry : System.ContextBoundObject
     {
         #region ### 定数 ###
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新ロックをする：true / しない：false</param>
         /// <returns>経営分析計算項目要素情報(一覧)</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BEBusinessAnalysisItemEntry> SelectByBusinessAnalysisItemId(List<int> businessAnalysisItemIdList, bool withUpdlock)
         {
             // An empty id list returns at once and runs no query, so the IN clause is never built
@@ -76,7 +76,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 /// SQLServer ロック
-                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE句
@@ -89,7 +89,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 /// PostgreSQL ロック
-                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(cmdText, builder.Parameters))
@@ -107,7 +107,7 @@ namespace TORMETO.Acc.DataAccess
         /// 一括登録(BusinessAnalysisItemEntry)
         /// </summary>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BEBusinessAnalysisItemEntry> BatchInsert(List<BEBusinessAnalysisItemEntry> beBusinessAnalysisItemEntryList)
         {
             // Null and empty input both return a new empty list, not the argument, and issue no
@@ -127,7 +127,7 @@ namespace TORMETO.Acc.DataAccess
         /// 一括登録(BusinessAnalysisItem)
         /// </summary>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BEBusinessAnalysisItemEntry> BatchInsert(List<BEBusinessAnalysisItem> beBusinessAnalysisItemList)
         {
             // Only a null or empty parent list is checked here. A parent whose
@@ -171,7 +171,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="businessAnalysisItemId">経営分析計算項目ID</param>
         /// <returns>削除された件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByBusinessAnalysisItemId(int businessAnalysisItemId)
         {
             BusinessAnalysisItemEntryGateway gateway = new BusinessAnalysisItemEntryGateway();
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="businessAnalysisItemIdList">経営分析計算項目ID</param>
         /// <returns>削除された件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByBusinessAnalysisItemId(List<int> businessAnalysisItemIdList)
         {
             BusinessAnalysisItemEntryGateway gateway = new BusinessAnalysisItemEntryGateway();
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">ID</param>
         /// <returns>削除された件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByEntryTypeAndId(EntryItemType entryItemType, int id)
         {
             BusinessAnalysisItemEntryGateway gateway = new BusinessAnalysisItemEntryGateway();
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.DataAccess
         /// 全ての経営分析計算項目要素を削除
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public void DeleteAll()
         {
             BusinessAnalysisItemEntryGateway gateway = new BusinessAnalysisItemEntryGateway();
@@ -322,7 +322,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>経営分析計算項目要素情報(一覧)</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisItemEntry> Select(bool withUpdlock)
         {
             // 経営分析計算項目要素情報(一覧)
@@ -340,7 +340,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 /// SQLServer ロック
-                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE句 無し SELECT * FROM 経営分析計算項目要素のみ
@@ -348,7 +348,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 /// PostgreSQL ロック
-                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                cmdText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(cmdText, builder.Parameters))
@@ -366,7 +366,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>経営分析計算項目要素情報(一覧)</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEBusinessAnalysisItemEntry> Select()
         {
             return Select(false);
@@ -377,7 +377,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>経営分析計算項目要素件数</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount()
         {
             // 経営分析計算項目要素ゲートウエイクラス
@@ -400,7 +400,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">経営分析計算項目要素項目</param>
         /// <returns>経営分析計算項目要素情報</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBusinessAnalysisItemEntry Insert(BEBusinessAnalysisItemEntry beInsert)
         {
             // 経営分析計算項目要素ゲートウエイクラス
@@ -438,7 +438,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">経営分析計算項目要素項目</param>
         /// <returns>処理件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEBusinessAnalysisItemEntry beDelete)
         {
             // 経営分析計算項目要素ゲートウエイクラス
@@ -456,7 +456,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="lineNumber">行番号</param>
         /// <returns>処理件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int businessAnalysisItemId, int lineNumber)
         {
             // 経営分析計算項目要素ゲートウエイクラス
@@ -473,7 +473,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>経営分析計算項目要素情報</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEBusinessAnalysisItemEntry Update(BEBusinessAnalysisItemEntry beUpdate, out int updatedCount)
         {
             // 経営分析計算項目要素ゲートウエイクラス

@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[
 		LoggingContext,
-		ExceptionContext("経営分析目標指数", "DA", ServerLayerType.UseCaseModel),
-		SessionContext(SessionMode.DoNotJoinSession)
+		ExceptionContext("経営分析目標指数", "DA", ServerLayerType.DataAccess),
+		SessionContext(SessionMode.FullAuto)
 	]
 	internal class DABusinessAnalysisTarget : System.ContextBoundObject
 	{
@@ -36,7 +36,7 @@ namespace TORMETO.Acc.DataAccess
         /// データを登録する
         /// </summary>
         [
-            MethodException(ExceptionVerbType.UpdateData),
+            MethodException(ExceptionVerbType.Update),
             TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEBusinessAnalysisTarget> BatchInsert(List<BEBusinessAnalysisTarget> beBusinessAnalysisTargetList, out int insertedCount)
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess
         /// removes rows for all institutions of that pattern.
         /// </summary>
         [
-            MethodException(ExceptionVerbType.DataAccess),
+            MethodException(ExceptionVerbType.Execute),
             TransactionSupport(TransactionMode.Required)
         ]
         public virtual int BatchDelete(int analysisPatternId, InstitutionType institution)
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// 指定した条件でデータを抽出する
 		[
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEBusinessAnalysisTarget> Select(BEBusinessAnalysisTargetCondition beCondition, bool withUpdlock)
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.DataAccess
 			// WITH UPDLOCK
 			if (withUpdlock)
 			{
-				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE文生成
@@ -209,7 +209,7 @@ namespace TORMETO.Acc.DataAccess
 				// The PostgreSQL hint goes after ORDER BY, while the SQL Server hint goes right
 				// after the FROM clause. Both are appended, so one of them is expected to be empty
 				// for the active database.
-				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gw.ExecuteReader(phrase, whereQuery.Parameters))
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// 指定した条件でデータを抽出する
 		[
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEBusinessAnalysisTarget> Select(BEBusinessAnalysisTargetCondition beCondition)
@@ -238,7 +238,7 @@ namespace TORMETO.Acc.DataAccess
         #region SelectCount
         // 指定した条件から件数を取得する
         [
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int SelectCount(BEBusinessAnalysisTargetCondition beCondition)
@@ -268,7 +268,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを登録する
         [
-			MethodException(ExceptionVerbType.UpdateData),
+			MethodException(ExceptionVerbType.Update),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEBusinessAnalysisTarget Insert(BEBusinessAnalysisTarget beInsert)
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを削除する
         [
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int Delete(BEBusinessAnalysisTarget beDelete)
@@ -299,7 +299,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// データを削除する
 		[
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int Delete(int analysisPatternId, InstitutionType institution, int businessAnalysisExpressionId)
@@ -315,7 +315,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを更新する
         [
-			MethodException(ExceptionVerbType.UpdateData),
+			MethodException(ExceptionVerbType.Update),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEBusinessAnalysisTarget Update(BEBusinessAnalysisTarget beUpdate, out int updatedCount)

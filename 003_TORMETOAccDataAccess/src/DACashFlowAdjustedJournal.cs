@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
 	/// multi-step insert or update commits as a whole.
 	/// </summary>
 	[LoggingContext]
-	[SessionContext(SessionMode.Nothing)]
-	[ExceptionContext(Info, ErrCode, ServerLayerType.DA)]
+	[SessionContext(SessionMode.FullAuto)]
+	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
 	internal class DACashFlowAdjustedJournal : ContextBoundObject
 	{
 		internal const string Info = "キャッシュ・フロー調整仕訳";
@@ -154,7 +154,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">入力情報：一仕訳全体</param>
 		/// <returns>入力後一仕訳全体</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournal InsertWrapper(BECashFlowAdjustedJournal beInsert)
 		{
 			// 仕訳ヘッダ情報をすべて挿入するＤＡメソッドを呼ぶ
@@ -185,7 +185,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList"></param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BECashFlowAdjustedJournal> BatchInsert(List<BECashFlowAdjustedJournal> beInsertList)
 		{
 			// ヘッダ一時テーブル登録用
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">登録する資金繰り調整仕訳ヘッダ情報</param>
 		/// <returns>登録された仕訳ヘッダ情報（キー情報が入る）</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournalHeader InsertHeader(BECashFlowAdjustedJournalHeader beInsert)
 		{
 			// ヘッダGateway
@@ -254,7 +254,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">登録情報</param>
 		/// <returns>登録情報（ＩＤ等キー情報が入る）</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual List<BECashFlowAdjustedJournalHeader> BatchInsertHeader(List<BECashFlowAdjustedJournalHeader> beInsertList)
 		{
 			// One timestamp is shared by every row in the batch, so all headers from one call
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList"></param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BECashFlowAdjustedJournalData> BatchInsertData(List<BECashFlowAdjustedJournalData> beInsertList)
 		{
 			// Gatewayの取得
@@ -426,7 +426,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList"></param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual List<BECashFlowAdjustedJournalRem> BatchInsertRem(List<BECashFlowAdjustedJournalRem> beInsertList)
 		{
 			// Gatewayの取得
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>更新後データ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournal UpdateJournalState(BECashFlowAdjustedJournal beUpdate, out int updatedCount)
 		{
 			// ヘッダと明細の状態を更新
@@ -507,7 +507,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>更新後データ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournal UpdateJournalRem(BECashFlowAdjustedJournal beUpdate, out int updatedCount)
 		{
 			// ヘッダを更新
@@ -527,7 +527,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">更新するデータ</param>
 		/// <returns>ヘッダテーブル更新後データ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournalHeader UpdateHeader(BECashFlowAdjustedJournalHeader beUpdate, out int updatedCount)
 		{
 			// ヘッダGateway
@@ -550,7 +550,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>更新後データ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual BECashFlowAdjustedJournalRem UpdateRem(BECashFlowAdjustedJournalRem beUpdate, out int updatedCount)
 		{
 			// 付箋Gateway
@@ -573,7 +573,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="journalState">設定する状態</param>
 		/// <returns>更新した件数</returns>
 		[MethodException(ExceptionVerbType.Modify)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual int UpdateDataState(List<int> headerIdList, JournalState journalState)
 		{
 			// A null list updates nothing and returns 0. An empty list skips the loop and also
@@ -632,7 +632,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">条件情報</param>
 		/// <returns>仕訳Idのリスト</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> Select(BECashFlowAdjustedSlipCondition beCondition)
 		{
 			// Large HeaderId IN lists are split into blocks of 2000, each searched with its own
@@ -744,7 +744,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 資金繰り調整仕訳テーブルSELECT
 		/// </summary>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BECashFlowAdjustedJournal> SelectJournal(BECashFlowAdjustedJournalHeaderCondition beCondition, bool withUpdlock)
 		{
 			// Name spelling kept as is; this is only a pass-through to the core method.
@@ -784,7 +784,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="journalRemId">付箋Id</param>
 		/// <param name="withUpdlock">行ロックチェックしたオブジェクトを返す場合、真</param>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowAdjustedJournal SelectJournalRemAndHeader(int journalRemId, bool withUpdlock)
 		{
 			//条件作成（付箋Id）
@@ -835,7 +835,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">仕訳を特定する条件情報</param>
 		/// <returns>指定した仕訳の隣にある仕訳のId</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectNeighbor(BECashFlowAdjustedSlipCondition beCondition)
 		{
 			// Returns the first HeaderId in sort order that matches the condition, or 0 when none
@@ -881,7 +881,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>総件数</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual EntityDataCount SelectDataCount()
 		{
 			// COUNT(*) always returns one row. SUM(LineTotalCount) is null on an empty table,
@@ -1013,7 +1013,7 @@ namespace TORMETO.Acc.DataAccess
 			queryBuilder.Append(cashFlowAdjustedJournalHeaderGateway.SelectPhrase);
 			// ロック関数が入っている場合は先に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
 			if (beCondition != null)
 				AppendWherePhraseHeader(whereQueryBuilder, beCondition);
@@ -1040,7 +1040,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// ロック関数が入っている場合は後に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
 			using (IDataReader reader = cashFlowAdjustedJournalHeaderGateway.ExecuteReader(queryBuilder, whereQueryBuilder.Parameters))
 			{
@@ -1060,7 +1060,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock"></param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BECashFlowAdjustedJournalHeader> SelectHeader(BECashFlowAdjustedJournalHeaderCondition beCondition, bool withUpdlock)
 		{
 			List<BECashFlowAdjustedJournalHeader> results = new List<BECashFlowAdjustedJournalHeader>();
@@ -1152,8 +1152,8 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The same hint placement rule applies to both statements: SQL Server hint after
 				// the table, PostgreSQL hint at the end.
-				dataQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
-				remQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				dataQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
+				remQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			//明細情報将絞込条件式作成の基となるメソッドに渡す準備を行う
@@ -1178,8 +1178,8 @@ namespace TORMETO.Acc.DataAccess
 			// ロック関数が入っている場合は後に追加
 			if (withUpdlock)
 			{
-				dataQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
-				remQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				dataQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
+				remQueryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 			// The two statements are joined into one batch. The reader then returns lines as the
 			// first result set and notes as the second.
@@ -1356,7 +1356,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">行ロックチェックしたオブジェクトを返す場合、真</param>
 		/// <returns>指定した明細情報のリスト</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual List<BECashFlowAdjustedJournalData> SelectData(BECashFlowAdjustedJournalDataCondition beCondition, bool withUpdlock)
 		{
 			// 取得した明細情報を格納するためのリスト
@@ -1429,7 +1429,7 @@ namespace TORMETO.Acc.DataAccess
 			queryBuilder.Append(cashFlowAdjustedJournalDataGateway.SelectPhrase);
 			// ロック関数が入っている場合は先に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
 			//
 			// 条件設定
@@ -1453,7 +1453,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// ロック関数が入っている場合は後に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
 			//
 			// 条件リスト作成
@@ -1534,7 +1534,7 @@ namespace TORMETO.Acc.DataAccess
 			queryBuilder.Append(cashFlowAdjustedJournalRemGateway.SelectPhrase);
 			// ロック関数が入っている場合は先に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
 			// Notes carry no ORDER BY, so their order is whatever the database returns.
 			if (beCondition != null)
@@ -1542,7 +1542,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// ロック関数が入っている場合は後に追加
 			if (withUpdlock)
-				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
 			using (IDataReader reader = cashFlowAdjustedJournalRemGateway.ExecuteReader(queryBuilder, whereQueryBuilder.Parameters))
 			{
@@ -1562,7 +1562,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">行ロックチェックしたオブジェクトを返す場合、真</param>
 		/// <returns>付箋情報のリスト</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual List<BECashFlowAdjustedJournalRem> SelectRem(BECashFlowAdjustedJournalRemCondition beCondition, bool withUpdlock)
 		{
 			List<BECashFlowAdjustedJournalRem> results = new List<BECashFlowAdjustedJournalRem>();
@@ -1609,7 +1609,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>登録日</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int GetLastJournalDate()
 		{
 			int lastJournalDate = 0;
@@ -1637,7 +1637,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>番号の最大値</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int GetMaxJournaNumber()
 		{
 			int maxJournalNumber = 0;
@@ -1663,7 +1663,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>最高承認権限レベル</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEApprovalLevel GetHighestApprovalLevel()
 		{
 			// The five approver slots are queried one at a time. Each slot's highest ApprovalRight
@@ -1777,7 +1777,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>ユーザＩＤリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetInputUserList()
 		{
 			Database database = new Database();
@@ -1803,7 +1803,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>ユーザＩＤリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetApprovalUserListList()
 		{
 			Database database = new Database();
@@ -1843,7 +1843,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>件数</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual EntityDataCount SelectDeletedDataCount()
 		{
 			EntityDataCount results = new EntityDataCount();
@@ -1883,7 +1883,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>勘定科目コードリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetUsedKmkList()
 		{
 			List<int> result = new List<int>();
@@ -1909,7 +1909,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>補助科目コードリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetUsedCyuList()
 		{
 			List<int> result = new List<int>();
@@ -1933,7 +1933,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>集計コードコードリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetUsedShoList()
 		{
 			List<int> result = new List<int>();
@@ -1957,7 +1957,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>部門コードリスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetUsedBuList()
 		{
 			List<int> result = new List<int>();
@@ -1981,7 +1981,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>管理区分の使用状態リスト</returns>
 		[MethodException(ExceptionVerbType.Get)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<int> GetUsedMgrList()
 		{
 			List<int> result = new List<int>();
@@ -2006,7 +2006,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="areaUserId">UserId</param>
 		/// <returns>true[使用中] : false[未使用]</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual bool ContainsAreaUserId(int areaUserId)
 		{
 			Database database = new Database();

@@ -15,9 +15,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 帳票における処理を実行するクラスです。
     /// </summary>
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccessLayer)]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DACashFlowJournalCheckList : ContextBoundObject
     {
 
@@ -212,7 +212,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns>対象となったIDリスト</returns>
-        [MethodException(ExceptionVerbType.WhenMethodCall)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public List<BEJournalBookId> SelectIdList(BEAccCondition beCondition)
         {
@@ -553,7 +553,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="journalBookIdList">伝票ID</param>
         /// <returns>伝票ヘッダ情報</returns>
-        [MethodException(ExceptionVerbType.WhenMethodCall)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public List<BECashFlowJournalCheckListHeader> GetHeaderList(List<BEJournalBookId> journalBookIdList)
         {
@@ -665,7 +665,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="journalBookIdList">伝票ID</param>
         /// <param name="cfCalcType">出力形式</param>
         /// <returns>伝票明細情報</returns>
-        [MethodException(ExceptionVerbType.WhenMethodCall)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public List<BECashFlowJournalCheckListDetail> GetDetailList(List<BEJournalBookId> journalBookIdList, CFCalcType cfCalcType)
         {
@@ -718,7 +718,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="detailIdList">明細ID</param>
         /// <param name="cfCalcType">出力形式</param>
         /// <returns>伝票明細情報</returns>
-        [MethodException(ExceptionVerbType.WhenMethodCall)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         private List<BECashFlowJournalCheckListDetail> GetDetailListCore(List<DrCrId> detailIdList, CFCalcType cfCalcType)
         {
@@ -920,7 +920,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns>該当データが存在するかどうか？？true:存在する</returns>
-        [MethodException(ExceptionVerbType.WhenMethodCall)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public bool IsExist(BEAccCondition beCondition)
         {

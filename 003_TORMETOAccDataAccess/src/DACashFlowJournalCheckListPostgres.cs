@@ -11,8 +11,8 @@ namespace TORMETO.Acc.DataAccess
     /// キャッシュフロー伝票リストデータアクセスＰｏｓｔｇｒｅｓ
     /// </summary>
     [LoggingContext]
-    [SessionContext(TORMETO.BaseFramework.SessionMode.NotUse)]
-    [ExceptionContext("帳票", "DAREP", TORMETO.BaseFramework.ServerLayerType.Service)]
+    [SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
+    [ExceptionContext("帳票", "DAREP", TORMETO.BaseFramework.ServerLayerType.DataAccess)]
     internal class DACashFlowJournalCheckListPostgres : DACashFlowJournalCheckList
     {
         #region IsExists

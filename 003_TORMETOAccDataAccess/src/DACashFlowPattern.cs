@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
     [
        ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess),
        LoggingContext(),
-       SessionContext(SessionMode.NotControlled)
+       SessionContext(SessionMode.FullAuto)
     ]
     internal class DACashFlowPattern : ContextBoundObject
     {
@@ -54,8 +54,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数を取得する戻り値です。</param>
         /// <returns>引数で渡された業務エンティティを返します。</returns>
         [
-        MethodException(ExceptionVerbType.UpdateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Update),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowHeader ChangePattern(BECashFlowHeader beHeader, out Int32 updatedCount)
         {
@@ -88,8 +88,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updateCount">更新件数を取得する参照です。</param>
         /// <returns>更新されたレコードに対応する業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.UpdateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Update),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowHeader> BatchUpdateHeader(List<BECashFlowHeader> beCashFlowHeaderList, out int updateCount)
         {
@@ -151,8 +151,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新ロック(UPDLOCK)をかける場合、true を指定します。</param>
         /// <returns>キャッシュフローヘッダー情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowHeader> SelectHeader(BECashFlowPatternCondition beCondition, bool withUpdlock)
         {
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.DataAccess
             selectQuery.Append(Proxy.SelectPhrase);
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -200,7 +200,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             #endregion
 
@@ -222,8 +222,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件の取得先参照です。</param>
         /// <returns>キャッシュフローヘッダー情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowHeader> SelectHeader(BECashFlowPatternCondition beCondition)
         {
@@ -236,8 +236,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件の取得先参照です。</param>
         /// <returns>検索条件に合致した件数が返されます。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int SelectCount(BECashFlowPatternCondition beCondition)
         {
@@ -272,8 +272,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された Id 値のレコードがない場合：エラーとする。
         /// </remarks>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowHeader InsertHeader(BECashFlowHeader beInsert)
         {
@@ -310,8 +310,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">挿入件数が取得される参照です。</param>
         /// <returns>挿入したレコードに対応する業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowHeader> BatchInsertHeader(List<BECashFlowHeader> beInsertList, out int insertedCount)
         {
@@ -363,8 +363,8 @@ namespace TORMETO.Acc.DataAccess
         /// 更新対象レコードがない場合は何もしません。
         /// </remarks>
         [
-        MethodException(ExceptionVerbType.UpdateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Update),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowHeader UpdateHeader(BECashFlowHeader beUpdate, out int updatedCount)
         {
@@ -479,8 +479,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新ロック(UPDLOCK)をかける場合、true を指定します。</param>
         /// <returns>キャッシュフローレイアウト情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowLayout> SelectLayout(BECashFlowLayoutAndEditCondition beCondition, bool withUpdlock)
         {
@@ -497,7 +497,7 @@ namespace TORMETO.Acc.DataAccess
             selectQuery.Append(Proxy.SelectPhrase);
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -526,7 +526,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             #endregion
 
@@ -548,8 +548,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件の取得先参照です。</param>
         /// <returns>キャッシュフローレイアウト情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowLayout> SelectLayout(BECashFlowLayoutAndEditCondition beCondition)
         {
@@ -571,8 +571,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された Id 値のレコードがない場合：エラーとする。
         /// </remarks>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowLayout InsertLayout(BECashFlowLayout beInsert)
         {
@@ -621,8 +621,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">挿入件数が取得される参照です。</param>
         /// <returns>挿入したレコードに対応する業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowLayout> BatchInsertLayout(List<BECashFlowLayout> beInsertList, out int insertedCount)
         {
@@ -678,8 +678,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int BatchEraseLayout()
         {
@@ -698,8 +698,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="newVersion">新しいバージョン</param>
         /// <returns>更新されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.UpdateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Update),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int UpdateLayoutVersion(string newVersion)
         {
@@ -779,8 +779,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">更新ロック(UPDLOCK)をかける場合、true を指定します。</param>
         /// <returns>キャッシュフロー編集情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowEdit> SelectEdit(BECashFlowLayoutAndEditCondition beCondition, bool withUpdlock)
         {
@@ -797,7 +797,7 @@ namespace TORMETO.Acc.DataAccess
             selectQuery.Append(Proxy.SelectPhrase);
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -826,7 +826,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.LockForUpdate));
+                selectQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             #endregion
 
@@ -848,8 +848,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件の取得先参照です。</param>
         /// <returns>キャッシュフロー編集情報の、業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.ReadVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowEdit> SelectEdit(BECashFlowLayoutAndEditCondition beCondition)
         {
@@ -870,8 +870,8 @@ namespace TORMETO.Acc.DataAccess
         /// 設定されている必要があります。更新対象レコードがない場合は何もしません。
         /// </remarks>
         [
-        MethodException(ExceptionVerbType.UpdateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Update),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowEdit UpdateEdit(BECashFlowEdit beUpdate, out int updatedCount)
         {
@@ -907,8 +907,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された Id 値のレコードがない場合：エラーとする。
         /// </remarks>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BECashFlowEdit InsertEdit(BECashFlowEdit beInsert)
         {
@@ -937,8 +937,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">挿入件数が取得される参照です。</param>
         /// <returns>挿入したレコードに対応する業務エンティティのコレクションを返します。</returns>
         [
-        MethodException(ExceptionVerbType.CreateVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Create),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BECashFlowEdit> BatchInsertEdit(List<BECashFlowEdit> beInsertList, out int insertedCount)
         {
@@ -986,8 +986,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteId">削除対象の Id です。</param>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteEdit(int deleteId)
         {
@@ -1002,8 +1002,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteEdit">業務エンティティです。</param>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteEdit(BECashFlowEdit deleteEdit)
         {
@@ -1020,8 +1020,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteHeadersLayout(int headerId)
         {
@@ -1031,8 +1031,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int DeleteHeadersEdit(int headerId)
         {
@@ -1046,8 +1046,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int BatchErase()
         {
@@ -1061,8 +1061,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除されたレコード数を返します。</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int BatchEraseEdit()
         {
@@ -1078,8 +1078,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="idList">ＩＤリスト</param>
         /// <returns>削除件数</returns>
         [
-        MethodException(ExceptionVerbType.DeleteVerb),
-        TransactionSupport(TransactionMode.Requires)
+        MethodException(ExceptionVerbType.Delete),
+        TransactionSupport(TransactionMode.Required)
         ]
         public int BatchDeleteCashFlowEdit(EntryItemType entryItemType, List<int> idList)
         {

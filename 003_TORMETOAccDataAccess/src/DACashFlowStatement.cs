@@ -10,9 +10,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.DA)]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Avarage)]
+    [SessionContext(SessionMode.FullAuto)]
     class DACashFlowStatement : ContextBoundObject
     {
         /// <summary>
@@ -23,8 +23,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region CalculationDataFromJournal
 
-        [MethodException(ExceptionVerbType.Use)]
-        [TransactionSupport(TransactionMode.Avarage)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromJournal> SelectCalculationDataFromJournal(BEAccCondition condition)
         {
             // Blocking is used only when the group type matches and the expanded id list exceeds
@@ -295,8 +295,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region CalculationDataFromCashFlowAdjustedJournalData
 
-        [MethodException(ExceptionVerbType.Use)]
-        [TransactionSupport(TransactionMode.Avarage)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromCashFlowAdjustedJournalData> SelectCalculationDataFromCashFlowAdjustedJournalData(BEAccCondition condition)
         {
             if (condition.MgrBu.Type == MgrBuConditionType.GroupMgrId && this.IsMgrGroupAndOverParameterCount(condition.MgrBu))
@@ -447,8 +447,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region CalculationDataFromJournal_AnnualUpdate
 
-        [MethodException(ExceptionVerbType.Use)]
-        [TransactionSupport(TransactionMode.Avarage)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromJournal_AnnualUpdate> SelectCalculationDataFromJournal_AnnualUpdate_Include()
         {
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(this.CreateSelectPhraseJournalCalculationData_AnnualUpdate());
@@ -462,8 +462,8 @@ namespace TORMETO.Acc.DataAccess
             return (this.ReadJournalCalculationData_AnnualUpdate(whereQuery));
         }
 
-        [MethodException(ExceptionVerbType.Use)]
-        [TransactionSupport(TransactionMode.Avarage)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromJournal_AnnualUpdate> SelectCalculationDataFromJournal_AnnualUpdate_Exclude()
         {
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(this.CreateSelectPhraseJournalCalculationData_AnnualUpdate());
@@ -560,8 +560,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region CalculationDataFromCashFlowAdjustedJournalData_AnnualUpdate
 
-        [MethodException(ExceptionVerbType.Use)]
-        [TransactionSupport(TransactionMode.Avarage)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromCashFlowAdjustedJournalData_AnnualUpdate> SelectCalculationDataFromCashFlowAdjustedJournalData_AnnualUpdate()
         {
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(this.CreateSelectPhraseCashFlowAdjustedJournalData_AnnualUpdate());

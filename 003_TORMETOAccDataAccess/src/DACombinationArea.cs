@@ -11,7 +11,7 @@ namespace TORMETO.Acc.DataAccess
     // 合算領域
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.Normal)]
+    [SessionContext(SessionMode.FullAuto)]
     public class DACombinationArea
     {
         internal const String Info = "合算領域";

@@ -29,7 +29,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </remarks>
 	[TORMETO.BaseFramework.ExceptionContext(DAComp.Info, DAComp.ErrCode, TORMETO.BaseFramework.ServerLayerType.DataAccess)]
 	[TORMETO.BaseFramework.LoggingContext]
-	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.Never)]
+	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
 	internal class DAComp : ContextBoundObject
 	{
         private const string SyncLogCriteria = "Id = 1";
@@ -59,7 +59,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <remarks>
 		/// 対応するストアドプロシージャはありません
 		/// </remarks>
-		[MethodException(ExceptionVerbType.Normal)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEComp> Select(Boolean withUpdlock, Boolean byCache)
         {
@@ -88,11 +88,11 @@ namespace TORMETO.Acc.DataAccess
             // ロックヒントの追加
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (withUpdlock)
             {
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 			// No conditions are ever appended, so the parameter collection stays empty and every
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// 対応するストアドプロシージャはありません
         /// </remarks>
-		[MethodException(ExceptionVerbType.Normal)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEComp> Select()
         {
@@ -131,7 +131,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// 対応するストアドプロシージャはありません
         /// </remarks>
-        [MethodException(ExceptionVerbType.Normal)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEComp> SelectOriginal()
         {
@@ -265,7 +265,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// 対応するストアドプロシージャはありません
         /// </remarks>
-		[MethodException(ExceptionVerbType.Normal)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(Boolean byCache)
         {
@@ -296,7 +296,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsert">法人基本情報</param>
 		/// <returns>登録した法人基本情報</returns>
-		[MethodException(ExceptionVerbType.Important)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEComp Insert(BEComp beInsert)
         {
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// 対応するストアドプロシージャはありません
         /// </remarks>
-		[MethodException(ExceptionVerbType.Important | ExceptionVerbType.Critical)]
+		[MethodException(ExceptionVerbType.Execute | ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEComp beDelete)
         {
@@ -425,7 +425,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// 対応するストアドプロシージャはありません
         /// </remarks>
-		[MethodException(ExceptionVerbType.Important | ExceptionVerbType.Critical)]
+		[MethodException(ExceptionVerbType.Execute | ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete()
         {
@@ -447,7 +447,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">更新する法人基本情報</param>
 		/// <param name="updatedCount">更新した行数</param>
 		/// <returns>更新した法人基本情報</returns>
-		[MethodException(ExceptionVerbType.Critical)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEComp Update(BEComp beUpdate, out int updatedCount)
         {
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.DataAccess
         /// <remarks>
         /// SDOデータバージョンも更新します。
         /// </remarks>
-        [MethodException(ExceptionVerbType.Critical)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEComp UpdateDataVersion(BEComp beComp, out int updatedCount)
         {
@@ -593,7 +593,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beComp">会社情報</param>
         /// <param name="updatedCount">更新した行数</param>
         /// <returns>更新した会社情報</returns>
-        [MethodException(ExceptionVerbType.Critical)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEComp UpdateProductType(BEComp beComp, out int updatedCount)
         {
@@ -633,7 +633,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="subTableNames">指定したサブテーブルのみ同期したい場合に指定する。null の場合は全て。</param>
 		/// <returns>同期した件数</returns>
-		[MethodException(ExceptionVerbType.Ignorable)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
@@ -662,7 +662,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <remarks>
 		/// 使用しません
 		/// </remarks>
-		[MethodException(ExceptionVerbType.Normal)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEComp> Select(Boolean withUpdlock)
         {
@@ -677,7 +677,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <remarks>
 		/// 使用しません
 		/// </remarks>
-		[MethodException(ExceptionVerbType.Normal)]
+		[MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount()
         {

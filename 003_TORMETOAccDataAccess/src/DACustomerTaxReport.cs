@@ -24,7 +24,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">絞込み条件</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Output)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<int> SelectJournalHeaderIdList(BEAccCondition beCondition, BuManageMode buManageMode)
         {

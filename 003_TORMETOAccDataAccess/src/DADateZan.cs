@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext(DADateZan.Info, DADateZan.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Session)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DADateZan : ContextBoundObject
     {
         internal const string Info = "日時発生データ";
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdate">BEDateZan</param>
         /// <returns>更新したBEDateZan</returns>
-        [MethodException(ExceptionVerbType.Updating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual BEDateZan Update(BEDateZan beUpdate, out int updatedCount)
         {
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint is placed right after the SELECT phrase, before WHERE, which
                 // is where a table hint must go.
                 queryString.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLockList));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE句追加
@@ -255,7 +255,7 @@ namespace TORMETO.Acc.DataAccess
                 // clause must go; both helpers are called, so each is expected to yield text only
                 // for its own database.
                 queryString.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLockList));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -398,7 +398,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">補助の削除条件</param>
         /// <param name="onlyFor0Yen">金額がゼロの条件	</param>
         /// <returns>削除した件数</returns>
-        [MethodException(ExceptionVerbType.DataOperating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         private int DeleteCore(BEDateZanCondition beCondition, bool onlyFor0Yen)
         {
@@ -454,7 +454,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">補助の削除条件</param>
         /// <param name="onlyFor0Yen">金額がゼロの条件	</param>
         /// <returns>削除した件数</returns>
-        [MethodException(ExceptionVerbType.DataOperating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(BEDateZanCondition beCondition, bool onlyFor0Yen)
         {
@@ -582,7 +582,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="journalClass">伝票区分</param>
         /// <param name="buIdCollection">部課IDコレクション</param>
         /// <returns>削除した件数</returns>
-        [MethodException(ExceptionVerbType.DataOperating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(JournalClass journalClass, IEnumerable<int> buIdCollection)
         {
@@ -632,7 +632,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">BEDateZanのリスト</param>
         /// <returns>登録したBEDateZanのリスト</returns>
-        [MethodException(ExceptionVerbType.Writing)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEDateZan> BatchInsert(List<BEDateZan> beInsertList, out int insertedCount)
         {
@@ -731,7 +731,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 日時発生集計DB Viewを削除する
         /// </summary>
-        [MethodException(ExceptionVerbType.DataOperatingNotWriting)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual void DropCalculateDateZanView()
         {
@@ -755,7 +755,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fromDate">開始日付</param>
         /// <param name="toDate">終了日付</param>
         /// <returns>消去した件数</returns>
-        [MethodException(ExceptionVerbType.Erasing)]
+        [MethodException(ExceptionVerbType.Erase)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int EraseDateZan(IntDate fromDate, IntDate toDate)
         {
@@ -815,7 +815,7 @@ namespace TORMETO.Acc.DataAccess
         /// 日時発生集計DB Viewから日時発生DBにインサートする
         /// </summary>
         /// <returns>登録した件数</returns>
-        [MethodException(ExceptionVerbType.Writing)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int InsertDateZanForCalclateDateZanView()
         {
@@ -879,7 +879,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="fromDate">開始日付</param>
         /// <param name="toDate">終了日付</param>
-        [MethodException(ExceptionVerbType.DataOperatingNotWriting)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual void CreateCalculateDateZanView(IntDate fromDate, IntDate toDate)
         {
@@ -1438,7 +1438,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkId">科目ID</param>
         /// <param name="beComp">会社情報</param>
         /// <returns>削除した件数</returns>
-        [MethodException(ExceptionVerbType.DataOperating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int BatchDeleteReflectMoneyTarget(BEBeginningBalanceCondition beCondition, int commonBuId, int kmkId, BEComp beComp)
         {
@@ -1492,7 +1492,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkList">科目IDのリスト</param>
         /// <param name="buManageMode">部課管理方法</param>
         /// <returns>削除した件数</returns>
-        [MethodException(ExceptionVerbType.DataOperating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int BatchDeleteReflectMoneyTarget(BEBeginningBalanceCondition beCondition, int commonBuId, List<int> kmkList, BuManageMode buManageMode)
         {
@@ -1538,7 +1538,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録する事初残高のリスト</param>
         /// <param name="insertedCount">登録した件数</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Writing)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEBeginningBalanceCore> BatchInsert(
             List<BEBeginningBalanceCore> beInsertList, out int insertedCount)

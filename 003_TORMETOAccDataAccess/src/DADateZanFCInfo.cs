@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [LoggingContext]
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
-    [SessionContext(SessionMode.Unspecified)]
+    [SessionContext(SessionMode.FullAuto)]
     class DADateZanFCInfo : ContextBoundObject
     {
         /// <summary>
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">貸借外貨情報のビジネスエンティティ（条件）</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         private int DeleteCore(BEDateZanFCInfoCondition beCondition, bool onlyFor0Yen)
         {
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">貸借外貨情報のビジネスエンティティ（条件）</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEDateZanFCInfoCondition beCondition, bool onlyFor0Yen)
         {
@@ -282,7 +282,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="journalClass">仕訳区分</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(JournalClass journalClass)
         {
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.DataAccess
         /// 外貨計算未計算の貸借データが存在するかどうか検証する
         /// </summary>
         /// <returns>外貨計算未計算の貸借データの存在状況</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual bool ExistsCRKmkDateZanFCInfo()
         {
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">貸借外貨情報のビジネスエンティティのリスト</param>
         /// <param name="insertedCount">登録件数</param>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual List<BEDateZanFCInfo> BatchInsert(List<BEDateZanFCInfo> beInsertList, out int insertedCount)
         {
@@ -424,7 +424,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// ビューを削除する
         /// </summary>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Execute)]
         public virtual void DropCalculateDateZanFCInfoView()
         {
@@ -445,7 +445,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fromDate">集計開始日</param>
         /// <param name="toDate">集計終了日</param>
         /// <returns>消去件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Erase)]
         public virtual int EraseDateZanFCInfo(IntDate fromDate, IntDate toDate)
         {
@@ -510,7 +510,7 @@ namespace TORMETO.Acc.DataAccess
         /// ビューから集計して取得する
         /// </summary>
         /// <returns>ビューから検索した日次発生データ外貨情報を集計したビジネスエンティティのリスト</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEDateZanFCInfo> SelectForCalculateDateZanFCInfoView()
         {
@@ -538,7 +538,7 @@ namespace TORMETO.Acc.DataAccess
         /// ビューから抽出した件数を取得
         /// </summary>
         /// <returns>ビューから抽出した件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         private int SelectCountOfCalculateDateZanFCInfoView()
         {
@@ -556,7 +556,7 @@ namespace TORMETO.Acc.DataAccess
         /// 再計算処理を行うために日次発生データ外貨情報に挿入する
         /// </summary>
         /// <returns>抽出リストに対する挿入件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual int InsertDateZanFCInfoForCalclateDateZanFCInfoView()
         {
@@ -606,7 +606,7 @@ namespace TORMETO.Acc.DataAccess
         /// ビューを取得するSQLを作成して、
         /// 実行してビューを作成する。
         /// </summary>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Execute)]
         public virtual void CreateCalculateDateZanFCInfoView(IntDate fromDate, IntDate toDate)
         {
@@ -690,7 +690,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="buCalculate">部門集計有無</param>
         /// <returns>繰越データの集計結果</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEDateZanFCInfo> CalcBalanceBroughtForward(bool buCalculate)
         {
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.DataAccess
         /// 貸借外貨情報を登録する
         /// </summary>
         /// <param name="beInsert">貸借外貨情報のビジネスエンティティ</param>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual BEDateZanFCInfo Insert(BEDateZanFCInfo beInsert)
         {
@@ -807,7 +807,7 @@ namespace TORMETO.Acc.DataAccess
         /// 貸借外貨情報を削除する（ビジネスエンティティ使用）
         /// </summary>
         /// <param name="beDelete">貸借外貨情報のビジネスエンティティ</param>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEDateZanFCInfo beDelete)
         {
@@ -818,7 +818,7 @@ namespace TORMETO.Acc.DataAccess
         /// 貸借外貨情報を削除する（プライマリキー使用）
         /// </summary>
         /// <param name="id">プライマリキー</param>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(int id)
         {
@@ -875,7 +875,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">日次発生データ為替情報のビジネスエンティティ（条件）</param>
         /// <param name="withUpdlock">「更新のためにページをロック」を指定</param>
         /// <returns>日次発生データ為替情報のビジネスエンティティのリスト</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEDateZanFCInfo> Select(BEDateZanFCInfoCondition beCondition, bool withUpdlock)
         {
@@ -889,7 +889,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint must come right after the FROM clause, before the Where
                 // phrase. The PostgreSQL hint is added at the very end; each helper produces text
                 // only for its own database.
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null) AppendWherePhrase(whereQuery, beCondition);
             
@@ -923,7 +923,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // PostgreSQL
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = thisGateway.ExecuteReader(sql, whereQuery.Parameters))
@@ -941,7 +941,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">日次発生データ為替情報のビジネスエンティティ（条件）</param>
         /// <returns>日次発生データ為替情報のビジネスエンティティのリスト</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEDateZanFCInfo> Select(BEDateZanFCInfoCondition beCondition)
         {
@@ -954,7 +954,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">日次発生データ為替情報のビジネスエンティティ（条件）</param>
         /// <returns>取得件数</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEDateZanFCInfoCondition beCondition)
         {
@@ -979,7 +979,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">貸借外貨情報のビジネスエンティティ</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新対象日次発生データ外貨情報</returns>
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Update)]
         public virtual BEDateZanFCInfo Update(BEDateZanFCInfo beUpdate, out int updatedCount)
         {

@@ -12,12 +12,12 @@ namespace TORMETO.Acc.DataAccess
 	/// 詳細パッケージ構成お-28-03「金融統一-既存モジュール改修（内部統制仕訳チェック）_リストア候補」参照。
 	/// </summary>
 	[LoggingContext()]
-	[SessionContext(SessionMode.Unused)]
-	[ExceptionContext("日時発生データ", "DADZA", ServerLayerType.DA)]
+	[SessionContext(SessionMode.FullAuto)]
+	[ExceptionContext("日時発生データ", "DADZA", ServerLayerType.DataAccess)]
 	internal class DADateZanFCInfoPostgres : DADateZanFCInfo
 	{
-		[MethodException(ExceptionVerbType.DeleteRow)]
-		[TransactionSupport(TransactionMode.AllowCurrentTransaction)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public override void DropCalculateDateZanFCInfoView()
 		{
 			// The view name comes from CalcurateDateZanFCInfoViewName and is formatted straight

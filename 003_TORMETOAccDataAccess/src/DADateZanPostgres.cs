@@ -8,7 +8,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 日時発生データの抽出クラス
 	/// </summary>
-	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.MustRequireNew)]
+	[TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
 	[TORMETO.BaseFramework.ExceptionContext("日時発生データ", "DADZA", TORMETO.BaseFramework.ServerLayerType.DataAccess)]
 	[TORMETO.BaseFramework.LoggingContext()]
 	class DADateZanPostgres : DADateZan
@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 日時発生データのビューを削除します。(データ書き換え保守処理用)
 		/// </summary>
-		[TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.DoNotSwallowException)]
+		[TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Execute)]
 		[TORMETO.BaseFramework.TransactionSupport(TORMETO.BaseFramework.TransactionMode.Required)]
 		public override void DropCalculateDateZanView()
 		{

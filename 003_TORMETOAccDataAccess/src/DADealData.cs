@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
 
     [ExceptionContext("取引データ", "DADDT", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.None)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DADealData : ContextBoundObject
     {
         internal const string Info = "取引データ";
@@ -36,7 +36,7 @@ namespace TORMETO.Acc.DataAccess
         /// DealTaxBreakdown.
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealData> FindDataListWrapper(BEDealDataCondition beCondition, bool appendWherePhrase = true)
         {
             var result = this.FindDataList(beCondition, appendWherePhrase);
@@ -72,7 +72,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealData> FindDataList(BEDealDataCondition beCondition, bool appendWherePhrase = true)
         {
             var result = new List<BEDealData>();
@@ -314,8 +314,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 使用済みの受信電子インボイスIDを取得します。
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<int> GetUsedReceivedEInvoiceIdList()
         {
             var database = new Database();
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         private List<BEDealTaxBreakdown> SelectDealTaxBreakdownList(BEDealDataCondition beCondition)
         {
             var result = new List<BEDealTaxBreakdown>();
@@ -398,7 +398,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int UpdateState(BEDealData dealData, TransferState state)
         {
             var database = new Database();
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealData> GetCandidate(BEDealData beDealData, BEAreaUser beAreaUser, BuManageMode buManageMode, bool useBelongingBase)
         {
             var result = new List<BEDealData>();
@@ -607,7 +607,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int FindMaxDealDataId()
         {
             var gateway = new DealDataGateway();
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEDealData InsertWrapper(BEDealData beDealData)
         {
             // The deal is inserted first so that its generated Id can be given to the breakdown
@@ -641,7 +641,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealTaxBreakdown> BatchInsertTaxBreakdown(List<BEDealTaxBreakdown> beDealTaxBreakdownList)
         {
             // For a null or empty list a new empty list is returned, not the argument, and nothing
@@ -717,7 +717,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealData> Select(BEDealDataCondition beCondition, bool withUpdlock)
         {
             var result = new List<BEDealData>();
@@ -732,7 +732,7 @@ namespace TORMETO.Acc.DataAccess
             // after the select phrase, the other at the end of the statement.
             if (withUpdlock)
             {
-                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -770,7 +770,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(command, whereQuery.Parameters))
@@ -785,14 +785,14 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEDealData> Select(BEDealDataCondition beCondition)
         {
             return Select(beCondition, false);
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int SelectCount(BEDealDataCondition beCondition)
         {
             DealDataGateway gateway = new DealDataGateway();
@@ -810,7 +810,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEDealData Insert(BEDealData beInsert)
         {
             DealDataGateway gateway = new DealDataGateway();
@@ -852,7 +852,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(BEDealData beDelete)
         {
             DealDataGateway gateway = new DealDataGateway();
@@ -861,7 +861,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             DealDataGateway gateway = new DealDataGateway();
@@ -870,7 +870,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEDealData Update(BEDealData beUpdate, out int updatedCount)
         {
             DealDataGateway gateway = new DealDataGateway();

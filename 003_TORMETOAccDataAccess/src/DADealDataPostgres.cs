@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
         /// Returns at most three earlier records, best match first. An empty list means no earlier
         /// record shares any compared value with the new one.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Read), TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public override List<BEDealData> GetCandidate(BEDealData beDealData, BEAreaUser beAreaUser, BuManageMode buManageMode, bool useBelongingBase)
         {
             List<BEDealData> beList = new List<BEDealData>();

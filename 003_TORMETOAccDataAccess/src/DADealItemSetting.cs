@@ -17,7 +17,7 @@ namespace TORMETO.Acc.DataAccess
     //=============================================================================
     [ExceptionContext(DADealItemSetting.Info, DADealItemSetting.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContextAttribute]
-    [SessionContextAttribute(SessionMode.Required)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal class DADealItemSetting : ContextBoundObject
     {
         /// <summary>
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns></returns>
         //-------------------------------------------------------------------------
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEDealItemSetting> Select(bool withUpdlock)
         {
@@ -136,13 +136,13 @@ namespace TORMETO.Acc.DataAccess
             // SQL Server用
             if (withUpdlock)
             {
-                qry.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                qry.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // PostgreSQL用
             if (withUpdlock)
             {
-                qry.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                qry.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // The builder adds no conditions, so no parameters are bound and all rows are
@@ -164,7 +164,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns></returns>
         //-------------------------------------------------------------------------
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEDealItemSetting> Select()
         {
@@ -177,7 +177,7 @@ namespace TORMETO.Acc.DataAccess
         ///  </summary>
         /// <returns></returns>
         //----------------------------------------------------------
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount()
         {

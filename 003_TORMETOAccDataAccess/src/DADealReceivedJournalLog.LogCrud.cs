@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
 
             // 排他ロック
             if (withUpdlock)
-                whereBuilder.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForSqlServer(DB.QueryLockHint.UpdLock));
+                whereBuilder.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForSqlServer(DB.QueryLockHint.ForUpdate));
 
             // WHERE句生成
             if (beCondition != null)
@@ -143,7 +143,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock hint must follow ORDER BY, so it comes last. The SQL Server hint
             // was placed after the table name, before the WHERE clause.
             if (withUpdlock)
-                whereBuilder.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForPostgeSql(DB.QueryLockHint.UpdLock));
+                whereBuilder.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForPostgeSql(DB.QueryLockHint.ForUpdate));
 
             //1行ずつカーソルで回す
             IDataReader reader = gateway.ExecuteReader(whereBuilder, whereQuery.Parameters);

@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     //取引仕訳転送ログテーブル(DealReceivedJournalLog)のデータアクセスクラス。
     [BaseFramework.ExceptionContext("取引仕訳転送ログ", "DADRJ", BaseFramework.ServerLayerType.DataAccess)]
     [BaseFramework.LoggingContext]
-    [BaseFramework.SessionContext(BaseFramework.SessionMode.Normal)]
+    [BaseFramework.SessionContext(BaseFramework.SessionMode.FullAuto)]
     internal partial class DADealReceivedJournalLog : System.ContextBoundObject
     {
         /// <summary>
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.DataAccess
 
             // 排他ロック
             if (withUpdlock)
-                sb.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForSqlServer(DB.QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForSqlServer(DB.QueryLockHint.ForUpdate));
 
             // The SQL Server lock hint was appended just above, so it sits between the table and
             // the WHERE clause. Moving this call before the hint would put the hint after the
@@ -157,7 +157,7 @@ namespace TORMETO.Acc.DataAccess
             // Server hint went after the table name. Both are appended whenever withUpdlock is
             // true.
             if (withUpdlock)
-                sb.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForPostgeSql(DB.QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DB.DatabaseFactory.GetLockHintForPostgeSql(DB.QueryLockHint.ForUpdate));
 
             // 一件ずつ読んで返す
             using (IDataReader reader = gateway.ExecuteReader(sb, whereQuery.Parameters))

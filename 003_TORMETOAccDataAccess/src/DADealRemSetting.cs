@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DADealRemSetting.Info, DADealRemSetting.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     class DADealRemSetting : ContextBoundObject
     {
         // エラー情報
@@ -30,8 +30,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 全件削除
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.QueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAll()
         {
             // Removes every setting row and returns how many were deleted. It runs inside the
@@ -79,8 +79,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="withUpdlock">ロックヒント設定フラグ</param>
         /// <returns>該当データリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BeforeQueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEDealRemSetting> Select(bool withUpdlock)
         {
             // 結果用リスト
@@ -103,12 +103,12 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // ロック句を追加する
-                sml.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sml.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (withUpdlock)
             {
                 // ロック句を追加する
-                sml.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sml.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // Readerで読み込む
@@ -127,8 +127,8 @@ namespace TORMETO.Acc.DataAccess
             return items;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.BeforeQueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEDealRemSetting> Select()
         {
             // Plain read with no lock hint, for callers that do not go on to update.
@@ -139,8 +139,8 @@ namespace TORMETO.Acc.DataAccess
         /// データ件数の取得
         /// </summary>
         /// <returns>データ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BeforeQueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount()
         {
             // ゲートウェイを生成
@@ -164,8 +164,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">挿入するBEオブジェクト</param>
         /// <returns>挿入した<see cref="BEDealRemSetting"/></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BeforeModifyingQueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEDealRemSetting Insert(BEDealRemSetting beInsert)
         {
             // ゲートウェイを生成
@@ -195,8 +195,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除対象のBEオブジェクト</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.QueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEDealRemSetting beDelete)
         {
             // ゲートウェイを生成
@@ -211,8 +211,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">削除対象のID</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.QueryMethodException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             // ゲートウェイを生成
@@ -228,8 +228,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新対象のBEオブジェクト</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns><see cref="BEDealRemSetting"/></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.ForOptimisticLockUpdateException)]
-        [TransactionSupport(TransactionMode.TransactionRequired)]
+        [MethodExceptionAttribute(ExceptionVerbType.Lock)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEDealRemSetting Update(BEDealRemSetting beUpdate, out int updatedCount)
         {
             // ゲートウェイを生成

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[ExceptionContext(DADealTaxBreakdown.Info, DADealTaxBreakdown.ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Nothing)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DADealTaxBreakdown : ContextBoundObject
 	{
 
@@ -42,8 +42,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="withUpdlock">更新ロックを使用するかどうか。</param>
 		/// <returns>検索結果のリスト。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEDealTaxBreakdown> Select(Boolean withUpdlock)
 		{
 			List<BEDealTaxBreakdown> beResultList = new List<BEDealTaxBreakdown>();
@@ -58,14 +58,14 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// The lock hints sit in two blocks to mirror the SELECT layout in DAWamMgrBu. With no
 			// WHERE clause, both hints are appended right after the select phrase.
 			if (withUpdlock)
 			{
-				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gateway.ExecuteReader(sql, whereQuery.Parameters))
@@ -83,8 +83,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 更新ロックを使用せずにリストを全数取得します。検索対象がないときは空のリストを返します。
 		/// </summary>
 		/// <returns>検索結果のリスト。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEDealTaxBreakdown> Select()
 		{
 			return Select(false);
@@ -94,8 +94,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 件数を取得します。
 		/// </summary>
 		/// <returns>件数。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount()
 		{
 			DealTaxBreakdownGateway gateway = new DealTaxBreakdownGateway();
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入する値。動的プロパティは任意です。</param>
 		/// <returns>挿入した値。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEDealTaxBreakdown Insert(BEDealTaxBreakdown beInsert)
 		{
 			// The TaxClassification enum is stored as Int16, and CreateFromReader reverses this
@@ -137,7 +137,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除する行を表すBE。</param>
 		/// <returns>削除した行数。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEDealTaxBreakdown beDelete)
 		{
 			// The beDelete argument is not passed to the gateway, so this behaves exactly like
@@ -149,7 +149,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>削除した行数。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete()
 		{
 			return new DealTaxBreakdownGateway().Delete();
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した行数</param>
 		/// <returns>更新した値。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEDealTaxBreakdown Update(BEDealTaxBreakdown beUpdate, out int updatedCount)
 		{
 			DealTaxBreakdownGateway gateway = new DealTaxBreakdownGateway();

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.DataAccess
 {
 	[ExceptionContext("入出金口座設定", "DAEBB", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Auto)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAEBBankSetting : ContextBoundObject
 	{
 		#region Constans
@@ -27,7 +27,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// Returns the number of rows the DELETE removed.
 		/// </summary>
-		[MethodException(ExceptionVerbType.VerbDelete)]
+		[MethodException(ExceptionVerbType.Delete)]
 		[TransactionSupport(TransactionMode.Required)]
 		public Int32 DeleteForBankAccount(Int32 bankAccountId)
 		{
@@ -48,7 +48,7 @@ namespace TORMETO.Acc.DataAccess
 
 		#region Not Implementation Methods
 
-		[MethodException(ExceptionVerbType.VerbDelete)]
+		[MethodException(ExceptionVerbType.Delete)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual Int32 Delete(Int32 id)
 		{
@@ -98,7 +98,7 @@ namespace TORMETO.Acc.DataAccess
 		#endregion
 		#region Select
 
-		[MethodException(ExceptionVerbType.VerbRead)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEEBBankSetting> Select(BEEBBankSettingCondition beCondition, bool withUpdlock)
 		{
@@ -164,14 +164,14 @@ namespace TORMETO.Acc.DataAccess
 
 		}
 
-		[MethodException(ExceptionVerbType.VerbRead)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEEBBankSetting> Select(BEEBBankSettingCondition beCondition)
 		{
 			return this.Select(beCondition,false);
 		}
 
-		[MethodException(ExceptionVerbType.VerbRead)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual Int32 SelectCount(BEEBBankSettingCondition beCondition)
 		{
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.DataAccess
 			return (Int32)g.ExecuteScalar(sbQuery, wqBuilder.Parameters);
 		}
 
-		[MethodException(ExceptionVerbType.VerbCreate)]
+		[MethodException(ExceptionVerbType.Create)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEEBBankSetting Insert(BEEBBankSetting beInsert)
 		{
@@ -207,7 +207,7 @@ namespace TORMETO.Acc.DataAccess
 			return beInsert;
 		}
 
-		[MethodException(ExceptionVerbType.VerbDelete)]
+		[MethodException(ExceptionVerbType.Delete)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual Int32 Delete(BEEBBankSetting beDelete)
 		{
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
 			return g.Delete(beDelete.Id);
 		}
 
-		[MethodException(ExceptionVerbType.VerbUpdate)]
+		[MethodException(ExceptionVerbType.Update)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEEBBankSetting Update(BEEBBankSetting beUpdate, out Int32 updatedCount)
 		{

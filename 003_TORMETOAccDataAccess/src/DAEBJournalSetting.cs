@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DAEBJournalSetting.Info, DAEBJournalSetting.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Use)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAEBJournalSetting : ContextBoundObject
     {
         internal const string Info = "入出金仕訳設定";
@@ -29,7 +29,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除対象ID</param>
         /// <returns>影響を受けた行の数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
@@ -40,7 +40,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>影響を受けた行の数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete()
         {
             // Removes every row in the table and returns the number deleted.
@@ -56,8 +56,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="ediInformation">EDI情報</param>
         /// <param name="summary">摘要</param>
         /// <returns>リスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Use)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEEBJournalSetting> Select(string payerMyNumber, string senderName, string ediInformation, string summary)
         {
             // An empty list is returned when nothing matches. It is never null.
@@ -94,7 +94,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefKmk(List<int> kmkIdList)
         {
             StringBuilder sbSql = null;
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助科目IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefHojo(List<int> hojoIdList)
         {
             StringBuilder sbSql = null;
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">諸口IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefSho(List<int> shoIdList)
         {
             StringBuilder sbSql = null;
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="mgrIdList">部門IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefMgr(List<int> mgrIdList)
         {
             StringBuilder sbSql = null;
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="buIdList">項目IDリスト</param>
         /// <param name="denial">trueの場合は否定論理・falseは肯定論理でUpdate実施</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefBu(List<int> buIdList, bool denial)
         {
             StringBuilder sbSql = null;
@@ -328,7 +328,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="feeClassIdList">手数料区分IDリスト</param>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefFeeClass(List<int> feeClassIdList)
         {
             StringBuilder sbSql = null;
@@ -422,8 +422,8 @@ namespace TORMETO.Acc.DataAccess
 
         #endregion Helper methods
 
-        [MethodExceptionAttribute(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Use)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEEBJournalSetting> Select(BEEBJournalSettingCondition beCondition, bool withUpdlock)
         {
             List<BEEBJournalSetting> ret = new List<BEEBJournalSetting>();
@@ -440,7 +440,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbSelect.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Exclusive));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -476,7 +476,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbSelect.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Exclusive));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(sbSelect, whereQuery.Parameters))
@@ -490,16 +490,16 @@ namespace TORMETO.Acc.DataAccess
             return ret;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Use)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEEBJournalSetting> Select(BEEBJournalSettingCondition beCondition)
         {
             // Reads without a lock hint.
             return Select(beCondition, false);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Use)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEEBJournalSettingCondition beCondition)
         {
             EBJournalSettingGateway gateway = new EBJournalSettingGateway();
@@ -519,7 +519,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEEBJournalSetting Insert(BEEBJournalSetting beInsert)
         {
             EBJournalSettingGateway gateway = new EBJournalSettingGateway();
@@ -537,7 +537,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEEBJournalSetting beDelete)
         {
             EBJournalSettingGateway gateway = new EBJournalSettingGateway();
@@ -548,7 +548,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Use)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEEBJournalSetting Update(BEEBJournalSetting beUpdate, out int updatedCount)
         {
             EBJournalSettingGateway gateway = new EBJournalSettingGateway();

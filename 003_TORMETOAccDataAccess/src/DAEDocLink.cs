@@ -82,7 +82,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="linkType">削除するLinkType種別</param>
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(EDocLinkType linkType)
 		{
 			// SQL文作成
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="linkId">削除対象のLinkId</param>
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(EDocLinkType linkType, int linkId)
 		{
 			// SQL文作成
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition"></param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		private List<BEEDocLink> SelectCore(BEEDocLinkCondition beCondition, bool withUpdlock)
 		{
             List<BEEDocLink> resultCollection = new List<BEEDocLink>();
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.DataAccess
 			// use.
 			if (withUpdlock)
 			{
-				sbSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+				sbSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			// WHERE句組み立て
 			if (beCondition != null)
@@ -193,7 +193,7 @@ namespace TORMETO.Acc.DataAccess
 			}
 			if (withUpdlock)
 			{
-				sbSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+				sbSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 			
 			// 抽出結果はDataReaderから受け取ることにします。
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">行ロック指示</param>
         /// <returns>検索結果</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEEDocLink> Select(BEEDocLinkCondition beCondition, bool withUpdlock)
 		{
 			#region 検索条件を分割実行可能な条件でブロック化
@@ -375,7 +375,7 @@ namespace TORMETO.Acc.DataAccess
 		#region Insert系
 		
 		[MethodException(ExceptionVerbType.Change)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEEDocLink ChangeLinkDetailId(BEEDocLink eDocLink)
 		{
 			EDocLinkGateway access = new EDocLinkGateway();
@@ -387,7 +387,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEEDocLink> BatchInsert(List<BEEDocLink> beInsertList)
 		{
 			if (beInsertList == null || beInsertList.Count == 0) { return new List<BEEDocLink>(); }
@@ -463,7 +463,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns>検索結果</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEEDocLink> Select(BEEDocLinkCondition beCondition)
 		{
 			return Select(beCondition, false);
@@ -476,7 +476,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入するアイテム情報</param>
 		/// <returns>登録後のアイテム情報</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEEDocLink Insert(BEEDocLink beInsert)
 		{
 			EDocLinkGateway access = new EDocLinkGateway();
@@ -504,7 +504,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除条件</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEEDocLink beDelete)
 		{
 			EDocLinkGateway access = new EDocLinkGateway();
@@ -523,7 +523,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">抽出条件</param>
 		/// <returns>抽出結果</returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEEDocLinkCondition beCondition)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -536,7 +536,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">削除するID</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -550,7 +550,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新後アイテム</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requierd)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEEDocLink Update(BEEDocLink beUpdate, out int updatedCount)
 		{
 			throw new NotImplementedException("使っていません。");

@@ -49,7 +49,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">更新ロックありかどうか</param>
         /// <returns>テーブルレコードコレクション</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual List<BEExchangePattern> Select(BEExchangePatternCondition beCondition, bool withUpdlock)
         {
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ReadRecord));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 条件設定
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock clause has to come after ORDER BY, so it is appended last.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ReadRecord));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // 管理テーブルレコードを作成
@@ -120,7 +120,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>テーブルレコードコレクション</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual List<BEExchangePattern> Select(BEExchangePatternCondition beCondition)
         {    
@@ -132,7 +132,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>テーブルレコード件数</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual int SelectCount(BEExchangePatternCondition beCondition)
         {

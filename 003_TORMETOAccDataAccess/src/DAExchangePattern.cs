@@ -17,9 +17,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 為替換算パターン のデータアクセスクラス基本クラス
     /// </summary>
-    [TORMETO.BaseFramework.ExceptionContext(DAExchangePattern.Info, DAExchangePattern.ErrCode, ServerLayerType.Business)]
+    [TORMETO.BaseFramework.ExceptionContext(DAExchangePattern.Info, DAExchangePattern.ErrCode, ServerLayerType.BusinessComponent)]
     [LoggingContext]
-    [SessionContext(SessionMode.AvantiServiceDefault)]
+    [SessionContext(SessionMode.FullAuto)]
     internal partial class DAExchangePattern : ContextBoundObject
     {
         #region 定数定義
@@ -75,7 +75,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">更新ロックあり</param>
         /// <returns>エントリーコレクション</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual List<BEExchangePatternEntry> SelectEntry(BEExchangePatternCondition beCondition, bool withUpdlock)
         {
@@ -154,7 +154,7 @@ namespace TORMETO.Acc.DataAccess
             // goes in before the WHERE.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ReadRecord));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -167,7 +167,7 @@ namespace TORMETO.Acc.DataAccess
             // the WHERE; only one of the two hints should produce text on a given database.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ReadRecord));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // 管理テーブルレコードを作成
@@ -266,7 +266,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">更新ロックあり</param>
         /// <returns>為替換算パターンコレクション</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual List<BEExchangePattern> SelectWrapper(BEExchangePatternCondition beCondition, bool withUpdlock)
         {
@@ -335,7 +335,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件</param>
         /// <returns>為替換算パターンコレクション</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual List<BEExchangePattern> SelectWrapper(BEExchangePatternCondition beCondition)
         {
@@ -565,7 +565,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">エントリ項目区分</param>
         /// <param name="masterId">マスタID</param>
         /// <returns>true：存在する false:存在しない</returns>
-        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Read)]
+        [TORMETO.BaseFramework.MethodException(TORMETO.BaseFramework.ExceptionVerbType.Select)]
         [TORMETO.BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual bool SelectContainMaster(EntryItemType entryItemType,int masterId)
         {

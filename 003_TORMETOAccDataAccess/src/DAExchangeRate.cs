@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 為替レート
     /// </summary>
-    [SessionContext(SessionMode.Supported)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext()]
     [ExceptionContext("為替レート", "DAEXR", ServerLayerType.DataAccess)]
     internal class DAExchangeRate : System.ContextBoundObject
@@ -30,7 +30,7 @@ namespace TORMETO.Acc.DataAccess
         /// 外貨マスタ更新上参照先データの更新
         /// </summary>
         /// <param name="foreignCurrencyId">外貨Id</param>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefForeignCurrencyExchangeRate(
             int foreignCurrencyId
@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録内容リスト</param>
         /// <param name="insertedCount">登録件数</param>
         /// <returns>登録内容リスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.INSERTPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEExchangeRate> BatchInsert(
             List<BEExchangeRate> beInsertList,
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCK付加の有無</param>
         /// <returns>為替レートEntryリスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEExchangeRateEntry> SelectEntry(
             BEExchangeRateCondition beCondition,
             bool withUpdlock
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = exchangeRateEntryGw.ExecuteReader(sbQuery, whereQuery.Parameters))
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">登録内容リスト</param>
         /// <returns>登録件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.INSERTPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchInsertEntry(
             List<BEExchangeRateEntry> beInsertList
@@ -336,7 +336,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">為替レートのId</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntry(
             int id
@@ -352,7 +352,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="foreignCurrencyId">外貨ID</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntryByForeignCurrency(
             int foreignCurrencyId)
@@ -369,7 +369,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>
         /// 該当件数
         /// </returns>
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectContainsMasterCount(
             int foreignCurrencyId)
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCK付加の有無</param>
         /// <returns>為替レートリスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEExchangeRate> SelectWrapper(
             BEExchangeRateCondition beCondition,
             bool withUpdlock
@@ -463,7 +463,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">為替レート取得条件</param>
         /// <returns>為替レートリスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEExchangeRate> SelectWrapper(
             BEExchangeRateCondition beCondition)
         {
@@ -475,7 +475,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録内容</param>
         /// <returns>登録内容</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.INSERTPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         public virtual BEExchangeRate InsertWrapper(
             BEExchangeRate beInsert
             )
@@ -503,7 +503,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除内容</param>
         /// <returns>削除件数</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.DELETEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         public virtual int DeleteWrapper(
             BEExchangeRate beDelete)
         {
@@ -520,7 +520,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数</param>
         /// <returns>更新内容</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual BEExchangeRate UpdateWrapper(
             BEExchangeRate beUpdate,
             out int updatedCount
@@ -659,7 +659,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">為替レート取得条件</param>
         /// <returns>為替レートリスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEExchangeRate> Select(
             BEExchangeRateCondition beCondition
             )
@@ -674,7 +674,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCK付加の有無</param>
         /// <returns>為替レートリスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BEExchangeRate> Select(
             BEExchangeRateCondition beCondition,
             bool withUpdlock
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
 
@@ -729,7 +729,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = exchangeRateGw.ExecuteReader(sbQuery, whereQuery.Parameters))
@@ -749,7 +749,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">為替レート取得条件</param>
         /// <returns>件数</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.FETCHPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual int SelectCount(
             BEExchangeRateCondition beCondition
             )
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録内容</param>
         /// <returns>登録内容</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.INSERTPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         public virtual BEExchangeRate Insert(
             BEExchangeRate beInsert
             )
@@ -814,7 +814,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除内容</param>
         /// <returns>削除件数</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.DELETEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         public virtual int Delete(
             BEExchangeRate beDelete
             )
@@ -835,7 +835,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数</param>
         /// <returns>更新内容</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual BEExchangeRate Update(
             BEExchangeRate beUpdate,
             out int updatedCount
@@ -869,7 +869,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>変更したいコードを含むコンテキスト</returns>
         [TransactionSupport(TransactionMode.Required)]
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATEPROCESS)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual BEExchangeRate ChangeCode(
             BEExchangeRate beChangeCode,
             out int updatedCount

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("外部マスター関連設定", "DAEMR", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Stateless)]
+    [SessionContext(SessionMode.FullAuto)]
     class DAExternalMasterRelationalSetting : ContextBoundObject
     {
         internal const string Info = "外部マスター関連設定";
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 query.AppendQueryFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             
             if (beCondition != null)
@@ -434,7 +434,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 query.AppendQueryFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             return query;

@@ -13,13 +13,13 @@ namespace TORMETO.Acc.DataAccess
     // 手数料区分
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.Normal)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAFeeClass : ContextBoundObject
     {
         internal const String Info = "手数料区分";
         internal const string ErrCode = "DAFCL";
         
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual int SelectCount(BEFeeClassCondition beCondition)
         {
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilderHelper.AppendString(whereQuery, beCondition.NameOperator, "Name", beCondition.Name, beCondition.NameCollection, 20);
         }
 
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEFeeClass> Select(BEFeeClassCondition beCondition, bool withUpdlock)
         {
@@ -83,7 +83,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The lock hint goes right after the select phrase and before the WHERE clause
                 // that is built afterwards on the same builder.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // Second lock hint, placed after ORDER BY at the end of the query; the one after
                 // the select phrase sits before the WHERE clause.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = feeClassGateway.ExecuteReader(query, whereQuery.Parameters))
@@ -127,7 +127,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEFeeClass> Select(BEFeeClassCondition beCondition)
         {

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// ファイル受入パターンの処理（DB）クラス
 	/// </summary>
-	[ExceptionContext("ファイル受入パターン", "DAFRP", ServerLayerType.DA), LoggingContext(), SessionContext(SessionMode.None)]
+	[ExceptionContext("ファイル受入パターン", "DAFRP", ServerLayerType.DataAccess), LoggingContext(), SessionContext(SessionMode.FullAuto)]
 	internal class DAFileReceivePattern : ContextBoundObject
 	{
 		/// <summary> Insert～Valuesの1ブロックの最大件数</summary>
@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件オブジェクト</param>
         /// <param name="withUpdlock">アップデートロックを取得するか</param>
         /// <returns>選択されたファイル受入パターン情報</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.R)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
         public virtual List<BEFileReceivePattern> Select(BEFileReceivePatternCondition beCondition, bool withUpdlock)
         {
             List<BEFileReceivePattern> ret = new List<BEFileReceivePattern>();
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.DataAccess
             // returns text only for its own engine. Keep both positions if you reorder this query.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
                 AppendWherePhrase(whereQuery, beCondition);
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock clause must come last, after ORDER BY.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -142,7 +142,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件オブジェクト</param>
         /// <param name="withUpdlock">アップデートロックを取得するか</param>
         /// <returns>選択されたファイル受入パターンのエントリ一覧</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.R)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
         public virtual List<BEFileReceivePatternEntry> SelectEntry(BEFileReceivePatternCondition beCondition, bool withUpdlock)
         {
             List<BEFileReceivePatternEntry> ret = new List<BEFileReceivePatternEntry>();
@@ -156,7 +156,7 @@ namespace TORMETO.Acc.DataAccess
             // WHERE, the PostgreSQL one after ORDER BY.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
                 AppendWherePhraseForEntry(whereQuery, beCondition);
@@ -170,7 +170,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(orderBy);
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件オブジェクト</param>
         /// <returns>ファイル受入パターン</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.R)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
 		public virtual List<BEFileReceivePattern> SelectWrapper(BEFileReceivePatternCondition beCondition)
 		{
 			return SelectWrapper(beCondition, false);
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件オブジェクト</param>
 		/// <param name="withUpdlock">アップデートロックを取得するか</param>
 		/// <returns>ファイル受入パターン</returns>
-		[TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.R)]
+		[TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
 		public virtual List<BEFileReceivePattern> SelectWrapper(BEFileReceivePatternCondition beCondition, bool withUpdlock)
 		{
 			List<BEFileReceivePattern> ret = Select(beCondition, withUpdlock);
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">作成する情報</param>
         /// <returns>作成した情報</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.C)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Create)]
         public virtual BEFileReceivePattern Insert(BEFileReceivePattern beInsert)
         {
             FileReceivePatternGateway gateway = new FileReceivePatternGateway();
@@ -296,7 +296,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>ファイル受入パターンのエントリをクエリを生成して複数件挿入する</summary>
         /// <param name="beInsertList">挿入情報</param>
         /// <returns>挿入件数</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.C)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Create)]
         public virtual int BatchInsertEntry(List<BEFileReceivePatternEntry> beInsertList)
         {
             StringBuilder queryString = new StringBuilder();
@@ -375,7 +375,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除する情報</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.D)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEFileReceivePattern beDelete)
         {
             FileReceivePatternGateway gateway = new FileReceivePatternGateway();
@@ -386,7 +386,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>ファイル受入パターンのエントリを削除する</summary>
         /// <param name="id">ファイル受入パターンID</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.D)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Delete)]
         public virtual int DeleteEntry(int id)
         {
             FileReceivePatternEntryGateway gateway = new FileReceivePatternEntryGateway();
@@ -399,7 +399,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除情報</param>
         /// <returns>削除した件数</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.D)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Delete)]
         public virtual int DeleteWrapper(BEFileReceivePattern beDelete)
         {
             // The entries are deleted before the pattern row.
@@ -414,7 +414,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新情報</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新結果</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.U)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Update)]
         public virtual BEFileReceivePattern Update(BEFileReceivePattern beUpdate, out int updatedCount)
         {
             FileReceivePatternGateway gateway = new FileReceivePatternGateway();
@@ -435,7 +435,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">更新情報</param>
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新結果</returns>
-		[TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.U)]
+		[TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Update)]
 		public virtual BEFileReceivePattern UpdateWrapper(BEFileReceivePattern beUpdate, out int updatedCount)
 		{
 			// The mapping is replaced as a whole: old entries are deleted, then the current list
@@ -460,7 +460,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">作成情報</param>
         /// <returns>作成した情報</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.C)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Create)]
         public virtual BEFileReceivePattern InsertWrapper(BEFileReceivePattern beInsert)
         {
 			BEFileReceivePattern ret = Insert(beInsert);
@@ -476,7 +476,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>ファイル受入パターンの件数数を取得する</summary>
         /// <param name="beCondition">ファイル受入パターン検索条件オブジェクト</param>
         /// <returns>ファイル受入パターン件数</returns>
-        [TransactionSupport(TransactionMode.Requested), MethodException(ExceptionVerbType.R)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEFileReceivePatternCondition beCondition)
         {
             FileReceivePatternGateway gateway = new FileReceivePatternGateway();

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext(DAFinancialStatementsPattern.Info, DAFinancialStatementsPattern.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.PerExecution)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAFinancialStatementsPattern : System.ContextBoundObject
     {
         internal const string Info = "決算書パターン";
@@ -65,8 +65,8 @@ namespace TORMETO.Acc.DataAccess
 
         }
 
-        [MethodException(ExceptionVerbType.VerbRead)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancialStatementsHeader> SelectHeader(BEFinancialStatementsHeaderCondition beCondition, bool withUpdlock)
         {
             List<BEFinancialStatementsHeader> tempList = new List<BEFinancialStatementsHeader>();
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess
             // This hint must follow the FROM clause and come before the WHERE text that the where
             // builder appends next, since it qualifies the table; moving it after the condition
             // would break the statement.
-            if (withUpdlock) { select.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock)); }
+            if (withUpdlock) { select.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate)); }
 
             if (beCondition != null) { AppendWherePhraseHeader(whereBuilder, beCondition); }
 
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.DataAccess
             // The lock hint is placed after ORDER BY so it lands at the end of the statement; on
             // SQL Server the earlier hint already sits after the table name, so only one of the
             // two calls is expected to add text for a given database.
-            if (withUpdlock) { select.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock)); }
+            if (withUpdlock) { select.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate)); }
 
             using (IDataReader reader = gateway.ExecuteReader(select, whereBuilder.Parameters))
             {
@@ -125,15 +125,15 @@ namespace TORMETO.Acc.DataAccess
             return tempList;
         }
 
-        [MethodException(ExceptionVerbType.VerbRead)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancialStatementsHeader> SelectHeader(BEFinancialStatementsHeaderCondition beCondition)
         {
             return SelectHeader(beCondition, false);
         }
 
-        [MethodException(ExceptionVerbType.VerbCreateUpdate)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEFinancialStatementsHeader UpdateHeader(BEFinancialStatementsHeader beUpdate, out int updatedCount)
         {
             FinancialStatementsPatternGateway gateway = new FinancialStatementsPatternGateway(FinancialStatementsPatternGateway.TableNameHeader);
@@ -148,8 +148,8 @@ namespace TORMETO.Acc.DataAccess
             return beUpdate;
         }
 
-        [MethodException(ExceptionVerbType.VerbCreateUpdate)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancialStatementsHeader> BatchUpdateHeaderUpdateTime(List<BEFinancialStatementsHeader> beUpdates, out int updatedCount)
         {
             // A null or empty list returns a new empty list with a count of zero and never touches
@@ -228,8 +228,8 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilderHelper.Append(whereQuery, beCondition.PaperTypeOperator, "PaperType", beCondition.NpcPaperType, beCondition.NpcPaperTypeCollection);
         }
 
-        [MethodException(ExceptionVerbType.VerbRead)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<NpcPaperType> SelectPaperType(BEFinancialStatementsLayoutAndEditCondition beCondition)
         {
             StringBuilder selectStr = new StringBuilder();
@@ -253,8 +253,8 @@ namespace TORMETO.Acc.DataAccess
             return tempList;
         }
 
-        [MethodException(ExceptionVerbType.VerbRead)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancialStatementsLayout> SelectLayout(BEFinancialStatementsLayoutAndEditCondition beCondition)
         {
             List<BEFinancialStatementsLayout> tempList = new List<BEFinancialStatementsLayout>();
@@ -331,8 +331,8 @@ namespace TORMETO.Acc.DataAccess
             return be;
         }
 
-        [MethodException(ExceptionVerbType.VerbRead)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancialStatementsEdit> SelectEdit(BEFinancialStatementsLayoutAndEditCondition beCondition)
         {
             List<BEFinancialStatementsEdit> tempList = new List<BEFinancialStatementsEdit>();
@@ -380,8 +380,8 @@ namespace TORMETO.Acc.DataAccess
             return tempList;
         }
 
-        [MethodException(ExceptionVerbType.VerbCreateInsert)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEFinancialStatementsEdit InsertEdit(BEFinancialStatementsEdit beInsert)
         {
             FinancialStatementsPatternGateway gateway = new FinancialStatementsPatternGateway(FinancialStatementsPatternGateway.TableNameEdit);
@@ -403,8 +403,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// The overload without arguments passes no Id and no condition to the gateway.
         /// </summary>
-        [MethodException(ExceptionVerbType.VerbRemove)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEdit()
         {
             FinancialStatementsPatternGateway gateway = new FinancialStatementsPatternGateway(FinancialStatementsPatternGateway.TableNameEdit);
@@ -412,8 +412,8 @@ namespace TORMETO.Acc.DataAccess
             return gateway.DeleteEdit();
         }
 
-        [MethodException(ExceptionVerbType.VerbRemove)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEdit(int id)
         {
             FinancialStatementsPatternGateway gateway = new FinancialStatementsPatternGateway(FinancialStatementsPatternGateway.TableNameEdit);
@@ -427,8 +427,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">勘定科目もしくは補助科目</param>
         /// <param name="idList">マスターIDリスト</param>
         /// <returns>編集データ削除結果</returns>
-        [MethodException(ExceptionVerbType.VerbRemove)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteFinancialStatementsEdit(EntryItemType entryItemType, List<int> idList)
         {
             // The statement is built here rather than through the gateway so that the IN list of
@@ -472,8 +472,8 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.IN, columnName, 0, idList);
         }
 
-        [MethodException(ExceptionVerbType.VerbCreateUpdate)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEFinancialStatementsEdit UpdateEdit(BEFinancialStatementsEdit beUpdate, out int updatedCount)
         {
             FinancialStatementsPatternGateway gateway = new FinancialStatementsPatternGateway(FinancialStatementsPatternGateway.TableNameEdit);

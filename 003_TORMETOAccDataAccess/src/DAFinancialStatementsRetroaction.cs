@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
         /// 決算書遡及による影響額テーブルに参照するデータ・アクセス・クラスの内部実装を格納したクラスです。
         /// </summary>
         [
-         SessionContext(SessionMode.None),
+         SessionContext(SessionMode.FullAuto),
          ExceptionContext(DAFinancialStatementsRetroaction.Info, DAFinancialStatementsRetroaction.ErrCode, ServerLayerType.DataAccess),
          LoggingContext()
         ]
@@ -177,7 +177,7 @@ namespace TORMETO.Acc.DataAccess
                 /// </summary>
                 [
                  TransactionSupport(TransactionMode.Required),
-                 MethodException(ExceptionVerbType.Source)
+                 MethodException(ExceptionVerbType.Execute)
                 ]
                 public virtual List<BEFinancialStatementsRetroaction> Select(BEFinancialStatementsRetroactionCondition beCondition, bool withUpdlock)
                 {
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.DataAccess
                 /// </summary>
                 [
                  TransactionSupport(TransactionMode.Required),
-                 MethodException(ExceptionVerbType.Source)
+                 MethodException(ExceptionVerbType.Execute)
                 ]
                 public virtual int SelectCount(BEFinancialStatementsRetroactionCondition beCondition)
                 {
@@ -350,7 +350,7 @@ namespace TORMETO.Acc.DataAccess
                 /// </summary>
                 [
                  TransactionSupport(TransactionMode.Required),
-                 MethodException(ExceptionVerbType.Source)
+                 MethodException(ExceptionVerbType.Execute)
                 ]
                 public virtual List<BEFinancialStatementsRetroaction> Select(BEFinancialStatementsRetroactionCondition beCondition)
                 {

@@ -11,7 +11,7 @@ using TORMETO.BaseFramework.DB;
 namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext("資金繰計算項目", "DAFNI", ServerLayerType.DataAccess)]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
     class DAFinancingItem : ContextBoundObject
     {
@@ -23,7 +23,7 @@ namespace TORMETO.Acc.DataAccess
 
         internal const string ErrCode = "DAFNI";
 
-        [MethodException(ExceptionVerbType.Deletion)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAllDeletable()
         {
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [TransactionSupport(TransactionMode.Required)]
-        [MethodException(ExceptionVerbType.Insertion)]
+        [MethodException(ExceptionVerbType.Insert)]
         public virtual BEFinancingItem Insert(BEFinancingItem beInsert)
         {
             var gateway = new FinancingItemGateway();
@@ -54,7 +54,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [TransactionSupport(TransactionMode.Required)]
-        [MethodException(ExceptionVerbType.Insertion)]
+        [MethodException(ExceptionVerbType.Insert)]
         public virtual List<BEFinancingItem> BatchInsert(List<BEFinancingItem> beInsertList)
         {
             // A null or empty list writes nothing and returns a new empty list rather than the
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.DataAccess
             return reader.GetInt32(i++);
         }
 
-        [MethodException(ExceptionVerbType.Execution)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public List<int> GetFundTradeKmk()
         {
@@ -148,14 +148,14 @@ namespace TORMETO.Acc.DataAccess
             return kmkIdList;
         }
 
-        [MethodException(ExceptionVerbType.Selection)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEFinancingItemCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
         }
 
-        [MethodException(ExceptionVerbType.Deletion)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
@@ -196,7 +196,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Append<DateTime>(beCondition.UpdateTimeOperator, "UpdateTime", beCondition.UpdateTime, beCondition.UpdateTimeCollection);
         }
 
-        [MethodException(ExceptionVerbType.Selection)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancingItem> Select(BEFinancingItemCondition beCondition, bool withUpdlock)
         {
@@ -210,7 +210,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server update-lock hint is a table hint, so it has to sit right after
                 // the table in the select phrase, before any WHERE clause is appended.
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL row lock is a trailing clause, so it has to come after WHERE and
                 // ORDER BY. Keep this step last when adding more clauses.
-                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                sqlQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(sqlQuery, whereQuery.Parameters))
@@ -255,14 +255,14 @@ namespace TORMETO.Acc.DataAccess
             return result;
         }
 
-        [MethodException(ExceptionVerbType.Selection)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFinancingItem> Select(BEFinancingItemCondition beCondition)
         {
             return Select(beCondition, false);
         }
 
-        [MethodException(ExceptionVerbType.Deletion)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEFinancingItem beDelete)
         {

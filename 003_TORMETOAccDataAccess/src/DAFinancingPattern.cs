@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("資金繰実績パターン", "DAFNP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NotSet)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAFinancingPattern : ContextBoundObject
     {
         #region 定数
@@ -98,8 +98,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">抽出条件</param>
         /// <param name="withUpdlock">UPDLOCK指定の有無</param>
         /// <returns><see cref="BEFinancingHeader"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingHeader> SelectHeader(BEFinancingPatternCondition beCondition, bool withUpdlock)
         {
             // 返却用
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint has to sit right after the table in the select phrase,
                 // before any WHERE or ORDER BY text. That is why it is appended before the
                 // condition is added.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 条件があったら追加する
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL lock hint goes at the very end, after ORDER BY. Both hints are
                 // appended whenever withUpdlock is true, so each one has to be placed where its
                 // own dialect expects it.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // Selectをたたく
@@ -182,8 +182,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns><see cref="BEFinancingHeader"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingHeader> SelectHeader(BEFinancingPatternCondition beCondition)
         {
             // This overload always reads without a row lock.
@@ -197,8 +197,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns>指定された条件の件数</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEFinancingPatternCondition beCondition)
         {
             // Gatewayを作る
@@ -229,7 +229,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したBEFinancingHeader</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEFinancingHeader UpdateHeader(BEFinancingHeader beUpdate, out int updatedCount)
         {
             // ゲートウエイ作成
@@ -313,8 +313,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">抽出条件</param>
         /// <param name="withUpdlock">UPDLOCK指定の有無</param>
         /// <returns><see cref="BEFinancingLayout"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingLayout> SelectLayout(BEFinancingLayoutAndEditCondition beCondition, bool withUpdlock)
         {
             // 返却用
@@ -335,7 +335,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server hint is placed before the WHERE clause, for the same reason as in
                 // SelectHeader.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 条件があったら追加する
@@ -365,7 +365,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL hint must stay after the ORDER BY phrase, at the end of the
                 // statement.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             
             // Selectをたたく
@@ -388,8 +388,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns><see cref="BEFinancingLayout"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingLayout> SelectLayout(BEFinancingLayoutAndEditCondition beCondition)
         {
             // This overload always reads without a row lock.
@@ -451,8 +451,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">抽出条件</param>
         /// <param name="withUpdlock">UPDLOCK指定の有無</param>
         /// <returns><see cref="BEFinancingEdit"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingEdit> SelectEdit(BEFinancingLayoutAndEditCondition beCondition, bool withUpdlock)
         {
             // 返却用
@@ -473,7 +473,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server hint is placed right after the select phrase, before the WHERE
                 // clause is appended.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 条件があったら追加する
@@ -500,7 +500,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL hint must stay last, after the ORDER BY phrase.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             // Selectをたたく
             IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters);
@@ -522,8 +522,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns><see cref="BEFinancingEdit"/>のコレクション</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
-        [MethodExceptionAttribute(ExceptionVerbType.SelectMultiple)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
         public virtual List<BEFinancingEdit> SelectEdit(BEFinancingLayoutAndEditCondition beCondition)
         {
             // This overload always reads without a row lock.
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したBEFinancingEdit</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEFinancingEdit UpdateEdit(BEFinancingEdit beUpdate, out int updatedCount)
         {
             // ゲートウエイ作成
@@ -566,7 +566,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">インサート対象</param>
         /// <returns>インサートしたBEFinancingHeader</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         public virtual BEFinancingHeader InsertHeader(BEFinancingHeader beInsert)
         {
@@ -607,7 +607,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">インサート対象</param>
         /// <returns>インサートしたBEFinancingLayout</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEFinancingLayout InsertLayout(BEFinancingLayout beInsert)
         {
             // ゲートウエイ作成
@@ -649,7 +649,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">インサート対象</param>
         /// <returns>インサートしたBEFinancingEdit</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEFinancingEdit InsertEdit(BEFinancingEdit beInsert)
         {
             // ゲートウエイ作成
@@ -684,7 +684,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="deleteId">削除対象</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         public virtual int DeleteEdit(int deleteId)
         {
@@ -700,7 +700,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="deleteEdit">削除対象</param>
         /// <returns>削除件数</returns>
-        [TransactionSupport(TransactionMode.NotSet)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         public virtual int DeleteEdit(BEFinancingEdit deleteEdit)
         {

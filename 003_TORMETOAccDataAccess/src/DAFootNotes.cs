@@ -11,7 +11,7 @@ namespace TORMETO.Acc.DataAccess
 
 	[ExceptionContext("脚注・備考データ", "DAFNS", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Requires)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAFootNotes : System.ContextBoundObject
 	{
 		#region メンバ
@@ -34,8 +34,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beFootNotes">脚注・備考Beクラスのインスタンス</param>
 		/// <param name="affectedCount">影響を受けた行数を受け取る参照型パラメータ</param>
 		/// <returns>脚注・備考Beクラスのインスタンス</returns>
-		[MethodException(ExceptionVerbType.U)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Update)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEFootNotes UpDateBEFootNotesText(BEFootNotes beFootNotes, out int affectedCount)
 		{
 			// UpdateTime is set before the branch, so the entity is stamped even when the row is
@@ -83,8 +83,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beFootNotesList">指定した脚注</param>
 		/// <param name="affectedCount">追加件数</param>
 		/// <returns>PKがセットされた脚注</returns>
-		[MethodException(ExceptionVerbType.C)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Create)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEFootNotes> BatchInsert(
 			List<BEFootNotes> beFootNotesList, out int affectedCount)
 		{
@@ -239,8 +239,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 指定した条件の脚注を複数取得
 		/// </summary>
 		/// <returns>脚注・備考Beクラスのインスタンスリスト（条件にマッチしない場合は空のリスト）</returns>
-		[MethodException(ExceptionVerbType.R)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public List<BEFootNotes> Select(BEBudgetCopyToFinancialStatementsCondition copyCondition)
 		{
 			var resultTable = new List<BEFootNotes>();
@@ -482,8 +482,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beFootNotesCondition">Remove条件となるBEFootNotesCondition</param>
 		/// <returns>削除件数</returns>
-		[MethodException(ExceptionVerbType.D)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEFootNotesCondition beFootNotesCondition)
 		{
 			// A null condition goes straight to DeleteCore, which then runs DELETE FROM FootNotes
@@ -718,8 +718,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 脚注テーブルから削除する
 		/// </summary>
-		[MethodException(ExceptionVerbType.D)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int BatchDelete(BEFootNotesCopyCondition beFootNotesCopyCondition, BuManageMode buManageMode, bool npcPaperTypeKind)
 		{
 			var queryBaseString = new StringBuilder();
@@ -842,8 +842,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 脚注テーブルから指定した範囲のデータを削除する
 		/// </summary>
-		[MethodException(ExceptionVerbType.D)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int BatchDelete(BEBudgetCopyToFinancialStatementsCondition copyCondition)
 		{
 			// SQLのベースを作成
@@ -1114,8 +1114,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">Selectの条件となるBEFootNotesCondition</param>
 		/// <param name="withUpdlock">更新ロックをする場合はtrue</param>
 		/// <returns>脚注・備考Beクラスのインスタンスリスト（条件にマッチしない場合は空のリスト）</returns>
-		[MethodException(ExceptionVerbType.R)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEFootNotes> Select(BEFootNotesCondition beCondition,
 			bool withUpdlock)
 		{
@@ -1132,7 +1132,7 @@ namespace TORMETO.Acc.DataAccess
 			// at different points.
 			if (withUpdlock)
 			{
-				builder1.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				builder1.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (beCondition != null)
@@ -1142,7 +1142,7 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				builder1.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				builder1.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (var reader = gw.ExecuteReader(builder1, builder2.Parameters))
@@ -1161,8 +1161,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">Selectの条件となるBEFootNotesCondition</param>
 		/// <returns>脚注・備考Beクラスのインスタンスリスト（条件にマッチしない場合は空のリスト）</returns>
-		[MethodException(ExceptionVerbType.R)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEFootNotes> Select(BEFootNotesCondition beCondition)
 		{
 			return this.Select(beCondition, false);
@@ -1173,8 +1173,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">Selectの条件となるBEFootNotesCondition</param>
 		/// <returns>脚注・備考Beクラスのインスタンスリストの件数</returns>
-		[MethodException(ExceptionVerbType.R)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEFootNotesCondition beCondition)
 		{
 			var gw = new FootNotesGateway();
@@ -1199,8 +1199,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsert">指定した脚注・備考</param>
 		/// <returns>PKがセットされた脚注・備考</returns>
-		[MethodException(ExceptionVerbType.C)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Create)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEFootNotes Insert(BEFootNotes beInsert)
 		{
 			FootNotesGateway gw = new FootNotesGateway();
@@ -1239,8 +1239,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beDelete">指定した脚注・備考</param>
 		/// <returns>削除件数</returns>
-		[MethodException(ExceptionVerbType.D)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEFootNotes beDelete)
 		{
 			var gw = new FootNotesGateway();
@@ -1254,8 +1254,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="id">指定した脚注・備考のID</param>
 		/// <returns>削除件数</returns>
-		[MethodException(ExceptionVerbType.D)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Delete)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			var gw = new FootNotesGateway();
@@ -1271,8 +1271,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">指定した脚注・備考</param>
 		/// <param name="updatedCount">影響を受けた行数</param>
 		/// <returns>PKがセットされた脚注・備考</returns>
-		[MethodException(ExceptionVerbType.U)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Update)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEFootNotes Update(BEFootNotes beUpdate, out int updatedCount)
 		{
 			FootNotesGateway gw = new FootNotesGateway();

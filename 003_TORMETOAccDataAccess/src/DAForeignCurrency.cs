@@ -11,7 +11,7 @@ using TORMETO.BaseFramework.DataAccess;
 namespace TORMETO.Acc.DataAccess
 {
     [LoggingContext]
-    [SessionContext(SessionMode.Control)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext("外貨", "DAFCU", ServerLayerType.DataAccess)]
     internal class DAForeignCurrency : ContextBoundObject
     {
@@ -63,7 +63,7 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region PUBLIC & PROTECTED METHODS
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual List<BEForeignCurrency> BatchInsert(List<BEForeignCurrency> beInsertList, out int insertedCount)
         {
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignCurrency> BatchUpdateOrgId(List<BEForeignCurrency> beUpdateList)
         {
             // A null or empty list returns a new empty list and issues no command.
@@ -130,7 +130,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignCurrency> Select(BEForeignCurrencyCondition beCondition, bool withUpdlock)
         {
             List<BEForeignCurrency> result = new List<BEForeignCurrency>();
@@ -143,7 +143,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE must be written before ORDER BY because both go into one StringBuilder.
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.DataAccess
             // unlike the SQL Server hint above.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.DataAccess
             return result;
         }
 
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEForeignCurrency> Select(BEForeignCurrencyCondition beCondition)
         {
@@ -200,7 +200,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEForeignCurrencyCondition beCondition)
         {
             ForeignCurrencyGateway gateway = new ForeignCurrencyGateway();
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
             return (int)gateway.ExecuteScalar(query, whereQuery.Parameters);
         }
 
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual BEForeignCurrency Insert(BEForeignCurrency beInsert)
         {
@@ -228,7 +228,7 @@ namespace TORMETO.Acc.DataAccess
             return beInsert;
         }
 
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEForeignCurrency beDelete)
         {
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             ForeignCurrencyGateway gateway = new ForeignCurrencyGateway();
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEForeignCurrency Update(BEForeignCurrency beUpdate, out int updatedCount)
         {
             ForeignCurrencyGateway gateway = new ForeignCurrencyGateway();
@@ -259,7 +259,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEForeignCurrency ChangeCode(BEForeignCurrency beChangeCode, out int updatedCount)
         {
             StringBuilder query = new StringBuilder();

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("連携科目の設定", "DAFKS", ServerLayerType.DataAccess)]
     [LoggingContext]   
-    [SessionContext(SessionMode.None)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAForeignKmkSetting : ContextBoundObject
     {
         internal const String Info = "連携科目の設定";
@@ -29,8 +29,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">登録件数</param>
         /// <returns>登録結果リスト</returns>
         #region UpdateAll
-        [MethodExceptionAttribute(ExceptionVerbType.WrapException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignKmkSetting> UpdateAll(List<BEForeignKmkSetting> beUpdateList, out int updatedCount)
         {
             // Delete-then-insert makes this a full replacement of the table, not a merge. Both
@@ -50,8 +50,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>Bulk Insert処理</summary>
         /// <param name="beInsertList">BEForeignKmkSetting一覧</param>
         /// <returns>実行結果</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.ReThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignKmkSetting> BatchInsert(List<BEForeignKmkSetting> beInsertList, out int insertedCount)
         {
             // A null or empty list inserts nothing and returns a new empty list rather than the
@@ -139,8 +139,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">データベースロックフラグ</param>
         /// <returns>DataModelオブジェクトリスト</returns>
 		#region Select
-        [MethodExceptionAttribute(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignKmkSetting> Select(BEForeignKmkSettingCondition beCondition, bool withUpdlock)
         {
             List<BEForeignKmkSetting> list = new List<BEForeignKmkSetting>();
@@ -157,7 +157,7 @@ namespace TORMETO.Acc.DataAccess
             // kept.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (null != beCondition)
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = foreignKmkSettingGateway.ExecuteReader(query, whereQuery.Parameters))
@@ -206,8 +206,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索用</param>
         /// <returns>DataModelオブジェクトリスト</returns>
 		#region Select
-        [MethodExceptionAttribute(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEForeignKmkSetting> Select(BEForeignKmkSettingCondition beCondition)
         {
             return Select(beCondition, false);
@@ -218,8 +218,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索用</param>
         /// <returns>検索結果件数</returns>
 		#region SelectCount
-        [MethodExceptionAttribute(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEForeignKmkSettingCondition beCondition)
         {
 			ForeignKmkSettingGateway foreignKmkSettingGateway = new ForeignKmkSettingGateway();
@@ -244,8 +244,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録情報</param>
         /// <returns>実行結果</returns>
 		#region Insert
-        [MethodExceptionAttribute(ExceptionVerbType.ReThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEForeignKmkSetting Insert(BEForeignKmkSetting beInsert)
         {
 			ForeignKmkSettingGateway foreignKmkSettingGateway = new ForeignKmkSettingGateway();
@@ -272,8 +272,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除用</param>
         /// <returns>実行結果</returns>
 		#region Delete
-        [MethodExceptionAttribute(ExceptionVerbType.NoHandling)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEForeignKmkSetting beDelete)
         {
 			ForeignKmkSettingGateway foreignKmkSettingGateway = new ForeignKmkSettingGateway();
@@ -288,8 +288,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除用</param>
         /// <returns>実行結果</returns>
 		#region Delete
-        [MethodExceptionAttribute(ExceptionVerbType.NoHandling)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
 			ForeignKmkSettingGateway foreignKmkSettingGateway = new ForeignKmkSettingGateway();
@@ -301,8 +301,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新用</param>
         /// <returns>実行結果</returns>
 		#region Update
-        [MethodExceptionAttribute(ExceptionVerbType.WrapException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEForeignKmkSetting Update(BEForeignKmkSetting beUpdate, out int updatedCount)
         {
 			ForeignKmkSettingGateway foreignKmkSettingGateway = new ForeignKmkSettingGateway();

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAFunds : ContextBoundObject
     {
         /// <summary>
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="condition">集計条件クラス</param>
         /// <returns>キャッシュフロー計算書の情報</returns>
-        [MethodException(ExceptionVerbType.Throw)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFundsCalcJournal> SelectCashFlowStatement(BEAccCondition condition)
         {
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="condition">集計条件クラス</param>
         /// <param name="startDate">年度開始日</param>
         /// <returns>キャッシュフロー計算書の情報</returns>
-        [MethodException(ExceptionVerbType.Throw)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFundsCalcJournal> SelectCashFlowMonthly(BEAccCondition condition, IntDate startDate)
         {
@@ -572,7 +572,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="condition">集計条件クラス</param>
         /// <param name="startDate">年度開始日</param>
         /// <returns>キャッシュフロー計算書の情報</returns>
-        [MethodException(ExceptionVerbType.Throw)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEFundsCalcJournal> SelectFinancingMonthly(BEAccCondition condition, IntDate startDate)
         {

@@ -17,7 +17,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.Suppress)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAFundsJournalBook : ContextBoundObject
     {
         #region 資金繰り表用の公開関数

@@ -308,7 +308,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="searchType">検索対象の種別</param>
         /// <param name="beCondition">検索条件</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Support), TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Required)]
         public virtual List<int> SelectNeighborIdList(SearchType searchType, BEGeneralLedgerIdListCondition beCondition, bool isCashFlow = false, bool isZenZan = false)
         {
             if (beCondition.BuIdList != null && beCondition.BuIdList.Count > 2000)

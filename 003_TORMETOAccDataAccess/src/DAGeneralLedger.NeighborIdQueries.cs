@@ -393,7 +393,7 @@ namespace TORMETO.Acc.DataAccess
         /// Transfer IDs are gathered in a transaction; with more than 2000 bank-unit IDs the list
         /// is split and this method calls itself once per chunk.
         /// </summary>
-        [TransactionSupport(TransactionMode.Requires), MethodException(ExceptionVerbType.DisableWrap)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Execute)]
         public virtual List<BEGeneralLedgerIdTransferList> SelectNeighborTransferIdList(BEGeneralLedgerIdListCondition beCondition)
         {
             if (beCondition.BuIdList != null && beCondition.BuIdList.Count > 2000)

@@ -24,7 +24,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件オブジェクト</param>
         /// <param name="mgrBuCondition">部門マスタ条件オブジェクト</param>
         [MethodException(ExceptionVerbType.Select),
-        TransactionSupport(TransactionMode.Requires)]
+        TransactionSupport(TransactionMode.Required)]
         public virtual List<BEGeneralLedgerIdTransferList> SelectOutputCandidateTransfer(BEGeneralLedgerIdListCondition beCondition, MgrBuCondition mgrBuCondition)
         {
             // Department lists over 2000 entries are queried in batches of 2000, and the results

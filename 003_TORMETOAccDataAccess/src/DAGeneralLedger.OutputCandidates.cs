@@ -21,7 +21,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="type">区分</param>
         /// <param name="beCondition">科目集合</param>
-        [MethodExceptionAttribute(ExceptionVerbType.Throw)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEOutputCandidate> SelectOutputCandidate(SearchType type,
             BEGeneralLedgerIdListCondition beCondition, MgrBuCondition mgrBuCondition)
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="type">区分</param>
         /// <param name="beCondition">科目集合</param>
         /// <param name="isZenZan">前期調整か否かのフラグ false:通常 true:前期調整用</param>
-        [MethodExceptionAttribute(ExceptionVerbType.Throw)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEOutputCandidate> SelectCFOutputCandidate(SearchType type,
             BEGeneralLedgerIdListCondition beCondition, MgrBuCondition mgrBuCondition, bool isZenZan)

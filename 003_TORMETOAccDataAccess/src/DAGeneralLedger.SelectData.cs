@@ -325,7 +325,7 @@ namespace TORMETO.Acc.DataAccess
         /// Splits idList into batches so one IN list never grows too large. Each batch runs its own
         /// query and the results are concatenated, so ordering holds within a batch only.
         /// </summary>
-        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Default)]
+        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Execute)]
         public virtual List<BEGeneralLedgerData> SelectData(GeneralLedgerFindIdType type, List<BEGeneralLedgerId> idList, BEGeneralLedgerCalculateCondition condition, List<int> childKmkIdList, FindKmkType kmkType, bool isPreviousArea = false)
         {
             List<BEGeneralLedgerData> list = new List<BEGeneralLedgerData>();
@@ -364,7 +364,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Batches of 2000 ids. childKmkIdList is not passed on to the per-batch query.
         /// </summary>
-        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Default)]
+        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Execute)]
         public virtual List<BEGeneralLedgerCashFlowDetail> SelectCFData(List<BEGeneralLedgerId> idList, BEGeneralLedgerCalculateCondition condition, List<int> childKmkIdList)
         {
             List<BEGeneralLedgerCashFlowDetail> list = new List<BEGeneralLedgerCashFlowDetail>();
@@ -390,7 +390,7 @@ namespace TORMETO.Acc.DataAccess
         /// Batches the sundry rows 2000 at a time and sends each batch to the journal or cash-flow
         /// breakdown query, depending on isCF.
         /// </summary>
-        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Default)]
+        [TransactionSupport(TransactionMode.Supported), MethodException(ExceptionVerbType.Execute)]
         public virtual List<BEGeneralLedgerData> SelectBreakdownOfSundry(List<BEGeneralLedgerData> sundryDataIdList, int sundryId, FindKmkType kmkType, bool isCF, CFCalcType cFCalcType)
         {
             List<BEGeneralLedgerData> list = new List<BEGeneralLedgerData>();

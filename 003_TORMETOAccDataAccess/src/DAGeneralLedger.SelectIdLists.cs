@@ -125,7 +125,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition"></param>
         /// <param name="kmkType"></param>
-        [MethodExceptionAttribute(ExceptionVerbType.None), TransactionSupport(TransactionMode.Participation)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEGeneralLedgerId> SelectIdList(BEGeneralLedgerIdListCondition beCondition, FindKmkType kmkType)
         {
             AccLog.Lap("DAGeneralLedger.SelectIdList() 開始");
@@ -399,7 +399,7 @@ namespace TORMETO.Acc.DataAccess
         /// 総勘定元帳用Id集合に各レコードの値を設定する。
         /// </summary>
         /// <param name="beCondition"></param>
-        [MethodExceptionAttribute(ExceptionVerbType.None), TransactionSupport(TransactionMode.Participation)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEGeneralLedgerIdTransferList> SelectTransferIdList(BEGeneralLedgerIdListCondition beCondition)
         {
             AccLog.Lap("DAGeneralLedger.SelectIdList() 開始");
@@ -459,7 +459,7 @@ namespace TORMETO.Acc.DataAccess
         /// 総勘定元帳用Id集合に資金繰りで使用するサブデータのデータを設定する。
         /// </summary>
         /// <param name="beCondition"></param>
-        [MethodExceptionAttribute(ExceptionVerbType.None), TransactionSupport(TransactionMode.Participation)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEGeneralLedgerId> SelectCFIdList(BEGeneralLedgerIdListCondition beCondition)
         {
             AccLog.Lap("DAGeneralLedger.SelectIdList() 開始");
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition"></param>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.None), TransactionSupport(TransactionMode.Participation)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEGeneralLedgerCashFlowDetail> SelectCFZanData(BEGeneralLedgerIdListCondition beCondition)
         {
             AccLog.Lap("DAGeneralLedger.SelectIdList() 開始");

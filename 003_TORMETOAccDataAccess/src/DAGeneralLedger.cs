@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Notuse)]
+    [SessionContext(SessionMode.FullAuto)]
     internal partial class DAGeneralLedger : System.ContextBoundObject
     {
         #region メンバ変数

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DAHnReceiveMatching.Info, DAHnReceiveMatching.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.None)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAHnReceiveMatching : ContextBoundObject
     {
         #region プライベート変数
@@ -80,8 +80,8 @@ namespace TORMETO.Acc.DataAccess
         /// トランザクションを開始して、ほのぼのNEXT受入設定テーブルの全行を、 SELECTします
         /// </summary>
         /// <returns>ほのぼのNEXT受入設定テーブル全行</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHnReceiveMatching> Select()
         {
             return this.Select(false);
@@ -91,8 +91,8 @@ namespace TORMETO.Acc.DataAccess
         /// ほのぼのNEXT受入設定テーブルの行数を返します
         /// </summary>
         /// <returns>目標検索クエリで返された行数</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount()
         {
             // ゲートウェイのインスタンスを作成
@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">ほのぼのNEXT受入設定テーブルの行</param>
         /// <returns>主キーフィールドが初期化されたBE: HnReceiveMatching</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHnReceiveMatching Insert(BEHnReceiveMatching beInsert)
         {
             // ゲートウェイのインスタンスを作成
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">ほのぼのNEXT受入設定テーブルの行</param>
         /// <returns>削除された行数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEHnReceiveMatching beDelete)
         {
             // ゲートウェイのインスタンスを作成
@@ -160,7 +160,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除対象のId</param>
         /// <returns>削除された行数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             // ゲートウェイのインスタンスを作成
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">変更件数</param>
         /// <returns>新たに付与された識別子: HnReceiveMatching</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHnReceiveMatching Update(BEHnReceiveMatching beUpdate, out int updatedCount)
         {
             // ゲートウェイのインスタンスを作成
@@ -201,8 +201,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="withUpdlock">bool</param>
         /// <returns>ほのぼのNEXT受入設定テーブル全行</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHnReceiveMatching> Select(bool withUpdlock)
         {
             List<BEHnReceiveMatching> beList = new List<BEHnReceiveMatching>();
@@ -217,14 +217,14 @@ namespace TORMETO.Acc.DataAccess
 
             // WithUpdLock
             if (withUpdlock == true)
-                SqlSentence.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdImmdExcl));
+                SqlSentence.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             //Orderby 
             SqlSentence.Append(" ORDER BY HnId ASC, HnNumber ASC");
             
             // WithUpdLock
             if (withUpdlock == true)
-                SqlSentence.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdImmdExcl));
+                SqlSentence.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
             using (IDataReader reader = gateway.ExecuteReader(SqlSentence))
             {
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">挿入件数</param>
         /// <returns>新たに付与された識別子: HnReceiveMatching</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHnReceiveMatching> BatchInsert(List<BEHnReceiveMatching> insertHrmList, out int insertedCount)
         {
             // A null or empty list does no database work, reports a count of 0, and returns a new
@@ -316,7 +316,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">変更件数</param>
         /// <returns>ビジネスエンティティ</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHnReceiveMatching> BatchUpdate(List<BEHnReceiveMatching> modifyList, out int updatedCount)
         {
             // A null or empty list does no database work, reports a count of 0, and returns a new
@@ -380,7 +380,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">勘定科目IDのリスト</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public void ClearRefKmkId(List<int> kmkIdList)
         {
             // With nothing to clear, no command is issued.
@@ -518,7 +518,7 @@ namespace TORMETO.Acc.DataAccess
         /// 勘定科目IDがNULLのデータを削除する
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public void DeleteNotExistKmkIdEntity()
         {
             WhereQueryBuilder sql = new WhereQueryBuilder();
@@ -537,7 +537,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助科目IDのリスト</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public void ClearRefHojoId_補助科目(List<int> hojoIdList)
         {            
             // With nothing to clear, no command is issued.
@@ -601,7 +601,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoIdList">補助科目IDのリスト</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public void ClearRefHojoId_中科目(List<int> hojoIdList)
         {
             if (hojoIdList == null || hojoIdList.Count == 0)
@@ -665,7 +665,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="shoIdList">中科目IDのリスト</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public void ClearRefShoId(List<int> shoIdList)
         {
             // With nothing to clear, no command is issued.
@@ -731,8 +731,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">マスタ区分</param>
         /// <param name="masterId">マスタ識別子</param>
         /// <returns>参照があるかどうか</returns>
-        [MethodException(ExceptionVerbType.Search)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [MethodException(ExceptionVerbType.Find)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual bool SelectContainMaster(EntryItemType entryItemType, int masterId)
         {
             // ゲートウェイのインスタンスを作成
@@ -787,7 +787,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>変更件数</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.RequireNew)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update8PercentTaxClass()
         {
             Database db = new Database();

@@ -13,9 +13,9 @@ using HojoType = TORMETO.Acc.BusinessEntity.HojoType;
 
 namespace TORMETO.Acc.DataAccess
 {
-    [ExceptionContext(DAHojo.Info, DAHojo.ErrCode, ServerLayerType.Da)]
+    [ExceptionContext(DAHojo.Info, DAHojo.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NotRequired)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAHojo : ContextBoundObject
     {
         internal const string Info = "補助中小科目";
@@ -97,8 +97,8 @@ namespace TORMETO.Acc.DataAccess
         /// that union so each sharing row counts as changed. Both sync logs are written only when
         /// the union update hit a row; the Hojo touch alone never triggers them.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo ChangeCode(BEHojo beChangeCode, out int updatedCount)
         {
             var query = new StringBuilder();
@@ -138,8 +138,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Same flow as ChangeCode, but only ExtendedCode changes and Code is left as stored.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo ChangeExtendedCode(BEHojo beChangeCode, out int updatedCount)
         {
             var query = new StringBuilder();
@@ -205,8 +205,8 @@ namespace TORMETO.Acc.DataAccess
         /// 1500 and 1000. Results are concatenated block by block, so the requested ORDER BY holds
         /// only within each block, not across the whole list.
         /// </summary>
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojoSimple> SelectSimple(BEHojoCondition beCondition)
         {
             var result = new List<BEHojoSimple>();
@@ -230,8 +230,8 @@ namespace TORMETO.Acc.DataAccess
             return result;
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEHojoSimple> SelectSimpleCore(BEHojoCondition beCondition)
         {
             var results = new List<BEHojoSimple>();
@@ -411,13 +411,13 @@ namespace TORMETO.Acc.DataAccess
             query.Append(HojoGateway.TableNameWhereQuery);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             query.Append(" INNER JOIN ");
             query.Append(HojoUnionGateway.TableNameWhereQuery);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             query.Append(" ON ");
             query.AppendFormat("{0}.{1} = {2}.{3}", HojoUnionGateway.TableName, HojoUnionGateway.ColumnNames.Id,
@@ -434,8 +434,8 @@ namespace TORMETO.Acc.DataAccess
         /// Same id splitting as SelectSimple. With withUpdlock, each block takes its locks in a
         /// separate statement inside the same transaction.
         /// </summary>
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> Select(BEHojoCondition beCondition, bool withUpdlock)
         {
             var results = new List<BEHojo>();
@@ -457,15 +457,15 @@ namespace TORMETO.Acc.DataAccess
             return results;
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> Select(BEHojoCondition beCondition)
         {
             return Select(beCondition, false);
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEHojo> SelectCore(BEHojoCondition beCondition, bool withUpdlock)
         {
             var results = new List<BEHojo>();
@@ -503,7 +503,7 @@ namespace TORMETO.Acc.DataAccess
             // here rather than in CreateSelectQuery.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock, new string[] { HojoGateway.TableName, HojoUnionGateway.TableName }));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate, new string[] { HojoGateway.TableName, HojoUnionGateway.TableName }));
             }
 
             using (var reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -516,15 +516,15 @@ namespace TORMETO.Acc.DataAccess
             return results;
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> SelectReferenceByKmkId(int kmkId)
         {
             return SelectReference(kmkId, true);
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> SelectReferenceByHojoId(int hojoId)
         {
             return SelectReference(hojoId, false);
@@ -580,8 +580,8 @@ namespace TORMETO.Acc.DataAccess
             }
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEHojoCondition beCondition)
         {
             var gateway = new HojoGateway();
@@ -607,8 +607,8 @@ namespace TORMETO.Acc.DataAccess
         /// Returns every Hojo row sharing the given union, which for a common sub-account means all
         /// of its copies.
         /// </summary>
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> SelectCommonHojo(int hojoUnionId, bool byCache)
         {
             var results = new List<BEHojo>();
@@ -632,8 +632,8 @@ namespace TORMETO.Acc.DataAccess
             return results;
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> SelectBankTransferHojo(int hojoUnionId)
         {
             var results = new List<BEHojo>();
@@ -660,8 +660,8 @@ namespace TORMETO.Acc.DataAccess
             return results;
         }
 
-        [MethodException(ExceptionVerbType.ThroughAlways)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojoSimple> SelectCommonHojoSimple(int hojoUnionId, bool byCache)
         {
             var results = new List<BEHojoSimple>();
@@ -694,8 +694,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録する補助科目情報</param>
         /// <param name="isCommonHojo">登録する対象の補助科目が共通補助科目の場合はtrue、そうでなければfalse</param> 
-        [MethodException(ExceptionVerbType.Prompt)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo Insert(BEHojo beInsert, bool isCommonHojo)
         {
             // Insert takes a new Hojo Id and timestamp. For a common sub-account, the caller must
@@ -762,8 +762,8 @@ namespace TORMETO.Acc.DataAccess
         /// Inserts HojoUnion rows in blocks of BatchInsertBlockCountHojoUnion. An empty or null
         /// list returns a new empty list, not the argument.
         /// </summary>
-        [MethodException(ExceptionVerbType.Prompt)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> BatchInsertHojoUnion(List<BEHojo> beInsertList)
         {
             if ((beInsertList == null) || (beInsertList.Count == 0))
@@ -814,8 +814,8 @@ namespace TORMETO.Acc.DataAccess
         /// Inserts Hojo rows and then one KmkReference row per item. Each item's HojoUnionId must
         /// already be set, for example by BatchInsertHojoUnion.
         /// </summary>
-        [MethodException(ExceptionVerbType.Prompt)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> BatchInsertHojo(List<BEHojo> beInsertList)
         {
             if ((beInsertList == null) || (beInsertList.Count == 0))
@@ -922,7 +922,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除する補助科目情報</param>
         /// <param name="isCommonHojo">削除する対象の補助科目が共通補助科目の場合はtrue、そうでなければfalse</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEHojo beDelete, bool isCommonHojo)
         {
             // The reference row is removed first, since it points at the Hojo row by HojoId.
@@ -949,8 +949,8 @@ namespace TORMETO.Acc.DataAccess
         /// 補助科目を更新する
         /// </summary>
         /// <param name="beUpdate">更新する補助科目情報</param>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo Update(BEHojo beUpdate, bool isBatchUpdateTransactionIndividual = false)
         {
             beUpdate.UpdateTime = DateTime.Now;
@@ -1022,8 +1022,8 @@ namespace TORMETO.Acc.DataAccess
         /// not written here. The list must not be empty beyond the guard, because First() supplies
         /// the reference timestamp.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> BatchUpdate(List<BEHojo> beUpdateList)
         {
             if ((beUpdateList == null) || (beUpdateList.Count == 0))
@@ -1083,8 +1083,8 @@ namespace TORMETO.Acc.DataAccess
         /// Rewrites the shared union fields and stamps all Hojo rows on that union; the Hojo row
         /// values themselves are not changed.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateHojoUnion(BEHojo beUpdate)
         {
             var gatewayHojoUnion = new HojoUnionGateway() { SyncType = DataSyncType.Receive };
@@ -1128,8 +1128,8 @@ namespace TORMETO.Acc.DataAccess
         /// All given Ids get one shared timestamp in a single IN update, and the reference rows get
         /// the same time.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> BatchUpdateRelationalKmk(List<BEHojo> beUpdateList)
         {
             if ((beUpdateList == null) || (beUpdateList.Count == 0))
@@ -1160,8 +1160,8 @@ namespace TORMETO.Acc.DataAccess
         /// codeLength keeps its rightmost digits, so "123456" becomes "23456". Returns the number
         /// of union rows changed.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int AdjustCodeLengthFillZero(HojoType entryHojoType, int codeLength)
         {
             // LIKE with this pattern matches any code holding a character outside 0-9, and NOT
@@ -1230,8 +1230,8 @@ namespace TORMETO.Acc.DataAccess
         /// Writes OrgId and each item's own UpdateTime by Id, in blocks of
         /// BatchUpdateOrgIdBlockCount.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHojo> BatchUpdateOrgId(List<BEHojo> beUpdateList)
         {
             if ((beUpdateList == null) || (beUpdateList.Count == 0))
@@ -1264,8 +1264,8 @@ namespace TORMETO.Acc.DataAccess
         /// 補助科目の共通部分を新規に登録して付け替える
         /// </summary>
         /// <param name="beHojo">更新する補助科目情報</param>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo ModifySectionForKmk(BEHojo beHojo)
         {
             var gateway = new HojoUnionGateway() { SyncType = DataSyncType.Receive };
@@ -1310,8 +1310,8 @@ namespace TORMETO.Acc.DataAccess
         /// Re-points one Hojo row to beHojo.HojoUnionId and then deletes deleteHojoUnionId. The
         /// caller must ensure no other row still uses the deleted union.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo ModifySectionForCommon(BEHojo beHojo, int deleteHojoUnionId)
         {
             var query = new StringBuilder();
@@ -1335,8 +1335,8 @@ namespace TORMETO.Acc.DataAccess
         /// Moves every Hojo row on deleteHojoUnionId to beHojo.HojoUnionId before deleting the old
         /// union. That order keeps the delete from leaving rows pointing at nothing.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEHojo ModifySectionForBatchUpdate(BEHojo beHojo, int deleteHojoUnionId)
         {
             var localDb = new LocalDatabase();
@@ -1367,7 +1367,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region キャッシュデータ関連処理
 
-        [MethodException(ExceptionVerbType.Throw)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
@@ -1380,8 +1380,8 @@ namespace TORMETO.Acc.DataAccess
         /// Rewrites both tax class columns for one HojoType. The filter is built from the numeric
         /// enum value, not a parameter, and no sync log is written.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update8PercentTaxClass(HojoType hojoType)
         {
             var query = UpdateTaxClassQueryCreator.CreateUpdate8PercentTaxClassQuery(
@@ -1395,8 +1395,8 @@ namespace TORMETO.Acc.DataAccess
         /// Marks every row of all four tables as updated, since every Id is positive, so the cache
         /// resyncs them all.
         /// </summary>
-        [MethodException(ExceptionVerbType.Revert)]
-        [TransactionSupport(TransactionMode.AllowToCreate)]
+        [MethodException(ExceptionVerbType.Cancel)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSynclog_AllRecordUpdate()
         {
             var localDb = new LocalDatabase();

@@ -9,9 +9,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-	[ExceptionContext("補助中小科目", "DAHJO", ServerLayerType.DataAccessRemote)]
+	[ExceptionContext("補助中小科目", "DAHJO", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Stateless)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAHojoPostgres : DAHojo
 	{
 		/// <summary>
@@ -21,7 +21,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="codeLength">桁数</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public override int AdjustCodeLengthFillZero(HojoType entryHojoType, int codeLength)
 		{
 			StringBuilder buffer = new StringBuilder();

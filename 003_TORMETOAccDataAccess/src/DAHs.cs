@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
         internal const string Info = "本社支社情報";
         internal const string ErrCode = "DAHSI";
         
-        [MethodException(ExceptionVerbType.Selecting), TransactionSupport(TransactionMode.Have)]
+        [MethodException(ExceptionVerbType.Select), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHs> Select(BEHsCondition beCondition, bool withUpdlock)
         {
             List<BEHs> list = new List<BEHs>();
@@ -31,7 +31,7 @@ namespace TORMETO.Acc.DataAccess
             // the statement. Each must stay in its own position.
             if (withUpdlock)
             {
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -56,7 +56,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock)
             {
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             // The reader is disposed even when reading a row throws.
             IDataReader reader = hsdoClass.ExecuteReader(queryBuilder, condition.Parameters);
@@ -77,7 +77,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
         
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.Selecting)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEHsCondition beCondition)
         {
             HsGateway hsdoClass = new HsGateway();
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.DataAccess
             return (int)hsdoClass.ExecuteScalar(queryBuilder, condition.Parameters);
         }
         
-        [MethodException(ExceptionVerbType.DataRegister), TransactionSupport(TransactionMode.Have)]
+        [MethodException(ExceptionVerbType.Entry), TransactionSupport(TransactionMode.Required)]
         public virtual BEHs Insert(BEHs beInsert)
         {
             HsGateway hsdoClass = new HsGateway();
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.DataAccess
             return beInsert;
         }
         
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataUpdate)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Update)]
         public virtual BEHs Update(BEHs beUpdate, out int updatedCount)
         {
             HsGateway hsdoClass = new HsGateway();
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.DataAccess
         /// TransactionMode.New runs the code change in a transaction of its own, apart from any
         /// caller transaction.
         /// </summary>
-        [MethodException(ExceptionVerbType.DataUpdate), TransactionSupport(TransactionMode.New)]
+        [MethodException(ExceptionVerbType.Update), TransactionSupport(TransactionMode.Required)]
         public virtual BEHs ChangeCode(BEHs beChangeCode, out int updatedCount)
         {
             StringBuilder queryBuilder = new StringBuilder();
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.DataAccess
             return beChangeCode;
         }
         
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataBaseIO)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Execute)]
         public virtual DateTime GetHsDataCreationTime()
         {
             // This reads the database server's clock, not the application server's clock used by
@@ -148,7 +148,7 @@ namespace TORMETO.Acc.DataAccess
             return Convert.ToDateTime(o);
         }
         
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataBaseIO)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Execute)]
         public virtual int GetMaxHsDataCreationCount()
         {
             int result = 0;
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
             return result;
         }
         
-        [MethodException(ExceptionVerbType.DataRegister), TransactionSupport(TransactionMode.Have)]
+        [MethodException(ExceptionVerbType.Entry), TransactionSupport(TransactionMode.Required)]
         public virtual List<BEHs> BatchInsert(List<BEHs> beHsList, out int insertedCount)
         {
             // An empty or null list returns a new empty list, not the argument, and sends no
@@ -260,7 +260,7 @@ namespace TORMETO.Acc.DataAccess
             return beHsList;
         }
         
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataUpdate)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Update)]
         public virtual List<BEHs> BatchUpdateHsIntroduction(List<BEHs> beHsList)
         {
             // An empty or null list returns a new empty list, not the argument, and sends nothing.
@@ -360,20 +360,20 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilderHelper.AppendString(whereQuery, beCondition.CodeOperator, "PartnerCode", beCondition.Code, beCondition.CodeCollection, 4);
         }
 
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.Selecting)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Select)]
         public virtual List<BEHs> Select(BEHsCondition beCondition)
         {
             return this.Select(beCondition, false);
         }
 
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataDelete)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(BEHs beDelete)
         {
             HsGateway hsdoClass = new HsGateway();
             return hsdoClass.Delete(beDelete.Id);
         }
 
-        [TransactionSupport(TransactionMode.Have), MethodException(ExceptionVerbType.DataDelete)]
+        [TransactionSupport(TransactionMode.Required), MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(int id)
         {
             HsGateway hsdoClass = new HsGateway();

@@ -21,7 +21,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[
 		ExceptionContext(DAHsJournalHeaderLinkInfo.Info, DAHsJournalHeaderLinkInfo.ErrCode, ServerLayerType.DataAccess),
-		SessionContext(SessionMode.Server),
+		SessionContext(SessionMode.FullAuto),
 		LoggingContext
 	]
 	internal class DAHsJournalHeaderLinkInfo : ContextBoundObject
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
 			queryString.Append(gateway.SelectPhrase);
 			if (withUpdlock)
 			{
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			if (beCondition != null)
 			{
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
 			{
 				// Appended last because a PostgreSQL row-lock clause has to follow ORDER BY.
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute("内部取引消去調整データ", "DAITA", ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContextAttribute(SessionMode.Required)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal class DAInTranAdjustedData : ContextBoundObject
     {
         /// <summary>
@@ -274,7 +274,7 @@ namespace TORMETO.Acc.DataAccess
             // for its own database.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE句構築と取得
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.DataAccess
             // at the end of the statement.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = inTranAdjustedDataGateway.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -341,7 +341,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Updlock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE句構築と取得
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock hint has to follow ORDER BY, so it is appended last.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Updlock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -484,7 +484,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDeleteList">削除内部取引消去調整データBEのリスト</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchDelete)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual int BatchDelete(List<BEInTranAdjustedDataCore> beDeleteList)
         {
@@ -530,7 +530,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">修正内部取引消去調整データBEのリスト</param>
         /// <returns>修正内部取引消去調整データのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchUpdate)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual List<BEInTranAdjustedDataCore> BatchUpdate(List<BEInTranAdjustedDataCore> beUpdateList)
         {
@@ -726,7 +726,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="compTerm">決算期間の間取消</param>
         /// <param name="inZanYear">残高年度区分</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchDelete)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual int BatchDelete(InTranKind? kind, InTranType? type, int mgrId, int buId, int kmkId, int hojoId, int shoId, BEPastCompTerm compTerm, InZanYear? inZanYear)
         {
@@ -750,7 +750,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">内部取引消去調整データ抽出条件BE</param>
         /// <returns>削除件数</returns>
         /// <remarks>繰越用データ削除で使用する</remarks>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchDelete)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual int BatchDelete(BEInTranAdjustedDataCondition beCondition)
         {
@@ -1091,7 +1091,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録内部取引消去調整データBEのリスト</param>
         /// <param name="insertedCount">登録件数</param>
         /// <returns>登録内部取引消去調整データのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchInsert)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual List<BEInTranAdjustedDataCore> BatchInsert(List<BEInTranAdjustedDataCore> beInsertList, out int insertedCount)
         {
@@ -1519,7 +1519,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="hojoId">補助ＩＤ</param>
         /// <param name="clacType">計算タイプ</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchDelete)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual int BatchDeleteReflectMoneyTarget(BEInTranAdjustedDataReportCondition beCondition, int commonBuId, int kmkId, int hojoId, bool clacType)
         {
@@ -1571,7 +1571,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkList">科目ＩＤリスト</param>
         /// <param name="buManageMode">部署管理方法</param>
         /// <returns>削除件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.BatchDelete)]
+        [MethodExceptionAttribute(ExceptionVerbType.BatchModify)]
         [TransactionSupport()]
         public virtual int BatchDeleteReflectMoneyTarget(BEInTranAdjustedDataReportCondition beCondition, int commonBuId, List<int> kmkList, BuManageMode buManageMode)
         {

@@ -15,9 +15,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 内部取引消去額集計の DataAccess です。
     /// </summary>
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccessLayer)]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.None)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAInTranCalc : DACalcBase
     {
         private static class TableName
@@ -51,8 +51,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkList">科目リスト</param>
         /// <param name="hojoList">補助科目リスト</param>
         /// <returns>内部取引消去額リスト</returns>
-        [MethodException(ExceptionVerbType.ToNone)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEInTranCalc> InTranCalc(
             BEInTranCalcCondition beCondition,
             List<BEMonthRange> monthRanges,
@@ -71,8 +71,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="monthRanges">月度範囲</param>
         /// <param name="bePastCompTerm">過去比較期間</param>
         /// <returns>判定結果 (true: 存在する、false: 存在しない)</returns>
-        [MethodException(ExceptionVerbType.ToNone)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual bool IsExist(
             BEInTranCalcCondition beCondition, 
             List<BEMonthRange> monthRanges,

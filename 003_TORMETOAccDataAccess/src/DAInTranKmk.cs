@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[
 		LoggingContext,
-		ExceptionContext("内部取引消去科目", "DAITK", ServerLayerType.UseCaseModel),
-		SessionContext(SessionMode.DoNotJoinSession)
+		ExceptionContext("内部取引消去科目", "DAITK", ServerLayerType.DataAccess),
+		SessionContext(SessionMode.FullAuto)
 	]
 	internal class DAInTranKmk : System.ContextBoundObject
 	{
@@ -35,7 +35,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// データを削除する
         [
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
         public virtual int DeleteByKmkId(int kmkId)
@@ -49,7 +49,7 @@ namespace TORMETO.Acc.DataAccess
 		/// Clears the whole table with no WHERE clause, in the caller's transaction.
 		/// </summary>
 		[
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual void DeleteAll()
@@ -66,7 +66,7 @@ namespace TORMETO.Acc.DataAccess
         #region Insert
 
 		[
-			MethodException(ExceptionVerbType.UpdateData),
+			MethodException(ExceptionVerbType.Update),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public List<BEInTranKmk> BatchInsert(List<BEInTranKmk> beInTranKmkList)
@@ -155,7 +155,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// 指定した条件でデータを抽出する
 		[
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEInTranKmk> Select(BEInTranKmkCondition beCondition, bool withUpdlock)
@@ -173,7 +173,7 @@ namespace TORMETO.Acc.DataAccess
 			// WITH UPDLOCK
 			if (withUpdlock)
 			{
-				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE文生成
@@ -187,7 +187,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// This PostgreSQL lock hint comes after WHERE because that dialect places it at
 				// the end of the statement. This select has no ORDER BY.
-				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				phrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gw.ExecuteReader(phrase, whereQuery.Parameters))
@@ -203,7 +203,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// 指定した条件でデータを抽出する
 		[
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEInTranKmk> Select(BEInTranKmkCondition beCondition)
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.DataAccess
         #region SelectCount
         // 指定した条件から件数を取得する
         [
-			MethodException(ExceptionVerbType.DataAccessRead),
+			MethodException(ExceptionVerbType.Select),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int SelectCount(BEInTranKmkCondition beCondition)
@@ -246,7 +246,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを登録する
         [
-			MethodException(ExceptionVerbType.UpdateData),
+			MethodException(ExceptionVerbType.Update),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEInTranKmk Insert(BEInTranKmk beInsert)
@@ -267,7 +267,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを削除する
         [
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int Delete(BEInTranKmk beDelete)
@@ -279,7 +279,7 @@ namespace TORMETO.Acc.DataAccess
 
 		// データを削除する
 		[
-			MethodException(ExceptionVerbType.DataAccess),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int Delete(int id)
@@ -295,7 +295,7 @@ namespace TORMETO.Acc.DataAccess
 
         // データを更新する
         [
-			MethodException(ExceptionVerbType.UnpredictedException),
+			MethodException(ExceptionVerbType.Execute),
 			TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEInTranKmk Update(BEInTranKmk beUpdate, out int updatedCount)

@@ -12,9 +12,9 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 内部取引区分名称
 	/// </summary>	
-	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccessRemote)]
+	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Stateless)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAInTranName : ContextBoundObject
 	{
 		internal const string Info = "内部取引区分名称";
@@ -27,7 +27,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">排他制御を行うか。行う場合はtrue</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInTranName> Select(BEInTranNameCondition beCondition, bool withUpdlock )
 		{
 			//出力Businessエンティティ
@@ -44,7 +44,7 @@ namespace TORMETO.Acc.DataAccess
 			//SQL Serverでは、WHERE句の前にロックヒントを挿入
 			if (withUpdlock)
 			{
-				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// 検索情報指定時
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				// The PostgreSQL lock clause must come after ORDER BY, so it is appended last.
-				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// ExecuteDataReaderは後始末を保証する
@@ -102,7 +102,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInTranName> Select(BEInTranNameCondition beCondition)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEInTranNameCondition beCondition)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入する行</param>
 		/// <returns>現在のDB上の行</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEInTranName Insert(BEInTranName beInsert)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -138,7 +138,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除する行</param>
 		/// <returns>上書きする行</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEInTranName beDelete)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -150,7 +150,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">削除したい内部取引.Id</param>
 		/// <returns>上書きする行</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>現在のDB上の行(更新しない場合は入力の同一行)</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEInTranName Update(BEInTranName beUpdate, out int updatedCount)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 現在のDB上の集合行(更新していない場合は入力の同一行)
 		/// </returns>		
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInTranName> BatchUpdate(List<BEInTranName> beInTranNames, out int updatedCount)
 		{
 			Database database = new Database();

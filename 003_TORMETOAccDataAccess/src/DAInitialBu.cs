@@ -13,9 +13,9 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 入力初期事業
 	/// </summary>
-	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccessRemote)]
+	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Stateless)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAInitialBu : ContextBoundObject
 	{
 		/// <summary>
@@ -31,7 +31,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="mgrId">管理ID</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int mgrId)
 		{
 			return (new InitialBuGateway()).Delete(mgrId);
@@ -44,7 +44,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="areaUserId">管理部門ID</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteAreaUser(int areaUserId)
 		{
 			// Deletes every row of the given AreaUserId in one statement, whatever its MgrId.
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="buId">部門Id</param>
 		/// <returns>更新件数</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int UpdateToNull(int buId)
 		{
 			InitialBuGateway gateway = new InitialBuGateway();
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>更新件数</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int UpdateBSKmkToFalse()
 		{
 			InitialBuGateway gateway = new InitialBuGateway();
@@ -98,7 +98,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 更新した入力初期事業テーブルの情報
 		/// </returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInitialBu> BatchInsert(List<BEInitialBu> beUpdateList, out int insertCount)
 		{
 			var gateway = new InitialBuGateway();
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">排他制御を行うか。行う場合はtrue</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInitialBu> Select(BEInitialBuCondition beCondition, bool withUpdlock)
 		{
 			//出力Businessエンティティ
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.DataAccess
 				// SQL Server needs its hint before WHERE, while PostgreSQL's clause comes at the
 				// end; each call is expected to give an empty phrase on the other database, so
 				// both can be appended unconditionally.
-				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// 検索情報指定時
@@ -193,7 +193,7 @@ namespace TORMETO.Acc.DataAccess
 			//PostgreSQLでは、ORDER BY句の後にロック文を挿入
 			if (withUpdlock)
 			{
-				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// ExecuteDataReaderは後始末を保証する
@@ -215,7 +215,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns></returns>
 		[MethodException(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEInitialBu> Select(BEInitialBuCondition beCondition)
 		{
 			return Select(beCondition, false);
@@ -231,7 +231,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入する行</param>
 		/// <returns>現在のDB上の行</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEInitialBu Insert(BEInitialBu beInsert)
 		{
 			// DataAccess
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した件数</param>
 		/// <returns>現在のDB上の行(更新しない場合は入力の同一行)</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEInitialBu Update(BEInitialBu beUpdate, out int updatedCount)
 		{
 			// DataAccess

@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DAInventoryEdit.Info, DAInventoryEdit.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.AcceptedInnerContext)]
+    [SessionContext(SessionMode.FullAuto)]
     internal partial class DAInventoryEdit : ContextBoundObject {
         #region BatchInsert時の1回あたりの登録エントリ件数です。
 
@@ -41,7 +41,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件となる情報を含むオブジェクト。</param>
         /// <returns>取得したデータ情報</returns>
-        [MethodException(ExceptionVerbType.GenericError)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEInventoryEdit> SelectWrapper(BEInventoryEditCondition beCondition) {
             return this.SelectWrapper(beCondition, false);
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件となる情報を含むオブジェクト。</param>
         /// <param name="withUpdlock">UPDLOCKを付加するかどうか</param>
         /// <returns>取得したデータ情報</returns>
-        [MethodException(ExceptionVerbType.GenericError)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Execute)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual List<BEInventoryEdit> SelectWrapper(BEInventoryEditCondition beCondition, bool withUpdlock) {
             // Parent rows are read first. Their detail lines are then attached to each entity with
@@ -68,7 +68,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">引数</param>
         /// <returns>登録したデータ</returns>
-        [MethodException(ExceptionVerbType.CreateFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Create)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual BEInventoryEdit InsertWrapper(BEInventoryEdit beInsert) {
             BEInventoryEdit result = this.Insert(beInsert);
@@ -84,7 +84,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">財産目録詳細のかたち．自動採番されたIDです。</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int DeleteWrapper(int id) {
             // Detail lines are removed before the parent row, the same order used by every delete
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">引数</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したデータ</returns>
-        [MethodException(ExceptionVerbType.EditFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Modify)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual BEInventoryEdit UpdateWrapper(BEInventoryEdit beUpdate, out int updatedCount) {
             // The update leaves the detail lines alone. All old lines are deleted first and the
@@ -285,7 +285,7 @@ namespace TORMETO.Acc.DataAccess
             // The SQL Server hint is placed right after the select phrase, while the PostgreSQL
             // lock clause is placed after ORDER BY. Each must stay at its own position.
             if (withUpdlock == true) {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ReadLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null) {
                 AppendWherePhraseForData(whereQuery, beCondition);
@@ -305,7 +305,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(orderBy.ToString());
 
             if (withUpdlock == true) {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ReadLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters)) {
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="inventoryEditId">財産目録詳細内容.財産目録詳細内容ID</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         protected virtual int DeleteData(int inventoryEditId) {
             return new InventoryEditDataGateway().Delete(inventoryEditId);  //ゲートウェイをつかってデータベース操作
@@ -331,7 +331,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 財産目録詳細ごと一括で登録します
         /// </summary>
-        [MethodException(ExceptionVerbType.CreateFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Create)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual List<BEInventoryEdit> BatchInsert(List<BEInventoryEdit> beInsertList) {
             // A null or empty list returns a new empty list without reserving any ids.
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 財産目録詳細内容を一括で登録します
         /// </summary>
-        [MethodException(ExceptionVerbType.CreateFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Create)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int BatchInsertData(List<BEInventoryEditData> beInsertList) {
             // A null or empty list inserts nothing and returns 0.
@@ -464,7 +464,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 財産目録詳細を全件削除します。
         /// </summary>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int DeleteAll() {
             // Detail rows go first, then all parent rows.
@@ -479,7 +479,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="entryItemType">エントリー項目</param>
         /// <param name="masterId">参照されているマスターID</param>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteRefMasterInventoryEdit(EntryItemType entryItemType, int masterId) {
             // A zero id is ignored for every item except MgrId, where zero selects records with no
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された管理と、その管理に従属する部門・部門グループを参照する財産目録詳細内容を削除します。
         /// </summary>
         /// <param name="mgrId">管理ID</param>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteRefMgrInventoryEditWithChild(int mgrId) {
 
@@ -527,7 +527,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 指定されたマスター情報を参照する財産目録詳細内容を削除します。
         /// </summary>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual void BatchDeleteRefMasterInventoryEdit(List<PTuple<EntryItemType, int>> targetList) {
             // If any entry has a zero id for an item other than MgrId, the whole list is skipped

@@ -73,7 +73,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件となる情報を含むオブジェクト。id == nullはキーの指定無し。</param>
         /// <param name="withUpdlock">UPDLOCKを付加するかどうか</param>
         /// <returns>取得したデータ情報</returns>
-        [MethodException(ExceptionVerbType.GenericError)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Execute)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual List<BEInventoryEdit> Select(BEInventoryEditCondition beCondition, bool withUpdlock)
         {
@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(gateway.SelectPhrase);
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ReadLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ReadLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件となる情報を含むオブジェクト。id == nullはキーの指定無し。</param>
         /// <returns>取得したデータ情報</returns>
-        [MethodException(ExceptionVerbType.GenericError)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Execute)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual List<BEInventoryEdit> Select(BEInventoryEditCondition beCondition)
         {
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件となる情報を含むオブジェクト。id == nullはキーの指定無し。</param>
         /// <returns>対象条件のレコード件数</returns>
-        [MethodException(ExceptionVerbType.GenericError)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Execute)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int SelectCount(BEInventoryEditCondition beCondition)
         {
@@ -147,7 +147,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">引数</param>
         /// <returns>登録したデータ</returns>
-        [MethodException(ExceptionVerbType.CreateFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Create)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual BEInventoryEdit Insert(BEInventoryEdit beInsert)
         {
@@ -182,7 +182,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除エンティティ。</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int Delete(BEInventoryEdit beDelete)
         {
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">主キー</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DeleteFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Delete)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual int Delete(int id)
         {
@@ -207,7 +207,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新エンティティ。</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したデータ</returns>
-        [MethodException(ExceptionVerbType.EditFailed)]  //例外ラップ属性
+        [MethodException(ExceptionVerbType.Modify)]  //例外ラップ属性
         [TransactionSupport(TransactionMode.Required)]  //トランザクション属性
         public virtual BEInventoryEdit Update(BEInventoryEdit beUpdate, out int updatedCount)
         {

@@ -354,7 +354,7 @@ namespace TORMETO.Acc.DataAccess
             // made, so each is expected to yield the hint only for its own database.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -377,7 +377,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(sortQuery.ToString());
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = dataGateway.ExecuteReader(queryString, dataWhereQuery.Parameters))
             {
@@ -394,8 +394,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件となるBEJournalDataConditionを指定します</param>
         /// <returns>条件に一致した仕訳データコレクションが返ります</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Support)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Supported)]
         protected virtual List<BEJournalData> SelectData(BEJournalDataCondition beCondition, bool withUpdlock)
         {
             List<BEJournalData> beJournalList = new List<BEJournalData>();
@@ -437,8 +437,8 @@ namespace TORMETO.Acc.DataAccess
         /// 相反分訳辻褄番号の付与対象となる仕訳データを取得する
         /// </summary>
         /// <returns>相反分訳辻褄番号の付与対象となる仕訳データコレクションを返す</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Support)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEJournalData> SelectDataForUpdateDrCrMatchNumber()
         {
             List<BEJournalData> beJournalDataList = new List<BEJournalData>();
@@ -450,11 +450,11 @@ namespace TORMETO.Acc.DataAccess
             // Reads the whole JournalData table with no filter and locks it for update. The column
             // order here fixes the reader indices below.
             queryString.Append("SELECT Id, HeaderId, DrCrMode, LineNumber, Money, TaxMoney, DrCrMatchNumber FROM JournalData");
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             // Rows come out grouped by header and then by line, with the debit/credit mode as
             // tie-breaker. This sequence is what matching numbers are assigned against.
             queryString.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
             using (IDataReader reader = dataGateway.ExecuteReader(queryString, new System.Collections.ArrayList()))
             {
@@ -483,7 +483,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdateList">付与対象となる仕訳データ</param>
         /// <returns>処理正常終了時0以上を返す</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Support)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int BatchUpdateDrCrMatchNumber(List<BEJournalData> beUpdateList)
         {
             // A null or empty list returns 0 without touching the database.
@@ -516,8 +516,8 @@ namespace TORMETO.Acc.DataAccess
         /// 資金運用仕訳自動作成で必要なデータ(仕訳)を取得する
         /// </summary>
         /// <returns>条件に一致した仕訳データコレクションが返ります</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Support)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEJournalData> SelectDataForUpdateShikinJournal(List<int> headerIdList)
         {
             List<BEJournalData> beJournalDataList = new List<BEJournalData>();
@@ -532,7 +532,7 @@ namespace TORMETO.Acc.DataAccess
             // means shifting every later GetXxx index.
             queryString.Append("SELECT Id, HeaderId, DrCrMode, LineNumber, Money, TaxMoney, KmkId, HojoId, ShoId, TaxKmkId, MatchKmkId, MatchHojoId, MatchShoId, MatchTaxKmkId");
             queryString.Append(" FROM JournalData");
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             // The header ids are added as a single IN collection, with no 2000-id split as in
             // SelectData.
@@ -541,7 +541,7 @@ namespace TORMETO.Acc.DataAccess
             // both sort as 5. Rows are grouped by that bucket before header and line order.
             queryString.Append(" ORDER BY DateClass / 100, HeaderId, LineNumber, DrCrMode");
 
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             #endregion
 
             using (IDataReader reader = dataGateway.ExecuteReader(queryString, dataWhereQuery.Parameters))
@@ -579,8 +579,8 @@ namespace TORMETO.Acc.DataAccess
         /// 資金運用仕訳自動作成で必要なデータ(仕訳資金)を取得する
         /// </summary>
         /// <returns>条件に一致した仕訳データコレクションが返ります</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Support)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEJournalShikin> SelectJournalShikinForUpdateShikinJournal(List<int> headerIdList)
         {
             List<BEJournalShikin> beJournalShikinList = new List<BEJournalShikin>();
@@ -595,11 +595,11 @@ namespace TORMETO.Acc.DataAccess
             // match that phrase's column layout. The result has no ORDER BY, so row order is not
             // defined.
             queryString.Append(shikinGateway.SelectPhrase);
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             shikinWhereQuery.AppendCollection("HeaderId", headerIdList);
 
-            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+            queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             #endregion
 
             using (IDataReader reader = shikinGateway.ExecuteReader(queryString, shikinWhereQuery.Parameters))

@@ -24,7 +24,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns></returns>
         [MethodException()]
-        [TransactionSupport(TransactionMode.Serializable)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournal> SelectJournalWithUnusableTaxCalcMode(BEJournalHeaderCondition beCondition)
         {
             List<BEJournal> journalList = new List<BEJournal>();
@@ -93,7 +93,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCK指定の有無</param>
         /// <returns></returns>
         [MethodException()]
-        [TransactionSupport(TransactionMode.Serializable)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournal SelectJournalDataAndHeader(int journalDataId, bool withUpdlock)
         {
             // The line is read first so that its HeaderId can be used to fetch the header. Both
@@ -134,7 +134,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCK指定の有無</param>
         /// <returns></returns>
         [MethodException()]
-        [TransactionSupport(TransactionMode.Serializable)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournal SelectJournalRemAndHeader(int journalRemId, bool withUpdlock)
         {
             // Same pattern as SelectJournalDataAndHeader, applied to a remark row. The result
@@ -313,7 +313,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectPhrase.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectPhrase.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 
@@ -380,7 +380,7 @@ namespace TORMETO.Acc.DataAccess
         /// 仕訳ヘッダデータを抽出します。
         /// </summary>
         [MethodException()]
-        [TransactionSupport(TransactionMode.Serializable)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalHeader> SelectHeader(BEJournalHeaderCondition beCondition, bool withUpdlock)
         {
             AccLog.Lap("DAJournal SelectHeader() 1");
@@ -536,13 +536,13 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectPhraseData.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
                 selectPhraseRem.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
                 selectPhraseShikin.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
                 selectPhraseKeiri.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // ヘッダを抽出するための条件。
@@ -573,13 +573,13 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectPhraseData.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
                 selectPhraseRem.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
                 selectPhraseShikin.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
                 selectPhraseKeiri.AppendFormat(
-                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                    " {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 

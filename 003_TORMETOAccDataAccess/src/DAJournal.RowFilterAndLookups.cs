@@ -281,7 +281,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 最新の計上日を取得する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Light), TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual int GetLastJournalDate()
         {
             // Stays 0 if the reader returns no row. MAX over an empty table returns one row
@@ -306,7 +306,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 入力モジュール名リストを取得する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Light), TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<string> GetInputModuleName()
         {
             Database database = new Database();
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 各承認段階の最高承認権限を取得する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Light), TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual BEApprovalLevel GetHighestApprovalLevel()
         {
             // Runs one query per approval step (1 to 5). Each query takes the highest
@@ -459,7 +459,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 起票者リストを取得する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Light), TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetInputUserList()
         {
             Database database = new Database();
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 承認者リストを取得する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Light), TransactionSupport(TransactionMode.Supported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetApprovalUserListList()
         {
             Database database = new Database();

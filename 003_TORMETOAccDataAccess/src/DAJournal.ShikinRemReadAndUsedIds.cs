@@ -253,7 +253,7 @@ namespace TORMETO.Acc.DataAccess
             // clause.
             if (withUpdlock == true)
             {
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -265,7 +265,7 @@ namespace TORMETO.Acc.DataAccess
             // the end of the statement. Moving either hint breaks the SQL for that database.
             if (withUpdlock == true)
             {
-                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // The whereQuery parameters are bound to the same commandText that
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.DataAccess
         /// 勘定科目マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedKmkList()
         {
@@ -476,7 +476,7 @@ namespace TORMETO.Acc.DataAccess
         /// 中科目マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedCyuList()
         {
@@ -525,7 +525,7 @@ namespace TORMETO.Acc.DataAccess
         /// 小科目マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedShoList()
         {
@@ -574,7 +574,7 @@ namespace TORMETO.Acc.DataAccess
         /// 補助科目マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedHojoList()
         {
@@ -603,7 +603,7 @@ namespace TORMETO.Acc.DataAccess
         /// 管理先マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedMgrList()
         {
@@ -637,7 +637,7 @@ namespace TORMETO.Acc.DataAccess
         /// 部門マスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedBuList()
         {
@@ -666,7 +666,7 @@ namespace TORMETO.Acc.DataAccess
         /// 部門グループマスタの使用済みのリストを返します。
         /// </summary>
         /// <returns>マスタIDのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Various)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> GetUsedBuGroupList()
         {

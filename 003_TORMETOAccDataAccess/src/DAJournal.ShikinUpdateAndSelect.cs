@@ -25,8 +25,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beUpdateList">更新内容</param>
 		/// <returns>更新件数</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Throw)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int BatchUpdateJournalShikinList(List<BEJournalShikin> beUpdateList)
 		{
 			// A null or empty list issues no command and reports zero rows updated.
@@ -269,8 +269,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beUpdateList">現金科目</param>
 		/// <returns>更新データ</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Throw)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual List<BEJournalShikin> BatchUpdateCfReplaceClass(List<BEJournalShikin> beUpdateList)
 		{
 			// A null or empty list is handed back as it came, so the caller gets null back for
@@ -327,8 +327,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beUpdate">更新対象のデータ</param>
 		/// <returns>更新したデータ</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Throw)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		protected virtual BEJournalData UpdateData(BEJournalData beUpdate, out int updatedCount)
 		{
 			// The current local time is stamped into the entity before the update, so the returned
@@ -391,8 +391,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="journalDataIdList">更新対象となる仕訳データIDの一覧</param>
 		/// <param name="transferState">銀行振込状態</param>
 		/// <returns>更新したデータ</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.ThrowAndSystemLog)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int UpdateDataBankTransferState(List<int> journalDataIdList, BankTransferState transferState)
 		{
 			int updateCount = 0;
@@ -462,7 +462,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">行ロックのON/OFFフラグ</param>
 		/// <returns>仕訳情報一覧</returns>
 		[MethodExceptionAttribute()]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEJournal> SelectJournal(BEJournalHeaderCondition beCondition, bool withUpdlock)
 		{
 			// This is the non-ledger path, so tyobo is passed as false.
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">行ロックのON/OFFフラグ</param>
 		/// <returns>仕訳情報一覧</returns>
 		[MethodExceptionAttribute()]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEJournal> SelectJournalTyobo(BEJournalHeaderCondition beCondition, bool withUpdlock)
 		{
 			// This is the ledger (帳簿) path, so tyobo is passed as true.

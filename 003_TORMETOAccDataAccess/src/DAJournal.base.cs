@@ -420,14 +420,14 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint goes right after the FROM tables and before the WHERE, while
                 // the PostgreSQL one goes after the WHERE; each helper presumably returns text
                 // only for its own database, so both calls stay.
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Read));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // クエリ作成
             AppendWherePhrase(whereQueryBuilder, beCondition);
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Read));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             sbQuery.Append(") AS Temp");
 
@@ -543,7 +543,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Read));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -596,7 +596,7 @@ namespace TORMETO.Acc.DataAccess
                 DatabaseFactory.GetTopForPostgeSql(1));
             if (withUpdlock)
             {
-                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Read));
+                sbQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // 指定条件式を条件に仕訳を取得

@@ -30,8 +30,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="condition">検索条件です。</param>
         /// <returns>ジャーナルのコレクションです。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Default)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalRow> SelectJournalRow(BESlipRowCondition condition)
         {
             List<BEJournalRow> journalRowList = new List<BEJournalRow>();

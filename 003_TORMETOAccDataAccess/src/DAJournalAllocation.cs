@@ -17,7 +17,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.NotRequired)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAJournalAllocation : ContextBoundObject
 	{
 		#region フィールド
@@ -74,8 +74,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件</param>
 		/// <returns>入力仕訳リスト</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.Rethrow)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEJournalAllocation> Select(BEInputSlipAllocationCondition beCondition)
 		{
 			// Without the lock flag, this is a plain read with no lock hint.
@@ -88,8 +88,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">抽出条件</param>
 		/// <param name="withUpdlock">UPDLOCK付加フラグ</param>
 		/// <returns>入力仕訳リスト</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.Rethrow)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEJournalAllocation> Select(BEInputSlipAllocationCondition beCondition, bool withUpdlock)
 		{
 			// 条件の検索IDにIN/NOT IN指定されたものがなければ、そのままSelectする
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The SQL Server lock hint goes right after the select phrase, before WHERE,
 				// because it is a table hint.
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.HLOCK));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			//抽出条件が指定されている場合はクエリ文字列を追加
@@ -284,7 +284,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The PostgreSQL lock hint goes after the WHERE clause, at the end of the
 				// statement. Both hints are appended; each one comes from its own dialect helper.
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.HLOCK));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// The WHERE text and its parameters come from the same builder, so the query and the
@@ -304,8 +304,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件</param>
 		/// <returns>件数</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.Rethrow)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int SelectCount(BEInputSlipAllocationCondition beCondition)
 		{
 			JournalAllocationGateway gw = new JournalAllocationGateway();
@@ -398,8 +398,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">更新条件</param>
 		/// <param name="updatedCount">[ Output ] 更新件数</param>
 		/// <returns>更新後仕訳配賦</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.UnknownError)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEJournalAllocation Update(BEJournalAllocation beUpdate, out int updatedCount)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -415,8 +415,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beJournalAllocation">入力仕訳配賦</param>
 		/// <param name="updatedCount">[ Output ] 更新件数</param>
 		/// <returns>入力仕訳配賦</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.UnknownError)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEJournalAllocation UpdateJournalAllocationState(BEJournalAllocation beJournalAllocation, out int updatedCount)
 		{
 			// This wraps the single ID in a list and reuses the chunked update. The entity is
@@ -436,8 +436,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beJournalAllocationIdList">仕訳配賦IDリスト</param>
 		/// <param name="journalState">仕訳状態</param>
 		/// <returns>更新件数</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.SystemError)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		protected virtual int UpdateJournalAllocationStateCore(List<int> beJournalAllocationIdList, JournalState journalState)
 		{
 			int updatedCount = 0;
@@ -488,8 +488,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beJournalAllocationList">編集後仕訳配賦リスト</param>
 		/// <returns>更新後仕訳配賦リスト</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.SystemError)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEJournalAllocation> UpdateFundTradeMode(List<BEJournalAllocation> beJournalAllocationList)
 		{
 			// A null or empty list returns a new empty list and touches neither the database nor
@@ -531,8 +531,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <paaram name="beInsertList">追加後仕訳配賦リスト</paaram>
 		/// <returns>追加後手動仕訳</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.DuplicateKey)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual List<BEJournalAllocation> BatchInsert(List<BEJournalAllocation> beInsertList)
 		{
 			// PreparedStatement効率をよくするためにバッファリングを使用してInsertを実行する
@@ -668,8 +668,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </remarks>
 		/// <paaram name="beInsert">追加条件</paaram>
 		/// <returns>追加後手動仕訳</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.DuplicateKey)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual BEJournalAllocation Insert(BEJournalAllocation beInsert)
 		{
 			// Unlike BatchInsert, this method assigns a fresh Id and the current time to the
@@ -740,8 +740,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beDelete">削除条件</param>
 		/// <returns>残件数</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.ForeignKey)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int Delete(BEJournalAllocation beDelete)
 		{
 			JournalAllocationGateway gw = new JournalAllocationGateway();
@@ -754,8 +754,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="id">削除対象の仕訳配賦ID</param>
 		/// <returns>残件数</returns>
-		[TransactionSupport(TransactionMode.Requested)]
-		[MethodExceptionAttribute(ExceptionVerbType.ForeignKey)]
+		[TransactionSupport(TransactionMode.Required)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
 		public virtual int Delete(int id)
 		{
 			JournalAllocationGateway gw = new JournalAllocationGateway();

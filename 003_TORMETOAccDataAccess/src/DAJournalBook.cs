@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
 	/// 帳票 伝票のパフォーマンス向上対応のためのDataAccess
 	/// </summary>
 	[ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
-	[SessionContext(SessionMode.NotRequired)]
+	[SessionContext(SessionMode.FullAuto)]
 	[LoggingContext]
 	internal class DAJournalBook : ContextBoundObject
 	{

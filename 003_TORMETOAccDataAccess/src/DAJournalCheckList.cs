@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 仕訳チェック表データベースアクセスクラスです
     /// </summary>
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.Business)] //例外処理バウンダリーの設定
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.BusinessComponent)] //例外処理バウンダリーの設定
     [LoggingContext()] //ログ機能バウンダリーの設定
     [SessionContextAttribute()] //セッション管理機能バウンダリーの設定
     internal class DAJournalCheckList : ContextBoundObject
@@ -1393,8 +1393,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された条件で仕訳を取得します
         /// </summary>
         /// <returns>該当データが無い場合は、空リストを返します</returns>
-        [MethodException(ExceptionVerbType.Low)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         //EnterpriseServicesを利用しているメソッドなので属性を付加
         public virtual List<BEJournalCheckListHeader> SelectCheckList(CheckListType type, BEJournalCheckListCondition beCondition, BEComp beComp)
         {
@@ -1576,8 +1576,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された条件で仕訳を取得します
         /// </summary>
         /// <returns>該当データが無い場合は、空リストを返します</returns>
-        [MethodException(ExceptionVerbType.Low)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         //EnterpriseServicesを利用しているメソッドなので属性を付加
         public virtual List<BEJournalCheckListHeader> SelectHistoryList(int id)
         {
@@ -1609,8 +1609,8 @@ namespace TORMETO.Acc.DataAccess
         /// 仕訳からマスタIDリストを取得する。任意のマスタIDを指定できるので汎用的に使える。
         /// （部門チェックリストで使用しているが、注意しましょう）
         /// </summary>
-        [MethodException(ExceptionVerbType.Low)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<JournalCheckListMasterId> SelectMasterId(CheckListType type, BEJournalCheckListCondition beCondition,BEComp beComp)
         {
             // 明細条件を扱わない

@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 伝票エラーメッセージを取得する。
     /// </summary>
-    [ExceptionContext("伝票エラーメッセージ", "DAJEM", ServerLayerType.TORMETO_LOGIC)]
-    [SessionContext(SessionMode.NotActivate)]
+    [ExceptionContext("伝票エラーメッセージ", "DAJEM", ServerLayerType.DataAccess)]
+    [SessionContext(SessionMode.FullAuto)]
     [LoggingContext]
     internal partial class DAJournalErrorMessage : ContextBoundObject
     {
@@ -99,8 +99,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得時の検索条件</param>
         /// <param name="withUpdlock">更新ロック</param>
         /// <returns>条件に合致した伝票エラーメッセージ明細Entryのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalErrorMessageEntry> SelectEntry(
             BEJournalErrorMessageCondition beCondition, bool withUpdlock)
         {
@@ -121,7 +121,7 @@ namespace TORMETO.Acc.DataAccess
             // clause, so it is appended before the condition.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -138,7 +138,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock clause has to come after ORDER BY, so it is appended last.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, where.Parameters))
@@ -157,8 +157,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除するEntry</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntry(BEJournalErrorMessageEntry beDelete)
         {
             var gateway = new JournalErrorMessageEntryGateway();
@@ -185,8 +185,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="journalErrorMessageId">伝票エラーメッセージID</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntry(int journalErrorMessageId)
         {
             var gateway = new JournalErrorMessageEntryGateway();
@@ -212,8 +212,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得時の検索条件</param>
         /// <param name="withUpdlock">更新ロック</param>
         /// <returns>条件に合致した伝票エラーメッセージヘッダーのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalErrorMessage> SelectWrapper(
             BEJournalErrorMessageCondition beCondition, bool withUpdlock)
         {
@@ -232,8 +232,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">取得時の検索条件</param>
         /// <returns>条件に合致した伝票エラーメッセージヘッダーのリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalErrorMessage> SelectWrapper(
             BEJournalErrorMessageCondition beCondition)
         {
@@ -245,8 +245,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録する伝票エラーメッセージデータ</param>
         /// <returns>登録した伝票エラーメッセージデータ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.CREATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalErrorMessage InsertWrapper(BEJournalErrorMessage beInsert)
         {
             var result = this.Insert(beInsert);
@@ -264,8 +264,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除する伝票</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEJournalErrorMessage beDelete)
         {
             // Lines are deleted before the header. The returned count covers the header rows only.
@@ -278,8 +278,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">削除する伝票のＩＤ</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
             // Same order as the entity overload: lines first, then the header. Only the header
@@ -292,8 +292,8 @@ namespace TORMETO.Acc.DataAccess
         /// 伝票エラーメッセージデータ全数を、明細データと一緒に削除する。
         /// </summary>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAllWrapper()
         {
             var gateway = new JournalErrorMessageEntryGateway();
@@ -321,8 +321,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新する伝票エラーメッセージデータ</param>
         /// <param name="updatedCount">更新したレコード数</param>
         /// <returns>更新した伝票エラーメッセージデータ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalErrorMessage UpdateWrapper(BEJournalErrorMessage beUpdate, out int updatedCount)
         {
             // The lines are replaced outright. All existing lines are deleted and the lines on the
@@ -347,8 +347,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">登録したい伝票エラーメッセージデータリスト</param>
         /// <param name="insertedCount">登録したレコード数</param>
         /// <returns>登録した伝票エラーメッセージデータ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.CREATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]    
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]    
         public virtual List<BEJournalErrorMessage> BatchInsertWrapper(List<BEJournalErrorMessage> beInsertList, out int insertedCount)
         {
             // Null or empty input returns a new empty list with a count of zero, and touches
@@ -428,8 +428,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">登録したい伝票エラーメッセージ明細リスト</param>
         /// <returns>登録した伝票エラーメッセージ明細リストのレコード件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.CREATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchInsertEntry(List<BEJournalErrorMessageEntry> beInsertList)
         {
             var batchDataes = new List<BatchCommandData<BEJournalErrorMessageEntry>>()
@@ -560,8 +560,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region DeleteRef
         // 勘定科目に紐付く伝票エラーメッセージが存在するか
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectContainMasterCount(int kmkId)
         {
             var gateway = new JournalErrorMessageEntryGateway();
@@ -581,8 +581,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 指定されたMgrIdに紐付く伝票エラーメッセージが存在するか
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectContainMgrCount(int id)
         {
             var gateway = new JournalErrorMessageGateway();
@@ -599,8 +599,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 勘定科目、補助科目、節科目に当たる勘定科目が存在するか
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectContainKmkMasterCount(EntryItemType type, int id)
         {
             var gateway = new JournalErrorMessageEntryGateway();
@@ -635,8 +635,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 伝票エラーメッセージ明細参照先勘定科目更新
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkJournalErrorMessageEntry(EntryItemType type, List<int> kmkIdList)
         {
             // Null or empty input is a no-op.
@@ -726,8 +726,8 @@ namespace TORMETO.Acc.DataAccess
         /// Touches UpdateTime on headers whose lines reference the given IDs. It must run before
         /// the lines are cleared, otherwise the subquery finds no rows.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkJournalErrorMessageHeader(EntryItemType type, List<int> kmkIdList)
         {
             StringBuilder queryString = null;
@@ -806,8 +806,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 伝票エラーメッセージ明細参照先科目補助節更新
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefConnectionKmkJournalErrorMessageEntry(EntryItemType type, List<int> kmkIdList)
         {
             StringBuilder queryString = null;
@@ -860,8 +860,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 指定されたMgrIdに紐付く伝票エラーメッセージを削除する
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteMgrJournalErrorMessage(List<int> mgrIdList)
         {
             // Null or empty input is a no-op.
@@ -951,8 +951,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="type">科目区分</param>
         /// <param name="kmkIdList">削除対象勘定科目の勘定科目IDリスト</param>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefKmkJournalErrorMessage(EntryItemType type, List<int> kmkIdList)
         {
             // The header timestamps must be updated before the line references are nulled, because
@@ -963,8 +963,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // 参照削除処理で参照がなくなったデータを削除する
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteNotRefKmkJournalErrorMessage()
         {
             // エラーメッセージ明細から科目オブジェクト存在しない行を削除
@@ -975,8 +975,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // エラーメッセージ明細から科目オブジェクト存在しない行削除
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotRefKmkJournalErrorMessageEntry()
         {
             // Runs before the header purge so that headers whose last line goes here are removed
@@ -995,8 +995,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         // エラーメッセージ明細のないエラーメッセージヘッダー削除
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteNotExistsEntryJournalErrorMessageHeader()
         {
             StringBuilder queryString = new StringBuilder();
@@ -1013,8 +1013,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion DeleteRef
 
         #region SyncLog
-        [MethodExceptionAttribute(ExceptionVerbType.REGIST)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Entry)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_ModifyEntry()
         {
             // Marks both tables as modified in full, using criteria meant to cover all positive
@@ -1022,15 +1022,15 @@ namespace TORMETO.Acc.DataAccess
             var local = new LocalDatabase();
 
             // 修正
-            local.WriteSyncLog("JournalErrorMessage", SyncCommandType.Modify, "Id > 0");
+            local.WriteSyncLog("JournalErrorMessage", SyncCommandType.Update, "Id > 0");
 
             // 修正
-            local.WriteSyncLog("JournalErrorMessageEntry", SyncCommandType.Modify, "JournalErrorMessageId > 0");
+            local.WriteSyncLog("JournalErrorMessageEntry", SyncCommandType.Update, "JournalErrorMessageId > 0");
         }
         #endregion
 
-        [MethodExceptionAttribute(ExceptionVerbType.SYNC)]
-        [TransactionSupport(TransactionMode.None)]
+        [MethodExceptionAttribute(ExceptionVerbType.SyncCache)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
             var local = new LocalDatabase();

@@ -58,8 +58,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">取得時の検索条件</param>
         /// <returns>条件に合致した伝票エラーメッセージのリスト。合致するデータが無い場合は空のListを返す。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalErrorMessage> Select(BEJournalErrorMessageCondition beCondition)
         {
             return Select(beCondition, false);
@@ -71,8 +71,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得時の検索条件</param>
         /// <param name="withUpdlock">更新ロック</param>
         /// <returns>条件に合致した伝票エラーメッセージのリスト。合致するデータが無い場合は空のListを返す。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalErrorMessage> Select(BEJournalErrorMessageCondition beCondition, bool withUpdlock)            
         {
             List<BEJournalErrorMessage> list = new List<BEJournalErrorMessage>();
@@ -88,7 +88,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -122,7 +122,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, where.Parameters))
@@ -142,8 +142,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">件数を取得する際の検索条件</param>
         /// <returns>条件に合致した伝票エラーメッセージの件数。合致するデータが無い場合はゼロを返す。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.READ)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEJournalErrorMessageCondition beCondition)
         {
             JournalErrorMessageGateway gateway = new JournalErrorMessageGateway();
@@ -171,8 +171,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録したい伝票エラーメッセージの内容を含む伝票エラーメッセージ型</param>
         /// <returns>登録した伝票エラーメッセージ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.CREATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalErrorMessage Insert(BEJournalErrorMessage beInsert)
         {
             JournalErrorMessageGateway gateway = new JournalErrorMessageGateway();
@@ -204,8 +204,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除する伝票エラーメッセージ</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEJournalErrorMessage beDelete)
         {
             JournalErrorMessageGateway gateway = new JournalErrorMessageGateway();
@@ -221,8 +221,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">削除する伝票エラーメッセージのID</param>
         /// <returns>削除したデータ件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             JournalErrorMessageGateway gateway = new JournalErrorMessageGateway();
@@ -237,8 +237,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新する伝票エラーメッセージ内容を含む伝票エラーメッセージ型</param>
         /// <param name="updatedCount">更新したレコード数</param>
         /// <returns>更新した伝票エラーメッセージ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.REQUIRED)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalErrorMessage Update(BEJournalErrorMessage beUpdate, out int updatedCount)
         {
             JournalErrorMessageGateway gateway = new JournalErrorMessageGateway();
@@ -267,8 +267,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beChangeCode">更新する伝票エラーメッセージ内容を含む伝票エラーメッセージ型</param>
         /// <param name="updatedCount">更新したレコード数</param>
         /// <returns>更新した伝票エラーメッセージ</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
-        [TransactionSupport(TransactionMode.WHOLE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalErrorMessage ChangeCode(BEJournalErrorMessage beChangeCode, out int updatedCount)
         {
             // Changes only Code and UpdateTime. The other columns and the lines are left

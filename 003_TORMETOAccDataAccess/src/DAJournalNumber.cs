@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("月別自動付番カウンタ", "DAJNU", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NotRequired)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAJournalNumber : ContextBoundObject
     {
         internal const string Info = "月別自動付番カウンタ";
@@ -26,8 +26,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beJournalNumberList">月別自動付番カウンタエンティティリスト</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DatabaseShort)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDelete(List<BEJournalNumber> beJournalNumberList)
         {
             var db = new Database();
@@ -50,8 +50,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="areaUserId">エリアユーザId</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DatabaseShort)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDelete(int areaUserId)
         {
             var db = new Database();
@@ -69,8 +69,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">月別自動付番カウンタエンティティリスト</param>
         /// <returns>登録結果</returns>
-        [MethodException(ExceptionVerbType.DatabaseShort)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalNumber> BatchInsert(List<BEJournalNumber> beInsertList)
         {
             // Without input, a new empty list is returned. This also keeps the ID generator from
@@ -102,8 +102,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">月別自動付番カウンタエンティティリスト</param>
         /// <returns>更新結果</returns>
-        [MethodException(ExceptionVerbType.DatabaseShort)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalNumber> BatchUpdate(List<BEJournalNumber> beUpdateList)
         {
             // A null list is returned as null and an empty list as the same empty list. No
@@ -368,8 +368,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">月別自動付番カウンタエンティティ</param>
         /// <returns>登録結果</returns>
-        [MethodException(ExceptionVerbType.DatabaseShort)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalNumber Insert(BEJournalNumber beInsert)
         {
             throw new NotImplementedException("使っていません。");
@@ -380,8 +380,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">月別自動付番カウンタエンティティ</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DatabaseFull)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEJournalNumber beDelete)
         {
             throw new NotImplementedException("使っていません。");
@@ -392,8 +392,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">月別自動付番カウンタID</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.DatabaseFull)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
@@ -404,8 +404,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">月別自動付番カウンタ検索条件</param>
         /// <returns>月別自動付番カウンタ件数</returns>
-        [MethodException(ExceptionVerbType.DatabaseSelect)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEJournalNumberCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -475,8 +475,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">月別自動付番カウンタ検索条件</param>
         /// <param name="withUpdlock">アップデートロックの有無</param>
         /// <returns>月別自動付番カウンタリスト</returns>
-        [MethodException(ExceptionVerbType.DatabaseSelect)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalNumber> Select(BEJournalNumberCondition beCondition, bool withUpdlock)
         {
             // Reads rows matching the condition, optionally taking update locks so that a later
@@ -496,7 +496,7 @@ namespace TORMETO.Acc.DataAccess
                 // This lock hint goes right after the select phrase and before any WHERE text,
                 // because a table hint belongs after the table name. Only the SQL Server form is
                 // placed here.
-                expr.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                expr.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // where Coondition
@@ -510,7 +510,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL form goes after the WHERE text instead, because a row-locking
                 // clause must close the statement. The two branches test the same flag, so the
                 // order of the appended pieces decides which position each hint takes.
-                expr.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                expr.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = journalNumber.ExecuteReader(expr, expressionWhere.Parameters))
@@ -529,8 +529,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">月別自動付番カウンタ検索条件</param>
         /// <returns>月別自動付番カウンタリスト</returns>
-        [MethodException(ExceptionVerbType.DatabaseSelect)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalNumber> Select(BEJournalNumberCondition beCondition)
         {
             // This reads without locking. Use the overload with the lock flag when the rows will
@@ -544,8 +544,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">月別自動付番カウンタエンティティ</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>月別自動付番カウンタエンティティ</returns>
-        [MethodException(ExceptionVerbType.DatabaseUpdate)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalNumber Update(BEJournalNumber beUpdate, out int updatedCount)
         {
             JournalNumberGateway journalNumberGateway = new JournalNumberGateway();

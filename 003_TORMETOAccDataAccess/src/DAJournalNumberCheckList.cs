@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
     /// 仕訳伝票番号点検リストを取得するクラスです。
     /// </summary>
     [LoggingContext]
-    [SessionContext(SessionMode.NotUsedSession)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     class DAJournalNumberCheckList : ContextBoundObject
     {
@@ -22,8 +22,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 仕訳伝票番号点検リストに出力データが存在するか調べる
         /// </summary>
-        [TransactionSupport(TransactionMode.Supports)]
-        [MethodException(ExceptionVerbType.PreserveStackTrace)]
+        [TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Execute)]
         public virtual bool IsExist(BEAccCondition beCondition, JournalNumberMode journalNumberMode, JournalNumberAutoMode journalNumberAutoMode)
         {
             // Stays false when the query returns no row or a count of 0.
@@ -57,7 +57,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 仕訳伝票番号点検リストを取得する
         /// </summary>
-        [TransactionSupport(TransactionMode.Supports)]
+        [TransactionSupport(TransactionMode.Supported)]
         [MethodException]
         public virtual List<BEJournalNumberCheckList> Select(BEAccCondition beCondition, JournalNumberMode journalNumberMode, JournalNumberAutoMode journalNumberAutoMode)
         {

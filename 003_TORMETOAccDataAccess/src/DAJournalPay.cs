@@ -11,8 +11,8 @@ using TORMETO.Util;
 namespace TORMETO.Acc.DataAccess
 {
     [LoggingContext]
-    [ExceptionContext("給与仕訳", "DAJPY", ServerLayerType.BusinessAccess)]
-    [SessionContext(SessionMode.IgnoreContext)]
+    [ExceptionContext("給与仕訳", "DAJPY", ServerLayerType.BusinessComponent)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAJournalPay : ContextBoundObject
     {
         internal const string Info = "給与仕訳";
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beJournalPayList"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalPay> Insert(List<BEJournalPay> beJournalPayList)
         {
             // All rows go into one batch of INSERT statements executed once, so the whole list is
@@ -121,7 +121,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update8PercentTaxClass()
         {
             Database database = new Database();
@@ -144,8 +144,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="withUpdlock">同時実行を制御するかどうかの設定</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalPay> Select(bool withUpdlock)
         {
             List<BEJournalPay> beReturnList = new List<BEJournalPay>();
@@ -158,14 +158,14 @@ namespace TORMETO.Acc.DataAccess
             // the end after ORDER BY.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             // 並び順
             queryString.Append(" ORDER BY LineNumber ASC");
             // 行ロック
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // No WHERE clause is ever appended, so whereQuery.Parameters is empty and every row in
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete()
         {
             JournalPayGateway gateway = new JournalPayGateway();
@@ -261,38 +261,38 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEJournalPay> Select() { throw new NotImplementedException("使っていません。"); }
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount() { throw new NotImplementedException("使っていません。"); }
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalPay Insert(BEJournalPay beInsert) { throw new NotImplementedException("使っていません。"); }
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEJournalPay beDelete) { throw new NotImplementedException("使っていません。"); }
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int lineNumber) { throw new NotImplementedException("使っていません。"); }
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEJournalPay Update(BEJournalPay beUpdate, out int updatedCount) { throw new NotImplementedException("使っていません。"); }
 
         #endregion

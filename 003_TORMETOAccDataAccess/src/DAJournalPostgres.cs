@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 仕訳データアクセスクラス(Postgre用)
     /// </summary>
-    [SessionContext(SessionMode.MustRequireNew)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext("仕訳", "DAJNL", ServerLayerType.DataAccess)]
     [LoggingContext()]
     class DAJournalPostgres : DAJournal
@@ -52,7 +52,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat(" {0}", DatabaseFactory.GetTopForPostgeSql(1));
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             query.AppendLine(";");
             query.Append("set enable_nestloop = on;");

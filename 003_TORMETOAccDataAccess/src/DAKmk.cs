@@ -14,9 +14,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 主科目アクセスクラス
     /// </summary>
-    [TORMETO.BaseFramework.ExceptionContext(DAKmk.Info, DAKmk.ErrCode, TORMETO.BaseFramework.ServerLayerType.Primitive)]
+    [TORMETO.BaseFramework.ExceptionContext(DAKmk.Info, DAKmk.ErrCode, TORMETO.BaseFramework.ServerLayerType.DataAccess)]
     [TORMETO.BaseFramework.LoggingContext]
-    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.Default)]
+    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
     class DAKmk : System.ContextBoundObject
     {
         /// <summary>
@@ -173,7 +173,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL form of the lock hint is placed at the end of the statement after
                 // ORDER BY. The SQL Server form is added after the table alias in
                 // AppendJoinKmkQuery; both are appended whenever withUpdlock is set.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock, new string[] { "K" }));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate, new string[] { "K" }));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -299,7 +299,7 @@ namespace TORMETO.Acc.DataAccess
             // SQL Server-style table hint placed directly after "AS K". The PostgreSQL form is
             // appended at the end of the query by the caller.
             if (withUpdlock)
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             // データ種別と系統番号と形態で主科目属性に結合
             queryString.Append(" INNER JOIN ");

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
 	[ExceptionContext("勘定科目属性", "DAKAT", ServerLayerType.DataAccess)]
 	[LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
 	internal class DAKmkAttribute : ContextBoundObject
 	{
 		internal const string Info = "勘定科目属性";
@@ -79,13 +79,13 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">ロック指定</param>
         /// <returns></returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
 	    public virtual List<BEKmkAttribute> Select(BEKmkAttributeCondition beCondition, bool withUpdlock)
         {
             // The same hint is emitted twice, at two positions: once after the FROM phrase in SQL
             // Server syntax and once at the very end in PostgreSQL syntax, so one query text
             // carries the lock for either server.
-            const QueryLockHint hint = QueryLockHint.UpdLock;
+            const QueryLockHint hint = QueryLockHint.ForUpdate;
 
             List<BEKmkAttribute> entityList = new List<BEKmkAttribute>();
             KmkAttributeGateway gateway = new KmkAttributeGateway();
@@ -163,15 +163,15 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkAttribute> Select(BEKmkAttributeCondition beCondition)
         {
             // Reads without row locks.
             return Select(beCondition, false);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.SynchronizeCache)]
-        [TransactionSupport(TransactionMode.NonAutomatic)]
+        [MethodExceptionAttribute(ExceptionVerbType.SyncCache)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
             LocalDatabase database = new LocalDatabase();
@@ -186,7 +186,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="npcProductType">商品タイトルの種類</param>
         /// <returns>パターン</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> SelectPatternList(NpcProductType npcProductType)
         {
             List<int> patternList = new List<int>();
@@ -218,35 +218,35 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEKmkAttributeCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkAttribute Insert(BEKmkAttribute beInsert)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEKmkAttribute beDelete)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkAttribute Update(BEKmkAttribute beUpdate, out int updatedCount)
         {
             throw new NotImplementedException("使っていません。");
@@ -256,7 +256,7 @@ namespace TORMETO.Acc.DataAccess
         /// 同期ログにすべての更新内容を出力します。
         /// </summary>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSynclog_AllRecordUpdate()
         {
             LocalDatabase database = new LocalDatabase();
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>設定件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.ChainedTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update8PercentTaxClass()
         {
             StringBuilder builder = new StringBuilder();

@@ -10,8 +10,8 @@ using TORMETO.Acc.BusinessEntity;
 namespace TORMETO.Acc.DataAccess
 {
     [LoggingContext]
-    [ExceptionContext("勘定科目属性グループ", "DAKAG", ServerLayerType.BusinessAccess)]
-    [SessionContext(SessionMode.IgnoreContext)]
+    [ExceptionContext("勘定科目属性グループ", "DAKAG", ServerLayerType.BusinessComponent)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAKmkAttributeGroup : ContextBoundObject
     {
         internal const string Info = "勘定科目属性グループ";
@@ -26,8 +26,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>(未使用)</summary>
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEKmkAttributeGroupCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -41,7 +41,7 @@ namespace TORMETO.Acc.DataAccess
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkAttributeGroup Insert(BEKmkAttributeGroup beInsert)
         {
             throw new NotImplementedException("使っていません。");
@@ -59,7 +59,7 @@ namespace TORMETO.Acc.DataAccess
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEKmkAttributeGroup beDelete)
         {
             throw new NotImplementedException("使っていません。");
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.DataAccess
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(Int64 groupType)
         {
             throw new NotImplementedException("使っていません。");
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.DataAccess
         /// <exclude/>
         /// <permission cref="System.Security.PermissionSet">全ての呼び出し元に対し公開されます。</permission>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkAttributeGroup Update(BEKmkAttributeGroup beUpdate, out int updatedCount)
         {
             throw new NotImplementedException("使っていません。");
@@ -177,8 +177,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition"></param>
         /// <param name="withUpdlock"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkAttributeGroup> Select(BEKmkAttributeGroupCondition beCondition, bool withUpdlock)
         {
             List<BEKmkAttributeGroup> beReturnList = new List<BEKmkAttributeGroup>();
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server lock hint must follow the FROM phrase and come before any WHERE
                 // that AppendWherePhrase adds, so it is appended first.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL row lock has to come after ORDER BY, so it is appended last.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
@@ -253,8 +253,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkAttributeGroup> Select(BEKmkAttributeGroupCondition beCondition)
         {
             return Select(beCondition, false);
@@ -267,7 +267,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="subTableNames">サブテーブル名の一覧。空になることもあり得ます。</param>
         /// <returns>同期処理の結果</returns>
-        [MethodException(ExceptionVerbType.Command)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {

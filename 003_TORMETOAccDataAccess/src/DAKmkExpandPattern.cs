@@ -20,7 +20,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DAKmkExpandPattern.Info, DAKmkExpandPattern.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Off)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAKmkExpandPattern : ContextBoundObject
     {
         /// <summary>
@@ -39,8 +39,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Selectメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPattern> SelectWrapper(BEKmkExpandPatternCondition beCondition, bool withUpdlock)
         {
             var result = this.Select(beCondition, withUpdlock);
@@ -51,8 +51,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Selectメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPattern> SelectWrapper(BEKmkExpandPatternCondition beCondition)
         {
             return this.SelectWrapper(beCondition, false);
@@ -61,8 +61,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Insertメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.Wrap)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkExpandPattern InsertWrapper(BEKmkExpandPattern beInsert)
         {
             var result = this.Insert(beInsert);
@@ -76,8 +76,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Deleteメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEKmkExpandPattern beDelete)
         {
             // Entries are deleted before their pattern row, so no entry is left pointing at a
@@ -89,8 +89,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Deleteメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
             // The same order as the entity overload: entries first, then the pattern.
@@ -101,8 +101,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 科目展開パターンの削除メソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAll()
         {
             // All entries are cleared before all patterns, for the same reason as in
@@ -115,8 +115,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Updateメソッドのラッパー
         /// </summary>
-        [MethodException(ExceptionVerbType.Full)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkExpandPattern UpdateWrapper(BEKmkExpandPattern beUpdate, out int updatedCount)
         {
             // 更新前に科目展開パターン科目・税区分を削除する
@@ -173,8 +173,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Insertメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Wrap)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkExpandPatternEntry InsertEntry(BEKmkExpandPatternEntry beInsert)
         {
             var gateway = new KmkExpandPatternEntryGateway();
@@ -191,8 +191,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Selectメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPatternEntry> SelectEntry(BEKmkExpandPatternCondition beCondition, bool withUpdlock)
         {
             List<BEKmkExpandPatternEntry> result = new List<BEKmkExpandPatternEntry>();
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
             // before the WHERE clause.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.PreventOtherTransactionChange));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock clause goes at the end of the statement, after the WHERE clause.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.PreventOtherTransactionChange));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (var reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -237,8 +237,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Deleteメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteEntry(int id)
         {
             var gateway = new KmkExpandPatternEntryGateway();
@@ -248,8 +248,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 科目展開パターン情報登録バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Wrap)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchInsertEntry(List<BEKmkExpandPatternEntry> beInsertList)
         {
             // A null or empty list writes nothing and reports 0 rows.
@@ -329,8 +329,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="type">科目/税区分</param>
         /// <param name="idList">削除された科目のIdリスト</param>
-        [MethodException(ExceptionVerbType.Full)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         private void DeleteRefKmkCyuEntry(EntryItemType type, List<int> idList)
         {
             StringBuilder queryString = null;
@@ -396,8 +396,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList">削除された科目のIdリスト</param>
         /// <param name="type">科目/税区分</param>
-        [MethodException(ExceptionVerbType.Full)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefKmkCyu(EntryItemType type, List<int> idList)
         {
             // Header rows must be touched before the entries are deleted. The header UPDATE finds
@@ -412,8 +412,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList">削除された科目のIdリスト</param>
         /// <param name="type">科目/税区分</param>
-        [MethodException(ExceptionVerbType.Full)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         private void UpdateRefKmkCyuHeader(EntryItemType type, List<int> idList)
         {
             StringBuilder queryString = null;
@@ -480,8 +480,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">科目展開パターン</param>
         /// <returns>作成された科目展開パターン情報</returns>
-        [MethodException(ExceptionVerbType.Wrap)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPattern> BatchInsert(List<BEKmkExpandPattern> beInsertList)
         {
             // A null or empty list returns a new empty list and does not reserve any ids.
@@ -552,8 +552,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Selectメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPattern> Select(BEKmkExpandPatternCondition beCondition, bool withUpdlock)
         {
             List<BEKmkExpandPattern> result = new List<BEKmkExpandPattern>();
@@ -566,7 +566,7 @@ namespace TORMETO.Acc.DataAccess
             // BY.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.PreventOtherTransactionChange));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -606,7 +606,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock clause also follows ORDER BY, since it must close the statement.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.PreventOtherTransactionChange));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (var reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -621,8 +621,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Selectメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkExpandPattern> Select(BEKmkExpandPatternCondition beCondition)
         {
             return this.Select(beCondition, false);
@@ -631,8 +631,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// SelectCountメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Throw)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEKmkExpandPatternCondition beCondition)
         {
             var gateway = new KmkExpandPatternGateway();
@@ -651,8 +651,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Insertメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Wrap)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkExpandPattern Insert(BEKmkExpandPattern beInsert)
         {
             var gateway = new KmkExpandPatternGateway();
@@ -670,8 +670,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Deleteメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEKmkExpandPattern beDelete)
         {
             var gateway = new KmkExpandPatternGateway();
@@ -681,8 +681,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Deleteメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.WrapWithMessage)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             var gateway = new KmkExpandPatternGateway();
@@ -692,8 +692,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// Updateメソッド
         /// </summary>
-        [MethodException(ExceptionVerbType.Full)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkExpandPattern Update(BEKmkExpandPattern beUpdate, out int updatedCount)
         {
             var gateway = new KmkExpandPatternGateway();

@@ -11,7 +11,7 @@ using TORMETO.Acc.BusinessEntity;
 namespace TORMETO.Acc.DataAccess
 {
   [ExceptionContext("科目メモ", "DAKMM", ServerLayerType.DataAccess)]
-  [SessionContext(SessionMode.Server)]
+  [SessionContext(SessionMode.FullAuto)]
   [LoggingContext()]
   class DAKmkMemo : ContextBoundObject
   {
@@ -23,8 +23,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="kmkId"></param>
     /// <returns></returns>
-    [MethodExceptionAttribute(ExceptionVerbType.DataAccess)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int DeleteByKmkId(int kmkId)
     {
       // The column name is passed through to the DELETE filter and the sync log text, so it must
@@ -37,8 +37,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="hojoId"></param>
     /// <returns></returns>
-    [MethodExceptionAttribute(ExceptionVerbType.DataAccess)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int DeleteByHojoId(int hojoId)
     {
       return this.DeleteByParentId(hojoId, "HojoId");
@@ -76,8 +76,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="kmkIds"></param>
     /// <returns></returns>
-    [MethodExceptionAttribute(ExceptionVerbType.DataAccess)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int BatchDeleteByKmkId(IEnumerable<int> kmkIds)
     {
       return this.BatchDelete(kmkIds, "KmkId");
@@ -88,8 +88,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="hojoIds"></param>
     /// <returns></returns>
-    [MethodExceptionAttribute(ExceptionVerbType.DataAccess)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual int BatchDeleteByHojoId(IEnumerable<int> hojoIds)
     {
       return this.BatchDelete(hojoIds, "HojoId");
@@ -137,8 +137,8 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     /// <param name="beKmkMemoList"></param>
     /// <returns></returns>
-    [MethodExceptionAttribute(ExceptionVerbType.None)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual List<BEKmkMemo> BatchInsert(List<BEKmkMemo> beKmkMemoList)
     {
       if (beKmkMemoList == null || beKmkMemoList.Count == 0)
@@ -223,8 +223,8 @@ namespace TORMETO.Acc.DataAccess
     }
 
     // 指定された条件に合致するデータを取得する
-    [MethodExceptionAttribute(ExceptionVerbType.IllegalParameter)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual List<BEKmkMemo> Select(BEKmkMemoCondition beCondition, bool withUpdlock)
     {
       List<BEKmkMemo> beList = new List<BEKmkMemo>();
@@ -241,11 +241,11 @@ namespace TORMETO.Acc.DataAccess
       // SQL Server takes its lock hint after the table name, before WHERE, while PostgreSQL takes
       // its hint after WHERE; so the lock text is appended in two places, each for one database.
       if (withUpdlock)
-        commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLockAndNowait));
+        commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
       if (beCondition != null)
         AppendWherePhrase(whereQuery, beCondition);
       if (withUpdlock)
-        commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLockAndNowait));
+        commandText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
       using (IDataReader reader = gateway.ExecuteReader(commandText, whereQuery.Parameters))
       {
         while (reader.Read())
@@ -254,16 +254,16 @@ namespace TORMETO.Acc.DataAccess
       return beList;
     }
     // 指定された条件に合致するデータを取得する
-    [MethodExceptionAttribute(ExceptionVerbType.IllegalParameter)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual List<BEKmkMemo> Select(BEKmkMemoCondition beCondition)
     {
       return this.Select(beCondition, false);
     }
 
     // 新規追加を行う
-    [MethodExceptionAttribute(ExceptionVerbType.None)]
-    [TransactionSupport(TransactionMode.Auto)]
+    [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+    [TransactionSupport(TransactionMode.Required)]
     public virtual BEKmkMemo Insert(BEKmkMemo beInsert)
     {
       KmkMemoGateway gateway = new KmkMemoGateway();

@@ -9,12 +9,12 @@ using TORMETO.Acc.BusinessEntity;
 namespace TORMETO.Acc.DataAccess
 {
   [ExceptionContext("主科目", "DAKMK", ServerLayerType.DataAccess)]
-  [SessionContext(SessionMode.Server)]
+  [SessionContext(SessionMode.FullAuto)]
   [LoggingContext()]
   class DAKmkPostgres : DAKmk
   {
     [MethodExceptionAttribute()]
-    [TransactionSupport(TransactionMode.Auto)]
+    [TransactionSupport(TransactionMode.Required)]
     public override int AdjustCodeLengthFillZero(int codeLength, int underDigits, bool fillZero)
     {
       StringBuilder commandText = new StringBuilder();

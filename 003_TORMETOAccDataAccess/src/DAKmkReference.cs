@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
     [ExceptionContext("科目関連情報", "DAKRF", ServerLayerType.DataAccess)]
     [LoggingContext()]
-    [SessionContext(SessionMode.Free)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAKmkReference : ContextBoundObject
     {
         internal const string Info = "科目関連情報";
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録するデータが格納されたフィールドを保有するオブジェクトです。</param>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void InsertForKmk(BEKmk beInsert)
         {
             // The new id is written back to the entity before the insert, so the caller can see
@@ -151,7 +151,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void InsertForHojo(BEHojo beInsert)
         {
             beInsert.KmkReferenceId = new DAIdGenerator().New("KmkReference");
@@ -225,14 +225,14 @@ namespace TORMETO.Acc.DataAccess
         /// 科目テーブルの削除に合わせて、KmkReferenceテーブルからも削除します。
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteForKmk(int kmkId)
         {
             this.Delete(kmkId, IdType.Kmk);
         }
 
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void DeleteForHojo(int hojoId)
         {
             this.Delete(hojoId, IdType.Hojo);
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.DataAccess
         #region データ更新
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateForKmk(BEKmk beUpdate)
         {
             // The Kmk Id selects the rows; a value of 0 leaves the table unchanged.
@@ -279,7 +279,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateForHojo(BEHojo beUpdate)
         {
             this.Update(beUpdate.Id, IdType.Hojo, (IRelationalKmkId)beUpdate, beUpdate.UpdateTime);
@@ -371,7 +371,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdateEnumerable">更新する科目を格納したコレクション</param>
         /// <param name="updateTime">更新日時</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchUpdateForKmk(IEnumerable<BEKmk> beUpdateEnumerable, DateTime updateTime)
         {
             // Pairs each Kmk's Id with its reference fields. Entities with Id 0 are skipped in
@@ -385,7 +385,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdateEnumerable">更新する補助を格納したコレクション</param>
         /// <param name="updateTime">更新日時</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchUpdateForHojo(IEnumerable<BEHojo> beUpdateEnumerable, DateTime updateTime)
         {
             BatchUpdate(beUpdateEnumerable.Select(beUpdate => PTuple.Create(beUpdate.Id, (IRelationalKmkId)beUpdate)), IdType.Hojo, updateTime);
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">登録した件数</param>
         /// <returns>配列の中身を登録した処理が格納されているList</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkReference> BatchInsert(List<BEKmkReference> beInsertList, out int insertedCount)
         {
             // Null or empty input returns a new empty list, not the argument, and nothing is
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数(out)</param>
         /// <returns>受け取ったリスト</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkReference> BatchUpdate(List<BEKmkReference> beUpdateList, out int updatedCount)
         {
             // Null or empty input returns the argument as it was, so a null list comes back as
@@ -661,7 +661,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkConnectionItemType">更新を行うレコード</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkReference Update(KmkConnectionItemType kmkConnectionItemType, BEKmkReference beUpdate, out int updatedCount)
         {
             var queryString = new StringBuilder();
@@ -786,7 +786,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkConnectionItemType">更新を行うレコード</param>
         /// <returns>更新された件数</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Update(KmkConnectionItemType kmkConnectionItemType)
         {
             var queryString = new StringBuilder();

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 {
     /// <summary>科目参照ロックのデータアクセス クラス</summary>
     [LoggingContext]
-    [SessionContext(SessionMode.Any)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     internal class DAKmkWindLock : ContextBoundObject
     {
@@ -28,7 +28,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">登録件数。</param>
         /// <returns>登録した科目参照ロック情報。</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkWindLock> BatchInsert(List<BEKmkWindLock> beInsertList, out int insertedCount)
         {
             // An empty or null list returns a new empty list and a count of zero without touching
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkId">科目ＩＤ。</param>
         /// <returns>件数。</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteByKmkId(int kmkId)
         {
             return BatchDeleteByParentId(kmkId, "KmkId");
@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="mgrId">マスタ分類ＩＤ。</param>
         /// <returns>件数。</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteByMgrId(int mgrId)
         {
             return BatchDeleteByParentId(mgrId, "MgrId");
@@ -154,7 +154,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="kmkIds">科目ＩＤセット。</param>
         /// <returns>件数。</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDelete(IEnumerable<int> kmkIds)
         {
             int deleteCount = 0;
@@ -195,8 +195,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックの件数を取得します。</summary>
         /// <param name="beCondition">科目参照ロック抽出条件クラス</param>
         /// <returns>件数</returns>
-        [MethodException(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEKmkWindLockCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックを追加します。<br/></summary>
         /// <param name="beInsert">追加する科目参照ロック</param>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkWindLock Insert(BEKmkWindLock beInsert)
         {
             throw new NotImplementedException("使っていません。");
@@ -212,7 +212,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックを削除します。<br/></summary>
         /// <param name="beDelete">削除する科目参照ロック</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEKmkWindLock beDelete)
         {
             throw new NotImplementedException("使っていません。");
@@ -220,7 +220,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックを削除します。<br/></summary>
         /// <param name="id">科目参照ロックＩＤ。</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
@@ -230,7 +230,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数。</param>
         /// <returns>確定した科目参照ロック情報。</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEKmkWindLock Update(BEKmkWindLock beUpdate, out int updatedCount)
         {
             throw new NotImplementedException("使っていません。");
@@ -238,8 +238,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>キャッシュデータの再構成を実行します。</summary>
         /// <param name="subTableNames">調査対象子テーブル名。</param>
         /// <returns>再構成したレコードの件数。</returns>
-        [MethodException(ExceptionVerbType.QueryByCache)]
-        [TransactionSupport(TransactionMode.None)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int SyncCache(params string[] subTableNames)
         {
             throw new NotImplementedException("使っていません。");
@@ -286,8 +286,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックを検索します。</summary>
         /// <param name="beCondition">科目参照ロック抽出条件クラス</param>
         /// <returns>科目参照ロックリスト</returns>
-        [MethodException(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkWindLock> Select(BEKmkWindLockCondition beCondition, bool withUpdlock)
         {
             var bss = new List<BEKmkWindLock>();
@@ -308,7 +308,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server hint goes right after the FROM part, before WHERE, because that
                 // dialect takes the hint on the table.
-                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL hint has to come at the end of the statement, after WHERE; each
                 // call is placed for its own dialect.
-                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(buffer, whereQuery.Parameters))
@@ -338,8 +338,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>科目参照ロックを検索します。</summary>
         /// <param name="beCondition">科目参照ロック抽出条件クラス</param>
         /// <returns>科目参照ロックリスト</returns>
-        [MethodException(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEKmkWindLock> Select(BEKmkWindLockCondition beCondition)
         {
             return Select(beCondition, false);

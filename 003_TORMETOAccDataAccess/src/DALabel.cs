@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 {
     /// <summary>フセンのデータアクセスクラス</summary>
     [LoggingContext]
-    [SessionContext(SessionMode.Any)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     internal class DALabel : ContextBoundObject
     {
@@ -64,8 +64,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>フセンを検索します。</summary>
         /// <param name="beCondition">フセン抽出条件クラス</param>
         /// <returns>フセンリスト</returns>
-        [MethodException(ExceptionVerbType.Query)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BELabel> Select(BELabelCondition beCondition, bool withUpdlock)
         {
             List<BELabel> bss = new List<BELabel>();
@@ -78,7 +78,7 @@ namespace TORMETO.Acc.DataAccess
             // 行ロックのヒント句
             if (withUpdlock)
             {
-                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -108,7 +108,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The PostgreSQL lock hint follows ORDER BY, so it must stay the last part
                 // appended.
-                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                buffer.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var reader = gateway.ExecuteReader(buffer, whereQuery.Parameters))
@@ -127,7 +127,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数。</param>
         /// <returns>確定したフセン情報。</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BELabel> BatchUpdate(List<BELabel> beLabels, out int updatedCount)
         {
             var db = new Database();

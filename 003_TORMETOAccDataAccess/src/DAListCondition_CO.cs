@@ -13,8 +13,8 @@ namespace TORMETO.Acc.DataAccess
 {
 	//コンポーネントサービス用
 	// DA:CSのソースからデータアクセスメソッドを自動生成します。CO編集後は再生成しません。
-	[ExceptionContextAttribute(DAListCondition.Info, DAListCondition.ErrCode, ServerLayerType.DataAccessObject)]
-	[SessionContextAttribute(SessionMode.Normal)]
+	[ExceptionContextAttribute(DAListCondition.Info, DAListCondition.ErrCode, ServerLayerType.DataAccess)]
+	[SessionContextAttribute(SessionMode.FullAuto)]
 	[LoggingContextAttribute()]
 	internal partial class DAListCondition : ContextBoundObject
 	{
@@ -64,8 +64,8 @@ namespace TORMETO.Acc.DataAccess
                 beCondition.IdCollection);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEListConditionEntry> SelectEntry(BEListConditionCondition beCondition,
             bool withUpdlock)
         {
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLockTx));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLockTx));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(
@@ -115,22 +115,22 @@ namespace TORMETO.Acc.DataAccess
             return beReturnList;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEListConditionEntry> SelectEntry(BEListConditionCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEListConditionEntry InsertEntry(BEListConditionEntry beInsert)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteEntry(int id)
         {
             var gateway = new ListConditionEntryGateway();
@@ -139,14 +139,14 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteEntry()
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int BatchInsertEntry(List<BEListConditionEntry> beInsertList)
         {
 
@@ -225,8 +225,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region wrapper
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEListCondition> SelectWrapper(BEListConditionCondition beCondition, bool withUpdlock)
         {
             List<BEListCondition> beReturnList = this.Select(beCondition, withUpdlock);
@@ -235,15 +235,15 @@ namespace TORMETO.Acc.DataAccess
             return beReturnList;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEListCondition> SelectWrapper(BEListConditionCondition beCondition)
         {
             return this.SelectWrapper(beCondition, false);
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEListCondition InsertWrapper(BEListCondition beInsert)
         {
             // Insert assigns the new Id, so that Id must be copied into every entry before the
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEListCondition beDelete)
         {
             DeleteEntry(beDelete.Id);
@@ -270,14 +270,14 @@ namespace TORMETO.Acc.DataAccess
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
             throw new NotImplementedException("使っていません。");
         }
 
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEListCondition UpdateWrapper(BEListCondition beUpdate,  out int updatedCount)
         {
             DeleteEntry(beUpdate.Id);
@@ -347,14 +347,14 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEListCondition> Select(BEListConditionCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");

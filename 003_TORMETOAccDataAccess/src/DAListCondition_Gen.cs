@@ -61,8 +61,8 @@ namespace TORMETO.Acc.DataAccess {
 		/// <param name="withUpdlock">行ロック設定フラグ。</param>
 		/// <returns>一覧表出力パターンリスト。</returns>
 		//ストアドプロシージャを呼ばない場合の条件検索
-		[MethodExceptionAttribute(ExceptionVerbType.Read)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual List<BEListCondition> Select(BEListConditionCondition beCondition, bool withUpdlock) {
 			List<BEListCondition> beReturnList = new List<BEListCondition>();
 
@@ -76,7 +76,7 @@ namespace TORMETO.Acc.DataAccess {
 			// The SQL Server hint follows the FROM phrase and the PostgreSQL hint ends the query,
 			// so only the hint for the active database should yield text.
 			if (withUpdlock) {
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLockTx));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (beCondition != null) {
@@ -102,7 +102,7 @@ namespace TORMETO.Acc.DataAccess {
 			}
 
 			if (withUpdlock) {
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLockTx));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters)) {
@@ -118,8 +118,8 @@ namespace TORMETO.Acc.DataAccess {
 		/// </summary>
 		/// <param name="beCondition">検索条件。</param>
 		/// <returns>検索件数。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Read)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual int SelectCount(BEListConditionCondition beCondition) {
 			ListConditionGateway gateway = new ListConditionGateway();
 
@@ -142,7 +142,7 @@ namespace TORMETO.Acc.DataAccess {
 		/// <param name="beInsert">登録データが格納された一覧表出力パターン。</param>
 		/// <returns>登録データ。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual BEListCondition Insert(BEListCondition beInsert) {
             // A new Id is taken from the ListCondition sequence on every call, replacing any Id
             // already set on beInsert.
@@ -172,7 +172,7 @@ namespace TORMETO.Acc.DataAccess {
 		/// <param name="beDelete">削除する一覧表出力パターンリストのキー情報が格納されているクラス。</param>
 		/// <returns>削除できた削除件数。1が返れば正常。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual int Delete(BEListCondition beDelete) {
             ListConditionGateway gateway =
 				new ListConditionGateway();
@@ -190,7 +190,7 @@ namespace TORMETO.Acc.DataAccess {
 		/// <param name="updatedCount">更新結果 0:変更失敗</param>
 		/// <returns>最新化された一覧表出力パターンリスト。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupportAttribute(TransactionMode.Requires)]
+		[TransactionSupportAttribute(TransactionMode.Required)]
 		public virtual BEListCondition Update(BEListCondition beUpdate, out int updatedCount) {
             ListConditionGateway gateway =
 				new ListConditionGateway();

@@ -16,9 +16,9 @@ namespace TORMETO.Acc.DataAccess
     /// whose status is not 1 and whose errorCode is "01" gives an empty list; any other failure
     /// throws.
     /// </summary>
-    [ExceptionContext("MoneyLook口座情報", "DAMLS", ServerLayerType.DataAccessLayer)]
+    [ExceptionContext("MoneyLook口座情報", "DAMLS", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Nothing)]
+    [SessionContext(SessionMode.FullAuto)]
     class DAMLSource : ContextBoundObject
     {
         internal const string Info = "MoneyLook口座情報";
@@ -29,8 +29,8 @@ namespace TORMETO.Acc.DataAccess
             NotFound
         }
 
-        [MethodException(ExceptionVerbType.Normal)]
-        [TransactionSupport(TransactionMode.Nothing)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEMLBankSource> SelectBank(IExternalApiAccessor accessor)
         {
             var accessTokenResult = accessor.GetAccessToken();
@@ -108,8 +108,8 @@ namespace TORMETO.Acc.DataAccess
             return result;
         }
 
-        [MethodException(ExceptionVerbType.Normal)]
-        [TransactionSupport(TransactionMode.Nothing)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEMLCardSource> SelectCard(IExternalApiAccessor accessor)
         {
             var accessTokenResult = accessor.GetAccessToken();

@@ -17,8 +17,8 @@ namespace TORMETO.Acc.DataAccess
         /// 一括タグ削除： 金流訂正仕訳タグ
         /// </summary>
         /// <param name="beCondition"></param>
-        [MethodExceptionAttribute(ExceptionVerbType.M26)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchEraseLabel_CashFlow(BEMaintenanceJournalCondition beCondition)
         {
             // The headers touched are those with a remark row whose LabelId is not null. They also
@@ -83,8 +83,8 @@ namespace TORMETO.Acc.DataAccess
         /// 一括スタンプ解除
         /// </summary>
         /// <param name="beCondition"></param>
-        [MethodExceptionAttribute(ExceptionVerbType.M26)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchEraseStamp(BEMaintenanceJournalCondition beCondition)
         {
             var subQuerySelectId = CreateSubQuery_SelectHeaderId(beCondition, "JournalData", "JournalHeader");
@@ -209,8 +209,8 @@ namespace TORMETO.Acc.DataAccess
         #region 伺書パターン削除
 
         //伺書パターン数取得
-        [MethodExceptionAttribute(ExceptionVerbType.M00)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public int GetCountUkagaiPattern()
         {
             // COUNT comes back as a boxed int, which the cast relies on.
@@ -220,8 +220,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         //未使用の伺書パターン削除
-        [MethodExceptionAttribute(ExceptionVerbType.M03)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteUkagaiPattern()
         {
             // These are pattern ids that no approval header refers to. The same text is used as
@@ -245,8 +245,8 @@ namespace TORMETO.Acc.DataAccess
         #region 伺書タグ
 
         //一括タグ削除
-        [MethodExceptionAttribute(ExceptionVerbType.M02)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public void BatchDeleteLabelUkagai(BEMaintenanceUkagaiCondition beCondition)
         {
             // A single timestamp is taken so the header and its remark rows get the same
@@ -312,8 +312,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         //一括削除時削除対象件数取得
-        [MethodExceptionAttribute(ExceptionVerbType.M00)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public int GetCountUkagai(BEMaintenanceUkagaiCondition beCondition)
         {
             StringBuilder queryBuffer = new StringBuilder();
@@ -329,8 +329,8 @@ namespace TORMETO.Acc.DataAccess
         }
 
         //伺書削除
-        [MethodExceptionAttribute(ExceptionVerbType.M03)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteUkagai(BEMaintenanceUkagaiCondition beCondition)
         {
             //伺書データ削除
@@ -390,8 +390,8 @@ namespace TORMETO.Acc.DataAccess
         #region 資金プランパターン
 
         //資金プランパターン一括削除
-        [MethodExceptionAttribute(ExceptionVerbType.M26)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Modify)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteAnalysisPattern(List<int> idList)
         {
             // An empty list means every pattern is deleted. Each step then runs without a WHERE

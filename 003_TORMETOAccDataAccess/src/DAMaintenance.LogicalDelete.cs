@@ -160,8 +160,8 @@ namespace TORMETO.Acc.DataAccess
             return new Database().ExecuteCommand(sb.ToString(), whereQuerySelectId.Parameters.ToArray());
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.ThrowKnownException)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         /// <summary>
         /// 通常 仕訳の削除
         /// </summary>
@@ -183,8 +183,8 @@ namespace TORMETO.Acc.DataAccess
             return this.LogicalDeleteJournalHeader_Normal(beCondition, beComp, deleteUser, now);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.ThrowKnownException)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         /// <summary>
         /// キャッシュフロー修正仕訳の削除
         /// </summary>
@@ -425,8 +425,8 @@ namespace TORMETO.Acc.DataAccess
             return (int)new Database().ExecuteScalar(sb.ToString(), whereQuery.Parameters.ToArray());
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.DoNoting)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         /// <summary>
         /// 物理削除の対象となる仕訳件数の取得
         /// </summary>
@@ -440,8 +440,8 @@ namespace TORMETO.Acc.DataAccess
             return this.SelectPhysicalDeleteTargetCount_Normal(beCondition, beComp.JournalLockDate, firstAfterYearJournalDate);
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.DoNoting)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         /// <summary>
         /// 物理削除の対象となる仕訳件数の取得
         /// </summary>

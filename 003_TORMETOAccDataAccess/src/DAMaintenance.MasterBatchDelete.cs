@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beKmkList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchUpdateKmkGroupLevel_ReferKmk(List<BEKmk> beKmkList)
         {
@@ -67,7 +67,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beKmkList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchUpdateKmkGroupId_ReferKmk(List<BEKmk> beKmkList)
         {
@@ -179,7 +179,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">削除対象のKmkId</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteKmk(List<int> kmkIdList)
         {
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 補助科目から参照されていないHojoUnionテーブルのレコードの削除を行います。
         /// </summary>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchDeleteHojoUnion()
         {
@@ -267,7 +267,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="hojoIdList">補助科目IDリスト</param>
         /// <param name="hojoType">補助区分</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteRefMaster_ReferHojo(string tableName, List<int> hojoIdList, HojoType hojoType)
         {
@@ -337,7 +337,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteHojo(List<int> idList)
         {
@@ -370,7 +370,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>削除件数</returns>
         /// <remarks></remarks>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteBankTransfer_NotReferHojo()
         {
@@ -401,7 +401,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="hojoIdList"></param>
         /// <param name="hojoType"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchClearRefMasterId_ReferHojo(string tableName, List<int> hojoIdList, HojoType hojoType)
         {
@@ -560,7 +560,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 補助科目を参照している科目メモで、補助科目情報が見つからないレコードを削除します。
         /// </summary>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteKmkMemo_Kmk()
         {
@@ -580,7 +580,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="hojoTypeList">削除する補助科目の補助区分リスト</param>
         /// <returns>削除レコード数</returns>
-        [MethodException(ExceptionVerbType.Read)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteKmkMemo_Hojo(List<HojoType> hojoTypeList)
         {
@@ -609,7 +609,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteBu(List<int> idList)
         {
@@ -643,7 +643,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="tableName">削除対象テーブル名</param>
         /// <param name="idList">部門IDリスト</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteRefMaster_ReferBu(string tableName, List<int> idList)
         {
@@ -726,7 +726,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="tableName">部門参照テーブル名</param>
         /// <param name="buIdList">部門IDリスト</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public int BatchClearRefMasterId_ReferBu(string tableName, List<int> buIdList)
         {
@@ -838,7 +838,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteBuGroup(List<int> idList)
         {

@@ -111,8 +111,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition"></param>
         /// <param name="beComp"></param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int PhysicalDeleteJournal_Normal(BEMaintenanceJournalCondition beCondition, BEComp beComp)
         {
             // The history cut-off is computed once so every table in this call is filtered by the
@@ -148,8 +148,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition"></param>
         /// <param name="beComp"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int PhysicalDeleteJournal_CashFlow(BEMaintenanceJournalCondition beCondition, BEComp beComp)
         {
             // Cash-flow journals have no allocation step. Only the Rem and Data detail tables and
@@ -433,8 +433,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="toDate"></param>
         /// <param name="beComp"></param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchEraseLogicalDeletedData_Normal(IntDate fromDate, IntDate toDate, BEComp beComp)
         {
             // This runs as one transaction. If any later statement fails, all of the detail,
@@ -469,8 +469,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="toDate"></param>
         /// <param name="beComp"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.ThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchEraseLogicalDeletedData_CashFlow(IntDate fromDate, IntDate toDate, BEComp beComp)
         {
             // Cash-flow erasing touches only the Rem and Data detail tables and the header. There
@@ -494,8 +494,8 @@ namespace TORMETO.Acc.DataAccess
         /// マスタテーブルの負担部門IDをすべてクリアする
         /// コンバージョンとマスタ書き出し用
         /// </summary>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public void ClearMasterOrgId()
         {         
             // One @OrgId and one @UpdateTime are shared by every UPDATE in the batch, so all
@@ -552,8 +552,8 @@ namespace TORMETO.Acc.DataAccess
         /// ClearMasterOrgIdメソッドで発生したデータ更新に対応する同期キュー情報を書く
         /// </summary>
         /// <param name="tableNames"></param>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_ClearMasterOrgId(IEnumerable<string> tableNames)
         {
             // Every table in the list gets one sync record in the local database.
@@ -570,8 +570,8 @@ namespace TORMETO.Acc.DataAccess
         /// 指定された科目Idリストにて、削除処理を行う
         /// </summary>
         /// <param name="kmkIdList">科目Idリスト</param>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDeleteRefMaster_ReferKmk(string tableName, List<int> kmkIdList)
         {
             // The Ids are handled in batches of at most 2000 to keep each IN list's parameter
@@ -613,8 +613,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="tableName">対象のテーブル名</param>
         /// <param name="kmkIdList">リストの所属を行う科目Idリスト</param>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchClearRefMasterId_ReferKmk(string tableName, List<int> kmkIdList)
         {
             // This uses the same 2000-Id batching as the delete. An empty list updates nothing and
@@ -671,8 +671,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目Idリスト</param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchClearAndDeleteJournalPay_ReferKmk(List<int> kmkIdList)
         {
             // The Dr and Cr column sets are kept in matching order, one set per side of the entry.
@@ -694,8 +694,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目Idリスト</param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchClearAndDeleteRemEntry_ReferKmk(List<int> kmkIdList)
         {
             // Each side clears only its own account column, using that column both as the key and
@@ -716,8 +716,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="kmkIdList">科目Idリスト</param>
         /// <returns>処理件数</returns>
-        [MethodException(ExceptionVerbType.WriteLogAndThrowException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchClearRefMasterIds_KmkReference(List<int> kmkIdList)
         {
             //参照されているマスタを科目値に戻しておく（ここから）

@@ -147,8 +147,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 科目データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseKmk()
         {
             this.WriteSyncLog_BCKmk();
@@ -164,8 +164,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 補助科目データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseHojo()
         {
             this.WriteSyncLog_BCHojo();
@@ -180,8 +180,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 部門データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseMgr()
         {
             this.WriteSyncLog_BCMgr();
@@ -198,8 +198,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 銀行データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseBu()
         {
             this.WriteSyncLog_BCBu();
@@ -214,8 +214,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 銀行グループデータの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseBuGroup()
         {
             this.WriteSyncLog_BCBuGroup();
@@ -225,8 +225,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 部門グループデータの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseMgrGroup()
         {
             this.WriteSyncLog_BCMgrGroup();
@@ -235,8 +235,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 振分パターンデータの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseRem()
         {
             this.WriteSyncLog_BCRem();
@@ -245,8 +245,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 自動仕訳データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseAuto()
         {
             this.WriteSyncLog_BCAuto();
@@ -255,8 +255,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 付箋データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseReserve()
         {
             this.WriteSyncLog_BCReserve();
@@ -265,8 +265,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 仕訳整合データの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseJournalErrorMessage()
         {
             this.WriteSyncLog_BCJournalErrorMessage();
@@ -275,8 +275,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 預り金集計パターンデータの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseUkagaiPattern()
         {
             this.WriteSyncLog_BCUkagaiPattern();
@@ -285,8 +285,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 預り金集計パターンデータの初期化前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_InitializeUkagaiDesign()
         {
             this.WriteSyncLog_BCUkagaiPattern();
@@ -295,8 +295,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 伝票タイトルの初期化前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_InitializePaperTitle()
         {
             this.WriteSyncLog_BCPaperTitle();
@@ -305,8 +305,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 科目・補助科目メモの削除前の同期情報ログ出力バッチ
         /// </summary>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void WriteSyncLog_BatchEraseKmkMemo()
         {
             this.WriteSyncLog_BCKmk();
@@ -319,8 +319,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fromDate">期間(開始日)</param>
         /// <param name="toDate">期間(終了日)</param>
         /// <param name="productType">法人税用か、消費税用か</param>
-        [MethodException(ExceptionVerbType.Fatal)]
-        [TransactionSupport(TransactionMode.NestIndependent)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateTaxKmk(IntDate fromDate, IntDate toDate, NpcProductType productType)
         {
             new Database().ExecuteCommand(

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute(Info, ErrCode, ServerLayerType.DataAccess)]
     [LoggingContextAttribute()]
-    [SessionContextAttribute(SessionMode.ReadOnly)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal partial class DAMaintenance : ContextBoundObject
     {
         #region  定数
@@ -42,8 +42,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="journalNumberAutoMode">伝票番号自動採番のモード。</param>
         /// <param name="beAreaUserList">入力担当者に絞る場合の、地区担当者リスト。</param>
         /// <returns>影響を受けた行数。</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int UpdateJournalNumber(
             BEJournalNumber beJournalNumber, JournalNumberAutoMode journalNumberAutoMode, List<BEAreaUser> beAreaUserList)
         {
@@ -238,8 +238,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="toDate">終了年月日。</param>
         /// <param name="beComp">会社情報</param>
         /// <returns>対象の伝票件数</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int GetApproveTargetCount_Normal(BEApproval beApproval, IntDate fromDate, IntDate toDate,
             BEComp beComp)
         {
@@ -267,8 +267,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="toDate">終了年月日。</param>
         /// <param name="beComp">会社情報</param>
         /// <returns>対象の伝票件数</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int GetApproveTargetCount_CashFlow(BEApproval beApproval, IntDate fromDate, IntDate toDate,
             BEComp beComp)
         {
@@ -510,8 +510,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fromDate">日付From。</param>
         /// <param name="toDate">日付To。</param>
         /// <param name="beComp">会社の設定情報。</param>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
 
         public int ApproveJournal_Normal(BEApproval beApproval, IntDate fromDate, IntDate toDate,
             BEComp beComp)
@@ -537,8 +537,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fromDate">日付From。</param>
         /// <param name="toDate">日付To。</param>
         /// <param name="beComp">会社の設定情報。</param>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
 
         public int ApproveJournal_CashFlow(BEApproval beApproval, IntDate fromDate, IntDate toDate,
             BEComp beComp)
@@ -646,8 +646,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="approvalAreaUserId">承認担当者ID</param>
         /// <param name="beComp">会社設定</param>
         /// <returns>更新された件数</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.ReplaceToApplicationException)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public int ApproveBudget(List<NpcBudgetType> npcBudgetTypes, ApprovalRank approvalRank, int approvalAreaUserId, BEComp beComp)
         {
             StringBuilder commandText = new StringBuilder();
@@ -751,8 +751,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">メンテナンスの抽出条件</param>
         /// <param name="journalLockDate">ベースマスタの処理ロック日付。</param>
         /// <returns>対象件数。</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.None)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public int SelectLogicalDeleteTargetCount_Normal(BEMaintenanceJournalCondition beCondition, IntDate journalLockDate)
         {
             // 削除できる取引取消IDのサブクエリを作成
@@ -782,8 +782,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">メンテナンスの抽出条件</param>
         /// <param name="journalLockDate">ベースマスタの処理ロック日付。</param>
         /// <returns>対象件数。</returns>
-        [MethodExceptionAttribute(VerbType = ExceptionVerbType.None)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(VerbType = ExceptionVerbType.Execute)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public int SelectLogicalDeleteTargetCount_CashFlow(BEMaintenanceJournalCondition beCondition, IntDate journalLockDate)
         {
             StringBuilder CommandText = new StringBuilder();

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute("データの保守", "DAMAT", ServerLayerType.DataAccess)]
     [LoggingContextAttribute()]
-    [SessionContextAttribute(SessionMode.None)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal class DAMaintenancePostgres : DAMaintenance
     {
         /// <summary>

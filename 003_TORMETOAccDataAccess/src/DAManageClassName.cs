@@ -17,7 +17,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[
 		ExceptionContext(DAManageClassName.Info, DAManageClassName.ErrCode, ServerLayerType.DataAccess),
-		SessionContext(SessionMode.Server),
+		SessionContext(SessionMode.FullAuto),
 		LoggingContext
 	]
 	internal class DAManageClassName : ContextBoundObject
@@ -72,7 +72,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The SQL Server hint goes before WHERE; the PostgreSQL hint is added after ORDER
 				// BY further down.
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UPDLOCK));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			if (beCondition != null) AppendWherePhrase(whereQuery, beCondition);
 
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
 			{
 				// Must stay after ORDER BY, where PostgreSQL expects a row-lock clause.
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UPDLOCK));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))

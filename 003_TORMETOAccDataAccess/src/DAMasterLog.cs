@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
     [
     ExceptionContext("マスター履歴", "DAMLG", ServerLayerType.DataAccess),
     LoggingContext,
-    SessionContext(SessionMode.QueueOrPassThrough)
+    SessionContext(SessionMode.FullAuto)
     ]
     internal class DAMasterLog : ContextBoundObject
     {
@@ -82,8 +82,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertedCount">登録に成功したレコード件数</param>
         /// <returns>引数と同じ</returns>
         [
-        MethodException(ExceptionVerbType.Add),
-        TransactionSupport(TransactionMode.Auto)
+        MethodException(ExceptionVerbType.Insert),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEMasterLog> BatchInsert(List<BEMasterLog> beInsertList, bool isAutoSettingUpdateTime,
             out int insertedCount)
@@ -236,8 +236,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="areaUserId">地区ユーザID</param>
         [
-        MethodException(ExceptionVerbType.Read),
-        TransactionSupport(TransactionMode.Auto)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual bool ContainsAreaUserId(int areaUserId)
         {
@@ -273,8 +273,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region SelectCount
         [
-        MethodException(ExceptionVerbType.Read),
-        TransactionSupport(TransactionMode.Auto)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int SelectCount(BEMasterLogCondition beCondition)
         {
@@ -289,8 +289,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">取得条件</param>
         [
-       MethodException(ExceptionVerbType.Read),
-        TransactionSupport(TransactionMode.Auto)
+       MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEMasterLog> Select(BEMasterLogCondition beCondition)
         {
@@ -303,8 +303,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件</param>
         /// <param name="withUpdlock">更新ロック状態で取得するかどうか</param>
         [
-        MethodException(ExceptionVerbType.Read),
-        TransactionSupport(TransactionMode.Auto)
+        MethodException(ExceptionVerbType.Select),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual List<BEMasterLog> Select(BEMasterLogCondition beCondition, bool withUpdlock)
         {
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server lock hint belongs right after the table in the select phrase,
                 // before WHERE. The PostgreSQL hint is added at the end instead.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -365,7 +365,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL lock hint must come after ORDER BY, so it is appended last.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (var dr = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -416,8 +416,8 @@ namespace TORMETO.Acc.DataAccess
         /// 登録
         /// </summary>
         [
-        MethodException(ExceptionVerbType.Add),
-        TransactionSupport(TransactionMode.Auto)
+        MethodException(ExceptionVerbType.Insert),
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEMasterLog Insert(BEMasterLog beInsert)
         {
@@ -432,7 +432,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         [
         MethodException(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.Auto)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int Delete(BEMasterLog beDelete)
         {
@@ -445,7 +445,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除する行のID</param>
         [
         MethodException(ExceptionVerbType.Delete),
-        TransactionSupport(TransactionMode.Auto)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual int Delete(int id)
         {
@@ -461,7 +461,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         [
         MethodException(ExceptionVerbType.Update),
-        TransactionSupport(TransactionMode.Auto)
+        TransactionSupport(TransactionMode.Required)
         ]
         public virtual BEMasterLog Update(BEMasterLog beUpdate, out int updatedCount)
         {

@@ -76,8 +76,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">条件部用データビジネスエンティティ</param>
 		/// <param name="withUpdlock">更新ロックを付与するかどうか</param>
 		/// <returns>会計区分のビジネスエンティティリスト</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEMgr> Select(BEMgrCondition beCondition, bool withUpdlock)
 		{
 			// 返却用データの初期化
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				// The SQL Server style hint goes right after the table part, before WHERE.
-				tsqlBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLockAndHoldLock));
+				tsqlBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// 条件部
@@ -133,7 +133,7 @@ namespace TORMETO.Acc.DataAccess
 			{
 			    // The PostgreSQL style hint must come after ORDER BY; both lock helpers are
 			    // called, so each is expected to give text only for its own database.
-			    tsqlBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLockAndHoldLock));
+			    tsqlBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader1 = gw.ExecuteReader(tsqlBuilder, whereBuilder.Parameters))
@@ -148,8 +148,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">条件部用データビジネスエンティティ</param>
 		/// <returns>会計区分のビジネスエンティティリスト</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEMgr> Select(BEMgrCondition beCondition)
 		{
 			// ゲートウェイのSelectを呼び出し、結果を取得
@@ -161,8 +161,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">条件部用データビジネスエンティティ</param>
 		/// <returns>指定の条件に該当するレコード件数</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEMgrCondition beCondition)
 		{
 			// ゲートウェイを呼び出し、結果を取得
@@ -186,8 +186,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsert">[ I]追加データオブジェクト</param>
 		/// <returns>追加データオブジェクト</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.TransactionFiberuncoupling)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEMgr Insert(BEMgr beInsert)
 		{
 			// A new Id is always drawn and overwrites any Id already set on the entity.
@@ -218,8 +218,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beDelete">削除データオブジェクト</param>
 		/// <returns>削除行数</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked | ExceptionVerbType.TransactionFiberuncoupling)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock | ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEMgr beDelete)
 		{
 			MgrGateway gw = new MgrGateway();
@@ -235,8 +235,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="id">キー：id</param>
 		/// <returns>削除行数</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked | ExceptionVerbType.TransactionFiberuncoupling)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock | ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			MgrGateway gw = new MgrGateway();
@@ -252,8 +252,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">[ I]更新データオブジェクト</param>
 		/// <param name="updatedCount">[OUT]更新件数</param>
 		/// <returns>更新データオブジェクト</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEMgr Update(BEMgr beUpdate, out int updatedCount)
 		{
 			// UpdateTime is overwritten with the local clock before the row is written;
@@ -289,8 +289,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </param>
 		/// <returns>同期化の結果</returns>
 		/// <remarks>同期化に成功すると、返却値として1が設定されます。</remarks>
-		[MethodExceptionAttribute(ExceptionVerbType.NonRetryConnectionAhile)]
-		[TransactionSupport(TransactionMode.Disabled)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache(params string[] subTableNames)
 		{
 			LocalDatabase localDb = new LocalDatabase();

@@ -13,9 +13,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-	[ExceptionContext("会計区分", "DAMGR", ServerLayerType.Unsettled)]
+	[ExceptionContext("会計区分", "DAMGR", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.None)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal partial class DAMgr : ContextBoundObject
 	{
 		// 汎用テーブル同期ログ書込み用
@@ -33,8 +33,8 @@ namespace TORMETO.Acc.DataAccess
 		///  削除可能でない会計区分を取得します。
 		/// </summary>
 		/// <returns>削除可能でない会計区分のリスト</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEMgr> SelectNotDeletableMgrs()
 		{
 			// Lists only rows whose Deletable column equals DefaultDeletableType.NotDeletable,
@@ -63,8 +63,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beChangeCode">会計区分</param>
 		/// <param name="updatedCount">コード変更の結果を格納する変数</param>
 		/// <returns>処理結果</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEMgr ChangeCode(BEMgr beChangeCode, out int updatedCount)
 		{
 			// Rewrites Code and ExtendedCode of the row with the given Id and stamps UpdateTime
@@ -108,8 +108,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beChangeCode">会計区分</param>
 		/// <param name="updatedCount">コード変更の結果を格納する変数</param>
 		/// <returns>処理結果</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEMgr ChangeExtendedCode(BEMgr beChangeCode, out int updatedCount)
 		{
 			// Same as ChangeCode but only ExtendedCode and UpdateTime are written; Code keeps its
@@ -148,8 +148,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">[ I]追加データオブジェクト配列</param>
 		/// <param name="insertedCount">[OUT]追加件数</param>
 		/// <returns>パラメータで指定した管理情報の追加を行ったデータオブジェクト配列</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.TransactionFiberuncoupling)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEMgr> BatchInsert(List<BEMgr> beInsertList, out int insertedCount)
 		{
 			// A null or empty list returns a new empty list and a count of 0 without reserving any
@@ -221,8 +221,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beUpdateList">会計区分</param>
 		/// <returns>処理結果</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.RetryConnectionAhile | ExceptionVerbType.DeadLocked)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodExceptionAttribute(ExceptionVerbType.Execute | ExceptionVerbType.Lock)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEMgr> BatchUpdateOrgId(List<BEMgr> beUpdateList)
 		{
 			// A null or empty list returns a new empty list and no SQL is run.

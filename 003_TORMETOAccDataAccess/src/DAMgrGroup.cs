@@ -19,7 +19,7 @@ namespace TORMETO.Acc.DataAccess
     /// ---------------------------------------------------------------------------------------
     [TORMETO.BaseFramework.ExceptionContext("管理グループ", "DAMGG", TORMETO.BaseFramework.ServerLayerType.DataAccess)]		// ExceptionContext......それ自身に例外処理が発生したときに"Info"＝管理グループ ErrorCode＝DAMGGの情報で例外処理を行う
     [TORMETO.BaseFramework.LoggingContext]									// LoggingContext........メソッドが呼び出せれたら、実行時間等をログ情報として記入する
-    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.Session)]
+    [TORMETO.BaseFramework.SessionContext(TORMETO.BaseFramework.SessionMode.FullAuto)]
     internal class DAMgrGroup : ContextBoundObject
     {
 
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server form of the lock hint is placed right after the table in the
                 // SELECT, before the WHERE clause.
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE文の生成
@@ -211,7 +211,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL form of the lock hint is placed after the WHERE clause, at the
                 // end of the statement. Both calls are made, so the order of the two appends
                 // relative to the WHERE clause must not change.
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
             selectPhrase.Append(mgEntryDA.SelectPhrase);
             if (withUpdlock)
             {
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             // The WHERE keyword is written here by hand. Every branch of the switch must append a
             // condition, and any other type value throws before the query runs.
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 
@@ -879,7 +879,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="byCache">
         ///     キャッシュを使用するかどうか</param>
         /// ------------------------------------------------------------------
-        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.FindByPK)]
+        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.Find)]
         [TransactionSupport(TransactionMode.Supported)]
         public void ExpandEntryIdList(BEMgrGroup beMgrGroup, List<int> buIdList, List<int> buGroupIdList, List<int> mgrGroupIdList, bool expandBuGroup, bool byCache)
         {
@@ -1108,7 +1108,7 @@ namespace TORMETO.Acc.DataAccess
         /// This runs outside any transaction and downloads both the header table and the entry
         /// table into the local cache.
         /// </summary>
-        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.Synchronize)]
+        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.SyncCache)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache()
         {
@@ -1488,7 +1488,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 管理グループ子情報のクライアント同期ログを書き出します。</summary>
         /// ------------------------------------------------------------------
-        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.WriteSyncLog)]
+        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.SyncCache)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual void WriteSyncLog_ModifyEntry()
         {
@@ -1631,7 +1631,7 @@ namespace TORMETO.Acc.DataAccess
             selectPhrase.Append(mgStatusDA.SelectPhrase);
             if (withUpdlock)
             {
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE文の生成
@@ -1670,7 +1670,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The PostgreSQL lock hint comes after ORDER BY, at the very end of the statement.
-                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ExclusiveLock));
+                selectPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = mgStatusDA.ExecuteReader(selectPhrase, whereQuery.Parameters))
@@ -1797,7 +1797,7 @@ namespace TORMETO.Acc.DataAccess
         /// <returns>
         ///		同期結果</returns>
         /// ------------------------------------------------------------------
-        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.Synchronize)]
+        [MethodException(TORMETO.BaseFramework.ExceptionVerbType.SyncCache)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {

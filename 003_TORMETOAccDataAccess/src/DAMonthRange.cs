@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>月度範囲のデータアクセスクラス。</summary>
     [ExceptionContext("月度範囲", "DAMRA")]
     [LoggingContext]
-    [SessionContext(SessionMode.Receive)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAMonthRange : ContextBoundObject
     {
         internal const string Info = "月度範囲";
@@ -35,7 +35,7 @@ namespace TORMETO.Acc.DataAccess
 
         /// <summary>月度範囲テーブルのレコードをすべて削除する。</summary>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Deleting)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete()
         {
@@ -44,14 +44,14 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase ldb = new LocalDatabase();
             // The whole table is cleared, so one Clear entry with "Id > 0" stands for every row in
             // the sync log.
-            ldb.WriteSyncLog("MonthRange", SyncCommandType.Clear, "Id > 0");
+            ldb.WriteSyncLog("MonthRange", SyncCommandType.Delete, "Id > 0");
             return result;
         }
 
         /// <summary>月度範囲のリストを一括挿入する</summary>
         /// <param name="beInsertList">挿入するデータを含む、月度範囲データリスト</param>
         /// <returns>挿入できたデータを含む、月度範囲データリスト</returns>
-        [MethodException(ExceptionVerbType.Inserting)]
+        [MethodException(ExceptionVerbType.Insert)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEMonthRange> BatchInsert(List<BEMonthRange> beInsertList)
         {
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.DataAccess
             if (insertCount > 0)
             {
                 LocalDatabase ldb = new LocalDatabase();
-                ldb.WriteSyncLog("MonthRange", SyncCommandType.Upsert, criterias);
+                ldb.WriteSyncLog("MonthRange", SyncCommandType.Update, criterias);
             }
 
             // The input list is returned unchanged; rows are not re-read.
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件を含むパラメータオブジェクト</param>
         /// <param name="withUpdlock">WITH(UPDLOCK)を使用するか。</param>
         /// <returns>合致する MonthRange テーブルのレコードのリスト</returns>
-        [MethodException(ExceptionVerbType.Selecting)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEMonthRange> Select(BEMonthRangeCondition beCondition, bool withUpdlock)
         {
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(gateway.SelectPhrase);
             // The SQL Server lock hint goes right after the FROM part and the PostgreSQL one at
             // the very end; each helper is expected to give text only for its own database.
-            if (withUpdlock) query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+            if (withUpdlock) query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             if (beCondition != null)
             {
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
                 query.Append(orderByPhrase.ToString());
             }
 
-            if (withUpdlock) query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+            if (withUpdlock) query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
@@ -184,7 +184,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>条件に合致する MonthRange レコードをすべて取得する。</summary>
         /// <param name="beCondition">条件を含むパラメータオブジェクト</param>
         /// <returns>合致する MonthRange テーブルのレコードのリスト</returns>
-        [MethodException(ExceptionVerbType.Selecting)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEMonthRange> Select(BEMonthRangeCondition beCondition)
         {
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>条件に合致するMonthRangeのレコード数を取得する</summary>
         /// <param name="beCondition">条件を含むパラメータオブジェクト</param>
         /// <returns>合致するレコード数</returns>
-        [MethodException(ExceptionVerbType.Selecting)]
+        [MethodException(ExceptionVerbType.Select)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BEMonthRangeCondition beCondition)
         {
@@ -221,7 +221,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>データを一件追加する。</summary>
         /// <param name="beInsert">追加項目を示したパラメータオブジェクト</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Inserting)]
+        [MethodException(ExceptionVerbType.Insert)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEMonthRange Insert(BEMonthRange beInsert)
         {
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>レコードを指定して削除する。</summary>
         /// <param name="beDelete"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Deleting)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEMonthRange beDelete)
         {
@@ -258,7 +258,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>レコードを指定して削除する。</summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Deleting)]
+        [MethodException(ExceptionVerbType.Delete)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
@@ -272,7 +272,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新後項目を示したパラメータオブジェクト</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.Updating)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual BEMonthRange Update(BEMonthRange beUpdate, out int updatedCount)
         {

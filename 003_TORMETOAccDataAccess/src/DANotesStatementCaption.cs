@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("注記・附属明細書の見出し設定", "DANSC", ServerLayerType.DataAccess)]
     [LoggingContext]
-	[SessionContext(SessionMode.ManualSetting)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DANotesStatementCaption : ContextBoundObject
     {
         #region 定数
@@ -47,8 +47,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// SELECT文
         /// </summary>
-        [MethodException(ExceptionVerbType.NoLog)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BENotesStatementCaption> Select(
             List<int> headerIdList, bool withUpdlock)
         {
@@ -66,7 +66,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // The WHERE builder writes into the same StringBuilder, so the order of these appends
@@ -78,7 +78,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(selectQuery, whereQuery.Parameters))
@@ -102,7 +102,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertCaptionList">INSERT対象のBeと件数</param>
         /// <returns>INSERT対象のBeリスト</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementCaption> BatchInsert(
             List<BENotesStatementCaption> insertCaptionList)
         {
@@ -160,7 +160,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updateCount">処理結果の件数</param>
         /// <returns>UPDATE対象のBeリスト</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementCaption> BatchUpdate(
             List<BENotesStatementCaption> updateCaptionList, out int updateCount)
         {
@@ -218,7 +218,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteCaptionList">削除対象のBeと件数</param>
         /// <returns>処理結果の件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDelete(List<BENotesStatementCaption> deleteCaptionList)
         {
             // Null or empty input deletes nothing and returns 0 without opening a command.
@@ -302,7 +302,7 @@ namespace TORMETO.Acc.DataAccess
         /// 帳表単位の個別見出し（明細書用）を削除する
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByBatchEraseCondition(BENotesStatementBatchEraseCondition beCondition)
         {
             var notesStatementCaptionGateway = new NotesStatementCaptionGateway();

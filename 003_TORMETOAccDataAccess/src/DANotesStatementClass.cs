@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("注記・附属明細書の区分設定", "DANSC", ServerLayerType.DataAccess)]
     [LoggingContext]
-	[SessionContext(SessionMode.ManualSetting)]
+	[SessionContext(SessionMode.FullAuto)]
     internal class DANotesStatementClass : ContextBoundObject
     {
         #region 定数
@@ -46,8 +46,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// SELECT文
         /// </summary>
-        [MethodException(ExceptionVerbType.NoLog)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BENotesStatementClass> Select(
             List<int> headerIdList, bool withUpdlock)
         {
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // The WHERE builder appends into selectQuery itself, so this call must come between
@@ -75,7 +75,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 selectQuery.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(selectQuery, whereQuery.Parameters))
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertClassList">INSERT対象のBeと件数</param>
         /// <returns>INSERT対象のBeリスト</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementClass> BatchInsert(
             List<BENotesStatementClass> insertClassList)
         {
@@ -153,7 +153,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updateCount">処理結果の件数</param>
         /// <returns>UPDATE対象のBeリスト</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementClass> BatchUpdate(
             List<BENotesStatementClass> updateClassList, out int updateCount)
         {
@@ -211,7 +211,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteClassList">削除対象のBeと件数</param>
         /// <returns>処理結果の件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDelete(List<BENotesStatementClass> deleteClassList)
         {
             // Nothing to delete returns 0 with no database call.
@@ -288,7 +288,7 @@ namespace TORMETO.Acc.DataAccess
         /// 帳表単位の区分情報を削除する
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByBatchEraseCondition(BENotesStatementBatchEraseCondition beCondition)
         {
             var gateway = new NotesStatementClassGateway();

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 注記・附属明細書データアクセスクラス
     /// </summary>
-    [SessionContext(SessionMode.Supported),
+    [SessionContext(SessionMode.FullAuto),
     LoggingContext,
     ExceptionContext(DANotesStatementData.Info, DANotesStatementData.ErrCode, ServerLayerType.BusinessComponent)]
     class DANotesStatementData : ContextBoundObject
@@ -46,7 +46,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">トランザクション開始時の排他ロック有無</param>
         /// <returns>注記・附属明細書データのSELECT文を作成し、DataReaderを返します。</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BENotesStatementData> Select(List<int> headerIdList, BENotesStatementCondition beCondition, bool withUpdlock)
         {
             var entityDataList = new List<BENotesStatementData>();
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
                 // WHERE and ORDER BY, because a table hint has to follow the table name. The
                 // PostgreSQL hint further down goes at the very end instead, so these two appends
                 // must keep their places.
-                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Lock));
+                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // ウェアフレーズを追加する
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL lock clause is added only after ORDER BY so that it ends the
                 // statement. Moving it above the ORDER BY block would put it before the sort
                 // clause.
-                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Lock));
+                command.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // 取得したデータをエンティティクラスに格納する
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertDataList">BENotesStatementData</param>
         /// <returns>BENotesStatementData</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementData> BatchInsert(List<BENotesStatementData> insertDataList)
         {
             if (insertDataList == null || insertDataList.Count == 0)
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updateCount">更新件数</param>
         /// <returns>BENotesStatementData</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public List<BENotesStatementData> BatchUpdate(List<BENotesStatementData> updateDataList, out int updateCount)
         {
             // The out value is set before the empty-input return, so callers always get 0 when
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteDataList">BENotesStatementData</param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchDelete(List<BENotesStatementData> deleteDataList)
         {
             if (deleteDataList == null || deleteDataList.Count == 0)
@@ -297,7 +297,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">BENotesStatementBatchEraseCondition</param>
         /// <returns>件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public int DeleteByBatchEraseCondition(BENotesStatementBatchEraseCondition beCondition)
         {
             var gateway = new NotesStatementDataGateway();
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="masterId">マスターID。</param>
         /// <returns>指定されたマスターIDが何件、注記・附属明細書で使用されているかを数値で表します。</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public int GetCountByRefMasterId(EntryItemType entryItemType, int masterId)
         {
             var command = new StringBuilder();
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="masterId">マスターID。</param>
         /// <returns>参照されていた件数</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requirred)]
+        [TransactionSupport(TransactionMode.Required)]
         public int BatchClearRefMasterId(EntryItemType entryItemType, int masterId)
         {
             var command = new StringBuilder();

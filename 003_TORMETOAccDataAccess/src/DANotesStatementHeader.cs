@@ -14,9 +14,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 注記・附属明細データ用データアクセスクラスです。
     /// </summary>
-    [ExceptionContext(DANotesStatementHeader.Info, DANotesStatementHeader.ErrCode, ServerLayerType.BusinessLayer)]
+    [ExceptionContext(DANotesStatementHeader.Info, DANotesStatementHeader.ErrCode, ServerLayerType.BusinessComponent)]
     [LoggingContext]
-    [SessionContext(SessionMode.AutoCommit)]
+    [SessionContext(SessionMode.FullAuto)]
     class DANotesStatementHeader : ContextBoundObject
     {
         internal const string Info = "注記・附属明細書ヘッダー";
@@ -144,8 +144,8 @@ namespace TORMETO.Acc.DataAccess
         /// </remarks>
         /// <param name="beCondition">検索条件</param>
         /// <param name="withUpdlock">更新ロックフラグ</param>
-        [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BENotesStatementHeader> Select(BENotesStatementCondition beCondition, bool withUpdlock)
         {
             var result = new List<BENotesStatementHeader>();
@@ -232,7 +232,7 @@ namespace TORMETO.Acc.DataAccess
             // steps matters.
             if (withUpdlock)
             {
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -244,7 +244,7 @@ namespace TORMETO.Acc.DataAccess
             // statement.
             if (withUpdlock)
             {
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(sb, whereQuery.Parameters))
@@ -266,8 +266,8 @@ namespace TORMETO.Acc.DataAccess
         /// 2000件ごとに区切って検索を行うように変更する
         /// </remarks>
         /// <param name="beNotesStatementList">検索条件</param>
-        [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<BENotesStatementHeader> Select(List<BENotesStatement> beNotesStatementList)
         {
             if (beNotesStatementList == null || beNotesStatementList.Count == 0)
@@ -329,8 +329,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id"></param>
         /// <param name="withUpdlock"></param>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BENotesStatementHeader> Select(int id, bool withUpdlock)
         {
             List<BENotesStatementHeader> result = new List<BENotesStatementHeader>();
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.DataAccess
             // PostgreSQL after it.
             if (withUpdlock == true)
             {
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 主キー同士の条件文
@@ -352,7 +352,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock == true)
             {
-                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(sb, whereQuery.Parameters))
@@ -370,7 +370,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition"></param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int DeleteByBatchEraseCondition(BENotesStatementBatchEraseCondition beCondition)
         {
             NotesStatementHeaderGateway gateway = new NotesStatementHeaderGateway();
@@ -411,8 +411,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType"></param>
         /// <param name="masterId"></param>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Retrieve)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int GetCountByRefMasterId(EntryItemType entryItemType, int masterId)
         {
             StringBuilder logic = new StringBuilder();
@@ -436,7 +436,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">会計区分</param>
         /// <param name="masterId">対象マスタID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int BatchDeleteByRefMasterId(EntryItemType entryItemType, int masterId)
         {
             string columnName = GetTargetColumnName(entryItemType);
@@ -496,7 +496,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="tableName">参照テーブル名</param>
         /// <param name="headerIdList">bm_NotesStatementHeaderのID</param>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int BatchDeleteFromTargetTable(string tableName, List<int> headerIdList)
         {
             if (headerIdList == null || headerIdList.Count == 0)
@@ -560,7 +560,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="idList">削除対象のID</param>
         /// <returns>更新件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int BatchDelete(List<int> idList)
         {
             if (idList == null || idList.Count == 0)
@@ -598,7 +598,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beNotesStatementHeaderList">登録処理をかけるエンティティ</param>
         /// <returns>登録後のエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public List<BENotesStatementHeader> BatchInsert(List<BENotesStatementHeader> beNotesStatementHeaderList)
         {
             if (beNotesStatementHeaderList == null || beNotesStatementHeaderList.Count == 0)
@@ -694,7 +694,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">登録するエンティティ</param>
         /// <returns>登録後のエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BENotesStatementHeader Insert(BENotesStatementHeader beInsert)
         {
             NotesStatementHeaderGateway gateway = new NotesStatementHeaderGateway();
@@ -720,7 +720,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除するエンティティ</param>
         /// <returns>削除件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(BENotesStatementHeader beDelete)
         {
             NotesStatementHeaderGateway gateway = new NotesStatementHeaderGateway();
@@ -733,7 +733,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除対象のID</param>
         /// <returns>削除件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(int id)
         {
             NotesStatementHeaderGateway gateway = new NotesStatementHeaderGateway();
@@ -747,7 +747,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新後のエンティティ</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Inherits)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BENotesStatementHeader Update(BENotesStatementHeader beUpdate, out int updatedCount)
         {
             NotesStatementHeaderGateway gateway = new NotesStatementHeaderGateway();

@@ -15,9 +15,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 注記・附属明細書のヘッダー・フッター文字列を管理するためのデータアクセスクラスです。
     /// </summary>
-    [ExceptionContext(DANotesStatementHfText.Info, DANotesStatementHfText.ErrCode, ServerLayerType.DataSource)]
+    [ExceptionContext(DANotesStatementHfText.Info, DANotesStatementHfText.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Disable)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DANotesStatementHfText : ContextBoundObject
     {
         #region 定数
@@ -97,7 +97,7 @@ namespace TORMETO.Acc.DataAccess
                 // SQL Server table hint (e.g. an update lock) must follow the table name in the
                 // SELECT phrase and precede WHERE, so it is appended before the header-id
                 // condition is built.
-                sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.RowUpdatetLock));
+                sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // With a null or empty id list no condition is added, so the select reads every row of
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
                 // PostgreSQL row lock goes after the WHERE clause, so this second hint is appended
                 // only once the condition is in place; each lock hint lookup is per database, so
                 // only one of the two is expected to yield text.
-                sqlText.AppendFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.RowUpdatetLock ) );
+                sqlText.AppendFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.ForUpdate ) );
             }
 
             using (IDataReader reader = gateway.ExecuteReader(sqlText, whereQuery.Parameters))

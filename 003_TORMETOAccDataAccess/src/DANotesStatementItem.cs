@@ -16,8 +16,8 @@ namespace TORMETO.Acc.DataAccess
 	/// 注記・附属明細書（明細）のデータアクセスクラス
 	/// </summary>
 	[ExceptionContext(DANotesStatementItem.Info, DANotesStatementItem.ErrCode,
-		 ServerLayerType.DATA)]
-	[SessionContext(SessionMode.NotUsedSession), LoggingContext]
+		 ServerLayerType.DataAccess)]
+	[SessionContext(SessionMode.FullAuto), LoggingContext]
 	internal class DANotesStatementItem : ContextBoundObject
 	{
 		#region 内部定数
@@ -59,8 +59,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="headerIdList">見出し情報Idリスト</param>
 		/// <returns>データを格納したリスト（該当データ無し時は空のリスト）</returns>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDSELCT)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Select)]
 		public virtual List<BENotesStatementItem> Select(List<int> headerIdList, bool withUpdlock)
 		{
 			// 戻り値
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				sqlSelect.AppendFormat(" {0}",
-					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			// The WHERE builder writes into the same StringBuilder, so the condition must be
 			// appended after the SQL Server hint and before the PostgreSQL hint.
@@ -88,7 +88,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				sqlSelect.AppendFormat(" {0}",
-					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// SQL実行
@@ -114,8 +114,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="insertItemList">挿入対象ビジネスエンティティリスト</param>
 		/// <returns>挿入したビジネスエンティティリスト</returns>
 		/// <remarks>大量データ対策として常に複数操作コマンドで実行。</remarks>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDINSERT)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Insert)]
 		public List<BENotesStatementItem> BatchInsert(List<BENotesStatementItem> insertItemList)
 		{
 			// Null or empty input returns a new empty list, not the argument, so callers must not
@@ -163,8 +163,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updateCount">更新件数</param>
 		/// <returns>更新したビジネスエンティティリスト</returns>
 		/// <remarks>大量データ対策として常に複数操作コマンドで実行。</remarks>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDUPDATE)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Update)]
 		public List<BENotesStatementItem> BatchUpdate(List<BENotesStatementItem> updateItemList, out int updateCount)
 		{
 			// The out parameter is set before the early return so it is zero on empty input.
@@ -216,8 +216,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="deleteItemList">削除対象ビジネスエンティティリスト</param>
 		/// <returns>削除件数</returns>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDDELETE)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Delete)]
 		public int BatchDelete(List<BENotesStatementItem> deleteItemList)
 		{
 			if (deleteItemList == null || deleteItemList.Count == 0)
@@ -323,8 +323,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">削除条件ビジネスエンティティ</param>
 		/// <returns>削除件数</returns>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDDELETE)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Delete)]
 		public int DeleteByBatchEraseCondition(BENotesStatementBatchEraseCondition beCondition)
 		{
 			NotesStatementItemGateway gateway = new NotesStatementItemGateway();
@@ -342,8 +342,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="entryItemType">科目項目の種別</param>
 		/// <param name="masterId">参照マスタのId</param>
 		/// <returns>削除件数</returns>
-		[TransactionSupport(TransactionMode.NotUsedPartsTrans),
-		MethodException(ExceptionVerbType.VDDELETE)]
+		[TransactionSupport(TransactionMode.Supported),
+		MethodException(ExceptionVerbType.Delete)]
 		public int BatchDeleteByRefMasterId(EntryItemType entryItemType, int masterId)
 		{
 			// SQL文生成

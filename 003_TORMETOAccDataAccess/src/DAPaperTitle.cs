@@ -14,9 +14,9 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// 帳票タイトルのデータアクセスクラス
 	/// </summary>
-	[ExceptionContext(DAPaperTitle.Info, DAPaperTitle.ErrCode, ServerLayerType.DATA),
+	[ExceptionContext(DAPaperTitle.Info, DAPaperTitle.ErrCode, ServerLayerType.DataAccess),
 	LoggingContext,
-	SessionContext(SessionMode.NotUsedSession)]
+	SessionContext(SessionMode.FullAuto)]
 	internal class DAPaperTitle : ContextBoundObject
 	{
 		#region 内部定数
@@ -35,8 +35,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新した帳票タイトルエンティティリスト</returns>
 		/// <remarks>大量データ対策として常に複数操作コマンドで実行。</remarks>
-		[MethodException(ExceptionVerbType.VDUPDATE),
-		TransactionSupport(TransactionMode.NotUsedPartsTrans)]
+		[MethodException(ExceptionVerbType.Update),
+		TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEPaperTitle> BatchUpdate(List<BEPaperTitle> beUpdateList, out int updatedCount)
 		{
 			PaperTitleGateway gateway = new PaperTitleGateway();
@@ -65,8 +65,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">更新ロックを掛けるか</param>
 		/// <param name="byCache">キャッシュからか</param>
 		/// <returns>データを格納したリスト（該当データ無し時は空のリスト）</returns>
-		[MethodException(ExceptionVerbType.VDSELCT),
-		TransactionSupport(TransactionMode.NotUsedPartsTrans)]
+		[MethodException(ExceptionVerbType.Select),
+		TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEPaperTitle> Select(string programId, bool withUpdlock, bool byCache)
 		{
 			// 戻り値
@@ -90,7 +90,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				sqlSelect.AppendFormat(" {0}",
-					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			#region where
@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				sqlSelect.AppendFormat(" {0}",
-					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+					TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// SQL実行
@@ -140,8 +140,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 帳票タイトルの全削除
 		/// </summary>
 		/// <returns>削除件数</returns>
-		[MethodException(ExceptionVerbType.VDDELETE),
-		TransactionSupport(TransactionMode.NotUsedPartsTrans)]
+		[MethodException(ExceptionVerbType.Delete),
+		TransactionSupport(TransactionMode.Supported)]
 		public virtual int DeleteAll()
 		{
 			PaperTitleGateway gateway = new PaperTitleGateway();
@@ -167,8 +167,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="subTableNames">同期対象のサブテーブル名</param>
 		/// <returns>更新件数</returns>
 		/// <remarks>同期 UpdateCount && InsertCount</remarks>
-		[MethodException(ExceptionVerbType.VDSYNC),
-		TransactionSupport(TransactionMode.NotUsedTrans)]
+		[MethodException(ExceptionVerbType.SyncCache),
+		TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache(params string[] subTableNames)
 		{
 			LocalDatabase database = new LocalDatabase();
@@ -186,14 +186,14 @@ namespace TORMETO.Acc.DataAccess
 		/// 帳票タイトルの作業ログを書き込み
 		/// </summary>  
 		/// <remarks>ビルドマスタ部分を作業ログに書く</remarks>
-		[MethodException(ExceptionVerbType.VDWRITE),
-		TransactionSupport(TransactionMode.NotUsedPartsTrans)]
+		[MethodException(ExceptionVerbType.Update),
+		TransactionSupport(TransactionMode.Supported)]
 		public virtual void WriteSyncLog()
 		{
 			LocalDatabase database = new LocalDatabase();
 			// Records a build entry for rows with PaperType above zero, the same range that
 			// DeleteAll clears.
-			database.WriteSyncLog("PaperTitle", SyncCommandType.WriteBuild, "PaperType > 0");
+			database.WriteSyncLog("PaperTitle", SyncCommandType.Update, "PaperType > 0");
 		}
 		#endregion
 

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary>
 	/// データアクセスクラス：過年度会計期間
 	/// </summary>
-	[ExceptionContext("過年度会計期間", "DAPCT", ServerLayerType.BUSINESSLAYER)]
+	[ExceptionContext("過年度会計期間", "DAPCT", ServerLayerType.BusinessComponent)]
 	[LoggingContext()]
 	[SessionContextAttribute()]
 	class DAPastCompTerm : ContextBoundObject
@@ -96,7 +96,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // This table hint has to come before any WHERE text, so it is appended before the
                 // conditions are added.
-                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             // A null condition adds no WHERE text, so every month range row is returned.
             if (beCondition != null)
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint was placed right after the select phrase instead. Each goes
                 // where its own syntax expects it, so moving either one changes the SQL that is
                 // produced.
-                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gw.ExecuteReader(sqlPhrase, whereQuery.Parameters))
@@ -394,7 +394,7 @@ namespace TORMETO.Acc.DataAccess
             sqlPhrase.Append(gw.SelectPhrase);
             if (withUpdlock)
             {
-                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -424,7 +424,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock)
             {
-                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                sqlPhrase.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gw.ExecuteReader(sqlPhrase, whereQuery.Parameters))

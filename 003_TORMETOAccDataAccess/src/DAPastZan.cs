@@ -14,8 +14,8 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 過年度実績データの操作を行うデータアクセスラッパーが継承するクラスです。
     /// </summary>
-    [ExceptionContextAttribute("過年度実績データ", "DAPZA", ServerLayerType.DataAccessWrapper),
-    SessionContextAttribute(SessionMode.NoWorkerDispose), LoggingContextAttribute]
+    [ExceptionContextAttribute("過年度実績データ", "DAPZA", ServerLayerType.DataAccess),
+    SessionContextAttribute(SessionMode.FullAuto), LoggingContextAttribute]
     internal class DAPastZan : System.ContextBoundObject
     {
         #region プロパティ
@@ -259,7 +259,7 @@ namespace TORMETO.Acc.DataAccess
             // platform.
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Exclusive));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -277,7 +277,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Exclusive));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
             {
@@ -341,7 +341,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Exclusive));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -358,7 +358,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Exclusive));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(queryString, whereQuery.Parameters))
             {

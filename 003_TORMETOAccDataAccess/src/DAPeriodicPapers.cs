@@ -19,7 +19,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[ExceptionContext("定期提出書類", "DAPPS", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Default)]
+	[SessionContext(SessionMode.FullAuto)]
     internal class DAPeriodicPapers : ContextBoundObject
     {
         #region Constructor
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 定期提出書類 を検索します。
 		/// </summary>
-        [MethodException(ExceptionVerbType.None)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEPeriodicPapers> Select(bool withUpdlock)
 		{
@@ -53,11 +53,11 @@ namespace TORMETO.Acc.DataAccess
             // factory call is expected to yield text only for its own server type.
             if (withUpdlock)
             {
-                whereString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                whereString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (withUpdlock)
             {
-                whereString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                whereString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 			// No filter is added, so the parameter collection stays empty and every row of the
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beUpdate">TORMETO.Acc.BusinessEntity.BEPeriodicPapers</param>
 		/// <param name="updatedCount">Int</param>
 		/// <returns>TORMETO.Acc.BusinessEntity.BEPeriodicPapers</returns>
-		[MethodException(ExceptionVerbType.UpdateInfo)]
+		[MethodException(ExceptionVerbType.Update)]
 		[TransactionSupport(TransactionMode.Supported)]
 		public virtual BEPeriodicPapers Update(BEPeriodicPapers beUpdate, out int updatedCount)
 		{

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext(DAPeriodicPapersData.Info, DAPeriodicPapersData.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NotUse)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAPeriodicPapersData : ContextBoundObject
     {
         #region 定数
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEPeriodicPapersData> Select(bool withUpdlock)
         {
             List<BEPeriodicPapersData> dataList = new List<BEPeriodicPapersData>();
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The UPDLOCK hint comes before ORDER BY. Its locks last only as long as the
                 // caller's transaction, because this method starts none of its own.
-                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // order by句作成
@@ -74,7 +74,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="insertDataList"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEPeriodicPapersData> BatchInsert(List<BEPeriodicPapersData> insertDataList)
         {
             // An empty or null list returns a new empty list without taking any ids or touching
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updateCount"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEPeriodicPapersData> BatchUpdate(List<BEPeriodicPapersData> updateDataList, out int updateCount)
         {
             // updateCount is 0 here, and the returned list is a new empty one rather than the
@@ -137,7 +137,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="deleteDataList"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int BatchDelete(List<BEPeriodicPapersData> deleteDataList)
         {
             // An empty or null list returns 0 without running the DELETE. That matters because an
@@ -212,7 +212,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="masterId"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int GetCountByRefMasterId(EntryItemType entryItemType, int masterId)
         {
             var queryString = new StringBuilder();
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="masterId"></param>
         /// <returns></returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         public int BatchClearRefMasterId(EntryItemType entryItemType, int masterId)
         {
             var queryString = new StringBuilder();
@@ -269,7 +269,7 @@ namespace TORMETO.Acc.DataAccess
         /// 単体テスト用にinternal属性を付けている
         /// </summary>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.None)]
+        [TransactionSupport(TransactionMode.Supported)]
         internal void UpdatePeriodicPapers()
         {
             var queryString = new StringBuilder();

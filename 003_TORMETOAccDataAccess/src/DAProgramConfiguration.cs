@@ -10,7 +10,7 @@ namespace TORMETO.Acc.DataAccess
 {
     [ExceptionContext(DAProgramConfiguration.Info, DAProgramConfiguration.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NoSession)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAProgramConfiguration : ContextBoundObject
     {
         /// <summary>
@@ -45,8 +45,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">登録対象のインスタンス</param>
         /// <returns>登録結果</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.New)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual BEProgramConfiguration Insert(BEProgramConfiguration beInsert)
         {
             // データベースアクセス用ゲートウェイのインスタンスを作成する
@@ -70,7 +70,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数</param>
         /// <returns>更新結果</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual BEProgramConfiguration Update(BEProgramConfiguration beUpdate, out int updatedCount)
         {
             // データベースアクセス用ゲートウェイのインスタンスを作成する
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索にヒットしたデータの件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int SelectCount(BEProgramConfigurationCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -106,8 +106,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="entities">登録対象</param>
         /// <returns>登録対象のリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.New)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [MethodExceptionAttribute(ExceptionVerbType.Create)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEProgramConfiguration> BatchInsert(List<BEProgramConfiguration> entities)
         {
             // Null or empty input returns a new empty list without touching the database.
@@ -155,7 +155,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索に成功したエンティティのリスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEProgramConfiguration> Select(BEProgramConfigurationCondition beCondition, bool withUpdlock)
         {
             var list = new List<BEProgramConfiguration>();
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.DataAccess
             // hint for the active database, so both positions are appended.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // A null condition selects every row.
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.DataAccess
             // ends the statement.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // コマンドを実行し、リーダーを取得する
@@ -210,7 +210,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索に成功したエンティティのリスト</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Select)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEProgramConfiguration> Select(BEProgramConfigurationCondition beCondition)
         {
             // This overload reads without an update lock.
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除条件を格納したビジネスエンティティ</param>
         /// <returns>処理に成功した件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int Delete(BEProgramConfiguration beDelete)
         {
             return new ProgramConfigurationGateway().Delete(beDelete.ProgramId);
@@ -252,7 +252,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="programId">削除条件</param>
         /// <returns>処理に成功した件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Default)]
+        [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int Delete(string programId)
         {
             return new ProgramConfigurationGateway().Delete(programId);

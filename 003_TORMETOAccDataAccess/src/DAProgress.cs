@@ -16,20 +16,20 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContextAttribute(DAProgress.Info, DAProgress.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContextAttribute()]
-    [SessionContextAttribute(SessionMode.ActiveBroker)]
+    [SessionContextAttribute(SessionMode.FullAuto)]
     internal class DAProgress : ContextBoundObject
     {
         internal const string Info = "進捗状況";
         internal const string ErrCode = "DAPRG";
 
-        [MethodExceptionAttribute(ExceptionVerbType.SQL)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEProgress> Select(BEProgressCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.SQL)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int SelectCount(BEProgressCondition beCondition)
         {
@@ -38,7 +38,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region Deleteメソッド
 
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int Delete(ProgressType type)
         {
@@ -47,7 +47,7 @@ namespace TORMETO.Acc.DataAccess
 
         #endregion
 
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int UpdateStatus(ProgressType type)
         {
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.DataAccess
 
         #region Updateメソッド
 
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual BEProgress Update(BEProgress beUpdate, out int updatedCount)
         {
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
         }
 
         //▼▼▼2016/11 下書き会計連携対応
-        [MethodExceptionAttribute(ExceptionVerbType.UPDATE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual BEProgress UpdateDetails(BEProgress beUpdate, out int updatedCount)
         {
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         //▼▼▼2016/11 下書き会計連携対応
-        [MethodExceptionAttribute(ExceptionVerbType.SQL)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual List<BEProgress> Select(BEProgressCondition beCondition, Boolean withUpdlock)
         {
@@ -184,7 +184,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.SELECTLOCK));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // This hint must come after the WHERE phrase, so it cannot move above
                 // AppendWherePhrase.
-                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.SELECTLOCK));
+                sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(sql, whereQuery.Parameters))
             {
@@ -206,7 +206,7 @@ namespace TORMETO.Acc.DataAccess
             return list;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.INSERT)]
+        [MethodExceptionAttribute(ExceptionVerbType.Insert)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual BEProgress Insert(BEProgress beInsert)
         {
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.DataAccess
             return beInsert;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.DELETE)]
+        [MethodExceptionAttribute(ExceptionVerbType.Delete)]
         [TransactionSupportAttribute(TransactionMode.Supported)]
         public virtual int Delete(BEProgress beDelete)
         {

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// <since>3.0.0</since>
     [ExceptionContext(DARem.Info, DARem.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DARem : ContextBoundObject
     {
         /// <summary>
@@ -136,7 +136,7 @@ namespace TORMETO.Acc.DataAccess
             // select phrase and come before any WHERE text.
             if (withUpdlock)
             {
-                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -151,7 +151,7 @@ namespace TORMETO.Acc.DataAccess
             // both calls are kept.
             if (withUpdlock)
             {
-                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader dr = gateway.ExecuteReader(where, whereQuery.Parameters))
@@ -1123,7 +1123,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <returns>影響を受けた行数</returns>
         /// <since>6.0.0</since>
-        [MethodException(ExceptionVerbType.AccessDatabase)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache()
         {
@@ -1141,7 +1141,7 @@ namespace TORMETO.Acc.DataAccess
         /// 摘要の送信用同期ログを格納します。
         /// </summary>
         /// <since>6.0.0</since>
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         [TransactionSupport(TransactionMode.Supported)]
         public virtual void WriteSyncLog()
         {
@@ -1243,7 +1243,7 @@ namespace TORMETO.Acc.DataAccess
             where.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -1282,7 +1282,7 @@ namespace TORMETO.Acc.DataAccess
             // The PostgreSQL lock must come after ORDER BY; see SelectEntry.
             if (withUpdlock)
             {
-                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                where.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader dr = gateway.ExecuteReader(where, whereQuery.Parameters))
@@ -1436,7 +1436,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>コード変更後情報</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requested)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BERem ChangeCode(BERem beChangeCode, out int updatedCount)
         {
             StringBuilder query = new StringBuilder();
@@ -1473,7 +1473,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="subTableNames">子テーブル名称</param>
         /// <returns>影響を受けた行数</returns>
         /// <since>6.0.0</since>
-        [MethodException(ExceptionVerbType.AccessDatabase)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SyncCache(params string[] subTableNames)
         {

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>帳票のデータアクセスクラス。</summary>
     [ExceptionContext("帳票", "DAREP")]
     [LoggingContext]
-    [SessionContext(SessionMode.Receive)]
+    [SessionContext(SessionMode.FullAuto)]
     internal partial class DAReport : ContextBoundObject
     {
         internal const string Info = "帳票";
@@ -33,7 +33,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="con"></param>
         /// <param name="comp"></param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.UseDB)]
+        [MethodException(ExceptionVerbType.Execute)]
         [TransactionSupport(TransactionMode.Required)]
         public virtual int GetJournalCount(BEAccCondition con, BEComp comp)
         {

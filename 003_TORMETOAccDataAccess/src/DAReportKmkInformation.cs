@@ -13,9 +13,9 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 帳票別集計科目情報管理用DAクラス
     /// </summary>
-    [ExceptionContext(DAReportKmkInformation.Info, DAReportKmkInformation.ErrCode, ServerLayerType.DataAccessLayer)]
+    [ExceptionContext(DAReportKmkInformation.Info, DAReportKmkInformation.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Normal)]
+    [SessionContext(SessionMode.FullAuto)]
     class DAReportKmkInformation : ContextBoundObject
     {
         /// <summary>対象テーブルの説明を表す文字列です。ログメッセージで使用されます。</summary>
@@ -71,8 +71,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件格納Entity</param>
         /// <param name="withUpdlock">同時更新チェック時にその範囲をロックするかを指定するフラグ(DBそれぞれの排他命令は各Gatewayで指定してください)。</param>
         /// <returns>帳票別集計科目情報BE(BEReportKmkInformation型)のリスト</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEReportKmkInformation> Select(BEReportKmkInformationCondition beCondition, bool withUpdlock)
         {
             List<BEReportKmkInformation> beList = new List<BEReportKmkInformation>();
@@ -87,13 +87,13 @@ namespace TORMETO.Acc.DataAccess
             // UPDLOCK,追加時リトライ
             if (withUpdlock)
             {
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // UPDLOCK,追加時リトライ
             if (withUpdlock)
             {
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // select
@@ -114,8 +114,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件格納Entity</param>
         /// <returns>帳票別集計科目情報の件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int SelectCount(BEReportKmkInformationCondition beCondition)
         {
             if (beCondition != null && beCondition.ReportKmkInformationEntryList != null && beCondition.ReportKmkInformationEntryList.Count > 0)
@@ -142,7 +142,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsert">新規登録したい帳票別集計科目情報のBE</param>
         /// <returns>新規登録されたBE</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Create)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEReportKmkInformation Insert(BEReportKmkInformation beInsert)
         {
             ReportKmkInformationGateway gw = new ReportKmkInformationGateway();
@@ -172,7 +172,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除したい帳票別集計科目情報のBE</param>
         /// <returns>削除した数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(BEReportKmkInformation beDelete)
         {
             ReportKmkInformationGateway gw = new ReportKmkInformationGateway();
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">削除したい帳票別集計科目情報のID</param>
         /// <returns>削除した数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             return new ReportKmkInformationGateway().Delete(id);
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新された件数</param>
         /// <returns>更新したBE</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual BEReportKmkInformation Update(BEReportKmkInformation beUpdate
             , out int updatedCount)
         {
@@ -232,7 +232,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="subTableNames">抽出するサブ情報テーブル名群</param>
         /// <returns>ApplicationCache同期数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.ReadExclusive)] //排他実行
+        [MethodExceptionAttribute(ExceptionVerbType.Select)] //排他実行
         [TransactionSupportAttribute(TransactionMode.NotSupported)] //DBトランザクション管理：ローカルキャッシュ参照のため不要
         public virtual int SyncCache(params string[] subTableNames)
         {
@@ -291,8 +291,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件格納Entity</param>
         /// <returns>帳票別集計科目情報</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)] //参照
-        [TransactionSupportAttribute(TransactionMode.Requires)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)] //参照
+        [TransactionSupportAttribute(TransactionMode.Required)]
         public virtual List<BEReportKmkInformation> Select(BEReportKmkInformationCondition beCondition)
         {
             // With no condition or no entries, the call falls through to the unfiltered overload
@@ -341,7 +341,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="codeLength">コード桁数</param>
         /// <returns>更新件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)] //DBトランザクションサポートあり
+        [TransactionSupportAttribute(TransactionMode.Required)] //DBトランザクションサポートあり
         public virtual int AdjustCodeLength(ChangeCodeMasterType changeCodeMasterType, int codeLength)
         {
             int updateCount = 0;
@@ -412,7 +412,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDB = new LocalDatabase();
                 // The whole table is marked modified ("Id > 0") instead of the affected rows, so
                 // the next sync refreshes every row. This runs only when at least one row changed.
-                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Modify, string.Format("Id > 0"));
+                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Update, string.Format("Id > 0"));
             }
 
             return updateCount;
@@ -426,7 +426,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fillZero">桁数未満だった場合、左に0を詰めるかどうか(FALSEの場合、左桁を空白埋め)</param>
         /// <returns>更新件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)] //DBトランザクションサポートあり
+        [TransactionSupportAttribute(TransactionMode.Required)] //DBトランザクションサポートあり
         public virtual int AdjustCodeLengthFillZero(int codeLength,
             int underDigits,
             bool fillZero
@@ -493,7 +493,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 LocalDatabase localDB = new LocalDatabase();
                 // The whole table is flagged for cache sync, as in AdjustCodeLength.
-                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Modify, "Id > 0");
+                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Update, "Id > 0");
             }
 
             return updateCount;
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="fillZero">桁数未満だった場合、左に0を詰めるかどうか(FALSEの場合、左桁を空白埋め)</param>
         /// <returns>更新件数</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
-        [TransactionSupportAttribute(TransactionMode.Requires)] //DBトランザクションサポートあり
+        [TransactionSupportAttribute(TransactionMode.Required)] //DBトランザクションサポートあり
         public virtual int AdjustKmkCodeLengthForUpdateDataArea(
             int codeLength,
             int underDigits,
@@ -585,7 +585,7 @@ namespace TORMETO.Acc.DataAccess
                 LocalDatabase localDB = new LocalDatabase();
                 // The whole table is marked modified for the local cache, and only after at least
                 // one row changed.
-                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Modify, "Id > 0");
+                localDB.WriteSyncLog("ReportKmkInformation", SyncCommandType.Update, "Id > 0");
             }
 
             return updateCount;

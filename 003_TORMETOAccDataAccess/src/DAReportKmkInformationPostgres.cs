@@ -15,9 +15,9 @@ namespace TORMETO.Acc.DataAccess
     /// PostgreSQL versions of the code-length adjustments on ReportKmkInformation. Because the SQL
     /// Server sync triggers do not fire here, each method writes its own sync log entry.
     /// </summary>
-    [ExceptionContext("主科目", "DAKMK", ServerLayerType.DataAccessLayer)]
+    [ExceptionContext("主科目", "DAKMK", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Nothing)]
+    [SessionContext(SessionMode.FullAuto)]
     class DAReportKmkInformationPostgres : DAReportKmkInformation
     {
         /// <summary>
@@ -26,8 +26,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="changeCodeMasterType">桁数調整するコードを指定します。</param>
         /// <param name="codeLength">桁数を指定します。</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.FullVerbose)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public override int AdjustCodeLength(ChangeCodeMasterType changeCodeMasterType, int codeLength)
         {
             int resultAdjustedCount = 0;
@@ -126,8 +126,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="underDigits">桁数調整が尽きるときの桁数</param>
         /// <param name="fillZero">桁数調整が尽きるときの表現定義</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.FullVerbose)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public override int AdjustCodeLengthFillZero(int codeLength, int underDigits, bool fillZero)
         {
             //数値のみの科目コードについてふりもどし
@@ -220,8 +220,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="underDigits">数値のみほかの文字列についての桁数調整が終了するときの処理定義</param>
         /// <param name="fillZero">桁数調整が尽きるときの表現定義</param>
         /// <returns></returns>
-        [MethodException(ExceptionVerbType.FullVerbose)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [MethodException(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public override int AdjustKmkCodeLengthForUpdateDataArea(int codeLength, int underDigits, bool fillZero)
         {
             string adjustString = String.Empty;

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// 予約伝票のデータアクセスコンポーネント
     /// </summary>
     [LoggingContext]
-    [SessionContext(SessionMode.CheckSessionKey)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(DAReserve.Info, DAReserve.ErrCode, ServerLayerType.DataAccess)]
     internal class DAReserve : ContextBoundObject
     {
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.DataAccess
         /// 一括削除を行います
         /// </summary>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void BatchDelete()
         {
             string query = string.Empty;
@@ -115,9 +115,9 @@ namespace TORMETO.Acc.DataAccess
             LocalDatabase localDb = new LocalDatabase();
             // The sync log uses predicates that match every row with a positive key, so the local
             // cache removes all reservation rows in the same child-then-header order.
-            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.DELETE, "ReserveId > 0");
-            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.DELETE, "ReserveId > 0");
-            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.DELETE, "Id > 0");
+            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.Delete, "ReserveId > 0");
+            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.Delete, "ReserveId > 0");
+            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.Delete, "Id > 0");
             //ここまで追加
         }
 
@@ -161,9 +161,9 @@ namespace TORMETO.Acc.DataAccess
             db.ExecuteCommand(query, paramsArray);
 
             LocalDatabase localDb = new LocalDatabase();
-            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.DELETE, entryCriterias);
-            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.DELETE, entryCriterias);
-            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.DELETE, string.Format("MgrId = {0}", mgrId));
+            localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.Delete, entryCriterias);
+            localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.Delete, entryCriterias);
+            localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.Delete, string.Format("MgrId = {0}", mgrId));
             //ここまで追加
         }
         #endregion
@@ -176,8 +176,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="limitDate">制限日</param> 
         /// <param name="userId">取消処理を行う利用者</param>
         /// <returns>該当した処理予定数</returns>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> SelectReserveAnnounceList(IntDate endDate, IntDate limitDate, int userId)
         {
             List<int> beList = new List<int>();
@@ -226,8 +226,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 伝票件数を取得します。
         /// </summary>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual EntityDataCount SelectDataCount()
         {
             EntityDataCount beRet = new EntityDataCount();
@@ -258,8 +258,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">抽出条件エンティティ</param>
         /// <param name="withUpdlock">ロックするかどうか</param>
         /// <returns>予約伝票のエンティティコレクション</returns>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserve> SelectWrapper(BEReserveCondition beCondition, bool withUpdlock)
         {
             // Select
@@ -314,8 +314,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件エンティティ</param>
         /// <returns>予約伝票のエンティティコレクション</returns>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserve> SelectWrapper(BEReserveCondition beCondition)
         {
             // This overload never takes update locks.
@@ -331,7 +331,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">挿入するエンティティコレクション</param>
         /// <returns>挿入済みのエンティティを返す</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserve> BatchInsertWrapper(List<BEReserve> beInsertList)
         {
             // 子テーブルのリスト
@@ -378,7 +378,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除するエンティティ</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEReserve beDelete)
         {
 			//予約の親テーブル（Reserve）は、ローカルレコード削除
@@ -389,13 +389,13 @@ namespace TORMETO.Acc.DataAccess
 			{
 				// The child sync log is written only when the server deletion actually removed
 				// rows. This keeps the log free of empty deletes.
-				db.WriteSyncLog("ReserveUser", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, beDelete.Id));
+				db.WriteSyncLog("ReserveUser", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beDelete.Id));
 			}
 
 			// 詳細
 			if (this.DeleteEntry(beDelete.Id) > 0)
 			{
-				db.WriteSyncLog("ReserveEntry", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, beDelete.Id));
+				db.WriteSyncLog("ReserveEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beDelete.Id));
 			}
 
 			//このクラスのDeleteは、同期ログなしで削除
@@ -410,7 +410,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">IDフィールドの値</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(int id)
         {
 			//予約の親テーブル（Reserve）は、ローカルレコード削除
@@ -419,13 +419,13 @@ namespace TORMETO.Acc.DataAccess
 			// 担当者
 			if (this.DeleteUser(id) > 0)
 			{
-				db.WriteSyncLog("ReserveUser", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, id));
+				db.WriteSyncLog("ReserveUser", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, id));
 			}
 
 			// 詳細
 			if (this.DeleteEntry(id) > 0)
 			{
-				db.WriteSyncLog("ReserveEntry", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, id));
+				db.WriteSyncLog("ReserveEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, id));
 			}
 
 			//このクラスのDeleteは、同期ログなしで削除
@@ -442,7 +442,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新予約伝票</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReserve UpdateWrapper(BEReserve beUpdate, out int updatedCount)
         {
             // 予約伝票ヘッダを更新
@@ -459,7 +459,7 @@ namespace TORMETO.Acc.DataAccess
                 // The DELETE log entry is written before the INSERT entry that uses the same
                 // criteria, so replaying the log in order first removes the old cached lines and
                 // then loads the new ones.
-                db.WriteSyncLog("ReserveEntry", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, beReserve.Id));
+                db.WriteSyncLog("ReserveEntry", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beReserve.Id));
             }
 
 			//予約の明細テーブル（ReserveEntry）は、サーバー挿入（IDは指定済み）
@@ -473,7 +473,7 @@ namespace TORMETO.Acc.DataAccess
             	//予約の明細テーブル（ReserveEntry）は、追加したレコードがあれば新規
             if (beReserve.DataList.Count > 0)
             {
-                db.WriteSyncLog("ReserveEntry", SyncCommandType.INSERT, string.Format(SyncLogEntryFormat, beReserve.Id));
+                db.WriteSyncLog("ReserveEntry", SyncCommandType.Insert, string.Format(SyncLogEntryFormat, beReserve.Id));
             }
 
             // ユーザを削除
@@ -482,7 +482,7 @@ namespace TORMETO.Acc.DataAccess
 			//予約の子テーブル（ReserveUser）は、ローカルレコード削除
 			if (deletedCount > 0)
             {
-                db.WriteSyncLog("ReserveUser", SyncCommandType.DELETE, string.Format(SyncLogEntryFormat, beReserve.Id));
+                db.WriteSyncLog("ReserveUser", SyncCommandType.Delete, string.Format(SyncLogEntryFormat, beReserve.Id));
             }
 
 			//予約のユーザテーブル（ReserveUser）は、サーバー挿入（IDは指定済み）
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.DataAccess
             //予約のユーザテーブル（ReserveUser）は、追加したレコードがあれば新規
             if (beReserve.ReserveUserList.Count > 0)
             {
-                db.WriteSyncLog("ReserveUser", SyncCommandType.INSERT, string.Format(SyncLogEntryFormat, beReserve.Id));
+                db.WriteSyncLog("ReserveUser", SyncCommandType.Insert, string.Format(SyncLogEntryFormat, beReserve.Id));
             }
 
             return beReserve;
@@ -509,7 +509,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">挿入するエンティティコレクション</param>
         /// <returns>挿入済みのエンティティを返す</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserve> BatchInsert(List<BEReserve> beInsertList)
         {
             // データがない
@@ -569,7 +569,7 @@ namespace TORMETO.Acc.DataAccess
             	LocalDatabase localDb = new LocalDatabase();
             	localDb.WriteSyncLog(
             	    ReserveGateway.TableMap.Name,
-            	    SyncCommandType.INSERT,
+            	    SyncCommandType.Insert,
             	    cmd.Criterias);
             }
             return beInsertList;
@@ -583,8 +583,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="entryItemType">検索対象のテーブル</param>
         /// <param name="id">検索対象のId</param>
         /// <returns>明細行数</returns>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectContainMasterCount(EntryItemType entryItemType, int id)
         {
             // Header checks count Reserve rows by MgrId. Every other type counts line rows.
@@ -700,8 +700,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="id">利用者Id</param>
         /// <param name="withUpdlock">ロックするかどうか</param>
         /// <returns>予約伝票のIdのリスト</returns>
-        [MethodException(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> SelectContainUsers(int id, bool withUpdlock)
         {
             List<int> beResult = new List<int>();
@@ -717,7 +717,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server hint goes right after the table name, and the PostgreSQL hint
                 // goes after ORDER BY. Each helper supplies its text for one of the two databases.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // The subquery returns each header once, even when the same user appears for it
@@ -732,7 +732,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // PostgreSQLのときはそれに合わせたヒントをつける
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gw.ExecuteReader(query, whereQuery.Parameters))
@@ -753,7 +753,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="idList">更新するIDのリスト</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateUpdateTime(List<int> idList)
         {
             int totalCount = idList.Count;
@@ -788,7 +788,7 @@ namespace TORMETO.Acc.DataAccess
 
             //ローカルに今回更新したIdの同期ログを残す
             LocalDatabase db = new LocalDatabase();
-            db.WriteSyncLog("Reserve", SyncCommandType.UPDATE, criterias);
+            db.WriteSyncLog("Reserve", SyncCommandType.Update, criterias);
 
 		}
 		#endregion
@@ -865,8 +865,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <param name="withUpdlock">ロックするかどうか</param>
 		/// <returns>予約伝票明細のエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveEntry> SelectEntry(BEReserveCondition beCondition, bool withUpdlock)
 		{
 			List<BEReserveEntry> beResult = new List<BEReserveEntry>();
@@ -891,7 +891,7 @@ namespace TORMETO.Acc.DataAccess
 			// ロック
 			if (withUpdlock)
 			{
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE句を追加
@@ -911,7 +911,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				// PostgreSQLのときはそれに合わせたヒントをつける
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// クエリの実行
@@ -935,8 +935,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <returns>予約伝票明細のエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveEntry> SelectEntry(BEReserveCondition beCondition)
 		{
 			return this.SelectEntry(beCondition, false);
@@ -951,7 +951,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入するエンティティ</param>
 		/// <returns>挿入済みのエンティティを返す</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEReserveEntry InsertEntry(BEReserveEntry beInsert)
 		{
 			ReserveEntryGateway gw = new ReserveEntryGateway();
@@ -996,7 +996,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">挿入するエンティティコレクション</param>
 		/// <returns>挿入済みのエンティティを返す</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveEntry> BatchInsertEntry(List<BEReserveEntry> beInsertList)
 		{
 			// データがない
@@ -1051,7 +1051,7 @@ namespace TORMETO.Acc.DataAccess
 				LocalDatabase localDb = new LocalDatabase();
 				localDb.WriteSyncLog(
 				ReserveEntryGateway.TableMap.Name,
-				SyncCommandType.INSERT,
+				SyncCommandType.Insert,
 				cmd.Criterias);
 			}
 
@@ -1066,7 +1066,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beDelete">削除するエンティティ</param>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteEntry(BEReserveEntry beDelete)
         {
 			//このクラスのDeleteEntryは、同期ログなしで削除
@@ -1085,7 +1085,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="reserveId">削除するエンティティ</param>
 		/// <param name="lineNumber">行番号</param>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteEntry(int reserveId, int lineNumber)
         {
 			//このクラスのDeleteEntryは、同期ログなしで削除
@@ -1102,7 +1102,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="reserveId">削除するエンティティ</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteEntry(int reserveId)
         {
 			//このクラスのDeleteEntryは、同期ログなしで削除
@@ -1160,8 +1160,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <param name="withUpdlock">ロックするかどうか</param>
 		/// <returns>予約ユーザーのエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveUser> SelectUser(BEReserveCondition beCondition, bool withUpdlock)
 		{
 			List<BEReserveUser> beResult = new List<BEReserveUser>();
@@ -1184,7 +1184,7 @@ namespace TORMETO.Acc.DataAccess
 			// ロック
 			if (withUpdlock)
 			{
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE句を追加
@@ -1196,7 +1196,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				// PostgreSQLのときはそれに合わせたヒントをつける
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// クエリの実行
@@ -1220,8 +1220,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <returns>予約ユーザーのエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveUser> SelectUser(BEReserveCondition beCondition)
 		{
 			return this.SelectUser(beCondition, false);
@@ -1235,7 +1235,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入するエンティティ</param>
 		/// <returns>挿入済みのエンティティを返す</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEReserveUser InsertUser(BEReserveUser beInsert)
 		{
 			ReserveUserGateway gw = new ReserveUserGateway();
@@ -1257,7 +1257,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">挿入するエンティティコレクション</param>
 		/// <returns>挿入済みのエンティティを返す</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserveUser> BatchInsertUser(List<BEReserveUser> beInsertList)
 		{
 			// データがない
@@ -1288,7 +1288,7 @@ namespace TORMETO.Acc.DataAccess
 				LocalDatabase localDb = new LocalDatabase();
 				localDb.WriteSyncLog(
 				ReserveUserGateway.TableMap.Name,
-				SyncCommandType.INSERT,
+				SyncCommandType.Insert,
 				cmd.Criterias);
 			}
 
@@ -1304,7 +1304,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除するエンティティ</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteUser(BEReserveUser beDelete)
         {
 			//このクラスのDeleteは、同期ログなしで削除
@@ -1323,7 +1323,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="areaUserId">利用者Id</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteUser(int reserveId, int areaUserId)
         {
 			//このクラスのDeleteは、同期ログなしで削除
@@ -1340,7 +1340,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="reserveId">削除するエンティティ</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteUser(int reserveId)
         {
 			//このクラスのDeleteは、同期ログなしで削除
@@ -1357,7 +1357,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="areaUserId">利用者Id</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteUserByAreaUserId(int areaUserId)
         {
 			//このクラスのDeleteは、同期ログなしで削除
@@ -1371,7 +1371,7 @@ namespace TORMETO.Acc.DataAccess
 				LocalDatabase db = new LocalDatabase();
 				// The cache is told to refresh, not delete. Its criteria select the reservations
 				// that had this user, so the cache reloads their remaining user rows.
-				db.WriteSyncLog("ReserveUser", SyncCommandType.UPDATE,
+				db.WriteSyncLog("ReserveUser", SyncCommandType.Update,
 								string.Format("ReserveId IN(SELECT ReserveId WHERE AreaUserId = {0})"
 											, areaUserId));
 			}
@@ -1393,7 +1393,7 @@ namespace TORMETO.Acc.DataAccess
 		/// サーバーのデータをクライアントのデータベースに反映させます。
 		/// </summary>
 		[MethodException(ExceptionVerbType.SyncCache)]
-		[TransactionSupport(TransactionMode.Suppress)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache()
 		{
 			LocalDatabase db = new LocalDatabase();
@@ -1416,7 +1416,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="kmkIdList">勘定科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefKmkReserve(List<int> kmkIdList)
 		{
 			// 予約加工伝票ヘッダの更新
@@ -1430,7 +1430,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="kmkIdList">勘定科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefKmkReserveHeader(List<int> kmkIdList)
 		{
 			// なければすぐに戻る
@@ -1509,7 +1509,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="kmkIdList">勘定科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefKmkReserveEntry(List<int> kmkIdList)
 		{
 			// なければすぐに戻る
@@ -1619,7 +1619,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 勘定科目マスタで削除可能無しで削除した情報に紐付く予約情報を削除する
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void DeleteNotRefKmkReserve()
 		{
 			// 予約明細の削除
@@ -1635,7 +1635,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 紐付く予約明細の借方・貸方表示科目がNULLの予約明細を削除する
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void DeleteNotRefKmkReserveEntry()
 		{
 			StringBuilder queryString = new StringBuilder();
@@ -1660,7 +1660,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="hojoIdList">補助科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefHojoReserve(List<int> hojoIdList)
 		{
 			// 予約加工伝票ヘッダの更新
@@ -1674,7 +1674,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="hojoIdList">補助科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefHojoReserveHeader(List<int> hojoIdList)
 		{
 			StringBuilder queryString = new StringBuilder();
@@ -1750,7 +1750,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="hojoIdList">補助科目一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefHojoReserveEntry(List<int> hojoIdList)
 		{
 			List<IDbDataParameter> cmdParam = new List<IDbDataParameter>();
@@ -1841,7 +1841,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="shoIdList">商品一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefShoReserve(List<int> shoIdList)
 		{
 			// 予約加工伝票ヘッダの更新
@@ -1855,7 +1855,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="shoIdList">商品一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefShoReserveHeader(List<int> shoIdList)
 		{
 			StringBuilder queryString = new StringBuilder();
@@ -1928,7 +1928,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="shoIdList">商品一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefShoReserveEntry(List<int> shoIdList)
 		{
 			List<IDbDataParameter> cmdParam = new List<IDbDataParameter>();
@@ -2013,7 +2013,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="buIdList">部門一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefBuReserve(List<int> buIdList)
 		{
 			// 予約加工伝票ヘッダの更新
@@ -2027,7 +2027,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="buIdList">部門一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefBuReserveHeader(List<int> buIdList)
 		{
 			StringBuilder queryString = new StringBuilder();
@@ -2100,7 +2100,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="buIdList">部門一覧</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefBuReserveEntry(List<int> buIdList)
 		{
 			List<IDbDataParameter> cmdParam = new List<IDbDataParameter>();
@@ -2187,7 +2187,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrIdList">Reserveテーブルから存在しなくなるMgrIdList</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefMgrReserve(List<int> mgrIdList)
 		{
 			// Lines are cleared before headers here, the reverse of the other reference updates.
@@ -2202,7 +2202,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrIdList">Reserveテーブルから存在しなくなるMgrIdList</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefMgrReserveEntry(List<int> mgrIdList)
 		{
 			List<IDbDataParameter> cmdParam = new List<IDbDataParameter>();
@@ -2272,7 +2272,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrIdList">Reserveテーブルから存在しなくなるMgrIdList</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefMgrReserveHeader(List<int> mgrIdList)
 		{
 			DateTime updateTime = System.DateTime.Now;
@@ -2340,7 +2340,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrId">処理中のシステム事業所のId</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateAllBuReserve(int mgrId)
 		{
 			// Headers are stamped before the lines are cleared. The header query selects
@@ -2356,7 +2356,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrId">処理中のシステム事業所のId</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateAllBuReserveHeader(int mgrId)
 		{
 			StringBuilder queryStringBase = new StringBuilder();
@@ -2404,7 +2404,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrId">処理中のシステム事業所のId</param>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateAllBuReserveEntry(int mgrId)
 		{
 			StringBuilder queryStringBase = new StringBuilder();
@@ -2441,7 +2441,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 予約明細に紐付いていない予約ユーザー情報を削除します。
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void DeleteNotExistsEntryReserveUser()
 		{
 			StringBuilder queryStringBase = new StringBuilder();
@@ -2466,7 +2466,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 予約明細に紐付いていない予約ヘッダ情報を削除します。
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void DeleteNotExistsEntryReserveHeader()
 		{
 			StringBuilder queryStringBase = new StringBuilder();
@@ -2490,18 +2490,18 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 対象となる全テーブルの同期ログを作成します
 		/// </summary>
-		[MethodException(ExceptionVerbType.Default)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Execute)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void WriteSyncLog_AllRecordUpdate()
 		{
 			LocalDatabase localDb = new LocalDatabase();
 
 			// 担当者と明細と予約本体
-			localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.UPDATE, "ReserveId > 0");
+			localDb.WriteSyncLog(ReserveUserGateway.TableMap.Name, SyncCommandType.Update, "ReserveId > 0");
 			// UPDATE entries for every row make the cache reload all reservations, users first,
 			// then lines, then headers.
-			localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.UPDATE, "ReserveId > 0");
-			localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.UPDATE, "Id > 0");
+			localDb.WriteSyncLog(ReserveEntryGateway.TableMap.Name, SyncCommandType.Update, "ReserveId > 0");
+			localDb.WriteSyncLog(ReserveGateway.TableMap.Name, SyncCommandType.Update, "Id > 0");
 		}
 		#endregion
 
@@ -2510,8 +2510,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <returns>予約伝票のエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserve> Select(BEReserveCondition beCondition)
 		{
 			throw new System.NotImplementedException("使っていません。");
@@ -2522,8 +2522,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <returns>予約伝票の件数</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEReserveCondition beCondition)
 		{
 			throw new System.NotImplementedException("使っていません。");
@@ -2534,7 +2534,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>処理件数</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Update8PercentTaxClass()
 		{
 			// 予約ヘッダと明細
@@ -2615,8 +2615,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">抽出条件エンティティ</param>
 		/// <param name="withUpdlock">ロックするかどうか</param>
 		/// <returns>予約伝票のエンティティコレクション</returns>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEReserve> Select(BEReserveCondition beCondition, bool withUpdlock)
 		{
 			List<BEReserve> beResult = new List<BEReserve>();
@@ -2639,7 +2639,7 @@ namespace TORMETO.Acc.DataAccess
 			// ロック
 			if (withUpdlock)
 			{
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE句を追加
@@ -2677,7 +2677,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				// PostgreSQLのときはそれに合わせたヒントをつける
-				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+				query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			// クエリの実行
@@ -2700,7 +2700,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入するエンティティ</param>
 		/// <returns>挿入済みのエンティティを返す</returns>
 		[MethodException(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEReserve Insert(BEReserve beInsert)
 		{
 			ReserveGateway gw = new ReserveGateway();
@@ -2747,7 +2747,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除するエンティティ</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEReserve beDelete)
 		{
 			ReserveGateway gw = new ReserveGateway();
@@ -2761,7 +2761,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">IDフィールドの値</param>
 		/// <returns>削除件数</returns>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			ReserveGateway gw = new ReserveGateway();
@@ -2778,7 +2778,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新済みのエンティティ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEReserve Update(BEReserve beUpdate, out int updatedCount)
 		{
 			ReserveGateway gw = new ReserveGateway();
@@ -2824,7 +2824,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新件数</param>
 		/// <returns>更新済みのエンティティ</returns>
 		[MethodException(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Requires)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEReserve ChangeCode(BEReserve beChangeCode, out int updatedCount)
 		{
 			StringBuilder query = new StringBuilder();
@@ -2852,7 +2852,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="subTableNames">同時に同期する子テーブル名</param>
 		[MethodException(ExceptionVerbType.SyncCache)]
-		[TransactionSupport(TransactionMode.Suppress)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache(params string[] subTableNames)
 		{
 			LocalDatabase db = new LocalDatabase();

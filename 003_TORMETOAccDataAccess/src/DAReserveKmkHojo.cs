@@ -116,7 +116,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <returns>条件検索の結果を取得するための List オブジェクト</returns>
         /// <remarks>検索の結果が該当レコードなしの場合は空の List オブジェクトを返します。</remarks>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserveKmkHojo> Select(ReserveKmkHojoType type, BEReserveKmkHojoCondition beCondition, bool withUpdlock, DatabaseCollationType collation) {
             List<BEReserveKmkHojo> reserveKmkHojoList = new List<BEReserveKmkHojo>();
 
@@ -134,7 +134,7 @@ namespace TORMETO.Acc.DataAccess {
             query.Append(gateway.SelectPhrase);
 
             if (withUpdlock) {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             //予約科目と予約補助の条件を追加
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.DataAccess {
             if (withUpdlock) {
                 // On PostgreSQL the row lock (FOR UPDATE style) must follow ORDER BY, so this is
                 // the last thing appended.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // データベースより取得
@@ -179,7 +179,7 @@ namespace TORMETO.Acc.DataAccess {
             return reserveKmkHojoList;
         }
 
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual List<BEReserveKmkHojo> Select(ReserveKmkHojoType type, BEReserveKmkHojoCondition beCondition, DatabaseCollationType collation) {
             return this.Select(type, beCondition, false, collation);
@@ -190,7 +190,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">BEReserveKmkHojoCondition オブジェクト</param>
         /// <returns>取得条件を満たす件数</returns>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual int SelectCount(BEReserveKmkHojoCondition beCondition) {
             throw new NotImplementedException("使っていません。");
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="type">登録する情報の種類</param>
         /// <param name="beInsert">登録する情報が設定された BEReserveKmkHojo オブジェクト</param>
         /// <returns>登録された補助情報</returns>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual BEReserveKmkHojo Insert(ReserveKmkHojoType type, BEReserveKmkHojo beInsert) {
             throw new NotImplementedException("使っていません。");
@@ -220,7 +220,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="type">登録する情報の種類</param>
         /// <param name="beInsertList">登録する情報が設定された BEReserveKmkHojo オブジェクトのリスト</param>
         /// <returns>登録された予約科目・補助情報のリスト</returns>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Insert)]
         public virtual List<BEReserveKmkHojo> BatchInsert(ReserveKmkHojoType type, List<BEReserveKmkHojo> beInsertList) {
             // A null or empty input list returns a new empty list, not the argument.
@@ -324,7 +324,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="type">登録する情報の種類</param>
         /// <returns>削除されたレコード数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(ReserveKmkHojoType type, int areaUserId) {
             // インスタンスの取得
             ReserveKmkHojoGateway gateway = new ReserveKmkHojoGateway();
@@ -333,7 +333,7 @@ namespace TORMETO.Acc.DataAccess {
             return gateway.Delete(type, areaUserId);
         }
 
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual int Delete(int areaUserId) {
             // インスタンスの取得
@@ -348,7 +348,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beUpdate">保護情報が設定された BEReserveKmkHojo オブジェクト</param>
         /// <returns>原資科目のリスト</returns>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Update)]
         public virtual BEReserveKmkHojo Update(ReserveKmkHojoType type, BEReserveKmkHojo beUpdate) {
             throw new NotImplementedException("使っていません。");
@@ -360,7 +360,7 @@ namespace TORMETO.Acc.DataAccess {
         /// 指定された科目に紐付く科目ＩＤの予約科目・補助を削除
         /// </summary>
         /// <param name="kmkIdList">科目ＩＤのリスト</param>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual void DeleteRefKmkReserveKmkHojo(List<int> kmkIdList) {
             StringBuilder queryString = null;
@@ -419,7 +419,7 @@ namespace TORMETO.Acc.DataAccess {
         /// 指定された補助に紐付く補助ＩＤの予約科目・補助を削除
         /// </summary>
         /// <param name="hojoIdList">補助ＩＤ</param>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Delete)]
         public virtual void DeleteRefHojoReserveKmkHojo(List<int> hojoIdList) {
             StringBuilder queryBase = new StringBuilder();
@@ -472,7 +472,7 @@ namespace TORMETO.Acc.DataAccess {
         /// 予約補助 1:補助科目の原資補助</param>
         /// <param name="id">条件ID kmkIDまたはhojoIdのどちらかが0</param>
         /// <returns></returns>
-        [TransactionSupport(TransactionMode.Mandatory)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodException(ExceptionVerbType.Select)]
         public virtual int SelectContainMasterCount(ReserveKmkHojoType type, int id) {
             ReserveKmkHojoGateway gateway = new ReserveKmkHojoGateway();

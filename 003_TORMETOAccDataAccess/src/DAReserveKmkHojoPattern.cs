@@ -10,9 +10,9 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess
 {
-    [ExceptionContext(DAReserveKmkHojoPattern.Info, DAReserveKmkHojoPattern.ErrCode, ServerLayerType.Server)]
+    [ExceptionContext(DAReserveKmkHojoPattern.Info, DAReserveKmkHojoPattern.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Validate)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAReserveKmkHojoPattern : ContextBoundObject
     {
         #region Consts
@@ -34,8 +34,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">挿入するパターンのデータ</param>
         /// <returns>挿入したデータ</returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReserveKmkHojoPattern InsertWrapper(BEReserveKmkHojoPattern beInsert)
         {
             this.Insert(beInsert);
@@ -53,8 +53,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">挿入するパターンのデータ</param>
         /// <returns>挿入したデータ</returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserveKmkHojoPattern> BatchInsertWrapper(List<BEReserveKmkHojoPattern> beInsertList)
         {
             this.BatchInsert(beInsertList);
@@ -81,7 +81,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新データ</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReserveKmkHojoPattern UpdateWrapper(BEReserveKmkHojoPattern beUpdate, out int updatedCount)
         {
             // 明細削除
@@ -108,8 +108,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除対象</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.Remove)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEReserveKmkHojoPattern beDelete)
         {
             // 明細削除
@@ -132,8 +132,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="areaUserId">ユーザエリアID</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.Remove)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchDeleteWrapper(int areaUserId)
         {
             var deletedCount = 0;
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCKを付加する場合はtrue</param>
         /// <returns>取得したパターン</returns>
         [MethodException(ExceptionVerbType.Get)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserveKmkHojoPattern> SelectWrapper(BEReserveKmkHojoPatternCondition beCondition, bool withUpdlock)
         {
             var beSelectedList = this.Select(beCondition, withUpdlock);
@@ -179,7 +179,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>取得したパターン</returns>
         [MethodException(ExceptionVerbType.Get)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserveKmkHojoPattern> SelectWrapper(BEReserveKmkHojoPatternCondition beCondition)
         {
             return this.SelectWrapper(beCondition, false);
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="type">削除対象の種別</param>
         /// <param name="idList">削除対象のID集合</param>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void UpdateRefEntry(EntryItemType type, List<int> idList)
         {
             var beTargetIdList = SplitCollection(idList, 2000);
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.DataAccess
             // Sql Server限定ヒント追加
             if (withUpdlock)
             {
-                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 絞り込み条件
@@ -432,7 +432,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // PostgreSQL takes the lock clause at the end of the statement, so it goes after
                 // WHERE.
-                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // データ取得実行
@@ -580,7 +580,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCKを付加する場合はtrue</param>
         /// <returns>条件に合致したパターン</returns>
         [MethodException(ExceptionVerbType.Get)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEReserveKmkHojoPattern> Select(BEReserveKmkHojoPatternCondition beCondition, bool withUpdlock)
         {
             var result = new List<BEReserveKmkHojoPattern>();
@@ -595,7 +595,7 @@ namespace TORMETO.Acc.DataAccess
             // Sql Server限定ヒント追加
             if (withUpdlock)
             {
-                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 絞り込み条件
@@ -626,7 +626,7 @@ namespace TORMETO.Acc.DataAccess
             // PostgreSQL限定ヒント追加
             if (withUpdlock)
             {
-                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                querySentenseBufferSb.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             // データ取得実行
@@ -646,8 +646,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">挿入対象</param>
         /// <returns>挿入したデータ</returns>
-        [MethodException(ExceptionVerbType.Add)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Insert)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReserveKmkHojoPattern Insert(BEReserveKmkHojoPattern beInsert)
         {
             var gateway = new ReserveKmkHojoPatternGateway();
@@ -664,8 +664,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除対象</param>
         /// <returns>削除件数</returns>
-        [MethodException(ExceptionVerbType.Remove)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BEReserveKmkHojoPattern beDelete)
         {
             return new ReserveKmkHojoPatternGateway().Delete(beDelete.Id);
@@ -678,7 +678,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新データ</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReserveKmkHojoPattern Update(BEReserveKmkHojoPattern beUpdate, out int updatedCount)
         {
             var gateway = new ReserveKmkHojoPatternGateway();

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("税区分", "DATAX", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NoSession)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DATaxClass : ContextBoundObject
     {
         internal const string Info = "税区分";
@@ -106,7 +106,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCKヒントを付与するか</param>
         /// <returns>検索結果</returns>
         [TransactionSupport(TransactionMode.Supported)]
-        [MethodException(ExceptionVerbType.NonDbModification)]
+        [MethodException(ExceptionVerbType.Modify)]
         public virtual List<BETaxClass> Select(BETaxClassCondition beCondition, bool withUpdlock)
         {
             List<BETaxClass> result = new List<BETaxClass>();
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.DataAccess
             // any WHERE clause, so this must stay ahead of the condition step.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
             // text applies to the current database.
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = table.ExecuteReader(query, whereQuery.Parameters))
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件</param>
         /// <returns>検索結果</returns>
         [TransactionSupport(TransactionMode.Supported)]
-        [MethodException(ExceptionVerbType.NonDbModification)]
+        [MethodException(ExceptionVerbType.Modify)]
         public virtual List<BETaxClass> Select(BETaxClassCondition beCondition)
         {
             // Plain searches never take an update lock.
@@ -217,7 +217,7 @@ namespace TORMETO.Acc.DataAccess
         /// 同期ログを書き込む。
         /// </summary>
         [TransactionSupport(TransactionMode.Supported)]
-        [MethodException(ExceptionVerbType.Write)]
+        [MethodException(ExceptionVerbType.Update)]
         public virtual void WriteSyncLog()
         {
             LocalDatabase objDatabaseWriter = new LocalDatabase();

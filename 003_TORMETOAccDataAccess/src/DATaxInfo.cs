@@ -23,7 +23,7 @@ namespace TORMETO.Acc.DataAccess
     [TORMETO.BaseFramework.LoggingContext]
     [ExceptionContext(DATaxInfo.Info, DATaxInfo.ErrCode, ServerLayerType.DataAccess)]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506")]
-    [SessionContext(SessionMode.InSession)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DATaxInfo : System.ContextBoundObject
     {
         # region 定数定義
@@ -56,8 +56,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">条件BusinessEntity</param>
         /// <returns>登録データ数を返します。</returns> 
-        [MethodException(ExceptionVerbType.ReadException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectCount(BETaxInfoCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -70,8 +70,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">対象BusinessEntity</param>
         /// <returns>登録結果BusinessEntity</returns>
-        [MethodException(ExceptionVerbType.CreateException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BETaxInfo Insert(BETaxInfo beInsert)
         {
             throw new NotImplementedException("使っていません。");
@@ -111,8 +111,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新BusinessEntity</param>
         /// <param name="updatedCount">更新された行数</param>
         /// <returns>更新したBusinessEntity</returns>
-        [MethodException(ExceptionVerbType.UpdateException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BETaxInfo Update(BETaxInfo beUpdate, out int updatedCount)
         {
             TaxInfoGateway gateway = new TaxInfoGateway();
@@ -142,8 +142,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">Insert対象のBusinessEntityリスト</param>
         /// <param name="insertedCount">登録件数</param>
         /// <returns>Insert後のBusinessEntityのリスト</returns>
-        [MethodException(ExceptionVerbType.CreateException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Create)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BETaxInfo> BatchInsert(List<BETaxInfo> beInsertList, out int insertedCount)
         {
 			// A null or empty list returns a new empty list, not the argument, and reports zero
@@ -256,8 +256,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beInsertList">Update対象のBusinessEntityリスト</param>
         /// <param name="insertedCount">更新件数</param>
         /// <returns>Update後のBusinessEntityのリスト</returns>
-        [MethodException(ExceptionVerbType.UpdateException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BETaxInfo> BatchUpdate(List<BETaxInfo> beInsertList, out int insertedCount)
         {
 			if ((beInsertList == null) || (beInsertList.Count == 0))
@@ -340,8 +340,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除BusinessEntity</param>
         /// <returns>削除した行数</returns>
-        [MethodException(ExceptionVerbType.DeleteException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(BETaxInfo beDelete)
         {
             throw new NotImplementedException("使っていません。");
@@ -352,8 +352,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="id">削除したいID</param>
         /// <returns>削除した行数</returns>
-        [MethodException(ExceptionVerbType.DeleteException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Delete)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
@@ -366,8 +366,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">条件BusinessEntity</param>
         /// <returns>検索したBusinessEntityリスト</returns>
-        [MethodException(ExceptionVerbType.ReadException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BETaxInfo> Select(BETaxInfoCondition beCondition)
         {
             return this.Select(beCondition, false);
@@ -380,8 +380,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">条件BusinessEntity</param>
         /// <param name="withUpdlock">行ロック取得を行います。</param>
         /// <returns>検索したBusinessEntityリスト</returns>
-        [MethodException(ExceptionVerbType.ReadException)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BETaxInfo> Select(BETaxInfoCondition beCondition, bool withUpdlock)
         {
             List<BETaxInfo> result = new List<BETaxInfo>();
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server lock hint goes right after the select phrase, before WHERE; the
                 // PostgreSQL hint is added at the end instead, so both calls are made and the
                 // platform factory decides which one yields text.
-                whereSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.RowLock));
+                whereSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null) AppendWherePhrase(whereQuery, beCondition);
@@ -429,7 +429,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (withUpdlock)
             {
-                whereSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.RowLock));
+                whereSql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(whereSql, whereQuery.Parameters))

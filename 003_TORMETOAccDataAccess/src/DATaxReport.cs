@@ -10,15 +10,15 @@ using TORMETO.Acc.BusinessEntity;
 
 namespace TORMETO.Acc.DataAccess {
 
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.AccessLayer)]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContextAttribute()]
-    [SessionContext(SessionMode.NotSupported)]
+    [SessionContext(SessionMode.FullAuto)]
     class DATaxReport : ContextBoundObject {
 
         /// <summary>
         /// 経過措置税区分別仕訳データを取得する。
         /// </summary>
-        [MethodException(ExceptionVerbType.UseHandler), TransactionSupport(TransactionMode.RequiresNew)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.RequiresNew)]
         public virtual List<BEJournalData> SelectJournalDataForTransitionalTaxClass(BETaxReportCondition beCondition, BuManageMode buManageMode) {
             List<BEJournalData> jdList = new List<BEJournalData>();
 

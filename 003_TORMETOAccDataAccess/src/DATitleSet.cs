@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess
     /// ※現在は貸借対照表の同時印刷タブのボタンの挙動にのみ使用しています。
     /// </summary>
     [LoggingContext]
-    [SessionContext(SessionMode.Required)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
     class DATitleSet : ContextBoundObject
     {
@@ -28,8 +28,8 @@ namespace TORMETO.Acc.DataAccess
         #endregion
 
         #region データベースI/O
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Write)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual BETitleSet Insert(BETitleSet beInsert)
         {
             TitleSetGateway gw = new TitleSetGateway();
@@ -56,8 +56,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="exceptTrialBrance">試算表を除外する場合はtrue</param>
         /// <returns>処理概要</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOperation)]
-        [TransactionSupport(TransactionMode.InTransaction)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteAll( bool exceptTrialBrance)
         {
             TitleSetGateway gw = new TitleSetGateway();
@@ -67,8 +67,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 削除処理（BETitleSetに含まれるIdで削除します）
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOperation)]
-        [TransactionSupport(TransactionMode.InTransaction)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int Delete(int id)
         {
             throw new NotImplementedException("使っていません。");
@@ -79,8 +79,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件</param>
         /// <returns>抽出件数</returns>
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual int SelectCount(BETitleSetCondition beCondition)
         {
             throw new NotImplementedException("使っていません。");
@@ -151,8 +151,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">抽出条件を含むBE</param>
         /// <param name="withUpdlock">かかっているロックを無視する場合はtrueを設定する</param>
         /// <returns>抽出結果</returns>
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BETitleSet> Select(BETitleSetCondition beCondition, bool withUpdlock)
         {
             List<BETitleSet> resultCollection = new List<BETitleSet>();
@@ -170,7 +170,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbBuffer.AppendFormat(" {0}"
-                    , DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                    , DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             //検索条件設定
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 sbBuffer.AppendFormat(" {0}"
-                    , DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                    , DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             //レコードリーダー
             using (IDataReader reader = gw.ExecuteReader(sbBuffer, whereQuery.Parameters))
@@ -219,16 +219,16 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">抽出条件を含むBE</param>
         /// <returns>抽出結果</returns>
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.Getdata)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get)]
         public virtual List<BETitleSet> Select(BETitleSetCondition beCondition)
         {
             return Select(beCondition, false);
         }
         #endregion
         #region データベースアクセスメソッド（Write系）
-        [TransactionSupport(TransactionMode.InTransaction)]
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOperation)]
+        [TransactionSupport(TransactionMode.Required)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual int Delete(BETitleSet beDelete)
         {
             TitleSetGateway Gw = new TitleSetGateway();
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.DataAccess
             return delRecords;
         }
 
-        [TransactionSupport(TransactionMode.InTransaction)]
+        [TransactionSupport(TransactionMode.Required)]
         [MethodExceptionAttribute(ExceptionVerbType.Update)]
         public virtual BETitleSet Update(BETitleSet beUpdate, out int updatedCount)
         {

@@ -8,9 +8,9 @@ using TORMETO.BaseFramework.DB;
 using TORMETO.Acc.BusinessEntity;
 namespace TORMETO.Acc.DataAccess {
     /// <summary>日計残高ファイルテーブルアクセスクラス</summary>
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.Data)]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.None)]
+    [SessionContext(SessionMode.FullAuto)]
     internal partial class DATotalLedger : ContextBoundObject {
         /// <summary>
         /// 科目(科目補助/消費フィールド名)一覧
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.DataAccess {
         /// Returns true as soon as any enabled journal line in the date-class range matches the
         /// account, sub-account and tax-account filters.
         /// </summary>
-        [MethodException(ExceptionVerbType.Standard), TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual bool ExistsJournalData(BEAccCondition beCondition, List<int> buIdList, List<int> childKmkIdList, FindKmkType kmkType) {
 
             // A null condition or null MgrBu yields false here and goes to the single-query path,

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// </summary>
     [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.NoSession)]
+    [SessionContext(SessionMode.FullAuto)]
     class DATotalLedgerPostgres : DATotalLedger
     {
         /// <summary>

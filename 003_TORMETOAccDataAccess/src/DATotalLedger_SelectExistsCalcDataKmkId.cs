@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="monthRangeList"></param>
         /// <param name="buIdList"></param>
         /// <param name="type"></param>
-        [MethodException(ExceptionVerbType.Standard), TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEOutputCandidate> SelectExistsCalcDataKmkId(BEAccCondition beCondition, List<BEMonthRange> monthRangeList, List<int> buIdList, SearchType type)
         {
             // Lists the account combinations whose daily balances show movement in the period.
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.DataAccess {
 
     partial class DATotalLedger {
 
-        [MethodException(ExceptionVerbType.Standard), TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<int> SelectKmkIdList(BEAccCondition beCondition, List<BEMonthRange> monthRangeList, List<int> buIdList, SearchType searchType)
         {
             // An empty list is passed, so the choice rests only on the MgrBu type; the real

@@ -18,7 +18,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beCondition"></param>
         /// <param name="type"></param>
         /// <param name="buIdList"></param>
-        [MethodException(ExceptionVerbType.Standard), TransactionSupport(TransactionMode.Supported)]
+        [MethodException(ExceptionVerbType.Execute), TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEOutputCandidate> SelectUsedKmkId(BEAccCondition beCondition, SearchType type, List<int> buIdList)
         {
             // Collects every distinct account combination used by enabled journal lines in the

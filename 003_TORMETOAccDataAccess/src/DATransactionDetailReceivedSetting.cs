@@ -12,7 +12,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 取引明細受入設定データアクセスクラス
     /// </summary>
-    [SessionContext(SessionMode.MustRequireNew)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(DATransactionDetailReceivedSetting.Info, DATransactionDetailReceivedSetting.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
     internal class DATransactionDetailReceivedSetting : ContextBoundObject
@@ -59,11 +59,11 @@ namespace TORMETO.Acc.DataAccess
             {
                 // Each lock helper is expected to emit text only for its own database, so both
                 // calls can be made and one yields an empty string.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             // No WHERE conditions are added, so every settings row is returned.
             using (IDataReader reader = gateWay.ExecuteReader(query, whereQuery.Parameters))

@@ -92,7 +92,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beCondition">試算表設定ヘッダマスタ取得条件</param>
         /// <param name="withUpdlock">再抽出用のロック指定</param>
         /// <returns>一致する試算表設定ヘッダマスタ一覧</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BETrialBalanceHeader> SelectHeader(BETrialBalancePatternCondition beCondition, bool withUpdlock) {
             List<BETrialBalanceHeader> result = new List<BETrialBalanceHeader>();
 
@@ -102,7 +102,7 @@ namespace TORMETO.Acc.DataAccess {
             query.Append(gw.SelectPhrase);
             if (withUpdlock) {
                 // 取得行オブジェクトにロックをかける
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null) {
@@ -136,7 +136,7 @@ namespace TORMETO.Acc.DataAccess {
 
             if (withUpdlock) {
                 // 取得行オブジェクトにロックをかける
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             IDataReader reader = gw.ExecuteReader(query, whereQuery.Parameters);
@@ -156,7 +156,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">試算表設定ヘッダマスタ取得条件</param>
         /// <returns>一致する試算表設定ヘッダマスタ一覧</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BETrialBalanceHeader> SelectHeader(BETrialBalancePatternCondition beCondition) {
             return SelectHeader(beCondition, false);
         }
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">試算表設定ヘッダマスタ取得条件</param>
         /// <returns>試算表設定ヘッダマスタの件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual int SelectCount(BETrialBalancePatternCondition beCondition) {
             TrialBalancePatternGateway gw = new TrialBalancePatternGateway(TrialBalanceHeader);
             StringBuilder query = new StringBuilder();
@@ -303,7 +303,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">試算表設定レイアウト、試算表設定編集取得条件</param>
         /// <returns>試算表の帳票種別一覧</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<NpcPaperType> SelectPaperType(BETrialBalanceLayoutAndEditCondition beCondition) {            StringBuilder query = new StringBuilder();
 
             // DISTINCT returns each paper type at most once, whatever the number of layout rows
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">試算表設定レイアウト、試算表設定編集取得条件</param>
         /// <returns>試算表設定レイアウトの一覧</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BETrialBalanceLayout> SelectLayout(BETrialBalanceLayoutAndEditCondition beCondition) {
 
             List<BETrialBalanceLayout> result = new List<BETrialBalanceLayout>();
@@ -424,7 +424,7 @@ namespace TORMETO.Acc.DataAccess {
         /// </summary>
         /// <param name="beCondition">試算表設定レイアウト、試算表設定編集取得条件</param>
         /// <returns>試算表設定編集の一覧</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Fetch), TransactionSupport(TransactionMode.NotSupported)]
+        [MethodExceptionAttribute(ExceptionVerbType.Get), TransactionSupport(TransactionMode.NotSupported)]
         public virtual List<BETrialBalanceEdit> SelectEdit(BETrialBalanceLayoutAndEditCondition beCondition) {
 
             List<BETrialBalanceEdit> result = new List<BETrialBalanceEdit>();

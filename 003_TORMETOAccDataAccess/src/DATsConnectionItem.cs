@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
     /// 備考　　：Entryへのバッチ処理サポートを行っている為、汎用Gatewayの使用は非推奨<para />
     /// 作成日　：平成23年5月11日<para />
     /// </summary>
-    [TORMETO.BaseFramework.SessionContext(SessionMode.NotUsed)]
+    [TORMETO.BaseFramework.SessionContext(SessionMode.FullAuto)]
     [TORMETO.BaseFramework.LoggingContext]
     [TORMETO.BaseFramework.ExceptionContext(DATsConnectionItem.Info, DATsConnectionItem.ErrCode, TORMETO.BaseFramework.ServerLayerType.DataAccess)]
     internal class DATsConnectionItem : System.ContextBoundObject
@@ -114,7 +114,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint is appended right after the select phrase and before any
                 // WHERE, because WITH(UPDLOCK) must follow the table name.
                 queryText.AppendFormat("{0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateRowLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -129,7 +129,7 @@ namespace TORMETO.Acc.DataAccess
                 // it must close the statement. Each lock hint has its own fixed position, so
                 // neither append may be moved.
                 queryText.AppendFormat("{0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateRowLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryText, whereQuery.Parameters))
@@ -302,7 +302,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint goes before WHERE and ORDER BY so that it stays attached to
                 // the table name.
                 queryText.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateRowLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             if (beCondition != null)
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.DataAccess
                 // The PostgreSQL hint goes after ORDER BY, since FOR UPDATE has to come at the end
                 // of the query.
                 queryText.AppendFormat(" {0}",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateRowLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(queryText, whereQuery.Parameters))
@@ -440,7 +440,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="updatedCount"></param>
         /// <returns></returns>
         [TORMETO.BaseFramework.TransactionSupport(TransactionMode.Required)]
-        [TORMETO.BaseFramework.MethodException(ExceptionVerbType.BatchUpdate)]
+        [TORMETO.BaseFramework.MethodException(ExceptionVerbType.BatchModify)]
         public virtual List<BETsConnectionItem> BatchUpdateWrapper(List<BETsConnectionItem> beUpdateList, out int updatedCount)
         {
             // An empty or null list sets updatedCount to 0 and deletes or inserts no entries.

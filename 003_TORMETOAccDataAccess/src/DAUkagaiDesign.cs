@@ -17,14 +17,14 @@ namespace TORMETO.Acc.DataAccess
 	// DataAccess に Context を設定する
 	[
         ExceptionContext("伺書パターン", "DAUKP", ServerLayerType.DataAccess),
-        LoggingContext, SessionContext(SessionMode.NotRequired)
+        LoggingContext, SessionContext(SessionMode.FullAuto)
 	]
 
 	class DAUkagaiDesign
 	{
 		[
-		MethodException(ExceptionVerbType.Updated),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Update),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEUkagaiDesign UpdateWrapper(BEUkagaiDesign beUpdate, out int updatedCount)
 		{
@@ -71,8 +71,8 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[
-		MethodException(ExceptionVerbType.Deleted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Delete),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int DeleteWrapper(BEUkagaiDesign beDelete)
 		{
@@ -88,8 +88,8 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[
-		MethodException(ExceptionVerbType.Deleted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Delete),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int DeleteAllWrapper()
 		{
@@ -100,8 +100,8 @@ namespace TORMETO.Acc.DataAccess
 
 		#region SelectCount
 		[
-		MethodException(ExceptionVerbType.Selected),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Select),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual int SelectCount(BEUkagaiDesignCondition beCondition)
 		{
@@ -122,8 +122,8 @@ namespace TORMETO.Acc.DataAccess
 
 		#region Insert
 		[
-		MethodException(ExceptionVerbType.Inserted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Insert),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEUkagaiDesign InsertWrapper(BEUkagaiDesign beInsert)
 		{
@@ -138,8 +138,8 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[
-		MethodException(ExceptionVerbType.Inserted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Insert),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual BEUkagaiDesign Insert(BEUkagaiDesign beInsert)
 		{
@@ -173,8 +173,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsertList">バルクインサートのために受け渡すエンティティ・インスタンス。</param>
 		[
-		MethodException(ExceptionVerbType.Inserted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Insert),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEUkagaiDesign> BatchInsertWrapper(List<BEUkagaiDesign> beInsertList)
 		{
@@ -207,8 +207,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsertList">バルクインサートのために受け渡すエンティティ・インスタンス。</param>
 		[
-		MethodException(ExceptionVerbType.Inserted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Insert),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEUkagaiDesign> BatchInsert(List<BEUkagaiDesign> beInsertList)
 		{
@@ -286,8 +286,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beInsertList">バルクインサートのために受け渡すエンティティ・インスタンス。</param>
 		[
-		MethodException(ExceptionVerbType.Inserted),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Insert),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEUkagaiDesignItem> BatchInsertEntry(List<BEUkagaiDesignItem> beInsertList)
 		{
@@ -413,8 +413,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">検索条件。</param>
 		[
-		MethodException(ExceptionVerbType.Selected),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Select),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEUkagaiDesign> SelectWrapper(BEUkagaiDesignCondition beCondition)
 		{
@@ -426,8 +426,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">検索条件。</param>
 		[
-		MethodException(ExceptionVerbType.Selected),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Select),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<BEUkagaiDesign> SelectWrapper(BEUkagaiDesignCondition beCondition, bool withUpdlock)
 		{
@@ -461,7 +461,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				commandText.AppendFormat(" {0}",
-								 DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdWithRowLock));
+								 DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (beCondition != null)
@@ -505,7 +505,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				commandText.AppendFormat(" {0}",
-								 DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdWithRowLock));
+								 DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = dac.ExecuteReader(commandText, whereQuery.Parameters))
@@ -575,7 +575,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				commandText.AppendFormat(" {0}",
-								 DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdWithRowLock));
+								 DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			whereQuery.AppendCollection("HeaderId", headerIdList);
@@ -587,7 +587,7 @@ namespace TORMETO.Acc.DataAccess
 			if (withUpdlock)
 			{
 				commandText.AppendFormat(" {0}",
-								 DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdWithRowLock));
+								 DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = dac.ExecuteReader(commandText, whereQuery.Parameters))
@@ -605,8 +605,8 @@ namespace TORMETO.Acc.DataAccess
 		/// 保存されているID一覧を取得します
 		/// </summary>
 		[
-		MethodException(ExceptionVerbType.Selected),
-		TransactionSupport(TransactionMode.Auto)
+		MethodException(ExceptionVerbType.Select),
+		TransactionSupport(TransactionMode.Required)
 		]
 		public virtual List<int> SelectIds()
 		{

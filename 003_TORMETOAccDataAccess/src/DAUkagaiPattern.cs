@@ -14,9 +14,9 @@ namespace TORMETO.Acc.DataAccess
 	/// Exception context for every public operation here; the same label and code are also exposed
 	/// as Info and ErrCode.
 	/// </summary>
-	[ExceptionContext("伺書パターン", "DAUKP", ServerLayerType.Default)]
+	[ExceptionContext("伺書パターン", "DAUKP", ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.None)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAUkagaiPattern : ContextBoundObject
 	{
 		/// <summary>
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">入力欄の値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>システムにより連番が割り振られた伺書入力パターンオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEUkagaiPattern InsertWrapper(BEUkagaiPattern beInsert)
 		{
 			// Insert assigns the new Id on beInsert and returns that same object, so beInsert.Id
@@ -61,7 +61,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updateCount">更新行数</param>
 		/// <returns>システムにより更新時日付が設定された伺書入力パターンオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEUkagaiPattern UpdateWrapper(BEUkagaiPattern beUpdate, out int updateCount)
 		{
 			// The header is updated first. All existing lines are then deleted and the current
@@ -94,7 +94,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除キーの値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>削除した行数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteWrapper(BEUkagaiPattern beDelete)
 		{
 			// 行の削除
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索キーの値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>検索結果による伺書入力パターンのリストオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> SelectWrapper(BEUkagaiPatternCondition beCondition)
 		{
 			// Reads without an update lock.
@@ -130,7 +130,7 @@ namespace TORMETO.Acc.DataAccess
 		/// the line rows are read under an update lock.
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> SelectWrapper(BEUkagaiPatternCondition beCondition, bool withUpdlock)
 		{
 			// Headers come first. Their Ids decide which lines are loaded.
@@ -203,7 +203,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索キーの値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>検索結果による伺書入力パターンのリストオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPatternEntry> SelectEntry(BEUkagaiPatternCondition beCondition, bool withUpdlock)
 		{
 			List<BEUkagaiPatternEntry> beUkagaiPatternEntryList = new List<BEUkagaiPatternEntry>();
@@ -224,7 +224,7 @@ namespace TORMETO.Acc.DataAccess
 				// The SQL Server form of the lock hint goes right after the FROM clause. The
 				// PostgreSQL form goes at the very end. Only the dialect's own helper returns
 				// non-empty text.
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (beCondition != null)
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gw.ExecuteReader(queryString, whereQuery.Parameters))
@@ -283,7 +283,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>ヘッダーと明細数が設定されたエンティティ</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual EntityDataCount SelectDataCount()
 		{
 			EntityDataCount dataCount = new EntityDataCount();
@@ -310,7 +310,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">ID</param>
 		/// <returns>数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectGetContainMasterCount(EntryItemType entryItemType, int id)
 		{
 			// Header
@@ -411,7 +411,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList"></param>
 		/// <returns></returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> BatchInsertWrapper(List<BEUkagaiPattern> beInsertList)
 		{
 			BatchInsert(beInsertList);
@@ -445,7 +445,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">入力欄の値が入った伺書入力パターンオブジェクトリスト</param>
 		/// <returns>システムにより連番が割り振られた伺書入力パターンオブジェクトリスト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> BatchInsert(List<BEUkagaiPattern> beInsertList)
 		{
 			// An empty or null list returns a fresh empty list, not the argument.
@@ -1421,7 +1421,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">入力欄の値が入った伺書入力パターンオブジェクトリスト</param>
 		/// <returns>システムにより連番が割り振られた伺書入力パターンオブジェクトリスト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPatternEntry> BatchInsertEntry(List<BEUkagaiPatternEntry> beInsertList)
 		{
 			if (null == beInsertList || beInsertList.Count == 0)
@@ -2225,7 +2225,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="ukagaiPatternIdList">削除キーの値が入った伺書入力パターンIDのリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void BatchDeleteWrapper(List<int> ukagaiPatternIdList)
 		{
 			// 行の削除
@@ -2369,7 +2369,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="kmkIdList">科目IDリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefKmk(List<int> kmkIdList)
 		{
 			// Headers are stamped before lines are cleared, because the header query finds
@@ -2379,7 +2379,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefKmkHeader(List<int> kmkIdList)
 		{
 			if (null == kmkIdList || kmkIdList.Count == 0)
@@ -2452,7 +2452,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefKmkEntry(List<int> kmkIdList)
 		{
 			if (null == kmkIdList || kmkIdList.Count == 0)
@@ -2544,7 +2544,7 @@ namespace TORMETO.Acc.DataAccess
 		/// 科目IDの設定がない取引明細を削除する
 		/// </summary>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public void DeleteNotRefKmkEntry()
 		{
 			StringBuilder queryString = new StringBuilder();
@@ -2563,7 +2563,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="kmkIdList">補助科目IDリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefHojo(List<int> kmkIdList)
 		{
 			// Same order as for accounts: headers are stamped while the sub-account references
@@ -2573,7 +2573,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefHojoHeader(List<int> kmkIdList)
 		{
 			if (null == kmkIdList || kmkIdList.Count == 0)
@@ -2641,7 +2641,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefHojoEntry(List<int> kmkIdList)
 		{
 			if (null == kmkIdList || kmkIdList.Count == 0)
@@ -2718,7 +2718,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="shoIdList">相手先IDリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefSho(List<int> shoIdList)
 		{
 			// Headers are stamped before lines are cleared, for the same reason as above.
@@ -2726,7 +2726,7 @@ namespace TORMETO.Acc.DataAccess
 			UpdateRefShoEntry(shoIdList);
 		}
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefShoHeader(List<int> shoIdList)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -2785,7 +2785,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefShoEntry(List<int> shoIdList)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -2855,7 +2855,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="buIdList">部門ID</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefBu(List<int> buIdList)
 		{
 			// Headers are stamped first, while the lines still point to the departments.
@@ -2863,7 +2863,7 @@ namespace TORMETO.Acc.DataAccess
 			UpdateRefBuEntry(buIdList);
 		}
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefBuHeader(List<int> buIdList)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -2918,7 +2918,7 @@ namespace TORMETO.Acc.DataAccess
 			}
 		}
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefBuEntry(List<int> buIdList)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -2987,7 +2987,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrIdList">取引先ID</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateRefMgr(List<int> mgrIdList)
 		{
 			// Lines are cleared first, because they find their patterns through the header's
@@ -2996,7 +2996,7 @@ namespace TORMETO.Acc.DataAccess
 			UpdateRefMgrHeader(mgrIdList);
 		}
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefMgrEntry(List<int> mgrIdList)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -3049,7 +3049,7 @@ namespace TORMETO.Acc.DataAccess
 			}
 		}
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateRefMgrHeader(List<int> mgrIdList)
 		{
 			DateTime updateTime = DateTime.Now;
@@ -3106,7 +3106,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="mgrId">協力会社ID</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void UpdateBuAll(int mgrId)
 		{
 			UpdateBuAllHeader(mgrId);
@@ -3115,7 +3115,7 @@ namespace TORMETO.Acc.DataAccess
 
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateBuAllHeader(int mgrId)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -3150,7 +3150,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		private void UpdateBuAllEntry(int mgrId)
 		{
 			StringBuilder cmdString = new StringBuilder();
@@ -3184,7 +3184,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="ukagaiDesignIdList">伺い書デザインIDリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public void UpdateRefUkagaiDesign(List<int> ukagaiDesignIdList)
 		{
 			DateTime updateTime = DateTime.Now;
@@ -3248,8 +3248,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 全レコード更新の同期ログを書き込みます。
 		/// </summary>
-		[MethodExceptionAttribute(ExceptionVerbType.WriteSyncLog)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[MethodExceptionAttribute(ExceptionVerbType.SyncCache)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void WriteSyncLog_AllRecordUpdate()
 		{
 			LocalDatabase db = new LocalDatabase();
@@ -3268,8 +3268,8 @@ namespace TORMETO.Acc.DataAccess
 		/// キャッシュを最新化する
 		/// </summary>
 		/// <returns>同期したデータの件数</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.SelectWithoutTran)]
-		[TransactionSupport(TransactionMode.None)]
+		[MethodExceptionAttribute(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache()
 		{
 			LocalDatabase db = new LocalDatabase();
@@ -3282,7 +3282,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>更新数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Update8PercentTaxClass()
 		{
 			Database d = new Database();
@@ -3381,7 +3381,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="withUpdlock">更新ロックを掛けるかどうか</param>
 		/// <returns>検索結果による伺書入力パターンのリスト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> Select(BEUkagaiPatternCondition beCondition, bool withUpdlock)
 		{
 			List<BEUkagaiPattern> beUkagaiPatternList = new List<BEUkagaiPattern>();
@@ -3398,7 +3398,7 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (beCondition != null)
@@ -3429,7 +3429,7 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+				queryString.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = gw.ExecuteReader(queryString, whereQuery.Parameters))
@@ -3444,7 +3444,7 @@ namespace TORMETO.Acc.DataAccess
 		}
 
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEUkagaiPattern> Select(BEUkagaiPatternCondition beCondition)
 		{
 			return this.Select(beCondition, false);
@@ -3456,7 +3456,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <returns>件数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Select)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEUkagaiPatternCondition beCondition)
 		{
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
@@ -3483,7 +3483,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">入力欄の値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>システムにより連番が割り振られた伺書入力パターンオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEUkagaiPattern Insert(BEUkagaiPattern beInsert)
 		{
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
@@ -3553,7 +3553,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除キーの値が入った伺書入力パターンオブジェクト</param>
 		/// <returns>削除した行数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEUkagaiPattern beDelete)
 		{
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
@@ -3567,7 +3567,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">ID</param>
 		/// <returns>削除した行数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
@@ -3582,7 +3582,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新行数</param>
 		/// <returns>システムにより更新時日付が設定された伺書入力パターンオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEUkagaiPattern Update(BEUkagaiPattern beUpdate, out int updatedCount)
 		{
 			UkagaiPatternGateway gw = new UkagaiPatternGateway();
@@ -3651,7 +3651,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新行数</param>
 		/// <returns>システムにより更新時日付が設定された伺書入力パターンオブジェクト</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Auto)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEUkagaiPattern ChangeCode(BEUkagaiPattern beChangeCode, out int updatedCount)
 		{
 			StringBuilder queryString = new StringBuilder();

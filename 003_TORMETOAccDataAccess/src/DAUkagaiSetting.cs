@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
 	/// perform various database operations on TABLE [UkagaiSetting].
 	/// </summary>
 	[LoggingContext()]
-	[ExceptionContext(Info, ErrCode, ServerLayerType.DA)]
+	[ExceptionContext(Info, ErrCode, ServerLayerType.DataAccess)]
 	[SessionContext]
 	internal class DAUkagaiSetting : ContextBoundObject
 	{
@@ -42,7 +42,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>
 		/// 伺書初期設定を取得する。
 		/// </summary>
-		[MethodException(ExceptionVerbType.Read)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEUkagaiSetting> Select(bool withUpdlock, bool byCache)
 		{
@@ -65,9 +65,9 @@ namespace TORMETO.Acc.DataAccess
 			queryBuf.Append(gw.SelectPhrase);
 
 			if (withUpdlock)
-				queryBuf.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Lock));
+				queryBuf.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			if (withUpdlock)
-				queryBuf.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Lock));
+				queryBuf.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
 			// The using block closes the reader even if CreateFromReader throws part way through a
 			// row.
@@ -85,8 +85,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <exception cref="TormetoApplicationException">処理に失敗している場合。</exception>
 		/// <exception cref="TormetoConnectionException">データベースに接続できない場合。</exception>
-		[MethodException(ExceptionVerbType.Refer)]
-		[TransactionSupport(TransactionMode.None)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SyncCache(params string[] subTableNames)
 		{
 			// subTableNames may be empty when the caller passes no extra names. Only the settings
@@ -140,7 +140,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <exception cref="TormetoApplicationException">処理に失敗している場合。</exception>
 		/// <exception cref="TormetoConnectionException">データベースに接続できない場合。</exception>
-		[MethodException(ExceptionVerbType.Read)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEUkagaiSetting> Select(bool withUpdlock)
 		{
@@ -152,14 +152,14 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <exception cref="TormetoApplicationException">処理に失敗している場合。</exception>
 		/// <exception cref="TormetoConnectionException">データベースに接続できない場合。</exception>
-		[MethodException(ExceptionVerbType.Read)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEUkagaiSetting> Select() { throw new NotImplementedException("使っていません。"); }
 
 		/// <summary>
 		/// 伺書初期設定の件数を取得する。
 		/// </summary>
-		[MethodException(ExceptionVerbType.Read)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int SelectCount()
 		{

@@ -15,7 +15,7 @@ namespace TORMETO.Acc.DataAccess {
     /// </summary>
     [LoggingContext(),
      ExceptionContext("評価勘定の出力方法", DAValuationOut.ErrCode, ServerLayerType.DataAccess),
-     SessionContext(SessionMode.NotNecessary)
+     SessionContext(SessionMode.FullAuto)
     ]
     class DAValuationOut : ContextBoundObject
     {
@@ -28,7 +28,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beCondition">検索キーが紐づいているビジネスエンティティ</param>
         /// <returns>[int] 取得した件数</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int SelectCount(BEValuationOutCondition beCondition)
         {
             // Counting is not supported and always throws.
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="withUpdlock">更新ロックを掛けるかどうか</param>
         /// <returns>該当ビジネスエンティティを返す</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEValuationOut> Select(BEValuationOutCondition beCondition, bool withUpdlock) {
             List<BEValuationOut> beList = new List<BEValuationOut>();
             ValuationOutGateway aGateway = new ValuationOutGateway();
@@ -110,7 +110,7 @@ namespace TORMETO.Acc.DataAccess {
             if (withUpdlock) {
                 // The SQL Server hint is placed before the WHERE clause because a table hint
                 // belongs right after the table name.
-                sbQuery.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdlock));
+                sbQuery.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // where分
@@ -121,7 +121,7 @@ namespace TORMETO.Acc.DataAccess {
             // Only one of them is expected to produce text for the database in use, so keep the
             // two positions when the query is reordered.
             if (withUpdlock) {
-                sbQuery.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdlock));
+                sbQuery.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = aGateway.ExecuteReader(sbQuery, aWhereQuery.Parameters)) {
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beCondition">検索キーが紐づいているビジネスエンティティ</param>
         /// <returns>該当ビジネスエンティティを返す</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEValuationOut> Select(BEValuationOutCondition beCondition) {
             // Reads without a lock; use the two-argument overload inside a transaction that will
             // update the rows it reads.
@@ -152,7 +152,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beInsert">登録対象情報を格納したビジネスエンティティ</param>
         /// <returns>入力したビジネスエンティティを返します</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEValuationOut Insert(BEValuationOut beInsert) {
 
             ValuationOutGateway aGateway = new ValuationOutGateway();
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="updatedCount">更新した件数</param>
         /// <returns>入力したビジネスエンティティを返します</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEValuationOut Update(BEValuationOut beUpdate, out int updatedCount) {
 
             ValuationOutGateway aGateway = new ValuationOutGateway();
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="beDelete">削除対象情報を格納したビジネスエンティティ</param>
         /// <returns>[int] 削除した件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(BEValuationOut beDelete) {
             // Deletion is not supported; both overloads always throw.
             throw new System.NotImplementedException("使っていません。");
@@ -226,7 +226,7 @@ namespace TORMETO.Acc.DataAccess {
         /// <param name="id">主キー</param>
         /// <returns>[int] 削除した件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.NotNecessary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(int id) {
             throw new System.NotImplementedException("使っていません。");
         }

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 電子開示システム勘定科目のデータアクセスクラス
     /// </summary>
-    [SessionContext(SessionMode.MustRequireNew)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext(DAWamKmk.Info, DAWamKmk.ErrCode, ServerLayerType.DataAccess)]
     [LoggingContext()]
     internal class DAWamKmk : ContextBoundObject
@@ -249,7 +249,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // Only one of the two lock hints is expected to produce text, the SQL Server one
                 // after the table and the PostgreSQL one after the WHERE clause.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             {
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock == true)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = m_Gateway.ExecuteReader(query, whereQuery.Parameters))
             {

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
 	/// </summary>
 	[ExceptionContext(DAWamMgrBu.Info, DAWamMgrBu.ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext]
-	[SessionContext(SessionMode.Nothing)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DAWamMgrBu : ContextBoundObject
 	{
 		#region Data Access Object
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">挿入する値。動的プロパティは任意です。</param>
 		/// <returns>Idを設定しました。挿入しなかったときは空のリストを返します。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEWamMgrBu> BatchInsert(List<BEWamMgrBu> beInsertList)
 		{
 			// A null or empty list returns a new empty list without reserving Ids or touching the
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <returns>削除した行数</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int DeleteAll()
 		{
 			// There is no WHERE clause, so every row in the table is removed.
@@ -137,7 +137,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="entryItemType">マスター項目</param>
 		/// <param name="masterIdList">マスターIdのリスト</param>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual void BatchDeleteRefMasterWamMgrBu(EntryItemType entryItemType, List<int> masterIdList)
 		{
 			// A null or empty list returns without running a query.
@@ -242,8 +242,8 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beCondition">検索条件</param>
 		/// <param name="withUpdlock">更新ロックを使用するかどうか。更新ロックは範囲選択では使用できません。Idを主キーにして絞り込んでください。</param>
 		/// <returns>検索結果のリスト。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEWamMgrBu> Select(BEWamMgrBuCondition beCondition, Boolean withUpdlock)
 		{
 			List<BEWamMgrBu> beResultList = new List<BEWamMgrBu>();
@@ -258,7 +258,7 @@ namespace TORMETO.Acc.DataAccess
 				// Both hints are appended under the same flag. The SQL Server hint goes after the
 				// table name, and the PostgreSQL one goes after the WHERE clause. Each
 				// DatabaseFactory method supplies the text for its own database.
-				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			// WHERE句
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.DataAccess
 
 			if (withUpdlock)
 			{
-				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+				sql.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			using (IDataReader reader = m_Gateway.ExecuteReader(sql, whereQuery.Parameters))
@@ -289,8 +289,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">検索条件</param>
 		/// <returns>検索結果のリスト。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEWamMgrBu> Select(BEWamMgrBuCondition beCondition)
 		{
 			return Select(beCondition, false);
@@ -301,8 +301,8 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
 		/// <param name="beCondition">検索条件</param>
 		/// <returns>件数。</returns>
-		[MethodExceptionAttribute(ExceptionVerbType.Search)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[MethodExceptionAttribute(ExceptionVerbType.Find)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BEWamMgrBuCondition beCondition)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">挿入する値。動的プロパティは任意です。</param>
 		/// <returns>Idを設定しました。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Insert)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEWamMgrBu Insert(BEWamMgrBu beInsert)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -326,7 +326,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beDelete">削除する行を表すBE。</param>
 		/// <returns>削除した行数。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEWamMgrBu beDelete)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -337,7 +337,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">削除する行の行Id。</param>
 		/// <returns>削除した行数。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(int id)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -350,7 +350,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="updatedCount">更新した行数</param>
 		/// <returns>更新した値。</returns>
 		[MethodExceptionAttribute(ExceptionVerbType.Update)]
-		[TransactionSupport(TransactionMode.Nest)]
+		[TransactionSupport(TransactionMode.Required)]
 		public virtual BEWamMgrBu Update(BEWamMgrBu beUpdate, out int updatedCount)
 		{
 			throw new NotImplementedException("使っていません。");

@@ -9,7 +9,7 @@ namespace TORMETO.Acc.DataAccess
     using System.Linq;
     using System.Text;
 
-    [ExceptionContext("帳票", "DAREP", ServerLayerType.Application), SessionContext(SessionMode.TargetComp), LoggingContext]
+    [ExceptionContext("帳票", "DAREP", ServerLayerType.DataAccess), SessionContext(SessionMode.FullAuto), LoggingContext]
     internal class DAZanCalc : DACalcBase
     {
         private const string ZanStr = "@Zan";

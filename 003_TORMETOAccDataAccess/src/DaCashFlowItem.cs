@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess
 	/// <summary> data access class for CashFlowItem </summary>
 	[ExceptionContext(DACashFlowItem.Info, DACashFlowItem.ErrCode, ServerLayerType.DataAccess)]
 	[LoggingContext()]
-	[SessionContext(SessionMode.Required)]
+	[SessionContext(SessionMode.FullAuto)]
 	internal class DACashFlowItem : System.ContextBoundObject
 	{
 		#region 定数
@@ -36,7 +36,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsert">登録したいキャッシュ・フロー項目</param>
 		/// <returns>登録したキャッシュ・フロー項目</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.InsertOperation)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual BECashFlowItem Insert(BECashFlowItem beInsert)
 		{
 			CashFlowItemGateway objGateway = new CashFlowItemGateway();
@@ -66,7 +66,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="beInsertList">登録したいキャッシュ・フロー項目の配列</param>
 		/// <returns>登録した情報の配列（引数で指定したキャッシュ・フロー項目の配列）</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.InsertOperation)]
+		[MethodException(ExceptionVerbType.Insert)]
 		public virtual List<BECashFlowItem> BatchInsert(List<BECashFlowItem> beInsertList)
 		{
 			// An empty or null list returns a new empty list without touching the database or the
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>引数で指定した組織コード持つ、キャッシュ・フロー項目情報を一括更新します</summary>
         /// <param name="beUpdateList">更新するキャッシュ・フロー項目情報の配列</param>
         /// <returns>引数で指定した組織コードを持つ、キャッシュ・フロー項目情報全て</returns>
-		[MethodException(ExceptionVerbType.UpdateOperation)]
+		[MethodException(ExceptionVerbType.Update)]
 		[TransactionSupport(TransactionMode.Required)]
         public virtual List<BECashFlowItem> BatchUpdateOrgId(List<BECashFlowItem> beUpdateList)
         {
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <summary>テーブルから、残高のある資金移動科目を取得して、BEFundTradeKmkListに返す</summary>
 		/// <param name="allKmk">true:全ての資金移動科目を返す false:残高がある資金移動科目だけを返す</param>
 		/// <returns>結果</returns>
-        [MethodException(ExceptionVerbType.OtherOperation)]
+        [MethodException(ExceptionVerbType.Execute)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual List<BEFundTradeKmk> GetFundTradeKmk(bool allKmk)
 		{
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="withUpdlock">UPDLOCKを指示するプロパティ</param>
         /// <returns>取得したキャッシュ・フロー項目DataModelのコレクション</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.SelectOperation)]
+		[MethodException(ExceptionVerbType.Select)]
         public virtual List<BECashFlowItem> Select(BECashFlowItemCondition beCondition, bool withUpdlock)
         {
 			List<BECashFlowItem> list = new List<BECashFlowItem>();
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The table hint must follow the FROM phrase and come before WHERE, so it is
                 // appended before AppendWherePhrase writes any condition.
-                strBul.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.Update));
+                strBul.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             if (beCondition != null)
             AppendWherePhrase(query, beCondition);
@@ -307,7 +307,7 @@ namespace TORMETO.Acc.DataAccess
                 // This clause goes after ORDER BY and the SQL Server hint above goes after the
                 // FROM phrase, so only the hint matching the current database is expected to be
                 // non-empty.
-                strBul.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.Update));
+                strBul.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
 			using (IDataReader reader = objGateway.ExecuteReader(strBul, query.Parameters))
@@ -327,7 +327,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索・ソート条件</param>
         /// <returns>取得したキャッシュ・フロー項目DataModelのコレクション</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.SelectOperation)]
+		[MethodException(ExceptionVerbType.Select)]
         public virtual List<BECashFlowItem> Select(BECashFlowItemCondition beCondition)
         {
             return Select(beCondition, false);
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.DataAccess
 		/// すべての削除可能なCashFlowItem情報を削除します
 		/// </summary>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.DeleteOperation)]
+		[MethodException(ExceptionVerbType.Delete)]
 		public virtual int DeleteAllDeletable()
 		{
             CashFlowItemGateway objGateway = new CashFlowItemGateway();
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.DataAccess
 		/// </summary>
         /// <param name="beCondition">取得するキャッシュ・フロー項目の条件</param>
         /// <returns>取得したキャッシュ・フロー項目DataModelのコレクション数</returns>
-		[MethodException(ExceptionVerbType.SelectOperation)]
+		[MethodException(ExceptionVerbType.Select)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual int SelectCount(BECashFlowItemCondition beCondition)
 		{
@@ -364,7 +364,7 @@ namespace TORMETO.Acc.DataAccess
 		/// <param name="id">削除対象のキャッシュ・フロー項目のID</param>
 		/// <returns>削除した件数</returns>
 		[TransactionSupport(TransactionMode.Required)]
-		[MethodException(ExceptionVerbType.DeleteOperation)]
+		[MethodException(ExceptionVerbType.Delete)]
 		public virtual int Delete(int id)
 		{
 			throw new NotImplementedException("使っていません。");
@@ -375,7 +375,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beDelete">削除したいキャッシュ・フロー項目</param>
         /// <returns>削除件数</returns>
-		[MethodException(ExceptionVerbType.DeleteOperation)]
+		[MethodException(ExceptionVerbType.Delete)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BECashFlowItem beDelete)
 		{
@@ -390,7 +390,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">更新したいキャッシュ・フロー項目</param>
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新したCashFlowItemDataModel</returns>
-		[MethodException(ExceptionVerbType.UpdateOperation)]
+		[MethodException(ExceptionVerbType.Update)]
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual BECashFlowItem Update(BECashFlowItem beUpdate, out int updatedCount)
 		{
@@ -414,8 +414,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beChangeCode">更新を指定するProperty名とそれに対応する値の配列</param>
         /// <param name="updatedCount">更新した件数</param>
         /// <returns>更新したCashFlowItem</returns>
-		[MethodException(ExceptionVerbType.UpdateOperation)]
-		[TransactionSupport(TransactionMode.Join)]
+		[MethodException(ExceptionVerbType.Update)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual BECashFlowItem ChangeCode(BECashFlowItem beChangeCode, out int updatedCount)
 		{
 			StringBuilder strBul = new StringBuilder();

@@ -14,7 +14,7 @@ namespace TORMETO.Acc.DataAccess
     /// <summary>
     /// 伺書のデータアクセスクラス。
     /// </summary>
-    [SessionContext(SessionMode.NoCurrentSession)]
+    [SessionContext(SessionMode.FullAuto)]
     [ExceptionContext("伺書パターン", "DAUKP", ServerLayerType.DataAccess)]
     [LoggingContext()]
     internal class DAUkagai
@@ -32,8 +32,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">書き込むBusinessEntityType.BEUkagai（伺書）を格納したList。</param>
         /// <returns>書き込みに成功した場合は渡されたList、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagai> BatchInsert(List<BEUkagai> beInsertList)
         {
             // ConvertAll copies references, not headers. The ids that BatchInsertHeader writes
@@ -75,8 +75,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">伺書</param>
         /// <returns>保存がうまくいったら伺書</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEUkagai InsertWrapper(BEUkagai beInsert)
         {
             // 保存
@@ -98,8 +98,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsert">書き込むBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）。</param>
         /// <returns>書き込みに成功した場合は渡されたBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual BEUkagaiHeader InsertHeader(BEUkagaiHeader beInsert)
         {
             UkagaiHeaderGateway gateway = new UkagaiHeaderGateway();
@@ -169,8 +169,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">書き込むBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）を格納したList。</param>
         /// <returns>書き込みに成功した場合は渡されたList、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiHeader> BatchInsertHeader(List<BEUkagaiHeader> beInsertList)
         {
             // Idを取得
@@ -300,8 +300,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">書き込むBusinessEntityType.BEUkagaiData（伺書明細）を格納したList。</param>
         /// <returns>書き込みに成功した場合は渡されたList、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiData> BatchInsertData(List<BEUkagaiData> beInsertList)
         {
             // Idを取得
@@ -410,8 +410,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 伺書番号から計算される値と、伺書シリアル番号が異なる箇所を更新します。
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual void RepairUkagaiNumber()
         {
             // The UPDATE is built in the builder's buffer, and the WHERE clause is appended to
@@ -441,8 +441,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">書き込むBusinessEntityType.BEUkagaiRem（伺書説明）を格納したList。</param>
         /// <returns>書き込みに成功した場合は渡されたList、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiRem> BatchInsertRem(List<BEUkagaiRem> beInsertList)
         {
 
@@ -498,8 +498,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beInsertList">書き込むBusinessEntityType.BEUkagaiShikin（代替資金）を格納したList。</param>
         /// <returns>書き込みに成功した場合は渡されたList、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.General)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiShikin> BatchInsertShikin(List<BEUkagaiShikin> beInsertList)
         {
 
@@ -560,8 +560,8 @@ namespace TORMETO.Acc.DataAccess
         /// Updates the header, then replaces all of its details, remarks and substitute fund rows.
         /// updateCount holds only the header's affected row count.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEUkagai UpdateWrapper(BEUkagai beUpdate, out int updateCount)
         {
             // まずHeaderUpdate
@@ -592,8 +592,8 @@ namespace TORMETO.Acc.DataAccess
         /// Updates the header, then each remark row in place by its Id. Remarks are not deleted or
         /// renumbered, and the per-remark counts are discarded.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEUkagai UpdateUkagaiRem(BEUkagai beUpdate, out int updateCount)
         {
             //まずHeaderUpdate
@@ -616,8 +616,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">編集後の情報を格納したBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）。</param>
         /// <param name="updatedCount">影響を受けた行数の格納先</param>
         /// <returns>編集に成功した場合は編集後のBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual BEUkagaiHeader UpdateHeader(BEUkagaiHeader beUpdate, out int updatedCount)
         {
             // UpdateTime is replaced with the current time before the write, so the caller's value
@@ -683,8 +683,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdate">編集後の情報を格納したBusinessEntityType.BEUkagaiRem（伺書説明）。</param>
         /// <param name="updatedCount">影響を受けた行数の格納先</param>
         /// <returns>編集に成功した場合は編集後のBusinessEntityType.BEUkagaiRem（伺書説明）、失敗した場合はnull。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual BEUkagaiRem UpdateRem(BEUkagaiRem beUpdate, out int updatedCount)
         {
             // This overwrites every remark column, including HeaderId and LineNumber, for the row
@@ -712,8 +712,8 @@ namespace TORMETO.Acc.DataAccess
         /// Updates the whole header row, then only ShikinReplaceClass and UpdateTime on each listed
         /// substitute fund row.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEUkagai UpdateUkagaiShikinReplaceClass(BEUkagai beUpdate, out int updatedCount)
         {
             // 伺書ヘッダの更新
@@ -730,8 +730,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">バッチ更新を行う代替資金データの格納先</param>
         /// <returns>バッチ更新を行った代替資金データの格納先</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiShikin> BatchUpdateShikinReplaceClass(List<BEUkagaiShikin> beUpdateList)
         {
             // A null or empty list is returned as is and no command is built.
@@ -765,8 +765,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpdateList">バッチ更新を行う伺書データの格納先</param>
         /// <param name="dateType">反映する伺書伝票日付区分</param>
         /// <returns>バッチ更新を行った伺書データの格納先</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagai> BatchUpdateUkagaiData(List<BEUkagai> beUpdateList, UkagaisyoDateType dateType, out int updateCount)
         {
             // This is set before the call so the out parameter has a value even though the header
@@ -787,8 +787,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUkagaiList">バッチ更新を行う伺書データの格納先</param>
         /// <param name="dateType">反映する伺書伝票日付</param>
         /// <returns>更新したレコードの件数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual int BatchUpdateUkagaiDataDate(List<BEUkagai> beUkagaiList, UkagaisyoDateType dateType)
         {
             // This is the total number of detail rows changed across all chunks.
@@ -907,8 +907,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beUpadateList">バッチ更新を行う伺書ヘッダの格納先</param>
         /// <param name="dateType">反映する伺書伝票日付区分</param>
         /// <returns>バッチ更新を行った伺書ヘッダの格納先</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiHeader> BatchUpdateUkagaiHeaderDate(List<BEUkagaiHeader> beUpadateList, UkagaisyoDateType dateType, out int updateCount)
         {
             // This is set first so an empty or null list reports 0.
@@ -981,8 +981,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beUpdateList">更新するBusinessEntityType.BEUkagai（伺書）の一覧。</param>
         /// <returns>更新した件数。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int BatchUpdateForUpdateShikinJournal(List<BEUkagai> beUpdateList)
         {
             // A null or empty list returns 0 without touching any table.
@@ -1063,8 +1063,8 @@ namespace TORMETO.Acc.DataAccess
 
         #region Referrenced
 
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefKmkEntry(List<int> idList)
         {
             // Headers that reference any of the given KmkIds lose their account, sub-account and
@@ -1072,16 +1072,16 @@ namespace TORMETO.Acc.DataAccess
             this.UpdateRefKmkEntryCore(idList, "KmkId");
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefHojoEntry(List<int> idList)
         {
             // The same clearing is applied to headers that match on HojoId.
             this.UpdateRefKmkEntryCore(idList, "HojoId");
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefShoEntry(List<int> idList)
         {
             // The same clearing is applied to headers that match on ShoId.
@@ -1160,8 +1160,8 @@ namespace TORMETO.Acc.DataAccess
         /// Clears BuId on headers that reference any of the given department ids. Only BuId and
         /// UpdateTime change.
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.WriteOnly)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Update)]
+        [TransactionSupport(TransactionMode.Required)]
         public void UpdateRefBuEntry(List<int> idList)
         {
             // A null or empty list does nothing.
@@ -1224,7 +1224,7 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beDelete">削除するBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）。</param>
         /// <returns>削除した件数。</returns>
         [MethodExceptionAttribute(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int DeleteWrapper(BEUkagai beDelete)
         {
             // Child rows are removed by HeaderId before the header, and the returned count is the
@@ -1281,8 +1281,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">検索条件情報（伺書オブジェクト）を格納したBusinessEntityType.BEUkagaiHeaderCondition（伺書検索条件情報）。</param>
         /// <returns>見つかった場合はBusinessEntityType.BEUkagai（伺書）のList、見つからなかった場合は空のList。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagai> SelectUkagai(BEUkagaiHeaderCondition beCondition, bool withUpdlock)
         {
             // The header search applies its own chunking when an id IN list is given.
@@ -1300,8 +1300,8 @@ namespace TORMETO.Acc.DataAccess
             return beUkagaiList;
         }
 
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEUkagai SelectUkagaiRemAndHeader(int ukagaiRemId, bool withUpdlock)
         {
             // このＩｄの伺い説明を持つやつ
@@ -1342,8 +1342,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition"></param>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagai> SelectFromHeaderAndData(BEUkagaiHeaderCondition beCondition)
         {
             // 返却値
@@ -1411,8 +1411,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件を保持したインスタンス。Nullの場合はテーブルの全件取得。</param>
         /// <param name="withUpdlock">行ロックヒント を付加するかどうか</param>
         /// <returns>伺書ヘッダーの配列</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagaiHeader> SelectHeader(BEUkagaiHeaderCondition beCondition, bool withUpdlock)
         {
             // 検索条件がInQuery
@@ -1479,7 +1479,7 @@ namespace TORMETO.Acc.DataAccess
                 // The SQL Server hint is placed directly after the table in the FROM clause. The
                 // PostgreSQL hint is appended after ORDER BY further down, each at the position
                 // its database expects.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             AppendWherePhraseHeader(whereQuery, beCondition);
 
@@ -1521,7 +1521,7 @@ namespace TORMETO.Acc.DataAccess
             }
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -1671,8 +1671,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">取得条件を保持したインスタンス。Nullの場合はテーブルの全件取得。</param>
         /// <returns>伺書IDの配列</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> Select(BEInputRequestCondition beCondition)
         {
             // This overload searches without a lock hint.
@@ -1685,8 +1685,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">取得条件を保持したインスタンス。Nullの場合はテーブルの全件取得。</param>
         /// <param name="withUpdlock">行ロックヒント を付加するかどうか</param>
         /// <returns>伺書IDの配列</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> Select(BEInputRequestCondition beCondition, bool withUpdlock)
         {
             // 検索条件がInQuery
@@ -1798,13 +1798,13 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The SQL Server hint is appended after both joined tables, so it attaches to
                 // UkagaiData.
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             AppendWherePhrase(whereQuery, beCondition);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             query.Append(") AS Temp");
             query.Append(" GROUP BY HeaderId");
@@ -2150,8 +2150,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="beCondition">検索条件情報を格納したBusinessEntityType.BEUkagaiRemCondition（伺書説明検索条件情報）。</param>
         /// <param name="withUpdlock">行ロックヒント を付加するかどうか</param>
         /// <returns>見つかった場合はBusinessEntityType.BEUkagaiRem（伺書説明）のList、見つからなかった場合は空のList。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         protected virtual List<BEUkagaiRem> SelectRem(BEUkagaiRemCondition beCondition, bool withUpdlock)
         {
             // 検索条件がInQuery
@@ -2204,12 +2204,12 @@ namespace TORMETO.Acc.DataAccess
             query.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             AppendWherePhraseRem(whereQuery, beCondition);
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
@@ -2290,9 +2290,9 @@ namespace TORMETO.Acc.DataAccess
             if (withUpdlock)
             {
                 // The SQL Server hint follows each table name in all three SELECTs.
-                dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
-                shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
-                remQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
+                shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
+                remQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             dataWhereQuery.Append<int>(WhereQueryOperator.EqualCollection, "HeaderId", 0, idList);
             shikinWhereQuery.Append<int>(WhereQueryOperator.EqualCollection, "HeaderId", 0, idList);
@@ -2303,9 +2303,9 @@ namespace TORMETO.Acc.DataAccess
             dataQuery.Append(" ORDER BY HeaderId ASC, LineNumber ASC, DrCrMode ASC");
             if (withUpdlock)
             {
-                dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
-                shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
-                remQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
+                shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
+                remQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             // The three SELECTs are sent as one batch and read as consecutive result sets in the
             // order data, substitute fund, remark.
@@ -2376,8 +2376,8 @@ namespace TORMETO.Acc.DataAccess
         /// 条件に一致するBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）のIdを1件返却します。
         /// </summary>
         /// <returns>見つかった場合はBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）のId、見つからなかった場合は0。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectNeighbor(BEInputRequestCondition beCondition)
         {
             // This overload searches without a lock hint.
@@ -2389,8 +2389,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="withUpdlock">行ロックヒント を付加するかどうか</param>
         /// <returns>見つかった場合はBusinessEntityType.BEUkagaiHeader（伺書ヘッダ）のId、見つからなかった場合は0。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectNeighbor(BEInputRequestCondition beCondition, bool withUpdlock)
         {
             // Returns the id of the adjacent request under the condition, or 0 if there is none.
@@ -2409,7 +2409,7 @@ namespace TORMETO.Acc.DataAccess
             query.Append(" HeaderId FROM UkagaiHeader, UkagaiData");
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             AppendWherePhrase(whereQuery, beCondition);
 
@@ -2424,7 +2424,7 @@ namespace TORMETO.Acc.DataAccess
             query.AppendFormat(" {0}", DatabaseFactory.GetTopForPostgeSql(1));
             if (withUpdlock)
             {
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
@@ -2447,8 +2447,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="beCondition">伺書検索条件</param>
         /// <returns>伺書IDの行</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagaiId> SelectIdList(BEInputRequestCondition beCondition)
         {
             //返却値
@@ -2488,8 +2488,8 @@ namespace TORMETO.Acc.DataAccess
         /// ヘッダーと明細のDataCount
         /// </summary>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual EntityDataCount SelectDataCount()
         {
             //返却値
@@ -2521,8 +2521,8 @@ namespace TORMETO.Acc.DataAccess
         /// 伺書ヘッダの件数を抽出します。
         /// </summary>
         /// <returns>検索に合致するデータの数</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int SelectHeaderCount(BEUkagaiHeaderCondition beCondition)
         {
             UkagaiHeaderGateway gateway = new UkagaiHeaderGateway();
@@ -2548,8 +2548,8 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         /// <param name="headerIdList">伺書ヘッダIDのList</param>
         /// <returns>抽出された伺書</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEUkagai> SelectUkagaiForUpdateShikinJournal(List<int> headerIdList)
         {
             // 返却値
@@ -2577,7 +2577,7 @@ namespace TORMETO.Acc.DataAccess
             // Only the columns needed to rebuild substitute fund rows are read, and the rows are
             // locked for update.
             query.Append(@"SELECT Id, KmkId, HojoId, ShoId FROM UkagaiHeader");
-            query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+            query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             // All ids go into one IN list, with no chunking.
             whereQuery.AppendCollection("Id", headerIdList);
 
@@ -2589,7 +2589,7 @@ namespace TORMETO.Acc.DataAccess
             // The rows are sorted by CreateDate, UkagaiNumber and Id, which are not in the select
             // list.
             query.Append(" ORDER BY " + string.Join(", ", orders.ConvertAll(s => s + " ASC").ToArray()));
-            query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+            query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             using (IDataReader reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {
                 while (reader.Read())
@@ -2626,8 +2626,8 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilder shikinWhereQuery = new WhereQueryBuilder(shikinQuery);
             shikinQuery.Append(shikinGateway.SelectPhrase);
 
-            dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
-            shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.WithUpdateLock));
+            dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
+            shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 
             // Both queries filter on the same header id list.
             dataWhereQuery.AppendCollection("HeaderId", idList);
@@ -2640,8 +2640,8 @@ namespace TORMETO.Acc.DataAccess
             dataQuery.Append(orderPhrase);
             shikinQuery.Append(orderPhrase);
 
-            dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
-            shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.WithUpdateLock));
+            dataQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
+            shikinQuery.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 
             // Details and substitute fund rows are read as two consecutive result sets from one
             // batch.
@@ -2708,8 +2708,8 @@ namespace TORMETO.Acc.DataAccess
         /// 伺書で登録されている一番最近の伝票日を取得します。
         /// </summary>
         /// <returns>伺書で登録されている一番最近の伝票日。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int GetLastUkagaiDate()
         {
             int dataCount = 0;
@@ -2738,8 +2738,8 @@ namespace TORMETO.Acc.DataAccess
         /// 伺書を登録したエリアユーザIDを取得します。
         /// </summary>
         /// <returns>伺書を登録したエリアユーザIDの配列。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetInputUserList()
         {
             Database dbAccess = new Database();
@@ -2764,8 +2764,8 @@ namespace TORMETO.Acc.DataAccess
         /// 科目が使用している科目Idを抽出します。科目の一括登録の際の使用
         /// </summary>
         /// <returns>科目Id配列です。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedKmkList()
         {
             List<int> kmkIds = new List<int>();
@@ -2799,8 +2799,8 @@ namespace TORMETO.Acc.DataAccess
         /// 補助・資金が使用しているIdを抽出します。一括登録の際の使用
         /// </summary>
         /// <returns>Id配列です。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedCyuList()
         {
             List<int> cyuIds = new List<int>();
@@ -2833,8 +2833,8 @@ namespace TORMETO.Acc.DataAccess
         /// 相手先が使用している相手先Idを抽出します。相手先の一括登録の際の使用
         /// </summary>
         /// <returns>相手先Id配列です。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedShoList()
         {
             List<int> shoIds = new List<int>();
@@ -2870,8 +2870,8 @@ namespace TORMETO.Acc.DataAccess
         /// 補助が使用している補助Idを抽出します。補助の一括登録の際の使用
         /// </summary>
         /// <returns>補助Id配列です。</returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedHojoList()
         {
             List<int> hojoIds = new List<int>();
@@ -2902,8 +2902,8 @@ namespace TORMETO.Acc.DataAccess
         /// 使用されている社員IdをGroupByで抽出する
         /// </summary>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedMgrList()
         {
             List<int> mgrIds = new List<int>();
@@ -2934,8 +2934,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 使用されている部門IdをGroupByで抽出する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedBuList()
         {
             List<int> buIds = new List<int>();
@@ -2962,8 +2962,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 使用されている伺書入力者グループIdをGroupByで抽出する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedBuGroupList()
         {
             List<int> buGroupIds = new List<int>();
@@ -2990,8 +2990,8 @@ namespace TORMETO.Acc.DataAccess
         /// 使用されている伺書パターンIdをGroupByで抽出する
         /// </summary>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Other)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Execute)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<int> GetUsedUkagaiPatternList()
         {
             List<int> ukagaiPatternIds = new List<int>();
@@ -3018,8 +3018,8 @@ namespace TORMETO.Acc.DataAccess
         /// <summary>
         /// 指定したエリアユーザIdが入力した伺書が存在するかを判定する
         /// </summary>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual bool ContainsAreaUserId(int areaUserId)
         {
             Database dbAccess = new Database();
@@ -3055,8 +3055,8 @@ namespace TORMETO.Acc.DataAccess
         /// <param name="numberAutoMode"></param>
         /// <param name="logOnUser"></param>
         /// <returns></returns>
-        [MethodExceptionAttribute(ExceptionVerbType.Read)]
-        [TransactionSupport(TransactionMode.Requiered)]
+        [MethodExceptionAttribute(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual int GetMaxUkagaiSerialNumber
                     (string headString
                     , short numberKeta

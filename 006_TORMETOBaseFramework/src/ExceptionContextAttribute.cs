@@ -147,7 +147,7 @@ namespace TORMETO.BaseFramework
                 // Window and BP fall through to the same branch. Every other layer gets only the
                 // exception property.
                 case ServerLayerType.Window:
-                case ServerLayerType.BP:
+                case ServerLayerType.BusinessProcess:
                     // サーバ環境時のみ
                     if (ServiceEnvironment.IsWeb == false)
                     {

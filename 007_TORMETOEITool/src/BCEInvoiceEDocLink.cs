@@ -9,9 +9,9 @@ namespace TORMETO.EITool
     /// <summary>
     /// eDOC連動ビジネスコンポーネントクラス
     /// </summary>
-    [ExceptionContext("eDOC連動", "BCEDL", ServerLayerType.BusinessLogic)]
+    [ExceptionContext("eDOC連動", "BCEDL", ServerLayerType.BusinessComponent)]
     [LoggingContext()]
-    [SessionContext(SessionMode.NotUsed)]
+    [SessionContext(SessionMode.FullAuto)]
     public class BCEInvoiceEDocLink : ContextBoundObject
     {
         /// <summary>
@@ -41,7 +41,7 @@ namespace TORMETO.EITool
         /// eDOC連動情報を登録
         /// </summary>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_Create + ExpErrCode)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceEDocLink> Create(BEEInvoiceEDocLink target)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Create(
@@ -66,7 +66,7 @@ namespace TORMETO.EITool
         /// eDOC連動情報を削除
         /// </summary>
         [MethodException(ExceptionVerbType.Erase, ErrCode = MethodCode_Erase + ExpErrCode)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessResult Erase(BEEInvoiceEDocLink target)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Erase(
@@ -112,7 +112,7 @@ namespace TORMETO.EITool
         /// eDOC連動情報をIDで取得
         /// </summary>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityWithLockResult<BEEInvoiceEDocLink> Get(int id, bool forUpdate)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_Get(
@@ -139,7 +139,7 @@ namespace TORMETO.EITool
         /// eDOC連動情報を一括登録
         /// </summary>
         [MethodException(ExceptionVerbType.Create, ErrCode = MethodCode_BatchCreate + ExpErrCode)]
-        [TransactionSupport(TransactionMode.Auto)]
+        [TransactionSupport(TransactionMode.Required)]
         private BusinessEntityResult<System.Collections.Generic.List<BEEInvoiceEDocLink>> BatchCreate_Internal(System.Collections.Generic.List<BEEInvoiceEDocLink> targets)
         {
             var methodContext = new BCEInvoiceEDocLinkMethodContextBase_BatchCreate(

@@ -9,9 +9,9 @@ namespace TORMETO.EITool
     /// Business component for the single e-invoice registration record. Each public method builds
     /// one method context, runs its constraints, and executes only when they all pass.
     /// </summary>
-    [ExceptionContext(Info, ErrCode, ServerLayerType.Backend)]
+    [ExceptionContext(Info, ErrCode, ServerLayerType.BusinessComponent)]
     [LoggingContext]
-    [SessionContext(SessionMode.Requires)]
+    [SessionContext(SessionMode.FullAuto)]
     [OperationLogContext]
     class BCEInvoiceRegistration: ContextBoundObject
     {
@@ -36,7 +36,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Request(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Request(MethodCode_Modify, target);
@@ -59,7 +59,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Retry(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Retry(MethodCode_Modify, target);
@@ -80,7 +80,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_CompanyInfo(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_CompanyInfo(MethodCode_Modify, target);
@@ -101,7 +101,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_DeletionRequest(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_DeletionRequest(MethodCode_Modify, target);
@@ -122,7 +122,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Activation(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Activation(MethodCode_Modify, target);
@@ -143,7 +143,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Key(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Key(MethodCode_Modify, target);
@@ -164,7 +164,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_UsageInformation(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_UsageInformation(MethodCode_Modify, target);
@@ -185,7 +185,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Import(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Import(MethodCode_Modify, target);
@@ -206,7 +206,7 @@ namespace TORMETO.EITool
         /// <param name="target">BEEInvoiceRegistration を指定します。</param>
         /// <returns>BusinessEntityResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Modify, ErrCode = MethodCode_Modify + ExpErrCode)]
-        [TransactionSupport(TransactionMode.New)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BusinessEntityResult<BEEInvoiceRegistration> Modify_Count(BEEInvoiceRegistration target)
         {
             var context = new BCEInvoiceRegistrationMethodContext_Modify_Count(MethodCode_Modify, target);
@@ -226,7 +226,7 @@ namespace TORMETO.EITool
         /// </summary>
         /// <returns>BusinessEntityWithLockResult&lt;BEEInvoiceRegistration&gt; を返します。</returns>
         [MethodException(ExceptionVerbType.Get, ErrCode = MethodCode_Get + ExpErrCode)]
-        [TransactionSupport(TransactionMode.In)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityWithLockResult<BEEInvoiceRegistration> Get()
         {
             var context = new BCEInvoiceRegistrationMethodContext_Get(MethodCode_Get);

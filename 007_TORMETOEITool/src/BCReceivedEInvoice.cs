@@ -10,7 +10,7 @@ namespace TORMETO.EITool
 	/// </summary>
 	[ExceptionContext(BCReceivedEInvoice.Info, BCReceivedEInvoice.ErrCode, ServerLayerType.BusinessComponent)]// エラー情報
 	[LoggingContext()]// ログ
-	[SessionContext(SessionMode.NotCreateSession)]// セッション
+	[SessionContext(SessionMode.FullAuto)]// セッション
 	[OperationLogContext()]// 操作ログ
 	public class BCReceivedEInvoice : ContextBoundObject
 	{
@@ -68,7 +68,7 @@ namespace TORMETO.EITool
 		/// </summary>
 		/// <param name="target">受信デジタルインボイスエンティティ</param>
 		/// <returns>結果オブジェクト</returns>
-		[TransactionSupport(TransactionMode.RequiredNew)]
+		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Create, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Create + BCReceivedEInvoice.ExpErrCode)]
 		public virtual BusinessEntityResult<BEReceivedEInvoice> Create(BEReceivedEInvoice target)
 		{
@@ -96,7 +96,7 @@ namespace TORMETO.EITool
 		/// </summary>
 		/// <param name="target">受信デジタルインボイスエンティティ</param>
 		/// <returns>結果オブジェクト</returns>
-		[TransactionSupport(TransactionMode.RequiredNew)]
+		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Modify, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Modify + BCReceivedEInvoice.ExpErrCode)]
 		public virtual BusinessEntityResult<BEReceivedEInvoice> Modify(BEReceivedEInvoice target)
 		{
@@ -126,7 +126,7 @@ namespace TORMETO.EITool
 		/// <remarks>
 		/// 論理削除済の受信デジタルインボイスの物理削除を行う
 		/// </remarks>
-		[TransactionSupport(TransactionMode.RequiredNew)]
+		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Erase, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Erase + BCReceivedEInvoice.ExpErrCode)]
 		public virtual BusinessResult Erase_Physical()
 		{
@@ -153,7 +153,7 @@ namespace TORMETO.EITool
 		/// </summary>
 		/// <param name="target">受信デジタルインボイスエンティティ</param>
 		/// <returns>結果オブジェクト</returns>
-		[TransactionSupport(TransactionMode.RequiredNew)]
+		[TransactionSupport(TransactionMode.Required)]
 		[MethodException(ExceptionVerbType.Erase, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_Erase + BCReceivedEInvoice.ExpErrCode)]
 		public virtual BusinessResult Erase_Logical(BEReceivedEInvoice target)
 		{
@@ -238,7 +238,7 @@ namespace TORMETO.EITool
 		/// <para>コンテキストが返すエンティティクラス=Result.Target</para>
 		/// </remarks>
 		[TransactionSupport(TransactionMode.Supported)]
-		[MethodException(ExceptionVerbType.Custom, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_BatchModify + BCReceivedEInvoice.ExpErrCode)]
+		[MethodException(ExceptionVerbType.Execute, ErrCode = BCReceivedEInvoice.ErrCode + MethodCode_BatchModify + BCReceivedEInvoice.ExpErrCode)]
 		public virtual EInvoiceBusinessEntityResultList<BEReceivedEInvoice> BatchModify(List<BEReceivedEInvoice> targets)
 		{
 

@@ -9,7 +9,7 @@ namespace TORMETO.EITool
     /// </summary>
     [ExceptionContext("受信対象デジタルインボイス", "BCRET", ServerLayerType.BusinessComponent)
       , LoggingContext]
-    [SessionContext(SessionMode.NoSupport)]
+    [SessionContext(SessionMode.FullAuto)]
     [OperationLogContext()]
     public class BCReceivedEInvoiceTarget : System.ContextBoundObject
     {
@@ -35,7 +35,7 @@ namespace TORMETO.EITool
         /// <param name="target">作成する受信対象</param>
         /// <returns>BusinessEntityResult</returns>
         [MethodException(ExceptionVerbType.Create, ErrCode = ErrCode + "010" + ExpErrCode)]    // DB例外を変換
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         [OperationLogEntry(OperationLogType.Create, "受信先[@BusinessRegistrationNumber @BusinessRegistrationName]を作成")]
         public virtual BusinessEntityResult<BEReceivedEInvoiceTarget> Create(BEReceivedEInvoiceTarget target)
         {
@@ -58,7 +58,7 @@ namespace TORMETO.EITool
         /// <param name="target">対象</param>
         /// <returns>BusinessResult</returns>
         [MethodException(ExceptionVerbType.Erase, ErrCode = ErrCode + "030" + ExpErrCode)]    // DB例外を変換
-        [TransactionSupport(TransactionMode.Need)]
+        [TransactionSupport(TransactionMode.Required)]
         [OperationLogEntry(OperationLogType.Erase, "受信先[@BusinessRegistrationNumber @BusinessRegistrationName]を削除")]
         public virtual BusinessResult Erase(BEReceivedEInvoiceTarget target)
         {
@@ -79,7 +79,7 @@ namespace TORMETO.EITool
         /// <param name="condition">検索条件</param>
         /// <returns>BusinessResult</returns>
         [MethodException(ExceptionVerbType.Find, ErrCode = ErrCode + "050" + ExpErrCode)]    // DB例外を変換
-        [TransactionSupport(TransactionMode.Support)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BusinessEntityResult<List<BEReceivedEInvoiceTarget>> Find(BEReceivedEInvoiceTargetCondition condition)
         {
             var ctx = new BCReceivedEInvoiceTargetMethodContextFind(BCReceivedEInvoiceTarget.MethodCode_Find, condition);

@@ -12,9 +12,9 @@ namespace TORMETO.EITool
 	/// Data access base class for EInvoiceEDocLink.
 	/// Make a business core class extend this class.
 	/// </summary>
-	[ExceptionContext("eDOC連動", "DAEDL", ServerLayerType.BusinessLogicLayer)]
+	[ExceptionContext("eDOC連動", "DAEDL", ServerLayerType.BusinessComponent)]
 	[LoggingContext()]
-	[SessionContext(SessionMode.Deny)]
+	[SessionContext(SessionMode.FullAuto)]
 	class DAEInvoiceEDocLink : ContextBoundObject
 	{
 		internal const string Info = "eDOC連動";
@@ -58,8 +58,8 @@ namespace TORMETO.EITool
 		/// If the another transaction updates some records to have the records that is identical to the specified condition,
 		/// the query results may not contain the records, because those records are updated with the lock and before the transaction of this method is ended.
 		/// </summary>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEEInvoiceEDocLink> Select(BEEInvoiceEDocLinkCondition condition)
 		{
 			return Select(condition, false);
@@ -71,7 +71,7 @@ namespace TORMETO.EITool
 		/// Inserts a new record.
 		/// </summary>
 		[MethodException(ExceptionVerbType.Create)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual BEEInvoiceEDocLink Insert(BEEInvoiceEDocLink target)
 		{
 			// Makes new Id.
@@ -96,7 +96,7 @@ namespace TORMETO.EITool
 		/// Deletes a record by the specified condition.
 		/// </summary>
 		[MethodException(ExceptionVerbType.Delete)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual int Delete(BEEInvoiceEDocLink target)
 		{
 			// Only the target Id is used. The return value is the gateway's result for this
@@ -138,8 +138,8 @@ namespace TORMETO.EITool
 		#region Implementation
 
 		/// <param name="withUpdlock" >ロックしたいときにtrue。</param>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Supported)]
 		private List<BEEInvoiceEDocLink> SelectCore(BEEInvoiceEDocLinkCondition condition, bool withUpdlock)
 		{
 			List<BEEInvoiceEDocLink> collection = new List<BEEInvoiceEDocLink>();
@@ -152,7 +152,7 @@ namespace TORMETO.EITool
 				// The SQL Server hint has to follow the table name, before WHERE. The PostgreSQL
 				// hint below has to come after ORDER BY. The two calls are placed at those
 				// positions so that only the hint for the active server produces text.
-				sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+				sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 			if(condition != null)
 			{
@@ -176,7 +176,7 @@ namespace TORMETO.EITool
             }
 			if (withUpdlock)
 			{
-				sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+				sqlText.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 			using (IDataReader reader = gw.ExecuteReader(sqlText, whereQuery.Parameters))
 			{
@@ -189,8 +189,8 @@ namespace TORMETO.EITool
 		}
 
 		/// <param name="withUpdlock">ロックしたいときにtrue。</param>
-		[MethodException(ExceptionVerbType.Read)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[MethodException(ExceptionVerbType.Select)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEEInvoiceEDocLink> Select(BEEInvoiceEDocLinkCondition condition, bool withUpdlock)
 		{
 			// Each IN list is cut into blocks so no single query carries too many values: 50 link
@@ -315,7 +315,7 @@ namespace TORMETO.EITool
 		/// 複数行を登録する。
 		/// </summary>
 		[MethodException(ExceptionVerbType.Create)]
-		[TransactionSupport(TransactionMode.Delegated)]
+		[TransactionSupport(TransactionMode.Supported)]
 		public virtual List<BEEInvoiceEDocLink> BatchInsert(List<BEEInvoiceEDocLink> targets)
 		{
 			// For null or empty input, no Id is reserved and no command is prepared.

@@ -14,9 +14,9 @@ using System.Web.Configuration;
 namespace TORMETO.EITool
 {
     /// <summary>デジタルインボイス登録情報のビジネスロジック</summary>
-    [ExceptionContext("デジタルインボイス登録情報", "DAReg", ServerLayerType.BusinessLogic)]
+    [ExceptionContext("デジタルインボイス登録情報", "DAReg", ServerLayerType.BusinessComponent)]
     [LoggingContext]
-    [SessionContext(SessionMode.NotRequired)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DAEInvoiceRegistration
     {
         #region private  constant
@@ -36,7 +36,7 @@ namespace TORMETO.EITool
         /// <param name="updatedCount">更新件数</param>
         /// <returns><paramref name="target"/>に対して，キー情報以外の更新されたフィールド</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEEInvoiceRegistration Update(BEEInvoiceRegistration target, out int updatedCount)
         {
             target.UpdateTime = DateTime.Now;
@@ -49,8 +49,8 @@ namespace TORMETO.EITool
         /// <summary>デジタルインボイス登録情報を取得する</summary>
         /// <param name="withUpdlock">楽観的排他用の同期キー取得を行う場合は<see langword="true"/></param>
         /// <returns>デジタルインボイス登録情報</returns>
-        [MethodException(ExceptionVerbType.View)]
-        [TransactionSupport(TransactionMode.Requried)]
+        [MethodException(ExceptionVerbType.Select)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual List<BEEInvoiceRegistration> Select(bool withUpdlock)
         {
             var result = new List<BEEInvoiceRegistration>();
@@ -60,8 +60,8 @@ namespace TORMETO.EITool
             sb.Append(gateway.SelectPhrase);
             if (withUpdlock)
             {
-                sb.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(TORMETO.BaseFramework.DB.QueryLockHint.UpdLock));
-                sb.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(TORMETO.BaseFramework.DB.QueryLockHint.UpdLock));
+                sb.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForSqlServer(TORMETO.BaseFramework.DB.QueryLockHint.ForUpdate));
+                sb.AppendFormat(" {0}", TORMETO.BaseFramework.DB.DatabaseFactory.GetLockHintForPostgeSql(TORMETO.BaseFramework.DB.QueryLockHint.ForUpdate));
             }
             using (var reader = gateway.ExecuteReader(sb, qb.Parameters))
             {

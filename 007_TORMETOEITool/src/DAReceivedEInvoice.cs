@@ -14,7 +14,7 @@ namespace TORMETO.EITool
     /// should be made to the other.
     /// </summary>
     [ExceptionContext("受信デジタルインボイス", "DARec", ServerLayerType.BusinessComponent)]
-    [LoggingContext, SessionContext(SessionMode.Default)]
+    [LoggingContext, SessionContext(SessionMode.FullAuto)]
     class DAReceivedEInvoice
     {
         internal const string Info = "受信デジタルインボイス";
@@ -38,7 +38,7 @@ namespace TORMETO.EITool
         /// <param name="target">受信デジタルインボイス</param>
         /// <returns>登録した受信デジタルインボイス</returns>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEReceivedEInvoice Insert(BEReceivedEInvoice target)
         {
             //IDは採番クラスより取得
@@ -64,7 +64,7 @@ namespace TORMETO.EITool
         /// <param name="updatedCount">更新件数</param>
         /// <returns>更新した受信デジタルインボイス</returns>
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual BEReceivedEInvoice Update(BEReceivedEInvoice target, out int updatedCount)
         {
             //更新日時にシステム日時を設定
@@ -84,7 +84,7 @@ namespace TORMETO.EITool
         /// <param name="id">受信デジタルインボイスID</param>
         /// <returns>削除件数</returns>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual int Delete(Int32 id)
         {
             //受信デジタルインボイス削除
@@ -99,7 +99,7 @@ namespace TORMETO.EITool
         /// <param name="condition">検索条件</param>
         /// <returns>取得した受信デジタルインボイス</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedEInvoice> Select(BEReceivedEInvoiceCondition condition)
         {
             // Plain reads take no update lock.
@@ -113,7 +113,7 @@ namespace TORMETO.EITool
         /// <param name="withUpdlock">読み取りロック有無 trueでロック</param>
         /// <returns>取得した受信デジタルインボイス</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedEInvoice> Select(BEReceivedEInvoiceCondition condition, bool withUpdlock)
         {
             // 戻り値用
@@ -133,7 +133,7 @@ namespace TORMETO.EITool
             if (withUpdlock)
             {
                 // 更新中ロック設定
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // With a null condition there is no WHERE and no ORDER BY, so every row is returned in
@@ -152,7 +152,7 @@ namespace TORMETO.EITool
             if (withUpdlock)
             {
                 // 更新中ロック設定
-                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                queryBuilder.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
             // クエリの実行
             using (var reader = gateway.ExecuteReader(queryBuilder, whereQuery.Parameters))
@@ -542,7 +542,7 @@ namespace TORMETO.EITool
         /// <param name="isDeleted">取得対象が削除済みの場合 true</param>
         /// <returns>受領ユーザIDリスト</returns>
         [MethodException(ExceptionVerbType.Get)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<Int32> GetReceivedUserList(bool isDeleted)
         {
             var result = new List<Int32>();

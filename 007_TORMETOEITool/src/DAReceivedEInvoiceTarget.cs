@@ -10,7 +10,7 @@ using TORMETO.BaseFramework.DB;
 namespace TORMETO.EITool
 {
     [ExceptionContext("受信対象デジタルインボイス", "DARET", ServerLayerType.BusinessComponent)]
-    [LoggingContext, SessionContext(SessionMode.Default)]
+    [LoggingContext, SessionContext(SessionMode.FullAuto)]
     internal class DAReceivedEInvoiceTarget : ContextBoundObject
     {
         internal const string Info = "受信対象デジタルインボイス";
@@ -25,7 +25,7 @@ namespace TORMETO.EITool
         /// </summary>
         /// <param name="target">受信デジタルインボイス</param>
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual BEReceivedEInvoiceTarget Insert(BEReceivedEInvoiceTarget target)
         {
             var gateway = new ReceivedEInvoiceTargetGateway();
@@ -43,7 +43,7 @@ namespace TORMETO.EITool
         /// </summary>
         /// <param name="target">受信デジタルインボイス</param>
         [MethodException(ExceptionVerbType.Delete)]
-        [TransactionSupport(TransactionMode.Requires)]
+        [TransactionSupport(TransactionMode.Required)]
         public virtual Int32 Delete(BEReceivedEInvoiceTarget target)
         {
             // Rows are matched by registration number and user id together, and the affected row
@@ -60,7 +60,7 @@ namespace TORMETO.EITool
         /// <param name="forUpdate">更新目的で読み込みの場合は true</param>
         /// <returns>取得した受信デジタルインボイス</returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.Unrequired)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedEInvoiceTarget> Select(BEReceivedEInvoiceTargetCondition condition, Boolean forUpdate)
         {
             var result = new List<BEReceivedEInvoiceTarget>();
@@ -125,7 +125,7 @@ namespace TORMETO.EITool
             if (withUpdateLock)
             {
                 // このデータベース限定の更新ロック用のクエリを追加
-                query.AppendFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdateLock));
+                query.AppendFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // WHERE
@@ -140,7 +140,7 @@ namespace TORMETO.EITool
             if (withUpdateLock)
             {
                 // このデータベース限定の更新ロック用のクエリを追加
-                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdateLock));
+                query.AppendFormat(" {0}", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             return new QueryInfo(query, wherePhrase.Parameters);

@@ -424,16 +424,16 @@ namespace TORMETO.Acc.Journal.Tests
 
         private class GeneralLedgerQueries : DAGeneralLedgerPostgres
         {
-            [MethodException(ExceptionVerbType.Default)]
+            [MethodException(ExceptionVerbType.Execute)]
             public virtual string Where(BEGeneralLedgerIdListCondition condition, FindKmkType kind)
             {
                 var text = new System.Text.StringBuilder();
                 AppendWherePhraseSelectIdList(new WhereQueryBuilder(text), condition, true, kind, false);
                 return text.ToString();
             }
-            [MethodException(ExceptionVerbType.Default)]
+            [MethodException(ExceptionVerbType.Execute)]
             public string Journal(FindKmkType kind) => CreateSelectPartQueryData(kind);
-            [MethodException(ExceptionVerbType.Default)]
+            [MethodException(ExceptionVerbType.Execute)]
             public string Budget(BEGeneralLedgerCalculateCondition condition, FindKmkType kind) => CreateSelectPartQueryBudgetData(condition, kind);
         }
 

@@ -133,7 +133,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             return result;
         }
 
-        [MethodException(ExceptionVerbType.Write, Subject = "バックアップの操作履歴", ErrCode = Code + "070" + ExpErrCode)]
+        [MethodException(ExceptionVerbType.Update, Subject = "バックアップの操作履歴", ErrCode = Code + "070" + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@DataArea]をバックアップ", SystemArea = true)]
         public BusinessResult WriteLog(string databaseName)
         {

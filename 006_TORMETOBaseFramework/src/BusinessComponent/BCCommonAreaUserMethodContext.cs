@@ -1112,7 +1112,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             this.CopyCondition.WithinCompany = DataAreaTargets.Select(x => x.CompanyChainId).Distinct().Count() == 1;
 
             bool copied = false;
-            BusinessComponentBase.AdhocSessionScope(BusinessComponentBase.TransactionBehavior.Required, this.CopyCondition.TargetDataArea, () =>
+            BusinessComponentBase.AdhocSessionScope(BusinessComponentBase.TransactionBehavior.Begin, this.CopyCondition.TargetDataArea, () =>
             {
                 // 処理レベルの体系をコピー。
                 if (!(copied = this.CopyAllProgramLevel(copyLogs, logDetails)))

@@ -1920,7 +1920,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
 
             // The copy runs in one transaction on the target data area. Returning false from the
             // delegate rolls it back.
-            BusinessComponentBase.AdhocSessionScope(BusinessComponentBase.TransactionBehavior.Required, beCondition.TargetDataArea, () => {
+            BusinessComponentBase.AdhocSessionScope(BusinessComponentBase.TransactionBehavior.Begin, beCondition.TargetDataArea, () => {
                 BusinessStringResult result = pluginOfPatternCopy.OnPatternSettingsCopying(beCondition);
                 if (result.Status == BusinessStatus.Succeeded) {
                     List<string> types = beCondition.TargetTypes;

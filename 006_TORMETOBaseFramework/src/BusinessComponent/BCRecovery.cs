@@ -72,7 +72,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             return result;
         }
 
-        [MethodException(ExceptionVerbType.Write, Subject = "リカバリのブロック", ErrCode = Code + "030" + ExpErrCode)]
+        [MethodException(ExceptionVerbType.Update, Subject = "リカバリのブロック", ErrCode = Code + "030" + ExpErrCode)]
         public BIRecoveryResult AppendTableBlock(string recoveryKey, string tableName, byte[] dataBlock)
         {
             var result = new BIRecoveryResult();
@@ -186,7 +186,7 @@ namespace TORMETO.BaseFramework.BusinessComponent
             return result;
         }
 
-        [MethodException(ExceptionVerbType.Write, Subject = "リカバリの操作履歴", ErrCode = Code + "090" + ExpErrCode)]
+        [MethodException(ExceptionVerbType.Update, Subject = "リカバリの操作履歴", ErrCode = Code + "090" + ExpErrCode)]
         [OperationLogEntry(OperationLogType.RestoreOrRecover, "データ領域[@DataArea]をリカバリ（@Summary）", SystemArea = true)]
         public BusinessResult WriteLog(string databaseName, string backupSummary)
         {

@@ -383,7 +383,6 @@ namespace TORMETO.BaseFramework.BusinessComponent
             /// トランザクションを開きます。
             /// </summary>
             Begin,
-            Required = Begin,
         }
 
         #endregion

@@ -164,8 +164,8 @@ namespace TORMETO.BaseFramework.DB {
         public virtual string GetLockHintForPostgeSql(QueryLockHint lockHint) {
             string sLockHint = string.Empty;
             switch (lockHint) {
-                case QueryLockHint.RecordExclusive:
-                case QueryLockHint.RecordShared:
+                case QueryLockHint.ForUpdate:
+                case QueryLockHint.ForUpdateRowExactly:
                     // RecordShared also yields FOR UPDATE, so a shared request takes an exclusive
                     // row lock.
                     sLockHint = "FOR UPDATE";
@@ -196,8 +196,8 @@ namespace TORMETO.BaseFramework.DB {
             }
 
             switch (lockHint) {
-                case QueryLockHint.RecordExclusive:
-                case QueryLockHint.RecordShared:
+                case QueryLockHint.ForUpdate:
+                case QueryLockHint.ForUpdateRowExactly:
                     sLockHint = "FOR UPDATE";
                     if (!string.IsNullOrEmpty(sTableNames)) {
                         sLockHint += string.Format(" OF {0}", sTableNames);

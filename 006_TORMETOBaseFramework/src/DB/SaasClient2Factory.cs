@@ -188,8 +188,8 @@ namespace TORMETO.BaseFramework.DB
             // because it needs a table name.
             switch (lockHint)
             {
-                case QueryLockHint.ReadUncommited:
-                case QueryLockHint.ReadCommited:
+                case QueryLockHint.ForUpdate:
+                case QueryLockHint.ForUpdateRowExactly:
                     return "FOR UPDATE";
                 default:
                     throw new TormetoDBException("指定したロックヒントの種類では必ずテーブル名を指定する必要があります。");
@@ -212,8 +212,8 @@ namespace TORMETO.BaseFramework.DB
             var lockString = string.Empty;
             switch (lockHint)
             {
-                case QueryLockHint.ReadUncommited:
-                case QueryLockHint.ReadCommited:
+                case QueryLockHint.ForUpdate:
+                case QueryLockHint.ForUpdateRowExactly:
                     lockString = "FOR UPDATE";
                     if (!string.IsNullOrEmpty(tablenames))
                     {

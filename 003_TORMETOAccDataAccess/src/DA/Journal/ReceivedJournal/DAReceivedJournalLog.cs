@@ -93,8 +93,8 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <param name="withUpdlock">データ更新</param>
         /// <returns>受入仕訳ログデータリスト</returns>
         [
-            TransactionSupport(TransactionMode.Requisite),
-            MethodException(verbType: ExceptionVerbType.Retrieve)
+            TransactionSupport(TransactionMode.Required),
+            MethodException(verbType: ExceptionVerbType.Get)
         ]
         public virtual List<BEReceivedJournalLog> Select(BEReceivedJournalLogCondition condition, Boolean withUpdlock)
         {
@@ -184,7 +184,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
                 // The SQL Server hint must sit right after the FROM clause, before any WHERE text
                 // added by the builder, so this append has to come before the id conditions.
                 query.AppendQueryFormat("{0} ",
-                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                    DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
 
             // 受入仕訳ログID
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
                 // The PostgreSQL hint goes at the end of the statement, after the WHERE
                 // conditions, so this append has to stay last.
                 query.AppendQueryFormat("{0} ",
-                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock));
+                    DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
             }
 
             return query;
@@ -309,8 +309,8 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <param name="withUpdlock">データ更新</param>
         /// <returns>受入仕訳ログデータリスト</returns>
         [
-            TransactionSupport(TransactionMode.Requisite),
-            MethodException(verbType: ExceptionVerbType.Retrieve)
+            TransactionSupport(TransactionMode.Required),
+            MethodException(verbType: ExceptionVerbType.Get)
         ]
         public virtual List<BEReceivedJournalLog> SelectLatestEachKey(
             IEnumerable<Int32> keyIds,
@@ -369,7 +369,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
             if (withUpdlock)
             {
                 // The SQL Server hint sits right after the table alias of LOG1.
-                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.UpdLock));
+                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
             }
             query.AppendQuery("INNER JOIN ");
             // The outer MAX(DetailId) breaks ties among rows with the same newest UpdateTime, so
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
             if (withUpdlock)
             {
                 // The PostgreSQL hint goes at the end, after ORDER BY, and locks LOG1 only (grouped subqueries can't be).
-                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.UpdLock, "LOG1"));
+                query.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate, "LOG1"));
             }
 
             return query;
@@ -409,8 +409,8 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// <param name="condition">条件</param>        
         /// <returns>MLAccountInfoのリスト</returns>
         [
-            TransactionSupport(TransactionMode.Requisite),
-            MethodException(verbType: ExceptionVerbType.Retrieve)
+            TransactionSupport(TransactionMode.Required),
+            MethodException(verbType: ExceptionVerbType.Get)
         ]
         public virtual List<MLAccountInfo> SelectLatestDetailId(BEReceivedJournalLogCondition condition)
         {
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// </summary>
 		/// <param name="targets">受入仕訳ログデータリスト</param>
 		[
-			TransactionSupport(TransactionMode.Requisite),
+			TransactionSupport(TransactionMode.Required),
             MethodException(verbType: ExceptionVerbType.Insert)
 		]
         public virtual List<BEReceivedJournalLog> Insert(IEnumerable<BEReceivedJournalLog> targets)
@@ -623,7 +623,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// </summary>
         /// <param name="targets">受入仕訳ログデータリスト</param>
         [
-            TransactionSupport(TransactionMode.Requisite),
+            TransactionSupport(TransactionMode.Required),
             MethodException(verbType: ExceptionVerbType.Update)
         ]
         public virtual List<BEReceivedJournalLog> Update(IEnumerable<BEReceivedJournalLog> targets)

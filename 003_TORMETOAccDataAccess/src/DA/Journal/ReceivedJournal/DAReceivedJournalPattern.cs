@@ -13,7 +13,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal {
 	/// 入金仕訳パターンのディータアクセスレイヤ。
 	/// </summary>
 	[ExceptionContextAttribute( "仕訳設定", Code, ServerLayerType.DataAccess )]
-	[SessionContextAttribute( SessionMode.Required ), LoggingContextAttribute]
+	[SessionContextAttribute( SessionMode.FullAuto ), LoggingContextAttribute]
 	internal class DAReceivedJournalPattern : ContextBoundObject {
 
 		/// <summary>識別コード</summary>
@@ -111,7 +111,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal {
 			WhereQueryBuilder builder = new WhereQueryBuilder( new StringBuilder( s_SelectPhrase ) );
 
 			if( withUpdateLock ) {
-				builder.AppendQueryFormat( " {0}", DatabaseFactory.GetLockHintForSqlServer( QueryLockHint.Update ) );
+				builder.AppendQueryFormat( " {0}", DatabaseFactory.GetLockHintForSqlServer( QueryLockHint.ForUpdate ) );
 			}
 
 			if( keyIdCollection != null ) {
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal {
 			}
 
 			if( withUpdateLock ) {
-				builder.AppendQueryFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.Update ) );
+				builder.AppendQueryFormat( " {0}", DatabaseFactory.GetLockHintForPostgeSql( QueryLockHint.ForUpdate ) );
 			}
 
 			return builder;

@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
     /// </summary>
     [ExceptionContext("取引明細", Code, ServerLayerType.DataAccess)]
     [LoggingContext]
-    [SessionContext(SessionMode.Disable)]
+    [SessionContext(SessionMode.FullAuto)]
     internal class DATransactionDetail : ContextBoundObject
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// 受信仕訳ステータスの一覧
         /// </returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.SupportVoluntary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedJournalStatus> SelectReceivedJournalState(IEnumerable<MLTransactionDetailId> ids, bool withUpdlock)
         {
             // Input IDs are grouped by account because the status query filters on the account's
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
                 {
                     //排他ロック取得後ステータスが変更される（受信仕訳情報_ステータス(ReceivedJournalStatus)テーブルのデータが削除される)と
                     //「FOR UPDATE」を指定しても排他できないこと対応
-                    queryBuilder.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ReadUncommitted));
+                    queryBuilder.AppendQueryFormat("{0} ", DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
                 }
                 queryBuilder.Append<MLIndustryType>("DetailType", accountId.IndustryType);
                 queryBuilder.AppendCollection("DetailId", detailIdBlock);
@@ -65,7 +65,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
                     // The PostgreSQL hint goes after the WHERE clause, while the SQL Server hint
                     // above goes after the table name; both run only when withUpdlock is set, so
                     // one call can lock rows on either database.
-                    queryBuilder.AppendQueryFormat(" {0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ReadUncommitted));
+                    queryBuilder.AppendQueryFormat(" {0} ", DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
                 }
                 using (IDataReader reader = new Database().ExecuteReader(queryBuilder.ToString(), queryBuilder.Parameters.ToArray(), CommandBehavior.Default))
                 {
@@ -104,7 +104,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         /// 取引明細情報の一覧
         /// </returns>
         [MethodException(ExceptionVerbType.Select)]
-        [TransactionSupport(TransactionMode.SupportVoluntary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BETransactionDetail> SelectMLTransactionDetail(IExternalApiAccessor accessor, BETransactionDetailCondition condition)
         {
             // One access token is fetched up front and shared by every account request; a token
@@ -309,7 +309,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         }
 
         [MethodException(ExceptionVerbType.Insert)]
-        [TransactionSupport(TransactionMode.SupportVoluntary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedJournalStatus> InsertReceivedJournalStatus(IEnumerable<BEReceivedJournalStatus> targets)
         {
             if (null == targets)
@@ -346,7 +346,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
         }
 
         [MethodException(ExceptionVerbType.Update)]
-        [TransactionSupport(TransactionMode.SupportVoluntary)]
+        [TransactionSupport(TransactionMode.Supported)]
         public virtual List<BEReceivedJournalStatus> UpdateReceivedJournalStatus(IEnumerable<BEReceivedJournalStatus> targets)
         {
             if (null == targets)

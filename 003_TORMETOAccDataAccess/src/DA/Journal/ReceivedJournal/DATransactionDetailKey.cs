@@ -16,7 +16,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 	[
 		ExceptionContext(DATransactionDetailKey.Info, DATransactionDetailKey.Code, ServerLayerType.DataAccess),
 		LoggingContext,
-		SessionContext(SessionMode.Inactive),
+		SessionContext(SessionMode.FullAuto),
 	]
 	class DATransactionDetailKey : System.ContextBoundObject
 	{
@@ -112,7 +112,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="withUpdateLock">更新ロックをかけるかどうか</param>
 		/// <returns>取引明細キーリスト</returns>
 		[
-			MethodExceptionAttribute(ExceptionVerbType.Retrieve),
+			MethodExceptionAttribute(ExceptionVerbType.Get),
 			TransactionSupport(TransactionMode.Required),
 		]
 		public virtual List<BETransactionDetailKey> Select(
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 				// text, so it is appended before the conditions.
 				selectQuery.AppendQueryFormat(
 					" {0}",
-					DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.LockForUpdate));
+					DatabaseFactory.GetLockHintForSqlServer(QueryLockHint.ForUpdate));
 			}
 
 			if (idCollection != null)
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 				//※ PostgreSQLでは、"SELECT {0} FROM 表 FOR UPDATE" の形式とする
 				selectQuery.AppendQueryFormat(
 					" {0}",
-					DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.LockForUpdate));
+					DatabaseFactory.GetLockHintForPostgeSql(QueryLockHint.ForUpdate));
 			}
 
 			return selectQuery;
@@ -445,7 +445,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="targets">検索対象群</param>
 		/// <returns>検索結果</returns>
 		[
-			MethodExceptionAttribute(ExceptionVerbType.Retrieve),
+			MethodExceptionAttribute(ExceptionVerbType.Get),
 			TransactionSupport(TransactionMode.Required),
 		]
 		public virtual List<BETransactionDetailKey> SelectByTargetUniqueItem(
@@ -653,7 +653,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="targets">処理対象群</param>
 		/// <returns>処理後結果</returns>
 		[
-			MethodExceptionAttribute(ExceptionVerbType.Insertion),
+			MethodExceptionAttribute(ExceptionVerbType.Insert),
 			TransactionSupport(TransactionMode.Required),
 		]
 		public virtual List<BETransactionDetailKey> Insert(
@@ -694,7 +694,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="targets">処理対象群</param>
 		/// <returns>処理後結果</returns>
 		[
-			MethodExceptionAttribute(ExceptionVerbType.Modification),
+			MethodExceptionAttribute(ExceptionVerbType.Modify),
 			TransactionSupport(TransactionMode.Required),
 		]
 		public virtual List<BETransactionDetailKey> Update(
@@ -730,7 +730,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 		/// <param name="target">処理対象</param>
 		/// <returns>処理件数</returns>
 		[
-			MethodExceptionAttribute(ExceptionVerbType.Deletion),
+			MethodExceptionAttribute(ExceptionVerbType.Delete),
 			TransactionSupport(TransactionMode.Required),
 		]
 		public virtual int Delete(BETransactionDetailKey target)
@@ -792,7 +792,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal
 	[
 		ExceptionContext(DATransactionDetailKey.Info, DATransactionDetailKey.Code, ServerLayerType.DataAccess),
 		LoggingContext,
-		SessionContext(SessionMode.Inactive),
+		SessionContext(SessionMode.FullAuto),
 	]
 	class DATransactionDetailKeyPostgres : DATransactionDetailKey
 	{
